@@ -19,6 +19,10 @@ namespace A
             Columns = 4,
             Range = 5,
             Order = 6,
+            AddRow = 7,
+            DropNeedle = 8,
+            RemoveRange = 9,
+            RemoveRows = 10,
         }
 
         private enum Dimension

@@ -13,20 +13,19 @@ namespace A
 	internal abstract partial class StateDataBase
 		: IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 	{
-		public bool RemoveRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
+		public bool RemoveRange(StateDirection direction, Dictionary<int, List<Lanvemex.Components.Data.Span<int>>> range)
 		{
-			var transaction = FOV.Instance.GetCurrentTransaction();
+			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
 			if (transaction != null)
 			{
-				if (transaction.CanWrite())
+				if (transaction.IsOpened)
 				{
-					partTaskItemDataObject = transaction.CreatePartTaskItem(this);
-					partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveRange;
-					partTaskItemDataObject.client = this;
-					partTaskItemDataObject.undoOperations.Add(NKD.RemoveRange);
-					partTaskItemDataObject.undoOperations.Add(direction);
-					partTaskItemDataObject.undoOperations.Add(range);
+					partTaskItemDataObject = transaction.CreateDataObjectElement(this);
+					partTaskItemDataObject.Type = Lanvemex.Components.Data.TransactionModification.Removed;
+					partTaskItemDataObject.Parameters.Add(SubNodeKind.RemoveRange);
+					partTaskItemDataObject.Parameters.Add(direction);
+					partTaskItemDataObject.Parameters.Add(range);
 				}
 			}
 
@@ -34,8 +33,8 @@ namespace A
 
 			// Get enclosing rectangle defined by range. 
 			Rect boundingRectangle;
-			Dictionary<int, Span<int>> columnStartStop;
-			Dictionary<int, Span<int>> rowStartStop;
+			Dictionary<int, Lanvemex.Components.Data.Span<int>> columnStartStop;
+			Dictionary<int, Lanvemex.Components.Data.Span<int>> rowStartStop;
 			// The per-row spans come back as columnStartStop and the per-column spans as
 			// rowStartStop. The rectangle's Right and Bottom are exclusive, one past the last
 			// column and row.
@@ -54,7 +53,7 @@ namespace A
 				for (var hastIndex = rangeStart; hastIndex <= rangeEnd; hastIndex++)
 				{
 					// Row in range?
-					List<Span<int>> needleRanges;
+					List<Lanvemex.Components.Data.Span<int>> needleRanges;
 					if (range.TryGetValue(hastIndex, out needleRanges))
 					{
 						var dropAreaRow = hastIndex;
@@ -170,9 +169,9 @@ namespace A
 			// created above.
 			if (transaction != null)
 			{
-				if (transaction.CanWrite() && partTaskItemDataObject != null)
+				if (transaction.IsOpened && partTaskItemDataObject != null)
 				{
-					transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+					transaction.Add(partTaskItemDataObject);
 				}
 			}
 			return changed;
@@ -189,21 +188,20 @@ namespace A
 			var deleteCols = deleteNeedles.ToList();
 			var indexes = deleteCols.Select(this.IndexOfColumn).ToList();
 
-			var transaction = FOV.Instance.GetCurrentTransaction();
+			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
 			if (this.IsTransactionEnabled)
 			{
 				if (transaction != null)
 				{
-					if (transaction.CanWrite())
+					if (transaction.IsOpened)
 					{
-						partTaskItemDataObject = transaction.CreatePartTaskItem(this);
-						partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveNeedles;
-						partTaskItemDataObject.client = this;
-						partTaskItemDataObject.undoOperations.Add(NKD.DropNeedle);
-						partTaskItemDataObject.undoOperations.Add(indexes);
-						partTaskItemDataObject.undoOperations.Add(deleteCols);
-						partTaskItemDataObject.undoOperations.Add(true);
+						partTaskItemDataObject = transaction.CreateDataObjectElement(this);
+						partTaskItemDataObject.Type = Lanvemex.Components.Data.TransactionModification.Removed;
+						partTaskItemDataObject.Parameters.Add(SubNodeKind.DropNeedle);
+						partTaskItemDataObject.Parameters.Add(indexes);
+						partTaskItemDataObject.Parameters.Add(deleteCols);
+						partTaskItemDataObject.Parameters.Add(true);
 
 						// This needs at least one index. The snapshot runs from the first to the
 						// last entry inclusive, gaps included; indexes 2 and 5 give a length of 4.
@@ -213,7 +211,7 @@ namespace A
 						// The columns are captured before they are removed so that undo can
 						// restore their contents.
 						var needlesData = this.ZA(fromIndex, len, false);
-						partTaskItemDataObject.undoOperations.Add(needlesData);
+						partTaskItemDataObject.Parameters.Add(needlesData);
 					}
 				}
 			}
@@ -236,7 +234,7 @@ namespace A
 
 			if (partTaskItemDataObject != null)
 			{
-				transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+				transaction.Add(partTaskItemDataObject);
 			}
 
 			this.OnDataStateChanged();
@@ -316,18 +314,17 @@ namespace A
 			}
 
 			var removedRegions = new List<IRegionDataBase>();
-			var transaction = FOV.Instance.GetCurrentTransaction();
+			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
 			if (transaction != null)
 			{
-				if (transaction.CanWrite())
+				if (transaction.IsOpened)
 				{
-					partTaskItemDataObject = transaction.CreatePartTaskItem(this);
-					partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveRows;
-					partTaskItemDataObject.client = this;
-					partTaskItemDataObject.undoOperations.Add(NKD.RemoveRows);
-					partTaskItemDataObject.undoOperations.Add(rowsIndexes);
-					partTaskItemDataObject.undoOperations.Add(rows);
+					partTaskItemDataObject = transaction.CreateDataObjectElement(this);
+					partTaskItemDataObject.Type = Lanvemex.Components.Data.TransactionModification.Removed;
+					partTaskItemDataObject.Parameters.Add(SubNodeKind.RemoveRows);
+					partTaskItemDataObject.Parameters.Add(rowsIndexes);
+					partTaskItemDataObject.Parameters.Add(rows);
 				}
 			}
 
@@ -421,7 +418,7 @@ namespace A
 
 			if (transaction != null)
 			{
-				if (transaction.CanWrite())
+				if (transaction.IsOpened)
 				{
 					// Undo data for row removal is enqueued only in Hand or Search mode. In other
 					// modes the created record is not enqueued.
@@ -433,9 +430,9 @@ namespace A
 
 						if (partTaskItemDataObject != null)
 						{
-							partTaskItemDataObject.undoOperations.Add(removedRegions);
-							partTaskItemDataObject.undoOperations.Add(removedRegionsToUnsecond);
-							transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+							partTaskItemDataObject.Parameters.Add(removedRegions);
+							partTaskItemDataObject.Parameters.Add(removedRegionsToUnsecond);
+							transaction.Add(partTaskItemDataObject);
 						}
 					}
 				}
@@ -465,15 +462,15 @@ namespace A
 		/// Spans are (Start, Count). Column indexes are expected below 4096, the starting minimum.
 		/// Returns false with an empty rectangle and empty maps when the area is null or empty.
 		/// </summary>
-		public bool GetBoundariesOfArea(Dictionary<int, List<Span<int>>> area, out Rect boundingRect, out Dictionary<int, Span<int>> widthOfRows, out Dictionary<int, Span<int>> heightOfColumns)
+		public bool GetBoundariesOfArea(Dictionary<int, List<Lanvemex.Components.Data.Span<int>>> area, out Rect boundingRect, out Dictionary<int, Lanvemex.Components.Data.Span<int>> widthOfRows, out Dictionary<int, Lanvemex.Components.Data.Span<int>> heightOfColumns)
 		{
 			var minRow = 4096;
 			var maxRow = 0;
 			var minCol = 4096;
 			var maxCol = 0;
 
-			heightOfColumns = new Dictionary<int, Span<int>>();
-			widthOfRows = new Dictionary<int, Span<int>>();
+			heightOfColumns = new Dictionary<int, Lanvemex.Components.Data.Span<int>>();
+			widthOfRows = new Dictionary<int, Lanvemex.Components.Data.Span<int>>();
 
 			if (area == null || area.Count == 0)
 			{
@@ -503,7 +500,7 @@ namespace A
 					{
 						if (!heightOfColumns.ContainsKey(col))
 						{
-							heightOfColumns.Add(col, new Span<int>(row, 1));
+							heightOfColumns.Add(col, new Lanvemex.Components.Data.Span<int>(row, 1));
 						}
 						else
 						{
@@ -511,7 +508,7 @@ namespace A
 							// any rows in between that are not in the area.
 							var min = Math.Min(heightOfColumns[col].Start, row);
 							var max = Math.Max((heightOfColumns[col].Count + heightOfColumns[col].Start) - 1, row);
-							heightOfColumns[col] = new Span<int>(min, max - min + 1);
+							heightOfColumns[col] = new Lanvemex.Components.Data.Span<int>(min, max - min + 1);
 						}
 					}
 				}
@@ -519,7 +516,7 @@ namespace A
 				{
 					// A row's width runs from its leftmost to its rightmost span, including gaps.
 					// Spans (3,2) and (7,1) give (3,5).
-					widthOfRows.Add(row, new Span<int>(minInThisRow, maxInThisRow - minInThisRow + 1));
+					widthOfRows.Add(row, new Lanvemex.Components.Data.Span<int>(minInThisRow, maxInThisRow - minInThisRow + 1));
 				}
 			}
 

@@ -18,6 +18,7 @@ using Lanvemex.Components.AR.Pattern.State;
 
 namespace A
 {
+    using Lanvemex.Components.Data;
     internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         #region Methoden
@@ -340,7 +341,7 @@ namespace A
         public void AddNeedles(int count)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data = null;
 
@@ -348,21 +349,21 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
+                    data.Reference = this;
                     // For undo, the record holds the operation tag and count in this order. Only
                     // tasks with management rights record anything.
-                    data.MiscData.Add(StateDataBase.NKD.NC);
-                    data.MiscData.Add(count);
+                    data.Parameters.Add(SubNodeKind.Columns);
+                    data.Parameters.Add(count);
 
-                    task.ItemDataObjects.Add(data);
+                    task.Add(data);
                 }
             }
 
@@ -387,7 +388,7 @@ namespace A
         public virtual IRowData AddRow()
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data = null;
 
@@ -395,17 +396,17 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
-                    data.MiscData.Add(StateDataBase.NKD.wW);
-                    data.MiscData.Add(nameof(ITransactionalData.Edited));
+                    data.Reference = this;
+                    data.Parameters.Add(SubNodeKind.Rows);
+                    data.Parameters.Add(nameof(ITransactionalData.Edited));
                 }
             }
 
@@ -432,12 +433,12 @@ namespace A
 
             if (task != null)
             {
-                if (task.HasManagementRights && data != null)
+                if (task.IsOpened && data != null)
                 {
                     // The new row is recorded only after it is created, so undo knows which
                     // instance to remove.
-                    data.MiscData.Add(row);
-                    task.ItemDataObjects.Add(data);
+                    data.Parameters.Add(row);
+                    task.Add(data);
                 }
             }
 
@@ -460,7 +461,7 @@ namespace A
         public void InsertNeedles(int startneedle, int count, bool insertAfter, bool copyNeedleData, bool considerRacking = false)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data =
               null;
@@ -469,21 +470,21 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
-                    data.MiscData.Add(StateDataBase.NKD.ND);
-                    data.MiscData.Add(startneedle);
-                    data.MiscData.Add(count);
-                    data.MiscData.Add(insertAfter);
-                    data.MiscData.Add(copyNeedleData);
-                    data.MiscData.Add(considerRacking);
+                    data.Reference = this;
+                    data.Parameters.Add(SubNodeKind.Columns);
+                    data.Parameters.Add(startneedle);
+                    data.Parameters.Add(count);
+                    data.Parameters.Add(insertAfter);
+                    data.Parameters.Add(copyNeedleData);
+                    data.Parameters.Add(considerRacking);
                 }
             }
 
@@ -535,10 +536,10 @@ namespace A
 
             if (task != null)
             {
-                if (task.HasManagementRights && data != null)
+                if (task.IsOpened && data != null)
                 {
-                    data.MiscData.Add(newNeedles);
-                    task.ItemDataObjects.Add(data);
+                    data.Parameters.Add(newNeedles);
+                    task.Add(data);
                 }
             }
 
@@ -554,7 +555,7 @@ namespace A
         public virtual IRowData[] InsertRows(int rowIndex, int count, bool insertAbove, bool copyNeedleData, bool copyControlData)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
             ITaskItemDataObject data =
               null;
 
@@ -564,19 +565,19 @@ namespace A
             {
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         data =
-                          task.AddItemData(this);
+                          task.CreateDataObjectElement(this);
 
-                        data.ModificationType =
-                          TransactionModification.Properties;
+                        data.Type =
+                          TransactionModification.Changed;
 
-                        data.AddObject(this);
-                        data.MiscData.Add(StateDataBase.NKD.NX);
-                        data.MiscData.Add(rowIndex);
-                        data.MiscData.Add(count);
-                        data.MiscData.Add(insertAbove);
+                        data.Reference = this;
+                        data.Parameters.Add(SubNodeKind.Rows);
+                        data.Parameters.Add(rowIndex);
+                        data.Parameters.Add(count);
+                        data.Parameters.Add(insertAbove);
                     }
                 }
             }
@@ -715,14 +716,14 @@ namespace A
             {
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         if (data != null)
                         {
-                            data.MiscData.Add(newRows);
+                            data.Parameters.Add(newRows);
                         }
                         
-                        task.ItemDataObjects.Add(data);
+                        task.Add(data);
                     }
                 }
             }
@@ -741,7 +742,7 @@ namespace A
         public Dictionary<int, List<Span<int>>> InsertRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data =
               null;
@@ -750,18 +751,18 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
-                    data.MiscData.Add(StateDataBase.NKD.Z4);
-                    data.MiscData.Add(direction);
-                    data.MiscData.Add(range);
+                    data.Reference = this;
+                    data.Parameters.Add(SubNodeKind.Range);
+                    data.Parameters.Add(direction);
+                    data.Parameters.Add(range);
                 }
             }
 
@@ -843,13 +844,13 @@ namespace A
 
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         if (data != null)
                         {
                             // The missing count is recorded before InsertNeedles runs, because
                             // that call records its own undo item.
-                            data.MiscData.Add(missingNeedles);
+                            data.Parameters.Add(missingNeedles);
                         }
                     }
                 }
@@ -993,11 +994,11 @@ namespace A
 
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         if (data != null)
                         {
-                            data.MiscData.Add(missingRows);
+                            data.Parameters.Add(missingRows);
                         }
                     }
                 }
@@ -1151,9 +1152,9 @@ namespace A
 
             if (task != null)
             {
-                if (task.HasManagementRights && data != null)
+                if (task.IsOpened && data != null)
                 {
-                    task.ItemDataObjects.Add(data);
+                    task.Add(data);
                 }
             }
 

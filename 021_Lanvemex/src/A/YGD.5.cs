@@ -12,6 +12,7 @@ using Lanvemex.Components.Data.PatternData.State.ParserArgsInOut;
 
 namespace A
 {
+    using Lanvemex.Components.Data;
     internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         /// <summary>
@@ -509,11 +510,11 @@ namespace A
                 if(th.IsWriteMode)
                 {
                     var ixm = th.CreateTaskItem(this);
-                    ixm.Modification = TransactionModification.Update;
+                    ixm.Modification = TransactionModification.Changed;
                     ixm.Target = this;
                     // The order of Data items, an operation tag, then a selection id, then the
                     // row, is what the transaction consumer reads back. Keep it in this order.
-                    ixm.Data.Add(NKD.AddRow);
+                    ixm.Data.Add(SubNodeKind.AddRow);
                     ixm.Data.Add(Ly.UndoRedoId_SelectedRowData);
                     ixm.Data.Add(targetRow);
                     th.AddTaskItem(ixm);

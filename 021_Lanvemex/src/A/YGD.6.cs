@@ -14,6 +14,7 @@ using Lanvemex.Components.Infrastructure;
 
 namespace A
 {
+    using Lanvemex.Components.Data;
 	internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 	{
 		/// <summary>
@@ -314,18 +315,18 @@ namespace A
 			ITaskItemDataObject taskItemDataObject = taskItemBase as ITaskItemDataObject;
 			if (taskItemDataObject != null)
 			{
-				StateDataBase stateData = taskItemDataObject.Source as StateDataBase;
+				StateDataBase stateData = taskItemDataObject.Reference as StateDataBase;
 				if (stateData != null)
 				{
-					switch (taskItemDataObject.Kind)
+					switch (taskItemDataObject.Type)
 					{
 					case TransactionModification.Added:
-						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
+						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
-						case StateDataBase.NKD.Regions:
+						case SubNodeKind.Regions:
 							stateData.ZA(stateData.Regions.Count<IRegionDataBase>() - 1);
 							break;
-						case StateDataBase.NKD.Rows:
+						case SubNodeKind.Rows:
 							// Undoing an append removes the last row, which relies on undo running
 							// in reverse order of the edits.
 							this.rows.RemoveAt(this.rows.Count - 1);
@@ -333,19 +334,19 @@ namespace A
 						}
 						break;
 					case TransactionModification.Inserted:
-						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
+						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
-						case StateDataBase.NKD.Regions:
+						case SubNodeKind.Regions:
 						{
-							int idx = taskItemDataObject.NI<int>(1);
+							int idx = ((int)taskItemDataObject.Parameters[1]);
 							stateData.ZA(idx);
 							break;
 						}
-						case StateDataBase.NKD.Rows:
+						case SubNodeKind.Rows:
 						{
-							int rowIndex = taskItemDataObject.NI<int>(1);
-							int rowCount = taskItemDataObject.NI<int>(2);
-							bool afterRow = taskItemDataObject.NI<bool>(3);
+							int rowIndex = ((int)taskItemDataObject.Parameters[1]);
+							int rowCount = ((int)taskItemDataObject.Parameters[2]);
+							bool afterRow = ((bool)taskItemDataObject.Parameters[3]);
 							// Inserted rows began after rowIndex when afterRow is set; the same
 							// index is removed rowCount times because later rows shift down.
 							rowIndex += (afterRow ? 1 : 0);
@@ -356,12 +357,12 @@ namespace A
 							this.SA(rowIndex);
 							break;
 						}
-						case StateDataBase.NKD.Columns:
+						case SubNodeKind.Columns:
 						{
-							int columnIndex = taskItemDataObject.NI<int>(1);
-							int columnCount = taskItemDataObject.NI<int>(2);
-							bool afterColumn = taskItemDataObject.NI<bool>(3);
-							bool columnFlag = taskItemDataObject.NI<bool>(4);
+							int columnIndex = ((int)taskItemDataObject.Parameters[1]);
+							int columnCount = ((int)taskItemDataObject.Parameters[2]);
+							bool afterColumn = ((bool)taskItemDataObject.Parameters[3]);
+							bool columnFlag = ((bool)taskItemDataObject.Parameters[4]);
 							if (afterColumn)
 							{
 								columnIndex++;
@@ -385,10 +386,10 @@ namespace A
 							this.FA(columnIndex);
 							break;
 						}
-						case StateDataBase.NKD.Range:
+						case SubNodeKind.Range:
 						{
-							StateDirection stateDirection = (StateDirection)taskItemDataObject.NI<object>(1);
-							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)taskItemDataObject.NI<object>(2);
+							StateDirection stateDirection = (StateDirection)((object)taskItemDataObject.Parameters[1]);
+							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)((object)taskItemDataObject.Parameters[2]);
 							Rect destinationRectangle;
 							Dictionary<int, Span<int>> src;
 							Dictionary<int, Span<int>> dst;
@@ -397,7 +398,7 @@ namespace A
 							int end = (int)destinationRectangle.Bottom;
 							if (stateDirection == StateDirection.Left || stateDirection == StateDirection.Right)
 							{
-								ushort shift = (ushort)taskItemDataObject.NI<object>(3);
+								ushort shift = (ushort)((object)taskItemDataObject.Parameters[3]);
 								RowData limit = new RowData(this);
 								limit.FA();
 								for (int k = start; k <= end; k++)
@@ -449,13 +450,13 @@ namespace A
 						}
 						break;
 					case TransactionModification.Removed:
-						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
+						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
-						case StateDataBase.NKD.Rows:
+						case SubNodeKind.Rows:
 						{
-							List<int> rowIndexes = (List<int>)taskItemDataObject.NI<object>(1);
-							List<IRowData> rData = (List<IRowData>)taskItemDataObject.NI<object>(2);
-							List<IRegionDataBase> list = (List<IRegionDataBase>)taskItemDataObject.NI<object>(3);
+							List<int> rowIndexes = (List<int>)((object)taskItemDataObject.Parameters[1]);
+							List<IRowData> rData = (List<IRowData>)((object)taskItemDataObject.Parameters[2]);
+							List<IRegionDataBase> list = (List<IRegionDataBase>)((object)taskItemDataObject.Parameters[3]);
 							for (int l = 0; l < rowIndexes.Count; l++)
 							{
 								// Rows are reinserted at their recorded indexes in stored order,
@@ -482,12 +483,12 @@ namespace A
 							this.SA(rowIndexes[0]);
 							break;
 						}
-						case StateDataBase.NKD.Columns:
+						case SubNodeKind.Columns:
 						{
-							List<int> columnIndexes = (List<int>)taskItemDataObject.NI<object>(1);
-							List<IColumnData> columns = (List<IColumnData>)taskItemDataObject.NI<object>(2);
-							bool afterColumnId = (bool)taskItemDataObject.NI<object>(3);
-							IPatternElementData pEData = (IPatternElementData)taskItemDataObject.NI<object>(4);
+							List<int> columnIndexes = (List<int>)((object)taskItemDataObject.Parameters[1]);
+							List<IColumnData> columns = (List<IColumnData>)((object)taskItemDataObject.Parameters[2]);
+							bool afterColumnId = (bool)((object)taskItemDataObject.Parameters[3]);
+							IPatternElementData pEData = (IPatternElementData)((object)taskItemDataObject.Parameters[4]);
 							// Width grows before the columns and row cells are reinserted, the
 							// reverse of the removal path.
 							this.WH += columns.Count;
@@ -514,33 +515,33 @@ namespace A
 						}
 						}
 						break;
-					case TransactionModification.Modified:
+					case TransactionModification.Changed:
 					{
 						StateDataBase.AGD regionFilter = new StateDataBase.AGD();
-						regionFilter.regionId = (Guid)taskItemDataObject.NI<object>(1);
+						regionFilter.regionId = (Guid)((object)taskItemDataObject.Parameters[1]);
 						// The region is looked up by its Guid; if it is gone, only the RegionData
 						// change flag is still raised.
 						IRegionDataBase regionDataBase = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionFilter.J));
-						StateDataBase.NKD changedKind = taskItemDataObject.NI<StateDataBase.NKD>(0);
+						SubNodeKind changedKind = ((SubNodeKind)taskItemDataObject.Parameters[0]);
 						if (regionDataBase != null)
 						{
-							if (changedKind != StateDataBase.NKD.Regions)
+							if (changedKind != SubNodeKind.Regions)
 							{
-								if (changedKind != StateDataBase.NKD.Rows)
+								if (changedKind != SubNodeKind.Rows)
 								{
-									if (changedKind == StateDataBase.NKD.Columns)
+									if (changedKind == SubNodeKind.Columns)
 									{
-										regionDataBase.SA((Key32)taskItemDataObject.NI<object>(2));
+										regionDataBase.SA((Key32)((object)taskItemDataObject.Parameters[2]));
 									}
 								}
 								else
 								{
-									regionDataBase.LA((Key32)taskItemDataObject.NI<object>(2));
+									regionDataBase.LA((Key32)((object)taskItemDataObject.Parameters[2]));
 								}
 							}
 							else
 							{
-								int regionIndex = taskItemDataObject.NI<int>(2);
+								int regionIndex = ((int)taskItemDataObject.Parameters[2]);
 								this.sxu(regionDataBase, regionIndex);
 								this.FA();
 							}
@@ -549,11 +550,11 @@ namespace A
 						regionChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 						break;
 					}
-					case TransactionModification.Replaced:
+					case TransactionModification.Changed:
 					{
 						StateDataBase.VGD regionIdFilter = new StateDataBase.VGD();
-						Guid previousRegionId = (Guid)taskItemDataObject.NI<object>(0);
-						regionIdFilter.newRegionId = (Guid)taskItemDataObject.NI<object>(1);
+						Guid previousRegionId = (Guid)((object)taskItemDataObject.Parameters[0]);
+						regionIdFilter.newRegionId = (Guid)((object)taskItemDataObject.Parameters[1]);
 						IRegionDataBase regionDataBase2 = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
 						if (regionDataBase2 != null)
 						{
@@ -566,66 +567,66 @@ namespace A
 					}
 					this.QP();
 				}
-				RowData rowSource = taskItemDataObject.Source as RowData;
+				RowData rowSource = taskItemDataObject.Reference as RowData;
 				if (rowSource != null && this.rows.Contains(rowSource))
 				{
-					switch (taskItemDataObject.Kind)
+					switch (taskItemDataObject.Type)
 					{
 					case TransactionModification.Changed:
-						if (taskItemDataObject.NI<object>(0) is NeedleDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is NeedleDataKind)
 						{
-							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)taskItemDataObject.NI<object>(1);
-							NeedleDataKind needleDataKind = (NeedleDataKind)taskItemDataObject.NI<object>(0);
+							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)((object)taskItemDataObject.Parameters[1]);
+							NeedleDataKind needleDataKind = (NeedleDataKind)((object)taskItemDataObject.Parameters[0]);
 							rowSource.VP(needleDataKind, stateDataBase);
 						}
 						else
 						{
-							rowSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+							rowSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 						break;
 					case TransactionModification.Removed:
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+							rowSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 						break;
 					case TransactionModification.Select:
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.TP((ControlDataKind)taskItemDataObject.NI<object>(0), SelectionKind.Selected);
+							rowSource.TP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selected);
 						}
 						break;
 					case TransactionModification.Deselect:
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.UP((ControlDataKind)taskItemDataObject.NI<object>(0), SelectionKind.Deselected);
+							rowSource.UP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Deselected);
 						}
 						break;
 					}
 				}
-				ColumnData columnSource = taskItemDataObject.Source as ColumnData;
+				ColumnData columnSource = taskItemDataObject.Reference as ColumnData;
 				if (columnSource != null && this.columns.Contains(columnSource))
 				{
-					TransactionModification columnModification = taskItemDataObject.Kind;
+					TransactionModification columnModification = taskItemDataObject.Type;
 					if (columnModification == TransactionModification.Changed)
 					{
-						columnSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						columnSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 					}
 					else if (columnModification == TransactionModification.Removed)
 					{
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							columnSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+							columnSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 					}
 				}
-				BBD controlSource = taskItemDataObject.Source as BBD;
+				BBD controlSource = taskItemDataObject.Reference as BBD;
 				if (controlSource != null)
 				{
-					TransactionModification controlModification = taskItemDataObject.Kind;
-					if (controlModification == TransactionModification.Changed && taskItemDataObject.NI<object>(0) is ControlDataKind && taskItemDataObject.NI<object>(1) != null)
+					TransactionModification controlModification = taskItemDataObject.Type;
+					if (controlModification == TransactionModification.Changed && ((object)taskItemDataObject.Parameters[0]) is ControlDataKind && ((object)taskItemDataObject.Parameters[1]) != null)
 					{
-						this.YP(this.ABE().VA(), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						this.YP(this.ABE().VA(), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 					}
 				}
 			}

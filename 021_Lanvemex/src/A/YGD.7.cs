@@ -18,7 +18,7 @@ namespace A
         {
             // Filled only as the out-style ref target of WEB.J in the Range branch; it is shared
             // across loop iterations, so each lookup overwrites the previous result.
-            List<Span<int>> list = null;
+            List<Lanvemex.Components.Data.Span<int>> list = null;
             ITaskItemDataObject taskItemObject = taskItemBase as ITaskItemDataObject;
             if (taskItemObject != null)
             {
@@ -37,8 +37,8 @@ namespace A
                     {
                         case 0:
                             {
-                                NKD romType = (NKD)PXI.J(AXI.J(taskItemObject), CUJ.J(412776));
-                                if (romType == default(NKD))
+                                SubNodeKind romType = (SubNodeKind)PXI.J(AXI.J(taskItemObject), CUJ.J(412776));
+                                if (romType == default(SubNodeKind))
                                 {
                                     int highestRow = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412784));
                                     int lowestRow = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412788));
@@ -69,10 +69,10 @@ namespace A
                             break;
                         case 2:
                             {
-                                NKD kind_2 = (NKD)PXI.J(AXI.J(taskItemObject), CUJ.J(412808));
+                                SubNodeKind kind_2 = (SubNodeKind)PXI.J(AXI.J(taskItemObject), CUJ.J(412808));
                                 switch (kind_2)
                                 {
-                                    case NKD.Regions:
+                                    case SubNodeKind.Regions:
                                         {
                                             int kind_3 = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412812));
                                             int count = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412816));
@@ -92,7 +92,7 @@ namespace A
                                             NVB.J(radio, (Pattern.StateDataChangedMessage.ChangeKind)((int)ISN.J(radio) | CUJ.J(412828)));
                                         }
                                         break;
-                                    case NKD.Rows:
+                                    case SubNodeKind.Rows:
                                         {
                                             int index_4 = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412832));
                                             int count_2 = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412836));
@@ -114,7 +114,7 @@ namespace A
                                             this.SA(index_4);
                                         }
                                         break;
-                                    case NKD.Columns:
+                                    case SubNodeKind.Columns:
                                         {
                                             int index_5 = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412860));
                                             int count_3 = (int)PXI.J(AXI.J(taskItemObject), CUJ.J(412864));
@@ -146,12 +146,12 @@ namespace A
                                             this.FA(index_5);
                                         }
                                         break;
-                                    case NKD.Range:
+                                    case SubNodeKind.Range:
                                         {
                                             StateDirection direction = (StateDirection)PXI.J(AXI.J(taskItemObject), CUJ.J(412896));
-                                            Dictionary<int, List<Span<int>>> originalCarveSelection = (Dictionary<int, List<Span<int>>>)PXI.J(AXI.J(taskItemObject), CUJ.J(412900));
+                                            Dictionary<int, List<Lanvemex.Components.Data.Span<int>>> originalCarveSelection = (Dictionary<int, List<Lanvemex.Components.Data.Span<int>>>)PXI.J(AXI.J(taskItemObject), CUJ.J(412900));
                                             Rect bounds;
-                                            Dictionary<int, Span<int>> car_2, btlcarve;
+                                            Dictionary<int, Lanvemex.Components.Data.Span<int>> car_2, btlcarve;
                                             // The bounds rectangle gives the first and last row
                                             // index touched by the recorded selection. car_2
                                             // holds, per row, the span that is shifted on that
@@ -177,16 +177,16 @@ namespace A
                                                     {
                                                         if (CEB.J(car_2, (Int32)i))
                                                         {
-                                                            Span<Int32> adfz = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adfz = HEB.J(car_2, (Int32)i);
                                                             int ke = adfz.Start;
-                                                            Span<Int32> adga = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adga = HEB.J(car_2, (Int32)i);
                                                             Int32 adgb = adga.Start;
-                                                            Span<Int32> adgc = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adgc = HEB.J(car_2, (Int32)i);
                                                             // kt is the last column of the span. For a span
                                                             // starting at 3 with count 4, kt is 3 + 4 - 1 = 6,
                                                             // assuming the subtracted constant is one.
                                                             Int32 kt = adgb + adgc.Count - CUJ.J(412916);
-                                                            Span<Int32> adgd = HEB.J(car_2, (Int32)i);
+                                                            Lanvemex.Components.Data.Span<Int32> adgd = HEB.J(car_2, (Int32)i);
                                                             Int32 kw = adgd.Count;
                                                             Int32 leftStart;
                                                             Int32 leftEnd;
@@ -238,7 +238,7 @@ namespace A
                             break;
                         case 1:
                             {
-                                NKD rearrangeType = (NKD)PXI.J(AXI.J(taskItemObject), CUJ.J(412952));
+                                SubNodeKind rearrangeType = (SubNodeKind)PXI.J(AXI.J(taskItemObject), CUJ.J(412952));
                                 if ((int)rearrangeType == CUJ.J(412956))
                                 {
                                     List<int> rowIndices_2 = (List<int>)PXI.J(AXI.J(taskItemObject), CUJ.J(412964));
@@ -299,7 +299,7 @@ namespace A
                                 // The region is matched by its Guid; if none matches, nothing is
                                 // changed but the change message is still flagged below.
                                 IRegionDataBase region_3 = System.Linq.Enumerable.FirstOrDefault((IEnumerable<IRegionDataBase>)lstRegionData, regionid.J);
-                                NKD typeid = (NKD)PXI.J(AXI.J(taskItemObject), CUJ.J(413004));
+                                SubNodeKind typeid = (SubNodeKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413004));
                                 if (region_3 != null)
                                 {
                                     if ((int)typeid == CUJ.J(413008))

@@ -28,15 +28,15 @@ namespace A
                 {
                     // Each region becomes a pair of row positions, start then end, kept in the
                     // list's order.
-                    firstLastRowIndexRegion.Add(new Tuple<int, int>(Pos(jua(reg)), Pos(bua(reg))));
+                    firstLastRowIndexRegion.Add(new Tuple<int, int>(FindIndexOfRow(GetRowByUid(reg.AssociatedStartRowId)), FindIndexOfRow(GetRowByUid(reg.AssociatedEndRowId))));
                 }
 
                 //rule 1: first region should contain row 0 and last region should contain last row
                 if (firstLastRowIndexRegion.First().Item1 != 0)
                     result = false;
-                // Positions are zero-based, so the last row is WH - 1; with WH of 10 the last
+                // Positions are zero-based, so the last row is NrOfRows - 1; with NrOfRows of 10 the last
                 // region must end at 9.
-                if (firstLastRowIndexRegion.Last().Item2 != WH - 1) result = false;
+                if (firstLastRowIndexRegion.Last().Item2 != NrOfRows - 1) result = false;
 
                 //rule 2: Stack set without gap
                 for (int i = 0; i < firstLastRowIndexRegion.Count - 1; i++)

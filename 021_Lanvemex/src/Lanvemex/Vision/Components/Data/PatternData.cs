@@ -79,7 +79,7 @@ namespace A
             historyOfNeedleData = new HistoryOfNeedleData();
             lstRegionData = new List<IRegionDataBase>();
             isModified = false;
-            yarnCarrierDataStatusQuo = YarnCarrierDataStatusQuo.NotPrecalculated;
+            yarnCarrierDataStatusQuo = YarnCarrierDataStatusQuo.NotCalculated;
             machineData = new MachineData();
 
             this.historyOfNeedleData.HostData = this;
@@ -109,13 +109,13 @@ namespace A
             foreach (var r in rows)
             {
 
-                var rowNumber = r.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.rowNumber);
+                var rowNumber = r.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual);
                 // Consecutive rows sharing a visual row number count as one visual row; rows
                 // without a visual number are skipped. A first visual number of 0 is never
                 // counted, since it equals the starting value.
-                if (!rowNumber.IsEmpty && rowNumber.value != lastValueOfControlData)
+                if (!rowNumber.IsEmpty && rowNumber.Number != lastValueOfControlData)
                 {
-                    lastValueOfControlData = rowNumber.value;
+                    lastValueOfControlData = rowNumber.Number;
                     rowNo += 1;
                 }
             }
@@ -155,15 +155,15 @@ namespace A
         public IEnumerable<IRowData> GetRowsOfVisualRow(int rowNo)
         {
             return rows.Cast<IRowData>()
-                .Select(item => new { RowData = item, ControlDataRowNo = item.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.rowNumber) })
-                .Where(item => item.ControlDataRowNo is not null && item.ControlDataRowNo.value == rowNo)
+                .Select(item => new { RowData = item, ControlDataRowNo = item.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual) })
+                .Where(item => item.ControlDataRowNo is not null && item.ControlDataRowNo.Number == rowNo)
                 .Select(item => item.RowData);
         }
 
         public IRowData GetRowByControlData(ControlDataKind kind, int value)
         {
             // Row uids are looked up through the map instead of scanning the rows.
-            if (kind == ControlDataKind.rowUid)
+            if (kind == ControlDataKind.RowUid)
             {
                 return this.GetRowByUid(new Key32((uint)value));
             }
@@ -175,7 +175,7 @@ namespace A
 
         public IRowData GetRowByControlData(ControlDataKind kind, uint value)
         {
-            if (kind == ControlDataKind.rowUid)
+            if (kind == ControlDataKind.RowUid)
             {
                 return this.GetRowByUid(new Key32(value));
             }
@@ -261,7 +261,7 @@ namespace A
                 // The start value continues from the row just before the range, one above its
                 // visual number; at index 0 numbering starts from zero. The ushort cast wraps
                 // values above 65535.
-                visualRowNo = (ushort)(((IControlDataRowNumberVisual)this.GetRowByIndex(startIndex - 1).GetOrDefault(ControlDataKind.rowNumber)).value + 1);
+                visualRowNo = (ushort)(((IControlDataRowNumberVisual)this.GetRowByIndex(startIndex - 1).GetOrDefault(ControlDataKind.RowNumberVisual)).Number + 1);
             }
 
             IControlDataRowNumberVisualRw controlDataRowNumber;
@@ -269,10 +269,10 @@ namespace A
             for (int rowIdx = startIndex; rowIdx <= endIndex; ++rowIdx)
             {
                 IRowData row = this.GetRowByIndex(rowIdx);
-                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.rowNumber);
-                controlDataRowNumber.value = visualRowNo;
+                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.RowNumberVisual);
+                controlDataRowNumber.Number = visualRowNo;
 
-                row.ReplaceCW(ControlDataKind.rowNumber, controlDataRowNumber);
+                row.ReplaceCW(ControlDataKind.RowNumberVisual, controlDataRowNumber);
             }
 
             // Rows after the range are renumbered so each change of their old visual number gives
@@ -281,16 +281,16 @@ namespace A
             for (int rowIdx = endIndex + 1; rowIdx < this.NrOfRows; ++rowIdx)
             {
                 IRowData row = this.GetRowByIndex(rowIdx);
-                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.rowNumber);
-                if (valueOfControlData != controlDataRowNumber.value)
+                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.RowNumberVisual);
+                if (valueOfControlData != controlDataRowNumber.Number)
                 {
-                    valueOfControlData = controlDataRowNumber.value;
+                    valueOfControlData = controlDataRowNumber.Number;
                     ++visualRowNo;
                 }
 
-                controlDataRowNumber.value = visualRowNo;
+                controlDataRowNumber.Number = visualRowNo;
 
-                row.ReplaceCW(ControlDataKind.rowNumber, controlDataRowNumber);
+                row.ReplaceCW(ControlDataKind.RowNumberVisual, controlDataRowNumber);
             }
         }
 
@@ -314,14 +314,14 @@ namespace A
             for (int idx = 0; idx < this.NrOfRows; idx++)
             {
                 RowData rowData = (RowData)this.GetRowByIndex(idx);
-                Key32 uid = rowData.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value;
+                Key32 uid = rowData.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid;
                 uint key = uid.Key;
                 // The first row holding a uid keeps it; every later row with the same uid gets a
                 // fresh key from nextRowUid.
                 if (usedUIDs.Contains(key))
                 {
                     Key32 key32 = this.GetNextKey32Value();
-                    rowData.RegisterControlData(ControlDataKind.rowUid, new Key32ControlData(key32), true);
+                    rowData.RegisterControlData(ControlDataKind.RowUid, new Key32ControlData(key32), true);
                 }
                 else
                 {
@@ -330,14 +330,14 @@ namespace A
             }
             // The map is rebuilt after renumbering so every key points at its row; ToDictionary
             // throws if two rows still share a uid.
-            mapControlValue2Row = rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value);
+            mapControlValue2Row = rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid);
         }
 
         public bool IsNextUniqueIdInvalid()
         {
             // Every uid handed out must be below nextRowUid; any row key at or above it means the
             // next key could duplicate an existing row.
-            bool isInvalid = rows.Any(r => r.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value.Key >= this.nextRowUid.Key);
+            bool isInvalid = rows.Any(r => r.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid.Key >= this.nextRowUid.Key);
             return isInvalid;
         }
 
@@ -441,20 +441,20 @@ namespace A
             for (int idxRow = 0; idxRow < rowCount; idxRow++)
             {
                 RowData row = new RowData(this);
-                row.RegisterControlData(ControlDataKind.rowUid, new Key32ControlData(this.GetNextKey32Value()), true);
+                row.RegisterControlData(ControlDataKind.RowUid, new Key32ControlData(this.GetNextKey32Value()), true);
                 // Internal and visual row numbers are 1-based, taken from the list count before
                 // the row is added.
-                row.RegisterControlData(ControlDataKind.rowNumberInternal, new Uint16ControlData((ushort)(this.rows.Count + 1)), true);
+                row.RegisterControlData(ControlDataKind.RowNumberVisualInternal, new Uint16ControlData((ushort)(this.rows.Count + 1)), true);
                 if (this.UP.NeedsVisualRowNumbers())
                 {
-                    row.RegisterControlData(ControlDataKind.rowNumber, new VisualRowNumberControlData((ushort)(this.rows.Count + 1)), true);
+                    row.RegisterControlData(ControlDataKind.RowNumberVisual, new VisualRowNumberControlData((ushort)(this.rows.Count + 1)), true);
                 }
 
                 this.rows.Add(row);
             }
 
             // The uid map is rebuilt over all rows, old and new.
-            this.mapControlValue2Row = this.rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value);
+            this.mapControlValue2Row = this.rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid);
 
             // Columns, unlike rows, are replaced completely.
             this.columns.Clear();
@@ -623,14 +623,14 @@ namespace A
                 // break the enumeration.
                 foreach (var r in this.rows.ToList())
                 {
-                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.racking);
-                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.rackingAdditionalRight);
-                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.rackingAdditionalFront);
-                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.rackingAdditionalBack);
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(racking.value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rra.value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rfa.value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rrab.value));
+                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue);
+                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue);
+                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue);
+                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue);
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(racking.Value));
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rra.Value));
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rfa.Value));
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rrab.Value));
                 }
             }
             return maxRacking;
@@ -643,16 +643,16 @@ namespace A
             {
                 foreach (var r in this.rows.ToList())
                 {
-                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.racking);
-                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.rackingAdditionalRight);
-                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.rackingAdditionalFront);
-                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.rackingAdditionalBack);
+                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue);
+                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue);
+                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue);
+                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue);
                     // Only rightward racking is meant; a negative value cast to byte wraps to a
                     // large number instead of being ignored.
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)racking.value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rra.value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rfa.value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rrab.value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)racking.Value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rra.Value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rfa.Value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rrab.Value);
                 }
             }
             return maxRackingRight;
