@@ -75,10 +75,10 @@ namespace A
 						else
 						{
 							// Columns right of the removed span move left onto its start, then the
-							// last rangeLen columns of the width WH are cleared.
+							// last rangeLen columns of the width nrOfNeedles are cleared.
 							srcSpaceStart = rangeStartIndex + rangeLen;
 							dstSpaceStart = rangeStartIndex;
-							spaceLen = ((IStreamSpace)this).WH - srcSpaceStart;
+							spaceLen = nrOfNeedles - srcSpaceStart;
 						}
 
 						// Change Pattern.
@@ -86,13 +86,13 @@ namespace A
 
 						if (direction == StateDirection.LeftParallel)
 						{
-							this.EA(0, 0, rangeLen, false, needlePattern, this.rows[dropAreaRow], false);
+							this.filRowDataInternal(0, 0, rangeLen, false, needlePattern, this.rows[dropAreaRow], false);
 						}
 						else
 						{
-							this.EA(
-								((IStreamSpace)this).WH - rangeLen,
-								((IStreamSpace)this).WH - rangeLen,
+							this.filRowDataInternal(
+								nrOfNeedles - rangeLen,
+								nrOfNeedles - rangeLen,
 								rangeLen,
 								false,
 								needlePattern,
@@ -122,24 +122,24 @@ namespace A
 						// overwritten.
 						var tgtRow = rangeStartIndex + rangeLen;
 
-						while (tgtRow < this.Last)
+						while (tgtRow < this.NrOfRows)
 						{
 							var nextNeedle = this.rows[tgtRow - rangeLen];
 							var curNeedle = this.rows[tgtRow];
 
 							// The sixth argument is the row being written and the fifth is where
 							// the data comes from.
-							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, curNeedle, nextNeedle, false);
 
 							tgtRow++;
 						}
 						// This clears the last rangeLen rows of the column by copying from the
 						// freshly created row.
-						for (var clearRow = this.Last - 1; clearRow >= this.Last - rangeLen; clearRow--)
+						for (var clearRow = this.NrOfRows - 1; clearRow >= this.NrOfRows - rangeLen; clearRow--)
 						{
 							var curNeedle = this.rows[clearRow];
 
-							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, needlePattern, curNeedle, false);
 						}
 					}
 					else
@@ -151,13 +151,13 @@ namespace A
 							var nextNeedle = this.rows[tgtRow + rangeLen];
 							var curNeedle = this.rows[tgtRow];
 
-							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, curNeedle, nextNeedle, false);
 						}
 						for (var tgtRow = 0; tgtRow < rangeLen; tgtRow++)
 						{
 							var curNeedle = this.rows[tgtRow];
 
-							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, needlePattern, curNeedle, false);
 						}
 					}
 					column++;
@@ -219,11 +219,11 @@ namespace A
 			{
 				var res = this.columns.Remove((ColumnData)col);
 			}
-			// WH shrinks by the number of columns removed, and the row data is trimmed to match
+			// nrOfNeedles shrinks by the number of columns removed, and the row data is trimmed to match
 			// below.
-			this.WH = this.WH - deleteCols.Count();
+			this.nrOfNeedles = this.nrOfNeedles - deleteCols.Count();
 
-			this.defaultNeedleData.ZA(this.WH);
+			this.defaultNeedleData.Initialize(this.nrOfNeedles);
 
 			foreach (var row in this.rows)
 			{
@@ -238,7 +238,7 @@ namespace A
 			}
 
 			this.OnDataStateChanged();
-			this.QP();
+			this.OnCollectionChanged();
 		}
 
 		public void RemoveNeedles(IEnumerable<int> indexes, bool considerRacking = false)
@@ -409,11 +409,11 @@ namespace A
 
 			// The index is clamped to the new row count for when the deleted rows were at the end.
 			var minRow = Math.Min(rowsIndexes.ElementAt(0), this.rows.Count);
-			this.SA(minRow);
+			this.UpdateVisualRowNumbers(minRow);
 
 			if (removedRegions.Any())
 			{
-				this.acxh();
+				this.UpdateRegionRowIndexesAndRowRegionIndexes();
 			}
 
 			if (transaction != null)
@@ -438,7 +438,7 @@ namespace A
 				}
 			}
 
-			this.QP();
+			this.OnCollectionChanged();
 			this.OnDataStateChanged();
 		}
 
@@ -533,10 +533,10 @@ namespace A
 		{
 			var needlesData = new VQD();
 			// The snapshot holds one entry per row, each count columns wide from columnIndex.
-			needlesData.ZA(count, this.Last);
+			needlesData.ZA(count, this.NrOfRows);
 
 			int counter;
-			for (counter = 0; counter < this.Last; counter++)
+			for (counter = 0; counter < this.NrOfRows; counter++)
 			{
 				var row = this.rows[counter];
 				var needlRef = needlesData.WH[counter] as RowData;
@@ -550,12 +550,12 @@ namespace A
 		{
 			var countColumns = needleData.rows.Columns;
 			// Data can only be pasted back when it holds exactly one entry per current row.
-			if (needleData.rows.Count != this.Last)
+			if (needleData.rows.Count != this.NrOfRows)
 			{
 				throw new Exception("Need to clear exactly all the needles from the start until the point where another data begins.");
 			}
 
-			for (var row = 0; row < this.Last; row++)
+			for (var row = 0; row < this.NrOfRows; row++)
 			{
 				// Is there anything to paste into this row?
 				var needlDataInRow = needleData.rows[row] as RowData;
@@ -568,7 +568,7 @@ namespace A
 
 				// Columns are copied from position 0 of the stored data, and rowIndex is passed as
 				// the target start position.
-				this.EA(0, rowIndex, countColumns, considerRacking, needlDataInRow, needlThisRow, false);
+				this.filRowDataInternal(0, rowIndex, countColumns, considerRacking, needlDataInRow, needlThisRow, false);
 			}
 		}
 	}

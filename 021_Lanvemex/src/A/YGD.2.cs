@@ -171,24 +171,24 @@ namespace A {
 									// data using the selection. The control table's default value
 									// for the kind is used as the fill.
 									byte[] byteValues = ExtractSelection<byte>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<byte>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ShapeFront:
 								case NeedleDataKind.ShapeRear:
 									ShapeFlags[] shapeValues = ExtractSelection<ShapeFlags>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ShapeFlags>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.StitchLengthSecondFront:
 								case NeedleDataKind.StitchLengthSecondRear:
 									StitchLengthSecondKind[] stitchLengthSecondValues = ExtractSelection<StitchLengthSecondKind>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<StitchLengthSecondKind>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Transparency:
 									NeedleTransparency[] transparencyValues = ExtractSelection<NeedleTransparency>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleTransparency>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.AllocationFront:
@@ -196,7 +196,7 @@ namespace A {
 								case NeedleDataKind.AllocationFrontAux:
 								case NeedleDataKind.AllocationRearAux:
 									NeedleAllocationId[] allocationValues = ExtractSelection<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								#region State key changes mapping
@@ -217,7 +217,7 @@ namespace A {
 											}
 										}
 									}
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 								#endregion
 
@@ -225,7 +225,7 @@ namespace A {
 								case NeedleDataKind.YarnRear:
 								case NeedleDataKind.Yarn:
 									Key16[] yarnKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableItems(TableKind.Yarn, yarnKeys, sNewDataFragments);
 									break;
 
@@ -234,7 +234,7 @@ namespace A {
 									// Jacquard needle values are FKey16, but the jacquard table is
 									// keyed by Key16.
 									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ToKey16()).ToArray();
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableItems(TableKind.Jacquard, jacquardTableKeys, sNewDataFragments);
 									ITableJacquard tableJacquard = sNewDataFragments.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
 									Key16[] tableJacquardKeys = tableJacquard.Keys;
@@ -252,7 +252,7 @@ namespace A {
 								case NeedleDataKind.StructureFront:
 								case NeedleDataKind.StructureRear:
 									Key16[] structureKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									AddTableItems(TableKind.Structure, structureKeys, sNewDataFragments);
 									break;
 
@@ -261,14 +261,14 @@ namespace A {
 								case NeedleDataKind.Carrier:
 								case NeedleDataKind.CarrierAux:
 									Key16[] carrierKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableItems(TableKind.Carrier, carrierKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.ElementFront:
 								case NeedleDataKind.ElementRear:
 									FKey16[] elementKeys = ExtractSelection<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.DepthFront:
@@ -276,33 +276,33 @@ namespace A {
 								case NeedleDataKind.Depth:
 								case NeedleDataKind.Counter:
 									ushort[] ushortValues = ExtractSelection<ushort>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ushort>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Module:
 									Key32[] moduleKeys = ExtractSelection<Key32>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key32>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.RangeMark:
 									NeedleRangeMark[] rangeMarks = ExtractSelection<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Sequence:
 									Key16[] sequenceKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ActionFront:
 								case NeedleDataKind.ActionRear:
 									NeedleActionId[] actionValues = ExtractSelection<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Symbol:
 									SymbolId[] symbolValues = ExtractSelection<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.DefaultValueOf(needleDataKind)));
+									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								// Every NeedleDataKind a row can carry needs a case here. An

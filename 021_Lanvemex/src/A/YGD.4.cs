@@ -267,9 +267,9 @@ namespace A
                         nextRowUid =
                           new Key32(nextRowUid.Key + 1);
 
-                        acxh();
+                        UpdateRegionRowIndexesAndRowRegionIndexes();
 
-                        this.QP();
+                        this.OnCollectionChanged();
                         {
                             isLoading = false;
                         }
@@ -326,7 +326,7 @@ namespace A
             // Turning renumbering back on recounts from row 0 at once, so changes made while it
             // was off are caught up.
             CH = true;
-            this.SA(0);
+            this.UpdateVisualRowNumbers(0);
         }
 
         public void DisableUpdateRowNumbers()
@@ -336,7 +336,7 @@ namespace A
 
         /// <summary>
         /// Appends count needles on the right of every row. The color table and the rows are grown
-        /// before WH is raised, so both see the old width as the insert position.
+        /// before nrOfNeedles is raised, so both see the old width as the insert position.
         /// </summary>
         public void AddNeedles(int count)
         {
@@ -367,18 +367,18 @@ namespace A
                 }
             }
 
-            // The color table is told the new width, WH + count, while WH still holds the old
+            // The color table is told the new width, nrOfNeedles + count, while nrOfNeedles still holds the old
             // width.
-            defaultNeedleData.ZA(WH + count);
+            defaultNeedleData.Initialize(nrOfNeedles + count);
 
             foreach (var row in rows)
             {
-                row.ZA(WH, count, true, false, false);
+                row.ZA(nrOfNeedles, count, true, false, false);
             }
 
-            WH += count;
+            nrOfNeedles += count;
 
-            this.UA();
+            this.SetModified();
         }
 
         /// <summary>
@@ -442,8 +442,8 @@ namespace A
                 }
             }
 
-            this.UA();
-            QP();
+            this.SetModified();
+            OnCollectionChanged();
 
             return row;
         }
@@ -488,11 +488,11 @@ namespace A
                 }
             }
 
-            // Unlike AddNeedles, WH is raised before the color table is told, so here the table
+            // Unlike AddNeedles, nrOfNeedles is raised before the color table is told, so here the table
             // gets the new width.
-            WH += count;
+            nrOfNeedles += count;
 
-            defaultNeedleData.ZA(WH);
+            defaultNeedleData.Initialize(nrOfNeedles);
 
             // Performance Pak.
             var newNeedles = new ColumnData[count];
@@ -543,8 +543,8 @@ namespace A
                 }
             }
 
-            UA();
-            QP();
+            SetModified();
+            OnCollectionChanged();
         }
 
         /// <summary>
@@ -689,7 +689,7 @@ namespace A
 
             // Rows from rowIndex on are renumbered, because every row after the insert point
             // moved.
-            SA(rowIndex);
+            UpdateVisualRowNumbers(rowIndex);
 
             if (extendsFirstRow)
             {
@@ -728,8 +728,8 @@ namespace A
                 }
             }
 
-            this.UA();
-            QP();
+            this.SetModified();
+            OnCollectionChanged();
 
             return newRows;
         }
@@ -926,7 +926,7 @@ namespace A
                                 var source = offset - boundary;
                                 var target = boundary + extent;
 
-                                this.EA(source, target, source, false, emptyRow, rows[row], false);
+                                this.filRowDataInternal(source, target, source, false, emptyRow, rows[row], false);
                             }
                             else
                             {
@@ -938,7 +938,7 @@ namespace A
                                 var position = offset;
                                 var shiftCount = boundary - offset;
 
-                                this.EA(position, position, shiftCount, false, emptyRow, rows[row], false);
+                                this.filRowDataInternal(position, position, shiftCount, false, emptyRow, rows[row], false);
                             }
                         }
                     }
@@ -1059,7 +1059,7 @@ namespace A
                                             var source =
                                               rows[p];
 
-                                            this.EA(col, col, 1, false, source, target, false);
+                                            this.filRowDataInternal(col, col, 1, false, source, target, false);
                                         }
                                         //Bereich kopieren
                                         for (var r =
@@ -1110,7 +1110,7 @@ namespace A
                                             var source =
                                               rows[r + length];
 
-                                            this.EA(col, col, 1, false, source, target, false);
+                                            this.filRowDataInternal(col, col, 1, false, source, target, false);
                                         }
 
                                         for (var r =
@@ -1129,7 +1129,7 @@ namespace A
                                                 var target =
                                                   rows[r];
 
-                                                this.EA(col, col, 0, false, emptyRow, target, false);
+                                                this.filRowDataInternal(col, col, 0, false, emptyRow, target, false);
 
                                                 if (insertedRanges.TryGetValue(r, out var spans))
                                                 {

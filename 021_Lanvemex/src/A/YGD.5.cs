@@ -390,7 +390,7 @@ namespace A
                 // The value is checked at the unshifted insertPos, but the fill below uses the
                 // racked pos. The two differ whenever isColumn shifts the position.
                 var f16 = filNeedleDataGetValue(fvm, insertPos);
-                if (f16.Key != ((Key16)this.PF(NeedleDataKind.NeedleSpacingUp)).Key)
+                if (f16.Key != ((Key16)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleSpacingUp)).Key)
                 {
                     var spUp = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -415,7 +415,7 @@ namespace A
                 // made at pos.
                 var fvm = refRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUpKeep);
                 var f16 = filNeedleDataGetValue(fvm, insertPos);
-                if (f16.Key != ((Key16)this.PF(NeedleDataKind.NeedleSpacingUpKeep)).Key)
+                if (f16.Key != ((Key16)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleSpacingUpKeep)).Key)
                 {
                     var spUpKeep = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -439,7 +439,7 @@ namespace A
                 // Same pattern for NeedleActionFixed, comparing against its PF default.
                 var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleActionFixed);
                 var actionid = fvm.NeedleDataGetValueWH(insertPos);
-                if (actionid != (NeedleActionId)this.PF(NeedleDataKind.NeedleActionFixed))
+                if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleActionFixed))
                 {
                     var actionId = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -465,7 +465,7 @@ namespace A
                 // differs from the default.
                 var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleAction);
                 var actionid = fvm.NeedleDataGetValueWH(insertPos);
-                if (actionid != (NeedleActionId)this.PF(NeedleDataKind.NeedleAction))
+                if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleAction))
                 {
                     var actionId = fvm.NeedleDataOneSetRw();
                     filNeedleData(

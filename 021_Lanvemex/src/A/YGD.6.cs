@@ -38,7 +38,7 @@ namespace A
 					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selected;
 					int spanStart = 0;
 					int spanLength = 0;
-					for (int i = 0; i < this.WH; i++)
+					for (int i = 0; i < this.nrOfNeedles; i++)
 					{
 						if (inSpan)
 						{
@@ -106,8 +106,8 @@ namespace A
 			// Scale factors map a thumbnail pixel back to pattern coordinates, e.g. 400 rows into
 			// a 100-pixel-high thumbnail gives a step of 4.0, so pixel row 25 reads pattern row
 			// 100.
-			double rowStep = (double)this.KA / (double)thumbnailDimension.Height;
-			double columnStep = (double)this.WH / (double)thumbnailDimension.Width;
+			double rowStep = (double)this.NrOfRows / (double)thumbnailDimension.Height;
+			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
 			ITableColor tableColor = this.TableOf<ITableColor>(TableKind.Color);
 			if (tableColor == null || tableColor.RowCount() <= 1)
 			{
@@ -157,8 +157,8 @@ namespace A
 		public unsafe BitmapSource CreateColorThumbnail(IRegionDataBase region, Dimension<int> thumbnailDimension)
 		{
 			WriteableBitmap bitmap = new WriteableBitmap(thumbnailDimension.Width, thumbnailDimension.Height, 96.0, 96.0, PixelFormats.Bgra32, null);
-			IRowData firstRow = this.HA(region.hJA());
-			IRowData lastRow = this.HA(region.PKA());
+			IRowData firstRow = this.GetRowByUid(region.AssociatedStartRowId);
+			IRowData lastRow = this.GetRowByUid(region.AssociatedEndRowId);
 			if (firstRow == null || lastRow == null)
 			{
 				return bitmap;
@@ -168,7 +168,7 @@ namespace A
 			// they cover one row past the region.
 			int endRowIndex = lastRow.QA() + 1;
 			double rowStep = (double)(endRowIndex - firstRowIndex) / (double)thumbnailDimension.Height;
-			double columnStep = (double)this.WH / (double)thumbnailDimension.Width;
+			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
 			ITableColor tableColor = (ITableColor)this.UP.TableOf(TableKind.Color);
 			IRowData[] rows = this.Rows.ToArray<IRowData>();
 			Dictionary<int, bool[]> coveredPixels = null;
@@ -186,7 +186,7 @@ namespace A
 						coveredPixels = new Dictionary<int, bool[]>();
 						for (int i = firstRowIndex; i <= endRowIndex; i++)
 						{
-							coveredPixels[i] = new bool[this.WH];
+							coveredPixels[i] = new bool[this.nrOfNeedles];
 						}
 					}
 					if (formColors == null)
@@ -194,7 +194,7 @@ namespace A
 						formColors = new Dictionary<int, DataColor[]>();
 						for (int j = firstRowIndex; j <= endRowIndex; j++)
 						{
-							formColors[j] = new DataColor[this.WH];
+							formColors[j] = new DataColor[this.nrOfNeedles];
 						}
 					}
 					for (int k = 0; k < formRows.Length; k++)
@@ -354,7 +354,7 @@ namespace A
 							{
 								this.rows.RemoveAt(rowIndex);
 							}
-							this.SA(rowIndex);
+							this.UpdateVisualRowNumbers(rowIndex);
 							break;
 						}
 						case SubNodeKind.Columns:
@@ -373,8 +373,8 @@ namespace A
 							}
 							// Width is reduced before rows drop their cells so dependants see the
 							// new column count.
-							this.WH -= columnCount;
-							this.defaultNeedleData.ZA(this.WH);
+							this.nrOfNeedles -= columnCount;
+							this.defaultNeedleData.Initialize(this.nrOfNeedles);
 							using (List<RowData>.Enumerator enumerator = this.rows.GetEnumerator())
 							{
 								while (enumerator.MoveNext())
@@ -420,7 +420,7 @@ namespace A
 											offset += count;
 											resetStart = offset + count;
 											resetCount = offset;
-											remainingCount = this.WH - resetStart;
+											remainingCount = this.nrOfNeedles - resetStart;
 										}
 										else
 										{
@@ -434,13 +434,13 @@ namespace A
 										{
 											int count2 = resetStart - resetCount;
 											int vouchStart = resetCount + remainingCount;
-											this.EA(vouchStart, vouchStart, count2, dirty, limit, this.rows[k], (stateDirection == StateDirection.Right) ? true : false);
+											this.filRowDataInternal(vouchStart, vouchStart, count2, dirty, limit, this.rows[k], (stateDirection == StateDirection.Right) ? true : false);
 										}
 										else
 										{
 											int vouchStart2 = resetStart;
 											int vouchCount = resetCount - resetStart;
-											this.EA(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.rows[k], (stateDirection == StateDirection.Left) ? true : false);
+											this.filRowDataInternal(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.rows[k], (stateDirection == StateDirection.Left) ? true : false);
 										}
 									}
 								}
@@ -475,12 +475,12 @@ namespace A
 									regionIdx = regionIdx.Max(1);
 									this.lstRegionData.Insert(regionIdx, removedRegion);
 								}
-								this.acxh();
+								this.UpdateRegionRowIndexesAndRowRegionIndexes();
 								this.DA();
 								StateDataChangedMessage changes = this.PendingChanges;
 								changes.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 							}
-							this.SA(rowIndexes[0]);
+							this.UpdateVisualRowNumbers(rowIndexes[0]);
 							break;
 						}
 						case SubNodeKind.Columns:
@@ -491,8 +491,8 @@ namespace A
 							IPatternElementData pEData = (IPatternElementData)((object)taskItemDataObject.Parameters[4]);
 							// Width grows before the columns and row cells are reinserted, the
 							// reverse of the removal path.
-							this.WH += columns.Count;
-							this.defaultNeedleData.ZA(this.WH);
+							this.nrOfNeedles += columns.Count;
+							this.defaultNeedleData.Initialize(this.nrOfNeedles);
 							for (int i2 = 0; i2 < columnIndexes.Count; i2++)
 							{
 								this.columns.Insert(columnIndexes[i2], (ColumnData)columns[i2]);
@@ -565,7 +565,7 @@ namespace A
 						break;
 					}
 					}
-					this.QP();
+					this.OnCollectionChanged();
 				}
 				RowData rowSource = taskItemDataObject.Reference as RowData;
 				if (rowSource != null && this.rows.Contains(rowSource))

@@ -111,7 +111,7 @@ namespace A
                                             }
                                             // Row positions from index_4 onward have shifted, so
                                             // the rows are refreshed from there, not from zero.
-                                            this.SA(index_4);
+                                            this.UpdateVisualRowNumbers(index_4);
                                         }
                                         break;
                                     case SubNodeKind.Columns:
@@ -134,8 +134,8 @@ namespace A
                                             // The column count is raised before the rows are told
                                             // about the insert, so defaultNeedleData and every row see the new
                                             // width when they adjust their cells.
-                                            this.WH += count_3;
-                                            this.defaultNeedleData.ZA(this.WH);
+                                            this.nrOfNeedles += count_3;
+                                            this.defaultNeedleData.Initialize(this.nrOfNeedles);
                                             foreach (RowData rowData in rows)
                                             {
                                                 // Every row must widen by the same count at the same
@@ -219,13 +219,13 @@ namespace A
                                                             {
                                                                 Int32 lcBtl = leftStart;
                                                                 Int32 lcBtr = leftEnd - leftStart;
-                                                                EA((Int32)lcBtl, (Int32)lcBtl, (Int32)lcBtr, (Boolean)(CUJ.J(412932) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412936) != 0));
+                                                                filRowDataInternal((Int32)lcBtl, (Int32)lcBtl, (Int32)lcBtr, (Boolean)(CUJ.J(412932) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412936) != 0));
                                                             }
                                                             else
                                                             {
                                                                 Int32 BtlLeft = leftStart - leftEnd;
                                                                 Int32 lcLeft = leftEnd + rightstart;
-                                                                EA((Int32)lcLeft, (Int32)lcLeft, (Int32)BtlLeft, (Boolean)(CUJ.J(412940) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412944) != 0));
+                                                                filRowDataInternal((Int32)lcLeft, (Int32)lcLeft, (Int32)BtlLeft, (Boolean)(CUJ.J(412940) != 0), kHJ, VAB.J(rows, i), (Boolean)(CUJ.J(412944) != 0));
                                                             }
                                                         }
                                                     }
@@ -260,14 +260,14 @@ namespace A
                                         {
                                             Boolean releasedRow = LXB.J(lstRegionData, (IRegionDataBase)enumerator_8);
                                         }
-                                        this.acxh();
+                                        this.UpdateRegionRowIndexesAndRowRegionIndexes();
                                         RDB.J(this);
                                         Pattern.StateDataChangedMessage radio = this.ZA;
                                         NVB.J(radio, (Pattern.StateDataChangedMessage.ChangeKind)((int)ISN.J(radio) | CUJ.J(412976)));
                                     }
                                     // Refresh starts at the value KQT.J picks from the removed row
                                     // indices, so only rows from that position on are refreshed.
-                                    this.SA(KQT.J(rowIndices_2, (int)CUJ.J(412980)));
+                                    this.UpdateVisualRowNumbers(KQT.J(rowIndices_2, (int)CUJ.J(412980)));
                                 }
                                 else if ((int)rearrangeType == CUJ.J(412960))
                                 {
@@ -276,8 +276,8 @@ namespace A
                                     Boolean clearMetadata = (Boolean)PXI.J(AXI.J(taskItemObject), CUJ.J(412992));
                                     // The width drops by the number of removed columns before defaultNeedleData
                                     // is updated, so the two always agree on the column count.
-                                    WH -= ELB.J(columns_2);
-                                    defaultNeedleData.ZA(WH);
+                                    nrOfNeedles -= ELB.J(columns_2);
+                                    defaultNeedleData.Initialize(nrOfNeedles);
                                     foreach (var enumerator_9 in columns_2)
                                     {
                                         Boolean releasedColumn = KEB.J(columns, (ColumnData)(object)enumerator_9);
@@ -343,7 +343,7 @@ namespace A
                     }
                     // QP runs once after whichever state-level case ran, including kinds that
                     // match no case.
-                    this.QP();
+                    this.OnCollectionChanged();
                 }
                 RowData row_10 = DXI.J(taskItemObject) as RowData;
                 if (row_10 != null)
@@ -458,7 +458,7 @@ namespace A
             {
                 DVB.J(lstRegionData, (IRegionDataBase)region);
             }
-            acxh();
+            UpdateRegionRowIndexesAndRowRegionIndexes();
         }
 
         /// <summary>
