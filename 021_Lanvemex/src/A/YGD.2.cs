@@ -55,7 +55,7 @@ namespace A {
 						_cdMin = Math.Min(_cdMin, selectionRange.IndexOf(selectionRange.FirstOrDefault(s => s != SelectionKind.None)));
 						_cdMax = Math.Max(_cdMax, selectionRange.LastIndexOf(selectionRange.LastOrDefault(s => s != SelectionKind.None)));
 					}
-				} else if (affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Primary).Any()) {
+				} else if (affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Selection).Any()) {
 					if (sn_min == -1) {
 						sn_min = sn;
 					}
@@ -144,7 +144,7 @@ namespace A {
 							INeedleDataSelectionRw neSelectionKe = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToWritable();
 							for (int cdn = 0; cdn < columns.RowCount; cdn++) {
 								if (((IControlDataRowNumber)columns[cdn, ControlDataKind.AccessPlatesControlActiveVisual]).IsZero == false) {
-									neSelectionKe[cdn] |= SelectionKind.Primary;         //set primary selection
+									neSelectionKe[cdn] |= SelectionKind.Selection;         //set primary selection
 								}
 							}
 							selection = (INeedleDataSelection)neSelectionKe;
@@ -170,24 +170,24 @@ namespace A {
 									// Each case cuts the _cdMin.._cdMax window out of the needle
 									// data using the selection. The control table's default value
 									// for the kind is used as the fill.
-									byte[] byteValues = ExtractSelection<byte>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<byte>, _cdMin, _cdMax);
+									byte[] byteValues = GetSelectedValues<byte>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<byte>, _cdMin, _cdMax);
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ShapeFront:
 								case NeedleDataKind.ShapeRear:
-									ShapeFlags[] shapeValues = ExtractSelection<ShapeFlags>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ShapeFlags>, _cdMin, _cdMax);
+									ShapeFlags[] shapeValues = GetSelectedValues<ShapeFlags>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ShapeFlags>, _cdMin, _cdMax);
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.StitchLengthSecondFront:
 								case NeedleDataKind.StitchLengthSecondRear:
-									StitchLengthSecondKind[] stitchLengthSecondValues = ExtractSelection<StitchLengthSecondKind>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<StitchLengthSecondKind>, _cdMin, _cdMax);
+									StitchLengthSecondKind[] stitchLengthSecondValues = GetSelectedValues<StitchLengthSecondKind>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<StitchLengthSecondKind>, _cdMin, _cdMax);
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Transparency:
-									NeedleTransparency[] transparencyValues = ExtractSelection<NeedleTransparency>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleTransparency>, _cdMin, _cdMax);
+									NeedleTransparency[] transparencyValues = GetSelectedValues<NeedleTransparency>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleTransparency>, _cdMin, _cdMax);
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
@@ -195,13 +195,13 @@ namespace A {
 								case NeedleDataKind.AllocationRear:
 								case NeedleDataKind.AllocationFrontAux:
 								case NeedleDataKind.AllocationRearAux:
-									NeedleAllocationId[] allocationValues = ExtractSelection<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
+									NeedleAllocationId[] allocationValues = GetSelectedValues<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								#region State key changes mapping
 								case NeedleDataKind.StateKey:
-									FKey16[] stateKeys = ExtractSelection<FKey16>(selection, (NeedleData<FKey16>)(affectedStitch.GetOrDefault(needleDataKind) as NeedleDataBase), _cdMin, _cdMax);
+									FKey16[] stateKeys = GetSelectedValues<FKey16>(selection, (NeedleData<FKey16>)(affectedStitch.GetOrDefault(needleDataKind) as NeedleDataBase), _cdMin, _cdMax);
 									if (knittingElementsDataPresenter != null) {					//import, converter
 										// The HashSet resolves each distinct key only once,
 										// however many needles carry it.
@@ -224,13 +224,13 @@ namespace A {
 								case NeedleDataKind.YarnFront:
 								case NeedleDataKind.YarnRear:
 								case NeedleDataKind.Yarn:
-									Key16[] yarnKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									Key16[] yarnKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableItems(TableKind.Yarn, yarnKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.Jacquard:
-									FKey16[] jacquardKeys = ExtractSelection<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
+									FKey16[] jacquardKeys = GetSelectedValues<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
 									// Jacquard needle values are FKey16, but the jacquard table is
 									// keyed by Key16.
 									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ToKey16()).ToArray();
@@ -251,7 +251,7 @@ namespace A {
 
 								case NeedleDataKind.StructureFront:
 								case NeedleDataKind.StructureRear:
-									Key16[] structureKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									Key16[] structureKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									AddTableItems(TableKind.Structure, structureKeys, sNewDataFragments);
 									break;
@@ -260,14 +260,14 @@ namespace A {
 								case NeedleDataKind.CarrierRear:
 								case NeedleDataKind.Carrier:
 								case NeedleDataKind.CarrierAux:
-									Key16[] carrierKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									Key16[] carrierKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableItems(TableKind.Carrier, carrierKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.ElementFront:
 								case NeedleDataKind.ElementRear:
-									FKey16[] elementKeys = ExtractSelection<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
+									FKey16[] elementKeys = GetSelectedValues<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
@@ -275,33 +275,33 @@ namespace A {
 								case NeedleDataKind.DepthRear:
 								case NeedleDataKind.Depth:
 								case NeedleDataKind.Counter:
-									ushort[] ushortValues = ExtractSelection<ushort>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ushort>, _cdMin, _cdMax);
+									ushort[] ushortValues = GetSelectedValues<ushort>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ushort>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Module:
-									Key32[] moduleKeys = ExtractSelection<Key32>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key32>, _cdMin, _cdMax);
+									Key32[] moduleKeys = GetSelectedValues<Key32>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key32>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.RangeMark:
-									NeedleRangeMark[] rangeMarks = ExtractSelection<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
+									NeedleRangeMark[] rangeMarks = GetSelectedValues<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Sequence:
-									Key16[] sequenceKeys = ExtractSelection<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
+									Key16[] sequenceKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ActionFront:
 								case NeedleDataKind.ActionRear:
-									NeedleActionId[] actionValues = ExtractSelection<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
+									NeedleActionId[] actionValues = GetSelectedValues<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Symbol:
-									SymbolId[] symbolValues = ExtractSelection<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
+									SymbolId[] symbolValues = GetSelectedValues<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
@@ -342,7 +342,7 @@ namespace A {
 						newDataFragment.SetOrDefault(ControlDataKind.RowNumberVisual, controlDataRowNumberVisual);
 					}
 
-					HashSet<ControlDataKind> sels = affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Primary);
+					HashSet<ControlDataKind> sels = affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Selection);
 					List<ControlDataKind> cdcopy = cdInclude.ToList();
 					// When HoldOff is present, the second stitch length control data is forced
 					// into the copy even if cdInclude omits it. The cdInclude array itself stays

@@ -109,7 +109,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					// Only cells marked Selected change; unselected cells keep their values.
 					for (int i = 0; i < selection.Count; i++)
 					{
-						if (selection[i] == SelectionKind.Selected)
+						if (selection[i] == SelectionKind.Selection)
 						{
 							needleActionId[i] = NeedleActionId.None;
 						}
@@ -124,7 +124,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					}
 					for (int i = 0; i < selection.Count; i++)
 					{
-						if (selection[i] == SelectionKind.Selected)
+						if (selection[i] == SelectionKind.Selection)
 						{
 							requestColorIndex[i] = ColorFactory.NewColor;
 						}
@@ -136,7 +136,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					INeedleDataBaseRw values = rowData.GetValueAs(kind);
 					for (int i = 0; i < selection.Count; i++)
 					{
-						if (selection[i] == SelectionKind.Selected)
+						if (selection[i] == SelectionKind.Selection)
 						{
 							values.RestoreDefault(i);
 						}
@@ -147,7 +147,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		}
 		// Selected control entries are not cleared but made visible again, with the same three
 		// navigation/filter kinds excluded.
-		HashSet<ControlDataKind> selectedControlKinds = rowData.GetFilteredControlDataKinds(SelectionKind.Selected);
+		HashSet<ControlDataKind> selectedControlKinds = rowData.GetFilteredControlDataKinds(SelectionKind.Selection);
 		if (selectedControlKinds.Any())
 		{
 			foreach (ControlDataKind item in selectedControlKinds)
@@ -348,7 +348,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		T[] array = new T[last - first + 1];
 		for (int i = first; i <= last; i++)
 		{
-			if (selection[i] == SelectionKind.Selected)
+			if (selection[i] == SelectionKind.Selection)
 			{
 				array[i - first] = values[i];
 			}

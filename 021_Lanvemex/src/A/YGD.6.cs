@@ -35,7 +35,7 @@ namespace A
 					// The run state is seeded from needle 0 so that a row starting selected opens
 					// its span without a transition; the loop then re-reads needle 0 and counts it
 					// as the first element.
-					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selected;
+					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selection;
 					int spanStart = 0;
 					int spanLength = 0;
 					for (int i = 0; i < this.nrOfNeedles; i++)
@@ -45,7 +45,7 @@ namespace A
 							// A selected run ends at the first non-selected needle; the span is
 							// stored and its length reset, while spanStart is overwritten by the
 							// next run's start.
-							if (SelectionKind.Selected != (SelectionKind)selection[i])
+							if (SelectionKind.Selection != (SelectionKind)selection[i])
 							{
 								if (!result.ContainsKey(rowKey))
 								{
@@ -65,14 +65,14 @@ namespace A
 								spanLength++;
 							}
 						}
-						else if (SelectionKind.Selected == (SelectionKind)selection[i])
+						else if (SelectionKind.Selection == (SelectionKind)selection[i])
 						{
 							// Entering a run: spanLength is zero here because every closed span
 							// resets it, so a row "0 1 1 0 1" gives spans (1,2) and (4,1).
 							spanStart = i;
 							spanLength++;
 						}
-						inSpan = (SelectionKind.Selected == (SelectionKind)selection[i]);
+						inSpan = (SelectionKind.Selection == (SelectionKind)selection[i]);
 					}
 					// A run that reaches the last column has no closing transition inside the
 					// loop, so it is stored here.
@@ -593,7 +593,7 @@ namespace A
 					case TransactionModification.Select:
 						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.TP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selected);
+							rowSource.TP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
 						}
 						break;
 					case TransactionModification.Deselect:
