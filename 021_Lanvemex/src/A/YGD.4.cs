@@ -18,6 +18,7 @@ using Lanvemex.Components.AR.Pattern.State;
 
 namespace A
 {
+    using Lanvemex.Components.Data;
     internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         #region Methoden
@@ -266,9 +267,9 @@ namespace A
                         nextRowUid =
                           new Key32(nextRowUid.Key + 1);
 
-                        acxh();
+                        UpdateRegionRowIndexesAndRowRegionIndexes();
 
-                        this.QP();
+                        this.OnCollectionChanged();
                         {
                             isLoading = false;
                         }
@@ -325,7 +326,7 @@ namespace A
             // Turning renumbering back on recounts from row 0 at once, so changes made while it
             // was off are caught up.
             CH = true;
-            this.SA(0);
+            this.UpdateVisualRowNumbers(0);
         }
 
         public void DisableUpdateRowNumbers()
@@ -335,12 +336,12 @@ namespace A
 
         /// <summary>
         /// Appends count needles on the right of every row. The color table and the rows are grown
-        /// before WH is raised, so both see the old width as the insert position.
+        /// before nrOfNeedles is raised, so both see the old width as the insert position.
         /// </summary>
         public void AddNeedles(int count)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data = null;
 
@@ -348,36 +349,36 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
+                    data.Reference = this;
                     // For undo, the record holds the operation tag and count in this order. Only
                     // tasks with management rights record anything.
-                    data.MiscData.Add(StateDataBase.NKD.NC);
-                    data.MiscData.Add(count);
+                    data.Parameters.Add(SubNodeKind.Columns);
+                    data.Parameters.Add(count);
 
-                    task.ItemDataObjects.Add(data);
+                    task.Add(data);
                 }
             }
 
-            // The color table is told the new width, WH + count, while WH still holds the old
+            // The color table is told the new width, nrOfNeedles + count, while nrOfNeedles still holds the old
             // width.
-            defaultNeedleData.ZA(WH + count);
+            defaultNeedleData.Initialize(nrOfNeedles + count);
 
             foreach (var row in rows)
             {
-                row.ZA(WH, count, true, false, false);
+                row.ZA(nrOfNeedles, count, true, false, false);
             }
 
-            WH += count;
+            nrOfNeedles += count;
 
-            this.UA();
+            this.SetModified();
         }
 
         /// <summary>
@@ -387,7 +388,7 @@ namespace A
         public virtual IRowData AddRow()
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data = null;
 
@@ -395,17 +396,17 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
-                    data.MiscData.Add(StateDataBase.NKD.wW);
-                    data.MiscData.Add(nameof(ITransactionalData.Edited));
+                    data.Reference = this;
+                    data.Parameters.Add(SubNodeKind.Rows);
+                    data.Parameters.Add(nameof(ITransactionalData.Edited));
                 }
             }
 
@@ -432,17 +433,17 @@ namespace A
 
             if (task != null)
             {
-                if (task.HasManagementRights && data != null)
+                if (task.IsOpened && data != null)
                 {
                     // The new row is recorded only after it is created, so undo knows which
                     // instance to remove.
-                    data.MiscData.Add(row);
-                    task.ItemDataObjects.Add(data);
+                    data.Parameters.Add(row);
+                    task.Add(data);
                 }
             }
 
-            this.UA();
-            QP();
+            this.SetModified();
+            OnCollectionChanged();
 
             return row;
         }
@@ -460,7 +461,7 @@ namespace A
         public void InsertNeedles(int startneedle, int count, bool insertAfter, bool copyNeedleData, bool considerRacking = false)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data =
               null;
@@ -469,29 +470,29 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
-                    data.MiscData.Add(StateDataBase.NKD.ND);
-                    data.MiscData.Add(startneedle);
-                    data.MiscData.Add(count);
-                    data.MiscData.Add(insertAfter);
-                    data.MiscData.Add(copyNeedleData);
-                    data.MiscData.Add(considerRacking);
+                    data.Reference = this;
+                    data.Parameters.Add(SubNodeKind.Columns);
+                    data.Parameters.Add(startneedle);
+                    data.Parameters.Add(count);
+                    data.Parameters.Add(insertAfter);
+                    data.Parameters.Add(copyNeedleData);
+                    data.Parameters.Add(considerRacking);
                 }
             }
 
-            // Unlike AddNeedles, WH is raised before the color table is told, so here the table
+            // Unlike AddNeedles, nrOfNeedles is raised before the color table is told, so here the table
             // gets the new width.
-            WH += count;
+            nrOfNeedles += count;
 
-            defaultNeedleData.ZA(WH);
+            defaultNeedleData.Initialize(nrOfNeedles);
 
             // Performance Pak.
             var newNeedles = new ColumnData[count];
@@ -535,15 +536,15 @@ namespace A
 
             if (task != null)
             {
-                if (task.HasManagementRights && data != null)
+                if (task.IsOpened && data != null)
                 {
-                    data.MiscData.Add(newNeedles);
-                    task.ItemDataObjects.Add(data);
+                    data.Parameters.Add(newNeedles);
+                    task.Add(data);
                 }
             }
 
-            UA();
-            QP();
+            SetModified();
+            OnCollectionChanged();
         }
 
         /// <summary>
@@ -554,7 +555,7 @@ namespace A
         public virtual IRowData[] InsertRows(int rowIndex, int count, bool insertAbove, bool copyNeedleData, bool copyControlData)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
             ITaskItemDataObject data =
               null;
 
@@ -564,19 +565,19 @@ namespace A
             {
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         data =
-                          task.AddItemData(this);
+                          task.CreateDataObjectElement(this);
 
-                        data.ModificationType =
-                          TransactionModification.Properties;
+                        data.Type =
+                          TransactionModification.Changed;
 
-                        data.AddObject(this);
-                        data.MiscData.Add(StateDataBase.NKD.NX);
-                        data.MiscData.Add(rowIndex);
-                        data.MiscData.Add(count);
-                        data.MiscData.Add(insertAbove);
+                        data.Reference = this;
+                        data.Parameters.Add(SubNodeKind.Rows);
+                        data.Parameters.Add(rowIndex);
+                        data.Parameters.Add(count);
+                        data.Parameters.Add(insertAbove);
                     }
                 }
             }
@@ -688,7 +689,7 @@ namespace A
 
             // Rows from rowIndex on are renumbered, because every row after the insert point
             // moved.
-            SA(rowIndex);
+            UpdateVisualRowNumbers(rowIndex);
 
             if (extendsFirstRow)
             {
@@ -715,20 +716,20 @@ namespace A
             {
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         if (data != null)
                         {
-                            data.MiscData.Add(newRows);
+                            data.Parameters.Add(newRows);
                         }
                         
-                        task.ItemDataObjects.Add(data);
+                        task.Add(data);
                     }
                 }
             }
 
-            this.UA();
-            QP();
+            this.SetModified();
+            OnCollectionChanged();
 
             return newRows;
         }
@@ -741,7 +742,7 @@ namespace A
         public Dictionary<int, List<Span<int>>> InsertRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
         {
             ITransactionTask task =
-              TransactionManager.Instance.GetActiveTaskIfHistorized();
+              TransactionManager.Instance.Current;
 
             ITaskItemDataObject data =
               null;
@@ -750,18 +751,18 @@ namespace A
             {
                 // Transaktionsbehandlung
 
-                if (task.HasManagementRights)
+                if (task.IsOpened)
                 {
                     data =
-                      task.AddItemData(this);
+                      task.CreateDataObjectElement(this);
 
-                    data.ModificationType =
-                      TransactionModification.Properties;
+                    data.Type =
+                      TransactionModification.Changed;
 
-                    data.AddObject(this);
-                    data.MiscData.Add(StateDataBase.NKD.Z4);
-                    data.MiscData.Add(direction);
-                    data.MiscData.Add(range);
+                    data.Reference = this;
+                    data.Parameters.Add(SubNodeKind.Range);
+                    data.Parameters.Add(direction);
+                    data.Parameters.Add(range);
                 }
             }
 
@@ -843,13 +844,13 @@ namespace A
 
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         if (data != null)
                         {
                             // The missing count is recorded before InsertNeedles runs, because
                             // that call records its own undo item.
-                            data.MiscData.Add(missingNeedles);
+                            data.Parameters.Add(missingNeedles);
                         }
                     }
                 }
@@ -925,7 +926,7 @@ namespace A
                                 var source = offset - boundary;
                                 var target = boundary + extent;
 
-                                this.EA(source, target, source, false, emptyRow, rows[row], false);
+                                this.filRowDataInternal(source, target, source, false, emptyRow, rows[row], false);
                             }
                             else
                             {
@@ -937,7 +938,7 @@ namespace A
                                 var position = offset;
                                 var shiftCount = boundary - offset;
 
-                                this.EA(position, position, shiftCount, false, emptyRow, rows[row], false);
+                                this.filRowDataInternal(position, position, shiftCount, false, emptyRow, rows[row], false);
                             }
                         }
                     }
@@ -993,11 +994,11 @@ namespace A
 
                 if (task != null)
                 {
-                    if (task.HasManagementRights)
+                    if (task.IsOpened)
                     {
                         if (data != null)
                         {
-                            data.MiscData.Add(missingRows);
+                            data.Parameters.Add(missingRows);
                         }
                     }
                 }
@@ -1058,7 +1059,7 @@ namespace A
                                             var source =
                                               rows[p];
 
-                                            this.EA(col, col, 1, false, source, target, false);
+                                            this.filRowDataInternal(col, col, 1, false, source, target, false);
                                         }
                                         //Bereich kopieren
                                         for (var r =
@@ -1109,7 +1110,7 @@ namespace A
                                             var source =
                                               rows[r + length];
 
-                                            this.EA(col, col, 1, false, source, target, false);
+                                            this.filRowDataInternal(col, col, 1, false, source, target, false);
                                         }
 
                                         for (var r =
@@ -1128,7 +1129,7 @@ namespace A
                                                 var target =
                                                   rows[r];
 
-                                                this.EA(col, col, 0, false, emptyRow, target, false);
+                                                this.filRowDataInternal(col, col, 0, false, emptyRow, target, false);
 
                                                 if (insertedRanges.TryGetValue(r, out var spans))
                                                 {
@@ -1151,9 +1152,9 @@ namespace A
 
             if (task != null)
             {
-                if (task.HasManagementRights && data != null)
+                if (task.IsOpened && data != null)
                 {
-                    task.ItemDataObjects.Add(data);
+                    task.Add(data);
                 }
             }
 
