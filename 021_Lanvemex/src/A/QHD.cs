@@ -147,7 +147,12 @@ namespace A
 						// elements, even when the caller asks for it.
 						updateThumbnail = this.knittingElement.Generation != Generation.One && this.knittingElement.Generation != Generation.Two;
 					}
-					pRegionizedKnittingElement = this.knittingElement.GetRegion(region, updateThumbnail);
+					// The region copy is the element's shadow on the region's state, kept for reuse.
+					pRegionizedKnittingElement = (IRegionizedKnittingElementData)this.knittingElement.CreateShadow(region, true);
+					if (updateThumbnail)
+					{
+						pRegionizedKnittingElement.UpdateThumbnail();
+					}
 					IKnittingElementStateData stateData = pRegionizedKnittingElement.StateData;
 					if (!stateData.Rows.Any(row => row.UsedNeedleData.Contains(NeedleDataKind.KeOffsetsX) || row.UsedNeedleData.Contains(NeedleDataKind.KeOffsetsY)))
 					{
@@ -198,7 +203,7 @@ namespace A
 					// without guides keeps its needles untouched.
 					if (hashSet.Count > 0)
 					{
-						stateData.RemoveGuides(hashSet, true);
+						stateData.RemoveNeedles(hashSet, true);
 					}
 					// Must run before the copy is added to the cache; if it throws for an
 					// unsupported region, nothing is cached and the call fails again next time.
@@ -250,7 +255,12 @@ namespace A
 					{
 						updateThumbnail = this.knittingElement.Generation != Generation.One && this.knittingElement.Generation != Generation.Two;
 					}
-					pRegionizedKnittingElement = this.knittingElement.GetRegion(region, updateThumbnail);
+					// The region copy is the element's shadow on the region's state, kept for reuse.
+					pRegionizedKnittingElement = (IRegionizedKnittingElementData)this.knittingElement.CreateShadow(region, true);
+					if (updateThumbnail)
+					{
+						pRegionizedKnittingElement.UpdateThumbnail();
+					}
 					CacheRegionizedData(id, pRegionizedKnittingElement);
 					regionIdToRegionizedKnittingElements.Add(id, pRegionizedKnittingElement);
 					((Lanvemex.Vision.KnittingElementData)pRegionizedKnittingElement).Generation = this.knittingElement.Generation;

@@ -105,6 +105,12 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public FKey16 Index { get; set; }
 
+		/// <summary>
+		/// The generation of the element (the knitting element host copies it to the element's region
+		/// copies and updates no thumbnail of the first two): kept as set.
+		/// </summary>
+		public Generation Generation { get; set; }
+
 		public bool IsFormModule
 		{
 			get
