@@ -8,7 +8,8 @@ namespace Lanvemex.Components.Data
     /// load their attributes (<c>attribute.Value.TryConvert(...)</c>). Declared nowhere in the tree:
     /// each form hands on to the parse of its type (<see cref="UnionKeyOrId.TryParse"/>,
     /// <see cref="Key16.TryParse"/>, <see cref="Position{T}.TryParse"/>, the invariant number and
-    /// boolean parses); the <c>ref</c> forms keep the value where the text doesn't parse.
+    /// boolean parses); the <c>ref</c> forms keep the value where the text doesn't parse, the
+    /// <c>TryTo...</c> forms are those of the track and yarn data items.
     /// </summary>
     public static class StringConvertExtensions
     {
@@ -56,6 +57,21 @@ namespace Lanvemex.Components.Data
                 return false;
             value = parsed;
             return true;
+        }
+
+        public static bool TryToByte(this string text, out byte value)
+        {
+            return byte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryToUShort(this string text, out ushort value)
+        {
+            return ushort.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        public static bool TryToBool(this string text, out bool value)
+        {
+            return bool.TryParse(text, out value);
         }
     }
 }

@@ -6,13 +6,14 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Vision.Properties;
 
 namespace Lanvemex.Vision.XmlData
 {
     #region TYcTrack
 
     /// <summary>Table item of kind <see cref="TableKind.YcTrack"/>.</summary>
-    internal sealed class TYcTrack : CommonTableBaseData, ITableItemYcTrack
+    internal sealed class TYcTrack : CommonTableBaseData, ITableItemYcTrack, ITableItemYcTrackRw
     {
         #region Construction
 
@@ -541,7 +542,7 @@ namespace Lanvemex.Vision.XmlData
         {
             // The version attribute is mandatory. Without it an error is reported and Load returns
             // false before any field is read.
-            var attribute = node.GetAttributeValue(Key.v);
+            var attribute = node.Attribute(Key.v.ToString());
             if (attribute != null)
             {
                 // The attribute is cast to int, so it must hold an integer; Key.v is written from
@@ -863,7 +864,7 @@ namespace Lanvemex.Vision.XmlData
                     // fields read.
                     default:
                         {
-                            node.ReportError(Resource.PDE0007, false); // invalid version
+                            node.ReportError(Resource.PDE0007, ErrorType.SchemaVersion, false); // invalid version
                             break;
                         }
                 }
@@ -926,9 +927,9 @@ namespace Lanvemex.Vision.XmlData
     #region TYdi
 
     /// <summary>
-    /// Table item of kind <see cref="TableKind.YDi"/>.
+    /// Table item of kind <see cref="TableKind.Ydi"/>.
     /// </summary>
-    internal sealed class TYdi : CommonTableBaseData, ITableItemYdi
+    internal sealed class TYdi : CommonTableBaseData, ITableItemYdi, ITableItemYdiRw
     {
         #region Construction
 
@@ -941,7 +942,7 @@ namespace Lanvemex.Vision.XmlData
         #region TableItem
 
         /// <summary>The table name.</summary>
-        public override TableKind Kind => TableKind.YDi;
+        public override TableKind Kind => TableKind.Ydi;
 
         /// <see cref="ITableItemYdi.IsYD"/>
         public bool IsYD => this.Entries.Count > 0;
@@ -1011,6 +1012,30 @@ namespace Lanvemex.Vision.XmlData
         /// <summary>The value for attribute <see cref="PositionRight"/>.</summary>
         private ushort? positionRight;
         #endregion PositionRight
+
+        #region Yarn data
+
+        /// <summary>Gets or sets the key of the yarn carrier the yarn data belongs to.</summary>
+        public Key16 YarnCarrierKey { get; set; }
+
+        /// <summary>Gets or sets the key of the yarn.</summary>
+        public Key16 YarnKey { get; set; }
+
+        /// <summary>Gets or sets the cam lading stitch package.</summary>
+        public ushort? CamLadingStitchPacage { get; set; }
+
+        /// <summary>Gets or sets the first carriage stitch package.</summary>
+        public ushort? CarStitchPackageOne { get; set; }
+
+        /// <summary>Gets or sets the second carriage stitch package.</summary>
+        public ushort? CarStitchPackageTwo { get; set; }
+
+        /// <summary>Gets or sets the feed yarn package.</summary>
+        public ushort? FeedYarnPackage { get; set; }
+
+        /// <summary>Gets or sets the warm water temperature package.</summary>
+        public ushort? WarmWaterTemperaturePackage { get; set; }
+        #endregion Yarn data
 
         #region Methods
 
@@ -1086,7 +1111,7 @@ namespace Lanvemex.Vision.XmlData
         {
             // Without a version attribute Load reports a missing mandatory attribute and returns
             // false.
-            var attribute = node.GetAttributeValue(Key.v);
+            var attribute = node.Attribute(Key.v.ToString());
             if (attribute != null)
             {
                 switch ((int)attribute)
@@ -1201,7 +1226,7 @@ namespace Lanvemex.Vision.XmlData
                     // with no fields read.
                     default:
                         {
-                            node.ReportError(Resource.PDE0007, false); // invalid version
+                            node.ReportError(Resource.PDE0007, ErrorType.SchemaVersion, false); // invalid version
                             break;
                         }
                 }

@@ -22,12 +22,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new TableItemYcTrack { Constructions = string.Empty, Key = key };
+            return new Lanvemex.Vision.XmlData.TYcTrack { Constructions = string.Empty, Key = key };
         }
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnControlTrack; }
+            get { return TableKind.YcTrack; }
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYcTrackRw CreateItem()
         {
-            return new TableItemYcTrack();
+            return new Lanvemex.Vision.XmlData.TYcTrack();
         }
     }
 }

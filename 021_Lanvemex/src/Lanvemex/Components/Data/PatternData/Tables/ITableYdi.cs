@@ -14,16 +14,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public TableYdi(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 
         /// <summary>
-        /// Placeholder row for a missing key, with an empty name and a Transparent colour.
+        /// Placeholder row for a missing key, with an empty name and a transparent colour (alpha 0).
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new TableItemYdi { Name = string.Empty, Color = System.Drawing.Color.Transparent, Key = key };
+            return new Lanvemex.Vision.XmlData.TYdi { Name = string.Empty, ItemColor = new DataColor(0, 255, 255, 255), Key = key };
         }
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnDataItem; }
+            get { return TableKind.Ydi; }
         }
 
         /// <summary>
@@ -31,7 +31,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYdiRw CreateItem()
         {
-            return new TableItemYdi();
+            return new Lanvemex.Vision.XmlData.TYdi();
+        }
+
+        /// <summary>
+        /// Returns a bare row of the given yarn carrier.
+        /// </summary>
+        public ITableItemYdiRw CreateItem(Key16 yarnCarrierKey)
+        {
+            var item = CreateItem();
+            item.YarnCarrierKey = yarnCarrierKey;
+            return item;
         }
     }
 }
