@@ -18,7 +18,7 @@ using Lanvemex.Vision.Data;
 namespace Lanvemex.Vision.Data
 {
     [DebuggerDisplay("Base Key = {Key}")]
-    internal abstract class ItemDataBase : ITableItemBase, IDataContract, ILanvemexCloneable<ITableItemBase>, IComparable, ITableItemBaseRw, ILanvemexCloneable<ITableItemBaseRw>
+    internal abstract partial class ItemDataBase : ITableItemBase, IDataContract, ILanvemexCloneable<ITableItemBase>, IComparable, ITableItemBaseRw, ILanvemexCloneable<ITableItemBaseRw>
     {
         // режим списка TableItemBaseProperties указывающий, что в объекте изменились какие то данные
         protected TableItemChangeInfo _changeInfo;
