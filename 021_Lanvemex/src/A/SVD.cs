@@ -78,6 +78,13 @@ namespace A
 
         public bool IsHidden { get; set; }
 
+        /// <summary>
+        /// The number and system flag of an old (version 1) carriage speed row, kept as loaded.
+        /// </summary>
+        public ushort Number { get; set; }
+
+        public bool IsSystem { get; set; }
+
         /// <summary>Sets the owning table (the items hand it on to their nodes).</summary>
         internal virtual void MC(TableRefCollectionBase table)
         {

@@ -72,5 +72,8 @@ namespace A
 		TableItemRefNodeCycle,
 		// The position info of marks (the shape marks' base).
 		TableItemRefPositionInfoMarkBase,
+		// The carriage speed table item and its region node.
+		CarriageSpeedTable,
+		TableItemRefNodeCarriageSpeed,
 	}
 }

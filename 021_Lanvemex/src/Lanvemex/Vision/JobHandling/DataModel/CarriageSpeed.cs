@@ -11,32 +11,32 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 	using System.Globalization;
 	using System.Linq;
 	using System.Xml.Linq;
-	using Lanvemex.IO.PatternData.Tables;
+	using Lanvemex.Vision.Metric.Figures;
 
-	internal sealed class CarriageSpeed : ParameterTableItemRefBase, ITableItemRefCarriageSpeed
+	internal sealed class CarriageSpeed : global::A.SVD, ITableItemRefCarriageSpeed
 	{
 		const int VersionNotStored = 0;
 		const int Version1 = 1;
 		const int Version2 = 2;
 		const ushort DefaultSpeed = 0;
 
-		readonly CarriageSpeedNode mainNode;
+		readonly TableItemRefNodeCarriageSpeed mainNode;
 		TableItemCarriageSpeedType itemType;
 		ushort? msecIndex;
 		readonly WeakEvent tableItemChanged = new WeakEvent();
 		readonly WeakEvent nodesChanged = new WeakEvent();
-		readonly Dictionary<Key16, CarriageSpeedNode> nodes = new Dictionary<Key16, CarriageSpeedNode>();
+		readonly Dictionary<Key16, TableItemRefNodeCarriageSpeed> nodes = new Dictionary<Key16, TableItemRefNodeCarriageSpeed>();
 
-		public CarriageSpeed(IPattern pattern)
+		public CarriageSpeed(global::A.TableRefCollectionBase pattern)
 			: base(pattern)
 		{
-			CarriageSpeedNode item = new CarriageSpeedNode(this, default(Key16));
+			TableItemRefNodeCarriageSpeed item = new TableItemRefNodeCarriageSpeed(this, default(Key16));
 			item.Speed = DefaultSpeed;
 			item.Description = string.Empty;
 			this.mainNode = item;
 		}
 
-		public override ITableItemRefBase Clone()
+		public override ITableItemRefBase QC()
 		{
 			CarriageSpeed item = new CarriageSpeed(null);
 			this.CopyTo(item, true);
@@ -45,7 +45,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		public ITableItemRefCarriageSpeed LanvemexClone()
 		{
-			return (ITableItemRefCarriageSpeed)this.Clone();
+			return (ITableItemRefCarriageSpeed)this.QC();
 		}
 
 		#region ITableItemRefCarriageSpeed Members
@@ -67,14 +67,14 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			get { return TableKind.CarriageSpeed; }
 		}
 
-		internal override void UpdatePattern(IPattern pattern)
+		internal override void MC(global::A.TableRefCollectionBase pattern)
 		{
-			base.UpdatePattern(pattern);
+			base.MC(pattern);
 			// With no pattern, nodes are detached from this item. Otherwise they are re-attached.
 			// The main node is not in the dictionary and is not visited.
-			foreach (KeyValuePair<Key16, CarriageSpeedNode> pair in this.nodes)
+			foreach (KeyValuePair<Key16, TableItemRefNodeCarriageSpeed> pair in this.nodes)
 			{
-				CarriageSpeedNode node = pair.Value;
+				TableItemRefNodeCarriageSpeed node = pair.Value;
 				CarriageSpeed owner;
 				if (pattern == null)
 					owner = null;
@@ -86,10 +86,10 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		public void SetModified()
 		{
-			IPattern pattern = this.cap;
+			var pattern = this.cap;
 			if (pattern == null)
 				return;
-			pattern.MarkAsModified();
+			pattern.SetModified();
 		}
 
 		#endregion
@@ -98,7 +98,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		public override bool IsDirectValue
 		{
-			get { return this.itemType == TableItemCarriageSpeedType.DirectValue; }
+			get { return this.itemType == TableItemCarriageSpeedType.Direct; }
 		}
 
 		[System.Xml.Serialization.XmlIgnore]
@@ -112,14 +112,14 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 				// The type may only be set once, from Undefined to a concrete value. Any later
 				// change, or a reset back to Undefined, throws.
 				if (this.itemType != TableItemCarriageSpeedType.Undefined || value == TableItemCarriageSpeedType.Undefined)
-					throw Error.InvalidOperation(this.DataContractName);
+					throw Error.InvalidOperation(this.GetType().Name);
 				// The old value is queued before the field changes, so an undo restores the state
 				// from before this assignment.
-				this.EnqueueModify<TableItemCarriageSpeedType>(this.itemType, value, TableItemRefCarriageSpeedProperties.ItemType);
+				this.ZA<TableItemCarriageSpeedType>(this.itemType, value, TableItemRefCarriageSpeedProperties.ItemType);
 				this.itemType = value;
-				IPattern pattern = this.cap;
+				var pattern = this.cap;
 				if (pattern != null)
-					pattern.MarkAsModified();
+					pattern.SetModified();
 				this.OnTableItemChanged(TableItemRefCarriageSpeedProperties.IsDirectValue);
 			}
 		}
@@ -131,11 +131,11 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			{
 				if (this.msecIndex == value)
 					return;
-				this.EnqueueModify<ushort?>(this.msecIndex, value, TableItemRefCarriageSpeedProperties.MsecIndex);
+				this.ZA<ushort?>(this.msecIndex, value, TableItemRefCarriageSpeedProperties.MsecIndex);
 				this.msecIndex = value;
-				IPattern pattern = this.cap;
+				var pattern = this.cap;
 				if (pattern != null)
-					pattern.MarkAsModified();
+					pattern.SetModified();
 				this.OnTableItemChanged(TableItemRefCarriageSpeedProperties.IsDirectValue);
 			}
 		}
@@ -149,7 +149,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 				// The main node is always listed first, followed by the region overrides in
 				// dictionary order.
 				yield return this.mainNode;
-				foreach (CarriageSpeedNode node in this.nodes.Values)
+				foreach (TableItemRefNodeCarriageSpeed node in this.nodes.Values)
 					yield return node;
 			}
 		}
@@ -162,21 +162,21 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 		public ITableItemRefNodeCarriageSpeed CreateNode(Key16 designRegionKey)
 		{
 			// Created nodes have no owner until they are passed to AddNode.
-			return new CarriageSpeedNode(null, designRegionKey);
+			return new TableItemRefNodeCarriageSpeed(null, designRegionKey);
 		}
 
 		public ITableItemRefNodeCarriageSpeed CreateNode(IDesignRegionData designRegionData)
 		{
-			return new CarriageSpeedNode(null, ((IDesignRegionReferenced)designRegionData).DesignRegionKey);
+			return new TableItemRefNodeCarriageSpeed(null, designRegionData.Key);
 		}
 
 		public void AddNode(ITableItemRefNodeCarriageSpeed node)
 		{
 			// The duplicate check runs before the type test, so an existing key throws even if the
 			// node comes from another implementation.
-			if (this.nodes.ContainsKey(node.DesignRegionKey))
+			if (this.nodes.ContainsKey(node.RegionKey))
 				throw Error.Argument("node", ExceptionMessages.TableItemAllreadyExist);
-			CarriageSpeedNode speedNode = node as CarriageSpeedNode;
+			TableItemRefNodeCarriageSpeed speedNode = node as TableItemRefNodeCarriageSpeed;
 			if (speedNode == null)
 				return;
 			// The owner is set outside the lock. Adding, queuing the undo step and marking the
@@ -185,18 +185,18 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			speedNode.UpdateOwner(this);
 			lock (this.nodes)
 			{
-				this.EnqueueModify<CarriageSpeedNode>(null, speedNode, TableItemRefNodesChangeType.NodeAdded);
-				this.nodes[speedNode.DesignRegionKey] = speedNode;
-				IPattern pattern = this.cap;
+				this.ZA<TableItemRefNodeCarriageSpeed>(null, speedNode, TableItemRefNodesChangeType.Added);
+				this.nodes[speedNode.RegionKey] = speedNode;
+				var pattern = this.cap;
 				if (pattern != null)
-					pattern.MarkAsModified();
+					pattern.SetModified();
 			}
-			this.OnNodesChanged(TableItemRefNodesChangeType.NodeAdded, speedNode);
+			this.OnNodesChanged(TableItemRefNodesChangeType.Added, speedNode);
 		}
 
 		public void RemoveNode(ITableItemRefNodeCarriageSpeed node)
 		{
-			CarriageSpeedNode speedNode = node as CarriageSpeedNode;
+			TableItemRefNodeCarriageSpeed speedNode = node as TableItemRefNodeCarriageSpeed;
 			if (speedNode != null)
 			{
 				bool flag;
@@ -204,45 +204,45 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 				{
 					// Undo, owner reset and notification run only if the key was actually present,
 					// so removing a missing node has no effect.
-					flag = this.nodes.Remove(speedNode.DesignRegionKey);
+					flag = this.nodes.Remove(speedNode.RegionKey);
 				}
 				if (flag)
 				{
-					this.EnqueueModify<CarriageSpeedNode>(speedNode, null, TableItemRefNodesChangeType.NodeRemoved);
+					this.ZA<TableItemRefNodeCarriageSpeed>(speedNode, null, TableItemRefNodesChangeType.Removed);
 					speedNode.UpdateOwner(null);
-					IPattern pattern = this.cap;
+					var pattern = this.cap;
 					if (pattern != null)
-						pattern.MarkAsModified();
-					this.OnNodesChanged(TableItemRefNodesChangeType.NodeRemoved, speedNode);
+						pattern.SetModified();
+					this.OnNodesChanged(TableItemRefNodesChangeType.Removed, speedNode);
 				}
 			}
 		}
 
 		public void RemoveNode(IDesignRegionData region)
 		{
-			CarriageSpeedNode speedNode;
-			if (this.nodes.TryGetValue(((IDesignRegionReferenced)region).DesignRegionKey, out speedNode))
+			TableItemRefNodeCarriageSpeed speedNode;
+			if (this.nodes.TryGetValue(region.Key, out speedNode))
 			{
 				bool flag;
 				lock (this.nodes)
 				{
-					flag = this.nodes.Remove(((IDesignRegionReferenced)region).DesignRegionKey);
+					flag = this.nodes.Remove(region.Key);
 				}
 				if (flag)
 				{
-					this.EnqueueModify<CarriageSpeedNode>(speedNode, null, TableItemRefNodesChangeType.NodeRemoved);
+					this.ZA<TableItemRefNodeCarriageSpeed>(speedNode, null, TableItemRefNodesChangeType.Removed);
 					speedNode.UpdateOwner(null);
-					IPattern pattern = this.cap;
+					var pattern = this.cap;
 					if (pattern != null)
-						pattern.MarkAsModified();
-					this.OnNodesChanged(TableItemRefNodesChangeType.NodeRemoved, speedNode);
+						pattern.SetModified();
+					this.OnNodesChanged(TableItemRefNodesChangeType.Removed, speedNode);
 				}
 			}
 		}
 
 		public void RemoveNode(Key16 designRegionKey)
 		{
-			CarriageSpeedNode speedNode;
+			TableItemRefNodeCarriageSpeed speedNode;
 			if (this.nodes.TryGetValue(designRegionKey, out speedNode))
 			{
 				bool flag;
@@ -252,35 +252,35 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 				}
 				if (flag)
 				{
-					this.EnqueueModify<CarriageSpeedNode>(speedNode, null, TableItemRefNodesChangeType.NodeRemoved);
+					this.ZA<TableItemRefNodeCarriageSpeed>(speedNode, null, TableItemRefNodesChangeType.Removed);
 					speedNode.UpdateOwner(null);
-					IPattern pattern = this.cap;
+					var pattern = this.cap;
 					if (pattern != null)
-						pattern.MarkAsModified();
-					this.OnNodesChanged(TableItemRefNodesChangeType.NodeRemoved, speedNode);
+						pattern.SetModified();
+					this.OnNodesChanged(TableItemRefNodesChangeType.Removed, speedNode);
 				}
 			}
 		}
 
 		public string GetDescription(IDesignRegionData region)
 		{
-			CarriageSpeedNode speedNode;
+			TableItemRefNodeCarriageSpeed speedNode;
 			// A region override is used only where its own value is set. Otherwise the main node's
 			// value applies.
-			if (this.nodes.TryGetValue(((IDesignRegionReferenced)region).DesignRegionKey, out speedNode) && speedNode.Description != null)
+			if (this.nodes.TryGetValue(region.Key, out speedNode) && speedNode.Description != null)
 				return speedNode.Description;
 			return this.mainNode.Description;
 		}
 
 		public ushort GetSpeed(IDesignRegionData region)
 		{
-			CarriageSpeedNode speedNode;
-			if (this.nodes.TryGetValue(((IDesignRegionReferenced)region).DesignRegionKey, out speedNode) && speedNode.Speed.HasValue)
+			TableItemRefNodeCarriageSpeed speedNode;
+			if (this.nodes.TryGetValue(region.Key, out speedNode) && speedNode.Speed.HasValue)
 				return speedNode.Speed.Value;
 			if (this.mainNode.Speed.HasValue)
 				return this.mainNode.Speed.Value;
 			// This only throws when neither the region node nor the main node has a speed.
-			throw Error.InvalidOperation(this.DataContractName, ExceptionMessages.InvalidTableEntry);
+			throw Error.InvalidOperation(this.GetType().Name, ExceptionMessages.InvalidTableEntry);
 		}
 
 		#region ITableItemRefBase Members
@@ -292,14 +292,14 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		public override bool CanCopyTo(ITableItemRefBase item)
 		{
-			if (!EntityExtension.CheckReferenceType(this, item))
+			if (!base.CanCopyTo(item))
 				return false;
 			return ((CarriageSpeed)item).ItemType == this.itemType;
 		}
 
 		public void CopyTo(CarriageSpeed item, bool withKey = false)
 		{
-			base.CopyTo((TableItemRefBase)item, withKey);
+			UC(item, withKey);
 			// ItemType can only move away from Undefined, so copying into a target that already
 			// has a different type throws. CanCopyTo checks that the types match.
 			item.ItemType = this.itemType;
@@ -308,7 +308,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			// The target's node dictionary is cleared by iterating a snapshot, because removing
 			// entries while enumerating the dictionary itself would throw.
 			item.nodes.ToList().ForEach(pair => item.nodes.Remove(pair.Key));
-			foreach (KeyValuePair<Key16, CarriageSpeedNode> pair in this.nodes)
+			foreach (KeyValuePair<Key16, TableItemRefNodeCarriageSpeed> pair in this.nodes)
 			{
 				// Each node is recreated with the same key and then added through AddNode, so the
 				// copied nodes are owned by the target, not the source.
@@ -334,26 +334,26 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		#region Internal members
 
-		protected override void OnTableItemChanged(TableItemRefBaseProperties changedPropertyObsolete)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty changedPropertyObsolete)
 		{
 			// The old property enums are mapped by member name, so each name must also exist in
 			// the carriage speed enum, or Enum.Parse throws.
 			this.OnTableItemChanged((TableItemRefCarriageSpeedProperties)Enum.Parse(typeof(TableItemRefCarriageSpeedProperties), changedPropertyObsolete.ToString()));
 		}
 
-		protected override void OnTableItemChanged(TableItemRefParameterProperties changedPropertyObsolete)
+		protected override void KC(global::A.DAD changedPropertyObsolete)
 		{
 			this.OnTableItemChanged((TableItemRefCarriageSpeedProperties)Enum.Parse(typeof(TableItemRefCarriageSpeedProperties), changedPropertyObsolete.ToString()));
 		}
 
 		void OnTableItemChanged(TableItemRefCarriageSpeedProperties changedProperty)
 		{
-			this.tableItemChanged.Fire(this, new EventArgs<TableItemRefCarriageSpeedProperties>(changedProperty));
+			this.tableItemChanged.FireEvent(this, new EventArgs<TableItemRefCarriageSpeedProperties>(changedProperty));
 		}
 
-		void OnNodesChanged(TableItemRefNodesChangeType changeType, CarriageSpeedNode node)
+		void OnNodesChanged(TableItemRefNodesChangeType changeType, TableItemRefNodeCarriageSpeed node)
 		{
-			this.nodesChanged.Fire(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeCarriageSpeed>(changeType, node));
+			this.nodesChanged.FireEvent(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeCarriageSpeed>(changeType, node));
 		}
 
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
@@ -361,7 +361,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			base.Process(dataTaskRef, processType);
 			// Undo tasks are told apart by the type of their tag: a property enum for value
 			// changes, and a change-type enum for node changes.
-			TableItemRefCarriageSpeedProperties? property = dataTaskRef.Tag as TableItemRefCarriageSpeedProperties?;
+			TableItemRefCarriageSpeedProperties? property = dataTaskRef.Property as TableItemRefCarriageSpeedProperties?;
 			if (property.HasValue)
 			{
 				switch (property.GetValueOrDefault())
@@ -376,13 +376,13 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 						throw new InvalidOperationException();
 				}
 			}
-			TableItemRefNodesChangeType? changeType = dataTaskRef.Tag as TableItemRefNodesChangeType?;
+			TableItemRefNodesChangeType? changeType = dataTaskRef.Property as TableItemRefNodesChangeType?;
 			if (changeType.HasValue)
 			{
 				switch (changeType.GetValueOrDefault())
 				{
-					case TableItemRefNodesChangeType.NodeAdded:
-						CarriageSpeedNode addedNode = ((IDataTaskRef<CarriageSpeedNode>)dataTaskRef).NewValue;
+					case TableItemRefNodesChangeType.Added:
+						TableItemRefNodeCarriageSpeed addedNode = ((IDataTaskRef<TableItemRefNodeCarriageSpeed>)dataTaskRef).NewValue;
 						if (addedNode == null)
 							return;
 						// Undoing an add removes the node, and undoing a removal adds it back.
@@ -394,8 +394,8 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 						}
 						this.AddNode(addedNode);
 						return;
-					case TableItemRefNodesChangeType.NodeRemoved:
-						CarriageSpeedNode removedNode = ((IDataTaskRef<CarriageSpeedNode>)dataTaskRef).OldValue;
+					case TableItemRefNodesChangeType.Removed:
+						TableItemRefNodeCarriageSpeed removedNode = ((IDataTaskRef<TableItemRefNodeCarriageSpeed>)dataTaskRef).OldValue;
 						if (removedNode == null)
 							return;
 						if (processType == ProcessType.Undo)
@@ -415,7 +415,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			int version = schema.GetVersion(StorageSchemaItem.CarriageSpeedTable);
+			int version = schema.GetVersion(global::A.UOV.CarriageSpeedTable);
 			// Schema version 0 means this table is not stored at all. Only version 2 can be
 			// written.
 			if (version == VersionNotStored)
@@ -427,7 +427,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 			if (this.msecIndex.HasValue)
 				targetNode.SetAttributeValue(AttributeNames.NAME_VALUE, this.msecIndex);
 			targetNode.Add(this.mainNode.Save(schema, new XElement(AttributeNames.NAME_MAIN_NODE)));
-			foreach (CarriageSpeedNode node in this.nodes.Values)
+			foreach (TableItemRefNodeCarriageSpeed node in this.nodes.Values)
 				targetNode.Add(node.Save(schema, new XElement(AttributeNames.NAME_NODE)));
 			targetNode.Add(base.Save(schema, new XElement(AttributeNames.NAME_PARAMETERS)));
 			// The schema attribute is written only if something else was produced. An element with
@@ -441,7 +441,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		public override bool Load(XElement node)
 		{
-			int? version = node.GetSchemaVersion(null);
+			int? version = node.ReadVersion(AttributeNames.NAME_SCHEMA);
 			if (!version.HasValue)
 			{
 				// A missing schema version is an error and stops loading.
@@ -497,7 +497,7 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 									// Fields are assigned directly rather than through the
 									// properties, so loading queues no undo steps and does not
 									// mark the pattern modified.
-									this.itemType = TableItemCarriageSpeedType.DirectValue;
+									this.itemType = TableItemCarriageSpeedType.Direct;
 									break;
 								}
 								ushort rowIndex;
@@ -509,23 +509,23 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 								// user-defined ones.
 								if (this.Number == 1)
 								{
-									this.itemType = TableItemCarriageSpeedType.PrimaryIndex;
+									this.itemType = TableItemCarriageSpeedType.MSEC0;
 									this.IsSystem = true;
 								}
 								else if (this.Number == 2)
 								{
-									this.itemType = TableItemCarriageSpeedType.SecondaryIndex;
+									this.itemType = TableItemCarriageSpeedType.MSEC1;
 									this.IsSystem = true;
 								}
 								else
 								{
-									this.itemType = TableItemCarriageSpeedType.MsecIndex;
+									this.itemType = TableItemCarriageSpeedType.Index;
 								}
 								break;
 							case AttributeNames.NAME_VALUE:
 								try
 								{
-									this.Color = DataColor.Parse(attribute.Value);
+									this.ItemColor = DataColor.Parse(attribute.Value);
 								}
 								catch (Exception ex)
 								{
@@ -633,14 +633,14 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 						Key16 key;
 						// The node's key attribute must be present, and it is parsed before the
 						// node so the node is created with its final region key.
-						if (!Key16.TryParse(element.Attribute(AttributeNames.NAME_KEY).Value, out key))
+						if (!Key16.TryParse(element.Attribute(nameof(TableItemRefNodeCarriageSpeedProperties.RegionKey)).Value, out key))
 							return false;
-						CarriageSpeedNode speedNode = (CarriageSpeedNode)this.CreateNode(key);
+						TableItemRefNodeCarriageSpeed speedNode = (TableItemRefNodeCarriageSpeed)this.CreateNode(key);
 						if (!speedNode.Load(element))
 							return false;
 						// Dictionary.Add throws on a duplicate region key. The owner is not set
 						// and no undo step is queued, since this only builds state during loading.
-						this.nodes.Add(speedNode.DesignRegionKey, speedNode);
+						this.nodes.Add(speedNode.RegionKey, speedNode);
 					}
 					else if (elementName == AttributeNames.NAME_PARAMETERS)
 					{

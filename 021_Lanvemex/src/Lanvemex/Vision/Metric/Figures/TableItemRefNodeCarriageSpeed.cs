@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
-using Lanvemex.Vision.Extensions;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.DataTask;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Extensions;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Diagnostics;
+using Lanvemex.Vision.JobHandling.DataModel;
 
 namespace Lanvemex.Vision.Metric.Figures
 {
@@ -27,7 +24,7 @@ namespace Lanvemex.Vision.Metric.Figures
         /// May be null; ActionLog and SetDirty are then skipped, so edits are neither undoable nor
         /// mark anything dirty.
         /// </summary>
-        private ZDD _parent;
+        private CarriageSpeed _parent;
     
 	    private Key16 _regionKey;
 
@@ -42,7 +39,7 @@ namespace Lanvemex.Vision.Metric.Figures
 
         private readonly WeakEvent _nodeChanged = new WeakEvent();
 
-        public TableItemRefNodeCarriageSpeed(ZDD parent, Key16 regionKey)
+        public TableItemRefNodeCarriageSpeed(CarriageSpeed parent, Key16 regionKey)
         {
             _regionKey = regionKey;
             _parent = parent;
@@ -71,7 +68,7 @@ namespace Lanvemex.Vision.Metric.Figures
 
                     _description = value;
 
-                    _parent?.SetDirty();
+                    _parent?.SetModified();
                 OnNodeChanged(TableItemRefNodeCarriageSpeedProperties.Description);
                 }
             }
@@ -91,7 +88,7 @@ namespace Lanvemex.Vision.Metric.Figures
 
                     _speed = value;
 
-                    _parent?.SetDirty();
+                    _parent?.SetModified();
                 OnNodeChanged(TableItemRefNodeCarriageSpeedProperties.Speed);
                 }
             }
@@ -108,10 +105,10 @@ namespace Lanvemex.Vision.Metric.Figures
         /// </summary>
         public IDesignRegionData FindDesignRegionData()
         {
-            if ((_parent as ITableRefBase)?.LanvemexGetParent() is IPatternData patternData)
+            if (_parent?.Table?.Presenter is IPatternData patternData)
             {
                 // Compares the raw Key values only, and the first match wins.
-                return patternData.AllUsedDesignRegions.FirstOrDefault(x => x.Key.Key == _regionKey.Key);
+                return patternData.DesignStateData.Regions.FirstOrDefault(x => x.Key.Key == _regionKey.Key);
             }
 
             return null;
@@ -130,14 +127,14 @@ namespace Lanvemex.Vision.Metric.Figures
         /// <summary>
         /// Only the parent reference changes; the region key and values stay.
         /// </summary>
-        internal void TransferParentData(ZDD parent)
+        internal void UpdateOwner(CarriageSpeed parent)
         {
             _parent = parent;
         }
     
         private void OnNodeChanged(TableItemRefNodeCarriageSpeedProperties changeProperty)
         {
-            _nodeChanged.Raise(this, new EventArgs<TableItemRefNodeCarriageSpeedProperties>(changeProperty));
+            _nodeChanged.FireEvent(this, new EventArgs<TableItemRefNodeCarriageSpeedProperties>(changeProperty));
         }
 
         /// <summary>
@@ -146,7 +143,7 @@ namespace Lanvemex.Vision.Metric.Figures
         private void ActionLog<T>(T valueOld, T valueNew, Enum property)
         {
             if (_parent != null)
-                DataTaskManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, valueOld, valueNew, property);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, valueOld, valueNew, property);
         }
 
         /// <summary>
@@ -155,7 +152,7 @@ namespace Lanvemex.Vision.Metric.Figures
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
             // Tasks whose property is not a carriage-speed property give null and are ignored.
-            var taskElementProperty = dataTaskRef.ElementProperty as TableItemRefNodeCarriageSpeedProperties?;
+            var taskElementProperty = dataTaskRef.Property as TableItemRefNodeCarriageSpeedProperties?;
 
             if(taskElementProperty != null)
             {
@@ -163,13 +160,13 @@ namespace Lanvemex.Vision.Metric.Figures
                 {
                     case TableItemRefNodeCarriageSpeedProperties.Description:
                         Description = (processType == ProcessType.Undo)
-                                    ? ((IDataTaskRef<string>)dataTaskRef).ValueOld
-                                    : ((IDataTaskRef<string>)dataTaskRef).ValueNew;
+                                    ? ((IDataTaskRef<string>)dataTaskRef).OldValue
+                                    : ((IDataTaskRef<string>)dataTaskRef).NewValue;
                         break;
                     case TableItemRefNodeCarriageSpeedProperties.Speed:
                         Speed = (processType == ProcessType.Undo)
-                                    ? ((IDataTaskRef<ushort?>)dataTaskRef).ValueOld
-                                    : ((IDataTaskRef<ushort?>)dataTaskRef).ValueNew;
+                                    ? ((IDataTaskRef<ushort?>)dataTaskRef).OldValue
+                                    : ((IDataTaskRef<ushort?>)dataTaskRef).NewValue;
                         break;
                     default:
                         throw new NotSupportedException();
@@ -180,7 +177,7 @@ namespace Lanvemex.Vision.Metric.Figures
 #region save load
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch(schema.VersionNumber)
+            switch((long)schema.GetVersion(global::A.UOV.TableItemRefNodeCarriageSpeed))
             {
                 case (long)StoreVersion.Uninitialized:
                 {
@@ -205,7 +202,7 @@ namespace Lanvemex.Vision.Metric.Figures
                     break;
                 }
                 default:
-                    throw new NotSupportedException(GetType().Name + ": Storage version is not defined: " + schema.VersionNumber);
+                    throw new NotSupportedException(GetType().Name + ": Storage version is not defined: " + schema.GetVersion(global::A.UOV.TableItemRefNodeCarriageSpeed));
             }
 
             
@@ -213,7 +210,7 @@ namespace Lanvemex.Vision.Metric.Figures
             // whether an element is returned.
             if(targetNode.HasAttributes)
             {
-                targetNode.SetAttributeValue("Version", schema.VersionNumber);
+                targetNode.SetAttributeValue("Version", schema.GetVersion(global::A.UOV.TableItemRefNodeCarriageSpeed));
                 return targetNode;
             }
             return null;
@@ -223,10 +220,10 @@ namespace Lanvemex.Vision.Metric.Figures
         {
             XName nodeName = node.Name;
 
-            // The element's local name must be a StoreVersion name.
-            if (Enum.TryParse<StoreVersion>(nodeName.LocalName, out var storeVersion) == false)
+            // The Version attribute must name a StoreVersion.
+            if (Enum.TryParse<StoreVersion>((string)node.Attribute("Version"), out var storeVersion) == false)
             {
-                node.Document.AddError(node.Name.LocalName,((LanvemexGeneralError)LanvemexGeneralError.StorageVersionUnknown).ToErrorType());
+                node.Document.AddError(node.Name.LocalName,ErrorType.VersionUnsupported);
                 return false;
             }
             else
@@ -245,7 +242,7 @@ namespace Lanvemex.Vision.Metric.Figures
                                     // stays.
                                     if(!(Key16.TryParse(attribute.Value ,out var regionKey)))
                                     {
-                                        node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ((LanvemexGeneralError)LanvemexGeneralError.PropertyLoadFaild).ToErrorType());
+                                        node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.LoadAttributeFailed);
                                         break;
                                     }
                                     _regionKey = regionKey;
@@ -255,9 +252,9 @@ namespace Lanvemex.Vision.Metric.Figures
                                 {
                                     // Values outside 0 to 65535 or non-numeric text fail parsing
                                     // and leave the previous speed.
-                                    if(!attribute.Value.TryParseUInt16(out var speed))
+                                    if(!ushort.TryParse(attribute.Value, out var speed))
                                     {
-                                        node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ((LanvemexGeneralError)LanvemexGeneralError.PropertyLoadFaild).ToErrorType());
+                                        node.Document.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.LoadAttributeFailed);
                                         break;
                                     }
                                     _speed = speed;
@@ -275,7 +272,7 @@ namespace Lanvemex.Vision.Metric.Figures
                                 {
                                     // Unknown attributes only produce a warning; child elements
                                     // are not read at all.
-                                    node.Document.AddWarning(node.Name.LocalName , attribute.Name.LocalName , ((LanvemexGeneralWarning)LanvemexGeneralWarning.PropertyLoadUnknown).ToWarningType());
+                                    node.Document.AddWarning(node.Name.LocalName , attribute.Name.LocalName , WarningType.UnknownAttribute);
                                     break;
                                 }
                             }
@@ -285,7 +282,7 @@ namespace Lanvemex.Vision.Metric.Figures
                     }
                     default:
                     {
-                        node.Document.AddError(node.Name.LocalName,((LanvemexGeneralError)LanvemexGeneralError.StorageVersionUnknown).ToErrorType());
+                        node.Document.AddError(node.Name.LocalName,ErrorType.VersionUnsupported);
                         return false;
                     }
                 }
