@@ -57,5 +57,14 @@ namespace Lanvemex.Components.Data
         {
             return Encoding.UTF8.GetString(Convert.FromBase64String(text));
         }
+
+        /// <summary>
+        /// The stored text as a byte (invariant culture), as the
+        /// track data items read their attributes; false where the text is none.
+        /// </summary>
+        public static bool TryToByte(this string text, out byte value)
+        {
+            return byte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
     }
 }

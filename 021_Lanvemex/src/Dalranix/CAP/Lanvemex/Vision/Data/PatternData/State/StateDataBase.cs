@@ -5,7 +5,6 @@ using System.Linq;
 using System.Security;
 using System.Windows;
 
-using ExtendedJacquardSystem.Common.RoutedFatalErrorDispatching;
 using Lanvemex;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
@@ -13,14 +12,19 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
 
-namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
+namespace A
 {
     /// <summary>
     /// check https://docs.microsoft.com/de-de/dotnet/standard/threading/synchronizing-data-for-multithreading
     /// </summary>
     abstract internal partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
-        
+        private IStateDataBaseMetaData metaData;
+        private global::LanvemexVisions.PatternData.State.DefaultNeedleData defaultNeedleData;
+        private IDefaultControlDataOfState defaultControlData;
+        private bool isIgnoreRenumberCdRowNumberVisuals;
+        private bool isLoading;
+
         /// <summary>
         /// Gets the max racking value. Used to recalculate the value from the data.
         /// (may take more time than to get the cached one)
@@ -30,15 +34,15 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             byte value = 0;
 
-            if (null != this.ctm)
+            if (null != this.rows)
             {
                 // The running maximum starts at 0, so with no rows or no set racking values the
                 // result is 0. Each of the four racking kinds is folded into the same running
                 // maximum, so the result is the largest value over all of them.
-                value = this.ctm.Select(r => r.RackingRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.ctm.Select(r => r.RackingAdditionalLeftValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.ctm.Select(r => r.RackingAdditionalFrontValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.ctm.Select(r => r.RackingAdditionalRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingAdditionalLeftValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingAdditionalFrontValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.RackingAdditionalRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
             }
 
             return value;
@@ -52,9 +56,9 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             {
                 // This returns null when there are no rows. Only kinds whose default value is set
                 // are listed.
-                if (null != this.ctm)
+                if (null != this.rows)
                 {
-                    return this.ctw.ControlDataCollection.Where(c => c.Value != null).Select(d => d.Kind).ToArray();
+                    return this.defaultControlData.ControlDataCollection.Where(c => c.Value != null).Select(d => d.Kind).ToArray();
                 }
 
                 return null;
@@ -69,13 +73,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return (IStateDataBaseMetaData)this.ctr;
+                return (IStateDataBaseMetaData)this.metaData;
             }
         }
 
         protected void SetMetaData(IStateDataBaseMetaData metaData)
         {
-            this.ctr = (StateDataBaseMetaData)metaData;
+            this.metaData = metaData;
         }
         /// <summary>
         /// Ignores the renumberation of CD row numbers on import. Will be set true by loading variants.
@@ -85,11 +89,11 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return ctz;
+                return isIgnoreRenumberCdRowNumberVisuals;
             }
             set
             {
-                ctz = value;
+                isIgnoreRenumberCdRowNumberVisuals = value;
             }
         }
 
@@ -100,13 +104,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                if (null != this.ctq)
+                if (null != this.comment)
                 {
                     // An empty comment list returns null, not an empty array, so callers must
                     // check for null.
-                    if (this.ctq.Count > 0)
+                    if (this.comment.Count > 0)
                     {
-                        return this.ctq.ToArray();
+                        return this.comment.ToArray();
                     }
                 }
 
@@ -116,13 +120,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public void AddComment(ICommentData comment)
         {
-            this.ctq.Add(comment);
+            this.comment.Add(comment);
         }
 
         public void RemoveComment(ICommentData comment)
         {
             // Removing a comment that is not in the list is ignored.
-            bool succ = this.ctq.Remove(comment);
+            bool succ = this.comment.Remove(comment);
         }
 
 
@@ -133,7 +137,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return this.ctv;
+                return this.defaultNeedleData;
             }
         }
 
@@ -144,7 +148,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                return this.ctw;
+                return this.defaultControlData;
             }
         }
         #endregion
@@ -155,7 +159,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public void ClearChangedFlags()
         {
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 // Passing NeedleDataKind.All resets the change flag of every needle data kind in
                 // each row.
@@ -177,19 +181,19 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                 tm.AddTransactionData(null);
             }
 
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 row.IsSelected = false;
                 row.SelectionKind = SelectionKind.None;
             }
 
-            foreach (StateDataColumnDataBase column in this.ctn)
+            foreach (ColumnData column in this.columns)
             {
                 column.IsSelected = false;
             }
             if (withTransactionHandling)
             {
-                tm.EndTransaction();
+                tm.CloseTransaction();
             }
         }
 
@@ -199,12 +203,12 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             bool m_tmResult = tm.StartTransaction(TransactionId.StateData_SelectAll);
             tm.AddTransactionData(null);
 
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 row.IsSelected = true;
             }
 
-            tm.EndTransaction();
+            tm.CloseTransaction();
         }
 
         public void InvertSelection()
@@ -213,7 +217,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             bool m_tmResult = tm.StartTransaction(TransactionId.StateData_InvertSelection);
             tm.AddTransactionData(null);
 
-            foreach (StateDataRowDataBase row in this.ctm)
+            foreach (RowData row in this.rows)
             {
                 INeedleDataSelectionRw sel = (INeedleDataSelectionRw)row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
                 for (int i = 0; i < sel.Length; i++)
@@ -226,7 +230,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                     }
                     else
                     {
-                        sel[i] = SelectionKind.Needle;
+                        sel[i] = SelectionKind.Selection;
                     }
                 }
                 // The inverted selection is written back explicitly, so the row records the
@@ -234,7 +238,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                 row.Set(NeedleDataKind.Selection, sel);
             }
 
-            tm.EndTransaction();
+            tm.CloseTransaction();
         }
 
         /// <summary>
@@ -246,11 +250,11 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             get
             {
                 // A selected column makes this true without checking the rows.
-                if (this.ctn == null || !this.ctn.Any(c => c.IsSelected))
+                if (this.columns == null || !this.columns.Any(c => c.IsSelected))
                 {
-                    if (this.ctm != null)
+                    if (this.rows != null)
                     {
-                        return this.ctm.Any(r => r.IsSelected);
+                        return this.rows.Any(r => r.IsSelected);
                     }
                     else
                     {
@@ -269,9 +273,9 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                if (this.ctn != null)
+                if (this.columns != null)
                 {
-                    return this.ctn.Any(c => c.TechnicalNeedleColumnFromRight == 0);
+                    return this.columns.Any(c => c.TechnicalNeedleColumnFromRight == 0);
                 }
                 else
                 {
@@ -284,9 +288,9 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             get
             {
-                if (null != this.ctm)
+                if (null != this.rows)
                 {
-                    return this.ctm.Any(r => r.SelectionKind == SelectionKind.Row);
+                    return this.rows.Any(r => r.SelectionKind == SelectionKind.Row);
                 }
                 return false;
             }
@@ -316,15 +320,15 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
             // Row range marks and cycles can hold several keyed values per row, so each key gets
             // its own ranges instead of one value per row.
-            if ((kind == ControlDataKind.CdRowRangeMarks) || (kind == ControlDataKind.CdCycles))
+            if ((kind == ControlDataKind.RowRangeMarks) || (kind == ControlDataKind.Cycles))
             {
                 // handle special cycle control data
-                foreach (var r in this.GetRowsOfRegion().Where(r => r.RowIndex.Between(fromRow, toRow)))
+                foreach (var r in this.Rows.Where(r => r.RowIndex >= fromRow && r.RowIndex <= toRow))
                 {
                     var sd = r.GetOrDefault<IControlDataBase>(kind);
-                    if (!sd.IsNoSetOrEmpty())
+                    if (!(sd == null || sd.IsEmpty))
                     {
-                        var values = (kind == ControlDataKind.CdRowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.CdRowRangeMarks)).ToArray() : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.CdCycles)).ToArray();
+                        var values = (kind == ControlDataKind.RowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks)).ToArray() : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles)).ToArray();
 
                         for (int i = 0; i < values.Length; ++i)
                         {
@@ -337,7 +341,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                             // 6–6.
                             foreach (ControlDataRange range in result)
                             {
-                                Key16 rval = range.ControlDataValue;
+                                Key16 rval = range.Key;
                                 if (rval.Key == val.Key)
                                 {
                                     if (range.ToRow + 1 == t_currentRow)
@@ -351,7 +355,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
                             if (!found)
                             {
-                                result.Add(new ControlDataRange { ControlData = null, ControlDataValue = val, FromRow = t_currentRow, ToRow = t_currentRow });
+                                result.Add(new ControlDataRange { Obj = null, Key = val, FromRow = t_currentRow, ToRow = t_currentRow });
                             }
                         }
                     }
@@ -362,38 +366,38 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             {
                 int t_currentStartRow = fromRow;
 
-                IRowData t_fristRowData = this.GetRow(fromRow);
+                IRowData t_fristRowData = this.GetRowByIndex(fromRow);
                 // If the first row has no control data of this kind, nothing is scanned and the
                 // result is empty.
-                IControlDataBase t_lastControlData = t_fristRowData != null ? t_fristRowData.GetControlData(kind) : null;
+                IControlDataBase t_lastControlData = t_fristRowData != null ? t_fristRowData.GetOrDefault(kind) : null;
 
                 if (t_lastControlData != null)
                 {
-                    foreach (IRowData r in this.GetRowsOfRegion().Where(r => r.RowIndex >= fromRow))
+                    foreach (IRowData r in this.Rows.Where(r => r.RowIndex >= fromRow))
                     {
-                        IControlDataBase currentControlData = r.GetControlData(kind);
+                        IControlDataBase currentControlData = r.GetOrDefault(kind);
 
                         // A new run starts whenever the value differs from the previous row. The
                         // run that just ended is kept only if it carried content.
                         if (!currentControlData.Equals(t_lastControlData))
                         {
-                            if (!t_lastControlData.IsNoSetOrEmpty())
+                            if (!(t_lastControlData == null || t_lastControlData.IsEmpty))
                             {
                                 // The range holds the control data itself. The key value stays
                                 // default, because only the cycle kinds are keyed.
-                                result.Add(new ControlDataRange { ControlData = t_lastControlData, ControlDataValue = new Key16(), FromRow = t_currentStartRow, ToRow = r.RowIndex - 1 });
+                                result.Add(new ControlDataRange { Obj = t_lastControlData, Key = new Key16(), FromRow = t_currentStartRow, ToRow = r.RowIndex - 1 });
                             }
 
                             t_currentStartRow = r.RowIndex;
                             
-                            t_lastControlData = r.GetControlData(kind);
+                            t_lastControlData = r.GetOrDefault(kind);
                         }
                     }
                     // The last open run is closed at toRow, not at the index of the last row
                     // enumerated.
-                    if (!t_lastControlData.IsNoSetOrEmpty())
+                    if (!(t_lastControlData == null || t_lastControlData.IsEmpty))
                     {
-                        result.Add(new ControlDataRange { ControlData = t_lastControlData, ControlDataValue = new Key16(), FromRow = t_currentStartRow, ToRow = toRow });
+                        result.Add(new ControlDataRange { Obj = t_lastControlData, Key = new Key16(), FromRow = t_currentStartRow, ToRow = toRow });
                     }
                 }
             }
@@ -408,7 +412,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         global::Lanvemex.Components.Data.PatternData.IMetaData IMetaDataPresenter.MetaData
         {
-            get { return this.ctr; }
+            get { return this.metaData; }
         }
 
         #endregion
@@ -421,14 +425,14 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             // A null column list, a negative index or an index past the end is ignored without
             // error. The new column is bound to this state.
-            if (this.ctn != null)
+            if (this.columns != null)
             {
                 if (index >= 0)
                 {
-                    if (index < this.ctn.Count)
+                    if (index < this.columns.Count)
                     {
-                        this.ctn[index] = (StateDataColumnDataBase)metaData;
-                        this.ctn[index].SetStateData(this);
+                        this.columns[index] = (ColumnData)metaData;
+                        this.columns[index].SetStateData(this);
                     }
                 }
             }
@@ -438,18 +442,36 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public bool IsDesignRow(IRowData row)
         {
-            return row.RowKind == global::Lanvemex.Components.Data.Internal.RowKind.Design;
+            return row.IsDesignRow;
         }
 
         public bool IsTechnicalRow(IRowData row)
         {
-            return row.RowKind == global::Lanvemex.Components.Data.Internal.RowKind.Technical;
+            return row.IsTechnicalRow;
         }
 
         public IRowData[] GetFilteredData(global::Lanvemex.Components.Data.PatternData.State.FilterCollection<IRowData> filtercollection)
         {
             
-                return filtercollection.ApplyFilters(this.GetRowsOfRegion().ToArray());
+                return filtercollection.FilteredItems(this.Rows.ToArray());
+        }
+
+        /// <summary>
+        /// The row index that a region operation last made current (the start row of a copied
+        /// region).
+        /// </summary>
+        public int CurrentRowIndex { get; set; }
+
+        /// <summary>
+        /// Flags a change of the region list on the pending change message, which goes out with
+        /// the transaction (UpdateTransactionClient), as OnCollectionChanged does for the rows.
+        /// </summary>
+        private void SignalRegionChanged()
+        {
+            if (this.stateDataChangedMessage != null)
+            {
+                this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
+            }
         }
 
         private void UpdateRegionRowIndexesAndRowRegionIndexes()
@@ -458,15 +480,15 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
             // Example: with three regions, the first gets 2, the second 1 and the third 0. This
             // must run after every add or insert so the numbers match the current order.
             var index = 0;
-            foreach (var region in this.Regions.OfType<StateDataRegionDataBase>().Reverse())
+            foreach (var region in this.Regions.OfType<RegionDataBase>().Reverse())
             {
-                (region as StateDataRegionDataBase).RowIndex = index++;
+                (region as RegionDataBase).Index = index++;
             }
         }
 
-        public virtual StateDataRegionDataBase CreateRegion()
+        public virtual RegionDataBase CreateRegion()
         {
-            return new StateDataRegionData(this);
+            return new SimpleRegionData(this);
         }
 
         //(used by Undo/Redo)
@@ -476,43 +498,43 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
             if (region != null)
             {
-                region.StartRowId = startRowId;
-                region.EndRowId = endRowId;
+                region.SetStartRowId(startRowId);
+                region.SetEndRowId(endRowId);
 
-                ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                ITransactionTask task = TransactionManager.Instance.Current;
                 if (task != null)
                 {
-                    if (task.IsActive)
+                    if (task.IsOpened)
                     {
-                        IRowData t_startRow = this.GetRow(startRowId);
-                        IRowData t_endRow = this.GetRow(endRowId);
+                        IRowData t_startRow = this.GetRowByUid(startRowId);
+                        IRowData t_endRow = this.GetRowByUid(endRowId);
                         // Undo records store row indexes, not row ids. A row id that is not found
                         // is recorded as index 0.
                         int startRowIndex = t_startRow != null ? t_startRow.RowIndex : 0;
                         int endRowIndex = t_endRow != null ? t_endRow.RowIndex : 0;
 
-                        ITaskItemDataObject taskData = task.AddTransactionData(this);
-                        taskData.TransactionModification = TransactionModification.AddingRegion;
-                        taskData.PatternData = this;
-                        taskData.TaskData.Add(AddRegionTaskArgs.Create);
-                        taskData.TaskData.Add(startRowIndex); // used for undo
-                        taskData.TaskData.Add(endRowIndex);   // used for undo
-                        taskData.TaskData.Add(region);
+                        ITaskItemDataObject taskData = task.CreateDataObjectElement(this);
+                        taskData.Type = TransactionModification.Added;
+                        taskData.Reference = this;
+                        taskData.Parameters.Add(AddRegionTaskArgs.Create);
+                        taskData.Parameters.Add(startRowIndex); // used for undo
+                        taskData.Parameters.Add(endRowIndex);   // used for undo
+                        taskData.Parameters.Add(region);
                         // The undo record is closed before the region is added, so it stores the
                         // state before the change.
-                        task.EndTransaction(taskData);
+                        task.Add(taskData);
                     }
                 }
 
                 // After the add, the region row indexes are renumbered, listeners are notified and
                 // the change kind is flagged. Callers rely on that order.
-                this.cua.Add(region);
+                this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 this.SignalRegionChanged();
-                var state = this.MetaData as StateDataBaseMetaData;
+                var state = this.stateDataChangedMessage;
                 if (state != null)
                 {
-                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
                 return region;
             }
@@ -526,13 +548,13 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             if (region != null)
             {
-                this.cua.Add(region);
+                this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 this.SignalRegionChanged();
-                var state = this.MetaData as StateDataBaseMetaData;
+                var state = this.stateDataChangedMessage;
                 if (state != null)
                 {
-                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
             }
         }
@@ -540,19 +562,19 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         //(used by Undo/Redo & Pattern Creation)
         public void RemoveRegionAt(int index)
         {
-            this.cua.RemoveAt(index);
+            this.lstRegionData.RemoveAt(index);
             this.SignalRegionChanged();
-            var state = this.MetaData as StateDataBaseMetaData;
+            var state = this.stateDataChangedMessage;
             if (state != null)
             {
-                state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
             }
         }
 
         //(used by Undo/Redo & Pattern Creation)
         public void ClearRegions()
         {
-            this.cua.Clear();
+            this.lstRegionData.Clear();
             this.SignalRegionChanged();
         }
 
@@ -560,20 +582,20 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             // A null region or a null start or end id stands for the whole pattern, from row 0 to
             // the last row.
-            var start = (region == null || region.StartRowId == null) ? 0 : RowDataManager.GetRowIndex(region.StartRowId, this);
-            var end = (region == null || region.EndRowId == null) ? this.ctm.Count - 1 : RowDataManager.GetRowIndex(region.EndRowId, this);
+            var start = region == null ? 0 : this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
+            var end = region == null ? this.rows.Count - 1 : this.FindIndexOfRow(this.GetRowByUid(region.AssociatedEndRowId));
 
             for (int i = start; i <= end; i++)
             {
                 // Indexes outside the row list yield null instead of throwing, so callers must
                 // expect null entries.
-                yield return (i < this.ctm.Count && i >= 0) ? GetRow(i) : null;
+                yield return (i < this.rows.Count && i >= 0) ? GetRowByIndex(i) : null;
             }
         }
 
         public IRegionDataBase CopyRegion(Guid regionId)
         {
-            IRegionDataBase region = this.cua.FirstOrDefault(r => r.RegionId == regionId);
+            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.Id == regionId);
             if (region != null)
             {
                 return this.CopyRegion(region);
@@ -585,8 +607,8 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             // A start or end id that is null falls back to a default key. If no row is found for
             // it, nothing is copied and null is returned.
-            IRowData startRow = this.GetRow((sourceRegion.StartRowId as Key32?) ?? new Key32());
-            IRowData endRow = this.GetRow((sourceRegion.EndRowId as Key32?) ?? new Key32());
+            IRowData startRow = this.GetRowByUid(sourceRegion.AssociatedStartRowId);
+            IRowData endRow = this.GetRowByUid(sourceRegion.AssociatedEndRowId);
 
             if (startRow != null && endRow != null)
             {
@@ -594,18 +616,18 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                 var startRowIndex = startRow.RowIndex;
                 var endRowIndex = endRow.RowIndex;
 
-                ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                ITransactionTask task = TransactionManager.Instance.Current;
                 ITaskItemDataObject taskData = null;
                 if (task != null)
                 {
-                    if (task.IsActive)
+                    if (task.IsOpened)
                     {
-                        taskData = task.AddTransactionData(this);
-                        taskData.TransactionModification = TransactionModification.CopyingRegion;
-                        taskData.PatternData = this;
-                        taskData.TaskData.Add(AddRegionTaskArgs.Create);
-                        taskData.TaskData.Add(startRowIndex);
-                        taskData.TaskData.Add(endRowIndex);
+                        taskData = task.CreateDataObjectElement(this);
+                        taskData.Type = TransactionModification.Added;
+                        taskData.Reference = this;
+                        taskData.Parameters.Add(AddRegionTaskArgs.Create);
+                        taskData.Parameters.Add(startRowIndex);
+                        taskData.Parameters.Add(endRowIndex);
                     }
                 }
 
@@ -615,58 +637,58 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
                 // CdRowUid data, so the first and last rows in the span must carry that data.
                 for (int i = startRowIndex; i <= endRowIndex; i++)
                 {
-                    Key32 rowid = this.GetRow(i).GetOrDefault<IControlDataRowUid>(ControlDataKind.CdRowUid).RowId;
+                    Key32 rowid = this.GetRowByIndex(i).RowId;
 
                     if (i == startRowIndex)
                     {
-                        region.StartRowId = rowid;
+                        region.SetStartRowId(rowid);
                     }
                     if (i == endRowIndex)
                     {
-                        region.EndRowId = rowid;
+                        region.SetEndRowId(rowid);
                     }
                 }
 
                 if (task != null)
                 {
-                    if (task.IsActive && taskData != null)
+                    if (task.IsOpened && taskData != null)
                     {
                         // The undo record holds the row indexes both before and after the copy,
                         // then the new region.
-                        int startRowIndex2 = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
-                        int endRowIndex2 = this.IndexOfRow(this.GetRow((Key32)region.EndRowId));
-                        taskData.TaskData.Add(startRowIndex2);
-                        taskData.TaskData.Add(endRowIndex2);
-                        taskData.TaskData.Add(region);
-                        task.EndTransaction(taskData);
+                        int startRowIndex2 = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
+                        int endRowIndex2 = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedEndRowId));
+                        taskData.Parameters.Add(startRowIndex2);
+                        taskData.Parameters.Add(endRowIndex2);
+                        taskData.Parameters.Add(region);
+                        task.Add(taskData);
                     }
                 }
 
-                StateDataRegionDataBase newRegion = region as StateDataRegionDataBase;
+                RegionDataBase newRegion = region as RegionDataBase;
                 if (newRegion != null)
                 {
                     // The visual properties are copied only when the source has them. The comment,
                     // design program key and name are copied as references.
-                    if (((sourceRegion as StateDataRegionDataBase).VisualPropertiesValue) != null)
+                    if (((sourceRegion as RegionDataBase).VisualPropertiesValue) != null)
                     {
-                        (newRegion.VisualPropertiesValue).CopyFrom((sourceRegion as StateDataRegionDataBase).VisualPropertiesValue, null);
+                        (newRegion.VisualPropertiesValue).CopyFrom((sourceRegion as RegionDataBase).VisualPropertiesValue, null);
                     }
 
-                    newRegion.CommentValue = (sourceRegion as StateDataRegionDataBase).CommentValue;
-                    newRegion.DesignProgramKeyValue = (sourceRegion as StateDataRegionDataBase).DesignProgramKeyValue;
-                    newRegion.NameValue = (sourceRegion as StateDataRegionDataBase).NameValue;
+                    newRegion.CommentValue = (sourceRegion as RegionDataBase).CommentValue;
+                    newRegion.DesignProgramKeyValue = (sourceRegion as RegionDataBase).DesignProgramKeyValue;
+                    newRegion.NameValue = (sourceRegion as RegionDataBase).NameValue;
                 }
 
-                this.cua.Add(region);
+                this.lstRegionData.Add(region);
                 this.UpdateRegionRowIndexesAndRowRegionIndexes();
                 // The current row moves to the first row of the new copy.
-                this.CurrentRowIndex = this.IndexOfRow(this.GetRow((Key32)region.StartRowId));
+                this.CurrentRowIndex = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
                 this.SignalRegionChanged();
 
-                var state = this.MetaData as StateDataBaseMetaData;
+                var state = this.stateDataChangedMessage;
                 if (state != null)
                 {
-                    state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                    state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
 
                 return region;
@@ -677,14 +699,14 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public virtual bool RemoveRegion(Guid regionId)
         {
-            IRegionDataBase region = this.cua.FirstOrDefault(r => r.RegionId == regionId);
+            IRegionDataBase region = this.lstRegionData.FirstOrDefault(r => r.Id == regionId);
             if (region == null)
             {
                 return false;
             }
 
-            IRowData startRow = this.GetRow(region.StartRowId);
-            IRowData endRow = this.GetRow(region.EndRowId);
+            IRowData startRow = this.GetRowByUid(region.AssociatedStartRowId);
+            IRowData endRow = this.GetRowByUid(region.AssociatedEndRowId);
 
             if (startRow != null && endRow != null)
             {
@@ -702,10 +724,10 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public IRegionDataBase GetRegionByRowIndex(int rowIndex)
         {
-            foreach (IRegionDataBase region in this.cua)
+            foreach (IRegionDataBase region in this.lstRegionData)
             {
-                IRowData startRow = GetRow(region.StartRowId);
-                IRowData endRow = this.GetRow(region.EndRowId);
+                IRowData startRow = GetRowByUid(region.AssociatedStartRowId);
+                IRowData endRow = this.GetRowByUid(region.AssociatedEndRowId);
                 // A start or end row that cannot be found counts as index 0. The first region
                 // whose span contains the index is returned.
                 var startRowIndex = startRow != null ? startRow.RowIndex : 0;
@@ -721,7 +743,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
 
         public int IndexOfRegion(IRegionDataBase region)
         {
-            return this.cua.IndexOf(region);
+            return this.lstRegionData.IndexOf(region);
         }
 
         //(used for Undo/Redo & Design Archive)
@@ -729,45 +751,45 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         {
             // An index equal to Count is allowed and appends the region at the end. Any other
             // index out of range returns null without recording anything.
-            if (index >= 0 && index <= this.cua.Count)
+            if (index >= 0 && index <= this.lstRegionData.Count)
             {
                 var region = this.CreateRegion();
                 if (region != null)
                 {
-                    region.StartRowId = startRowId;
-                    region.EndRowId = endRowId;
+                    region.SetStartRowId(startRowId);
+                    region.SetEndRowId(endRowId);
 
-                    ITransactionTask task = TransactionManager.Instance.ActiveChangeState;
+                    ITransactionTask task = TransactionManager.Instance.Current;
                     if (task != null)
                     {
-                        if (task.IsActive)
+                        if (task.IsOpened)
                         {
-                            IRowData t_startRow = this.GetRow(startRowId);
-                            IRowData t_endRow = this.GetRow(endRowId);
+                            IRowData t_startRow = this.GetRowByUid(startRowId);
+                            IRowData t_endRow = this.GetRowByUid(endRowId);
                             int startRowIndex = t_startRow != null ? t_startRow.RowIndex : 0;
                             int endRowIndex = t_endRow != null ? t_endRow.RowIndex : 0;
 
-                            ITaskItemDataObject taskData = task.AddTransactionData(this);
-                            taskData.TransactionModification = TransactionModification.AddingRegion;
-                            taskData.PatternData = this;
-                            taskData.TaskData.Add(AddRegionTaskArgs.Insert);
+                            ITaskItemDataObject taskData = task.CreateDataObjectElement(this);
+                            taskData.Type = TransactionModification.Added;
+                            taskData.Reference = this;
+                            taskData.Parameters.Add(AddRegionTaskArgs.Insert);
                             // The undo record for an insert also stores the position in the region
                             // list, so undo can remove the region at that index.
-                            taskData.TaskData.Add(index); // used for undo
-                            taskData.TaskData.Add(startRowIndex); // used for undo
-                            taskData.TaskData.Add(endRowIndex);   // used for undo
-                            taskData.TaskData.Add(region);
-                            task.EndTransaction(taskData);
+                            taskData.Parameters.Add(index); // used for undo
+                            taskData.Parameters.Add(startRowIndex); // used for undo
+                            taskData.Parameters.Add(endRowIndex);   // used for undo
+                            taskData.Parameters.Add(region);
+                            task.Add(taskData);
                         }
                     }
 
-                    this.cua.Insert(index, region);
+                    this.lstRegionData.Insert(index, region);
                     this.UpdateRegionRowIndexesAndRowRegionIndexes();
                     this.SignalRegionChanged();
-                    var state = this.MetaData as StateDataBaseMetaData;
+                    var state = this.stateDataChangedMessage;
                     if (state != null)
                     {
-                        state.ChangeKind |= StateDataChangedMessage.ChangeKind.RegionsChanged;
+                        state.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                     }
                     return region;
                 }
@@ -781,7 +803,7 @@ namespace Dalranix.CAP.Lanvemex.Vision.Data.PatternData.State
         /// </summary>
         public IEnumerable<IRegionDataBase> Regions
         {
-            get { return this.cua; }
+            get { return this.lstRegionData; }
         }
 
         /// <summary>
