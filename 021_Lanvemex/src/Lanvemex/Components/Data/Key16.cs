@@ -69,6 +69,29 @@ namespace Lanvemex.Components.Data
         public static readonly Key16 TEXT_CONC = new Key16(0);
 
         /// <summary>
+        /// No key, as the yarn carrier item names its unset colours: the empty key.
+        /// </summary>
+        public static Key16 None { get { return Empty; } }
+
+        /// <summary>
+        /// The keys a technic colour of a yarn carrier may take (this tree's own range: every key
+        /// but the empty and the invalid one), and the highest key a yarn colour counts as assigned
+        /// with (all but the invalid one).
+        /// </summary>
+        public static readonly Key16 CpRangeBegin = new Key16(1);
+        public static readonly Key16 CpRangeEnd = new Key16(ushort.MaxValue - 1);
+        public static readonly Key16 UnassignedYarnKey = new Key16(ushort.MaxValue - 1);
+
+        /// <summary>
+        /// The colour key as the yarn carrier item stores it; the keys of this tree carry no mock
+        /// sub colour, so it is the key itself.
+        /// </summary>
+        public Key16 GetNormalizedMockSubColor()
+        {
+            return this;
+        }
+
+        /// <summary>
         /// The main number of a table key (<see cref="TableKeyExtension.GetTableMainNumber"/>).
         /// </summary>
         public ushort MainKey

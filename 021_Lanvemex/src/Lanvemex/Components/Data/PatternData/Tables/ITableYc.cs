@@ -1,4 +1,5 @@
 using Vision.Tables;
+using Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -20,13 +21,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// The key is mapped through TableKeys.ToItemKey before lookup, so callers pass the raw
-        /// Key16 and not the internal item key.
+        /// The key is looked up as the table holds it (the base's Get).
         /// </summary>
         [ThreadSafe]
         public ITableItemYc this[Key16 key]
         {
-            get { return GetItem(TableKeys.ToItemKey(key.Value)); }
+            get { return base.Get(key); }
         }
 
         /// <summary>
@@ -40,21 +40,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Placeholder row for a missing key, with an empty name and a Transparent colour.
+        /// Placeholder row for a missing key, with an empty description and the empty (transparent) colour.
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new TableItemYc { Name = string.Empty, Color = System.Drawing.Color.Transparent, Key = key };
+            return new YcTableItem { Description = string.Empty, ItemColor = DataColor.Empty, Key = key };
         }
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnControl; }
+            get { return TableKind.Yc; }
         }
 
         public override ITableItemYcRw CreateItem()
         {
-            return new TableItemYc();
+            return new YcTableItem();
         }
     }
 }

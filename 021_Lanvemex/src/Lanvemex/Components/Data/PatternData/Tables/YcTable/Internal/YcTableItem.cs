@@ -1,4 +1,4 @@
-using Lanvemex.ImageLibrary.ImageColors;
+using static Lanvemex.ImageLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
     /// while Save and Load read and write the fields directly so no warnings are raised during
     /// persistence.
     /// </summary>
-    internal sealed class YcTableItem : TableItemYc, ITableItemYcRw
+    internal sealed partial class YcTableItem : TableItemYc, ITableItemYcRw
     {
         private readonly Lazy<IValueRangesDistributor> _rangesDistributor;
         private bool _isValidForCurrentMachine;
@@ -481,7 +481,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
                 // gives track 1 and the offset 25 gives track 3. Keys outside the range give 0.
                 if ((int)this.Key >= (int)Keys.TrackNumberBegin && (int)this.Key <= (int)Keys.TrackNumberEnd)
                 {
-                    return (byte)(((int)this.Key - (int)Keys.TrackNumberBegin) / this._rangesDistributor.Value.RowRange_Track.Size + 1);
+                    return (byte)(((int)this.Key - (int)Keys.TrackNumberBegin) / this._rangesDistributor.Value.Pattern_MaxCntYcPerTrack + 1);
                 }
                 else
                 {
@@ -756,7 +756,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
         {
             // A compatible version of 0 means the schema does not store this member, so nothing is
             // written.
-            int schemaVersion = schema.GetCompatibleVersion(Members.YarnCarrierType);
+            int schemaVersion = schema.GetVersion(Members.YarnCarrierType);
             if (schemaVersion != 0)
             {
                 switch (schemaVersion)
