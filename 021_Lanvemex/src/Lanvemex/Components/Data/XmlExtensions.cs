@@ -16,13 +16,5 @@ namespace Lanvemex.Components.Data
 			// a trailing space is added after it.
 			xDoc.Add(new XComment(string.Concat(startEndComment, year.ToString(CultureInfo.InvariantCulture), " ")));
 		}
-
-		/// <summary>
-		/// The integer value of the attribute of that name (a version), null where the element has none.
-		/// </summary>
-		public static int? GetAttributeValue(this XElement node, Enum name)
-		{
-			return (int?)node.Attribute(name.ToString());
-		}
 	}
 }

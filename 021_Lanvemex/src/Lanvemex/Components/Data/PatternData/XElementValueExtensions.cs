@@ -60,6 +60,12 @@ namespace Lanvemex.Components.Data.PatternData
       return element.GetXAttribute<int>(name);
     }
 
+    /// <summary>The same read under the name the track data items call it by.</summary>
+    public static int? GetAttributeValue(this XElement element, Enum name)
+    {
+      return element.GetEnumAttributeValue(name);
+    }
+
     public static void SetAttributeValue(this XElement element, Enum name, object value)
     {
       element.SetAttributeValue(name.ToString(), value);
