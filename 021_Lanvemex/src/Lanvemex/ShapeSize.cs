@@ -434,6 +434,11 @@ namespace Lanvemex
         public bool IsOfficialSize { get; set; }
 
         /// <summary>
+        /// Gets or sets the size's origin number (kept as set).
+        /// </summary>
+        public string OriginNumber { get; set; }
+
+        /// <summary>
         /// Gets or sets the size description.
         /// </summary>
         /// <value>

@@ -4,7 +4,8 @@ namespace Melnoro.Localization.Application
 
     /// <summary>
     /// The printing texts (TranslationsPrinting.resx, this tree's own): the rich text box commands'
-    /// labels, read by key, the knitting range page's titles and column headers, and the print job's copy rows.
+    /// labels, read by key, the knitting range page's titles and column headers, the print job's
+    /// copy rows, and the printed cards' headers and units.
     /// </summary>
     internal static class TranslationsPrinting
     {
@@ -20,5 +21,18 @@ namespace Melnoro.Localization.Application
         internal static string Common_Weight => ResourceManager.GetString("Common_Weight");
         internal static string Common_WeightPercent => ResourceManager.GetString("Common_WeightPercent");
         internal static string ModelNumberCopy => ResourceManager.GetString("ModelNumberCopy");
+        internal static string FacetsForShape => ResourceManager.GetString("FacetsForShape");
+        internal static string UnitShortcutMillimeter => ResourceManager.GetString("UnitShortcutMillimeter");
+        internal static string UnitShortcutInch => ResourceManager.GetString("UnitShortcutInch");
+        internal static string Unit_cm => ResourceManager.GetString("Unit_cm");
+        internal static string Unit_Stitch => ResourceManager.GetString("Unit_Stitch");
+        internal static string Unit_Row => ResourceManager.GetString("Unit_Row");
+        internal static string Card_Description => ResourceManager.GetString("Card_Description");
+        internal static string Card_FillElement => ResourceManager.GetString("Card_FillElement");
+        internal static string Card_Factor => ResourceManager.GetString("Card_Factor");
+        internal static string Card_KnittingRangeEnd => ResourceManager.GetString("Card_KnittingRangeEnd");
+        internal static string Card_Correction => ResourceManager.GetString("Card_Correction");
+        internal static string Card_Needles => ResourceManager.GetString("Card_Needles");
+        internal static string Card_Rows => ResourceManager.GetString("Card_Rows");
     }
 }

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI.Printing
 	using System.Windows;
 	using Lanvemex.Components.Data.PatternData.Shape;
 	using Lanvemex.Components.ViewModelFactory;
-	using PrintableMeasurementItem = Lanvemex.Components.UI.Printing.MeasurementPrintData.PrintableMeasurementItem;
+	using PrintableMeasurementItem = PrintingTool.Printing.PrintingManager.PrintableMeasurementItem;
 
 	/// <summary>
 	/// Splits the measurement list into print pages sized to PrintableSize, with an optional shape
@@ -118,7 +118,7 @@ namespace Lanvemex.Components.UI.Printing
 				var maximumRowCount = printableContentHeight / 3.759D;
 				var currentPrintingBlock = new List<PrintableMeasurementItem>();
 				// Entries without a name are skipped entirely. A null MeasurementList throws here.
-				foreach (var measurement in this._measurementList.Where(m => m.Name != null))
+				foreach (var measurement in this._measurementList.Where(m => m.Description != null))
 				{
 					currentPrintingBlock.Add(measurement);
 					if (currentPrintingBlock.Count >= maximumRowCount)
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.UI.Printing
 			var requiredWidth = currentPage.HeaderHeight;
 			foreach (var currentBlockItem in completePrintingBlock)
 			{
-				requiredWidth = Math.Max(requiredWidth, currentBlockItem.Name.ToString().Length + 32D);
+				requiredWidth = Math.Max(requiredWidth, currentBlockItem.Description.ToString().Length + 32D);
 			}
 			if (requiredWidth > currentPage.HeaderHeight)
 			{
@@ -256,9 +256,9 @@ namespace Lanvemex.Components.UI.Printing
 		{
 			// Returns the metric label only for metric input, and the English label for any other
 			// input unit.
-			if (this.ShapeDataViewModel.ShapeData.ActiveSizeUnits.IsInputMetricType == ShapeInputUnit.cm) return ResourceHelper.CombineStrings(CommandViewModel.Get, LanguageKeyConstants.MetricLabel).ToString();
+			if (this.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.UserInputUnit == ShapeInputUnit.cm) return Melnoro.Localization.Application.TranslationsPrinting.UnitShortcutMillimeter;
 
-			return ResourceHelper.CombineStrings(CommandViewModel.Get, LanguageKeyConstants.EnglishLabel).ToString();
+			return Melnoro.Localization.Application.TranslationsPrinting.UnitShortcutInch;
 		}
 
 		#endregion Methods 

@@ -4,7 +4,7 @@ using System.Linq;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
 using ActiproSoftware.Windows;
-using PrintableMeasurementItem = Lanvemex.Components.Printing.Measurements.PrintableMeasurementItem;
+using PrintableMeasurementItem = PrintingTool.Printing.PrintingManager.PrintableMeasurementItem;
 
 namespace Lanvemex.Components.UI.Printing2
 {
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.UI.Printing2
         [System.ComponentModel.Bindable( true )]
         public String Caption
         {
-            get { return Lanvemex.Components.Infrastructure.General.Join(" ", Lanvemex.Components.Resources.Language.Translation.ResourceFunctions.GlobalResourceManager.FacetsForShape, this.shape.Name); }
+            get { return string.Join(" ", Melnoro.Localization.Application.TranslationsPrinting.FacetsForShape, this.shape.Name); }
         }
 
         #endregion
@@ -86,15 +86,15 @@ namespace Lanvemex.Components.UI.Printing2
         {
             get
             {
-                // Only a millimetre input unit gives the millimetre shortcut. Every other input
+                // Only the metric input unit (cm) gives the millimetre shortcut. Every other input
                 // unit falls through to the inch shortcut.
-                if ( Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.Millimeter == this.PrintContext.Pattern.Shape.InputUnit )
+                if ( Lanvemex.Components.Data.PatternData.Shape.ShapeInputUnit.cm == this.shape.InputUnit )
                 {
-                    return Lanvemex.Components.Resources.Language.Translation.ResourceFunctions.GlobalResourceManager.UnitShortcutMillimeter.ToString();
+                    return Melnoro.Localization.Application.TranslationsPrinting.UnitShortcutMillimeter;
                 }
                 else
                 {
-                    return Lanvemex.Components.Resources.Language.Translation.ResourceFunctions.GlobalResourceManager.UnitShortcutInch.ToString();
+                    return Melnoro.Localization.Application.TranslationsPrinting.UnitShortcutInch;
                 }
             }
         }

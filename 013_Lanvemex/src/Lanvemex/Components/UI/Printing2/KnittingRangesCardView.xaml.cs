@@ -27,7 +27,7 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         internal void SetDataContext(KnittingRangesCardViewModel context)
         {
-            WpfElementHelper.SetDataContext(this, context);
+            this.DataContext = context;
             ((KnittingRangesCardViewModel)this.DataContext).Create(this.table);
         }
 

@@ -11,6 +11,8 @@ namespace Lanvemex.Components.UI.UserControls
         // The parts of a layout page that a print panel shows.
         Header = 3,
         Body = 4,
-        Footer = 5
+        Footer = 5,
+        // The print label's printer mode (LabelControl), added at the end.
+        IOPrinter = 6
     }
 }

@@ -29,7 +29,7 @@ namespace Lanvemex.Components.UI.Printing.KnittingRanges
         {
             // The view gets its columns from the view-model at this point. Calling this again
             // would append a second set of columns.
-            WpfElementHelper.SetDataContext( this, context );
+            this.DataContext = context;
             ( (ShapeItemStitchDensityCardViewModel)this.DataContext ).Create( this.table );
         }
 

@@ -24,12 +24,12 @@ namespace Lanvemex.Components.UI.Printing.Measurements
         /// The data context is set before Create is called, so the cast below reads the context
         /// just assigned.
         /// </summary>
-        internal void SetDataContext( TourBasedShapesFacetsCardViewModel context )
+        internal void SetDataContext( Lanvemex.Components.UI.Printing2.FacetsForTourBasedShapesCardViewModel context )
         {
             // Create fills the named table in the XAML with its column rows. Calling
             // SetDataContext twice would add the columns a second time.
-            WpfElementHelper.SetDataContext( this, context );
-            ( (TourBasedShapesFacetsCardViewModel)this.DataContext ).Create( this.table );
+            this.DataContext = context;
+            ( (Lanvemex.Components.UI.Printing2.FacetsForTourBasedShapesCardViewModel)this.DataContext ).Create( this.table );
         }
 
         #endregion

@@ -126,5 +126,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Gets or sets whether the size is measured in centimetres (the segment template 115's).
 		/// </summary>
 		bool MeasureInCm { get; set; }
+
+		/// <summary>
+		/// Gets or sets the size's origin number, printed on the additional line of the measurement
+		/// print pages (MeasurementPrintLayout).
+		/// </summary>
+		string OriginNumber { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -1,0 +1,16 @@
+using Lanvemex.Components.UI.Printing2;
+
+namespace Lanvemex.Components.Infrastructure.Extensions
+{
+    /// <summary>
+    /// The name a knitting range card gives its shape (KnittingRangesCardViewModel.Caption).
+    /// Declared nowhere; written from that one call: the shape's name.
+    /// </summary>
+    internal static class ShapeItemKnittingRangesViewModelExtensions
+    {
+        public static string GetName(this ShapeItemKnittingRangesViewModel shape)
+        {
+            return shape.Name;
+        }
+    }
+}

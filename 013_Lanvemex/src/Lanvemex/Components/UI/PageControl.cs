@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// The data context of a page label (a LabelControl without an id), whose context menu shows
+    /// the field the pages are sorted by. Declared nowhere; written from that one call.
+    /// </summary>
+    internal sealed class PageControl
+    {
+        public string PageSortField { get; set; }
+    }
+}
