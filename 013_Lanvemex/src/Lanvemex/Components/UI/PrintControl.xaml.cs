@@ -40,7 +40,7 @@ namespace Lanvemex.Components.UI
                 height: HeaderHeight);
 
             HeaderPrintControlViewModel = new PrintControlViewModel(
-                printItems: shapeSizeLayout.VbwPrintItems,
+                printItems: shapeSizeLayout.PrintItemsHeader,
                 sizeRatio: printRatio,
                 printmode: PrintMode.Header)
             {
@@ -57,12 +57,12 @@ namespace Lanvemex.Components.UI
                 width: drawingSize.Width,
                 height: DrawingSize.Height - HeaderHeight - FooterHeight - 0.5);
 
-            // The marker area uses the layout's Fbw items, the header its Vbw items and the footer
-            // its Cfw items. The copy and update steps below keep the same pairing.
+            // The marker area uses the layout's body items, the header its header items and the
+            // footer its footer items. The copy and update steps below keep the same pairing.
             MarkerPrintControlViewModel = new PrintControlViewModel(
-                printItems: shapeSizeLayout.FbwPrintItems,
+                printItems: shapeSizeLayout.PrintItems,
                 sizeRatio: printRatio,
-                printmode: PrintMode.Design)
+                printmode: PrintMode.Body)
             {
                 PrintItemsDesignerSize = markerSize,
                 ShapeDataViewModel = shapeDataViewModel,
@@ -76,7 +76,7 @@ namespace Lanvemex.Components.UI
                 height: FooterHeight);
 
             FootLinePrintControlViewModel = new PrintControlViewModel(
-                printItems: shapeSizeLayout.CfwPrintItems,
+                printItems: shapeSizeLayout.PrintItemsFooter,
                 sizeRatio: printRatio,
                 printmode: PrintMode.Footer)
             {
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.UI
         public ActionRibbonCommand CopyToDefaultLayoutCommand =>
             _copyToDefaultLayoutCommand ??= new ActionRibbonCommand(copyLayoutToDefaultLayout, _ => true, true)
             {
-                Id = "CopyToDefaultLayout"
+                LabelTranslationKey = "CopyToDefaultLayout"
             };
 
         public double HeaderHeight
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.UI
         {
             // Only the default layout whose name matches this size's layout is edited. If there is
             // none, the command does nothing.
-            var printLayout = ShapeDataViewModel.PrintSettings.PrintLayoutSettingsCollection.FirstOrDefault(predicate: printItemViewModelIsEditable);
+            var printLayout = ShapeDataViewModel.ShapeData.PrintLayouts.FirstOrDefault(predicate: printItemViewModelIsEditable);
 
             if (printLayout == null)
             {
@@ -171,42 +171,42 @@ namespace Lanvemex.Components.UI
             // nothing is copied and no update message goes out.
             if (DesignerWindowViewModel.Current != null)
             {
-                tempMarkerPrintItems = _shapeSizeLayout.FbwPrintItems.GetPrintItems().Where(predicate: x => x.WindowId == DesignerWindowViewModel.Current.WindowId).ToList();
-                tempFooterPrintItems = _shapeSizeLayout.CfwPrintItems.GetPrintItems().Where(predicate: x => x.WindowId == DesignerWindowViewModel.Current.WindowId).ToList();
-                tempHeaderPrintItems = _shapeSizeLayout.VbwPrintItems.GetPrintItems().Where(predicate: x => x.WindowId == DesignerWindowViewModel.Current.WindowId).ToList();
+                tempMarkerPrintItems = _shapeSizeLayout.PrintItems.Items.Where(predicate: x => x.WindowId == DesignerWindowViewModel.Current.WindowId).ToList();
+                tempFooterPrintItems = _shapeSizeLayout.PrintItemsFooter.Items.Where(predicate: x => x.WindowId == DesignerWindowViewModel.Current.WindowId).ToList();
+                tempHeaderPrintItems = _shapeSizeLayout.PrintItemsHeader.Items.Where(predicate: x => x.WindowId == DesignerWindowViewModel.Current.WindowId).ToList();
             }
             else if (UpDesignerWindowViewModel.Current != null)
             {
-                tempMarkerPrintItems = _shapeSizeLayout.FbwPrintItems.GetPrintItems().Where(predicate: x => x.WindowId == UpDesignerWindowViewModel.Current.WindowId).ToList();
-                tempFooterPrintItems = _shapeSizeLayout.CfwPrintItems.GetPrintItems().Where(predicate: x => x.WindowId == UpDesignerWindowViewModel.Current.WindowId).ToList();
-                tempHeaderPrintItems = _shapeSizeLayout.VbwPrintItems.GetPrintItems().Where(predicate: x => x.WindowId == UpDesignerWindowViewModel.Current.WindowId).ToList();
+                tempMarkerPrintItems = _shapeSizeLayout.PrintItems.Items.Where(predicate: x => x.WindowId == UpDesignerWindowViewModel.Current.WindowId).ToList();
+                tempFooterPrintItems = _shapeSizeLayout.PrintItemsFooter.Items.Where(predicate: x => x.WindowId == UpDesignerWindowViewModel.Current.WindowId).ToList();
+                tempHeaderPrintItems = _shapeSizeLayout.PrintItemsHeader.Items.Where(predicate: x => x.WindowId == UpDesignerWindowViewModel.Current.WindowId).ToList();
             }
             else
             {
                 return;
             }
 
-            copy(printItemsWhichAreToEdit: tempMarkerPrintItems, printItems: printLayout.FbwPrintItems, output: _shapeSizeLayout.FbwPrintItems);
-            copy(printItemsWhichAreToEdit: tempFooterPrintItems, printItems: printLayout.CfwPrintItems, output: _shapeSizeLayout.CfwPrintItems);
-            copy(printItemsWhichAreToEdit: tempHeaderPrintItems, printItems: printLayout.VbwPrintItems, output: _shapeSizeLayout.VbwPrintItems);
+            copy(printItemsWhichAreToEdit: tempMarkerPrintItems, printItems: printLayout.PrintItems, output: _shapeSizeLayout.PrintItems);
+            copy(printItemsWhichAreToEdit: tempFooterPrintItems, printItems: printLayout.PrintItemsFooter, output: _shapeSizeLayout.PrintItemsFooter);
+            copy(printItemsWhichAreToEdit: tempHeaderPrintItems, printItems: printLayout.PrintItemsHeader, output: _shapeSizeLayout.PrintItemsHeader);
 
             // Every size layout that shares the edited layout's name is refreshed from it,
             // including layouts of other sizes than the one shown here.
-            foreach (var shapeSize in ShapeDataViewModel.ShapeSizeItemViewModels)
+            foreach (var shapeSize in ShapeDataViewModel.Items)
             {
-                foreach (var shapeSizeLayout in shapeSize.ShapeSizeLayouts)
+                foreach (var shapeSizeLayout in shapeSize.PrintLayouts)
                 {
-                    if (shapeSizeLayout.PrintLayoutName == printLayout.PrintLayoutName)
+                    if (shapeSizeLayout.PaperId == printLayout.PaperId)
                     {
                         // Update everywhere where the edited print layout is used
-                        shapeSizeLayout.UpdatePrintLayout(printLayoutSettings: printLayout);
+                        shapeSizeLayout.Update(defaultLayout: printLayout);
                     }
                 }
             }
 
             // The message is published only after every matching layout has been updated, so
             // listeners see the final state.
-            EventAggregator.Publish(message: new PrintingUpdateMessage(), isDispatched: true, messageSource: "PrintControl_Out_copyLayoutToDefaultLayout");
+            EventAggregator.Publish(message: new PrintingUpdateMessage(), propertyName: "PrintControl_Out_copyLayoutToDefaultLayout");
         }
 
         /// <summary>
@@ -217,26 +217,26 @@ namespace Lanvemex.Components.UI
         {
             foreach (var printItemText in printItemsWhichAreToEdit.OfType<IPrintItemText>())
             {
-                var tempTextItemToEdit = printItems.GetPrintItemByIdOrDefault(id: printItemText.Id);
-                output.AddPrintItem(printItem: printItemText);
+                var tempTextItemToEdit = printItems.Items.FirstOrDefault(item => item.Id == printItemText.Id);
+                output.Set(printItemText.GetWritable());
             }
 
             foreach (var printItemTable in printItemsWhichAreToEdit.OfType<IPrintItemTable>())
             {
-                var tempTextItemToEdit = printItems.GetPrintItemByIdOrDefault(id: printItemTable.Id);
-                output.AddPrintItem(printItem: printItemTable);
+                var tempTextItemToEdit = printItems.Items.FirstOrDefault(item => item.Id == printItemTable.Id);
+                output.Set(printItemTable.GetWritable());
             }
 
             foreach (var printItemArrow in printItemsWhichAreToEdit.OfType<IPrintItemArrow>())
             {
-                var tempTextItemToEdit = printItems.GetPrintItemByIdOrDefault(id: printItemArrow.Id);
-                output.AddPrintItem(printItem: printItemArrow);
+                var tempTextItemToEdit = printItems.Items.FirstOrDefault(item => item.Id == printItemArrow.Id);
+                output.Set(printItemArrow.GetWritable());
             }
 
             foreach (var printItemImage in printItemsWhichAreToEdit.OfType<IPrintItemImage>())
             {
-                var tempImageItemToEdit = printItems.GetPrintItemByIdOrDefault(id: printItemImage.Id);
-                output.AddPrintItem(printItem: printItemImage);
+                var tempImageItemToEdit = printItems.Items.FirstOrDefault(item => item.Id == printItemImage.Id);
+                output.Set(printItemImage.GetWritable());
             }
         }
 
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.UI
         private bool printItemViewModelIsEditable(IDefaultLayout printLayout)
         {
             //Nur wenn der geänderte Print Layout zum aktivem Print Layout gehört, dann wird alles aktualisiert.
-            return printLayout.PrintLayoutName == _shapeSizeLayout.PrintLayoutName;
+            return printLayout.PaperId == _shapeSizeLayout.PaperId;
         }
         #endregion Private
     }

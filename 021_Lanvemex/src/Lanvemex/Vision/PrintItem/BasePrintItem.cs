@@ -64,6 +64,11 @@ namespace Lanvemex.Vision.PrintItem
             }
         }
 
+        /// <summary>
+        /// Gets or sets the id of the designer window the item is placed in (kept as set, not saved).
+        /// </summary>
+        public Guid WindowId { get; set; }
+
         public Guid Id
         {
             get

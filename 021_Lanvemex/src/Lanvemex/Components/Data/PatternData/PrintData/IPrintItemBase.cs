@@ -49,6 +49,12 @@ public interface IPrintItemBase : IDataContract
     bool IsEmpty { get; }
 
     /// <summary>
+    /// Gets the id of the print layout designer window the item is placed in (read by the print
+    /// layout controller when it copies a window's items to the default layout).
+    /// </summary>
+    Guid WindowId { get; }
+
+    /// <summary>
     /// Scales the specified x scale.
     /// </summary>
     /// <param name="xScale">The x scale.</param>

@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// The metrics of a print layout's header area (PrintController): its least height, 0 as the
+    /// tree's layout pages have it ("never below zero"). Declared nowhere.
+    /// </summary>
+    internal static class ReadOnlyVbwPrintHeaderDefaultMetrics
+    {
+        public const double MinimumHeaderHeightInCentimeter = 0d;
+    }
+}
