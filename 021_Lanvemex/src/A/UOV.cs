@@ -65,5 +65,18 @@ namespace A
 		ShapeSizeLayout,
 		// The auxiliary take-down (press and roll) table item.
 		TableItemRefTakeDownPressAndRoll,
+		// The schema's own version, which a cam function set (CamFunction) chooses its format by.
+		Schema,
+		// The table set of a knitting element, shape or pattern (Lanvemex.Vision.TableData).
+		TableData,
+		// The jacquard table item (Translation/Symbols/Tables/TableItemJacquard).
+		TableItemJacquard,
+		// The reclaiming table item's region node.
+		TableItemRefNodeReclaiming,
+		// The cycle table item and its region node.
+		TableItemRefCycle,
+		TableItemRefNodeCycle,
+		// The position info of marks (the shape marks' base).
+		TableItemRefPositionInfoMarkBase,
 	}
 }
