@@ -27,10 +27,10 @@ namespace Lanvemex.Components.Data.PatternData
 		SingleShape,
 		TableItemRefNodeTakeDownMain,
 		TableItemRefNodeStitchLengthSecond,
+		KnittingElementMetaData,
 		// The second stitch length table item (A's PVD), written in its version 3.
 		TableItemRefStitchLengthSecond,
 		// The Ypi node (A's TableItemRefNodeYpi), written in its format 0x3d (61), the one its Load reads.
 		TableItemRefNodeYpi,
-		KnittingElementMetaData,
 	}
 }
