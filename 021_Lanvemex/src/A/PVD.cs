@@ -955,7 +955,7 @@ namespace A
             p = 0;
             nInc = 0;
 
-            if (key.Key > (~((ushort)PrimaryBorderKind.Right) << 12))
+            if (key.Key > unchecked((ushort)(~((ushort)PrimaryBorderKind.Right) << 12)))
             {
                 throw new ArgumentOutOfRangeException(@"primaryBorder", @"Value is incorrect.");
             }

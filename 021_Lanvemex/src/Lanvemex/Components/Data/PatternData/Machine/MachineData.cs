@@ -218,9 +218,9 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         {
             // A schema value that is present but not numeric is reported as a schema error; a
             // missing schema just returns false.
-            if (node.Element(NodeID.schema.ToString()) != null)
+            if (node.Attribute(NodeID.schema.ToString()) != null)
             {
-                var n = node.Element(NodeID.schema.ToString()).Value;
+                var n = node.Attribute(NodeID.schema.ToString()).Value;
                 if (!int.TryParse(n, out _))
                 {
                     FileReport.AddError(node.Name.LocalName, NodeID.schema.ToString(), ErrorType.InvalidXmlValue, n, false);
