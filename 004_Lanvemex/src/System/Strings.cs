@@ -8,6 +8,8 @@ namespace System
         public const string Comma = ",";
         public const string Space = " ";
         public const string Null = "null";
+        public const string Common_Argument_Invalid = "The argument is invalid.";
+        public const string Data_RegionNodeExists = "The item already holds a node for this region.";
     }
 
     /// <summary>

@@ -85,6 +85,9 @@ namespace A
 
         public bool IsSystem { get; set; }
 
+        /// <summary>The read-only flag of an old (version 1) Ypi row, kept as loaded.</summary>
+        public bool IsReadOnly { get; set; }
+
         /// <summary>Sets the owning table (the items hand it on to their nodes).</summary>
         internal virtual void MC(TableRefCollectionBase table)
         {

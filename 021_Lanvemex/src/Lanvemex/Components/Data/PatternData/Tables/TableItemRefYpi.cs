@@ -18,7 +18,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// Defines the class <see cref="TableItemRefYpi"/>
     /// </summary>
-    internal sealed class TableItemRefYpi : TableItemRefBase, ITableItemRefYpi
+    internal sealed class TableItemRefYpi : SVD, ITableItemRefYpi
     {
         /// <summary>
         /// Defines the propertyChangedEvent
@@ -53,14 +53,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// Initializes a new instance of the <see cref="TableItemRefYpi"/> class.
         /// </summary>
-        /// <param name="pattern">The pattern<see cref="Pattern"/></param>
-        public TableItemRefYpi(Pattern pattern) : base(pattern)
+        /// <param name="table">The owning table</param>
+        public TableItemRefYpi(TableRefCollectionBase table) : base(table)
         {
             this.propertyChangedEvent = new WeakEvent();
             this.nodesCollectionChangedEvent = new WeakEvent();
 
             // default data
-            var mn = new TableItemRefNodeYpi(this, GlobalConstants.MainPartKey);
+            var mn = new TableItemRefNodeYpi(this, Key16.Empty);
 
             // The main node starts with every value set, so the fallbacks in the getters succeed
             // unless loading clears them.
@@ -76,7 +76,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The Clone
         /// </summary>
         /// <returns>The <see cref="ITableItemRefBase"/></returns>
-        public override ITableItemRefBase Clone()
+        public override ITableItemRefBase QC()
         {
             // The clone is created without a pattern, so the change calls made while copying do
             // not mark any pattern as modified.
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>The <see cref="ITableItemRefYpi"/></returns>
         public ITableItemRefYpi LanvemexClone()
         {
-            return (ITableItemRefYpi)this.Clone();
+            return (ITableItemRefYpi)this.QC();
         }
 
         public event EventHandler<EventArgs<TableItemRefYpiProperties>> TableItemChanged
@@ -119,9 +119,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             }
         }
 
-        internal override void SetPattern(Pattern ptn)
+        internal override void MC(TableRefCollectionBase ptn)
         {
-            base.SetPattern(ptn);
+            base.MC(ptn);
 
             foreach (var item in nodes)
             {
@@ -136,7 +136,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public void SetModified()
         {
-            var ptn = this.Pattern;
+            var ptn = cap;
             if (ptn == null)
             {
                 return;
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="property">The property<see cref="TableItemRefYpiProperties"/></param>
         private void OnItemChange(TableItemRefYpiProperties property)
         {
-            this.propertyChangedEvent.Call(this, new EventArgs<TableItemRefYpiProperties>(property));
+            this.propertyChangedEvent.LockedRaise(this, new EventArgs<TableItemRefYpiProperties>(property));
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="node"></param>
         private void OnNodesCollectionChanged(TableItemRefNodesChangeType changeType, TableItemRefNodeYpi node)
         {
-            this.nodesCollectionChangedEvent.Call(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeYpi>(changeType, node));
+            this.nodesCollectionChangedEvent.LockedRaise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeYpi>(changeType, node));
         }
 
         /// <summary>
@@ -189,17 +189,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 }
 
                 // allow to set only from None
-                if (this.itemType != TableItemYpiType.None || value == TableItemYpiType.None)
+                if (this.itemType != TableItemYpiType.Undefined || value == TableItemYpiType.Undefined)
                 {
-                    throw this.NewInvalidOperationException();
+                    throw new InvalidOperationException();
                 }
 
                 // The old and new values are recorded before the field changes so the step can be
                 // undone through Process.
-                this.SetProperty(this.itemType, value, TableItemRefYpiProperties.ItemType);
+                this.ZA(this.itemType, value, TableItemRefYpiProperties.ItemType);
                 this.itemType = value;
 
-                this.Pattern?.SetModified();
+                this.SetModified();
                 this.OnItemChange(TableItemRefYpiProperties.ItemType);
             }
         }
@@ -219,10 +219,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                     return;
                 }
 
-                this.SetProperty(this.ypiIndex, value, TableItemRefYpiProperties.YpiIndex);
+                this.ZA(this.ypiIndex, value, TableItemRefYpiProperties.YpiIndex);
                 this.ypiIndex = value;
 
-                this.Pattern?.SetModified();
+                this.SetModified();
                 this.OnItemChange(TableItemRefYpiProperties.YpiIndex);
             }
         }
@@ -248,6 +248,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets the MainNode
         /// </summary>
         public ITableItemRefNodeYpi MainNode => this.mainNode;
+
+        /// <summary>
+        /// The design region and shift key an M1 .spf import matches this item by; kept as set.
+        /// </summary>
+        public Key16 DesignRegionDataKey { get; set; }
+
+        public Key16 NodeYarnPathInputShiftKey { get; set; }
 
         /// <summary>
         /// The CreateNode
@@ -280,7 +287,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // Adding a second node for a region that already has one throws; the main node is not
             // stored in this dictionary.
-            if (this.nodes.ContainsKey(node.DesignRegionKey))
+            if (this.nodes.ContainsKey(node.RegionKey))
             {
                 throw new ArgumentException(Strings.Common_Argument_Invalid, Strings.Data_RegionNodeExists);
             }
@@ -295,14 +302,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                 lock (this.nodes)
                 {
-                    this.SetProperty<TableItemRefNodeYpi>(null, tableItemRefNodeYpi, TableItemRefNodesChangeType.Addition);
-                    this.nodes.TrySet(tableItemRefNodeYpi.DesignRegionKey, tableItemRefNodeYpi);
-                    this.Pattern?.SetModified();
+                    this.ZA<TableItemRefNodeYpi>(null, tableItemRefNodeYpi, TableItemRefNodesChangeType.Added);
+                    this.nodes[tableItemRefNodeYpi.RegionKey] = tableItemRefNodeYpi;
+                    this.SetModified();
                 }
 
                 // The notification is raised outside the lock so handlers may call back into this
                 // item.
-                this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Addition, tableItemRefNodeYpi);
+                this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Added, tableItemRefNodeYpi);
             }
         }
 
@@ -317,20 +324,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 bool removed;
                 lock (this.nodes)
                 {
-                    removed = this.nodes.Remove(tableItemRefNodeYpi.DesignRegionKey);
+                    removed = this.nodes.Remove(tableItemRefNodeYpi.RegionKey);
                 }
 
                 if (removed)
                 {
-                    this.SetProperty<TableItemRefNodeYpi>(tableItemRefNodeYpi, null, TableItemRefNodesChangeType.Deletion);
+                    this.ZA<TableItemRefNodeYpi>(tableItemRefNodeYpi, null, TableItemRefNodesChangeType.Removed);
                     // A removed node is detached so its later changes no longer mark the pattern
                     // modified.
                     tableItemRefNodeYpi.SetPattern(null);
-                    this.Pattern?.SetModified();
+                    this.SetModified();
 
-                    // Removal is announced with the Collection change type, while the recorded
-                    // undo step uses Deletion.
-                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Collection, tableItemRefNodeYpi);
+                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, tableItemRefNodeYpi);
                 }
             }
         }
@@ -351,11 +356,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                 if (removed)
                 {
-                    this.SetProperty<TableItemRefNodeYpi>(node, null, TableItemRefNodesChangeType.Deletion);
+                    this.ZA<TableItemRefNodeYpi>(node, null, TableItemRefNodesChangeType.Removed);
                     node.SetPattern(null);
-                    this.Pattern?.SetModified();
+                    this.SetModified();
 
-                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Collection, node);
+                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, node);
                 }
             }
         }
@@ -376,11 +381,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                 if (removed)
                 {
-                    this.SetProperty<TableItemRefNodeYpi>(node, null, TableItemRefNodesChangeType.Deletion);
+                    this.ZA<TableItemRefNodeYpi>(node, null, TableItemRefNodesChangeType.Removed);
                     node.SetPattern(null);
-                    this.Pattern?.SetModified();
+                    this.SetModified();
 
-                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Collection, node);
+                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, node);
                 }
             }
         }
@@ -427,7 +432,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 return this.mainNode.EngagingWidthLeft.Value;
             }
 
-            throw this.NewInvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.EngagingWidthLeft)}");
+            throw new InvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.EngagingWidthLeft)}");
         }
 
         /// <summary>
@@ -450,7 +455,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 return this.mainNode.EngagingWidthRight.Value;
             }
 
-            throw this.NewInvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.EngagingWidthRight)}");
+            throw new InvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.EngagingWidthRight)}");
         }
 
         /// <summary>
@@ -473,7 +478,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 return this.mainNode.HeightOffsetToLeft.Value;
             }
 
-            throw this.NewInvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.HeightOffsetToLeft)}");
+            throw new InvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.HeightOffsetToLeft)}");
         }
 
         /// <summary>
@@ -496,7 +501,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 return this.mainNode.HeightOffsetToRight.Value;
             }
 
-            throw this.NewInvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.HeightOffsetToRight)}");
+            throw new InvalidOperationException($"Both {nameof(ITableItemRefYpi.MainNode)} and the node with the given region key don't contain the value {nameof(TableItemRefNodeYpi.HeightOffsetToRight)}");
         }
 
         /// <summary>
@@ -518,7 +523,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // The copy is allowed only when the shared comparer reports the two items equal and
             // their item types match.
-            if (!NullableReferenceComparer.Equals(this, item))
+            if (!base.CanCopyTo(item))
             {
                 return false;
             }
@@ -528,7 +533,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         public void CopyTo(TableItemRefYpi item, bool withKey = false)
         {
-            base.CopyTo(item, withKey);
+            base.UC(item, withKey);
 
             // The ItemType setter throws unless the target's type is still None or already equal,
             // so copying onto an item with a different type fails.
@@ -556,7 +561,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The SetProperty
         /// </summary>
         /// <param name="eventArgs">The eventArgs<see cref="EventArgsProperty"/></param>
-        protected override void SetProperty(EventArgsProperty eventArgs)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty eventArgs)
         {
             // The event arguments' text is parsed as a property name, so it must match a member
             // name of TableItemRefYpiProperties or Enum.Parse throws.
@@ -568,7 +573,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The SetProperty
         /// </summary>
         /// <param name="eventArgs">The eventArgs<see cref="DataTask"/></param>
-        protected override void SetProperty(DataTask eventArgs)
+        protected override void KC(DAD eventArgs)
         {
             this.OnItemChange((TableItemRefYpiProperties)Enum.Parse(
                 typeof(TableItemRefYpiProperties), eventArgs.ToString()));
@@ -581,65 +586,65 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="processType">The processType<see cref="ProcessType"/></param>
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            TaskProcessor.Process(this, dataTaskRef, processType);
+            base.Process(dataTaskRef, processType);
 
             // A task for any other property type casts to null here and is ignored by this switch.
-            switch (dataTaskRef.DataTask as TableItemRefYpiProperties?)
+            switch (dataTaskRef.Property as TableItemRefYpiProperties?)
             {
                 case TableItemRefYpiProperties.ItemType:
                     // Direct applies the new value and any other process type restores the old
                     // one.
-                    this.ItemType = processType == ProcessType.Direct ?
-                        ((IDataTaskRef<TableItemYpiType>)dataTaskRef).ValueNew :
-                        ((IDataTaskRef<TableItemYpiType>)dataTaskRef).ValueOld;
+                    this.ItemType = processType == ProcessType.Redo ?
+                        ((IDataTaskRef<TableItemYpiType>)dataTaskRef).NewValue :
+                        ((IDataTaskRef<TableItemYpiType>)dataTaskRef).OldValue;
 
                     break;
                 case TableItemRefYpiProperties.YpiIndex:
-                    this.YpiIndex = processType == ProcessType.Direct ?
-                        ((IDataTaskRef<ushort?>)dataTaskRef).ValueNew :
-                        ((IDataTaskRef<ushort?>)dataTaskRef).ValueOld;
+                    this.YpiIndex = processType == ProcessType.Redo ?
+                        ((IDataTaskRef<ushort?>)dataTaskRef).NewValue :
+                        ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
                     break;
                 case null:
                     break;
                 default:
-                    throw this.NewSwitchDefaultException();
+                    throw new NotSupportedException();
             }
 
-            switch (dataTaskRef.DataTask as TableItemRefNodesChangeType?)
+            switch (dataTaskRef.Property as TableItemRefNodesChangeType?)
             {
                 // Undoing an addition removes the node and undoing a deletion adds it back, so
                 // each node change is reversible.
-                case TableItemRefNodesChangeType.Addition:
-                    if (((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).ValueNew != null)
+                case TableItemRefNodesChangeType.Added:
+                    if (((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).NewValue != null)
                     {
-                        if (processType == ProcessType.Direct)
+                        if (processType == ProcessType.Redo)
                         {
-                            this.AddNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).ValueNew);
+                            this.AddNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).NewValue);
                         }
                         else
                         {
-                            this.RemoveNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).ValueNew);
+                            this.RemoveNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).NewValue);
                         }
                     }
 
                     break;
-                case TableItemRefNodesChangeType.Deletion:
-                    if (((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).ValueOld != null)
+                case TableItemRefNodesChangeType.Removed:
+                    if (((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).OldValue != null)
                     {
-                        if (processType == ProcessType.Direct)
+                        if (processType == ProcessType.Redo)
                         {
-                            this.RemoveNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).ValueOld);
+                            this.RemoveNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).OldValue);
                         }
                         else
                         {
-                            this.AddNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).ValueOld);
+                            this.AddNode(((IDataTaskRef<TableItemRefNodeYpi>)dataTaskRef).OldValue);
                         }
                     }
                     break;
                 case null:
                     break;
                 default:
-                    throw this.NewSwitchDefaultException();
+                    throw new NotSupportedException();
             }
         }
 
@@ -657,50 +662,50 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             // The schema decides which storage version is written; None means this item is not
             // saved at all and null is returned.
-            int storageVersion = schema.Translate(StorageItem.TableItemRefYpi);
-            if (storageVersion == (int)StorageVersionGroup.None)
+            int storageVersion = schema.GetVersion(StorageComponent.TableItemRefYpi);
+            if (storageVersion == 0)
             {
                 return null;
             }
 
-            targetNode.SetAttributeI(ElementNames.v, storageVersion);
+            targetNode.SetXAttribute(ElementNames.v, storageVersion);
             switch (storageVersion)
             {
-                case (int)StorageVersionGroup.V2:
+                case 2:
                     {
                         // The version attribute is set again here with the same value, so the
                         // written file is unchanged.
-                        targetNode.SetAttributeI(ElementNames.v, storageVersion);
+                        targetNode.SetXAttribute(ElementNames.v, storageVersion);
 
                         // A None type and an absent index are left out of the file, and loading
                         // then keeps the defaults.
-                        if (this.itemType != TableItemYpiType.None)
+                        if (this.itemType != TableItemYpiType.Undefined)
                         {
-                            targetNode.SetAttributeI(ElementNames.t0, this.itemType);
+                            targetNode.SetXAttribute(ElementNames.t0, this.itemType);
                         }
 
                         if (this.ypiIndex.HasValue)
                         {
-                            targetNode.SetAttributeI(ElementNames.t1, this.ypiIndex);
+                            targetNode.SetXAttribute(ElementNames.t1, this.ypiIndex);
                         }
 
-                        targetNode.AddC(this.mainNode.Save(schema, new XElement(ElementNames.n0.ToString())));
+                        targetNode.Add(this.mainNode.Save(schema, new XElement(ElementNames.n0.ToString())));
 
                         foreach (var node in this.nodes.Values)
                         {
-                            targetNode.AddC(node.Save(schema, new XElement(ElementNames.n1.ToString())));
+                            targetNode.Add(node.Save(schema, new XElement(ElementNames.n1.ToString())));
                         }
 
                         break;
                     }
 
                 default:
-                    throw new UnexpectedStorageVersionException(
+                    throw new NotSupportedException(
                         this.GetType().Name + " The following storage version is not implemented: " + storageVersion);
             }
 
             // The base data is written after the version-specific content as a pb child element.
-            targetNode.AddC(base.Save(schema, new XElement(ElementNames.pb.ToString())));
+            targetNode.Add(base.Save(schema, new XElement(ElementNames.pb.ToString())));
             return targetNode;
         }
 
@@ -712,7 +717,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public override bool Load(XElement node)
         {
             // A missing version attribute makes the load fail without any report.
-            var storageVersion = node.AttributeIntI(ElementNames.v);
+            var storageVersion = node.GetXAttribute<int>(ElementNames.v);
             if (!storageVersion.HasValue)
             {
                 return false;
@@ -720,7 +725,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
             switch (storageVersion.Value)
             {
-                case (int)StorageVersionGroup.V1:
+                case 1:
                     {
                         foreach (var attribute in node.Attributes())
                         {
@@ -810,7 +815,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                         // type, and every other index maps to Wheel.
                                         if (this.YpiIndex == GlobalConstants.LegacyYpiNoneIndex)
                                         {
-                                            this.itemType = TableItemYpiType.None;
+                                            this.itemType = TableItemYpiType.Undefined;
                                         }
                                         else
                                         {
@@ -821,7 +826,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     case "tY1":
                                         try
                                         {
-                                            this.Color = DataColor.Parse(setting.Value);
+                                            this.ItemColor = DataColor.Parse(setting.Value);
                                         }
                                         catch (Exception ex)
                                         {
@@ -893,7 +898,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         break;
                     }
 
-                case (int)StorageVersionGroup.V2:
+                case 2:
                     {
                         foreach (var attribute in node.Attributes())
                         {
@@ -965,7 +970,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                     // region key from its own Load; it is added straight to the
                                     // dictionary, so it records no undo step, raises no event and
                                     // does not have SetPattern called.
-                                    var node2 = (TableItemRefNodeYpi)this.CreateNode(GlobalConstants.MainPartKey);
+                                    var node2 = (TableItemRefNodeYpi)this.CreateNode(Key16.Empty);
 
                                     if (!node2.Load(child))
                                     {
@@ -974,7 +979,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
                                     // Dictionary.Add throws if two stored nodes carry the same
                                     // region key.
-                                    this.nodes.Add(node2.DesignRegionKey, node2);
+                                    this.nodes.Add(node2.RegionKey, node2);
 
                                     break;
                                 case ElementNames.pb:

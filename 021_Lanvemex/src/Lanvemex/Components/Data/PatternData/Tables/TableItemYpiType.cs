@@ -9,6 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     Index,
     Q,
     Rule,
-    Calibration
+    Calibration,
+    Wheel
   }
 }
