@@ -179,7 +179,7 @@ namespace A
 
 		public bool RemoveRangeOnSelection(StateDirection direction)
 		{
-			var range = this.acxi();
+			var range = this.CollectSelectedSpans();
 			return RemoveRange(direction, range);
 		}
 
@@ -190,7 +190,7 @@ namespace A
 
 			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
-			if (this.IsTransactionEnabled)
+			if (this.IsUndoAbility)
 			{
 				if (transaction != null)
 				{
@@ -237,7 +237,7 @@ namespace A
 				transaction.Add(partTaskItemDataObject);
 			}
 
-			this.OnDataStateChanged();
+			this.SetModified();
 			this.OnCollectionChanged();
 		}
 
@@ -255,18 +255,18 @@ namespace A
 
 			this.RemoveNeedles(remColumns);
 
-			this.OnDataStateChanged();
+			this.SetModified();
 		}
 
 		public bool RemoveRow(IRowData rowData)
 		{
-			var rdind = this.IndexOf(rowData);
+			var rdind = this.FindIndexOfRow(rowData);
 
 			if (rdind >= 0)
 			{
 				this.RemoveRows(rdind, 1);
 
-				this.OnDataStateChanged();
+				this.SetModified();
 
 				return true;
 			}
@@ -292,7 +292,7 @@ namespace A
 
 			this.RemoveRows(rows);
 
-			this.OnDataStateChanged();
+			this.SetModified();
 		}
 
 		public virtual void RemoveRows(IEnumerable<IRowData> deleteRows)
@@ -306,7 +306,7 @@ namespace A
 
 			// Indexes are taken before anything is removed, because removal shifts the positions
 			// of later rows.
-			var rowsIndexes = rows.Select(d => this.IndexOf(d)).ToList();
+			var rowsIndexes = rows.Select(d => this.FindIndexOfRow(d)).ToList();
 
 			if (rowsIndexes.Count() == 0)
 			{
@@ -335,8 +335,8 @@ namespace A
 				var r = this.GetRegionByRowIndex(row);
 				if (r != null)
 				{
-					var startRow = this.IndexOf(this.IndexToRow(r.Sector.SectorStart));
-					var endRow = this.IndexOf(this.IndexToRow(r.Sector.SectorEnd));
+					var startRow = this.FindIndexOfRow(this.GetRowByUid(r.AssociatedStartRowId));
+					var endRow = this.FindIndexOfRow(this.GetRowByUid(r.AssociatedEndRowId));
 
 					// A region that consists only of this row is removed entirely.
 					if (startRow == row && endRow == row)
@@ -372,7 +372,7 @@ namespace A
 							}
 							else
 							{
-								r.SetStart(this.RowToIndex(nextRowIndex).Key);
+								r.AssociatedStartRowId = this.GetRowByIndex(nextRowIndex).RowId;
 								this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 								break;
 							}
@@ -392,7 +392,7 @@ namespace A
 							}
 							else
 							{
-								r.SetEnd(this.RowToIndex(prevRowIndex).Key);
+								r.AssociatedEndRowId = this.GetRowByIndex(prevRowIndex).RowId;
 								this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 								break;
 							}
@@ -404,7 +404,7 @@ namespace A
 			foreach (var rowckd in rows.ToList())
 			{
 				var res = this.rows.Remove((RowData)rowckd);
-				var resvis = this.mapControlValue2Row.Remove(rowckd.Key);
+				var resvis = this.mapControlValue2Row.Remove(rowckd.RowId);
 			}
 
 			// The index is clamped to the new row count for when the deleted rows were at the end.
@@ -439,7 +439,7 @@ namespace A
 			}
 
 			this.OnCollectionChanged();
-			this.OnDataStateChanged();
+			this.SetModified();
 		}
 
 		public virtual void RemoveRows(IEnumerable<int> indexes)
@@ -455,7 +455,7 @@ namespace A
 
 			this.RemoveRows(remRows);
 
-			this.OnDataStateChanged();
+			this.SetModified();
 		}
 
 		/// <summary>

@@ -1166,7 +1166,7 @@ namespace A
         /// </summary>
         public bool InsertRangeOnSelection(StateDirection direction)
         {
-            var selection = acxi();
+            var selection = CollectSelectedSpans();
 
             var insertedRanges = this.InsertRange(direction, selection);
 

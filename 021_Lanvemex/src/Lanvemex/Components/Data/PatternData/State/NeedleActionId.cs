@@ -436,7 +436,11 @@ namespace Lanvemex.Components.Data.PatternData.State
     Down,
     Rows,
     // The global status's initial insert direction (added at the end).
-    Forward
+    Forward,
+    // A range removed or inserted to the left or right with the rest of each row moved along in
+    // parallel (the state data's RemoveRange/InsertRange; added at the end).
+    LeftParallel,
+    RightParallel
   }
 
   /// <summary>The kind of the state data object</summary>
