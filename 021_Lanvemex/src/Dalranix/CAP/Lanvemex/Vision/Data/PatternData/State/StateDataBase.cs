@@ -801,6 +801,47 @@ namespace A
         /// <summary>
         /// Collection of the regions.
         /// </summary>
+        /// <summary>
+        /// Moves the region to the given place of the region list; the index counts the list as it
+        /// stands before the move (RegionService puts a region after another by passing that one's
+        /// index plus one).
+        /// </summary>
+        public void MoveRegion(IRegionDataBase region, int newIndex)
+        {
+            int oldIndex = this.lstRegionData.IndexOf(region);
+            if (oldIndex < 0)
+            {
+                return;
+            }
+
+            this.lstRegionData.RemoveAt(oldIndex);
+            if (newIndex > oldIndex)
+            {
+                newIndex--;
+            }
+
+            this.lstRegionData.Insert(Math.Max(0, Math.Min(newIndex, this.lstRegionData.Count)), region);
+            this.UpdateRegionRowIndexesAndRowRegionIndexes();
+            this.SignalRegionChanged();
+        }
+
+        /// <summary>
+        /// Removes count needles from startneedle on: the form by indexes does the work.
+        /// </summary>
+        public void RemoveNeedles(int startneedle, int count, bool considerRacking = false)
+        {
+            this.RemoveNeedles(Enumerable.Range(startneedle, count), considerRacking);
+        }
+
+        /// <summary>
+        /// The thumbnail of the state: its colour thumbnail (CreateColorThumbnail); no piece draws
+        /// the needle symbols into it, whatever forceWithSymbols asks.
+        /// </summary>
+        public System.Windows.Media.Imaging.BitmapSource CreateThumbnail(Dimension<int> thumbnailDimension, bool forceWithSymbols = false)
+        {
+            return this.CreateColorThumbnail(thumbnailDimension);
+        }
+
         public IEnumerable<IRegionDataBase> Regions
         {
             get { return this.lstRegionData; }
