@@ -13,20 +13,19 @@ namespace A
 	internal abstract partial class StateDataBase
 		: IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 	{
-		public bool RemoveRange(StateDirection direction, Dictionary<int, List<Span<int>>> range)
+		public bool RemoveRange(StateDirection direction, Dictionary<int, List<Lanvemex.Components.Data.Span<int>>> range)
 		{
-			var transaction = FOV.Instance.GetCurrentTransaction();
+			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
 			if (transaction != null)
 			{
-				if (transaction.CanWrite())
+				if (transaction.IsOpened)
 				{
-					partTaskItemDataObject = transaction.CreatePartTaskItem(this);
-					partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveRange;
-					partTaskItemDataObject.client = this;
-					partTaskItemDataObject.undoOperations.Add(NKD.RemoveRange);
-					partTaskItemDataObject.undoOperations.Add(direction);
-					partTaskItemDataObject.undoOperations.Add(range);
+					partTaskItemDataObject = transaction.CreateDataObjectElement(this);
+					partTaskItemDataObject.Type = Lanvemex.Components.Data.TransactionModification.Removed;
+					partTaskItemDataObject.Parameters.Add(SubNodeKind.RemoveRange);
+					partTaskItemDataObject.Parameters.Add(direction);
+					partTaskItemDataObject.Parameters.Add(range);
 				}
 			}
 
@@ -34,8 +33,8 @@ namespace A
 
 			// Get enclosing rectangle defined by range. 
 			Rect boundingRectangle;
-			Dictionary<int, Span<int>> columnStartStop;
-			Dictionary<int, Span<int>> rowStartStop;
+			Dictionary<int, Lanvemex.Components.Data.Span<int>> columnStartStop;
+			Dictionary<int, Lanvemex.Components.Data.Span<int>> rowStartStop;
 			// The per-row spans come back as columnStartStop and the per-column spans as
 			// rowStartStop. The rectangle's Right and Bottom are exclusive, one past the last
 			// column and row.
@@ -54,7 +53,7 @@ namespace A
 				for (var hastIndex = rangeStart; hastIndex <= rangeEnd; hastIndex++)
 				{
 					// Row in range?
-					List<Span<int>> needleRanges;
+					List<Lanvemex.Components.Data.Span<int>> needleRanges;
 					if (range.TryGetValue(hastIndex, out needleRanges))
 					{
 						var dropAreaRow = hastIndex;
@@ -76,10 +75,10 @@ namespace A
 						else
 						{
 							// Columns right of the removed span move left onto its start, then the
-							// last rangeLen columns of the width WH are cleared.
+							// last rangeLen columns of the width nrOfNeedles are cleared.
 							srcSpaceStart = rangeStartIndex + rangeLen;
 							dstSpaceStart = rangeStartIndex;
-							spaceLen = ((IStreamSpace)this).WH - srcSpaceStart;
+							spaceLen = nrOfNeedles - srcSpaceStart;
 						}
 
 						// Change Pattern.
@@ -87,13 +86,13 @@ namespace A
 
 						if (direction == StateDirection.LeftParallel)
 						{
-							this.EA(0, 0, rangeLen, false, needlePattern, this.rows[dropAreaRow], false);
+							this.filRowDataInternal(0, 0, rangeLen, false, needlePattern, this.rows[dropAreaRow], false);
 						}
 						else
 						{
-							this.EA(
-								((IStreamSpace)this).WH - rangeLen,
-								((IStreamSpace)this).WH - rangeLen,
+							this.filRowDataInternal(
+								nrOfNeedles - rangeLen,
+								nrOfNeedles - rangeLen,
 								rangeLen,
 								false,
 								needlePattern,
@@ -123,24 +122,24 @@ namespace A
 						// overwritten.
 						var tgtRow = rangeStartIndex + rangeLen;
 
-						while (tgtRow < this.Last)
+						while (tgtRow < this.NrOfRows)
 						{
 							var nextNeedle = this.rows[tgtRow - rangeLen];
 							var curNeedle = this.rows[tgtRow];
 
 							// The sixth argument is the row being written and the fifth is where
 							// the data comes from.
-							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, curNeedle, nextNeedle, false);
 
 							tgtRow++;
 						}
 						// This clears the last rangeLen rows of the column by copying from the
 						// freshly created row.
-						for (var clearRow = this.Last - 1; clearRow >= this.Last - rangeLen; clearRow--)
+						for (var clearRow = this.NrOfRows - 1; clearRow >= this.NrOfRows - rangeLen; clearRow--)
 						{
 							var curNeedle = this.rows[clearRow];
 
-							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, needlePattern, curNeedle, false);
 						}
 					}
 					else
@@ -152,13 +151,13 @@ namespace A
 							var nextNeedle = this.rows[tgtRow + rangeLen];
 							var curNeedle = this.rows[tgtRow];
 
-							this.EA(column, column, 1, true, curNeedle, nextNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, curNeedle, nextNeedle, false);
 						}
 						for (var tgtRow = 0; tgtRow < rangeLen; tgtRow++)
 						{
 							var curNeedle = this.rows[tgtRow];
 
-							this.EA(column, column, 1, true, needlePattern, curNeedle, false);
+							this.filRowDataInternal(column, column, 1, true, needlePattern, curNeedle, false);
 						}
 					}
 					column++;
@@ -170,9 +169,9 @@ namespace A
 			// created above.
 			if (transaction != null)
 			{
-				if (transaction.CanWrite() && partTaskItemDataObject != null)
+				if (transaction.IsOpened && partTaskItemDataObject != null)
 				{
-					transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+					transaction.Add(partTaskItemDataObject);
 				}
 			}
 			return changed;
@@ -189,21 +188,20 @@ namespace A
 			var deleteCols = deleteNeedles.ToList();
 			var indexes = deleteCols.Select(this.IndexOfColumn).ToList();
 
-			var transaction = FOV.Instance.GetCurrentTransaction();
+			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
 			if (this.IsTransactionEnabled)
 			{
 				if (transaction != null)
 				{
-					if (transaction.CanWrite())
+					if (transaction.IsOpened)
 					{
-						partTaskItemDataObject = transaction.CreatePartTaskItem(this);
-						partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveNeedles;
-						partTaskItemDataObject.client = this;
-						partTaskItemDataObject.undoOperations.Add(NKD.DropNeedle);
-						partTaskItemDataObject.undoOperations.Add(indexes);
-						partTaskItemDataObject.undoOperations.Add(deleteCols);
-						partTaskItemDataObject.undoOperations.Add(true);
+						partTaskItemDataObject = transaction.CreateDataObjectElement(this);
+						partTaskItemDataObject.Type = Lanvemex.Components.Data.TransactionModification.Removed;
+						partTaskItemDataObject.Parameters.Add(SubNodeKind.DropNeedle);
+						partTaskItemDataObject.Parameters.Add(indexes);
+						partTaskItemDataObject.Parameters.Add(deleteCols);
+						partTaskItemDataObject.Parameters.Add(true);
 
 						// This needs at least one index. The snapshot runs from the first to the
 						// last entry inclusive, gaps included; indexes 2 and 5 give a length of 4.
@@ -213,7 +211,7 @@ namespace A
 						// The columns are captured before they are removed so that undo can
 						// restore their contents.
 						var needlesData = this.ZA(fromIndex, len, false);
-						partTaskItemDataObject.undoOperations.Add(needlesData);
+						partTaskItemDataObject.Parameters.Add(needlesData);
 					}
 				}
 			}
@@ -221,11 +219,11 @@ namespace A
 			{
 				var res = this.columns.Remove((ColumnData)col);
 			}
-			// WH shrinks by the number of columns removed, and the row data is trimmed to match
+			// nrOfNeedles shrinks by the number of columns removed, and the row data is trimmed to match
 			// below.
-			this.WH = this.WH - deleteCols.Count();
+			this.nrOfNeedles = this.nrOfNeedles - deleteCols.Count();
 
-			this.defaultNeedleData.ZA(this.WH);
+			this.defaultNeedleData.Initialize(this.nrOfNeedles);
 
 			foreach (var row in this.rows)
 			{
@@ -236,11 +234,11 @@ namespace A
 
 			if (partTaskItemDataObject != null)
 			{
-				transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+				transaction.Add(partTaskItemDataObject);
 			}
 
 			this.OnDataStateChanged();
-			this.QP();
+			this.OnCollectionChanged();
 		}
 
 		public void RemoveNeedles(IEnumerable<int> indexes, bool considerRacking = false)
@@ -316,18 +314,17 @@ namespace A
 			}
 
 			var removedRegions = new List<IRegionDataBase>();
-			var transaction = FOV.Instance.GetCurrentTransaction();
+			var transaction = TransactionManager.Instance.Current;
 			ITaskItemDataObject partTaskItemDataObject = null;
 			if (transaction != null)
 			{
-				if (transaction.CanWrite())
+				if (transaction.IsOpened)
 				{
-					partTaskItemDataObject = transaction.CreatePartTaskItem(this);
-					partTaskItemDataObject.taskModification = Lanvemex.Components.Data.TransactionModification.RemoveRows;
-					partTaskItemDataObject.client = this;
-					partTaskItemDataObject.undoOperations.Add(NKD.RemoveRows);
-					partTaskItemDataObject.undoOperations.Add(rowsIndexes);
-					partTaskItemDataObject.undoOperations.Add(rows);
+					partTaskItemDataObject = transaction.CreateDataObjectElement(this);
+					partTaskItemDataObject.Type = Lanvemex.Components.Data.TransactionModification.Removed;
+					partTaskItemDataObject.Parameters.Add(SubNodeKind.RemoveRows);
+					partTaskItemDataObject.Parameters.Add(rowsIndexes);
+					partTaskItemDataObject.Parameters.Add(rows);
 				}
 			}
 
@@ -412,16 +409,16 @@ namespace A
 
 			// The index is clamped to the new row count for when the deleted rows were at the end.
 			var minRow = Math.Min(rowsIndexes.ElementAt(0), this.rows.Count);
-			this.SA(minRow);
+			this.UpdateVisualRowNumbers(minRow);
 
 			if (removedRegions.Any())
 			{
-				this.acxh();
+				this.UpdateRegionRowIndexesAndRowRegionIndexes();
 			}
 
 			if (transaction != null)
 			{
-				if (transaction.CanWrite())
+				if (transaction.IsOpened)
 				{
 					// Undo data for row removal is enqueued only in Hand or Search mode. In other
 					// modes the created record is not enqueued.
@@ -433,15 +430,15 @@ namespace A
 
 						if (partTaskItemDataObject != null)
 						{
-							partTaskItemDataObject.undoOperations.Add(removedRegions);
-							partTaskItemDataObject.undoOperations.Add(removedRegionsToUnsecond);
-							transaction.EnqueuPartTaskItem(partTaskItemDataObject);
+							partTaskItemDataObject.Parameters.Add(removedRegions);
+							partTaskItemDataObject.Parameters.Add(removedRegionsToUnsecond);
+							transaction.Add(partTaskItemDataObject);
 						}
 					}
 				}
 			}
 
-			this.QP();
+			this.OnCollectionChanged();
 			this.OnDataStateChanged();
 		}
 
@@ -465,15 +462,15 @@ namespace A
 		/// Spans are (Start, Count). Column indexes are expected below 4096, the starting minimum.
 		/// Returns false with an empty rectangle and empty maps when the area is null or empty.
 		/// </summary>
-		public bool GetBoundariesOfArea(Dictionary<int, List<Span<int>>> area, out Rect boundingRect, out Dictionary<int, Span<int>> widthOfRows, out Dictionary<int, Span<int>> heightOfColumns)
+		public bool GetBoundariesOfArea(Dictionary<int, List<Lanvemex.Components.Data.Span<int>>> area, out Rect boundingRect, out Dictionary<int, Lanvemex.Components.Data.Span<int>> widthOfRows, out Dictionary<int, Lanvemex.Components.Data.Span<int>> heightOfColumns)
 		{
 			var minRow = 4096;
 			var maxRow = 0;
 			var minCol = 4096;
 			var maxCol = 0;
 
-			heightOfColumns = new Dictionary<int, Span<int>>();
-			widthOfRows = new Dictionary<int, Span<int>>();
+			heightOfColumns = new Dictionary<int, Lanvemex.Components.Data.Span<int>>();
+			widthOfRows = new Dictionary<int, Lanvemex.Components.Data.Span<int>>();
 
 			if (area == null || area.Count == 0)
 			{
@@ -503,7 +500,7 @@ namespace A
 					{
 						if (!heightOfColumns.ContainsKey(col))
 						{
-							heightOfColumns.Add(col, new Span<int>(row, 1));
+							heightOfColumns.Add(col, new Lanvemex.Components.Data.Span<int>(row, 1));
 						}
 						else
 						{
@@ -511,7 +508,7 @@ namespace A
 							// any rows in between that are not in the area.
 							var min = Math.Min(heightOfColumns[col].Start, row);
 							var max = Math.Max((heightOfColumns[col].Count + heightOfColumns[col].Start) - 1, row);
-							heightOfColumns[col] = new Span<int>(min, max - min + 1);
+							heightOfColumns[col] = new Lanvemex.Components.Data.Span<int>(min, max - min + 1);
 						}
 					}
 				}
@@ -519,7 +516,7 @@ namespace A
 				{
 					// A row's width runs from its leftmost to its rightmost span, including gaps.
 					// Spans (3,2) and (7,1) give (3,5).
-					widthOfRows.Add(row, new Span<int>(minInThisRow, maxInThisRow - minInThisRow + 1));
+					widthOfRows.Add(row, new Lanvemex.Components.Data.Span<int>(minInThisRow, maxInThisRow - minInThisRow + 1));
 				}
 			}
 
@@ -536,10 +533,10 @@ namespace A
 		{
 			var needlesData = new VQD();
 			// The snapshot holds one entry per row, each count columns wide from columnIndex.
-			needlesData.ZA(count, this.Last);
+			needlesData.ZA(count, this.NrOfRows);
 
 			int counter;
-			for (counter = 0; counter < this.Last; counter++)
+			for (counter = 0; counter < this.NrOfRows; counter++)
 			{
 				var row = this.rows[counter];
 				var needlRef = needlesData.WH[counter] as RowData;
@@ -553,12 +550,12 @@ namespace A
 		{
 			var countColumns = needleData.rows.Columns;
 			// Data can only be pasted back when it holds exactly one entry per current row.
-			if (needleData.rows.Count != this.Last)
+			if (needleData.rows.Count != this.NrOfRows)
 			{
 				throw new Exception("Need to clear exactly all the needles from the start until the point where another data begins.");
 			}
 
-			for (var row = 0; row < this.Last; row++)
+			for (var row = 0; row < this.NrOfRows; row++)
 			{
 				// Is there anything to paste into this row?
 				var needlDataInRow = needleData.rows[row] as RowData;
@@ -571,7 +568,7 @@ namespace A
 
 				// Columns are copied from position 0 of the stored data, and rowIndex is passed as
 				// the target start position.
-				this.EA(0, rowIndex, countColumns, considerRacking, needlDataInRow, needlThisRow, false);
+				this.filRowDataInternal(0, rowIndex, countColumns, considerRacking, needlDataInRow, needlThisRow, false);
 			}
 		}
 	}
