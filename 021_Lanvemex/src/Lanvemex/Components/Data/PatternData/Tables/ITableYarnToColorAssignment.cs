@@ -19,7 +19,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new TableItemYarnToColorAssignment { Constructions = "Unknown", Key = key };
+            return new YarnToColorAssignmentTable { Constructions = "Unknown", Key = key };
         }
 
         public override TableKind Kind
@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYarnToColorAssignmentRw CreateItem()
         {
-            return new TableItemYarnToColorAssignment { Constructions = "Unknown" };
+            return new YarnToColorAssignmentTable { Constructions = "Unknown" };
         }
     }
 }

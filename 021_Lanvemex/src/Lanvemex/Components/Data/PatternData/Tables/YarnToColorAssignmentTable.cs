@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;
+using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -29,7 +30,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         public override TableKind Kind
         {
-            get { return TableKind.YarnColor; }
+            get { return TableKind.YarnToColorAssignment; }
         }
 
         /// <summary>
@@ -68,7 +69,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
         public ITableItemYarnToColorAssignmentRw GetWriteable()
         {
-            return Writeable();
+            return (ITableItemYarnToColorAssignmentRw)Writeable();
         }
 
         #endregion
@@ -189,7 +190,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         break;
                     default:
                         // An unknown version is reported as non-fatal and Load still returns true.
-                        node.ReportError(IOHelper.VersionUnsupported($"{GetType().Name} {IOHelper.GetPathFor(this)}", version.Value), false);
+                        node.ReportError(IOHelper.VersionUnsupported($"{GetType().Name} {IOHelper.GetPathFor(this)}", version.Value), ErrorType.SchemaVersion, false);
                         break;
                 }
             }
