@@ -19,6 +19,10 @@ namespace A
             Columns = 4,
             Range = 5,
             Order = 6,
+            AddRow = 7,
+            DropNeedle = 8,
+            RemoveRange = 9,
+            RemoveRows = 10,
         }
 
         private enum Dimension
@@ -26,6 +30,16 @@ namespace A
             w = 0,
             h = 1,
             v = 2,
+        }
+
+        /// <summary>
+        /// The first parameter of a region's undo record: whether the region was created at the
+        /// end of the list or inserted at an index (which the record holds next).
+        /// </summary>
+        private enum AddRegionTaskArgs
+        {
+            Create = 0,
+            Insert = 1,
         }
 
         private enum NodeLevel

@@ -12,7 +12,8 @@ using Lanvemex.Components.Data.PatternData.State.ParserArgsInOut;
 
 namespace A
 {
-    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    using Lanvemex.Components.Data;
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         /// <summary>
         /// 行データへ針データを書き込む
@@ -40,7 +41,7 @@ namespace A
                 // 10 and racking 3 give 13. Otherwise it moves left, 10 gives 7, but only if the
                 // result stays at zero or above. Insert position 2 with racking 3 stays at 2, with
                 // no clamping.
-                if (cts == RackingMode.PairLeft)
+                if (rackingMode == RackingMode.PairLeft)
                 {  // 右寄せ
                     pos = pos + re.Value;
                 }
@@ -389,7 +390,7 @@ namespace A
                 // The value is checked at the unshifted insertPos, but the fill below uses the
                 // racked pos. The two differ whenever isColumn shifts the position.
                 var f16 = filNeedleDataGetValue(fvm, insertPos);
-                if (f16.Key != ((Key16)this.PF(NeedleDataKind.NeedleSpacingUp)).Key)
+                if (f16.Key != ((Key16)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleSpacingUp)).Key)
                 {
                     var spUp = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -414,7 +415,7 @@ namespace A
                 // made at pos.
                 var fvm = refRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUpKeep);
                 var f16 = filNeedleDataGetValue(fvm, insertPos);
-                if (f16.Key != ((Key16)this.PF(NeedleDataKind.NeedleSpacingUpKeep)).Key)
+                if (f16.Key != ((Key16)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleSpacingUpKeep)).Key)
                 {
                     var spUpKeep = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -438,7 +439,7 @@ namespace A
                 // Same pattern for NeedleActionFixed, comparing against its PF default.
                 var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleActionFixed);
                 var actionid = fvm.NeedleDataGetValueWH(insertPos);
-                if (actionid != (NeedleActionId)this.PF(NeedleDataKind.NeedleActionFixed))
+                if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleActionFixed))
                 {
                     var actionId = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -464,7 +465,7 @@ namespace A
                 // differs from the default.
                 var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleAction);
                 var actionid = fvm.NeedleDataGetValueWH(insertPos);
-                if (actionid != (NeedleActionId)this.PF(NeedleDataKind.NeedleAction))
+                if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleAction))
                 {
                     var actionId = fvm.NeedleDataOneSetRw();
                     filNeedleData(
@@ -499,7 +500,7 @@ namespace A
             targetRow.SetControlData(ControlDataKind.Key, new ControlDataKey(cKey32), false);
             // The row number is 1-based and taken before the Add below: with 5 rows the new row
             // gets 6. Moving the Add above this line would make it 7.
-            targetRow.SetControlData(ControlDataKind.RowNumber, new ControlDataRowNumber(ctm.Count + 1), false);
+            targetRow.SetControlData(ControlDataKind.RowNumber, new ControlDataRowNumber(rows.Count + 1), false);
 
             var th = ApplicationComponent.Instance.GetTransactionTask();
             // An undo step is recorded only inside a transaction in write mode. Outside one, the
@@ -509,20 +510,20 @@ namespace A
                 if(th.IsWriteMode)
                 {
                     var ixm = th.CreateTaskItem(this);
-                    ixm.Modification = TransactionModification.Update;
+                    ixm.Modification = TransactionModification.Changed;
                     ixm.Target = this;
                     // The order of Data items, an operation tag, then a selection id, then the
                     // row, is what the transaction consumer reads back. Keep it in this order.
-                    ixm.Data.Add(NKD.AddRow);
+                    ixm.Data.Add(SubNodeKind.AddRow);
                     ixm.Data.Add(Ly.UndoRedoId_SelectedRowData);
                     ixm.Data.Add(targetRow);
                     th.AddTaskItem(ixm);
                 }
             }
-            ctm.Add(targetRow);
-            // The indexer replaces any existing row under the same key without error, while ctm
+            rows.Add(targetRow);
+            // The indexer replaces any existing row under the same key without error, while rows
             // still gains a new entry.
-            cto[cKey32] = targetRow;
+            mapControlValue2Row[cKey32] = targetRow;
             this.ZCH();
             OnCollectionChanged();
             return targetRow;
@@ -535,10 +536,10 @@ namespace A
         {
             // This does nothing when no message is pending. Otherwise it adds the Rows flag with
             // OR, so change kinds already set are kept.
-            if (ZRM != null)
+            if (stateDataChangedMessage != null)
             {
-                StateDataChangedMessage message = ZRM;
-                message.Kind |= StateDataChangedMessage.ChangeKind.Rows;
+                StateDataChangedMessage message = stateDataChangedMessage;
+                message.Kind |= StateDataChangedMessage.ChangeKind.SizeChanged;
             }
         }
 
@@ -649,13 +650,13 @@ namespace A
             // Row numbers are 1-based: index i gets number i+1, e.g. from position 3 the rows get
             // 4, 5, 6 and so on. A position at or past the end changes nothing.
             int i = rowNoPosition;
-            while (i < ctn.Count)
+            while (i < columns.Count)
             {
                 // The copy returned by XLib is edited and written back through ODB rather than
                 // being changed in place.
-                var rowNoData = ctn[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).XLib();
+                var rowNoData = columns[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).XLib();
                 rowNoData.Missing(i + 1);
-                ctn[i].ODB(ControlDataKind.RowNumber, rowNoData);
+                columns[i].ODB(ControlDataKind.RowNumber, rowNoData);
 
                 i = i + 1;
             }
@@ -683,7 +684,7 @@ namespace A
             // This runs IA for each index from rowId to Count-1 on several threads in no set
             // order. IA must not depend on other rows being done or share mutable state without
             // locking. When rowId is at or past Count, nothing runs.
-            Parallel.For(rowId, ctm.Count, new Action<int>(IA));
+            Parallel.For(rowId, rows.Count, new Action<int>(IA));
         }
 
         #endregion

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace A
 {
-    internal abstract partial class YGD : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         /// <summary>
         /// Returns true when the region list is empty, since no check runs; methodName is filled by
@@ -20,23 +20,23 @@ namespace A
         {
             bool result = true;
 
-            if (cua.Any())
+            if (lstRegionData.Any())
             {
                 //There is data, we need to check regions integrity
                 List<Tuple<int, int>> firstLastRowIndexRegion = new List<Tuple<int, int>>();
-                foreach (var reg in cua.ToList())
+                foreach (var reg in lstRegionData.ToList())
                 {
                     // Each region becomes a pair of row positions, start then end, kept in the
                     // list's order.
-                    firstLastRowIndexRegion.Add(new Tuple<int, int>(Pos(jua(reg)), Pos(bua(reg))));
+                    firstLastRowIndexRegion.Add(new Tuple<int, int>(FindIndexOfRow(GetRowByUid(reg.AssociatedStartRowId)), FindIndexOfRow(GetRowByUid(reg.AssociatedEndRowId))));
                 }
 
                 //rule 1: first region should contain row 0 and last region should contain last row
                 if (firstLastRowIndexRegion.First().Item1 != 0)
                     result = false;
-                // Positions are zero-based, so the last row is WH - 1; with WH of 10 the last
+                // Positions are zero-based, so the last row is NrOfRows - 1; with NrOfRows of 10 the last
                 // region must end at 9.
-                if (firstLastRowIndexRegion.Last().Item2 != WH - 1) result = false;
+                if (firstLastRowIndexRegion.Last().Item2 != NrOfRows - 1) result = false;
 
                 //rule 2: Stack set without gap
                 for (int i = 0; i < firstLastRowIndexRegion.Count - 1; i++)

@@ -99,6 +99,18 @@ namespace Lanvemex.Vision
 			}
 		}
 
+		/// <summary>
+		/// The element's key in the shape that holds it (ShapeData's host key; 0 while it has none):
+		/// kept as set.
+		/// </summary>
+		public FKey16 Index { get; set; }
+
+		/// <summary>
+		/// The generation of the element (the knitting element host copies it to the element's region
+		/// copies and updates no thumbnail of the first two): kept as set.
+		/// </summary>
+		public Generation Generation { get; set; }
+
 		public bool IsFormModule
 		{
 			get

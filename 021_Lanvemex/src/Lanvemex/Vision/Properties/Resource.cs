@@ -14,19 +14,19 @@ namespace Lanvemex.Vision.Properties
         }
 
         /// <summary>
-        /// The message of a table item whose stored version it can't read.
+        /// The report text of data stored under a version its reader does not know.
         /// </summary>
         public static string PDE0007
         {
-            get { return "The version of the table item is not supported"; }
+            get { return "Invalid version"; }
         }
 
         /// <summary>
-        /// Put after the word "Attribute " where a table item's version attribute is missing.
+        /// The report text of a mandatory attribute that is absent.
         /// </summary>
         public static string S0010
         {
-            get { return "v is missing"; }
+            get { return "missing"; }
         }
     }
 }

@@ -1,107 +1,50 @@
-using System.Collections.Generic;
 using System.Xml.Linq;
+
+using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Vision.Data;
 
 namespace Lanvemex.Vision.XmlData
 {
     /// <summary>
-    /// The base of the yarn carrier track and yarn data table items (<see cref="TYcTrack"/>,
-    /// <see cref="TYdi"/>): the tree's table item base (<see cref="ItemDataBase"/>) with the change
-    /// mask of their columns. Declared nowhere in the tree: written with the members the items
-    /// call, the base data saved and loaded by the item base.
+    /// The table item base of the Vision track data items (TYcTrack, TYdi), written on the tree's
+    /// table item base <see cref="ItemDataBase"/>, which holds the key, colour, description and
+    /// flags they save in their base data child: it adds the change mask of their columns, the
+    /// deep copy their GetWriteable hands back, and the base data load of that child.
     /// </summary>
     internal abstract class CommonTableBaseData : ItemDataBase
     {
-        /// <summary>
-        /// The columns set since the item was made, one bit each (<see cref="Column"/>).
-        /// </summary>
-        protected int changeMask;
+        /// <summary>One bit for each column of the item edited since the mask was last cleared.</summary>
+        protected ulong changeMask;
 
-        /// <summary>
-        /// Gets or sets the constructions text of the item, which a table gives its default items.
-        /// </summary>
-        public string Constructions { get; set; }
+        /// <summary>A copy of the item with write access (the base's clone).</summary>
+        protected ITableItemBaseRw Clone() => this.LanvemexClone();
 
-        /// <summary>
-        /// Gets the index of the item in its table: its main index.
-        /// </summary>
-        public int TableIndex
+        /// <summary>Loads the base data written by <see cref="ItemDataBase.Save"/> into the child element.</summary>
+        protected bool LoadBaseData(XElement node) => base.Load(node);
+
+        internal override void ClearChangeInfo()
         {
-            get { return MainIndex; }
+            base.ClearChangeInfo();
+            this.changeMask = 0;
         }
+    }
 
-        /// <summary>
-        /// Gets the yarn data entries of the item: one for each track the yarn is fed on.
-        /// </summary>
-        public List<TrackEntry> Entries { get; } = new List<TrackEntry>();
-
-        /// <summary>
-        /// Returns a copy of the item (the item base's clone).
-        /// </summary>
-        protected ItemDataBase Clone()
+    /// <summary>The change mask helper of the track data items' setters.</summary>
+    internal static class Helper
+    {
+        /// <summary>Sets the flag of the column with the given index in the change mask.</summary>
+        public static void ChangeFlag(ref ulong mask, int index)
         {
-            return (ItemDataBase)LanvemexClone();
+            mask |= 1UL << index;
         }
+    }
 
-        /// <summary>
-        /// Reads the item base's data from its child element.
-        /// </summary>
-        protected bool LoadBaseData(XElement node)
-        {
-            return base.Load(node);
-        }
-
-        /// <summary>
-        /// A yarn data entry: the track it is fed on.
-        /// </summary>
-        public sealed class TrackEntry
-        {
-            public int TrackIndex { get; set; }
-        }
-
-        /// <summary>
-        /// The columns of the items, by their bit in the change mask.
-        /// </summary>
-        protected enum Column
-        {
-            Track,
-            ChangedTrackForTandemRight,
-            YcTrackEntryType,
-            TrackSplitPositionSen2,
-            TrackSplitPositionSen3,
-            TrackSplitPositionSen4,
-            ChangedTrackSen1Left,
-            ChangedTrackSen1Right,
-            ChangedTrackSen2Left,
-            ChangedTrackSen2Right,
-            ChangedTrackSen3Left,
-            ChangedTrackSen3Right,
-            ChangedTrackSen4Left,
-            ChangedTrackSen4Right,
-            LeftSideForAllocationLocked,
-            RightSideForAllocationLocked,
-            Name,
-            PositionLeft,
-            PositionRight,
-        }
-
-        /// <summary>
-        /// The table versions the items write: YC214, the one layout they know.
-        /// </summary>
-        protected enum TableVersion
-        {
-            YC214 = 1,
-        }
-
-        /// <summary>
-        /// Sets a column's bit in a change mask.
-        /// </summary>
-        protected static class Helper
-        {
-            public static void ChangeFlag(ref int mask, int column)
-            {
-                mask |= 1 << column;
-            }
-        }
+    /// <summary>
+    /// The layouts the track data items write; the storage schema's entry of the item's table kind
+    /// (Schema.3.1.xml) gives the one a document is written in.
+    /// </summary>
+    internal enum TableVersion
+    {
+        YC214 = 214,
     }
 }

@@ -3,13 +3,13 @@ using System;
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// The failure of a pattern's data item asked to write a version it has no layout for (the
-    /// yarn to colour assignment item). Declared nowhere in the tree: a plain exception with its
-    /// message.
+    /// Pattern data that can't be written or read as asked (an item saved under a version its
+    /// class doesn't know).
     /// </summary>
-    public sealed class PatternDataException : Exception
+    public class PatternDataException : Exception
     {
-        public PatternDataException(string message) : base(message)
+        public PatternDataException(string message)
+            : base(message)
         {
         }
     }

@@ -17,9 +17,9 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.Serialization;
 using Lanvemex.DependencyInjection;
 
-namespace Lanvemex.Vision.Components.Data
+namespace A
 {
-    internal abstract partial class PatternData : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
+    internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
     {
         #region fields
 
@@ -29,9 +29,9 @@ namespace Lanvemex.Vision.Components.Data
 
         #region rows
 
-        protected readonly List<StateDataRow> rows;
-        private readonly List<Column> columns;
-        private Dictionary<Key32, StateDataRow> mapControlValue2Row;
+        protected readonly List<RowData> rows;
+        private readonly List<ColumnData> columns;
+        private Dictionary<Key32, RowData> mapControlValue2Row;
         private Key32 nextRowUid;
         private List<ICommentData> comment;
         private int nrOfNeedles;
@@ -72,21 +72,21 @@ namespace Lanvemex.Vision.Components.Data
 
         #region constructor
 
-        protected PatternData()
+        protected StateDataBase()
         {
             undoAble = true;
             hashRowDataOfControlDataAndNeedleData = new HashRowDataOfControlDataAndNeedleData();
             historyOfNeedleData = new HistoryOfNeedleData();
             lstRegionData = new List<IRegionDataBase>();
             isModified = false;
-            yarnCarrierDataStatusQuo = YarnCarrierDataStatusQuo.NotPrecalculated;
+            yarnCarrierDataStatusQuo = YarnCarrierDataStatusQuo.NotCalculated;
             machineData = new MachineData();
 
             this.historyOfNeedleData.HostData = this;
 
-            rows = new List<StateDataRow>();
-            mapControlValue2Row = new Dictionary<Key32, StateDataRow>();
-            columns = new List<Column>();
+            rows = new List<RowData>();
+            mapControlValue2Row = new Dictionary<Key32, RowData>();
+            columns = new List<ColumnData>();
             comment = new List<ICommentData>();
             this.InitDataContracts();
         }
@@ -109,13 +109,13 @@ namespace Lanvemex.Vision.Components.Data
             foreach (var r in rows)
             {
 
-                var rowNumber = r.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.rowNumber);
+                var rowNumber = r.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual);
                 // Consecutive rows sharing a visual row number count as one visual row; rows
                 // without a visual number are skipped. A first visual number of 0 is never
                 // counted, since it equals the starting value.
-                if (!rowNumber.IsEmpty && rowNumber.value != lastValueOfControlData)
+                if (!rowNumber.IsEmpty && rowNumber.Number != lastValueOfControlData)
                 {
-                    lastValueOfControlData = rowNumber.value;
+                    lastValueOfControlData = rowNumber.Number;
                     rowNo += 1;
                 }
             }
@@ -155,15 +155,15 @@ namespace Lanvemex.Vision.Components.Data
         public IEnumerable<IRowData> GetRowsOfVisualRow(int rowNo)
         {
             return rows.Cast<IRowData>()
-                .Select(item => new { RowData = item, ControlDataRowNo = item.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.rowNumber) })
-                .Where(item => item.ControlDataRowNo is not null && item.ControlDataRowNo.value == rowNo)
+                .Select(item => new { RowData = item, ControlDataRowNo = item.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual) })
+                .Where(item => item.ControlDataRowNo is not null && item.ControlDataRowNo.Number == rowNo)
                 .Select(item => item.RowData);
         }
 
         public IRowData GetRowByControlData(ControlDataKind kind, int value)
         {
             // Row uids are looked up through the map instead of scanning the rows.
-            if (kind == ControlDataKind.rowUid)
+            if (kind == ControlDataKind.RowUid)
             {
                 return this.GetRowByUid(new Key32((uint)value));
             }
@@ -175,7 +175,7 @@ namespace Lanvemex.Vision.Components.Data
 
         public IRowData GetRowByControlData(ControlDataKind kind, uint value)
         {
-            if (kind == ControlDataKind.rowUid)
+            if (kind == ControlDataKind.RowUid)
             {
                 return this.GetRowByUid(new Key32(value));
             }
@@ -195,12 +195,12 @@ namespace Lanvemex.Vision.Components.Data
 
         public IRowData GetNextRow(IRowData row)
         {
-            return this.GetRowByIndex(((StateDataRow)row).Index + 1);
+            return this.GetRowByIndex(((RowData)row).Index + 1);
         }
 
         public IRowData GetNextRow(IRowData row, Func<IRowData, bool> predicate)
         {
-            int rowIndex = ((StateDataRow)row).Index + 1;
+            int rowIndex = ((RowData)row).Index + 1;
             while (rowIndex < rows.Count)
             {
                 var stateDataRow = rows[rowIndex];
@@ -217,12 +217,12 @@ namespace Lanvemex.Vision.Components.Data
 
         public IRowData GetPreviousRow(IRowData row)
         {
-            return this.GetRowByIndex(((StateDataRow)row).Index - 1);
+            return this.GetRowByIndex(((RowData)row).Index - 1);
         }
 
         public IRowData GetPreviousRow(IRowData row, Func<IRowData, bool> predicate)
         {
-            int rowIndex = ((StateDataRow)row).Index - 1;
+            int rowIndex = ((RowData)row).Index - 1;
             // The lower bound ends the walk at the first row; an index beyond the list stops the
             // walk at once and returns null.
             while (rowIndex >= 0 && rowIndex < rows.Count)
@@ -241,7 +241,7 @@ namespace Lanvemex.Vision.Components.Data
 
         public int FindIndexOfRow(IRowData row)
         {
-            return rows?.IndexOf((StateDataRow)row) ?? -1;
+            return rows?.IndexOf((RowData)row) ?? -1;
         }
 
         public void GroupRows(int startIndex, int endIndex)
@@ -261,7 +261,7 @@ namespace Lanvemex.Vision.Components.Data
                 // The start value continues from the row just before the range, one above its
                 // visual number; at index 0 numbering starts from zero. The ushort cast wraps
                 // values above 65535.
-                visualRowNo = (ushort)(((IControlDataRowNumberVisual)this.GetRowByIndex(startIndex - 1).GetOrDefault(ControlDataKind.rowNumber)).value + 1);
+                visualRowNo = (ushort)(((IControlDataRowNumberVisual)this.GetRowByIndex(startIndex - 1).GetOrDefault(ControlDataKind.RowNumberVisual)).Number + 1);
             }
 
             IControlDataRowNumberVisualRw controlDataRowNumber;
@@ -269,10 +269,10 @@ namespace Lanvemex.Vision.Components.Data
             for (int rowIdx = startIndex; rowIdx <= endIndex; ++rowIdx)
             {
                 IRowData row = this.GetRowByIndex(rowIdx);
-                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.rowNumber);
-                controlDataRowNumber.value = visualRowNo;
+                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.RowNumberVisual);
+                controlDataRowNumber.Number = visualRowNo;
 
-                row.ReplaceCW(ControlDataKind.rowNumber, controlDataRowNumber);
+                row.ReplaceCW(ControlDataKind.RowNumberVisual, controlDataRowNumber);
             }
 
             // Rows after the range are renumbered so each change of their old visual number gives
@@ -281,16 +281,16 @@ namespace Lanvemex.Vision.Components.Data
             for (int rowIdx = endIndex + 1; rowIdx < this.NrOfRows; ++rowIdx)
             {
                 IRowData row = this.GetRowByIndex(rowIdx);
-                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.rowNumber);
-                if (valueOfControlData != controlDataRowNumber.value)
+                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.RowNumberVisual);
+                if (valueOfControlData != controlDataRowNumber.Number)
                 {
-                    valueOfControlData = controlDataRowNumber.value;
+                    valueOfControlData = controlDataRowNumber.Number;
                     ++visualRowNo;
                 }
 
-                controlDataRowNumber.value = visualRowNo;
+                controlDataRowNumber.Number = visualRowNo;
 
-                row.ReplaceCW(ControlDataKind.rowNumber, controlDataRowNumber);
+                row.ReplaceCW(ControlDataKind.RowNumberVisual, controlDataRowNumber);
             }
         }
 
@@ -313,15 +313,15 @@ namespace Lanvemex.Vision.Components.Data
 
             for (int idx = 0; idx < this.NrOfRows; idx++)
             {
-                StateDataRow rowData = (StateDataRow)this.GetRowByIndex(idx);
-                Key32 uid = rowData.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value;
+                RowData rowData = (RowData)this.GetRowByIndex(idx);
+                Key32 uid = rowData.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid;
                 uint key = uid.Key;
                 // The first row holding a uid keeps it; every later row with the same uid gets a
                 // fresh key from nextRowUid.
                 if (usedUIDs.Contains(key))
                 {
                     Key32 key32 = this.GetNextKey32Value();
-                    rowData.RegisterControlData(ControlDataKind.rowUid, new Key32ControlData(key32), true);
+                    rowData.RegisterControlData(ControlDataKind.RowUid, new Key32ControlData(key32), true);
                 }
                 else
                 {
@@ -330,14 +330,14 @@ namespace Lanvemex.Vision.Components.Data
             }
             // The map is rebuilt after renumbering so every key points at its row; ToDictionary
             // throws if two rows still share a uid.
-            mapControlValue2Row = rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value);
+            mapControlValue2Row = rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid);
         }
 
         public bool IsNextUniqueIdInvalid()
         {
             // Every uid handed out must be below nextRowUid; any row key at or above it means the
             // next key could duplicate an existing row.
-            bool isInvalid = rows.Any(r => r.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value.Key >= this.nextRowUid.Key);
+            bool isInvalid = rows.Any(r => r.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid.Key >= this.nextRowUid.Key);
             return isInvalid;
         }
 
@@ -347,11 +347,11 @@ namespace Lanvemex.Vision.Components.Data
             {
                 // The row is stored as a clone bound to this instance, so later edits to the
                 // source row don't reach this state.
-                rows[idx] = (StateDataRow)newState.Clone();
+                rows[idx] = (RowData)newState.Clone();
                 rows[idx].ContextData = this;
                 // The map is keyed by the source row's key, which the clone is expected to carry
                 // as well.
-                mapControlValue2Row[((StateDataRow)newState).UnderlyingKey] = this.rows[idx];
+                mapControlValue2Row[((RowData)newState).UnderlyingKey] = this.rows[idx];
             }
         }
 
@@ -376,7 +376,7 @@ namespace Lanvemex.Vision.Components.Data
         /// </summary>
         public virtual void CopyContent(IStateDataBase targetState, bool withRows)
         {
-            var targetPatternData = (PatternData)targetState;
+            var targetPatternData = (StateDataBase)targetState;
             targetPatternData.copyingState = true;
             // The uid counter is copied so keys made later in the target continue from the same
             // value.
@@ -440,27 +440,27 @@ namespace Lanvemex.Vision.Components.Data
             this.nrOfNeedles = needleCount;
             for (int idxRow = 0; idxRow < rowCount; idxRow++)
             {
-                StateDataRow row = new StateDataRow(this);
-                row.RegisterControlData(ControlDataKind.rowUid, new Key32ControlData(this.GetNextKey32Value()), true);
+                RowData row = new RowData(this);
+                row.RegisterControlData(ControlDataKind.RowUid, new Key32ControlData(this.GetNextKey32Value()), true);
                 // Internal and visual row numbers are 1-based, taken from the list count before
                 // the row is added.
-                row.RegisterControlData(ControlDataKind.rowNumberInternal, new Uint16ControlData((ushort)(this.rows.Count + 1)), true);
+                row.RegisterControlData(ControlDataKind.RowNumberVisualInternal, new Uint16ControlData((ushort)(this.rows.Count + 1)), true);
                 if (this.UP.NeedsVisualRowNumbers())
                 {
-                    row.RegisterControlData(ControlDataKind.rowNumber, new VisualRowNumberControlData((ushort)(this.rows.Count + 1)), true);
+                    row.RegisterControlData(ControlDataKind.RowNumberVisual, new VisualRowNumberControlData((ushort)(this.rows.Count + 1)), true);
                 }
 
                 this.rows.Add(row);
             }
 
             // The uid map is rebuilt over all rows, old and new.
-            this.mapControlValue2Row = this.rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.rowUid).value);
+            this.mapControlValue2Row = this.rows.ToDictionary(sdr => sdr.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid);
 
             // Columns, unlike rows, are replaced completely.
             this.columns.Clear();
             for (int idxCol = 0; idxCol < needleCount; idxCol++)
             {
-                Column column = new Column(this);
+                ColumnData column = new ColumnData(this);
                 column.RegisterControlData(ControlDataKind.columnIndexInternal, new Uint16ControlData((ushort)(this.columns.Count + 1)), true);
                 this.columns.Add(column);
             }
@@ -508,7 +508,7 @@ namespace Lanvemex.Vision.Components.Data
             set
             {
                 undoAble = value;
-                foreach (StateDataRow stateDataRow in this.rows)
+                foreach (RowData stateDataRow in this.rows)
                 {
                     foreach (NeedleDataKind kind in stateDataRow.SupportedNeedleDataKinds)
                     {
@@ -567,7 +567,7 @@ namespace Lanvemex.Vision.Components.Data
         }
         public int IndexOfColumn(IColumnData column)
         {
-            return this.columns?.IndexOf((Column)column) ?? -1;
+            return this.columns?.IndexOf((ColumnData)column) ?? -1;
         }
         /// <summary>
         /// Kinds with content in any row or in the needle history, each listed once; null when
@@ -583,7 +583,7 @@ namespace Lanvemex.Vision.Components.Data
                 }
 
                 List<ControlDataKind> kinds = new List<ControlDataKind>();
-                foreach (StateDataRow stateDataRow in this.rows)
+                foreach (RowData stateDataRow in this.rows)
                 {
                     foreach (ControlDataKind kind in stateDataRow.SupportedControlDataKinds)
                     {
@@ -623,14 +623,14 @@ namespace Lanvemex.Vision.Components.Data
                 // break the enumeration.
                 foreach (var r in this.rows.ToList())
                 {
-                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.racking);
-                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.rackingAdditionalRight);
-                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.rackingAdditionalFront);
-                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.rackingAdditionalBack);
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(racking.value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rra.value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rfa.value));
-                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rrab.value));
+                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue);
+                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue);
+                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue);
+                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue);
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(racking.Value));
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rra.Value));
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rfa.Value));
+                    maxRacking = (byte)Math.Max(maxRacking, (byte)Math.Abs(rrab.Value));
                 }
             }
             return maxRacking;
@@ -643,16 +643,16 @@ namespace Lanvemex.Vision.Components.Data
             {
                 foreach (var r in this.rows.ToList())
                 {
-                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.racking);
-                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.rackingAdditionalRight);
-                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.rackingAdditionalFront);
-                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.rackingAdditionalBack);
+                    var racking = r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue);
+                    var rra = r.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue);
+                    var rfa = r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue);
+                    var rrab = r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue);
                     // Only rightward racking is meant; a negative value cast to byte wraps to a
                     // large number instead of being ignored.
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)racking.value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rra.value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rfa.value);
-                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rrab.value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)racking.Value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rra.Value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rfa.Value);
+                    maxRackingRight = (byte)Math.Max(maxRackingRight, (byte)rrab.Value);
                 }
             }
             return maxRackingRight;

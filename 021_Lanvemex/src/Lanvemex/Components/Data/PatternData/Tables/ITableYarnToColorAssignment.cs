@@ -1,4 +1,5 @@
 using Vision.Tables;
+using TableItemYarnToColorAssignment = Lanvemex.Components.Data.PatternData.Tables.YarnToColorAssignmentTable;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -19,7 +20,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new YarnToColorAssignmentTable { Constructions = "Unknown", Key = key };
+            return new TableItemYarnToColorAssignment { Constructions = "Unknown", Key = key };
         }
 
         public override TableKind Kind
@@ -33,7 +34,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYarnToColorAssignmentRw CreateItem()
         {
-            return new YarnToColorAssignmentTable { Constructions = "Unknown" };
+            return new TableItemYarnToColorAssignment { Constructions = "Unknown" };
         }
     }
 }

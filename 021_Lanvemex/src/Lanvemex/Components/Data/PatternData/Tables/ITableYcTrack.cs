@@ -1,4 +1,5 @@
 using Vision.Tables;
+using TableItemYcTrack = Lanvemex.Vision.XmlData.TYcTrack;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -22,7 +23,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new Lanvemex.Vision.XmlData.TYcTrack { Constructions = string.Empty, Key = key };
+            return new TableItemYcTrack { Constructions = string.Empty, Key = key };
         }
 
         public override TableKind Kind
@@ -35,7 +36,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYcTrackRw CreateItem()
         {
-            return new Lanvemex.Vision.XmlData.TYcTrack();
+            return new TableItemYcTrack();
         }
     }
 }

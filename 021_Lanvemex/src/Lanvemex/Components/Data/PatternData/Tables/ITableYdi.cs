@@ -1,4 +1,5 @@
 using Vision.Tables;
+using TableItemYdi = Lanvemex.Vision.XmlData.TYdi;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
@@ -14,11 +15,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public TableYdi(ITableDataPresenter dataPresenter) : base(dataPresenter) { }
 
         /// <summary>
-        /// Placeholder row for a missing key, with an empty name and a transparent colour (alpha 0).
+        /// Placeholder row for a missing key, with an empty name and a Transparent colour.
         /// </summary>
         public override ITableItemBase CreateDefaultItem(Key16 key)
         {
-            return new Lanvemex.Vision.XmlData.TYdi { Name = string.Empty, ItemColor = new DataColor(0, 255, 255, 255), Key = key };
+            return new TableItemYdi { Name = string.Empty, ItemColor = DataColor.Empty, Key = key };
         }
 
         public override TableKind Kind
@@ -31,17 +32,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         public override ITableItemYdiRw CreateItem()
         {
-            return new Lanvemex.Vision.XmlData.TYdi();
+            return new TableItemYdi();
         }
 
-        /// <summary>
-        /// Returns a bare row of the given yarn carrier.
-        /// </summary>
         public ITableItemYdiRw CreateItem(Key16 yarnCarrierKey)
         {
-            var item = CreateItem();
-            item.YarnCarrierKey = yarnCarrierKey;
-            return item;
+            var key = Key16.Empty;
+            GenerateKey(ref key);
+            return new TableItemYdi { Name = string.Empty, ItemColor = DataColor.Empty, Key = key, YarnCarrierKey = yarnCarrierKey };
         }
     }
 }

@@ -1,158 +1,86 @@
-using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 using Lanvemex.Vision.Data;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// The table item base of another build that the yarn to colour assignment item
-    /// (<see cref="YarnToColorAssignmentTable"/>) is written on. Declared nowhere in the tree: the
-    /// tree's table item base (<see cref="ItemDataBase"/>) with the members the item calls; its
-    /// format version is the schema entry named by the item's table kind, its change mark set as
-    /// the tree's table items set theirs.
+    /// The table item base that the yarn to colour assignment item (YarnToColorAssignmentTable)
+    /// derives from, written on the tree's table item base <see cref="ItemDataBase"/>: its table
+    /// version (the storage schema's entry of its table kind; t0 is version 1), the mark of an
+    /// unsaved change, the version it writes as a child attribute and reads back, and the colour
+    /// entries of its "b" child elements, kept as read.
     /// </summary>
     internal abstract class Table : ItemDataBase
     {
-        /// <summary>
-        /// The format versions of the item: None where the schema doesn't store it, t0 the one
-        /// layout it writes.
-        /// </summary>
-        internal enum Version
+        /// <summary>The layouts of the item; None: the schema doesn't store it.</summary>
+        public enum Version
         {
             None = 0,
             t0 = 1,
         }
 
-        /// <summary>
-        /// Gets or sets the constructions text of the item, which its table gives its default items.
-        /// </summary>
-        public string Constructions { get; set; }
+        /// <summary>The colour entries read from the item's child elements.</summary>
+        protected HashSet<XElement> colors = new HashSet<XElement>();
 
-        /// <summary>
-        /// Gets the schema entry of the item's format version: its table kind.
-        /// </summary>
-        protected Enum TableVersion
+        /// <summary>The schema entry the item's version is looked up under: its table kind.</summary>
+        protected TableKind TableVersion => this.Kind;
+
+        /// <summary>Marks the item as changed (or not) since it was last saved.</summary>
+        protected void SetDirty(bool dirty)
         {
-            get { return Kind; }
+            this._changeInfo.IsValue = dirty;
         }
 
-        /// <summary>
-        /// The colour children (b) the item has loaded.
-        /// </summary>
-        protected readonly ChildElements colors = new ChildElements();
-
-        /// <summary>
-        /// Marks a value of the item as changed where <paramref name="changed"/> is set.
-        /// </summary>
-        protected void SetDirty(bool changed)
-        {
-            if (changed)
-            {
-                _changeInfo.IsValue = true;
-            }
-        }
-
-        /// <summary>
-        /// Returns a writable copy of the item (the item base's clone).
-        /// </summary>
-        protected ITableItemBaseRw Writeable()
-        {
-            return LanvemexClone();
-        }
-
-        /// <summary>
-        /// Copies the item base's values to <paramref name="item"/>.
-        /// </summary>
-        protected void CopyTo(Table item)
-        {
-            base.CopyTo(item);
-        }
-
-        /// <summary>
-        /// Reads the format version the item wrote first (its t0 attribute); null where it has none.
-        /// </summary>
+        /// <summary>The version written by <see cref="AttributeIO.SerializeChildVersion"/>; null where the node has none.</summary>
         protected Version? GetChildTableVersionFor(XElement node)
         {
-            XAttribute attribute = node.Attribute(Version.t0.ToString());
-            int version;
-            if (attribute == null || !int.TryParse(attribute.Value, out version))
-            {
-                return null;
-            }
-
-            return (Version)version;
+            int? version = (int?)node.Attribute(AttributeIO.ChildVersionName);
+            return version.HasValue ? (Version)version.Value : (Version?)null;
         }
 
-        /// <summary>
-        /// Child elements an item keeps as they were loaded.
-        /// </summary>
-        protected sealed class ChildElements
+        public override ITableItemBaseRw LanvemexClone()
         {
-            private readonly List<XElement> elements = new List<XElement>();
-
-            public bool Add(XElement element)
-            {
-                elements.Add(element);
-                return true;
-            }
-        }
-
-        /// <summary>
-        /// The texts of the item's failures: this tree's own wording.
-        /// </summary>
-        protected static class Resources
-        {
-            public static string YarnToColorAssignmentTableShouldNotBeNullHere
-            {
-                get { return "The item to copy to is not a yarn to colour assignment."; }
-            }
-
-            public static string InvalidVersionInTable(string table, Version version)
-            {
-                return table + ": unsupported version " + version;
-            }
+            var clone = (Table)base.LanvemexClone();
+            clone.colors = new HashSet<XElement>(this.colors);
+            return clone;
         }
     }
 
-    /// <summary>
-    /// The version reading and writing of the table items of another build (<see cref="Table"/>).
-    /// Declared nowhere in the tree: the schema's version of an entry as the item's version, the
-    /// item base's contract version as its child version.
-    /// </summary>
+    /// <summary>The version attribute of a <see cref="Table"/> item.</summary>
     internal static class AttributeIO
     {
-        public static Table.Version GetVersionFor(this IStorageSchema schema, Enum id)
-        {
-            return (Table.Version)schema.GetVersion(id);
-        }
+        internal const string ChildVersionName = "v";
 
-        /// <summary>
-        /// Returns the attribute holding the version the item base's data is written in.
-        /// </summary>
-        public static XAttribute SerializeChildVersion(ItemDataBase item, IStorageSchema schema, string name)
+        /// <summary>The item's version under the schema, as an attribute of that name.</summary>
+        public static XAttribute SerializeChildVersion(Table item, IStorageSchema schema, string name)
         {
-            return new XAttribute(name, schema.GetVersion(DataContractImpl.ContractId));
+            return new XAttribute(name, (int)schema.GetVersionFor(item.Kind));
         }
     }
 
-    /// <summary>
-    /// The load messages of the table items of another build. Declared nowhere in the tree:
-    /// this tree's own wording.
-    /// </summary>
+    /// <summary>The report texts of a <see cref="Table"/> item.</summary>
     internal static class IOHelper
     {
         public static string VersionUnsupported(string item, Table.Version version)
         {
-            return item + ": unsupported version " + version;
+            return string.Format(CultureInfo.InvariantCulture, "{0}: version {1} is not supported", item, (int)version);
         }
 
-        /// <summary>
-        /// Returns where the item stands: its table kind and key.
-        /// </summary>
-        public static string GetPathFor(ItemDataBase item)
+        /// <summary>The item's place: its table kind and key.</summary>
+        public static string GetPathFor(ITableItemBase item)
         {
-            return item.Kind + "/" + item.Key;
+            return item.ToString();
+        }
+    }
+
+    /// <summary>The storage schema's version of a table kind's items, as a <see cref="Table.Version"/>.</summary>
+    internal static class TableVersionExtensions
+    {
+        public static Table.Version GetVersionFor(this IStorageSchema schema, TableKind kind)
+        {
+            return (Table.Version)schema.GetVersion(kind);
         }
     }
 }

@@ -225,6 +225,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     GradingDefinition_Marker,
     StichFrequenzGeschwindigkeit,
     GradingDefinition_Stichlaenge_FIL,
-    GradingDefinition_Stichlaenge_GRA
+    GradingDefinition_Stichlaenge_GRA,
+    // The first of the global Sintral group kinds of another build, from which the global function
+    // call item counts its group; no table of this tree has it.
+    GlobalSintralGroupOutputCommandsCr4
   }
 }

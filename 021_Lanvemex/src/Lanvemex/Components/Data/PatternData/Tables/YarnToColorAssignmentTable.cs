@@ -1,11 +1,13 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Linq;
-using static Lanvemex.Components.Data.PatternData.FileReport;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    sealed class YarnToColorAssignmentTable : Table, ITableItemYarnToColorAssignmentRw
+    using Lanvemex.Components.Data.PatternData.Properties;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
+
+    sealed partial class YarnToColorAssignmentTable : Table, ITableItemYarnToColorAssignmentRw
     {
         enum Vx
         {
@@ -69,7 +71,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         [SuppressMessage("Microsoft.Design", "CA1002:DoNotExposeGenericLists")]
         public ITableItemYarnToColorAssignmentRw GetWriteable()
         {
-            return (ITableItemYarnToColorAssignmentRw)Writeable();
+            return Writeable();
         }
 
         #endregion
@@ -81,7 +83,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 throw new InvalidOperationException(Resources.YarnToColorAssignmentTableShouldNotBeNullHere);
 
             // Copies the base table state first; the fields of this class follow.
-            CopyTo(i);
+            base.CopyTo(i);
             i.yarnKey = yarnKey;
             i.shadeSteps = shadeSteps;
 
@@ -190,7 +192,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                         break;
                     default:
                         // An unknown version is reported as non-fatal and Load still returns true.
-                        node.ReportError(IOHelper.VersionUnsupported($"{GetType().Name} {IOHelper.GetPathFor(this)}", version.Value), ErrorType.SchemaVersion, false);
+                        node.ReportError(IOHelper.VersionUnsupported($"{GetType().Name} {IOHelper.GetPathFor(this)}", version.Value), false);
                         break;
                 }
             }
