@@ -9,7 +9,6 @@ namespace A
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.State;
     using Lanvemex.Components.Data.PatternData.Tables;
-    using Lanvemex.Components.Data.PatternData.TableValue;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Vision.Pattern.Tables;
 
@@ -37,7 +36,7 @@ namespace A
         {
             // The main node is bound to this entry from the start and carries the default value.
             // This is why GetValue has a fallback unless the main node's value is later cleared.
-            mainNode = new TableItemRefNodeStitchLengthSecond(this, DesignRegionManager.MAIN_KEY)
+            mainNode = new TableItemRefNodeStitchLengthSecond(this, Key16.Empty)
             {
                 Value = TableItemRefStitchLengthSecondDefaults.VALUE,
                 Description = string.Empty
@@ -62,14 +61,14 @@ namespace A
 
         public event EventHandler<EventArgs<TableItemRefStitchLengthSecondProperties>> TableItemChanged
         {
-            add { EventManager.Add(tableItemChanged, value); }
-            remove { EventManager.Remove(tableItemChanged, value); }
+            add { tableItemChanged.Add(value); }
+            remove { tableItemChanged.Remove(value); }
         }
 
         public event EventHandler<EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLengthSecond>> NodesCollectionChanged
         {
-            add { EventManager.Add(nodesCollectionChanged, value); }
-            remove { EventManager.Remove(nodesCollectionChanged, value); }
+            add { nodesCollectionChanged.Add(value); }
+            remove { nodesCollectionChanged.Remove(value); }
         }
 
         public override TableKind Kind
@@ -105,7 +104,7 @@ namespace A
 
         public override bool IsDirectValue
         {
-            get { return itemType == TableItemStitchLengthSecondType.Value; }
+            get { return itemType == TableItemStitchLengthSecondType.Undefined; }
         }
 
         [System.Xml.Serialization.XmlIgnore]
@@ -123,18 +122,18 @@ namespace A
                 if (itemType == value)
                     return;
 
-                if (itemType != TableItemStitchLengthSecondType.Value ||
-                    value == TableItemStitchLengthSecondType.Value)
+                if (itemType != TableItemStitchLengthSecondType.Undefined ||
+                    value == TableItemStitchLengthSecondType.Undefined)
                 {
                     throw _InvalidChangeException();
                 }
 
                 // The undo entry is recorded before the field changes, so it holds both the old
                 // and the new type.
-                this.ZA(itemType, value, TableItemRefStitchLengthSecondProperties.TableItemType);
+                this.ZA(itemType, value, TableItemRefStitchLengthSecondProperties.ItemType);
                 itemType = value;
                 this.SetModified();
-                RaiseTableItemChanged(TableItemRefStitchLengthSecondProperties.TableItemType);
+                RaiseTableItemChanged(TableItemRefStitchLengthSecondProperties.ItemType);
             }
         }
 
@@ -208,14 +207,14 @@ namespace A
 
                 lock (nodes)
                 {
-                    this.ZA<TableItemRefNodeStitchLengthSecond>(null, nodeImplement, TableItemRefNodesChangeType.NodeAdded);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(null, nodeImplement, TableItemRefNodesChangeType.Added);
                     nodes.Add(nodeImplement.RegionKey, nodeImplement);
                     this.SetModified();
                 }
 
                 // The event is raised outside the lock, so handlers that read Nodes do not run
                 // while the lock is held.
-                RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeAdded, nodeImplement);
+                RaiseNodesCollectionChanged(TableItemRefNodesChangeType.Added, nodeImplement);
             }
         }
 
@@ -241,11 +240,11 @@ namespace A
 
                 if (remove)
                 {
-                    this.ZA<TableItemRefNodeStitchLengthSecond>(nodeImplement, null, TableItemRefNodesChangeType.NodeRemoved);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(nodeImplement, null, TableItemRefNodesChangeType.Removed);
                     nodeImplement.SetOwner(null);
                     this.SetModified();
 
-                    RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeRemoved, nodeImplement);
+                    RaiseNodesCollectionChanged(TableItemRefNodesChangeType.Removed, nodeImplement);
                 }
             }
         }
@@ -269,11 +268,11 @@ namespace A
 
                 if (remove)
                 {
-                    this.ZA<TableItemRefNodeStitchLengthSecond>(node, null, TableItemRefNodesChangeType.NodeRemoved);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(node, null, TableItemRefNodesChangeType.Removed);
                     node.SetOwner(null);
                     this.SetModified();
 
-                    RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeRemoved, node);
+                    RaiseNodesCollectionChanged(TableItemRefNodesChangeType.Removed, node);
                 }
             }
         }
@@ -293,11 +292,11 @@ namespace A
 
                 if (remove)
                 {
-                    this.ZA<TableItemRefNodeStitchLengthSecond>(node, null, TableItemRefNodesChangeType.NodeRemoved);
+                    this.ZA<TableItemRefNodeStitchLengthSecond>(node, null, TableItemRefNodesChangeType.Removed);
                     node.SetOwner(null);
                     this.SetModified();
 
-                    RaiseNodesCollectionChanged(TableItemRefNodesChangeType.NodeRemoved, node);
+                    RaiseNodesCollectionChanged(TableItemRefNodesChangeType.Removed, node);
                 }
             }
         }
@@ -418,12 +417,12 @@ namespace A
 
         private void RaiseTableItemChanged(TableItemRefStitchLengthSecondProperties property)
         {
-            tableItemChanged.Invoke(this, new EventArgs<TableItemRefStitchLengthSecondProperties>(property));
+            tableItemChanged.FireEvent(this, new EventArgs<TableItemRefStitchLengthSecondProperties>(property));
         }
 
         private void RaiseNodesCollectionChanged(TableItemRefNodesChangeType nodesCollectionChangeType, TableItemRefNodeStitchLengthSecond nodeItem)
         {
-            nodesCollectionChanged.Invoke(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLengthSecond>(nodesCollectionChangeType, nodeItem));
+            nodesCollectionChanged.FireEvent(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLengthSecond>(nodesCollectionChangeType, nodeItem));
         }
 
         /// <summary>
@@ -433,15 +432,15 @@ namespace A
         /// </summary>
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            _Process(this, dataTaskRef, processType);
+            base.Process(dataTaskRef, processType);
 
-            var enumItem = dataTaskRef.DataChangedItem as TableItemRefStitchLengthSecondProperties?;
+            var enumItem = dataTaskRef.Property as TableItemRefStitchLengthSecondProperties?;
 
             if (enumItem != null)
             {
                 switch (enumItem.Value)
                 {
-                    case TableItemRefStitchLengthSecondProperties.TableItemType:
+                    case TableItemRefStitchLengthSecondProperties.ItemType:
                         {
                             // Going through the setter means undoing a change away from Value
                             // throws, because the setter rejects a switch back to Value.
@@ -465,7 +464,7 @@ namespace A
             }
             else
             {
-                var nodeItemProperty = dataTaskRef.DataChangedItem as TableItemRefNodesChangeType?;
+                var nodeItemProperty = dataTaskRef.Property as TableItemRefNodesChangeType?;
 
                 if (nodeItemProperty != null)
                 {
@@ -473,7 +472,7 @@ namespace A
 
                     switch (property)
                     {
-                        case TableItemRefNodesChangeType.NodeAdded:
+                        case TableItemRefNodesChangeType.Added:
                             {
                                 // Undoing an add removes the added node, and redoing it adds the
                                 // node back. An entry with no node does nothing.
@@ -490,7 +489,7 @@ namespace A
                                 }
                                 break;
                             }
-                        case TableItemRefNodesChangeType.NodeRemoved:
+                        case TableItemRefNodesChangeType.Removed:
                             {
                                 // Undoing a removal adds the same node instance back and rebinds
                                 // it to this entry.
@@ -520,7 +519,7 @@ namespace A
         {
             // Version 0 means this storage is not written at all, so null is returned and the
             // caller adds nothing.
-            var version = schema.GetStorageVersion(ModificationsStorage.STORAGE_ID);
+            var version = schema.GetVersion(UOV.TableItemRefStitchLengthSecond);
             if (version == 0)
                 return null;
 
@@ -529,7 +528,7 @@ namespace A
                 targetNode.SetAttributeValue(StorageNames.v.ToString(), version);
                 // The default Value type and a null NpsIndex are left out. When loading, missing
                 // attributes leave the fields unchanged.
-                if (itemType != TableItemStitchLengthSecondType.Value)
+                if (itemType != TableItemStitchLengthSecondType.Undefined)
                     targetNode.SetAttributeValue(StorageNames.t0.ToString(), itemType);
                 if (npsIndex != null)
                     targetNode.SetAttributeValue(StorageNames.t1.ToString(), npsIndex);
@@ -544,10 +543,10 @@ namespace A
             }
             else
             {
-                throw new ModificationsException(EModificationsExceptionType.UnsupportedFormat, this + @" can't be saved using unsupported storage version " + version);
+                throw new Lanvemex.Vision.LngStorageSchemaException(GetType().Name, this + @" can't be saved using unsupported storage version {0}", version);
             }
 
-            targetNode.Add(_SaveCommon(schema, new XElement(StorageNames.pb.ToString())));
+            targetNode.Add(base.Save(schema, new XElement(StorageNames.pb.ToString())));
             return targetNode;
         }
 
@@ -631,7 +630,7 @@ namespace A
                                     Key = key;
                                     if (_IsMainNode(Key))
                                     {
-                                        itemType = TableItemStitchLengthSecondType.Value;
+                                        itemType = TableItemStitchLengthSecondType.Undefined;
                                     }
                                     else
                                     {
@@ -639,14 +638,14 @@ namespace A
                                         ushort p;
                                         _Decode(Key, out nInc, out p);
                                         npsIndex = nInc;
-                                        itemType = TableItemStitchLengthSecondType.Node;
+                                        itemType = TableItemStitchLengthSecondType.Nps;
                                     }
                                 }
                                 else if (attributeName == "")
                                 {
                                     try
                                     {
-                                        Color = DataColor.Parse(attribute.Value);
+                                        ItemColor = DataColor.Parse(attribute.Value);
                                     }
                                     catch (Exception ex)
                                     {
@@ -705,7 +704,7 @@ namespace A
                         // type is set back to Value.
                         if (npsIndex == 0)
                         {
-                            itemType = TableItemStitchLengthSecondType.Value;
+                            itemType = TableItemStitchLengthSecondType.Undefined;
                         }
                         break;
                     }
@@ -805,7 +804,7 @@ namespace A
                                     }
                                 case StorageNames.pb:
                                     {
-                                        if (!_LoadCommon(element))
+                                        if (!base.Load(element))
                                             return false;
                                         break;
                                     }
@@ -819,7 +818,7 @@ namespace A
 
                         if (npsIndex == 0)
                         {
-                            itemType = TableItemStitchLengthSecondType.Value;
+                            itemType = TableItemStitchLengthSecondType.Undefined;
                         }
                         break;
                     }
@@ -914,7 +913,7 @@ namespace A
                                     }
                                 case StorageNames.pb:
                                     {
-                                        if (!_LoadCommon(element))
+                                        if (!base.Load(element))
                                             return false;
                                         break;
                                     }
@@ -938,13 +937,21 @@ namespace A
         }
 
         /// <summary>
-        /// The key is in the main range when it lies between MAIN_KEY and the top 4 bits of
-        /// MAIN_KEY plus one.
+        /// The item type may change only away from its default (see ItemType).
+        /// </summary>
+        private Exception _InvalidChangeException()
+        {
+            return new InvalidOperationException(GetType().Name + ": the item type can only be set once, away from its default.");
+        }
+
+        /// <summary>
+        /// The key is in the main range when it lies between the main key and the top 4 bits of
+        /// the main key plus one.
         /// </summary>
         private bool _IsMainNode(Key16 key)
         {
-            return key.Key >= DesignRegionManager.MAIN_KEY.Key &&
-                   key.Key < (((ushort)DesignRegionManager.MAIN_KEY.Key) >> 12) + 1;
+            return key.Key >= Key16.Empty.Key &&
+                   key.Key < (((ushort)Key16.Empty.Key) >> 12) + 1;
         }
 
         /// <summary>
@@ -966,18 +973,18 @@ namespace A
                 key.Key -= (ushort)PrimaryBorderKind.Right;
             }
 
-            // Keys at or above MAIN_KEY are treated as offsets from the main key. Lower keys are
+            // Keys at or above the main key are treated as offsets from the main key. Lower keys are
             // split by division: the quotient gives the index and the remainder gives the border
             // part.
-            if (key.Key >= DesignRegionManager.MAIN_KEY.Key)
+            if (key.Key >= Key16.Empty.Key)
             {
                 p = (((ushort)PrimaryBorderKind.Right) << 12);
-                nInc = (ushort)(key.Key - DesignRegionManager.MAIN_KEY.Key);
+                nInc = (ushort)(key.Key - Key16.Empty.Key);
             }
             else
             {
-                p = (ushort)(key.Key % DesignRegionManager.MAIN_KEY.Key);
-                nInc = (ushort)(key.Key / DesignRegionManager.MAIN_KEY.Key);
+                p = (ushort)(key.Key % Key16.Empty.Key);
+                nInc = (ushort)(key.Key / Key16.Empty.Key);
             }
         }
 

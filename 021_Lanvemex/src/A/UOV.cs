@@ -81,5 +81,7 @@ namespace A
 		// The carriage speed table item and its region node.
 		CarriageSpeedTable,
 		TableItemRefNodeCarriageSpeed,
+		// The second stitch length table item (A's PVD).
+		TableItemRefStitchLengthSecond,
 	}
 }
