@@ -104,7 +104,7 @@ namespace A
 
         public override bool IsDirectValue
         {
-            get { return itemType == TableItemStitchLengthSecondType.Undefined; }
+            get { return itemType == TableItemStitchLengthSecondType.Direct; }
         }
 
         [System.Xml.Serialization.XmlIgnore]
@@ -122,10 +122,10 @@ namespace A
                 if (itemType == value)
                     return;
 
-                if (itemType != TableItemStitchLengthSecondType.Undefined ||
-                    value == TableItemStitchLengthSecondType.Undefined)
+                if (itemType != default(TableItemStitchLengthSecondType) ||
+                    value == default(TableItemStitchLengthSecondType))
                 {
-                    throw _InvalidChangeException();
+                    throw new InvalidOperationException(this.ToString());
                 }
 
                 // The undo entry is recorded before the field changes, so it holds both the old
@@ -417,12 +417,12 @@ namespace A
 
         private void RaiseTableItemChanged(TableItemRefStitchLengthSecondProperties property)
         {
-            tableItemChanged.FireEvent(this, new EventArgs<TableItemRefStitchLengthSecondProperties>(property));
+            tableItemChanged.LockedRaise(this, new EventArgs<TableItemRefStitchLengthSecondProperties>(property));
         }
 
         private void RaiseNodesCollectionChanged(TableItemRefNodesChangeType nodesCollectionChangeType, TableItemRefNodeStitchLengthSecond nodeItem)
         {
-            nodesCollectionChanged.FireEvent(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLengthSecond>(nodesCollectionChangeType, nodeItem));
+            nodesCollectionChanged.LockedRaise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLengthSecond>(nodesCollectionChangeType, nodeItem));
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace A
         {
             // Version 0 means this storage is not written at all, so null is returned and the
             // caller adds nothing.
-            var version = schema.GetVersion(UOV.TableItemRefStitchLengthSecond);
+            var version = schema.GetVersion(StorageComponent.TableItemRefStitchLengthSecond);
             if (version == 0)
                 return null;
 
@@ -528,7 +528,7 @@ namespace A
                 targetNode.SetAttributeValue(StorageNames.v.ToString(), version);
                 // The default Value type and a null NpsIndex are left out. When loading, missing
                 // attributes leave the fields unchanged.
-                if (itemType != TableItemStitchLengthSecondType.Undefined)
+                if (itemType != TableItemStitchLengthSecondType.Direct)
                     targetNode.SetAttributeValue(StorageNames.t0.ToString(), itemType);
                 if (npsIndex != null)
                     targetNode.SetAttributeValue(StorageNames.t1.ToString(), npsIndex);
@@ -543,7 +543,7 @@ namespace A
             }
             else
             {
-                throw new Lanvemex.Vision.LngStorageSchemaException(GetType().Name, this + @" can't be saved using unsupported storage version {0}", version);
+                throw new NotSupportedException(this + @" can't be saved using unsupported storage version " + version);
             }
 
             targetNode.Add(base.Save(schema, new XElement(StorageNames.pb.ToString())));
@@ -630,7 +630,7 @@ namespace A
                                     Key = key;
                                     if (_IsMainNode(Key))
                                     {
-                                        itemType = TableItemStitchLengthSecondType.Undefined;
+                                        itemType = TableItemStitchLengthSecondType.Direct;
                                     }
                                     else
                                     {
@@ -638,7 +638,7 @@ namespace A
                                         ushort p;
                                         _Decode(Key, out nInc, out p);
                                         npsIndex = nInc;
-                                        itemType = TableItemStitchLengthSecondType.Nps;
+                                        itemType = TableItemStitchLengthSecondType.Index;
                                     }
                                 }
                                 else if (attributeName == "")
@@ -704,7 +704,7 @@ namespace A
                         // type is set back to Value.
                         if (npsIndex == 0)
                         {
-                            itemType = TableItemStitchLengthSecondType.Undefined;
+                            itemType = TableItemStitchLengthSecondType.Direct;
                         }
                         break;
                     }
@@ -782,9 +782,9 @@ namespace A
                                 case StorageNames.n1:
                                     {
                                         Key16 key;
-                                        // A node element with no Key attribute throws
+                                        // A node element with no region key attribute (t0, as the node writes it) throws
                                         // NullReferenceException here instead of returning false.
-                                        if (!Key16.TryParse(element.Attribute(@"Key").Value, out key))
+                                        if (!Key16.TryParse(element.Attribute(@"t0").Value, out key))
                                         {
                                             return false;
                                         }
@@ -818,7 +818,7 @@ namespace A
 
                         if (npsIndex == 0)
                         {
-                            itemType = TableItemStitchLengthSecondType.Undefined;
+                            itemType = TableItemStitchLengthSecondType.Direct;
                         }
                         break;
                     }
@@ -897,7 +897,7 @@ namespace A
                                 case StorageNames.n1:
                                     {
                                         Key16 key;
-                                        if (!Key16.TryParse(element.Attribute(@"Key").Value, out key))
+                                        if (!Key16.TryParse(element.Attribute(@"t0").Value, out key))
                                         {
                                             return false;
                                         }
@@ -937,16 +937,8 @@ namespace A
         }
 
         /// <summary>
-        /// The item type may change only away from its default (see ItemType).
-        /// </summary>
-        private Exception _InvalidChangeException()
-        {
-            return new InvalidOperationException(GetType().Name + ": the item type can only be set once, away from its default.");
-        }
-
-        /// <summary>
-        /// The key is in the main range when it lies between the main key and the top 4 bits of
-        /// the main key plus one.
+        /// The key is in the main range when it lies between MAIN_KEY and the top 4 bits of
+        /// MAIN_KEY plus one.
         /// </summary>
         private bool _IsMainNode(Key16 key)
         {
@@ -973,7 +965,7 @@ namespace A
                 key.Key -= (ushort)PrimaryBorderKind.Right;
             }
 
-            // Keys at or above the main key are treated as offsets from the main key. Lower keys are
+            // Keys at or above MAIN_KEY are treated as offsets from the main key. Lower keys are
             // split by division: the quotient gives the index and the remainder gives the border
             // part.
             if (key.Key >= Key16.Empty.Key)

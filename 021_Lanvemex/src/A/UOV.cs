@@ -81,7 +81,5 @@ namespace A
 		// The carriage speed table item and its region node.
 		CarriageSpeedTable,
 		TableItemRefNodeCarriageSpeed,
-		// The second stitch length table item (A's PVD).
-		TableItemRefStitchLengthSecond,
 	}
 }
