@@ -14,6 +14,7 @@ using Lanvemex.Components.Infrastructure;
 
 namespace A
 {
+    using Lanvemex.Components.Data;
 	internal abstract partial class StateDataBase : IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>, ITransactionClient
 	{
 		/// <summary>
@@ -34,17 +35,17 @@ namespace A
 					// The run state is seeded from needle 0 so that a row starting selected opens
 					// its span without a transition; the loop then re-reads needle 0 and counts it
 					// as the first element.
-					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selected;
+					bool inSpan = (SelectionKind)selection[0] == SelectionKind.Selection;
 					int spanStart = 0;
 					int spanLength = 0;
-					for (int i = 0; i < this.WH; i++)
+					for (int i = 0; i < this.nrOfNeedles; i++)
 					{
 						if (inSpan)
 						{
 							// A selected run ends at the first non-selected needle; the span is
 							// stored and its length reset, while spanStart is overwritten by the
 							// next run's start.
-							if (SelectionKind.Selected != (SelectionKind)selection[i])
+							if (SelectionKind.Selection != (SelectionKind)selection[i])
 							{
 								if (!result.ContainsKey(rowKey))
 								{
@@ -64,14 +65,14 @@ namespace A
 								spanLength++;
 							}
 						}
-						else if (SelectionKind.Selected == (SelectionKind)selection[i])
+						else if (SelectionKind.Selection == (SelectionKind)selection[i])
 						{
 							// Entering a run: spanLength is zero here because every closed span
 							// resets it, so a row "0 1 1 0 1" gives spans (1,2) and (4,1).
 							spanStart = i;
 							spanLength++;
 						}
-						inSpan = (SelectionKind.Selected == (SelectionKind)selection[i]);
+						inSpan = (SelectionKind.Selection == (SelectionKind)selection[i]);
 					}
 					// A run that reaches the last column has no closing transition inside the
 					// loop, so it is stored here.
@@ -105,8 +106,8 @@ namespace A
 			// Scale factors map a thumbnail pixel back to pattern coordinates, e.g. 400 rows into
 			// a 100-pixel-high thumbnail gives a step of 4.0, so pixel row 25 reads pattern row
 			// 100.
-			double rowStep = (double)this.KA / (double)thumbnailDimension.Height;
-			double columnStep = (double)this.WH / (double)thumbnailDimension.Width;
+			double rowStep = (double)this.NrOfRows / (double)thumbnailDimension.Height;
+			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
 			ITableColor tableColor = this.TableOf<ITableColor>(TableKind.Color);
 			if (tableColor == null || tableColor.RowCount() <= 1)
 			{
@@ -156,8 +157,8 @@ namespace A
 		public unsafe BitmapSource CreateColorThumbnail(IRegionDataBase region, Dimension<int> thumbnailDimension)
 		{
 			WriteableBitmap bitmap = new WriteableBitmap(thumbnailDimension.Width, thumbnailDimension.Height, 96.0, 96.0, PixelFormats.Bgra32, null);
-			IRowData firstRow = this.HA(region.hJA());
-			IRowData lastRow = this.HA(region.PKA());
+			IRowData firstRow = this.GetRowByUid(region.AssociatedStartRowId);
+			IRowData lastRow = this.GetRowByUid(region.AssociatedEndRowId);
 			if (firstRow == null || lastRow == null)
 			{
 				return bitmap;
@@ -167,7 +168,7 @@ namespace A
 			// they cover one row past the region.
 			int endRowIndex = lastRow.QA() + 1;
 			double rowStep = (double)(endRowIndex - firstRowIndex) / (double)thumbnailDimension.Height;
-			double columnStep = (double)this.WH / (double)thumbnailDimension.Width;
+			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
 			ITableColor tableColor = (ITableColor)this.UP.TableOf(TableKind.Color);
 			IRowData[] rows = this.Rows.ToArray<IRowData>();
 			Dictionary<int, bool[]> coveredPixels = null;
@@ -185,7 +186,7 @@ namespace A
 						coveredPixels = new Dictionary<int, bool[]>();
 						for (int i = firstRowIndex; i <= endRowIndex; i++)
 						{
-							coveredPixels[i] = new bool[this.WH];
+							coveredPixels[i] = new bool[this.nrOfNeedles];
 						}
 					}
 					if (formColors == null)
@@ -193,7 +194,7 @@ namespace A
 						formColors = new Dictionary<int, DataColor[]>();
 						for (int j = firstRowIndex; j <= endRowIndex; j++)
 						{
-							formColors[j] = new DataColor[this.WH];
+							formColors[j] = new DataColor[this.nrOfNeedles];
 						}
 					}
 					for (int k = 0; k < formRows.Length; k++)
@@ -314,18 +315,18 @@ namespace A
 			ITaskItemDataObject taskItemDataObject = taskItemBase as ITaskItemDataObject;
 			if (taskItemDataObject != null)
 			{
-				StateDataBase stateData = taskItemDataObject.Source as StateDataBase;
+				StateDataBase stateData = taskItemDataObject.Reference as StateDataBase;
 				if (stateData != null)
 				{
-					switch (taskItemDataObject.Kind)
+					switch (taskItemDataObject.Type)
 					{
 					case TransactionModification.Added:
-						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
+						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
-						case StateDataBase.NKD.Regions:
+						case SubNodeKind.Regions:
 							stateData.ZA(stateData.Regions.Count<IRegionDataBase>() - 1);
 							break;
-						case StateDataBase.NKD.Rows:
+						case SubNodeKind.Rows:
 							// Undoing an append removes the last row, which relies on undo running
 							// in reverse order of the edits.
 							this.rows.RemoveAt(this.rows.Count - 1);
@@ -333,19 +334,19 @@ namespace A
 						}
 						break;
 					case TransactionModification.Inserted:
-						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
+						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
-						case StateDataBase.NKD.Regions:
+						case SubNodeKind.Regions:
 						{
-							int idx = taskItemDataObject.NI<int>(1);
+							int idx = ((int)taskItemDataObject.Parameters[1]);
 							stateData.ZA(idx);
 							break;
 						}
-						case StateDataBase.NKD.Rows:
+						case SubNodeKind.Rows:
 						{
-							int rowIndex = taskItemDataObject.NI<int>(1);
-							int rowCount = taskItemDataObject.NI<int>(2);
-							bool afterRow = taskItemDataObject.NI<bool>(3);
+							int rowIndex = ((int)taskItemDataObject.Parameters[1]);
+							int rowCount = ((int)taskItemDataObject.Parameters[2]);
+							bool afterRow = ((bool)taskItemDataObject.Parameters[3]);
 							// Inserted rows began after rowIndex when afterRow is set; the same
 							// index is removed rowCount times because later rows shift down.
 							rowIndex += (afterRow ? 1 : 0);
@@ -353,15 +354,15 @@ namespace A
 							{
 								this.rows.RemoveAt(rowIndex);
 							}
-							this.SA(rowIndex);
+							this.UpdateVisualRowNumbers(rowIndex);
 							break;
 						}
-						case StateDataBase.NKD.Columns:
+						case SubNodeKind.Columns:
 						{
-							int columnIndex = taskItemDataObject.NI<int>(1);
-							int columnCount = taskItemDataObject.NI<int>(2);
-							bool afterColumn = taskItemDataObject.NI<bool>(3);
-							bool columnFlag = taskItemDataObject.NI<bool>(4);
+							int columnIndex = ((int)taskItemDataObject.Parameters[1]);
+							int columnCount = ((int)taskItemDataObject.Parameters[2]);
+							bool afterColumn = ((bool)taskItemDataObject.Parameters[3]);
+							bool columnFlag = ((bool)taskItemDataObject.Parameters[4]);
 							if (afterColumn)
 							{
 								columnIndex++;
@@ -372,8 +373,8 @@ namespace A
 							}
 							// Width is reduced before rows drop their cells so dependants see the
 							// new column count.
-							this.WH -= columnCount;
-							this.defaultNeedleData.ZA(this.WH);
+							this.nrOfNeedles -= columnCount;
+							this.defaultNeedleData.Initialize(this.nrOfNeedles);
 							using (List<RowData>.Enumerator enumerator = this.rows.GetEnumerator())
 							{
 								while (enumerator.MoveNext())
@@ -385,10 +386,10 @@ namespace A
 							this.FA(columnIndex);
 							break;
 						}
-						case StateDataBase.NKD.Range:
+						case SubNodeKind.Range:
 						{
-							StateDirection stateDirection = (StateDirection)taskItemDataObject.NI<object>(1);
-							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)taskItemDataObject.NI<object>(2);
+							StateDirection stateDirection = (StateDirection)((object)taskItemDataObject.Parameters[1]);
+							Dictionary<int, List<Span<int>>> dictionary = (Dictionary<int, List<Span<int>>>)((object)taskItemDataObject.Parameters[2]);
 							Rect destinationRectangle;
 							Dictionary<int, Span<int>> src;
 							Dictionary<int, Span<int>> dst;
@@ -397,7 +398,7 @@ namespace A
 							int end = (int)destinationRectangle.Bottom;
 							if (stateDirection == StateDirection.Left || stateDirection == StateDirection.Right)
 							{
-								ushort shift = (ushort)taskItemDataObject.NI<object>(3);
+								ushort shift = (ushort)((object)taskItemDataObject.Parameters[3]);
 								RowData limit = new RowData(this);
 								limit.FA();
 								for (int k = start; k <= end; k++)
@@ -419,7 +420,7 @@ namespace A
 											offset += count;
 											resetStart = offset + count;
 											resetCount = offset;
-											remainingCount = this.WH - resetStart;
+											remainingCount = this.nrOfNeedles - resetStart;
 										}
 										else
 										{
@@ -433,13 +434,13 @@ namespace A
 										{
 											int count2 = resetStart - resetCount;
 											int vouchStart = resetCount + remainingCount;
-											this.EA(vouchStart, vouchStart, count2, dirty, limit, this.rows[k], (stateDirection == StateDirection.Right) ? true : false);
+											this.filRowDataInternal(vouchStart, vouchStart, count2, dirty, limit, this.rows[k], (stateDirection == StateDirection.Right) ? true : false);
 										}
 										else
 										{
 											int vouchStart2 = resetStart;
 											int vouchCount = resetCount - resetStart;
-											this.EA(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.rows[k], (stateDirection == StateDirection.Left) ? true : false);
+											this.filRowDataInternal(vouchStart2, vouchStart2, vouchCount, dirty, limit, this.rows[k], (stateDirection == StateDirection.Left) ? true : false);
 										}
 									}
 								}
@@ -449,13 +450,13 @@ namespace A
 						}
 						break;
 					case TransactionModification.Removed:
-						switch (taskItemDataObject.NI<StateDataBase.NKD>(0))
+						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
-						case StateDataBase.NKD.Rows:
+						case SubNodeKind.Rows:
 						{
-							List<int> rowIndexes = (List<int>)taskItemDataObject.NI<object>(1);
-							List<IRowData> rData = (List<IRowData>)taskItemDataObject.NI<object>(2);
-							List<IRegionDataBase> list = (List<IRegionDataBase>)taskItemDataObject.NI<object>(3);
+							List<int> rowIndexes = (List<int>)((object)taskItemDataObject.Parameters[1]);
+							List<IRowData> rData = (List<IRowData>)((object)taskItemDataObject.Parameters[2]);
+							List<IRegionDataBase> list = (List<IRegionDataBase>)((object)taskItemDataObject.Parameters[3]);
 							for (int l = 0; l < rowIndexes.Count; l++)
 							{
 								// Rows are reinserted at their recorded indexes in stored order,
@@ -474,24 +475,24 @@ namespace A
 									regionIdx = regionIdx.Max(1);
 									this.lstRegionData.Insert(regionIdx, removedRegion);
 								}
-								this.acxh();
+								this.UpdateRegionRowIndexesAndRowRegionIndexes();
 								this.DA();
 								StateDataChangedMessage changes = this.PendingChanges;
 								changes.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 							}
-							this.SA(rowIndexes[0]);
+							this.UpdateVisualRowNumbers(rowIndexes[0]);
 							break;
 						}
-						case StateDataBase.NKD.Columns:
+						case SubNodeKind.Columns:
 						{
-							List<int> columnIndexes = (List<int>)taskItemDataObject.NI<object>(1);
-							List<IColumnData> columns = (List<IColumnData>)taskItemDataObject.NI<object>(2);
-							bool afterColumnId = (bool)taskItemDataObject.NI<object>(3);
-							IPatternElementData pEData = (IPatternElementData)taskItemDataObject.NI<object>(4);
+							List<int> columnIndexes = (List<int>)((object)taskItemDataObject.Parameters[1]);
+							List<IColumnData> columns = (List<IColumnData>)((object)taskItemDataObject.Parameters[2]);
+							bool afterColumnId = (bool)((object)taskItemDataObject.Parameters[3]);
+							IPatternElementData pEData = (IPatternElementData)((object)taskItemDataObject.Parameters[4]);
 							// Width grows before the columns and row cells are reinserted, the
 							// reverse of the removal path.
-							this.WH += columns.Count;
-							this.defaultNeedleData.ZA(this.WH);
+							this.nrOfNeedles += columns.Count;
+							this.defaultNeedleData.Initialize(this.nrOfNeedles);
 							for (int i2 = 0; i2 < columnIndexes.Count; i2++)
 							{
 								this.columns.Insert(columnIndexes[i2], (ColumnData)columns[i2]);
@@ -514,33 +515,33 @@ namespace A
 						}
 						}
 						break;
-					case TransactionModification.Modified:
+					case TransactionModification.Changed:
 					{
 						StateDataBase.AGD regionFilter = new StateDataBase.AGD();
-						regionFilter.regionId = (Guid)taskItemDataObject.NI<object>(1);
+						regionFilter.regionId = (Guid)((object)taskItemDataObject.Parameters[1]);
 						// The region is looked up by its Guid; if it is gone, only the RegionData
 						// change flag is still raised.
 						IRegionDataBase regionDataBase = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionFilter.J));
-						StateDataBase.NKD changedKind = taskItemDataObject.NI<StateDataBase.NKD>(0);
+						SubNodeKind changedKind = ((SubNodeKind)taskItemDataObject.Parameters[0]);
 						if (regionDataBase != null)
 						{
-							if (changedKind != StateDataBase.NKD.Regions)
+							if (changedKind != SubNodeKind.Regions)
 							{
-								if (changedKind != StateDataBase.NKD.Rows)
+								if (changedKind != SubNodeKind.Rows)
 								{
-									if (changedKind == StateDataBase.NKD.Columns)
+									if (changedKind == SubNodeKind.Columns)
 									{
-										regionDataBase.SA((Key32)taskItemDataObject.NI<object>(2));
+										regionDataBase.SA((Key32)((object)taskItemDataObject.Parameters[2]));
 									}
 								}
 								else
 								{
-									regionDataBase.LA((Key32)taskItemDataObject.NI<object>(2));
+									regionDataBase.LA((Key32)((object)taskItemDataObject.Parameters[2]));
 								}
 							}
 							else
 							{
-								int regionIndex = taskItemDataObject.NI<int>(2);
+								int regionIndex = ((int)taskItemDataObject.Parameters[2]);
 								this.sxu(regionDataBase, regionIndex);
 								this.FA();
 							}
@@ -549,11 +550,11 @@ namespace A
 						regionChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 						break;
 					}
-					case TransactionModification.Replaced:
+					case TransactionModification.Changed:
 					{
 						StateDataBase.VGD regionIdFilter = new StateDataBase.VGD();
-						Guid previousRegionId = (Guid)taskItemDataObject.NI<object>(0);
-						regionIdFilter.newRegionId = (Guid)taskItemDataObject.NI<object>(1);
+						Guid previousRegionId = (Guid)((object)taskItemDataObject.Parameters[0]);
+						regionIdFilter.newRegionId = (Guid)((object)taskItemDataObject.Parameters[1]);
 						IRegionDataBase regionDataBase2 = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
 						if (regionDataBase2 != null)
 						{
@@ -564,68 +565,68 @@ namespace A
 						break;
 					}
 					}
-					this.QP();
+					this.OnCollectionChanged();
 				}
-				RowData rowSource = taskItemDataObject.Source as RowData;
+				RowData rowSource = taskItemDataObject.Reference as RowData;
 				if (rowSource != null && this.rows.Contains(rowSource))
 				{
-					switch (taskItemDataObject.Kind)
+					switch (taskItemDataObject.Type)
 					{
 					case TransactionModification.Changed:
-						if (taskItemDataObject.NI<object>(0) is NeedleDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is NeedleDataKind)
 						{
-							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)taskItemDataObject.NI<object>(1);
-							NeedleDataKind needleDataKind = (NeedleDataKind)taskItemDataObject.NI<object>(0);
+							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)((object)taskItemDataObject.Parameters[1]);
+							NeedleDataKind needleDataKind = (NeedleDataKind)((object)taskItemDataObject.Parameters[0]);
 							rowSource.VP(needleDataKind, stateDataBase);
 						}
 						else
 						{
-							rowSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+							rowSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 						break;
 					case TransactionModification.Removed:
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+							rowSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 						break;
 					case TransactionModification.Select:
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.TP((ControlDataKind)taskItemDataObject.NI<object>(0), SelectionKind.Selected);
+							rowSource.TP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
 						}
 						break;
 					case TransactionModification.Deselect:
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.UP((ControlDataKind)taskItemDataObject.NI<object>(0), SelectionKind.Deselected);
+							rowSource.UP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Deselected);
 						}
 						break;
 					}
 				}
-				ColumnData columnSource = taskItemDataObject.Source as ColumnData;
+				ColumnData columnSource = taskItemDataObject.Reference as ColumnData;
 				if (columnSource != null && this.columns.Contains(columnSource))
 				{
-					TransactionModification columnModification = taskItemDataObject.Kind;
+					TransactionModification columnModification = taskItemDataObject.Type;
 					if (columnModification == TransactionModification.Changed)
 					{
-						columnSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						columnSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 					}
 					else if (columnModification == TransactionModification.Removed)
 					{
-						if (taskItemDataObject.NI<object>(0) is ControlDataKind)
+						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							columnSource.NP((ControlDataKind)taskItemDataObject.NI<object>(0), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+							columnSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 					}
 				}
-				BBD controlSource = taskItemDataObject.Source as BBD;
+				BBD controlSource = taskItemDataObject.Reference as BBD;
 				if (controlSource != null)
 				{
-					TransactionModification controlModification = taskItemDataObject.Kind;
-					if (controlModification == TransactionModification.Changed && taskItemDataObject.NI<object>(0) is ControlDataKind && taskItemDataObject.NI<object>(1) != null)
+					TransactionModification controlModification = taskItemDataObject.Type;
+					if (controlModification == TransactionModification.Changed && ((object)taskItemDataObject.Parameters[0]) is ControlDataKind && ((object)taskItemDataObject.Parameters[1]) != null)
 					{
-						this.YP(this.ABE().VA(), (IControlDataBaseRw)taskItemDataObject.NI<object>(1));
+						this.YP(this.ABE().VA(), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 					}
 				}
 			}
