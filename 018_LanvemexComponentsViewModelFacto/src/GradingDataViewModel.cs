@@ -128,6 +128,11 @@ namespace Lanvemex.Components.ViewModelFactory
         public IShapeSizeItemViewModel SelectedShapeSizeViewModel => ParentViewModel.Items.FirstOrDefault(itm => itm.Id == this.SelectedShapeSizeId);
 
         /// <summary>
+        /// Gets the size the user drew the shape in (the base size), to which the other sizes are graded.
+        /// </summary>
+        public IShapeSizeItemViewModel UserSizeViewModel => ParentViewModel.Items.FirstOrDefault(itm => itm.IsBase);
+
+        /// <summary>
         /// Gets the parent.
         /// </summary>
         /// <value>The parent.</value>

@@ -386,6 +386,19 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
+        /// False: a knitting range of this table holds no mirror range.
+        /// </summary>
+        public bool IsMirroring => false;
+
+        public ITableItemKnittingRangeViewModel TableItemMirrorKnittingRangeViewModel => null;
+
+        public ITableItemFabricPieceViewModel TopTableItemFabricPieceViewModel =>
+            GetKnittingRangeUsages().Select(usage => usage.TableItemPositionInfoBaseViewModel.SingleShapeViewModel.FabricPieceViewModel).FirstOrDefault();
+
+        public ITableItemFabricPieceViewModel BottomTableItemFabricPieceViewModel =>
+            GetKnittingRangeUsages().Select(usage => usage.TableItemPositionInfoBaseViewModel.SingleShapeViewModel.FabricPieceViewModel).LastOrDefault();
+
+        /// <summary>
         /// Undoes the subscription made in the constructor and detaches the sub-range collection
         /// from UI-thread syncing. Call this before dropping the view model.
         /// </summary>

@@ -352,6 +352,25 @@ namespace Lanvemex.Components.ViewModelFactory
             DataItem.ClearAllKnittingRangePlacementData();
         }
 
+        public bool IsRightmostPoint()
+        {
+            return GetPointsOfSingleShape().All(p => p.AbsolutePositionXInCm <= AbsolutePositionXInCm);
+        }
+
+        public bool IsLowestPoint()
+        {
+            return GetPointsOfSingleShape().All(p => p.AbsolutePositionYInCm >= AbsolutePositionYInCm);
+        }
+
+        /// <summary>
+        /// The shape lines and the marks of this point's single shape.
+        /// </summary>
+        private IEnumerable<ITableItemRefPositionInfoBaseViewModel> GetPointsOfSingleShape()
+        {
+            return SingleShapeViewModel.TableShapeLineViewModel.Items.Cast<ITableItemRefPositionInfoBaseViewModel>()
+                .Concat(SingleShapeViewModel.TableShapeMarkViewModel.Items);
+        }
+
         /// <summary>
         /// Tear-down order: remove the lookup entry while GradingPointKey and the size id are still
         /// readable, then clean up the child view-models, then detach the handler so later data

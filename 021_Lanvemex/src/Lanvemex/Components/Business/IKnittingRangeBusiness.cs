@@ -46,5 +46,10 @@ namespace Lanvemex.Components.Business
       /// <param name="source">The source knittingRange item list item.</param>
       /// <param name="target">The target item for moving the source.</param>
       void MoveKnittingRangeItem(ITableItemKnittingRangeViewModel source, ITableItemKnittingRangeViewModel target);
+
+      /// <summary>
+      /// Recalculates the height of a placed knitting range after its measurement or formula changed.
+      /// </summary>
+      void RecalculateBodyItem(IKnittingRangePlacementDataViewModel knittingRangePlacementDataViewModel, bool withUpdate);
    }
 }

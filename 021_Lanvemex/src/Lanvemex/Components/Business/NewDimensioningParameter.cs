@@ -29,6 +29,8 @@ namespace Lanvemex.Components.Business
 		/// Null means no view offset was given.
 		/// </summary>
 		private double? dimensioningOffsetInView;
+		private double? distance;
+		private bool updateRange;
 
 		public ITableItemRefMeasurementOrFormulaBaseViewModel TableItemMeasurementOrFormulaViewModel
 		{
@@ -123,6 +125,37 @@ namespace Lanvemex.Components.Business
 			set
 			{
 				dimensioningOffsetInView = value;
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the distance of the new range (cm); null has it measured between the two
+		/// grading points in the user size.
+		/// </summary>
+		public double? Distance
+		{
+			get
+			{
+				return distance;
+			}
+			set
+			{
+				distance = value;
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets whether the new range updates the range between its grading points.
+		/// </summary>
+		public bool UpdateRange
+		{
+			get
+			{
+				return updateRange;
+			}
+			set
+			{
+				updateRange = value;
 			}
 		}
 	}

@@ -15,6 +15,7 @@ namespace Lanvemex.Components.Business
         {
             ShapeMarkBusiness = new Lanvemex.Vision.Business.Shape.ShapeMarkBusiness(this);
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
+            MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
         }
 
         #region IShaping Members
@@ -123,6 +124,50 @@ namespace Lanvemex.Components.Business
             foreach (var singleShape in shapeDataViewModel.ShapeData.GetSingleShapesOfAllGroups())
             {
                 ShapesBusiness.UpdateShapeLine(shapeDataViewModel.GetSingleShapeViewModel(singleShape), false, true, false, null);
+            }
+        }
+
+        /// <summary>
+        /// After a business changed the view models of a shape, its data is marked as modified, so
+        /// that it is saved.
+        /// </summary>
+        internal void SerializeData(IShapeDataViewModel shapeDataViewModel)
+        {
+            shapeDataViewModel.ShapeData.SetModified();
+        }
+
+        /// <summary>
+        /// In one size, puts the grading point that moved past a fixed one (in the direction of the
+        /// range) back onto the fixed one's coordinate, so that the order of the two is kept.
+        /// </summary>
+        internal void FixVerticalGradingPointOrderOfShapeDataSets(ITableItemGradingPointViewModel movedGradingPoint, ITableItemGradingPointViewModel fixedGradingPoint, bool isHorizontal, IShapeSizeItemViewModel shapeSizeItemViewModel)
+        {
+            var moved = movedGradingPoint.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
+            var fixedPoint = fixedGradingPoint.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
+            if (isHorizontal)
+                moved.AbsolutePositionXInCm = fixedPoint.AbsolutePositionXInCm;
+            else
+                moved.AbsolutePositionYInCm = fixedPoint.AbsolutePositionYInCm;
+        }
+
+        /// <summary>
+        /// In one size, swaps the coordinates of two grading points in the direction of the range.
+        /// </summary>
+        internal void SwitchVerticalGradingPointOrderOfShapeDataSets(ITableItemGradingPointViewModel firstGradingPoint, ITableItemGradingPointViewModel secondGradingPoint, bool isHorizontal, IShapeSizeItemViewModel shapeSizeItemViewModel)
+        {
+            var first = firstGradingPoint.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
+            var second = secondGradingPoint.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
+            if (isHorizontal)
+            {
+                var x = first.AbsolutePositionXInCm;
+                first.AbsolutePositionXInCm = second.AbsolutePositionXInCm;
+                second.AbsolutePositionXInCm = x;
+            }
+            else
+            {
+                var y = first.AbsolutePositionYInCm;
+                first.AbsolutePositionYInCm = second.AbsolutePositionYInCm;
+                second.AbsolutePositionYInCm = y;
             }
         }
 

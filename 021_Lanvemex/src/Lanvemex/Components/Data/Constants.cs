@@ -73,5 +73,46 @@ namespace Lanvemex.Components.Data
         /// parsed.
         /// </summary>
         public const string SuperfluousCharactersHeader = "\uFEFF";
+
+        /// <summary>
+        /// Formula syntax of the measurement business (this tree's own, in the form NCalc reads):
+        /// a reference is written in square brackets, by name ([Chest]) or by id, where the id is
+        /// the prefix and the table item key ([M12] a measurement, [F3] a formula; NCalc takes
+        /// these as parameter names). A length typed with its unit (12.5cm, 5in) is stored in
+        /// centimetres between its own start mark and the reference end ({12.5]).
+        /// </summary>
+        public const string REFERENCE_START = "[";
+
+        public const string REFERENCE_END = "]";
+
+        public const string NAME_REFERENCE_FORMAT = "[{0}]";
+
+        public const string MEASUREMENT_ID_PREFIX = "M";
+
+        public const string FORMULA_ID_PREFIX = "F";
+
+        public const string MEASUREMENT_ID_REFERENCE_FORMAT = "[M{0}]";
+
+        public const string FORMULA_ID_REFERENCE_FORMAT = "[F{0}]";
+
+        public const string UNIT_VALUE_START = "{";
+
+        public const string UNIT_VALUE_FORMAT = "{{{0}]";
+
+        public const string UNIT_DISPLAY_FORMAT = "{0}{1}";
+
+        public const string UNIT_METRIC = "cm";
+
+        public const string UNIT_IMPERIAL = "in";
+
+        public const double CM_PER_INCH = 2.54;
+
+        /// <summary>
+        /// The position NCalc gives in the message of a parse error ("... at line 1:7"): the
+        /// marker, and the separator before the position.
+        /// </summary>
+        public const string ERROR_POSITION_MARKER = "line 1:";
+
+        public const char ERROR_POSITION_SEPARATOR = ':';
     }
 }

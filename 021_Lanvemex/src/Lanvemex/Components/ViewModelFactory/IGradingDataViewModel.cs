@@ -33,6 +33,10 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         Guid SelectedShapeSizeId { get; set; }
         IShapeSizeItemViewModel SelectedShapeSizeViewModel { get; }
+        /// <summary>
+        /// Gets the size the user drew the shape in (the base size), to which the other sizes are graded.
+        /// </summary>
+        IShapeSizeItemViewModel UserSizeViewModel { get; }
 
         IShapeDataViewModel ShapeDataViewModel { get; }
         IGradingConfigurationViewModel GradingConfigurationViewModel { get; }

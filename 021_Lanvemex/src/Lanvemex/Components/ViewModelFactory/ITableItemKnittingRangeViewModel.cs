@@ -104,6 +104,21 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		ITableItemKnittingRangeViewModel GetMainItem();
 
+		/// <summary>
+		/// Gets whether the range is the mirror of another range, and that range.
+		/// </summary>
+		bool IsMirroring { get; }
+
+		ITableItemKnittingRangeViewModel TableItemMirrorKnittingRangeViewModel { get; }
+
+		/// <summary>
+		/// Gets the fabric pieces the range's placements lie on: that of the first placement and
+		/// that of the last.
+		/// </summary>
+		ITableItemFabricPieceViewModel TopTableItemFabricPieceViewModel { get; }
+
+		ITableItemFabricPieceViewModel BottomTableItemFabricPieceViewModel { get; }
+
 		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
 	}
 }

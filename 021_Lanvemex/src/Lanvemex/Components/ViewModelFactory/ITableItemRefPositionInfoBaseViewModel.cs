@@ -179,6 +179,12 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary>Clears all knitting range placement data.</summary>
         void ClearAllKnittingRangePlacementData();
+
+        /// <summary>Gets whether no shape line or mark of the single shape lies right of this point.</summary>
+        bool IsRightmostPoint();
+
+        /// <summary>Gets whether no shape line or mark of the single shape lies below this point.</summary>
+        bool IsLowestPoint();
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace Lanvemex.Vision.Business
 		/// The controller supplies the shape, grading point, knitting range and serialization
 		/// services this class delegates to.
 		/// </summary>
-		private readonly ApplicationController mApplicationController;
+		private readonly PatternBusiness mApplicationController;
 
 		/// <summary>
 		/// Change infos collected during one public operation; each entry point replaces the list
@@ -70,7 +70,7 @@ namespace Lanvemex.Vision.Business
 		/// Initializes a new instance of <see cref="MeasurementBusiness"/>.
 		/// </summary>
 		/// <param name="mApplicationController">An application controller.</param>
-		public MeasurementBusiness(ApplicationController mApplicationController)
+		public MeasurementBusiness(PatternBusiness mApplicationController)
 		{
 			this.mApplicationController = mApplicationController;
 		}
@@ -119,8 +119,8 @@ namespace Lanvemex.Vision.Business
 		{
 			// The user size is the reference: its order of the two points decides which order
 			// every other size must follow.
-			ITableItemRefPositionInfoBaseViewModel startGpPosition = startGp.GetPositionInfo(shapeDataVM.FabricDescriptionViewModel.UserSizeViewModel);
-			ITableItemRefPositionInfoBaseViewModel endGpPosition = endGp.GetPositionInfo(shapeDataVM.FabricDescriptionViewModel.UserSizeViewModel);
+			ITableItemRefPositionInfoBaseViewModel startGpPosition = startGp.GetRefPositionInfoBaseVm(shapeDataVM.GradingDataViewModel.UserSizeViewModel);
+			ITableItemRefPositionInfoBaseViewModel endGpPosition = endGp.GetRefPositionInfoBaseVm(shapeDataVM.GradingDataViewModel.UserSizeViewModel);
 
 			// True when the start lies left of, or above, the end in the user size; equal
 			// coordinates count as not valid.
@@ -128,34 +128,34 @@ namespace Lanvemex.Vision.Business
 
 			if (isHorizontal)
 			{
-				if (startGpPosition.GetFirstPoint().X < endGpPosition.GetFirstPoint().X)
+				if (startGpPosition.AbsolutePositionInCm.X < endGpPosition.AbsolutePositionInCm.X)
 				{
 					isValid = true;
 				}
 			}
-			else if (startGpPosition.GetFirstPoint().Y < endGpPosition.GetFirstPoint().Y)
+			else if (startGpPosition.AbsolutePositionInCm.Y < endGpPosition.AbsolutePositionInCm.Y)
 			{
 				isValid = true;
 			}
 
-			foreach (IShapeSizeItemViewModel shape in shapeDataVM.GetAllShapeViewModels())
+			foreach (IShapeSizeItemViewModel shape in shapeDataVM.Items)
 			{
 				// The user size defines the expected order and is never corrected itself.
-				if (shape == shapeDataVM.FabricDescriptionViewModel.UserSizeViewModel)
+				if (shape == shapeDataVM.GradingDataViewModel.UserSizeViewModel)
 				{
 					continue;
 				}
 
-				startGpPosition = startGp.GetPositionInfo(shape);
-				endGpPosition = endGp.GetPositionInfo(shape);
+				startGpPosition = startGp.GetRefPositionInfoBaseVm(shape);
+				endGpPosition = endGp.GetRefPositionInfoBaseVm(shape);
 
 				if (isHorizontal)
 				{
 					// Skips sizes whose order already agrees with the user size, for example
 					// start.X = 2 and end.X = 5 while the user size also has start left of end; a
 					// tie never triggers a correction.
-					if (!((startGpPosition.GetFirstPoint().X > endGpPosition.GetFirstPoint().X) && isValid)
-						&& !((startGpPosition.GetFirstPoint().X < endGpPosition.GetFirstPoint().X) && !isValid))
+					if (!((startGpPosition.AbsolutePositionInCm.X > endGpPosition.AbsolutePositionInCm.X) && isValid)
+						&& !((startGpPosition.AbsolutePositionInCm.X < endGpPosition.AbsolutePositionInCm.X) && !isValid))
 					{
 						continue;
 					}
@@ -164,23 +164,23 @@ namespace Lanvemex.Vision.Business
 					// that moved, so that point is fixed in order relative to the border point.
 					if (startGpPosition.IsRightmostPoint())
 					{
-						mApplicationController.TableItemGradingPointViewModelMirrored.FixVerticalGradingPointOrderOfShapeDataSets(endGp, startGp, isHorizontal, shape);
+						mApplicationController.FixVerticalGradingPointOrderOfShapeDataSets(endGp, startGp, isHorizontal, shape);
 					}
 					else if (endGpPosition.IsRightmostPoint())
 					{
-						mApplicationController.TableItemGradingPointViewModelMirrored.FixVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
+						mApplicationController.FixVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
 					}
 					else
 					{
 						// In this case it is not possible to recognize automatically which gp has been moved.
-						mApplicationController.TableItemGradingPointViewModelMirrored.SwitchVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
+						mApplicationController.SwitchVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
 					}
 				}
 				else
 				{
 					// Same agreement test as the horizontal case, on the Y coordinate.
-					if (!((startGpPosition.GetFirstPoint().Y > endGpPosition.GetFirstPoint().Y) && isValid)
-						&& !((startGpPosition.GetFirstPoint().Y < endGpPosition.GetFirstPoint().Y) && !isValid))
+					if (!((startGpPosition.AbsolutePositionInCm.Y > endGpPosition.AbsolutePositionInCm.Y) && isValid)
+						&& !((startGpPosition.AbsolutePositionInCm.Y < endGpPosition.AbsolutePositionInCm.Y) && !isValid))
 					{
 						continue;
 					}
@@ -189,16 +189,16 @@ namespace Lanvemex.Vision.Business
 					// plays horizontally.
 					if (startGpPosition.IsLowestPoint())
 					{
-						mApplicationController.TableItemGradingPointViewModelMirrored.FixVerticalGradingPointOrderOfShapeDataSets(endGp, startGp, isHorizontal, shape);
+						mApplicationController.FixVerticalGradingPointOrderOfShapeDataSets(endGp, startGp, isHorizontal, shape);
 					}
 					else if (endGpPosition.IsLowestPoint())
 					{
-						mApplicationController.TableItemGradingPointViewModelMirrored.FixVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
+						mApplicationController.FixVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
 					}
 					else
 					{
 						// In this case it is not possible to recognize automatically which gp has been moved.
-						mApplicationController.TableItemGradingPointViewModelMirrored.SwitchVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
+						mApplicationController.SwitchVerticalGradingPointOrderOfShapeDataSets(startGp, endGp, isHorizontal, shape);
 					}
 				}
 			}
@@ -219,7 +219,7 @@ namespace Lanvemex.Vision.Business
 			mTableItemChangedInfos = new List<TableItemChangedInfo>();
 
 			ISizeSpecificDimensioningViewModel sizeSpecificDimensioning =
-				tableItemDimensioningViewModel.SizeSpecificDimensioningViewModels.FirstOrDefault(data => data.ShapeSizeItemViewModel == shapeSizeItemViewModel);
+				tableItemDimensioningViewModel.SizeSpecificDimensioningCollection.FirstOrDefault(data => data.ShapeSizeViewModel == shapeSizeItemViewModel);
 
 			// Every dimensioning is expected to carry one size-specific entry per size; a missing
 			// one is reported instead of being silently ignored.
@@ -228,7 +228,7 @@ namespace Lanvemex.Vision.Business
 				throw new MessageException(string.Format(
 					"Dimensioning with concrete size could not be found: '{0}','{1}'",
 					shapeSizeItemViewModel.Name,
-					tableItemDimensioningViewModel.Id));
+					tableItemDimensioningViewModel.Key));
 			}
 
 			// Comparing before writing avoids recording a change, and so a redraw, when the value
@@ -244,7 +244,7 @@ namespace Lanvemex.Vision.Business
 				// The stitch value is derived from the centimetre value so both stay consistent;
 				// e.g. density factor 2.5 stitches per cm and 1.3 cm give 3.25, rounded to 3
 				// stitches.
-				double densityFactor = GetDensityFactor(tableItemDimensioningViewModel.TableItemFabricPieceViewModel, tableItemDimensioningViewModel.IsHorizontalDimensioning);
+				double densityFactor = GetDensityFactor(tableItemDimensioningViewModel.FabricPieceViewModel, tableItemDimensioningViewModel.IsHorizontal);
 				// Math.Round uses banker's rounding, so 2.5 becomes 2 and 3.5 becomes 4; the cast
 				// to short overflows for results beyond ±32767.
 				short correctionInStitches = (short)Math.Round(newValue * densityFactor);
@@ -278,14 +278,14 @@ namespace Lanvemex.Vision.Business
 			mTableItemChangedInfos = new List<TableItemChangedInfo>();
 
 			ISizeSpecificDimensioningViewModel sizeSpecificDimensioning =
-				tableItemDimensioningViewModel.SizeSpecificDimensioningViewModels.FirstOrDefault(data => data.ShapeSizeItemViewModel == shapeSizeItemViewModel);
+				tableItemDimensioningViewModel.SizeSpecificDimensioningCollection.FirstOrDefault(data => data.ShapeSizeViewModel == shapeSizeItemViewModel);
 
 			if (sizeSpecificDimensioning == null)
 			{
 				throw new MessageException(string.Format(
 					"Dimensioning with concrete size could not be found: '{0}','{1}'",
 					shapeSizeItemViewModel.Name,
-					tableItemDimensioningViewModel.Id));
+					tableItemDimensioningViewModel.Key));
 			}
 
 			// Stitches are the entered value here and centimetres are derived from them, the
@@ -297,7 +297,7 @@ namespace Lanvemex.Vision.Business
 				// Set the correction.
 				sizeSpecificDimensioning.CorrectionInStitches = newValue;
 
-				double densityFactor = GetDensityFactor(tableItemDimensioningViewModel.TableItemFabricPieceViewModel, tableItemDimensioningViewModel.IsHorizontalDimensioning);
+				double densityFactor = GetDensityFactor(tableItemDimensioningViewModel.FabricPieceViewModel, tableItemDimensioningViewModel.IsHorizontal);
 				// A density factor of zero gives an infinite or NaN centimetre value instead of an
 				// exception; e.g. 3 stitches at 2.5 per cm give 1.2 cm.
 				double correctionInCm = newValue / densityFactor;
@@ -348,20 +348,20 @@ namespace Lanvemex.Vision.Business
 		/// </returns>
 		public ITableItemDimensioningViewModel AddDimensioning(NewDimensioningParameter newDimensioningParameter)
 		{
-			mModifiedShapeDataViewModel = newDimensioningParameter.ReferenceItem.ShapeDataViewModel;
+			mModifiedShapeDataViewModel = newDimensioningParameter.TableItemMeasurementOrFormulaViewModel.ShapeDataViewModel;
 			mTableItemChangedInfos = new List<TableItemChangedInfo>();
 
-			bool isMeasurementRef = newDimensioningParameter.ReferenceItem.IsMeasurement;
+			bool isMeasurementRef = newDimensioningParameter.TableItemMeasurementOrFormulaViewModel.IsMeasurement;
 
 			// The range dimensioning already placed between the same two points in the same
 			// direction is removed first, so a range is never dimensioned twice.
-			if (newDimensioningParameter.ReplaceRangeDimensioning)
+			if (newDimensioningParameter.DeleteExistingDimensioning)
 			{
 				IConcreteDimensioningViewModel concreteDimensioningViewModel =
 					GetRangeDimensioning(
-						newDimensioningParameter.NewStartGps,
-						newDimensioningParameter.NewEndGps,
-						newDimensioningParameter.IsHorizontal);
+						newDimensioningParameter.StartGradingPointViewModel,
+						newDimensioningParameter.EndGradingPointViewModel,
+						newDimensioningParameter.IsDimensioningHorizontal);
 
 				if (concreteDimensioningViewModel != null)
 				{
@@ -369,23 +369,23 @@ namespace Lanvemex.Vision.Business
 				}
 			}
 
-			ITableItemFabricPieceViewModel fabricPieceViewModel = newDimensioningParameter.NewStartGps.TableItemFabricPieceViewModel;
+			ITableItemFabricPieceViewModel fabricPieceViewModel = newDimensioningParameter.StartGradingPointViewModel.FabricPieceViewModel;
 
 			// Look for an existing dimensioning.
 			ITableItemDimensioningViewModel dimensioningViewModelFound = null;
 			// One dimensioning exists per fabric piece and reference item; a new range is added to
 			// it as a further concrete dimensioning.
-			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
-				if (dimensioningViewModel.TableItemFabricPieceViewModel == fabricPieceViewModel)
+				if (dimensioningViewModel.FabricPieceViewModel == fabricPieceViewModel)
 				{
 					if (isMeasurementRef)
 					{
-						if (dimensioningViewModel.ReferenceMeasurementViewModelId.Equals(newDimensioningParameter.ReferenceItem.Id))
+						if (dimensioningViewModel.MeasurementKey.Equals(newDimensioningParameter.TableItemMeasurementOrFormulaViewModel.Key))
 						{
 							// A reference item may be used only in one direction per fabric piece;
 							// a conflicting direction is rejected.
-							if (dimensioningViewModel.IsHorizontalDimensioning != newDimensioningParameter.IsHorizontal)
+							if (dimensioningViewModel.IsHorizontal != newDimensioningParameter.IsDimensioningHorizontal)
 							{
 								throw new MessageException(RI.Message.String.ERROR_OCCURED_NOMINAL_VALUE);
 							}
@@ -398,9 +398,9 @@ namespace Lanvemex.Vision.Business
 					{
 						// Look for an existing dimension between the same formula.
 						if (
-							dimensioningViewModel.ReferenceFormulaViewModelId.Equals(newDimensioningParameter.ReferenceItem.Id))
+							dimensioningViewModel.FormulaKey.Equals(newDimensioningParameter.TableItemMeasurementOrFormulaViewModel.Key))
 						{
-							if (dimensioningViewModel.IsHorizontalDimensioning != newDimensioningParameter.IsHorizontal)
+							if (dimensioningViewModel.IsHorizontal != newDimensioningParameter.IsDimensioningHorizontal)
 							{
 								throw new MessageException(RI.Message.String.ERROR_OCCURED_NOMINAL_VALUE);
 							}
@@ -414,46 +414,46 @@ namespace Lanvemex.Vision.Business
 
 			// No dimensioning found?
 			// -> Create a new dimensioning.
-			ITableDimensioningViewModel tableDimensioningViewModel = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel;
+			ITableDimensioningViewModel tableDimensioningViewModel = mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel;
 			if (dimensioningViewModelFound == null)
 			{
 				// The table hands out the invalid key when no more dimensionings may be created.
-				ITableItemRefDimensioning newDimensioningData = tableDimensioningViewModel.CreateNewDimensioning();
+				ITableItemRefDimensioning newDimensioningData = tableDimensioningViewModel.CreateItem();
 
 				// Restrict number of dimensionings.
-				if (newDimensioningData.Id.Key == Key16.CINVALID.Key)
+				if (newDimensioningData.Key.Key == Key16.Invalid.Key)
 				{
 					// No error message needed, because this is not an error.
 					return null;
 				}
 
 				// The new dimensioning is bound to the piece of the start grading point.
-				newDimensioningData.TablePieceKey = fabricPieceViewModel.Id;
-				newDimensioningData.IsHorizontal = newDimensioningParameter.IsHorizontal;
+				newDimensioningData.FabricPieceKey = fabricPieceViewModel.Key;
+				newDimensioningData.IsHorizontal = newDimensioningParameter.IsDimensioningHorizontal;
 				if (isMeasurementRef)
 				{
-					newDimensioningData.ReferenceMeasurementKey = newDimensioningParameter.ReferenceItem.Id;
+					newDimensioningData.MeasurementKey = newDimensioningParameter.TableItemMeasurementOrFormulaViewModel.Key;
 				}
 				else
 				{
-					newDimensioningData.ReferenceFormulaKey = newDimensioningParameter.ReferenceItem.Id;
+					newDimensioningData.FormulaKey = newDimensioningParameter.TableItemMeasurementOrFormulaViewModel.Key;
 				}
 
 				// Initialize the correction.
-				foreach (IShapeSizeItemViewModel shapeViewModel in mModifiedShapeDataViewModel.GetAllShapeViewModels())
+				foreach (IShapeSizeItemViewModel shapeViewModel in mModifiedShapeDataViewModel.Items)
 				{
 					// First throws if a size has no entry, which means the table created one entry
 					// per size.
 					ISizeSpecificDimensioningData sizeSpecificDimensioning =
-						newDimensioningData.SizeSpecificDimensioningData.First(
-							data => data.ShapeKey == shapeViewModel.Id);
+						newDimensioningData.SizeSpecificDimensioningDataCollection.First(
+							data => data.ShapeSizeId == shapeViewModel.Id);
 
 					// Without a given correction the entries keep the values the table created
 					// them with.
-					if (newDimensioningParameter.CorrectionInStitches.HasValue)
+					if (newDimensioningParameter.DimensioningCorrectionInStitches.HasValue)
 					{
-						double densityFactor = GetDensityFactor(fabricPieceViewModel, newDimensioningParameter.IsHorizontal);
-						sizeSpecificDimensioning.CorrectionInStitches = newDimensioningParameter.CorrectionInStitches.Value;
+						double densityFactor = GetDensityFactor(fabricPieceViewModel, newDimensioningParameter.IsDimensioningHorizontal);
+						sizeSpecificDimensioning.CorrectionInStitches = newDimensioningParameter.DimensioningCorrectionInStitches.Value;
 
 						// Centimetres are derived from the stored stitches with the same factor
 						// used elsewhere, e.g. 4 stitches at 2 per cm give 2 cm.
@@ -462,47 +462,46 @@ namespace Lanvemex.Vision.Business
 					}
 				}
 
-				dimensioningViewModelFound = tableDimensioningViewModel.AddDimensioning(newDimensioningData);
+				dimensioningViewModelFound = tableDimensioningViewModel.AddItem(newDimensioningData);
 			}
 
-			IConcreteDimensioningData concreteDimensioningData = dimensioningViewModelFound.AddConcreteDimensioningData();
+			IConcreteDimensioningData concreteDimensioningData = dimensioningViewModelFound.CreateConcreteDimensioningData();
 
 			// Copy based data.
-			concreteDimensioningData.TableStartGpKey = newDimensioningParameter.NewStartGps.Id;
-			concreteDimensioningData.TableEndGpKey = newDimensioningParameter.NewEndGps.Id;
+			concreteDimensioningData.StartGradingPointKey = newDimensioningParameter.StartGradingPointViewModel.Key;
+			concreteDimensioningData.EndGradingPointKey = newDimensioningParameter.EndGradingPointViewModel.Key;
 
 			concreteDimensioningData.UpdateRange = newDimensioningParameter.UpdateRange;
 
 			// A given distance wins; otherwise it is measured between the points in the user size.
 			if (newDimensioningParameter.Distance.HasValue)
 			{
-				concreteDimensioningData.Distance = newDimensioningParameter.Distance.Value;
+				concreteDimensioningData.Length = newDimensioningParameter.Distance.Value;
 			}
 			else
 			{
-				ISingleShapeViewModel singleShapeViewModel = newDimensioningParameter.NewStartGps
-					.GetPositionInfo(mModifiedShapeDataViewModel.FabricDescriptionViewModel.UserSizeViewModel)
+				ISingleShapeViewModel singleShapeViewModel = newDimensioningParameter.StartGradingPointViewModel
+					.GetRefPositionInfoBaseVm(mModifiedShapeDataViewModel.GradingDataViewModel.UserSizeViewModel)
 					.SingleShapeViewModel;
 
-				double distance = mApplicationController.ShapeBusiness.DistanceBetweenGradingPoints(
+				double distance = mApplicationController.ShapesBusiness.GetDistanceInCm(
 					singleShapeViewModel,
-					newDimensioningParameter.NewStartGps,
-					newDimensioningParameter.NewEndGps,
-					newDimensioningParameter.IsHorizontal,
-					false);
-				concreteDimensioningData.Distance = distance;
+					newDimensioningParameter.StartGradingPointViewModel,
+					newDimensioningParameter.EndGradingPointViewModel,
+					newDimensioningParameter.IsDimensioningHorizontal);
+				concreteDimensioningData.Length = distance;
 			}
 
-			dimensioningViewModelFound.AddConcreteDimensioning(concreteDimensioningData);
+			dimensioningViewModelFound.AddConcreteDimensioningData(concreteDimensioningData);
 
 			// The first concrete dimensioning is the master.
-			if (dimensioningViewModelFound.ConcreteDimensioningViewModels.Count == 1)
+			if (dimensioningViewModelFound.ConcreteDimensioningCollection.Count == 1)
 			{
-				concreteDimensioningData.IsMasterDimensioning = true;
+				concreteDimensioningData.IsMasterDimension = true;
 			}
 
 			// Every size gets a change entry because the new range affects the piece in all sizes.
-			foreach (IShapeSizeItemViewModel shapeViewModel in mModifiedShapeDataViewModel.GetAllShapeViewModels())
+			foreach (IShapeSizeItemViewModel shapeViewModel in mModifiedShapeDataViewModel.Items)
 			{
 				mTableItemChangedInfos.Add(
 					new TableItemChangedInfo(dimensioningViewModelFound, shapeViewModel));
@@ -559,9 +558,9 @@ namespace Lanvemex.Vision.Business
 
 			// Each affected single shape is redrawn once, after all removals, instead of once per
 			// item.
-			foreach (ISingleShapeViewModel singleShapeViewModel in itemsToRemoveList.SelectMany(x => x.TableItemDimensioningViewModel.TableItemFabricPieceViewModel.SingleShapeViewModels).Distinct())
+			foreach (ISingleShapeViewModel singleShapeViewModel in itemsToRemoveList.SelectMany(x => x.TableItemDimensioningViewModel.FabricPieceViewModel.GetSingleShapeViewModels()).Distinct())
 			{
-				mApplicationController.ShapeBusiness.UpdateAllShapesInAllWindows(singleShapeViewModel, true, true, true, null);
+				mApplicationController.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
 			}
 
 			mApplicationController.SerializeData(mModifiedShapeDataViewModel);
@@ -578,22 +577,22 @@ namespace Lanvemex.Vision.Business
 			mModifiedShapeDataViewModel = tableItemFabricPieceViewModel.ShapeDataViewModel;
 			List<ITableItemMeasurementViewModel> list = new List<ITableItemMeasurementViewModel>();
 
-			list.AddRange(mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements);
+			list.AddRange(mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items);
 
-			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
-				if (!dimensioningViewModel.IsReferenceMeasurement)
+				if (!dimensioningViewModel.IsDependentOnMeasurement)
 				{
 					continue;
 				}
 
 				// Only a reference used in the other direction on this piece is excluded; use in
 				// the same direction stays selectable to add more ranges.
-				if (dimensioningViewModel.TableItemFabricPieceViewModel == tableItemFabricPieceViewModel)
+				if (dimensioningViewModel.FabricPieceViewModel == tableItemFabricPieceViewModel)
 				{
-					if (dimensioningViewModel.IsHorizontalDimensioning != isHorizontal)
+					if (dimensioningViewModel.IsHorizontal != isHorizontal)
 					{
-						list.Remove(dimensioningViewModel.ReferenceMeasurementViewModel);
+						list.Remove(dimensioningViewModel.MeasurementViewModel);
 					}
 				}
 			}
@@ -612,22 +611,22 @@ namespace Lanvemex.Vision.Business
 			mModifiedShapeDataViewModel = tableItemFabricPieceViewModel.ShapeDataViewModel;
 			List<ITableItemFormulaViewModel> list = new List<ITableItemFormulaViewModel>();
 
-			list.AddRange(mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas);
+			list.AddRange(mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items);
 
-			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
-				if (!dimensioningViewModel.IsReferenceFormula)
+				if (!dimensioningViewModel.IsDependentOnFormula)
 				{
 					continue;
 				}
 
-				if (dimensioningViewModel.TableItemFabricPieceViewModel == tableItemFabricPieceViewModel)
+				if (dimensioningViewModel.FabricPieceViewModel == tableItemFabricPieceViewModel)
 				{
 					// Same rule as for measurements: a formula already used in the other direction
 					// on this piece is removed from the choice.
-					if (dimensioningViewModel.IsHorizontalDimensioning != isHorizontal)
+					if (dimensioningViewModel.IsHorizontal != isHorizontal)
 					{
-						list.Remove(dimensioningViewModel.ReferenceFormulaViewModel);
+						list.Remove(dimensioningViewModel.FormulaViewModel);
 					}
 				}
 			}
@@ -644,9 +643,9 @@ namespace Lanvemex.Vision.Business
 		public ITableItemMeasurementViewModel CreateNewMeasurement(IShapeDataViewModel shapeViewModel, string newMeasurementName)
 		{
 			mModifiedShapeDataViewModel = shapeViewModel;
-			ITableItemRefMeasurement newMeasurementData = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.CreateNewMeasurement();
+			ITableItemRefMeasurement newMeasurementData = mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.CreateItem();
 
-			return CreateNewMeasurement(shapeViewModel, newMeasurementName, newMeasurementData.Id);
+			return CreateNewMeasurement(shapeViewModel, newMeasurementName, newMeasurementData.Key);
 		}
 
 		/// <summary>
@@ -658,13 +657,13 @@ namespace Lanvemex.Vision.Business
 			mModifiedShapeDataViewModel = tableItemFormulaViewModel.ShapeDataViewModel;
 
 			bool success =
-				mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.RemoveFormula(tableItemFormulaViewModel);
+				mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.RemoveItem(tableItemFormulaViewModel);
 
-			ReadOnlyObservableCollection<ITableItemFormulaViewModel> formulaList = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas;
+			ReadOnlyObservableCollection<ITableItemFormulaViewModel> formulaList = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items;
 
 			// Positions are renumbered from 0 in their current order so they stay gapless after
 			// the removal; e.g. 0,1,3 become 0,1,2.
-			List<ITableItemFormulaViewModel> modifiedFormulaList = formulaList.OrderBy(item => item.Position).ToList();
+			List<ITableItemFormulaViewModel> modifiedFormulaList = formulaList.OrderBy(item => item.Index).ToList();
 			success = modifiedFormulaList.Remove(tableItemFormulaViewModel);
 
 			// Update reference numbers.
@@ -672,7 +671,7 @@ namespace Lanvemex.Vision.Business
 				offset < modifiedFormulaList.Count;
 				offset++)
 			{
-				modifiedFormulaList[offset].Position = offset;
+				modifiedFormulaList[offset].Index = offset;
 			}
 
 			mApplicationController.SerializeData(mModifiedShapeDataViewModel);
@@ -687,13 +686,13 @@ namespace Lanvemex.Vision.Business
 			mModifiedShapeDataViewModel = tableItemMeasurementViewModel.ShapeDataViewModel;
 
 			bool success =
-				mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.RemoveMeasurement(tableItemMeasurementViewModel);
+				mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.RemoveItem(tableItemMeasurementViewModel);
 
 			ReadOnlyObservableCollection<ITableItemMeasurementViewModel> measurementList =
-				mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements;
+				mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items;
 
 			List<ITableItemMeasurementViewModel> modifiedMeasurementList =
-				measurementList.OrderBy(item => item.Position).ToList();
+				measurementList.OrderBy(item => item.Index).ToList();
 			// Renumbering mirrors RemoveFormula; unlike it, this method does not serialize.
 			success = modifiedMeasurementList.Remove(tableItemMeasurementViewModel);
 
@@ -702,7 +701,7 @@ namespace Lanvemex.Vision.Business
 				offset < modifiedMeasurementList.Count;
 				offset++)
 			{
-				modifiedMeasurementList[offset].Position = offset;
+				modifiedMeasurementList[offset].Index = offset;
 			}
 		}
 
@@ -715,18 +714,18 @@ namespace Lanvemex.Vision.Business
 		public void SetMasterDimensioning(ITableItemDimensioningViewModel tableItemDimensioningViewModel, ITableItemGradingPointViewModel startGradingPointViewModel, ITableItemGradingPointViewModel endGradingPointViewModel)
 		{
 			// A range matches in either point order.
-			IConcreteDimensioningViewModel dimensioningViewModelFound = tableItemDimensioningViewModel.ConcreteDimensioningViewModels.FirstOrDefault(
+			IConcreteDimensioningViewModel dimensioningViewModelFound = tableItemDimensioningViewModel.ConcreteDimensioningCollection.FirstOrDefault(
 				concreteDimensioningViewModel =>
-					(concreteDimensioningViewModel.TableStartGpKey.Key == startGradingPointViewModel.Id.Key
-						&& concreteDimensioningViewModel.TableEndGpKey.Key == endGradingPointViewModel.Id.Key)
-					|| (concreteDimensioningViewModel.TableStartGpKey.Key == endGradingPointViewModel.Id.Key
-						&& concreteDimensioningViewModel.TableEndGpKey.Key == startGradingPointViewModel.Id.Key));
+					(concreteDimensioningViewModel.StartGradingPointKey.Key == startGradingPointViewModel.Key.Key
+						&& concreteDimensioningViewModel.EndGradingPointKey.Key == endGradingPointViewModel.Key.Key)
+					|| (concreteDimensioningViewModel.StartGradingPointKey.Key == endGradingPointViewModel.Key.Key
+						&& concreteDimensioningViewModel.EndGradingPointKey.Key == startGradingPointViewModel.Key.Key));
 
-			foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in tableItemDimensioningViewModel.ConcreteDimensioningViewModels)
+			foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in tableItemDimensioningViewModel.ConcreteDimensioningCollection)
 			{
 				// Exactly one concrete dimensioning becomes master; if no range matches, all lose
 				// the flag.
-				concreteDimensioningViewModel.IsMasterDimensioning = dimensioningViewModelFound == concreteDimensioningViewModel;
+				concreteDimensioningViewModel.IsMasterDimension = dimensioningViewModelFound == concreteDimensioningViewModel;
 			}
 		}
 
@@ -741,15 +740,15 @@ namespace Lanvemex.Vision.Business
 		{
 			IConcreteDimensioningViewModel selectedConcreteDimensioningViewModel = concreteDimensioningViewModel;
 			// Every other range is cleared so only one master exists.
-			foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel1 in concreteDimensioningViewModel.TableItemDimensioningViewModel.ConcreteDimensioningViewModels)
+			foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel1 in concreteDimensioningViewModel.TableItemDimensioningViewModel.ConcreteDimensioningCollection)
 			{
 				if (selectedConcreteDimensioningViewModel == concreteDimensioningViewModel1)
 				{
-					concreteDimensioningViewModel1.IsMasterDimensioning = true;
+					concreteDimensioningViewModel1.IsMasterDimension = true;
 				}
 				else
 				{
-					concreteDimensioningViewModel1.IsMasterDimensioning = false;
+					concreteDimensioningViewModel1.IsMasterDimension = false;
 				}
 			}
 		}
@@ -762,17 +761,17 @@ namespace Lanvemex.Vision.Business
 		{
 			mModifiedShapeDataViewModel = tableItem.ShapeDataViewModel;
 			// Recreate all existing formulas.
-			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in tableItem.ShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.ToList())
+			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in tableItem.ShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.ToList())
 			{
 				// Go through the list of references, and search for the updated item.
-				foreach (UsedMeasurementOrFormulaReference usedMeasurementOrFormulaReference in tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.ToList())
+				foreach (UsedMeasurementOrFormulaReference usedMeasurementOrFormulaReference in tableItemFormulaViewModel.UsedMeasurementOrFormula.ToList())
 				{
-					Key16 key = usedMeasurementOrFormulaReference.Key;
-					if (key.Equals(tableItem.Id))
+					Key16 key = usedMeasurementOrFormulaReference.TableItemKey;
+					if (key.Equals(tableItem.Key))
 					{
 						// The formula is rebuilt once per matching reference, so a formula naming
 						// the item twice is rebuilt twice.
-						UpdateFormulaExpression(tableItemFormulaViewModel, tableItemFormulaViewModel.Formula);
+						UpdateFormulaExpression(tableItemFormulaViewModel, tableItemFormulaViewModel.FormulaExpression);
 					}
 				}
 			}
@@ -786,10 +785,10 @@ namespace Lanvemex.Vision.Business
 		public void MoveFormulaItem(ITableItemFormulaViewModel source, ITableItemFormulaViewModel target)
 		{
 			ReadOnlyObservableCollection<ITableItemFormulaViewModel> formulaList =
-			source.ShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas;
+			source.ShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items;
 
 			List<ITableItemFormulaViewModel> modifiedFormulaList =
-				formulaList.OrderBy(item => item.Position).ToList();
+				formulaList.OrderBy(item => item.Index).ToList();
 
 			// Removed before inserting so the target index refers to the list without the source;
 			// a target position past the end throws.
@@ -797,14 +796,14 @@ namespace Lanvemex.Vision.Business
 
 			// The target keeps its old position index, which may be off by one when the source
 			// stood before it.
-			modifiedFormulaList.Insert(target.Position, source);
+			modifiedFormulaList.Insert(target.Index, source);
 
 			// Update reference numbers.
 			for (ushort offset = 0;
 				offset < modifiedFormulaList.Count;
 				offset++)
 			{
-				modifiedFormulaList[offset].Position = offset;
+				modifiedFormulaList[offset].Index = offset;
 			}
 		}
 
@@ -816,21 +815,21 @@ namespace Lanvemex.Vision.Business
 		public void MoveMeasurementItem(ITableItemMeasurementViewModel source, ITableItemMeasurementViewModel target)
 		{
 			ReadOnlyObservableCollection<ITableItemMeasurementViewModel> measurementList =
-			source.ShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements;
+			source.ShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items;
 
 			List<ITableItemMeasurementViewModel> modifiedMeasurementList =
-				measurementList.OrderBy(item => item.Position).ToList();
+				measurementList.OrderBy(item => item.Index).ToList();
 
 			modifiedMeasurementList.Remove(source);
 
-			modifiedMeasurementList.Insert(target.Position, source);
+			modifiedMeasurementList.Insert(target.Index, source);
 
 			// Update reference numbers.
 			for (ushort offset = 0;
 				offset < modifiedMeasurementList.Count;
 				offset++)
 			{
-				modifiedMeasurementList[offset].Position = offset;
+				modifiedMeasurementList[offset].Index = offset;
 			}
 		}
 
@@ -846,22 +845,22 @@ namespace Lanvemex.Vision.Business
 		{
 			mModifiedShapeDataViewModel = shapeViewModel;
 			ITableItemRefFormula newFormulaData =
-				mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.CreateNewFormula();
-			newFormulaData.Name = newFormulaName;
+				mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.CreateItem();
+			newFormulaData.Description = newFormulaName;
 			// A new formula goes to the end: one past the highest position, or 0 for an empty
 			// table.
-			if (mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.Any())
+			if (mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Any())
 			{
-				newFormulaData.Position =
-					mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.Max(item => item.Position) + 1;
+				newFormulaData.Index =
+					mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Max(item => item.Index) + 1;
 			}
 			else
 			{
-				newFormulaData.Position = 0;
+				newFormulaData.Index = 0;
 			}
 
 			ITableItemFormulaViewModel newTableItemFormulaViewModel =
-				mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.AddFormula(newFormulaData);
+				mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.AddItem(newFormulaData);
 
 			// The formula is added even when its expression is rejected; success reports the
 			// rejection.
@@ -880,13 +879,13 @@ namespace Lanvemex.Vision.Business
 			mModifiedShapeDataViewModel = tableItemRefMeasurementOrFormulaBaseViewModel.ShapeDataViewModel;
 			List<ITableItemDimensioningViewModel> dependentDimensionings = new List<ITableItemDimensioningViewModel>();
 
-			foreach (ITableItemDimensioningViewModel tableItemDimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel tableItemDimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
 				// Only references of the same kind are compared, so a formula never matches a
 				// measurement id.
-				if (tableItemDimensioningViewModel.IsReferenceMeasurement == tableItemRefMeasurementOrFormulaBaseViewModel.IsMeasurement)
+				if (tableItemDimensioningViewModel.IsDependentOnMeasurement == tableItemRefMeasurementOrFormulaBaseViewModel.IsMeasurement)
 				{
-					if (tableItemDimensioningViewModel.ReferenceMeasurementViewModel == tableItemRefMeasurementOrFormulaBaseViewModel)
+					if (tableItemDimensioningViewModel.MeasurementViewModel == tableItemRefMeasurementOrFormulaBaseViewModel)
 					{
 						dependentDimensionings.Add(tableItemDimensioningViewModel);
 					}
@@ -905,22 +904,22 @@ namespace Lanvemex.Vision.Business
 		{
 			mModifiedShapeDataViewModel = tableItemDimensioningViewModel.ShapeDataViewModel;
 			List<ITableItemFabricPieceViewModel> fabricPieceViewModels = new List<ITableItemFabricPieceViewModel>();
-			fabricPieceViewModels.AddRange(mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableItemRefShapeBodyViewModel.FabricPieceViewModel);
+			fabricPieceViewModels.AddRange(mModifiedShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items);
 
-			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
-				if (tableItemDimensioningViewModel.ReferenceMeasurementViewModel != null
-					&& tableItemDimensioningViewModel.ReferenceMeasurementViewModel == dimensioningViewModel.ReferenceMeasurementViewModel
-					|| tableItemDimensioningViewModel.ReferenceFormulaViewModel != null
-					&& tableItemDimensioningViewModel.ReferenceFormulaViewModel == dimensioningViewModel.ReferenceFormulaViewModel)
+				if (tableItemDimensioningViewModel.MeasurementViewModel != null
+					&& tableItemDimensioningViewModel.MeasurementViewModel == dimensioningViewModel.MeasurementViewModel
+					|| tableItemDimensioningViewModel.FormulaViewModel != null
+					&& tableItemDimensioningViewModel.FormulaViewModel == dimensioningViewModel.FormulaViewModel)
 				{
 					// A piece is offered for the copy unless the same reference is already used
 					// there in the other direction.
-					if (tableItemDimensioningViewModel.TableItemFabricPieceViewModel != dimensioningViewModel.TableItemFabricPieceViewModel)
+					if (tableItemDimensioningViewModel.FabricPieceViewModel != dimensioningViewModel.FabricPieceViewModel)
 					{
-						if (tableItemDimensioningViewModel.IsHorizontalDimensioning != dimensioningViewModel.IsHorizontalDimensioning)
+						if (tableItemDimensioningViewModel.IsHorizontal != dimensioningViewModel.IsHorizontal)
 						{
-							fabricPieceViewModels.Remove(dimensioningViewModel.TableItemFabricPieceViewModel);
+							fabricPieceViewModels.Remove(dimensioningViewModel.FabricPieceViewModel);
 						}
 					}
 				}
@@ -942,12 +941,12 @@ namespace Lanvemex.Vision.Business
 			ITableItemGradingPointViewModel mirroredStartGradingPoint = mApplicationController.GradingPointBusiness.GetMirroredGradingPoint(startGradingPointViewModel);
 
 			// A vertical range between a reference point and its own mirror is always a cycle.
-			if (!isHorizontal && startGradingPointViewModel.IsReferenceGpAfterPatternPart && mirroredStartGradingPoint == endGradingPointViewModel)
+			if (!isHorizontal && startGradingPointViewModel.HasMirroringDependency && mirroredStartGradingPoint == endGradingPointViewModel)
 			{
 				return true;
 			}
 
-			ITableItemFabricPieceViewModel theFabricPiece = startGradingPointViewModel.TableItemFabricPieceViewModel;
+			ITableItemFabricPieceViewModel theFabricPiece = startGradingPointViewModel.FabricPieceViewModel;
 			List<KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>> allDirectedDependenciesOfFabricPiece = GetAllDirectedDependenciesOfFabricPart(theFabricPiece, isHorizontal);
 
 			// A new range between two reference points must not repeat a connection that already
@@ -976,9 +975,9 @@ namespace Lanvemex.Vision.Business
 					return true;
 				}
 
-				IShapeSizeItemViewModel basicShape = mModifiedShapeDataViewModel.FabricDescriptionViewModel.UserSizeViewModel;
-				ITableItemRefPositionInfoBaseViewModel startGpInBasicDimensioning = mApplicationController.GradingPointBusiness.GetPositionInfo(startGradingPointViewModel, basicShape);
-				ITableItemRefPositionInfoBaseViewModel endGpInBasicDimensioning = mApplicationController.GradingPointBusiness.GetPositionInfo(endGradingPointViewModel, basicShape);
+				IShapeSizeItemViewModel basicShape = mModifiedShapeDataViewModel.GradingDataViewModel.UserSizeViewModel;
+				ITableItemRefPositionInfoBaseViewModel startGpInBasicDimensioning = mApplicationController.GradingPointBusiness.GetRefPositionInfoBaseVm(startGradingPointViewModel, basicShape);
+				ITableItemRefPositionInfoBaseViewModel endGpInBasicDimensioning = mApplicationController.GradingPointBusiness.GetRefPositionInfoBaseVm(endGradingPointViewModel, basicShape);
 
 				bool startIsOnBorder = isHorizontal ? startGpInBasicDimensioning.IsRightmostPoint() : startGpInBasicDimensioning.IsLowestPoint();
 				bool endIsOnBorder = isHorizontal ? endGpInBasicDimensioning.IsRightmostPoint() : endGpInBasicDimensioning.IsLowestPoint();
@@ -1039,14 +1038,14 @@ namespace Lanvemex.Vision.Business
 			// formula with the current unit system, which also recalculates its values.
 			mTableItemChangedInfos = new List<TableItemChangedInfo>();
 
-			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas)
+			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
 			{
-				UpdateFormulaExpression(tableItemFormulaViewModel, tableItemFormulaViewModel.Formula);
+				UpdateFormulaExpression(tableItemFormulaViewModel, tableItemFormulaViewModel.FormulaExpression);
 			}
 
-			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas)
+			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
 			{
-				string formula = FormatUnitValues(tableItemFormulaViewModel.Formula, mModifiedShapeDataViewModel.FabricDescriptionViewModel.XmlGlobalDataViewModel.IsMetric);
+				string formula = FormatUnitValues(tableItemFormulaViewModel.FormulaExpression, mModifiedShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsInputInCm);
 				bool success = SetFormulaExpressionInternal(tableItemFormulaViewModel, formula);
 			}
 		}
@@ -1065,14 +1064,14 @@ namespace Lanvemex.Vision.Business
 		internal ITableItemFormulaViewModel CreateNewFormula(IShapeDataViewModel shapeViewModel, string newFormulaName, Key16 id)
 		{
 			mModifiedShapeDataViewModel = shapeViewModel;
-			ITableItemRefFormula newFormulaData = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.CreateNewFormula();
-			newFormulaData.Id = id;
-			newFormulaData.Name = newFormulaName;
+			ITableItemRefFormula newFormulaData = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.CreateItem();
+			newFormulaData.Key = id;
+			newFormulaData.Description = newFormulaName;
 
-			ReadOnlyObservableCollection<ITableItemFormulaViewModel> formulas = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas;
-			newFormulaData.Position = formulas.Any() ? formulas.Max(item => item.Position) + 1 : 0;
+			ReadOnlyObservableCollection<ITableItemFormulaViewModel> formulas = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items;
+			newFormulaData.Index = formulas.Any() ? formulas.Max(item => item.Index) + 1 : 0;
 
-			return mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.AddFormula(newFormulaData);
+			return mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.AddItem(newFormulaData);
 		}
 
 		/// <summary>
@@ -1084,22 +1083,22 @@ namespace Lanvemex.Vision.Business
 		/// <returns>The new measurement.</returns>
 		internal ITableItemMeasurementViewModel CreateNewMeasurement(IShapeDataViewModel shapeViewModel, string newMeasurementName, Key16 id)
 		{
-			ITableItemRefMeasurement newMeasurementData = shapeViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.CreateNewMeasurement();
-			newMeasurementData.Id = id;
-			newMeasurementData.IsUserDefined = true;
-			newMeasurementData.Name = newMeasurementName;
+			ITableItemRefMeasurement newMeasurementData = shapeViewModel.GradingDataViewModel.TableMeasurementViewModel.CreateItem();
+			newMeasurementData.Key = id;
+			newMeasurementData.IsUserDefinedTag = true;
+			newMeasurementData.Description = newMeasurementName;
 
-			if (shapeViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.Count == 0)
+			if (shapeViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Count == 0)
 			{
-				newMeasurementData.Position = 0;
+				newMeasurementData.Index = 0;
 			}
 			else
 			{
-				newMeasurementData.Position =
-					shapeViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.Max(item => item.Position) + 1;
+				newMeasurementData.Index =
+					shapeViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Max(item => item.Index) + 1;
 			}
 
-			return shapeViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.AddMeasurement(newMeasurementData);
+			return shapeViewModel.GradingDataViewModel.TableMeasurementViewModel.AddItem(newMeasurementData);
 		}
 
 		/// <summary>
@@ -1151,9 +1150,9 @@ namespace Lanvemex.Vision.Business
 		{
 			mModifiedShapeDataViewModel = shapeViewModel;
 
-			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in shapeViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas)
+			foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in shapeViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
 			{
-				UpdateFormulaExpression(tableItemFormulaViewModel, tableItemFormulaViewModel.Formula);
+				UpdateFormulaExpression(tableItemFormulaViewModel, tableItemFormulaViewModel.FormulaExpression);
 			}
 		}
 
@@ -1179,7 +1178,7 @@ namespace Lanvemex.Vision.Business
 			{
 				ITableItemGradingPointViewModel newEndGp = startGp == dependency.Key ? dependency.Value : dependency.Key;
 
-				if (!AreGpsFoundAsValidDependenceInList(dependencies, startGp.Id, newEndGp.Id, endGp.Id, null))
+				if (!AreGpsFoundAsValidDependenceInList(dependencies, startGp.Key, newEndGp.Key, endGp.Key, null))
 				{
 					return false;
 				}
@@ -1218,10 +1217,10 @@ namespace Lanvemex.Vision.Business
 		/// <returns>Returns True if the connections are crossing, otherwise the method returns False.</returns>
 		private bool CheckCrossingConnection(ITableItemGradingPointViewModel startGradingPointViewModel, ITableItemGradingPointViewModel endGradingPointViewModel, ITableItemGradingPointViewModel currentStartGp, ITableItemGradingPointViewModel currentEndGp)
 		{
-			ushort startKey = startGradingPointViewModel.Id.Key;
-			ushort endKey = endGradingPointViewModel.Id.Key;
-			ushort currentStartKey = currentStartGp.Id.Key;
-			ushort currentEndKey = currentEndGp.Id.Key;
+			ushort startKey = startGradingPointViewModel.Key.Key;
+			ushort endKey = endGradingPointViewModel.Key.Key;
+			ushort currentStartKey = currentStartGp.Key.Key;
+			ushort currentEndKey = currentEndGp.Key.Key;
 
 			if (AreSameConnection(startKey, endKey, currentStartKey, currentEndKey))
 			{
@@ -1229,12 +1228,12 @@ namespace Lanvemex.Vision.Business
 			}
 
 			// A reference end point is also compared through the key of its mirror dependency.
-			if (endGradingPointViewModel.IsReferenceGpAfterPatternPart)
+			if (endGradingPointViewModel.HasMirroringDependency)
 			{
-				IGradingPointDependencyViewModel endMirrorDependency = endGradingPointViewModel.GradingPointDependencies.FirstOrDefault(x => x.IsMirrorDependency);
-				if (endMirrorDependency != null && endMirrorDependency.TableItemGradingPointKey2.HasValue)
+				IGradingPointDependencyViewModel endMirrorDependency = endGradingPointViewModel.GradingPointDependenciesCollection.FirstOrDefault(x => x.Kind == GradingPointDependendyKind.Mirror);
+				if (endMirrorDependency != null && endMirrorDependency.KindMirrorGradingPointMirrored.HasValue)
 				{
-					endKey = endMirrorDependency.TableItemGradingPointKey2.Value.Key;
+					endKey = endMirrorDependency.KindMirrorGradingPointMirrored.Value.Key;
 				}
 
 				if (AreSameConnection(startKey, endKey, currentStartKey, currentEndKey))
@@ -1242,13 +1241,13 @@ namespace Lanvemex.Vision.Business
 					return true;
 				}
 
-				if (startGradingPointViewModel.IsReferenceGpAfterPatternPart)
+				if (startGradingPointViewModel.HasMirroringDependency)
 				{
 					// The mirror dependency is read from the end point here, not the start point.
-					IGradingPointDependencyViewModel startMirrorDependency = endGradingPointViewModel.GradingPointDependencies.FirstOrDefault(x => x.IsMirrorDependency);
-					if (startMirrorDependency != null && startMirrorDependency.TableItemGradingPointKey2.HasValue)
+					IGradingPointDependencyViewModel startMirrorDependency = endGradingPointViewModel.GradingPointDependenciesCollection.FirstOrDefault(x => x.Kind == GradingPointDependendyKind.Mirror);
+					if (startMirrorDependency != null && startMirrorDependency.KindMirrorGradingPointMirrored.HasValue)
 					{
-						startKey = startMirrorDependency.TableItemGradingPointKey2.Value.Key;
+						startKey = startMirrorDependency.KindMirrorGradingPointMirrored.Value.Key;
 					}
 
 					if (AreSameConnection(startKey, endKey, currentStartKey, currentEndKey))
@@ -1257,20 +1256,20 @@ namespace Lanvemex.Vision.Business
 					}
 
 					// The mirrored start is finally paired with the original end key.
-					endKey = endGradingPointViewModel.Id.Key;
+					endKey = endGradingPointViewModel.Key.Key;
 					if (AreSameConnection(startKey, endKey, currentStartKey, currentEndKey))
 					{
 						return true;
 					}
 				}
 			}
-			else if (startGradingPointViewModel.IsReferenceGpAfterPatternPart)
+			else if (startGradingPointViewModel.HasMirroringDependency)
 			{
 				// Here too the mirror dependency of the end point supplies the start key.
-				IGradingPointDependencyViewModel startMirrorDependency = endGradingPointViewModel.GradingPointDependencies.FirstOrDefault(x => x.IsMirrorDependency);
-				if (startMirrorDependency != null && startMirrorDependency.TableItemGradingPointKey2.HasValue)
+				IGradingPointDependencyViewModel startMirrorDependency = endGradingPointViewModel.GradingPointDependenciesCollection.FirstOrDefault(x => x.Kind == GradingPointDependendyKind.Mirror);
+				if (startMirrorDependency != null && startMirrorDependency.KindMirrorGradingPointMirrored.HasValue)
 				{
-					startKey = startMirrorDependency.TableItemGradingPointKey2.Value.Key;
+					startKey = startMirrorDependency.KindMirrorGradingPointMirrored.Value.Key;
 				}
 
 				if (AreSameConnection(startKey, endKey, currentStartKey, currentEndKey))
@@ -1293,45 +1292,45 @@ namespace Lanvemex.Vision.Business
 			mModifiedShapeDataViewModel = fabricPieceViewModel.ShapeDataViewModel;
 
 			// Create a list containing all horizontal or all vertical dimensioningViewModels.
-			List<ITableItemDimensioningViewModel> dependentDimensioningViewModels = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings
-			.Where(dimensioningViewModel => dimensioningViewModel.TableItemFabricPieceViewModel == fabricPieceViewModel && dimensioningViewModel.IsHorizontalDimensioning == isHorizontal).ToList();
+			List<ITableItemDimensioningViewModel> dependentDimensioningViewModels = mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items
+			.Where(dimensioningViewModel => dimensioningViewModel.FabricPieceViewModel == fabricPieceViewModel && dimensioningViewModel.IsHorizontal == isHorizontal).ToList();
 
 			// Create a list with every dependence of the horizontal or vertical dimensioningViewModels.
-			List<KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>> initialDirectedDependencies = dependentDimensioningViewModels.SelectMany(x => x.ConcreteDimensioningViewModels, (x, y) => new KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>(y.TableStartGpViewModel, y.TableEndGpViewModel)).ToList();
+			List<KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>> initialDirectedDependencies = dependentDimensioningViewModels.SelectMany(x => x.ConcreteDimensioningCollection, (x, y) => new KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>(y.StartGradingPointViewModel, y.EndGradingPointViewModel)).ToList();
 			// Two copies of the same pairs: the first stays fixed as the source for tapering, the
 			// second grows with derived links.
-			List<KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>> directedDependenciesOfFabricPart = dependentDimensioningViewModels.SelectMany(x => x.ConcreteDimensioningViewModels, (x, y) => new KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>(y.TableStartGpViewModel, y.TableEndGpViewModel)).ToList();
+			List<KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>> directedDependenciesOfFabricPart = dependentDimensioningViewModels.SelectMany(x => x.ConcreteDimensioningCollection, (x, y) => new KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>(y.StartGradingPointViewModel, y.EndGradingPointViewModel)).ToList();
 
 			// Loop through every gradingpoint of our fabricPiece.
-			foreach (ITableItemGradingPointViewModel gradingPoint in fabricPieceViewModel.TableItemGradingPointViewModels)
+			foreach (ITableItemGradingPointViewModel gradingPoint in fabricPieceViewModel.GetGradingPoints())
 			{
 				// Only linked grading points add implicit dependencies.
-				if (gradingPoint.GradingPointDependencies.Any(x => x.DependencyType == GradingPointDependencyType.Linked))
+				if (gradingPoint.GradingPointDependenciesCollection.Any(x => x.Kind == GradingPointDependendyKind.Axis))
 				{
-					IEnumerable<IGradingPointDependencyViewModel> existingDependencies = gradingPoint.GradingPointDependencies.Where(
-						gpDependence => gpDependence.DependencyType == GradingPointDependencyType.Linked);
+					IEnumerable<IGradingPointDependencyViewModel> existingDependencies = gradingPoint.GradingPointDependenciesCollection.Where(
+						gpDependence => gpDependence.Kind == GradingPointDependendyKind.Axis);
 
 					foreach (IGradingPointDependencyViewModel dependency in existingDependencies)
 					{
 						// A link in both directions without a second point is skipped.
-						if (dependency.StitchDirection == StitchDirection.Both)
+						if (dependency.Orientation == GradingPointDependencyOrientation.OnBothAxis)
 						{
-							if (!dependency.TableItemGradingPointKey2.HasValue)
+							if (!dependency.KindAxisGradingPoint2.HasValue)
 							{
 								continue;
 							}
 						}
 
-						ITableItemGradingPointViewModel followerGpViewModel1 = dependency.NextGradingPoint;
-						ITableItemGradingPointViewModel followerGpViewModel2 = dependency.PreviousGradingPoint;
+						ITableItemGradingPointViewModel followerGpViewModel1 = dependency.KindAxisGradingPoint1ViewModel;
+						ITableItemGradingPointViewModel followerGpViewModel2 = dependency.KindAxisGradingPoint2ViewModel;
 
 						// The link joins the point, its next and its previous point; a link in the
 						// current direction ties all three together.
 						if (followerGpViewModel1 != null && followerGpViewModel2 != null)
 						{
 							// Setup new mirrored dependencies for checking in the Horizontal or Vertical case.
-							if (dependency.StitchDirection == StitchDirection.Horizontal & isHorizontal
-									|| dependency.StitchDirection == StitchDirection.Vertical && !isHorizontal)
+							if (dependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis & isHorizontal
+									|| dependency.Orientation == GradingPointDependencyOrientation.OnVerticalAxis && !isHorizontal)
 							{
 								KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel> gpDependency1 =
 									new KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>(gradingPoint, followerGpViewModel2);
@@ -1453,24 +1452,24 @@ namespace Lanvemex.Vision.Business
 			foreach (string name in measurementList)
 			{
 				ITableItemFormulaViewModel tableItemFormulaViewModel =
-					mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.FirstOrDefault(item =>
-					string.Equals(Constants.FORMULA_ID_PREFIX + item.Id.ToString(), name));
+					mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(item =>
+					string.Equals(Constants.FORMULA_ID_PREFIX + item.Key.ToString(), name));
 
 				ITableItemMeasurementViewModel tableItemMeasurementViewModel =
-					mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.FirstOrDefault(item =>
-					string.Equals(Constants.MEASUREMENT_ID_PREFIX + item.Id.ToString(), name));
+					mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(item =>
+					string.Equals(Constants.MEASUREMENT_ID_PREFIX + item.Key.ToString(), name));
 
 				// References are looked up first by id form, then by plain name.
 				if (tableItemFormulaViewModel == null)
 				{
-					tableItemFormulaViewModel = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.FirstOrDefault(
-						item => string.Equals(item.Name, name));
+					tableItemFormulaViewModel = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(
+						item => string.Equals(item.DescriptionWithoutTranslation, name));
 				}
 
 				if (tableItemMeasurementViewModel == null)
 				{
-					tableItemMeasurementViewModel = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.FirstOrDefault(
-						item => string.Equals(item.Name, name));
+					tableItemMeasurementViewModel = mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(
+						item => string.Equals(item.DescriptionWithoutTranslation, name));
 				}
 
 				// Only a name matching neither a formula nor a measurement is reported.
@@ -1497,21 +1496,21 @@ namespace Lanvemex.Vision.Business
 			ITableItemGradingPointViewModel gp2,
 			bool isHorizontal)
 		{
-			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
-				if (dimensioningViewModel.IsHorizontalDimensioning == isHorizontal)
+				if (dimensioningViewModel.IsHorizontal == isHorizontal)
 				{
-					foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in dimensioningViewModel.ConcreteDimensioningViewModels)
+					foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in dimensioningViewModel.ConcreteDimensioningCollection)
 					{
 						// Both point orders count as the same range.
-						if (concreteDimensioningViewModel.TableStartGpKey.Key == gp1.Id.Key
-							&& concreteDimensioningViewModel.TableEndGpKey.Key == gp2.Id.Key)
+						if (concreteDimensioningViewModel.StartGradingPointKey.Key == gp1.Key.Key
+							&& concreteDimensioningViewModel.EndGradingPointKey.Key == gp2.Key.Key)
 						{
 							return concreteDimensioningViewModel;
 						}
 
-						if (concreteDimensioningViewModel.TableStartGpKey.Key == gp2.Id.Key
-							&& concreteDimensioningViewModel.TableEndGpKey.Key == gp1.Id.Key)
+						if (concreteDimensioningViewModel.StartGradingPointKey.Key == gp2.Key.Key
+							&& concreteDimensioningViewModel.EndGradingPointKey.Key == gp1.Key.Key)
 						{
 							return concreteDimensioningViewModel;
 						}
@@ -1540,22 +1539,22 @@ namespace Lanvemex.Vision.Business
 				if (isMeasurement)
 				{
 					// The name is tried before the id form.
-					item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.FirstOrDefault(measurement =>
-						string.Equals(measurement.Name, name));
+					item = mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(measurement =>
+						string.Equals(measurement.DescriptionWithoutTranslation, name));
 					if (item == null)
 					{
-						item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.FirstOrDefault(measurement =>
-							string.Equals(Constants.MEASUREMENT_ID_PREFIX + measurement.Id.ToString(), name));
+						item = mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(measurement =>
+							string.Equals(Constants.MEASUREMENT_ID_PREFIX + measurement.Key.ToString(), name));
 					}
 				}
 				else
 				{
-					item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.FirstOrDefault(formula =>
-						string.Equals(formula.Name, name));
+					item = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(formula =>
+						string.Equals(formula.DescriptionWithoutTranslation, name));
 					if (item == null)
 					{
-						item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.FirstOrDefault(formula =>
-							string.Equals(Constants.FORMULA_ID_PREFIX + formula.Id.ToString(), name));
+						item = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(formula =>
+							string.Equals(Constants.FORMULA_ID_PREFIX + formula.Key.ToString(), name));
 					}
 				}
 
@@ -1587,15 +1586,15 @@ namespace Lanvemex.Vision.Business
 			{
 				// Formulas win over measurements that share a description.
 				ITableItemRefMeasurementOrFormulaBaseViewModel item =
-					mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.FirstOrDefault(x => string.Equals(x.NameOrDescription, description));
+					mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(x => string.Equals(x.Description, description));
 				if (item == null)
 				{
-					item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.FirstOrDefault(x => string.Equals(x.NameOrDescription, description));
+					item = mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(x => string.Equals(x.Description, description));
 				}
 
 				if (item != null)
 				{
-					string name = item.Name;
+					string name = item.DescriptionWithoutTranslation;
 					string oldReference = Constants.REFERENCE_START + description + Constants.REFERENCE_END;
 					string newReference = Constants.REFERENCE_START + name + Constants.REFERENCE_END;
 					formula = formula.Replace(oldReference, newReference);
@@ -1622,14 +1621,14 @@ namespace Lanvemex.Vision.Business
 				return false;
 			}
 
-			if (startGradingPointViewModel.IsReferenceGpAfterPatternPart)
+			if (startGradingPointViewModel.HasMirroringDependency)
 			{
-				startGradingPointViewModel = mApplicationController.TableItemGradingPointViewModelMirrored.GetGradingPointByName(startGradingPointViewModel);
+				startGradingPointViewModel = mApplicationController.GradingPointBusiness.GetMirroredGradingPoint(startGradingPointViewModel);
 			}
 
-			if (endGradingPointViewModel.IsReferenceGpAfterPatternPart)
+			if (endGradingPointViewModel.HasMirroringDependency)
 			{
-				endGradingPointViewModel = mApplicationController.TableItemGradingPointViewModelMirrored.GetGradingPointByName(endGradingPointViewModel);
+				endGradingPointViewModel = mApplicationController.GradingPointBusiness.GetMirroredGradingPoint(endGradingPointViewModel);
 			}
 
 			return true;
@@ -1642,19 +1641,19 @@ namespace Lanvemex.Vision.Business
 		/// <returns>A value indicating whether the given point lies on the lowest line.</returns>
 		private bool IsLocatedOnLowestLine(ITableItemGradingPointViewModel point)
 		{
-			IShapeSizeItemViewModel userSize = mModifiedShapeDataViewModel.FabricDescriptionViewModel.UserSizeViewModel;
-			ITableItemRefPositionInfoBaseViewModel positionInfo = mApplicationController.GradingPointBusiness.GetPositionInfo(point, userSize);
+			IShapeSizeItemViewModel userSize = mModifiedShapeDataViewModel.GradingDataViewModel.UserSizeViewModel;
+			ITableItemRefPositionInfoBaseViewModel positionInfo = mApplicationController.GradingPointBusiness.GetRefPositionInfoBaseVm(point, userSize);
 
 			// A shape mark is on the lowest line when its Y is below 1, a shape line when its line
 			// position is 0.
 			if (positionInfo.IsShapeMark)
 			{
-				if (((ITableItemShapeMarkViewModel)positionInfo).PositionY < 1)
+				if (((ITableItemShapeMarkViewModel)positionInfo).AbsolutePositionYInCm < 1)
 				{
 					return true;
 				}
 			}
-			else if (((ITableItemShapeLineViewModel)positionInfo).LinePosition == 0)
+			else if (((ITableItemShapeLineViewModel)positionInfo).SortIndex == 0)
 			{
 				return true;
 			}
@@ -1678,18 +1677,18 @@ namespace Lanvemex.Vision.Business
 			ITableItemRefMeasurementOrFormulaBaseViewModel item = null;
 			if (type == scMeasurementPrefix)
 			{
-				item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableMeasurementViewModel.Measurements.FirstOrDefault(x => x.Id.Equals(key));
+				item = mModifiedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(x => x.Key.Equals(key));
 			}
 			else if (type == scFormulaPrefix)
 			{
-				item = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.FirstOrDefault(x => x.Id.Equals(key));
+				item = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(x => x.Key.Equals(key));
 			}
 
 			// An unknown parameter leaves Result unset; the value of the size held in
 			// mUserSizeViewModel is used.
 			if (item != null)
 			{
-				args.Result = item.SizeSpecificMeasurementOrFormulas.First(x => x.ShapeSizeItemViewModel == mUserSizeViewModel).LengthInCm;
+				args.Result = item.SizeSpecificMeasurementOrFormulaCollection.First(x => x.ShapeSizeViewModel == mUserSizeViewModel).LengthInCm;
 			}
 		}
 
@@ -1699,7 +1698,7 @@ namespace Lanvemex.Vision.Business
 		/// <param name="tableItemFormulaViewModel">The formula which should be updated.</param>
 		private void UpdateExpessions(ITableItemFormulaViewModel tableItemFormulaViewModel)
 		{
-			string formula = tableItemFormulaViewModel.Formula;
+			string formula = tableItemFormulaViewModel.FormulaExpression;
 			// Stored unit values are reduced to plain numbers so NCalc can parse them.
 			List<string> unitValues = GetSetOfReferencedIds(formula, Constants.UNIT_VALUE_START).Distinct().ToList();
 
@@ -1710,30 +1709,30 @@ namespace Lanvemex.Vision.Business
 			// An unparsable formula keeps its previous NCalc expression.
 			try
 			{
-				tableItemFormulaViewModel.NCalFormula = new NCalc.Expression(formula);
+				tableItemFormulaViewModel.CalculationExpression = new NCalc.Expression(formula);
 			}
 			catch (Exception)
 			{
 				return;
 			}
 
-			foreach (UsedMeasurementOrFormulaReference usedMeasurementOrFormula in tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.ToList())
+			foreach (UsedMeasurementOrFormulaReference usedMeasurementOrFormula in tableItemFormulaViewModel.UsedMeasurementOrFormula.ToList())
 			{
-				if (usedMeasurementOrFormula.IsFormulaReference)
+				if (usedMeasurementOrFormula.IsFormula)
 				{
-					ITableItemFormulaViewModel referencedFormula = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas.First(
-						x => x.Id.Equals(usedMeasurementOrFormula.Key));
+					ITableItemFormulaViewModel referencedFormula = mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.First(
+						x => x.Key.Equals(usedMeasurementOrFormula.TableItemKey));
 
 					// A referenced formula with a length below 0.1 in any size is recalculated
 					// first; the stored minimum is 0.1, so this catches values never computed.
-					if (referencedFormula.SizeSpecificMeasurementOrFormulaData.Any(x => x.LengthInCm < 0.1))
+					if (referencedFormula.SizeSpecificMeasurementOrFormulaDataCollection.Any(x => x.LengthInCm < 0.1))
 					{
 						UpdateViewModel(referencedFormula);
 					}
 				}
 
 				// A default of 0 is registered; the real value comes from OnParameterHandling.
-				tableItemFormulaViewModel.NCalFormula.Parameters[usedMeasurementOrFormula.Key.ToString()] = 0;
+				tableItemFormulaViewModel.CalculationExpression.Parameters[usedMeasurementOrFormula.TableItemKey.ToString()] = 0;
 			}
 		}
 
@@ -1748,7 +1747,7 @@ namespace Lanvemex.Vision.Business
 		private bool SetFormulaExpressionInternal(ITableItemFormulaViewModel tableItemFormulaViewModel, string unformattedFormula)
 		{
 			// Errors are reset first so an earlier failure does not remain.
-			tableItemFormulaViewModel.FormulaStringError = new List<string>();
+			tableItemFormulaViewModel.ErrorParameters = new List<string>();
 			string preparedUnformattedFormula = ReplaceDescriptionsByNames(unformattedFormula);
 
 			List<ITableItemMeasurementViewModel> measurementClazzes = GetReferencedItems<ITableItemMeasurementViewModel>(preparedUnformattedFormula, true);
@@ -1761,9 +1760,9 @@ namespace Lanvemex.Vision.Business
 			List<string> invalidMeasurementsFound = CalculateInvalidMeasurementsList(preparedUnformattedFormula).ToList();
 			if (invalidMeasurementsFound.Any())
 			{
-				tableItemFormulaViewModel.FormulaError = FormulaError.NoReferencedMeasurementFormulaFound;
+				tableItemFormulaViewModel.FormulaError = FormulaError.NoMeasurementFoundForKey;
 
-				tableItemFormulaViewModel.FormulaStringError = invalidMeasurementsFound;
+				tableItemFormulaViewModel.ErrorParameters = invalidMeasurementsFound;
 
 				return false;
 			}
@@ -1773,7 +1772,7 @@ namespace Lanvemex.Vision.Business
 				// A formula naming itself is flagged but true is returned, leaving it unchanged.
 				if (formulaViewModel == tableItemFormulaViewModel)
 				{
-					tableItemFormulaViewModel.FormulaError = FormulaError.NoReferencedMeasurementFormulaFound;
+					tableItemFormulaViewModel.FormulaError = FormulaError.NoMeasurementFoundForKey;
 					return true;
 				}
 			}
@@ -1790,7 +1789,7 @@ namespace Lanvemex.Vision.Business
 			}
 			catch (Exception exception)
 			{
-				tableItemFormulaViewModel.FormulaError = FormulaError.InvalidIdsFound;
+				tableItemFormulaViewModel.FormulaError = FormulaError.InvalidMeasurements;
 
 				int index = GetErrorIdFromInvalidIdsExceptionMessage(exception.Message);
 
@@ -1805,25 +1804,25 @@ namespace Lanvemex.Vision.Business
 
 				stringError.Add(exception.Message);
 
-				tableItemFormulaViewModel.FormulaStringError = stringError;
+				tableItemFormulaViewModel.ErrorParameters = stringError;
 
 				return false;
 			}
 
-			calculatingFormula = FormatUnitValues(preparedUnformattedFormula, mModifiedShapeDataViewModel.FabricDescriptionViewModel.XmlGlobalDataViewModel.IsMetric);
+			calculatingFormula = FormatUnitValues(preparedUnformattedFormula, mModifiedShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsInputInCm);
 
 			// References are rebuilt from scratch so removed ones disappear.
-			tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences =
+			tableItemFormulaViewModel.UsedMeasurementOrFormula =
 				new UsedMeasurementOrFormulaReference[0];
 
 			foreach (ITableItemRefMeasurementOrFormulaBaseViewModel item in allReferences)
 			{
-				string nameReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.Name);
-				string descriptionReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.NameOrDescription);
-				string idReference = string.Format(CultureInfo.InvariantCulture, Constants.MEASUREMENT_ID_REFERENCE_FORMAT, item.Id);
+				string nameReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.DescriptionWithoutTranslation);
+				string descriptionReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.Description);
+				string idReference = string.Format(CultureInfo.InvariantCulture, Constants.MEASUREMENT_ID_REFERENCE_FORMAT, item.Key);
 				if (item.IsFormula)
 				{
-					idReference = string.Format(CultureInfo.InvariantCulture, Constants.FORMULA_ID_REFERENCE_FORMAT, item.Id);
+					idReference = string.Format(CultureInfo.InvariantCulture, Constants.FORMULA_ID_REFERENCE_FORMAT, item.Key);
 				}
 
 				// Replace the name by the id.
@@ -1834,31 +1833,31 @@ namespace Lanvemex.Vision.Business
 				calculatingFormula = calculatingFormula.Replace(idReference, descriptionReference);
 
 				// Look if the same reference is present already.
-				if (!tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.Any(x => x.IsFormulaReference == item.IsFormula && x.Key.Equals(item.Id)))
+				if (!tableItemFormulaViewModel.UsedMeasurementOrFormula.Any(x => x.IsFormula == item.IsFormula && x.TableItemKey.Equals(item.Key)))
 				{
 					List<UsedMeasurementOrFormulaReference> usedReferences =
-						tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.ToList();
+						tableItemFormulaViewModel.UsedMeasurementOrFormula.ToList();
 
 					// Mark that there is a reference now.
 					usedReferences.Add(new UsedMeasurementOrFormulaReference(
 						item.IsMeasurement,
-						item.Id));
+						item.Key));
 
-					tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences = usedReferences.ToArray();
+					tableItemFormulaViewModel.UsedMeasurementOrFormula = usedReferences.ToArray();
 				}
 			}
 
-			tableItemFormulaViewModel.CalculatingFormula = calculatingFormula;
+			tableItemFormulaViewModel.UserFormatFormulaExpression = calculatingFormula;
 
-			tableItemFormulaViewModel.Formula = preparedUnformattedFormula;
+			tableItemFormulaViewModel.FormulaExpression = preparedUnformattedFormula;
 
 			// Values are computed before the error flag is cleared, so an evaluation error set
 			// there is overwritten by NoFormulaError.
 			UpdateViewModel(tableItemFormulaViewModel);
 
-			tableItemFormulaViewModel.FormulaError = FormulaError.NoFormulaError;
+			tableItemFormulaViewModel.FormulaError = FormulaError.None;
 
-			tableItemFormulaViewModel.FormulaStringError = new List<string>();
+			tableItemFormulaViewModel.ErrorParameters = new List<string>();
 
 			return true;
 		}
@@ -1878,16 +1877,16 @@ namespace Lanvemex.Vision.Business
 			allReferences.AddRange(measurementClazzes);
 			allReferences.AddRange(formulaClazzes);
 
-			string calculatingFormula = FormatUnitValues(unformattedFormula, mModifiedShapeDataViewModel.FabricDescriptionViewModel.XmlGlobalDataViewModel.IsMetric);
+			string calculatingFormula = FormatUnitValues(unformattedFormula, mModifiedShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.IsInputInCm);
 
 			foreach (ITableItemRefMeasurementOrFormulaBaseViewModel item in allReferences)
 			{
-				string nameReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.Name);
-				string descriptionReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.NameOrDescription);
-				string idReference = string.Format(CultureInfo.InvariantCulture, Constants.MEASUREMENT_ID_REFERENCE_FORMAT, item.Id);
+				string nameReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.DescriptionWithoutTranslation);
+				string descriptionReference = string.Format(CultureInfo.InvariantCulture, Constants.NAME_REFERENCE_FORMAT, item.Description);
+				string idReference = string.Format(CultureInfo.InvariantCulture, Constants.MEASUREMENT_ID_REFERENCE_FORMAT, item.Key);
 				if (item.IsFormula)
 				{
-					idReference = string.Format(CultureInfo.InvariantCulture, Constants.FORMULA_ID_REFERENCE_FORMAT, item.Id);
+					idReference = string.Format(CultureInfo.InvariantCulture, Constants.FORMULA_ID_REFERENCE_FORMAT, item.Key);
 				}
 
 				// Unlike SetFormulaExpressionInternal, existing references are kept and the stored
@@ -1896,20 +1895,20 @@ namespace Lanvemex.Vision.Business
 				calculatingFormula = calculatingFormula.Replace(nameReference, descriptionReference);
 				calculatingFormula = calculatingFormula.Replace(idReference, descriptionReference);
 
-				if (!tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.Any(x => x.IsFormulaReference == item.IsFormula && x.Key.Equals(item.Id)))
+				if (!tableItemFormulaViewModel.UsedMeasurementOrFormula.Any(x => x.IsFormula == item.IsFormula && x.TableItemKey.Equals(item.Key)))
 				{
 					List<UsedMeasurementOrFormulaReference> usedReferences =
-						tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.ToList();
+						tableItemFormulaViewModel.UsedMeasurementOrFormula.ToList();
 
 					usedReferences.Add(new UsedMeasurementOrFormulaReference(
 						item.IsMeasurement,
-						item.Id));
+						item.Key));
 
-					tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences = usedReferences.ToArray();
+					tableItemFormulaViewModel.UsedMeasurementOrFormula = usedReferences.ToArray();
 				}
 			}
 
-			tableItemFormulaViewModel.CalculatingFormula = calculatingFormula;
+			tableItemFormulaViewModel.UserFormatFormulaExpression = calculatingFormula;
 		}
 
 		/// <summary>
@@ -1927,10 +1926,10 @@ namespace Lanvemex.Vision.Business
 
 				foreach (TableItemChangedInfo changeInfo in mTableItemChangedInfos.Where(x => x.IsDimensioningChanged))
 				{
-					ITableItemFabricPieceViewModel fabricPieceViewModel = changeInfo.DimensioningViewModel.TableItemFabricPieceViewModel;
-					foreach (ISingleShapeViewModel singleShapeViewModel in changeInfo.ShapeViewModel.GetAllSingleShapeViewModels())
+					ITableItemFabricPieceViewModel fabricPieceViewModel = changeInfo.DimensioningViewModel.FabricPieceViewModel;
+					foreach (ISingleShapeViewModel singleShapeViewModel in changeInfo.ShapeViewModel.SingleShapeCollection)
 					{
-						if (singleShapeViewModel.TableItemFabricPieceViewModel == fabricPieceViewModel)
+						if (singleShapeViewModel.FabricPieceViewModel == fabricPieceViewModel)
 						{
 							if (!singleShapeViewModels.Contains(singleShapeViewModel))
 							{
@@ -1942,14 +1941,14 @@ namespace Lanvemex.Vision.Business
 
 				// Mapping is switched off during the recalculation and restored afterwards; an
 				// exception would leave it off.
-				Ignore ignoreMapping = mApplicationController.IgnoreMapping;
+				Ignore ignoreMapping = mApplicationController.IgnoreMode;
 
-				mApplicationController.IgnoreMapping = Ignore.NONE;
+				mApplicationController.IgnoreMode = Ignore.None;
 				foreach (TableItemChangedInfo changeInfo in mTableItemChangedInfos.Where(x => x.IsMeasurementOrFormulaChanged))
 				{
-					List<ITableItemKnittingRangeViewModel> relevantData = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableKnittingRangeViewModel.TableItemKnittingRangeViewModels
+					List<ITableItemKnittingRangeViewModel> relevantData = mModifiedShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items
 						.Where(knittingRange => knittingRange.TopTableItemFabricPieceViewModel == changeInfo.GetFabricPieceViewModel()).ToList();
-					relevantData.AddRange(mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableKnittingRangeViewModel.TableItemKnittingRangeViewModels
+					relevantData.AddRange(mModifiedShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items
 						.Where(knittingRange => knittingRange.BottomTableItemFabricPieceViewModel == changeInfo.GetFabricPieceViewModel()));
 
 					foreach (ITableItemKnittingRangeViewModel tableItemKnittingRangeViewModel in relevantData)
@@ -1963,16 +1962,16 @@ namespace Lanvemex.Vision.Business
 							currentTableItemKnittingRangeViewModel = tableItemKnittingRangeViewModel.TableItemMirrorKnittingRangeViewModel;
 						}
 
-						foreach (IKnittingRangePlacementDataViewModel knittingRangePlacementDataViewModel in currentTableItemKnittingRangeViewModel.TableItemKnittingRangePlacementViewModels)
+						foreach (IKnittingRangePlacementDataViewModel knittingRangePlacementDataViewModel in currentTableItemKnittingRangeViewModel.GetKnittingRangeUsages())
 						{
 							mApplicationController.KnittingRangeBusiness.RecalculateBodyItem(knittingRangePlacementDataViewModel, true);
 
-							singleShapeViewModels.Add(knittingRangePlacementDataViewModel.TableItemKnittingRangeViewModel.SingleShapeViewModel);
+							singleShapeViewModels.Add(knittingRangePlacementDataViewModel.TableItemPositionInfoBaseViewModel.SingleShapeViewModel);
 						}
 					}
 				}
 
-				mApplicationController.IgnoreMapping = ignoreMapping;
+				mApplicationController.IgnoreMode = ignoreMapping;
 
 				if (singleShapeViewModels.Any())
 				{
@@ -1980,7 +1979,7 @@ namespace Lanvemex.Vision.Business
 					// Distinct makes each shape redraw once even when found by several changes.
 					foreach (ISingleShapeViewModel singleShapeViewModel in singleShapeViewModels.Distinct())
 					{
-						mApplicationController.ShapeBusiness.UpdateAllShapesInAllWindows(singleShapeViewModel, true, true, true, null);
+						mApplicationController.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
 					}
 				}
 			}
@@ -1999,10 +1998,10 @@ namespace Lanvemex.Vision.Business
 		{
 			UpdateExpessions(tableItemFormulaViewModel);
 
-			foreach (ISizeSpecificMeasurementOrFormulaData pair in tableItemFormulaViewModel.SizeSpecificMeasurementOrFormulaData)
+			foreach (ISizeSpecificMeasurementOrFormulaData pair in tableItemFormulaViewModel.SizeSpecificMeasurementOrFormulaDataCollection)
 			{
 				// A size without a shape gives null, which UpdateInternalValue would dereference.
-				IShapeSizeItemViewModel shapeSizeItemViewModel = mModifiedShapeDataViewModel.GetAllShapeViewModels().FirstOrDefault(x => x.Id == pair.ShapeKey);
+				IShapeSizeItemViewModel shapeSizeItemViewModel = mModifiedShapeDataViewModel.Items.FirstOrDefault(x => x.Id == pair.ShapeSizeId);
 				UpdateViewModel(tableItemFormulaViewModel, shapeSizeItemViewModel);
 			}
 		}
@@ -2020,19 +2019,19 @@ namespace Lanvemex.Vision.Business
 			mUserSizeViewModel = shapeSizeItemViewModel;
 
 			// Without a parsed expression nothing can be evaluated.
-			if (tableItemFormulaViewModel.NCalFormula == null)
+			if (tableItemFormulaViewModel.CalculationExpression == null)
 			{
 				return;
 			}
 
 			// The handler is attached only for this evaluation and removed afterwards, so it never
 			// fires twice.
-			tableItemFormulaViewModel.NCalFormula.EvaluateParameter += this.OnParameterHandling;
+			tableItemFormulaViewModel.CalculationExpression.EvaluateParameter += this.OnParameterHandling;
 
 			// valid formula expression?
 			try
 			{
-				double newValue = Convert.ToDouble(tableItemFormulaViewModel.NCalFormula.Evaluate());
+				double newValue = Convert.ToDouble(tableItemFormulaViewModel.CalculationExpression.Evaluate());
 				this.UpdateInternalValue(
 					tableItemFormulaViewModel,
 					shapeSizeItemViewModel,
@@ -2040,7 +2039,7 @@ namespace Lanvemex.Vision.Business
 			}
 			catch (Exception exception)
 			{
-				tableItemFormulaViewModel.FormulaError = FormulaError.InvalidFormulaExpressionDetected;
+				tableItemFormulaViewModel.FormulaError = FormulaError.BadExpression;
 
 				int index = GetErrorIdFromInvalidIdsExceptionMessage(exception.Message);
 
@@ -2052,12 +2051,12 @@ namespace Lanvemex.Vision.Business
 
 				stringError.Add(exception.Message);
 
-				tableItemFormulaViewModel.FormulaStringError = stringError;
+				tableItemFormulaViewModel.ErrorParameters = stringError;
 			}
 
 			// Detaching also after an error keeps handlers from piling up on the shared
 			// expression.
-			tableItemFormulaViewModel.NCalFormula.EvaluateParameter -= this.OnParameterHandling;
+			tableItemFormulaViewModel.CalculationExpression.EvaluateParameter -= this.OnParameterHandling;
 		}
 
 		/// <summary>
@@ -2072,12 +2071,12 @@ namespace Lanvemex.Vision.Business
 			double newValue)
 		{
 			ITableDimensioningViewModel measurementViewModel =
-				mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel;
+				mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel;
 			bool isMeasurement = tableItemRefMeasurementOrFormula.IsMeasurement;
 
 			ISizeSpecificMeasurementOrFormulaData item =
-				tableItemRefMeasurementOrFormula.SizeSpecificMeasurementOrFormulaData.First(
-					data => data.ShapeKey == shapeSizeItemViewModel.Id);
+				tableItemRefMeasurementOrFormula.SizeSpecificMeasurementOrFormulaDataCollection.First(
+					data => data.ShapeSizeId == shapeSizeItemViewModel.Id);
 
 			// Zero is stored as 0.1, the smallest length a value may have.
 			if (newValue.Equals(0.0))
@@ -2095,18 +2094,18 @@ namespace Lanvemex.Vision.Business
 				mTableItemChangedInfos.Add(new TableItemChangedInfo(tableItemRefMeasurementOrFormula, shapeSizeItemViewModel));
 
 				IEnumerable<ITableItemDimensioningViewModel> allRelatedDimensioningsInThisShapeModel =
-					measurementViewModel.Dimensionings.Where(
+					measurementViewModel.Items.Where(
 						dimensioningData =>
-						dimensioningData.ReferenceFormulaViewModelId.Equals(tableItemRefMeasurementOrFormula.Id));
+						dimensioningData.FormulaKey.Equals(tableItemRefMeasurementOrFormula.Key));
 
 				// The formula filter above is replaced for measurements, since each kind keys
 				// dimensionings by its own id.
 				if (isMeasurement)
 				{
 					allRelatedDimensioningsInThisShapeModel =
-						measurementViewModel.Dimensionings.Where(
+						measurementViewModel.Items.Where(
 							dimensioningData =>
-							dimensioningData.ReferenceMeasurementViewModelId.Equals(tableItemRefMeasurementOrFormula.Id));
+							dimensioningData.MeasurementKey.Equals(tableItemRefMeasurementOrFormula.Key));
 				}
 
 				foreach (ITableItemDimensioningViewModel dimensioningViewModel in allRelatedDimensioningsInThisShapeModel)
@@ -2119,11 +2118,11 @@ namespace Lanvemex.Vision.Business
 				}
 
 				// Update the dependent formulas.
-				foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableFormulaViewModel.Formulas)
+				foreach (ITableItemFormulaViewModel tableItemFormulaViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
 				{
 					// Dependent formulas are recalculated, which can recurse through further
 					// formulas.
-					if (tableItemFormulaViewModel.UsedMeasurementOrFormulaReferences.Any(x => x.IsFormulaReference == tableItemRefMeasurementOrFormula.IsFormula && x.Key.Equals(tableItemRefMeasurementOrFormula.Id)))
+					if (tableItemFormulaViewModel.UsedMeasurementOrFormula.Any(x => x.IsFormula == tableItemRefMeasurementOrFormula.IsFormula && x.TableItemKey.Equals(tableItemRefMeasurementOrFormula.Key)))
 					{
 						UpdateViewModel(tableItemFormulaViewModel);
 					}
@@ -2141,12 +2140,12 @@ namespace Lanvemex.Vision.Business
 		private void RemoveDimensioningBetweenGradingPointsInternal(ITableItemDimensioningViewModel tableItemDimensioningViewModel, ITableItemGradingPointViewModel startGradingPointViewModel, ITableItemGradingPointViewModel endGradingPointViewModel, bool doRemove = true)
 		{
 			IConcreteDimensioningViewModel concreteDimensioningVM = null;
-			foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in tableItemDimensioningViewModel.ConcreteDimensioningViewModels)
+			foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in tableItemDimensioningViewModel.ConcreteDimensioningCollection)
 			{
 				// Only the exact point order matches here, unlike the master lookup.
-				if (concreteDimensioningViewModel.TableStartGpKey.Key == startGradingPointViewModel.Id.Key)
+				if (concreteDimensioningViewModel.StartGradingPointKey.Key == startGradingPointViewModel.Key.Key)
 				{
-					if (concreteDimensioningViewModel.TableEndGpKey.Key == endGradingPointViewModel.Id.Key)
+					if (concreteDimensioningViewModel.EndGradingPointKey.Key == endGradingPointViewModel.Key.Key)
 					{
 						concreteDimensioningVM = concreteDimensioningViewModel;
 						break;
@@ -2156,15 +2155,15 @@ namespace Lanvemex.Vision.Business
 
 			if (concreteDimensioningVM != null)
 			{
-				bool success = tableItemDimensioningViewModel.RemoveConcreteDimensionData(concreteDimensioningVM.ConcreteDimensioningData);
+				bool success = tableItemDimensioningViewModel.RemoveConcreteDimensioningData(concreteDimensioningVM.ConcreteDimensioningData);
 			}
 
 			if (doRemove)
 			{
 				// A dimensioning left without ranges is removed from the table.
-				if (!tableItemDimensioningViewModel.ConcreteDimensioningViewModels.Any())
+				if (!tableItemDimensioningViewModel.ConcreteDimensioningCollection.Any())
 				{
-					bool success = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.RemoveDimensioning(tableItemDimensioningViewModel);
+					bool success = mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.RemoveItem(tableItemDimensioningViewModel);
 				}
 			}
 		}
@@ -2199,20 +2198,20 @@ namespace Lanvemex.Vision.Business
 			{
 				// Reaching the origin from the current end means the new range would close a
 				// cycle.
-				if ((endGpKey.Key == currentDependency.Value.Id.Key && originKey.Key == currentDependency.Key.Id.Key)
-					|| (endGpKey.Key == currentDependency.Key.Id.Key && originKey.Key == currentDependency.Value.Id.Key))
+				if ((endGpKey.Key == currentDependency.Value.Key.Key && originKey.Key == currentDependency.Key.Key.Key)
+					|| (endGpKey.Key == currentDependency.Key.Key.Key && originKey.Key == currentDependency.Value.Key.Key))
 				{
 					return false;
 				}
 
 				// The walk follows pairs in both orders but never steps straight back to the point
 				// it came from.
-				if (endGpKey.Key == currentDependency.Key.Id.Key && startGpKey.Key != currentDependency.Value.Id.Key)
+				if (endGpKey.Key == currentDependency.Key.Key.Key && startGpKey.Key != currentDependency.Value.Key.Key)
 				{
 					if (!AreGpsFoundAsValidDependenceInList(
 						directedDependencies,
-						currentDependency.Key.Id,
-						currentDependency.Value.Id,
+						currentDependency.Key.Key,
+						currentDependency.Value.Key,
 						originKey,
 						visitedDependencies))
 					{
@@ -2222,12 +2221,12 @@ namespace Lanvemex.Vision.Business
 					continue;
 				}
 
-				if (endGpKey.Key == currentDependency.Value.Id.Key && startGpKey.Key != currentDependency.Key.Id.Key)
+				if (endGpKey.Key == currentDependency.Value.Key.Key && startGpKey.Key != currentDependency.Key.Key.Key)
 				{
 					if (!AreGpsFoundAsValidDependenceInList(
 						directedDependencies,
-						currentDependency.Value.Id,
-						currentDependency.Key.Id,
+						currentDependency.Value.Key,
+						currentDependency.Key.Key,
 						originKey,
 						visitedDependencies))
 					{

@@ -56,12 +56,12 @@ namespace Lanvemex.Vision.Business
 		{
 			mModifiedShapeDataViewModel = shapeViewModel;
 
-			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.Dimensionings)
+			foreach (ITableItemDimensioningViewModel dimensioningViewModel in mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
 			{
-				foreach (ISizeSpecificDimensioningViewModel sizeViewModel in dimensioningViewModel.SizeSpecificDimensioningViewModels)
+				foreach (ISizeSpecificDimensioningViewModel sizeViewModel in dimensioningViewModel.SizeSpecificDimensioningCollection)
 				{
 					// The factor is the same for all sizes of a dimensioning.
-					double densityFactor = GetDensityFactor(dimensioningViewModel.TableItemFabricPieceViewModel, dimensioningViewModel.IsHorizontalDimensioning);
+					double densityFactor = GetDensityFactor(dimensioningViewModel.FabricPieceViewModel, dimensioningViewModel.IsHorizontal);
 
 					// Convert cm into stitches, based on density.
 					short correctionInStitches = (short)Math.Round(sizeViewModel.CorrectionInCm * densityFactor);
@@ -86,23 +86,23 @@ namespace Lanvemex.Vision.Business
 
 				// Before removing the master, another range takes the flag so the dimensioning
 				// keeps one.
-				if (concreteDimensioningViewModel.IsMasterDimensioning)
+				if (concreteDimensioningViewModel.IsMasterDimension)
 				{
-					IConcreteDimensioningViewModel concreteDimensioningViewModelFirst = dimensioningViewModel.ConcreteDimensioningViewModels.FirstOrDefault(x => x != concreteDimensioningViewModel);
+					IConcreteDimensioningViewModel concreteDimensioningViewModelFirst = dimensioningViewModel.ConcreteDimensioningCollection.FirstOrDefault(x => x != concreteDimensioningViewModel);
 
 					if (concreteDimensioningViewModelFirst != null)
 					{
-						concreteDimensioningViewModelFirst.IsMasterDimensioning = true;
+						concreteDimensioningViewModelFirst.IsMasterDimension = true;
 					}
 				}
 
-				bool success = dimensioningViewModel.RemoveConcreteDimensionData(concreteDimensioningViewModel.ConcreteDimensioningData);
+				bool success = dimensioningViewModel.RemoveConcreteDimensioningData(concreteDimensioningViewModel.ConcreteDimensioningData);
 
 				if (doRemove)
 				{
-					if (!dimensioningViewModel.ConcreteDimensioningViewModels.Any())
+					if (!dimensioningViewModel.ConcreteDimensioningCollection.Any())
 					{
-						success = mModifiedShapeDataViewModel.FabricDescriptionViewModel.TableDimensioningViewModel.RemoveDimensioning(dimensioningViewModel);
+						success = mModifiedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.RemoveItem(dimensioningViewModel);
 
 						// Serialization runs only when the whole dimensioning was removed.
 						if (doSerializeData)
@@ -114,9 +114,9 @@ namespace Lanvemex.Vision.Business
 
 				if (doSerializeData)
 				{
-					foreach (ISingleShapeViewModel singleShapeViewModel in dimensioningViewModel.TableItemFabricPieceViewModel.SingleShapeViewModels)
+					foreach (ISingleShapeViewModel singleShapeViewModel in dimensioningViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
 					{
-						mApplicationController.ShapeBusiness.UpdateAllShapesInAllWindows(singleShapeViewModel, true, true, true, null);
+						mApplicationController.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
 					}
 				}
 			}
@@ -235,12 +235,12 @@ namespace Lanvemex.Vision.Business
 		private bool CheckIfNewDiretionedDependencyDoesNotCreateCycle(List<KeyValuePair<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>> directedDependenciesOfFabricPart, ITableItemGradingPointViewModel currentStartGp, ITableItemGradingPointViewModel currentEndGp)
 		{
 			// Only a range between two reference points can repeat a mirrored connection.
-			if (currentStartGp.IsReferenceGpAfterPatternPart)
+			if (currentStartGp.HasMirroringDependency)
 			{
-				if (currentEndGp.IsReferenceGpAfterPatternPart)
+				if (currentEndGp.HasMirroringDependency)
 				{
-					ITableItemGradingPointViewModel mirroredStartGradingPoint = mApplicationController.TableItemGradingPointViewModelMirrored.GetGradingPointByName(currentStartGp);
-					ITableItemGradingPointViewModel mirroredEndGradingPoint = mApplicationController.TableItemGradingPointViewModelMirrored.GetGradingPointByName(currentEndGp);
+					ITableItemGradingPointViewModel mirroredStartGradingPoint = mApplicationController.GradingPointBusiness.GetMirroredGradingPoint(currentStartGp);
+					ITableItemGradingPointViewModel mirroredEndGradingPoint = mApplicationController.GradingPointBusiness.GetMirroredGradingPoint(currentEndGp);
 
 					if (directedDependenciesOfFabricPart.Any(
 						pair => (pair.Key == mirroredStartGradingPoint && pair.Value == mirroredEndGradingPoint)
@@ -281,22 +281,22 @@ namespace Lanvemex.Vision.Business
 		/// <exception cref="MessageException">Thrown if there is no stitch density present.</exception>
 		private double GetDensityFactor(ITableItemFabricPieceViewModel fabricPieceViewModel, bool isHorizontal)
 		{
-			double knittingRatioInPercent = mModifiedShapeDataViewModel.FabricDescriptionViewModel.XmlGlobalDataViewModel.KnittingRatioInPercent;
+			double knittingRatioInPercent = mModifiedShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.StitchDensityTo;
 
-			ITableItemStitchDensityViewModel tableItemYarnStitchPlanViewModel = fabricPieceViewModel.YarnStitchPlanViewModel;
+			ITableItemStitchDensityViewModel tableItemYarnStitchPlanViewModel = fabricPieceViewModel.StitchDensityPatternViewModel;
 			if (tableItemYarnStitchPlanViewModel == null)
 			{
-				throw new MessageException("No stitch info found: " + fabricPieceViewModel.Name);
+				throw new MessageException("No stitch info found: " + fabricPieceViewModel.Description);
 			}
 
 			if (isHorizontal)
 			{
 				// Stitches per ten centimetres divided by the ratio; a ratio of 10 gives stitches
 				// per cm, e.g. 25 / 10 = 2.5.
-				return tableItemYarnStitchPlanViewModel.StitchesPerTenCmHorizontal / knittingRatioInPercent;
+				return tableItemYarnStitchPlanViewModel.Needles / knittingRatioInPercent;
 			}
 
-			return tableItemYarnStitchPlanViewModel.StitchesPerTenCmVertical / knittingRatioInPercent;
+			return tableItemYarnStitchPlanViewModel.Rows / knittingRatioInPercent;
 		}
 
 		/// <summary>

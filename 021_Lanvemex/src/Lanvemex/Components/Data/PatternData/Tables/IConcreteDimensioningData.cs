@@ -139,6 +139,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double RelativeY { get; set; }
 
+        /// <summary>
+        /// Gets or sets whether this range updates the range between its grading points.
+        /// </summary>
+        bool UpdateRange { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }
