@@ -16,7 +16,7 @@ namespace A
     /// A table entry whose value is a formula. It holds the formula text, its user-formatted form
     /// and the measurements or formulas it uses.
     /// </summary>
-    internal sealed class CJD : YJD, ITableItemRefFormula, ITableItemRefMeasurementOrFormulaBase, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
+    internal sealed class CJD : Lanvemex.Components.TableItemRefMeasurementOrFormulaBase, ITableItemRefFormula, ITableItemRefMeasurementOrFormulaBase, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
         private string formulaExpression = string.Empty;
         private string userFormatFormulaExpression = string.Empty;

@@ -11,7 +11,7 @@ using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.IO.PatternData.Tables;
+using Lanvemex.Vision;
 
 namespace Lanvemex.Components
 {
@@ -20,7 +20,7 @@ namespace Lanvemex.Components
     /// list of per-size lengths. Every setter follows the same order: record the change for undo,
     /// assign the field, mark the database dirty, then signal.
     /// </summary>
-    internal abstract class TableItemRefMeasurementOrFormulaBase : TableItemRefBase, ITableItemRefMeasurementOrFormulaBase
+    internal abstract class TableItemRefMeasurementOrFormulaBase : FJD, ITableItemRefMeasurementOrFormulaBase
     {
         private Guid shapeTypeControlId;
         private int index;
@@ -30,11 +30,11 @@ namespace Lanvemex.Components
         private DataColor itemColor = DataColor.Black;
         private string description = string.Empty;
 
-        protected TableItemRefMeasurementOrFormulaBase( MaterialDataRef database ) : base( database )
+        protected TableItemRefMeasurementOrFormulaBase( global::A.TableRefCollectionBase table ) : base( table )
         {
         }
 
-        protected abstract void SignalThat( TableItemRefMeasurementOrFormulaBaseProperties property );
+        protected abstract void KC( TableItemRefMeasurementOrFormulaBaseProperties property );
 
         #region Implementation of IXmlSave
 
@@ -42,12 +42,12 @@ namespace Lanvemex.Components
         /// Writes the row attributes and then one n0 child per size entry, in list order, followed
         /// by a single b child for the base data. Version 1.1 writes nothing.
         /// </summary>
-        public override XElement Save( IStorageSchema schema, XElement targetNode )
+        internal XElement PC( IStorageSchema schema, XElement targetNode )
         {
-            switch ( schema.GetCurrentVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ) )
+            switch ( schema.GetVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ) )
             {
                 default:
-                    throw new NotSupportedException( GetType().ToString() + ": Version=" + ( schema.GetCurrentVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ).ToString() ) );
+                    throw new NotSupportedException( GetType().ToString() + ": Version=" + ( schema.GetVersion( StorageSchemaKind.LanvemexStorageSchemaBaseVersion ).ToString() ) );
                 case LanvemexStorageSchemaVersion.Version_1_1:
                     return null;
                 case LanvemexStorageSchemaVersion.Version_1_2:
@@ -57,32 +57,32 @@ namespace Lanvemex.Components
                     // and the TopCollection itself will have a typeVersion attribute as well as this type have a custom
                     // class name that's explicit.
 
-                    targetNode.AddAttribute( TableItemRefMeasurementOrFormulaBaseFileAttributes.v, LanvemexStorageSchemaVersion.Version_1_2 );
+                    targetNode.SetAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.v, LanvemexStorageSchemaVersion.Version_1_2 );
 
                     // Each attribute is written only when it differs from its field default: an
                     // empty description, black, an empty id, index 0, or not printed. Load leaves
                     // the defaults in place for anything missing.
-                    if ( description.NotIsNullOrEmpty() )
-                        targetNode.AddAttribute( TableItemRefMeasurementOrFormulaBaseFileAttributes.t0, description );
+                    if ( !string.IsNullOrEmpty( description ) )
+                        targetNode.SetAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.t0, description );
 
                     if ( itemColor != DataColor.Black )
-                        targetNode.AddAttribute( TableItemRefMeasurementOrFormulaBaseFileAttributes.t1, itemColor.ToText() );
+                        targetNode.SetAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.t1, itemColor.ToHex() );
 
                     if ( shapeTypeControlId.NotEquals( Guid.Empty ) )
-                        targetNode.AddAttribute( TableItemRefMeasurementOrFormulaBaseFileAttributes.t2, shapeTypeControlId );
+                        targetNode.SetAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.t2, shapeTypeControlId );
 
                     if ( index != 0 )
-                        targetNode.AddAttribute( TableItemRefMeasurementOrFormulaBaseFileAttributes.t3, index );
+                        targetNode.SetAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.t3, index );
 
                     if ( isPrintOut )
-                        targetNode.AddAttribute( TableItemRefMeasurementOrFormulaBaseFileAttributes.t4, isPrintOut );
+                        targetNode.SetAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.t4, isPrintOut );
 
 
                     // A size entry whose Save returns null adds nothing, because XElement.Add
                     // ignores null content.
                     foreach ( var sizeOrFormulaData in sizeOrFormulaDataCollection )
                         targetNode.Add( sizeOrFormulaData.Save( schema, new XElement( TableItemRefMeasurementOrFormulaBaseFileAttributes.n0.ToString() ) ) );
-                    targetNode.Add( this.SaveTableItemRefMeasurementOrFormulaBase( schema, new XElement( TableItemRefMeasurementOrFormulaBaseFileAttributes.b.ToString() ) ) );
+                    targetNode.Add( base.Save( schema, new XElement( TableItemRefMeasurementOrFormulaBaseFileAttributes.b.ToString() ) ) );
                     return targetNode;
 
             }
@@ -93,9 +93,9 @@ namespace Lanvemex.Components
         /// unsupported version only logs an error and still returns true, leaving the fields
         /// untouched.
         /// </summary>
-        public override bool Load( XElement node )
+        internal bool PC( XElement node )
         {
-            var version = node.GetVersion( TableItemRefMeasurementOrFormulaBaseFileAttributes.v );
+            var version = node.GetEnumAttributeValue( TableItemRefMeasurementOrFormulaBaseFileAttributes.v );
 
             if ( version.HasValue )
             {
@@ -125,7 +125,7 @@ namespace Lanvemex.Components
                                             // and loading continues, keeping the previous colour.
                                             try
                                             {
-                                                itemColor = att.Value.ToDataColor();
+                                                itemColor = DataColor.Parse( att.Value );
                                             }
                                             catch ( Exception ex )
                                             {
@@ -159,7 +159,7 @@ namespace Lanvemex.Components
                         foreach ( var nodeChild in node.Elements() )
                         {
                             TableItemRefMeasurementOrFormulaBaseFileAttributes tableItemRefMeasurementOrFormulaBaseSpecialization;
-                            if ( Enum.TryParse( nodeChild.Name.GetNodeClass(), true, out tableItemRefMeasurementOrFormulaBaseSpecialization ) )
+                            if ( Enum.TryParse( nodeChild.Name.LocalName, true, out tableItemRefMeasurementOrFormulaBaseSpecialization ) )
                             {
                                 switch ( tableItemRefMeasurementOrFormulaBaseSpecialization )
                                 {
@@ -178,7 +178,7 @@ namespace Lanvemex.Components
                                             break;
                                         }
                                     case TableItemRefMeasurementOrFormulaBaseFileAttributes.b:
-                                        if ( !this.LoadTableItemRefMeasurementOrFormulaBase( nodeChild ) )
+                                        if ( !base.Load( nodeChild ) )
                                             return false;
                                         break;
                                     default:
@@ -195,7 +195,7 @@ namespace Lanvemex.Components
             }
             else
             {
-                node.Name.LocalName.AddError( node.Name.GetNodeClass(), ErrorType.InvalidStoredInformation );
+                node.Name.LocalName.AddError( node.Name.LocalName, ErrorType.InvalidStoredInformation );
                 return false;
             }
 
@@ -235,10 +235,10 @@ namespace Lanvemex.Components
             {
                 if ( this.description.NotEquals( value ) )
                 {
-                    RecordChange( description, value, TableItemRefMeasurementOrFormulaBaseProperties.Description );
+                    ZA( description, value, TableItemRefMeasurementOrFormulaBaseProperties.Description );
                     description = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( TableItemRefMeasurementOrFormulaBaseProperties.Description );
+                    cap?.SetModified();
+                    KC( TableItemRefMeasurementOrFormulaBaseProperties.Description );
                 }
             }
         }
@@ -256,10 +256,10 @@ namespace Lanvemex.Components
             {
                 if ( this.itemColor != value )
                 {
-                    RecordChange( itemColor, value, TableItemRefMeasurementOrFormulaBaseProperties.ItemColor );
+                    ZA( itemColor, value, TableItemRefMeasurementOrFormulaBaseProperties.ItemColor );
                     itemColor = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( TableItemRefMeasurementOrFormulaBaseProperties.ItemColor );
+                    cap?.SetModified();
+                    KC( TableItemRefMeasurementOrFormulaBaseProperties.ItemColor );
                 }
             }
         }
@@ -277,10 +277,10 @@ namespace Lanvemex.Components
             {
                 if ( shapeTypeControlId != value )
                 {
-                    RecordChange( shapeTypeControlId, value, TableItemRefMeasurementOrFormulaBaseProperties.ShapeTypeControlId );
+                    ZA( shapeTypeControlId, value, TableItemRefMeasurementOrFormulaBaseProperties.ShapeTypeControlId );
                     shapeTypeControlId = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( TableItemRefMeasurementOrFormulaBaseProperties.ShapeTypeControlId );
+                    cap?.SetModified();
+                    KC( TableItemRefMeasurementOrFormulaBaseProperties.ShapeTypeControlId );
                 }
             }
         }
@@ -298,10 +298,10 @@ namespace Lanvemex.Components
             {
                 if ( index != value )
                 {
-                    RecordChange( index, value, TableItemRefMeasurementOrFormulaBaseProperties.Index );
+                    ZA( index, value, TableItemRefMeasurementOrFormulaBaseProperties.Index );
                     index = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( TableItemRefMeasurementOrFormulaBaseProperties.Index );
+                    cap?.SetModified();
+                    KC( TableItemRefMeasurementOrFormulaBaseProperties.Index );
                 }
             }
         }
@@ -319,14 +319,47 @@ namespace Lanvemex.Components
             {
                 if ( isPrintOut != value )
                 {
-                    RecordChange( isPrintOut, value, TableItemRefMeasurementOrFormulaBaseProperties.IsPrintOut );
+                    ZA( isPrintOut, value, TableItemRefMeasurementOrFormulaBaseProperties.IsPrintOut );
                     isPrintOut = value;
-                    database?.SetChangeDataIndicatorDirty();
-                    SignalThat( TableItemRefMeasurementOrFormulaBaseProperties.IsPrintOut );
+                    cap?.SetModified();
+                    KC( TableItemRefMeasurementOrFormulaBaseProperties.IsPrintOut );
                 }
             }
         }
 
+        #endregion
+        #region Row fields of the later builds
+        /// <summary>
+        /// The row fields that the interface gained in later builds (the grading templates, the
+        /// measurement import and the views set and read them); kept as set.
+        /// </summary>
+        public bool IsOrzSensitive { get; set; }
+        public string UnitName { get; set; }
+        public string Identifier { get; set; }
+        public bool MarkerForMarkerLines { get; set; }
+        public string Comment { get; set; }
+        public string Expression { get; set; }
+        public bool IsCustom { get; set; }
+        public bool IsUserDefinedTag { get; set; }
+        public bool IsHidden { get; set; }
+        public Guid MeasurementType { get; set; }
+        public string ExportMode { get; set; }
+        public bool CheckGrading { get; set; }
+        public string ConnectedByString { get; set; }
+        public bool Calculated { get; set; }
+        public string UsageType { get; set; }
+        string ITableItemRefMeasurementOrFormulaBase.Kind { get; set; }
+        public string Context { get; set; }
+        public InputKeys InputKey { get; set; }
+        public int TemplateKey { get; set; }
+        public Key16 BaseMeasurementKey { get; set; }
+        public bool IsCommented { get; set; }
+        public MeasurementTypeKind MeasurementTypeInfo { get; set; }
+        public Guid RelatedMeasurementRef { get; set; }
+        public int MeasurementName { get; set; }
+        public int DecimalPlaces { get; set; }
+        public Guid FormulaId { get; set; }
+        public int Is_single_factor_fixable { get; set; }
         #endregion
         #region Size specific measurement or formula data collection
 
@@ -359,12 +392,12 @@ namespace Lanvemex.Components
         {
             if ( value is SizeSpecificMeasurementOrFormulaData data)
             {
-                data.UpdateDatabaseReferenceTo(database);
+                data.UpdateDatabaseReferenceTo(cap);
 
-                RecordChange<SizeSpecificMeasurementOrFormulaData>( null, data, SizeSpecificMeasurementOrFormulaDataChangeType.Added );
+                ZA<SizeSpecificMeasurementOrFormulaData>( null, data, SizeSpecificMeasurementOrFormulaDataChangeType.Added );
                 sizeOrFormulaDataCollection.Add( data );
 
-                database?.SetChangeDataIndicatorDirty();
+                cap?.SetModified();
                 SignalWhenCollectionHasChanged( SizeSpecificMeasurementOrFormulaDataChangeType.Added, data );
             }
         }
@@ -377,12 +410,12 @@ namespace Lanvemex.Components
                 // twice records a single undo step.
                 if ( sizeOrFormulaDataCollection.Remove( data ) )
                 {
-                    RecordChange<SizeSpecificMeasurementOrFormulaData>( data, null, SizeSpecificMeasurementOrFormulaDataChangeType.Removed );
+                    ZA<SizeSpecificMeasurementOrFormulaData>( data, null, SizeSpecificMeasurementOrFormulaDataChangeType.Removed );
                     // The removed item is detached, so further edits to it no longer dirty the
                     // database or create undo entries.
                     data.UpdateDatabaseReferenceTo(null);
 
-                    database?.SetChangeDataIndicatorDirty();
+                    cap?.SetModified();
                     SignalWhenCollectionHasChanged( SizeSpecificMeasurementOrFormulaDataChangeType.Removed, data );
                     return true;
                 }
@@ -406,12 +439,12 @@ namespace Lanvemex.Components
         /// </summary>
         public override void CopyTo( ITableItemRefBase item, bool withKey )
         {
-            CopyTo( ( TableItemRefMeasurementOrFormulaBase ) item, withKey );
+            UC( ( TableItemRefMeasurementOrFormulaBase ) item, withKey );
         }
 
-        public void CopyTo( TableItemRefMeasurementOrFormulaBase target, bool withKey )
+        public void UC( TableItemRefMeasurementOrFormulaBase target, bool withKey )
         {
-            base.CopyTo( target, withKey );
+            base.CopyBaseTo( target, withKey );
             target.Description = description;
             target.ItemColor = itemColor;
             target.ShapeTypeControlId = shapeTypeControlId;
@@ -437,21 +470,21 @@ namespace Lanvemex.Components
         /// Passes the new database down to every size entry. Without this, their edits would keep
         /// recording against the old database.
         /// </summary>
-        internal override void UpdateDatabaseReferenceTo( MaterialDataRef database )
+        internal override void SetTable( global::A.TableRefCollectionBase database )
         {
-            base.UpdateDatabaseReferenceTo( database );
+            base.SetTable( database );
             foreach ( var item in sizeOrFormulaDataCollection )
             {
                 item.UpdateDatabaseReferenceTo( database );
             }
         }
 
-        protected override void SetDefaultValues()
+        protected void SetDefaultValues()
         {
             // Black stands for "unset" here, as it does in Save. A row that was explicitly set to
             // black therefore also receives the class default colour.
             if ( itemColor == DataColor.Black )
-                itemColor = Enums.SetDefaultColor( ItemClass );
+                itemColor = Enums.SetDefaultColor( Kind );
         }
 
         #endregion
@@ -460,7 +493,7 @@ namespace Lanvemex.Components
 
         void SignalWhenCollectionHasChanged( SizeSpecificMeasurementOrFormulaDataChangeType changeType, ISizeSpecificMeasurementOrFormulaData data )
         {
-            sizeSpecificMeasurementOrFormulaDataCollectionChanged.Notify( this, new EventArgs<SizeSpecificMeasurementOrFormulaDataChangeType, ISizeSpecificMeasurementOrFormulaData>(changeType, data));
+            sizeSpecificMeasurementOrFormulaDataCollectionChanged.FireEvent( this, new EventArgs<SizeSpecificMeasurementOrFormulaDataChangeType, ISizeSpecificMeasurementOrFormulaData>(changeType, data));
         }
 
         #endregion
@@ -473,9 +506,9 @@ namespace Lanvemex.Components
         /// </summary>
         public override void Process( IDataTaskRef dataTaskRef, ProcessType processType )
         {
-            process.SizeInformationFields( this, dataTaskRef, processType );
+            base.Process( dataTaskRef, processType );
 
-            var changeDataProperty = dataTaskRef.ChangeDataProperty as TableItemRefMeasurementOrFormulaBaseProperties?;
+            var changeDataProperty = dataTaskRef.Property as TableItemRefMeasurementOrFormulaBaseProperties?;
 
             if ( changeDataProperty.HasValue )
             {
@@ -502,7 +535,7 @@ namespace Lanvemex.Components
                 return;
             }
 
-            var changeType = dataTaskRef.ChangeDataProperty as SizeSpecificMeasurementOrFormulaDataChangeType?;
+            var changeType = dataTaskRef.Property as SizeSpecificMeasurementOrFormulaDataChangeType?;
 
             if ( changeType.HasValue )
             {

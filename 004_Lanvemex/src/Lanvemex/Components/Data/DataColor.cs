@@ -40,6 +40,9 @@ namespace Lanvemex.Components.Data
 
         /// <summary>Light grey (#D3D3D3), the shape line's default line colour.</summary>
         public static DataColor LightGray => new DataColor(211, 211, 211);
+
+        /// <summary>Black, the colour a measurement or formula row leaves unset.</summary>
+        public static DataColor Black => new DataColor(0, 0, 0);
         #endregion
         #endregion
         #endregion

@@ -1,0 +1,18 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace Lanvemex.Components
+{
+    /// <summary>
+    /// The default colour that a measurement or formula row (TableItemRefMeasurementOrFormulaBase)
+    /// takes when its colour is unset; the tree gives the table kinds no colours of their own, so
+    /// every kind gets this tree's plain light grey, the shape line's default.
+    /// </summary>
+    internal static class Enums
+    {
+        public static DataColor SetDefaultColor(TableKind kind)
+        {
+            return DataColor.LightGray;
+        }
+    }
+}
