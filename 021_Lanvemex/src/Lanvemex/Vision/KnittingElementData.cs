@@ -24,7 +24,7 @@ using Lanvemex.Vision.Stores.PatternStore;
 
 namespace Lanvemex.Vision
 {
-	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal
+	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal, IReferenceCounted
 	{
 		private readonly KnittingElementModificationInfo modificationInfo;
 		private bool isModified;
@@ -446,6 +446,14 @@ namespace Lanvemex.Vision
 				}
 			}
 			this.StateDataInternal.Cleanup();
+		}
+
+		/// <summary>
+		/// The host holding the element lets it go: the element cleans up.
+		/// </summary>
+		void IReferenceCounted.RemoveReference()
+		{
+			Cleanup();
 		}
 
 		/// <summary>

@@ -210,8 +210,8 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	public enum ControlDataKind {
 		/// <summary>
 		/// The kinds take implicit int values from 0 in declaration order, so None is 0 and is what
-		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 202, which
-		/// matches the 202 members, None included. Adding, removing or
+		/// an unset ControlDataKind reads as. ControlDataKindCount.NumComtrolDataKinds is 208, which
+		/// matches the 208 members, None included. Adding, removing or
 		/// inserting a member means that constant must be changed too, and an insert shifts the
 		/// value of every later kind.
 		/// </summary>
@@ -447,7 +447,14 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		ScanningDeviationCheckPosition,
 		// The structure a range attribute of an old file names by its key (the range attribute
 		// item's legacy load).
-		Structure
+		Structure,
+		// The range and visual row number kinds of the knitting element host's regions (standard right, 1x1 left and right).
+		RangeStandardRight,
+		RowNumberVisualStandardRight,
+		Range1x1L1Left,
+		RowNumberVisual1x1L1Left,
+		Range1x1L1Right,
+		RowNumberVisual1x1L1Right
 	} //enum ControlDataKind
 
 	/// <summary>
@@ -455,7 +462,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 	/// </summary>
 	public static class ControlDataKindCount {
 		/// <summary>The count of control data kinds.</summary>
-		public const int NumComtrolDataKinds = 202;
+		public const int NumComtrolDataKinds = 208;
 	} //class ControlDataKindCount
 
 	/// <summary>Attribute groups.</summary>

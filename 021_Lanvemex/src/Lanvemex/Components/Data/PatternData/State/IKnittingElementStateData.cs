@@ -29,6 +29,14 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// Design rows of the state.
         /// </summary>
         IEnumerable<IRowData> DesignRows { get; }
+        /// <summary>
+        /// The rows in the order their instructions run.
+        /// </summary>
+        IEnumerable<IRowData> RowsInInstructionOrder { get; }
+        /// <summary>
+        /// Drops the sorted row order, so the next lookup sorts the current rows again.
+        /// </summary>
+        void InvalidateSortedRows();
 
         /// <summary>
         ///     Returns the Region that contains the Row. Index is 0-based.

@@ -43,7 +43,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     
     int NrOfRows { get; }
 
-    IEnumerable<IRowData> Rows { get; }
+    IEnumerable<IRowData> Rows { get; set; }
 
     IEnumerable<IColumnData> Columns { get; }
 
