@@ -1,0 +1,43 @@
+using System.Xml.Linq;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Xunit;
+
+namespace Lanvemex.Tests.PatternStore
+{
+    /// <summary>
+    /// The table set of a knitting element, shape or pattern (the one ITableData): saved with the
+    /// storage schema's header, and a set whose stored schema it doesn't know refused with a
+    /// report. Its tables stay out of reach under Mono: every table item holds a Key16, whose type
+    /// needs PresentationCore.
+    /// </summary>
+    public class TableDataStoreTests
+    {
+        [Fact]
+        public void AnEmptySetSavesItsSchemaHeaderAndLoadsNothingBack()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            ITableData tables = DependencyInjectionFactory.GetInstance<ITableData>();
+
+            XElement node = tables.Save(schema, new XElement("tables"));
+            Assert.Equal("2", (string)node.Attribute("schema"));
+            Assert.Equal(schema.MinimalSupportedSoftwareVersion, (string)node.Attribute("mssv"));
+            Assert.Equal(schema.SchemaVersion, (string)node.Attribute("v"));
+            Assert.False(tables.Load(node));
+        }
+
+        [Fact]
+        public void ASchemaItDoesNotKnowIsReportedAndNothingLoads()
+        {
+            var document = new XDocument(new XElement("tables", new XAttribute("schema", 9), new XElement("d0")));
+            ITableData tables = DependencyInjectionFactory.GetInstance<ITableData>();
+
+            FileReport.Init();
+            Assert.False(tables.Load(document.Root));
+            Assert.False(FileReport.CreateErrorReport(out string report));
+            Assert.Contains("WrongFormat", report);
+            FileReport.Init();
+        }
+    }
+}
