@@ -272,6 +272,20 @@ namespace Lanvemex.Vision
                 case TableKind.GradingDefinition_Stichlaenge_GRA: tref = new TableDataPresenter.GradingDefinition_Stichlaenge_GRA(this.Presenter); break;
                 // grading tables - end
 
+                // The tree's own ref tables, which the shape, grading and knitting element data ask
+                // for through TableOfRef; nothing else creates them.
+                case TableKind.GradingPoint:              tref = new global::FormulaBrowser.DataClasses.RefGradingPointTable(this.Presenter); break;
+                case TableKind.CarriageSpeed:             tref = new global::FormulaBrowser.DataClasses.RefCarriageSpeedTable(this.Presenter); break;
+                case TableKind.BackgroundImages:          tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefBackgroundImage(this.Presenter); break;
+                case TableKind.TakeDownAuxiliary:         tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefTakeDownAuxiliary(this.Presenter); break;
+                case TableKind.Cycle:                     tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefCycle(this.Presenter); break;
+                case TableKind.RangeAttribute:            tref = new TableRefRangeAttribute(this.Presenter); break;
+                case TableKind.GradingPointGrouping:      tref = new TableRefGradingPointGrouping(this.Presenter); break;
+                case TableKind.RowRangeMark:              tref = new TableRefRowRangeMark(this.Presenter); break;
+                case TableKind.SintralPrint:              tref = new TableRefSintralPrint(this.Presenter); break;
+                case TableKind.Reclaiming:                tref = new TableRefReclaiming(this.Presenter); break;
+                case TableKind.GlobalSintralFunctionCall: tref = new TableRefGlobalSintralFunctionCall(this.Presenter); break;
+
                 default:
                     return null;
             }
@@ -621,9 +635,9 @@ namespace Lanvemex.Vision
                                             if (IsGradingKind(tableKind))
                                             {
                                                 // This assumes every grading kind was created in the
-                                                // first pass and derives from Grading_Global_base. A
-                                                // missing entry throws KeyNotFoundException.
-                                                return ((TableDataPresenter.Grading_Global_base)gradingTables[tableKind]).Load(n, overwriteExisting);
+                                                // first pass; each loads through the grading table
+                                                // base. A missing entry throws KeyNotFoundException.
+                                                return ((global::A.TableRefCollectionBase)gradingTables[tableKind]).HC(n, overwriteExisting);
                                             }
 
                                             return this.LoadTable(n, node, tableKind, overwriteExisting);
@@ -764,8 +778,8 @@ namespace Lanvemex.Vision
                                         default:
                                             if (IsGradingKind(tableKind))
                                             {
-                                                var tPsTreg = (TableDataPresenter.Grading_Global_base)gradingTables[tableKind];
-                                                return tPsTreg == null || tPsTreg.Load(n, overwriteExisting);
+                                                var tPsTreg = (global::A.TableRefCollectionBase)gradingTables[tableKind];
+                                                return tPsTreg == null || tPsTreg.HC(n, overwriteExisting);
                                             }
 
                                             return this.LoadTable(n, node, tableKind, overwriteExisting);
@@ -917,6 +931,18 @@ namespace Lanvemex.Vision
                 case TableKind.StichFrequenzGeschwindigkeit:
                 case TableKind.GradingDefinition_Stichlaenge_FIL:
                 case TableKind.GradingDefinition_Stichlaenge_GRA:
+                // the tree's own ref tables
+                case TableKind.GradingPoint:
+                case TableKind.CarriageSpeed:
+                case TableKind.BackgroundImages:
+                case TableKind.TakeDownAuxiliary:
+                case TableKind.Cycle:
+                case TableKind.RangeAttribute:
+                case TableKind.GradingPointGrouping:
+                case TableKind.RowRangeMark:
+                case TableKind.SintralPrint:
+                case TableKind.Reclaiming:
+                case TableKind.GlobalSintralFunctionCall:
                     return true;
 
                 default:
