@@ -72,6 +72,9 @@ namespace Lanvemex.Components.UI
 
         public List<RibbonCommand> Tooltips { get; set; }
 
+        /// <summary>The states the command takes under conditions over the model.</summary>
+        public List<CommandState> States { get; } = new List<CommandState>();
+
         /// <summary>The menu, tool bar and context menu groups the command is shown in.</summary>
         public TranslationCommandIds MenuGroupId { get; set; }
 
