@@ -165,6 +165,10 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public object SmallImage { get; set; }
 
+		public object LargeImage { get; set; }
+
+		public object ToolTip { get; set; }
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

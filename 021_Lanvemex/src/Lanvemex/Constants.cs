@@ -72,5 +72,32 @@ namespace Lanvemex
         public const string ExtensionShp = ".shp";
 
         public const string ExtensionDxf = ".dxf";
+    
+
+        /// <summary>
+        /// Names of the context menu and template editor commands (LanvemexCommands), whose hashes key their cache;
+        /// each is its own name.
+        /// </summary>
+        public const string ShowNeedleOccupancyContextMenu = "ShowNeedleOccupancyContextMenu";
+        public const string ShowYarnContextMenu = "ShowYarnContextMenu";
+        public const string ShowAnchorPointsDialog = "ShowAnchorPointsDialog";
+        public const string ResetToYarnColor = "ResetToYarnColor";
+        public const string TemplateEditRibbonNew = "TemplateEditRibbonNew";
+        public const string TemplateEditRibbonOpen = "TemplateEditRibbonOpen";
+        public const string TemplateEditRibbonSave = "TemplateEditRibbonSave";
+        public const string TemplateEditRibbonSaveAs = "TemplateEditRibbonSaveAs";
+        public const string TemplateEditRibbonSaveAll = "TemplateEditRibbonSaveAll";
+        public const string TemplateEditRibbonClose = "TemplateEditRibbonClose";
+        public const string TemplateEditRibbonCloseAll = "TemplateEditRibbonCloseAll";
+        public const string TemplateEditRibbonExit = "TemplateEditRibbonExit";
+        public const string TemplateEditRibbonCut = "TemplateEditRibbonCut";
+        public const string TemplateEditRibbonCopy = "TemplateEditRibbonCopy";
+        public const string TemplateEditRibbonPaste = "TemplateEditRibbonPaste";
+        public const string TemplateEditRibbonAddMainRow = "TemplateEditRibbonAddMainRow";
+        public const string TemplateEditRibbonAddSubrow = "TemplateEditRibbonAddSubrow";
+        public const string TemplateEditRibbonDeleteRow = "TemplateEditRibbonDeleteRow";
+
+        /// <summary>The cache key of the yarn carrier track command, used as it is.</summary>
+        public const int ShowYarnCarrierTrackId = 1;
     }
 }

@@ -72,6 +72,25 @@ namespace Lanvemex.Components.UI
 
         public List<RibbonCommand> Tooltips { get; set; }
 
+        /// <summary>The context menu command's source id, its (plural) text and its singular text, the latter a format for its reference text.</summary>
+        public TranslationCommandIds SourceTranslationCommandId { get; set; }
+
+        public StringTranslationReference TextTranslationId { get; set; }
+
+        public StringTranslationReference TextTranslationSingularId { get; set; }
+
+        /// <summary>The word a context menu command's singular text is formatted with, and the one taken instead where set.</summary>
+        public LANGTEXT ReferenceText { get; set; }
+
+        public LANGTEXT IsNotReferenceText { get; set; }
+
+        /// <summary>The command, as the context menu commands name it.</summary>
+        public RibbonCommand ReferencedRibbonCommand
+        {
+            get => Command;
+            set => Command = value;
+        }
+
         /// <summary>The states the command takes under conditions over the model.</summary>
         public List<CommandState> States { get; } = new List<CommandState>();
 

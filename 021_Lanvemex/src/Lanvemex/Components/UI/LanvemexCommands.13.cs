@@ -44,7 +44,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.NeedleOccupancies.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.NeedleOccupancies),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -91,7 +91,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                              .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                 Title = TranslationCommandIds.ShowYarnCarrierMovementsCaption.Value.ToString(),
+                                 Title = TranslationManager.GetTextById(TranslationCommandIds.ShowYarnCarrierMovementsCaption),
                                  Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -229,7 +229,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonNew.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonNew),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -269,7 +269,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonOpen.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonOpen),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonSave.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonSave),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -343,7 +343,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonSaveAs.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonSaveAs),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -380,7 +380,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonSaveAll.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonSaveAll),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -417,7 +417,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonClose.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonClose),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -454,7 +454,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonCloseAll.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonCloseAll),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -491,7 +491,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonExit.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonExit),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -528,7 +528,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonCut.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonCut),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -565,7 +565,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonCopy.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonCopy),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -602,7 +602,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonPaste.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonPaste),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -641,7 +641,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonAddMainRow.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonAddMainRow),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -678,7 +678,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonAddSubrow.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonAddSubrow),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))
@@ -715,7 +715,7 @@ namespace Lanvemex.Components.UI
                             .Set(cmd => cmd.Label = ctr.TextTranslationSingularId.Value.ToString())
                             .Set(cmd => cmd.Command = new DelegateCommand("", "", null))
                             .Set(cmd => cmd.ToolTip = new RibbonToolTip {
-                                Title = TranslationCommandIds.TemplateEditRibbonDeleteRow.Value.ToString(),
+                                Title = TranslationManager.GetTextById(TranslationCommandIds.TemplateEditRibbonDeleteRow),
                                 Description = "" })
                             .Set(cmd => cmd.LargeImage =
                                 new BitmapValueCommandImage("Resources/materials.png"))

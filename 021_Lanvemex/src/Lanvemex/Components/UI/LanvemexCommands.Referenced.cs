@@ -10,6 +10,9 @@ namespace Lanvemex.Components.UI
         /// <summary>Commands built through GetReferencedCommand, by the key each getter gives.</summary>
         private static readonly Dictionary<int, CommandTranslationReference> referencedCommands = new Dictionary<int, CommandTranslationReference>();
 
+        /// <summary>The context menu and template editor commands (LanvemexCommands.13), by the key each getter gives.</summary>
+        private static readonly Dictionary<int, CommandTranslationReference> _commands = new Dictionary<int, CommandTranslationReference>();
+
         /// <summary>
         /// Returns the command referenced under <paramref name="key"/>; on the first call for a key, builds it
         /// through <paramref name="create"/> and gives it <paramref name="name"/> as its text.

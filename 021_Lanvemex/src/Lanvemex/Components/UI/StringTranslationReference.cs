@@ -13,5 +13,10 @@ namespace Lanvemex.Components.UI
         }
 
         public TranslationCommandIds Id { get; }
+
+        /// <summary>The text of the id.</summary>
+        public string Value => TranslationManager.GetTextById(Id);
+
+        public static implicit operator StringTranslationReference(TranslationCommandIds id) => new StringTranslationReference(id);
     }
 }
