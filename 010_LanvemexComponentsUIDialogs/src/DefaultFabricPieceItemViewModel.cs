@@ -107,6 +107,8 @@ namespace Lanvemex.Components.UI.Dialogs
 
         public ITableItemGradingPointViewModel OriginGradingPointViewModel { get; set; }
 
+        public ushort Accuracy { get; set; }
+
         public ITableItemGradingPointViewModel VerticalReferenceGradingPointViewModel { get; set; }
 
         public ITableItemStitchDensityViewModel StitchDensityPatternViewModel { get; set; }

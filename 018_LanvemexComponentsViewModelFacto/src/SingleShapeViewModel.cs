@@ -222,6 +222,8 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <inheritdoc />
         public ISingleShape SingleShape { get; }
 
+        public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemSingleShape PrintItem { get; set; }
+
         /// <inheritdoc />
         public IStartDataRef StartDataRef => SingleShape.StartDataRef;
 

@@ -273,6 +273,8 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		public ITableItemGradingPointViewModel OriginGradingPointViewModel => ParentViewModel.ParentViewModel.TableGradingPointViewModel.Items.FirstOrDefault(itm => (itm.FabricPieceKey.Equals(Key) && itm.IsOrigin));
 
+		public ushort Accuracy { get; set; }
+
 		public IProtectionRowsRef ProtectionRowsRef
 		{
 			get

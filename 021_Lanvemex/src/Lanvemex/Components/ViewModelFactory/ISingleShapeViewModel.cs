@@ -109,6 +109,9 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// <value>The single shape.</value>
     ISingleShape SingleShape { get; }
 
+    /// <summary>Gets or sets the print layout item of the single shape.</summary>
+    Lanvemex.Components.Data.PatternData.PrintData.IPrintItemSingleShape PrintItem { get; set; }
+
     /// <summary>
     /// Gets the start data reference view model.
     /// </summary>

@@ -99,6 +99,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		ITableFabricPieceViewModel TableFabricPieceViewModel { get; }
 
+		/// <summary>
+		/// Gets or sets the accuracy the piece's outline is shown with on the print sheet.
+		/// </summary>
+		ushort Accuracy { get; set; }
+
 		ISingleShapeViewModel GetSingleShapeViewModel(IShapeSizeItemViewModel shapeSizeItemViewModel);
 	}
 }

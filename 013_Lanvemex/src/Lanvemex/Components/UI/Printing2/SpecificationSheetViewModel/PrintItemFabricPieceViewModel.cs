@@ -129,7 +129,7 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
 
         public PrintItemFabricPieceViewModel(Lanvemex.Components.ViewModelFactory.ITableItemFabricPieceViewModel fabricPieceItem, PrintMode printMode)
         {
-            interactionCanvas = new Canvas();
+            this.interactionCanvas = new Canvas();
             _printMode = printMode;
             FabricPieceItem = fabricPieceItem;
 
@@ -174,9 +174,9 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
             path.Data = pg;
             pg.Figures = new PathFigureCollection();
             ISingleShape singleShape = SingleShapeItemViewModel.SingleShape;
-            ITableRefShapeLine tableRef = singleShape.CalculationProgram.TableOfRef<ITableRefShapeLine>(TableKind.Fitting);
+            ITableRefShapeLine tableRef = singleShape.TableShapeLine;
 
-            foreach (IShapeElement shape in singleShape.Shapes)
+            foreach (IShapeElement shape in singleShape.AllShapeElements)
             {
                 PathFigure actFigure = new PathFigure();
                 PathFigure newFigure = new PathFigure();
@@ -185,11 +185,11 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                 PathSegmentCollection noFollowing = new PathSegmentCollection();
                 PathSegmentCollection following = new PathSegmentCollection();
                 // Only rasterizations of items not in the UCS contribute to the outline.
-                IRasterizeInformation[] ri = shape.TableItems.Where(item => !item.IsInUcs).Select(item => item.Rasterization).ToArray();
+                IRasterizeInformation[] ri = shape.ShapeLinesRef.Where(item => !item.IsInUcs).Select(item => item.RasterizeInformation).ToArray();
                 // The base contour's left overhang and upward extent become the offsets that shift
                 // every figure into positive canvas coordinates. Shapes listed before the base
                 // contour use whatever offsets were already stored.
-                if (shape.ShapeElementType == ShapeElementType.BaseContour)
+                if (shape.ShapeElementType == ShapeElementType.Base)
                 {
                     Size actualSize = GetSingleShapeTextSize(ri);
                     _dxStart = actualSize.Width;
@@ -201,20 +201,20 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                 {
                     // Points and keys are read in parallel by index. Keys must hold at least as
                     // many entries as points, and every key must exist in the fitting table.
-                    if (r.Points != null && r.Keys != null)
+                    if (r.SteppingsInCm != null && r.ShapeLineKeys != null)
                     {
-                        List<Point3D> points = r.Points.ToList();
-                        List<Key16> keys = r.Keys.ToList();
+                        List<Point3D> points = r.SteppingsInCm.ToList();
+                        List<Key16> keys = r.ShapeLineKeys.ToList();
                         for (int i = 0; i < points.Count; i++)
                         {
                             Point3D point = points[i];
                             Key16 key = keys[i];
-                            ITableItemRefShapeLine tableItem = tableRef.TableItems[key];
+                            ITableItemRefShapeLine tableItem = tableRef[key];
                             // Normal lines go into one figure and all other locations into a
                             // second one. Each figure starts at the shape's FollowingSegments
                             // offset the first time its kind appears. After that, both kinds
                             // continue from the same running point.
-                            if (tableItem.Location == LineLocation.Normal)
+                            if (tableItem.LineLocationForMainLine == LineLocation.Normal)
                             {
                                 if (isFirstNoFollowing)
                                 {
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                             startPoint.Y -= point.Y;
                             LineSegment ls = new LineSegment();
                             ls.Point = new Point(startPoint.X, startPoint.Y);
-                            if (tableItem.Location == LineLocation.Normal)
+                            if (tableItem.LineLocationForMainLine == LineLocation.Normal)
                             {
                                 noFollowing.Add(ls);
                             }
@@ -288,19 +288,19 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
             // base-contour offsets. It is the reference that every later scale factor divides by.
             GeometrySize = new Size(pg.Bounds.Width, pg.Bounds.Height);
 
-            ISteppingTextPositionsRef positions = SingleShapeItemViewModel.Settings.SteppingTextPositions;
+            ISteppingTextPositionsRef positions = SingleShapeItemViewModel.SingleShape.BaseShapeElement.SteppingTextPositionsRef;
             IGradingView gradingView = Lanvemex.DependencyInjectionFactory.GetInstance<IGradingView>();
-            gradingView.Grading = SingleShapeItemViewModel.Grading;
+            gradingView.Init(SingleShapeItemViewModel.ShapeData);
             if (IsPrintMeasurementKnitSpecifications)
             {
                 TableInteraction start = new TableInteraction();
                 // Saved table positions are relative to the base contour's extent, with Y pointing
                 // up, so Y is subtracted.
-                start.Location = new Point(_dxStart + positions.Start.X, _dySmmary - positions.Start.Y);
+                start.Location = new Point(_dxStart + positions.StartPosition.X, _dySmmary - positions.StartPosition.Y);
                 start.Interaction = new FabricPieceOutlineInteractionCanvas(EventType.Off, _printMode);
                 // Interaction must be assigned before Content, because the Content setter passes
                 // the element on to Interaction.
-                start.Content = gradingView.CreateStartTable(FabricPieceItem);
+                start.Content = gradingView.GetSteppingInfoActiveSizeStartControl(FabricPieceItem);
                 _startInteractionCanvas = start;
                 _startInteractionCanvas.Interaction.Event += AnyViewModel_Event;
                 interactionCanvas.Children.Add(_startInteractionCanvas.Interaction);
@@ -312,9 +312,9 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                 _startInteractionCanvas.Dimension = new Size(300d, 150d);
 
                 TableInteraction summary = new TableInteraction();
-                summary.Location = new Point(_dxStart + positions.Summary.X, _dySmmary - positions.Summary.Y);
+                summary.Location = new Point(_dxStart + positions.EndPosition.X, _dySmmary - positions.EndPosition.Y);
                 summary.Interaction = new FabricPieceOutlineInteractionCanvas(EventType.Off, _printMode);
-                summary.Content = gradingView.CreateSummaryTable(FabricPieceItem);
+                summary.Content = gradingView.GetSteppingInfoActiveSizeSummaryControl(FabricPieceItem);
                 _summaryInteractionCanvas = summary;
                 _summaryInteractionCanvas.Interaction.Event += AnyViewModel_Event;
                 interactionCanvas.Children.Add(_summaryInteractionCanvas.Interaction);
@@ -326,9 +326,9 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                 _summaryInteractionCanvas.Dimension = new Size(300d, 150d);
 
                 TableInteraction marks = new TableInteraction();
-                marks.Location = new Point(_dxStart + positions.Marks.X, _dySmmary - positions.Marks.Y);
+                marks.Location = new Point(_dxStart + positions.ShapeMarkPosition.X, _dySmmary - positions.ShapeMarkPosition.Y);
                 marks.Interaction = new FabricPieceOutlineInteractionCanvas(EventType.Off, _printMode);
-                marks.Content = gradingView.CreateMarksTable(FabricPieceItem);
+                marks.Content = gradingView.GetSteppingInfoActiveSizeFreeShapeMarksControl(FabricPieceItem);
                 _marksInteractionCanvas = marks;
                 _marksInteractionCanvas.Interaction.Event += AnyViewModel_Event;
                 interactionCanvas.Children.Add(_marksInteractionCanvas.Interaction);
@@ -338,9 +338,9 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                 _marksInteractionCanvas.Dimension = new Size(300d, 150d);
 
                 TableInteraction ranges = new TableInteraction();
-                ranges.Location = new Point(_dxStart + positions.KnittingRanges.X, _dySmmary - positions.KnittingRanges.Y);
+                ranges.Location = new Point(_dxStart + positions.KnittingRangePosition.X, _dySmmary - positions.KnittingRangePosition.Y);
                 ranges.Interaction = new FabricPieceOutlineInteractionCanvas(EventType.Off, _printMode);
-                ranges.Content = gradingView.CreateKnittingRangesTable(FabricPieceItem);
+                ranges.Content = gradingView.GetSteppingInfoActiveSizeKnittingRangeControl(FabricPieceItem);
                 _knittingBehaviorRangesInteractionCanvas = ranges;
                 _knittingBehaviorRangesInteractionCanvas.Interaction.Event += AnyViewModel_Event;
                 interactionCanvas.Children.Add(_knittingBehaviorRangesInteractionCanvas.Interaction);
@@ -350,9 +350,9 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
                 _knittingBehaviorRangesInteractionCanvas.Dimension = new Size(300d, 150d);
 
                 TableInteraction vector = new TableInteraction();
-                vector.Location = new Point(_dxStart + positions.Vector.X, _dySmmary - positions.Vector.Y);
+                vector.Location = new Point(_dxStart + positions.GeometryPosition.X, _dySmmary - positions.GeometryPosition.Y);
                 vector.Interaction = new FabricPieceOutlineInteractionCanvas(EventType.Off, _printMode);
-                vector.Content = gradingView.CreateVectorTable(FabricPieceItem);
+                vector.Content = gradingView.GetSteppingInfoActiveSizeContourControl(FabricPieceItem);
                 _vectorInteractionCanvas = vector;
                 _vectorInteractionCanvas.Interaction.Event += AnyViewModel_Event;
                 interactionCanvas.Children.Add(_vectorInteractionCanvas.Interaction);
@@ -591,81 +591,81 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
             Canvas.SetTop(AssociatedCanvas, printItem.Position.Y);
 
             _fabricPieceOutlineInteractionCanvas.Rotation = printItem.Rotation;
-            _fabricPieceOutlineInteractionCanvas.Scale = printItem.Scale;
-            _fabricPieceOutlineInteractionCanvas.Visibility = printItem.IsVisible ? Visibility.Visible : Visibility.Collapsed;
+            _fabricPieceOutlineInteractionCanvas.Scale = printItem.Scaling;
+            _fabricPieceOutlineInteractionCanvas.Visibility = !printItem.IsHidden ? Visibility.Visible : Visibility.Collapsed;
 
             double ds;
             if (_startInteractionCanvas != null)
             {
                 // A table scale of 0 means no saved settings for that table. Its position from
                 // Update or CH is then kept.
-                ds = printItem.StartPieceColumn.Scale;
+                ds = printItem.StartText.Scaling;
                 if (!ds.Equals(0d))
                 {
-                    Canvas.SetLeft(_startInteractionCanvas.Interaction, printItem.StartPieceColumn.Position.X);
-                    Canvas.SetTop(_startInteractionCanvas.Interaction, printItem.StartPieceColumn.Position.Y);
-                    _startInteractionCanvas.Interaction.Rotation = printItem.StartPieceColumn.Rotation;
-                    _startInteractionCanvas.Interaction.Scale = printItem.StartPieceColumn.Scale;
+                    Canvas.SetLeft(_startInteractionCanvas.Interaction, printItem.StartText.Position.X);
+                    Canvas.SetTop(_startInteractionCanvas.Interaction, printItem.StartText.Position.Y);
+                    _startInteractionCanvas.Interaction.Rotation = printItem.StartText.Rotation;
+                    _startInteractionCanvas.Interaction.Scale = printItem.StartText.Scaling;
                 }
             }
             if (_summaryInteractionCanvas != null)
             {
-                ds = printItem.SummaryPieceColumn.Scale;
+                ds = printItem.SummaryText.Scaling;
                 if (!ds.Equals(0d))
                 {
-                    Canvas.SetLeft(_summaryInteractionCanvas.Interaction, printItem.SummaryPieceColumn.Position.X);
-                    Canvas.SetTop(_summaryInteractionCanvas.Interaction, printItem.SummaryPieceColumn.Position.Y);
-                    _summaryInteractionCanvas.Interaction.Rotation = printItem.SummaryPieceColumn.Rotation;
-                    _summaryInteractionCanvas.Interaction.Scale = printItem.SummaryPieceColumn.Scale;
+                    Canvas.SetLeft(_summaryInteractionCanvas.Interaction, printItem.SummaryText.Position.X);
+                    Canvas.SetTop(_summaryInteractionCanvas.Interaction, printItem.SummaryText.Position.Y);
+                    _summaryInteractionCanvas.Interaction.Rotation = printItem.SummaryText.Rotation;
+                    _summaryInteractionCanvas.Interaction.Scale = printItem.SummaryText.Scaling;
                 }
             }
             if (_marksInteractionCanvas != null)
             {
-                ds = printItem.MarksPieceColumn.Scale;
+                ds = printItem.MarksText.Scaling;
                 if (!ds.Equals(0d))
                 {
-                    Canvas.SetLeft(_marksInteractionCanvas.Interaction, printItem.MarksPieceColumn.Position.X);
-                    Canvas.SetTop(_marksInteractionCanvas.Interaction, printItem.MarksPieceColumn.Position.Y);
-                    _marksInteractionCanvas.Interaction.Rotation = printItem.MarksPieceColumn.Rotation;
-                    _marksInteractionCanvas.Interaction.Scale = printItem.MarksPieceColumn.Scale;
+                    Canvas.SetLeft(_marksInteractionCanvas.Interaction, printItem.MarksText.Position.X);
+                    Canvas.SetTop(_marksInteractionCanvas.Interaction, printItem.MarksText.Position.Y);
+                    _marksInteractionCanvas.Interaction.Rotation = printItem.MarksText.Rotation;
+                    _marksInteractionCanvas.Interaction.Scale = printItem.MarksText.Scaling;
                 }
             }
             if (_knittingBehaviorRangesInteractionCanvas != null)
             {
-                ds = printItem.RangesPieceSheet.Scale;
+                ds = printItem.KnittingRangesText.Scaling;
                 if (!ds.Equals(0d))
                 {
-                    Canvas.SetLeft(_knittingBehaviorRangesInteractionCanvas.Interaction, printItem.RangesPieceSheet.Position.X);
-                    Canvas.SetTop(_knittingBehaviorRangesInteractionCanvas.Interaction, printItem.RangesPieceSheet.Position.Y);
-                    _knittingBehaviorRangesInteractionCanvas.Interaction.Rotation = printItem.RangesPieceSheet.Rotation;
-                    _knittingBehaviorRangesInteractionCanvas.Interaction.Scale = printItem.RangesPieceSheet.Scale;
+                    Canvas.SetLeft(_knittingBehaviorRangesInteractionCanvas.Interaction, printItem.KnittingRangesText.Position.X);
+                    Canvas.SetTop(_knittingBehaviorRangesInteractionCanvas.Interaction, printItem.KnittingRangesText.Position.Y);
+                    _knittingBehaviorRangesInteractionCanvas.Interaction.Rotation = printItem.KnittingRangesText.Rotation;
+                    _knittingBehaviorRangesInteractionCanvas.Interaction.Scale = printItem.KnittingRangesText.Scaling;
                 }
             }
             if (_vectorInteractionCanvas != null)
             {
-                ds = printItem.VectorPieceSheet.Scale;
+                ds = printItem.Vector.Scaling;
                 if (!ds.Equals(0d))
                 {
-                    Canvas.SetLeft(_vectorInteractionCanvas.Interaction, printItem.VectorPieceSheet.Position.X);
-                    Canvas.SetTop(_vectorInteractionCanvas.Interaction, printItem.VectorPieceSheet.Position.Y);
-                    _vectorInteractionCanvas.Interaction.Rotation = printItem.VectorPieceSheet.Rotation;
-                    _vectorInteractionCanvas.Interaction.Scale = printItem.VectorPieceSheet.Scale;
+                    Canvas.SetLeft(_vectorInteractionCanvas.Interaction, printItem.Vector.Position.X);
+                    Canvas.SetTop(_vectorInteractionCanvas.Interaction, printItem.Vector.Position.Y);
+                    _vectorInteractionCanvas.Interaction.Rotation = printItem.Vector.Rotation;
+                    _vectorInteractionCanvas.Interaction.Scale = printItem.Vector.Scaling;
                 }
             }
             if (_fSummaryCanvas != null)
             {
-                ds = printItem.SumSheet.Scale;
+                ds = printItem.BaseContourText.Scaling;
                 if (!ds.Equals(0d))
                 {
-                    Canvas.SetLeft(_fSummaryCanvas, printItem.SumSheet.Position.X);
-                    Canvas.SetTop(_fSummaryCanvas, printItem.SumSheet.Position.Y);
-                    _fSummaryCanvas.Rotation = printItem.SumSheet.Rotation;
-                    _fSummaryCanvas.Scale = printItem.SumSheet.Scale;
+                    Canvas.SetLeft(_fSummaryCanvas, printItem.BaseContourText.Position.X);
+                    Canvas.SetTop(_fSummaryCanvas, printItem.BaseContourText.Position.Y);
+                    _fSummaryCanvas.Rotation = printItem.BaseContourText.Rotation;
+                    _fSummaryCanvas.Scale = printItem.BaseContourText.Scaling;
                 }
             }
 
             // The outline stroke follows the piece's overall print scale.
-            ScaleToFactor(printItem.Scale);
+            ScaleToFactor(printItem.Scaling);
         }
 
         /// <summary>
@@ -676,39 +676,39 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
         {
             if (_startInteractionCanvas != null)
             {
-                printItem.StartPieceColumn.Rotation = _startInteractionCanvas.Interaction.Rotation;
-                printItem.StartPieceColumn.Scale = _startInteractionCanvas.Interaction.Scale;
-                printItem.StartPieceColumn.Position = new Point3D(Canvas.GetLeft(_startInteractionCanvas.Interaction), Canvas.GetTop(_startInteractionCanvas.Interaction));
+                printItem.StartText.Rotation = _startInteractionCanvas.Interaction.Rotation;
+                printItem.StartText.Scaling = _startInteractionCanvas.Interaction.Scale;
+                printItem.StartText.Position = new Point3D(Canvas.GetLeft(_startInteractionCanvas.Interaction), Canvas.GetTop(_startInteractionCanvas.Interaction));
             }
             if (_summaryInteractionCanvas != null)
             {
-                printItem.SummarySettings.Rotation = _summaryInteractionCanvas.Interaction.Rotation;
-                printItem.SummarySettings.Scale = _summaryInteractionCanvas.Interaction.Scale;
-                printItem.SummarySettings.Position = new Point3D(Canvas.GetLeft(_summaryInteractionCanvas.Interaction), Canvas.GetTop(_summaryInteractionCanvas.Interaction));
+                printItem.SummaryText.Rotation = _summaryInteractionCanvas.Interaction.Rotation;
+                printItem.SummaryText.Scaling = _summaryInteractionCanvas.Interaction.Scale;
+                printItem.SummaryText.Position = new Point3D(Canvas.GetLeft(_summaryInteractionCanvas.Interaction), Canvas.GetTop(_summaryInteractionCanvas.Interaction));
             }
             if (_marksInteractionCanvas != null)
             {
-                printItem.MarksSettings.Rotation = _marksInteractionCanvas.Interaction.Rotation;
-                printItem.MarksSettings.Scale = _marksInteractionCanvas.Interaction.Scale;
-                printItem.MarksSettings.Position = new Point3D(Canvas.GetLeft(_marksInteractionCanvas.Interaction), Canvas.GetTop(_marksInteractionCanvas.Interaction));
+                printItem.MarksText.Rotation = _marksInteractionCanvas.Interaction.Rotation;
+                printItem.MarksText.Scaling = _marksInteractionCanvas.Interaction.Scale;
+                printItem.MarksText.Position = new Point3D(Canvas.GetLeft(_marksInteractionCanvas.Interaction), Canvas.GetTop(_marksInteractionCanvas.Interaction));
             }
             if (_knittingBehaviorRangesInteractionCanvas != null)
             {
-                printItem.RangesSettings.Rotation = _knittingBehaviorRangesInteractionCanvas.Interaction.Rotation;
-                printItem.RangesSettings.Scale = _knittingBehaviorRangesInteractionCanvas.Interaction.Scale;
-                printItem.RangesSettings.Position = new Point3D(Canvas.GetLeft(_knittingBehaviorRangesInteractionCanvas.Interaction), Canvas.GetTop(_knittingBehaviorRangesInteractionCanvas.Interaction));
+                printItem.KnittingRangesText.Rotation = _knittingBehaviorRangesInteractionCanvas.Interaction.Rotation;
+                printItem.KnittingRangesText.Scaling = _knittingBehaviorRangesInteractionCanvas.Interaction.Scale;
+                printItem.KnittingRangesText.Position = new Point3D(Canvas.GetLeft(_knittingBehaviorRangesInteractionCanvas.Interaction), Canvas.GetTop(_knittingBehaviorRangesInteractionCanvas.Interaction));
             }
             if (_vectorInteractionCanvas != null)
             {
-                printItem.VectorSettings.Rotation = _vectorInteractionCanvas.Interaction.Rotation;
-                printItem.VectorSettings.Scale = _vectorInteractionCanvas.Interaction.Scale;
-                printItem.VectorSettings.Position = new Point3D(Canvas.GetLeft(_vectorInteractionCanvas.Interaction), Canvas.GetTop(_vectorInteractionCanvas.Interaction));
+                printItem.Vector.Rotation = _vectorInteractionCanvas.Interaction.Rotation;
+                printItem.Vector.Scaling = _vectorInteractionCanvas.Interaction.Scale;
+                printItem.Vector.Position = new Point3D(Canvas.GetLeft(_vectorInteractionCanvas.Interaction), Canvas.GetTop(_vectorInteractionCanvas.Interaction));
             }
             if (_fSummaryCanvas != null)
             {
-                printItem.SumSheet.Rotation = _fSummaryCanvas.Rotation;
-                printItem.SumSheet.Scale = _fSummaryCanvas.Scale;
-                printItem.SumSheet.Position = new Point3D(Canvas.GetLeft(_fSummaryCanvas), Canvas.GetTop(_fSummaryCanvas));
+                printItem.BaseContourText.Rotation = _fSummaryCanvas.Rotation;
+                printItem.BaseContourText.Scaling = _fSummaryCanvas.Scale;
+                printItem.BaseContourText.Position = new Point3D(Canvas.GetLeft(_fSummaryCanvas), Canvas.GetTop(_fSummaryCanvas));
             }
         }
 
@@ -876,21 +876,21 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
             double
                 maxSSMinX = 0,
                 maxSSMaxY = 0;
-            ITableRefShapeLine tableRef = SingleShapeItemViewModel.SingleShape.CalculationProgram.TableOfRef<ITableRefShapeLine>(TableKind.Fitting);
+            ITableRefShapeLine tableRef = SingleShapeItemViewModel.SingleShape.TableShapeLine;
             bool isFirstNoFollowing = true;
             bool isFirstNFollowing = true;
             foreach (IRasterizeInformation r in ri)
             {
-                if (r.Points != null && r.Keys != null)
+                if (r.SteppingsInCm != null && r.ShapeLineKeys != null)
                 {
-                    List<Point3D> points = r.Points.ToList();
-                    List<Key16> cat = r.Keys.ToList();
+                    List<Point3D> points = r.SteppingsInCm.ToList();
+                    List<Key16> cat = r.ShapeLineKeys.ToList();
                     for (int i = 0; i < points.Count; i++)
                     {
                         Point3D point = points[i];
                         Key16 key = cat[i];
-                        ITableItemRefShapeLine tableItem = tableRef.TableItems[key];
-                        if (tableItem.Location == LineLocation.Normal)
+                        ITableItemRefShapeLine tableItem = tableRef[key];
+                        if (tableItem.LineLocationForMainLine == LineLocation.Normal)
                         {
                             if (isFirstNoFollowing)
                             {

@@ -1018,6 +1018,8 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public ISteppingTextPositionsRef SteppingTextPositionsRef => steppingTextPositions;
 
+		public ShapeElementSegments FollowingSegments { get; } = new ShapeElementSegments();
+
 		public IShapeElementFillOptionsRef FillOptionsRef => fillOptions;
 
 		/// <summary>

@@ -46,6 +46,12 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// </summary>
     [NotNull]
     ISteppingTextPositionsRef SteppingTextPositionsRef { get; }
+
+    /// <summary>
+    /// Gets the segments that follow the element's outline; their offset is where the printed
+    /// outline of the element starts.
+    /// </summary>
+    ShapeElementSegments FollowingSegments { get; }
     #endregion
 
     /// <summary>

@@ -633,6 +633,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MiddleLine = 30,
 		// The line on the centre of its axis (the segment template 38's).
 		Center = 31,
+		// A line of the piece's plain outline (the printed outline's; added at the end).
+		Normal = 32,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

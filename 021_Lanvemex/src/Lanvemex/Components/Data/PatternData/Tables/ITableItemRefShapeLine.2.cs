@@ -118,6 +118,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IRasterizeInformation RasterizeInformation { get; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the line lies in the user coordinate system;
+        /// such lines take no part in a piece's printed outline.
+        /// </summary>
+        bool IsInUcs { get; set; }
+
+        /// <summary>
         /// This property does not concern reference tables.
         /// </summary>
         ushort GroupFactor { get; set; }

@@ -756,6 +756,8 @@ namespace A
             get { return this.ceq ?? (this.ceq = new CYD()); }
         }
 
+        public bool IsInUcs { get; set; }
+
         internal override void SetTable(global::A.TableRefCollectionBase table)
         {
             // The base is rebound first. The sub-objects are then given this.cap rather than the
