@@ -17,5 +17,15 @@ namespace Lanvemex.Components.UI
         {
             get { return Lanvemex.Translation.TranslationManager.Translation; }
         }
+
+        // The print settings' choice texts (the printing texts, TranslationsPrinting.resx).
+        public static string Text_FabricPieceIdsAll => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_FabricPieceIdsAll");
+        public static string Text_FabricPieceIdsUserdefined => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_FabricPieceIdsUserdefined");
+        public static string Text_Measurement => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_Measurement");
+        public static string Text_Measurements => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_Measurements");
+        public static string Text_Stitchdensity => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_Stitchdensity");
+        public static string Text_Yarn => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_Yarn");
+        public static string Text_Knittedranges => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_Knittedranges");
+        public static string Text_TableTypesNone => Melnoro.Localization.Application.TranslationsPrinting.ResourceManager.GetString("Text_TableTypesNone");
     }
 }

@@ -1,7 +1,7 @@
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.UI.Helpers;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary.Resources;
+using static Lanvemex.ImageLibrary.Resources;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,13 +44,13 @@ namespace Lanvemex.Components.UI.Printing2
 
                 // The row shows the name. The sub row shows the dropdown image at index 0 and the
                 // same name at index 1.
-                this.SubRow = new PopupConfigRowContainerItem();
+                this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(Name);
                 this.Parts.Add(popupConfigPartTextBlock);
                 var part = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
-                this.SubRowParts.Add(part);
+                this.AlternativeParts.Add(part);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(Name);
-                this.SubRowParts.Add(popupConfigPartTextBlock);
+                this.AlternativeParts.Add(popupConfigPartTextBlock);
             }
 
             public ITableItemFabricPieceViewModel FabricPiece
@@ -88,7 +88,7 @@ namespace Lanvemex.Components.UI.Printing2
                     switch (Kind)
                     {
                         case ItemKind.FabricPiece:
-                            return FabricPiece.FabricPieceReference.Name;
+                            return FabricPiece.Description;
                         case ItemKind.Userdefined:
                             return Strings.Text_FabricPieceIdsUserdefined.ToString();
                         case ItemKind.All:
@@ -135,13 +135,13 @@ namespace Lanvemex.Components.UI.Printing2
                 this.Kind = kind;
                 Table = table;
 
-                this.SubRow = new PopupConfigRowContainerItem();
+                this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.Parts.Add(popupConfigPartTextBlock);
                 var popupConfigPartImage = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
-                this.SubRowParts.Add(popupConfigPartImage);
+                this.AlternativeParts.Add(popupConfigPartImage);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
-                this.SubRowParts.Add(popupConfigPartTextBlock);
+                this.AlternativeParts.Add(popupConfigPartTextBlock);
             }
 
             public TableKindItem(TableKind kind, ITableRefBase tableRef)
@@ -149,13 +149,13 @@ namespace Lanvemex.Components.UI.Printing2
                 this.Kind = kind;
                 TableRef = tableRef;
 
-                this.SubRow = new PopupConfigRowContainerItem();
+                this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.Parts.Add(popupConfigPartTextBlock);
                 var popupConfigPartImage = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
-                this.SubRowParts.Add(popupConfigPartImage);
+                this.AlternativeParts.Add(popupConfigPartImage);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
-                this.SubRowParts.Add(popupConfigPartTextBlock);
+                this.AlternativeParts.Add(popupConfigPartTextBlock);
             }
 
             public ITable Table
@@ -238,13 +238,13 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 this.Kind = kind;
 
-                this.SubRow = new PopupConfigRowContainerItem();
+                this.Alternative = new PopupConfigRowContainerItem();
                 var popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
                 this.Parts.Add(popupConfigPartTextBlock);
                 var popupConfigPartImage = new PopupConfigPartImage((Brush)ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false));
-                this.SubRowParts.Add(popupConfigPartImage);
+                this.AlternativeParts.Add(popupConfigPartImage);
                 popupConfigPartTextBlock = new PopupConfigPartTextBlock(this.Name);
-                this.SubRowParts.Add(popupConfigPartTextBlock);
+                this.AlternativeParts.Add(popupConfigPartTextBlock);
             }
 
             public GraphicKind Kind

@@ -1,0 +1,33 @@
+using System.Windows.Media;
+
+namespace Lanvemex
+{
+    public static partial class ImageLibrary
+    {
+        /// <summary>
+        /// The image library's vector graphics by key, as the print settings name them
+        /// (<c>ImageResourceProvider.GetResource(AppImages.PreviewDropdown, false)</c>).
+        /// </summary>
+        public static class Resources
+        {
+            /// <summary>
+            /// The keys of the print settings' vector graphics.
+            /// </summary>
+            public static class AppImages
+            {
+                public const string PreviewDropdown = "PreviewDropdown";
+            }
+
+            /// <summary>
+            /// Hands a vector graphic's key on to <see cref="LoadVectorGraphic"/>.
+            /// </summary>
+            public static class ImageResourceProvider
+            {
+                public static DrawingBrush GetResource(string resourceKey, bool ignoreTheming)
+                {
+                    return LoadVectorGraphic(resourceKey, ignoreTheming);
+                }
+            }
+        }
+    }
+}
