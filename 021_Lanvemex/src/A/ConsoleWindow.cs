@@ -2,7 +2,6 @@ namespace A
 {
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.UI;
-    using Lanvemex.Components.UI.Ribbon;
     using System;
     using System.IO;
     using System.Runtime.InteropServices;

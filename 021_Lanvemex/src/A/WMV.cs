@@ -1,5 +1,8 @@
 using System.IO;
+using Lanvemex;
+using Lanvemex.Components.Business;
 using Lanvemex.Components.Business.Importers;
+using Lanvemex.Components.Data.PatternData.Pattern;
 
 namespace A
 {
@@ -11,6 +14,35 @@ namespace A
 
 		public WMV()
 		{
+		}
+
+		/// <summary>
+		/// Reads the McJac file into a new pattern through the jacquard import; null when it
+		/// cannot be read.
+		/// </summary>
+		public IPatternData ImportMcJacToPattern(string fileName)
+		{
+			IPatternData patternData = DependencyInjectionFactory.GetInstance<IPatternData>();
+			IExportImportMcJacquard jacquard = DependencyInjectionFactory.GetInstance<IExportImportMcJacquard>();
+			if (patternData == null || jacquard == null || !jacquard.Import(fileName, patternData))
+			{
+				return null;
+			}
+			return patternData;
+		}
+
+		/// <summary>
+		/// Writes the pattern as a McJac file through the jacquard export; false when there is none.
+		/// </summary>
+		public bool ExportMcJac(IPatternData patterndata, string fileName)
+		{
+			IExportImportMcJacquard jacquard = DependencyInjectionFactory.GetInstance<IExportImportMcJacquard>();
+			if (jacquard == null)
+			{
+				return false;
+			}
+			jacquard.Export(fileName, patterndata);
+			return true;
 		}
 
 		/// <summary>

@@ -34,6 +34,11 @@ namespace Lanvemex.Components.Infrastructure
 
         #region Methods
 
+        /// <summary>
+        /// Raised with every line Debug writes; the debug console shows them.
+        /// </summary>
+        public static event global::System.EventHandler<LogEventArgs> MessageLogged;
+
         public static TraceSource GetLogger()
         {
             return _logger;
@@ -44,7 +49,9 @@ namespace Lanvemex.Components.Infrastructure
         /// </summary>
         public static void Debug(string text)
         {
-            _logger.TraceEvent(TraceEventType.Verbose, 0, $"[{(global::System.DateTime.Now):HH:mm:ss:ffff}] {new string(' ', Indent)}{text}");
+            string line = $"[{(global::System.DateTime.Now):HH:mm:ss:ffff}] {new string(' ', Indent)}{text}";
+            _logger.TraceEvent(TraceEventType.Verbose, 0, line);
+            MessageLogged?.Invoke(null, new LogEventArgs(line));
         }
 
         /// <summary>
