@@ -4,8 +4,6 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Business.TypeDefinition;
-using Lanvemex.Components.Data.DisplayLocalized;
-using Lanvemex.Components.Data.IO.DisplayObjects;
 using Lanvemex.Components.Data.IO.KnittingElements;
 
 namespace A

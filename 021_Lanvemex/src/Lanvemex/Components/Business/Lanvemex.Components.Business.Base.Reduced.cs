@@ -788,6 +788,12 @@ namespace Lanvemex.Components.Business
 		/// </summary>
 		MedianCutColorReducer,
 		MostRankedCutColorReducer,
+		/// <summary>
+		/// The image import's reductions (ImageHelper): to the nearest of the most frequent
+		/// colours, and from the summed error of the pixels.
+		/// </summary>
+		Euclidean,
+		Error,
 
 		#endregion
 
