@@ -21,9 +21,14 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
 using Key16 = Lanvemex.Components.Data.Key16;
 using Lanvemex.Vision.Stores.PatternStore;
+using KnittingElementStateData = Lanvemex.Vision.StateData;
+using ModificationHistoryItem = Lanvemex.Vision.Data.PatternData.KnittingElement.KnittingElementModificationHistoryItem;
+using A;
 
 namespace Lanvemex.Vision
 {
+	using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
 	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal, IReferenceCounted
 	{
 		private readonly KnittingElementModificationInfo modificationInfo;
@@ -95,7 +100,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.metaData.LanvemexID;
+				return this.metaData.Id;
 			}
 		}
 
@@ -220,7 +225,7 @@ namespace Lanvemex.Vision
 					{
 						this.SetModified();
 					}
-					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.Type);
+					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.KnittingElementType);
 				}
 			}
 		}
@@ -240,7 +245,7 @@ namespace Lanvemex.Vision
 					{
 						this.SetModified();
 					}
-					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.Type);
+					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.KnittingElementType);
 				}
 			}
 		}
@@ -489,13 +494,13 @@ namespace Lanvemex.Vision
 			KnittingElementData duplicate = (KnittingElementData)this.LanvemexClone();
 			duplicate.ChangeIdentity(false);
 			duplicate.ModificationInfoInternal.IsModified = false;
-			duplicate.metaData.ClearHistory();
-			duplicate.metaData.AddHistory(new ModificationHistoryItem
+			duplicate.metaData.ClearModificationHistory();
+			duplicate.metaData.AddModification(new ModificationHistoryItem
 			{
-				LanvemexAssembly = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
-				DateTime = DateTime.Now,
-				HistoryClassification = HistoryClassification.Duplicated,
-				LanvemexModule = "Vision"
+				Version = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+				Timestamp = DateTime.Now,
+				Modification = HistoryClassification.CreatedByDuplicate,
+				Processor = "Vision"
 			});
 			return duplicate;
 		}
@@ -513,23 +518,23 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public void Create(Guid id, int nrOfNeedles, int nrOfRows, KnittingElementTypes type, KnittingTechnology technology)
 		{
-			this.MetaDataInternal.LanvemexID = id;
+			this.MetaDataInternal.Id = id;
 			this.type = type;
 			this.stateData = new KnittingElementStateData();
-			this.stateData.Initialize(nrOfNeedles, nrOfRows);
-			this.stateData.Owner = this;
+			this.stateData.CreateStateData(nrOfNeedles, nrOfRows);
+			this.stateData.Presenter = this;
 			if (technology == KnittingTechnology.Sintral)
 			{
 				this.stateData.Regions.First<IKnittingElementRegionData>().RegionID = KnittingElementRegions.RegionId1x1L1Left;
 			}
-			this.metaData.AddHistory(new ModificationHistoryItem
+			this.metaData.AddModification(new ModificationHistoryItem
 			{
-				LanvemexAssembly = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
-				DateTime = DateTime.Now,
-				HistoryClassification = HistoryClassification.Created,
-				LanvemexModule = "Vision"
+				Version = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+				Timestamp = DateTime.Now,
+				Modification = HistoryClassification.Created,
+				Processor = "Vision"
 			});
-			this.metaData.Revision = 0;
+			this.metaData.Variant = 0;
 			this.SetModified();
 		}
 
@@ -542,11 +547,11 @@ namespace Lanvemex.Vision
 			this.metaData.Name = this.metaData.DisplayName;
 			this.metaData.IDChanged = true;
 			this.metaData.IsParentChanged = false;
-			this.metaData.LanvemexID = Guid.NewGuid();
-			this.metaData.Revision = 0;
+			this.metaData.Id = Guid.NewGuid();
+			this.metaData.Variant = 0;
 			if (changeColor)
 			{
-				this.metaData.LanvemexColor = this.metaData.LanvemexID.ToColor();
+				this.metaData.Color = this.metaData.Id.ToColor();
 			}
 		}
 
@@ -586,7 +591,7 @@ namespace Lanvemex.Vision
 				}
 			}
 
-			public int Width => this.data.StateDataInternal.Width;
+			public int Width => this.data.StateDataInternal.NrOfNeedles;
 
 			public int VisualRowHeight => this.data.stateData.NrOfDesignRows;
 
@@ -670,7 +675,7 @@ namespace Lanvemex.Vision
 		internal IKnittingElementData CreateShadow(IRegionDataBase state, bool isPermanent)
 		{
 			KnittingElementData data = new KnittingElementData();
-			data.metaData = (KnittingElementMetaData)this.metaData.Clone();
+			data.metaData = (KnittingElementMetaData)this.metaData.LanvemexClone();
 			data.tables = this.tables;
 			data.type = this.type;
 			data.subType = this.subType;
@@ -691,8 +696,8 @@ namespace Lanvemex.Vision
 			WeakEvent weakEvent = this.changed;
 			object[] array = new object[2];
 			array[0] = this;
-			array[1] = new KnittingElementDataChangedEvent(this, KnittingElementDataChangedEvent.ChangeKind.Modified, kind);
-			weakEvent.Raise(array);
+			array[1] = new KnittingElementDataChangedEvent(this, KnittingElementDataChangedEvent.ChangeKind.PropertyChanged, kind);
+			weakEvent.FireEvent(array);
 		}
 
 		public string WorkingDirectory
@@ -764,7 +769,7 @@ namespace Lanvemex.Vision
 			IStorageSchema instance = Lanvemex.DependencyInjectionFactory.GetInstance<IStorageSchema>();
 			instance.AllowNewFileFormat();
 			// The thumbnail is regenerated as a 256×256 PNG unless the metadata is localized.
-			if (!this.metaData.Localized)
+			if (!this.metaData.IsThumbnailFixed)
 			{
 				BitmapSource bitmapSource = this.StateDataInternal.RenderBitmap(new Dimension<int>(256, 256), true);
 				PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
@@ -845,7 +850,7 @@ namespace Lanvemex.Vision
 				// The name and file name come from the opened path and override the values that
 				// were just loaded.
 				this.metaData.Name = Path.GetFileName(filename);
-				this.metaData.FileName = filename;
+				this.metaData.FilePath = filename;
 				this.ResetModify();
 				return result;
 			}
@@ -865,12 +870,12 @@ namespace Lanvemex.Vision
 			// an unchanged element do not grow the history.
 			if (this.IsModified)
 			{
-				this.metaData.AddHistory(new ModificationHistoryItem
+				this.metaData.AddModification(new ModificationHistoryItem
 				{
-					LanvemexAssembly = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
-					DateTime = DateTime.Now,
-					HistoryClassification = HistoryClassification.SavedManually,
-					LanvemexModule = "Vision"
+					Version = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+					Timestamp = DateTime.Now,
+					Modification = HistoryClassification.SavedManually,
+					Processor = "Vision"
 				});
 			}
 			targetNode.SetAttribute(XmlNames.v, num);
@@ -1010,7 +1015,7 @@ namespace Lanvemex.Vision
 					// The owner is assigned before Load runs, so state loading can already reach
 					// this element. The new instance replaces stateData even when its load fails.
 					KnittingElementStateData loadedStateData = new KnittingElementStateData();
-					loadedStateData.Owner = this;
+					loadedStateData.Presenter = this;
 					this.stateData = loadedStateData;
 					if (!this.stateData.Load(el))
 					{
@@ -1033,7 +1038,7 @@ namespace Lanvemex.Vision
 						return false;
 					}
 					// The owner is set only after the tables load succeeds.
-					this.tables.Owner = this;
+					this.tables.Presenter = this;
 					break;
 				case XmlNames.s0:
 				{
@@ -1089,7 +1094,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return string.Concat("temp", "\\KnittingElement_", this.metaData.LanvemexID, ".xml");
+				return string.Concat("temp", "\\KnittingElement_", this.metaData.Id, ".xml");
 			}
 		}
 
@@ -1100,13 +1105,13 @@ namespace Lanvemex.Vision
 			KnittingElementMetaBlock knittingElementMetaBlock2 = knittingElementMetaBlock;
 			if (this.StateDataInternal != null)
 			{
-				knittingElementMetaBlock2.Width = this.StateDataInternal.Width;
-				knittingElementMetaBlock2.Height = this.StateDataInternal.Height;
+				knittingElementMetaBlock2.Width = this.StateDataInternal.NrOfNeedles;
+				knittingElementMetaBlock2.Height = this.StateDataInternal.NrOfRows;
 				knittingElementMetaBlock2.NrOfNeedles = this.stateData.NrOfNeedles;
 			}
 			if (this.metaData != null)
 			{
-				knittingElementMetaBlock2.LanvemexId = this.metaData.LanvemexID.ToString("D");
+				knittingElementMetaBlock2.LanvemexId = this.metaData.Id.ToString("D");
 				KnittingElementMetaBlock knittingElementMetaBlock3 = knittingElementMetaBlock2;
 				KnittingTechnology knittingTechnology;
 				// Technology is inferred from the first region: either 1x1 region means Sintral,
@@ -1122,14 +1127,14 @@ namespace Lanvemex.Vision
 				}
 				knittingElementMetaBlock3.Technology = knittingTechnology;
 				knittingElementMetaBlock2.Name = this.metaData.Name;
-				IKnittingElementModificationHistoryItem modificationHistoryItem = this.metaData.History.LastOrDefault<IKnittingElementModificationHistoryItem>();
+				IKnittingElementModificationHistoryItem modificationHistoryItem = this.metaData.ModificationHistory.LastOrDefault<IKnittingElementModificationHistoryItem>();
 				if (modificationHistoryItem != null)
 				{
-					knittingElementMetaBlock2.ModificationHistoryAssembly = modificationHistoryItem.LanvemexAssembly;
-					knittingElementMetaBlock2.ModificationHistoryModule = modificationHistoryItem.LanvemexModule;
-					knittingElementMetaBlock2.ModificationHistoryDate = modificationHistoryItem.DateTime;
+					knittingElementMetaBlock2.ModificationHistoryAssembly = modificationHistoryItem.Version;
+					knittingElementMetaBlock2.ModificationHistoryModule = modificationHistoryItem.Processor;
+					knittingElementMetaBlock2.ModificationHistoryDate = modificationHistoryItem.Timestamp;
 				}
-				if (!this.metaData.Localized)
+				if (!this.metaData.IsThumbnailFixed)
 				{
 					BitmapSource rhs = this.stateData.RenderBitmap(new Dimension<int>(256, 256), true);
 					PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
@@ -1147,7 +1152,7 @@ namespace Lanvemex.Vision
 				{
 					// For localized metadata the stored decorative image is used as the icon
 					// instead of rendering one.
-					using (MemoryStream memoryStream2 = new MemoryStream(this.metaData.ModifiedDecorativeImage))
+					using (MemoryStream memoryStream2 = new MemoryStream(this.metaData.Thumbnail))
 					{
 						knittingElementMetaBlock2.IconString = Convert.ToBase64String(memoryStream2.ToArray());
 					}

@@ -77,7 +77,13 @@ namespace Lanvemex.Components.Data.PatternData
       /// <summary>
       /// No technology chosen: the single shape's technology reads so while unset (added at the end).
       /// </summary>
-      Automatic = 0x9
+      Automatic = 0x9,
+
+      /// <summary>
+      /// The Sintral and Bihler technologies a knitting element is created with (added at the end).
+      /// </summary>
+      Sintral = 0xA,
+      Bihler = 0xB
    }
 
    /// <summary>

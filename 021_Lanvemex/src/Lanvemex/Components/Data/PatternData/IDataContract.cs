@@ -211,6 +211,10 @@ namespace Lanvemex.Components.Data.PatternData
       /// CreatedByDuplicate = 4, the next free value.
       /// </summary>
       CreatedByDuplicate = 1 << 2,
+      /// <summary>
+      /// Saved by the user (the knitting element's save; added at the end).
+      /// </summary>
+      SavedManually = 1 << 3,
    }
 
    /// <summary>

@@ -92,7 +92,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         ShapeWidening = 0x100000000000000,
         MfrgNoTransfer = 0x200000000000000,
         MfrgTransferLeft = 0x400000000000000,
-        DwMarkerPik = 0x800000000000000
+        DwMarkerPik = 0x800000000000000,
+        // The form module flags that IsFormModule masks (added at the end).
+        Channel = 0x1000000000000000,
+        TechnicalGrid = 0x2000000000000000,
+        Border = 0x4000000000000000
     }
 
     /// <summary>

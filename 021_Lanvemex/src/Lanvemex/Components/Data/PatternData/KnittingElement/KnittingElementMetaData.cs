@@ -39,6 +39,15 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
         /// member the template manager reads that no header holds): kept as set.
         public byte AdjustSingleToDouble { get; set; }
 
+        /// <summary>The name the element shows: its name.</summary>
+        public string DisplayName => Name;
+
+        /// <summary>Whether the element got a new identity (ChangeIdentity): kept as set.</summary>
+        public bool IDChanged { get; set; }
+
+        /// <summary>Whether the element's parent changed: kept as set.</summary>
+        public bool IsParentChanged { get; set; }
+
         public IKnittingElementMetaData LanvemexClone() {
             // CopyTo fills the headers on the clone. The modification history lives in a field
             // outside the headers, so it is copied separately below.

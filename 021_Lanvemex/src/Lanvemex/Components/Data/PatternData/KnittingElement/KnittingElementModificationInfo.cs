@@ -24,6 +24,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 
         private readonly HashSet<TableKind> modifiedTables = new HashSet<TableKind>();
 
+        /// <summary>
+        /// Whether the element counts as modified (a duplicate starts unmodified): kept as set.
+        /// </summary>
+        public bool IsModified { get; set; }
+
         public bool IsNumberOfDesignRowsModified
         {
             get
