@@ -525,7 +525,7 @@ namespace Lanvemex.Vision
 			this.stateData.Presenter = this;
 			if (technology == KnittingTechnology.Sintral)
 			{
-				this.stateData.Regions.First<IKnittingElementRegionData>().RegionID = KnittingElementRegions.RegionId1x1L1Left;
+				this.stateData.Regions.First<IKnittingElementRegionData>().Id = KnittingElementRegions.RegionId1x1L1Left;
 			}
 			this.metaData.AddModification(new ModificationHistoryItem
 			{
@@ -861,7 +861,7 @@ namespace Lanvemex.Vision
 		{
 			// A schema flag of 0 means the knitting element is not part of this save, so nothing
 			// is written and null is returned. Any value other than 0 or 3 throws.
-			int num = schema.GetFlags(XmlRootFlags.KnittingElement);
+			int num = schema.GetVersion(StorageComponent.KnittingElementData);
 			if (num == 0)
 			{
 				return null;
@@ -986,7 +986,7 @@ namespace Lanvemex.Vision
 						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Muss, false);
 						break;
 					}
-					this.subType = jacquardTypes.ToKnittingElementSubType();
+					this.subType = jacquardTypes.ConvertToKnittingElementSubTypes();
 					break;
 				}
 				case XmlNames.k5:
@@ -1101,13 +1101,13 @@ namespace Lanvemex.Vision
 		private KnittingElementMetaBlock CreateMetaBlock()
 		{
 			KnittingElementMetaBlock knittingElementMetaBlock = new KnittingElementMetaBlock();
-			knittingElementMetaBlock.KnittingElementType = this.KnittingElementType;
+			knittingElementMetaBlock.Type = this.KnittingElementType;
 			KnittingElementMetaBlock knittingElementMetaBlock2 = knittingElementMetaBlock;
 			if (this.StateDataInternal != null)
 			{
 				knittingElementMetaBlock2.Width = this.StateDataInternal.NrOfNeedles;
 				knittingElementMetaBlock2.Height = this.StateDataInternal.NrOfRows;
-				knittingElementMetaBlock2.NrOfNeedles = this.stateData.NrOfNeedles;
+				knittingElementMetaBlock2.Width = this.stateData.NrOfNeedles;
 			}
 			if (this.metaData != null)
 			{
@@ -1117,7 +1117,7 @@ namespace Lanvemex.Vision
 				// Technology is inferred from the first region: either 1x1 region means Sintral,
 				// and anything else means Bihler. This requires stateData to be set and to have at
 				// least one region.
-				if (!(this.stateData.Regions.First<IKnittingElementRegionData>().RegionID == KnittingElementRegions.RegionId1x1L1Left) && !(this.stateData.Regions.First<IKnittingElementRegionData>().RegionID == KnittingElementRegions.RegionId1x1L1Right))
+				if (!(this.stateData.Regions.First<IKnittingElementRegionData>().Id == KnittingElementRegions.RegionId1x1L1Left) && !(this.stateData.Regions.First<IKnittingElementRegionData>().Id == KnittingElementRegions.RegionId1x1L1Right))
 				{
 					knittingTechnology = KnittingTechnology.Bihler;
 				}
@@ -1130,9 +1130,9 @@ namespace Lanvemex.Vision
 				IKnittingElementModificationHistoryItem modificationHistoryItem = this.metaData.ModificationHistory.LastOrDefault<IKnittingElementModificationHistoryItem>();
 				if (modificationHistoryItem != null)
 				{
-					knittingElementMetaBlock2.ModificationHistoryAssembly = modificationHistoryItem.Version;
-					knittingElementMetaBlock2.ModificationHistoryModule = modificationHistoryItem.Processor;
-					knittingElementMetaBlock2.ModificationHistoryDate = modificationHistoryItem.Timestamp;
+					knittingElementMetaBlock2.LastVersion = modificationHistoryItem.Version;
+					knittingElementMetaBlock2.LastProcessor = modificationHistoryItem.Processor;
+					knittingElementMetaBlock2.LastTimestamp = modificationHistoryItem.Timestamp;
 				}
 				if (!this.metaData.IsThumbnailFixed)
 				{
@@ -1145,7 +1145,7 @@ namespace Lanvemex.Vision
 					{
 						pngBitmapEncoder2.Save(memoryStream);
 						memoryStream.Seek(0L, SeekOrigin.Begin);
-						knittingElementMetaBlock2.IconString = Convert.ToBase64String(memoryStream.ToArray());
+						knittingElementMetaBlock2.Thumbnail = memoryStream.ToArray();
 					}
 				}
 				else
@@ -1154,7 +1154,7 @@ namespace Lanvemex.Vision
 					// instead of rendering one.
 					using (MemoryStream memoryStream2 = new MemoryStream(this.metaData.Thumbnail))
 					{
-						knittingElementMetaBlock2.IconString = Convert.ToBase64String(memoryStream2.ToArray());
+						knittingElementMetaBlock2.Thumbnail = memoryStream2.ToArray();
 					}
 				}
 			}

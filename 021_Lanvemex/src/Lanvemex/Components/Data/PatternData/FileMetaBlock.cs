@@ -436,6 +436,19 @@ namespace Lanvemex.Components.Data.PatternData
         {
             public KnittingElementMetaBlock() { }
 
+            /// <summary>The element's name, as the knitting element writes it.</summary>
+            public string Name
+            {
+                get { return base.GetValue(XmlTags.Name); }
+                set { base.SetValue(XmlTags.Name, value); }
+            }
+            /// <summary>The element's id, as text.</summary>
+            public string LanvemexId
+            {
+                get { return base.GetValue(XmlTags.LanvemexId); }
+                set { base.SetValue(XmlTags.LanvemexId, value); }
+            }
+
             public int Width
             {
                 get
@@ -594,7 +607,7 @@ namespace Lanvemex.Components.Data.PatternData
                 }
                 set { base.SetValue(XmlTags.AuthorSequenceAddendum, value.ToString()); }
             }
-            private enum XmlTags { FabricType, Technology, Type, Width, Height, DesignRows, Description, LastProcessor, LastTimestamp, LastVersion, Thumbnail, AuthorIpAddress, AuthorProcessIdentifier, AuthorSequenceAddendum }
+            private enum XmlTags { FabricType, Technology, Type, Width, Height, DesignRows, Description, LastProcessor, LastTimestamp, LastVersion, Thumbnail, AuthorIpAddress, AuthorProcessIdentifier, AuthorSequenceAddendum, Name, LanvemexId }
         }
 
         /// <summary>

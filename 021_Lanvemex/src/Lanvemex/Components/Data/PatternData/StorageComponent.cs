@@ -32,5 +32,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefStitchLengthSecond,
 		// The Ypi node (A's TableItemRefNodeYpi), written in its format 0x3d (61), the one its Load reads.
 		TableItemRefNodeYpi,
+		// The knitting element (.smf), saved in its version 3, the one its Load accepts.
+		KnittingElementData,
 	}
 }
