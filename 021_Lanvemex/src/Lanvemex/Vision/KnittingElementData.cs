@@ -29,7 +29,7 @@ namespace Lanvemex.Vision
 {
 	using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
 
-	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal, IReferenceCounted
+	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal, IReferenceCounted, IKnittingElementDataContract
 	{
 		private readonly KnittingElementModificationInfo modificationInfo;
 		private bool isModified;
@@ -454,6 +454,57 @@ namespace Lanvemex.Vision
 		}
 
 		/// <summary>
+		/// Whether the element is a temporary one, not kept in the knitting element database: kept as set.
+		/// </summary>
+		public bool IsTemporary { get; set; }
+
+		/// <summary>
+		/// The element's parameters: its id, its width (needles) and the region it is placed in.
+		/// </summary>
+		public IKnittingElementParameter Parameter => this.parameter ??= new KnittingElementParameter(this);
+
+		private KnittingElementParameter parameter;
+
+		/// <summary>
+		/// The table set the element's grading tables are taken from (null: its own): kept as set.
+		/// </summary>
+		public ITableData TableSrc { get; set; }
+
+		/// <summary>
+		/// The element is its own save rule.
+		/// </summary>
+		public IKnittingElementDataContract DataContractOrThrow => this;
+
+		/// <summary>
+		/// An element saved inside a pattern file writes none of its own table entries.
+		/// </summary>
+		bool IKnittingElementDataContract.HasPatternFileSaveType()
+		{
+			return this.presenter is IPatternData;
+		}
+
+		/// <summary>
+		/// The tiling mode of the element's design: kept as set.
+		/// </summary>
+		public DldTilingMode DldTilingMode { get; set; }
+
+		private sealed class KnittingElementParameter : IKnittingElementParameter
+		{
+			private readonly KnittingElementData data;
+
+			public KnittingElementParameter(KnittingElementData data)
+			{
+				this.data = data;
+			}
+
+			public Guid Id => this.data.Id;
+
+			public int Width => this.data.StateDataInternal?.NrOfNeedles ?? 0;
+
+			public Guid Region { get; set; }
+		}
+
+		/// <summary>
 		/// The host holding the element lets it go: the element cleans up.
 		/// </summary>
 		void IReferenceCounted.RemoveReference()
@@ -614,7 +665,7 @@ namespace Lanvemex.Vision
 		{
 			if (this.stateData != null)
 			{
-				BitmapSource rhs = this.stateData.RenderBitmap(new Dimension<int>(256, 256), true);
+				BitmapSource rhs = this.stateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 				PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
 				pngBitmapEncoder.Interlace = PngInterlaceOption.On;
 				PngBitmapEncoder pngBitmapEncoder2 = pngBitmapEncoder;
@@ -771,7 +822,7 @@ namespace Lanvemex.Vision
 			// The thumbnail is regenerated as a 256×256 PNG unless the metadata is localized.
 			if (!this.metaData.IsThumbnailFixed)
 			{
-				BitmapSource bitmapSource = this.StateDataInternal.RenderBitmap(new Dimension<int>(256, 256), true);
+				BitmapSource bitmapSource = this.StateDataInternal.CreateColorThumbnail(new Dimension<int>(256, 256));
 				PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
 				pngBitmapEncoder.Interlace = PngInterlaceOption.On;
 				PngBitmapEncoder pngBitmapEncoder2 = pngBitmapEncoder;
@@ -1136,7 +1187,7 @@ namespace Lanvemex.Vision
 				}
 				if (!this.metaData.IsThumbnailFixed)
 				{
-					BitmapSource rhs = this.stateData.RenderBitmap(new Dimension<int>(256, 256), true);
+					BitmapSource rhs = this.stateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 					PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
 					pngBitmapEncoder.Interlace = PngInterlaceOption.On;
 					PngBitmapEncoder pngBitmapEncoder2 = pngBitmapEncoder;
