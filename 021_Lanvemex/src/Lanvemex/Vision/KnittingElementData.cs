@@ -185,7 +185,7 @@ namespace Lanvemex.Vision
 		{
 			if (this.presenter != null)
 			{
-				this.presenter.SetParentChanged();
+				this.presenter.SetModified();
 				return;
 			}
 			if (!this.isModified)
@@ -337,7 +337,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.ActiveTables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakedownAuxiliary);
+				return this.ActiveTables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary);
 			}
 		}
 
@@ -345,7 +345,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.ActiveTables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakedownMain);
+				return this.ActiveTables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain);
 			}
 		}
 
@@ -369,7 +369,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.ActiveTables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowWithSintralFunctionCall);
+				return this.ActiveTables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
 			}
 		}
 
@@ -520,7 +520,7 @@ namespace Lanvemex.Vision
 		public IKnittingElementData LanvemexClone()
 		{
 			StorageSchema schema = new StorageSchema();
-			schema.AllowNewFileFormat();
+			schema.LoadLatestSchema();
 			XElement root = new XElement("KnittingElementRoot");
 			this.Save(schema, root);
 			// isLoading is set before Load so that rebuilding the clone does not mark it modified.
@@ -528,7 +528,7 @@ namespace Lanvemex.Vision
 			clone.Load(root);
 			if (!this.IsShadow)
 			{
-				Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().ApplyTemplate(clone);
+				Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().LoadTemplates(clone);
 			}
 			clone.isLoading = false;
 			clone.Presenter = null;
@@ -693,7 +693,7 @@ namespace Lanvemex.Vision
 			case TableKind.FadingOut:
 			case TableKind.Ypi:
 			case TableKind.ColorMatrix:
-			case TableKind.TakedownMain:
+			case TableKind.TakeDownMain:
 			case TableKind.Ypicular:
 			case TableKind.Folding:
 			case TableKind.FaultyDotFlag:
@@ -712,7 +712,7 @@ namespace Lanvemex.Vision
 			case TableKind.VarioCamPrecision:
 			case TableKind.DenierCalculation:
 			case TableKind.SintralPrint:
-			case TableKind.RowWithSintralFunctionCall:
+			case TableKind.RowSintralFunctionCall:
 				return true;
 			}
 			return false;
@@ -818,7 +818,7 @@ namespace Lanvemex.Vision
 				Directory.CreateDirectory(this.WorkingDirectory);
 			}
 			IStorageSchema instance = Lanvemex.DependencyInjectionFactory.GetInstance<IStorageSchema>();
-			instance.AllowNewFileFormat();
+			instance.LoadLatestSchema();
 			// The thumbnail is regenerated as a 256×256 PNG unless the metadata is localized.
 			if (!this.metaData.IsThumbnailFixed)
 			{
@@ -930,8 +930,8 @@ namespace Lanvemex.Vision
 				});
 			}
 			targetNode.SetAttribute(XmlNames.v, num);
-			targetNode.SetAttribute(XmlNames.schema, schema.SchemaNamespace);
-			targetNode.SetAttribute(XmlNames.mssv, schema.MinimumSupportedVersion);
+			targetNode.SetAttribute(XmlNames.schema, schema.SchemaVersion);
+			targetNode.SetAttribute(XmlNames.mssv, schema.MinimalSupportedSoftwareVersion);
 			if (num == 3)
 			{
 				targetNode.SetAttribute(XmlNames.k2, this.type);
@@ -979,7 +979,7 @@ namespace Lanvemex.Vision
 			if (node.Attribute(XmlNames.schema.ToString()) != null)
 			{
 				string value = node.Attribute(XmlNames.schema.ToString()).Value;
-				if (!StorageSchema.IsValidNamespace(value))
+				if (!StorageSchema.IsSchemaCompatible(value))
 				{
 					FileReport.AddError(node.Name.LocalName, XmlNames.schema.ToString(), ErrorType.InvalidSchemaNamespace, value, false);
 					return false;
@@ -1129,7 +1129,7 @@ namespace Lanvemex.Vision
 		public string WriteString()
 		{
 			StorageSchema schema = new StorageSchema();
-			schema.AllowNewFileFormat();
+			schema.LoadLatestSchema();
 			return Convert.ToBase64String(this.SaveToByteArray(schema));
 		}
 

@@ -144,6 +144,15 @@ namespace Lanvemex.Vision.Stores.PatternStore
                 this.isTargetNative = value;
             }
         }
+        /// <summary>
+        /// Resets the schema state shared between saves (the knitting element's clone calls it after
+        /// its save): every schema here is its own instance and keeps no shared state, so there is
+        /// nothing to reset.
+        /// </summary>
+        public static void Reset(bool keepLoaded)
+        {
+        }
+
         public static bool IsSchemaCompatible(string schemaVersion)
         {
             return IsSchemaCompatible(schemaVersion, SchemaV1Version);

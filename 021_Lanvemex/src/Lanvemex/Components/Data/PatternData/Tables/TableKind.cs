@@ -228,6 +228,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     GradingDefinition_Stichlaenge_GRA,
     // The first of the global Sintral group kinds of another build, from which the global function
     // call item counts its group; no table of this tree has it.
-    GlobalSintralGroupOutputCommandsCr4
+    GlobalSintralGroupOutputCommandsCr4,
+    // The table kinds a knitting element of another build can create (its CanCreateTable); no table of this tree has them.
+    FadingOut,
+    ColorMatrix,
+    Ypicular,
+    Folding,
+    FaultyDotFlag,
+    PhonyNeedleCounters,
+    VarioCam,
+    ERCDistribution,
+    Int16CarriageSpeedSintralSetting,
+    CarByteStyleColor,
+    BacksideFeeders,
+    BendableCarriageSpeed,
+    SignedInt16CarriageSpeedSintralSetting,
+    HStitchCarriageSpeed,
+    VarioCamSpeed,
+    VarioCamTempo,
+    VarioCamPrecision,
+    DenierCalculation
   }
 }
