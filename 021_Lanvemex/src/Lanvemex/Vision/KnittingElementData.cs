@@ -789,7 +789,7 @@ namespace Lanvemex.Vision
 
 		public bool LoadTemporaryFile(string fileName)
 		{
-			return this.LoadDocumentRoot(XDocument.Load(fileName).Root);
+			return this.Load(XDocument.Load(fileName).Root);
 		}
 
 		public bool LoadTemporary(string workingDirectory)
@@ -940,7 +940,7 @@ namespace Lanvemex.Vision
 				targetNode.Add(this.metaData.Save(schema, new XElement(XmlNames.n1.ToString())));
 				// The tables node is omitted when both tables are empty. Load then keeps the
 				// tables created in the constructor.
-				if (this.Tables.MainTable.Length != 0 || this.Tables.AdditionalTable.Length != 0)
+				if (this.Tables.Tables.Length != 0 || this.Tables.TablesRef.Length != 0)
 				{
 					XElement xelement = this.tables.Save(schema, new XElement(XmlNames.n3.ToString()));
 					if (xelement != null)
@@ -1133,11 +1133,24 @@ namespace Lanvemex.Vision
 			return Convert.ToBase64String(this.SaveToByteArray(schema));
 		}
 
+		/// <summary>
+		/// The element saved as a whole document (as its temporary file is written), as bytes.
+		/// </summary>
+		private byte[] SaveToByteArray(IStorageSchema schema)
+		{
+			XDocument xdocument = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), this.Save(schema, new XElement("KnittingElementRoot")));
+			using (MemoryStream memoryStream = new MemoryStream())
+			{
+				xdocument.Save(memoryStream);
+				return memoryStream.ToArray();
+			}
+		}
+
 		public bool ReadString(string keDataValue)
 		{
 			using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(keDataValue)))
 			{
-				return this.LoadDocumentRoot(XDocument.Load(memoryStream).Root);
+				return this.Load(XDocument.Load(memoryStream).Root);
 			}
 		}
 
