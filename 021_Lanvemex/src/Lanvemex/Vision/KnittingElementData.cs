@@ -21,10 +21,15 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
 using Key16 = Lanvemex.Components.Data.Key16;
 using Lanvemex.Vision.Stores.PatternStore;
+using KnittingElementStateData = Lanvemex.Vision.StateData;
+using ModificationHistoryItem = Lanvemex.Vision.Data.PatternData.KnittingElement.KnittingElementModificationHistoryItem;
+using A;
 
 namespace Lanvemex.Vision
 {
-	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal, IReferenceCounted
+	using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
+	internal sealed partial class KnittingElementData : IKnittingElementData, IRegionizedKnittingElementData, IDataContract, IStateDataPresenter, IModifyEnqueue, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData>, ITopLevelDataPresenter, ICleanup, IStateDataPresenterInternal, IReferenceCounted, IKnittingElementDataContract
 	{
 		private readonly KnittingElementModificationInfo modificationInfo;
 		private bool isModified;
@@ -95,7 +100,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.metaData.LanvemexID;
+				return this.metaData.Id;
 			}
 		}
 
@@ -180,7 +185,7 @@ namespace Lanvemex.Vision
 		{
 			if (this.presenter != null)
 			{
-				this.presenter.SetParentChanged();
+				this.presenter.SetModified();
 				return;
 			}
 			if (!this.isModified)
@@ -220,7 +225,7 @@ namespace Lanvemex.Vision
 					{
 						this.SetModified();
 					}
-					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.Type);
+					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.KnittingElementType);
 				}
 			}
 		}
@@ -240,7 +245,7 @@ namespace Lanvemex.Vision
 					{
 						this.SetModified();
 					}
-					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.Type);
+					this.OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind.KnittingElementType);
 				}
 			}
 		}
@@ -332,7 +337,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.ActiveTables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakedownAuxiliary);
+				return this.ActiveTables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary);
 			}
 		}
 
@@ -340,7 +345,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.ActiveTables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakedownMain);
+				return this.ActiveTables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain);
 			}
 		}
 
@@ -364,7 +369,7 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return this.ActiveTables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowWithSintralFunctionCall);
+				return this.ActiveTables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
 			}
 		}
 
@@ -449,6 +454,57 @@ namespace Lanvemex.Vision
 		}
 
 		/// <summary>
+		/// Whether the element is a temporary one, not kept in the knitting element database: kept as set.
+		/// </summary>
+		public bool IsTemporary { get; set; }
+
+		/// <summary>
+		/// The element's parameters: its id, its width (needles) and the region it is placed in.
+		/// </summary>
+		public IKnittingElementParameter Parameter => this.parameter ??= new KnittingElementParameter(this);
+
+		private KnittingElementParameter parameter;
+
+		/// <summary>
+		/// The table set the element's grading tables are taken from (null: its own): kept as set.
+		/// </summary>
+		public ITableData TableSrc { get; set; }
+
+		/// <summary>
+		/// The element is its own save rule.
+		/// </summary>
+		public IKnittingElementDataContract DataContractOrThrow => this;
+
+		/// <summary>
+		/// An element saved inside a pattern file writes none of its own table entries.
+		/// </summary>
+		bool IKnittingElementDataContract.HasPatternFileSaveType()
+		{
+			return this.presenter is IPatternData;
+		}
+
+		/// <summary>
+		/// The tiling mode of the element's design: kept as set.
+		/// </summary>
+		public DldTilingMode DldTilingMode { get; set; }
+
+		private sealed class KnittingElementParameter : IKnittingElementParameter
+		{
+			private readonly KnittingElementData data;
+
+			public KnittingElementParameter(KnittingElementData data)
+			{
+				this.data = data;
+			}
+
+			public Guid Id => this.data.Id;
+
+			public int Width => this.data.StateDataInternal?.NrOfNeedles ?? 0;
+
+			public Guid Region { get; set; }
+		}
+
+		/// <summary>
 		/// The host holding the element lets it go: the element cleans up.
 		/// </summary>
 		void IReferenceCounted.RemoveReference()
@@ -464,7 +520,7 @@ namespace Lanvemex.Vision
 		public IKnittingElementData LanvemexClone()
 		{
 			StorageSchema schema = new StorageSchema();
-			schema.AllowNewFileFormat();
+			schema.LoadLatestSchema();
 			XElement root = new XElement("KnittingElementRoot");
 			this.Save(schema, root);
 			// isLoading is set before Load so that rebuilding the clone does not mark it modified.
@@ -472,7 +528,7 @@ namespace Lanvemex.Vision
 			clone.Load(root);
 			if (!this.IsShadow)
 			{
-				Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().ApplyTemplate(clone);
+				Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().LoadTemplates(clone);
 			}
 			clone.isLoading = false;
 			clone.Presenter = null;
@@ -489,13 +545,13 @@ namespace Lanvemex.Vision
 			KnittingElementData duplicate = (KnittingElementData)this.LanvemexClone();
 			duplicate.ChangeIdentity(false);
 			duplicate.ModificationInfoInternal.IsModified = false;
-			duplicate.metaData.ClearHistory();
-			duplicate.metaData.AddHistory(new ModificationHistoryItem
+			duplicate.metaData.ClearModificationHistory();
+			duplicate.metaData.AddModification(new ModificationHistoryItem
 			{
-				LanvemexAssembly = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
-				DateTime = DateTime.Now,
-				HistoryClassification = HistoryClassification.Duplicated,
-				LanvemexModule = "Vision"
+				Version = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+				Timestamp = DateTime.Now,
+				Modification = HistoryClassification.CreatedByDuplicate,
+				Processor = "Vision"
 			});
 			return duplicate;
 		}
@@ -513,23 +569,23 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public void Create(Guid id, int nrOfNeedles, int nrOfRows, KnittingElementTypes type, KnittingTechnology technology)
 		{
-			this.MetaDataInternal.LanvemexID = id;
+			this.MetaDataInternal.Id = id;
 			this.type = type;
 			this.stateData = new KnittingElementStateData();
-			this.stateData.Initialize(nrOfNeedles, nrOfRows);
-			this.stateData.Owner = this;
+			this.stateData.CreateStateData(nrOfNeedles, nrOfRows);
+			this.stateData.Presenter = this;
 			if (technology == KnittingTechnology.Sintral)
 			{
-				this.stateData.Regions.First<IKnittingElementRegionData>().RegionID = KnittingElementRegions.RegionId1x1L1Left;
+				this.stateData.Regions.First<IKnittingElementRegionData>().Id = KnittingElementRegions.RegionId1x1L1Left;
 			}
-			this.metaData.AddHistory(new ModificationHistoryItem
+			this.metaData.AddModification(new ModificationHistoryItem
 			{
-				LanvemexAssembly = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
-				DateTime = DateTime.Now,
-				HistoryClassification = HistoryClassification.Created,
-				LanvemexModule = "Vision"
+				Version = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+				Timestamp = DateTime.Now,
+				Modification = HistoryClassification.Created,
+				Processor = "Vision"
 			});
-			this.metaData.Revision = 0;
+			this.metaData.Variant = 0;
 			this.SetModified();
 		}
 
@@ -542,11 +598,11 @@ namespace Lanvemex.Vision
 			this.metaData.Name = this.metaData.DisplayName;
 			this.metaData.IDChanged = true;
 			this.metaData.IsParentChanged = false;
-			this.metaData.LanvemexID = Guid.NewGuid();
-			this.metaData.Revision = 0;
+			this.metaData.Id = Guid.NewGuid();
+			this.metaData.Variant = 0;
 			if (changeColor)
 			{
-				this.metaData.LanvemexColor = this.metaData.LanvemexID.ToColor();
+				this.metaData.Color = this.metaData.Id.ToColor();
 			}
 		}
 
@@ -586,7 +642,7 @@ namespace Lanvemex.Vision
 				}
 			}
 
-			public int Width => this.data.StateDataInternal.Width;
+			public int Width => this.data.StateDataInternal.NrOfNeedles;
 
 			public int VisualRowHeight => this.data.stateData.NrOfDesignRows;
 
@@ -609,7 +665,7 @@ namespace Lanvemex.Vision
 		{
 			if (this.stateData != null)
 			{
-				BitmapSource rhs = this.stateData.RenderBitmap(new Dimension<int>(256, 256), true);
+				BitmapSource rhs = this.stateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 				PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
 				pngBitmapEncoder.Interlace = PngInterlaceOption.On;
 				PngBitmapEncoder pngBitmapEncoder2 = pngBitmapEncoder;
@@ -637,7 +693,7 @@ namespace Lanvemex.Vision
 			case TableKind.FadingOut:
 			case TableKind.Ypi:
 			case TableKind.ColorMatrix:
-			case TableKind.TakedownMain:
+			case TableKind.TakeDownMain:
 			case TableKind.Ypicular:
 			case TableKind.Folding:
 			case TableKind.FaultyDotFlag:
@@ -656,7 +712,7 @@ namespace Lanvemex.Vision
 			case TableKind.VarioCamPrecision:
 			case TableKind.DenierCalculation:
 			case TableKind.SintralPrint:
-			case TableKind.RowWithSintralFunctionCall:
+			case TableKind.RowSintralFunctionCall:
 				return true;
 			}
 			return false;
@@ -670,7 +726,7 @@ namespace Lanvemex.Vision
 		internal IKnittingElementData CreateShadow(IRegionDataBase state, bool isPermanent)
 		{
 			KnittingElementData data = new KnittingElementData();
-			data.metaData = (KnittingElementMetaData)this.metaData.Clone();
+			data.metaData = (KnittingElementMetaData)this.metaData.LanvemexClone();
 			data.tables = this.tables;
 			data.type = this.type;
 			data.subType = this.subType;
@@ -691,8 +747,8 @@ namespace Lanvemex.Vision
 			WeakEvent weakEvent = this.changed;
 			object[] array = new object[2];
 			array[0] = this;
-			array[1] = new KnittingElementDataChangedEvent(this, KnittingElementDataChangedEvent.ChangeKind.Modified, kind);
-			weakEvent.Raise(array);
+			array[1] = new KnittingElementDataChangedEvent(this, KnittingElementDataChangedEvent.ChangeKind.PropertyChanged, kind);
+			weakEvent.FireEvent(array);
 		}
 
 		public string WorkingDirectory
@@ -733,7 +789,7 @@ namespace Lanvemex.Vision
 
 		public bool LoadTemporaryFile(string fileName)
 		{
-			return this.LoadDocumentRoot(XDocument.Load(fileName).Root);
+			return this.Load(XDocument.Load(fileName).Root);
 		}
 
 		public bool LoadTemporary(string workingDirectory)
@@ -762,11 +818,11 @@ namespace Lanvemex.Vision
 				Directory.CreateDirectory(this.WorkingDirectory);
 			}
 			IStorageSchema instance = Lanvemex.DependencyInjectionFactory.GetInstance<IStorageSchema>();
-			instance.AllowNewFileFormat();
+			instance.LoadLatestSchema();
 			// The thumbnail is regenerated as a 256×256 PNG unless the metadata is localized.
-			if (!this.metaData.Localized)
+			if (!this.metaData.IsThumbnailFixed)
 			{
-				BitmapSource bitmapSource = this.StateDataInternal.RenderBitmap(new Dimension<int>(256, 256), true);
+				BitmapSource bitmapSource = this.StateDataInternal.CreateColorThumbnail(new Dimension<int>(256, 256));
 				PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
 				pngBitmapEncoder.Interlace = PngInterlaceOption.On;
 				PngBitmapEncoder pngBitmapEncoder2 = pngBitmapEncoder;
@@ -845,7 +901,7 @@ namespace Lanvemex.Vision
 				// The name and file name come from the opened path and override the values that
 				// were just loaded.
 				this.metaData.Name = Path.GetFileName(filename);
-				this.metaData.FileName = filename;
+				this.metaData.FilePath = filename;
 				this.ResetModify();
 				return result;
 			}
@@ -856,7 +912,7 @@ namespace Lanvemex.Vision
 		{
 			// A schema flag of 0 means the knitting element is not part of this save, so nothing
 			// is written and null is returned. Any value other than 0 or 3 throws.
-			int num = schema.GetFlags(XmlRootFlags.KnittingElement);
+			int num = schema.GetVersion(StorageComponent.KnittingElementData);
 			if (num == 0)
 			{
 				return null;
@@ -865,17 +921,17 @@ namespace Lanvemex.Vision
 			// an unchanged element do not grow the history.
 			if (this.IsModified)
 			{
-				this.metaData.AddHistory(new ModificationHistoryItem
+				this.metaData.AddModification(new ModificationHistoryItem
 				{
-					LanvemexAssembly = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
-					DateTime = DateTime.Now,
-					HistoryClassification = HistoryClassification.SavedManually,
-					LanvemexModule = "Vision"
+					Version = Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+					Timestamp = DateTime.Now,
+					Modification = HistoryClassification.SavedManually,
+					Processor = "Vision"
 				});
 			}
 			targetNode.SetAttribute(XmlNames.v, num);
-			targetNode.SetAttribute(XmlNames.schema, schema.SchemaNamespace);
-			targetNode.SetAttribute(XmlNames.mssv, schema.MinimumSupportedVersion);
+			targetNode.SetAttribute(XmlNames.schema, schema.SchemaVersion);
+			targetNode.SetAttribute(XmlNames.mssv, schema.MinimalSupportedSoftwareVersion);
 			if (num == 3)
 			{
 				targetNode.SetAttribute(XmlNames.k2, this.type);
@@ -884,7 +940,7 @@ namespace Lanvemex.Vision
 				targetNode.Add(this.metaData.Save(schema, new XElement(XmlNames.n1.ToString())));
 				// The tables node is omitted when both tables are empty. Load then keeps the
 				// tables created in the constructor.
-				if (this.Tables.MainTable.Length != 0 || this.Tables.AdditionalTable.Length != 0)
+				if (this.Tables.Tables.Length != 0 || this.Tables.TablesRef.Length != 0)
 				{
 					XElement xelement = this.tables.Save(schema, new XElement(XmlNames.n3.ToString()));
 					if (xelement != null)
@@ -923,7 +979,7 @@ namespace Lanvemex.Vision
 			if (node.Attribute(XmlNames.schema.ToString()) != null)
 			{
 				string value = node.Attribute(XmlNames.schema.ToString()).Value;
-				if (!StorageSchema.IsValidNamespace(value))
+				if (!StorageSchema.IsSchemaCompatible(value))
 				{
 					FileReport.AddError(node.Name.LocalName, XmlNames.schema.ToString(), ErrorType.InvalidSchemaNamespace, value, false);
 					return false;
@@ -981,7 +1037,7 @@ namespace Lanvemex.Vision
 						FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.Muss, false);
 						break;
 					}
-					this.subType = jacquardTypes.ToKnittingElementSubType();
+					this.subType = jacquardTypes.ConvertToKnittingElementSubTypes();
 					break;
 				}
 				case XmlNames.k5:
@@ -1010,7 +1066,7 @@ namespace Lanvemex.Vision
 					// The owner is assigned before Load runs, so state loading can already reach
 					// this element. The new instance replaces stateData even when its load fails.
 					KnittingElementStateData loadedStateData = new KnittingElementStateData();
-					loadedStateData.Owner = this;
+					loadedStateData.Presenter = this;
 					this.stateData = loadedStateData;
 					if (!this.stateData.Load(el))
 					{
@@ -1033,7 +1089,7 @@ namespace Lanvemex.Vision
 						return false;
 					}
 					// The owner is set only after the tables load succeeds.
-					this.tables.Owner = this;
+					this.tables.Presenter = this;
 					break;
 				case XmlNames.s0:
 				{
@@ -1073,15 +1129,28 @@ namespace Lanvemex.Vision
 		public string WriteString()
 		{
 			StorageSchema schema = new StorageSchema();
-			schema.AllowNewFileFormat();
+			schema.LoadLatestSchema();
 			return Convert.ToBase64String(this.SaveToByteArray(schema));
+		}
+
+		/// <summary>
+		/// The element saved as a whole document (as its temporary file is written), as bytes.
+		/// </summary>
+		private byte[] SaveToByteArray(IStorageSchema schema)
+		{
+			XDocument xdocument = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), this.Save(schema, new XElement("KnittingElementRoot")));
+			using (MemoryStream memoryStream = new MemoryStream())
+			{
+				xdocument.Save(memoryStream);
+				return memoryStream.ToArray();
+			}
 		}
 
 		public bool ReadString(string keDataValue)
 		{
 			using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(keDataValue)))
 			{
-				return this.LoadDocumentRoot(XDocument.Load(memoryStream).Root);
+				return this.Load(XDocument.Load(memoryStream).Root);
 			}
 		}
 
@@ -1089,30 +1158,30 @@ namespace Lanvemex.Vision
 		{
 			get
 			{
-				return string.Concat("temp", "\\KnittingElement_", this.metaData.LanvemexID, ".xml");
+				return string.Concat("temp", "\\KnittingElement_", this.metaData.Id, ".xml");
 			}
 		}
 
 		private KnittingElementMetaBlock CreateMetaBlock()
 		{
 			KnittingElementMetaBlock knittingElementMetaBlock = new KnittingElementMetaBlock();
-			knittingElementMetaBlock.KnittingElementType = this.KnittingElementType;
+			knittingElementMetaBlock.Type = this.KnittingElementType;
 			KnittingElementMetaBlock knittingElementMetaBlock2 = knittingElementMetaBlock;
 			if (this.StateDataInternal != null)
 			{
-				knittingElementMetaBlock2.Width = this.StateDataInternal.Width;
-				knittingElementMetaBlock2.Height = this.StateDataInternal.Height;
-				knittingElementMetaBlock2.NrOfNeedles = this.stateData.NrOfNeedles;
+				knittingElementMetaBlock2.Width = this.StateDataInternal.NrOfNeedles;
+				knittingElementMetaBlock2.Height = this.StateDataInternal.NrOfRows;
+				knittingElementMetaBlock2.Width = this.stateData.NrOfNeedles;
 			}
 			if (this.metaData != null)
 			{
-				knittingElementMetaBlock2.LanvemexId = this.metaData.LanvemexID.ToString("D");
+				knittingElementMetaBlock2.LanvemexId = this.metaData.Id.ToString("D");
 				KnittingElementMetaBlock knittingElementMetaBlock3 = knittingElementMetaBlock2;
 				KnittingTechnology knittingTechnology;
 				// Technology is inferred from the first region: either 1x1 region means Sintral,
 				// and anything else means Bihler. This requires stateData to be set and to have at
 				// least one region.
-				if (!(this.stateData.Regions.First<IKnittingElementRegionData>().RegionID == KnittingElementRegions.RegionId1x1L1Left) && !(this.stateData.Regions.First<IKnittingElementRegionData>().RegionID == KnittingElementRegions.RegionId1x1L1Right))
+				if (!(this.stateData.Regions.First<IKnittingElementRegionData>().Id == KnittingElementRegions.RegionId1x1L1Left) && !(this.stateData.Regions.First<IKnittingElementRegionData>().Id == KnittingElementRegions.RegionId1x1L1Right))
 				{
 					knittingTechnology = KnittingTechnology.Bihler;
 				}
@@ -1122,16 +1191,16 @@ namespace Lanvemex.Vision
 				}
 				knittingElementMetaBlock3.Technology = knittingTechnology;
 				knittingElementMetaBlock2.Name = this.metaData.Name;
-				IKnittingElementModificationHistoryItem modificationHistoryItem = this.metaData.History.LastOrDefault<IKnittingElementModificationHistoryItem>();
+				IKnittingElementModificationHistoryItem modificationHistoryItem = this.metaData.ModificationHistory.LastOrDefault<IKnittingElementModificationHistoryItem>();
 				if (modificationHistoryItem != null)
 				{
-					knittingElementMetaBlock2.ModificationHistoryAssembly = modificationHistoryItem.LanvemexAssembly;
-					knittingElementMetaBlock2.ModificationHistoryModule = modificationHistoryItem.LanvemexModule;
-					knittingElementMetaBlock2.ModificationHistoryDate = modificationHistoryItem.DateTime;
+					knittingElementMetaBlock2.LastVersion = modificationHistoryItem.Version;
+					knittingElementMetaBlock2.LastProcessor = modificationHistoryItem.Processor;
+					knittingElementMetaBlock2.LastTimestamp = modificationHistoryItem.Timestamp;
 				}
-				if (!this.metaData.Localized)
+				if (!this.metaData.IsThumbnailFixed)
 				{
-					BitmapSource rhs = this.stateData.RenderBitmap(new Dimension<int>(256, 256), true);
+					BitmapSource rhs = this.stateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 					PngBitmapEncoder pngBitmapEncoder = new PngBitmapEncoder();
 					pngBitmapEncoder.Interlace = PngInterlaceOption.On;
 					PngBitmapEncoder pngBitmapEncoder2 = pngBitmapEncoder;
@@ -1140,16 +1209,16 @@ namespace Lanvemex.Vision
 					{
 						pngBitmapEncoder2.Save(memoryStream);
 						memoryStream.Seek(0L, SeekOrigin.Begin);
-						knittingElementMetaBlock2.IconString = Convert.ToBase64String(memoryStream.ToArray());
+						knittingElementMetaBlock2.Thumbnail = memoryStream.ToArray();
 					}
 				}
 				else
 				{
 					// For localized metadata the stored decorative image is used as the icon
 					// instead of rendering one.
-					using (MemoryStream memoryStream2 = new MemoryStream(this.metaData.ModifiedDecorativeImage))
+					using (MemoryStream memoryStream2 = new MemoryStream(this.metaData.Thumbnail))
 					{
-						knittingElementMetaBlock2.IconString = Convert.ToBase64String(memoryStream2.ToArray());
+						knittingElementMetaBlock2.Thumbnail = memoryStream2.ToArray();
 					}
 				}
 			}

@@ -34,5 +34,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefNodeYpi,
 		// The Ypi table item (TableItemRefYpi), written in its version 2, the one its Save writes.
 		TableItemRefYpi,
+		// The knitting element (.smf), saved in its version 3, the one its Load accepts.
+		KnittingElementData,
 	}
 }
