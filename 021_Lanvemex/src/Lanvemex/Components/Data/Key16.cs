@@ -47,6 +47,15 @@ namespace Lanvemex.Components.Data
             this.Key = value;
         }
 
+        /// <summary>
+        /// Creates the key written as text (another build's form of <see cref="Parse"/>).
+        /// </summary>
+        /// <param name="source">The key as text</param>
+        public Key16(string source)
+        {
+            this = Parse(source);
+        }
+
         #endregion
 
         #region Public Properties

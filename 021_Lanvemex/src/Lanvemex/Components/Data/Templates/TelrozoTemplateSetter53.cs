@@ -168,13 +168,13 @@ namespace Lanvemex.Components.Data.Templates
             // The shape is treated as already placed when a position with point key 446760 exists;
             // only then is the else path taken, so a first run adds a fresh position and returns
             // early.
-            if (!shape.ShapePosition.Any(a => a.LanvemexPointId.Key == 446760))
+            if (!shape.SingleShapes.Any(a => a.LanvemexPointId.Key == 446760))
             {
                 var pos1 = shapeData.AddShapePosition(shape);
                 pos1.SetShapePositionRelativeToDimPoints(446760, 446764);
                 pos1.SetShapeInputType(ShapeInputType.AbsoluteRelativeToDimensioningPoint);
                 pos1.SetShapeElementId(new("135345"));
-                var loc1 = pos1.ShapeElement;
+                var loc1 = pos1.BaseShapeElement;
                 loc1.SetMirrorType(ShapeMirrorType.NotMirrored);
                 loc1.AddAttachment(new Key16(1112));
                 loc1.AddAttachment(new Key16(1098));
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.Data.Templates
                 loc1.AddAttachment(new Key16(1380));
                 loc1.AddAttachment(new Key16(1484));
                 loc1.AddAttachment(new Key16(1496));
-                var line1 = pos1.ShapeLineRel;
+                var line1 = pos1.TableShapeLine;
                 var lseg1 = line1.ShapeLineSegmentRel;
                 lseg1.SetShapeCurveType(ShapeCurveType.Line);
                 // Stretch ranges run in steps of 8, from 136–144 up to 208–216. The third segment
@@ -305,9 +305,9 @@ namespace Lanvemex.Components.Data.Templates
             // passed to SetShapePositionRelativeToDimPoints when the position is first created.
             // FirstOrDefault returns null when no position has 446764, and the next line would
             // then throw.
-            var pos   = shape.ShapePosition.FirstOrDefault
+            var pos   = shape.SingleShapes.FirstOrDefault
                              (a => a.LanvemexPointId.Key == 446764);
-            var loc   = pos.ShapeElement;
+            var loc   = pos.BaseShapeElement;
             // Picks the first shape point with an odd key. With no odd key this is null, and that
             // null is passed to every SetConnection call below.
             var point = loc.ShapePoints.FirstOrDefault
@@ -326,7 +326,7 @@ namespace Lanvemex.Components.Data.Templates
             // The six outline segments below repeat the first-placement block value for value. Any
             // edit to a segment has to be made in both blocks, or placed and newly placed shapes
             // will differ.
-            var line = pos.ShapeLineRel;
+            var line = pos.TableShapeLine;
             var lseg = line.ShapeLineSegmentRel;
             lseg.SetShapeCurveType(ShapeCurveType.Line);
             lseg.SetStretchFirst(136);

@@ -139,5 +139,7 @@ namespace A
         public bool IsCPVisible { get; set; }
 
         public bool ShowNumInPattern { get; set; }
+
+        public ShapeLineSegmentCollection Collection { get; } = new ShapeLineSegmentCollection();
     }
 }

@@ -113,6 +113,11 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     ShapeMirrorType MirrorType { get; set; }
 
     /// <summary>
+    /// Gets the element's points, to which a template (setter 53) connects its attachments.
+    /// </summary>
+    IEnumerable<ShapePoint> ShapePoints { get; }
+
+    /// <summary>
     /// Gets or sets a value to identify if the shape contains a decrease neck.
     /// </summary>
     bool IsImitatedNeckProcessing { get; set; }

@@ -113,6 +113,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SingleShapeMark CreateShapeMark(ShapeSide side);
 
 		/// <summary>
+		/// Gets or sets the key by which a template (setter 53) finds its size; keeps what is set.
+		/// </summary>
+		Key16 LanvemexShapeSizeId { get; set; }
+
+		/// <summary>
 		/// Gets or sets whether the size is one of the size list's official sizes.
 		/// </summary>
 		bool IsOfficialSize { get; set; }

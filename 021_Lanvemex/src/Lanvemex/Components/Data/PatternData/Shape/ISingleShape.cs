@@ -259,6 +259,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SingleShapeMark ShapeMarkB { get; }
 
 		/// <summary>
+		/// Gets the key of the point by which a template (setter 53) finds the shape it placed.
+		/// </summary>
+		Key16 LanvemexPointId { get; }
+
+		/// <summary>
 		/// Global color key which represents filling of knitting structure 
 		/// </summary>
 		Key16 FillColorKey { get; set; }

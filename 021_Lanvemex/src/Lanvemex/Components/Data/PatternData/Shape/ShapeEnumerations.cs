@@ -566,7 +566,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Begin = 30,
 		End = 31,
 		// The line that carries a knot name annotation (the table template 99's).
-		KnotNameLine = 40
+		KnotNameLine = 40,
+		// A curved line, and a line that gives a length (the template 53's).
+		Curve = 50,
+		LengthLine = 51
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -697,6 +700,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A shape entered as a standard one, and one generated from another (the segment template 34's).
 		Standard = 33,
 		Generated = 34,
+		// A position given absolutely, relative to the dimensioning points (the template 53's).
+		AbsoluteRelativeToDimensioningPoint = 40,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1198,6 +1203,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A line that lies on the main line (the table template 97's).
 		OnMainLine = 60,
 		// The shape's main line (the segment template 38's).
-		MainLine = 61
+		MainLine = 61,
+		// A line of any element, and a fixed line of the element's own shape component (the template 53's).
+		Universal = 70,
+		ElementSpecificShapeComponent = 71
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -793,7 +793,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Relative = 36,
 
         // A point that follows a reference grading point (the segment template 34's).
-        FromReferenceGradingPoint = 37
+        FromReferenceGradingPoint = 37,
+
+        // A point that depends on another grading point, and one that shares a common reference
+        // point with it (the template 53's).
+        GradingPointDependency = 40,
+        CommonReferencePoint = 41
     }
     #endregion
 
@@ -815,6 +820,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // No orientation, and the diagonal one (the segment template 38's).
         None = 30,
         Diagonal = 31,
+
+        // The order in which grading resolves a dependency: rows first or columns first (the
+        // template 53's).
+        RowBeforeColumn = 40,
+        ColumnBeforeRow = 41,
     }
     #endregion
 

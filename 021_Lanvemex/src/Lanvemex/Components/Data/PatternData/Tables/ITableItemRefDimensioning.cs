@@ -165,6 +165,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string OriginalMeasureAbbreviation { get; set; }
 
         /// <summary>
+        /// Gets a new size entry of the dimensioning and a new concrete value of it, which a template
+        /// (setter 53) fills and then adds (<c>AddSizeSpecificDimensioningData</c>,
+        /// <c>AddConcreteDimensioningData</c>); each read gives a new one.
+        /// </summary>
+        ISizeSpecificDimensioningData Designation { get; }
+
+        IConcreteDimensioningData DimensioningConcreteData { get; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

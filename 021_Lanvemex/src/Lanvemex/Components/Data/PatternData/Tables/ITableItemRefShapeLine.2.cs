@@ -416,6 +416,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         double SizeCorrectX { get; set; }
 
+        /// <summary>
+        /// The values a template (setter 53) gives the segment's collection: its element id, symmetry,
+        /// number of heights and NOV flag; each keeps what is set.
+        /// </summary>
+        ShapeLineSegmentCollection Collection { get; }
+
         double SizeCorrectY { get; set; }
 
         double SizeCorrectLength { get; set; }

@@ -21,6 +21,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool HasSubItems(Key16 key);
 
         /// <summary>
+        /// Gets a new line item of the table (<c>CreateItem</c>), which a template (setter 53) fills
+        /// and then adds; each read gives a new one.
+        /// </summary>
+        ITableItemRefShapeLine ShapeLineSegmentRel { get; }
+
+        /// <summary>
         /// Determines whether the reference table contains a sub shape line item for a specified item.
         /// </summary>
         /// <remarks>
