@@ -169,6 +169,16 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public object ToolTip { get; set; }
 
+		/// <summary>Where the command is pinned, its priority among stable commands and its priority (the suite's enums).</summary>
+		public Enum Pin { get; set; }
+
+		public Enum StablePriority { get; set; }
+
+		public Enum Priority { get; set; }
+
+		/// <summary>What the command hands its handler.</summary>
+		public object CommandParameter { get; set; }
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

@@ -24,7 +24,35 @@ namespace Lanvemex.Components.UI
 
         public string ImageSourceSmallKey { get; set; }
 
-        public RibbonCommand Command { get; set; }
+        /// <summary>The command; where none is set, the one its factory builds (once).</summary>
+        public RibbonCommand Command
+        {
+            get
+            {
+                if (command == null && RibbonCommandsFactory != null)
+                {
+                    command = RibbonCommandsFactory();
+                }
+
+                return command;
+            }
+            set => command = value;
+        }
+
+        private RibbonCommand command;
+
+        /// <summary>Builds the command on its first read (the drawing tool commands).</summary>
+        public System.Func<RibbonCommand> RibbonCommandsFactory { get; set; }
+
+        /// <summary>The ids of the command's menu and status bar texts.</summary>
+        public TranslationCommandIds MenuCommandId { get; set; }
+
+        public TranslationCommandIds StatusCommandId { get; set; }
+
+        /// <summary>The command's large and small images.</summary>
+        public System.Windows.Media.ImageSource Due { get; set; }
+
+        public System.Windows.Media.ImageSource Small { get; set; }
 
         public TranslationCommandIds DescriptionTranslationCommandId { get; set; }
 

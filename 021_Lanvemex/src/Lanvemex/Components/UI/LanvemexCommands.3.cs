@@ -27,14 +27,14 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawText,
+						Label = TranslationCommandIds.DrawText,
 						MenuCommandId = TranslationCommandIds.DrawTextMenuRibbon,
 						Due = LoadImage("Draw.Text.32.png"),
 						Small = LoadImage("Draw.Text.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawText", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Text.32.png") : LoadImage("Draw.Text.16.png")),
-							SmallImageSource = LoadImage("Draw.Text.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Text.32.png") : LoadImage("Draw.Text.16.png")),
+							ImageSourceSmall = LoadImage("Draw.Text.16.png"),
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawText, typeof(IDrawingText)),
 							StablePriority = InputCommandStablePriority.Normal,
 							Priority = LanvemexInputCommandPriority.Operational
@@ -58,16 +58,16 @@ namespace Lanvemex.Components.UI
 					// DrawMultiCopy is the only entry here that also sets ToolTipCommandId.
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawMultiCopy,
+						Label = TranslationCommandIds.DrawMultiCopy,
 						MenuCommandId = TranslationCommandIds.DrawMultiCopyMenuRibbon,
 						StatusCommandId = TranslationCommandIds.DrawMultiCopyStatusRibbon,
-						ToolTipCommandId = TranslationCommandIds.DrawMultiCopyToolTipRibbon,
+						ToolTip = TranslationCommandIds.DrawMultiCopyToolTipRibbon,
 						Due = LoadImage("Draw.MultiCopy.32.png"),
 						Small = LoadImage("Draw.MultiCopy.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawMultiCopy", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.MultiCopy.32.png") : LoadImage("Draw.MultiCopy.16.png")),
-							SmallImageSource = LoadImage("Draw.MultiCopy.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.MultiCopy.32.png") : LoadImage("Draw.MultiCopy.16.png")),
+							ImageSourceSmall = LoadImage("Draw.MultiCopy.16.png"),
 							Pin = OperationalCommandsPins.OperationalSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawMultiCopy, typeof(IDrawingMultiCopy)),
 							StablePriority = InputCommandStablePriority.Low,
@@ -89,15 +89,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawPencil,
+						Label = TranslationCommandIds.DrawPencil,
 						MenuCommandId = TranslationCommandIds.DrawPencilMenuRibbon,
 						StatusCommandId = TranslationCommandIds.DrawPencilStatusRibbon,
 						Due = LoadImage("Draw.Pencil.32.png"),
 						Small = LoadImage("Draw.Pencil.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawPencil", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Pencil.32.png") : LoadImage("Draw.Pencil.16.png")),
-							SmallImageSource = LoadImage("Draw.Pencil.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Pencil.32.png") : LoadImage("Draw.Pencil.16.png")),
+							ImageSourceSmall = LoadImage("Draw.Pencil.16.png"),
 							Pin = OperationalCommandsPins.LigneSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawPencil, typeof(IDrawingPencil)),
 							StablePriority = InputCommandStablePriority.ExtremelyLow,
@@ -119,15 +119,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawPolygon,
+						Label = TranslationCommandIds.DrawPolygon,
 						MenuCommandId = TranslationCommandIds.DrawPolygonMenuRibbon,
 						StatusCommandId = TranslationCommandIds.DrawPolygonStatusRibbon,
 						Due = LoadImage("Draw.Polygon.32.png"),
 						Small = LoadImage("Draw.Polygon.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawPolygon", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Polygon.32.png") : LoadImage("Draw.Polygon.16.png")),
-							SmallImageSource = LoadImage("Draw.Polygon.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Polygon.32.png") : LoadImage("Draw.Polygon.16.png")),
+							ImageSourceSmall = LoadImage("Draw.Polygon.16.png"),
 							Pin = OperationalCommandsPins.FormeSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawPolygon, typeof(IDrawingPolygon)),
 							StablePriority = InputCommandStablePriority.Normal,
@@ -149,15 +149,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawRectangle,
+						Label = TranslationCommandIds.DrawRectangle,
 						MenuCommandId = TranslationCommandIds.DrawRectangleMenuRibbon,
 						StatusCommandId = TranslationCommandIds.DrawRectangleStatusRibbon,
 						Due = LoadImage("Draw.Rectangle.32.png"),
 						Small = LoadImage("Draw.Rectangle.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawRectangle", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Rectangle.32.png") : LoadImage("Draw.Rectangle.16.png")),
-							SmallImageSource = LoadImage("Draw.Rectangle.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Rectangle.32.png") : LoadImage("Draw.Rectangle.16.png")),
+							ImageSourceSmall = LoadImage("Draw.Rectangle.16.png"),
 							Pin = OperationalCommandsPins.FormeSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawRectangle, typeof(IDrawingRectangle)),
 							StablePriority = InputCommandStablePriority.Normal,
@@ -179,15 +179,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawFilling,
+						Label = TranslationCommandIds.DrawFilling,
 						MenuCommandId = TranslationCommandIds.DrawFillingMenuRibbon,
 						StatusCommandId = TranslationCommandIds.DrawFillingStatusRibbon,
 						Due = LoadImage("Draw.Filling.32.png"),
 						Small = LoadImage("Draw.Filling.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawFilling", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Filling.32.png") : LoadImage("Draw.Filling.16.png")),
-							SmallImageSource = LoadImage("Draw.Filling.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Filling.32.png") : LoadImage("Draw.Filling.16.png")),
+							ImageSourceSmall = LoadImage("Draw.Filling.16.png"),
 							Pin = OperationalCommandsPins.FormeSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawFilling, typeof(IDrawingFilling)),
 							StablePriority = InputCommandStablePriority.Normal,
@@ -209,15 +209,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.DrawFillingLine,
+						Label = TranslationCommandIds.DrawFillingLine,
 						MenuCommandId = TranslationCommandIds.DrawFillingLineMenuRibbon,
 						StatusCommandId = TranslationCommandIds.DrawFillingLineStatusRibbon,
 						Due = LoadImage("Draw.Filling.Line.32.png"),
 						Small = LoadImage("Draw.Filling.Line.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("DrawFillingLine", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Filling.Line.32.png") : LoadImage("Draw.Filling.Line.16.png")),
-							SmallImageSource = LoadImage("Draw.Filling.Line.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Draw.Filling.Line.32.png") : LoadImage("Draw.Filling.Line.16.png")),
+							ImageSourceSmall = LoadImage("Draw.Filling.Line.16.png"),
 							Pin = OperationalCommandsPins.FormeSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.DrawFillingLine, typeof(IDrawingFillingLine)),
 							StablePriority = InputCommandStablePriority.Normal,
@@ -239,15 +239,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.GradingShapeToPattern,
+						Label = TranslationCommandIds.GradingShapeToPattern,
 						MenuCommandId = TranslationCommandIds.GradingShapeToPatternMenuRibbon,
 						StatusCommandId = TranslationCommandIds.GradingShapeToPatternStatusRibbon,
 						Due = LoadImage("GradingShapeToPattern.32.png"),
 						Small = LoadImage("GradingShapeToPattern.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("GradingShapeToPattern", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("GradingShapeToPattern.32.png") : LoadImage("GradingShapeToPattern.16.png")),
-							SmallImageSource = LoadImage("GradingShapeToPattern.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("GradingShapeToPattern.32.png") : LoadImage("GradingShapeToPattern.16.png")),
+							ImageSourceSmall = LoadImage("GradingShapeToPattern.16.png"),
 							Pin = OperationalCommandsPins.GradingShapeSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.GradingShapeToPattern),
 							StablePriority = InputCommandStablePriority.VeryHigh,
@@ -273,15 +273,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.InsertRange,
+						Label = TranslationCommandIds.InsertRange,
 						MenuCommandId = TranslationCommandIds.InsertRangeMenuRibbon,
 						StatusCommandId = TranslationCommandIds.InsertRangeStatusRibbon,
 						Due = LoadImage("Insert.Range.32.png"),
 						Small = LoadImage("Insert.Range.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("InsertRange", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.32.png") : LoadImage("Insert.Range.16.png")),
-							SmallImageSource = LoadImage("Insert.Range.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.32.png") : LoadImage("Insert.Range.16.png")),
+							ImageSourceSmall = LoadImage("Insert.Range.16.png"),
 							Pin = OperationalCommandsPins.WorkSpaceSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.InsertRange),
 							StablePriority = InputCommandStablePriority.VeryHigh,
@@ -303,15 +303,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.InsertRangeLeft,
+						Label = TranslationCommandIds.InsertRangeLeft,
 						MenuCommandId = TranslationCommandIds.InsertRangeLeftMenuRibbon,
 						StatusCommandId = TranslationCommandIds.InsertRangeLeftStatusRibbon,
 						Due = LoadImage("Insert.Range.Left.32.png"),
 						Small = LoadImage("Insert.Range.Left.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("InsertRangeLeft", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Left.32.png") : LoadImage("Insert.Range.Left.16.png")),
-							SmallImageSource = LoadImage("Insert.Range.Left.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Left.32.png") : LoadImage("Insert.Range.Left.16.png")),
+							ImageSourceSmall = LoadImage("Insert.Range.Left.16.png"),
 							Pin = OperationalCommandsPins.WorkSpaceLeftSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.InsertRangeLeft),
 							StablePriority = InputCommandStablePriority.VeryHigh,
@@ -333,15 +333,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.InsertRangeRight,
+						Label = TranslationCommandIds.InsertRangeRight,
 						MenuCommandId = TranslationCommandIds.InsertRangeRightMenuRibbon,
 						StatusCommandId = TranslationCommandIds.InsertRangeRightStatusRibbon,
 						Due = LoadImage("Insert.Range.Right.32.png"),
 						Small = LoadImage("Insert.Range.Right.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("InsertRangeRight", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Right.32.png") : LoadImage("Insert.Range.Right.16.png")),
-							SmallImageSource = LoadImage("Insert.Range.Right.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Right.32.png") : LoadImage("Insert.Range.Right.16.png")),
+							ImageSourceSmall = LoadImage("Insert.Range.Right.16.png"),
 							Pin = OperationalCommandsPins.WorkSpaceRightSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.InsertRangeRight),
 							StablePriority = InputCommandStablePriority.VeryHigh,
@@ -363,15 +363,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.InsertRangeUp,
+						Label = TranslationCommandIds.InsertRangeUp,
 						MenuCommandId = TranslationCommandIds.InsertRangeUpMenuRibbon,
 						StatusCommandId = TranslationCommandIds.InsertRangeUpStatusRibbon,
 						Due = LoadImage("Insert.Range.Up.32.png"),
 						Small = LoadImage("Insert.Range.Up.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("InsertRangeUp", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Up.32.png") : LoadImage("Insert.Range.Up.16.png")),
-							SmallImageSource = LoadImage("Insert.Range.Up.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Up.32.png") : LoadImage("Insert.Range.Up.16.png")),
+							ImageSourceSmall = LoadImage("Insert.Range.Up.16.png"),
 							Pin = OperationalCommandsPins.WorkSpaceUpSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.InsertRangeUp),
 							StablePriority = InputCommandStablePriority.VeryHigh,
@@ -393,15 +393,15 @@ namespace Lanvemex.Components.UI
 				{
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.InsertRangeDown,
+						Label = TranslationCommandIds.InsertRangeDown,
 						MenuCommandId = TranslationCommandIds.InsertRangeDownMenuRibbon,
 						StatusCommandId = TranslationCommandIds.InsertRangeDownStatusRibbon,
 						Due = LoadImage("Insert.Range.Down.32.png"),
 						Small = LoadImage("Insert.Range.Down.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("InsertRangeDown", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Down.32.png") : LoadImage("Insert.Range.Down.16.png")),
-							SmallImageSource = LoadImage("Insert.Range.Down.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Insert.Range.Down.32.png") : LoadImage("Insert.Range.Down.16.png")),
+							ImageSourceSmall = LoadImage("Insert.Range.Down.16.png"),
 							Pin = OperationalCommandsPins.WorkSpaceDownSode,
 							CommandParameter = CreateRegisteredRibbonCommand(TranslationCommandIds.InsertRangeDown),
 							StablePriority = InputCommandStablePriority.VeryHigh,
@@ -425,14 +425,14 @@ namespace Lanvemex.Components.UI
 					// for the ribbon command. Both image sets must exist as resources.
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.Exit,
+						Label = TranslationCommandIds.Exit,
 						MenuCommandId = TranslationCommandIds.ExitMenuRibbon,
 						Due = LoadImage("Exit.32.png"),
 						Small = LoadImage("Exit.16.png"),
 						RibbonCommandsFactory = (() => new RibbonCommand("Exit", typeof(LanvemexCommands))
 						{
-							LargeImageSource = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Toolbutton.Exit.32.png") : LoadImage("Toolbutton.Exit.16.png")),
-							SmallImageSource = LoadImage("Toolbutton.Exit.16.png"),
+							ImageSourceLarge = (SelectedConfig.Current.UseLargeRibbonIcons ? LoadImage("Toolbutton.Exit.32.png") : LoadImage("Toolbutton.Exit.16.png")),
+							ImageSourceSmall = LoadImage("Toolbutton.Exit.16.png"),
 							StablePriority = InputCommandStablePriority.ExtremelyLow,
 							Priority = LanvemexInputCommandPriority.Primary
 						})
@@ -448,14 +448,14 @@ namespace Lanvemex.Components.UI
 			get
 			{
 				CommandTranslationReference results;
-				if (!J.TryGetValue(100488, out results))
+				if (!J.TryGetValue(100489, out results))
 				{
 					// Expand loads no images, so Due and Small stay unset. Its ribbon command is
 					// named "DataExpander", not "Expand", so lookups by the ribbon name must use
 					// that string.
 					results = new CommandTranslationReference
 					{
-						UICommandId = TranslationCommandIds.Expand,
+						Label = TranslationCommandIds.Expand,
 						MenuCommandId = TranslationCommandIds.ExpandMenuRibbon,
 						RibbonCommandsFactory = (() => new RibbonCommand("DataExpander", typeof(LanvemexCommands))
 						{
@@ -464,7 +464,7 @@ namespace Lanvemex.Components.UI
 							Priority = LanvemexInputCommandPriority.Primary
 						})
 					};
-					J.Add(100488, results);
+					J.Add(100489, results);
 				}
 				return results;
 			}

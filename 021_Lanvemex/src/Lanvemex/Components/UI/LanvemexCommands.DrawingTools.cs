@@ -4,26 +4,12 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The drawing selection's tool, shape style, filling direction, insert and text alignment
-    /// commands, registered as the table show commands are (label id, then its tooltip and tooltip
+    /// The drawing selection's shape style, filling direction, insert and text alignment commands (its
+    /// drawing tool and insert range commands are piece 3's), registered as the table show commands are (label id, then its tooltip and tooltip
     /// header ids), with the enum's ids of each command.
     /// </summary>
     public partial class LanvemexCommands
     {
-        public static CommandTranslationReference DrawPencil =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawPencilStartRibbonCommand, 31, new RibbonCommand("DrawPencil", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawText =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawTextStartRibbonCommand, 32, new RibbonCommand("DrawText", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawRectangle =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawRectangleStartRibbonCommand, 33, new RibbonCommand("DrawRectangle", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawPolygon =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawPolygonStartRibbonCommand, 34, new RibbonCommand("DrawPolygon", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawMultiCopy =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_MultiCopyStartRibbonCommand, 35, new RibbonCommand("DrawMultiCopy", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawFilling =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawFillingStartRibbonCommand, 36, new RibbonCommand("DrawFilling", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawFillingLine =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawFillingLineStartRibbonCommand, 37, new RibbonCommand("DrawFillingLine", typeof(LanvemexCommands)));
         public static CommandTranslationReference DrawingToolMoveShape =>
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawingToolMoveShape, 38, new RibbonCommand("DrawingToolMoveShape", typeof(LanvemexCommands)));
         public static CommandTranslationReference DrawEmptyRectangle =>
@@ -44,14 +30,6 @@ namespace Lanvemex.Components.UI
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawFillingToLeftAndRightCommand, 46, new RibbonCommand("DrawFillingToLeftAndRight", typeof(LanvemexCommands)));
         public static CommandTranslationReference InsertRow =>
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_InsertRow_StartRibbonCommand, 47, new RibbonCommand("InsertRow", typeof(LanvemexCommands)));
-        public static CommandTranslationReference InsertRangeLeft =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_InsertRangeLeft_StartRibbonCommand, 48, new RibbonCommand("InsertRangeLeft", typeof(LanvemexCommands)));
-        public static CommandTranslationReference InsertRangeRight =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_InsertRangeRight_StartRibbonCommand, 49, new RibbonCommand("InsertRangeRight", typeof(LanvemexCommands)));
-        public static CommandTranslationReference InsertRangeUp =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_InsertRangeUp_StartRibbonCommand, 50, new RibbonCommand("InsertRangeUp", typeof(LanvemexCommands)));
-        public static CommandTranslationReference InsertRangeDown =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_InsertRangeDown_StartRibbonCommand, 51, new RibbonCommand("InsertRangeDown", typeof(LanvemexCommands)));
         public static CommandTranslationReference SetLeftTextAlignment_ToolOption =>
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_SetLeftTextAlignment_ToolOption, 52, new RibbonCommand("SetLeftTextAlignment_ToolOption", typeof(LanvemexCommands)));
         public static CommandTranslationReference SetCenterTextAlignment_ToolOption =>

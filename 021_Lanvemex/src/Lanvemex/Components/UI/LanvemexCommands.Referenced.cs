@@ -59,6 +59,16 @@ namespace Lanvemex.Components.UI
             return CreateCommand(name, ownerType, (null, true, "Normal", null, state.Label, state.Description));
         }
 
+        /// <summary>The image under <paramref name="key"/> (the drawing tool commands' images).</summary>
+        private static System.Windows.Media.ImageSource LoadImage(string key) => WPFHelper.LoadImage(key);
+
+        /// <summary>
+        /// What the command of <paramref name="id"/> hands its handler: its edit bar and context menu text names (the
+        /// id's name) and the drawing tool type that handles it.
+        /// </summary>
+        private static CommandHandlerText CreateRegisteredRibbonCommand(TranslationCommandIds id, Type handlerType = null) =>
+            new CommandHandlerText(id.ToString(), id.ToString(), handlerType);
+
         /// <summary>The part of the model that a command state needs to be editable.</summary>
         public class State
         {
