@@ -1,9 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Lanvemex.Components.Business;
 using Xunit;
 
 namespace Lanvemex.Tests.Business
 {
+    using Constants = Lanvemex.Components.Data.Constants;
+
     public class MeasurementBusinessTests
     {
         // A formula typed in the formula editor goes to the shaping hub's measurement business,
@@ -27,6 +31,34 @@ namespace Lanvemex.Tests.Business
             // A unit without a number before it is refused.
             var refused = Assert.Throws<TargetInvocationException>(() => normalize.Invoke(null, new object[] { "[Chest] + cm" }));
             Assert.Contains("Invalid number", refused.InnerException.Message);
+        }
+
+        // A formula refers to a measurement by the id form the business writes ([M12]). UpdateExpessions
+        // registers each reference's default 0 under the bare table key ("12"), and NCalc looks up its
+        // parameters before it asks the handler: the written name must not be that key, so that the
+        // value comes from OnParameterHandling, which parses the prefix letter and the key. (Both
+        // steps take Key16, which doesn't load under Mono: the handler here answers as it does.)
+        [Fact]
+        public void AFormulaReferringToAMeasurementEvaluatesWithTheMeasurementsLength()
+        {
+            var type = DependencyInjectionFactory.GetInstance<IShaping>().MeasurementBusiness.GetType();
+            var normalize = type.GetMethod("NormalizeUnitValues", BindingFlags.NonPublic | BindingFlags.Static);
+            var referenced = type.GetMethod("GetSetOfReferencedIds", BindingFlags.NonPublic | BindingFlags.Static);
+            string formula = (string)normalize.Invoke(null, new object[] {
+                string.Format(Constants.MEASUREMENT_ID_REFERENCE_FORMAT, 12) + " / 2 + 1in" });
+            foreach (string value in (IEnumerable<string>)referenced.Invoke(null, new object[] { formula, Constants.UNIT_VALUE_START }))
+            {
+                formula = formula.Replace(Constants.UNIT_VALUE_START + value + Constants.REFERENCE_END, value);
+            }
+
+            var expression = new NCalc.Expression(formula);
+            expression.Parameters[12.ToString()] = 0;
+            expression.EvaluateParameter += (name, args) =>
+            {
+                if (name == Constants.MEASUREMENT_ID_PREFIX + "12") args.Result = 80.0;
+            };
+
+            Assert.Equal(42.54, Convert.ToDouble(expression.Evaluate()), 6);
         }
     }
 }

@@ -78,7 +78,9 @@ namespace Lanvemex.Components.Data
         /// Formula syntax of the measurement business (this tree's own, in the form NCalc reads):
         /// a reference is written in square brackets, by name ([Chest]) or by id, where the id is
         /// the prefix and the table item key ([M12] a measurement, [F3] a formula; NCalc takes
-        /// these as parameter names). A length typed with its unit (12.5cm, 5in) is stored in
+        /// these as parameter names, which OnParameterHandling parses into prefix and key; the
+        /// default that UpdateExpessions registers under the bare key ("12") doesn't shadow them,
+        /// as NCalc looks up its parameters before it asks the handler). A length typed with its unit (12.5cm, 5in) is stored in
         /// centimetres between its own start mark and the reference end ({12.5]).
         /// </summary>
         public const string REFERENCE_START = "[";
