@@ -81,5 +81,7 @@ namespace A
 		// The carriage speed table item and its region node.
 		CarriageSpeedTable,
 		TableItemRefNodeCarriageSpeed,
+		// The measurement table item (TableItemRefMeasurement), saved in version 3.
+		TableItemRefMeasurement,
 	}
 }

@@ -39,6 +39,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			v = 3,
 		}
 
+		// The storage schema entry of this item and the versions it knows.
+		static class Saving
+		{
+			internal const global::A.UOV Schema = global::A.UOV.TableItemRefMeasurement;
+			internal const Int32 Version_2 = 2;
+			internal const Int32 Version_3 = 3;
+		}
+
 		#endregion
 
 		#region Private Fields (see Saving Changes)
@@ -55,12 +63,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		#region Constructors, Importer
 
-		public TableItemRefMeasurement(Replayer? replayer)
-			: base(replayer)
+		public TableItemRefMeasurement(global::A.TableRefCollectionBase? table)
+			: base(table)
 		{
 		}
 
-		public override ITableItemRefBase LanvemexClone()
+		public override ITableItemRefBase QC()
 		{
 			TableItemRefMeasurement? clone = new TableItemRefMeasurement(null);
 
@@ -69,8 +77,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			return clone;
 		}
 
-		ITableItemRefMeasurement ILanvemexCloneable<ITableItemRefMeasurement>.LanvemexClone()
-			=> (ITableItemRefMeasurement)this.LanvemexClone();
+		ITableItemRefMeasurement ITableItemRefMeasurement.LanvemexClone()
+			=> (ITableItemRefMeasurement)this.QC();
 
 		#endregion
 
@@ -91,6 +99,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		#endregion
 		#region IMeasurementBase Properties
 
+		// Whether the measurement is taken horizontally, as the file's t1 attribute gives it.
+		public Boolean Horizontal { get; set; }
+
 		public Double DifferenceToNextSizeInCm
 		{
 			get => _differenceToNextSizeInCm;
@@ -98,19 +109,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				// NanSafeEq keeps a repeated NaN from counting as a change, so no undo entry or
 				// change notice is produced for it.
-				if (!_differenceToNextSizeInCm.NanSafeEq(value))
+				if (!_differenceToNextSizeInCm.Equals(value))
 				{
 					// Register for undo / redo with the current data task.
 
-					RegisterDataTaskForUndoIfTransactionIsOpen(_differenceToNextSizeInCm, value, TableItemRefMeasurementProperties.DifferenceToNextSizeInCm);
+					ZA(_differenceToNextSizeInCm, value, TableItemRefMeasurementProperties.DifferenceToNextSizeInCm);
 
 					// Assign the new value.
 
 					_differenceToNextSizeInCm = value;
 
-					// Notify the replayer and the listeners.
+					// Notify the owning table and the listeners.
 
-					_replayer?.Enqueue();
+					cap?.SetModified();
 					this.OnTableItemChanged(TableItemRefMeasurementProperties.DifferenceToNextSizeInCm);
 				}
 			}
@@ -136,11 +147,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// the base enums must also exist in TableItemRefMeasurementProperties, or Enum.Parse
 		/// throws.
 		/// </summary>
-		protected override void OnTableItemChanged(TableItemRefBaseProperties tableItemRefBaseProperties) => this.OnTableItemChanged((TableItemRefMeasurementProperties)Enum.Parse(typeof(TableItemRefMeasurementProperties), tableItemRefBaseProperties.ToString()));
-		protected override void OnTableItemChanged(TableItemRefMeasurementOrFormulaBaseProperties tableItemRefMeasurementOrFormulaBaseProperties) => this.OnTableItemChanged((TableItemRefMeasurementProperties)Enum.Parse(typeof(TableItemRefMeasurementProperties), tableItemRefMeasurementOrFormulaBaseProperties.ToString()));
+		protected override void OnPropertyChanged(TableItemRefBaseProperty tableItemRefBaseProperties) => this.OnTableItemChanged((TableItemRefMeasurementProperties)Enum.Parse(typeof(TableItemRefMeasurementProperties), tableItemRefBaseProperties.ToString()));
+		protected override void KC(TableItemRefMeasurementOrFormulaBaseProperties tableItemRefMeasurementOrFormulaBaseProperties) => this.OnTableItemChanged((TableItemRefMeasurementProperties)Enum.Parse(typeof(TableItemRefMeasurementProperties), tableItemRefMeasurementOrFormulaBaseProperties.ToString()));
 
 		private void OnTableItemChanged(TableItemRefMeasurementProperties tableItemRefMeasurementProperties)
-			=> _weakEvent.Raise(this, EventArgs<TableItemRefMeasurementProperties>.From(tableItemRefMeasurementProperties));
+			=> _weakEvent.FireEvent(new object[] { this, new EventArgs<TableItemRefMeasurementProperties>(tableItemRefMeasurementProperties) });
 
 		#endregion
 		#region Processing
@@ -149,7 +160,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		{
 			base.Process(dataTaskRef, processType);
 
-			if (dataTaskRef.DataTaskPropertyGroup is TableItemRefMeasurementProperties property)
+			if (dataTaskRef.Property is TableItemRefMeasurementProperties property)
 			{
 				switch (property)
 				{
@@ -157,7 +168,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					// setter, so listeners and the replayer see the change again.
 					case TableItemRefMeasurementProperties.DifferenceToNextSizeInCm: this.DifferenceToNextSizeInCm = (processType == ProcessType.Undo ? ((IDataTaskRef<Double>)dataTaskRef).OldValue : ((IDataTaskRef<Double>)dataTaskRef).NewValue); break;
 
-					default: throw Exceptions.UnsupportedSwitchCase();
+					default: throw new ArgumentOutOfRangeException();
 				}
 			}
 		}
@@ -187,14 +198,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 				// A zero difference is never written, so a file without t0 reads back as zero only
 				// if the field was zero before Load.
-				if (!_differenceToNextSizeInCm.NanSafeEq(0.0))
+				if (!_differenceToNextSizeInCm.Equals(0.0))
 					targetNode.SetAttributeValue(AttributeType.t0, _differenceToNextSizeInCm);
 			}
-			else throw new InvalidExportVersionException($"Invalid export version '{version}' in '{this.GetType().Namespace}':'{this.GetType().Name}'.");
+			else throw global::A.ExceptionCreator.NotImplementedSchemaVersion(this.GetType().Name, version);
 
 			// Serialize the base class.
 
-			targetNode.Add(this.TableItemRefMeasurementOrFormulaBase_Save(schema, new XElement(AttributeType.pb.ToString())));
+			targetNode.Add(this.PC(schema, new XElement(AttributeType.pb.ToString())));
 
 			return targetNode;
 		}
@@ -205,7 +216,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <returns>True, if loaded without errors; false, if there are errors.</returns>
 		public override Boolean Load(XElement node)
 		{
-			Int32? schemaVersion = node.GetAttributeInt32(AttributeType.v);
+			Int32? schemaVersion = global::Lanvemex.Vision.ControlDataVersionExtensions.ReadVersion(node, AttributeType.v);
 
 			if (!schemaVersion.HasValue)
 			{
@@ -242,7 +253,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 								// Parsed with the invariant culture to match how Save writes the
 								// double. If parsing fails the error is reported and loading goes
 								// on.
-								if (!attribute.Value.TryGet(NumberStyles.Number, CultureInfo.InvariantCulture, ref this._differenceToNextSizeInCm))
+								if (!Double.TryParse(attribute.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out this._differenceToNextSizeInCm))
 									FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, true);
 
 								break;
@@ -251,7 +262,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 							{
 								Boolean horizontal = false;
 
-								if (!attribute.Value.TryGet(ref horizontal))
+								if (!Boolean.TryParse(attribute.Value, out horizontal))
 									FileReport.AddError(node.Name.LocalName, attributeType, FileReport.ErrorType.or_element, false);
 
 								else
@@ -277,7 +288,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 						{
 							// The element holds the base class.
 
-							if (!this.TableItemRefMeasurementOrFormulaBase_Load(element))
+							if (!this.PC(element))
 								return false;
 						}
 						else FileReport.AddWarning(node.Name.LocalName, attributeType.ToString(), FileReport.WarningType.UnknownElement);
@@ -287,7 +298,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				}
 
 				// An unknown version is reported, yet the method still returns true.
-				default: FileReport.AddError(node.Name.LocalName, Strings.UnsupportedModelVersion, FileReport.ErrorType.or_root, false); break;
+				default: FileReport.AddError(node.Name.LocalName, AttributeType.v, FileReport.ErrorType.or_root, false); break;
 			}
 			return true;
 		}
