@@ -24,12 +24,12 @@ namespace A
         public override Lanvemex.Components.Data.PatternData.Tables.ITableItemRefMeasurement CreateItem()
         {
             // A new item has no parent data. The caller sets its key and other fields.
-            return new TJD(null);
+            return new TableItemRefMeasurement(null);
         }
 
         public Lanvemex.Components.Data.PatternData.Tables.ITableItemRefMeasurement CreateItem(Lanvemex.Components.Data.Key16 key, string description, bool isPrintOut)
         {
-            var item = new TJD(null);
+            var item = new TableItemRefMeasurement(null);
             item.Key = key;
             item.Description = description;
             item.IsPrintOut = isPrintOut;
@@ -48,7 +48,7 @@ namespace A
         {
             // The version is read from the JZD.V attribute. An absent or unparsable value is
             // reported as a parsing error and returns false.
-            int? version = XElementExtensions.TryGetAttributeValue(element, JZD.V);
+            int? version = global::Lanvemex.Vision.ControlDataVersionExtensions.ReadVersion(element, JZD.V);
 
             if (!version.HasValue)
             {
@@ -76,7 +76,7 @@ namespace A
                 }
                 measurements.Add(fTD);
             }
-            ITableRefFormula tableRefFormula = (table != null) ? table.Tables.TableOfRef<ITableRefFormula>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula) : null;
+            ITableRefFormula tableRefFormula = (Presenter != null) ? Presenter.Tables.TableOfRef<ITableRefFormula>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula) : null;
 
             // Measurements and formulas are loaded before the dimensionings that refer to them.
             foreach (FTD data in measurements.OrderBy(x => !x.BIsMeasurement))
@@ -90,15 +90,15 @@ namespace A
                         if (tableRefFormula != null)
                         {
                             ITableItemRefFormula iTableItemRefFormula = tableRefFormula.CreateItem();
-                            iTableItemRefFormula.SetKeyWithoutModification(data.BBlockId);
+                            iTableItemRefFormula.Key = data.BBlockId;
                             iTableItemRefFormula.Description = data.BDescription;
-                            iTableItemRefFormula.FormulaText = data.BFormulaText;
+                            iTableItemRefFormula.FormulaExpression = data.BFormulaText;
                             foreach (SingleShapeCorrection current in data.BSizeCorrections)
                             {
-                                ISizeSpecificMeasurementOrFormulaData iSizeSpecificMeasurementOrFormulaData = iTableItemRefFormula.CreateSize();
-                                iSizeSpecificMeasurementOrFormulaData.SizeKey = current.CValue.Key;
-                                iSizeSpecificMeasurementOrFormulaData.MeasurementLetterOrNumber = current.CValue.Value;
-                                iTableItemRefFormula.SetSize(iSizeSpecificMeasurementOrFormulaData);
+                                ISizeSpecificMeasurementOrFormulaData iSizeSpecificMeasurementOrFormulaData = iTableItemRefFormula.CreateSizeSpecificMeasurementOrFormulaData();
+                                iSizeSpecificMeasurementOrFormulaData.ShapeSizeId = current.SizeValue.ShapeSizeId;
+                                iSizeSpecificMeasurementOrFormulaData.LengthInCm = current.SizeValue.Value;
+                                iTableItemRefFormula.AddSizeSpecificMeasurementOrFormulaData(iSizeSpecificMeasurementOrFormulaData);
                             }
                             tableRefFormula.Add(iTableItemRefFormula);
                         }
@@ -106,7 +106,7 @@ namespace A
                     else
                     {
                         ITableItemRefMeasurement iTableItemRefMeasurement = CreateItem();
-                        iTableItemRefMeasurement.SetKeyWithoutModification(data.BBlockId);
+                        iTableItemRefMeasurement.Key = data.BBlockId;
                         iTableItemRefMeasurement.Description = data.BDescription;
                         // IsPrintOut and DefinedMeasurement are only set when present in the file.
                         // Otherwise the values from TJD's construction remain.
@@ -122,10 +122,10 @@ namespace A
                         }
                         foreach (SingleShapeCorrection current in data.BSizeCorrections)
                         {
-                            ISizeSpecificMeasurementOrFormulaData iSizeSpecificMeasurementOrFormulaData = iTableItemRefMeasurement.CreateSize();
-                            iSizeSpecificMeasurementOrFormulaData.SizeKey = current.CValue.Key;
-                            iSizeSpecificMeasurementOrFormulaData.MeasurementLetterOrNumber = current.CValue.Value;
-                            iTableItemRefMeasurement.SetSize(iSizeSpecificMeasurementOrFormulaData);
+                            ISizeSpecificMeasurementOrFormulaData iSizeSpecificMeasurementOrFormulaData = iTableItemRefMeasurement.CreateSizeSpecificMeasurementOrFormulaData();
+                            iSizeSpecificMeasurementOrFormulaData.ShapeSizeId = current.SizeValue.ShapeSizeId;
+                            iSizeSpecificMeasurementOrFormulaData.LengthInCm = current.SizeValue.Value;
+                            iTableItemRefMeasurement.AddSizeSpecificMeasurementOrFormulaData(iSizeSpecificMeasurementOrFormulaData);
                         }
                         Add(iTableItemRefMeasurement);
                     }
@@ -134,11 +134,11 @@ namespace A
                 {
                     // When the dimensioning table is missing, dimensioning rows are skipped. The
                     // measurements and formulas are still kept.
-                    ITableRefDimensioning tableRefDimensioning = (table != null) ? table.Tables.TableOfRef<ITableRefDimensioning>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Dimensioning) : null;
+                    ITableRefDimensioning tableRefDimensioning = (Presenter != null) ? Presenter.Tables.TableOfRef<ITableRefDimensioning>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Dimensioning) : null;
                     if (tableRefDimensioning != null)
                     {
                         ITableItemRefDimensioning iTableItemRefDimensioning = tableRefDimensioning.CreateItem();
-                        iTableItemRefDimensioning.SetKeyWithoutModification(data.BBlockId);
+                        iTableItemRefDimensioning.Key = data.BBlockId;
                         iTableItemRefDimensioning.DimensioningType = data.BDimensioningType;
                         bool? isVisible = data.BIsVisible;
                         if (isVisible.HasValue)
@@ -165,26 +165,26 @@ namespace A
                         }
                         foreach (SingleShapeCorrection current in data.BSizeCorrections)
                         {
-                            ISizeSpecificDimensioningData iSizeSpecificDimensioningData = iTableItemRefDimensioning.CreateSize();
+                            ISizeSpecificDimensioningData iSizeSpecificDimensioningData = iTableItemRefDimensioning.CreateSizeSpecificDimensioningData();
                             iSizeSpecificDimensioningData.SizeKey = current.CValue.Key;
                             iSizeSpecificDimensioningData.CorrectionValue = current.Correction.Amount;
                             // The correction operator is stored as a short, so the operator value
                             // must fit in that range.
                             iSizeSpecificDimensioningData.CorrectionOperator = (short)current.Correction.Operator;
-                            iTableItemRefDimensioning.SetSize(iSizeSpecificDimensioningData);
+                            iTableItemRefDimensioning.AddSizeSpecificDimensioningData(iSizeSpecificDimensioningData);
                         }
                         // Only the first concrete dimension of each dimensioning is flagged as the
                         // first value for formula mixing. The rest are false.
                         bool bIsFormulaMixingFirstValue = true;
                         foreach (ConcreteDimension current in data.BConcreteDimensions)
                         {
-                            var iConcreteDimensioningData = iTableItemRefDimensioning.CreateConcreteDimension();
+                            var iConcreteDimensioningData = iTableItemRefDimensioning.CreateConcreteDimensioningData();
                             iConcreteDimensioningData.SetItemNumberOfMeasurementTable(current.CKey.BLetterOrNumber);
                             iConcreteDimensioningData.SetItemNumberOfSizeRTable(current.CKey.BSizeNumber);
                             iConcreteDimensioningData.BDimensioningX = current.BDimensioningX;
                             iConcreteDimensioningData.BDimensioningY = current.BDimensioningY;
                             iConcreteDimensioningData.BIsFormulaMixingFirstValue = bIsFormulaMixingFirstValue;
-                            iTableItemRefDimensioning.AddConcreteDimension(iConcreteDimensioningData);
+                            iTableItemRefDimensioning.AddConcreteDimensioningData(iConcreteDimensioningData);
                             bIsFormulaMixingFirstValue = false;
                         }
                         tableRefDimensioning.Add(iTableItemRefDimensioning);
@@ -201,7 +201,7 @@ namespace A
         void ValidateItems()
         {
             // It works on the whole formula table, not only formulas read by this call.
-            var refFormulas = table != null ? table.Tables.TableOfRef<ITableRefFormula>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula) : null;
+            var refFormulas = Presenter != null ? Presenter.Tables.TableOfRef<ITableRefFormula>(Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula) : null;
 
             if (refFormulas != null)
             {
@@ -209,7 +209,7 @@ namespace A
                 {
                     var usedReferences = new List<UsedMeasurementOrFormulaReference>();
 
-                    var formulaText = item.FormulaText;
+                    var formulaText = item.FormulaExpression;
                     // Matches references written as "(M<digits>)" and captures "M<digits>". For
                     // "A+(M12)*2" the capture is "M12".
                     var referencePattern = new Regex(Regex.Escape("(") + @"(M\d+)" + Regex.Escape(")"));
@@ -253,10 +253,10 @@ namespace A
                         }
                     }
 
-                    item.FormulaText = formulaText;
+                    item.FormulaExpression = formulaText;
                     // The used references are rebuilt from the rewritten text, so the list always
-                    // matches the "(M…)" or "(F…)" markers now in FormulaText.
-                    item.SetUsedMeasurementsOrFormulas(usedReferences.ToArray());
+                    // matches the "(M…)" or "(F…)" markers now in FormulaExpression.
+                    item.UsedMeasurementOrFormula = usedReferences.ToArray();
                 }
             }
 
