@@ -1,0 +1,16 @@
+using System.Reflection;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PVY.J(assembly) is assembly.GetManifestResourceNames(): KUV looks
+	/// through the executing assembly's resource names for the first that matches and opens it.
+	/// </summary>
+	internal static class PVY
+	{
+		public static string[] J(Assembly assembly)
+		{
+			return assembly.GetManifestResourceNames();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Windows.Media;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: WZR.J() is new DrawingGroup(): KUV's symbol brush and MDV's
+	/// checker brush take the group their drawings are added to.
+	/// </summary>
+	internal static class WZR
+	{
+		public static DrawingGroup J()
+		{
+			return new DrawingGroup();
+		}
+	}
+}
