@@ -16,11 +16,13 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Ionic.Zip;
 using PatternMetaBlock = Lanvemex.Components.Data.PatternData.FileMetaBlock.PatternElementMetaBlock;
-using Pattern = Lanvemex.Components.Data.PatternData.Pattern.IPatternData;
 using Shape = Lanvemex.Components.Data.PatternData.Shape.IShapeData;
 using Lanvemex.Vision.Stores.PatternStore;
 
 namespace Lanvemex.Vision.Data.PatternData;
+
+using Pattern = Lanvemex.Components.Data.PatternData.Pattern.IPatternData;
+using KnittingElementHost = A.QHD;
 
 /// <summary>
 /// Pattern model.
@@ -128,13 +130,13 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
                 var item = new KnittingElementHost
                 {
-                    Element = element,
+                    KnittingElement = element,
                 };
 
                 _knittingElements[element.Identity.Key] = item;
 
                 // Listeners are notified while the lock is still held, so handlers run inside it.
-                ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Add, item.Element);
+                ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Add, item.KnittingElement);
             }
             else
             {
@@ -145,7 +147,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         // Marking modified and publishing happen outside the lock.
         SetModified();
 
-        if (EventAggregator.IsInitialized)
+        if (EventAggregator.HasHandlers)
         {
             EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.AddKnittingElement, element));
         }
@@ -174,7 +176,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         var item = new KnittingElementHost
         {
-            Element = element,
+            KnittingElement = element,
         };
 
         // The entry is removed before it is added back, so the dictionary sees a fresh insert for
@@ -184,7 +186,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         SetModified();
 
-        ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Set, item.Element);
+        ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Set, item.KnittingElement);
 
         return true;
     }
@@ -201,7 +203,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             var element = _knittingElements[k];
             var r = element.GetRegionizedKnittingElement(region.Guid(), updateThumbnail);
             // When the host has no view for this region, the plain element is returned instead.
-            return r ?? element.Element;
+            return r ?? element.KnittingElement;
         }
 
         return null;
@@ -229,7 +231,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         // Ids that are not union keys are matched by comparing every element's KeyIdUnion; the
         // first match wins.
-        var x = _knittingElements.FirstOrDefault(e => e.Value.Element.Identity.KeyIdUnion == uki.KeyId);
+        var x = _knittingElements.FirstOrDefault(e => e.Value.KnittingElement.Identity.KeyIdUnion == uki.KeyId);
         if (x.Value != null)
         {
             return x.Value;
@@ -245,12 +247,12 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             var element = _knittingElements[index];
             var r = _knittingElements.Remove(index);
 
-            if (EventAggregator.IsInitialized)
+            if (EventAggregator.HasHandlers)
             {
-                EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.DeleteKnittingElement, element.Element));
+                EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.KnittingElementRemoved, element.KnittingElement));
             }
 
-            ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Remove, element.Element);
+            ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Removed, element.KnittingElement);
 
             SetModified();
         }
@@ -262,7 +264,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         {
             // Matching uses KeyIdUnion rather than object identity, so a different instance with
             // the same identity is found.
-            if (pair.Value.Element.Identity.KeyIdUnion == element.Identity.KeyIdUnion)
+            if (pair.Value.KnittingElement.Identity.KeyIdUnion == element.Identity.KeyIdUnion)
             {
                 return pair.Key;
             }
@@ -276,7 +278,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     {
         foreach (var pair in _knittingElements)
         {
-            if (pair.Value.Element.Identity.KeyIdUnion == element.Identity.KeyIdUnion)
+            if (pair.Value.KnittingElement.Identity.KeyIdUnion == element.Identity.KeyIdUnion)
             {
                 // The loop returns straight after removing, so the dictionary is never enumerated
                 // after it changed.
@@ -284,12 +286,12 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
                 SetModified();
 
-                if (EventAggregator.IsInitialized)
+                if (EventAggregator.HasHandlers)
                 {
-                    EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.DeleteKnittingElement, element));
+                    EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.KnittingElementRemoved, element));
                 }
 
-                ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Remove, element);
+                ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Removed, element);
                 return;
             }
         }
@@ -374,7 +376,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         {
             _isModified = false;
 
-            if (EventAggregator.IsInitialized)
+            if (EventAggregator.HasHandlers)
             {
                 EventAggregator.Publish(new InfoModifiedMessage<IPatternElementData>(this, false));
             }
@@ -392,7 +394,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             {
                 _isModified = true;
 
-                if (EventAggregator.IsInitialized)
+                if (EventAggregator.HasHandlers)
                 {
                     EventAggregator.Publish(new InfoModifiedMessage<IPatternElementData>(this, true));
                 }
@@ -693,7 +695,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             // Each knitting element is written as its own n1 node.
             foreach (var pair in _knittingElements)
             {
-                targetNode.Add(pair.Value.Element.Save(schema, new XElement(PEKey.n1.ToString())));
+                targetNode.Add(pair.Value.KnittingElement.Save(schema, new XElement(PEKey.n1.ToString())));
             }
 
             targetNode.Add(_metaData.Save(schema, new XElement(PEKey.n0.ToString())));
