@@ -136,7 +136,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
                 _knittingElements[element.Identity.Key] = item;
 
                 // Listeners are notified while the lock is still held, so handlers run inside it.
-                ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Add, item.KnittingElement);
+                ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Added, item.KnittingElement);
             }
             else
             {
@@ -149,7 +149,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         if (EventAggregator.HasHandlers)
         {
-            EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.AddKnittingElement, element));
+            EventAggregator.Publish(new PatternElementDataChangedMessage(this, PatternElementDataChangedMessage.ChangeKind.KnittingElementAdded, element));
         }
 
         return true;
@@ -186,7 +186,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         SetModified();
 
-        ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Set, item.KnittingElement);
+        ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Exchanged, item.KnittingElement);
 
         return true;
     }
@@ -656,7 +656,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         // The master file name is the archive name without its extension.
         _metaData.MasterFileName = Path.GetFileNameWithoutExtension(filename);
-        _metaData.FileName       = filename;
+        _metaData.FilePath       = filename;
 
         ResetModify();
 
@@ -837,8 +837,8 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         var mb = new PatternMetaBlock();
 
         // The order of the values added here sets the layout of MetaData.dat.
-        mb.AddIoContainer(_stateData.NeedleCount);
-        mb.AddIoContainer(_stateData.RowCount);
+        mb.AddIoContainer(_stateData.NrOfNeedles);
+        mb.AddIoContainer(_stateData.NrOfRows);
 
         var item = _metaData.HistoryData.LastOrDefault();
         // Date, version and classification are added only when history exists.
