@@ -32,6 +32,8 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefStitchLengthSecond,
 		// The Ypi node (A's TableItemRefNodeYpi), written in its format 0x3d (61), the one its Load reads.
 		TableItemRefNodeYpi,
+		// The Ypi table item (TableItemRefYpi), written in its version 2, the one its Save writes.
+		TableItemRefYpi,
 		// The knitting element (.smf), saved in its version 3, the one its Load accepts.
 		KnittingElementData,
 	}

@@ -46,6 +46,12 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// </summary>
     [NotNull]
     ISteppingTextPositionsRef SteppingTextPositionsRef { get; }
+
+    /// <summary>
+    /// Gets the segments that follow the element's outline; their offset is where the printed
+    /// outline of the element starts.
+    /// </summary>
+    ShapeElementSegments FollowingSegments { get; }
     #endregion
 
     /// <summary>
@@ -111,6 +117,11 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// </summary>
     /// <value>The type of the direction mirrored.</value>
     ShapeMirrorType MirrorType { get; set; }
+
+    /// <summary>
+    /// Gets the element's points, to which a template (setter 53) connects its attachments.
+    /// </summary>
+    IEnumerable<ShapePoint> ShapePoints { get; }
 
     /// <summary>
     /// Gets or sets a value to identify if the shape contains a decrease neck.
