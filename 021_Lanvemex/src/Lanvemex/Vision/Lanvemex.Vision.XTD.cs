@@ -14,7 +14,7 @@ namespace Lanvemex.Vision
     using Lanvemex.Vision.Properties;
     using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
 
-    sealed class TableData : ITableData, IDataContract, ILanvemexCloneable<ITableData>
+    sealed partial class TableData : ITableData, IDataContract, ILanvemexCloneable<ITableData>
     {
         /// <summary>
         /// XML Data Node type (for serialization)
