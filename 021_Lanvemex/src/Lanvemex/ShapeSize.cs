@@ -28,6 +28,9 @@ namespace Lanvemex
     [DebuggerDisplay("Size: {name}")]
     internal sealed class ShapeSize : IShapeSize, IDataContractRef, IDataContract, ITableDataPresenter, IModifyEnqueue
     {
+        /// <summary>The key by which a template finds its size: kept as set.</summary>
+        public Key16 LanvemexShapeSizeId { get; set; }
+
         private readonly ShapeData shapeO;
         private readonly WeakEvent changedEvent = new WeakEvent();        
         private readonly TableData tables;

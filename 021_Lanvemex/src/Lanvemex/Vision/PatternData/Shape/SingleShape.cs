@@ -31,6 +31,17 @@ namespace Lanvemex.Vision.PatternData.Shape
     [DebuggerDisplay("Name = {MetaData.Name}, Key = {MetaData.Key}, InstanceId = {id}")]
     internal sealed class SingleShape : ISingleShape, IDataContractRef, IDataContract, ILanvemexCloneable<ISingleShape>, IMetaDataRefPresenter, IModifyEnqueue, ITableDataPresenter
     {
+        /// <summary>The key of the point by which a template finds the shape it placed: kept as set.</summary>
+        public Key16 LanvemexPointId { get; set; }
+
+        /// <summary>Whether the shape is placed in a region (its form added there): kept as set.</summary>
+        private bool isInPlace;
+
+        public void SetInPlace(bool inPlace)
+        {
+            isInPlace = inPlace;
+        }
+
         #region - New/Open/Save/-
 
         public SingleShape(IShapeData shapeData)

@@ -23,6 +23,11 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 	[DebuggerDisplay("Key = {Key.Key}, Type = {shapeElementType}")]
 	internal sealed class ShapeElement : IShapeElement, IDataContractRef, IDataContract, ILanvemexCloneable<IShapeElement>, IModifyEnqueue
 	{
+        /// <summary>The element's points, to which a template connects its attachments: the list it keeps.</summary>
+        private readonly ShapePointList shapePoints = new ShapePointList();
+
+        public IEnumerable<ShapePoint> ShapePoints => shapePoints.Values;
+
 		private List<Key16> shapeLineKeys = new List<Key16>();
 
 		private readonly global::A.DefaultShapeLineValuesTable defaultShapeLineValues;
