@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -57,7 +58,7 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
     /// <returns>Processing results. 処理結果.</returns>
     public override bool Serialize(IPatternData pattern, IDesignRegionData[] designRegions)
     {
-      var yarnCarrierTable = pattern.TableOf<ITableYc>(TableKind.YarnCarrier);
+      var yarnCarrierTable = pattern.Tables.TableOf<ITableYc>(TableKind.Yc);
 
       #region _YarnCarrier
 
@@ -74,11 +75,11 @@ namespace Lanvemex.Components.Converter.ImplCommon.M1Spf
           }
 
           // Matched by the key's Key value, not by the key object itself.
-          var targetItem = yarnCarrierTable.FirstOrDefault(e => e.YarnCarrierNameKey.Key == keyValuePair.Key.Key);
+          var targetItem = yarnCarrierTable.FirstOrDefault(e => e.VisionKey.Key == keyValuePair.Key.Key);
 
           // Both branches break, so the first name match ends the search for this item and the
           // table is left unchanged.
-          if (targetItem == null || targetItem.YarnCarrierNameKey == ITableItemYc.InvalidYarnCarrierNameKeyIndex || !targetItem.IsEnabled)
+          if (targetItem == null || targetItem.VisionKey == Key16.Invalid || !targetItem.IsUsed)
           {
             break;
           }
