@@ -58,6 +58,18 @@ namespace A
 			}
 		}
 
+		public UnionKeyOrId? KnittingElementId
+		{
+			get
+			{
+				if (knittingElement != null)
+				{
+					return new UnionKeyOrId(Id);
+				}
+				return null;
+			}
+		}
+
 		public QHD()
 		{
 			EventAggregator.Subscribe(this);

@@ -6,20 +6,20 @@ namespace Lanvemex
 	internal static class TelrozoGeneratedTemplateExtensions
 	{
 		/// <summary>
-		/// An existing GUID pulls its values from the stored template item; an unknown GUID is
-		/// written as a new template item.
+		/// An existing key pulls its values from the stored item; an unknown key is written as a
+		/// new item.
 		/// </summary>
 		internal static void AddTableItem(this ITableRefBase table, ITableItemRefBase item)
 		{
-			if (table.HasGuid(item.Guid))
+			if (table.ContainsKey(item.Key))
 			{
-				ITableItemRefBase itemTemplate = table.GetTemplateItem(item.Guid);
-				// false is passed through to ApplyTableItem unchanged.
-				item.ApplyTableItem(itemTemplate, false);
+				ITableItemRefBase itemTemplate = table[item.Key];
+				// The item keeps its own key.
+				itemTemplate.CopyTo(item, false);
 			}
 			else
 			{
-				bool edited = table.EditTemplateItem(item);
+				bool edited = table.Add(item);
 			}
 		}
 	}

@@ -44,7 +44,7 @@ namespace Lanvemex.Vision
                 _outOfDateHosts.Clear();
 
                 // Snapshots the hosts before iterating.
-                foreach (IKnittingElementHost host in presenter.GetAllKnittingElementHosts().ToArray())
+                foreach (IKnittingElementHost host in presenter.KnittingElementHosts.ToArray())
                 {
                     if (IsKnittingElementInDatabaseUpToDate(host))
                     {

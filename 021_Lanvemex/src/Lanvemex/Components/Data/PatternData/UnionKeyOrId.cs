@@ -148,6 +148,12 @@ namespace Lanvemex.Components.Data.PatternData
         public State.SourceRegion SourceRegion { get; set; }
 
         /// <summary>
+        /// Gets or sets the version of the referenced knitting element (the out-of-date check compares
+        /// a host's with the database's); kept as set, no part of the union's equality or text.
+        /// </summary>
+        public int Version { get; set; }
+
+        /// <summary>
         /// Determines whether union contains no value.
         /// </summary>
         /// <remarks>

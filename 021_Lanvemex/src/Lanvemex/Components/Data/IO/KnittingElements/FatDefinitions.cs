@@ -345,6 +345,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       /// </summary>
       IKnittingElementData KnittingElementData { get; set; }
 
+      /// <summary>
+      /// the id, with its version, of the element in the database
+      /// </summary>
+      UnionKeyOrId? ElementId { get; }
+
       #endregion
    }
 
@@ -629,6 +634,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       /// and how.
       /// </summary>
       KnittingElementAllocationState State { get; }
+
+      /// <summary>
+      /// the element of the given id (a link or substitute resolved), null when unknown
+      /// </summary>
+      IFatElementBase this[UnionKeyOrId id] { get; }
 
       /// <summary>
       /// get information why the state occcured.

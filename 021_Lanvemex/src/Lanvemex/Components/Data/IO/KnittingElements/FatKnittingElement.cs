@@ -172,6 +172,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             }
         }
 
+        /// <summary>
+        /// The element's id; the database keeps no version of its elements, so the version is 0.
+        /// </summary>
+        public UnionKeyOrId? ElementId => new UnionKeyOrId(this.Id);
+
         public IKnittingElementData KnittingElementData
         {
             get => this.GetKnittingElementData();

@@ -947,6 +947,15 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             return false;
         }
 
+        public IFatElementBase this[UnionKeyOrId id]
+        {
+            get
+            {
+                UnionKeyOrId? resolved = this.ResolveUnionKeyOrId(id);
+                return resolved.HasValue ? this.GetFatElement(resolved.Value.Id) : null;
+            }
+        }
+
         public UnionKeyOrId? ResolveUnionKeyOrId(UnionKeyOrId unionKeyOrId)
         {
             if (unionKeyOrId.IsId)

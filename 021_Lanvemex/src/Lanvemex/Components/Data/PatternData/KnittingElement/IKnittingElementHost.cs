@@ -20,6 +20,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     Guid Id { get; }
 
     /// <summary>
+    /// Gets the id, with its version, of the referenced knitting element; null without one.
+    /// </summary>
+    UnionKeyOrId? KnittingElementId { get; }
+
+    /// <summary>
     ///   Updates all source regions (like colour) to reflect the state of the knitting element state data.
     /// </summary>
     void Update();

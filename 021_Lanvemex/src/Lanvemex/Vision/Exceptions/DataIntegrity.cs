@@ -1,0 +1,17 @@
+using System;
+
+namespace Lanvemex.Vision.Exceptions
+{
+	/// <summary>
+	/// Reports data that breaks the pattern's integrity: the knitting element out-of-date check
+	/// throws it for a host without a referenced knitting element id. The tree declares it nowhere;
+	/// written from its thrower.
+	/// </summary>
+	public sealed class DataIntegrity : Exception
+	{
+		public DataIntegrity(string message)
+			: base(message)
+		{
+		}
+	}
+}
