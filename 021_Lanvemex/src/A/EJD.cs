@@ -708,6 +708,8 @@ namespace A
 
         public Key16 BaseMeasurementKey { get; set; }
 
+        public int Id { get; set; }
+
         public Guid PointId { get; set; }
 
         public bool IsCommented { get; set; }

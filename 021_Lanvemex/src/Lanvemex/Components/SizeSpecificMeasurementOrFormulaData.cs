@@ -218,6 +218,8 @@ namespace Lanvemex.Components
         /// </summary>
         public int ListItemIndex { get; set; }
 
+        public int ValueId { get; set; }
+
         /// <summary>
         /// The count of decimal places the value is shown with (kept as set).
         /// </summary>

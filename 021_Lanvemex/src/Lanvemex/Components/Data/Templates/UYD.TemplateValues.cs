@@ -141,5 +141,29 @@ namespace A
         public bool ShowNumInPattern { get; set; }
 
         public ShapeLineSegmentCollection Collection { get; } = new ShapeLineSegmentCollection();
+
+        public int MarkerVar { get; set; }
+
+        public int MarkerOrientation { get; set; }
+
+        public int MarkerHeight { get; set; }
+
+        public int MarkerStyle { get; set; }
+
+        public int MarkerRotation { get; set; }
+
+        public long ItemOrientation { get; set; }
+
+        public int ItemMarkerDependency { get; set; }
+
+        public int LineThicknessId { get; set; }
+
+        public Key16? ShapeRefLineColor { get; set; }
+
+        public int UnderscoreStyle { get; set; }
+
+        public ShapeReference IdReferenceToAssociatedShape { get; set; }
+
+        public bool Visibility { get; set; }
     }
 }

@@ -264,6 +264,18 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Key16 LanvemexPointId { get; }
 
 		/// <summary>
+		/// The projection type by which a template (setter 90) finds its shape, the shape's visibility,
+		/// the shapes made under it and its underscore style; each keeps what is set.
+		/// </summary>
+		Guid OwnProjectionType { get; set; }
+
+		bool Visibility { get; set; }
+
+		IEnumerable<ISingleShape> ShapeElements { get; }
+
+		Key16 UnderscoreStyle { get; set; }
+
+		/// <summary>
 		/// Global color key which represents filling of knitting structure 
 		/// </summary>
 		Key16 FillColorKey { get; set; }

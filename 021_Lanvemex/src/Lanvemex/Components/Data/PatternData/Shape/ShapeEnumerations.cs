@@ -569,7 +569,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KnotNameLine = 40,
 		// A curved line, and a line that gives a length (the template 53's).
 		Curve = 50,
-		LengthLine = 51
+		LengthLine = 51,
+		// A style line that carries no marker (the template 90's).
+		NoMarker = 60
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -636,6 +638,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MiddleLine = 30,
 		// The line on the centre of its axis (the segment template 38's).
 		Center = 31,
+		// A line set apart from the element's outline (the template 90's).
+		Separated = 40,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -1206,6 +1210,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MainLine = 61,
 		// A line of any element, and a fixed line of the element's own shape component (the template 53's).
 		Universal = 70,
-		ElementSpecificShapeComponent = 71
+		ElementSpecificShapeComponent = 71,
+		// A style line that draws no line (the template 90's).
+		NoLine = 80
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -798,7 +798,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point that depends on another grading point, and one that shares a common reference
         // point with it (the template 53's).
         GradingPointDependency = 40,
-        CommonReferencePoint = 41
+        CommonReferencePoint = 41,
+
+        // A point graded by a grading rule (the template 90's).
+        GradingRule = 50
     }
     #endregion
 
@@ -825,6 +828,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // template 53's).
         RowBeforeColumn = 40,
         ColumnBeforeRow = 41,
+
+        // A dependency that keeps no orientation (the template 90's).
+        Independent = 50,
     }
     #endregion
 

@@ -268,6 +268,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// </summary>
 		public Key16 RelevantShapeKey { get; set; }
 
+		public int VarAllowedDependendyId { get; set; }
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

@@ -110,6 +110,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double DepthDecimal { get; set; }
 
         int ScaleKey95349 { get; set; }
+
+        /// <summary>
+        /// The offset and value ids and the measured start and end point offsets a template (setter
+        /// 90) gives a concrete dimension; each keeps what is set.
+        /// </summary>
+        int OffsetId { get; set; }
+
+        int ValueId { get; set; }
+
+        int UseMeasuredOffsetAsStartPointOffset { get; set; }
+
+        int UseMeasuredValueAsEndPointOffset { get; set; }
         /// <summary>
         /// The text ids of the dimensioning's label and editor text, its line type and text size, as
         /// the table template 99 sets them.

@@ -53,6 +53,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         Key16 RelevantShapeKey { get; set; }
 
+        /// <summary>
+        /// Gets or sets the id of the dependency a template (setter 90) allows; keeps what is set.
+        /// </summary>
+        int VarAllowedDependendyId { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

@@ -55,6 +55,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int ShapeMovementType { get; set; }
 
+        /// <summary>
+        /// Gets or sets the id and sub id of the entry's origin (the template 90's); each keeps what is set.
+        /// </summary>
+        int OriginId { get; set; }
+
+        short OriginSubId { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -22,6 +22,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int ListItemIndex { get; set; }
 
         /// <summary>
+        /// Gets or sets the id of the entry's value (the template 90's); keeps what is set.
+        /// </summary>
+        int ValueId { get; set; }
+
+        /// <summary>
         /// Gets or sets the count of decimal places the value is shown with.
         /// </summary>
         int DecimalPlaces { get; set; }

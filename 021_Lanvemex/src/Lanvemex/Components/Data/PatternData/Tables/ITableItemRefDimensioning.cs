@@ -174,6 +174,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         IConcreteDimensioningData DimensioningConcreteData { get; }
 
         /// <summary>
+        /// Gets or sets the relevancy and the visibility category a template (setter 90) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        int TelrozoRelevancy { get; set; }
+
+        int VisibilityShapeCategory { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -48,6 +48,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Key16 BaseMeasurementKey { get; set; }
 
+	/// <summary>
+	/// Gets or sets the id a template (setter 90) gives a grading point; keeps what is set.
+	/// </summary>
+	int Id { get; set; }
+
 	#endregion
 	#region Methods
 

@@ -76,6 +76,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		bool IsHidden { get; set; }
 
 		/// <summary>
+		/// The label key and id a template (setter 90) gives a measurement
+		/// or formula; each keeps what is set.
+		/// </summary>
+		int LabelKey { get; set; }
+
+		int Id { get; set; }
+
+		/// <summary>
 		/// Gets or sets the id of the item's measurement type.
 		/// </summary>
 		Guid MeasurementType { get; set; }

@@ -422,6 +422,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         ShapeLineSegmentCollection Collection { get; }
 
+        /// <summary>
+        /// The marker, orientation, thickness, colour, style, associated shape and visibility a
+        /// template (setter 90) gives a style line; each keeps what is set.
+        /// </summary>
+        int MarkerVar { get; set; }
+
+        int MarkerOrientation { get; set; }
+
+        int MarkerHeight { get; set; }
+
+        int MarkerStyle { get; set; }
+
+        int MarkerRotation { get; set; }
+
+        long ItemOrientation { get; set; }
+
+        int ItemMarkerDependency { get; set; }
+
+        int LineThicknessId { get; set; }
+
+        Key16? ShapeRefLineColor { get; set; }
+
+        int UnderscoreStyle { get; set; }
+
+        ShapeReference IdReferenceToAssociatedShape { get; set; }
+
+        bool Visibility { get; set; }
+
         double SizeCorrectY { get; set; }
 
         double SizeCorrectLength { get; set; }

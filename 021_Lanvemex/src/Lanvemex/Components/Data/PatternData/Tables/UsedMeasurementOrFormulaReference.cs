@@ -19,6 +19,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             TableItemKey = tableItemKey;
         }
 
+        /// <summary>
+        /// Creates the reference with the item's key given as a number (another build's form).
+        /// </summary>
+        public UsedMeasurementOrFormulaReference(bool isMeasurement, int tableItemKey)
+            : this(isMeasurement, new Key16((ushort)tableItemKey))
+        {
+        }
+
         ///
         /// Schlüssel des ITableItemBase
         /// 
