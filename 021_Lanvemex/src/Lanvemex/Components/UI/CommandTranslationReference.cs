@@ -24,7 +24,35 @@ namespace Lanvemex.Components.UI
 
         public string ImageSourceSmallKey { get; set; }
 
-        public RibbonCommand Command { get; set; }
+        /// <summary>The command; where none is set, the one its factory builds (once).</summary>
+        public RibbonCommand Command
+        {
+            get
+            {
+                if (command == null && RibbonCommandsFactory != null)
+                {
+                    command = RibbonCommandsFactory();
+                }
+
+                return command;
+            }
+            set => command = value;
+        }
+
+        private RibbonCommand command;
+
+        /// <summary>Builds the command on its first read (the drawing tool commands).</summary>
+        public System.Func<RibbonCommand> RibbonCommandsFactory { get; set; }
+
+        /// <summary>The ids of the command's menu and status bar texts.</summary>
+        public TranslationCommandIds MenuCommandId { get; set; }
+
+        public TranslationCommandIds StatusCommandId { get; set; }
+
+        /// <summary>The command's large and small images.</summary>
+        public System.Windows.Media.ImageSource Due { get; set; }
+
+        public System.Windows.Media.ImageSource Small { get; set; }
 
         public TranslationCommandIds DescriptionTranslationCommandId { get; set; }
 
@@ -71,6 +99,28 @@ namespace Lanvemex.Components.UI
         public string ToDo { get; set; }
 
         public List<RibbonCommand> Tooltips { get; set; }
+
+        /// <summary>The context menu command's source id, its (plural) text and its singular text, the latter a format for its reference text.</summary>
+        public TranslationCommandIds SourceTranslationCommandId { get; set; }
+
+        public StringTranslationReference TextTranslationId { get; set; }
+
+        public StringTranslationReference TextTranslationSingularId { get; set; }
+
+        /// <summary>The word a context menu command's singular text is formatted with, and the one taken instead where set.</summary>
+        public LANGTEXT ReferenceText { get; set; }
+
+        public LANGTEXT IsNotReferenceText { get; set; }
+
+        /// <summary>The command, as the context menu commands name it.</summary>
+        public RibbonCommand ReferencedRibbonCommand
+        {
+            get => Command;
+            set => Command = value;
+        }
+
+        /// <summary>The states the command takes under conditions over the model.</summary>
+        public List<CommandState> States { get; } = new List<CommandState>();
 
         /// <summary>The menu, tool bar and context menu groups the command is shown in.</summary>
         public TranslationCommandIds MenuGroupId { get; set; }

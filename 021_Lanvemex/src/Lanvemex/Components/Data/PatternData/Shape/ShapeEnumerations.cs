@@ -638,6 +638,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MiddleLine = 30,
 		// The line on the centre of its axis (the segment template 38's).
 		Center = 31,
+		// A line of the piece's plain outline (the printed outline's; added at the end).
+		Normal = 32,
 		// A line set apart from the element's outline (the template 90's).
 		Separated = 40,
 	} //enum LineLocation
