@@ -342,6 +342,8 @@ namespace Lanvemex.Components
         public bool IsCustom { get; set; }
         public bool IsUserDefinedTag { get; set; }
         public bool IsHidden { get; set; }
+        public int LabelKey { get; set; }
+        public int Id { get; set; }
         public Guid MeasurementType { get; set; }
         public string ExportMode { get; set; }
         public bool CheckGrading { get; set; }
