@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.ExtensionMethods;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -16,10 +15,9 @@ namespace Lanvemex.Components.Data.DataQuickAccess
         /// </summary>
         public static HashSet<NeedleRangeMark> GetOccurancesOfNeedleRangeMarks([NotNull]this IPatternElementData pe)
         {
-            return pe.GetColumnsData()
-                     .SelectMany(c => c.Rows)
-                     .Where(row => row.NeedleDataKinds.Contains(NeedleDataKind.RangeMarks))
-                     .Select(row => row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.RangeMarks))
+            return pe.StateData.Rows
+                     .Where(row => row.UsedNeedleData.Contains(NeedleDataKind.NeedleRangeMarks))
+                     .Select(row => row.GetOrDefault<INeedleDataRangeMarks>(NeedleDataKind.NeedleRangeMarks))
                      .ToList()
                      .SelectMany(rm => rm)
                      .ToHashSet();

@@ -28,18 +28,18 @@ namespace Lanvemex.Components.Data.PatternData.PatternElement
 
             if (pe != null)
             {
-                if (pe.Data.RowData.First().BmpNeedleSet.Contains(NeedleDataKind.Transparency))
+                if (pe.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.Transparency))
                 {
-                    transparenceOffset = ((ISimpleRowData)pe.Data.RowData.First()).GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).CountOf(x => x == NeedleTransparency.SkipColumn);
+                    transparenceOffset = ((ISimpleRowData)pe.StateData.Rows.First()).GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).Count(x => x == NeedleTransparency.SkipColumn);
                 }
             }
 
             if (pe != null)
             {
-                if (pe.Data.RowData.First().BmpNeedleSet.Contains(NeedleDataKind.NeedleAction))
+                if (pe.StateData.Rows.First().UsedNeedleData.Contains(NeedleDataKind.NeedleActionsFront))
                 {
-                    INeedleDataNeedleAction needleAction = ((ISimpleRowData)pe.Data.RowData.First()).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleAction);
-                    transparenceOffset = Math.Max(transparenceOffset, needleAction.CountOf(x => x == NeedleActionId.MissAndKnit));
+                    INeedleDataNeedleAction needleAction = ((ISimpleRowData)pe.StateData.Rows.First()).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront);
+                    transparenceOffset = Math.Max(transparenceOffset, needleAction.Count(x => x == NeedleActionId.MissAndKnit));
                 }
             }
 

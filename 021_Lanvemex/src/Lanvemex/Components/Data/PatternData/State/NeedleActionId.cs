@@ -103,7 +103,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// This is one past the highest action, 0x8B. An array indexed by action id needs 0x8C = 140
     /// slots, and a new action above 0x8B must raise this value.
     /// </summary>
-    NeedleActionIdEnumSize = 0x8C
+    NeedleActionIdEnumSize = 0x8C,
+    /// <summary>A miss-and-knit needle, counted for the hotspot offset of a pattern element (free id below the size).</summary>
+    MissAndKnit = 0x03
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -272,7 +274,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>show the shape transparent: eliminate the colors of the "unactive" parts of the shape</summary>
     Dynamic = 2,
     /// <summary>the needle is transparent</summary>
-    Transparent = 3
+    Transparent = 3,
+    /// <summary>the needle's column is skipped (counted for the hotspot offset of a pattern element)</summary>
+    SkipColumn = 4
   }
 
   /// <summary>Flags for NeedleData.ProtectionFlags.</summary>
