@@ -422,7 +422,19 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// AllRegions is the field mask and has the same value as RegionFreeRight, so 0xE000 matches
     /// either name.
     /// </summary>
-    AllRegions = 0xe000
+    AllRegions = 0xe000,
+    /// <summary>
+    /// The regions a knitting element key names (KeKeyExtension.GetSourceRegion): the four corners
+    /// of the Below section and the four edges of the others; values outside the region field.
+    /// </summary>
+    LowerLeft  = 0x0001,
+    UpperLeft  = 0x0002,
+    LowerRight = 0x0003,
+    UpperRight = 0x0004,
+    Left  = 0x0005,
+    Right = 0x0006,
+    Lower = 0x0007,
+    Upper = 0x0008
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>
