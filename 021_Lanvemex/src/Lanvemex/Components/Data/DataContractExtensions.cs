@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data
 				// The header comment must be added before the root element, so it appears ahead of
 				// the data in the output.
 				xDoc.WriteHeader();
-				xDoc.Add(data.ToXml(schema, PatternDataXComponent.ObjIDComponent.VersionToVersionString()));
+				xDoc.Add(data.ToXml(schema, schema.SchemaVersion));
 				xDoc.Save(memStream);
 				// The stream is read back from the start because saving leaves the position at the
 				// end.
@@ -26,6 +26,13 @@ namespace Lanvemex.Components.Data
 			}
 		}
 
-
+		/// <summary>
+		/// The data saved under a root named for its type, stamped with the given version (another
+		/// build's form of IDataContract.Save; the interface's implementers hold only Save).
+		/// </summary>
+		public static XElement ToXml(this IDataContract data, IStorageSchema schema, string version)
+		{
+			return data.Save(schema, new XElement(data.GetType().Name, new XAttribute("Version", version)));
+		}
 	}
 }
