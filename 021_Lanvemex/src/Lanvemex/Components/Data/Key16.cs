@@ -48,6 +48,16 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
+        /// Creates the key of an int (another build's form of the int conversion, which keeps the
+        /// lower 16 bits).
+        /// </summary>
+        /// <param name="value">The key as int</param>
+        public Key16(int value)
+        {
+            this = (Key16)value;
+        }
+
+        /// <summary>
         /// Creates the key written as text (another build's form of <see cref="Parse"/>).
         /// </summary>
         /// <param name="source">The key as text</param>

@@ -6,12 +6,12 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the template 3 writes a shape: a table's <c>Add()</c> creates an item that
+    /// The forms in which the templates 3 and 12 write a shape: a table's <c>Add()</c> creates an item that
     /// the template fills and then adds; the shapes it queries and creates by name are the shape's
     /// sizes, a shape created on a size is a single shape of that size, whose header key is the key
     /// of its first shape line (the line the template gives the key it looks for); an element's
-    /// added and inserted geometry keys are its ordered key list. The shift and the lines' note
-    /// points, which the tree holds nowhere, are kept in the property bag
+    /// added and inserted geometry (mirror anchor) keys are its ordered key list. The shift, the
+    /// anchor and the lines' note points, which the tree holds nowhere, are kept in the property bag
     /// (<see cref="TemplatePropertyBag"/>).
     /// </summary>
     internal static class GradeClassTemplateExtensions
@@ -50,6 +50,14 @@ namespace Lanvemex.Components.Data.Templates
 
             element.SetS("ShapeElementInternalData", keys);
         }
+
+        internal static void AddAnchor(this ISingleShape shape, int x, int y) => shape.SetS("Anchor", new[] { x, y });
+
+        internal static void AddAnchor(this IShapeElement element, Key16 key) => element.SetShapeElementInternalDataAdd(key);
+
+        internal static void AddAnchor(this IShapeElement element, Key16 key, Key16 anchor, bool addIfMissing) => element.Insert(key, anchor, addIfMissing);
+
+        internal static int AsClass(this int value) => value;
 
         internal static void AddNoteListX(this ITableItemRefShapeLine line, Key16 key)
         {
