@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Presentation;
-using Lanvemex.Components.ShapeLib;
+using FNV = Lanvemex.Components.Business.PatternBusiness;
 
 namespace A
 {
@@ -34,9 +34,9 @@ namespace A
                 UpdateKnittingRangePlacementSize(changedKnittingRangePlacementDataViewModel, true);
             }
 
-            if (changedValue == KnittingRangePlacementDataProperties.KnittingRange && changedKnittingRangePlacementDataViewModel?.RefPositionInfo?.SingleShape?.ShapeData != null)
+            if (changedValue == KnittingRangePlacementDataProperties.KnittingRangeTableItemKey && changedKnittingRangePlacementDataViewModel?.TableItemPositionInfoBaseViewModel?.SingleShapeViewModel?.ShapeDataViewModel != null)
             {
-                context.UpdateKnittingRangePlacements(changedKnittingRangePlacementDataViewModel.RefPositionInfo.SingleShape.ShapeData);
+                context.UpdateKnittingRangePlacements(changedKnittingRangePlacementDataViewModel.TableItemPositionInfoBaseViewModel.SingleShapeViewModel.ShapeDataViewModel);
             }
         }
 
@@ -48,12 +48,12 @@ namespace A
             var knittingRangePlacementData = shapeLineOrMark.CreateKnittingRangePlacementData();
             knittingRangePlacementData.IsActive = true;
             knittingRangePlacementData.IsInside = isInside;
-            knittingRangePlacementData.KnittingRange = knittingRangeViewModel.Key;
-            knittingRangePlacementData.Length = context.KnittingRangeService.GetDefaultLength(shapeLineOrMark.SingleShape.FabricPiece);
+            knittingRangePlacementData.KnittingRangeTableItemKey = knittingRangeViewModel.Key;
+            knittingRangePlacementData.Length = context.KnittingRangeService.GetDefaultLength(shapeLineOrMark.SingleShapeViewModel.FabricPieceViewModel);
 
-            var knittingRangePlacementViewModel = shapeLineOrMark.CreateKnittingRangePlacementViewModel(knittingRangePlacementData);
+            var knittingRangePlacementViewModel = shapeLineOrMark.AddKnittingRangePlacementData(knittingRangePlacementData);
             UpdateKnittingRangePlacementSize(knittingRangePlacementViewModel, true);
-            context.UpdateKnittingRangePlacements(shapeLineOrMark.SingleShape.ShapeData);
+            context.UpdateKnittingRangePlacements(shapeLineOrMark.SingleShapeViewModel.ShapeDataViewModel);
 
             return knittingRangePlacementViewModel;
         }
@@ -62,31 +62,31 @@ namespace A
         {
             // The list must not be empty, because First throws. Only the first placement's shape
             // data is refreshed at the end, even when the items come from several shapes.
-            IShapeDataViewModel shapeDataViewModel = knittingRangePlacementsToRemove.First().RefPositionInfo.SingleShape.ShapeData;
+            IShapeDataViewModel shapeDataViewModel = knittingRangePlacementsToRemove.First().TableItemPositionInfoBaseViewModel.SingleShapeViewModel.ShapeDataViewModel;
             // A set, so each fabric piece's shapes are redrawn once however many of its placements
             // are removed.
             HashSet<ITableItemFabricPieceViewModel> fabricPieces = new HashSet<ITableItemFabricPieceViewModel>();
 
             foreach (IKnittingRangePlacementDataViewModel knittingRangePlacementToRemove in knittingRangePlacementsToRemove)
             {
-                ITableItemRefPositionInfoBaseViewModel positionInfo = knittingRangePlacementToRemove.RefPositionInfo;
+                ITableItemRefPositionInfoBaseViewModel positionInfo = knittingRangePlacementToRemove.TableItemPositionInfoBaseViewModel;
 
                 // ToList takes a snapshot because RemoveKnittingHeight changes the collection
                 // being walked.
-                foreach (KnittingHeight knittingHeight in knittingRangePlacementToRemove.KnittingHeights.ToList())
+                foreach (KnittingHeight knittingHeight in knittingRangePlacementToRemove.SubKnittingRangeTypeHeightsNew.ToList())
                 {
-                    knittingRangePlacementToRemove.RemoveKnittingHeight(knittingHeight);
+                    knittingRangePlacementToRemove.RemoveSubKnittingRangeTypeHeight(knittingHeight);
                 }
 
-                positionInfo.RemoveKnittingRangePlacement(knittingRangePlacementToRemove.KnittingRangePlacementData);
-                fabricPieces.Add(positionInfo.SingleShape.FabricPiece);
+                positionInfo.RemoveKnittingRangePlacementData(knittingRangePlacementToRemove.KnittingRangePlacementData);
+                fabricPieces.Add(positionInfo.SingleShapeViewModel.FabricPieceViewModel);
             }
 
             foreach (ITableItemFabricPieceViewModel fabricPieceDataViewModel in fabricPieces)
             {
-                foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceDataViewModel.SingleShapes)
+                foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceDataViewModel.GetSingleShapeViewModels())
                 {
-                    context.ShapeViewModelsPresenter.ShowViewModelsForSingleShape(singleShapeViewModel, false, false, false, null);
+                    context.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, false, false, false, null);
                 }
             }
 
@@ -107,33 +107,33 @@ namespace A
                 UpdateDestinationModels(knittingRangePlacementViewModel, true);
             }
 
-            ISingleShapeViewModel singleShapeViewModel = knittingRangePlacementViewModel.RefPositionInfo.SingleShape;
-            ITableItemFabricPieceViewModel fabricPieceViewModel = singleShapeViewModel.FabricPiece;
+            ISingleShapeViewModel singleShapeViewModel = knittingRangePlacementViewModel.TableItemPositionInfoBaseViewModel.SingleShapeViewModel;
+            ITableItemFabricPieceViewModel fabricPieceViewModel = singleShapeViewModel.FabricPieceViewModel;
             // Despite the names, "height" holds the reference length and "width" holds the
             // fabric's rows per reference length.
-            double height = singleShapeViewModel.ShapeData.PatternTable.Settings.StitchDensityReferenceLength;
-            double width = fabricPieceViewModel.StitchDensity.Rows;
+            double height = singleShapeViewModel.ShapeDataViewModel.ShapeData.Grading.GradingProperties.StitchDensityTo;
+            double width = fabricPieceViewModel.StitchDensityPatternViewModel.Rows;
             int num = (int)Math.Round(width * knittingRangePlacementViewModel.KnittingRangePlacementData.Length / height, MidpointRounding.AwayFromZero);
             knittingRangePlacementViewModel.KnittingRangePlacementData.GridFormulaSize.Length = num;
             knittingRangePlacementViewModel.KnittingRangePlacementData.GridFormulaSize.KnittingRangeStitchDimension = height * num / width;
-            context.ShapeViewModelsPresenter.ShowViewModelsForSingleShape(singleShapeViewModel, false, false, false, null);
+            context.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, false, false, false, null);
         }
 
         private void UpdateKnittingHeight(IKnittingRangePlacementDataViewModel knittingRangePlacementViewModel, ITableItemKnittingRangeViewModel knittingRangeViewModel, bool updateDestinationModels = true)
         {
-            ISingleShapeViewModel singleShapeViewModel = knittingRangePlacementViewModel.RefPositionInfo.SingleShape;
-            IShapeSizeItemViewModel shapeSizeViewModel = singleShapeViewModel.ShapeSize;
-            ITableItemFabricPieceViewModel fabricPieceViewModel = singleShapeViewModel.FabricPiece;
-            IShapeDataViewModel shapeDataViewModel = singleShapeViewModel.ShapeData;
+            ISingleShapeViewModel singleShapeViewModel = knittingRangePlacementViewModel.TableItemPositionInfoBaseViewModel.SingleShapeViewModel;
+            IShapeSizeItemViewModel shapeSizeViewModel = singleShapeViewModel.ShapeSizeItemViewModel;
+            ITableItemFabricPieceViewModel fabricPieceViewModel = singleShapeViewModel.FabricPieceViewModel;
+            IShapeDataViewModel shapeDataViewModel = singleShapeViewModel.ShapeDataViewModel;
             KnittingHeight knittingHeight;
 
             // A fixed height together with a row count takes precedence over measurements and
             // formulas, and both values are used unchanged.
-            if (knittingRangeViewModel.Height.HasValue && knittingRangeViewModel.HeightInStitches.HasValue)
+            if (knittingRangeViewModel.LinearHeightInCm.HasValue && knittingRangeViewModel.HeightInStitches.HasValue)
             {
                 knittingHeight = new KnittingHeight
                 {
-                    Height = knittingRangeViewModel.Height.Value,
+                    Height = knittingRangeViewModel.LinearHeightInCm.Value,
                     HeightInStitches = knittingRangeViewModel.HeightInStitches.Value
                 };
                 knittingHeight.Key = knittingRangeViewModel.Key;
@@ -141,16 +141,16 @@ namespace A
                 {
                     // Replaces at most one existing height with the same key. The break leaves the
                     // loop before the modified collection is enumerated again.
-                    foreach (KnittingHeight existingHeight in knittingRangePlacementViewModel.KnittingHeights)
+                    foreach (KnittingHeight existingHeight in knittingRangePlacementViewModel.SubKnittingRangeTypeHeightsNew)
                     {
                         if (existingHeight.Key.Key == knittingRangeViewModel.Key.Key)
                         {
-                            knittingRangePlacementViewModel.RemoveKnittingHeight(existingHeight);
+                            knittingRangePlacementViewModel.RemoveSubKnittingRangeTypeHeight(existingHeight);
                             break;
                         }
                     }
 
-                    knittingRangePlacementViewModel.AddKnittingHeight(knittingHeight);
+                    knittingRangePlacementViewModel.AddSubKnittingRangeTypeHeight(knittingHeight);
                 }
                 else
                 {
@@ -160,19 +160,19 @@ namespace A
                 return;
             }
 
-            double referenceLength = shapeDataViewModel.PatternTable.Settings.StitchDensityReferenceLength;
+            double referenceLength = shapeDataViewModel.ShapeData.Grading.GradingProperties.StitchDensityTo;
             if (context.KnittingRangeEvaluator.IsMeasurementDependent(knittingRangeViewModel))
             {
                 // The range's own stitch density overrides the fabric piece's.
-                ITableItemStitchDensityViewModel stitchDensity = knittingRangeViewModel.StitchDensity ?? fabricPieceViewModel.StitchDensity;
+                ITableItemStitchDensityViewModel stitchDensity = knittingRangeViewModel.StitchDensityViewModel ?? fabricPieceViewModel.StitchDensityPatternViewModel;
                 bool isDependentOnFormula = false;
-                ITableItemRefMeasurementOrFormulaBaseViewModel measurementOrFormula = knittingRangeViewModel.HeightMeasurement;
+                ITableItemRefMeasurementOrFormulaBaseViewModel measurementOrFormula = knittingRangeViewModel.HeightByMeasurementViewModel;
                 // A formula wins over a measurement when both are set. With neither set, no height
                 // is added.
-                if (knittingRangeViewModel.HeightFormula != null)
+                if (knittingRangeViewModel.HeightByFormulaViewModel != null)
                 {
                     isDependentOnFormula = true;
-                    measurementOrFormula = knittingRangeViewModel.HeightFormula;
+                    measurementOrFormula = knittingRangeViewModel.HeightByFormulaViewModel;
                 }
 
                 if (measurementOrFormula == null)
@@ -182,16 +182,16 @@ namespace A
 
                 // Matches a dimensioning for this fabric piece of the same kind, formula or
                 // measurement, whose start or end is the chosen measurement or formula.
-                ITableItemDimensioningViewModel dimensioning = shapeDataViewModel.PatternTable.DimensioningTable.Dimensionings.FirstOrDefault(d =>
-                    d.FabricPiece == fabricPieceViewModel
+                ITableItemDimensioningViewModel dimensioning = shapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.FirstOrDefault(d =>
+                    d.FabricPieceViewModel == fabricPieceViewModel
                     && d.IsDependentOnFormula == isDependentOnFormula
-                    && (d.FromMeasurementOrFormula == measurementOrFormula || d.ToMeasurementOrFormula == measurementOrFormula));
+                    && d.MeasurementOrFormulaBaseViewModel == measurementOrFormula);
                 // First throws if the measurement or formula has no value for this shape size. The
                 // same holds for the dimensioning below.
-                double height = measurementOrFormula.SizeSpecificValues.First(v => v.ShapeSize == shapeSizeViewModel).Value;
+                double height = measurementOrFormula.SizeSpecificMeasurementOrFormulaCollection.First(v => v.ShapeSizeViewModel == shapeSizeViewModel).LengthInCm;
                 if (dimensioning != null)
                 {
-                    double dimension = dimensioning.SizeSpecificDimensionings.First(s => s.ShapeSize == shapeSizeViewModel).Dimension;
+                    double dimension = dimensioning.SizeSpecificDimensioningCollection.First(s => s.ShapeSizeViewModel == shapeSizeViewModel).CorrectionInCm;
                     height += dimension;
                 }
 
@@ -220,7 +220,7 @@ namespace A
                 knittingHeight.Key = knittingRangeViewModel.Key;
                 if (updateDestinationModels)
                 {
-                    knittingRangePlacementViewModel.AddKnittingHeight(knittingHeight);
+                    knittingRangePlacementViewModel.AddSubKnittingRangeTypeHeight(knittingHeight);
                 }
                 else
                 {
@@ -238,7 +238,7 @@ namespace A
             }
 
             // This path always uses the fabric piece's density, never the range's own.
-            ITableItemStitchDensityViewModel fabricStitchDensity = fabricPieceViewModel.StitchDensity;
+            ITableItemStitchDensityViewModel fabricStitchDensity = fabricPieceViewModel.StitchDensityPatternViewModel;
             int heightInStitches = knittingRangeViewModel.HeightInStitches.Value;
             knittingHeight = new KnittingHeight
             {
@@ -248,7 +248,7 @@ namespace A
             knittingHeight.Key = knittingRangeViewModel.Key;
             if (updateDestinationModels)
             {
-                knittingRangePlacementViewModel.AddKnittingHeight(knittingHeight);
+                knittingRangePlacementViewModel.AddSubKnittingRangeTypeHeight(knittingHeight);
             }
             else
             {
