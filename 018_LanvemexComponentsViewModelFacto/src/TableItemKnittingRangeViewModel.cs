@@ -201,6 +201,11 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
+        /// Whether a height in stitches worked out from a measurement or formula is rounded up to an even count.
+        /// </summary>
+        public bool RequiresEvenHeightInStitches { get; set; }
+
+        /// <summary>
         /// Index of KnittingRange
         /// </summary>
         public int Index {

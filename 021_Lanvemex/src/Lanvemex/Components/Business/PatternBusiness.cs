@@ -16,6 +16,7 @@ namespace Lanvemex.Components.Business
             ShapeMarkBusiness = new Lanvemex.Vision.Business.Shape.ShapeMarkBusiness(this);
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
+            KnittingRangePlacementBusiness = new A.FXV(this);
         }
 
         #region IShaping Members
@@ -102,6 +103,24 @@ namespace Lanvemex.Components.Business
         /// Gets the business of the single shapes (the shape lines and marks of a shape).
         /// </summary>
         internal ISingleShapeBusiness ShapesBusiness => SingleShapeBusiness;
+
+        /// <summary>
+        /// Gets the values a new knitting range placement takes from its fabric piece.
+        /// </summary>
+        internal KnittingRangeService KnittingRangeService { get; } = new KnittingRangeService();
+
+        /// <summary>
+        /// Gets how the height of a knitting range is given.
+        /// </summary>
+        internal KnittingRangeEvaluator KnittingRangeEvaluator { get; } = new KnittingRangeEvaluator();
+
+        /// <summary>
+        /// After a knitting range placement changed, the knitting ranges placed on the shape are updated.
+        /// </summary>
+        internal void UpdateKnittingRangePlacements(IShapeDataViewModel shapeDataViewModel)
+        {
+            KnittingRangeBusiness.UpdateAllKnittingRanges(shapeDataViewModel);
+        }
 
         /// <summary>
         /// Gets the business of the global status.

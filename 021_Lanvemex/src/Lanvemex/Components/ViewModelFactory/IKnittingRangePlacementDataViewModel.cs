@@ -39,6 +39,10 @@ namespace Lanvemex.Components.ViewModelFactory
         bool IsHeightNegativeError { get; set; }
         bool AddSubKnittingRangeTypeHeight(KnittingHeight knittingHeight);
         bool RemoveSubKnittingRangeTypeHeight(KnittingHeight knittingHeight);
+        /// <summary>
+        /// Adds a sub knitting-range type height when the destination models are not updated.
+        /// </summary>
+        bool AddKnittingHeightLocally(KnittingHeight knittingHeight);
 
         event EventHandler<EventArgs<KnittingRangePlacementDataProperties>> ItemChanged;
     }

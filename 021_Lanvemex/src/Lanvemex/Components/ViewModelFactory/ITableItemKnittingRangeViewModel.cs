@@ -51,6 +51,10 @@ namespace Lanvemex.Components.ViewModelFactory
 		ITableItemMeasurementViewModel HeightByMeasurementViewModel { get; }
 
 		int? HeightInStitches { get; set; }
+		/// <summary>
+		/// Whether the height in stitches worked out from a measurement or formula is rounded up to an even count.
+		/// </summary>
+		bool RequiresEvenHeightInStitches { get; set; }
 
 		int Index { get; set; }
 

@@ -27,6 +27,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         KnittingHeight Height { get; set; }
 
         bool IsHeightNegativeError { get; set; }
+        /// <summary>
+        /// A new placement starts active.
+        /// </summary>
+        bool IsActive { get; set; }
+        /// <summary>
+        /// The placement length (cm), a whole number of rows of the fabric piece.
+        /// </summary>
+        double Length { get; set; }
+        /// <summary>
+        /// The placement length in rows and the length (cm) those rows span.
+        /// </summary>
+        GridFormulaSize GridFormulaSize { get; }
 
         /// <summary>
         /// Never null; heights are changed only through the add and remove methods.

@@ -31,6 +31,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         YarnId = 20,
         YarnManufacturer = 21,
         YarnNumber = 22,
-        YarnReference = 23
+        YarnReference = 23,
+        Length = 24
     }
 }

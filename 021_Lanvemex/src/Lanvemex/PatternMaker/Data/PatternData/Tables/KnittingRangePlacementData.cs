@@ -774,6 +774,12 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
             }
         }
 
+        public bool IsActive { get; set; }
+
+        public double Length { get; set; }
+
+        public GridFormulaSize GridFormulaSize { get; } = new GridFormulaSize();
+
         public bool IsInside
         {
             get
