@@ -1,4 +1,5 @@
 using System;
+using A;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -12,7 +13,9 @@ using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Vision.Data
 {
-    internal sealed class PatternElementMetaData : MetaDataBase, IPatternElementMetaData, IMetaData, IDataContract, ILanvemexCloneable<IPatternElementMetaData>
+    using KnittingTechnology = Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
+    internal sealed class PatternElementMetaData : PatternData.MetaData, IPatternElementMetaData, IMetaData, IDataContract, ILanvemexCloneable<IPatternElementMetaData>
     {
         private enum MetaDataKey
         {
@@ -31,13 +34,13 @@ namespace Lanvemex.Vision.Data
         }
 
         /// <summary>
-        /// Values held by the base are copied by CopyTo. The history list is rebuilt from cloned
+        /// Values held by the base are copied by CopyMetaDataTo. The history list is rebuilt from cloned
         /// items, so changing the clone's history does not touch this instance.
         /// </summary>
         public IPatternElementMetaData LanvemexClone()
         {
             PatternElementMetaData clone = new PatternElementMetaData();
-            CopyTo(clone);
+            CopyMetaDataTo(clone);
             clone.history = new List<PatternElementModificationHistoryItem>();
             foreach (PatternElementModificationHistoryItem item in history)
             {
@@ -50,21 +53,21 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m0))
+                if (!HasMetaData(MetaDataKey.m0))
                 {
                     return string.Empty;
                 }
-                return GetValue<string>(MetaDataKey.m0);
+                return GetMetaData<string>(MetaDataKey.m0);
             }
             set
             {
                 // Skips SetValue when the stored text is already equal, so assigning the same name
                 // again has no effect through SetValue.
-                if (HasValue(MetaDataKey.m0) && string.Equals(GetValue<string>(MetaDataKey.m0), value))
+                if (HasMetaData(MetaDataKey.m0) && string.Equals(GetMetaData<string>(MetaDataKey.m0), value))
                 {
                     return;
                 }
-                SetValue<string>(MetaDataKey.m0, value, true, HUJ.J(16999));
+                SetMetaData<string>(MetaDataKey.m0, value, true, HUJ.J(16999));
             }
         }
 
@@ -72,15 +75,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m1))
+                if (!HasMetaData(MetaDataKey.m1))
                 {
                     return string.Empty;
                 }
-                return GetValue<string>(MetaDataKey.m1);
+                return GetMetaData<string>(MetaDataKey.m1);
             }
             set
             {
-                SetValue<string>(MetaDataKey.m1, value, true, HUJ.J(17042));
+                SetMetaData<string>(MetaDataKey.m1, value, true, HUJ.J(17042));
             }
         }
 
@@ -88,15 +91,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.n5))
+                if (!HasMetaData(MetaDataKey.n5))
                 {
                     return Guid.Empty;
                 }
-                return GetValue<Guid>(MetaDataKey.n5);
+                return GetMetaData<Guid>(MetaDataKey.n5);
             }
             set
             {
-                SetValue<Guid>(MetaDataKey.n5, value, true, HUJ.J(59471));
+                SetMetaData<Guid>(MetaDataKey.n5, value, true, HUJ.J(59471));
             }
         }
 
@@ -104,15 +107,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m7))
+                if (!HasMetaData(MetaDataKey.m7))
                 {
                     return default(Key16);
                 }
-                return GetValue<Key16>(MetaDataKey.m7);
+                return GetMetaData<Key16>(MetaDataKey.m7);
             }
             set
             {
-                SetValue<Key16>(MetaDataKey.m7, value, true, HUJ.J(57850));
+                SetMetaData<Key16>(MetaDataKey.m7, value, true, HUJ.J(57850));
             }
         }
 
@@ -120,15 +123,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m5))
+                if (!HasMetaData(MetaDataKey.m5))
                 {
                     return default(FabricType);
                 }
-                return GetValue<FabricType>(MetaDataKey.m5);
+                return GetMetaData<FabricType>(MetaDataKey.m5);
             }
             set
             {
-                SetValue<FabricType>(MetaDataKey.m5, value, true, HUJ.J(183576));
+                SetMetaData<FabricType>(MetaDataKey.m5, value, true, HUJ.J(183576));
             }
         }
 
@@ -136,15 +139,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m8))
+                if (!HasMetaData(MetaDataKey.m8))
                 {
                     return null;
                 }
-                return GetValue<byte[]>(MetaDataKey.m8);
+                return GetMetaData<byte[]>(MetaDataKey.m8);
             }
             set
             {
-                SetValue<byte[]>(MetaDataKey.m8, value, true, HUJ.J(184427));
+                SetMetaData<byte[]>(MetaDataKey.m8, value, true, HUJ.J(184427));
             }
         }
 
@@ -170,15 +173,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (HasValue(MetaDataKey.m9))
+                if (HasMetaData(MetaDataKey.m9))
                 {
-                    return GetValue<bool>(MetaDataKey.m9);
+                    return GetMetaData<bool>(MetaDataKey.m9);
                 }
                 return false;
             }
             set
             {
-                SetValue<bool>(MetaDataKey.m9, value, true, HUJ.J(17110));
+                SetMetaData<bool>(MetaDataKey.m9, value, true, HUJ.J(17110));
             }
         }
 
@@ -190,15 +193,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.n7))
+                if (!HasMetaData(MetaDataKey.n7))
                 {
                     return null;
                 }
-                return DataColor.Parse(GetValue<string>(MetaDataKey.n7));
+                return DataColor.Parse(GetMetaData<string>(MetaDataKey.n7));
             }
             set
             {
-                SetValue<string>(MetaDataKey.n7, value.ToString(), true, HUJ.J(17008));
+                SetMetaData<string>(MetaDataKey.n7, value.ToString(), true, HUJ.J(17008));
             }
         }
 
@@ -206,15 +209,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (HasValue(MetaDataKey.n0))
+                if (HasMetaData(MetaDataKey.n0))
                 {
-                    return GetValue<bool>(MetaDataKey.n0);
+                    return GetMetaData<bool>(MetaDataKey.n0);
                 }
                 return false;
             }
             set
             {
-                SetValue<bool>(MetaDataKey.n0, value, true, HUJ.J(17072));
+                SetMetaData<bool>(MetaDataKey.n0, value, true, HUJ.J(17072));
             }
         }
 
@@ -222,15 +225,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (HasValue(MetaDataKey.n8))
+                if (HasMetaData(MetaDataKey.n8))
                 {
-                    return GetValue<bool>(MetaDataKey.n8);
+                    return GetMetaData<bool>(MetaDataKey.n8);
                 }
                 return false;
             }
             set
             {
-                SetValue<bool>(MetaDataKey.n8, value, true, HUJ.J(17093));
+                SetMetaData<bool>(MetaDataKey.n8, value, true, HUJ.J(17093));
             }
         }
 
@@ -238,15 +241,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (HasValue(MetaDataKey.n6))
+                if (HasMetaData(MetaDataKey.n6))
                 {
-                    return GetValue<bool>(MetaDataKey.n6);
+                    return GetMetaData<bool>(MetaDataKey.n6);
                 }
                 return false;
             }
             set
             {
-                SetValue<bool>(MetaDataKey.n6, value, true, HUJ.J(17143));
+                SetMetaData<bool>(MetaDataKey.n6, value, true, HUJ.J(17143));
             }
         }
 
@@ -254,15 +257,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (HasValue(MetaDataKey.k0))
+                if (HasMetaData(MetaDataKey.k0))
                 {
-                    return GetValue<bool>(MetaDataKey.k0);
+                    return GetMetaData<bool>(MetaDataKey.k0);
                 }
                 return false;
             }
             set
             {
-                SetValue<bool>(MetaDataKey.k0, value, true, HUJ.J(189896));
+                SetMetaData<bool>(MetaDataKey.k0, value, true, HUJ.J(189896));
             }
         }
 
@@ -291,20 +294,20 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.n1))
+                if (!HasMetaData(MetaDataKey.n1))
                 {
                     return string.Empty;
                 }
-                return GetValue<string>(MetaDataKey.n1);
+                return GetMetaData<string>(MetaDataKey.n1);
             }
             set
             {
                 // Same early return as Name: an unchanged description does not call SetValue.
-                if (HasValue(MetaDataKey.n1) && string.Equals(GetValue<string>(MetaDataKey.n1), value))
+                if (HasMetaData(MetaDataKey.n1) && string.Equals(GetMetaData<string>(MetaDataKey.n1), value))
                 {
                     return;
                 }
-                SetValue<string>(MetaDataKey.n1, value, true, HUJ.J(17019));
+                SetMetaData<string>(MetaDataKey.n1, value, true, HUJ.J(17019));
             }
         }
 
@@ -312,15 +315,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.n2))
+                if (!HasMetaData(MetaDataKey.n2))
                 {
                     return string.Empty;
                 }
-                return GetValue<string>(MetaDataKey.n2);
+                return GetMetaData<string>(MetaDataKey.n2);
             }
             set
             {
-                SetValue<string>(MetaDataKey.n2, value, true, HUJ.J(188590));
+                SetMetaData<string>(MetaDataKey.n2, value, true, HUJ.J(188590));
             }
         }
 
@@ -332,15 +335,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.n3))
+                if (!HasMetaData(MetaDataKey.n3))
                 {
                     return new string[3];
                 }
-                return GetValue<string[]>(MetaDataKey.n3);
+                return GetMetaData<string[]>(MetaDataKey.n3);
             }
             set
             {
-                SetValue<string[]>(MetaDataKey.n3, value, true, HUJ.J(188621));
+                SetMetaData<string[]>(MetaDataKey.n3, value, true, HUJ.J(188621));
             }
         }
 
@@ -348,15 +351,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m2))
+                if (!HasMetaData(MetaDataKey.m2))
                 {
                     return string.Empty;
                 }
-                return GetValue<string>(MetaDataKey.m2);
+                return GetMetaData<string>(MetaDataKey.m2);
             }
             set
             {
-                SetValue<string>(MetaDataKey.m2, value, true, HUJ.J(188470));
+                SetMetaData<string>(MetaDataKey.m2, value, true, HUJ.J(188470));
             }
         }
 
@@ -364,15 +367,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m3))
+                if (!HasMetaData(MetaDataKey.m3))
                 {
                     return default(PatternElementSource);
                 }
-                return GetValue<PatternElementSource>(MetaDataKey.m3);
+                return GetMetaData<PatternElementSource>(MetaDataKey.m3);
             }
             set
             {
-                SetValue<PatternElementSource>(MetaDataKey.m3, value, true, HUJ.J(216794));
+                SetMetaData<PatternElementSource>(MetaDataKey.m3, value, true, HUJ.J(216794));
             }
         }
 
@@ -380,15 +383,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.n9))
+                if (!HasMetaData(MetaDataKey.n9))
                 {
                     return default(StateKind);
                 }
-                return GetValue<StateKind>(MetaDataKey.n9);
+                return GetMetaData<StateKind>(MetaDataKey.n9);
             }
             set
             {
-                SetValue<StateKind>(MetaDataKey.n9, value, true, HUJ.J(216807));
+                SetMetaData<StateKind>(MetaDataKey.n9, value, true, HUJ.J(216807));
             }
         }
 
@@ -400,9 +403,9 @@ namespace Lanvemex.Vision.Data
             get
             {
                 Guid? result = default(Guid?);
-                if (HasValue(MetaDataKey.m4))
+                if (HasMetaData(MetaDataKey.m4))
                 {
-                    result = new Guid?(GetValue<Guid>(MetaDataKey.m4));
+                    result = new Guid?(GetMetaData<Guid>(MetaDataKey.m4));
                 }
                 return result;
             }
@@ -410,7 +413,7 @@ namespace Lanvemex.Vision.Data
             {
                 if (value.HasValue)
                 {
-                    SetValue<Guid?>(MetaDataKey.m4, value, true, HUJ.J(216838));
+                    SetMetaData<Guid?>(MetaDataKey.m4, value, true, HUJ.J(216838));
                 }
             }
         }
@@ -419,15 +422,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.m6))
+                if (!HasMetaData(MetaDataKey.m6))
                 {
                     return default(KnittingTechnology);
                 }
-                return GetValue<KnittingTechnology>(MetaDataKey.m6);
+                return GetMetaData<KnittingTechnology>(MetaDataKey.m6);
             }
             set
             {
-                SetValue<KnittingTechnology>(MetaDataKey.m6, value, true, HUJ.J(216867));
+                SetMetaData<KnittingTechnology>(MetaDataKey.m6, value, true, HUJ.J(216867));
             }
         }
 
@@ -435,15 +438,15 @@ namespace Lanvemex.Vision.Data
         {
             get
             {
-                if (!HasValue(MetaDataKey.k1))
+                if (!HasMetaData(MetaDataKey.k1))
                 {
                     return default(Key16);
                 }
-                return GetValue<Key16>(MetaDataKey.k1);
+                return GetMetaData<Key16>(MetaDataKey.k1);
             }
             set
             {
-                SetValue<Key16>(MetaDataKey.k1, value, true, HUJ.J(216904));
+                SetMetaData<Key16>(MetaDataKey.k1, value, true, HUJ.J(216904));
             }
         }
 
@@ -460,21 +463,21 @@ namespace Lanvemex.Vision.Data
                 targetNode.SetAttributeValue(MetaDataKey.v.ToString(), version);
                 if (version == 1)
                 {
-                    targetNode.Add(ToXElement(MetaDataKey.m0));
-                    targetNode.Add(ToXElement(MetaDataKey.m3));
-                    targetNode.Add(ToXElement(MetaDataKey.m4));
-                    targetNode.Add(ToXElement(MetaDataKey.m5));
-                    targetNode.Add(ToXElement(MetaDataKey.m6));
-                    targetNode.Add(ToXElement(MetaDataKey.m7));
-                    targetNode.Add(ToXElement(MetaDataKey.m9));
-                    targetNode.Add(ToXElement(MetaDataKey.n0));
-                    targetNode.Add(ToXElement(MetaDataKey.n1));
-                    targetNode.Add(ToXElement(MetaDataKey.n2));
-                    targetNode.Add(ToXElement(MetaDataKey.n5));
-                    targetNode.Add(ToXElement(MetaDataKey.n6));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m0));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m3));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m4));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m5));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m6));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m7));
+                    targetNode.Add(SerializeProperty(MetaDataKey.m9));
+                    targetNode.Add(SerializeProperty(MetaDataKey.n0));
+                    targetNode.Add(SerializeProperty(MetaDataKey.n1));
+                    targetNode.Add(SerializeProperty(MetaDataKey.n2));
+                    targetNode.Add(SerializeProperty(MetaDataKey.n5));
+                    targetNode.Add(SerializeProperty(MetaDataKey.n6));
                     // The layout is written only when it has been set. The getter's default of
                     // three null entries is never saved.
-                    if (HasValue(MetaDataKey.n3))
+                    if (HasMetaData(MetaDataKey.n3))
                     {
                         XElement layoutElement = new XElement(MetaDataKey.n3.ToString());
                         string[] layout = DocumentWindowsLayout;
@@ -488,7 +491,7 @@ namespace Lanvemex.Vision.Data
                         }));
                         targetNode.Add(layoutElement);
                     }
-                    if (HasValue(MetaDataKey.m8.ToString()))
+                    if (HasMetaData(MetaDataKey.m8.ToString()))
                     {
                         XElement thumbnailElement = new XElement(MetaDataKey.m8.ToString());
                         // The raw thumbnail bytes are stored as base64 text, and Load decodes them
@@ -496,25 +499,25 @@ namespace Lanvemex.Vision.Data
                         thumbnailElement.Add(Convert.ToBase64String(Thumbnail));
                         targetNode.Add(thumbnailElement);
                     }
-                    if (HasValue(MetaDataKey.n7.ToString()))
+                    if (HasMetaData(MetaDataKey.n7.ToString()))
                     {
                         XElement colorElement = new XElement(MetaDataKey.n7.ToString());
                         colorElement.Add(Color.ToString());
                         targetNode.Add(colorElement);
                     }
-                    if (HasValue(MetaDataKey.n9.ToString()))
+                    if (HasMetaData(MetaDataKey.n9.ToString()))
                     {
                         XElement stateKindElement = new XElement(MetaDataKey.n9.ToString());
                         stateKindElement.Add(SourceStateKind);
                         targetNode.Add(stateKindElement);
                     }
-                    if (HasValue(MetaDataKey.k0.ToString()))
+                    if (HasMetaData(MetaDataKey.k0.ToString()))
                     {
                         XElement repetitionElement = new XElement(MetaDataKey.k0.ToString());
                         repetitionElement.Add(IsRepetition);
                         targetNode.Add(repetitionElement);
                     }
-                    if (HasValue(MetaDataKey.k1.ToString()))
+                    if (HasMetaData(MetaDataKey.k1.ToString()))
                     {
                         XElement shapeKeyElement = new XElement(MetaDataKey.k1.ToString());
                         shapeKeyElement.Add(SingleShapeKey);
