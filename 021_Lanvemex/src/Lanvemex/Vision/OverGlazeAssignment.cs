@@ -38,14 +38,14 @@ namespace Lanvemex.Vision
             if (allowed)
             {
                 // The stored item is changed through a read-write copy, and the change reaches the
-                // table only when Store is called.
-                ITableItemMultiSystemColorRw multiSystemItemRw = multiSystemItem.GetRwCopy();
+                // table only when Set is called.
+                ITableItemMultiSystemColorRw multiSystemItemRw = multiSystemItem.GetWriteable();
                 var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
-                var transactionAlreadyActive = transactionManager.Begin(new TransactionId((int)TransactionNumber.OverGlazeAssignMultiSystemColor));
-                transactionManager.AssignDesignParameter();
-                multiSystemItemRw.SetColor(index, toAssignedColorKey);
-                multiSystemColorTable.Store(multiSystemItemRw);
-                transactionManager.Commit();
+                var transactionAlreadyActive = transactionManager.StartTransaction(TransactionId.Table_MultiSystemColor_AssignColor);
+                transactionManager.StartTask();
+                multiSystemItemRw.SetYcColor(index, toAssignedColorKey);
+                multiSystemColorTable.Set(multiSystemItemRw);
+                transactionManager.CloseTransaction();
             }
 
             return allowed;
@@ -65,25 +65,25 @@ namespace Lanvemex.Vision
             if (allowed)
             {
                 ITablePlatingColor platingColorTable = PlatingColorTableOf(tableData);
-                ITableItemPlatingColorRw platingColorItemRw = platingColorTable.Get(platingColorKey).GetRwCopy();
+                ITableItemPlatingColorRw platingColorItemRw = platingColorTable.Get(platingColorKey).GetWriteable();
                 var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
 
                 // A transaction is opened only when none is active. Under a caller's open
                 // transaction, the change joins it and the caller remains responsible for
                 // committing.
                 var needsTransaction = false;
-                if(!transactionManager.IsActive)
+                if(!transactionManager.IsTransactionOpened)
                 {
-                    transactionManager.Begin(new TransactionId((int)TransactionNumber.OverGlazeAssignPlatingColor));
-                    transactionManager.AssignDesignParameter();
+                    transactionManager.StartTransaction(TransactionId.Table_PlatingColor_AssignColor);
+                    transactionManager.StartTask();
                     needsTransaction = true;
                 }
-                platingColorItemRw.SetColor(index, toAssignedColorKey);
-                platingColorTable.Store(platingColorItemRw);
+                platingColorItemRw.SetYcColor(index, toAssignedColorKey);
+                platingColorTable.Set(platingColorItemRw);
                 // Only a transaction opened here is committed here.
                 if (needsTransaction)
                 {
-                    transactionManager.Commit();
+                    transactionManager.CloseTransaction();
                 }
             }
             return allowed;
@@ -102,7 +102,7 @@ namespace Lanvemex.Vision
             var colorTable = ColorTableOf(tableData);
 
             // Get all colours defined in the multisystem colour except the undefined colour
-            IEnumerable<Key16> availableMultiColorKeys = multiSystemItem.ColorKeys.Where(k => k != Key16.UndefinedKey);
+            IEnumerable<Key16> availableMultiColorKeys = multiSystemItem.GetYcColors.Where(k => k != Key16.Empty);
             // Collects the concrete colour keys the multi-system colour accepts. A plating colour
             // inside it adds all of its member keys, which flattens one level of nesting.
             List<Key16> availableItemKeys = new List<Key16>();
@@ -110,12 +110,12 @@ namespace Lanvemex.Vision
             IEnumerable<ITableItemColor> availableColors = availableMultiColorKeys.Select(colorTable.Get);
             foreach (ITableItemColor color in availableColors)
             {
-                switch (color.ColorKind)
+                switch (color.Key.GetTableColorType())
                 {
-                    case ColorKind.PlatingColor:
+                    case TableColorTypes.PlatingColor:
                         // 1. If the color in the multisystem is a platingcolor, add all items from the platingcolor
-                        ITableItemPlatingColor multiSystemPlatingColorItem = platingColorTable.Get(color.ColorItemKey);
-                        availableItemKeys.AddRange(multiSystemPlatingColorItem.ColorKeys);
+                        ITableItemPlatingColor multiSystemPlatingColorItem = platingColorTable.Get(color.Key);
+                        availableItemKeys.AddRange(multiSystemPlatingColorItem.GetYcColors);
                         break;
                     // Null or undefined colours are recorded by the key they reference, matching
                     // how the assigned colour is resolved further down.
@@ -124,19 +124,19 @@ namespace Lanvemex.Vision
                         if (Key16.IsUndefinedOrNull(color))
                             availableItemKeys.Add(new Key16(((NullColor)color).ColorItemKeyReference));
                         else
-                            availableItemKeys.Add(color.ColorItemKey);
+                            availableItemKeys.Add(color.Key);
                         break;
                 }
             }
 
             // 2. If the assigned color is a platingcolor, it is allowed as soon as one of its colours is allowed
-            if (assignedColor.ColorKind == ColorKind.PlatingColor)
+            if (assignedColor.Key.GetTableColorType() == TableColorTypes.PlatingColor)
             {
                 // Each member colour of an assigned plating colour is checked recursively, and
                 // undefined member keys are skipped. If no member passes, or the plating colour
                 // has no members, the direct key check below still runs.
-                if (platingColorTable.Get(assignedColor.ColorItemKey).ColorKeys
-                    .Where(k => k != Key16.UndefinedKey)
+                if (platingColorTable.Get(assignedColor.Key).GetYcColors
+                    .Where(k => k != Key16.Empty)
                     .Select(colorTable.Get)
                     .Select(c => AssignmentAllowed(c, multiSystemItem, tableData))
                     .Any(allowed => allowed))
@@ -146,12 +146,12 @@ namespace Lanvemex.Vision
             }
 
             // 3. Otherwise the assigned color must be one of the available colours
-            Key16 assignedColorKey = assignedColor.ColorItemKey;
+            Key16 assignedColorKey = assignedColor.Key;
             // A null colour is compared by its referenced key, the same way the available keys
             // were collected.
             if (Key16.IsUndefinedOrNull(assignedColor))
             {
-                assignedColorKey.Value = ((NullColor)assignedColor).ColorItemKeyReference;
+                assignedColorKey.Key = ((NullColor)assignedColor).ColorItemKeyReference;
             }
 
             // Duplicate keys in the list do no harm, because only membership is tested.
@@ -184,7 +184,7 @@ namespace Lanvemex.Vision
                 {
                     // This flag is overwritten on every pass, so after the loop it is true only
                     // when the break was taken.
-                    containsMultiSystem = item.ColorKeys.Contains(platingItem);
+                    containsMultiSystem = item.GetYcColors.Contains(platingItem);
                     if (!containsMultiSystem)
                         continue;
 
@@ -208,10 +208,10 @@ namespace Lanvemex.Vision
                 if (Key16.IsUndefinedOrNull(assignedItem))
                 {
                     ushort nullColorKey = ((NullColor)assignedItem).ColorItemKeyReference;
-                    allowed = platingItemItem.ColorKeys.Contains(new Key16(nullColorKey)) ? true : false;
+                    allowed = platingItemItem.GetYcColors.Contains(new Key16(nullColorKey)) ? true : false;
                 }
                 else
-                    allowed = platingItemItem.ColorKeys.Contains(assignedColor) ? true : false;
+                    allowed = platingItemItem.GetYcColors.Contains(assignedColor) ? true : false;
 
             }
             return allowed;
@@ -222,17 +222,17 @@ namespace Lanvemex.Vision
         /// </summary>
         private static ITableMultiSystemColor MultiSystemColorTableOf(ITableData platingColorDefinitionData)
         {
-            return platingColorDefinitionData.TableOf<ITableMultiSystemColor>(TableKind.MultiSystemColorTableKind);
+            return platingColorDefinitionData.TableOf<ITableMultiSystemColor>(TableKind.MultiSystemColor);
         }
 
         private static ITablePlatingColor PlatingColorTableOf(ITableData platingColorDefinitionData)
         {
-            return platingColorDefinitionData.TableOf<ITablePlatingColor>(TableKind.PlatingColorTableKind);
+            return platingColorDefinitionData.TableOf<ITablePlatingColor>(TableKind.PlatingColor);
         }
 
         private static ITableColor ColorTableOf(ITableData platingColorDefinitionData)
         {
-            return platingColorDefinitionData.TableOf<ITableColor>(TableKind.ColorTableKind);
+            return platingColorDefinitionData.TableOf<ITableColor>(TableKind.Color);
         }
 
         #endregion

@@ -66,6 +66,15 @@ namespace Lanvemex.Components.Data
         public static Key16 Empty { get { return _emptyKey; } }
 
         /// <summary>
+        /// Whether the colour item is an undefined or null colour, one that stands in for another
+        /// colour's key (<see cref="NullColor.ColorItemKeyReference"/>).
+        /// </summary>
+        internal static bool IsUndefinedOrNull(ITableItemColor color)
+        {
+            return color is NullColor;
+        }
+
+        /// <summary>
         /// The key that the tables hand back when they have no free key left: the highest value,
         /// which their key schemes don't give an item.
         /// </summary>
