@@ -103,7 +103,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// This is one past the highest action, 0x8B. An array indexed by action id needs 0x8C = 140
     /// slots, and a new action above 0x8B must raise this value.
     /// </summary>
-    NeedleActionIdEnumSize = 0x8C
+    NeedleActionIdEnumSize = 0x8C,
+    /// <summary>A miss-and-knit needle, counted for the hotspot offset of a pattern element (free id below the size).</summary>
+    MissAndKnit = 0x03
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -272,7 +274,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>show the shape transparent: eliminate the colors of the "unactive" parts of the shape</summary>
     Dynamic = 2,
     /// <summary>the needle is transparent</summary>
-    Transparent = 3
+    Transparent = 3,
+    /// <summary>the needle's column is skipped (counted for the hotspot offset of a pattern element)</summary>
+    SkipColumn = 4
   }
 
   /// <summary>Flags for NeedleData.ProtectionFlags.</summary>
@@ -418,7 +422,19 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// AllRegions is the field mask and has the same value as RegionFreeRight, so 0xE000 matches
     /// either name.
     /// </summary>
-    AllRegions = 0xe000
+    AllRegions = 0xe000,
+    /// <summary>
+    /// The regions a knitting element key names (KeKeyExtension.GetSourceRegion): the four corners
+    /// of the Below section and the four edges of the others; values outside the region field.
+    /// </summary>
+    LowerLeft  = 0x0001,
+    UpperLeft  = 0x0002,
+    LowerRight = 0x0003,
+    UpperRight = 0x0004,
+    Left  = 0x0005,
+    Right = 0x0006,
+    Lower = 0x0007,
+    Upper = 0x0008
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>
