@@ -36,5 +36,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefYpi,
 		// The knitting element (.smf), saved in its version 3, the one its Load accepts.
 		KnittingElementData,
+		// The dilatation table (FTD), written in its version 17, the one its Save writes.
+		LazyData_v2_037,
 	}
 }

@@ -26,8 +26,8 @@ namespace Lanvemex.Components.Infrastructure.TD
 			clone.Concretes = new List<ConcreteDimension>();
 			foreach (ConcreteDimension concreteDimension in Concretes)
 			{
-				StartEndPoint circondato = new StartEndPoint(new KeyValuePair<Key16, Key16>(concreteDimension.StartEndPoint.Concrete, concreteDimension.StartEndPoint.Profile));
-				clone.Concretes.Add(new ConcreteDimension(circondato, concreteDimension.MinOfRecDimension, concreteDimension.VariationFor1mK));
+				StartEndPoint circondato = new StartEndPoint(new KeyValuePair<Key16, Key16>(concreteDimension.StartEndPair.Start, concreteDimension.StartEndPair.End));
+				clone.Concretes.Add(new ConcreteDimension(circondato, concreteDimension.Offset, concreteDimension.Factor));
 			}
 
 			clone.m_Corrections = new List<SingleShapeCorrection>();
@@ -35,8 +35,8 @@ namespace Lanvemex.Components.Infrastructure.TD
 			{
 				// A null dimension correction stays null in the copy, preserving simple-use
 				// entries.
-				var dimCorr = singleCorrection.DimensionCorrections != null ? new DimensioningCorrection(singleCorrection.DimensionCorrections.CorrectionValue, singleCorrection.DimensionCorrections.RoundedNotRounded) : null;
-				var correctionCopy = new SingleShapeCorrection(new KeyValuePair<MeasurementSizeValue<double>, DimensioningCorrection>(new MeasurementSizeValue<double>(singleCorrection.MeasurementSizeValue.MeasurementSize, singleCorrection.MeasurementSizeValue.Value, singleCorrection.MeasurementSizeValue.ValueTop), dimCorr));
+				var dimCorr = singleCorrection.DimensioningCorrection != null ? new DimensioningCorrection(singleCorrection.DimensioningCorrection.CorrectionInLinearUnit, singleCorrection.DimensioningCorrection.CorrectionInStitchUnit) : null;
+				var correctionCopy = new SingleShapeCorrection(new KeyValuePair<MeasurementSizeValue<double>, DimensioningCorrection>(new MeasurementSizeValue<double>(singleCorrection.SizeValue.ShapeSizeId, singleCorrection.SizeValue.Value, singleCorrection.SizeValue.ValueTop), dimCorr));
 				clone.m_Corrections.Add(correctionCopy);
 			}
 
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 				if (m_MinOfRecDimension != value)
 				{
 					m_MinOfRecDimension = value;
-					RCurEdited(ref m_IsEdited, true);
+					_changeInfo.IsValue = true;
 				}
 			}
 		}
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 				if (m_IsShrinkage != value)
 				{
 					m_IsShrinkage = value;
-					RCurEdited(ref m_IsEdited, true);
+					_changeInfo.IsValue = true;
 				}
 			}
 		}
@@ -127,13 +127,18 @@ namespace Lanvemex.Components.Infrastructure.TD
 
 		public bool IsSimpleUse => IsStandard;
 
+		/// <summary>
+		/// Gets or sets whether the table is a standard one: it is then in simple use, and a copy keeps its own description.
+		/// </summary>
+		public bool IsStandard { get; set; }
+
 		public string Unknown
 		{
 			get => m_Unknown;
 			set
 			{
 				m_Unknown = value;
-				RCurEdited(ref m_IsEdited, true);
+				_changeInfo.IsValue = true;
 			}
 		}
 
@@ -155,7 +160,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 		{
 			// Corrections are matched by size id, and only the first match is updated. Duplicate
 			// ids loaded from a file stay untouched after the first.
-			SingleShapeCorrection singleShapeCorrection = m_Corrections.Where((SingleShapeCorrection sh) => sizeId == sh.MeasurementSizeValue.MeasurementSize).FirstOrDefault();
+			SingleShapeCorrection singleShapeCorrection = m_Corrections.Where((SingleShapeCorrection sh) => sizeId == sh.SizeValue.ShapeSizeId).FirstOrDefault();
 			if (singleShapeCorrection == null)
 			{
 				MeasurementSizeValue<double> measurementSizeValue = new MeasurementSizeValue<double>(sizeId, temperatureLow, valueTop);
@@ -166,7 +171,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 				return true;
 			}
 
-			MeasurementSizeValue<double> measurementSizeValue2 = singleShapeCorrection.MeasurementSizeValue;
+			MeasurementSizeValue<double> measurementSizeValue2 = singleShapeCorrection.SizeValue;
 			if (measurementSizeValue2 != null)
 			{
 				// Only the low value is updated; ValueTop keeps its earlier value. The low value
@@ -174,7 +179,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 				measurementSizeValue2.Value = temperatureLow;
 			}
 
-			DimensioningCorrection dimensionCorrections2 = singleShapeCorrection.DimensionCorrections;
+			DimensioningCorrection dimensionCorrections2 = singleShapeCorrection.DimensioningCorrection;
 			if (IsSimpleUse)
 			{
 				// Returns false in simple use even though the measurement value above was already
@@ -187,15 +192,15 @@ namespace Lanvemex.Components.Infrastructure.TD
 				return false;
 			}
 
-			dimensionCorrections2.CorrectionValue = sizeCorrection;
-			dimensionCorrections2.RoundedNotRounded = isRounded;
+			dimensionCorrections2.CorrectionInLinearUnit = sizeCorrection;
+			dimensionCorrections2.CorrectionInStitchUnit = isRounded;
 			return true;
 		}
 
 		public bool RemoveCorrection(Guid sizeId)
 		{
 			// Removes only the first entry with this size id.
-			SingleShapeCorrection correction = m_Corrections.FirstOrDefault((SingleShapeCorrection sh) => sizeId == sh.MeasurementSizeValue.MeasurementSize);
+			SingleShapeCorrection correction = m_Corrections.FirstOrDefault((SingleShapeCorrection sh) => sizeId == sh.SizeValue.ShapeSizeId);
 			if (correction != null)
 			{
 				return m_Corrections.Remove(correction);
@@ -213,11 +218,11 @@ namespace Lanvemex.Components.Infrastructure.TD
 
 			// CopyCommonTo overwrites the residual shape error, so a standard target gets its own
 			// value restored afterwards.
-			string oldResidualShapeError = fTD.ResidualShapeError;
-			CopyCommonTo(fTD);
+			string oldResidualShapeError = fTD.Description;
+			base.CopyTo(fTD);
 			if (fTD.IsStandard)
 			{
-				RestoreResidualShapeError(fTD, oldResidualShapeError);
+				fTD.Description = oldResidualShapeError;
 			}
 
 			fTD.MinOfRecDimension = MinOfRecDimension;
@@ -239,7 +244,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 
 			// The ids are materialised with ToList first, because RemoveCorrection changes the
 			// list being enumerated.
-			foreach (Guid item3 in fTD.AllCorrections.Select((SingleShapeCorrection a) => a.MeasurementSizeValue.MeasurementSize).ToList())
+			foreach (Guid item3 in fTD.AllCorrections.Select((SingleShapeCorrection a) => a.SizeValue.ShapeSizeId).ToList())
 			{
 				fTD.RemoveCorrection(item3);
 			}
@@ -248,9 +253,9 @@ namespace Lanvemex.Components.Infrastructure.TD
 			{
 				// A missing correction is passed as 0.0 and rounded flag 1. SetCorrection drops
 				// them again when the target is in simple use.
-				double correctionValue = (singleCorrection.DimensionCorrections == null) ? 0.0 : singleCorrection.DimensionCorrections.CorrectionValue;
-				int isRounded = (singleCorrection.DimensionCorrections == null) ? 1 : singleCorrection.DimensionCorrections.RoundedNotRounded;
-				fTD.SetCorrection(singleCorrection.MeasurementSizeValue.MeasurementSize, singleCorrection.MeasurementSizeValue.Value, singleCorrection.MeasurementSizeValue.ValueTop, correctionValue, isRounded);
+				double correctionValue = (singleCorrection.DimensioningCorrection == null) ? 0.0 : singleCorrection.DimensioningCorrection.CorrectionInLinearUnit;
+				int isRounded = (singleCorrection.DimensioningCorrection == null) ? 1 : singleCorrection.DimensioningCorrection.CorrectionInStitchUnit;
+				fTD.SetCorrection(singleCorrection.SizeValue.ShapeSizeId, singleCorrection.SizeValue.Value, singleCorrection.SizeValue.ValueTop, correctionValue, isRounded);
 			}
 		}
 
@@ -259,10 +264,10 @@ namespace Lanvemex.Components.Infrastructure.TD
 		//
 		public override XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			// A result of -1 means the schema does not store this table, and null is returned
+			// A result of 0 means the schema does not store this table, and null is returned
 			// without touching the node.
-			int num = schema.FileVersion(StorageSchemaId.LazyData_v2_037);
-			if (num == -1)
+			int num = schema.GetVersion(StorageComponent.LazyData_v2_037);
+			if (num == 0)
 			{
 				return null;
 			}
@@ -274,7 +279,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 			{
 				// Common attributes go into a child Of element, which Load passes to
 				// LoadCommonAttributes.
-				targetNode.Add(this.SaveCommonAttributes(schema, new XElement(XNameCache.Get(NTD.Of.ToString()))));
+				targetNode.Add(base.Save(schema, new XElement(XNameCache.Get(NTD.Of.ToString()))));
 				if (m_MinOfRecDimension.HasValue)
 				{
 					targetNode.SetAttributeValue(NTD.D, m_MinOfRecDimension);
@@ -311,17 +316,17 @@ namespace Lanvemex.Components.Infrastructure.TD
 				foreach (SingleShapeCorrection item in m_Corrections)
 				{
 					XElement xElement = new XElement(XNameCache.Get(NTD.K.ToString()));
-					xElement.SetAttributeValue(NTD.C, item.MeasurementSizeValue.MeasurementSize);
-					xElement.SetAttributeValue(NTD.Ha, item.MeasurementSizeValue.Value);
-					if (item.MeasurementSizeValue.ValueTop.HasValue)
+					xElement.SetAttributeValue(NTD.C, item.SizeValue.ShapeSizeId);
+					xElement.SetAttributeValue(NTD.Ha, item.SizeValue.Value);
+					if (item.SizeValue.ValueTop.HasValue)
 					{
-						xElement.SetAttributeValue(NTD.Fa, item.MeasurementSizeValue.ValueTop);
+						xElement.SetAttributeValue(NTD.Fa, item.SizeValue.ValueTop);
 					}
 
-					if (item.DimensionCorrections != null)
+					if (item.DimensioningCorrection != null)
 					{
-						xElement.SetAttributeValue(NTD.b, item.DimensionCorrections.CorrectionValue);
-						xElement.SetAttributeValue(NTD.v, item.DimensionCorrections.RoundedNotRounded);
+						xElement.SetAttributeValue(NTD.b, item.DimensioningCorrection.CorrectionInLinearUnit);
+						xElement.SetAttributeValue(NTD.v, item.DimensioningCorrection.CorrectionInStitchUnit);
 					}
 
 					targetNode.Add(xElement);
@@ -330,20 +335,20 @@ namespace Lanvemex.Components.Infrastructure.TD
 				foreach (ConcreteDimension concrete in Concretes)
 				{
 					XElement xElement2 = new XElement(XNameCache.Get(NTD.C.ToString()));
-					xElement2.SetAttributeValue(NTD.K, concrete.StartEndPoint.Concrete);
-					xElement2.SetAttributeValue(NTD.L, concrete.StartEndPoint.Profile);
-					double value = concrete.MinOfRecDimension;
+					xElement2.SetAttributeValue(NTD.K, concrete.StartEndPair.Start);
+					xElement2.SetAttributeValue(NTD.L, concrete.StartEndPair.End);
+					double value = concrete.Offset;
 					// Default values of 0.0 and 1E-05 are omitted to keep files small. Load
 					// restores the same defaults.
 					if (!value.Equals(0.0))
 					{
-						xElement2.SetAttributeValue(NTD.P, concrete.MinOfRecDimension);
+						xElement2.SetAttributeValue(NTD.P, concrete.Offset);
 					}
 
-					value = concrete.VariationFor1mK;
+					value = concrete.Factor;
 					if (!value.Equals(1.0E-05))
 					{
-						xElement2.SetAttributeValue(NTD.S, concrete.VariationFor1mK);
+						xElement2.SetAttributeValue(NTD.S, concrete.Factor);
 					}
 
 					targetNode.Add(xElement2);
@@ -352,7 +357,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 				return targetNode;
 			}
 
-			throw new InvalidSchemaVersionException($"{LigatureHelpers.GetName(this)} - لا يمكن تحميل نسخة الملف {num}");
+			throw new Lanvemex.Vision.LngStorageSchemaException(GetType().Name, $"{GetType().Name} - لا يمكن تحميل نسخة الملف {num}");
 		}
 
 		private enum NTD
@@ -386,13 +391,13 @@ namespace Lanvemex.Components.Infrastructure.TD
 			// Corrections are cleared so that a reload replaces them instead of appending.
 			m_Corrections.Clear();
 			// The version may be stored under either v or V, with lowercase checked first.
-			int? num = node.OrNullFromEnumValue(NTD.v);
+			int? num = node.GetXAttribute<int>(NTD.v);
 			if (!num.HasValue)
 			{
-				num = node.OrNullFromEnumValue(NTD.V);
+				num = node.GetXAttribute<int>(NTD.V);
 			}
 
-			if (num == 20)
+			if (num == 17)
 			{
 				foreach (XAttribute item in node.Attributes())
 				{
@@ -654,7 +659,7 @@ namespace Lanvemex.Components.Infrastructure.TD
 							{
 								// A failure in the common attributes aborts the whole load with
 								// false. Elements already read stay applied.
-								if (!this.LoadCommonAttributes(item2))
+								if (!base.Load(item2))
 								{
 									return false;
 								}

@@ -247,6 +247,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     VarioCamSpeed,
     VarioCamTempo,
     VarioCamPrecision,
-    DenierCalculation
+    DenierCalculation,
+    // The dilatation (shrinkage) table of the infrastructure (FTD).
+    Dilatation
   }
 }
