@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace A
 {
 	/// <summary>
@@ -9,5 +11,25 @@ namespace A
 	internal abstract class TablePageBase
 	{
 		public abstract int RowCount { get; }
+
+		/// <summary>
+		/// The rows of a table split into pages: a page closes when its rows reach the given count,
+		/// as the stitch density engine splits its entries.
+		/// </summary>
+		internal static IEnumerable<List<T>> SplitIntoPages<T>(IEnumerable<T> items, double rowsPerPage)
+		{
+			List<T> rows = new List<T>();
+			foreach (T item in items)
+			{
+				rows.Add(item);
+				if (rows.Count >= rowsPerPage)
+				{
+					yield return rows;
+					rows = new List<T>();
+				}
+			}
+			if (rows.Count > 0)
+				yield return rows;
+		}
 	}
 }

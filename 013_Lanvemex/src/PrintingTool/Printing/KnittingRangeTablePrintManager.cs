@@ -44,18 +44,7 @@ namespace PrintingTool.Printing
 			if (this.pages == null)
 			{
 				this.pages = new List<TablePage>();
-				double rowsPerPage = (this.AppearancePrintSize.Height - 40) / 20;
-				List<ITableItemKnittingRangeViewModel> rows = new List<ITableItemKnittingRangeViewModel>();
-				foreach (ITableItemKnittingRangeViewModel item in this.PrintingTables)
-				{
-					rows.Add(item);
-					if (rows.Count >= rowsPerPage)
-					{
-						this.AddPage(rows);
-						rows = new List<ITableItemKnittingRangeViewModel>();
-					}
-				}
-				if (rows.Count > 0)
+				foreach (List<ITableItemKnittingRangeViewModel> rows in TablePageBase.SplitIntoPages(this.PrintingTables, (this.AppearancePrintSize.Height - 40) / 20))
 					this.AddPage(rows);
 			}
 			return this.pages.Count;

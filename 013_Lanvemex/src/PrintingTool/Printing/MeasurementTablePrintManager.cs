@@ -47,18 +47,7 @@ namespace PrintingTool.Printing
 			if (this.pages == null)
 			{
 				this.pages = new List<TablePage>();
-				double rowsPerPage = (this.AppearancePrintSize.Height - 40) / 20;
-				List<PrintingManager.PrintableMeasurementItem> rows = new List<PrintingManager.PrintableMeasurementItem>();
-				foreach (PrintingManager.PrintableMeasurementItem item in this.PrintableMeasurements)
-				{
-					rows.Add(item);
-					if (rows.Count >= rowsPerPage)
-					{
-						this.AddPage(rows);
-						rows = new List<PrintingManager.PrintableMeasurementItem>();
-					}
-				}
-				if (rows.Count > 0)
+				foreach (List<PrintingManager.PrintableMeasurementItem> rows in TablePageBase.SplitIntoPages(this.PrintableMeasurements, (this.AppearancePrintSize.Height - 40) / 20))
 					this.AddPage(rows);
 			}
 			return this.pages.Count;
