@@ -72,7 +72,7 @@ namespace A
             set
             {
                 this.parentRegion = value;
-                this.UP = GBO.J((TMD)LYT.J(this.parentRegion));
+                this.UP = GBO.J((RegionsMainData)LYT.J(this.parentRegion));
             }
         }
 
@@ -105,7 +105,7 @@ namespace A
             {
                 EIA.J(targetNode, StorageName.Version, version);
                 if (version == 1)
-                    targetNode.Add(VVM.WH(this, schema, new XElement(StorageName.KnittingElementStateData.ToString())));
+                    targetNode.Add(base.Save(schema, new XElement(StorageName.KnittingElementStateData.ToString())));
                 return targetNode;
             }
             return null;
@@ -113,13 +113,13 @@ namespace A
 
         public override bool Load(XElement node)
         {
-            // The cub flag stays true for the whole load and is reset on every exit path,
+            // The load flag stays true for the whole load and is reset on every exit path,
             // including the failing ones.
-            this.cub = true;
+            this.MachineSignalForwarded = true;
             int? version = EIA.J(node, StorageName.Version);
             if (!version.HasValue)
             {
-                this.cub = false;
+                this.MachineSignalForwarded = false;
                 return false;
             }
             if (version.Value == 1)
@@ -135,9 +135,9 @@ namespace A
                     }
                     else if (result == StorageName.KnittingElementStateData)
                     {
-                        if (!YVM.WH(this, element))
+                        if (!base.Load(element))
                         {
-                            this.cub = false;
+                            this.MachineSignalForwarded = false;
                             return false;
                         }
                     }
@@ -151,11 +151,11 @@ namespace A
             }
             else
                 TCY.J(node.Name.LocalName, "SchemaVersion", ErrorType.UnsupportedSchemaVersion, false);
-            this.cub = false;
+            this.MachineSignalForwarded = false;
             return true;
         }
 
-        protected override string SP
+        protected override string SanityCheckDesign
         {
             get => "" + KHT.J(OHB.WH(this)) + "";
         }

@@ -1,6 +1,7 @@
 using Lanvemex;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Infrastructure;
 using System;
 using System.Diagnostics;
@@ -37,7 +38,7 @@ namespace A
         {
           EIA.J(targetNode, StorageName.Version, version);
           EIA.J(targetNode, StorageName.Color, ACI.J(this.color));
-          this.ZA(targetNode, version);
+          this.SaveAttributes(targetNode, version);
         }
         else
           throw new ArgumentOutOfRangeException(GetType().Name + " is not a valid value for " + version);
@@ -62,7 +63,7 @@ namespace A
               if (name != StorageName.Version)
                 EZQ.J(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnexpectedAttribute);
             }
-            else if (!this.HC(attribute, version.Value))
+            else if (!this.LoadAttribute(attribute, version.Value))
             {
               EZQ.J(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
               // The first unknown attribute stops the loop, so attributes after it are not read.
@@ -78,7 +79,7 @@ namespace A
               {
                 // Version 1 kept the region name in a child element's RegionName attribute; a
                 // missing attribute fails in the helper before any report.
-                if (!SQR.J(NAB.J(element.Attribute("RegionName")).Value, out this.ctf))
+                if (!SQR.J(NAB.J(element.Attribute("RegionName")).Value, ref this.id))
                   TCY.J(node.Name.LocalName, "RegionName", ErrorType.InvalidAttributeValue, false);
               }
               else
@@ -110,7 +111,7 @@ namespace A
               else if (name != StorageName.Version)
                 EZQ.J(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnexpectedAttribute);
             }
-            else if (!this.HC(attribute, version.Value))
+            else if (!this.LoadAttribute(attribute, version.Value))
             {
               EZQ.J(node.Name.LocalName, attribute.Name.LocalName, WarningType.UnknownAttribute);
               break;
@@ -136,7 +137,7 @@ namespace A
       {
         if (property.Value == KnittingElementRegionDataProperties.Color)
         {
-          ZAB.J(this, processType == ProcessType.Set ? WSK.J((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.DataColor>) dataTaskRef) : HSK.J((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.DataColor>) dataTaskRef));
+          ZAB.J(this, processType == ProcessType.Redo ? WSK.J((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.DataColor>) dataTaskRef) : HSK.J((Lanvemex.Components.Data.IDataTaskRef<Lanvemex.Components.Data.DataColor>) dataTaskRef));
           return;
         }
         throw PYX.J();
@@ -161,10 +162,10 @@ namespace A
       // they are.
       return new SMD((StateDataBase) SAB.J(this))
       {
-        ctd = this.ctd,
-        cte = this.cte,
-        ctf = this.ctf,
-        ctg = this.ctg,
+        startRowId = this.startRowId,
+        endRowId = this.endRowId,
+        id = this.id,
+        index = this.index,
         color = this.color
       };
     }
@@ -186,7 +187,7 @@ namespace A
     {
       get
       {
-        return LAB.J(this.ctf);
+        return LAB.J(this.id);
       }
     }
 
@@ -198,7 +199,7 @@ namespace A
         // for Body and 0 for End; other regions get the state's color unchanged.
         if (RDM.J(this.color, null))
         {
-          Lanvemex.Components.Data.DataColor dataColor = TDM.WH((YHD) EFT.J(AKS.J(SAB.J(this))));
+          Lanvemex.Components.Data.DataColor dataColor = TDM.WH((KnittingElementMetaData) EFT.J(AKS.J(SAB.J(this))));
           switch (QAB.J(this))
           {
             case SourceRegion.Body:
@@ -211,9 +212,9 @@ namespace A
               return IAB.J(AEI.J(dataColor), 17);
             case SourceRegion.Right:
               return IAB.J(AEI.J(dataColor), 68);
-            case SourceRegion.Top:
+            case SourceRegion.Upper:
               return IAB.J(AEI.J(dataColor), 42);
-            case SourceRegion.Bottom:
+            case SourceRegion.Lower:
               return IAB.J(AEI.J(dataColor), 26);
             default:
               return dataColor;
@@ -229,7 +230,7 @@ namespace A
           return;
         // The change is recorded with the old value before the field is overwritten, so it can be
         // undone.
-        this.ZA<Lanvemex.Components.Data.DataColor>(this.color, value, KnittingElementRegionDataProperties.Color);
+        this.RecordChange<Lanvemex.Components.Data.DataColor>(this.color, value, KnittingElementRegionDataProperties.Color);
         this.color = value;
         IKnittingElementStateData ownerRunState = SAB.J(this);
         // The owning state is only notified when the region has one.

@@ -52,5 +52,18 @@ namespace A
             Level5 = 5,
             Level6 = 6,
         }
+
+        /// <summary>
+        /// The way the pattern is worked; a row removal is recorded for undo only in Hand or
+        /// Search mode (Vision.yGD's RemoveRows). Nothing sets it yet, so it keeps Hand.
+        /// </summary>
+        public PatternMode PatternMode { get; set; }
+    }
+
+    /// <summary>The modes the state data's PatternMode takes (declared nowhere; named by its one caller).</summary>
+    internal enum PatternMode
+    {
+        Hand,
+        Search,
     }
 }

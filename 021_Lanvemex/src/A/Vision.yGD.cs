@@ -44,7 +44,7 @@ namespace A
 			var rangeEnd = (int)boundingRectangle.Bottom;
 
 			var needlePattern = new RowData(this);
-			needlePattern.FA();
+			needlePattern.CreateDefaultNeedleData();
 
 			if (direction == StateDirection.Left || direction == StateDirection.LeftParallel)
 			{
@@ -82,7 +82,7 @@ namespace A
 						}
 
 						// Change Pattern.
-						this.rows[dropAreaRow].NeedleArea.Copy(srcSpaceStart, dstSpaceStart, spaceLen);
+						this.rows[dropAreaRow].MoveNeedles(srcSpaceStart, dstSpaceStart, spaceLen);
 
 						if (direction == StateDirection.LeftParallel)
 						{
@@ -227,10 +227,10 @@ namespace A
 
 			foreach (var row in this.rows)
 			{
-				row.ZA(indexes, false);
+				row.DeleteNeedles(indexes, false);
 			}
 
-			this.FA(indexes.ElementAt(0));
+			this.RenumberRows(indexes.ElementAt(0));
 
 			if (partTaskItemDataObject != null)
 			{
@@ -531,16 +531,16 @@ namespace A
 			int count,
 			bool considerRacking)
 		{
-			var needlesData = new VQD();
+			var needlesData = new Lanvemex.Vision.Data.PatternData.PatternElement();
 			// The snapshot holds one entry per row, each count columns wide from columnIndex.
-			needlesData.ZA(count, this.NrOfRows);
+			needlesData.CreatePatternElement(count, this.NrOfRows);
 
 			int counter;
 			for (counter = 0; counter < this.NrOfRows; counter++)
 			{
 				var row = this.rows[counter];
-				var needlRef = needlesData.WH[counter] as RowData;
-				this.ZA(columnIndex, count, considerRacking, row, ref needlRef);
+				var needlRef = needlesData.StateData.GetRowByIndex(counter) as RowData;
+				row.CopyNeedleRangeTo(columnIndex, count, considerRacking, ref needlRef);
 			}
 
 			return needlesData;
@@ -548,9 +548,9 @@ namespace A
 
 		public void ZA(IPatternElementData needleData, int rowIndex, bool considerRacking)
 		{
-			var countColumns = needleData.rows.Columns;
+			var countColumns = needleData.StateData.NrOfNeedles;
 			// Data can only be pasted back when it holds exactly one entry per current row.
-			if (needleData.rows.Count != this.NrOfRows)
+			if (needleData.StateData.NrOfRows != this.NrOfRows)
 			{
 				throw new Exception("Need to clear exactly all the needles from the start until the point where another data begins.");
 			}
@@ -558,7 +558,7 @@ namespace A
 			for (var row = 0; row < this.NrOfRows; row++)
 			{
 				// Is there anything to paste into this row?
-				var needlDataInRow = needleData.rows[row] as RowData;
+				var needlDataInRow = needleData.StateData.GetRowByIndex(row) as RowData;
 
 				if (needlDataInRow == null)
 				{

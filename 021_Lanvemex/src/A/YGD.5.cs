@@ -654,9 +654,9 @@ namespace A
             {
                 // The copy returned by XLib is edited and written back through ODB rather than
                 // being changed in place.
-                var rowNoData = columns[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).XLib();
-                rowNoData.Missing(i + 1);
-                columns[i].ODB(ControlDataKind.RowNumber, rowNoData);
+                var rowNoData = columns[i].Get<IControlDataRowNumber>(ControlDataKind.RowNumber).GetWriteable();
+                rowNoData.Number = i + 1;
+                columns[i].Set(ControlDataKind.RowNumber, rowNoData);
 
                 i = i + 1;
             }

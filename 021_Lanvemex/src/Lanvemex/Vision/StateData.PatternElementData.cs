@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.PatternElement;
-using Lanvemex.Components.Data.PatternData.Query;
+using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData;
 using System.Xml.Linq;
 using static Lanvemex.Components.Data.PatternData.FileReport;
@@ -58,7 +58,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 			// Each row's number depends only on its own index, so rows can be numbered in
 			// parallel, e.g. row index 4 gets number 5; all rows are numbered regardless of
 			// visibility.
-			Parallel.For(fromRowIndex, _rows.Count, UpdateVisualRowNumber);
+			Parallel.For(fromRowIndex, rows.Count, UpdateVisualRowNumber);
 		}
 
         #endregion IPatternElementStateDataContract implementation	
@@ -87,13 +87,13 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 		public override IPatternData FindPatternData()
 		{
 			// Presenter is not checked for null in these lookups.
-			return Presenter.Parent as IPatternData;
+			return Presenter.Presenter as IPatternData;
 		}
 
 		/// <see cref="IPatternElementStateDataContract.FindMachineData"/>
 		public override MachineData FindMachineData()
 		{
-			IMachineDataPresenter machineObj = Presenter.Parent as IMachineDataPresenter;
+			IMachineDataPresenter machineObj = Presenter.Presenter as IMachineDataPresenter;
 			if(machineObj == null)
 				return null;
 			return machineObj.MachineData;
@@ -102,7 +102,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 		/// <see cref="IPatternElementStateDataContract.FindConfigurationData"/>
 		public override ConfigData FindConfigurationData()
 		{
-			IConfigurationDataPresenter config = Presenter.Parent as IConfigurationDataPresenter;
+			IConfigurationDataPresenter config = Presenter.Presenter as IConfigurationDataPresenter;
 			if(config == null)
 				return null;
 			return config.Configuration;
@@ -115,27 +115,27 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 
 			// Motifs always use their own table, even when they have a parent.
 			if (element.PatternElementKind == PatternElementKind.Motif)
-				return element.TableData;
+				return element.Tables;
 
-			if (element.Parent == null)
-				return element.TableData;
+			if (element.Presenter == null)
+				return element.Tables;
 
-            IPatternData pd = element.Parent as IPatternData;
+            IPatternData pd = element.Presenter as IPatternData;
             if (pd != null)
-				return pd.TableData;
+				return pd.Tables;
 
-            Lanvemex.Components.Data.PatternData.Shape.IShapeData sd = element.Parent as Lanvemex.Components.Data.PatternData.Shape.IShapeData;
+            Lanvemex.Components.Data.PatternData.Shape.IShapeData sd = element.Presenter as Lanvemex.Components.Data.PatternData.Shape.IShapeData;
             if (sd != null)
             {
                 // A shape without a referenced pattern uses its own table; otherwise the
                 // referenced pattern's table wins.
-                if (sd.ReferencedPattern == null)
+                if (sd.Presenter == null)
                 {
-                    return sd.TableData;
+                    return sd.Tables;
                 }
                 else
                 {
-                    return ((ITableDataPresenter)sd.ReferencedPattern).TableData;
+                    return ((ITableDataPresenter)sd.Presenter).Tables;
                 }
             }
 			return null;
@@ -155,7 +155,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 			// Pattern and motif elements are served by their parent; other kinds serve themselves.
 			if(element.PatternElementKind == PatternElementKind.Pattern 
 			|| element.PatternElementKind == PatternElementKind.Motif)
-				return element.Parent as IKnittingElementsDataPresenter;
+				return element.Presenter as IKnittingElementsDataPresenter;
 			return element;
 		}
 
@@ -172,9 +172,9 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 		/// <summary>
 		/// Creates a region belonging to this state data.
 		/// </summary>
-		public override RegionData CreateRegion()
+		public override A.RegionDataBase CreateRegion()
 		{
-			return new KnittingElementRegionData(this);
+			return new A.SMD(this);
 		}
 		#endregion Differences to base class StateDataBase
 
@@ -198,7 +198,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 		/// <see cref="IStorableObject.Save"/>
 		public override XElement Save(IStorageSchema schema, XElement targetNode) 
 		{
-			int storageVersion = schema.GetStateVersion(StateVersionQuery.PatternElement);
+			int storageVersion = schema.GetVersion(StorageComponent.State);
 			// With no state version nothing is written and null is returned.
 			if (storageVersion != PeElementStorageSchema.NoStateVersion)
 			{
@@ -226,7 +226,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 			MachineSignalForwarded = true;
 
 			// Load the pattern element version
-			int? versionAttribute = node.GetAttributeValueIfExists<int>(StorageTags.v);
+			int? versionAttribute = node.ReadVersion(StorageTags.v);
 			// A missing version is a valid empty state, unlike the pattern state load.
 			if (versionAttribute == null)
 			{
@@ -237,7 +237,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 			int version = (int)versionAttribute;
 			if (version == PeElementStorageSchema.PatternElementRowDataStateVersion)
 			{
-				foreach(XElement element in node.GetChildren())
+				foreach(XElement element in node.Elements())
 				{
 					StorageTags tag;
 					if (!Enum.TryParse(element.Name.LocalName, out tag))
@@ -281,7 +281,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 			{
                 // The design check text is the presenter id alone, so a null presenter throws
                 // here.
-                return string.Concat("", Presenter.Id.ToString(), "");
+                return string.Concat("", Presenter.MetaData.Id.ToString(), "");
 			}
 		}
 		#endregion Overrides for Sanity Check		
@@ -289,9 +289,9 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 		private void UpdateVisualRowNumber(int rowIndex)
 		{
 			// Each parallel call reads and writes only its own row's entry.
-			IControlDataRowNumberVisualRw visual = _rows[rowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).AsWritable();
+			IControlDataRowNumberVisualRw visual = rows[rowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
 			visual.Number = rowIndex + 1;
-			_rows[rowIndex].AddRw(ControlDataKind.RowNumberVisual, visual);
+			rows[rowIndex].Set(ControlDataKind.RowNumberVisual, visual);
 		}
 	}
 

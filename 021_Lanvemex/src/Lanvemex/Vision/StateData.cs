@@ -13,7 +13,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.PatternElement;
-using Lanvemex.Components.Data.PatternData.Query;
+using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -62,22 +62,22 @@ namespace Lanvemex.Vision
         {
             IKnittingElementData kEData = Presenter;
 
-            if (kEData != null && kEData.HasParent)
+            if (kEData != null && kEData.Presenter != null)
             {
-                IPatternData pattern = kEData.Parent as IPatternData;
+                IPatternData pattern = kEData.Presenter as IPatternData;
                 if (pattern != null)
                 {
                     return pattern;
                 }
-                IShapeData shape = kEData.Parent as IShapeData;
+                IShapeData shape = kEData.Presenter as IShapeData;
                 if (shape != null)
                 {
-                    return shape.ReferencedPattern as IPatternData;
+                    return shape.Presenter as IPatternData;
                 }
-                IPatternElementData patternElement = kEData.Parent as IPatternElementData;
+                IPatternElementData patternElement = kEData.Presenter as IPatternElementData;
                 if (patternElement != null)
                 {
-                    return patternElement.ComputedPattern as IPatternData;
+                    return patternElement.Presenter as IPatternData;
                 }
             }
             return null;
@@ -87,9 +87,9 @@ namespace Lanvemex.Vision
         {
             IKnittingElementData kEData = Presenter;
 
-            if (kEData != null && kEData.HasParent)
+            if (kEData != null && kEData.Presenter != null)
             {
-                IMachineDataPresenter machine = kEData.Parent as IMachineDataPresenter;
+                IMachineDataPresenter machine = kEData.Presenter as IMachineDataPresenter;
                 if (machine == null)
                 {
                     return null;
@@ -103,9 +103,9 @@ namespace Lanvemex.Vision
         {
             IKnittingElementData kEData = Presenter;
 
-            if (kEData != null && kEData.HasParent)
+            if (kEData != null && kEData.Presenter != null)
             {
-                IConfigurationDataPresenter config = kEData.Parent as IConfigurationDataPresenter;
+                IConfigurationDataPresenter config = kEData.Presenter as IConfigurationDataPresenter;
                 if (config == null)
                 {
                     return null;
@@ -121,17 +121,17 @@ namespace Lanvemex.Vision
 
             if (kEData != null)
             {
-                if (kEData.HasParent)
+                if (kEData.Presenter != null)
                 {
-                    ITableDataPresenter table = kEData.Parent as ITableDataPresenter;
+                    ITableDataPresenter table = kEData.Presenter as ITableDataPresenter;
                     if (table == null)
                     {
                         return null;
                     }
-                    return table.TableData;
+                    return table.Tables;
                 }
                 // An element without a parent supplies its own table.
-                return kEData.TableData;
+                return kEData.Tables;
             }
             return null;
         }
@@ -143,16 +143,16 @@ namespace Lanvemex.Vision
             if (kEData != null)
             {
                 // The edit table always comes from the element itself, even when it has a parent.
-                if (kEData.HasParent && kind != TableKind.Edit)
+                if (kEData.Presenter != null && kind != TableKind.Edit)
                 {
-                    ITableDataPresenter table = kEData.Parent as ITableDataPresenter;
+                    ITableDataPresenter table = kEData.Presenter as ITableDataPresenter;
                     if (table == null)
                     {
                         return null;
                     }
-                    return table.TableData;
+                    return table.Tables;
                 }
-                return kEData.TableData;
+                return kEData.Tables;
             }
             return null;
         }
@@ -182,7 +182,7 @@ namespace Lanvemex.Vision
             // row 0 numbers from 1.
             if (fromRowIndex > 0)
             {
-                IControlDataRowNumberVisualRw simpleRowVis = ((ISimpleRowData)GetRow(fromRowIndex - 1)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).AsWritable();
+                IControlDataRowNumberVisualRw simpleRowVis = ((ISimpleRowData)GetRowByIndex(fromRowIndex - 1)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).AsWritable();
                 
                 if (simpleRowVis != null)
                 {
@@ -190,9 +190,9 @@ namespace Lanvemex.Vision
                 }
             }
 
-            // Selects rows by visible index, not by storage position, so the order of _rows
+            // Selects rows by visible index, not by storage position, so the order of rows
             // decides the numbering sequence.
-            var vR = _rows.Where(row => row.VisibleRowIndex >= fromRowIndex).ToList();
+            var vR = rows.Where(row => row.VisibleRowIndex >= fromRowIndex).ToList();
             foreach (var row in vR)
             {
                 // The stored metadata is cloned and written back only when its number changes, so
@@ -309,7 +309,7 @@ namespace Lanvemex.Vision
         {
             base.CreateStateData(needleCount, rowCount);
             // create standard region
-            _regions.OfType<RegionData>().First().Create(KnittingElementRegions.RegionIdStandardLeft);
+            lstRegionData.OfType<A.RegionDataBase>().First().SetId(KnittingElementRegions.RegionIdStandardLeft);
         }
 
         /// <summary>
@@ -320,7 +320,7 @@ namespace Lanvemex.Vision
         {
             // The source region's first row is looked up once; the copy loop below reads rows by
             // offset from it, so the region is assumed to be a contiguous run of rows.
-            int sourceStartRowIndex = GetRowById(sourceRegion.StartRowId).RowIndex;
+            int sourceStartRowIndex = GetRowByUid(sourceRegion.AssociatedStartRowId).RowIndex;
             var rows = EnumerateRows(sourceRegion).ToArray();
 
             int numberOfNeedlesUsed = 0;
@@ -340,7 +340,7 @@ namespace Lanvemex.Vision
             StateData targetState = new StateData();
             // The target keeps the full needle width of this state; needles beyond the used count
             // are cleared further down rather than removed.
-            targetState.CreateStateData(NumberOfNeedles, rows.Length);
+            targetState.CreateStateData(NrOfNeedles, rows.Length);
             // Set before the content copy and set again after the presenter is assigned, then
             // reset only once all rows and overlaps are in place.
             targetState.MachineSignalForwarded = true;
@@ -356,17 +356,17 @@ namespace Lanvemex.Vision
             {
                 // Target row index 0 takes the region's first row, e.g. a region starting at row
                 // 40 fills target rows 0, 1, 2 from rows 40, 41, 42.
-                targetState.SetRow(index, GetRow(sourceStartRowIndex + index));
+                targetState.SetRow(index, GetRowByIndex(sourceStartRowIndex + index));
             }
 
             // Only clears when unused needles exist; with 12 used of 20 needles, the 8 needles
             // from index 12 on are cleared.
-            if (numberOfNeedlesUsed < NumberOfNeedles)
+            if (numberOfNeedlesUsed < NrOfNeedles)
             {
-                targetState.MarkClearRowsRW(numberOfNeedlesUsed, NumberOfNeedles - numberOfNeedlesUsed, false);
+                targetState.MarkClearRowsRW(numberOfNeedlesUsed, NrOfNeedles - numberOfNeedlesUsed, false);
             }
 
-            targetState._regions.SetOverlaps(sourceRegion.Overlaps);
+            targetState.lstRegionData.SetOverlaps(sourceRegion.Overlaps);
 
             targetState.MachineSignalForwarded = false;
             // Marking is done after the signal flag is reset.
@@ -378,9 +378,9 @@ namespace Lanvemex.Vision
         /// <summary>
         /// Creates a region belonging to this state data.
         /// </summary>
-        public override RegionData CreateRegion()
+        public override A.RegionDataBase CreateRegion()
         {
-            return new KnittingElementRegionData(this);
+            return new A.SMD(this);
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public IEnumerable<IKnittingElementRegionData> Regions
         {
-            get { return _regions.Cast<IKnittingElementRegionData>(); }
+            get { return lstRegionData.Cast<IKnittingElementRegionData>(); }
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public IKnittingElementRegionData CopyRegion(Guid regionId)
         {
-            IRegionDataBase region = _regions.FirstOrDefault(r => r.Id == regionId);
+            IRegionDataBase region = lstRegionData.FirstOrDefault(r => r.Id == regionId);
             if (region != null)
             {
                 return (IKnittingElementRegionData)DuplicateRegion(region);
@@ -531,7 +531,7 @@ namespace Lanvemex.Vision
         /// <see cref="IStateDataBase.Save"/>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int storageVersion = schema.GetStateVersion(StateVersionQuery.Pattern);
+            int storageVersion = schema.GetVersion(StorageComponent.State);
 
             XElement state = targetNode;
 
@@ -551,7 +551,7 @@ namespace Lanvemex.Vision
         public override bool Load(XElement node)
         {
             // Load Element version
-            int? versionAttribute = node.GetAttributeValueIfExists<int>(StorageTags.v);
+            int? versionAttribute = node.ReadVersion(StorageTags.v);
             // Without a version attribute the load fails without reporting an error.
             if (versionAttribute == null)
             {
@@ -566,7 +566,7 @@ namespace Lanvemex.Vision
             }
 
             // Load state data
-            foreach (XElement element in node.GetChildren())
+            foreach (XElement element in node.Elements())
             {
                 StorageTags tag;
                 // Unknown child elements only raise a warning and loading goes on.
@@ -617,7 +617,7 @@ namespace Lanvemex.Vision
         /// <param name="index">index of the row</param>
         private bool IsRowDesign(int index)
         {
-            IRowData row = GetRow(index);
+            IRowData row = GetRowByIndex(index);
             if (row != null)
             {
                 // Sampling rows are not design rows; a missing row is also treated as not design.

@@ -555,7 +555,7 @@ namespace A
         public abstract ITableData FindTableData();
         public abstract ITableData FindTableData(TableKind kind);
         public abstract IKnittingElementsDataPresenter FindKnittingElementsDataPresenter();
-        protected abstract string Identifier { get; }
+        protected virtual string Identifier => StateKind.ToString();
         #endregion basic information
 
         #region columns

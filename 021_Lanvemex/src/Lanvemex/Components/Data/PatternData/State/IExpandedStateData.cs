@@ -13,12 +13,6 @@ namespace Lanvemex.Components.Data.PatternData.State
         IDesignRegionData ParentRegion { get; set; }
 
         /// <summary>
-        /// Creates a clone of this state to be used for recoloring.
-        /// </summary>
-        /// <returns></returns>
-        IPatternElementData CreateCloneForRecolor();
-
-        /// <summary>
         /// Whether the expanded state is complete and valid. It is settable and is not derived
         /// inside this interface.
         /// </summary>

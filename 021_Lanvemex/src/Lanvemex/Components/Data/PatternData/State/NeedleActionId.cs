@@ -434,7 +434,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     Left  = 0x0005,
     Right = 0x0006,
     Lower = 0x0007,
-    Upper = 0x0008
+    Upper = 0x0008,
+    /// <summary>
+    /// The body, start and end regions of a knitting element of another build (SMD shades its
+    /// colour per region: Body, Start, End); values outside the region field.
+    /// </summary>
+    Body  = 0x0009,
+    Start = 0x000A,
+    End   = 0x000B
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>

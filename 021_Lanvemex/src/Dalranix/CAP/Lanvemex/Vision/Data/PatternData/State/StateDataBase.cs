@@ -26,6 +26,16 @@ namespace A
         private bool isLoading;
 
         /// <summary>
+        /// The load flag, as the derived states set it around their own load (StateData,
+        /// PatternElementStateData, EMD): the same flag as isLoading, which the base load sets.
+        /// </summary>
+        internal bool MachineSignalForwarded
+        {
+            get { return isLoading; }
+            set { isLoading = value; }
+        }
+
+        /// <summary>
         /// Gets the max racking value. Used to recalculate the value from the data.
         /// (may take more time than to get the cached one)
         /// </summary>
@@ -39,10 +49,10 @@ namespace A
                 // The running maximum starts at 0, so with no rows or no set racking values the
                 // result is 0. Each of the four racking kinds is folded into the same running
                 // maximum, so the result is the largest value over all of them.
-                value = this.rows.Select(r => r.RackingRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.rows.Select(r => r.RackingAdditionalLeftValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.rows.Select(r => r.RackingAdditionalFrontValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
-                value = this.rows.Select(r => r.RackingAdditionalRearValue).Where(c => c.HasContent).Aggregate(value, (b, c) => b.Max(c.Value));
+                value = this.rows.Select(r => r.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue)).Where(c => c != null && !c.IsEmpty).Aggregate(value, (b, c) => (byte)Math.Max(b, (int)c.Value));
+                value = this.rows.Select(r => r.GetOrDefault<IControlDataRackingAdditionalLeftValue>(ControlDataKind.RackingAdditionalLeftValue)).Where(c => c != null && !c.IsEmpty).Aggregate(value, (b, c) => (byte)Math.Max(b, (int)c.Value));
+                value = this.rows.Select(r => r.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue)).Where(c => c != null && !c.IsEmpty).Aggregate(value, (b, c) => (byte)Math.Max(b, (int)c.Value));
+                value = this.rows.Select(r => r.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue)).Where(c => c != null && !c.IsEmpty).Aggregate(value, (b, c) => (byte)Math.Max(b, (int)c.Value));
             }
 
             return value;
@@ -58,7 +68,7 @@ namespace A
                 // are listed.
                 if (null != this.rows)
                 {
-                    return this.defaultControlData.ControlDataCollection.Where(c => c.Value != null).Select(d => d.Kind).ToArray();
+                    return Enum.GetValues(typeof(ControlDataKind)).Cast<ControlDataKind>().Where(k => this.defaultControlData.ContainsKind(k) && this.defaultControlData.Get(k) != null).ToArray();
                 }
 
                 return null;
@@ -178,13 +188,13 @@ namespace A
             if (withTransactionHandling)
             {
                 bool m_tmResult = tm.StartTransaction(TransactionId.StateData_ClearSelection);
-                tm.AddTransactionData(null);
+                tm.Current?.CreateDataObjectElement(null);
             }
 
             foreach (RowData row in this.rows)
             {
                 row.IsSelected = false;
-                row.SelectionKind = SelectionKind.None;
+                row.ClearAllSelectionsOfControlData();
             }
 
             foreach (ColumnData column in this.columns)
@@ -201,7 +211,7 @@ namespace A
         {
             ITransactionManager tm = TransactionManager.Instance;
             bool m_tmResult = tm.StartTransaction(TransactionId.StateData_SelectAll);
-            tm.AddTransactionData(null);
+            tm.Current?.CreateDataObjectElement(null);
 
             foreach (RowData row in this.rows)
             {
@@ -215,7 +225,7 @@ namespace A
         {
             ITransactionManager tm = TransactionManager.Instance;
             bool m_tmResult = tm.StartTransaction(TransactionId.StateData_InvertSelection);
-            tm.AddTransactionData(null);
+            tm.Current?.CreateDataObjectElement(null);
 
             foreach (RowData row in this.rows)
             {
@@ -275,7 +285,7 @@ namespace A
             {
                 if (this.columns != null)
                 {
-                    return this.columns.Any(c => c.TechnicalNeedleColumnFromRight == 0);
+                    return this.columns.Any(c => c.IsSelected);
                 }
                 else
                 {
@@ -290,7 +300,7 @@ namespace A
             {
                 if (null != this.rows)
                 {
-                    return this.rows.Any(r => r.SelectionKind == SelectionKind.Row);
+                    return this.rows.Any(r => r.IsSelected);
                 }
                 return false;
             }
@@ -328,7 +338,7 @@ namespace A
                     var sd = r.GetOrDefault<IControlDataBase>(kind);
                     if (!(sd == null || sd.IsEmpty))
                     {
-                        var values = (kind == ControlDataKind.RowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks)).ToArray() : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles)).ToArray();
+                        var values = (kind == ControlDataKind.RowRangeMarks) ? ((IControlDataRowRangeMarks)r.GetOrDefault<IControlDataRowRangeMarks>(ControlDataKind.RowRangeMarks)).Keys : ((IControlDataCycles)r.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles)).Keys;
 
                         for (int i = 0; i < values.Length; ++i)
                         {
@@ -417,6 +427,42 @@ namespace A
 
         #endregion
 
+        /// <summary>
+        /// The element that holds this state data (the derived states' Presenter); the same value
+        /// as UP, the name the core piece and the other callers use.
+        /// </summary>
+        public IStateDataPresenter Presenter
+        {
+            get { return UP; }
+            set { UP = value; }
+        }
+
+        /// <summary>
+        /// A state whose undo ability is given at creation (the expanded state EMD is made without
+        /// one); otherwise as the default constructor.
+        /// </summary>
+        protected StateDataBase(bool undoAble)
+            : this()
+        {
+            this.undoAble = undoAble;
+        }
+
+        /// <summary>
+        /// The text that names the design in a sanity check; the derived states give their own (the
+        /// element's or the region's id).
+        /// </summary>
+        protected virtual string SanityCheckDesign
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>
+        /// Drops what a derived state caches of the rows shown; the base caches nothing.
+        /// </summary>
+        internal virtual void InvalidateAfterNavigation()
+        {
+        }
+
         #region Internal helpers
 
 
@@ -432,7 +478,7 @@ namespace A
                     if (index < this.columns.Count)
                     {
                         this.columns[index] = (ColumnData)metaData;
-                        this.columns[index].SetStateData(this);
+                        this.columns[index].State = this;
                     }
                 }
             }
