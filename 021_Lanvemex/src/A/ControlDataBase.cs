@@ -252,6 +252,15 @@ namespace A
             }
         }
 
+        /// <summary>
+        /// The exception a Save throws for a schema version it doesn't know, as the readable kinds
+        /// throw it (ControlDataComb).
+        /// </summary>
+        protected static Exception UnknownSchemaExceptionFor(int version)
+        {
+            return new NotSupportedException(string.Format("Unknown schema \"{0}\".", version));
+        }
+
         XElement IDataContract.Save(IStorageSchema schema, XElement targetNode)
         {
             return Save(schema, targetNode);

@@ -41,6 +41,16 @@ namespace Lanvemex
     }
 
     /// <summary>
+    /// An operation the data class doesn't implement (a Y-C preset compared with a hash code).
+    /// </summary>
+    public class LanvemexNotImplementedException : NotImplementedException
+    {
+        public LanvemexNotImplementedException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
     /// A grading shape file that can't be decrypted.
     /// </summary>
     public class LanvemexInvalidTelrozoFileException : IOException

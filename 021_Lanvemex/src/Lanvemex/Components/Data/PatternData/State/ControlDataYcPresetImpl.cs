@@ -8,12 +8,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Y-C preset of the control section: swing, clamp and clamp-open actions with row offsets, and
     /// border position with needle offset. Default values are left out of the file.
     /// </summary>
-    internal sealed class ControlDataYcPresetImpl : ControlDataBaseImpl, IControlDataYcPresetRw
+    internal sealed class ControlDataYcPresetImpl : A.ControlDataBase, IControlDataYcPresetRw
     {
         #region fields
         private bool? isSwing = null;
-        private IControlDataEnums.Clamp clampInstruction = IControlDataEnums.Clamp.Off;
-        private IControlDataEnums.Clamp clampOpenInstruction = IControlDataEnums.Clamp.Off;
+        private IControlDataEnums.Clamp clampInstruction = IControlDataEnums.Clamp.Undefined;
+        private IControlDataEnums.Clamp clampOpenInstruction = IControlDataEnums.Clamp.Undefined;
         private IControlDataEnums.YCBorderPos yCBorderPosInstruction = IControlDataEnums.YCBorderPos.Before;
         private ushort clampOffsetRows = 0;
         private ushort clampOpenOffsetRows = 0;
@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             // Two presets are equal only if both are empty or both are not; the other fields are
             // still compared after that.
-            bool ret = a.IsEmpty() == b.IsEmpty();
+            bool ret = a.IsEmpty == b.IsEmpty;
             if (ret)
             {
                 ret = a.isSwing == b.isSwing;
@@ -97,9 +97,9 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public IControlDataYcPresetRw GetWriteable()
         {
-            if (WritingAllowed)
+            if (IsWriteable)
             {
-                return (IControlDataYcPresetRw)GetLanvemexWritable(this);
+                return (IControlDataYcPresetRw)LanvemexClone();
             }
             return this;
         }
@@ -115,7 +115,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 isSwing = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
 
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 clampInstruction = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
 
@@ -135,7 +135,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 clampOffsetRows = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
 
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 clampOpenInstruction = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
 
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 clampOpenOffsetRows = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
 
@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 yCBorderPosInstruction = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
 
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             set
             {
                 yCBorderPosOffsetNeedle = value;
-                StateChanged(true);
+                NotifyModify();
             }
         }
         #endregion IControlDataYcPresetRw functions
@@ -184,12 +184,12 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.Version)
+            switch (schema.GetVersion(StorageComponent.State))
             {
                 case 1:
-                    if (!IsEmpty())
+                    if (!IsEmpty)
                     {
-                        base.SaveBase(schema.Version, targetNode);
+                        base.SaveTemplateAttributes(schema.GetVersion(StorageComponent.State), targetNode);
                         // Each value is written only when it differs from its field default, so a
                         // preset with all defaults writes no attributes beyond the base ones.
                         if (isSwing.HasValue)
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             // save and load.
                             targetNode.SetAttributeValue(ConstsV1.Control.IsSwing, isSwing);
                         }
-                        if (clampInstruction != IControlDataEnums.Clamp.Off)
+                        if (clampInstruction != IControlDataEnums.Clamp.Undefined)
                         {
                             targetNode.SetAttributeValue(ConstsV1.Control.ClampAction, clampInstruction);
                         }
@@ -206,7 +206,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                         {
                             targetNode.SetAttributeValue(ConstsV1.Control.ClampOffsetRow, clampOffsetRows);
                         }
-                        if (clampOpenInstruction != IControlDataEnums.Clamp.Off)
+                        if (clampOpenInstruction != IControlDataEnums.Clamp.Undefined)
                         {
                             targetNode.SetAttributeValue(ConstsV1.Control.ClampOpenAction, clampOpenInstruction);
                         }
@@ -225,11 +225,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     }
                     break;
                 default:
-                    throw UnknownSchemaExceptionFor(schema.Version);
+                    throw UnknownSchemaExceptionFor(schema.GetVersion(StorageComponent.State));
             }
-            // Returns null when CleanUp reports the node as not worth keeping, so the caller can
-            // leave it out.
-            return targetNode.CleanUp() ? targetNode : null;
+            // Returns null when the node holds no attribute, so the caller can leave it out.
+            return targetNode.HasAttributes ? targetNode : null;
         }
 
         public override bool Load(XElement node)
@@ -243,8 +242,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     case 1:
                         // The base attributes are read first because IsEmpty depends on them.
-                        LoadBase(version, node);
-                        if (!IsEmpty())
+                        LoadTemplateAttributes(version, node);
+                        if (!IsEmpty)
                         {
                             foreach (XAttribute attr in node.Attributes())
                             {
@@ -271,7 +270,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                             // being reported as an error.
                                             if (attr.IsOff())
                                             {
-                                                clampInstruction = IControlDataEnums.Clamp.Off;
+                                                clampInstruction = IControlDataEnums.Clamp.Undefined;
                                             }
                                             else
                                             {
@@ -290,7 +289,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         {
                                             if (attr.IsOff())
                                             {
-                                                clampOpenInstruction = IControlDataEnums.Clamp.Off;
+                                                clampOpenInstruction = IControlDataEnums.Clamp.Undefined;
                                             }
                                             else
                                             {
@@ -412,14 +411,14 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override bool Equals(object obj)
         {
             ControlDataYcPresetImpl other = obj as ControlDataYcPresetImpl;
-            // A boxed int is treated as a hash code and passed to Equals(int), which always
+            // A boxed int is treated as a hash code and passed to EqualsValue(int), which always
             // throws.
             if (other == null)
             {
                 int? hash = obj as int?;
                 if (hash != null)
                 {
-                    return Equals(hash.Value);
+                    return EqualsValue(hash.Value);
                 }
                 return false;
             }
@@ -427,7 +426,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             return this == other;
         }
 
-        public override bool Equals(int otherHashCode)
+        public override bool EqualsValue(int otherHashCode)
         {
             throw new Lanvemex.LanvemexNotImplementedException(ProtocolText.ALP_PatternData_ControlSection_ControlDataYcPresetImpl_IsEveryPropValueImplemented);
         }
@@ -436,7 +435,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Every empty preset gives 0; non-empty presets use the base hash, which does not
             // cover the fields compared by ==.
-            if (IsEmpty())
+            if (IsEmpty)
                 return 0;
 
             return base.GetHashCode();

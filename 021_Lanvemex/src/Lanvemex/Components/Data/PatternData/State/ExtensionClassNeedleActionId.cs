@@ -181,17 +181,17 @@ namespace Lanvemex.Components.Data.PatternData.State
 
 		public static bool IsANot(NeedleActionId needleAction)
 		{
-			return NeedleActionId.NotA == needleAction;
+			return NeedleActionId.Not == needleAction;
 		}
 
 		public static bool IsADontCare(NeedleActionId needleAction)
 		{
-			return NeedleActionId.DontCareSymbol == needleAction;
+			return NeedleActionId.DontCare == needleAction;
 		}
 
 		public static bool IsAOutsideShape(NeedleActionId needleAction)
 		{
-			return NeedleActionId.OutsideShapeBite == needleAction;
+			return NeedleActionId.OutsideShape == needleAction;
 		}
 	}
 }

@@ -133,7 +133,9 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             Undefined,
             SenPos,
-            WPos
+            WPos,
+            // The border position the Y-C preset starts with, before the border by a needle offset (added at the end).
+            Before
         };
 
         /// <summary>
@@ -201,6 +203,9 @@ namespace Lanvemex.Components.Data.PatternData.State
             ClampOpenAfterRows = 8,
             ClampOpen = 9,
             ClampDoNotOpen = 10,
+            // The two actions of the Y-C preset that take a row offset (added at the end).
+            Down = 11,
+            Pick = 12,
         };
     }
 

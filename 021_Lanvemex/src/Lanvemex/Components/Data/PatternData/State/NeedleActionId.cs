@@ -105,7 +105,29 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// </summary>
     NeedleActionIdEnumSize = 0x8C,
     /// <summary>A miss-and-knit needle, counted for the hotspot offset of a pattern element (free id below the size).</summary>
-    MissAndKnit = 0x03
+    MissAndKnit = 0x03,
+    /// <summary>
+    /// The ids and masks of another build that the needle action checks (ExtensionClassNeedleActionId)
+    /// test, at free values (0x23 on); their bit and range tests follow that build's numbering.
+    /// </summary>
+    Transfer = 0x23,
+    Knitting = 0x24,
+    CastOffLoopSinking = 0x25,
+    EmptyOrNANot = 0x26,
+    EmptyAndAdditionalBites = 0x27,
+    AdditionalBiteKnitting = 0x28,
+    AdditionalBiteTransfer = 0x29,
+    CastOffAdditionalBiteKnitting = 0x2A,
+    CastOffAdditionalBiteLoopSinking = 0x2B,
+    AllNeedlesKnit = 0x2C,
+    X4 = 0x2D,
+    SK1_AdditionalBite = 0x2E,
+    AsymmetricAdditionalBiteKnitting = 0x2F,
+    SK1_Transfer = 0x30,
+    AsymmetricAdditionalBiteTransfer = 0x31,
+    CastOffEmpty = 0x32,
+    CastOffDontCare = 0x33,
+    SK2 = 0x34
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
