@@ -734,12 +734,21 @@ namespace Lanvemex.Vision
 			data.presenter = this.presenter;
 			data.IsShadow = true;
 			KnittingElementData shadow = data;
-			shadow.stateData = this.stateData.CreateShadow(state, shadow);
+			shadow.stateData = this.stateData.Copy(state, shadow);
 			if (isPermanent)
 			{
 				shadow.DirtyParentBinding();
 			}
 			return shadow;
+		}
+
+		/// <summary>
+		/// Marks the binding to the parent as changed (the metadata's IsParentChanged), as a
+		/// permanent shadow is bound to its region; ChangeIdentity clears it.
+		/// </summary>
+		private void DirtyParentBinding()
+		{
+			this.metaData.IsParentChanged = true;
 		}
 
 		private void OnChanged(KnittingElementDataChangedEvent.KnittingElementPropertyKind kind)
@@ -780,7 +789,7 @@ namespace Lanvemex.Vision
 				Directory.GetFiles(workingDirectory, "*").Where(file => Path.GetFileName(file).EndsWith(".xml")).ForEach(new Action<string>(File.Delete));
 			}
 			XDocument xdocument = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), Array.Empty<object>());
-			xdocument.MarkForValidation();
+			xdocument.WriteHeader();
 			xdocument.Add(this.Save(schema, new XElement("KnittingElementRoot")));
 			// TemporaryFileName starts with "temp\", so the file lands in a temp subfolder of the
 			// working directory. The zip below collects only top-level .xml files.

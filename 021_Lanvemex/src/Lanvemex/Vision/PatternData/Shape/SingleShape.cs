@@ -1806,6 +1806,22 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public ShapeGradingBaseLineType GradingBaseLineType { get; set; }
 
+        public Guid OwnProjectionType { get; set; }
+
+        public bool Visibility { get; set; }
+
+        public IEnumerable<ISingleShape> ShapeElements { get; } = new List<ISingleShape>();
+
+        public Key16 UnderscoreStyle { get; set; }
+
+        public IEnumerable<ShapeLineAssetReferences> ShapeLines { get; } = new List<ShapeLineAssetReferences>();
+
+        public IEnumerable<ShapeMarkAssetReference> ShapeMarks { get; } = new List<ShapeMarkAssetReference>();
+
+        public IShapeLineReferenceSet Reference { get; } = new ShapeLineReferenceSet();
+
+        public ShapeLineKeyList ShapeLineKeys => new ShapeLineKeyList(BaseShapeElement);
+
         #endregion
     }
 }

@@ -34,6 +34,18 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
    public enum FatSubstituteType : byte { Undefined, KnittingElement, Folder }
 
    /// <summary>
+   /// The kind of shape asset a substitute stands for, as the shape's gradient file collects them
+   /// (ShapeData.SaveGradientFile). Undefined, the default, is the kind of the substitutes this
+   /// table holds: knitting elements and folders stand for no shape asset.
+   /// </summary>
+   public enum FatElementType : byte
+   {
+      Undefined, ShapeLine, ShapeMark, StartOffsetShapeMark, EndOffsetShapeMark, ToleranceShapeLine, ShapeLineReference,
+      ShapeElementShapeLine, ShapeElementStartOffsetShapeMark, ShapeElementEndOffsetShapeMark, KnittingRange, Image,
+      FabricPieceShapeLine, FabricPieceStartOffsetShapeMark, FabricPieceEndOffsetShapeMark, Outline
+   }
+
+   /// <summary>
    /// Kind of change an undo entry records for one element of the allocation table.
    /// </summary>
    public enum FatTransactionModification { Renamed, Added, Removed }
@@ -466,6 +478,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
       /// Set once through InitializeType and Undefined before that call.
       /// </summary>
       FatSubstituteType FatSubstituteType { get; }
+
+      /// <summary>
+      /// The kind of shape asset the substitute stands for (see <see cref="FatElementType"/>).
+      /// </summary>
+      new FatElementType ElementType { get; }
 
       /// <summary>
       /// Copy this instance to another one.

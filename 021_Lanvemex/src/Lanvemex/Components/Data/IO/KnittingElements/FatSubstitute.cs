@@ -309,6 +309,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
         public override DragAndDropFormat ElementType { get { return DragAndDropFormat.KnittingElementDbSubstitute; } }
 
+        // A knitting element or folder substitute stands for no shape asset.
+        FatElementType IFatSubstitute.ElementType => FatElementType.Undefined;
+
         public override IFatElementBase LanvemexClone()
         {
             return CreateCopy(Id);

@@ -93,6 +93,14 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     ITableRefKnittingRange TableKnittingRange { get; }
 
     /// <summary>
+    /// The asset references of the knitting ranges and fabric pieces, which the shape's gradient
+    /// file collects (see <see cref="Shape.IShapeLineReferenceSet"/>).
+    /// </summary>
+    System.Collections.Generic.IEnumerable<Shape.KnittingRangeAssetReference> KnittingRanges { get; }
+
+    System.Collections.Generic.IEnumerable<Shape.FabricPieceAssetReference> FabricPieces { get; }
+
+    /// <summary>
     /// Gets the formula table.
     /// </summary>
     [NotNull]

@@ -276,6 +276,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Key16 UnderscoreStyle { get; set; }
 
 		/// <summary>
+		/// The asset references of the shape's lines, marks and line references, which its
+		/// shape's gradient file collects (see <see cref="IShapeLineReferenceSet"/>).
+		/// </summary>
+		IEnumerable<ShapeLineAssetReferences> ShapeLines { get; }
+
+		IEnumerable<ShapeMarkAssetReference> ShapeMarks { get; }
+
+		IShapeLineReferenceSet Reference { get; }
+
+		/// <summary>
+		/// The keys of the lines the shape is outlined by (its base element's).
+		/// </summary>
+		ShapeLineKeyList ShapeLineKeys { get; }
+
+		/// <summary>
 		/// Global color key which represents filling of knitting structure 
 		/// </summary>
 		Key16 FillColorKey { get; set; }

@@ -1475,7 +1475,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                             // current format are left unchanged.
                             if (_metaData.FileVersion != LegacyFileVersion || !_gradingData.MeasurementParameter.IsScaled) { continue; }
 
-                            foreach (var tableItemStitchDensity in _gradingData.StitchDensities)
+                            foreach (var tableItemStitchDensity in _gradingData.TableStitchDensity)
                             {
                                 if (tableItemStitchDensity.AddOn.HasValue)
                                 {
@@ -1541,7 +1541,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                                     var replacementKey = Key16.Empty;
                                     foreach (var key in loadedSingleShape.ShapeLineKeys.ToArray())
                                     {
-                                        if (originalLines.ContainsKey(key) && originalLines[key].LineType == ShapeLineType.Reference)
+                                        if (originalLines.ContainsKey(key) && (ShapeLineType)originalLines[key].LineType == ShapeLineType.Reference)
                                         {
                                             replacementKey.Key = key.Key;
                                             break;
@@ -1551,7 +1551,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                                     foreach (var key in singleShape.ShapeLineKeys.ToArray())
                                     {
                                         if (!originalLines.ContainsKey(key)) { continue; }
-                                        if (originalLines[key].LineType == ShapeLineType.None)
+                                        if ((ShapeLineType)originalLines[key].LineType == ShapeLineType.None)
                                         {
                                             loadedSingleShape.ShapeLineKeys.Replace(key, replacementKey, true);
                                         }

@@ -41,6 +41,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         double? RowsAfterKnitForChecking { get; set; }
         double? NeedlesAfterKnitForChecking { get; set; }
+        /// <summary>
+        /// The add-on to the density, null where it has none (an old file's add-on is doubled on
+        /// load where its measurements are scaled); kept as set.
+        /// </summary>
+        double? AddOn { get; set; }
         event EventHandler<EventArgs<TableItemRefStitchDensityProperties>> TableItemChanged;
     } // Interface ITableItemRefStitchDensity
 } // nsp

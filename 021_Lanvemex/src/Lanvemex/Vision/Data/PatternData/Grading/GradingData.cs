@@ -317,6 +317,12 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 
 		public ITableRefControlDimensioning TableControlDimensioning => dataTables.TableOfRef<ITableRefControlDimensioning>(TableKind.ControlDimensioning);
 		public ITableRefKnittingRange TableKnittingRange => dataTables.TableOfRef<ITableRefKnittingRange>(TableKind.KnittingRangeType);
+
+		// The asset references that the shape's gradient file collects (see IShapeLineReferenceSet).
+		public IEnumerable<KnittingRangeAssetReference> KnittingRanges { get; } = new List<KnittingRangeAssetReference>();
+		public IEnumerable<FabricPieceAssetReference> FabricPieces { get; } = new List<FabricPieceAssetReference>();
+		public GradingConfigurationAssetReferences Configuration { get; } = new GradingConfigurationAssetReferences();
+		public MeasurementParameterReferences MeasurementParameter { get; } = new MeasurementParameterReferences();
 		public ITableRefFormula TableFormula => dataTables.TableOfRef<ITableRefFormula>(TableKind.Formula);
 
 		public ITableRefDimensioning TableDimensioning => dataTables.TableOfRef<ITableRefDimensioning>(TableKind.Dimensioning);

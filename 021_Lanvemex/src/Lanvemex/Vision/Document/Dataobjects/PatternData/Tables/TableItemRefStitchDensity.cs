@@ -442,6 +442,8 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 				KC(TableItemRefStitchDensityProperties.RowsAfterKnitForChecking);
 			}
 		}
+		public double? AddOn { get; set; }
+
 		public double? NeedlesAfterKnitForChecking
 		{
 			get { return needlesAfterKnitForChecking; }
