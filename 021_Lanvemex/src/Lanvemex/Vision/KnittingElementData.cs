@@ -198,6 +198,8 @@ namespace Lanvemex.Vision
 			}
 		}
 
+		public IFloatingFormInfoCenter FormInfoCenter { get; set; }
+
 		public bool IsShadow
 		{
 			get

@@ -34,5 +34,10 @@ namespace Lanvemex.Vision
         /// The message of the table set asked to save in a storage schema it doesn't write ({0} the schema).
         /// </summary>
         internal static string saveTypeNotSupported => ResourceManager.GetString("saveTypeNotSupported");
+
+        /// <summary>
+        /// The message of a pattern element asked to save itself to a file while a presenter holds it.
+        /// </summary>
+        internal static string PE_Presenter_Attached => ResourceManager.GetString("PE_Presenter_Attached");
     }
 }

@@ -780,5 +780,26 @@ namespace Lanvemex.Vision.Data
         {
             history.Clear();
         }
+
+        /// <summary>
+        /// What the pattern element (PatternElement) records of itself beside the stored values: its
+        /// author, the editor it is made in, whether it is a pattern (whose thumbnail is kept, not
+        /// drawn from its state), the name of its file without extension and the file it was
+        /// imported from; each kept as set.
+        /// </summary>
+        public string Author { get; set; }
+
+        public EditKind EditKind { get; set; }
+
+        public bool IsPattern { get; set; }
+
+        public string MasterFileName { get; set; }
+
+        public string ImportFileName { get; private set; }
+
+        public void SetImportFileName(string fileName)
+        {
+            ImportFileName = fileName;
+        }
     }
 }

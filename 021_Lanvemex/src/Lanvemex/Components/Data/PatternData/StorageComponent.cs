@@ -38,5 +38,7 @@ namespace Lanvemex.Components.Data.PatternData
 		KnittingElementData,
 		// The dilatation table (FTD), written in its version 17, the one its Save writes.
 		LazyData_v2_037,
+		// The pattern element (.spef), written in its version 1, the one its Load reads.
+		PatternElement,
 	}
 }

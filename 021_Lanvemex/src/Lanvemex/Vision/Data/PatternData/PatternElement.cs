@@ -23,6 +23,8 @@ namespace Lanvemex.Vision.Data.PatternData;
 
 using Pattern = Lanvemex.Components.Data.PatternData.Pattern.IPatternData;
 using KnittingElementHost = A.QHD;
+using FloatingFormInfoCenter = Lanvemex.Vision.BusinessLayer.PatternRelation.ObjectInfoData;
+using HistoryItem = A.PatternElementModificationHistoryItem;
 
 /// <summary>
 /// Pattern model.
@@ -36,7 +38,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     private readonly Dictionary<FKey16, KnittingElementHost> _knittingElements;
     private readonly WeakEvent _changedEvent;
     private readonly TableData _tableData;
-    private readonly StateData _stateData;
+    private readonly PatternElementStateData _stateData;
     private readonly PatternElementMetaData _metaData;
     private bool _isModified;
     private FloatingFormInfoCenter _floatingFormInfoCenter;
@@ -46,9 +48,9 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     {
         _changedEvent = new WeakEvent();
         _tableData = new TableData(this);
-        _stateData = new StateData
+        _stateData = new PatternElementStateData
         {
-            PatternData = this,
+            Presenter = this,
         };
         _metaData = (PatternElementMetaData)DependencyInjectionFactory.GetInstance<IPatternElementMetaData>();
         _metaData.Id = Guid.NewGuid();
@@ -102,26 +104,26 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             // changed or published.
             if (_knittingElements.Count < 800)
             {
-                var fixedKey = element.Identity.Key;
+                var fixedKey = ((KnittingElementData)element).Index;
                 // A key of zero means unassigned; a free key is chosen by counting up from 0x100
                 // until no existing entry uses it.
                 if (fixedKey.Key == 0)
                 {
                     var key = new FKey16();
-                    key.SetValue(0x100);
+                    key.Key = 0x100;
 
                     while (_knittingElements.ContainsKey(key))
                     {
                         key.Key++;
                     }
 
-                    element.Identity.Key = key;
+                    ((KnittingElementData)element).Index = key;
                 }
                 else
                 {
                     // A caller-given key that is already taken is refused rather than replacing
                     // the existing element.
-                    if (_knittingElements.ContainsKey(element.Identity.Key))
+                    if (_knittingElements.ContainsKey(((KnittingElementData)element).Index))
                     {
                         return false;
                     }
@@ -133,7 +135,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
                     KnittingElement = element,
                 };
 
-                _knittingElements[element.Identity.Key] = item;
+                _knittingElements[((KnittingElementData)element).Index] = item;
 
                 // Listeners are notified while the lock is still held, so handlers run inside it.
                 ChangeKnittingElementCollection(KnittingElementsCollectionChangeType.Added, item.KnittingElement);
@@ -157,7 +159,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
     public bool ReplaceKnittingElement(IKnittingElementData element)
     {
-        var fixedKey = element.Identity.Key;
+        var fixedKey = ((KnittingElementData)element).Index;
         if (fixedKey.Key == 0)
         {
             return false;
@@ -165,7 +167,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         // Only the numeric key is compared, so replacing needs an element stored under the same
         // key.
-        if (_knittingElements.All(e => e.Key.Key != element.Identity.Key.Key))
+        if (_knittingElements.All(e => e.Key.Key != ((KnittingElementData)element).Index.Key))
         {
             return false;
         }
@@ -181,8 +183,8 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
         // The entry is removed before it is added back, so the dictionary sees a fresh insert for
         // the replaced element.
-        var _ = _knittingElements.Remove(element.Identity.Key);
-        _knittingElements[element.Identity.Key] = item;
+        var _ = _knittingElements.Remove(((KnittingElementData)element).Index);
+        _knittingElements[((KnittingElementData)element).Index] = item;
 
         SetModified();
 
@@ -195,13 +197,13 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     {
         // The low bits covered by SourceRegion.Mask carry the region and the rest carry the
         // element key; the dictionary is keyed without the region bits.
-        var k = new FKey16(key.Key & (0xFFFF - (int)SourceRegion.Mask));
-        SourceRegion region = (SourceRegion)(key.Key & (int)SourceRegion.Mask);
+        var k = new FKey16((ushort)(key.Key & 0xFFF0));
+        SourceRegion region = (SourceRegion)(key.Key & 0x000F);
 
         if (_knittingElements.ContainsKey(k))
         {
             var element = _knittingElements[k];
-            var r = element.GetRegionizedKnittingElement(region.Guid(), updateThumbnail);
+            var r = element.GetRegionizedKnittingElement(KnittingElementRegions.ResolveRegion(region), updateThumbnail);
             // When the host has no view for this region, the plain element is returned instead.
             return r ?? element.KnittingElement;
         }
@@ -212,7 +214,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     public IKnittingElementHost GetKnittingElementHost(FKey16 key)
     {
         // Region bits are dropped so every regionized key of an element finds the same host.
-        var k = new FKey16(key.Key & (0xFFFF - (int)SourceRegion.Mask));
+        var k = new FKey16((ushort)(key.Key & 0xFFF0));
 
         if (_knittingElements.ContainsKey(k))
         {
@@ -224,14 +226,14 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
     public IKnittingElementHost GetKnittingElementHost(UnionKeyOrId uki)
     {
-        if (uki.IsUnionKey())
+        if (uki.IsKey)
         {
-            return GetKnittingElementHost(uki.UnionKey());
+            return GetKnittingElementHost(uki.Key);
         }
 
         // Ids that are not union keys are matched by comparing every element's KeyIdUnion; the
         // first match wins.
-        var x = _knittingElements.FirstOrDefault(e => e.Value.KnittingElement.Identity.KeyIdUnion == uki.KeyId);
+        var x = _knittingElements.FirstOrDefault(e => ((KnittingElementData)e.Value.KnittingElement).Id == uki.Id);
         if (x.Value != null)
         {
             return x.Value;
@@ -264,7 +266,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         {
             // Matching uses KeyIdUnion rather than object identity, so a different instance with
             // the same identity is found.
-            if (pair.Value.KnittingElement.Identity.KeyIdUnion == element.Identity.KeyIdUnion)
+            if (((KnittingElementData)pair.Value.KnittingElement).Id == ((KnittingElementData)element).Id)
             {
                 return pair.Key;
             }
@@ -278,7 +280,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     {
         foreach (var pair in _knittingElements)
         {
-            if (pair.Value.KnittingElement.Identity.KeyIdUnion == element.Identity.KeyIdUnion)
+            if (((KnittingElementData)pair.Value.KnittingElement).Id == ((KnittingElementData)element).Id)
             {
                 // The loop returns straight after removing, so the dictionary is never enumerated
                 // after it changed.
@@ -299,7 +301,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
     private void ChangeKnittingElementCollection(KnittingElementsCollectionChangeType kind, IKnittingElementData arg)
     {
-        _changedEvent.Invoke(this, new EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>(kind, arg));
+        _changedEvent.FireEvent(this, new EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>(kind, arg));
     }
 
     public void Cleanup()
@@ -320,7 +322,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         // A clone is a round trip through XML: saving into a detached node and loading that node
         // into a new instance.
         var schema = new StorageSchema();
-        _ = schema.Initialize();
+        _ = schema.LoadLatestSchema();
 
         var node = new XElement("clone");
         var copy1 = Save(schema, node);
@@ -443,6 +445,15 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     public IPatternElementsDataPresenter Presenter { get; set; }
 
     /// <summary>
+    /// The design region the element was made from: the region of its pattern's design state that
+    /// its metadata names as its source (null where it has no pattern or the pattern no such region).
+    /// </summary>
+    public IDesignRegionData GetDesignRegion()
+    {
+        return (Presenter as Pattern)?.DesignStateData?.Regions.OfType<IDesignRegionData>().FirstOrDefault(region => region.Id == _metaData.SourceRegionId);
+    }
+
+    /// <summary>
     /// The element's key in the shape that holds it (ShapeData's; empty while it has none): kept as
     /// set.
     /// </summary>
@@ -464,27 +475,27 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     public void UpdateThumbnail()
     {
         // Thumbnails are rendered at 256 by 256 pixels and stored as interlaced PNG bytes.
-        var source = _stateData.ToImage(new Dimension<int>(256, 256), true);
+        var source = _stateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 
         var encoder = new PngBitmapEncoder { Interlace = PngInterlaceOption.On };
         encoder.Frames.Add(BitmapFrame.Create(source));
 
         using var ms = new MemoryStream();
         encoder.Save(ms);
-        MetaData.ThumbnailPng = ms.ToArray(); // Save the thumbnail.
+        _metaData.Thumbnail = ms.ToArray(); // Save the thumbnail.
     }
 
     public void CreatePatternElement(int nrOfNeedles, int nrOfRows)
     {
-        _stateData.Populate(nrOfNeedles, nrOfRows);
+        _stateData.CreateStateData(nrOfNeedles, nrOfRows);
         // The state data's back-reference is set again after populating the grid.
-        _stateData.PatternData = this;
-        _metaData.AddHistoryItem(new HistoryItem
+        _stateData.Presenter = this;
+        _metaData.AddModificationHistoryItem(new HistoryItem
         {
-            KilovoltBuildVersion = VersionInfo.BuildVersion,
-            DateTime = DateTime.Now,
-            Classification = HistoryClassification.PatternElementCreate,
-            EditClasification = "PC",
+            Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+            Timestamp = DateTime.Now,
+            Modification = HistoryClassification.Created,
+            Processor = "PC",
         });
         SetModified();
     }
@@ -562,14 +573,14 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         // Convert the state data into a thumbnail.
         if (!_metaData.IsPattern)
         {
-            var source = StateData.ToImage(new Dimension<int>(256, 256), true);
+            var source = StateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 
             var encoder = new PngBitmapEncoder { Interlace = PngInterlaceOption.On };
             encoder.Frames.Add(BitmapFrame.Create(source));
 
             using var ms = new MemoryStream();
             encoder.Save(ms);
-            MetaData.ThumbnailPng = ms.ToArray(); // Save the thumbnail.
+            _metaData.Thumbnail = ms.ToArray(); // Save the thumbnail.
         }
 
         // The temporary data file and MetaData.dat must both exist in the working directory before
@@ -606,13 +617,13 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         // be a Pattern; other kinds save themselves as ".shape".
         if (_metaData.EditKind == EditKind.AdvancedKnitting_UI)
         {
-            var fileName = FilePathEx.CreateSharedTempFileName(Path.GetTempPath(), "KillovoltData", ".pat");
+            var fileName = string.Concat(Path.GetTempPath(), "KillovoltData", ".pat");
             _ = ((Pattern)Presenter).SaveFile(fileName);
             return fileName;
         }
         else
         {
-            var fileName = FilePathEx.CreateSharedTempFileName(Path.GetTempPath(), "KillovoltData", ".shape");
+            var fileName = string.Concat(Path.GetTempPath(), "KillovoltData", ".shape");
             _ = SaveFile(fileName);
             return fileName;
         }
@@ -665,7 +676,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
     public XElement Save(IStorageSchema schema, XElement targetNode)
     {
-        var version = VersionHandling.XmlVersion(schema, PatternDataSerializationMag.Version);
+        var version = VersionHandling.XmlVersion(schema, StorageComponent.PatternElement);
 
         // A schema with no version for this data saves nothing and returns null.
         if (version == VersionHandling.EmptyVersion)
@@ -676,18 +687,18 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         // A history item is added only when something changed since the last reset.
         if(IsChanged)
         {
-            _metaData.AddHistoryItem(new HistoryItem
+            _metaData.AddModificationHistoryItem(new HistoryItem
             {
-                KilovoltBuildVersion = VersionInfo.BuildVersion,
-                DateTime = DateTime.Now,
-                Classification = HistoryClassification.PatternElementSave,
-                EditClasification = "PC",
+                Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(),
+                Timestamp = DateTime.Now,
+                Modification = HistoryClassification.SavedManually,
+                Processor = "PC",
             });
         }
 
         targetNode.SetAttributeValue(PEKey.schema, version);
-        targetNode.SetAttributeValue(PEKey.mssv, schema.GetSchemaName());
-        targetNode.SetAttributeValue(PEKey.v, schema.GetVendor());
+        targetNode.SetAttributeValue(PEKey.mssv, schema.MinimalSupportedSoftwareVersion);
+        targetNode.SetAttributeValue(PEKey.v, schema.SchemaVersion);
 
         // Only the current version can be written; any other version throws.
         if (version == VersionHandling.CurrentVersion)
@@ -726,14 +737,14 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         // The import file name is read from the first n0 node before the version check.
         if (node.Element(PEKey.n0.ToString()) != null)
         {
-            _metaData.SetImportFileName(node.Element(PEKey.n0.ToString()).GetAttributeValue("fileName"));
+            _metaData.SetImportFileName((string)node.Element(PEKey.n0.ToString()).Attribute("fileName"));
         }
 
         if (node.Element(PEKey.n1.ToString()) != null)
         {
             // An n1 node whose editKind attribute is not recognised makes the whole load fail with
             // a format exception.
-            var editKind = node.Element(PEKey.n1.ToString()).GetAttributeValue("editKind");
+            var editKind = (string)node.Element(PEKey.n1.ToString()).Attribute("editKind");
 
             if(!EditKindClass.ToEditKind(editKind, out _))
             {
@@ -741,7 +752,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             }
         }
 
-        var versionNode = node.GetAttributeValueAsNullableInt(PEKey.schema);
+        var versionNode = (int?)node.Attribute(PEKey.schema.ToString());
 
         // A node without a schema attribute is not loadable and gives false without an exception.
         if (!versionNode.HasValue)
@@ -755,7 +766,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             {
                 // Loading stops with false at the first child that fails, leaving any parts
                 // already loaded in place.
-                foreach (var element in node.ElementsDeep())
+                foreach (var element in node.Elements())
                 {
                     switch (element.Name.ToString())
                     {
@@ -789,7 +800,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
                                 return false;
                             }
                             // The state data's back-reference is set again after its load.
-                            _stateData.PatternData = this;
+                            _stateData.Presenter = this;
                             break;
 
                         case nameof(PEKey.n3):
@@ -825,7 +836,7 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
             break;
 
             default:
-            node.Document.ReportError($"Invalid IAmVersion {PEKey.schema} {versionNode}.");
+            node.Document.ReportError(PEKey.schema.ToString(), ErrorType.VersionUnsupported, $"Invalid IAmVersion {PEKey.schema} {versionNode}.");
             return false;
         }
 
@@ -836,39 +847,35 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     {
         var mb = new PatternMetaBlock();
 
-        // The order of the values added here sets the layout of MetaData.dat.
-        mb.AddIoContainer(_stateData.NrOfNeedles);
-        mb.AddIoContainer(_stateData.NrOfRows);
+        // The values are the meta block's named entries of MetaData.dat.
+        mb.Width = _stateData.NrOfNeedles;
+        mb.Height = _stateData.NrOfRows;
 
-        var item = _metaData.HistoryData.LastOrDefault();
+        var item = _metaData.ModificationHistory.LastOrDefault();
         // Date, version and classification are added only when history exists.
         if (item != null)
         {
-            mb.AddIoContainer(item.DateTime);
-            mb.AddIoContainer(item.KilovoltBuildVersion);
-            mb.AddIoContainer(item.EditClasification);
+            mb.LastTimestamp = item.Timestamp;
+            mb.LastVersion = item.Version;
+            mb.LastProcessor = item.Processor;
         }
 
         // Build thumbnail and add as matrix.
         if (!_metaData.IsPattern)
         {
-            var source = _stateData.ToImage(new Dimension<int>(256, 256), true);
+            var source = _stateData.CreateColorThumbnail(new Dimension<int>(256, 256));
 
             var encoder = new PngBitmapEncoder { Interlace = PngInterlaceOption.On };
             encoder.Frames.Add(BitmapFrame.Create(source));
 
             using var ms = new MemoryStream();
             encoder.Save(ms);
-            // The stream is rewound so the container reads the PNG from its start.
-            _ = ms.Seek(0, SeekOrigin.Begin);
-
-            mb.AddIoContainer(DataHandling.DataContainerFromStream(ms));
+            mb.Thumbnail = ms.ToArray();
         }
         else
         {
             // Patterns reuse the stored thumbnail bytes; this needs ThumbnailPng to be set.
-            using var ms = new MemoryStream(_metaData.ThumbnailPng);
-            mb.AddIoContainer(DataHandling.DataContainerFromStream(ms));
+            mb.Thumbnail = _metaData.Thumbnail;
         }
             
         return mb;
@@ -889,4 +896,75 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         mssv = 6,
         v = 7,
     }
+}
+
+/// <summary>
+/// Reads a knitting element node of a pattern element file (the n1 nodes its Save writes) into a new
+/// knitting element and adds it to the pattern element.
+/// </summary>
+file sealed class KnittingElementsReader
+{
+    private readonly IKnittingElementsDataPresenter _owner;
+
+    public KnittingElementsReader(IKnittingElementsDataPresenter owner)
+    {
+        _owner = owner;
+    }
+
+    public bool Load(XElement node)
+    {
+        var element = new KnittingElementData();
+        return element.Load(node) && _owner.AddKnittingElement(element);
+    }
+}
+
+/// <summary>
+/// The pattern element's format version in a storage schema: none (0, the schema doesn't hold it)
+/// or the one version it writes and reads (1, the schema's PatternElement entry).
+/// </summary>
+file static class VersionHandling
+{
+    public const int EmptyVersion = 0;
+
+    public const int CurrentVersion = 1;
+
+    public static int XmlVersion(IStorageSchema schema, Enum id) => schema.GetVersion(id);
+}
+
+/// <summary>
+/// The extension of the working folder's file that a saved pattern element keeps out of its archive,
+/// as ShapeData keeps its "afl" file out.
+/// </summary>
+file static class WorkFileMetaData
+{
+    public const string ExcludeFilter = ".afl";
+}
+
+/// <summary>
+/// The edit kind as its file names it: the enum member of that name.
+/// </summary>
+file static class EditKindClass
+{
+    public static bool ToEditKind(string text, out EditKind kind) => Enum.TryParse(text, out kind);
+}
+
+/// <summary>
+/// The exceptions of a pattern element file: an element version the pattern element doesn't write,
+/// and a value it doesn't know (with the line of the node it stands in).
+/// </summary>
+file sealed class VersionOutOfRangeException : ArgumentOutOfRangeException
+{
+    public VersionOutOfRangeException(string message) : base(null, message)
+    {
+    }
+}
+
+file static class ExceptionEx
+{
+    public static FormatException CreateFormatException(int lineNumber, string tag, string value)
+    {
+        return new FormatException($"Line {lineNumber}: invalid value '{value}' of '{tag}'.");
+    }
+
+    public static int CurrentLineNumber(this XElement node) => ((System.Xml.IXmlLineInfo)node).LineNumber;
 }

@@ -36,6 +36,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     void ChangeIdentity(bool changeColor = true);
 
     /// <summary>
+    ///   The floating form center the element shares with the pattern element that holds it (null where it has none); kept as set.
+    /// </summary>
+    Lanvemex.Components.Data.PatternData.PatternElement.IFloatingFormInfoCenter FormInfoCenter { get; set; }
+
+    /// <summary>
     ///   Gets the format of this knitting element (regions with their knitting codes, width, row heights), as the
     ///   knitting element store records it.
     /// </summary>

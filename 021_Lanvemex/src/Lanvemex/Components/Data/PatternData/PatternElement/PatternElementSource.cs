@@ -29,4 +29,8 @@ public enum PatternElementSource : byte
     /// Recolored.
     /// </summary>
     Recolor,
+    /// <summary>
+    /// Made in the application itself (every pattern element but an advanced pattern, on load).
+    /// </summary>
+    Internal,
 }

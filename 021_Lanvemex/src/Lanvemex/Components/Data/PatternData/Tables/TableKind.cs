@@ -249,6 +249,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     VarioCamPrecision,
     DenierCalculation,
     // The dilatation (shrinkage) table of the infrastructure (FTD).
-    Dilatation
+    Dilatation,
+    // The tables a pattern element (PatternElement.CanCreateTable) creates beside every kind before
+    // Copyright.
+    Copyright,
+    Comment,
+    Menu,
+    HighlightNow,
+    SelectionNow,
+    DirectionNow,
+    CurrentRow,
+    CurrentInstructionBlock,
+    ParkingInstructionBlock,
+    TransferMovesNow,
+    CarriageIcons,
+    Program,
+    Operands
   }
 }
