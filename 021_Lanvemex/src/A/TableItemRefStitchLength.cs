@@ -12,13 +12,14 @@ namespace A
     using System.Linq;
     using System.Xml.Linq;
     using System.Xml.Serialization;
+    using Lanvemex.Vision;
 
     internal sealed class TableItemRefStitchLength : SVD, ITableItemRefStitchLength, IModifyEnqueue
     {
         private readonly WeakEvent tableItemChanged;
         private readonly WeakEvent nodesCollectionChanged;
-        private readonly KVD mainNode;
-        private readonly Dictionary<Key16, KVD> nodes;
+        private readonly TableItemRefNodeStitchLength mainNode;
+        private readonly Dictionary<Key16, TableItemRefNodeStitchLength> nodes;
         private TableItemStitchLengthType itemType;
         private ushort? npIndex;
 
@@ -27,8 +28,8 @@ namespace A
         {
             this.tableItemChanged = new WeakEvent();
             this.nodesCollectionChanged = new WeakEvent();
-            this.nodes = new Dictionary<Key16, KVD>();
-            KVD kVD = new KVD(this, default(Key16));
+            this.nodes = new Dictionary<Key16, TableItemRefNodeStitchLength>();
+            TableItemRefNodeStitchLength kVD = new TableItemRefNodeStitchLength(this, default(Key16));
             kVD.PowerTensionSettings = PowerTensionSettingsMode.Off;
             kVD.Description = string.Empty;
             kVD.CorrectionRightCarriage = 0;
@@ -87,9 +88,9 @@ namespace A
         internal override void MC(TableRefCollectionBase owner)
         {
             base.MC(owner);
-            foreach (KeyValuePair<Key16, KVD> current in this.nodes)
+            foreach (KeyValuePair<Key16, TableItemRefNodeStitchLength> current in this.nodes)
             {
-                current.Value.MC((owner != null) ? this : null);
+                current.Value.SetParent((owner != null) ? this : null);
             }
         }
 
@@ -174,23 +175,42 @@ namespace A
         {
             foreach (ITableItemRefNodeStitchLength current in this.Nodes)
             {
-                foreach (IStitchLengthGaugeNpMmValue current2 in current.Values.ToList())
+                foreach (IStitchLengthGaugeNpMmValue current2 in current.GaugeNpMmValues.ToList())
                 {
                     if (current2.GaugeId != gaugeId)
                     {
-                        current.RemoveNpMmPair(current2);
+                        current.DeleteGaugeNpMmValue(current2);
                     }
                 }
             }
         }
 
+        /// <summary>
+        /// The gauge's pair becomes the first of each node, the one read as the actual value: the
+        /// other pairs are taken out and added back behind it.
+        /// </summary>
+        public void MakeActual(byte gaugeId)
+        {
+            foreach (ITableItemRefNodeStitchLength current in this.Nodes)
+            {
+                foreach (IStitchLengthGaugeNpMmValue current2 in current.GaugeNpMmValues.Where(v => v.GaugeId != gaugeId).ToList())
+                {
+                    current.DeleteGaugeNpMmValue(current2);
+                    current.AddGaugeNpMmValue(current2);
+                }
+            }
+        }
+
+        /// <summary>The protected flag of an old (version 0) row, kept as loaded.</summary>
+        public bool IsProtected { get; set; }
+
         public void ClearNpMmPairs()
         {
             foreach (ITableItemRefNodeStitchLength current in this.Nodes)
             {
-                foreach (IStitchLengthGaugeNpMmValue current2 in current.Values.ToList())
+                foreach (IStitchLengthGaugeNpMmValue current2 in current.GaugeNpMmValues.ToList())
                 {
-                    current.RemoveNpMmPair(current2);
+                    current.DeleteGaugeNpMmValue(current2);
                 }
             }
         }
@@ -203,7 +223,7 @@ namespace A
             get
             {
                 yield return this.mainNode;
-                foreach (KVD node in this.nodes.Values)
+                foreach (TableItemRefNodeStitchLength node in this.nodes.Values)
                 {
                     yield return node;
                 }
@@ -220,46 +240,46 @@ namespace A
 
         public ITableItemRefNodeStitchLength CreateNode(Key16 designRegionKey)
         {
-            return new KVD(null, designRegionKey);
+            return new TableItemRefNodeStitchLength(null, designRegionKey);
         }
 
         public ITableItemRefNodeStitchLength CreateNode(IDesignRegionData designRegionData)
         {
-            return new KVD(null, designRegionData.Key);
+            return new TableItemRefNodeStitchLength(null, designRegionData.Key);
         }
 
         public void AddNode(ITableItemRefNodeStitchLength node)
         {
             // Each region may hold only one override. The duplicate check runs before the type
             // test, so a node of a foreign type with a fresh key is silently ignored.
-            if (this.nodes.ContainsKey(node.DesignRegionKey))
+            if (this.nodes.ContainsKey(node.RegionKey))
             {
                 throw new ArgumentException("ITableItemRefStitchLength", "AddNode");
             }
-            KVD kVD = node as KVD;
+            TableItemRefNodeStitchLength kVD = node as TableItemRefNodeStitchLength;
             if (kVD != null)
             {
                 // The node is given this item as its owner before it goes into the dictionary.
-                kVD.MC(this);
+                kVD.SetParent(this);
                 lock (this.nodes)
                 {
                     // The add is recorded for undo under the lock, in the same step as the
                     // dictionary write. The event is raised outside the lock.
-                    base.ZA<KVD>(null, kVD, TableItemRefNodesChangeType.Add);
-                    this.nodes[kVD.DesignRegionKey] = kVD;
+                    base.ZA<TableItemRefNodeStitchLength>(null, kVD, TableItemRefNodesChangeType.Added);
+                    this.nodes[kVD.RegionKey] = kVD;
                     TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
                     }
                 }
-                this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Add, kVD);
+                this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Added, kVD);
             }
         }
 
         public void RemoveNode(ITableItemRefNodeStitchLength node)
         {
-            KVD kVD = node as KVD;
+            TableItemRefNodeStitchLength kVD = node as TableItemRefNodeStitchLength;
             if (kVD != null)
             {
                 bool flag;
@@ -267,27 +287,27 @@ namespace A
                 {
                     // Undo is recorded only when the key was really present. Removing an absent
                     // node changes nothing and raises no event.
-                    flag = this.nodes.Remove(kVD.DesignRegionKey);
+                    flag = this.nodes.Remove(kVD.RegionKey);
                 }
                 if (flag)
                 {
-                    base.ZA<KVD>(kVD, null, TableItemRefNodesChangeType.Remove);
+                    base.ZA<TableItemRefNodeStitchLength>(kVD, null, TableItemRefNodesChangeType.Removed);
                     // The removed node loses its owner, so its later edits no longer reach this
                     // item.
-                    kVD.MC(null);
+                    kVD.SetParent(null);
                     TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
                     }
-                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, kVD);
+                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, kVD);
                 }
             }
         }
 
         public void RemoveNode(IDesignRegionData region)
         {
-            KVD kVD;
+            TableItemRefNodeStitchLength kVD;
             // This lookup runs outside the lock. The Remove inside the lock still decides whether
             // anything changed.
             if (this.nodes.TryGetValue(region.Key, out kVD))
@@ -299,21 +319,21 @@ namespace A
                 }
                 if (flag)
                 {
-                    base.ZA<KVD>(kVD, null, TableItemRefNodesChangeType.Remove);
-                    kVD.MC(null);
+                    base.ZA<TableItemRefNodeStitchLength>(kVD, null, TableItemRefNodesChangeType.Removed);
+                    kVD.SetParent(null);
                     TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
                     }
-                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, kVD);
+                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, kVD);
                 }
             }
         }
 
         public void RemoveNode(Key16 designRegionKey)
         {
-            KVD kVD;
+            TableItemRefNodeStitchLength kVD;
             if (this.nodes.TryGetValue(designRegionKey, out kVD))
             {
                 bool flag;
@@ -323,14 +343,14 @@ namespace A
                 }
                 if (flag)
                 {
-                    base.ZA<KVD>(kVD, null, TableItemRefNodesChangeType.Remove);
-                    kVD.MC(null);
+                    base.ZA<TableItemRefNodeStitchLength>(kVD, null, TableItemRefNodesChangeType.Removed);
+                    kVD.SetParent(null);
                     TableRefCollectionBase cap = this.cap;
                     if (cap != null)
                     {
                         cap.SetModified();
                     }
-                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, kVD);
+                    this.OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, kVD);
                 }
             }
         }
@@ -341,7 +361,7 @@ namespace A
         /// </summary>
         public string GetDescription(IDesignRegionData region)
         {
-            KVD kVD;
+            TableItemRefNodeStitchLength kVD;
             if (this.nodes.TryGetValue(region.Key, out kVD) && kVD.Description != null)
             {
                 return kVD.Description;
@@ -351,7 +371,7 @@ namespace A
 
         public PowerTensionSettingsMode GetPowerTensionSettings(IDesignRegionData region)
         {
-            KVD kVD;
+            TableItemRefNodeStitchLength kVD;
             if (this.nodes.TryGetValue(region.Key, out kVD) && kVD.PowerTensionSettings.HasValue)
             {
                 return kVD.PowerTensionSettings.Value;
@@ -368,7 +388,7 @@ namespace A
 
         public short GetCorrectionRightCarriage(IDesignRegionData region)
         {
-            KVD kVD;
+            TableItemRefNodeStitchLength kVD;
             if (this.nodes.TryGetValue(region.Key, out kVD) && kVD.CorrectionRightCarriage.HasValue)
             {
                 short value = kVD.CorrectionRightCarriage.Value;
@@ -391,24 +411,24 @@ namespace A
         /// </summary>
         public ushort GetNpValue(IDesignRegionData region)
         {
-            IPatternData patternData = this.cap.Owner as IPatternData;
+            IPatternData patternData = this.cap.Presenter as IPatternData;
             if (patternData == null)
             {
                 throw new InvalidOperationException();
             }
-            byte patternGaugeId = patternData.DesignCaption.Gauge.Id;
-            KVD kVD;
+            byte patternGaugeId = patternData.MachineData.Attrib.Gauges.GaugeId;
+            TableItemRefNodeStitchLength kVD;
             if (this.nodes.TryGetValue(region.Key, out kVD))
             {
                 // A region entry for the gauge with no Np value falls back to the main node, not
                 // to another gauge.
-                IStitchLengthGaugeNpMmValue nodeValue = kVD.Values.FirstOrDefault(v => v.GaugeId == patternGaugeId);
+                IStitchLengthGaugeNpMmValue nodeValue = kVD.GaugeNpMmValues.FirstOrDefault(v => v.GaugeId == patternGaugeId);
                 if (nodeValue != null && nodeValue.NpValue.HasValue)
                 {
                     return nodeValue.NpValue.Value;
                 }
             }
-            IStitchLengthGaugeNpMmValue iStitchLengthGaugeNpMmValue = this.mainNode.Values.FirstOrDefault(v => v.GaugeId == patternGaugeId);
+            IStitchLengthGaugeNpMmValue iStitchLengthGaugeNpMmValue = this.mainNode.GaugeNpMmValues.FirstOrDefault(v => v.GaugeId == patternGaugeId);
             if (iStitchLengthGaugeNpMmValue == null || !iStitchLengthGaugeNpMmValue.NpValue.HasValue)
             {
                 // Throws when the main node has no entry for the pattern gauge, or the entry has
@@ -420,22 +440,22 @@ namespace A
 
         public ushort GetMmValue(IDesignRegionData region)
         {
-            IPatternData patternData = this.cap.Owner as IPatternData;
+            IPatternData patternData = this.cap.Presenter as IPatternData;
             if (patternData == null)
             {
                 throw new InvalidOperationException();
             }
-            byte patternGaugeId = patternData.DesignCaption.Gauge.Id;
-            KVD kVD;
+            byte patternGaugeId = patternData.MachineData.Attrib.Gauges.GaugeId;
+            TableItemRefNodeStitchLength kVD;
             if (this.nodes.TryGetValue(region.Key, out kVD))
             {
-                IStitchLengthGaugeNpMmValue nodeValue = kVD.Values.FirstOrDefault(v => v.GaugeId == patternGaugeId);
+                IStitchLengthGaugeNpMmValue nodeValue = kVD.GaugeNpMmValues.FirstOrDefault(v => v.GaugeId == patternGaugeId);
                 if (nodeValue != null && nodeValue.MmValue.HasValue)
                 {
                     return nodeValue.MmValue.Value;
                 }
             }
-            IStitchLengthGaugeNpMmValue iStitchLengthGaugeNpMmValue = this.mainNode.Values.FirstOrDefault(v => v.GaugeId == patternGaugeId);
+            IStitchLengthGaugeNpMmValue iStitchLengthGaugeNpMmValue = this.mainNode.GaugeNpMmValues.FirstOrDefault(v => v.GaugeId == patternGaugeId);
             if (iStitchLengthGaugeNpMmValue == null || !iStitchLengthGaugeNpMmValue.MmValue.HasValue)
             {
                 // Same rule for the Mm value: the region override first, then the main node, else
@@ -468,14 +488,14 @@ namespace A
             base.UC(target, withKey);
             target.itemType = this.itemType;
             target.npIndex = this.npIndex;
-            this.mainNode.UC(target.mainNode);
+            this.mainNode.CopyTo(target.mainNode);
             // The target's current overrides are removed first, so the target ends with exactly
             // this item's regions.
             target.nodes.ToList().ForEach(pair => target.nodes.Remove(pair.Key));
-            foreach (KeyValuePair<Key16, KVD> current in this.nodes)
+            foreach (KeyValuePair<Key16, TableItemRefNodeStitchLength> current in this.nodes)
             {
                 ITableItemRefNodeStitchLength node = target.CreateNode(current.Key);
-                current.Value.UC(node);
+                current.Value.CopyTo(node);
                 target.AddNode(node);
             }
         }
@@ -489,7 +509,7 @@ namespace A
             TableItemRefStitchLength item = other as TableItemRefStitchLength;
             return item != null
                 && item.itemType == this.itemType
-                && item.mainNode.Values.SequenceEqual(this.mainNode.Values)
+                && item.mainNode.GaugeNpMmValues.SequenceEqual(this.mainNode.GaugeNpMmValues)
                 && item.mainNode.Description == this.mainNode.Description;
         }
 
@@ -509,20 +529,12 @@ namespace A
 
         private void OnTableItemChanged(TableItemRefStitchLengthProperties property)
         {
-            this.tableItemChanged.Execute(new object[]
-            {
-                this,
-                new EventArgs<TableItemRefStitchLengthProperties>(property)
-            });
+            this.tableItemChanged.LockedRaise(this, new EventArgs<TableItemRefStitchLengthProperties>(property));
         }
 
-        private void OnNodesCollectionChanged(TableItemRefNodesChangeType changeType, KVD node)
+        private void OnNodesCollectionChanged(TableItemRefNodesChangeType changeType, TableItemRefNodeStitchLength node)
         {
-            this.nodesCollectionChanged.Execute(new object[]
-            {
-                this,
-                new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLength>(changeType, node)
-            });
+            this.nodesCollectionChanged.LockedRaise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeStitchLength>(changeType, node));
         }
 
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
@@ -536,10 +548,10 @@ namespace A
                 switch (tableItemRefStitchLengthProperties.Value)
                 {
                     case TableItemRefStitchLengthProperties.ItemType:
-                        this.itemType = (processType == ProcessType.Do) ? ((IDataTaskRef<TableItemStitchLengthType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemStitchLengthType>)dataTaskRef).OldValue;
+                        this.itemType = (processType == ProcessType.Redo) ? ((IDataTaskRef<TableItemStitchLengthType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemStitchLengthType>)dataTaskRef).OldValue;
                         return;
                     case TableItemRefStitchLengthProperties.NpIndex:
-                        this.npIndex = (processType == ProcessType.Do) ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
+                        this.npIndex = (processType == ProcessType.Redo) ? ((IDataTaskRef<ushort?>)dataTaskRef).NewValue : ((IDataTaskRef<ushort?>)dataTaskRef).OldValue;
                         return;
                     default:
                         throw new ArgumentOutOfRangeException();
@@ -551,30 +563,30 @@ namespace A
                 switch (tableItemRefNodesChangeType.Value)
                 {
                     // Undoing an add removes the node, and undoing a remove adds it back, through
-                    // GC and NC.
-                    case TableItemRefNodesChangeType.Add:
-                        if (((IDataTaskRef<KVD>)dataTaskRef).NewValue != null)
+                    // AddNode and RemoveNode.
+                    case TableItemRefNodesChangeType.Added:
+                        if (((IDataTaskRef<TableItemRefNodeStitchLength>)dataTaskRef).NewValue != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
-                                this.GC(((IDataTaskRef<KVD>)dataTaskRef).NewValue);
+                                this.AddNode(((IDataTaskRef<TableItemRefNodeStitchLength>)dataTaskRef).NewValue);
                             }
                             else
                             {
-                                this.NC(((IDataTaskRef<KVD>)dataTaskRef).NewValue);
+                                this.RemoveNode(((IDataTaskRef<TableItemRefNodeStitchLength>)dataTaskRef).NewValue);
                             }
                         }
                         break;
-                    case TableItemRefNodesChangeType.Remove:
-                        if (((IDataTaskRef<KVD>)dataTaskRef).OldValue != null)
+                    case TableItemRefNodesChangeType.Removed:
+                        if (((IDataTaskRef<TableItemRefNodeStitchLength>)dataTaskRef).OldValue != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
-                                this.NC(((IDataTaskRef<KVD>)dataTaskRef).OldValue);
+                                this.RemoveNode(((IDataTaskRef<TableItemRefNodeStitchLength>)dataTaskRef).OldValue);
                             }
                             else
                             {
-                                this.GC(((IDataTaskRef<KVD>)dataTaskRef).OldValue);
+                                this.AddNode(((IDataTaskRef<TableItemRefNodeStitchLength>)dataTaskRef).OldValue);
                             }
                         }
                         break;
@@ -588,14 +600,14 @@ namespace A
         {
             // Schema 0 writes nothing and returns null. Only schema 1 is supported; any other
             // value throws.
-            int num = (int)schema.Get(SectionSaveType.SaveType);
+            int num = schema.GetVersion(StorageComponent.TableItemRefStitchLength);
             if (num == 0)
             {
                 return null;
             }
             if (num != 1)
             {
-                throw new FileFormatXmlIOException(string.Concat(GetType().Name, ": Unknown schema: ", num));
+                throw new NotSupportedException(string.Concat(GetType().Name, ": Unknown schema: ", num));
             }
             targetNode.Add(new XAttribute(XmlNames.v.ToString(), num));
             // Default item type and a missing NpIndex are left out of the file. LoadVersion1 then
@@ -611,7 +623,7 @@ namespace A
             // The main node is saved as n0, each override as n1, and the base properties last as
             // pb. LoadVersion1 reads them by name, so the order is not needed on load.
             targetNode.Add(this.mainNode.Save(schema, new XElement(XmlNames.n0.ToString())));
-            foreach (KVD current in this.nodes.Values)
+            foreach (TableItemRefNodeStitchLength current in this.nodes.Values)
             {
                 targetNode.Add(current.Save(schema, new XElement(XmlNames.n1.ToString())));
             }
@@ -628,10 +640,10 @@ namespace A
         {
             // A missing version attribute or an unknown version is reported, yet the load still
             // returns true.
-            int? version = node.ReadAttributeValue(XmlNames.v);
+            int? version = node.ReadVersion(XmlNames.v);
             if (!version.HasValue)
             {
-                QA(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidAttributeValueException, true);
+                AddError(node.Name.LocalName, node.Name.ToString(), ErrorType.InvalidAttributeValueException, true);
                 return true;
             }
             switch (version.Value)
@@ -641,7 +653,7 @@ namespace A
                 case 1:
                     return this.LoadVersion1(node);
                 default:
-                    QA(node.Name.LocalName, "Version", ErrorType.UnknownVersionException, true);
+                    AddError(node.Name.LocalName, "Version", ErrorType.UnknownVersionException, true);
                     return true;
             }
         }
@@ -660,7 +672,7 @@ namespace A
                     PowerTensionSettingsMode mode;
                     if (!Enum.TryParse<PowerTensionSettingsMode>(attribute.Value, out mode))
                     {
-                        QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                        AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                     }
                     else
                     {
@@ -672,7 +684,7 @@ namespace A
                     short correction;
                     if (!short.TryParse(attribute.Value, out correction))
                     {
-                        QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                        AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                     }
                     else
                     {
@@ -695,14 +707,14 @@ namespace A
                     byte gaugeId;
                     if (!byte.TryParse(gaugeAttribute.Value, out gaugeId))
                     {
-                        QA(node.Name.LocalName, gaugeAttribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                        AddError(node.Name.LocalName, gaugeAttribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                     }
                     else
                     {
                         XAttribute valueAttribute = node.Attribute("Mm" + i) ?? node.Attribute("MmMain" + i);
                         if (valueAttribute == null)
                         {
-                            QA(node.Name.LocalName, node.Name.LocalName, ErrorType.MissingAttributeException, true);
+                            AddError(node.Name.LocalName, node.Name.LocalName, ErrorType.MissingAttributeException, true);
                         }
                         else
                         {
@@ -711,28 +723,28 @@ namespace A
                             // attribute fills MmValue. Keep that mapping when changing the reader.
                             if (!ushort.TryParse(valueAttribute.Value, out npValue))
                             {
-                                QA(node.Name.LocalName, valueAttribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                AddError(node.Name.LocalName, valueAttribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                             }
                             else
                             {
                                 valueAttribute = node.Attribute("Rgi" + i) ?? node.Attribute("RgiMain" + i);
                                 if (valueAttribute == null)
                                 {
-                                    QA(node.Name.LocalName, node.Name.LocalName, ErrorType.MissingAttributeException, true);
+                                    AddError(node.Name.LocalName, node.Name.LocalName, ErrorType.MissingAttributeException, true);
                                 }
                                 else
                                 {
                                     ushort mmValue;
                                     if (!ushort.TryParse(valueAttribute.Value, out mmValue))
                                     {
-                                        QA(node.Name.LocalName, valueAttribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                        AddError(node.Name.LocalName, valueAttribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                                     }
                                     else
                                     {
-                                        IStitchLengthGaugeNpMmValue iStitchLengthGaugeNpMmValue = this.mainNode.CreateValue(gaugeId);
+                                        IStitchLengthGaugeNpMmValue iStitchLengthGaugeNpMmValue = this.mainNode.CreateGaugeNpMmValue(gaugeId);
                                         iStitchLengthGaugeNpMmValue.NpValue = npValue;
                                         iStitchLengthGaugeNpMmValue.MmValue = mmValue;
-                                        this.mainNode.AddNpMmPair(iStitchLengthGaugeNpMmValue);
+                                        this.mainNode.AddGaugeNpMmValue(iStitchLengthGaugeNpMmValue);
                                     }
                                 }
                             }
@@ -767,7 +779,7 @@ namespace A
                                 Key16 designRegionKey;
                                 if (!Key16.TryParse(attribute.Value, out designRegionKey))
                                 {
-                                    QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                                     // A bad key or a bad protected flag stops the load with false.
                                     // Bad hidden, locked or default flags are only reported.
                                     return false;
@@ -778,7 +790,7 @@ namespace A
                                 this.Key = designRegionKey;
                                 if (this.IsNodeKey(this.Key))
                                 {
-                                    this.itemType = TableItemStitchLengthType.Node;
+                                    this.itemType = TableItemStitchLengthType.Index;
                                 }
                                 else
                                 {
@@ -793,11 +805,11 @@ namespace A
                             case "Mm":
                                 try
                                 {
-                                    this.Color = DataColor.Parse(attribute.Value);
+                                    this.ItemColor = DataColor.Parse(attribute.Value);
                                 }
                                 catch (Exception ex)
                                 {
-                                    QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.BadCastException, string.Concat(new object[]
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.BadCastException, string.Concat(new object[]
                                     {
                                         attribute.Value,
                                         " can't cast to ",
@@ -815,7 +827,7 @@ namespace A
                                 bool isProtected;
                                 if (!bool.TryParse(attribute.Value, out isProtected))
                                 {
-                                    QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                                     return false;
                                 }
                                 this.IsProtected = isProtected;
@@ -826,7 +838,7 @@ namespace A
                                 bool isHidden;
                                 if (!bool.TryParse(attribute.Value, out isHidden))
                                 {
-                                    QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                                 }
                                 else
                                 {
@@ -839,7 +851,7 @@ namespace A
                                 bool isLocked;
                                 if (!bool.TryParse(attribute.Value, out isLocked))
                                 {
-                                    QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                                 }
                                 else
                                 {
@@ -852,7 +864,7 @@ namespace A
                                 bool isDefault;
                                 if (!bool.TryParse(attribute.Value, out isDefault))
                                 {
-                                    QA(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidAttributeValueException, true);
                                 }
                                 else
                                 {
@@ -864,7 +876,7 @@ namespace A
                     }
                     continue;
                 }
-                RA(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
             }
             // Old files may have no description, so it is set to empty. GetDescription then never
             // falls back to null for the main node.
@@ -888,7 +900,7 @@ namespace A
                         // ends up at its default value.
                         if (!Enum.TryParse<TableItemStitchLengthType>(attribute.Value, out this.itemType))
                         {
-                            TA(node.Name.LocalName, name, ErrorType.InvalidAttributeValueException, true);
+                            AddError(node.Name.LocalName, name, ErrorType.InvalidAttributeValueException, true);
                         }
                     }
                     else if (name == XmlNames.t6)
@@ -903,7 +915,7 @@ namespace A
                             ushort value;
                             if (!ushort.TryParse(attribute.Value, out value))
                             {
-                                TA(node.Name.LocalName, name, ErrorType.InvalidAttributeValueException, true);
+                                AddError(node.Name.LocalName, name, ErrorType.InvalidAttributeValueException, true);
                             }
                             else
                             {
@@ -918,7 +930,7 @@ namespace A
                 XmlNames name;
                 if (!Enum.TryParse<XmlNames>(element.Name.LocalName, out name))
                 {
-                    RA(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
+                    AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.UnknownElement);
                     continue;
                 }
                 switch (name)
@@ -938,14 +950,14 @@ namespace A
                         {
                             return false;
                         }
-                        KVD kVD = (KVD)this.CreateNode(designRegionKey);
+                        TableItemRefNodeStitchLength kVD = (TableItemRefNodeStitchLength)this.CreateNode(designRegionKey);
                         if (!kVD.Load(element))
                         {
                             return false;
                         }
                         // Nodes are added directly, with no undo record, no event and no owner
                         // set. A duplicate region key throws.
-                        this.nodes.Add(kVD.DesignRegionKey, kVD);
+                        this.nodes.Add(kVD.RegionKey, kVD);
                         break;
                     }
                     case XmlNames.pb:
@@ -955,7 +967,7 @@ namespace A
                         }
                         break;
                     default:
-                        RA(node.Name.LocalName, name.ToString(), WarningType.UnknownElement);
+                        AddWarning(node.Name.LocalName, name.ToString(), WarningType.UnknownElement);
                         break;
                 }
             }

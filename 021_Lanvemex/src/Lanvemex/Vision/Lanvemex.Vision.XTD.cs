@@ -279,6 +279,7 @@ namespace Lanvemex.Vision
                 case TableKind.BackgroundImages:          tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefBackgroundImage(this.Presenter); break;
                 case TableKind.TakeDownAuxiliary:         tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefTakeDownAuxiliary(this.Presenter); break;
                 case TableKind.Cycle:                     tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefCycle(this.Presenter); break;
+                case TableKind.StitchLength:              tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefStitchLength(this.Presenter); break;
                 case TableKind.RangeAttribute:            tref = new TableRefRangeAttribute(this.Presenter); break;
                 case TableKind.GradingPointGrouping:      tref = new TableRefGradingPointGrouping(this.Presenter); break;
                 case TableKind.RowRangeMark:              tref = new TableRefRowRangeMark(this.Presenter); break;

@@ -4,7 +4,6 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Log;
 using System;
 using System.Collections.Concurrent;
 using System.Xml.Linq;
@@ -21,13 +20,13 @@ namespace Lanvemex.Vision
 		private readonly WeakEvent changed = new WeakEvent();
 		public event EventHandler<EventArgs<StitchLengthGaugeNpMmValueProperties>> Changed
 		{
-			add { changed.AddHandler(value); }
-			remove { changed.RemoveHandler(value); }
+			add { changed.Add(value); }
+			remove { changed.Remove(value); }
 		}
 		#endregion
 
 		#region ' Private members '
-		private TableRefStitchLength parent;
+		private global::A.TableItemRefStitchLength parent;
 		private ushort? npValue;
 		private ushort? mmValue;
 		private byte gaugeId;
@@ -42,7 +41,7 @@ namespace Lanvemex.Vision
 		/// The parent decides whether edits are recorded for undo and marked as modified; with a
 		/// null parent neither happens.
 		/// </summary>
-		public StitchLengthGaugeNpMmValue(TableRefStitchLength parent, byte gaugeId)
+		public StitchLengthGaugeNpMmValue(global::A.TableItemRefStitchLength parent, byte gaugeId)
 		{
 			this.parent = parent;
 			GaugeId = gaugeId;
@@ -89,7 +88,7 @@ namespace Lanvemex.Vision
 					AddDataTask(npValue, value, StitchLengthGaugeNpMmValueProperties.NpValue);
 
 					npValue = value;
-					parent?.MarkModified();
+					parent?.SetModified();
 					OnChanged(StitchLengthGaugeNpMmValueProperties.NpValue);
 				}
 			}
@@ -108,15 +107,18 @@ namespace Lanvemex.Vision
 					AddDataTask(mmValue, value, StitchLengthGaugeNpMmValueProperties.MmValue);
 
 					mmValue = value;
-					parent?.MarkModified();
+					parent?.SetModified();
 					OnChanged(StitchLengthGaugeNpMmValueProperties.MmValue);
 				}
 			}
 		}
+
+		/// <summary>The count of courses the value is used for, kept as set.</summary>
+		public ushort GUILineCount { get; set; }
 		#endregion
 
 		#region ' Internal methods '
-		internal void SetParent(TableRefStitchLength value)
+		internal void SetParent(global::A.TableItemRefStitchLength value)
 		{
 			parent = value;
 		}
@@ -125,7 +127,7 @@ namespace Lanvemex.Vision
 		#region ' Private methods '
 		private void OnChanged(StitchLengthGaugeNpMmValueProperties property)
 		{
-			changed.Raise(this, new EventArgs<StitchLengthGaugeNpMmValueProperties>(property));
+			changed.FireEvent(this, new EventArgs<StitchLengthGaugeNpMmValueProperties>(property));
 		}
 		/// <summary>
 		/// Values not yet attached to a row (null parent) are edited without undo records, so
@@ -135,7 +137,7 @@ namespace Lanvemex.Vision
 		{
 			if (parent != null)
 			{
-				DataTransaction.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, valueBefore, valueAfter, storageId);
+				TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, valueBefore, valueAfter, storageId);
 			}
 		}
 		/// <summary>
@@ -145,13 +147,13 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public void Process(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			switch (dataTaskRef.StorageId as StitchLengthGaugeNpMmValueProperties?)
+			switch (dataTaskRef.Property as StitchLengthGaugeNpMmValueProperties?)
 			{
 				case (StitchLengthGaugeNpMmValueProperties.NpValue):
-					NpValue = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>)dataTaskRef).ValueBefore : ((IDataTaskRef<ushort?>)dataTaskRef).ValueAfter;
+					NpValue = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>)dataTaskRef).OldValue : ((IDataTaskRef<ushort?>)dataTaskRef).NewValue;
 					break;
 				case (StitchLengthGaugeNpMmValueProperties.MmValue):
-					MmValue = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>)dataTaskRef).ValueBefore : ((IDataTaskRef<ushort?>)dataTaskRef).ValueAfter;
+					MmValue = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>)dataTaskRef).OldValue : ((IDataTaskRef<ushort?>)dataTaskRef).NewValue;
 					break;
 				case null:
 					break;
@@ -176,36 +178,36 @@ namespace Lanvemex.Vision
 
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			var version = schema.GetVersion(StoragePart.StitchLength);
+			var version = schema.GetVersion(TableKind.StitchLength);
 			switch (version)
 			{
 				// Version 0 means this part is not stored at all.
 				case (0):
 					return null;
 				case (2):
-					targetNode.Save(StorageKey.v, version);
-					targetNode.Save(StorageKey.t0, GaugeId);
+					targetNode.SetAttributeValue(StorageKey.v, version);
+					targetNode.SetAttributeValue(StorageKey.t0, GaugeId);
 					if (MmValue != null)
 					{
 						// xelements in v2 cannot have null values
-						targetNode.Save(StorageKey.t1, MmValue);
+						targetNode.SetAttributeValue(StorageKey.t1, MmValue);
 					}
 					if (NpValue != null)
 					{
 						// xelements in v2 cannot have null values
-						targetNode.Save(StorageKey.t2, NpValue);
+						targetNode.SetAttributeValue(StorageKey.t2, NpValue);
 					}
 					break;
 				default:
 					throw new NotSupportedException(String.Format("Unknown '{0}' version '{1}'.", GetType().Name, version));
 			}
-			// A null result is returned when ComputeHash reports false.
-			return targetNode.ComputeHash() ? targetNode : null;
+			// A null result is returned when the node holds no attribute.
+			return targetNode.HasAttributes ? targetNode : null;
 		}
 
 		public bool Load(XElement node)
 		{
-			var version = node.Load<StorageKey>(StorageKey.v);
+			var version = node.ReadVersion(StorageKey.v);
 			if (version != null)
 			{
 				switch (version.Value)

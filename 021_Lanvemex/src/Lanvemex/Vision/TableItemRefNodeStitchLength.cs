@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData.Pattern;
-using Lanvemex.Components.Infrastructure.Log;
 
 namespace Lanvemex.Vision
 {
@@ -24,29 +23,29 @@ namespace Lanvemex.Vision
 		private readonly WeakEvent nodeChanged = new WeakEvent();
 		public event EventHandler<EventArgs<TableItemRefNodeStitchLengthProperties>> NodeChanged
 		{
-			add { nodeChanged.AddHandler(value); }
-			remove { nodeChanged.RemoveHandler(value); }
+			add { nodeChanged.Add(value); }
+			remove { nodeChanged.Remove(value); }
 		}
 
 		private readonly WeakEvent valuesChanged = new WeakEvent();
 		public event EventHandler<EventArgs<TableItemRefNodeStitchLengthValuesChangeType, IStitchLengthGaugeNpMmValue>> ValuesChanged
 		{
-			add { valuesChanged.AddHandler(value); }
-			remove { valuesChanged.RemoveHandler(value); }
+			add { valuesChanged.Add(value); }
+			remove { valuesChanged.Remove(value); }
 		}
 		#endregion
 
 		#region ' Private members '
 		private readonly List<StitchLengthGaugeNpMmValue> gaugeNpMmValues = new List<StitchLengthGaugeNpMmValue>();
 		private Key16 regionKey;
-		private TableRefStitchLength parent;
+		private global::A.TableItemRefStitchLength parent;
 		private string description;
 		private PowerTensionSettingsMode? powerTensionSettings;
 		private short? correctionRightCarriage;
 		#endregion
 
 		#region ' Constructors '
-		public TableItemRefNodeStitchLength(TableRefStitchLength parent, Key16 key)
+		public TableItemRefNodeStitchLength(global::A.TableItemRefStitchLength parent, Key16 key)
 		{
 			this.parent = parent;
 			regionKey = key;
@@ -67,7 +66,7 @@ namespace Lanvemex.Vision
 					AddDataTask(description, value, TableItemRefNodeStitchLengthProperties.Description);
 
 					description = value;
-					parent?.MarkModified();
+					parent?.SetModified();
 					OnChanged(TableItemRefNodeStitchLengthProperties.Description);
 				}
 			}
@@ -86,7 +85,7 @@ namespace Lanvemex.Vision
 					AddDataTask(powerTensionSettings, value, TableItemRefNodeStitchLengthProperties.PowerTensionSettings);
 
 					powerTensionSettings = value;
-					parent?.MarkModified();
+					parent?.SetModified();
 					OnChanged(TableItemRefNodeStitchLengthProperties.PowerTensionSettings);
 				}
 			}
@@ -105,7 +104,7 @@ namespace Lanvemex.Vision
 					AddDataTask(correctionRightCarriage, value, TableItemRefNodeStitchLengthProperties.CorrectionRightCarriage);
 
 					correctionRightCarriage = value;
-					parent?.MarkModified();
+					parent?.SetModified();
 					OnChanged(TableItemRefNodeStitchLengthProperties.CorrectionRightCarriage);
 				}
 			}
@@ -125,7 +124,7 @@ namespace Lanvemex.Vision
 		/// </summary>
 		public IDesignRegionData FindDesignRegionData()
 		{
-			return (parent?.RootRef?.PresentationData as IPatternData)?.State.DesignRegions.FirstOrDefault(IsRegionKeyMatch);
+			return (parent?.Table?.Presenter as IPatternData)?.DesignStateData.Regions.FirstOrDefault(IsRegionKeyMatch);
 		}
 
 		public IEnumerable<IStitchLengthGaugeNpMmValue> GaugeNpMmValues
@@ -158,11 +157,11 @@ namespace Lanvemex.Vision
 			// recorded for undo.
 			gaugeValue.SetParent(parent);
 
-			AddDataTask((StitchLengthGaugeNpMmValue)null, gaugeValue, TableItemRefNodeStitchLengthValuesChangeType.Add);
+			AddDataTask((StitchLengthGaugeNpMmValue)null, gaugeValue, TableItemRefNodeStitchLengthValuesChangeType.Added);
 			gaugeNpMmValues.Add(gaugeValue);
 
-			parent?.MarkModified();
-			OnValuesChanged(TableItemRefNodeStitchLengthValuesChangeType.Add, gaugeValue);
+			parent?.SetModified();
+			OnValuesChanged(TableItemRefNodeStitchLengthValuesChangeType.Added, gaugeValue);
 		}
 
 		/// <summary>
@@ -176,11 +175,11 @@ namespace Lanvemex.Vision
 				var gaugeValue = (StitchLengthGaugeNpMmValue)value;
 				gaugeNpMmValues.Remove(gaugeValue);
 
-				AddDataTask(gaugeValue, (StitchLengthGaugeNpMmValue)null, TableItemRefNodeStitchLengthValuesChangeType.Remove);
+				AddDataTask(gaugeValue, (StitchLengthGaugeNpMmValue)null, TableItemRefNodeStitchLengthValuesChangeType.Removed);
 				gaugeValue.SetParent(null);
 
-				parent?.MarkModified();
-				OnValuesChanged(TableItemRefNodeStitchLengthValuesChangeType.Remove, gaugeValue);
+				parent?.SetModified();
+				OnValuesChanged(TableItemRefNodeStitchLengthValuesChangeType.Removed, gaugeValue);
 			}
 		}
 		#endregion
@@ -218,7 +217,7 @@ namespace Lanvemex.Vision
 		/// Passes the parent on to every gauge value so their undo recording follows the row's
 		/// attachment.
 		/// </summary>
-		internal void SetParent(TableRefStitchLength value)
+		internal void SetParent(global::A.TableItemRefStitchLength value)
 		{
 			parent = value;
 			foreach (var item in gaugeNpMmValues)
@@ -231,71 +230,71 @@ namespace Lanvemex.Vision
 		#region ' Private methods '
 		private void OnChanged(TableItemRefNodeStitchLengthProperties property)
 		{
-			nodeChanged.Raise(this, new EventArgs<TableItemRefNodeStitchLengthProperties>(property));
+			nodeChanged.FireEvent(this, new EventArgs<TableItemRefNodeStitchLengthProperties>(property));
 		}
 		private void OnValuesChanged(TableItemRefNodeStitchLengthValuesChangeType type, IStitchLengthGaugeNpMmValue value)
 		{
-			valuesChanged.Raise(this, new EventArgs<TableItemRefNodeStitchLengthValuesChangeType, IStitchLengthGaugeNpMmValue>(type, value));
+			valuesChanged.FireEvent(this, new EventArgs<TableItemRefNodeStitchLengthValuesChangeType, IStitchLengthGaugeNpMmValue>(type, value));
 		}
 		private bool IsRegionKeyMatch(IDesignRegionData value)
 		{
-			return value.Key16.Key == regionKey.Key;
+			return value.Key.Key == regionKey.Key;
 		}
 		private void AddDataTask<T>(T valueBefore, T valueAfter, Enum storageId)
 		{
 			if (parent != null)
 			{
-				DataTransaction.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, valueBefore, valueAfter, storageId);
+				TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<T>(this, valueBefore, valueAfter, storageId);
 			}
 		}
 		public void Process(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, ProcessType processType)
 		{
 			// A storage id that is not a property id falls through to the null case and is checked
 			// as an add or remove of a gauge value.
-			switch (dataTaskRef.StorageId as TableItemRefNodeStitchLengthProperties?)
+			switch (dataTaskRef.Property as TableItemRefNodeStitchLengthProperties?)
 			{
 				case (TableItemRefNodeStitchLengthProperties.Description):
-					Description = processType == ProcessType.Undo ? ((IDataTaskRef<string>)dataTaskRef).ValueBefore : ((IDataTaskRef<string>)dataTaskRef).ValueAfter;
+					Description = processType == ProcessType.Undo ? ((IDataTaskRef<string>)dataTaskRef).OldValue : ((IDataTaskRef<string>)dataTaskRef).NewValue;
 					break;
 				case (TableItemRefNodeStitchLengthProperties.CorrectionRightCarriage):
-					CorrectionRightCarriage = processType == ProcessType.Undo ? ((IDataTaskRef<short?>)dataTaskRef).ValueBefore : ((IDataTaskRef<short?>)dataTaskRef).ValueAfter;
+					CorrectionRightCarriage = processType == ProcessType.Undo ? ((IDataTaskRef<short?>)dataTaskRef).OldValue : ((IDataTaskRef<short?>)dataTaskRef).NewValue;
 					break;
 				case (TableItemRefNodeStitchLengthProperties.PowerTensionSettings):
-					PowerTensionSettings = processType == ProcessType.Undo ? ((IDataTaskRef<PowerTensionSettingsMode?>)dataTaskRef).ValueBefore : ((IDataTaskRef<PowerTensionSettingsMode?>)dataTaskRef).ValueAfter;
+					PowerTensionSettings = processType == ProcessType.Undo ? ((IDataTaskRef<PowerTensionSettingsMode?>)dataTaskRef).OldValue : ((IDataTaskRef<PowerTensionSettingsMode?>)dataTaskRef).NewValue;
 					break;
 				case null:
-					var changeType = dataTaskRef.StorageId as TableItemRefNodeStitchLengthValuesChangeType?;
+					var changeType = dataTaskRef.Property as TableItemRefNodeStitchLengthValuesChangeType?;
 					switch (changeType)
 					{
-						case (TableItemRefNodeStitchLengthValuesChangeType.Add):
+						case (TableItemRefNodeStitchLengthValuesChangeType.Added):
 							// Undoing an add deletes the same instance; redoing adds it again.
 							// Both record new undo tasks while a transaction is open.
-							if (((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).ValueAfter != null)
+							if (((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).NewValue != null)
 							{
 								if (processType == ProcessType.Undo)
 								{
 									// remove
-									DeleteGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).ValueAfter);
+									DeleteGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).NewValue);
 								}
 								else
 								{
 									// re- add
-									AddGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).ValueAfter);
+									AddGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).NewValue);
 								}
 							}
 							break;
-						case (TableItemRefNodeStitchLengthValuesChangeType.Remove):
-							if (((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).ValueBefore != null)
+						case (TableItemRefNodeStitchLengthValuesChangeType.Removed):
+							if (((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).OldValue != null)
 							{
 								if (processType == ProcessType.Undo)
 								{
 									// add
-									AddGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).ValueBefore);
+									AddGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).OldValue);
 								}
 								else
 								{
 									// re-remove
-									DeleteGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).ValueBefore);
+									DeleteGaugeNpMmValue(((IDataTaskRef<StitchLengthGaugeNpMmValue>)dataTaskRef).OldValue);
 								}
 							}
 							break;
@@ -328,32 +327,32 @@ namespace Lanvemex.Vision
 
 		public XElement Save(IStorageSchema schema, XElement targetNode)
 		{
-			var version = schema.GetVersion(StoragePart.StitchLength);
+			var version = schema.GetVersion(TableKind.StitchLength);
 			switch (version)
 			{
 				case (0):
 					return null;
 				case (2):
-					targetNode.Save(StorageKey.v, version);
+					targetNode.SetAttributeValue(StorageKey.v, version);
 					// A region key of 0 is not written, so loading leaves regionKey at its
 					// default.
 					if (regionKey.Key != 0)
 					{
-						targetNode.Save(StorageKey.t0, regionKey);
+						targetNode.SetAttributeValue(StorageKey.t0, regionKey);
 					}
 					if (PowerTensionSettings != null)
 					{
-						targetNode.Save(StorageKey.t1, PowerTensionSettings);
+						targetNode.SetAttributeValue(StorageKey.t1, PowerTensionSettings);
 					}
 					// A blank or whitespace-only description is not saved, so it loads back as
 					// null.
 					if (!String.IsNullOrWhiteSpace(Description))
 					{
-						targetNode.Save(StorageKey.t2, Description);
+						targetNode.SetAttributeValue(StorageKey.t2, Description);
 					}
 					if (CorrectionRightCarriage != null)
 					{
-						targetNode.Save(StorageKey.t3, CorrectionRightCarriage);
+						targetNode.SetAttributeValue(StorageKey.t3, CorrectionRightCarriage);
 					}
 					foreach (var item in gaugeNpMmValues)
 					{
@@ -366,12 +365,12 @@ namespace Lanvemex.Vision
 				default:
 					throw new NotSupportedException(String.Format("Unknown '{0}' version '{1}'.", GetType().Name, version));
 			}
-			return targetNode.ComputeHash() ? targetNode : null;
+			return targetNode.HasAttributes ? targetNode : null;
 		}
 
 		public bool Load(XElement node)
 		{
-			var version = node.Load<StorageKey>(StorageKey.v);
+			var version = node.ReadVersion(StorageKey.v);
 			if (version != null)
 			{
 				switch (version.Value)

@@ -38,5 +38,7 @@ namespace Lanvemex.Components.Data.PatternData
 		KnittingElementData,
 		// The dilatation table (FTD), written in its version 17, the one its Save writes.
 		LazyData_v2_037,
+		// The stitch length table item (A's TableItemRefStitchLength), written in its version 1, the one its Save writes.
+		TableItemRefStitchLength,
 	}
 }

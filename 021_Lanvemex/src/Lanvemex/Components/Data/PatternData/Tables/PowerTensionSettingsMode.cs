@@ -13,6 +13,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SwingStroke = 2,
         PTSOn = 3,
         AdvancePTS = 4,
-        ExtraRowPTS = 5
+        ExtraRowPTS = 5,
+        // The main node's default of a new stitch length item (A's TableItemRefStitchLength).
+        Off = 6
     }
 }

@@ -6,6 +6,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
     using static Lanvemex.Components.Data.PatternData.FileReport;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.IO;
+    using Lanvemex.Vision;
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
@@ -24,7 +25,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
 
         public override ITableItemRefStitchLength CreateItem()
         {
-            return new TableItemRefStitchLength(null);
+            return new global::A.TableItemRefStitchLength(null);
         }
 
         public override TableKind Kind
@@ -41,13 +42,13 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort? GetNextFreeNPIndex()
         {
-            if (base.Length == 0)
+            if (base.Count == 0)
             {
                 return 1;
             }
             for (ushort index = 1; index <= 0x270f; index = (ushort)(index + 1))
             {
-                if (this.All<ITableItemRefStitchLength>(item => ((int?)item.NPIndex == index) == false))
+                if (this.All<ITableItemRefStitchLength>(item => ((int?)item.NpIndex == index) == false))
                     return new ushort?(index);
             }
             return null;
@@ -59,7 +60,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort GetNextSortIndexByType(TableItemStitchLengthType itemType)
         {
-            if (base.Length > 0)
+            if (base.Count > 0)
             {
                 List<ITableItemRefStitchLength> source = this.Where<ITableItemRefStitchLength>(item => item.ItemType == itemType).ToList<ITableItemRefStitchLength>();
                 if (source.Count > 0)
@@ -79,7 +80,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             if (item.SortIndex == 0)
             {
-                item.SetSortIndex(this.GetNextSortIndexByType(item.ItemType));
+                item.SortIndex = this.GetNextSortIndexByType(item.ItemType);
             }
             return base.Add(item);
         }
@@ -93,9 +94,9 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                         int? nullable;
             // Without a readable version the table is reported as a minor correction and nothing
             // is loaded.
-            if (!EnumerationHelper.TryGetValue16<TS>(element, TS.v, out nullable))
+            if (!(nullable = element.ReadVersion(TS.v)).HasValue)
             {
-                LanvemexApplication.PatternStatusReport.Add(element.Name.LocalName, element.Name.LocalName, ErrorType.MinorCorrection, 0, 0);
+                FileReport.AddError(element.Name.LocalName, element.Name.LocalName, ErrorType.MinorCorrection);
                 return false;
             }
             switch (nullable.GetValueOrDefault())
@@ -105,13 +106,13 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                 case 0:
                     foreach (XElement element2 in element.Elements())
                     {
-                        TableItemRefStitchLength item = (TableItemRefStitchLength)this.CreateItem();
+                        global::A.TableItemRefStitchLength item = (global::A.TableItemRefStitchLength)this.CreateItem();
                         if (!item.HC(element2, currentFormatVersion))
                         {
                             // A bad row stops loading; rows added before it stay in the table.
                             return false;
                         }
-                        if (!this.Contains(item.Key))
+                        if (!this.ContainsKey(item.Key))
                         {
                             // Rows are added through the base class, so the sort index read from
                             // the file is kept and never reassigned.
@@ -122,12 +123,12 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
                         // records it as discarded, next to the row that was kept.
                         if (isMerging)
                         {
-                            LanvemexApplication.PatternData.FileContentChange.TableRowDiscarded(item, this[item.Key], true);
+                            FileReport.AddWarning(element.Name.LocalName, item.Key.ToString(), WarningType.RedundantAttributeWillBeDiscarded);
                         }
                     }
                     return true;
             }
-            LanvemexApplication.PatternStatusReport.Add(element.Name.LocalName, "FormatVersion", ErrorType.MinorCorrection, 0, 0);
+            FileReport.AddError(element.Name.LocalName, "FormatVersion", ErrorType.MinorCorrection);
             return true;
         }
         private enum TS
