@@ -710,6 +710,8 @@ namespace A
 
         public int Id { get; set; }
 
+        public int ContainmentKey { get; set; }
+
         public Guid PointId { get; set; }
 
         public bool IsCommented { get; set; }

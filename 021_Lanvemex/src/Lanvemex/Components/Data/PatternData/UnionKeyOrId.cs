@@ -57,6 +57,15 @@ namespace Lanvemex.Components.Data.PatternData
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="UnionKeyOrId"/> to a key given as int
+        /// (another build's form of the key constructor, as a template (setter 79) calls it).
+        /// </summary>
+        public UnionKeyOrId(int newKey)
+            : this((FKey16)newKey)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="UnionKeyOrId"/> to <paramref name="keyOrId"/>.
         /// </summary>
         public UnionKeyOrId(UnionKeyOrId keyOrId, Nullable<KnittingTechnology> technology = null, Nullable<MirrorKind> mirror = null)

@@ -165,5 +165,23 @@ namespace A
         public ShapeReference IdReferenceToAssociatedShape { get; set; }
 
         public bool Visibility { get; set; }
+
+        public int StartLocation { get; set; }
+
+        public int EndLocation { get; set; }
+
+        public int LineNamespace { get; set; }
+
+        public int EndLocationNamespace { get; set; }
+
+        public int ArcSegmentCount { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Vector ShapeLocationReference { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.UnionKeyOrId ShapeLocationAlteration { get; set; }
+
+        public bool NegPlanRotationenDarstellen { get; set; }
+
+        public bool NegPlanRotationenDrucken { get; set; }
     }
 }

@@ -571,7 +571,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Curve = 50,
 		LengthLine = 51,
 		// A style line that carries no marker (the template 90's).
-		NoMarker = 60
+		NoMarker = 60,
+		// The curve an outline line takes by default (the template 79's).
+		Default = 70
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -642,6 +644,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Normal = 32,
 		// A line set apart from the element's outline (the template 90's).
 		Separated = 40,
+		// The back of the element, where an outline line's mirrored twin lies (the template 79's).
+		Back = 50,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -708,6 +712,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Generated = 34,
 		// A position given absolutely, relative to the dimensioning points (the template 53's).
 		AbsoluteRelativeToDimensioningPoint = 40,
+		// A shape given by its geometrical relation to the grading points (the template 79's).
+		ByGeometricalRelation = 50,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1214,6 +1220,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Universal = 70,
 		ElementSpecificShapeComponent = 71,
 		// A style line that draws no line (the template 90's).
-		NoLine = 80
+		NoLine = 80,
+		// A line of the shape's contour (the template 79's).
+		Contour = 90
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

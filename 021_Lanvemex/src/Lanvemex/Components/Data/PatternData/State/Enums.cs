@@ -801,7 +801,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CommonReferencePoint = 41,
 
         // A point graded by a grading rule (the template 90's).
-        GradingRule = 50
+        GradingRule = 50,
+
+        // A point that copies its partner (the template 79's).
+        Copy = 60
     }
     #endregion
 
@@ -831,6 +834,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A dependency that keeps no orientation (the template 90's).
         Independent = 50,
+
+        // A dependency that mirrors its partner (the template 79's).
+        Mirrored = 60,
     }
     #endregion
 

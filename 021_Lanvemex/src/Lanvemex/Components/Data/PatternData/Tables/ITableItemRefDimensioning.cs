@@ -182,6 +182,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int VisibilityShapeCategory { get; set; }
 
         /// <summary>
+        /// Gets or sets the level flag and the containment key a template (setter 79) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        bool IsL3 { get; set; }
+
+        Key16 ContainmentKey { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -53,6 +53,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// </summary>
 	int Id { get; set; }
 
+	/// <summary>
+	/// Gets or sets the containment key a template (setter 79) gives a grading point; keeps what is set.
+	/// </summary>
+	int ContainmentKey { get; set; }
+
 	#endregion
 	#region Methods
 

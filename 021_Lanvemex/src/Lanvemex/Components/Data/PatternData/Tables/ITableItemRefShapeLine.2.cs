@@ -620,5 +620,27 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeSide Side { get; set; }
 
         double Depth { get; set; }
+        /// <summary>
+        /// The values a template (setter 79) gives an outline line: its start and end locations and
+        /// their namespaces, its arc segment count, the location it refers to and the one it alters,
+        /// and whether negative plan rotations are shown and printed; each keeps what is set.
+        /// </summary>
+        int StartLocation { get; set; }
+
+        int EndLocation { get; set; }
+
+        int LineNamespace { get; set; }
+
+        int EndLocationNamespace { get; set; }
+
+        int ArcSegmentCount { get; set; }
+
+        Lanvemex.Components.Data.Templates.Vector ShapeLocationReference { get; set; }
+
+        UnionKeyOrId ShapeLocationAlteration { get; set; }
+
+        bool NegPlanRotationenDarstellen { get; set; }
+
+        bool NegPlanRotationenDrucken { get; set; }
     } // ITableItemRefShapeLine
 } // ns
