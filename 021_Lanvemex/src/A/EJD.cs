@@ -712,6 +712,8 @@ namespace A
 
         public int ContainmentKey { get; set; }
 
+        public int SizeId { get; set; }
+
         public Guid PointId { get; set; }
 
         public bool IsCommented { get; set; }

@@ -183,5 +183,25 @@ namespace A
         public bool NegPlanRotationenDarstellen { get; set; }
 
         public bool NegPlanRotationenDrucken { get; set; }
+
+        public int XStart { get; set; }
+
+        public int YStart { get; set; }
+
+        public int XEnd { get; set; }
+
+        public int YEnd { get; set; }
+
+        public double AngleEnd { get; set; }
+
+        public string AngleEndStr { get; set; }
+
+        public int ShapePointKey { get; set; }
+
+        public string ShapePointKeyStr { get; set; }
+
+        public int PosStartVector { get; set; }
+
+        public int PosEndVector { get; set; }
     }
 }

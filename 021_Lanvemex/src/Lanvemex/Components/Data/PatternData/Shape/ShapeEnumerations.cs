@@ -573,7 +573,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A style line that carries no marker (the template 90's).
 		NoMarker = 60,
 		// The curve an outline line takes by default (the template 79's).
-		Default = 70
+		Default = 70,
+		// A spline through the line's points (the template 82's).
+		Spline = 80
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -714,6 +716,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AbsoluteRelativeToDimensioningPoint = 40,
 		// A shape given by its geometrical relation to the grading points (the template 79's).
 		ByGeometricalRelation = 50,
+		// A shape entered as a circle (the template 82's).
+		Circle = 60,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -804,7 +804,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         GradingRule = 50,
 
         // A point that copies its partner (the template 79's).
-        Copy = 60
+        Copy = 60,
+
+        // A point that keeps a constant value (the template 82's).
+        Constant = 70
     }
     #endregion
 
@@ -837,6 +840,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A dependency that mirrors its partner (the template 79's).
         Mirrored = 60,
+
+        // A dependency that follows the size (the template 82's).
+        Size = 70,
     }
     #endregion
 

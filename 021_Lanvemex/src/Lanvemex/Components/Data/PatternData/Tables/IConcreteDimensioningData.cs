@@ -156,6 +156,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         bool UpdateRange { get; set; }
 
+        /// <summary>
+        /// Gets or sets the label text and the label's position (millimetres) a template (setter 82)
+        /// gives the value; each keeps what is set.
+        /// </summary>
+        string LabelText { get; set; }
+
+        double PosX { get; set; }
+
+        double PosY { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -62,6 +62,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         short OriginSubId { get; set; }
 
+        /// <summary>
+        /// Gets or sets the reference body height and the belly circumference a template (setter 82)
+        /// gives the entry; each keeps what is set.
+        /// </summary>
+        double RefBodyHeight { get; set; }
+
+        short BellyCircumference { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

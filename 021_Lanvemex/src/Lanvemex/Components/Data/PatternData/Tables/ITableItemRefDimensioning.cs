@@ -190,6 +190,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 ContainmentKey { get; set; }
 
         /// <summary>
+        /// Gets or sets the size label, size id and version key a template (setter 82) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        string SizeLabel { get; set; }
+
+        int SizeId { get; set; }
+
+        Key16 VersionKey { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

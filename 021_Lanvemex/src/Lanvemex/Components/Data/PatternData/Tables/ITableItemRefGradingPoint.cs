@@ -58,6 +58,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// </summary>
 	int ContainmentKey { get; set; }
 
+	/// <summary>
+	/// Gets or sets the size id a template (setter 82) gives a grading point; keeps what is set.
+	/// </summary>
+	int SizeId { get; set; }
+
 	#endregion
 	#region Methods
 

@@ -642,5 +642,31 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool NegPlanRotationenDarstellen { get; set; }
 
         bool NegPlanRotationenDrucken { get; set; }
+
+        /// <summary>
+        /// The values a template (setter 82) gives a circle's line: the keys of its start and end
+        /// coordinates, its end angle (and how it is taken), its shape point key (and how its
+        /// angle is taken) and the ids of its start and end position vectors; each keeps what is
+        /// set.
+        /// </summary>
+        int XStart { get; set; }
+
+        int YStart { get; set; }
+
+        int XEnd { get; set; }
+
+        int YEnd { get; set; }
+
+        double AngleEnd { get; set; }
+
+        string AngleEndStr { get; set; }
+
+        int ShapePointKey { get; set; }
+
+        string ShapePointKeyStr { get; set; }
+
+        int PosStartVector { get; set; }
+
+        int PosEndVector { get; set; }
     } // ITableItemRefShapeLine
 } // ns
