@@ -714,6 +714,10 @@ namespace A
 
         public int SizeId { get; set; }
 
+        public string Query { get; set; }
+
+        public string Orientation { get; set; }
+
         public Guid PointId { get; set; }
 
         public bool IsCommented { get; set; }

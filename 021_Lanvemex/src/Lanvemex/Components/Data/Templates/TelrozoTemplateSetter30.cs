@@ -27,11 +27,11 @@ namespace Lanvemex.Components.Data.Templates
         /// </summary>
         public void SetTemplateData(IShapeData shapeData)
         {
-            shapeData.Name = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DefaultTemplate_Name);
+            shapeData.MetaData.Name = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DefaultTemplate_Name);
 
             #region - references
 
-            var tableRefDimensioning = shapeData.TableReferenceDimensioningDefinition;
+            var tableRefDimensioning = shapeData.Grading.TableDimensioning;
 
             // ref dimension data 
             var refTable = tableRefDimensioning.AddRowItem();
@@ -39,11 +39,11 @@ namespace Lanvemex.Components.Data.Templates
             // An always-true query, so this reference row applies to every style, unlike the
             // diameter row below, which uses a localized query.
             refTable.Query = "1 == 1";
-            refTable.Name = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Refpoint_Name);
+            refTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Refpoint_Name);
             refTable.NameId = new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5");
 
             var weightDimensioningData = refTable.AddWeightDimensioningData();
-            weightDimensioningData.Id = new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5");
+            weightDimensioningData.ShapeSizeId = new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5");
             // Weight and concrete data are created from the row and then written back with the Set
             // calls. Committing the row with SetRowItem comes last, after both are filled.
             refTable.SetWeightDimensioningData(weightDimensioningData);
@@ -68,12 +68,12 @@ namespace Lanvemex.Components.Data.Templates
             // keeps the default.
             diaTable.AllowValueChanges = true;
             diaTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            diaTable.Name = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DieCutter_Name);
+            diaTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DieCutter_Name);
             diaTable.NameId = new Guid("2da9eb44-fd77-4459-adda-725315d2cc08");
             weightDimensioningData = diaTable.AddWeightDimensioningData();
             // Same GUID as the reference row's weight data Id, written in upper case. Guid parsing
             // ignores case, so both hold the same value.
-            weightDimensioningData.Id = new Guid("B8F5ABC9-ECFC-4E2A-8AA5-AF50980A4CE5");
+            weightDimensioningData.ShapeSizeId = new Guid("B8F5ABC9-ECFC-4E2A-8AA5-AF50980A4CE5");
             // Weight data for the die-cutter: ValueX 4 with SizeFactorX 2.
             weightDimensioningData.ValueX = 4;
             weightDimensioningData.SizeFactorX = 2;
@@ -94,22 +94,22 @@ namespace Lanvemex.Components.Data.Templates
             // Six grading points follow. Each one is created, given a query, name and one
             // horizontal reference dependency, and then added back. SetDependency has to run
             // before the row is added.
-            var tableRefGradingPoints = shapeData.TableReferenceGradingPointsDefinition;
+            var tableRefGradingPoints = shapeData.Grading.TableGradingPoint;
 
             var gradingPointTable = tableRefGradingPoints.AddRowItem();
             gradingPointTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            gradingPointTable.Name = Localizer.Get(TranslationsLANVEMEXVision.Template_gX_gY);
+            gradingPointTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.Template_gX_gY);
 
             // The first grading point depends on GUID 547be4d3…, which no row in this method uses
             // as a NameId. The next row in turn depends on this row's NameId (b8f5abc9…).
             var gradingPointTableDependendy = gradingPointTable.AddDependency(
-                GradingPointDependendyKind.Reference,
+                GradingPointDependendyKind.FromReferenceGradingPoint,
                 GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("547be4d3-2ba0-4ce3-83da-06519dfbb49e"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
             gradingPointTable.Orientation = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
-            gradingPointTable.NameId = new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5");
+            gradingPointTable.PointId = new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5");
 
             // Grading point rows are committed with AddRowItem(row), whereas the dimension rows
             // above use SetRowItem.
@@ -118,78 +118,78 @@ namespace Lanvemex.Components.Data.Templates
             gradingPointTable = tableRefGradingPoints.AddRowItem();
 
             gradingPointTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            gradingPointTable.Name = Localizer.Get(TranslationsLANVEMEXVision.Template_gY_gX);
+            gradingPointTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.Template_gY_gX);
 
             gradingPointTableDependendy = gradingPointTable.AddDependency(
-                GradingPointDependendyKind.Reference,
+                GradingPointDependendyKind.FromReferenceGradingPoint,
                 GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("b8f5abc9-ecfc-4e2a-8aa5-af50980a4ce5"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
             gradingPointTable.Orientation = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
-            gradingPointTable.NameId = new Guid("2da9eb44-fd77-4459-adda-725315d2cc08");
+            gradingPointTable.PointId = new Guid("2da9eb44-fd77-4459-adda-725315d2cc08");
 
             tableRefGradingPoints.AddRowItem(gradingPointTable);
 
             gradingPointTable = tableRefGradingPoints.AddRowItem();
             gradingPointTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            gradingPointTable.Name = Localizer.Get(TranslationsLANVEMEXVision.Template_g1);
+            gradingPointTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.Template_g1);
 
             // g1 and g2 reference each other's NameId: g1 depends on b6315bcf… (g2), and g2
             // depends on 25d2f957… (g1). Change both GUIDs together.
             gradingPointTableDependendy = gradingPointTable.AddDependency(
-                GradingPointDependendyKind.Reference,
+                GradingPointDependendyKind.FromReferenceGradingPoint,
                 GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("b6315bcf-17d6-48fa-849d-7b6aaf9b077d"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
             gradingPointTable.Orientation = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
-            gradingPointTable.NameId = new Guid("25d2f957-69e1-41c7-b4da-d3afedaa936b");
+            gradingPointTable.PointId = new Guid("25d2f957-69e1-41c7-b4da-d3afedaa936b");
 
             tableRefGradingPoints.AddRowItem(gradingPointTable);
 
             gradingPointTable = tableRefGradingPoints.AddRowItem();
             gradingPointTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            gradingPointTable.Name = Localizer.Get(TranslationsLANVEMEXVision.Template_g2);
+            gradingPointTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.Template_g2);
 
             gradingPointTableDependendy = gradingPointTable.AddDependency(
-                GradingPointDependendyKind.Reference,
+                GradingPointDependendyKind.FromReferenceGradingPoint,
                 GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("25d2f957-69e1-41c7-b4da-d3afedaa936b"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
             gradingPointTable.Orientation = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
-            gradingPointTable.NameId = new Guid("b6315bcf-17d6-48fa-849d-7b6aaf9b077d");
+            gradingPointTable.PointId = new Guid("b6315bcf-17d6-48fa-849d-7b6aaf9b077d");
             tableRefGradingPoints.AddRowItem(gradingPointTable);
 
             gradingPointTable = tableRefGradingPoints.AddRowItem();
             gradingPointTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            gradingPointTable.Name = Localizer.Get(TranslationsLANVEMEXVision.Template_g3);
+            gradingPointTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.Template_g3);
 
             // g3 and g4 form the same mutual pair: g3 depends on a54522c8… (g4), and g4 depends on
             // a5d8e626… (g3).
             gradingPointTableDependendy = gradingPointTable.AddDependency(
-                GradingPointDependendyKind.Reference,
+                GradingPointDependendyKind.FromReferenceGradingPoint,
                 GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("a54522c8-a528-4766-a3a1-0b9bab5b327c"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
             gradingPointTable.Orientation = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
-            gradingPointTable.NameId = new Guid("a5d8e626-09e7-4274-b528-9494d5e42a4e");
+            gradingPointTable.PointId = new Guid("a5d8e626-09e7-4274-b528-9494d5e42a4e");
             tableRefGradingPoints.AddRowItem(gradingPointTable);
 
             gradingPointTable = tableRefGradingPoints.AddRowItem();
             gradingPointTable.Query = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_GetFirstStyleDiameterAllowance);
-            gradingPointTable.Name = Localizer.Get(TranslationsLANVEMEXVision.Template_g4);
+            gradingPointTable.Identifier = Localizer.Get(TranslationsLANVEMEXVision.Template_g4);
 
             gradingPointTableDependendy = gradingPointTable.AddDependency(
-                GradingPointDependendyKind.Reference,
+                GradingPointDependendyKind.FromReferenceGradingPoint,
                 GradingPointDependencyOrientation.OnHorizontalAxis,
                 new Guid("a5d8e626-09e7-4274-b528-9494d5e42a4e"));
             gradingPointTable.SetDependency(gradingPointTableDependendy);
 
             gradingPointTable.Orientation = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
-            gradingPointTable.NameId = new Guid("a54522c8-a528-4766-a3a1-0b9bab5b327c");
+            gradingPointTable.PointId = new Guid("a54522c8-a528-4766-a3a1-0b9bab5b327c");
             tableRefGradingPoints.AddRowItem(gradingPointTable);
 
             #endregion 
@@ -207,14 +207,14 @@ namespace Lanvemex.Components.Data.Templates
                 // to the Unisex text so the lookup above matches it on the next call.
                 shapeListitem = shapeData.AddShapeSize(Localizer.Get(TranslationsLANVEMEXVision.DefaultShapeSize));
 
-                shapeListitem.IsDefaultShapeSize = true;
+                shapeListitem.IsBase = true;
                 shapeListitem.StyleNumber = Localizer.Get(TranslationsLANVEMEXVision.DefaultShapeSize_Unisex);
             }
 
             // Whether the reference-point shape exists is decided by UniqueId key 41217. The else
             // branch, however, finds the shape by its ReferenceDimensionType, so both markers have
             // to stay consistent.
-            if (!shapeListitem.ExistingShapes.Any(a => a.UniqueId.Key == 41217))
+            if (!shapeListitem.SingleShapes.Any(a => a.MetaData.Key.Key == 41217))
             {
                 var singleShape = shapeData.AddSingleShape(shapeListitem);
 
@@ -222,13 +222,13 @@ namespace Lanvemex.Components.Data.Templates
                 // A reference-point shape takes two reference ids. The path shape below passes
                 // one.
                 singleShape.ReferenceId(66382, 91019);
-                singleShape.ObservationsInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.ReferencePoint;
+                singleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.ReferencePoint;
                 // This name is what the else branch searches for, so it must match
                 // GarmentKnotservice_Refpoint_Name used there.
                 singleShape.ReferenceDimensionType = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Refpoint_Name);
 
                 var shapeElement = singleShape.AddElement();
-                shapeElement.ObservationMirrorType = Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType.BothDirection;
+                shapeElement.MirrorType = Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType.VerticalAndHorizontal;
                 // Reference-point element: two coordinates, 85427 and 85475, mirrored in both
                 // directions.
                 shapeElement.AddCoordinate(new Key16(85427));
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Two curve rows, a default-location one and a left one. Each row is created by
                 // AddRowItem(), filled in, and then committed with AddRowItem(row).
                 var curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
                 curve.ObservationsArrow = 944;
                 curve.ObservationsArrowheadOne = 946;
                 curve.ObservationsArrowheadTwo = 1076;
@@ -247,7 +247,7 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 514;
                 curve.ObservationsPosZ = 515;
                 curve.ObservationsLineWidth = 323;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWZ);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
@@ -256,8 +256,8 @@ namespace Lanvemex.Components.Data.Templates
                 // The left curve uses the next numeric slots (Radius 222, PosX 513, LineWidth 324)
                 // alongside the first curve's 221, 512 and 323.
                 curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.LineLocationForMainLine = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 1077;
                 curve.ObservationsArrowheadOne = 1079;
                 curve.ObservationsArrowheadTwo = 1081;
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 516;
                 curve.ObservationsPosZ = 517;
                 curve.ObservationsLineWidth = 324;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_g4_g3);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWidth);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Value_Left);
@@ -278,11 +278,11 @@ namespace Lanvemex.Components.Data.Templates
                 // by the ReferenceDimensionType it was given on creation, and the size is looked
                 // up again by the same localized style number. Both lookups depend on the current
                 // localized text matching what was stored.
-                var singleShape = shapeData.ShapeSizes.FirstOrDefault(a => a.StyleNumber == Localizer.Get(TranslationsLANVEMEXVision.DefaultShapeSize_Unisex)).ExistingShapes.FirstOrDefault(a => a.ReferenceDimensionType == Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Refpoint_Name));
+                var singleShape = shapeData.ShapeSizes.FirstOrDefault(a => a.StyleNumber == Localizer.Get(TranslationsLANVEMEXVision.DefaultShapeSize_Unisex)).SingleShapes.FirstOrDefault(a => a.ReferenceDimensionType == Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Refpoint_Name));
                 var shape = singleShape.GetShapeElement();
                 // The first existing coordinate id serves as the reference for the following
                 // AddOrRemoveCoordinate call. It is null when the shape has no coordinates yet.
-                var element = shape.ObservationsCoordinateIds.FirstOrDefault();
+                var element = shape.GetShapeElementInternalData().FirstOrDefault();
                 // Called with false here, while the die-cutter branch passes true. The flag is
                 // what separates the two uses of this call.
                 shape.AddOrRemoveCoordinate(new Key16(85427), element, false);
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Data.Templates
                 var tableRefShapeLine = singleShape.AccessShapeLineElementDefinition();
 
                 var curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
 
                 // The extension curves reuse the new-shape layout values but use different arrow
                 // ids (947, 949, 1083). The right-side extra size is also set here instead of the
@@ -303,15 +303,15 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 514;
                 curve.ObservationsPosZ = 515;
                 curve.ObservationsLineWidth = 323;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWZ);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Right);
                 tableRefShapeLine.AddRowItem(curve);
 
                 curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.LineLocationForMainLine = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 953;
                 curve.ObservationsArrowheadOne = 958;
                 curve.ObservationsArrowheadTwo = 960;
@@ -320,7 +320,7 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 516;
                 curve.ObservationsPosZ = 517;
                 curve.ObservationsLineWidth = 324;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_g4_g3);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWidth);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Value_Left);
@@ -329,18 +329,18 @@ namespace Lanvemex.Components.Data.Templates
 
             // Same existence test for the path shape, keyed on 41220. The else branch locates it
             // through the die-cutter reference name set below.
-            if (!shapeListitem.ExistingShapes.Any(a => a.UniqueId.Key == 41220))
+            if (!shapeListitem.SingleShapes.Any(a => a.MetaData.Key.Key == 41220))
             {
                 var singleShape = shapeData.AddSingleShape(shapeListitem);
 
                 var shape = singleShape.GetShapeElement();
                 singleShape.ReferenceId(74325);
-                singleShape.ObservationsInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Path;
+                singleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Path;
                 // This name is how the else branch finds the shape again.
                 singleShape.ReferenceDimensionType = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DieCutter_Name);
 
                 var shapeElement = singleShape.AddElement();
-                shapeElement.ObservationMirrorType = Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType.BothDirection;
+                shapeElement.MirrorType = Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType.VerticalAndHorizontal;
                 // Path element: four coordinates. The extension branch adds the last two to an
                 // existing two-coordinate element.
                 shapeElement.AddCoordinate(new Key16(85427));
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Data.Templates
                 var tableRefShapeLine = singleShape.AccessShapeLineElementDefinition();
 
                 var curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
                 curve.ObservationsArrow = 948;
                 curve.ObservationsArrowheadOne = 954;
                 curve.ObservationsArrowheadTwo = 956;
@@ -360,15 +360,15 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 514;
                 curve.ObservationsPosZ = 515;
                 curve.ObservationsLineWidth = 323;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWZ);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Right);
                 tableRefShapeLine.AddRowItem(curve);
 
                 curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.LineLocationForMainLine = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 955;
                 curve.ObservationsArrowheadOne = 961;
                 curve.ObservationsArrowheadTwo = 963;
@@ -377,7 +377,7 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 516;
                 curve.ObservationsPosZ = 517;
                 curve.ObservationsLineWidth = 324;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_gY_gX);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWidth);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Value_Left);
@@ -386,13 +386,13 @@ namespace Lanvemex.Components.Data.Templates
                 // Two straight line rows follow the curves. Only the first sets DObservationsPosY
                 // (524).
                 var line = tableRefShapeLine.AddRowItem();
-                line.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
+                line.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
                 line.ObservationsPosX = 518;
                 line.ObservationsPosY = 520;
                 line.DObservationsPosY = 524;
                 line.ObservationsPosZ = 522;
                 line.ObservationsLineWidth = 321;
-                line.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                line.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 // On these line rows, the mirror type and query take the grading point names g3/g1
                 // and g4/g2.
                 line.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_g3);
@@ -401,13 +401,13 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLine.AddRowItem(line);
 
                 line = tableRefShapeLine.AddRowItem();
-                line.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
-                line.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
+                line.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
+                line.LineLocationForMainLine = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 line.ObservationsPosX = 526;
                 line.ObservationsPosY = 528;
                 line.ObservationsPosZ = 530;
                 line.ObservationsLineWidth = 326;
-                line.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                line.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 line.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_g4);
                 line.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.Template_g2);
                 line.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
@@ -418,13 +418,13 @@ namespace Lanvemex.Components.Data.Templates
                 // Extends the existing die-cutter shape. The element is the first one holding
                 // coordinate 85427, and 85531 and 85547 are inserted relative to that coordinate's
                 // id. The same two keys are then also added to the shape element.
-                var singleShape = shapeData.ShapeSizes.FirstOrDefault(a => a.StyleNumber == Localizer.Get(TranslationsLANVEMEXVision.DefaultShapeSize_Unisex)).ExistingShapes.FirstOrDefault(a => a.ReferenceDimensionType == Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DieCutter_Name));
+                var singleShape = shapeData.ShapeSizes.FirstOrDefault(a => a.StyleNumber == Localizer.Get(TranslationsLANVEMEXVision.DefaultShapeSize_Unisex)).SingleShapes.FirstOrDefault(a => a.ReferenceDimensionType == Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_DieCutter_Name));
                 var shape = singleShape.GetShapeElement();
 
                 // FirstOrDefault returns null when no element holds 85427, and the next line reads
                 // from it directly.
-                var shapeElement = singleShape.AccessShapeElements.FirstOrDefault(a => a.ObservationsCoordinateIds.Any(b => b.Key == 85427));
-                var id = shapeElement.ObservationsCoordinateIds.FirstOrDefault(a => a.Key == 85427);
+                var shapeElement = singleShape.ShapeElements().FirstOrDefault(a => a.GetShapeElementInternalData().Any(b => b.Key == 85427));
+                var id = shapeElement.GetShapeElementInternalData().FirstOrDefault(a => a.Key == 85427);
                 shapeElement.AddOrRemoveCoordinate(new Key16(85531), id, true);
                 shapeElement.AddOrRemoveCoordinate(new Key16(85547), id, true);
                 // After inserting into the element, the keys are also added to the shape element,
@@ -434,7 +434,7 @@ namespace Lanvemex.Components.Data.Templates
                 var tableRefShapeLine = singleShape.AccessShapeLineElementDefinition();
 
                 var curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
                 // Arrow 947 here differs from 948 in the new-shape path, while the arrowhead ids
                 // 954 and 956 match it.
                 curve.ObservationsArrow = 947;
@@ -445,15 +445,15 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 514;
                 curve.ObservationsPosZ = 515;
                 curve.ObservationsLineWidth = 323;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWZ);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Right);
                 tableRefShapeLine.AddRowItem(curve);
 
                 curve = tableRefShapeLine.AddRowItem();
-                curve.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
-                curve.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
+                curve.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Curve;
+                curve.LineLocationForMainLine = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 curve.ObservationsArrow = 953;
                 curve.ObservationsArrowheadOne = 958;
                 curve.ObservationsArrowheadTwo = 960;
@@ -462,33 +462,33 @@ namespace Lanvemex.Components.Data.Templates
                 curve.ObservationsPosY = 516;
                 curve.ObservationsPosZ = 517;
                 curve.ObservationsLineWidth = 324;
-                curve.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                curve.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 curve.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_gY_gX);
                 curve.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotService_GetDiameterWidth);
                 curve.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.GarmentKnotservice_Value_Left);
                 tableRefShapeLine.AddRowItem(curve);
 
                 var line = tableRefShapeLine.AddRowItem();
-                line.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
+                line.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
                 line.ObservationsPosX = 518;
                 line.ObservationsPosY = 520;
                 line.DObservationsPosY = 524;
                 line.ObservationsPosZ = 522;
                 line.ObservationsLineWidth = 321;
-                line.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                line.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 line.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_g3);
                 line.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.Template_g1);
                 line.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);
                 tableRefShapeLine.AddRowItem(line);
 
                 line = tableRefShapeLine.AddRowItem();
-                line.ObservationsCurveType = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
-                line.ObservationsLineLocation = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
+                line.ShapeCurveTypeForMainLine = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line;
+                line.LineLocationForMainLine = Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf;
                 line.ObservationsPosX = 526;
                 line.ObservationsPosY = 528;
                 line.ObservationsPosZ = 530;
                 line.ObservationsLineWidth = 326;
-                line.ObservationsLayoutMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
+                line.ShapeMainLineType = Lanvemex.Components.Data.PatternData.Shape.ShapeMainLineType.Line;
                 line.ObservationMirrorType = Localizer.Get(TranslationsLANVEMEXVision.Template_g4);
                 line.ObservationsQuery = Localizer.Get(TranslationsLANVEMEXVision.Template_g2);
                 line.ObservationsExtraSizes = Localizer.Get(TranslationsLANVEMEXVision.Garment_Root_Orientation_Value);

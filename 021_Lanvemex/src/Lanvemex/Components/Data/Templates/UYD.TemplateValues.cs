@@ -203,5 +203,29 @@ namespace A
         public int PosStartVector { get; set; }
 
         public int PosEndVector { get; set; }
+
+        public int ObservationsArrow { get; set; }
+
+        public int ObservationsArrowheadOne { get; set; }
+
+        public int ObservationsArrowheadTwo { get; set; }
+
+        public int ObservationsRadius { get; set; }
+
+        public int ObservationsPosX { get; set; }
+
+        public int ObservationsPosY { get; set; }
+
+        public int DObservationsPosY { get; set; }
+
+        public int ObservationsPosZ { get; set; }
+
+        public int ObservationsLineWidth { get; set; }
+
+        public string ObservationMirrorType { get; set; }
+
+        public string ObservationsQuery { get; set; }
+
+        public string ObservationsExtraSizes { get; set; }
     }
 }

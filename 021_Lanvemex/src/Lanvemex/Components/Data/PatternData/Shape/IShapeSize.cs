@@ -118,6 +118,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Key16 LanvemexShapeSizeId { get; set; }
 
 		/// <summary>
+		/// Gets or sets the style number by which a template (setter 30) finds its default size;
+		/// keeps what is set.
+		/// </summary>
+		string StyleNumber { get; set; }
+
+		/// <summary>
 		/// Gets or sets whether the size is one of the size list's official sizes.
 		/// </summary>
 		bool IsOfficialSize { get; set; }

@@ -244,6 +244,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		string AreaLabelText { get; set; }
 
+		/// <summary>
+		/// Gets or sets the reference dimension type by which a template (setter 30) finds its
+		/// reference shapes; keeps what is set.
+		/// </summary>
+		string ReferenceDimensionType { get; set; }
+
 		SectionNameMap SectionNameMap { get; set; }
 
 		/// <summary>

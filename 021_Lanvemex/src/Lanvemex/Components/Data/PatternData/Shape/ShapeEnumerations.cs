@@ -718,6 +718,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ByGeometricalRelation = 50,
 		// A shape entered as a circle (the template 82's).
 		Circle = 60,
+		// A shape given by a reference point, and one given by a path (the template 30's).
+		ReferencePoint = 70,
+		Path = 71,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1226,6 +1229,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A style line that draws no line (the template 90's).
 		NoLine = 80,
 		// A line of the shape's contour (the template 79's).
-		Contour = 90
+		Contour = 90,
+		// A plain line of a reference shape (the template 30's).
+		Line = 100
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

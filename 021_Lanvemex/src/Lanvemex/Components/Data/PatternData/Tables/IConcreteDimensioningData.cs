@@ -166,6 +166,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double PosY { get; set; }
 
+        /// <summary>
+        /// Gets or sets the allowance tolerance, the orientation it depends on and the additional
+        /// values in X and Y a template (setter 30) gives the value; each keeps what is set.
+        /// </summary>
+        string AllowanceTolerance { get; set; }
+
+        string OrientationDependent { get; set; }
+
+        int AdditionalX { get; set; }
+
+        int AdditionalY { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -70,6 +70,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         short BellyCircumference { get; set; }
 
+        /// <summary>
+        /// Gets or sets the value and the size factor in X a template (setter 30) gives the entry
+        /// (its weight data); each keeps what is set.
+        /// </summary>
+        int ValueX { get; set; }
+
+        int SizeFactorX { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -200,6 +200,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 VersionKey { get; set; }
 
         /// <summary>
+        /// Gets or sets the query, the name id and whether values may change, as a template
+        /// (setter 30) gives them a reference row; each keeps what is set.
+        /// </summary>
+        string Query { get; set; }
+
+        Guid NameId { get; set; }
+
+        bool AllowValueChanges { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

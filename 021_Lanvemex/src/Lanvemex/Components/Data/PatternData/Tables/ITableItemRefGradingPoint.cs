@@ -63,6 +63,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// </summary>
 	int SizeId { get; set; }
 
+	/// <summary>
+	/// Gets or sets the query and the orientation text a template (setter 30) gives a grading
+	/// point; each keeps what is set.
+	/// </summary>
+	string Query { get; set; }
+
+	string Orientation { get; set; }
+
 	#endregion
 	#region Methods
 

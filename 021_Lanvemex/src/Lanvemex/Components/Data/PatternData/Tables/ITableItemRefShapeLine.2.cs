@@ -668,5 +668,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int PosStartVector { get; set; }
 
         int PosEndVector { get; set; }
+
+        /// <summary>
+        /// The observation values a template (setter 30) gives a reference curve or line: its
+        /// arrow and arrowheads, radius, positions, line width, mirror type, query and extra
+        /// sizes; each keeps what is set.
+        /// </summary>
+        int ObservationsArrow { get; set; }
+
+        int ObservationsArrowheadOne { get; set; }
+
+        int ObservationsArrowheadTwo { get; set; }
+
+        int ObservationsRadius { get; set; }
+
+        int ObservationsPosX { get; set; }
+
+        int ObservationsPosY { get; set; }
+
+        int DObservationsPosY { get; set; }
+
+        int ObservationsPosZ { get; set; }
+
+        int ObservationsLineWidth { get; set; }
+
+        string ObservationMirrorType { get; set; }
+
+        string ObservationsQuery { get; set; }
+
+        string ObservationsExtraSizes { get; set; }
     } // ITableItemRefShapeLine
 } // ns
