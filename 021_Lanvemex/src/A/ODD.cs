@@ -1474,6 +1474,22 @@ namespace A
 			}
 		}
 
+		// The junction edge, feed edge and run feed a template (setter 111) gives the piece; each
+		// keeps what is set.
+		public Key16 JunctionEdgeId { get; set; }
+
+		public Key16 JunctionEdgeNoStart { get; set; }
+
+		public Key16 JunctionEdgeNoEnd { get; set; }
+
+		public ushort FeedEdgeId { get; set; }
+
+		public bool RunFeedStart { get; set; }
+
+		public bool RunFeedEnd { get; set; }
+
+		public UnionKeyOrId RunFeedLength { get; set; }
+
 		public override void CopyTo(ITableItemRefBase item, bool withKey)
 		{
 			UC((ODD)item, withKey);

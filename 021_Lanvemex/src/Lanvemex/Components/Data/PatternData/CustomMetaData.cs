@@ -20,6 +20,27 @@ namespace Lanvemex.Components.Data.PatternData
     public bool IsExclusive { get; set; }
 
     /// <summary>
+    /// Whether the meta data is copied when its owner is duplicated (a template's, setter 111).
+    /// </summary>
+    public bool IsDuplicatable { get; set; }
+
+    /// <summary>
+    /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
+    /// where the value holds none.
+    /// </summary>
+    public void AddElement(string element)
+    {
+      var elements = Value as System.Collections.Generic.List<string> ?? new System.Collections.Generic.List<string>();
+      elements.Add(element);
+      Value = elements;
+    }
+
+    /// <summary>
+    /// Gets the value (a template's form, setter 111).
+    /// </summary>
+    public object GetValue() => Value;
+
+    /// <summary>
     /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the
     /// original and the clone.
     /// </summary>

@@ -30,196 +30,194 @@ namespace Lanvemex.Components.Data.Templates
             // with the class GUID as Id.
             ITableRefMeasurement refMeasurement = tables.AddTableRefMeasurement();
             ITableItemRefMeasurement refMeasurementItem = refMeasurement.AddTableItemRefMeasurement();
-            refMeasurementItem.Enabled = true;
+            refMeasurementItem.IsUsed = true;
             refMeasurementItem.Description = "Standard Measurements";
             refMeasurementItem.Description = "Set of measurement values used in patterns";
-            refMeasurementItem.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            refMeasurementItem.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             // The entry comes from the item, and Id and Value are filled in before
             // SetSizeSpecificMeasurementOrFormulaData hands it back.
             var meaurementKey = refMeasurementItem.AddSizeSpecificMeasurementOrFormulaData();
-            meaurementKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            meaurementKey.Value = 25.4;
+            meaurementKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            meaurementKey.LengthInCm = 25.4;
             refMeasurementItem.SetSizeSpecificMeasurementOrFormulaData(meaurementKey);
             // The item is added to the table only after its data is set.
             refMeasurement.AddTableMeasurementOrFormulaItemRef(refMeasurementItem);
 
-            // One formula table holds four formulas. Name, Enabled and TableId belong to the table
-            // and are set again after each formula, so the values left at the end are those of
-            // "RadialPartLength". A size specific entry is also added to the table once per
-            // formula.
+            // One formula table holds four formulas. Each formula gets its name, enabled flag,
+            // table id and size specific entry once it is added.
             ITableRefFormula refFormula = tables.AddTableRefFormula();
             ITableItemRefFormula formula = refFormula.AddTableItemRefFormula();
             formula.Description = "Angle90ToRad";
             // The array size must equal the number of references filled in. Here there are three,
             // keys 2000, 3000 and 2700, each built with true as the first argument.
-            formula.Variables = new UsedMeasurementOrFormulaReference[3];
-            formula.Variables[0] = new UsedMeasurementOrFormulaReference(true, new Key16(2000));
-            formula.Variables[1] = new UsedMeasurementOrFormulaReference(true, new Key16(3000));
-            formula.Variables[2] = new UsedMeasurementOrFormulaReference(true, new Key16(2700));
+            formula.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[3];
+            formula.UsedMeasurementOrFormula[0] = new UsedMeasurementOrFormulaReference(true, new Key16(2000));
+            formula.UsedMeasurementOrFormula[1] = new UsedMeasurementOrFormulaReference(true, new Key16(3000));
+            formula.UsedMeasurementOrFormula[2] = new UsedMeasurementOrFormulaReference(true, new Key16(2700));
             refFormula.AddTableItemRefFormula(formula);
-            refFormula.Enabled = true;
-            refFormula.Name = "Angle90ToRad";
-            refFormula.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            var formulaKey = refFormula.AddSizeSpecificMeasurementOrFormulaData();
-            formulaKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formula.IsUsed = true;
+            formula.Identifier = "Angle90ToRad";
+            formula.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            var formulaKey = formula.AddSizeSpecificMeasurementOrFormulaData();
+            formulaKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             // 90 × π / 180 = π/2 ≈ 1.5707963267948966.
-            formulaKey.Value = 1.5707963267948966;
-            refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
+            formulaKey.LengthInCm = 1.5707963267948966;
+            formula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
             formula = refFormula.AddTableItemRefFormula();
             formula.Description = "StraightPartNeededForCutting";
             // Four variables: 1100, 1050, 2300 and 1400. Key 1100 is also the junction edge of the
             // first fabric piece.
-            formula.Variables = new UsedMeasurementOrFormulaReference[4];
-            formula.Variables[0] = new UsedMeasurementOrFormulaReference(true, new Key16(1100));
-            formula.Variables[1] = new UsedMeasurementOrFormulaReference(true, new Key16(1050));
-            formula.Variables[2] = new UsedMeasurementOrFormulaReference(true, new Key16(2300));
-            formula.Variables[3] = new UsedMeasurementOrFormulaReference(true, new Key16(1400));
+            formula.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[4];
+            formula.UsedMeasurementOrFormula[0] = new UsedMeasurementOrFormulaReference(true, new Key16(1100));
+            formula.UsedMeasurementOrFormula[1] = new UsedMeasurementOrFormulaReference(true, new Key16(1050));
+            formula.UsedMeasurementOrFormula[2] = new UsedMeasurementOrFormulaReference(true, new Key16(2300));
+            formula.UsedMeasurementOrFormula[3] = new UsedMeasurementOrFormulaReference(true, new Key16(1400));
             refFormula.AddTableItemRefFormula(formula);
-            refFormula.Enabled = true;
-            refFormula.Name = "StraightPartNeededForCutting";
-            refFormula.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            formulaKey = refFormula.AddSizeSpecificMeasurementOrFormulaData();
-            formulaKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            formulaKey.Value = 73.00673398775622;
-            refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
+            formula.IsUsed = true;
+            formula.Identifier = "StraightPartNeededForCutting";
+            formula.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formulaKey = formula.AddSizeSpecificMeasurementOrFormulaData();
+            formulaKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formulaKey.LengthInCm = 73.00673398775622;
+            formula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
             formula = refFormula.AddTableItemRefFormula();
             formula.Description = "CutPointFoldlength";
             // A single variable, key 2100.
-            formula.Variables = new UsedMeasurementOrFormulaReference[1];
-            formula.Variables[0] = new UsedMeasurementOrFormulaReference(true, new Key16(2100));
+            formula.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[1];
+            formula.UsedMeasurementOrFormula[0] = new UsedMeasurementOrFormulaReference(true, new Key16(2100));
             refFormula.AddTableItemRefFormula(formula);
-            refFormula.Enabled = true;
-            refFormula.Name = "CutPointFoldlength";
-            refFormula.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            formulaKey = refFormula.AddSizeSpecificMeasurementOrFormulaData();
-            formulaKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            formulaKey.Value = 8000;
-            refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
+            formula.IsUsed = true;
+            formula.Identifier = "CutPointFoldlength";
+            formula.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formulaKey = formula.AddSizeSpecificMeasurementOrFormulaData();
+            formulaKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formulaKey.LengthInCm = 8000;
+            formula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
             formula = refFormula.AddTableItemRefFormula();
             formula.Description = "RadialPartLength";
             // Two variables, keys 1200 and 3100.
-            formula.Variables = new UsedMeasurementOrFormulaReference[2];
-            formula.Variables[0] = new UsedMeasurementOrFormulaReference(true, new Key16(1200));
-            formula.Variables[1] = new UsedMeasurementOrFormulaReference(true, new Key16(3100));
+            formula.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[2];
+            formula.UsedMeasurementOrFormula[0] = new UsedMeasurementOrFormulaReference(true, new Key16(1200));
+            formula.UsedMeasurementOrFormula[1] = new UsedMeasurementOrFormulaReference(true, new Key16(3100));
             refFormula.AddTableItemRefFormula(formula);
-            refFormula.Enabled = true;
-            refFormula.Name = "RadialPartLength";
-            refFormula.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            formulaKey = refFormula.AddSizeSpecificMeasurementOrFormulaData();
-            formulaKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
-            formulaKey.Value = 339.4112549695428;
-            refFormula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
+            formula.IsUsed = true;
+            formula.Identifier = "RadialPartLength";
+            formula.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formulaKey = formula.AddSizeSpecificMeasurementOrFormulaData();
+            formulaKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            formulaKey.LengthInCm = 339.4112549695428;
+            formula.SetSizeSpecificMeasurementOrFormulaData(formulaKey);
 
             // Dimensioning table with seven items. Each item has one size specific entry and one
             // or more concrete entries, and each concrete entry pairs a line type ref with a text
             // type ref.
             ITableRefDimensioning refDimensioning = tables.AddTableRefDimensioning();
             ITableItemRefDimensioning dimensioning = refDimensioning.AddTableItemRefDimensioning();
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "View";
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             var dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             // A concrete entry is created by AddConcreteDimensioningData(), filled, and then
             // passed to the same method to be added.
             var concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(30000);
             concreteDimensioning.TextTypeRef = new Key16(71000);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             // The second entry swaps the refs of the first: 30000/71000 becomes 71000/30000.
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(71000);
             concreteDimensioning.TextTypeRef = new Key16(30000);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             // The item joins the table only after all its concrete entries are added.
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "Construction";
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(30001);
             concreteDimensioning.TextTypeRef = new Key16(71001);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             // Same swapped pairing as in "View", on keys 30001 and 71001.
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(71001);
             concreteDimensioning.TextTypeRef = new Key16(30001);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "Notes";
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             // In "Notes" both entries share line ref 30009 and differ only in text ref (71009,
             // 71008).
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(30009);
             concreteDimensioning.TextTypeRef = new Key16(71009);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(30009);
             concreteDimensioning.TextTypeRef = new Key16(71008);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             // A second item named "Construction". Its size entry differs from the first by
             // Autoangle 90 and 3 decimal places, and it has three concrete entries.
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "Construction";
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey.Autoangle = 90;
             dimensioningKey.NumberOfDecimalPlaces = 3;
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(30012);
             concreteDimensioning.TextTypeRef = new Key16(65011);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65012);
             concreteDimensioning.TextTypeRef = new Key16(30012);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(29999);
             concreteDimensioning.TextTypeRef = new Key16(65000);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             // "External Lines" sets 6 decimal places on the item itself and Symbol 3 on its size
             // entry.
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "External Lines";
             dimensioning.NumberOfDecimalPlaces = 6;
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey.Symbol = 3;
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             // All ten concrete entries of this item use line ref 65001 and differ only in text
@@ -227,77 +225,77 @@ namespace Lanvemex.Components.Data.Templates
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(30013);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(30000);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(30014);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(71999);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(72000);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(72001);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(72002);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(65002);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(65003);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65001);
             concreteDimensioning.TextTypeRef = new Key16(65004);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             // "Angle Connection" has a single concrete entry, 65005/71003.
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "Angle Connection";
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65005);
             concreteDimensioning.TextTypeRef = new Key16(71003);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
             // "Seam Allowance" is the only item that sets a dimensioning type, with
@@ -305,19 +303,19 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning = refDimensioning.AddTableItemRefDimensioning();
             dimensioning.DimensioningType = 3;
             dimensioning.DimensioningTypeEnabled = true;
-            dimensioning.Enabled = true;
+            dimensioning.IsUsed = true;
             dimensioning.Description = "Seam Allowance";
             dimensioning.NumberOfDecimalPlaces = 2;
-            dimensioning.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioning.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey = dimensioning.AddSizeSpecificDimensioningData();
-            dimensioningKey.Id = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            dimensioningKey.ShapeSizeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             dimensioningKey.Symbol = 1;
             dimensioning.SetSizeSpecificDimensioningData(dimensioningKey);
             concreteDimensioning = dimensioning.AddConcreteDimensioningData();
             concreteDimensioning.LineTypeRef = new Key16(65008);
             concreteDimensioning.TextTypeRef = new Key16(71008);
-            concreteDimensioning.LineType = false;
-            concreteDimensioning.LineType = true;
+            concreteDimensioning.LineType = 0;
+            concreteDimensioning.LineType = 1;
             dimensioning.AddConcreteDimensioningData(concreteDimensioning);
             refDimensioning.AddTableItemRefDimensioning(dimensioning);
 
@@ -326,44 +324,44 @@ namespace Lanvemex.Components.Data.Templates
             // value by index.
             ITableRefGradingPoint refGradingPoint = tables.AddTableRefGradingPoint();
             ITableItemRefGradingPoint gradingPoint = refGradingPoint.AddTableItemRefGradingPoint();
-            gradingPoint.Enabled = true;
-            gradingPoint.Name = "75°";
+            gradingPoint.IsUsed = true;
+            gradingPoint.Identifier = "75°";
             gradingPoint.AddGradingPointDependencyRef(75);
             gradingPoint.SetGradingPointDependencyRef(0, GradingPointDependendyKind.PRGPT, GradingPointDependencyOrientation.Left, 90);
             gradingPoint.SetGradingPointDependencyRef(1, GradingPointDependendyKind.SEGPT, GradingPointDependencyOrientation.Left, 200);
             gradingPoint.SetGradingPointDependencyRef(2, GradingPointDependendyKind.PRGPT, GradingPointDependencyOrientation.Left, 110);
             gradingPoint.SetGradingPointDependencyRef(3, GradingPointDependendyKind.SEGPT, GradingPointDependencyOrientation.Left, 210);
-            gradingPoint.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            gradingPoint.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             refGradingPoint.AddTableItemRefGradingPoint(gradingPoint);
             gradingPoint = refGradingPoint.AddTableItemRefGradingPoint();
-            gradingPoint.Enabled = true;
-            gradingPoint.Name = "90°";
+            gradingPoint.IsUsed = true;
+            gradingPoint.Identifier = "90°";
             gradingPoint.AddGradingPointDependencyRef(75);
             gradingPoint.AddGradingPointDependencyRef(90);
             gradingPoint.AddGradingPointDependencyRef(200);
             gradingPoint.SetGradingPointDependencyRef(2, GradingPointDependendyKind.PRGPT, GradingPointDependencyOrientation.Left, 100);
             gradingPoint.SetGradingPointDependencyRef(3, GradingPointDependendyKind.SEGPT, GradingPointDependencyOrientation.Left, 200);
-            gradingPoint.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            gradingPoint.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             refGradingPoint.AddTableItemRefGradingPoint(gradingPoint);
             gradingPoint = refGradingPoint.AddTableItemRefGradingPoint();
-            gradingPoint.Enabled = true;
+            gradingPoint.IsUsed = true;
             // "120°" adds four refs (75, 90, 120, 200) and sets none of them.
-            gradingPoint.Name = "120°";
+            gradingPoint.Identifier = "120°";
             gradingPoint.AddGradingPointDependencyRef(75);
             gradingPoint.AddGradingPointDependencyRef(90);
             gradingPoint.AddGradingPointDependencyRef(120);
             gradingPoint.AddGradingPointDependencyRef(200);
-            gradingPoint.TableId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            gradingPoint.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             refGradingPoint.AddTableItemRefGradingPoint(gradingPoint);
 
             // Two fabric pieces. Both are Simple, share the class GUID as ShapeId, link at the
             // shape row, and have run feed off at start and end.
             ITableRefFabricPiece refFabricPiece = tables.AddTableRefFabricPiece();
             ITableItemRefFabricPiece fabricPiece = refFabricPiece.AddTableItemRefFabricPiece();
-            fabricPiece.Enabled = true;
-            fabricPiece.ShapeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            fabricPiece.IsUsed = true;
+            fabricPiece.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             fabricPiece.JunctionEdgeId = new Key16(1100);
-            fabricPiece.PieceShape = SingleShapeKind.Simple;
+            fabricPiece.ShapeKind = SingleShapeKind.Simple;
             fabricPiece.JunctionEdgeNoStart = new Key16(144);
             fabricPiece.JunctionEdgeNoEnd = new Key16(72);
             fabricPiece.LinkingRowPosition = LinkingRowPositionKind.ShapeRow;
@@ -377,12 +375,12 @@ namespace Lanvemex.Components.Data.Templates
             fabricPiece.RunFeedLength = new UnionKeyOrId(2700);
             refFabricPiece.AddTableItemRefFabricPiece(fabricPiece);
             fabricPiece = refFabricPiece.AddTableItemRefFabricPiece();
-            fabricPiece.Enabled = true;
-            fabricPiece.ShapeId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
+            fabricPiece.IsUsed = true;
+            fabricPiece.ShapeTypeControlId = new System.Guid("E909C1CD-1A7F-4B62-93EE-854F2799D2DC");
             // Junction edge 2000 and feed edge 3000 are the first two variables of Angle90ToRad.
             // Only this piece sets a feed edge.
             fabricPiece.JunctionEdgeId = new Key16(2000);
-            fabricPiece.PieceShape = SingleShapeKind.Simple;
+            fabricPiece.ShapeKind = SingleShapeKind.Simple;
             fabricPiece.FeedEdgeId = (ushort)3000;
             fabricPiece.JunctionEdgeNoStart = new Key16(274);
             fabricPiece.JunctionEdgeNoEnd = new Key16(72);
@@ -423,21 +421,21 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shapes with size keys 1, 2 and 3 are checked one at a time. A pattern that already
             // has some of them only gets the missing ones.
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 1))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 1))
             {
                 // Only shape 1 gets area labels, a section map and a bottom mark.
                 ISingleShape shape = shapeData.CreateShape(101101, 1);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
                 shape.SetAreaLabels(1, 1);
                 shape.AreaLabelText = "$SETUP";
                 shape.SectionNameMap = SectionNameMap.Unknown;
 
-                var shapeElement1 = shape.Element;
+                var shapeElement1 = shape.BaseShapeElement;
 
 
-                shapeElement1.MirrorType = ShapeMirrorType.MirrorY;
+                shapeElement1.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
 
                 var shapeLine = shape.ShapeLine;
 
@@ -451,7 +449,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineWidth = 0;
                 shapeLine.ToleranceMode = ShapeLineToleranceMode.Domain;
                 shapeLine.ToleranceDomainRef = new UnionKeyOrId(8051);
-                shapeLine.MainLineType = ShapeMainLineType.Blocked;
+                shapeLine.MainLineType = ShapeMainLineType.untouchable;
                 var shapeRule = shapeLine.FigureRule;
 
                 // Rule type 1 with a fixed adjustment: FixLength 3 and RefLength 0, where the
@@ -492,16 +490,16 @@ namespace Lanvemex.Components.Data.Templates
 
             }
 
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 2))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 2))
             {
                 // Shape 2 follows the layout of shape 1 on keys 8955 to 8958. It has FixLength 4
                 // instead of 3, and DuRuleVort is set where shape 1 sets WgRuleVort.
                 ISingleShape shape = shapeData.CreateShape(101102, 2);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
 
-                shapeElement.MirrorType = ShapeMirrorType.MirrorY;
+                shapeElement.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
 
                 var shapeLine = shape.ShapeLine;
 
@@ -515,7 +513,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineWidth = 0;
                 shapeLine.ToleranceMode = ShapeLineToleranceMode.Domain;
                 shapeLine.ToleranceDomainRef = new UnionKeyOrId(8955);
-                shapeLine.MainLineType = ShapeMainLineType.Blocked;
+                shapeLine.MainLineType = ShapeMainLineType.untouchable;
                 var shapeRule = shapeLine.FigureRule;
 
                 shapeRule.RuleType = 1;
@@ -540,17 +538,17 @@ namespace Lanvemex.Components.Data.Templates
 
             }
 
-            if (!shapeData.Shapes.Any(s => s.Size.RefKey.Key == 3))
+            if (!shapeData.GetSingleShapesOfAllGroups().Any(s => s.Index == 3))
             {
                 // Shape 3 uses rule type 2 on the right volume section with height 50. It keeps
                 // 8959 for its domain and DgLength, and takes 8955 and 8956 from shape 2 for
                 // shrink, limit and vort refs.
                 ISingleShape shape = shapeData.CreateShape(101103, 3);
 
-                var shapeElement = shape.Element;
+                var shapeElement = shape.BaseShapeElement;
 
 
-                shapeElement.MirrorType = ShapeMirrorType.MirrorY;
+                shapeElement.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
 
                 var shapeLine = shape.ShapeLine;
 
@@ -564,7 +562,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineWidth = 0;
                 shapeLine.ToleranceMode = ShapeLineToleranceMode.Domain;
                 shapeLine.ToleranceDomainRef = new UnionKeyOrId(8959);
-                shapeLine.MainLineType = ShapeMainLineType.Blocked;
+                shapeLine.MainLineType = ShapeMainLineType.untouchable;
                 var shapeRule = shapeLine.FigureRule;
 
                 shapeRule.RuleType = 2;

@@ -60,7 +60,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     public enum SectionNameMap
     {
         Unknown,
-        LeftVolume
+        LeftVolume,
+        RightVolume
     }
 
     /// <summary>
@@ -76,7 +77,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     /// </summary>
     public enum ShapeAdjustmentTypeValue
     {
-        Variable
+        Variable,
+        Fix
     }
 
     /// <summary>
@@ -158,6 +160,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public double HightValue { get; set; }
 
         public bool HightDoRounding { get; set; }
+
+        public UnionKeyOrId IdbgLength { get; set; }
+
+        public UnionKeyOrId OdbgLength { get; set; }
     }
 
     /// <summary>
@@ -181,5 +187,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public Position<double> Direction { get; set; }
 
         public int MarkIndex { get; set; }
+
+        public bool MarkEnabled { get; set; }
     }
 }

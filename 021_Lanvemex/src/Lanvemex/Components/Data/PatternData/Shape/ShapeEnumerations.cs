@@ -432,7 +432,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Right = 3,
 		Valid = 4,
 		// A mark at both the start and the end of its line (the parametric templates' size marks).
-		StartEnd = 20
+		StartEnd = 20,
+		// A mark at its given position on the line (the template 111's).
+		Pos = 30
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>

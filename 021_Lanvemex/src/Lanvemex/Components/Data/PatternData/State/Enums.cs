@@ -807,7 +807,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Copy = 60,
 
         // A point that keeps a constant value (the template 82's).
-        Constant = 70
+        Constant = 70,
+
+        // A point of the profile and one of the segment (the template 111's).
+        PRGPT = 80,
+        SEGPT = 81
     }
     #endregion
 
@@ -843,6 +847,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A dependency that follows the size (the template 82's).
         Size = 70,
+
+        // A dependency to the left (the template 111's).
+        Left = 80,
     }
     #endregion
 

@@ -178,6 +178,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int AdditionalY { get; set; }
 
+        /// <summary>
+        /// Gets or sets the keys of the line type and the text type a template (setter 111) gives
+        /// the value; each keeps what is set.
+        /// </summary>
+        Key16 LineTypeRef { get; set; }
+
+        Key16 TextTypeRef { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

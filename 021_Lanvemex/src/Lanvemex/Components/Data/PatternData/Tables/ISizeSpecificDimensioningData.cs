@@ -78,6 +78,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int SizeFactorX { get; set; }
 
+        /// <summary>
+        /// Gets or sets the symbol, the automatic angle and the number of decimal places a template
+        /// (setter 111) gives the entry; each keeps what is set.
+        /// </summary>
+        int Symbol { get; set; }
+
+        int Autoangle { get; set; }
+
+        int NumberOfDecimalPlaces { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -210,6 +210,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool AllowValueChanges { get; set; }
 
         /// <summary>
+        /// Gets or sets the number of decimal places and the dimensioning type (and whether it is
+        /// enabled) a template (setter 111) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        int NumberOfDecimalPlaces { get; set; }
+
+        int DimensioningType { get; set; }
+
+        bool DimensioningTypeEnabled { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

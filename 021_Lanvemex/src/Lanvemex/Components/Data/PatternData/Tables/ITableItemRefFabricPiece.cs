@@ -154,5 +154,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The key of the stitch density shown for the fabric piece.
         /// </summary>
         Key16 DisplayedStitchDensityKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the junction edge (its key, first and last number), the feed edge and the
+        /// run feed (at the start, at the end, its length) a template (setter 111) gives a fabric
+        /// piece; each keeps what is set.
+        /// </summary>
+        Key16 JunctionEdgeId { get; set; }
+
+        Key16 JunctionEdgeNoStart { get; set; }
+
+        Key16 JunctionEdgeNoEnd { get; set; }
+
+        ushort FeedEdgeId { get; set; }
+
+        bool RunFeedStart { get; set; }
+
+        bool RunFeedEnd { get; set; }
+
+        UnionKeyOrId RunFeedLength { get; set; }
     }
 }

@@ -36,5 +36,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         [Description("SingleShapeTypeItemVM_ThirdAndAntepenultimate")]
         ThirdAndAntepenultimate = 6,
+
+        // The linking row at the shape's row (the template 111's).
+        ShapeRow = 20,
     }
 }

@@ -18,6 +18,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Tubesock = 5,
         RegularShape = 6,
         WatermarkLine = 7,
-        Normal = 8
+        Normal = 8,
+
+        // A simple piece (the template 111's).
+        Simple = 20
     }
 }
