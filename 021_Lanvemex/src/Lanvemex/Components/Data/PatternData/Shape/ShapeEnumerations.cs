@@ -432,7 +432,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Right = 3,
 		Valid = 4,
 		// A mark at both the start and the end of its line (the parametric templates' size marks).
-		StartEnd = 20
+		StartEnd = 20,
+		// A mark at its given position on the line (the template 111's).
+		Pos = 30
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -571,7 +573,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Curve = 50,
 		LengthLine = 51,
 		// A style line that carries no marker (the template 90's).
-		NoMarker = 60
+		NoMarker = 60,
+		// The curve an outline line takes by default (the template 79's).
+		Default = 70,
+		// A spline through the line's points (the template 82's).
+		Spline = 80
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -642,6 +648,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Normal = 32,
 		// A line set apart from the element's outline (the template 90's).
 		Separated = 40,
+		// The back of the element, where an outline line's mirrored twin lies (the template 79's).
+		Back = 50,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -708,6 +716,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Generated = 34,
 		// A position given absolutely, relative to the dimensioning points (the template 53's).
 		AbsoluteRelativeToDimensioningPoint = 40,
+		// A shape given by its geometrical relation to the grading points (the template 79's).
+		ByGeometricalRelation = 50,
+		// A shape entered as a circle (the template 82's).
+		Circle = 60,
+		// A shape given by a reference point, and one given by a path (the template 30's).
+		ReferencePoint = 70,
+		Path = 71,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1214,6 +1229,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Universal = 70,
 		ElementSpecificShapeComponent = 71,
 		// A style line that draws no line (the template 90's).
-		NoLine = 80
+		NoLine = 80,
+		// A line of the shape's contour (the template 79's).
+		Contour = 90,
+		// A plain line of a reference shape (the template 30's).
+		Line = 100
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -53,6 +53,24 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// </summary>
 	int Id { get; set; }
 
+	/// <summary>
+	/// Gets or sets the containment key a template (setter 79) gives a grading point; keeps what is set.
+	/// </summary>
+	int ContainmentKey { get; set; }
+
+	/// <summary>
+	/// Gets or sets the size id a template (setter 82) gives a grading point; keeps what is set.
+	/// </summary>
+	int SizeId { get; set; }
+
+	/// <summary>
+	/// Gets or sets the query and the orientation text a template (setter 30) gives a grading
+	/// point; each keeps what is set.
+	/// </summary>
+	string Query { get; set; }
+
+	string Orientation { get; set; }
+
 	#endregion
 	#region Methods
 
