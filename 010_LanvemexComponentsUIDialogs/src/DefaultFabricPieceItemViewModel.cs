@@ -109,6 +109,8 @@ namespace Lanvemex.Components.UI.Dialogs
 
         public ushort Accuracy { get; set; }
 
+        public int Rounding { get; set; }
+
         public ITableItemGradingPointViewModel VerticalReferenceGradingPointViewModel { get; set; }
 
         public ITableItemStitchDensityViewModel StitchDensityPatternViewModel { get; set; }

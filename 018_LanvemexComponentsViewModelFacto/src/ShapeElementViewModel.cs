@@ -99,6 +99,21 @@ namespace Lanvemex.Components.ViewModelFactory
       }
     }
 
+    public bool IsInverted { get; set; }
+
+    /// <summary>
+    /// The curve lengths of the element's lines, in mm; the tree holds no processed length beside
+    /// the drawn one, so both are the same.
+    /// </summary>
+    public ShapeElementLength Length
+    {
+      get
+      {
+        var lengthInMilliMeter = (int)Math.Round(ShapeLinesRef.Sum(line => line.EffectiveCurveLengthInCm) * 10);
+        return new ShapeElementLength { LengthInMilliMeter = lengthInMilliMeter, RawLengthInMilliMeter = lengthInMilliMeter };
+      }
+    }
+
     public bool IsIncreasing
     {
       get { return ShapeElement.IsIncreasing; }

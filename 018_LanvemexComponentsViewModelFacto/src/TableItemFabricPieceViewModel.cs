@@ -275,6 +275,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		public ushort Accuracy { get; set; }
 
+		public int Rounding { get; set; }
+
 		public IProtectionRowsRef ProtectionRowsRef
 		{
 			get

@@ -280,6 +280,8 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		public IShapeElementViewModel ShapeElementViewModel { get; private set; }
 
+		public FlipMark FlipMark { get; set; }
+
 		/// <summary>
 		/// Gets the shape line table the line is placed in.
 		/// </summary>

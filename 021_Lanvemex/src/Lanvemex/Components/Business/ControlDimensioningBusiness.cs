@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Business
 	{
 		#region Fields
 
-		private readonly PatternVisionViewModel								_patternVisionViewModel;
+		private readonly PatternBusiness										_patternVisionViewModel;
 		/// <summary>
 		/// Resolved once per instance through the dependency injection factory.
 		/// </summary>
@@ -29,7 +29,7 @@ namespace Lanvemex.Components.Business
 		/// <summary>
 		/// Default constructor assigns the ViewModel of the Pattern Vision to the private field.
 		/// </summary>
-		public ControlDimensioningBusiness(PatternVisionViewModel patternVisionViewModel)
+		public ControlDimensioningBusiness(PatternBusiness patternVisionViewModel)
 		{
 			_patternVisionViewModel = patternVisionViewModel;
 		}
@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Business
 		public void CalculateAllControlDimensioning(IShapeDataViewModel shapeDataViewModel)
 		{
 			// Each dimension is recalculated on its own; none depends on another's result.
-			foreach (var cd in shapeDataViewModel.DimensioningTable.Single.ControlDimensioning)
+			foreach (var cd in shapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items)
 				CalculateDistanceOfLines(cd);
 		}
 
@@ -56,7 +56,7 @@ namespace Lanvemex.Components.Business
 		/// <param name="tableItemControlDimensioningViewModel">The table item control dimensioning view model.</param>
 		public void RemoveControlDimensioning(ITableItemControlDimensioningViewModel tableItemControlDimensioningViewModel)
 		{
-			tableItemControlDimensioningViewModel.ShapeData.DimensioningTable.Single.RemoveControlDimensioning(tableItemControlDimensioningViewModel);
+			tableItemControlDimensioningViewModel.TableControlDimensioningViewModel.RemoveItem(tableItemControlDimensioningViewModel);
 		}
 
 		#endregion
@@ -71,8 +71,33 @@ namespace Lanvemex.Components.Business
 		internal void CalculateDistanceOfLines(ITableItemFabricPieceViewModel fabricPieceViewModel)
 		{
 			// Only dimensions whose fabric piece is this same viewmodel instance are recalculated.
-			foreach (var cd in fabricPieceViewModel.ShapeData.DimensioningTable.Single.ControlDimensioning.Where(c => c.AffiliationData.FabricPiece == fabricPieceViewModel))
+			foreach (var cd in fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Where(c => c.StartGradingPointViewModel.FabricPieceViewModel == fabricPieceViewModel).ToList())
 				CalculateDistanceOfLines(cd);
+		}
+
+		/// <summary>
+		/// Calculates the distance of one control dimensioning in each of its sizes: the distance of
+		/// its start and end grading points in its direction, in stitches of the stitch density of
+		/// the start point's fabric piece.
+		/// </summary>
+		/// <param name="controlDimensioningViewModel">The control dimensioning viewmodel.</param>
+		private void CalculateDistanceOfLines(ITableItemControlDimensioningViewModel controlDimensioningViewModel)
+		{
+			var start = controlDimensioningViewModel.StartGradingPointViewModel;
+			var end = controlDimensioningViewModel.EndGradingPointViewModel;
+			// Stitches (needles or rows) per the shape's knitting ratio, as the measurements take it.
+			var stitchDensity = start.FabricPieceViewModel.StitchDensityPatternViewModel;
+			var knittingRatio = controlDimensioningViewModel.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.StitchDensityTo;
+			var densityFactor = (controlDimensioningViewModel.IsHorizontal ? stitchDensity.Needles : stitchDensity.Rows) / knittingRatio;
+			foreach (var sizeSpecific in controlDimensioningViewModel.SizeSpecificControlDimensioningCollection)
+			{
+				var startPosition = start.GetRefPositionInfoBaseVm(sizeSpecific.ShapeSizeViewModel);
+				var endPosition = end.GetRefPositionInfoBaseVm(sizeSpecific.ShapeSizeViewModel);
+				var distanceInCm = controlDimensioningViewModel.IsHorizontal
+					? endPosition.AbsolutePositionXInCm - startPosition.AbsolutePositionXInCm
+					: endPosition.AbsolutePositionYInCm - startPosition.AbsolutePositionYInCm;
+				sizeSpecific.LengthInStitches = (int)Math.Round(Math.Abs(distanceInCm) * densityFactor);
+			}
 		}
 
 		/// <summary>
@@ -114,17 +139,17 @@ namespace Lanvemex.Components.Business
 			ITableRefShapeLine shapeLineTable = null;
 			if (startShapeElementViewModel != null)
 			{
-				var singleShape = startShapeElementViewModel.AffiliationData.SingleShape;
-				fabricPieceViewModel = singleShape.AffiliationData.FabricPiece;
-				shapeLineTable = singleShape.BlockData.ShapeData.TableOfRef<ITableRefShapeLine>(TableKind.Line); // Get table with shape lines defined in the Pattern Composer 
+				var singleShape = startShapeElementViewModel.SingleShapeViewModel;
+				fabricPieceViewModel = singleShape.FabricPieceViewModel;
+				shapeLineTable = singleShape.ShapeData.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine); // Get table with shape lines defined in the Pattern Composer 
 			}
 			// When both ends are given, the end element's fabric piece and its transformed-line
 			// table replace those taken from the start element.
 			if (endShapeElementViewModel != null)
 			{
-				var singleShape = endShapeElementViewModel.AffiliationData.SingleShape;
-				fabricPieceViewModel = singleShape.AffiliationData.FabricPiece;
-				shapeLineTable = singleShape.BlockData.ShapeData.TableOfRef<ITableRefShapeLine>(TableKind.TransformedLine); // Get table with shape lines created througt offset or grading
+				var singleShape = endShapeElementViewModel.SingleShapeViewModel;
+				fabricPieceViewModel = singleShape.FabricPieceViewModel;
+				shapeLineTable = singleShape.ShapeData.Tables.TableOfRef<ITableRefShapeLine>(TableKind.TransformedLine); // Get table with shape lines created througt offset or grading
 			}
 			if (fabricPieceViewModel == null)
 				throw new InvalidStateException("There is no fabric piece data available.");
@@ -141,11 +166,11 @@ namespace Lanvemex.Components.Business
 			// Get a list of connecting shape lines.
 			IList<Key16> distancesStartShapeLine = null;
 			if (startShapeElementViewModel != null && startShapeLineViewModel != null)
-				distancesStartShapeLine = GetShapelines(shapeLineTable, startShapeElementViewModel, startShapeLineViewModel.LineLocation);
+				distancesStartShapeLine = GetShapelines(shapeLineTable, startShapeElementViewModel, startShapeLineViewModel.LineLocationForMainLine);
 
 			IList<Key16> distancesEndShapeLine = null;
 			if (endShapeElementViewModel != null && endShapeLineViewModel != null)
-				distancesEndShapeLine = GetShapelines(shapeLineTable, endShapeElementViewModel, endShapeLineViewModel.LineLocation);
+				distancesEndShapeLine = GetShapelines(shapeLineTable, endShapeElementViewModel, endShapeLineViewModel.LineLocationForMainLine);
 
 			int startDistance = CommonConstants.Zero;
 			int endDistance = CommonConstants.Zero;
@@ -166,7 +191,7 @@ namespace Lanvemex.Components.Business
 					// inconsistent state.
 					if (!shapeLineTable.ContainsKey(shapeLine))
 						throw new InvalidStateException($"There is no shape line data available. Invalid key {shapeLine.Key} in line index array.");
-					startDistance += isStartLineInverted ? shapeLineTable[shapeLine].TransformedLength : shapeLineTable[shapeLine].Length; // On a control dimensioning, the direction doesn't matter (length always positiv) but for special cases e.g. zig zag shape line.
+					startDistance += (int)(isStartLineInverted ? shapeLineTable[shapeLine].TransformedLength : shapeLineTable[shapeLine].Length); // On a control dimensioning, the direction doesn't matter (length always positiv) but for special cases e.g. zig zag shape line.
 
 					// Special case: Zig-zag.
 					if (shapeLine.Key == startShapeLineViewModel.Key)
@@ -180,7 +205,7 @@ namespace Lanvemex.Components.Business
 
 						if (!shapeLineTable.ContainsKey(terminalKey))
 							throw new InvalidStateException($"There is no shape line data available. Invalid key {terminalKey.Key} in line index array.");
-						startDistanceToNextStartPoint = startDistance + shapeLineTable[terminalKey].TransformedLength; // Start distance of the "invertet-connected" shape line.
+						startDistanceToNextStartPoint = (int)(startDistance + shapeLineTable[terminalKey].TransformedLength); // Start distance of the "invertet-connected" shape line.
 						break;
 					}
 				}
@@ -195,7 +220,7 @@ namespace Lanvemex.Components.Business
 				{
 					if (!shapeLineTable.ContainsKey(shapeLine))
 						throw new InvalidStateException($"There is no shape line data available. Invalid key {shapeLine.Key} in line index array.");
-					endDistance += isStartLineInverted ? shapeLineTable[shapeLine].TransformedLength : shapeLineTable[shapeLine].Length; // On a control dimensioning, the direction doesn't matter (length always positiv) but for special cases e.g. zig zag shape line.
+					endDistance += (int)(isStartLineInverted ? shapeLineTable[shapeLine].TransformedLength : shapeLineTable[shapeLine].Length); // On a control dimensioning, the direction doesn't matter (length always positiv) but for special cases e.g. zig zag shape line.
 
 					// Special case: Zig-zag.
 					if (shapeLine.Key == endShapeLineViewModel.Key)
@@ -209,7 +234,7 @@ namespace Lanvemex.Components.Business
 
 						if (!shapeLineTable.ContainsKey(terminalKey))
 							throw new InvalidStateException($"There is no shape line data available. Invalid key {terminalKey.Key} in line index array.");
-						endDistanceToNextStartPoint = endDistance + shapeLineTable[terminalKey].TransformedLength; // Start distance of the "invertet-connected" shape line.
+						endDistanceToNextStartPoint = (int)(endDistance + shapeLineTable[terminalKey].TransformedLength); // Start distance of the "invertet-connected" shape line.
 						break;
 					}
 				}
@@ -290,7 +315,7 @@ namespace Lanvemex.Components.Business
 			if (line.Key == Key16.Empty.Key)
 				return Key16.Empty;
 
-			return shapeLineTable[line].ShapeElementType == ShapeElementType.TransformedLine && shapeLineTable[line].Number == shapeLineTable[node].Number ? line : Key16.Empty;
+			return shapeLineTable[line].ShapeElementType == ShapeElementType.TransformedLine && shapeLineTable[line].MainIndex == shapeLineTable[node].MainIndex ? line : Key16.Empty;
 		}
 
 		/// <summary>
@@ -303,15 +328,15 @@ namespace Lanvemex.Components.Business
 		{
 			// Keeps related lines of either kind at the given location, in the order of
 			// RelatedShapeLines.
-			var shapelinesBetweenNodes = shapeElementViewModel.RelatedShapeLines.Where(l =>
+			var shapelinesBetweenNodes = shapeElementViewModel.ShapeLineKeys.Where(l =>
 				shapeLineTable[l].ShapeElementType == ShapeElementType.Line && 
-				shapeLineTable[l].ElementLocation == location || 
-				(shapeLineTable[l].ShapeElementType == ShapeElementType.TransformedLine && shapeLineTable[l].ElementLocation == location)).ToList();
+				shapeLineTable[l].LineLocationForMainLine == location || 
+				(shapeLineTable[l].ShapeElementType == ShapeElementType.TransformedLine && shapeLineTable[l].LineLocationForMainLine == location)).ToList();
 
 			// Order shape lines so that a transformed shape line precedes its sibling shape line.
 			for (var i = 0; i < shapelinesBetweenNodes.Count - 1; i++)
 			{
-				if (shapeLineTable[shapelinesBetweenNodes[i]].Number == shapeLineTable[shapelinesBetweenNodes[i + 1]].Number)
+				if (shapeLineTable[shapelinesBetweenNodes[i]].MainIndex == shapeLineTable[shapelinesBetweenNodes[i + 1]].MainIndex)
 				{
 					if (shapeLineTable[shapelinesBetweenNodes[i]].ShapeElementType != ShapeElementType.TransformedLine)
 					{

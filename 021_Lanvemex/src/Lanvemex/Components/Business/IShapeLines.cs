@@ -29,6 +29,12 @@ namespace Lanvemex.Components.Business
         void GetMainLineType(ShapeLineFunction value, ref ShapeMainLineType mainLineType, ref ShapeNarrowingType narrowingType, ref ShapeMultiStepSpikeType multiStepNarrowingSpikeType, ref ShapeWideningType wideningType);
 
         /// <summary>
+        /// Gets the key next to the given line or node key at the shape element's node intersection:
+        /// from a line its node, from a node the next line; Key16.Empty where there is none.
+        /// </summary>
+        Key16 GetTerminalKey(ITableRefShapeLine shapeLineTable, Key16 shapeElementKey, Key16 key, bool isStart);
+
+        /// <summary>
         /// Gets the shape line function for the given parameters
         /// </summary>
         /// <param name="mainLineType">The main line type.</param>

@@ -17,6 +17,7 @@ namespace Lanvemex.Components.Business
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
             KnittingRangePlacementBusiness = new A.FXV(this);
+            ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
         }
 
         #region IShaping Members

@@ -220,5 +220,14 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// </summary>
     bool IsClockwiseTurningForLeftLines { get; set; }
     bool IsClockwiseTurningForRightLines { get; set; }
+    /// <summary>
+    /// Gets whether the element runs against its line direction (the control dimensioning then
+    /// counts its length backwards).
+    /// </summary>
+    bool IsInverted { get; }
+    /// <summary>
+    /// Gets the length of the element, as processed and as drawn.
+    /// </summary>
+    ShapeElementLength Length { get; }
   }
 }

@@ -104,6 +104,12 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		ushort Accuracy { get; set; }
 
+		/// <summary>
+		/// Gets the rounding of the piece: a nonzero even rounding turns the direction its control
+		/// dimensionings are counted in, an odd one scales their distances.
+		/// </summary>
+		int Rounding { get; }
+
 		ISingleShapeViewModel GetSingleShapeViewModel(IShapeSizeItemViewModel shapeSizeItemViewModel);
 	}
 }

@@ -91,6 +91,12 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Eigenschaften der Formelement-Beschreibung. </summary>
         new IShapeElementViewModel ShapeElementViewModel { get; }
 
+        /// <summary>
+        /// Gets whether the line is flipped; without a shape element, the control dimensioning takes
+        /// an unflipped line as lying after its start point.
+        /// </summary>
+        FlipMark FlipMark { get; }
+
         /// <summary> Gibt an, ob die Linie mehrstufig ist. </summary>
         bool IsMultiStep { get; }
 

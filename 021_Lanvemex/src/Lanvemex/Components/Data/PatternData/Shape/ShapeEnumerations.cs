@@ -882,7 +882,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TwoWayFabric = 30,
 		Floating = 31,
 		// The seal element a single shape loads beside its base (added at the end).
-		Seal = 32
+		Seal = 32,
+		// A shape line created through offset or grading beside the drawn line of the same number
+		// (added at the end).
+		TransformedLine = 33
 	}
 
 	/// <summary>

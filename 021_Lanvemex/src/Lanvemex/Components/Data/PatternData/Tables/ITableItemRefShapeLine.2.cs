@@ -468,6 +468,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double Length { get; set; }
 
+        /// <summary>
+        /// Gets or sets the length of the line as its offset or grading transformed it.
+        /// </summary>
+        double TransformedLength { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the line is a drawn line or one its offset or grading created.
+        /// </summary>
+        ShapeElementType ShapeElementType { get; set; }
+
         double NumParameter02 { get; set; }
 
         LineReferenceKind LineReferenceType { get; set; }

@@ -249,6 +249,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     VarioCamPrecision,
     DenierCalculation,
     // The dilatation (shrinkage) table of the infrastructure (FTD).
-    Dilatation
+    Dilatation,
+    // The shape lines a shape's offset or grading creates beside the drawn ones (the control
+    // dimensioning reads their transformed lengths), added at the end.
+    TransformedLine
   }
 }
