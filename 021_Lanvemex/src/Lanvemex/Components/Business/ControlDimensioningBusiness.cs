@@ -71,7 +71,7 @@ namespace Lanvemex.Components.Business
 		internal void CalculateDistanceOfLines(ITableItemFabricPieceViewModel fabricPieceViewModel)
 		{
 			// Only dimensions whose fabric piece is this same viewmodel instance are recalculated.
-			foreach (var cd in fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Where(c => c.StartGradingPointViewModel.FabricPieceViewModel == fabricPieceViewModel).ToList())
+			foreach (var cd in fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Where(c => c.StartGradingPointViewModel.FabricPieceViewModel == fabricPieceViewModel))
 				CalculateDistanceOfLines(cd);
 		}
 

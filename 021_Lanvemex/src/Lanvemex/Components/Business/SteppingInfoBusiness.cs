@@ -27,9 +27,9 @@ namespace Lanvemex.Components.Business
         public IEnumerable<KeyValuePair<ITableItemShapeLineViewModel, string>> GetSteppingInfoOfShapeElement(IShapeElementViewModel shapeElementViewModel)
         {
             var proxy = DependencyInjectionFactory.GetInstance<IShaping>();
-            var singleShapeVm = shapeElementViewModel.SingleShapeVm;
+            var singleShapeVm = shapeElementViewModel.SingleShapeViewModel;
             var shapeElement = shapeElementViewModel.ShapeElement;
-            var singleShape = shapeElement?.ParentSingleShape;
+            var singleShape = shapeElement?.SingleShape;
             // Shape elements without a parent single shape yield no stepping info.
             if (singleShape == null)
             {
@@ -37,13 +37,13 @@ namespace Lanvemex.Components.Business
             }
 
             var searchedShapeKeys = new List<Key16>();
-            var shapeRefLine = singleShape.DataSource.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
+            var shapeRefLine = singleShape.TableShapeLine;
 
             var lines = new List<ITableItemShapeLineViewModel>();
-            foreach (var key in shapeElementViewModel.ShapeLinesKeys)
+            foreach (var key in shapeElementViewModel.ShapeLineKeys)
             {
                 // Only keys whose line view model exists and is visible take part in the ordering.
-                var shapeLine = shapeElementViewModel.AllShapeLineVms.FirstOrDefault(a => a.Key.Key == key.Key && a.IsVisible);
+                var shapeLine = shapeElementViewModel.TableItemShapeLineCollection.FirstOrDefault(a => a.Key.Key == key.Key && a.IsVisible);
                 if (shapeLine != null)
                 {
                     lines.Add(shapeLine);
@@ -59,8 +59,8 @@ namespace Lanvemex.Components.Business
             {
                 // Once isSort is set, lines are taken from the end of the remaining list, so the
                 // rest of that location comes out in reverse order.
-                var shapeLine = isSort ? lines.LastOrDefault(a => a.LineLocation == currentLinelocation) :
-                                         lines.FirstOrDefault(a => a.LineLocation == currentLinelocation);
+                var shapeLine = isSort ? lines.LastOrDefault(a => a.LineLocationForMainLine == currentLinelocation) :
+                                         lines.FirstOrDefault(a => a.LineLocationForMainLine == currentLinelocation);
                 if (shapeLine == null)
                 {
                     if (currentLinelocation == LineLocation.Normal)
@@ -76,15 +76,15 @@ namespace Lanvemex.Components.Business
                 }
 
                 var nextShapeLineKey = shapeLinesProxy.GetBeginRefShapeLine(shapeRefLine, shapeElement, shapeLine.Key, false);
-                ITableItemShapeLineViewModel aref = singleShapeVm.ShapeLinesVm.Items.FirstOrDefault(a => a.Key.Key == nextShapeLineKey.Key);
+                ITableItemShapeLineViewModel aref = singleShapeVm.TableShapeLineViewModel.Items.FirstOrDefault(a => a.Key.Key == nextShapeLineKey.Key);
 
-                bool valueToDeside = proxy.ShapeLineSymmetry.IsSymmetric(shapeLine);
+                bool valueToDeside = shapeLine.ShapeLineMirroredViewModel != null;
 
                 // An asymmetric line followed by a symmetric reference line moves the scan on to
                 // the next location before the current line is emitted.
                 if (valueToDeside == false && aref != null)
                 {
-                    if (proxy.ShapeLineSymmetry.IsSymmetric(aref))
+                    if (aref.ShapeLineMirroredViewModel != null)
                     {
                         if (currentLinelocation == LineLocation.Normal)
                         {
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Business
                 // A symmetric line is emitted only if neither its grading point nor that point's
                 // mirror was emitted before, so each mirrored pair shows one entry. Hidden lines
                 // are never emitted but are still removed below.
-                if (!(valueToDeside && (searchedShapeKeys.Contains(gradingPoint.Key) || searchedShapeKeys.Contains(proxy.GradingPointSymmetry.GetMirrored(gradingPoint).Key)) || shapeLine.IsHidden))
+                if (!(valueToDeside && (searchedShapeKeys.Contains(gradingPoint.Key) || searchedShapeKeys.Contains(proxy.GradingPointBusiness.GetMirroredGradingPoint(gradingPoint).Key)) || shapeLine.IsHidden))
                 {
                     searchedShapeKeys.Add(gradingPoint.Key);
                     yield return new KeyValuePair<ITableItemShapeLineViewModel, string>(shapeLine, SteppingInfoBusiness.GetLocationString(shapeLine, valueToDeside, isSort));
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.Business
 
                 if (valueToDeside)
                 {
-                    ITableItemShapeLineViewModel shapeLineItemMirrored = proxy.ShapeLineSymmetry.GetMirrored(shapeLine);
+                    ITableItemShapeLineViewModel shapeLineItemMirrored = shapeLine.ShapeLineMirroredViewModel;
                     if (shapeLineItemMirrored != null)
                     {
                         // The mirror partner is dropped as well, so it is not visited again as a
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            var currentLine = lines.FirstOrDefault(a => a.LineLocation == LineLocation.Normal);
+            var currentLine = lines.FirstOrDefault(a => a.LineLocationForMainLine == LineLocation.Normal);
             if (currentLine == null || currentLine.Index >= 2)
             {
                 return false;
@@ -148,7 +148,7 @@ namespace Lanvemex.Components.Business
 
             foreach (var item in lines)
             {
-                if (item.LineLocation == LineLocation.Normal)
+                if (item.LineLocationForMainLine == LineLocation.Normal)
                 {
                     if (item.Index > 1)
                     {
@@ -157,7 +157,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            currentLine = lines.FirstOrDefault(a => a.LineLocation == LineLocation.LowerLine);
+            currentLine = lines.FirstOrDefault(a => a.LineLocationForMainLine == LineLocation.LowerLine);
             if (currentLine == null || currentLine.Index >= 2)
             {
                 return false;
@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Business
 
             foreach (var item in lines)
             {
-                if (item.LineLocation == LineLocation.LowerLine)
+                if (item.LineLocationForMainLine == LineLocation.LowerLine)
                 {
                     if (item.Index > 1)
                     {
@@ -180,13 +180,13 @@ namespace Lanvemex.Components.Business
         /// <inheritdoc/>
         public IEnumerable<string[]> GetFreeShapeMarkPositionsAndNames(ISingleShapeViewModel singleShapeViewModel)
         {
-            var freeMarks = singleShapeViewModel.ShapeElementVm.FreeMarkTableItems;
+            var freeMarks = singleShapeViewModel.FreeTableItemShapeMarkCollection;
             if (!freeMarks.Any())
             {
                 yield break;
             }
 
-            var outlineShape = singleShapeViewModel.ShapeElementVm.ShapeElement.Outline;
+            var outlineShape = singleShapeViewModel.BaseShapeElementViewModel.ShapeElement.Outline;
             if (outlineShape == null)
             {
                 yield break;
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.Business
 
             var gradingPointsNames = new Dictionary<ITableItemGradingPointViewModel, string>();
             var outlineShapeData = outlineShape.DataSource;
-            var fabricPiece = singleShapeViewModel.FabricPieceVm;
+            var fabricPiece = singleShapeViewModel.FabricPieceViewModel;
 
             foreach (var markVm in freeMarks)
             {
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Business
         {
             var orderedDictionary = new AutoDictionary<int, string[]>();
             var singleShape = singleShapeViewModel.SingleShape;
-            var tableRangeAttribute = singleShape.DataSource.TableOfRef<ITableRefRangeAttribute>(TableKind.RefRange);
+            var tableRangeAttribute = singleShape.Tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
 
             foreach (var rangeAttribute in tableRangeAttribute)
             {
@@ -265,7 +265,7 @@ namespace Lanvemex.Components.Business
 
                     if (rangeAttribute.ColorKey.Key != Key16.Empty.Key)
                     {
-                        var yarnText = this.GetYarnString(singleShapeViewModel.ShapeElementVm, rangeAttribute.ColorKey, null);
+                        var yarnText = this.GetYarnString(singleShapeViewModel.BaseShapeElementViewModel, rangeAttribute.ColorKey, null);
                         // When no yarn text resolves for the color key, the row shows this label
                         // with the key itself.
                         if (yarnText == string.Empty)
@@ -300,14 +300,14 @@ namespace Lanvemex.Components.Business
                 return string.Empty;
             }
 
-            var stitchDensityVm = shapeElementViewModel.SingleShapeVm.OwnerVm.PatternVm.StitchDensity;
-            var fabricPieceVm = shapeElementViewModel.SingleShapeVm.FabricPieceVm;
-            var shapeElement = shapeElementViewModel.SingleShapeVm;
+            var stitchDensityVm = shapeElementViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel;
+            var fabricPieceVm = shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel;
+            var shapeElement = shapeElementViewModel.SingleShapeViewModel;
             // This default is used only when the density line has no column count. In that case
             // isPsComp also drops the column figure from the text.
             var totalColumnCount = 81.0;
             var isPsComp = false;
-            var stiffnessTableItem = stitchDensityVm.StitchDensityLines.FirstOrDefault(a => a.Key.Key == fabricPieceVm.StitchDensityKey.Key);
+            var stiffnessTableItem = stitchDensityVm.Items.FirstOrDefault(a => a.Key.Key == fabricPieceVm.StitchDensityPatternKey.Key);
             // Without a density line for the fabric piece, nothing is shown.
             if (stiffnessTableItem == null)
             {
@@ -326,7 +326,7 @@ namespace Lanvemex.Components.Business
             // Both ends share the same default, so if neither cutting line exists the width is 0.
             var currentLineWidth = 0.25;
             var nextLineWidth = 0.25;
-            var lineTable = shapeElement.ShapeLinesVm.RefShapeLines;
+            var lineTable = shapeElement.TableShapeLineViewModel.DataTable;
             var shapeLineItem = shapeLinesProxy.CuttingLineOfShapeLine(shapeElement.SingleShape.ShapeElement, lineTable);
             var mirroredShapeLineItem = shapeLinesProxy.RightCuttingLineOfShapeLine(shapeElement.SingleShape.ShapeElement, lineTable);
             if (shapeLineItem != null)
@@ -363,14 +363,14 @@ namespace Lanvemex.Components.Business
         private static string GetLocationString(ITableItemShapeLineViewModel shapeLine, bool flag, bool inverse)
         {
             var results = new StringBuilder();
-            var singleShape = shapeLine.ShapeElementVm.ShapeElement.ParentSingleShape;
-            var associatedLine = singleShape == null ? null : singleShape.DataSource.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine);
+            var singleShape = shapeLine.ShapeElementViewModel.ShapeElement.ParentSingleShape;
+            var associatedLine = singleShape == null ? null : singleShape.TableShapeLine;
             if (associatedLine == null)
             {
                 return string.Empty;
             }
 
-            var shapeElement = shapeLine.ShapeElementVm.ShapeElement;
+            var shapeElement = shapeLine.ShapeElementViewModel.ShapeElement;
             var allInfo = new StringBuilder();
             // Inverse and location prefixes are added only to shape elements that are not user
             // made.
@@ -383,7 +383,7 @@ namespace Lanvemex.Components.Business
 
                 if (!flag)
                 {
-                    if (shapeLine.LineLocation == LineLocation.Normal)
+                    if (shapeLine.LineLocationForMainLine == LineLocation.Normal)
                     {
                         // This label is used only for asymmetric Normal lines. Asymmetric lines in
                         // any other location get the second label.
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            List<Key16> lineTemp = shapeElement.ShapeLinesKeys.Where(keys => keys.GetLineIndex() == shapeLine.LineIndex).ToList();
+            List<Key16> lineTemp = shapeElement.ShapeLineKeys.Where(keys => keys.GetLineIndex() == shapeLine.LineIndex).ToList();
 
             if (inverse)
             {
@@ -439,7 +439,7 @@ namespace Lanvemex.Components.Business
 
                     // The machine configuration decides whether rows or columns are reported.
                     // Entries with zero rows or columns are skipped entirely.
-                    if (shapeLine.ShapeElementVm.SingleShapeVm.Model.Machine.Configuration.IsStepInRows)
+                    if (shapeLine.ShapeElementViewModel.SingleShapeViewModel.Model.Machine.Configuration.IsStepInRows)
                     {
                         if (aLineitem.NumberOfRow == 0)
                         {
@@ -567,10 +567,10 @@ namespace Lanvemex.Components.Business
             var totalRowCount = 109.0;
             var isPsComp = false;
             var rowCount = 109.0;
-            var stitchDensityVm = shapeElementViewModel.SingleShapeVm.OwnerVm.PatternVm.StitchDensity;
-            var fabricPieceVm = shapeElementViewModel.SingleShapeVm.FabricPieceVm;
-            var shapeElement = shapeElementViewModel.SingleShapeVm;
-            var stiffnessTableItem = stitchDensityVm.StitchDensityLines.FirstOrDefault(a => a.Key.Key == fabricPieceVm.StitchDensityKey.Key);
+            var stitchDensityVm = shapeElementViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel;
+            var fabricPieceVm = shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel;
+            var shapeElement = shapeElementViewModel.SingleShapeViewModel;
+            var stiffnessTableItem = stitchDensityVm.Items.FirstOrDefault(a => a.Key.Key == fabricPieceVm.StitchDensityPatternKey.Key);
             if (stiffnessTableItem == null)
             {
                 return string.Empty;
@@ -592,7 +592,7 @@ namespace Lanvemex.Components.Business
                 return string.Empty;
             }
 
-            var stiffnessTableItem2 = stitchDensityVm.StitchDensityLines.FirstOrDefault(a => a.Key.Key == fabricPieceVm.ParentStitchDensityKey.Key);
+            var stiffnessTableItem2 = stitchDensityVm.Items.FirstOrDefault(a => a.Key.Key == fabricPieceVm.ParentStitchDensityKey.Key);
             if (stiffnessTableItem2 == null)
             {
                 return string.Empty;
@@ -609,14 +609,14 @@ namespace Lanvemex.Components.Business
 
             // The highest bottom Y of the non-optional left-side lines, or 0 if there are none, is
             // scaled by the parent density's rows per row count.
-            var acctualHeight = shapeElement.ShapeLinesVm.RefShapeLines
+            var acctualHeight = shapeElement.TableShapeLineViewModel.DataTable
                 .Where(a => a.IsLeftSide && !a.IsOptional)
                 .Select(a => a.LeftBottomPosition.Y)
                 .Concat(new double[] { 0 })
                 .Max() * stiffnessTableItem2.NumberOfRow / totalRowCount;
             // The total height is the highest graded bottom Y among optional lines, or 0 when
             // there are none.
-            var totalHeight = shapeElement.ShapeLinesVm.RefShapeLines
+            var totalHeight = shapeElement.TableShapeLineViewModel.DataTable
                 .Where(a => a.IsOptional)
                 .Select(a => a.LeftBottomPosition.GradedY(fabricPieceVm.GradationIndex))
                 .Concat(new double[] { 0 })
@@ -627,7 +627,7 @@ namespace Lanvemex.Components.Business
             // fixed figure and a proportional estimate below.
             if (fabricPieceVm.GradationIndex == 0)
             {
-                var referenceLine = shapeElement.ShapeLinesVm.RefShapeLines;
+                var referenceLine = shapeElement.TableShapeLineViewModel.DataTable;
                 var shapeLineItem = referenceLine.FirstOrDefault(a => !a.IsOptional && a.LeftBottomPosition.Y.Equals(totalHeight));
                 if (shapeLineItem == null)
                 {
@@ -649,7 +649,7 @@ namespace Lanvemex.Components.Business
                         var stitchDensitityKey = referenceLine[position].StitchDensityKey;
                         if (referenceLine[position].ColumnCount > 0 && stitchDensitityKey.Key != Key16.Empty.Key)
                         {
-                            var stitchDensityTableItemVm = stitchDensityVm.StitchDensityLines
+                            var stitchDensityTableItemVm = stitchDensityVm.Items
                                 .FirstOrDefault(bh => bh.Key.Key == stitchDensitityKey.Key);
                             if (stitchDensityTableItemVm != null && stitchDensityTableItemVm.RowCount is { } stitchiRc)
                             {
@@ -711,8 +711,8 @@ namespace Lanvemex.Components.Business
                 rowInfoWithModuleInfo = string.Empty;
             }
 
-            var yarnToColorTable = shapeElementViewModel.SingleShapeVm.Model.DataSource.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment);
-            var yarnTable = shapeElementViewModel.SingleShapeVm.Model.DataSource.TableOfRef<ITableRefYarn>(TableKind.Yarn);
+            var yarnToColorTable = shapeElementViewModel.SingleShapeViewModel.ShapeData.Tables.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment);
+            var yarnTable = shapeElementViewModel.SingleShapeViewModel.ShapeData.Tables.TableOfRef<ITableRefYarn>(TableKind.Yarn);
             // Without tables or a color key, the prefix comes back unchanged, which is an empty
             // string when none was given.
             if (yarnToColorTable == null || colorKey.Key == Key16.Empty.Key || yarnTable == null)
