@@ -264,6 +264,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     TransferMovesNow,
     CarriageIcons,
     Program,
-    Operands
+    Operands,
+    // The shape lines a shape's offset or grading creates beside the drawn ones (the control
+    // dimensioning reads their transformed lengths), added at the end.
+    TransformedLine
   }
 }
