@@ -179,6 +179,15 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 		/// <summary>What the command hands its handler.</summary>
 		public object CommandParameter { get; set; }
 
+		/// <summary>Whether a ribbon control shows and enables the command, and the ids of its text and short help (typed Enum, as its other ids).</summary>
+		public bool IsVisible { get; set; }
+
+		public bool IsEnabled { get; set; }
+
+		public Enum TextMessageId { get; set; }
+
+		public Enum ShortHelpMessageId { get; set; }
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

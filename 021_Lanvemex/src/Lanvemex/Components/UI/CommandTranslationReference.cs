@@ -175,5 +175,39 @@ namespace Lanvemex.Components.UI
         {
             Command = command;
         }
+
+        /// <summary>The help entry's symbol, its short help text and the further symbol of its topic (the table editor's help entries).</summary>
+        public TranslationCommandIds Symbol { get; set; }
+
+        public TranslationCommandIds ShortHelpMessageId { get; set; }
+
+        public TranslationCommandIds AdditionalSymbol { get; set; }
+
+        /// <summary>The pack URIs of the help entry's icon and of its icon under the mouse.</summary>
+        public string IconPath { get; set; }
+
+        public string IconHotTrackPath { get; set; }
+
+        /// <summary>The icon that <see cref="SetIconResources"/> loaded.</summary>
+        public object IconSource { get; private set; }
+
+        /// <summary>The commands the help entry tells of.</summary>
+        public List<RibbonCommand> RelatedCommands { get; } = new List<RibbonCommand>();
+
+        /// <summary>Adds a command the help entry tells of; the first one added is the entry's command where none is set.</summary>
+        public void AddRelatedCommand(RibbonCommand relatedCommand)
+        {
+            RelatedCommands.Add(relatedCommand);
+            if (Command == null)
+            {
+                Command = relatedCommand;
+            }
+        }
+
+        /// <summary>Loads the icon under the resource path of this assembly at the pixel size of the scale (small: 16).</summary>
+        public void SetIconResources(string resourcePath, IconScale scale)
+        {
+            IconSource = ResourceDictionaryManager.RetrieveResourceBitmapSource(typeof(CommandTranslationReference).Assembly, new System.Windows.Size(16, 16), new[] { resourcePath });
+        }
     }
 }

@@ -113,7 +113,7 @@ namespace Lanvemex.Components.UI
                     result2.SetIconResources("Assets/AssignmentOfYarnCarriers.png", IconScale.Small);
                     // The cast throws InvalidCastException if IconSource is not an ImageSource.
                     // The command and the help entry then share one icon object.
-                    command.IconImageSource = (ImageSource)result2.IconSource;
+                    command.ImageSourceSmall = (ImageSource)result2.IconSource;
                     command.TextMessageId = TranslationCommandIds.Visio_TableAssignmentOfYarnCarriersText;
                     command.ShortHelpMessageId = TranslationCommandIds.Visio_TableAssignmentOfYarnCarriersProperties;
                     result2.AddRelatedCommand(command);
@@ -146,7 +146,7 @@ namespace Lanvemex.Components.UI
                     // The command gets its own 16 by 16 bitmap from this assembly. The help entry
                     // keeps the question-mark icon set above. Here the two icons differ, unlike
                     // the entries that copy IconSource.
-                    command.IconImageSource = (ImageSource)ResourceDictionaryManager.RetrieveResourceBitmapSource(typeof(LanvemexCommands).Assembly, new Size(16.0, 16.0), new[] { "Assets/ColorizeColorsInRegion.png" });
+                    command.ImageSourceSmall = (ImageSource)ResourceDictionaryManager.RetrieveResourceBitmapSource(typeof(LanvemexCommands).Assembly, new Size(16.0, 16.0), new[] { "Assets/ColorizeColorsInRegion.png" });
                     result2.AddRelatedCommand(command);
                     return result2;
                 });
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.UI
                     // lines would give the command a stale or empty icon.
                     result2.SetIconResources("Assets/TechnicalRow.png", IconScale.Small);
                     // The cast fails if IconSource holds anything other than an ImageSource.
-                    command.IconImageSource = (ImageSource)result2.IconSource;
+                    command.ImageSourceSmall = (ImageSource)result2.IconSource;
                     command.TextMessageId = TranslationCommandIds.Visio_TableTechnicalRow;
                     command.ShortHelpMessageId = TranslationCommandIds.Visio_TableTechnicalRowProperties;
                     result2.AddRelatedCommand(command);
@@ -189,7 +189,7 @@ namespace Lanvemex.Components.UI
                     // The order matters as in the other icon entries: resources first, then the
                     // command copies IconSource.
                     result2.SetIconResources("Assets/ColorOfYarnCarrier.png", IconScale.Small);
-                    command.IconImageSource = (ImageSource)result2.IconSource;
+                    command.ImageSourceSmall = (ImageSource)result2.IconSource;
                     command.TextMessageId = TranslationCommandIds.Visio_ColorOfYarnCarrierText;
                     command.ShortHelpMessageId = TranslationCommandIds.Visio_ColorOfYarnCarrierTooltipText;
                     result2.AddRelatedCommand(command);
@@ -263,7 +263,7 @@ namespace Lanvemex.Components.UI
                     // command gets no IsVisible or IsEnabled values here, so those stay as the
                     // command already had them.
                     result2.SetIconResources("Assets/TractorOn.png", IconScale.Small);
-                    command.IconImageSource = (ImageSource)result2.IconSource;
+                    command.ImageSourceSmall = (ImageSource)result2.IconSource;
                     command.TextMessageId = TranslationCommandIds.Visio_TableTechnicalProcessingControl;
                     command.ShortHelpMessageId = TranslationCommandIds.Visio_TableTechnicalProcessingControlMessageToMachine;
                     result2.AddRelatedCommand(command);
