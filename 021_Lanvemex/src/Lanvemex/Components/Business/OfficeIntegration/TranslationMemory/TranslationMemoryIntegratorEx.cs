@@ -34,7 +34,7 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
         }
 
         /// <summary>
-        /// Targets are matched by RawValue; an update with no matching entry is skipped silently.
+        /// Targets are matched by key; an update with no matching entry is skipped silently.
         /// Only entries passing ConstraintsRenumbering or ConstraintsReclaimingYarnIndex are
         /// written. Each design region gets its own node, reused if present, otherwise created,
         /// filled and added.
@@ -42,12 +42,12 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
         public override bool Integrate(IPatternData reclaimingPattern,
                                        IDesignRegionData[] designRegions)
         {
-            ITableRefReclaiming reclaimingTable = reclaimingPattern.TablePackSet().TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
+            ITableRefReclaiming reclaimingTable = reclaimingPattern.Tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
 
             foreach (var updateItem in this.updatedTableItem)
             {
                 var itemTarget = reclaimingTable
-                    .FirstOrDefault(x => x.RawValue == updateItem.RawValue);
+                    .FirstOrDefault(x => x.Key.Key == updateItem.Key.Key);
                 if (itemTarget != null)
                 {
                     if (itemTarget.ConstraintsRenumbering() || itemTarget.ConstraintsReclaimingYarnIndex())
@@ -56,7 +56,7 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
                         // pass an array; an empty array writes nothing.
                         foreach (var designRegion in designRegions)
                         {
-                            var node = itemTarget.TableItemRefNodeReclaimings.FirstOrDefault(x => x.DesignRegionId.Key == designRegion.Id.Key);
+                            var node = itemTarget.Nodes.FirstOrDefault(x => x.RegionKey.Key == designRegion.Key.Key);
                             if (node != null)
                             {
                                 updateItem.ToTableItemRefNodeReclaiming(node);
@@ -65,9 +65,9 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
                             {
                                 // The node is filled before Add, so it is never in the entry while
                                 // still unfilled.
-                                node = itemTarget.CreateTableItemRefNodeReclaiming(designRegion.Id);
+                                node = itemTarget.CreateNode(designRegion);
                                 updateItem.ToTableItemRefNodeReclaiming(node);
-                                itemTarget.Add(node);
+                                itemTarget.AddNode(node);
                             }
                         }
                     }
@@ -94,27 +94,27 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
         public override bool Integrate(IPatternData reclaimingPattern,
                                        IDesignRegionData[] designRegions)
         {
-            ITableRefCycle reclaimingTable = reclaimingPattern.TablePackSet().TableOfRef<ITableRefCycle>(TableKind.Cycle);
+            ITableRefCycle reclaimingTable = reclaimingPattern.Tables.TableOfRef<ITableRefCycle>(TableKind.Cycle);
 
             foreach (var updateItem in this.updatedTableItem)
             {
                 var itemTarget = reclaimingTable
-                    .FirstOrDefault(x => x.RawValue == updateItem.RawValue);
+                    .FirstOrDefault(x => x.Key.Key == updateItem.Key.Key);
                 if (itemTarget != null)
                 {
                     // Only conventional and advancing cycles take updates; any other cycle type is
                     // left unchanged.
-                    if (itemTarget.CycleType == TableCycleType.ConventionalCycle ||
-                        itemTarget.CycleType == TableCycleType.AdvancingCycle)
+                    if (itemTarget.ItemType == TableItemCycleType.ConventionalCycle ||
+                        itemTarget.ItemType == TableItemCycleType.AdvancingCycle)
                     {
                         if (itemTarget.ConstraintsRenumbering() || itemTarget.ConstraintsReclaimingYarnIndex())
                         {
                             //Renumbering
-                            if ((updateItem.Index ?? 0) > 0 && (updateItem.Index ?? 0) > (itemTarget.Index ?? 0))
+                            if ((updateItem.RSIndex ?? 0) > 0 && (updateItem.RSIndex ?? 0) > (itemTarget.RSIndex ?? 0))
                             {
                                 // Cast is safe here because the check above proves Index is
                                 // non-null and positive.
-                                itemTarget.Index = (ushort)updateItem.Index;
+                                itemTarget.RSIndex = (ushort)updateItem.RSIndex;
                             }
 
                             //Index
@@ -122,16 +122,16 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
                             {
                                 foreach (var designRegion in designRegions)
                                 {
-                                    var node = itemTarget.TableItemRefNodeCycles.FirstOrDefault(x => x.DesignRegionId.Key == designRegion.Id.Key);
+                                    var node = itemTarget.Nodes.FirstOrDefault(x => x.RegionKey.Key == designRegion.Key.Key);
                                     if (node != null)
                                     {
                                         // An existing node always takes the update index, even
                                         // null; the description is only replaced when the update
                                         // has one.
-                                        node.ReclaimingFactor = updateItem.Index;
-                                        if (!string.IsNullOrEmpty(updateItem.Description))
+                                        node.Value = updateItem.RSIndex;
+                                        if (!string.IsNullOrEmpty(updateItem.MainNode.Description))
                                         {
-                                            node.Description = updateItem.Description;
+                                            node.Description = updateItem.MainNode.Description;
                                         }
                                     }
                                     else
@@ -139,19 +139,19 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
                                         // No new node is created when the update matches the entry
                                         // exactly in index (null taken as 0) and description,
                                         // since it would add nothing.
-                                        if ((itemTarget.Index ?? 0) == (updateItem.Index ?? 0) &&
-                                            string.Equals(itemTarget.Description, updateItem.Description))
+                                        if ((itemTarget.RSIndex ?? 0) == (updateItem.RSIndex ?? 0) &&
+                                            string.Equals(itemTarget.MainNode.Description, updateItem.MainNode.Description))
                                         {
                                             continue;
                                         }
 
-                                        node = itemTarget.CreateTableItemRefNodeCycle(designRegion.Id);
-                                        node.ReclaimingFactor = updateItem.Index;
-                                        if (!string.IsNullOrEmpty(updateItem.Description))
+                                        node = itemTarget.CreateNode(designRegion);
+                                        node.Value = updateItem.RSIndex;
+                                        if (!string.IsNullOrEmpty(updateItem.MainNode.Description))
                                         {
-                                            node.Description = updateItem.Description;
+                                            node.Description = updateItem.MainNode.Description;
                                         }
-                                        itemTarget.Add(node);
+                                        itemTarget.AddNode(node);
                                     }
                                 }
                             }
@@ -159,10 +159,10 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
                             {
                                 // Without regions the entry's own reclaiming factor is
                                 // overwritten, including with null.
-                                itemTarget.ReclaimingFactor = updateItem.Index;
-                                if (!string.IsNullOrEmpty(updateItem.Description))
+                                itemTarget.MainNode.Value = updateItem.RSIndex;
+                                if (!string.IsNullOrEmpty(updateItem.MainNode.Description))
                                 {
-                                    itemTarget.Description = updateItem.Description;
+                                    itemTarget.MainNode.Description = updateItem.MainNode.Description;
                                 }
                             }
                         }
@@ -190,28 +190,28 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
         public override bool Integrate(IPatternData reclaimingPattern,
                                        IDesignRegionData[] designRegions)
         {
-            ITableRefCarriageSpeed reclaimingTable = reclaimingPattern.TablePackSet().TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed);
+            ITableRefCarriageSpeed reclaimingTable = reclaimingPattern.Tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed);
 
             foreach (var updateItem in this.updatedTableItem)
             {
                 var itemTarget = reclaimingTable
-                    .FirstOrDefault(x => x.RawValue == updateItem.RawValue);
+                    .FirstOrDefault(x => x.Key.Key == updateItem.Key.Key);
                 if (itemTarget != null)
                 {
                     if (itemTarget.ConstraintsRenumbering() || itemTarget.ConstraintsReclaimingYarnIndex())
                     {
                         foreach (var designRegion in designRegions)
                         {
-                            var node = itemTarget.TableItemRefNodeCarriageSpeeds.FirstOrDefault(x => x.DesignRegionId.Key == designRegion.Id.Key);
+                            var node = itemTarget.Nodes.FirstOrDefault(x => x.RegionKey.Key == designRegion.Key.Key);
                             if (node != null)
                             {
                                 updateItem.ToTableItemRefNodeCarriageSpeed(node);
                             }
                             else
                             {
-                                node = itemTarget.CreateTableItemRefNodeCarriageSpeed(designRegion.Id);
+                                node = itemTarget.CreateNode(designRegion);
                                 updateItem.ToTableItemRefNodeCarriageSpeed(node);
-                                itemTarget.Add(node);
+                                itemTarget.AddNode(node);
                             }
                         }
                     }
@@ -238,28 +238,28 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
         public override bool Integrate(IPatternData reclaimingPattern,
                                        IDesignRegionData[] designRegions)
         {
-            ITableRefStitchLengthSecond reclaimingTable = reclaimingPattern.TablePackSet().TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
+            ITableRefStitchLengthSecond reclaimingTable = reclaimingPattern.Tables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
 
             foreach (var updateItem in this.updatedTableItem)
             {
                 var itemTarget = reclaimingTable
-                    .FirstOrDefault(x => x.RawValue == updateItem.RawValue);
+                    .FirstOrDefault(x => x.Key.Key == updateItem.Key.Key);
                 if (itemTarget != null)
                 {
                     if (itemTarget.ConstraintsRenumbering() || itemTarget.ConstraintsReclaimingYarnIndex())
                     {
                         foreach (var designRegion in designRegions)
                         {
-                            var node = itemTarget.TableItemRefNodeStitchLengthSeconds.FirstOrDefault(x => x.DesignRegionId.Key == designRegion.Id.Key);
+                            var node = itemTarget.Nodes.FirstOrDefault(x => x.RegionKey.Key == designRegion.Key.Key);
                             if (node != null)
                             {
                                 updateItem.ToTableItemRefNodeStitchLengthSecond(node);
                             }
                             else
                             {
-                                node = itemTarget.CreateTableItemRefNodeStitchLengthSecond(designRegion.Id);
+                                node = itemTarget.CreateNode(designRegion);
                                 updateItem.ToTableItemRefNodeStitchLengthSecond(node);
-                                itemTarget.Add(node);
+                                itemTarget.AddNode(node);
                             }
                         }
                     }
@@ -298,45 +298,45 @@ namespace Lanvemex.Components.Business.OfficeIntegration.TranslationMemory
         {
             // The gauge comes from the pattern's machine settings, so every update lands under
             // that single gauge entry.
-            byte gaugeId = reclaimingPattern.TablePackSet().Pattern().MachineSettingData().RawGaugeId();
-            ITableRefStitchLength reclaimingTable = reclaimingPattern.TablePackSet().TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+            byte gaugeId = reclaimingPattern.MachineData.Attrib.Gauges.GaugeId;
+            ITableRefStitchLength reclaimingTable = reclaimingPattern.Tables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
 
-            var reclaimingPatternIsNozzle = reclaimingPattern.PatternSystemInformation().IsNozzlesNP();
+            var reclaimingPatternIsNozzle = !reclaimingPattern.Configuration.IsStitchLengthInMM;
             foreach (var updateItem in this.updatedStitchLengths)
             {
                 var itemTarget = reclaimingTable
-                    .FirstOrDefault(x => x.RawValue == updateItem.Index);
+                    .FirstOrDefault(x => x.Key.Key == updateItem.Index);
                 if (itemTarget != null)
                 {
                     if (itemTarget.ConstraintsRenumbering() || itemTarget.ConstraintsReclaimingYarnIndex())
                     {
                         foreach (var designRegion in designRegions)
                         {
-                            var node = itemTarget.TableItemRefNodeStitchLengths.FirstOrDefault(x => x.DesignRegionId.Key == designRegion.Id.Key);
+                            var node = itemTarget.Nodes.FirstOrDefault(x => x.RegionKey.Key == designRegion.Key.Key);
                             // Node and gauge entry are created on demand, so the value below
                             // always has somewhere to go.
                             if (node == null)
                             {
-                                node = itemTarget.CreateTableItemRefNodeStitchLength(designRegion.Id);
-                                itemTarget.Add(node);
+                                node = itemTarget.CreateNode(designRegion);
+                                itemTarget.AddNode(node);
                             }
 
-                            var itemGauge = node.StitchLengthGaugeNpMmValues.FirstOrDefault(x => x.GaugeId == gaugeId);
+                            var itemGauge = node.GaugeNpMmValues.FirstOrDefault(x => x.GaugeId == gaugeId);
                             if (itemGauge == null)
                             {
-                                itemGauge = node.CreateStitchLengthGaugeNpMmValue(gaugeId);
-                                node.Add(itemGauge);
+                                itemGauge = node.CreateGaugeNpMmValue(gaugeId);
+                                node.AddGaugeNpMmValue(itemGauge);
                             }
 
                             // Which of the two values is set depends on the pattern system; the
                             // other value of the gauge entry stays as it was.
                             if (reclaimingPatternIsNozzle)
                             {
-                                itemGauge.NozzleValue = updateItem.Value;
+                                itemGauge.NpValue = updateItem.Value;
                             }
                             else
                             {
-                                itemGauge.NeedleValue = updateItem.Value;
+                                itemGauge.MmValue = updateItem.Value;
                             }
 
                             // An empty description never clears an existing one.
