@@ -16,6 +16,13 @@ namespace Lanvemex
             public static class AppImages
             {
                 public const string PreviewDropdown = "PreviewDropdown";
+                public const string Printer = "Printer";
+                public const string Status = "Status";
+                public const string PaperSize = "PaperSize";
+                public const string Portrait = "Portrait";
+                public const string PortraitLarge = "PortraitLarge";
+                public const string Landscape = "Landscape";
+                public const string LandscapeLarge = "LandscapeLarge";
             }
 
             /// <summary>

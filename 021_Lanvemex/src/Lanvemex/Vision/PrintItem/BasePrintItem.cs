@@ -129,6 +129,11 @@ namespace Lanvemex.Vision.PrintItem
         /// </summary>
         public bool HasText { get; set; } = true;
 
+        /// <summary>
+        /// Keeps the value set; nothing of this tree fixes an item, and it is not saved.
+        /// </summary>
+        public bool IsFixed { get; set; }
+
         public Position<double> Position
         {
             get

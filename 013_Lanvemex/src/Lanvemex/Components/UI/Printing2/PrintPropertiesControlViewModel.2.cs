@@ -8,7 +8,9 @@ using Lanvemex.Components.UI.Dialogs;
 using Lanvemex.Components.UI.Helpers;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.ImageLibrary.Resources;
+using static Lanvemex.ImageLibrary.Resources;
+using Lanvemex.Components.UI.Printing;
+using PrintingTool.Printing;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -54,7 +56,7 @@ namespace Lanvemex.Components.UI.Printing2
         private readonly PrintMode printMode;
         private IInterProcessData interProcessData;
         private IShapeDataViewModel shapeData;
-        private PrintSettingsVariant printSettings;
+        private PrintingManager printSettings;
         private IDocumentPaginatorSource previewDocument;
         private ICustomerLayout customerLayout;
         private IDefaultLayout defaultLayout;
@@ -77,25 +79,25 @@ namespace Lanvemex.Components.UI.Printing2
             // Subscribes at once, so Handle can call RefreshPreview before Initialize has built
             // printSettings.
             EventAggregator.Subscribe(this);
-            if (printMode == PrintMode.CustomerLayouts)
+            if (printMode == PrintMode.CustomerLayout)
             {
                 ActionRibbonCommand actionRibbonCommand = new ActionRibbonCommand(new Action(this.ResetCustomerLayout), new Predicate<object>(this.CanResetCustomerLayout), false);
-                actionRibbonCommand.Text = Strings.Text_Send.ToString();
-                RibbonCommands.ResetCustomerLayoutCommand = actionRibbonCommand;
+                actionRibbonCommand.TranslatedText = Strings.Text_Send.ToString();
+                PrintingCommands.RestoreCustomerLayout = actionRibbonCommand;
                 return;
             }
-            if (printMode == PrintMode.Projects)
+            if (printMode == PrintMode.PrintPreview)
             {
                 ActionRibbonCommand actionRibbonCommand2 = new ActionRibbonCommand(new Action(this.ResetToDefaultLayout), new Predicate<object>(this.CanResetToDefaultLayout), false);
-                actionRibbonCommand2.Text = Strings.Text_Localize.ToString();
-                RibbonCommands.ResetProjectLayoutCommand = actionRibbonCommand2;
+                actionRibbonCommand2.TranslatedText = Strings.Text_Localize.ToString();
+                PrintingCommands.RestoreDefaultLayout = actionRibbonCommand2;
                 return;
             }
-            if (printMode == PrintMode.Globals)
+            if (printMode == PrintMode.DefaultLayout)
             {
                 ActionRibbonCommand actionRibbonCommand3 = new ActionRibbonCommand(new Action(this.ApplyDefaultLayout), new Predicate<object>(this.HasChangedLayouts), false);
-                actionRibbonCommand3.Text = Strings.Text_Localize.ToString();
-                RibbonCommands.ApplyDefaultLayoutCommand = actionRibbonCommand3;
+                actionRibbonCommand3.TranslatedText = Strings.Text_Localize.ToString();
+                PrintingCommands.RestoreMeasurementPrintLayout = actionRibbonCommand3;
             }
         }
 
@@ -204,15 +206,15 @@ namespace Lanvemex.Components.UI.Printing2
             this.LoadLayout();
             this.LoadFabricPieces();
             this.LoadGraphicItems();
-            foreach (IDefaultLayout current in this.shapeData.PrintLayout.DefaultLayouts)
+            foreach (IDefaultLayout current in this.shapeData.ShapeData.PrintLayouts)
             {
-                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.ShapeSizes)
+                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.Items)
                 {
-                    foreach (IShapeSizeLayout current2 in shapeSize.BindableResources)
+                    foreach (IShapeSizeLayout current2 in shapeSize.PrintLayouts)
                     {
-                        if (current2.PaperName == current.PaperName)
+                        if (current2.PaperId == current.PaperId)
                         {
-                            current2.FromDefaultLayout(current);
+                            current2.Update(current);
                         }
                     }
                 }
@@ -230,7 +232,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 return false;
             }
-            return File.Exists(PrintLayoutPaths.DefaultLayoutDirectory + this.customerLayout.ActiveDocumentName);
+            return File.Exists(PrintLayoutPaths.DefaultLayoutDirectory + this.customerLayout.PaperId);
         }
 
         /// <summary>
@@ -243,8 +245,8 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 return;
             }
-            string fileName = PrintLayoutPaths.CustomerLayoutDirectory + this.customerLayout.ActiveDocumentName;
-            File.Copy(PrintLayoutPaths.DefaultLayoutDirectory + this.customerLayout.ActiveDocumentName, fileName, true);
+            string fileName = PrintLayoutPaths.CustomerLayoutDirectory + this.customerLayout.PaperId;
+            File.Copy(PrintLayoutPaths.DefaultLayoutDirectory + this.customerLayout.PaperId, fileName, true);
             this.LoadLayout();
             this.RefreshPreview();
         }
@@ -265,21 +267,21 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 return;
             }
-            string paperName = this.defaultLayout.PaperName;
-            bool popConfigMeasurements = this.defaultLayout.PopConfigMeasurements;
-            bool popConfigGrid = this.defaultLayout.PopConfigGrid;
-            bool popConfigTableCornerCoordinates = this.defaultLayout.PopConfigTableCornerCoordinates;
-            string fabricPieceIds = this.defaultLayout.FabricPieceIds;
-            string popConfigGraphicNames = this.defaultLayout.PopConfigGraphicNames;
-            string popConfigFabricPieceKeys = this.defaultLayout.PopConfigFabricPieceKeys;
-            this.shapeData.PrintLayout.RemoveDefaultLayout(paperName);
+            string paperName = this.defaultLayout.PaperId;
+            bool popConfigMeasurements = this.defaultLayout.IsMeasurementWithMeasurementTable;
+            bool popConfigGrid = this.defaultLayout.IsMeasurementWithStitchDensityTable;
+            bool popConfigTableCornerCoordinates = this.defaultLayout.IsMeasurementKnitSpecifications;
+            string fabricPieceIds = this.defaultLayout.LastSelectedFabricPiece;
+            string popConfigGraphicNames = this.defaultLayout.LastSelectedGraphic;
+            string popConfigFabricPieceKeys = this.defaultLayout.LastSelectedUserFabricPieces;
+            this.shapeData.ShapeData.ResetPrintLayout(paperName);
             this.LoadLayout();
-            this.defaultLayout.PopConfigMeasurements = popConfigMeasurements;
-            this.defaultLayout.PopConfigGrid = popConfigGrid;
-            this.defaultLayout.PopConfigTableCornerCoordinates = popConfigTableCornerCoordinates;
-            this.defaultLayout.FabricPieceIds = fabricPieceIds;
-            this.defaultLayout.PopConfigGraphicNames = popConfigGraphicNames;
-            this.defaultLayout.PopConfigFabricPieceKeys = popConfigFabricPieceKeys;
+            this.defaultLayout.IsMeasurementWithMeasurementTable = popConfigMeasurements;
+            this.defaultLayout.IsMeasurementWithStitchDensityTable = popConfigGrid;
+            this.defaultLayout.IsMeasurementKnitSpecifications = popConfigTableCornerCoordinates;
+            this.defaultLayout.LastSelectedFabricPiece = fabricPieceIds;
+            this.defaultLayout.LastSelectedGraphic = popConfigGraphicNames;
+            this.defaultLayout.LastSelectedUserFabricPieces = popConfigFabricPieceKeys;
             this.RefreshPreview();
         }
 
@@ -290,19 +292,19 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         private bool HasChangedLayouts(object d)
         {
-            foreach (IDefaultLayout current in this.shapeData.PrintLayout.DefaultLayouts)
+            foreach (IDefaultLayout current in this.shapeData.ShapeData.PrintLayouts)
             {
-                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.ShapeSizes)
+                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.Items)
                 {
-                    foreach (IShapeSizeLayout current2 in shapeSize.BindableResources)
+                    foreach (IShapeSizeLayout current2 in shapeSize.PrintLayouts)
                     {
-                        if (current2.PaperName == current.PaperName)
+                        if (current2.PaperId == current.PaperId)
                         {
-                            bool hasBorderItems = current2.BorderItems.Items.Any((IPrintItemBase item) => item.IsUserDefined);
-                            bool hasCropMarkItems = current2.CropMarkItems.Items.Any((IPrintItemBase item) => item.IsUserDefined);
-                            bool hasClippingMaskItems = current2.ClippingMaskItems.Items.Any((IPrintItemBase item) => item.IsUserDefined);
-                            bool widthChanged = Math.Abs(current2.PhysicalWidth - current.PhysicalWidth) > 1.0;
-                            bool heightChanged = Math.Abs(current2.PhysicalHeight - current.PhysicalHeight) > 1.0;
+                            bool hasBorderItems = current2.PrintItemsHeader.Items.Any((IPrintItemBase item) => item.IsCustomized);
+                            bool hasCropMarkItems = current2.PrintItems.Items.Any((IPrintItemBase item) => item.IsCustomized);
+                            bool hasClippingMaskItems = current2.PrintItemsFooter.Items.Any((IPrintItemBase item) => item.IsCustomized);
+                            bool widthChanged = Math.Abs(current2.HeaderHeight - current.HeaderHeight) > 1.0;
+                            bool heightChanged = Math.Abs(current2.FooterHeight - current.FooterHeight) > 1.0;
                             // The non-short-circuit | is used, so all five flags are already
                             // computed before the test.
                             if (hasBorderItems | hasCropMarkItems | hasClippingMaskItems | widthChanged | heightChanged)
@@ -323,15 +325,15 @@ namespace Lanvemex.Components.UI.Printing2
         private void ApplyDefaultLayout()
         {
             string paperId = this.CurrentCustomerLayoutFileName;
-            foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.ShapeSizes)
+            foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.Items)
             {
                 // ToArray snapshots the matches first, because removing from PrintLayouts while
                 // enumerating BindableResources could change the sequence being enumerated.
-                IShapeSizeLayout[] layouts = shapeSize.BindableResources.Where((IShapeSizeLayout layout) => layout.PaperName == paperId).ToArray();
+                IShapeSizeLayout[] layouts = shapeSize.PrintLayouts.Where((IShapeSizeLayout layout) => layout.PaperId == paperId).ToArray();
                 for (int i = 0; i < layouts.Length; i++)
                 {
                     IShapeSizeLayout layout = layouts[i];
-                    bool removed = shapeSize.PrintLayouts.Remove(layout);
+                    bool removed = shapeSize.ShapeSize.RemovePrintLayout(layout);
                 }
             }
             this.RefreshPreview();
@@ -355,12 +357,12 @@ namespace Lanvemex.Components.UI.Printing2
 
         /// <summary>
         /// Builds the fabric piece dropdown and resolves the saved selection into
-        /// selectedFabricPieces, which becomes printSettings.FabricPieces.
+        /// selectedFabricPieces, which becomes printSettings.PrintingFabricPieces.
         /// </summary>
         private void LoadFabricPieces()
         {
             this.fabricPieceItems.Clear();
-            List<ITableItemFabricPieceViewModel> list = this.shapeData.FabricPieces.ToList<ITableItemFabricPieceViewModel>();
+            List<ITableItemFabricPieceViewModel> list = this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items.ToList<ITableItemFabricPieceViewModel>();
             // With no pieces, the list stays empty and selectedFabricPieces keeps its previous
             // value, which may be null, before it is assigned to printSettings.
             if (list.Count > 0)
@@ -385,7 +387,7 @@ namespace Lanvemex.Components.UI.Printing2
                     // FabricPieceIds holds either an ItemKind name or a single piece's display
                     // name. Enum.TryParse also accepts numeric strings, so a stored "0" parses as
                     // FabricPiece.
-                    string lastSelectedFabricPiece = this.defaultLayout.FabricPieceIds;
+                    string lastSelectedFabricPiece = this.defaultLayout.LastSelectedFabricPiece;
                     FabricPieceItem.ItemKind kind;
                     // When the name parses as FabricPiece, neither case matches, so the selection
                     // variables are left as they were.
@@ -399,7 +401,7 @@ namespace Lanvemex.Components.UI.Printing2
                                 // still selected.
                                 this.selectedFabricPieceItem = this.fabricPieceItems[0];
                                 this.selectedFabricPieces = new List<ITableItemFabricPieceViewModel>();
-                                this.selectedFabricPieces.AddRange(this.shapeData.FabricPieces);
+                                this.selectedFabricPieces.AddRange(this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items);
                                 break;
                             case FabricPieceItem.ItemKind.Userdefined:
                                 // Last is the Userdefined entry only when true scaling is off.
@@ -408,7 +410,7 @@ namespace Lanvemex.Components.UI.Printing2
                                 // PopConfigFabricPieceKeys is a ';'-separated list of Key16
                                 // strings written by SelectFabricPieces. Blank segments and keys
                                 // with no matching piece are skipped.
-                                string[] array = this.defaultLayout.PopConfigFabricPieceKeys.Split(new char[]
+                                string[] array = this.defaultLayout.LastSelectedUserFabricPieces.Split(new char[]
                                 {
                                     ';'
                                 });
@@ -418,7 +420,7 @@ namespace Lanvemex.Components.UI.Printing2
                                     if (!string.IsNullOrWhiteSpace(key16Str))
                                     {
                                         Key16 fabricPieceKey = new Key16(key16Str);
-                                        ITableItemFabricPieceViewModel fabricPiece = this.shapeData.FabricPieces.FirstOrDefault((ITableItemFabricPieceViewModel item) => item.FabricPieceKey.Key == fabricPieceKey.Key);
+                                        ITableItemFabricPieceViewModel fabricPiece = this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault((ITableItemFabricPieceViewModel item) => item.Key.Key == fabricPieceKey.Key);
                                         if (fabricPiece != null)
                                         {
                                             this.selectedFabricPieces.Add(fabricPiece);
@@ -432,7 +434,7 @@ namespace Lanvemex.Components.UI.Printing2
                                 {
                                     this.selectedFabricPieceItem = this.fabricPieceItems.First<FabricPieceItem>();
                                     this.selectedFabricPieces = new List<ITableItemFabricPieceViewModel>();
-                                    this.selectedFabricPieces.AddRange(this.shapeData.FabricPieces);
+                                    this.selectedFabricPieces.AddRange(this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items);
                                 }
                                 break;
                         }
@@ -446,7 +448,7 @@ namespace Lanvemex.Components.UI.Printing2
                         {
                             this.selectedFabricPieceItem = this.fabricPieceItems[0];
                             this.selectedFabricPieces = new List<ITableItemFabricPieceViewModel>();
-                            this.selectedFabricPieces.AddRange(this.shapeData.FabricPieces);
+                            this.selectedFabricPieces.AddRange(this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items);
                         }
                         else
                         {
@@ -465,7 +467,7 @@ namespace Lanvemex.Components.UI.Printing2
                     this.selectedFabricPieces.Add(this.fabricPieceItems[0].FabricPiece);
                 }
             }
-            this.printSettings.FabricPieces = this.selectedFabricPieces;
+            this.printSettings.PrintingFabricPieces = this.selectedFabricPieces;
 
             base.OnPropertyChanged(() => this.SelectedFabricPieceItem);
         }
@@ -477,34 +479,51 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         private bool SelectFabricPieces()
         {
-            FabricPieceSelectWindow window = new FabricPieceSelectWindow();
-            FabricPieceSelectViewModel viewModel = (FabricPieceSelectViewModel)window.DataContext;
+            FabricPieceSelectionDialog window = new FabricPieceSelectionDialog { DataContext = new FabricPieceSelectionViewModel() };
+            window.InitViewModel();
+            FabricPieceSelectionViewModel viewModel = (FabricPieceSelectionViewModel)window.DataContext;
             // Without an earlier selection, all pieces start selected, and the user-defined list
             // is seeded from them.
             if (this.selectedFabricPieces == null)
             {
                 this.selectedFabricPieces = new List<ITableItemFabricPieceViewModel>();
-                this.selectedFabricPieces.AddRange(this.shapeData.FabricPieces);
+                this.selectedFabricPieces.AddRange(this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items);
             }
             if (this.userdefinedFabricPieces == null)
             {
                 this.userdefinedFabricPieces = new List<ITableItemFabricPieceViewModel>();
                 this.userdefinedFabricPieces.AddRange(this.selectedFabricPieces);
             }
-            viewModel.InitializeWindow(this.shapeData.FabricPieces, this.userdefinedFabricPieces);
+            viewModel.SetItems(this.shapeData.GradingDataViewModel.TableFabricPieceViewModel.Items, this.userdefinedFabricPieces);
             window.Owner = this.Parent;
-            if (window.ShowDialog() == DialogExitState.OK)
+            window.DoModal();
+            if (window.ExitState == DialogExitState.OK)
             {
                 this.selectedFabricPieces.Clear();
-                this.selectedFabricPieces.AddRange(viewModel.SelectedFabricPieces);
+                this.selectedFabricPieces.AddRange(viewModel.GetSelectedItems());
                 this.userdefinedFabricPieces.Clear();
-                this.userdefinedFabricPieces.AddRange(viewModel.SelectedFabricPieces);
-                this.defaultLayout.PopConfigFabricPieceKeys = string.Join(";", this.selectedFabricPieces.Select((ITableItemFabricPieceViewModel i) => i.FabricPieceKey).ToArray());
+                this.userdefinedFabricPieces.AddRange(viewModel.GetSelectedItems());
+                this.defaultLayout.LastSelectedUserFabricPieces = string.Join(";", this.selectedFabricPieces.Select((ITableItemFabricPieceViewModel i) => i.Key).ToArray());
                 window.Close();
                 return true;
             }
             window.Close();
             return false;
+        }
+
+        /// <summary>
+        /// Opens the piece picker when Userdefined is picked, as the graphics drop-down opens its
+        /// settings for its Userdefined row; a confirmed choice refreshes the preview.
+        /// </summary>
+        public void ComboBoxFabricPiecesDropDownClosed(object sender, EventArgs e)
+        {
+            if (this.selectedFabricPieceItem != null && this.selectedFabricPieceItem.Kind == FabricPieceItem.ItemKind.Userdefined)
+            {
+                if (this.SelectFabricPieces())
+                {
+                    this.RefreshPreview();
+                }
+            }
         }
 
         public IEnumerable<GraphicItem> GraphicItems
@@ -529,7 +548,7 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         public void ComboBoxGraphicsDropDownClosed(object sender, EventArgs e)
         {
-            if (this.selectedGraphicItem.Kind == GraphicItem.GraphicKind.Userdefined && this.defaultLayout.PopConfigGraphicNames == GraphicItem.GraphicKind.Measurements.ToString())
+            if (this.selectedGraphicItem.Kind == GraphicItem.GraphicKind.Userdefined && this.defaultLayout.LastSelectedGraphic == GraphicItem.GraphicKind.Measurements.ToString())
             {
                 if (this.EditGraphicSettings())
                 {
@@ -549,7 +568,7 @@ namespace Lanvemex.Components.UI.Printing2
             this.graphicItems.Add(new GraphicItem(GraphicItem.GraphicKind.Measurements));
             this.graphicItems.Add(new GraphicItem(GraphicItem.GraphicKind.Userdefined));
             GraphicItem.GraphicKind kind;
-            if (!Enum.TryParse(this.defaultLayout.PopConfigGraphicNames, out kind))
+            if (!Enum.TryParse(this.defaultLayout.LastSelectedGraphic, out kind))
             {
                 kind = GraphicItem.GraphicKind.Measurements;
             }
@@ -558,18 +577,18 @@ namespace Lanvemex.Components.UI.Printing2
             switch (kind)
             {
                 case GraphicItem.GraphicKind.Userdefined:
-                    this.printSettings.PrintMeasurements = this.defaultLayout.PopConfigMeasurements;
-                    this.printSettings.PrintGrid = this.defaultLayout.PopConfigGrid;
-                    this.printSettings.PrintCornerCoordinates = this.defaultLayout.PopConfigTableCornerCoordinates;
+                    this.printSettings.IsPrintMeasurementWithMeasurementTable = this.defaultLayout.IsMeasurementWithMeasurementTable;
+                    this.printSettings.IsPrintMeasurementWithStitchDensityTable = this.defaultLayout.IsMeasurementWithStitchDensityTable;
+                    this.printSettings.IsPrintMeasurementKnitSpecifications = this.defaultLayout.IsMeasurementKnitSpecifications;
                     break;
                 default:
-                    this.printSettings.PrintMeasurements = true;
-                    this.printSettings.PrintGrid = false;
-                    this.printSettings.PrintCornerCoordinates = false;
+                    this.printSettings.IsPrintMeasurementWithMeasurementTable = true;
+                    this.printSettings.IsPrintMeasurementWithStitchDensityTable = false;
+                    this.printSettings.IsPrintMeasurementKnitSpecifications = false;
                     break;
             }
             // Runs for every graphic kind.
-            this.printSettings.IsPrintingMeasurement = this.defaultLayout.PopConfigSubset;
+            this.printSettings.IsPrintMeasurement = this.defaultLayout.IsMeasurementView;
             base.OnPropertyChanged(() => this.SelectedGraphicItem);
         }
 
@@ -579,20 +598,22 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         private bool EditGraphicSettings()
         {
-            PrintGraphicSettingsWindow window = new PrintGraphicSettingsWindow();
-            PrintGraphicSettingsViewModel viewModel = (PrintGraphicSettingsViewModel)window.DataContext;
-            viewModel.IsMeasurementChecked = this.defaultLayout.PopConfigMeasurements;
-            viewModel.IsGridChecked = this.defaultLayout.PopConfigGrid;
-            viewModel.IsMaskChecked = this.defaultLayout.PopConfigTableCornerCoordinates;
+            GraphicPrintOptionsDialog window = new GraphicPrintOptionsDialog { DataContext = new GraphicPrintOptionsViewModel() };
+            window.InitViewModel();
+            GraphicPrintOptionsViewModel viewModel = (GraphicPrintOptionsViewModel)window.DataContext;
+            viewModel.IsPrintMeasurementTableInGraphic = this.defaultLayout.IsMeasurementWithMeasurementTable;
+            viewModel.IsPrintStitchDensityTableInGraphic = this.defaultLayout.IsMeasurementWithStitchDensityTable;
+            viewModel.IsPrintDimensionKnitSpecification = this.defaultLayout.IsMeasurementKnitSpecifications;
             window.Owner = this.Parent;
-            if (window.ShowDialog() == DialogExitState.OK)
+            window.DoModal();
+            if (window.ExitState == DialogExitState.OK)
             {
-                this.printSettings.PrintMeasurements = viewModel.IsMeasurementChecked;
-                this.printSettings.PrintGrid = viewModel.IsGridChecked;
-                this.printSettings.PrintCornerCoordinates = viewModel.IsMaskChecked;
-                this.defaultLayout.PopConfigMeasurements = this.printSettings.PrintMeasurements;
-                this.defaultLayout.PopConfigGrid = this.printSettings.PrintGrid;
-                this.defaultLayout.PopConfigTableCornerCoordinates = this.printSettings.PrintCornerCoordinates;
+                this.printSettings.IsPrintMeasurementWithMeasurementTable = viewModel.IsPrintMeasurementTableInGraphic;
+                this.printSettings.IsPrintMeasurementWithStitchDensityTable = viewModel.IsPrintStitchDensityTableInGraphic;
+                this.printSettings.IsPrintMeasurementKnitSpecifications = viewModel.IsPrintDimensionKnitSpecification;
+                this.defaultLayout.IsMeasurementWithMeasurementTable = this.printSettings.IsPrintMeasurementWithMeasurementTable;
+                this.defaultLayout.IsMeasurementWithStitchDensityTable = this.printSettings.IsPrintMeasurementWithStitchDensityTable;
+                this.defaultLayout.IsMeasurementKnitSpecifications = this.printSettings.IsPrintMeasurementKnitSpecifications;
                 window.Close();
                 return true;
             }
@@ -614,7 +635,7 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         public void ComboBoxTablesDropDownClosed(object sender, EventArgs e)
         {
-            if (this.selectedTableKindItem.Kind == TableKindItem.TableKind.Userdefined && this.interProcessData.PopConfigTableTypeNames == TableKindItem.TableKind.Measurement.ToString())
+            if (this.selectedTableKindItem.Kind == TableKindItem.TableKind.Userdefined && this.interProcessData.GetPrintingLastSelectedTableKind() == TableKindItem.TableKind.Measurement.ToString())
             {
                 if (this.EditTableSettings())
                 {
@@ -641,51 +662,51 @@ namespace Lanvemex.Components.UI.Printing2
                         this.OnPropertyChanged("SubsetRewind");
                         // The true-scaling colour and stroke options are cleared on every change.
                         // Only the Userdefined dialog can set them again.
-                        this.printSettings.PrintTrueScalingPreferColor = false;
-                        this.printSettings.PrintTrueScalingStrokeWidth = false;
+                        this.printSettings.IsPrintTableMeasurement_WithSublines = false;
+                        this.printSettings.IsPrintTableMeasurement_WithCorrection = false;
                         switch (value.Kind)
                         {
                             case TableKindItem.TableKind.Measurement:
-                                this.printSettings.IsPrintingTableMeasurement = false;
-                                this.printSettings.IsPrintingTableGrid = false;
-                                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                                this.printSettings.IsPrintingMask = false;
+                                this.printSettings.IsPrintTableMeasurement = false;
+                                this.printSettings.IsPrintTableStitchDensity = false;
+                                this.printSettings.IsPrintTableYarn = false;
+                                this.printSettings.IsPrintTableKnittingRange = false;
                                 break;
                             case TableKindItem.TableKind.StitchDensity:
-                                this.printSettings.IsPrintingTableMeasurement = false;
-                                this.printSettings.IsPrintingTableGrid = false;
-                                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                                this.printSettings.IsPrintingMask = false;
+                                this.printSettings.IsPrintTableMeasurement = false;
+                                this.printSettings.IsPrintTableStitchDensity = false;
+                                this.printSettings.IsPrintTableYarn = false;
+                                this.printSettings.IsPrintTableKnittingRange = false;
                                 break;
                             case TableKindItem.TableKind.Yarn:
-                                this.printSettings.IsPrintingTableMeasurement = false;
-                                this.printSettings.IsPrintingTableGrid = false;
-                                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                                this.printSettings.IsPrintingMask = false;
+                                this.printSettings.IsPrintTableMeasurement = false;
+                                this.printSettings.IsPrintTableStitchDensity = false;
+                                this.printSettings.IsPrintTableYarn = false;
+                                this.printSettings.IsPrintTableKnittingRange = false;
                                 break;
                             case TableKindItem.TableKind.KnittingRange:
-                                this.printSettings.IsPrintingTableMeasurement = false;
-                                this.printSettings.IsPrintingTableGrid = false;
-                                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                                this.printSettings.IsPrintingMask = false;
+                                this.printSettings.IsPrintTableMeasurement = false;
+                                this.printSettings.IsPrintTableStitchDensity = false;
+                                this.printSettings.IsPrintTableYarn = false;
+                                this.printSettings.IsPrintTableKnittingRange = false;
                                 break;
                             case TableKindItem.TableKind.None:
-                                this.printSettings.IsPrintingTableMeasurement = false;
-                                this.printSettings.IsPrintingTableGrid = false;
-                                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                                this.printSettings.IsPrintingMask = false;
+                                this.printSettings.IsPrintTableMeasurement = false;
+                                this.printSettings.IsPrintTableStitchDensity = false;
+                                this.printSettings.IsPrintTableYarn = false;
+                                this.printSettings.IsPrintTableKnittingRange = false;
                                 break;
                             case TableKindItem.TableKind.All:
-                                this.printSettings.IsPrintingTableMeasurement = false;
-                                this.printSettings.IsPrintingTableGrid = false;
-                                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                                this.printSettings.IsPrintingMask = false;
+                                this.printSettings.IsPrintTableMeasurement = false;
+                                this.printSettings.IsPrintTableStitchDensity = false;
+                                this.printSettings.IsPrintTableYarn = false;
+                                this.printSettings.IsPrintTableKnittingRange = false;
                                 break;
                             case TableKindItem.TableKind.Userdefined:
                                 // The dialog opens when leaving another kind for Userdefined. Its
                                 // result, including a cancel, is not checked, and the preview
                                 // refreshes regardless.
-                                if (this.interProcessData.PopConfigTableTypeNames != TableKindItem.TableKind.Userdefined.ToString())
+                                if (this.interProcessData.GetPrintingLastSelectedTableKind() != TableKindItem.TableKind.Userdefined.ToString())
                                 {
                                     bool confirmed = this.EditTableSettings();
                                 }
@@ -693,7 +714,7 @@ namespace Lanvemex.Components.UI.Printing2
                         }
                         // Stored as the enum name and read back by LoadTableKindItems through
                         // Enum.TryParse.
-                        this.interProcessData.PopConfigTableTypeNames = value.Kind.ToString();
+                        this.interProcessData.SetPrintingLastSelectedTableKind(value.Kind.ToString());
                         this.RefreshPreview();
                     }
                 }
@@ -710,11 +731,11 @@ namespace Lanvemex.Components.UI.Printing2
             this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.None, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
             this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.Measurement, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
             this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.StitchDensity, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
-            this.printSettings.PrintTrueScalingPreferColor = false;
-            this.printSettings.PrintTrueScalingStrokeWidth = false;
+            this.printSettings.IsPrintTableMeasurement_WithSublines = false;
+            this.printSettings.IsPrintTableMeasurement_WithCorrection = false;
             TableKindItem.TableKind kind;
             // An empty or unparsable name selects index 1, Measurement, with all table flags off.
-            if (Enum.TryParse(this.interProcessData.PopConfigTableTypeNames, out kind))
+            if (Enum.TryParse(this.interProcessData.GetPrintingLastSelectedTableKind(), out kind))
             {
                 this.selectedTableKindItem = this.tableKindItems.FirstOrDefault((TableKindItem rw) => rw.Kind == kind);
                 if (this.selectedTableKindItem == null)
@@ -724,60 +745,60 @@ namespace Lanvemex.Components.UI.Printing2
                 switch (kind)
                 {
                     case TableKindItem.TableKind.Measurement:
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                         break;
                     case TableKindItem.TableKind.StitchDensity:
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                         break;
                     case TableKindItem.TableKind.Yarn:
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                         break;
                     case TableKindItem.TableKind.KnittingRange:
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                         break;
                     case TableKindItem.TableKind.None:
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                         break;
                     case TableKindItem.TableKind.All:
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                         break;
                     // Only Userdefined restores the saved table options. Every other kind prints
                     // the table without extras.
                     case TableKindItem.TableKind.Userdefined:
-                        this.printSettings.IsPrintingTableMeasurement = this.interProcessData.PopConfigMeasurements;
-                        this.printSettings.PrintTrueScalingPreferColor = this.interProcessData.PopConfigTrueScalingPreferColor;
-                        this.printSettings.PrintTrueScalingStrokeWidth = this.interProcessData.PopConfigTrueScalingStrokeWidth;
-                        this.printSettings.IsPrintingTableGrid = this.interProcessData.PopConfigGrid;
-                        this.printSettings.IsPrintingTableCornerCoordinates = this.interProcessData.PopConfigTableCornerCoordinates;
-                        this.printSettings.IsPrintingMask = this.interProcessData.PopConfigMask;
+                        this.printSettings.IsPrintTableMeasurement = this.interProcessData.GetPrintingMeasurementTable();
+                        this.printSettings.IsPrintTableMeasurement_WithSublines = this.interProcessData.GetPrintingMeasurementTableWithSublines();
+                        this.printSettings.IsPrintTableMeasurement_WithCorrection = this.interProcessData.GetPrintingMeasurementTableWithCorrection();
+                        this.printSettings.IsPrintTableStitchDensity = this.interProcessData.GetPrintingStitchDensityTable();
+                        this.printSettings.IsPrintTableYarn = this.interProcessData.GetPrintingYarnTable();
+                        this.printSettings.IsPrintTableKnittingRange = this.interProcessData.GetPrintingKnittingRangeTable();
                         break;
                 }
             }
             else
             {
                 this.selectedTableKindItem = this.tableKindItems[1];
-                this.printSettings.IsPrintingTableMeasurement = false;
-                this.printSettings.IsPrintingTableGrid = false;
-                this.printSettings.IsPrintingTableCornerCoordinates = false;
-                this.printSettings.IsPrintingMask = false;
+                this.printSettings.IsPrintTableMeasurement = false;
+                this.printSettings.IsPrintTableStitchDensity = false;
+                this.printSettings.IsPrintTableYarn = false;
+                this.printSettings.IsPrintTableKnittingRange = false;
             }
             base.OnPropertyChanged(() => this.SelectedTableKindItem);
         }
@@ -788,29 +809,31 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         private bool EditTableSettings()
         {
-            PrintTableSettingsWindow window = new PrintTableSettingsWindow();
-            PrintTableSettingsViewModel configs = (PrintTableSettingsViewModel)window.DataContext;
-            configs.IsMeasurementChecked = this.interProcessData.PopConfigMeasurements;
-            configs.IsPreferColorChecked = this.interProcessData.PopConfigTrueScalingPreferColor;
-            configs.IsStrokeWidthChecked = this.interProcessData.PopConfigTrueScalingStrokeWidth;
-            configs.IsGridChecked = this.interProcessData.PopConfigGrid;
-            configs.IsMaskChecked = this.interProcessData.PopConfigMask;
-            configs.IsCornerCoordinatesChecked = this.interProcessData.PopConfigTableCornerCoordinates;
+            TablePrintOptionsDialog window = new TablePrintOptionsDialog { DataContext = new TablePrintOptionsViewModel() };
+            window.InitViewModel();
+            TablePrintOptionsViewModel configs = (TablePrintOptionsViewModel)window.DataContext;
+            configs.IsPrintTableMeasurement = this.interProcessData.GetPrintingMeasurementTable();
+            configs.IsPrintTableMeasurement_WithSublines = this.interProcessData.GetPrintingMeasurementTableWithSublines();
+            configs.IsPrintTableMeasurement_WithCorrection = this.interProcessData.GetPrintingMeasurementTableWithCorrection();
+            configs.IsPrintTableStitchDensity = this.interProcessData.GetPrintingStitchDensityTable();
+            configs.IsPrintTableKnittingRange = this.interProcessData.GetPrintingKnittingRangeTable();
+            configs.IsPrintTableYarn = this.interProcessData.GetPrintingYarnTable();
             window.Owner = this.Parent;
-            if (window.ShowDialog() == DialogExitState.OK)
+            window.DoModal();
+            if (window.ExitState == DialogExitState.OK)
             {
-                this.printSettings.IsPrintingTableMeasurement = configs.IsMeasurementChecked;
-                this.printSettings.PrintTrueScalingPreferColor = configs.IsPreferColorChecked;
-                this.printSettings.PrintTrueScalingStrokeWidth = configs.IsStrokeWidthChecked;
-                this.printSettings.IsPrintingTableGrid = configs.IsGridChecked;
-                this.printSettings.IsPrintingTableCornerCoordinates = configs.IsCornerCoordinatesChecked;
-                this.printSettings.IsPrintingMask = configs.IsMaskChecked;
-                this.interProcessData.PopConfigMeasurements = this.printSettings.IsPrintingTableMeasurement;
-                this.interProcessData.PopConfigTrueScalingPreferColor = this.printSettings.PrintTrueScalingPreferColor;
-                this.interProcessData.PopConfigTrueScalingStrokeWidth = this.printSettings.PrintTrueScalingStrokeWidth;
-                this.interProcessData.PopConfigGrid = this.printSettings.IsPrintingTableGrid;
-                this.interProcessData.PopConfigTableCornerCoordinates = this.printSettings.IsPrintingTableCornerCoordinates;
-                this.interProcessData.PopConfigMask = this.printSettings.IsPrintingMask;
+                this.printSettings.IsPrintTableMeasurement = configs.IsPrintTableMeasurement;
+                this.printSettings.IsPrintTableMeasurement_WithSublines = configs.IsPrintTableMeasurement_WithSublines;
+                this.printSettings.IsPrintTableMeasurement_WithCorrection = configs.IsPrintTableMeasurement_WithCorrection;
+                this.printSettings.IsPrintTableStitchDensity = configs.IsPrintTableStitchDensity;
+                this.printSettings.IsPrintTableYarn = configs.IsPrintTableYarn;
+                this.printSettings.IsPrintTableKnittingRange = configs.IsPrintTableKnittingRange;
+                this.interProcessData.SetPrintingMeasurementTable(this.printSettings.IsPrintTableMeasurement);
+                this.interProcessData.SetPrintingMeasurementTableWithSublines(this.printSettings.IsPrintTableMeasurement_WithSublines);
+                this.interProcessData.SetPrintingMeasurementTableWithCorrection(this.printSettings.IsPrintTableMeasurement_WithCorrection);
+                this.interProcessData.SetPrintingStitchDensityTable(this.printSettings.IsPrintTableStitchDensity);
+                this.interProcessData.SetPrintingYarnTable(this.printSettings.IsPrintTableYarn);
+                this.interProcessData.SetPrintingKnittingRangeTable(this.printSettings.IsPrintTableKnittingRange);
                 window.Close();
                 return true;
             }
@@ -860,7 +883,7 @@ namespace Lanvemex.Components.UI.Printing2
                     foreach (object printer in PrinterSettings.InstalledPrinters)
                     {
                         PopupConfigRowContainerItem popupConfigRowContainerItem = new PopupConfigRowContainerItem();
-                        popupConfigRowContainerItem.SubRow = new PopupConfigRowContainerItem();
+                        popupConfigRowContainerItem.Alternative = new PopupConfigRowContainerItem();
                         PopupConfigPartImage popupConfigPartImage = new PopupConfigPartImage(ImageResourceProvider.GetResource(AppImages.Printer, false));
                         popupConfigRowContainerItem.Parts.Add(popupConfigPartImage);
                         // Parts[1] holds the printer name. IsSelectedPrinter and the
@@ -869,9 +892,9 @@ namespace Lanvemex.Components.UI.Printing2
                         PopupConfigPartTextBlock popupConfigPartTextBlock = new PopupConfigPartTextBlock((string)printer);
                         popupConfigRowContainerItem.Parts.Add(popupConfigPartTextBlock);
                         popupConfigPartImage = new PopupConfigPartImage(ImageResourceProvider.GetResource(AppImages.Status, false));
-                        popupConfigRowContainerItem.SubRowParts.Add(popupConfigPartImage);
+                        popupConfigRowContainerItem.AlternativeParts.Add(popupConfigPartImage);
                         popupConfigPartTextBlock = new PopupConfigPartTextBlock(string.Concat(printer, ": ", this.PrinterStatus));
-                        popupConfigRowContainerItem.SubRowParts.Add(popupConfigPartTextBlock);
+                        popupConfigRowContainerItem.AlternativeParts.Add(popupConfigPartTextBlock);
                         this.printers.Add(popupConfigRowContainerItem);
                     }
                 }
@@ -935,13 +958,13 @@ namespace Lanvemex.Components.UI.Printing2
             PageMediaSizeName d;
             // Prefers the stored paper name. When it is missing or not offered by this printer,
             // the queue's default size is used instead.
-            if (Enum.TryParse(this.interProcessData.PopConfigPaperSizeName, out d))
+            if (Enum.TryParse(this.interProcessData.GetPrintingSelectedPaper(), out d))
             {
                 papername = this.GetPaperName(d);
             }
             // PaperSizes is read before the null check on purpose, because reading it builds
             // paperSizes.
-            ImageTextComboBoxItem imageTextComboBoxItem = this.PaperSizes.FirstOrDefault((ImageTextComboBoxItem row) => row.Content.Text == papername);
+            ImageTextComboBoxItem imageTextComboBoxItem = this.PaperSizes.FirstOrDefault((ImageTextComboBoxItem row) => row.SelectedContent.Text == papername);
             base.OnPropertyChanged(() => this.PaperSizes);
             if (this.paperSizes == null)
             {
@@ -949,17 +972,17 @@ namespace Lanvemex.Components.UI.Printing2
             }
             if (imageTextComboBoxItem == null)
             {
-                papername = this.GetPaperName(this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize);
-                imageTextComboBoxItem = this.PaperSizes.FirstOrDefault((ImageTextComboBoxItem row) => row.Content.Text == papername);
+                papername = this.GetPaperName(this.printSettings.PrintTicket.PageMediaSize);
+                imageTextComboBoxItem = this.PaperSizes.FirstOrDefault((ImageTextComboBoxItem row) => row.SelectedContent.Text == papername);
             }
             if (imageTextComboBoxItem != null)
             {
-                PageMediaSize pageMediaSize = (PageMediaSize)imageTextComboBoxItem.Content.Tag;
-                this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize = pageMediaSize;
+                PageMediaSize pageMediaSize = (PageMediaSize)imageTextComboBoxItem.SelectedContent.HelperObject;
+                this.printSettings.PrintTicket.PageMediaSize = pageMediaSize;
                 this.selectedPaperIndex = this.paperSizes.IndexOf(imageTextComboBoxItem);
             }
             // A stored orientation above 0 means landscape. 0 or a negative value means portrait.
-            this.printSettings.PrintQueue.DefaultPrintTicket.PageOrientation = new PageOrientation?((this.interProcessData.PopConfigPaperOrientation > 0) ? PageOrientation.Landscape : PageOrientation.Portrait);
+            this.printSettings.PrintTicket.PageOrientation = new PageOrientation?((this.interProcessData.GetPrintingSelectedPaperOrientation() > 0) ? PageOrientation.Landscape : PageOrientation.Portrait);
             base.OnPropertyChanged(() => this.SelectedPaperIndex);
             base.OnPropertyChanged(() => this.SelectedPaperOrientation);
             this.printQueueStatus = ((this.printSettings.PrintQueue != null) ? this.printSettings.PrintQueue.QueueStatus : PrintQueueStatus.None);
@@ -1012,22 +1035,22 @@ namespace Lanvemex.Components.UI.Printing2
                     {
                         return this.paperSizes;
                     }
-                    foreach (PageMediaSize pageMediaSize in this.printSettings.PrintQueue.GetPrintCapabilities(this.printSettings.PrintQueue.DefaultPrintTicket).PageMediaSizeCapability)
+                    foreach (PageMediaSize pageMediaSize in this.printSettings.PrintQueue.GetPrintCapabilities(this.printSettings.PrintTicket).PageMediaSizeCapability)
                     {
                         ImageTextComboBoxItem item = new ImageTextComboBoxItem();
-                        item.Content = new ImageTextComboBoxContent
+                        item.SelectedContent = new ImageTextComboBoxContent
                         {
                             Text = this.GetPaperName(pageMediaSize),
-                            Tag = pageMediaSize
+                            HelperObject = pageMediaSize
                         };
                         item.DropDownContent = new ImageTextComboBoxContent
                         {
                             Text = this.GetPaperName(pageMediaSize),
-                            Tag = pageMediaSize,
-                            Image = ImageResourceProvider.GetResource(AppImages.PaperSize, false),
+                            HelperObject = pageMediaSize,
+                            ImageBrush = ImageResourceProvider.GetResource(AppImages.PaperSize, false),
                             AboveLine = 1.0,
                             BelowLine = 1.0,
-                            Height = 36.0
+                            ImageBrushHeight = 36.0
                         };
                         this.paperSizes.Add(item);
                     }
@@ -1060,18 +1083,18 @@ namespace Lanvemex.Components.UI.Printing2
                         // changes, and the target values after. TransferPrintItems needs both to
                         // copy and scale the items.
                         string sourcePaperId = this.CurrentCustomerLayoutFileName;
-                        PageMediaSize sourcePageMediaSize = this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize;
+                        PageMediaSize sourcePageMediaSize = this.printSettings.PrintTicket.PageMediaSize;
                         int sourcePaperOrientation = this.SelectedPaperOrientation;
-                        PageMediaSize pageMediaSize = (PageMediaSize)this.paperSizes[value].Content.Tag;
-                        this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize = pageMediaSize;
+                        PageMediaSize pageMediaSize = (PageMediaSize)this.paperSizes[value].SelectedContent.HelperObject;
+                        this.printSettings.PrintTicket.PageMediaSize = pageMediaSize;
                         if (pageMediaSize.PageMediaSizeName.HasValue)
                         {
-                            this.interProcessData.PopConfigPaperSizeName = pageMediaSize.PageMediaSizeName.Value.ToString();
+                            this.interProcessData.SetPrintingSelectedPaper(pageMediaSize.PageMediaSizeName.Value.ToString());
                         }
                         string targetPaperId = this.CurrentCustomerLayoutFileName;
-                        PageMediaSize targetPageMediaSize = this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize;
+                        PageMediaSize targetPageMediaSize = this.printSettings.PrintTicket.PageMediaSize;
                         int targetPaperOrientation = this.SelectedPaperOrientation;
-                        if (this.printMode == PrintMode.Projects)
+                        if (this.printMode == PrintMode.PrintPreview)
                         {
                             this.TransferPrintItems(targetPaperId, targetPageMediaSize, targetPaperOrientation, sourcePaperId, sourcePageMediaSize, sourcePaperOrientation);
                         }
@@ -1095,34 +1118,34 @@ namespace Lanvemex.Components.UI.Printing2
                 ImageTextComboBoxItem portrait = new ImageTextComboBoxItem();
                 ImageTextComboBoxContent portraitContent = new ImageTextComboBoxContent();
                 portraitContent.Text = Strings.Text_Portrait.ToString();
-                portraitContent.Image = ImageResourceProvider.GetResource(AppImages.Portrait, false);
+                portraitContent.ImageBrush = ImageResourceProvider.GetResource(AppImages.Portrait, false);
                 portraitContent.AboveLine = 0.0;
                 portraitContent.BelowLine = 0.0;
-                portraitContent.Height = 16.0;
-                portrait.Content = portraitContent;
+                portraitContent.ImageBrushHeight = 16.0;
+                portrait.SelectedContent = portraitContent;
                 ImageTextComboBoxContent portraitDropDownContent = new ImageTextComboBoxContent();
                 portraitDropDownContent.Text = Strings.Text_Portrait.ToString();
-                portraitDropDownContent.Image = ImageResourceProvider.GetResource(AppImages.PortraitLarge, false);
+                portraitDropDownContent.ImageBrush = ImageResourceProvider.GetResource(AppImages.PortraitLarge, false);
                 portraitDropDownContent.AboveLine = 1.0;
                 portraitDropDownContent.BelowLine = 1.0;
-                portraitDropDownContent.Height = 36.0;
+                portraitDropDownContent.ImageBrushHeight = 36.0;
                 portrait.DropDownContent = portraitDropDownContent;
                 yield return portrait;
 
                 ImageTextComboBoxItem landscape = new ImageTextComboBoxItem();
                 ImageTextComboBoxContent landscapeContent = new ImageTextComboBoxContent();
                 landscapeContent.Text = Strings.Text_Landscape.ToString();
-                landscapeContent.Image = ImageResourceProvider.GetResource(AppImages.Landscape, false);
+                landscapeContent.ImageBrush = ImageResourceProvider.GetResource(AppImages.Landscape, false);
                 landscapeContent.AboveLine = 0.0;
                 landscapeContent.BelowLine = 0.0;
-                landscapeContent.Height = 16.0;
-                landscape.Content = landscapeContent;
+                landscapeContent.ImageBrushHeight = 16.0;
+                landscape.SelectedContent = landscapeContent;
                 ImageTextComboBoxContent landscapeDropDownContent = new ImageTextComboBoxContent();
                 landscapeDropDownContent.Text = Strings.Text_Landscape.ToString();
-                landscapeDropDownContent.Image = ImageResourceProvider.GetResource(AppImages.LandscapeLarge, false);
+                landscapeDropDownContent.ImageBrush = ImageResourceProvider.GetResource(AppImages.LandscapeLarge, false);
                 landscapeDropDownContent.AboveLine = 1.0;
                 landscapeDropDownContent.BelowLine = 1.0;
-                landscapeDropDownContent.Height = 36.0;
+                landscapeDropDownContent.ImageBrushHeight = 36.0;
                 landscape.DropDownContent = landscapeDropDownContent;
                 yield return landscape;
             }
@@ -1138,7 +1161,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (this.printSettings != null && this.printSettings.PrintQueue != null)
                 {
-                    PageOrientation? pageOrientation = this.printSettings.PrintQueue.DefaultPrintTicket.PageOrientation;
+                    PageOrientation? pageOrientation = this.printSettings.PrintTicket.PageOrientation;
                     if (pageOrientation.HasValue)
                     {
                         if (pageOrientation.Value != PageOrientation.Landscape)
@@ -1158,14 +1181,14 @@ namespace Lanvemex.Components.UI.Printing2
                 {
                     this.AskForUnsavedChanges();
                     string sourcePaperId = this.CurrentCustomerLayoutFileName;
-                    PageMediaSize sourcePageMediaSize = this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize;
+                    PageMediaSize sourcePageMediaSize = this.printSettings.PrintTicket.PageMediaSize;
                     int sourcePaperOrientation = this.SelectedPaperOrientation;
-                    this.printSettings.PrintQueue.DefaultPrintTicket.PageOrientation = new PageOrientation?((value > 0) ? PageOrientation.Landscape : PageOrientation.Portrait);
-                    this.interProcessData.PopConfigPaperOrientation = value;
+                    this.printSettings.PrintTicket.PageOrientation = new PageOrientation?((value > 0) ? PageOrientation.Landscape : PageOrientation.Portrait);
+                    this.interProcessData.SetPrintingSelectedPaperOrientation(value);
                     string targetPaperId = this.CurrentCustomerLayoutFileName;
-                    PageMediaSize targetPageMediaSize = this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize;
+                    PageMediaSize targetPageMediaSize = this.printSettings.PrintTicket.PageMediaSize;
                     int targetPaperOrientation = this.SelectedPaperOrientation;
-                    if (this.printMode == PrintMode.Projects)
+                    if (this.printMode == PrintMode.PrintPreview)
                     {
                         this.TransferPrintItems(targetPaperId, targetPageMediaSize, targetPaperOrientation, sourcePaperId, sourcePageMediaSize, sourcePaperOrientation);
                     }
@@ -1300,7 +1323,7 @@ namespace Lanvemex.Components.UI.Printing2
         {
             if (this.SelectedPrinter != null)
             {
-                ((PopupConfigPartTextBlock)this.SelectedPrinter.SubRowParts[1]).Text = string.Concat(this.printerSettings.PrinterName, ": ", this.PrinterStatus);
+                ((PopupConfigPartTextBlock)this.SelectedPrinter.AlternativeParts[1]).Text = string.Concat(this.printerSettings.PrinterName, ": ", this.PrinterStatus);
             }
         }
 
@@ -1317,29 +1340,29 @@ namespace Lanvemex.Components.UI.Printing2
             double resizeY;
             if (PrintPropertiesControlViewModel.TryGetResizeFactors(e, o, by, @do, out resizeX, out resizeY))
             {
-                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.ShapeSizes)
+                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.Items)
                 {
                     // Refreshes once when some shape size has no target layout yet. The layout
                     // seems to come from preview generation; the copy loop below skips sizes still
                     // lacking a source or target layout.
-                    if (shapeSize.BindableResources.All((IShapeSizeLayout s) => s.PaperName != targetPaperId))
+                    if (shapeSize.PrintLayouts.All((IShapeSizeLayout s) => s.PaperId != targetPaperId))
                     {
                         this.RefreshPreview();
                         break;
                     }
                 }
-                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.ShapeSizes)
+                foreach (IShapeSizeItemViewModel shapeSize in this.shapeData.Items)
                 {
-                    IShapeSizeLayout sourceLayout = shapeSize.BindableResources.FirstOrDefault((IShapeSizeLayout s) => s.PaperName == sourcePaperId);
-                    IShapeSizeLayout targetLayout = shapeSize.BindableResources.FirstOrDefault((IShapeSizeLayout s) => s.PaperName == targetPaperId);
+                    IShapeSizeLayout sourceLayout = shapeSize.PrintLayouts.FirstOrDefault((IShapeSizeLayout s) => s.PaperId == sourcePaperId);
+                    IShapeSizeLayout targetLayout = shapeSize.PrintLayouts.FirstOrDefault((IShapeSizeLayout s) => s.PaperId == targetPaperId);
                     if (sourceLayout != null && targetLayout != null)
                     {
-                        IEnumerable<IPrintItemBase> borderItems = sourceLayout.BorderItems.Items.Where((IPrintItemBase item) => item.IsUserDefined && !item.IsFixed);
-                        IEnumerable<IPrintItemBase> cropMarkItems = sourceLayout.CropMarkItems.Items.Where((IPrintItemBase item) => item.IsUserDefined && !item.IsFixed);
-                        IEnumerable<IPrintItemBase> clippingMaskItems = sourceLayout.ClippingMaskItems.Items.Where((IPrintItemBase item) => item.IsUserDefined && !item.IsFixed);
-                        PrintPropertiesControlViewModel.CopyPrintItems(borderItems, targetLayout.BorderItems, resizeX, resizeY);
-                        PrintPropertiesControlViewModel.CopyPrintItems(cropMarkItems, targetLayout.CropMarkItems, resizeX, resizeY);
-                        PrintPropertiesControlViewModel.CopyPrintItems(clippingMaskItems, targetLayout.ClippingMaskItems, resizeX, resizeY);
+                        IEnumerable<IPrintItemBase> borderItems = sourceLayout.PrintItemsHeader.Items.Where((IPrintItemBase item) => item.IsCustomized && !item.IsFixed);
+                        IEnumerable<IPrintItemBase> cropMarkItems = sourceLayout.PrintItems.Items.Where((IPrintItemBase item) => item.IsCustomized && !item.IsFixed);
+                        IEnumerable<IPrintItemBase> clippingMaskItems = sourceLayout.PrintItemsFooter.Items.Where((IPrintItemBase item) => item.IsCustomized && !item.IsFixed);
+                        PrintPropertiesControlViewModel.CopyPrintItems(borderItems, targetLayout.PrintItemsHeader, resizeX, resizeY);
+                        PrintPropertiesControlViewModel.CopyPrintItems(cropMarkItems, targetLayout.PrintItems, resizeX, resizeY);
+                        PrintPropertiesControlViewModel.CopyPrintItems(clippingMaskItems, targetLayout.PrintItemsFooter, resizeX, resizeY);
                     }
                 }
             }
@@ -1351,21 +1374,21 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (printItem is IPrintItemArrow)
                 {
-                    IPrintItemArrowRw printItemArrowRw = ((IPrintItemArrow)printItem).ToRw();
-                    printItemArrowRw.ResizePrintItem(o, @as);
-                    IPrintItemBase item = e.Add(printItemArrowRw);
+                    IPrintItemArrowRw printItemArrowRw = ((IPrintItemArrow)printItem).GetWritable();
+                    printItemArrowRw.Scale(o, @as);
+                    IPrintItemBase item = e.Set(printItemArrowRw);
                 }
                 else if (printItem is IPrintItemTable)
                 {
-                    IPrintItemTableRw printItemTableRw = ((IPrintItemTable)printItem).ToRw();
-                    printItemTableRw.ResizePrintItem(o, @as);
-                    IPrintItemBase item = e.Add(printItemTableRw);
+                    IPrintItemTableRw printItemTableRw = ((IPrintItemTable)printItem).GetWritable();
+                    printItemTableRw.Scale(o, @as);
+                    IPrintItemBase item = e.Set(printItemTableRw);
                 }
                 else if (printItem is IPrintItemText)
                 {
-                    IPrintItemTextRw printItemTextRw = ((IPrintItemText)printItem).ToRw();
-                    printItemTextRw.ResizePrintItem(o, @as);
-                    IPrintItemBase vm = e.Add(printItemTextRw);
+                    IPrintItemTextRw printItemTextRw = ((IPrintItemText)printItem).GetWritable();
+                    printItemTextRw.Scale(o, @as);
+                    IPrintItemBase vm = e.Set(printItemTextRw);
                 }
             }
         }
@@ -1411,31 +1434,31 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         public void Initialize()
         {
-            IShapeData currentShapeData = Lanvemex.DependencyInjectionFactory.GetInstance<IGlobalStatus>().CurrentView as IShapeData;
-            this.shapeData = ViewModelFactory.Instance.CreateShapeDataViewModel(currentShapeData);
-            PrintSettingsVariant settings = new PrintSettingsVariant();
-            settings.ShapeData = this.shapeData;
+            IShapeData currentShapeData = Lanvemex.DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter as IShapeData;
+            this.shapeData = Lanvemex.Components.ViewModelFactory.ViewModel.Factory.GetShapeDataViewModel(currentShapeData);
+            PrintingManager settings = new PrintingManager();
+            settings.ShapeDataViewModel = this.shapeData;
             this.printSettings = settings;
             this.InitializePrinter();
             // Starts the status poll. It ends only when Cleanup cancels the token.
             Task task = Task.Factory.StartNew(new Action<object>(this.PollPrinterStatus), (object)this.cancellationTokenSource.Token);
-            if (this.printMode == PrintMode.Projects)
+            if (this.printMode == PrintMode.PrintPreview)
             {
                 this.LoadLayout();
                 // The active shape size is set after LoadLayout and before the fabric piece and
                 // graphic loaders.
-                this.printSettings.ActiveShapeSize = this.shapeData.ShapeSizes.FirstOrDefault(new Func<IShapeSizeItemViewModel, bool>(this.IsActiveShapeSize));
+                this.printSettings.PrintingShapeSize = this.shapeData.Items.FirstOrDefault(new Func<IShapeSizeItemViewModel, bool>(this.IsActiveShapeSize));
                 this.LoadFabricPieces();
                 this.LoadGraphicItems();
                 this.LoadTableKindItems();
             }
-            else if (this.printMode == PrintMode.Globals)
+            else if (this.printMode == PrintMode.DefaultLayout)
             {
                 this.LoadLayout();
                 this.LoadFabricPieces();
                 this.LoadGraphicItems();
             }
-            else if (this.printMode == PrintMode.CustomerLayouts)
+            else if (this.printMode == PrintMode.CustomerLayout)
             {
                 this.LoadLayout();
             }
@@ -1448,7 +1471,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (this.printSettings != null)
                 {
-                    return this.printSettings.IsModified;
+                    return this.printSettings.IsAutoFitTablesChanged;
                 }
                 return false;
             }
@@ -1458,14 +1481,14 @@ namespace Lanvemex.Components.UI.Printing2
         {
             get
             {
-                return this.printSettings.IsPrintingMeasurement;
+                return this.printSettings.IsPrintMeasurement;
             }
             set
             {
-                if (this.printSettings.IsPrintingMeasurement != value)
+                if (this.printSettings.IsPrintMeasurement != value)
                 {
-                    this.printSettings.IsPrintingMeasurement = value;
-                    this.defaultLayout.PopConfigSubset = value;
+                    this.printSettings.IsPrintMeasurement = value;
+                    this.defaultLayout.IsMeasurementView = value;
                     base.OnPropertyChanged("CanPrintingMeasurement");
                     this.RefreshPreview();
                 }
@@ -1476,13 +1499,13 @@ namespace Lanvemex.Components.UI.Printing2
         {
             get
             {
-                return this.printSettings.IsPrintingEditMode;
+                return this.printSettings.IsPrintEditMode;
             }
             set
             {
-                if (this.printSettings.IsPrintingEditMode != value)
+                if (this.printSettings.IsPrintEditMode != value)
                 {
-                    this.printSettings.IsPrintingEditMode = value;
+                    this.printSettings.IsPrintEditMode = value;
                     this.RaiseCanPrintingTrueScalingChanged();
                     base.OnPropertyChanged("CanPrintingIntendedAssociation");
                     this.RefreshPreview();
@@ -1524,20 +1547,20 @@ namespace Lanvemex.Components.UI.Printing2
         {
             get
             {
-                return this.printSettings.IsPrintingTrueScaling;
+                return this.printSettings.IsPrintTrueScaling;
             }
             set
             {
-                if (this.printSettings.IsPrintingTrueScaling != value)
+                if (this.printSettings.IsPrintTrueScaling != value)
                 {
-                    this.printSettings.IsPrintingTrueScaling = value;
-                    if (this.printSettings.IsPrintingTrueScaling)
+                    this.printSettings.IsPrintTrueScaling = value;
+                    if (this.printSettings.IsPrintTrueScaling)
                     {
                         this.CanPrintingEditMode = false;
-                        this.printSettings.IsPrintingTableMeasurement = false;
-                        this.printSettings.IsPrintingTableGrid = false;
-                        this.printSettings.IsPrintingTableCornerCoordinates = false;
-                        this.printSettings.IsPrintingMask = false;
+                        this.printSettings.IsPrintTableMeasurement = false;
+                        this.printSettings.IsPrintTableStitchDensity = false;
+                        this.printSettings.IsPrintTableYarn = false;
+                        this.printSettings.IsPrintTableKnittingRange = false;
                     }
                     else
                     {
@@ -1563,7 +1586,7 @@ namespace Lanvemex.Components.UI.Printing2
                 {
                     // Throws when FabricPieces was never assigned, which happens with no pieces
                     // and no earlier selection.
-                    if (this.printSettings.FabricPieces.Count<ITableItemFabricPieceViewModel>() == 1)
+                    if (this.printSettings.PrintingFabricPieces.Count<ITableItemFabricPieceViewModel>() == 1)
                     {
                         return true;
                     }
@@ -1608,7 +1631,7 @@ namespace Lanvemex.Components.UI.Printing2
                 {
                     return null;
                 }
-                PreviewDocumentViewer documentViewer = new PreviewDocumentViewer();
+                PrintDocumentViewer documentViewer = new PrintDocumentViewer();
                 documentViewer.Document = this.PreviewDocument;
                 int index = documentViewer.InputBindings.Add(new KeyBinding(ApplicationCommands.NotACommand, new KeyGesture(Key.F, ModifierKeys.Control)));
                 return documentViewer;
@@ -1623,7 +1646,7 @@ namespace Lanvemex.Components.UI.Printing2
         {
             get
             {
-                return this.GetLayoutFileName(this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize, this.SelectedPaperOrientation);
+                return this.GetLayoutFileName(this.printSettings.PrintTicket.PageMediaSize, this.SelectedPaperOrientation);
             }
         }
 
@@ -1700,12 +1723,12 @@ namespace Lanvemex.Components.UI.Printing2
 
         private void ReloadLayout()
         {
-            if (this.printMode == PrintMode.CustomerLayouts)
+            if (this.printMode == PrintMode.CustomerLayout)
             {
                 this.LoadLayout();
                 return;
             }
-            if (this.printMode == PrintMode.Projects)
+            if (this.printMode == PrintMode.PrintPreview)
             {
                 this.LoadLayout();
             }
@@ -1717,9 +1740,9 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         private void SaveLayout()
         {
-            if (this.printMode == PrintMode.CustomerLayouts)
+            if (this.printMode == PrintMode.CustomerLayout)
             {
-                bool saved = this.customerLayout.SaveLayout(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutFileName);
+                bool saved = this.customerLayout.SaveFile(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutFileName);
                 this.SaveProperties();
                 if (File.Exists(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutImportFileName))
                 {
@@ -1730,7 +1753,7 @@ namespace Lanvemex.Components.UI.Printing2
 
         private void SaveProperties()
         {
-            this.printSettings.SaveProperties();
+            this.printSettings.ResetIsAutoFitTablesChanged();
         }
 
         private bool CanPrint(object d)
@@ -1757,25 +1780,25 @@ namespace Lanvemex.Components.UI.Printing2
             Mouse.OverrideCursor = Cursors.Wait;
             if (this.printSettings.PrintQueue != null)
             {
-                this.printSettings.Print(this.previewDocument.DocumentPaginator, this.shapeData.Name);
+                this.printSettings.SendPrintJob(this.previewDocument.DocumentPaginator, this.shapeData.ShapeData.MetaData.Name);
             }
             Mouse.OverrideCursor = overrideCursor;
         }
 
         private void ExportLayout()
         {
-            if (this.printMode == PrintMode.CustomerLayouts)
+            if (this.printMode == PrintMode.CustomerLayout)
             {
                 CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog();
                 commonSaveFileDialog.Filters.Add(new CommonFileDialogFilter(Strings.Text_HostIntegration_DefinitionsFileName.ToString(), ".phxdl"));
                 commonSaveFileDialog.DefaultExtension = ".phxdl";
                 commonSaveFileDialog.DefaultFileName = this.CurrentCustomerLayoutFileName;
-                commonSaveFileDialog.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().PrinterConfigLastOpenedDirectory;
+                commonSaveFileDialog.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().GetLastDirectory();
                 if (commonSaveFileDialog.ShowDialog() == CommonFileDialogResult.Cancel)
                 {
                     return;
                 }
-                bool saved = this.customerLayout.SaveLayout(commonSaveFileDialog.FileName);
+                bool saved = this.customerLayout.SaveFile(commonSaveFileDialog.FileName);
             }
         }
 
@@ -1792,18 +1815,18 @@ namespace Lanvemex.Components.UI.Printing2
             openFileDialog.RestoreDirectory = true;
             openFileDialog.Filters.Add(new CommonFileDialogFilter(Strings.Text_HostIntegration_DefinitionsFileName.ToString(), ".phxdl"));
             openFileDialog.DefaultExtension = ".phxdl";
-            openFileDialog.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().PrinterConfigLastOpenedDirectory;
+            openFileDialog.InitialDirectory = Lanvemex.DependencyInjectionFactory.GetInstance<IInterProcessData>().GetLastDirectory();
             if (openFileDialog.ShowDialog() == CommonFileDialogResult.Cancel)
             {
                 return;
             }
             string fileName = openFileDialog.FileName;
             ICustomerLayout instance = Lanvemex.DependencyInjectionFactory.GetInstance<ICustomerLayout>();
-            if (!instance.LoadLayout(fileName))
+            if (!instance.LoadFile(fileName))
             {
                 return;
             }
-            string text = instance.ActiveDocumentName;
+            string text = instance.PaperId;
             char[] separator = new char[]
             {
                 '*',
@@ -1823,21 +1846,21 @@ namespace Lanvemex.Components.UI.Printing2
             if (MessageBox.Show(message, Strings.Caption_Areyousure.ToString(), MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
                 string targetFileName = PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutImportFileName;
-                if (this.customerLayout.ActiveDocumentName == instance.ActiveDocumentName)
+                if (this.customerLayout.PaperId == instance.PaperId)
                 {
                     File.Copy(fileName, targetFileName, true);
                 }
                 else
                 {
-                    PageMediaSize pageMediaSize = this.printSettings.PrintQueue.DefaultPrintTicket.PageMediaSize;
+                    PageMediaSize pageMediaSize = this.printSettings.PrintTicket.PageMediaSize;
                     // The source paper must be offered by the current printer. Otherwise the
                     // import stops silently after the user confirms.
-                    ImageTextComboBoxItem imageTextComboBoxItem = this.PaperSizes.FirstOrDefault((ImageTextComboBoxItem item) => item.Content.Text == sourcePaperName);
+                    ImageTextComboBoxItem imageTextComboBoxItem = this.PaperSizes.FirstOrDefault((ImageTextComboBoxItem item) => item.SelectedContent.Text == sourcePaperName);
                     if (imageTextComboBoxItem == null)
                     {
                         return;
                     }
-                    PageMediaSize pageMediaSize2 = imageTextComboBoxItem.DropDownContent.Tag as PageMediaSize;
+                    PageMediaSize pageMediaSize2 = imageTextComboBoxItem.DropDownContent.HelperObject as PageMediaSize;
                     double resizeX;
                     double resizeY;
                     // The current paper is passed as the first size, so the factors scale from the
@@ -1846,8 +1869,8 @@ namespace Lanvemex.Components.UI.Printing2
                     {
                         return;
                     }
-                    instance.ResizeLayout(this.customerLayout.ActiveDocumentName, resizeX, resizeY);
-                    bool saved = instance.SaveLayout(targetFileName);
+                    instance.Scale(this.customerLayout.PaperId, resizeX, resizeY);
+                    bool saved = instance.SaveFile(targetFileName);
                 }
                 this.LoadLayout();
                 this.RefreshPreview();
@@ -1861,7 +1884,7 @@ namespace Lanvemex.Components.UI.Printing2
         private void SaveToXps()
         {
             CommonSaveFileDialog commonSaveFileDialog = new CommonSaveFileDialog();
-            commonSaveFileDialog.DefaultFileName = this.shapeData.OrderId + ".xps";
+            commonSaveFileDialog.DefaultFileName = this.shapeData.ShapeData.MetaData.Name + ".xps";
             commonSaveFileDialog.Filters.Add(new CommonFileDialogFilter("XPS (*.xps)", ".xps"));
             commonSaveFileDialog.DefaultExtension = ".xps";
             if (commonSaveFileDialog.ShowDialog(Application.Current.MainWindow) == CommonFileDialogResult.Cancel)
@@ -1896,7 +1919,7 @@ namespace Lanvemex.Components.UI.Printing2
         {
             try
             {
-                string text = string.Concat(Path.GetTempPath(), this.shapeData.OrderId, ".xps");
+                string text = string.Concat(Path.GetTempPath(), this.shapeData.ShapeData.MetaData.Name, ".xps");
                 if (this.printSettings.PrintQueue != null)
                 {
                     using (Package package = Package.Open(text, FileMode.Create))
@@ -1908,7 +1931,7 @@ namespace Lanvemex.Components.UI.Printing2
                     }
                     PrintPropertiesControlViewModel.MapiMail mail = new PrintPropertiesControlViewModel.MapiMail();
                     mail.AddAttachment(text);
-                    int num = mail.SendMailPopup(Strings.Text_EmailTitle.ToString() + this.shapeData.OrderId, Strings.Text_EmailText.ToString() + this.shapeData.OrderId);
+                    int num = mail.SendMailPopup(Strings.Text_EmailTitle.ToString() + this.shapeData.ShapeData.MetaData.Name, Strings.Text_EmailText.ToString() + this.shapeData.ShapeData.MetaData.Name);
                 }
             }
             catch
@@ -1922,14 +1945,14 @@ namespace Lanvemex.Components.UI.Printing2
         /// </summary>
         private void RefreshPreview()
         {
-            if (this.printMode == PrintMode.Projects)
+            if (this.printMode == PrintMode.PrintPreview)
             {
-                this.PreviewDocument = this.printSettings.CreatePreviewDocument(this.CurrentCustomerLayoutFileName);
+                this.PreviewDocument = this.printSettings.GetPrintDocument(this.CurrentCustomerLayoutFileName);
                 return;
             }
-            if (this.printMode == PrintMode.CustomerLayouts)
+            if (this.printMode == PrintMode.CustomerLayout)
             {
-                this.PreviewDocument = this.printSettings.CreatePreviewDocument(this.customerLayout);
+                this.PreviewDocument = this.printSettings.GetPrintDocument(this.customerLayout);
             }
         }
 
@@ -1941,9 +1964,9 @@ namespace Lanvemex.Components.UI.Printing2
         private void LoadLayout()
         {
             PrintMode mode = this.printMode;
-            if (mode != PrintMode.CustomerLayouts)
+            if (mode != PrintMode.CustomerLayout)
             {
-                if (mode != PrintMode.Projects && mode != PrintMode.Globals)
+                if (mode != PrintMode.PrintPreview && mode != PrintMode.DefaultLayout)
                 {
                     return;
                 }
@@ -1951,25 +1974,25 @@ namespace Lanvemex.Components.UI.Printing2
             else
             {
                 this.customerLayout = Lanvemex.DependencyInjectionFactory.GetInstance<ICustomerLayout>();
-                if (this.customerLayout.LoadLayout(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutImportFileName) || this.customerLayout.LoadLayout(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutFileName))
+                if (this.customerLayout.LoadFile(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutImportFileName) || this.customerLayout.LoadFile(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutFileName))
                 {
                     return;
                 }
-                this.customerLayout.NewLayout(this.CurrentCustomerLayoutFileName);
+                this.customerLayout.Create(this.CurrentCustomerLayoutFileName);
                 return;
             }
-            this.defaultLayout = this.shapeData.PrintLayout.DefaultLayouts.FirstOrDefault(new Func<IDefaultLayout, bool>(this.IsCurrentDefaultLayout));
+            this.defaultLayout = this.shapeData.ShapeData.PrintLayouts.FirstOrDefault(new Func<IDefaultLayout, bool>(this.IsCurrentDefaultLayout));
             if (this.defaultLayout == null)
             {
-                this.defaultLayout = this.shapeData.PrintLayout.CreateDefaultLayout();
+                this.defaultLayout = this.shapeData.ShapeData.CreatePrintLayout();
                 ICustomerLayout instance = Lanvemex.DependencyInjectionFactory.GetInstance<ICustomerLayout>();
-                if (instance.LoadLayout(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutFileName))
+                if (instance.LoadFile(PrintLayoutPaths.CustomerLayoutDirectory + this.CurrentCustomerLayoutFileName))
                 {
-                    this.defaultLayout.CopyMappedPrintItems(instance);
+                    this.defaultLayout.Create(instance);
                 }
                 else
                 {
-                    this.defaultLayout.PaperName = this.CurrentCustomerLayoutFileName;
+                    this.defaultLayout.Create(this.CurrentCustomerLayoutFileName);
                 }
             }
         }
@@ -2075,12 +2098,12 @@ namespace Lanvemex.Components.UI.Printing2
 
         private bool IsActiveShapeSize(IShapeSizeItemViewModel d)
         {
-            return d.MainGuid == this.shapeData.ActiveShapeSizeGuid;
+            return d.IsCurrent;
         }
 
         private bool IsCurrentDefaultLayout(IDefaultLayout d)
         {
-            return d.PaperName == this.CurrentCustomerLayoutFileName;
+            return d.PaperId == this.CurrentCustomerLayoutFileName;
         }
     }
 }

@@ -1,5 +1,6 @@
 using A;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.UI.Printing2;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -11,7 +12,7 @@ public class PrintPropertiesController : IPrintProperties, ICleanup, IDisposable
 {
 	private UserControl _view;
 
-	private SDC _viewModel;
+	private PrintPropertiesControlViewModel _viewModel;
 
 	public FrameworkElement View => _view;
 
@@ -31,17 +32,17 @@ public class PrintPropertiesController : IPrintProperties, ICleanup, IDisposable
 		// on a first call.
 		switch (mode)
 		{
-		case PrintMode.DesignerPrintMode:
+		case PrintMode.PrintPreview:
 			_view = new PrintSettingsView();
 			break;
-		case PrintMode.AppToolbarPrintMode:
+		case PrintMode.CustomerLayout:
 			_view = KDA.J();
 			break;
 		}
-		_viewModel = new SDC(mode, parent);
+		_viewModel = new PrintPropertiesControlViewModel(mode, parent);
 		VBC.J(_view, _viewModel);
 		// BA runs only after the view model has been handed to the view.
-		_viewModel.BA();
+		_viewModel.Initialize();
 	}
 
 	public void Unload()
@@ -53,6 +54,6 @@ public class PrintPropertiesController : IPrintProperties, ICleanup, IDisposable
 
 	public void OnClosing(CancelEventArgs cancelEventArgs)
 	{
-		_viewModel.ZA(cancelEventArgs);
+		_viewModel.OnClosing(cancelEventArgs);
 	}
 }

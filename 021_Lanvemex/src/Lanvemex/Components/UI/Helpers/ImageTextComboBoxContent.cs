@@ -101,6 +101,17 @@ namespace Lanvemex.Components.UI.Helpers
         }
 
         /// <summary>
+        /// Gets or sets the space above the item in its drop-down list (kept as set; the print
+        /// settings' paper and orientation lists set it).
+        /// </summary>
+        public double AboveLine { get; set; }
+
+        /// <summary>
+        /// Gets or sets the space below the item in its drop-down list (kept as set).
+        /// </summary>
+        public double BelowLine { get; set; }
+
+        /// <summary>
         /// Gets or sets the helper object.
         /// </summary>
         /// <value>

@@ -28,6 +28,12 @@ public interface IPrintItemBase : IDataContract
     bool IsHidden { get; }
 
     /// <summary>
+    /// Gets a value indicating whether the item is fixed on its page, so that the print settings
+    /// don't carry it over to another paper (another build's member; kept as set).
+    /// </summary>
+    bool IsFixed { get; }
+
+    /// <summary>
     /// Gets the position in [mm].
     /// </summary>
     Position<double> Position { get; }
