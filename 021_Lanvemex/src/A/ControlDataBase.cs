@@ -210,6 +210,30 @@ namespace A
         }
 
         /// <summary>
+        /// The empty flag under the name the key bag, hold down, intarsia binding and jacquard
+        /// number kinds (KeyBag.cs) give it: their value is left unsaved and unloaded while it is set.
+        /// </summary>
+        protected bool IsDefaultValue
+        {
+            get { return this._isEmpty; }
+        }
+
+        /// <summary>
+        /// Their setters' mark that a value was set (<see cref="NotifyModify"/>).
+        /// </summary>
+        protected void wr(bool modified)
+        {
+            if (modified)
+                this.NotifyModify();
+        }
+
+        /// <summary>
+        /// The stem of the key bag's key attributes, each followed by its number from 1 (this tree's
+        /// own name; no file shows the stored one).
+        /// </summary>
+        public const string KeyVarStem = "Key";
+
+        /// <summary>
         /// Those kinds report every error of a node and load on: no error they meet is fatal.
         /// </summary>
         protected static bool CheckAllErrorThenStop

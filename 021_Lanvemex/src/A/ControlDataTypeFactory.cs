@@ -134,6 +134,16 @@ namespace A
                     return new KBD();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CheckAreaYcOffset:
                     return new ControlDataCheckAreaYcOffset();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.Cycles:
+                    return new KeyBagData();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.HoldDownFront:
+                    return new HoldDownFrontData();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.HoldDownRear:
+                    return new HoldDownRearData();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.IntarsiaBinding:
+                    return new IntarsiaBindingData();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.JacquardNumber:
+                    return new JacquardNumberData();
                 default:
                     // Reached for any kind without a case, including RegionInfo and out-of-range
                     // enum values.

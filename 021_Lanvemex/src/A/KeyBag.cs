@@ -60,7 +60,7 @@ namespace A
             return this;
         }
 
-        public override ControlDataKind Kind => ControlDataKind.CyclesBag16;
+        public override ControlDataKind Kind => ControlDataKind.Cycles;
 
         public Key16[] Keys => ky[cug];
 
@@ -628,6 +628,8 @@ namespace A
             return targetNode;
         }
 
+        private enum Tags { Version, value, t, lpid }
+
         public override bool Load(XElement node)
         {
             int? ver = node.GetAttributeValueAsInt();
@@ -730,7 +732,7 @@ namespace A
             return this;
         }
 
-        public override ControlDataKind Kind => ControlDataKind.GraphPosition;
+        public override ControlDataKind Kind => ControlDataKind.JacquardNumber;
 
 
         public int Number
@@ -785,6 +787,8 @@ namespace A
 
             return targetNode;
         }
+
+        private enum Tags { Version, value, t, lpid }
 
         public override bool Load(XElement node)
         {
