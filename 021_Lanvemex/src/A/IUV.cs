@@ -29,7 +29,7 @@ namespace A
                      // 0x0102 is stored as 0x02, then 0x01.
                      ushort kvkey = (ushort)((ushort)fs.ReadByte() | (ushort)fs.ReadByte() << 8);
                      KUV kv = new KUV();
-                     kv.ReadStream(fs);
+                     kv.WH(fs);
                      beh.Add((SymbolId)kvkey, kv);
                   } while (fs.Position != fs.Length);
                   fs.Close();
@@ -55,7 +55,7 @@ namespace A
                {
                   ushort kvkey = (ushort)((ushort)fs.ReadByte() | (ushort)fs.ReadByte() << 8);
                   KUV kv = new KUV();
-                  kv.ReadStream(fs);
+                  kv.WH(fs);
                   beh.Add((SymbolId)kvkey, kv);
                } while (fs.Position != fs.Length);
                fs.Close();
@@ -79,7 +79,7 @@ namespace A
             // Low byte first, then high byte, so the constructors can rebuild the same SymbolId.
             fs.WriteByte((byte)((ushort)kvp.Key & 0x00FF));
             fs.WriteByte((byte)(((ushort)kvp.Key & 0xFF00) >> 8));
-            kvp.Value.WriteStream(fs);
+            kvp.Value.J(fs);
          }
          fs.Close();
       }
