@@ -22,7 +22,7 @@ namespace A
 	/// set isModified, so the cached value set is rebuilt and the change is seen.
 	/// </summary>
 	[DebuggerDisplay("Array({NameOfData}) = {DataAsString}")]
-	internal abstract class NeedleData<T> : NeedleDataBase, INeedleDataBase<T>, IEnumerable<T>, IEnumerable, ILanvemexCloneable<INeedleDataBase<T>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<T>, INeedleDataBaseRw<T>, ILanvemexCloneable<INeedleDataBaseRw<T>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw> where T : struct
+	internal abstract class NeedleData<T> : NeedleDataBase, INeedleDataBase<T>, IEnumerable<T>, IEnumerable, ILanvemexCloneable<INeedleDataBase<T>>, INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, IDangerousTryGetInternalNeedleDataBuffer<T>, INeedleDataBaseRw<T>, ILanvemexCloneable<INeedleDataBaseRw<T>>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>, IFancyTreeNeedleData where T : struct
 	{
 		protected T[] data;
 
@@ -420,6 +420,35 @@ namespace A
 		public override void Reverse(int index, int length)
 		{
 			Array.Reverse(data, index, length);
+			occurrences = null;
+			isModified = true;
+		}
+
+		/// <summary>
+		/// The container of the state's default needle data (IFancyTreeNeedleData): the multi mode as
+		/// set; one view of its values in either mode, as the row holds them all.
+		/// </summary>
+		public bool UseMultiMode { get; set; }
+
+		public INeedleDataBase GetSingle()
+		{
+			return this;
+		}
+
+		/// <summary>
+		/// The value read outside the row (GetAt); null leaves default(T).
+		/// </summary>
+		public void SetDefaultValue(object value)
+		{
+			defaultValue = value == null ? default(T) : (T)value;
+		}
+
+		/// <summary>
+		/// Takes the row's values from the buffer, starting at the offset (the buffer's padding).
+		/// </summary>
+		public void SetAllocBuffer(Array buffer, int offset)
+		{
+			Array.Copy(buffer, offset, data, 0, length);
 			occurrences = null;
 			isModified = true;
 		}

@@ -74,38 +74,38 @@ namespace LanvemexVisions.PatternData.State
 			// the dictionary.
 			_needles = needles;
 			_container[NeedleDataKind.SymbolId] = new NeedleDataSymbolId(_needles, DefaultSymbolIdValue, DefaultSymbolIdValue);
-			_container[NeedleDataKind.NeedleActionFront] = new NeedleDataNeedleActionFront(_needles, DefaultNeedleActionFrontValue, DefaultNeedleActionFrontValue);
-			var actionRear = new NeedleDataNeedleActionRear(_needles, DefaultNeedleActionRearValue, DefaultNeedleActionRearValue);
+			_container[NeedleDataKind.NeedleActionsFront] = new NeedleDataNeedleActionFrontSparseArray(_needles, DefaultNeedleActionFrontValue, DefaultNeedleActionFrontValue);
+			var actionRear = new NeedleDataNeedleActionRearSparseArray(_needles, DefaultNeedleActionRearValue, DefaultNeedleActionRearValue);
 			// Only the rear kinds (action, color index, stitch length index) are given a
-			// SideOffset of -1. Front and other kinds keep their container's own setting.
-			actionRear.SideOffset = -1;
-			_container[NeedleDataKind.NeedleActionRear] = actionRear;
-			_container[NeedleDataKind.ColorIndexFront] = new NeedleDataColorIndexFront(_needles, DefaultColorIndexFrontValue, DefaultColorIndexFrontValue);
-			var colorIndexRear = new NeedleDataColorIndexRear(_needles, DefaultColorIndexRearValue, DefaultColorIndexRearValue);
-			colorIndexRear.SideOffset = -1;
-			_container[NeedleDataKind.ColorIndexRear] = colorIndexRear;
-			_container[NeedleDataKind.StitchLengthIndexFront] = new NeedleDataStitchLengthIndexFront(_needles, DefaultStitchLengthIndexFrontValue, DefaultStitchLengthIndexFrontValue);
+			// racking offset of -1. Front and other kinds keep their container's own setting.
+			actionRear.RackingOffset = -1;
+			_container[NeedleDataKind.NeedleActionsRear] = actionRear;
+			_container[NeedleDataKind.ColorIndexesFront] = new NeedleDataColorIndexFrontSparseArray(_needles, DefaultColorIndexFrontValue, DefaultColorIndexFrontValue);
+			var colorIndexRear = new NeedleDataColorIndexRearSparseArray(_needles, DefaultColorIndexRearValue, DefaultColorIndexRearValue);
+			colorIndexRear.RackingOffset = -1;
+			_container[NeedleDataKind.ColorIndexesRear] = colorIndexRear;
+			_container[NeedleDataKind.StitchLengthIndexesFront] = new NeedleDataStitchLengthIndexFront(_needles, DefaultStitchLengthIndexFrontValue, DefaultStitchLengthIndexFrontValue);
 			var stitchLengthIndexRear = new NeedleDataStitchLengthIndexRear(_needles, DefaultStitchLengthIndexRearValue, DefaultStitchLengthIndexRearValue);
-			stitchLengthIndexRear.SideOffset = -1;
-			_container[NeedleDataKind.StitchLengthIndexRear] = stitchLengthIndexRear;
-			_container[NeedleDataKind.NeedleAllocation] = new NeedleDataNeedleAllocation(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
-			_container[NeedleDataKind.NeedleAllocationFront] = new NeedleDataNeedleAllocationFront(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
-			_container[NeedleDataKind.NeedleAllocationRear] = new NeedleDataNeedleAllocationRear(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
-			_container[NeedleDataKind.NeedleAllocationBoth] = new NeedleDataNeedleAllocationBoth(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
-			_container[NeedleDataKind.KEIndex] = new NeedleDataKEIndex(_needles, DefaultKeKeyValue, DefaultKeKeyValue);
-			_container[NeedleDataKind.KEOffsetX] = new NeedleDataKEOffsetX(_needles, DefaultKeOffsetXValue, DefaultKeOffsetXValue);
-			_container[NeedleDataKind.KEOffsetY] = new NeedleDataKEOffsetY(_needles, DefaultKeOffsetYValue, DefaultKeOffsetYValue);
-			_container[NeedleDataKind.Shape] = new NeedleDataShape(_needles, DefaultFormModuleKey, DefaultFormModuleKey);
-			_container[NeedleDataKind.ShapeL1] = new NeedleDataShapeL1(_needles, DefaultFormModuleKeyL1, DefaultFormModuleKeyL1);
+			stitchLengthIndexRear.RackingOffset = -1;
+			_container[NeedleDataKind.StitchLengthIndexesRear] = stitchLengthIndexRear;
+			_container[NeedleDataKind.NeedleAllocationsAuxFront] = new NeedleDataNeedleAllocationAuxFrontSparseArray(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
+			_container[NeedleDataKind.NeedleAllocationsFront] = new NeedleDataNeedleAllocationFrontSparseArray(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
+			_container[NeedleDataKind.NeedleAllocationsRear] = new NeedleDataNeedleAllocationRear(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
+			_container[NeedleDataKind.NeedleAllocationsAuxRear] = new NeedleDataNeedleAllocationAuxRear(_needles, DefaultNeedleAllocationValue, DefaultNeedleAllocationValue);
+			_container[NeedleDataKind.KeKeys] = new NeedleDataKeKeySparseArray(_needles, DefaultKeKeyValue, DefaultKeKeyValue);
+			_container[NeedleDataKind.KeOffsetsX] = new NeedleDataKeOffsetXSparseArray(_needles, DefaultKeOffsetXValue, DefaultKeOffsetXValue);
+			_container[NeedleDataKind.KeOffsetsY] = new NeedleDataKeOffsetYSparseArray(_needles, DefaultKeOffsetYValue, DefaultKeOffsetYValue);
+			_container[NeedleDataKind.FormModuleKey] = new NeedleDataFormModuleKey(_needles, DefaultFormModuleKey, DefaultFormModuleKey);
+			_container[NeedleDataKind.FormModuleKeyL1] = new NeedleDataFormModuleKeyL1(_needles, DefaultFormModuleKeyL1, DefaultFormModuleKeyL1);
 			_container[NeedleDataKind.ShapeFlags] = new NeedleDataShapeFlags(_needles, DefaultShapeFlagsValue, DefaultShapeFlagsValue);
 			_container[NeedleDataKind.ShapeFlagsL1] = new NeedleDataShapeFlagsL1(_needles, DefaultShapeFlagsL1Value, DefaultShapeFlagsL1Value);
 			_container[NeedleDataKind.StitchLengthSecondFront] = new NeedleDataStitchLengthSecondFront(_needles, DefaultStitchLengthSecondFrontValue, DefaultStitchLengthSecondFrontValue);
 			_container[NeedleDataKind.StitchLengthSecondRear] = new NeedleDataStitchLengthSecondRear(_needles, DefaultStitchLengthSecondRearValue, DefaultStitchLengthSecondRearValue);
 			_container[NeedleDataKind.TransferBlocking] = new NeedleDataTransferBlocking(_needles, DefaultTransferBlockingValue, DefaultTransferBlockingValue);
 			_container[NeedleDataKind.TechnicInsertion] = new NeedleDataTechnicInsertion(_needles, DefaultTechnicInsertionValue, DefaultTechnicInsertionValue);
-			_container[NeedleDataKind.ModificationFlag] = new NeedleDataModificationFlag(_needles, DefaultModificationFlagValue, DefaultModificationFlagValue);
-			_container[NeedleDataKind.ExpandFlag] = new NeedleDataExpandFlag(_needles, DefaultExpandFlagValue, DefaultExpandFlagValue);
-			_container[NeedleDataKind.SelectionFlag] = new NeedleDataSelectionFlag(_needles, SelectionKind.None, SelectionKind.None);
+			_container[NeedleDataKind.ModificationFlag] = new NeedleDataModificationFlagSparseArray(_needles, DefaultModificationFlagValue, DefaultModificationFlagValue);
+			_container[NeedleDataKind.ExpandFlags] = new NeedleDataExpandFlagSparseArray(_needles, DefaultExpandFlagValue, DefaultExpandFlagValue);
+			_container[NeedleDataKind.Selection] = new NeedleDataSelection(_needles, SelectionKind.None, SelectionKind.None);
 			_container[NeedleDataKind.SourceRow] = new NeedleDataSourceRow(_needles, DefaultSourceRowValue, DefaultSourceRowValue);
 			_container[NeedleDataKind.SourceNeedle] = new NeedleDataSourceNeedle(_needles, DefaultSourceNeedleValue, DefaultSourceNeedleValue);
 			_container[NeedleDataKind.Transparency] = new NeedleDataTransparency(_needles, DefaultTransparencyValue, DefaultTransparencyValue);
@@ -115,13 +115,13 @@ namespace LanvemexVisions.PatternData.State
 			_container[NeedleDataKind.ShapeLineKeyBottom] = new NeedleDataShapeLineKeyBottom(_needles, DefaultShapeLineKeyBottomValue, DefaultShapeLineKeyBottomValue);
 			_container[NeedleDataKind.YarnArea] = new NeedleDataYarnArea(_needles, DefaultYarnAreaValue, DefaultYarnAreaValue);
 			_container[NeedleDataKind.YarnCarrierColor] = new NeedleDataYarnCarrierColor(_needles, DefaultYarnCarrierColorValue, DefaultYarnCarrierColorValue);
-			_container[NeedleDataKind.RangeMarks] = new NeedleDataRangeMarks(_needles, DefaultRangeMarkValue, DefaultRangeMarkValue);
-			_container[NeedleDataKind.ColorAllocationKey] = new NeedleDataColorAllocationKey(_needles, DefaultColorAllocationKeyValue, DefaultColorAllocationKeyValue);
-			_container[NeedleDataKind.RasterReferenceKey] = new NeedleDataRasterReferenceKey(_needles, DefaultRasterReferenceKeyValue, DefaultRasterReferenceKeyValue);
+			_container[NeedleDataKind.NeedleRangeMarks] = new NeedleDataRangeMarks(_needles, DefaultRangeMarkValue, DefaultRangeMarkValue);
+			_container[NeedleDataKind.ColorAssignmentKeys] = new NeedleDataColorAssignmentKeySparseArray(_needles, DefaultColorAllocationKeyValue, DefaultColorAllocationKeyValue);
+			_container[NeedleDataKind.RasterReferenceKeys] = new NeedleDataRasterReferenceKey(_needles, DefaultRasterReferenceKeyValue, DefaultRasterReferenceKeyValue);
 			_container[NeedleDataKind.SingleShapeKey] = new NeedleDataSingleShapeKey(_needles, DefaultSingleShapeKeyValue, DefaultSingleShapeKeyValue);
-			_container[NeedleDataKind.ProtectionFlag] = new NeedleDataProtectionFlag(_needles, DefaultProtectionFlagValue, DefaultProtectionFlagValue);
-			_container[NeedleDataKind.ChangedFlag] = new NeedleDataChangedFlag(_needles, DefaultChangedFlagValue, DefaultChangedFlagValue);
-			_container[NeedleDataKind.JacquardKey] = new NeedleDataJacquardKey(_needles, DefaultJacquardKeyValue, DefaultJacquardKeyValue);
+			_container[NeedleDataKind.ProtectionFlags] = new NeedleDataProtectionFlag(_needles, DefaultProtectionFlagValue, DefaultProtectionFlagValue);
+			_container[NeedleDataKind.ChangedFlags] = new NeedleDataChangedFlagSparseArray(_needles, DefaultChangedFlagValue, DefaultChangedFlagValue);
+			_container[NeedleDataKind.JacquardKey] = new NeedleDataJacquardKeySparseArray(_needles, DefaultJacquardKeyValue, DefaultJacquardKeyValue);
             // The symbol buffer has 5 padding slots on each side of the needles. For example, 100
             // needles give a length of 110: slots 0..4 and 105..109 are Unknown, and slots 5..104
             // hold the needles.
@@ -131,15 +131,11 @@ namespace LanvemexVisions.PatternData.State
                 symbolIdValues[i] = SymbolId.Unknown;
                 symbolIdValues[symbolIdValues.Length - 1 - i] = SymbolId.Unknown;
             }
-            // The SymbolId container receives the buffer with an offset of 5, the width of the
-            // padding, before the inner slots are filled below. NeedleKey is built from the same
-            // array after the fill.
-            _container[NeedleDataKind.SymbolId].SetAllocBuffer(symbolIdValues, 5);
 			var actionFrontValue = DefaultNeedleActionFrontValue;
 			var actionRearValue = DefaultNeedleActionRearValue;
 			// The inner needle slots get the symbol derived from the default front and rear
 			// actions, not DefaultSymbolIdValue.
-			var symbolValue = LogikTbl.GetSymbolFromAction(actionFrontValue, actionRearValue);
+			var symbolValue = NeedleDataConverter.CreateSymbolId(actionFrontValue, actionRearValue);
             for (int i = 5; i < symbolIdValues.Length - 5; i = i + 1)
             {
                 // A freshly created array is all zero, so every inner slot takes symbolValue. The
@@ -150,7 +146,11 @@ namespace LanvemexVisions.PatternData.State
                     symbolIdValues[i] = symbolValue;
                 }
             }
-            _container[NeedleDataKind.NeedleKey] = new NeedleDataNeedleKey(symbolIdValues);
+            // The SymbolId container receives the buffer with an offset of 5, the width of the
+            // padding; it copies the needles it is given, so it is given them once they are filled.
+            // NeedleKey is built from the same array.
+            _container[NeedleDataKind.SymbolId].SetAllocBuffer(symbolIdValues, 5);
+            _container[NeedleDataKind.VisualSymbol] = new NeedleDataVisualSymbol(symbolIdValues);
         }
 		/// <summary>
 		/// Aktuallisiert die eigene Representation der im Container abgelegten Nadelreihenwerte.
@@ -239,7 +239,7 @@ namespace LanvemexVisions.PatternData.State
 					NeedleDataKind requestId = (NeedleDataKind)n.Current;
 					// The selection container keeps its default. GetDefaultValue would only give
 					// SelectionKind.None anyway.
-					if (requestId != NeedleDataKind.SelectionFlag)
+					if (requestId != NeedleDataKind.Selection)
 					{
 						_container[requestId].SetDefaultValue(GetDefaultValue(requestId));
 					}
@@ -605,12 +605,12 @@ namespace LanvemexVisions.PatternData.State
             // Version 0 means this part is not stored: nothing is written and null is returned
             // instead of the node. Every other version writes the "v" attribute, but only version
             // 2 writes any values.
-            int version = StorageSchemaHelper.GetVersion(schema, StorageSchemaPart.DefaultNeedleData);
+            int version = schema.GetVersion(StorageComponent.DefaultNeedleData);
             if (version == 0)
             {
                 return null;
             }
-            XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.v, version);
+            targetNode.SetAttribute(AttributeTag.v, version);
             // Only the short tag names are written, and Load accepts both short and long forms.
             // The values from n0 to n6 are always written. Every other value is left out when it
             // equals its type's zero, so a file that lacks an attribute leaves that default as it
@@ -619,146 +619,146 @@ namespace LanvemexVisions.PatternData.State
             {
                 // The needle count is stored with the values, so that Load resizes the containers
                 // it creates after reading it.
-                XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n0, _needles);
-                XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n1, DefaultSymbolIdValue);
-                XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n2, DefaultNeedleActionFrontValue);
-                XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n3, DefaultNeedleActionRearValue);
-                XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n5, DefaultColorIndexFrontValue);
-                XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n6, DefaultColorIndexRearValue);
+                targetNode.SetAttribute(AttributeTag.n0, _needles);
+                targetNode.SetAttribute(AttributeTag.n1, DefaultSymbolIdValue);
+                targetNode.SetAttribute(AttributeTag.n2, DefaultNeedleActionFrontValue);
+                targetNode.SetAttribute(AttributeTag.n3, DefaultNeedleActionRearValue);
+                targetNode.SetAttribute(AttributeTag.n5, DefaultColorIndexFrontValue);
+                targetNode.SetAttribute(AttributeTag.n6, DefaultColorIndexRearValue);
                 // An allocation value of zero is left out, so on load the reading object keeps its
                 // own allocation default.
                 if (DefaultNeedleAllocationValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n4, DefaultNeedleAllocationValue);
+                    targetNode.SetAttribute(AttributeTag.n4, DefaultNeedleAllocationValue);
                 }
                 if (DefaultKeKeyValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n7, DefaultKeKeyValue);
+                    targetNode.SetAttribute(AttributeTag.n7, DefaultKeKeyValue);
                 }
                 if (DefaultKeOffsetXValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n8, DefaultKeOffsetXValue);
+                    targetNode.SetAttribute(AttributeTag.n8, DefaultKeOffsetXValue);
                 }
                 if (DefaultKeOffsetYValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.n9, DefaultKeOffsetYValue);
+                    targetNode.SetAttribute(AttributeTag.n9, DefaultKeOffsetYValue);
                 }
                 if (DefaultStitchLengthIndexFrontValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m0, DefaultStitchLengthIndexFrontValue);
+                    targetNode.SetAttribute(AttributeTag.m0, DefaultStitchLengthIndexFrontValue);
                 }
                 if (DefaultStitchLengthIndexRearValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m1, DefaultStitchLengthIndexRearValue);
+                    targetNode.SetAttribute(AttributeTag.m1, DefaultStitchLengthIndexRearValue);
                 }
                 if (DefaultStitchLengthSecondFrontValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m2, DefaultStitchLengthSecondFrontValue);
+                    targetNode.SetAttribute(AttributeTag.m2, DefaultStitchLengthSecondFrontValue);
                 }
                 if (DefaultStitchLengthSecondRearValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m3, DefaultStitchLengthSecondRearValue);
+                    targetNode.SetAttribute(AttributeTag.m3, DefaultStitchLengthSecondRearValue);
                 }
                 if (DefaultFormModuleKey.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m4, DefaultFormModuleKey);
+                    targetNode.SetAttribute(AttributeTag.m4, DefaultFormModuleKey);
                 }
                 if (DefaultFormModuleKeyL1.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m5, DefaultFormModuleKeyL1);
+                    targetNode.SetAttribute(AttributeTag.m5, DefaultFormModuleKeyL1);
                 }
                 if (DefaultShapeFlagsValue != 0)
                 {
                     // Shape flags go through the shared formatter so that Load can read them back
                     // with StorageReadHelper.TryParseShapeFlags.
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m6, StorageWriteHelper.FormatShapeFlags(DefaultShapeFlagsValue));
+                    targetNode.SetAttribute(AttributeTag.m6, StorageWriteHelper.FormatShapeFlags(DefaultShapeFlagsValue));
                 }
                 if (DefaultShapeFlagsL1Value != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m7, StorageWriteHelper.FormatShapeFlags(DefaultShapeFlagsL1Value));
+                    targetNode.SetAttribute(AttributeTag.m7, StorageWriteHelper.FormatShapeFlags(DefaultShapeFlagsL1Value));
                 }
                 if (DefaultTransferBlockingValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m8, DefaultTransferBlockingValue);
+                    targetNode.SetAttribute(AttributeTag.m8, DefaultTransferBlockingValue);
                 }
                 if (DefaultTechnicInsertionValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.m9, DefaultTechnicInsertionValue);
+                    targetNode.SetAttribute(AttributeTag.m9, DefaultTechnicInsertionValue);
                 }
                 if (DefaultModificationFlagValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p0, DefaultModificationFlagValue);
+                    targetNode.SetAttribute(AttributeTag.p0, DefaultModificationFlagValue);
                 }
                 if (DefaultExpandFlagValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p1, DefaultExpandFlagValue);
+                    targetNode.SetAttribute(AttributeTag.p1, DefaultExpandFlagValue);
                 }
                 // SourceRow uses uint.MaxValue as its neutral value, not zero, matching the
                 // constructor. Cast to int it reads -1, so the neutral row is left out and any
                 // other row, including 0, is written.
                 if ((int)DefaultSourceRowValue.Key != -1)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p2, DefaultSourceRowValue);
+                    targetNode.SetAttribute(AttributeTag.p2, DefaultSourceRowValue);
                 }
                 if (DefaultSourceNeedleValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p3, DefaultSourceNeedleValue);
+                    targetNode.SetAttribute(AttributeTag.p3, DefaultSourceNeedleValue);
                 }
                 if (DefaultTransparencyValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p4, DefaultTransparencyValue);
+                    targetNode.SetAttribute(AttributeTag.p4, DefaultTransparencyValue);
                 }
                 if (DefaultShapeLineKeyLeftValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p5, DefaultShapeLineKeyLeftValue);
+                    targetNode.SetAttribute(AttributeTag.p5, DefaultShapeLineKeyLeftValue);
                 }
                 if (DefaultShapeLineKeyRightValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p6, DefaultShapeLineKeyRightValue);
+                    targetNode.SetAttribute(AttributeTag.p6, DefaultShapeLineKeyRightValue);
                 }
                 if (DefaultShapeLineKeyTopValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p7, DefaultShapeLineKeyTopValue);
+                    targetNode.SetAttribute(AttributeTag.p7, DefaultShapeLineKeyTopValue);
                 }
                 if (DefaultShapeLineKeyBottomValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p8, DefaultShapeLineKeyBottomValue);
+                    targetNode.SetAttribute(AttributeTag.p8, DefaultShapeLineKeyBottomValue);
                 }
                 if (DefaultYarnAreaValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.p9, DefaultYarnAreaValue);
+                    targetNode.SetAttribute(AttributeTag.p9, DefaultYarnAreaValue);
                 }
                 if (DefaultYarnCarrierColorValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q1, DefaultYarnCarrierColorValue);
+                    targetNode.SetAttribute(AttributeTag.q1, DefaultYarnCarrierColorValue);
                 }
                 if (DefaultRangeMarkValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q2, DefaultRangeMarkValue);
+                    targetNode.SetAttribute(AttributeTag.q2, DefaultRangeMarkValue);
                 }
                 if (DefaultColorAllocationKeyValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q3, DefaultColorAllocationKeyValue);
+                    targetNode.SetAttribute(AttributeTag.q3, DefaultColorAllocationKeyValue);
                 }
                 if (DefaultRasterReferenceKeyValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q4, DefaultRasterReferenceKeyValue);
+                    targetNode.SetAttribute(AttributeTag.q4, DefaultRasterReferenceKeyValue);
                 }
                 if (DefaultProtectionFlagValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q5, DefaultProtectionFlagValue);
+                    targetNode.SetAttribute(AttributeTag.q5, DefaultProtectionFlagValue);
                 }
                 if (DefaultChangedFlagValue != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q6, DefaultChangedFlagValue);
+                    targetNode.SetAttribute(AttributeTag.q6, DefaultChangedFlagValue);
                 }
                 if (DefaultJacquardKeyValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q7, DefaultJacquardKeyValue);
+                    targetNode.SetAttribute(AttributeTag.q7, DefaultJacquardKeyValue);
                 }
                 if (DefaultSingleShapeKeyValue.Key != 0)
                 {
-                    XmlAttributeHelper.SetAttribute(targetNode, AttributeTag.q8, DefaultSingleShapeKeyValue);
+                    targetNode.SetAttribute(AttributeTag.q8, DefaultSingleShapeKeyValue);
                 }
             }
             return targetNode;
@@ -767,7 +767,7 @@ namespace LanvemexVisions.PatternData.State
 		{
 			// A node without a readable "v" attribute returns false. A node with an unsupported
 			// version is reported but still returns true with nothing changed.
-			int? version = XmlAttributeHelper.GetInt32(node, AttributeTag.v);
+			int? version = node.GetIntAttribute(AttributeTag.v);
 			if (!version.HasValue)
 			{
 				return false;
@@ -823,7 +823,7 @@ namespace LanvemexVisions.PatternData.State
 							if (Enum.TryParse<NeedleActionId>(a.Value, out actionFrontValue))
 							{
 								DefaultNeedleActionFrontValue = actionFrontValue;
-								_container[NeedleDataKind.NeedleActionFront] = new NeedleDataNeedleActionFront(_needles, actionFrontValue, actionFrontValue);
+								_container[NeedleDataKind.NeedleActionsFront] = new NeedleDataNeedleActionFrontSparseArray(_needles, actionFrontValue, actionFrontValue);
 							}
 							else
 							{
@@ -836,7 +836,7 @@ namespace LanvemexVisions.PatternData.State
 							if (Enum.TryParse<NeedleActionId>(a.Value, out actionRearValue))
 							{
 								DefaultNeedleActionRearValue = actionRearValue;
-								_container[NeedleDataKind.NeedleActionRear] = new NeedleDataNeedleActionRear(_needles, actionRearValue, actionRearValue);
+								_container[NeedleDataKind.NeedleActionsRear] = new NeedleDataNeedleActionRearSparseArray(_needles, actionRearValue, actionRearValue);
 							}
 							else
 							{
@@ -852,10 +852,10 @@ namespace LanvemexVisions.PatternData.State
 								// One allocation value feeds all four allocation kinds, as in
 								// Initialize and GetDefaultValue, so all four are replaced
 								// together.
-								_container[NeedleDataKind.NeedleAllocation] = new NeedleDataNeedleAllocation(_needles, needleAlloc, needleAlloc);
-								_container[NeedleDataKind.NeedleAllocationFront] = new NeedleDataNeedleAllocationFront(_needles, needleAlloc, needleAlloc);
-								_container[NeedleDataKind.NeedleAllocationRear] = new NeedleDataNeedleAllocationRear(_needles, needleAlloc, needleAlloc);
-								_container[NeedleDataKind.NeedleAllocationBoth] = new NeedleDataNeedleAllocationBoth(_needles, needleAlloc, needleAlloc);
+								_container[NeedleDataKind.NeedleAllocationsAuxFront] = new NeedleDataNeedleAllocationAuxFrontSparseArray(_needles, needleAlloc, needleAlloc);
+								_container[NeedleDataKind.NeedleAllocationsFront] = new NeedleDataNeedleAllocationFrontSparseArray(_needles, needleAlloc, needleAlloc);
+								_container[NeedleDataKind.NeedleAllocationsRear] = new NeedleDataNeedleAllocationRear(_needles, needleAlloc, needleAlloc);
+								_container[NeedleDataKind.NeedleAllocationsAuxRear] = new NeedleDataNeedleAllocationAuxRear(_needles, needleAlloc, needleAlloc);
 							}
 							else
 							{
@@ -868,7 +868,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue1))
 							{
 								DefaultColorIndexFrontValue = new Key16(numValue1);
-								_container[NeedleDataKind.ColorIndexFront] = new NeedleDataColorIndexFront(_needles, new Key16(numValue1), new Key16(numValue1));
+								_container[NeedleDataKind.ColorIndexesFront] = new NeedleDataColorIndexFrontSparseArray(_needles, new Key16(numValue1), new Key16(numValue1));
 							}
 							else
 							{
@@ -881,7 +881,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue2))
 							{
 								DefaultColorIndexRearValue = new Key16(numValue2);
-								_container[NeedleDataKind.ColorIndexRear] = new NeedleDataColorIndexRear(_needles, new Key16(numValue2), new Key16(numValue2));
+								_container[NeedleDataKind.ColorIndexesRear] = new NeedleDataColorIndexRearSparseArray(_needles, new Key16(numValue2), new Key16(numValue2));
 							}
 							else
 							{
@@ -894,7 +894,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue3))
 							{
 								DefaultKeKeyValue = new FKey16(numValue3);
-								_container[NeedleDataKind.KEIndex] = new NeedleDataKEIndex(_needles, new FKey16(numValue3), new FKey16(numValue3));
+								_container[NeedleDataKind.KeKeys] = new NeedleDataKeKeySparseArray(_needles, new FKey16(numValue3), new FKey16(numValue3));
 							}
 							else
 							{
@@ -907,7 +907,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue4))
 							{
 								DefaultKeOffsetXValue = numValue4;
-								_container[NeedleDataKind.KEOffsetX] = new NeedleDataKEOffsetX(_needles, numValue4, numValue4);
+								_container[NeedleDataKind.KeOffsetsX] = new NeedleDataKeOffsetXSparseArray(_needles, numValue4, numValue4);
 							}
 							else
 							{
@@ -920,7 +920,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue5))
 							{
 								DefaultKeOffsetYValue = numValue5;
-								_container[NeedleDataKind.KEOffsetY] = new NeedleDataKEOffsetY(_needles, numValue5, numValue5);
+								_container[NeedleDataKind.KeOffsetsY] = new NeedleDataKeOffsetYSparseArray(_needles, numValue5, numValue5);
 							}
 							else
 							{
@@ -933,7 +933,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue6))
 							{
 								DefaultStitchLengthIndexFrontValue = new Key16(numValue6);
-								_container[NeedleDataKind.StitchLengthIndexFront] = new NeedleDataStitchLengthIndexFront(_needles, new Key16(numValue6), new Key16(numValue6));
+								_container[NeedleDataKind.StitchLengthIndexesFront] = new NeedleDataStitchLengthIndexFront(_needles, new Key16(numValue6), new Key16(numValue6));
 							}
 							else
 							{
@@ -946,7 +946,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref numValue7))
 							{
 								DefaultStitchLengthIndexRearValue = new Key16(numValue7);
-								_container[NeedleDataKind.StitchLengthIndexRear] = new NeedleDataStitchLengthIndexRear(_needles, new Key16(numValue7), new Key16(numValue7));
+								_container[NeedleDataKind.StitchLengthIndexesRear] = new NeedleDataStitchLengthIndexRear(_needles, new Key16(numValue7), new Key16(numValue7));
 							}
 							else
 							{
@@ -1022,7 +1022,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref shapeValue))
 							{
 								DefaultFormModuleKey = new FKey16(shapeValue);
-								_container[NeedleDataKind.Shape] = new NeedleDataShape(_needles, new FKey16(shapeValue), new FKey16(shapeValue));
+								_container[NeedleDataKind.FormModuleKey] = new NeedleDataFormModuleKey(_needles, new FKey16(shapeValue), new FKey16(shapeValue));
 							}
 							else
 							{
@@ -1035,7 +1035,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseUInt16(a.Value, ref shapeValueL1))
 							{
 								DefaultFormModuleKeyL1 = new FKey16(shapeValueL1);
-								_container[NeedleDataKind.ShapeL1] = new NeedleDataShapeL1(_needles, new FKey16(shapeValueL1), new FKey16(shapeValueL1));
+								_container[NeedleDataKind.FormModuleKeyL1] = new NeedleDataFormModuleKeyL1(_needles, new FKey16(shapeValueL1), new FKey16(shapeValueL1));
 							}
 							else
 							{
@@ -1100,7 +1100,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseByte(a.Value, ref modificationFlag))
 							{
 								DefaultModificationFlagValue = modificationFlag;
-								_container[NeedleDataKind.ModificationFlag] = new NeedleDataModificationFlag(_needles, modificationFlag, modificationFlag);
+								_container[NeedleDataKind.ModificationFlag] = new NeedleDataModificationFlagSparseArray(_needles, modificationFlag, modificationFlag);
 							}
 							else
 							{
@@ -1113,7 +1113,7 @@ namespace LanvemexVisions.PatternData.State
 							if (Enum.TryParse<ExpandFlags>(a.Value, out expandFlag))
 							{
 								DefaultExpandFlagValue = expandFlag;
-								_container[NeedleDataKind.ExpandFlag] = new NeedleDataExpandFlag(_needles, expandFlag, expandFlag);
+								_container[NeedleDataKind.ExpandFlags] = new NeedleDataExpandFlagSparseArray(_needles, expandFlag, expandFlag);
 							}
 							else
 							{
@@ -1162,7 +1162,7 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.p5:
 						case AttributeTag.ShapeLineKeyLeft:
 							Key16 shapeLineLeft;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out shapeLineLeft))
+							if (Key16.TryParse(a.Value, out shapeLineLeft))
 							{
 								DefaultShapeLineKeyLeftValue = shapeLineLeft;
 								_container[NeedleDataKind.ShapeLineKeyLeft] = new NeedleDataShapeLineKeyLeft(_needles, shapeLineLeft, shapeLineLeft);
@@ -1175,7 +1175,7 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.p6:
 						case AttributeTag.ShapeLineKeyRight:
 							Key16 shapeLineRight;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out shapeLineRight))
+							if (Key16.TryParse(a.Value, out shapeLineRight))
 							{
 								DefaultShapeLineKeyRightValue = shapeLineRight;
 								_container[NeedleDataKind.ShapeLineKeyRight] = new NeedleDataShapeLineKeyRight(_needles, shapeLineRight, shapeLineRight);
@@ -1188,7 +1188,7 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.p7:
 						case AttributeTag.ShapeLineKeyTop:
 							Key16 shapeLineTop;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out shapeLineTop))
+							if (Key16.TryParse(a.Value, out shapeLineTop))
 							{
 								DefaultShapeLineKeyTopValue = shapeLineTop;
 								_container[NeedleDataKind.ShapeLineKeyTop] = new NeedleDataShapeLineKeyTop(_needles, shapeLineTop, shapeLineTop);
@@ -1201,7 +1201,7 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.p8:
 						case AttributeTag.ShapeLineKeyBottom:
 							Key16 shapeLineBottom;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out shapeLineBottom))
+							if (Key16.TryParse(a.Value, out shapeLineBottom))
 							{
 								DefaultShapeLineKeyBottomValue = shapeLineBottom;
 								_container[NeedleDataKind.ShapeLineKeyBottom] = new NeedleDataShapeLineKeyBottom(_needles, shapeLineBottom, shapeLineBottom);
@@ -1227,7 +1227,7 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.q1:
 						case AttributeTag.YarnCarrierColor:
 							Key16 yarnCarrierColor;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out yarnCarrierColor))
+							if (Key16.TryParse(a.Value, out yarnCarrierColor))
 							{
 								DefaultYarnCarrierColorValue = yarnCarrierColor;
 								_container[NeedleDataKind.YarnCarrierColor] = new NeedleDataYarnCarrierColor(_needles, yarnCarrierColor, yarnCarrierColor);
@@ -1243,7 +1243,7 @@ namespace LanvemexVisions.PatternData.State
 							if (Enum.TryParse<NeedleRangeMark>(a.Value, out rangeMarks))
 							{
 								DefaultRangeMarkValue = rangeMarks;
-								_container[NeedleDataKind.RangeMarks] = new NeedleDataRangeMarks(_needles, rangeMarks, rangeMarks);
+								_container[NeedleDataKind.NeedleRangeMarks] = new NeedleDataRangeMarks(_needles, rangeMarks, rangeMarks);
 							}
 							else
 							{
@@ -1253,10 +1253,10 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.q3:
 						case AttributeTag.ColorAllocationKey:
 							Key16 colorAllocationKey;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out colorAllocationKey))
+							if (Key16.TryParse(a.Value, out colorAllocationKey))
 							{
 								DefaultColorAllocationKeyValue = colorAllocationKey;
-								_container[NeedleDataKind.ColorAllocationKey] = new NeedleDataColorAllocationKey(_needles, colorAllocationKey, colorAllocationKey);
+								_container[NeedleDataKind.ColorAssignmentKeys] = new NeedleDataColorAssignmentKeySparseArray(_needles, colorAllocationKey, colorAllocationKey);
 							}
 							else
 							{
@@ -1266,10 +1266,10 @@ namespace LanvemexVisions.PatternData.State
 						case AttributeTag.q4:
 						case AttributeTag.RasterReferenceKey:
 							Key16 rasterReferenceKey;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out rasterReferenceKey))
+							if (Key16.TryParse(a.Value, out rasterReferenceKey))
 							{
 								DefaultRasterReferenceKeyValue = rasterReferenceKey;
-								_container[NeedleDataKind.RasterReferenceKey] = new NeedleDataRasterReferenceKey(_needles, rasterReferenceKey, rasterReferenceKey);
+								_container[NeedleDataKind.RasterReferenceKeys] = new NeedleDataRasterReferenceKey(_needles, rasterReferenceKey, rasterReferenceKey);
 							}
 							else
 							{
@@ -1282,7 +1282,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseByte(a.Value, ref protectionFlag))
 							{
 								DefaultProtectionFlagValue = protectionFlag;
-								_container[NeedleDataKind.ProtectionFlag] = new NeedleDataProtectionFlag(_needles, protectionFlag, protectionFlag);
+								_container[NeedleDataKind.ProtectionFlags] = new NeedleDataProtectionFlag(_needles, protectionFlag, protectionFlag);
 							}
 							else
 							{
@@ -1295,7 +1295,7 @@ namespace LanvemexVisions.PatternData.State
 							if (ParseHelper.TryParseByte(a.Value, ref changedFlag))
 							{
 								DefaultChangedFlagValue = changedFlag;
-								_container[NeedleDataKind.ChangedFlag] = new NeedleDataChangedFlag(_needles, changedFlag, changedFlag);
+								_container[NeedleDataKind.ChangedFlags] = new NeedleDataChangedFlagSparseArray(_needles, changedFlag, changedFlag);
 							}
 							else
 							{
@@ -1306,10 +1306,10 @@ namespace LanvemexVisions.PatternData.State
 						// for the jacquard and single-shape keys.
 						case AttributeTag.q7:
 							FKey16 jacquardKey;
-							if (StorageReadHelper.TryParseAnyFKey16(a.Value, out jacquardKey))
+							if (FKey16.TryParse(a.Value, out jacquardKey))
 							{
 								DefaultJacquardKeyValue = jacquardKey;
-								_container[NeedleDataKind.JacquardKey] = new NeedleDataJacquardKey(_needles, jacquardKey, jacquardKey);
+								_container[NeedleDataKind.JacquardKey] = new NeedleDataJacquardKeySparseArray(_needles, jacquardKey, jacquardKey);
 							}
 							else
 							{
@@ -1318,7 +1318,7 @@ namespace LanvemexVisions.PatternData.State
 							break;
 						case AttributeTag.q8:
 							Key16 singleShapeKey;
-							if (StorageReadHelper.TryParseAnyKey16(a.Value, out singleShapeKey))
+							if (Key16.TryParse(a.Value, out singleShapeKey))
 							{
 								DefaultSingleShapeKeyValue = singleShapeKey;
 								_container[NeedleDataKind.SingleShapeKey] = new NeedleDataSingleShapeKey(_needles, singleShapeKey, singleShapeKey);
@@ -1359,36 +1359,36 @@ namespace LanvemexVisions.PatternData.State
 			{
 				case NeedleDataKind.SymbolId:
 					return DefaultSymbolIdValue;
-				case NeedleDataKind.NeedleActionFront:
+				case NeedleDataKind.NeedleActionsFront:
 					return DefaultNeedleActionFrontValue;
-				case NeedleDataKind.NeedleActionRear:
+				case NeedleDataKind.NeedleActionsRear:
 					return DefaultNeedleActionRearValue;
-				case NeedleDataKind.ColorIndexFront:
+				case NeedleDataKind.ColorIndexesFront:
 					return DefaultColorIndexFrontValue;
-				case NeedleDataKind.ColorIndexRear:
+				case NeedleDataKind.ColorIndexesRear:
 					return DefaultColorIndexRearValue;
-				case NeedleDataKind.StitchLengthIndexFront:
+				case NeedleDataKind.StitchLengthIndexesFront:
 					return DefaultStitchLengthIndexFrontValue;
-				case NeedleDataKind.StitchLengthIndexRear:
+				case NeedleDataKind.StitchLengthIndexesRear:
 					return DefaultStitchLengthIndexRearValue;
 				case NeedleDataKind.StitchLengthSecondFront:
 					return DefaultStitchLengthSecondFrontValue;
 				case NeedleDataKind.StitchLengthSecondRear:
 					return DefaultStitchLengthSecondRearValue;
-				case NeedleDataKind.KEIndex:
+				case NeedleDataKind.KeKeys:
 					return DefaultKeKeyValue;
-				case NeedleDataKind.KEOffsetX:
+				case NeedleDataKind.KeOffsetsX:
 					return DefaultKeOffsetXValue;
-				case NeedleDataKind.KEOffsetY:
+				case NeedleDataKind.KeOffsetsY:
 					return DefaultKeOffsetYValue;
-				case NeedleDataKind.NeedleAllocation:
-				case NeedleDataKind.NeedleAllocationFront:
-				case NeedleDataKind.NeedleAllocationRear:
-				case NeedleDataKind.NeedleAllocationBoth:
+				case NeedleDataKind.NeedleAllocationsAuxFront:
+				case NeedleDataKind.NeedleAllocationsFront:
+				case NeedleDataKind.NeedleAllocationsRear:
+				case NeedleDataKind.NeedleAllocationsAuxRear:
 					return DefaultNeedleAllocationValue;
-				case NeedleDataKind.Shape:
+				case NeedleDataKind.FormModuleKey:
 					return DefaultFormModuleKey;
-				case NeedleDataKind.ShapeL1:
+				case NeedleDataKind.FormModuleKeyL1:
 					return DefaultFormModuleKeyL1;
 				case NeedleDataKind.ShapeFlags:
 					return DefaultShapeFlagsValue;
@@ -1400,7 +1400,7 @@ namespace LanvemexVisions.PatternData.State
 					return DefaultTechnicInsertionValue;
 				case NeedleDataKind.ModificationFlag:
 					return DefaultModificationFlagValue;
-				case NeedleDataKind.ExpandFlag:
+				case NeedleDataKind.ExpandFlags:
 					return DefaultExpandFlagValue;
 				case NeedleDataKind.SourceRow:
 					return DefaultSourceRowValue;
@@ -1420,23 +1420,23 @@ namespace LanvemexVisions.PatternData.State
 					return DefaultYarnAreaValue;
 				case NeedleDataKind.YarnCarrierColor:
 					return DefaultYarnCarrierColorValue;
-				case NeedleDataKind.RangeMarks:
+				case NeedleDataKind.NeedleRangeMarks:
 					return DefaultRangeMarkValue;
-				case NeedleDataKind.ColorAllocationKey:
+				case NeedleDataKind.ColorAssignmentKeys:
 					return DefaultColorAllocationKeyValue;
-				case NeedleDataKind.RasterReferenceKey:
+				case NeedleDataKind.RasterReferenceKeys:
 					return DefaultRasterReferenceKeyValue;
 				case NeedleDataKind.SingleShapeKey:
 					return DefaultSingleShapeKeyValue;
-				case NeedleDataKind.ProtectionFlag:
+				case NeedleDataKind.ProtectionFlags:
 					return DefaultProtectionFlagValue;
-				case NeedleDataKind.ChangedFlag:
+				case NeedleDataKind.ChangedFlags:
 					return DefaultChangedFlagValue;
 				case NeedleDataKind.JacquardKey:
 					return DefaultJacquardKeyValue;
-				case NeedleDataKind.SelectionFlag:
+				case NeedleDataKind.Selection:
 					return SelectionKind.None;
-				case NeedleDataKind.NeedleKey:
+				case NeedleDataKind.VisualSymbol:
 					return null;
 				default:
 					return null;
@@ -1457,36 +1457,36 @@ namespace LanvemexVisions.PatternData.State
 			{
 				case NeedleDataKind.SymbolId:
 					return EmptySymbolIdValue;
-				case NeedleDataKind.NeedleActionFront:
+				case NeedleDataKind.NeedleActionsFront:
 					return EmptyNeedleActionFrontValue;
-				case NeedleDataKind.NeedleActionRear:
+				case NeedleDataKind.NeedleActionsRear:
 					return EmptyNeedleActionRearValue;
-				case NeedleDataKind.ColorIndexFront:
+				case NeedleDataKind.ColorIndexesFront:
 					return EmptyColorIndexFrontValue;
-				case NeedleDataKind.ColorIndexRear:
+				case NeedleDataKind.ColorIndexesRear:
 					return EmptyColorIndexRearValue;
-				case NeedleDataKind.StitchLengthIndexFront:
+				case NeedleDataKind.StitchLengthIndexesFront:
 					return EmptyStitchLengthIndexFrontValue;
-				case NeedleDataKind.StitchLengthIndexRear:
+				case NeedleDataKind.StitchLengthIndexesRear:
 					return EmptyStitchLengthIndexRearValue;
 				case NeedleDataKind.StitchLengthSecondFront:
 					return EmptyStitchLengthSecondFrontValue;
 				case NeedleDataKind.StitchLengthSecondRear:
 					return EmptyStitchLengthSecondRearValue;
-				case NeedleDataKind.KEIndex:
+				case NeedleDataKind.KeKeys:
 					return EmptyKeKeyValue;
-				case NeedleDataKind.KEOffsetX:
+				case NeedleDataKind.KeOffsetsX:
 					return EmptyKeOffsetXValue;
-				case NeedleDataKind.KEOffsetY:
+				case NeedleDataKind.KeOffsetsY:
 					return EmptyKeOffsetYValue;
-				case NeedleDataKind.NeedleAllocation:
-				case NeedleDataKind.NeedleAllocationFront:
-				case NeedleDataKind.NeedleAllocationRear:
-				case NeedleDataKind.NeedleAllocationBoth:
+				case NeedleDataKind.NeedleAllocationsAuxFront:
+				case NeedleDataKind.NeedleAllocationsFront:
+				case NeedleDataKind.NeedleAllocationsRear:
+				case NeedleDataKind.NeedleAllocationsAuxRear:
 					return EmptyNeedleAllocationValue;
-				case NeedleDataKind.Shape:
+				case NeedleDataKind.FormModuleKey:
 					return EmptyFormModuleKey;
-				case NeedleDataKind.ShapeL1:
+				case NeedleDataKind.FormModuleKeyL1:
 					return EmptyFormModuleKeyL1;
 				case NeedleDataKind.ShapeFlags:
 					return EmptyShapeFlagsValue;
@@ -1498,7 +1498,7 @@ namespace LanvemexVisions.PatternData.State
 					return EmptyTechnicInsertionValue;
 				case NeedleDataKind.ModificationFlag:
 					return EmptyModificationFlagValue;
-				case NeedleDataKind.ExpandFlag:
+				case NeedleDataKind.ExpandFlags:
 					return EmptyExpandFlagValue;
 				case NeedleDataKind.SourceRow:
 					return EmptySourceRowValue;
@@ -1518,23 +1518,23 @@ namespace LanvemexVisions.PatternData.State
 					return EmptyYarnAreaValue;
 				case NeedleDataKind.YarnCarrierColor:
 					return EmptyYarnCarrierColorValue;
-				case NeedleDataKind.RangeMarks:
+				case NeedleDataKind.NeedleRangeMarks:
 					return EmptyRangeMarkValue;
-				case NeedleDataKind.ColorAllocationKey:
+				case NeedleDataKind.ColorAssignmentKeys:
 					return EmptyColorAllocationKeyValue;
-				case NeedleDataKind.RasterReferenceKey:
+				case NeedleDataKind.RasterReferenceKeys:
 					return EmptyRasterReferenceKeyValue;
 				case NeedleDataKind.SingleShapeKey:
 					return EmptySingleShapeKeyValue;
-				case NeedleDataKind.ProtectionFlag:
+				case NeedleDataKind.ProtectionFlags:
 					return EmptyProtectionFlagValue;
-				case NeedleDataKind.ChangedFlag:
+				case NeedleDataKind.ChangedFlags:
 					return EmptyChangedFlagValue;
 				case NeedleDataKind.JacquardKey:
 					return EmptyJacquardKeyValue;
-				case NeedleDataKind.SelectionFlag:
+				case NeedleDataKind.Selection:
 					return SelectionKind.None;
-				case NeedleDataKind.NeedleKey:
+				case NeedleDataKind.VisualSymbol:
 					return null;
 				default:
 					return null;

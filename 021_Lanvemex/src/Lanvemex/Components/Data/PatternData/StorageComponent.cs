@@ -38,5 +38,7 @@ namespace Lanvemex.Components.Data.PatternData
 		KnittingElementData,
 		// The dilatation table (FTD), written in its version 17, the one its Save writes.
 		LazyData_v2_037,
+		// The default needle data of a state, written in its version 2 (the schema's entry, the one its Save writes values for).
+		DefaultNeedleData,
 	}
 }
