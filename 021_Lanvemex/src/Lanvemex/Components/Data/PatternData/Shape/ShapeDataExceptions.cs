@@ -41,6 +41,13 @@ namespace Lanvemex
     }
 
     /// <summary>
+    /// A text form asked of data that has none (the yarn colour list's Parse).
+    /// </summary>
+    public class LanvemexFilterException : Exception
+    {
+    }
+
+    /// <summary>
     /// An operation the data class doesn't implement (a Y-C preset compared with a hash code).
     /// </summary>
     public class LanvemexNotImplementedException : NotImplementedException

@@ -18,6 +18,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             public const string ClampOpenOffsetRow = "ClampOpenOffsetRow";
             public const string BorderAction = "BorderAction";
             public const string BorderOffsetNeedle = "BorderOffsetNeedle";
+            public const string YarnColors = "YarnColors";
+            public const string YcBorderTracking = "YcBorderTracking";
+            public const string ColorId = "ColorId";
+            public const string TargetPosition = "TargetPosition";
         }
 
         internal static class Common

@@ -29,6 +29,17 @@ namespace Lanvemex.Components.Data.PatternData.State
             return true;
         }
 
+        public static bool GetNumeric(this string text, ref int value)
+        {
+            int result;
+            if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out result))
+            {
+                return false;
+            }
+            value = result;
+            return true;
+        }
+
         public static bool GetBoolean(this string text, ref bool value)
         {
             bool result;

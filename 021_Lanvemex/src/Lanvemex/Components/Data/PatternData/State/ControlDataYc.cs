@@ -51,8 +51,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// </summary>
     public ControlDataYc()
     {
-      this.ColorPosLeftNeedle = (ushort)IControlData.EmptyValueOfColorPos;
-      this.ColorPosRightNeedle = (ushort)IControlData.EmptyValueOfColorPos;
+      this.ColorPosLeftNeedle = (ushort)ControlDataYcDef.EmptyValueOfColorPos;
+      this.ColorPosRightNeedle = (ushort)ControlDataYcDef.EmptyValueOfColorPos;
       this.YdOptimizeLeftTruncation = false;
       this.YdOptimizeRightTruncation = false;
       this.IsUndoAbility = true;
@@ -75,6 +75,29 @@ namespace Lanvemex.Components.Data.PatternData.State
       get { return _IsUndoAbility; }
       set { _IsUndoAbility = value; }
     }
+
+    /// <summary>
+    /// The flag under which GetWriteable hands out a copy, as set by the yarn colour list that holds
+    /// the entry (its WritingAllowed, the tree's IsWriteable of control data).
+    /// </summary>
+    public bool WritingAllowed { get; set; }
+
+    public bool IsLocked()
+    {
+      return WritingAllowed;
+    }
+
+    /// <summary>Whether the colour entry is in use, as set (the Y-C entries of the yarn colour list).</summary>
+    public bool IsActive { get; set; }
+
+    /// <summary>The colour of the entry, as set.</summary>
+    public Key16 ColorID { get; set; }
+
+    /// <summary>As set (the interface's flag; no other member of the tree reads it).</summary>
+    public bool DP { get; set; }
+
+    /// <summary>As set (the interface's flag; no other member of the tree reads it).</summary>
+    public bool JP { get; set; }
 
     public IControlDataEnums.YCBorderPos BorderPos
     {
@@ -149,7 +172,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Empty means the field holds the empty marker set by the constructor. A 0 here is a real
     /// needle position.
     /// </summary>
-    public bool IsColorPosLeftNeedleEmpty { get { return (ColorPosLeftNeedle == (UInt16)IControlData.EmptyValueOfColorPos); } }
+    public bool IsColorPosLeftNeedleEmpty { get { return (ColorPosLeftNeedle == (UInt16)ControlDataYcDef.EmptyValueOfColorPos); } }
 
     public Int16 CorrectionLeftDeziNic
     {
@@ -157,7 +180,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _CorrectionLeftDeziNic = value; }
     }
 
-    public bool IsCorrectionLeftDeziNicEmpty { get { return (CorrectionLeftDeziNic == IControlData.EmptyValueOfCorrectionDeziNic); } }
+    public bool IsCorrectionLeftDeziNicEmpty { get { return (CorrectionLeftDeziNic == ControlDataYcDef.EmptyValueOfCorrectionDeziNic); } }
 
     /// <summary>
     /// Null means no home position. Save skips it, and Load sets it only when the attribute is
@@ -179,7 +202,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _YdOptimizeLeftDeziNic = value; }
     }
 
-    public bool IsYdOptimizeLeftDeziNicEmpty { get { return YdOptimizeLeftDeziNic == IControlData.EmptyValueOfCorrectionDeziNic; } }
+    public bool IsYdOptimizeLeftDeziNicEmpty { get { return YdOptimizeLeftDeziNic == ControlDataYcDef.EmptyValueOfCorrectionDeziNic; } }
 
     public Byte ReplacingColorId
     {
@@ -200,7 +223,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _ColorPosRightNeedle = value; }
     }
 
-    public bool IsColorPosRightNeedleEmpty { get { return (ColorPosRightNeedle == (UInt16)IControlData.EmptyValueOfColorPos); } }
+    public bool IsColorPosRightNeedleEmpty { get { return (ColorPosRightNeedle == (UInt16)ControlDataYcDef.EmptyValueOfColorPos); } }
 
     public Int16 CorrectionRightDeziNic
     {
@@ -208,7 +231,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _CorrectionRightDeziNic = value; }
     }
 
-    public bool IsCorrectionRightDeziNicEmpty { get { return (CorrectionRightDeziNic == IControlData.EmptyValueOfCorrectionDeziNic); } }
+    public bool IsCorrectionRightDeziNicEmpty { get { return (CorrectionRightDeziNic == ControlDataYcDef.EmptyValueOfCorrectionDeziNic); } }
 
     public byte? HomePosRight { get; set; }
 
@@ -226,7 +249,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _YdOptimizeRightDeziNic = value; }
     }
 
-    public bool IsYdOptimizeRightDeziNicEmpty { get { return YdOptimizeRightDeziNic == IControlData.EmptyValueOfCorrectionDeziNic; } }
+    public bool IsYdOptimizeRightDeziNicEmpty { get { return YdOptimizeRightDeziNic == ControlDataYcDef.EmptyValueOfCorrectionDeziNic; } }
 
     public Int16 OffsetPosLeftDeziNic
     {
@@ -240,7 +263,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _MaxOffsetPosLeftDeziNic = value; }
     }
 
-    public bool IsOffsetPosLeftDeziNicEmpty { get { return OffsetPosLeftDeziNic == IControlData.EmptyValueOfOffsetPos; } }
+    public bool IsOffsetPosLeftDeziNicEmpty { get { return OffsetPosLeftDeziNic == ControlDataYcDef.EmptyValueOfOffsetPos; } }
 
     public Int16 OffsetPosRightDeziNic
     {
@@ -254,7 +277,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       set { _MaxOffsetPosRightDeziNic = value; }
     }
 
-    public bool IsOffsetPosRightDeziNicEmpty { get { return OffsetPosRightDeziNic == IControlData.EmptyValueOfOffsetPos; } }
+    public bool IsOffsetPosRightDeziNicEmpty { get { return OffsetPosRightDeziNic == ControlDataYcDef.EmptyValueOfOffsetPos; } }
 
     /// <summary>Swingen - Hauptflag, verwendet von Prozessoren, um nicht hier zu abzufragen, ob die Swingstrecke ungleich der Einschubstrecke ist.</summary>
     public Boolean IsSwing
@@ -289,7 +312,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     {
       // With an undefined schema version nothing is written, and the target node is left
       // untouched.
-      var version = schema.GetValue(StorageKeys.StorageVersion);
+      var version = (SchemaVersion)schema.GetVersion(StorageKeys.StorageVersion);
       if (version == SchemaVersion.Undefined)
         return null;
       // Version 14
@@ -314,7 +337,7 @@ namespace Lanvemex.Components.Data.PatternData.State
           targetNode.SetAttributeValue(ControlDataYcDef.ReplacingColorId, ReplacingColorId);
         if (IsReverseRun)
           targetNode.SetAttributeValue(ControlDataYcDef.IsReverseRun, IsReverseRun);
-        if (ColorPosLeftNeedle != (UInt16)IControlData.EmptyValueOfColorPos)
+        if (ColorPosLeftNeedle != (UInt16)ControlDataYcDef.EmptyValueOfColorPos)
           targetNode.SetAttributeValue(ControlDataYcDef.ColorPosLeftNeedle, ColorPosLeftNeedle);
         if (IsPlatingAutarc)
           targetNode.SetAttributeValue(ControlDataYcDef.IsPlatingAutarc, IsPlatingAutarc);
@@ -341,7 +364,7 @@ namespace Lanvemex.Components.Data.PatternData.State
           targetNode.SetAttributeValue(ControlDataYcDef.BorderPosOffsetNeedle, BorderPosOffsetNeedle);
         if (Clamp != IControlDataEnums.Clamp.Undefined)
           targetNode.SetAttributeValue(ControlDataYcDef.Clamp, Clamp);
-        if (ColorPosRightNeedle != (UInt16)IControlData.EmptyValueOfColorPos)
+        if (ColorPosRightNeedle != (UInt16)ControlDataYcDef.EmptyValueOfColorPos)
           targetNode.SetAttributeValue(ControlDataYcDef.ColorPosRightNeedle, ColorPosRightNeedle);
         if (CorrectionLeftDeziNic != 0)
           targetNode.SetAttributeValue(ControlDataYcDef.CorrectionLeftDeziNic, CorrectionLeftDeziNic);

@@ -11,25 +11,25 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Yarn colour list of the control section. It also holds colour repositioning and border
     /// tracking positions, which are kept apart from the colour entries.
     /// </summary>
-    internal sealed class ControlDataYcsRwImpl : ControlDataBaseImpl, IControlDataYcsRw
+    internal sealed class ControlDataYcsRwImpl : A.ControlDataBase, IControlDataYcsRw
     {
         #region fields
         /// <summary>
         /// Holds the concrete type; every writable entry handed in is cast to it, so entries of any
         /// other implementation throw InvalidCastException.
         /// </summary>
-        private List<ControlDataYcRwImpl> yarnColors = new List<ControlDataYcRwImpl>();
+        private List<ControlDataYc> yarnColors = new List<ControlDataYc>();
         #endregion fields
         #region IDataContract functions
 
-        public override bool WritingAllowed
+        public override bool IsWriteable
         {
-            get { return base.WritingAllowed; }
+            get { return base.IsWriteable; }
             // Passes the flag down to every colour entry so that the list and its entries stay
             // writable or read-only together.
             set
             {
-                base.WritingAllowed = value;
+                base.IsWriteable = value;
 
                 foreach (var yc in yarnColors)
                 {
@@ -42,9 +42,9 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // The writable copy comes from GetLanvemexWritable only while writing is allowed;
             // otherwise this instance itself is returned.
-            if (WritingAllowed)
+            if (IsWriteable)
             {
-                return (IControlDataYcsRw)GetLanvemexWritable(this);
+                return (IControlDataYcsRw)LanvemexClone();
             }
             return this;
         }
@@ -59,7 +59,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public IControlDataYcRw CreateYc()
         {
-            return new ControlDataYcRwImpl();
+            return new ControlDataYc();
         }
 
         public IControlDataYc GetYC(Key16 colorId)
@@ -76,10 +76,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             ControlDataYcsRwImpl clone = (ControlDataYcsRwImpl)base.LanvemexClone();
             // The base clone shares this list, so a new list of cloned entries is built to keep
             // edits on the clone away from the original.
-            clone.yarnColors = new List<ControlDataYcRwImpl>();
+            clone.yarnColors = new List<ControlDataYc>();
             foreach (var yarnColor in yarnColors)
             {
-                clone.yarnColors.Add((ControlDataYcRwImpl)yarnColor.LanvemexClone());
+                clone.yarnColors.Add((ControlDataYc)yarnColor.Clone());
             }
             // A new dictionary is made; keys and values are copied as they are.
             clone.notMovedYCs = new Dictionary<Key16, Key32>(notMovedYCs);
@@ -171,14 +171,14 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            switch (schema.Version)
+            switch (schema.GetVersion(StorageComponent.State))
             {
                 case 1:
                     // An empty list writes nothing, and CleanUp then decides whether the node is
                     // returned or null.
-                    if (!IsEmpty())
+                    if (!IsEmpty)
                     {
-                        SaveBase(schema.Version, targetNode);
+                        SaveTemplateAttributes(schema.GetVersion(StorageComponent.State), targetNode);
                         foreach (var yc in yarnColors)
                         {
                             // One child node per colour entry, in list order, so a load adds them
@@ -201,11 +201,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     }
                     break;
                 default:
-                    throw UnknownSchemaExceptionFor(schema.Version);
+                    throw UnknownSchemaExceptionFor(schema.GetVersion(StorageComponent.State));
             }
-            // Returns null when CleanUp reports the node as not worth keeping, so the caller can
-            // leave it out.
-            return targetNode.CleanUp() ? targetNode : null;
+            // Returns null when the node holds no attribute, so the caller can leave it out.
+            return targetNode.HasAttributes ? targetNode : null;
         }
 
         public override bool Load(XElement node)
@@ -220,8 +219,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case 1:
                         // The base attributes must be read first, because IsEmpty depends on them
                         // and decides whether children are read.
-                        LoadBase(version, node);
-                        if (!IsEmpty())
+                        LoadTemplateAttributes(version, node);
+                        if (!IsEmpty)
                         {
                             foreach (XElement child in node.Elements())
                             {
@@ -238,7 +237,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         }
                                         else
                                         {
-                                            // Add calls StateChanged for each loaded entry.
+                                            // Add marks the list changed for each loaded entry.
                                             Add(yc);
                                         }
                                         break;
@@ -247,7 +246,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                         // Assumes the colour id attribute is present; a missing
                                         // attribute throws NullReferenceException instead of being
                                         // reported as a format error.
-                                        if (!child.Attribute(ConstsV1.Control.ColorId).Value.GetKey16Translated(out colorId))
+                                        if (!Key16.TryParse(child.Attribute(ConstsV1.Control.ColorId).Value, out colorId))
                                         {
                                             // A bad colour id is logged on the parent node and the
                                             // element is skipped; loading goes on.
@@ -306,7 +305,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         #region not implemented functions
 
-        public override bool Equals(int otherHashCode)
+        public override bool EqualsValue(int otherHashCode)
         {
             throw new Lanvemex.LanvemexNotImplementedException(ProtocolText.ALP_PatternData_ControlSection_ControlDataYcsRwImpl_IsEveryPropValueImplemented);
         }
@@ -314,7 +313,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override int GetHashCode()
         {
             // Every empty list gives 0, so empty lists hash alike whatever their base data.
-            if (IsEmpty())
+            if (IsEmpty)
                 return 0;
 
             return base.GetHashCode();
@@ -326,19 +325,19 @@ namespace Lanvemex.Components.Data.PatternData.State
         // This does not invalidate any data
         public int IndexOf(IControlDataYcRw item)
         {
-            return yarnColors.IndexOf((ControlDataYcRwImpl)item);
+            return yarnColors.IndexOf((ControlDataYc)item);
         }
 
         // This does not invalidate any data
         public int IndexOf(IControlDataYc item)
         {
-            return yarnColors.IndexOf((ControlDataYcRwImpl)item);
+            return yarnColors.IndexOf((ControlDataYc)item);
         }
 
         // This does not invalidate any data
         public void Insert(int index, IControlDataYcRw item)
         {
-            yarnColors.Insert(index, (ControlDataYcRwImpl)item);
+            yarnColors.Insert(index, (ControlDataYc)item);
         }
 
         // This does not invalidate any data
@@ -351,8 +350,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         public IControlDataYcRw this[int index]
         {
             get { return yarnColors[index]; }
-            // Assigning an element does not call StateChanged, unlike Add.
-            set { yarnColors[index] = (ControlDataYcRwImpl)value; }
+            // Assigning an element does not mark the list changed, unlike Add.
+            set { yarnColors[index] = (ControlDataYc)value; }
         }
 
         public IControlDataYc GetAt(int index)
@@ -364,8 +363,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         #region ICollection<ControlDataYc> functions
         public void Add(IControlDataYcRw item)
         {
-            yarnColors.Add((ControlDataYcRwImpl)item);
-            StateChanged(true);
+            yarnColors.Add((ControlDataYc)item);
+            NotifyModify();
         }
 
         // This does not invalidate any data
@@ -386,7 +385,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public void CopyTo(IControlDataYcRw[] array, int arrayIndex)
         {
             // Throws if the array is too short from arrayIndex onwards.
-            foreach (ControlDataYcRwImpl yarnColor in yarnColors)
+            foreach (ControlDataYc yarnColor in yarnColors)
             {
                 array[arrayIndex++] = yarnColor;
             }

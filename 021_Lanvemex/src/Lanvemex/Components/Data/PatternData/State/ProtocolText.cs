@@ -7,5 +7,6 @@ namespace Lanvemex.Components.Data.PatternData.State
     internal static class ProtocolText
     {
         public const string ALP_PatternData_ControlSection_ControlDataYcPresetImpl_IsEveryPropValueImplemented = "ALP_PatternData_ControlSection_ControlDataYcPresetImpl_IsEveryPropValueImplemented";
+        public const string ALP_PatternData_ControlSection_ControlDataYcsRwImpl_IsEveryPropValueImplemented = "ALP_PatternData_ControlSection_ControlDataYcsRwImpl_IsEveryPropValueImplemented";
     }
 }
