@@ -710,6 +710,14 @@ namespace A
 
         public int Id { get; set; }
 
+        public int ContainmentKey { get; set; }
+
+        public int SizeId { get; set; }
+
+        public string Query { get; set; }
+
+        public string Orientation { get; set; }
+
         public Guid PointId { get; set; }
 
         public bool IsCommented { get; set; }

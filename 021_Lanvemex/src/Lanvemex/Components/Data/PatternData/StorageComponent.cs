@@ -40,5 +40,9 @@ namespace Lanvemex.Components.Data.PatternData
 		LazyData_v2_037,
 		// The default needle data of a state, written in its version 2 (the schema's entry, the one its Save writes values for).
 		DefaultNeedleData,
+		// The pattern element (.spef), written in its version 1, the one its Load reads.
+		PatternElement,
+		// The stitch length table item (A's TableItemRefStitchLength), written in its version 1, the one its Save writes.
+		TableItemRefStitchLength,
 	}
 }

@@ -182,6 +182,44 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int VisibilityShapeCategory { get; set; }
 
         /// <summary>
+        /// Gets or sets the level flag and the containment key a template (setter 79) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        bool IsL3 { get; set; }
+
+        Key16 ContainmentKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the size label, size id and version key a template (setter 82) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        string SizeLabel { get; set; }
+
+        int SizeId { get; set; }
+
+        Key16 VersionKey { get; set; }
+
+        /// <summary>
+        /// Gets or sets the query, the name id and whether values may change, as a template
+        /// (setter 30) gives them a reference row; each keeps what is set.
+        /// </summary>
+        string Query { get; set; }
+
+        Guid NameId { get; set; }
+
+        bool AllowValueChanges { get; set; }
+
+        /// <summary>
+        /// Gets or sets the number of decimal places and the dimensioning type (and whether it is
+        /// enabled) a template (setter 111) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        int NumberOfDecimalPlaces { get; set; }
+
+        int DimensioningType { get; set; }
+
+        bool DimensioningTypeEnabled { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }
