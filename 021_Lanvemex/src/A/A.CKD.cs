@@ -8,9 +8,6 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Loom.Diagnostics;
-using Lanvemex.Loom.Data.PatternData.State;
-using Lanvemex.Serialize;
 
 namespace A;
 
@@ -110,7 +107,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		}
 		// The state's default is returned only when it reports the kind as default; otherwise the
 		// result is null.
-		if (TDB.J(state).IsDefault(kind))
+		if (TDB.J(state).ContainsKind(kind))
 		{
 			return TDB.J(state).Get(kind);
 		}
@@ -124,7 +121,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		{
 			return (T)(object)value;
 		}
-		if (TDB.J(state).IsDefault(kind))
+		if (TDB.J(state).ContainsKind(kind))
 		{
 			return (T)(object)TDB.J(state).Get(kind);
 		}
@@ -151,13 +148,18 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 		RDB.J(state);
 	}
 
+	void IColumnData.Set(ControlDataKind kind, IControlDataBaseRw value)
+	{
+		Set(kind, value);
+	}
+
 	public void Remove(ControlDataKind kind)
 	{
 		// The removal is recorded as a modification only inside an open transaction; the old item,
 		// or null, is kept so undo can restore it.
 		if (PJI.J(TDB.J(state), kind))
 		{
-			ITransactionTask transaction = ARI.J(FOV.Instance);
+			ITransactionTask transaction = ARI.J(TransactionManager.Instance);
 			ITaskItemDataObject modification = null;
 			if (transaction != null && PRI.J(transaction))
 			{
@@ -190,12 +192,12 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 			}
 			// Adds the control-data flag to the pending change message and lists the kind and this
 			// column's rows as changed.
-			if (state.get_ZA() != null)
+			if (state.PendingChanges != null)
 			{
-				StateDataChangedMessage message = state.get_ZA();
+				StateDataChangedMessage message = state.PendingChanges;
 				NVB.J(message, (StateDataChangedMessage.ChangeKind)((int)ISN.J(message) | CUJ.J(407924)));
-				ZDB.J(state.get_ZA().ChangedControlData, kind);
-				BVF.J(state.get_ZA().ChangedRows, NDB.J(state, this));
+				ZDB.J(state.PendingChanges.ChangedControlData, kind);
+				BVF.J(state.PendingChanges.ChangedRows, NDB.J(state, this));
 			}
 			RDB.J(state);
 		}

@@ -385,7 +385,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			return;
 		}
 		ITableData sourceData = GetTableData(kind);
-		ITable targetTable = element.TableData.TableOf<ITable>(kind);
+		ITable targetTable = element.Tables.TableOf<ITable>(kind);
 		Key16[] array = keys;
 		for (int i = 0; i < array.Length; i++)
 		{
@@ -404,7 +404,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		if (key.Key != 0)
 		{
 			ITableData sourceData = TableData;
-			ITable targetTable = element.TableData.TableOf<ITable>(kind);
+			ITable targetTable = element.Tables.TableOf<ITable>(kind);
 			if (!targetTable.Contains(key))
 			{
 				// Unlike the array form, this does not check that the source contains the key
@@ -421,7 +421,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			return;
 		}
 		ITableData sourceData = GetTableData(kind);
-		ITableRefBase targetTable = element.TableData.TableOfRef<ITableRefBase>(kind);
+		ITableRefBase targetTable = element.Tables.TableOfRef<ITableRefBase>(kind);
 		Key16[] array = keys;
 		for (int i = 0; i < array.Length; i++)
 		{
@@ -440,7 +440,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		if (key.Key != 0)
 		{
 			ITableData sourceData = TableData;
-			ITableRefBase targetTable = element.TableData.TableOfRef<ITableRefBase>(kind);
+			ITableRefBase targetTable = element.Tables.TableOfRef<ITableRefBase>(kind);
 			if (!targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
 			{
 				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
