@@ -223,7 +223,7 @@ namespace A
                         // The key lookup is built only after all rows are loaded. ToDictionary
                         // throws on two rows with the same key.
                         mapControlValue2Row = rows.ToDictionary
-                        (row => row.CH());
+                        (row => row.RowId);
 
                         {
                             // A file without regions gets one default region covering the first
@@ -260,7 +260,7 @@ namespace A
                         (
                           from row
                           in rows
-                          select row.CH()
+                          select row.RowId
                         )
                         .Max();
 
@@ -373,7 +373,7 @@ namespace A
 
             foreach (var row in rows)
             {
-                row.ZA(nrOfNeedles, count, true, false, false);
+                row.InsertNeedles(nrOfNeedles, count, true, false, false);
             }
 
             nrOfNeedles += count;
@@ -527,12 +527,12 @@ namespace A
 
             foreach (var row in rows)
             {
-                row.ZA(startneedle, count, insertAfter, copyNeedleData, considerRacking);
+                row.InsertNeedles(startneedle, count, insertAfter, copyNeedleData, considerRacking);
             }
 
             // Needle numbers from startneedle on have to be refreshed, because the inserts moved
             // all later needles.
-            FA(startneedle);
+            RenumberRows(startneedle);
 
             if (task != null)
             {
@@ -620,19 +620,19 @@ namespace A
                     // The source row is found through the key dictionary, so mapControlValue2Row must already hold
                     // it.
                     row
-                      .IA(this.mapControlValue2Row[rows[rowIndex].CH()]);
+                      .IA(this.mapControlValue2Row[rows[rowIndex].RowId]);
 
                     // Without copyControlData, only the row-number visual (kind q) is passed to
                     // the new row.
                     if (copyControlData)
                     {
                         rows[rowIndex]
-                          .ZA(row);
+                          .CopyControlDataTo(row);
                     }
                     else
                     {
                         rows[rowIndex]
-                          .ZA(row, ControlDataKind.q);
+                          .CopyControlDataTo(row, ControlDataKind.q);
                     }
 
                     // In MMD, a fully blank new row gets its own copy of the row-number visual
@@ -664,15 +664,15 @@ namespace A
                     if (copyNeedleData)
                     {
                         rows[rowIndex]
-                          .FA(row);
+                          .CopyNeedleDataTo(row);
                     }
                     else
                     {
                         row
-                          .FA();
+                          .CreateDefaultNeedleData();
 
                         rows[rowIndex]
-                          .SA(row);
+                          .CopyNeedleSelectionTo(row);
                     }
 
                     row
@@ -792,7 +792,7 @@ namespace A
               new RowData(this);
 
             emptyRow
-              .FA();
+              .CreateDefaultNeedleData();
 
             //->
             if

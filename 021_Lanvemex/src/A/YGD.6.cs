@@ -380,10 +380,10 @@ namespace A
 								while (enumerator.MoveNext())
 								{
 									RowData row = enumerator.Current;
-									row.FA(columnIndex, columnCount, columnFlag);
+									row.DeleteNeedles(columnIndex, columnCount, columnFlag);
 								}
 							}
-							this.FA(columnIndex);
+							this.RenumberRows(columnIndex);
 							break;
 						}
 						case SubNodeKind.Range:
@@ -400,7 +400,7 @@ namespace A
 							{
 								ushort shift = (ushort)((object)taskItemDataObject.Parameters[3]);
 								RowData limit = new RowData(this);
-								limit.FA();
+								limit.CreateDefaultNeedleData();
 								for (int k = start; k <= end; k++)
 								{
 									List<Span<int>> spans;
@@ -503,14 +503,14 @@ namespace A
 								while (enumerator.MoveNext())
 								{
 									RowData row = enumerator.Current;
-									row.EA(columnIndexes, afterColumnId);
+									row.InsertEmptyNeedles(columnIndexes, afterColumnId);
 								}
 							}
 							bool isFfhEditor = this.rackingMode == RackingMode.ffheditor;
 							// The front/back choice flips in the ffheditor racking mode.
 							bool revertFront = afterColumnId == isFfhEditor;
 							this.ZA(pEData, columnId, revertFront);
-							this.FA(columnId);
+							this.RenumberRows(columnId);
 							break;
 						}
 						}

@@ -85,7 +85,7 @@ namespace A
                                             MZB.J(region_2, WOT.J(HVB.J(this, sourceIndex)));
                                             KZB.J(region_2, WOT.J(HVB.J(this, count)));
                                             FXB.J(otherState.lstRegionData, kind_3, region_2);
-                                            Pattern.StateDataChangedMessage radio = this.ZA;
+                                            Pattern.StateDataChangedMessage radio = this.PendingChanges;
                                             // The change kind is OR-ed into the pending message so
                                             // flags from earlier steps in the same redo are kept
                                             // rather than replaced.
@@ -141,9 +141,9 @@ namespace A
                                                 // Every row must widen by the same count at the same
                                                 // index, or row cells and column definitions fall
                                                 // out of step.
-                                                rowData.ZA(index_5, count_3, insertBeforeTarget_2, isChangingColumnMetadata, forceBasedOnRowOwnerOnly);
+                                                rowData.InsertNeedles(index_5, count_3, insertBeforeTarget_2, isChangingColumnMetadata, forceBasedOnRowOwnerOnly);
                                             }
-                                            this.FA(index_5);
+                                            this.RenumberRows(index_5);
                                         }
                                         break;
                                     case SubNodeKind.Range:
@@ -168,7 +168,7 @@ namespace A
                                                 // The scratch row is built once and reused as the
                                                 // working buffer for every row in the range.
                                                 RowData kHJ = new RowData(this);
-                                                kHJ.FA();
+                                                kHJ.CreateDefaultNeedleData();
                                                 for (Int32 i = id; i <= end; i = i + CUJ.J(412948))
                                                 {
                                                     // Rows inside the bounds that had no recorded
@@ -262,7 +262,7 @@ namespace A
                                         }
                                         this.UpdateRegionRowIndexesAndRowRegionIndexes();
                                         RDB.J(this);
-                                        Pattern.StateDataChangedMessage radio = this.ZA;
+                                        Pattern.StateDataChangedMessage radio = this.PendingChanges;
                                         NVB.J(radio, (Pattern.StateDataChangedMessage.ChangeKind)((int)ISN.J(radio) | CUJ.J(412976)));
                                     }
                                     // Refresh starts at the value KQT.J picks from the removed row
@@ -286,9 +286,9 @@ namespace A
                                     {
                                         // Each row drops the same column indices; clearMetadata is
                                         // passed through unchanged.
-                                        rowData.ZA(colIndices, clearMetadata);
+                                        rowData.DeleteNeedles(colIndices, clearMetadata);
                                     }
-                                    this.FA(KQT.J(colIndices, CUJ.J(412996)));
+                                    this.RenumberRows(KQT.J(colIndices, CUJ.J(412996)));
                                 }
                             }
                             break;
@@ -320,7 +320,7 @@ namespace A
                                         this.SortRegions();
                                     }
                                 }
-                                Pattern.StateDataChangedMessage radio = this.ZA;
+                                Pattern.StateDataChangedMessage radio = this.PendingChanges;
                                 NVB.J(radio, (Pattern.StateDataChangedMessage.ChangeKind)((int)ISN.J(radio) | CUJ.J(413032)));
                             }
                             break;
@@ -336,7 +336,7 @@ namespace A
                                 {
                                     PAM.J(region_4, (Guid)newId);
                                 }
-                                Pattern.StateDataChangedMessage radio = this.ZA;
+                                Pattern.StateDataChangedMessage radio = this.PendingChanges;
                                 NVB.J(radio, (Pattern.StateDataChangedMessage.ChangeKind)((int)ISN.J(radio) | CUJ.J(413044)));
                             }
                             break;
