@@ -160,7 +160,7 @@ namespace Lanvemex.Vision
         public override IKnittingElementsDataPresenter FindKnittingElementsDataPresenter()
         {
             // Presenter is not checked for null here, unlike the other Find methods.
-            return Presenter.KnittingElementsPresenter;
+            return Presenter.Presenter;
         }
 
 
@@ -182,7 +182,7 @@ namespace Lanvemex.Vision
             // row 0 numbers from 1.
             if (fromRowIndex > 0)
             {
-                IControlDataRowNumberVisualRw simpleRowVis = ((ISimpleRowData)GetRowByIndex(fromRowIndex - 1)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).AsWritable();
+                IControlDataRowNumberVisualRw simpleRowVis = ((ISimpleRowData)GetRowByIndex(fromRowIndex - 1)).GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
                 
                 if (simpleRowVis != null)
                 {
@@ -199,14 +199,14 @@ namespace Lanvemex.Vision
                 // unchanged rows are left as they are.
                 var visMetadata = (IControlDataRowNumberVisualRw)row.GetOrDefault(ControlDataKind.RowNumberVisual).Clone();
                 // Rows that are not visible take the current number without advancing it.
-                if (visMetadata.IsVisible)
+                if (visMetadata.IsDesignRow)
                 {
                     visualRowDesignIndex++;
                 }
                 if (visMetadata.Number != visualRowDesignIndex)
                 {
                     visMetadata.Number = visualRowDesignIndex;
-                    row.AddRw(ControlDataKind.RowNumberVisual, visMetadata);
+                    row.Set(ControlDataKind.RowNumberVisual, visMetadata);
                 }
             }
         }
@@ -226,7 +226,7 @@ namespace Lanvemex.Vision
 
         public override StateKind StateKind
         {
-            get { return StateKind.Pattern; }
+            get { return StateKind.KnittingElement; }
         }
 
         /// <summary>
@@ -321,7 +321,7 @@ namespace Lanvemex.Vision
             // The source region's first row is looked up once; the copy loop below reads rows by
             // offset from it, so the region is assumed to be a contiguous run of rows.
             int sourceStartRowIndex = GetRowByUid(sourceRegion.AssociatedStartRowId).RowIndex;
-            var rows = EnumerateRows(sourceRegion).ToArray();
+            var rows = GetRowsOfRegion(sourceRegion).ToArray();
 
             int numberOfNeedlesUsed = 0;
             foreach (IRowData w in rows)
@@ -396,7 +396,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public IKnittingElementRegionData GetRegionByRowIndex(int rowIndex)
         {
-            return (IKnittingElementRegionData)FindRegion(rowIndex);
+            return (IKnittingElementRegionData)base.GetRegionByRowIndex(rowIndex);
         }
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public IKnittingElementRegionData AddRegion(Key32 startRowId, Key32 endRowId)
         {
-            return (IKnittingElementRegionData)AppendRegion(startRowId, endRowId);
+            return (IKnittingElementRegionData)base.AddRegion(startRowId, endRowId);
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public IKnittingElementRegionData CopyRegion(IKnittingElementRegionData sourceRegion)
         {
-            return (IKnittingElementRegionData)DuplicateRegion(sourceRegion);
+            return (IKnittingElementRegionData)base.CopyRegion(sourceRegion);
         }
 
         /// <summary>
@@ -423,7 +423,7 @@ namespace Lanvemex.Vision
             IRegionDataBase region = lstRegionData.FirstOrDefault(r => r.Id == regionId);
             if (region != null)
             {
-                return (IKnittingElementRegionData)DuplicateRegion(region);
+                return (IKnittingElementRegionData)base.CopyRegion(region);
             }
             return null;
         }
@@ -433,7 +433,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public IKnittingElementRegionData InsertRegion(int index, Key32 startRowId, Key32 endRowId)
         {
-            return (IKnittingElementRegionData)InsertRegionAt(index, startRowId, endRowId);
+            return (IKnittingElementRegionData)base.InsertRegion(index, startRowId, endRowId);
         }
 
         public override void UpdateTransactionClient()
@@ -473,16 +473,16 @@ namespace Lanvemex.Vision
             set { base.Presenter = value; }
         }
 
-        /// <see cref="StateDataBase.InvalidateAfterFilter" />
+        /// <see cref="StateDataBase.InvalidateAfterNavigation" />
         internal override void InvalidateAfterNavigation()
         {
             // Drops both caches; they are rebuilt on the next locked read.
             _nonDesignRows = null;
             _realRows = null;
 
-            if (ViewChangedMessage != null)
+            if (PendingChanges != null)
             {
-                StateDataChangedMessage msg = ViewChangedMessage;
+                StateDataChangedMessage msg = PendingChanges;
                 // Only adds the design flag to a pending view message; no message is created when
                 // none is pending.
                 msg.Kind |= StateDataChangedMessage.ChangeKind.Design;
@@ -494,16 +494,16 @@ namespace Lanvemex.Vision
             _nonDesignRows = new LinkedList<IRowData>();
             _realRows = new LinkedList<IRowData>();
 
-            var rows = AllRows.Cast<IRowData>();
+            var rows = Rows.Cast<IRowData>();
             foreach (var row in rows)
             {
                 // A row counts as non-design first; a row matching both tests never enters the
                 // design list, and a row matching neither is in neither list.
-                if (IsNonDesignRow(row))
+                if (row.IsTechnicalRow)
                 {
                     _ = _nonDesignRows.AddLast(row);
                 }
-                else if (IsDesignRow(row))
+                else if (row.IsDesignRow)
                 {
                     _ = _realRows.AddLast(row);
                 }
@@ -632,7 +632,7 @@ namespace Lanvemex.Vision
         {
             // Removes the region from the presenter's state data list, which need not be this
             // instance.
-            Presenter.StateData.RegionList.Remove((KnittingElementRegionData)region);
+            ((IKnittingElementData)Presenter).StateData.RemoveRegion(region.Id);
         }
     }
 }

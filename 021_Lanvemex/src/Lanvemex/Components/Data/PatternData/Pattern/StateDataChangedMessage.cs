@@ -98,7 +98,9 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
             /// <summary>The whole state data is to be read again (the jacquard dialog rereads its working area's colours).</summary>
             Refresh = 8192,
             /// <summary>Nothing changed yet (a fresh message).</summary>
-            None = 0
+            None = 0,
+            /// <summary>The shown rows changed (a knitting element state's navigation or filter drops its design row caches).</summary>
+            Design = 16384
         }
     }
 }

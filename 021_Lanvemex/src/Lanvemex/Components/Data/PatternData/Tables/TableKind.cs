@@ -249,6 +249,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     VarioCamPrecision,
     DenierCalculation,
     // The dilatation (shrinkage) table of the infrastructure (FTD).
-    Dilatation
+    Dilatation,
+    // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
+    Edit
   }
 }
