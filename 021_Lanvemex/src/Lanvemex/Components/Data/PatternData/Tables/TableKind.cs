@@ -267,6 +267,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Operands,
     // The shape lines a shape's offset or grading creates beside the drawn ones (the control
     // dimensioning reads their transformed lengths), added at the end.
-    TransformedLine
+    TransformedLine,
+    // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
+    Edit
   }
 }
