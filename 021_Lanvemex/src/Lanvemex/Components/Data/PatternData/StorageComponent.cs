@@ -40,5 +40,7 @@ namespace Lanvemex.Components.Data.PatternData
 		LazyData_v2_037,
 		// The pattern element (.spef), written in its version 1, the one its Load reads.
 		PatternElement,
+		// The stitch length table item (A's TableItemRefStitchLength), written in its version 1, the one its Save writes.
+		TableItemRefStitchLength,
 	}
 }
