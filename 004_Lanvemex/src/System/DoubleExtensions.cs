@@ -15,5 +15,15 @@ namespace System
         {
             return value == 0d || value == other;
         }
+
+        /// <summary>
+        /// Whether the value equals <paramref name="other"/> but for a rounding difference (below
+        /// 1e-9): the knitting range placements compare their centimetre offsets and heights with
+        /// it before they record a change or leave a value at zero out of the file.
+        /// </summary>
+        public static bool IsNearlySame(this double value, double other)
+        {
+            return Math.Abs(value - other) < 1e-9;
+        }
     }
 }

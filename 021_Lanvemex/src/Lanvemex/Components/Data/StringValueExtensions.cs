@@ -34,6 +34,23 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
+        /// The whole number a stored text holds (invariant culture), as the knitting range
+        /// placements read their attributes; false where it holds none.
+        /// </summary>
+        public static bool ToInt(this string text, out int value)
+        {
+            return int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+        }
+
+        /// <summary>
+        /// The id a stored text holds; false where it holds none.
+        /// </summary>
+        public static bool ToGuid(this string text, out Guid value)
+        {
+            return Guid.TryParse(text, out value);
+        }
+
+        /// <summary>
         /// The key a stored text holds (<see cref="Key16.TryParse"/>).
         /// </summary>
         public static bool ToKey16(this string text, out Key16 key)

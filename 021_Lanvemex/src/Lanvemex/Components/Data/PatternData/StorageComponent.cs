@@ -40,5 +40,7 @@ namespace Lanvemex.Components.Data.PatternData
 		LazyData_v2_037,
 		// The stitch length table item (A's TableItemRefStitchLength), written in its version 1, the one its Save writes.
 		TableItemRefStitchLength,
+		// The knitting range placement (KnittingRangePlacementData), written in its version 5041, the one its Save writes.
+		KnittingRangePlacementData,
 	}
 }

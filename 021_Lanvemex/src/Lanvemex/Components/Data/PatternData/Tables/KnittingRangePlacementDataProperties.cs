@@ -32,6 +32,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         YarnManufacturer = 21,
         YarnNumber = 22,
         YarnReference = 23,
-        Length = 24
+        Length = 24,
+        // The one summary notification of a copy (its id and sub-heights change without their own events); never recorded.
+        None = 25
     }
 }

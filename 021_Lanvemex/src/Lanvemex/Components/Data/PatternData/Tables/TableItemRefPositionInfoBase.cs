@@ -254,12 +254,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// The placement data's one class (PatternMaker's KnittingRangePlacementData) is built on a
-        /// table of another build and stays out; no placement can be made here until it comes in.
+        /// Returns a new placement (PatternMaker's KnittingRangePlacementData, the placement data's
+        /// one class) with no table, as the readable item base does; AddKnittingRangePlacementData
+        /// puts it in this item's list.
         /// </summary>
         public IKnittingRangePlacementData CreateKnittingRangePlacementData()
         {
-            throw new NotSupportedException(nameof(CreateKnittingRangePlacementData));
+            return new global::Lanvemex.PatternMaker.Data.PatternData.Tables.KnittingRangePlacementData(null);
         }
 
         public void AddKnittingRangePlacementData(IKnittingRangePlacementData knittingRangePlacementData)

@@ -8,6 +8,7 @@ using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
+using Lanvemex.Vision;
 
 namespace Lanvemex.PatternMaker.Data.PatternData.Tables
 {
@@ -40,7 +41,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
         #endregion
 
         #region constructor
-        public KnittingRangePlacementData(PatternDataTable dataTable)
+        public KnittingRangePlacementData(IModifyEnqueue dataTable)
         {
             modificator = dataTable;
         }
@@ -49,15 +50,15 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
         #region helper
 
         /// <summary>
-        /// Applies one recorded change in either direction. Do writes ValueDo and Undo writes
-        /// ValueUndo. Each write goes through the public setter, so listeners are notified and the
+        /// Applies one recorded change in either direction. Redo writes NewValue and Undo writes
+        /// OldValue. Each write goes through the public setter, so listeners are notified and the
         /// table is marked modified again.
         /// </summary>
         public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            // Only tasks whose ElementRef is a KnittingRangePlacementDataProperties value are
+            // Only tasks whose Property is a KnittingRangePlacementDataProperties value are
             // handled here. Any other task reference is silently ignored.
-            var itemKnittingRangePlacement = dataTaskRef.ElementRef as KnittingRangePlacementDataProperties?;
+            var itemKnittingRangePlacement = dataTaskRef.Property as KnittingRangePlacementDataProperties?;
 
             if (itemKnittingRangePlacement != null)
             {
@@ -66,71 +67,71 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 switch (value)
                 {
                     case KnittingRangePlacementDataProperties.Id:
-                        Id = processType == ProcessType.Do
-                            ? ((IDataTaskRef<Guid>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<Guid>)dataTaskRef).ValueUndo;
+                        Id = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<Guid>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<Guid>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.ShapeMarkKey:
-                        ShapeMarkKey = processType == ProcessType.Do
-                           ? ((IDataTaskRef<Key16>)dataTaskRef).ValueDo
-                           : ((IDataTaskRef<Key16>)dataTaskRef).ValueUndo;
+                        ShapeMarkKey = processType == ProcessType.Redo
+                           ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue
+                           : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.KnittingRangeTableItemKey:
-                        KnittingRangeTableItemKey = processType == ProcessType.Do
-                           ? ((IDataTaskRef<Key16>)dataTaskRef).ValueDo
-                           : ((IDataTaskRef<Key16>)dataTaskRef).ValueUndo;
+                        KnittingRangeTableItemKey = processType == ProcessType.Redo
+                           ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue
+                           : ((IDataTaskRef<Key16>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.IsInside:
-                        IsInside = processType == ProcessType.Do
-                            ? ((IDataTaskRef<bool>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<bool>)dataTaskRef).ValueUndo;
+                        IsInside = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<bool>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.IsRoundedOnTours:
-                        IsRoundedOnTours = processType == ProcessType.Do
-                            ? ((IDataTaskRef<bool>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<bool>)dataTaskRef).ValueUndo;
+                        IsRoundedOnTours = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<bool>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.OffsetToReferencePoint:
-                        OffsetToReferencePoint = processType == ProcessType.Do
-                            ? ((IDataTaskRef<double>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<double>)dataTaskRef).ValueUndo;
+                        OffsetToReferencePoint = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<double>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.OffsetStitchesToReferencePoint:
-                        OffsetStitchesToReferencePoint = processType == ProcessType.Do
-                            ? ((IDataTaskRef<int>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<int>)dataTaskRef).ValueUndo;
+                        OffsetStitchesToReferencePoint = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<int>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.CalculatedOffsetInCm:
-                        CalculatedOffsetInCm = processType == ProcessType.Do
-                            ? ((IDataTaskRef<double>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<double>)dataTaskRef).ValueUndo;
+                        CalculatedOffsetInCm = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<double>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<double>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.ZIndex:
-                        ZIndex = processType == ProcessType.Do
-                            ? ((IDataTaskRef<int>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<int>)dataTaskRef).ValueUndo;
+                        ZIndex = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<int>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<int>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.Height:
-                        Height = processType == ProcessType.Do
-                            ? ((IDataTaskRef<KnittingHeight>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<KnittingHeight>)dataTaskRef).ValueUndo;
+                        Height = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<KnittingHeight>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<KnittingHeight>)dataTaskRef).OldValue;
                         break;
                     case KnittingRangePlacementDataProperties.IsHeightNegativeError:
-                        IsHeightNegativeError = processType == ProcessType.Do
-                            ? ((IDataTaskRef<bool>)dataTaskRef).ValueDo
-                            : ((IDataTaskRef<bool>)dataTaskRef).ValueUndo;
+                        IsHeightNegativeError = processType == ProcessType.Redo
+                            ? ((IDataTaskRef<bool>)dataTaskRef).NewValue
+                            : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                         break;
                     // A sub-height task never stores an old and a new list. It stores a single
-                    // entry: ValueDo is set for an add and ValueUndo for a remove, with the other
+                    // entry: NewValue is set for an add and OldValue for a remove, with the other
                     // left null. Undo therefore applies the inverse operation.
                     case KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew:
-                        KnittingHeight? addHeightNew = ((IDataTaskRef<KnittingHeight?>)dataTaskRef).ValueDo;
-                        KnittingHeight? removeHeightNew = ((IDataTaskRef<KnittingHeight?>)dataTaskRef).ValueUndo;
+                        KnittingHeight? addHeightNew = ((IDataTaskRef<KnittingHeight?>)dataTaskRef).NewValue;
+                        KnittingHeight? removeHeightNew = ((IDataTaskRef<KnittingHeight?>)dataTaskRef).OldValue;
 
                         // A task where both sides are null carries no entry and is skipped.
                         if (addHeightNew != null || removeHeightNew != null)
                         {
-                            if (processType == ProcessType.Do)
+                            if (processType == ProcessType.Redo)
                             {
                                 if (addHeightNew != null)
                                     AddSubKnittingRangeTypeHeight((KnittingHeight)addHeightNew);
@@ -163,7 +164,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
         {
             if (null != modificator)
             {
-                Vision.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldVal, newVal, element);
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldVal, newVal, element);
             }
         }
 
@@ -178,7 +179,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var v = schema.GetVersionFor((VisionFileElement)DataFileElements.KnittingRangePlacementData);
+            var v = schema.GetVersion(StorageComponent.KnittingRangePlacementData);
             switch (v)//(schema.GetVersionFor if table was extended use new VisionFileElement)
             {
                 case 0:
@@ -246,12 +247,12 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
         /// </summary>
         public bool Load(XElement node)
         {
-            var version = GetVersion(node);
+            var version = node.ReadVersion("version");
 
             // Files without a version attribute are read with the fallback value from
             // FallBackVersions.
             if (!version.HasValue) // when version is not given then assume old version
-                version = GetVersion(node, FallBackVersions.KnittingRangePlacementData);
+                version = (int)FallBackVersions.KnittingRangePlacementData;
 
             if (version == null)
             {
@@ -284,11 +285,11 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsInside":
-                                    if (!attr.Value.ToBool(out isInside))
+                                    if (!attr.Value.TryToBool(out isInside))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsRoundedOnTours":
-                                    if (!attr.Value.ToBool(out isRoundedOnTours))
+                                    if (!attr.Value.TryToBool(out isRoundedOnTours))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetToReferencePoint":
@@ -371,11 +372,11 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsInside":
-                                    if (!attr.Value.ToBool(out isInside))
+                                    if (!attr.Value.TryToBool(out isInside))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsRoundedOnTours":
-                                    if (!attr.Value.ToBool(out isRoundedOnTours))
+                                    if (!attr.Value.TryToBool(out isRoundedOnTours))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetToReferencePoint":
@@ -451,11 +452,11 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsInside":
-                                    if (!attr.Value.ToBool(out isInside))
+                                    if (!attr.Value.TryToBool(out isInside))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "IsRoundedOnTours":
-                                    if (!attr.Value.ToBool(out isRoundedOnTours))
+                                    if (!attr.Value.TryToBool(out isRoundedOnTours))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid, false);
                                     break;
                                 case "OffsetToReferencePoint":
@@ -537,11 +538,11 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid);
                                     break;
                                 case "IsInside":
-                                    if (!attr.Value.ToBool(out isInside))
+                                    if (!attr.Value.TryToBool(out isInside))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid);
                                     break;
                                 case "IsRoundedOnTours":
-                                    if (!attr.Value.ToBool(out isRoundedOnTours))
+                                    if (!attr.Value.TryToBool(out isRoundedOnTours))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid);
                                     break;
                                 case "OffsetToReferencePoint":
@@ -570,7 +571,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid);
                                     break;
                                 case "IsHeightNegativeError":
-                                    if (!attr.Value.ToBool(out isHeightNegativeError))
+                                    if (!attr.Value.TryToBool(out isHeightNegativeError))
                                         AddError(node.Name.LocalName, attr.Name.LocalName, ErrorType.AttributeIsInvalid);
                                     break;
                                 default:
@@ -589,7 +590,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                                         // Starts from the default key, so an entry without a
                                         // usable KnittingRangeTableItemKey keeps key 0 and is
                                         // dropped below.
-                                        Key16 key = DefaultKeys.ComparableDefaultKey;
+                                        Key16 key = Key16.Empty;
                                         KnittingHeight newHeight = new KnittingHeight();
                                         // Unlike the older formats, every attribute here is
                                         // optional, and a missing Height or HeightInStitches stays
@@ -730,7 +731,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(id, value, KnittingRangePlacementDataProperties.Id);
                     id = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.Id);
                 }
             }
@@ -750,7 +751,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(shapemarkKey, value, KnittingRangePlacementDataProperties.ShapeMarkKey);
                     shapemarkKey = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.ShapeMarkKey);
                 }
             }
@@ -768,7 +769,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(knittingRangeTableItemKey, value, KnittingRangePlacementDataProperties.KnittingRangeTableItemKey);
                     knittingRangeTableItemKey = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.KnittingRangeTableItemKey);
                 }
             }
@@ -792,7 +793,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(isInside, value, KnittingRangePlacementDataProperties.IsInside);
                     isInside = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.IsInside);
                 }
             }
@@ -806,7 +807,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(isRoundedOnTours, value, KnittingRangePlacementDataProperties.IsRoundedOnTours);
                     isRoundedOnTours = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.IsRoundedOnTours);
                 }
             }
@@ -826,7 +827,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(offsetToReferencePoint, value, KnittingRangePlacementDataProperties.OffsetToReferencePoint);
                     offsetToReferencePoint = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.OffsetToReferencePoint);
                 }
             }
@@ -844,7 +845,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(offsetStitchesToReferencePoint, value, KnittingRangePlacementDataProperties.OffsetStitchesToReferencePoint);
                     offsetStitchesToReferencePoint = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.OffsetStitchesToReferencePoint);
                 }
             }
@@ -862,7 +863,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(calculatedOffsetInCm, value, KnittingRangePlacementDataProperties.CalculatedOffsetInCm);
                     calculatedOffsetInCm = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.CalculatedOffsetInCm);
                 }
             }
@@ -882,7 +883,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     this.OnChange(height, value, KnittingRangePlacementDataProperties.Height);
                     height = value;
-                    this.modificator?.Modified2();
+                    this.modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.Height);
                 }
             }
@@ -900,7 +901,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(isHeightNegativeError, value, KnittingRangePlacementDataProperties.IsHeightNegativeError);
                     isHeightNegativeError = value;
-                    this.modificator?.Modified2();
+                    this.modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.IsHeightNegativeError);
                 }
             }
@@ -918,7 +919,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
                 {
                     OnChange(zIndex, value, KnittingRangePlacementDataProperties.ZIndex);
                     zIndex = value;
-                    modificator?.Modified2();
+                    modificator?.SetModified();
                     RaiseChanged(KnittingRangePlacementDataProperties.ZIndex);
                 }
             }
@@ -953,7 +954,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
             // Recorded as (null, entry) so that Process can tell an add from a remove.
             OnChange((KnittingHeight?)null, (KnittingHeight?)newHeight, KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
             subKnittingRangeTypeHeightsNew.Add(newHeight);
-            modificator?.Modified2();
+            modificator?.SetModified();
             RaiseChanged(KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
             return true;
         }
@@ -969,7 +970,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
             // Recorded as (entry, null), the inverse shape of an add.
             OnChange((KnittingHeight?)existingHeight, (KnittingHeight?)null, KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
             var b = subKnittingRangeTypeHeightsNew.Remove(existingHeight);
-            modificator?.Modified2();
+            modificator?.SetModified();
             RaiseChanged(KnittingRangePlacementDataProperties.SubKnittingRangeTypeHeightsNew);
             return true;
         }
@@ -986,7 +987,7 @@ namespace Lanvemex.PatternMaker.Data.PatternData.Tables
         #endregion
 
         #region Events
-        void RaiseChanged(KnittingRangePlacementDataProperties e) => this.eventChanged.Invoke(this, new EventArgs<KnittingRangePlacementDataProperties>(e));
+        void RaiseChanged(KnittingRangePlacementDataProperties e) => this.eventChanged.LockedRaise(this, new EventArgs<KnittingRangePlacementDataProperties>(e));
         #endregion
 
         private enum FallBackVersions : int
