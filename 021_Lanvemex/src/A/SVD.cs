@@ -91,7 +91,13 @@ namespace A
         /// <summary>Sets the owning table (the items hand it on to their nodes).</summary>
         internal virtual void MC(TableRefCollectionBase table)
         {
-            SetTable(table);
+            base.SetTable(table);
+        }
+
+        /// <summary>The table sets itself as owner through SetTable: MC is this build's name of it.</summary>
+        internal override void SetTable(TableRefCollectionBase table)
+        {
+            MC(table);
         }
 
         /// <summary>Copies the base values and this base's values to the target.</summary>

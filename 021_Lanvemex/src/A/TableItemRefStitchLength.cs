@@ -944,9 +944,9 @@ namespace A
                     case XmlNames.n1:
                     {
                         Key16 designRegionKey;
-                        // An n1 element without an Np attribute throws a NullReferenceException. A
-                        // bad key returns false.
-                        if (!Key16.TryParse(element.Attribute("Np").Value, out designRegionKey))
+                        // An n1 element is found again by the region key its node writes (t0); one
+                        // without it throws a NullReferenceException. A bad key returns false.
+                        if (!Key16.TryParse(element.Attribute("t0").Value, out designRegionKey))
                         {
                             return false;
                         }
