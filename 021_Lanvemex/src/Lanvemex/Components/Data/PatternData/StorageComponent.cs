@@ -38,6 +38,8 @@ namespace Lanvemex.Components.Data.PatternData
 		KnittingElementData,
 		// The dilatation table (FTD), written in its version 17, the one its Save writes.
 		LazyData_v2_037,
+		// The pattern element (.spef), written in its version 1, the one its Load reads.
+		PatternElement,
 		// The stitch length table item (A's TableItemRefStitchLength), written in its version 1, the one its Save writes.
 		TableItemRefStitchLength,
 		// The knitting range placement (KnittingRangePlacementData), written in its version 5041, the one its Save writes.

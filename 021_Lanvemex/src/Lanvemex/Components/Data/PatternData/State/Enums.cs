@@ -801,7 +801,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CommonReferencePoint = 41,
 
         // A point graded by a grading rule (the template 90's).
-        GradingRule = 50
+        GradingRule = 50,
+
+        // A point that copies its partner (the template 79's).
+        Copy = 60,
+
+        // A point that keeps a constant value (the template 82's).
+        Constant = 70,
+
+        // A point of the profile and one of the segment (the template 111's).
+        PRGPT = 80,
+        SEGPT = 81
     }
     #endregion
 
@@ -831,6 +841,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A dependency that keeps no orientation (the template 90's).
         Independent = 50,
+
+        // A dependency that mirrors its partner (the template 79's).
+        Mirrored = 60,
+
+        // A dependency that follows the size (the template 82's).
+        Size = 70,
+
+        // A dependency to the left (the template 111's).
+        Left = 80,
     }
     #endregion
 

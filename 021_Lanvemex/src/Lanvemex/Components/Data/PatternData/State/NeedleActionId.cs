@@ -105,7 +105,29 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// </summary>
     NeedleActionIdEnumSize = 0x8C,
     /// <summary>A miss-and-knit needle, counted for the hotspot offset of a pattern element (free id below the size).</summary>
-    MissAndKnit = 0x03
+    MissAndKnit = 0x03,
+    /// <summary>
+    /// The ids and masks of another build that the needle action checks (ExtensionClassNeedleActionId)
+    /// test, at free values (0x23 on); their bit and range tests follow that build's numbering.
+    /// </summary>
+    Transfer = 0x23,
+    Knitting = 0x24,
+    CastOffLoopSinking = 0x25,
+    EmptyOrNANot = 0x26,
+    EmptyAndAdditionalBites = 0x27,
+    AdditionalBiteKnitting = 0x28,
+    AdditionalBiteTransfer = 0x29,
+    CastOffAdditionalBiteKnitting = 0x2A,
+    CastOffAdditionalBiteLoopSinking = 0x2B,
+    AllNeedlesKnit = 0x2C,
+    X4 = 0x2D,
+    SK1_AdditionalBite = 0x2E,
+    AsymmetricAdditionalBiteKnitting = 0x2F,
+    SK1_Transfer = 0x30,
+    AsymmetricAdditionalBiteTransfer = 0x31,
+    CastOffEmpty = 0x32,
+    CastOffDontCare = 0x33,
+    SK2 = 0x34
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -434,7 +456,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     Left  = 0x0005,
     Right = 0x0006,
     Lower = 0x0007,
-    Upper = 0x0008
+    Upper = 0x0008,
+    /// <summary>
+    /// The body, start and end regions of a knitting element of another build (SMD shades its
+    /// colour per region: Body, Start, End); values outside the region field.
+    /// </summary>
+    Body  = 0x0009,
+    Start = 0x000A,
+    End   = 0x000B
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>

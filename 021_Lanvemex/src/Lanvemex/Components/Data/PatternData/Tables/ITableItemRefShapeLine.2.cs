@@ -468,6 +468,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double Length { get; set; }
 
+        /// <summary>
+        /// Gets or sets the length of the line as its offset or grading transformed it.
+        /// </summary>
+        double TransformedLength { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the line is a drawn line or one its offset or grading created.
+        /// </summary>
+        ShapeElementType ShapeElementType { get; set; }
+
         double NumParameter02 { get; set; }
 
         LineReferenceKind LineReferenceType { get; set; }
@@ -620,5 +630,82 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeSide Side { get; set; }
 
         double Depth { get; set; }
+        /// <summary>
+        /// The values a template (setter 79) gives an outline line: its start and end locations and
+        /// their namespaces, its arc segment count, the location it refers to and the one it alters,
+        /// and whether negative plan rotations are shown and printed; each keeps what is set.
+        /// </summary>
+        int StartLocation { get; set; }
+
+        int EndLocation { get; set; }
+
+        int LineNamespace { get; set; }
+
+        int EndLocationNamespace { get; set; }
+
+        int ArcSegmentCount { get; set; }
+
+        Lanvemex.Components.Data.Templates.Vector ShapeLocationReference { get; set; }
+
+        UnionKeyOrId ShapeLocationAlteration { get; set; }
+
+        bool NegPlanRotationenDarstellen { get; set; }
+
+        bool NegPlanRotationenDrucken { get; set; }
+
+        /// <summary>
+        /// The values a template (setter 82) gives a circle's line: the keys of its start and end
+        /// coordinates, its end angle (and how it is taken), its shape point key (and how its
+        /// angle is taken) and the ids of its start and end position vectors; each keeps what is
+        /// set.
+        /// </summary>
+        int XStart { get; set; }
+
+        int YStart { get; set; }
+
+        int XEnd { get; set; }
+
+        int YEnd { get; set; }
+
+        double AngleEnd { get; set; }
+
+        string AngleEndStr { get; set; }
+
+        int ShapePointKey { get; set; }
+
+        string ShapePointKeyStr { get; set; }
+
+        int PosStartVector { get; set; }
+
+        int PosEndVector { get; set; }
+
+        /// <summary>
+        /// The observation values a template (setter 30) gives a reference curve or line: its
+        /// arrow and arrowheads, radius, positions, line width, mirror type, query and extra
+        /// sizes; each keeps what is set.
+        /// </summary>
+        int ObservationsArrow { get; set; }
+
+        int ObservationsArrowheadOne { get; set; }
+
+        int ObservationsArrowheadTwo { get; set; }
+
+        int ObservationsRadius { get; set; }
+
+        int ObservationsPosX { get; set; }
+
+        int ObservationsPosY { get; set; }
+
+        int DObservationsPosY { get; set; }
+
+        int ObservationsPosZ { get; set; }
+
+        int ObservationsLineWidth { get; set; }
+
+        string ObservationMirrorType { get; set; }
+
+        string ObservationsQuery { get; set; }
+
+        string ObservationsExtraSizes { get; set; }
     } // ITableItemRefShapeLine
 } // ns
