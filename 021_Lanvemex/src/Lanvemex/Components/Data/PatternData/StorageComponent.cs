@@ -49,6 +49,8 @@ namespace Lanvemex.Components.Data.PatternData
 =======
 		// The default needle data of a state, written in its version 2 (the schema's entry, the one its Save writes values for).
 		DefaultNeedleData,
->>>>>>> w/data
+>>>>>>> w/data,
+		// The knitting range placement (KnittingRangePlacementData), written in its version 5041, the one its Save writes.
+		KnittingRangePlacementData,
 	}
 }
