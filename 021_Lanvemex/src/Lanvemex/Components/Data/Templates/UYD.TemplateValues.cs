@@ -227,5 +227,19 @@ namespace A
         public string ObservationsQuery { get; set; }
 
         public string ObservationsExtraSizes { get; set; }
+
+        public int FirstLengthOffset { get; set; }
+
+        public int SecondLengthOffset { get; set; }
+
+        public int SecondAngleOffset { get; set; }
+
+        public int DashLength { get; set; }
+
+        public int DashSpace { get; set; }
+
+        public string GradingPointName { get; set; }
+
+        public int VisibilityDependency { get; set; }
     }
 }

@@ -124,6 +124,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		string StyleNumber { get; set; }
 
 		/// <summary>
+		/// Gets or sets whether the size is a value size (a template's, setter 117); keeps what is set.
+		/// </summary>
+		bool ValueShape { get; set; }
+
+		/// <summary>
 		/// Gets or sets whether the size is one of the size list's official sizes.
 		/// </summary>
 		bool IsOfficialSize { get; set; }

@@ -577,7 +577,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The curve an outline line takes by default (the template 79's).
 		Default = 70,
 		// A spline through the line's points (the template 82's).
-		Spline = 80
+		Spline = 80,
+		// An arc (the template 117's).
+		Arc = 90
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -650,6 +652,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Separated = 40,
 		// The back of the element, where an outline line's mirrored twin lies (the template 79's).
 		Back = 50,
+		// The start and the end of the element's line (the template 117's).
+		Start = 60,
+		End = 61,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -723,6 +728,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A shape given by a reference point, and one given by a path (the template 30's).
 		ReferencePoint = 70,
 		Path = 71,
+		// A shape given by an angle (the template 117's).
+		Angle = 80,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -811,7 +811,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A point of the profile and one of the segment (the template 111's).
         PRGPT = 80,
-        SEGPT = 81
+        SEGPT = 81,
+
+        // A point calculated from its dependency (the template 117's).
+        CalcDependency = 90
     }
     #endregion
 

@@ -270,6 +270,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public int VarAllowedDependendyId { get; set; }
 
+		public string RelativeId { get; set; }
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

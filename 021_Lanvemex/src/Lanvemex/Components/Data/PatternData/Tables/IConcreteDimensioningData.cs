@@ -186,6 +186,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 TextTypeRef { get; set; }
 
+        /// <summary>
+        /// Gets or sets the grading point's name, the visibility dependency, the value's calculation
+        /// mode and format a template (setter 117) gives the value; each keeps what is set.
+        /// </summary>
+        string GradingPointName { get; set; }
+
+        string VisibilityDependency { get; set; }
+
+        int ValueCalcMode { get; set; }
+
+        int ValueFormat { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -58,6 +58,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         int VarAllowedDependendyId { get; set; }
 
+        /// <summary>
+        /// Gets or sets the name of the point a template (setter 117) makes the dependency relative
+        /// to; keeps what is set.
+        /// </summary>
+        string RelativeId { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

@@ -88,6 +88,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int NumberOfDecimalPlaces { get; set; }
 
+        /// <summary>
+        /// Gets or sets the part location type and the relative id a template (setter 117) gives the
+        /// entry; each keeps what is set.
+        /// </summary>
+        int PartLocationType { get; set; }
+
+        int RelativeId { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

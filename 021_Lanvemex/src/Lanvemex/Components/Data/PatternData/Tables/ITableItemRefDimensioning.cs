@@ -220,6 +220,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool DimensioningTypeEnabled { get; set; }
 
         /// <summary>
+        /// Gets or sets the visibility dependency a template (setter 117) gives a dimensioning;
+        /// keeps what is set.
+        /// </summary>
+        Key16 VisibilityDependency { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -697,5 +697,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string ObservationsQuery { get; set; }
 
         string ObservationsExtraSizes { get; set; }
+
+        /// <summary>
+        /// The values a template (setter 117) gives a bend's line: its length and angle offsets,
+        /// its dash length and space, the name of its grading point and its visibility dependency;
+        /// each keeps what is set.
+        /// </summary>
+        int FirstLengthOffset { get; set; }
+
+        int SecondLengthOffset { get; set; }
+
+        int SecondAngleOffset { get; set; }
+
+        int DashLength { get; set; }
+
+        int DashSpace { get; set; }
+
+        string GradingPointName { get; set; }
+
+        int VisibilityDependency { get; set; }
     } // ITableItemRefShapeLine
 } // ns
