@@ -718,6 +718,8 @@ namespace A
 
         public string Orientation { get; set; }
 
+        public string CalcDisplayFormat { get; set; }
+
         public Guid PointId { get; set; }
 
         public bool IsCommented { get; set; }

@@ -29,11 +29,11 @@ namespace Lanvemex.Components.Data.Templates {
             // row only joins the table once it is fully filled.
             var sizeSpecificTableRefDimensioningData = shapeData.GetComponents<IDimensioning>().ReferenceTable;
             var sizeSpecificTableItemRefDimensioning = sizeSpecificTableRefDimensioningData.NewTableItemRef();
-            sizeSpecificTableItemRefDimensioning.Enabled = true;
+            sizeSpecificTableItemRefDimensioning.IsUsed = true;
             // Rows come in pairs sharing one grading point id: WaistRiseMin/Max use 26,
             // WidthMin/Max use 27 and WaistRiseWidthMinimum/Maximum use 30. The grading dependency
             // rows further down refer to these same ids.
-            sizeSpecificTableItemRefDimensioning.Name = new I18NString(@"WaistRiseMin");
+            sizeSpecificTableItemRefDimensioning.Identifier = new I18NString(@"WaistRiseMin");
             sizeSpecificTableItemRefDimensioning.Description = I18NString.Empty;
             sizeSpecificTableItemRefDimensioning.Tooltip = new I18NString(@"WaistRiseMinTooltip");
             sizeSpecificTableItemRefDimensioning.CalcDisplayFormat = new I18NString(@"flng=>1");
@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeSpecificDimensioningData = sizeSpecificTableItemRefDimensioning.NewTableItem();
             // This ShapeId must equal the Guid used to find or create the shape size further down.
             // The measuring points refer to curves of that shape.
-            sizeSpecificDimensioningData.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             sizeSpecificTableItemRefDimensioning.Add(sizeSpecificDimensioningData);
             // Every row gets exactly two concrete points, both at Station32(3) and Location 1000.
             // Only CurveIndex and Parameter differ between them.
@@ -66,15 +66,15 @@ namespace Lanvemex.Components.Data.Templates {
             sizeSpecificDimensioningData.Add(concreteDimensioningData);
             sizeSpecificTableRefDimensioningData.Add(sizeSpecificTableItemRefDimensioning);
             sizeSpecificTableItemRefDimensioning = sizeSpecificTableRefDimensioningData.NewTableItemRef();
-            sizeSpecificTableItemRefDimensioning.Enabled = true;
-            sizeSpecificTableItemRefDimensioning.Name = new I18NString(@"WaistRiseMax");
+            sizeSpecificTableItemRefDimensioning.IsUsed = true;
+            sizeSpecificTableItemRefDimensioning.Identifier = new I18NString(@"WaistRiseMax");
             sizeSpecificTableItemRefDimensioning.Description = I18NString.Empty;
             sizeSpecificTableItemRefDimensioning.Tooltip = new I18NString(@"WaistRiseMaxTooltip");
             sizeSpecificTableItemRefDimensioning.CalcDisplayFormat = new I18NString(@"flng=>1");
             sizeSpecificTableItemRefDimensioning.CalcTooltip = new I18NString(@"WaistRiseMaxTooltip");
             sizeSpecificTableItemRefDimensioning.GradingPointId = new Key16(26);
             sizeSpecificDimensioningData = sizeSpecificTableItemRefDimensioning.NewTableItem();
-            sizeSpecificDimensioningData.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             sizeSpecificDimensioningData.CurveIndex = 473;
             // TrackIndex is 1 here and on the later rows, and 0 only on WidthMin.
             sizeSpecificDimensioningData.TrackIndex = 1;
@@ -94,8 +94,8 @@ namespace Lanvemex.Components.Data.Templates {
             sizeSpecificTableRefDimensioningData.Add(sizeSpecificTableItemRefDimensioning);
 
             sizeSpecificTableItemRefDimensioning = sizeSpecificTableRefDimensioningData.NewTableItemRef();
-            sizeSpecificTableItemRefDimensioning.Enabled = true;
-            sizeSpecificTableItemRefDimensioning.Name = new I18NString(@"WidthMin");
+            sizeSpecificTableItemRefDimensioning.IsUsed = true;
+            sizeSpecificTableItemRefDimensioning.Identifier = new I18NString(@"WidthMin");
             sizeSpecificTableItemRefDimensioning.Description = I18NString.Empty;
             sizeSpecificTableItemRefDimensioning.Tooltip = new I18NString(@"WidthMinTooltip");
             // The Width rows use the "clng" display format, the waist rise rows "flng=>1", and the
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Data.Templates {
             sizeSpecificTableItemRefDimensioning.CalcTooltip = new I18NString(@"WidthMinTooltip");
             sizeSpecificTableItemRefDimensioning.GradingPointId = new Key16(27);
             sizeSpecificDimensioningData = sizeSpecificTableItemRefDimensioning.NewTableItem();
-            sizeSpecificDimensioningData.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             sizeSpecificDimensioningData.CurveIndex = 16467;
             sizeSpecificDimensioningData.TrackIndex = 0;
             sizeSpecificTableItemRefDimensioning.Add(sizeSpecificDimensioningData);
@@ -122,15 +122,15 @@ namespace Lanvemex.Components.Data.Templates {
             sizeSpecificDimensioningData.Add(concreteDimensioningData);
             sizeSpecificTableRefDimensioningData.Add(sizeSpecificTableItemRefDimensioning);
             sizeSpecificTableItemRefDimensioning = sizeSpecificTableRefDimensioningData.NewTableItemRef();
-            sizeSpecificTableItemRefDimensioning.Enabled = true;
-            sizeSpecificTableItemRefDimensioning.Name = new I18NString(@"WidthMax");
+            sizeSpecificTableItemRefDimensioning.IsUsed = true;
+            sizeSpecificTableItemRefDimensioning.Identifier = new I18NString(@"WidthMax");
             sizeSpecificTableItemRefDimensioning.Description = I18NString.Empty;
             sizeSpecificTableItemRefDimensioning.Tooltip = new I18NString(@"WidthMinTooltip");
             sizeSpecificTableItemRefDimensioning.CalcDisplayFormat = new I18NString(@"clng");
             sizeSpecificTableItemRefDimensioning.CalcTooltip = new I18NString(@"WidthMinTooltip");
             sizeSpecificTableItemRefDimensioning.GradingPointId = new Key16(27);
             sizeSpecificDimensioningData = sizeSpecificTableItemRefDimensioning.NewTableItem();
-            sizeSpecificDimensioningData.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             sizeSpecificDimensioningData.CurveIndex = 479;
             sizeSpecificDimensioningData.TrackIndex = 1;
             sizeSpecificTableItemRefDimensioning.Add(sizeSpecificDimensioningData);
@@ -149,15 +149,15 @@ namespace Lanvemex.Components.Data.Templates {
             sizeSpecificTableRefDimensioningData.Add(sizeSpecificTableItemRefDimensioning);
 
             sizeSpecificTableItemRefDimensioning = sizeSpecificTableRefDimensioningData.NewTableItemRef();
-            sizeSpecificTableItemRefDimensioning.Enabled = true;
-            sizeSpecificTableItemRefDimensioning.Name = new I18NString(@"WaistRiseWidthMinimum");
+            sizeSpecificTableItemRefDimensioning.IsUsed = true;
+            sizeSpecificTableItemRefDimensioning.Identifier = new I18NString(@"WaistRiseWidthMinimum");
             sizeSpecificTableItemRefDimensioning.Description = I18NString.Empty;
             sizeSpecificTableItemRefDimensioning.Tooltip = new I18NString(@"WaistRiseWidth");
             sizeSpecificTableItemRefDimensioning.CalcDisplayFormat = new I18NString(@"flng");
             sizeSpecificTableItemRefDimensioning.CalcTooltip = new I18NString(@"WaistRiseWidth");
             sizeSpecificTableItemRefDimensioning.GradingPointId = new Key16(30);
             sizeSpecificDimensioningData = sizeSpecificTableItemRefDimensioning.NewTableItem();
-            sizeSpecificDimensioningData.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             sizeSpecificDimensioningData.CurveIndex = 18503;
             sizeSpecificDimensioningData.TrackIndex = 1;
             sizeSpecificTableItemRefDimensioning.Add(sizeSpecificDimensioningData);
@@ -175,15 +175,15 @@ namespace Lanvemex.Components.Data.Templates {
             sizeSpecificDimensioningData.Add(concreteDimensioningData);
             sizeSpecificTableRefDimensioningData.Add(sizeSpecificTableItemRefDimensioning);
             sizeSpecificTableItemRefDimensioning = sizeSpecificTableRefDimensioningData.NewTableItemRef();
-            sizeSpecificTableItemRefDimensioning.Enabled = true;
-            sizeSpecificTableItemRefDimensioning.Name = new I18NString(@"WaistRiseWidthMaximum");
+            sizeSpecificTableItemRefDimensioning.IsUsed = true;
+            sizeSpecificTableItemRefDimensioning.Identifier = new I18NString(@"WaistRiseWidthMaximum");
             sizeSpecificTableItemRefDimensioning.Description = I18NString.Empty;
             sizeSpecificTableItemRefDimensioning.Tooltip = new I18NString(@"WaistRiseWidth");
             sizeSpecificTableItemRefDimensioning.CalcDisplayFormat = new I18NString(@"flng");
             sizeSpecificTableItemRefDimensioning.CalcTooltip = new I18NString(@"WaistRiseWidth");
             sizeSpecificTableItemRefDimensioning.GradingPointId = new Key16(30);
             sizeSpecificDimensioningData = sizeSpecificTableItemRefDimensioning.NewTableItem();
-            sizeSpecificDimensioningData.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             sizeSpecificDimensioningData.CurveIndex = 481;
             sizeSpecificDimensioningData.TrackIndex = 1;
             sizeSpecificTableItemRefDimensioning.Add(sizeSpecificDimensioningData);
@@ -216,121 +216,121 @@ namespace Lanvemex.Components.Data.Templates {
             // NewRef only creates the dependency. It takes effect on the row only through the Add
             // call that follows.
             IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetX, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(24);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(24);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
             // GradingPointId is set after the dependency is added. The row is still detached at
             // that point, so the order of these assignments before tableRefGradingPoints.Add does
             // not matter.
-            tableItemRefGradingPoint.GradingPointId = new Key16(26);
+            tableItemRefGradingPoint.Key = new Key16(26);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"E");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetY, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(27);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(27);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(26);
+            tableItemRefGradingPoint.Key = new Key16(26);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"E");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetY, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(24);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(24);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(19);
+            tableItemRefGradingPoint.Key = new Key16(19);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(19);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(19);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(12);
+            tableItemRefGradingPoint.Key = new Key16(12);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(25);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(25);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(23);
+            tableItemRefGradingPoint.Key = new Key16(23);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(24);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(24);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(23);
+            tableItemRefGradingPoint.Key = new Key16(23);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(24);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(24);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(22);
+            tableItemRefGradingPoint.Key = new Key16(22);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(26);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(26);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(24);
+            tableItemRefGradingPoint.Key = new Key16(24);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(28);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(28);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(25);
+            tableItemRefGradingPoint.Key = new Key16(25);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(23);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(23);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(11);
+            tableItemRefGradingPoint.Key = new Key16(11);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(30);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(30);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(28);
+            tableItemRefGradingPoint.Key = new Key16(28);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(29);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(29);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(27);
+            tableItemRefGradingPoint.Key = new Key16(27);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"D");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(28);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(28);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(26);
+            tableItemRefGradingPoint.Key = new Key16(26);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             // From here on, the rows repeat the subject/dependency pairs of the D group with
@@ -339,87 +339,87 @@ namespace Lanvemex.Components.Data.Templates {
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"C");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(26);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(26);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(27);
+            tableItemRefGradingPoint.Key = new Key16(27);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"C");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(27);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(27);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(28);
+            tableItemRefGradingPoint.Key = new Key16(28);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"C");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(29);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(29);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(28);
+            tableItemRefGradingPoint.Key = new Key16(28);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"C");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(31);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(31);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(29);
+            tableItemRefGradingPoint.Key = new Key16(29);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"B");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(30);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(30);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(28);
+            tableItemRefGradingPoint.Key = new Key16(28);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"B");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(28);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(28);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(29);
+            tableItemRefGradingPoint.Key = new Key16(29);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.NewTableItemRef();
             tableItemRefGradingPoint.CalcDisplayFormat = new I18NString(@"B");
             gradingPointDependencyRef = tableItemRefGradingPoint.NewRef(GradingPointDependendyKind.OffsetFarBack, GradingPointDependencyOrientation.Positive);
-            gradingPointDependencyRef.DependencyGradingPointId = new Key16(29);
+            gradingPointDependencyRef.KindPositionGradingPoint = new Key16(29);
             tableItemRefGradingPoint.Add(gradingPointDependencyRef);
             tableItemRefGradingPoint.Description = I18NString.Empty;
-            tableItemRefGradingPoint.GradingPointId = new Key16(30);
+            tableItemRefGradingPoint.Key = new Key16(30);
             tableRefGradingPoints.Add(tableItemRefGradingPoint);
 
             // The shape size is matched by the same Guid as the dimensioning ShapeId. If none
             // exists, one is created with an empty size, flagged as a shape item and given that
             // Guid, so later calls find it instead of adding another.
-            var shapeSize = shapeData.GetComponents<ISize>().ShapeSizes.FirstOrDefault(a => a.ShapeId == new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae"));
+            var shapeSize = shapeData.GetComponents<ISize>().ShapeSizes.FirstOrDefault(a => a.Id == new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae"));
             if (shapeSize == null) {
-                shapeSize = shapeData.AddShapeSize(KDH.Size.Empty.Value);
+                shapeSize = shapeData.AddShapeSize(string.Empty);
                 shapeSize.ShapeItemId = true;
-                shapeSize.ShapeId = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
+                shapeSize.Id = new Guid(@"fd89f306-eaff-9746-e199-dd4a594dd4ae");
             }
 
             // A shape with native key 4100 decides between the two marker paths. If it is absent,
             // a new StartMarker shape is built. If it is present, existing shape 4098 is extended
             // instead.
-            var line = shapeSize.Shape.Shapes.FirstOrDefault(a => a.NativeId.Key == 4100);
+            var line = shapeSize.SingleShapes.FirstOrDefault(a => a.MetaData.Key.Key == 4100);
             if (line == null) {
                 // AddShape receives (0, 0). The marker geometry comes entirely from the polyline
                 // vectors and reference rows set below.
-                line = shapeSize.AddShape((short)0, (short)0);
-                var shapeElement = line.Shape;
-                line.ShapeType = ShapeInputType.Marker;
-                line.Name = new I18NString(@"StartMarker");
+                line = shapeData.AddShape(shapeSize, (short)0, (short)0);
+                var shapeElement = line.CreateBaseShapeElement();
+                line.ShapeInputType = ShapeInputType.Marker;
+                line.MetaData.Name = new I18NString(@"StartMarker");
                 // The polyline gets eight vectors in a fixed order. The order is the path of the
                 // marker, so reordering the keys changes the outline.
                 var polyline = shapeElement.AddPolylineVector();
@@ -435,9 +435,9 @@ namespace Lanvemex.Components.Data.Templates {
                 // Each reference row names start and end vertex keys, a curve index and a table
                 // column. ReferenceTable and CurveTableColumn always carry the same number on
                 // every row.
-                var tableRefShapeLine = line.ReferenceTable;
+                var tableRefShapeLine = line.TableShapeLine;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 // BeginPoint and EndPoint are stored values with no arithmetic in this method.
                 // Values just above 100 sit next to values near 1 or 0, and sometimes slightly
                 // negative values.
@@ -451,7 +451,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 269;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.91652478093305312d;
                 tableItemRefShapeLine.EndPoint = 0.65081746393583007d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -462,7 +462,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 332;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 99.998100144672492d;
                 tableItemRefShapeLine.EndPoint = 0.65419047189944925d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -476,10 +476,10 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 54;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 // GroupLocation is left at its default on the first three rows, Left on the next
                 // two and Right on the last two.
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 99.999688049313783d;
                 tableItemRefShapeLine.EndPoint = 1.0000619513706183d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -490,8 +490,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 85;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.078528881964863575d;
                 tableItemRefShapeLine.EndPoint = 0.077462537814402281d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -502,8 +502,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 328;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 100.99967359671587d;
                 tableItemRefShapeLine.EndPoint = 0.98909331452851101d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -514,8 +514,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 78;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 100.00025057974853d;
                 tableItemRefShapeLine.EndPoint = 0.99912560566574038d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -531,8 +531,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // The update path works on shape 4098, not on the 4100 shape that was checked for.
                 // It finds vertex 354 there and rewires it with four UpdateWalkVertex calls that
                 // alternate true and false.
-                var shape = shapeSize.Shape.Shapes.FirstOrDefault(a => a.NativeId.Key == 4098);
-                var walkVertex = shape.Vertexes.FirstOrDefault(a => a.Index.Key == 354);
+                var shape = shapeSize.SingleShapes.FirstOrDefault(a => a.MetaData.Key.Key == 4098);
+                var walkVertex = shape.BaseShapeElement.GetShapeElementInternalData().FirstOrDefault(a => a.Key == 354);
                 shape.UpdateWalkVertex(walkVertex, new Key16(268), true);
                 shape.UpdateWalkVertex(walkVertex, new Key16(388), false);
                 shape.UpdateWalkVertex(walkVertex, new Key16(272), true);
@@ -546,9 +546,9 @@ namespace Lanvemex.Components.Data.Templates {
                 // The update rows mirror the create rows but skip the create path's curve 767 row.
                 // The column number also differs from the create path on some rows: 268 vs 269,
                 // 340 vs 332, 86 vs 85, 332 vs 328. Keep each value paired with its path.
-                var tableRefShapeLine = shape.ReferenceTable;
+                var tableRefShapeLine = shape.TableShapeLine;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 100.99875746196326000d;
                 tableItemRefShapeLine.EndPoint = -0.99987305355892404d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -559,7 +559,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 268;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.91652478093305312d;
                 tableItemRefShapeLine.EndPoint = 0.65081746393583007d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 340;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 99.998100144672492d;
                 tableItemRefShapeLine.EndPoint = 0.65419047189944925d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -582,8 +582,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 54;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 99.999688049313783d;
                 tableItemRefShapeLine.EndPoint = 1.0000619513706183d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -594,8 +594,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 86;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.078528881964863575d;
                 tableItemRefShapeLine.EndPoint = 0.077462537814402281d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -606,8 +606,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 332;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 100.00025057974853d;
                 tableItemRefShapeLine.EndPoint = 0.99912560566574038d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -622,13 +622,13 @@ namespace Lanvemex.Components.Data.Templates {
 
             // The end marker is keyed on native id 4099 and checked independently of the start
             // marker. Either marker can be created while the other is updated.
-            if (!shapeSize.Shape.Shapes.Any(a => a.NativeId.Key == 4099)) {
+            if (!shapeSize.SingleShapes.Any(a => a.MetaData.Key.Key == 4099)) {
                 // line is reused from the start marker stage. From here on it refers to the new
                 // end marker shape.
-                line = shapeSize.AddShape((short)0, (short)0);
-                var shapeElement = line.Shape;
-                line.ShapeType = ShapeInputType.Marker;
-                line.Name = new I18NString(@"EndMarker");
+                line = shapeData.AddShape(shapeSize, (short)0, (short)0);
+                var shapeElement = line.CreateBaseShapeElement();
+                line.ShapeInputType = ShapeInputType.Marker;
+                line.MetaData.Name = new I18NString(@"EndMarker");
                 var polyline = shapeElement.AddPolylineVector();
                 polyline.MirrorType = ShapeMirrorType.NotMirrored;
                 // The end marker uses its own eight vector keys, and its reference rows use vertex
@@ -641,9 +641,9 @@ namespace Lanvemex.Components.Data.Templates {
                 polyline.AddVector(new Key16(57));
                 polyline.AddVector(new Key16(51));
                 polyline.AddVector(new Key16(53));
-                var tableRefShapeLine = line.ReferenceTable;
+                var tableRefShapeLine = line.TableShapeLine;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 102.98302578021707d;
                 tableItemRefShapeLine.EndPoint = -0.98025196198144936d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 272;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.93543094537262981d;
                 tableItemRefShapeLine.EndPoint = 0.66475325801326808d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -665,7 +665,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 336;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 101.35915044751853d;
                 tableItemRefShapeLine.EndPoint = 0.58289228028045141d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -677,8 +677,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 58;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 101.70332422436106d;
                 tableItemRefShapeLine.EndPoint = 0.55820493096580794d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -689,8 +689,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 93;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.089189925273238067d;
                 tableItemRefShapeLine.EndPoint = 0.084275338857324225d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -701,8 +701,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 344;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 103.50592790653498d;
                 tableItemRefShapeLine.EndPoint = 1.0663928107204607d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -713,8 +713,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 106;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 102.29882417032666d;
                 tableItemRefShapeLine.EndPoint = 1.0587984752420747d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -730,8 +730,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // As for the start marker, the update works on shape 4098, this time at vertex
                 // 367. It uses four walk vertex keys that are each one below the start marker's
                 // (271/387/275/279 vs 268/388/272/276, except 387).
-                var shape = shapeSize.Shape.Shapes.FirstOrDefault(a => a.NativeId.Key == 4098);
-                var walkVertex = shape.Vertexes.FirstOrDefault(a => a.Index.Key == 367);
+                var shape = shapeSize.SingleShapes.FirstOrDefault(a => a.MetaData.Key.Key == 4098);
+                var walkVertex = shape.BaseShapeElement.GetShapeElementInternalData().FirstOrDefault(a => a.Key == 367);
                 shape.UpdateWalkVertex(walkVertex, new Key16(271), true);
                 shape.UpdateWalkVertex(walkVertex, new Key16(387), false);
                 shape.UpdateWalkVertex(walkVertex, new Key16(275), true);
@@ -745,9 +745,9 @@ namespace Lanvemex.Components.Data.Templates {
                 // The rows again match the create path except for the curve 767 row. Columns 271,
                 // 396, 94, 336 and 101 take the place of the create path's 272, 336, 93, 344 and
                 // 103.
-                var tableRefShapeLine = shape.ReferenceTable;
+                var tableRefShapeLine = shape.TableShapeLine;
                 var tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 102.98302578021707d;
                 tableItemRefShapeLine.EndPoint = -0.98025196198144936d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -758,7 +758,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 271;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 0.93543094537262981d;
                 tableItemRefShapeLine.EndPoint = 0.66475325801326808d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -769,7 +769,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 396;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine.BeginPoint = 101.35915044751853d;
                 tableItemRefShapeLine.EndPoint = 0.58289228028045141d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -781,8 +781,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 58;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 101.70332422436106d;
                 tableItemRefShapeLine.EndPoint = 0.55820493096580794d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -793,8 +793,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 94;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.LeftHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.LeftHalf;
                 tableItemRefShapeLine.BeginPoint = 0.089189925273238067d;
                 tableItemRefShapeLine.EndPoint = 0.084275338857324225d;
                 tableItemRefShapeLine.CustomCurve = 0d;
@@ -805,8 +805,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.CurveTableColumn = 336;
                 tableRefShapeLine.Add(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.NewTableItemRef();
-                tableItemRefShapeLine.CurveType = ShapeCurveType.Line;
-                tableItemRefShapeLine.GroupLocation = LineLocation.RightHalf;
+                tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                tableItemRefShapeLine.LineLocationForMainLine = LineLocation.RightHalf;
                 tableItemRefShapeLine.BeginPoint = 102.29882417032666d;
                 tableItemRefShapeLine.EndPoint = 1.0587984752420747d;
                 tableItemRefShapeLine.CustomCurve = 0d;

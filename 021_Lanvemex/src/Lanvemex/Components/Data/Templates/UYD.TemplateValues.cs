@@ -241,5 +241,23 @@ namespace A
         public string GradingPointName { get; set; }
 
         public int VisibilityDependency { get; set; }
+
+        public double BeginPoint { get; set; }
+
+        public double EndPoint { get; set; }
+
+        public double CustomCurve { get; set; }
+
+        public Key16 StartKeyId { get; set; }
+
+        public Key16 EndKeyId { get; set; }
+
+        public Key16 ReferenceTable { get; set; }
+
+        public int CurveTableColumn { get; set; }
+
+        public Location32 Location { get; set; }
+
+        public Station32 CurveIndex { get; set; }
     }
 }

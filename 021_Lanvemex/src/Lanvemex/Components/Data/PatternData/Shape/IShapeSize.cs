@@ -129,6 +129,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool ValueShape { get; set; }
 
 		/// <summary>
+		/// Gets or sets the shape item flag a template (setter 81) gives a size it creates; keeps
+		/// what is set.
+		/// </summary>
+		bool ShapeItemId { get; set; }
+
+		/// <summary>
 		/// Gets or sets whether the size is one of the size list's official sizes.
 		/// </summary>
 		bool IsOfficialSize { get; set; }

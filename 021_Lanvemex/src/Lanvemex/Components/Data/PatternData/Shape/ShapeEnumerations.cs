@@ -730,6 +730,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Path = 71,
 		// A shape given by an angle (the template 117's).
 		Angle = 80,
+		// A shape that marks a place (the template 81's).
+		Marker = 90,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

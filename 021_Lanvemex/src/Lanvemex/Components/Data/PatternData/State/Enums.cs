@@ -814,7 +814,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SEGPT = 81,
 
         // A point calculated from its dependency (the template 117's).
-        CalcDependency = 90
+        CalcDependency = 90,
+
+        // A point offset in X, in Y and far to the back (the template 81's).
+        OffsetX = 100,
+        OffsetY = 101,
+        OffsetFarBack = 102
     }
     #endregion
 

@@ -198,6 +198,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int ValueFormat { get; set; }
 
+        /// <summary>
+        /// Gets or sets the curve index, the parameter on the curve, the station and the location
+        /// a template (setter 81) gives a measuring point; each keeps what is set.
+        /// </summary>
+        int CurveIndex { get; set; }
+
+        double Parameter { get; set; }
+
+        Station32 Station { get; set; }
+
+        int Location { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

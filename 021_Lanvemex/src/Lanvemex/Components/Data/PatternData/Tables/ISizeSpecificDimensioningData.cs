@@ -96,6 +96,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int RelativeId { get; set; }
 
+        /// <summary>
+        /// Gets or sets the curve and the track index a template (setter 81) gives the entry; each
+        /// keeps what is set.
+        /// </summary>
+        int CurveIndex { get; set; }
+
+        int TrackIndex { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -226,6 +226,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 VisibilityDependency { get; set; }
 
         /// <summary>
+        /// Gets or sets the tooltip, the calculation's display format and tooltip and the id of the
+        /// grading point a template (setter 81) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        string Tooltip { get; set; }
+
+        string CalcDisplayFormat { get; set; }
+
+        string CalcTooltip { get; set; }
+
+        Key16 GradingPointId { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -71,6 +71,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	string Orientation { get; set; }
 
+	/// <summary>
+	/// Gets or sets the display format of the group a template (setter 81) puts a grading point
+	/// in; keeps what is set.
+	/// </summary>
+	string CalcDisplayFormat { get; set; }
+
 	#endregion
 	#region Methods
 

@@ -716,5 +716,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string GradingPointName { get; set; }
 
         int VisibilityDependency { get; set; }
+
+        /// <summary>
+        /// The values a template (setter 81) gives a waist rise line: its begin and end points and
+        /// custom curve on the curve, the keys of its start and end, its reference table's key and
+        /// curve table column, its location and its curve index; each keeps what is set.
+        /// </summary>
+        double BeginPoint { get; set; }
+
+        double EndPoint { get; set; }
+
+        double CustomCurve { get; set; }
+
+        Key16 StartKeyId { get; set; }
+
+        Key16 EndKeyId { get; set; }
+
+        Key16 ReferenceTable { get; set; }
+
+        int CurveTableColumn { get; set; }
+
+        Location32 Location { get; set; }
+
+        Station32 CurveIndex { get; set; }
     } // ITableItemRefShapeLine
 } // ns
