@@ -364,6 +364,9 @@ namespace A
             return true;
         }
 
+        // The unit of the formula's value a template (setters 120 to 123) gives it; keeps what is set.
+        public Lanvemex.Components.Data.WellKnownData.UoM UoM { get; set; }
+
         private enum XmlName
         {
             t0 = 0,

@@ -225,6 +225,10 @@ namespace Lanvemex.Components
         /// </summary>
         public int DecimalPlaces { get; set; }
 
+        public Guid SizeType { get; set; }
+
+        public Lanvemex.Components.Data.WellKnownData.ValueType ValueType { get; set; }
+
         #endregion
 
         #region Implementation of IDataContractRef

@@ -343,6 +343,9 @@ namespace Lanvemex.Components
         public bool IsUserDefinedTag { get; set; }
         public bool IsHidden { get; set; }
         public int LabelKey { get; set; }
+        public Guid When { get; set; }
+        public string Notes { get; set; }
+        public ISizeSpecificMeasurementOrFormulaData SizeValuesData { get; set; }
         public int Id { get; set; }
         public Guid MeasurementType { get; set; }
         public string ExportMode { get; set; }

@@ -68,12 +68,12 @@ namespace Lanvemex.Components.Data.Templates
             // The Bodices row has the same label, formula and notes in setters 120 to 123. Only
             // the list of context keys differs from one setter to the next.
             ITableItemRefFormula item1 = bdc.NewItemReference();
-            item1.Label = "Grand total bodices";
+            item1.Identifier = "Grand total bodices";
                   item1.When = new Guid("fcb3e72a-9296-4b61-b74a-13aef2415563");
                                                             // The square brackets follow the NCalc parameter
                                                             // syntax, so each bracketed name is resolved as a
                                                             // parameter when the formula is evaluated.
-                                                            item1.DefinitionFormula =
+                                                            item1.FormulaExpression =
                                                                   "[CN11a]+[CN13a]";
             item1.Notes = "Fixed";
             item1.UoM = Lanvemex.Components.Data.WellKnownData.UoM.Length_cm;
@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // The array length is fixed when it is created. Adding a key means enlarging the
             // array, otherwise the new index throws IndexOutOfRangeException.
-            item1.UsedFormulaContexts = used1;
+            item1.UsedMeasurementOrFormula = used1;
 
             //// fill size values
 
@@ -146,9 +146,9 @@ namespace Lanvemex.Components.Data.Templates
             // This formula row lists four context keys, the most of any setter. The formula text
             // is still the same as in the other setters.
             ITableItemRefFormula item = bdc.NewItemReference();
-            item.Label = "Grand total bodices";
+            item.Identifier = "Grand total bodices";
             item.When = new Guid("fcb3e72a-9296-4b61-b74a-13aef2415563");
-            item.DefinitionFormula =
+            item.FormulaExpression =
                                                   "[CN11a]+[CN13a]";
             item.Notes = "Fixed";
             item.UoM = Lanvemex.Components.Data.WellKnownData.UoM.Length_cm;
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // The array is assigned as a whole after all four slots are filled. A null slot would
             // reach UsedFormulaContexts unchanged.
-            item.UsedFormulaContexts = used;
+            item.UsedMeasurementOrFormula = used;
 
             //// fill size values
 
@@ -220,9 +220,9 @@ namespace Lanvemex.Components.Data.Templates
 
             // This setter lists a single context key for the same formula.
             ITableItemRefFormula item1 = bdc.NewItemReference();
-            item1.Label = "Grand total bodices";
+            item1.Identifier = "Grand total bodices";
                   item1.When = new Guid("fcb3e72a-9296-4b61-b74a-13aef2415563");
-                                                                    item1.DefinitionFormula =
+                                                                    item1.FormulaExpression =
                   "[CN11a]+[CN13a]";
             item1.Notes = "Fixed";
             item1.UoM = Lanvemex.Components.Data.WellKnownData.UoM.Length_cm;
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Data.Templates
                     true == true,
                     new Key16((ushort)2036));
 
-            item1.UsedFormulaContexts = used1;
+            item1.UsedMeasurementOrFormula = used1;
 
             //// fill size values
 
@@ -280,9 +280,9 @@ namespace Lanvemex.Components.Data.Templates
 
             // This setter lists three context keys for the same formula.
             ITableItemRefFormula item1 = bdc.NewItemReference();
-            item1.Label = "Grand total bodices";
+            item1.Identifier = "Grand total bodices";
                   item1.When = new Guid("fcb3e72a-9296-4b61-b74a-13aef2415563");
-                                                                    item1.DefinitionFormula =
+                                                                    item1.FormulaExpression =
                   "[CN11a]+[CN13a]";
             item1.Notes = "Fixed";
             item1.UoM = Lanvemex.Components.Data.WellKnownData.UoM.Length_cm;
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Data.Templates
                     true == true,
                     new Key16((ushort)2038));
 
-            item1.UsedFormulaContexts = used1;
+            item1.UsedMeasurementOrFormula = used1;
 
             //// fill size values
 

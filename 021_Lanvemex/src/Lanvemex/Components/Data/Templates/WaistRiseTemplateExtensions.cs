@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.Templates
         internal static ISizeSpecificDimensioningData NewTableItem(this ITableItemRefDimensioning item)
         {
             var data = item.CreateSizeSpecificDimensioningData();
-            entryOwners.Add(data, item);
+            RecordOwner(data, item);
             return data;
         }
 
@@ -59,8 +59,14 @@ namespace Lanvemex.Components.Data.Templates
         internal static void UpdateWalkVertex(this ISingleShape shape, Key16 vertex, Key16 key, bool addIfMissing) =>
             shape.BaseShapeElement.SetShapeElementInternalDataReplace(key, vertex, addIfMissing);
 
-        private static ITableItemRefDimensioning Owner(ISizeSpecificDimensioningData data) =>
-            entryOwners.TryGetValue(data, out var item) ? item : throw new InvalidOperationException("The size entry was not made by NewTableItem.");
+        /// <summary>
+        /// Records the dimensioning a size entry was made for (its concrete values are that
+        /// dimensioning's).
+        /// </summary>
+        internal static void RecordOwner(ISizeSpecificDimensioningData data, ITableItemRefDimensioning item) => entryOwners.Add(data, item);
+
+        internal static ITableItemRefDimensioning Owner(ISizeSpecificDimensioningData data) =>
+            entryOwners.TryGetValue(data, out var item) ? item : throw new InvalidOperationException("The size entry was not made by its dimensioning's template form.");
 
         private sealed class ShapeComponents : IWaistRise, IDimensioning, IGrading, ISize
         {

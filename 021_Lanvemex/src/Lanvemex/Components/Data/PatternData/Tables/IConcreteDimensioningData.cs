@@ -210,6 +210,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int Location { get; set; }
 
+        /// <summary>
+        /// Gets or sets the measure type, the ledgers of the lower and upper limit and the value a
+        /// template (setters 124 and 125) gives a concrete dimensioning; each keeps what is set.
+        /// </summary>
+        Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType DimensioningMeasureType { get; set; }
+
+        int LowerLimitLedger { get; set; }
+
+        int UpperLimitLedger { get; set; }
+
+        double DimensionValue { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -30,5 +30,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets or sets the count of decimal places the value is shown with.
         /// </summary>
         int DecimalPlaces { get; set; }
+
+        /// <summary>
+        /// Gets or sets the size type and the kind of value a template (setters 120 to 123) gives
+        /// the size values; each keeps what is set.
+        /// </summary>
+        Guid SizeType { get; set; }
+
+        Lanvemex.Components.Data.WellKnownData.ValueType ValueType { get; set; }
     }
 }

@@ -238,6 +238,27 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 GradingPointId { get; set; }
 
         /// <summary>
+        /// Gets or sets whether the row comes from the template, its text rule and reference, its
+        /// entitlement (distance, direction, reference measurement), notes and condition, as the
+        /// templates 124 and 125 give them; each keeps what is set.
+        /// </summary>
+        bool FromAcd { get; set; }
+
+        int IsaTextrule { get; set; }
+
+        int RefIsa { get; set; }
+
+        ushort EntitlementDistance { get; set; }
+
+        Lanvemex.Components.Data.WellKnownData.EntitlementDirection EntitlementDirection { get; set; }
+
+        Key16? EntitlementReferenceMeasurementItemId { get; set; }
+
+        string Notes { get; set; }
+
+        Guid When { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }

@@ -41,5 +41,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         #endregion
         event EventHandler<EventArgs<TableItemRefFormulaProperties>> TableItemChanged;
+
+        /// <summary>
+        /// Gets or sets the unit of the formula's value a template (setters 120 to 123) gives it;
+        /// keeps what is set.
+        /// </summary>
+        Lanvemex.Components.Data.WellKnownData.UoM UoM { get; set; }
     }
 }

@@ -30,6 +30,16 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 	/// set.
 	/// </summary>
 	double DifferenceToNextSizeInCm { get; set; }
+
+	/// <summary>
+	/// Gets or sets whether the row comes from the template, its code and the unit of its value
+	/// in the table pool, as the templates 120 to 123 give them; each keeps what is set.
+	/// </summary>
+	bool FromAcd { get; set; }
+
+	int Code { get; set; }
+
+	Lanvemex.Components.Data.WellKnownData.UoM UomForTablePool { get; set; }
 	#endregion
 
 	#pragma warning restore 1591

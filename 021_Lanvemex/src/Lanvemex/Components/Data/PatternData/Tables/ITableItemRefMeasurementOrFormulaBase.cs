@@ -184,5 +184,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		Guid FormulaId { get; set; }
 
 		int Is_single_factor_fixable { get; set; }
+
+		/// <summary>
+		/// Gets or sets the condition, the notes and the size values a template (setters 120 to 123)
+		/// gives a row; each keeps what is set.
+		/// </summary>
+		Guid When { get; set; }
+
+		string Notes { get; set; }
+
+		ISizeSpecificMeasurementOrFormulaData SizeValuesData { get; set; }
 	}
 }

@@ -303,6 +303,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			return true;
 		}
 		#endregion
+
+		// Whether the row comes from the template, its code and the unit of its value in the
+		// table pool (the templates 120 to 123); each keeps what is set.
+		public bool FromAcd { get; set; }
+
+		public int Code { get; set; }
+
+		public Lanvemex.Components.Data.WellKnownData.UoM UomForTablePool { get; set; }
 	}
 	#endregion
 }
