@@ -18,14 +18,14 @@ namespace Lanvemex.Components.UI
         public static Brush GetBrush(Key16 key, bool isSelected = false, bool showUsedFlag = true, bool fillForm = true, bool showContainsSubColors = true)
         {
             DrawingGroup drawing = new DrawingGroup();
-            ITable table = GetTable(TableKind.Colors);
+            ITable table = GetTable(TableKind.Color);
             if (table == null)
             {
                 // A missing table or an unknown key falls back to the plain window text brush
                 // instead of returning null.
                 return SystemColors.WindowTextBrush;
             }
-            if (!table.HasKey(key))
+            if (!table.ContainsKey(key))
             {
                 return SystemColors.WindowTextBrush;
             }
@@ -35,17 +35,17 @@ namespace Lanvemex.Components.UI
             {
                 AddFormEffectFlag(ref drawing, item, isSelected);
             }
-            if (showContainsSubColors && table.IsMultiColor(key))
+            if (showContainsSubColors && table.HasSubItems(key))
             {
                 // The sub-color marker is shown only when the table reports multi-color but the
                 // item itself is not multi-color.
-                if (!((ITableItemColor) item).IsMultiColor)
+                if (!((ITableItemColor) item).IsSubItem)
                 {
                     AddSubColorsMarker(ref drawing, isSelected);
                 }
             }
             DrawingBrush brush = new DrawingBrush(drawing);
-            // The viewport and mapping mode make the drawing tile at a fixed size rather than
+            // The viewbox and its units make the drawing tile at a fixed size rather than
             // stretch over the target.
             QNR.J(brush, new Rect(CUJ.acqt(33884), CUJ.acqt(33892), CUJ.acqt(33900), CUJ.acqt(33908)));
             INR.J(brush, (BrushMappingMode) CUJ.J(33916));
@@ -60,7 +60,7 @@ namespace Lanvemex.Components.UI
             {
                 AddFormEffectFlag(ref drawing, (ITableItemBase) item, isSelected);
             }
-            if (showContainsSubColors && !item.IsMultiColor)
+            if (showContainsSubColors && !item.IsSubItem)
             {
                 AddSubColorsMarker(ref drawing, isSelected);
             }
@@ -74,7 +74,7 @@ namespace Lanvemex.Components.UI
         {
             ITable item = null;
             // Returns null when the pattern data offers no tables or lacks the requested kind.
-            ITableDataPresenter getGlobalTableData = DependencyInjectionFactory.GetInstance<IGlobalStatus>().PatternData as ITableDataPresenter;
+            ITableDataPresenter getGlobalTableData = DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter as ITableDataPresenter;
             if (getGlobalTableData != null)
             {
                 if (PZR.J(CZR.J(getGlobalTableData), table))
@@ -153,7 +153,7 @@ namespace Lanvemex.Components.UI
                 }
                 // Multi-color items also draw their system color from the Colors table, looked up
                 // by the number taken from the item.
-                if (((ITableItemColor) item).IsMultiColor)
+                if (((ITableItemColor) item).IsSubItem)
                 {
                     AddSystemColorDrawing(ref drawing, item, isSelected);
                 }
@@ -162,12 +162,12 @@ namespace Lanvemex.Components.UI
 
         private static void AddMixedMarker(ref DrawingGroup drawing, ITableItemBase item, bool isSelected)
         {
-            ITable table = GetTable(TableKind.BlendedColors);
+            ITable table = GetTable(TableKind.MultiSystemColor);
             if (table != null)
             {
                 if (table[item.Key] is ITableItemMultiSystemColor)
                 {
-                    if (((ITableItemMultiSystemColor) table[item.Key]).MultiSystemColor == MultiSystemColorTypes.Mixed)
+                    if (((ITableItemMultiSystemColor) table[item.Key]).MultiSystemKnitting == MultiSystem.Mixed)
                     {
                         DrawingGroup marker = FindDrawing(HUJ.J(58643));
                         if (marker != null)
@@ -190,8 +190,8 @@ namespace Lanvemex.Components.UI
             {
                 // Assumes the Colors table exists and has this key; the indexer is used without
                 // any check.
-                ITableItemBase systemItem = GetTable(TableKind.Colors)[new Key16(XZR.J(item))];
-                group = Recolor(group, JZR.J(systemItem.TLab));
+                ITableItemBase systemItem = GetTable(TableKind.Color)[new Key16(XZR.J(item))];
+                group = Recolor(group, JZR.J(systemItem.ItemColor));
                 drawing.Children.Add(group);
                 DrawingGroup group2 = FindDrawing(HUJ.J(58713));
                 if (group2 != null)
@@ -234,7 +234,7 @@ namespace Lanvemex.Components.UI
 
         private static void AddFormEffectFlag(ref DrawingGroup drawing, ITableItemBase item, bool isSelected)
         {
-            if (item.FormEffectBit)
+            if (item.IsUsed)
             {
                 DrawingGroup flag = FindDrawing(isSelected ? HUJ.J(58790) : HUJ.J(58773));
                 if (flag != null)
@@ -252,7 +252,7 @@ namespace Lanvemex.Components.UI
                 if (fillForm)
                 {
                     // Without fillForm the fill keeps the colors of its resource.
-                    group = Recolor(group, JZR.J(item.TLab));
+                    group = Recolor(group, JZR.J(item.ItemColor));
                 }
                 drawing.Children.Add(group);
                 DrawingGroup group2 = FindDrawing(outlineKey);
@@ -288,7 +288,7 @@ namespace Lanvemex.Components.UI
                 }
                 if (fillForm)
                 {
-                    group = Recolor(group, JZR.J(item.TLab));
+                    group = Recolor(group, JZR.J(item.ItemColor));
                 }
                 drawing.Children.Add(group);
             }
@@ -343,7 +343,7 @@ namespace Lanvemex.Components.UI
             {
                 if (fillForm)
                 {
-                    group = Recolor(group, JZR.J(item.TLab));
+                    group = Recolor(group, JZR.J(item.ItemColor));
                 }
                 drawing.Children.Add(group);
                 DrawingGroup group2 = FindDrawing(str);
