@@ -188,6 +188,14 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public Enum ShortHelpMessageId { get; set; }
 
+		/// <summary>The input the command hands its handler (the needle action insert commands' texts and actions).</summary>
+		public object Input { get; private set; }
+
+		public void SetInput(object input)
+		{
+			Input = input;
+		}
+
 		public void SetTranslationId(Enum id)
 		{
 			TranslationId = id;

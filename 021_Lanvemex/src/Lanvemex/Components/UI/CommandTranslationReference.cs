@@ -176,6 +176,31 @@ namespace Lanvemex.Components.UI
             Command = command;
         }
 
+        /// <summary>Sets the reference's translation id (the needle action insert commands' form of <see cref="SetTranslationId"/>).</summary>
+        public void Initialize(TranslationCommandIds id)
+        {
+            SetTranslationId(id);
+        }
+
+        /// <summary>The id of the command's help page.</summary>
+        public TranslationCommandIds HelpPage { get; private set; }
+
+        public void HelpPage_SetAt(TranslationCommandIds id)
+        {
+            HelpPage = id;
+        }
+
+        /// <summary>The text keys of the command's label and keyword (the needle action insert commands).</summary>
+        public string Tooltip_LabelKeyPrefix { get; set; }
+
+        public string KeywordTranslationId { get; set; }
+
+        /// <summary>Sets the reference's command (the needle action insert commands' form of <see cref="SetRibbonCommand"/>).</summary>
+        public void AddCommand(RibbonCommand ribbonCommand)
+        {
+            SetRibbonCommand(ribbonCommand);
+        }
+
         /// <summary>The help entry's symbol, its short help text and the further symbol of its topic (the table editor's help entries).</summary>
         public TranslationCommandIds Symbol { get; set; }
 

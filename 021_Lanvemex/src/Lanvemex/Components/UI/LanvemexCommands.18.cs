@@ -46,7 +46,7 @@ namespace Lanvemex.Components.UI
                     // action first, then the back one: OptionalCollectingTransfer, then Not.
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.OptionalCollectingTransfer;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     // The input is set only after the pair is filled in. Both text keys go in the
                     // same order as on the entry: label key first, keyword id second.
                     command.SetInput(NeedleActionInput.Create("MI_364", "MI_366", needleActionIds));
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_369", true), 2109, 2110);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.ReceiveAdditionalCross;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     command.SetInput(NeedleActionInput.Create("MI_369", "MI_371", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertReceiveAdditionalCrossNot_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertReceiveAdditionalCrossNot_SmallImage);
@@ -117,7 +117,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_374", true), 2121, 2122);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.ReceiveAutoAdditionalCross;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     command.SetInput(NeedleActionInput.Create("MI_374", "MI_376", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertReceiveAutoAdditionalCrossNot_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertReceiveAutoAdditionalCrossNot_SmallImage);
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_379", true), 2133, 2134);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.SplitStitch;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     command.SetInput(NeedleActionInput.Create("MI_379", "MI_382", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertSplitStitchNot_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertSplitStitchNot_SmallImage);
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_385", true), 2145, 2146);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.SplitStitchWithTransferToThisSide;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     command.SetInput(NeedleActionInput.Create("MI_385", "MI_388", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertSplitStitchWithTransferToThisSideNot_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertSplitStitchWithTransferToThisSideNot_SmallImage);
@@ -213,7 +213,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_391", true), 2157, 2158);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.Stitch;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     command.SetInput(NeedleActionInput.Create("MI_391", "MI_393", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchNot_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchNot_SmallImage);
@@ -244,7 +244,7 @@ namespace Lanvemex.Components.UI
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.Stitch;
                     // Both sides carry Stitch, which matches the StitchStitch name.
-                    needleActionIds.Back = NeedleActionId.Stitch;
+                    needleActionIds.Rear = NeedleActionId.Stitch;
                     command.SetInput(NeedleActionInput.Create("MI_394", "MI_396", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchStitch_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchStitch_SmallImage);
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.UI
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.Stitch;
                     // Here the back side gets Tuck instead of Not.
-                    needleActionIds.Back = NeedleActionId.Tuck;
+                    needleActionIds.Rear = NeedleActionId.Tuck;
                     command.SetInput(NeedleActionInput.Create("MI_397", "MI_399", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchTuck_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchTuck_SmallImage);
@@ -307,7 +307,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_400", true), 2193, 2194);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.StitchWithTransferToOtherSide;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     command.SetInput(NeedleActionInput.Create("MI_400", "MI_402", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToOtherSideNot_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToOtherSideNot_SmallImage);
@@ -338,7 +338,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_404", true), 2205, 2206);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.StitchWithTransferToOtherSide;
-                    needleActionIds.Back = NeedleActionId.Stitch;
+                    needleActionIds.Rear = NeedleActionId.Stitch;
                     command.SetInput(NeedleActionInput.Create("MI_404", "MI_406", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToOtherSideStitch_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToOtherSideStitch_SmallImage);
@@ -369,7 +369,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_408", true), 2217, 2218);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.StitchWithTransferToOtherSide;
-                    needleActionIds.Back = NeedleActionId.Tuck;
+                    needleActionIds.Rear = NeedleActionId.Tuck;
                     command.SetInput(NeedleActionInput.Create("MI_408", "MI_410", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToOtherSideTuck_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToOtherSideTuck_SmallImage);
@@ -403,7 +403,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_412", true), 2229, 2230);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.StitchWithTransferToThisSide;
-                    needleActionIds.Back = NeedleActionId.Not;
+                    needleActionIds.Rear = NeedleActionId.Not;
                     // Create receives the same key twice, matching the two settings on the entry
                     // above.
                     command.SetInput(NeedleActionInput.Create("MI_412", "MI_412", needleActionIds));
@@ -436,7 +436,7 @@ namespace Lanvemex.Components.UI
                     command.Label = CommandText.Format(CommandText.Translate("MI_414", true), 2241, 2242);
                     NeedleActionIds needleActionIds = new NeedleActionIds();
                     needleActionIds.Front = NeedleActionId.StitchWithTransferToThisSide;
-                    needleActionIds.Back = NeedleActionId.Stitch;
+                    needleActionIds.Rear = NeedleActionId.Stitch;
                     command.SetInput(NeedleActionInput.Create("MI_414", "MI_416", needleActionIds));
                     command.ImageSourceLarge = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToThisSideStitch_LargeImage);
                     command.ImageSourceSmall = CommandImages.Get(TranslationCommandIds.NA_InsertStitchWithTransferToThisSideStitch_SmallImage);
