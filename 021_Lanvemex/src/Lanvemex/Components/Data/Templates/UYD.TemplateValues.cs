@@ -165,5 +165,67 @@ namespace A
         public ShapeReference IdReferenceToAssociatedShape { get; set; }
 
         public bool Visibility { get; set; }
+
+        public int StartLocation { get; set; }
+
+        public int EndLocation { get; set; }
+
+        public int LineNamespace { get; set; }
+
+        public int EndLocationNamespace { get; set; }
+
+        public int ArcSegmentCount { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Vector ShapeLocationReference { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.UnionKeyOrId ShapeLocationAlteration { get; set; }
+
+        public bool NegPlanRotationenDarstellen { get; set; }
+
+        public bool NegPlanRotationenDrucken { get; set; }
+
+        public int XStart { get; set; }
+
+        public int YStart { get; set; }
+
+        public int XEnd { get; set; }
+
+        public int YEnd { get; set; }
+
+        public double AngleEnd { get; set; }
+
+        public string AngleEndStr { get; set; }
+
+        public int ShapePointKey { get; set; }
+
+        public string ShapePointKeyStr { get; set; }
+
+        public int PosStartVector { get; set; }
+
+        public int PosEndVector { get; set; }
+
+        public int ObservationsArrow { get; set; }
+
+        public int ObservationsArrowheadOne { get; set; }
+
+        public int ObservationsArrowheadTwo { get; set; }
+
+        public int ObservationsRadius { get; set; }
+
+        public int ObservationsPosX { get; set; }
+
+        public int ObservationsPosY { get; set; }
+
+        public int DObservationsPosY { get; set; }
+
+        public int ObservationsPosZ { get; set; }
+
+        public int ObservationsLineWidth { get; set; }
+
+        public string ObservationMirrorType { get; set; }
+
+        public string ObservationsQuery { get; set; }
+
+        public string ObservationsExtraSizes { get; set; }
     }
 }

@@ -244,6 +244,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		string AreaLabelText { get; set; }
 
+		/// <summary>
+		/// Gets or sets the reference dimension type by which a template (setter 30) finds its
+		/// reference shapes; keeps what is set.
+		/// </summary>
+		string ReferenceDimensionType { get; set; }
+
 		SectionNameMap SectionNameMap { get; set; }
 
 		/// <summary>
@@ -274,6 +280,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		IEnumerable<ISingleShape> ShapeElements { get; }
 
 		Key16 UnderscoreStyle { get; set; }
+
+		/// <summary>
+		/// The asset references of the shape's lines, marks and line references, which its
+		/// shape's gradient file collects (see <see cref="IShapeLineReferenceSet"/>).
+		/// </summary>
+		IEnumerable<ShapeLineAssetReferences> ShapeLines { get; }
+
+		IEnumerable<ShapeMarkAssetReference> ShapeMarks { get; }
+
+		IShapeLineReferenceSet Reference { get; }
+
+		/// <summary>
+		/// The keys of the lines the shape is outlined by (its base element's).
+		/// </summary>
+		ShapeLineKeyList ShapeLineKeys { get; }
 
 		/// <summary>
 		/// Global color key which represents filling of knitting structure 

@@ -156,6 +156,36 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         bool UpdateRange { get; set; }
 
+        /// <summary>
+        /// Gets or sets the label text and the label's position (millimetres) a template (setter 82)
+        /// gives the value; each keeps what is set.
+        /// </summary>
+        string LabelText { get; set; }
+
+        double PosX { get; set; }
+
+        double PosY { get; set; }
+
+        /// <summary>
+        /// Gets or sets the allowance tolerance, the orientation it depends on and the additional
+        /// values in X and Y a template (setter 30) gives the value; each keeps what is set.
+        /// </summary>
+        string AllowanceTolerance { get; set; }
+
+        string OrientationDependent { get; set; }
+
+        int AdditionalX { get; set; }
+
+        int AdditionalY { get; set; }
+
+        /// <summary>
+        /// Gets or sets the keys of the line type and the text type a template (setter 111) gives
+        /// the value; each keeps what is set.
+        /// </summary>
+        Key16 LineTypeRef { get; set; }
+
+        Key16 TextTypeRef { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

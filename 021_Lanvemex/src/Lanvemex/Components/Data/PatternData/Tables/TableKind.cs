@@ -249,6 +249,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     VarioCamPrecision,
     DenierCalculation,
     // The dilatation (shrinkage) table of the infrastructure (FTD).
-    Dilatation
+    Dilatation,
+    // The tables a pattern element (PatternElement.CanCreateTable) creates beside every kind before
+    // Copyright.
+    Copyright,
+    Comment,
+    Menu,
+    HighlightNow,
+    SelectionNow,
+    DirectionNow,
+    CurrentRow,
+    CurrentInstructionBlock,
+    ParkingInstructionBlock,
+    TransferMovesNow,
+    CarriageIcons,
+    Program,
+    Operands,
+    // The shape lines a shape's offset or grading creates beside the drawn ones (the control
+    // dimensioning reads their transformed lengths), added at the end.
+    TransformedLine
   }
 }
