@@ -188,6 +188,13 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public Enum ShortHelpMessageId { get; set; }
 
+		/// <summary>The ids of the command's name, caption and tooltip (typed Enum, as its other ids).</summary>
+		public Enum NameTranslationId { get; set; }
+
+		public Enum CaptionTranslationId { get; set; }
+
+		public Enum TooltipTranslationId { get; set; }
+
 		/// <summary>The input the command hands its handler (the needle action insert commands' texts and actions).</summary>
 		public object Input { get; private set; }
 

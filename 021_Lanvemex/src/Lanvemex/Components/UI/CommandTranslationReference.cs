@@ -176,6 +176,16 @@ namespace Lanvemex.Components.UI
             Command = command;
         }
 
+        /// <summary>
+        /// The name, tooltip caption and tooltip ids of <c>LanvemexCommands.14.cs</c>' commands, kept beside the label and
+        /// tooltip ids: their names hold no resource set prefix, which the translation of a label id reads.
+        /// </summary>
+        public TranslationCommandIds NameTranslationId { get; set; }
+
+        public TranslationCommandIds ToolTipCaptionTranslationId { get; set; }
+
+        public TranslationCommandIds ToolTipTranslationId { get; set; }
+
         /// <summary>Sets the reference's translation id (the needle action insert commands' form of <see cref="SetTranslationId"/>).</summary>
         public void Initialize(TranslationCommandIds id)
         {

@@ -31,9 +31,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCreateSinJacSetFile,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCreateSinJacSetFileCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCreateSinJacSetFileDescription,
-                            ImageDataStack = LanvemexImages.CreateSinJacSetFileIconStack16,
-                            ImageDataStack32 = LanvemexImages.CreateSinJacSetFileIconStack32,
-                            OverrideCommand = new RibbonCommand(AhH.CreateSinJacSetFile, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.CreateSinJacSetFileIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.CreateSinJacSetFileIconStack32,
+                            Command = new RibbonCommand(AhH.CreateSinJacSetFile, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCreateSinJacSetFile,
                                 CaptionTranslationId = TranslationCommandIds.GuiCreateSinJacSetFileCaption,
@@ -67,9 +67,9 @@ namespace Lanvemex.Components.UI
                         {
                             NameTranslationId = TranslationCommandIds.GuiAppSintralCheck,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiAppSintralCheckCaption,
-                            ImageDataStack = LanvemexImages.SintralCheckIconStack16,
-                            ImageDataStack32 = LanvemexImages.SintralCheckIconStack32,
-                            OverrideCommand = new RibbonCommand(AhH.OpenSintralNodeNames, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.SintralCheckIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.SintralCheckIconStack32,
+                            Command = new RibbonCommand(AhH.OpenSintralNodeNames, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiAppSintralCheck,
                                 CaptionTranslationId = TranslationCommandIds.GuiAppSintralCheckCaption
@@ -97,9 +97,9 @@ namespace Lanvemex.Components.UI
                         {
                             NameTranslationId = TranslationCommandIds.GuiAppOrdering,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiAppOrderingCaption,
-                            ImageDataStack = LanvemexImages.OrderingIconStack16,
-                            ImageDataStack32 = LanvemexImages.OrderingIconStack32,
-                            OverrideCommand = new RibbonCommand(AhH.OpenOrdering, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.OrderingIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.OrderingIconStack32,
+                            Command = new RibbonCommand(AhH.OpenOrdering, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiAppOrdering,
                                 CaptionTranslationId = TranslationCommandIds.GuiAppOrderingCaption
@@ -127,9 +127,9 @@ namespace Lanvemex.Components.UI
                         {
                             NameTranslationId = TranslationCommandIds.GuiAppSequenceEditor,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiAppSequenceEditorCaption,
-                            ImageDataStack = LanvemexImages.SequenceEditorIconStack16,
-                            ImageDataStack32 = LanvemexImages.SequenceEditorIconStack32,
-                            OverrideCommand = new RibbonCommand(AhH.OpenSequenceEditor, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.SequenceEditorIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.SequenceEditorIconStack32,
+                            Command = new RibbonCommand(AhH.OpenSequenceEditor, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiAppSequenceEditor,
                                 CaptionTranslationId = TranslationCommandIds.GuiAppSequenceEditorCaption
@@ -153,9 +153,9 @@ namespace Lanvemex.Components.UI
                         {
                             NameTranslationId = TranslationCommandIds.GuiAppSequenceListEditor,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiAppSequenceListEditorCaption,
-                            ImageDataStack = LanvemexImages.SequenceListEditorIconStack16,
-                            ImageDataStack32 = LanvemexImages.SequenceListEditorIconStack32,
-                            OverrideCommand = new RibbonCommand(AhH.OpenSequenceListEditor, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.SequenceListEditorIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.SequenceListEditorIconStack32,
+                            Command = new RibbonCommand(AhH.OpenSequenceListEditor, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiAppSequenceListEditor,
                                 CaptionTranslationId = TranslationCommandIds.GuiAppSequenceListEditorCaption
@@ -184,9 +184,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiAppSetupEditor,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiAppSetupEditorCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiAppSetupEditorDescription,
-                            ImageDataStack = LanvemexImages.SetupEditorIconStack16,
-                            ImageDataStack32 = LanvemexImages.SetupEditorIconStack32,
-                            OverrideCommand = new RibbonCommand(AhH.OpenSetupEditor, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.SetupEditorIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.SetupEditorIconStack32,
+                            Command = new RibbonCommand(AhH.OpenSetupEditor, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiAppSetupEditor,
                                 CaptionTranslationId = TranslationCommandIds.GuiAppSetupEditorCaption,
@@ -217,9 +217,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiDeleteOutputWindowMessages,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiDeleteOutputWindowMessages,
                             ToolTipTranslationId = TranslationCommandIds.GuiDeleteOutputWindowMessages,
-                            ImageDataStack = LanvemexImages.DeleteMessageIconStack16,
-                            ImageDataStack32 = LanvemexImages.DeleteMessageIconStack32,
-                            OverrideCommand = new RibbonCommand(APHAH.DeleteCommandOutput, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.DeleteMessageIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.DeleteMessageIconStack32,
+                            Command = new RibbonCommand(APHAH.DeleteCommandOutput, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiDeleteOutputMessages,
                                 CaptionTranslationId = TranslationCommandIds.GuiDeleteOutputMessages,
@@ -249,9 +249,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyEllipse,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyEllipseCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyEllipseCaption,
-                            ImageDataStack = LanvemexImages.EmptyEllipseByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.EmptyEllipseByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawEmptyEllipse, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.EmptyEllipseByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.EmptyEllipseByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawEmptyEllipse, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyEllipse,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyEllipseCaption,
@@ -281,9 +281,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawFilledEllipse,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawFilledEllipseCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawFilledEllipseCaption,
-                            ImageDataStack = LanvemexImages.FilledEllipseByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.FilledEllipseByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawFilledEllipse, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.FilledEllipseByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.FilledEllipseByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawFilledEllipse, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawFilledEllipse,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawFilledEllipseCaption,
@@ -309,9 +309,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyRectangle,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyRectangleCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyRectangleCaption,
-                            ImageDataStack = LanvemexImages.EmptyRectangleByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.EmptyRectangleByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawEmptyRectangle, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.EmptyRectangleByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.EmptyRectangleByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawEmptyRectangle, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyRectangle,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawEmptyRectangleCaption,
@@ -337,9 +337,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawFilledRectangle,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawFilledRectangleCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawFilledRectangleCaption,
-                            ImageDataStack = LanvemexImages.FilledRectangleByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.FilledRectangleByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawFilledRectangle, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.FilledRectangleByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.FilledRectangleByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawFilledRectangle, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawFilledRectangle,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawFilledRectangleCaption,
@@ -369,9 +369,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawClosedEmptyPolygon,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawClosedEmptyPolygonCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawClosedEmptyPolygonCaption,
-                            ImageDataStack = LanvemexImages.ClosedEmptyPolygonByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.ClosedEmptyPolygonByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawClosedEmptyPolygon, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.ClosedEmptyPolygonByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.ClosedEmptyPolygonByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawClosedEmptyPolygon, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawClosedEmptyPolygon,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawClosedEmptyPolygonCaption,
@@ -397,9 +397,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawClosedFilledPolygon,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawClosedFilledPolygonCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawClosedFilledPolygonCaption,
-                            ImageDataStack = LanvemexImages.ClosedFilledPolygonByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.ClosedFilledPolygonByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawClosedFilledPolygon, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.ClosedFilledPolygonByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.ClosedFilledPolygonByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawClosedFilledPolygon, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawClosedFilledPolygon,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawClosedFilledPolygonCaption,
@@ -429,9 +429,9 @@ namespace Lanvemex.Components.UI
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawOpenEmptyPolygon,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawOpenEmptyPolygonCaption,
                             ToolTipTranslationId = TranslationCommandIds.GuiCanvasDrawOpenEmptyPolygonCaption,
-                            ImageDataStack = LanvemexImages.OpenEmptyPolygonByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.OpenEmptyPolygonByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawOpenEmptyPolygon, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.OpenEmptyPolygonByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.OpenEmptyPolygonByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawOpenEmptyPolygon, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawOpenEmptyPolygon,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawOpenEmptyPolygonCaption,
@@ -463,9 +463,9 @@ namespace Lanvemex.Components.UI
                         {
                             NameTranslationId = TranslationCommandIds.GuiCanvasDrawManifoldFillTextualAmbiguity,
                             ToolTipCaptionTranslationId = TranslationCommandIds.GuiCanvasDrawManifoldFillTextualAmbiguityCaption,
-                            ImageDataStack = LanvemexImages.ManifoldFillByMelnoroIconStack16,
-                            ImageDataStack32 = LanvemexImages.ManifoldFillByMelnoroIconStack32,
-                            OverrideCommand = new RibbonCommand(ScC.DrawManifoldFill, typeof(LanvemexCommands))
+                            ImageSourceSmallKey = LanvemexImages.ManifoldFillByMelnoroIconStack16,
+                            ImageSourceLargeKey = LanvemexImages.ManifoldFillByMelnoroIconStack32,
+                            Command = new RibbonCommand(ScC.DrawManifoldFill, typeof(LanvemexCommands))
                             {
                                 NameTranslationId = TranslationCommandIds.GuiCanvasDrawManifoldFillTextualAmbiguity,
                                 CaptionTranslationId = TranslationCommandIds.GuiCanvasDrawManifoldFillTextualAmbiguityCaption

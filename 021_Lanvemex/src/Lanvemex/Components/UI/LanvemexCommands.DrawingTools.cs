@@ -4,30 +4,14 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The drawing selection's shape style, filling direction, insert and text alignment commands (its
-    /// drawing tool and insert range commands are piece 3's), registered as the table show commands are (label id, then its tooltip and tooltip
+    /// The drawing selection's move, insert row and text alignment commands (its shape style and filling commands are piece 14's,
+    /// its drawing tool and insert range commands piece 3's), registered as the table show commands are (label id, then its tooltip and tooltip
     /// header ids), with the enum's ids of each command.
     /// </summary>
     public partial class LanvemexCommands
     {
         public static CommandTranslationReference DrawingToolMoveShape =>
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawingToolMoveShape, 38, new RibbonCommand("DrawingToolMoveShape", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawEmptyRectangle =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_RectangleNotFilled_Tooloption, 39, new RibbonCommand("DrawEmptyRectangle", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawFilledRectangle =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_RectangleFilled_Tooloption, 40, new RibbonCommand("DrawFilledRectangle", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawEmptyEllipse =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_EllipseNotFilled_Tooloption, 41, new RibbonCommand("DrawEmptyEllipse", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawFilledEllipse =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_EllipseFilled_Tooloption, 42, new RibbonCommand("DrawFilledEllipse", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawClosedEmptyPolygon =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawClosedEmptyPolygon_Tooloption, 43, new RibbonCommand("DrawClosedEmptyPolygon", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawClosedFilledPolygon =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawClosedFilledPolygon_Tooloption, 44, new RibbonCommand("DrawClosedFilledPolygon", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawOpenEmptyPolygon =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawOpenEmptyPolygon_Tooloption, 45, new RibbonCommand("DrawOpenEmptyPolygon", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DrawFillingToLeftAndRight =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DrawFillingToLeftAndRightCommand, 46, new RibbonCommand("DrawFillingToLeftAndRight", typeof(LanvemexCommands)));
         public static CommandTranslationReference InsertRow =>
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_InsertRow_StartRibbonCommand, 47, new RibbonCommand("InsertRow", typeof(LanvemexCommands)));
         public static CommandTranslationReference SetLeftTextAlignment_ToolOption =>

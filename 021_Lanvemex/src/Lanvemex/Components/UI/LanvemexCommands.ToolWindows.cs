@@ -4,7 +4,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The main window's global status monitor and help commands and the output window's delete command,
+    /// The main window's global status monitor and help commands,
     /// registered as the table show commands are (label id, then its tooltip and tooltip header ids),
     /// with the enum's ids of each command.
     /// </summary>
@@ -14,8 +14,6 @@ namespace Lanvemex.Components.UI
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_GlobalStatus, 28, new RibbonCommand("ShowGlobalStatusMonitor", typeof(LanvemexCommands)));
         public static CommandTranslationReference ShowTELROZOHelp =>
           GetRegisteredHelpCommand(TranslationCommandIds.Commands_ShowTELROZOHelp, 29, new RibbonCommand("ShowTELROZOHelp", typeof(LanvemexCommands)));
-        public static CommandTranslationReference DeleteOutputWindowMessages =>
-          GetRegisteredHelpCommand(TranslationCommandIds.Commands_DeleteOutputWindowMessages, 55, new RibbonCommand("DeleteOutputWindowMessages", typeof(LanvemexCommands)));
 
         /// <summary>
         /// Help's tooltip ids don't follow its label (the Sintral check help stands between them in

@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.UI
+{
+    /// <summary>
+    /// The command names of the output window's delete command of <c>LanvemexCommands.14.cs</c> (an obfuscated class declared nowhere), each
+    /// valued with its own name.
+    /// </summary>
+    internal static class APHAH
+    {
+        public const string DeleteCommandOutput = nameof(DeleteCommandOutput);
+    }
+}
