@@ -133,6 +133,28 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
 
+        /// <summary>
+        /// Whether the assignment's yarn is printed in the yarn table; written through to the table
+        /// as the thread count and yarn are.
+        /// </summary>
+        public bool PrintOn
+        {
+            get
+            {
+                return Item.PrintOn;
+            }
+            set
+            {
+                if (PrintOn != value)
+                {
+                    ItemRw.PrintOn = value;
+                    ApplyItemToData();
+                    OnAutoPropertyChanged("PrintOn");
+                }
+            }
+        }
+
+
         public ITableYarnViewModel YarnViewModel => yarnToColorAssignmentViewModel.TableYarnViewModel;
 
 

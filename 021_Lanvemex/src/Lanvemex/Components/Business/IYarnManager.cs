@@ -5,8 +5,8 @@ namespace Lanvemex.Components.Business
     /// <summary>
     /// The yarn manager of the shaping hub (IShaping.YarnManager), declared nowhere and written from
     /// its one caller, the print job's yarn table (PrintingManager.PrintableTableYarnItems): "Yarn
-    /// assignments are refreshed before reading, so the table reflects the current model." No class
-    /// of the tree implements it.
+    /// assignments are refreshed before reading, so the table reflects the current model." Its one
+    /// implementer is YarnManager.
     /// </summary>
     public interface IYarnManager
     {

@@ -17,6 +17,7 @@ namespace Lanvemex.Components.Business
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
             KnittingRangePlacementBusiness = new A.FXV(this);
+            YarnManager = new YarnManager();
         }
 
         #region IShaping Members
@@ -41,9 +42,6 @@ namespace Lanvemex.Components.Business
 
         public IFabricPieceBusiness FabricPieceBusiness { get; }
 
-        /// <summary>
-        /// Null: no class of the tree is the yarn manager (see IYarnManager).
-        /// </summary>
         public IYarnManager YarnManager { get; }
 
         public IShapeSizeBusiness ShapeSizeBusiness { get; }

@@ -56,5 +56,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Count of threads used for the assignment.
         /// </summary>
         UInt16 ThreadCount { get; set; }
+
+        /// <summary>
+        /// Whether the assignment's yarn is printed in the yarn table (set by the yarn manager,
+        /// YarnManager.UpdateYarnAssignments).
+        /// </summary>
+        bool PrintOn { get; set; }
     }
 } // ns
