@@ -32,6 +32,7 @@ public class PrintPropertiesController : IPrintProperties, ICleanup, IDisposable
 		// on a first call.
 		switch (mode)
 		{
+		case PrintMode.DefaultLayout:
 		case PrintMode.PrintPreview:
 			_view = new PrintSettingsView();
 			break;
