@@ -18,6 +18,7 @@ namespace Lanvemex.Components.Business
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
             KnittingRangePlacementBusiness = new A.FXV(this);
             YarnManager = new YarnManager();
+            ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
         }
 
         #region IShaping Members

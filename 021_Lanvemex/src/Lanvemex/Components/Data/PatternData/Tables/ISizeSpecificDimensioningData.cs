@@ -62,6 +62,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         short OriginSubId { get; set; }
 
+        /// <summary>
+        /// Gets or sets the reference body height and the belly circumference a template (setter 82)
+        /// gives the entry; each keeps what is set.
+        /// </summary>
+        double RefBodyHeight { get; set; }
+
+        short BellyCircumference { get; set; }
+
+        /// <summary>
+        /// Gets or sets the value and the size factor in X a template (setter 30) gives the entry
+        /// (its weight data); each keeps what is set.
+        /// </summary>
+        int ValueX { get; set; }
+
+        int SizeFactorX { get; set; }
+
+        /// <summary>
+        /// Gets or sets the symbol, the automatic angle and the number of decimal places a template
+        /// (setter 111) gives the entry; each keeps what is set.
+        /// </summary>
+        int Symbol { get; set; }
+
+        int Autoangle { get; set; }
+
+        int NumberOfDecimalPlaces { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }
