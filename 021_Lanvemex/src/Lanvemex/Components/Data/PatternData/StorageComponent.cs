@@ -44,12 +44,6 @@ namespace Lanvemex.Components.Data.PatternData
 		PatternElement,
 		// The stitch length table item (A's TableItemRefStitchLength), written in its version 1, the one its Save writes.
 		TableItemRefStitchLength,
-,
->>
-=======
-		// The default needle data of a state, written in its version 2 (the schema's entry, the one its Save writes values for).
-		DefaultNeedleData,
->>>>>>> w/data,
 		// The knitting range placement (KnittingRangePlacementData), written in its version 5041, the one its Save writes.
 		KnittingRangePlacementData,
 	}
