@@ -543,6 +543,120 @@ namespace Lanvemex.Components.ViewModelFactory
         [EditorBrowsable(EditorBrowsableState.Never)]
         public IEnumerable<Guid> GetUsedRegionIds() => Item.GetUsedRegionIds();
 
+        public byte BackwardStepperYgTrackNo
+        {
+            get { return Item.BackwardStepperYgTrackNo; }
+            set
+            {
+                if (BackwardStepperYgTrackNo == value) return;
+                ItemRw.BackwardStepperYgTrackNo = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public ITableItemYcEnums.Baseposition BackwardStepperBaseposition
+        {
+            get { return Item.BackwardStepperBaseposition; }
+            set
+            {
+                if (BackwardStepperBaseposition == value) return;
+                ItemRw.BackwardStepperBaseposition = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public byte ForwardStepperYgTrackNo
+        {
+            get { return Item.ForwardStepperYgTrackNo; }
+            set
+            {
+                if (ForwardStepperYgTrackNo == value) return;
+                ItemRw.ForwardStepperYgTrackNo = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public ITableItemYcEnums.Baseposition ForwardStepperBaseposition
+        {
+            get { return Item.ForwardStepperBaseposition; }
+            set
+            {
+                if (ForwardStepperBaseposition == value) return;
+                ItemRw.ForwardStepperBaseposition = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public byte TailStepperYgTrackNo
+        {
+            get { return Item.TailStepperYgTrackNo; }
+            set
+            {
+                if (TailStepperYgTrackNo == value) return;
+                ItemRw.TailStepperYgTrackNo = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public ITableItemYcEnums.Baseposition TailStepperBaseposition
+        {
+            get { return Item.TailStepperBaseposition; }
+            set
+            {
+                if (TailStepperBaseposition == value) return;
+                ItemRw.TailStepperBaseposition = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public Key16 MachineCoordinates
+        {
+            get { return Item.MachineCoordinates; }
+            set
+            {
+                if (MachineCoordinates == value) return;
+                ItemRw.MachineCoordinates = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public bool DoNotMove
+        {
+            get { return ItemRw.DoNotMove; }
+            set
+            {
+                if (DoNotMove == value) return;
+                ItemRw.DoNotMove = value;
+                ApplyItemToData();
+                OnAutoPropertyChanged();
+            }
+        }
+
+        public void SetAdditionalYgYarnCarriersMask(YcType ycType, int mask)
+        {
+            ItemRw.SetAdditionalYgYarnCarriersMask(ycType, mask);
+            ApplyItemToData();
+        }
+
+        public void ResetStepperData()
+        {
+            ItemRw.ResetStepperData();
+            ApplyItemToData();
+        }
+
+        public void ResetTrackData()
+        {
+            ItemRw.ResetTrackData();
+            ApplyItemToData();
+        }
+
         public bool IsUsedInRegion(Guid region)
         {
             return Item.IsUsedInRegion(region);

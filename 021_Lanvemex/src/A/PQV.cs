@@ -9,6 +9,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData.PatternElement;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
+    using Lanvemex.Vision.Services.PatternEngineering.EvidenceMessages;
     using Lanvemex.ExtensionMethods;
     using System;
     using System.Collections.Generic;
@@ -77,15 +78,15 @@ namespace A
         public void OnYcTableChanged(ITableYc tableYc, IEnumerable<Key16> changedItems)
         {
             ITableYcTrack track = null;
-            if (((tableYc != null) ? tableYc.TableData : null) is ITableData parentTableData)
+            if (((tableYc != null) ? tableYc.Presenter?.Tables : null) is ITableData parentTableData)
                 track = parentTableData.TableOf<ITableYcTrack>(TableKind.YcTrack);
             if (track == null || tableYc == null)
                 return;
             bool createTableEvent = false;
             foreach (Key16 key in changedItems)
             {
-                ITableItemYc item = tableYc.ByKey(key);
-                if (item == null || !item.Transacted)
+                ITableItemYc item = tableYc.Get(key);
+                if (item == null || !item.IsUsed)
                     continue;
                 if (this.UpdateBasepositionsFromTrack(item, track, tableYc))
                     createTableEvent = true;
@@ -125,7 +126,7 @@ namespace A
                 ushort num = (ushort)((modifiedYc.Key.Key - 0x1a) % 3);
                 ITableItemYcTrackRw track = ycTrackTable.FirstOrDefault(delegate (ITableItemYcTrack t)
                 {
-                    if (t.Transacted && t.YgTrackNo == modifiedYc.YgTrackNo)
+                    if (t.IsUsed && t.Track == modifiedYc.Track)
                     {
                         // Only tracks with MoveLayer 3 supply basepositions. Other tracks with the
                         // same track number are ignored.
@@ -135,7 +136,7 @@ namespace A
                 }) as ITableItemYcTrackRw;
                 if (track != null)
                 {
-                    ITableItemYcRw modified = modifiedYc.Row();
+                    ITableItemYcRw modified = modifiedYc.GetWriteable();
                     byte? nullable = track.BackStepperBasepositionLeft;
                     if (nullable.HasValue && (modifiedYc.BackwardStepperBaseposition == 0))
                     {
@@ -159,7 +160,7 @@ namespace A
 
                     if ((modified.BackwardStepperBaseposition != modifiedYc.BackwardStepperBaseposition) || (modified.ForwardStepperBaseposition != modifiedYc.ForwardStepperBaseposition) || (modified.TailStepperBaseposition != modifiedYc.TailStepperBaseposition))
                     {
-                        ycTable.ModifyItem(modified);
+                        ycTable.Set(modified);
                         return true;
                     }
                 }
@@ -176,7 +177,7 @@ namespace A
             // baseposition in the low byte. For example, track 2 with baseposition 3 gives 0x203.
             // Two carriers with the same value make the layer non-unique.
             foreach (ITableItemYc item in from t in ycTable
-                                          where t.Key.Key >= 0x1a && t.Key.Key <= 0x3f && t.Transacted
+                                          where t.Key.Key >= 0x1a && t.Key.Key <= 0x3f && t.IsUsed
                                           select t)
             {
                 switch (layer - 3)
@@ -184,18 +185,18 @@ namespace A
                     case 0:
                         // A stepper track number or baseposition of 0 means "not set", so the
                         // carrier's own track number or type byte stands in for it.
-                        num = ((item.BackwardStepperYgTrackNo != 0) ? item.BackwardStepperYgTrackNo : item.YgTrackNo) << num2;
-                        num |= (byte)((item.BackwardStepperBaseposition != 0) ? (byte)item.BackwardStepperBaseposition : item.TypeByte);
+                        num = ((item.BackwardStepperYgTrackNo != 0) ? item.BackwardStepperYgTrackNo : item.Track) << num2;
+                        num |= (byte)((item.BackwardStepperBaseposition != 0) ? (byte)item.BackwardStepperBaseposition : (byte) item.YarnCarrierType);
                         break;
 
                     case 1:
-                        num = ((item.ForwardStepperYgTrackNo != 0) ? item.ForwardStepperYgTrackNo : item.YgTrackNo) << num2;
-                        num |= (byte)((item.ForwardStepperBaseposition != 0) ? (byte)item.ForwardStepperBaseposition : item.TypeByte);
+                        num = ((item.ForwardStepperYgTrackNo != 0) ? item.ForwardStepperYgTrackNo : item.Track) << num2;
+                        num |= (byte)((item.ForwardStepperBaseposition != 0) ? (byte)item.ForwardStepperBaseposition : (byte) item.YarnCarrierType);
                         break;
 
                     case 2:
-                        num = ((item.TailStepperYgTrackNo != 0) ? item.TailStepperYgTrackNo : item.YgTrackNo) << num2;
-                        num |= (byte)((item.TailStepperBaseposition != 0) ? (byte)item.TailStepperBaseposition : item.TypeByte);
+                        num = ((item.TailStepperYgTrackNo != 0) ? item.TailStepperYgTrackNo : item.Track) << num2;
+                        num |= (byte)((item.TailStepperBaseposition != 0) ? (byte)item.TailStepperBaseposition : (byte) item.YarnCarrierType);
                         break;
                 }
                 if (set.Contains(num))
@@ -227,7 +228,7 @@ namespace A
                         {
                             yc.BackwardStepperYgTrackNo = 0;
                             yc.BackwardStepperBaseposition = 0;
-                            ycTable.ModifyItem(yc);
+                            ycTable.Set(yc);
                         }
                         break;
 
@@ -236,7 +237,7 @@ namespace A
                         {
                             yc.ForwardStepperYgTrackNo = 0;
                             yc.ForwardStepperBaseposition = 0;
-                            ycTable.ModifyItem(yc);
+                            ycTable.Set(yc);
                         }
                         break;
 
@@ -245,13 +246,13 @@ namespace A
                         {
                             yc.TailStepperYgTrackNo = 0;
                             yc.TailStepperBaseposition = 0;
-                            ycTable.ModifyItem(yc);
+                            ycTable.Set(yc);
                         }
                         break;
                 }
             }
             foreach (ITableItemYcTrackRw trackRw in from t in trackTable
-                                                    where t.Transacted && t.MoveLayer == 3
+                                                    where t.IsUsed && t.MoveLayer == 3
                                                     select t)
             {
                 switch (layer - 3)
@@ -284,11 +285,11 @@ namespace A
                     || (trackRw.BackStepperBasepositionRight.HasValue && trackRw.BackStepperBasepositionRight.Value != trackRw.YcLayer)
                     || (trackRw.InsertSetBasepositionForSubMainTail.HasValue && trackRw.InsertSetBasepositionForSubMainTail.Value != trackRw.YcLayer))
                 {
-                    trackTable.ModifyItem(trackRw);
+                    trackTable.Set(trackRw);
                 }
                 else
                 {
-                    trackTable.RemoveItem(trackRw.YcMoveId);
+                    trackTable.Remove(trackRw.Key);
                 }
                 trackTable.ForceModify();
             }
@@ -300,7 +301,7 @@ namespace A
         /// </summary>
         public void UpdateYcTableMachineDependentData(ITableData tables, IMachineData machineData, FabricType fabricType, bool reloadTemplates)
         {
-            IPatternData patternData = machineData.PatternData as IPatternData;
+            IPatternData patternData = machineData.Presenter as IPatternData;
             if (tables != null && patternData != null)
             {
                 // Clamp counts and the machine attribute item are computed once here and then
@@ -327,8 +328,8 @@ namespace A
         public bool HasInvalidYarnCarrierAssigned(ITableYc tableYc) =>
             tableYc.Any<ITableItemYc>(delegate (ITableItemYc t)
             {
-                if (t.Transacted)
-                    return t.IsInvalid;
+                if (t.IsUsed)
+                    return !t.IsValidForCurrentMachine;
                 return false;
             });
 
@@ -337,29 +338,29 @@ namespace A
             Dictionary<Key16, Key16> movedCarriers = new Dictionary<Key16, Key16>();
             // The invalid keys are copied into an array before the loop, because moving a carrier
             // modifies the table that is being queried.
-            Key16[] invalidKeys = tableYc.Where(t => t.Transacted && t.IsInvalid).Select(t => t.Key).ToArray();
-            ITableDataPresenter tableData = tableYc.TableData;
-            ITableDataPresenter parentTable = (tableData == null) ? null : tableData.TableData.ParentTableData;
+            Key16[] invalidKeys = tableYc.Where(t => t.IsUsed && !t.IsValidForCurrentMachine).Select(t => t.Key).ToArray();
+            ITableDataPresenter tableData = tableYc.Presenter;
+            ITableDataPresenter parentTable = tableData;
             Dictionary<Key16, SintralFunctionParser> sintralFunctionCalls = new Dictionary<Key16, SintralFunctionParser>();
-            ITableRefGlobalSintralFunctionCall functionCallTable = parentTable.TableData.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.GlobalSintralFunctionCall);
+            ITableRefGlobalSintralFunctionCall functionCallTable = parentTable.Tables.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.GlobalSintralFunctionCall);
             if (functionCallTable != null)
             {
-                functionCallTable.Where(t => t.IsActive).ForEach(t => sintralFunctionCalls.Add(t.Key, new SintralFunctionParser(t.FunctionCall)));
+                functionCallTable.Where(t => t.Position.HasValue).ForEach(t => sintralFunctionCalls.Add(t.Key, new SintralFunctionParser(t.InstructionCode)));
             }
             foreach (Key16 invalidKey in invalidKeys)
             {
-                ITableItemYc invalidItem = tableYc.ByKey(invalidKey);
+                ITableItemYc invalidItem = tableYc.Get(invalidKey);
                 // A carrier is left in place if any active global Sintral function call defines a
                 // home position for its machine coordinates. Moving it would separate it from that
                 // definition.
                 bool usedByFunctionCall = sintralFunctionCalls
-                    .SelectMany(call => call.Value.YgHomeDefinitions.Where(definition => definition.YcKey.Equals(invalidItem.MachineCoordinates)))
-                    .Any(definition => definition.HomePosition.HasValue);
+                    .SelectMany(call => call.Value.YgHomeDefinitions.Where(definition => definition.YarnColor.Equals(invalidItem.MachineCoordinates)))
+                    .Any(definition => definition.Track.HasValue);
                 if (!sintralFunctionCalls.Any() || !usedByFunctionCall)
                 {
                     // A carrier is recorded as moved only when a free slot was found and that
                     // slot's key is not the invalid-key marker.
-                    if (this.GetNextUnusedYg(invalidKey, tableYc, out Key16 validYgKey) && validYgKey.Key != RangeNumbering.InvalidKey.Key)
+                    if (this.GetNextUnusedYg(invalidKey, tableYc, out Key16 validYgKey) && validYgKey.Key != Key16.Invalid.Key)
                     {
                         this.ChangeYarnCarrierUsageAssignments(invalidKey, validYgKey, parentTable);
                         movedCarriers.Add(invalidKey, validYgKey);
@@ -370,25 +371,25 @@ namespace A
             {
                 // The output message is published at most once per call, no matter how many
                 // carriers were moved.
-                EventAggregator.Publish<OutputWindowMessage>(new OutputWindowMessage(new InvalidYarnCarrierMovedMessage()), true, "");
+                EventAggregator.Publish<OutputWindowMessage>(new OutputWindowMessage(new InvalidYarnCarrierPositionsMessage()), true, "");
             }
             return movedCarriers;
         }
 
         private void AssignDefaultTypeToTableItemYcToYg(ITableItemYc ycItem, ITableYc destinationTable, ClampAndMcAttributeInfo clampAndMcAttributeInfo)
         {
-            ITableItemYcRw destYc = ycItem.Row();
+            ITableItemYcRw destYc = ycItem.GetWriteable();
             destYc.DoNotMove = this.IsDoNotMoveByDefault(clampAndMcAttributeInfo.MachineData, clampAndMcAttributeInfo.LeftClampCount, clampAndMcAttributeInfo.RightClampCount, ycItem);
             // Free carriers, and every carrier when head or tail stripes are used, get the
             // additional-carrier mask. McAttrib4 is used for stripes and McAttrib3 otherwise.
-            if (((YcType) destYc.TypeByte) == YcType.Free || clampAndMcAttributeInfo.MachineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg())
+            if (destYc.YarnCarrierType == YcType.Free || clampAndMcAttributeInfo.MachineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg())
             {
                 if (clampAndMcAttributeInfo.McAttribYcItem != null)
                 {
                     destYc.SetAdditionalYgYarnCarriersMask(clampAndMcAttributeInfo.MachineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg() ? YcType.McAttrib4 : YcType.McAttrib3, (int) clampAndMcAttributeInfo.McAttribYcItem.AdditionalYgYarnCarriersOnYgRow);
                 }
             }
-            destinationTable.ModifyItem(destYc);
+            destinationTable.Set(destYc);
         }
 
         /// <summary>
@@ -399,8 +400,8 @@ namespace A
         private static long GetClampCount(bool isLeftClamp, IMachineData machineData, bool isFixedKnittingPosSet)
         {
             long num = (machineData.YcTypes.LeadingZeroYgDefaultCount * machineData.YcTypes.TrailingZeroYgDefaultCount) / 2L;
-            IMcAttribClampItem clampItem = machineData.McAttributes.ClampItem;
-            if (machineData == null || ((!isFixedKnittingPosSet || (clampItem.LeftClampHomeOffset + clampItem.RightClampHomeOffset) == 0L) ? 0 : 1) == 0)
+            IMcAttribClampItem clampItem = machineData.Attrib.Clamp.UsedConfig;
+            if (machineData == null || ((!isFixedKnittingPosSet || (clampItem.CountClampPosLeft + clampItem.CountClampPosRight) == 0L) ? 0 : 1) == 0)
             {
                 return num;
             }
@@ -408,9 +409,9 @@ namespace A
             {
                 // A split clamp counts half its offset, using integer division. For example, an
                 // offset of 7 gives 3.
-                return (clampItem.SplitClamp ? (clampItem.LeftClampHomeOffset / 2L) : clampItem.LeftClampHomeOffset);
+                return (clampItem.UseOnlyEverySecondClamp ? (clampItem.CountClampPosLeft / 2L) : clampItem.CountClampPosLeft);
             }
-            return (clampItem.SplitClamp ? (clampItem.RightClampHomeOffset / 2L) : clampItem.RightClampHomeOffset);
+            return (clampItem.UseOnlyEverySecondClamp ? (clampItem.CountClampPosRight / 2L) : clampItem.CountClampPosRight);
         }
 
         /// <summary>
@@ -421,27 +422,27 @@ namespace A
         private bool IsDoNotMoveByDefault(IMachineData machineData, long leftClampCount, long rightClampCount, ITableItemYc ycItem)
         {
             bool flag = machineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg();
-            if (flag && ((ycItem.TypeByte == 5) || (ycItem.TypeByte == 6)))
+            if (flag && ((ycItem.YarnCarrierType == (YcType) 5) || (ycItem.YarnCarrierType == (YcType) 6)))
             {
                 return false;
             }
-            if (!flag && (ycItem.YgTrackNo > machineData.YcTypes.LeadingZeroYgDefaultCount))
+            if (!flag && (ycItem.Track > machineData.YcTypes.LeadingZeroYgDefaultCount))
             {
                 return false;
             }
-            if ((ycItem.YgTrackNo > machineData.YcTypes.LeadingZeroYgDefaultCount) || (ycItem.YgTrackNo == 0))
+            if ((ycItem.Track > machineData.YcTypes.LeadingZeroYgDefaultCount) || (ycItem.Track == 0))
             {
                 return false;
             }
-            if ((((YcType) ycItem.TypeByte) == YcType.Free) && (leftClampCount == 0L))
+            if ((ycItem.YarnCarrierType == YcType.Free) && (leftClampCount == 0L))
             {
                 return false;
             }
-            if ((((YcType) ycItem.TypeByte) == YcType.Free) && (leftClampCount <= 1L))
+            if ((ycItem.YarnCarrierType == YcType.Free) && (leftClampCount <= 1L))
             {
                 return false;
             }
-            if ((((YcType) ycItem.TypeByte) == YcType.Free) && (rightClampCount <= 1L))
+            if ((ycItem.YarnCarrierType == YcType.Free) && (rightClampCount <= 1L))
             {
                 return false;
             }
@@ -457,32 +458,32 @@ namespace A
         {
             if (!ycTable.ContainsKey(invalidNeedleYgKey))
             {
-                validYgKey = RangeNumbering.InvalidKey;
+                validYgKey = Key16.Invalid;
                 return false;
             }
-            ITableItemYc invalidNeedleCarrier = ycTable.FirstOrDefault(t => t.Key.Key >= 0x1a && t.Key.Key <= 0x3f && !t.Transacted);
+            ITableItemYc invalidNeedleCarrier = ycTable.FirstOrDefault(t => t.Key.Key >= 0x1a && t.Key.Key <= 0x3f && !t.IsUsed);
             if (invalidNeedleCarrier == null)
             {
-                validYgKey = RangeNumbering.InvalidKey;
+                validYgKey = Key16.Invalid;
                 return false;
             }
-            ITableItemYcRw invalidNeedleRow = ycTable.ByKey(invalidNeedleYgKey).Row();
+            ITableItemYcRw invalidNeedleRow = ycTable.Get(invalidNeedleYgKey).GetWriteable();
             invalidNeedleRow.MachineCoordinates = invalidNeedleCarrier.Key;
-            byte currentBaseposition = (byte) invalidNeedleRow.SetBaseposition;
+            byte currentBaseposition = (byte) invalidNeedleRow.BasePosition;
             // Basepositions 1 and 2 collapse to 1, and every other value, including 0, becomes 3.
             // For example, 4 becomes 3.
-            invalidNeedleRow.SetBaseposition = (ITableItemYcEnums.Baseposition) ((currentBaseposition >= 1 && currentBaseposition <= 2) ? 1 : 3);
+            invalidNeedleRow.BasePosition = (ITableItemYcEnums.Baseposition) ((currentBaseposition >= 1 && currentBaseposition <= 2) ? 1 : 3);
             invalidNeedleRow.DoNotMove = true;
-            ycTable.ModifyItem(invalidNeedleRow);
+            ycTable.Set(invalidNeedleRow);
             // The row is read again after the first write. Its baseposition and DoNotMove are then
             // restored around the resets, so they survive the clearing of stepper and track data.
-            invalidNeedleRow = ycTable.ByKey(invalidNeedleYgKey).Row();
-            ITableItemYcEnums.Baseposition invalidBaseposition = invalidNeedleRow.SetBaseposition;
+            invalidNeedleRow = ycTable.Get(invalidNeedleYgKey).GetWriteable();
+            ITableItemYcEnums.Baseposition invalidBaseposition = invalidNeedleRow.BasePosition;
             invalidNeedleRow.ResetStepperData();
             invalidNeedleRow.ResetTrackData();
             invalidNeedleRow.DoNotMove = true;
-            invalidNeedleRow.SetBaseposition = invalidBaseposition;
-            ycTable.ModifyItem(invalidNeedleRow);
+            invalidNeedleRow.BasePosition = invalidBaseposition;
+            ycTable.Set(invalidNeedleRow);
             validYgKey = invalidNeedleCarrier.Key;
             return true;
         }
@@ -500,16 +501,16 @@ namespace A
             // the caller still records the carrier as moved.
             if (dataTable is IPatternData patternData)
             {
-                instance.SintralHomeTable = patternData.SintralHomeTable;
-                instance.ProcessYarnCarrierInUseReplacement(invalidYarnCarrierKey, newYarnCarrierKey, false);
+                instance.State = patternData.DesignStateData;
+                instance.ReplaceColorOfMovedYc(invalidYarnCarrierKey, newYarnCarrierKey, false);
             }
             else
             {
                 if (!(dataTable is IPatternElementData patternElement))
                     return;
-                instance.SintralHomeTable = patternElement.ElementSintralHomeTable;
-                instance.ProcessYarnCarrierInUseReplacement(invalidYarnCarrierKey, newYarnCarrierKey, false);
-                ITableYc ycTable = dataTable.TableData.TableOf<ITableYc>(TableKind.Yc);
+                instance.State = patternElement.StateData;
+                instance.ReplaceColorOfMovedYc(invalidYarnCarrierKey, newYarnCarrierKey, false);
+                ITableYc ycTable = dataTable.Tables.TableOf<ITableYc>(TableKind.Yc);
                 if (ycTable == null)
                     return;
                 ycTable.ForceModify();
@@ -536,7 +537,7 @@ namespace A
                 this.MachineData = machineData;
                 this.LeftClampCount = PQV.GetClampCount(true, machineData, patternData.KnittingSettings.IsFixedKnittingPosSet);
                 this.RightClampCount = PQV.GetClampCount(false, machineData, patternData.KnittingSettings.IsFixedKnittingPosSet);
-                this.McAttribYcItem = machineData.McAttributes.McAttribSupportedYcList.FirstOrDefault(delegate (IMcAttribSupportedYcItem item) {
+                this.McAttribYcItem = machineData.Attrib.SupportedYc.PossibleYcTypes.FirstOrDefault(delegate (IMcAttribSupportedYcItem item) {
                     if (!machineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg())
                     {
                         return item.ByteToEnum == McAttribItemType.LeftFlexInYarnCarrier;

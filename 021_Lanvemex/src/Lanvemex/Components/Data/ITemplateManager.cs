@@ -45,5 +45,9 @@ namespace Lanvemex.Components.Data
         bool LoadTelrozoTemplate(IShapeData shapeData, FabricType fabricType, Guid templateType, Dictionary<Guid, Guid> variations, Guid[] variationOrder);
         IConfigurationData LoadTemplateConfiguration();
         void UpdateParaTables(ITableData tables, IMachineData machineData);
+        /// <summary>
+        /// Loads the templates again after the machine data changed.
+        /// </summary>
+        void ReloadTemplates(ITableData tables, IMachineData machineData);
     }
 }

@@ -964,6 +964,16 @@ namespace Lanvemex.Vision.Externals
         }
 
         /// <summary>
+        /// The templates are loaded again for the pattern that the machine data belongs to (its
+        /// presenter); machine data of no pattern has none to reload.
+        /// </summary>
+        public void ReloadTemplates(ITableData tables, IMachineData machineData)
+        {
+            if (machineData.Presenter is IPatternData pattern)
+                ((ITemplateManager) this).LoadTemplates(pattern);
+        }
+
+        /// <summary>
         /// Fill in missing machine parameters to be machine depended.
         /// </summary>
         /// <param name="tables">Tabledata to be updated.</param>

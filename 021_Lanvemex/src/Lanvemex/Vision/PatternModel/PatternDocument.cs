@@ -318,6 +318,8 @@ namespace Lanvemex.Vision.PatternModel
         public ITableData Tables => tableData;
         public IShapeData Shapes => shapeData;
         public IDesignStateData DesignStateData => stateData;
+
+        public KnittingSettings KnittingSettings { get; } = new KnittingSettings();
         public IMachineData MachineData => machineData;
 
         IMetaData IMetaDataPresenter.MetaData => metaData;

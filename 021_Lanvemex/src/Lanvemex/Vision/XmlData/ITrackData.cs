@@ -407,6 +407,11 @@ namespace Lanvemex.Vision.XmlData
                 targetItem.m_changedTrackSen4Right = this.m_changedTrackSen4Right;
                 targetItem.m_leftSideForAllocationLocked = this.m_leftSideForAllocationLocked;
                 targetItem.m_rightSideForAllocationLocked = this.m_rightSideForAllocationLocked;
+                targetItem.MoveLayer = this.MoveLayer;
+                targetItem.BackStepperBasepositionLeft = this.BackStepperBasepositionLeft;
+                targetItem.BackStepperBasepositionRight = this.BackStepperBasepositionRight;
+                targetItem.InsertSetBasepositionForSubMainTail = this.InsertSetBasepositionForSubMainTail;
+                targetItem.YcLayer = this.YcLayer;
             }
             else
             {

@@ -22,6 +22,17 @@ namespace Lanvemex.Vision.XmlData
 
         public Key16 KeyOfRightTrack { get; set; }
 
+        /// <summary>The carrier layer the track moves and the stepper basepositions it sets (null = not set); kept as set.</summary>
+        public byte MoveLayer { get; set; }
+
+        public byte? BackStepperBasepositionLeft { get; set; }
+
+        public byte? BackStepperBasepositionRight { get; set; }
+
+        public byte? InsertSetBasepositionForSubMainTail { get; set; }
+
+        public byte YcLayer { get; set; }
+
         /// <summary>The columns of the item, as the change mask's flag indexes.</summary>
         private enum Column
         {

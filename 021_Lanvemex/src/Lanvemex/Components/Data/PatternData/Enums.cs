@@ -46,6 +46,11 @@ namespace Lanvemex.Components.Data.PatternData
       /// Flat knitting: the fabric a shape's metadata reads while unset (added at the end).
       /// </summary>
       Flat = 0x04,
+
+      /// <summary>
+      /// Single bed fabric: the fixed knitting position the yarn carrier dependencies ask for (added at the end).
+      /// </summary>
+      FT_SINGLE_BED = 0x05,
    }
 
 

@@ -30,5 +30,14 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         /// </summary>
         IEnumerable<YarnCarrierDescription> GetYarnCarrierDescriptions(bool adjustSingleToDouble);
         IMcAttrib Attrib { get; }
+        /// <summary>
+        /// The machine's carrier type settings: the user defined carrier type and the default
+        /// counts of leading and trailing zero carriers.
+        /// </summary>
+        MachineYcTypes YcTypes { get; }
+        /// <summary>
+        /// Whether a fixed knitting position is set, for a single bed or a double bed fabric.
+        /// </summary>
+        bool IsFixedKnittingPosSet(bool singleBed);
     }
 }

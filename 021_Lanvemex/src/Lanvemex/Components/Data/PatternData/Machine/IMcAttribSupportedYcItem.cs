@@ -25,5 +25,10 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         double? SwivelArea { get; set; }
         double? SwivelAreaOffsetKnit { get; set; }
         double? SwivelAreaOffsetSplit { get; set; }
+        /// <summary>
+        /// The kind of the supported carrier item, and the count of additional carriers on the carrier's row.
+        /// </summary>
+        McAttribItemType ByteToEnum { get; set; }
+        long AdditionalYgYarnCarriersOnYgRow { get; set; }
     }
 }

@@ -6,6 +6,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Infrastructure;
 using static Lanvemex.Components.Data.PatternData.Machine.MachineChangedMessage;
 using Lanvemex.Vision.DataContracts.Machine.Advanced;
+using Lanvemex.Components.Data.PatternData.Pattern;
 
 namespace Lanvemex.Components.Data.PatternData.Machine
 {
@@ -45,6 +46,17 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             {
                 return this.mcAttrib;
             }
+        }
+
+        public MachineYcTypes YcTypes { get; } = new MachineYcTypes();
+
+        /// <summary>
+        /// The fixed knitting position is the pattern's knitting setting (the machine data's
+        /// presenter); one setting serves both bed kinds.
+        /// </summary>
+        public bool IsFixedKnittingPosSet(bool singleBed)
+        {
+            return this.Presenter is IPatternData pattern && pattern.KnittingSettings.IsFixedKnittingPosSet;
         }
 
         /// <summary>

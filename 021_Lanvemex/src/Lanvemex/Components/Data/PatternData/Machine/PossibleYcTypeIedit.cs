@@ -52,5 +52,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         public double? SwivelArea { get; set; }
         public double? SwivelAreaOffsetKnit { get; set; }
         public double? SwivelAreaOffsetSplit { get; set; }
+        public McAttribItemType ByteToEnum { get; set; }
+        public long AdditionalYgYarnCarriersOnYgRow { get; set; }
     }
 }

@@ -112,5 +112,12 @@ public enum YcType : byte
     /// <summary>
     /// A retrofitted yarn carrier (the template manager's yarn carrier defaults; added at the end).
     /// </summary>
-    Retrofit = 28
+    Retrofit = 28,
+    /// <summary>
+    /// A free carrier, and the carrier types whose additional-carrier masks the machine attributes
+    /// give (the yarn carrier dependencies; added at the end).
+    /// </summary>
+    Free = 29,
+    McAttrib3 = 30,
+    McAttrib4 = 31
 }

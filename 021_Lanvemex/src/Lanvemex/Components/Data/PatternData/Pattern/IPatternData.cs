@@ -29,6 +29,10 @@ public interface IPatternData : IDataContract, IConfigurationDataPresenter, IMod
     /// Gets the design parameters state data.
     /// </summary>
     IDesignStateData DesignStateData { get; }
+    /// <summary>
+    /// Gets the knitting settings (whether a fixed knitting position is set).
+    /// </summary>
+    KnittingSettings KnittingSettings { get; }
 
     /// <summary>
     /// Creates the pattern with specified dimension.

@@ -32,5 +32,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>The according item.</returns>
         [ThreadSafe]
         ITableItemYc Get(Key16 key);
+
+        /// <summary>
+        /// Raises the table's change event once for changes made before, and marks the owner modified.
+        /// </summary>
+        void ForceModify();
     }
 }

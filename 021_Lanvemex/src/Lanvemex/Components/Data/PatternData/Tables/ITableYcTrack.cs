@@ -4,7 +4,13 @@ using TableItemYcTrack = Lanvemex.Vision.XmlData.TYcTrack;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary> Таблица динамики YC </summary>
-    public interface ITableYcTrack : ITable<ITableItemYcTrack, ITableItemYcTrackRw> { }
+    public interface ITableYcTrack : ITable<ITableItemYcTrack, ITableItemYcTrackRw>
+    {
+        /// <summary>
+        /// Raises the table's change event once for changes made before, and marks the owner modified.
+        /// </summary>
+        void ForceModify();
+    }
 
     /// <summary> Строка таблицы динамики YC </summary>
     public partial interface ITableItemYcTrack : ITableItemBase { }

@@ -182,6 +182,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The key the Vision setup import maps to this carrier's name: the carrier's key.
         /// </summary>
         Key16 VisionKey { get; }
+
+        /// <summary>
+        /// Track number and baseposition of the carrier on the backward, forward and tail stepper
+        /// (0 = not set: the carrier's own track number and type stand in).
+        /// </summary>
+        byte BackwardStepperYgTrackNo { get; }
+        ITableItemYcEnums.Baseposition BackwardStepperBaseposition { get; }
+        byte ForwardStepperYgTrackNo { get; }
+        ITableItemYcEnums.Baseposition ForwardStepperBaseposition { get; }
+        byte TailStepperYgTrackNo { get; }
+        ITableItemYcEnums.Baseposition TailStepperBaseposition { get; }
+
+        /// <summary>
+        /// The key of the slot the carrier stands on in the machine.
+        /// </summary>
+        Key16 MachineCoordinates { get; }
     }
 
     /// <summary>
@@ -517,5 +533,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// Gets or sets whether the carrier runs with the right precision.
         /// </summary>
-        bool PrecisionRight { get; set; }    }
+                bool PrecisionRight { get; set; }
+
+        byte BackwardStepperYgTrackNo { get; set; }
+        ITableItemYcEnums.Baseposition BackwardStepperBaseposition { get; set; }
+        byte ForwardStepperYgTrackNo { get; set; }
+        ITableItemYcEnums.Baseposition ForwardStepperBaseposition { get; set; }
+        byte TailStepperYgTrackNo { get; set; }
+        ITableItemYcEnums.Baseposition TailStepperBaseposition { get; set; }
+        Key16 MachineCoordinates { get; set; }
+
+        /// <summary>
+        /// Whether the carrier is held at its position (not moved by the allocation).
+        /// </summary>
+        bool DoNotMove { get; set; }
+
+        /// <summary>
+        /// Sets the mask of additional carriers on the carrier's row for the given carrier type.
+        /// </summary>
+        void SetAdditionalYgYarnCarriersMask(YcType ycType, int mask);
+
+        /// <summary>
+        /// Clears the stepper track numbers and basepositions.
+        /// </summary>
+        void ResetStepperData();
+
+        /// <summary>
+        /// Clears the rails (tracks) set for the SEN areas.
+        /// </summary>
+        void ResetTrackData();
+    }
 } // ns

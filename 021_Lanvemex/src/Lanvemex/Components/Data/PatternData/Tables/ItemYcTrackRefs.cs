@@ -46,6 +46,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ItemYcTrackAttribute Attributes { get; }
         Key16 KeyOfLeftTrack { get; }
         Key16 KeyOfRightTrack { get; }
+
+        /// <summary>
+        /// The carrier layer the track moves; layer 3 tracks give the stepper basepositions.
+        /// </summary>
+        byte MoveLayer { get; }
     }
 
     /// <summary>
@@ -82,5 +87,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         Boolean? LeftSideForAllocationLocked { get; set; }
         Boolean? RightSideForAllocationLocked { get; set; }
+
+        byte MoveLayer { get; set; }
+        /// <summary>
+        /// Baseposition setting of the backward stepper (left), the forward stepper (right) and the
+        /// tail; null = not set.
+        /// </summary>
+        byte? BackStepperBasepositionLeft { get; set; }
+        byte? BackStepperBasepositionRight { get; set; }
+        byte? InsertSetBasepositionForSubMainTail { get; set; }
+        /// <summary>
+        /// The carrier layer's own baseposition setting, against which the three above are told apart.
+        /// </summary>
+        byte YcLayer { get; set; }
     }
 } // ns

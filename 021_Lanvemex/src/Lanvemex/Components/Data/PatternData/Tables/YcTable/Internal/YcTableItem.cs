@@ -687,6 +687,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
                 copy.TechnicColorPreset = this.TechnicColorPreset;
                 // A fresh set, so later region changes on either item do not affect the other.
                 copy._usedInRegionIds = new HashSet<Guid>(this._usedInRegionIds);
+                this.CopyStepperDataTo(copy);
             }
             else
             {

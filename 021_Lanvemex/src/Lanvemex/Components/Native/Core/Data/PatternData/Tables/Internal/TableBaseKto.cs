@@ -272,6 +272,16 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             }
         }
         /// <summary>
+        /// Raises the table change event once, for changes already stored (an empty key: no single
+        /// item), and marks the presenter modified.
+        /// </summary>
+        public void ForceModify()
+        {
+            _tableChanged.FireEvent(this, new EventArgs<System.Enum, Key16>(TableChangeType.Changed, Key16.Empty));
+            Presenter?.SetModified();
+        }
+
+        /// <summary>
         /// Sets an item in the table with the specified key.
         /// </summary>
         /// <param name="value"><see cref="ITableItemBaseRw"/> which is to be inserted in the table</param>
