@@ -47,8 +47,8 @@ namespace A
 		ControlDataBase result;
 			if (_controlData.TryGetValue(kind, out result))
 				return (T)(object)result;
-			if (_state.DefaultRowData.ContainsKey(kind))
-				return (T)(object)_state.DefaultRowData[kind];
+			if (_state.DefaultControlData.Get(kind) != null)
+				return (T)(object)_state.DefaultControlData.Get(kind);
 			return default(T);
 		}
 
@@ -57,7 +57,7 @@ namespace A
 		NeedleDataBase found;
 			if (_needleData.TryGetValue(requestId, out found))
 				return found;
-			return _state.DefaultNeedleData.GetOrDefault(requestId);
+			return _state.DefaultNeedleData.Get(requestId);
 		}
 
 		/// <summary>
@@ -70,8 +70,8 @@ namespace A
 		ControlDataBase result;
 			if (ExtFields.TryGetValue(kind, out result))
 				return result;
-			if (_state.DefaultRowData.ContainsKey(kind))
-				return _state.DefaultRowData[kind];
+			if (_state.DefaultControlData.Get(kind) != null)
+				return _state.DefaultControlData.Get(kind);
 			return null;
 		}
 
@@ -97,12 +97,12 @@ namespace A
         /// </summary>
         public int RowNumber
         {
-            get { return this.GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumber).GetRowNumber(); }
+            get { return this.GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumber).Number; }
         }
 
         public Key32 RowId
         {
-			get { return this.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).GetRowUid(); }
+			get { return this.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid; }
         }
 
         /// <summary>
