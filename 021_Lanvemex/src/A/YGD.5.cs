@@ -73,7 +73,7 @@ namespace A
                             // writes it back with the setter chosen by isKumikomi. The generic
                             // type must match the kind, or GetOrDefault is asked for the wrong
                             // type.
-                            var fvm = refRow.GetOrDefault<NeedleData<byte>>(dataKind).NeedleDataOneSetRw();
+                            var fvm = refRow.GetOrDefault<NeedleData<byte>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<byte>>(dataKind),
                                 fvm,
@@ -84,13 +84,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, fvm);
+                                refRow.Set(dataKind, fvm);
                             }
                             break;
                         }
                     case NeedleDataKind.StitchLength2:
                         {
-                            var stitchlenMade = refRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind).NeedleDataOneSetRw();
+                            var stitchlenMade = refRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind),
                                 stitchlenMade,
@@ -101,13 +101,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, stitchlenMade);
+                                refRow.Set(dataKind, stitchlenMade);
                             }
                             break;
                         }
                     case NeedleDataKind.StitchLengthFw:
                         {
-                            var stitchlenMade = refRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind).NeedleDataOneSetRw();
+                            var stitchlenMade = refRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<StitchLengthSecondKind>>(dataKind),
                                 stitchlenMade,
@@ -118,13 +118,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, stitchlenMade);
+                                refRow.Set(dataKind, stitchlenMade);
                             }
                             break;
                         }
                     case NeedleDataKind.Shape:
                         {
-                            var shapeMade = refRow.GetOrDefault<NeedleData<ShapeFlags>>(dataKind).NeedleDataOneSetRw();
+                            var shapeMade = refRow.GetOrDefault<NeedleData<ShapeFlags>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<ShapeFlags>>(dataKind),
                                 shapeMade,
@@ -135,13 +135,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, shapeMade);
+                                refRow.Set(dataKind, shapeMade);
                             }
                             break;
                         }
                     case NeedleDataKind.ThreadColor2:
                         {
-                            var tc2 = refRow.GetOrDefault<NeedleData<FKey16>>(dataKind).NeedleDataOneSetRw();
+                            var tc2 = refRow.GetOrDefault<NeedleData<FKey16>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<FKey16>>(dataKind),
                                 tc2,
@@ -152,13 +152,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, tc2);
+                                refRow.Set(dataKind, tc2);
                             }
                             break;
                         }
                     case NeedleDataKind.ThreadColor1:
                         {
-                            var threadColorMade = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).NeedleDataOneSetRw();
+                            var threadColorMade = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<Key16>>(dataKind),
                                 threadColorMade,
@@ -169,13 +169,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, threadColorMade);
+                                refRow.Set(dataKind, threadColorMade);
                             }
                             break;
                         }
                     case NeedleDataKind.ThreadColorFw:
                         {
-                            var fwMade = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).NeedleDataOneSetRw();
+                            var fwMade = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<Key16>>(dataKind),
                                 fwMade,
@@ -186,13 +186,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, fwMade);
+                                refRow.Set(dataKind, fwMade);
                             }
                             break;
                         }
                     case NeedleDataKind.TimeId:
                         {
-                            var timeIds = refRow.GetOrDefault<NeedleData<ushort>>(dataKind).NeedleDataOneSetRw();
+                            var timeIds = refRow.GetOrDefault<NeedleData<ushort>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<ushort>>(dataKind),
                                 timeIds,
@@ -203,13 +203,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, timeIds);
+                                refRow.Set(dataKind, timeIds);
                             }
                             break;
                         }
                     case NeedleDataKind.Machining:
                         {
-                            var machining = refRow.GetOrDefault<NeedleData<Key32>>(dataKind).NeedleDataOneSetRw();
+                            var machining = refRow.GetOrDefault<NeedleData<Key32>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<Key32>>(dataKind),
                                 machining,
@@ -220,13 +220,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, machining);
+                                refRow.Set(dataKind, machining);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleAction:
                         {
-                            var actions = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).NeedleDataOneSetRw();
+                            var actions = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind),
                                 actions,
@@ -237,13 +237,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, actions);
+                                refRow.Set(dataKind, actions);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleActionFw:
                         {
-                            var actionsFw = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).NeedleDataOneSetRw();
+                            var actionsFw = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind),
                                 actionsFw,
@@ -254,13 +254,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, actionsFw);
+                                refRow.Set(dataKind, actionsFw);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleAllocation:
                         {
-                            var allocations = refRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind).NeedleDataOneSetRw();
+                            var allocations = refRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind),
                                 allocations,
@@ -271,13 +271,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, allocations);
+                                refRow.Set(dataKind, allocations);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleAllocationFw:
                         {
-                            var allocationsFw = refRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind).NeedleDataOneSetRw();
+                            var allocationsFw = refRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<NeedleAllocationId>>(dataKind),
                                 allocationsFw,
@@ -288,13 +288,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, allocationsFw);
+                                refRow.Set(dataKind, allocationsFw);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleShape:
                         {
-                            var shapes = refRow.GetOrDefault<NeedleData<SymbolId>>(dataKind).NeedleDataOneSetRw();
+                            var shapes = refRow.GetOrDefault<NeedleData<SymbolId>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<SymbolId>>(dataKind),
                                 shapes,
@@ -305,13 +305,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, shapes);
+                                refRow.Set(dataKind, shapes);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleSelection:
                         {
-                            var selections = refRow.GetOrDefault<NeedleData<SelectionKind>>(dataKind).NeedleDataOneSetRw();
+                            var selections = refRow.GetOrDefault<NeedleData<SelectionKind>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<SelectionKind>>(dataKind),
                                 selections,
@@ -322,13 +322,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, selections);
+                                refRow.Set(dataKind, selections);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleTransparency:
                         {
-                            var transparencies = refRow.GetOrDefault<NeedleData<NeedleTransparency>>(dataKind).NeedleDataOneSetRw();
+                            var transparencies = refRow.GetOrDefault<NeedleData<NeedleTransparency>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<NeedleTransparency>>(dataKind),
                                 transparencies,
@@ -339,13 +339,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, transparencies);
+                                refRow.Set(dataKind, transparencies);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleRangeMark:
                         {
-                            var rangeMarks = refRow.GetOrDefault<NeedleData<NeedleRangeMark>>(dataKind).NeedleDataOneSetRw();
+                            var rangeMarks = refRow.GetOrDefault<NeedleData<NeedleRangeMark>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<NeedleRangeMark>>(dataKind),
                                 rangeMarks,
@@ -356,13 +356,13 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, rangeMarks);
+                                refRow.Set(dataKind, rangeMarks);
                             }
                             break;
                         }
                     case NeedleDataKind.NeedleStitchLengthFlags:
                         {
-                            var expandFlags = refRow.GetOrDefault<NeedleData<ExpandFlags>>(dataKind).NeedleDataOneSetRw();
+                            var expandFlags = refRow.GetOrDefault<NeedleData<ExpandFlags>>(dataKind).GetWritable();
                             filNeedleData(
                                 targetRow.GetOrDefault<NeedleData<ExpandFlags>>(dataKind),
                                 expandFlags,
@@ -373,7 +373,7 @@ namespace A
                             }
                             else
                             {
-                                refRow.SetNeedleDataAIAA2017(dataKind, expandFlags);
+                                refRow.Set(dataKind, expandFlags);
                             }
                             break;
                         }
@@ -392,7 +392,7 @@ namespace A
                 var f16 = filNeedleDataGetValue(fvm, insertPos);
                 if (f16.Key != ((Key16)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleSpacingUp)).Key)
                 {
-                    var spUp = fvm.NeedleDataOneSetRw();
+                    var spUp = fvm.GetWritable();
                     filNeedleData(
                         targetRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUp),
                         spUp,
@@ -403,7 +403,7 @@ namespace A
                     }
                     else
                     {
-                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleSpacingUp, spUp);
+                        refRow.Set(NeedleDataKind.NeedleSpacingUp, spUp);
                     }
                 }
             }
@@ -417,7 +417,7 @@ namespace A
                 var f16 = filNeedleDataGetValue(fvm, insertPos);
                 if (f16.Key != ((Key16)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleSpacingUpKeep)).Key)
                 {
-                    var spUpKeep = fvm.NeedleDataOneSetRw();
+                    var spUpKeep = fvm.GetWritable();
                     filNeedleData(
                         targetRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUpKeep),
                         spUpKeep,
@@ -428,7 +428,7 @@ namespace A
                     }
                     else
                     {
-                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleSpacingUpKeep, spUpKeep);
+                        refRow.Set(NeedleDataKind.NeedleSpacingUpKeep, spUpKeep);
                     }
                 }
             }
@@ -441,7 +441,7 @@ namespace A
                 var actionid = fvm.NeedleDataGetValueWH(insertPos);
                 if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleActionFixed))
                 {
-                    var actionId = fvm.NeedleDataOneSetRw();
+                    var actionId = fvm.GetWritable();
                     filNeedleData(
                         targetRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleActionFixed),
                         actionId,
@@ -452,7 +452,7 @@ namespace A
                     }
                     else
                     {
-                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleActionFixed, actionId);
+                        refRow.Set(NeedleDataKind.NeedleActionFixed, actionId);
                     }
                 }
             }
@@ -467,7 +467,7 @@ namespace A
                 var actionid = fvm.NeedleDataGetValueWH(insertPos);
                 if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleAction))
                 {
-                    var actionId = fvm.NeedleDataOneSetRw();
+                    var actionId = fvm.GetWritable();
                     filNeedleData(
                         targetRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleAction),
                         actionId,
@@ -478,7 +478,7 @@ namespace A
                     }
                     else
                     {
-                        refRow.SetNeedleDataAIAA2017(NeedleDataKind.NeedleAction, actionId);
+                        refRow.Set(NeedleDataKind.NeedleAction, actionId);
                     }
                 }
             }
@@ -639,6 +639,25 @@ namespace A
         }
 
         #endregion
+
+        /// <summary>
+        /// Copies count needle values of the source row's data, from position sourcePos on, into the
+        /// writable data at insertPos on (filRowDataInternal's per-kind fill: the source row is its
+        /// targetRow, the written one its refRow).
+        /// </summary>
+        private static void filNeedleData<T>(NeedleData<T> source, INeedleDataBaseRw<T> target, int sourcePos, int insertPos, int count) where T : struct
+        {
+            for (int i = 0; i < count; i++)
+            {
+                target[insertPos + i] = source.GetAt(sourcePos + i);
+            }
+        }
+
+        /// <summary>The needle value at the position (the check before a fill of the spacing kinds).</summary>
+        private static T filNeedleDataGetValue<T>(NeedleData<T> data, int position) where T : struct
+        {
+            return data.GetAt(position);
+        }
 
         #region 行数・Key管理
 

@@ -147,8 +147,8 @@ namespace A
         {
             // The keys must be present in the map; an unknown key throws KeyNotFoundException.
             // Indices are cut to ushort, so indices above 65535 wrap.
-            ushort first = (ushort)this.mapControlValue2Row[firstKey].Index;
-            ushort last = (ushort)this.mapControlValue2Row[lastKey].Index;
+            ushort first = (ushort)this.mapControlValue2Row[firstKey].RowIndex;
+            ushort last = (ushort)this.mapControlValue2Row[lastKey].RowIndex;
             return this.GetRowRange(first, last);
         }
 
@@ -195,12 +195,12 @@ namespace A
 
         public IRowData GetNextRow(IRowData row)
         {
-            return this.GetRowByIndex(((RowData)row).Index + 1);
+            return this.GetRowByIndex(((RowData)row).RowIndex + 1);
         }
 
         public IRowData GetNextRow(IRowData row, Func<IRowData, bool> predicate)
         {
-            int rowIndex = ((RowData)row).Index + 1;
+            int rowIndex = ((RowData)row).RowIndex + 1;
             while (rowIndex < rows.Count)
             {
                 var stateDataRow = rows[rowIndex];
@@ -217,12 +217,12 @@ namespace A
 
         public IRowData GetPreviousRow(IRowData row)
         {
-            return this.GetRowByIndex(((RowData)row).Index - 1);
+            return this.GetRowByIndex(((RowData)row).RowIndex - 1);
         }
 
         public IRowData GetPreviousRow(IRowData row, Func<IRowData, bool> predicate)
         {
-            int rowIndex = ((RowData)row).Index - 1;
+            int rowIndex = ((RowData)row).RowIndex - 1;
             // The lower bound ends the walk at the first row; an index beyond the list stops the
             // walk at once and returns null.
             while (rowIndex >= 0 && rowIndex < rows.Count)
@@ -300,7 +300,7 @@ namespace A
             uint higherKey = 0;
             foreach (var rowData in rows)
             {
-                higherKey = Math.Max(higherKey, rowData.UnderlyingKey.Key);
+                higherKey = Math.Max(higherKey, rowData.RowId.Key);
             }
             // nextRowUid is moved past the highest key found in any row, so keys handed out below
             // can't collide with existing ones. Example: keys 3, 7, 5 and nextRowUid 6 give
@@ -351,7 +351,7 @@ namespace A
                 rows[idx].ContextData = this;
                 // The map is keyed by the source row's key, which the clone is expected to carry
                 // as well.
-                mapControlValue2Row[((RowData)newState).UnderlyingKey] = this.rows[idx];
+                mapControlValue2Row[((RowData)newState).RowId] = this.rows[idx];
             }
         }
 
@@ -481,8 +481,8 @@ namespace A
             if (pd is not null)
             {
                 // First and Last throw when rowCount is 0 and there are no earlier rows.
-                pd.FirstVisibleUid = this.rows.First().UnderlyingKey;
-                pd.LastVisibleUid = this.rows.Last().UnderlyingKey;
+                pd.FirstVisibleUid = this.rows.First().RowId;
+                pd.LastVisibleUid = this.rows.Last().RowId;
                 this.lstRegionData.Add(pd);
             }
         }
