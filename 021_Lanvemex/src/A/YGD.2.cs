@@ -226,7 +226,7 @@ namespace A {
 								case NeedleDataKind.Yarn:
 									Key16[] yarnKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
-									CopyTableItems(TableKind.Yarn, yarnKeys, sNewDataFragments);
+									CopyTableEntries(TableKind.Yarn, yarnKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.Jacquard:
@@ -235,7 +235,7 @@ namespace A {
 									// keyed by Key16.
 									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ToKey16()).ToArray();
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
-									CopyTableItems(TableKind.Jacquard, jacquardTableKeys, sNewDataFragments);
+									CopyTableEntries(TableKind.Jacquard, jacquardTableKeys, sNewDataFragments);
 									ITableJacquard tableJacquard = sNewDataFragments.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
 									Key16[] tableJacquardKeys = tableJacquard.Keys;
 									// Clears IsReferenced on every nonzero item in the fragment's
@@ -253,7 +253,7 @@ namespace A {
 								case NeedleDataKind.StructureRear:
 									Key16[] structureKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
-									AddTableItems(TableKind.Structure, structureKeys, sNewDataFragments);
+									CopyTableRefEntries(TableKind.Structure, structureKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.CarrierFront:
@@ -262,7 +262,7 @@ namespace A {
 								case NeedleDataKind.CarrierAux:
 									Key16[] carrierKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
-									CopyTableItems(TableKind.Carrier, carrierKeys, sNewDataFragments);
+									CopyTableEntries(TableKind.Carrier, carrierKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.ElementFront:
@@ -369,73 +369,73 @@ namespace A {
 
 								#region Control data copy assignment
 								case ControlDataKind.CarriageSpeed:
-									AddTableItems(TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)affectedStitch.GetOrDefault(sourceCdk)).CarriageSpeed, sNewDataFragments);
+									CopyTableRefEntry(TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)affectedStitch.GetOrDefault(sourceCdk)).CarriageSpeed, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Cycles:
-									AddTableItems(TableKind.Cycles, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).CyclesValue, sNewDataFragments);
+									CopyTableRefEntry(TableKind.Cycles, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).CyclesValue, sNewDataFragments);
 									break;
 
 								case ControlDataKind.NeedleSystem:
-									AddTableItems(TableKind.NeedleSystem, ((IControlDataRackingCorrection)affectedStitch.GetOrDefault(sourceCdk)).RackingCorrection, sNewDataFragments);
+									CopyTableRefEntry(TableKind.NeedleSystem, ((IControlDataRackingCorrection)affectedStitch.GetOrDefault(sourceCdk)).RackingCorrection, sNewDataFragments);
 									break;
 
 								case ControlDataKind.ReclaimingFront:
-									AddTableItems(TableKind.ReclaimingFront, ((IControlDataReclaimingFront)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingFront, sNewDataFragments);
+									CopyTableRefEntry(TableKind.ReclaimingFront, ((IControlDataReclaimingFront)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingFront, sNewDataFragments);
 									break;
 
 								case ControlDataKind.ReclaimingRear:
-									AddTableItems(TableKind.ReclaimingRear, ((IControlDataReclaimingRear)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingRear, sNewDataFragments);
+									CopyTableRefEntry(TableKind.ReclaimingRear, ((IControlDataReclaimingRear)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingRear, sNewDataFragments);
 									break;
 
 								case ControlDataKind.RowRangeMarks:
-									AddTableItems(TableKind.RowRangeMarks, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).RowRangeMarks, sNewDataFragments);
+									CopyTableRefEntry(TableKind.RowRangeMarks, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).RowRangeMarks, sNewDataFragments);
 									break;
 
 								case ControlDataKind.SintralFunction:
-									AddTableItems(TableKind.SintralFunction, ((IControlDataSintralFunction)affectedStitch.GetOrDefault(sourceCdk)).SintralFunction, sNewDataFragments);
+									CopyTableRefEntry(TableKind.SintralFunction, ((IControlDataSintralFunction)affectedStitch.GetOrDefault(sourceCdk)).SintralFunction, sNewDataFragments);
 									break;
 
 								case ControlDataKind.SintralPrint:
-									AddTableItems(TableKind.SintralPrint, ((IControlDataSintralPrint)affectedStitch.GetOrDefault(sourceCdk)).SintralPrint, sNewDataFragments);
+									CopyTableRefEntry(TableKind.SintralPrint, ((IControlDataSintralPrint)affectedStitch.GetOrDefault(sourceCdk)).SintralPrint, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthFront:
-									AddTableItems(TableKind.StitchLengthFront, ((IControlDataStitchLengthFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthFront, ((IControlDataStitchLengthFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthRear:
-									AddTableItems(TableKind.StitchLengthRear, ((IControlDataStitchLengthRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthRear, ((IControlDataStitchLengthRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthSecondFront:
 									// The second stitch length shares the StitchLengthFront table.
 									// The rear case below likewise shares StitchLengthRear.
-									AddTableItems(TableKind.StitchLengthFront, ((IControlDataStitchLengthSecondFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthFront, ((IControlDataStitchLengthSecondFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthSecondRear:
-									AddTableItems(TableKind.StitchLengthRear, ((IControlDataStitchLengthSecondRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthRear, ((IControlDataStitchLengthSecondRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
 									break;
 
 								case ControlDataKind.TakeDownAuxiliary:
-									AddTableItems(TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)affectedStitch.GetOrDefault(sourceCdk)).TakeDownAuxiliary, sNewDataFragments);
+									CopyTableRefEntry(TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)affectedStitch.GetOrDefault(sourceCdk)).TakeDownAuxiliary, sNewDataFragments);
 									break;
 
 								case ControlDataKind.TakeDownMain:
-									AddTableItems(TableKind.TakeDownMain, ((IControlDataTakeDownMain)affectedStitch.GetOrDefault(sourceCdk)).TakeDownMain, sNewDataFragments);
+									CopyTableRefEntry(TableKind.TakeDownMain, ((IControlDataTakeDownMain)affectedStitch.GetOrDefault(sourceCdk)).TakeDownMain, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Ydi:
-									CopyTableItems(TableKind.Ydi, ((IControlDataYdi)affectedStitch.GetOrDefault(sourceCdk)).Ydi.ToArray(), sNewDataFragments);
+									CopyTableEntries(TableKind.Ydi, ((IControlDataYdi)affectedStitch.GetOrDefault(sourceCdk)).Ydi.ToArray(), sNewDataFragments);
 									break;
 
 								case ControlDataKind.Yci:
-									CopyTableItems(TableKind.Yci, ((IControlDataYci)affectedStitch.GetOrDefault(sourceCdk)).Yci.ToArray(), sNewDataFragments);
+									CopyTableEntries(TableKind.Yci, ((IControlDataYci)affectedStitch.GetOrDefault(sourceCdk)).Yci.ToArray(), sNewDataFragments);
 									break;
 
 								case ControlDataKind.Ypi:
-									AddTableItems(TableKind.Ypi, ((IControlDataYpi)affectedStitch.GetOrDefault(sourceCdk)).Ypi, sNewDataFragments);
+									CopyTableRefEntry(TableKind.Ypi, ((IControlDataYpi)affectedStitch.GetOrDefault(sourceCdk)).Ypi, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Ca1:

@@ -187,7 +187,7 @@ namespace A
                                             if (this is IDesignStateData)
                                             {
                                                 //NeedleChanged lesen
-                                                var designRegion = new WMD((TMD)this);
+                                                var designRegion = new WMD((RegionsMainData)this);
                                                 lstRegionData.Add(designRegion);
 
                                                 Func<XElement, bool> loadRegion = designRegion.Load;
@@ -233,10 +233,10 @@ namespace A
                             {
                                 if (this is IDesignStateData)
                                 {
-                                    var designRegion = new WMD((TMD)this);
+                                    var designRegion = new WMD((RegionsMainData)this);
                                     {
-                                        designRegion.ZA(WOT.ZA(this.HH(0)));
-                                        designRegion.WH(WOT.ZA(this.HH(this.rows.Count - 1)));
+                                        designRegion.SetStartRowId(this.rows[0].RowId);
+                                        designRegion.SetEndRowId(this.rows[this.rows.Count - 1].RowId);
                                     }
                                     lstRegionData.Add(designRegion);
                                 }
@@ -245,8 +245,8 @@ namespace A
                                     {
                                         var elementRegion = new SMD(this);
                                         {
-                                            elementRegion.ZA(WOT.ZA(this.HH(0)));
-                                            elementRegion.WH(WOT.ZA(this.HH(this.rows.Count - 1)));
+                                            elementRegion.SetStartRowId(this.rows[0].RowId);
+                                            elementRegion.SetEndRowId(this.rows[this.rows.Count - 1].RowId);
                                         }
                                         lstRegionData.Add(elementRegion);
                                     }
