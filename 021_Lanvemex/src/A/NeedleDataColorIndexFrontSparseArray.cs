@@ -79,6 +79,11 @@ namespace A
         }
 
         /// <summary>
+        /// Whether the colour indexes are switched on for the row (kept as set).
+        /// </summary>
+        public bool EnabledColorIndex { get; set; }
+
+        /// <summary>
         /// When IsWriteable is set, the caller gets the object YBB produces, not this instance. An "as" cast
         /// yields null if that object lacks the front read/write interface.
         /// </summary>

@@ -74,6 +74,11 @@ namespace A
         }
 
         /// <summary>
+        /// Whether the colour indexes are switched on for the row (kept as set).
+        /// </summary>
+        public bool EnabledColorIndex { get; set; }
+
+        /// <summary>
         /// If IsWriteable is set, returns YBB's product cast with "as", which is null when it lacks the rear
         /// read/write interface. Otherwise returns this.
         /// </summary>

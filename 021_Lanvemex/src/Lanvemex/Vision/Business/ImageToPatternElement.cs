@@ -44,21 +44,21 @@ namespace Lanvemex.Vision.Business
             }
             catch
             {
-                return ImageToPatternElementResult.LoadFailure;
+                return ImageToPatternElementResult.FileError;
             }
             var tableData = DependencyInjectionFactory.GetInstance<ITableData>();
             // Fails when the colour table cannot be loaded, after the image has already been
             // replaced.
-            if (!DependencyInjectionFactory.GetInstance<ITemplateManager>().GetOrLoadItem(tableData, TableKind.Color))
+            if (!DependencyInjectionFactory.GetInstance<ITemplateManager>().LoadSpezificTemplate(tableData, TableKind.Color))
             {
-                return ImageToPatternElementResult.ColorTableFailure;
+                return ImageToPatternElementResult.TemplateLoadError;
             }
             // 取得全部編織色並且取出不透明的集合。
             var tableColors = tableData.TableOf<ITableColor>(TableKind.Color)
-                .Where(c => c.Id != NeedleActionIds.Transparent)
+                .Where(c => c.ItemColor.Alpha != 0)
                 .Where(this.IsAvailableColor)
                 .ToList();
-            var allColors = tableColors.Select(tc => tc.Color.ToMediaColor()).ToList();
+            var allColors = tableColors.Select(tc => tc.ItemColor.Color).ToList();
             this._colorMapping = new Dictionary<Color, Key16>();
             // Rows are scanned from the bottom up, matching ConvertImage, where the bottom image
             // row becomes pattern row 0.
@@ -75,21 +75,21 @@ namespace Lanvemex.Vision.Business
                         if (tableColors.Count == 0)
                         {
                             // 可用的編織色已經不夠多了。
-                            return ImageToPatternElementResult.FailedUseTooManyNeedleActionColor;
+                            return ImageToPatternElementResult.ToManyColors;
                         }
                         // 取得目前影像顏色和編織色的差異。
-                        var index = MapNearestColor(pixel, allColors);
-                        colorKey = new Key16(tableColors[index].Id);
+                        var index = Lanvemex.Components.Business.TypeDefinition.Helper.GetNearestColorIndex(pixel, allColors);
+                        colorKey = tableColors[index].Key;
                         this._colorMapping[pixel] = colorKey;
                         // The image colour is recorded before this check, so on failure the
                         // mapping holds MaxColor + 1 entries.
                         if (this._colorMapping.Count > this.MaxColor)
                         {
-                            return ImageToPatternElementResult.FailedUseTooManyNeedleActionColor;
+                            return ImageToPatternElementResult.ToManyColors;
                         }
                         // 放入影像顏色和編織色之間的對應。
                         tableColors.RemoveAt(index);
-                        allColors = tableColors.Select(tc => tc.Color.ToMediaColor()).ToList();
+                        allColors = tableColors.Select(tc => tc.ItemColor.Color).ToList();
 
                     }
                 }
@@ -134,23 +134,23 @@ namespace Lanvemex.Vision.Business
         {
             if (this._image == null) return null;
             var pe = DependencyInjectionFactory.GetInstance<IPatternElementData>();
-            pe.Resize(this._image.PixelWidth, this._image.PixelHeight);
-            pe.KnittingElementHeader.Source = PatternElementSource.APatternRow;
-            pe.KnittingElementHeader.Name = this._filename;
+            pe.CreatePatternElement(this._image.PixelWidth, this._image.PixelHeight);
+            pe.MetaData.Source = PatternElementSource.ImageImport;
+            pe.MetaData.Name = this._filename;
 
-            var peState = pe.PatternState;
-            peState.DefaultKeyFront = NeedleActionIds.NoAction;
-            peState.DefaultKeyRear = NeedleActionIds.NoAction;
-            bool isSmallPlain = DependencyInjectionFactory.GetInstance<ITemplateManager>().GetOrLoadItem(pe, TableKind.SmallPlain);
+            var peState = pe.StateData;
+            peState.DefaultNeedleData.DefaultNeedleActionFrontValue = NeedleActionId.Not;
+            peState.DefaultNeedleData.DefaultNeedleActionRearValue = NeedleActionId.Not;
+            bool isSmallPlain = DependencyInjectionFactory.GetInstance<ITemplateManager>().LoadSpezificTemplate(pe.Tables, TableKind.SmallPlain);
 
             for (int y = this._image.PixelHeight - 1; y >= 0; --y)
             {
                 var rowNo = this._image.PixelHeight - 1 - y;
-                var row = peState[rowNo];
-                var newNeedleDataColorIndexFront = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-                var newNeedleDataColorIndexRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear);
-                var simpleColorFront = newNeedleDataColorIndexFront.SimpleData;
-                var simpleColorRear = newNeedleDataColorIndexRear.SimpleData;
+                var row = peState.GetRowByIndex(rowNo);
+                var newNeedleDataColorIndexFront = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+                var newNeedleDataColorIndexRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
+                var simpleColorFront = newNeedleDataColorIndexFront;
+                var simpleColorRear = newNeedleDataColorIndexRear;
 
                 for (int x = 0; x < this._image.PixelWidth; ++x)
                 {
@@ -160,8 +160,8 @@ namespace Lanvemex.Vision.Business
                 }
                 newNeedleDataColorIndexFront.EnabledColorIndex = true;
                 newNeedleDataColorIndexRear.EnabledColorIndex = true;
-                row.Set(NeedleDataKind.ColorIndexFront, newNeedleDataColorIndexFront);
-                row.Set(NeedleDataKind.ColorIndexRear, newNeedleDataColorIndexRear);
+                row.Set(NeedleDataKind.ColorIndexesFront, newNeedleDataColorIndexFront);
+                row.Set(NeedleDataKind.ColorIndexesRear, newNeedleDataColorIndexRear);
             }
             return pe;
         }
@@ -172,8 +172,8 @@ namespace Lanvemex.Vision.Business
         /// </summary>
         private bool IsAvailableColor(ITableItemColor color)
         {
-            if (color.Id.Key != NeedleActionIds.Opaque) return false;
-            var k16 = (Key16)color.Id;
+            if (color.ItemColor.Alpha != 255) return false;
+            var k16 = color.Key;
             // 檢查是否超過最大值。
             return k16.Key <= this.MaxColor;
         }

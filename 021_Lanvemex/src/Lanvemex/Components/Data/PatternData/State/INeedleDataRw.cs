@@ -19,7 +19,13 @@ namespace Lanvemex.Components.Data.PatternData.State
   public interface INeedleDataNeedleActionRw : INeedleDataBaseRw<NeedleActionId> { }
   public interface INeedleDataNeedleActionFrontRw : INeedleDataNeedleActionRw { }
   public interface INeedleDataNeedleActionRearRw : INeedleDataNeedleActionRw { }
-  public interface INeedleDataColorIndexRw : INeedleDataBaseRw<Key16> { }
+  public interface INeedleDataColorIndexRw : INeedleDataBaseRw<Key16>
+  {
+    /// <summary>
+    /// Whether the colour indexes are switched on for the row, as the image conversion sets it.
+    /// </summary>
+    bool EnabledColorIndex { get; set; }
+  }
   public interface INeedleDataColorIndexFrontRw : INeedleDataColorIndexRw { }
   public interface INeedleDataColorIndexRearRw : INeedleDataColorIndexRw { }
   public interface INeedleDataStitchLengthIndexRw : INeedleDataBaseRw<Key16> { }

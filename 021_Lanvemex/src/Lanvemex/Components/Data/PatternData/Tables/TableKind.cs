@@ -267,6 +267,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Operands,
     // The shape lines a shape's offset or grading creates beside the drawn ones (the control
     // dimensioning reads their transformed lengths), added at the end.
-    TransformedLine
+    TransformedLine,
+    // The small plain template an image converted to a pattern element loads into its tables.
+    SmallPlain
   }
 }
