@@ -269,6 +269,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     // dimensioning reads their transformed lengths), added at the end.
     TransformedLine,
     // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
-    Edit
+    Edit,
+    // The small plain template an image converted to a pattern element loads into its tables.
+    SmallPlain
   }
 }
