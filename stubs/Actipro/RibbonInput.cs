@@ -188,6 +188,17 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public Enum ShortHelpMessageId { get; set; }
 
+		/// <summary>The key tips of the command relative to its group, the content a licence gives it, and its texts where it is enabled and disabled (the suite's types, as object).</summary>
+		public object RelativeKeyTips { get; set; }
+
+		public object RelativeKeys { get; set; }
+
+		public object LicenseNeedleActionIds { get; set; }
+
+		public string ModeEnabled { get; set; }
+
+		public string ModeDisabled { get; set; }
+
 		/// <summary>The ids of the command's name, caption and tooltip (typed Enum, as its other ids).</summary>
 		public Enum NameTranslationId { get; set; }
 

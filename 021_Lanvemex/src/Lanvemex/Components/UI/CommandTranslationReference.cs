@@ -176,6 +176,13 @@ namespace Lanvemex.Components.UI
             Command = command;
         }
 
+        /// <summary>The id of the pane the command is shown in, and the text keys of its label and key tip (the needle action insert commands of <c>LanvemexCommands.17.cs</c>).</summary>
+        public TranslationCommandIds PaneTranslationCommandId { get; set; }
+
+        public string LabelKey { get; set; }
+
+        public string KeyTipKey { get; set; }
+
         /// <summary>
         /// The name, tooltip caption and tooltip ids of <c>LanvemexCommands.14.cs</c>' commands, kept beside the label and
         /// tooltip ids: their names hold no resource set prefix, which the translation of a label id reads.

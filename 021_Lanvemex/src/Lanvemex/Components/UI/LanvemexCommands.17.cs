@@ -27,7 +27,7 @@ namespace Lanvemex.Components.UI
           int num = 60707;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSchB;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSchB;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSchB;
           // All commands in this file share the same label, key-tip and description keys. They
           // differ only in pane and command ids, key-tip position, the second needle action and
           // the cache key.
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
           // The ribbon command is attached before the entry is cached, so a cached entry always
           // carries its RibbonCommand.
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           // result is set before the Add. If the Add throws, the exception ends the getter, and
           // nothing is returned or cached.
           result = point;
@@ -94,7 +94,7 @@ namespace Lanvemex.Components.UI
           // This command uses the same pane and command ids (GrSSB) as NA_InsertNotDeliver. It
           // stays separate because its cache key, key-tip position and needle action differ.
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSB;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSB;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSB;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -108,7 +108,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -130,7 +130,7 @@ namespace Lanvemex.Components.UI
           int num = 59107;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSF;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSF;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSF;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.UI
           int num = 29750;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSUFi;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSUFi;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSUFi;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -203,7 +203,7 @@ namespace Lanvemex.Components.UI
           int num = 32380;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSUFe;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSUFe;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSUFe;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -216,7 +216,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -239,7 +239,7 @@ namespace Lanvemex.Components.UI
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           // The GrSRC pane and command ids are also used by NA_InsertNotDeliverAdditionalCross.
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSRC;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSRC;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSRC;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -252,7 +252,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -274,7 +274,7 @@ namespace Lanvemex.Components.UI
           int num = 29074;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSRS;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSRS;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSRS;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -287,7 +287,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.UI
           int num = 29463;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSRB;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSRB;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSRB;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -322,7 +322,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -344,7 +344,7 @@ namespace Lanvemex.Components.UI
           int num = 33748;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSC;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSC;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSC;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -357,7 +357,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -381,7 +381,7 @@ namespace Lanvemex.Components.UI
           int num = 88103;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSFD;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSFD;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSFD;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -394,7 +394,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -418,7 +418,7 @@ namespace Lanvemex.Components.UI
           // This command uses the same GrSSB pane and command ids as NA_InsertDeliverNot. Its
           // position 12 and Insert_23 are what keep them apart.
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSB;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSB;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSB;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -431,7 +431,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -455,7 +455,7 @@ namespace Lanvemex.Components.UI
           // This command uses the same GrSRC ids as NA_InsertLoopSinkingCastOff. It is separated
           // only by cache key 26791, position 13 and Insert_24.
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSRC;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSRC;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSRC;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -468,7 +468,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }
@@ -490,7 +490,7 @@ namespace Lanvemex.Components.UI
           int num = 22179;
           CommandTranslationReference commandTranslationReference = new CommandTranslationReference();
           commandTranslationReference.PaneTranslationCommandId = TranslationCommandIds.PCM_Pane_GrSSA;
-          commandTranslationReference.TranslationCommandId = TranslationCommandIds.PCM_GrSSA;
+          commandTranslationReference.TranslationCmdId = TranslationCommandIds.PCM_GrSSA;
           commandTranslationReference.LabelKey = "Commands.NA_Insert.Label";
           commandTranslationReference.KeyTipKey = "Commands.NA_Insert.KeyTip";
           CommandTranslationReference point = commandTranslationReference;
@@ -503,7 +503,7 @@ namespace Lanvemex.Components.UI
           ribbonCommand.LicenseNeedleActionIds = new LicenseableContent("Commands.NA_Insert.Label", "Commands.NA_Insert.KeyTip", needleActionIds);
           ribbonCommand.ModeEnabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N).Translate();
           ribbonCommand.ModeDisabled = new SampleCommandTranslation(TranslationCommandIds.NA_Insert_I_N_KeyTip_Disabled).Translate();
-          point.RibbonCommand = ribbonCommand;
+          point.Command = ribbonCommand;
           result = point;
           cache.Add(num, point);
         }

@@ -127,7 +127,25 @@ namespace Lanvemex.Components.Data.PatternData.State
     AsymmetricAdditionalBiteTransfer = 0x31,
     CastOffEmpty = 0x32,
     CastOffDontCare = 0x33,
-    SK2 = 0x34
+    SK2 = 0x34,
+    /// <summary>
+    /// The insert actions of another build that the needle action insert commands (LanvemexCommands.17.cs) name, at
+    /// free values below the size; nothing of this tree reads them.
+    /// </summary>
+    NER_Insert = 0x35,
+    Insert_5 = 0x36,
+    Insert_6 = 0x37,
+    Insert_8 = 0x38,
+    Insert_12 = 0x39,
+    Insert_13 = 0x3A,
+    Insert_15 = 0x3B,
+    Insert_16 = 0x3C,
+    Insert_17 = 0x3D,
+    Insert_21 = 0x3E,
+    Insert_22 = 0x3F,
+    Insert_23 = 0x48,
+    Insert_24 = 0x49,
+    Insert_25 = 0x4A
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
