@@ -220,6 +220,45 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool DimensioningTypeEnabled { get; set; }
 
         /// <summary>
+        /// Gets or sets the visibility dependency a template (setter 117) gives a dimensioning;
+        /// keeps what is set.
+        /// </summary>
+        Key16 VisibilityDependency { get; set; }
+
+        /// <summary>
+        /// Gets or sets the tooltip, the calculation's display format and tooltip and the id of the
+        /// grading point a template (setter 81) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        string Tooltip { get; set; }
+
+        string CalcDisplayFormat { get; set; }
+
+        string CalcTooltip { get; set; }
+
+        Key16 GradingPointId { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the row comes from the template, its text rule and reference, its
+        /// entitlement (distance, direction, reference measurement), notes and condition, as the
+        /// templates 124 and 125 give them; each keeps what is set.
+        /// </summary>
+        bool FromAcd { get; set; }
+
+        int IsaTextrule { get; set; }
+
+        int RefIsa { get; set; }
+
+        ushort EntitlementDistance { get; set; }
+
+        Lanvemex.Components.Data.WellKnownData.EntitlementDirection EntitlementDirection { get; set; }
+
+        Key16? EntitlementReferenceMeasurementItemId { get; set; }
+
+        string Notes { get; set; }
+
+        Guid When { get; set; }
+
+        /// <summary>
         /// Gets or sets the measurement key.
         /// </summary>
         Key16? MeasurementKey { get; set; }
