@@ -2,7 +2,7 @@ namespace System
 {
     /// <summary>
     /// Comparisons of read numbers, declared nowhere in the first commit and written from their
-    /// calls (the shape file import's density reading).
+    /// calls (the shape file import's density reading, the print page's layout).
     /// </summary>
     public static class DoubleExtensions
     {
@@ -14,6 +14,16 @@ namespace System
         public static bool EqualsAssignZeroInstead(this double value, double other)
         {
             return value == 0d || value == other;
+        }
+
+        /// <summary>
+        /// Whether the value equals <paramref name="other"/> up to rounding (1e-9): the print page's
+        /// layout keeps a coordinate that lies on its margin, the fabric piece activity's ratio
+        /// test.
+        /// </summary>
+        public static bool IsEqualTo(this double value, double other)
+        {
+            return Math.Abs(value - other) < 1e-9;
         }
     }
 }

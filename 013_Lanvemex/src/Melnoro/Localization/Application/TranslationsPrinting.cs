@@ -20,6 +20,7 @@ namespace Melnoro.Localization.Application
         internal static string Common_Vendor => ResourceManager.GetString("Common_Vendor");
         internal static string Common_Weight => ResourceManager.GetString("Common_Weight");
         internal static string Common_WeightPercent => ResourceManager.GetString("Common_WeightPercent");
+        internal static string PrintPage_HiddenShapes => ResourceManager.GetString("PrintPage_HiddenShapes");
         internal static string ModelNumberCopy => ResourceManager.GetString("ModelNumberCopy");
         internal static string FacetsForShape => ResourceManager.GetString("FacetsForShape");
         internal static string UnitShortcutMillimeter => ResourceManager.GetString("UnitShortcutMillimeter");

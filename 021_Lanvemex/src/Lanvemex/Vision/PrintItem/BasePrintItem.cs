@@ -134,6 +134,14 @@ namespace Lanvemex.Vision.PrintItem
         /// </summary>
         public bool IsFixed { get; set; }
 
+        /// <summary>
+        /// The item's width and height on its page, set by the page editor (kept as set, not saved);
+        /// unset (a loaded item) they are NaN, which the page's elements take as their own size.
+        /// </summary>
+        public double Width { get; set; } = double.NaN;
+
+        public double Height { get; set; } = double.NaN;
+
         public Position<double> Position
         {
             get

@@ -65,6 +65,12 @@ namespace Lanvemex.Vision.PrintItem
             }
         }
 
+        /// <summary>
+        /// The width of the text box inside the item, set by the page editor (kept as set, not saved;
+        /// NaN while unset, the box's own width).
+        /// </summary>
+        public double TextWidth { get; set; } = double.NaN;
+
         public IPrintItemTextRw GetWritable()
         {
             BasePrintItemText result = (BasePrintItemText)this.MemberwiseClone();

@@ -13,6 +13,8 @@ namespace Lanvemex.Components.UI.UserControls
         Body = 4,
         Footer = 5,
         // The print label's printer mode (LabelControl), added at the end.
-        IOPrinter = 6
+        IOPrinter = 6,
+        // The page editor's mode for a shape size's own layout (PrintPage), added at the end.
+        SizeTable = 7
     }
 }

@@ -66,4 +66,16 @@ public interface IPrintItemBase : IDataContract
     /// <param name="xScale">The x scale.</param>
     /// <param name="yScale">The y scale.</param>
     void Scale(double xScale, double yScale);
+
+    /// <summary>
+    /// Gets the width of the item on its page, as the page editor last placed it (another build's
+    /// member; kept as set, not saved).
+    /// </summary>
+    double Width { get; }
+
+    /// <summary>
+    /// Gets the height of the item on its page, as the page editor last placed it (another build's
+    /// member; kept as set, not saved).
+    /// </summary>
+    double Height { get; }
 }

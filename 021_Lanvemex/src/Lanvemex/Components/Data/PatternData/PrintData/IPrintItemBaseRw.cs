@@ -52,4 +52,14 @@ public interface IPrintItemBaseRw : IDataContract
     /// <param name="xScale">The x scale.</param>
     /// <param name="yScale">The y scale.</param>
     void Scale(double xScale, double yScale);
+
+    /// <summary>
+    /// Gets or sets the width of the item on its page (kept as set, not saved).
+    /// </summary>
+    double Width { get; set; }
+
+    /// <summary>
+    /// Gets or sets the height of the item on its page (kept as set, not saved).
+    /// </summary>
+    double Height { get; set; }
 }

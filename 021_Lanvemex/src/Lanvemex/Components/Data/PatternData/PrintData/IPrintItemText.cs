@@ -20,4 +20,10 @@ public interface IPrintItemText : IPrintItemBase
     /// </summary>
     /// <returns></returns>
     IPrintItemTextRw GetWritable();
+
+    /// <summary>
+    /// Gets the width of the text box inside the item, as the page editor last set it (another
+    /// build's member; kept as set, not saved).
+    /// </summary>
+    double TextWidth { get; }
 }

@@ -14,4 +14,9 @@ public interface IPrintItemTextRw : IPrintItemBaseRw
     /// Gets or sets the content (column PrintStr in DB table IndividualText).
     /// </summary>
     byte[] Content { get; set; }
+
+    /// <summary>
+    /// Gets or sets the width of the text box inside the item (kept as set, not saved).
+    /// </summary>
+    double TextWidth { get; set; }
 }

@@ -23,6 +23,9 @@ using Bitmap = System.Drawing.Bitmap;
 using Graphics = System.Drawing.Graphics;
 using Ribbon = ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using Lanvemex.Components.UI;
+using PrintPlaceholder = A.PrintPlaceholder;
+using PrintPlaceholders = A.PrintPlaceholders;
+using PrintPlaceholderType = A.TAC;
 
 namespace CydeVik.CI.Wpf.Components.UI.Printing
 {
@@ -94,18 +97,18 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             {
                 restoreMenu.Items.Clear();
                 var itemMenu = new Ribbon.Menu();
-                foreach (var item in items.SingleShapes.Where(x => x.IsHidden))
+                foreach (var item in items.SingleShapeItems.Where(x => x.IsHidden))
                 {
                     // The separator and popup are added with the first hidden shape only, so
                     // without hidden shapes the menu stays empty.
                     if (restoreMenu.Items.Count == 0)
                     {
                         restoreMenu.Items.Add(new Ribbon.Separator());
-                        restoreMenu.Items.Add(new Ribbon.PopupButton { Label = DictionaryInstance.WithData.PrintHiddenBaseData, PopupContent = itemMenu });
+                        restoreMenu.Items.Add(new Ribbon.PopupButton { Label = Melnoro.Localization.Application.TranslationsPrinting.PrintPage_HiddenShapes, PopupContent = itemMenu });
                     }
                     // Every hidden single shape must have a notch in the list; First throws
                     // otherwise.
-                    var notch = singleShapeNotches.First(x => x.Interaction.Key == item.Key);
+                    var notch = singleShapeNotches.First(x => x.Interaction.Key == item.Id);
                     var menuButton = new Ribbon.Button { Label = PrintCustomValuesCaptions.GetSingleShapeText(notch.SingleShape), Tag = notch };
                     menuButton.Click += OnRestoreMenuItemClick;
                     itemMenu.Items.Add(menuButton);
@@ -141,30 +144,30 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             {
                 case ItemKind.Text:
                     {
-                        var item = items.Texts.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TextItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         itemRW.IsHidden = true;
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         canvas.Children.Remove(interaction);
                         AddUndoCommand(item, null);
                         return;
                     }
                 case ItemKind.Image:
                     {
-                        var item = items.Images.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.ImageItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         itemRW.IsHidden = true;
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         canvas.Children.Remove(interaction);
                         AddUndoCommand(item, null);
                         return;
                     }
                 case ItemKind.DataGrid:
                     {
-                        var item = items.Tables.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TableItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         itemRW.IsHidden = true;
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         canvas.Children.Remove(interaction);
                         AddUndoCommand(item, null);
                         return;
@@ -175,10 +178,10 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                         {
                             return;
                         }
-                        var item = items.SingleShapes.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.SingleShapeItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         itemRW.IsHidden = true;
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         interaction.Visibility = Visibility.Collapsed;
                         AddUndoCommand(item, itemRW);
                         return;
@@ -187,15 +190,15 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                     {
                         if (PrintMode == PrintMode.SizeTable)
                         {
-                            var item = items.SingleShapes.First(x => x.Key == interaction.Key);
-                            var itemRW = item.GetRW();
+                            var item = items.SingleShapeItems.First(x => x.Id == interaction.Key);
+                            var itemRW = item.GetWritable();
                             itemRW.IsHidden = true;
-                            items.Process(itemRW);
+                            items.Set(itemRW);
                             // An internal part shares the key of its shape, so every interaction
                             // with that key is collapsed, the outer one and the inner one.
                             foreach (var element in canvas.Children.OfType<ItemInteraction>())
                             {
-                                if (element.Key == item.Key)
+                                if (element.Key == item.Id)
                                 {
                                     element.Visibility = Visibility.Collapsed;
                                 }
@@ -211,10 +214,10 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
 
         public void DeleteArrow(ArrowInteraction arrow)
         {
-            var arr = items.Arrows.First(x => x.Key == arrow.Key);
-            var rw = arr.GetRW();
+            var arr = items.ArrowItems.First(x => x.Id == arrow.Key);
+            var rw = arr.GetWritable();
             rw.IsHidden = true;
-            items.Process(rw);
+            items.Set(rw);
             canvas.Children.Remove(arrow);
 
             AddUndoCommand(arr, null);
@@ -227,9 +230,9 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         public void AddArrow()
         {
             var hideMeasurements = PrintMode == PrintMode.SizeTable;
-            var itemRW = items.GetArrow(hideMeasurements);
+            var itemRW = items.CreateArrow(hideMeasurements);
             var mousePosition = PrintPages.MousePosition;
-            var arrow = new ArrowInteraction(itemRW.Key)
+            var arrow = new ArrowInteraction(itemRW.Id)
             {
                 XStart = mousePosition.X,
                 YStart = mousePosition.Y,
@@ -246,10 +249,10 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             Panel.SetZIndex(arrow, 5);
 
             itemRW.Position = new Lanvemex.Components.Data.Position<double>(mousePosition.X, mousePosition.Y);
-            itemRW.EndType = PrintArrowEnds.Straight;
+            itemRW.ArrowEnds = PrintArrowEnds.None;
 
             itemRW.EndPosition = new Lanvemex.Components.Data.Position<double>(mousePosition.X + 50.0, mousePosition.Y);
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(null, itemRW);
         }
 
@@ -257,13 +260,13 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         {
             if (!arr.IsHidden)
             {
-                var item = new ArrowInteraction(arr.Key)
+                var item = new ArrowInteraction(arr.Id)
                 {
                     XStart = arr.Position.X,
                     YStart = arr.Position.Y,
                     XEnd = arr.EndPosition.X,
                     YEnd = arr.EndPosition.Y,
-                    EndType = arr.EndType,
+                    EndType = arr.ArrowEnds,
                     DataContext = DataContext
                 };
                 item.Changed += OnArrowChanged;
@@ -280,9 +283,9 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         public void AddImage(Key16 item)
         {
             var hideMeasurements = PrintMode == PrintMode.SizeTable;
-            var itemRW = items.GetImage(hideMeasurements);
+            var itemRW = items.CreateNewImage(hideMeasurements);
             var image = ImageFactory.Create(GetImageSource(item));
-            var interaction = new ItemInteraction(ItemKind.Image, itemRW.Key, PrintMode)
+            var interaction = new ItemInteraction(ItemKind.Image, itemRW.Id, PrintMode)
             {
                 Item = image
             };
@@ -297,8 +300,8 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             itemRW.Position = new Lanvemex.Components.Data.Position<double>(itemLocation.X, itemLocation.Y);
             itemRW.Width = interaction.ActualWidth;
             itemRW.Height = interaction.ActualHeight;
-            itemRW.ImageKey = item;
-            items.Process(itemRW);
+            itemRW.Image = item;
+            items.Set(itemRW);
             AddUndoCommand(null, itemRW);
         }
 
@@ -306,8 +309,8 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         {
             if (!item.IsHidden)
             {
-                var image = ImageFactory.Create(GetImageSource(item.ImageKey));
-                var interaction = new ItemInteraction(ItemKind.Image, item.Key, PrintMode)
+                var image = ImageFactory.Create(GetImageSource(item.Image));
+                var interaction = new ItemInteraction(ItemKind.Image, item.Id, PrintMode)
                 {
                     Item = image
                 };
@@ -389,18 +392,18 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             ImageSource image;
             if (item.Key == 0)
             {
-                if (ShapeDataViewModel.Shape.GradingDefinition.CompanyLogo != null)
+                if (ShapeDataViewModel.ShapeData.Grading.GradingDefinition.Image1 != null)
                 {
-                    image = RenderLogo(ShapeDataViewModel.Shape.GradingDefinition.CompanyLogo);
+                    image = RenderLogo(ShapeDataViewModel.ShapeData.Grading.GradingDefinition.Image1);
                 }
                 else
                 {
                     image = ResourcesHelper.ToImageSource(ResourcesHelper.Brush("default_img_low.jpg", false), MAX_IMAGE_WIDTH, MAX_IMAGE_HEIGHT);
                 }
             }
-            else if (ShapeDataViewModel.Shape.GradingDefinition.Picture != null)
+            else if (ShapeDataViewModel.ShapeData.Grading.GradingDefinition.Image2 != null)
             {
-                image = RenderLogo(ShapeDataViewModel.Shape.GradingDefinition.Picture);
+                image = RenderLogo(ShapeDataViewModel.ShapeData.Grading.GradingDefinition.Image2);
             }
             else
             {
@@ -443,7 +446,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             // It looks among items first and then among arrows.
             if (item == null) // added
             {
-                var visual = FindInteraction(itemRW.Key);
+                var visual = FindInteraction(itemRW.Id);
                 if (visual != null)
                 {
                     items.Remove((IPrintItemBase)itemRW);
@@ -451,7 +454,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 }
                 else
                 {
-                    var arrow = FindArrowInteraction(itemRW.Key);
+                    var arrow = FindArrowInteraction(itemRW.Id);
                     if (arrow != null)
                     {
                         items.Remove((IPrintItemBase)itemRW);
@@ -480,13 +483,13 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                         break;
                 }
 
-                items.Process((IPrintItemBaseRw)item);
+                items.Set((IPrintItemBaseRw)item);
             }
             else // changed
             {
                 // Undoing a change rebuilds the visual from the old state. Single shapes keep
                 // their interaction and only get the old state applied through their notch.
-                var interaction = FindInteraction(item.Key);
+                var interaction = FindInteraction(item.Id);
                 if (interaction != null)
                 {
                     switch (interaction.Kind)
@@ -495,36 +498,36 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                             var textItem = (IPrintItemText)item;
                             canvas.Children.Remove(interaction);
                             AddTextToCanvas(textItem);
-                            items.Process((IPrintItemBaseRw)textItem);
+                            items.Set((IPrintItemBaseRw)textItem);
                             break;
                         case ItemKind.Image:
                             var image = (IPrintItemImage)item;
                             canvas.Children.Remove(interaction);
                             AddImageToCanvas(image);
-                            items.Process((IPrintItemBaseRw)image);
+                            items.Set((IPrintItemBaseRw)image);
                             break;
                         case ItemKind.DataGrid:
                             var tableItem = (IPrintItemTable)item;
                             canvas.Children.Remove(interaction);
                             AddTableToCanvas(tableItem);
-                            items.Process((IPrintItemBaseRw)tableItem);
+                            items.Set((IPrintItemBaseRw)tableItem);
                             break;
                         case ItemKind.SingleShape:
                             var singleShape = (IPrintItemSingleShape)item;
                             singleShapeNotches.First(x => x.Interaction == interaction).SetState(singleShape);
-                            items.Process((IPrintItemBaseRw)singleShape);
+                            items.Set((IPrintItemBaseRw)singleShape);
                             break;
                     }
                 }
                 else
                 {
-                    var arrow = FindArrowInteraction(item.Key);
+                    var arrow = FindArrowInteraction(item.Id);
                     if (arrow != null)
                     {
                         var arrowItem = (IPrintItemArrow)item;
                         canvas.Children.Remove(arrow);
                         AddArrowToCanvas(arrowItem);
-                        items.Process((IPrintItemBaseRw)arrowItem);
+                        items.Set((IPrintItemBaseRw)arrowItem);
                     }
                 }
             }
@@ -561,11 +564,11 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                         AddImageToCanvas(image);
                         break;
                 }
-                items.Process(itemRW);
+                items.Set(itemRW);
             }
             else if (itemRW == null) // deleted
             {
-                var element = FindInteraction(item.Key);
+                var element = FindInteraction(item.Id);
                 if (element != null)
                 {
                     items.Remove(item);
@@ -573,7 +576,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 }
                 else
                 {
-                    var arrow = FindArrowInteraction(item.Key);
+                    var arrow = FindArrowInteraction(item.Id);
                     if (arrow != null)
                     {
                         items.Remove(item);
@@ -583,7 +586,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             }
             else // changed
             {
-                var interaction = FindInteraction(item.Key);
+                var interaction = FindInteraction(item.Id);
                 if (interaction != null)
                 {
                     switch (interaction.Kind)
@@ -592,37 +595,37 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                             var text = (IPrintItemText)itemRW;
                             canvas.Children.Remove(interaction);
                             AddTextToCanvas(text);
-                            items.Process((IPrintItemBaseRw)text);
+                            items.Set((IPrintItemBaseRw)text);
                             return;
                         case ItemKind.Image:
                             var image = (IPrintItemImage)itemRW;
                             canvas.Children.Remove(interaction);
                             AddImageToCanvas(image);
-                            items.Process((IPrintItemBaseRw)image);
+                            items.Set((IPrintItemBaseRw)image);
                             return;
                         case ItemKind.DataGrid:
                             var table = (IPrintItemTable)itemRW;
                             canvas.Children.Remove(interaction);
                             AddTableToCanvas(table);
-                            items.Process((IPrintItemBaseRw)table);
+                            items.Set((IPrintItemBaseRw)table);
                             return;
                         case ItemKind.SingleShape:
                             var singleShape = (IPrintItemSingleShape)itemRW;
                             singleShapeNotches.First(x => x.Interaction == interaction).SetState(singleShape);
-                            items.Process((IPrintItemBaseRw)singleShape);
+                            items.Set((IPrintItemBaseRw)singleShape);
                             return;
                         default:
                             return;
                     }
                 }
 
-                var arrow = FindArrowInteraction(item.Key);
+                var arrow = FindArrowInteraction(item.Id);
                 if (arrow != null)
                 {
                     var arrowItem = (IPrintItemArrow)itemRW;
                     canvas.Children.Remove(arrow);
                     AddArrowToCanvas(arrowItem);
-                    items.Process((IPrintItemBaseRw)arrowItem);
+                    items.Set((IPrintItemBaseRw)arrowItem);
                 }
             }
         }
@@ -663,19 +666,19 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         {
             if (items != null)
             {
-                foreach (var text in items.Texts)
+                foreach (var text in items.TextItems)
                 {
                     AddTextToCanvas(text);
                 }
-                foreach (var image in items.Images)
+                foreach (var image in items.ImageItems)
                 {
                     AddImageToCanvas(image);
                 }
-                foreach (var table in items.Tables)
+                foreach (var table in items.TableItems)
                 {
                     AddTableToCanvas(table);
                 }
-                foreach (var arrow in items.Arrows)
+                foreach (var arrow in items.ArrowItems)
                 {
                     AddArrowToCanvas(arrow);
                 }
@@ -700,14 +703,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 {
                     foreach (var placeholder in PrintPlaceholders.All)
                     {
-                        var tagIndex = tr.Text.IndexOf(placeholder.Tag, StringComparison.Ordinal);
-                        var captionIndex = tr.Text.IndexOf(placeholder.Caption, StringComparison.Ordinal);
+                        var tagIndex = tr.Text.IndexOf(placeholder.Name, StringComparison.Ordinal);
+                        var captionIndex = tr.Text.IndexOf(placeholder.NameWithTitle, StringComparison.Ordinal);
                         if (tagIndex >= 0)
                         {
                             var start = tr.Start.GetPositionAtOffset(tagIndex, LogicalDirection.Forward);
                             if (start != null)
                             {
-                                var end = start.GetPositionAtOffset(placeholder.Tag.Length, LogicalDirection.Forward);
+                                var end = start.GetPositionAtOffset(placeholder.Name.Length, LogicalDirection.Forward);
                                 var foo = new TextRange(start, end);
                                 foo.Text = GetPlaceholderValue(placeholder);
                                 control.Selection.Select(foo.Start, foo.End);
@@ -730,8 +733,8 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                                     end = end.GetNextInsertionPosition(LogicalDirection.Forward);
                                     captionRange = new TextRange(start, end);
                                 }
-                                while (captionRange.Text != placeholder.Caption);
-                                captionRange.Text = string.Concat(PrintCustomValuesCaptions.Get(placeholder.CaptionKey), ": ", GetPlaceholderValue(placeholder));
+                                while (captionRange.Text != placeholder.NameWithTitle);
+                                captionRange.Text = string.Concat(placeholder.Text, ": ", GetPlaceholderValue(placeholder));
                                 control.Selection.Select(captionRange.Start, captionRange.End);
                                 control.Focus();
                             }
@@ -752,7 +755,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         {
             string value;
             DateTime date;
-            switch (placeholder.Type)
+            switch (placeholder.Kind)
             {
                 case PrintPlaceholderType.CurrentDate:
                     date = DateTime.Now;
@@ -762,7 +765,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 case PrintPlaceholderType.Filename:
                     // A file name without an extension gets ".ptn", e.g. "sweater" becomes
                     // "sweater.ptn".
-                    var fileName = System.IO.Path.GetFileName(shapeDataViewModel.FilePath);
+                    var fileName = System.IO.Path.GetFileName(shapeDataViewModel.ShapeData.MetaData.FilePath);
                     if (string.IsNullOrEmpty(System.IO.Path.GetExtension(fileName)))
                     {
                         fileName = string.Concat(fileName, ".ptn");
@@ -770,16 +773,16 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                     value = fileName;
                     break;
                 case PrintPlaceholderType.ArticleDescription:
-                    value = shapeDataViewModel.Shape.GradingDefinition.ArticleDescription;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.ArticleDescription;
                     break;
                 case PrintPlaceholderType.Customer:
-                    value = shapeDataViewModel.Shape.GradingDefinition.Customer;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.Customer;
                     break;
                 case PrintPlaceholderType.CustomerNumber:
-                    value = shapeDataViewModel.Shape.GradingDefinition.CustomerNumber;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.CustomerNumber;
                     break;
                 case PrintPlaceholderType.DeliverDate:
-                    date = shapeDataViewModel.Shape.GradingDefinition.DeliverDate;
+                    date = shapeDataViewModel.ShapeData.Grading.GradingDefinition.DeliverDate;
                     value = date.ToShortDateString();
                     break;
                 case PrintPlaceholderType.PageNumber:
@@ -787,38 +790,38 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                     value = ((PrintPageViewModel)DataContext).PageNumberText;
                     break;
                 case PrintPlaceholderType.Retailer:
-                    value = shapeDataViewModel.Shape.GradingDefinition.Retailer;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.Retailer;
                     break;
                 case PrintPlaceholderType.Technician:
-                    value = shapeDataViewModel.Shape.GradingDefinition.Technician;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.Technician;
                     break;
                 case PrintPlaceholderType.Season:
-                    value = shapeDataViewModel.Shape.GradingDefinition.Season;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.Season;
                     break;
                 case PrintPlaceholderType.ShapeSize:
                     value = ShapeSizeViewModel != null ? ShapeSizeViewModel.Name : string.Empty;
                     break;
                 case PrintPlaceholderType.StyleNumber:
-                    value = shapeDataViewModel.Shape.GradingDefinition.StyleNumber;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.StyleNumber;
                     break;
                 case PrintPlaceholderType.LinkingGauge:
-                    value = shapeDataViewModel.Shape.GradingDefinition.LinkingGauge;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.LinkingGauge;
                     break;
                 case PrintPlaceholderType.LinkingMaterial:
-                    value = shapeDataViewModel.Shape.GradingDefinition.LinkingMaterial;
+                    value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.LinkingMaterial;
                     break;
                 case PrintPlaceholderType.Comment:
                     value = string.Empty;
-                    var gradingDefinition = shapeDataViewModel.Shape.GradingDefinition;
+                    var gradingDefinition = shapeDataViewModel.ShapeData.Grading.GradingDefinition;
                     var comment = gradingDefinition == null ? null : gradingDefinition.Comment;
                     if (!string.IsNullOrEmpty(comment))
                     {
                         // Line breaks "\r\n" are removed, so the comment ends up on one line.
-                        value = shapeDataViewModel.Shape.GradingDefinition.Comment.Replace("\r\n", string.Empty);
+                        value = shapeDataViewModel.ShapeData.Grading.GradingDefinition.Comment.Replace("\r\n", string.Empty);
                     }
                     break;
                 default:
-                    throw new NotSupportedException(placeholder.Tag);
+                    throw new NotSupportedException(placeholder.Name);
             }
 
             if (string.IsNullOrEmpty(value))
@@ -1071,8 +1074,8 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             {
                 case ItemKind.Text:
                     {
-                        var item = items.Texts.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TextItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         switch (e.Value1)
                         {
                             case TransformKind.Width:
@@ -1094,14 +1097,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                                 itemRW.Position = new Lanvemex.Components.Data.Position<double>(e.Value3, itemRW.Position.Y);
                                 break;
                         }
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                         return;
                     }
                 case ItemKind.Image:
                     {
-                        var item = items.Images.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.ImageItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         switch (e.Value1)
                         {
                             case TransformKind.Width:
@@ -1114,14 +1117,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                                 itemRW.Position = new Lanvemex.Components.Data.Position<double>(e.Value2, e.Value3);
                                 break;
                         }
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                         return;
                     }
                 case ItemKind.DataGrid:
                     {
-                        var item = items.Tables.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TableItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         switch (e.Value1)
                         {
                             case TransformKind.Width:
@@ -1134,14 +1137,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                                 itemRW.Position = new Lanvemex.Components.Data.Position<double>(e.Value2, e.Value3);
                                 break;
                         }
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                         return;
                     }
                 case ItemKind.SingleShape:
                     {
-                        var item = items.SingleShapes.First(x => x.Key == interaction.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.SingleShapeItems.First(x => x.Id == interaction.Key);
+                        var itemRW = item.GetWritable();
                         switch (e.Value1)
                         {
                             case TransformKind.Width:
@@ -1157,7 +1160,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                                 itemRW.Position = new Lanvemex.Components.Data.Position<double>(e.Value2, e.Value3);
                                 break;
                         }
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                         return;
                     }
@@ -1177,28 +1180,28 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             var interaction = notch.Interaction;
             if (interaction.Kind == ItemKind.SingleShape)
             {
-                var item = items.SingleShapes.First(x => x.Key == interaction.Key);
-                var itemRW = item.GetRW();
+                var item = items.SingleShapeItems.First(x => x.Id == interaction.Key);
+                var itemRW = item.GetWritable();
                 IPrintItemBaseRw partRW;
                 switch (e.Value1)
                 {
                     case SingleShapeNotch.ShapePart.BaseContour:
-                        partRW = itemRW.BaseContour;
+                        partRW = itemRW.BaseContourText;
                         break;
                     case SingleShapeNotch.ShapePart.Start:
-                        partRW = itemRW.Start;
+                        partRW = itemRW.StartText;
                         break;
                     case SingleShapeNotch.ShapePart.Vector:
                         partRW = itemRW.Vector;
                         break;
                     case SingleShapeNotch.ShapePart.Marks:
-                        partRW = itemRW.Marks;
+                        partRW = itemRW.MarksText;
                         break;
                     case SingleShapeNotch.ShapePart.KnittingRanges:
-                        partRW = itemRW.KnittingRanges;
+                        partRW = itemRW.KnittingRangesText;
                         break;
                     default:
-                        partRW = itemRW.Caption;
+                        partRW = itemRW.SummaryText;
                         break;
                 }
                 switch (e.Value2)
@@ -1213,7 +1216,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                         partRW.Position = new Lanvemex.Components.Data.Position<double>(e.Value3, e.Value4);
                         break;
                 }
-                items.Process(itemRW);
+                items.Set(itemRW);
                 AddUndoCommand(item, itemRW);
             }
         }
@@ -1226,12 +1229,12 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 {
                     if (element.Item == sender)
                     {
-                        var item = items.Texts.First(x => x.Key == element.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TextItems.First(x => x.Id == element.Key);
+                        var itemRW = item.GetWritable();
                         var richTextBox = (PrintRichTextBox)element.Item;
-                        itemRW.SetText(GetXamlPackage(richTextBox));
+                        itemRW.Content = GetXamlPackage(richTextBox);
 
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                     }
                 }
@@ -1253,14 +1256,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 {
                     if (Equals(((Border)element.Item).Child, parent))
                     {
-                        var item = items.Tables.First(x => x.Key == element.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TableItems.First(x => x.Id == element.Key);
+                        var itemRW = item.GetWritable();
                         var buf1 = GetXamlPackage(richTextBox);
                         var rowIndex = Grid.GetRow(richTextBox);
                         var columnIndex = Grid.GetColumn(richTextBox);
-                        itemRW.SetTableContents(rowIndex, columnIndex, buf1);
+                        itemRW.SetContent(rowIndex, columnIndex, buf1);
 
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                     }
                 }
@@ -1279,12 +1282,12 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 {
                     if (Equals(((Border)element.Item).Child, tableGrid))
                     {
-                        var item = items.Tables.First(x => x.Key == element.Key);
-                        var itemRW = item.GetRW();
+                        var item = items.TableItems.First(x => x.Id == element.Key);
+                        var itemRW = item.GetWritable();
 
                         StoreMeasurements(tableGrid, itemRW);
 
-                        items.Process(itemRW);
+                        items.Set(itemRW);
                         AddUndoCommand(item, itemRW);
                     }
                 }
@@ -1298,10 +1301,10 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         {
             var button = (Ribbon.Button)sender;
             var interaction = ((SingleShapeNotch)button.Tag).Interaction;
-            var item = items.SingleShapes.First(x => x.Key == interaction.Key);
-            var itemRW = item.GetRW();
+            var item = items.SingleShapeItems.First(x => x.Id == interaction.Key);
+            var itemRW = item.GetWritable();
             itemRW.IsHidden = false;
-            items.Process(itemRW);
+            items.Set(itemRW);
             interaction.Visibility = Visibility.Visible;
             AddUndoCommand(item, itemRW);
         }
@@ -1309,12 +1312,12 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         private void OnArrowChanged(object sender, System.EventArgs eventArgs)
         {
             var arrow = (ArrowInteraction)sender;
-            var item = items.Arrows.First(x => x.Key == arrow.Key);
-            var itemRw = item.GetRW();
+            var item = items.ArrowItems.First(x => x.Id == arrow.Key);
+            var itemRw = item.GetWritable();
             itemRw.Position = new Lanvemex.Components.Data.Position<double>(arrow.XStart, arrow.YStart);
             itemRw.EndPosition = new Lanvemex.Components.Data.Position<double>(arrow.XEnd, arrow.YEnd);
-            itemRw.EndType = arrow.EndType;
-            items.Process(itemRw);
+            itemRw.ArrowEnds = arrow.EndType;
+            items.Set(itemRw);
             AddUndoCommand(item, itemRw);
         }
 
@@ -1469,7 +1472,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         public void AddText(string text)
         {
             var hideMeasurements = PrintMode == PrintMode.SizeTable;
-            var itemRW = items.GetText(hideMeasurements);
+            var itemRW = items.CreateNewText(hideMeasurements);
             var richTextBox = RichTextBoxFactory.Create(text);
             richTextBox.TextChanged += OnRichTextBoxTextChanged;
             // Loaded focuses the new box and selects its text; Unloaded detaches all three
@@ -1477,7 +1480,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             richTextBox.Loaded += OnRichTextBoxLoaded;
             richTextBox.Unloaded += OnRichTextBoxUnloaded;
 
-            var interaction = new ItemInteraction(ItemKind.Text, itemRW.Key, PrintMode)
+            var interaction = new ItemInteraction(ItemKind.Text, itemRW.Id, PrintMode)
             {
                 Item = richTextBox,
             };
@@ -1494,9 +1497,9 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             itemRW.Height = interaction.ActualHeight;
             itemRW.TextWidth = richTextBox.Width;
 
-            itemRW.SetText(GetXamlPackage(richTextBox));
+            itemRW.Content = GetXamlPackage(richTextBox);
 
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(null, itemRW);
         }
 
@@ -1509,7 +1512,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             if (!item.IsHidden)
             {
                 var richTextBox = RichTextBoxFactory.Create(string.Empty);
-                var interaction = new ItemInteraction(ItemKind.Text, item.Key, PrintMode)
+                var interaction = new ItemInteraction(ItemKind.Text, item.Id, PrintMode)
                 {
                     Item = richTextBox,
                 };
@@ -1523,10 +1526,10 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
 
                 // TextWidth from the item replaces the factory width of 200.
                 richTextBox.Width = item.TextWidth;
-                if (item.FlowDocument != null)
+                if (item.Content != null)
                 {
                     TextRange tr = new TextRange(richTextBox.Document.ContentStart, richTextBox.Document.ContentEnd);
-                    using (MemoryStream ms = new MemoryStream(item.FlowDocument))
+                    using (MemoryStream ms = new MemoryStream(item.Content))
                     {
                         tr.Load(ms, DataFormats.XamlPackage);
 
@@ -1588,9 +1591,9 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         public void AddTable()
         {
             var hideMeasurements = PrintMode == PrintMode.SizeTable;
-            var itemRW = items.GetTable(hideMeasurements);
+            var itemRW = items.CreateNewTable(hideMeasurements);
 
-            var interaction = new ItemInteraction(ItemKind.DataGrid, itemRW.Key, PrintMode);
+            var interaction = new ItemInteraction(ItemKind.DataGrid, itemRW.Id, PrintMode);
             interaction.TransformStateChanged += OnTransformInteractionChanged;
             interaction.VisibilityStateChanged += OnVisibilityInteractionChanged;
 
@@ -1598,13 +1601,13 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             var tableGrid = new TableGrid { Margin = new Thickness(5, 5, 5, 5), Background = Brushes.White };
             // The first row is added before any column exists, so it gets no cells yet. Each
             // following column fills that row, and the final row fills both columns.
-            TableGridHelper.AddRow(tableGrid, itemRW.MeasurementRows.Last(), PrintCustomValuesCaptions.NewTableCellText);
+            TableGridHelper.AddRow(tableGrid, itemRW.RowHeightPositions.Last(), PrintCustomValuesCaptions.NewTableCellText);
             itemRW.AddColumn();
-            TableGridHelper.AddColumn(tableGrid, itemRW.MeasurementColumns.Last(), PrintCustomValuesCaptions.NewTableCellText);
+            TableGridHelper.AddColumn(tableGrid, itemRW.ColumnWidthPositions.Last(), PrintCustomValuesCaptions.NewTableCellText);
             itemRW.AddColumn();
-            TableGridHelper.AddColumn(tableGrid, itemRW.MeasurementColumns.Last(), PrintCustomValuesCaptions.NewTableCellText);
+            TableGridHelper.AddColumn(tableGrid, itemRW.ColumnWidthPositions.Last(), PrintCustomValuesCaptions.NewTableCellText);
             itemRW.AddRow();
-            TableGridHelper.AddRow(tableGrid, itemRW.MeasurementRows.Last(), PrintCustomValuesCaptions.NewTableCellText);
+            TableGridHelper.AddRow(tableGrid, itemRW.RowHeightPositions.Last(), PrintCustomValuesCaptions.NewTableCellText);
 
             // Contents are stored right away, so the item holds a package for every cell from the
             // start.
@@ -1626,7 +1629,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             itemRW.Position = new Lanvemex.Components.Data.Position<double>(itemLocation.X, itemLocation.Y);
             itemRW.Width = interaction.ActualWidth;
             itemRW.Height = interaction.ActualHeight;
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(null, itemRW);
         }
 
@@ -1636,32 +1639,32 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             {
                 return;
             }
-            var interaction = new ItemInteraction(ItemKind.DataGrid, table.Key, PrintMode);
+            var interaction = new ItemInteraction(ItemKind.DataGrid, table.Id, PrintMode);
 
             var border = new Border { Padding = new Thickness(1), BorderBrush = Brushes.Black };
             var tableGrid = new TableGrid { Margin = new Thickness(5, 5, 5, 5), Background = Brushes.White };
             // Same order as in AddTable: the first row, then all columns, which fill that row,
             // then the remaining rows, which each fill every column.
-            TableGridHelper.AddRow(tableGrid, table.MeasurementRows[0]);
-            foreach (var width in table.MeasurementColumns)
+            TableGridHelper.AddRow(tableGrid, table.RowHeightPositions[0]);
+            foreach (var width in table.ColumnWidthPositions)
             {
                 TableGridHelper.AddColumn(tableGrid, width);
             }
 
-            for (int row = 1; row < table.MeasurementRows.Length; row++)
+            for (int row = 1; row < table.RowHeightPositions.Length; row++)
             {
-                TableGridHelper.AddRow(tableGrid, table.MeasurementRows[row]);
+                TableGridHelper.AddRow(tableGrid, table.RowHeightPositions[row]);
             }
 
             // Each cell is loaded from its stored package, so the stored contents must cover every
             // row and column in the measurements.
-            for (int row = 0; row < table.MeasurementRows.Length; row++)
+            for (int row = 0; row < table.RowHeightPositions.Length; row++)
             {
-                for (int col = 0; col < table.MeasurementColumns.Length; col++)
+                for (int col = 0; col < table.ColumnWidthPositions.Length; col++)
                 {
                     var richTextBox = TableGridHelper.GetTextBox(tableGrid, row, col);
                     var tr = new TextRange(richTextBox.Document.ContentStart, richTextBox.Document.ContentEnd);
-                    using (var memoryStream = new MemoryStream(table.TableContents(row, col)))
+                    using (var memoryStream = new MemoryStream(table.GetContent(row, col)))
                     {
                         tr.Load(memoryStream, DataFormats.XamlPackage);
                     }
@@ -1714,7 +1717,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             var interaction = (ItemInteraction)sender;
             var tableGrid = (TableGrid)((Border)interaction.Item).Child;
 
-            if (eventArgs.Value)
+            if (eventArgs.Argument)
             {
                 // Removal is offered only with at least two data rows, since RowDefinitions also
                 // counts the trailing row. The trailing column widens to 30 to fit both buttons,
@@ -1857,8 +1860,8 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 var atCol = (int)((Grid)gridWithAddButton).Tag;
                 TableGridHelper.InsertColumn(tableGrid, atCol, 25, PrintCustomValuesCaptions.NewColumnCellText);
             }
-            var item = items.Tables.First(x => x.Key == interaction.Key);
-            var itemRW = item.GetRW();
+            var item = items.TableItems.First(x => x.Id == interaction.Key);
+            var itemRW = item.GetWritable();
             itemRW.AddColumn();
 
             // StoreMeasurements must run before StoreTableContents, which loops over the item's
@@ -1866,7 +1869,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             StoreMeasurements(tableGrid, itemRW);
             StoreTableContents(tableGrid, itemRW);
 
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(item, itemRW);
             OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
@@ -1876,14 +1879,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             var atCol = (int)((Grid)gridWithRemoveButton).Tag;
             OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(false));
             TableGridHelper.RemoveColumn(tableGrid, atCol);
-            var item = items.Tables.First(x => x.Key == interaction.Key);
-            var itemRW = item.GetRW();
+            var item = items.TableItems.First(x => x.Id == interaction.Key);
+            var itemRW = item.GetWritable();
             itemRW.RemoveColumn();
 
             StoreMeasurements(tableGrid, itemRW);
             StoreTableContents(tableGrid, itemRW);
 
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(item, itemRW);
             OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
@@ -1904,14 +1907,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 var atRow = (int)((Grid)gridWithAddButton).Tag;
                 TableGridHelper.InsertRow(tableGrid, atRow, 25, PrintCustomValuesCaptions.NewRowCellText);
             }
-            var item = items.Tables.First(x => x.Key == interaction.Key);
-            var itemRW = item.GetRW();
+            var item = items.TableItems.First(x => x.Id == interaction.Key);
+            var itemRW = item.GetWritable();
             itemRW.AddRow();
 
             StoreMeasurements(tableGrid, itemRW);
             StoreTableContents(tableGrid, itemRW);
 
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(item, itemRW);
             OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
@@ -1921,14 +1924,14 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(false));
             var atRow = (int)((Grid)gridWithRemoveButton).Tag;
             TableGridHelper.RemoveRow(tableGrid, atRow);
-            var item = items.Tables.First(x => x.Key == interaction.Key);
-            var itemRW = item.GetRW();
+            var item = items.TableItems.First(x => x.Id == interaction.Key);
+            var itemRW = item.GetWritable();
             itemRW.RemoveRow();
 
             StoreMeasurements(tableGrid, itemRW);
             StoreTableContents(tableGrid, itemRW);
 
-            items.Process(itemRW);
+            items.Set(itemRW);
             AddUndoCommand(item, itemRW);
             OnVisibilityInteractionChanged(interaction, new EventArgs<bool>(true));
         }
@@ -1946,7 +1949,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 var rd = tableGrid.RowDefinitions[row].Height;
                 measurementRows.Add(rd.Value);
             }
-            itemRW.MeasurementRows = measurementRows.ToArray();
+            itemRW.RowHeightPositions = measurementRows.ToArray();
 
             var measurementColumns = new List<double>();
             for (var col = 0; col < tableGrid.ColumnDefinitions.Count - 1; col++)
@@ -1954,21 +1957,21 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 var cd = tableGrid.ColumnDefinitions[col].Width;
                 measurementColumns.Add(cd.Value);
             }
-            itemRW.MeasurementColumns = measurementColumns.ToArray();
+            itemRW.ColumnWidthPositions = measurementColumns.ToArray();
         }
 
         /// <summary>
-        /// Serializes every cell. It relies on MeasurementRows and MeasurementColumns already
+        /// Serializes every cell. It relies on RowHeightPositions and ColumnWidthPositions already
         /// matching the grid, since GetTextBox returns null for a position without a cell.
         /// </summary>
         private static void StoreTableContents(Grid tableGrid, IPrintItemTableRw itemRW)
         {
-            for (int row = 0; row < itemRW.MeasurementRows.Length; row++)
+            for (int row = 0; row < itemRW.RowHeightPositions.Length; row++)
             {
-                for (int col = 0; col < itemRW.MeasurementColumns.Length; col++)
+                for (int col = 0; col < itemRW.ColumnWidthPositions.Length; col++)
                 {
                     var richTextBox = TableGridHelper.GetTextBox(tableGrid, row, col);
-                    itemRW.SetTableContents(row, col, GetXamlPackage(richTextBox));
+                    itemRW.SetContent(row, col, GetXamlPackage(richTextBox));
                 }
             }
         }
