@@ -491,7 +491,7 @@ namespace A
         /// </summary>
         private int GetRegionRowIndex(IRegionDataBase a)
         {
-            return AYB.J(rows, (RowData)(object)OPB.J(this, THT.J(a)));
+            return AYB.J(rows, (RowData)(object)OPB.WH(this, THT.J(a)));
         }
 
         private sealed class EKD
