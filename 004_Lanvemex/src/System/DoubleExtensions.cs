@@ -2,7 +2,7 @@ namespace System
 {
     /// <summary>
     /// Comparisons of read numbers, declared nowhere in the first commit and written from their
-    /// calls (the shape file import's density reading, the print page's layout).
+    /// calls (the shape file import's density reading).
     /// </summary>
     public static class DoubleExtensions
     {
@@ -17,11 +17,11 @@ namespace System
         }
 
         /// <summary>
-        /// Whether the value equals <paramref name="other"/> up to rounding (1e-9): the print page's
-        /// layout keeps a coordinate that lies on its margin, the fabric piece activity's ratio
-        /// test.
+        /// Whether the value equals <paramref name="other"/> but for a rounding difference (below
+        /// 1e-9): the knitting range placements compare their centimetre offsets and heights with
+        /// it before they record a change or leave a value at zero out of the file.
         /// </summary>
-        public static bool IsEqualTo(this double value, double other)
+        public static bool IsNearlySame(this double value, double other)
         {
             return Math.Abs(value - other) < 1e-9;
         }

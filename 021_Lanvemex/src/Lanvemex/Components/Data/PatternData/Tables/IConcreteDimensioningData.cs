@@ -186,6 +186,42 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 TextTypeRef { get; set; }
 
+        /// <summary>
+        /// Gets or sets the grading point's name, the visibility dependency, the value's calculation
+        /// mode and format a template (setter 117) gives the value; each keeps what is set.
+        /// </summary>
+        string GradingPointName { get; set; }
+
+        string VisibilityDependency { get; set; }
+
+        int ValueCalcMode { get; set; }
+
+        int ValueFormat { get; set; }
+
+        /// <summary>
+        /// Gets or sets the curve index, the parameter on the curve, the station and the location
+        /// a template (setter 81) gives a measuring point; each keeps what is set.
+        /// </summary>
+        int CurveIndex { get; set; }
+
+        double Parameter { get; set; }
+
+        Station32 Station { get; set; }
+
+        int Location { get; set; }
+
+        /// <summary>
+        /// Gets or sets the measure type, the ledgers of the lower and upper limit and the value a
+        /// template (setters 124 and 125) gives a concrete dimensioning; each keeps what is set.
+        /// </summary>
+        Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType DimensioningMeasureType { get; set; }
+
+        int LowerLimitLedger { get; set; }
+
+        int UpperLimitLedger { get; set; }
+
+        double DimensionValue { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

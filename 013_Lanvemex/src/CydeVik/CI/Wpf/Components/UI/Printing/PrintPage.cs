@@ -1412,8 +1412,8 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                     // A coordinate lying exactly on the margin stays unscaled, so the margin keeps
                     // its width at any factor. All other coordinates are multiplied. Example: at
                     // factor 2, a notch at (10, 40) moves to (10, 80) and its size doubles.
-                    item.Interaction.X = !item.Position.X.IsEqualTo(borderXY) ? item.Position.X * maxXY : item.Position.X;
-                    item.Interaction.Y = !item.Position.Y.IsEqualTo(borderXY) ? item.Position.Y * maxXY : item.Position.Y;
+                    item.Interaction.X = !item.Position.X.IsNearlySame(borderXY) ? item.Position.X * maxXY : item.Position.X;
+                    item.Interaction.Y = !item.Position.Y.IsNearlySame(borderXY) ? item.Position.Y * maxXY : item.Position.Y;
                     item.Resize(new Size(item.Size.Width * maxXY, item.Size.Height * maxXY));
                 }
             }
