@@ -78,6 +78,11 @@ namespace A
 
         public bool IsHidden { get; set; }
 
+        /// <summary>The enabled and selected flags of an old main take-down row, kept as loaded.</summary>
+        public bool IsEnabled { get; set; }
+
+        public bool IsSelected { get; set; }
+
         /// <summary>
         /// The number and system flag of an old (version 1) carriage speed row, kept as loaded.
         /// </summary>

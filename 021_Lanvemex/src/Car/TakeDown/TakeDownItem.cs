@@ -16,76 +16,76 @@ namespace Car.TakeDown
 /// design region key. The region lookups fall back from the region's node to the main node, one
 /// field at a time.
 /// </summary>
-internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefTakeDownMain
+internal sealed class TakeDownItem : global::A.SVD, Lanvemex.Components.Data.PatternData.Tables.ITableItemRefTakeDownMain
     , Lanvemex.Components.Data.PatternData.Tables.ITableItemRefParameterBase<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain>
     , IModifyEnqueue
 {
-    private static readonly WMNType DefaultWmfSubbuildMode = (WMNType) ConstantPool.Get(370872);
-    private static readonly ushort DefaultTrickMode = (ushort) ConstantPool.Get(370876);
-    private static readonly ushort DefaultLength1 = (ushort) ConstantPool.Get(370880);
-    private static readonly ushort DefaultLength2 = (ushort) ConstantPool.Get(370884);
-    private static readonly ushort DefaultNeedleBlockCount = (ushort) ConstantPool.Get(370888);
-    private static readonly ushort DefaultMaxDoubleNeedleCount = (ushort) ConstantPool.Get(370892);
-    private static readonly byte DefaultTrickModeControl = (byte) ConstantPool.Get(370896);
-    private static readonly ushort DefaultImpulseNumber = (ushort) ConstantPool.Get(370900);
-    private static readonly byte DefaultByteImpulse = (byte) ConstantPool.Get(370904);
-    private static readonly byte DefaultAddByteImpulse = (byte) ConstantPool.Get(370908);
-    private static readonly byte DefaultTurnBackNeedle = (byte) ConstantPool.Get(370912);
+    private static readonly WMNType DefaultWmfSubbuildMode = (WMNType) global::A.CUJ.J(370872);
+    private static readonly ushort DefaultTrickMode = (ushort) global::A.CUJ.J(370876);
+    private static readonly ushort DefaultLength1 = (ushort) global::A.CUJ.J(370880);
+    private static readonly ushort DefaultLength2 = (ushort) global::A.CUJ.J(370884);
+    private static readonly ushort DefaultNeedleBlockCount = (ushort) global::A.CUJ.J(370888);
+    private static readonly ushort DefaultMaxDoubleNeedleCount = (ushort) global::A.CUJ.J(370892);
+    private static readonly byte DefaultTrickModeControl = (byte) global::A.CUJ.J(370896);
+    private static readonly ushort DefaultImpulseNumber = (ushort) global::A.CUJ.J(370900);
+    private static readonly byte DefaultByteImpulse = (byte) global::A.CUJ.J(370904);
+    private static readonly byte DefaultAddByteImpulse = (byte) global::A.CUJ.J(370908);
+    private static readonly byte DefaultTurnBackNeedle = (byte) global::A.CUJ.J(370912);
 
-    private static readonly int XmlVersionNone = ConstantPool.Get(370416);
-    private static readonly int XmlVersionLegacy = ConstantPool.Get(370452);
-    private static readonly int XmlVersionCurrent = ConstantPool.Get(370420);
+    private static readonly int XmlVersionNone = global::A.CUJ.J(370416);
+    private static readonly int XmlVersionLegacy = global::A.CUJ.J(370452);
+    private static readonly int XmlVersionCurrent = global::A.CUJ.J(370420);
 
-    private static readonly int MainNodeKeyMin = ConstantPool.Get(370828);
-    private static readonly int MainNodeKeyLimit = ConstantPool.Get(370832);
-    private static readonly int DefaultUnit = ConstantPool.Get(370840);
-    private static readonly int MaxNodeKey = ConstantPool.Get(370844);
-    private static readonly int WmfKeyStart = ConstantPool.Get(370848);
-    private static readonly int WmfUnit = ConstantPool.Get(370852);
-    private static readonly int WmfKeyOffset = ConstantPool.Get(370856);
-    private static readonly int UnitDivisor = ConstantPool.Get(370860);
-    private static readonly int ValueDivisor = ConstantPool.Get(370864);
+    private static readonly int MainNodeKeyMin = global::A.CUJ.J(370828);
+    private static readonly int MainNodeKeyLimit = global::A.CUJ.J(370832);
+    private static readonly int DefaultUnit = global::A.CUJ.J(370840);
+    private static readonly int MaxNodeKey = global::A.CUJ.J(370844);
+    private static readonly int WmfKeyStart = global::A.CUJ.J(370848);
+    private static readonly int WmfUnit = global::A.CUJ.J(370852);
+    private static readonly int WmfKeyOffset = global::A.CUJ.J(370856);
+    private static readonly int UnitDivisor = global::A.CUJ.J(370860);
+    private static readonly int ValueDivisor = global::A.CUJ.J(370864);
 
-    private static readonly bool CriticalParseError = ConstantPool.Get(370664) != 0;
-    private static readonly bool ParseError = ConstantPool.Get(370536) != 0;
+    private static readonly bool CriticalParseError = global::A.CUJ.J(370664) != 0;
+    private static readonly bool ParseError = global::A.CUJ.J(370536) != 0;
 
-    private static readonly string AttributeName0 = StringPool.Get(187192);
-    private static readonly string AttributeName1 = StringPool.Get(187197);
-    private static readonly string AttributeName2 = StringPool.Get(187202);
-    private static readonly string AttributeName3 = StringPool.Get(187207);
-    private static readonly string AttributeName4 = StringPool.Get(187212);
-    private static readonly string AttributeName5 = StringPool.Get(187217);
-    private static readonly string AttributeName6 = StringPool.Get(187222);
-    private static readonly string AttributeName7 = StringPool.Get(187227);
-    private static readonly string AttributeName8 = StringPool.Get(187232);
-    private static readonly string AttributeName9 = StringPool.Get(187237);
-    private static readonly string AttributeName10 = StringPool.Get(187242);
-    private static readonly string LegacyVersionAttributeName = StringPool.Get(302);
-    private static readonly string LegacyElementName = StringPool.Get(187292);
+    private static readonly string AttributeName0 = global::A.HUJ.J(187192);
+    private static readonly string AttributeName1 = global::A.HUJ.J(187197);
+    private static readonly string AttributeName2 = global::A.HUJ.J(187202);
+    private static readonly string AttributeName3 = global::A.HUJ.J(187207);
+    private static readonly string AttributeName4 = global::A.HUJ.J(187212);
+    private static readonly string AttributeName5 = global::A.HUJ.J(187217);
+    private static readonly string AttributeName6 = global::A.HUJ.J(187222);
+    private static readonly string AttributeName7 = global::A.HUJ.J(187227);
+    private static readonly string AttributeName8 = global::A.HUJ.J(187232);
+    private static readonly string AttributeName9 = global::A.HUJ.J(187237);
+    private static readonly string AttributeName10 = global::A.HUJ.J(187242);
+    private static readonly string LegacyVersionAttributeName = global::A.HUJ.J(302);
+    private static readonly string LegacyElementName = global::A.HUJ.J(187292);
 
     private readonly Lanvemex.Components.Infrastructure.WeakEvent __event0 = new Lanvemex.Components.Infrastructure.WeakEvent();
     private readonly Lanvemex.Components.Infrastructure.WeakEvent __event1 = new Lanvemex.Components.Infrastructure.WeakEvent();
-    private readonly TakeDownNode __mainNode;
-    private readonly System.Collections.Generic.Dictionary <Lanvemex.Components.Data.Key16, TakeDownNode> __dictionary = new System.Collections.Generic.Dictionary <Lanvemex.Components.Data.Key16, TakeDownNode>();
+    private readonly TableItemRefNodeTakeDownMain __mainNode;
+    private readonly System.Collections.Generic.Dictionary <Lanvemex.Components.Data.Key16, TableItemRefNodeTakeDownMain> __dictionary = new System.Collections.Generic.Dictionary <Lanvemex.Components.Data.Key16, TableItemRefNodeTakeDownMain>();
     private Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType __part_type;
     private ushort? __wmf_index;
 
-    public TakeDownItem(TableItemContainer p): base(p)
+    public TakeDownItem(global::A.TableRefCollectionBase p): base(p)
     {
         // The main node carries the item itself and Key16.None. Every field starts at its default,
         // so the region lookups have a value to fall back on.
-        TakeDownNode n = new TakeDownNode(this, Key16.None);
-        n.WMFSubbuildMode = DefaultWmfSubbuildMode;
-        n.TrickMode = DefaultTrickMode;
-        n.Lenght1 = DefaultLength1;
-        n.Lenght2 = DefaultLength2;
-        n.NeedleBlockCount = DefaultNeedleBlockCount;
-        n.MaxDoubleNeedleCount = DefaultMaxDoubleNeedleCount;
-        n.TrickModeControl = DefaultTrickModeControl;
-        n.ImpulseNumber = DefaultImpulseNumber;
-        n.ByteImpulse = DefaultByteImpulse;
-        n.AddByteImpluse = DefaultAddByteImpulse;
-        n.TurnBackNeedle = DefaultTurnBackNeedle;
+        TableItemRefNodeTakeDownMain n = new TableItemRefNodeTakeDownMain(this, Key16.None);
+        n.Type = DefaultWmfSubbuildMode;
+        n.Value = DefaultTrickMode;
+        n.MinValue = DefaultLength1;
+        n.MaxValue = DefaultLength2;
+        n.MinNeedles = DefaultNeedleBlockCount;
+        n.MaxNeedles = DefaultMaxDoubleNeedleCount;
+        n.Impulse = DefaultTrickModeControl;
+        n.TurnBack = DefaultImpulseNumber;
+        n.StopMotionControl = DefaultByteImpulse;
+        n.BlockingControl = DefaultAddByteImpulse;
+        n.CombControl = DefaultTurnBackNeedle;
         n.Description = string.Empty;
         this.__mainNode = n;
     }
@@ -94,7 +94,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// The clone starts without a container and receives the key, the type and all nodes through
     /// CopyTo.
     /// </summary>
-    public override Lanvemex.Components.Data.PatternData.Tables.ITableItemRefBase CreateClone()
+    public override Lanvemex.Components.Data.PatternData.Tables.ITableItemRefBase QC()
     {
         TakeDownItem tp = new TakeDownItem(null);
         this.CopyTo(tp, true);
@@ -104,7 +104,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// <inheritdoc/>
     public Lanvemex.Components.Data.PatternData.Tables.ITableItemRefTakeDownMain LanvemexClone()
     {
-        return (Lanvemex.Components.Data.PatternData.Tables.ITableItemRefTakeDownMain) this.CreateClone();
+        return (Lanvemex.Components.Data.PatternData.Tables.ITableItemRefTakeDownMain) this.QC();
     }
 
     /// <inheritdoc/>
@@ -112,12 +112,12 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     {
         add
         {
-            Lanvemex.Components.Infrastructure.WeakEventManager.AddHandler(this.__event0, value);
+            this.__event0.Add(value);
         }
 
         remove
         {
-            Lanvemex.Components.Infrastructure.WeakEventManager.RemoveHandler(this.__event0, value);
+            this.__event0.Remove(value);
         }
     }
 
@@ -126,12 +126,12 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     {
         add
         {
-            Lanvemex.Components.Infrastructure.WeakEventManager.AddHandler(this.__event1, value);
+            this.__event1.Add(value);
         }
 
         remove
         {
-            Lanvemex.Components.Infrastructure.WeakEventManager.RemoveHandler(this.__event1, value);
+            this.__event1.Remove(value);
         }
     }
 
@@ -139,7 +139,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     {
         get
         {
-            return Lanvemex.Components.Data.PatternData.Tables.TableKind.takedown;
+            return Lanvemex.Components.Data.PatternData.Tables.TableKind.TakeDownMain;
         }
     }
 
@@ -147,13 +147,13 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// The nodes follow the item: they point to this item while it is attached, and to null once it
     /// is detached. The copy of the values lets a node change the dictionary while the loop runs.
     /// </summary>
-    internal override void SetContainer(TableItemContainer value)
+    internal override void MC(global::A.TableRefCollectionBase value)
     {
-        base.SetContainer(value);
+        base.MC(value);
 
-        foreach (TakeDownNode r in this.__dictionary.Values.ToList())
+        foreach (TableItemRefNodeTakeDownMain r in this.__dictionary.Values.ToList())
         {
-            r.SetContainer(value == null ? null : this);
+            r.SetParent(value == null ? null : this);
         }
     }
 
@@ -161,7 +161,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     public void SetModified()
     {
         // A detached item has no container, so nothing is marked as modified.
-        TableItemContainer container = this.DataContractContainer;
+        global::A.TableRefCollectionBase container = this.cap;
 
         if (container == null)
         {
@@ -175,7 +175,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     {
         get
         {
-            return this.ItemType == Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType.direct;
+            return this.ItemType == Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType.Direct;
         }
     }
 
@@ -193,25 +193,25 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             {
                 // The type may only be set once, from none to a value other than none. Any later
                 // change, or a reset to none, throws.
-                if (this.__part_type != Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType.none || value == Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType.none)
+                if (this.__part_type != Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType.Undefined || value == Lanvemex.Components.Data.PatternData.Tables.TableItemTakeDownMainType.Undefined)
                 {
                     throw new System.ArgumentException(this.ToString());
                 }
 
                 // The old and new values are recorded before the field changes, so undo can
                 // restore them. Process plays the same change back through this setter.
-                this.OnPropertyChanged(this.__part_type, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.type);
+                this.ZA(this.__part_type, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.ItemType);
 
                 this.__part_type = value;
 
-                TableItemContainer container = this.DataContractContainer;
+                global::A.TableRefCollectionBase container = this.cap;
 
                 if (container != null)
                 {
                     container.SetModified();
                 }
 
-                this.OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.type);
+                this.OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.ItemType);
             }
         }
     }
@@ -227,23 +227,36 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         {
             if (this.__wmf_index != value)
             {
-                this.OnPropertyChanged(this.__wmf_index, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.wmf4_core);
+                this.ZA(this.__wmf_index, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.WMFIndex);
 
                 this.__wmf_index = value;
 
-                TableItemContainer container = this.DataContractContainer;
+                global::A.TableRefCollectionBase container = this.cap;
 
                 if (container != null)
                 {
                     container.SetModified();
                 }
 
-                this.OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.wmf4_core);
+                this.OnPropertyChanged(Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.WMFIndex);
             }
         }
     }
 
     /// <inheritdoc/>
+    /// <summary>
+    /// Whether the main node's take-down type is the primary or the secondary mask.
+    /// </summary>
+    public bool IsPrimary
+    {
+        get { return this.__mainNode.Type == WMNType.PRI; }
+    }
+
+    public bool IsSecondary
+    {
+        get { return this.__mainNode.Type == WMNType.SEC; }
+    }
+
     public System.Collections.Generic.IEnumerable<Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain> Nodes
     {
         get
@@ -252,7 +265,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             // which is not guaranteed.
             yield return this.__mainNode;
 
-            foreach (TakeDownNode e in this.__dictionary.Values)
+            foreach (TableItemRefNodeTakeDownMain e in this.__dictionary.Values)
             {
                 yield return e;
             }
@@ -274,42 +287,42 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// </summary>
     public Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain CreateNode(Lanvemex.Components.Data.Key16 designRegionKey)
     {
-        return new TakeDownNode(null, designRegionKey);
+        return new TableItemRefNodeTakeDownMain(null, designRegionKey);
     }
 
     public Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain CreateNode(Lanvemex.Components.Data.PatternData.State.IDesignRegionData designRegionData)
     {
-        return new TakeDownNode(null, designRegionData.GetKey());
+        return new TableItemRefNodeTakeDownMain(null, designRegionData.Key);
     }
 
     public void AddNode(Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain node)
     {
         // The key is checked before the node's type, so a duplicate throws even for a node of a
         // foreign type. A node of any other type is then ignored without notice.
-        if (this.__dictionary.ContainsKey(node.GetDesignRegionKey()))
+        if (this.__dictionary.ContainsKey(node.RegionKey))
         {
-            throw new Lanvemex.Components.Common.LogicException("Region of ' {0} 'not unique after addition of a node!", "Name não único");
+            throw new System.ArgumentException("Region of ' {0} 'not unique after addition of a node!", "Name não único");
         }
 
-        TakeDownNode typedNode = node as TakeDownNode;
+        TableItemRefNodeTakeDownMain typedNode = node as TableItemRefNodeTakeDownMain;
 
         if (typedNode == null)
         {
             return;
         }
 
-        typedNode.SetContainer(this);
+        typedNode.SetParent(this);
 
         // The undo record, the insert and the modified flag are kept together under the lock. The
         // collection event is raised after the lock is released, so handlers do not run while it
         // is held.
         lock (this.__dictionary)
         {
-            this.OnPropertyChanged<TakeDownNode>(null, typedNode, TableItemRefNodesChangeType.add);
+            this.ZA<TableItemRefNodeTakeDownMain>(null, typedNode, TableItemRefNodesChangeType.Added);
 
-            this.__dictionary[typedNode.GetDesignRegionKey()] = typedNode;
+            this.__dictionary[typedNode.RegionKey] = typedNode;
 
-            TableItemContainer container = this.DataContractContainer;
+            global::A.TableRefCollectionBase container = this.cap;
 
             if (container != null)
             {
@@ -317,12 +330,12 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             }
         }
 
-        this.OnCollectionChanged(TableItemRefNodesChangeType.add, typedNode);
+        this.OnCollectionChanged(TableItemRefNodesChangeType.Added, typedNode);
     }
 
     public void RemoveNode(Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownMain node)
     {
-        TakeDownNode typedNode = node as TakeDownNode;
+        TableItemRefNodeTakeDownMain typedNode = node as TableItemRefNodeTakeDownMain;
 
         if (typedNode == null)
         {
@@ -335,7 +348,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
 
         lock (this.__dictionary)
         {
-            wasRemoved = this.__dictionary.Remove(typedNode.GetDesignRegionKey());
+            wasRemoved = this.__dictionary.Remove(typedNode.RegionKey);
         }
 
         if (!wasRemoved)
@@ -343,25 +356,25 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             return;
         }
 
-        this.OnPropertyChanged<TakeDownNode>(typedNode, null, TableItemRefNodesChangeType.remove);
+        this.ZA<TableItemRefNodeTakeDownMain>(typedNode, null, TableItemRefNodesChangeType.Removed);
 
-        typedNode.SetContainer(null);
+        typedNode.SetParent(null);
 
-        TableItemContainer container = this.DataContractContainer;
+        global::A.TableRefCollectionBase container = this.cap;
 
         if (container != null)
         {
             container.SetModified();
         }
 
-        this.OnCollectionChanged(TableItemRefNodesChangeType.remove, typedNode);
+        this.OnCollectionChanged(TableItemRefNodesChangeType.Removed, typedNode);
     }
 
     public void RemoveNode(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
         // The lookup happens before the lock so the node can be detached and reported afterwards.
         // The Remove result inside the lock decides whether anything happens.
-        if (!(this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node)))
+        if (!(this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node)))
         {
             return;
         }
@@ -370,7 +383,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
 
         lock (this.__dictionary)
         {
-            wasRemoved = this.__dictionary.Remove(region.GetKey());
+            wasRemoved = this.__dictionary.Remove(region.Key);
         }
 
         if (!wasRemoved)
@@ -378,23 +391,23 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             return;
         }
 
-        this.OnPropertyChanged<TakeDownNode>(node, null, TableItemRefNodesChangeType.remove);
+        this.ZA<TableItemRefNodeTakeDownMain>(node, null, TableItemRefNodesChangeType.Removed);
 
-        node.SetContainer(null);
+        node.SetParent(null);
 
-        TableItemContainer container = this.DataContractContainer;
+        global::A.TableRefCollectionBase container = this.cap;
 
         if (container != null)
         {
             container.SetModified();
         }
 
-        this.OnCollectionChanged(TableItemRefNodesChangeType.remove, node);
+        this.OnCollectionChanged(TableItemRefNodesChangeType.Removed, node);
     }
 
     public void RemoveNode(Lanvemex.Components.Data.Key16 designRegionKey)
     {
-        if (!(this.__dictionary.TryGetValue(designRegionKey, out TakeDownNode node)))
+        if (!(this.__dictionary.TryGetValue(designRegionKey, out TableItemRefNodeTakeDownMain node)))
         {
             return;
         }
@@ -411,18 +424,18 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
             return;
         }
 
-        this.OnPropertyChanged<TakeDownNode>(node, null, TableItemRefNodesChangeType.remove);
+        this.ZA<TableItemRefNodeTakeDownMain>(node, null, TableItemRefNodesChangeType.Removed);
 
-        node.SetContainer(null);
+        node.SetParent(null);
 
-        TableItemContainer container = this.DataContractContainer;
+        global::A.TableRefCollectionBase container = this.cap;
 
         if (container != null)
         {
             container.SetModified();
         }
 
-        this.OnCollectionChanged(TableItemRefNodesChangeType.remove, node);
+        this.OnCollectionChanged(TableItemRefNodesChangeType.Removed, node);
     }
 
     /// <summary>
@@ -431,7 +444,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// </summary>
     public string GetDescription(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node))
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node))
         {
             if (node.Description != null)
             {
@@ -449,17 +462,17 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// </summary>
     public WMNType GetType(IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.WMFSubbuildMode != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.Type != null)
         {
-            return (WMNType) node.WMFSubbuildMode;
+            return (WMNType) node.Type;
         }
 
-        if (this.__mainNode.WMFSubbuildMode != null)
+        if (this.__mainNode.Type != null)
         {
-            return (WMNType) this.__mainNode.WMFSubbuildMode;
+            return (WMNType) this.__mainNode.Type;
         }
 
-        throw new Lanvemex.Components.Common.LogicException(this.ToString(), "The type of the node is not set.");
+        throw new System.ArgumentException(this.ToString(), "The type of the node is not set.");
     }
 
     /// <summary>
@@ -468,62 +481,62 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// </summary>
     public ushort? GetValue(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.TrickMode != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.Value != null)
         {
-            return (ushort) node.TrickMode;
+            return (ushort) node.Value;
         }
 
-        return this.__mainNode.TrickMode;
+        return this.__mainNode.Value;
     }
 
     public ushort? GetMinValue(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.Lenght1 != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.MinValue != null)
         {
-            return (ushort) node.Lenght1;
+            return (ushort) node.MinValue;
         }
 
-        return this.__mainNode.Lenght1;
+        return this.__mainNode.MinValue;
     }
 
     public ushort? GetMaxValue(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.Lenght2 != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.MaxValue != null)
         {
-            return (ushort) node.Lenght2;
+            return (ushort) node.MaxValue;
         }
 
-        return this.__mainNode.Lenght2;
+        return this.__mainNode.MaxValue;
     }
 
     public ushort? GetMinNeedles(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.NeedleBlockCount != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.MinNeedles != null)
         {
-            return (ushort) node.NeedleBlockCount;
+            return (ushort) node.MinNeedles;
         }
 
-        return this.__mainNode.NeedleBlockCount;
+        return this.__mainNode.MinNeedles;
     }
 
     public ushort? GetMaxNeedles(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.MaxDoubleNeedleCount != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.MaxNeedles != null)
         {
-            return (ushort) node.MaxDoubleNeedleCount;
+            return (ushort) node.MaxNeedles;
         }
 
-        return this.__mainNode.MaxDoubleNeedleCount;
+        return this.__mainNode.MaxNeedles;
     }
 
     public byte? GetImpulse(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.TrickModeControl != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.Impulse != null)
         {
-            return (byte) node.TrickModeControl;
+            return (byte) node.Impulse;
         }
 
-        return this.__mainNode.TrickModeControl;
+        return this.__mainNode.Impulse;
     }
 
     /// <summary>
@@ -532,42 +545,42 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// </summary>
     public ushort? GetTurnBack(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.ImpulseNumber != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.TurnBack != null)
         {
-            return (ushort) node.ImpulseNumber;
+            return (ushort) node.TurnBack;
         }
 
-        return this.__mainNode.ImpulseNumber;
+        return this.__mainNode.TurnBack;
     }
 
     public byte? GetStopMotionControl(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.ByteImpulse != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.StopMotionControl != null)
         {
-            return (byte) node.ByteImpulse;
+            return (byte) node.StopMotionControl;
         }
 
-        return this.__mainNode.ByteImpulse;
+        return this.__mainNode.StopMotionControl;
     }
 
     public byte? GetBlockingControl(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.AddByteImpluse != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.BlockingControl != null)
         {
-            return (byte) node.AddByteImpluse;
+            return (byte) node.BlockingControl;
         }
 
-        return this.__mainNode.AddByteImpluse;
+        return this.__mainNode.BlockingControl;
     }
 
     public byte? GetCombControl(Lanvemex.Components.Data.PatternData.State.IDesignRegionData region)
     {
-        if (this.__dictionary.TryGetValue(region.GetKey(), out TakeDownNode node) && node.TurnBackNeedle != null)
+        if (this.__dictionary.TryGetValue(region.Key, out TableItemRefNodeTakeDownMain node) && node.CombControl != null)
         {
-            return (byte) node.TurnBackNeedle;
+            return (byte) node.CombControl;
         }
 
-        return this.__mainNode.TurnBackNeedle;
+        return this.__mainNode.CombControl;
     }
 
     public override void CopyTo(Lanvemex.Components.Data.PatternData.Tables.ITableItemRefBase item, bool withKey)
@@ -596,7 +609,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     {
         // The type is copied through the setter. On a target whose type is already set to
         // something else, that setter throws.
-        base.CopyTo((DataItemBase) item, withKey);
+        base.UC(item, withKey);
         item.ItemType = this.__part_type;
         item.WMFIndex = this.__wmf_index;
 
@@ -608,7 +621,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         item.__dictionary.ToList().ForEach(pair => item.__dictionary.Remove(pair.Key));
 
         //copy nodes
-        foreach (KeyValuePair<Key16, TakeDownNode> node in this.__dictionary.ToList())
+        foreach (KeyValuePair<Key16, TableItemRefNodeTakeDownMain> node in this.__dictionary.ToList())
         {
             // Every region node is copied into a fresh node, so source and target never share node
             // instances.
@@ -639,40 +652,40 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         }
 
         return anItem.ItemType == this.__part_type
-            && anItem.MainNode.WMFSubbuildMode == this.__mainNode.WMFSubbuildMode
-            && anItem.MainNode.TrickMode == this.__mainNode.TrickMode
-            && anItem.MainNode.Lenght1 == this.__mainNode.Lenght1
-            && anItem.MainNode.Lenght2 == this.__mainNode.Lenght2
-            && anItem.MainNode.NeedleBlockCount == this.__mainNode.NeedleBlockCount
-            && anItem.MainNode.MaxDoubleNeedleCount == this.__mainNode.MaxDoubleNeedleCount
-            && anItem.MainNode.ImpulseNumber == this.__mainNode.ImpulseNumber
-            && anItem.MainNode.ByteImpulse == this.__mainNode.ByteImpulse
-            && anItem.MainNode.AddByteImpluse == this.__mainNode.AddByteImpluse
-            && anItem.MainNode.TurnBackNeedle == this.__mainNode.TurnBackNeedle
-            && anItem.MainNode.TrickModeControl == this.__mainNode.TrickModeControl
+            && anItem.MainNode.Type == this.__mainNode.Type
+            && anItem.MainNode.Value == this.__mainNode.Value
+            && anItem.MainNode.MinValue == this.__mainNode.MinValue
+            && anItem.MainNode.MaxValue == this.__mainNode.MaxValue
+            && anItem.MainNode.MinNeedles == this.__mainNode.MinNeedles
+            && anItem.MainNode.MaxNeedles == this.__mainNode.MaxNeedles
+            && anItem.MainNode.TurnBack == this.__mainNode.TurnBack
+            && anItem.MainNode.StopMotionControl == this.__mainNode.StopMotionControl
+            && anItem.MainNode.BlockingControl == this.__mainNode.BlockingControl
+            && anItem.MainNode.CombControl == this.__mainNode.CombControl
+            && anItem.MainNode.Impulse == this.__mainNode.Impulse
             && anItem.MainNode.Description == this.__mainNode.Description;
     }
 
-    protected override void OnPropertyChanged(BaseTableItemProperties e)
+    protected override void OnPropertyChanged(TableItemRefBaseProperty e)
     {
         // Base property names are mapped to this table's property enum by name. A name missing
         // from TableItemRefTakeDownMainProperties makes Enum.Parse throw.
         this.OnPropertyChanged((TableItemRefTakeDownMainProperties) Enum.Parse(typeof(TableItemRefTakeDownMainProperties), e.ToString()));
     }
 
-    protected override void OnPropertyChanged(ParameterBaseProperties e)
+    protected override void KC(global::A.DAD e)
     {
         this.OnPropertyChanged((TableItemRefTakeDownMainProperties) Enum.Parse(typeof(TableItemRefTakeDownMainProperties), e.ToString()));
     }
 
     private void OnPropertyChanged(TableItemRefTakeDownMainProperties e)
     {
-        this.__event0.Invoke(this, new EventArgs<TableItemRefTakeDownMainProperties>(e));
+        this.__event0.LockedRaise(this, new EventArgs<TableItemRefTakeDownMainProperties>(e));
     }
 
-    private void OnCollectionChanged(TableItemRefNodesChangeType changeType, TakeDownNode node)
+    private void OnCollectionChanged(TableItemRefNodesChangeType changeType, TableItemRefNodeTakeDownMain node)
     {
-        this.__event1.Invoke(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeTakeDownMain>(changeType, node));
+        this.__event1.LockedRaise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeTakeDownMain>(changeType, node));
     }
 
     public override void Process(Lanvemex.Components.Data.PatternData.IDataTaskRef dataTaskRef, Lanvemex.Components.Data.PatternData.ProcessType processType)
@@ -687,17 +700,17 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         {
             switch (property.Value)
             {
-                case TableItemRefTakeDownMainProperties.type:
+                case TableItemRefTakeDownMainProperties.ItemType:
                 {
                     var task = (Lanvemex.Components.Data.IDataTaskRef<TableItemTakeDownMainType>) dataTaskRef;
-                    this.ItemType = (processType == ProcessType.DoTask ? task.NewValue : task.OldValue);
+                    this.ItemType = (processType == ProcessType.Redo ? task.NewValue : task.OldValue);
                     return;
                 }
 
-                case TableItemRefTakeDownMainProperties.wmf4_core:
+                case TableItemRefTakeDownMainProperties.WMFIndex:
                 {
                     var task = (Lanvemex.Components.Data.IDataTaskRef<ushort?>) dataTaskRef;
-                    this.WMFIndex = (processType == ProcessType.DoTask ? task.NewValue : task.OldValue);
+                    this.WMFIndex = (processType == ProcessType.Redo ? task.NewValue : task.OldValue);
                     return;
                 }
 
@@ -714,9 +727,9 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         {
             switch (changeType.Value)
             {
-                case TableItemRefNodesChangeType.add:
+                case TableItemRefNodesChangeType.Added:
                 {
-                    var task = (Lanvemex.Components.Data.IDataTaskRef<TakeDownNode>) dataTaskRef;
+                    var task = (Lanvemex.Components.Data.IDataTaskRef<TableItemRefNodeTakeDownMain>) dataTaskRef;
 
                     // A task without a node is skipped. Undoing an add removes the node, and
                     // undoing a remove adds it back.
@@ -725,7 +738,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         break;
                     }
 
-                    if (processType == ProcessType.DoTask)
+                    if (processType == ProcessType.Redo)
                     {
                         this.AddNode(task.NewValue);
                     }
@@ -737,16 +750,16 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     break;
                 }
 
-                case TableItemRefNodesChangeType.remove:
+                case TableItemRefNodesChangeType.Removed:
                 {
-                    var task = (Lanvemex.Components.Data.IDataTaskRef<TakeDownNode>) dataTaskRef;
+                    var task = (Lanvemex.Components.Data.IDataTaskRef<TableItemRefNodeTakeDownMain>) dataTaskRef;
 
                     if (task.OldValue == null)
                     {
                         break;
                     }
 
-                    if (processType == ProcessType.DoTask)
+                    if (processType == ProcessType.Redo)
                     {
                         this.RemoveNode(task.OldValue);
                     }
@@ -768,7 +781,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     {
         // XmlVersionNone means the schema leaves this table out, so nothing is written and null is
         // returned.
-        int version = schema.SelectVersion(StorageFormat.TakeDownTable);
+        int version = schema.GetVersion(StorageComponent.TableItemRefTakeDownMain);
 
         if (version == XmlVersionNone)
         {
@@ -779,18 +792,18 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         {
             // The version is written first, so that Load can choose the format before it reads
             // anything else.
-            targetNode.SetAttribute(XmlFormat.v, version);
+            global::A.EIA.J(targetNode, XmlFormat.v, version);
 
             // A type of none and a null WMF index are left out of the file. Load then keeps the
             // field's current value for them.
-            if (this.__part_type != TableItemTakeDownMainType.none)
+            if (this.__part_type != TableItemTakeDownMainType.Undefined)
             {
-                targetNode.SetAttribute(XmlFormat.t0, this.__part_type);
+                global::A.EIA.J(targetNode, XmlFormat.t0, this.__part_type);
             }
 
             if (this.__wmf_index != null)
             {
-                targetNode.SetAttribute(XmlFormat.t1, this.__wmf_index);
+                global::A.EIA.J(targetNode, XmlFormat.t1, this.__wmf_index);
             }
 
             targetNode.Add(this.__mainNode.Save(schema, new XElement(XmlFormat.n0.ToString())));
@@ -804,7 +817,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         {
             // Only the current format can be written. The legacy format is read-only, and any
             // other version throws.
-            throw new Lanvemex.Components.Common.LogicException(this.GetType().Name + "/" + version);
+            throw new NotSupportedException(this.GetType().Name + "/" + version);
         }
 
         // The base data always goes last, as a pb child element. Load accepts the children in any
@@ -829,7 +842,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
     /// </summary>
     public override bool Load(System.Xml.Linq.XElement node)
     {
-        int? version = node.GetIntAttribute(XmlFormat.v);
+        int? version = global::A.EIA.J(node, XmlFormat.v);
 
         // A node without a version attribute cannot be read in either format, so the load fails at
         // once.
@@ -853,7 +866,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.TrickMode = vresult;
+                        this.__mainNode.Value = vresult;
                     }
                 }
                 else if (name == AttributeName10)
@@ -864,7 +877,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.WMFSubbuildMode = typedProductTye;
+                        this.__mainNode.Type = typedProductTye;
                     }
                 }
                 else if (name == AttributeName1)
@@ -875,7 +888,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.Lenght1 = vresult;
+                        this.__mainNode.MinValue = vresult;
                     }
                 }
                 else if (name == AttributeName2)
@@ -886,7 +899,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.Lenght2 = vresult;
+                        this.__mainNode.MaxValue = vresult;
                     }
                 }
                 else if (name == AttributeName3)
@@ -897,7 +910,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.NeedleBlockCount = vresult;
+                        this.__mainNode.MinNeedles = vresult;
                     }
                 }
                 else if (name == AttributeName4)
@@ -908,7 +921,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.MaxDoubleNeedleCount = vresult;
+                        this.__mainNode.MaxNeedles = vresult;
                     }
                 }
                 else if (name == AttributeName5)
@@ -919,7 +932,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.TrickModeControl = vresult;
+                        this.__mainNode.Impulse = vresult;
                     }
                 }
                 else if (name == AttributeName6)
@@ -930,7 +943,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.ImpulseNumber = vresult;
+                        this.__mainNode.TurnBack = vresult;
                     }
                 }
                 else if (name == AttributeName7)
@@ -941,7 +954,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.ByteImpulse = vresult;
+                        this.__mainNode.StopMotionControl = vresult;
                     }
                 }
                 else if (name == AttributeName8)
@@ -952,7 +965,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.AddByteImpluse = vresult;
+                        this.__mainNode.BlockingControl = vresult;
                     }
                 }
                 else if (name == AttributeName9)
@@ -963,7 +976,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                     }
                     else
                     {
-                        this.__mainNode.TurnBackNeedle = vresult;
+                        this.__mainNode.CombControl = vresult;
                     }
                 }
                 else if (name != LegacyVersionAttributeName)
@@ -1001,7 +1014,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                                 // The fields are set directly here, not through ItemType. That
                                 // skips the rule that the type may only change once from none, and
                                 // it raises no change events while loading.
-                                this.__part_type = TableItemTakeDownMainType.direct;
+                                this.__part_type = TableItemTakeDownMainType.Direct;
                                 continue;
                             }
 
@@ -1009,13 +1022,13 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                             // the key.
                             this.GetMainNodeType(this.Key, out ushort wmfIndex, out ushort unit);
                             this.__wmf_index = wmfIndex;
-                            this.__part_type = TableItemTakeDownMainType.indirect;
+                            this.__part_type = TableItemTakeDownMainType.Index;
                         }
                         else if (name == AttributeName1)
                         {
                             try
                             {
-                                this.Color = DataColor.Parse(attr.Value);
+                                this.ItemColor = DataColor.Parse(attr.Value);
                             }
                             catch (Exception ex)
                             {
@@ -1023,7 +1036,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                                     node.Name.LocalName,
                                     attr.Name.LocalName,
                                     ErrorType.CantParseColorValue,
-                                    string.Concat(attr.Value, StringPool.Get(194819), typeof(DataColor), StringPool.Get(173), ex.Message),
+                                    string.Concat(attr.Value, global::A.HUJ.J(194819), typeof(DataColor), global::A.HUJ.J(173), ex.Message),
                                     ParseError);
                             }
                         }
@@ -1170,7 +1183,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                             return false;
                         }
 
-                        TakeDownNode childByte = (TakeDownNode) this.CreateNode(nodeKey);
+                        TableItemRefNodeTakeDownMain childByte = (TableItemRefNodeTakeDownMain) this.CreateNode(nodeKey);
 
                         if (childByte.Load(childNode) == false)
                         {
@@ -1180,7 +1193,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
                         // This writes straight into the dictionary and not through AddNode. It
                         // fires no events, does not set the container on the node, and a duplicate
                         // region key overwrites the earlier entry without throwing.
-                        this.__dictionary[childByte.GetDesignRegionKey()] = childByte;
+                        this.__dictionary[childByte.RegionKey] = childByte;
                         break;
 
                     case XmlFormat.pb:
@@ -1200,7 +1213,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         }
 
         // An unknown version is logged, yet the method still returns true with nothing loaded.
-        FileReport.AddError(node.Name.LocalName, StringPool.Get(305), ErrorType.UnknownVersion, ParseError);
+        FileReport.AddError(node.Name.LocalName, global::A.HUJ.J(305), ErrorType.UnknownVersion, ParseError);
 
         return true;
     }
@@ -1229,7 +1242,7 @@ internal sealed class TakeDownItem : TableItemBase, Lanvemex.Components.Data.Pat
         // and gets no partial result.
         if (key.Key > MaxNodeKey)
         {
-            throw new System.ArgumentOutOfRangeException(StringPool.Get(194828), "Unkown WMF4 node type!");
+            throw new System.ArgumentOutOfRangeException(global::A.HUJ.J(194828), "Unkown WMF4 node type!");
         }
 
         // Keys from WmfKeyStart upwards use a fixed unit, and the value is the key minus

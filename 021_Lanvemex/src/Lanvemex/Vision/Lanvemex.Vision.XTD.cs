@@ -278,6 +278,7 @@ namespace Lanvemex.Vision
                 case TableKind.CarriageSpeed:             tref = new global::FormulaBrowser.DataClasses.RefCarriageSpeedTable(this.Presenter); break;
                 case TableKind.BackgroundImages:          tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefBackgroundImage(this.Presenter); break;
                 case TableKind.TakeDownAuxiliary:         tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefTakeDownAuxiliary(this.Presenter); break;
+                case TableKind.TakeDownMain:              tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefTakeDownMain(this.Presenter); break;
                 case TableKind.Cycle:                     tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefCycle(this.Presenter); break;
                 case TableKind.StitchLength:              tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefStitchLength(this.Presenter); break;
                 case TableKind.RangeAttribute:            tref = new TableRefRangeAttribute(this.Presenter); break;
@@ -937,6 +938,7 @@ namespace Lanvemex.Vision
                 case TableKind.CarriageSpeed:
                 case TableKind.BackgroundImages:
                 case TableKind.TakeDownAuxiliary:
+                case TableKind.TakeDownMain:
                 case TableKind.Cycle:
                 case TableKind.RangeAttribute:
                 case TableKind.GradingPointGrouping:

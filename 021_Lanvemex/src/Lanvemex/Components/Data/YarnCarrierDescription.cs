@@ -84,8 +84,8 @@ namespace Lanvemex.Components.Data
         /// <returns></returns>
         public static IEnumerable<YarnCarrierDescription> GetMcDefinedYarnCarrierDescriptions(IMachineData machineData, bool isKw)
         {
-            var mcAttribClampItem = machineData.AttributeSection.Clampsection.ClampItem;
-            var mcAttribYcSettings = machineData.AttributeSection.YarncarriersettingsSection.YcSettings;
+            var mcAttribClampItem = machineData.Attrib.Clamp.UsedConfig;
+            var mcAttribYcSettings = machineData.Attrib.YcSettings;
 
             // Preset sorting applies only when there is no clamp cutter and more than 53 lower
             // clamps; both conditions must hold.
@@ -96,9 +96,9 @@ namespace Lanvemex.Components.Data
             // up by one, so colour 0 becomes key 1.
             return mcAttribYcSettings.GetPresetDescriptions(withPresetSorting, isKw).Select(
                 yc => new YarnCarrierDescription(
-                    (Byte)((yc.Track - 1)/2 + 1),
-                    yc.Track%2 == 0 ? ITableItemYcEnums.Baseposition.Left : ITableItemYcEnums.Baseposition.Right,
-                    new Key16((UInt16)(yc.Color + 1)),
+                    (Byte)((yc.YcID - 1)/2 + 1),
+                    yc.YcID%2 == 0 ? ITableItemYcEnums.Baseposition.Left : ITableItemYcEnums.Baseposition.Right,
+                    new Key16((UInt16)(yc.YarnID + 1)),
                     yc.YcType));
         }
 
@@ -118,28 +118,28 @@ namespace Lanvemex.Components.Data
 
             // ToArray snapshots the matching rows before SetItem writes back into the same table,
             // so the table is not enumerated while it changes.
-            tableYc.Where(tableItemYc => tableItemYc.Color.Key != KnitNaviCompilerSettings.ColorId1XDk.Key)
+            tableYc.Where(tableItemYc => tableItemYc.TechnicColorPreset.Key != Key16.None.Key)
                 .ToArray().ForEach(tableItemYc =>
                 {
                     // Rows are copied, changed and written back with SetItem rather than edited in
                     // place.
-                    var tableItemYcCopy = tableItemYc.Copy();
-                    tableItemYcCopy.Color = KnitNaviCompilerSettings.ColorId1XDk;
-                    tableYc.SetItem(tableItemYcCopy);
+                    var tableItemYcCopy = tableYc.GetCopy(tableItemYc.Key);
+                    tableItemYcCopy.TechnicColorPreset = Key16.None;
+                    tableYc.Set(tableItemYcCopy);
                 });
 
             // Technic Presets
             technicYarnPresets.ForEach(yarnCarrier =>
                                        {
                                            var yarnInTable = tableYc.FirstOrDefault(
-                                               tableItemYc => tableItemYc.YcNo == yarnCarrier.Track &&
-                                                              tableItemYc.YcBaseposition == yarnCarrier.BasePosition);
+                                               tableItemYc => tableItemYc.MainIndex == yarnCarrier.Track &&
+                                                              tableItemYc.BasePosition == yarnCarrier.BasePosition);
 
                                            if (yarnInTable != null)
                                            {
-                                               var copyOfYarnInTable = yarnInTable.Copy();
-                                               copyOfYarnInTable.Color = yarnCarrier.TechnicColor;
-                                               tableYc.SetItem(copyOfYarnInTable);
+                                               var copyOfYarnInTable = tableYc.GetCopy(yarnInTable.Key);
+                                               copyOfYarnInTable.TechnicColorPreset = yarnCarrier.TechnicColor;
+                                               tableYc.Set(copyOfYarnInTable);
                                            }
                                        });
         }

@@ -871,11 +871,11 @@ namespace Lanvemex.Vision.Externals
                 var descriptions = machineData.GetYarnCarrierDescriptions(this.actSingleDouble).ToList();
                 foreach (var ro in tableYc)
                 {
-                    var ycSettings = descriptions.FirstOrDefault(y => ro.MainIndex == y.Number && (McAttributeValueKeys)ro.Key.Key == y.Kind);
+                    var ycSettings = descriptions.FirstOrDefault(y => ro.MainIndex == y.Track && ro.BasePosition == y.BasePosition);
                     if (ycSettings != null)
                     {
                         var row = tableYc.GetCopy(ro.Key);
-                        row.AssignedYarnColor = ycSettings.ColorRef;
+                        row.AssignedYarnColor = ycSettings.TechnicColor;
 
                         var supportedItem = machineData.Attrib.SupportedYc.PossibleYcTypes.FirstOrDefault(k => k.YcType == ycSettings.YcType);
                         int width = supportedItem != null ? (int)Math.Round(supportedItem.Width * 10.0, MidpointRounding.AwayFromZero) : 0;

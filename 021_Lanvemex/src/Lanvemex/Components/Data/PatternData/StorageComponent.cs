@@ -46,5 +46,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefStitchLength,
 		// The knitting range placement (KnittingRangePlacementData), written in its version 5041, the one its Save writes.
 		KnittingRangePlacementData,
+		// The main take-down table item (TakeDownItem), written in its version 1, as its auxiliary sibling.
+		TableItemRefTakeDownMain,
 	}
 }

@@ -64,6 +64,10 @@ namespace Lanvemex.Vision.AdapterClasses.V2
 
 		public int MotorClampPosLeft { get; set; }
 
+		public int AttribClampCutter { get; set; }
+
+		public int NrLowerClamp { get; set; }
+
 		public int MotorClampPosRight { get; set; }
 
 		/// <summary>

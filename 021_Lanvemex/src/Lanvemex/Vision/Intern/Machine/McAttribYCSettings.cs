@@ -123,6 +123,12 @@ namespace Lanvemex.Vision.Intern.Machine
 
         }
 
+        public IEnumerable<IMcAttribYcSettingItem> GetPresetDescriptions(bool withPresetSorting, bool kaw)
+        {
+            var settings = this.PossibleDalranixYcSettings(false, kaw);
+            return withPresetSorting ? settings.OrderBy(s => s.YcID) : settings;
+        }
+
         #endregion
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {

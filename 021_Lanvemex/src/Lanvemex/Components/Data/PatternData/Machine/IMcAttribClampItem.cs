@@ -17,6 +17,16 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         int MotorClampPosRight { get; set; }
 
         /// <summary>
+        /// The clamp cutter of the configuration (0: none), kept as set.
+        /// </summary>
+        int AttribClampCutter { get; set; }
+
+        /// <summary>
+        /// The number of lower clamps of the configuration, kept as set.
+        /// </summary>
+        int NrLowerClamp { get; set; }
+
+        /// <summary>
         /// Computed from the motor clamp positions, so it has no setter.
         /// </summary>
         bool IsMotorDrivenClamp { get; }

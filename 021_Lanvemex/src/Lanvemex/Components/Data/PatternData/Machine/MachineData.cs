@@ -132,23 +132,12 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         }
 
         /// <summary>
-        /// The machine's yarn carrier settings for its clamp and knit-and-wear use, one description
-        /// each (the same for single and double bed templates, as the settings name no bed): the
-        /// carrier's id and type; the settings hold no row kind or colour, which stay unset.
+        /// The machine's yarn carrier presets (the same for single and double bed templates, as the
+        /// settings name no bed), for its knit-and-wear use or not.
         /// </summary>
         public IEnumerable<YarnCarrierDescription> GetYarnCarrierDescriptions(bool adjustSingleToDouble)
         {
-            var settings = this.mcAttrib.YcSettings.PossibleDalranixYcSettings(this.mcAttrib.Clamp.IsClampPossible, this.mcAttrib.BaseData.IsKnitAndWear);
-            var descriptions = new List<YarnCarrierDescription>();
-            if (settings != null)
-            {
-                foreach (var setting in settings)
-                {
-                    descriptions.Add(new YarnCarrierDescription { Number = setting.YcID, YcType = setting.YcType });
-                }
-            }
-
-            return descriptions;
+            return YarnCarrierDescription.GetMcDefinedYarnCarrierDescriptions(this, this.mcAttrib.BaseData.IsKnitAndWear);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
 
         public override ITableItemRefTakeDownMain CreateItem()
         {
-            return new TableItemRefTakeDownMain(null);
+            return new global::Car.TakeDown.TakeDownItem(null);
         }
 
         public override TableKind Kind
@@ -40,7 +40,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort? GetNextFreeWMFIndex()
         {
-            if (base.Length == 0)
+            if (base.Count == 0)
             {
                 return 1;
             }
@@ -58,7 +58,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         /// </summary>
         public ushort GetNextSortIndexByType(TableItemTakeDownMainType itemType)
         {
-            if (base.Length > 0)
+            if (base.Count > 0)
             {
                 List<ITableItemRefTakeDownMain> source = this.Where<ITableItemRefTakeDownMain>(item => item.ItemType == itemType).ToList<ITableItemRefTakeDownMain>();
                 if (source.Count > 0)
@@ -77,7 +77,7 @@ namespace Lanvemex.Vision.Data.PatternData.Tables
         {
             if (item.SortIndex == 0)
             {
-                item.SetSortIndex(this.GetNextSortIndexByType(item.ItemType));
+                item.SortIndex = this.GetNextSortIndexByType(item.ItemType);
             }
             return base.Add(item);
         }

@@ -73,6 +73,10 @@ namespace Vision.Models.Configuration.Machine.Cams
             set { _motorClampPosRight = value; }
         }
 
+        public Int32 AttribClampCutter { get; set; }
+
+        public Int32 NrLowerClamp { get; set; }
+
         /// <summary>
         /// True only when both sides have more clamp positions than their minimum. Raising either
         /// count alone is not enough.
