@@ -655,6 +655,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The start and the end of the element's line (the template 117's).
 		Start = 60,
 		End = 61,
+		// The line on the inside of the element (the template 1's).
+		Inside = 70,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -732,6 +734,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Angle = 80,
 		// A shape that marks a place (the template 81's).
 		Marker = 90,
+		// A shape entered by hand (the template 1's).
+		Manual = 100,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1245,6 +1249,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A line of the shape's contour (the template 79's).
 		Contour = 90,
 		// A plain line of a reference shape (the template 30's).
-		Line = 100
+		Line = 100,
+		// A line beside the shape's main lines (the template 1's).
+		Secondary = 110,
+		// The base line of a reference shape (the template 29's).
+		BaseLine = 120
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

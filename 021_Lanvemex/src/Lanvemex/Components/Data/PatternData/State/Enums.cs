@@ -819,7 +819,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point offset in X, in Y and far to the back (the template 81's).
         OffsetX = 100,
         OffsetY = 101,
-        OffsetFarBack = 102
+        OffsetFarBack = 102,
+
+        // A point that follows its related point on one axis (the template 1's).
+        Standard = 110
     }
     #endregion
 
