@@ -176,6 +176,48 @@ namespace Lanvemex.Components.UI
             Command = command;
         }
 
+        /// <summary>The id of the pane the command is shown in, and the text keys of its label and key tip (the needle action insert commands of <c>LanvemexCommands.17.cs</c>).</summary>
+        public TranslationCommandIds PaneTranslationCommandId { get; set; }
+
+        public string LabelKey { get; set; }
+
+        public string KeyTipKey { get; set; }
+
+        /// <summary>
+        /// The name, tooltip caption and tooltip ids of <c>LanvemexCommands.14.cs</c>' commands, kept beside the label and
+        /// tooltip ids: their names hold no resource set prefix, which the translation of a label id reads.
+        /// </summary>
+        public TranslationCommandIds NameTranslationId { get; set; }
+
+        public TranslationCommandIds ToolTipCaptionTranslationId { get; set; }
+
+        public TranslationCommandIds ToolTipTranslationId { get; set; }
+
+        /// <summary>Sets the reference's translation id (the needle action insert commands' form of <see cref="SetTranslationId"/>).</summary>
+        public void Initialize(TranslationCommandIds id)
+        {
+            SetTranslationId(id);
+        }
+
+        /// <summary>The id of the command's help page.</summary>
+        public TranslationCommandIds HelpPage { get; private set; }
+
+        public void HelpPage_SetAt(TranslationCommandIds id)
+        {
+            HelpPage = id;
+        }
+
+        /// <summary>The text keys of the command's label and keyword (the needle action insert commands).</summary>
+        public string Tooltip_LabelKeyPrefix { get; set; }
+
+        public string KeywordTranslationId { get; set; }
+
+        /// <summary>Sets the reference's command (the needle action insert commands' form of <see cref="SetRibbonCommand"/>).</summary>
+        public void AddCommand(RibbonCommand ribbonCommand)
+        {
+            SetRibbonCommand(ribbonCommand);
+        }
+
         /// <summary>The help entry's symbol, its short help text and the further symbol of its topic (the table editor's help entries).</summary>
         public TranslationCommandIds Symbol { get; set; }
 

@@ -88,6 +88,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int NumberOfDecimalPlaces { get; set; }
 
+        /// <summary>
+        /// Gets or sets the part location type and the relative id a template (setter 117) gives the
+        /// entry; each keeps what is set.
+        /// </summary>
+        int PartLocationType { get; set; }
+
+        int RelativeId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the curve and the track index a template (setter 81) gives the entry; each
+        /// keeps what is set.
+        /// </summary>
+        int CurveIndex { get; set; }
+
+        int TrackIndex { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

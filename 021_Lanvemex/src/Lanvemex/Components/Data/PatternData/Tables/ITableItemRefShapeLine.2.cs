@@ -707,5 +707,47 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string ObservationsQuery { get; set; }
 
         string ObservationsExtraSizes { get; set; }
+
+        /// <summary>
+        /// The values a template (setter 117) gives a bend's line: its length and angle offsets,
+        /// its dash length and space, the name of its grading point and its visibility dependency;
+        /// each keeps what is set.
+        /// </summary>
+        int FirstLengthOffset { get; set; }
+
+        int SecondLengthOffset { get; set; }
+
+        int SecondAngleOffset { get; set; }
+
+        int DashLength { get; set; }
+
+        int DashSpace { get; set; }
+
+        string GradingPointName { get; set; }
+
+        int VisibilityDependency { get; set; }
+
+        /// <summary>
+        /// The values a template (setter 81) gives a waist rise line: its begin and end points and
+        /// custom curve on the curve, the keys of its start and end, its reference table's key and
+        /// curve table column, its location and its curve index; each keeps what is set.
+        /// </summary>
+        double BeginPoint { get; set; }
+
+        double EndPoint { get; set; }
+
+        double CustomCurve { get; set; }
+
+        Key16 StartKeyId { get; set; }
+
+        Key16 EndKeyId { get; set; }
+
+        Key16 ReferenceTable { get; set; }
+
+        int CurveTableColumn { get; set; }
+
+        Location32 Location { get; set; }
+
+        Station32 CurveIndex { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -268,6 +268,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     // The shape lines a shape's offset or grading creates beside the drawn ones (the control
     // dimensioning reads their transformed lengths), added at the end.
     TransformedLine,
+    // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
+    Edit,
     // The small plain template an image converted to a pattern element loads into its tables.
     SmallPlain
   }
