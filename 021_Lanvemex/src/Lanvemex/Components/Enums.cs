@@ -14,5 +14,16 @@ namespace Lanvemex.Components
         {
             return DataColor.LightGray;
         }
+
+        /// <summary>
+        /// The pattern's layer types (the template 29's), declared nowhere: the one it names.
+        /// </summary>
+        public static class Pattern
+        {
+            public enum LayerTypeLibrary : ushort
+            {
+                InsureContourGradingPonit
+            }
+        }
     }
 }

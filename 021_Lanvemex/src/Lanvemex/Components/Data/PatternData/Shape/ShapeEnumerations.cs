@@ -504,7 +504,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Reverse = 5,
 		AlternatelyConnected = 6,
 		// Mirrored on both axes (the segment template 34's).
-		VerticalAndHorizontal = 20
+		VerticalAndHorizontal = 20,
+		// Mirrored to the front and to the back (the template 35's).
+		MirrorFront = 30,
+		MirrorBack = 31
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -579,7 +582,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A spline through the line's points (the template 82's).
 		Spline = 80,
 		// An arc (the template 117's).
-		Arc = 90
+		Arc = 90,
+		// A line that breaks where its points give it (the template 35's).
+		FlexibleBreak = 100
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -657,6 +662,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		End = 61,
 		// The line on the inside of the element (the template 1's).
 		Inside = 70,
+		// The line on the left and the line below (the template 35's).
+		LLeft = 80,
+		LBelow = 81,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -997,7 +1005,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Closed: the stepping height the template manager gives the closed segments of a neck.
 		/// </summary>
 		close,
-		TimesOne = 6
+		TimesOne = 6,
+		// The stepping of the layer B (the template 35's).
+		LayerB = 20
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
@@ -1253,6 +1263,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A line beside the shape's main lines (the template 1's).
 		Secondary = 110,
 		// The base line of a reference shape (the template 29's).
-		BaseLine = 120
+		BaseLine = 120,
+		// A line that runs through the shape (the template 35's).
+		Through = 130
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
