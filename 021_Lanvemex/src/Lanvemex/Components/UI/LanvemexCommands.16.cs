@@ -337,7 +337,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == CastOffOrMove && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off", "NeedleMove_Type == CastOffOrMove && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffCastOffFront, Back = NeedleActionId.CastOffCastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffCastOffFront, Rear = NeedleActionId.CastOffCastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -374,7 +374,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == LiftedCastOffOrMove && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off Float Not", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off Float Not", "NeedleMove_Type == LiftedCastOffOrMove && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.LiftedCastOffFront, Back = NeedleActionId.LiftedCastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.LiftedCastOffFront, Rear = NeedleActionId.LiftedCastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -411,7 +411,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off Loop Sinking", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off Loop Sinking", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off Loop Sinking", "Cast Off Loop Sinking",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.RepeatedCastOffFront, Back = NeedleActionId.RepeatedCastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.RepeatedCastOffFront, Rear = NeedleActionId.RepeatedCastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -449,7 +449,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == CastOffOrMove && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off", "NeedleMove_Type == CastOffOrMove && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffFront, Back = NeedleActionId.CastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffFront, Rear = NeedleActionId.CastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -485,7 +485,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == DeliverAdditionalCross && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Deliver Additional Cross", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Deliver Additional Cross", "NeedleMove_Type == DeliverAdditionalCross && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAdditionalCrossFront, Back = NeedleActionId.DeliverAdditionalCrossBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAdditionalCrossFront, Rear = NeedleActionId.DeliverAdditionalCrossBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -523,7 +523,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Deliver Additional Cross", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Deliver Additional Cross", "NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoAdditionalCrossFront, Back = NeedleActionId.DeliverAutoAdditionalCrossBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoAdditionalCrossFront, Rear = NeedleActionId.DeliverAutoAdditionalCrossBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -559,7 +559,7 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == DeliverAuto && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Deliver Auto", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Deliver Auto", "NeedleMove_Type == DeliverAuto && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoFront, Back = NeedleActionId.DeliverAutoBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoFront, Rear = NeedleActionId.DeliverAutoBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }

@@ -1,6 +1,12 @@
+using System.Collections;
+using System.Collections.Generic;
+
 namespace Lanvemex.Components.Data.PatternData.State
 {
-	public partial class NeedleActionIds
+	/// <summary>
+	/// The pair as the notation commands fill it with a collection initializer: the front action, then the rear one.
+	/// </summary>
+	public partial class NeedleActionIds : IEnumerable<NeedleActionId>
 	{
 		/// <summary>How many actions <see cref="Add"/> has put in.</summary>
 		private int addedCount;
@@ -19,6 +25,17 @@ namespace Lanvemex.Components.Data.PatternData.State
 			{
 				Rear = needleAction;
 			}
+		}
+
+		public IEnumerator<NeedleActionId> GetEnumerator()
+		{
+			yield return Front;
+			yield return Rear;
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 }
