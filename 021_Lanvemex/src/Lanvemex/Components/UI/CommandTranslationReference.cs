@@ -68,6 +68,11 @@ namespace Lanvemex.Components.UI
 
         public TranslationCommandIds Summary { get; set; }
 
+        /// <summary>The command's description and condition as texts (<c>LanvemexCommands.16.cs</c>: the texts its checked and enabled fragments repeat).</summary>
+        public string DescriptionText { get; set; }
+
+        public string Explanation { get; set; }
+
         public bool IsChecked { get; set; }
 
         public TranslationCommandIds KeyTipTranslationId { get; set; }

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI
                              Identifier = TranslationCommandIds.ShapeBurnInCommandItem,
                              OriginalIdentifier = TranslationCommandIds.ShapeBurnInCommandItem,
                              DefaultTranslationIdentifier = TranslationCommandIds.ShapeBurnInCommandItem_DefaultTranslation,
-                             Description = "Burn In",
+                             DescriptionText = "Burn In",
                              Explanation = "ShapeState is Fill OR FillConstricted",
                              Command = new RibbonCommand("&Burn Into Needles", typeof(LanvemexCommands))
                                          {
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.TextAlignLeftCommandItem,
                              OriginalIdentifier = TranslationCommandIds.TextAlignLeftCommandItem,
-                             Description = "Align Left",
+                             DescriptionText = "Align Left",
                              Explanation = "TextAlignmentHorizontal == Left",
                              Command = new RibbonCommand("Align Text Left", typeof(LanvemexCommands))
                                          {
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.TextAlignRightCommandItem,
                              OriginalIdentifier = TranslationCommandIds.TextAlignRightCommandItem,
-                             Description = "Align Right",
+                             DescriptionText = "Align Right",
                              Explanation = "TextAlignmentHorizontal == Right",
                              Command = new RibbonCommand("Align Text Right", typeof(LanvemexCommands))
                                          {
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.TextAlignCenterCommandItem,
                              OriginalIdentifier = TranslationCommandIds.TextAlignCenterCommandItem,
-                             Description = "Align Center",
+                             DescriptionText = "Align Center",
                              Explanation = "TextAlignmentHorizontal == Center",
                              Command = new RibbonCommand("Align Text Center", typeof(LanvemexCommands))
                                          {
@@ -254,7 +254,7 @@ namespace Lanvemex.Components.UI
                              Identifier = TranslationCommandIds.ToolMoveShapeCommandItem,
                              OriginalIdentifier = TranslationCommandIds.ToolMoveShapeCommandItem,
                              DefaultTranslationIdentifier = TranslationCommandIds.ToolMoveShapeCommandItem_DefaultTranslation,
-                             Description = "Move Shape",
+                             DescriptionText = "Move Shape",
                              Explanation = "ToolMoveShape",
                              Command = new RibbonCommand("M&ove Shape", typeof(LanvemexCommands))
                                          {
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.OpenExtractedWKTCommandItem,
                              OriginalIdentifier = TranslationCommandIds.OpenExtractedWKTCommandItem,
-                             Description = "Open WKT",
+                             DescriptionText = "Open WKT",
                              Explanation = "Open Well-Known-Text",
                              Command = new RibbonCommand("Open WKT", typeof(LanvemexCommands))
                                          {
@@ -330,7 +330,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off",
+                             DescriptionText = "Cast Off",
                              Explanation = "NeedleMove_Type == CastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Cast Off", typeof(LanvemexCommands))
                                          {
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off Float Not",
+                             DescriptionText = "Cast Off Float Not",
                              Explanation = "NeedleMove_Type == LiftedCastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Lifted Cast Off", typeof(LanvemexCommands))
                                          {
@@ -404,7 +404,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off Loop Sinking",
+                             DescriptionText = "Cast Off Loop Sinking",
                              Explanation = "Cast Off Loop Sinking",
                              Command = new RibbonCommand("Repeated Cast Off", typeof(LanvemexCommands))
                                          {
@@ -442,7 +442,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off",
+                             DescriptionText = "Cast Off",
                              Explanation = "NeedleMove_Type == CastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Cast Off", typeof(LanvemexCommands))
                                          {
@@ -478,7 +478,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Deliver Additional Cross",
+                             DescriptionText = "Deliver Additional Cross",
                              Explanation = "NeedleMove_Type == DeliverAdditionalCross && IsMove == false",
                              Command = new RibbonCommand("Deliver Additional Cross", typeof(LanvemexCommands))
                                          {
@@ -516,7 +516,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Deliver Additional Cross",
+                             DescriptionText = "Deliver Additional Cross",
                              Explanation = "NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false",
                              Command = new RibbonCommand("Deliver Auto Additional Cross", typeof(LanvemexCommands))
                                          {
@@ -552,7 +552,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Deliver Auto",
+                             DescriptionText = "Deliver Auto",
                              Explanation = "NeedleMove_Type == DeliverAuto && IsMove == false",
                              Command = new RibbonCommand("Deliver Auto", typeof(LanvemexCommands))
                                          {
