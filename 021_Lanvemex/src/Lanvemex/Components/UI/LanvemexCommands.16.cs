@@ -35,7 +35,7 @@ namespace Lanvemex.Components.UI
                              Identifier = TranslationCommandIds.ShapeBurnInCommandItem,
                              OriginalIdentifier = TranslationCommandIds.ShapeBurnInCommandItem,
                              DefaultTranslationIdentifier = TranslationCommandIds.ShapeBurnInCommandItem_DefaultTranslation,
-                             Description = "Burn In",
+                             DescriptionText = "Burn In",
                              Explanation = "ShapeState is Fill OR FillConstricted",
                              Command = new RibbonCommand("&Burn Into Needles", typeof(LanvemexCommands))
                                          {
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.TextAlignLeftCommandItem,
                              OriginalIdentifier = TranslationCommandIds.TextAlignLeftCommandItem,
-                             Description = "Align Left",
+                             DescriptionText = "Align Left",
                              Explanation = "TextAlignmentHorizontal == Left",
                              Command = new RibbonCommand("Align Text Left", typeof(LanvemexCommands))
                                          {
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.TextAlignRightCommandItem,
                              OriginalIdentifier = TranslationCommandIds.TextAlignRightCommandItem,
-                             Description = "Align Right",
+                             DescriptionText = "Align Right",
                              Explanation = "TextAlignmentHorizontal == Right",
                              Command = new RibbonCommand("Align Text Right", typeof(LanvemexCommands))
                                          {
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.TextAlignCenterCommandItem,
                              OriginalIdentifier = TranslationCommandIds.TextAlignCenterCommandItem,
-                             Description = "Align Center",
+                             DescriptionText = "Align Center",
                              Explanation = "TextAlignmentHorizontal == Center",
                              Command = new RibbonCommand("Align Text Center", typeof(LanvemexCommands))
                                          {
@@ -254,7 +254,7 @@ namespace Lanvemex.Components.UI
                              Identifier = TranslationCommandIds.ToolMoveShapeCommandItem,
                              OriginalIdentifier = TranslationCommandIds.ToolMoveShapeCommandItem,
                              DefaultTranslationIdentifier = TranslationCommandIds.ToolMoveShapeCommandItem_DefaultTranslation,
-                             Description = "Move Shape",
+                             DescriptionText = "Move Shape",
                              Explanation = "ToolMoveShape",
                              Command = new RibbonCommand("M&ove Shape", typeof(LanvemexCommands))
                                          {
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.OpenExtractedWKTCommandItem,
                              OriginalIdentifier = TranslationCommandIds.OpenExtractedWKTCommandItem,
-                             Description = "Open WKT",
+                             DescriptionText = "Open WKT",
                              Explanation = "Open Well-Known-Text",
                              Command = new RibbonCommand("Open WKT", typeof(LanvemexCommands))
                                          {
@@ -330,14 +330,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off",
+                             DescriptionText = "Cast Off",
                              Explanation = "NeedleMove_Type == CastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Cast Off", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == CastOffOrMove && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off", "NeedleMove_Type == CastOffOrMove && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffCastOffFront, Back = NeedleActionId.CastOffCastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffCastOffFront, Rear = NeedleActionId.CastOffCastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -367,14 +367,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off Float Not",
+                             DescriptionText = "Cast Off Float Not",
                              Explanation = "NeedleMove_Type == LiftedCastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Lifted Cast Off", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == LiftedCastOffOrMove && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off Float Not", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off Float Not", "NeedleMove_Type == LiftedCastOffOrMove && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.LiftedCastOffFront, Back = NeedleActionId.LiftedCastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.LiftedCastOffFront, Rear = NeedleActionId.LiftedCastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -404,14 +404,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off Loop Sinking",
+                             DescriptionText = "Cast Off Loop Sinking",
                              Explanation = "Cast Off Loop Sinking",
                              Command = new RibbonCommand("Repeated Cast Off", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off Loop Sinking", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off Loop Sinking", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off Loop Sinking", "Cast Off Loop Sinking",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.RepeatedCastOffFront, Back = NeedleActionId.RepeatedCastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.RepeatedCastOffFront, Rear = NeedleActionId.RepeatedCastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -442,14 +442,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Cast Off",
+                             DescriptionText = "Cast Off",
                              Explanation = "NeedleMove_Type == CastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Cast Off", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == CastOffOrMove && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Cast Off", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Cast Off", "NeedleMove_Type == CastOffOrMove && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffFront, Back = NeedleActionId.CastOffBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.CastOffFront, Rear = NeedleActionId.CastOffBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -478,14 +478,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Deliver Additional Cross",
+                             DescriptionText = "Deliver Additional Cross",
                              Explanation = "NeedleMove_Type == DeliverAdditionalCross && IsMove == false",
                              Command = new RibbonCommand("Deliver Additional Cross", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == DeliverAdditionalCross && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Deliver Additional Cross", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Deliver Additional Cross", "NeedleMove_Type == DeliverAdditionalCross && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAdditionalCrossFront, Back = NeedleActionId.DeliverAdditionalCrossBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAdditionalCrossFront, Rear = NeedleActionId.DeliverAdditionalCrossBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -516,14 +516,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Deliver Additional Cross",
+                             DescriptionText = "Deliver Additional Cross",
                              Explanation = "NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false",
                              Command = new RibbonCommand("Deliver Auto Additional Cross", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Deliver Additional Cross", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Deliver Additional Cross", "NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoAdditionalCrossFront, Back = NeedleActionId.DeliverAutoAdditionalCrossBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoAdditionalCrossFront, Rear = NeedleActionId.DeliverAutoAdditionalCrossBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
@@ -552,14 +552,14 @@ namespace Lanvemex.Components.UI
                            {
                              Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             Description = "Deliver Auto",
+                             DescriptionText = "Deliver Auto",
                              Explanation = "NeedleMove_Type == DeliverAuto && IsMove == false",
                              Command = new RibbonCommand("Deliver Auto", typeof(LanvemexCommands))
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("NeedleMove_Type == DeliverAuto && IsMove == false", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Deliver Auto", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Deliver Auto", "NeedleMove_Type == DeliverAuto && IsMove == false",
-                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoFront, Back = NeedleActionId.DeliverAutoBack }),
+                                                                                           new NeedleActionIds { Front = NeedleActionId.DeliverAutoFront, Rear = NeedleActionId.DeliverAutoBack }),
                                            Image = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem),
                                            SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.InsertNeedleActionFragmentCommandItem)
                                          }
