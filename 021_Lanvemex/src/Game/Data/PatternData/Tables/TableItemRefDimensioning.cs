@@ -7,7 +7,9 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.IO.PatternData.Tables;
+using Lanvemex.Vision;
+using SizeSpecificDimensioningData = Lanvemex.Vision.DataManagers.V12.TableData.GDD;
+using ConcreteDimensioningData = Lanvemex.Vision.DataManagers.V12.TableData.QDD;
 
 namespace Game.Data.PatternData.Tables
 {
@@ -16,7 +18,7 @@ namespace Game.Data.PatternData.Tables
     /// child lists, size-specific and concrete dimensioning data. Each change is recorded for undo
     /// before it is applied, and listeners are told only after the value is stored.
     /// </summary>
-    internal sealed class TableItemRefDimensioning : TableItemRefBase, ITableItemRefDimensioning
+    internal sealed partial class TableItemRefDimensioning : FJD, ITableItemRefDimensioning
     {
         private Key16 m_zFabricPieceKey;
         private bool m_bIsHorizontal;
@@ -38,11 +40,11 @@ namespace Game.Data.PatternData.Tables
         private readonly List<ConcreteDimensioningData> m_cConcreteDimensioningDataCollection =
             new List<ConcreteDimensioningData>();
 
-        public TableItemRefDimensioning(Bundle_Runtime cBundle) : base(cBundle)
+        public TableItemRefDimensioning(global::A.TableRefCollectionBase cBundle) : base(cBundle)
         {
         }
 
-        public override ITableItemRefBase CreateWithoutKeys()
+        public override ITableItemRefBase QC()
         {
             // The copy has no bundle and is copied with withKey false, so it carries the data but
             // not this entry's keys.
@@ -51,9 +53,9 @@ namespace Game.Data.PatternData.Tables
             return myDim;
         }
 
-        public ITableItemRefDimensioning LanvemexClone()
+        public new ITableItemRefDimensioning LanvemexClone()
         {
-            return (ITableItemRefDimensioning)CreateWithoutKeys();
+            return (ITableItemRefDimensioning)QC();
         }
 
 
@@ -83,17 +85,17 @@ namespace Game.Data.PatternData.Tables
         /// Child items are initialized after the base, so they are attached to the bundle that the
         /// base has just taken on.
         /// </summary>
-        internal override void Initialize(Bundle_Runtime cBundle)
+        internal override void SetTable(global::A.TableRefCollectionBase cBundle)
         {
-            base.Initialize(cBundle);
+            base.SetTable(cBundle);
             foreach (var myTie in m_cSizeSpecificDimensioningDataCollection)
             {
-                myTie.Initialize(cBundle);
+                myTie.SetData(cBundle == null ? null : this);
             }
 
             foreach (var myTie in m_cConcreteDimensioningDataCollection)
             {
-                myTie.Initialize(myCache);
+                myTie.SetData(cBundle == null ? null : this);
             }
         }
 
@@ -109,9 +111,9 @@ namespace Game.Data.PatternData.Tables
                     // The undo entry is recorded with the old and new values before the field
                     // changes. The cache is notified before TableItemChanged, so handlers see the
                     // cache already flagged as changed.
-                    NotifyPropertyChange(m_zFabricPieceKey, value, TableItemRefDimensioningProperties.FabricPieceKey);
+                    ZA(m_zFabricPieceKey, value, TableItemRefDimensioningProperties.FabricPieceKey);
                     m_zFabricPieceKey = value;
-                    myCache?.NotifyChanges();
+                    cap?.SetModified();
                     NotifyPropertyChange(TableItemRefDimensioningProperties.FabricPieceKey);
                 }
             }
@@ -124,9 +126,9 @@ namespace Game.Data.PatternData.Tables
             {
                 if (m_bIsHorizontal != value)
                 {
-                    NotifyPropertyChange(m_bIsHorizontal, value, TableItemRefDimensioningProperties.IsHorizontal);
+                    ZA(m_bIsHorizontal, value, TableItemRefDimensioningProperties.IsHorizontal);
                     m_bIsHorizontal = value;
-                    myCache?.NotifyChanges();
+                    cap?.SetModified();
                     NotifyPropertyChange(TableItemRefDimensioningProperties.IsHorizontal);
                 }
             }
@@ -141,9 +143,9 @@ namespace Game.Data.PatternData.Tables
                 // null therefore counts as a change, but setting null again does not.
                 if (!m_zMeasurementKey.Equals(value))
                 {
-                    NotifyPropertyChange(m_zMeasurementKey, value, TableItemRefDimensioningProperties.MeasurementKey);
+                    ZA(m_zMeasurementKey, value, TableItemRefDimensioningProperties.MeasurementKey);
                     m_zMeasurementKey = value;
-                    myCache?.NotifyChanges();
+                    cap?.SetModified();
                     NotifyPropertyChange(TableItemRefDimensioningProperties.MeasurementKey);
                 }
             }
@@ -156,9 +158,9 @@ namespace Game.Data.PatternData.Tables
             {
                 if (!m_zFormulaKey.Equals(value))
                 {
-                    NotifyPropertyChange(m_zFormulaKey, value, TableItemRefDimensioningProperties.FormulaKey);
+                    ZA(m_zFormulaKey, value, TableItemRefDimensioningProperties.FormulaKey);
                     m_zFormulaKey = value;
-                    myCache?.NotifyChanges();
+                    cap?.SetModified();
                     NotifyPropertyChange(TableItemRefDimensioningProperties.FormulaKey);
                 }
             }
@@ -171,10 +173,10 @@ namespace Game.Data.PatternData.Tables
             {
                 if (m_guidShapeTypeControlId != value)
                 {
-                    NotifyPropertyChange(m_guidShapeTypeControlId, value,
+                    ZA(m_guidShapeTypeControlId, value,
                         TableItemRefDimensioningProperties.ShapeTypeControlId);
                     m_guidShapeTypeControlId = value;
-                    myCache?.NotifyChanges();
+                    cap?.SetModified();
                     NotifyPropertyChange(TableItemRefDimensioningProperties.ShapeTypeControlId);
                 }
             }
@@ -203,11 +205,11 @@ namespace Game.Data.PatternData.Tables
             {
                 // The item is attached before the undo record and the event, so both already see
                 // it bound to this entry's cache.
-                myData.Initialize(myCache);
-                NotifyPropertyChange(null, myData, SizeSpecificDimensioningDataChangeType.Add);
+                myData.SetData(cap == null ? null : this);
+                ZA(null, myData, SizeSpecificDimensioningDataChangeType.Added);
                 m_cSizeSpecificDimensioningDataCollection.Add(myData);
-                myCache?.NotifyChanges();
-                InternalSendSizeSpecificDimensioningDataCollectionChanged(SizeSpecificDimensioningDataChangeType.Add,
+                cap?.SetModified();
+                InternalSendSizeSpecificDimensioningDataCollectionChanged(SizeSpecificDimensioningDataChangeType.Added,
                     myData);
             }
         }
@@ -220,13 +222,13 @@ namespace Game.Data.PatternData.Tables
                 // returns false.
                 if (m_cSizeSpecificDimensioningDataCollection.Remove(myData))
                 {
-                    NotifyPropertyChange(myData, null, SizeSpecificDimensioningDataChangeType.Remove);
+                    ZA(myData, null, SizeSpecificDimensioningDataChangeType.Removed);
                     // The item is detached only after the undo record holds it, so undo can add
                     // the same instance back.
-                    myData.Initialize(null);
-                    myCache?.NotifyChanges();
+                    myData.SetData(null);
+                    cap?.SetModified();
                     InternalSendSizeSpecificDimensioningDataCollectionChanged(
-                        SizeSpecificDimensioningDataChangeType.Remove, myData);
+                        SizeSpecificDimensioningDataChangeType.Removed, myData);
                     return true;
                 }
             }
@@ -256,11 +258,11 @@ namespace Game.Data.PatternData.Tables
             // duplicates are allowed.
             if (value is ConcreteDimensioningData myData)
             {
-                myData.Initialize(myCache);
-                NotifyPropertyChange(null, myData, ConcreteDimensioningDataChangeType.Add);
+                myData.SetData(cap == null ? null : this);
+                ZA(null, myData, ConcreteDimensioningDataChangeType.Added);
                 m_cConcreteDimensioningDataCollection.Add(myData);
-                myCache?.NotifyChanges();
-                InternalSendConcreteDimensioningDataCollectionChanged(ConcreteDimensioningDataChangeType.Add, myData);
+                cap?.SetModified();
+                InternalSendConcreteDimensioningDataCollectionChanged(ConcreteDimensioningDataChangeType.Added, myData);
             }
         }
 
@@ -270,10 +272,10 @@ namespace Game.Data.PatternData.Tables
             {
                 if (m_cConcreteDimensioningDataCollection.Remove(myData))
                 {
-                    NotifyPropertyChange(myData, null, ConcreteDimensioningDataChangeType.Remove);
-                    myData.Initialize(null);
-                    myCache?.NotifyChanges();
-                    InternalSendConcreteDimensioningDataCollectionChanged(ConcreteDimensioningDataChangeType.Remove,
+                    ZA(myData, null, ConcreteDimensioningDataChangeType.Removed);
+                    myData.SetData(null);
+                    cap?.SetModified();
+                    InternalSendConcreteDimensioningDataCollectionChanged(ConcreteDimensioningDataChangeType.Removed,
                         myData);
                     return true;
                 }
@@ -298,7 +300,7 @@ namespace Game.Data.PatternData.Tables
 
         public void CopyTo(TableItemRefDimensioning item, bool withKey = false)
         {
-            base.CopyTo(item, withKey);
+            CopyBaseTo(item, withKey);
             // Scalar fields are written straight into the target. The target records no undo step
             // and raises no TableItemChanged for them.
             item.m_zFabricPieceKey = m_zFabricPieceKey;
@@ -327,7 +329,7 @@ namespace Game.Data.PatternData.Tables
             }
         }
 
-        protected override void NotifyPropertyChange(TableItemRefBaseProperties eProperty)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty eProperty)
         {
             // Maps a base property to the dimensioning enum member with the same name. Enum.Parse
             // throws ArgumentException for any base member that has no same-named counterpart
@@ -338,14 +340,14 @@ namespace Game.Data.PatternData.Tables
 
         private void NotifyPropertyChange(TableItemRefDimensioningProperties eProperty)
         {
-            m_cTableItemChangedEvent.Raise(this, new EventArgs<TableItemRefDimensioningProperties>(eProperty));
+            m_cTableItemChangedEvent.FireEvent(this, new EventArgs<TableItemRefDimensioningProperties>(eProperty));
         }
 
 
         private void InternalSendSizeSpecificDimensioningDataCollectionChanged(
             SizeSpecificDimensioningDataChangeType eChangeType, ISizeSpecificDimensioningData cSrc)
         {
-            m_hpSizeSpecificDimensioningDataCollectionChanged.Raise(this,
+            m_hpSizeSpecificDimensioningDataCollectionChanged.FireEvent(this,
                 new EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>(eChangeType,
                     cSrc));
         }
@@ -353,7 +355,7 @@ namespace Game.Data.PatternData.Tables
         private void InternalSendConcreteDimensioningDataCollectionChanged(
             ConcreteDimensioningDataChangeType eChangeType, IConcreteDimensioningData cSrc)
         {
-            m_hpConcreteDimensioningDataCollectionChanged.Raise(this,
+            m_hpConcreteDimensioningDataCollectionChanged.FireEvent(this,
                 new EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>(eChangeType, cSrc));
         }
 
@@ -413,7 +415,7 @@ namespace Game.Data.PatternData.Tables
                     // Undoing an Add removes the recorded instance, and redoing it adds the same
                     // instance back. This relies on Remove keeping the instance intact apart from
                     // detaching it.
-                    case SizeSpecificDimensioningDataChangeType.Add:
+                    case SizeSpecificDimensioningDataChangeType.Added:
                         if (((IDataTaskRef<SizeSpecificDimensioningData>)dataTaskRef).NewValue != null)
                         {
                             if (processType == ProcessType.Undo)
@@ -431,7 +433,7 @@ namespace Game.Data.PatternData.Tables
                         break;
                     // Removal mirrors Add: undo re-adds OldValue and redo removes it again. A null
                     // value is skipped.
-                    case SizeSpecificDimensioningDataChangeType.Remove:
+                    case SizeSpecificDimensioningDataChangeType.Removed:
                         if (((IDataTaskRef<SizeSpecificDimensioningData>)dataTaskRef).OldValue != null)
                         {
                             if (processType == ProcessType.Undo)
@@ -457,7 +459,7 @@ namespace Game.Data.PatternData.Tables
 
                 switch (myDataTaskRef)
                 {
-                    case ConcreteDimensioningDataChangeType.Add:
+                    case ConcreteDimensioningDataChangeType.Added:
                         if (((IDataTaskRef<ConcreteDimensioningData>)dataTaskRef).NewValue != null)
                         {
                             if (processType == ProcessType.Undo)
@@ -473,7 +475,7 @@ namespace Game.Data.PatternData.Tables
                         }
 
                         break;
-                    case ConcreteDimensioningDataChangeType.Remove:
+                    case ConcreteDimensioningDataChangeType.Removed:
                         if (((IDataTaskRef<ConcreteDimensioningData>)dataTaskRef).OldValue != null)
                         {
                             if (processType == ProcessType.Undo)
@@ -499,7 +501,7 @@ namespace Game.Data.PatternData.Tables
         {
             // Only V5_2 is written. AppVersion.None means this entry is left out of the output,
             // and any other version throws.
-            var myVersion = schema.GetVersion(AppVersion.Current);
+            var myVersion = schema.GetVersion(StorageComponent.TableItemRefDimensioning);
 
             if (myVersion == (int)AppVersion.None)
             {

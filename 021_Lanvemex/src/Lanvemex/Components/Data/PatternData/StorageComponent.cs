@@ -48,5 +48,10 @@ namespace Lanvemex.Components.Data.PatternData
 		KnittingRangePlacementData,
 		// The main take-down table item (TakeDownItem), written in its version 1, as its auxiliary sibling.
 		TableItemRefTakeDownMain,
+		// The dimensioning table item (Game's TableItemRefDimensioning), written in its version 1 (AppVersion.V5_2).
+		TableItemRefDimensioning,
+		// Its size-specific and concrete entries (GDD, QDD), under their schema entries.
+		SizeSpecificDimensioningData,
+		ConcreteDimensioningData,
 	}
 }

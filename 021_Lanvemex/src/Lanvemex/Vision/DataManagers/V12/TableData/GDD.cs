@@ -8,15 +8,17 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Infrastructure.Logging;
 
 namespace Lanvemex.Vision.DataManagers.V12.TableData;
+
+using Data = Game.Data.PatternData.Tables.TableItemRefDimensioning;
+using StorageType = Lanvemex.Components.Data.PatternData.StorageComponent;
 
 /// <summary>
 /// Per-size correction for a table, given in centimetres and in stitches and tied to one shape size
 /// id. Undo and events work as in the dimensioning settings.
 /// </summary>
-internal sealed class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDataContract
+internal sealed partial class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDataContract
 {
 	private readonly WeakEvent changed = new WeakEvent();
 
@@ -210,7 +212,7 @@ internal sealed class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDa
 
 	private void RaiseChanged(SizeSpecificDimensioningDataProperties type)
 	{
-		changed.RaiseEvent(this, new EventArgs<SizeSpecificDimensioningDataProperties>(type));
+		changed.FireEvent(this, new EventArgs<SizeSpecificDimensioningDataProperties>(type));
 	}
 
 	/// <summary>
@@ -220,7 +222,7 @@ internal sealed class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDa
 	{
 		if (owner != null)
 		{
-			GlobalSingleton<DataTransactionCoordinator>.Instance?.AddDataTaskElementIfTransactionIsOpen<TValue>(this, restoreValue, newValue, propertyId);
+			TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<TValue>(this, restoreValue, newValue, propertyId);
 		}
 	}
 
@@ -230,27 +232,27 @@ internal sealed class GDD : ISizeSpecificDimensioningData, IDataContractRef, IDa
 	/// </summary>
 	public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 	{
-		if (!(dataTaskRef.PropertyId is SizeSpecificDimensioningDataProperties))
+		if (!(dataTaskRef.Property is SizeSpecificDimensioningDataProperties))
 		{
 			return;
 		}
-		switch ((SizeSpecificDimensioningDataProperties)dataTaskRef.PropertyId)
+		switch ((SizeSpecificDimensioningDataProperties)dataTaskRef.Property)
 		{
 		case SizeSpecificDimensioningDataProperties.ShapeSizeId:
 		{
-			Guid shapeSizeId = ((processType == ProcessType.Apply) ? ((IDataTaskRef<Guid>)dataTaskRef).NewValue : ((IDataTaskRef<Guid>)dataTaskRef).RestoreValue);
+			Guid shapeSizeId = ((processType == ProcessType.Redo) ? ((IDataTaskRef<Guid>)dataTaskRef).NewValue : ((IDataTaskRef<Guid>)dataTaskRef).OldValue);
 			ShapeSizeId = shapeSizeId;
 			break;
 		}
 		case SizeSpecificDimensioningDataProperties.CorrectionInCm:
 		{
-			double correctionInCm = ((processType == ProcessType.Apply) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).RestoreValue);
+			double correctionInCm = ((processType == ProcessType.Redo) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue);
 			CorrectionInCm = correctionInCm;
 			break;
 		}
 		case SizeSpecificDimensioningDataProperties.CorrectionInStitches:
 		{
-			short correctionInStitches = ((processType == ProcessType.Apply) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).RestoreValue);
+			short correctionInStitches = ((processType == ProcessType.Redo) ? ((IDataTaskRef<short>)dataTaskRef).NewValue : ((IDataTaskRef<short>)dataTaskRef).OldValue);
 			CorrectionInStitches = correctionInStitches;
 			break;
 		}

@@ -7,16 +7,18 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Infrastructure.Logging;
 
 namespace Lanvemex.Vision.DataManagers.V12.TableData;
+
+using Data = Game.Data.PatternData.Tables.TableItemRefDimensioning;
+using StorageType = Lanvemex.Components.Data.PatternData.StorageComponent;
 
 /// <summary>
 /// Dimensioning settings for a table: scale factor, start and end grading points, offset and master
 /// flag. Each setter records the change for undo, notifies the owner and raises Changed, but only
 /// when the value really differs.
 /// </summary>
-internal sealed class QDD : IConcreteDimensioningData, IDataContractRef, IDataContract
+internal sealed partial class QDD : IConcreteDimensioningData, IDataContractRef, IDataContract
 {
 	private readonly WeakEvent changed = new WeakEvent();
 
@@ -166,7 +168,7 @@ internal sealed class QDD : IConcreteDimensioningData, IDataContractRef, IDataCo
 
 	private void RaiseChanged(ConcreteDimensioningDataProperties type)
 	{
-		changed.RaiseEvent(this, new EventArgs<ConcreteDimensioningDataProperties>(type));
+		changed.FireEvent(this, new EventArgs<ConcreteDimensioningDataProperties>(type));
 	}
 
 	/// <summary>
@@ -177,7 +179,7 @@ internal sealed class QDD : IConcreteDimensioningData, IDataContractRef, IDataCo
 	{
 		if (owner != null)
 		{
-			GlobalSingleton<DataTransactionCoordinator>.Instance?.AddDataTaskElementIfTransactionIsOpen<TValue>(this, restoreValue, newValue, propertyId);
+			TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen<TValue>(this, restoreValue, newValue, propertyId);
 		}
 	}
 
@@ -187,40 +189,40 @@ internal sealed class QDD : IConcreteDimensioningData, IDataContractRef, IDataCo
 	/// </summary>
 	public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 	{
-		if (!(dataTaskRef.PropertyId is ConcreteDimensioningDataProperties))
+		if (!(dataTaskRef.Property is ConcreteDimensioningDataProperties))
 		{
 			return;
 		}
-		switch ((ConcreteDimensioningDataProperties)dataTaskRef.PropertyId)
+		switch ((ConcreteDimensioningDataProperties)dataTaskRef.Property)
 		{
 		case ConcreteDimensioningDataProperties.Factor:
 		{
 			// Apply takes the new value and any other process type takes the restore value.
-			double factor = ((processType == ProcessType.Apply) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).RestoreValue);
+			double factor = ((processType == ProcessType.Redo) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue);
 			Factor = factor;
 			break;
 		}
 		case ConcreteDimensioningDataProperties.StartGradingPointKey:
 		{
-			Key16 startGradingPointKey = ((processType == ProcessType.Apply) ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).RestoreValue);
+			Key16 startGradingPointKey = ((processType == ProcessType.Redo) ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue);
 			StartGradingPointKey = startGradingPointKey;
 			break;
 		}
 		case ConcreteDimensioningDataProperties.EndGradingPointKey:
 		{
-			Key16 endGradingPointKey = ((processType == ProcessType.Apply) ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).RestoreValue);
+			Key16 endGradingPointKey = ((processType == ProcessType.Redo) ? ((IDataTaskRef<Key16>)dataTaskRef).NewValue : ((IDataTaskRef<Key16>)dataTaskRef).OldValue);
 			EndGradingPointKey = endGradingPointKey;
 			break;
 		}
 		case ConcreteDimensioningDataProperties.Offset:
 		{
-			double offset = ((processType == ProcessType.Apply) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).RestoreValue);
+			double offset = ((processType == ProcessType.Redo) ? ((IDataTaskRef<double>)dataTaskRef).NewValue : ((IDataTaskRef<double>)dataTaskRef).OldValue);
 			Offset = offset;
 			break;
 		}
 		case ConcreteDimensioningDataProperties.IsMasterDimension:
 		{
-			bool isMasterDimension = ((processType == ProcessType.Apply) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).RestoreValue);
+			bool isMasterDimension = ((processType == ProcessType.Redo) ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue);
 			IsMasterDimension = isMasterDimension;
 			break;
 		}

@@ -1,0 +1,167 @@
+#pragma warning disable 1591
+namespace Game.Data.PatternData.Tables
+{
+    using System;
+    using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The dimensioning item's values that the table templates give it and it holds nowhere else
+    /// (ITableItemRefDimensioning): each keeps what is set.
+    /// </summary>
+    internal sealed partial class TableItemRefDimensioning
+    {
+        /// <summary>
+        /// Called by the owned size-specific and concrete entries (GDD, QDD) after a change: marks the
+        /// owning table modified, as the item does after its own changes.
+        /// </summary>
+        internal void OnPropertyChanged()
+        {
+            cap?.SetModified();
+        }
+
+        public bool AllowValueChanges { get; set; }
+
+        public Key16 BaseShapeKey { get; set; }
+
+        public Guid BaseShapeSizeGuid { get; set; }
+
+        public Key16? BigDiameterTolerance { get; set; }
+
+        public DimensioningType BigDiameterType { get; set; }
+
+        public string CalcDisplayFormat { get; set; }
+
+        public string CalcTooltip { get; set; }
+
+        public bool CheckGrading { get; set; }
+
+        public int ColIndex { get; set; }
+
+        public string Comment { get; set; }
+
+        public Key16 ContainmentKey { get; set; }
+
+        public string Context { get; set; }
+
+        public string CoordinationPoint { get; set; }
+
+        public Key16 DependentTableItemRefKey { get; set; }
+
+        public string Description { get; set; }
+
+        public ISizeSpecificDimensioningData Designation => CreateSizeSpecificDimensioningData();
+
+        public IConcreteDimensioningData DimensioningConcreteData => CreateConcreteDimensioningData();
+
+        public int DimensioningType { get; set; }
+
+        public bool DimensioningTypeEnabled { get; set; }
+
+        public bool DontAllowModifications { get; set; }
+
+        public Lanvemex.Components.Data.WellKnownData.EntitlementDirection EntitlementDirection { get; set; }
+
+        public ushort EntitlementDistance { get; set; }
+
+        public Key16? EntitlementReferenceMeasurementItemId { get; set; }
+
+        public string ExportMode { get; set; }
+
+        public Guid FirstGradingPointRef { get; set; }
+
+        public bool FlagAutoDimensioning { get; set; }
+
+        public string FormulaReference { get; set; }
+
+        public bool FromAcd { get; set; }
+
+        public Key16 GradingPointId { get; set; }
+
+        public int GradingType { get; set; }
+
+        public string Identifier { get; set; }
+
+        public bool IsBasicInfoEditable { get; set; }
+
+        public bool IsCommented { get; set; }
+
+        public bool IsEPartTable { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public bool IsHidden { get; set; }
+
+        public bool IsL3 { get; set; }
+
+        public bool IsOrzSensitive { get; set; }
+
+        public int IsaTextrule { get; set; }
+
+        public System.Guid MeasurementIndependentDecimalPlaces { get; set; }
+
+        public DimensionMeasurementKind MeasurementKind { get; set; }
+
+        public Guid NameId { get; set; }
+
+        public string Notes { get; set; }
+
+        public int NumberOfDecimalPlaces { get; set; }
+
+        public string OriginalMeasureAbbreviation { get; set; }
+
+        public Key16 Outstrichinterval { get; set; }
+
+        public Key16 PhysicalLengthUnitType { get; set; }
+
+        public Key16 PlausibilityTableItemRefKey { get; set; }
+
+        public string Query { get; set; }
+
+        public int RefIsa { get; set; }
+
+        public string RowCaption { get; set; }
+
+        public string ScaleFactorX { get; set; }
+
+        public string ScaleFactorY { get; set; }
+
+        public int ScaleKey95337 { get; set; }
+
+        public Guid SecondGradingPointRef { get; set; }
+
+        public Guid ShapeCodeId { get; set; }
+
+        public Key16 ShapeCodeRef { get; set; }
+
+        public Key16 SingleShapeKey { get; set; }
+
+        public int SizeId { get; set; }
+
+        public string SizeLabel { get; set; }
+
+        public int TelrozoRelevancy { get; set; }
+
+        public DimensionTextKind TextDimensionInternal { get; set; }
+
+        public string Tooltip { get; set; }
+
+        public string UnitName { get; set; }
+
+        public string UsageType { get; set; }
+
+        string ITableItemRefDimensioning.Kind { get; set; }
+
+        public Key16 VersionKey { get; set; }
+
+        public DimensioningVerticalMode VerticalMode { get; set; }
+
+        public double VerticalValue { get; set; }
+
+        public Key16 VisibilityDependency { get; set; }
+
+        public int VisibilityShapeCategory { get; set; }
+
+        public Guid When { get; set; }
+    }
+}

@@ -1,0 +1,60 @@
+#pragma warning disable 1591
+namespace Lanvemex.Vision.DataManagers.V12.TableData
+{
+    using System;
+    using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The size-specific dimensioning entry's values that the table templates give it and it holds nowhere else
+    /// (ISizeSpecificDimensioningData): each keeps what is set.
+    /// </summary>
+    internal sealed partial class GDD
+    {
+        public int Autoangle { get; set; }
+
+        public short BellyCircumference { get; set; }
+
+        public int CurveIndex { get; set; }
+
+        public int GradingPointRefKey { get; set; }
+
+        public bool IsActive { get; set; }
+
+        public int NumberDimensioningInformation { get; set; }
+
+        public int NumberOfDecimalPlaces { get; set; }
+
+        public int OrderNo { get; set; }
+
+        public int OriginId { get; set; }
+
+        public short OriginSubId { get; set; }
+
+        public int PartLocationType { get; set; }
+
+        public double RefBodyHeight { get; set; }
+
+        public double RelativeFirstMovementAmount { get; set; }
+
+        public int RelativeId { get; set; }
+
+        public double RotationInDegree { get; set; }
+
+        public int ShapeMovementType { get; set; }
+
+        public int Size { get; set; }
+
+        public int SizeFactorX { get; set; }
+
+        public string SizeRangeHorizontal { get; set; }
+
+        public int SizeValueInMM { get; set; }
+
+        public int Symbol { get; set; }
+
+        public int TrackIndex { get; set; }
+
+        public int ValueX { get; set; }
+    }
+}

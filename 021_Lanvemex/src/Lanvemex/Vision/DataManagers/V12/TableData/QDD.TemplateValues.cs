@@ -1,0 +1,140 @@
+#pragma warning disable 1591
+namespace Lanvemex.Vision.DataManagers.V12.TableData
+{
+    using System;
+    using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The concrete dimensioning entry's values that the table templates give it and it holds nowhere else
+    /// (IConcreteDimensioningData): each keeps what is set.
+    /// </summary>
+    internal sealed partial class QDD
+    {
+        public int AdditionalX { get; set; }
+
+        public int AdditionalY { get; set; }
+
+        public string AllowanceTolerance { get; set; }
+
+        public bool CanBeAdded { get; set; }
+
+        public bool CanBeRemoved { get; set; }
+
+        public Key16 Comment { get; set; }
+
+        public int ConcreteCode { get; set; }
+
+        public int ConcreteName { get; set; }
+
+        public int CurveIndex { get; set; }
+
+        public double DepthDecimal { get; set; }
+
+        public string DepthFormula { get; set; }
+
+        public double Diameter { get; set; }
+
+        public double DimensionValue { get; set; }
+
+        public Lanvemex.Components.Data.WellKnownData.DimensioningMeasureType DimensioningMeasureType { get; set; }
+
+        public int DimensioningText { get; set; }
+
+        public int EditorText { get; set; }
+
+        public Key16 EndShapeReference { get; set; }
+
+        public string GradingPointName { get; set; }
+
+        public double HeightDecimal { get; set; }
+
+        public string HeightFormula { get; set; }
+
+        public string HoleValue { get; set; }
+
+        public bool IsOutline { get; set; }
+
+        public Key16 Label { get; set; }
+
+        public string LabelName { get; set; }
+
+        public string LabelText { get; set; }
+
+        public double Length { get; set; }
+
+        public int LineType { get; set; }
+
+        public Key16 LineTypeRef { get; set; }
+
+        public int Location { get; set; }
+
+        public int LowerLimitLedger { get; set; }
+
+        public string NameOrFunction { get; set; }
+
+        public int OffsetId { get; set; }
+
+        public string OrientationDependent { get; set; }
+
+        public double Parameter { get; set; }
+
+        public double PosX { get; set; }
+
+        public double PosY { get; set; }
+
+        public int RelativePosition { get; set; }
+
+        public double RelativeX { get; set; }
+
+        public double RelativeY { get; set; }
+
+        public int RowIndex { get; set; }
+
+        public int ScaleKey95349 { get; set; }
+
+        public Key16 StartShapeReference { get; set; }
+
+        public Station32 Station { get; set; }
+
+        public int TextSize { get; set; }
+
+        public Key16 TextTypeRef { get; set; }
+
+        public string Thickness { get; set; }
+
+        public double Tolerance { get; set; }
+
+        public double ToleranceMinus { get; set; }
+
+        public double TolerancePlus { get; set; }
+
+        public bool UpdateRange { get; set; }
+
+        public int UpperLimitLedger { get; set; }
+
+        public int UseMeasuredOffsetAsStartPointOffset { get; set; }
+
+        public int UseMeasuredValueAsEndPointOffset { get; set; }
+
+        public double Value { get; set; }
+
+        public int ValueCalcMode { get; set; }
+
+        public int ValueFormat { get; set; }
+
+        public int ValueId { get; set; }
+
+        public bool ValueIsNegative { get; set; }
+
+        public string Values { get; set; }
+
+        public string VisibilityDependency { get; set; }
+
+        public bool WorldSheet { get; set; }
+
+        public int X { get; set; }
+
+        public int Y { get; set; }
+    }
+}
