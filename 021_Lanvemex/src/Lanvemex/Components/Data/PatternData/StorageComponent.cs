@@ -53,5 +53,7 @@ namespace Lanvemex.Components.Data.PatternData
 		// Its size-specific and concrete entries (GDD, QDD), under their schema entries.
 		SizeSpecificDimensioningData,
 		ConcreteDimensioningData,
+		// The control dimensioning table item (TableItemRefControlDimensioningData), written in its version 1 (StorageSchema.v1_0).
+		TableItemRefControlDimensioningData,
 	}
 }

@@ -10,6 +10,14 @@ namespace Lanvemex.Vision.Stores.PatternStore
     internal sealed class StorageSchema : IStorageSchema
     {
 
+        /// <summary>
+        /// The control dimensioning item's stored forms (its Ordinal attribute): v1_0, the one
+        /// written, where each size entry saves itself, and v1_0_VALUE, read only, where a size
+        /// entry holds its size and length as two attributes.
+        /// </summary>
+        internal const int v1_0 = 1;
+        internal const int v1_0_VALUE = 0;
+
         private const string SchemaV1Version = "2.2.0";
         private const string SchemaV2Version = "3.1";
 

@@ -8,13 +8,16 @@ using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using static A.XmlAttributeExtensions;
+using SizeSpecificControlDimensioningData = A.SizeSpecificControlDimensioningData;
+using StorageSchema = Lanvemex.Vision.Stores.PatternStore.StorageSchema;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
 	/// <summary>
 	/// This non-modelling table stores control dimensioning use by the cutting machine for each point.
 	/// </summary>
-	internal sealed class TableItemRefControlDimensioningData : TableItemRef, ITableItemRefControlDimensioning
+	internal sealed class TableItemRefControlDimensioningData : global::Lanvemex.Vision.FJD, ITableItemRefControlDimensioning
 	{
 		/// <summary>
 		/// The predefined XML tag names for different data in file.
@@ -170,7 +173,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// Initializes a new instance of the <see cref="TableItemRefControlDimensioningData" /> class.
 		/// </summary>
 		/// <param name="table">The table.</param>
-		public TableItemRefControlDimensioningData(Table table) : base(table)
+		public TableItemRefControlDimensioningData(global::A.TableRefCollectionBase table) : base(table)
 		{
 		}
 
@@ -184,7 +187,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <returns>
 		/// A copy of this instance.
 		/// </returns>
-		public override ITableItemRefBase Clone()
+		public override ITableItemRefBase QC()
 		{
 			// The clone starts with no table, so the copy below does not mark any pattern as
 			// modified. The size entries it receives are also bound to no table.
@@ -204,9 +207,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <returns>
 		/// A copy of this instance.
 		/// </returns>
-		public ITableItemRefControlDimensioning LanvemexClone()
+		public new ITableItemRefControlDimensioning LanvemexClone()
 		{
-			return (ITableItemRefControlDimensioning) this.Clone();
+			return (ITableItemRefControlDimensioning) this.QC();
 		}
 
 		#endregion
@@ -223,12 +226,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// Sets the table.
 		/// </summary>
 		/// <param name="value">The value.</param>
-		internal override void SetTable(Table value)
+		internal override void SetTable(global::A.TableRefCollectionBase value)
 		{
 			base.SetTable(value);
 			// Size entries always share their owner's table, so moving this item moves its entries
 			// too.
-			this.sizeSpecificControlDimensioningData.ForEach(p => p.SetTable(value));
+			this.sizeSpecificControlDimensioningData.ForEach(p => p.SetParent(value));
 		}
 
 		#region ITableItemRefControlDimensioningData Members
@@ -251,9 +254,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					// The changing notice goes out before the field is assigned, so the old value
 					// is captured. The pattern is marked modified before the changed event, so
 					// listeners already see the new state.
-					SendObjectChanging(startGradingPointKey, value, (Enum) TableItemRefControlDimensioningProperties.StartGradingPointKey);
+					ZA(startGradingPointKey, value, (Enum) TableItemRefControlDimensioningProperties.StartGradingPointKey);
 					startGradingPointKey = value;
-					Table?.PatternModified();
+					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.StartGradingPointKey);
 				}
 			}
@@ -273,9 +276,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				if (this.endGradingPointKey.Key != value.Key)
 				{
-					SendObjectChanging(this.endGradingPointKey, value, (Enum)TableItemRefControlDimensioningProperties.EndGradingPointKey);
+					ZA(this.endGradingPointKey, value, (Enum)TableItemRefControlDimensioningProperties.EndGradingPointKey);
 					this.endGradingPointKey = value;
-					this.Table?.PatternModified();
+					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.EndGradingPointKey);
 				}
 			}
@@ -294,11 +297,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				// Small floating-point differences count as equal, so tiny changes are dropped and
 				// not recorded.
-				if (!this.offset.TolerantEqual(value))
+				if (!this.offset.EqualsWithTolerance(value))
 				{
-					SendObjectChanging(this.offset, value, (Enum)TableItemRefControlDimensioningProperties.Offset);
+					ZA(this.offset, value, (Enum)TableItemRefControlDimensioningProperties.Offset);
 					this.offset = value;
-					this.Table?.PatternModified();
+					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.Offset);
 				}
 			}
@@ -317,9 +320,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				if (this.isHorizontal != value)
 				{
-					SendObjectChanging(this.isHorizontal, value, (Enum)TableItemRefControlDimensioningProperties.IsHorizontal);
+					ZA(this.isHorizontal, value, (Enum)TableItemRefControlDimensioningProperties.IsHorizontal);
 					this.isHorizontal = value;
-					this.Table?.PatternModified();
+					cap?.SetModified();
 					SendObjectChanged(TableItemRefControlDimensioningProperties.IsHorizontal);
 				}
 			}
@@ -354,11 +357,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			{
 				// The entry is bound to this item's table before it is announced, so listeners see
 				// it already attached.
-				control.SetTable(Table);
-				SendObjectChanging(null, control, (Enum) SizeSpecificControlDimensioningChangeType.Create);
+				control.SetParent(cap);
+				ZA(null, control, (Enum) SizeSpecificControlDimensioningChangeType.Added);
 				sizeSpecificControlDimensioningData.Add(control);
-				Table?.PatternModified();
-				OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType.Create, control);
+				cap?.SetModified();
+				OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType.Added, control);
 			}
 		}
 
@@ -375,10 +378,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				// Otherwise the method returns false and nothing is sent.
 				if (sizeSpecificControlDimensioningData.Remove(control))
 				{
-					SendObjectChanging(control, null, (Enum) SizeSpecificControlDimensioningChangeType.Delete);
-					control.SetTable(null);
-					Table?.PatternModified();
-					OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType.Delete, control);
+					ZA(control, null, (Enum) SizeSpecificControlDimensioningChangeType.Removed);
+					control.SetParent(null);
+					cap?.SetModified();
+					OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType.Removed, control);
 					return true;
 				}
 			}
@@ -415,7 +418,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <param name="withKey">if set to <c>true</c> [with key].</param>
 		public void CopyTo(TableItemRefControlDimensioningData item, bool withKey = false)
 		{
-			base.CopyTo(item, withKey);
+			CopyBaseTo(item, withKey);
 			// The copy runs through the public setters. Any value that differs on the target
 			// therefore raises its changing and changed events there, and equal values are
 			// skipped.
@@ -440,7 +443,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// Sends the object changed.
 		/// </summary>
 		/// <param name="itemRefProperties">The item reference properties.</param>
-		protected override void SendObjectChanged(TableItemRefProperties itemRefProperties)
+		protected override void OnPropertyChanged(TableItemRefBaseProperty itemRefProperties)
 		{
 			// The base property is matched to this class's enum by name. A name that has no member
 			// here makes Enum.Parse throw an ArgumentException.
@@ -453,7 +456,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <param name="itemRefControlDimenstioningProperties">The item reference control dimenstioning properties.</param>
 		private void SendObjectChanged(TableItemRefControlDimensioningProperties itemRefControlDimenstioningProperties)
 		{
-			this.tableItemRefChanged.Raise(this, new EventArgs<TableItemRefControlDimensioningProperties>(itemRefControlDimenstioningProperties));
+			this.tableItemRefChanged.FireEvent(this, new EventArgs<TableItemRefControlDimensioningProperties>(itemRefControlDimenstioningProperties));
 		}
 
 		/// <summary>
@@ -463,7 +466,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// <param name="sizeSpecificControlDimensioningData">The size specific control dimensioning data.</param>
 		private void OnSizeSpecificControlDimensioningCollectionChanged(SizeSpecificControlDimensioningChangeType sizeSpecificControlDimensioningChangeType, ISizeSpecificControlDimensioningData sizeSpecificControlDimensioningData)
 		{
-			this.sizeSpecificControlDimensioningDataCollectionChanged.Raise(this, new EventArgs<SizeSpecificControlDimensioningChangeType, ISizeSpecificControlDimensioningData>(sizeSpecificControlDimensioningChangeType, sizeSpecificControlDimensioningData));
+			this.sizeSpecificControlDimensioningDataCollectionChanged.FireEvent(this, new EventArgs<SizeSpecificControlDimensioningChangeType, ISizeSpecificControlDimensioningData>(sizeSpecificControlDimensioningChangeType, sizeSpecificControlDimensioningData));
 		}
 
 		/// <summary>
@@ -477,36 +480,36 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// </param>
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			this.ProcessStart(dataTaskRef, processType);
+			base.Process(dataTaskRef, processType);
 
 			// The task type is an Enum boxed as object, so the "as" cast gives null for any other
 			// enum type. Size-entry tasks then fall through to the check below.
-			var propertyType = dataTaskRef.Type as TableItemRefControlDimensioningProperties?;
+			var propertyType = dataTaskRef.Property as TableItemRefControlDimensioningProperties?;
 			if (propertyType.HasValue)
 			{
 				switch (propertyType.Value)
 				{
 					case TableItemRefControlDimensioningProperties.StartGradingPointKey:
 						{
-							// Cutting restores the value held before the change. Any other process
+							// Undo restores the value held before the change. Any other process
 							// type reapplies the new value. The setter records its own changing
 							// entry for the step.
-							StartGradingPointKey = processType == ProcessType.Cutting ? ((IDataTaskRef<Key16>) dataTaskRef).Original : ((IDataTaskRef<Key16>) dataTaskRef).New;
+							StartGradingPointKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>) dataTaskRef).OldValue : ((IDataTaskRef<Key16>) dataTaskRef).NewValue;
 							return;
 						}
 					case TableItemRefControlDimensioningProperties.EndGradingPointKey:
 						{
-							EndGradingPointKey = processType == ProcessType.Cutting ? ((IDataTaskRef<Key16>)dataTaskRef).Original : ((IDataTaskRef<Key16>)dataTaskRef).New;
+							EndGradingPointKey = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>)dataTaskRef).OldValue : ((IDataTaskRef<Key16>)dataTaskRef).NewValue;
 							return;
 						}
 					case TableItemRefControlDimensioningProperties.Offset:
 						{
-							Offset = processType == ProcessType.Cutting ? ((IDataTaskRef<double>)dataTaskRef).Original : ((IDataTaskRef<double>)dataTaskRef).New;
+							Offset = processType == ProcessType.Undo ? ((IDataTaskRef<double>)dataTaskRef).OldValue : ((IDataTaskRef<double>)dataTaskRef).NewValue;
 							return;
 						}
 					case TableItemRefControlDimensioningProperties.IsHorizontal:
 						{
-							IsHorizontal = processType == ProcessType.Cutting ? ((IDataTaskRef<bool>)dataTaskRef).Original : ((IDataTaskRef<bool>)dataTaskRef).New;
+							IsHorizontal = processType == ProcessType.Undo ? ((IDataTaskRef<bool>)dataTaskRef).OldValue : ((IDataTaskRef<bool>)dataTaskRef).NewValue;
 							return;
 						}
 					default:
@@ -518,41 +521,41 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				}
 			}
 
-			var changeType = dataTaskRef.Type as SizeSpecificControlDimensioningChangeType?;
+			var changeType = dataTaskRef.Property as SizeSpecificControlDimensioningChangeType?;
 			if (changeType.HasValue)
 			{
 				switch (changeType.Value)
 				{
 					// A recorded deletion is undone by adding the entry back and redone by
 					// removing it again. A task with no original entry is skipped.
-					case SizeSpecificControlDimensioningChangeType.Delete:
+					case SizeSpecificControlDimensioningChangeType.Removed:
 						{
-							if (((IDataTaskRef<SizeSpecificControlDimensioningData>) dataTaskRef).Original != null)
+							if (((IDataTaskRef<SizeSpecificControlDimensioningData>) dataTaskRef).OldValue != null)
 							{
-								if (processType == ProcessType.Cutting)
+								if (processType == ProcessType.Redo)
 								{
-									RemoveSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>) dataTaskRef).Original);
+									RemoveSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>) dataTaskRef).OldValue);
 								}
 								else
 								{
-									AddSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>) dataTaskRef).Original);
+									AddSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>) dataTaskRef).OldValue);
 								}
 							}
 							break;
 						}
-					// A recorded creation is the mirror case: cutting adds the new entry and any
+					// A recorded creation is the mirror case: redo adds the new entry and any
 					// other type removes it. A task with no new entry does nothing.
-					case SizeSpecificControlDimensioningChangeType.Create:
+					case SizeSpecificControlDimensioningChangeType.Added:
 						{
-							if (((IDataTaskRef<SizeSpecificControlDimensioningData>)dataTaskRef).New != null)
+							if (((IDataTaskRef<SizeSpecificControlDimensioningData>)dataTaskRef).NewValue != null)
 							{
-								if (processType == ProcessType.Cutting)
+								if (processType == ProcessType.Redo)
 								{
-									AddSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>)dataTaskRef).New);
+									AddSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>)dataTaskRef).NewValue);
 								}
 								else
 								{
-									RemoveSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>)dataTaskRef).New);
+									RemoveSizeSpecificControlDimensioningData(((IDataTaskRef<SizeSpecificControlDimensioningData>)dataTaskRef).NewValue);
 								}
 							}
 							break;
@@ -577,7 +580,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		{
 			// A version of 0 means the schema has no version for this data. Nothing is written and
 			// null is returned.
-			var version = schema.GetVersionByCodeName(BaseHelper.SCHEMA_VERSION_NAME);
+			var version = schema.GetVersion(StorageComponent.TableItemRefControlDimensioningData);
 
 			if (version == 0)
 			{
@@ -600,7 +603,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				{
 					targetNode.SetAttribute(ControlDimensioningXmlTagEnum.EndGradingPointKey, this.endGradingPointKey);
 				}
-				if (!this.offset.TolerantEqual(default(double)))
+				if (!this.offset.EqualsWithTolerance(default(double)))
 				{
 					targetNode.SetAttribute(ControlDimensioningXmlTagEnum.Offset, this.offset);
 				}
@@ -618,7 +621,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			}
 			else
 			{
-				throw new VersionException($"The version {version} of '{this.GetType().FullName}' is not supported.");
+				throw new InvalidOperationException($"The version {version} of '{this.GetType().FullName}' is not supported.");
 			}
 			// The base data is always written last, under a separate ItemRef child element.
 			targetNode.Add(base.Save(schema, new XElement(ControlDimensioningXmlTagEnum.ItemRef.ToString())));
@@ -636,7 +639,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		{
 			// Without a version attribute the format cannot be chosen, so an error is logged and
 			// the load fails.
-			var version = node.GetVersion(ControlDimensioningXmlTagEnum.Ordinal);
+			var version = node.GetAttributeAsInt(ControlDimensioningXmlTagEnum.Ordinal.ToString());
 
 			if (!version.HasValue)
 			{
@@ -682,7 +685,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 										}
 									case ControlDimensioningXmlTagEnum.Offset:
 										{
-											if (!Value.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out this.offset))
+											if (!double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out this.offset))
 											{
 												node.Name.LocalName.AddError(tag, ErrorType.Common08, false);
 											}
@@ -749,8 +752,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 												break;
 											}
 											var sizeSpecificControlDimensioningData = CreateSizeSpecificControlDimensioningData();
-											sizeSpecificControlDimensioningData.SizeOrdinal = sizeOrdinal;
-											sizeSpecificControlDimensioningData.OffsetTranslate = translateValue;
+											sizeSpecificControlDimensioningData.ShapeSizeId = sizeOrdinal;
+											sizeSpecificControlDimensioningData.LengthInStitches = translateValue;
 											// Adding goes through the normal path, so every loaded
 											// entry raises a Create event and an undo record.
 											AddSizeSpecificControlDimensioningData(sizeSpecificControlDimensioningData);
@@ -771,7 +774,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 														node.Name.LocalName.AddError(tag, ErrorType.Common08, false);
 														return false;
 													}
-													Ordinal = ordinal;
+													Key = ordinal;
 												}
 												else if (attributeText.Equals(((ControlDimensioningXmlTagEnum.ItemRef).ToString())))
 												{
@@ -783,7 +786,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 													}
 													else
 													{
-														IsRef = isRef;
+														IsUsed = isRef;
 													}
 												}
 											}
@@ -830,7 +833,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 										}
 									case ControlDimensioningXmlTagEnum.Offset:
 										{
-											if (!Value.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out this.offset))
+											if (!double.TryParse(attribute.Value, NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out this.offset))
 											{
 												node.Name.LocalName.AddError(tag, ErrorType.Common08, false);
 											}
@@ -884,7 +887,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 										{
 											// If the base data fails to load, the whole load
 											// returns false, keeping what was already read.
-											if (!LoadItem(element))
+											if (!base.Load(element))
 											{
 												return false;
 											}
@@ -904,7 +907,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 					{
 						// An unknown version is logged as an error, but the method still returns
 						// true, having loaded nothing.
-						node.Name.LocalName.AddError(BaseHelper.SCHEMA_VERSION_NAME, ErrorType.Common04, false);
+						node.Name.LocalName.AddError(ControlDimensioningXmlTagEnum.Ordinal, ErrorType.Common04, false);
 						break;
 					}
 			}
