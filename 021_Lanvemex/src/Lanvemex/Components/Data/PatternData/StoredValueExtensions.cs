@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data.PatternData
 
     public static bool EqualsWithTolerance(this double value, double other)
     {
-      return Math.Abs(value - other) < 1e-9;
+      return value.IsNearlySame(other);
     }
 
     public static bool TryParseNumber(this string text, NumberStyles styles, IFormatProvider provider, ref double value)
