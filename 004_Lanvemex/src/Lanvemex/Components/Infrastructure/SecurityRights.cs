@@ -144,6 +144,10 @@ namespace Lanvemex.Components.Infrastructure
     PersistentStorageWrite,                 // 46
     ResourceAdmin,                          // 47
     Service,                                // 48
-    DownloadItem                            // 49
+    DownloadItem,                           // 49
+    /// <summary>
+    /// The plus edition (the row data reads it once).
+    /// </summary>
+    PlusEdition                             // 50
   }
 }

@@ -90,6 +90,15 @@ namespace Lanvemex.Components.Data.PatternData
         #region Static Members.
 
         /// <summary>
+        /// Determines whether the needle lies in a filled shape: any of the basic shape flags is set
+        /// (written for the row data's inside-shape spans).
+        /// </summary>
+        public static bool IsShapeFilled(this ShapeFlags flags)
+        {
+            return ((ushort)flags & BasicShapeFlagsUsageMask) != 0;
+        }
+
+        /// <summary>
         /// Determines whether left docking is enabled.
         /// </summary>
         public static bool IsDockingLeft(this ShapeFlags flags)

@@ -454,7 +454,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		Range1x1L1Left,
 		RowNumberVisual1x1L1Left,
 		Range1x1L1Right,
-		RowNumberVisual1x1L1Right
+		RowNumberVisual1x1L1Right,
+		// The row map of a row (RowData), which stays with its row and is copied only with it.
+		RowMap
 	} //enum ControlDataKind
 
 	/// <summary>

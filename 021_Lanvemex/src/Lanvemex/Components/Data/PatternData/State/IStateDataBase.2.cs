@@ -38,6 +38,18 @@ namespace Lanvemex.Components.Data.PatternData.State
     IDefaultNeedleData DefaultNeedleData { get; }
 
     IDefaultControlDataOfState DefaultControlData { get; }
+    /// <summary>
+    /// The change message pending for the state's next publish (null while none is collected); rows
+    /// add their changes to it.
+    /// </summary>
+    StateDataChangedMessage PendingChanges { get; }
+
+    /// <summary>
+    /// True where the state copies the values set on its rows: a row then hands out its defaults
+    /// as they are, else a clone of them.
+    /// </summary>
+    bool CopyOnSet { get; }
+
 
     int NrOfNeedles { get;}
     

@@ -145,7 +145,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     Insert_22 = 0x3F,
     Insert_23 = 0x48,
     Insert_24 = 0x49,
-    Insert_25 = 0x4A
+    Insert_25 = 0x4A,
+    // The auxiliary needle actions the row data (RowData) looks for in a row, at free values.
+    Pull = 0x4B,
+    KickBack = 0x4C,
+    Welt = 0x4D,
+    DropStitch = 0x4E
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -257,6 +262,35 @@ namespace Lanvemex.Components.Data.PatternData.State
     ChangedFlags             = 0x0000008000000000,
     JacquardKey              = 0x0000010000000000,
     SingleShapeKey           = 0x0000020000000000,
+    // The row data's kinds (RowData), at the free bits; the kind with no side is both sides, an
+    // "or sinker" kind its kind with the sinker bit (the bits ran out for them).
+    YarnIndex2FrontRO        = 0x0000040000000000,
+    YarnIndex2RearRO         = 0x0000080000000000,
+    YarnIndex3FrontRO        = 0x0000100000000000,
+    YarnIndex3RearRO         = 0x0000200000000000,
+    TakeDownFrontRO          = 0x0000400000000000,
+    TakeDownRearRO           = 0x0000800000000000,
+    ControlFlagsRO           = 0x0001000000000000,
+    ActionFlagsRO            = 0x0002000000000000,
+    ActionControlFlagsRO     = 0x0004000000000000,
+    FabricControlFlagsRO     = 0x0008000000000000,
+    SinkerPositionRO         = 0x0010000000000000,
+    AuxNeedleDetailRO        = 0x0020000000000000,
+    NeedleActionDetailRO     = 0x0040000000000000,
+    YarnCarrierRO            = 0x0080000000000000,
+    RackingMarkRO            = 0x0100000000000000,
+    RowSignsRO               = 0x0200000000000000,
+    RowNumberOrDescriptionLSF= 0x0400000000000000,
+    SinkerPositionOrSinkerROF= 0x0800000000000000,
+    YarnIndex3RearROF        = 0x1000000000000000,
+    ActionYarnIndex3ROF      = 0x2000000000000000,
+    YarnIndex1FrontOrSinkerROF= 0x4000000000000000,
+    YarnIndex1RearOrSinkerROF = unchecked((long)0x8000000000000000),
+    YarnIndex3ROF            = YarnIndex3FrontRO | YarnIndex3RearRO,
+    ActionFlagsOrSinkerROF   = ActionFlagsRO | SinkerPositionOrSinkerROF,
+    AuxNeedleDetailOrSinkerROF= AuxNeedleDetailRO | SinkerPositionOrSinkerROF,
+    YarnIndex2FrontOrSinkerROF= YarnIndex2FrontRO | SinkerPositionOrSinkerROF,
+    YarnIndex2RearOrSinkerROF= YarnIndex2RearRO | SinkerPositionOrSinkerROF,
   }
 
   /// <summary>Marks every row within a range to avoid that the row will be expanded</summary>
@@ -404,7 +438,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     SearchHit = 0x08,
 
     /// <summary>Part of the last selected object.</summary>
-    LastObject = 0x10
+    LastObject = 0x10,
+
+    /// <summary>Selected for editing on the CAN bus (a row's control data selection).</summary>
+    CanbusEditing = 0x20
   }
 
   /// <summary>Describes the lines of a module from the cams</summary>

@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     {
         #region Static members
 
-        private static readonly bool IsPlusEdition = SecurityService.IsRightAvailable(SecurityRights.PlusEdition);
+        private static readonly bool IsPlusEdition = AccessSecurity.IsRightGranted(SecurityRights.PlusEdition);
 
         /// <summary>
         /// Gets the name of the control data collection.
@@ -32,14 +32,14 @@ namespace Lanvemex.Components.Data.PatternData.State
         private readonly ControlDataMap<ControlDataBase> m_controlData;
         private int m_rowNumber;
         private Key32 m_rowId;
-        private StateData m_owner;
-        private RowMetaData m_metaData;
+        private IStateDataBase m_owner;
+        private KnitInOutRowMetaData m_metaData;
         private Dictionary<NeedleDataKind, NeedleDataBase> m_needleData;
         private bool m_searchRowDataDirty;
         private HashSet<NeedleActionId> m_attributeRowSignsCache;
         private byte m_needleActionFlags;
 
-        public RowData(StateData owner)
+        public RowData(IStateDataBase owner)
         {
             Dictionary<SelectionKind, HashSet<ControlDataKind>> selectionKindCds = new Dictionary<SelectionKind, HashSet<ControlDataKind>>();
             selectionKindCds.Add(SelectionKind.None, new HashSet<ControlDataKind>());
@@ -49,9 +49,9 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             m_controlData = new ControlDataMap<ControlDataBase>();
             m_rowNumber = -1;
-            m_rowId = Key32.Invalid;
+            m_rowId = Key32.Empty;
 
-            m_metaData = new RowMetaData();
+            m_metaData = new KnitInOutRowMetaData();
             m_needleData = new Dictionary<NeedleDataKind, NeedleDataBase>();
             m_searchRowDataDirty = true;
 
@@ -68,16 +68,16 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             m_controlData = new ControlDataMap<ControlDataBase>();
             m_rowNumber = -1;
-            m_rowId = Key32.Invalid;
+            m_rowId = Key32.Empty;
 
-            m_metaData = new RowMetaData();
+            m_metaData = new KnitInOutRowMetaData();
             m_needleData = new Dictionary<NeedleDataKind, NeedleDataBase>();
             m_searchRowDataDirty = true;
         }
 
         private PatternStateData Pattern
         {
-            get { return (PatternStateData)m_owner.PatternData; }
+            get { return PatternStateData.Of(m_owner); }
         }
 
         #region IRowData Members
@@ -91,7 +91,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (!m_controlData.TryGetValue(kind, out row))
             {
                 // Return a clone of the DefaultValue cases the client will update it and it will be a reference.
-                row = (ControlDataBase)m_owner.ControlData.GetDefault(kind);
+                row = (ControlDataBase)m_owner.DefaultControlData.Get(kind);
                 if (row != null)
                 {
                     if (!m_owner.CopyOnSet)
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (!m_controlData.TryGetValue(kind, out row))
             {
                 // Return a clone of the DefaultValue cases the client will update it and it will be a reference.
-                row = (ControlDataBase)m_owner.ControlData.GetDefault(kind);
+                row = (ControlDataBase)m_owner.DefaultControlData.Get(kind);
                 if (row != null)
                 {
                     if (!m_owner.CopyOnSet)
@@ -124,6 +124,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <summary>
         /// Setzt den Wert für den übergebenen Schlüssel.
         /// </summary>
+        public void Set(ControlDataKind kind, IControlDataBaseRw value)
+        {
+            Set(kind, value, true);
+        }
+
         public void Set(ControlDataKind kind, IControlDataBaseRw dataArray, bool shouldClone = true)
         {
             // RowMap is never taken through Set. It is copied only by the clone path below.
@@ -136,7 +141,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 if (shouldClone)
                 {
-                    m_controlData.Set(kind, (ControlDataBase)dataArray.LanvemexClone());
+                    m_controlData.Set(kind, (ControlDataBase)((ILanvemexCloneable<IControlDataBaseRw>)dataArray).LanvemexClone());
                 }
                 else
                 {
@@ -147,11 +152,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     // The cached row number and uid must follow their control data, because
                     // RowNumber and RowId read only the cache once it has been filled.
-                    case ControlDataKind.RowNumberRO:
-                        m_rowNumber = ((IControlDataRowNumber)dataArray).Value;
+                    case ControlDataKind.RowNumber:
+                        m_rowNumber = ((IControlDataRowNumber)dataArray).Number;
                         break;
-                    case ControlDataKind.RowUidRO:
-                        m_rowId = ((IControlDataRowUid)dataArray).Value;
+                    case ControlDataKind.RowUid:
+                        m_rowId = ((IControlDataRowUid)dataArray).RowUid;
                         break;
                 }
             }
@@ -166,20 +171,20 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public void Remove(ControlDataKind kind)
         {
-            if (m_owner.ControlData.CanRemove(kind))
+            if (m_owner.DefaultControlData.ContainsKind(kind))
             {
-                ITransactionTask transaction = TransactionManager.Instance.CurrentTask;
+                ITransactionTask transaction = TransactionManager.Instance.Current;
                 ITaskItemDataObject taskItem = null;
                 // Undo is recorded only while a transaction is recording. The old value is
                 // captured before removal so it can be restored.
-                if (transaction != null && transaction.IsRecording)
+                if (transaction != null && transaction.IsOpened)
                 {
-                    taskItem = transaction.CreateTaskItem(m_owner);
-                    taskItem.Modification = TransactionModification.RemoveControlData;
-                    taskItem.DataObject = this;
-                    taskItem.Arguments.Add(kind);
-                    taskItem.Arguments.Add(m_controlData.ContainsKey(kind) ? m_controlData[kind] : null);
-                    taskItem.Arguments.Add(null);
+                    taskItem = transaction.CreateDataObjectElement(m_owner as ITransactionClient);
+                    taskItem.Type = TransactionModification.Removed;
+                    taskItem.Reference = this;
+                    taskItem.Parameters.Add(kind);
+                    taskItem.Parameters.Add(m_controlData.ContainsKey(kind) ? m_controlData[kind] : null);
+                    taskItem.Parameters.Add(null);
                 }
 
                 m_controlData.Remove(kind);
@@ -192,19 +197,19 @@ namespace Lanvemex.Components.Data.PatternData.State
                     }
                 }
 
-                if (m_owner.StateChanged != null)
+                if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.StateChanged;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlData;
-                    m_owner.StateChanged.ChangedControlData.Add(kind);
-                    m_owner.StateChanged.ChangedRows.Add(RowIndex);
+                    StateDataChangedMessage x = m_owner.PendingChanges;
+                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataChanged;
+                    m_owner.PendingChanges.ChangedControlData.Add(kind);
+                    m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
 
                 // After the row-specific racking is removed, the rear needle data takes the
                 // state's default racking value.
                 if (kind == ControlDataKind.RackingRearValue)
                 {
-                    sbyte newValue = m_owner.ControlData.Get<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue).Value;
+                    sbyte newValue = m_owner.DefaultControlData.Get<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue).Value;
 
                     UpdateNeedleDataRacking(newValue);
                 }
@@ -224,67 +229,67 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public void UpdateNeedleDataRacking(sbyte racking)
         {
-            if (m_needleData.ContainsKey(NeedleDataKind.YarnIndex1RearRO))
+            if (m_needleData.ContainsKey(NeedleDataKind.ColorIndexesRear))
             {
-                GetOrDefault<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO).Racking = racking;
+                GetOrDefault<NeedleDataColorIndexRearSparseArray>(NeedleDataKind.ColorIndexesRear).RackingOffset = racking;
             }
             else
             {
-                ColorIndexRearNeedleData data = Create<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO);
-                data.Racking = racking;
-                VP(NeedleDataKind.YarnIndex1RearRO, data);
+                NeedleDataColorIndexRearSparseArray data = Create<NeedleDataColorIndexRearSparseArray>(NeedleDataKind.ColorIndexesRear);
+                data.RackingOffset = racking;
+                SetNeedleData(NeedleDataKind.ColorIndexesRear, data, false);
             }
 
-            if (m_needleData.ContainsKey(NeedleDataKind.NeedleActionRearRO))
+            if (m_needleData.ContainsKey(NeedleDataKind.NeedleActionsRear))
             {
-                GetOrDefault<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO).Racking = racking;
+                GetOrDefault<NeedleDataNeedleActionRearSparseArray>(NeedleDataKind.NeedleActionsRear).RackingOffset = racking;
             }
             else
             {
-                NeedleActionRearNeedleData data = Create<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO);
-                data.Racking = racking;
-                VP(NeedleDataKind.NeedleActionRearRO, data);
+                NeedleDataNeedleActionRearSparseArray data = Create<NeedleDataNeedleActionRearSparseArray>(NeedleDataKind.NeedleActionsRear);
+                data.RackingOffset = racking;
+                SetNeedleData(NeedleDataKind.NeedleActionsRear, data, false);
             }
 
             if (m_needleData.ContainsKey(NeedleDataKind.YarnIndex3RearRO))
             {
-                GetOrDefault<YarnIndex3RearNeedleData>(NeedleDataKind.YarnIndex3RearRO).Racking = racking;
+                GetOrDefault<YarnIndex3RearNeedleData>(NeedleDataKind.YarnIndex3RearRO).RackingOffset = racking;
             }
             else
             {
                 YarnIndex3RearNeedleData data = Create<YarnIndex3RearNeedleData>(NeedleDataKind.YarnIndex3RearRO);
-                data.Racking = racking;
-                VP(NeedleDataKind.YarnIndex3RearRO, data);
+                data.RackingOffset = racking;
+                SetNeedleData(NeedleDataKind.YarnIndex3RearRO, data, false);
             }
 
-            if (m_needleData.ContainsKey(NeedleDataKind.StitchLengthFirstOrSinkerROF))
+            if (m_needleData.ContainsKey(NeedleDataKind.StitchLengthSecondRear))
             {
-                GetOrDefault<StitchLengthSinkerNeedleData>(NeedleDataKind.StitchLengthFirstOrSinkerROF).Racking = racking;
+                GetOrDefault<NeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear).RackingOffset = racking;
             }
             else
             {
-                StitchLengthSinkerNeedleData data = Create<StitchLengthSinkerNeedleData>(NeedleDataKind.StitchLengthFirstOrSinkerROF);
-                data.Racking = racking;
-                VP(NeedleDataKind.StitchLengthFirstOrSinkerROF, data);
+                NeedleDataStitchLengthSecondRear data = Create<NeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear);
+                data.RackingOffset = racking;
+                SetNeedleData(NeedleDataKind.StitchLengthSecondRear, data, false);
             }
 
             if (m_needleData.ContainsKey(NeedleDataKind.RackingMarkRO))
             {
-                GetOrDefault<RackingMarkNeedleData>(NeedleDataKind.RackingMarkRO).Racking = racking;
+                GetOrDefault<RackingMarkNeedleData>(NeedleDataKind.RackingMarkRO).RackingOffset = racking;
             }
             else
             {
                 RackingMarkNeedleData data = Create<RackingMarkNeedleData>(NeedleDataKind.RackingMarkRO);
-                data.Racking = racking;
-                VP(NeedleDataKind.RackingMarkRO, data);
+                data.RackingOffset = racking;
+                SetNeedleData(NeedleDataKind.RackingMarkRO, data, false);
             }
 
-            StateDataChangedMessage stateChanged = m_owner.StateChanged;
+            StateDataChangedMessage stateChanged = m_owner.PendingChanges;
             if (stateChanged != null)
             {
                 lock (stateChanged)
                 {
-                    stateChanged.Kind |= StateDataChangedMessage.ChangeKind.NeedleData;
+                    stateChanged.Kind |= StateDataChangedMessage.ChangeKind.NeedleDataChanged;
                     stateChanged.ChangedRows.Add(RowIndex);
                 }
             }
@@ -317,13 +322,13 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             // This updates the cache of the source row, not the target. Example: copying
             // RowNumberRO caches the source value on this instance.
-            if (cdKind == ControlDataKind.RowNumberRO)
+            if (cdKind == ControlDataKind.RowNumber)
             {
-                m_rowNumber = ((IControlDataRowNumber)iControlData).Value;
+                m_rowNumber = ((IControlDataRowNumber)iControlData).Number;
             }
-            else if (cdKind == ControlDataKind.RowUidRO)
+            else if (cdKind == ControlDataKind.RowUid)
             {
-                m_rowId = ((IControlDataRowUid)iControlData).Value;
+                m_rowId = ((IControlDataRowUid)iControlData).RowUid;
             }
         }
 
@@ -363,14 +368,14 @@ namespace Lanvemex.Components.Data.PatternData.State
             // produced.
             if (!m_selectionKindCds[selectionkind].Contains(kind))
             {
-                ITransactionTask transaction = TransactionManager.Instance.CurrentTask;
+                ITransactionTask transaction = TransactionManager.Instance.Current;
                 ITaskItemDataObject taskItem = null;
-                if (transaction != null && transaction.IsRecording)
+                if (transaction != null && transaction.IsOpened)
                 {
-                    taskItem = transaction.CreateTaskItem(m_owner);
-                    taskItem.Modification = TransactionModification.SelectControlData;
-                    taskItem.DataObject = this;
-                    taskItem.Arguments.Add(kind);
+                    taskItem = transaction.CreateDataObjectElement(m_owner as ITransactionClient);
+                    taskItem.Type = TransactionModification.Select;
+                    taskItem.Reference = this;
+                    taskItem.Parameters.Add(kind);
                 }
 
                 m_selectionKindCds[selectionkind].Add(kind);
@@ -383,11 +388,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                     }
                 }
 
-                if (m_owner.StateChanged != null)
+                if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.StateChanged;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelection;
-                    m_owner.StateChanged.ChangedRows.Add(RowIndex);
+                    StateDataChangedMessage x = m_owner.PendingChanges;
+                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
+                    m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
             }
         }
@@ -396,14 +401,14 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             if (m_selectionKindCds[selectionkind].Contains(kind))
             {
-                ITransactionTask transaction = TransactionManager.Instance.CurrentTask;
+                ITransactionTask transaction = TransactionManager.Instance.Current;
                 ITaskItemDataObject taskItem = null;
-                if (transaction != null && transaction.IsRecording)
+                if (transaction != null && transaction.IsOpened)
                 {
-                    taskItem = transaction.CreateTaskItem(m_owner);
-                    taskItem.Modification = TransactionModification.DeselectControlData;
-                    taskItem.DataObject = this;
-                    taskItem.Arguments.Add(kind);
+                    taskItem = transaction.CreateDataObjectElement(m_owner as ITransactionClient);
+                    taskItem.Type = TransactionModification.Deselect;
+                    taskItem.Reference = this;
+                    taskItem.Parameters.Add(kind);
                 }
 
                 m_selectionKindCds[selectionkind].Remove(kind);
@@ -416,11 +421,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                     }
                 }
 
-                if (m_owner.StateChanged != null)
+                if (m_owner.PendingChanges != null)
                 {
-                    StateDataChangedMessage x = m_owner.StateChanged;
-                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelection;
-                    m_owner.StateChanged.ChangedRows.Add(RowIndex);
+                    StateDataChangedMessage x = m_owner.PendingChanges;
+                    x.Kind |= StateDataChangedMessage.ChangeKind.ControlDataSelectionChanged;
+                    m_owner.PendingChanges.ChangedRows.Add(RowIndex);
                 }
             }
         }
@@ -465,7 +470,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // Needle data is copied before control data. RowMap is copied separately because
             // CopyControlDataTo skips it.
             var row = new RowData { m_owner = m_owner };
-            row.m_metaData = (RowMetaData)m_metaData.LanvemexClone();
+            row.m_metaData = (KnitInOutRowMetaData)m_metaData.LanvemexClone();
             RowData target = row;
             CopyNeedleDataTo(target);
             CopyControlDataTo(target);
@@ -477,7 +482,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             var target = (RowData)targetRow;
             target.m_owner = m_owner;
-            target.m_metaData = (RowMetaData)m_metaData.LanvemexClone();
+            target.m_metaData = (KnitInOutRowMetaData)m_metaData.LanvemexClone();
             CopyNeedleDataTo(target);
             CopyControlDataTo(target);
         }
@@ -517,7 +522,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
             set
             {
-                m_owner = (StateData)value;
+                m_owner = value;
             }
         }
 
@@ -529,7 +534,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // served from the cache.
                 if (m_rowNumber == -1)
                 {
-                    m_rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumberRO).Value;
+                    m_rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumber).Number;
                 }
                 return m_rowNumber;
             }
@@ -541,7 +546,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 if (m_rowNumber == -1)
                 {
-                    m_rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumberRO).Value;
+                    m_rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumber).Number;
                 }
                 // Row numbers start at 1 and row indices at 0.
                 return m_rowNumber - 1;
@@ -552,9 +557,9 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             get
             {
-                if (m_rowId.Key == Key32.Invalid.Key)
+                if (m_rowId.Key == Key32.Empty.Key)
                 {
-                    m_rowId = GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUidRO).Value;
+                    m_rowId = GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid;
                 }
 
                 return m_rowId;
@@ -565,16 +570,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Reads the stored entry directly, so it throws if this row has no explicit
             // RowNumberRO.
-            get => ((IControlDataRowNumber)m_controlData[ControlDataKind.RowNumberRO]).IsSelected;
+            get => ((IControlDataRowNumber)m_controlData[ControlDataKind.RowNumber]).IsSelected;
             set
             {
-                IControlDataRowNumber rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumberRO);
+                IControlDataRowNumber rowNumber = GetOrDefault<IControlDataRowNumber>(ControlDataKind.RowNumber);
                 // Also writes when a needle selection exists, even if the row flag is unchanged.
-                if (rowNumber.IsSelected != value || !IsDefault(NeedleDataKind.SelectionKindRO))
+                if (rowNumber.IsSelected != value || !IsDefault(NeedleDataKind.Selection))
                 {
-                    IControlDataRowNumberRw control = rowNumber.CreateWritable();
+                    IControlDataRowNumberRw control = rowNumber.GetWriteable();
                     control.IsSelected = value;
-                    Set(ControlDataKind.RowNumberRO, control);
+                    Set(ControlDataKind.RowNumber, control);
                 }
             }
         }
@@ -586,7 +591,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             get
             {
-                return GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberRO).IsDesignRow;
+                return GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).IsDesignRow;
             }
         }
 
@@ -624,25 +629,25 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.ActionFlagsOrSinkerROF:
                         // Each target array is built from the copied range, with the state's
                         // per-kind default as its fill value.
-                        targetRow.VP(needleData, NeedleData<byte>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<byte>, startNeedle, count), (byte)State.DefaultNeedleData.GetDefault(needleData)));
+                        targetRow.SetNeedleData(needleData, NeedleData<byte>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<byte>, startNeedle, count), (byte)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.StitchLengthFirstRO:
-                        targetRow.VP(needleData, NeedleData<StitchLengthSecondKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<StitchLengthSecondKind>, startNeedle, count), (StitchLengthSecondKind)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.StitchLengthSecondFront:
+                        targetRow.SetNeedleData(needleData, NeedleData<StitchLengthSecondKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<StitchLengthSecondKind>, startNeedle, count), (StitchLengthSecondKind)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
-                        targetRow.VP(needleData, NeedleData<StitchLengthSecondKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<StitchLengthSecondKind>, targetStartNeedle, count), (StitchLengthSecondKind)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.StitchLengthSecondRear:
+                        targetRow.SetNeedleData(needleData, NeedleData<StitchLengthSecondKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<StitchLengthSecondKind>, targetStartNeedle, count), (StitchLengthSecondKind)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
                     case NeedleDataKind.YarnIndex2FrontRO:
                     case NeedleDataKind.YarnIndex2RearRO:
                     case NeedleDataKind.YarnCarrierRO:
                     case NeedleDataKind.ActionYarnIndex3ROF:
-                        targetRow.VP(needleData, NeedleData<FKey16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<FKey16>, startNeedle, count), (FKey16)State.DefaultNeedleData.GetDefault(needleData)));
+                        targetRow.SetNeedleData(needleData, NeedleData<FKey16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<FKey16>, startNeedle, count), (FKey16)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.YarnIndex1FrontRO:
+                    case NeedleDataKind.ColorIndexesFront:
                     case NeedleDataKind.YarnIndex3FrontRO:
                     case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
                     case NeedleDataKind.YarnIndex1RearOrSinkerROF:
@@ -652,66 +657,66 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.AuxNeedleDetailRO:
                     case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
                     case NeedleDataKind.NeedleActionDetailRO:
-                        targetRow.VP(needleData, NeedleData<Key16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key16>, startNeedle, count), (Key16)State.DefaultNeedleData.GetDefault(needleData)));
+                        targetRow.SetNeedleData(needleData, NeedleData<Key16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key16>, startNeedle, count), (Key16)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.ColorIndexesRear:
                     case NeedleDataKind.YarnIndex3RearRO:
-                        targetRow.VP(needleData, NeedleData<Key16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key16>, targetStartNeedle, count), (Key16)State.DefaultNeedleData.GetDefault(needleData)));
+                        targetRow.SetNeedleData(needleData, NeedleData<Key16>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key16>, targetStartNeedle, count), (Key16)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
                     case NeedleDataKind.TakeDownRearRO:
                     case NeedleDataKind.TakeDownFrontRO:
                     case NeedleDataKind.SinkerPositionRO:
                     case NeedleDataKind.SinkerPositionOrSinkerROF:
-                        targetRow.VP(needleData, NeedleData<ushort>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ushort>, startNeedle, count), (ushort)State.DefaultNeedleData.GetDefault(needleData)));
+                        targetRow.SetNeedleData(needleData, NeedleData<ushort>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ushort>, startNeedle, count), (ushort)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
                     case NeedleDataKind.YarnIndex3ROF:
-                        targetRow.VP(needleData, NeedleData<Key32>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key32>, startNeedle, count), (Key32)State.DefaultNeedleData.GetDefault(needleData)));
+                        targetRow.SetNeedleData(needleData, NeedleData<Key32>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<Key32>, startNeedle, count), (Key32)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.NeedleActionFrontRO:
-                        targetRow.VP(needleData, NeedleData<NeedleActionId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleActionId>, startNeedle, count), (NeedleActionId)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.NeedleActionsFront:
+                        targetRow.SetNeedleData(needleData, NeedleData<NeedleActionId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleActionId>, startNeedle, count), (NeedleActionId)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.NeedleActionRearRO:
-                        targetRow.VP(needleData, NeedleData<NeedleActionId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleActionId>, targetStartNeedle, count), (NeedleActionId)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.NeedleActionsRear:
+                        targetRow.SetNeedleData(needleData, NeedleData<NeedleActionId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleActionId>, targetStartNeedle, count), (NeedleActionId)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.NeedleAllocationFrontRO:
-                    case NeedleDataKind.NeedleAllocationRearRO:
-                        targetRow.VP(needleData, NeedleData<NeedleAllocationId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleAllocationId>, startNeedle, count), (NeedleAllocationId)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.NeedleAllocationsFront:
+                    case NeedleDataKind.NeedleAllocationsRear:
+                        targetRow.SetNeedleData(needleData, NeedleData<NeedleAllocationId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleAllocationId>, startNeedle, count), (NeedleAllocationId)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
-                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
-                        targetRow.VP(needleData, NeedleData<NeedleAllocationId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleAllocationId>, targetStartNeedle, count), (NeedleAllocationId)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.NeedleAllocationsAuxFront:
+                    case NeedleDataKind.NeedleAllocationsAuxRear:
+                        targetRow.SetNeedleData(needleData, NeedleData<NeedleAllocationId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleAllocationId>, targetStartNeedle, count), (NeedleAllocationId)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.SymbolIdRO:
-                        targetRow.VP(needleData, NeedleData<SymbolId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<SymbolId>, startNeedle, count), (SymbolId)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.SymbolId:
+                        targetRow.SetNeedleData(needleData, NeedleData<SymbolId>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<SymbolId>, startNeedle, count), (SymbolId)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.SelectionKindRO:
-                        targetRow.VP(needleData, NeedleData<SelectionKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<SelectionKind>, startNeedle, count), (SelectionKind)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.Selection:
+                        targetRow.SetNeedleData(needleData, NeedleData<SelectionKind>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<SelectionKind>, startNeedle, count), (SelectionKind)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.NeedleTransparencyRO:
-                        targetRow.VP(needleData, NeedleData<NeedleTransparency>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleTransparency>, startNeedle, count), (NeedleTransparency)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.Transparency:
+                        targetRow.SetNeedleData(needleData, NeedleData<NeedleTransparency>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleTransparency>, startNeedle, count), (NeedleTransparency)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.ExpandFlagsRO:
-                        targetRow.VP(needleData, NeedleData<ExpandFlags>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ExpandFlags>, startNeedle, count), (ExpandFlags)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.ExpandFlags:
+                        targetRow.SetNeedleData(needleData, NeedleData<ExpandFlags>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ExpandFlags>, startNeedle, count), (ExpandFlags)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.ShapeFlagsRO:
-                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
-                        targetRow.VP(needleData, NeedleData<ShapeFlags>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ShapeFlags>, startNeedle, count), (ShapeFlags)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.ShapeFlags:
+                    case NeedleDataKind.ShapeFlagsL1:
+                        targetRow.SetNeedleData(needleData, NeedleData<ShapeFlags>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<ShapeFlags>, startNeedle, count), (ShapeFlags)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
 
-                    case NeedleDataKind.NeedleRangeMarkRO:
-                        targetRow.VP(needleData, NeedleData<NeedleRangeMark>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleRangeMark>, startNeedle, count), (NeedleRangeMark)State.DefaultNeedleData.GetDefault(needleData)));
+                    case NeedleDataKind.NeedleRangeMarks:
+                        targetRow.SetNeedleData(needleData, NeedleData<NeedleRangeMark>.Create(needleData, GetRange(GetOrDefault(needleData) as NeedleData<NeedleRangeMark>, startNeedle, count), (NeedleRangeMark)State.DefaultNeedleData.GetDefaultValue(needleData)), false);
                         break;
                 }
             }
@@ -731,7 +736,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             target.m_searchRowDataDirty = m_searchRowDataDirty;
             m_searchRowDataDirty = backupDirty;
 
-            RowMetaData backupMetaData = target.m_metaData;
+            KnitInOutRowMetaData backupMetaData = target.m_metaData;
             target.m_metaData = m_metaData;
             m_metaData = backupMetaData;
 
@@ -760,12 +765,12 @@ namespace Lanvemex.Components.Data.PatternData.State
                         target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowMap));
                         break;
 
-                    case ControlDataKind.RowNumberRO:
-                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowNumberRO));
+                    case ControlDataKind.RowNumber:
+                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowNumber));
                         break;
 
-                    case ControlDataKind.RowUidRO:
-                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowUidRO));
+                    case ControlDataKind.RowUid:
+                        target.m_controlData.Add(targetKV.First(pair => pair.Key == ControlDataKind.RowUid));
                         break;
 
                     default:
@@ -777,8 +782,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             // These three entries are taken from this row before it is cleared, so they can be put
             // back after the target's entries have been copied in.
             var rowMap = m_controlData.First(pair => pair.Key == ControlDataKind.RowMap);
-            var rowNumber = m_controlData.First(pair => pair.Key == ControlDataKind.RowNumberRO);
-            var rowUid = m_controlData.First(pair => pair.Key == ControlDataKind.RowUidRO);
+            var rowNumber = m_controlData.First(pair => pair.Key == ControlDataKind.RowNumber);
+            var rowUid = m_controlData.First(pair => pair.Key == ControlDataKind.RowUid);
             m_controlData.Clear();
 
             foreach (var kv in targetKV)
@@ -789,11 +794,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                         m_controlData.Add(rowMap);
                         continue;
 
-                    case ControlDataKind.RowNumberRO:
+                    case ControlDataKind.RowNumber:
                         m_controlData.Add(rowNumber);
                         continue;
 
-                    case ControlDataKind.RowUidRO:
+                    case ControlDataKind.RowUid:
                         m_controlData.Add(rowUid);
                         continue;
                 }
@@ -819,7 +824,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     if (!m_owner.CopyOnSet)
                     {
-                        needleData = needleData.Clone();
+                        needleData = (NeedleDataBase)needleData.LanvemexClone();
                     }
                 }
             }
@@ -841,7 +846,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     if (!m_owner.CopyOnSet)
                     {
-                        needleData = needleData.Clone();
+                        needleData = (NeedleDataBase)needleData.LanvemexClone();
                     }
                 }
             }
@@ -857,19 +862,19 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             if (m_owner.CopyOnSet)
             {
-                VP(kind, dataArray != null ? (NeedleDataBase)dataArray.Clone() : null);
+                SetNeedleData(kind, dataArray != null ? (NeedleDataBase)dataArray.LanvemexClone() : null, false);
                 return;
             }
 
-            VP(kind, (NeedleDataBase)dataArray);
+            SetNeedleData(kind, (NeedleDataBase)dataArray, false);
         }
 
         public void SetNeedleDataDefaultAt(ushort needleIndex)
         {
             foreach (NeedleDataKind kind in Enum.GetValues(typeof(NeedleDataKind)))
             {
-                INeedleDataBaseRw needleData = GetOrDefault(kind).CreateWritable();
-                needleData.SetDefaultAt(needleIndex);
+                INeedleDataBaseRw needleData = GetOrDefault(kind).GetWriteable();
+                needleData.SetEmptyAt(needleIndex);
                 Set(kind, needleData);
             }
         }
@@ -880,7 +885,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 if (shouldClone)
                 {
-                    m_needleData[kind] = (NeedleDataBase)dataArray.Clone();
+                    m_needleData[kind] = (NeedleDataBase)dataArray.LanvemexClone();
                 }
                 else
                 {
@@ -889,12 +894,12 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 // Marks the array dirty. An edit to actions or symbols also makes the row signs
                 // stale.
-                m_needleData[kind].IsDirty = true;
+                m_needleData[kind].Modified = true;
             }
 
-            if (kind == NeedleDataKind.NeedleActionFrontRO
-                || kind == NeedleDataKind.NeedleActionRearRO
-                || kind == NeedleDataKind.SymbolIdRO)
+            if (kind == NeedleDataKind.NeedleActionsFront
+                || kind == NeedleDataKind.NeedleActionsRear
+                || kind == NeedleDataKind.SymbolId)
             {
                 m_searchRowDataDirty = true;
             }
@@ -904,12 +909,12 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public T Create<T>(NeedleDataKind kind) where T : INeedleDataBaseRw
         {
-            return (T)(object)Pattern.GetDefaultNeedleData(kind).CreateWritable();
+            return (T)(object)Pattern.GetDefaultNeedleData(kind).GetWriteable();
         }
 
         public INeedleDataBaseRw Create(NeedleDataKind kind)
         {
-            return (INeedleDataBaseRw)Pattern.GetDefaultNeedleData(kind).CreateWritable();
+            return (INeedleDataBaseRw)Pattern.GetDefaultNeedleData(kind).GetWriteable();
         }
 
         public bool IsDefault(NeedleDataKind kind)
@@ -922,7 +927,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public void InsertNeedles(int column, int count, bool insertAfter, bool copyNeighbour, bool rackingEnabled)
         {
-            PatternStateData pattern = m_owner.PatternData as PatternStateData;
+            PatternStateData pattern = PatternStateData.Of(m_owner);
             if (pattern == null)
             {
                 throw new Exception(RowDataDefaultValues.ROW_DATA_NS);
@@ -956,16 +961,16 @@ namespace Lanvemex.Components.Data.PatternData.State
                     continue;
                 }
 
-                INeedleDataBaseRw needleData = GetOrDefault(kind).CreateWritable();
+                INeedleDataBaseRw needleData = GetOrDefault(kind).GetWriteable();
                 switch (kind)
                 {
-                    case NeedleDataKind.SymbolIdRO:
+                    case NeedleDataKind.SymbolId:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultSymbolId);
                         break;
-                    case NeedleDataKind.YarnIndex1FrontRO:
+                    case NeedleDataKind.ColorIndexesFront:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultColorIndexFront);
                         break;
-                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.ColorIndexesRear:
                         InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultColorIndexRear);
                         break;
                     case NeedleDataKind.YarnIndex2FrontRO:
@@ -986,10 +991,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.YarnIndex3RearRO:
                         InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultYarnIndex3Rear);
                         break;
-                    case NeedleDataKind.NeedleActionFrontRO:
+                    case NeedleDataKind.NeedleActionsFront:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleActionFront);
                         break;
-                    case NeedleDataKind.NeedleActionRearRO:
+                    case NeedleDataKind.NeedleActionsRear:
                         InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultNeedleActionRear);
                         break;
                     case NeedleDataKind.TakeDownRearRO:
@@ -998,22 +1003,22 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.TakeDownFrontRO:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultTakeDownFront);
                         break;
-                    case NeedleDataKind.StitchLengthFirstRO:
+                    case NeedleDataKind.StitchLengthSecondFront:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultStitchLength);
                         break;
-                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                    case NeedleDataKind.StitchLengthSecondRear:
                         InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultStitchLength);
                         break;
-                    case NeedleDataKind.NeedleAllocationFrontRO:
+                    case NeedleDataKind.NeedleAllocationsFront:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleAllocation);
                         break;
-                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationsAuxFront:
                         InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultNeedleAllocation);
                         break;
-                    case NeedleDataKind.NeedleAllocationRearRO:
+                    case NeedleDataKind.NeedleAllocationsRear:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleAllocation);
                         break;
-                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationsAuxRear:
                         InsertNeedleValues(needleData, copyNeighbour, rackedSourceColumn, rackedTargetColumn, count, pattern.DefaultNeedleAllocation);
                         break;
                     case NeedleDataKind.YarnIndex2RearRO:
@@ -1022,10 +1027,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.YarnCarrierRO:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnCarrier);
                         break;
-                    case NeedleDataKind.ShapeFlagsRO:
+                    case NeedleDataKind.ShapeFlags:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultShapeFlags);
                         break;
-                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                    case NeedleDataKind.ShapeFlagsL1:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultShapeFlagsOrSinker);
                         break;
                     case NeedleDataKind.ControlFlagsRO:
@@ -1046,16 +1051,16 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.FabricControlFlagsRO:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultFabricControlFlags);
                         break;
-                    case NeedleDataKind.ExpandFlagsRO:
+                    case NeedleDataKind.ExpandFlags:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultExpandFlags);
                         break;
                     case NeedleDataKind.RowNumberOrDescriptionLSF:
                         continue;
-                    case NeedleDataKind.SelectionKindRO:
+                    case NeedleDataKind.Selection:
                         var selectionData = (NeedleData<SelectionKind>)needleData;
                         // Selection always copies the neighbour's state, whatever copyNeighbour
                         // says.
-                        selectionData.Insert(targetColumn, count, selectionData.GetValueAt(sourceColumn, false));
+                        selectionData.Insert(targetColumn, count, selectionData.GetAt(sourceColumn, false));
                         break;
                     case NeedleDataKind.YarnIndex3ROF:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultYarnIndex3);
@@ -1063,10 +1068,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.SinkerPositionRO:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultSinkerPosition);
                         break;
-                    case NeedleDataKind.NeedleTransparencyRO:
+                    case NeedleDataKind.Transparency:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleTransparency);
                         break;
-                    case NeedleDataKind.NeedleRangeMarkRO:
+                    case NeedleDataKind.NeedleRangeMarks:
                         InsertNeedleValues(needleData, copyNeighbour, sourceColumn, targetColumn, count, pattern.DefaultNeedleRangeMark);
                         break;
                     case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
@@ -1101,41 +1106,41 @@ namespace Lanvemex.Components.Data.PatternData.State
             // colours.
             if (!copyNeighbour)
             {
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionFrontRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionsFront))
                 {
-                    INeedleDataNeedleActionFrontRw needleActionsFront = Create<INeedleDataNeedleActionFrontRw>(NeedleDataKind.NeedleActionFrontRO);
+                    INeedleDataNeedleActionFrontRw needleActionsFront = Create<INeedleDataNeedleActionFrontRw>(NeedleDataKind.NeedleActionsFront);
                     for (int i = targetColumn; i < targetColumn + count; i++)
                     {
                         needleActionsFront[i] = pattern.DefaultNeedleActionFront;
                     }
-                    m_needleData.Add(NeedleDataKind.NeedleActionFrontRO, (NeedleDataBase)needleActionsFront);
+                    m_needleData.Add(NeedleDataKind.NeedleActionsFront, (NeedleDataBase)needleActionsFront);
                 }
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionRearRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionsRear))
                 {
-                    INeedleDataNeedleActionRearRw needleActionsRear = Create<INeedleDataNeedleActionRearRw>(NeedleDataKind.NeedleActionRearRO);
+                    INeedleDataNeedleActionRearRw needleActionsRear = Create<INeedleDataNeedleActionRearRw>(NeedleDataKind.NeedleActionsRear);
                     for (int i = targetColumn; i < targetColumn + count; i++)
                     {
                         needleActionsRear[i] = pattern.DefaultNeedleActionRear;
                     }
-                    m_needleData.Add(NeedleDataKind.NeedleActionRearRO, (NeedleDataBase)needleActionsRear);
+                    m_needleData.Add(NeedleDataKind.NeedleActionsRear, (NeedleDataBase)needleActionsRear);
                 }
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1FrontRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.ColorIndexesFront))
                 {
-                    INeedleDataColorIndexFrontRw colorIndexFront = Create<INeedleDataColorIndexFrontRw>(NeedleDataKind.YarnIndex1FrontRO);
+                    INeedleDataColorIndexFrontRw colorIndexFront = Create<INeedleDataColorIndexFrontRw>(NeedleDataKind.ColorIndexesFront);
                     for (int i = targetColumn; i < targetColumn + count; i++)
                     {
                         colorIndexFront[i] = pattern.DefaultColorIndexFront;
                     }
-                    m_needleData.Add(NeedleDataKind.YarnIndex1FrontRO, (NeedleDataBase)colorIndexFront);
+                    m_needleData.Add(NeedleDataKind.ColorIndexesFront, (NeedleDataBase)colorIndexFront);
                 }
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1RearRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.ColorIndexesRear))
                 {
-                    INeedleDataColorIndexRearRw colorIndexRear = Create<INeedleDataColorIndexRearRw>(NeedleDataKind.YarnIndex1RearRO);
+                    INeedleDataColorIndexRearRw colorIndexRear = Create<INeedleDataColorIndexRearRw>(NeedleDataKind.ColorIndexesRear);
                     for (int i = targetColumn; i < targetColumn + count; i++)
                     {
                         colorIndexRear[i] = pattern.DefaultColorIndexRear;
                     }
-                    m_needleData.Add(NeedleDataKind.YarnIndex1RearRO, (NeedleDataBase)colorIndexRear);
+                    m_needleData.Add(NeedleDataKind.ColorIndexesRear, (NeedleDataBase)colorIndexRear);
                 }
             }
             // Needle positions changed, so the row signs must be recomputed on their next read.
@@ -1145,7 +1150,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         private static void InsertNeedleValues<T>(INeedleDataBaseRw needleData, bool copyNeighbour, int sourceColumn, int targetColumn, int count, T defaultValue) where T : struct
         {
             var typedNeedleData = (NeedleData<T>)needleData;
-            T value = copyNeighbour ? typedNeedleData.GetValueAt(sourceColumn, false) : defaultValue;
+            T value = copyNeighbour ? typedNeedleData.GetAt(sourceColumn, false) : defaultValue;
             typedNeedleData.Insert(targetColumn, count, value);
         }
 
@@ -1154,7 +1159,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public void MoveNeedles(int srcNeedle, int destNeedle, int count)
         {
-            if (!(m_owner.PatternData is PatternStateData))
+            if (PatternStateData.Of(m_owner) == null)
             {
                 throw new Exception(RowDataDefaultValues.ROW_DATA_NS);
             }
@@ -1169,15 +1174,15 @@ namespace Lanvemex.Components.Data.PatternData.State
                     continue;
                 }
 
-                INeedleDataBaseRw needledata = GetOrDefault(needleDataKind).CreateWritable();
+                INeedleDataBaseRw needledata = GetOrDefault(needleDataKind).GetWriteable();
                 switch (needleDataKind)
                 {
-                    case NeedleDataKind.SymbolIdRO:
+                    case NeedleDataKind.SymbolId:
                         ((NeedleData<SymbolId>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.YarnIndex1FrontRO:
-                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.ColorIndexesFront:
+                    case NeedleDataKind.ColorIndexesRear:
                     case NeedleDataKind.YarnIndex3FrontRO:
                     case NeedleDataKind.YarnIndex3RearRO:
                     case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
@@ -1198,8 +1203,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                         ((NeedleData<FKey16>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.NeedleActionFrontRO:
-                    case NeedleDataKind.NeedleActionRearRO:
+                    case NeedleDataKind.NeedleActionsFront:
+                    case NeedleDataKind.NeedleActionsRear:
                         ((NeedleData<NeedleActionId>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
@@ -1214,8 +1219,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                         ((NeedleData<Key32>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.ShapeFlagsRO:
-                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                    case NeedleDataKind.ShapeFlags:
+                    case NeedleDataKind.ShapeFlagsL1:
                         ((NeedleData<ShapeFlags>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
@@ -1227,31 +1232,31 @@ namespace Lanvemex.Components.Data.PatternData.State
                         ((NeedleData<byte>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.NeedleTransparencyRO:
+                    case NeedleDataKind.Transparency:
                         ((NeedleData<NeedleTransparency>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.NeedleRangeMarkRO:
+                    case NeedleDataKind.NeedleRangeMarks:
                         ((NeedleData<NeedleRangeMark>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.StitchLengthFirstRO:
-                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                    case NeedleDataKind.StitchLengthSecondFront:
+                    case NeedleDataKind.StitchLengthSecondRear:
                         ((NeedleData<StitchLengthSecondKind>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.ExpandFlagsRO:
+                    case NeedleDataKind.ExpandFlags:
                         ((NeedleData<ExpandFlags>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.NeedleAllocationFrontRO:
-                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
-                    case NeedleDataKind.NeedleAllocationRearRO:
-                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationsFront:
+                    case NeedleDataKind.NeedleAllocationsAuxFront:
+                    case NeedleDataKind.NeedleAllocationsRear:
+                    case NeedleDataKind.NeedleAllocationsAuxRear:
                         ((NeedleData<NeedleAllocationId>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
-                    case NeedleDataKind.SelectionKindRO:
+                    case NeedleDataKind.Selection:
                         ((NeedleData<SelectionKind>)needledata).Move(srcNeedle, destNeedle, count);
                         break;
 
@@ -1264,15 +1269,15 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                 // Each moved kind is reported to the pending change message under its lock. The
                 // row index is RowNumber minus one.
-                StateDataChangedMessage stateChanged = m_owner.StateChanged;
+                StateDataChangedMessage stateChanged = m_owner.PendingChanges;
                 if (stateChanged != null)
                 {
                     lock (stateChanged)
                     {
-                        StateDataChangedMessage message = m_owner.StateChanged;
-                        message.Kind |= StateDataChangedMessage.ChangeKind.NeedleData;
-                        m_owner.StateChanged.ChangedNeedleData.Add(needleDataKind);
-                        m_owner.StateChanged.ChangedRows.Add(RowNumber - 1);
+                        StateDataChangedMessage message = m_owner.PendingChanges;
+                        message.Kind |= StateDataChangedMessage.ChangeKind.NeedleDataChanged;
+                        m_owner.PendingChanges.ChangedNeedleData.Add(needleDataKind);
+                        m_owner.PendingChanges.ChangedRows.Add(RowNumber - 1);
                     }
                 }
 
@@ -1288,7 +1293,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public void InsertEmptyNeedles(int startColumn, int count, bool rackingEnabled)
         {
-            PatternStateData state = m_owner.PatternData as PatternStateData;
+            PatternStateData state = PatternStateData.Of(m_owner);
             if (state == null)
             {
                 throw new Exception(RowDataDefaultValues.ROW_DATA_NS);
@@ -1312,16 +1317,16 @@ namespace Lanvemex.Components.Data.PatternData.State
                     continue;
                 }
 
-                INeedleDataBaseRw needleData = GetOrDefault(currentNeedleDataKind).CreateWritable();
+                INeedleDataBaseRw needleData = GetOrDefault(currentNeedleDataKind).GetWriteable();
                 switch (currentNeedleDataKind)
                 {
-                    case NeedleDataKind.SymbolIdRO:
+                    case NeedleDataKind.SymbolId:
                         ((NeedleData<SymbolId>)needleData).Insert(startColumn, count, state.EmptySymbolId);
                         break;
-                    case NeedleDataKind.YarnIndex1FrontRO:
+                    case NeedleDataKind.ColorIndexesFront:
                         ((NeedleData<Key16>)needleData).Insert(startColumn, count, state.EmptyColorIndexFront);
                         break;
-                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.ColorIndexesRear:
                         ((NeedleData<Key16>)needleData).Insert(targetStartColumn, count, state.EmptyColorIndexRear);
                         break;
                     case NeedleDataKind.YarnIndex2FrontRO:
@@ -1342,10 +1347,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.YarnIndex3RearRO:
                         ((NeedleData<Key16>)needleData).Insert(targetStartColumn, count, state.EmptyYarnIndex3Rear);
                         break;
-                    case NeedleDataKind.NeedleActionFrontRO:
+                    case NeedleDataKind.NeedleActionsFront:
                         ((NeedleData<NeedleActionId>)needleData).Insert(startColumn, count, state.EmptyNeedleActionFront);
                         break;
-                    case NeedleDataKind.NeedleActionRearRO:
+                    case NeedleDataKind.NeedleActionsRear:
                         ((NeedleData<NeedleActionId>)needleData).Insert(targetStartColumn, count, state.EmptyNeedleActionRear);
                         break;
                     case NeedleDataKind.TakeDownRearRO:
@@ -1354,22 +1359,22 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.TakeDownFrontRO:
                         ((NeedleData<ushort>)needleData).Insert(startColumn, count, state.EmptyTakeDownFront);
                         break;
-                    case NeedleDataKind.StitchLengthFirstRO:
+                    case NeedleDataKind.StitchLengthSecondFront:
                         ((NeedleData<StitchLengthSecondKind>)needleData).Insert(startColumn, count, state.EmptyStitchLength);
                         break;
-                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                    case NeedleDataKind.StitchLengthSecondRear:
                         ((NeedleData<StitchLengthSecondKind>)needleData).Insert(targetStartColumn, count, state.EmptyStitchLength);
                         break;
-                    case NeedleDataKind.NeedleAllocationFrontRO:
+                    case NeedleDataKind.NeedleAllocationsFront:
                         ((NeedleData<NeedleAllocationId>)needleData).Insert(startColumn, count, state.EmptyNeedleAllocation);
                         break;
-                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationsAuxFront:
                         ((NeedleData<NeedleAllocationId>)needleData).Insert(targetStartColumn, count, state.EmptyNeedleAllocation);
                         break;
-                    case NeedleDataKind.NeedleAllocationRearRO:
+                    case NeedleDataKind.NeedleAllocationsRear:
                         ((NeedleData<NeedleAllocationId>)needleData).Insert(startColumn, count, state.EmptyNeedleAllocation);
                         break;
-                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                    case NeedleDataKind.NeedleAllocationsAuxRear:
                         ((NeedleData<NeedleAllocationId>)needleData).Insert(startColumn, count, state.EmptyNeedleAllocation);
                         break;
                     case NeedleDataKind.YarnIndex2RearRO:
@@ -1378,10 +1383,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.YarnCarrierRO:
                         ((NeedleData<FKey16>)needleData).Insert(startColumn, count, state.EmptyYarnCarrier);
                         break;
-                    case NeedleDataKind.ShapeFlagsRO:
+                    case NeedleDataKind.ShapeFlags:
                         ((NeedleData<ShapeFlags>)needleData).Insert(startColumn, count, state.EmptyShapeFlags);
                         break;
-                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                    case NeedleDataKind.ShapeFlagsL1:
                         ((NeedleData<ShapeFlags>)needleData).Insert(startColumn, count, state.EmptyShapeFlagsOrSinker);
                         break;
                     case NeedleDataKind.ControlFlagsRO:
@@ -1402,12 +1407,12 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.FabricControlFlagsRO:
                         ((NeedleData<byte>)needleData).Insert(startColumn, count, state.EmptyFabricControlFlags);
                         break;
-                    case NeedleDataKind.ExpandFlagsRO:
+                    case NeedleDataKind.ExpandFlags:
                         ((NeedleData<ExpandFlags>)needleData).Insert(startColumn, count, state.EmptyExpandFlags);
                         break;
                     case NeedleDataKind.RowNumberOrDescriptionLSF:
                         continue;
-                    case NeedleDataKind.SelectionKindRO:
+                    case NeedleDataKind.Selection:
                         ((NeedleData<SelectionKind>)needleData).Insert(startColumn, count, SelectionKind.None);
                         break;
                     case NeedleDataKind.YarnIndex3ROF:
@@ -1416,10 +1421,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     case NeedleDataKind.SinkerPositionRO:
                         ((NeedleData<ushort>)needleData).Insert(startColumn, count, state.EmptySinkerPosition);
                         break;
-                    case NeedleDataKind.NeedleTransparencyRO:
+                    case NeedleDataKind.Transparency:
                         ((NeedleData<NeedleTransparency>)needleData).Insert(startColumn, count, state.EmptyNeedleTransparency);
                         break;
-                    case NeedleDataKind.NeedleRangeMarkRO:
+                    case NeedleDataKind.NeedleRangeMarks:
                         ((NeedleData<NeedleRangeMark>)needleData).Insert(startColumn, count, state.EmptyNeedleRangeMark);
                         break;
                     case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
@@ -1473,10 +1478,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                     continue;
                 }
 
-                var dp = (NeedleDataBase)((NeedleDataBase)GetOrDefault(currentDataKind)).CreateWritable();
+                var dp = (NeedleDataBase)((NeedleDataBase)GetOrDefault(currentDataKind)).GetWriteable();
                 // Auto-racking data is stored in rear-bed coordinates, so its start column is
                 // shifted by the racking value. All other data uses the column unchanged.
-                dp.Delete(dp.IsAutoRacking ? targetStartColumn : startColumn, count);
+                dp.Delete(dp.IsRear ? targetStartColumn : startColumn, count);
                 m_needleData[currentDataKind] = dp;
             }
 
@@ -1523,8 +1528,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                         continue;
                     }
 
-                    var dp = (NeedleDataBase)((NeedleDataBase)GetOrDefault(currentDataKind)).CreateWritable();
-                    dp.Delete(dp.IsAutoRacking ? targetStartDeletingColumn : startDeletingColumn, contiguousColumnsSize);
+                    var dp = (NeedleDataBase)((NeedleDataBase)GetOrDefault(currentDataKind)).GetWriteable();
+                    dp.Delete(dp.IsRear ? targetStartDeletingColumn : startDeletingColumn, contiguousColumnsSize);
                     m_needleData[currentDataKind] = dp;
                 }
 
@@ -1536,7 +1541,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public void InsertEmptyNeedles(List<int> columns, bool rackingEnabled)
         {
-            var pattern = m_owner.PatternData as PatternStateData;
+            var pattern = PatternStateData.Of(m_owner);
             if (pattern == null)
             {
                 throw new KeyNotFoundException(RowDataDefaultValues.ROW_DATA_NS);
@@ -1576,16 +1581,16 @@ namespace Lanvemex.Components.Data.PatternData.State
                         continue;
                     }
 
-                    INeedleDataBaseRw needleData = GetOrDefault(currentDataKind).CreateWritable();
+                    INeedleDataBaseRw needleData = GetOrDefault(currentDataKind).GetWriteable();
                     switch (currentDataKind)
                     {
-                        case NeedleDataKind.SymbolIdRO:
+                        case NeedleDataKind.SymbolId:
                             ((NeedleData<SymbolId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptySymbolId);
                             break;
-                        case NeedleDataKind.YarnIndex1FrontRO:
+                        case NeedleDataKind.ColorIndexesFront:
                             ((NeedleData<Key16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyColorIndexFront);
                             break;
-                        case NeedleDataKind.YarnIndex1RearRO:
+                        case NeedleDataKind.ColorIndexesRear:
                             ((NeedleData<Key16>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyColorIndexRear);
                             break;
                         case NeedleDataKind.YarnIndex2FrontRO:
@@ -1606,10 +1611,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                         case NeedleDataKind.YarnIndex3RearRO:
                             ((NeedleData<Key16>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyYarnIndex3Rear);
                             break;
-                        case NeedleDataKind.NeedleActionFrontRO:
+                        case NeedleDataKind.NeedleActionsFront:
                             ((NeedleData<NeedleActionId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleActionFront);
                             break;
-                        case NeedleDataKind.NeedleActionRearRO:
+                        case NeedleDataKind.NeedleActionsRear:
                             ((NeedleData<NeedleActionId>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleActionRear);
                             break;
                         case NeedleDataKind.TakeDownRearRO:
@@ -1618,22 +1623,22 @@ namespace Lanvemex.Components.Data.PatternData.State
                         case NeedleDataKind.TakeDownFrontRO:
                             ((NeedleData<ushort>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyTakeDownFront);
                             break;
-                        case NeedleDataKind.StitchLengthFirstRO:
+                        case NeedleDataKind.StitchLengthSecondFront:
                             ((NeedleData<StitchLengthSecondKind>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyStitchLength);
                             break;
-                        case NeedleDataKind.StitchLengthFirstOrSinkerROF:
+                        case NeedleDataKind.StitchLengthSecondRear:
                             ((NeedleData<StitchLengthSecondKind>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyStitchLength);
                             break;
-                        case NeedleDataKind.NeedleAllocationFrontRO:
+                        case NeedleDataKind.NeedleAllocationsFront:
                             ((NeedleData<NeedleAllocationId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
                             break;
-                        case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
+                        case NeedleDataKind.NeedleAllocationsAuxFront:
                             ((NeedleData<NeedleAllocationId>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
                             break;
-                        case NeedleDataKind.NeedleAllocationRearRO:
+                        case NeedleDataKind.NeedleAllocationsRear:
                             ((NeedleData<NeedleAllocationId>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
                             break;
-                        case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                        case NeedleDataKind.NeedleAllocationsAuxRear:
                             ((NeedleData<NeedleAllocationId>)needleData).Insert(targetStartInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleAllocation);
                             break;
                         case NeedleDataKind.YarnIndex2RearRO:
@@ -1642,10 +1647,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                         case NeedleDataKind.YarnCarrierRO:
                             ((NeedleData<FKey16>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyYarnCarrier);
                             break;
-                        case NeedleDataKind.ShapeFlagsRO:
+                        case NeedleDataKind.ShapeFlags:
                             ((NeedleData<ShapeFlags>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyShapeFlags);
                             break;
-                        case NeedleDataKind.ShapeFlagsOrSinkerROF:
+                        case NeedleDataKind.ShapeFlagsL1:
                             ((NeedleData<ShapeFlags>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyShapeFlagsOrSinker);
                             break;
                         case NeedleDataKind.ControlFlagsRO:
@@ -1666,12 +1671,12 @@ namespace Lanvemex.Components.Data.PatternData.State
                         case NeedleDataKind.FabricControlFlagsRO:
                             ((NeedleData<byte>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyFabricControlFlags);
                             break;
-                        case NeedleDataKind.ExpandFlagsRO:
+                        case NeedleDataKind.ExpandFlags:
                             ((NeedleData<ExpandFlags>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyExpandFlags);
                             break;
                         case NeedleDataKind.RowNumberOrDescriptionLSF:
                             continue;
-                        case NeedleDataKind.SelectionKindRO:
+                        case NeedleDataKind.Selection:
                             ((NeedleData<SelectionKind>)needleData).Insert(startInsertColumn, contiguousColumnsSize, SelectionKind.None);
                             break;
                         case NeedleDataKind.YarnIndex3ROF:
@@ -1680,10 +1685,10 @@ namespace Lanvemex.Components.Data.PatternData.State
                         case NeedleDataKind.SinkerPositionRO:
                             ((NeedleData<ushort>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptySinkerPosition);
                             break;
-                        case NeedleDataKind.NeedleTransparencyRO:
+                        case NeedleDataKind.Transparency:
                             ((NeedleData<NeedleTransparency>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleTransparency);
                             break;
-                        case NeedleDataKind.NeedleRangeMarkRO:
+                        case NeedleDataKind.NeedleRangeMarks:
                             ((NeedleData<NeedleRangeMark>)needleData).Insert(startInsertColumn, contiguousColumnsSize, pattern.EmptyNeedleRangeMark);
                             break;
                         case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
@@ -1723,12 +1728,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             bool updateExisting = false;
             // Row signs hold two more entries than there are needles, one at each end. Needle n
             // maps to sign index n+1.
-            int rowSignsLength = m_owner.NeedleCount + 2;
+            int rowSignsLength = m_owner.NrOfNeedles + 2;
             m_attributeRowSignsCache = null;
             // The buffer is rebuilt when it is missing or when the needle count has changed.
             // Otherwise the existing buffer is overwritten in place and then flagged dirty further
             // down.
-            if (!m_needleData.TryGetValue(NeedleDataKind.RowSignsRO, out existingRowSigns) || existingRowSigns.Count != rowSignsLength)
+            if (!m_needleData.TryGetValue(NeedleDataKind.RowSignsRO, out existingRowSigns) || existingRowSigns.Length != rowSignsLength)
             {
                 rowSigns = new SymbolId[rowSignsLength];
                 m_needleData[NeedleDataKind.RowSignsRO] = new RowSignsNeedleData(rowSigns);
@@ -1740,13 +1745,13 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
 
             NeedleActionId[] needleActionsFront;
-            GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO).DangerousTryGetInternalBuffer(out needleActionsFront);
+            GetOrDefault<NeedleDataNeedleActionFrontSparseArray>(NeedleDataKind.NeedleActionsFront).TryGetInternalBuffer(out needleActionsFront);
             NeedleActionId[] needleActionsRear;
-            GetOrDefault<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO).DangerousTryGetInternalBuffer(out needleActionsRear);
+            GetOrDefault<NeedleDataNeedleActionRearSparseArray>(NeedleDataKind.NeedleActionsRear).TryGetInternalBuffer(out needleActionsRear);
             SymbolId[] symbolIds = null;
-            if (m_needleData.ContainsKey(NeedleDataKind.SymbolIdRO))
+            if (m_needleData.ContainsKey(NeedleDataKind.SymbolId))
             {
-                ((IDangerousTryGetInternalNeedleDataBuffer<SymbolId>)m_needleData[NeedleDataKind.SymbolIdRO]).DangerousTryGetInternalBuffer(out symbolIds);
+                ((IDangerousTryGetInternalNeedleDataBuffer<SymbolId>)m_needleData[NeedleDataKind.SymbolId]).TryGetInternalBuffer(out symbolIds);
             }
 
             for (int needle = 0; needle < needleActionsFront.Length; needle++)
@@ -1754,19 +1759,19 @@ namespace Lanvemex.Components.Data.PatternData.State
                 int signIndex = needle + 1;
                 // An explicit symbol on a needle wins. Only needles whose symbol is None get a
                 // sign derived from their front and rear needle actions.
-                if (symbolIds != null && symbolIds[needle] != SymbolId.None)
+                if (symbolIds != null && symbolIds[needle] != SymbolId.Empty)
                 {
                     rowSigns[signIndex] = symbolIds[needle];
                 }
                 else
                 {
-                    rowSigns[signIndex] = SymbolIdHelper.FromNeedleActions(needleActionsFront[needle], needleActionsRear[needle]);
+                    rowSigns[signIndex] = NeedleDataConverter.CreateSymbolId(needleActionsFront[needle], needleActionsRear[needle]);
                 }
             }
 
             if (updateExisting)
             {
-                ((RowSignsNeedleData)existingRowSigns).IsDirty = true;
+                ((RowSignsNeedleData)existingRowSigns).Modified = true;
             }
 
             // Clearing the flag here stops later RowSignsRO reads from rebuilding the signs until
@@ -1776,9 +1781,9 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public void RemoveNeedleSelection()
         {
-            if (m_needleData.ContainsKey(NeedleDataKind.SelectionKindRO))
+            if (m_needleData.ContainsKey(NeedleDataKind.Selection))
             {
-                m_needleData.Remove(NeedleDataKind.SelectionKindRO);
+                m_needleData.Remove(NeedleDataKind.Selection);
             }
         }
 
@@ -1788,13 +1793,13 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // Needle selection is left out of copies. Use CopyNeedleSelectionTo to transfer
                 // it.
-                if (kind == NeedleDataKind.SelectionKindRO)
+                if (kind == NeedleDataKind.Selection)
                 {
                     continue;
                 }
 
                 var dp = (NeedleDataBase)GetOrDefault(kind);
-                target.m_needleData[kind] = dp.Clone();
+                target.m_needleData[kind] = (NeedleDataBase)dp.LanvemexClone();
             }
 
             // This marks the source, not the target, as having stale row signs.
@@ -1810,30 +1815,30 @@ namespace Lanvemex.Components.Data.PatternData.State
             foreach (var kind in UsedNeedleData)
             {
                 var dp = (NeedleDataBase)GetOrDefault(kind);
-                if (!dp.IsAutoRacking)
+                if (!dp.IsRear)
                 {
                     continue;
                 }
 
-                INeedleDataBaseRw needleData = dp.CreateWritable();
+                INeedleDataBaseRw needleData = dp.GetWriteable();
 
                 switch (kind)
                 {
-                    case NeedleDataKind.YarnIndex1RearRO:
+                    case NeedleDataKind.ColorIndexesRear:
                     case NeedleDataKind.YarnIndex3RearRO:
-                        ((NeedleData<Key16>)needleData).Racking = rackingValue.Value;
+                        ((NeedleData<Key16>)needleData).RackingOffset = rackingValue.Value;
                         break;
 
-                    case NeedleDataKind.NeedleActionRearRO:
-                        ((NeedleData<NeedleActionId>)needleData).Racking = rackingValue.Value;
+                    case NeedleDataKind.NeedleActionsRear:
+                        ((NeedleData<NeedleActionId>)needleData).RackingOffset = rackingValue.Value;
                         break;
 
-                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
-                        ((NeedleData<StitchLengthSecondKind>)needleData).Racking = rackingValue.Value;
+                    case NeedleDataKind.StitchLengthSecondRear:
+                        ((NeedleData<StitchLengthSecondKind>)needleData).RackingOffset = rackingValue.Value;
                         break;
 
-                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
-                        ((NeedleData<NeedleAllocationId>)needleData).Racking = rackingValue.Value;
+                    case NeedleDataKind.NeedleAllocationsAuxRear:
+                        ((NeedleData<NeedleAllocationId>)needleData).RackingOffset = rackingValue.Value;
                         break;
                 }
                 m_needleData[kind] = (NeedleDataBase)needleData;
@@ -1842,78 +1847,78 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public void CreateDefaultNeedleData()
         {
-            if (m_owner.PatternData is PatternStateData state)
+            if (PatternStateData.Of(m_owner) is PatternStateData state)
             {
                 var currentNeedleDataKinds = new NeedleDataKind[m_needleData.Keys.Count];
                 m_needleData.Keys.CopyTo(currentNeedleDataKinds, 0);
 
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionFrontRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionsFront))
                 {
-                    NeedleActionFrontNeedleData needleData = Create<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO);
+                    NeedleDataNeedleActionFrontSparseArray needleData = Create<NeedleDataNeedleActionFrontSparseArray>(NeedleDataKind.NeedleActionsFront);
 
-                    for (int i = 0; i < needleData.Count; ++i)
+                    for (int i = 0; i < needleData.Length; ++i)
                     {
                         needleData[i] = state.DefaultNeedleActionFront;
                     }
 
-                    needleData.IsDirty = true;
-                    m_needleData.Add(NeedleDataKind.NeedleActionFrontRO, needleData);
+                    needleData.Modified = true;
+                    m_needleData.Add(NeedleDataKind.NeedleActionsFront, needleData);
                 }
 
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionRearRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.NeedleActionsRear))
                 {
-                    NeedleActionRearNeedleData needleRearData = Create<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO);
+                    NeedleDataNeedleActionRearSparseArray needleRearData = Create<NeedleDataNeedleActionRearSparseArray>(NeedleDataKind.NeedleActionsRear);
 
-                    for (int i = 0; i < needleRearData.Count; ++i)
+                    for (int i = 0; i < needleRearData.Length; ++i)
                     {
                         needleRearData[i] = state.DefaultNeedleActionRear;
                     }
 
-                    needleRearData.IsDirty = true;
-                    m_needleData.Add(NeedleDataKind.NeedleActionRearRO, needleRearData);
+                    needleRearData.Modified = true;
+                    m_needleData.Add(NeedleDataKind.NeedleActionsRear, needleRearData);
                 }
 
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1FrontRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.ColorIndexesFront))
                 {
-                    ColorIndexFrontNeedleData needleData = Create<ColorIndexFrontNeedleData>(NeedleDataKind.YarnIndex1FrontRO);
+                    NeedleDataColorIndexFrontSparseArray needleData = Create<NeedleDataColorIndexFrontSparseArray>(NeedleDataKind.ColorIndexesFront);
 
-                    for (int i = 0; i < needleData.Count; ++i)
+                    for (int i = 0; i < needleData.Length; ++i)
                     {
                         needleData[i] = state.DefaultColorIndexFront;
                     }
 
-                    needleData.IsDirty = true;
-                    m_needleData.Add(NeedleDataKind.YarnIndex1FrontRO, needleData);
+                    needleData.Modified = true;
+                    m_needleData.Add(NeedleDataKind.ColorIndexesFront, needleData);
                 }
 
-                if (!currentNeedleDataKinds.Contains(NeedleDataKind.YarnIndex1RearRO))
+                if (!currentNeedleDataKinds.Contains(NeedleDataKind.ColorIndexesRear))
                 {
-                    ColorIndexRearNeedleData needleData = Create<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO);
+                    NeedleDataColorIndexRearSparseArray needleData = Create<NeedleDataColorIndexRearSparseArray>(NeedleDataKind.ColorIndexesRear);
 
-                    for (int i = 0; i < needleData.Count; ++i)
+                    for (int i = 0; i < needleData.Length; ++i)
                     {
                         needleData[i] = state.DefaultColorIndexRear;
                     }
 
-                    needleData.IsDirty = true;
-                    m_needleData.Add(NeedleDataKind.YarnIndex1RearRO, needleData);
+                    needleData.Modified = true;
+                    m_needleData.Add(NeedleDataKind.ColorIndexesRear, needleData);
                 }
 
                 m_searchRowDataDirty = true;
                 return;
             }
 
-            Logger.Error(ErrorMessageNames.CannotMirrowCPD);
+            Log.GetLogger().TraceEvent(TraceEventType.Error, 0, "CannotMirrowCPD");
         }
 
         public void CopyNeedleSelectionTo(RowData target)
         {
             foreach (var kind in UsedNeedleData)
             {
-                if (kind == NeedleDataKind.SelectionKindRO)
+                if (kind == NeedleDataKind.Selection)
                 {
                     var dp = (NeedleDataBase)GetOrDefault(kind);
-                    target.m_needleData[kind] = dp.Clone();
+                    target.m_needleData[kind] = (NeedleDataBase)dp.LanvemexClone();
                 }
             }
         }
@@ -1951,9 +1956,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                 if (isEmpty)
                 {
                     isEmpty = IsEmptyAtPosition(kind, needle);
-                    if (kind == NeedleDataKind.NeedleActionFrontRO || kind == NeedleDataKind.NeedleActionRearRO)
+                    if (kind == NeedleDataKind.NeedleActionsFront || kind == NeedleDataKind.NeedleActionsRear)
                     {
-                        if (((INeedleDataNeedleAction)GetOrDefault(kind))[needle] == NeedleActionId.NANot)
+                        if (((INeedleDataNeedleAction)GetOrDefault(kind)).GetAtIndex(needle) == NeedleActionId.Not)
                         {
                             isEmpty = true;
                         }
@@ -1961,7 +1966,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                     if (kind == NeedleDataKind.SinkerPositionRO || kind == NeedleDataKind.SinkerPositionOrSinkerROF)
                     {
-                        if (((INeedleDataBase<ushort>)GetOrDefault(kind))[needle] == 0)
+                        if (((INeedleDataBase<ushort>)GetOrDefault(kind)).GetAtIndex(needle) == 0)
                         {
                             isEmpty = true;
                         }
@@ -1969,9 +1974,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
             }
 
-            if (((INeedleDataNeedleActionFront)GetOrDefault(NeedleDataKind.NeedleActionFrontRO))[needle] == NeedleActionId.None)
+            if (((INeedleDataNeedleActionFront)GetOrDefault(NeedleDataKind.NeedleActionsFront)).GetAtIndex(needle) == NeedleActionId.None)
             {
-                if (((INeedleDataNeedleActionRear)GetOrDefault(NeedleDataKind.NeedleActionRearRO))[needle] == NeedleActionId.None)
+                if (((INeedleDataNeedleActionRear)GetOrDefault(NeedleDataKind.NeedleActionsRear)).GetAtIndex(needle) == NeedleActionId.None)
                 {
                     bothActionsEmpty = true;
                 }
@@ -1982,17 +1987,17 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public bool IsSearchRow()
         {
-            if (GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.SearchRowBack))
+            if (GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.SearchRowBack))
             {
                 return true;
             }
 
-            if (GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.SearchRowFront))
+            if (GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.SearchRowFront))
             {
                 return true;
             }
 
-            if (GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.SearchRowBoth))
+            if (GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.SearchRowBoth))
             {
                 return true;
             }
@@ -2002,22 +2007,22 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public bool IsRepeatRow()
         {
-            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.RepeatStart);
+            return GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.RepeatStart);
         }
 
         public bool IsAttributeRow()
         {
-            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.AttributeRow);
+            return GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.AttributeRow);
         }
 
         public bool IsReferenceRow()
         {
-            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.ReferenceRow);
+            return GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.ReferenceRow);
         }
 
         public bool IsAlternativeExcessWitdhRow()
         {
-            return GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO).Contains(SymbolId.AlternativeExcessWidth);
+            return GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId).Contains(SymbolId.AlternativeExcessWidth);
         }
 
         /// <summary>
@@ -2031,11 +2036,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return list;
             }
 
-            SymbolIdNeedleData symbolIds = GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO);
+            NeedleDataSymbolId symbolIds = GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId);
             int segmentStart = 0;
             // A segment runs from the most recent RepeatStart to each RepeatEnd. An end with no
             // start before it gives a segment starting at column 0.
-            for (int column = 0; column < symbolIds.Count; column++)
+            for (int column = 0; column < symbolIds.Length; column++)
             {
                 if (symbolIds[column] == SymbolId.RepeatStart)
                 {
@@ -2071,11 +2076,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return ranges;
             }
 
-            SymbolIdNeedleData symbolIds = GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO);
-            ColorIndexFrontNeedleData key16s = GetOrDefault<ColorIndexFrontNeedleData>(NeedleDataKind.YarnIndex1FrontRO);
-            ColorIndexRearNeedleData key32s = GetOrDefault<ColorIndexRearNeedleData>(NeedleDataKind.YarnIndex1RearRO);
-            NeedleActionFrontNeedleData actionIds = GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO);
-            if (spanSegment.Start + spanSegment.Count > symbolIds.Count)
+            NeedleDataSymbolId symbolIds = GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId);
+            NeedleDataColorIndexFrontSparseArray key16s = GetOrDefault<NeedleDataColorIndexFrontSparseArray>(NeedleDataKind.ColorIndexesFront);
+            NeedleDataColorIndexRearSparseArray key32s = GetOrDefault<NeedleDataColorIndexRearSparseArray>(NeedleDataKind.ColorIndexesRear);
+            NeedleDataNeedleActionFrontSparseArray actionIds = GetOrDefault<NeedleDataNeedleActionFrontSparseArray>(NeedleDataKind.NeedleActionsFront);
+            if (spanSegment.Start + spanSegment.Count > symbolIds.Length)
             {
                 return ranges;
             }
@@ -2119,7 +2124,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     segment.Start = prevColumn;
                     segment.Count = column - prevColumn;
                     isSeperationRow = prevSymbol == SymbolId.SeparationRow;
-                    prevRange = GetSearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
+                    prevRange = new SearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
                     segment.Start = prevColumn;
                     segment.Count = column - prevColumn;
                     ranges.Add(prevRange);
@@ -2133,7 +2138,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     segment.Start = prevColumn;
                     segment.Count = column - prevColumn;
                     isSeperationRow = prevSymbol == SymbolId.SeparationRow;
-                    prevRange = GetSearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
+                    prevRange = new SearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
                     ranges.Add(prevRange);
                     prevSymbol = symbolIds[column];
                     prevKey16 = key16s[column];
@@ -2145,7 +2150,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     segment.Start = prevColumn;
                     segment.Count = column - prevColumn;
                     isSeperationRow = prevSymbol == SymbolId.SeparationRow;
-                    prevRange = GetSearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
+                    prevRange = new SearchRowRange(segment, prevKey16, prevKey32, isSeperationRow);
                     ranges.Add(prevRange);
                     prevSymbol = symbolIds[column];
                     prevKey16 = key16s[column];
@@ -2173,9 +2178,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                 return ranges;
             }
 
-            SymbolIdNeedleData symbolIds = GetOrDefault<SymbolIdNeedleData>(NeedleDataKind.SymbolIdRO);
-            NeedleActionFrontNeedleData actionIds = GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO);
-            if (spanSegment.Start + spanSegment.Count > symbolIds.Count)
+            NeedleDataSymbolId symbolIds = GetOrDefault<NeedleDataSymbolId>(NeedleDataKind.SymbolId);
+            NeedleDataNeedleActionFrontSparseArray actionIds = GetOrDefault<NeedleDataNeedleActionFrontSparseArray>(NeedleDataKind.NeedleActionsFront);
+            if (spanSegment.Start + spanSegment.Count > symbolIds.Length)
             {
                 return ranges;
             }
@@ -2206,7 +2211,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     if (actionIds[column] != NeedleActionId.None)
                     {
-                        RepeatRowRange range = GetRepeatRowRange(
+                        RepeatRowRange range = new RepeatRowRange(
                             new Span<int> { Start = prevColumn, Count = column - prevColumn },
                             prevSymbol);
                         ranges.Add(range);
@@ -2223,18 +2228,18 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             var list = new List<Span<int>>();
 
-            INeedleDataNeedleActionFront needleActionsFront = GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFrontRO);
-            if (needleActionsFront.Values.All(action => action == NeedleActionId.None))
+            INeedleDataNeedleActionFront needleActionsFront = GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+            if (needleActionsFront.All(action => action == NeedleActionId.None))
             {
                 return list;
             }
 
-            INeedleDataShapeFlags shapeFlags = GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlagsRO);
-            bool isShapeOpen = shapeFlags.Values.Any(flags => flags.IsShapeBegin());
+            INeedleDataShapeFlags shapeFlags = GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlags);
+            bool isShapeOpen = shapeFlags.Any(flags => flags.IsDockingLeft());
             bool isShapeFilled = false;
             if (bConsiderFilledShape)
             {
-                isShapeFilled = shapeFlags.Values.Any(flags => flags.IsShapeFilled());
+                isShapeFilled = shapeFlags.Any(flags => flags.IsShapeFilled());
             }
 
             // With actions on every needle and no shape begin (and no filled shape when
@@ -2246,7 +2251,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     list.Add(new Span<int>
                     {
                         Start = 0,
-                        Count = needleActionsFront.Count
+                        Count = needleActionsFront.Length
                     });
                     return list;
                 }
@@ -2254,11 +2259,11 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             int startSection = 0;
             bool isOpen = false;
-            for (int iNeedle = 0; iNeedle < needleActionsFront.Count; ++iNeedle)
+            for (int iNeedle = 0; iNeedle < needleActionsFront.Length; ++iNeedle)
             {
-                if (needleActionsFront[iNeedle] != NeedleActionId.None)
+                if (needleActionsFront.GetAtIndex(iNeedle) != NeedleActionId.None)
                 {
-                    if (!bConsiderFilledShape || (bConsiderFilledShape && !shapeFlags[iNeedle].IsShapeFilled()))
+                    if (!bConsiderFilledShape || (bConsiderFilledShape && !shapeFlags.GetAtIndex(iNeedle).IsShapeFilled()))
                     {
                         if (!isOpen)
                         {
@@ -2267,7 +2272,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                             // A shape begin or end flag closes the span, including that needle. An
                             // action-less needle closes the span without including it.
-                            if (shapeFlags[iNeedle].IsShapeBegin() || shapeFlags[iNeedle].IsShapeEnd())
+                            if (shapeFlags.GetAtIndex(iNeedle).IsDockingLeft() || shapeFlags.GetAtIndex(iNeedle).IsDockingRight())
                             {
                                 isOpen = false;
                                 list.Add(new Span<int>
@@ -2280,7 +2285,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             continue;
                         }
 
-                        if (shapeFlags[iNeedle].IsShapeBegin() || shapeFlags[iNeedle].IsShapeEnd())
+                        if (shapeFlags.GetAtIndex(iNeedle).IsDockingLeft() || shapeFlags.GetAtIndex(iNeedle).IsDockingRight())
                         {
                             isOpen = false;
                             list.Add(new Span<int>
@@ -2310,7 +2315,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 list.Add(new Span<int>
                 {
                     Start = startSection,
-                    Count = needleActionsFront.Count - startSection
+                    Count = needleActionsFront.Length - startSection
                 });
             }
 
@@ -2323,19 +2328,19 @@ namespace Lanvemex.Components.Data.PatternData.State
         public IEnumerable<Span<int>> GetShapePartSpans()
         {
             var list = new List<Span<int>>();
-            INeedleDataNeedleActionFront needleActionsFront = GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFrontRO);
-            if (needleActionsFront.Values.All(action => action == NeedleActionId.None))
+            INeedleDataNeedleActionFront needleActionsFront = GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+            if (needleActionsFront.All(action => action == NeedleActionId.None))
             {
                 return list;
             }
 
-            INeedleDataShapeFlags shapeFlags = GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlagsRO);
+            INeedleDataShapeFlags shapeFlags = GetOrDefault<INeedleDataShapeFlags>(NeedleDataKind.ShapeFlags);
             int currentSection = 0;
             int currentSectionEnd = 0;
             bool isOpen = false;
-            for (int iNeedle = 0; iNeedle < needleActionsFront.Count; ++iNeedle)
+            for (int iNeedle = 0; iNeedle < needleActionsFront.Length; ++iNeedle)
             {
-                if (needleActionsFront[iNeedle] != NeedleActionId.None)
+                if (needleActionsFront.GetAtIndex(iNeedle) != NeedleActionId.None)
                 {
                     if (!isOpen)
                     {
@@ -2345,7 +2350,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
                     // A shape end on an active needle closes the span, including that needle. A
                     // shape end on an empty needle ends the span at the last active needle.
-                    if (shapeFlags[iNeedle].IsShapeEnd())
+                    if (shapeFlags.GetAtIndex(iNeedle).IsDockingRight())
                     {
                         isOpen = false;
                         list.Add(new Span<int>
@@ -2361,7 +2366,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 else if (isOpen)
                 {
-                    if (shapeFlags[iNeedle].IsShapeEnd())
+                    if (shapeFlags.GetAtIndex(iNeedle).IsDockingRight())
                     {
                         isOpen = false;
                         list.Add(new Span<int>
@@ -2405,7 +2410,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     UpdateNeedleActionCache();
                 }
-                return (m_needleActionFlags & (byte)NeedleActionId.Knit) == (byte)NeedleActionId.Knit;
+                return (m_needleActionFlags & (byte)NeedleActionId.Knitting) == (byte)NeedleActionId.Knitting;
             }
         }
 
@@ -2417,7 +2422,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 {
                     UpdateNeedleActionCache();
                 }
-                return (m_needleActionFlags & (byte)NeedleActionId.CastOffLoopSink) == (byte)NeedleActionId.CastOffLoopSink;
+                return (m_needleActionFlags & (byte)NeedleActionId.CastOffLoopSinking) == (byte)NeedleActionId.CastOffLoopSinking;
             }
         }
 
@@ -2431,7 +2436,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 // The row is empty only when neither the knit bit nor the transfer bit is set in
                 // the aggregated flags. Other actions are ignored here.
-                if ((m_needleActionFlags & (byte)NeedleActionId.Knit) == 0)
+                if ((m_needleActionFlags & (byte)NeedleActionId.Knitting) == 0)
                 {
                     return (m_needleActionFlags & (byte)NeedleActionId.Transfer) == 0;
                 }
@@ -2449,7 +2454,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 // Masks out the NANot bit. The row counts as empty when no action other than NANot
                 // appears on either bed.
-                return (m_needleActionFlags & (byte)~NeedleActionId.NANot) == 0;
+                return (m_needleActionFlags & (byte)~NeedleActionId.Not) == 0;
             }
         }
 
@@ -2490,8 +2495,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             // the bitwise OR of all of them, so a single bit test answers whether any needle in
             // the row uses that action.
             m_attributeRowSignsCache = new HashSet<NeedleActionId>(
-                GetOrDefault<NeedleActionFrontNeedleData>(NeedleDataKind.NeedleActionFrontRO).Values
-                    .Union(GetOrDefault<NeedleActionRearNeedleData>(NeedleDataKind.NeedleActionRearRO).Values));
+                GetOrDefault<NeedleDataNeedleActionFrontSparseArray>(NeedleDataKind.NeedleActionsFront)
+                    .Union(GetOrDefault<NeedleDataNeedleActionRearSparseArray>(NeedleDataKind.NeedleActionsRear)));
             // With an empty set, Aggregate would throw, so the flags keep their previous value.
             if (m_attributeRowSignsCache.Count > 0)
             {
@@ -2504,7 +2509,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.GetVersion(StorageItem.RowData);
+            int version = schema.GetVersion(StorageComponent.RowData);
             if (version != 0)
             {
                 targetNode.SetAttribute(RowDataTag.v, version);
@@ -2525,20 +2530,20 @@ namespace Lanvemex.Components.Data.PatternData.State
                         // descriptions are kept only for technical state. Empty arrays are
                         // omitted.
                         if (kind == NeedleDataKind.RowSignsRO
-                            || kind == NeedleDataKind.NeedleAllocationFrontRO
-                            || kind == NeedleDataKind.NeedleAllocationRearRO
-                            || kind == NeedleDataKind.NeedleAllocationFrontOrSinkerROF
-                            || kind == NeedleDataKind.NeedleAllocationRearOrSinkerROF
-                            || kind == NeedleDataKind.SelectionKindRO
+                            || kind == NeedleDataKind.NeedleAllocationsFront
+                            || kind == NeedleDataKind.NeedleAllocationsRear
+                            || kind == NeedleDataKind.NeedleAllocationsAuxFront
+                            || kind == NeedleDataKind.NeedleAllocationsAuxRear
+                            || kind == NeedleDataKind.Selection
                             || (kind == NeedleDataKind.RowNumberOrDescriptionLSF && !(State is ITechnicStateData)))
                         {
                             continue;
                         }
 
                         XElement kindNode = new XElement(kind.ToString());
-                        if (!pair.Value.IsEmpty)
+                        if (!pair.Value.IsDefault)
                         {
-                            byte[] bytes = pair.Value.ToBytes(true);
+                            byte[] bytes = pair.Value.ToStream(true);
                             kindNode.Add(Convert.ToBase64String(bytes));
                             needleDataNode.Add(kindNode);
                         }
@@ -2592,7 +2597,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     }
                                 }
 
-                                ControlDataBase controlData = ControlDataFactory.Create(kind);
+                                ControlDataBase controlData = (ControlDataBase)State.DefaultControlData.Get(kind).GetWriteable();
                                 if (!controlData.Load(controlDataNode))
                                 {
                                     return false;
@@ -2622,126 +2627,126 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 byte[] bytes = Convert.FromBase64String(needleDataNode.Value);
                                 switch (kind)
                                 {
-                                    case NeedleDataKind.NeedleActionFrontRO:
-                                        m_needleData[kind] = NeedleActionFrontNeedleData.FromBytes(bytes, true, (NeedleActionId)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.NeedleActionsFront:
+                                        m_needleData[kind] = NeedleDataNeedleActionFrontSparseArray.FromBytes(bytes, true, (NeedleActionId)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.NeedleActionRearRO:
-                                        NeedleActionRearNeedleData needleActionsRear = NeedleActionRearNeedleData.FromBytes(bytes, true, (NeedleActionId)defaultNeedleData.GetDefault(kind));
-                                        needleActionsRear.Racking = racking;
+                                    case NeedleDataKind.NeedleActionsRear:
+                                        NeedleDataNeedleActionRearSparseArray needleActionsRear = NeedleDataNeedleActionRearSparseArray.FromBytes(bytes, true, (NeedleActionId)defaultNeedleData.GetDefaultValue(kind));
+                                        needleActionsRear.RackingOffset = racking;
                                         m_needleData[kind] = needleActionsRear;
                                         continue;
-                                    case NeedleDataKind.SymbolIdRO:
-                                        m_needleData[kind] = SymbolIdNeedleData.FromBytes(bytes, true, (SymbolId)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.SymbolId:
+                                        m_needleData[kind] = NeedleDataSymbolId.ZA(bytes, true, (SymbolId)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex2FrontRO:
-                                        m_needleData[kind] = YarnIndex2FrontNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex2FrontNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.TakeDownRearRO:
-                                        m_needleData[kind] = TakeDownRearNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = TakeDownRearNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.TakeDownFrontRO:
-                                        m_needleData[kind] = TakeDownFrontNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = TakeDownFrontNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.YarnIndex1FrontRO:
-                                        m_needleData[kind] = ColorIndexFrontNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.ColorIndexesFront:
+                                        m_needleData[kind] = NeedleDataColorIndexFrontSparseArray.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.YarnIndex1RearRO:
-                                        ColorIndexRearNeedleData colorIndexRear = ColorIndexRearNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
-                                        colorIndexRear.Racking = racking;
+                                    case NeedleDataKind.ColorIndexesRear:
+                                        NeedleDataColorIndexRearSparseArray colorIndexRear = NeedleDataColorIndexRearSparseArray.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
+                                        colorIndexRear.RackingOffset = racking;
                                         m_needleData[kind] = colorIndexRear;
                                         continue;
                                     case NeedleDataKind.YarnIndex3FrontRO:
-                                        m_needleData[kind] = YarnIndex3FrontNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex3FrontNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex3RearRO:
-                                        YarnIndex3RearNeedleData yarnIndex3Rear = YarnIndex3RearNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
-                                        yarnIndex3Rear.Racking = racking;
+                                        YarnIndex3RearNeedleData yarnIndex3Rear = YarnIndex3RearNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
+                                        yarnIndex3Rear.RackingOffset = racking;
                                         m_needleData[kind] = yarnIndex3Rear;
                                         continue;
-                                    case NeedleDataKind.NeedleRangeMarkRO:
-                                        m_needleData[kind] = NeedleRangeMarkNeedleData.FromBytes(bytes, true, (NeedleRangeMark)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.NeedleRangeMarks:
+                                        m_needleData[kind] = NeedleDataRangeMarks.FromBuffer(bytes, true, (NeedleRangeMark)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.StitchLengthFirstRO:
-                                        m_needleData[kind] = StitchLengthNeedleData.FromBytes(bytes, true, (StitchLengthSecondKind)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.StitchLengthSecondFront:
+                                        m_needleData[kind] = NeedleDataStitchLengthSecondFront.ZA(bytes, true, (StitchLengthSecondKind)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.StitchLengthFirstOrSinkerROF:
-                                        StitchLengthSinkerNeedleData stitchLengthSinker = StitchLengthSinkerNeedleData.FromBytes(bytes, true, (StitchLengthSecondKind)defaultNeedleData.GetDefault(kind));
-                                        stitchLengthSinker.Racking = racking;
+                                    case NeedleDataKind.StitchLengthSecondRear:
+                                        NeedleDataStitchLengthSecondRear stitchLengthSinker = NeedleDataStitchLengthSecondRear.ZA(bytes, true, (StitchLengthSecondKind)defaultNeedleData.GetDefaultValue(kind));
+                                        stitchLengthSinker.RackingOffset = racking;
                                         m_needleData[kind] = stitchLengthSinker;
                                         continue;
                                     case NeedleDataKind.YarnIndex2RearRO:
-                                        m_needleData[kind] = YarnIndex2RearNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex2RearNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnCarrierRO:
-                                        m_needleData[kind] = YarnCarrierNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnCarrierNeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.ShapeFlagsRO:
-                                        m_needleData[kind] = ShapeFlagsNeedleData.FromBytes(bytes, true, (ShapeFlags)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.ShapeFlags:
+                                        m_needleData[kind] = NeedleDataShapeFlags.FromBuffer(bytes, true, (ShapeFlags)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.ShapeFlagsOrSinkerROF:
-                                        m_needleData[kind] = ShapeFlagsSinkerNeedleData.FromBytes(bytes, true, (ShapeFlags)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.ShapeFlagsL1:
+                                        m_needleData[kind] = NeedleDataShapeFlagsL1.FromBuffer(bytes, true, (ShapeFlags)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.ControlFlagsRO:
-                                        m_needleData[kind] = ControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.ActionFlagsRO:
-                                        m_needleData[kind] = ActionFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ActionFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.ActionFlagsOrSinkerROF:
-                                        m_needleData[kind] = ActionFlagsSinkerNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ActionFlagsSinkerNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.ActionYarnIndex3ROF:
-                                        m_needleData[kind] = ActionYarnIndex3NeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ActionYarnIndex3NeedleData.FromBytes(bytes, true, (FKey16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.ActionControlFlagsRO:
-                                        m_needleData[kind] = ActionControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ActionControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.FabricControlFlagsRO:
-                                        m_needleData[kind] = FabricControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = FabricControlFlagsNeedleData.FromBytes(bytes, true, (byte)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.ExpandFlagsRO:
-                                        m_needleData[kind] = ExpandFlagsNeedleData.FromBytes(bytes, true, (ExpandFlags)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.ExpandFlags:
+                                        m_needleData[kind] = NeedleDataExpandFlagSparseArray.FromBytes(bytes, true, (ExpandFlags)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex3ROF:
-                                        m_needleData[kind] = YarnIndex3NeedleData.FromBytes(bytes, true, (Key32)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex3NeedleData.FromBytes(bytes, true, (Key32)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.SinkerPositionRO:
-                                        m_needleData[kind] = SinkerPositionNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = SinkerPositionNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.NeedleTransparencyRO:
-                                        m_needleData[kind] = NeedleTransparencyNeedleData.FromBytes(bytes, true, (NeedleTransparency)defaultNeedleData.GetDefault(kind));
+                                    case NeedleDataKind.Transparency:
+                                        m_needleData[kind] = NeedleDataTransparency.ZA(bytes, true, (NeedleTransparency)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex1FrontOrSinkerROF:
-                                        m_needleData[kind] = ColorIndexFrontSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ColorIndexFrontSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex1RearOrSinkerROF:
-                                        m_needleData[kind] = ColorIndexRearSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = ColorIndexRearSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex2FrontOrSinkerROF:
-                                        m_needleData[kind] = YarnIndex2FrontSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex2FrontSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex2RearOrSinkerROF:
-                                        m_needleData[kind] = YarnIndex2RearSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex2RearSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.SinkerPositionOrSinkerROF:
-                                        m_needleData[kind] = SinkerPositionSinkerNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = SinkerPositionSinkerNeedleData.FromBytes(bytes, true, (ushort)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.YarnIndex3RearROF:
-                                        m_needleData[kind] = YarnIndex3RearFNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = YarnIndex3RearFNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.AuxNeedleDetailOrSinkerROF:
-                                        m_needleData[kind] = AuxNeedleDetailSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = AuxNeedleDetailSinkerNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.NeedleActionDetailRO:
-                                        m_needleData[kind] = NeedleActionDetailNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = NeedleActionDetailNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
                                     case NeedleDataKind.AuxNeedleDetailRO:
-                                        m_needleData[kind] = AuxNeedleDetailNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefault(kind));
+                                        m_needleData[kind] = AuxNeedleDetailNeedleData.FromBytes(bytes, true, (Key16)defaultNeedleData.GetDefaultValue(kind));
                                         continue;
-                                    case NeedleDataKind.NeedleAllocationFrontRO:
-                                    case NeedleDataKind.NeedleAllocationFrontOrSinkerROF:
-                                    case NeedleDataKind.NeedleAllocationRearRO:
-                                    case NeedleDataKind.NeedleAllocationRearOrSinkerROF:
+                                    case NeedleDataKind.NeedleAllocationsFront:
+                                    case NeedleDataKind.NeedleAllocationsAuxFront:
+                                    case NeedleDataKind.NeedleAllocationsRear:
+                                    case NeedleDataKind.NeedleAllocationsAuxRear:
                                         continue;
                                     default:
                                         FileReport.AddError(node.Name.LocalName, kind.ToString(), FileReport.ErrorType.UnsupportedNeedleData, false);
@@ -2768,9 +2773,9 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             // If neither rear kind was stored and racking is non-zero, rear data is created so it
             // still carries the racking.
-            if (!m_needleData.ContainsKey(NeedleDataKind.NeedleActionRearRO))
+            if (!m_needleData.ContainsKey(NeedleDataKind.NeedleActionsRear))
             {
-                if (!m_needleData.ContainsKey(NeedleDataKind.YarnIndex1RearRO) && racking != 0)
+                if (!m_needleData.ContainsKey(NeedleDataKind.ColorIndexesRear) && racking != 0)
                 {
                     UpdateNeedleDataRacking(racking);
                 }
@@ -2790,7 +2795,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                     // Element names carry a one-character prefix before the enum name.
                     if (Enum.TryParse(element.Name.LocalName.Substring(1), out kind))
                     {
-                        var controlData = (ControlDataBase)GetOrDefault(kind).CreateWritable();
+                        var controlData = (ControlDataBase)GetOrDefault(kind).GetWriteable();
                         if (!controlData.Load(element))
                         {
                             return false;
