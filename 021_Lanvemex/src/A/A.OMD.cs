@@ -41,6 +41,20 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 
 	public IStateDataBase SourceState => linkedState;
 
+	/// <summary>
+	/// The region's visual properties, comment, design program key and name, which a copy of the
+	/// region takes over from its source (kept as set; none is saved with the region).
+	/// </summary>
+	public RegionVisualProperties VisualPropertiesValue { get; set; }
+
+	public string CommentValue { get; set; }
+
+	public string DesignProgramKeyValue { get; set; }
+
+	public string NameValue { get; set; }
+
+	public System.Collections.Generic.IList<Guid> Overlaps { get; set; }
+
 	public Guid Id
 	{
 		get

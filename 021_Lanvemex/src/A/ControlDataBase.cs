@@ -12,7 +12,7 @@ namespace A
     /// <summary>
     /// Abstract base class for storing a simple control data.
     /// </summary>
-    internal abstract class ControlDataBase : IControlDataBase, IDataContract, IControlDataBaseRw, ILanvemexCloneable<IControlDataBase>, ILanvemexCloneable<IControlDataBaseRw>
+    internal abstract class ControlDataBase : IControlDataBase, IDataContract, IControlDataBaseRw, ILanvemexCloneable<IControlDataBase>, ILanvemexCloneable<IControlDataBaseRw>, IStateDataBaseRel
     {   
         private bool _isEmpty;
         /// <summary>
@@ -110,6 +110,11 @@ namespace A
                 this._isEmpty = value;
             }
         }
+
+        /// <summary>
+        /// Gets or sets whether changes of the control data are recorded for undo (set by its state).
+        /// </summary>
+        public bool IsUndoAble { get; set; } = true;
 
         /// <summary>
         /// Gets an empty description.

@@ -1,3 +1,4 @@
+using System;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
@@ -25,6 +26,26 @@ namespace A
             RemoveRows = 10,
         }
 
+        /// <summary>
+        /// The child elements of a saved state, by their names: the meta data, a comment, the
+        /// default control data, the default needle data, a row, a column and a region (Load
+        /// matches the names, Save writes them).
+        /// </summary>
+        private enum XKD
+        {
+            n0 = 0,
+            n1 = 1,
+            n2 = 2,
+            n3 = 3,
+            n4 = 4,
+            n5 = 5,
+            n6 = 6,
+        }
+        /// <summary>
+        /// The file, in a working folder, that SaveTemporary writes the calculated state to and
+        /// LoadTemporary reads back (a name of this tree's own; no file of the tree names it).
+        /// </summary>
+        private const string CalculatedDataFilename = "CalculatedState.xml";
         private enum Dimension
         {
             w = 0,
@@ -53,6 +74,49 @@ namespace A
             Level6 = 6,
         }
 
+        /// <summary>
+        /// The region filters of the state's undo and redo (YGD.6, YGD.7): each matches the region
+        /// whose id is the one the record names (the region, the new id it took, the old id).
+        /// </summary>
+        internal sealed class AGD
+        {
+            public Guid regionId;
+
+            internal bool J(IRegionDataBase region)
+            {
+                return region.Id == regionId;
+            }
+        }
+
+        internal sealed class VGD
+        {
+            public Guid newRegionId;
+
+            internal bool J(IRegionDataBase region)
+            {
+                return region.Id == newRegionId;
+            }
+        }
+
+        private sealed class DGD
+        {
+            public Guid regionId;
+
+            internal bool J(IRegionDataBase region)
+            {
+                return region.Id == regionId;
+            }
+        }
+
+        private sealed class JGD
+        {
+            public Guid oldregionId;
+
+            internal bool J(IRegionDataBase region)
+            {
+                return region.Id == oldregionId;
+            }
+        }
         /// <summary>
         /// The way the pattern is worked; a row removal is recorded for undo only in Hand or
         /// Search mode (Vision.yGD's RemoveRows). Nothing sets it yet, so it keeps Hand.

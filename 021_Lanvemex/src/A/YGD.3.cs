@@ -384,7 +384,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		{
 			return;
 		}
-		ITableData sourceData = GetTableData(kind);
+		ITableData sourceData = FindTableData(kind);
 		ITable targetTable = element.Tables.TableOf<ITable>(kind);
 		Key16[] array = keys;
 		for (int i = 0; i < array.Length; i++)
@@ -392,9 +392,9 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			Key16 key = array[i];
 			// Only keys missing from the element and present in the source table are copied, so
 			// existing element entries are never overwritten.
-			if (key.Key != 0 && !targetTable.Contains(key) && sourceData.TableOf<ITable>(kind).Contains(key))
+			if (key.Key != 0 && !targetTable.ContainsKey(key) && sourceData.TableOf<ITable>(kind).ContainsKey(key))
 			{
-				targetTable.Update(sourceData.TableOf<ITable>(kind).Find(key));
+				targetTable.Set(sourceData.TableOf<ITable>(kind).GetCopy(key));
 			}
 		}
 	}
@@ -403,13 +403,13 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 	{
 		if (key.Key != 0)
 		{
-			ITableData sourceData = TableData;
+			ITableData sourceData = FindTableData();
 			ITable targetTable = element.Tables.TableOf<ITable>(kind);
-			if (!targetTable.Contains(key))
+			if (!targetTable.ContainsKey(key))
 			{
 				// Unlike the array form, this does not check that the source contains the key
 				// before calling Find.
-				targetTable.Update(sourceData.TableOf<ITable>(kind).Find(key));
+				targetTable.Set(sourceData.TableOf<ITable>(kind).GetCopy(key));
 			}
 		}
 	}
@@ -420,17 +420,17 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		{
 			return;
 		}
-		ITableData sourceData = GetTableData(kind);
+		ITableData sourceData = FindTableData(kind);
 		ITableRefBase targetTable = element.Tables.TableOfRef<ITableRefBase>(kind);
 		Key16[] array = keys;
 		for (int i = 0; i < array.Length; i++)
 		{
 			Key16 key = array[i];
-			if (key.Key != 0 && !targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
+			if (key.Key != 0 && !targetTable.ContainsKey(key) && sourceData.TableOfRef<ITableRefBase>(kind).ContainsKey(key))
 			{
 				// Reference entries are cloned so the element does not share instances with the
 				// source table.
-				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
+				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind)[key].LanvemexClone());
 			}
 		}
 	}
@@ -439,11 +439,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 	{
 		if (key.Key != 0)
 		{
-			ITableData sourceData = TableData;
+			ITableData sourceData = FindTableData();
 			ITableRefBase targetTable = element.Tables.TableOfRef<ITableRefBase>(kind);
-			if (!targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
+			if (!targetTable.ContainsKey(key) && sourceData.TableOfRef<ITableRefBase>(kind).ContainsKey(key))
 			{
-				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
+				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind)[key].LanvemexClone());
 			}
 		}
 	}
@@ -455,26 +455,26 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		xDocument.Add(Save(schema, new XElement(JCY.J(HUJ.J(218484)))));
 		// Calculated state is written to CalculatedDataFilename in the working folder;
 		// LoadTemporary reads the same file back.
-		FileSi.Save(xDocument, Path.Combine(workingDirectory, CalculatedDataFilename));
+		xDocument.Save(Path.Combine(workingDirectory, CalculatedDataFilename));
 	}
 
 	public virtual bool LoadTemporary(string workingDirectory)
 	{
 		// A missing file reports false rather than throwing.
-		if (!FileSi.Exists(Path.Combine(workingDirectory, CalculatedDataFilename)))
+		if (!File.Exists(Path.Combine(workingDirectory, CalculatedDataFilename)))
 		{
 			return false;
 		}
-		return Load(DataSchema.LoadXml(Path.Combine(workingDirectory, CalculatedDataFilename)));
+		return Load(XDocument.Load(Path.Combine(workingDirectory, CalculatedDataFilename)).Root);
 	}
 
 	public virtual XElement Save(IStorageSchema schema, XElement targetNode)
 	{
-		int data = schema.GetData(ObjectDataKind.Version);
+		int data = schema.GetVersion(StorageComponent.State);
 		XElement xElement = targetNode;
 		// An empty store writes nothing and returns null, so callers adding the result add no
 		// content.
-		if (ColumnCount == 0 || Count == 0)
+		if (columns.Count == 0 || rows.Count == 0)
 		{
 			return null;
 		}
@@ -482,27 +482,27 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		// or children.
 		if (data == 4)
 		{
-			xElement.SetAttributeValue(JCY.J(DataAttribute.Version.ToString()), data.ToString());
-			xElement.SetAttributeValue(JCY.J(DataAttribute.ColumnCount.ToString()), ColumnCount.ToString());
-			xElement.SetAttributeValue(JCY.J(DataAttribute.RowCount.ToString()), Count.ToString());
-			xElement.Add(metaData.Save(schema, new XElement(JCY.J(DataElement.TrackSpecColumn.ToString()))));
+			xElement.SetAttributeValue(JCY.J(Dimension.v.ToString()), data.ToString());
+			xElement.SetAttributeValue(JCY.J(Dimension.w.ToString()), columns.Count.ToString());
+			xElement.SetAttributeValue(JCY.J(Dimension.h.ToString()), rows.Count.ToString());
+			xElement.Add(metaData.Save(schema, new XElement(JCY.J(XKD.n0.ToString()))));
 			foreach (ICommentData comment in this.comment)
 			{
-				xElement.Add(comment.Save(schema, new XElement(JCY.J(DataElement.Comment.ToString()))));
+				xElement.Add(comment.Save(schema, new XElement(JCY.J(XKD.n1.ToString()))));
 			}
-			xElement.Add(defaultControlData.Save(schema, new XElement(JCY.J(DataElement.SequenceSkipRowList.ToString()))));
-			xElement.Add(defaultNeedleData.Save(schema, new XElement(JCY.J(DataElement.ColorBank.ToString()))));
+			xElement.Add(defaultControlData.Save(schema, new XElement(JCY.J(XKD.n2.ToString()))));
+			xElement.Add(defaultNeedleData.Save(schema, new XElement(JCY.J(XKD.n3.ToString()))));
 			foreach (RowData item in rows)
 			{
-				xElement.Add(item.Save(schema, new XElement(JCY.J(DataElement.Row.ToString()))));
+				xElement.Add(item.Save(schema, new XElement(JCY.J(XKD.n4.ToString()))));
 			}
 			foreach (ColumnData error in columns)
 			{
-				xElement.Add(error.Save(schema, new XElement(JCY.J(DataElement.Error.ToString()))));
+				xElement.Add(error.Save(schema, new XElement(JCY.J(XKD.n5.ToString()))));
 			}
 			foreach (IRegionDataBase region in lstRegionData)
 			{
-				xElement.Add(region.Save(schema, new XElement(JCY.J(DataElement.Region.ToString()))));
+				xElement.Add(region.Save(schema, new XElement(JCY.J(XKD.n6.ToString()))));
 			}
 		}
 		return xElement;

@@ -11,6 +11,8 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Pattern;
+using Lanvemex.Vision;
+using Lanvemex.Vision.Data.Types.Control;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 
 using Key32 = Lanvemex.Components.Data.Key32;
@@ -36,7 +38,7 @@ namespace A
 
             // A missing version attribute returns false at once, with no parsing error reported on
             // the node.
-            var version = node.ZH(Dimension.v);
+            var version = node.ReadVersion(Dimension.v);
             if (version == null)
             {
                 return false;
@@ -68,21 +70,21 @@ namespace A
                                         // rejected below.
                                         if (!int.TryParse(item.Value, out width))
                                         {
-                                            node.ProcessFileParsingError(A.j.kvv.N(32119), ErrorType.InvalidFileData);
+                                            node.ReportError(A.j.kvv.N(32119), ErrorType.InvalidFileData);
                                             return false;
                                         }
                                         continue;
                                     case Dimension.h:
                                         if (!int.TryParse(item.Value, out height))
                                         {
-                                            node.ProcessFileParsingError(A.j.kvv.N(32122), ErrorType.InvalidFileData);
+                                            node.ReportError(A.j.kvv.N(32122), ErrorType.InvalidFileData);
                                             return false;
                                         }
                                         continue;
                                 }
 
                                 node
-                                  .ProcessFileParsingWarning(A.j.kvv.CA(item.Name.LocalName, ':'), WarningType.UnknownContent);
+                                  .ReportWarning(A.j.kvv.CA(item.Name.LocalName, ':'), WarningType.UnknownContent);
                             }
                         }
 
@@ -280,7 +282,7 @@ namespace A
             // Only version 2 is understood. Any other version is reported as an incompatible file
             // format.
             node
-              .ProcessFileParsingError
+              .ReportError
               (
                 A.j.kvv.NA(113),
                 ErrorType.IncompatibleFileFormatVersions
@@ -296,12 +298,12 @@ namespace A
         /// </summary>
         public virtual void UpdateVisualRowNumbers(int fromRowIndex)
         {
-            var rowNumber = rows[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.q).RowNumber;
+            var rowNumber = rows[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).RowNumber;
 
             var startIndex = fromRowIndex;
             // ToList takes a snapshot because the loop writes control data back into rows. Writing
             // while enumerating the live range query could invalidate it.
-            foreach (var cdRange in this.ZA<IControlDataRowNumberVisual>(ControlDataKind.q, startIndex, XMS.ZH(this) - 1).ToList())
+            foreach (var cdRange in this.ZA<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual, startIndex, XMS.ZH(this) - 1).ToList())
             {
                 // Every row at or after the start of this range is renumbered. Later ranges
                 // overwrite the rows they cover with higher numbers, so each row ends with the
@@ -310,11 +312,11 @@ namespace A
                 {
                     // A copy is written back instead of the shared instance being edited. Visuals
                     // inherited from other rows are left unchanged.
-                    var visual = row.GetOrCreateCopy<IControlDataRowNumberVisualRw>(ControlDataKind.q);
+                    var visual = row.GetOrCreateCopy<IControlDataRowNumberVisualRw>(ControlDataKind.RowNumberVisual);
 
                     visual.ZA(rowNumber);
 
-                    row.ZA(ControlDataKind.q, visual);
+                    row.Set(ControlDataKind.RowNumberVisual, visual);
                 }
 
                 ++rowNumber;
@@ -415,13 +417,13 @@ namespace A
 
             // A new key is taken for each row. Loading sets the next free key to one past the
             // highest loaded key, so keys do not collide with loaded ones.
-            var rowKey = this.ZA();
+            var rowKey = this.GetNextKey32Value();
             
             row
-              .ZA(ControlDataKind.u, new JOD(rowKey));
+              .Set(ControlDataKind.RowUid, new ControlDataRowUid(rowKey));
             
             row
-              .ZA(ControlDataKind.v, new HOD(rows.Count + 1));
+              .Set(ControlDataKind.RowNumber, new ControlDataRowNumber(rows.Count + 1));
             
             rows
               .Add(row);
@@ -507,7 +509,7 @@ namespace A
                 var needleIndex = i + (insertAfter ? startneedle + 1 : startneedle);
 
                 needle
-                  .ZA(ControlDataKind.u, new HOD(needleIndex + 1));
+                  .Set(ControlDataKind.RowNumber, new ControlDataRowNumber(needleIndex + 1));
 
                 // startneedle is read after earlier inserts. With insertAfter off, later
                 // iterations insert before it and push it right, so columns[startneedle] is then a new
@@ -606,23 +608,23 @@ namespace A
             for (var i = 0; i < count; i += 1)
             {
                 var row = new RowData(this);
-                var rowKey = this.ZA();
+                var rowKey = this.GetNextKey32Value();
                 // Positions follow one another from the insert point. For example, rowIndex 3 with
                 // insertAbove gives positions 4, 5, 6 for count 3.
                 var position = i + (insertAbove ? rowIndex + 1 : rowIndex);
                 {
                     row
-                      .ZA(ControlDataKind.v, new HOD(position + 1), false);
+                      .Set(ControlDataKind.RowNumber, new ControlDataRowNumber(position + 1), false);
                     
                     row
-                      .ZA(ControlDataKind.u, new JOD(rowKey), false);
+                      .Set(ControlDataKind.RowUid, new ControlDataRowUid(rowKey), false);
                     
                     // The source row is found through the key dictionary, so mapControlValue2Row must already hold
                     // it.
                     row
                       .IA(this.mapControlValue2Row[rows[rowIndex].RowId]);
 
-                    // Without copyControlData, only the row-number visual (kind q) is passed to
+                    // Without copyControlData, only the row-number visual (kind RowNumberVisual) is passed to
                     // the new row.
                     if (copyControlData)
                     {
@@ -632,13 +634,13 @@ namespace A
                     else
                     {
                         rows[rowIndex]
-                          .CopyControlDataTo(row, ControlDataKind.q);
+                          .CopyControlDataTo(row, ControlDataKind.RowNumberVisual);
                     }
 
-                    // In MMD, a fully blank new row gets its own copy of the row-number visual
+                    // In the knitting element state (StateData), a fully blank new row gets its own copy of the row-number visual
                     // with the flag cleared. The marker then draws correctly instead of showing as
                     // inherited.
-                    if (this is MMD)
+                    if (this is Lanvemex.Vision.StateData)
                     {
                         // hack: if the row is inserted brand new,
                         // inherited marker will not be visualized correctly.
@@ -648,14 +650,14 @@ namespace A
                         {
                             var visual =
                               row
-                                .GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.q)
+                                .GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual)
                                 .ZJR();
 
                             visual
                               .Y(false);
 
                             row
-                              .ZA(ControlDataKind.q, visual);
+                              .Set(ControlDataKind.RowNumberVisual, visual);
                         }
                     }
 

@@ -684,11 +684,11 @@ namespace A
         private void RefreshRows(int rowId)
         {
             // Nothing is refreshed unless CH is set. The NeedlePattern step is also skipped for
-            // HCJ and EMD instances and when XLibrary returns true.
+            // the technic (TechnicStateData) and expanded (EMD) states and when XLibrary returns true.
             if (CH)
             {
                 RefreshRowsFrom(rowId);
-                if (!(this is HCJ)&&!(this is EMD))
+                if (!(this is TechnicStateData)&&!(this is EMD))
                 {
                     if (this.XLibrary() == false)
                     {

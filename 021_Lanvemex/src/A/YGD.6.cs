@@ -324,7 +324,7 @@ namespace A
 						switch (((SubNodeKind)taskItemDataObject.Parameters[0]))
 						{
 						case SubNodeKind.Regions:
-							stateData.ZA(stateData.Regions.Count<IRegionDataBase>() - 1);
+							stateData.RemoveRegionAt(stateData.Regions.Count<IRegionDataBase>() - 1);
 							break;
 						case SubNodeKind.Rows:
 							// Undoing an append removes the last row, which relies on undo running
@@ -339,7 +339,7 @@ namespace A
 						case SubNodeKind.Regions:
 						{
 							int idx = ((int)taskItemDataObject.Parameters[1]);
-							stateData.ZA(idx);
+							stateData.RemoveRegionAt(idx);
 							break;
 						}
 						case SubNodeKind.Rows:
@@ -577,29 +577,29 @@ namespace A
 						{
 							VisionApp.UserLibraries.NeedleDataBase stateDataBase = (VisionApp.UserLibraries.NeedleDataBase)((object)taskItemDataObject.Parameters[1]);
 							NeedleDataKind needleDataKind = (NeedleDataKind)((object)taskItemDataObject.Parameters[0]);
-							rowSource.VP(needleDataKind, stateDataBase);
+							rowSource.Set(needleDataKind, stateDataBase);
 						}
 						else
 						{
-							rowSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+							rowSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 						break;
 					case TransactionModification.Removed:
 						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+							rowSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 						break;
 					case TransactionModification.Select:
 						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.TP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
+							rowSource.DeselectCd((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
 						}
 						break;
 					case TransactionModification.Deselect:
 						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							rowSource.UP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Deselected);
+							rowSource.SelectCd((ControlDataKind)((object)taskItemDataObject.Parameters[0]), SelectionKind.Selection);
 						}
 						break;
 					}
@@ -610,13 +610,13 @@ namespace A
 					TransactionModification columnModification = taskItemDataObject.Type;
 					if (columnModification == TransactionModification.Changed)
 					{
-						columnSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+						columnSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 					}
 					else if (columnModification == TransactionModification.Removed)
 					{
 						if (((object)taskItemDataObject.Parameters[0]) is ControlDataKind)
 						{
-							columnSource.NP((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+							columnSource.Set((ControlDataKind)((object)taskItemDataObject.Parameters[0]), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 						}
 					}
 				}
@@ -630,7 +630,7 @@ namespace A
 					}
 				}
 			}
-			this.mapControlValue2Row = this.rows.ToDictionary((RowData rd) => rd.PH());
+			this.mapControlValue2Row = this.rows.ToDictionary((RowData rd) => rd.RowId);
 		}
 	}
 }

@@ -4,6 +4,7 @@ namespace A
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Data.PatternData.State;
     using Lanvemex.Components.Data.PatternData.Tables;
+    using Pattern = Lanvemex.Components.Data.PatternData.Pattern;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -498,7 +499,7 @@ namespace A
         {
             public int rowNo;
 
-            internal bool J(VIA<IRowData, IControlDataRowNumberVisual> x)
+            internal bool J(Tuple<IRowData, IControlDataRowNumberVisual> x)
             {
                 // Rows whose row-number visual fails the ZFX.J test take the fixed result in the
                 // else branch instead of being compared with rowNo.
@@ -518,8 +519,8 @@ namespace A
         {
             public static readonly StateDataBase.im hik = GFHH.J();
 
-            public static Func<IRowData, VIA<IRowData, IControlDataRowNumberVisual>> hil;
-            public static Func<VIA<IRowData, IControlDataRowNumberVisual>, IRowData> him;
+            public static Func<IRowData, Tuple<IRowData, IControlDataRowNumberVisual>> hil;
+            public static Func<Tuple<IRowData, IControlDataRowNumberVisual>, IRowData> him;
             public static Func<RowData, Key32> hin;
             public static Func<RowData, Key32> hio;
             public static Func<RowData, IControlDataRackingRearValue> hip;
@@ -562,12 +563,12 @@ namespace A
             /// Pairs each row with its row-number visual; the visual may be the type's default when
             /// the row has none.
             /// </summary>
-            internal VIA<IRowData, IControlDataRowNumberVisual> J(IRowData ride)
+            internal Tuple<IRowData, IControlDataRowNumberVisual> J(IRowData ride)
             {
-                return new VIA<IRowData, IControlDataRowNumberVisual>(ride, ((ISimpleRowData)ride).GetOrDefault<IControlDataRowNumberVisual>((ControlDataKind)CUJ.J(451280)));
+                return new Tuple<IRowData, IControlDataRowNumberVisual>(ride, ((ISimpleRowData)ride).GetOrDefault<IControlDataRowNumberVisual>((ControlDataKind)CUJ.J(451280)));
             }
 
-            internal IRowData WH(VIA<IRowData, IControlDataRowNumberVisual> ride)
+            internal IRowData WH(Tuple<IRowData, IControlDataRowNumberVisual> ride)
             {
                 return UFHH.J(ride);
             }

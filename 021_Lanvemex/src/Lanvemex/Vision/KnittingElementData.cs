@@ -399,6 +399,12 @@ namespace Lanvemex.Vision
 			}
 		}
 
+		/// <summary>What the element stands for (kept as set; an element of its own by default).</summary>
+		public KnittingElementKind Kind { get; set; }
+
+		/// <summary>Only a pattern's or a motif's element carries visual row numbers, as its state numbers them.</summary>
+		public bool NeedsVisualRowNumbers() => this.Kind == KnittingElementKind.Pattern || this.Kind == KnittingElementKind.Motif;
+
 		IStateDataBase IStateDataPresenter.StateData
 		{
 			get

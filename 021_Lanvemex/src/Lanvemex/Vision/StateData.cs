@@ -49,6 +49,7 @@ namespace Lanvemex.Vision
     {
         private LinkedList<IRowData> _nonDesignRows;
         private LinkedList<IRowData> _realRows;
+        private List<IRowData> _sortedRows;
 
         private int _nrTechnicalRows = 0;
         private int _nrDesignRows = 0;
@@ -348,9 +349,9 @@ namespace Lanvemex.Vision
             // position.
             CopyContent(targetState, false);
             targetState.Presenter = (KnittingElementData)element;
-            targetState.ViruPattern.CopyMetaData(ViruPattern, false);
+            targetState.SetMetaData(MetaData?.LanvemexClone());
             targetState.MachineSignalForwarded = true;
-            targetState.InvalidateAfterModification();
+            targetState.InvalidateSortedRows();
 
             for (int index = 0; index < rows.Length; index++)
             {
@@ -461,6 +462,52 @@ namespace Lanvemex.Vision
         IKnittingElementData IKnittingElementStateData.Presenter
         {
             get { return base.Presenter as IKnittingElementData; }
+        }
+
+        /// <summary>
+        /// The rows ordered by their row number (the order their instructions run; rows of one
+        /// number keep their stored order), sorted once and kept until InvalidateSortedRows.
+        /// </summary>
+        public IEnumerable<IRowData> RowsInInstructionOrder
+        {
+            get
+            {
+                return _sortedRows ??= Rows.OrderBy(row => row.RowNumber).ToList();
+            }
+        }
+
+        public void InvalidateSortedRows()
+        {
+            _sortedRows = null;
+        }
+
+        /// <summary>Marks every row as selected or not.</summary>
+        public void MarkAll(bool isSelected)
+        {
+            foreach (IRowData row in Rows)
+            {
+                row.IsSelected = isSelected;
+            }
+        }
+
+        /// <summary>
+        /// Clears the needles from firstNeedle on, count of them, in every row to their defaults.
+        /// The flag tells whether the clearing is recorded as a change of its own; the copy of a
+        /// region, its one caller, records none.
+        /// </summary>
+        public void MarkClearRowsRW(int firstNeedle, int count, bool recordChange)
+        {
+            foreach (IRowData row in Rows)
+            {
+                for (int needle = firstNeedle; needle < firstNeedle + count; needle++)
+                {
+                    row.SetNeedleDataDefaultAt((ushort)needle);
+                }
+            }
+            if (recordChange)
+            {
+                SetModified();
+            }
         }
 
         #endregion IKnittingElementStateData implementation
@@ -621,7 +668,7 @@ namespace Lanvemex.Vision
             if (row != null)
             {
                 // Sampling rows are not design rows; a missing row is also treated as not design.
-                return row.IsSamplingElement == false;
+                return row.IsDesignRow;
             }
             return false;
         }

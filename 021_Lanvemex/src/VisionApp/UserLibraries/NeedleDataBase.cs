@@ -6,11 +6,16 @@ using System.IO.Compression;
 
 namespace VisionApp.UserLibraries
 {
-	internal abstract class NeedleDataBase : INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>
+	internal abstract class NeedleDataBase : INeedleDataBase, ILanvemexCloneable<INeedleDataBase>, INeedleDataBaseRw, ILanvemexCloneable<INeedleDataBaseRw>, INeedleDataRel
 	{
 		protected bool isModified;
 
 		private bool isActive;
+
+		/// <summary>
+		/// Gets or sets whether changes of the needle data are recorded for undo (set by its state).
+		/// </summary>
+		public bool IsUndoAble { get; set; } = true;
 
 		public bool IsActive
 		{

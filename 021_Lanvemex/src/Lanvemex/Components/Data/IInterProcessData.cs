@@ -20,6 +20,22 @@ namespace Lanvemex.Components.Data
         Action<Enum> this[Enum m] { get; set; }
 
         /// <summary>
+        /// The machine's needle counts and cam data that a new state takes over (cylinder, back,
+        /// double dial and rib cylinder needles, cylinder diameter and cam, system id, the rib
+        /// cylinder's mirrored and the back's cm3 and mirrored needles).
+        /// </summary>
+        int CylinderNeedles { get; }
+        int BackNeedles { get; }
+        int DoubleDialNeedles { get; }
+        int RibCylinderNeedles { get; }
+        int CylinderDiameter { get; }
+        int CylinderCam { get; }
+        int SystemId { get; }
+        int RibCylinderNeedlesMirrored { get; }
+        int BackNeedlesCm3 { get; }
+        int BackNeedlesMirrored { get; }
+
+        /// <summary>
         /// Whether the data of the other processes can be reached (the monitor is connected).
         /// </summary>
         bool IsDataAccessAvailable { get; }

@@ -270,6 +270,8 @@ namespace Lanvemex.Vision.PatternModel
 
         public IStateDataBase StateData => stateData;
 
+        public bool NeedsVisualRowNumbers() => true;
+
         /// <summary>
         /// Lists the table kinds this document accepts; every other kind returns false.
         /// </summary>

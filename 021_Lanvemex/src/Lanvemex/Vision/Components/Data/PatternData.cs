@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using System.Reflection;
 using JetBrains.Annotations;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.FileStorage;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
@@ -14,8 +13,7 @@ using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Serialization;
-using Lanvemex.DependencyInjection;
+using Lanvemex.Vision.Data.Types.Control;
 
 namespace A
 {
@@ -168,9 +166,9 @@ namespace A
                 return this.GetRowByUid(new Key32((uint)value));
             }
 
-            // The stored value is compared through Equals on the boxed data, so the stored type
-            // must match int for a hit; the uint overload exists for that reason.
-            return rows.FirstOrDefault(row => row.ContainsControlData(kind) && row.GetOrDefault<ControlDataFactoryBase>(kind).GetSimpleData().Equals(value));
+            // The stored value is compared through the control data's EqualsValue; the uint
+            // overload wraps values above int.MaxValue.
+            return rows.FirstOrDefault(row => row.UsedControlData.Contains(kind) && row.GetOrDefault<ControlDataBase>(kind).EqualsValue(value));
         }
 
         public IRowData GetRowByControlData(ControlDataKind kind, uint value)
@@ -180,17 +178,17 @@ namespace A
                 return this.GetRowByUid(new Key32(value));
             }
 
-            return rows.FirstOrDefault(row => row.ContainsControlData(kind) && row.GetOrDefault<ControlDataFactoryBase>(kind).GetSimpleData().Equals(value));
+            return rows.FirstOrDefault(row => row.UsedControlData.Contains(kind) && row.GetOrDefault<ControlDataBase>(kind).EqualsValue(value));
         }
 
         public IEnumerable<IRowData> GetRowsByControlData(ControlDataKind kind, int value)
         {
-            return rows.Where(row => row.ContainsControlData(kind) && row.GetOrDefault<ControlDataFactoryBase>(kind).GetSimpleData().Equals(value));
+            return rows.Where(row => row.UsedControlData.Contains(kind) && row.GetOrDefault<ControlDataBase>(kind).EqualsValue(value));
         }
 
         public IEnumerable<IRowData> GetRowsByControlData(ControlDataKind kind, uint value)
         {
-            return rows.Where(row => row.ContainsControlData(kind) && row.GetOrDefault<ControlDataFactoryBase>(kind).GetSimpleData().Equals(value));
+            return rows.Where(row => row.UsedControlData.Contains(kind) && row.GetOrDefault<ControlDataBase>(kind).EqualsValue(value));
         }
 
         public IRowData GetNextRow(IRowData row)
@@ -269,10 +267,10 @@ namespace A
             for (int rowIdx = startIndex; rowIdx <= endIndex; ++rowIdx)
             {
                 IRowData row = this.GetRowByIndex(rowIdx);
-                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.RowNumberVisual);
+                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetOrDefault(ControlDataKind.RowNumberVisual).GetWriteable();
                 controlDataRowNumber.Number = visualRowNo;
 
-                row.ReplaceCW(ControlDataKind.RowNumberVisual, controlDataRowNumber);
+                row.Set(ControlDataKind.RowNumberVisual, controlDataRowNumber);
             }
 
             // Rows after the range are renumbered so each change of their old visual number gives
@@ -281,7 +279,7 @@ namespace A
             for (int rowIdx = endIndex + 1; rowIdx < this.NrOfRows; ++rowIdx)
             {
                 IRowData row = this.GetRowByIndex(rowIdx);
-                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetRWOf(ControlDataKind.RowNumberVisual);
+                controlDataRowNumber = (IControlDataRowNumberVisualRw)row.GetOrDefault(ControlDataKind.RowNumberVisual).GetWriteable();
                 if (valueOfControlData != controlDataRowNumber.Number)
                 {
                     valueOfControlData = controlDataRowNumber.Number;
@@ -290,7 +288,7 @@ namespace A
 
                 controlDataRowNumber.Number = visualRowNo;
 
-                row.ReplaceCW(ControlDataKind.RowNumberVisual, controlDataRowNumber);
+                row.Set(ControlDataKind.RowNumberVisual, controlDataRowNumber);
             }
         }
 
@@ -321,7 +319,7 @@ namespace A
                 if (usedUIDs.Contains(key))
                 {
                     Key32 key32 = this.GetNextKey32Value();
-                    rowData.RegisterControlData(ControlDataKind.RowUid, new Key32ControlData(key32), true);
+                    rowData.Set(ControlDataKind.RowUid, new ControlDataRowUid(key32));
                 }
                 else
                 {
@@ -347,12 +345,42 @@ namespace A
             {
                 // The row is stored as a clone bound to this instance, so later edits to the
                 // source row don't reach this state.
-                rows[idx] = (RowData)newState.Clone();
-                rows[idx].ContextData = this;
+                rows[idx] = (RowData)newState.LanvemexClone();
+                rows[idx].State = this;
                 // The map is keyed by the source row's key, which the clone is expected to carry
                 // as well.
                 mapControlValue2Row[((RowData)newState).RowId] = this.rows[idx];
             }
+        }
+
+        /// <summary>Whether the state keeps region data of its rows.</summary>
+        public bool IsRegionDataActive => this.isRegionDataActive;
+
+        /// <summary>
+        /// Sets the next row uid above the highest uid of the rows, so a new key repeats none.
+        /// </summary>
+        private void UpdateNextKey()
+        {
+            foreach (var r in this.rows)
+            {
+                uint key = r.GetOrDefault<IControlDataRowUid>(ControlDataKind.RowUid).RowUid.Key;
+                if (key >= this.nextRowUid.Key)
+                    this.nextRowUid = new Key32(key + 1);
+            }
+        }
+
+        /// <summary>
+        /// The region of the whole pattern of a state, which CreateStateData spans over all rows:
+        /// a state of its own has none; a derived state that keeps one gives it.
+        /// </summary>
+        protected virtual IRegionDataBase GetPatternRegionData()
+        {
+            return null;
+        }
+
+        /// <summary>The state's data contracts are its rows and columns, made empty in the constructor: nothing more to set up.</summary>
+        private void InitDataContracts()
+        {
         }
 
         // ReSharper disable once InconsistentNaming
@@ -407,13 +435,12 @@ namespace A
                 targetPatternData.lstRegionData.Clear();
                 foreach (var regionData in this.lstRegionData)
                 {
-                    targetPatternData.CreateRegionData(regionData.FirstMRow, regionData.LastMRow)
-                                     .AddRows(regionData.RowDataList);
+                    targetPatternData.lstRegionData.Add(regionData.LanvemexClone());
                 }
             }
 
             // Columns follow the same rule: the target must already have the columns.
-            for (int idxCol = 0; idxCol < this.AllColumns.Count; idxCol++)
+            for (int idxCol = 0; idxCol < this.columns.Count; idxCol++)
                 targetPatternData.SetColumn(idxCol, this.GetColumnByIndex(idxCol));
 
             targetPatternData.copyingState = false;
@@ -441,13 +468,13 @@ namespace A
             for (int idxRow = 0; idxRow < rowCount; idxRow++)
             {
                 RowData row = new RowData(this);
-                row.RegisterControlData(ControlDataKind.RowUid, new Key32ControlData(this.GetNextKey32Value()), true);
+                row.Set(ControlDataKind.RowUid, new ControlDataRowUid(this.GetNextKey32Value()));
                 // Internal and visual row numbers are 1-based, taken from the list count before
                 // the row is added.
-                row.RegisterControlData(ControlDataKind.RowNumberVisualInternal, new Uint16ControlData((ushort)(this.rows.Count + 1)), true);
+                row.Set(ControlDataKind.RowNumber, new ControlDataRowNumber((ushort)(this.rows.Count + 1)));
                 if (this.UP.NeedsVisualRowNumbers())
                 {
-                    row.RegisterControlData(ControlDataKind.RowNumberVisual, new VisualRowNumberControlData((ushort)(this.rows.Count + 1)), true);
+                    row.Set(ControlDataKind.RowNumberVisual, new ControlDataRowNumberVisual((ushort)(this.rows.Count + 1)));
                 }
 
                 this.rows.Add(row);
@@ -461,7 +488,7 @@ namespace A
             for (int idxCol = 0; idxCol < needleCount; idxCol++)
             {
                 ColumnData column = new ColumnData(this);
-                column.RegisterControlData(ControlDataKind.columnIndexInternal, new Uint16ControlData((ushort)(this.columns.Count + 1)), true);
+                column.Set(ControlDataKind.RowNumber, new ControlDataRowNumber((ushort)(this.columns.Count + 1)));
                 this.columns.Add(column);
             }
 
@@ -481,8 +508,8 @@ namespace A
             if (pd is not null)
             {
                 // First and Last throw when rowCount is 0 and there are no earlier rows.
-                pd.FirstVisibleUid = this.rows.First().RowId;
-                pd.LastVisibleUid = this.rows.Last().RowId;
+                pd.AssociatedStartRowId = this.rows.First().RowId;
+                pd.AssociatedEndRowId = this.rows.Last().RowId;
                 this.lstRegionData.Add(pd);
             }
         }
@@ -510,22 +537,22 @@ namespace A
                 undoAble = value;
                 foreach (RowData stateDataRow in this.rows)
                 {
-                    foreach (NeedleDataKind kind in stateDataRow.SupportedNeedleDataKinds)
+                    foreach (NeedleDataKind kind in stateDataRow.UsedNeedleData)
                     {
-                        ((INeedleDataRel)stateDataRow.GetNeedleDataRW(kind)).IsUndoAble = value;
+                        ((INeedleDataRel)stateDataRow.GetOrDefault(kind)).IsUndoAble = value;
                     }
 
-                    foreach (ControlDataKind controlKind in stateDataRow.SupportedControlDataKinds)
+                    foreach (ControlDataKind controlKind in stateDataRow.UsedControlData)
                     {
-                        ((IStateDataBaseRel)stateDataRow.GetRWOf(controlKind)).IsUndoAble = value;
+                        ((IStateDataBaseRel)stateDataRow.GetOrDefault(controlKind)).IsUndoAble = value;
                     }
                 }
 
                 foreach (var column in this.columns)
                 {
-                    foreach (ControlDataKind kind in column.SupportedControlDataKinds)
+                    foreach (ControlDataKind kind in column.UsedControlData)
                     {
-                        ((IStateDataBaseRel)column.GetRWOf(kind)).IsUndoAble = value;
+                        ((IStateDataBaseRel)column.Get(kind)).IsUndoAble = value;
                     }
                 }
 
@@ -585,9 +612,9 @@ namespace A
                 List<ControlDataKind> kinds = new List<ControlDataKind>();
                 foreach (RowData stateDataRow in this.rows)
                 {
-                    foreach (ControlDataKind kind in stateDataRow.SupportedControlDataKinds)
+                    foreach (ControlDataKind kind in stateDataRow.UsedControlData)
                     {
-                        if (!kinds.Contains(kind) && !stateDataRow.GetRWOf(kind).IsEmpty)
+                        if (!kinds.Contains(kind) && !stateDataRow.GetOrDefault(kind).IsEmpty)
                         {
                             kinds.Add(kind);
                         }

@@ -469,6 +469,10 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
     public IPatternElementStateData StateData => _stateData;
 
     IStateDataBase IStateDataPresenter.StateData => _stateData;
+
+    public bool NeedsVisualRowNumbers() => this.PatternElementKind != PatternElementKind.Element;
+
+    public PatternElementKind PatternElementKind => _metaData.IsPattern ? PatternElementKind.Pattern : PatternElementKind.Element;
     IMetaData IMetaDataPresenter.MetaData => _metaData;
     public IPatternElementMetaData MetaData => _metaData;
 

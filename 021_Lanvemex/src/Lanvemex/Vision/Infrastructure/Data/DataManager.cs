@@ -230,6 +230,21 @@ namespace Lanvemex.Vision.Infrastructure.Data
     #endregion
 
     #region IInterProcessData
+
+    /// <summary>
+    /// The machine data a new state takes over: kept as set (no request of the monitor
+    /// gives them here).
+    /// </summary>
+    public int CylinderNeedles { get; set; }
+    public int BackNeedles { get; set; }
+    public int DoubleDialNeedles { get; set; }
+    public int RibCylinderNeedles { get; set; }
+    public int CylinderDiameter { get; set; }
+    public int CylinderCam { get; set; }
+    public int SystemId { get; set; }
+    public int RibCylinderNeedlesMirrored { get; set; }
+    public int BackNeedlesCm3 { get; set; }
+    public int BackNeedlesMirrored { get; set; }
     public Boolean IsDataAccessAvailable { get; private set; }
 
     /// <summary>

@@ -15,6 +15,12 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+// The obfuscated names of the states and items a design region holds, joined to the tree's classes.
+using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
+using EMD = A.EMD;
+using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
+using TMD = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
+using VQD = Lanvemex.Vision.Data.PatternData.PatternElement;
 
 namespace Lanvemex.Components.AR.Pattern.State
 {
@@ -157,6 +163,13 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// aktiv gewählt wurde.
         /// </summary>
         private string currentProductionUnitName;
+
+        /// <summary>
+        /// The design state the region belongs to (the state it was created with).
+        /// </summary>
+        internal TMD DesignState => (TMD)linkedState;
+
+        public IDesignStateData LinkedDesignState => DesignState;
 
         /// <summary>
         /// Erstellt ein neues <see cref="WMD" />-Objekt.

@@ -480,5 +480,28 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 
             return true;
         }
+
+        /// <summary>
+        /// The needle counts and cam data that a state takes over from the inter-process data
+        /// when it creates its rows (kept as set; a machine read from the database sets none).
+        /// </summary>
+        public int NrOfNeedles { get; set; }
+        public int WbsNeedles { get; set; }
+        public int DblDialNeedles { get; set; }
+        public int RibCylNeedles { get; set; }
+        public int CylinderDiameter { get; set; }
+        public int AngleCam { get; set; }
+        public int SystemId { get; set; }
+        public short RibCylNeedlesShifted { get; set; }
+        public short WbsNeedlesGated { get; set; }
+        public short WbsNeedlesShifted { get; set; }
+
+        /// <summary>
+        /// A copy of the machine for a copied state: its values copied, its attributes shared.
+        /// </summary>
+        public object Clone()
+        {
+            return this.MemberwiseClone();
+        }
     }
 }

@@ -19,6 +19,12 @@ ICleanup, IModifyEnqueue, ITableDataPresenter, IKnittingElementsDataPresenter, I
     IPatternElementStateData StateData { get; }
 
     /// <summary>
+    /// Gets whether the element is a pattern's or a motif's, which its state serves through its
+    /// parent, or one of its own.
+    /// </summary>
+    PatternElementKind PatternElementKind { get; }
+
+    /// <summary>
     /// Gets meta data. 
     /// </summary>
     IPatternElementMetaData MetaData { get; }

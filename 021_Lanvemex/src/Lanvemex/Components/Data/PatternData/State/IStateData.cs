@@ -15,6 +15,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     Key32 AssociatedEndRowId { get; set; }
     Int32 Index { get; set; }
     Int32 NrOfRows { get; }
+    /// <summary>The ids of the regions whose rows this region overlaps (kept as set).</summary>
+    System.Collections.Generic.IList<Guid> Overlaps { get; set; }
   }
 
   /// <summary>

@@ -7,5 +7,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// Read-only here, so only the presenter decides which state object it exposes.
     /// </summary>
     IStateDataBase StateData { get; }
+
+    /// <summary>Whether the rows of its state carry visual row numbers (set when the state creates its rows).</summary>
+    bool NeedsVisualRowNumbers();
   }
 }

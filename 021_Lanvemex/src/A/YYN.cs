@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: YYN.J(data) is data.GetWriteable(), a needle data's writable
+	/// form: every call turns a row's read needle data into the INeedleDataBaseRw that is written
+	/// back (YGD.7.cs RefreshRowNumber, WDV.cs CopyNeedleData, CPV.cs).
+	/// </summary>
+	internal static class YYN
+	{
+		public static INeedleDataBaseRw J(INeedleDataBase data)
+		{
+			return data.GetWriteable();
+		}
+	}
+}
