@@ -46,6 +46,11 @@ namespace A
         /// LoadTemporary reads back (a name of this tree's own; no file of the tree names it).
         /// </summary>
         private const string CalculatedDataFilename = "CalculatedState.xml";
+        /// <summary>
+        /// Whether the rows' visual numbers are kept up to date after each change (Enable- and
+        /// DisableUpdateRowNumbers switch it; on from the start).
+        /// </summary>
+        private bool CH = true;
         private enum Dimension
         {
             w = 0,

@@ -298,7 +298,7 @@ namespace A
         /// </summary>
         public virtual void UpdateVisualRowNumbers(int fromRowIndex)
         {
-            var rowNumber = rows[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).RowNumber;
+            var rowNumber = rows[fromRowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number;
 
             var startIndex = fromRowIndex;
             // ToList takes a snapshot because the loop writes control data back into rows. Writing
@@ -408,7 +408,7 @@ namespace A
 
                     data.Reference = this;
                     data.Parameters.Add(SubNodeKind.Rows);
-                    data.Parameters.Add(nameof(ITransactionalData.Edited));
+                    data.Parameters.Add("Edited");
                 }
             }
 
@@ -561,9 +561,9 @@ namespace A
             ITaskItemDataObject data =
               null;
 
-            // The same QA check guards both recording the operation and adding the record at the
+            // The same undo ability check guards both recording the operation and adding the record at the
             // end, so one is never done without the other.
-            if (QA(this))
+            if (this.IsUndoAbility)
             {
                 if (task != null)
                 {
@@ -585,14 +585,14 @@ namespace A
             }
 
             // FirstBindingRegion, LastBindingRegion
-            var region = this.PA(rowIndex);
+            var region = this.GetRegionByRowIndex(rowIndex);
             var extendsFirstRow = false;
             var extendsLastRow = false;
 
             if (region != null)
             {
-                var firstIndex = this.IndexOfRowData(region.QA);
-                var lastIndex = this.IndexOfRowData(region.JA);
+                var firstIndex = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
+                var lastIndex = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedEndRowId));
 
                 // If rowIndex is the first row of its region and the rows go before it, the
                 // region's first row moves to the first new row. In the same way, rows after a
@@ -695,26 +695,26 @@ namespace A
 
             if (extendsFirstRow)
             {
-                // The region's first-row field is set here from its JA value and its last-row
-                // field from DA, while the earlier lookup used QA and JA. Either change is
-                // reported to listeners through the changed message below.
-                region.JA = WOT.ZA(newRows[0]);
+                // The region's first row becomes the first new row, its last row the last new
+                // row; either change is reported to listeners through the changed message below.
+                region.AssociatedStartRowId = newRows[0].RowId;
             }
 
             if (extendsLastRow)
             {
-                region.DA = WOT.ZA(newRows[newRows.Length - 1]);
+                region.AssociatedEndRowId = newRows[newRows.Length - 1].RowId;
             }
 
             if (extendsLastRow || extendsFirstRow)
             {
-                var changeMessage = this.GH();
+                var changeMessage = this.PendingChanges;
+                if (changeMessage != null)
                 {
-                    changeMessage.JA |= StateDataChangedMessage.ChangeKind.JA;
+                    changeMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
                 }
             }
 
-            if (QA(this))
+            if (this.IsUndoAbility)
             {
                 if (task != null)
                 {

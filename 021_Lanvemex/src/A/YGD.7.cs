@@ -50,7 +50,7 @@ namespace A
                                     // read while those rows are still in place.
                                     MZB.J(region, WOT.J(HVB.J(this, lowestRow)));
                                     KZB.J(region, WOT.J(HVB.J(this, highestRow)));
-                                    otherState.OP(region);
+                                    otherState.AddRegion(region);
                                 }
                                 else if ((int)romType == CUJ.J(412780))
                                 {
@@ -362,7 +362,7 @@ namespace A
                                     // any other key is treated as a control kind.
                                     if (PXI.J(AXI.J(taskItemObject), CUJ.J(413048)) is NeedleDataKind)
                                     {
-                                        row_10.VP((NeedleDataKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413052)), (VisionApp.UserLibraries.NeedleDataBase)PXI.J(AXI.J(taskItemObject), CUJ.J(413056)));
+                                        row_10.Set((NeedleDataKind)PXI.J(AXI.J(taskItemObject), CUJ.J(413052)), (VisionApp.UserLibraries.NeedleDataBase)PXI.J(AXI.J(taskItemObject), CUJ.J(413056)));
                                     }
                                     else
                                     {
@@ -439,7 +439,7 @@ namespace A
             // on the rows as they stand once all changes above are applied. It runs even when the
             // item is not an ITaskItemDataObject. ToDictionary throws if two rows yield the same
             // Key32, so row keys must stay unique across rows.
-            mapControlValue2Row = System.Linq.Enumerable.ToDictionary<RowData, Key32>(rows, im.hik.AH);
+            mapControlValue2Row = System.Linq.Enumerable.ToDictionary<RowData, Key32>(rows, im.hik.WH);
         }
 
         protected virtual void FP()
@@ -482,7 +482,7 @@ namespace A
             INeedleDataBaseRw needle = YYN.J(VAB.J(rows, (int)a).GetOrDefault<INeedleDataBase>((NeedleDataKind)(long)CUJ.J(413144)));
             IControlDataRowNumberRw rowNumber = WJB.J(VAB.J(rows, (int)a).GetOrDefault<IControlDataRowNumber>((ControlDataKind)CUJ.J(413148)));
             UFB.J(rowNumber, (Int32)(a + CUJ.J(413152)));
-            VAB.J(rows, (int)a).ZA((ControlDataKind)CUJ.J(413156), (IControlDataBaseRw)rowNumber, (Boolean)(CUJ.J(413160) != 0));
+            VAB.J(rows, (int)a).Set((ControlDataKind)CUJ.J(413156), (IControlDataBaseRw)rowNumber, (Boolean)(CUJ.J(413160) != 0));
             LTB.J(VAB.J(rows, (int)a), (NeedleDataKind)(long)CUJ.J(413164), (INeedleDataBase)needle);
         }
 
@@ -517,7 +517,7 @@ namespace A
         [Serializable]
         internal sealed partial class im
         {
-            public static readonly StateDataBase.im hik = GFHH.J();
+            public static readonly StateDataBase.im hik = new StateDataBase.im();
 
             public static Func<IRowData, Tuple<IRowData, IControlDataRowNumberVisual>> hil;
             public static Func<Tuple<IRowData, IControlDataRowNumberVisual>, IRowData> him;

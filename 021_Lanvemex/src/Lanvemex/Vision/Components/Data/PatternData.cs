@@ -94,7 +94,20 @@ namespace A
         #region IStateDataBase
 
         #region framework
-        public IEnumerable<IRowData> Rows => rows.AsEnumerable();
+        /// <summary>
+        /// The rows in their order; setting it puts the given rows (this state's rows, e.g. in
+        /// another order) in their place.
+        /// </summary>
+        public IEnumerable<IRowData> Rows
+        {
+            get => rows.AsEnumerable();
+            set
+            {
+                var newRows = value.Cast<RowData>().ToList();
+                rows.Clear();
+                rows.AddRange(newRows);
+            }
+        }
 
         /// <summary>
         /// This method is provided for performance reasons.

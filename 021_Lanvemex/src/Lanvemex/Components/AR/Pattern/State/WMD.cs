@@ -329,7 +329,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 {
                     // Undo of an add removes the shape; redo adds it back through
                     // AddFloatingShapeItem, which records no new undo step.
-                    case FloatingShapeItemsChangeType.Add:
+                    case FloatingShapeItemsChangeType.Added:
                         var newValue =
                                 ((IDataTaskRef<IFloatingFormItem>)dataTaskRef).NewValue;
                         // A null item cannot be added or removed again, so the step is skipped.
@@ -352,7 +352,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         return;
                     // Undo of a remove adds the shape back without recording; redo removes it
                     // again through RemoveFloatingShape, which records a new remove step.
-                    case FloatingShapeItemsChangeType.Remove:
+                    case FloatingShapeItemsChangeType.Removed:
                         var oldValue =
                                 ((IDataTaskRef<IFloatingFormItem>)dataTaskRef).OldValue;
                         if (oldValue == null)
@@ -1578,9 +1578,9 @@ namespace Lanvemex.Components.AR.Pattern.State
             ZA<IFloatingFormItem>(
                     null,
                     floatingFormItem,
-                    FloatingShapeItemsChangeType.Add);
+                    FloatingShapeItemsChangeType.Added);
 
-            if (EventAggregator.IsAvailable)
+            if (EventAggregator.HasHandlers)
             {
                 var transactionTask = FOV.Instance.CurrentTask;
                 // Outside a running transaction the message carries the default TransactionId.
@@ -1591,7 +1591,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
-                                FloatingShapeChangedMessage.ChangeKind.Added,
+                                FloatingShapeChangedMessage.ChangeKind.FloatingShapeAdded,
                                 transactionId,
                                 null),
                         false,
@@ -1650,12 +1650,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             ZA<IFloatingFormItem>(
                     null,
                     floatingFormItem,
-                    FloatingShapeItemsChangeType.Add);
+                    FloatingShapeItemsChangeType.Added);
             RaiseFloatingShapeItemsChanged(
-                    FloatingShapeItemsChangeType.Add,
+                    FloatingShapeItemsChangeType.Added,
                     floatingFormItem);
 
-            if (EventAggregator.IsAvailable)
+            if (EventAggregator.HasHandlers)
             {
                 var transactionTask = FOV.Instance.CurrentTask;
                 var transactionId =
@@ -1665,7 +1665,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
-                                FloatingShapeChangedMessage.ChangeKind.Added,
+                                FloatingShapeChangedMessage.ChangeKind.FloatingShapeAdded,
                                 transactionId,
                                 null),
                         false,
@@ -1694,14 +1694,14 @@ namespace Lanvemex.Components.AR.Pattern.State
                 ZA<IFloatingFormItem>(
                         floatingFormItem,
                         null,
-                        FloatingShapeItemsChangeType.Remove);
+                        FloatingShapeItemsChangeType.Removed);
                 floatingShapeItems.Remove((CMD)floatingFormItem);
                 ShapeSizeId = Guid.Empty;
                 RaiseFloatingShapeItemsChanged(
-                        FloatingShapeItemsChangeType.Remove,
+                        FloatingShapeItemsChangeType.Removed,
                         floatingFormItem);
 
-                if (EventAggregator.IsAvailable)
+                if (EventAggregator.HasHandlers)
                 {
                     var transactionTask = FOV.Instance.CurrentTask;
                     var transactionId =
@@ -1711,7 +1711,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     EventAggregator.Publish(
                             new FloatingShapeChangedMessage(
                                     floatingFormItem,
-                                    FloatingShapeChangedMessage.ChangeKind.Removed,
+                                    FloatingShapeChangedMessage.ChangeKind.FloatingShapeRemoved,
                                     transactionId,
                                     null),
                             false,
@@ -1756,10 +1756,10 @@ namespace Lanvemex.Components.AR.Pattern.State
             // back.
             floatingShapeItems.Add(floatingFormItem);
             RaiseFloatingShapeItemsChanged(
-                    FloatingShapeItemsChangeType.Add,
+                    FloatingShapeItemsChangeType.Added,
                     floatingFormItem);
 
-            if (EventAggregator.IsAvailable)
+            if (EventAggregator.HasHandlers)
             {
                 var transactionTask = FOV.Instance.CurrentTask;
                 var transactionId =
@@ -1769,7 +1769,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
-                                FloatingShapeChangedMessage.ChangeKind.Added,
+                                FloatingShapeChangedMessage.ChangeKind.FloatingShapeAdded,
                                 transactionId,
                                 null),
                         false,
@@ -1786,7 +1786,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             FloatingShapeItemsChangeType changeType,
             IFloatingFormItem floatingFormItem)
         {
-            floatingShapeItemsChanged.Raise(
+            floatingShapeItemsChanged.FireEvent(
                     this,
                     new EventArgs<FloatingShapeItemsChangeType, IFloatingFormItem>(
                             changeType,
@@ -2115,7 +2115,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // a message is published.
             sintralOutOfDate[scope] = isOutOfDate;
 
-            if (EventAggregator.IsAvailable)
+            if (EventAggregator.HasHandlers)
             {
                 EventAggregator.Publish(
                         new SintralDataChangedMessage(
@@ -2379,7 +2379,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         private void RaiseChanged(
             DesignRegionDataProperties prop)
         {
-            changed.Raise(
+            changed.FireEvent(
                     this,
                     new EventArgs<DesignRegionDataProperties>(prop));
         }
