@@ -390,6 +390,24 @@ namespace Lanvemex.Components.ViewModelFactory
             return ParentViewModel.GetMainItem(this);
         }
 
+        public Key16? StartSyringeId { get { return DataItem.StartSyringeId; } set { DataItem.StartSyringeId = value; } }
+
+        public Key16? EndSyringeId { get { return DataItem.EndSyringeId; } set { DataItem.EndSyringeId = value; } }
+
+        public Key16 YarnId { get { return DataItem.YarnId; } set { DataItem.YarnId = value; } }
+
+        public Key16 YarnCarrierId { get { return DataItem.YarnCarrierId; } set { DataItem.YarnCarrierId = value; } }
+
+        public Key16 TakeDownId { get { return DataItem.TakeDownId; } set { DataItem.TakeDownId = value; } }
+
+        public Key16 SpeedId { get { return DataItem.SpeedId; } set { DataItem.SpeedId = value; } }
+
+        public double? NumberOfKnittingCourses { get; set; }
+
+        public Key16? BindOffStartEdge { get; set; }
+
+        public Key16? BindOffEndEdge { get; set; }
+
         /// <summary>
         /// False: a knitting range of this table holds no mirror range.
         /// </summary>

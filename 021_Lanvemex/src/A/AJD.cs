@@ -477,6 +477,15 @@ namespace A
                 }
             }
         }
+
+        /// <summary> values the knitting range business hands from a main range to its first sub range (not saved) </summary>
+        public Guid UniqueId { get; set; }
+        public Key16? StartSyringeId { get; set; }
+        public Key16? EndSyringeId { get; set; }
+        public Key16 YarnId { get; set; }
+        public Key16 YarnCarrierId { get; set; }
+        public Key16 TakeDownId { get; set; }
+        public Key16 SpeedId { get; set; }
         #endregion properties
 
         #region Save

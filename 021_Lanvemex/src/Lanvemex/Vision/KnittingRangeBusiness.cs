@@ -13,9 +13,9 @@ namespace Lanvemex.Vision
     /// <summary>Business component to handle knitting range behavior.</summary>
     internal sealed class KnittingRangeBusiness : IKnittingRangeBusiness
     {
-        private readonly VisionAssembly asm;
+        private readonly global::Lanvemex.Components.Business.PatternBusiness asm;
 
-        public KnittingRangeBusiness(VisionAssembly assembly)
+        public KnittingRangeBusiness(global::Lanvemex.Components.Business.PatternBusiness assembly)
         {
             this.asm = assembly;
         }
@@ -27,40 +27,40 @@ namespace Lanvemex.Vision
         {
             switch (changedValue)
             {
-                case TableItemRefKnittingRangeProperties.Color:
+                case TableItemRefKnittingRangeProperties.YarnColorKey:
                     RefreshPlacements(changedTableItemKnittingRangeViewModel);
                     break;
-                case TableItemRefKnittingRangeProperties.NumberOfCourses:
+                case TableItemRefKnittingRangeProperties.HeightInStitches:
                 case TableItemRefKnittingRangeProperties.Ease:
-                case TableItemRefKnittingRangeProperties.Repetitions:
+                case TableItemRefKnittingRangeProperties.Factor:
                     CalculateNumberOfSubrangeCourses(changedTableItemKnittingRangeViewModel, true);
                     break;
-                case TableItemRefKnittingRangeProperties.LenthCm:
+                case TableItemRefKnittingRangeProperties.LinearHeightInCm:
                 case TableItemRefKnittingRangeProperties.WidthCm:
                     // Length and width changes also recalculate the end of the range before the
                     // shape is synchronized.
                     CalculateNumberOfSubrangeCourses(changedTableItemKnittingRangeViewModel, true);
                     RecalculateEndKnittingRange(changedTableItemKnittingRangeViewModel);
-                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.GetShapeDataViewModel());
+                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefKnittingRangeProperties.ContinuousKnitStitchesPerCm:
                     CalculateNumberOfSubrangeCourses(changedTableItemKnittingRangeViewModel, true);
-                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.GetShapeDataViewModel());
+                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.ShapeDataViewModel);
                     break;
-                case TableItemRefKnittingRangeProperties.RoundedConstructionRecommended:
+                case TableItemRefKnittingRangeProperties.IsRoundedOnTours:
                 case TableItemRefKnittingRangeProperties.NumberOfKnittingCourses:
                     RefreshPlacements(changedTableItemKnittingRangeViewModel);
-                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.GetShapeDataViewModel());
+                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefKnittingRangeProperties.StrapContinuousKnitStitchWidth:
                 case TableItemRefKnittingRangeProperties.NotMorphed:
-                case TableItemRefKnittingRangeProperties.KnittingTechnology:
+                case TableItemRefKnittingRangeProperties.FillId:
                     RefreshPlacements(changedTableItemKnittingRangeViewModel);
-                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.GetShapeDataViewModel());
+                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefKnittingRangeProperties.ManualNumberOfKnitStitches:
                     RefreshPlacements(changedTableItemKnittingRangeViewModel);
-                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.GetShapeDataViewModel());
+                    this.asm.DirectSync(changedTableItemKnittingRangeViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefKnittingRangeProperties.YarnCarrier:
                     RefreshPlacements(changedTableItemKnittingRangeViewModel);
@@ -73,10 +73,10 @@ namespace Lanvemex.Vision
         /// <summary>This method refreshes all single shapes of the fabric pieces of a shape.</summary>
         public void UpdateAllKnittingRanges(IShapeDataViewModel shapeDataViewModel)
         {
-            var fabricPieces = shapeDataViewModel.TableViewModels.GetTableFabricPieceViewModel().SubItems;
+            var fabricPieces = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items;
 
             // Get all single shapes of the fabric pieces.
-            var singleShapes = fabricPieces.SelectMany(fp => fp.GetSeparateShapes()).ToList();
+            var singleShapes = fabricPieces.SelectMany(fp => fp.GetSingleShapeViewModels()).ToList();
 
             // Refresh each of the shapes.
             singleShapes.ForEach(this.RefreshShape);
@@ -86,14 +86,14 @@ namespace Lanvemex.Vision
         {
             // End is only defaulted for a bind off range with sub items that has no end set yet;
             // an existing end is kept.
-            if (subItem.SubItems.Any())
+            if (subItem.SubTableItemKnittingRangeCollection.Any())
             {
                 if (this.IsBindOff(subItem))
                 {
-                    var knittingRangeEnd = subItem.End;
+                    var knittingRangeEnd = subItem.KnittingRangeEnd;
                     if (!knittingRangeEnd.HasValue)
                     {
-                        subItem.End = KnittingRangeEnd.End;
+                        subItem.KnittingRangeEnd = KnittingRangeEnd.End;
                     }
                 }
             }
@@ -104,13 +104,13 @@ namespace Lanvemex.Vision
         /// </summary>
         public ITableItemKnittingRangeViewModel AddKnittingRangeItem(IShapeDataViewModel shapeDataViewModel)
         {
-            var tableKnittingRangeViewModel = shapeDataViewModel.TableViewModels.GetTableKnittingRangeViewModel();
-            var newKnittingRange = tableKnittingRangeViewModel.NewRow();
+            var tableKnittingRangeViewModel = shapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel;
+            var newKnittingRange = tableKnittingRangeViewModel.CreateItem();
             // New main ranges start without rounded construction, so no course rounding is
             // applied.
-            newKnittingRange.RoundedConstructionRecommended = false;
+            newKnittingRange.IsRoundedOnTours = false;
 
-            var newSubItem = tableKnittingRangeViewModel.AddKnittingRangeItem(newKnittingRange);
+            var newSubItem = tableKnittingRangeViewModel.AddItem(newKnittingRange);
             this.CalculateNumberOfSubrangeCourses(newSubItem, true);
 
             return newSubItem;
@@ -121,62 +121,62 @@ namespace Lanvemex.Vision
         /// </summary>
         public ITableItemKnittingRangeViewModel AddKnittingRangeSubItem(ITableItemKnittingRangeViewModel mainItem)
         {
-            var tableKnittingRangeViewModel = mainItem.GetShapeDataViewModel().TableViewModels.GetTableKnittingRangeViewModel();
-            var newKnittingRange = tableKnittingRangeViewModel.NewRow();
+            var tableKnittingRangeViewModel = mainItem.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel;
+            var newKnittingRange = tableKnittingRangeViewModel.CreateItem();
 
             // The new sub item is placed after the existing sub items
-            var newIndex = (ushort)(mainItem.SubItems.Count + 1);
-            newKnittingRange.KnittingRangeId = KnittingRangeKey.Create(mainItem.KnittingRangeIdProperty, mainItem.ReferencedFabricPieceIdProperty, newIndex);
-            newKnittingRange.KnittingRangeIndex = newIndex;
+            var newIndex = (ushort)(mainItem.SubTableItemKnittingRangeCollection.Count + 1);
+            newKnittingRange.Key = new Key16().CreateKnittingRangeKey(mainItem.MainIndex, newIndex);
+            newKnittingRange.Index = newIndex;
             newKnittingRange.UniqueId = Guid.NewGuid();
             // If the generated key already exists in the table, the key is raised by one until a
             // free key is found. The new key is built from the raw value only, so it may no longer
             // follow the KnittingRangeKey.Create layout.
-            while (tableKnittingRangeViewModel.DataTableItemRef.ExistByKey(newKnittingRange.KnittingRangeId))
+            while (tableKnittingRangeViewModel.DataTable.ContainsKey(newKnittingRange.Key))
             {
-                newKnittingRange.KnittingRangeId = new Key16((ushort)(newKnittingRange.KnittingRangeId.Key + 1));
+                newKnittingRange.Key = new Key16((ushort)(newKnittingRange.Key.Key + 1));
             }
 
             // If the main item has no subitems, the new sub item takes over its settings and the main item is reset
-            if (mainItem.SubItems.Count == 0)
+            if (mainItem.SubTableItemKnittingRangeCollection.Count == 0)
             {
-                newKnittingRange.KnittingTechnology = mainItem.KnittingTechnology;
-                newKnittingRange.Color = mainItem.Color;
+                newKnittingRange.FillId = mainItem.FillId;
+                newKnittingRange.YarnColorKey = mainItem.YarnColorKey;
                 newKnittingRange.StartSyringeId = mainItem.StartSyringeId;
                 newKnittingRange.EndSyringeId = mainItem.EndSyringeId;
-                newKnittingRange.StitchDensityId = mainItem.StitchDensityId;
+                newKnittingRange.StitchDensityKey = mainItem.StitchDensityKey;
                 newKnittingRange.YarnId = mainItem.YarnId;
                 newKnittingRange.YarnCarrierId = mainItem.YarnCarrierId;
-                newKnittingRange.StitchLengthId = mainItem.StitchLengthId;
+                newKnittingRange.StitchLengthFrontKey = mainItem.StitchLengthFrontKey;
                 newKnittingRange.TakeDownId = mainItem.TakeDownId;
                 newKnittingRange.SpeedId = mainItem.SpeedId;
-                mainItem.Color = Key16.Empty;
-                mainItem.KnittingTechnology = new UnionKeyOrId(Guid.Empty, null, null);
+                mainItem.YarnColorKey = Key16.Empty;
+                mainItem.FillId = new UnionKeyOrId(Guid.Empty, null, null);
                 mainItem.StartSyringeId = null;
                 mainItem.EndSyringeId = null;
-                mainItem.StitchDensityId = Key16.Empty;
+                mainItem.StitchDensityKey = Key16.Empty;
                 mainItem.YarnId = Key16.Empty;
                 mainItem.YarnCarrierId = Key16.Empty;
-                mainItem.StitchLengthId = Key16.Empty;
+                mainItem.StitchLengthFrontKey = Key16.Empty;
                 mainItem.TakeDownId = Key16.Empty;
                 mainItem.SpeedId = Key16.Empty;
             }
 
             // Every new sub item copies the main item's rounded construction flag, whether or not
             // it is the first.
-            newKnittingRange.RoundedConstructionRecommended = mainItem.RoundedConstructionRecommended;
-            var newSubItem = tableKnittingRangeViewModel.AddKnittingRangeItem(newKnittingRange);
+            newKnittingRange.IsRoundedOnTours = mainItem.IsRoundedOnTours;
+            var newSubItem = tableKnittingRangeViewModel.AddItem(newKnittingRange);
 
             // All knitting ranges of the fabric piece are renumbered, main items and sub items
             // alike, in their current index order. This closes any gap or duplicate left by the
             // provisional index, e.g. indices 0, 1, 3 become 0, 1, 2.
-            var subItemsToSort = tableKnittingRangeViewModel.SubItems.Where(n => n.ReferencedFabricPieceIdProperty == mainItem.ReferencedFabricPieceIdProperty).OrderBy(n => n.KnittingRangeIndex).ToList();
+            var subItemsToSort = tableKnittingRangeViewModel.Items.Where(n => n.MainIndex == mainItem.MainIndex).OrderBy(n => n.Index).ToList();
             var newIndex2 = (ushort)0;
 
             // Updates the index of the sub items aligned in the new order
             while (newIndex2 < subItemsToSort.Count)
             {
-                subItemsToSort[newIndex2].KnittingRangeIndex = newIndex2;
+                subItemsToSort[newIndex2].Index = newIndex2;
                 ++newIndex2;
             }
 
@@ -195,21 +195,21 @@ namespace Lanvemex.Vision
         public void MoveKnittingRangeItem(ITableItemKnittingRangeViewModel source, ITableItemKnittingRangeViewModel target)
         {
             // Moves are only allowed within one fabric piece; otherwise nothing changes.
-            if (source.ReferencedFabricPieceIdProperty != target.ReferencedFabricPieceIdProperty)
+            if (source.MainIndex != target.MainIndex)
             {
                 return;
             }
 
-            var tableItems = source.GetShapeDataViewModel().TableViewModels.GetTableKnittingRangeViewModel().SubItems.Where(n => n.ReferencedFabricPieceIdProperty == source.ReferencedFabricPieceIdProperty).OrderBy(n => n.KnittingRangeIndex).ToList();
+            var tableItems = source.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items.Where(n => n.MainIndex == source.MainIndex).OrderBy(n => n.Index).ToList();
             tableItems.Remove(source);
             // The source is inserted at the target's old index after it has been removed from the
             // list. Moving downward therefore places it after the target, and moving upward places
             // it before the target.
-            tableItems.Insert((int)target.KnittingRangeIndex, source);
+            tableItems.Insert((int)target.Index, source);
             var counter = (ushort)0;
             while (counter < tableItems.Count)
             {
-                tableItems[counter].KnittingRangeIndex = counter;
+                tableItems[counter].Index = counter;
                 ++counter;
             }
 
@@ -224,39 +224,39 @@ namespace Lanvemex.Vision
         public void RemoveKnittingRangeItem(ITableItemKnittingRangeViewModel itemToRemove)
         {
             ITableItemKnittingRangeViewModel mainItem = null;
-            var tableKnittingRangeViewModel = itemToRemove.GetTableKnittingRangeViewModel();
+            var tableKnittingRangeViewModel = itemToRemove.TableKnittingRangeViewModel;
             // An item that is not in the table is ignored.
-            if (!tableKnittingRangeViewModel.SubItems.Contains(itemToRemove))
+            if (!tableKnittingRangeViewModel.Items.Contains(itemToRemove))
             {
                 return;
             }
 
-            if (!itemToRemove.IsMainItem())
+            if (!itemToRemove.IsMainItem)
             {
                 mainItem = itemToRemove.GetMainItem();
 
                 // The main item takes over the settings of its last sub item
-                if (mainItem.SubItems.Count == 1)
+                if (mainItem.SubTableItemKnittingRangeCollection.Count == 1)
                 {
-                    mainItem.Color = itemToRemove.Color;
-                    mainItem.KnittingTechnology = itemToRemove.KnittingTechnology;
-                    mainItem.StitchDensityId = itemToRemove.StitchDensityId;
+                    mainItem.YarnColorKey = itemToRemove.YarnColorKey;
+                    mainItem.FillId = itemToRemove.FillId;
+                    mainItem.StitchDensityKey = itemToRemove.StitchDensityKey;
                     mainItem.YarnId = itemToRemove.YarnId;
                     mainItem.YarnCarrierId = itemToRemove.YarnCarrierId;
                     mainItem.StartSyringeId = itemToRemove.StartSyringeId;
                     mainItem.EndSyringeId = itemToRemove.EndSyringeId;
-                    mainItem.RoundedConstructionRecommended = false;
-                    mainItem.StitchLengthId = itemToRemove.StitchLengthId;
+                    mainItem.IsRoundedOnTours = false;
+                    mainItem.StitchLengthFrontKey = itemToRemove.StitchLengthFrontKey;
                     mainItem.TakeDownId = itemToRemove.TakeDownId;
                     mainItem.SpeedId = itemToRemove.SpeedId;
                 }
 
-                tableKnittingRangeViewModel.RemoveKnittingRangeItem(itemToRemove);
-                var tableItems = tableKnittingRangeViewModel.SubItems.Where(n => n.ReferencedFabricPieceIdProperty == mainItem.ReferencedFabricPieceIdProperty).OrderBy(n => n.KnittingRangeIndex).ToList();
+                tableKnittingRangeViewModel.RemoveItem(itemToRemove);
+                var tableItems = tableKnittingRangeViewModel.Items.Where(n => n.MainIndex == mainItem.MainIndex).OrderBy(n => n.Index).ToList();
                 var counter = (ushort)0;
                 while (counter < tableItems.Count)
                 {
-                    tableItems[counter].KnittingRangeIndex = counter;
+                    tableItems[counter].Index = counter;
                     ++counter;
                 }
             }
@@ -264,13 +264,13 @@ namespace Lanvemex.Vision
             {
                 // The sub items are copied first, because removing them changes the collection
                 // being iterated.
-                var subItems = itemToRemove.SubItems.ToList();
+                var subItems = itemToRemove.SubTableItemKnittingRangeCollection.ToList();
                 foreach (var item in subItems)
                 {
-                    tableKnittingRangeViewModel.RemoveKnittingRangeItem(item);
+                    tableKnittingRangeViewModel.RemoveItem(item);
                 }
 
-                tableKnittingRangeViewModel.RemoveKnittingRangeItem(itemToRemove);
+                tableKnittingRangeViewModel.RemoveItem(itemToRemove);
             }
 
             // Only the removal of a sub item leaves a main item whose totals must be recalculated.
@@ -280,6 +280,15 @@ namespace Lanvemex.Vision
             }
         }
 
+        /// <summary>
+        /// After the measurement or formula of a placed knitting range changed, the placement's
+        /// sub-range heights and its size are worked out again by the placement business.
+        /// </summary>
+        public void RecalculateBodyItem(IKnittingRangePlacementDataViewModel knittingRangePlacementDataViewModel, bool withUpdate)
+        {
+            ((A.FXV)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(knittingRangePlacementDataViewModel, withUpdate);
+        }
+
         #region Sub item calculation and helper methods
 
         internal void CalculateNumberOfSubrangeCourses(ITableItemKnittingRangeViewModel itemToCalculate, bool applyToModel = false)
@@ -287,55 +296,55 @@ namespace Lanvemex.Vision
             if (this.IsBindOff(itemToCalculate))
             {
                 // Bind off ranges never have a course count.
-                itemToCalculate.NumberOfCourses = null;
+                itemToCalculate.HeightInStitches = null;
             }
             else
             {
                 // If the item has not subitems, the calculation will be attempted without them.
-                if (itemToCalculate.IsSubItem() || (itemToCalculate.IsMainItem() && itemToCalculate.SubItems.Any() == false))
+                if (itemToCalculate.IsSubItem || (itemToCalculate.IsMainItem && itemToCalculate.SubTableItemKnittingRangeCollection.Any() == false))
                 {
                     // A sub item, or a main item without sub items, gets its own extended course
                     // count multiplied by 2. For example, 5 gives 10 courses.
-                    itemToCalculate.NumberOfCourses = itemToCalculate.GetNumberOfCoursesExtended() * this.DoubleCoursesToY();
+                    itemToCalculate.HeightInStitches = itemToCalculate.Factor * this.DoubleCoursesToY();
                 }
                 else
                 {
                     // A main item's course count is unknown as soon as any of its sub items has no
                     // count.
-                    if (itemToCalculate.SubItems.Any(n => n.NumberOfCourses == null))
+                    if (itemToCalculate.SubTableItemKnittingRangeCollection.Any(n => n.HeightInStitches == null))
                     {
-                        itemToCalculate.NumberOfCourses = null;
+                        itemToCalculate.HeightInStitches = null;
                     }
                     else
                     {
                         // It will be calculated by adding up the separate sub ranges courses
-                        var sum = itemToCalculate.SubItems.Sum(n => n.NumberOfCourses.Value);
+                        var sum = itemToCalculate.SubTableItemKnittingRangeCollection.Sum(n => n.HeightInStitches.Value);
                         // The sum of the sub items is multiplied by the main item's extended
                         // count. For example, sub items with 10 and 12 courses and an extended
                         // count of 2 give 44.
-                        itemToCalculate.NumberOfCourses = itemToCalculate.GetNumberOfCoursesExtended() * sum;
+                        itemToCalculate.HeightInStitches = itemToCalculate.Factor * sum;
                     }
                 }
 
                 // With rounded construction an odd number of courses is made even, except for main items with sub items.
-                var remainder = itemToCalculate.IsMainItem() && itemToCalculate.SubItems.Any() && !this.IsBindOff(itemToCalculate);
-                if (itemToCalculate.RoundedConstructionRecommended && itemToCalculate.NumberOfCourses.HasValue)
+                var remainder = itemToCalculate.IsMainItem && itemToCalculate.SubTableItemKnittingRangeCollection.Any() && !this.IsBindOff(itemToCalculate);
+                if (itemToCalculate.IsRoundedOnTours && itemToCalculate.HeightInStitches.HasValue)
                 {
-                    var num = itemToCalculate.NumberOfCourses.Value;
+                    var num = itemToCalculate.HeightInStitches.Value;
                     if (num % 2 != 0 && !remainder)
                     {
                         // With rounded construction an odd count is made even by adding one, e.g.
                         // 11 becomes 12.
-                        itemToCalculate.NumberOfCourses = new int?(itemToCalculate.NumberOfCourses.Value + 1);
+                        itemToCalculate.HeightInStitches = new int?(itemToCalculate.HeightInStitches.Value + 1);
                     }
                 }
             }
 
-            // Knitting courses depend on NumberOfCourses, so they must be recalculated after it.
+            // Knitting courses depend on HeightInStitches, so they must be recalculated after it.
             // After that the main item is recalculated, so its sums see the sub item's updated
             // values.
             this.RecalculateNumberOfKnittingCourses(itemToCalculate);
-            if (itemToCalculate.IsSubItem())
+            if (itemToCalculate.IsSubItem)
             {
                 var mainItem = itemToCalculate.GetMainItem();
                 this.CalculateNumberOfSubrangeCourses(mainItem, applyToModel);
@@ -353,52 +362,55 @@ namespace Lanvemex.Vision
             {
                 changedItem.NumberOfKnittingCourses = null;
             }
-            else if (changedItem.StitchDensityId.Key != Key16.Empty.Key && (changedItem.IsSubItem() || (changedItem.IsMainItem() && !changedItem.SubItems.Any())))
+            else if (changedItem.StitchDensityKey.Key != Key16.Empty.Key && (changedItem.IsSubItem || (changedItem.IsMainItem && !changedItem.SubTableItemKnittingRangeCollection.Any())))
             {
                 // The knitting courses are derived from the number of courses and the course height ratio
-                double ratio = changedItem.GetShapeDataViewModel().TableViewModels.GetTableMachineViewModel().CourseHeight / changedItem.StitchDensity.CourseHeight;
-                var numberOfCourses = changedItem.NumberOfCourses;
-                changedItem.NumberOfKnittingCourses = numberOfCourses.HasValue ? new double?(ratio * numberOfCourses.Value) : null;
+                // (the course height of the fabric piece the range is placed on over that of the range's
+                // stitch density, at one reference length: the range's rows over the piece's; none
+                // while the range is not placed)
+                double? ratio = changedItem.StitchDensityViewModel.Rows / changedItem.TopTableItemFabricPieceViewModel?.StitchDensityPatternViewModel?.Rows;
+                var numberOfCourses = changedItem.HeightInStitches;
+                changedItem.NumberOfKnittingCourses = numberOfCourses.HasValue ? ratio * numberOfCourses.Value : null;
             }
-            else if (changedItem.IsSubItem())
+            else if (changedItem.IsSubItem)
             {
                 changedItem.NumberOfKnittingCourses = null;
             }
-            else if (changedItem.SubItems.Count == 0)
+            else if (changedItem.SubTableItemKnittingRangeCollection.Count == 0)
             {
                 // Without subitems it is not possible to calculate the correct number of knitting courses.
                 changedItem.NumberOfKnittingCourses = null;
             }
-            else if (changedItem.SubItems.Any(n => n.NumberOfKnittingCourses == null))
+            else if (changedItem.SubTableItemKnittingRangeCollection.Any(n => n.NumberOfKnittingCourses == null))
             {
                 changedItem.NumberOfKnittingCourses = null;
             }
             else
             {
                 // To get the correct number of courses the sub total of courses is needed
-                var subTotalNumOfKnittingCourses = changedItem.SubItems.Sum(n => n.NumberOfKnittingCourses.Value);
-                changedItem.NumberOfKnittingCourses = new double?(changedItem.GetNumberOfCoursesExtended() * subTotalNumOfKnittingCourses);
+                var subTotalNumOfKnittingCourses = changedItem.SubTableItemKnittingRangeCollection.Sum(n => n.NumberOfKnittingCourses.Value);
+                changedItem.NumberOfKnittingCourses = new double?(changedItem.Factor * subTotalNumOfKnittingCourses);
             }
 
             // Updates the placements of the main item and the shapes they are placed on.
-            if (changedItem.IsMainItem())
+            if (changedItem.IsMainItem)
             {
-                var placements = changedItem.KnittingRangePlacementDataReadOnly;
+                var placements = changedItem.GetKnittingRangeUsages();
                 foreach (var placementData in placements)
                 {
                     // Ignore is set for each placement update and reset to None after it, so the
                     // knitting range placement is not processed again during its own update.
-                    this.asm.Ignore = Ignore.KnittingRangePlacement;
-                    this.asm.PlacementBusiness.UpdatePlacement(placementData, true);
-                    this.asm.Ignore = Ignore.None;
+                    this.asm.IgnoreMode = Ignore.KnittingRangePlacement;
+                    ((A.FXV)this.asm.KnittingRangePlacementBusiness).UpdateKnittingRangePlacementSize(placementData, true);
+                    this.asm.IgnoreMode = Ignore.None;
                 }
 
                 // Distinct makes sure a shape holding several placements of this range is updated
                 // only once.
-                var shapesToUpdate = placements.Select(n => n.AsActiveTableItemRefPositionInfoBase().GetSingleShapeViewModel()).Distinct();
+                var shapesToUpdate = placements.Select(n => n.TableItemPositionInfoBaseViewModel.SingleShapeViewModel).Distinct();
                 foreach (var singleShape in shapesToUpdate)
                 {
-                    this.asm.Synchronization.UpdateSingleShape(singleShape, true, false, false, null);
+                    this.asm.ShapesBusiness.UpdateShapeLine(singleShape, true, false, false, null);
                 }
             }
         }
@@ -421,16 +433,16 @@ namespace Lanvemex.Vision
             // of its main item.
             var mainItem = changedTableItemKnittingRangeViewModel.GetMainItem();
 
-            foreach (var placementData in mainItem.KnittingRangePlacementDataReadOnly)
+            foreach (var placementData in mainItem.GetKnittingRangeUsages())
             {
-                var positionInfo = placementData.AsActiveTableItemRefPositionInfoBase();
-                this.asm.Synchronization.RefreshShape(positionInfo.GetSingleShapeViewModel());
+                var positionInfo = placementData.TableItemPositionInfoBaseViewModel;
+                this.asm.ShapesBusiness.UpdateShapeLine(positionInfo.SingleShapeViewModel, false, false, false, null);
             }
         }
 
         private void RefreshShape(ISingleShapeViewModel ssVM)
         {
-            this.asm.Synchronization.RefreshShape(ssVM);
+            this.asm.ShapesBusiness.UpdateShapeLine(ssVM, false, false, false, null);
         }
 
         #endregion

@@ -11,6 +11,10 @@ namespace Lanvemex.Components.Business
         None,
         Calculation,
         Rasterize,
-        CalculationAndRasterize
+        CalculationAndRasterize,
+
+        // Set while the knitting range business updates a placement, so the placement is not
+        // processed again during its own update.
+        KnittingRangePlacement = 4
     }
 }

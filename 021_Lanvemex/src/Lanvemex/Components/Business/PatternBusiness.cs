@@ -17,6 +17,7 @@ namespace Lanvemex.Components.Business
             StitchDensityBusiness = new Lanvemex.Vision.Business.StitchDensity.StitchDensityBusiness(this);
             MeasurementBusiness = new Lanvemex.Vision.Business.MeasurementBusiness(this);
             KnittingRangePlacementBusiness = new A.FXV(this);
+            KnittingRangeBusiness = new Lanvemex.Vision.KnittingRangeBusiness(this);
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
         }
@@ -143,6 +144,15 @@ namespace Lanvemex.Components.Business
             {
                 ShapesBusiness.UpdateShapeLine(shapeDataViewModel.GetSingleShapeViewModel(singleShape), false, true, false, null);
             }
+        }
+
+        /// <summary>
+        /// After a knitting range's length, width or stitches changed, the shape lines of every single
+        /// shape of the shape follow at once, with their dependent grading points.
+        /// </summary>
+        internal void DirectSync(IShapeDataViewModel shapeDataViewModel)
+        {
+            UpdateFabricPiecesSizeShapeKnittingForStitchDensity(shapeDataViewModel);
         }
 
         /// <summary>

@@ -109,6 +109,29 @@ namespace Lanvemex.Components.ViewModelFactory
 		ITableItemKnittingRangeViewModel GetMainItem();
 
 		/// <summary>
+		/// The knitting range business's values of a range: those handed from a main range to its
+		/// first sub range (its data's), the knitting courses it works out, and the bind-off edges
+		/// that make a bind-off range (none set here).
+		/// </summary>
+		Data.Key16? StartSyringeId { get; set; }
+
+		Data.Key16? EndSyringeId { get; set; }
+
+		Data.Key16 YarnId { get; set; }
+
+		Data.Key16 YarnCarrierId { get; set; }
+
+		Data.Key16 TakeDownId { get; set; }
+
+		Data.Key16 SpeedId { get; set; }
+
+		double? NumberOfKnittingCourses { get; set; }
+
+		Data.Key16? BindOffStartEdge { get; set; }
+
+		Data.Key16? BindOffEndEdge { get; set; }
+
+		/// <summary>
 		/// Gets whether the range is the mirror of another range, and that range.
 		/// </summary>
 		bool IsMirroring { get; }

@@ -64,6 +64,16 @@ public interface ITableItemRefKnittingRange : ITableItemRefBase, ILanvemexClonea
     [NotNull]
     IControlDataBaseRw[] ControlData { get; set; }
 
+    // The knitting range business of the grading view sets these on a new sub range (taken over
+    // from its main range); they keep the value set and are not saved.
+    Guid UniqueId { get; set; }
+    Key16? StartSyringeId { get; set; }
+    Key16? EndSyringeId { get; set; }
+    Key16 YarnId { get; set; }
+    Key16 YarnCarrierId { get; set; }
+    Key16 TakeDownId { get; set; }
+    Key16 SpeedId { get; set; }
+
     #endregion
 #pragma warning restore 1591
     event EventHandler<EventArgs<TableItemRefKnittingRangeProperties>> TableItemChanged;

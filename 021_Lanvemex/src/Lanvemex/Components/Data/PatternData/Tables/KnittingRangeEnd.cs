@@ -22,6 +22,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // reads Dynamic and Sleeve as Dynamic).
         Static = 9,
         Dynamic = 10,
-        Sleeve = 11
+        Sleeve = 11,
+
+        // The end the knitting range business gives a bind-off range with sub items that has none.
+        End = 12
     }
 }

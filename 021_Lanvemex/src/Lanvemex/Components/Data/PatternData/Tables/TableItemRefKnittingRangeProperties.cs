@@ -16,6 +16,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     KnittingText,
     YarnAllocations,
     YarnComments,
-    YarnMgr
+    YarnMgr,
+
+    // Names the knitting range business waits for that no member of the data raises.
+    Ease,
+    WidthCm,
+    ContinuousKnitStitchesPerCm,
+    NumberOfKnittingCourses,
+    StrapContinuousKnitStitchWidth,
+    NotMorphed,
+    ManualNumberOfKnitStitches,
+    YarnCarrier
   }
 }
