@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Business
             {
                 return null;
             }
-            return gp.GetRefPositionInfoVmBySize(shapeSizeItemViewModel);
+            return gp.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
         }
 
         public ITableItemGradingPointViewModel GetMirroredOnVerticalOriginAxisGradingPoint(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
@@ -120,7 +120,7 @@ namespace Lanvemex.Components.Business
         public bool IsShapeMark(ITableItemGradingPointViewModel gp)
         {
             var shapeSizeItemViewModel = gp.Size.ShapeSizeItem;
-            var newTableItem = gp.GetRefPositionInfoVmBySize(shapeSizeItemViewModel);
+            var newTableItem = gp.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
             if (newTableItem != null)
             {
                 return newTableItem.IsShapeMark;
@@ -182,7 +182,7 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public void MirrorGradingPointOnGradingPointAxis(ITableItemGradingPointViewModel gradingPointSource, ITableItemGradingPointViewModel gradingPointToMirror, ITableItemGradingPointViewModel gradingPointAxis, bool isMirroringHorizontal)
         {
-            GradingPointDependencyOrientation gradingPointDependencyOrientation = isMirroringHorizontal ? GradingPointDependencyOrientation.Horizontal : GradingPointDependencyOrientation.Vertical;
+            GradingPointDependencyOrientation gradingPointDependencyOrientation = isMirroringHorizontal ? GradingPointDependencyOrientation.OnHorizontalAxis : GradingPointDependencyOrientation.OnVerticalAxis;
             var axisSourceGradingPoint = gradingPointSource.ParentTableItemGradingPointViewModel;
             _Patterns.TableItemGradingPointDependencies.MirrorGradingPointOnGradingPoint(
                     axisSourceGradingPoint
@@ -268,9 +268,9 @@ namespace Lanvemex.Components.Business
             // The horizontal and vertical lists are built separately, but only their union
             // matters. Local mirroring can be removed only when no dependency of either
             // orientation points to this point.
-            var horDependencies = GetDependenciesTo(gradingPointViewModel).Where(dependency => dependency.Orientation == GradingPointDependencyOrientation.Horizontal).ToList();
+            var horDependencies = GetDependenciesTo(gradingPointViewModel).Where(dependency => dependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis).ToList();
 
-            var verDependencies = GetDependenciesTo(gradingPointViewModel).Where(dependency => dependency.Orientation == GradingPointDependencyOrientation.Vertical).ToList();
+            var verDependencies = GetDependenciesTo(gradingPointViewModel).Where(dependency => dependency.Orientation == GradingPointDependencyOrientation.OnVerticalAxis).ToList();
 
             if (horDependencies.Any() || verDependencies.Any())
             {
@@ -616,8 +616,8 @@ namespace Lanvemex.Components.Business
             var sourceTableItemDimensioningViewModel =
                 sourceGradingPoint.ModelViewModel.SingleShapeViewModels.First(
                     singleShapeViewModel => singleShapeViewModel.ShapeSizeItem == currentSize.ShapeElement.GetShapeSizeItems().First());
-            var newTableItemSource = sourceGradingPoint.GetRefPositionInfoVmBySize(currentSize);
-            var newTableItemTarget = targetGradingPoint.GetRefPositionInfoVmBySize(currentSize);
+            var newTableItemSource = sourceGradingPoint.GetRefPositionInfoBaseVm(currentSize);
+            var newTableItemTarget = targetGradingPoint.GetRefPositionInfoBaseVm(currentSize);
 
             // PRE.
             var previousDependencies = new List<ITableItemGradingPointViewModel>();
@@ -668,8 +668,8 @@ namespace Lanvemex.Components.Business
             var sourceTableItemDimensioningViewModel =
                 sourceGradingPoint.ModelViewModel.SingleShapeViewModels.First(
                     singleShapeViewModel => singleShapeViewModel.ShapeSizeItem == currentSize.ShapeElement.GetShapeSizeItems().First());
-            var newTableItemSource = sourceGradingPoint.GetRefPositionInfoVmBySize(currentSize);
-            var newTableItemTarget = targetGradingPoint.GetRefPositionInfoVmBySize(currentSize);
+            var newTableItemSource = sourceGradingPoint.GetRefPositionInfoBaseVm(currentSize);
+            var newTableItemTarget = targetGradingPoint.GetRefPositionInfoBaseVm(currentSize);
 
             // PRE.
             var previousDependencies = new List<ITableItemGradingPointViewModel>();

@@ -330,7 +330,7 @@ namespace Lanvemex.Components.Business
 
             // The dependency is registered before the shape lines are touched. The per-shape steps
             // below look the mirror point up by its ItemsKey.
-            this.SetMirroringDependency(sourceGp, mirroredGradingPoint, true, GradingPointDependencyOrientation.Horizontal, null);
+            this.SetMirroringDependency(sourceGp, mirroredGradingPoint, true, GradingPointDependencyOrientation.OnHorizontalAxis, null);
 
             foreach (var item in sourceGp.ParentFabricPiece.ConnectedShapes)
             {

@@ -276,7 +276,7 @@ namespace Lanvemex.Components.Business
                 // mark associated with it.
                 var shapeMark = tableShapeMarkViewModel.GetTableItemShapeMarkViewModels().First(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPointViewModel.GetId().Key);
                 var refShapeMark = tableShapeMarkViewModel.CreateTableItemRefShapeMark();
-                refShapeMark.SetRefReference(refGradingPoint.GetKey());
+                refShapeMark.SetRefReference(refGradingPoint.Key);
                 var position = shapeMark.GetPosition();
                 // The mark is mirrored on the vertical axis by negating X, e.g. (12.5, 40) becomes
                 // (-12.5, 40), matching the OnVerticalAxis orientation used for the pair.

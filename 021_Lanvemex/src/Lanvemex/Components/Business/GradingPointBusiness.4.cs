@@ -52,13 +52,13 @@ namespace Lanvemex.Components.Business
                         // A dimensioning may hold concrete dimensionings that do not touch this
                         // point. Those are skipped so that only the opposite end of a touching one
                         // is taken.
-                        if (concreteDimensioning.GetStartGradingPointKey().Key != sourceGradingPoint.GetKey().Key
-                            && concreteDimensioning.GetEndGradingPointKey().Key != sourceGradingPoint.GetKey().Key)
+                        if (concreteDimensioning.GetStartGradingPointKey().Key != sourceGradingPoint.Key.Key
+                            && concreteDimensioning.GetEndGradingPointKey().Key != sourceGradingPoint.Key.Key)
                         {
                             continue;
                         }
 
-                        var dependentGradingPoint = concreteDimensioning.GetStartGradingPointKey().Key == sourceGradingPoint.GetKey().Key
+                        var dependentGradingPoint = concreteDimensioning.GetStartGradingPointKey().Key == sourceGradingPoint.Key.Key
                             ? concreteDimensioning.GetEndGradingPoint()
                             : concreteDimensioning.GetStartGradingPoint();
 
@@ -73,20 +73,20 @@ namespace Lanvemex.Components.Business
                         if (gradingPointGrouping != null && dependentGradingPointGrouping != null)
                         {
                             // this is the loop detection -> avoid infinite loops
-                            if (relevantGradingPointGroupingsDictionary.ContainsKey(gradingPointGrouping.GetKey().Key) && relevantGradingPointGroupingsDictionary[gradingPointGrouping.GetKey().Key].Contains(dependentGradingPointGrouping.GetKey().Key))
+                            if (relevantGradingPointGroupingsDictionary.ContainsKey(gradingPointGrouping.Key.Key) && relevantGradingPointGroupingsDictionary[gradingPointGrouping.Key.Key].Contains(dependentGradingPointGrouping.Key.Key))
                             {
                                 continue;
                             }
 
                             // Records that the dependent grouping was reached from the current
                             // one, so the reverse link is skipped later in this pass.
-                            if (relevantGradingPointGroupingsDictionary.ContainsKey(dependentGradingPointGrouping.GetKey().Key))
+                            if (relevantGradingPointGroupingsDictionary.ContainsKey(dependentGradingPointGrouping.Key.Key))
                             {
-                                relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key].Add(gradingPointGrouping.GetKey().Key);
+                                relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.Key.Key].Add(gradingPointGrouping.Key.Key);
                             }
                             else
                             {
-                                relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key] = new List<UInt16>() { gradingPointGrouping.GetKey().Key };
+                                relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.Key.Key] = new List<UInt16>() { gradingPointGrouping.Key.Key };
                             }
 
                             foreach (var p in dependentGradingPointGrouping.GetGradingPoints())
@@ -130,18 +130,18 @@ namespace Lanvemex.Components.Business
                     if (gradingPointGrouping != null && dependentGradingPointGrouping != null)
                     {
                         // this is the loop detection -> avoid infinite loops
-                        if (relevantGradingPointGroupingsDictionary.ContainsKey(gradingPointGrouping.GetKey().Key) && relevantGradingPointGroupingsDictionary[gradingPointGrouping.GetKey().Key].Contains(dependentGradingPointGrouping.GetKey().Key))
+                        if (relevantGradingPointGroupingsDictionary.ContainsKey(gradingPointGrouping.Key.Key) && relevantGradingPointGroupingsDictionary[gradingPointGrouping.Key.Key].Contains(dependentGradingPointGrouping.Key.Key))
                         {
                             continue;
                         }
 
-                        if (relevantGradingPointGroupingsDictionary.ContainsKey(dependentGradingPointGrouping.GetKey().Key))
+                        if (relevantGradingPointGroupingsDictionary.ContainsKey(dependentGradingPointGrouping.Key.Key))
                         {
-                            relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key].Add(gradingPointGrouping.GetKey().Key);
+                            relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.Key.Key].Add(gradingPointGrouping.Key.Key);
                         }
                         else
                         {
-                            relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.GetKey().Key] = new List<UInt16>() { gradingPointGrouping.GetKey().Key };
+                            relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.Key.Key] = new List<UInt16>() { gradingPointGrouping.Key.Key };
                         }
 
                         foreach (var p in dependentGradingPointGrouping.GetGradingPoints())
@@ -214,14 +214,14 @@ namespace Lanvemex.Components.Business
                 bool isGroupingFlagged;
                 // The flag per grouping is computed once and kept in the caller's dictionary.
                 // Recursive calls then reuse it instead of running isLineGroupingFlagged again.
-                if (gradingPointGroupingIsFlaggedDictionary.Keys.Contains(gradingPointGrouping.GetKey().Key))
+                if (gradingPointGroupingIsFlaggedDictionary.Keys.Contains(gradingPointGrouping.Key.Key))
                 {
-                    isGroupingFlagged = gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.GetKey().Key];
+                    isGroupingFlagged = gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.Key.Key];
                 }
                 else
                 {
                     isGroupingFlagged = isLineGroupingFlagged(singleSourceGradingPoint.GetGradingPointGroupingViewModel(),isHorizontal);
-                    gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.GetKey().Key] = isGroupingFlagged;
+                    gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.Key.Key] = isGroupingFlagged;
                 }
 
                 // A flagged grouping moves as a whole, so all of its points are added, even those

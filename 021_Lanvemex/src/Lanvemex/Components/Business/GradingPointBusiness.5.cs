@@ -96,5 +96,22 @@ namespace Lanvemex.Components.Business
                 yield return gradingPoint;
             }
         }
+
+        /// <summary>
+        /// The grading points of the shape that are mirrored on the vertical origin axis: those whose
+        /// mirroring on that axis can be removed.
+        /// </summary>
+        public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsForRemoveMirrroringOnVerticalOriginAxis(IShapeDataViewModel shapeDataViewModel)
+        {
+            return shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.Where(gradingPoint => gradingPoint.IsMirroredOnVerticalOriginAxis);
+        }
+
+        /// <summary>
+        /// The grading points of the shape whose local mirroring can be removed.
+        /// </summary>
+        public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsForRemoveLocalMirrroring(IShapeDataViewModel shapeDataViewModel)
+        {
+            return shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.Where(CanLocalMirrorringBeRemoved);
+        }
     }
 }

@@ -361,8 +361,8 @@ namespace Lanvemex.Components.Business
         {
             // true maps to a horizontal (X) link, false to a vertical (Y) link.
             var direction = isHorizontal
-                                ? GradingPointDependencyOrientation.Horizontal
-                                : GradingPointDependencyOrientation.Vertical;
+                                ? GradingPointDependencyOrientation.OnHorizontalAxis
+                                : GradingPointDependencyOrientation.OnVerticalAxis;
 
             JoinTogetherGradingPoints(sourceGradingPoint, clientGradingPoint, direction, withUpdate);
         }

@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Business
 
             double distance;
 
-            if (orientation == GradingPointDependencyOrientation.Horizontal)
+            if (orientation == GradingPointDependencyOrientation.OnHorizontalAxis)
             {
                 // The label goes from the other point to this one unless the other point's
                 // position is shared. In that case the roles are swapped, and if both positions
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            if (orientation == GradingPointDependencyOrientation.Vertical)
+            if (orientation == GradingPointDependencyOrientation.OnVerticalAxis)
             {
                 // The vertical case uses the position column test and the Y coordinate, with the
                 // same sign rule as the horizontal case.
@@ -165,7 +165,7 @@ namespace Lanvemex.Components.Business
                     // This parses as (Orientation == Horizontal) == isHorizontal, so horizontal
                     // standoffs count for a horizontal query and every non-horizontal standoff
                     // counts for a vertical one.
-                    if (dependency.Orientation == GradingPointDependencyOrientation.Horizontal == isHorizontal)
+                    if (dependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis == isHorizontal)
                     {
                         result.Add(dependency.SourceGradingPoint);
                     }
@@ -176,7 +176,7 @@ namespace Lanvemex.Components.Business
                     // Extensions count crosswise: a vertical extension links points for a
                     // horizontal query, and any non-vertical extension links them for a vertical
                     // query.
-                    if ((dependency.Orientation == GradingPointDependencyOrientation.Vertical) == isHorizontal)
+                    if ((dependency.Orientation == GradingPointDependencyOrientation.OnVerticalAxis) == isHorizontal)
                     {
                         result.Add(dependency.SourceGradingPoint);
                     }
