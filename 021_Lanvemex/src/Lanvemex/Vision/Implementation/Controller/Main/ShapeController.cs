@@ -3,13 +3,12 @@
 using Lanvemex.Components.Business;
 using Lanvemex;
 using Lanvemex.Vision;
-using Lanvemex.Vision.Implementation;
 
 #endregion
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         #region Internal Types
 
