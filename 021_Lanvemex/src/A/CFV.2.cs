@@ -11,11 +11,25 @@ using System.Linq;
 
 namespace A
 {
-	internal sealed partial class CFV : ISingleShapeBusiness
+	internal sealed partial class CFV
 	{
+		/// <summary>
+		/// The colour consumption that CalculateColorConsumption gathers, by colour key.
+		/// </summary>
+		private readonly Dictionary<Key16, double> ats = new Dictionary<Key16, double>();
+
+		/// <summary>
+		/// Adds the amount to the key's entry, which starts at the amount where the key has none.
+		/// </summary>
+		private void AddAmount(Dictionary<Key16, double> amounts, Key16 key, double amount)
+		{
+			amounts.TryGetValue(key, out double current);
+			amounts[key] = current + amount;
+		}
+
 		private void CalculateColorConsumption(ISingleShapeViewModel viewModel, Dictionary<Key16, double> yarnConsumption)
 		{
-			ITablePlatingColor tablePlatingColor = viewModel.Project.PatternData.GetOrCreateTableRef().TableOf<ITablePlatingColor>(TableKind.PlatingColors);
+			ITablePlatingColor tablePlatingColor = viewModel.ShapeDataViewModel.ShapeData.Tables.TableOf<ITablePlatingColor>(TableKind.PlatingColor);
 			// Keys are copied to a list because the dictionary is changed inside the loop.
 			foreach (Key16 key in yarnConsumption.Keys.ToList())
 			{
@@ -23,9 +37,9 @@ namespace A
 				// its plating entry, and then the key is removed.
 				if (key.Key == 252)
 				{
-					foreach (Key16 colorKey in tablePlatingColor.Item(key).Entries)
+					foreach (Key16 colorKey in tablePlatingColor[key].GetYcColors)
 					{
-						if (colorKey.Key != Key16.Undefined.Key)
+						if (colorKey.Key != Key16.Empty.Key)
 						{
 							this.AddAmount(yarnConsumption, colorKey, yarnConsumption[key]);
 						}
@@ -33,7 +47,7 @@ namespace A
 					yarnConsumption.Remove(key);
 				}
 			}
-			ITableYarnToColorAssignment tableYarnToColorAssignment = viewModel.Project.PatternData.GetOrCreateTableRef().TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment);
+			ITableYarnToColorAssignment tableYarnToColorAssignment = viewModel.ShapeDataViewModel.ShapeData.Tables.TableOf<ITableYarnToColorAssignment>(TableKind.YarnToColorAssignment);
 			// The assignment table is filtered by Key only, so two keys with the same Key value
 			// collect the same rows.
 			ats.Clear();
@@ -41,20 +55,20 @@ namespace A
 			{
 				IEnumerable<ITableItemYarnToColorAssignment> enumerable = 
 				    from ia in tableYarnToColorAssignment
-				    where ia.Yarn.Key == key2.Key
+				    where ia.YarnKey.Key == key2.Key
 				    select ia;
 				foreach (ITableItemYarnToColorAssignment tableItemYarnToColorAssignment in enumerable)
 				{
-					if (tableItemYarnToColorAssignment.Color.Key != Key16.Undefined.Key)
+					if (tableItemYarnToColorAssignment.Key.Key != Key16.Empty.Key)
 					{
 						// A share of zero or less counts as the whole amount, not as nothing.
 						if (tableItemYarnToColorAssignment.RelativeConsumption <= 0.0)
 						{
-							this.AddAmount(ats, tableItemYarnToColorAssignment.Color, yarnConsumption[key2]);
+							this.AddAmount(ats, tableItemYarnToColorAssignment.Key, yarnConsumption[key2]);
 						}
 						else
 						{
-							this.AddAmount(ats, tableItemYarnToColorAssignment.Color, yarnConsumption[key2] * tableItemYarnToColorAssignment.RelativeConsumption);
+							this.AddAmount(ats, tableItemYarnToColorAssignment.Key, yarnConsumption[key2] * tableItemYarnToColorAssignment.RelativeConsumption);
 						}
 					}
 				}
@@ -67,14 +81,14 @@ namespace A
 		}
 
 		/// <summary>
-		/// Yields stitches per unit area: the stitch count divided by width, times the stitch count
-		/// divided by height. With 10 stitches, width 5 and height 2, that is 2 * 5 = 10.
+		/// Yields stitches per unit area: the needles per reference length times the rows per
+		/// reference length. With 10 needles, 20 rows and a reference of 5, that is 2 * 4 = 8.
 		/// </summary>
 		private double GetStitchesPerArea(ITableItemStitchDensityViewModel stitchDensity)
 		{
-			double start = stitchDensity.Stitch.Items.Count;
-			double num = start / stitchDensity.StitchWidth;
-			double num2 = start / stitchDensity.StitchHeight;
+			double start = stitchDensity.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.StitchDensityTo;
+			double num = stitchDensity.Needles / start;
+			double num2 = stitchDensity.Rows / start;
 			return num * num2;
 		}
 
@@ -84,26 +98,26 @@ namespace A
 		/// </summary>
 		private double GetYarnWeightFactor(ISingleShapeViewModel viewModel, Key16 yarnKey)
 		{
-			ITableRefYarn tableRefYarn = viewModel.Project.PatternData.GetOrCreateTableRef().TableOfRef<ITableRefYarn>(TableKind.Yarn);
-			double num = tableRefYarn.Item(yarnKey).YarnLabel;
-			if (double.IsNaN(num) || tableRefYarn.Item(yarnKey).Weight == 0)
+			ITableRefYarn tableRefYarn = viewModel.ShapeDataViewModel.ShapeData.Tables.TableOfRef<ITableRefYarn>(TableKind.Yarn);
+			double num = tableRefYarn[yarnKey].YarnLabel;
+			if (double.IsNaN(num) || tableRefYarn[yarnKey].Weight == 0)
 			{
 				return 0.0;
 			}
 			double num2;
 			// First step: DpG and MG multiply the label by the weight. The count units divide the
 			// label by the weight.
-			switch (tableRefYarn.Item(yarnKey).WeightUnit)
+			switch (tableRefYarn[yarnKey].WeightUnit)
 			{
 			case YarnQualityUnit.DpG:
 			case YarnQualityUnit.MG:
-				num2 = tableRefYarn.Item(yarnKey).YarnLabel * tableRefYarn.Item(yarnKey).Weight;
+				num2 = tableRefYarn[yarnKey].YarnLabel * tableRefYarn[yarnKey].Weight;
 				break;
 			case YarnQualityUnit.TexG:
 			case YarnQualityUnit.YdG:
 			case YarnQualityUnit.NeG:
 			case YarnQualityUnit.NmG:
-				num2 = tableRefYarn.Item(yarnKey).YarnLabel / (double)tableRefYarn.Item(yarnKey).Weight;
+				num2 = tableRefYarn[yarnKey].YarnLabel / (double)tableRefYarn[yarnKey].Weight;
 				break;
 			default:
 				throw new InvalidOperationException();
@@ -111,7 +125,7 @@ namespace A
 			double result;
 			// Second step turns the result into one shared scale. The constant for YdG is the
 			// number of yards per metre, so yards become metres.
-			switch (tableRefYarn.Item(yarnKey).WeightUnit)
+			switch (tableRefYarn[yarnKey].WeightUnit)
 			{
 			case YarnQualityUnit.YdG:
 				result = num2 / 1.0936132983377078;
@@ -140,28 +154,28 @@ namespace A
 		private Dictionary<Key16, IList<Key16>> GetColorsByJacquardKey(IPatternElementData patternElementData)
 		{
 			Dictionary<Key16, IList<Key16>> dictionary = new Dictionary<Key16, IList<Key16>>();
-			foreach (IRowData rowData in ((ISimpleCyclData)patternElementData.CyclData).Rows)
+			foreach (IRowData rowData in (patternElementData.StateData).Rows)
 			{
 				ISimpleRowData simpleRowData = (ISimpleRowData)rowData;
 				// The needle count comes from the colour indices. The jacquard row is expected to
 				// be at least that long.
 				INeedleDataJacquardKey jacquardKeys = simpleRowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
-				INeedleDataColorIndexFront colorIndices = simpleRowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-				int itemCount = colorIndices.ItemCount;
+				INeedleDataColorIndexFront colorIndices = simpleRowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+				int itemCount = colorIndices.Length;
 				for (int i = 0; i < itemCount; i++)
 				{
-					if (jacquardKeys.ValueAtIndex(i).Key != Key16.Undefined.Key)
+					if (jacquardKeys.GetAtIndex(i).Key != Key16.Empty.Key)
 					{
-						Key16 key = new Key16(jacquardKeys.ValueAtIndex(i).Key);
+						Key16 key = new Key16(jacquardKeys.GetAtIndex(i).Key);
 						if (!dictionary.ContainsKey(key))
 						{
 							dictionary.Add(key, new List<Key16>());
 						}
 						// Each colour is listed once per jacquard key, in the order it is first
 						// found.
-						if (!dictionary[key].Contains(colorIndices.ValueAtIndex(i)))
+						if (!dictionary[key].Contains(colorIndices.GetAtIndex(i)))
 						{
-							dictionary[key].Add(colorIndices.ValueAtIndex(i));
+							dictionary[key].Add(colorIndices.GetAtIndex(i));
 						}
 					}
 				}

@@ -57,6 +57,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Never null; use an empty string when the vendor is unknown.
         /// </summary>
         [NotNull]string Vendor { get; set; }
+
+        /// <summary>
+        /// The count on the yarn's label, read with <see cref="Weight"/> in <see cref="WeightUnit"/>
+        /// to give the yarn's weight factor.
+        /// </summary>
+        double YarnLabel { get; set; }
+
+        int Weight { get; set; }
+
+        YarnQualityUnit WeightUnit { get; set; }
         event EventHandler<EventArgs<TableItemRefYarnProperties>> TableItemChanged;
     } // Interface ITableItemRefYarn
 } // ns

@@ -34,6 +34,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool PrintOn { get; }
 
         /// <summary>
+        /// The yarn's share of the colour's consumption; zero or less is the whole amount.
+        /// </summary>
+        double RelativeConsumption { get; }
+
+        /// <summary>
         /// Returns the editable form of this assignment.
         /// </summary>
         ITableItemYarnToColorAssignmentRw GetWriteable();

@@ -17,5 +17,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         NEC = 3,
         NEW = 0x4,
         DEN = 0x5,
+
+        /// <summary>
+        /// The yarn weight units of a yarn's label (<see cref="ITableItemRefYarn.WeightUnit"/>): the
+        /// label per weight, which the single shape business turns into metres per gram.
+        /// </summary>
+        DpG = 6,
+        MG = 7,
+        TexG = 8,
+        YdG = 9,
+        NeG = 10,
+        NmG = 11,
     }
 }

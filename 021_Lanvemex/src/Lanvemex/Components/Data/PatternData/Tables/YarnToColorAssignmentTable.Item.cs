@@ -12,6 +12,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         public bool PrintOn { get; set; }
 
+        public double RelativeConsumption { get; set; }
+
         private ITableItemYarnToColorAssignmentRw Writeable()
         {
             return (ITableItemYarnToColorAssignmentRw)this.LanvemexClone();
