@@ -394,7 +394,7 @@ namespace Lanvemex.Components.Native
 			int y = first.Y;
 			while (y <= last.Y)
 			{
-				IRowData rowData = patternElementData.State.GetRow(rowIndex);
+				IRowData rowData = patternElementData.StateData.GetRowByIndex(rowIndex);
 				INeedleDataSymbolIdRw symbolData = null;
 				int needleIndex = 0;
 				int x = first.X;
@@ -411,7 +411,7 @@ namespace Lanvemex.Components.Native
 						}
 						// Ids for the same cell all go to the same needleIndex, so a later border
 						// overwrites an earlier one.
-						symbolData.SetSymbolId(needleIndex, (SymbolId)1);
+						symbolData.SetAt(needleIndex, (SymbolId)1);
 					}
 					if ((shapeGridElement.borderType & ShapeBorderPosition.LeftBorder) != 0 && shapeGridElement.leftLineKey.Key != 0)
 					{
@@ -419,7 +419,7 @@ namespace Lanvemex.Components.Native
 						{
 							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
-						symbolData.SetSymbolId(needleIndex, (SymbolId)2);
+						symbolData.SetAt(needleIndex, (SymbolId)2);
 					}
 					if ((shapeGridElement.borderType & ShapeBorderPosition.TopBorder) != 0 && shapeGridElement.topLineKey.Key != 0)
 					{
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.Native
 						{
 							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
-						symbolData.SetSymbolId(needleIndex, (SymbolId)3);
+						symbolData.SetAt(needleIndex, (SymbolId)3);
 					}
 					if ((shapeGridElement.borderType & ShapeBorderPosition.RightBorder) != 0 && shapeGridElement.rightLineKey.Key != 0)
 					{
@@ -435,7 +435,7 @@ namespace Lanvemex.Components.Native
 						{
 							symbolData = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.PatternShapeLineId).ToWritable();
 						}
-						symbolData.SetSymbolId(needleIndex, (SymbolId)4);
+						symbolData.SetAt(needleIndex, (SymbolId)4);
 					}
 					x += 2;
 					needleIndex += 4;

@@ -122,6 +122,7 @@ namespace LanvemexVisions.PatternData.State
 			_container[NeedleDataKind.ProtectionFlags] = new NeedleDataProtectionFlag(_needles, DefaultProtectionFlagValue, DefaultProtectionFlagValue);
 			_container[NeedleDataKind.ChangedFlags] = new NeedleDataChangedFlagSparseArray(_needles, DefaultChangedFlagValue, DefaultChangedFlagValue);
 			_container[NeedleDataKind.JacquardKey] = new NeedleDataJacquardKeySparseArray(_needles, DefaultJacquardKeyValue, DefaultJacquardKeyValue);
+			_container[NeedleDataKind.PatternShapeLineId] = new NeedleDataSymbolId(_needles, default(SymbolId), default(SymbolId));
             // The symbol buffer has 5 padding slots on each side of the needles. For example, 100
             // needles give a length of 110: slots 0..4 and 105..109 are Unknown, and slots 5..104
             // hold the needles.

@@ -257,6 +257,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     ChangedFlags             = 0x0000008000000000,
     JacquardKey              = 0x0000010000000000,
     SingleShapeKey           = 0x0000020000000000,
+    /// <summary>Which border of its cell a shape line runs along (as the shape manager writes it)</summary>
+    PatternShapeLineId       = 0x0000040000000000,
   }
 
   /// <summary>Marks every row within a range to avoid that the row will be expanded</summary>
