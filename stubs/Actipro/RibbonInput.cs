@@ -167,6 +167,11 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public object LargeImage { get; set; }
 
+		/// <summary>The suite's binding of the command's enabled and checked states to a condition (as object).</summary>
+		public object EnabledFragmentBinding { get; set; }
+
+		public object CheckedFragmentBinding { get; set; }
+
 		public object ToolTip { get; set; }
 
 		/// <summary>Where the command is pinned, its priority among stable commands and its priority (the suite's enums).</summary>

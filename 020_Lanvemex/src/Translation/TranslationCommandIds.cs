@@ -2793,5 +2793,10 @@ namespace Lanvemex.Translation
         PCM_GrSSFD = 2714,
         PCM_Pane_GrSSA = 2715,
         PCM_GrSSA = 2716,
+        ShapeBurnInCommandItem_DefaultTranslation = 2717,
+        ShapeFadeOutAtBorderCommandItem_DefaultTranslation = 2718,
+        ShapeUseStartInShapeCommandItem_DefaultTranslation = 2719,
+        ToolMoveShapeCommandItem_DefaultTranslation = 2720,
+        InsertNeedleActionFragmentCommandItem = 2721,
     }
 }

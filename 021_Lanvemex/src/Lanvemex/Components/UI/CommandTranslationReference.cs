@@ -73,6 +73,9 @@ namespace Lanvemex.Components.UI
 
         public string Explanation { get; set; }
 
+        /// <summary>The id of the command's default translation (<c>LanvemexCommands.16.cs</c>).</summary>
+        public TranslationCommandIds DefaultTranslationIdentifier { get; set; }
+
         public bool IsChecked { get; set; }
 
         public TranslationCommandIds KeyTipTranslationId { get; set; }

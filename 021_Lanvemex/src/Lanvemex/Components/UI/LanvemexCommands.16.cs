@@ -32,8 +32,8 @@ namespace Lanvemex.Components.UI
           // expression, so the first caller gets the same object later callers read back from J.
           J[30192] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.ShapeBurnInCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.ShapeBurnInCommandItem,
+                             Label = TranslationCommandIds.Commands_BurnInShape,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_BurnInShape,
                              DefaultTranslationIdentifier = TranslationCommandIds.ShapeBurnInCommandItem_DefaultTranslation,
                              DescriptionText = "Burn In",
                              Explanation = "ShapeState is Fill OR FillConstricted",
@@ -41,10 +41,10 @@ namespace Lanvemex.Components.UI
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("ShapeState is Fill OR FillConstricted", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Burn In", false), 1, 0),
-                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeBurnInCommandItem),
+                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_BurnInShape),
                                            CommandParameter = new CommandFragmentParameter("Burn In", "ShapeState is Fill OR FillConstricted", null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeBurnInCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeBurnInCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_BurnInShape),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_BurnInShape)
                                          }
                            };
         }
@@ -72,15 +72,15 @@ namespace Lanvemex.Components.UI
           // null.
           J[30248] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.ShapeFadeOutAtBorderCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.ShapeFadeOutAtBorderCommandItem,
+                             Label = TranslationCommandIds.Commands_ToggleFadeoutAtShapeBorder,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_ToggleFadeoutAtShapeBorder,
                              DefaultTranslationIdentifier = TranslationCommandIds.ShapeFadeOutAtBorderCommandItem_DefaultTranslation,
                              Command = new RibbonCommand("F&ade Out At Shape Border", typeof(LanvemexCommands))
                                          {
-                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeFadeOutAtBorderCommandItem),
+                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_ToggleFadeoutAtShapeBorder),
                                            CommandParameter = new CommandFragmentParameter(String.Empty, String.Empty, null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeFadeOutAtBorderCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeFadeOutAtBorderCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_ToggleFadeoutAtShapeBorder),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_ToggleFadeoutAtShapeBorder)
                                          }
                            };
         }
@@ -106,15 +106,15 @@ namespace Lanvemex.Components.UI
           // both refer to this one command.
           J[30280] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.ShapeUseStartInShapeCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.ShapeUseStartInShapeCommandItem,
+                             Label = TranslationCommandIds.Commands_ToggleUsingStartInShape,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_ToggleUsingStartInShape,
                              DefaultTranslationIdentifier = TranslationCommandIds.ShapeUseStartInShapeCommandItem_DefaultTranslation,
                              Command = new RibbonCommand("Use S&hift", typeof(LanvemexCommands))
                                          {
-                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeUseStartInShapeCommandItem),
+                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_ToggleUsingStartInShape),
                                            CommandParameter = new CommandFragmentParameter(String.Empty, String.Empty, null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeUseStartInShapeCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.ShapeUseStartInShapeCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_ToggleUsingStartInShape),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_ToggleUsingStartInShape)
                                          }
                            };
         }
@@ -143,8 +143,8 @@ namespace Lanvemex.Components.UI
           // parameter out of step.
           J[30312] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.TextAlignLeftCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.TextAlignLeftCommandItem,
+                             Label = TranslationCommandIds.Commands_SetLeftTextAlignment_ToolOption,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_SetLeftTextAlignment_ToolOption,
                              DescriptionText = "Align Left",
                              Explanation = "TextAlignmentHorizontal == Left",
                              Command = new RibbonCommand("Align Text Left", typeof(LanvemexCommands))
@@ -152,8 +152,8 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("TextAlignmentHorizontal == Left", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Align Left", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Align Left", "TextAlignmentHorizontal == Left", null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.TextAlignLeftCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.TextAlignLeftCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_SetLeftTextAlignment_ToolOption),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_SetLeftTextAlignment_ToolOption)
                                          }
                            };
         }
@@ -180,8 +180,8 @@ namespace Lanvemex.Components.UI
           // fragment and the parameter, and must stay identical in all three.
           J[30360] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.TextAlignRightCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.TextAlignRightCommandItem,
+                             Label = TranslationCommandIds.Commands_SetRightTextAlignment_ToolOption,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_SetRightTextAlignment_ToolOption,
                              DescriptionText = "Align Right",
                              Explanation = "TextAlignmentHorizontal == Right",
                              Command = new RibbonCommand("Align Text Right", typeof(LanvemexCommands))
@@ -189,8 +189,8 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("TextAlignmentHorizontal == Right", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Align Right", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Align Right", "TextAlignmentHorizontal == Right", null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.TextAlignRightCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.TextAlignRightCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_SetRightTextAlignment_ToolOption),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_SetRightTextAlignment_ToolOption)
                                          }
                            };
         }
@@ -215,8 +215,8 @@ namespace Lanvemex.Components.UI
           // the enabled fragment; both texts are reused in the parameter.
           J[30408] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.TextAlignCenterCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.TextAlignCenterCommandItem,
+                             Label = TranslationCommandIds.Commands_SetCenterTextAlignment_ToolOption,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_SetCenterTextAlignment_ToolOption,
                              DescriptionText = "Align Center",
                              Explanation = "TextAlignmentHorizontal == Center",
                              Command = new RibbonCommand("Align Text Center", typeof(LanvemexCommands))
@@ -224,8 +224,8 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("TextAlignmentHorizontal == Center", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Align Center", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Align Center", "TextAlignmentHorizontal == Center", null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.TextAlignCenterCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.TextAlignCenterCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_SetCenterTextAlignment_ToolOption),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_SetCenterTextAlignment_ToolOption)
                                          }
                            };
         }
@@ -251,8 +251,8 @@ namespace Lanvemex.Components.UI
           // Description; they must change together.
           J[30456] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.ToolMoveShapeCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.ToolMoveShapeCommandItem,
+                             Label = TranslationCommandIds.Commands_DrawingToolMoveShape,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_DrawingToolMoveShape,
                              DefaultTranslationIdentifier = TranslationCommandIds.ToolMoveShapeCommandItem_DefaultTranslation,
                              DescriptionText = "Move Shape",
                              Explanation = "ToolMoveShape",
@@ -260,10 +260,10 @@ namespace Lanvemex.Components.UI
                                          {
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("ToolMoveShape", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Move Shape", false), 1, 0),
-                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.ToolMoveShapeCommandItem),
+                                           LargeImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_DrawingToolMoveShape),
                                            CommandParameter = new CommandFragmentParameter("Move Shape", "ToolMoveShape", typeof(IDrawingMoveShape)),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.ToolMoveShapeCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.ToolMoveShapeCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_DrawingToolMoveShape),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_DrawingToolMoveShape)
                                          }
                            };
         }
@@ -289,8 +289,8 @@ namespace Lanvemex.Components.UI
           // checked fragment uses the short label "Open WKT".
           J[30512] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.OpenExtractedWKTCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.OpenExtractedWKTCommandItem,
+                             Label = TranslationCommandIds.Commands_OpenExtractedWKT,
+                             SourceTranslationCommandId = TranslationCommandIds.Commands_OpenExtractedWKT,
                              DescriptionText = "Open WKT",
                              Explanation = "Open Well-Known-Text",
                              Command = new RibbonCommand("Open WKT", typeof(LanvemexCommands))
@@ -298,8 +298,8 @@ namespace Lanvemex.Components.UI
                                            EnabledFragmentBinding = new CommandFragmentBinding(new CommandFragment("Open Well-Known-Text", false), 1, 0),
                                            CheckedFragmentBinding = new CommandFragmentBinding(new CommandFragment("Open WKT", false), 1, 0),
                                            CommandParameter = new CommandFragmentParameter("Open WKT", "Open Well-Known-Text", null),
-                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.OpenExtractedWKTCommandItem),
-                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.OpenExtractedWKTCommandItem)
+                                           Image = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_OpenExtractedWKT),
+                                           SmallImage = TranslationCommandImages.GetImage(TranslationCommandIds.Commands_OpenExtractedWKT)
                                          }
                            };
         }
@@ -328,8 +328,8 @@ namespace Lanvemex.Components.UI
           // these ids tell the two apart.
           J[30560] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Cast Off",
                              Explanation = "NeedleMove_Type == CastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Cast Off", typeof(LanvemexCommands))
@@ -365,8 +365,8 @@ namespace Lanvemex.Components.UI
           // "Lifted Cast Off"; the payload uses the LiftedCastOff front and back ids.
           J[30616] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Cast Off Float Not",
                              Explanation = "NeedleMove_Type == LiftedCastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Lifted Cast Off", typeof(LanvemexCommands))
@@ -402,8 +402,8 @@ namespace Lanvemex.Components.UI
           // while the fragment text reads "Cast Off Loop Sinking".
           J[30672] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Cast Off Loop Sinking",
                              Explanation = "Cast Off Loop Sinking",
                              Command = new RibbonCommand("Repeated Cast Off", typeof(LanvemexCommands))
@@ -440,8 +440,8 @@ namespace Lanvemex.Components.UI
           // Payload pairs CastOffFront with CastOffBack.
           J[30728] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Cast Off",
                              Explanation = "NeedleMove_Type == CastOffOrMove && IsMove == false",
                              Command = new RibbonCommand("Cast Off", typeof(LanvemexCommands))
@@ -476,8 +476,8 @@ namespace Lanvemex.Components.UI
           // The payload pairs the DeliverAdditionalCross front and back ids.
           J[30784] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Deliver Additional Cross",
                              Explanation = "NeedleMove_Type == DeliverAdditionalCross && IsMove == false",
                              Command = new RibbonCommand("Deliver Additional Cross", typeof(LanvemexCommands))
@@ -514,8 +514,8 @@ namespace Lanvemex.Components.UI
           // from NA_InsertDeliverAdditionalCrossNot.
           J[30840] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Deliver Additional Cross",
                              Explanation = "NeedleMove_Type == DeliverAutoAdditionalCross && IsMove == false",
                              Command = new RibbonCommand("Deliver Auto Additional Cross", typeof(LanvemexCommands))
@@ -550,8 +550,8 @@ namespace Lanvemex.Components.UI
           // The payload pairs DeliverAutoFront with DeliverAutoBack.
           J[30896] = v = new CommandTranslationReference
                            {
-                             Identifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
-                             OriginalIdentifier = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             Label = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
+                             SourceTranslationCommandId = TranslationCommandIds.InsertNeedleActionFragmentCommandItem,
                              DescriptionText = "Deliver Auto",
                              Explanation = "NeedleMove_Type == DeliverAuto && IsMove == false",
                              Command = new RibbonCommand("Deliver Auto", typeof(LanvemexCommands))

@@ -145,7 +145,22 @@ namespace Lanvemex.Components.Data.PatternData.State
     Insert_22 = 0x3F,
     Insert_23 = 0x48,
     Insert_24 = 0x49,
-    Insert_25 = 0x4A
+    Insert_25 = 0x4A,
+    // the front and rear actions of the needle action insert ribbon commands of another build (piece 16)
+    CastOffFront = 0x5E,
+    CastOffBack = 0x5F,
+    CastOffCastOffFront = 0x60,
+    CastOffCastOffBack = 0x61,
+    LiftedCastOffFront = 0x62,
+    LiftedCastOffBack = 0x63,
+    RepeatedCastOffFront = 0x64,
+    RepeatedCastOffBack = 0x65,
+    DeliverAdditionalCrossFront = 0x66,
+    DeliverAdditionalCrossBack = 0x67,
+    DeliverAutoFront = 0x68,
+    DeliverAutoBack = 0x69,
+    DeliverAutoAdditionalCrossFront = 0x6A,
+    DeliverAutoAdditionalCrossBack = 0x6B
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
