@@ -172,6 +172,15 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public object CheckedFragmentBinding { get; set; }
 
+		/// <summary>Whether the command is hidden and collapsed, its translation reference and the further references it is given (as object).</summary>
+		public bool IsHidden { get; set; }
+
+		public bool IsCollapsed { get; set; }
+
+		public object Translation { get; set; }
+
+		public IList<object> TranslationReferences { get; } = new List<object>();
+
 		public object ToolTip { get; set; }
 
 		/// <summary>Where the command is pinned, its priority among stable commands and its priority (the suite's enums).</summary>

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Infrastructure
     /// Property names and binding paths taken from lambdas, so renaming a property also renames
     /// its bindings, sort descriptions and change checks.
     /// </summary>
-    public static class Property
+    public static partial class Property
     {
         /// <summary>
         /// The property path of a lambda such as () =&gt; dummyItem.Item.Distance: the chain of

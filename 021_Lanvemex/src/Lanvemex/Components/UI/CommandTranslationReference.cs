@@ -76,6 +76,20 @@ namespace Lanvemex.Components.UI
         /// <summary>The id of the command's default translation (<c>LanvemexCommands.16.cs</c>).</summary>
         public TranslationCommandIds DefaultTranslationIdentifier { get; set; }
 
+        /// <summary>A notation instruction's command group, its ribbon title's and title's text keys, its screen tip's title and content keys
+        /// and its settings pages (<c>LanvemexCommands.NotationCommands.cs</c>).</summary>
+        public TranslationCommandIds CommandGroupId { get; set; }
+
+        public string RibbonTitle { get; set; }
+
+        public string Title { get; set; }
+
+        public string ScreenTipTitle { get; set; }
+
+        public string ScreenTipContent { get; set; }
+
+        public List<RibbonPage> RibbonPages { get; } = new List<RibbonPage>();
+
         public bool IsChecked { get; set; }
 
         public TranslationCommandIds KeyTipTranslationId { get; set; }

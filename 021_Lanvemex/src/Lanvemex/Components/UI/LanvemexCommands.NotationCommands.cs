@@ -1,5 +1,6 @@
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Infrastructure;
 using Lanvemex.Translation;
 
 namespace Lanvemex.Components.UI
@@ -27,7 +28,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12599,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12599,
 						RibbonTitle    = "800_Text_407",//"Not deliver",
 						Title          = "500_Text_408"//"Not deliver_auto additional_cross"
 					};
@@ -49,7 +50,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202,
-									CommandId        = TranslationCommandIds.UI_BUTTON_12599,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12599,
 									ScreenTipTitle   = "800_Text_407"/*"Not deliver",*/,
 									ScreenTipContent = "500_Text_409"/*Not deliver auto addtion cross*/,
 								},
@@ -94,7 +95,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12593,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12593,
 						RibbonTitle    = "800_Text_407",//"Not deliver",
 						Title          = "500_Text_661"//Not deliver_floating
 					};
@@ -113,7 +114,7 @@ namespace Lanvemex.Components.UI
 								Translation = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12593,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12593,
 									ScreenTipTitle   = "800_Text_407"/*Not deliver*/,
 									ScreenTipContent = "800_Text_401"/*"Not deliver"*/,
 								},
@@ -152,7 +153,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12601,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12601,
 						RibbonTitle    = "800_Text_411",//"Not loop_sinking",
 						Title          = "800_Text_411"//"Not loop_sinking"
 					};
@@ -170,7 +171,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12601,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12601,
 									ScreenTipTitle   = "800_Text_411"/*"Not loop_sinking"*/,
 									ScreenTipContent = "800_Text_405"/*"Not loop sinking"*/,
 								},
@@ -209,7 +210,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12600,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12600,
 						RibbonTitle    = "500_Text_412",//"Turn off",
 						Title          = "520_Text_9422"//But translate as "Not Clip" Refer to UI request#333
 					};
@@ -225,7 +226,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12600,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12600,
 									ScreenTipTitle   = "500_Text_412"/*"Not Clip"*/,
 									ScreenTipContent = "500_Text_404"/*"Not turn A course off"*/,
 								},
@@ -264,7 +265,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12597,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12597,
 						RibbonTitle    = "800_Text_406",//"Don't receive",
 						Title          = "500_Text_414"//"Don't receive additional cross"
 					};
@@ -280,7 +281,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12597,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12597,
 									ScreenTipTitle   = "800_Text_406"/*"Don't receive"*/,
 									ScreenTipContent = "800_Text_405"/*Don't receive addtion cross*/,
 								},
@@ -318,7 +319,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12596,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12596,
 						RibbonTitle    = "800_Text_406",//"Don't receive",
 						Title          = "500_Text_416"//"Don't receive auto additional cross"
 					};
@@ -334,7 +335,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12596,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12596,
 									ScreenTipTitle   = "800_Text_406"/*"Don't receive"*/,
 									ScreenTipContent = "500_Text_415"/*"Don't receive addtion cross"*/,
 								},
@@ -371,7 +372,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12564,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12564,
 						RibbonTitle    = "500_Text_418",//"Unknot_split_stitch",
 						Title          = "500_Text_419"//"Unknot_split_stitch"
 					};
@@ -387,7 +388,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12617,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12617,
 									ScreenTipTitle   = "500_Text_419"/*"Unknot stitch"*/,
 									ScreenTipContent = "500_Text_420"/*"Not split stitch"*/
 								},
@@ -424,7 +425,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12565,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12565,
 						RibbonTitle    = "500_Text_418",//"Unknot_split_stitch",
 						Title          = "500_Text_441"//"Unknot_split_stitch_with transfer to this side"
 					};
@@ -441,7 +442,7 @@ namespace Lanvemex.Components.UI
 								Translation    = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12632,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12632,
 									ScreenTipTitle   = "520_Text_420"/*"Not split stitch"*/,
 									ScreenTipContent = "500_Text_422"/*"Not transfer stitch to this side"*/
 								},
@@ -479,7 +480,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12560,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12560,
 						RibbonTitle    = "500_Text_424",//"Unknot_stitch",
 						Title          = "500_Text_425"//"Unknot_stitch"
 					};
@@ -495,7 +496,7 @@ namespace Lanvemex.Components.UI
 								Translation = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12613,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12613,
 									ScreenTipTitle   = "500_Text_424"/*"Unknot stitch"*/,
 									ScreenTipContent = "500_Text_420"/*"Not split stitch"*/
 								},
@@ -533,7 +534,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12561,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12561,
 						RibbonTitle    = "500_Text_424",//"Unknot_stitch",
 						Title          = "500_Text_434"
 					};
@@ -579,7 +580,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12562,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12562,
 						RibbonTitle    = "500_Text_424",//"Unknot_stitch",
 						Title          = "500_Text_442"//"Unknot_stitch_with transfer to this side"
 					};
@@ -595,7 +596,7 @@ namespace Lanvemex.Components.UI
 								Translation = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12617,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12617,
 									ScreenTipTitle   = "800_Text_429"/*Unknot stich transfer to other side*/,
 									ScreenTipContent = "800_Text_430"/*"Not transfer stitch to other side"*/
 								},
@@ -633,7 +634,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12567,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12567,
 						RibbonTitle    = "500_Text_428",//"Untuck",
 						Title          = "500_Text_436"//"Untuck"
 					};
@@ -649,7 +650,7 @@ namespace Lanvemex.Components.UI
 								Translation = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12640,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12640,
 									ScreenTipTitle   = "500_Text_428"/*Untuck*/,
 									ScreenTipContent = "900_Text_137"/*"Not tuck*/
 								},
@@ -686,7 +687,7 @@ namespace Lanvemex.Components.UI
 					instruction = new CommandTranslationReference
 					{
 						CommandGroupId = TranslationCommandIds.UI_GROUP_13202, 
-						CommandId      = TranslationCommandIds.UI_BUTTON_12568,
+						TranslationCmdId      = TranslationCommandIds.UI_BUTTON_12568,
 						RibbonTitle    = "500_Text_428",//"Untuck",
 						Title          = "500_Text_438"//"Untuck_with transfer to this side"
 					};
@@ -702,7 +703,7 @@ namespace Lanvemex.Components.UI
 								Translation = new CommandTranslationReference
 								{
 									CommandGroupId   = TranslationCommandIds.UI_GROUP_13202, 
-									CommandId        = TranslationCommandIds.UI_BUTTON_12640,
+									TranslationCmdId        = TranslationCommandIds.UI_BUTTON_12640,
 									ScreenTipTitle   = "500_Text_428"/*Untuck*/,
 									ScreenTipContent = "900_Text_137"/*"Not tuck*/
 								},
