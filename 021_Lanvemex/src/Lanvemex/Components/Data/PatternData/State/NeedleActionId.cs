@@ -150,7 +150,22 @@ namespace Lanvemex.Components.Data.PatternData.State
     Pull = 0x4B,
     KickBack = 0x4C,
     Welt = 0x4D,
-    DropStitch = 0x4E
+    DropStitch = 0x4E,
+    // the front and rear actions of the needle action insert ribbon commands of another build (piece 16)
+    CastOffFront = 0x5E,
+    CastOffBack = 0x5F,
+    CastOffCastOffFront = 0x60,
+    CastOffCastOffBack = 0x61,
+    LiftedCastOffFront = 0x62,
+    LiftedCastOffBack = 0x63,
+    RepeatedCastOffFront = 0x64,
+    RepeatedCastOffBack = 0x65,
+    DeliverAdditionalCrossFront = 0x66,
+    DeliverAdditionalCrossBack = 0x67,
+    DeliverAutoFront = 0x68,
+    DeliverAutoBack = 0x69,
+    DeliverAutoAdditionalCrossFront = 0x6A,
+    DeliverAutoAdditionalCrossBack = 0x6B
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -291,6 +306,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     AuxNeedleDetailOrSinkerROF= AuxNeedleDetailRO | SinkerPositionOrSinkerROF,
     YarnIndex2FrontOrSinkerROF= YarnIndex2FrontRO | SinkerPositionOrSinkerROF,
     YarnIndex2RearOrSinkerROF= YarnIndex2RearRO | SinkerPositionOrSinkerROF,
+    /// <summary>Which border of its cell a shape line runs along (as the shape manager writes it): the
+    /// four shape line key bits together (the free bits went to the row data's kinds)</summary>
+    PatternShapeLineId       = ShapeLineKeyLeft | ShapeLineKeyRight | ShapeLineKeyTop | ShapeLineKeyBottom,
   }
 
   /// <summary>Marks every row within a range to avoid that the row will be expanded</summary>
