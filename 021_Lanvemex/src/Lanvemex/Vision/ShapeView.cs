@@ -6,7 +6,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Native;
 using Lanvemex.ExtensionMethods;
-using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace Lanvemex.Vision
 {
@@ -19,7 +18,7 @@ namespace Lanvemex.Vision
         private EDirection _direction;
         private Position<int> _position = Position<int>.Zero;
 
-        internal ShapeView(ShapeElement shapeElement)
+        internal ShapeView(IShapeElement shapeElement)
         {
             this.ShapeElement = shapeElement;
         }
@@ -32,7 +31,7 @@ namespace Lanvemex.Vision
             set => _position = value;
         }
 
-        internal ShapeElement ShapeElement { get; }
+        internal IShapeElement ShapeElement { get; }
 
         internal IEnumerable<LineView> LineViews => _lineViews.AsEnumerable();
 
@@ -434,8 +433,8 @@ namespace Lanvemex.Vision
 
                 // Area and shape markers get one extra copy, and the last copy carries the
                 // after-step flag.
-                if ((stepLine.ElementType & ShapeElementType.AreaMarker) != ShapeElementType.None ||
-                    (stepLine.ElementType & ShapeElementType.ShapeMarker) != ShapeElementType.None)
+                if (stepLine.ElementType == ShapeElementType.AreaMarker ||
+                    stepLine.ElementType == ShapeElementType.ShapeMarker)
                 {
                     var lineView = new LineView(stepLine, true);
                     _lineViews.Insert(lastIndex + 1, lineView);

@@ -434,7 +434,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A mark at both the start and the end of its line (the parametric templates' size marks).
 		StartEnd = 20,
 		// A mark at its given position on the line (the template 111's).
-		Pos = 30
+		Pos = 30,
+		// A mark on the step above its line, which moves with the step's last copy (added at the end).
+		StepAbove = 40
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -665,6 +667,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The line on the left and the line below (the template 35's).
 		LLeft = 80,
 		LBelow = 81,
+		// No location, as a shape view with fewer than two lines reports (added at the end).
+		None = 90,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -921,7 +925,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Seal = 32,
 		// A shape line created through offset or grading beside the drawn line of the same number
 		// (added at the end).
-		TransformedLine = 33
+		TransformedLine = 33,
+		// The line views' element kinds: a slicing line, a camber marking, an area and a shape
+		// marker (added at the end).
+		SlicingLine = 34,
+		Camber = 35,
+		AreaMarker = 36,
+		ShapeMarker = 37
 	}
 
 	/// <summary>
