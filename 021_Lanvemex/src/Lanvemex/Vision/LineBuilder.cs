@@ -11,11 +11,11 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Vision.Extensions;
 using Lanvemex.Components.Extension;
 
-namespace Lanvemex.Vision
+namespace Lanvemex.Vision.Business
 {
 	/// <inheritdoc cref="ILineBuilder"/>
 	/// <inheritdoc cref="IShapeLines"/>
-	internal sealed partial class LineBuilder : LineBuilderBase, IShapeLines, IShapeLinesBase
+	internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines, IShapeLinesBase
 	{
 		/// <inheritdoc />
 		public void AddShapeParts(
@@ -80,7 +80,7 @@ namespace Lanvemex.Vision
 				for (int i = 0; i < numberOfSubLinesDifference; i++)
 				{
 					var newRelationLine = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, mainLine, mirroredLine, isClockwiseTurning, shapeLineParameter);
-					newSubLines.Add(newRelationLine.Key16);
+					newSubLines.Add(newRelationLine.Key);
 				}
 
 				if (mainLineSubLines.Any())
@@ -160,7 +160,7 @@ namespace Lanvemex.Vision
 				IShapePart shapePart = shapeParts[index];
 				if (shapePart is ILineObject linePart)
 				{
-					var lineTableItemForCurrRow = shapeLineTable.GetByKey16(mainLineSubLines[subLineIndex]);
+					var lineTableItemForCurrRow = shapeLineTable[mainLineSubLines[subLineIndex]];
 					var parameters = ((LineObject)linePart).GetShapeLineParameter();
 					this.SetLinePosition(
 					  singleShape,
@@ -205,7 +205,7 @@ namespace Lanvemex.Vision
 						for (int repIndex = 0; repIndex < drawSequenceCount; repIndex += 1)
 						{
 							LineObject drawLinePart = groupedLinePart.GetAllLines()[repIndex] as LineObject;
-							var repeatedElement = shapeLineTable.GetByKey16(mainLineSubLines[subLineIndexInc2]);
+							var repeatedElement = shapeLineTable[mainLineSubLines[subLineIndexInc2]];
 							this.SetLinePosition(
 							  singleShape,
 							  shapeElement,
@@ -260,7 +260,7 @@ namespace Lanvemex.Vision
 				{
 					if (!createNewLines)
 					{
-						currentLine = shapeLineTable.GetByKey16(existingSubLines[subLineIndex]);
+						currentLine = shapeLineTable[existingSubLines[subLineIndex]];
 					}
 				}
 				else
@@ -298,7 +298,7 @@ namespace Lanvemex.Vision
 
 					if (sameLine)
 					{
-						insertAfterLine = currentLine.Key16;
+						insertAfterLine = currentLine.Key;
 						currentLine.WidthSigned = lineObject.Width * lineObject.WidthDirection;
 						// A vertical line stores its length with WidthDirection - 1 as the factor,
 						// any other line with WidthDirection itself. Example: Length 5,
@@ -365,7 +365,7 @@ namespace Lanvemex.Vision
 							// part.
 							if (i == drawSequenceCount - 1)
 							{
-								currentLine = lineIndex < existingSubLines.Count ? shapeLineTable.GetByKey16(existingSubLines[lineIndex]) : null;
+								currentLine = lineIndex < existingSubLines.Count ? shapeLineTable[existingSubLines[lineIndex]] : null;
 								break;
 							}
 
@@ -377,7 +377,7 @@ namespace Lanvemex.Vision
 								break;
 							}
 
-							currentLine = shapeLineTable.GetByKey16(existingSubLines[lineIndex]);
+							currentLine = shapeLineTable[existingSubLines[lineIndex]];
 						}
 
 						if (linesDiffer)
@@ -389,7 +389,7 @@ namespace Lanvemex.Vision
 						else
 						{
 							// New lines must follow the last reused line of the group.
-							insertAfterLine = shapeLineTable.GetByKey16(existingSubLines[lineIndex - 1]).Key16;
+							insertAfterLine = shapeLineTable[existingSubLines[lineIndex - 1]].Key;
 						}
 
 						subLineIndex += groupedLines.GetAllLines().Count;
@@ -417,7 +417,7 @@ namespace Lanvemex.Vision
 				// Lines without a table key, or lines marked as inserted, get a new line chained
 				// after the previous one. All other lines overwrite their existing table item in
 				// place.
-				if (lineObject.ShapeLine.Key == Key16.NullRefKey.Key || lineObject.IsInserted)
+				if (lineObject.ShapeLine.Key == Key16.Empty.Key || lineObject.IsInserted)
 				{
 					var prevLine = previousLine;
 					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.GetShapeLineParameter(), 0, 0);
@@ -426,9 +426,9 @@ namespace Lanvemex.Vision
 					continue;
 				}
 
-				ITableItemRefShapeLine existingLine = shapeLineTable.GetByKey16(lineObject.ShapeLine);
+				ITableItemRefShapeLine existingLine = shapeLineTable[lineObject.ShapeLine];
 
-				previousLine = existingLine.Key16;
+				previousLine = existingLine.Key;
 				existingLine.Width = lineObject.Width;
 				existingLine.Length = lineObject.Length;
 				existingLine.WidthSigned = lineObject.Width * lineObject.WidthDirection;
@@ -510,7 +510,7 @@ namespace Lanvemex.Vision
 			{
 				// In a start line element, the first line with a function and the left start line
 				// keep the function they already have.
-				if (shapeLine.Key16 == shapeElement.GetLinesWithLineFunction().First() || shapeLine.Key16 == GetLeftLineOfLeftIsStartThenLeftThenRight(shapeLineTable, shapeElement))
+				if (shapeLine.Key == shapeElement.GetLinesWithLineFunction().First() || shapeLine.Key == GetLeftLineOfLeftIsStartThenLeftThenRight(shapeLineTable, shapeElement))
 				{
 					return;
 				}
@@ -526,16 +526,16 @@ namespace Lanvemex.Vision
 			if (shapeElement.ShapeElementStyleType == ShapeElementStyleType.TriDimensionalRepeaterWorkingShape
 				 && shapeLine.LengthSigned > 0)
 			{
-				if (shapeLine.Key16 == TriDimensLeftLineAW(shapeLineTable, shapeElement)
-					 || shapeLine.Key16 == TriDimensLeftLine(shapeLineTable, shapeElement))
+				if (shapeLine.Key == TriDimensLeftLineAW(shapeLineTable, shapeElement)
+					 || shapeLine.Key == TriDimensLeftLine(shapeLineTable, shapeElement))
 				{
 					return;
 				}
 			}
 
-			var subLineIndex = GetPredecessorLineIndex(shapeLine.Key16);
-			var predecessorKey = GetPredecessorLineKey(shapeLine.Key16, subLineIndex, 1);
-			var predecessorLine = shapeLineTable.GetByKey16(predecessorKey);
+			var subLineIndex = GetPredecessorLineIndex(shapeLine.Key);
+			var predecessorKey = GetPredecessorLineKey(shapeLine.Key, subLineIndex, 1);
+			var predecessorLine = shapeLineTable[predecessorKey];
 			ShapeMainLineType predecessorMainLine = predecessorLine.ShapeLineType;
 
 			if (shapeLine.ShapeLineType == ShapeMainLineType.Oblique
@@ -690,9 +690,9 @@ namespace Lanvemex.Vision
 			// The start line is listed only if it is a static sub-line, the element's own line, a
 			// TB type or has a LineRef15 value, and it is not virtual.
 			bool outputLine =
-				 (shapeLineTable.GetByKey16(currentLine).RelationLNoType == RelationLNoType.StaticSubLine
-				  || shapeLineTable.GetByKey16(currentLine).Key16 == shapeElement.Line || shapeLineTable.isTypTB(shapeLineTable.GetByKey16(currentLine).ShapeLineType)
-				  || shapeLineTable.GetByKey16(currentLine).LineRef15 != Key16.NullRefKey) && !shapeLineTable.GetByKey16(currentLine).IsVirtual;
+				 (shapeLineTable[currentLine].RelationLNoType == RelationLNoType.StaticSubLine
+				  || shapeLineTable[currentLine].Key == shapeElement.Line || shapeLineTable.isTypTB(shapeLineTable[currentLine].ShapeLineType)
+				  || shapeLineTable[currentLine].LineRef15 != Key16.Empty) && !shapeLineTable[currentLine].IsVirtual;
 			// First walk forward until no next sub-line is left; currentLine then holds the last
 			// one.
 			while (!foundStart)
@@ -709,11 +709,11 @@ namespace Lanvemex.Vision
 
 				if (nextLineKey.IsNull == false)
 				{
-					ITableItemRefShapeLine nextLine = shapeLineTable.GetByKey16(nextLineKey);
+					ITableItemRefShapeLine nextLine = shapeLineTable[nextLineKey];
 					outputLine =
 						(nextLine.RelationLNoType == RelationLNoType.StaticSubLine
-				  || nextLine.Key16 == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
-				  || nextLine.LineRef15 != Key16.NullRefKey) && !nextLine.IsVirtual;
+				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
+				  || nextLine.LineRef15 != Key16.Empty) && !nextLine.IsVirtual;
 				}
 			}
 
@@ -742,11 +742,11 @@ namespace Lanvemex.Vision
 				}
 				else
 				{
-					ITableItemRefShapeLine nextLine = shapeLineTable.GetByKey16(nextSubLineKey.First());
+					ITableItemRefShapeLine nextLine = shapeLineTable[nextSubLineKey.First()];
 					outputLine =
 						nextLine.RelationLNoType == RelationLNoType.StaticSubLine
-				  || nextLine.Key16 == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
-				  || nextLine.LineRef15 != Key16.NullRefKey;
+				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
+				  || nextLine.LineRef15 != Key16.Empty;
 				}
 			}
 		}

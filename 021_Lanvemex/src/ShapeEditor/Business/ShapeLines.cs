@@ -45,9 +45,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 
-namespace ShapeEditor.Business
+namespace Lanvemex.Vision.Business
 {
-    internal sealed partial class ShapeLines : Base.Business.ShapeLines, IShapeLines
+    internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
     {
         /// <summary>
         /// Checks, before grouped lines are split into separate lines, that the result stays within

@@ -13,7 +13,7 @@ using Lanvemex.Components.Math;
 
 namespace Lanvemex.Vision.Business
 {
-  internal sealed partial class ShapeLines : IShapeLines
+  internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
   {
     public static System.Diagnostics.TraceSwitch TraceSwitch { get => amg; }
 

@@ -9,12 +9,12 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Grading;
 
-namespace Lanvemex.Components.Infrastructure.Business
+namespace Lanvemex.Vision.Business
 {
     /// <summary>
     /// Handles shape line business.
     /// </summary>
-    internal sealed partial class ShapeLineBusiness : ShapeLineBase, IShapeLines
+    internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
     {
         /// <summary>
         /// The trace switch.
@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Infrastructure.Business
         {
             if (shapeLineTable == null || shapeElement == null)
             {
-                return Key16.NullKey;
+                return Key16.Empty;
             }
 
             // A non-mirrored insert changes RepeatMirrored to RepeatMirroredRight before
@@ -120,7 +120,7 @@ namespace Lanvemex.Components.Infrastructure.Business
         public bool RemoveSubLines(ISingleShape singleShape, IShapeElement shapeElement,
             ITableRefShapeLine shapeLineTable, Key16 mainLine, bool updateMainCoordinates = true)
         {
-            if (singleShape == null || shapeElement == null || mainLine.Key == Key16.NullKey.Key)
+            if (singleShape == null || shapeElement == null || mainLine.Key == Key16.Empty.Key)
             {
                 return false;
             }
@@ -152,7 +152,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
             if (parameter == null)
             {
-                parameter = GetShapeLineParameter(singleShape, shapeElement, shapeLineTable.GetItem(line));
+                parameter = GetShapeLineParameter(singleShape, shapeElement, shapeLineTable[line]);
             }
 
             // Graded shapes are rejected here, after the parameter lookup but before any item is
@@ -162,11 +162,11 @@ namespace Lanvemex.Components.Infrastructure.Business
                 throw new NotSupportedException();
             }
 
-            var item = shapeLineTable.GetItem(line);
+            var item = shapeLineTable[line];
             var lineObject = item.GetLineObject(parameter);
 
             var parentLineKey = GetParentMainLine(shapeLineTable, shapeElement, line, true);
-            var parentMainLineObject = parentLineKey.Key != Key16.NullKey.Key ? shapeLineTable.GetItem(parentLineKey).GetLineObject(lineObject.Parameter) : null;
+            var parentMainLineObject = parentLineKey.Key != Key16.Empty.Key ? shapeLineTable[parentLineKey].GetLineObject(lineObject.Parameter) : null;
 
             // This is read before LockChanged runs, because LockChanged may alter the line object
             // and with it the answer.
@@ -188,18 +188,18 @@ namespace Lanvemex.Components.Infrastructure.Business
 
             SetDataItemChanged(shapeElement, shapeLineTable, item);
 
-            if (IsMainLine(shapeLineTable.GetItem(line)))
+            if (IsMainLine(shapeLineTable[line]))
             {
                 SetSubLinesCoordinate(singleShape, shapeElement, shapeLineTable, line, coordinateType);
             }
 
             // A non-null reference key points at the mirrored counterpart, and its points, centers
             // and widths are overwritten with this line's values to keep both sides in step.
-            Key16 parentMain = shapeLineTable.GetItem(line).GetRefKey();
-            if (parentMain.Key != Key16.NullKey.Key)
+            Key16 parentMain = shapeLineTable[line].GetRefKey();
+            if (parentMain.Key != Key16.Empty.Key)
             {
-                Key16 parentLine = shapeLineTable.GetItem(line).GetRefKey();
-                ITableItemRefShapeLine parentLineItem = shapeLineTable.GetItem(parentLine);
+                Key16 parentLine = shapeLineTable[line].GetRefKey();
+                ITableItemRefShapeLine parentLineItem = shapeLineTable[parentLine];
                 parentLineItem.SetP1X(lineObject.InnerPoint1.X);
                 parentLineItem.SetP1Y(lineObject.InnerPoint1.Y);
                 parentLineItem.SetP2X(lineObject.InnerPoint2.X);
@@ -219,7 +219,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
                 SetDataItemChanged(shapeElement, shapeLineTable, parentLineItem);
 
-                if (IsMainLine(shapeLineTable.GetItem(parentLine)))
+                if (IsMainLine(shapeLineTable[parentLine]))
                 {
                     SetSubLinesCoordinate(singleShape, shapeElement, shapeLineTable, parentLine);
                 }
@@ -228,12 +228,12 @@ namespace Lanvemex.Components.Infrastructure.Business
             // Main lines and recreatable sub lines report true without visiting mirrored lines;
             // only other sub lines go through CalculateMirroredLines, whose result is returned.
             var applyToMirroredLines = true;
-            if (IsMainLine(shapeLineTable.GetItem(line)) == false)
+            if (IsMainLine(shapeLineTable[line]) == false)
             {
-                if (shapeLineTable.GetItem(line).GetMainLineType() != ShapeMainLineType.RecreatableObject)
+                if (shapeLineTable[line].GetMainLineType() != ShapeMainLineType.RecreatableObject)
                 {
                     applyToMirroredLines = CalculateMirroredLines(singleShape, shapeElement, shapeLineTable, line,
-                        shapeLineTable.GetItem(line).GetMainLineType(), parameter, coordinateType);
+                        shapeLineTable[line].GetMainLineType(), parameter, coordinateType);
                 }
             }
 
@@ -250,7 +250,7 @@ namespace Lanvemex.Components.Infrastructure.Business
                         // Only the next line in order is recalculated, and only when it shares
                         // this line's main line, so a change to one sub line flows into its direct
                         // successor.
-                        if (shapeLineTable.GetItem(lines[subLineIndex]).GetMainLine() == shapeLineTable.GetItem(line).GetMainLine())
+                        if (shapeLineTable[lines[subLineIndex]].GetMainLine() == shapeLineTable[line].GetMainLine())
                         {
                             RecreateSubLines = true;
                             CalculateCoordinates(singleShape, shapeElement, shapeLineTable, lines[subLineIndex], coordinateType, parameter);
@@ -279,7 +279,7 @@ namespace Lanvemex.Components.Infrastructure.Business
             {
                 SetMirroredLineData(shapeLineTable, shapeElement, preserveLeft);
 
-                Key16 lastCreatedMainLine = Key16.NullKey;
+                Key16 lastCreatedMainLine = Key16.Empty;
 
                 var lines = shapeElement.GetLinesInOrder().ToList();
                 var mirroredLines = new List<Key16>();
@@ -292,7 +292,7 @@ namespace Lanvemex.Components.Infrastructure.Business
                 {
                     // Each line is copied, so the originals keep their keys and data while the
                     // copies form the other side.
-                    ITableItemRefShapeLine item = shapeLineTable.GetItem(line).GetCopy();   // Create mirrored lines
+                    ITableItemRefShapeLine item = shapeLineTable[line].GetCopy();   // Create mirrored lines
                     // Each non-recreatable line gets a new main line in the table. Recreatable
                     // lines attach to the last main line, so they must follow the line they belong
                     // to in order.
@@ -324,7 +324,7 @@ namespace Lanvemex.Components.Infrastructure.Business
                     mirroredLines.Add(item.GetKey());
 
                     // For later use.
-                    shapeLineTable.GetItem(line).SetRefKey(item.GetKey());
+                    shapeLineTable[line].SetRefKey(item.GetKey());
                 }
 
                 if (preserveLeft)
@@ -345,7 +345,7 @@ namespace Lanvemex.Components.Infrastructure.Business
                 // line still points at a counterpart from an earlier mirror.
                 foreach (var relationKey in lines)
                 {
-                    shapeLineTable.GetItem(relationKey).SetRefKey(Key16.NullKey);
+                    shapeLineTable[relationKey].SetRefKey(Key16.Empty);
                 }
             }
 
@@ -368,8 +368,8 @@ namespace Lanvemex.Components.Infrastructure.Business
                 return false;
             }
 
-            var srcItem = shapeLineTable.GetItem(srcKey);
-            if (srcItem.GetRefKey().Key == Key16.NullKey.Key)
+            var srcItem = shapeLineTable[srcKey];
+            if (srcItem.GetRefKey().Key == Key16.Empty.Key)
             {
                 return false;
             }
@@ -395,14 +395,14 @@ namespace Lanvemex.Components.Infrastructure.Business
                 return false;
             }
 
-            var srcItem = shapeLineTable.GetItem(srcKey);
+            var srcItem = shapeLineTable[srcKey];
 
             if (!shapeLineTable.IsValidKey(destKey))
             {
                 return false;
             }
 
-            var destItem = shapeLineTable.GetItem(destKey);
+            var destItem = shapeLineTable[destKey];
 
             CopyLineAttributes(srcItem, destItem);
             return true;
@@ -459,7 +459,7 @@ namespace Lanvemex.Components.Infrastructure.Business
             var mainLineIndex = mainLine.Key;
             foreach (var line in linesToBeGrouped)
             {
-                var item = shapeLineTable.GetItem(line);
+                var item = shapeLineTable[line];
                 item.SetLineGroup(lineGroup);
                 item.SetMainLine(mainLineIndex);
             }
@@ -480,7 +480,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
                     foreach (var line in mainLines)
                     {
-                        var item = shapeLineTable.GetItem(line);
+                        var item = shapeLineTable[line];
                         item.SetLineGroup(lineGroup);
                         item.SetMainLine(mainLineIndex);
                     }
@@ -518,14 +518,14 @@ namespace Lanvemex.Components.Infrastructure.Business
             var lineGroupsToBeUngrouped = new List<ushort>();
             foreach (var line in lines)
             {
-                var groupIndex = shapeLineTable.GetItem(line).GetLineGroup();
+                var groupIndex = shapeLineTable[line].GetLineGroup();
                 // Group 0 is skipped, so lines without a group never cause every other ungrouped
                 // line to be reset.
                 if (groupIndex != 0)
                 {
                     if (lineGroupsToBeUngrouped.Contains(groupIndex) == false)
                     {
-                        lineGroupsToBeUngrouped.Add(shapeLineTable.GetItem(line).GetLineGroup());
+                        lineGroupsToBeUngrouped.Add(shapeLineTable[line].GetLineGroup());
                     }
                 }
             }
@@ -534,9 +534,9 @@ namespace Lanvemex.Components.Infrastructure.Business
             for (int i = 0; i < mirroredLines.Length; i++)
             {
                 var line = mirroredLines[i];
-                if (lineGroupsToBeUngrouped.Contains(shapeLineTable.GetItem(line).GetLineGroup()))
+                if (lineGroupsToBeUngrouped.Contains(shapeLineTable[line].GetLineGroup()))
                 {
-                    var item = shapeLineTable.GetItem(line);
+                    var item = shapeLineTable[line];
                     // Every line of the element in an affected group is reset to no main line and
                     // group 1, not only the lines passed in.
                     item.SetMainLine(0);
@@ -585,7 +585,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
             // The lines leave their groups before the groups are unlocked and rebuilt;
             // GetUngroupedLinesFromGroup then works on groups that no longer hold these lines.
-            lines.ToList().ForEach(x => RemoveFromGroups(shapeLineTable.GetItem(x)));
+            lines.ToList().ForEach(x => RemoveFromGroups(shapeLineTable[x]));
 
             mainAndSubLineGroupIndexes.ForEach(x => shapeLineTable.Unlock(x));
 
@@ -600,9 +600,9 @@ namespace Lanvemex.Components.Infrastructure.Business
             // Link the original and the restored main lines to each other.
             if (nonGroupedLines.Any())
             {
-                var originalMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() == Key16.NullKey)
+                var originalMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() == Key16.Empty)
                     .ToList();
-                var restoredMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() != Key16.NullKey)
+                var restoredMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() != Key16.Empty)
                     .ToList();
 
                 // Original and restored main lines are paired by position, so the pairing only
