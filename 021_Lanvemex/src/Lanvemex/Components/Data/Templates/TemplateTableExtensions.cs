@@ -66,5 +66,18 @@ namespace Lanvemex.Components.Data.Templates
         internal static ISizeSpecificDimensioningData NewItem(this ITableItemRefDimensioning item) => item.CreateSizeSpecificDimensioningData();
 
         internal static void SetItem(this ITableItemRefDimensioning item, ISizeSpecificDimensioningData data) => item.AddSizeSpecificDimensioningData(data);
+
+        internal static IConcreteDimensioningData CreateNewDimensionData(this ITableItemRefDimensioning item) => item.CreateConcreteDimensioningData();
+
+        /// <summary>
+        /// Empties the table: removes each item by its key.
+        /// </summary>
+        internal static void Clear<T>(this ITableRefBase<T> table) where T : ITableItemRefBase
+        {
+            foreach (var key in table.Keys)
+            {
+                table.Remove(key);
+            }
+        }
     }
 }
