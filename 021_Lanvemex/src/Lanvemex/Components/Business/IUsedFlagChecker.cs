@@ -50,5 +50,10 @@ namespace Lanvemex.Components.Business
         /// Tells whether the configuration marks this colour key for FPM.
         /// </summary>
         bool IsColorForFPMFromConfig(IPatternData patternData, Key16 key);
+
+        /// <summary>
+        /// Tells whether the colour key is used in the pattern.
+        /// </summary>
+        bool IsUsed(IPatternData patternData, Key16 colorKey);
     }
 }

@@ -26,6 +26,13 @@ namespace Lanvemex.Vision.Data
         /// </summary>
         public string Name { get; set; }
 
+        /// <summary>
+        /// The colour's kind and ghost flag, kept as set.
+        /// </summary>
+        public TableColorTypes ColorType { get; set; }
+
+        public bool GhostStatus { get; set; }
+
         /// <summary> вид таблицы </summary>
         public override TableKind Kind
         {

@@ -30,32 +30,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				return false;
 			}
 
-			// Colors in use are read from the LinkedItems table of the color table's owner.
-			var colorUsed = colorTable.Owner.GetOrAddTransparent().TableOf<ITableYc>(TableKind.LinkedItems);
+			// Colors in use are read from the yarn carrier table of the color table's owner.
+			var colorUsed = colorTable.Presenter.Tables.TableOf<ITableYc>(TableKind.Yc);
 
 			// Iterates a copy because entries are removed inside the loop.
 			foreach (var parameterColor in colorParameterTable.ToList())
 			{
 				// In Loaded color parameter
-				if (parameterColor.ColorKey.Key != Lanvemex.Resources.Color.None.Key)
+				if (parameterColor.Key.Key != Key16.None.Key)
 				{
-					if (!colorTable.Contains(parameterColor.ColorKey))
+					if (!colorTable.ContainsKey(parameterColor.Key))
 					{
-						colorParameterTable.RemoveItem(parameterColor.ColorKey);
-						colorUsedStateChanged |= colorParameterTable.IsDirty;
+						colorUsedStateChanged |= colorParameterTable.Remove(parameterColor.Key);
 					}
-					else if (!colorTable.GetItem(parameterColor.ColorKey).GhostStatus)
+					else if (!colorTable.Get(parameterColor.Key).GhostStatus)
 					{
 						// In Not Used color                        
-						if (!colorUsed.Contains(parameterColor.ColorKey) ||
-							!colorUsed.GetItem(parameterColor.ColorKey).UsedStatus)
+						if (!colorUsed.ContainsKey(parameterColor.Key) ||
+							!colorUsed.Get(parameterColor.Key).IsUsed)
 						{
 							// A color that is not used itself is kept while some used entry links
 							// to it.
-							if (colorUsed.ToList().Find(color => color.LinkedColorKey.Key == parameterColor.ColorKey.Key) == null)
+							if (colorUsed.ToList().Find(color => color.AssignedYarnColor.Key == parameterColor.Key.Key) == null)
 							{
-								colorParameterTable.RemoveItem(parameterColor.ColorKey);
-								colorUsedStateChanged |= colorParameterTable.IsDirty;
+								colorUsedStateChanged |= colorParameterTable.Remove(parameterColor.Key);
 							}
 						}
 					}
@@ -64,13 +62,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 			// Without a pattern, simulated ghost colors cannot be checked for use and are not
 			// added.
-			IPatternData data = colorTable.Owner as IPatternData;
+			IPatternData data = colorTable.Presenter as IPatternData;
 			if (data == null)
 			{
-				var colorTableData = colorTable.Owner as IPatternElementData;
+				var colorTableData = colorTable.Presenter as IPatternElementData;
 				if (colorTableData != null)
 				{
-					data = colorTableData.RootPattern as IPatternData;
+					data = colorTableData.Presenter as IPatternData;
 				}
 			}
 
@@ -82,13 +80,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 				TableColorTypes colorType = color.ColorType;
 				if (!color.GhostStatus || ((colorType == TableColorTypes.Simulated ||
 					colorType == TableColorTypes.SimulatedClipArt) &&
-					data != null && usedFlagChecker.IsUsed(data, color.ColorKey)))
+					data != null && usedFlagChecker.IsUsed(data, color.Key)))
 				{
 					bool exist = false;
 
 					foreach (var colorParameter in colorParameterTable)
 					{
-						if (colorParameter.ColorKey.Key == color.ColorKey.Key)
+						if (colorParameter.Key.Key == color.Key.Key)
 						{
 							exist = true;
 							break;
@@ -100,11 +98,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 							TableColorTypes.Loaded != colorType)
 					{
 						colorUsedStateChanged = true;
-						var row = colorParameterTable.AddRow();
-						row.ColorKey = color.ColorKey;
+						var row = colorParameterTable.CreateItem();
+						row.Key = color.Key;
 						row.IsDirty = false;
 						row.Name = color.Name;
-						colorParameterTable.AddItem(row);
+						colorParameterTable.Set(row);
 					}
 				}
 			}
@@ -112,37 +110,37 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			if (colorUsed != null)
 			{
 				// if not in colorTable, add
-				foreach (var color in colorUsed.Where(c => c.UsedStatus))
+				foreach (var color in colorUsed.Where(c => c.IsUsed))
 				{
 					{
-						var colorKey = color.ColorKey;
+						var colorKey = color.Key;
 						// A nonzero linked key takes the place of the used color's own key.
-						if (color.LinkedColorKey.Key != 0)
+						if (color.AssignedYarnColor.Key != 0)
 						{
-							colorKey = color.LinkedColorKey;
+							colorKey = color.AssignedYarnColor;
 						}
 
-						if (!colorParameterTable.Contains(colorKey))
+						if (!colorParameterTable.ContainsKey(colorKey))
 						{
 							colorUsedStateChanged = true;
 
 							var colorItem =
-								colorTable.ToList().Find(oneColor => colorKey.Key == oneColor.ColorKey.Key);
-							var newColorParameterItem = colorParameterTable.AddRow();
+								colorTable.ToList().Find(oneColor => colorKey.Key == oneColor.Key.Key);
+							var newColorParameterItem = colorParameterTable.CreateItem();
 
-							newColorParameterItem.ColorKey = colorKey;
+							newColorParameterItem.Key = colorKey;
 							newColorParameterItem.IsDirty = false;
 							newColorParameterItem.UseYarnMap = false;
 							// Assumes the key exists in the color table; Find returns null
 							// otherwise.
 							newColorParameterItem.Name = colorItem.Name;
 
-							if (newColorParameterItem.ColorKey.Key == Color.Empty.ColorKey.Key)
+							if (newColorParameterItem.Key.Key == Key16.Empty.Key)
 							{
-								newColorParameterItem.Clamp = Clamp.Empty;
+								newColorParameterItem.ClampSetting = null;
 							}
 
-							colorParameterTable.AddItem(newColorParameterItem);
+							colorParameterTable.Set(newColorParameterItem);
 						}
 					}
 				}
@@ -150,7 +148,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 			if (colorUsedStateChanged)
 			{
-				colorParameterTable.SetDirty();
+				colorParameterTable.ForceModify();
 			}
 
 			return colorUsedStateChanged;

@@ -73,6 +73,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public string Name { get; set; }
 
         /// <summary>
+        /// Whether the item counts as changed, and whether it uses the yarn map, kept as set.
+        /// </summary>
+        public bool IsDirty { get; set; }
+
+        public bool UseYarnMap { get; set; }
+
+        /// <summary>
         /// Marks the item's values as changed (its change info), as every setter does.
         /// </summary>
         private bool SaveErrorFlag

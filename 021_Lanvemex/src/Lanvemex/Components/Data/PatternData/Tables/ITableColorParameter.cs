@@ -14,5 +14,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <param name="key">Key of the item.</param>
         /// <returns>The item for defaults.</returns>
         ITableItemColorParameter GetWithDefaults(Key16 key);
+
+        /// <summary>
+        /// Raises the table's change event and marks its presenter modified.
+        /// </summary>
+        void ForceModify();
     }
 }

@@ -5,6 +5,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     public interface ITableItemColorParameterRw : ITableItemBaseRw
     {
+        /// <summary>
+        /// Gets or sets the item's name, whether it counts as changed, and whether it uses the yarn map.
+        /// </summary>
+        string Name { get; set; }
+
+        bool IsDirty { get; set; }
+
+        bool UseYarnMap { get; set; }
+
         #region Properties
 
         /// <summary>

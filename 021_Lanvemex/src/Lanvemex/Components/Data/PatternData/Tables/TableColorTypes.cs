@@ -48,6 +48,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Foundation1 = 34,
         Foundation2 = 35,
         // The sub-system colour rows of the colour parameter table (added at the end).
-        SubSystemColor = 36
+        SubSystemColor = 36,
+        // The colour kinds the colour parameter updater tells apart (added at the end).
+        Simulated = 37,
+        SimulatedClipArt = 38,
+        Transparent = 39,
+        Loaded = 40
     }
 }
