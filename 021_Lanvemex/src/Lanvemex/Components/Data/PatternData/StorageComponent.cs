@@ -55,5 +55,7 @@ namespace Lanvemex.Components.Data.PatternData
 		ConcreteDimensioningData,
 		// The control dimensioning table item (TableItemRefControlDimensioningData), written in its version 1 (StorageSchema.v1_0).
 		TableItemRefControlDimensioningData,
+		// The racking correction node (TableItemRefNodeRackingCorrection), written in its version 1, the one its Save writes.
+		TableItemRefNodeRackingCorrection,
 	}
 }

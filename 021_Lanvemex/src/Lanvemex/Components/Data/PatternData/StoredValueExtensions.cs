@@ -85,6 +85,16 @@ namespace Lanvemex.Components.Data.PatternData
       return Key16.TryParse(text, out value);
     }
 
+    public static bool TryParse(this string text, out sbyte value)
+    {
+      return sbyte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+    }
+
+    public static bool TryParse(this string text, out byte value)
+    {
+      return byte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+    }
+
     public static bool GetAttributeAsKey(this string text, out Key16 value)
     {
       return Key16.TryParse(text, out value);

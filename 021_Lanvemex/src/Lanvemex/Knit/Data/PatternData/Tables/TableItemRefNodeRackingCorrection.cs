@@ -1,7 +1,4 @@
-using Lanvemex.ComponentStore.FormBuilding;
 using Lanvemex.Components;
-using Lanvemex.Components.Control;
-using Lanvemex.Components.Contracts;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
@@ -9,11 +6,6 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Serializer;
-using Lanvemex.Components.Infrastructure.TypeDescription;
-using Lanvemex.Components.Native.Strings;
-using Lanvemex.Components.StyleDefinition;
-using Lanvemex.Insight.Codes;
 using Lanvemex.Resources;
 using System;
 using System.Linq;
@@ -28,7 +20,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
     internal sealed class TableItemRefNodeRackingCorrection : ITableItemRefNodeRackingCorrection
     {
         private Key16 _regionKey;
-        private TableRefNodeRackingCorrection parent;
+        private ITableItemRefBase parent;
         private string description;
         private sbyte? correctionNeedleBedRear;
         private sbyte? correctionAdditionalBedRear;
@@ -55,7 +47,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
         /// </summary>
         private readonly WeakEvent _eventManager = new WeakEvent();
 
-        public TableItemRefNodeRackingCorrection(TableRefNodeRackingCorrection parent, Key16 regionKey)
+        public TableItemRefNodeRackingCorrection(ITableItemRefBase parent, Key16 regionKey)
         {
             this._regionKey = regionKey;
             this.parent = parent;
@@ -87,7 +79,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                     description = value;
                     // The parent is told before this item's own NodeChanged listeners. The parent
                     // may be null when the item is detached.
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.Description);
                 }
             }
@@ -105,7 +97,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(correctionNeedleBedRear, value, TableItemRefNodeRackingCorrectionProperties.CorrectionNeedleBedRear);
                     correctionNeedleBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.CorrectionNeedleBedRear);
                 }
             }
@@ -123,7 +115,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(correctionAdditionalBedRear, value, TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedRear);
                     correctionAdditionalBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedRear);
                 }
             }
@@ -141,7 +133,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(correctionAdditionalBedFront, value, TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedFront);
                     correctionAdditionalBedFront = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedFront);
                 }
             }
@@ -159,7 +151,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(correctionAdditionalBedLeft, value, TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedLeft);
                     correctionAdditionalBedLeft = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedLeft);
                 }
             }
@@ -177,7 +169,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(correctionAdditionalBedRight, value, TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedRight);
                     correctionAdditionalBedRight = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedRight);
                 }
             }
@@ -195,7 +187,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(directionNeedleBedRear, value, TableItemRefNodeRackingCorrectionProperties.DirectionNeedleBedRear);
                     directionNeedleBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.DirectionNeedleBedRear);
                 }
             }
@@ -213,7 +205,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(directionAdditionalBedRear, value, TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedRear);
                     directionAdditionalBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedRear);
                 }
             }
@@ -231,7 +223,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(directionAdditionalBedFront, value, TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedFront);
                     directionAdditionalBedFront = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedFront);
                 }
             }
@@ -249,7 +241,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(directionAdditionalBedLeft, value, TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedLeft);
                     directionAdditionalBedLeft = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedLeft);
                 }
             }
@@ -267,7 +259,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(directionAdditionalBedRight, value, TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedRight);
                     directionAdditionalBedRight = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedRight);
                 }
             }
@@ -285,7 +277,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(speedNeedleBedRear, value, TableItemRefNodeRackingCorrectionProperties.SpeedNeedleBedRear);
                     speedNeedleBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.SpeedNeedleBedRear);
                 }
             }
@@ -303,7 +295,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(speedAdditionalBedRear, value, TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedRear);
                     speedAdditionalBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedRear);
                 }
             }
@@ -321,7 +313,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(speedAdditionalBedFront, value, TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedFront);
                     speedAdditionalBedFront = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedFront);
                 }
             }
@@ -339,7 +331,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(speedAdditionalBedDivided, value, TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedDivided);
                     speedAdditionalBedDivided = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedDivided);
                 }
             }
@@ -357,7 +349,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(overrackingNeedleBedRear, value, TableItemRefNodeRackingCorrectionProperties.OverrackingNeedleBedRear);
                     overrackingNeedleBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.OverrackingNeedleBedRear);
                 }
             }
@@ -375,7 +367,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(overrackingAdditionalBedRear, value, TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedRear);
                     overrackingAdditionalBedRear = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedRear);
                 }
             }
@@ -393,7 +385,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(overrackingAdditionalBedFront, value, TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedFront);
                     overrackingAdditionalBedFront = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedFront);
                 }
             }
@@ -411,7 +403,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(overrackingAdditionalBedLeft, value, TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedLeft);
                     overrackingAdditionalBedLeft = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedLeft);
                 }
             }
@@ -429,7 +421,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                 {
                     AddDataTaskElementIfTransactionIsOpen(overrackingAdditionalBedRight, value, TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedRight);
                     overrackingAdditionalBedRight = value;
-                    parent?.ValueChanged();
+                    parent?.Table.SetModified();
                     OnNodeChanged(TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedRight);
                 }
             }
@@ -444,11 +436,11 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
         {
             // Returns null when there is no parent, no core, or no pattern behind the data
             // presenter, instead of throwing.
-            IPatternData pattern = parent?.Core?.DataPresenter as IPatternData;
+            IPatternData pattern = parent?.Table?.Presenter as IPatternData;
             if (pattern == null) return null;
             // Returns the first region whose key matches. Null means no region currently has this
             // key.
-            return pattern.Layouts.AllDesignRegionData.FirstOrDefault(IsMyDesignRegionData);
+            return pattern.DesignStateData.Regions.FirstOrDefault(IsMyDesignRegionData);
         }
 
         /// <summary>
@@ -486,7 +478,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
         /// stops undo recording, because of the parent check in
         /// AddDataTaskElementIfTransactionIsOpen.
         /// </summary>
-        internal void SetParent(TableRefNodeRackingCorrection parent)
+        internal void SetParent(ITableItemRefBase parent)
         {
             this.parent = parent;
         }
@@ -496,7 +488,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
             // Listeners are held through WeakEvent, so a subscriber that is no longer referenced
             // elsewhere can be collected without unsubscribing. The sender passed to them is
             // always this item.
-            _eventManager.Raise(new object[] { this, new EventArgs<TableItemRefNodeRackingCorrectionProperties>(property) });
+            _eventManager.FireEvent(this, new EventArgs<TableItemRefNodeRackingCorrectionProperties>(property));
         }
 
         /// <summary>
@@ -508,8 +500,8 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
             if (parent != null)
             {
                 // The old value is recorded before the field changes, so Process can later restore
-                // it with ProcessType other than Apply.
-                FormDataPresenter.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, tag);
+                // it on Undo.
+                TransactionManager.Instance?.AddDataTaskElementIfTransactionIsOpen(this, oldValue, newValue, tag);
             }
         }
 
@@ -517,7 +509,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
         {
             // A tag of any other enum type gives null here and is ignored, so tasks that belong to
             // other objects pass through without effect.
-            TableItemRefNodeRackingCorrectionProperties? tag = dataTaskRef.Tag as TableItemRefNodeRackingCorrectionProperties?;
+            TableItemRefNodeRackingCorrectionProperties? tag = dataTaskRef.Property as TableItemRefNodeRackingCorrectionProperties?;
             if (tag == null) return;
 
             switch (tag.Value)
@@ -526,67 +518,67 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
                     // Each case casts to IDataTaskRef of the property's own type. The recorded
                     // task must use that same type, for example sbyte? for the corrections, or the
                     // cast throws.
-                    Description = processType == ProcessType.Apply ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
+                    Description = processType == ProcessType.Redo ? ((IDataTaskRef<string>)dataTaskRef).NewValue : ((IDataTaskRef<string>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.CorrectionNeedleBedRear:
                     // Going through the property setter means an undo or redo records a new task
                     // while a transaction is open, and it also notifies the parent and listeners
                     // the same way a user edit does.
-                    CorrectionNeedleBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    CorrectionNeedleBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedRear:
-                    CorrectionAdditionalBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    CorrectionAdditionalBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedFront:
-                    CorrectionAdditionalBedFront = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    CorrectionAdditionalBedFront = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedLeft:
-                    CorrectionAdditionalBedLeft = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    CorrectionAdditionalBedLeft = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.CorrectionAdditionalBedRight:
-                    CorrectionAdditionalBedRight = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    CorrectionAdditionalBedRight = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.DirectionNeedleBedRear:
-                    DirectionNeedleBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
+                    DirectionNeedleBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedRear:
-                    DirectionAdditionalBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
+                    DirectionAdditionalBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedFront:
-                    DirectionAdditionalBedFront = processType == ProcessType.Apply ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
+                    DirectionAdditionalBedFront = processType == ProcessType.Redo ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedLeft:
-                    DirectionAdditionalBedLeft = processType == ProcessType.Apply ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
+                    DirectionAdditionalBedLeft = processType == ProcessType.Redo ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.DirectionAdditionalBedRight:
-                    DirectionAdditionalBedRight = processType == ProcessType.Apply ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
+                    DirectionAdditionalBedRight = processType == ProcessType.Redo ? ((IDataTaskRef<DirectionType?>)dataTaskRef).NewValue : ((IDataTaskRef<DirectionType?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.SpeedNeedleBedRear:
-                    SpeedNeedleBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
+                    SpeedNeedleBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedRear:
-                    SpeedAdditionalBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
+                    SpeedAdditionalBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedFront:
-                    SpeedAdditionalBedFront = processType == ProcessType.Apply ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
+                    SpeedAdditionalBedFront = processType == ProcessType.Redo ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.SpeedAdditionalBedDivided:
-                    SpeedAdditionalBedDivided = processType == ProcessType.Apply ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
+                    SpeedAdditionalBedDivided = processType == ProcessType.Redo ? ((IDataTaskRef<byte?>)dataTaskRef).NewValue : ((IDataTaskRef<byte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.OverrackingNeedleBedRear:
-                    OverrackingNeedleBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    OverrackingNeedleBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedRear:
-                    OverrackingAdditionalBedRear = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    OverrackingAdditionalBedRear = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedFront:
-                    OverrackingAdditionalBedFront = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    OverrackingAdditionalBedFront = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedLeft:
-                    OverrackingAdditionalBedLeft = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    OverrackingAdditionalBedLeft = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 case TableItemRefNodeRackingCorrectionProperties.OverrackingAdditionalBedRight:
-                    OverrackingAdditionalBedRight = processType == ProcessType.Apply ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
+                    OverrackingAdditionalBedRight = processType == ProcessType.Redo ? ((IDataTaskRef<sbyte?>)dataTaskRef).NewValue : ((IDataTaskRef<sbyte?>)dataTaskRef).OldValue;
                     break;
                 default:
                     // A member of the properties enum without a case here throws, so each new
@@ -599,7 +591,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
         {
             // Version 0 from the schema means this contract is not stored at all, so null is
             // returned and the target node is left untouched.
-            int version = schema.GetContractVersion(ContractType.TableItemRefNodeRackingCorrection);
+            int version = schema.GetVersion(StorageComponent.TableItemRefNodeRackingCorrection);
             if (version == 0)
             {
                 return null;
@@ -609,40 +601,40 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
             {
                 // The version attribute is written on every save under version 1, so the
                 // HasAttributes check at the end never returns null on this path.
-                targetNode.AddAttribute(XmlTag.v, version);
+                targetNode.SetAttributeValue(XmlTag.v, version);
                 // A region key of 0 and null or empty values are left out of the file, and Load
                 // leaves those fields untouched when their attributes are missing. This makes
                 // absence and default read back the same way.
-                if (_regionKey.Key != 0) targetNode.AddAttribute(XmlTag.k0, _regionKey);
-                if (!string.IsNullOrEmpty(description)) targetNode.AddAttribute(XmlTag.k1, description);
-                if (correctionNeedleBedRear != null) targetNode.AddAttribute(XmlTag.t0, correctionNeedleBedRear);
-                if (correctionAdditionalBedRear != null) targetNode.AddAttribute(XmlTag.t1, correctionAdditionalBedRear);
-                if (correctionAdditionalBedFront != null) targetNode.AddAttribute(XmlTag.t2, correctionAdditionalBedFront);
-                if (correctionAdditionalBedLeft != null) targetNode.AddAttribute(XmlTag.t3, correctionAdditionalBedLeft);
-                if (correctionAdditionalBedRight != null) targetNode.AddAttribute(XmlTag.t4, correctionAdditionalBedRight);
-                if (speedNeedleBedRear != null) targetNode.AddAttribute(XmlTag.u0, speedNeedleBedRear);
-                if (speedAdditionalBedRear != null) targetNode.AddAttribute(XmlTag.u1, speedAdditionalBedRear);
-                if (speedAdditionalBedFront != null) targetNode.AddAttribute(XmlTag.u2, speedAdditionalBedFront);
-                if (speedAdditionalBedDivided != null) targetNode.AddAttribute(XmlTag.u3, speedAdditionalBedDivided);
-                if (overrackingNeedleBedRear != null) targetNode.AddAttribute(XmlTag.u4, overrackingNeedleBedRear);
-                if (overrackingAdditionalBedRear != null) targetNode.AddAttribute(XmlTag.u5, overrackingAdditionalBedRear);
-                if (overrackingAdditionalBedFront != null) targetNode.AddAttribute(XmlTag.u6, overrackingAdditionalBedFront);
-                if (overrackingAdditionalBedLeft != null) targetNode.AddAttribute(XmlTag.u7, overrackingAdditionalBedLeft);
-                if (overrackingAdditionalBedRight != null) targetNode.AddAttribute(XmlTag.u8, overrackingAdditionalBedRight);
+                if (_regionKey.Key != 0) targetNode.SetAttributeValue(XmlTag.k0, _regionKey);
+                if (!string.IsNullOrEmpty(description)) targetNode.SetAttributeValue(XmlTag.k1, description);
+                if (correctionNeedleBedRear != null) targetNode.SetAttributeValue(XmlTag.t0, correctionNeedleBedRear);
+                if (correctionAdditionalBedRear != null) targetNode.SetAttributeValue(XmlTag.t1, correctionAdditionalBedRear);
+                if (correctionAdditionalBedFront != null) targetNode.SetAttributeValue(XmlTag.t2, correctionAdditionalBedFront);
+                if (correctionAdditionalBedLeft != null) targetNode.SetAttributeValue(XmlTag.t3, correctionAdditionalBedLeft);
+                if (correctionAdditionalBedRight != null) targetNode.SetAttributeValue(XmlTag.t4, correctionAdditionalBedRight);
+                if (speedNeedleBedRear != null) targetNode.SetAttributeValue(XmlTag.u0, speedNeedleBedRear);
+                if (speedAdditionalBedRear != null) targetNode.SetAttributeValue(XmlTag.u1, speedAdditionalBedRear);
+                if (speedAdditionalBedFront != null) targetNode.SetAttributeValue(XmlTag.u2, speedAdditionalBedFront);
+                if (speedAdditionalBedDivided != null) targetNode.SetAttributeValue(XmlTag.u3, speedAdditionalBedDivided);
+                if (overrackingNeedleBedRear != null) targetNode.SetAttributeValue(XmlTag.u4, overrackingNeedleBedRear);
+                if (overrackingAdditionalBedRear != null) targetNode.SetAttributeValue(XmlTag.u5, overrackingAdditionalBedRear);
+                if (overrackingAdditionalBedFront != null) targetNode.SetAttributeValue(XmlTag.u6, overrackingAdditionalBedFront);
+                if (overrackingAdditionalBedLeft != null) targetNode.SetAttributeValue(XmlTag.u7, overrackingAdditionalBedLeft);
+                if (overrackingAdditionalBedRight != null) targetNode.SetAttributeValue(XmlTag.u8, overrackingAdditionalBedRight);
                 // The direction fields are written after the speed and overracking fields even
                 // though their tags are t5 to t9. Attribute order does not matter because Load
                 // dispatches on the name of each attribute.
-                if (directionNeedleBedRear != null) targetNode.AddAttribute(XmlTag.t5, directionNeedleBedRear);
-                if (directionAdditionalBedRear != null) targetNode.AddAttribute(XmlTag.t6, directionAdditionalBedRear);
-                if (directionAdditionalBedFront != null) targetNode.AddAttribute(XmlTag.t7, directionAdditionalBedFront);
-                if (directionAdditionalBedLeft != null) targetNode.AddAttribute(XmlTag.t8, directionAdditionalBedLeft);
-                if (directionAdditionalBedRight != null) targetNode.AddAttribute(XmlTag.t9, directionAdditionalBedRight);
+                if (directionNeedleBedRear != null) targetNode.SetAttributeValue(XmlTag.t5, directionNeedleBedRear);
+                if (directionAdditionalBedRear != null) targetNode.SetAttributeValue(XmlTag.t6, directionAdditionalBedRear);
+                if (directionAdditionalBedFront != null) targetNode.SetAttributeValue(XmlTag.t7, directionAdditionalBedFront);
+                if (directionAdditionalBedLeft != null) targetNode.SetAttributeValue(XmlTag.t8, directionAdditionalBedLeft);
+                if (directionAdditionalBedRight != null) targetNode.SetAttributeValue(XmlTag.t9, directionAdditionalBedRight);
             }
             else
             {
                 // Only version 1 has a layout. Any other non-zero version from the schema is
                 // treated as a coding error instead of being written in some guessed format.
-                throw new LanvemexInternalCodingException(Texts.IDS_UNKNOWN_CONTRACT_VERSION(GetType().Name, "ITableItemRefNodeRackingCorrection", version));
+                throw new ArgumentOutOfRangeException($"{GetType().Name}:ITableItemRefNodeRackingCorrection:{version}");
             }
 
             return targetNode.HasAttributes ? targetNode : null;
@@ -652,7 +644,7 @@ namespace Lanvemex.Knit.Data.PatternData.Tables
         {
             // A missing or non-integer version attribute and any version other than 1 both fall
             // through to the MissingAttribute error below, and nothing on this node is read.
-            int? version = node.GetAttributeIntValueOrEmpty(XmlTag.v);
+            int? version = node.GetAttributeValue(XmlTag.v);
             if (version != null && version.Value == 1)
             {
                 foreach (var att in node.Attributes())
