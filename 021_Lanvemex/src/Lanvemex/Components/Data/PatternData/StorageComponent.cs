@@ -57,5 +57,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefControlDimensioningData,
 		// The row data (RowData), written in its version 1, the one its Load reads.
 		RowData,
+		// The technic state (TechnicStateData), written in its version 0x10726, the one its Load reads.
+		TechnicStateData,
 	}
 }

@@ -100,7 +100,11 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
             /// <summary>Nothing changed yet (a fresh message).</summary>
             None = 0,
             /// <summary>The shown rows changed (a knitting element state's navigation or filter drops its design row caches).</summary>
-            Design = 16384
+            Design = 16384,
+            // A technic state's row exchange (TechnicStateData.ExchangeRows): a change of the geometry and
+            // of the rows' completeness.
+            GeometryRelevantChange = 32768,
+            IncompleteRowsOrTablesRemoved = 65536
         }
     }
 }

@@ -456,7 +456,16 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		Range1x1L1Right,
 		RowNumberVisual1x1L1Right,
 		// The row map of a row (RowData), which stays with its row and is copied only with it.
-		RowMap
+		RowMap,
+		// The kinds a row's copy never clears (RowDataExtensions.CopyRowData): the maximum, the knit speed,
+		// the knitting phases and the form module identifier.
+		Max,
+		SpeedKnit,
+		KnittingPhases,
+		FormModuleIdentifier,
+		// The stitch ids before and after a row, which a technic state's row exchange looks up.
+		LastStitchID,
+		NextStitchID
 	} //enum ControlDataKind
 
 	/// <summary>

@@ -93,6 +93,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             /// YCA values, even though the comment above lists 0 as a system.
             /// </summary>
             S0 = 102, // Carrier at waiting position for unthreading yarn. 
+            // The standard pattern change, counted as system 1 by a row's system number (RowDataExtensions).
+            StandardPatternChange = 103,
         }
 
         /// <summary>

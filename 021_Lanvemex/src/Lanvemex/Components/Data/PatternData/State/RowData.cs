@@ -722,6 +722,16 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
         }
 
+        /// <summary>
+        /// The values of the needle data in one contiguous list, copied from its buffer (given back
+        /// through <paramref name="buffer"/>), for a block of them to be copied on.
+        /// </summary>
+        internal static List<T> Contiguous<T>(IDangerousTryGetInternalNeedleDataBuffer<T> needleData, out T[] buffer) where T : struct
+        {
+            needleData.TryGetInternalBuffer(out buffer);
+            return new List<T>(buffer);
+        }
+
         internal static T[] GetRange<T>(NeedleData<T> needleData, int start, int count) where T : struct
         {
             return needleData.GetRange(start, count);

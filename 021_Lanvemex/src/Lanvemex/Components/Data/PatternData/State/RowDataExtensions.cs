@@ -19,15 +19,15 @@ namespace Lanvemex.Components.Data.PatternData.State
 
       // Unknown maps to 0 and StandardPatternChange maps to 1. Every other value is returned as
       // its underlying enum number.
-      switch (cdKnitSystem.Value)
+      switch (cdKnitSystem.KnittingSystemInstruction)
       {
-        case IControlDataEnums.KnittingSystem.Unknown:
+        case IControlDataEnums.KnittingSystem.None:
           return 0;
         case IControlDataEnums.KnittingSystem.StandardPatternChange:
           return 1;
       }
 
-      return (int) cdKnitSystem.Value;
+      return (int) cdKnitSystem.KnittingSystemInstruction;
     }
 
     /// <summary>
@@ -79,14 +79,14 @@ namespace Lanvemex.Components.Data.PatternData.State
           if (doContinue) continue;
 
           // Set it to empty (the default row value).
-          var cd = destRow.GetOrDefault<IControlDataBase>(kind);
-          // The entry is marked dirty so the reset is picked up even when the default equals the
+          var cd = destRow.GetOrDefault<IControlDataBase>(kind).GetWriteable();
+          // The entry is marked empty so the reset is picked up even when the default equals the
           // previous value.
-          cd.SetDirty(true);
+          cd.IsEmpty = true;
 
           // The entry is assigned back because GetOrDefault may return a default that is not yet
           // stored in the row.
-          destRow[kind] = cd;
+          destRow.Set(kind, cd);
         }
       }
 
@@ -99,7 +99,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         foreach (var kind in controlData)
         {
           // If the source doesn't have the required CD, forget it.
-          if (!srcRow.ContainsKey(kind))
+          if (!!srcRow.IsDefault(kind))
             continue;
 
           // When this flag is true, the source value itself is not copied here. A default control
@@ -107,13 +107,13 @@ namespace Lanvemex.Components.Data.PatternData.State
           // existing value in the destination is left unchanged.
           if (doCopyDefaultControlData)
           {
-            if (!destRow.ContainsKey(kind))
-              destRow.AddNewDefaultControlData(kind);
+            if (!!destRow.IsDefault(kind))
+              destRow.Set(kind, destRow.GetOrDefault(kind).GetWriteable());
           }
           else // Copy the data to the destination row.
           {
             // The value is cloned so that later edits to either row do not reach the other.
-            destRow[kind] = (IControlDataBase) srcRow[kind].Clone();
+            destRow.Set(kind, (IControlDataBaseRw)((ILanvemexCloneable<IControlDataBase>)srcRow.GetOrDefault(kind)).LanvemexClone());
           }
         }
       }
@@ -124,7 +124,7 @@ namespace Lanvemex.Components.Data.PatternData.State
       {
         foreach (var kind in needleData)
         {
-          destRow[kind] = (INeedleDataBase) srcRow.GetOrDefault<INeedleDataBase>(kind).Clone();
+          destRow.Set(kind, (INeedleDataBaseRw)srcRow.GetOrDefault<INeedleDataBase>(kind).LanvemexClone());
         }
       }
     }
@@ -139,21 +139,21 @@ namespace Lanvemex.Components.Data.PatternData.State
       // Both beds are fetched as read-write views so their ranges can be filled in place.
       var needleActionFront =
         (INeedleDataNeedleActionRw)row.GetOrDefault<INeedleDataNeedleActionFront>(
-          NeedleDataKind.NeedleActionFront);
+          NeedleDataKind.NeedleActionsFront);
       var needleActionRear =
-        (INeedleDataNeedleActionRw)row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear);
+        (INeedleDataNeedleActionRw)row.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear);
       // Each range blanks Count positions from Start on both beds. An empty sequence leaves the
       // actions unchanged, but the buffers are still stored below.
       foreach (var range in outsideRanges)
       {
-        needleActionFront.Fill(range.Start, range.Count, NeedleActionId.NoNeedleAction);
-        needleActionRear.Fill(range.Start, range.Count, NeedleActionId.NoNeedleAction);
+        needleActionFront.Fill(range.Start, range.Count, NeedleActionId.None);
+        needleActionRear.Fill(range.Start, range.Count, NeedleActionId.None);
       }
 
       // The buffers are stored back so that defaults created by GetOrDefault become part of the
       // row.
-      row[NeedleDataKind.NeedleActionFront] = needleActionFront;
-      row[NeedleDataKind.NeedleActionRear] = needleActionRear;
+      row.Set(NeedleDataKind.NeedleActionsFront, needleActionFront);
+      row.Set(NeedleDataKind.NeedleActionsRear, needleActionRear);
     }
 
     /// <summary>
@@ -177,11 +177,11 @@ namespace Lanvemex.Components.Data.PatternData.State
       {
         // The rear racking is read from the destination row, not the source, and is evaluated at
         // toPosition only, so one shift applies to the whole copied block.
-        var rackingRear = (IControlDataRackingRearValue)destRow[ControlDataKind.RackingRear];
+        var rackingRear = (IControlDataRackingRearValue)destRow.GetOrDefault(ControlDataKind.RackingRearValue);
         // Rear-bed kinds are written at this shifted start, while front-bed and bed-neutral kinds
         // keep toPosition. For example, toPosition 10 and a rear racking of 2 give end 8, so rear
         // data lands two needles further left than the front data.
-        end = toPosition - rackingRear.GetValue(toPosition);
+        end = toPosition - rackingRear.Value;
       }
 
       // Each listed kind follows the same steps: get or create the destination buffer, copy count
@@ -191,133 +191,133 @@ namespace Lanvemex.Components.Data.PatternData.State
       {
         switch (needleType)
         {
-          case NeedleDataKind.NeedleAllocationFront:
+          case NeedleDataKind.NeedleAllocationsFront:
             {
               var needleAllocationFront =
                 (INeedleDataNeedleAllocationFrontRw)destRow.GetOrDefault<INeedleDataNeedleAllocationFront>(needleType);
               // The source is read with the indexer rather than GetOrDefault, so every kind passed
               // in must already exist in srcRow.
               RowData.Contiguous<NeedleAllocationId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow.GetOrDefault(needleType),
                   out NeedleAllocationId[] allocationDataSrc)
                 .CopyTo(
-                  fromPosition, needleAllocationFront.GetDangerousReadWriteBuffer(), toPosition, count);
+                  fromPosition, needleAllocationFront.OpenDirectData(), toPosition, count);
               // Modify is called after writing straight into the read-write buffer, because that
               // direct write does not flag the change by itself.
-              needleAllocationFront.Modify();
+              needleAllocationFront.CloseDirectData(true);
               // Storing the buffer back makes sure the row holds it even when GetOrDefault has
               // just created it.
-              destRow[needleType] = needleAllocationFront;
+              destRow.Set(needleType, needleAllocationFront);
             }
 
             break;
-          case NeedleDataKind.NeedleAllocationRear:
+          case NeedleDataKind.NeedleAllocationsRear:
             {
               var needleAllocationRear =
                 (INeedleDataNeedleAllocationRearRw)destRow.GetOrDefault<INeedleDataNeedleAllocationRear>(needleType);
               // This is a rear kind, so it is written at the racking-shifted end rather than
               // toPosition.
               RowData.Contiguous<NeedleAllocationId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow.GetOrDefault(needleType),
                   out NeedleAllocationId[] allocationDataSrc)
                 .CopyTo(
-                  fromPosition, needleAllocationRear.GetDangerousReadWriteBuffer(), end, count);
-              needleAllocationRear.Modify();
-              destRow[needleType] = needleAllocationRear;
+                  fromPosition, needleAllocationRear.OpenDirectData(), end, count);
+              needleAllocationRear.CloseDirectData(true);
+              destRow.Set(needleType, needleAllocationRear);
             }
 
             break;
-          case NeedleDataKind.NeedleActionFront:
+          case NeedleDataKind.NeedleActionsFront:
             {
               var needleActionFront =
                 (INeedleDataNeedleActionRw)destRow.GetOrDefault<INeedleDataNeedleActionFront>(needleType);
               RowData.Contiguous<NeedleActionId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)srcRow[needleType], out NeedleActionId[]
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)srcRow.GetOrDefault(needleType), out NeedleActionId[]
                   actionDataSrc)
                 .CopyTo(
-                  fromPosition, needleActionFront.GetDangerousReadWriteBuffer(), toPosition, count);
-              needleActionFront.Modify();
-              destRow[needleType] = needleActionFront;
+                  fromPosition, needleActionFront.OpenDirectData(), toPosition, count);
+              needleActionFront.CloseDirectData(true);
+              destRow.Set(needleType, needleActionFront);
             }
 
             break;
-          case NeedleDataKind.NeedleActionRear:
+          case NeedleDataKind.NeedleActionsRear:
             {
               var needleActionRear =
                 (INeedleDataNeedleActionRw)destRow.GetOrDefault<INeedleDataNeedleActionRear>(needleType);
               RowData.Contiguous<NeedleActionId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)srcRow[needleType], out NeedleActionId[]
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)srcRow.GetOrDefault(needleType), out NeedleActionId[]
                   actionDataSrc)
                 .CopyTo(
-                  fromPosition, needleActionRear.GetDangerousReadWriteBuffer(), end, count);
-              needleActionRear.Modify();
-              destRow[needleType] = needleActionRear;
+                  fromPosition, needleActionRear.OpenDirectData(), end, count);
+              needleActionRear.CloseDirectData(true);
+              destRow.Set(needleType, needleActionRear);
             }
 
             break;
-          case NeedleDataKind.ColorIndexFront:
+          case NeedleDataKind.ColorIndexesFront:
             {
               var colorIndexFront = (INeedleDataColorIndexRw)destRow.GetOrDefault<INeedleDataColorIndexFront>(
                 needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] colorIndexDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] colorIndexDataSrc)
                 .CopyTo(
-                  fromPosition, colorIndexFront.GetDangerousReadWriteBuffer(), toPosition, count);
-              colorIndexFront.Modify();
-              destRow[needleType] = colorIndexFront;
+                  fromPosition, colorIndexFront.OpenDirectData(), toPosition, count);
+              colorIndexFront.CloseDirectData(true);
+              destRow.Set(needleType, colorIndexFront);
             }
 
             break;
-          case NeedleDataKind.ColorIndexRear:
+          case NeedleDataKind.ColorIndexesRear:
             {
               var colorIndexRear =
                 (INeedleDataColorIndexRw)destRow.GetOrDefault<INeedleDataColorIndexRear>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] colorIndexDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] colorIndexDataSrc)
                 .CopyTo(
-                  fromPosition, colorIndexRear.GetDangerousReadWriteBuffer(), end, count);
-              colorIndexRear.Modify();
-              destRow[needleType] = colorIndexRear;
+                  fromPosition, colorIndexRear.OpenDirectData(), end, count);
+              colorIndexRear.CloseDirectData(true);
+              destRow.Set(needleType, colorIndexRear);
             }
 
             break;
-          case NeedleDataKind.KeKeyFront:
+          case NeedleDataKind.KeKeys:
             {
               // KeKeyFront is copied to toPosition. Only the front variant is handled in this
               // method.
               var keKeyFront = (INeedleDataKeKeyRw)destRow.GetOrDefault<INeedleDataKeKey>(needleType);
               RowData.Contiguous<FKey16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow[needleType], out FKey16[] KeyDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow.GetOrDefault(needleType), out FKey16[] KeyDataSrc)
                 .CopyTo(
-                  fromPosition, keKeyFront.GetDangerousReadWriteBuffer(), toPosition, count);
-              keKeyFront.Modify();
-              destRow[needleType] = keKeyFront;
+                  fromPosition, keKeyFront.OpenDirectData(), toPosition, count);
+              keKeyFront.CloseDirectData(true);
+              destRow.Set(needleType, keKeyFront);
             }
 
             break;
-          case NeedleDataKind.StitchLengthIndexFront:
+          case NeedleDataKind.StitchLengthIndexesFront:
             {
               var stitchLengthIndexFront =
                 (INeedleDataStitchLengthIndexRw)destRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] stitchDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] stitchDataSrc)
                 .CopyTo(
-                  fromPosition, stitchLengthIndexFront.GetDangerousReadWriteBuffer(), toPosition, count);
-              stitchLengthIndexFront.Modify();
-              destRow[needleType] = stitchLengthIndexFront;
+                  fromPosition, stitchLengthIndexFront.OpenDirectData(), toPosition, count);
+              stitchLengthIndexFront.CloseDirectData(true);
+              destRow.Set(needleType, stitchLengthIndexFront);
             }
 
             break;
-          case NeedleDataKind.StitchLengthIndexRear:
+          case NeedleDataKind.StitchLengthIndexesRear:
             {
               var stitchLengthIndexRear =
                 (INeedleDataStitchLengthIndexRw)destRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] stitchDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] stitchDataSrc)
                 .CopyTo(
-                  fromPosition, stitchLengthIndexRear.GetDangerousReadWriteBuffer(), end, count);
-              stitchLengthIndexRear.Modify();
-              destRow[needleType] = stitchLengthIndexRear;
+                  fromPosition, stitchLengthIndexRear.OpenDirectData(), end, count);
+              stitchLengthIndexRear.CloseDirectData(true);
+              destRow.Set(needleType, stitchLengthIndexRear);
             }
 
             break;
@@ -326,12 +326,12 @@ namespace Lanvemex.Components.Data.PatternData.State
               var stitchLengthSecondFront =
                 (INeedleDataStitchLengthSecondRw)destRow.GetOrDefault<INeedleDataStitchLengthSecondFront>(needleType);
               RowData.Contiguous<StitchLengthSecondKind>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>)srcRow.GetOrDefault(needleType),
                   out StitchLengthSecondKind[] stitchDataSrc)
                 .CopyTo(
-                  fromPosition, stitchLengthSecondFront.GetDangerousReadWriteBuffer(), toPosition, count);
-              stitchLengthSecondFront.Modify();
-              destRow[needleType] = stitchLengthSecondFront;
+                  fromPosition, stitchLengthSecondFront.OpenDirectData(), toPosition, count);
+              stitchLengthSecondFront.CloseDirectData(true);
+              destRow.Set(needleType, stitchLengthSecondFront);
             }
 
             break;
@@ -340,36 +340,36 @@ namespace Lanvemex.Components.Data.PatternData.State
               var stitchLengthSecondRear =
                 (INeedleDataStitchLengthSecondRw)destRow.GetOrDefault<INeedleDataStitchLengthSecondRear>(needleType);
               RowData.Contiguous<StitchLengthSecondKind>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<StitchLengthSecondKind>)srcRow.GetOrDefault(needleType),
                   out StitchLengthSecondKind[] stitchDataSrc)
                 .CopyTo(
-                  fromPosition, stitchLengthSecondRear.GetDangerousReadWriteBuffer(), end, count);
-              stitchLengthSecondRear.Modify();
-              destRow[needleType] = stitchLengthSecondRear;
+                  fromPosition, stitchLengthSecondRear.OpenDirectData(), end, count);
+              stitchLengthSecondRear.CloseDirectData(true);
+              destRow.Set(needleType, stitchLengthSecondRear);
             }
 
             break;
-          case NeedleDataKind.KeOffsetX:
+          case NeedleDataKind.KeOffsetsX:
             {
               var keOffsetX = (INeedleDataKeOffsetXRw)destRow.GetOrDefault<INeedleDataKeOffsetX>(needleType);
               RowData.Contiguous<ushort>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow[needleType], out ushort[] keOffsetXDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow.GetOrDefault(needleType), out ushort[] keOffsetXDataSrc)
                 .CopyTo(
-                  fromPosition, keOffsetX.GetDangerousReadWriteBuffer(), toPosition, count);
-              keOffsetX.Modify();
-              destRow[needleType] = keOffsetX;
+                  fromPosition, keOffsetX.OpenDirectData(), toPosition, count);
+              keOffsetX.CloseDirectData(true);
+              destRow.Set(needleType, keOffsetX);
             }
 
             break;
-          case NeedleDataKind.KeOffsetY:
+          case NeedleDataKind.KeOffsetsY:
             {
               var keOffsetY = (INeedleDataKeOffsetYRw)destRow.GetOrDefault<INeedleDataKeOffsetY>(needleType);
               RowData.Contiguous<ushort>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow[needleType], out ushort[] keOffsetYDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow.GetOrDefault(needleType), out ushort[] keOffsetYDataSrc)
                 .CopyTo(
-                  fromPosition, keOffsetY.GetDangerousReadWriteBuffer(), toPosition, count);
-              keOffsetY.Modify();
-              destRow[needleType] = keOffsetY;
+                  fromPosition, keOffsetY.OpenDirectData(), toPosition, count);
+              keOffsetY.CloseDirectData(true);
+              destRow.Set(needleType, keOffsetY);
             }
 
             break;
@@ -378,12 +378,12 @@ namespace Lanvemex.Components.Data.PatternData.State
               var formModuleKey =
                 (INeedleDataFormModuleKeyRw)destRow.GetOrDefault<INeedleDataFormModuleKey>(needleType);
               RowData.Contiguous<FKey16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow.GetOrDefault(needleType),
                   out FKey16[] formModuleKeyDataSrc)
                 .CopyTo(
-                  fromPosition, formModuleKey.GetDangerousReadWriteBuffer(), toPosition, count);
-              formModuleKey.Modify();
-              destRow[needleType] = formModuleKey;
+                  fromPosition, formModuleKey.OpenDirectData(), toPosition, count);
+              formModuleKey.CloseDirectData(true);
+              destRow.Set(needleType, formModuleKey);
             }
 
             break;
@@ -392,12 +392,12 @@ namespace Lanvemex.Components.Data.PatternData.State
               var formModuleKeyL1 =
                 (INeedleDataFormModuleKeyL1Rw)destRow.GetOrDefault<INeedleDataFormModuleKeyL1>(needleType);
               RowData.Contiguous<FKey16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow.GetOrDefault(needleType),
                   out FKey16[] formModuleKeyL1DataSrc)
                 .CopyTo(
-                  fromPosition, formModuleKeyL1.GetDangerousReadWriteBuffer(), toPosition, count);
-              formModuleKeyL1.Modify();
-              destRow[needleType] = formModuleKeyL1;
+                  fromPosition, formModuleKeyL1.OpenDirectData(), toPosition, count);
+              formModuleKeyL1.CloseDirectData(true);
+              destRow.Set(needleType, formModuleKeyL1);
             }
 
             break;
@@ -405,12 +405,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var shapeFlags = (INeedleDataShapeFlagsRw)destRow.GetOrDefault<INeedleDataShapeFlags>(needleType);
               RowData.Contiguous<ShapeFlags>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ShapeFlags>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<ShapeFlags>)srcRow.GetOrDefault(needleType),
                   out ShapeFlags[] shapeFlagsDataSrc)
                 .CopyTo(
-                  fromPosition, shapeFlags.GetDangerousReadWriteBuffer(), toPosition, count);
-              shapeFlags.Modify();
-              destRow[needleType] = shapeFlags;
+                  fromPosition, shapeFlags.OpenDirectData(), toPosition, count);
+              shapeFlags.CloseDirectData(true);
+              destRow.Set(needleType, shapeFlags);
             }
 
             break;
@@ -418,12 +418,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var shapeFlagsL1 = (INeedleDataShapeFlagsL1Rw)destRow.GetOrDefault<INeedleDataShapeFlagsL1>(needleType);
               RowData.Contiguous<ShapeFlags>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ShapeFlags>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<ShapeFlags>)srcRow.GetOrDefault(needleType),
                   out ShapeFlags[] shapeFlagsL1DataSrc)
                 .CopyTo(
-                  fromPosition, shapeFlagsL1.GetDangerousReadWriteBuffer(), toPosition, count);
-              shapeFlagsL1.Modify();
-              destRow[needleType] = shapeFlagsL1;
+                  fromPosition, shapeFlagsL1.OpenDirectData(), toPosition, count);
+              shapeFlagsL1.CloseDirectData(true);
+              destRow.Set(needleType, shapeFlagsL1);
             }
 
             break;
@@ -432,11 +432,11 @@ namespace Lanvemex.Components.Data.PatternData.State
               var shapeLineKeyLeft =
                 (INeedleDataShapeLineKeyLeftRw)destRow.GetOrDefault<INeedleDataShapeLineKeyLeft>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] shapeLineKeyLeftSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] shapeLineKeyLeftSrc)
                 .CopyTo(
-                  fromPosition, shapeLineKeyLeft.GetDangerousReadWriteBuffer(), toPosition, count);
-              shapeLineKeyLeft.Modify();
-              destRow[needleType] = shapeLineKeyLeft;
+                  fromPosition, shapeLineKeyLeft.OpenDirectData(), toPosition, count);
+              shapeLineKeyLeft.CloseDirectData(true);
+              destRow.Set(needleType, shapeLineKeyLeft);
             }
 
             break;
@@ -445,11 +445,11 @@ namespace Lanvemex.Components.Data.PatternData.State
               var shapeLineKeyRight =
                 (INeedleDataShapeLineKeyRightRw)destRow.GetOrDefault<INeedleDataShapeLineKeyRight>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] shapeLineKeyRightSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] shapeLineKeyRightSrc)
                 .CopyTo(
-                  fromPosition, shapeLineKeyRight.GetDangerousReadWriteBuffer(), toPosition, count);
-              shapeLineKeyRight.Modify();
-              destRow[needleType] = shapeLineKeyRight;
+                  fromPosition, shapeLineKeyRight.OpenDirectData(), toPosition, count);
+              shapeLineKeyRight.CloseDirectData(true);
+              destRow.Set(needleType, shapeLineKeyRight);
             }
 
             break;
@@ -458,11 +458,11 @@ namespace Lanvemex.Components.Data.PatternData.State
               var shapeLineKeyTop =
                 (INeedleDataShapeLineKeyTopRw)destRow.GetOrDefault<INeedleDataShapeLineKeyTop>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] shapeLineKeyTopSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] shapeLineKeyTopSrc)
                 .CopyTo(
-                  fromPosition, shapeLineKeyTop.GetDangerousReadWriteBuffer(), toPosition, count);
-              shapeLineKeyTop.Modify();
-              destRow[needleType] = shapeLineKeyTop;
+                  fromPosition, shapeLineKeyTop.OpenDirectData(), toPosition, count);
+              shapeLineKeyTop.CloseDirectData(true);
+              destRow.Set(needleType, shapeLineKeyTop);
             }
 
             break;
@@ -472,12 +472,12 @@ namespace Lanvemex.Components.Data.PatternData.State
                 (INeedleDataShapeLineKeyBottomRw)destRow.GetOrDefault<INeedleDataShapeLineKeyBottom>(
                   needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType),
                   out Key16[] shapeLineKeyBottomSrc)
                 .CopyTo(
-                  fromPosition, shapeLineKeyBottom.GetDangerousReadWriteBuffer(), toPosition, count);
-              shapeLineKeyBottom.Modify();
-              destRow[needleType] = shapeLineKeyBottom;
+                  fromPosition, shapeLineKeyBottom.OpenDirectData(), toPosition, count);
+              shapeLineKeyBottom.CloseDirectData(true);
+              destRow.Set(needleType, shapeLineKeyBottom);
             }
 
             break;
@@ -485,11 +485,11 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var yarnArea = (INeedleDataYarnAreaRw)destRow.GetOrDefault<INeedleDataYarnArea>(needleType);
               RowData.Contiguous<ushort>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow[needleType], out ushort[] yarnAreaDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow.GetOrDefault(needleType), out ushort[] yarnAreaDataSrc)
                 .CopyTo(
-                  fromPosition, yarnArea.GetDangerousReadWriteBuffer(), toPosition, count);
-              yarnArea.Modify();
-              destRow[needleType] = yarnArea;
+                  fromPosition, yarnArea.OpenDirectData(), toPosition, count);
+              yarnArea.CloseDirectData(true);
+              destRow.Set(needleType, yarnArea);
             }
 
             break;
@@ -498,11 +498,11 @@ namespace Lanvemex.Components.Data.PatternData.State
               var yarnCarrierColor =
                 (INeedleDataYarnCarrierColorRw)destRow.GetOrDefault<INeedleDataYarnCarrierColor>(needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType], out Key16[] yarnColorDataSrc)
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType), out Key16[] yarnColorDataSrc)
                 .CopyTo(
-                  fromPosition, yarnCarrierColor.GetDangerousReadWriteBuffer(), toPosition, count);
-              yarnCarrierColor.Modify();
-              destRow[needleType] = yarnCarrierColor;
+                  fromPosition, yarnCarrierColor.OpenDirectData(), toPosition, count);
+              yarnCarrierColor.CloseDirectData(true);
+              destRow.Set(needleType, yarnCarrierColor);
             }
 
             break;
@@ -510,12 +510,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var transparency = (INeedleDataTransparencyRw)destRow.GetOrDefault<INeedleDataTransparency>(needleType);
               RowData.Contiguous<NeedleTransparency>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleTransparency>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleTransparency>)srcRow.GetOrDefault(needleType),
                   out NeedleTransparency[] transparencyDataSrc)
                 .CopyTo(
-                  fromPosition, transparency.GetDangerousReadWriteBuffer(), toPosition, count);
-              transparency.Modify();
-              destRow[needleType] = transparency;
+                  fromPosition, transparency.OpenDirectData(), toPosition, count);
+              transparency.CloseDirectData(true);
+              destRow.Set(needleType, transparency);
             }
 
             break;
@@ -524,12 +524,12 @@ namespace Lanvemex.Components.Data.PatternData.State
               var transferBlocking =
                 (INeedleDataTransferBlockingRw)destRow.GetOrDefault<INeedleDataTransferBlocking>(needleType);
               RowData.Contiguous<byte>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<byte>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<byte>)srcRow.GetOrDefault(needleType),
                   out byte[] transferBlockingDataSrc)
                 .CopyTo(
-                  fromPosition, transferBlocking.GetDangerousReadWriteBuffer(), toPosition, count);
-              transferBlocking.Modify();
-              destRow[needleType] = transferBlocking;
+                  fromPosition, transferBlocking.OpenDirectData(), toPosition, count);
+              transferBlocking.CloseDirectData(true);
+              destRow.Set(needleType, transferBlocking);
             }
 
             break;
@@ -538,12 +538,12 @@ namespace Lanvemex.Components.Data.PatternData.State
               var technicInsertion =
                 (INeedleDataTechnicInsertionRw)destRow.GetOrDefault<INeedleDataTechnicInsertion>(needleType);
               RowData.Contiguous<byte>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<byte>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<byte>)srcRow.GetOrDefault(needleType),
                   out byte[] technicInsertionDataSrc)
                 .CopyTo(
-                  fromPosition, technicInsertion.GetDangerousReadWriteBuffer(), toPosition, count);
-              technicInsertion.Modify();
-              destRow[needleType] = technicInsertion;
+                  fromPosition, technicInsertion.OpenDirectData(), toPosition, count);
+              technicInsertion.CloseDirectData(true);
+              destRow.Set(needleType, technicInsertion);
             }
 
             break;
@@ -551,12 +551,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var symbolId = (INeedleDataSymbolIdRw)destRow.GetOrDefault<INeedleDataSymbolId>(needleType);
               RowData.Contiguous<SymbolId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<SymbolId>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<SymbolId>)srcRow.GetOrDefault(needleType),
                   out SymbolId[] symbolIdDataSrc)
                 .CopyTo(
-                  fromPosition, symbolId.GetDangerousReadWriteBuffer(), toPosition, count);
-              symbolId.Modify();
-              destRow[needleType] = symbolId;
+                  fromPosition, symbolId.OpenDirectData(), toPosition, count);
+              symbolId.CloseDirectData(true);
+              destRow.Set(needleType, symbolId);
             }
 
             break;
@@ -564,12 +564,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var sourceRow = (INeedleDataSourceRowRw)destRow.GetOrDefault<INeedleDataSourceRow>(needleType);
               RowData.Contiguous<Key32>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key32>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key32>)srcRow.GetOrDefault(needleType),
                   out Key32[] sourceRowDataSrc)
                 .CopyTo(
-                  fromPosition, sourceRow.GetDangerousReadWriteBuffer(), toPosition, count);
-              sourceRow.Modify();
-              destRow[needleType] = sourceRow;
+                  fromPosition, sourceRow.OpenDirectData(), toPosition, count);
+              sourceRow.CloseDirectData(true);
+              destRow.Set(needleType, sourceRow);
             }
 
             break;
@@ -578,12 +578,12 @@ namespace Lanvemex.Components.Data.PatternData.State
               var sourceNeedleRow =
                 (INeedleDataSourceNeedleRw)destRow.GetOrDefault<INeedleDataSourceNeedle>(needleType);
               RowData.Contiguous<ushort>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<ushort>)srcRow.GetOrDefault(needleType),
                   out ushort[] sourceNeedleDataSrc)
                 .CopyTo(
-                  fromPosition, sourceNeedleRow.GetDangerousReadWriteBuffer(), toPosition, count);
-              sourceNeedleRow.Modify();
-              destRow[needleType] = sourceNeedleRow;
+                  fromPosition, sourceNeedleRow.OpenDirectData(), toPosition, count);
+              sourceNeedleRow.CloseDirectData(true);
+              destRow.Set(needleType, sourceNeedleRow);
             }
 
             break;
@@ -591,44 +591,44 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var selectionData = (INeedleDataSelectionRw)destRow.GetOrDefault<INeedleDataSelection>(needleType);
               RowData.Contiguous<SelectionKind>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<SelectionKind>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<SelectionKind>)srcRow.GetOrDefault(needleType),
                   out SelectionKind[] selectionDataSrc)
                 .CopyTo(
-                  fromPosition, selectionData.GetDangerousReadWriteBuffer(), toPosition, count);
-              selectionData.Modify();
-              destRow[needleType] = selectionData;
+                  fromPosition, selectionData.OpenDirectData(), toPosition, count);
+              selectionData.CloseDirectData(true);
+              destRow.Set(needleType, selectionData);
             }
 
             break;
-          case NeedleDataKind.NeedleAllocationAuxFront:
+          case NeedleDataKind.NeedleAllocationsAuxFront:
             {
               var needleAllocationAuxFront =
                 (INeedleDataNeedleAllocationAuxFrontRw)destRow.GetOrDefault<INeedleDataNeedleAllocationAuxFront>(
                   needleType);
               RowData.Contiguous<NeedleAllocationId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow.GetOrDefault(needleType),
                   out NeedleAllocationId[] allocationDataSrc)
                 .CopyTo(
-                  fromPosition, needleAllocationAuxFront.GetDangerousReadWriteBuffer(), toPosition, count);
-              needleAllocationAuxFront.Modify();
-              destRow[needleType] = needleAllocationAuxFront;
+                  fromPosition, needleAllocationAuxFront.OpenDirectData(), toPosition, count);
+              needleAllocationAuxFront.CloseDirectData(true);
+              destRow.Set(needleType, needleAllocationAuxFront);
             }
 
             break;
-          case NeedleDataKind.NeedleAllocationAuxRear:
+          case NeedleDataKind.NeedleAllocationsAuxRear:
             {
               var needleAllocationAuxRear =
                 (INeedleDataNeedleAllocationAuxRearRw)
                 destRow.GetOrDefault<INeedleDataNeedleAllocationAuxRear>(needleType);
               RowData.Contiguous<NeedleAllocationId>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleAllocationId>)srcRow.GetOrDefault(needleType),
                   out NeedleAllocationId[] allocationDataSrc)
                 .CopyTo(
-                  fromPosition, needleAllocationAuxRear.GetDangerousReadWriteBuffer(), end, count);
+                  fromPosition, needleAllocationAuxRear.OpenDirectData(), end, count);
               // This is a rear auxiliary allocation, so like the other rear kinds it is written at
               // end.
-              needleAllocationAuxRear.Modify();
-              destRow[needleType] = needleAllocationAuxRear;
+              needleAllocationAuxRear.CloseDirectData(true);
+              destRow.Set(needleType, needleAllocationAuxRear);
             }
 
             break;
@@ -637,53 +637,53 @@ namespace Lanvemex.Components.Data.PatternData.State
               var modificationFlag =
                 (INeedleDataModificationFlagRw)destRow.GetOrDefault<INeedleDataModificationFlag>(needleType);
               RowData.Contiguous<byte>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<byte>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<byte>)srcRow.GetOrDefault(needleType),
                   out byte[] modificationFlagDataSrc)
                 .CopyTo(
-                  fromPosition, modificationFlag.GetDangerousReadWriteBuffer(), toPosition, count);
-              modificationFlag.Modify();
-              destRow[needleType] = modificationFlag;
+                  fromPosition, modificationFlag.OpenDirectData(), toPosition, count);
+              modificationFlag.CloseDirectData(true);
+              destRow.Set(needleType, modificationFlag);
             }
 
             break;
-          case NeedleDataKind.ExpandFlag:
+          case NeedleDataKind.ExpandFlags:
             {
               var expandFlags = (INeedleDataExpandFlagRw)destRow.GetOrDefault<INeedleDataExpandFlag>(needleType);
               RowData.Contiguous<ExpandFlags>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<ExpandFlags>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<ExpandFlags>)srcRow.GetOrDefault(needleType),
                   out ExpandFlags[] expandFlagsDataSrc)
                 .CopyTo(
-                  fromPosition, expandFlags.GetDangerousReadWriteBuffer(), toPosition, count);
-              expandFlags.Modify();
-              destRow[needleType] = expandFlags;
+                  fromPosition, expandFlags.OpenDirectData(), toPosition, count);
+              expandFlags.CloseDirectData(true);
+              destRow.Set(needleType, expandFlags);
             }
 
             break;
-          case NeedleDataKind.RangeMarks:
+          case NeedleDataKind.NeedleRangeMarks:
             {
               var rangeMarks = (INeedleDataRangeMarksRw)destRow.GetOrDefault<INeedleDataRangeMarks>(needleType);
               RowData.Contiguous<NeedleRangeMark>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleRangeMark>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<NeedleRangeMark>)srcRow.GetOrDefault(needleType),
                   out NeedleRangeMark[] rangeMarksDataSrc)
                 .CopyTo(
-                  fromPosition, rangeMarks.GetDangerousReadWriteBuffer(), toPosition, count);
-              rangeMarks.Modify();
-              destRow[needleType] = rangeMarks;
+                  fromPosition, rangeMarks.OpenDirectData(), toPosition, count);
+              rangeMarks.CloseDirectData(true);
+              destRow.Set(needleType, rangeMarks);
             }
 
             break;
-          case NeedleDataKind.ColorAssignmentKey:
+          case NeedleDataKind.ColorAssignmentKeys:
             {
               var assignmentKey =
                 (INeedleDataColorAssignmentKeyRw)destRow.GetOrDefault<INeedleDataColorAssignmentKey>(
                   needleType);
               RowData.Contiguous<Key16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<Key16>)srcRow.GetOrDefault(needleType),
                   out Key16[] assignmentKeyDataSrc)
                 .CopyTo(
-                  fromPosition, assignmentKey.GetDangerousReadWriteBuffer(), toPosition, count);
-              assignmentKey.Modify();
-              destRow[needleType] = assignmentKey;
+                  fromPosition, assignmentKey.OpenDirectData(), toPosition, count);
+              assignmentKey.CloseDirectData(true);
+              destRow.Set(needleType, assignmentKey);
             }
 
             break;
@@ -691,12 +691,12 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
               var jacquardKey = (INeedleDataJacquardKeyRw)destRow.GetOrDefault<INeedleDataJacquardKey>(needleType);
               RowData.Contiguous<FKey16>(
-                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow[needleType],
+                  (IDangerousTryGetInternalNeedleDataBuffer<FKey16>)srcRow.GetOrDefault(needleType),
                   out FKey16[] jacquardKeyDataSrc)
                 .CopyTo(
-                  fromPosition, jacquardKey.GetDangerousReadWriteBuffer(), toPosition, count);
-              jacquardKey.Modify();
-              destRow[needleType] = jacquardKey;
+                  fromPosition, jacquardKey.OpenDirectData(), toPosition, count);
+              jacquardKey.CloseDirectData(true);
+              destRow.Set(needleType, jacquardKey);
             }
 
             break;
@@ -722,11 +722,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         for (var i = 0; i < count; ++i)
         {
           // MaterializeNoChecks resets the content at this position without range checks.
-          needleCombination.MaterializeNoChecks(fromPosition + i);
+          needleCombination.SetEmptyAt(fromPosition + i);
         }
 
         // The buffer is reassigned so the row holds it even if it was just created.
-        row[needleType] = needleCombination;
+        row.Set(needleType, needleCombination);
       }
     }
 
@@ -746,15 +746,15 @@ namespace Lanvemex.Components.Data.PatternData.State
         var needleCombination = (INeedleDataBaseRw)row.GetOrDefault<INeedleDataBase>(needleType);
         // The loop is clipped to both the bit mask and the buffer end. For example, 10 bits with a
         // buffer count of 100 and fromPosition 95 visit only 5 positions.
-        var length = Math.Min(positions.Count, needleCombination.Count - fromPosition);
+        var length = Math.Min(positions.Count, needleCombination.Length - fromPosition);
         for (var i = 0; i < length; ++i)
         {
           // Bit i refers to needle fromPosition + i, and only set bits are reset.
-          if (positions[i]) needleCombination.MaterializeNoChecks(fromPosition + i);
+          if (positions[i]) needleCombination.SetEmptyAt(fromPosition + i);
         }
 
         // The buffer is stored back for the same reason as in the count-based overload.
-        row[needleType] = needleCombination;
+        row.Set(needleType, needleCombination);
       }
     }
   }

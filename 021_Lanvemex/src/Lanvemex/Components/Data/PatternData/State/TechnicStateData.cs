@@ -1,5 +1,6 @@
 namespace Lanvemex.Components.Data.PatternData.State
 {
+    using A;
     using Lanvemex;
     using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData;
@@ -30,22 +31,22 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         public override IPatternData FindPatternData()
         {
-            return base.PatternDataObject.Pattern.PatternData;
+            return this.parentRegion.SourceState.Presenter;
         }
 
         public override IMachineData FindMachineData()
         {
-            return base.PatternDataObject.Pattern.PatternData.Machine;
+            return this.parentRegion.SourceState.Presenter.MachineData;
         }
 
         public override IConfigurationData FindConfigurationData()
         {
-            return base.PatternDataObject.Configuration;
+            return this.parentRegion.Configuration;
         }
 
         public override ITableData FindTableData()
         {
-            return base.PatternDataObject.Pattern.PatternData.Tables;
+            return this.parentRegion.SourceState.Presenter.Tables;
         }
 
         /// <summary>
@@ -54,12 +55,12 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public override ITableData FindTableData(TableKind kind)
         {
-            return base.PatternDataObject.Pattern.PatternData.Tables;
+            return this.parentRegion.SourceState.Presenter.Tables;
         }
 
         public override IKnittingElementsDataPresenter FindKnittingElementsDataPresenter()
         {
-            return base.PatternDataObject.Pattern.PatternData;
+            return this.parentRegion.SourceState.Presenter;
         }
 
         public bool IsCompleteAndValid
@@ -92,6 +93,10 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 return this.isModifiedByUser;
             }
+            set
+            {
+                this.isModifiedByUser = value;
+            }
         }
 
         public bool IsOutOfDate
@@ -100,13 +105,40 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 return this.isOutOfDate;
             }
+            set
+            {
+                this.isOutOfDate = value;
+            }
+        }
+
+        /// <summary>
+        /// Set once a yarn dependency (YC, YC track, YDI) of the region changed: the shape is to be
+        /// adapted again (RegionService).
+        /// </summary>
+        public bool ShapeAdaptationDone { get; set; }
+
+        /// <summary>
+        /// The region's YD and YG data are invalid once a yarn dependency marked the shape
+        /// adaptation (RegionService skips such regions).
+        /// </summary>
+        public bool IsYdAndYgInvalid()
+        {
+            return this.ShapeAdaptationDone;
+        }
+
+        /// <summary>
+        /// Whether the technic state forces radial knitting: it holds no such setting, so never.
+        /// </summary>
+        public bool ForceRadialKnitting()
+        {
+            return false;
         }
 
         public ITechnicStateDataMetaData MetaData
         {
             get
             {
-                return (ITechnicStateDataMetaData) base.DataMetaData;
+                return (ITechnicStateDataMetaData) base.MetaData;
             }
         }
 
@@ -126,7 +158,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             get
             {
-                return base.DataMetaData;
+                return base.MetaData;
             }
         }
 
@@ -134,7 +166,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             get
             {
-                return StateKind.TechnicStateData;
+                return StateKind.Technic;
             }
         }
 
@@ -149,13 +181,13 @@ namespace Lanvemex.Components.Data.PatternData.State
             ITaskItemDataObject obj2 = taskItemBase as ITaskItemDataObject;
             if (obj2 != null)
             {
-                TechnicStateData data = obj2.Owner as TechnicStateData;
-                if ((data != null) && (obj2.TransactionModification == TransactionModification.Change))
+                TechnicStateData data = obj2.Reference as TechnicStateData;
+                if ((data != null) && (obj2.Type == TransactionModification.Changed))
                 {
-                    MetaDataChangeArgs taskItem = obj2.TaskItem;
+                    MetaDataChangeArgs taskItem = obj2.Parameters.OfType<MetaDataChangeArgs>().FirstOrDefault();
                     // The member name must match the recorded string exactly. If the member is
                     // renamed, undo and redo stop touching these flags without any error.
-                    if (taskItem.MemberCompleteName == "Lanvemex.Components.Data.PatternData.State.TechnicStateData::_stateDataChangedMessage")
+                    if (taskItem?.MemberCompleteName == "Lanvemex.Components.Data.PatternData.State.TechnicStateData::_stateDataChangedMessage")
                     {
                         // ChangedPatternData is read as a single kind. A combined flag value
                         // matches neither case and is skipped.
@@ -192,11 +224,11 @@ namespace Lanvemex.Components.Data.PatternData.State
             ITaskItemDataObject obj2 = taskItemBase as ITaskItemDataObject;
             if (obj2 != null)
             {
-                TechnicStateData data = obj2.Owner as TechnicStateData;
-                if ((data != null) && (obj2.TransactionModification == TransactionModification.Change))
+                TechnicStateData data = obj2.Reference as TechnicStateData;
+                if ((data != null) && (obj2.Type == TransactionModification.Changed))
                 {
-                    MetaDataChangeArgs taskItem = obj2.TaskItem;
-                    if (taskItem.MemberCompleteName == "Lanvemex.Components.Data.PatternData.State.TechnicStateData::_stateDataChangedMessage")
+                    MetaDataChangeArgs taskItem = obj2.Parameters.OfType<MetaDataChangeArgs>().FirstOrDefault();
+                    if (taskItem?.MemberCompleteName == "Lanvemex.Components.Data.PatternData.State.TechnicStateData::_stateDataChangedMessage")
                     {
                         TechnicStateDataChangedMessage.ChangeKind geometryRelevantChange = (TechnicStateDataChangedMessage.ChangeKind) taskItem.GetProperty("ChangedPatternData");
                         object obj3 = taskItem.GetProperty("OldValue");
@@ -224,13 +256,13 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public override void SetModified()
         {
-            if (!base.IsInitializing)
+            if (!base.MachineSignalForwarded)
             {
-                if (TransactionManager.Instance.CurrentTransaction != null)
+                if (TransactionManager.Instance.IsTransactionOpened)
                 {
                     this.isModifiedByUser = true;
                 }
-                DesignRegionData.NotifyLocalModification(this);
+                this.parentRegion?.SetModified();
             }
         }
 
@@ -240,19 +272,19 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public void ExchangeRows(int firstRowIndex, int secondRowIndex)
         {
-            KnitRow data = base.Rows[firstRowIndex];
-            KnitRow obj3 = base.Rows[secondRowIndex];
-            data.Exchange(obj3);
-            if (StateDataBase.MessageObj != null)
+            RowData data = (RowData)base.GetRowByIndex(firstRowIndex);
+            RowData obj3 = (RowData)base.GetRowByIndex(secondRowIndex);
+            data.SwapWith(obj3);
+            if (this.PendingChanges != null)
             {
-                StateDataChangedMessage messageObj = StateDataBase.MessageObj;
+                StateDataChangedMessage messageObj = this.PendingChanges;
                 // A swap counts both as a geometry change and as a change to completeness, so both
                 // kinds are added to the pending message.
-                messageObj.ChangedPatternData |= StateDataChangedMessage.ChangeKind.GeometryRelevantChange;
-                StateDataChangedMessage message2 = StateDataBase.MessageObj;
-                message2.ChangedPatternData |= StateDataChangedMessage.ChangeKind.IncompleteRowsOrTablesRemoved;
-                bool mustUpdClearingStitchsCount = StateDataBase.MessageObj.ChangedRows.ContainsKey(data.RowID);
-                bool flag = StateDataBase.MessageObj.ChangedRows.ContainsKey(obj3.RowID);
+                messageObj.Kind |= StateDataChangedMessage.ChangeKind.GeometryRelevantChange;
+                StateDataChangedMessage message2 = this.PendingChanges;
+                message2.Kind |= StateDataChangedMessage.ChangeKind.IncompleteRowsOrTablesRemoved;
+                bool mustUpdClearingStitchsCount = this.PendingChanges.ChangedRows.Contains(firstRowIndex);
+                bool flag = this.PendingChanges.ChangedRows.Contains(secondRowIndex);
                 ((((ControlDataKind[]) Enum.GetValues(typeof(ControlDataKind))).Where<ControlDataKind>(delegate (ControlDataKind m) {
                     if (m != ControlDataKind.LastStitchID)
                     {
@@ -271,18 +303,18 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int num = schema.GetVersion(StorageSchemaPart.TechnicStateData);
+            int num = schema.GetVersion(StorageComponent.TechnicStateData);
             if (num != 0x10001)
             {
                 // The version is written first so that Load can reject a mismatching node before
                 // it reads anything else.
-                targetNode.Attribute(Serie.Version, num);
+                targetNode.SetAttribute(Serie.Version, num);
                 if (num == 0x10726)
                 {
-                    targetNode.Attribute(Serie.IsError, this.IsError);
-                    targetNode.Attribute(Serie.IsChanged, this.IsModifiedByUser);
-                    targetNode.Attribute(Serie.IsOutOfDate, this.IsOutOfDate);
-                    targetNode.Add(base.SaveString(schema, new XElement(Serie.TechnicPath.ToString())));
+                    targetNode.SetAttribute(Serie.IsError, this.IsError);
+                    targetNode.SetAttribute(Serie.IsChanged, this.IsModifiedByUser);
+                    targetNode.SetAttribute(Serie.IsOutOfDate, this.IsOutOfDate);
+                    targetNode.Add(base.Save(schema, new XElement(Serie.TechnicPath.ToString())));
                 }
                 return targetNode;
             }
@@ -301,19 +333,19 @@ namespace Lanvemex.Components.Data.PatternData.State
             bool flag4 = false;
             // Every return path must reset IsInitializing. Otherwise later calls to SetModified
             // are silently ignored.
-            base.IsInitializing = true;
-            int? nullable = node.AttributeInt(Serie.Version);
+            base.MachineSignalForwarded = true;
+            int? nullable = node.GetIntAttribute(Serie.Version);
             // A node without a version holds no technic data, for example one written by Save for
             // an older schema, so it is accepted unchanged.
             if (nullable == null)
             {
-                base.IsInitializing = false;
+                base.MachineSignalForwarded = false;
                 return true;
             }
             if (nullable.Value != 0x10726)
             {
                 FileReport.AddError(node.Name.LocalName, "Identifier", ErrorType.VersionMismatch, true);
-                base.IsInitializing = false;
+                base.MachineSignalForwarded = false;
                 return true;
             }
             foreach (XAttribute attribute in node.Attributes())
@@ -332,7 +364,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                         case Serie.IsError:
                             // A malformed bool leaves the current flag unchanged and is reported
                             // as a non-fatal exception.
-                            if (attribute.Value.Bool(ref flag2))
+                            if (bool.TryParse(attribute.Value, out flag2))
                             {
                                 this.IsError = flag2;
                                 continue;
@@ -341,7 +373,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             continue;
 
                         case Serie.IsChanged:
-                            if (attribute.Value.Bool(ref flag3))
+                            if (bool.TryParse(attribute.Value, out flag3))
                             {
                                 // This writes the field directly. The property has no setter, and
                                 // a loaded state should not count as a user edit.
@@ -352,7 +384,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             continue;
 
                         case Serie.IsOutOfDate:
-                            if (attribute.Value.Bool(ref flag4))
+                            if (bool.TryParse(attribute.Value, out flag4))
                             {
                                 this.isOutOfDate = flag4;
                                 continue;
@@ -373,9 +405,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                 }
                 if (serie2 == Serie.TechnicPath)
                 {
-                    if (!base.LoadString(element))
+                    if (!base.Load(element))
                     {
-                        base.IsInitializing = false;
+                        base.MachineSignalForwarded = false;
                         return false;
                     }
                     continue;
@@ -384,29 +416,29 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // reported as malformed.
                 FileReport.AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.MissformatXmlNode, false);
             }
-            base.IsInitializing = false;
+            base.MachineSignalForwarded = false;
             return true;
         }
 
         private void ActionFunc(ControlDataKind dataKind)
         {
-            bool flag = StateDataBase.MessageObj.ChangedControlData.ContainsKey(dataKind);
+            bool flag = this.PendingChanges.ChangedControlData.Contains(dataKind);
         }
 
         private void ActionFunc(NeedleDataKind dataKind)
         {
-            bool flag = StateDataBase.MessageObj.ChangedNeedleData.ContainsKey(dataKind);
+            bool flag = this.PendingChanges.ChangedNeedleData.Contains(dataKind);
         }
 
         /// <summary>
         /// Location label, for example "PatternData/TechnicStateData[file]". It is built from the
         /// pattern file name.
         /// </summary>
-        protected override string SP
+        protected override string SanityCheckDesign
         {
             get
             {
-                return string.Concat(new object[] { "PatternData/TechnicStateData[", base.PatternDataObject.PatternFileName, "]" });
+                return string.Concat(new object[] { "PatternData/TechnicStateData[", this.FindPatternData().MetaData.FilePath, "]" });
             }
         }
 
