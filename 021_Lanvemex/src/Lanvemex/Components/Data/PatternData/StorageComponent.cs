@@ -59,5 +59,7 @@ namespace Lanvemex.Components.Data.PatternData
 		RowData,
 		// The racking correction node (TableItemRefNodeRackingCorrection), written in its version 1, the one its Save writes.
 		TableItemRefNodeRackingCorrection,
+		// The technic state (TechnicStateData), written in its version 0x10726, the one its Load reads.
+		TechnicStateData,
 	}
 }
