@@ -181,6 +181,32 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public IList<object> TranslationReferences { get; } = new List<object>();
 
+		/// <summary>When the command is enabled, its tooltip's title and description, its key tip's id, and how it is shown as a gallery
+		/// (priority, image alignment, item size, drop-down list, key tips).</summary>
+		public Func<bool> IsEnabledDelegate { get; set; }
+
+		public string TooltipTitle { get; set; }
+
+		public string TooltipDescription { get; set; }
+
+		public Enum DescriptionKeytip { get; set; }
+
+		public int GalleryGroupsPriority { get; set; }
+
+		public string ActiveImageAlignment { get; set; }
+
+		public bool IsGallery { get; set; }
+
+		public Func<string> GalleryAdvancedKeyTips { get; set; }
+
+		public double GalleryItemsWidth { get; set; }
+
+		public double GalleryItemsHeight { get; set; }
+
+		public bool HasDropDownList { get; set; }
+
+		public Func<bool> HasDropDownListDelegate { get; set; }
+
 		public object ToolTip { get; set; }
 
 		/// <summary>Where the command is pinned, its priority among stable commands and its priority (the suite's enums).</summary>

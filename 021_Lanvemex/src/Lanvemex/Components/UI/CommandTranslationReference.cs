@@ -90,6 +90,18 @@ namespace Lanvemex.Components.UI
 
         public List<RibbonPage> RibbonPages { get; } = new List<RibbonPage>();
 
+        /// <summary>The resource manager the command's texts are read from, the keys of its text and detail text, and its small and
+        /// large icons' ids (<c>LanvemexCommands.4.cs</c>).</summary>
+        public System.Resources.ResourceManager ResourceManager { get; set; }
+
+        public string TextKey { get; set; }
+
+        public string TextDetailKey { get; set; }
+
+        public TranslationCommandIds SmallIconResourceName { get; set; }
+
+        public TranslationCommandIds LargeIconResourceName { get; set; }
+
         public bool IsChecked { get; set; }
 
         public TranslationCommandIds KeyTipTranslationId { get; set; }

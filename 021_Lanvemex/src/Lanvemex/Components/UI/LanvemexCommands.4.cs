@@ -20,17 +20,17 @@ namespace Lanvemex.Components.UI
                 // Cache hit: every later access returns the instance built on the first call, so
                 // the tooltip strings below keep the values they had then.
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20152, out result))
+                if (J.TryGetValue(20152, out result))
                     return result;
 
                 // The object is stored under 20156 inside this expression and under 20152 further
                 // down. Only 20152 is checked above, so a lookup by 20156 alone would not stop a
                 // second creation.
-                var ctrStartTechnicWorkflow = _CommandTranslationReferences[20156] = new CommandTranslationReference
+                var ctrStartTechnicWorkflow = J[20156] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerStartWorkflow,
-                    ShortCut = TranslationCommandIds.CommandContainerStartWorkflow,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerStartWorkflow,
+                    Keys = TranslationCommandIds.CommandContainerStartWorkflow,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_START_TECHNIC_WORKFLOW",
                     TextDetailKey = "TEXTDB_START_TECHNIC_WORKFLOW_DETAIL",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_StartWorkflow, typeof(LanvemexCommands))
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.UI
 
                 // This second store is the one the TryGetValue check at the top looks for. Without
                 // it, every access would build a new command.
-                var cr = _CommandTranslationReferences[20152] = ctrStartTechnicWorkflow;
+                var cr = J[20152] = ctrStartTechnicWorkflow;
                 return cr;
             }
         }
@@ -65,14 +65,14 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20200, out result))
+                if (J.TryGetValue(20200, out result))
                     return result;
 
-                var ctrStartTechnicWorkflow = _CommandTranslationReferences[20204] = new CommandTranslationReference
+                var ctrStartTechnicWorkflow = J[20204] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerStartWorkflow,
-                    ShortCut = TranslationCommandIds.CommandContainerStartWorkflow,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerStartWorkflow,
+                    Keys = TranslationCommandIds.CommandContainerStartWorkflow,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_START_TECHNIC_SINTRAL_WORKFLOW",
                     TextDetailKey = "TEXTDB_START_TECHNIC_SINTRAL_WORKFLOW_DETAIL",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_StartTechnicAndSintralAllRegions, typeof(LanvemexCommands))
@@ -93,7 +93,7 @@ namespace Lanvemex.Components.UI
 
                 // This store uses the key checked at the top (20200), which is what makes the
                 // cache hit on later calls.
-                var cr = _CommandTranslationReferences[20200] = ctrStartTechnicWorkflow;
+                var cr = J[20200] = ctrStartTechnicWorkflow;
                 return cr;
             }
         }
@@ -107,14 +107,14 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20248, out result))
+                if (J.TryGetValue(20248, out result))
                     return result;
 
-                var ctrShowGlobalStatusMonitor = _CommandTranslationReferences[20252] = new CommandTranslationReference()
+                var ctrShowGlobalStatusMonitor = J[20252] = new CommandTranslationReference()
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerHelp,
-                    ShortCut = TranslationCommandIds.CommandContainerHelp,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerHelp,
+                    Keys = TranslationCommandIds.CommandContainerHelp,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_SHOWGLOBALSTATUSMONITOR_TEXT",
                     TextDetailKey = "TEXTDB_COMMAND_SHOWGLOBALSTATUSMONITOR_DETAILTEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_ShowGlobalStatusMonitor, typeof(LanvemexCommands))
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20248 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20248] = ctrShowGlobalStatusMonitor;
+                var cr = J[20248] = ctrShowGlobalStatusMonitor;
                 return cr;
             }
         }
@@ -139,14 +139,14 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20272, out result))
+                if (J.TryGetValue(20272, out result))
                     return result;
 
-                var ctrHelp = _CommandTranslationReferences[20276] = new CommandTranslationReference()
+                var ctrHelp = J[20276] = new CommandTranslationReference()
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerHelpView,
-                    ShortCut = TranslationCommandIds.CommandContainerHelpView,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerHelpView,
+                    Keys = TranslationCommandIds.CommandContainerHelpView,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "PHXHELP_TITLE",
                     TextDetailKey = "PHXHELP_MESSAGE",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_Help, typeof(LanvemexCommands))
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20272 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20272] = ctrHelp;
+                var cr = J[20272] = ctrHelp;
                 return cr;
             }
         }
@@ -172,14 +172,14 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20320, out result))
+                if (J.TryGetValue(20320, out result))
                     return result;
 
-                var ctrHelp = _CommandTranslationReferences[20324] = new CommandTranslationReference()
+                var ctrHelp = J[20324] = new CommandTranslationReference()
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerHelpView,
-                    ShortCut = TranslationCommandIds.CommandContainerHelpView,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerHelpView,
+                    Keys = TranslationCommandIds.CommandContainerHelpView,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "PHXHELP_TITLE",
                     TextDetailKey = "PHXHELP_MESSAGE",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_ShowTELROZOHelp, typeof(LanvemexCommands))
@@ -191,7 +191,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20320 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20320] = ctrHelp;
+                var cr = J[20320] = ctrHelp;
                 return cr;
             }
         }
@@ -206,16 +206,16 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20368, out result))
+                if (J.TryGetValue(20368, out result))
                     return result;
 
-                var ctrImportImage = _CommandTranslationReferences[20372] = new CommandTranslationReference
+                var ctrImportImage = J[20372] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerImportimage,
-                    ShortCut = TranslationCommandIds.CommandContainerImportimage,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerImportimage,
+                    Keys = TranslationCommandIds.CommandContainerImportimage,
                     SmallIconResourceName = TranslationCommandIds.IconImportImage_16,
                     LargeIconResourceName = TranslationCommandIds.IconImportImage_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "LANVEMEX_IMPORTIMAGE_BUTTON_LABEL",
                     TextDetailKey = "LANVEMEX_IMPORTIMAGE_BUTTON_DETAILS",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_ImportImage, typeof(LanvemexCommands))
@@ -229,7 +229,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20368 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20368] = ctrImportImage;
+                var cr = J[20368] = ctrImportImage;
                 return cr;
             }
         }
@@ -243,16 +243,16 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20424, out result))
+                if (J.TryGetValue(20424, out result))
                     return result;
 
-                var ctrImportShape = _CommandTranslationReferences[20428] = new CommandTranslationReference
+                var ctrImportShape = J[20428] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerImportshape,
-                    ShortCut = TranslationCommandIds.CommandContainerImportshape,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerImportshape,
+                    Keys = TranslationCommandIds.CommandContainerImportshape,
                     SmallIconResourceName = TranslationCommandIds.IconImportShape_16,
                     LargeIconResourceName = TranslationCommandIds.IconImportShape_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "LANVEMEX_IMPORTSHAPE_BUTTON_LABEL",
                     TextDetailKey = "LANVEMEX_IMPORTSHAPE_RESSOURCETEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_ImportShape, typeof(LanvemexCommands))
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20424 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20424] = ctrImportShape;
+                var cr = J[20424] = ctrImportShape;
                 return cr;
             }
         }
@@ -280,16 +280,16 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20480, out result))
+                if (J.TryGetValue(20480, out result))
                     return result;
 
-                var ctrImportM1plusShape = _CommandTranslationReferences[20484] = new CommandTranslationReference
+                var ctrImportM1plusShape = J[20484] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerImportshapem1plus,
-                    ShortCut = TranslationCommandIds.CommandContainerImportshapem1plus,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerImportshapem1plus,
+                    Keys = TranslationCommandIds.CommandContainerImportshapem1plus,
                     SmallIconResourceName = TranslationCommandIds.IconImportShape_16,
                     LargeIconResourceName = TranslationCommandIds.IconImportShape_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "LANVEMEX_IMPORTSHAPEM1PLUS_BUTTON_LABEL",
                     TextDetailKey = "LANVEMEX_IMPORTSHAPEM1PLUS_RESSOURCETEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_ImportM1plusShape, typeof(LanvemexCommands))
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20480 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20480] = ctrImportM1plusShape;
+                var cr = J[20480] = ctrImportM1plusShape;
                 return cr;
             }
         }
@@ -317,16 +317,16 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20536, out result))
+                if (J.TryGetValue(20536, out result))
                     return result;
 
-                var ctrImportSetup = _CommandTranslationReferences[20540] = new CommandTranslationReference
+                var ctrImportSetup = J[20540] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerImportsetup,
-                    ShortCut = TranslationCommandIds.CommandContainerImportsetup,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerImportsetup,
+                    Keys = TranslationCommandIds.CommandContainerImportsetup,
                     SmallIconResourceName = TranslationCommandIds.IconImportSetup_16,
                     LargeIconResourceName = TranslationCommandIds.IconImportSetup_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_IMPORTSETUP_TEXT",
                     TextDetailKey = "TEXTDB_COMMAND_IMPORTSETUP_DETAILTEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_ImportSetup, typeof(LanvemexCommands))
@@ -340,7 +340,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20536 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20536] = ctrImportSetup;
+                var cr = J[20536] = ctrImportSetup;
                 return cr;
             }
         }
@@ -354,16 +354,16 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20592, out result))
+                if (J.TryGetValue(20592, out result))
                     return result;
 
-                var ctrDrawingInsertNeedle = _CommandTranslationReferences[20596] = new CommandTranslationReference
+                var ctrDrawingInsertNeedle = J[20596] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerReinsertneedle,
-                    ShortCut = TranslationCommandIds.CommandContainerReinsertneedle,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerReinsertneedle,
+                    Keys = TranslationCommandIds.CommandContainerReinsertneedle,
                     SmallIconResourceName = TranslationCommandIds.IconDrawingInserNeedle_16,
                     LargeIconResourceName = TranslationCommandIds.IconDrawingInserNeedle_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TREX_NEEDLE_BUTTONLABEL",
                     TextDetailKey = "TREX_NEEDLE_ACITIVEBUTTONLABEL",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_DrawingInsertNeedle, typeof(Components.UI.LanvemexCommands))
@@ -377,7 +377,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20592 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20592] = ctrDrawingInsertNeedle;
+                var cr = J[20592] = ctrDrawingInsertNeedle;
                 return cr;
             }
         }
@@ -390,16 +390,16 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20648, out result))
+                if (J.TryGetValue(20648, out result))
                     return result;
 
-                var ctrDrawingInsertRow = _CommandTranslationReferences[20652] = new CommandTranslationReference
+                var ctrDrawingInsertRow = J[20652] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerReinsertrow,
-                    ShortCut = TranslationCommandIds.CommandContainerReinsertrow,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerReinsertrow,
+                    Keys = TranslationCommandIds.CommandContainerReinsertrow,
                     SmallIconResourceName = TranslationCommandIds.IconDrawingInserRow_16,
                     LargeIconResourceName = TranslationCommandIds.IconDrawingInserRow_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TREX_NEWTITLE_BUTTONLABEL",
                     TextDetailKey = "TREX_NEWTITLE_ACTIVEBUTTONLABEL",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_DrawingInsertRow, typeof(LanvemexCommands))
@@ -413,7 +413,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20648 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20648] = ctrDrawingInsertRow;
+                var cr = J[20648] = ctrDrawingInsertRow;
                 return cr;
             }
         }
@@ -427,14 +427,14 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20704, out result))
+                if (J.TryGetValue(20704, out result))
                     return result;
 
-                var ctrKAFromSelection = _CommandTranslationReferences[20708] = new CommandTranslationReference
+                var ctrKAFromSelection = J[20708] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandContainerDefine,
-                    ShortCut = TranslationCommandIds.CommandContainerDefine,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandContainerDefine,
+                    Keys = TranslationCommandIds.CommandContainerDefine,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_KAFROMSELECTION_TITLE",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_KAFromSelection, typeof(LanvemexCommands))
                     {
@@ -445,7 +445,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20704 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20704] = ctrKAFromSelection;
+                var cr = J[20704] = ctrKAFromSelection;
                 return cr;
             }
         }
@@ -459,15 +459,15 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20736, out result))
+                if (J.TryGetValue(20736, out result))
                     return result;
 
-                var ctrLoadDefaultLayoutSettings = _CommandTranslationReferences[20740] = new CommandTranslationReference
+                var ctrLoadDefaultLayoutSettings = J[20740] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandDocumentStylesforevery,
-                    ShortCut = TranslationCommandIds.CommandDocumentStylesforevery,
+                    KeyTipTranslationId = TranslationCommandIds.CommandDocumentStylesforevery,
+                    Keys = TranslationCommandIds.CommandDocumentStylesforevery,
                     LargeIconResourceName = TranslationCommandIds.IconLoadDefaultLayout_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_LOADDEFAULTLAYOUTSETTINGS_TEXT",
                     TextDetailKey = "TEXTDB_COMMAND_LOADDEFAULTLAYOUTSETTINGS_DETAILTEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_LoadDefaultLayoutSettings, typeof(LanvemexCommands))
@@ -479,7 +479,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20736 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20736] = ctrLoadDefaultLayoutSettings;
+                var cr = J[20736] = ctrLoadDefaultLayoutSettings;
                 return cr;
             }
         }
@@ -493,14 +493,14 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20784, out result))
+                if (J.TryGetValue(20784, out result))
                     return result;
 
-                var ctrLoadLastLayoutSettings = _CommandTranslationReferences[20788] = new CommandTranslationReference
+                var ctrLoadLastLayoutSettings = J[20788] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandDocumentStylesforfor,
-                    ShortCut = TranslationCommandIds.CommandDocumentStylesforfor,
-                    ResourceManager = View.ResourceManagerText,
+                    KeyTipTranslationId = TranslationCommandIds.CommandDocumentStylesforfor,
+                    Keys = TranslationCommandIds.CommandDocumentStylesforfor,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_LOADLASTLAYOUTSETTINGS_TEXT",
                     TextDetailKey = "TEXTDB_COMMAND_LOADLASTLAYOUTSETTINGS_DETAILTEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_LoadLastLayoutSettings, typeof(LanvemexCommands))
@@ -512,7 +512,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20784 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20784] = ctrLoadLastLayoutSettings;
+                var cr = J[20784] = ctrLoadLastLayoutSettings;
                 return cr;
             }
         }
@@ -526,15 +526,15 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20832, out result))
+                if (J.TryGetValue(20832, out result))
                     return result;
 
-                var ctrLoadUserLayoutSettings1 = _CommandTranslationReferences[20836] = new CommandTranslationReference
+                var ctrLoadUserLayoutSettings1 = J[20836] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandDocumentStylesforwith,
-                    ShortCut = TranslationCommandIds.CommandDocumentStylesforwith,
+                    KeyTipTranslationId = TranslationCommandIds.CommandDocumentStylesforwith,
+                    Keys = TranslationCommandIds.CommandDocumentStylesforwith,
                     LargeIconResourceName = TranslationCommandIds.IconLoadUserLayout1_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_LOADUSERLAYOUTSETTINGS1_TEXT",
                     TextDetailKey = "TEXTDB_COMMAND_LOADUSERLAYOUTSETTINGS1_DETAILTEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_LoadUserLayoutSettings1, typeof(LanvemexCommands))
@@ -546,7 +546,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20832 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20832] = ctrLoadUserLayoutSettings1;
+                var cr = J[20832] = ctrLoadUserLayoutSettings1;
                 return cr;
             }
         }
@@ -560,15 +560,15 @@ namespace Lanvemex.Components.UI
             get
             {
                 CommandTranslationReference result;
-                if (_CommandTranslationReferences.TryGetValue(20880, out result))
+                if (J.TryGetValue(20880, out result))
                     return result;
 
-                var ctrLoadUserLayoutSettings2 = _CommandTranslationReferences[20884] = new CommandTranslationReference
+                var ctrLoadUserLayoutSettings2 = J[20884] = new CommandTranslationReference
                 {
-                    KeyTip = TranslationCommandIds.CommandDocumentStylesforwith,
-                    ShortCut = TranslationCommandIds.CommandDocumentStylesforwith,
+                    KeyTipTranslationId = TranslationCommandIds.CommandDocumentStylesforwith,
+                    Keys = TranslationCommandIds.CommandDocumentStylesforwith,
                     LargeIconResourceName = TranslationCommandIds.IconLoadUserLayout2_32,
-                    ResourceManager = View.ResourceManagerText,
+                    ResourceManager = Lanvemex.Translation.Pool.CommonText.ResourceManager,
                     TextKey = "TEXTDB_COMMAND_LOADUSERLAYOUTSETTINGS2_TEXT",
                     TextDetailKey = "TEXTDB_COMMAND_LOADUSERLAYOUTSETTINGS2_DETAILTEXT",
                     Command = new RibbonCommand(LanvemexUIMultilingualService.Command_LoadUserLayoutSettings2, typeof(LanvemexCommands))
@@ -580,7 +580,7 @@ namespace Lanvemex.Components.UI
                 };
 
                 // The store under the lookup key 20880 ensures later accesses reuse this instance.
-                var cr = _CommandTranslationReferences[20880] = ctrLoadUserLayoutSettings2;
+                var cr = J[20880] = ctrLoadUserLayoutSettings2;
                 return cr;
             }
         }
