@@ -157,6 +157,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
         #region Methods
 
+        public ITableItemShapeLineViewModel GetOutgoingShapeLine(ITableShapeLineViewModel shapeLineTable)
+        {
+            return shapeLineTable.Items.FirstOrDefault(line => line.GradingPointKey.Key == this.Key.Key);
+        }
+
         /// <summary>
         /// Only creates the record. AddDependency must be called for it to appear, through the
         /// Added notice, in GradingPointDependencies.

@@ -282,6 +282,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		public FlipMark FlipMark { get; set; }
 
+		public bool IsCorrespondingBackBone { get; set; }
+
 		/// <summary>
 		/// Gets the shape line table the line is placed in.
 		/// </summary>

@@ -17,24 +17,6 @@ namespace A
     internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
-        /// The single shape that the running call works on: each entry (MoveGradingPoints, the
-        /// dependency collection, the shape update) sets it from its single shape argument.
-        /// </summary>
-        private ISingleShapeViewModel aud;
-
-        /// <summary>
-        /// The owner of the business classes (IShaping's PatternBusiness): its ignore mode (TEE,
-        /// DTE) and the other businesses the pieces hand work on to.
-        /// </summary>
-        private PatternBusiness aub;
-
-        /// <summary>
-        /// The grading points already handled per direction during an update, as (point,
-        /// horizontal) pairs (QXS, IXS).
-        /// </summary>
-        private HashSet<Tuple<ITableItemGradingPointViewModel, bool>> auc = new HashSet<Tuple<ITableItemGradingPointViewModel, bool>>();
-
-        /// <summary>
         /// Mirrors the shape element's lines across a centre line, horizontally or, when isVertical
         /// is set, vertically. Positions are turned back by the rotation before the mirror step and
         /// forward by it afterwards, so the flip happens along the element's own axes rather than

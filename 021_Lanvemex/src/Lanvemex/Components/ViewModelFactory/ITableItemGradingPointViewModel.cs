@@ -49,6 +49,12 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		ITableItemRefPositionInfoBaseViewModel GetRefPositionInfoBaseVm(IShapeSizeItemViewModel shapeSizeItemViewModel);
 
+		/// <summary>
+		/// The shape line of the table that leaves this grading point: the first line, in the table's
+		/// order, that the point places (its grading point key); null where no line does.
+		/// </summary>
+		ITableItemShapeLineViewModel GetOutgoingShapeLine(ITableShapeLineViewModel shapeLineTable);
+
 		bool IsGrouped { get; }
 
 		/// <summary>

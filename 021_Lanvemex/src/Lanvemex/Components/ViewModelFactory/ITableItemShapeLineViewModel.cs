@@ -97,6 +97,11 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         FlipMark FlipMark { get; }
 
+        /// <summary>
+        /// Whether the line is a corresponding backbone line; kept as set, false until set.
+        /// </summary>
+        bool IsCorrespondingBackBone { get; set; }
+
         /// <summary> Gibt an, ob die Linie mehrstufig ist. </summary>
         bool IsMultiStep { get; }
 

@@ -6,27 +6,13 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Core;
-using Lanvemex.Components.Core.Event;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Attributes;
-using Lanvemex.Components.Data.DataSource;
-using Lanvemex.Components.Data.Operation;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Common;
-using Lanvemex.Components.Infrastructure.Common.Message;
-using Lanvemex.Components.Infrastructure.Constraint;
 using Lanvemex.Components.Infrastructure.Extensions;
-using Lanvemex.Components.Infrastructure.Graphics;
-using Lanvemex.Components.Infrastructure.Mathematics;
-using Lanvemex.Components.Infrastructure.TEC;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.ControlParameter.TableData;
-using Lanvemex.Components.ViewModelFactory.Data;
 using Lanvemex.Infrastructure.Graphics;
-using Lanvemex.Infrastructure.TEC;
-using Lanvemex.Vision.Common;
 using Lanvemex.Vision.Pattern;
 using Translations = Lanvemex.Vision.Properties.Resources;
 using Lanvemex;
@@ -35,13 +21,13 @@ using Lanvemex.Vision.Business;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// True when the shape line leaving this grading point in the current table data is a
         /// corresponding backbone line.
         /// </summary>
-        private bool ContainsCbb(ITableItemGradingPointViewModel gp) => gp.GetOutgoingShapeLine(_shapeView.TableData).IsCorrespondingBackBone;
+        private bool ContainsCbb(ITableItemGradingPointViewModel gp) => gp.GetOutgoingShapeLine(aud.TableShapeLineViewModel).IsCorrespondingBackBone;
 
         /// <summary>
         /// Records one shape line with the end position it reaches. IntersectionFound and

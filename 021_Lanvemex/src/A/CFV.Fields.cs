@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Business;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+    /// <summary>
+    /// The fields of the single shape business that its pieces share, in one piece of their own so
+    /// that the pieces which come in before CFV.cs find them.
+    /// </summary>
+    internal sealed partial class CFV
+    {
+        /// <summary>
+        /// The single shape that the running call works on: each entry (MoveGradingPoints, the
+        /// dependency collection, the shape update) sets it from its single shape argument.
+        /// </summary>
+        private ISingleShapeViewModel aud;
+
+        /// <summary>
+        /// The owner of the business classes (IShaping's PatternBusiness): its ignore mode (TEE,
+        /// DTE) and the other businesses the pieces hand work on to.
+        /// </summary>
+        private PatternBusiness aub;
+
+        /// <summary>
+        /// The grading points already handled per direction during an update, as (point,
+        /// horizontal) pairs (QXS, IXS).
+        /// </summary>
+        private HashSet<Tuple<ITableItemGradingPointViewModel, bool>> auc = new HashSet<Tuple<ITableItemGradingPointViewModel, bool>>();
+    }
+}
