@@ -83,5 +83,7 @@ namespace A
 		TableItemRefNodeCarriageSpeed,
 		// The measurement table item (TableItemRefMeasurement), saved in version 3.
 		TableItemRefMeasurement,
+		// The shape mark item (Melnoro's TableItemRefShapeMark), saved in version 4, the one its Save writes.
+		TableItemRefWithKey,
 	}
 }

@@ -9,21 +9,12 @@ using Lanvemex.Components.Data.IO.KnittingElements;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Design.Controls;
-using Lanvemex.Components.Wpf.DesignControls;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Shape;
 using System.Collections.Generic;
-using Lanvemex.Components.Data.PatternData.Design.Elements;
 using System.Linq;
-using Lanvemex.Components.Commands;
 using System.Windows;
-using Lanvemex.Components.Infrastructure.ExtensionMethods;
-using Lanvemex.Components.Wpf.DesignControls.Mark;
 using static Lanvemex.Components.Data.PatternData.FileReport;
-using Lanvemex.Components.Data.PatternData.Design;
-using Lanvemex.Components.Data.Design.Controls.Cursors.Examination;
-using Lanvemex.Components.Data.PatternData.Tables.Port;
 using Lanvemex.ExtensionMethods;
 #if DESIGN
 using Lanvemex.Components.Wpf;
@@ -47,7 +38,7 @@ namespace Melnoro.Tables.Shape
         ShapeMarkKind shapeMarkKind = ShapeMarkKind.KnittingElement;
         int numberOfKnittingElements = DefaultNumberOfKnittingElements;
 
-        public TableItemRefShapeMark(PatternTable table)
+        public TableItemRefShapeMark(global::A.TableRefCollectionBase table)
             : base(table)
         {
         }
@@ -55,70 +46,70 @@ namespace Melnoro.Tables.Shape
         #region Property management
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            this.CommonProcess(dataTaskRef, processType);
+            base.Process(dataTaskRef, processType);
             if (!(dataTaskRef.Property is TableItemRefShapeMarkProperties property))
                 return;
             switch (property)
             {
                 case TableItemRefShapeMarkProperties.ShapeMarkKind:
-                    this.setShapeMarkKind((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<ShapeMarkKind>)dataTaskRef).Value
-                        : ((IDataTaskRef<ShapeMarkKind>)dataTaskRef).ValueOld);
+                    this.setShapeMarkKind((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<ShapeMarkKind>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<ShapeMarkKind>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.Name:
-                    this.setName((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<string>)dataTaskRef).Value
-                        : ((IDataTaskRef<string>)dataTaskRef).ValueOld);
+                    this.setName((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<string>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<string>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.PositionAtShapeLine:
-                    this.setPositionAtShapeLine((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<ShapeMarkLinePos>)dataTaskRef).Value
-                        : ((IDataTaskRef<ShapeMarkLinePos>)dataTaskRef).ValueOld);
+                    this.setPositionAtShapeLine((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<ShapeMarkLinePos>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<ShapeMarkLinePos>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.MarkContentKind:
-                    this.setMarkContentKind((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<MarkContentKind>)dataTaskRef).Value
-                        : ((IDataTaskRef<MarkContentKind>)dataTaskRef).ValueOld);
+                    this.setMarkContentKind((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<MarkContentKind>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<MarkContentKind>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.KnittingElement:
-                    this.setKnittingElement((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Value
-                        : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).ValueOld);
+                    this.setKnittingElement((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.KnittingElementAlignment:
-                    this.setKnittingElementAlignment((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<ShapeSide>)dataTaskRef).Value
-                        : ((IDataTaskRef<ShapeSide>)dataTaskRef).ValueOld);
+                    this.setKnittingElementAlignment((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<ShapeSide>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<ShapeSide>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.NumberOfKnittingElements:
-                    this.setNumberOfKnittingElements((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<int>)dataTaskRef).Value
-                        : ((IDataTaskRef<int>)dataTaskRef).ValueOld);
+                    this.setNumberOfKnittingElements((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<int>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<int>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.PatternElement:
-                    this.setPatternElement((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).Value
-                        : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).ValueOld);
+                    this.setPatternElement((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<UnionKeyOrId>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.PatternElementAlignment:
-                    this.setPatternElementAlignment((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<ShapeSideAnchor>)dataTaskRef).Value
-                        : ((IDataTaskRef<ShapeSideAnchor>)dataTaskRef).ValueOld);
+                    this.setPatternElementAlignment((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<ShapeSideAnchor>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<ShapeSideAnchor>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.OffsetInUnitAtShapeLine:
-                    this.setOffsetInUnitAtShapeLine((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<Position<double>>)dataTaskRef).Value
-                        : ((IDataTaskRef<Position<double>>)dataTaskRef).ValueOld);
+                    this.setOffsetInUnitAtShapeLine((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<Position<double>>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<Position<double>>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine:
-                    this.setOffsetInStitchesAtShapeLine((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<Position<int>>)dataTaskRef).Value
-                        : ((IDataTaskRef<Position<int>>)dataTaskRef).ValueOld);
+                    this.setOffsetInStitchesAtShapeLine((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<Position<int>>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<Position<int>>)dataTaskRef).OldValue);
                     break;
                 case TableItemRefShapeMarkProperties.ZIndex:
-                    this.setZIndex((processType == ProcessType.Process)
-                        ? ((IDataTaskRef<int>)dataTaskRef).Value
-                        : ((IDataTaskRef<int>)dataTaskRef).ValueOld);
+                    this.setZIndex((processType == ProcessType.Redo)
+                        ? ((IDataTaskRef<int>)dataTaskRef).NewValue
+                        : ((IDataTaskRef<int>)dataTaskRef).OldValue);
                     break;
                 default:
                     throw new System.ArgumentException();
@@ -131,38 +122,38 @@ namespace Melnoro.Tables.Shape
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var version = schema.Version(StorageSchemaItem.TableItemRefWithKey);
+            var version = schema.GetVersion(global::A.UOV.TableItemRefWithKey);
             if (version == TableItemRefWithKeyDefinition.VersionNone)
                 return null;
-            targetNode.AddAttribute(Properties.v, version);
+            targetNode.SetAttributeValue(Properties.v, version);
             if (version == TableItemRefWithKeyDefinition.VersionOne)
             {
-                targetNode.AddAttribute(Properties.m0, this.PositionAtShapeLine);
-                targetNode.AddAttribute(Properties.m1, this.ShapeMarkKind);
-                targetNode.AddAttribute(Properties.p2, this.MarkContentKind);
+                targetNode.SetAttributeValue(Properties.m0, this.PositionAtShapeLine);
+                targetNode.SetAttributeValue(Properties.m1, this.ShapeMarkKind);
+                targetNode.SetAttributeValue(Properties.p2, this.MarkContentKind);
                 if (this.KnittingElementAlignment != default(ShapeSide))
-                    targetNode.AddAttribute(Properties.m2, this.KnittingElementAlignment);
+                    targetNode.SetAttributeValue(Properties.m2, this.KnittingElementAlignment);
                 if (this.NumberOfKnittingElements != 0)
-                    targetNode.AddAttribute(Properties.m3, this.NumberOfKnittingElements);
+                    targetNode.SetAttributeValue(Properties.m3, this.NumberOfKnittingElements);
                 if (this.OffsetInUnitAtShapeLine != default(Position<double>))
-                    targetNode.AddAttribute(Properties.m4, this.OffsetInUnitAtShapeLine);
+                    targetNode.SetAttributeValue(Properties.m4, this.OffsetInUnitAtShapeLine);
                 if (this.OffsetInStitchesAtShapeLine != default(Position<int>))
-                    targetNode.AddAttribute(Properties.m7, this.OffsetInStitchesAtShapeLine);
+                    targetNode.SetAttributeValue(Properties.m7, this.OffsetInStitchesAtShapeLine);
                 if (this.PatternElement != default(UnionKeyOrId))
-                    targetNode.AddAttribute(Properties.p4, this.PatternElement);
+                    targetNode.SetAttributeValue(Properties.p4, this.PatternElement);
                 if (this.PatternElementAlignment != default(ShapeSideAnchor))
-                    targetNode.AddAttribute(Properties.p5, this.PatternElementAlignment);
+                    targetNode.SetAttributeValue(Properties.p5, this.PatternElementAlignment);
                 if (this.ZIndex != 0)
-                    targetNode.AddAttribute(Properties.p6, this.ZIndex);
+                    targetNode.SetAttributeValue(Properties.p6, this.ZIndex);
                 if (!string.IsNullOrEmpty(this.Name))
-                    targetNode.AddAttribute(Properties.p9, this.Name);
+                    targetNode.SetAttributeValue(Properties.p9, this.Name);
                 if (this.KnittingElement != default(UnionKeyOrId))
                 {
-                    targetNode.AddAttribute(Properties.m9, this.KnittingElement);
+                    targetNode.SetAttributeValue(Properties.m9, this.KnittingElement);
                     var accessor = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
-                    var knittingElement = accessor?.GetKnittingElementById(this.KnittingElement);
+                    var knittingElement = accessor?[this.KnittingElement];
                     if (knittingElement != null)
-                        targetNode.AddAttribute(Properties.p1, knittingElement);
+                        targetNode.SetAttributeValue(Properties.p1, knittingElement);
                 }
             }
             else
@@ -176,7 +167,7 @@ namespace Melnoro.Tables.Shape
 
         public override bool Load(XElement node)
         {
-            var version = node.GetAttributeValueByProperty<int?>(Properties.v);
+            var version = node.GetAttributeValue(Properties.v);
             if (version.HasValue)
             {
                 switch (version.Value)
@@ -196,7 +187,7 @@ namespace Melnoro.Tables.Shape
                 }
             }
 
-            TRM.GetTranslation("LogicViewTable_FileWarning_Node_NotSet").ToFileReportElement(node, ErrorType.Warning);
+            node.SetError("LogicViewTable_FileWarning_Node_NotSet", ErrorType.Warning);
 
             return true;
         }
@@ -225,12 +216,12 @@ namespace Melnoro.Tables.Shape
                             var lineName = attribute.Value.ToLowerInvariant();
                             if (lineName == "left")
                             {
-                                this.positionAtShapeLine = ShapeMarkLinePos.BackLeft;
+                                this.positionAtShapeLine = ShapeMarkLinePos.Left;
                                 continue;
                             }
                             if (lineName == "right")
                             {
-                                this.positionAtShapeLine = ShapeMarkLinePos.BackRight;
+                                this.positionAtShapeLine = ShapeMarkLinePos.Right;
                                 continue;
                             }
                         }
@@ -279,7 +270,7 @@ namespace Melnoro.Tables.Shape
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         continue;
                     case Properties.m9:
-                        if (!attribute.Value.ToUnionKeyOrId(out this.knittingElement))
+                        if (!UnionKeyOrId.TryParse(attribute.Value, out this.knittingElement))
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         else if (version == 0)
                             this.knittingElement.SourceRegion = sourceRegion;
@@ -302,7 +293,7 @@ namespace Melnoro.Tables.Shape
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         continue;
                     case Properties.p4 when version >= 1:
-                        if (!attribute.Value.ToUnionKeyOrId(out this.patternElement))
+                        if (!UnionKeyOrId.TryParse(attribute.Value, out this.patternElement))
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         continue;
                     case Properties.p5 when version >= 1:
@@ -436,7 +427,7 @@ namespace Melnoro.Tables.Shape
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         continue;
                     case Properties.p4:
-                        if (!attribute.Value.ToUnionKeyOrId(out this.patternElement))
+                        if (!UnionKeyOrId.TryParse(attribute.Value, out this.patternElement))
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         continue;
                     case Properties.p5:
@@ -451,7 +442,7 @@ namespace Melnoro.Tables.Shape
                         this.name = attribute.Value ?? string.Empty;
                         continue;
                     case Properties.m9:
-                        if (!attribute.Value.ToUnionKeyOrId(out this.knittingElement))
+                        if (!UnionKeyOrId.TryParse(attribute.Value, out this.knittingElement))
                             node.ToFileReportElement(attribute, ErrorType.Error);
                         continue;
                     default:
@@ -469,7 +460,7 @@ namespace Melnoro.Tables.Shape
                 }
                 if (propertyType == Properties.e)
                 {
-                    if (!LoadCommonProperties(childNode))
+                    if (!base.Load(childNode))
                         return false;
                     continue;
                 }
@@ -486,7 +477,7 @@ namespace Melnoro.Tables.Shape
         /// Creates a table item that has the values and all other informations as the <see cref="ITableItemRefShapeMark" /> instance, but without key.
         /// </summary>
         /// <returns>A <see cref="TableItemRefShapeMark" /> that has the values taken from the <see cref="ITableItemRefShapeMark" /> instance.</returns>
-        public override ITableItemRefBase CloneWithoutKey()
+        public override ITableItemRefBase QC()
         {
             TableItemRefShapeMark newTableItem = new TableItemRefShapeMark(null);
             this.CopyValuesTo(newTableItem);
@@ -494,7 +485,7 @@ namespace Melnoro.Tables.Shape
         }
 
         public ITableItemRefShapeMark LanvemexClone()
-            => (ITableItemRefShapeMark)CloneWithoutKey();
+            => (ITableItemRefShapeMark)QC();
 
         public event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> TableItemChanged
         {
@@ -507,7 +498,7 @@ namespace Melnoro.Tables.Shape
         /// </summary>
         /// <value>The kind of the Ref.</value>
         public override TableKind Kind
-            => TableKind.ShapeMarkTable;
+            => TableKind.ShapeMark;
 
         /// <summary>
         /// Gets or sets the <see cref="Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind" />.
@@ -520,9 +511,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.shapeMarkKind != value)
                 {
-                    this.RecordChange(this.shapeMarkKind, value, TableItemRefShapeMarkProperties.ShapeMarkKind);
+                    this.RecordTaskIfTransactionIsOpen(this.shapeMarkKind, value, TableItemRefShapeMarkProperties.ShapeMarkKind);
                     this.shapeMarkKind = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.ShapeMarkKind);
                 }
             }
@@ -540,9 +531,9 @@ namespace Melnoro.Tables.Shape
                 if (string.Equals(this.name, value))
                     return;
 
-                this.RecordChange(this.name, value, TableItemRefShapeMarkProperties.Name);
+                this.RecordTaskIfTransactionIsOpen(this.name, value, TableItemRefShapeMarkProperties.Name);
                 this.name = value;
-                this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                this._table?.SetModified();
                 this.OnTableItemChanged(TableItemRefShapeMarkProperties.Name);
             }
         }
@@ -559,9 +550,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.positionAtShapeLine != value)
                 {
-                    this.RecordChange(this.positionAtShapeLine, value, TableItemRefShapeMarkProperties.PositionAtShapeLine);
+                    this.RecordTaskIfTransactionIsOpen(this.positionAtShapeLine, value, TableItemRefShapeMarkProperties.PositionAtShapeLine);
                     this.positionAtShapeLine = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.PositionAtShapeLine);
                 }
             }
@@ -579,9 +570,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.markContentKind != value)
                 {
-                    this.RecordChange(this.markContentKind, value, TableItemRefShapeMarkProperties.MarkContentKind);
+                    this.RecordTaskIfTransactionIsOpen(this.markContentKind, value, TableItemRefShapeMarkProperties.MarkContentKind);
                     this.markContentKind = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.MarkContentKind);
                 }
             }
@@ -599,9 +590,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.knittingElement != value)
                 {
-                    this.RecordChange(this.knittingElement, value, TableItemRefShapeMarkProperties.KnittingElement);
+                    this.RecordTaskIfTransactionIsOpen(this.knittingElement, value, TableItemRefShapeMarkProperties.KnittingElement);
                     this.knittingElement = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.KnittingElement);
                 }
             }
@@ -619,9 +610,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.knittingElementAlignment != value)
                 {
-                    this.RecordChange(this.knittingElementAlignment, value, TableItemRefShapeMarkProperties.KnittingElementAlignment);
+                    this.RecordTaskIfTransactionIsOpen(this.knittingElementAlignment, value, TableItemRefShapeMarkProperties.KnittingElementAlignment);
                     this.knittingElementAlignment = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.KnittingElementAlignment);
                 }
             }
@@ -638,9 +629,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.numberOfKnittingElements != value)
                 {
-                    this.RecordChange(this.numberOfKnittingElements, value, TableItemRefShapeMarkProperties.NumberOfKnittingElements);
+                    this.RecordTaskIfTransactionIsOpen(this.numberOfKnittingElements, value, TableItemRefShapeMarkProperties.NumberOfKnittingElements);
                     this.numberOfKnittingElements = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.NumberOfKnittingElements);
                 }
             }
@@ -659,9 +650,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.patternElement != value)
                 {
-                    this.RecordChange(this.patternElement, value, TableItemRefShapeMarkProperties.PatternElement);
+                    this.RecordTaskIfTransactionIsOpen(this.patternElement, value, TableItemRefShapeMarkProperties.PatternElement);
                     this.patternElement = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.PatternElement);
                 }
             }
@@ -680,9 +671,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.patternElementAlignment != value)
                 {
-                    this.RecordChange(this.patternElementAlignment, value, TableItemRefShapeMarkProperties.PatternElementAlignment);
+                    this.RecordTaskIfTransactionIsOpen(this.patternElementAlignment, value, TableItemRefShapeMarkProperties.PatternElementAlignment);
                     this.patternElementAlignment = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.PatternElementAlignment);
                 }
             }
@@ -700,9 +691,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (!this.offsetInUnitAtShapeLine.Equals(value))
                 {
-                    this.RecordChange(this.offsetInUnitAtShapeLine, value, TableItemRefShapeMarkProperties.OffsetInUnitAtShapeLine);
+                    this.RecordTaskIfTransactionIsOpen(this.offsetInUnitAtShapeLine, value, TableItemRefShapeMarkProperties.OffsetInUnitAtShapeLine);
                     this.offsetInUnitAtShapeLine = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.OffsetInUnitAtShapeLine);
                 }
             }
@@ -720,9 +711,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (!this.offsetInStitchesAtShapeLine.Equals(value))
                 {
-                    this.RecordChange(this.offsetInStitchesAtShapeLine, value, TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine);
+                    this.RecordTaskIfTransactionIsOpen(this.offsetInStitchesAtShapeLine, value, TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine);
                     this.offsetInStitchesAtShapeLine = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.OffsetInStitchesAtShapeLine);
                 }
             }
@@ -740,9 +731,9 @@ namespace Melnoro.Tables.Shape
             {
                 if (this.zIndex != value)
                 {
-                    this.RecordChange(this.zIndex, value, TableItemRefShapeMarkProperties.ZIndex);
+                    this.RecordTaskIfTransactionIsOpen(this.zIndex, value, TableItemRefShapeMarkProperties.ZIndex);
                     this.zIndex = value;
-                    this.Table?.SetOrClearArticlePatternContentUpdateNecessary();
+                    this._table?.SetModified();
                     OnTableItemChanged(TableItemRefShapeMarkProperties.ZIndex);
                 }
             }
@@ -757,7 +748,7 @@ namespace Melnoro.Tables.Shape
             => this.CopyValuesTo((TableItemRefShapeMark)item, withKey);
         public void CopyValuesTo(TableItemRefShapeMark targetItem, bool withKey = false)
         {
-            base.CopyValuesTo(targetItem, withKey); // To copy properties from parent classes
+            base.CopyBaseTo(targetItem, withKey); // To copy properties from parent classes
             targetItem.setPositionAtShapeLine(this.positionAtShapeLine);
             targetItem.setShapeMarkKind(this.shapeMarkKind);
             targetItem.setName(this.name);
@@ -785,21 +776,21 @@ namespace Melnoro.Tables.Shape
             targetItem.PatternElement = this.PatternElement;
             targetItem.PatternElementAlignment = this.PatternElementAlignment;
             targetItem.ZIndex = this.ZIndex;
-            targetItem.KnittingRangePlacement = this.KnittingRangePlacement;
+            targetItem.ClearAllKnittingRangePlacementData(); targetItem.AddKnittingRangePlacementDataRange(this.KnittingRangePlacementCollection.ToArray());
             targetItem.Hidden = this.Hidden;
         }
         #endregion
 
         #region ITableItemRef{TableItemRefShapeMark} members Process Methods
 
-        protected override void OnTableItemChanged(TableItemRefPositionMarkBaseProperties property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
             => this.OnTableItemChanged((TableItemRefShapeMarkProperties)Enum.Parse(typeof(TableItemRefShapeMarkProperties), property.ToString()));
-        protected override void OnTableItemChanged(TableItemRefPositionInfoBaseProperties property)
+        protected override void KC(global::A.YAD property)
             => this.OnTableItemChanged((TableItemRefShapeMarkProperties)Enum.Parse(typeof(TableItemRefShapeMarkProperties), property.ToString()));
-        protected override void OnTableItemChanged(TableItemRefPositionInfoMarkBaseProperties property)
+        protected override void defaultEventInvokeChanged(TableItemRefPositionInfoMarkBaseProperties property)
             => this.OnTableItemChanged((TableItemRefShapeMarkProperties)Enum.Parse(typeof(TableItemRefShapeMarkProperties), property.ToString()));
         private void OnTableItemChanged(TableItemRefShapeMarkProperties property)
-            => this.tableItemChanged.Invoke(this, new EventArgs<TableItemRefShapeMarkProperties>(property));
+            => this.tableItemChanged.FireEvent(this, new EventArgs<TableItemRefShapeMarkProperties>(property));
 
         #endregion
 

@@ -448,6 +448,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
 		COPY_MARKS,
+
+		// A mark of a knitting element, the kind a new shape mark item starts with (added at the end).
+		KnittingElement,
 	} //enum ShapeMarkKind
 
 	#region local input values

@@ -83,6 +83,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Indicates the preferred one!
         /// </summary>
         int ZIndex { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the mark is hidden.
+        /// </summary>
+        bool Hidden { get; set; }
         event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> TableItemChanged;
     }
 }
