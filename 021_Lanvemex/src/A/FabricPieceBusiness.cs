@@ -10,6 +10,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using Point = System.Windows.Point;
 using A;
+using CJV = Lanvemex.Components.Business.CompassDirection;
 
 namespace Lanvemex.Components.Business
 {

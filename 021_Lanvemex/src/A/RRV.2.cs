@@ -7,9 +7,10 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 
-namespace A
+using A;
+namespace Lanvemex.Components.Business
 {
-    internal sealed partial class RRV : IFabricPieceBusiness
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {
         /// <summary>
         /// Moves each reference shape line that matches the grading point to the point's position

@@ -1,31 +1,19 @@
 using Lanvemex;
-using Lanvemex.CellLibrary;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Lace;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Table;
-using Lanvemex.Components.ImageLibrary;
-using Lanvemex.Components.ImageLibrary.Conversion;
-using Lanvemex.Components.Infrastructure.Base;
-using Lanvemex.Components.Infrastructure.Messaging;
-using Lanvemex.Components.Infrastructure.Messaging.ZalvinorLanvemexApisBusiness;
-using Lanvemex.Components.Infrastructure.System.SmartTaskManager;
-using Lanvemex.Components.Native.Library.Controllers;
-using Lanvemex.Components.Native.Library.IO.TransferController;
-using Lanvemex.Components.Native.LibraryEx.GdEncoding;
 using Lanvemex.Components.ViewModelFactory;
 using Dalranix.Cps;
-using Dalranix.Cps.Controls;
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-namespace A
+using A;
+namespace Lanvemex.Components.Business
 {
-    internal sealed partial class RRV : IFabricPieceBusiness
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {
         /// <summary>
         /// Sets the element's reference point, then recalculates the real size of each single shape
@@ -47,7 +35,7 @@ namespace A
                 // Each child gets its size recalculated without its table being moved. arx is not
                 // shown, so the meaning of the three true flags and the null argument is not
                 // stated here.
-                arx.ThreadFactory.InvalidateSingleShapeRealSizeNoTableMove(childShape, true, true, true, null);
+                arx.ShapesBusiness.UpdateShapeLine(childShape, true, true, true, null);
             }
         }
     }

@@ -12,9 +12,10 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 
-namespace A
+using A;
+namespace Lanvemex.Components.Business
 {
-    internal sealed partial class RRV : IFabricPieceBusiness
+    internal sealed partial class FabricPieceBusiness : IFabricPieceBusiness
     {
         public ITableItemFabricPieceViewModel CreateDxfImportFabricPiece(IShapeDataViewModel shapeCollectionViewModel,
                     string name, bool mirror,
@@ -41,7 +42,7 @@ namespace A
             // Sets bYN to Ignore while the piece and its grading point are built, then restores
             // NotYetSet before the attributes are set and the shapes refreshed. An early null
             // return skips that restore and leaves Ignore in place.
-            this.arx.bYN = Ignore.Ignore;
+            this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
             ITableRefFabricPiece itableRefFabricPiece = shapeCollectionViewModel.UqX.ExJ.ParentDataSource.hBE;
             var newFabricPiece = itableRefFabricPiece.yE();
 
@@ -102,7 +103,7 @@ namespace A
 
             this.J(fabricPieceViewModel, HJV.First);
 
-            this.arx.bYN = Ignore.NotYetSet;
+            this.arx.IgnoreMode = Ignore.None;
 
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.sJ);
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.qJ);
@@ -110,7 +111,7 @@ namespace A
 
             foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
             {
-                this.arx.SdPT.J(singleShapeViewModel, true, true, true, null);
+                this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
             return fabricPieceViewModel;
         }
@@ -133,15 +134,15 @@ namespace A
 
             // Saves the current bYN value and puts it back after the element is added, so a caller
             // that had already set Ignore keeps it.
-            Ignore newBaseCurve = this.arx.bYN;
-            this.arx.bYN = Ignore.Ignore;
+            Ignore newBaseCurve = this.arx.IgnoreMode;
+            this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
             this.J(fabricPieceViewModel, endPoint, ShapeElementType.First, tupleList);
             this.arx.Uwb = fabricPieceViewModel.KqX;
-            this.arx.bYN = newBaseCurve;
+            this.arx.IgnoreMode = newBaseCurve;
 
             foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
             {
-                this.arx.SdPT.J(singleShapeViewModel, true, true, true, null);
+                this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
         }
 
@@ -370,7 +371,7 @@ namespace A
                 }
             }
 
-            this.arx.bYN = Ignore.Ignore;
+            this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
 
             ITableRefFabricPiece itableRefFabricPiece = shapeCollectionViewModel.UqX.ExJ.ParentDataSource.hBE;
             var newFabricPiece = itableRefFabricPiece.yE();
@@ -458,7 +459,7 @@ namespace A
 
             this.J(fabricPieceViewModel, HJV.First);
 
-            this.arx.bYN = Ignore.NotYetSet;
+            this.arx.IgnoreMode = Ignore.None;
 
             // Takes half the image width, using integer division. For a 201-pixel-wide image this
             // is 100. The mirror reference point is placed that far right of the image origin and
@@ -474,7 +475,7 @@ namespace A
 
             foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
             {
-                this.arx.SdPT.J(singleShapeViewModel, true, true, true, null);
+                this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
 
                 singleShapeViewModel.PIA.IWL = mirroredRefPoint;
                 // Only the shape whose HUM matches the current one in the collection moves the
@@ -565,7 +566,7 @@ namespace A
             // include them.
             foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
             {
-                this.arx.SdPT.J(singleShapeViewModel, true, true, true, null);
+                this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
         }
     }

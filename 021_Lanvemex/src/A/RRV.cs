@@ -7,37 +7,43 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using A;
+using FNV = Lanvemex.Components.Business.PatternBusiness;
 
-namespace A;
+namespace Lanvemex.Components.Business;
 
-internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
+internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabricPieceBusiness
 {
+  // The pieces of the other builds name the owner arx, _application and businessManager.
+  private FNV arx => patternBusiness;
+  private FNV _application => patternBusiness;
+  private FNV businessManager => patternBusiness;
   private readonly IShapeLines shapeLines = DependencyInjectionFactory.GetInstance<IShapeLines>();
 
   public ITableItemFabricPieceViewModel Duplicate(ITableItemFabricPieceViewModel sourceFabricPieceViewModel)
   {
     // Model ignoring stays on while tables are filled, then switches to Binding before the shapes
     // are updated.
-    patternBusiness.SetIgnore(Ignore.Model);
-    string description = string.Concat(sourceFabricPieceViewModel.Description, RuntimeStrings.Get(178), (object) Resources.ResourceManager.GetString(RuntimeStrings.Get(72263)));
+    patternBusiness.IgnoreMode = Ignore.Model;
+    string description = string.Concat(sourceFabricPieceViewModel.Description, HUJ.J(178), (object) Resources.ResourceManager.GetString(HUJ.J(72263)));
     // Counts existing pieces whose description starts with the base copy description; that count
     // becomes the suffix, e.g. two earlier copies give base + separator + 2.
     List<ITableItemFabricPieceViewModel> list = sourceFabricPieceViewModel.Table.Items.Where(item => item.Description.StartsWith(description)).ToList();
     if (list.Any())
-      description = string.Concat(description, RuntimeStrings.Get(178), (object) list.Count);
+      description = string.Concat(description, HUJ.J(178), (object) list.Count);
     // Filled by the shape copy with old grading point key to new key; every later remapping of
     // groupings, the reference point and dependencies reads only this map.
     Dictionary<Key16, Key16> oldNewKeyPairs = new Dictionary<Key16, Key16>();
     ITableItemFabricPieceViewModel newFabricPiece = CreateFabricPieceCopy(sourceFabricPieceViewModel, description, oldNewKeyPairs);
     J(sourceFabricPieceViewModel, newFabricPiece, oldNewKeyPairs);
-    J(newFabricPiece, (HJV) RuntimeConstants.Get(67460));
+    J(newFabricPiece, (HJV) CUJ.J(67460));
     J(sourceFabricPieceViewModel.Pattern);
-    patternBusiness.SetIgnore(Ignore.Binding);
-    foreach (ISingleShapeViewModel shape in newFabricPiece.Shapes)
-      patternBusiness.ShapeBusiness.Update(shape, RuntimeConstants.Get(67468) != 0, RuntimeConstants.Get(67472) != 0, RuntimeConstants.Get(67476) != 0, (ITableItemGradingPointViewModel) null);
+    patternBusiness.IgnoreMode = Ignore.Binding;
+    foreach (ISingleShapeViewModel shape in newFabricPiece.GetSingleShapeViewModels())
+      patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67468) != 0, CUJ.J(67472) != 0, CUJ.J(67476) != 0, (ITableItemGradingPointViewModel) null);
     // New grading points, the piece and its dimensionings are given an empty Guid so that none of
     // them carries an identifier of the source.
-    foreach (ITableItemGradingPointViewModel pointViewModel in newFabricPiece.GradingPoints)
+    foreach (ITableItemGradingPointViewModel pointViewModel in newFabricPiece.GetGradingPoints())
     {
       if (pointViewModel.Guid != Guid.Empty)
         pointViewModel.Guid = Guid.Empty;
@@ -46,7 +52,7 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
       newFabricPiece.Guid = Guid.Empty;
     // Selects dimensionings by the new piece's key, so only those belonging to the copy are reset
     // and the source keeps its own Guids.
-    foreach (ITableItemRefDimensioning dimensioning in sourceFabricPieceViewModel.Pattern.Tables.RefDimensionings.Items.Where(item => item.FabricPieceKey.Equals(newFabricPiece.Key)))
+    foreach (ITableItemRefDimensioning dimensioning in sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableDimensioning.Items.Where(item => item.FabricPieceKey.Equals(newFabricPiece.Key)))
       dimensioning.Guid = Guid.Empty;
     return newFabricPiece;
   }
@@ -54,40 +60,40 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
   public IList<ITableItemFabricPieceViewModel> DivideFabricPiece(
     ITableItemFabricPieceViewModel fabricPieceViewModelToDivide)
   {
-    ISingleShapeViewModel singleShape = fabricPieceViewModelToDivide.GetSingleShape(fabricPieceViewModelToDivide.Pattern.Tables.Shapes);
+    ISingleShapeViewModel singleShape = fabricPieceViewModelToDivide.GetSingleShapeViewModel(fabricPieceViewModelToDivide.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
     // Returns null, and changes nothing, when the outline has too few division lines or too few
     // other lines to split.
-    if (singleShape.Shape.Lines.Count(line => line.IsDivisionLine) < RuntimeConstants.Get(67480) || singleShape.Shape.Lines.Count(line => !line.IsDivisionLine) < RuntimeConstants.Get(67484))
+    if (singleShape.SingleShape.Lines.Count(line => line.IsDivisionLine) < CUJ.J(67480) || singleShape.SingleShape.Lines.Count(line => !line.IsDivisionLine) < CUJ.J(67484))
       return (IList<ITableItemFabricPieceViewModel>) null;
     // Set before both halves are built; switched to Binding only once both exist, so shapes update
     // after the split is complete.
-    patternBusiness.SetIgnore(Ignore.SelectionToBinding);
+    patternBusiness.IgnoreMode = Ignore.SelectionToBinding;
     List<ITableItemFabricPieceViewModel> list = new List<ITableItemFabricPieceViewModel>
     {
-      J(fabricPieceViewModelToDivide, RuntimeConstants.Get(67492) != 0),
-      J(fabricPieceViewModelToDivide, RuntimeConstants.Get(67496) != 0)
+      J(fabricPieceViewModelToDivide, CUJ.J(67492) != 0),
+      J(fabricPieceViewModelToDivide, CUJ.J(67496) != 0)
     };
-    patternBusiness.SetIgnore(Ignore.Binding);
+    patternBusiness.IgnoreMode = Ignore.Binding;
     foreach (ITableItemFabricPieceViewModel fabricPiece in list)
     {
-      foreach (ISingleShapeViewModel shape in fabricPiece.Shapes)
-        patternBusiness.ShapeBusiness.Update(shape, RuntimeConstants.Get(67504) != 0, RuntimeConstants.Get(67508) != 0, RuntimeConstants.Get(67512) != 0, (ITableItemGradingPointViewModel) null);
+      foreach (ISingleShapeViewModel shape in fabricPiece.GetSingleShapeViewModels())
+        patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67504) != 0, CUJ.J(67508) != 0, CUJ.J(67512) != 0, (ITableItemGradingPointViewModel) null);
     }
     return (IList<ITableItemFabricPieceViewModel>) list;
   }
 
   private ITableItemFabricPieceViewModel CreateFabricPieceCopy(ITableItemFabricPieceViewModel sourceFabricPieceViewModel, string descr, Dictionary<Key16, Key16> oldNewKeyPairs)
   {
-    ITableFabricPieceViewModel fabricPieceTable = sourceFabricPieceViewModel.Pattern.Tables.FabricPieces;
+    ITableFabricPieceViewModel fabricPieceTable = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel;
     ITableItemRefFabricPiece referenceFabricPiece = fabricPieceTable.CreateItem();
     // The copied reference gets a new key and description next, so the copy never shares the
     // source's key.
-    sourceFabricPieceViewModel.Reference.CopyTo(referenceFabricPiece, RuntimeConstants.Get(67520) != 0);
-    referenceFabricPiece.Key = sourceFabricPieceViewModel.Pattern.Tables.FabricPieces.Reference.GetNextKey();
+    sourceFabricPieceViewModel.Reference.CopyTo(referenceFabricPiece, CUJ.J(67520) != 0);
+    referenceFabricPiece.Key = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Reference.GetNextKey();
     referenceFabricPiece.Description = descr;
     ITableItemFabricPieceViewModel newFabricPiece = fabricPieceTable.Add(referenceFabricPiece);
     Position<double> position = default;
-    foreach (ISingleShapeViewModel singleShapeViewModel in sourceFabricPieceViewModel.Shapes)
+    foreach (ISingleShapeViewModel singleShapeViewModel in sourceFabricPieceViewModel.GetSingleShapeViewModels())
     {
       ISingleShapeViewModel copiedShape = patternBusiness.ShapeBusiness.Copy(referenceFabricPiece, singleShapeViewModel, oldNewKeyPairs);
       if (copiedShape != null)
@@ -99,7 +105,7 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
         copiedShape.StartPoint.Position = position;
       }
     }
-    ITableGradingPointGroupingViewModel gradingPointGroupingTable = sourceFabricPieceViewModel.Pattern.Tables.GradingPointGroupings;
+    ITableGradingPointGroupingViewModel gradingPointGroupingTable = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel;
     // Materialized with ToList because Add below extends the same table that this query reads.
     foreach (ITableItemGradingPointGroupingViewModel pointGroupingViewModel in gradingPointGroupingTable.Items.Where(grouping => grouping.GradingPoints.Any(point => oldNewKeyPairs.ContainsKey(point.Key))).ToList())
     {
@@ -123,7 +129,7 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
       Key16 key = oldNewKeyPairs[sourceFabricPieceViewModel.ReferenceGradingPointKey];
       referenceFabricPiece.ReferenceGradingPointKey = key;
     }
-    ITableGradingPointViewModel gradingPointTable = sourceFabricPieceViewModel.Pattern.Tables.GradingPoints;
+    ITableGradingPointViewModel gradingPointTable = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
     // Runs after every shape is copied, because a mirrored pair can only be linked once both new
     // points exist.
     foreach (Key16 oldKey in oldNewKeyPairs.Keys)
@@ -138,16 +144,16 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
         // Requires the mirrored partner to have been copied along with the point; if it was not,
         // the indexer throws.
         ITableItemGradingPointViewModel newMirroredGp = gradingPointTable.Items.First(point => point.Key.Equals(oldNewKeyPairs[mirroredGp.Key]));
-        patternBusiness.GradingPointBusiness.AddDependency(newGradingPoint, newMirroredGp, RuntimeConstants.Get(67540) != 0, GradingPointDependencyOrientation.Both, (ITableItemGradingPointViewModel) null);
+        patternBusiness.GradingPointBusiness.AddDependency(newGradingPoint, newMirroredGp, CUJ.J(67540) != 0, GradingPointDependencyOrientation.Both, (ITableItemGradingPointViewModel) null);
       }
     }
-    CopyGradingPointDependencies(sourceFabricPieceViewModel, oldNewKeyPairs, RuntimeConstants.Get(67548) != 0);
+    CopyGradingPointDependencies(sourceFabricPieceViewModel, oldNewKeyPairs, CUJ.J(67548) != 0);
     return newFabricPiece;
   }
 
   private void CopyGradingPointDependencies(ITableItemFabricPieceViewModel fabricPieceViewModel, Dictionary<Key16, Key16> oldNewKeyPairs, bool includingPointGroupings = true)
   {
-    ITableGradingPointViewModel gradingPointTable = fabricPieceViewModel.Pattern.Tables.GradingPoints;
+    ITableGradingPointViewModel gradingPointTable = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
     foreach (KeyValuePair<Key16, Key16> item in oldNewKeyPairs)
     {
       ITableItemGradingPointViewModel pointViewModel1 = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(item.Key));
@@ -191,7 +197,7 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
                 // added by the mirror pass in CreateFabricPieceCopy, so no duplicate dependency is
                 // created.
                 if (!pointViewModel2.Dependencies.Any(dependency => dependency.TargetGradingPointKey.Equals(mirroredTargetGpKey)))
-                  patternBusiness.GradingPointBusiness.AddDependency(pointViewModel2, mirroredTargetGp, RuntimeConstants.Get(67552) != 0, dependencyViewModel.Orientation, gradingPointViewModel);
+                  patternBusiness.GradingPointBusiness.AddDependency(pointViewModel2, mirroredTargetGp, CUJ.J(67552) != 0, dependencyViewModel.Orientation, gradingPointViewModel);
               }
             }
           }
@@ -212,9 +218,9 @@ internal sealed partial class RRV(FNV patternBusiness) : IFabricPieceBusiness
             // Both and NotSet go through one call and Horizontal and Vertical through another; an
             // orientation outside these four adds nothing.
             if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.Both || dependencyViewModel.Orientation == GradingPointDependencyOrientation.NotSet)
-              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, RuntimeConstants.Get(67560) != 0, includingPointGroupings);
+              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, CUJ.J(67560) != 0, includingPointGroupings);
             if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.Horizontal || dependencyViewModel.Orientation == GradingPointDependencyOrientation.Vertical)
-              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, RuntimeConstants.Get(67572) != 0, includingPointGroupings);
+              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, CUJ.J(67572) != 0, includingPointGroupings);
           }
         }
       }

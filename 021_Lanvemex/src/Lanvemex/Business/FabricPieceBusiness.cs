@@ -83,9 +83,9 @@ namespace Lanvemex.Components.Business
             // the top, while layout Y is measured the other way. The traced points are placed
             // relative to this origin.
             var offsetPosition = new Position<double>(outlineStart.X - coefficient, bgImage.PixelHeight - outlineStart.Y);
-            var pxPointsOnOutline = GetPolyPoints(outlineTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.GetPosition().X,
+            var pxPointsOnOutline = BuildPolylineFromDirections(outlineTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.GetPosition().X,
                 offsetPosition.Y + backgroundImageItemViewModel.GetPosition().Y));
-            var pxPointsOnContour = GetPolyPoints(contourTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.GetPosition().X,
+            var pxPointsOnContour = BuildPolylineFromDirections(contourTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.GetPosition().X,
                 offsetPosition.Y + backgroundImageItemViewModel.GetPosition().Y));
             var shapeLineCount = fabricPiecePattern
                 .GetShape(fabricPiecePattern.GetParentLayoutViewModel().GetPatternViewModel().GetSelectedSize())
@@ -93,8 +93,8 @@ namespace Lanvemex.Components.Business
 
             var tolerance = CUJ.acqt(69664);
             var toleranceStep = CUJ.acqt(69672);
-            var reducedOutline = pxPointsOnOutline.Count > CUJ.J(69680) ? SimplifyPoints(pxPointsOnOutline, CUJ.acqt(69684)) : pxPointsOnOutline;
-            var reducedContour = pxPointsOnContour.Count > CUJ.J(69692) ? SimplifyPoints(pxPointsOnContour, CUJ.acqt(69696)) : pxPointsOnContour;
+            var reducedOutline = pxPointsOnOutline.Count > CUJ.J(69680) ? SimplifyPolyline(pxPointsOnOutline, CUJ.acqt(69684)) : pxPointsOnOutline;
+            var reducedContour = pxPointsOnContour.Count > CUJ.J(69692) ? SimplifyPolyline(pxPointsOnContour, CUJ.acqt(69696)) : pxPointsOnContour;
             // Each pass raises the tolerance by one step and simplifies again from the full point
             // lists, not from the previous result. It stops as soon as both count limits hold.
             for (var attempt = CUJ.J(69704); attempt < CUJ.J(69720); attempt += CUJ.J(69716))
@@ -103,8 +103,8 @@ namespace Lanvemex.Components.Business
                     reducedOutline.Count + reducedContour.Count + shapeLineCount < CUJ.J(69712))
                     break;
                 tolerance += toleranceStep;
-                reducedOutline = SimplifyPoints(pxPointsOnOutline, tolerance);
-                reducedContour = SimplifyPoints(pxPointsOnContour, tolerance);
+                reducedOutline = SimplifyPolyline(pxPointsOnOutline, tolerance);
+                reducedContour = SimplifyPolyline(pxPointsOnContour, tolerance);
             }
             // If the simplified points plus the existing shape lines are still above the limit
             // after every attempt, nothing is generated and the layout is left untouched.

@@ -46,7 +46,7 @@ namespace Lanvemex.Components.Business
             }
 
             //3. Remove all ITableItemShapeViewModels
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels.ToList())
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels().ToList())
             {
                 //3.1 Remove all ITableItemShapeLineViewModels
                 foreach (ITableItemRefShapeLine itableItemShapeLineViewModel in singleShapeViewModel.TableItemRefShapeLines)
@@ -76,7 +76,7 @@ namespace Lanvemex.Components.Business
 
             // The grading points are copied to a list before any removal, so the loop below and
             // the grouping lookup work on a fixed set while the selective table shrinks.
-            List<ITableItemGradingPointViewModel> tableItemGradingPointViewModels = fabricPieceViewModel.GradingPoints.ToList();
+            List<ITableItemGradingPointViewModel> tableItemGradingPointViewModels = fabricPieceViewModel.GetGradingPoints().ToList();
             // Only points with a grouping id take part; Distinct keeps a grouping shared by
             // several points from being handed over more than once.
             List<ITableItemGradingPointGroupingViewModel> groupedTableItemGradingpointViewModels = tableItemGradingPointViewModels
@@ -119,7 +119,7 @@ namespace Lanvemex.Components.Business
                 return;
             }
 
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 PatternBuildLineBusiness.Current.RemoveShapeLinePointsData(singleShapeViewModel);
             }
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public void ResetGradingPointsSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool forShapeMarks)
         {
-            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GradingPoints.Where(x => !x.EyeletKnittingRangePlacementData.Any()))
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GetGradingPoints().Where(x => !x.EyeletKnittingRangePlacementData.Any()))
             {
                 if (KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) && forShapeMarks)
                 {
@@ -147,7 +147,7 @@ namespace Lanvemex.Components.Business
 
             // Shape line symmetry is applied afterwards on every shape, so the line points follow
             // the grading points changed above.
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
             }
@@ -162,7 +162,7 @@ namespace Lanvemex.Components.Business
             this.EditGradingMode = EditGradingModes.GradingpointsSymmetry;
 
             // 1. Step:
-            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GradingPoints.Where(x => !x.EyeletKnittingRangePlacementData.Any()).ToList();
+            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GetGradingPoints().Where(x => !x.EyeletKnittingRangePlacementData.Any()).ToList();
             foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
             {
                 bool f = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
@@ -173,7 +173,7 @@ namespace Lanvemex.Components.Business
             IShapeSizeItemViewModel focusedShapeSizeViewModel = fabricPieceViewModel.ITableShapesViewModel.FocusedShapeSizeViewModel;
             // Throws if no shape size is focused. Without a shape that should be mirrored for that
             // size, the method stops after step 1 and step 3 is never reached.
-            ISingleShapeViewModel singleShapeViewModel = fabricPieceViewModel.SingleShapeViewModels.FirstOrDefault(x => this.ShouldMirroringBeApplied(x, focusedShapeSizeViewModel.Name));
+            ISingleShapeViewModel singleShapeViewModel = fabricPieceViewModel.GetSingleShapeViewModels().FirstOrDefault(x => this.ShouldMirroringBeApplied(x, focusedShapeSizeViewModel.Name));
             if (singleShapeViewModel == null)
             {
                 return;
@@ -192,7 +192,7 @@ namespace Lanvemex.Components.Business
             // 3. Step
             // Recalculate shape mark positions.
             this.EditGradingMode = EditGradingModes.FabricPieceSymmetry;
-            foreach (ISingleShapeViewModel singleShapeViewModel2 in fabricPieceViewModel.SingleShapeViewModels)
+            foreach (ISingleShapeViewModel singleShapeViewModel2 in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel2, true, true, true, null);
             }
@@ -206,7 +206,7 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public bool CanSetGradingpointSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool onLeftHalf, bool forShapeLines)
         {
-            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GradingPoints)
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GetGradingPoints())
             {
                 if (forShapeLines)
                 {
@@ -264,7 +264,7 @@ namespace Lanvemex.Components.Business
             if (offset == default)
             {
                 IShapeSizeItemViewModel shapeSizeViewModel = targetFabricPiece.ITableShapesViewModel.FocusedShapeSizeViewModel;
-                ISingleShapeViewModel singleShapeViewModel = targetFabricPiece.SingleShapeViewModels.FirstOrDefault(x => this.ShouldMirroringBeApplied(x, shapeSizeViewModel.Name));
+                ISingleShapeViewModel singleShapeViewModel = targetFabricPiece.GetSingleShapeViewModels().FirstOrDefault(x => this.ShouldMirroringBeApplied(x, shapeSizeViewModel.Name));
                 if (singleShapeViewModel != null)
                 {
                     offset = this.CalculateOffset(singleShapeViewModel, startGradingPoint, endGradingPoint, isHorizontal);
@@ -301,19 +301,19 @@ namespace Lanvemex.Components.Business
         public void SetMarkPointsSymmetry(ITableItemFabricPieceViewModel fabricPieceViewModel, bool onLeftHalf)
         {
             // First Step
-            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GradingPoints.Where(this.ShouldMirroringBeApplied).ToList())
+            foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GetGradingPoints().Where(this.ShouldMirroringBeApplied).ToList())
             {
                 bool mor = EditingSupportBusiness.Current.HasGradingpointStaticMirroring(gradingPointViewModel, true);
             }
 
             // Second Step
-            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GradingPoints.Where(x => OnCorrectSideOfSymmetry(x, onLeftHalf)).ToList();
+            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GetGradingPoints().Where(x => OnCorrectSideOfSymmetry(x, onLeftHalf)).ToList();
             HashSet<Key16> gradingPointsChanged = new HashSet<Key16>();
             foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
             {
                 // The position info comes from the first shape only, so a piece without shapes
                 // throws here.
-                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = EditingSupportBusiness.Current.GetTableItemRefPositionInfoBaseViewModel(gradingPointViewModel, fabricPieceViewModel.SingleShapeViewModels.First());
+                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = EditingSupportBusiness.Current.GetTableItemRefPositionInfoBaseViewModel(gradingPointViewModel, fabricPieceViewModel.GetSingleShapeViewModels().First());
                 if (tableItemRefPositionInfoBaseViewModel.IsSeam)
                 {
                     // Seam positions are cast to shape marks, and marks with a fixed position are
@@ -338,7 +338,7 @@ namespace Lanvemex.Components.Business
 
             // Third Step
             // Recalculate shape mark positions
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
             }
@@ -397,7 +397,7 @@ namespace Lanvemex.Components.Business
 
             this.FixFabricPieceData(fabricPieceViewModel, withStart, gradingViewPosition);
 
-            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GradingPoints.ToList();
+            List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GetGradingPoints().ToList();
             // The last grading point is positioned against the first; with a start, the second
             // against the first too, so the piece needs at least two points.
             PatternBuildLineBusiness.Current.ApplyGradingpointPosition(gradingPoints.Last(), gradingPoints.First(), true, true);
@@ -406,7 +406,7 @@ namespace Lanvemex.Components.Business
                 PatternBuildLineBusiness.Current.ApplyGradingpointPosition(gradingPoints[1], gradingPoints[0], true, true);
             }
 
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.SingleShapeViewModels)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
             }

@@ -197,7 +197,7 @@ namespace Lanvemex.Components.Business
             var commonGradingPoint = shapeSizeViewModel.Shape.ShapeLines.Where(
                 shapeLine => removeLeftSide ? shapeLine.IsAtLeftSide : !shapeLine.IsAtLeftSide).Select(shapeLine => shapeLine.OutLine).ToList();
 
-            commonGradingPoint.AddRange(pieceViewModel.GradingPoints.Where(
+            commonGradingPoint.AddRange(pieceViewModel.GetGradingPoints().Where(
                 gradingPoint => arx.Pieces.IsAtLeftSide(gradingPoint) == removeLeftSide));
 
             ChangeOperation(pieceViewModel, removeLeftSide, commonGradingPoint, dontChangeGps);
@@ -216,11 +216,11 @@ namespace Lanvemex.Components.Business
             List<ITableItemGradingPointViewModel> commonGradingPoints,
             bool dontChangeGps = false)
         {
-            var defValue = arx.Ignore;
-            // arx.Ignore is switched to DoNotSetMeasure for the whole operation and must be
+            var defValue = arx.IgnoreMode;
+            // arx.IgnoreMode is switched to DoNotSetMeasure for the whole operation and must be
             // restored to defValue on every exit; both the early return inside the dependency loop
             // and the end of the method do this, so any new return has to restore it too.
-            arx.Ignore = Ignore.DoNotSetMeasure;
+            arx.IgnoreMode = Ignore.DoNotSetMeasure;
             var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
             var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
             // ToList is needed because elements are removed while iterating.
@@ -268,7 +268,7 @@ namespace Lanvemex.Components.Business
                         var referenceGp = default(Key16);
                         var dist = maxValue;
                         var position = firstPoint.GetReferencedPositionInfoViewModel(shapeSizeViewModel.ShapeSize).Position;
-                        foreach (var gp in pieceViewModel.GradingPoints)
+                        foreach (var gp in pieceViewModel.GetGradingPoints())
                         {
                             var refPositionInfo = gp.GetReferencedPositionInfoViewModel(shapeSizeViewModel.ShapeSize);
                             if (refPositionInfo.IsInvalid)
@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Business
                         var newGradingPointViewModel1 = gPDependency.NewGradingPoint1;
                         if (newGradingPointViewModel1 == null)
                         {
-                            arx.Ignore = defValue;
+                            arx.IgnoreMode = defValue;
                             return;
                         }
                         var gpViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
@@ -387,7 +387,7 @@ namespace Lanvemex.Components.Business
             {
                 arx.Pieces.RefreshPositionInfo(commonGradingPoint, true);
             }
-            arx.Ignore = defValue;
+            arx.IgnoreMode = defValue;
         }
 
         /// <summary>

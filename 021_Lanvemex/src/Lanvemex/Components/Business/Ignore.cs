@@ -11,6 +11,13 @@ namespace Lanvemex.Components.Business
         None,
         Calculation,
         Rasterize,
-        CalculationAndRasterize
+        CalculationAndRasterize,
+        // Named by the fabric piece business of the other builds.
+        PinIgnore = 4,
+        GradingPointIgnore = 8,
+        DoNotSetMeasure = 16,
+        Model = 32,
+        Binding = 64,
+        SelectionToBinding = 128
     }
 }

@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Business
         {
             // Keys must be unique in the target table; the copy keeps the source key, so an
             // existing key throws before anything is added.
-            if (shapeDataViewModel.Table.ExternTables.TableItemFabricPieces.Any(
+            if (shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Any(
                 tableItemFP => tableItemFP.Key == tableItemFabricPiece.Key))
             {
                 throw new ArgumentException(string.Format(Strings.FabricPieceKeyMustNotExistingInTable, tableItemFabricPiece.Key));
@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Business
             {
                 // The check runs point by point, so when a later key collides, the points copied
                 // before it stay in the table.
-                if (shapeDataViewModel.Table.GradingPointTables.TableItemGradingPoints.Any(gradingPoint =>
+                if (shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.Any(gradingPoint =>
                     gradingPoint.Key == tableItemGradingPointViewModel.Key))
                 {
                     throw new ArgumentException(string.Format(Strings.GradingPointKeyMustNotExistingInTable, tableItemGradingPointViewModel.Key));
@@ -108,9 +108,9 @@ namespace Lanvemex.Components.Business
                 densityKey = viewModel.Type == SingleShapeKind.Sleeve ? new Key16(65524) : new Key16(65526);
             }
             IShapeDataViewModel shapeDataViewModel = viewModel.ShapeDataViewModel;
-            if (shapeDataViewModel.Table.StitchDensityTable.StitchDensities.All(stitchDensity => stitchDensity.Key != densityKey))
+            if (shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.Items.All(stitchDensity => stitchDensity.Key != densityKey))
             {
-                densityKey = shapeDataViewModel.Table.StitchDensityTable.StitchDensities.First().Key;
+                densityKey = shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.Items.First().Key;
             }
             return densityKey;
         }
@@ -155,9 +155,9 @@ namespace Lanvemex.Components.Business
                 case TableItemRefFabricPieceProperties.GradingPoints:
                     // Grading points carry no field to copy, so only the relation data of each
                     // shape is recomputed.
-                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
                     {
-                        arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                        arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                     }
                     arx.UpdateDependingTables(fabricPieceViewModel.ShapeDataViewModel);
                     break;
@@ -167,9 +167,9 @@ namespace Lanvemex.Components.Business
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.WithCombKnittingElementOrNeedleAction);
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.WithoutCombKnittingElementOrNeedleAction);
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.IsUsed);
-                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
                     {
-                        arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                        arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                     }
                     break;
                 case TableItemRefFabricPieceProperties.Key:
@@ -188,9 +188,9 @@ namespace Lanvemex.Components.Business
 
         private void UpdateFabricPieceShapeLine(ITableItemFabricPieceViewModel viewModel)
         {
-            foreach (ISingleShapeViewModel shapeViewModel in viewModel.AssociatedSingleShapePerSizeItems)
+            foreach (ISingleShapeViewModel shapeViewModel in viewModel.GetSingleShapeViewModels())
             {
-                foreach (var shapeElement in shapeViewModel.Shape.PerimeterShapeElements)
+                foreach (var shapeElement in shapeViewModel.SingleShape.PerimeterShapeElements)
                 {
                     IDefaultShapeLineValues defaultLineValue = shapeElement.DefaultShapeLineValues;
                     // Every perimeter element's default line values are added to the layout's
@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Business
                     // values.
                     tableItemShapeLineVM.TableItemShapeLine.DefaultLineValues = viewModel.ShapeDataViewModel.Table.Layout.DefaultShapeLineValues.Current;
                 }
-                arx.SingleShapeBusiness.UpdateRelationData(shapeViewModel, true, false, false, null);
+                arx.SingleShapeBusiness.UpdateShapeLine(shapeViewModel, true, false, false, null);
             }
         }
 
@@ -221,10 +221,10 @@ namespace Lanvemex.Components.Business
             // angle the shapes had before.
             var oldRotationAngle = fabricPieceViewModel.PatternRotation;
             fabricPieceViewModel.PatternRotation = newRotationAngle;
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 arx.SingleShapeBusiness.RotateGradingPointRelated(singleShapeViewModel, oldRotationAngle);
-                arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
             }
         }
 
@@ -280,7 +280,7 @@ namespace Lanvemex.Components.Business
             // the same type, e.g. with two pieces of that type the suffix is "FTI3".
             newFabricPieceTableItem.Key = externTable.NextFreeKey;
             newFabricPieceTableItem.SlaveDesignNo = Guid.NewGuid().ToString();
-            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.Table.ExternTables.TableItemFabricPieces.Where(tableItemFabricPiece => tableItemFabricPiece.Type.Equals(newFabricPieceTableItem.Type));
+            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.Type.Equals(newFabricPieceTableItem.Type));
             newFabricPieceTableItem.SlaveDesignNo = newFabricPieceTableItem.SlaveDesignNo + "FTI" + (tableItems.Count() + 1);
             newFabricPieceTableItem.ActiveGradingTable = GradingPointTable.ZeroSeam;
             newFabricPieceTableItem.PassiveGradingTable = GradingPointTable.Seam;
@@ -298,7 +298,7 @@ namespace Lanvemex.Components.Business
 
             // A null is returned when the inserted item has no view model, and then no grading
             // points are created.
-            ITableItemFabricPieceViewModel newFabricPieceTableItemVM = shapeDataViewModel.Table.ExternTables.TableItemFabricPieces.FirstOrDefault(tableItem => tableItem.Key == newFabricPieceTableItem.Key);
+            ITableItemFabricPieceViewModel newFabricPieceTableItemVM = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(tableItem => tableItem.Key == newFabricPieceTableItem.Key);
             if (newFabricPieceTableItemVM == null)
             {
                 return null;
@@ -335,76 +335,76 @@ namespace Lanvemex.Components.Business
         /// </summary>
         internal void UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(ITableItemFabricPieceViewModel fabricPieceViewModel, FabricPieceRelationDataChangeKind changedValue)
         {
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Name))
                 {
                     // The name is written only when it differs, which avoids change notifications
                     // that would do nothing.
-                    if (singleShapeViewModel.Shape.Header.Name != fabricPieceViewModel.SlaveDesignNo)
+                    if (singleShapeViewModel.SingleShape.Header.Name != fabricPieceViewModel.SlaveDesignNo)
                     {
-                        singleShapeViewModel.Shape.Header.Name = fabricPieceViewModel.SlaveDesignNo.ToString();
+                        singleShapeViewModel.SingleShape.Header.Name = fabricPieceViewModel.SlaveDesignNo.ToString();
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.ShapeKind))
                 {
-                    if (singleShapeViewModel.Shape.Type != fabricPieceViewModel.ShapeKind)
+                    if (singleShapeViewModel.SingleShape.Type != fabricPieceViewModel.ShapeKind)
                     {
-                        singleShapeViewModel.Shape.Type = fabricPieceViewModel.ShapeKind;
+                        singleShapeViewModel.SingleShape.Type = fabricPieceViewModel.ShapeKind;
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Density))
                 {
-                    Key16 shapeDensityKey = singleShapeViewModel.Shape.StitchDensityKey;
+                    Key16 shapeDensityKey = singleShapeViewModel.SingleShape.StitchDensityKey;
                     Key16 fabricPieceDensityKey = fabricPieceViewModel.StitchDensityKey;
                     if (shapeDensityKey.Key != fabricPieceDensityKey.Key)
                     {
-                        singleShapeViewModel.Shape.StitchDensityKey = fabricPieceViewModel.StitchDensityKey;
+                        singleShapeViewModel.SingleShape.StitchDensityKey = fabricPieceViewModel.StitchDensityKey;
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.StartData))
                 {
-                    IStartDataRef startData = singleShapeViewModel.Shape.StartData;
+                    IStartDataRef startData = singleShapeViewModel.SingleShape.StartData;
                     fabricPieceViewModel.StartData.CopyTo(startData);
                     UnionKeyOrId startDataKey = startData.UnionKeyOrId;
                     // The shape counts as having start data only when the copied start data
                     // carries a non-empty union key or id.
-                    singleShapeViewModel.Shape.HasStartData = !startDataKey.IsEmpty;
-                    arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                    singleShapeViewModel.SingleShape.HasStartData = !startDataKey.IsEmpty;
+                    arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Position))
                 {
-                    singleShapeViewModel.Shape.PosX = fabricPieceViewModel.Position.X;
-                    singleShapeViewModel.Shape.PosY = fabricPieceViewModel.Position.Y;
+                    singleShapeViewModel.SingleShape.PosX = fabricPieceViewModel.Position.X;
+                    singleShapeViewModel.SingleShape.PosY = fabricPieceViewModel.Position.Y;
                     // Offset lines depend on the shape position, so they are recomputed after PosX
                     // and PosY are set and before the relation data is updated.
                     arx.SingleShapeBusiness.UpdateAllShapeElementOffsetLines(singleShapeViewModel);
-                    arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                    arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Symmetry))
                 {
-                    singleShapeViewModel.Shape.IsSymmetrical = fabricPieceViewModel.IsSingleShapeSymmetrical;
-                    arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                    singleShapeViewModel.SingleShape.IsSymmetrical = fabricPieceViewModel.IsSingleShapeSymmetrical;
+                    arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.DefaultShapeLineValue))
                 {
-                    singleShapeViewModel.Shape.DefaultShapeLineValue = fabricPieceViewModel.DefaultShapeLineValue;
+                    singleShapeViewModel.SingleShape.DefaultShapeLineValue = fabricPieceViewModel.DefaultShapeLineValue;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Comment))
                 {
-                    singleShapeViewModel.Shape.Header.Comment = fabricPieceViewModel.Comment;
+                    singleShapeViewModel.SingleShape.Header.Comment = fabricPieceViewModel.Comment;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithCombKnittingElementOrNeedleAction))
                 {
-                    singleShapeViewModel.Shape.ProtectionRows.WithCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithCombKnittingElementOrNeedleAction;
+                    singleShapeViewModel.SingleShape.ProtectionRows.WithCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithCombKnittingElementOrNeedleAction;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithoutCombKnittingElementOrNeedleAction))
                 {
-                    singleShapeViewModel.Shape.ProtectionRows.WithoutCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithoutCombKnittingElementOrNeedleAction;
+                    singleShapeViewModel.SingleShape.ProtectionRows.WithoutCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithoutCombKnittingElementOrNeedleAction;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.IsUsed))
                 {
-                    singleShapeViewModel.Shape.ProtectionRows.IsUsed = fabricPieceViewModel.ProtectionRows.IsUsed;
+                    singleShapeViewModel.SingleShape.ProtectionRows.IsUsed = fabricPieceViewModel.ProtectionRows.IsUsed;
                 }
             }
         }

@@ -42,8 +42,8 @@ namespace Lanvemex.Components.Business
         {
             // Ignore stays on until the grading state is set, so the many table additions below
             // are handled as one import. If any step throws, Ignore is never turned back off.
-            this.businessManager.SetIgnore(Ignore.Enable);
-            ITableRefGradingPoint objATableRefGradingPoint = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table;
+            this.businessManager.IgnoreMode = Ignore.CalculationAndRasterize;
+            ITableRefGradingPoint objATableRefGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
             ITableItemRefGradingPoint objATableItemRefGradingPoint = objATableRefGradingPoint.CreateItem();
             // The base grading point takes its key from the top of the 16-bit range, counted down
             // by the piece key, so it is kept apart from keys made by CreateNewKey. A piece key of
@@ -77,12 +77,12 @@ namespace Lanvemex.Components.Business
             ITableRefShapeLine tableClipStartedLine = tempSingleShape.ShapeLineTable;
 
             //始点をずらす図形エレメント（この中に始点エレメントもある）
-            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.ShapeElement.Lines.Where(e => e.Location == LineLocation.ClipStart))
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.Lines.Where(e => e.Location == LineLocation.ClipStart))
             {
-                ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
-                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
                 objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
-                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+                targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                 smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
@@ -113,12 +113,12 @@ namespace Lanvemex.Components.Business
             Position<int> posComparisonRest = new Position<int>() { X = 0, Y = 0 };
 
             //始点を動かしたことによって出た「すき間」を埋める処理
-            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.ShapeElement.Lines.Where(e => e.Location != LineLocation.ClipStart))
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.Lines.Where(e => e.Location != LineLocation.ClipStart))
             {
-                ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
-                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
                 objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
-                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+                targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                 smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
@@ -144,13 +144,13 @@ namespace Lanvemex.Components.Business
                 newLine.Key = tableClipStartedLine.CreateNewKey();
                 newLine.Location = LineLocation.ClipStart;
                 tableClipStartedLine.Add(newLine);
-                tempSingleShape.ShapeElement.AddLineKey(newLine.Key);
+                tempSingleShape.BaseShapeElement.AddLineKey(newLine.Key);
                 newLine.Position = posDiffRendering;
 
-                ITableItemRefGradingPoint objTableItemGradingPoint = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
-                objTableItemGradingPoint.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                ITableItemRefGradingPoint objTableItemGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                objTableItemGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
                 objTableItemGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
-                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objTableItemGradingPoint);
+                targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objTableItemGradingPoint);
 
                 newLine.GradingPointKey = objTableItemGradingPoint.Key;
             }
@@ -158,20 +158,20 @@ namespace Lanvemex.Components.Business
             // Every size's single shape gets the same lines, in the same order, with the same
             // grading point keys. Each size therefore starts with identical coordinates, and later
             // grading moves them apart.
-            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
-                IShapeElement shapeElement = sinShapeVM.SingleShape.ShapeElement;
+                IShapeElement shapeElement = sinShapeVM.SingleShape.BaseShapeElement;
                 shapeElement.MirrorType = ShapeMirrorType.AllMirror;
                 sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(shapeElement.Key);
                 shapeElement.LayerIndex = 0;
                 shapeElement.DrawOrder = 0;
 
-                foreach (ITableItemRefShapeLine tmpShapeLine in tempSingleShape.ShapeElement.Lines)
+                foreach (ITableItemRefShapeLine tmpShapeLine in tempSingleShape.BaseShapeElement.Lines)
                 {
                     // The position comes from the temporary line. Control points and docking are
                     // cleared, so nothing carries over from the imported data.
-                    Key16 newLineKey = this.shapeLineBusiness.AddLine(shapeElement, sinShapeVM.ShapeLines.Table, Key16.Empty, false, tmpShapeLine.Location, true);
-                    ITableItemRefShapeLine newLine = sinShapeVM.ShapeLines.Table.Find(newLineKey);
+                    Key16 newLineKey = this.shapeLineBusiness.AddLine(shapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.Location, true);
+                    ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine.Find(newLineKey);
                     newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                     newLine.ResetControlPoints();
                     newLine.ResetDocking();
@@ -188,11 +188,11 @@ namespace Lanvemex.Components.Business
                     // set before CopyTo, so CopyTo may overwrite it.
                     for (int index = 0; index < shapeMarkKeys.Length; index++)
                     {
-                        ITableItemRefShapeMark sourceShapeMark = tempSingleShape.ShapeMarkTable.Find(shapeMarkKeys[index]);
-                        ITableItemRefShapeMark newShapeMark = sinShapeVM.ShapeMarks.Table.CreateItem();
-                        newShapeMark.Key = sinShapeVM.ShapeMarks.Table.CreateNewKey();
+                        ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark.Find(shapeMarkKeys[index]);
+                        ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
+                        newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
                         newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
-                        sinShapeVM.ShapeMarks.Table.Add(newShapeMark);
+                        sinShapeVM.SingleShape.TableShapeMark.Add(newShapeMark);
                         sourceShapeMark.CopyTo(newShapeMark, true);
                         newLine.AddShapeMarkKey(newShapeMark.Key);
                     }
@@ -202,7 +202,7 @@ namespace Lanvemex.Components.Business
             // Normal and clip lines are paired by index only. Nothing is paired unless both lists
             // have the same count, so the import order of the two lists decides which points
             // mirror each other.
-            if (tempSingleShape.ShapeElement.IllustratorMirror == IllustratorMirror.Open)
+            if (tempSingleShape.BaseShapeElement.IllustratorMirror == IllustratorMirror.Open)
             {
                 List<ITableItemShapeLineViewModel> first = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.FindSingleShape(targetFabricPieceViewModel.Pattern.Data.KeyBaseRefGradingPoint).LineTable.Lines).Where(element => PieceType.Normal.Equals(element.PieceType)).ToList();
                 List<ITableItemShapeLineViewModel> second = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.FindSingleShape(targetFabricPieceViewModel.Pattern.Data.KeyBaseRefGradingPoint).LineTable.Lines).Where(element => PieceType.Clip.Equals(element.PieceType)).ToList();
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Business
                 // for elements made only of ClipStart lines.
                 if (shapeElement.GradingPointKeys.Length >= 1)
                 {
-                    if (!shapeElement.Lines.All(line => line.Location == LineLocation.ClipStart))
+                    if (!shapeElement.ShapeLinesRef.All(line => line.Location == LineLocation.ClipStart))
                     {
                         // When the element has only one grading point, a closing line is added
                         // whose delta is the negative sum of all deltas, so the outline returns to
@@ -234,10 +234,10 @@ namespace Lanvemex.Components.Business
                         // (-30, 10).
                         if (shapeElement.GradingPointKeys.Length == 1)
                         {
-                            LineLocation closingLocation = shapeElement.Lines.First(line => line.Location != LineLocation.ClipStart).Location;
+                            LineLocation closingLocation = shapeElement.ShapeLinesRef.First(line => line.Location != LineLocation.ClipStart).Location;
                             Key16 lastGradingPointKey = shapeElement.GradingPointKeys.Last();
-                            int sumDeltaX = shapeElement.Lines.Sum(line => line.DeltaX);
-                            int sumDeltaY = shapeElement.Lines.Sum(line => line.DeltaY);
+                            int sumDeltaX = shapeElement.ShapeLinesRef.Sum(line => line.DeltaX);
+                            int sumDeltaY = shapeElement.ShapeLinesRef.Sum(line => line.DeltaY);
 
                             ITableItemRefShapeLine closingLine = tableClipStartedLine.CreateItem();
                             closingLine.Key = tableClipStartedLine.CreateNewKey();
@@ -251,16 +251,16 @@ namespace Lanvemex.Components.Business
 
                         // The element's anchor offset is scaled by the same import ratio and table
                         // size as the line deltas, so the element sits in piece coordinates.
-                        double doubleStartX = shapeElement.AnchorRef.Offset.X * doubleImportRatio / doublePiecePointTableWidth;
-                        posElementStart = new Position<double>(doubleStartX, shapeElement.AnchorRef.Offset.Y * doubleImportRatio / doublePiecePointTableHeight);
+                        double doubleStartX = shapeElement.ElementAnchorRef.Offset.X * doubleImportRatio / doublePiecePointTableWidth;
+                        posElementStart = new Position<double>(doubleStartX, shapeElement.ElementAnchorRef.Offset.Y * doubleImportRatio / doublePiecePointTableHeight);
                         posStartedLine = posElementStart;
 
-                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.Lines.Where(e => e.Location == LineLocation.ClipStart))
+                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.Location == LineLocation.ClipStart))
                         {
-                            ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
-                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                            ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
                             objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
-                            targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+                            targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                             smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
@@ -273,12 +273,12 @@ namespace Lanvemex.Components.Business
 
                         posStartedLine = posElementStart;
 
-                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.Lines.Where(e => e.Location != LineLocation.ClipStart))
+                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.Location != LineLocation.ClipStart))
                         {
-                            ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
-                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                            ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
                             objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
-                            targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(objATableItemRefGradingPoint2);
+                            targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                             smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
@@ -292,25 +292,25 @@ namespace Lanvemex.Components.Business
                             posStartedLine = new Position<double>(posStartedLine.X + doubleTransRatioX, posStartedLine.Y + doubleTransRatioY);
                         }
 
-                        foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+                        foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
                         {
                             // Copies are added per size. LayerIndex and DrawOrder take the next
                             // number for this piece and element type, so they depend on how many
                             // elements already exist.
-                            IShapeElement newShapeElement = sinShapeVM.SingleShape.AddShapeElement(shapeElement.ElementType);
+                            IShapeElement newShapeElement = sinShapeVM.SingleShape.AddShapeElement(shapeElement.ShapeElementType);
 
-                            newShapeElement.Name = this.businessManager.ShapeBusiness.GetElementName(sinShapeVM.SingleShape, shapeElement.ElementType);
+                            newShapeElement.Name = this.businessManager.ShapeBusiness.GetElementName(sinShapeVM.SingleShape, shapeElement.ShapeElementType);
                             sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
-                            int layerNumber = this.businessManager.NumberingBusiness.GetNextNumber(targetFabricPieceViewModel, newShapeElement.ElementType);
+                            int layerNumber = this.businessManager.NumberingBusiness.GetNextNumber(targetFabricPieceViewModel, newShapeElement.ShapeElementType);
                             newShapeElement.LayerIndex = layerNumber;
                             newShapeElement.DrawOrder = layerNumber;
                             newShapeElement.MirrorType = ShapeMirrorType.AllMirror;
                             sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
 
-                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.Lines.Where(element => element.Location != LineLocation.ClipStart))
+                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.Location != LineLocation.ClipStart))
                             {
-                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.ShapeLines.Table, Key16.Empty, false, tmpShapeLine.Location, true);
-                                ITableItemRefShapeLine newLine = sinShapeVM.ShapeLines.Table.Find(newLineKey);
+                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.Location, true);
+                                ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine.Find(newLineKey);
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                                 newLine.ResetControlPoints();
                                 newLine.ResetDocking();
@@ -322,11 +322,11 @@ namespace Lanvemex.Components.Business
                                 Key16[] shapeMarkKeys = tmpShapeLine.ShapeMarkKeys;
                                 for (int index = 0; index < shapeMarkKeys.Length; index++)
                                 {
-                                    ITableItemRefShapeMark sourceShapeMark = tempSingleShape.ShapeMarkTable.Find(shapeMarkKeys[index]);
-                                    ITableItemRefShapeMark newShapeMark = sinShapeVM.ShapeMarks.Table.CreateItem();
-                                    newShapeMark.Key = sinShapeVM.ShapeMarks.Table.CreateNewKey();
+                                    ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark.Find(shapeMarkKeys[index]);
+                                    ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
+                                    newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
                                     newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
-                                    sinShapeVM.ShapeMarks.Table.Add(newShapeMark);
+                                    sinShapeVM.SingleShape.TableShapeMark.Add(newShapeMark);
                                     sourceShapeMark.CopyTo(newShapeMark, true);
                                     // Unlike the outline copy above, this adds the source mark's
                                     // key rather than the new mark's key.
@@ -337,10 +337,10 @@ namespace Lanvemex.Components.Business
                             // ClipStart lines are appended in reverse and added as Self, so they
                             // follow on from the end of the other lines and walk back toward the
                             // anchor.
-                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.Lines.Where(element => element.Location == LineLocation.ClipStart).Reverse())
+                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.Location == LineLocation.ClipStart).Reverse())
                             {
-                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.ShapeLines.Table, Key16.Empty, false, LineLocation.Self, true);
-                                ITableItemRefShapeLine newLine = sinShapeVM.ShapeLines.Table.Find(newLineKey);
+                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, LineLocation.Self, true);
+                                ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine.Find(newLineKey);
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                                 newLine.ResetControlPoints();
                                 newLine.ResetDocking();
@@ -350,18 +350,18 @@ namespace Lanvemex.Components.Business
                                 tmpShapeLine.SetCounterpart(newLine);
                             }
 
-                            IShapeElementAnchorRef tmpIShapeElementAnchorRef = newShapeElement.AnchorRef;
+                            IShapeElementAnchorRef tmpIShapeElementAnchorRef = newShapeElement.ElementAnchorRef;
 
-                            if (this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.ShapeLines.Table, LineLocation.ClipStart, true) == null)
+                            if (this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, LineLocation.ClipStart, true) == null)
                             {
-                                this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.ShapeLines.Table, LineLocation.ClipEnd, true);
+                                this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, LineLocation.ClipEnd, true);
                             }
 
                             // The element is docked from the size's first grading point to its own
                             // first line, and anchored at the scaled start position.
                             Key16 dockKey = sinShapeVM.LineTable.GradingPointKeys.First();
                             tmpIShapeElementAnchorRef.DockKeyStart = Convert.ToInt32(dockKey.Key);
-                            dockKey = newShapeElement.Lines.First().Key;
+                            dockKey = newShapeElement.ShapeLinesRef.First().Key;
                             tmpIShapeElementAnchorRef.DockKeyEnd = Convert.ToInt32(dockKey.Key);
                             tmpIShapeElementAnchorRef.StartDocking = ShapeDocking.Docked;
                             tmpIShapeElementAnchorRef.EndDocking = ShapeDocking.Docked;
@@ -374,24 +374,24 @@ namespace Lanvemex.Components.Business
 
             // The marks get their grading points and scaled positions first, because the per-size
             // copies below read GradingPointKey and Position from them.
-            foreach (ITableItemRefShapeMark shapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.ShapeMarkTable).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
+            foreach (ITableItemRefShapeMark shapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
             {
-                ITableItemRefGradingPoint markGradingPoint = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateItem();
-                markGradingPoint.Key = targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.CreateNewKey();
+                ITableItemRefGradingPoint markGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                markGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
                 markGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
-                targetFabricPieceViewModel.Pattern.Data.GradingPoints.Table.Add(markGradingPoint);
+                targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(markGradingPoint);
                 shapeMark.GradingPointKey = markGradingPoint.Key;
 
                 double doubleMarkX = shapeMark.ImportedPosition.X * doubleImportRatio / doublePiecePointTableWidth;
                 shapeMark.Position = new Position<double>(doubleMarkX, shapeMark.ImportedPosition.Y * doubleImportRatio / doublePiecePointTableHeight);
             }
 
-            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
-                foreach (ITableItemRefShapeMark sourceShapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.ShapeMarkTable).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
+                foreach (ITableItemRefShapeMark sourceShapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
                 {
-                    ITableItemRefShapeMark newShapeMark = sinShapeVM.ShapeMarks.Table.CreateItem();
-                    newShapeMark.Key = sinShapeVM.ShapeMarks.Table.CreateNewKey();
+                    ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
+                    newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
                     sinShapeVM.ShapeMarks.CreateViewModel(newShapeMark);
                     newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
                     newShapeMark.GradingPointKey = sourceShapeMark.GradingPointKey;
@@ -401,9 +401,9 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            if (tempSingleShape.ShapeElement.IllustratorMirror == IllustratorMirror.Open)
+            if (tempSingleShape.BaseShapeElement.IllustratorMirror == IllustratorMirror.Open)
             {
-                List<Key16> gpKeysToMirror = ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.ShapeMarkTable).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
+                List<Key16> gpKeysToMirror = ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
 
                 if (gpKeysToMirror.Count > 0)
                 {
@@ -416,8 +416,8 @@ namespace Lanvemex.Components.Business
                         int i = 0;
                         while (i < halfCount)
                         {
-                            ITableItemGradingPointViewModel firstPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.Pattern.Data.GradingPoints.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i]);
-                            ITableItemGradingPointViewModel secondPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.Pattern.Data.GradingPoints.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i + halfCount]);
+                            ITableItemGradingPointViewModel firstPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i]);
+                            ITableItemGradingPointViewModel secondPoint = ((IEnumerable<ITableItemGradingPointViewModel>)targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items).FirstOrDefault(point => point.Key == gpKeysToMirror[i + halfCount]);
 
                             if (firstPoint != null && secondPoint != null)
                             {
@@ -432,14 +432,14 @@ namespace Lanvemex.Components.Business
             // The grading state is set while Ignore is still on. Rendering is recalculated only
             // after Ignore is turned off, so the display sees the finished data.
             this.SetGradingState(targetFabricPieceViewModel, GradingBusinessState.Calculated);
-            this.businessManager.SetIgnore(Ignore.Disable);
+            this.businessManager.IgnoreMode = Ignore.None;
 
-            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.SingleShapes)
+            foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // The rendering offset is reset to the origin before the recalculation, so the
                 // display is measured from the positions that start at (0,0).
                 sinShapeVM.Rendering.SetOffset(new Position<double>());
-                this.businessManager.ShapeBusiness.Recalculate(sinShapeVM, pCalculate: true, pRecreateRenderingExceptShapeData: true, pCreateNumberExceptShapeData: true, pGradingPointViewModel: null);
+                this.businessManager.ShapesBusiness.UpdateShapeLine(sinShapeVM, true, true, true, null);
             }
         }
     }

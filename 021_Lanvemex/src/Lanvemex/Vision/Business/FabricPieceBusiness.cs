@@ -30,20 +30,20 @@ namespace Lanvemex.Components.Business
         {
             if (targetFabricPiece == null)
             {
-                targetFabricPiece = sourceShapeElement.SingleShape.FabricPiece;
+                targetFabricPiece = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel;
             }
 
             // The ignore flag is swapped for the whole copy and restored before positions are
             // recalculated; an exception thrown inside the loop leaves the pin and grading point
             // ignore flags set.
-            Ignore oldIgnore = _application.IgnoreFlag;
-            _application.SetIgnoreFlag(Ignore.PinIgnore | Ignore.GradingPointIgnore);
+            Ignore oldIgnore = _application.IgnoreMode;
+            _application.IgnoreMode = Ignore.PinIgnore | Ignore.GradingPointIgnore;
             int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(targetFabricPiece, sourceShapeElement.PseType);
             var existingNewGpPairs = new Dictionary<Key16, Key16>();
             bool needsMirroredGradingPoints = true;
             // Iterates the sizes of the source fabric piece, so every size there must also exist
             // in the target piece, or the loop throws.
-            foreach (var singleShapeItem in sourceShapeElement.SingleShape.FabricPiece.SingleShapes)
+            foreach (var singleShapeItem in sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.SingleShapes)
             {
                 var originalElement = singleShapeItem.ShapeElements.FirstOrDefault(e => e.ElementKey == sourceShapeElement.ElementKey);
                 if (originalElement == null)
@@ -51,7 +51,7 @@ namespace Lanvemex.Components.Business
                     throw new Exception("Source Shape Element should not be null");
                 }
 
-                var newElement = targetFabricPiece.SingleShapes.FirstOrDefault(e => e.SizeKey == singleShapeItem.SizeKey);
+                var newElement = targetFabricPiece.GetSingleShapeViewModels().FirstOrDefault(e => e.SizeKey == singleShapeItem.SizeKey);
                 if(newElement == null)
                 {
                     throw new Exception("Corresponding size should not be null");
@@ -61,14 +61,14 @@ namespace Lanvemex.Components.Business
                 // the first size only; later sizes reuse the key map built here.
                 if (needsMirroredGradingPoints)
                 {
-                    var originalTable = sourceShapeElement.SingleShape.FabricPiece.GradingPointTable;
+                    var originalTable = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPointTable;
                     // Only lines running along the single shape contribute grading points, taken
                     // in sequence order so the new point names follow the outline order.
                     var gradingPointTableLines = sourceShapeElement.ShapeLines.Where(x => x.PseType == PointShapeElementType.LineAlongSingleShape)
                         .OrderBy(y => y.Sequence);
                     foreach(var sourceShapeLine in gradingPointTableLines)
                     {
-                        var gp = sourceShapeElement.SingleShape.FabricPiece.GradingPoints.FirstOrDefault(x => x.GradingPointKey == sourceShapeLine.StartPoint.GradingPointKey);
+                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPoints.FirstOrDefault(x => x.GradingPointKey == sourceShapeLine.StartPoint.GradingPointKey);
                         if (gp != null)
                         {
                             // A start point shared by several lines is copied once; the dictionary
@@ -88,7 +88,7 @@ namespace Lanvemex.Components.Business
 
                     // The formula table is copied to a list first because AddNewFormula adds to
                     // this table while it is being walked.
-                    var originalDimensionings = sourceShapeElement.SingleShape.FabricPiece.DimensioningTable.FormulaTable.ToList();
+                    var originalDimensionings = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.DimensioningTable.FormulaTable.ToList();
 
                     foreach(var originalDimensioning in originalDimensionings)
                     {
@@ -135,7 +135,7 @@ namespace Lanvemex.Components.Business
 
                     // Runs after the grading points and dimensionings exist, because it is given
                     // the completed key map.
-                    _application.FabricPieceBusiness.MirrorShapePartApartFromShapeElements(sourceShapeElement.SingleShape.FabricPiece, existingNewGpPairs, true);
+                    _application.FabricPieceBusiness.MirrorShapePartApartFromShapeElements(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, existingNewGpPairs, true);
 
                     needsMirroredGradingPoints = false;
                 }
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Business
                 _application.ShapeElementPositioner.MirrorShapeElementFromSameGradingPoints(originalElement, newElement, nextNumberInTypeForShapeElement, existingNewGpPairs, elementPosition);
             }
 
-            var gpGroup = sourceShapeElement.SingleShape.FabricPiece.GradingPointTable;
+            var gpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPointTable;
             var oldGPG = gpGroup.GradingPointGroupings;
             var groupedTable = targetFabricPiece.GradingPointTable;
 
@@ -182,20 +182,20 @@ namespace Lanvemex.Components.Business
 
             // The old flag is restored before recalculation so that the pins and grading points
             // take part in it.
-            _application.SetIgnoreFlag(oldIgnore);
+            _application.IgnoreMode = oldIgnore;
 
-            foreach (var singleShape in targetFabricPiece.SingleShapes)
+            foreach (var singleShape in targetFabricPiece.GetSingleShapeViewModels())
             {
                 _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
             }
 
-            var dimGroup = sourceShapeElement.SingleShape.FabricPiece.DimensioningTable;
+            var dimGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.DimensioningTable;
 
             // Control dimensionings are copied after positions are recalculated; like dimension
             // lines, only those with both end points duplicated are copied.
             foreach (var sourceControlDimensioning in dimGroup.ControlDimensionings.ToList())
             {
-                var sourceGpGroup = sourceShapeElement.SingleShape.FabricPiece.GradingPointTable;
+                var sourceGpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPointTable;
 
                 if (existingNewGpPairs.ContainsKey(sourceControlDimensioning.StartGradingPointKey))
                 {
@@ -206,7 +206,7 @@ namespace Lanvemex.Components.Business
                         // fabric piece.
                         var newStartGp = sourceGpGroup.GradingPoints.FirstOrDefault(x => x.GradingPointKey == existingNewGpPairs[sourceControlDimensioning.StartGradingPointKey]);
                         var newEndGp = sourceGpGroup.GradingPoints.FirstOrDefault(x => x.GradingPointKey == existingNewGpPairs[sourceControlDimensioning.EndGradingPointKey]);
-                        var controlDimensioning = AddControlDimensioning(sourceShapeElement.SingleShape.FabricPiece, newStartGp, newEndGp, sourceControlDimensioning.RefTableOptionsCutLine, sourceControlDimensioning.Value);
+                        var controlDimensioning = AddControlDimensioning(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, newStartGp, newEndGp, sourceControlDimensioning.RefTableOptionsCutLine, sourceControlDimensioning.Value);
                     }
                 }
             }
@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            var shapeSizeItemViewModel = shapeElementViewModel.SingleShape.SizeItem;
+            var shapeSizeItemViewModel = shapeElementViewModel.SingleShapeViewModel.SizeItem;
             var sizeAlongLines = shapeElementViewModel.ShapeLines.Where(x =>
                 x.PseType == PointShapeElementType.LineAlongSize);
             foreach (var sizeAlongLineItem in sizeAlongLines)
@@ -284,13 +284,13 @@ namespace Lanvemex.Components.Business
 
             // The index is taken from the current size and used for every size, so elements must
             // share one order across all sizes.
-            var sequenceOfRemove = shapeElementViewModel.SingleShape.GetDataEntity().ShapeElements.ToList()
+            var sequenceOfRemove = shapeElementViewModel.SingleShapeViewModel.GetDataEntity().ShapeElements.ToList()
                 .IndexOf(shapeElementViewModel.GetDataEntity());
 
             // Collects grading points freed in any size, with no duplicates, so findings are
             // updated once for all of them.
             var associatedGradingPoints = new HashSet<Key16>();
-            foreach (var singleShape in shapeElementViewModel.SingleShape.FabricPiece.SingleShapes)
+            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.SingleShapes)
             {
                 _application.ShapeElementPositioner.RemoveShapeElementFromSizePart(singleShape, sequenceOfRemove,
                     ref associatedGradingPoints);
@@ -299,11 +299,11 @@ namespace Lanvemex.Components.Business
             if (associatedGradingPoints.Any())
             {
                 _application.DocumentModel.FindingBusiness.UpdateFindingAfterGradingPointsRemoved(
-                    shapeElementViewModel.SingleShape.FabricPiece.FabricPieceKey, associatedGradingPoints);
+                    shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.FabricPieceKey, associatedGradingPoints);
             }
 
             // Positions are recalculated only after the element is gone from every size.
-            foreach (var singleShape in shapeElementViewModel.SingleShape.FabricPiece.SingleShapes)
+            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.SingleShapes)
             {
                 _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
             }
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.Business
         {
             // Recalculation covers only the element's own size, not the other sizes.
             _application.ShapeElementPositioner.MoveShapeElement(shapeElement, offset, true);
-            _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(shapeElement.SingleShape);
+            _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(shapeElement.SingleShapeViewModel);
         }
 
         internal void MoveAllShapeElementsOfFabricPiece(ITableItemFabricPieceViewModel fabricPiece, Position<double> offset, ShapeElementType shapeElementType, bool isMirroring = false)
@@ -326,7 +326,7 @@ namespace Lanvemex.Components.Business
             // One shape number is taken before the loop and shared by all sizes.
             int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(fabricPiece, shapeElementType);
 
-            foreach (var singleShape in fabricPiece.SingleShapes)
+            foreach (var singleShape in fabricPiece.GetSingleShapeViewModels())
             {
                 _application.ShapeElementPositioner.MoveShapeElementsOfSingleShapeWhereGradingPointMovedTo(singleShape, shapeElementType, true, nextNumberInTypeForShapeElement, tableItemRefGradingPoints, offset, isMirroring);
                 _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
@@ -371,7 +371,7 @@ namespace Lanvemex.Components.Business
                 throw new ArgumentNullException("Shape Element Viewmodel");
             }
 
-            var fabricPiece = shapeElementViewModel.SingleShape.FabricPiece;
+            var fabricPiece = shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel;
             // The next number is taken once, so the element keeps the same number in every size.
             int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(fabricPiece, shapeElementType);
 
@@ -414,7 +414,7 @@ namespace Lanvemex.Components.Business
                 throw new ArgumentNullException("Shape Element Viewmodel");
             }
 
-            var fabricPiece = sourceShapeElementViewModel.SingleShape.FabricPiece;
+            var fabricPiece = sourceShapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel;
 
             foreach (var singleShapeItem in fabricPiece.SingleShapes)
             {

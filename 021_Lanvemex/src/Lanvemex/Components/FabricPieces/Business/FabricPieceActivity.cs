@@ -89,7 +89,7 @@ namespace Lanvemex.Components.Business
             Position<double> insertLine =
                 _shapeLines.GetLinePositionsForInsertForTooltip(shape.Size, tableRefShapeLines, lineLocation);
             ITableItemGradingPointViewModel gradingPoint =
-                tableItem.GradingPoints.FirstOrDefault(m => m.AllPlaceholders);
+                tableItem.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
             if (gradingPoint == null)
             {
                 return;
@@ -113,7 +113,7 @@ namespace Lanvemex.Components.Business
             ITableItemGradingPointViewModel insertStartPoint =
                 _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, insertNewGradingPoint, lineLocation);
             _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.FirstGradingPoint);
-            foreach (var singleShapeViewModel in tableItem.Shapes)
+            foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
                 ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.GetShapeLines(shape.RefShape)
                     .FirstOrDefault(m => m.GetFirst == insertStartPoint);
@@ -130,6 +130,14 @@ namespace Lanvemex.Components.Business
             _patternViewModel.ShapeLines.AddMarksForRuby(shapeLineForGp.GetSecond, insertNewGradingPoint);
         }
 
+        public IEnumerable<ITableItemFabricPieceViewModel> GetPossibleFabricPiecesForCombine(ITableFabricPieceViewModel fabricPieceTable, bool asLeftFabricPiece)
+        {
+            // The pieces CombineFabricPieces can take: it asks the same of the left and the right
+            // piece (a first grading point and one with all placeholders), so both sides offer the
+            // same pieces.
+            return fabricPieceTable.Items.Where(item => item.FirstGradingPoint != null && item.GetGradingPoints().Any(m => m.AllPlaceholders));
+        }
+
         public ITableItemFabricPieceViewModel CombineFabricPieces(
             ITableItemFabricPieceViewModel leftFabricPieceViewModel,
             ITableItemFabricPieceViewModel rightFabricPieceViewModel, Point uiPosition)
@@ -138,10 +146,10 @@ namespace Lanvemex.Components.Business
             // all placeholders, used as the end of each outline.
             ITableItemGradingPointViewModel startLeftGp = leftFabricPieceViewModel.FirstGradingPoint;
             ITableItemGradingPointViewModel endLeftGp =
-                leftFabricPieceViewModel.GradingPoints.FirstOrDefault(m => m.AllPlaceholders);
+                leftFabricPieceViewModel.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
             ITableItemGradingPointViewModel startRightGp = rightFabricPieceViewModel.FirstGradingPoint;
             ITableItemGradingPointViewModel endRightGp =
-                rightFabricPieceViewModel.GradingPoints.FirstOrDefault(m => m.AllPlaceholders);
+                rightFabricPieceViewModel.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
 
             if (startLeftGp != null)
             {
@@ -165,7 +173,7 @@ namespace Lanvemex.Components.Business
             _patternViewModel.NewEditablePattern.IsEditable = false;
 
             ITableRefFabricPiece tableRefFabricPiece =
-                tableItemFabricPieceViewModelLeft.DataRoot.Pattern.FabricPieces.GetTableRefFabricPiece();
+                tableItemFabricPieceViewModelLeft.ShapeDataViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
             var newFabricPiece = new TableItemRefFabricPiece(tableRefFabricPiece);
             newFabricPiece.Key = tableRefFabricPiece.NextFreeKey;
             var stringBuilder = new StringBuilder(string.Empty);
@@ -212,7 +220,7 @@ namespace Lanvemex.Components.Business
             bool addNewRef = tableRefFabricPiece.AddTableItemRef(newFabricPiece);
 
             ITableItemFabricPieceViewModel newTableItemFabricPieceViewModel =
-                tableItemFabricPieceViewModelLeft.DataRoot.Pattern.FabricPieces.TableItems
+                tableItemFabricPieceViewModelLeft.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items
                     .FirstOrDefault(m => m.Key == newFabricPiece.Key);
 
             if (newTableItemFabricPieceViewModel == null)
@@ -221,7 +229,7 @@ namespace Lanvemex.Components.Business
             }
 
             ITableRefGradingPoint tableRefGradingPoint =
-                newTableItemFabricPieceViewModel.DataRoot.Pattern.GradingPoints.GetTableRefGradingPoint();
+                newTableItemFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
             var gradingPoint = new TableItemRefGradingPoint(tableRefGradingPoint);
             // The key wraps within 16 bits so each new piece gets its own start grading point key
             // counting down from the top; piece key 5 gives 0x10000 - 5 = 65531, and piece key 0
@@ -246,7 +254,7 @@ namespace Lanvemex.Components.Business
             this.AddPlacementsInValueRanges(newTableItemFabricPieceViewModel, PlacementRange.All);
             _patternViewModel.NewEditablePattern.IsEditable = true;
 
-            foreach (var singleShapeViewModel in newTableItemFabricPieceViewModel.Shapes)
+            foreach (var singleShapeViewModel in newTableItemFabricPieceViewModel.GetSingleShapeViewModels())
             {
                 _patternViewModel.NewEditablePattern.AddMarksForRuby(singleShapeViewModel, false, false, false, null);
                 // Every shape is placed at the same drop position, converted to table units.
@@ -271,7 +279,7 @@ namespace Lanvemex.Components.Business
             // the start; otherwise every shape starts at the origin.
             bool secondStart = keyStartGpKey == keyFirst.Key;
 
-            foreach (ISingleShapeViewModel shape in tableItem.Shapes)
+            foreach (ISingleShapeViewModel shape in tableItem.GetSingleShapeViewModels())
             {
                 // The factor applies to edit positions of the start mark; the resulting points are
                 // keyed by the shape's drawing id for the inserts below.
@@ -291,8 +299,8 @@ namespace Lanvemex.Components.Business
                 {startGP, newFabricPiece.FirstGradingPoint}
             };
 
-            ISingleShapeViewModel s0 = tableItem.GetShape(tableItem.DataRoot.Pattern.CurrentRefShape);
-            ISingleShapeViewModel s1 = newFabricPiece.GetShape(tableItem.DataRoot.Pattern.CurrentRefShape);
+            ISingleShapeViewModel s0 = tableItem.GetSingleShapeViewModel(tableItem.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
+            ISingleShapeViewModel s1 = newFabricPiece.GetSingleShapeViewModel(tableItem.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
             for (int index = 0; index < gradingPointsInbetween.Count; index++)
             {
                 var gradingPointToAdd = gradingPointsInbetween[index];
@@ -334,7 +342,7 @@ namespace Lanvemex.Components.Business
                 emptyKey = s1.GetShapeLines(s1.RefShape.GetA4DrawingsId()).First(m => m.GradingPointRef == gradingPointToAdd.Key).A4DrawingsId;
             }
 
-            foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GradingPoints.Where(m => m.AllPlaceholders).ToList())
+            foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GetGradingPoints().Where(m => m.AllPlaceholders).ToList())
             {
                 Point startPoint = startGP.GetShapeMark(s0.RefShape).UiPositionForEditing;
                 Point endPoint = endGP.GetShapeMark(s0.RefShape).UiPositionForEditing;
@@ -354,7 +362,7 @@ namespace Lanvemex.Components.Business
                     {
                         gradingPointAssignment.Add(markStartItem0, newMark);
 
-                        foreach (var singleShapeViewModel in tableItem.Shapes)
+                        foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
                         {
                             var markStartItem = singleShapeViewModel.ShapeMarks
                                 .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, markStartItem0.RefGradingPoint));
@@ -377,9 +385,9 @@ namespace Lanvemex.Components.Business
                     // First throws if no match exists, so the null checks below never skip
                     // anything; Add throws on a grading point already assigned.
                     ITableItemGradingPointViewModel first =
-                        tableItem.GradingPoints.First(m => m.GetRefGradingPointKey16() == pair.Key);
+                        tableItem.GetGradingPoints().First(m => m.GetRefGradingPointKey16() == pair.Key);
                     ITableItemGradingPointViewModel second =
-                        newFabricPiece.GradingPoints.First(m => m.GetRefGradingPointKey16() == pair.Value);
+                        newFabricPiece.GetGradingPoints().First(m => m.GetRefGradingPointKey16() == pair.Value);
                     if (first != null && second != null)
                     {
                         gradingPointAssignment.Add(first, second);
@@ -423,7 +431,7 @@ namespace Lanvemex.Components.Business
 
             var gradingPointsInbetween = new List<ITableItemGradingPointViewModel>();
             ITableItemFabricPieceViewModel tableItem = start.GetFabricPiece();
-            ISingleShapeViewModel shape = tableItem.GetShape(tableItem.DataRoot.Pattern.CurrentRefShape);
+            ISingleShapeViewModel shape = tableItem.GetSingleShapeViewModel(tableItem.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
 
             // The flag is true once the start has been passed; when start is the first grading
             // point, collecting begins with the first line.
