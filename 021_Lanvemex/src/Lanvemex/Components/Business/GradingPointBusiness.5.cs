@@ -98,6 +98,14 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
+        /// The grading point the given one is mirrored to (the pieces' special rule).
+        /// </summary>
+        public ITableItemGradingPointViewModel GetMirroredGradingPoint(ITableItemGradingPointViewModel gradingPoint)
+        {
+            return SpecialRules.GetMirroredGradingPoint(this, gradingPoint);
+        }
+
+        /// <summary>
         /// The grading points of the shape that are mirrored on the vertical origin axis: those whose
         /// mirroring on that axis can be removed.
         /// </summary>
