@@ -123,6 +123,13 @@ namespace A
             }
         }
         /// <summary>
+        /// Whether the state copies the values set on its rows (the rows then hand out its
+        /// defaults as they are): while its changes are recorded for undo, so that a recorded
+        /// value is never changed through the row.
+        /// </summary>
+        public bool CopyOnSet => this.IsUndoAbility;
+
+        /// <summary>
         /// The way the pattern is worked; a row removal is recorded for undo only in Hand or
         /// Search mode (Vision.yGD's RemoveRows). Nothing sets it yet, so it keeps Hand.
         /// </summary>

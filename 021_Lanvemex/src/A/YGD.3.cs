@@ -17,7 +17,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 	{
 		if (rowData.IsSelected)
 		{
-			foreach (ControlDataKind id in rowData.ControlDataIdList)
+			foreach (ControlDataKind id in rowData.UsedControlData)
 			{
 				if (id == ControlDataKind.ErrorNavigation || id == ControlDataKind.SequenceNavigation || id == ControlDataKind.ColorIndexFilterState)
 				{
@@ -32,11 +32,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				// generic null reset below.
 				if (id == NeedleDataKind.ForegroundColor && defaultNeedleData.ForegroundColor.Key != 0)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 					{
 						continue;
 					}
-					for (int i = 0; i < requestColorIndex.Count; i++)
+					for (int i = 0; i < requestColorIndex.Length; i++)
 					{
 						requestColorIndex[i] = ColorFactory.NewColor;
 					}
@@ -44,11 +44,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (id == NeedleDataKind.BackgroundColor && defaultNeedleData.BackgroundColor.Key != 0)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 					{
 						continue;
 					}
-					for (int i = 0; i < requestColorIndex.Count; i++)
+					for (int i = 0; i < requestColorIndex.Length; i++)
 					{
 						requestColorIndex[i] = ColorFactory.NewColor;
 					}
@@ -56,11 +56,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (id == NeedleDataKind.FormatAttribute && defaultNeedleData.Attribute != FormatAttributeKind.Default)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 					{
 						continue;
 					}
-					for (int i = 0; i < needleActionId.Count; i++)
+					for (int i = 0; i < needleActionId.Length; i++)
 					{
 						needleActionId[i] = NeedleActionId.None;
 					}
@@ -68,17 +68,17 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (id == NeedleDataKind.FormatAttributeEx && defaultNeedleData.AttributeEx != FormatAttributeExKind.None)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 					{
 						continue;
 					}
-					for (int i = 0; i < needleActionId.Count; i++)
+					for (int i = 0; i < needleActionId.Length; i++)
 					{
 						needleActionId[i] = NeedleActionId.None;
 					}
 					rowData.Set(id, needleActionId);
 				}
-				else if (rowData.GetNeedleDataKindList().Contains(id))
+				else if (rowData.UsedNeedleData.Contains(id))
 				{
 					rowData.Set(id, null);
 				}
@@ -89,7 +89,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		}
 		// Cell-level reset runs only when the row carries TrimData; the Selection kind gives the
 		// per-cell mask, and Selection and Checked themselves are never reset.
-		if (rowData.GetNeedleDataKindList().Contains(NeedleDataKind.TrimData))
+		if (rowData.UsedNeedleData.Contains(NeedleDataKind.TrimData))
 		{
 			// If the row has no selection, the loops below would dereference a null selection when
 			// a matching kind exists.
@@ -102,12 +102,12 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				if (kind == NeedleDataKind.FormatAttribute || kind == NeedleDataKind.FormatAttributeEx)
 				{
-					if (!(rowData.GetValueAs(kind) is INeedleDataNeedleActionRw needleActionId))
+					if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 					{
 						continue;
 					}
 					// Only cells marked Selected change; unselected cells keep their values.
-					for (int i = 0; i < selection.Count; i++)
+					for (int i = 0; i < selection.Length; i++)
 					{
 						if (selection[i] == SelectionKind.Selection)
 						{
@@ -118,11 +118,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (kind == NeedleDataKind.ForegroundColor || kind == NeedleDataKind.BackgroundColor)
 				{
-					if (!(rowData.GetValueAs(kind) is INeedleDataColorIndexRw requestColorIndex))
+					if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 					{
 						continue;
 					}
-					for (int i = 0; i < selection.Count; i++)
+					for (int i = 0; i < selection.Length; i++)
 					{
 						if (selection[i] == SelectionKind.Selection)
 						{
@@ -131,10 +131,10 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					}
 					rowData.Set(kind, requestColorIndex);
 				}
-				else if (rowData.GetNeedleDataKindList().Contains(kind))
+				else if (rowData.UsedNeedleData.Contains(kind))
 				{
-					INeedleDataBaseRw values = rowData.GetValueAs(kind);
-					for (int i = 0; i < selection.Count; i++)
+					INeedleDataBaseRw values = rowData.GetOrDefault(kind).GetWriteable();
+					for (int i = 0; i < selection.Length; i++)
 					{
 						if (selection[i] == SelectionKind.Selection)
 						{
@@ -169,7 +169,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		List<int> columnIndexes = new List<int>();
 		foreach (IColumnData column in Columns.Where((IColumnData c) => c.Get<ITrackSpecColumnData>(ColumnDataKind.TrackSpecColumn).TrackConditionKind == TrackConditionKind.EmptyWhenAllMatch))
 		{
-			foreach (ControlDataKind id in column.ControlDataIdList)
+			foreach (ControlDataKind id in column.UsedControlData)
 			{
 				if (id != ControlDataKind.SequenceNavigation)
 				{
@@ -178,7 +178,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			}
 			// RowNumber is 1-based; subtracting 1 gives the 0-based needle index, e.g. number 3
 			// resets index 2.
-			columnIndexes.Add(column.Get<IControlDataRowNumber>(ControlDataKind.RowNumber).Data - 1);
+			columnIndexes.Add(column.Get<IControlDataRowNumber>(ControlDataKind.RowNumber).Number - 1);
 		}
 		// With no such columns there is nothing further to reset.
 		if (columnIndexes.Count <= 0)
@@ -193,7 +193,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			}
 			if (kind == NeedleDataKind.FormatAttribute || kind == NeedleDataKind.FormatAttributeEx)
 			{
-				if (!(rowData.GetValueAs(kind) is INeedleDataNeedleActionRw needleActionId))
+				if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 				{
 					continue;
 				}
@@ -206,7 +206,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			}
 			if (kind == NeedleDataKind.ForegroundColor || kind == NeedleDataKind.BackgroundColor)
 			{
-				if (!(rowData.GetValueAs(kind) is INeedleDataColorIndexRw requestColorIndex))
+				if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 				{
 					continue;
 				}
@@ -217,9 +217,9 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				rowData.Set(kind, requestColorIndex);
 				continue;
 			}
-			if (rowData.GetNeedleDataKindList().Contains(kind))
+			if (rowData.UsedNeedleData.Contains(kind))
 			{
-				INeedleDataBaseRw values = rowData.GetValueAs(kind);
+				INeedleDataBaseRw values = rowData.GetOrDefault(kind).GetWriteable();
 				if (values != null)
 				{
 					foreach (int index in columnIndexes)
@@ -260,7 +260,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			if (!item.IsDefault(NeedleDataKind.Selection))
 			{
 				INeedleDataSelectionRw selection = item.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Duplicate();
-				for (int i = 0; i < selection.Count; i++)
+				for (int i = 0; i < selection.Length; i++)
 				{
 					// The attribute name is built from a prefix and the column index, so each
 					// column's state has its own attribute.
@@ -308,7 +308,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					// every column is set back to Unselected instead.
 					if (item.Attributes(JCY.J(HUJ.J(218371))).Any())
 					{
-						for (int i = 0; i < ColumnCount; i++)
+						for (int i = 0; i < columns.Count; i++)
 						{
 							SelectionKind result;
 							// A failed parse leaves result at the enum default; the loop runs to
@@ -321,7 +321,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					}
 					else
 					{
-						for (int j = 0; j < ColumnCount; j++)
+						for (int j = 0; j < columns.Count; j++)
 						{
 							selection[j] = SelectionKind.Unselected;
 						}
@@ -361,18 +361,17 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		int reserve = ((NeedleData<T>)target).ZA;
 		// Throws only when the write end exceeds both the current count and count plus the reserve
 		// ZA.
-		if (target.Count + reserve < targetIndex + count && target.Count < targetIndex + count)
+		if (target.Length + reserve < targetIndex + count && target.Length < targetIndex + count)
 		{
 			throw new ArgumentOutOfRangeException(HUJ.J(218394));
 		}
-		if (source.Count < count)
+		if (source.Length < count)
 		{
 			throw new ArgumentOutOfRangeException(HUJ.J(218439));
 		}
 		for (int i = 0; i < count; i++)
 		{
-			// Values are read with copyFlag set before being written to the target.
-			T value = source.GetAt(i + sourceIndex, copyFlag: true);
+			T value = source.GetAt(i + sourceIndex);
 			target[i + targetIndex] = value;
 		}
 	}

@@ -102,7 +102,7 @@ namespace A
                         // The size must be applied before the children are read, because the row
                         // and needle loaders index into rows and columns by position. Those collections
                         // must already hold width and height entries.
-                        this.ZA(width, height);
+                        this.CreateStateData(width, height);
 
                         // Regions are rebuilt from the file, so old regions must go. If the file
                         // has none, a default region is created after loading.
@@ -651,10 +651,10 @@ namespace A
                             var visual =
                               row
                                 .GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual)
-                                .ZJR();
+                                .GetWriteable();
 
                             visual
-                              .Y(false);
+                              .IsDesignRow = false;
 
                             row
                               .Set(ControlDataKind.RowNumberVisual, visual);

@@ -108,8 +108,8 @@ namespace A
 			// 100.
 			double rowStep = (double)this.NrOfRows / (double)thumbnailDimension.Height;
 			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
-			ITableColor tableColor = this.TableOf<ITableColor>(TableKind.Color);
-			if (tableColor == null || tableColor.RowCount() <= 1)
+			ITableColor tableColor = this.FindTableData().TableOf<ITableColor>(TableKind.Color);
+			if (tableColor == null || tableColor.Count <= 1)
 			{
 				return null;
 			}
@@ -121,23 +121,23 @@ namespace A
 			// sampled pattern row; the pattern appears flipped vertically.
 			for (int i = thumbnailDimension.Height - 1; i >= 0; i--)
 			{
-				INeedleDataColorIndexFront colorIndex = rows[(int)((double)i * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndex);
+				INeedleDataColorIndexFront colorIndex = rows[(int)((double)i * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				for (int j = 0; j < thumbnailDimension.Width; j++)
 				{
-					Key16 key = colorIndex.rxu((int)((double)j * columnStep));
+					Key16 key = colorIndex.GetAt((int)((double)j * columnStep));
 					// Key 0 is replaced by the None colour key before the table lookup.
 					if (key.Key == 0)
 					{
 						key = ColorKeyDefinitions.None;
 					}
-					DataColor dataColor = tableColor[key].iMV();
+					DataColor dataColor = tableColor[key].ItemColor;
 					// Four bytes are packed high to low as RA, kA, JA, PA; written as a
 					// little-endian int this lays them out in memory as PA, JA, kA, RA, which
 					// Bgra32 reads as blue, green, red, alpha.
-					int pixel = (int)dataColor.RA();
-					pixel = (pixel << 8 | (int)dataColor.kA());
-					pixel = (pixel << 8 | (int)dataColor.JA());
-					pixel = (pixel << 8 | (int)dataColor.PA());
+					int pixel = (int)dataColor.Alpha;
+					pixel = (pixel << 8 | (int)dataColor.Red);
+					pixel = (pixel << 8 | (int)dataColor.Green);
+					pixel = (pixel << 8 | (int)dataColor.Blue);
 					*(int*)(void*)intPtr = pixel;
 					// Advancing four bytes per pixel with no per-line padding assumes the
 					// back-buffer stride equals Width * 4, which holds for Bgra32.
@@ -163,13 +163,13 @@ namespace A
 			{
 				return bitmap;
 			}
-			int firstRowIndex = firstRow.QA();
+			int firstRowIndex = firstRow.RowIndex;
 			// endRowIndex is exclusive for sampling but the form maps below also allocate it, so
 			// they cover one row past the region.
-			int endRowIndex = lastRow.QA() + 1;
+			int endRowIndex = lastRow.RowIndex + 1;
 			double rowStep = (double)(endRowIndex - firstRowIndex) / (double)thumbnailDimension.Height;
 			double columnStep = (double)this.nrOfNeedles / (double)thumbnailDimension.Width;
-			ITableColor tableColor = (ITableColor)this.UP.TableOf(TableKind.Color);
+			ITableColor tableColor = this.FindTableData().TableOf<ITableColor>(TableKind.Color);
 			IRowData[] rows = this.Rows.ToArray<IRowData>();
 			Dictionary<int, bool[]> coveredPixels = null;
 			Dictionary<int, DataColor[]> formColors = null;
@@ -178,9 +178,9 @@ namespace A
 			// covered by a form are drawn; all other pixels get the PU colour.
 			if (designRegionData != null)
 			{
-				foreach (IFloatingFormItem formItem in designRegionData.Yka)
+				foreach (IFloatingFormItem formItem in designRegionData.FloatingShapeItems)
 				{
-					IRowData[] formRows = formItem.hGA().Rows.ToArray<IRowData>();
+					IRowData[] formRows = formItem.Form.StateData.Rows.ToArray<IRowData>();
 					if (coveredPixels == null)
 					{
 						coveredPixels = new Dictionary<int, bool[]>();
@@ -201,25 +201,25 @@ namespace A
 					{
 						// Form rows are placed at the form's Y offset; rows landing outside the
 						// region are skipped.
-						int targetRow = k + formItem.OA().Y;
+						int targetRow = k + formItem.RowIndexOfAnchor;
 						if (coveredPixels.ContainsKey(targetRow))
 						{
 							NeedleActionId[] needleActions;
-							ExtentionMethods.cT(formRows[k].GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront), out needleActions);
+							needleActions = formRows[k].GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).ToArray();
 							Key16[] colorKeys;
-							ExtentionMethods.vT(formRows[k].GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexData), out colorKeys);
-							bool[] covered = coveredPixels[k + formItem.OA().Y];
-							DataColor[] colors = formColors[k + formItem.OA().Y];
+							colorKeys = formRows[k].GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexesFront).ToArray();
+							bool[] covered = coveredPixels[k + formItem.RowIndexOfAnchor];
+							DataColor[] colors = formColors[k + formItem.RowIndexOfAnchor];
 							// Index 0 of the needle-action and colour-key arrays is skipped, and
 							// column 0 is never marked, so form data starts at column X but only
 							// columns from 1 up are drawn.
 							int actionIndex = 1;
-							int column = formItem.OA().X;
+							int column = formItem.ColumnIndexOfAnchor;
 							while (actionIndex < needleActions.Length && column < covered.Length)
 							{
 								// Empty needle actions leave the pixel uncovered, so those
 								// positions show PU.
-								if (column >= 1 && needleActions[actionIndex] != NeedleActionId.Empty)
+								if (column >= 1 && needleActions[actionIndex] != NeedleActionId.None)
 								{
 									covered[column] = true;
 									// A covered needle with key 0 stays covered but keeps a null
@@ -227,7 +227,7 @@ namespace A
 									if (colorKeys[actionIndex].Key != 0)
 									{
 										ITableItemColor itemColor = tableColor[colorKeys[actionIndex]];
-										colors[column] = itemColor.iMV();
+										colors[column] = itemColor.ItemColor;
 									}
 								}
 								actionIndex++;
@@ -241,12 +241,12 @@ namespace A
 			IntPtr intPtr = bitmap.BackBuffer;
 			for (int l = thumbnailDimension.Height - 1; l >= 0; l--)
 			{
-				INeedleDataColorIndexFront colorIndex = rows[firstRowIndex + (int)((double)l * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndex);
+				INeedleDataColorIndexFront colorIndex = rows[firstRowIndex + (int)((double)l * rowStep)].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				for (int m = 0; m < thumbnailDimension.Width; m++)
 				{
-					ITableItemColor cellColor = tableColor[colorIndex.rxu((int)((double)m * columnStep))];
+					ITableItemColor cellColor = tableColor[colorIndex.GetAt((int)((double)m * columnStep))];
 					// A key with no table entry falls back to the PU colour instead of failing.
-					DataColor color = (cellColor != null) ? cellColor.iMV() : DataColor.PU();
+					DataColor color = (cellColor != null) ? cellColor.ItemColor : DataColor.PU();
 					int sourceRow = firstRowIndex + (int)((double)l * rowStep);
 					int sourceColumn = (int)((double)m * columnStep);
 					if (coveredPixels != null)
@@ -262,10 +262,10 @@ namespace A
 							color = formColors[firstRowIndex + (int)((double)l * rowStep)][(int)((double)m * columnStep)];
 						}
 					}
-					int pixel = (int)color.RA();
-					pixel = (pixel << 8 | (int)color.kA());
-					pixel = (pixel << 8 | (int)color.JA());
-					pixel = (pixel << 8 | (int)color.PA());
+					int pixel = (int)color.Alpha;
+					pixel = (pixel << 8 | (int)color.Red);
+					pixel = (pixel << 8 | (int)color.Green);
+					pixel = (pixel << 8 | (int)color.Blue);
 					*(int*)(void*)intPtr = pixel;
 					intPtr += 4;
 				}
@@ -284,9 +284,9 @@ namespace A
 			if (this.stateDataChangedMessage.Kind != StateDataChangedMessage.ChangeKind.None)
 			{
 				this.FP();
-				if (ExtentionMethods.ARK())
+				if (EventAggregator.HasHandlers)
 				{
-					EventAggregator.Publish<StateDataChangedMessage>(this.stateDataChangedMessage, false, LogicKind.Three);
+					EventAggregator.Publish<StateDataChangedMessage>(this.stateDataChangedMessage, false);
 				}
 				this.stateDataChangedMessage = new StateDataChangedMessage(this);
 			}
@@ -472,7 +472,7 @@ namespace A
 								foreach (IRegionDataBase removedRegion in list)
 								{
 									int regionIdx = this.lstRegionData.Count - removedRegion.aTA();
-									regionIdx = regionIdx.Max(1);
+									regionIdx = Math.Max(regionIdx, 1);
 									this.lstRegionData.Insert(regionIdx, removedRegion);
 								}
 								this.UpdateRegionRowIndexesAndRowRegionIndexes();

@@ -327,11 +327,11 @@ namespace Lanvemex.Vision
             int numberOfNeedlesUsed = 0;
             foreach (IRowData w in rows)
             {
-                // FindLastIndex gives the highest needle whose action is not plain, or -1 when
-                // every needle is plain; the maximum over left, right and symbol data gives the
-                // last used needle.
-                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionLeft).FindLastIndex(na => na != NeedleActionId.Plain));
-                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionRight).FindLastIndex(na => na != NeedleActionId.Plain));
+                // FindLastIndex gives the highest needle whose action is not the empty one (None),
+                // or -1 when every needle is empty; the maximum over the front, rear and symbol
+                // data gives the last used needle.
+                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsFront).FindLastIndex(na => na != NeedleActionId.None));
+                numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataNeedleAction>(NeedleDataKind.NeedleActionsRear).FindLastIndex(na => na != NeedleActionId.None));
                 numberOfNeedlesUsed = Math.Max(numberOfNeedlesUsed, ((ISimpleRowData)w).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).FindLastIndex(sym => sym != SymbolId.EmptyCell));
             }
             // Turns the last used index into a count, e.g. a last used needle of 11 gives 12

@@ -86,6 +86,9 @@ namespace A
             mapControlValue2Row = new Dictionary<Key32, RowData>();
             columns = new List<ColumnData>();
             comment = new List<ICommentData>();
+            // The defaults of a new row are the state's own, created through the binding as
+            // VisionLogic creates a region's.
+            defaultControlData = Lanvemex.DependencyInjectionFactory.GetInstance<IDefaultControlDataOfState>();
             this.InitDataContracts();
         }
 
@@ -478,6 +481,8 @@ namespace A
 
             this.hashRowDataOfControlDataAndNeedleData.CreateArrayWithNeedles(needleCount);
             this.nrOfNeedles = needleCount;
+            // The defaults of a new needle are made for the state's width when it first gets one.
+            this.defaultNeedleData ??= new global::LanvemexVisions.PatternData.State.DefaultNeedleData(needleCount);
             for (int idxRow = 0; idxRow < rowCount; idxRow++)
             {
                 RowData row = new RowData(this);
