@@ -21,7 +21,8 @@ namespace Lanvemex.Components.Business
         SelectionToBinding = 128,
 
         // Set while the knitting range business updates a placement, so the placement is not
-        // processed again during its own update.
-        KnittingRangePlacement = 256
+        // processed again during its own update. It is only compared whole, and the byte's bits are
+        // all taken, so it takes a value that no member has.
+        KnittingRangePlacement = 5
     }
 }
