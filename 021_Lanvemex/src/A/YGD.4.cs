@@ -308,7 +308,7 @@ namespace A
                 // Every row at or after the start of this range is renumbered. Later ranges
                 // overwrite the rows they cover with higher numbers, so each row ends with the
                 // number of the last range that starts at or before it.
-                foreach (var row in rows.Where(candidate => candidate.XJj >= cdRange.cjR))
+                foreach (var row in rows.Where(candidate => candidate.RowIndex >= cdRange.cjR))
                 {
                     // A copy is written back instead of the shared instance being edited. Visuals
                     // inherited from other rows are left unchanged.
@@ -916,7 +916,7 @@ namespace A
                                 extent = (XMS.YH(this) - boundary);
                             }
 
-                            rows[row].VA(offset, boundary, extent);
+                            rows[row].MoveNeedles(offset, boundary, extent);
 
                             if ((ushort)direction == 1)
                             {
@@ -979,7 +979,7 @@ namespace A
                                 ? y
                                 : XMS.ZH(this) - y - 1;
 
-                            if (!rows[rowIndex].ZA(column))
+                            if (!rows[rowIndex].IsNeedleEmpty(column))
                             {
                                 break;
                             }

@@ -30,7 +30,7 @@ namespace A
 				while (enumerator.MoveNext())
 				{
 					RowData needleData = enumerator.Current;
-					int rowKey = this.YA(needleData);
+					int rowKey = needleData.RowIndex;
 					NeedleData<SelectionKind> selection = (NeedleData<SelectionKind>)needleData.GetOrDefault(NeedleDataKind.Selection);
 					// The run state is seeded from needle 0 so that a row starting selected opens
 					// its span without a transition; the loop then re-reads needle 0 and counts it
@@ -429,7 +429,7 @@ namespace A
 											resetCount = count;
 											remainingCount = offset;
 										}
-										this.rows[k].rLE(resetStart, resetCount, remainingCount);
+										this.rows[k].MoveNeedles(resetStart, resetCount, remainingCount);
 										if (resetStart > resetCount)
 										{
 											int count2 = resetStart - resetCount;
@@ -558,7 +558,7 @@ namespace A
 						IRegionDataBase regionDataBase2 = this.lstRegionData.FirstOrDefault(new Func<IRegionDataBase, bool>(regionIdFilter.J));
 						if (regionDataBase2 != null)
 						{
-							((IDesignRegionData)regionDataBase2).el(previousRegionId);
+							regionDataBase2.Id = previousRegionId;
 						}
 						StateDataChangedMessage idChanges = this.PendingChanges;
 						idChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
@@ -620,13 +620,13 @@ namespace A
 						}
 					}
 				}
-				BBD controlSource = taskItemDataObject.Reference as BBD;
+				IDefaultControlDataOfState controlSource = taskItemDataObject.Reference as IDefaultControlDataOfState;
 				if (controlSource != null)
 				{
 					TransactionModification controlModification = taskItemDataObject.Type;
 					if (controlModification == TransactionModification.Changed && ((object)taskItemDataObject.Parameters[0]) is ControlDataKind && ((object)taskItemDataObject.Parameters[1]) != null)
 					{
-						this.YP(this.ABE().VA(), (IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
+						this.DefaultControlData.Set((IControlDataBaseRw)((object)taskItemDataObject.Parameters[1]));
 					}
 				}
 			}

@@ -25,7 +25,7 @@ namespace A
             {
                 TransactionModification kind;
                 // The recorded target decides which section below runs. One item is tested as a
-                // StateDataBase, a RowData row, a ColumnData column and a BBD cell change in turn, so each "as" cast is
+                // StateDataBase, a RowData row, a ColumnData column and the state's default control data in turn, so each "as" cast is
                 // independent and more than one section could match.
                 StateDataBase otherState = DXI.J(taskItemObject) as StateDataBase;
                 if (otherState != null)
@@ -417,7 +417,7 @@ namespace A
                         }
                     }
                 }
-                BBD cellChange = DXI.J(taskItemObject) as BBD;
+                IDefaultControlDataOfState cellChange = DXI.J(taskItemObject) as IDefaultControlDataOfState;
                 if (cellChange != null)
                 {
                     kind = VXI.J(taskItemObject);
