@@ -722,6 +722,16 @@ namespace A
 
         public Guid PointId { get; set; }
 
+        public bool ConsiderMeasures { get; set; }
+
+        public int GradingRuleGroupTableLocalKey { get; set; }
+
+        public int DependencyPointId
+        {
+            get => this.Key;
+            set => this.Key = new Key16(value);
+        }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

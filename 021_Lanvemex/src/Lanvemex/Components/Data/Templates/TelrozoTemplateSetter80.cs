@@ -30,8 +30,8 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.OffsetAngle = new DoubleValue(0.0);
 			tableItemRefDimensioning.TopFigureId = 11;
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.NewSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.Size = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
-			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+			tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 			IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			// Each concrete item ties a grade point to the dimension point ten ids higher. For
 			// example, 31 goes to 41, and 32 goes to 42. Plus and Minus are always equal here,
@@ -40,13 +40,13 @@ namespace Lanvemex.Components.Data.Templates
 			concreteDimensioningData.DimensionPointId = 41;
 			concreteDimensioningData.Plus = 1L;
 			concreteDimensioningData.Minus = 1L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 32;
 			concreteDimensioningData.DimensionPointId = 42;
 			concreteDimensioningData.Plus = 2L;
 			concreteDimensioningData.Minus = 2L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			tableRefDimensioning.Add(tableItemRefDimensioning);
 			// The items alternate in pairs per top figure. A 0.0 measure offset is followed by a
 			// 90.0 one, both with a zero offset angle. The figure ids go 11, 11, 21, 21, 31, 31.
@@ -57,25 +57,25 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.OffsetAngle = new DoubleValue(0.0);
 			tableItemRefDimensioning.TopFigureId = 11;
 			sizeSpecificDimensioningData = tableItemRefDimensioning.NewSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.Size = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
 			// Only the 90-degree items for figures 11 and 21 carry a measure value of 30.0 and a
 			// body circle: MaleG and NaturalWaist. These are the circles that the centre-to-circle
 			// points 33/43 and 34/44 relate to.
 			sizeSpecificDimensioningData.MeasureValue = new DoubleValue(30.0);
 			sizeSpecificDimensioningData.Circle = BodyCircle.MaleG;
-			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
+			tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 33;
 			concreteDimensioningData.DimensionPointId = 43;
 			concreteDimensioningData.Plus = 3L;
 			concreteDimensioningData.Minus = 3L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 34;
 			concreteDimensioningData.DimensionPointId = 44;
 			concreteDimensioningData.Plus = 4L;
 			concreteDimensioningData.Minus = 4L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			tableRefDimensioning.Add(tableItemRefDimensioning);
 			tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning();
 			tableItemRefDimensioning.ConsiderMeasures = true;
@@ -84,20 +84,20 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.OffsetAngle = new DoubleValue(0.0);
 			tableItemRefDimensioning.TopFigureId = 21;
 			sizeSpecificDimensioningData = tableItemRefDimensioning.NewSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.Size = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
-			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+			tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 35;
 			concreteDimensioningData.DimensionPointId = 45;
 			concreteDimensioningData.Plus = 5L;
 			concreteDimensioningData.Minus = 5L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 36;
 			concreteDimensioningData.DimensionPointId = 46;
 			concreteDimensioningData.Plus = 6L;
 			concreteDimensioningData.Minus = 6L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			tableRefDimensioning.Add(tableItemRefDimensioning);
 			tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning();
 			tableItemRefDimensioning.ConsiderMeasures = true;
@@ -106,22 +106,22 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.OffsetAngle = new DoubleValue(0.0);
 			tableItemRefDimensioning.TopFigureId = 21;
 			sizeSpecificDimensioningData = tableItemRefDimensioning.NewSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.Size = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
 			sizeSpecificDimensioningData.MeasureValue = new DoubleValue(30.0);
 			sizeSpecificDimensioningData.Circle = BodyCircle.NaturalWaist;
-			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
+			tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 37;
 			concreteDimensioningData.DimensionPointId = 47;
 			concreteDimensioningData.Plus = 7L;
 			concreteDimensioningData.Minus = 7L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 38;
 			concreteDimensioningData.DimensionPointId = 48;
 			concreteDimensioningData.Plus = 8L;
 			concreteDimensioningData.Minus = 8L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			tableRefDimensioning.Add(tableItemRefDimensioning);
 			// The two items for figure 31 leave ConsiderMeasures at its default, unlike the first
 			// four. They also reverse the direction: grade point 42 is dimensioned from 41, and 44
@@ -132,14 +132,14 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.OffsetAngle = new DoubleValue(0.0);
 			tableItemRefDimensioning.TopFigureId = 31;
 			sizeSpecificDimensioningData = tableItemRefDimensioning.NewSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.Size = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
-			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+			tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 42;
 			concreteDimensioningData.DimensionPointId = 41;
 			concreteDimensioningData.Plus = 9L;
 			concreteDimensioningData.Minus = 9L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			tableRefDimensioning.Add(tableItemRefDimensioning);
 			tableItemRefDimensioning = tableRefDimensioning.NewTableItemRefDimensioning();
 			tableItemRefDimensioning.MeasureOffset = new DoubleValue(90.0);
@@ -147,16 +147,16 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.OffsetAngle = new DoubleValue(0.0);
 			tableItemRefDimensioning.TopFigureId = 31;
 			sizeSpecificDimensioningData = tableItemRefDimensioning.NewSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.Size = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
-			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+			tableItemRefDimensioning.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 			concreteDimensioningData = tableItemRefDimensioning.NewConcreteDimensioningData();
 			concreteDimensioningData.ApplyToGradePointId = 44;
 			concreteDimensioningData.DimensionPointId = 43;
 			concreteDimensioningData.Plus = 10L;
 			concreteDimensioningData.Minus = 10L;
-			tableItemRefDimensioning.DimensioningData.Add(concreteDimensioningData);
+			tableItemRefDimensioning.AddConcreteDimensioningData(concreteDimensioningData);
 			tableRefDimensioning.Add(tableItemRefDimensioning);
-			ITableRefGradingPoint tableRefGradingPoint = shapeData.TableRefGradingPoint;
+			ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
 			ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.NewTableItemRefGradingPoint();
 			tableItemRefGradingPoint.ConsiderMeasures = true;
 			// Grading points come in mutual pairs: 31 depends on 41, and 41 depends on 31. The
@@ -237,29 +237,29 @@ namespace Lanvemex.Components.Data.Templates
 			// The mannequin size is matched by BodySizeTableKey alone, using the same Guid that
 			// every SizeSpecificDimensioningData above is given. If these values drift apart, the
 			// dimensioning rules point at a size that no shape belongs to.
-			IEnumerable<IShapeSize> source = shapeData.ShapePattern;
-			IShapeSize shapeSize = source.FirstOrDefault((IShapeSize arg) => arg.BodySizeTableKey == new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18"));
+			IEnumerable<IShapeSize> source = shapeData.ShapeSizes;
+			IShapeSize shapeSize = source.FirstOrDefault((IShapeSize arg) => arg.Id == new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18"));
 			if (shapeSize == null)
 			{
 				// The name "11" and the Mannequin flag are set only when the size is new. An
 				// existing size with this key keeps its own name and flag.
-				shapeSize = shapeData.NewShapeSize("11");
-				shapeSize.Mannequin = true;
-				shapeSize.BodySizeTableKey = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
+				shapeSize = shapeData.CreateShapeSize("11");
+				shapeSize.IsBase = true;
+				shapeSize.Id = new Guid("f0ac11aa-4d6b-11e7-adb4-f73348399b18");
 			}
 			// Shape key 1 decides between two paths. If it is missing, a full shape is built. If
 			// it is present, the existing shape only gets proportional points, two more Fcn
 			// entries and the four lines, and its mirror and input settings stay as they were.
-			if (!shapeSize.SingleShapes.Any((ISingleShape arg) => arg.Guid.Key == 1))
+			if (!shapeSize.SingleShapes.Any((ISingleShape arg) => arg.MetaData.Key.Key == 1))
 			{
-				ISingleShape singleShape = shapeData.NewSingleShape(shapeSize);
-				IShapeElement shapeElement = singleShape.ShapeElement;
+				ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
+				IShapeElement shapeElement = singleShape.CreateBaseShapeElement();
 				// The curve constraints 3 and 4 match the main and distance line keys of the first
 				// double line below. Change them together.
 				singleShape.SetConstraintsOfTwoPoint2DCurve(3, 4);
 				singleShape.ShapeInputType = ShapeInputType.Silhouette;
 				singleShape.Mirror = true;
-				IShapeElement shapeElement2 = singleShape.StandardShapeElement;
+				IShapeElement shapeElement2 = singleShape.BaseShapeElement;
 				shapeElement2.MirrorType = ShapeMirrorType.AxisYDiameter;
 				// Fcn 16 and 1 are added only to newly built shapes. Existing shapes get only 25
 				// and 26 on the extend path.
@@ -267,7 +267,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement2.AddFcn(1);
 				shapeElement2.AddFcn(25);
 				shapeElement2.AddFcn(26);
-				ITableRefShapeLine shapeLineTable = singleShape.ShapeLineTable;
+				ITableRefShapeLine shapeLineTable = singleShape.TableShapeLine;
 				ITableItemRefShapeLine tableItemRefShapeLine = shapeLineTable.NewTableItemRefShapeLine();
 				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine.MainLineTableLocalKey = 3;
@@ -319,8 +319,8 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// This lookup cannot return null, because the Any check above has just failed for
 				// key 1.
-				ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape arg) => 1 == arg.Guid.Key);
-				IShapeElement shapeElement3 = singleShape2.StandardShapeElement;
+				ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape arg) => 1 == arg.MetaData.Key.Key);
+				IShapeElement shapeElement3 = singleShape2.BaseShapeElement;
 				// The first proportional point with an even key is used as the anchor for both new
 				// points 16 and 17. The two calls differ only in their last flag.
 				Key16 key = shapeElement3.Get3DProportionalPoints().FirstOrDefault((Key16 r) => r.Key % 2 == 0);
@@ -328,7 +328,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeElement3.Add3DProportionalPointToLinesTable(new Key16(17), key, true);
 				shapeElement3.AddFcn(25);
 				shapeElement3.AddFcn(26);
-				ITableRefShapeLine shapeLineTable2 = singleShape2.ShapeLineTable;
+				ITableRefShapeLine shapeLineTable2 = singleShape2.TableShapeLine;
 				ITableItemRefShapeLine tableItemRefShapeLine2 = shapeLineTable2.NewTableItemRefShapeLine();
 				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine2.MainLineTableLocalKey = 3;
@@ -374,22 +374,22 @@ namespace Lanvemex.Components.Data.Templates
 			// 275, and the same points. Only its width measurement ids change, from 31/32/41/42 to
 			// 33/34/43/44. These are the grade and dimension points of the circle-based
 			// dimensioning items.
-			if (!shapeSize.SingleShapes.Any((ISingleShape arg) => arg.Guid.Key == 2))
+			if (!shapeSize.SingleShapes.Any((ISingleShape arg) => arg.MetaData.Key.Key == 2))
 			{
-				ISingleShape singleShape3 = shapeData.NewSingleShape(shapeSize);
-				IShapeElement shapeElement4 = singleShape3.ShapeElement;
+				ISingleShape singleShape3 = shapeData.CreateSingleShape(shapeSize);
+				IShapeElement shapeElement4 = singleShape3.CreateBaseShapeElement();
 				singleShape3.SetConstraintsOfTwoPoint2DCurve(3, 4);
 				singleShape3.ShapeInputType = ShapeInputType.Silhouette;
 				// Shape 2 is not mirrored, while shape 1 is. Both still get the AxisYDiameter
 				// mirror type on their standard element.
 				singleShape3.Mirror = false;
-				IShapeElement shapeElement5 = singleShape3.StandardShapeElement;
+				IShapeElement shapeElement5 = singleShape3.BaseShapeElement;
 				shapeElement5.MirrorType = ShapeMirrorType.AxisYDiameter;
 				shapeElement5.AddFcn(16);
 				shapeElement5.AddFcn(1);
 				shapeElement5.AddFcn(25);
 				shapeElement5.AddFcn(26);
-				ITableRefShapeLine shapeLineTable3 = singleShape3.ShapeLineTable;
+				ITableRefShapeLine shapeLineTable3 = singleShape3.TableShapeLine;
 				ITableItemRefShapeLine tableItemRefShapeLine3 = shapeLineTable3.NewTableItemRefShapeLine();
 				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 				tableItemRefShapeLine3.MainLineTableLocalKey = 3;
@@ -436,8 +436,8 @@ namespace Lanvemex.Components.Data.Templates
 			}
 			// Reached only when shape 2 already exists, because the creation branch returns. As
 			// with shape 1, the lookup is non-null here.
-			ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape arg) => 2 == arg.Guid.Key);
-			IShapeElement shapeElement6 = singleShape4.StandardShapeElement;
+			ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape arg) => 2 == arg.MetaData.Key.Key);
+			IShapeElement shapeElement6 = singleShape4.BaseShapeElement;
 			// This is the same even-key anchor rule as for shape 1, applied to shape 2's own
 			// proportional points.
 			Key16 key2 = shapeElement6.Get3DProportionalPoints().FirstOrDefault((Key16 r) => r.Key % 2 == 0);
@@ -445,7 +445,7 @@ namespace Lanvemex.Components.Data.Templates
 			shapeElement6.Add3DProportionalPointToLinesTable(new Key16(17), key2, true);
 			shapeElement6.AddFcn(25);
 			shapeElement6.AddFcn(26);
-			ITableRefShapeLine shapeLineTable4 = singleShape4.ShapeLineTable;
+			ITableRefShapeLine shapeLineTable4 = singleShape4.TableShapeLine;
 			ITableItemRefShapeLine tableItemRefShapeLine4 = shapeLineTable4.NewTableItemRefShapeLine();
 			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.DoubleLine;
 			tableItemRefShapeLine4.MainLineTableLocalKey = 3;

@@ -168,6 +168,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     IEnumerable<IShapeSize> ShapeSizes { get; }
 
     /// <summary>
+    /// The kind of template the shape was made from (setter 80 sets it); keeps what is set.
+    /// </summary>
+    TemplateType TemplateType { get; set; }
+
+    /// <summary>
     /// This looks up a shape size by its Guid id.
     /// </summary>
     IShapeSize GetShapeSize(System.Guid id);

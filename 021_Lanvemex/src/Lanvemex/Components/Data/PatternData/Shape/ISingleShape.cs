@@ -167,6 +167,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ShapeInputType ShapeInputType { get; set; }
 
 		/// <summary>
+		/// Whether a body feature template (setter 80) mirrors the shape; keeps what is set.
+		/// </summary>
+		bool Mirror { get; set; }
+
+		/// <summary>
 		/// Define the physical unit (cm or inches) in which the single shape's geometry is calculated
 		/// </summary>
 		ShapeInputUnit ShapeInputUnit { get; set; }

@@ -509,7 +509,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		VerticalAndHorizontal = 20,
 		// Mirrored to the front and to the back (the template 35's).
 		MirrorFront = 30,
-		MirrorBack = 31
+		MirrorBack = 31,
+		// Mirrored on the Y axis over the diameter (the template 80's).
+		AxisYDiameter = 230
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -586,7 +588,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// An arc (the template 117's).
 		Arc = 90,
 		// A line that breaks where its points give it (the template 35's).
-		FlexibleBreak = 100
+		FlexibleBreak = 100,
+		// A main line with its distance line (the template 80's).
+		DoubleLine = 230
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -669,6 +673,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		LBelow = 81,
 		// No location, as a shape view with fewer than two lines reports (added at the end).
 		None = 90,
+		// In front (the template 80's).
+		Front = 230,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -748,6 +754,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Marker = 90,
 		// A shape entered by hand (the template 1's).
 		Manual = 100,
+		// A shape entered by its silhouette (the template 80's).
+		Silhouette = 230,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1275,6 +1283,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The base line of a reference shape (the template 29's).
 		BaseLine = 120,
 		// A line that runs through the shape (the template 35's).
-		Through = 130
+		Through = 130,
+		// The first and second main line parts (the template 80's).
+		Mnln_1 = 230,
+		Mnln_2 = 231
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

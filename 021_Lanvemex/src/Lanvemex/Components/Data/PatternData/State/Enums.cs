@@ -822,7 +822,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         OffsetFarBack = 102,
 
         // A point that follows its related point on one axis (the template 1's).
-        Standard = 110
+        Standard = 110,
+
+        // A point graded by a width measurement to another point, and one graded from the centre
+        // to a body circle (the template 80's).
+        WidthMeasurement = 1000,
+        DvhcFromCenterToCircle = 1001
     }
     #endregion
 
@@ -861,6 +866,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A dependency to the left (the template 111's).
         Left = 80,
+
+        // An outer dependency, and one with no orientation (the template 80's).
+        Outer = 1000,
+        Undefined = 1001,
     }
     #endregion
 

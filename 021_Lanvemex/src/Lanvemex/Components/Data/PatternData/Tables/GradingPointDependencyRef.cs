@@ -272,6 +272,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		public string RelativeId { get; set; }
 
+		public GradingPointDependencyOrientation DependencyOrientation
+		{
+			get => this.Orientation;
+			set => this.Orientation = value;
+		}
+
+		public int DependencyPointTableLocalKey
+		{
+			get => this.KindPositionGradingPoint ?? new Key16(0);
+			set => this.KindPositionGradingPoint = new Key16(value);
+		}
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

@@ -222,6 +222,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double DimensionValue { get; set; }
 
+        /// <summary>
+        /// Another build's form (setter 80) of <see cref="StartGradingPointKey"/>,
+        /// <see cref="EndGradingPointKey"/>, <see cref="TolerancePlus"/> and
+        /// <see cref="ToleranceMinus"/>: the grade point the value applies to, the dimension point
+        /// it is measured to, and its plus and minus tolerances.
+        /// </summary>
+        int ApplyToGradePointId { get; set; }
+
+        int DimensionPointId { get; set; }
+
+        long Plus { get; set; }
+
+        long Minus { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

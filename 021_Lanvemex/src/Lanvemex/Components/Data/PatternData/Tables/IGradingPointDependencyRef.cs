@@ -64,6 +64,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         string RelativeId { get; set; }
 
+        /// <summary>
+        /// Another build's form (setter 80) of <see cref="Orientation"/> and of
+        /// <see cref="KindPositionGradingPoint"/>, the key of the point depended on.
+        /// </summary>
+        GradingPointDependencyOrientation DependencyOrientation { get; set; }
+
+        int DependencyPointTableLocalKey { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

@@ -104,6 +104,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int TrackIndex { get; set; }
 
+        /// <summary>
+        /// The measure value and body circle a body feature template (setter 80) gives a size
+        /// entry; each keeps what is set.
+        /// </summary>
+        DoubleValue MeasureValue { get; set; }
+
+        BodyCircle Circle { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -360,6 +360,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Guid BaseShapeSizeGuid { get; set; }
 
+        /// <summary>
+        /// The values a body feature template (setter 80) gives a dimensioning item: whether it
+        /// considers the measures, its measure offset, whether it takes an angle and the offset
+        /// angle, and the top figure it belongs to; each keeps what is set.
+        /// </summary>
+        bool ConsiderMeasures { get; set; }
+
+        DoubleValue MeasureOffset { get; set; }
+
+        bool AngleSpecification { get; set; }
+
+        DoubleValue OffsetAngle { get; set; }
+
+        int TopFigureId { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

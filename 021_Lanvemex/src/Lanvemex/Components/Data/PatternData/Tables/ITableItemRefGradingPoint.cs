@@ -135,6 +135,18 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Guid BaseShapeSizeGuid { get; set; }
 
+	/// <summary>
+	/// Whether a body feature template's (setter 80) grading point considers the measures and the
+	/// grading rule group it belongs to, each keeping what is set; its <c>DependencyPointId</c> is
+	/// another build's form of the point's <see cref="ITableItemRefBase.Key"/>, by which the
+	/// dependencies name it.
+	/// </summary>
+	bool ConsiderMeasures { get; set; }
+
+	int GradingRuleGroupTableLocalKey { get; set; }
+
+	int DependencyPointId { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

@@ -749,5 +749,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Location32 Location { get; set; }
 
         Station32 CurveIndex { get; set; }
+
+        /// <summary>
+        /// The keys a body feature template (setter 80) gives a double line: its main line's and
+        /// distance line's table keys, its index key, the grading point whose width it takes and
+        /// its measurement correction, each keeping what is set; <c>MainLinePart</c> is another
+        /// build's form of <see cref="ShapeMainLineType"/>.
+        /// </summary>
+        int MainLineTableLocalKey { get; set; }
+
+        int DistLineTableLocalKey { get; set; }
+
+        int IndLocalKey { get; set; }
+
+        int WidthMeasurementId { get; set; }
+
+        int MeasurementCorrectionId { get; set; }
+
+        ShapeMainLineType MainLinePart { get; set; }
     } // ITableItemRefShapeLine
 } // ns

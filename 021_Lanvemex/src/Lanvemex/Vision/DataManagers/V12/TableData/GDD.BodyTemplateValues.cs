@@ -1,0 +1,16 @@
+#pragma warning disable 1591
+namespace Lanvemex.Vision.DataManagers.V12.TableData
+{
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The size-specific dimensioning entry's values that the body feature template (setter 80)
+    /// gives it and it holds nowhere else (ISizeSpecificDimensioningData): each keeps what is set.
+    /// </summary>
+    internal sealed partial class GDD
+    {
+        public DoubleValue MeasureValue { get; set; }
+
+        public BodyCircle Circle { get; set; }
+    }
+}

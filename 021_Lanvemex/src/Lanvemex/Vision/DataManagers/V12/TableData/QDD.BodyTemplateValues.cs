@@ -1,0 +1,36 @@
+#pragma warning disable 1591
+namespace Lanvemex.Vision.DataManagers.V12.TableData
+{
+    using Lanvemex.Components.Data;
+
+    /// <summary>
+    /// The body feature template's (setter 80) forms of the concrete dimensioning entry's grading
+    /// point keys and tolerances (IConcreteDimensioningData): each hands on to the entry's own.
+    /// </summary>
+    internal sealed partial class QDD
+    {
+        public int ApplyToGradePointId
+        {
+            get => this.StartGradingPointKey;
+            set => this.StartGradingPointKey = new Key16(value);
+        }
+
+        public int DimensionPointId
+        {
+            get => this.EndGradingPointKey;
+            set => this.EndGradingPointKey = new Key16(value);
+        }
+
+        public long Plus
+        {
+            get => (long)this.TolerancePlus;
+            set => this.TolerancePlus = value;
+        }
+
+        public long Minus
+        {
+            get => (long)this.ToleranceMinus;
+            set => this.ToleranceMinus = value;
+        }
+    }
+}
