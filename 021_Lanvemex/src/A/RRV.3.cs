@@ -6,6 +6,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 using Dalranix.Cps;
 using System;
+using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing.Drawing2D;
@@ -28,7 +29,7 @@ namespace Lanvemex.Components.Business
 
             // The reference point must be set before the loop, so that each child is recalculated
             // against the new position.
-            shapeElementViewModel.SetReferencePosition(startHeightSteppingCalculation);
+            shapeElementViewModel.StartHeightSteppingCalculation = startHeightSteppingCalculation;
 
             foreach (var childShape in GetChildSingleShapes(shapeElementViewModel))
             {
@@ -37,6 +38,13 @@ namespace Lanvemex.Components.Business
                 // stated here.
                 arx.ShapesBusiness.UpdateShapeLine(childShape, true, true, true, null);
             }
+        }
+
+        // The single shapes an element lies in: in this build an element belongs to the one single
+        // shape that holds it.
+        private static IEnumerable<ISingleShapeViewModel> GetChildSingleShapes(IShapeElementViewModel shapeElementViewModel)
+        {
+            return new[] { shapeElementViewModel.SingleShapeViewModel };
         }
     }
 }

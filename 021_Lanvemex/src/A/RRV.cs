@@ -101,7 +101,7 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
         Position<double> startPosition = copiedShape.StartPoint.Position;
         // Each copied shape's start point is offset from the copied position so the copy can be
         // told apart from the source.
-        position = new Position<double>(startPosition.X + RuntimeConstants.GetDouble(67524), startPosition.Y + RuntimeConstants.GetDouble(67532));
+        position = new Position<double>(startPosition.X + CUJ.acqt(67524), startPosition.Y + CUJ.acqt(67532));
         copiedShape.StartPoint.Position = position;
       }
     }

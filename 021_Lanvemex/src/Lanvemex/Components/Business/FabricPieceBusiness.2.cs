@@ -149,7 +149,7 @@ namespace Lanvemex.Components.Business
             // the grading points changed above.
             foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
-                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
+                arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
         }
 
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.Business
             this.EditGradingMode = EditGradingModes.FabricPieceSymmetry;
             foreach (ISingleShapeViewModel singleShapeViewModel2 in fabricPieceViewModel.GetSingleShapeViewModels())
             {
-                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel2, true, true, true, null);
+                arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel2, true, true, true, null);
             }
         }
 
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Business
 
                 if (onLeftHalf)
                 {
-                    if (KnittingWorkspaceViewModel.GradingpointWorkspace.IsLeftHalfGradingpoint(gradingPointViewModel))
+                    if (arx.GradingPointBusiness.IsLocationLeftHalf(gradingPointViewModel))
                     {
                         return false;
                     }
@@ -243,7 +243,7 @@ namespace Lanvemex.Components.Business
 
                 if (!onLeftHalf)
                 {
-                    if (!KnittingWorkspaceViewModel.GradingpointWorkspace.IsLeftHalfGradingpoint(gradingPointViewModel))
+                    if (!arx.GradingPointBusiness.IsLocationLeftHalf(gradingPointViewModel))
                     {
                         return false;
                     }
@@ -340,7 +340,7 @@ namespace Lanvemex.Components.Business
             // Recalculate shape mark positions
             foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
-                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
+                arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Lanvemex.Components.Business
 
             foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
-                PatternBuildLineBusiness.Current.ApplyShapeLinePointsSymmetry(singleShapeViewModel, true, true, true, null);
+                arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
 
             // Inner seam design elements are reset last, once the points and lines are in place.

@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Business
             // before being copied.
             foreach (var gpViewModel in oldNewGradingPointViewModel.GradingPoints.Where(gp => oldNewKeyPairs.ContainsKey(gp.Key)))
             {
-                var dimensioningViewModels = arx.Pieces.GetDimensioningViewModels(gpViewModel);
+                var dimensioningViewModels = arx.GradingPointBusiness.GetDimensionings(gpViewModel);
                 if (dimensioningViewModels.Any())
                 {
                     allNewDimensioningViewModels.AddRange(dimensioningViewModels);
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Business
                 shapeLine => removeLeftSide ? shapeLine.IsAtLeftSide : !shapeLine.IsAtLeftSide).Select(shapeLine => shapeLine.OutLine).ToList();
 
             commonGradingPoint.AddRange(pieceViewModel.GetGradingPoints().Where(
-                gradingPoint => arx.Pieces.IsAtLeftSide(gradingPoint) == removeLeftSide));
+                gradingPoint => arx.GradingPointBusiness.IsLocationLeftHalf(gradingPoint) == removeLeftSide));
 
             ChangeOperation(pieceViewModel, removeLeftSide, commonGradingPoint, dontChangeGps);
         }
@@ -256,7 +256,7 @@ namespace Lanvemex.Components.Business
                 {
                     if (firstPoint.CutOn)
                     {
-                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.Pieces.GetCutCoordinateViewModel(firstPoint).Key);
+                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.GradingPointBusiness.GetMirroredGradingPoint(firstPoint).Key);
                     }
                     else
                     {
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Business
                             arx.IgnoreMode = defValue;
                             return;
                         }
-                        var gpViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
+                        var gpViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
                         var strategy = gPDependency.Strategy;
                         var referenceHorizontal = strategy == ReferenceStrategy.Horizontal || strategy == ReferenceStrategy.HorizontalExtrapolated;
                         var referenceVertical = strategy == ReferenceStrategy.Vertical || strategy == ReferenceStrategy.VerticalExtrapolated;
@@ -354,7 +354,7 @@ namespace Lanvemex.Components.Business
                 // both directions.
                 if (commonGradingPoint.CutOn)
                 {
-                    var tableGradingPointViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
+                    var tableGradingPointViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
                     arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
                     if (arx.Pieces.HasControlDimensionings(commonGradingPoint))
                     {
@@ -424,8 +424,8 @@ namespace Lanvemex.Components.Business
                     // counterparts and the offset is negated, e.g. an offset of 5 becomes -5.
                     if (!dimensioningViewModel.IsHorizontal)
                     {
-                        var newStart = start.CutOn ? arx.Pieces.GetCutCoordinateViewModel(start) : start;
-                        var newEnd = end.CutOn ? arx.Pieces.GetCutCoordinateViewModel(end) : end;
+                        var newStart = start.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
+                        var newEnd = end.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
                         var offset = concreteDimension.Offset * -1;
                         parameter.Start = newStart;
                         parameter.End = newEnd;
@@ -434,10 +434,10 @@ namespace Lanvemex.Components.Business
                         parameter.Measurement = concreteDimension.Measurement;
                         parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
                     }
-                    else if (arx.Pieces.IsAtLeftSide(start) == removeLeftSide && arx.Pieces.IsAtLeftSide(end) == removeLeftSide)
+                    else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide && arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide)
                     {
-                        var cutStart = arx.Pieces.GetCutCoordinateViewModel(start);
-                        var cutEnd = arx.Pieces.GetCutCoordinateViewModel(end);
+                        var cutStart = arx.GradingPointBusiness.GetMirroredGradingPoint(start);
+                        var cutEnd = arx.GradingPointBusiness.GetMirroredGradingPoint(end);
                         if (cutStart != null && cutEnd != null)
                         {
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
@@ -465,14 +465,14 @@ namespace Lanvemex.Components.Business
                         parameter.Measurement = concreteDimension.Measurement;
                         parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
                     }
-                    else if (arx.Pieces.IsAtLeftSide(start) != arx.Pieces.IsAtLeftSide(end) &&
+                    else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) != arx.GradingPointBusiness.IsLocationLeftHalf(end) &&
                              IsValidMeasurement(concreteDimension.Measurement))
                     {
                         // Start and end are a cut pair: one dimension from the kept point to the
                         // origin replaces it.
-                        if (arx.Pieces.GetCutCoordinateViewModel(start) == end)
+                        if (arx.GradingPointBusiness.GetMirroredGradingPoint(start) == end)
                         {
-                            var remaining = arx.Pieces.IsAtLeftSide(start) == removeLeftSide ? end : start;
+                            var remaining = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? end : start;
                             var halfMeasurement = concreteDimension.Measurement / 2;
                             parameter.Start = remaining;
                             parameter.End = origin;
@@ -483,8 +483,8 @@ namespace Lanvemex.Components.Business
                         }
                         else
                         {
-                            var newStart = arx.Pieces.IsAtLeftSide(start) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(start) : start;
-                            var newEnd = arx.Pieces.IsAtLeftSide(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
+                            var newStart = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(start) : start;
+                            var newEnd = arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
                             var halfMeasurement = concreteDimension.Measurement / 2;
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
                             parameter.Start = origin;

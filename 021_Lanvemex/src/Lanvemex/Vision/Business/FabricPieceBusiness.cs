@@ -43,7 +43,7 @@ namespace Lanvemex.Components.Business
             bool needsMirroredGradingPoints = true;
             // Iterates the sizes of the source fabric piece, so every size there must also exist
             // in the target piece, or the loop throws.
-            foreach (var singleShapeItem in sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.SingleShapes)
+            foreach (var singleShapeItem in sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 var originalElement = singleShapeItem.ShapeElements.FirstOrDefault(e => e.ElementKey == sourceShapeElement.ElementKey);
                 if (originalElement == null)
@@ -68,7 +68,7 @@ namespace Lanvemex.Components.Business
                         .OrderBy(y => y.Sequence);
                     foreach(var sourceShapeLine in gradingPointTableLines)
                     {
-                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPoints.FirstOrDefault(x => x.GradingPointKey == sourceShapeLine.StartPoint.GradingPointKey);
+                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(x => x.GradingPointKey == sourceShapeLine.StartPoint.GradingPointKey);
                         if (gp != null)
                         {
                             // A start point shared by several lines is copied once; the dictionary
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Business
             // Collects grading points freed in any size, with no duplicates, so findings are
             // updated once for all of them.
             var associatedGradingPoints = new HashSet<Key16>();
-            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.SingleShapes)
+            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 _application.ShapeElementPositioner.RemoveShapeElementFromSizePart(singleShape, sequenceOfRemove,
                     ref associatedGradingPoints);
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Business
             }
 
             // Positions are recalculated only after the element is gone from every size.
-            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.SingleShapes)
+            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
             }
@@ -375,7 +375,7 @@ namespace Lanvemex.Components.Business
             // The next number is taken once, so the element keeps the same number in every size.
             int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(fabricPiece, shapeElementType);
 
-            foreach (var singleShapeItem in fabricPiece.SingleShapes)
+            foreach (var singleShapeItem in fabricPiece.GetSingleShapeViewModels())
             {
                 foreach (var shapeElement in singleShapeItem.ShapeElements)
                 {
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Business
 
             var fabricPiece = sourceShapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel;
 
-            foreach (var singleShapeItem in fabricPiece.SingleShapes)
+            foreach (var singleShapeItem in fabricPiece.GetSingleShapeViewModels())
             {
                 foreach (var shapeElement in singleShapeItem.ShapeElements)
                 {

@@ -60,14 +60,14 @@ namespace Lanvemex.Components.Business
             foreach (ISingleShapeViewModel shape in gradingPoint.GetFabricPiece().Shapes)
             {
                 // Copied with ToList because removing a dummy changes the collection being walked.
-                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.RefShape)
+                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine)
                              .KnittingRangePlacementDataEntries.ToList())
                 {
                     // Each dummy is added to the opposite grading point before it is removed here,
                     // so the section is never without a holder.
-                    _patternViewModel.ShapeLines.GetOppositeGradingPoint(gradingPoint).GetShapeMark(shape.RefShape)
+                    _patternViewModel.ShapeLines.GetOppositeGradingPoint(gradingPoint).GetShapeMark(shape.SingleShape.TableShapeLine)
                         .KnittingRange.AddDummy(placementData.Section);
-                    gradingPoint.GetShapeMark(shape.RefShape).KnittingRange.RemoveDummy(placementData.Section);
+                    gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine).KnittingRange.RemoveDummy(placementData.Section);
                 }
             }
         }
@@ -75,15 +75,15 @@ namespace Lanvemex.Components.Business
         private void FindShapeThenInsertNewGradingPoint(ITableItemFabricPieceViewModel tableItem, bool isLeft,
             ISingleShapeViewModel shape)
         {
-            ITableRefShapeLine tableRefShapeLines = shape.RefShape;
+            ITableRefShapeLine tableRefShapeLines = shape.SingleShape.TableShapeLine;
             LineLocation lineLocation;
             if (isLeft)
             {
-                lineLocation = LineLocation.Left;
+                lineLocation = LineLocation.LeftHalf;
             }
             else
             {
-                lineLocation = LineLocation.Right;
+                lineLocation = LineLocation.RightHalf;
             }
 
             Position<double> insertLine =
@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Business
 
             ITableItemGradingPointViewModel insertNewGradingPoint =
                 _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
-            ITableItemShapeLineViewModel shapeLineForGp = shape.GetShapeLines(shape.RefShape)
+            ITableItemShapeLineViewModel shapeLineForGp = shape.GetShapeLines(shape.SingleShape.TableShapeLine)
                 .FirstOrDefault(m => m.GetFirst == gradingPoint);
             if (shapeLineForGp == null)
             {
@@ -115,7 +115,7 @@ namespace Lanvemex.Components.Business
             _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.FirstGradingPoint);
             foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
-                ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.GetShapeLines(shape.RefShape)
+                ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.GetShapeLines(shape.SingleShape.TableShapeLine)
                     .FirstOrDefault(m => m.GetFirst == insertStartPoint);
                 // Stops at the first shape without a matching line, leaving later shapes
                 // unrecalculated.
@@ -246,9 +246,9 @@ namespace Lanvemex.Components.Business
             // side and the right piece along its left side, so points follow the outline order.
             this.InsertGp(newTableItemFabricPieceViewModel, false, default(Position<double>), false);
             this.InsertGp(tableItemFabricPieceViewModelLeft, newTableItemFabricPieceViewModel, startLeftGp, endLeftGP,
-                LineLocation.Right);
+                LineLocation.RightHalf);
             this.InsertGp(tableItemFabricPieceViewModelRight, newTableItemFabricPieceViewModel, startRightGP, endRightGP,
-                LineLocation.Left);
+                LineLocation.LeftHalf);
 
             // Value range placements are redistributed only once both halves are in place.
             this.AddPlacementsInValueRanges(newTableItemFabricPieceViewModel, PlacementRange.All);
@@ -269,7 +269,7 @@ namespace Lanvemex.Components.Business
             LineLocation lineLocation)
         {
             IList<ITableItemGradingPointViewModel> gradingPointsInbetween =
-                GetGradingPointsInbetweenLineSections(startGP, endGP, lineLocation == LineLocation.Left);
+                GetGradingPointsInbetweenLineSections(startGP, endGP, lineLocation == LineLocation.LeftHalf);
 
             Dictionary<Guid, Point> startPoints = new Dictionary<Guid, Point>();
             Key16 keyStartGp = startGP.Key;
@@ -285,12 +285,12 @@ namespace Lanvemex.Components.Business
                 // keyed by the shape's drawing id for the inserts below.
                 var x = !secondStart
                     ? 0
-                    : startGP.GetShapeMark(shape.RefShape).UiPositionForEditing.X * 2.58;
+                    : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.X * 2.58;
                 var y = !secondStart
                     ? 0
-                    : startGP.GetShapeMark(shape.RefShape).UiPositionForEditing.Y * 2.58;
+                    : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.Y * 2.58;
 
-                startPoints.Add(shape.RefShape.GetA4DrawingsId(), new Point(x, y));
+                startPoints.Add(shape.SingleShape.TableShapeLine.GetA4DrawingsId(), new Point(x, y));
             }
 
             var emptyKey = Key16.Empty;
@@ -306,7 +306,7 @@ namespace Lanvemex.Components.Business
                 var gradingPointToAdd = gradingPointsInbetween[index];
                 // First throws if the current shape has no line starting at this point, so every
                 // collected point must start a line in that shape.
-                var firstShapeMurrow = s0.GetShapeLines(s0.RefShape.GetA4DrawingsId())
+                var firstShapeMurrow = s0.GetShapeLines(s0.SingleShape.TableShapeLine.GetA4DrawingsId())
                     .First(m => m.GetFirst == gradingPointToAdd);
 
                 // A last point that lies on the opposite side is the closing corner and is not
@@ -339,14 +339,14 @@ namespace Lanvemex.Components.Business
 
                 // Each inserted point is chained after the previous one through its line's drawing
                 // id; First throws if the new piece lacks that line.
-                emptyKey = s1.GetShapeLines(s1.RefShape.GetA4DrawingsId()).First(m => m.GradingPointRef == gradingPointToAdd.Key).A4DrawingsId;
+                emptyKey = s1.GetShapeLines(s1.SingleShape.TableShapeLine.GetA4DrawingsId()).First(m => m.GradingPointRef == gradingPointToAdd.Key).A4DrawingsId;
             }
 
             foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GetGradingPoints().Where(m => m.AllPlaceholders).ToList())
             {
-                Point startPoint = startGP.GetShapeMark(s0.RefShape).UiPositionForEditing;
-                Point endPoint = endGP.GetShapeMark(s0.RefShape).UiPositionForEditing;
-                Point gpShapeMark0 = markStartItem0.GetShapeMark(s0.RefShape).UiPositionForEditing;
+                Point startPoint = startGP.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
+                Point endPoint = endGP.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
+                Point gpShapeMark0 = markStartItem0.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
                 // Cross product of start→end with start→mark; its sign tells which side of the
                 // joining line the mark lies on, and Convert.ToInt32 rounds so values within 0.5
                 // of zero count as zero.
@@ -354,8 +354,8 @@ namespace Lanvemex.Components.Business
                                              (endPoint.Y - startPoint.Y) * (gpShapeMark0.X - startPoint.X));
                 // Zero, meaning on the line or rounded to it, is taken for the left piece only, so
                 // a mark on the seam is copied once and not from both pieces.
-                if ((lineLocation == LineLocation.Left && result >= 0) ||
-                    (lineLocation == LineLocation.Right && result < 0))
+                if ((lineLocation == LineLocation.LeftHalf && result >= 0) ||
+                    (lineLocation == LineLocation.RightHalf && result < 0))
                 {
                     var newMark = _patternViewModel.NewEditablePattern.InsertMark(s1, markStartItem0, startPoints);
                     if (newMark != null)
@@ -366,7 +366,7 @@ namespace Lanvemex.Components.Business
                         {
                             var markStartItem = singleShapeViewModel.ShapeMarks
                                 .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, markStartItem0.RefGradingPoint));
-                            var markEndItem = newFabricPiece.GetShape(singleShapeViewModel.RefShape).ShapeMarks
+                            var markEndItem = newFabricPiece.GetShape(singleShapeViewModel.SingleShape.TableShapeLine).ShapeMarks
                                 .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, newMark.RefGradingPoint));
                             if (markStartItem != null && markEndItem != null)
                             {
@@ -423,10 +423,10 @@ namespace Lanvemex.Components.Business
         private IList<ITableItemGradingPointViewModel> GetGradingPointsInbetweenLineSections(
             ITableItemGradingPointViewModel start, ITableItemGradingPointViewModel end, bool isLeft)
         {
-            var targetLocation = LineLocation.Left;
+            var targetLocation = LineLocation.LeftHalf;
             if (isLeft)
             {
-                targetLocation = LineLocation.Right;
+                targetLocation = LineLocation.RightHalf;
             }
 
             var gradingPointsInbetween = new List<ITableItemGradingPointViewModel>();

@@ -448,6 +448,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
 		COPY_MARKS,
+		// A mark standing for an added grading point (the fabric piece business's; added at the end).
+		AdditionalPoint,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -665,6 +667,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The line on the left and the line below (the template 35's).
 		LLeft = 80,
 		LBelow = 81,
+		// The clip lines at the start and the end of an element, and the element's own line (the
+		// fabric piece business's; added at the end).
+		ClipStart = 90,
+		ClipEnd = 91,
+		Self = 92,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -1007,7 +1014,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		close,
 		TimesOne = 6,
 		// The stepping of the layer B (the template 35's).
-		LayerB = 20
+		LayerB = 20,
+		// The stepping at the end and at the first point of a traced or imported outline, which may
+		// be both, and at its open points (the fabric piece business's; added at the end).
+		End = 32,
+		First = 64,
+		Open = 128
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
