@@ -29,7 +29,7 @@ namespace Lanvemex.Components.Business
             ITableItemFabricPieceViewModel newPieceViewModel,
             Dictionary<Key16, Key16> oldNewKeyPairs)
         {
-            var oldNewGradingPointViewModel = pieceViewModel.ShapeSize.TableEntire.TableGradingPoint;
+            var oldNewGradingPointViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
             var allNewDimensioningViewModels = new List<ITableItemDimensioningViewModel>();
             // Only grading points present in the key map are considered. A dimensioning attached
             // to several of these points is returned once per point, so it is de-duplicated below
@@ -64,11 +64,11 @@ namespace Lanvemex.Components.Business
                     var sizeParameter = new NewDimensioningParameter
                     {
                         Reference = firstTableDimension,
-                        Start = startGradingPointViewModel,
-                        End = endGradingPointViewModel,
-                        IsHorizontal = newDimensioningViewModel.IsHorizontal,
-                        Measurement = dimension.Measurement,
-                        Offset = dimension.Offset
+                        StartGradingPointViewModel = startGradingPointViewModel,
+                        EndGradingPointViewModel = endGradingPointViewModel,
+                        IsDimensioningHorizontal = newDimensioningViewModel.IsHorizontal,
+                        TableItemMeasurementOrFormulaViewModel = dimension.Measurement,
+                        DimensioningOffsetInView = dimension.Offset
                     };
                     // After the loop this holds the dimensioning created in the last pass; it
                     // stays null when there are no concrete dimensions, and that dimensioning is
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Business
             // ToList takes a snapshot because copying a control dimension can add to this same
             // collection.
             foreach (var controlDimensioningViewModel in
-                pieceViewModel.ShapeSize.TableEntire.TableControlDimensioning.ControlDimensionings.ToList())
+                pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.ToList())
             {
                 // Only the start point is checked; a missing end point makes the indexer below
                 // throw.
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Business
             ITableItemFabricPieceViewModel pieceViewModel,
             bool mirror)
         {
-            var tableFabricPieceViewModel = pieceViewModel.ShapeSize.TableEntire.TableFabricPiece;
+            var tableFabricPieceViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel;
             var keyPairs = new Dictionary<Key16, Key16>();
             var stringBuilder = new StringBuilder();
 
@@ -183,7 +183,7 @@ namespace Lanvemex.Components.Business
             bool removeLeftSide,
             bool dontChangeGps = false)
         {
-            var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
+            var shapeSizeItemViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
             var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
 
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Business
             // restored to defValue on every exit; both the early return inside the dependency loop
             // and the end of the method do this, so any new return has to restore it too.
             arx.IgnoreMode = Ignore.DoNotSetMeasure;
-            var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
+            var shapeSizeItemViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
             // ToList is needed because elements are removed while iterating.
             foreach (var shapeLineViewModel in shapeSizeViewModel.ShapeElements.ToList())
@@ -427,12 +427,12 @@ namespace Lanvemex.Components.Business
                         var newStart = start.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
                         var newEnd = end.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
                         var offset = concreteDimension.Offset * -1;
-                        parameter.Start = newStart;
-                        parameter.End = newEnd;
-                        parameter.Offset = offset;
+                        parameter.StartGradingPointViewModel = newStart;
+                        parameter.EndGradingPointViewModel = newEnd;
+                        parameter.DimensioningOffsetInView = offset;
                         parameter.IsCopy = true;
-                        parameter.Measurement = concreteDimension.Measurement;
-                        parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                        parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                        parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                     }
                     else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide && arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide)
                     {
@@ -441,12 +441,12 @@ namespace Lanvemex.Components.Business
                         if (cutStart != null && cutEnd != null)
                         {
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
-                            parameter.Start = cutStart;
-                            parameter.End = cutEnd;
-                            parameter.Offset = concreteDimension.Offset;
+                            parameter.StartGradingPointViewModel = cutStart;
+                            parameter.EndGradingPointViewModel = cutEnd;
+                            parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.Measurement = concreteDimension.Measurement;
-                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                            parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                         }
                         else
                         {
@@ -458,12 +458,12 @@ namespace Lanvemex.Components.Business
                         // This compares with the piece's origin object, not with IsOrigin.
                         var other = start == origin ? end : start;
                         arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
-                        parameter.Start = other;
-                        parameter.End = origin;
-                        parameter.Offset = concreteDimension.Offset;
+                        parameter.StartGradingPointViewModel = other;
+                        parameter.EndGradingPointViewModel = origin;
+                        parameter.DimensioningOffsetInView = concreteDimension.Offset;
                         parameter.IsCopy = true;
-                        parameter.Measurement = concreteDimension.Measurement;
-                        parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                        parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                        parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                     }
                     else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) != arx.GradingPointBusiness.IsLocationLeftHalf(end) &&
                              IsValidMeasurement(concreteDimension.Measurement))
@@ -474,12 +474,12 @@ namespace Lanvemex.Components.Business
                         {
                             var remaining = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? end : start;
                             var halfMeasurement = concreteDimension.Measurement / 2;
-                            parameter.Start = remaining;
-                            parameter.End = origin;
-                            parameter.Offset = concreteDimension.Offset;
+                            parameter.StartGradingPointViewModel = remaining;
+                            parameter.EndGradingPointViewModel = origin;
+                            parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.Measurement = halfMeasurement;
-                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.TableItemMeasurementOrFormulaViewModel = halfMeasurement;
+                            parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                         }
                         else
                         {
@@ -487,12 +487,12 @@ namespace Lanvemex.Components.Business
                             var newEnd = arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
                             var halfMeasurement = concreteDimension.Measurement / 2;
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
-                            parameter.Start = origin;
-                            parameter.End = newStart;
-                            parameter.Offset = concreteDimension.Offset;
+                            parameter.StartGradingPointViewModel = origin;
+                            parameter.EndGradingPointViewModel = newStart;
+                            parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.Measurement = halfMeasurement;
-                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.TableItemMeasurementOrFormulaViewModel = halfMeasurement;
+                            parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                             parameter.Reference = dimensioningViewModel.IsFormula
                                 ? dimensioningViewModel.FormulaReference
                                 : dimensioningViewModel.MeasurementReference;
@@ -504,7 +504,7 @@ namespace Lanvemex.Components.Business
                             }
                             if (newEnd != null)
                             {
-                                parameter.End = newEnd;
+                                parameter.EndGradingPointViewModel = newEnd;
                                 CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
                             }
                             // This return leaves the whole method, not only the loop, so any
@@ -518,7 +518,7 @@ namespace Lanvemex.Components.Business
                     // parameter.Start stays null when no branch filled it, and then nothing is
                     // recreated.
                     arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, true, false);
-                    if (parameter.Start != null)
+                    if (parameter.StartGradingPointViewModel != null)
                     {
                         parameter.Reference = dimensioningViewModel.IsFormula
                             ? dimensioningViewModel.FormulaReference

@@ -52,15 +52,15 @@ namespace Lanvemex.Components.Business
             XElement shapeAsXElement = shape.ToXElement(storageSchema, null);
             // The density keys are set before the shapes are inserted, so the name, kind and
             // density sync below starts from the keys chosen here.
-            newFabricPieceTableItemViewModel.StitchDensityKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, false);
+            newFabricPieceTableItemViewModel.StitchDensityPatternKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, false);
             newFabricPieceTableItemViewModel.SymmetricalStitchDensityKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, true);
-            foreach (var shapeSizeItemViewModel in shapeDataViewModel.ShapeSizeItems)
+            foreach (var shapeSizeItemViewModel in shapeDataViewModel.Items)
             {
-                ISingleShape singleShape = shapeDataViewModel.DataModel.CreateSingleShape();
+                ISingleShape singleShape = shapeDataViewModel.ShapeData.CreateSingleShape();
                 bool isLoaded = singleShape.LoadFromXElement(shapeAsXElement);
                 // Each copied shape takes the union key or id of the target data model, not the
                 // one stored in the source shape's XML.
-                singleShape.Header.UnionKeyOrId = shapeDataViewModel.DataModel.UnionKeyOrId;
+                singleShape.Header.UnionKeyOrId = shapeDataViewModel.ShapeData.UnionKeyOrId;
                 shapeSizeItemViewModel.Assortment.Add(singleShape);
                 // Only sizes where a view model is found for the new fabric piece have their shape
                 // inserted through the single shape business.
@@ -88,7 +88,7 @@ namespace Lanvemex.Components.Business
             Key16 densityKey;
             if (isSymmetrical)
             {
-                switch (viewModel.Type)
+                switch (viewModel.ShapeKind)
                 {
                     case SingleShapeKind.Sleeve:
                         densityKey = new Key16(65522);
@@ -105,7 +105,7 @@ namespace Lanvemex.Components.Business
             {
                 // Non-symmetrical densities only tell sleeves apart; every other kind gets the
                 // same key.
-                densityKey = viewModel.Type == SingleShapeKind.Sleeve ? new Key16(65524) : new Key16(65526);
+                densityKey = viewModel.ShapeKind == SingleShapeKind.Sleeve ? new Key16(65524) : new Key16(65526);
             }
             IShapeDataViewModel shapeDataViewModel = viewModel.ShapeDataViewModel;
             if (shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.Items.All(stitchDensity => stitchDensity.Key != densityKey))
@@ -120,16 +120,16 @@ namespace Lanvemex.Components.Business
         {
             switch (changedValue)
             {
-                case TableItemRefFabricPieceProperties.SlaveDesignNo:
+                case TableItemRefFabricPieceProperties.Description:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Name);
                     break;
                 case TableItemRefFabricPieceProperties.ShapeLines:
                     UpdateFabricPieceShapeLine(fabricPieceViewModel);
                     break;
-                case TableItemRefFabricPieceProperties.StitchDensityRef:
+                case TableItemRefFabricPieceProperties.StitchDensityPatternKey:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Density);
                     break;
-                case TableItemRefFabricPieceProperties.Type:
+                case TableItemRefFabricPieceProperties.ShapeKind:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.ShapeKind);
                     // A change of kind or position also changes dependent tables, so those are
                     // rebuilt after the shapes are synced.
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.Business
                 case TableItemRefFabricPieceProperties.Key:
                     throw new NotSupportedException("The key of a fabric piece can not be changed.");
                 // These properties cause no shape update here.
-                case TableItemRefFabricPieceProperties.PatternRotation:
+                case TableItemRefFabricPieceProperties.RotationAngle:
                 case TableItemRefFabricPieceProperties.IsFoldingPieceSymmetrical:
                 case TableItemRefFabricPieceProperties.IsFoldingPieceSymAxisVert:
                 case TableItemRefFabricPieceProperties.Elements:
@@ -197,7 +197,7 @@ namespace Lanvemex.Components.Business
                     // list. The context key is set only after the add, so the entry that was added
                     // is the one that gets the change.
                     viewModel.ShapeDataViewModel.Table.Layout.DefaultShapeLineValues.Add(defaultLineValue);
-                    if (viewModel.Type == SingleShapeKind.Armhole)
+                    if (viewModel.ShapeKind == SingleShapeKind.Armhole)
                     {
                         // For armholes the default line values are tagged with the ushort maximum
                         // as context key.
@@ -219,8 +219,8 @@ namespace Lanvemex.Components.Business
         {
             // The old angle is kept because rotating the grading point related data needs the
             // angle the shapes had before.
-            var oldRotationAngle = fabricPieceViewModel.PatternRotation;
-            fabricPieceViewModel.PatternRotation = newRotationAngle;
+            var oldRotationAngle = fabricPieceViewModel.RotationAngle;
+            fabricPieceViewModel.RotationAngle = newRotationAngle;
             foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 arx.SingleShapeBusiness.RotateGradingPointRelated(singleShapeViewModel, oldRotationAngle);
@@ -280,11 +280,11 @@ namespace Lanvemex.Components.Business
             // the same type, e.g. with two pieces of that type the suffix is "FTI3".
             newFabricPieceTableItem.Key = externTable.NextFreeKey;
             newFabricPieceTableItem.SlaveDesignNo = Guid.NewGuid().ToString();
-            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.Type.Equals(newFabricPieceTableItem.Type));
+            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.ShapeKind.Equals(newFabricPieceTableItem.Type));
             newFabricPieceTableItem.SlaveDesignNo = newFabricPieceTableItem.SlaveDesignNo + "FTI" + (tableItems.Count() + 1);
             newFabricPieceTableItem.ActiveGradingTable = GradingPointTable.ZeroSeam;
             newFabricPieceTableItem.PassiveGradingTable = GradingPointTable.Seam;
-            newFabricPieceTableItem.FabricGroupId = shapeDataViewModel.DataModel.Garment.GeneralInfo.FabricGroupId;
+            newFabricPieceTableItem.FabricGroupId = shapeDataViewModel.ShapeData.Garment.GeneralInfo.FabricGroupId;
             UnionKeyOrId unionKeyOrId = newFabricPieceTableItem.UnionKeyOrId;
             // A basic shape partner is set only when the union key or id of the new item is not
             // empty.
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Business
                 newFabricPieceTableItem.BasicShapePartner = GradingPointTable.ZeroDefault;
             }
             IStartDataRef startData = newFabricPieceTableItem.StartData;
-            shapeDataViewModel.DataModel.Garment.GeneralInfo.Start.CopyTo(startData);
+            shapeDataViewModel.ShapeData.Garment.GeneralInfo.Start.CopyTo(startData);
             bool isInserted = externTable.InsertOrUpdate(newFabricPieceTableItem);
 
             // A null is returned when the inserted item has no view model, and then no grading
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Business
         internal static void UpdateShapeElementOffsetValues(IShapeDataViewModel shapeDataViewModel)
         {
             double strokeThickness = shapeDataViewModel.Table.Layout.StrokeThickness;
-            var singleShapeViewModels = shapeDataViewModel.ShapeSizeItems.SelectMany(shapeSize => shapeSize.SingleShapeViewModels);
+            var singleShapeViewModels = shapeDataViewModel.Items.SelectMany(shapeSize => shapeSize.SingleShapeViewModels);
             foreach (var singleShapeViewModel in singleShapeViewModels)
             {
                 singleShapeViewModel.StrokeThickness = strokeThickness;
@@ -341,9 +341,9 @@ namespace Lanvemex.Components.Business
                 {
                     // The name is written only when it differs, which avoids change notifications
                     // that would do nothing.
-                    if (singleShapeViewModel.SingleShape.Header.Name != fabricPieceViewModel.SlaveDesignNo)
+                    if (singleShapeViewModel.SingleShape.Header.Name != fabricPieceViewModel.Description)
                     {
-                        singleShapeViewModel.SingleShape.Header.Name = fabricPieceViewModel.SlaveDesignNo.ToString();
+                        singleShapeViewModel.SingleShape.Header.Name = fabricPieceViewModel.Description.ToString();
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.ShapeKind))
@@ -356,10 +356,10 @@ namespace Lanvemex.Components.Business
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Density))
                 {
                     Key16 shapeDensityKey = singleShapeViewModel.SingleShape.StitchDensityKey;
-                    Key16 fabricPieceDensityKey = fabricPieceViewModel.StitchDensityKey;
+                    Key16 fabricPieceDensityKey = fabricPieceViewModel.StitchDensityPatternKey;
                     if (shapeDensityKey.Key != fabricPieceDensityKey.Key)
                     {
-                        singleShapeViewModel.SingleShape.StitchDensityKey = fabricPieceViewModel.StitchDensityKey;
+                        singleShapeViewModel.SingleShape.StitchDensityKey = fabricPieceViewModel.StitchDensityPatternKey;
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.StartData))
@@ -396,15 +396,15 @@ namespace Lanvemex.Components.Business
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithCombKnittingElementOrNeedleAction))
                 {
-                    singleShapeViewModel.SingleShape.ProtectionRows.WithCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithCombKnittingElementOrNeedleAction;
+                    singleShapeViewModel.ProtectionRows.WithCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRowsRef.WithCombKnittingElementOrNeedleAction;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithoutCombKnittingElementOrNeedleAction))
                 {
-                    singleShapeViewModel.SingleShape.ProtectionRows.WithoutCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithoutCombKnittingElementOrNeedleAction;
+                    singleShapeViewModel.ProtectionRows.WithoutCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRowsRef.WithoutCombKnittingElementOrNeedleAction;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.IsUsed))
                 {
-                    singleShapeViewModel.SingleShape.ProtectionRows.IsUsed = fabricPieceViewModel.ProtectionRows.IsUsed;
+                    singleShapeViewModel.ProtectionRows.IsUsed = fabricPieceViewModel.ProtectionRowsRef.IsUsed;
                 }
             }
         }

@@ -45,7 +45,7 @@ namespace Lanvemex.Components.Business
             // in the target piece, or the loop throws.
             foreach (var singleShapeItem in sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                var originalElement = singleShapeItem.ShapeElements.FirstOrDefault(e => e.ElementKey == sourceShapeElement.ElementKey);
+                var originalElement = singleShapeItem.ShapeElementViewModelCollection.FirstOrDefault(e => e.ElementKey == sourceShapeElement.Key);
                 if (originalElement == null)
                 {
                     throw new Exception("Source Shape Element should not be null");
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Business
                 // the first size only; later sizes reuse the key map built here.
                 if (needsMirroredGradingPoints)
                 {
-                    var originalTable = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPointTable;
+                    var originalTable = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
                     // Only lines running along the single shape contribute grading points, taken
                     // in sequence order so the new point names follow the outline order.
                     var gradingPointTableLines = sourceShapeElement.ShapeLines.Where(x => x.PseType == PointShapeElementType.LineAlongSingleShape)
@@ -145,9 +145,9 @@ namespace Lanvemex.Components.Business
                 _application.ShapeElementPositioner.MirrorShapeElementFromSameGradingPoints(originalElement, newElement, nextNumberInTypeForShapeElement, existingNewGpPairs, elementPosition);
             }
 
-            var gpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPointTable;
+            var gpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
             var oldGPG = gpGroup.GradingPointGroupings;
-            var groupedTable = targetFabricPiece.GradingPointTable;
+            var groupedTable = targetFabricPiece.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
 
             // Groupings are rebuilt from the source table; a copy is made only when at least two
             // of a grouping's points were duplicated, since a single point makes no group.
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.Business
             // lines, only those with both end points duplicated are copied.
             foreach (var sourceControlDimensioning in dimGroup.ControlDimensionings.ToList())
             {
-                var sourceGpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GradingPointTable;
+                var sourceGpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
 
                 if (existingNewGpPairs.ContainsKey(sourceControlDimensioning.StartGradingPointKey))
                 {
@@ -250,7 +250,7 @@ namespace Lanvemex.Components.Business
                             return false;
                         }
 
-                        if (lineShapeElement.ShapeElement.ElementKey.Key != shapeElementViewModel.ElementKey.Key)
+                        if (lineShapeElement.ShapeElement.ElementKey.Key != shapeElementViewModel.Key.Key)
                         {
                             return false;
                         }
@@ -377,10 +377,10 @@ namespace Lanvemex.Components.Business
 
             foreach (var singleShapeItem in fabricPiece.GetSingleShapeViewModels())
             {
-                foreach (var shapeElement in singleShapeItem.ShapeElements)
+                foreach (var shapeElement in singleShapeItem.ShapeElementViewModelCollection)
                 {
                     // Elements are matched across sizes by element key, not by reference.
-                    if(shapeElement.ElementKey.Key == shapeElementViewModel.ElementKey.Key)
+                    if(shapeElement.ElementKey.Key == shapeElementViewModel.Key.Key)
                     {
                         shapeElement.PseType = shapeElementType;
                         shapeElement.ShapeNumber = nextNumberInTypeForShapeElement;
@@ -418,7 +418,7 @@ namespace Lanvemex.Components.Business
 
             foreach (var singleShapeItem in fabricPiece.GetSingleShapeViewModels())
             {
-                foreach (var shapeElement in singleShapeItem.ShapeElements)
+                foreach (var shapeElement in singleShapeItem.ShapeElementViewModelCollection)
                 {
                     // Scanning a size stops at the source element itself, so only matching
                     // elements listed before it in that size are updated, and the source's own
@@ -428,7 +428,7 @@ namespace Lanvemex.Components.Business
                         break;
                     }
 
-                    if (shapeElement.ElementKey.Key == sourceShapeElementViewModel.ElementKey.Key)
+                    if (shapeElement.ElementKey.Key == sourceShapeElementViewModel.Key.Key)
                     {
                         var fillOptionsReference = shapeElement.GetDataEntity().FillOptionsReference;
                         // Fill options are copied into the target's own fill options object, which

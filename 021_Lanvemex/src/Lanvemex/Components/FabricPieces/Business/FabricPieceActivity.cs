@@ -43,10 +43,10 @@ namespace Lanvemex.Components.Business
         private bool PreventGrowingTooBig(double value)
         {
             // True only for quarter steps up to one, compared with tolerance.
-            return value.IsEqualTo(0.25d) ||
-                   value.IsEqualTo(0.5d) ||
-                   value.IsEqualTo(0.75d) ||
-                   value.IsEqualTo(1);
+            return value.IsNearlySame(0.25d) ||
+                   value.IsNearlySame(0.5d) ||
+                   value.IsNearlySame(0.75d) ||
+                   value.IsNearlySame(1);
         }
 
         private void AddPlacementsInValueRanges(ITableItemGradingPointViewModel gradingPoint)
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Business
                 return;
             }
 
-            foreach (ISingleShapeViewModel shape in gradingPoint.GetFabricPiece().Shapes)
+            foreach (ISingleShapeViewModel shape in gradingPoint.FabricPieceViewModel.Shapes)
             {
                 // Copied with ToList because removing a dummy changes the collection being walked.
                 foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine)
@@ -166,8 +166,8 @@ namespace Lanvemex.Components.Business
             ITableItemGradingPointViewModel endLeftGP, ITableItemGradingPointViewModel startRightGP,
             ITableItemGradingPointViewModel endRightGP, Point uiPosition)
         {
-            ITableItemFabricPieceViewModel tableItemFabricPieceViewModelLeft = startLeftGp.GetFabricPiece();
-            ITableItemFabricPieceViewModel tableItemFabricPieceViewModelRight = startRightGP.GetFabricPiece();
+            ITableItemFabricPieceViewModel tableItemFabricPieceViewModelLeft = startLeftGp.FabricPieceViewModel;
+            ITableItemFabricPieceViewModel tableItemFabricPieceViewModelRight = startRightGP.FabricPieceViewModel;
             // Editing stays off while the piece is built and is switched back on before marks are
             // placed per shape.
             _patternViewModel.NewEditablePattern.IsEditable = false;
@@ -377,7 +377,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            foreach (IShapeElementViewModel shapeElement1 in s0.ShapeElements.Where(m => m.IsRuby == false))
+            foreach (IShapeElementViewModel shapeElement1 in s0.ShapeElementViewModelCollection.Where(m => m.IsRuby == false))
             {
                 var keyPair = MapGps(shapeElement1, new Dictionary<Key16, Key16>(), newFabricPiece);
                 foreach (KeyValuePair<Key16, Key16> pair in keyPair)
@@ -430,7 +430,7 @@ namespace Lanvemex.Components.Business
             }
 
             var gradingPointsInbetween = new List<ITableItemGradingPointViewModel>();
-            ITableItemFabricPieceViewModel tableItem = start.GetFabricPiece();
+            ITableItemFabricPieceViewModel tableItem = start.FabricPieceViewModel;
             ISingleShapeViewModel shape = tableItem.GetSingleShapeViewModel(tableItem.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
 
             // The flag is true once the start has been passed; when start is the first grading

@@ -35,6 +35,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // Names the grading view uses beside the members above.
         GeometryRefPoints = 23,
-        IsVisibleRefGrainLine = 24
+        IsVisibleRefGrainLine = 24,
+
+        // Names the fabric piece business's property update handles beside the members above;
+        // nothing raises them.
+        ShapeLines = 25,
+        PosX = 26,
+        PosY = 27,
+        IsSingleShapeSymmetrical = 28,
+        DefaultShapeLineValue = 29,
+        Comment = 30,
+        GradingPoints = 31,
+        ProtectionRows = 32,
+        IsFoldingPieceSymmetrical = 33,
+        IsFoldingPieceSymAxisVert = 34,
+        Elements = 35,
+        TableItemSymmetryPartner = 36,
+        StartData = 37,
+        ID = 38
     }
 }
