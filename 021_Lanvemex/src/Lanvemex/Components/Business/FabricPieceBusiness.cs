@@ -29,14 +29,14 @@ namespace Lanvemex.Components.Business
             ITableItemFabricPieceViewModel newPieceViewModel,
             Dictionary<Key16, Key16> oldNewKeyPairs)
         {
-            var oldNewGradingPointViewModel = pieceViewModel.ShapeSize.TableEntire.TableGradingPoint;
+            var oldNewGradingPointViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
             var allNewDimensioningViewModels = new List<ITableItemDimensioningViewModel>();
             // Only grading points present in the key map are considered. A dimensioning attached
             // to several of these points is returned once per point, so it is de-duplicated below
             // before being copied.
             foreach (var gpViewModel in oldNewGradingPointViewModel.GradingPoints.Where(gp => oldNewKeyPairs.ContainsKey(gp.Key)))
             {
-                var dimensioningViewModels = arx.Pieces.GetDimensioningViewModels(gpViewModel);
+                var dimensioningViewModels = arx.GradingPointBusiness.GetDimensionings(gpViewModel);
                 if (dimensioningViewModels.Any())
                 {
                     allNewDimensioningViewModels.AddRange(dimensioningViewModels);
@@ -64,11 +64,11 @@ namespace Lanvemex.Components.Business
                     var sizeParameter = new NewDimensioningParameter
                     {
                         Reference = firstTableDimension,
-                        Start = startGradingPointViewModel,
-                        End = endGradingPointViewModel,
-                        IsHorizontal = newDimensioningViewModel.IsHorizontal,
-                        Measurement = dimension.Measurement,
-                        Offset = dimension.Offset
+                        StartGradingPointViewModel = startGradingPointViewModel,
+                        EndGradingPointViewModel = endGradingPointViewModel,
+                        IsDimensioningHorizontal = newDimensioningViewModel.IsHorizontal,
+                        TableItemMeasurementOrFormulaViewModel = dimension.Measurement,
+                        DimensioningOffsetInView = dimension.Offset
                     };
                     // After the loop this holds the dimensioning created in the last pass; it
                     // stays null when there are no concrete dimensions, and that dimensioning is
@@ -96,7 +96,7 @@ namespace Lanvemex.Components.Business
             // ToList takes a snapshot because copying a control dimension can add to this same
             // collection.
             foreach (var controlDimensioningViewModel in
-                pieceViewModel.ShapeSize.TableEntire.TableControlDimensioning.ControlDimensionings.ToList())
+                pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.ToList())
             {
                 // Only the start point is checked; a missing end point makes the indexer below
                 // throw.
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Business
             ITableItemFabricPieceViewModel pieceViewModel,
             bool mirror)
         {
-            var tableFabricPieceViewModel = pieceViewModel.ShapeSize.TableEntire.TableFabricPiece;
+            var tableFabricPieceViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel;
             var keyPairs = new Dictionary<Key16, Key16>();
             var stringBuilder = new StringBuilder();
 
@@ -183,7 +183,7 @@ namespace Lanvemex.Components.Business
             bool removeLeftSide,
             bool dontChangeGps = false)
         {
-            var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
+            var shapeSizeItemViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
             var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
 
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Business
                 shapeLine => removeLeftSide ? shapeLine.IsAtLeftSide : !shapeLine.IsAtLeftSide).Select(shapeLine => shapeLine.OutLine).ToList();
 
             commonGradingPoint.AddRange(pieceViewModel.GetGradingPoints().Where(
-                gradingPoint => arx.Pieces.IsAtLeftSide(gradingPoint) == removeLeftSide));
+                gradingPoint => arx.GradingPointBusiness.IsLocationLeftHalf(gradingPoint) == removeLeftSide));
 
             ChangeOperation(pieceViewModel, removeLeftSide, commonGradingPoint, dontChangeGps);
         }
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Business
             // restored to defValue on every exit; both the early return inside the dependency loop
             // and the end of the method do this, so any new return has to restore it too.
             arx.IgnoreMode = Ignore.DoNotSetMeasure;
-            var shapeSizeItemViewModel = pieceViewModel.ShapeSize.TableEntire.ShapeSizeItem;
+            var shapeSizeItemViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
             // ToList is needed because elements are removed while iterating.
             foreach (var shapeLineViewModel in shapeSizeViewModel.ShapeElements.ToList())
@@ -256,7 +256,7 @@ namespace Lanvemex.Components.Business
                 {
                     if (firstPoint.CutOn)
                     {
-                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.Pieces.GetCutCoordinateViewModel(firstPoint).Key);
+                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.GradingPointBusiness.GetMirroredGradingPoint(firstPoint).Key);
                     }
                     else
                     {
@@ -312,7 +312,7 @@ namespace Lanvemex.Components.Business
                             arx.IgnoreMode = defValue;
                             return;
                         }
-                        var gpViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
+                        var gpViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
                         var strategy = gPDependency.Strategy;
                         var referenceHorizontal = strategy == ReferenceStrategy.Horizontal || strategy == ReferenceStrategy.HorizontalExtrapolated;
                         var referenceVertical = strategy == ReferenceStrategy.Vertical || strategy == ReferenceStrategy.VerticalExtrapolated;
@@ -354,7 +354,7 @@ namespace Lanvemex.Components.Business
                 // both directions.
                 if (commonGradingPoint.CutOn)
                 {
-                    var tableGradingPointViewModel = arx.Pieces.GetCutCoordinateViewModel(commonGradingPoint);
+                    var tableGradingPointViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
                     arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
                     if (arx.Pieces.HasControlDimensionings(commonGradingPoint))
                     {
@@ -424,29 +424,29 @@ namespace Lanvemex.Components.Business
                     // counterparts and the offset is negated, e.g. an offset of 5 becomes -5.
                     if (!dimensioningViewModel.IsHorizontal)
                     {
-                        var newStart = start.CutOn ? arx.Pieces.GetCutCoordinateViewModel(start) : start;
-                        var newEnd = end.CutOn ? arx.Pieces.GetCutCoordinateViewModel(end) : end;
+                        var newStart = start.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
+                        var newEnd = end.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
                         var offset = concreteDimension.Offset * -1;
-                        parameter.Start = newStart;
-                        parameter.End = newEnd;
-                        parameter.Offset = offset;
+                        parameter.StartGradingPointViewModel = newStart;
+                        parameter.EndGradingPointViewModel = newEnd;
+                        parameter.DimensioningOffsetInView = offset;
                         parameter.IsCopy = true;
-                        parameter.Measurement = concreteDimension.Measurement;
-                        parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                        parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                        parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                     }
-                    else if (arx.Pieces.IsAtLeftSide(start) == removeLeftSide && arx.Pieces.IsAtLeftSide(end) == removeLeftSide)
+                    else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide && arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide)
                     {
-                        var cutStart = arx.Pieces.GetCutCoordinateViewModel(start);
-                        var cutEnd = arx.Pieces.GetCutCoordinateViewModel(end);
+                        var cutStart = arx.GradingPointBusiness.GetMirroredGradingPoint(start);
+                        var cutEnd = arx.GradingPointBusiness.GetMirroredGradingPoint(end);
                         if (cutStart != null && cutEnd != null)
                         {
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
-                            parameter.Start = cutStart;
-                            parameter.End = cutEnd;
-                            parameter.Offset = concreteDimension.Offset;
+                            parameter.StartGradingPointViewModel = cutStart;
+                            parameter.EndGradingPointViewModel = cutEnd;
+                            parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.Measurement = concreteDimension.Measurement;
-                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                            parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                         }
                         else
                         {
@@ -458,41 +458,41 @@ namespace Lanvemex.Components.Business
                         // This compares with the piece's origin object, not with IsOrigin.
                         var other = start == origin ? end : start;
                         arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
-                        parameter.Start = other;
-                        parameter.End = origin;
-                        parameter.Offset = concreteDimension.Offset;
+                        parameter.StartGradingPointViewModel = other;
+                        parameter.EndGradingPointViewModel = origin;
+                        parameter.DimensioningOffsetInView = concreteDimension.Offset;
                         parameter.IsCopy = true;
-                        parameter.Measurement = concreteDimension.Measurement;
-                        parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                        parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                        parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                     }
-                    else if (arx.Pieces.IsAtLeftSide(start) != arx.Pieces.IsAtLeftSide(end) &&
+                    else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) != arx.GradingPointBusiness.IsLocationLeftHalf(end) &&
                              IsValidMeasurement(concreteDimension.Measurement))
                     {
                         // Start and end are a cut pair: one dimension from the kept point to the
                         // origin replaces it.
-                        if (arx.Pieces.GetCutCoordinateViewModel(start) == end)
+                        if (arx.GradingPointBusiness.GetMirroredGradingPoint(start) == end)
                         {
-                            var remaining = arx.Pieces.IsAtLeftSide(start) == removeLeftSide ? end : start;
+                            var remaining = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? end : start;
                             var halfMeasurement = concreteDimension.Measurement / 2;
-                            parameter.Start = remaining;
-                            parameter.End = origin;
-                            parameter.Offset = concreteDimension.Offset;
+                            parameter.StartGradingPointViewModel = remaining;
+                            parameter.EndGradingPointViewModel = origin;
+                            parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.Measurement = halfMeasurement;
-                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.TableItemMeasurementOrFormulaViewModel = halfMeasurement;
+                            parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                         }
                         else
                         {
-                            var newStart = arx.Pieces.IsAtLeftSide(start) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(start) : start;
-                            var newEnd = arx.Pieces.IsAtLeftSide(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
+                            var newStart = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(start) : start;
+                            var newEnd = arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
                             var halfMeasurement = concreteDimension.Measurement / 2;
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
-                            parameter.Start = origin;
-                            parameter.End = newStart;
-                            parameter.Offset = concreteDimension.Offset;
+                            parameter.StartGradingPointViewModel = origin;
+                            parameter.EndGradingPointViewModel = newStart;
+                            parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.Measurement = halfMeasurement;
-                            parameter.IsHorizontal = dimensioningViewModel.IsHorizontal;
+                            parameter.TableItemMeasurementOrFormulaViewModel = halfMeasurement;
+                            parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                             parameter.Reference = dimensioningViewModel.IsFormula
                                 ? dimensioningViewModel.FormulaReference
                                 : dimensioningViewModel.MeasurementReference;
@@ -504,7 +504,7 @@ namespace Lanvemex.Components.Business
                             }
                             if (newEnd != null)
                             {
-                                parameter.End = newEnd;
+                                parameter.EndGradingPointViewModel = newEnd;
                                 CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
                             }
                             // This return leaves the whole method, not only the loop, so any
@@ -518,7 +518,7 @@ namespace Lanvemex.Components.Business
                     // parameter.Start stays null when no branch filled it, and then nothing is
                     // recreated.
                     arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, true, false);
-                    if (parameter.Start != null)
+                    if (parameter.StartGradingPointViewModel != null)
                     {
                         parameter.Reference = dimensioningViewModel.IsFormula
                             ? dimensioningViewModel.FormulaReference

@@ -453,6 +453,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// A mark of a knitting element, the kind a new shape mark item starts with (added at the end).
 		KnittingElement,
+		// A mark standing for an added grading point (the fabric piece business's; added at the end).
+		AdditionalPoint,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -678,6 +680,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		None = 90,
 		// In front (the template 80's).
 		Front = 230,
+		// The clip lines at the start and the end of an element, and the element's own line (the
+		// fabric piece business's; added at the end).
+		ClipStart = 90,
+		ClipEnd = 91,
+		Self = 92,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -1028,7 +1035,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		close,
 		TimesOne = 6,
 		// The stepping of the layer B (the template 35's).
-		LayerB = 20
+		LayerB = 20,
+		// The stepping at the end and at the first point of a traced or imported outline, which may
+		// be both, and at its open points (the fabric piece business's; added at the end).
+		End = 32,
+		First = 64,
+		Open = 128
 	} //enum SteppingHeight
 
 	/// <summary>Define the widening logic for a shape.</summary>
