@@ -10,14 +10,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Shape;
-using Lanvemex.Components.Serialization.Plain;
-using Lanvemex.Coordinates.Plain;
-using Lanvemex.Data;
-using Lanvemex.Drawing;
-using Lanvemex.Drawing.Plain;
 using Length = Lanvemex.Components.Data.Length;
-using Lanvemex.Components.Data.PatternData.Turret.Plain;
 
 namespace Lanvemex.Vision
 {
@@ -129,11 +122,11 @@ namespace Lanvemex.Vision
                                             // call has accepted it.
                                             Debug.Assert(tablePresenter != null);
 
-                                            var references = tablePresenter.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
+                                            var references = tablePresenter.Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
                                             foreach (var itemRef in markRef.Items)
                                             {
-                                                var refItem = references.Create();
-                                                refItem.CopyFrom(itemRef, true);
+                                                var refItem = references.CreateItem();
+                                                itemRef.CopyTo(refItem, true);
 
                                                 // The template-name entry keeps its copied kind and
                                                 // position unchanged, but it is still added to the
@@ -145,12 +138,12 @@ namespace Lanvemex.Vision
                                                     // down by 5. The constant is cast to int first, so
                                                     // any fractional part is dropped before it is
                                                     // doubled.
-                                                    refItem.PositionInMarkBase = new Position<int>(refItem.PositionInMarkBase.X - (int)GeometryUtils.VisionLine2Mm * 2, refItem.PositionInMarkBase.Y + 5);
+                                                    refItem.OffsetInStitchesAtShapeLine = new Position<int>(refItem.OffsetInStitchesAtShapeLine.X - (int)GeometryUtils.VisionLine2Mm * 2, refItem.OffsetInStitchesAtShapeLine.Y + 5);
                                                     // Only a result of exactly 0 is pushed to 5. A
                                                     // negative X after the shift is kept as it is.
-                                                    if (refItem.PositionInMarkBase.X == 0)
+                                                    if (refItem.OffsetInStitchesAtShapeLine.X == 0)
                                                     {
-                                                        refItem.PositionInMarkBase = new Position<int>(5, refItem.PositionInMarkBase.Y);
+                                                        refItem.OffsetInStitchesAtShapeLine = new Position<int>(5, refItem.OffsetInStitchesAtShapeLine.Y);
                                                     }
                                                 }
                                                 AddRefMarks(references, refItem);
@@ -259,14 +252,14 @@ namespace Lanvemex.Vision
 
                                     Debug.Assert(tablePresenter != null);
 
-                                    var references = tablePresenter.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
+                                    var references = tablePresenter.Tables.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
                                     foreach (var itemRef in markRef.Items)
                                     {
-                                        var refItem = references.Create();
+                                        var refItem = references.CreateItem();
                                         // The second argument to CopyFrom is passed as true, just
                                         // as in the legacy branch, so both paths build table items
                                         // the same way before any adjustment.
-                                        refItem.CopyFrom(itemRef, true);
+                                        itemRef.CopyTo(refItem, true);
 
                                         // Only marks with at least one non-zero side position are
                                         // switched to the spike-line kind and shifted by 1 right
@@ -276,8 +269,8 @@ namespace Lanvemex.Vision
                                             mark.PositionVerticalLeft != 0 || mark.PositionVerticalRight != 0))
                                         {
                                             refItem.ShapeMarkKind = ShapeMarkKind.SpikeLine;
-                                            refItem.PositionInMarkBase =
-                                                new Position<int>(refItem.PositionInMarkBase.X + 1, refItem.PositionInMarkBase.Y + 5);
+                                            refItem.OffsetInStitchesAtShapeLine =
+                                                new Position<int>(refItem.OffsetInStitchesAtShapeLine.X + 1, refItem.OffsetInStitchesAtShapeLine.Y + 5);
                                         }
 
                                         AddRefMarks(references, refItem);
@@ -320,7 +313,7 @@ namespace Lanvemex.Vision
                     break;
 
                 case Names.SpikeLineEndPointPlain:
-                    if (!attribute.Value.TryParse(out DataPoint pEndPointPlain))
+                    if (!attribute.Value.TryParse(out Position<double> pEndPointPlain))
                     {
                         Loger.Error(node.Name, attribute.Name, FileReport.ErrorType.LoadAttributeFailed);
                         return false;
@@ -367,7 +360,7 @@ namespace Lanvemex.Vision
                     break;
 
                 case Names.SpikeLineStartPointPlain:
-                    if (!attribute.Value.TryParse(out DataPoint inPoint))
+                    if (!attribute.Value.TryParse(out Position<double> inPoint))
                     {
                         Loger.Error(node.Name, attribute.Name, FileReport.ErrorType.LoadAttributeFailed);
                         return false;
@@ -461,7 +454,7 @@ namespace Lanvemex.Vision
 
                 case Names.SpikeLineReferenceLineSourceRegionPlain:
                     {
-                        if (!Enum.TryParse(attribute.Value, out Components.Data.PatternData.State.SourceRegion sourceRegion))
+                        if (!Enum.TryParse(attribute.Value, out SourceRegion sourceRegion))
                         {
                             Loger.Error(node.Name, attribute.Name, FileReport.ErrorType.LoadAttributeFailed);
                             return false;
@@ -494,7 +487,7 @@ namespace Lanvemex.Vision
 
                 case Names.SpikeLineReserved1Plain:
                     {
-                        if (!Enum.TryParse(attribute.Value, out Components.Data.PatternData.State.SourceRegion sourceRegion))
+                        if (!Enum.TryParse(attribute.Value, out SourceRegion sourceRegion))
                         {
                             Loger.Error(node.Name, attribute.Name, FileReport.ErrorType.LoadAttributeFailed);
                             return false;
@@ -505,7 +498,7 @@ namespace Lanvemex.Vision
                         // reference attribute replaces that whole value, region included.
                         var referenceLine = ReferenceLine != null
                             ? ReferenceLine.Value
-                            : new UnionKeyOrId(BaseKeys.Empty.Guid);
+                            : new UnionKeyOrId(Guid.Empty);
                         referenceLine.SourceRegion = sourceRegion;
                         ReferenceLine = referenceLine;
                         break;
@@ -525,7 +518,7 @@ namespace Lanvemex.Vision
 
                 case Names.SpikeLineMarkSourceRegionPlain:
                     {
-                        if (!Enum.TryParse(attribute.Value, out Components.Data.PatternData.State.SourceRegion sourceRegion))
+                        if (!Enum.TryParse(attribute.Value, out SourceRegion sourceRegion))
                         {
                             Loger.Error(node.Name, attribute.Name, FileReport.ErrorType.LoadAttributeFailed);
                             return false;
@@ -544,7 +537,7 @@ namespace Lanvemex.Vision
 
                 case Names.SpikeLineReserved2Plain:
                     {
-                        if (!Enum.TryParse(attribute.Value, out Components.Data.PatternData.State.SourceRegion sourceRegion))
+                        if (!Enum.TryParse(attribute.Value, out SourceRegion sourceRegion))
                         {
                             Loger.Error(node.Name, attribute.Name, FileReport.ErrorType.LoadAttributeFailed);
                             return false;
@@ -552,7 +545,7 @@ namespace Lanvemex.Vision
 
                         // Creates an empty-key mark reference when none exists yet. As above, a
                         // mark reference parsed later overwrites it together with its region.
-                        var markRef = MarkRef ?? new UnionKeyOrId(BaseKeys.Empty.Guid);
+                        var markRef = MarkRef ?? new UnionKeyOrId(Guid.Empty);
                         markRef.SourceRegion = sourceRegion;
                         MarkRef = markRef;
                         break;

@@ -509,6 +509,14 @@ namespace Melnoro.Tables.Shape
         public override TableKind Kind
             => TableKind.ShapeMarkTable;
 
+        public double PositionHorizontalBottom { get; set; }
+
+        public double PositionHorizontalUp { get; set; }
+
+        public double PositionVerticalLeft { get; set; }
+
+        public double PositionVerticalRight { get; set; }
+
         /// <summary>
         /// Gets or sets the <see cref="Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind" />.
         /// </summary>

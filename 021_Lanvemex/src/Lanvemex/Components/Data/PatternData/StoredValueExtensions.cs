@@ -85,6 +85,40 @@ namespace Lanvemex.Components.Data.PatternData
       return Key16.TryParse(text, out value);
     }
 
+    /// <summary>
+    /// The shape line loader's reads (Vision ShapeLine.DataProvider): the number types parse in the
+    /// current culture unless a culture is given, a point as Position's "XxY", a data key as Key16.
+    /// </summary>
+    public static bool TryParse(this string text, out ushort value)
+    {
+      return ushort.TryParse(text, out value);
+    }
+
+    public static bool TryParse(this string text, out long value)
+    {
+      return long.TryParse(text, out value);
+    }
+
+    public static bool TryParse(this string text, out double value)
+    {
+      return double.TryParse(text, out value);
+    }
+
+    public static bool TryParse(this string text, NumberStyles styles, IFormatProvider provider, out double value)
+    {
+      return double.TryParse(text, styles, provider, out value);
+    }
+
+    public static bool TryParse(this string text, out Position<double> value)
+    {
+      return Position<double>.TryParse(text, out value);
+    }
+
+    public static bool TryParseDataKey(this string text, out Key16 value)
+    {
+      return Key16.TryParse(text, out value);
+    }
+
     public static bool GetAttributeAsKey(this string text, out Key16 value)
     {
       return Key16.TryParse(text, out value);

@@ -450,6 +450,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
 		COPY_MARKS,
+
+		/// <summary>A mark of a spike line (the shape line's reference marks, read by its loader).</summary>
+		SpikeLine,
 	} //enum ShapeMarkKind
 
 	#region local input values

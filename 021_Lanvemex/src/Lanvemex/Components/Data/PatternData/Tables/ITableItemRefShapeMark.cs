@@ -26,6 +26,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeMarkKind ShapeMarkKind { get; set; }
 
         /// <summary>
+        /// The mark's side positions on a spike line (bottom, up, left, right), kept as set; a mark
+        /// with any of them non-zero is a spike line's mark (Vision ShapeLine's loader).
+        /// </summary>
+        double PositionHorizontalBottom { get; set; }
+
+        double PositionHorizontalUp { get; set; }
+
+        double PositionVerticalLeft { get; set; }
+
+        double PositionVerticalRight { get; set; }
+
+        /// <summary>
         /// Never null; use an empty string for no name.
         /// </summary>
         [NotNull]
