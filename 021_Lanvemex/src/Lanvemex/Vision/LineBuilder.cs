@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Lanvemex.Application.Application.Tables;
-using Lanvemex.Basic.Math;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Vision.Extensions;
-using Lanvemex.Components.Extension;
 
+using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 namespace Lanvemex.Vision.Business
 {
 	/// <inheritdoc cref="ILineBuilder"/>
@@ -545,7 +542,7 @@ namespace Lanvemex.Vision.Business
 				// predecessor starts a curve, or when NValue is not set.
 				if (shapeElement.Shape.Pattern.Category != null)
 				{
-					if (predecessorLine.CurveType == ShapeCurveType.Start)
+					if (predecessorLine.CurveType == ShapeCurveType.Begin)
 					{
 						return;
 					}

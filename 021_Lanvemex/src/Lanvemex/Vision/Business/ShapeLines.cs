@@ -6,11 +6,10 @@ using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Model;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Math;
 
+using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 namespace Lanvemex.Vision.Business
 {
   internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
@@ -95,8 +94,8 @@ namespace Lanvemex.Vision.Business
         while (iterator.MoveNext())
         {
           var se = iterator.Current;
-          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetFirstLine(se, shapeLineTable, LineLocation.Left) == l));
-          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetLastLine(se, shapeLineTable, LineLocation.Right) == l));
+          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetFirstLine(se, shapeLineTable, LineLocation.LeftHalf) == l));
+          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetLastLine(se, shapeLineTable, LineLocation.RightHalf) == l));
         }
       }
 
@@ -164,12 +163,12 @@ namespace Lanvemex.Vision.Business
 
         case ShapeLineFunction.Widen:
           mainLineType = ShapeMainLineType.Widening;
-          wideningType = ShapeWideningType.DirectWiden;
+          wideningType = ShapeWideningType.Standard;
           break;
 
         case ShapeLineFunction.MultiStepWiden:
           mainLineType = ShapeMainLineType.Widening;
-          wideningType = ShapeWideningType.MultiStepWiden;
+          wideningType = ShapeWideningType.MultiStep;
           break;
 
         case ShapeLineFunction.BindOff:

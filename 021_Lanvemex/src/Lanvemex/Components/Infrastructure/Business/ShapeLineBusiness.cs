@@ -9,6 +9,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Grading;
 
+using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 namespace Lanvemex.Vision.Business
 {
     /// <summary>
@@ -306,7 +307,7 @@ namespace Lanvemex.Vision.Business
                         item.SetMainLine(shapeLineTable.GetLastMainLine());
                     }
 
-                    item.SetLocation(preserveLeft ? LineLocation.Left : LineLocation.Right);
+                    item.SetLocation(preserveLeft ? LineLocation.LeftHalf : LineLocation.RightHalf);
 
                     // Keep the sub lines group.
                     if (previousMainLineIndex != item.GetMainLineIndex())

@@ -512,7 +512,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		VerticalAndHorizontal = 20,
 		// Mirrored to the front and to the back (the template 35's).
 		MirrorFront = 30,
-		MirrorBack = 31
+		MirrorBack = 31,
+		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
+		RepeatMirrored = 40,
+		RepeatMirroredRight = 41
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -781,7 +784,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>
 		/// A shape narrowing will be consists of more than one step.
 		/// </summary>
-		MultiStep
+		MultiStep,
+
+		/// <summary>
+		/// The narrowing type that the shape line business gives every narrowing line function
+		/// (added at the end).
+		/// </summary>
+		Gore
 	}
 
 	/// <summary>
@@ -1278,6 +1287,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The base line of a reference shape (the template 29's).
 		BaseLine = 120,
 		// A line that runs through the shape (the template 35's).
-		Through = 130
+		Through = 130,
+		// The line's course that the shape line business sets from its length and its predecessor
+		// (vertical, oblique, differing; with or without radius or curvature), a line right of the
+		// element, and a main line whose sub lines are made again (added at the end).
+		Vertical = 140,
+		VerticalWithRadius = 141,
+		Oblique = 142,
+		ObliqueWithRadius = 143,
+		ObliqueConstant = 144,
+		ObliqueConstantWithRadius = 145,
+		ObliqueWithCurvature = 146,
+		ObliqueWithCurvatureWithRadius = 147,
+		Diff = 148,
+		DiffWithRadius = 149,
+		Right = 150,
+		RecreatableObject = 151
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
