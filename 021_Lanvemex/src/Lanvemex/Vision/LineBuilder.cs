@@ -57,8 +57,8 @@ namespace Lanvemex.Vision.Business
 					// Any part that is not a line object is taken to be a group; another part type
 					// gives null here and fails on the next call.
 					var groupedLines = shapePart as IGroupedLineObjects;
-					numberOfSubLines += groupedLines.GetAllLines().Count();
-					foreach (IShapePart shapePart1 in groupedLines.GetAllLines())
+					numberOfSubLines += groupedLines.ShapeParts.Count();
+					foreach (IShapePart shapePart1 in groupedLines.ShapeParts)
 					{
 						lengthOfAllParts += ((LineObject)shapePart1).WidthSigned * groupedLines.NumberOfRepetitionsOfTheDrawSequence;
 					}
@@ -184,11 +184,11 @@ namespace Lanvemex.Vision.Business
 					IGroupedLineObjects groupedLinePart = shapePart as IGroupedLineObjects;
 					if (groupedLinePart != null)
 					{
-						var groupedLineEnumerable = ((GroupedLineObjects)shapePart).GetAllLines();
+						var groupedLineEnumerable = ((GroupedLineObjects)shapePart).ShapeParts;
 						ILineObject repLinePart = groupedLineEnumerable.First() as ILineObject;
 						IShapeLineParameter groupedLineParameter = repLinePart != null ? repLinePart.GetShapeLineParameter() : shapeLineParameter;
 
-						var drawSequenceCount = groupedLinePart.GetAllLines().Count;
+						var drawSequenceCount = groupedLinePart.ShapeParts.Count;
 
 						// Inside a group the lines are always filled in forward order from the
 						// lowest index of the block, while the outer cursor still moves in the
@@ -201,7 +201,7 @@ namespace Lanvemex.Vision.Business
 						ushort modeGroupParentLine = ((GroupedLineObjects)shapePart).Key;
 						for (int repIndex = 0; repIndex < drawSequenceCount; repIndex += 1)
 						{
-							LineObject drawLinePart = groupedLinePart.GetAllLines()[repIndex] as LineObject;
+							LineObject drawLinePart = groupedLinePart.ShapeParts[repIndex] as LineObject;
 							var repeatedElement = shapeLineTable[mainLineSubLines[subLineIndexInc2]];
 							this.SetLinePosition(
 							  singleShape,
@@ -274,7 +274,7 @@ namespace Lanvemex.Vision.Business
 					}
 					else if (shapePart is IGroupedLineObjects)
 					{
-						ILineObject firstLine = ((GroupedLineObjects)shapePart).GetAllLines().First() as ILineObject;
+						ILineObject firstLine = ((GroupedLineObjects)shapePart).ShapeParts.First() as ILineObject;
 						IShapeLineParameter groupedLineParameter = firstLine != null ? firstLine.GetShapeLineParameter() : shapeLineParameter;
 						newSubLines.AddRange(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, groupedLineParameter));
 					}
@@ -332,10 +332,10 @@ namespace Lanvemex.Vision.Business
 						bool linesDiffer = false;
 						int modeGroupParentLine = currentLine.ModeGroupParentLine;
 						int lineIndex = subLineIndex;
-						int drawSequenceCount = groupedLines.GetAllLines().Count;
+						int drawSequenceCount = groupedLines.ShapeParts.Count;
 						for (int i = 0; i < drawSequenceCount; i++)
 						{
-							LineObject groupLine = (LineObject)groupedLines.GetAllLines()[i];
+							LineObject groupLine = (LineObject)groupedLines.ShapeParts[i];
 							// The group is reused only if each existing line is a group member
 							// with the same repetition count and geometry as its draw line. A mode
 							// parent of 0 means the line is not in a group.
@@ -389,7 +389,7 @@ namespace Lanvemex.Vision.Business
 							insertAfterLine = shapeLineTable[existingSubLines[lineIndex - 1]].Key;
 						}
 
-						subLineIndex += groupedLines.GetAllLines().Count;
+						subLineIndex += groupedLines.ShapeParts.Count;
 					}
 				}
 			}
@@ -516,7 +516,7 @@ namespace Lanvemex.Vision.Business
 			if (shapeElement.ShapeElementStyleType == ShapeElementStyleType.HorizontalWithParallelBars
 				 || shapeElement.ShapeElementStyleType == ShapeElementStyleType.HorizontalWithRightAngleBars)
 			{
-				shapeLine.ShapeLineType = ShapeMainLineType.Vertical;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.Vertical;
 				return;
 			}
 
@@ -533,10 +533,10 @@ namespace Lanvemex.Vision.Business
 			var subLineIndex = GetPredecessorLineIndex(shapeLine.Key);
 			var predecessorKey = GetPredecessorLineKey(shapeLine.Key, subLineIndex, 1);
 			var predecessorLine = shapeLineTable[predecessorKey];
-			ShapeMainLineType predecessorMainLine = predecessorLine.ShapeLineType;
+			ShapeMainLineType predecessorMainLine = predecessorLine.ShapeMainLineType;
 
-			if (shapeLine.ShapeLineType == ShapeMainLineType.Oblique
-				 || shapeLine.ShapeLineType == ShapeMainLineType.ObliqueWithRadius)
+			if (shapeLine.ShapeMainLineType == ShapeMainLineType.Oblique
+				 || shapeLine.ShapeMainLineType == ShapeMainLineType.ObliqueWithRadius)
 			{
 				// An oblique line keeps its type when the pattern has no category, when its
 				// predecessor starts a curve, or when NValue is not set.
@@ -564,7 +564,7 @@ namespace Lanvemex.Vision.Business
 			{
 				if (!predecessorLine.KeepRelationWithParent)
 				{
-					shapeLine.ShapeLineType = predecessorMainLine;
+					shapeLine.ShapeMainLineType = predecessorMainLine;
 					return;
 				}
 			}
@@ -574,9 +574,9 @@ namespace Lanvemex.Vision.Business
 
 			if (predecessorLine.Plain || isPlain)
 			{
-				if (shapeLine.ShapeLineType == ShapeMainLineType.Vertical)
+				if (shapeLine.ShapeMainLineType == ShapeMainLineType.Vertical)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.ObliqueWithCurvature;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.ObliqueWithCurvature;
 					return;
 				}
 			}
@@ -585,13 +585,13 @@ namespace Lanvemex.Vision.Business
 			{
 				if (predecessorMainLine == ShapeMainLineType.Diff)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.Diff;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.Diff;
 					return;
 				}
 
 				if (predecessorMainLine == ShapeMainLineType.DiffWithRadius)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.DiffWithRadius;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.DiffWithRadius;
 					return;
 				}
 			}
@@ -599,14 +599,14 @@ namespace Lanvemex.Vision.Business
 			{
 				// Both checks run in turn, and the method goes on afterwards, so a later rule may
 				// still overwrite the result.
-				if (predecessorLine.ShapeLineType == ShapeMainLineType.ObliqueWithCurvature)
+				if (predecessorLine.ShapeMainLineType == ShapeMainLineType.ObliqueWithCurvature)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.Vertical;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.Vertical;
 				}
 
-				if (predecessorLine.ShapeLineType == ShapeMainLineType.ObliqueWithCurvatureWithRadius)
+				if (predecessorLine.ShapeMainLineType == ShapeMainLineType.ObliqueWithCurvatureWithRadius)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.VerticalWithRadius;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.VerticalWithRadius;
 				}
 			}
 
@@ -616,19 +616,19 @@ namespace Lanvemex.Vision.Business
 			// true, so the line is not Right.
 			if (shapeElement.IsInverted ? shapeLine.LengthSigned > 0 : shapeLine.LengthSigned < 0 ^ isClockwiseTurning)
 			{
-				shapeLine.ShapeLineType = ShapeMainLineType.Right;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.Right;
 				return;
 			}
 
 			if (shapeLine.IsConstant)
 			{
-				shapeLine.ShapeLineType = predecessorLine.Plain ? ShapeMainLineType.ObliqueConstantWithRadius : ShapeMainLineType.ObliqueConstant;
+				shapeLine.ShapeMainLineType = predecessorLine.Plain ? ShapeMainLineType.ObliqueConstantWithRadius : ShapeMainLineType.ObliqueConstant;
 				return;
 			}
 
 			if (predecessorLine.CurveType == ShapeCurveType.End)
 			{
-				shapeLine.ShapeLineType = ShapeMainLineType.ObliqueWithCurvature;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.ObliqueWithCurvature;
 				return;
 			}
 
@@ -640,15 +640,15 @@ namespace Lanvemex.Vision.Business
 			{
 				// Narrowings no larger than the step become Oblique, but a line already marked
 				// constant keeps that type.
-				if (shapeLine.ShapeLineType != ShapeMainLineType.ObliqueConstant && shapeLine.ShapeLineType != ShapeMainLineType.ObliqueConstantWithRadius)
+				if (shapeLine.ShapeMainLineType != ShapeMainLineType.ObliqueConstant && shapeLine.ShapeMainLineType != ShapeMainLineType.ObliqueConstantWithRadius)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.Oblique;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.Oblique;
 				}
 			}
-			else if (shapeLine.ShapeLineType != ShapeMainLineType.Diff
-				  && shapeLine.ShapeLineType != ShapeMainLineType.DiffWithRadius)
+			else if (shapeLine.ShapeMainLineType != ShapeMainLineType.Diff
+				  && shapeLine.ShapeMainLineType != ShapeMainLineType.DiffWithRadius)
 			{
-				shapeLine.ShapeLineType = predecessorLine.Plain ? ShapeMainLineType.VerticalWithRadius : ShapeMainLineType.Vertical;
+				shapeLine.ShapeMainLineType = predecessorLine.Plain ? ShapeMainLineType.VerticalWithRadius : ShapeMainLineType.Vertical;
 			}
 		}
 
@@ -688,7 +688,7 @@ namespace Lanvemex.Vision.Business
 			// TB type or has a LineRef15 value, and it is not virtual.
 			bool outputLine =
 				 (shapeLineTable[currentLine].RelationLNoType == RelationLNoType.StaticSubLine
-				  || shapeLineTable[currentLine].Key == shapeElement.Line || shapeLineTable.isTypTB(shapeLineTable[currentLine].ShapeLineType)
+				  || shapeLineTable[currentLine].Key == shapeElement.Line || shapeLineTable.isTypTB(shapeLineTable[currentLine].ShapeMainLineType)
 				  || shapeLineTable[currentLine].LineRef15 != Key16.Empty) && !shapeLineTable[currentLine].IsVirtual;
 			// First walk forward until no next sub-line is left; currentLine then holds the last
 			// one.
@@ -709,7 +709,7 @@ namespace Lanvemex.Vision.Business
 					ITableItemRefShapeLine nextLine = shapeLineTable[nextLineKey];
 					outputLine =
 						(nextLine.RelationLNoType == RelationLNoType.StaticSubLine
-				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
+				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeMainLineType)
 				  || nextLine.LineRef15 != Key16.Empty) && !nextLine.IsVirtual;
 				}
 			}
@@ -742,7 +742,7 @@ namespace Lanvemex.Vision.Business
 					ITableItemRefShapeLine nextLine = shapeLineTable[nextSubLineKey.First()];
 					outputLine =
 						nextLine.RelationLNoType == RelationLNoType.StaticSubLine
-				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
+				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeMainLineType)
 				  || nextLine.LineRef15 != Key16.Empty;
 				}
 			}

@@ -348,7 +348,7 @@ namespace Lanvemex.Vision.Business
             pHandKnittingShapeLineItem.Height = pHandKnittingShapeLineItem.FactorX();
             pHandKnittingShapeLineItem.TargetHeight(0);
             pHandKnittingShapeLineItem.SequenceLines(false);
-            var result = shapeLineTable.AddItem(pHandKnittingShapeLineItem);
+            var result = shapeLineTable.Add(pHandKnittingShapeLineItem);
 
             return keyOfHandKnittingLine;
         }
@@ -373,7 +373,7 @@ namespace Lanvemex.Vision.Business
             {
                 mainlineItem.keyOfMain(keyOfMainLine);
                 mainlineItem.OrderSeq(new Key16((ushort)0));
-                var result = shapeLineTable.AddItem(mainlineItem);
+                var result = shapeLineTable.Add(mainlineItem);
             }
             var phandKnittingShapeLineItem = shapeLineTable[mainLineKey];
             if (phandKnittingShapeLineItem != null)
@@ -473,7 +473,7 @@ namespace Lanvemex.Vision.Business
                         pNotHandKnittingShapeLineItem.TargetHeight(Constants.cInvalidVal);
                     }
 
-                    var ret1 = shapeLineTable.AddItem(pNotHandKnittingShapeLineItem);
+                    var ret1 = shapeLineTable.Add(pNotHandKnittingShapeLineItem);
                     UpdateLengthAllShapeLines(shapeElement, shapeLineTable, pNotHandKnittingShapeLineItem, 0);
                     // A line with zero count that is marked as last is turned into a hand-knitting
                     // sub line as well.

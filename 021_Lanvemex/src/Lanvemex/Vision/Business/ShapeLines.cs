@@ -266,7 +266,7 @@ namespace Lanvemex.Vision.Business
     {
       if (shapeElement != null)
       {
-        if (shapeElement.GetShapeLines().Any())
+        if (shapeElement.ShapeLineKeys.Any())
         {
           var lineKey = this.GetLeftBaseLineKey(shapeLineTable, shapeElement);
 
@@ -288,7 +288,7 @@ namespace Lanvemex.Vision.Business
     {
       if (shapeElement != null)
       {
-        if (shapeElement.GetShapeLines().Any())
+        if (shapeElement.ShapeLineKeys.Any())
         {
           var lineKey = this.GetRightBaseLineKey(shapeLineTable, shapeElement);
 
@@ -314,7 +314,7 @@ namespace Lanvemex.Vision.Business
       {
         if (shapeLineTable != null)
         {
-          var lineCount = shapeElement.GetShapeLines().Count();
+          var lineCount = shapeElement.ShapeLineKeys.Count();
 
           if (lineCount > 1)
           {
@@ -324,7 +324,7 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = lineCount - 1; i >= 0; i--)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
                 var shapeLine = shapeLineTable.Single(searchKey);
 
                 if (shapeLine.Location == location)
@@ -341,7 +341,7 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = lineCount - 1; i >= 0; i--)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
 
                 if (shapeLineTable.Single(searchKey).Location == location)
                 {
@@ -373,7 +373,7 @@ namespace Lanvemex.Vision.Business
       {
         if (shapeLineTable != null)
         {
-          var lineCount = shapeElement.GetShapeLines().Count();
+          var lineCount = shapeElement.ShapeLineKeys.Count();
 
           if (lineCount > 1)
           {
@@ -383,7 +383,7 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = 0; i < lineCount; i++)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
                 var shapeLine = shapeLineTable.Single(searchKey);
 
                 if (shapeLine.Location == location)
@@ -400,7 +400,7 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = 0; i < lineCount; i++)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
 
                 if (shapeLineTable.Single(searchKey).Location == location)
                 {
@@ -544,8 +544,8 @@ namespace Lanvemex.Vision.Business
       }
 
       List<Key16> lineKeys = !onlyMain
-        ? shapeElement.GetShapeLines().ToList()
-        : shapeElement.GetShapeLines().Where(k => !shapeLineTable.Single(k).IsSubLine).ToList();
+        ? shapeElement.ShapeLineKeys.ToList()
+        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubLine).ToList();
       int next = lineKeys.IndexOf(line) + 1;
 
       if (next >= lineKeys.Count || shapeLineTable.Single(lineKeys[next]).Location != shapeLineTable.Single(line).Location)
@@ -569,8 +569,8 @@ namespace Lanvemex.Vision.Business
       }
 
       List<Key16> lineKeys = !onlyMain
-        ? shapeElement.GetShapeLines().ToList()
-        : shapeElement.GetShapeLines().Where(k => !shapeLineTable.Single(k).IsSubLine).ToList();
+        ? shapeElement.ShapeLineKeys.ToList()
+        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubLine).ToList();
       int previous = lineKeys.IndexOf(line) - 1;
 
       if (previous < 0 || shapeLineTable.Single(lineKeys[previous]).Location != shapeLineTable.Single(line).Location)

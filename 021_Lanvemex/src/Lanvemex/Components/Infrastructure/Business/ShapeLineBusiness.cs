@@ -321,7 +321,7 @@ namespace Lanvemex.Vision.Business
                     // and CopyAttributesToMirroredLine later use to find the counterpart.
                     item.SetRefKey(line);
 
-                    shapeLineTable.AddItem(item);
+                    shapeLineTable.Add(item);
                     mirroredLines.Add(item.GetKey());
 
                     // For later use.
@@ -630,7 +630,7 @@ namespace Lanvemex.Vision.Business
                 // the existing restored lines are relinked above instead.
                 foreach (var line in ungroupedLines)
                 {
-                    shapeLineTable.AddItem(line);
+                    shapeLineTable.Add(line);
                 }
             }
 
