@@ -1,4 +1,5 @@
 using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace Lanvemex.Vision.Business
 {
@@ -8,5 +9,12 @@ namespace Lanvemex.Vision.Business
     /// </summary>
     internal abstract class ShapeLineBase : IShapeLinesBase
     {
+        /// <summary>
+        /// Whether the line is a main line (no sub line of another).
+        /// </summary>
+        protected static bool IsMainLine(ITableItemRefShapeLine line)
+        {
+            return line != null && !line.IsSubItem;
+        }
     }
 }

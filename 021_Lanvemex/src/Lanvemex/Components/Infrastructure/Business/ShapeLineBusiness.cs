@@ -55,7 +55,7 @@ namespace Lanvemex.Vision.Business
         public bool InsertSubLine(ISingleShape singleShape, IShapeElement shapeElement,
             ITableRefShapeLine shapeLineTable, Key16 currentLine, bool afterCurrent, bool insertMirrored)
         {
-            if (singleShape == null || shapeElement == null || !shapeElement.GetLinesInOrder().Contains(currentLine))
+            if (singleShape == null || shapeElement == null || !shapeElement.ShapeLineKeys.Contains(currentLine))
             {
                 return false;
             }
@@ -182,7 +182,7 @@ namespace Lanvemex.Vision.Business
 
             if (setMainLineType)
             {
-                item.SetMainLineType(ShapeMainLineType.RecreatableObject);
+                item.ShapeMainLineType = ShapeMainLineType.RecreatableObject;
             }
 
             item.SetLineObject(lineObject, coordinateType);
@@ -196,10 +196,10 @@ namespace Lanvemex.Vision.Business
 
             // A non-null reference key points at the mirrored counterpart, and its points, centers
             // and widths are overwritten with this line's values to keep both sides in step.
-            Key16 parentMain = shapeLineTable[line].GetRefKey();
+            Key16 parentMain = shapeLineTable[line].ShapeLineMirroredKey;
             if (parentMain.Key != Key16.Empty.Key)
             {
-                Key16 parentLine = shapeLineTable[line].GetRefKey();
+                Key16 parentLine = shapeLineTable[line].ShapeLineMirroredKey;
                 ITableItemRefShapeLine parentLineItem = shapeLineTable[parentLine];
                 parentLineItem.SetP1X(lineObject.InnerPoint1.X);
                 parentLineItem.SetP1Y(lineObject.InnerPoint1.Y);
@@ -215,7 +215,7 @@ namespace Lanvemex.Vision.Business
                 parentLineItem.SetW2Y(lineObject.Width2.Y);
                 if (setMainLineType)
                 {
-                    parentLineItem.SetMainLineType(ShapeMainLineType.RecreatableObject);
+                    parentLineItem.ShapeMainLineType = ShapeMainLineType.RecreatableObject;
                 }
 
                 SetDataItemChanged(shapeElement, shapeLineTable, parentLineItem);
@@ -231,10 +231,10 @@ namespace Lanvemex.Vision.Business
             var applyToMirroredLines = true;
             if (IsMainLine(shapeLineTable[line]) == false)
             {
-                if (shapeLineTable[line].GetMainLineType() != ShapeMainLineType.RecreatableObject)
+                if (shapeLineTable[line].ShapeMainLineType != ShapeMainLineType.RecreatableObject)
                 {
                     applyToMirroredLines = CalculateMirroredLines(singleShape, shapeElement, shapeLineTable, line,
-                        shapeLineTable[line].GetMainLineType(), parameter, coordinateType);
+                        shapeLineTable[line].ShapeMainLineType, parameter, coordinateType);
                 }
             }
 
@@ -244,7 +244,7 @@ namespace Lanvemex.Vision.Business
                 if (!RecreateSubLines)
                 {
                     // Recalculate the following line too if it belongs to the same main line.
-                    var lines = shapeElement.GetLinesInOrder().ToList();
+                    var lines = shapeElement.ShapeLineKeys.ToList();
                     var subLineIndex = lines.IndexOf(line) + 1;
                     if (subLineIndex < lines.Count)
                     {
@@ -282,7 +282,7 @@ namespace Lanvemex.Vision.Business
 
                 Key16 lastCreatedMainLine = Key16.Empty;
 
-                var lines = shapeElement.GetLinesInOrder().ToList();
+                var lines = shapeElement.ShapeLineKeys.ToList();
                 var mirroredLines = new List<Key16>();
 
                 // The value 999 only has to differ from every real main line index, so the first
@@ -293,11 +293,11 @@ namespace Lanvemex.Vision.Business
                 {
                     // Each line is copied, so the originals keep their keys and data while the
                     // copies form the other side.
-                    ITableItemRefShapeLine item = shapeLineTable[line].GetCopy();   // Create mirrored lines
+                    ITableItemRefShapeLine item = shapeLineTable[line].LanvemexClone();   // Create mirrored lines
                     // Each non-recreatable line gets a new main line in the table. Recreatable
                     // lines attach to the last main line, so they must follow the line they belong
                     // to in order.
-                    if (item.GetMainLineType() != ShapeMainLineType.RecreatableObject)
+                    if (item.ShapeMainLineType != ShapeMainLineType.RecreatableObject)
                     {
                         lastCreatedMainLine = shapeLineTable.AddMainLine();
                         item.SetMainLine(lastCreatedMainLine);
@@ -307,7 +307,7 @@ namespace Lanvemex.Vision.Business
                         item.SetMainLine(shapeLineTable.GetLastMainLine());
                     }
 
-                    item.SetLocation(preserveLeft ? LineLocation.LeftHalf : LineLocation.RightHalf);
+                    item.LineLocationForMainLine = preserveLeft ? LineLocation.LeftHalf : LineLocation.RightHalf;
 
                     // Keep the sub lines group.
                     if (previousMainLineIndex != item.GetMainLineIndex())
@@ -319,13 +319,13 @@ namespace Lanvemex.Vision.Business
                     item.SetLineGroup(lineGroup);
                     // The copy and the original reference each other, which CalculateCoordinates
                     // and CopyAttributesToMirroredLine later use to find the counterpart.
-                    item.SetRefKey(line);
+                    item.ShapeLineMirroredKey = line;
 
                     shapeLineTable.Add(item);
-                    mirroredLines.Add(item.GetKey());
+                    mirroredLines.Add(item.Key);
 
                     // For later use.
-                    shapeLineTable[line].SetRefKey(item.GetKey());
+                    shapeLineTable[line].ShapeLineMirroredKey = item.Key;
                 }
 
                 if (preserveLeft)
@@ -341,12 +341,12 @@ namespace Lanvemex.Vision.Business
             else
             {
                 // Clean up old mirror positions.
-                var lines = shapeElement.GetLinesInOrder().ToList();
+                var lines = shapeElement.ShapeLineKeys.ToList();
                 // When the element is not RepeatMirrored, all reference keys are cleared, so no
                 // line still points at a counterpart from an earlier mirror.
                 foreach (var relationKey in lines)
                 {
-                    shapeLineTable[relationKey].SetRefKey(Key16.Empty);
+                    shapeLineTable[relationKey].ShapeLineMirroredKey = Key16.Empty;
                 }
             }
 
@@ -370,12 +370,12 @@ namespace Lanvemex.Vision.Business
             }
 
             var srcItem = shapeLineTable[srcKey];
-            if (srcItem.GetRefKey().Key == Key16.Empty.Key)
+            if (srcItem.ShapeLineMirroredKey.Key == Key16.Empty.Key)
             {
                 return false;
             }
 
-            var destKey = srcItem.GetRefKey();
+            var destKey = srcItem.ShapeLineMirroredKey;
 
             return CopyAttributesOfToLine(shapeElement, shapeLineTable, srcKey, destKey);
         }
@@ -531,7 +531,7 @@ namespace Lanvemex.Vision.Business
                 }
             }
 
-            mirroredLines = shapeElement.GetLinesInOrder();
+            mirroredLines = shapeElement.ShapeLineKeys;
             for (int i = 0; i < mirroredLines.Length; i++)
             {
                 var line = mirroredLines[i];
@@ -601,9 +601,9 @@ namespace Lanvemex.Vision.Business
             // Link the original and the restored main lines to each other.
             if (nonGroupedLines.Any())
             {
-                var originalMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() == Key16.Empty)
+                var originalMainLines = shapeElement.ShapeLinesRef.Where(x => x.GetMainLine() == Key16.Empty)
                     .ToList();
-                var restoredMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() != Key16.Empty)
+                var restoredMainLines = shapeElement.ShapeLinesRef.Where(x => x.GetMainLine() != Key16.Empty)
                     .ToList();
 
                 // Original and restored main lines are paired by position, so the pairing only
@@ -612,14 +612,14 @@ namespace Lanvemex.Vision.Business
                 {
                     for (int i = 0; i < originalMainLines.Count(); i++)
                     {
-                        if (originalMainLines[i].GetRefKey().Key != restoredMainLines[i].GetKey().Key)
+                        if (originalMainLines[i].ShapeLineMirroredKey.Key != restoredMainLines[i].Key.Key)
                         {
-                            originalMainLines[i].SetRefKey(restoredMainLines[i].GetKey());
+                            originalMainLines[i].ShapeLineMirroredKey = restoredMainLines[i].Key;
                         }
 
-                        if (restoredMainLines[i].GetRefKey().Key != originalMainLines[i].GetKey().Key)
+                        if (restoredMainLines[i].ShapeLineMirroredKey.Key != originalMainLines[i].Key.Key)
                         {
-                            restoredMainLines[i].SetRefKey(originalMainLines[i].GetKey());
+                            restoredMainLines[i].ShapeLineMirroredKey = originalMainLines[i].Key;
                         }
                     }
                 }
