@@ -158,7 +158,7 @@ namespace Lanvemex.Vision.Business
 				if (shapePart is ILineObject linePart)
 				{
 					var lineTableItemForCurrRow = shapeLineTable[mainLineSubLines[subLineIndex]];
-					var parameters = ((LineObject)linePart).GetShapeLineParameter();
+					var parameters = ((LineObject)linePart).Parameter;
 					this.SetLinePosition(
 					  singleShape,
 					  shapeElement,
@@ -186,7 +186,7 @@ namespace Lanvemex.Vision.Business
 					{
 						var groupedLineEnumerable = ((GroupedLineObjects)shapePart).ShapeParts;
 						ILineObject repLinePart = groupedLineEnumerable.First() as ILineObject;
-						IShapeLineParameter groupedLineParameter = repLinePart != null ? repLinePart.GetShapeLineParameter() : shapeLineParameter;
+						IShapeLineParameter groupedLineParameter = repLinePart != null ? repLinePart.Parameter : shapeLineParameter;
 
 						var drawSequenceCount = groupedLinePart.ShapeParts.Count;
 
@@ -269,13 +269,13 @@ namespace Lanvemex.Vision.Business
 				{
 					if (shapePart is ILineObject)
 					{
-						var parameters = ((LineObject)shapePart).GetShapeLineParameter();
+						var parameters = ((LineObject)shapePart).Parameter;
 						newSubLines.Add(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)shapePart, isClockwiseTurning, parameters, 0, 0));
 					}
 					else if (shapePart is IGroupedLineObjects)
 					{
 						ILineObject firstLine = ((GroupedLineObjects)shapePart).ShapeParts.First() as ILineObject;
-						IShapeLineParameter groupedLineParameter = firstLine != null ? firstLine.GetShapeLineParameter() : shapeLineParameter;
+						IShapeLineParameter groupedLineParameter = firstLine != null ? firstLine.Parameter : shapeLineParameter;
 						newSubLines.AddRange(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, groupedLineParameter));
 					}
 
@@ -417,7 +417,7 @@ namespace Lanvemex.Vision.Business
 				if (lineObject.ShapeLine.Key == Key16.Empty.Key || lineObject.IsInserted)
 				{
 					var prevLine = previousLine;
-					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.GetShapeLineParameter(), 0, 0);
+					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.Parameter, 0, 0);
 					shapeElement.AddNeighbour(newElement, prevLine);
 					previousLine = newElement;
 					continue;
@@ -453,7 +453,7 @@ namespace Lanvemex.Vision.Business
 		  ShapeCurveType curveType,
 		  bool directToShapeLineTable = false)
 		{
-			shapeLine.CurveType = curveType;
+			shapeLine.ShapeCurveTypeForMainLine = curveType;
 			if (curveType == ShapeCurveType.None)
 			{
 				return;
@@ -542,7 +542,7 @@ namespace Lanvemex.Vision.Business
 				// predecessor starts a curve, or when NValue is not set.
 				if (shapeElement.Shape.Pattern.Category != null)
 				{
-					if (predecessorLine.CurveType == ShapeCurveType.Begin)
+					if (predecessorLine.ShapeCurveTypeForMainLine == ShapeCurveType.Begin)
 					{
 						return;
 					}
@@ -595,7 +595,7 @@ namespace Lanvemex.Vision.Business
 					return;
 				}
 			}
-			else if (predecessorLine.CurveType != ShapeCurveType.None)
+			else if (predecessorLine.ShapeCurveTypeForMainLine != ShapeCurveType.None)
 			{
 				// Both checks run in turn, and the method goes on afterwards, so a later rule may
 				// still overwrite the result.
@@ -626,7 +626,7 @@ namespace Lanvemex.Vision.Business
 				return;
 			}
 
-			if (predecessorLine.CurveType == ShapeCurveType.End)
+			if (predecessorLine.ShapeCurveTypeForMainLine == ShapeCurveType.End)
 			{
 				shapeLine.ShapeMainLineType = ShapeMainLineType.ObliqueWithCurvature;
 				return;
@@ -672,7 +672,7 @@ namespace Lanvemex.Vision.Business
 
 			if (!withoutChangingLineFunction)
 			{
-				shapeLine.CurveType = ShapeCurveType.None;
+				shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 			}
 		}
 

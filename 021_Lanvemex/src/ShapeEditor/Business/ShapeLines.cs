@@ -242,7 +242,7 @@ namespace Lanvemex.Vision.Business
             }
             else
             {
-                var referenceShapeLineKeyListTemp = shapeElement.EnumerateShapeLines().ToList();
+                var referenceShapeLineKeyListTemp = shapeElement.ShapeLineKeys.ToList();
                 var mainLineIndexTemp = referenceShapeLineKeyListTemp.IndexOf(mainLineKey);
                 var end = mainLineIndexTemp + 1;
                 // The loop walks forward only while the next key has the same parent as the main
@@ -280,7 +280,7 @@ namespace Lanvemex.Vision.Business
                 }
             }
 
-            foreach (var key in shapeElement.EnumerateShapeLines().ToList())
+            foreach (var key in shapeElement.ShapeLineKeys.ToList())
             {
                 var item = shapeLineTable[key];
                 // After the conversion, every non-dummy group line gets its height recalculated as
@@ -324,7 +324,7 @@ namespace Lanvemex.Vision.Business
             // The function line is moved to the insert position before the clone is added. The new
             // item is then keyed to that moved line through keyOfMain.
             Move(shapeElement, keyOfHandKnittingLine, insertPosKey, insertAfter);
-            var pHandKnittingShapeLineItem = shapeLineTable[keyOfMaster].Clone();
+            var pHandKnittingShapeLineItem = shapeLineTable[keyOfMaster].LanvemexClone();
             pHandKnittingShapeLineItem.keyOfMain(keyOfHandKnittingLine);
             pHandKnittingShapeLineItem.Type((byte)8);
             pHandKnittingShapeLineItem.SP_Kind((ushort)0);
@@ -368,7 +368,7 @@ namespace Lanvemex.Vision.Business
             Move(shapeElement, keyOfMainLine, insertPosKey, insertAfter);
             // The clone is taken before the original's pattern fields are changed below, so the
             // new main line keeps the original values.
-            var mainlineItem = shapeLineTable[mainLineKey]?.Clone();
+            var mainlineItem = shapeLineTable[mainLineKey]?.LanvemexClone();
             if (mainlineItem != null)
             {
                 mainlineItem.keyOfMain(keyOfMainLine);
@@ -445,7 +445,7 @@ namespace Lanvemex.Vision.Business
                     // false, before the clone bound to it is added.
                     Move(shapeElement, keyOfMainLine, lnno, false);
 
-                    var pNotHandKnittingShapeLineItem = shapeLineTable[lnno].Clone();
+                    var pNotHandKnittingShapeLineItem = shapeLineTable[lnno].LanvemexClone();
                     pNotHandKnittingShapeLineItem.keyOfMain(keyOfMainLine);
                     pNotHandKnittingShapeLineItem.Type(row.NumberOfRepeats());
                     pNotHandKnittingShapeLineItem.SP_Kind((ushort)0);
@@ -510,7 +510,7 @@ namespace Lanvemex.Vision.Business
         {
             IShapeLineParameter pFParameters = GetShapeLineParameter(singleShape, shapeElement, shapeLineTable[mainLineKey]);
 
-            IList<Key16> allShapeLineKeysInShapeElement = shapeElement.EnumerateShapeLines().ToList();
+            IList<Key16> allShapeLineKeysInShapeElement = shapeElement.ShapeLineKeys.ToList();
 
             //main line is not a function line
             var keyBeforeProceeding = GetKeyOfLineForBeforeProceeding(shapeLineTable, shapeElement, mainLineKey, true);
@@ -602,7 +602,7 @@ namespace Lanvemex.Vision.Business
             var shapeLineItem = shapeLineTable[keyOfShapeLine];
             var dstShapeLineItem = shapeLineTable[mirroredShapeLine];
             var shapeMarkTable = shapeElement.Document().Pattern().TableOfRef<ITableRefShapeMark>(TableKind.RSMA);
-            var allExistingDstShapeMarkKeys = dstShapeLineItem.EnumerateShapeMarks().ToList();
+            var allExistingDstShapeMarkKeys = dstShapeLineItem.ShapeMarkKeys.ToList();
             // The keys are copied to a list before removal so that the collection being enumerated
             // is not changed during the loop.
             foreach (var dstShapeMarkKey in allExistingDstShapeMarkKeys)
@@ -610,7 +610,7 @@ namespace Lanvemex.Vision.Business
                 dstShapeLineItem.RemoveShapeMark(dstShapeMarkKey);
             }
 
-            foreach (var srcShapeMarkKey in shapeLineItem.EnumerateShapeMarks())
+            foreach (var srcShapeMarkKey in shapeLineItem.ShapeMarkKeys)
             {
                 var dstShapeMarkItem = dstShapeLineItem.AddShapeMark();
                 // A mark that cannot be added is skipped, so the destination may end up with fewer

@@ -329,7 +329,7 @@ namespace Lanvemex.Vision.Business
 
                 if (shapeLine.Location == location)
                 {
-                  if (!shapeLine.IsSubLine)
+                  if (!shapeLine.IsSubItem)
                   {
                     key = searchKey;
                     break;
@@ -388,7 +388,7 @@ namespace Lanvemex.Vision.Business
 
                 if (shapeLine.Location == location)
                 {
-                  if (!shapeLine.IsSubLine)
+                  if (!shapeLine.IsSubItem)
                   {
                     key = searchKey;
                     break;
@@ -448,7 +448,7 @@ namespace Lanvemex.Vision.Business
 
       var shapeLine = shapeLineTable.Single(mainLine);
 
-      if (shapeLine.IsSubLine)
+      if (shapeLine.IsSubItem)
       {
         return false;
       }
@@ -545,7 +545,7 @@ namespace Lanvemex.Vision.Business
 
       List<Key16> lineKeys = !onlyMain
         ? shapeElement.ShapeLineKeys.ToList()
-        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubLine).ToList();
+        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubItem).ToList();
       int next = lineKeys.IndexOf(line) + 1;
 
       if (next >= lineKeys.Count || shapeLineTable.Single(lineKeys[next]).Location != shapeLineTable.Single(line).Location)
@@ -570,7 +570,7 @@ namespace Lanvemex.Vision.Business
 
       List<Key16> lineKeys = !onlyMain
         ? shapeElement.ShapeLineKeys.ToList()
-        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubLine).ToList();
+        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubItem).ToList();
       int previous = lineKeys.IndexOf(line) - 1;
 
       if (previous < 0 || shapeLineTable.Single(lineKeys[previous]).Location != shapeLineTable.Single(line).Location)

@@ -364,7 +364,7 @@ namespace Lanvemex.Vision.Business
                 return false;
             }
 
-            if (!shapeLineTable.IsValidKey(srcKey))
+            if (!shapeLineTable.ContainsKey(srcKey))
             {
                 return false;
             }
@@ -391,14 +391,14 @@ namespace Lanvemex.Vision.Business
                 return false;
             }
 
-            if (!shapeLineTable.IsValidKey(srcKey))
+            if (!shapeLineTable.ContainsKey(srcKey))
             {
                 return false;
             }
 
             var srcItem = shapeLineTable[srcKey];
 
-            if (!shapeLineTable.IsValidKey(destKey))
+            if (!shapeLineTable.ContainsKey(destKey))
             {
                 return false;
             }
