@@ -455,6 +455,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KnittingElement,
 		// A mark standing for an added grading point (the fabric piece business's; added at the end).
 		AdditionalPoint,
+
+		/// <summary>A mark of a spike line (the shape line's reference marks, read by its loader).</summary>
+		SpikeLine,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -516,7 +519,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MirrorFront = 30,
 		MirrorBack = 31,
 		// Mirrored on the Y axis over the diameter (the template 80's).
-		AxisYDiameter = 230
+		AxisYDiameter = 230,
+		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
+		RepeatMirrored = 40,
+		RepeatMirroredRight = 41
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -682,9 +688,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Front = 230,
 		// The clip lines at the start and the end of an element, and the element's own line (the
 		// fabric piece business's; added at the end).
-		ClipStart = 90,
-		ClipEnd = 91,
-		Self = 92,
+		ClipStart = 100,
+		ClipEnd = 101,
+		Self = 102,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -796,7 +802,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>
 		/// A shape narrowing will be consists of more than one step.
 		/// </summary>
-		MultiStep
+		MultiStep,
+
+		/// <summary>
+		/// The narrowing type that the shape line business gives every narrowing line function
+		/// (added at the end).
+		/// </summary>
+		Gore
 	}
 
 	/// <summary>
@@ -1301,6 +1313,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Through = 130,
 		// The first and second main line parts (the template 80's).
 		Mnln_1 = 230,
-		Mnln_2 = 231
+		Mnln_2 = 231,
+		// The line's course that the shape line business sets from its length and its predecessor
+		// (vertical, oblique, differing; with or without radius or curvature), a line right of the
+		// element, and a main line whose sub lines are made again (added at the end).
+		Vertical = 140,
+		VerticalWithRadius = 141,
+		Oblique = 142,
+		ObliqueWithRadius = 143,
+		ObliqueConstant = 144,
+		ObliqueConstantWithRadius = 145,
+		ObliqueWithCurvature = 146,
+		ObliqueWithCurvatureWithRadius = 147,
+		Diff = 148,
+		DiffWithRadius = 149,
+		Right = 150,
+		RecreatableObject = 151
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
