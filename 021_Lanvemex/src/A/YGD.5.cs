@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Core.SubChange;
-using Lanvemex.Components.Data.Logging;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Data.PatternData.State.ParserArgsInOut;
 
 namespace A
 {

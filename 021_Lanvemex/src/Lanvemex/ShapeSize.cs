@@ -31,6 +31,13 @@ namespace Lanvemex
         /// <summary>The key by which a template finds its size: kept as set.</summary>
         public Key16 LanvemexShapeSizeId { get; set; }
 
+        /// <summary>The style number, value size and shape item flag that templates give a size: kept as set.</summary>
+        public string StyleNumber { get; set; }
+
+        public bool ValueShape { get; set; }
+
+        public bool ShapeItemId { get; set; }
+
         private readonly ShapeData shapeO;
         private readonly WeakEvent changedEvent = new WeakEvent();        
         private readonly TableData tables;

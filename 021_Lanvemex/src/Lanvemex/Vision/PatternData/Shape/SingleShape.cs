@@ -1810,6 +1810,10 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public bool Visibility { get; set; }
 
+        public bool Mirror { get; set; }
+
+        public string ReferenceDimensionType { get; set; }
+
         public IEnumerable<ISingleShape> ShapeElements { get; } = new List<ISingleShape>();
 
         public Key16 UnderscoreStyle { get; set; }

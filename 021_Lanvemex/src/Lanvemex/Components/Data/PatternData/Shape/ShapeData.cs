@@ -743,6 +743,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public Guid ShapeUsageType { get; set; }
 
+        public TemplateType TemplateType { get; set; }
+
         public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
 
         public ShapeDesign DesignViewModel { get; } = new ShapeDesign();
