@@ -272,7 +272,7 @@ namespace Lanvemex.Vision.Business
 
           if (lineKey != Key16.Empty)
           {
-            return shapeLineTable.Single(lineKey);
+            return shapeLineTable[lineKey];
           }
         }
       }
@@ -294,7 +294,7 @@ namespace Lanvemex.Vision.Business
 
           if (lineKey != Key16.Empty)
           {
-            return shapeLineTable.Single(lineKey);
+            return shapeLineTable[lineKey];
           }
         }
       }
@@ -325,9 +325,9 @@ namespace Lanvemex.Vision.Business
               for (int i = lineCount - 1; i >= 0; i--)
               {
                 var searchKey = shapeElement.ShapeLineKeys[i];
-                var shapeLine = shapeLineTable.Single(searchKey);
+                var shapeLine = shapeLineTable[searchKey];
 
-                if (shapeLine.Location == location)
+                if (shapeLine.LineLocationForMainLine == location)
                 {
                   if (!shapeLine.IsSubItem)
                   {
@@ -343,7 +343,7 @@ namespace Lanvemex.Vision.Business
               {
                 var searchKey = shapeElement.ShapeLineKeys[i];
 
-                if (shapeLineTable.Single(searchKey).Location == location)
+                if (shapeLineTable[searchKey].LineLocationForMainLine == location)
                 {
                   key = searchKey;
                   break;
@@ -353,7 +353,7 @@ namespace Lanvemex.Vision.Business
 
             if (key != Key16.Empty)
             {
-              return shapeLineTable.Single(key);
+              return shapeLineTable[key];
             }
           }
         }
@@ -384,9 +384,9 @@ namespace Lanvemex.Vision.Business
               for (int i = 0; i < lineCount; i++)
               {
                 var searchKey = shapeElement.ShapeLineKeys[i];
-                var shapeLine = shapeLineTable.Single(searchKey);
+                var shapeLine = shapeLineTable[searchKey];
 
-                if (shapeLine.Location == location)
+                if (shapeLine.LineLocationForMainLine == location)
                 {
                   if (!shapeLine.IsSubItem)
                   {
@@ -402,7 +402,7 @@ namespace Lanvemex.Vision.Business
               {
                 var searchKey = shapeElement.ShapeLineKeys[i];
 
-                if (shapeLineTable.Single(searchKey).Location == location)
+                if (shapeLineTable[searchKey].LineLocationForMainLine == location)
                 {
                   key = searchKey;
                   break;
@@ -412,7 +412,7 @@ namespace Lanvemex.Vision.Business
 
             if (key != Key16.Empty)
             {
-              return shapeLineTable.Single(key);
+              return shapeLineTable[key];
             }
           }
         }
@@ -446,7 +446,7 @@ namespace Lanvemex.Vision.Business
           $"{nameof(ShapeLines)}.{nameof(this.CalculateCurve)} method can not be used with print data base piece as param.");
       }
 
-      var shapeLine = shapeLineTable.Single(mainLine);
+      var shapeLine = shapeLineTable[mainLine];
 
       if (shapeLine.IsSubItem)
       {
@@ -455,13 +455,13 @@ namespace Lanvemex.Vision.Business
 
       var shapeParts = (IList<IShapePart>)new List<IShapePart>();
       var lineObject = parameter != null ? shapeLine.GetLineObject(parameter.LineObjectCurveParameter) : shapeLine.GetLineObject();
-      var partnerKey = shapeLine.MirroredPartnerKey;
+      var partnerKey = shapeLine.ShapeLineMirroredKey;
 
       lineObject.ShapeElementKey = shapeElement.Key.Key;
       // The partner line is mirrored before it goes to GetParts, so both sides of a mirrored pair
       // are built from one geometry.
-      var partnerLine = shapeLine.MirroredPartnerKey != Key16.Empty
-        ? shapeLineTable.Single(shapeLine.MirroredPartnerKey).GetLineObject().Mirror()
+      var partnerLine = shapeLine.ShapeLineMirroredKey != Key16.Empty
+        ? shapeLineTable[shapeLine.ShapeLineMirroredKey].GetLineObject().Mirror()
         : null;
 
       // A line counts as an inner seam exactly when its ShapeLength is positive. A length of zero
@@ -492,9 +492,9 @@ namespace Lanvemex.Vision.Business
           this.SetCoordinates(shapeLineTable, shapeLine, (ILineObject)segments.ElementAt(0), false, false,
           baseCoordinates);
 
-          if (shapeLineTable.Single(mainLine).MirroredPartnerKey != Key16.Empty)
+          if (shapeLineTable[mainLine].ShapeLineMirroredKey != Key16.Empty)
           {
-            var partner = shapeLineTable.Single(partnerKey);
+            var partner = shapeLineTable[partnerKey];
 
             this.SetCoordinates(shapeLineTable, partner, (ILineObject)segments.ElementAt(1), false, false,
               baseCoordinates);
@@ -508,15 +508,15 @@ namespace Lanvemex.Vision.Business
       // later gets the same parts with the main line as its mirror, so the pair keeps pointing at
       // each other.
       this.AddShapeParts(singleShape, shapeElement, shapeLineTable, mainLine, (IEnumerable<IShapePart>)shapeParts,
-        shapeLineTable.Single(mainLine).MirroredPartnerKey, null, false);
+        shapeLineTable[mainLine].ShapeLineMirroredKey, null, false);
 
       // Notches are corrected after the parts are added, because the correction works on the line
       // once it has been split into parts.
       this.CorrectNotches(shapeLineTable, shapeLine, curveType, false);
 
-      if (shapeLineTable.Single(mainLine).MirroredPartnerKey != Key16.Empty)
+      if (shapeLineTable[mainLine].ShapeLineMirroredKey != Key16.Empty)
       {
-        var partner = shapeLineTable.Single(partnerKey);
+        var partner = shapeLineTable[partnerKey];
 
         this.CorrectNotches(shapeLineTable, partner, curveType, false);
         this.AddShapeParts(singleShape, shapeElement, shapeLineTable, partnerKey, shapeParts, mainLine, null, false);
@@ -548,7 +548,7 @@ namespace Lanvemex.Vision.Business
         : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubItem).ToList();
       int next = lineKeys.IndexOf(line) + 1;
 
-      if (next >= lineKeys.Count || shapeLineTable.Single(lineKeys[next]).Location != shapeLineTable.Single(line).Location)
+      if (next >= lineKeys.Count || shapeLineTable[lineKeys[next]].LineLocationForMainLine != shapeLineTable[line].LineLocationForMainLine)
       {
         return Key16.Empty;
       }
@@ -573,7 +573,7 @@ namespace Lanvemex.Vision.Business
         : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubItem).ToList();
       int previous = lineKeys.IndexOf(line) - 1;
 
-      if (previous < 0 || shapeLineTable.Single(lineKeys[previous]).Location != shapeLineTable.Single(line).Location)
+      if (previous < 0 || shapeLineTable[lineKeys[previous]].LineLocationForMainLine != shapeLineTable[line].LineLocationForMainLine)
       {
         return Key16.Empty;
       }
