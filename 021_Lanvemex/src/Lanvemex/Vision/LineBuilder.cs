@@ -414,7 +414,7 @@ namespace Lanvemex.Vision.Business
 				// Lines without a table key, or lines marked as inserted, get a new line chained
 				// after the previous one. All other lines overwrite their existing table item in
 				// place.
-				if (lineObject.ShapeLine.Key == Key16.Empty.Key || lineObject.IsInserted)
+				if (lineObject.ShapeLineKey.Key == Key16.Empty.Key || lineObject.IsInserted)
 				{
 					var prevLine = previousLine;
 					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.Parameter, 0, 0);
@@ -423,7 +423,7 @@ namespace Lanvemex.Vision.Business
 					continue;
 				}
 
-				ITableItemRefShapeLine existingLine = shapeLineTable[lineObject.ShapeLine];
+				ITableItemRefShapeLine existingLine = shapeLineTable[lineObject.ShapeLineKey];
 
 				previousLine = existingLine.Key;
 				existingLine.Width = lineObject.Width;
