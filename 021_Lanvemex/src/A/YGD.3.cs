@@ -17,7 +17,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 	{
 		if (rowData.IsSelected)
 		{
-			foreach (ControlDataKind id in rowData.ControlDataIdList)
+			foreach (ControlDataKind id in rowData.UsedControlData)
 			{
 				if (id == ControlDataKind.ErrorNavigation || id == ControlDataKind.SequenceNavigation || id == ControlDataKind.ColorIndexFilterState)
 				{
@@ -32,11 +32,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				// generic null reset below.
 				if (id == NeedleDataKind.ForegroundColor && defaultNeedleData.ForegroundColor.Key != 0)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 					{
 						continue;
 					}
-					for (int i = 0; i < requestColorIndex.Count; i++)
+					for (int i = 0; i < requestColorIndex.Length; i++)
 					{
 						requestColorIndex[i] = ColorFactory.NewColor;
 					}
@@ -44,11 +44,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (id == NeedleDataKind.BackgroundColor && defaultNeedleData.BackgroundColor.Key != 0)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataColorIndexRw requestColorIndex))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 					{
 						continue;
 					}
-					for (int i = 0; i < requestColorIndex.Count; i++)
+					for (int i = 0; i < requestColorIndex.Length; i++)
 					{
 						requestColorIndex[i] = ColorFactory.NewColor;
 					}
@@ -56,11 +56,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (id == NeedleDataKind.FormatAttribute && defaultNeedleData.Attribute != FormatAttributeKind.Default)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 					{
 						continue;
 					}
-					for (int i = 0; i < needleActionId.Count; i++)
+					for (int i = 0; i < needleActionId.Length; i++)
 					{
 						needleActionId[i] = NeedleActionId.None;
 					}
@@ -68,17 +68,17 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (id == NeedleDataKind.FormatAttributeEx && defaultNeedleData.AttributeEx != FormatAttributeExKind.None)
 				{
-					if (!(rowData.GetValueAs(id) is INeedleDataNeedleActionRw needleActionId))
+					if (!(rowData.GetOrDefault(id).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 					{
 						continue;
 					}
-					for (int i = 0; i < needleActionId.Count; i++)
+					for (int i = 0; i < needleActionId.Length; i++)
 					{
 						needleActionId[i] = NeedleActionId.None;
 					}
 					rowData.Set(id, needleActionId);
 				}
-				else if (rowData.GetNeedleDataKindList().Contains(id))
+				else if (rowData.UsedNeedleData.Contains(id))
 				{
 					rowData.Set(id, null);
 				}
@@ -89,7 +89,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		}
 		// Cell-level reset runs only when the row carries TrimData; the Selection kind gives the
 		// per-cell mask, and Selection and Checked themselves are never reset.
-		if (rowData.GetNeedleDataKindList().Contains(NeedleDataKind.TrimData))
+		if (rowData.UsedNeedleData.Contains(NeedleDataKind.TrimData))
 		{
 			// If the row has no selection, the loops below would dereference a null selection when
 			// a matching kind exists.
@@ -102,12 +102,12 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				if (kind == NeedleDataKind.FormatAttribute || kind == NeedleDataKind.FormatAttributeEx)
 				{
-					if (!(rowData.GetValueAs(kind) is INeedleDataNeedleActionRw needleActionId))
+					if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 					{
 						continue;
 					}
 					// Only cells marked Selected change; unselected cells keep their values.
-					for (int i = 0; i < selection.Count; i++)
+					for (int i = 0; i < selection.Length; i++)
 					{
 						if (selection[i] == SelectionKind.Selection)
 						{
@@ -118,11 +118,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				else if (kind == NeedleDataKind.ForegroundColor || kind == NeedleDataKind.BackgroundColor)
 				{
-					if (!(rowData.GetValueAs(kind) is INeedleDataColorIndexRw requestColorIndex))
+					if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 					{
 						continue;
 					}
-					for (int i = 0; i < selection.Count; i++)
+					for (int i = 0; i < selection.Length; i++)
 					{
 						if (selection[i] == SelectionKind.Selection)
 						{
@@ -131,10 +131,10 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					}
 					rowData.Set(kind, requestColorIndex);
 				}
-				else if (rowData.GetNeedleDataKindList().Contains(kind))
+				else if (rowData.UsedNeedleData.Contains(kind))
 				{
-					INeedleDataBaseRw values = rowData.GetValueAs(kind);
-					for (int i = 0; i < selection.Count; i++)
+					INeedleDataBaseRw values = rowData.GetOrDefault(kind).GetWriteable();
+					for (int i = 0; i < selection.Length; i++)
 					{
 						if (selection[i] == SelectionKind.Selection)
 						{
@@ -169,7 +169,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		List<int> columnIndexes = new List<int>();
 		foreach (IColumnData column in Columns.Where((IColumnData c) => c.Get<ITrackSpecColumnData>(ColumnDataKind.TrackSpecColumn).TrackConditionKind == TrackConditionKind.EmptyWhenAllMatch))
 		{
-			foreach (ControlDataKind id in column.ControlDataIdList)
+			foreach (ControlDataKind id in column.UsedControlData)
 			{
 				if (id != ControlDataKind.SequenceNavigation)
 				{
@@ -178,7 +178,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			}
 			// RowNumber is 1-based; subtracting 1 gives the 0-based needle index, e.g. number 3
 			// resets index 2.
-			columnIndexes.Add(column.Get<IControlDataRowNumber>(ControlDataKind.RowNumber).Data - 1);
+			columnIndexes.Add(column.Get<IControlDataRowNumber>(ControlDataKind.RowNumber).Number - 1);
 		}
 		// With no such columns there is nothing further to reset.
 		if (columnIndexes.Count <= 0)
@@ -193,7 +193,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			}
 			if (kind == NeedleDataKind.FormatAttribute || kind == NeedleDataKind.FormatAttributeEx)
 			{
-				if (!(rowData.GetValueAs(kind) is INeedleDataNeedleActionRw needleActionId))
+				if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataNeedleActionRw needleActionId))
 				{
 					continue;
 				}
@@ -206,7 +206,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			}
 			if (kind == NeedleDataKind.ForegroundColor || kind == NeedleDataKind.BackgroundColor)
 			{
-				if (!(rowData.GetValueAs(kind) is INeedleDataColorIndexRw requestColorIndex))
+				if (!(rowData.GetOrDefault(kind).GetWriteable() is INeedleDataColorIndexRw requestColorIndex))
 				{
 					continue;
 				}
@@ -217,9 +217,9 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				rowData.Set(kind, requestColorIndex);
 				continue;
 			}
-			if (rowData.GetNeedleDataKindList().Contains(kind))
+			if (rowData.UsedNeedleData.Contains(kind))
 			{
-				INeedleDataBaseRw values = rowData.GetValueAs(kind);
+				INeedleDataBaseRw values = rowData.GetOrDefault(kind).GetWriteable();
 				if (values != null)
 				{
 					foreach (int index in columnIndexes)
@@ -260,7 +260,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			if (!item.IsDefault(NeedleDataKind.Selection))
 			{
 				INeedleDataSelectionRw selection = item.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Duplicate();
-				for (int i = 0; i < selection.Count; i++)
+				for (int i = 0; i < selection.Length; i++)
 				{
 					// The attribute name is built from a prefix and the column index, so each
 					// column's state has its own attribute.
@@ -308,7 +308,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					// every column is set back to Unselected instead.
 					if (item.Attributes(JCY.J(HUJ.J(218371))).Any())
 					{
-						for (int i = 0; i < ColumnCount; i++)
+						for (int i = 0; i < columns.Count; i++)
 						{
 							SelectionKind result;
 							// A failed parse leaves result at the enum default; the loop runs to
@@ -321,7 +321,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					}
 					else
 					{
-						for (int j = 0; j < ColumnCount; j++)
+						for (int j = 0; j < columns.Count; j++)
 						{
 							selection[j] = SelectionKind.Unselected;
 						}
@@ -361,18 +361,17 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		int reserve = ((NeedleData<T>)target).ZA;
 		// Throws only when the write end exceeds both the current count and count plus the reserve
 		// ZA.
-		if (target.Count + reserve < targetIndex + count && target.Count < targetIndex + count)
+		if (target.Length + reserve < targetIndex + count && target.Length < targetIndex + count)
 		{
 			throw new ArgumentOutOfRangeException(HUJ.J(218394));
 		}
-		if (source.Count < count)
+		if (source.Length < count)
 		{
 			throw new ArgumentOutOfRangeException(HUJ.J(218439));
 		}
 		for (int i = 0; i < count; i++)
 		{
-			// Values are read with copyFlag set before being written to the target.
-			T value = source.GetAt(i + sourceIndex, copyFlag: true);
+			T value = source.GetAt(i + sourceIndex);
 			target[i + targetIndex] = value;
 		}
 	}
@@ -384,7 +383,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		{
 			return;
 		}
-		ITableData sourceData = GetTableData(kind);
+		ITableData sourceData = FindTableData(kind);
 		ITable targetTable = element.Tables.TableOf<ITable>(kind);
 		Key16[] array = keys;
 		for (int i = 0; i < array.Length; i++)
@@ -392,9 +391,9 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			Key16 key = array[i];
 			// Only keys missing from the element and present in the source table are copied, so
 			// existing element entries are never overwritten.
-			if (key.Key != 0 && !targetTable.Contains(key) && sourceData.TableOf<ITable>(kind).Contains(key))
+			if (key.Key != 0 && !targetTable.ContainsKey(key) && sourceData.TableOf<ITable>(kind).ContainsKey(key))
 			{
-				targetTable.Update(sourceData.TableOf<ITable>(kind).Find(key));
+				targetTable.Set(sourceData.TableOf<ITable>(kind).GetCopy(key));
 			}
 		}
 	}
@@ -403,13 +402,13 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 	{
 		if (key.Key != 0)
 		{
-			ITableData sourceData = TableData;
+			ITableData sourceData = FindTableData();
 			ITable targetTable = element.Tables.TableOf<ITable>(kind);
-			if (!targetTable.Contains(key))
+			if (!targetTable.ContainsKey(key))
 			{
 				// Unlike the array form, this does not check that the source contains the key
 				// before calling Find.
-				targetTable.Update(sourceData.TableOf<ITable>(kind).Find(key));
+				targetTable.Set(sourceData.TableOf<ITable>(kind).GetCopy(key));
 			}
 		}
 	}
@@ -420,17 +419,17 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		{
 			return;
 		}
-		ITableData sourceData = GetTableData(kind);
+		ITableData sourceData = FindTableData(kind);
 		ITableRefBase targetTable = element.Tables.TableOfRef<ITableRefBase>(kind);
 		Key16[] array = keys;
 		for (int i = 0; i < array.Length; i++)
 		{
 			Key16 key = array[i];
-			if (key.Key != 0 && !targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
+			if (key.Key != 0 && !targetTable.ContainsKey(key) && sourceData.TableOfRef<ITableRefBase>(kind).ContainsKey(key))
 			{
 				// Reference entries are cloned so the element does not share instances with the
 				// source table.
-				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
+				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind)[key].LanvemexClone());
 			}
 		}
 	}
@@ -439,11 +438,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 	{
 		if (key.Key != 0)
 		{
-			ITableData sourceData = TableData;
+			ITableData sourceData = FindTableData();
 			ITableRefBase targetTable = element.Tables.TableOfRef<ITableRefBase>(kind);
-			if (!targetTable.Contains(key) && sourceData.TableOfRef<ITableRefBase>(kind).Contains(key))
+			if (!targetTable.ContainsKey(key) && sourceData.TableOfRef<ITableRefBase>(kind).ContainsKey(key))
 			{
-				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind).Find(key).Clone());
+				targetTable.Add(sourceData.TableOfRef<ITableRefBase>(kind)[key].LanvemexClone());
 			}
 		}
 	}
@@ -455,26 +454,26 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		xDocument.Add(Save(schema, new XElement(JCY.J(HUJ.J(218484)))));
 		// Calculated state is written to CalculatedDataFilename in the working folder;
 		// LoadTemporary reads the same file back.
-		FileSi.Save(xDocument, Path.Combine(workingDirectory, CalculatedDataFilename));
+		xDocument.Save(Path.Combine(workingDirectory, CalculatedDataFilename));
 	}
 
 	public virtual bool LoadTemporary(string workingDirectory)
 	{
 		// A missing file reports false rather than throwing.
-		if (!FileSi.Exists(Path.Combine(workingDirectory, CalculatedDataFilename)))
+		if (!File.Exists(Path.Combine(workingDirectory, CalculatedDataFilename)))
 		{
 			return false;
 		}
-		return Load(DataSchema.LoadXml(Path.Combine(workingDirectory, CalculatedDataFilename)));
+		return Load(XDocument.Load(Path.Combine(workingDirectory, CalculatedDataFilename)).Root);
 	}
 
 	public virtual XElement Save(IStorageSchema schema, XElement targetNode)
 	{
-		int data = schema.GetData(ObjectDataKind.Version);
+		int data = schema.GetVersion(StorageComponent.State);
 		XElement xElement = targetNode;
 		// An empty store writes nothing and returns null, so callers adding the result add no
 		// content.
-		if (ColumnCount == 0 || Count == 0)
+		if (columns.Count == 0 || rows.Count == 0)
 		{
 			return null;
 		}
@@ -482,27 +481,27 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		// or children.
 		if (data == 4)
 		{
-			xElement.SetAttributeValue(JCY.J(DataAttribute.Version.ToString()), data.ToString());
-			xElement.SetAttributeValue(JCY.J(DataAttribute.ColumnCount.ToString()), ColumnCount.ToString());
-			xElement.SetAttributeValue(JCY.J(DataAttribute.RowCount.ToString()), Count.ToString());
-			xElement.Add(metaData.Save(schema, new XElement(JCY.J(DataElement.TrackSpecColumn.ToString()))));
+			xElement.SetAttributeValue(JCY.J(Dimension.v.ToString()), data.ToString());
+			xElement.SetAttributeValue(JCY.J(Dimension.w.ToString()), columns.Count.ToString());
+			xElement.SetAttributeValue(JCY.J(Dimension.h.ToString()), rows.Count.ToString());
+			xElement.Add(metaData.Save(schema, new XElement(JCY.J(XKD.n0.ToString()))));
 			foreach (ICommentData comment in this.comment)
 			{
-				xElement.Add(comment.Save(schema, new XElement(JCY.J(DataElement.Comment.ToString()))));
+				xElement.Add(comment.Save(schema, new XElement(JCY.J(XKD.n1.ToString()))));
 			}
-			xElement.Add(defaultControlData.Save(schema, new XElement(JCY.J(DataElement.SequenceSkipRowList.ToString()))));
-			xElement.Add(defaultNeedleData.Save(schema, new XElement(JCY.J(DataElement.ColorBank.ToString()))));
+			xElement.Add(defaultControlData.Save(schema, new XElement(JCY.J(XKD.n2.ToString()))));
+			xElement.Add(defaultNeedleData.Save(schema, new XElement(JCY.J(XKD.n3.ToString()))));
 			foreach (RowData item in rows)
 			{
-				xElement.Add(item.Save(schema, new XElement(JCY.J(DataElement.Row.ToString()))));
+				xElement.Add(item.Save(schema, new XElement(JCY.J(XKD.n4.ToString()))));
 			}
 			foreach (ColumnData error in columns)
 			{
-				xElement.Add(error.Save(schema, new XElement(JCY.J(DataElement.Error.ToString()))));
+				xElement.Add(error.Save(schema, new XElement(JCY.J(XKD.n5.ToString()))));
 			}
 			foreach (IRegionDataBase region in lstRegionData)
 			{
-				xElement.Add(region.Save(schema, new XElement(JCY.J(DataElement.Region.ToString()))));
+				xElement.Add(region.Save(schema, new XElement(JCY.J(XKD.n6.ToString()))));
 			}
 		}
 		return xElement;

@@ -11,6 +11,18 @@ namespace Lanvemex.Components.Business
         None,
         Calculation,
         Rasterize,
-        CalculationAndRasterize
+        CalculationAndRasterize,
+        // Named by the fabric piece business of the other builds.
+        PinIgnore = 4,
+        GradingPointIgnore = 8,
+        DoNotSetMeasure = 16,
+        Model = 32,
+        Binding = 64,
+        SelectionToBinding = 128,
+
+        // Set while the knitting range business updates a placement, so the placement is not
+        // processed again during its own update. It is only compared whole, and the byte's bits are
+        // all taken, so it takes a value that no member has.
+        KnittingRangePlacement = 5
     }
 }

@@ -85,6 +85,16 @@ namespace Lanvemex.Components.Data.PatternData
       return Key16.TryParse(text, out value);
     }
 
+    public static bool TryParse(this string text, out sbyte value)
+    {
+      return sbyte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+    }
+
+    public static bool TryParse(this string text, out byte value)
+    {
+      return byte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
+    }
+
     /// <summary>
     /// The shape line loader's reads (Vision ShapeLine.DataProvider): the number types parse in the
     /// current culture unless a culture is given, a point as Position's "XxY", a data key as Key16.

@@ -451,6 +451,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
 		COPY_MARKS,
 
+		// A mark of a knitting element, the kind a new shape mark item starts with (added at the end).
+		KnittingElement,
+
 		/// <summary>A mark of a spike line (the shape line's reference marks, read by its loader).</summary>
 		SpikeLine,
 	} //enum ShapeMarkKind
