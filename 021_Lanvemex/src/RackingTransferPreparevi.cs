@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using LanvemexKeyScroll;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
@@ -89,12 +88,12 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
     {
         if (KnittingElement == null)
         {
-            this.LogError("Got null for knitting element");
+            System.Diagnostics.Trace.TraceError("Got null for knitting element");
             return;
         }
-        if (KnittingElement.ElementKind != ElementKind.Knitting)
+        if (KnittingElement.Kind != KnittingElementKind.Pattern)
         {
-            this.LogError("Knitting element is not a knitting");
+            System.Diagnostics.Trace.TraceError("Knitting element is not a knitting");
             return;
         }
         IKnittingElementStateData knittingElementStateData = KnittingElement.StateData;
@@ -102,15 +101,15 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
         int num = -1;
         // Only even rows are scanned. A non-manual row's counter is collected once per change of
         // visual row number, so consecutive rows that share a number add one key.
-        for (int i = 0; i < knittingElementStateData.RowCount; i += 2)
+        for (int i = 0; i < knittingElementStateData.NrOfRows; i += 2)
         {
-            IRowData rowData = knittingElementStateData[i];
-            int num2 = rowData.GetOrDefault<IControlDataRowNumberVisual>(BLOCKF.RowNumberVisual).ToIndex();
+            IRowData rowData = knittingElementStateData.GetRowByIndex(i);
+            int num2 = rowData.GetOrDefault<IControlDataRowNumberVisual>(BLOCKF.RowNumberVisual).Number;
             if (num2 != num)
             {
-                if (!rowData.IsManual())
+                if (!rowData.IsDesignRow)
                 {
-                    list.AddIfNotContained(rowData.GetRowCounter());
+                    if (!list.Contains(rowData.RowId)) list.Add(rowData.RowId);
                 }
                 num = num2;
             }
@@ -119,34 +118,34 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
         {
             // For each collected row, Recalculate is cleared on the row that LineUp returns,
             // before RecalcRowNumbers runs. Rows that are not collected keep their setting.
-            IRowData rowData2 = knittingElementStateData.LineUp(knittingElementStateData.GetRowIndex(current), 1, false, false, false)[0];
-            IControlDataRowNumberVisualRw controlDataRowNumberVisual = rowData2.GetOrDefault<IControlDataRowNumberVisual>(BLOCKF.RowNumberVisual).ToWriteable();
+            IRowData rowData2 = knittingElementStateData.InsertRows(knittingElementStateData.FindIndexOfRow(knittingElementStateData.GetRowByUid(current)), 1, false, false, false)[0];
+            IControlDataRowNumberVisualRw controlDataRowNumberVisual = rowData2.GetOrDefault<IControlDataRowNumberVisual>(BLOCKF.RowNumberVisual).GetWriteable();
             controlDataRowNumberVisual.Recalculate = false;
-            rowData2.SetOrUpdate(BLOCKF.RowNumberVisual, controlDataRowNumberVisual);
+            rowData2.Set(BLOCKF.RowNumberVisual, controlDataRowNumberVisual);
         }
-        knittingElementStateData.RecalcRowNumbers();
-        foreach (IRowData current2 in knittingElementStateData.GetKnittingRows())
+        knittingElementStateData.EnableUpdateRowNumbers();
+        foreach (IRowData current2 in knittingElementStateData.Rows.Where(r => r.IsKnitRow).ToList())
         {
-            List<IRowData> list2 = knittingElementStateData.GetRankRows(current2.GetOrDefault<IControlDataRowNumberVisual>(BLOCKF.RowNumberVisual).ToIndex()).ToList<IRowData>();
+            List<IRowData> list2 = knittingElementStateData.GetRowsOfVisualRow(current2.GetOrDefault<IControlDataRowNumberVisual>(BLOCKF.RowNumberVisual).Number).ToList<IRowData>();
             // Among the rows ranked with this knit row, the first row with a non-zero racking
             // value is preferred. The condition accepts both manual and non-manual rows, so the
             // manual-only fallback below runs only when no row qualifies.
-            IRowData rowData3 = list2.FirstOrDefault((IRowData r) => (!r.IsManual() || RackingTransferPreparevi.requireRackingTransferManualVisible(r)) && RackingTransferPreparevi.requireRackingTransferFirstRow(r));
+            IRowData rowData3 = list2.FirstOrDefault((IRowData r) => (!r.IsDesignRow || RackingTransferPreparevi.requireRackingTransferManualVisible(r)) && RackingTransferPreparevi.requireRackingTransferFirstRow(r));
             IRowData rowData4 = rowData3;
             if (rowData4 == null)
             {
-                rowData4 = list2.FirstOrDefault((IRowData r) => r.IsManual() && RackingTransferPreparevi.requireRackingTransferFirstRow(r));
+                rowData4 = list2.FirstOrDefault((IRowData r) => r.IsDesignRow && RackingTransferPreparevi.requireRackingTransferFirstRow(r));
             }
             if (rowData4 != null)
             {
-                int numberOfNeedles = knittingElementStateData.NumberOfNeedles;
+                int numberOfNeedles = knittingElementStateData.NrOfNeedles;
                 createOrUpdateRackingColor(knittingElementStateData, overwriteManual, rowData4, current2);
                 // Group symbols are applied only when a preferred racking row exists and at least
                 // one manual rank row has a non-zero racking value. Traces are built only from the
                 // manual rows.
                 if (rowData3 != null)
                 {
-                    List<IRowData> list3 = list2.Where((IRowData tr) => tr.IsManual() && RackingTransferPreparevi.requireRackingTransferManualVisible(tr)).ToList<IRowData>();
+                    List<IRowData> list3 = list2.Where((IRowData tr) => tr.IsDesignRow && RackingTransferPreparevi.requireRackingTransferManualVisible(tr)).ToList<IRowData>();
                     if (list3 != null && list3.Count != 0 && list3.Any((IRowData r) => RackingTransferPreparevi.requireRackingTransferFirstRow(r)))
                     {
                         IList<RackingTransferPreparevi.rackingTransferGroup> rackingGroups = RackingTransferPreparevi.getRackingGroups(RackingTransferPreparevi.calculateRackingTransferNeedleTraces(numberOfNeedles, list3));
@@ -159,55 +158,55 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
     
     private static void createOrUpdateRackingColor(IKnittingElementStateData knittingElement, bool overwriteManual, IRowData rackingRow, IRowData knitRow)
     {
-        INeedleDataNeedleAction needleDataNeedleAction = rackingRow.GetOrDefault<INeedleDataNeedleAction>(NEEDLEH.RackingNeedleActionFront);
-        INeedleDataNeedleAction needleDataNeedleAction2 = rackingRow.GetOrDefault<INeedleDataNeedleAction>(NEEDLEH.RackingNeedleActionRear);
-        INeedleDataColorIndexFront needleDataColorIndexFront = rackingRow.GetOrDefault<INeedleDataColorIndexFront>(NEEDLEH.RackingNeedleColorFront);
-        INeedleDataColorIndexRear needleDataColorIndexRear = rackingRow.GetOrDefault<INeedleDataColorIndexRear>(NEEDLEH.RackingNeedleColorRear);
-        INeedleDataSymbolIdRw needleDataSymbolIdRw = knitRow.GetOrDefault<INeedleDataSymbolId>(NEEDLEH.NeedleSymbolIdKnitted).ToWriteable();
-        INeedleDataColorIndexFrontRw needleDataColorIndexFrontRw = knitRow.GetOrDefault<INeedleDataColorIndexFront>(NEEDLEH.DesignColorIndexFront).ToWriteable();
-        INeedleDataColorIndexRearRw needleDataColorIndexRearRw = knitRow.GetOrDefault<INeedleDataColorIndexRear>(NEEDLEH.DesignColorIndexRear).ToWriteable();
-        INeedleDataSelection needleDataSelection = knitRow.GetOrDefault<INeedleDataSelection>(NEEDLEH.NeedleIsSelected);
-        INeedleDataSymbolId needleDataSymbolId = rackingRow.GetOrDefault<INeedleDataSymbolId>(NEEDLEH.RackingSymbolId);
-        for (int i = 0; i < knittingElement.NumberOfNeedles; i++)
+        INeedleDataNeedleAction needleDataNeedleAction = rackingRow.GetOrDefault<INeedleDataNeedleAction>(NEEDLEH.NeedleActionsFront);
+        INeedleDataNeedleAction needleDataNeedleAction2 = rackingRow.GetOrDefault<INeedleDataNeedleAction>(NEEDLEH.NeedleActionsRear);
+        INeedleDataColorIndexFront needleDataColorIndexFront = rackingRow.GetOrDefault<INeedleDataColorIndexFront>(NEEDLEH.ColorIndexesFront);
+        INeedleDataColorIndexRear needleDataColorIndexRear = rackingRow.GetOrDefault<INeedleDataColorIndexRear>(NEEDLEH.ColorIndexesRear);
+        INeedleDataSymbolIdRw needleDataSymbolIdRw = knitRow.GetOrDefault<INeedleDataSymbolId>(NEEDLEH.SymbolId).GetWriteable();
+        INeedleDataColorIndexFrontRw needleDataColorIndexFrontRw = knitRow.GetOrDefault<INeedleDataColorIndexFront>(NEEDLEH.ColorIndexesFront).GetWriteable();
+        INeedleDataColorIndexRearRw needleDataColorIndexRearRw = knitRow.GetOrDefault<INeedleDataColorIndexRear>(NEEDLEH.ColorIndexesRear).GetWriteable();
+        INeedleDataSelection needleDataSelection = knitRow.GetOrDefault<INeedleDataSelection>(NEEDLEH.Selection);
+        INeedleDataSymbolId needleDataSymbolId = rackingRow.GetOrDefault<INeedleDataSymbolId>(NEEDLEH.SymbolId);
+        for (int i = 0; i < knittingElement.NrOfNeedles; i++)
         {
             // Only needles whose racking row has no racking symbol of their own take the derived
             // symbol and colours.
-            if ((ushort)needleDataSymbolId[i] == 0)
+            if ((ushort)needleDataSymbolId.GetAt(i) == 0)
             {
                 // Without overwriteManual, a needle is overwritten only when it is empty or
                 // already holds a racking-transfer direction symbol, so other design symbols
                 // survive. With overwriteManual, the needle's existence, the manual state of the
                 // row and the needle's selection decide.
                 bool update = overwriteManual
-                    ? (!knittingElement.IsNeedleExist(i) || knitRow.IsManual() || (byte)needleDataSelection[i] != 0)
-                    : ((ushort)needleDataSymbolIdRw[i] == 0 || (ushort)needleDataSymbolIdRw[i] >= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_UP_2 && (ushort)needleDataSymbolIdRw[i] <= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_DOWN_1_FIRST_LAST);
+                    ? (i >= knittingElement.NrOfNeedles || knitRow.IsDesignRow || (byte)needleDataSelection.GetAt(i) != 0)
+                    : ((ushort)needleDataSymbolIdRw.GetAt(i) == 0 || (ushort)needleDataSymbolIdRw.GetAt(i) >= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_UP_2 && (ushort)needleDataSymbolIdRw.GetAt(i) <= (ushort)SymbolId.RACKING_TRANSFER_NEEDLE_DIRECTION_DOWN_1_FIRST_LAST);
                 if (update)
                 {
                     // Lookup key packs the front action into the high byte and the rear action
                     // into the low byte, e.g. front 3 and rear 1 give 0x0301 = 769. Keys missing
                     // from symbolIds leave the existing symbol in place.
-                    ushort num = (ushort)((byte)needleDataNeedleAction[i] << 8 | (byte)needleDataNeedleAction2[i]);
+                    ushort num = (ushort)((byte)needleDataNeedleAction.GetAt(i) << 8 | (byte)needleDataNeedleAction2.GetAt(i));
                     if (RackingTransferPreparevi.symbolIds.ContainsKey(num))
                     {
-                        needleDataSymbolIdRw[i] = RackingTransferPreparevi.symbolIds[num];
+                        needleDataSymbolIdRw.SetAt(i, RackingTransferPreparevi.symbolIds[num]);
                     }
-                    Key16 key = needleDataColorIndexFront[i];
+                    Key16 key = needleDataColorIndexFront.GetAt(i);
                     // A NONE colour on the racking row leaves the design colour unchanged.
-                    if (key.Key != Key16.NONE.Key)
+                    if (key.Key != Key16.Empty.Key)
                     {
-                        needleDataColorIndexFrontRw[i] = needleDataColorIndexFront[i];
+                        needleDataColorIndexFrontRw.SetAt(i, needleDataColorIndexFront.GetAt(i));
                     }
-                    Key16 key2 = needleDataColorIndexRear[i];
-                    if (key2.Key != Key16.NONE.Key)
+                    Key16 key2 = needleDataColorIndexRear.GetAt(i);
+                    if (key2.Key != Key16.Empty.Key)
                     {
-                        needleDataColorIndexRearRw[i] = needleDataColorIndexRear[i];
+                        needleDataColorIndexRearRw.SetAt(i, needleDataColorIndexRear.GetAt(i));
                     }
                 }
             }
         }
-        knitRow.SetOrUpdate(NEEDLEH.NeedleSymbolIdKnitted, needleDataSymbolIdRw);
-        knitRow.SetOrUpdate(NEEDLEH.DesignColorIndexFront, needleDataColorIndexFrontRw);
-        knitRow.SetOrUpdate(NEEDLEH.DesignColorIndexRear, needleDataColorIndexRearRw);
+        knitRow.Set(NEEDLEH.SymbolId, needleDataSymbolIdRw);
+        knitRow.Set(NEEDLEH.ColorIndexesFront, needleDataColorIndexFrontRw);
+        knitRow.Set(NEEDLEH.ColorIndexesRear, needleDataColorIndexRearRw);
     }
 
     private static List<RackingTransferPreparevi.rackingTransferNeedleTrace> calculateRackingTransferNeedleTraces(int numberOfNeedles, List<IRowData> rackingRows)
@@ -224,10 +223,10 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
 			RackingTransferPreparevi.TargetBed targetBed = RackingTransferPreparevi.TargetBed.None;
 			foreach (IRowData current in rackingRows)
 			{
-				INeedleDataNeedleActionFront needleDataNeedleActionFront = current.GetOrDefault<INeedleDataNeedleActionFront>(NEEDLEH.RackingNeedleActionFront);
-				INeedleDataNeedleActionRear needleDataNeedleActionRear = current.GetOrDefault<INeedleDataNeedleActionRear>(NEEDLEH.RackingNeedleActionRear);
+				INeedleDataNeedleActionFront needleDataNeedleActionFront = current.GetOrDefault<INeedleDataNeedleActionFront>(NEEDLEH.NeedleActionsFront);
+				INeedleDataNeedleActionRear needleDataNeedleActionRear = current.GetOrDefault<INeedleDataNeedleActionRear>(NEEDLEH.NeedleActionsRear);
 				sbyte b = current.GetOrDefault<IControlDataRackingRearValue>(BLOCKF.RackingRearValue).Value;
-				if (currentBed != RackingTransferPreparevi.TargetBed.Rear && needleDataNeedleActionFront[num].CanTransferToBed())
+				if (currentBed != RackingTransferPreparevi.TargetBed.Rear && needleDataNeedleActionFront.GetAt(num).IsTransfer())
 				{
 					// Moving front to rear subtracts the racking value and moving rear to front
 					// adds it, so a transfer there and back at the same racking returns to the
@@ -239,7 +238,7 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
 				{
 					// The rear action is read at the source needle i, while the front action is
 					// read at the current position num.
-					if (currentBed == RackingTransferPreparevi.TargetBed.Front || !needleDataNeedleActionRear[i].CanTransferToBed())
+					if (currentBed == RackingTransferPreparevi.TargetBed.Front || !needleDataNeedleActionRear.GetAt(i).IsTransfer())
 					{
 						continue;
 					}
@@ -251,7 +250,7 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
 				// at -1 and None.
 				if (b != 0 && !flag)
 				{
-					firstRackingRowIndex = current.GetRowIndex();
+					firstRackingRowIndex = current.RowIndex;
 					targetBed = currentBed;
 					flag = true;
 				}
@@ -354,8 +353,8 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
 
     private static void createOrUpdateRackingGroupColor(IKnittingElementStateData knittingElement, IList<RackingTransferPreparevi.rackingTransferGroup> rackingGroups, bool overwriteManual, IRowData knitRow)
     {
-        INeedleDataSymbolIdRw needleDataSymbolIdRw = knitRow.GetOrDefault<INeedleDataSymbolId>(NEEDLEH.NeedleSymbolIdKnitted).ToWriteable();
-        INeedleDataSelection needleDataSelection = knitRow.GetOrDefault<INeedleDataSelection>(NEEDLEH.NeedleIsSelected);
+        INeedleDataSymbolIdRw needleDataSymbolIdRw = knitRow.GetOrDefault<INeedleDataSymbolId>(NEEDLEH.SymbolId).GetWriteable();
+        INeedleDataSelection needleDataSelection = knitRow.GetOrDefault<INeedleDataSelection>(NEEDLEH.Selection);
         foreach (RackingTransferPreparevi.rackingTransferGroup current in rackingGroups)
         {
             foreach (RackingTransferPreparevi.rackingTransferNeedleTrace current2 in current.GroupeNeedleTraceList)
@@ -364,15 +363,15 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
                 // 35..38 are replaced. With overwriteManual, a needle is updated when it does not
                 // exist, when the knit row is manual, or when it is selected.
                 bool update = overwriteManual
-                    ? (!knittingElement.IsNeedleExist(current2.SourceNeedle) || knitRow.IsManual() || (byte)needleDataSelection[current2.SourceNeedle] != 0)
-                    : ((ushort)needleDataSymbolIdRw[current2.SourceNeedle] == 0 || (ushort)needleDataSymbolIdRw[current2.SourceNeedle] >= 35 && (ushort)needleDataSymbolIdRw[current2.SourceNeedle] <= 38);
+                    ? (current2.SourceNeedle >= knittingElement.NrOfNeedles || knitRow.IsDesignRow || (byte)needleDataSelection.GetAt(current2.SourceNeedle) != 0)
+                    : ((ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) == 0 || (ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) >= 35 && (ushort)needleDataSymbolIdRw.GetAt(current2.SourceNeedle) <= 38);
                 if (update)
                 {
                     // A group with a single trace marks only the move direction. A target at or
                     // left of the source counts as a move to the right end.
                     if (current.GroupeNeedleTraceList.Count == 1)
                     {
-                        needleDataSymbolIdRw[current2.SourceNeedle] = (current2.TargetNeedle <= current2.SourceNeedle) ? SymbolId.RACKING_TRANSFER_GROUP_END_RIGHT : SymbolId.RACKING_TRANSFER_GROUP_END_LEFT;
+                        needleDataSymbolIdRw.SetAt(current2.SourceNeedle, (current2.TargetNeedle <= current2.SourceNeedle) ? SymbolId.RACKING_TRANSFER_GROUP_END_RIGHT : SymbolId.RACKING_TRANSFER_GROUP_END_LEFT);
                     }
                     else
                     {
@@ -382,17 +381,17 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
                         // shows the direction.
                         if ((current2.TargetBed == RackingTransferPreparevi.TargetBed.Front && current.GroupeNeedleTraceList.Any((RackingTransferPreparevi.rackingTransferNeedleTrace o) => o.SourceNeedle > current2.SourceNeedle)) || (current2.TargetBed == RackingTransferPreparevi.TargetBed.Rear && current.GroupeNeedleTraceList.Any((RackingTransferPreparevi.rackingTransferNeedleTrace o) => o.SourceNeedle < current2.SourceNeedle)))
                         {
-                            needleDataSymbolIdRw[current2.SourceNeedle] = (current2.TargetNeedle <= current2.SourceNeedle) ? SymbolId.KNIT_BACK_ONLY : SymbolId.KNIT_FRONT_ONLY;
+                            needleDataSymbolIdRw.SetAt(current2.SourceNeedle, (current2.TargetNeedle <= current2.SourceNeedle) ? SymbolId.KNIT_BACK_ONLY : SymbolId.KNIT_FRONT_ONLY);
                         }
                         else
                         {
-                            needleDataSymbolIdRw[current2.SourceNeedle] = (current2.TargetNeedle <= current2.SourceNeedle) ? SymbolId.KNIT_BACK_AND_FRONT_STRAIGHT_LEFT : SymbolId.KNIT_BACK_AND_FRONT_RIGHT;
+                            needleDataSymbolIdRw.SetAt(current2.SourceNeedle, (current2.TargetNeedle <= current2.SourceNeedle) ? SymbolId.KNIT_BACK_AND_FRONT_STRAIGHT_LEFT : SymbolId.KNIT_BACK_AND_FRONT_RIGHT);
                         }
                     }
                 }
             }
         }
-        knitRow.SetOrUpdate(NEEDLEH.NeedleSymbolIdKnitted, needleDataSymbolIdRw);
+        knitRow.Set(NEEDLEH.SymbolId, needleDataSymbolIdRw);
     }
 
     private static bool requireRackingTransferFirstRow(IRowData ruleRow)
@@ -404,7 +403,7 @@ internal sealed class RackingTransferPreparevi : IDetermineDesignSymbols
     private static bool requireRackingTransferManualVisible(IRowData ruleRow)
     {
         // Same result as IsManual().
-        return (ruleRow.IsManual() ? 1 : 0) == 1;
+        return (ruleRow.IsDesignRow ? 1 : 0) == 1;
     }
 
     private enum TargetBed

@@ -367,6 +367,7 @@ namespace A
                 return ControlDataKind.RowNumberVisual;
             }
         }
+        public bool Recalculate { get; set; }
         public int Number
         {
             set

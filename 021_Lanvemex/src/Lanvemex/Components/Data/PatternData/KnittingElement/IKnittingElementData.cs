@@ -12,6 +12,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
   [EventMessageProvider(typeof(InfoModifiedMessage<>))]
   public interface IKnittingElementData: IRegionizedKnittingElementData, IStateDataPresenter, IMetaDataPresenter, ITableDataPresenter, ILanvemexCloneable<IKnittingElementData> {
     /// <summary>
+    ///   The kind of the element (element, pattern or motif), as its one implementer holds it.
+    /// </summary>
+    KnittingElementKind Kind { get; }
+
+    /// <summary>
     ///   Creates a new instance of RegionizedKnittingElement passing in the given values.
     /// </summary>
     /// <param name="nrOfNeedles">Number of needles including double shift margins.</param>

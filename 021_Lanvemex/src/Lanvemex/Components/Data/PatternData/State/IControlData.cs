@@ -436,6 +436,10 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// Goes with Number. It is a separate flag, not worked out from the number.
         /// </summary>
         bool IsDesignRow { get; set; }
+        /// <summary>
+        /// Whether the state's renumbering recounts this row's number; kept as set.
+        /// </summary>
+        bool Recalculate { get; set; }
     }
 
     public interface IControlDataRowNumberVisual : IControlDataBase
