@@ -34,7 +34,7 @@ namespace Lanvemex.Components.Business
             // Only grading points present in the key map are considered. A dimensioning attached
             // to several of these points is returned once per point, so it is de-duplicated below
             // before being copied.
-            foreach (var gpViewModel in oldNewGradingPointViewModel.GradingPoints.Where(gp => oldNewKeyPairs.ContainsKey(gp.Key)))
+            foreach (var gpViewModel in oldNewGradingPointViewModel.Items.Where(gp => oldNewKeyPairs.ContainsKey(gp.Key)))
             {
                 var dimensioningViewModels = arx.GradingPointBusiness.GetDimensionings(gpViewModel);
                 if (dimensioningViewModels.Any())
@@ -59,8 +59,8 @@ namespace Lanvemex.Components.Business
                     // The new points are looked up in the same grading point table as the source
                     // piece, so the copies must already be in that table; FirstOrDefault yields
                     // null if they are not.
-                    var startGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == startKey);
-                    var endGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == endKey);
+                    var startGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == startKey);
+                    var endGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == endKey);
                     var sizeParameter = new NewDimensioningParameter
                     {
                         Reference = firstTableDimension,
@@ -106,8 +106,8 @@ namespace Lanvemex.Components.Business
                 }
                 var startKey = oldNewKeyPairs[controlDimensioningViewModel.ReferencePointStart];
                 var endKey = oldNewKeyPairs[controlDimensioningViewModel.ReferencePointEnd];
-                var firstGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == startKey);
-                var secondGradingPointViewModel = oldNewGradingPointViewModel.GradingPoints.FirstOrDefault(gp => gp.Key == endKey);
+                var firstGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == startKey);
+                var secondGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == endKey);
                 CopyAndMirrorControlDimension(
                     newPieceViewModel,
                     firstGradingPointViewModel,

@@ -4,31 +4,12 @@ using System.Windows;
 using System.Linq;
 
 using Lanvemex.Components.Business;
-using Lanvemex.Ribbon;
 using Lanvemex.Infrastructure;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Header;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Grading;
-using Lanvemex.Components.Data.PatternData.Workspaces;
-using Lanvemex.Components.Data.PatternData.Workspaces.GradedDataPreview;
-using Lanvemex.Components.Data.PatternData.Workspaces.GradedDataPreview.Types.PostFixRule;
-using Lanvemex.Components.Data.PatternData.PatternProperties;
-using Lanvemex.Components.Datastore;
-using Lanvemex.Components.Importer.Dxf;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.Tables;
-using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace;
-using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Style2Cut;
-using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Shape;
-using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.Grid;
-using Lanvemex.Components.Infrastructure.Workspace.GradedDataPreview;
-using Lanvemex.Components.Infrastructure.Workspace.StyleInformation;
-using Lanvemex.Components.Infrastructure.Workspace.MainWorkspace.MarkerMaking;
-using Lanvemex.Components.Infrastructure.Command;
-using Lanvemex.Components.Infrastructure.Command.MariginSetting;
 using Lanvemex;
 using Lanvemex.Vision;
 using Lanvemex.Vision.Business;
@@ -50,7 +31,7 @@ namespace Lanvemex.Components.Business
             // 0 gives 65535. Convert.ToUInt16 throws if the piece key is above 65535.
             objATableItemRefGradingPoint.Key = new Key16(Convert.ToUInt16(65535 - targetFabricPieceViewModel.Key.Key));
 
-            objATableItemRefGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
+            objATableItemRefGradingPoint.FabricPieceKey = targetFabricPieceViewModel.Key;
             objATableItemRefGradingPoint.UseCurve = Convert.ToBoolean(0);
             //点ではドッキング相手を持たない
             objATableItemRefGradingPoint.DockingGuid = Guid.Empty;
@@ -77,11 +58,11 @@ namespace Lanvemex.Components.Business
             ITableRefShapeLine tableClipStartedLine = tempSingleShape.ShapeLineTable;
 
             //始点をずらす図形エレメント（この中に始点エレメントもある）
-            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.Lines.Where(e => e.Location == LineLocation.ClipStart))
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.Location == LineLocation.ClipStart))
             {
                 ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                 objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
-                objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                 smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
@@ -113,11 +94,11 @@ namespace Lanvemex.Components.Business
             Position<int> posComparisonRest = new Position<int>() { X = 0, Y = 0 };
 
             //始点を動かしたことによって出た「すき間」を埋める処理
-            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.Lines.Where(e => e.Location != LineLocation.ClipStart))
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.Location != LineLocation.ClipStart))
             {
                 ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                 objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
-                objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                 smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
@@ -149,7 +130,7 @@ namespace Lanvemex.Components.Business
 
                 ITableItemRefGradingPoint objTableItemGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                 objTableItemGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
-                objTableItemGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
+                objTableItemGradingPoint.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objTableItemGradingPoint);
 
                 newLine.GradingPointKey = objTableItemGradingPoint.Key;
@@ -166,12 +147,12 @@ namespace Lanvemex.Components.Business
                 shapeElement.LayerIndex = 0;
                 shapeElement.DrawOrder = 0;
 
-                foreach (ITableItemRefShapeLine tmpShapeLine in tempSingleShape.BaseShapeElement.Lines)
+                foreach (ITableItemRefShapeLine tmpShapeLine in tempSingleShape.BaseShapeElement.ShapeLinesRef)
                 {
                     // The position comes from the temporary line. Control points and docking are
                     // cleared, so nothing carries over from the imported data.
                     Key16 newLineKey = this.shapeLineBusiness.AddLine(shapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.Location, true);
-                    ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine.Find(newLineKey);
+                    ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                     newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                     newLine.ResetControlPoints();
                     newLine.ResetDocking();
@@ -188,7 +169,7 @@ namespace Lanvemex.Components.Business
                     // set before CopyTo, so CopyTo may overwrite it.
                     for (int index = 0; index < shapeMarkKeys.Length; index++)
                     {
-                        ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark.Find(shapeMarkKeys[index]);
+                        ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark[shapeMarkKeys[index]];
                         ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
                         newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
                         newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
@@ -259,7 +240,7 @@ namespace Lanvemex.Components.Business
                         {
                             ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                             objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
-                            objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                            objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                             targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                             smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
@@ -277,7 +258,7 @@ namespace Lanvemex.Components.Business
                         {
                             ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                             objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
-                            objATableItemRefGradingPoint2.PieceKey = targetFabricPieceViewModel.Key;
+                            objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                             targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                             smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
@@ -310,7 +291,7 @@ namespace Lanvemex.Components.Business
                             foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.Location != LineLocation.ClipStart))
                             {
                                 Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.Location, true);
-                                ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine.Find(newLineKey);
+                                ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                                 newLine.ResetControlPoints();
                                 newLine.ResetDocking();
@@ -322,7 +303,7 @@ namespace Lanvemex.Components.Business
                                 Key16[] shapeMarkKeys = tmpShapeLine.ShapeMarkKeys;
                                 for (int index = 0; index < shapeMarkKeys.Length; index++)
                                 {
-                                    ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark.Find(shapeMarkKeys[index]);
+                                    ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark[shapeMarkKeys[index]];
                                     ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
                                     newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
                                     newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
@@ -340,7 +321,7 @@ namespace Lanvemex.Components.Business
                             foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.Location == LineLocation.ClipStart).Reverse())
                             {
                                 Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, LineLocation.Self, true);
-                                ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine.Find(newLineKey);
+                                ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                                 newLine.ResetControlPoints();
                                 newLine.ResetDocking();
@@ -378,7 +359,7 @@ namespace Lanvemex.Components.Business
             {
                 ITableItemRefGradingPoint markGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
                 markGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
-                markGradingPoint.PieceKey = targetFabricPieceViewModel.Key;
+                markGradingPoint.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(markGradingPoint);
                 shapeMark.GradingPointKey = markGradingPoint.Key;
 

@@ -1,16 +1,9 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Batches;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Resources;
-using Lanvemex.Components.Utilities.Extensions;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Document.Formula.Dimensioning;
-using Lanvemex.Vision.Library.Core.ShapeElementPositioning;
-using Lanvemex.Vision.Library.Core.Shell.Canvases;
-using Lanvemex.Vision.Library.Operation.CanvasData;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -68,7 +61,7 @@ namespace Lanvemex.Components.Business
                         .OrderBy(y => y.Sequence);
                     foreach(var sourceShapeLine in gradingPointTableLines)
                     {
-                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(x => x.GradingPointKey == sourceShapeLine.StartPoint.GradingPointKey);
+                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(x => x.Key == sourceShapeLine.StartPoint.GradingPointKey);
                         if (gp != null)
                         {
                             // A start point shared by several lines is copied once; the dictionary
@@ -101,8 +94,8 @@ namespace Lanvemex.Components.Business
                         {
                             var startKey = existingNewGpPairs[item.StartPointKey];
                             var endKey = existingNewGpPairs[item.EndPointKey];
-                            var newStartGradingPoint = originalTable.GradingPoints.FirstOrDefault(x => x.GradingPointKey == startKey);
-                            var newEndGradingPoint = originalTable.GradingPoints.FirstOrDefault(x => x.GradingPointKey == endKey);
+                            var newStartGradingPoint = originalTable.Items.FirstOrDefault(x => x.Key == startKey);
+                            var newEndGradingPoint = originalTable.Items.FirstOrDefault(x => x.Key == endKey);
 
                             var dimensioningParameter = new NewDimensioningParameter()
                             {
@@ -204,8 +197,8 @@ namespace Lanvemex.Components.Business
                         // The new points are looked up in the source table because that is where
                         // they were added, and the control dimensioning is added to the source
                         // fabric piece.
-                        var newStartGp = sourceGpGroup.GradingPoints.FirstOrDefault(x => x.GradingPointKey == existingNewGpPairs[sourceControlDimensioning.StartGradingPointKey]);
-                        var newEndGp = sourceGpGroup.GradingPoints.FirstOrDefault(x => x.GradingPointKey == existingNewGpPairs[sourceControlDimensioning.EndGradingPointKey]);
+                        var newStartGp = sourceGpGroup.Items.FirstOrDefault(x => x.Key == existingNewGpPairs[sourceControlDimensioning.StartGradingPointKey]);
+                        var newEndGp = sourceGpGroup.Items.FirstOrDefault(x => x.Key == existingNewGpPairs[sourceControlDimensioning.EndGradingPointKey]);
                         var controlDimensioning = AddControlDimensioning(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, newStartGp, newEndGp, sourceControlDimensioning.RefTableOptionsCutLine, sourceControlDimensioning.Value);
                     }
                 }
