@@ -167,6 +167,46 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 
 		public object LargeImage { get; set; }
 
+		/// <summary>The suite's binding of the command's enabled and checked states to a condition (as object).</summary>
+		public object EnabledFragmentBinding { get; set; }
+
+		public object CheckedFragmentBinding { get; set; }
+
+		/// <summary>Whether the command is hidden and collapsed, its translation reference and the further references it is given (as object).</summary>
+		public bool IsHidden { get; set; }
+
+		public bool IsCollapsed { get; set; }
+
+		public object Translation { get; set; }
+
+		public IList<object> TranslationReferences { get; } = new List<object>();
+
+		/// <summary>When the command is enabled, its tooltip's title and description, its key tip's id, and how it is shown as a gallery
+		/// (priority, image alignment, item size, drop-down list, key tips).</summary>
+		public Func<bool> IsEnabledDelegate { get; set; }
+
+		public string TooltipTitle { get; set; }
+
+		public string TooltipDescription { get; set; }
+
+		public Enum DescriptionKeytip { get; set; }
+
+		public int GalleryGroupsPriority { get; set; }
+
+		public string ActiveImageAlignment { get; set; }
+
+		public bool IsGallery { get; set; }
+
+		public Func<string> GalleryAdvancedKeyTips { get; set; }
+
+		public double GalleryItemsWidth { get; set; }
+
+		public double GalleryItemsHeight { get; set; }
+
+		public bool HasDropDownList { get; set; }
+
+		public Func<bool> HasDropDownListDelegate { get; set; }
+
 		public object ToolTip { get; set; }
 
 		/// <summary>Where the command is pinned, its priority among stable commands and its priority (the suite's enums).</summary>

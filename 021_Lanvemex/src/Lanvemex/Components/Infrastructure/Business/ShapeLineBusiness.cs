@@ -9,12 +9,13 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Grading;
 
-namespace Lanvemex.Components.Infrastructure.Business
+using CoordinateType = Lanvemex.Components.Business.CoordinateType;
+namespace Lanvemex.Vision.Business
 {
     /// <summary>
     /// Handles shape line business.
     /// </summary>
-    internal sealed partial class ShapeLineBusiness : ShapeLineBase, IShapeLines
+    internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
     {
         /// <summary>
         /// The trace switch.
@@ -31,7 +32,7 @@ namespace Lanvemex.Components.Infrastructure.Business
         {
             if (shapeLineTable == null || shapeElement == null)
             {
-                return Key16.NullKey;
+                return Key16.Empty;
             }
 
             // A non-mirrored insert changes RepeatMirrored to RepeatMirroredRight before
@@ -54,7 +55,7 @@ namespace Lanvemex.Components.Infrastructure.Business
         public bool InsertSubLine(ISingleShape singleShape, IShapeElement shapeElement,
             ITableRefShapeLine shapeLineTable, Key16 currentLine, bool afterCurrent, bool insertMirrored)
         {
-            if (singleShape == null || shapeElement == null || !shapeElement.GetLinesInOrder().Contains(currentLine))
+            if (singleShape == null || shapeElement == null || !shapeElement.ShapeLineKeys.Contains(currentLine))
             {
                 return false;
             }
@@ -120,7 +121,7 @@ namespace Lanvemex.Components.Infrastructure.Business
         public bool RemoveSubLines(ISingleShape singleShape, IShapeElement shapeElement,
             ITableRefShapeLine shapeLineTable, Key16 mainLine, bool updateMainCoordinates = true)
         {
-            if (singleShape == null || shapeElement == null || mainLine.Key == Key16.NullKey.Key)
+            if (singleShape == null || shapeElement == null || mainLine.Key == Key16.Empty.Key)
             {
                 return false;
             }
@@ -152,7 +153,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
             if (parameter == null)
             {
-                parameter = GetShapeLineParameter(singleShape, shapeElement, shapeLineTable.GetItem(line));
+                parameter = GetShapeLineParameter(singleShape, shapeElement, shapeLineTable[line]);
             }
 
             // Graded shapes are rejected here, after the parameter lookup but before any item is
@@ -162,11 +163,11 @@ namespace Lanvemex.Components.Infrastructure.Business
                 throw new NotSupportedException();
             }
 
-            var item = shapeLineTable.GetItem(line);
+            var item = shapeLineTable[line];
             var lineObject = item.GetLineObject(parameter);
 
             var parentLineKey = GetParentMainLine(shapeLineTable, shapeElement, line, true);
-            var parentMainLineObject = parentLineKey.Key != Key16.NullKey.Key ? shapeLineTable.GetItem(parentLineKey).GetLineObject(lineObject.Parameter) : null;
+            var parentMainLineObject = parentLineKey.Key != Key16.Empty.Key ? shapeLineTable[parentLineKey].GetLineObject(lineObject.Parameter) : null;
 
             // This is read before LockChanged runs, because LockChanged may alter the line object
             // and with it the answer.
@@ -181,25 +182,25 @@ namespace Lanvemex.Components.Infrastructure.Business
 
             if (setMainLineType)
             {
-                item.SetMainLineType(ShapeMainLineType.RecreatableObject);
+                item.ShapeMainLineType = ShapeMainLineType.RecreatableObject;
             }
 
             item.SetLineObject(lineObject, coordinateType);
 
             SetDataItemChanged(shapeElement, shapeLineTable, item);
 
-            if (IsMainLine(shapeLineTable.GetItem(line)))
+            if (IsMainLine(shapeLineTable[line]))
             {
                 SetSubLinesCoordinate(singleShape, shapeElement, shapeLineTable, line, coordinateType);
             }
 
             // A non-null reference key points at the mirrored counterpart, and its points, centers
             // and widths are overwritten with this line's values to keep both sides in step.
-            Key16 parentMain = shapeLineTable.GetItem(line).GetRefKey();
-            if (parentMain.Key != Key16.NullKey.Key)
+            Key16 parentMain = shapeLineTable[line].ShapeLineMirroredKey;
+            if (parentMain.Key != Key16.Empty.Key)
             {
-                Key16 parentLine = shapeLineTable.GetItem(line).GetRefKey();
-                ITableItemRefShapeLine parentLineItem = shapeLineTable.GetItem(parentLine);
+                Key16 parentLine = shapeLineTable[line].ShapeLineMirroredKey;
+                ITableItemRefShapeLine parentLineItem = shapeLineTable[parentLine];
                 parentLineItem.SetP1X(lineObject.InnerPoint1.X);
                 parentLineItem.SetP1Y(lineObject.InnerPoint1.Y);
                 parentLineItem.SetP2X(lineObject.InnerPoint2.X);
@@ -214,12 +215,12 @@ namespace Lanvemex.Components.Infrastructure.Business
                 parentLineItem.SetW2Y(lineObject.Width2.Y);
                 if (setMainLineType)
                 {
-                    parentLineItem.SetMainLineType(ShapeMainLineType.RecreatableObject);
+                    parentLineItem.ShapeMainLineType = ShapeMainLineType.RecreatableObject;
                 }
 
                 SetDataItemChanged(shapeElement, shapeLineTable, parentLineItem);
 
-                if (IsMainLine(shapeLineTable.GetItem(parentLine)))
+                if (IsMainLine(shapeLineTable[parentLine]))
                 {
                     SetSubLinesCoordinate(singleShape, shapeElement, shapeLineTable, parentLine);
                 }
@@ -228,12 +229,12 @@ namespace Lanvemex.Components.Infrastructure.Business
             // Main lines and recreatable sub lines report true without visiting mirrored lines;
             // only other sub lines go through CalculateMirroredLines, whose result is returned.
             var applyToMirroredLines = true;
-            if (IsMainLine(shapeLineTable.GetItem(line)) == false)
+            if (IsMainLine(shapeLineTable[line]) == false)
             {
-                if (shapeLineTable.GetItem(line).GetMainLineType() != ShapeMainLineType.RecreatableObject)
+                if (shapeLineTable[line].ShapeMainLineType != ShapeMainLineType.RecreatableObject)
                 {
                     applyToMirroredLines = CalculateMirroredLines(singleShape, shapeElement, shapeLineTable, line,
-                        shapeLineTable.GetItem(line).GetMainLineType(), parameter, coordinateType);
+                        shapeLineTable[line].ShapeMainLineType, parameter, coordinateType);
                 }
             }
 
@@ -243,14 +244,14 @@ namespace Lanvemex.Components.Infrastructure.Business
                 if (!RecreateSubLines)
                 {
                     // Recalculate the following line too if it belongs to the same main line.
-                    var lines = shapeElement.GetLinesInOrder().ToList();
+                    var lines = shapeElement.ShapeLineKeys.ToList();
                     var subLineIndex = lines.IndexOf(line) + 1;
                     if (subLineIndex < lines.Count)
                     {
                         // Only the next line in order is recalculated, and only when it shares
                         // this line's main line, so a change to one sub line flows into its direct
                         // successor.
-                        if (shapeLineTable.GetItem(lines[subLineIndex]).GetMainLine() == shapeLineTable.GetItem(line).GetMainLine())
+                        if (shapeLineTable[lines[subLineIndex]].GetMainLine() == shapeLineTable[line].GetMainLine())
                         {
                             RecreateSubLines = true;
                             CalculateCoordinates(singleShape, shapeElement, shapeLineTable, lines[subLineIndex], coordinateType, parameter);
@@ -279,9 +280,9 @@ namespace Lanvemex.Components.Infrastructure.Business
             {
                 SetMirroredLineData(shapeLineTable, shapeElement, preserveLeft);
 
-                Key16 lastCreatedMainLine = Key16.NullKey;
+                Key16 lastCreatedMainLine = Key16.Empty;
 
-                var lines = shapeElement.GetLinesInOrder().ToList();
+                var lines = shapeElement.ShapeLineKeys.ToList();
                 var mirroredLines = new List<Key16>();
 
                 // The value 999 only has to differ from every real main line index, so the first
@@ -292,11 +293,11 @@ namespace Lanvemex.Components.Infrastructure.Business
                 {
                     // Each line is copied, so the originals keep their keys and data while the
                     // copies form the other side.
-                    ITableItemRefShapeLine item = shapeLineTable.GetItem(line).GetCopy();   // Create mirrored lines
+                    ITableItemRefShapeLine item = shapeLineTable[line].LanvemexClone();   // Create mirrored lines
                     // Each non-recreatable line gets a new main line in the table. Recreatable
                     // lines attach to the last main line, so they must follow the line they belong
                     // to in order.
-                    if (item.GetMainLineType() != ShapeMainLineType.RecreatableObject)
+                    if (item.ShapeMainLineType != ShapeMainLineType.RecreatableObject)
                     {
                         lastCreatedMainLine = shapeLineTable.AddMainLine();
                         item.SetMainLine(lastCreatedMainLine);
@@ -306,7 +307,7 @@ namespace Lanvemex.Components.Infrastructure.Business
                         item.SetMainLine(shapeLineTable.GetLastMainLine());
                     }
 
-                    item.SetLocation(preserveLeft ? LineLocation.Left : LineLocation.Right);
+                    item.LineLocationForMainLine = preserveLeft ? LineLocation.LeftHalf : LineLocation.RightHalf;
 
                     // Keep the sub lines group.
                     if (previousMainLineIndex != item.GetMainLineIndex())
@@ -318,13 +319,13 @@ namespace Lanvemex.Components.Infrastructure.Business
                     item.SetLineGroup(lineGroup);
                     // The copy and the original reference each other, which CalculateCoordinates
                     // and CopyAttributesToMirroredLine later use to find the counterpart.
-                    item.SetRefKey(line);
+                    item.ShapeLineMirroredKey = line;
 
-                    shapeLineTable.AddItem(item);
-                    mirroredLines.Add(item.GetKey());
+                    shapeLineTable.Add(item);
+                    mirroredLines.Add(item.Key);
 
                     // For later use.
-                    shapeLineTable.GetItem(line).SetRefKey(item.GetKey());
+                    shapeLineTable[line].ShapeLineMirroredKey = item.Key;
                 }
 
                 if (preserveLeft)
@@ -340,12 +341,12 @@ namespace Lanvemex.Components.Infrastructure.Business
             else
             {
                 // Clean up old mirror positions.
-                var lines = shapeElement.GetLinesInOrder().ToList();
+                var lines = shapeElement.ShapeLineKeys.ToList();
                 // When the element is not RepeatMirrored, all reference keys are cleared, so no
                 // line still points at a counterpart from an earlier mirror.
                 foreach (var relationKey in lines)
                 {
-                    shapeLineTable.GetItem(relationKey).SetRefKey(Key16.NullKey);
+                    shapeLineTable[relationKey].ShapeLineMirroredKey = Key16.Empty;
                 }
             }
 
@@ -363,18 +364,18 @@ namespace Lanvemex.Components.Infrastructure.Business
                 return false;
             }
 
-            if (!shapeLineTable.IsValidKey(srcKey))
+            if (!shapeLineTable.ContainsKey(srcKey))
             {
                 return false;
             }
 
-            var srcItem = shapeLineTable.GetItem(srcKey);
-            if (srcItem.GetRefKey().Key == Key16.NullKey.Key)
+            var srcItem = shapeLineTable[srcKey];
+            if (srcItem.ShapeLineMirroredKey.Key == Key16.Empty.Key)
             {
                 return false;
             }
 
-            var destKey = srcItem.GetRefKey();
+            var destKey = srcItem.ShapeLineMirroredKey;
 
             return CopyAttributesOfToLine(shapeElement, shapeLineTable, srcKey, destKey);
         }
@@ -390,19 +391,19 @@ namespace Lanvemex.Components.Infrastructure.Business
                 return false;
             }
 
-            if (!shapeLineTable.IsValidKey(srcKey))
+            if (!shapeLineTable.ContainsKey(srcKey))
             {
                 return false;
             }
 
-            var srcItem = shapeLineTable.GetItem(srcKey);
+            var srcItem = shapeLineTable[srcKey];
 
-            if (!shapeLineTable.IsValidKey(destKey))
+            if (!shapeLineTable.ContainsKey(destKey))
             {
                 return false;
             }
 
-            var destItem = shapeLineTable.GetItem(destKey);
+            var destItem = shapeLineTable[destKey];
 
             CopyLineAttributes(srcItem, destItem);
             return true;
@@ -459,7 +460,7 @@ namespace Lanvemex.Components.Infrastructure.Business
             var mainLineIndex = mainLine.Key;
             foreach (var line in linesToBeGrouped)
             {
-                var item = shapeLineTable.GetItem(line);
+                var item = shapeLineTable[line];
                 item.SetLineGroup(lineGroup);
                 item.SetMainLine(mainLineIndex);
             }
@@ -480,7 +481,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
                     foreach (var line in mainLines)
                     {
-                        var item = shapeLineTable.GetItem(line);
+                        var item = shapeLineTable[line];
                         item.SetLineGroup(lineGroup);
                         item.SetMainLine(mainLineIndex);
                     }
@@ -518,25 +519,25 @@ namespace Lanvemex.Components.Infrastructure.Business
             var lineGroupsToBeUngrouped = new List<ushort>();
             foreach (var line in lines)
             {
-                var groupIndex = shapeLineTable.GetItem(line).GetLineGroup();
+                var groupIndex = shapeLineTable[line].GetLineGroup();
                 // Group 0 is skipped, so lines without a group never cause every other ungrouped
                 // line to be reset.
                 if (groupIndex != 0)
                 {
                     if (lineGroupsToBeUngrouped.Contains(groupIndex) == false)
                     {
-                        lineGroupsToBeUngrouped.Add(shapeLineTable.GetItem(line).GetLineGroup());
+                        lineGroupsToBeUngrouped.Add(shapeLineTable[line].GetLineGroup());
                     }
                 }
             }
 
-            mirroredLines = shapeElement.GetLinesInOrder();
+            mirroredLines = shapeElement.ShapeLineKeys;
             for (int i = 0; i < mirroredLines.Length; i++)
             {
                 var line = mirroredLines[i];
-                if (lineGroupsToBeUngrouped.Contains(shapeLineTable.GetItem(line).GetLineGroup()))
+                if (lineGroupsToBeUngrouped.Contains(shapeLineTable[line].GetLineGroup()))
                 {
-                    var item = shapeLineTable.GetItem(line);
+                    var item = shapeLineTable[line];
                     // Every line of the element in an affected group is reset to no main line and
                     // group 1, not only the lines passed in.
                     item.SetMainLine(0);
@@ -585,7 +586,7 @@ namespace Lanvemex.Components.Infrastructure.Business
 
             // The lines leave their groups before the groups are unlocked and rebuilt;
             // GetUngroupedLinesFromGroup then works on groups that no longer hold these lines.
-            lines.ToList().ForEach(x => RemoveFromGroups(shapeLineTable.GetItem(x)));
+            lines.ToList().ForEach(x => RemoveFromGroups(shapeLineTable[x]));
 
             mainAndSubLineGroupIndexes.ForEach(x => shapeLineTable.Unlock(x));
 
@@ -600,9 +601,9 @@ namespace Lanvemex.Components.Infrastructure.Business
             // Link the original and the restored main lines to each other.
             if (nonGroupedLines.Any())
             {
-                var originalMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() == Key16.NullKey)
+                var originalMainLines = shapeElement.ShapeLinesRef.Where(x => x.GetMainLine() == Key16.Empty)
                     .ToList();
-                var restoredMainLines = shapeElement.GetLines().Where(x => x.GetMainLine() != Key16.NullKey)
+                var restoredMainLines = shapeElement.ShapeLinesRef.Where(x => x.GetMainLine() != Key16.Empty)
                     .ToList();
 
                 // Original and restored main lines are paired by position, so the pairing only
@@ -611,14 +612,14 @@ namespace Lanvemex.Components.Infrastructure.Business
                 {
                     for (int i = 0; i < originalMainLines.Count(); i++)
                     {
-                        if (originalMainLines[i].GetRefKey().Key != restoredMainLines[i].GetKey().Key)
+                        if (originalMainLines[i].ShapeLineMirroredKey.Key != restoredMainLines[i].Key.Key)
                         {
-                            originalMainLines[i].SetRefKey(restoredMainLines[i].GetKey());
+                            originalMainLines[i].ShapeLineMirroredKey = restoredMainLines[i].Key;
                         }
 
-                        if (restoredMainLines[i].GetRefKey().Key != originalMainLines[i].GetKey().Key)
+                        if (restoredMainLines[i].ShapeLineMirroredKey.Key != originalMainLines[i].Key.Key)
                         {
-                            restoredMainLines[i].SetRefKey(originalMainLines[i].GetKey());
+                            restoredMainLines[i].ShapeLineMirroredKey = originalMainLines[i].Key;
                         }
                     }
                 }
@@ -629,7 +630,7 @@ namespace Lanvemex.Components.Infrastructure.Business
                 // the existing restored lines are relinked above instead.
                 foreach (var line in ungroupedLines)
                 {
-                    shapeLineTable.AddItem(line);
+                    shapeLineTable.Add(line);
                 }
             }
 

@@ -434,7 +434,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A mark at both the start and the end of its line (the parametric templates' size marks).
 		StartEnd = 20,
 		// A mark at its given position on the line (the template 111's).
-		Pos = 30
+		Pos = 30,
+		// A mark on the step above its line, which moves with the step's last copy (added at the end).
+		StepAbove = 40
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -448,8 +450,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
 		COPY_MARKS,
+
+		// A mark of a knitting element, the kind a new shape mark item starts with (added at the end).
+		KnittingElement,
 		// A mark standing for an added grading point (the fabric piece business's; added at the end).
 		AdditionalPoint,
+
+		/// <summary>A mark of a spike line (the shape line's reference marks, read by its loader).</summary>
+		SpikeLine,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -509,7 +517,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		VerticalAndHorizontal = 20,
 		// Mirrored to the front and to the back (the template 35's).
 		MirrorFront = 30,
-		MirrorBack = 31
+		MirrorBack = 31,
+		// Mirrored on the Y axis over the diameter (the template 80's).
+		AxisYDiameter = 230,
+		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
+		RepeatMirrored = 40,
+		RepeatMirroredRight = 41
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -586,7 +599,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// An arc (the template 117's).
 		Arc = 90,
 		// A line that breaks where its points give it (the template 35's).
-		FlexibleBreak = 100
+		FlexibleBreak = 100,
+		// A main line with its distance line (the template 80's).
+		DoubleLine = 230
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -667,11 +682,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The line on the left and the line below (the template 35's).
 		LLeft = 80,
 		LBelow = 81,
+		// No location, as a shape view with fewer than two lines reports (added at the end).
+		None = 90,
+		// In front (the template 80's).
+		Front = 230,
 		// The clip lines at the start and the end of an element, and the element's own line (the
 		// fabric piece business's; added at the end).
-		ClipStart = 90,
-		ClipEnd = 91,
-		Self = 92,
+		ClipStart = 100,
+		ClipEnd = 101,
+		Self = 102,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -751,6 +770,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Marker = 90,
 		// A shape entered by hand (the template 1's).
 		Manual = 100,
+		// A shape entered by its silhouette (the template 80's).
+		Silhouette = 230,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -781,7 +802,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>
 		/// A shape narrowing will be consists of more than one step.
 		/// </summary>
-		MultiStep
+		MultiStep,
+
+		/// <summary>
+		/// The narrowing type that the shape line business gives every narrowing line function
+		/// (added at the end).
+		/// </summary>
+		Gore
 	}
 
 	/// <summary>
@@ -928,7 +955,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Seal = 32,
 		// A shape line created through offset or grading beside the drawn line of the same number
 		// (added at the end).
-		TransformedLine = 33
+		TransformedLine = 33,
+		// The line views' element kinds: a slicing line, a camber marking, an area and a shape
+		// marker (added at the end).
+		SlicingLine = 34,
+		Camber = 35,
+		AreaMarker = 36,
+		ShapeMarker = 37
 	}
 
 	/// <summary>
@@ -1277,6 +1310,24 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The base line of a reference shape (the template 29's).
 		BaseLine = 120,
 		// A line that runs through the shape (the template 35's).
-		Through = 130
+		Through = 130,
+		// The first and second main line parts (the template 80's).
+		Mnln_1 = 230,
+		Mnln_2 = 231,
+		// The line's course that the shape line business sets from its length and its predecessor
+		// (vertical, oblique, differing; with or without radius or curvature), a line right of the
+		// element, and a main line whose sub lines are made again (added at the end).
+		Vertical = 140,
+		VerticalWithRadius = 141,
+		Oblique = 142,
+		ObliqueWithRadius = 143,
+		ObliqueConstant = 144,
+		ObliqueConstantWithRadius = 145,
+		ObliqueWithCurvature = 146,
+		ObliqueWithCurvatureWithRadius = 147,
+		Diff = 148,
+		DiffWithRadius = 149,
+		Right = 150,
+		RecreatableObject = 151
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
