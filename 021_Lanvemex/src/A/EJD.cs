@@ -732,6 +732,16 @@ namespace A
             set => this.Key = new Key16(value);
         }
 
+        public string Bounds { get; set; }
+
+        public string DimensionKey { get; set; }
+
+        public string KeywordKey
+        {
+            get => this.Identifier;
+            set => this.Identifier = value;
+        }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

@@ -18,5 +18,37 @@ namespace Game.Data.PatternData.Tables
         public DoubleValue OffsetAngle { get; set; }
 
         public int TopFigureId { get; set; }
+
+        public string Bounds { get; set; }
+
+        public string ReferencedDimensionKeySuffix { get; set; }
+
+        public string DimensionForCellGroupKeySuffix { get; set; }
+
+        public string DimensionKeySuffix { get; set; }
+
+        public string KeywordKey
+        {
+            get => this.Identifier;
+            set => this.Identifier = value;
+        }
+
+        public bool LockedValue
+        {
+            get => this.DontAllowModifications;
+            set => this.DontAllowModifications = value;
+        }
+
+        public ISizeSpecificDimensioningData SizeSpecificDimensioningData
+        {
+            get => this.CreateSizeSpecificDimensioningData();
+            set => this.AddSizeSpecificDimensioningData(value);
+        }
+
+        public IConcreteDimensioningData ConcreteDimensioningData
+        {
+            get => this.CreateConcreteDimensioningData();
+            set => this.AddConcreteDimensioningData(value);
+        }
     }
 }

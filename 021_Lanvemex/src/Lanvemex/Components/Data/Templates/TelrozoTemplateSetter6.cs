@@ -1,7 +1,6 @@
 using System.Linq;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Shared;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -22,8 +21,8 @@ namespace Lanvemex.Components.Data.Templates
 		/// </summary>
 		public void SetTemplateData(IShapeData shapeData)
 		{
-			shapeData.Properties.ShapeArticleCode = "135272";
-			ITableRefDimensioning dimensionings = shapeData.Properties.Dimensionings;
+			shapeData.SetShapeId(new("135272"));
+			ITableRefDimensioning dimensionings = shapeData.Grading.TableDimensioning;
 			// Each row is taken from Add, fully filled, then passed to SetRecord. Every field of a
 			// row must therefore be set before its SetRecord call.
 			ITableItemRefDimensioning tableItemRefDimensioning = dimensionings.Add();
@@ -35,7 +34,7 @@ namespace Lanvemex.Components.Data.Templates
 			// The nested data is read, changed and assigned back to the row. This makes the change
 			// reach the row whether the getter returns a copy or the stored object.
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.SizeSpecificDimensioningData;
-			sizeSpecificDimensioningData.ShapeSizeGuid = new System.Guid("135272");
+			sizeSpecificDimensioningData.ShapeSizeId = new System.Guid("135272");
 			sizeSpecificDimensioningData.MeasureMin = 212610;
 			sizeSpecificDimensioningData.MeasureNorm = 588;
 			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData;
@@ -65,7 +64,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.KeywordKey = "136174";
 			tableItemRefDimensioning.DimensionForCellGroupKeySuffix = "136129";
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData2 = tableItemRefDimensioning.SizeSpecificDimensioningData;
-			sizeSpecificDimensioningData2.ShapeSizeGuid = new System.Guid("135272");
+			sizeSpecificDimensioningData2.ShapeSizeId = new System.Guid("135272");
 			sizeSpecificDimensioningData2.MeasureMin = 212646;
 			sizeSpecificDimensioningData2.MeasureNorm = 589;
 			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData2;
@@ -92,7 +91,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.KeywordKey = "136219";
 			tableItemRefDimensioning.DimensionKeySuffix = "136230";
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData3 = tableItemRefDimensioning.SizeSpecificDimensioningData;
-			sizeSpecificDimensioningData3.ShapeSizeGuid = new System.Guid("135272");
+			sizeSpecificDimensioningData3.ShapeSizeId = new System.Guid("135272");
 			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData3;
 			IConcreteDimensioningData concreteDimensioningData5 = tableItemRefDimensioning.ConcreteDimensioningData;
 			concreteDimensioningData5.DimensionId = "135441";
@@ -107,7 +106,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.KeywordKey = "136241";
 			tableItemRefDimensioning.DimensionKeySuffix = "136230";
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData4 = tableItemRefDimensioning.SizeSpecificDimensioningData;
-			sizeSpecificDimensioningData4.ShapeSizeGuid = new System.Guid("135272");
+			sizeSpecificDimensioningData4.ShapeSizeId = new System.Guid("135272");
 			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData4;
 			IConcreteDimensioningData concreteDimensioningData6 = tableItemRefDimensioning.ConcreteDimensioningData;
 			concreteDimensioningData6.DimensionId = "135486";
@@ -122,7 +121,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefDimensioning.KeywordKey = "136252";
 			tableItemRefDimensioning.DimensionKeySuffix = "136263";
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData5 = tableItemRefDimensioning.SizeSpecificDimensioningData;
-			sizeSpecificDimensioningData5.ShapeSizeGuid = new System.Guid("135272");
+			sizeSpecificDimensioningData5.ShapeSizeId = new System.Guid("135272");
 			tableItemRefDimensioning.SizeSpecificDimensioningData = sizeSpecificDimensioningData5;
 			IConcreteDimensioningData concreteDimensioningData7 = tableItemRefDimensioning.ConcreteDimensioningData;
 			concreteDimensioningData7.DimensionId = "135441";
@@ -135,7 +134,7 @@ namespace Lanvemex.Components.Data.Templates
 			// RightEnd point, and that RightEnd point refers back to it. For example, "136156"
 			// refers to "136165" and "136165" refers back to "136156". Changing one key of a pair
 			// means changing its partner too.
-			ITableRefGradingPoint tableRefGradingPoint = shapeData.Properties.GradingPoints;
+			ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
 			ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.Add();
 			tableItemRefGradingPoint.Bounds = "135345";
 			// The dependency is built, filled and then added. Orientation and ReferencedKeywordKey
@@ -225,19 +224,19 @@ namespace Lanvemex.Components.Data.Templates
 			}
 			// The shape is identified by SubKey.Key 112682. This check decides between creating
 			// the shape and updating the existing one.
-			if (!shapeSize.SingleShapes.Any((ISingleShape single) => single.SubKey.Key == 112682))
+			if (!shapeSize.SingleShapes.Any((ISingleShape single) => single.MetaData.Key.Key == 112682))
 			{
 				ISingleShape singleShape = shapeData.AddShape(shapeSize);
-				IShapeElement shapeElement = singleShape.ShapeElement;
+				IShapeElement shapeElement = singleShape.CreateBaseShapeElement();
 				// CreateDefaultValues runs before the input type, article code, flags and lines
 				// are set, so those later values stand over the defaults.
 				singleShape.CreateDefaultValues(112686, 112688);
-				singleShape.ShapeInputType = ShapeInputType.AllInputsByUser;
+				singleShape.ShapeInputType = ShapeInputType.Manual;
 				// The article code matches the Bounds of the grading points this shape's lines use
 				// ("136138" to "136165").
 				singleShape.ShapeArticleCode = "135345";
-				IShapeElement shapeElement2 = singleShape.ShapeElement;
-				shapeElement2.MirrorType = ShapeMirrorType.No;
+				IShapeElement shapeElement2 = singleShape.BaseShapeElement;
+				shapeElement2.MirrorType = ShapeMirrorType.NotMirrored;
 				shapeElement2.AddFlag(new Key16(112692));
 				shapeElement2.AddFlag(new Key16(112696));
 				shapeElement2.AddFlag(new Key16(112700));
@@ -245,9 +244,9 @@ namespace Lanvemex.Components.Data.Templates
 				// Four outline lines are added in order, each bound to one of this shape's grading
 				// points. The keyword keys and names repeat across both shapes; only the grading
 				// point keys differ.
-				ITableRefShapeLine tableRefShapeLine = singleShape.ShapeLines;
+				ITableRefShapeLine tableRefShapeLine = singleShape.TableShapeLine;
 				ITableItemRefShapeLine tableItemRefShapeLine = tableRefShapeLine.Add();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine.XBeginning = 16;
 				tableItemRefShapeLine.YBeginning = 416;
 				tableItemRefShapeLine.Radius = 158;
@@ -257,12 +256,12 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.YLength = 0L;
 				tableItemRefShapeLine.StartAngle = 270;
 				tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Normal;
-				tableItemRefShapeLine.GradingPointKey = "136138";
+				tableItemRefShapeLine.GradingPointKey = new Key16("136138");
 				tableItemRefShapeLine.KeywordKey = "136274";
 				tableItemRefShapeLine.Name = "143234";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
 				tableItemRefShapeLine = tableRefShapeLine.Add();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				// LineLocation is set only on the two arcs marked BottomLeft and BottomRight. The
 				// other lines keep whatever the row holds by default.
 				tableItemRefShapeLine.LineLocationForMainLine = LineLocation.BottomLeft;
@@ -275,7 +274,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.YLength = -16L;
 				tableItemRefShapeLine.StartAngle = 180;
 				tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Normal;
-				tableItemRefShapeLine.GradingPointKey = "136147";
+				tableItemRefShapeLine.GradingPointKey = new Key16("136147");
 				tableItemRefShapeLine.KeywordKey = "136304";
 				tableItemRefShapeLine.Name = "143247";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
@@ -289,12 +288,12 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.XLength = 0L;
 				tableItemRefShapeLine.YLength = 16L;
 				tableItemRefShapeLine.StartAngle = 0;
-				tableItemRefShapeLine.GradingPointKey = "136156";
+				tableItemRefShapeLine.GradingPointKey = new Key16("136156");
 				tableItemRefShapeLine.KeywordKey = "136334";
 				tableItemRefShapeLine.Name = "143260";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
 				tableItemRefShapeLine = tableRefShapeLine.Add();
-				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine.LineLocationForMainLine = LineLocation.BottomRight;
 				tableItemRefShapeLine.XBeginning = 16;
 				tableItemRefShapeLine.YBeginning = 400;
@@ -303,7 +302,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine.XLength = 16L;
 				tableItemRefShapeLine.YLength = -16L;
 				tableItemRefShapeLine.StartAngle = 270;
-				tableItemRefShapeLine.GradingPointKey = "136165";
+				tableItemRefShapeLine.GradingPointKey = new Key16("136165");
 				tableItemRefShapeLine.KeywordKey = "136364";
 				tableItemRefShapeLine.Name = "143274";
 				tableRefShapeLine.SetRecord(tableItemRefShapeLine);
@@ -312,21 +311,21 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// The Any check above used the same SubKey predicate, so this lookup finds a shape
 				// on this path.
-				ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape single) => single.SubKey.Key == 112682);
-				IShapeElement shapeElement3 = singleShape2.ShapeElement;
+				ISingleShape singleShape2 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape single) => single.MetaData.Key.Key == 112682);
+				IShapeElement shapeElement3 = singleShape2.BaseShapeElement;
 				// Takes the first indent key whose Key leaves remainder 4000 when divided by 5000.
 				// For example, 114000 % 5000 = 4000 matches and 113000 does not. The same key is
 				// linked twice below, once with true and once with false.
-				Key16 indentKey = shapeElement3.IndentMarking.FirstOrDefault((Key16 ik) => ik.Key % 5000 == 4000);
+				Key16 indentKey = shapeElement3.GetShapeElementInternalData().FirstOrDefault((Key16 ik) => ik.Key % 5000 == 4000);
 				shapeElement3.LinkIndentMarking(new Key16(112508), indentKey, true);
 				shapeElement3.LinkIndentMarking(new Key16(112528), indentKey, false);
 				shapeElement3.AddFlag(new Key16(112712));
 				shapeElement3.AddFlag(new Key16(112716));
 				// The four lines are added to whatever lines the existing shape already holds. The
 				// values are the same as in the creation branch above.
-				ITableRefShapeLine tableRefShapeLine2 = singleShape2.ShapeLines;
+				ITableRefShapeLine tableRefShapeLine2 = singleShape2.TableShapeLine;
 				ITableItemRefShapeLine tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine2.XBeginning = 16;
 				tableItemRefShapeLine2.YBeginning = 416;
 				tableItemRefShapeLine2.Radius = 158;
@@ -336,12 +335,12 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.YLength = 0L;
 				tableItemRefShapeLine2.StartAngle = 270;
 				tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.Normal;
-				tableItemRefShapeLine2.GradingPointKey = "136138";
+				tableItemRefShapeLine2.GradingPointKey = new Key16("136138");
 				tableItemRefShapeLine2.KeywordKey = "136274";
 				tableItemRefShapeLine2.Name = "143234";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.BottomLeft;
 				tableItemRefShapeLine2.XBeginning = 16;
 				tableItemRefShapeLine2.YBeginning = 416;
@@ -352,7 +351,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.YLength = -16L;
 				tableItemRefShapeLine2.StartAngle = 180;
 				tableItemRefShapeLine2.ShapeMainLineType = ShapeMainLineType.Normal;
-				tableItemRefShapeLine2.GradingPointKey = "136147";
+				tableItemRefShapeLine2.GradingPointKey = new Key16("136147");
 				tableItemRefShapeLine2.KeywordKey = "136304";
 				tableItemRefShapeLine2.Name = "143247";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
@@ -365,12 +364,12 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.XLength = 0L;
 				tableItemRefShapeLine2.YLength = 16L;
 				tableItemRefShapeLine2.StartAngle = 0;
-				tableItemRefShapeLine2.GradingPointKey = "136156";
+				tableItemRefShapeLine2.GradingPointKey = new Key16("136156");
 				tableItemRefShapeLine2.KeywordKey = "136334";
 				tableItemRefShapeLine2.Name = "143260";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
 				tableItemRefShapeLine2 = tableRefShapeLine2.Add();
-				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.BottomRight;
 				tableItemRefShapeLine2.XBeginning = 16;
 				tableItemRefShapeLine2.YBeginning = 400;
@@ -379,31 +378,31 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine2.XLength = 16L;
 				tableItemRefShapeLine2.YLength = -16L;
 				tableItemRefShapeLine2.StartAngle = 270;
-				tableItemRefShapeLine2.GradingPointKey = "136165";
+				tableItemRefShapeLine2.GradingPointKey = new Key16("136165");
 				tableItemRefShapeLine2.KeywordKey = "136364";
 				tableItemRefShapeLine2.Name = "143274";
 				tableRefShapeLine2.SetRecord(tableItemRefShapeLine2);
 			}
 			// Second shape, identified by SubKey.Key 112714. It follows the same create-or-update
 			// rule as the first shape, but with its own default keys, flags and grading points.
-			if (!shapeSize.SingleShapes.Any((ISingleShape single) => single.SubKey.Key == 112714))
+			if (!shapeSize.SingleShapes.Any((ISingleShape single) => single.MetaData.Key.Key == 112714))
 			{
 				ISingleShape singleShape3 = shapeData.AddShape(shapeSize);
-				IShapeElement shapeElement4 = singleShape3.ShapeElement;
+				IShapeElement shapeElement4 = singleShape3.CreateBaseShapeElement();
 				singleShape3.CreateDefaultValues(112718, 112720);
-				singleShape3.ShapeInputType = ShapeInputType.AllInputsByUser;
+				singleShape3.ShapeInputType = ShapeInputType.Manual;
 				// This article code matches the Bounds "74527" of the grading points "136183" to
 				// "136210" used by the lines below.
 				singleShape3.ShapeArticleCode = "74527";
-				IShapeElement shapeElement5 = singleShape3.ShapeElement;
-				shapeElement5.MirrorType = ShapeMirrorType.No;
+				IShapeElement shapeElement5 = singleShape3.BaseShapeElement;
+				shapeElement5.MirrorType = ShapeMirrorType.NotMirrored;
 				shapeElement5.AddFlag(new Key16(112724));
 				shapeElement5.AddFlag(new Key16(112728));
 				shapeElement5.AddFlag(new Key16(112732));
 				shapeElement5.AddFlag(new Key16(112736));
-				ITableRefShapeLine tableRefShapeLine3 = singleShape3.ShapeLines;
+				ITableRefShapeLine tableRefShapeLine3 = singleShape3.TableShapeLine;
 				ITableItemRefShapeLine tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine3.XBeginning = 16;
 				tableItemRefShapeLine3.YBeginning = 416;
 				tableItemRefShapeLine3.Radius = 158;
@@ -413,12 +412,12 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.YLength = 0L;
 				tableItemRefShapeLine3.StartAngle = 270;
 				tableItemRefShapeLine3.ShapeMainLineType = ShapeMainLineType.Normal;
-				tableItemRefShapeLine3.GradingPointKey = "136183";
+				tableItemRefShapeLine3.GradingPointKey = new Key16("136183");
 				tableItemRefShapeLine3.KeywordKey = "136274";
 				tableItemRefShapeLine3.Name = "143234";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.BottomLeft;
 				tableItemRefShapeLine3.XBeginning = 16;
 				tableItemRefShapeLine3.YBeginning = 416;
@@ -429,7 +428,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.YLength = -16L;
 				tableItemRefShapeLine3.StartAngle = 180;
 				tableItemRefShapeLine3.ShapeMainLineType = ShapeMainLineType.Normal;
-				tableItemRefShapeLine3.GradingPointKey = "136192";
+				tableItemRefShapeLine3.GradingPointKey = new Key16("136192");
 				tableItemRefShapeLine3.KeywordKey = "136304";
 				tableItemRefShapeLine3.Name = "143247";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
@@ -442,12 +441,12 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.XLength = 0L;
 				tableItemRefShapeLine3.YLength = 16L;
 				tableItemRefShapeLine3.StartAngle = 0;
-				tableItemRefShapeLine3.GradingPointKey = "136201";
+				tableItemRefShapeLine3.GradingPointKey = new Key16("136201");
 				tableItemRefShapeLine3.KeywordKey = "136334";
 				tableItemRefShapeLine3.Name = "143260";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
 				tableItemRefShapeLine3 = tableRefShapeLine3.Add();
-				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+				tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 				tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.BottomRight;
 				tableItemRefShapeLine3.XBeginning = 16;
 				tableItemRefShapeLine3.YBeginning = 400;
@@ -456,7 +455,7 @@ namespace Lanvemex.Components.Data.Templates
 				tableItemRefShapeLine3.XLength = 16L;
 				tableItemRefShapeLine3.YLength = -16L;
 				tableItemRefShapeLine3.StartAngle = 270;
-				tableItemRefShapeLine3.GradingPointKey = "136210";
+				tableItemRefShapeLine3.GradingPointKey = new Key16("136210");
 				tableItemRefShapeLine3.KeywordKey = "136364";
 				tableItemRefShapeLine3.Name = "143274";
 				tableRefShapeLine3.SetRecord(tableItemRefShapeLine3);
@@ -466,20 +465,20 @@ namespace Lanvemex.Components.Data.Templates
 				return;
 			}
 			// The Any check above found a matching shape, so this lookup returns one.
-			ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape single) => single.SubKey.Key == 112714);
-			IShapeElement shapeElement6 = singleShape4.ShapeElement;
+			ISingleShape singleShape4 = shapeSize.SingleShapes.FirstOrDefault((ISingleShape single) => single.MetaData.Key.Key == 112714);
+			IShapeElement shapeElement6 = singleShape4.BaseShapeElement;
 			// Same selection as for the first shape, but on remainder 3000. For example, 113000 %
 			// 5000 = 3000.
-			Key16 indentKey2 = shapeElement6.IndentMarking.FirstOrDefault((Key16 ik) => ik.Key % 5000 == 3000);
+			Key16 indentKey2 = shapeElement6.GetShapeElementInternalData().FirstOrDefault((Key16 ik) => ik.Key % 5000 == 3000);
 			shapeElement6.LinkIndentMarking(new Key16(112336), indentKey2, true);
 			shapeElement6.LinkIndentMarking(new Key16(112352), indentKey2, false);
 			shapeElement6.AddFlag(new Key16(112740));
 			shapeElement6.AddFlag(new Key16(112744));
 			// The lines are appended to the existing shape and use the second shape's grading
 			// point keys.
-			ITableRefShapeLine tableRefShapeLine4 = singleShape4.ShapeLines;
+			ITableRefShapeLine tableRefShapeLine4 = singleShape4.TableShapeLine;
 			ITableItemRefShapeLine tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 			tableItemRefShapeLine4.XBeginning = 16;
 			tableItemRefShapeLine4.YBeginning = 416;
 			tableItemRefShapeLine4.Radius = 158;
@@ -489,12 +488,12 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.YLength = 0L;
 			tableItemRefShapeLine4.StartAngle = 270;
 			tableItemRefShapeLine4.ShapeMainLineType = ShapeMainLineType.Normal;
-			tableItemRefShapeLine4.GradingPointKey = "136183";
+			tableItemRefShapeLine4.GradingPointKey = new Key16("136183");
 			tableItemRefShapeLine4.KeywordKey = "136274";
 			tableItemRefShapeLine4.Name = "143234";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 			tableItemRefShapeLine4.LineLocationForMainLine = LineLocation.BottomLeft;
 			tableItemRefShapeLine4.XBeginning = 16;
 			tableItemRefShapeLine4.YBeginning = 416;
@@ -505,7 +504,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.YLength = -16L;
 			tableItemRefShapeLine4.StartAngle = 180;
 			tableItemRefShapeLine4.ShapeMainLineType = ShapeMainLineType.Normal;
-			tableItemRefShapeLine4.GradingPointKey = "136192";
+			tableItemRefShapeLine4.GradingPointKey = new Key16("136192");
 			tableItemRefShapeLine4.KeywordKey = "136304";
 			tableItemRefShapeLine4.Name = "143247";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);
@@ -518,12 +517,12 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.XLength = 0L;
 			tableItemRefShapeLine4.YLength = 16L;
 			tableItemRefShapeLine4.StartAngle = 0;
-			tableItemRefShapeLine4.GradingPointKey = "136201";
+			tableItemRefShapeLine4.GradingPointKey = new Key16("136201");
 			tableItemRefShapeLine4.KeywordKey = "136334";
 			tableItemRefShapeLine4.Name = "143260";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);
 			tableItemRefShapeLine4 = tableRefShapeLine4.Add();
-			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.CircularArc;
+			tableItemRefShapeLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
 			tableItemRefShapeLine4.LineLocationForMainLine = LineLocation.BottomRight;
 			tableItemRefShapeLine4.XBeginning = 16;
 			tableItemRefShapeLine4.YBeginning = 400;
@@ -532,7 +531,7 @@ namespace Lanvemex.Components.Data.Templates
 			tableItemRefShapeLine4.XLength = 16L;
 			tableItemRefShapeLine4.YLength = -16L;
 			tableItemRefShapeLine4.StartAngle = 270;
-			tableItemRefShapeLine4.GradingPointKey = "136210";
+			tableItemRefShapeLine4.GradingPointKey = new Key16("136210");
 			tableItemRefShapeLine4.KeywordKey = "136364";
 			tableItemRefShapeLine4.Name = "143274";
 			tableRefShapeLine4.SetRecord(tableItemRefShapeLine4);

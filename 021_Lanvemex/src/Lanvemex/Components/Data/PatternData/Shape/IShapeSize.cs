@@ -32,6 +32,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Guid Id { get; set; }
 
 		/// <summary>
+		/// The article code a template (setter 6) gives the size and whether the size can be
+		/// converted; each keeps what is set.
+		/// </summary>
+		string ArticleCode { get; set; }
+
+		bool Conversionable { get; set; }
+
+		/// <summary>
 		/// Order of shape sizes for combo box.
 		/// </summary>
 		int Index { get; set; }

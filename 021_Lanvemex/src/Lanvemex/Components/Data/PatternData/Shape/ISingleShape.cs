@@ -172,6 +172,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool Mirror { get; set; }
 
 		/// <summary>
+		/// The article code a template (setter 6) gives the shape; keeps what is set.
+		/// </summary>
+		string ShapeArticleCode { get; set; }
+
+		/// <summary>
 		/// Define the physical unit (cm or inches) in which the single shape's geometry is calculated
 		/// </summary>
 		ShapeInputUnit ShapeInputUnit { get; set; }

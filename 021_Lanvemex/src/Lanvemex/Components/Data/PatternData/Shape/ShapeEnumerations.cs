@@ -675,6 +675,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		None = 90,
 		// In front (the template 80's).
 		Front = 230,
+		// The bottom left and bottom right corners (the template 6's).
+		BottomLeft = 231,
+		BottomRight = 232,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

@@ -827,7 +827,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point graded by a width measurement to another point, and one graded from the centre
         // to a body circle (the template 80's).
         WidthMeasurement = 1000,
-        DvhcFromCenterToCircle = 1001
+        DvhcFromCenterToCircle = 1001,
+
+        // A point graded from the left beginning and one from the right end (the template 6's).
+        LeftBeginning = 1002,
+        RightEnd = 1003
     }
     #endregion
 
@@ -870,6 +874,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // An outer dependency, and one with no orientation (the template 80's).
         Outer = 1000,
         Undefined = 1001,
+
+        // To the shape's left and to its right (the template 6's).
+        ShapeLeft = 1002,
+        ShapeRight = 1003,
     }
     #endregion
 

@@ -284,6 +284,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			set => this.KindPositionGradingPoint = new Key16(value);
 		}
 
+		public string ReferencedKeywordKey { get; set; }
+
 		public GradingPointDependencyOrientation Orientation
 		{
 			get => _orientation;

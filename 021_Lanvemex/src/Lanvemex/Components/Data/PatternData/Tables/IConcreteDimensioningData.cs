@@ -236,6 +236,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         long Minus { get; set; }
 
+        /// <summary>
+        /// The dimension id, the id of the value it hangs from, and the deviations a template
+        /// (setter 6) gives a concrete value; each keeps what is set.
+        /// </summary>
+        string DimensionId { get; set; }
+
+        string ParentKeyInfix { get; set; }
+
+        int DimensionXDeviation { get; set; }
+
+        int MeasureDeviation { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

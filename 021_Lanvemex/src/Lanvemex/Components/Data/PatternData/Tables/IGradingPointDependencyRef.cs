@@ -72,6 +72,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int DependencyPointTableLocalKey { get; set; }
 
+        /// <summary>
+        /// The text key of the point a template's (setter 6) dependency refers to; keeps what is set.
+        /// </summary>
+        string ReferencedKeywordKey { get; set; }
+
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
     }
 }

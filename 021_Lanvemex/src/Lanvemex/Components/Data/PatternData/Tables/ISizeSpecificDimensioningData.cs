@@ -112,6 +112,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         BodyCircle Circle { get; set; }
 
+        /// <summary>
+        /// The least and the norm measure a template (setter 6) gives a size entry; each keeps
+        /// what is set.
+        /// </summary>
+        int MeasureMin { get; set; }
+
+        int MeasureNorm { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

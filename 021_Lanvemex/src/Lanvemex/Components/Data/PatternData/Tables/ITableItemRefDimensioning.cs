@@ -375,6 +375,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int TopFigureId { get; set; }
 
+        /// <summary>
+        /// The text keys a template (setter 6) gives a dimensioning row: its bounds (the shape it
+        /// is for), the referenced dimension's and its own key suffixes and its cell group's, each
+        /// keeping what is set; <c>KeywordKey</c> and <c>LockedValue</c> are another build's forms
+        /// of <see cref="Identifier"/> and <see cref="DontAllowModifications"/>, and the entries read,
+        /// changed and assigned back are the <c>Create...</c> and <c>Add...</c> forms.
+        /// </summary>
+        string Bounds { get; set; }
+
+        string ReferencedDimensionKeySuffix { get; set; }
+
+        string DimensionForCellGroupKeySuffix { get; set; }
+
+        string DimensionKeySuffix { get; set; }
+
+        string KeywordKey { get; set; }
+
+        bool LockedValue { get; set; }
+
+        ISizeSpecificDimensioningData SizeSpecificDimensioningData { get; set; }
+
+        IConcreteDimensioningData ConcreteDimensioningData { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

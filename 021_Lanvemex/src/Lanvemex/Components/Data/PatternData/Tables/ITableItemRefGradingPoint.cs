@@ -147,6 +147,17 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	int DependencyPointId { get; set; }
 
+	/// <summary>
+	/// The bounds (the shape it is for) and dimension key a template (setter 6) gives a grading
+	/// point, each keeping what is set; its <c>KeywordKey</c> is another build's form of
+	/// <see cref="Identifier"/>.
+	/// </summary>
+	string Bounds { get; set; }
+
+	string DimensionKey { get; set; }
+
+	string KeywordKey { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

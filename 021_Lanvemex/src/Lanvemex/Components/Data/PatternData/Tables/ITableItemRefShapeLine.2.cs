@@ -767,5 +767,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int MeasurementCorrectionId { get; set; }
 
         ShapeMainLineType MainLinePart { get; set; }
+
+        /// <summary>
+        /// The geometry a template (setter 6) gives a line or arc: its beginning, centre, lengths
+        /// and start angle, and its text key, each keeping what is set; <c>Radius</c> and
+        /// <c>Name</c> are another build's forms of <see cref="Radius_UM"/> and <see cref="LineName"/>.
+        /// </summary>
+        int XBeginning { get; set; }
+
+        int YBeginning { get; set; }
+
+        int XCenter { get; set; }
+
+        int YCenter { get; set; }
+
+        long XLength { get; set; }
+
+        long YLength { get; set; }
+
+        int StartAngle { get; set; }
+
+        string KeywordKey { get; set; }
+
+        int Radius { get; set; }
+
+        string Name { get; set; }
     } // ITableItemRefShapeLine
 } // ns

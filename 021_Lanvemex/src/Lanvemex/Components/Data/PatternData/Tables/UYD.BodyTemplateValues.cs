@@ -25,5 +25,33 @@ namespace A
             get => this.ShapeMainLineType;
             set => this.ShapeMainLineType = value;
         }
+
+        public int XBeginning { get; set; }
+
+        public int YBeginning { get; set; }
+
+        public int XCenter { get; set; }
+
+        public int YCenter { get; set; }
+
+        public long XLength { get; set; }
+
+        public long YLength { get; set; }
+
+        public int StartAngle { get; set; }
+
+        public string KeywordKey { get; set; }
+
+        public int Radius
+        {
+            get => this.Radius_UM;
+            set => this.Radius_UM = value;
+        }
+
+        public string Name
+        {
+            get => this.LineName;
+            set => this.LineName = value;
+        }
     }
 }

@@ -12,5 +12,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public DoubleValue MeasureValue { get; set; }
 
         public BodyCircle Circle { get; set; }
+
+        public int MeasureMin { get; set; }
+
+        public int MeasureNorm { get; set; }
     }
 }

@@ -32,5 +32,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
             get => (long)this.ToleranceMinus;
             set => this.ToleranceMinus = value;
         }
+
+        public string DimensionId { get; set; }
+
+        public string ParentKeyInfix { get; set; }
+
+        public int DimensionXDeviation { get; set; }
+
+        public int MeasureDeviation { get; set; }
     }
 }
