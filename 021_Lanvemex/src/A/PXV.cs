@@ -2,6 +2,7 @@ namespace A {
     using Lanvemex.Components.Business;
     using Lanvemex.Components.ViewModelFactory;
     using Lanvemex.Components.Data.PatternData.Tables;
+    using FNV = Lanvemex.Components.Business.PatternBusiness;
     /// <summary>
     /// Applies pattern-wide grading settings to every single shape of every size, in the order size
     /// item, single shape, shape element.
@@ -13,7 +14,7 @@ namespace A {
             this.factory = factory;
         }
         public void UpdateUserInputUnit(IGradingPropertiesDataViewModel gradingPropertiesDataViewModel) {
-            TNE.J(factory).HH(UDF.J(ODF.J(gradingPropertiesDataViewModel)));
+            TNE.J(factory).UpdateCalculation(UDF.J(ODF.J(gradingPropertiesDataViewModel)));
         }
 
         /// <summary>
@@ -93,7 +94,7 @@ namespace A {
                     }
                     // Refreshes each single shape once, after all its elements are updated, with
                     // the three flags off.
-                    VTE.J(factory).J(singleShapeViewModel, false, false, false, null);
+                    VTE.J(factory).UpdateShapeLine(singleShapeViewModel, false, false, false, null);
                 }
             }
         }
@@ -125,14 +126,14 @@ namespace A {
                     // value of 10 becomes 15.
                     JBJ.J(tableItemStitchDensityViewModel, YKE.J(tableItemStitchDensityViewModel) * (VDT.J(gradingPropertiesDataViewModel) / num));
                     YBJ.J(tableItemStitchDensityViewModel, XKE.J(tableItemStitchDensityViewModel) * (VDT.J(gradingPropertiesDataViewModel) / num));
-                    ZJF.J(factory).J(tableItemStitchDensityViewModel, false);
+                    ZJF.J(factory).updateSecondarys(tableItemStitchDensityViewModel, false);
                 }
 
                 foreach (IShapeSizeItemViewModel shapeSizeItemViewModel in JVE.J(UDF.J(ODF.J(gradingPropertiesDataViewModel)))) {
                     foreach (ISingleShapeViewModel singleShapeViewModel in NJF.J(shapeSizeItemViewModel)) {
                         // Shapes are refreshed only after the table entries are rescaled, so the
                         // refresh sees the new table values.
-                        VTE.J(factory).J(singleShapeViewModel, true, true, true, null);
+                        VTE.J(factory).UpdateShapeLine(singleShapeViewModel, true, true, true, null);
                     }
                 }
             }
@@ -142,7 +143,7 @@ namespace A {
             foreach (IShapeSizeItemViewModel shapeSizeItemViewModel in JVE.J(UDF.J(ODF.J(gradingPropertiesDataViewModel)))) {
                 foreach (ISingleShapeViewModel singleShapeViewModel in NJF.J(shapeSizeItemViewModel)) {
                     // Every single shape in every size is switched to the same setting.
-                    VTE.J(factory).J(singleShapeViewModel, newValue);
+                    VTE.J(factory).ConvertStepSublines(singleShapeViewModel, newValue);
                 }
             }
         }
@@ -154,7 +155,7 @@ namespace A {
         public void UpdatePropertiesToAllSingleShapes(IGradingPropertiesDataViewModel gradingPropertiesDataViewModel) {
             foreach (IShapeSizeItemViewModel shapeSizeItemViewModel in JVE.J(UDF.J(ODF.J(gradingPropertiesDataViewModel)))) {
                 foreach (ISingleShapeViewModel singleShapeViewModel in NJF.J(shapeSizeItemViewModel)) {
-                    VTE.J(factory).J(singleShapeViewModel, true, true, true, null);
+                    VTE.J(factory).UpdateShapeLine(singleShapeViewModel, true, true, true, null);
                 }
             }
         }

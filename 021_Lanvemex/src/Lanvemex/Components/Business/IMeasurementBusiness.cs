@@ -148,6 +148,11 @@ namespace Lanvemex.Components.Business
 
 
         /// <summary>
+        /// Re-parses every formula of the shape in the current unit system.
+        /// </summary>
+        void UpdateCalculation(IShapeDataViewModel shapeViewModel);
+
+        /// <summary>
         /// All three arguments are declared non-null. Checks the start and end grading points
         /// against the given direction and corrects their orientation when it does not match.
         /// </summary>

@@ -160,6 +160,11 @@ namespace Lanvemex.Components.Business
         double CalcPercentualBindOffWidth(ITableItemShapeLineViewModel shapeLine);
 
         /// <summary>
+        /// Turns the step sublines of all shape elements into base point columns or back.
+        /// </summary>
+        void ConvertStepSublines(ISingleShapeViewModel singleShape, bool toBasePointColumns);
+
+        /// <summary>
         /// Updates the caption of all grading point marks to match their coordinates due to added, removed or moved grading points
         /// </summary>
         /// <param name="singleShapeVm">The ISingleShapeViewModel.</param>

@@ -20,6 +20,7 @@ namespace Lanvemex.Components.Business
             KnittingRangeBusiness = new Lanvemex.Vision.KnittingRangeBusiness(this);
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
+            GradingPropertiesBusiness = new A.PXV(this);
         }
 
         #region IShaping Members

@@ -1,0 +1,20 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: BLZ.J(values) is values.WideningWidth. PXV.cs copies the grading default
+	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
+	/// DefaultShapeLineValuesProperties.WideningWidth names, and EVV.3.cs reads it from the element's defaults in the rasterizer.
+	/// </summary>
+	internal static class BLZ
+	{
+		public static ushort J(IDefaultShapeLineValues values)
+		{
+			return values.WideningWidth;
+		}
+	}
+}

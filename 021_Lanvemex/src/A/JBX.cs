@@ -1,0 +1,20 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: JBX.J(values, value) sets values.WideningFillingUnionKeyOrId. PXV.cs sets it on each
+	/// shape element's values in the case of UpdateDefaultShapeLineData that
+	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and EVV.3.cs sets it on the element's defaults in the rasterizer.
+	/// </summary>
+	internal static class JBX
+	{
+		public static void J(IDefaultShapeLineValues values, UnionKeyOrId value)
+		{
+			values.WideningFillingUnionKeyOrId = value;
+		}
+	}
+}

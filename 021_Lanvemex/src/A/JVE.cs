@@ -1,0 +1,18 @@
+using System.Collections.ObjectModel;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: JVE.J(shapeData) is shapeData.Items, the shape's size items
+	/// (IRepository<IShapeSizeItemViewModel>). PXV.cs walks every size item with it, MDV.cs every
+	/// size's single shapes.
+	/// </summary>
+	internal static class JVE
+	{
+		public static ReadOnlyObservableCollection<IShapeSizeItemViewModel> J(IShapeDataViewModel shapeData)
+		{
+			return shapeData.Items;
+		}
+	}
+}

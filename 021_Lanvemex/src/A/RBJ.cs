@@ -1,0 +1,18 @@
+using System.Collections.ObjectModel;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: RBJ.J(table) is table.Items. PXV.cs rescales each
+	/// ITableItemStitchDensityViewModel of it, Lanvemex.Vision006747.cs takes the first that
+	/// matches.
+	/// </summary>
+	internal static class RBJ
+	{
+		public static ReadOnlyObservableCollection<ITableItemStitchDensityViewModel> J(ITableStitchDensityViewModel table)
+		{
+			return table.Items;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: TBJ.J(gradingData) is
+	/// gradingData.TableStitchDensityViewModel. PXV.cs and Lanvemex.Vision006747.cs take the
+	/// stitch density items (RBJ) from it.
+	/// </summary>
+	internal static class TBJ
+	{
+		public static ITableStitchDensityViewModel J(IGradingDataViewModel gradingData)
+		{
+			return gradingData.TableStitchDensityViewModel;
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: WMX.J(values) is values.FadeOutFillingUnionKeyOrId. PXV.cs copies the grading default
+	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
+	/// DefaultShapeLineValuesProperties.FadeOutFillingUnionKeyOrId names.
+	/// </summary>
+	internal static class WMX
+	{
+		public static UnionKeyOrId J(IDefaultShapeLineValues values)
+		{
+			return values.FadeOutFillingUnionKeyOrId;
+		}
+	}
+}
