@@ -6,11 +6,10 @@ using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Model;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Math;
 
+using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 namespace Lanvemex.Vision.Business
 {
   internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
@@ -95,8 +94,8 @@ namespace Lanvemex.Vision.Business
         while (iterator.MoveNext())
         {
           var se = iterator.Current;
-          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetFirstLine(se, shapeLineTable, LineLocation.Left) == l));
-          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetLastLine(se, shapeLineTable, LineLocation.Right) == l));
+          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetFirstLine(se, shapeLineTable, LineLocation.LeftHalf) == l));
+          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetLastLine(se, shapeLineTable, LineLocation.RightHalf) == l));
         }
       }
 
@@ -164,12 +163,12 @@ namespace Lanvemex.Vision.Business
 
         case ShapeLineFunction.Widen:
           mainLineType = ShapeMainLineType.Widening;
-          wideningType = ShapeWideningType.DirectWiden;
+          wideningType = ShapeWideningType.Standard;
           break;
 
         case ShapeLineFunction.MultiStepWiden:
           mainLineType = ShapeMainLineType.Widening;
-          wideningType = ShapeWideningType.MultiStepWiden;
+          wideningType = ShapeWideningType.MultiStep;
           break;
 
         case ShapeLineFunction.BindOff:
@@ -267,7 +266,7 @@ namespace Lanvemex.Vision.Business
     {
       if (shapeElement != null)
       {
-        if (shapeElement.GetShapeLines().Any())
+        if (shapeElement.ShapeLineKeys.Any())
         {
           var lineKey = this.GetLeftBaseLineKey(shapeLineTable, shapeElement);
 
@@ -289,7 +288,7 @@ namespace Lanvemex.Vision.Business
     {
       if (shapeElement != null)
       {
-        if (shapeElement.GetShapeLines().Any())
+        if (shapeElement.ShapeLineKeys.Any())
         {
           var lineKey = this.GetRightBaseLineKey(shapeLineTable, shapeElement);
 
@@ -315,7 +314,7 @@ namespace Lanvemex.Vision.Business
       {
         if (shapeLineTable != null)
         {
-          var lineCount = shapeElement.GetShapeLines().Count();
+          var lineCount = shapeElement.ShapeLineKeys.Count();
 
           if (lineCount > 1)
           {
@@ -325,12 +324,12 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = lineCount - 1; i >= 0; i--)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
                 var shapeLine = shapeLineTable.Single(searchKey);
 
                 if (shapeLine.Location == location)
                 {
-                  if (!shapeLine.IsSubLine)
+                  if (!shapeLine.IsSubItem)
                   {
                     key = searchKey;
                     break;
@@ -342,7 +341,7 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = lineCount - 1; i >= 0; i--)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
 
                 if (shapeLineTable.Single(searchKey).Location == location)
                 {
@@ -374,7 +373,7 @@ namespace Lanvemex.Vision.Business
       {
         if (shapeLineTable != null)
         {
-          var lineCount = shapeElement.GetShapeLines().Count();
+          var lineCount = shapeElement.ShapeLineKeys.Count();
 
           if (lineCount > 1)
           {
@@ -384,12 +383,12 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = 0; i < lineCount; i++)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
                 var shapeLine = shapeLineTable.Single(searchKey);
 
                 if (shapeLine.Location == location)
                 {
-                  if (!shapeLine.IsSubLine)
+                  if (!shapeLine.IsSubItem)
                   {
                     key = searchKey;
                     break;
@@ -401,7 +400,7 @@ namespace Lanvemex.Vision.Business
             {
               for (int i = 0; i < lineCount; i++)
               {
-                var searchKey = shapeElement.GetShapeLines()[i];
+                var searchKey = shapeElement.ShapeLineKeys[i];
 
                 if (shapeLineTable.Single(searchKey).Location == location)
                 {
@@ -449,7 +448,7 @@ namespace Lanvemex.Vision.Business
 
       var shapeLine = shapeLineTable.Single(mainLine);
 
-      if (shapeLine.IsSubLine)
+      if (shapeLine.IsSubItem)
       {
         return false;
       }
@@ -545,8 +544,8 @@ namespace Lanvemex.Vision.Business
       }
 
       List<Key16> lineKeys = !onlyMain
-        ? shapeElement.GetShapeLines().ToList()
-        : shapeElement.GetShapeLines().Where(k => !shapeLineTable.Single(k).IsSubLine).ToList();
+        ? shapeElement.ShapeLineKeys.ToList()
+        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubItem).ToList();
       int next = lineKeys.IndexOf(line) + 1;
 
       if (next >= lineKeys.Count || shapeLineTable.Single(lineKeys[next]).Location != shapeLineTable.Single(line).Location)
@@ -570,8 +569,8 @@ namespace Lanvemex.Vision.Business
       }
 
       List<Key16> lineKeys = !onlyMain
-        ? shapeElement.GetShapeLines().ToList()
-        : shapeElement.GetShapeLines().Where(k => !shapeLineTable.Single(k).IsSubLine).ToList();
+        ? shapeElement.ShapeLineKeys.ToList()
+        : shapeElement.ShapeLineKeys.Where(k => !shapeLineTable[k].IsSubItem).ToList();
       int previous = lineKeys.IndexOf(line) - 1;
 
       if (previous < 0 || shapeLineTable.Single(lineKeys[previous]).Location != shapeLineTable.Single(line).Location)
