@@ -35,32 +35,32 @@ namespace A
             stitchCount = total / CUJ.J(80728);
             rowCount = total - stitchCount;
             // declare the direction mode variables
-            CFV.ONV stitchDirection = (CFV.ONV)CUJ.J(80732);
+            CFV.NarrowOrWideningState stitchDirection = (CFV.NarrowOrWideningState)CUJ.J(80732);
             // Check the stitch amount count
             // stitch amount count above the upper limit
             if (stitchCount > CUJ.J(80736))
             {
                 // Each direction keeps its default unless its count falls outside the limits on
                 // either side.
-                stitchDirection = (CFV.ONV)CUJ.J(80740);
+                stitchDirection = (CFV.NarrowOrWideningState)CUJ.J(80740);
             }
             // stitch amount count below the lower limit
             else if (stitchCount < CUJ.J(80744))
             {
-                stitchDirection = (CFV.ONV)CUJ.J(80748);
+                stitchDirection = (CFV.NarrowOrWideningState)CUJ.J(80748);
             }
             // declare the direction mode variables
-            CFV.ONV rowDirection = (CFV.ONV)CUJ.J(80752);
+            CFV.NarrowOrWideningState rowDirection = (CFV.NarrowOrWideningState)CUJ.J(80752);
             // Check the stitch row count
             // stitch row count above the upper limit
             if (rowCount > CUJ.J(80756))
             {
-                rowDirection = (CFV.ONV)CUJ.J(80760);
+                rowDirection = (CFV.NarrowOrWideningState)CUJ.J(80760);
             }
             // stitch row count below the lower limit
             else if (rowCount < CUJ.J(80764))
             {
-                rowDirection = (CFV.ONV)CUJ.J(80768);
+                rowDirection = (CFV.NarrowOrWideningState)CUJ.J(80768);
             }
 
             // Set the direction mode variables

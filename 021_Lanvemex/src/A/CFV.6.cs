@@ -250,7 +250,7 @@ namespace A
         {
             long pass;
             int passCount = CUJ.J(81452);
-            WZV mode = (WZV)CUJ.J(81456);
+            DistanceBetweenGradingPoints mode = (DistanceBetweenGradingPoints)CUJ.J(81456);
 
             // This runs up to passCount passes. Case 2 below ends the loop early by setting pass
             // to passCount.
@@ -301,14 +301,14 @@ namespace A
                     case 0:
                         if (!converted || pass > CUJ.J(81480))
                         {
-                            mode = (WZV)CUJ.J(81484);
+                            mode = (DistanceBetweenGradingPoints)CUJ.J(81484);
                         }
 
                         break;
                     case 1:
                         if (!converted || pass > CUJ.J(81488))
                         {
-                            mode = (WZV)CUJ.J(81492);
+                            mode = (DistanceBetweenGradingPoints)CUJ.J(81492);
                         }
 
                         break;
@@ -329,7 +329,7 @@ namespace A
         /// <param name="b">The first desc sampler.</param>
         /// <param name="c">The second desc sampler.</param>
         /// <param name="d">The conversion mode.</param>
-        private bool J(double a, ITableItemGradingPointViewModel b, ITableItemGradingPointViewModel c, WZV d)
+        private bool J(double a, ITableItemGradingPointViewModel b, ITableItemGradingPointViewModel c, DistanceBetweenGradingPoints d)
         {
             // A missing sampler means there is no segment, and the method returns at once.
             if (b == null || c == null)

@@ -8,7 +8,7 @@ namespace A
 {
     internal sealed partial class CFV : ISingleShapeBusiness
     {
-        private bool J(double length, ITableItemGradingPointViewModel firstPoint, ITableItemGradingPointViewModel secondPoint, CFV.WZV adjustType, bool useBasePosition)
+        private bool J(double length, ITableItemGradingPointViewModel firstPoint, ITableItemGradingPointViewModel secondPoint, CFV.DistanceBetweenGradingPoints adjustType, bool useBasePosition)
         {
             bool changed = CUJ.J(81848) != 0;
             int sizeIndex = TRE.J(OBT.J(aud));

@@ -21,7 +21,7 @@ namespace A
         /// directions have already been set, so later steps never override a direction a
         /// dimensioning already placed.
         /// </summary>
-        private bool J(ITableItemGradingPointViewModel gradingPoint, IShapeSizeItemViewModel shapeSize, CFV.WZV adjustmentKind, bool propagate)
+        private bool J(ITableItemGradingPointViewModel gradingPoint, IShapeSizeItemViewModel shapeSize, CFV.DistanceBetweenGradingPoints adjustmentKind, bool propagate)
         {
             CFV.FEV closure = new CFV.FEV();
             closure.shapeSizeViewModel = shapeSize;
