@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Lanvemex.Application.Application.Tables;
-using Lanvemex.Basic.Math;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Vision.Extensions;
-using Lanvemex.Components.Extension;
 
+using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 namespace Lanvemex.Vision.Business
 {
 	/// <inheritdoc cref="ILineBuilder"/>
@@ -60,8 +57,8 @@ namespace Lanvemex.Vision.Business
 					// Any part that is not a line object is taken to be a group; another part type
 					// gives null here and fails on the next call.
 					var groupedLines = shapePart as IGroupedLineObjects;
-					numberOfSubLines += groupedLines.GetAllLines().Count();
-					foreach (IShapePart shapePart1 in groupedLines.GetAllLines())
+					numberOfSubLines += groupedLines.ShapeParts.Count();
+					foreach (IShapePart shapePart1 in groupedLines.ShapeParts)
 					{
 						lengthOfAllParts += ((LineObject)shapePart1).WidthSigned * groupedLines.NumberOfRepetitionsOfTheDrawSequence;
 					}
@@ -161,7 +158,7 @@ namespace Lanvemex.Vision.Business
 				if (shapePart is ILineObject linePart)
 				{
 					var lineTableItemForCurrRow = shapeLineTable[mainLineSubLines[subLineIndex]];
-					var parameters = ((LineObject)linePart).GetShapeLineParameter();
+					var parameters = ((LineObject)linePart).Parameter;
 					this.SetLinePosition(
 					  singleShape,
 					  shapeElement,
@@ -187,11 +184,11 @@ namespace Lanvemex.Vision.Business
 					IGroupedLineObjects groupedLinePart = shapePart as IGroupedLineObjects;
 					if (groupedLinePart != null)
 					{
-						var groupedLineEnumerable = ((GroupedLineObjects)shapePart).GetAllLines();
+						var groupedLineEnumerable = ((GroupedLineObjects)shapePart).ShapeParts;
 						ILineObject repLinePart = groupedLineEnumerable.First() as ILineObject;
-						IShapeLineParameter groupedLineParameter = repLinePart != null ? repLinePart.GetShapeLineParameter() : shapeLineParameter;
+						IShapeLineParameter groupedLineParameter = repLinePart != null ? repLinePart.Parameter : shapeLineParameter;
 
-						var drawSequenceCount = groupedLinePart.GetAllLines().Count;
+						var drawSequenceCount = groupedLinePart.ShapeParts.Count;
 
 						// Inside a group the lines are always filled in forward order from the
 						// lowest index of the block, while the outer cursor still moves in the
@@ -204,7 +201,7 @@ namespace Lanvemex.Vision.Business
 						ushort modeGroupParentLine = ((GroupedLineObjects)shapePart).Key;
 						for (int repIndex = 0; repIndex < drawSequenceCount; repIndex += 1)
 						{
-							LineObject drawLinePart = groupedLinePart.GetAllLines()[repIndex] as LineObject;
+							LineObject drawLinePart = groupedLinePart.ShapeParts[repIndex] as LineObject;
 							var repeatedElement = shapeLineTable[mainLineSubLines[subLineIndexInc2]];
 							this.SetLinePosition(
 							  singleShape,
@@ -272,13 +269,13 @@ namespace Lanvemex.Vision.Business
 				{
 					if (shapePart is ILineObject)
 					{
-						var parameters = ((LineObject)shapePart).GetShapeLineParameter();
+						var parameters = ((LineObject)shapePart).Parameter;
 						newSubLines.Add(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)shapePart, isClockwiseTurning, parameters, 0, 0));
 					}
 					else if (shapePart is IGroupedLineObjects)
 					{
-						ILineObject firstLine = ((GroupedLineObjects)shapePart).GetAllLines().First() as ILineObject;
-						IShapeLineParameter groupedLineParameter = firstLine != null ? firstLine.GetShapeLineParameter() : shapeLineParameter;
+						ILineObject firstLine = ((GroupedLineObjects)shapePart).ShapeParts.First() as ILineObject;
+						IShapeLineParameter groupedLineParameter = firstLine != null ? firstLine.Parameter : shapeLineParameter;
 						newSubLines.AddRange(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, groupedLineParameter));
 					}
 
@@ -335,10 +332,10 @@ namespace Lanvemex.Vision.Business
 						bool linesDiffer = false;
 						int modeGroupParentLine = currentLine.ModeGroupParentLine;
 						int lineIndex = subLineIndex;
-						int drawSequenceCount = groupedLines.GetAllLines().Count;
+						int drawSequenceCount = groupedLines.ShapeParts.Count;
 						for (int i = 0; i < drawSequenceCount; i++)
 						{
-							LineObject groupLine = (LineObject)groupedLines.GetAllLines()[i];
+							LineObject groupLine = (LineObject)groupedLines.ShapeParts[i];
 							// The group is reused only if each existing line is a group member
 							// with the same repetition count and geometry as its draw line. A mode
 							// parent of 0 means the line is not in a group.
@@ -392,7 +389,7 @@ namespace Lanvemex.Vision.Business
 							insertAfterLine = shapeLineTable[existingSubLines[lineIndex - 1]].Key;
 						}
 
-						subLineIndex += groupedLines.GetAllLines().Count;
+						subLineIndex += groupedLines.ShapeParts.Count;
 					}
 				}
 			}
@@ -420,7 +417,7 @@ namespace Lanvemex.Vision.Business
 				if (lineObject.ShapeLine.Key == Key16.Empty.Key || lineObject.IsInserted)
 				{
 					var prevLine = previousLine;
-					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.GetShapeLineParameter(), 0, 0);
+					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.Parameter, 0, 0);
 					shapeElement.AddNeighbour(newElement, prevLine);
 					previousLine = newElement;
 					continue;
@@ -456,7 +453,7 @@ namespace Lanvemex.Vision.Business
 		  ShapeCurveType curveType,
 		  bool directToShapeLineTable = false)
 		{
-			shapeLine.CurveType = curveType;
+			shapeLine.ShapeCurveTypeForMainLine = curveType;
 			if (curveType == ShapeCurveType.None)
 			{
 				return;
@@ -519,7 +516,7 @@ namespace Lanvemex.Vision.Business
 			if (shapeElement.ShapeElementStyleType == ShapeElementStyleType.HorizontalWithParallelBars
 				 || shapeElement.ShapeElementStyleType == ShapeElementStyleType.HorizontalWithRightAngleBars)
 			{
-				shapeLine.ShapeLineType = ShapeMainLineType.Vertical;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.Vertical;
 				return;
 			}
 
@@ -536,16 +533,16 @@ namespace Lanvemex.Vision.Business
 			var subLineIndex = GetPredecessorLineIndex(shapeLine.Key);
 			var predecessorKey = GetPredecessorLineKey(shapeLine.Key, subLineIndex, 1);
 			var predecessorLine = shapeLineTable[predecessorKey];
-			ShapeMainLineType predecessorMainLine = predecessorLine.ShapeLineType;
+			ShapeMainLineType predecessorMainLine = predecessorLine.ShapeMainLineType;
 
-			if (shapeLine.ShapeLineType == ShapeMainLineType.Oblique
-				 || shapeLine.ShapeLineType == ShapeMainLineType.ObliqueWithRadius)
+			if (shapeLine.ShapeMainLineType == ShapeMainLineType.Oblique
+				 || shapeLine.ShapeMainLineType == ShapeMainLineType.ObliqueWithRadius)
 			{
 				// An oblique line keeps its type when the pattern has no category, when its
 				// predecessor starts a curve, or when NValue is not set.
 				if (shapeElement.Shape.Pattern.Category != null)
 				{
-					if (predecessorLine.CurveType == ShapeCurveType.Start)
+					if (predecessorLine.ShapeCurveTypeForMainLine == ShapeCurveType.Begin)
 					{
 						return;
 					}
@@ -567,7 +564,7 @@ namespace Lanvemex.Vision.Business
 			{
 				if (!predecessorLine.KeepRelationWithParent)
 				{
-					shapeLine.ShapeLineType = predecessorMainLine;
+					shapeLine.ShapeMainLineType = predecessorMainLine;
 					return;
 				}
 			}
@@ -577,9 +574,9 @@ namespace Lanvemex.Vision.Business
 
 			if (predecessorLine.Plain || isPlain)
 			{
-				if (shapeLine.ShapeLineType == ShapeMainLineType.Vertical)
+				if (shapeLine.ShapeMainLineType == ShapeMainLineType.Vertical)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.ObliqueWithCurvature;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.ObliqueWithCurvature;
 					return;
 				}
 			}
@@ -588,28 +585,28 @@ namespace Lanvemex.Vision.Business
 			{
 				if (predecessorMainLine == ShapeMainLineType.Diff)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.Diff;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.Diff;
 					return;
 				}
 
 				if (predecessorMainLine == ShapeMainLineType.DiffWithRadius)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.DiffWithRadius;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.DiffWithRadius;
 					return;
 				}
 			}
-			else if (predecessorLine.CurveType != ShapeCurveType.None)
+			else if (predecessorLine.ShapeCurveTypeForMainLine != ShapeCurveType.None)
 			{
 				// Both checks run in turn, and the method goes on afterwards, so a later rule may
 				// still overwrite the result.
-				if (predecessorLine.ShapeLineType == ShapeMainLineType.ObliqueWithCurvature)
+				if (predecessorLine.ShapeMainLineType == ShapeMainLineType.ObliqueWithCurvature)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.Vertical;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.Vertical;
 				}
 
-				if (predecessorLine.ShapeLineType == ShapeMainLineType.ObliqueWithCurvatureWithRadius)
+				if (predecessorLine.ShapeMainLineType == ShapeMainLineType.ObliqueWithCurvatureWithRadius)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.VerticalWithRadius;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.VerticalWithRadius;
 				}
 			}
 
@@ -619,19 +616,19 @@ namespace Lanvemex.Vision.Business
 			// true, so the line is not Right.
 			if (shapeElement.IsInverted ? shapeLine.LengthSigned > 0 : shapeLine.LengthSigned < 0 ^ isClockwiseTurning)
 			{
-				shapeLine.ShapeLineType = ShapeMainLineType.Right;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.Right;
 				return;
 			}
 
 			if (shapeLine.IsConstant)
 			{
-				shapeLine.ShapeLineType = predecessorLine.Plain ? ShapeMainLineType.ObliqueConstantWithRadius : ShapeMainLineType.ObliqueConstant;
+				shapeLine.ShapeMainLineType = predecessorLine.Plain ? ShapeMainLineType.ObliqueConstantWithRadius : ShapeMainLineType.ObliqueConstant;
 				return;
 			}
 
-			if (predecessorLine.CurveType == ShapeCurveType.End)
+			if (predecessorLine.ShapeCurveTypeForMainLine == ShapeCurveType.End)
 			{
-				shapeLine.ShapeLineType = ShapeMainLineType.ObliqueWithCurvature;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.ObliqueWithCurvature;
 				return;
 			}
 
@@ -643,15 +640,15 @@ namespace Lanvemex.Vision.Business
 			{
 				// Narrowings no larger than the step become Oblique, but a line already marked
 				// constant keeps that type.
-				if (shapeLine.ShapeLineType != ShapeMainLineType.ObliqueConstant && shapeLine.ShapeLineType != ShapeMainLineType.ObliqueConstantWithRadius)
+				if (shapeLine.ShapeMainLineType != ShapeMainLineType.ObliqueConstant && shapeLine.ShapeMainLineType != ShapeMainLineType.ObliqueConstantWithRadius)
 				{
-					shapeLine.ShapeLineType = ShapeMainLineType.Oblique;
+					shapeLine.ShapeMainLineType = ShapeMainLineType.Oblique;
 				}
 			}
-			else if (shapeLine.ShapeLineType != ShapeMainLineType.Diff
-				  && shapeLine.ShapeLineType != ShapeMainLineType.DiffWithRadius)
+			else if (shapeLine.ShapeMainLineType != ShapeMainLineType.Diff
+				  && shapeLine.ShapeMainLineType != ShapeMainLineType.DiffWithRadius)
 			{
-				shapeLine.ShapeLineType = predecessorLine.Plain ? ShapeMainLineType.VerticalWithRadius : ShapeMainLineType.Vertical;
+				shapeLine.ShapeMainLineType = predecessorLine.Plain ? ShapeMainLineType.VerticalWithRadius : ShapeMainLineType.Vertical;
 			}
 		}
 
@@ -675,7 +672,7 @@ namespace Lanvemex.Vision.Business
 
 			if (!withoutChangingLineFunction)
 			{
-				shapeLine.CurveType = ShapeCurveType.None;
+				shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.None;
 			}
 		}
 
@@ -691,7 +688,7 @@ namespace Lanvemex.Vision.Business
 			// TB type or has a LineRef15 value, and it is not virtual.
 			bool outputLine =
 				 (shapeLineTable[currentLine].RelationLNoType == RelationLNoType.StaticSubLine
-				  || shapeLineTable[currentLine].Key == shapeElement.Line || shapeLineTable.isTypTB(shapeLineTable[currentLine].ShapeLineType)
+				  || shapeLineTable[currentLine].Key == shapeElement.Line || shapeLineTable.isTypTB(shapeLineTable[currentLine].ShapeMainLineType)
 				  || shapeLineTable[currentLine].LineRef15 != Key16.Empty) && !shapeLineTable[currentLine].IsVirtual;
 			// First walk forward until no next sub-line is left; currentLine then holds the last
 			// one.
@@ -712,7 +709,7 @@ namespace Lanvemex.Vision.Business
 					ITableItemRefShapeLine nextLine = shapeLineTable[nextLineKey];
 					outputLine =
 						(nextLine.RelationLNoType == RelationLNoType.StaticSubLine
-				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
+				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeMainLineType)
 				  || nextLine.LineRef15 != Key16.Empty) && !nextLine.IsVirtual;
 				}
 			}
@@ -745,7 +742,7 @@ namespace Lanvemex.Vision.Business
 					ITableItemRefShapeLine nextLine = shapeLineTable[nextSubLineKey.First()];
 					outputLine =
 						nextLine.RelationLNoType == RelationLNoType.StaticSubLine
-				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeLineType)
+				  || nextLine.Key == shapeElement.Line || shapeLineTable.isTypTB(nextLine.ShapeMainLineType)
 				  || nextLine.LineRef15 != Key16.Empty;
 				}
 			}
