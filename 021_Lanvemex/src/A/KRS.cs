@@ -1,0 +1,15 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: KRS.J(range, rowCount) is range.RowCount = rowCount, the rows that
+	/// the knitting range pass (Lanvemex.Vision006747.cs) counts for a segment and that CFV.6.cs gives
+	/// each segment it cuts (the rows of the cut, CHS.J(range) for a whole one).
+	/// </summary>
+	internal static class KRS
+	{
+		public static void J(TRV range, int rowCount)
+		{
+			range.RowCount = rowCount;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: QPS.J() is new List<TRV>(): the segment lists that
+	/// Lanvemex.Vision006747.cs fills and merges and that CFV.8.cs hands to its knitting range pass.
+	/// </summary>
+	internal static class QPS
+	{
+		public static List<TRV> J()
+		{
+			return new List<TRV>();
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// A segment of a single shape's height that is knitted in one stitch density: its start and end
+	/// position, the density (none: the shape's table density), the number that a segment cut from
+	/// it keeps, the knitting range placement it comes from (none for a gap between placements) and
+	/// the rows it holds. The single shape business builds them along the shape (QPS's lists in
+	/// Lanvemex.Vision006747.cs), fills the gaps between them (CFV.5.cs: new TRV(start, end, density,
+	/// number, null)) and cuts them at the grading points (CFV.6.cs, which passes on the density,
+	/// number and placement of the segment it cuts); a new segment of the running pass is made
+	/// empty and given its start, end, density and rows.
+	/// </summary>
+	internal sealed class TRV
+	{
+		public TRV()
+		{
+		}
+
+		public TRV(double start, double end, ITableItemStitchDensityViewModel density, int number, IKnittingRangePlacementDataViewModel placement)
+		{
+			Start = start;
+			End = end;
+			Density = density;
+			Number = number;
+			Placement = placement;
+		}
+
+		public double Start { get; set; }
+
+		public double End { get; set; }
+
+		public ITableItemStitchDensityViewModel Density { get; set; }
+
+		public int Number { get; set; }
+
+		public IKnittingRangePlacementDataViewModel Placement { get; set; }
+
+		public int RowCount { get; set; }
+	}
+}
