@@ -29,8 +29,8 @@ namespace A
 					case ControlDataKind.StitchLengthRear:
 						// Either stitch-length kind records both front and rear keys, so a row
 						// listing both adds the same pair twice.
-						AddUsedKey(TableKind.TableStitchLength, rowData.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Key);
-						AddUsedKey(TableKind.TableStitchLengthSecond, rowData.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).Key);
+						AddUsedKey(TableKind.StitchLength, rowData.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Key);
+						AddUsedKey(TableKind.StitchLengthSecond, rowData.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).Key);
 						break;
 					case ControlDataKind.Ydi:
 					{
@@ -38,11 +38,11 @@ namespace A
 						// A Ydi entry is skipped only when its key is zero and it is also
 						// undefined; a defined entry with key zero is still recorded, unlike the
 						// zero check in AddUsedKey.
-						if (controlDataYdi.Key.Key == 0 && controlDataYdi.IsUndefined)
+						if (controlDataYdi.Key.Key == 0 && controlDataYdi.IsEmpty)
 						{
 							break;
 						}
-						HashSet<Key16> ydiKeys = ffa.avb[TableKind.TableYdi];
+						HashSet<Key16> ydiKeys = ffa.avb[TableKind.Ydi];
 						// Rows may be scanned in parallel, so every shared used-key set is locked
 						// on the set itself while it is written.
 						lock (ydiKeys)
@@ -54,38 +54,38 @@ namespace A
 					case ControlDataKind.ReclaimingFront:
 						// Front and rear reclaiming are recorded together, so the rear key counts
 						// as used even if the row lists only the front kind.
-						AddUsedKey(TableKind.TableReclaimingFront, rowData.GetOrDefault<IControlDataReclaimingFront>(kind).Key);
-						AddUsedKey(TableKind.TableReclaimingRear, rowData.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).Key);
+						AddUsedKey(TableKind.Reclaiming, rowData.GetOrDefault<IControlDataReclaimingFront>(kind).Key);
+						AddUsedKey(TableKind.ReclaimingRear, rowData.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).Key);
 						break;
 					case ControlDataKind.Cycles:
-						AddUsedKeys(TableKind.TableCycle, rowData.GetOrDefault<IControlDataCycles>(kind).Keys);
+						AddUsedKeys(TableKind.Cycle, rowData.GetOrDefault<IControlDataCycles>(kind).Keys);
 						break;
 					case ControlDataKind.RowRangeMarks:
-						AddUsedKeys(TableKind.TableRowRangeMark, rowData.GetOrDefault<IControlDataRowRangeMarks>(kind).Keys);
+						AddUsedKeys(TableKind.RowRangeMark, rowData.GetOrDefault<IControlDataRowRangeMarks>(kind).Keys);
 						break;
 					case ControlDataKind.RackingCorrection:
-						AddUsedKey(TableKind.TableRackingCorrection, rowData.GetOrDefault<IControlDataRackingCorrection>(kind).Key);
+						AddUsedKey(TableKind.RackingCorrection, rowData.GetOrDefault<IControlDataRackingCorrection>(kind).Key);
 						break;
 					case ControlDataKind.CarriageSpeed:
-						AddUsedKey(TableKind.TableCarriageSpeed, rowData.GetOrDefault<IControlDataCarriageSpeed>(kind).Key);
+						AddUsedKey(TableKind.CarriageSpeed, rowData.GetOrDefault<IControlDataCarriageSpeed>(kind).Key);
 						break;
 					case ControlDataKind.TakeDownMain:
-						AddUsedKey(TableKind.TableTakeDownMain, rowData.GetOrDefault<IControlDataTakeDownMain>(kind).Key);
+						AddUsedKey(TableKind.TakeDownMain, rowData.GetOrDefault<IControlDataTakeDownMain>(kind).Key);
 						break;
 					case ControlDataKind.TakeDownAuxiliary:
-						AddUsedKey(TableKind.TableTakeDownAuxiliary, rowData.GetOrDefault<IControlDataTakeDownAuxiliary>(kind).Key);
+						AddUsedKey(TableKind.TakeDownAuxiliary, rowData.GetOrDefault<IControlDataTakeDownAuxiliary>(kind).Key);
 						break;
 					case ControlDataKind.Yci:
-						AddUsedKey(TableKind.TableYci, rowData.GetOrDefault<IControlDataYci>(kind).Key);
+						AddUsedKey(TableKind.Yci, rowData.GetOrDefault<IControlDataYci>(kind).Key);
 						break;
 					case ControlDataKind.Ypi:
-						AddUsedKey(TableKind.TableYpi, rowData.GetOrDefault<IControlDataYpi>(kind).Key);
+						AddUsedKey(TableKind.Ypi, rowData.GetOrDefault<IControlDataYpi>(kind).Key);
 						break;
 					case ControlDataKind.SintralFunction:
-						AddUsedKey(TableKind.TableSintralFunctionCall, rowData.GetOrDefault<IControlDataSintralFunction>(kind).Key);
+						AddUsedKey(TableKind.RowSintralFunctionCall, rowData.GetOrDefault<IControlDataSintralFunction>(kind).Key);
 						break;
 					case ControlDataKind.SintralPrint:
-						AddUsedKeys(TableKind.TableSintralPrint, rowData.GetOrDefault<IControlDataSintralPrint>(kind).Keys);
+						AddUsedKeys(TableKind.SintralPrint, rowData.GetOrDefault<IControlDataSintralPrint>(kind).Keys);
 						break;
 					}
 				}
@@ -99,7 +99,7 @@ namespace A
 						ffa.auz.Add(fKey);
 					}
 				}
-				fKey = rowData.GetOrDefault<IControlDataMa>(ControlDataKind.Ma).Key;
+				fKey = rowData.GetOrDefault<IControlDataMa>(ControlDataKind.MA).Key;
 				if (fKey.Key != 0)
 				{
 					lock (ffa.auz)
@@ -162,136 +162,136 @@ namespace A
 				{
 				default:
 					return;
-				case TableKind.TableCarriageSpeed:
+				case TableKind.CarriageSpeed:
 				{
-					if (!(tableData.TableOfRef<ITableRefCarriageSpeed>(TableKind.TableCarriageSpeed) is ITableRefCarriageSpeed ra))
+					if (!(tableData.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed) is ITableRefCarriageSpeed ra))
 					{
 						break;
 					}
-					ffb.J(ra, ffb.avb[TableKind.TableCarriageSpeed]);
+					ffb.J(ra, ffb.avb[TableKind.CarriageSpeed]);
 					return;
 				}
-				case TableKind.TableCycle:
+				case TableKind.Cycle:
 				{
-					if (!(tableData.TableOfRef<ITableRefCycle>(TableKind.TableCycle) is ITableRefCycle ra2))
+					if (!(tableData.TableOfRef<ITableRefCycle>(TableKind.Cycle) is ITableRefCycle ra2))
 					{
 						break;
 					}
-					ffb.J(ra2, ffb.avb[TableKind.TableCycle]);
+					ffb.J(ra2, ffb.avb[TableKind.Cycle]);
 					return;
 				}
-				case TableKind.TableReclaimingFront:
+				case TableKind.Reclaiming:
 				{
-					if (!(tableData.TableOfRef<ITableRefReclaiming>(TableKind.TableReclaimingFront) is ITableRefReclaiming ra3))
+					if (!(tableData.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming) is ITableRefReclaiming ra3))
 					{
 						break;
 					}
-					ffb.J(ra3, ffb.avb[TableKind.TableReclaimingFront]);
+					ffb.J(ra3, ffb.avb[TableKind.Reclaiming]);
 					return;
 				}
-				case TableKind.TableSintralFunctionCall:
+				case TableKind.RowSintralFunctionCall:
 				{
-					ITableRefRowSintralFunctionCall a4 = tableData.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.TableSintralFunctionCall);
-					ffb.J(a4, ffb.avb[TableKind.TableSintralFunctionCall]);
+					ITableRefRowSintralFunctionCall a4 = tableData.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
+					ffb.J(a4, ffb.avb[TableKind.RowSintralFunctionCall]);
 					return;
 				}
-				case TableKind.TableSintralPrint:
+				case TableKind.SintralPrint:
 				{
-					if (!(tableData.TableOfRef<ITableRefSintralPrint>(TableKind.TableSintralPrint) is ITableRefSintralPrint ra4))
+					if (!(tableData.TableOfRef<ITableRefSintralPrint>(TableKind.SintralPrint) is ITableRefSintralPrint ra4))
 					{
 						break;
 					}
-					ffb.J(ra4, ffb.avb[TableKind.TableSintralPrint]);
+					ffb.J(ra4, ffb.avb[TableKind.SintralPrint]);
 					return;
 				}
-				case TableKind.TableStitchLength:
+				case TableKind.StitchLength:
 				{
-					if (!(tableData.TableOfRef<ITableRefStitchLength>(TableKind.TableStitchLength) is ITableRefStitchLength ra5))
+					if (!(tableData.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength) is ITableRefStitchLength ra5))
 					{
 						break;
 					}
-					ffb.J(ra5, ffb.avb[TableKind.TableStitchLength]);
+					ffb.J(ra5, ffb.avb[TableKind.StitchLength]);
 					return;
 				}
-				case TableKind.TableStitchLengthSecond:
+				case TableKind.StitchLengthSecond:
 				{
-					if (!(tableData.TableOfRef<ITableRefStitchLengthSecond>(TableKind.TableStitchLengthSecond) is ITableRefStitchLengthSecond ra6))
+					if (!(tableData.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond) is ITableRefStitchLengthSecond ra6))
 					{
 						break;
 					}
-					ffb.J(ra6, ffb.avb[TableKind.TableStitchLengthSecond]);
+					ffb.J(ra6, ffb.avb[TableKind.StitchLengthSecond]);
 					return;
 				}
-				case TableKind.TableTakeDownAuxiliary:
+				case TableKind.TakeDownAuxiliary:
 				{
-					if (!(tableData.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TableTakeDownAuxiliary) is ITableRefTakeDownAuxiliary ra7))
+					if (!(tableData.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary) is ITableRefTakeDownAuxiliary ra7))
 					{
 						break;
 					}
-					ffb.J(ra7, ffb.avb[TableKind.TableTakeDownAuxiliary]);
+					ffb.J(ra7, ffb.avb[TableKind.TakeDownAuxiliary]);
 					return;
 				}
-				case TableKind.TableTakeDownMain:
+				case TableKind.TakeDownMain:
 				{
-					if (!(tableData.TableOfRef<ITableRefTakeDownMain>(TableKind.TableTakeDownMain) is ITableRefTakeDownMain ra8))
+					if (!(tableData.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain) is ITableRefTakeDownMain ra8))
 					{
 						break;
 					}
-					ffb.J(ra8, ffb.avb[TableKind.TableTakeDownMain]);
+					ffb.J(ra8, ffb.avb[TableKind.TakeDownMain]);
 					return;
 				}
-				case TableKind.TableRackingCorrection:
+				case TableKind.RackingCorrection:
 				{
-					if (!(tableData.TableOfRef<ITableRefRackingCorrection>(TableKind.TableRackingCorrection) is ITableRefRackingCorrection ra9))
+					if (!(tableData.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection) is ITableRefRackingCorrection ra9))
 					{
 						break;
 					}
-					ffb.J(ra9, ffb.avb[TableKind.TableRackingCorrection]);
+					ffb.J(ra9, ffb.avb[TableKind.RackingCorrection]);
 					return;
 				}
-				case TableKind.TableYci:
+				case TableKind.Yci:
 				{
-					if (!(tableData.TableOf<ITableYci>(TableKind.TableYci) is ITableYci ra10))
+					if (!(tableData.TableOf<ITableYci>(TableKind.Yci) is ITableYci ra10))
 					{
 						break;
 					}
-					ffb.J(ra10, ffb.avb[TableKind.TableYci]);
+					ffb.J(ra10, ffb.avb[TableKind.Yci]);
 					return;
 				}
-				case TableKind.TableYdi:
+				case TableKind.Ydi:
 				{
-					if (!(tableData.TableOf<ITableYdi>(TableKind.TableYdi) is ITableYdi ra11))
+					if (!(tableData.TableOf<ITableYdi>(TableKind.Ydi) is ITableYdi ra11))
 					{
 						break;
 					}
-					ffb.J(ra11, ffb.avb[TableKind.TableYdi]);
+					ffb.J(ra11, ffb.avb[TableKind.Ydi]);
 					return;
 				}
-				case TableKind.TableYmc:
+				case TableKind.Yc:
 				{
 					// The Ymc pass always runs; the Ypi and Ydi pass runs only when a Ypi table
 					// exists.
-					ffb.J(tableData, ffb.avb[TableKind.TableYmc]);
-					if (tableData.TableOfRef<ITableRefYpi>(TableKind.TableYpi) == null)
+					ffb.J(tableData, ffb.avb[TableKind.Yc]);
+					if (tableData.TableOfRef<ITableRefYpi>(TableKind.Ypi) == null)
 					{
 						break;
 					}
-					ffb.J(tableData, ffb.avb[TableKind.TableYpi], ffb.avb[TableKind.TableYdi]);
+					ffb.J(tableData, ffb.avb[TableKind.Ypi], ffb.avb[TableKind.Ydi]);
 					return;
 				}
-				case TableKind.TableRowRangeMark:
+				case TableKind.RowRangeMark:
 				{
-					if (!(tableData.TableOfRef<ITableRefRowRangeMark>(TableKind.TableRowRangeMark) is ITableRefRowRangeMark rowRangeMarks))
+					if (!(tableData.TableOfRef<ITableRefRowRangeMark>(TableKind.RowRangeMark) is ITableRefRowRangeMark rowRangeMarks))
 					{
 						break;
 					}
-					HashSet<Key16> usedMarks = ffb.avb[TableKind.TableRowRangeMark];
+					HashSet<Key16> usedMarks = ffb.avb[TableKind.RowRangeMark];
 					foreach (ITableItemRefRowRangeMark current in rowRangeMarks)
 					{
 						// The key splits into a group and an index; index 0 is the group header
 						// itself and index 1 is also skipped, so neither is changed from row
 						// usage.
-						current.Key.TrySplit(out ushort group, out ushort index);
+						current.Key.GetRowRangeMarkMainAndSubNumber(out ushort group, out ushort index);
 						if (index <= 1)
 						{
 							continue;
@@ -312,7 +312,7 @@ namespace A
 									// own flag.
 									foreach (Key16 k in rowRangeMarks.Keys)
 									{
-										k.TrySplit(out ushort otherGroup, out _);
+										k.GetRowRangeMarkMainAndSubNumber(out ushort otherGroup, out _);
 										if (group != otherGroup)
 										{
 											continue;
@@ -357,7 +357,7 @@ namespace A
 			/// </summary>
 			private static Key16 GroupKey(ushort group)
 			{
-				return new Key16(0).WithParts(group, 0);
+				return new Key16(0).CreateRowRangeMarkKey(group, 0);
 			}
 		}
 
@@ -374,7 +374,7 @@ namespace A
 			internal void J(IRowData row)
 			{
 				ISimpleRowData rowData = (ISimpleRowData)row;
-				IEnumerable<Key16> source = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).Keys.Union(rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).Keys);
+				IEnumerable<Key16> source = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).Occurrences.Union(rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).Occurrences);
 				foreach (Key16 current in source.Where(cc.fdr.YH))
 				{
 					// The outer lock on the map covers both the lookup and the insert, so two
