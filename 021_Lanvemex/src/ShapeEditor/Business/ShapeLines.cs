@@ -4,41 +4,10 @@ using NCalc;
 using Lanvemex;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.CUSTOMER;
-using Lanvemex.Components.Data.PatternData.Document;
-using Lanvemex.Components.Data.PatternData.Library;
-using Lanvemex.Components.Data.PatternData.Library.DCs;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.DC;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Polygons;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Polygons.DC_Items;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Polygons.DC_Items.Connected;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Texts;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Texts.DC_Items;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Texts.DC_Items.Connected;
-using Lanvemex.Components.Data.PatternData.Graphic.Layers.Texts.Texts;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Infrastructure.CompanyInformation;
-using Lanvemex.Components.Infrastructure.MultiLanguage;
-using Lanvemex.Components.Infrastructure.LanvemexDatabases;
-using Lanvemex.Components.Infrastructure.Vtop;
-using Lanvemex.Components.Native.LibraryEx;
-using Lanvemex.Components.Native.Vtop;
-using ShapeEditor.ComponentProject.Business;
-using ShapeEditor.ComponentProject.Business.ShapeParameter;
-using ShapeEditor.ComponentProject.Dialog.MainWindow.Panels;
-using ShapeEditor.ComponentProject.Dialog.MainWindow.Ribbon;
-using ShapeEditor.ComponentProject.Setting;
-using ShapeEditor.Components.Base.Business;
-using ShapeEditor.Components.Base.Dialog;
-using ShapeEditor.Components.Base.File;
-using ShapeEditor.Components.Data;
-using ShapeEditor.Components.Data.Library;
-using ShapeEditor.Components.Infrastructure;
-using ShapeEditor.Components.Infrastructure.SmartConstruction;
-using ShapeEditor.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -273,7 +242,7 @@ namespace Lanvemex.Vision.Business
             }
             else
             {
-                var referenceShapeLineKeyListTemp = shapeElement.EnumerateShapeLines().ToList();
+                var referenceShapeLineKeyListTemp = shapeElement.ShapeLineKeys.ToList();
                 var mainLineIndexTemp = referenceShapeLineKeyListTemp.IndexOf(mainLineKey);
                 var end = mainLineIndexTemp + 1;
                 // The loop walks forward only while the next key has the same parent as the main
@@ -311,7 +280,7 @@ namespace Lanvemex.Vision.Business
                 }
             }
 
-            foreach (var key in shapeElement.EnumerateShapeLines().ToList())
+            foreach (var key in shapeElement.ShapeLineKeys.ToList())
             {
                 var item = shapeLineTable[key];
                 // After the conversion, every non-dummy group line gets its height recalculated as
@@ -355,7 +324,7 @@ namespace Lanvemex.Vision.Business
             // The function line is moved to the insert position before the clone is added. The new
             // item is then keyed to that moved line through keyOfMain.
             Move(shapeElement, keyOfHandKnittingLine, insertPosKey, insertAfter);
-            var pHandKnittingShapeLineItem = shapeLineTable[keyOfMaster].Clone();
+            var pHandKnittingShapeLineItem = shapeLineTable[keyOfMaster].LanvemexClone();
             pHandKnittingShapeLineItem.keyOfMain(keyOfHandKnittingLine);
             pHandKnittingShapeLineItem.Type((byte)8);
             pHandKnittingShapeLineItem.SP_Kind((ushort)0);
@@ -379,7 +348,7 @@ namespace Lanvemex.Vision.Business
             pHandKnittingShapeLineItem.Height = pHandKnittingShapeLineItem.FactorX();
             pHandKnittingShapeLineItem.TargetHeight(0);
             pHandKnittingShapeLineItem.SequenceLines(false);
-            var result = shapeLineTable.AddItem(pHandKnittingShapeLineItem);
+            var result = shapeLineTable.Add(pHandKnittingShapeLineItem);
 
             return keyOfHandKnittingLine;
         }
@@ -399,12 +368,12 @@ namespace Lanvemex.Vision.Business
             Move(shapeElement, keyOfMainLine, insertPosKey, insertAfter);
             // The clone is taken before the original's pattern fields are changed below, so the
             // new main line keeps the original values.
-            var mainlineItem = shapeLineTable[mainLineKey]?.Clone();
+            var mainlineItem = shapeLineTable[mainLineKey]?.LanvemexClone();
             if (mainlineItem != null)
             {
                 mainlineItem.keyOfMain(keyOfMainLine);
                 mainlineItem.OrderSeq(new Key16((ushort)0));
-                var result = shapeLineTable.AddItem(mainlineItem);
+                var result = shapeLineTable.Add(mainlineItem);
             }
             var phandKnittingShapeLineItem = shapeLineTable[mainLineKey];
             if (phandKnittingShapeLineItem != null)
@@ -476,7 +445,7 @@ namespace Lanvemex.Vision.Business
                     // false, before the clone bound to it is added.
                     Move(shapeElement, keyOfMainLine, lnno, false);
 
-                    var pNotHandKnittingShapeLineItem = shapeLineTable[lnno].Clone();
+                    var pNotHandKnittingShapeLineItem = shapeLineTable[lnno].LanvemexClone();
                     pNotHandKnittingShapeLineItem.keyOfMain(keyOfMainLine);
                     pNotHandKnittingShapeLineItem.Type(row.NumberOfRepeats());
                     pNotHandKnittingShapeLineItem.SP_Kind((ushort)0);
@@ -504,7 +473,7 @@ namespace Lanvemex.Vision.Business
                         pNotHandKnittingShapeLineItem.TargetHeight(Constants.cInvalidVal);
                     }
 
-                    var ret1 = shapeLineTable.AddItem(pNotHandKnittingShapeLineItem);
+                    var ret1 = shapeLineTable.Add(pNotHandKnittingShapeLineItem);
                     UpdateLengthAllShapeLines(shapeElement, shapeLineTable, pNotHandKnittingShapeLineItem, 0);
                     // A line with zero count that is marked as last is turned into a hand-knitting
                     // sub line as well.
@@ -541,7 +510,7 @@ namespace Lanvemex.Vision.Business
         {
             IShapeLineParameter pFParameters = GetShapeLineParameter(singleShape, shapeElement, shapeLineTable[mainLineKey]);
 
-            IList<Key16> allShapeLineKeysInShapeElement = shapeElement.EnumerateShapeLines().ToList();
+            IList<Key16> allShapeLineKeysInShapeElement = shapeElement.ShapeLineKeys.ToList();
 
             //main line is not a function line
             var keyBeforeProceeding = GetKeyOfLineForBeforeProceeding(shapeLineTable, shapeElement, mainLineKey, true);
@@ -633,7 +602,7 @@ namespace Lanvemex.Vision.Business
             var shapeLineItem = shapeLineTable[keyOfShapeLine];
             var dstShapeLineItem = shapeLineTable[mirroredShapeLine];
             var shapeMarkTable = shapeElement.Document().Pattern().TableOfRef<ITableRefShapeMark>(TableKind.RSMA);
-            var allExistingDstShapeMarkKeys = dstShapeLineItem.EnumerateShapeMarks().ToList();
+            var allExistingDstShapeMarkKeys = dstShapeLineItem.ShapeMarkKeys.ToList();
             // The keys are copied to a list before removal so that the collection being enumerated
             // is not changed during the loop.
             foreach (var dstShapeMarkKey in allExistingDstShapeMarkKeys)
@@ -641,7 +610,7 @@ namespace Lanvemex.Vision.Business
                 dstShapeLineItem.RemoveShapeMark(dstShapeMarkKey);
             }
 
-            foreach (var srcShapeMarkKey in shapeLineItem.EnumerateShapeMarks())
+            foreach (var srcShapeMarkKey in shapeLineItem.ShapeMarkKeys)
             {
                 var dstShapeMarkItem = dstShapeLineItem.AddShapeMark();
                 // A mark that cannot be added is skipped, so the destination may end up with fewer
