@@ -25,6 +25,8 @@ namespace A {
             // flag.
             foreach (var tableKind in this.aut)
             this.avb[tableKind] = new HashSet<Lanvemex.Components.Data.Key16>();
+            // A grading check sets flags as well as clearing them, whatever the last row check was.
+            this.avd = false;
             var gradingDataViewModel = shapeDataViewModel.GradingDataViewModel;
             var formulaKind = Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula;
             foreach (var knittingRange in gradingDataViewModel.TableKnittingRangeViewModel.DataTable)
