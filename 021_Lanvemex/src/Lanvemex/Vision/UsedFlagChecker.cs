@@ -25,98 +25,221 @@ namespace A {
             // flag.
             foreach (var tableKind in this.aut)
             this.avb[tableKind] = new HashSet<Lanvemex.Components.Data.Key16>();
-            // A grading check sets flags as well as clearing them, whatever the last row check was.
-            this.avd = false;
-            var gradingDataViewModel = shapeDataViewModel.GradingDataViewModel;
-            var formulaKind = Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula;
-            foreach (var knittingRange in gradingDataViewModel.TableKnittingRangeViewModel.DataTable)
+            foreach (var knittingRange in shapeDataViewModel.GetColorUsages().ColorRowAndNeedleRanges)
             {
-                // A range's height refers to a measurement or to a formula; its stitch density,
-                // stitch lengths and yarn colours are referenced rows of their tables. An empty
-                // key (zero) refers to nothing.
-                if (knittingRange.HeightByMeasurementKey.HasValue)
-                    Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement2, knittingRange.HeightByMeasurementKey.Value);
-                if (knittingRange.HeightByFormulaKey.HasValue)
-                    Add(formulaKind, knittingRange.HeightByFormulaKey.Value);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity, knittingRange.StitchDensityKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchLength, knittingRange.StitchLengthFrontKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchLength, knittingRange.StitchLengthRearKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color, knittingRange.YarnColorKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color, knittingRange.AdditionalYarnColor1Key);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color, knittingRange.AdditionalYarnColor2Key);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Color, knittingRange.AdditionalYarnColor3Key);
-            }
-            // ToList takes a copy first, as the table may change while it is walked.
-            foreach (var concreteDimensioning in gradingDataViewModel.TableDimensioningViewModel.DataTable.ToList())
-            {
-                // Only one reference is recorded: the measurement reference wins, and the formula
-                // reference is looked at only when no measurement reference exists.
-                if (concreteDimensioning.MeasurementKey.HasValue)
+                // A range counts as a placement entry only when it has at least one placement; its
+                // own row is recorded, not a referenced key.
+                if (System.Linq.Enumerable.Any(knittingRange.KnittingRangePlacementsData))
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingRangePlacementData].Add(knittingRange.TablePosition.Row);
+                if (knittingRange.StartRowFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StartRowFormulaOrI);
+                if (knittingRange.EndRowFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.EndRowFormulaOrI);
+                if (knittingRange.StitchChangeCountFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchChangeCountFormulaOrI);
+                // A null count and a count equal to Unknown are both skipped; only a real key
+                // marks a stitch count as used.
+                if (knittingRange.StitchCountUnknownOrCountTo.HasValue)
                 {
-                    Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement2, concreteDimensioning.MeasurementKey.Value);
+                    if (knittingRange.StitchCountUnknownOrCountTo.Value != Lanvemex.Components.Data.Key16.Unknown)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchCountUnknownOrCountTo.Value);
                 }
-                else if (concreteDimensioning.FormulaKey.HasValue)
+                if (knittingRange.StitchInterval.HasValue)
                 {
-                    Add(formulaKind, concreteDimensioning.FormulaKey.Value);
+                    if (knittingRange.StitchInterval.Value != Lanvemex.Components.Data.Key16.Unknown)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchInterval.Value);
+                }
+                if (knittingRange.StitchIntervalFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchIntervalFormulaOrI);
+                if (knittingRange.RangeNeedleOpertationFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.RangeNeedleOperation].Add(knittingRange.RangeNeedleOpertationFormulaOrI);
+                if (knittingRange.StitchPositionFromFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchPositionDefinition].Add(knittingRange.StitchPositionFromFormulaOrI);
+                if (knittingRange.StitchPositionToFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchPositionDefinition].Add(knittingRange.StitchPositionToFormulaOrI);
+            }
+            // ToList takes a copy first because Remove changes the collection being walked;
+            // enumerating Items directly would throw once an item is removed.
+            foreach (var concreteDimensioning in shapeDataViewModel.GetDimensioningData().Items.ToList())
+            {
+                // An item with no concrete dimensionings is dropped and contributes nothing.
+                // Otherwise only one reference is recorded: the measurement reference wins, and
+                // the stitch reference is looked at only when no measurement reference exists.
+                if (!System.Linq.Enumerable.Any(concreteDimensioning.ConcreteDimensionings))
+                {
+                    shapeDataViewModel.GetDimensioningData().Remove(concreteDimensioning);
+                }
+                else if (concreteDimensioning.MeasurementFormulaOrIReference.HasValue)
+                {
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(concreteDimensioning.MeasurementFormulaOrIReference.Value);
+                }
+                else if (concreteDimensioning.CountableOrVirtualStitchesFormulaOrIReference.HasValue)
+                {
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(concreteDimensioning.CountableOrVirtualStitchesFormulaOrIReference.Value);
                 }
             }
             // Formulas add the keys they reference, split by kind: measurement references go to
-            // the measurement set, everything else to the formula set. The formula's own row
+            // the Measurement set, everything else to CalculatedMeasurement. The formula's own row
             // is not added here.
-            foreach (var formula in gradingDataViewModel.TableFormulaViewModel.DataTable)
+            foreach (var formula in shapeDataViewModel.GetUsedMeasurementsAndFormulas())
             {
-                var referenceEnumerator = formula.UsedMeasurementOrFormula ?? new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[0];
+                var referenceEnumerator = formula.FormulaElementsToOperatorsReferences;
+                // Keys are added without the Unknown check used elsewhere, so an Unknown reference
+                // lands in the set; it only matters if a row position can equal Unknown.
                 for (var index = 0; index < referenceEnumerator.Length; index++)
                 {
                     var usedMeasurementOrFormulaReference = referenceEnumerator[index];
                     if (usedMeasurementOrFormulaReference.IsMeasurement)
                     {
-                        Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement2, usedMeasurementOrFormulaReference.TableItemKey);
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement].Add(usedMeasurementOrFormulaReference.ReferenceOrI);
                     }
                     else
                     {
-                        Add(formulaKind, usedMeasurementOrFormulaReference.TableItemKey);
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(usedMeasurementOrFormulaReference.ReferenceOrI);
                     }
                 }
             }
-            foreach (var itemFabricPieces in gradingDataViewModel.TableFabricPieceViewModel.DataTable)
+            foreach (var itemFabricPieces in shapeDataViewModel.GetFabricPieceData().FabricPieces)
             {
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity, itemFabricPieces.StitchDensityPatternKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity, itemFabricPieces.StitchDensityStartKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity, itemFabricPieces.DisplayedStitchDensityKey);
-                Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchLength, itemFabricPieces.LinkingRowStitchLengthKey);
+                if (itemFabricPieces.RowRepeatI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(itemFabricPieces.RowRepeatI);
+                if (itemFabricPieces.StitchRepeatI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(itemFabricPieces.StitchRepeatI);
+                if (itemFabricPieces.StitchesI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(itemFabricPieces.StitchesI);
+                if (itemFabricPieces.WidthI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemFabricPieces.WidthI);
+                if (itemFabricPieces.CircumferenceI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemFabricPieces.CircumferenceI);
             }
-            // Yarns are matched by their own row against the keys that yarn assignment items
-            // referenced.
-            var yarnToColorAssignments = shapeDataViewModel.TableYarnToColorAssignmentViewModel.DataTable;
-            if (yarnToColorAssignments != null)
+            // Walks every single shape of every size item, so references in any size mark an entry
+            // as used.
+            foreach (var shape in System.Linq.Enumerable.SelectMany(shapeDataViewModel.GetShapeSizeItems(), Lanvemex.Components.ViewModelFactory.Extentions.ShapeSizeItemViewModelExtention.AllSingleShapes))
             {
-                foreach (var itemYarnAssignmentItem in yarnToColorAssignments)
+                foreach (var element in shape.GetShapeElements())
                 {
-                    Add(Lanvemex.Components.Data.PatternData.Tables.TableKind.Yarn, itemYarnAssignmentItem.YarnKey);
+                    // Only pattern element ids are collected into ava; keys that are not ids are
+                    // ignored even when known.
+                    if (!element.GetPatternElementKeyOrId().IsUnknown)
+                    {
+                        if (element.GetPatternElementKeyOrId().IsPatternElementId)
+                        {
+                            this.ava.Add(element.GetPatternElementKeyOrId().ToKey().Key);
+                        }
+                    }
+                    if (element.FormulaOrIReferenceX != Lanvemex.Components.Data.Key16.Unknown)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(element.FormulaOrIReferenceX);
+                    if (element.FormulaOrIReferenceY != Lanvemex.Components.Data.Key16.Unknown)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(element.FormulaOrIReferenceY);
+                }
+                foreach (var itemShapeLine in shape.GetShapeLines())
+                {
+                    if (itemShapeLine.CircumferenceI != Lanvemex.Components.Data.Key16.Unknown)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemShapeLine.CircumferenceI);
+                    if (itemShapeLine.MirroringXI != Lanvemex.Components.Data.Key16.Unknown)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemShapeLine.MirroringXI);
+                }
+                foreach (var itemShapeMark in shape.GetShapeMarks())
+                {
+                    if (!itemShapeMark.GetPatternElementKeyOrId().IsUnknown)
+                    {
+                        if (itemShapeMark.GetPatternElementKeyOrId().IsPatternElementId)
+                        {
+                            this.ava.Add(itemShapeMark.GetPatternElementKeyOrId().ToKey().Key);
+                        }
+                    }
                 }
             }
+            // Only patterned colours contribute, and only their internal keys; plain colours add
+            // nothing to the Pattern set.
+            foreach (var itemColorData in shapeDataViewModel.GetColorData())
+            {
+                if (itemColorData.GetColorType() == Lanvemex.Components.Data.PatternData.ColorType.Patterned)
+                {
+                    if (itemColorData.GetPatternData() != null)
+                    {
+                        foreach (var key in itemColorData.GetPatternData().InternalKeys)
+                        {
+                            if (key != Lanvemex.Components.Data.Key16.Unknown)
+                                this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Pattern].Add(key);
+                        }
+                    }
+                }
+            }
+            foreach (var itemYarnAssignmentItem in shapeDataViewModel.GetYarnAssignmentItems())
+            {
+                if (itemYarnAssignmentItem.YarnToColorAssignmentI != Lanvemex.Components.Data.Key16.Unknown)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment].Add(itemYarnAssignmentItem.YarnToColorAssignmentI);
+            }
 
-            // Only the tables named here get their flags written; kinds that collect keys for no
-            // table of the shape leave IsUsed unchanged.
-            this.J(shapeDataViewModel.TableStitchLengthViewModel.DataTable, this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchLength]);
-            this.J(gradingDataViewModel.TableStitchDensityViewModel.DataTable, this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity]);
-            // The same formula list is both a source of references and a target here, so a
-            // formula used only by another formula is still marked used.
-            this.J(gradingDataViewModel.TableFormulaViewModel.DataTable, this.avb[formulaKind]);
-            this.J(gradingDataViewModel.TableMeasurementViewModel.DataTable, this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement2]);
-            this.J(shapeDataViewModel.TableYarnViewModel.DataTable, this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Yarn]);
-            this.J(shapeDataViewModel.TableColorViewModel.DataTable, this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Color]);
-        }
-
-        /// <summary>
-        /// Records one referenced key of a grading shape; key zero means unset and is never
-        /// recorded.
-        /// </summary>
-        private void Add(Lanvemex.Components.Data.PatternData.Tables.TableKind tableKind, Lanvemex.Components.Data.Key16 key)
-        {
-            if (key.Key != 0)
-                this.avb[tableKind].Add(key);
+            // Only the kinds listed in the switch write flags; kinds such as Pattern,
+            // RangeNeedleOperation or StitchPositionDefinition collect keys but leave IsUsed
+            // unchanged. Kinds not present in aut have no entry and are not visited.
+            foreach (var keyValuePair in this.avb)
+            {
+                var tableKind = keyValuePair.Key;
+                switch (tableKind)
+                {
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchLength:
+                        foreach (var stitchLength in shapeDataViewModel.GetStitchLengthes())
+                        {
+                            stitchLength.IsUsed = keyValuePair.Value.Contains(stitchLength.TablePosition.Row);
+                        }
+                        break;
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity:
+                        foreach (var stitchDensity in shapeDataViewModel.GetStitchDensities())
+                        {
+                            stitchDensity.IsUsed = keyValuePair.Value.Contains(stitchDensity.TablePosition.Row);
+                        }
+                        break;
+                    // The same formula list is both a source of references and a target here, so a
+                    // formula used only by another formula is still marked used.
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement:
+                        foreach (var formula in shapeDataViewModel.GetUsedMeasurementsAndFormulas())
+                        {
+                            formula.IsUsed = keyValuePair.Value.Contains(formula.TablePosition.Row);
+                        }
+                        break;
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement:
+                        foreach (var measurement in shapeDataViewModel.GetMeasurements())
+                        {
+                            measurement.IsUsed = keyValuePair.Value.Contains(measurement.TablePosition.Row);
+                        }
+                        break;
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingRangePlacementData:
+                        foreach (var knittingRange in shapeDataViewModel.GetColorUsages().ColorRowAndNeedleRanges)
+                        {
+                            knittingRange.IsUsed = keyValuePair.Value.Contains(knittingRange.TablePosition.Row);
+                        }
+                        break;
+                    // Colour rows and yarn assignments are matched on ColorI, not on their table
+                    // row, unlike the other kinds.
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.Color:
+                        foreach (var itemColorData in shapeDataViewModel.GetColorData())
+                        {
+                            itemColorData.IsUsed = keyValuePair.Value.Contains(itemColorData.ColorI);
+                        }
+                        foreach (var itemYarnAssignmentItem in shapeDataViewModel.GetYarnAssignmentItems())
+                        {
+                            itemYarnAssignmentItem.IsUsed = keyValuePair.Value.Contains(itemYarnAssignmentItem.ColorI);
+                        }
+                        break;
+                    // Yarns are matched by their own row against the keys that yarn assignment
+                    // items referenced.
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment:
+                        foreach (var yarn in shapeDataViewModel.GetYarns())
+                        {
+                            yarn.IsUsed = keyValuePair.Value.Contains(yarn.TablePosition.Row);
+                        }
+                        break;
+                }
+            }
+            // Runs after the switch and reads ava, which holds ids from shape elements and shape
+            // marks of every size.
+            foreach (var patternElement in shapeDataViewModel.GetPatterns())
+            {
+                patternElement.MechanicalPatternData.IsUsed = this.ava.Contains(patternElement.MechanicalPatternData.PatternElementI);
+            }
         }
     }
 }
