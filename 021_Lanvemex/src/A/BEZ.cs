@@ -1,0 +1,16 @@
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: BEZ.J(context) is context.TargetWidth, the rasterizer
+	/// context's (OVV) width in columns: WDV.cs takes it as its column count, EVV.5.cs walks its
+	/// columns up to it, EVV.3.cs bounds the last column by it.
+	/// </summary>
+	internal static class BEZ
+	{
+		public static int J(OVV context)
+		{
+			return context.TargetWidth;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: DGZ.J(source) is source.GetEnumerator(). EVV.5.cs and MDV.cs
+	/// keep its result as the enumerator they walk (MUJ MoveNext, VGZ Current).
+	/// </summary>
+	internal static class DGZ
+	{
+		public static IEnumerator<T> J<T>(IEnumerable<T> source)
+		{
+			return source.GetEnumerator();
+		}
+	}
+}
