@@ -691,6 +691,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ClipStart = 100,
 		ClipEnd = 101,
 		Self = 102,
+		// The bottom left and bottom right corners (the template 6's).
+		BottomLeft = 231,
+		BottomRight = 232,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
