@@ -742,6 +742,18 @@ namespace A
             set => this.Identifier = value;
         }
 
+        public Guid ManualPointId
+        {
+            get => this.BaseShapeSizeGuid;
+            set => this.BaseShapeSizeGuid = value;
+        }
+
+        public Key16 Name
+        {
+            get => this.Key;
+            set => this.Key = value;
+        }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 namespace Game.Data.PatternData.Tables
 {
+    using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
@@ -49,6 +50,24 @@ namespace Game.Data.PatternData.Tables
         {
             get => this.CreateConcreteDimensioningData();
             set => this.AddConcreteDimensioningData(value);
+        }
+
+        public bool ShowOnlyFirstValidDimension { get; set; }
+
+        public Key16? SignificanceValue { get; set; }
+
+        public Key16? SecondarySignificanceValue { get; set; }
+
+        public System.Guid ManualPointId
+        {
+            get => this.BaseShapeSizeGuid;
+            set => this.BaseShapeSizeGuid = value;
+        }
+
+        public string Name
+        {
+            get => this.Identifier;
+            set => this.Identifier = value;
         }
     }
 }

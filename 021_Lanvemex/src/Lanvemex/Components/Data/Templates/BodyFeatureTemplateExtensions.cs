@@ -51,6 +51,31 @@ namespace Lanvemex.Components.Data.Templates
             element.SetS("Flags", flags);
         }
 
+        internal static IShapeData GetTableData(this IShapeData shapeData) => shapeData;
+
+        internal static T AddNew<T>(this IShapeData shapeData) where T : ITableRefBase => shapeData.Set<T>();
+
+        internal static T AddNew<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
+
+        internal static ISizeSpecificDimensioningData NewSpecificDimension(this ITableItemRefDimensioning item) => item.CreateSizeSpecificDimensioningData();
+
+        internal static void AddSizeSpecificDimension(this ITableItemRefDimensioning item, ISizeSpecificDimensioningData data) => item.AddSizeSpecificDimensioningData(data);
+
+        internal static IConcreteDimensioningData NewDimensionData(this ITableItemRefDimensioning item) => item.CreateConcreteDimensioningData();
+
+        internal static void AddDimensionData(this ITableItemRefDimensioning item, IConcreteDimensioningData data) => item.AddConcreteDimensioningData(data);
+
+        internal static IGradingPointDependencyRef NewDependency(this ITableItemRefGradingPoint item, GradingPointDependendyKind kind) => item.CreateDependency(kind);
+
+        internal static IShapeElement AddShapeElement(this ISingleShape shape) => shape.CreateBaseShapeElement();
+
+        internal static void SetSize(this ISingleShape shape, int size, int direction) => shape.SetS("Size", Tuple.Create(size, direction));
+
+        internal static void AddLineStyle(this IShapeElement element, Key16 key) => element.SetShapeElementInternalDataAdd(key);
+
+        internal static void SetLineStyleValid(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) =>
+            element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
+
         internal static void LinkIndentMarking(this IShapeElement element, Key16 key, Key16 anchor, bool addIfMissing) =>
             element.Insert(key, anchor, addIfMissing);
     }

@@ -1,16 +1,8 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Lanvemex.Common.Core;
-using Lanvemex.Common.CoreEx.ExtensionMethods;
-using Lanvemex.Components.Data.Factory.Tables;
-using Lanvemex.Components.Data.Factory.Tables.Data;
-using Lanvemex.Components.Data.PatternData.Definition;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Shape.Data.Tables;
-using Lanvemex.Components.Data.PatternData.Shape.Factory;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Factory;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -404,7 +396,7 @@ namespace Lanvemex.Components.Data.Templates
             // with None, and all of points 5 to 8 and 21 to 24 use None.
             var dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency.ReferencedPointId = (Key16?)(new Key16(20));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(20));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             // Name holds the point id as a Key16. The shape lines below use the same ids in
@@ -417,7 +409,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencedPointId = (Key16?)(new Key16(18));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(18));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(17);
@@ -428,7 +420,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency.ReferencedPointId = (Key16?)(new Key16(4));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(4));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(3);
@@ -439,7 +431,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency.ReferencedPointId = (Key16?)(new Key16(2));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(2));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(1);
@@ -450,7 +442,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencedPointId = (Key16?)(new Key16(19));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(19));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(20);
@@ -461,7 +453,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency.ReferencedPointId = (Key16?)(new Key16(17));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(17));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(18);
@@ -472,7 +464,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(3));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(3));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(4);
@@ -483,7 +475,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "Funktionskoten Variable bis mV S-Schlag e < 1078";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(1));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(1));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(2);
@@ -496,7 +488,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(24));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(24));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(23);
@@ -507,7 +499,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(22));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(22));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(21);
@@ -518,7 +510,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(8));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(8));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(7);
@@ -529,7 +521,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(6));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(6));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(5);
@@ -540,7 +532,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(23));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(23));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(24);
@@ -551,7 +543,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(21));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(21));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(22);
@@ -562,7 +554,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(7));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(7));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(8);
@@ -573,7 +565,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingChild.Description = "dim";
             dependency = gradingChild.NewDependency(GradingPointDependendyKind.Distance);
             dependency.Orientation = GradingPointDependencyOrientation.None;
-            dependency.ReferencedPointId = (Key16?)(new Key16(5));
+            dependency.KindPositionGradingPoint = (Key16?)(new Key16(5));
             gradingChild.AddDependency(dependency);
             gradingChild.ManualPointId = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             gradingChild.Name = new Key16(6);
@@ -584,7 +576,7 @@ namespace Lanvemex.Components.Data.Templates
             // entry above uses as its ShapeSizeId and ManualPointId. If the Guid changes here it
             // must also change there, or the entries will point at a size that this method never
             // creates or finds.
-            IShapeSize sizeChild = shapeData.ShapeSizes.FirstOrDefault(shapeSize => shapeSize.Description == (new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"))));
+            IShapeSize sizeChild = shapeData.ShapeSizes.FirstOrDefault(shapeSize => shapeSize.Id == (new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"))));
             if (sizeChild == null)
             {                
                 // A new size is created only when no size with this Guid exists; otherwise the
@@ -594,7 +586,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 1 != 0 is true. This flag and the Description are set only when the size is
                 // created here, not when an existing size is reused.
                 sizeChild.GlobalInvalidation = 1 != 0;
-                sizeChild.Description = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
+                sizeChild.Id = new Guid(("e5546b00-9274-11ec-b59a-3cecef01d053"));
             }
 
             // Both branches add the same eight shape lines for the left shape. Only the line
@@ -602,7 +594,7 @@ namespace Lanvemex.Components.Data.Templates
             // 20, 24, 28 and 32 marked not valid and styles 10, 15, 21 and 26 added. The lines are
             // always added, so calling this on a shape that was already extended adds a second set
             // of the same lines.
-            if (!sizeChild.SingleShapes.Any(singleShape => singleShape.Description == ("std_laengenmas_links")))
+            if (!sizeChild.SingleShapes.Any(singleShape => singleShape.MetaData.Description == ("std_laengenmas_links")))
             {
                 // AddShapeElement is called before MainShapeElement is read, so the main element
                 // exists when the line styles are added.
@@ -612,10 +604,10 @@ namespace Lanvemex.Components.Data.Templates
                 // The second argument is 1 here and -1 for the right shape; this is the only
                 // difference in the SetSize calls.
                 singleShape.SetSize(26, 1);
-                singleShape.Typ = ShapeInputType.Standard;
-                singleShape.Description = "std_laengenmas_links";
+                singleShape.ShapeInputType = ShapeInputType.Standard;
+                singleShape.MetaData.Description = "std_laengenmas_links";
 
-                IShapeElement shapeChild = singleShape.MainShapeElement;
+                IShapeElement shapeChild = singleShape.BaseShapeElement;
 
                 shapeChild.MirrorType = ShapeMirrorType.Horizontal;
                 shapeChild.AddLineStyle(new Key16(1));
@@ -627,14 +619,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeChild.AddLineStyle(new Key16(7));
                 shapeChild.AddLineStyle(new Key16(8));
 
-                var shapeLines = singleShape.ShapeLines;
+                var shapeLines = singleShape.TableShapeLine;
 
                 // The eight lines are a Line on point 19, Arcs on 17, 3 and 1, then Labels on 20,
                 // 18, 4 and 2. The Labels alternate Location Start and End, and only the Start
                 // labels set Anchor Main and W2.
                 ITableItemRefShapeLine shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Line;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLineChild.X1 = 0;
                 shapeLineChild.Y1 = 1;
                 shapeLineChild.W2 = 1;
@@ -643,7 +635,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(19);
                 // Name and FormulaMoY are the same on every shape line of both shapes.
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
@@ -655,7 +647,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 // This Arc sets no Anchor and no W2, so both keep the values that AddNew gives
                 // them.
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 3;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -671,7 +663,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -680,11 +672,11 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(3);
                 // Style.Width is set only on the lines for points 3 and 4 here, and on points 7
                 // and 8 in the right shape.
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -692,7 +684,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -709,8 +701,8 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild = shapeLines.AddNew();
 
                 // Label lines set Location; the Line and Arc lines never set it.
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -719,7 +711,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(20);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -728,8 +720,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -745,8 +737,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -755,9 +747,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(4);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -765,8 +757,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -785,14 +777,14 @@ namespace Lanvemex.Components.Data.Templates
                 // This runs only after the Any check above found a shape with this Description, so
                 // the lookup sees the same set of shapes. If two shapes share the Description,
                 // only the first one is extended.
-                ISingleShape singleShape = sizeChild.SingleShapes.FirstOrDefault(singleShapeItem => singleShapeItem.Description == ("std_laengenmas_links"));
+                ISingleShape singleShape = sizeChild.SingleShapes.FirstOrDefault(singleShapeItem => singleShapeItem.MetaData.Description == ("std_laengenmas_links"));
 
-                IShapeElement shapeChild = singleShape.MainShapeElement;
+                IShapeElement shapeChild = singleShape.BaseShapeElement;
                 
                 // The style with Key 19 serves as the reference style in the four
                 // SetLineStyleValid calls below, so those calls depend on the style that the
                 // existing shape already holds.
-                Key16 lineStyle = shapeChild.LineStyles.FirstOrDefault(lineStyleItem => lineStyleItem.Key == 19);
+                Key16 lineStyle = shapeChild.GetShapeElementInternalData().FirstOrDefault(lineStyleItem => lineStyleItem.Key == 19);
 
                 // The third argument is false (0 != 0), so each of these four styles is set to not
                 // valid against the reference style and is not removed.
@@ -806,12 +798,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeChild.AddLineStyle(new Key16(21));
                 shapeChild.AddLineStyle(new Key16(26));
 
-                var shapeLines = singleShape.ShapeLines;
+                var shapeLines = singleShape.TableShapeLine;
                 // These lines match the ones in the new-shape branch, added on top of the lines
                 // the shape already holds.
                 ITableItemRefShapeLine shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Line;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLineChild.X1 = 0;
                 shapeLineChild.Y1 = 1;
                 shapeLineChild.W2 = 1;
@@ -820,7 +812,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(19);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -829,7 +821,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 3;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -845,7 +837,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -854,9 +846,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(3);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -864,7 +856,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -880,8 +872,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -890,7 +882,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(20);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -899,8 +891,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -916,8 +908,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -926,9 +918,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(4);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -936,8 +928,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 2;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -958,16 +950,16 @@ namespace Lanvemex.Components.Data.Templates
             // to 4). Its X1 values run 0, 4, 5, 5, 6, 6, 7, 7, where the left shape uses 0, 3, 2,
             // 2, 2, 2, 2, 2. A change to one side usually needs the matching change on the other
             // side.
-            if (!sizeChild.SingleShapes.Any(singleShape => singleShape.Description == ("std_laengenmas_rechts")))
+            if (!sizeChild.SingleShapes.Any(singleShape => singleShape.MetaData.Description == ("std_laengenmas_rechts")))
             {
                 var singleShape = shapeData.AddSingleShape(sizeChild);
 
                 singleShape.AddShapeElement();
                 singleShape.SetSize(26, -1);
-                singleShape.Typ = ShapeInputType.Standard;
-                singleShape.Description = "std_laengenmas_rechts";
+                singleShape.ShapeInputType = ShapeInputType.Standard;
+                singleShape.MetaData.Description = "std_laengenmas_rechts";
 
-                var shapeChild = singleShape.MainShapeElement;
+                var shapeChild = singleShape.BaseShapeElement;
 
                 shapeChild.MirrorType = ShapeMirrorType.Horizontal;
                 shapeChild.AddLineStyle(new Key16(1));
@@ -979,13 +971,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeChild.AddLineStyle(new Key16(7));
                 shapeChild.AddLineStyle(new Key16(8));
 
-                var shapeLines = singleShape.ShapeLines;
+                var shapeLines = singleShape.TableShapeLine;
 
                 // The right shape's lines run Line 23, Arcs 21, 7 and 5, then Labels 24, 22, 8 and
                 // 6. These are the partners of the left shape's 19, 17, 3, 1, 20, 18, 4 and 2.
                 var shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Line;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLineChild.X1 = 0;
                 shapeLineChild.Y1 = -1;
                 shapeLineChild.W2 = 1;
@@ -994,7 +986,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(23);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -1003,7 +995,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 4;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1019,7 +1011,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 5;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -1028,9 +1020,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(7);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -1038,7 +1030,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 5;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1054,8 +1046,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 6;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -1064,7 +1056,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(24);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -1073,8 +1065,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 6;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1090,8 +1082,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 7;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -1100,9 +1092,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(8);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -1110,8 +1102,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 7;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1129,13 +1121,13 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // As on the left, this branch is reached only when a shape with this Description
                 // exists, and only the first such shape is extended.
-                ISingleShape singleShape = sizeChild.SingleShapes.FirstOrDefault(singleShapeItem => singleShapeItem.Description == ("std_laengenmas_rechts"));
+                ISingleShape singleShape = sizeChild.SingleShapes.FirstOrDefault(singleShapeItem => singleShapeItem.MetaData.Description == ("std_laengenmas_rechts"));
 
-                IShapeElement shapeChild = singleShape.MainShapeElement;
+                IShapeElement shapeChild = singleShape.BaseShapeElement;
 
                 // The Key 19 style is the reference for the four styles set not valid below, as in
                 // the left branch.
-                Key16 lineStyle = shapeChild.LineStyles.FirstOrDefault(lineStyleItem => lineStyleItem.Key == 19);
+                Key16 lineStyle = shapeChild.GetShapeElementInternalData().FirstOrDefault(lineStyleItem => lineStyleItem.Key == 19);
 
                 shapeChild.SetLineStyleValid(new Key16(20), lineStyle, 0 != 0);
                 shapeChild.SetLineStyleValid(new Key16(24), lineStyle, 0 != 0);
@@ -1148,12 +1140,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeChild.AddLineStyle(new Key16(21));
                 shapeChild.AddLineStyle(new Key16(26));
 
-                var shapeLines = singleShape.ShapeLines;
+                var shapeLines = singleShape.TableShapeLine;
                 // These lines match the ones in the new right-shape branch and are added on every
                 // call.
                 ITableItemRefShapeLine shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Line;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLineChild.X1 = 0;
                 shapeLineChild.Y1 = -1;
                 shapeLineChild.W2 = 1;
@@ -1162,7 +1154,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(23);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -1171,7 +1163,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 4;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1187,7 +1179,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 5;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -1196,9 +1188,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(7);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -1206,7 +1198,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Arc;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 shapeLineChild.X1 = 5;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1222,8 +1214,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 6;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -1232,7 +1224,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(24);
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
@@ -1241,8 +1233,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 6;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;
@@ -1258,8 +1250,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.Start;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.Start;
                 shapeLineChild.X1 = 7;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.W2 = 0;
@@ -1268,9 +1260,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLineChild.FixLength = 0.0;
                 shapeLineChild.FixAngle = 0.0;
                 shapeLineChild.W1 = 0;
-                shapeLineChild.Anchor = ShapeMainLineType.Main;
+                shapeLineChild.Anchor = ShapeMainLineType.MainLine;
                 shapeLineChild.PointId = new Key16(8);
-                shapeLineChild.Style.Width = 1;
+                shapeLineChild.Width = 1;
                 shapeLineChild.Name = "e5546b00-9274-11ec-b59a-3cecef01d053";
                 shapeLineChild.FormulaMoY = "f0db1207-719c-5bac-9db4-184bc97f3544";
 
@@ -1278,8 +1270,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLineChild = shapeLines.AddNew();
 
-                shapeLineChild.LineType = ShapeCurveType.Label;
-                shapeLineChild.Location = LineLocation.End;
+                shapeLineChild.ShapeCurveTypeForMainLine = ShapeCurveType.Label;
+                shapeLineChild.LineLocationForMainLine = LineLocation.End;
                 shapeLineChild.X1 = 7;
                 shapeLineChild.Y1 = 0;
                 shapeLineChild.X2 = 0;

@@ -173,6 +173,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     TemplateType TemplateType { get; set; }
 
     /// <summary>
+    /// The category a template (setter 4) gives the shape; keeps what is set.
+    /// </summary>
+    Guid Category { get; set; }
+
+    /// <summary>
     /// This looks up a shape size by its Guid id.
     /// </summary>
     IShapeSize GetShapeSize(System.Guid id);

@@ -40,6 +40,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool Conversionable { get; set; }
 
 		/// <summary>
+		/// The global invalidation flag a template (setter 4) gives the size; keeps what is set.
+		/// </summary>
+		bool GlobalInvalidation { get; set; }
+
+		/// <summary>
 		/// Order of shape sizes for combo box.
 		/// </summary>
 		int Index { get; set; }

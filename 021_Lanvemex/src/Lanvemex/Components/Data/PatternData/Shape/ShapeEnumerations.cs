@@ -511,7 +511,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MirrorFront = 30,
 		MirrorBack = 31,
 		// Mirrored on the Y axis over the diameter (the template 80's).
-		AxisYDiameter = 230
+		AxisYDiameter = 230,
+		// Mirrored horizontally (the template 4's).
+		Horizontal = 231
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -590,7 +592,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A line that breaks where its points give it (the template 35's).
 		FlexibleBreak = 100,
 		// A main line with its distance line (the template 80's).
-		DoubleLine = 230
+		DoubleLine = 230,
+		// A label on a point (the template 4's).
+		Label = 231
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>

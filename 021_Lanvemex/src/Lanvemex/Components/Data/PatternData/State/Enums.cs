@@ -831,7 +831,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A point graded from the left beginning and one from the right end (the template 6's).
         LeftBeginning = 1002,
-        RightEnd = 1003
+        RightEnd = 1003,
+
+        // A point graded by its distance to its partner point (the template 4's).
+        Distance = 1004
     }
     #endregion
 

@@ -248,6 +248,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int MeasureDeviation { get; set; }
 
+        /// <summary>
+        /// The two line values a template (setter 4) gives a point pair, each keeping what is set;
+        /// its <c>StartPoint</c>/<c>EndPoint</c> are another build's forms of
+        /// <see cref="StartGradingPointKey"/>/<see cref="EndGradingPointKey"/>.
+        /// </summary>
+        double Line1 { get; set; }
+
+        double Line2 { get; set; }
+
+        Key16 StartPoint { get; set; }
+
+        Key16 EndPoint { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -120,6 +120,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int MeasureNorm { get; set; }
 
+        /// <summary>
+        /// The length a template (setter 4) gives a size entry, keeping what is set; its
+        /// <c>Decimals</c> is another build's form of <see cref="NumberOfDecimalPlaces"/>.
+        /// </summary>
+        double Length { get; set; }
+
+        int Decimals { get; set; }
+
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
     }
 }

@@ -398,6 +398,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         IConcreteDimensioningData ConcreteDimensioningData { get; set; }
 
+        /// <summary>
+        /// Whether a template's (setter 4) row shows only its first valid dimension and its
+        /// significance values, each keeping what is set; its <c>ManualPointId</c> and <c>Name</c>
+        /// are another build's forms of <see cref="BaseShapeSizeGuid"/> and <see cref="Identifier"/>.
+        /// </summary>
+        bool ShowOnlyFirstValidDimension { get; set; }
+
+        Key16? SignificanceValue { get; set; }
+
+        Key16? SecondarySignificanceValue { get; set; }
+
+        Guid ManualPointId { get; set; }
+
+        string Name { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

@@ -158,6 +158,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	string KeywordKey { get; set; }
 
+	/// <summary>
+	/// Another build's forms (setter 4) of <see cref="BaseShapeSizeGuid"/> and of the point's
+	/// <see cref="ITableItemRefBase.Key"/>, by which the shape lines name it.
+	/// </summary>
+	Guid ManualPointId { get; set; }
+
+	Key16 Name { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

@@ -792,5 +792,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int Radius { get; set; }
 
         string Name { get; set; }
+
+        /// <summary>
+        /// The coordinates, widths, fixed length and angle and the formula a template (setter 4)
+        /// gives a line, each keeping what is set; its <c>Anchor</c> and <c>PointId</c> are another
+        /// build's forms of <see cref="ShapeMainLineType"/> and of the grading point key.
+        /// </summary>
+        double X1 { get; set; }
+
+        double Y1 { get; set; }
+
+        int W1 { get; set; }
+
+        int W2 { get; set; }
+
+        double FixLength { get; set; }
+
+        double FixAngle { get; set; }
+
+        string FormulaMoY { get; set; }
+
+        ShapeMainLineType Anchor { get; set; }
+
+        Key16 PointId { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -53,5 +53,31 @@ namespace A
             get => this.LineName;
             set => this.LineName = value;
         }
+
+        public double X1 { get; set; }
+
+        public double Y1 { get; set; }
+
+        public int W1 { get; set; }
+
+        public int W2 { get; set; }
+
+        public double FixLength { get; set; }
+
+        public double FixAngle { get; set; }
+
+        public string FormulaMoY { get; set; }
+
+        public ShapeMainLineType Anchor
+        {
+            get => this.ShapeMainLineType;
+            set => this.ShapeMainLineType = value;
+        }
+
+        public Lanvemex.Components.Data.Key16 PointId
+        {
+            get => this.GradingPointKey;
+            set => this.GradingPointKey = value;
+        }
     }
 }

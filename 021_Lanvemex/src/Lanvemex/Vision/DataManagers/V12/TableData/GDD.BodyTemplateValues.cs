@@ -16,5 +16,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int MeasureMin { get; set; }
 
         public int MeasureNorm { get; set; }
+
+        public double Length { get; set; }
+
+        public int Decimals
+        {
+            get => this.NumberOfDecimalPlaces;
+            set => this.NumberOfDecimalPlaces = value;
+        }
     }
 }

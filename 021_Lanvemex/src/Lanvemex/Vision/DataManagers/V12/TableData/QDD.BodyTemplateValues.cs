@@ -40,5 +40,21 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int DimensionXDeviation { get; set; }
 
         public int MeasureDeviation { get; set; }
+
+        public double Line1 { get; set; }
+
+        public double Line2 { get; set; }
+
+        public Key16 StartPoint
+        {
+            get => this.StartGradingPointKey;
+            set => this.StartGradingPointKey = value;
+        }
+
+        public Key16 EndPoint
+        {
+            get => this.EndGradingPointKey;
+            set => this.EndGradingPointKey = value;
+        }
     }
 }
