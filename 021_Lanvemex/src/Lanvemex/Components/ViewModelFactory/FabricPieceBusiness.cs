@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Business
         {
             // Keys must be unique in the target table; the copy keeps the source key, so an
             // existing key throws before anything is added.
-            if (shapeDataViewModel.Table.ExternTables.TableItemFabricPieces.Any(
+            if (shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Any(
                 tableItemFP => tableItemFP.Key == tableItemFabricPiece.Key))
             {
                 throw new ArgumentException(string.Format(Strings.FabricPieceKeyMustNotExistingInTable, tableItemFabricPiece.Key));
@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Business
             {
                 // The check runs point by point, so when a later key collides, the points copied
                 // before it stay in the table.
-                if (shapeDataViewModel.Table.GradingPointTables.TableItemGradingPoints.Any(gradingPoint =>
+                if (shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.Any(gradingPoint =>
                     gradingPoint.Key == tableItemGradingPointViewModel.Key))
                 {
                     throw new ArgumentException(string.Format(Strings.GradingPointKeyMustNotExistingInTable, tableItemGradingPointViewModel.Key));
@@ -52,15 +52,15 @@ namespace Lanvemex.Components.Business
             XElement shapeAsXElement = shape.ToXElement(storageSchema, null);
             // The density keys are set before the shapes are inserted, so the name, kind and
             // density sync below starts from the keys chosen here.
-            newFabricPieceTableItemViewModel.StitchDensityKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, false);
+            newFabricPieceTableItemViewModel.StitchDensityPatternKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, false);
             newFabricPieceTableItemViewModel.SymmetricalStitchDensityKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, true);
-            foreach (var shapeSizeItemViewModel in shapeDataViewModel.ShapeSizeItems)
+            foreach (var shapeSizeItemViewModel in shapeDataViewModel.Items)
             {
-                ISingleShape singleShape = shapeDataViewModel.DataModel.CreateSingleShape();
+                ISingleShape singleShape = shapeDataViewModel.ShapeData.CreateSingleShape();
                 bool isLoaded = singleShape.LoadFromXElement(shapeAsXElement);
                 // Each copied shape takes the union key or id of the target data model, not the
                 // one stored in the source shape's XML.
-                singleShape.Header.UnionKeyOrId = shapeDataViewModel.DataModel.UnionKeyOrId;
+                singleShape.Header.UnionKeyOrId = shapeDataViewModel.ShapeData.UnionKeyOrId;
                 shapeSizeItemViewModel.Assortment.Add(singleShape);
                 // Only sizes where a view model is found for the new fabric piece have their shape
                 // inserted through the single shape business.
@@ -88,7 +88,7 @@ namespace Lanvemex.Components.Business
             Key16 densityKey;
             if (isSymmetrical)
             {
-                switch (viewModel.Type)
+                switch (viewModel.ShapeKind)
                 {
                     case SingleShapeKind.Sleeve:
                         densityKey = new Key16(65522);
@@ -105,12 +105,12 @@ namespace Lanvemex.Components.Business
             {
                 // Non-symmetrical densities only tell sleeves apart; every other kind gets the
                 // same key.
-                densityKey = viewModel.Type == SingleShapeKind.Sleeve ? new Key16(65524) : new Key16(65526);
+                densityKey = viewModel.ShapeKind == SingleShapeKind.Sleeve ? new Key16(65524) : new Key16(65526);
             }
             IShapeDataViewModel shapeDataViewModel = viewModel.ShapeDataViewModel;
-            if (shapeDataViewModel.Table.StitchDensityTable.StitchDensities.All(stitchDensity => stitchDensity.Key != densityKey))
+            if (shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.Items.All(stitchDensity => stitchDensity.Key != densityKey))
             {
-                densityKey = shapeDataViewModel.Table.StitchDensityTable.StitchDensities.First().Key;
+                densityKey = shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.Items.First().Key;
             }
             return densityKey;
         }
@@ -120,16 +120,16 @@ namespace Lanvemex.Components.Business
         {
             switch (changedValue)
             {
-                case TableItemRefFabricPieceProperties.SlaveDesignNo:
+                case TableItemRefFabricPieceProperties.Description:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Name);
                     break;
                 case TableItemRefFabricPieceProperties.ShapeLines:
                     UpdateFabricPieceShapeLine(fabricPieceViewModel);
                     break;
-                case TableItemRefFabricPieceProperties.StitchDensityRef:
+                case TableItemRefFabricPieceProperties.StitchDensityPatternKey:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Density);
                     break;
-                case TableItemRefFabricPieceProperties.Type:
+                case TableItemRefFabricPieceProperties.ShapeKind:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.ShapeKind);
                     // A change of kind or position also changes dependent tables, so those are
                     // rebuilt after the shapes are synced.
@@ -155,9 +155,9 @@ namespace Lanvemex.Components.Business
                 case TableItemRefFabricPieceProperties.GradingPoints:
                     // Grading points carry no field to copy, so only the relation data of each
                     // shape is recomputed.
-                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
                     {
-                        arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                        arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                     }
                     arx.UpdateDependingTables(fabricPieceViewModel.ShapeDataViewModel);
                     break;
@@ -167,15 +167,15 @@ namespace Lanvemex.Components.Business
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.WithCombKnittingElementOrNeedleAction);
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.WithoutCombKnittingElementOrNeedleAction);
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.IsUsed);
-                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+                    foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
                     {
-                        arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                        arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                     }
                     break;
                 case TableItemRefFabricPieceProperties.Key:
                     throw new NotSupportedException("The key of a fabric piece can not be changed.");
                 // These properties cause no shape update here.
-                case TableItemRefFabricPieceProperties.PatternRotation:
+                case TableItemRefFabricPieceProperties.RotationAngle:
                 case TableItemRefFabricPieceProperties.IsFoldingPieceSymmetrical:
                 case TableItemRefFabricPieceProperties.IsFoldingPieceSymAxisVert:
                 case TableItemRefFabricPieceProperties.Elements:
@@ -188,16 +188,16 @@ namespace Lanvemex.Components.Business
 
         private void UpdateFabricPieceShapeLine(ITableItemFabricPieceViewModel viewModel)
         {
-            foreach (ISingleShapeViewModel shapeViewModel in viewModel.AssociatedSingleShapePerSizeItems)
+            foreach (ISingleShapeViewModel shapeViewModel in viewModel.GetSingleShapeViewModels())
             {
-                foreach (var shapeElement in shapeViewModel.Shape.PerimeterShapeElements)
+                foreach (var shapeElement in shapeViewModel.SingleShape.PerimeterShapeElements)
                 {
                     IDefaultShapeLineValues defaultLineValue = shapeElement.DefaultShapeLineValues;
                     // Every perimeter element's default line values are added to the layout's
                     // list. The context key is set only after the add, so the entry that was added
                     // is the one that gets the change.
                     viewModel.ShapeDataViewModel.Table.Layout.DefaultShapeLineValues.Add(defaultLineValue);
-                    if (viewModel.Type == SingleShapeKind.Armhole)
+                    if (viewModel.ShapeKind == SingleShapeKind.Armhole)
                     {
                         // For armholes the default line values are tagged with the ushort maximum
                         // as context key.
@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Business
                     // values.
                     tableItemShapeLineVM.TableItemShapeLine.DefaultLineValues = viewModel.ShapeDataViewModel.Table.Layout.DefaultShapeLineValues.Current;
                 }
-                arx.SingleShapeBusiness.UpdateRelationData(shapeViewModel, true, false, false, null);
+                arx.SingleShapeBusiness.UpdateShapeLine(shapeViewModel, true, false, false, null);
             }
         }
 
@@ -219,12 +219,12 @@ namespace Lanvemex.Components.Business
         {
             // The old angle is kept because rotating the grading point related data needs the
             // angle the shapes had before.
-            var oldRotationAngle = fabricPieceViewModel.PatternRotation;
-            fabricPieceViewModel.PatternRotation = newRotationAngle;
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+            var oldRotationAngle = fabricPieceViewModel.RotationAngle;
+            fabricPieceViewModel.RotationAngle = newRotationAngle;
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 arx.SingleShapeBusiness.RotateGradingPointRelated(singleShapeViewModel, oldRotationAngle);
-                arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
             }
         }
 
@@ -280,11 +280,11 @@ namespace Lanvemex.Components.Business
             // the same type, e.g. with two pieces of that type the suffix is "FTI3".
             newFabricPieceTableItem.Key = externTable.NextFreeKey;
             newFabricPieceTableItem.SlaveDesignNo = Guid.NewGuid().ToString();
-            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.Table.ExternTables.TableItemFabricPieces.Where(tableItemFabricPiece => tableItemFabricPiece.Type.Equals(newFabricPieceTableItem.Type));
+            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.ShapeKind.Equals(newFabricPieceTableItem.Type));
             newFabricPieceTableItem.SlaveDesignNo = newFabricPieceTableItem.SlaveDesignNo + "FTI" + (tableItems.Count() + 1);
             newFabricPieceTableItem.ActiveGradingTable = GradingPointTable.ZeroSeam;
             newFabricPieceTableItem.PassiveGradingTable = GradingPointTable.Seam;
-            newFabricPieceTableItem.FabricGroupId = shapeDataViewModel.DataModel.Garment.GeneralInfo.FabricGroupId;
+            newFabricPieceTableItem.FabricGroupId = shapeDataViewModel.ShapeData.Garment.GeneralInfo.FabricGroupId;
             UnionKeyOrId unionKeyOrId = newFabricPieceTableItem.UnionKeyOrId;
             // A basic shape partner is set only when the union key or id of the new item is not
             // empty.
@@ -293,12 +293,12 @@ namespace Lanvemex.Components.Business
                 newFabricPieceTableItem.BasicShapePartner = GradingPointTable.ZeroDefault;
             }
             IStartDataRef startData = newFabricPieceTableItem.StartData;
-            shapeDataViewModel.DataModel.Garment.GeneralInfo.Start.CopyTo(startData);
+            shapeDataViewModel.ShapeData.Garment.GeneralInfo.Start.CopyTo(startData);
             bool isInserted = externTable.InsertOrUpdate(newFabricPieceTableItem);
 
             // A null is returned when the inserted item has no view model, and then no grading
             // points are created.
-            ITableItemFabricPieceViewModel newFabricPieceTableItemVM = shapeDataViewModel.Table.ExternTables.TableItemFabricPieces.FirstOrDefault(tableItem => tableItem.Key == newFabricPieceTableItem.Key);
+            ITableItemFabricPieceViewModel newFabricPieceTableItemVM = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(tableItem => tableItem.Key == newFabricPieceTableItem.Key);
             if (newFabricPieceTableItemVM == null)
             {
                 return null;
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Business
         internal static void UpdateShapeElementOffsetValues(IShapeDataViewModel shapeDataViewModel)
         {
             double strokeThickness = shapeDataViewModel.Table.Layout.StrokeThickness;
-            var singleShapeViewModels = shapeDataViewModel.ShapeSizeItems.SelectMany(shapeSize => shapeSize.SingleShapeViewModels);
+            var singleShapeViewModels = shapeDataViewModel.Items.SelectMany(shapeSize => shapeSize.SingleShapeViewModels);
             foreach (var singleShapeViewModel in singleShapeViewModels)
             {
                 singleShapeViewModel.StrokeThickness = strokeThickness;
@@ -335,76 +335,76 @@ namespace Lanvemex.Components.Business
         /// </summary>
         internal void UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(ITableItemFabricPieceViewModel fabricPieceViewModel, FabricPieceRelationDataChangeKind changedValue)
         {
-            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.AssociatedSingleShapePerSizeItems)
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Name))
                 {
                     // The name is written only when it differs, which avoids change notifications
                     // that would do nothing.
-                    if (singleShapeViewModel.Shape.Header.Name != fabricPieceViewModel.SlaveDesignNo)
+                    if (singleShapeViewModel.SingleShape.Header.Name != fabricPieceViewModel.Description)
                     {
-                        singleShapeViewModel.Shape.Header.Name = fabricPieceViewModel.SlaveDesignNo.ToString();
+                        singleShapeViewModel.SingleShape.Header.Name = fabricPieceViewModel.Description.ToString();
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.ShapeKind))
                 {
-                    if (singleShapeViewModel.Shape.Type != fabricPieceViewModel.ShapeKind)
+                    if (singleShapeViewModel.SingleShape.Type != fabricPieceViewModel.ShapeKind)
                     {
-                        singleShapeViewModel.Shape.Type = fabricPieceViewModel.ShapeKind;
+                        singleShapeViewModel.SingleShape.Type = fabricPieceViewModel.ShapeKind;
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Density))
                 {
-                    Key16 shapeDensityKey = singleShapeViewModel.Shape.StitchDensityKey;
-                    Key16 fabricPieceDensityKey = fabricPieceViewModel.StitchDensityKey;
+                    Key16 shapeDensityKey = singleShapeViewModel.SingleShape.StitchDensityKey;
+                    Key16 fabricPieceDensityKey = fabricPieceViewModel.StitchDensityPatternKey;
                     if (shapeDensityKey.Key != fabricPieceDensityKey.Key)
                     {
-                        singleShapeViewModel.Shape.StitchDensityKey = fabricPieceViewModel.StitchDensityKey;
+                        singleShapeViewModel.SingleShape.StitchDensityKey = fabricPieceViewModel.StitchDensityPatternKey;
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.StartData))
                 {
-                    IStartDataRef startData = singleShapeViewModel.Shape.StartData;
+                    IStartDataRef startData = singleShapeViewModel.SingleShape.StartData;
                     fabricPieceViewModel.StartData.CopyTo(startData);
                     UnionKeyOrId startDataKey = startData.UnionKeyOrId;
                     // The shape counts as having start data only when the copied start data
                     // carries a non-empty union key or id.
-                    singleShapeViewModel.Shape.HasStartData = !startDataKey.IsEmpty;
-                    arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                    singleShapeViewModel.SingleShape.HasStartData = !startDataKey.IsEmpty;
+                    arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Position))
                 {
-                    singleShapeViewModel.Shape.PosX = fabricPieceViewModel.Position.X;
-                    singleShapeViewModel.Shape.PosY = fabricPieceViewModel.Position.Y;
+                    singleShapeViewModel.SingleShape.PosX = fabricPieceViewModel.Position.X;
+                    singleShapeViewModel.SingleShape.PosY = fabricPieceViewModel.Position.Y;
                     // Offset lines depend on the shape position, so they are recomputed after PosX
                     // and PosY are set and before the relation data is updated.
                     arx.SingleShapeBusiness.UpdateAllShapeElementOffsetLines(singleShapeViewModel);
-                    arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                    arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Symmetry))
                 {
-                    singleShapeViewModel.Shape.IsSymmetrical = fabricPieceViewModel.IsSingleShapeSymmetrical;
-                    arx.SingleShapeBusiness.UpdateRelationData(singleShapeViewModel, true, false, false, null);
+                    singleShapeViewModel.SingleShape.IsSymmetrical = fabricPieceViewModel.IsSingleShapeSymmetrical;
+                    arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.DefaultShapeLineValue))
                 {
-                    singleShapeViewModel.Shape.DefaultShapeLineValue = fabricPieceViewModel.DefaultShapeLineValue;
+                    singleShapeViewModel.SingleShape.DefaultShapeLineValue = fabricPieceViewModel.DefaultShapeLineValue;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Comment))
                 {
-                    singleShapeViewModel.Shape.Header.Comment = fabricPieceViewModel.Comment;
+                    singleShapeViewModel.SingleShape.Header.Comment = fabricPieceViewModel.Comment;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithCombKnittingElementOrNeedleAction))
                 {
-                    singleShapeViewModel.Shape.ProtectionRows.WithCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithCombKnittingElementOrNeedleAction;
+                    singleShapeViewModel.ProtectionRows.WithCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRowsRef.WithCombKnittingElementOrNeedleAction;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithoutCombKnittingElementOrNeedleAction))
                 {
-                    singleShapeViewModel.Shape.ProtectionRows.WithoutCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRows.WithoutCombKnittingElementOrNeedleAction;
+                    singleShapeViewModel.ProtectionRows.WithoutCombKnittingElementOrNeedleAction = fabricPieceViewModel.ProtectionRowsRef.WithoutCombKnittingElementOrNeedleAction;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.IsUsed))
                 {
-                    singleShapeViewModel.Shape.ProtectionRows.IsUsed = fabricPieceViewModel.ProtectionRows.IsUsed;
+                    singleShapeViewModel.ProtectionRows.IsUsed = fabricPieceViewModel.ProtectionRowsRef.IsUsed;
                 }
             }
         }

@@ -26,6 +26,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeMarkKind ShapeMarkKind { get; set; }
 
         /// <summary>
+        /// The mark's side positions on a spike line (bottom, up, left, right), kept as set; a mark
+        /// with any of them non-zero is a spike line's mark (Vision ShapeLine's loader).
+        /// </summary>
+        double PositionHorizontalBottom { get; set; }
+
+        double PositionHorizontalUp { get; set; }
+
+        double PositionVerticalLeft { get; set; }
+
+        double PositionVerticalRight { get; set; }
+
+        /// <summary>
         /// Never null; use an empty string for no name.
         /// </summary>
         [NotNull]
@@ -83,6 +95,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Indicates the preferred one!
         /// </summary>
         int ZIndex { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the mark is hidden.
+        /// </summary>
+        bool Hidden { get; set; }
         event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> TableItemChanged;
     }
 }
