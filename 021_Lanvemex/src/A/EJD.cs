@@ -754,6 +754,8 @@ namespace A
             set => this.Key = value;
         }
 
+        public int Code { get; set; }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

@@ -69,5 +69,21 @@ namespace Game.Data.PatternData.Tables
             get => this.Identifier;
             set => this.Identifier = value;
         }
+
+        public bool DisplayError { get; set; }
+
+        public MeasurementType MeasurementType { get; set; }
+
+        public double BaseValue { get; set; }
+
+        public int DefaultDisplay { get; set; }
+
+        public int Code { get; set; }
+
+        public string MeasurementName
+        {
+            get => this.Identifier;
+            set => this.Identifier = value;
+        }
     }
 }

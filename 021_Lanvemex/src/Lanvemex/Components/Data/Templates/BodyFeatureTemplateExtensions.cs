@@ -76,6 +76,52 @@ namespace Lanvemex.Components.Data.Templates
         internal static void SetLineStyleValid(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) =>
             element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
 
+        internal static ITableRefDimensioning RefDimensioning(this IShapeData shapeData) => shapeData.Grading.TableDimensioning;
+
+        internal static ITableRefGradingPoint RefGradingPoint(this IShapeData shapeData) => shapeData.Grading.TableGradingPoint;
+
+        internal static ITableRefShapeLine GetShapeLineName(this ISingleShape shape) => shape.TableShapeLine;
+
+        /// <summary>
+        /// A new item of the table, which keeps the Guid it is fetched by (template 55).
+        /// </summary>
+        internal static T GetNumber<T>(this ITableRefBase<T> table, Guid number) where T : ITableItemRefBase
+        {
+            var item = table.CreateItem();
+            item.SetS("Number", number);
+            return item;
+        }
+
+        internal static bool AddData<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+
+        internal static IConcreteDimensioningData DimensioningData(this ITableItemRefDimensioning item) => item.CreateConcreteDimensioningData();
+
+        internal static void AddData(this ITableItemRefDimensioning item, IConcreteDimensioningData data) => item.AddConcreteDimensioningData(data);
+
+        internal static void RefOriginSize(this ITableItemRefGradingPoint item, Guid sizeId) => item.BaseShapeSizeGuid = sizeId;
+
+        internal static void RefTableLine(this ITableItemRefGradingPoint item, Guid line) => item.SetS("TableLine", line);
+
+        internal static IGradingPointDependencyRef AddRule(this ITableItemRefGradingPoint item, GradingPointDependendyKind kind, GradingPointDependencyOrientation orientation, Guid point)
+        {
+            var dependency = item.CreateDependency(kind);
+            dependency.Orientation = orientation;
+            dependency.ReferencedPointId = point;
+            item.AddDependency(dependency);
+            return dependency;
+        }
+
+        internal static IShapeSize NewSize(this IShapeData shapeData, string name) => shapeData.CreateShapeSize(name);
+
+        internal static void AddCell(this IShapeElement element, Key16 key, Key16 anchor, bool addIfMissing) => element.Insert(key, anchor, addIfMissing);
+
+        internal static void SetCellValue(this IShapeElement element, Key16 key, double value)
+        {
+            var values = TemplatePropertyBag.Get(element, "CellValues") as Dictionary<Key16, double> ?? new Dictionary<Key16, double>();
+            values[key] = value;
+            element.SetS("CellValues", values);
+        }
+
         internal static void LinkIndentMarking(this IShapeElement element, Key16 key, Key16 anchor, bool addIfMissing) =>
             element.Insert(key, anchor, addIfMissing);
     }

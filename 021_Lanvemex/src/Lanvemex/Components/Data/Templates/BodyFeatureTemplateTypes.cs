@@ -22,6 +22,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         MaleG,
         NaturalWaist
     }
+
+    /// <summary>
+    /// The measurement type a template (setter 55) gives a dimensioning line: a length, a width
+    /// or the standard.
+    /// </summary>
+    public enum MeasurementType
+    {
+        G_LENGTH,
+        G_WIDTH,
+        G_STANDARD
+    }
+
+    /// <summary>
+    /// The text alignment and orientation a template (setter 55) gives a line's text.
+    /// </summary>
+    public enum AlignmentType
+    {
+        TOTHERIGHT
+    }
 }
 
 namespace Lanvemex.Components.Data.PatternData.Shape

@@ -4,13 +4,8 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Lanvemex.Domain;
-using Lanvemex.Components.Core.Architecture.Annotations;
-using Lanvemex.Components.Data.PatternData.Core.Templates;
-using Lanvemex.Components.Data.PatternData.Miscellaneous;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.DataServices.ClotheoBasics;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -1087,7 +1082,7 @@ namespace Lanvemex.Components.Data.Templates
             dependencyTable.AddData(gradingpointDependency);
 
             // Shape size - 54/56
-            IShapeSize shapeSize = shapeData.Shape.FirstOrDefault((IShapeSize s) => s.SizeCode == 54 + 56);
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault((IShapeSize s) => s.SizeCode == 54 + 56);
             // A size is looked up by the sum 54 + 56, so the match is on SizeCode 110, not on the
             // text "54/56". Only when no size with that code exists is a new one created below. An
             // existing size keeps its own IsErpProduct and BasicSizeRef values.
@@ -1106,13 +1101,13 @@ namespace Lanvemex.Components.Data.Templates
             // Only shape number 1 of the size is filled. FirstOrDefault gives null when the size
             // has no shape with that number, and the next line reads ShapeTable from the result
             // without a check.
-            ISingleShape shape = shapeSize.Shape.FirstOrDefault((ISingleShape s) => s.ShapeNumber == 1);
-            IShapeElement table = shape.ShapeTable;
+            ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault((ISingleShape s) => s.MetaData.Key.Key == 1);
+            IShapeElement table = shape.BaseShapeElement;
             // The anchor key is the first cell key whose value is a whole multiple of 256, e.g. 0,
             // 256 or 512. A key such as 300 gives 300 % 256 = 44 and is skipped. With no such key,
             // FirstOrDefault yields the default Key16, which is then handed to every AddCell call
             // below.
-            Key16 lastShapeElementKey = table.CellKeys.FirstOrDefault((Key16 k) => k.Key % 256 == 0);
+            Key16 lastShapeElementKey = table.GetShapeElementInternalData().FirstOrDefault((Key16 k) => k.Key % 256 == 0);
 
             // Shape line 300
             table.AddCell(new Key16(300), lastShapeElementKey, false);
@@ -1161,7 +1156,7 @@ namespace Lanvemex.Components.Data.Templates
             // A shape line is fetched by its Guid and then styled. Colour is given as separate
             // 0–255 channels; 255, 0, 255 here and 0, 255, 255 on other lines set two colour
             // groups apart.
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 255;
             shapeline.Green = 0;
             shapeline.Blue = 255;
@@ -1182,7 +1177,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 16
             shapeline = table0.GetNumber(Guid.Parse("0f808b4b-998c-48c6-8df3-48ae81acfa64"));
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 255;
             shapeline.Green = 0;
             shapeline.Blue = 255;
@@ -1221,7 +1216,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 18
             shapeline = table0.GetNumber(Guid.Parse("5af3dd17-8224-4004-8f6e-41016af1c8d0"));
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 255;
             shapeline.Green = 0;
             shapeline.Blue = 255;
@@ -1239,7 +1234,7 @@ namespace Lanvemex.Components.Data.Templates
             // LineLocation is set only on some lines. Those that leave it out keep whatever value
             // GetNumber gives.
             shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 255;
             shapeline.Green = 0;
             shapeline.Blue = 255;
@@ -1254,7 +1249,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 20
             shapeline = table0.GetNumber(Guid.Parse("b5f9a7d5-420a-4ab1-bff1-6227b9ad4e87"));
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1272,7 +1267,7 @@ namespace Lanvemex.Components.Data.Templates
             // Shape line 21
             shapeline = table0.GetNumber(Guid.Parse("ffa1c248-c3ff-4166-91fb-bbd0326f749d"));
             shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1304,7 +1299,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 23
             shapeline = table0.GetNumber(Guid.Parse("740ce775-18a8-4ab8-89b9-80cd833a1385"));
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1320,7 +1315,7 @@ namespace Lanvemex.Components.Data.Templates
             // Shape line 24
             shapeline = table0.GetNumber(Guid.Parse("7127d239-c074-4e46-83a2-3fd356b453d1"));
             shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1336,7 +1331,7 @@ namespace Lanvemex.Components.Data.Templates
             // Shape line 25
             shapeline = table0.GetNumber(Guid.Parse("a3828e45-90ab-4635-9db8-a4f04eff6b1d"));
             shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1388,7 +1383,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 28
             shapeline = table0.GetNumber(Guid.Parse("2dbdda13-53cc-4503-a6c9-ec93c9d3daab"));
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 255;
             shapeline.Green = 0;
             shapeline.Blue = 255;
@@ -1405,8 +1400,8 @@ namespace Lanvemex.Components.Data.Templates
             // Shape line 29
             shapeline = table0.GetNumber(Guid.Parse("e913cfca-68d6-4bc1-8a14-e13820a1aa69"));
             // LineLocation NO is used on codes 15, 18 and 19 only.
-            shapeline.LineLocationForMainLine = LineLocation.NO;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.LineLocationForMainLine = LineLocation.None;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1423,7 +1418,7 @@ namespace Lanvemex.Components.Data.Templates
             // Shape line 30
             shapeline = table0.GetNumber(Guid.Parse("ec04ac50-d8f5-4a97-9d1f-a562c62f016d"));
             shapeline.LineLocationForMainLine = LineLocation.TOTHEBOTTOM;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;
@@ -1456,8 +1451,8 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 32
             shapeline = table0.GetNumber(Guid.Parse("cf8267ba-262f-43f4-a58f-98ef40c940ba"));
-            shapeline.LineLocationForMainLine = LineLocation.NO;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.LineLocationForMainLine = LineLocation.None;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 255;
             shapeline.Green = 0;
             shapeline.Blue = 255;
@@ -1472,8 +1467,8 @@ namespace Lanvemex.Components.Data.Templates
 
             // Shape line 33
             shapeline = table0.GetNumber(Guid.Parse("98a4c8aa-c455-453c-a948-293020b831de"));
-            shapeline.LineLocationForMainLine = LineLocation.NO;
-            shapeline.ShapeCurve = ShapeCurveType.NORMAL;
+            shapeline.LineLocationForMainLine = LineLocation.None;
+            shapeline.ShapeCurve = ShapeCurveType.Normal;
             shapeline.Red = 0;
             shapeline.Green = 255;
             shapeline.Blue = 255;

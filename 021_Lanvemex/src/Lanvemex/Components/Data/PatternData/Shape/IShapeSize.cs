@@ -45,6 +45,16 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool GlobalInvalidation { get; set; }
 
 		/// <summary>
+		/// The size code, ERP product flag and basic size a template (setter 55) gives the size;
+		/// each keeps what is set.
+		/// </summary>
+		int SizeCode { get; set; }
+
+		bool IsErpProduct { get; set; }
+
+		Guid BasicSizeRef { get; set; }
+
+		/// <summary>
 		/// Order of shape sizes for combo box.
 		/// </summary>
 		int Index { get; set; }

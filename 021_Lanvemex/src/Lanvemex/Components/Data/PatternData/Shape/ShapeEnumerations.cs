@@ -605,7 +605,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A main line with its distance line (the template 80's).
 		DoubleLine = 230,
 		// A label on a point (the template 4's).
-		Label = 231
+		Label = 231,
+		// A curve to the bottom (the template 55's).
+		TOTHEBOTTOM = 232
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -693,6 +695,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The bottom left and bottom right corners (the template 6's).
 		BottomLeft = 231,
 		BottomRight = 232,
+		// To the bottom (the template 55's).
+		TOTHEBOTTOM = 233,
 		// The clip lines at the start and the end of an element, and the element's own line (the
 		// fabric piece business's; added at the end).
 		ClipStart = 100,

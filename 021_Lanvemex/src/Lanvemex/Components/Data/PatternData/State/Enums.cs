@@ -834,7 +834,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         RightEnd = 1003,
 
         // A point graded by its distance to its partner point (the template 4's).
-        Distance = 1004
+        Distance = 1004,
+
+        // A normal grading rule (the template 55's).
+        NORMAL = 1005
     }
     #endregion
 
@@ -881,6 +884,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // To the shape's left and to its right (the template 6's).
         ShapeLeft = 1002,
         ShapeRight = 1003,
+
+        // The normal orientation (the template 55's).
+        NORMAL = 1004,
     }
     #endregion
 

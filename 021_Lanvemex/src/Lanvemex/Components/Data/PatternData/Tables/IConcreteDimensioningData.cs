@@ -261,6 +261,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 EndPoint { get; set; }
 
+        /// <summary>
+        /// The sample tolerances a template (setter 55) gives a value, each keeping what is set;
+        /// its ERP tolerances are another build's forms of <see cref="TolerancePlus"/> and
+        /// <see cref="ToleranceMinus"/>.
+        /// </summary>
+        double UpperToleranceSample { get; set; }
+
+        double LowerToleranceSample { get; set; }
+
+        double UpperToleranceErp { get; set; }
+
+        double LowerToleranceErp { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

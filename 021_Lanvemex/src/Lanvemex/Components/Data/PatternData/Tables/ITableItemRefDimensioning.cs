@@ -413,6 +413,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         string Name { get; set; }
 
+        /// <summary>
+        /// Whether a template's (setter 55) line displays its error, its measurement type, base
+        /// value, default display and code, each keeping what is set; its <c>MeasurementName</c> is
+        /// another build's form of <see cref="Identifier"/>.
+        /// </summary>
+        bool DisplayError { get; set; }
+
+        MeasurementType MeasurementType { get; set; }
+
+        double BaseValue { get; set; }
+
+        int DefaultDisplay { get; set; }
+
+        int Code { get; set; }
+
+        string MeasurementName { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;

@@ -166,6 +166,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Key16 Name { get; set; }
 
+	/// <summary>
+	/// The code a template (setter 55) gives a grading point; keeps what is set.
+	/// </summary>
+	int Code { get; set; }
+
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;

@@ -815,5 +815,40 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeMainLineType Anchor { get; set; }
 
         Key16 PointId { get; set; }
+
+        /// <summary>
+        /// The colour, strength, type, height, code, measurement name, rotation, offset and text
+        /// layout a template (setter 55) gives a line, each keeping what is set; its
+        /// <c>ShapeCurve</c> is another build's form of <see cref="ShapeCurveTypeForMainLine"/>.
+        /// </summary>
+        int Red { get; set; }
+
+        int Green { get; set; }
+
+        int Blue { get; set; }
+
+        int Strength { get; set; }
+
+        int Type { get; set; }
+
+        int Height { get; set; }
+
+        int Code { get; set; }
+
+        string MeasurementName { get; set; }
+
+        int Rotation { get; set; }
+
+        int Offset { get; set; }
+
+        int TextHeight { get; set; }
+
+        bool UpperPart { get; set; }
+
+        AlignmentType TextOrientation { get; set; }
+
+        AlignmentType TextAlignment { get; set; }
+
+        ShapeCurveType ShapeCurve { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -79,5 +79,39 @@ namespace A
             get => this.GradingPointKey;
             set => this.GradingPointKey = value;
         }
+
+        public int Red { get; set; }
+
+        public int Green { get; set; }
+
+        public int Blue { get; set; }
+
+        public int Strength { get; set; }
+
+        public int Type { get; set; }
+
+        public int Height { get; set; }
+
+        public int Code { get; set; }
+
+        public string MeasurementName { get; set; }
+
+        public int Rotation { get; set; }
+
+        public int Offset { get; set; }
+
+        public int TextHeight { get; set; }
+
+        public bool UpperPart { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.Tables.AlignmentType TextOrientation { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.Tables.AlignmentType TextAlignment { get; set; }
+
+        public ShapeCurveType ShapeCurve
+        {
+            get => this.ShapeCurveTypeForMainLine;
+            set => this.ShapeCurveTypeForMainLine = value;
+        }
     }
 }

@@ -56,5 +56,21 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
             get => this.EndGradingPointKey;
             set => this.EndGradingPointKey = value;
         }
+
+        public double UpperToleranceSample { get; set; }
+
+        public double LowerToleranceSample { get; set; }
+
+        public double UpperToleranceErp
+        {
+            get => this.TolerancePlus;
+            set => this.TolerancePlus = value;
+        }
+
+        public double LowerToleranceErp
+        {
+            get => this.ToleranceMinus;
+            set => this.ToleranceMinus = value;
+        }
     }
 }
