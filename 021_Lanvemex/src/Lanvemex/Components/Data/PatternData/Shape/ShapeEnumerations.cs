@@ -692,16 +692,16 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		None = 90,
 		// In front (the template 80's).
 		Front = 230,
-		// The bottom left and bottom right corners (the template 6's).
-		BottomLeft = 231,
-		BottomRight = 232,
-		// To the bottom (the template 55's).
-		TOTHEBOTTOM = 233,
 		// The clip lines at the start and the end of an element, and the element's own line (the
 		// fabric piece business's; added at the end).
 		ClipStart = 100,
 		ClipEnd = 101,
 		Self = 102,
+		// The bottom left and bottom right corners (the template 6's).
+		BottomLeft = 231,
+		BottomRight = 232,
+		// To the bottom (the template 55's).
+		TOTHEBOTTOM = 233,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
