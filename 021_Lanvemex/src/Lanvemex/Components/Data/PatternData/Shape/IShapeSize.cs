@@ -40,6 +40,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool Conversionable { get; set; }
 
 		/// <summary>
+		/// The global invalidation flag a template (setter 4) gives the size; keeps what is set.
+		/// </summary>
+		bool GlobalInvalidation { get; set; }
+
+		/// <summary>
+		/// The size code, ERP product flag and basic size a template (setter 55) gives the size;
+		/// each keeps what is set.
+		/// </summary>
+		int SizeCode { get; set; }
+
+		bool IsErpProduct { get; set; }
+
+		Guid BasicSizeRef { get; set; }
+
+		/// <summary>
 		/// Order of shape sizes for combo box.
 		/// </summary>
 		int Index { get; set; }

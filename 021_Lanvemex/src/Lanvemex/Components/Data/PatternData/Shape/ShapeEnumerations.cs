@@ -520,6 +520,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MirrorBack = 31,
 		// Mirrored on the Y axis over the diameter (the template 80's).
 		AxisYDiameter = 230,
+		// Mirrored horizontally (the template 4's).
+		Horizontal = 231,
 		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
 		RepeatMirrored = 40,
 		RepeatMirroredRight = 41
@@ -601,7 +603,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A line that breaks where its points give it (the template 35's).
 		FlexibleBreak = 100,
 		// A main line with its distance line (the template 80's).
-		DoubleLine = 230
+		DoubleLine = 230,
+		// A label on a point (the template 4's).
+		Label = 231,
+		// A curve to the bottom (the template 55's).
+		TOTHEBOTTOM = 232
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -694,6 +700,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The bottom left and bottom right corners (the template 6's).
 		BottomLeft = 231,
 		BottomRight = 232,
+		// To the bottom (the template 55's).
+		TOTHEBOTTOM = 233,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

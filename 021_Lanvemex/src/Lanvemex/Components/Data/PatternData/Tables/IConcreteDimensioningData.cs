@@ -248,6 +248,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int MeasureDeviation { get; set; }
 
+        /// <summary>
+        /// The two line values a template (setter 4) gives a point pair, each keeping what is set;
+        /// its <c>StartPoint</c>/<c>EndPoint</c> are another build's forms of
+        /// <see cref="StartGradingPointKey"/>/<see cref="EndGradingPointKey"/>.
+        /// </summary>
+        double Line1 { get; set; }
+
+        double Line2 { get; set; }
+
+        Key16 StartPoint { get; set; }
+
+        Key16 EndPoint { get; set; }
+
+        /// <summary>
+        /// The sample tolerances a template (setter 55) gives a value, each keeping what is set;
+        /// its ERP tolerances are another build's forms of <see cref="TolerancePlus"/> and
+        /// <see cref="ToleranceMinus"/>.
+        /// </summary>
+        double UpperToleranceSample { get; set; }
+
+        double LowerToleranceSample { get; set; }
+
+        double UpperToleranceErp { get; set; }
+
+        double LowerToleranceErp { get; set; }
+
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
     }
 }

@@ -792,5 +792,63 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int Radius { get; set; }
 
         string Name { get; set; }
+
+        /// <summary>
+        /// The coordinates, widths, fixed length and angle and the formula a template (setter 4)
+        /// gives a line, each keeping what is set; its <c>Anchor</c> and <c>PointId</c> are another
+        /// build's forms of <see cref="ShapeMainLineType"/> and of the grading point key.
+        /// </summary>
+        double X1 { get; set; }
+
+        double Y1 { get; set; }
+
+        int W1 { get; set; }
+
+        int W2 { get; set; }
+
+        double FixLength { get; set; }
+
+        double FixAngle { get; set; }
+
+        string FormulaMoY { get; set; }
+
+        ShapeMainLineType Anchor { get; set; }
+
+        Key16 PointId { get; set; }
+
+        /// <summary>
+        /// The colour, strength, type, height, code, measurement name, rotation, offset and text
+        /// layout a template (setter 55) gives a line, each keeping what is set; its
+        /// <c>ShapeCurve</c> is another build's form of <see cref="ShapeCurveTypeForMainLine"/>.
+        /// </summary>
+        int Red { get; set; }
+
+        int Green { get; set; }
+
+        int Blue { get; set; }
+
+        int Strength { get; set; }
+
+        int Type { get; set; }
+
+        int Height { get; set; }
+
+        int Code { get; set; }
+
+        string MeasurementName { get; set; }
+
+        int Rotation { get; set; }
+
+        int Offset { get; set; }
+
+        int TextHeight { get; set; }
+
+        bool UpperPart { get; set; }
+
+        AlignmentType TextOrientation { get; set; }
+
+        AlignmentType TextAlignment { get; set; }
+
+        ShapeCurveType ShapeCurve { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -53,5 +53,65 @@ namespace A
             get => this.LineName;
             set => this.LineName = value;
         }
+
+        public double X1 { get; set; }
+
+        public double Y1 { get; set; }
+
+        public int W1 { get; set; }
+
+        public int W2 { get; set; }
+
+        public double FixLength { get; set; }
+
+        public double FixAngle { get; set; }
+
+        public string FormulaMoY { get; set; }
+
+        public ShapeMainLineType Anchor
+        {
+            get => this.ShapeMainLineType;
+            set => this.ShapeMainLineType = value;
+        }
+
+        public Lanvemex.Components.Data.Key16 PointId
+        {
+            get => this.GradingPointKey;
+            set => this.GradingPointKey = value;
+        }
+
+        public int Red { get; set; }
+
+        public int Green { get; set; }
+
+        public int Blue { get; set; }
+
+        public int Strength { get; set; }
+
+        public int Type { get; set; }
+
+        public int Height { get; set; }
+
+        public int Code { get; set; }
+
+        public string MeasurementName { get; set; }
+
+        public int Rotation { get; set; }
+
+        public int Offset { get; set; }
+
+        public int TextHeight { get; set; }
+
+        public bool UpperPart { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.Tables.AlignmentType TextOrientation { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.Tables.AlignmentType TextAlignment { get; set; }
+
+        public ShapeCurveType ShapeCurve
+        {
+            get => this.ShapeCurveTypeForMainLine;
+            set => this.ShapeCurveTypeForMainLine = value;
+        }
     }
 }
