@@ -453,11 +453,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// A mark of a knitting element, the kind a new shape mark item starts with (added at the end).
 		KnittingElement,
-		// A mark standing for an added grading point (the fabric piece business's; added at the end).
-		AdditionalPoint,
 
 		/// <summary>A mark of a spike line (the shape line's reference marks, read by its loader).</summary>
 		SpikeLine,
+		// A mark standing for an added grading point (the fabric piece business's; added at the end).
+		AdditionalPoint,
 	} //enum ShapeMarkKind
 
 	#region local input values
