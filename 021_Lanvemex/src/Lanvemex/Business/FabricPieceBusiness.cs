@@ -43,16 +43,16 @@ namespace Lanvemex.Components.Business
             // The image is centred horizontally on its layout X position, so a layout X becomes a
             // pixel column by adding half the width. For example, with a width of 400, Right = 150
             // and X = 50, the column is 200 + 150 - 50 = 300. Lines 46 and 48 clamp it to 0..399.
-            var toPointX = bgImgCenter + shapeSelectionRect.Right - backgroundImageItemViewModel.GetPosition().X;
+            var toPointX = bgImgCenter + shapeSelectionRect.Right - backgroundImageItemViewModel.Position.X;
             var columnTo = (int)Math.Min(toPointX, bgImage.PixelWidth - 1);
-            var fromPointX = bgImgCenter + shapeSelectionRect.Left - backgroundImageItemViewModel.GetPosition().X;
+            var fromPointX = bgImgCenter + shapeSelectionRect.Left - backgroundImageItemViewModel.Position.X;
             var columnFrom = (int)Math.Max(fromPointX, 0);
 
             // Layout Y is flipped into bitmap rows. Top therefore gives the lower row bound and
             // Bottom gives the upper one, which is why the names appear crossed.
-            var toPointY = bgImage.PixelHeight - (shapeSelectionRect.Top - backgroundImageItemViewModel.GetPosition().Y);
+            var toPointY = bgImage.PixelHeight - (shapeSelectionRect.Top - backgroundImageItemViewModel.Position.Y);
             var rowFrom = (int)Math.Max(toPointY, 0);
-            var fromPointY = bgImage.PixelHeight - (shapeSelectionRect.Bottom - backgroundImageItemViewModel.GetPosition().Y);
+            var fromPointY = bgImage.PixelHeight - (shapeSelectionRect.Bottom - backgroundImageItemViewModel.Position.Y);
             var rowTo = (int)Math.Min(fromPointY, bgImage.PixelHeight - 1);
 
             // Every colour sampled inside the selection rectangle counts as part of the region. A
@@ -83,10 +83,10 @@ namespace Lanvemex.Components.Business
             // the top, while layout Y is measured the other way. The traced points are placed
             // relative to this origin.
             var offsetPosition = new Position<double>(outlineStart.X - coefficient, bgImage.PixelHeight - outlineStart.Y);
-            var pxPointsOnOutline = BuildPolylineFromDirections(outlineTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.GetPosition().X,
-                offsetPosition.Y + backgroundImageItemViewModel.GetPosition().Y));
-            var pxPointsOnContour = BuildPolylineFromDirections(contourTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.GetPosition().X,
-                offsetPosition.Y + backgroundImageItemViewModel.GetPosition().Y));
+            var pxPointsOnOutline = BuildPolylineFromDirections(outlineTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.Position.X,
+                offsetPosition.Y + backgroundImageItemViewModel.Position.Y));
+            var pxPointsOnContour = BuildPolylineFromDirections(contourTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.Position.X,
+                offsetPosition.Y + backgroundImageItemViewModel.Position.Y));
             var shapeLineCount = fabricPiecePattern
                 .GetShape(fabricPiecePattern.GetParentLayoutViewModel().GetPatternViewModel().GetSelectedSize())
                 .GetTableItemShapeLines().GetItems().Count(IsCountedShapeLine);
