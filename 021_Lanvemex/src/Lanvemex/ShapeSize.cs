@@ -38,6 +38,18 @@ namespace Lanvemex
 
         public bool ShapeItemId { get; set; }
 
+        public string ArticleCode { get; set; }
+
+        public bool Conversionable { get; set; }
+
+        public bool GlobalInvalidation { get; set; }
+
+        public int SizeCode { get; set; }
+
+        public bool IsErpProduct { get; set; }
+
+        public Guid BasicSizeRef { get; set; }
+
         private readonly ShapeData shapeO;
         private readonly WeakEvent changedEvent = new WeakEvent();        
         private readonly TableData tables;

@@ -1814,6 +1814,8 @@ namespace Lanvemex.Vision.PatternData.Shape
 
         public string ReferenceDimensionType { get; set; }
 
+        public string ShapeArticleCode { get; set; }
+
         public IEnumerable<ISingleShape> ShapeElements { get; } = new List<ISingleShape>();
 
         public Key16 UnderscoreStyle { get; set; }
