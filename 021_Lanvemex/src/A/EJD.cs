@@ -756,6 +756,10 @@ namespace A
 
         public int Code { get; set; }
 
+        public string ShapeLabel { get; set; }
+
+        public string SizeLabel { get; set; }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

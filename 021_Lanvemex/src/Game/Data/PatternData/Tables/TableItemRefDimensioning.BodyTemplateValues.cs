@@ -85,5 +85,13 @@ namespace Game.Data.PatternData.Tables
             get => this.Identifier;
             set => this.Identifier = value;
         }
+
+        public bool IsVariable { get; set; }
+
+        public string ShapeLabel { get; set; }
+
+        public string DimensioningMeasureOffsetX { get; set; }
+
+        public string DimensioningMeasureOffsetY { get; set; }
     }
 }

@@ -3,7 +3,6 @@ namespace Lanvemex.Components.Data.Templates
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Lanvemex.Components.Data.PatternData.Model;
     using Lanvemex.Components.Data.PatternData.Shape;
     using Lanvemex.Components.Data.PatternData.Tables;
 
@@ -36,17 +35,17 @@ namespace Lanvemex.Components.Data.Templates
         {
             // The active size id is the same string that the shape-size section uses to find or
             // create the size. Both values have to change together.
-            shapeData.Tables.ActiveSizeId = "354e1283-d72b-4725-a406-380192c1ab52";
+            shapeData.Grading.SelectedShapeSizeId = new Guid("354e1283-d72b-4725-a406-380192c1ab52");
 
-            ITableRefDimensioning tableRefM = shapeData.Tables.TableRefDimensioning;
+            ITableRefDimensioning tableRefM = shapeData.Grading.TableDimensioning;
 
             #region Neck_1
 
             ITableItemRefDimensioning neck1Item = tableRefM.Create();
             neck1Item.IsVariable = true;
-            neck1Item.Label = "SHAPE_1";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "NECK_1";
+            neck1Item.ShapeLabel = "SHAPE_1";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "NECK_1";
             neck1Item.DimensioningMeasureOffsetY = "REF_1";
 
             // The size-specific data is read, changed, and then assigned back to the item.
@@ -92,9 +91,9 @@ namespace Lanvemex.Components.Data.Templates
             // says nothing about which entry it currently holds.
             neck1Item = tableRefM.Create();
             neck1Item.IsVariable = true;
-            neck1Item.Label = "SHAPE_2";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "NECK_2";
+            neck1Item.ShapeLabel = "SHAPE_2";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "NECK_2";
             neck1Item.DimensioningMeasureOffsetY = "REF_1";
 
             // This item gets GradingFactor 1 and GradingDirection 16383. Items for the first shape
@@ -130,9 +129,9 @@ namespace Lanvemex.Components.Data.Templates
 
             neck1Item = tableRefM.Create();
             neck1Item.IsVariable = true;
-            neck1Item.Label = "SHAPE_1";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "SCHOUDER_1";
+            neck1Item.ShapeLabel = "SHAPE_1";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "SCHOUDER_1";
             // The shoulder and back entries use X factors 34 and -63 rather than the 35 and -62 of
             // the neck entries. Each _1 and _2 pair shares one offset reference.
             neck1Item.DimensioningMeasureOffsetY = "REF_2";
@@ -166,9 +165,9 @@ namespace Lanvemex.Components.Data.Templates
 
             neck1Item = tableRefM.Create();
             neck1Item.IsVariable = true;
-            neck1Item.Label = "SHAPE_2";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "SCHOUDER_2";
+            neck1Item.ShapeLabel = "SHAPE_2";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "SCHOUDER_2";
             neck1Item.DimensioningMeasureOffsetY = "REF_2";
 
             neck1Size34DimensioningData = neck1Item.SizeSpecificDimensioningData;
@@ -200,9 +199,9 @@ namespace Lanvemex.Components.Data.Templates
 
             neck1Item = tableRefM.Create();
             neck1Item.IsVariable = true;
-            neck1Item.Label = "SHAPE_1";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "RUG_1";
+            neck1Item.ShapeLabel = "SHAPE_1";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "RUG_1";
             neck1Item.DimensioningMeasureOffsetY = "REF_3";
 
             neck1Size34DimensioningData1 = neck1Item.SizeSpecificDimensioningData;
@@ -232,9 +231,9 @@ namespace Lanvemex.Components.Data.Templates
 
             neck1Item = tableRefM.Create();
             neck1Item.IsVariable = true;
-            neck1Item.Label = "SHAPE_2";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "RUG_2";
+            neck1Item.ShapeLabel = "SHAPE_2";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "RUG_2";
             neck1Item.DimensioningMeasureOffsetY = "REF_3";
 
             neck1Size34DimensioningData = neck1Item.SizeSpecificDimensioningData;
@@ -267,9 +266,9 @@ namespace Lanvemex.Components.Data.Templates
             // IsVariable is not set from here on, so these single-pair entries keep the item's
             // default value, unlike the entries above.
             neck1Item = tableRefM.Create();
-            neck1Item.Label = "SHAPE_1";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "BORST_1";
+            neck1Item.ShapeLabel = "SHAPE_1";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "BORST_1";
             neck1Item.DimensioningMeasureOffsetY = "REF_4";
 
             ISizeSpecificDimensioningData neck1Size34DimensioningData2 = neck1Item.SizeSpecificDimensioningData;
@@ -292,9 +291,9 @@ namespace Lanvemex.Components.Data.Templates
             #region Waterloze Taille_1
 
             neck1Item = tableRefM.Create();
-            neck1Item.Label = "SHAPE_2";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "WATERLOZE_TAILLE_1";
+            neck1Item.ShapeLabel = "SHAPE_2";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "WATERLOZE_TAILLE_1";
             neck1Item.DimensioningMeasureOffsetY = "REF_4";
 
             neck1Size34DimensioningData1 = neck1Item.SizeSpecificDimensioningData;
@@ -318,9 +317,9 @@ namespace Lanvemex.Components.Data.Templates
             #region Taille_1
 
             neck1Item = tableRefM.Create();
-            neck1Item.Label = "SHAPE_1";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "TAILLE_1";
+            neck1Item.ShapeLabel = "SHAPE_1";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "TAILLE_1";
             neck1Item.DimensioningMeasureOffsetY = "REF_5";
 
             neck1Size34DimensioningData2 = neck1Item.SizeSpecificDimensioningData;
@@ -343,9 +342,9 @@ namespace Lanvemex.Components.Data.Templates
             #region Waterloze Taille_2
 
             neck1Item = tableRefM.Create();
-            neck1Item.Label = "SHAPE_2";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "WATERLOZE_TAILLE_2";
+            neck1Item.ShapeLabel = "SHAPE_2";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "WATERLOZE_TAILLE_2";
             neck1Item.DimensioningMeasureOffsetY = "REF_5";
 
             neck1Size34DimensioningData1 = neck1Item.SizeSpecificDimensioningData;
@@ -369,9 +368,9 @@ namespace Lanvemex.Components.Data.Templates
             #region Taille_2
 
             neck1Item = tableRefM.Create();
-            neck1Item.Label = "SHAPE_1";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "TAILLE_2";
+            neck1Item.ShapeLabel = "SHAPE_1";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "TAILLE_2";
             // This entry sets the X measure offset rather than the Y offset used by every entry
             // above. It shares "REF_6" with WATERLOZE_BORST_1.
             neck1Item.DimensioningMeasureOffsetX = "REF_6";
@@ -400,9 +399,9 @@ namespace Lanvemex.Components.Data.Templates
             #region Waterloze Borst_1
 
             neck1Item = tableRefM.Create();
-            neck1Item.Label = "SHAPE_2";
-            neck1Item.SizeId = "SIZE_REF";
-            neck1Item.TemplateString = "WATERLOZE_BORST_1";
+            neck1Item.ShapeLabel = "SHAPE_2";
+            neck1Item.SizeLabel = "SIZE_REF";
+            neck1Item.Identifier = "WATERLOZE_BORST_1";
             // This entry uses the X offset, like TAILLE_2, and shares its "REF_6" reference.
             neck1Item.DimensioningMeasureOffsetX = "REF_6";
 
@@ -431,7 +430,7 @@ namespace Lanvemex.Components.Data.Templates
             // Every grading point below gets exactly one horizontal parallel dependency on its
             // partner. The partners always come in mutual pairs, for example GP11 with GP12 and
             // GP12 with GP11, so changing one side means changing its partner too.
-            ITableRefGradingPoint tableRefGradingPoint = shapeData.Tables.TableRefGradingPoint;
+            ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
 
             ITableItemRefGradingPoint gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
@@ -439,86 +438,86 @@ namespace Lanvemex.Components.Data.Templates
             // Creating it alone does not attach it.
             IGradingPointDependencyRef dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP12";
+            dependency.ReferencedKeywordKey = "GP12";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
+            gradingPoint.SizeLabel = "SIZE_REF";
             // GP11 follows GP12 horizontally. These are the second points of the two SCHOUDER_1
             // entries.
-            gradingPoint.TemplateString = "GP11";
+            gradingPoint.Identifier = "GP11";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP10";
+            dependency.ReferencedKeywordKey = "GP10";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
+            gradingPoint.SizeLabel = "SIZE_REF";
             // GP09 and GP10 form the SCHOUDER_1 first pair. Together with GP11 and GP12 this gives
             // two mutually linked pairs.
-            gradingPoint.TemplateString = "GP09";
+            gradingPoint.Identifier = "GP09";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP04";
+            dependency.ReferencedKeywordKey = "GP04";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
+            gradingPoint.SizeLabel = "SIZE_REF";
             // GP03 and GP04 are the second NECK_1 pair. GP01 and GP02, below, are the first.
-            gradingPoint.TemplateString = "GP03";
+            gradingPoint.Identifier = "GP03";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP02";
+            dependency.ReferencedKeywordKey = "GP02";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP01";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP01";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP11";
+            dependency.ReferencedKeywordKey = "GP11";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
+            gradingPoint.SizeLabel = "SIZE_REF";
             // This is the reverse link of GP11 to GP12, which closes the pair in both directions.
-            gradingPoint.TemplateString = "GP12";
+            gradingPoint.Identifier = "GP12";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP09";
+            dependency.ReferencedKeywordKey = "GP09";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP10";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP10";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP03";
+            dependency.ReferencedKeywordKey = "GP03";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP04";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP04";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_1";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP01";
+            dependency.ReferencedKeywordKey = "GP01";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP02";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP02";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
@@ -527,80 +526,80 @@ namespace Lanvemex.Components.Data.Templates
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP16";
+            dependency.ReferencedKeywordKey = "GP16";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP15";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP15";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP14";
+            dependency.ReferencedKeywordKey = "GP14";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP13";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP13";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP08";
+            dependency.ReferencedKeywordKey = "GP08";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP07";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP07";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP06";
+            dependency.ReferencedKeywordKey = "GP06";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP05";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP05";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP15";
+            dependency.ReferencedKeywordKey = "GP15";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP16";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP16";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP13";
+            dependency.ReferencedKeywordKey = "GP13";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP14";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP14";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP07";
+            dependency.ReferencedKeywordKey = "GP07";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP08";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP08";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             gradingPoint = tableRefGradingPoint.Create();
             gradingPoint.ShapeLabel = "SHAPE_2";
             dependency = gradingPoint.CreateDependency(GradingPointDependendyKind.Parallel);
             dependency.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency.ReferencePointKey = "GP05";
+            dependency.ReferencedKeywordKey = "GP05";
             gradingPoint.AddDependency(dependency);
-            gradingPoint.SizeId = "SIZE_REF";
-            gradingPoint.TemplateString = "GP06";
+            gradingPoint.SizeLabel = "SIZE_REF";
+            gradingPoint.Identifier = "GP06";
             tableRefGradingPoint.AddItem(gradingPoint);
 
             #endregion Grading points
@@ -610,16 +609,16 @@ namespace Lanvemex.Components.Data.Templates
             // The size is looked up by the same id that was written to ActiveSizeId at the start.
             // Running the template again therefore reuses this size instead of adding a second
             // one.
-            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Id == "354e1283-d72b-4725-a406-380192c1ab52");
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Id == new Guid("354e1283-d72b-4725-a406-380192c1ab52"));
             // Only a newly created size gets the name "34", the base-size flag and the id. An
             // existing size keeps whatever base-size flag it already has.
             if (shapeSize == null)
             {
                 shapeSize = shapeData.AddSize("34");
-                shapeSize.IsBaseSize = true;
+                shapeSize.IsBase = true;
                 // The id must match both the lookup above and ActiveSizeId. Otherwise a later run
                 // would not find this size and would add another.
-                shapeSize.Id = "354e1283-d72b-4725-a406-380192c1ab52";
+                shapeSize.Id = new Guid("354e1283-d72b-4725-a406-380192c1ab52");
             }
 
             #endregion Shape size
@@ -629,7 +628,7 @@ namespace Lanvemex.Components.Data.Templates
             // Existence is tested by label key 1, not by the "SHAPE_1" string assigned below. When
             // a matching shape is found, its element and line table are extended instead of a new
             // shape being created.
-            if (!shapeSize.SingleShapes.Any(shape => shape.ShapeLabel.Key == 1))
+            if (!shapeSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == 1))
             {
                 ISingleShape shape1 = shapeData.AddSingleShape(shapeSize);
                 // The element has to be created before ShapeElement is read below.
@@ -639,9 +638,9 @@ namespace Lanvemex.Components.Data.Templates
                 shape1.ShapeInputType = ShapeInputType.Manual;
                 // The label is the string used as ShapeLabel on the measurement and grading-point
                 // entries for this shape.
-                shape1.ShapeLabel = "SHAPE_1";
+                shape1.MetaData.Name = "SHAPE_1";
 
-                IShapeElement shape1Element = shape1.ShapeElement;
+                IShapeElement shape1Element = shape1.BaseShapeElement;
                 shape1Element.MirrorType = ShapeMirrorType.NotMirrored;
                 // Keys 1 to 8 are added in order, so line indexes 0 to 7 refer to keys 1 to 8 in a
                 // newly created shape.
@@ -663,13 +662,13 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // Any has just confirmed that a shape with label key 1 exists, so FirstOrDefault
                 // here finds it rather than returning null.
-                ISingleShape shape1 = shapeSize.SingleShapes.FirstOrDefault(shape => shape.ShapeLabel.Key == 1);
-                IShapeElement shape1Element = shape1.ShapeElement;
+                ISingleShape shape1 = shapeSize.SingleShapes.FirstOrDefault(shape => shape.MetaData.Key.Key == 1);
+                IShapeElement shape1Element = shape1.BaseShapeElement;
                 // The anchor is the first existing point key whose value is a multiple of 16, such
                 // as 16 or 32. When no key matches, FirstOrDefault yields the default Key16, and
                 // that value is passed on as the anchor. Keys 1 to 4 are inserted against this one
                 // anchor, while keys 5 to 8 are appended at the end.
-                Key16 anchorKey = ((IEnumerable<Key16>)shape1Element.PointKeys).FirstOrDefault(key => key.Key % 16 == 0);
+                Key16 anchorKey = ((IEnumerable<Key16>)shape1Element.GetShapeElementInternalData()).FirstOrDefault(key => key.Key % 16 == 0);
                 shape1Element.InsertPointKey(new Key16(1), anchorKey, false);
                 shape1Element.InsertPointKey(new Key16(2), anchorKey, false);
                 shape1Element.InsertPointKey(new Key16(3), anchorKey, false);
@@ -689,15 +688,15 @@ namespace Lanvemex.Components.Data.Templates
 
             // Existence is tested by label key 2. A matching shape is extended rather than
             // duplicated.
-            if (!shapeSize.SingleShapes.Any(shape => shape.ShapeLabel.Key == 2))
+            if (!shapeSize.SingleShapes.Any(shape => shape.MetaData.Key.Key == 2))
             {
                 ISingleShape shape2 = shapeData.AddSingleShape(shapeSize);
                 shape2.CreateShapeElement();
                 shape2.SetOrigin(0, 0);
                 shape2.ShapeInputType = ShapeInputType.Manual;
-                shape2.ShapeLabel = "SHAPE_2";
+                shape2.MetaData.Name = "SHAPE_2";
 
-                IShapeElement shape2Element = shape2.ShapeElement;
+                IShapeElement shape2Element = shape2.BaseShapeElement;
                 shape2Element.MirrorType = ShapeMirrorType.NotMirrored;
                 // The second shape uses point keys 9 to 16, so its keys do not overlap keys 1 to 8
                 // of the first shape.
@@ -717,12 +716,12 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // Any has just confirmed that a shape with label key 2 exists, so this lookup
                 // finds it rather than returning null.
-                ISingleShape shape2 = shapeSize.SingleShapes.FirstOrDefault(shape => shape.ShapeLabel.Key == 2);
-                IShapeElement shape2Element = shape2.ShapeElement;
+                ISingleShape shape2 = shapeSize.SingleShapes.FirstOrDefault(shape => shape.MetaData.Key.Key == 2);
+                IShapeElement shape2Element = shape2.BaseShapeElement;
                 // This branch is the same as the one for the first shape, but the anchor is the
                 // first key with remainder 8 modulo 16, such as 8 or 24. Keys 9 to 12 are inserted
                 // against it, and keys 13 to 16 are appended.
-                Key16 anchorKey = ((IEnumerable<Key16>)shape2Element.PointKeys).FirstOrDefault(key => key.Key % 16 == 8);
+                Key16 anchorKey = ((IEnumerable<Key16>)shape2Element.GetShapeElementInternalData()).FirstOrDefault(key => key.Key % 16 == 8);
                 shape2Element.InsertPointKey(new Key16(9), anchorKey, false);
                 shape2Element.InsertPointKey(new Key16(10), anchorKey, false);
                 shape2Element.InsertPointKey(new Key16(11), anchorKey, false);
@@ -767,7 +766,7 @@ namespace Lanvemex.Components.Data.Templates
             // The outer lines end on GP11, GP09, GP03 and GP01. These are the first point of each
             // horizontal grading pair.
             line.EndPointKey = "GP11";
-            line.TemplateString = "LINE_1";
+            line.KeywordKey = "LINE_1";
             line.Description = "Line 1";
             lines.AddItem(line);
 
@@ -782,7 +781,7 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP09";
-            line.TemplateString = "LINE_2";
+            line.KeywordKey = "LINE_2";
             line.Description = "Line 2";
             lines.AddItem(line);
 
@@ -800,7 +799,7 @@ namespace Lanvemex.Components.Data.Templates
             line.EndPointKey = "GP03";
             // Only the third and seventh lines get a notch count of 1.
             line.Notch.Count = 1;
-            line.TemplateString = "LINE_3";
+            line.KeywordKey = "LINE_3";
             line.Description = "Line 3";
             lines.AddItem(line);
 
@@ -815,14 +814,14 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP01";
-            line.TemplateString = "LINE_4";
+            line.KeywordKey = "LINE_4";
             line.Description = "Line 4";
             lines.AddItem(line);
 
             // Lines 5 to 8 form a second closed loop over indexes 4 to 7, marked as inside lines.
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 4;
             line.EndIndex = 5;
             line.PointCount = 2;
@@ -835,13 +834,13 @@ namespace Lanvemex.Components.Data.Templates
             // The inside lines end on GP12, GP10, GP04 and GP02, the horizontal partners of the
             // outer lines' end points.
             line.EndPointKey = "GP12";
-            line.TemplateString = "LINE_5";
+            line.KeywordKey = "LINE_5";
             line.Description = "Line 5";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 5;
             line.EndIndex = 6;
             line.Color = 0;
@@ -850,13 +849,13 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP10";
-            line.TemplateString = "LINE_6";
+            line.KeywordKey = "LINE_6";
             line.Description = "Line 6";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 6;
             line.EndIndex = 7;
             line.PointCount = 2;
@@ -868,13 +867,13 @@ namespace Lanvemex.Components.Data.Templates
             line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP04";
             line.Notch.Count = 1;
-            line.TemplateString = "LINE_7";
+            line.KeywordKey = "LINE_7";
             line.Description = "Line 7";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 7;
             // EndIndex 4 closes the inside loop back to its first point.
             line.EndIndex = 4;
@@ -884,7 +883,7 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP02";
-            line.TemplateString = "LINE_8";
+            line.KeywordKey = "LINE_8";
             line.Description = "Line 8";
             lines.AddItem(line);
         }
@@ -910,7 +909,7 @@ namespace Lanvemex.Components.Data.Templates
             line.ShapeMainLineType = ShapeMainLineType.Contour;
             // GP15 is paired horizontally with GP16, which ends line 5 below.
             line.EndPointKey = "GP15";
-            line.TemplateString = "LINE_1";
+            line.KeywordKey = "LINE_1";
             line.Description = "Line 1";
             lines.AddItem(line);
 
@@ -924,7 +923,7 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP13";
-            line.TemplateString = "LINE_2";
+            line.KeywordKey = "LINE_2";
             line.Description = "Line 2";
             lines.AddItem(line);
 
@@ -941,7 +940,7 @@ namespace Lanvemex.Components.Data.Templates
             line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP07";
             line.Notch.Count = 1;
-            line.TemplateString = "LINE_3";
+            line.KeywordKey = "LINE_3";
             line.Description = "Line 3";
             lines.AddItem(line);
 
@@ -956,13 +955,13 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP05";
-            line.TemplateString = "LINE_4";
+            line.KeywordKey = "LINE_4";
             line.Description = "Line 4";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 4;
             line.EndIndex = 5;
             line.PointCount = 2;
@@ -975,13 +974,13 @@ namespace Lanvemex.Components.Data.Templates
             // Each inside line ends on the horizontal partner of the matching outside line: GP16
             // with GP15, GP14 with GP13, GP08 with GP07, and GP06 with GP05.
             line.EndPointKey = "GP16";
-            line.TemplateString = "LINE_5";
+            line.KeywordKey = "LINE_5";
             line.Description = "Line 5";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 5;
             line.EndIndex = 6;
             line.Color = 0;
@@ -990,13 +989,13 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP14";
-            line.TemplateString = "LINE_6";
+            line.KeywordKey = "LINE_6";
             line.Description = "Line 6";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 6;
             line.EndIndex = 7;
             line.PointCount = 2;
@@ -1008,13 +1007,13 @@ namespace Lanvemex.Components.Data.Templates
             line.ShapeMainLineType = ShapeMainLineType.Contour;
             line.EndPointKey = "GP08";
             line.Notch.Count = 1;
-            line.TemplateString = "LINE_7";
+            line.KeywordKey = "LINE_7";
             line.Description = "Line 7";
             lines.AddItem(line);
 
             line = lines.Create();
             line.ShapeCurveTypeForMainLine = ShapeCurveType.Curved;
-            line.Location = LineLocation.Inside;
+            line.LineLocationForMainLine = LineLocation.Inside;
             line.StartIndex = 7;
             // EndIndex 4 closes the inside loop of the second shape.
             line.EndIndex = 4;
@@ -1024,7 +1023,7 @@ namespace Lanvemex.Components.Data.Templates
             line.EndOffset = 0;
             line.PenNumber = 1;
             line.EndPointKey = "GP06";
-            line.TemplateString = "LINE_8";
+            line.KeywordKey = "LINE_8";
             line.Description = "Line 8";
             lines.AddItem(line);
         }

@@ -607,7 +607,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A label on a point (the template 4's).
 		Label = 231,
 		// A curve to the bottom (the template 55's).
-		TOTHEBOTTOM = 232
+		TOTHEBOTTOM = 232,
+		// A curved line between its two points (the template 33's).
+		Curved = 233
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>

@@ -837,7 +837,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Distance = 1004,
 
         // A normal grading rule (the template 55's).
-        NORMAL = 1005
+        NORMAL = 1005,
+
+        // A point that follows its partner in parallel (the template 33's).
+        Parallel = 1006
     }
     #endregion
 

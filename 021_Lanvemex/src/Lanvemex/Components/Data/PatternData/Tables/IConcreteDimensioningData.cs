@@ -275,5 +275,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double LowerToleranceErp { get; set; }
 
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
+
+        /// <summary>
+        /// The text keys of the two grading points a template (setter 33) gives a value and the
+        /// factors of their distance along X and Y; each keeps what is set.
+        /// </summary>
+        string GradingPoint1Key { get; set; }
+
+        string GradingPoint2Key { get; set; }
+
+        int Xfactor { get; set; }
+
+        int Yfactor { get; set; }
     }
 }

@@ -129,5 +129,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int Decimals { get; set; }
 
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
+
+        /// <summary>
+        /// The grading point id, grading factor and grading direction a template (setter 33) gives
+        /// a size entry; each keeps what is set.
+        /// </summary>
+        Guid GradingPointId { get; set; }
+
+        int GradingFactor { get; set; }
+
+        int GradingDirection { get; set; }
     }
 }

@@ -433,5 +433,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;
+
+        /// <summary>
+        /// Whether a template's (setter 33) dimensioning is variable, the label of its shape and
+        /// the text keys of its measure offsets along X and Y; each keeps what is set.
+        /// </summary>
+        bool IsVariable { get; set; }
+
+        string ShapeLabel { get; set; }
+
+        string DimensioningMeasureOffsetX { get; set; }
+
+        string DimensioningMeasureOffsetY { get; set; }
     }
 }

@@ -174,4 +174,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<GradingPointDependenciesChangeType, IGradingPointDependencyRef>> ItemsCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefGradingPointProperties>> TableItemChanged;
+	/// <summary>
+	/// The label of the shape and the size label a template (setter 33) gives a grading point;
+	/// each keeps what is set.
+	/// </summary>
+	string ShapeLabel { get; set; }
+
+	string SizeLabel { get; set; }
+
 }

@@ -850,5 +850,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AlignmentType TextAlignment { get; set; }
 
         ShapeCurveType ShapeCurve { get; set; }
+
+        /// <summary>
+        /// The indexes of its start and end points in its element's key list, its point count,
+        /// layer, offsets, pen, the text key of its end grading point, its description and notch a
+        /// template (setter 33) gives a line; each keeps what is set.
+        /// </summary>
+        int StartIndex { get; set; }
+
+        int EndIndex { get; set; }
+
+        int PointCount { get; set; }
+
+        int Layer { get; set; }
+
+        int StartOffset { get; set; }
+
+        int EndOffset { get; set; }
+
+        int PenNumber { get; set; }
+
+        string EndPointKey { get; set; }
+
+        string Description { get; set; }
+
+        Lanvemex.Components.Data.Templates.ShapeLineNotch Notch { get; }
     } // ITableItemRefShapeLine
 } // ns

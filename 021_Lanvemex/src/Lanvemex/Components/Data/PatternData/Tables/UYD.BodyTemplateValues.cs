@@ -113,5 +113,25 @@ namespace A
             get => this.ShapeCurveTypeForMainLine;
             set => this.ShapeCurveTypeForMainLine = value;
         }
+
+        public int StartIndex { get; set; }
+
+        public int EndIndex { get; set; }
+
+        public int PointCount { get; set; }
+
+        public int Layer { get; set; }
+
+        public int StartOffset { get; set; }
+
+        public int EndOffset { get; set; }
+
+        public int PenNumber { get; set; }
+
+        public string EndPointKey { get; set; }
+
+        public string Description { get; set; }
+
+        public Lanvemex.Components.Data.Templates.ShapeLineNotch Notch { get; } = new Lanvemex.Components.Data.Templates.ShapeLineNotch();
     }
 }

@@ -24,5 +24,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
             get => this.NumberOfDecimalPlaces;
             set => this.NumberOfDecimalPlaces = value;
         }
+
+        public System.Guid GradingPointId { get; set; }
+
+        public int GradingFactor { get; set; }
+
+        public int GradingDirection { get; set; }
     }
 }

@@ -72,5 +72,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
             get => this.ToleranceMinus;
             set => this.ToleranceMinus = value;
         }
+
+        public string GradingPoint1Key { get; set; }
+
+        public string GradingPoint2Key { get; set; }
+
+        public int Xfactor { get; set; }
+
+        public int Yfactor { get; set; }
     }
 }
