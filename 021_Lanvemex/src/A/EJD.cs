@@ -760,6 +760,10 @@ namespace A
 
         public string SizeLabel { get; set; }
 
+        public string FormulaSymbol { get; set; }
+
+        public Guid RuleGuid { get; set; }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

@@ -116,5 +116,18 @@ namespace Lanvemex.Components.Data
         public const string ERROR_POSITION_MARKER = "line 1:";
 
         public const char ERROR_POSITION_SEPARATOR = ':';
+
+        /// <summary>
+        /// The shape keys of a template's (setter 7) point and rectangle shapes and the text key and
+        /// value of its point shape: the tree gives them no values (the keys 1 and 2 in their order,
+        /// the texts empty).
+        /// </summary>
+        public const ushort SK_POINT = 1;
+
+        public const ushort SK_RECTANGLE = 2;
+
+        public const string PST_KEY = "";
+
+        public const string PST_VALUE = "";
     }
 }

@@ -93,5 +93,11 @@ namespace Game.Data.PatternData.Tables
         public string DimensioningMeasureOffsetX { get; set; }
 
         public string DimensioningMeasureOffsetY { get; set; }
+
+        public System.Guid RuleGuid { get; set; }
+
+        public string SegId { get; set; }
+
+        public string RefSegId { get; set; }
     }
 }

@@ -1,9 +1,7 @@
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Base;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Native.Utilities;
 using System.Linq;
 
 namespace Lanvemex.Components.Data.Templates
@@ -25,23 +23,23 @@ namespace Lanvemex.Components.Data.Templates
             // The same size-rule GUID is used for every dimensioning entry and to find the shape
             // size further down. If one is changed, all of them must change, or the lookup at the
             // point shape section will miss and create a second size entry.
-            shapeData.Tables.SetSizeRuleGuid(System.Guid.Parse("135272"));
+            shapeData.SetSizeRuleGuid(System.Guid.Parse("135272"));
 
-            ITableRefDimensioning dimRefs = shapeData.Tables.GetTableRefDimensioning();
+            ITableRefDimensioning dimRefs = shapeData.GetTableRefDimensioning();
 
             // Each entry follows the same cycle: add, edit, and write back through
             // ReplaceTableItemDimensioning. The basic and concrete data are read out, edited, and
             // assigned back before the replace, so the edits are stored in the item.
             ITableItemRefDimensioning dim = dimRefs.AddTableItemDimensioning();
-            dim.IsLocked = true;
-            dim.FormulaSymbol = "135345";
+            dim.DontAllowModifications = true;
+            dim.FormulaReference = "135345";
             dim.RuleGuid = System.Guid.Parse("136047");
-            dim.PoiTextId = "136394";
+            dim.Identifier = "136394";
             dim.SegId = "136403";
             // The edited basic data is written back with ReplaceBasicDimensioningData below. The
             // code does not rely on edits to the fetched object reaching the item by themselves.
-            Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData dimSiz = dim.BasicDimensioningData;
-            dimSiz.SizeRuleGuid = new System.Guid("135272");
+            Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData dimSiz = dim.CreateSizeSpecificDimensioningData();
+            dimSiz.ShapeSizeId = new System.Guid("135272");
             dim.ReplaceBasicDimensioningData(dimSiz);
             Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData dimCon = dim.ConcreteDimensioningData;
             dimCon.FormulaId = "136138";
@@ -54,13 +52,13 @@ namespace Lanvemex.Components.Data.Templates
             dimRefs.ReplaceTableItemDimensioning(dim);
 
             dim = dimRefs.AddTableItemDimensioning();
-            dim.IsLocked = true;
-            dim.FormulaSymbol = "135345";
+            dim.DontAllowModifications = true;
+            dim.FormulaReference = "135345";
             dim.RuleGuid = System.Guid.Parse("136047");
-            dim.PoiTextId = "136120";
+            dim.Identifier = "136120";
             dim.SegId = "136129";
-            dimSiz = dim.BasicDimensioningData;
-            dimSiz.SizeRuleGuid = new System.Guid("135272");
+            dimSiz = dim.CreateSizeSpecificDimensioningData();
+            dimSiz.ShapeSizeId = new System.Guid("135272");
             // Only this entry sets the surrounding offset and number explicitly, both to zero. The
             // other entries keep whatever AddTableItemDimensioning gives them.
             dimSiz.SurroundingOffset = 0U;
@@ -78,12 +76,12 @@ namespace Lanvemex.Components.Data.Templates
             // "136156" here is the formula id of the second entry, and target "136138" further
             // down is the formula id of the first.
             dim = dimRefs.AddTableItemDimensioning();
-            dim.FormulaSymbol = "135345";
+            dim.FormulaReference = "135345";
             dim.RuleGuid = System.Guid.Parse("136047");
-            dim.PoiTextId = "136252";
+            dim.Identifier = "136252";
             dim.RefSegId = "136263";
-            dimSiz = dim.BasicDimensioningData;
-            dimSiz.SizeRuleGuid = new System.Guid("135272");
+            dimSiz = dim.CreateSizeSpecificDimensioningData();
+            dimSiz.ShapeSizeId = new System.Guid("135272");
             dim.ReplaceBasicDimensioningData(dimSiz);
             dimCon = dim.ConcreteDimensioningData;
             dimCon.FormulaId = "135441";
@@ -94,13 +92,13 @@ namespace Lanvemex.Components.Data.Templates
             dimRefs.ReplaceTableItemDimensioning(dim);
 
             dim = dimRefs.AddTableItemDimensioning();
-            dim.IsLocked = false;
-            dim.FormulaSymbol = "74527";
+            dim.DontAllowModifications = false;
+            dim.FormulaReference = "74527";
             dim.RuleGuid = System.Guid.Parse("136047");
-            dim.PoiTextId = "136412";
+            dim.Identifier = "136412";
             dim.SegId = "136403";
-            dimSiz = dim.BasicDimensioningData;
-            dimSiz.SizeRuleGuid = new System.Guid("135272");
+            dimSiz = dim.CreateSizeSpecificDimensioningData();
+            dimSiz.ShapeSizeId = new System.Guid("135272");
             dim.ReplaceBasicDimensioningData(dimSiz);
             // The concrete data is assigned twice. The second read starts from what the first
             // assignment stored, so the values of the second block are the ones left on this
@@ -120,12 +118,12 @@ namespace Lanvemex.Components.Data.Templates
             dimRefs.ReplaceTableItemDimensioning(dim);
 
             dim = dimRefs.AddTableItemDimensioning();
-            dim.FormulaSymbol = "135345";
+            dim.FormulaReference = "135345";
             dim.RuleGuid = System.Guid.Parse("136047");
-            dim.PoiTextId = "136219";
+            dim.Identifier = "136219";
             dim.RefSegId = "136230";
-            dimSiz = dim.BasicDimensioningData;
-            dimSiz.SizeRuleGuid = new System.Guid("135272");
+            dimSiz = dim.CreateSizeSpecificDimensioningData();
+            dimSiz.ShapeSizeId = new System.Guid("135272");
             dim.ReplaceBasicDimensioningData(dimSiz);
             dimCon = dim.ConcreteDimensioningData;
             dimCon.FormulaId = "135441";
@@ -136,12 +134,12 @@ namespace Lanvemex.Components.Data.Templates
             dimRefs.ReplaceTableItemDimensioning(dim);
 
             dim = dimRefs.AddTableItemDimensioning();
-            dim.FormulaSymbol = "74527";
+            dim.FormulaReference = "74527";
             dim.RuleGuid = System.Guid.Parse("136047");
-            dim.PoiTextId = "136241";
+            dim.Identifier = "136241";
             dim.RefSegId = "136230";
-            dimSiz = dim.BasicDimensioningData;
-            dimSiz.SizeRuleGuid = new System.Guid("135272");
+            dimSiz = dim.CreateSizeSpecificDimensioningData();
+            dimSiz.ShapeSizeId = new System.Guid("135272");
             dim.ReplaceBasicDimensioningData(dimSiz);
             dimCon = dim.ConcreteDimensioningData;
             dimCon.FormulaId = "135486";
@@ -155,46 +153,46 @@ namespace Lanvemex.Components.Data.Templates
             // paired horizontally, and "136156" and "136165" vertically. These are the same pairs
             // used as formula and target ids in the first two dimensioning entries, so renaming
             // one id means renaming it in both tables.
-            ITableRefGradingPoint dimGPRefs = shapeData.Tables.GetTableRefGradingPoint();
+            ITableRefGradingPoint dimGPRefs = shapeData.GetTableRefGradingPoint();
 
             ITableItemRefGradingPoint gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
-            IGradingPointDependencyRef gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            IGradingPointDependencyRef gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpd.GradePtSymbol = "136147";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136147";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136138";
+            gp.Identifier = "136138";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpd.GradePtSymbol = "136165";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136165";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136156";
+            gp.Identifier = "136156";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpd.GradePtSymbol = "136138";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136138";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136147";
+            gp.Identifier = "136147";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "135345";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpd.GradePtSymbol = "136156";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136156";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136165";
+            gp.Identifier = "136165";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             // The last four grading points repeat the pairing for the rectangle formula "74527".
@@ -202,42 +200,42 @@ namespace Lanvemex.Components.Data.Templates
             // matching the fourth dimensioning entry.
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpd.GradePtSymbol = "136192";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136192";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136183";
+            gp.Identifier = "136183";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpd.GradePtSymbol = "136210";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136210";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136201";
+            gp.Identifier = "136201";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpd.GradePtSymbol = "136183";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136183";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136192";
+            gp.Identifier = "136192";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             gp = dimGPRefs.AddTableItemGradingPoint();
             gp.FormulaSymbol = "74527";
-            gpd = gp.NewGradingPointDependency(GradingPointDependendyKind.Parallel);
+            gpd = gp.CreateDependency(GradingPointDependendyKind.Parallel);
             gpd.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpd.GradePtSymbol = "136201";
-            gp.AddGradingPointDependency(gpd);
+            gpd.ReferencedKeywordKey = "136201";
+            gp.AddDependency(gpd);
             gp.RuleGuid = System.Guid.Parse("136047");
-            gp.PoiTextId = "136210";
+            gp.Identifier = "136210";
             dimGPRefs.AddTableItemGradingPoint(gp);
 
             //pointshape
@@ -257,7 +255,7 @@ namespace Lanvemex.Components.Data.Templates
             // Otherwise the existing one is updated in the else branch.
             if (!pointType.GetShapes().Any(singleShape => singleShape.GetShapeType().Key == Constants.SK_POINT))
             {
-                ISingleShape pointShape = shapeData.NewShape(pointType);
+                ISingleShape pointShape = shapeData.CreateSingleShape(pointType);
 
                 IShapeElement pointShapeElement = pointShape.GetShapeElement();
                 pointShape.SetTextKey(Constants.PST_KEY, Constants.PST_VALUE);
@@ -266,7 +264,7 @@ namespace Lanvemex.Components.Data.Templates
                 // entries above, which links this shape to them.
                 pointShape.SetFormulaId("135345");
 
-                Lanvemex.Components.Data.PatternData.Shape.IShapeElement circleShapeElement = pointShape.GetRootShapeElement();
+                Lanvemex.Components.Data.PatternData.Shape.IShapeElement circleShapeElement = pointShape.BaseShapeElement;
                 circleShapeElement.SetMirrorType(PatternData.Shape.ShapeMirrorType.NotMirrored);
                 // A new point shape gets connectors 1 to 4, one for each line added below. Type
                 // numbers 1 to 4 on the lines match these connector keys.
@@ -275,7 +273,7 @@ namespace Lanvemex.Components.Data.Templates
                 circleShapeElement.AddConnector(new Key16((ushort)0x3U));
                 circleShapeElement.AddConnector(new Key16((ushort)0x4U));
 
-                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine circlePointLines = pointShape.GetTableRefShapeLines();
+                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine circlePointLines = pointShape.TableShapeLine;
 
                 Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine line = circlePointLines.AddTableItemShapeLine();
                 line.SetShapeCurveType(PatternData.Shape.ShapeCurveType.Circle);
@@ -291,7 +289,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetHAngleFlip(0U);
                 // 0x32 is 50 points per line, the same count the update branch writes as the
                 // decimal 50.
-                line.SetPointCount((ushort)0x32U);
+                line.PointCount = (ushort)0x32U;
                 line.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 // Each line's formula symbol is one of the grading-point ids "136138", "136147",
                 // "136156" or "136165". This ties the drawn line to the graded point.
@@ -312,7 +310,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount((ushort)0x32U);
+                line.PointCount = (ushort)0x32U;
                 line.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 line.SetFormulaSymbol("136147");
                 line.SetPointText("136304");
@@ -328,7 +326,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount((ushort)0x32U);
+                line.PointCount = (ushort)0x32U;
                 // This line and the fourth one set no main line type, unlike the first two, so
                 // they keep the value AddTableItemShapeLine gives them.
                 line.SetFormulaSymbol("136156");
@@ -346,7 +344,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount((ushort)0x32U);
+                line.PointCount = (ushort)0x32U;
                 line.SetFormulaSymbol("136165");
                 line.SetPointText("136364");
                 line.SetOffsetXY(new System.Windows.Point(-35.0, 5.0));
@@ -358,10 +356,10 @@ namespace Lanvemex.Components.Data.Templates
                 // This search uses the same predicate as the Any check above, so a match exists in
                 // this branch.
                 ISingleShape pointShape = pointType.GetShapes().FirstOrDefault(singleShape1 => singleShape1.GetShapeType().Key == Constants.SK_POINT);
-                IShapeElement pointShapeElement = pointShape.GetRootShapeElement();
+                IShapeElement pointShapeElement = pointShape.BaseShapeElement;
                 // This selects the first subshape whose low byte is 0x0F. For example, 0x120F %
                 // 0x100 = 0x0F matches, while 0x1210 does not.
-                Key16 circleShape = pointShapeElement.GetSubshapeKeys().FirstOrDefault(subshapeKey => subshapeKey.Key % 0x100U == 0xFU);
+                Key16 circleShape = pointShapeElement.GetShapeElementInternalData().FirstOrDefault(subshapeKey => subshapeKey.Key % 0x100U == 0xFU);
                 // Connectors 0xC and 0x10 are removed from that subshape before connectors 1 and 2
                 // are added again. Only two connectors are added here, against four for a new
                 // shape.
@@ -371,7 +369,7 @@ namespace Lanvemex.Components.Data.Templates
                 pointShapeElement.AddConnector(new Key16((ushort)0x1U));
                 pointShapeElement.AddConnector(new Key16((ushort)0x2U));
 
-                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine circlePointLines = pointShape.GetTableRefShapeLines();
+                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine circlePointLines = pointShape.TableShapeLine;
 
                 // The update branch appends four lines with the same settings as a new shape, so
                 // an existing shape gains these lines in addition to the ones it already has.
@@ -386,7 +384,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount(50);
+                line.PointCount = 50;
                 line.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 line.SetFormulaSymbol("136138");
                 line.SetPointText("136274");
@@ -403,7 +401,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount(50);
+                line.PointCount = 50;
                 line.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 line.SetFormulaSymbol("136147");
                 line.SetPointText("136304");
@@ -419,7 +417,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount(50);
+                line.PointCount = 50;
                 line.SetFormulaSymbol("136156");
                 line.SetPointText("136334");
                 line.SetOffsetXY(new System.Windows.Point(10.0, 40.0));
@@ -435,7 +433,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.SetVAngleEnd(5000U);
                 line.SetHAngle(0U);
                 line.SetHAngleFlip(0U);
-                line.SetPointCount(50);
+                line.PointCount = 50;
                 line.SetFormulaSymbol("136165");
                 line.SetPointText("136364");
                 line.SetOffsetXY(new System.Windows.Point(-35.0, 5.0));
@@ -445,7 +443,7 @@ namespace Lanvemex.Components.Data.Templates
             //rectshape
             if (!pointType.GetShapes().Any(singleShape => singleShape.GetShapeType().Key == Constants.SK_RECTANGLE))
             {
-                ISingleShape rectShape = shapeData.NewShape(pointType);
+                ISingleShape rectShape = shapeData.CreateSingleShape(pointType);
 
                 IShapeElement rectShapeElement = rectShape.GetShapeElement();
                 rectShape.SetTextKey(Constants.PST_KEY, Constants.PST_VALUE);
@@ -454,7 +452,7 @@ namespace Lanvemex.Components.Data.Templates
                 // which links this shape to them.
                 rectShape.SetFormulaId("74527");
 
-                Lanvemex.Components.Data.PatternData.Shape.IShapeElement rectSquareShapeElement = rectShape.GetRootShapeElement();
+                Lanvemex.Components.Data.PatternData.Shape.IShapeElement rectSquareShapeElement = rectShape.BaseShapeElement;
                 rectSquareShapeElement.SetMirrorType(PatternData.Shape.ShapeMirrorType.NotMirrored);
                 rectSquareShapeElement.AddConnector(new Key16((ushort)0x1U));
                 rectSquareShapeElement.AddConnector(new Key16((ushort)0x2U));
@@ -462,7 +460,7 @@ namespace Lanvemex.Components.Data.Templates
                 rectSquareShapeElement.AddConnector(new Key16((ushort)0x5U));
                 rectSquareShapeElement.AddConnector(new Key16((ushort)0x6U));
 
-                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine rectPointLines = rectShape.GetTableRefShapeLines();
+                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine rectPointLines = rectShape.TableShapeLine;
 
                 Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine circleLine = rectPointLines.AddTableItemShapeLine();
                 circleLine.SetShapeCurveType(PatternData.Shape.ShapeCurveType.Circle);
@@ -473,7 +471,7 @@ namespace Lanvemex.Components.Data.Templates
                 circleLine.SetVAngleEnd(5000U);
                 circleLine.SetHAngle(0U);
                 circleLine.SetHAngleFlip(0U);
-                circleLine.SetPointCount(50);
+                circleLine.PointCount = 50;
                 circleLine.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 // The rectangle lines use the grading-point ids "136183", "136192", "136201" and
                 // "136210" of the "74527" group. The point texts are reused from the point marker.
@@ -494,7 +492,7 @@ namespace Lanvemex.Components.Data.Templates
                 circleLine.SetVAngleEnd(0x1770U);
                 circleLine.SetHAngle(0U);
                 circleLine.SetHAngleFlip(0U);
-                circleLine.SetPointCount(50);
+                circleLine.PointCount = 50;
                 circleLine.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 circleLine.SetFormulaSymbol("136192");
                 circleLine.SetPointText("136304");
@@ -504,14 +502,14 @@ namespace Lanvemex.Components.Data.Templates
                 Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine rectLine = rectPointLines.AddTableItemShapeLine();
                 // The two lines from here set no type number and no main line type, so both keep
                 // the values AddTableItemShapeLine gives them.
-                rectLine.SetShapeCurveType(PatternData.Shape.ShapeCurveType.Streak);
+                rectLine.SetShapeCurveType(PatternData.Shape.ShapeCurveType.Line);
                 rectLine.SetConnectionLowerBorder(0x3E8U);
                 rectLine.SetConnectionUpperBorder(3000U);
                 rectLine.SetVAngleStart(0xBB8U);
                 rectLine.SetVAngleEnd(0x1770U);
                 rectLine.SetHAngle(0U);
                 rectLine.SetHAngleFlip(0U);
-                rectLine.SetPointCount(50);
+                rectLine.PointCount = 50;
                 rectLine.SetFormulaSymbol("136201");
                 rectLine.SetPointText("136334");
                 // This offset of (1, 4) is the only one not shared with the point marker.
@@ -527,7 +525,7 @@ namespace Lanvemex.Components.Data.Templates
                 rectLine.SetVAngleEnd(0x1770U);
                 rectLine.SetHAngle(0U);
                 rectLine.SetHAngleFlip(0U);
-                rectLine.SetPointCount(50);
+                rectLine.PointCount = 50;
                 rectLine.SetFormulaSymbol("136210");
                 rectLine.SetPointText("136364");
                 rectLine.SetOffsetXY(new System.Windows.Point(-10.0, 20.0));
@@ -538,10 +536,10 @@ namespace Lanvemex.Components.Data.Templates
                 // This search uses the same predicate as the Any check, so a rectangle shape
                 // exists in this branch.
                 ISingleShape rectShape = pointType.GetShapes().FirstOrDefault(singleShape1 => singleShape1.GetShapeType().Key == Constants.SK_RECTANGLE);
-                IShapeElement rectShapeElement = rectShape.GetRootShapeElement();
+                IShapeElement rectShapeElement = rectShape.BaseShapeElement;
                 // The rectangle's subshape is the first key whose low byte is 0x10, for example
                 // 0x1310 % 0x100 = 0x10. The point shape uses 0x0F instead.
-                Key16 rectSquareShape = rectShapeElement.GetSubshapeKeys().FirstOrDefault(subshapeKey => subshapeKey.Key % 0x100U == 0x10U);
+                Key16 rectSquareShape = rectShapeElement.GetShapeElementInternalData().FirstOrDefault(subshapeKey => subshapeKey.Key % 0x100U == 0x10U);
                 // Connectors 0xC and 0x10 are removed before 1 and 2 are added again, the same
                 // sequence as the point update.
                 rectShapeElement.RemoveConnector(new Key16((ushort)0xCU), rectSquareShape, false);
@@ -550,7 +548,7 @@ namespace Lanvemex.Components.Data.Templates
                 rectShapeElement.AddConnector(new Key16((ushort)0x1U));
                 rectShapeElement.AddConnector(new Key16((ushort)0x2U));
 
-                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine rectPointLines = rectShape.GetTableRefShapeLines();
+                Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine rectPointLines = rectShape.TableShapeLine;
 
                 // These four lines repeat the new-rectangle settings and are appended to the
                 // shape's existing lines. Keep them in step with the creation branch.
@@ -563,7 +561,7 @@ namespace Lanvemex.Components.Data.Templates
                 circleLine.SetVAngleEnd(5000U);
                 circleLine.SetHAngle(0U);
                 circleLine.SetHAngleFlip(0U);
-                circleLine.SetPointCount(50);
+                circleLine.PointCount = 50;
                 circleLine.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 circleLine.SetFormulaSymbol("136183");
                 circleLine.SetPointText("136274");
@@ -580,7 +578,7 @@ namespace Lanvemex.Components.Data.Templates
                 circleLine.SetVAngleEnd(0x1770U);
                 circleLine.SetHAngle(0U);
                 circleLine.SetHAngleFlip(0U);
-                circleLine.SetPointCount(50);
+                circleLine.PointCount = 50;
                 circleLine.SetMainLineType(PatternData.Shape.ShapeMainLineType.Solid);
                 circleLine.SetFormulaSymbol("136192");
                 circleLine.SetPointText("136304");
@@ -588,14 +586,14 @@ namespace Lanvemex.Components.Data.Templates
                 rectPointLines.AddTableItemShapeLine(circleLine);
 
                 Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine rectLine = rectPointLines.AddTableItemShapeLine();
-                rectLine.SetShapeCurveType(PatternData.Shape.ShapeCurveType.Streak);
+                rectLine.SetShapeCurveType(PatternData.Shape.ShapeCurveType.Line);
                 rectLine.SetConnectionLowerBorder(0x3E8U);
                 rectLine.SetConnectionUpperBorder(3000U);
                 rectLine.SetVAngleStart(0xBB8U);
                 rectLine.SetVAngleEnd(0x1770U);
                 rectLine.SetHAngle(0U);
                 rectLine.SetHAngleFlip(0U);
-                rectLine.SetPointCount(50);
+                rectLine.PointCount = 50;
                 rectLine.SetFormulaSymbol("136201");
                 rectLine.SetPointText("136334");
                 rectLine.SetOffsetXY(new System.Windows.Point(1.0, 4.0));
@@ -610,7 +608,7 @@ namespace Lanvemex.Components.Data.Templates
                 rectLine.SetVAngleEnd(0x1770U);
                 rectLine.SetHAngle(0U);
                 rectLine.SetHAngleFlip(0U);
-                rectLine.SetPointCount(50);
+                rectLine.PointCount = 50;
                 rectLine.SetFormulaSymbol("136210");
                 rectLine.SetPointText("136364");
                 rectLine.SetOffsetXY(new System.Windows.Point(-10.0, 20.0));

@@ -177,5 +177,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// print pages (MeasurementPrintLayout).
 		/// </summary>
 		string OriginNumber { get; set; }
+
+		/// <summary>
+		/// Whether a template (setter 7) locks the size; keeps what is set.
+		/// </summary>
+		bool IsLocked { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -609,7 +609,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A curve to the bottom (the template 55's).
 		TOTHEBOTTOM = 232,
 		// A curved line between its two points (the template 33's).
-		Curved = 233
+		Curved = 233,
+		// A circle (the template 7's).
+		Circle = 234
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -785,6 +787,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Manual = 100,
 		// A shape entered by its silhouette (the template 80's).
 		Silhouette = 230,
+		// A point and a rectangle shape (the template 7's).
+		Point = 231,
+		Rectangle = 232,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1341,6 +1346,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Diff = 148,
 		DiffWithRadius = 149,
 		Right = 150,
-		RecreatableObject = 151
+		RecreatableObject = 151,
+		// A solid line (the template 7's).
+		Solid = 232
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

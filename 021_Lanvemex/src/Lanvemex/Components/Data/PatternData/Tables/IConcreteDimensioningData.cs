@@ -287,5 +287,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int Xfactor { get; set; }
 
         int Yfactor { get; set; }
+
+        /// <summary>
+        /// The text ids of the grading points a template's (setter 7) value runs from and to and
+        /// the kinds of those points (one bit each); each keeps what is set.
+        /// </summary>
+        string FormulaId { get; set; }
+
+        string TargetFormulaId { get; set; }
+
+        uint OriginPointKind { get; set; }
+
+        uint TargetPointKind { get; set; }
     }
 }

@@ -139,5 +139,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int GradingFactor { get; set; }
 
         int GradingDirection { get; set; }
+
+        /// <summary>
+        /// The surrounding offset and number a template (setter 7) gives a size entry; each keeps
+        /// what is set.
+        /// </summary>
+        uint SurroundingOffset { get; set; }
+
+        int SurroundingNumber { get; set; }
     }
 }

@@ -445,5 +445,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string DimensioningMeasureOffsetX { get; set; }
 
         string DimensioningMeasureOffsetY { get; set; }
+
+        /// <summary>
+        /// The rule id and the text ids of its segment and reference segment a template (setter 7)
+        /// gives a dimensioning; each keeps what is set.
+        /// </summary>
+        Guid RuleGuid { get; set; }
+
+        string SegId { get; set; }
+
+        string RefSegId { get; set; }
     }
 }

@@ -182,4 +182,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	string SizeLabel { get; set; }
 
+	/// <summary>
+	/// The formula symbol and rule id a template (setter 7) gives a grading point; each keeps what
+	/// is set.
+	/// </summary>
+	string FormulaSymbol { get; set; }
+
+	Guid RuleGuid { get; set; }
+
 }

@@ -30,5 +30,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int GradingFactor { get; set; }
 
         public int GradingDirection { get; set; }
+
+        public uint SurroundingOffset { get; set; }
+
+        public int SurroundingNumber { get; set; }
     }
 }

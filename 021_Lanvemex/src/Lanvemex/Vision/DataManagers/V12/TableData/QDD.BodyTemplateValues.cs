@@ -80,5 +80,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int Xfactor { get; set; }
 
         public int Yfactor { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public string TargetFormulaId { get; set; }
+
+        public uint OriginPointKind { get; set; }
+
+        public uint TargetPointKind { get; set; }
     }
 }
