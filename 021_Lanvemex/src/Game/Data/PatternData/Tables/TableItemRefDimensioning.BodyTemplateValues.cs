@@ -99,5 +99,7 @@ namespace Game.Data.PatternData.Tables
         public string SegId { get; set; }
 
         public string RefSegId { get; set; }
+
+        public string ParentKey { get; set; }
     }
 }

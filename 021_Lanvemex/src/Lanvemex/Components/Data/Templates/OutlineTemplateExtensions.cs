@@ -4,8 +4,8 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the outline template (setter 33) writes its shapes: a shape's origin goes
-    /// to the property bag; an element's point keys are its ordered key list
+    /// The forms in which the outline templates (setters 33 and 119) write their shapes: a shape's
+    /// origin and layout position go to the property bag; an element's point keys are its ordered key list
     /// (<see cref="TableDataTemplateExtensions.GetShapeElementInternalData"/>), a key inserted goes
     /// before its anchor (<see cref="GradeClassTemplateExtensions.Insert"/>).
     /// </summary>
@@ -17,6 +17,11 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void InsertPointKey(this IShapeElement element, Key16 key, Key16 anchor, bool addIfMissing) =>
             element.Insert(key, anchor, addIfMissing);
+
+        internal static void ReplacePointKey(this IShapeElement element, Key16 key, Key16 replaced, bool addIfMissing) =>
+            element.SetShapeElementInternalDataReplace(key, replaced, addIfMissing);
+
+        internal static void SetLayoutPosition(this ISingleShape shape, int x, int y) => shape.SetS("LayoutPosition", Tuple.Create(x, y));
     }
 
     /// <summary>

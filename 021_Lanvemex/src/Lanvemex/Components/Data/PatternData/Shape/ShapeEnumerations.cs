@@ -436,7 +436,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A mark at its given position on the line (the template 111's).
 		Pos = 30,
 		// A mark on the step above its line, which moves with the step's last copy (added at the end).
-		StepAbove = 40
+		StepAbove = 40,
+		// On top of the line (the template 119's).
+		Top = 50
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -458,6 +460,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SpikeLine,
 		// A mark standing for an added grading point (the fabric piece business's; added at the end).
 		AdditionalPoint,
+		// A triangle mark (the template 119's).
+		Triangle,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -611,7 +615,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A curved line between its two points (the template 33's).
 		Curved = 233,
 		// A circle (the template 7's).
-		Circle = 234
+		Circle = 234,
+		// An elliptical arc (the template 119's).
+		EllipticalArc = 235
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -622,6 +628,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right structure side.</summary>
 		Right,
+
+		// On all sides (the template 119's).
+		AllSides,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -706,6 +715,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		BottomRight = 232,
 		// To the bottom (the template 55's).
 		TOTHEBOTTOM = 233,
+		// Outside the element (the template 119's).
+		Outside = 234,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -790,6 +801,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A point and a rectangle shape (the template 7's).
 		Point = 231,
 		Rectangle = 232,
+		// A shape entered by its points (the template 119's).
+		Points = 233,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1348,6 +1361,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Right = 150,
 		RecreatableObject = 151,
 		// A solid line (the template 7's).
-		Solid = 232
+		Solid = 232,
+		// A line open to the left and one open to the right (the template 119's).
+		LeftOpenLine = 233,
+		RightOpenLine = 234
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

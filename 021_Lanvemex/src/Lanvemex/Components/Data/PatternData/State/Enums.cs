@@ -840,7 +840,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         NORMAL = 1005,
 
         // A point that follows its partner in parallel (the template 33's).
-        Parallel = 1006
+        Parallel = 1006,
+
+        // The template 119's kinds: graded in points, by the circumference length, the girth, the
+        // height for the inside and the outside seam, the width, composed in Y, by reference.
+        GradeInPoints = 1007,
+        CircumferenceLength = 1008,
+        Girth = 1009,
+        HeightForInsideSeam = 1010,
+        HeightForOutsideSeam = 1011,
+        Breite = 1012,
+        CompositeY = 1013,
+        Reference = 1014
     }
     #endregion
 

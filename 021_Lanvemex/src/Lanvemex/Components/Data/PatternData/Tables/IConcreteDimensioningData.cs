@@ -299,5 +299,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         uint OriginPointKind { get; set; }
 
         uint TargetPointKind { get; set; }
+
+        /// <summary>
+        /// The angle (degrees) a template (setter 119) gives a value; keeps what is set.
+        /// </summary>
+        double Angle { get; set; }
     }
 }

@@ -455,5 +455,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string SegId { get; set; }
 
         string RefSegId { get; set; }
+
+        /// <summary>
+        /// The text key of the parent a template's (setter 119) dimensioning is grouped under; keeps
+        /// what is set.
+        /// </summary>
+        string ParentKey { get; set; }
     }
 }

@@ -864,9 +864,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int Layer { get; set; }
 
-        int StartOffset { get; set; }
+        double StartOffset { get; set; }
 
-        int EndOffset { get; set; }
+        double EndOffset { get; set; }
 
         int PenNumber { get; set; }
 
@@ -875,5 +875,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Description { get; set; }
 
         Lanvemex.Components.Data.Templates.ShapeLineNotch Notch { get; }
+
+        /// <summary>
+        /// The pen style, colour and width, direction, repetitions, the text keys of its grading
+        /// point, linked item and style and the key of the line it joins a template (setter 119)
+        /// gives a line; each keeps what is set.
+        /// </summary>
+        int PenStyle { get; set; }
+
+        int PenColor { get; set; }
+
+        int PenWidth { get; set; }
+
+        int Direction { get; set; }
+
+        int Repetitions { get; set; }
+
+        string PointKey { get; set; }
+
+        string LinkedKey { get; set; }
+
+        string Style { get; set; }
+
+        Key16 JoinKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

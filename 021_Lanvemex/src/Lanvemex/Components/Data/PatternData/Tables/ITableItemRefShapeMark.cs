@@ -101,5 +101,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         bool Hidden { get; set; }
         event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> TableItemChanged;
+
+        /// <summary>
+        /// The index, position relative to its line, offset in pixels and the text keys of its
+        /// point, linked item and own item a template (setter 119) gives a mark; each keeps what is
+        /// set.
+        /// </summary>
+        int Index { get; set; }
+
+        Position<double> RelativePosition { get; set; }
+
+        Position<int> PixelOffset { get; set; }
+
+        string PointKey { get; set; }
+
+        string LinkedKey { get; set; }
+
+        string ItemKey { get; set; }
     }
 }

@@ -122,9 +122,9 @@ namespace A
 
         public int Layer { get; set; }
 
-        public int StartOffset { get; set; }
+        public double StartOffset { get; set; }
 
-        public int EndOffset { get; set; }
+        public double EndOffset { get; set; }
 
         public int PenNumber { get; set; }
 
@@ -133,5 +133,23 @@ namespace A
         public string Description { get; set; }
 
         public Lanvemex.Components.Data.Templates.ShapeLineNotch Notch { get; } = new Lanvemex.Components.Data.Templates.ShapeLineNotch();
+
+        public int PenStyle { get; set; }
+
+        public int PenColor { get; set; }
+
+        public int PenWidth { get; set; }
+
+        public int Direction { get; set; }
+
+        public int Repetitions { get; set; }
+
+        public string PointKey { get; set; }
+
+        public string LinkedKey { get; set; }
+
+        public string Style { get; set; }
+
+        public Lanvemex.Components.Data.Key16 JoinKey { get; set; }
     }
 }

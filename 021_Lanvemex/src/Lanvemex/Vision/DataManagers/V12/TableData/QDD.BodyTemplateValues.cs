@@ -88,5 +88,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public uint OriginPointKind { get; set; }
 
         public uint TargetPointKind { get; set; }
+
+        public double Angle { get; set; }
     }
 }

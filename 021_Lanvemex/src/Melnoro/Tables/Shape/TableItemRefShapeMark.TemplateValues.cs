@@ -1,0 +1,23 @@
+using Lanvemex.Components.Data;
+
+namespace Melnoro.Tables.Shape
+{
+    /// <summary>
+    /// The values a template (setter 119) gives a mark and the mark holds nowhere else: each keeps
+    /// what is set.
+    /// </summary>
+    internal sealed partial class TableItemRefShapeMark
+    {
+        public int Index { get; set; }
+
+        public Position<double> RelativePosition { get; set; }
+
+        public Position<int> PixelOffset { get; set; }
+
+        public string PointKey { get; set; }
+
+        public string LinkedKey { get; set; }
+
+        public string ItemKey { get; set; }
+    }
+}
