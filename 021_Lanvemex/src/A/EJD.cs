@@ -756,6 +756,14 @@ namespace A
 
         public int Code { get; set; }
 
+        public string ShapeLabel { get; set; }
+
+        public string SizeLabel { get; set; }
+
+        public string FormulaSymbol { get; set; }
+
+        public Guid RuleGuid { get; set; }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

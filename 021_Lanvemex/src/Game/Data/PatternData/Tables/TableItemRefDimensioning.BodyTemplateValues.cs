@@ -85,5 +85,21 @@ namespace Game.Data.PatternData.Tables
             get => this.Identifier;
             set => this.Identifier = value;
         }
+
+        public bool IsVariable { get; set; }
+
+        public string ShapeLabel { get; set; }
+
+        public string DimensioningMeasureOffsetX { get; set; }
+
+        public string DimensioningMeasureOffsetY { get; set; }
+
+        public System.Guid RuleGuid { get; set; }
+
+        public string SegId { get; set; }
+
+        public string RefSegId { get; set; }
+
+        public string ParentKey { get; set; }
     }
 }

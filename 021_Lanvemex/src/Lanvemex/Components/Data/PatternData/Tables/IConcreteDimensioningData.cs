@@ -275,5 +275,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double LowerToleranceErp { get; set; }
 
         event EventHandler<EventArgs<ConcreteDimensioningDataProperties>> Changed;
+
+        /// <summary>
+        /// The text keys of the two grading points a template (setter 33) gives a value and the
+        /// factors of their distance along X and Y; each keeps what is set.
+        /// </summary>
+        string GradingPoint1Key { get; set; }
+
+        string GradingPoint2Key { get; set; }
+
+        int Xfactor { get; set; }
+
+        int Yfactor { get; set; }
+
+        /// <summary>
+        /// The text ids of the grading points a template's (setter 7) value runs from and to and
+        /// the kinds of those points (one bit each); each keeps what is set.
+        /// </summary>
+        string FormulaId { get; set; }
+
+        string TargetFormulaId { get; set; }
+
+        uint OriginPointKind { get; set; }
+
+        uint TargetPointKind { get; set; }
+
+        /// <summary>
+        /// The angle (degrees) a template (setter 119) gives a value; keeps what is set.
+        /// </summary>
+        double Angle { get; set; }
     }
 }

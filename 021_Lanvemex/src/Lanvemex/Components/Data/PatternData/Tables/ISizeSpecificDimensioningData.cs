@@ -129,5 +129,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int Decimals { get; set; }
 
         event EventHandler<EventArgs<SizeSpecificDimensioningDataProperties>> Changed;
+
+        /// <summary>
+        /// The grading point id, grading factor and grading direction a template (setter 33) gives
+        /// a size entry; each keeps what is set.
+        /// </summary>
+        Guid GradingPointId { get; set; }
+
+        int GradingFactor { get; set; }
+
+        int GradingDirection { get; set; }
+
+        /// <summary>
+        /// The surrounding offset and number a template (setter 7) gives a size entry; each keeps
+        /// what is set.
+        /// </summary>
+        uint SurroundingOffset { get; set; }
+
+        int SurroundingNumber { get; set; }
     }
 }

@@ -433,5 +433,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         event EventHandler<EventArgs<ConcreteDimensioningDataChangeType, IConcreteDimensioningData>> ConcreteDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<SizeSpecificDimensioningDataChangeType, ISizeSpecificDimensioningData>> SizeSpecificDimensioningDataCollectionChanged;
         event EventHandler<EventArgs<TableItemRefDimensioningProperties>> TableItemChanged;
+
+        /// <summary>
+        /// Whether a template's (setter 33) dimensioning is variable, the label of its shape and
+        /// the text keys of its measure offsets along X and Y; each keeps what is set.
+        /// </summary>
+        bool IsVariable { get; set; }
+
+        string ShapeLabel { get; set; }
+
+        string DimensioningMeasureOffsetX { get; set; }
+
+        string DimensioningMeasureOffsetY { get; set; }
+
+        /// <summary>
+        /// The rule id and the text ids of its segment and reference segment a template (setter 7)
+        /// gives a dimensioning; each keeps what is set.
+        /// </summary>
+        Guid RuleGuid { get; set; }
+
+        string SegId { get; set; }
+
+        string RefSegId { get; set; }
+
+        /// <summary>
+        /// The text key of the parent a template's (setter 119) dimensioning is grouped under; keeps
+        /// what is set.
+        /// </summary>
+        string ParentKey { get; set; }
     }
 }

@@ -850,5 +850,53 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AlignmentType TextAlignment { get; set; }
 
         ShapeCurveType ShapeCurve { get; set; }
+
+        /// <summary>
+        /// The indexes of its start and end points in its element's key list, its point count,
+        /// layer, offsets, pen, the text key of its end grading point, its description and notch a
+        /// template (setter 33) gives a line; each keeps what is set.
+        /// </summary>
+        int StartIndex { get; set; }
+
+        int EndIndex { get; set; }
+
+        int PointCount { get; set; }
+
+        int Layer { get; set; }
+
+        double StartOffset { get; set; }
+
+        double EndOffset { get; set; }
+
+        int PenNumber { get; set; }
+
+        string EndPointKey { get; set; }
+
+        string Description { get; set; }
+
+        Lanvemex.Components.Data.Templates.ShapeLineNotch Notch { get; }
+
+        /// <summary>
+        /// The pen style, colour and width, direction, repetitions, the text keys of its grading
+        /// point, linked item and style and the key of the line it joins a template (setter 119)
+        /// gives a line; each keeps what is set.
+        /// </summary>
+        int PenStyle { get; set; }
+
+        int PenColor { get; set; }
+
+        int PenWidth { get; set; }
+
+        int Direction { get; set; }
+
+        int Repetitions { get; set; }
+
+        string PointKey { get; set; }
+
+        string LinkedKey { get; set; }
+
+        string Style { get; set; }
+
+        Key16 JoinKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

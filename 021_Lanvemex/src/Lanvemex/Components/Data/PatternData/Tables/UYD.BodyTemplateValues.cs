@@ -113,5 +113,43 @@ namespace A
             get => this.ShapeCurveTypeForMainLine;
             set => this.ShapeCurveTypeForMainLine = value;
         }
+
+        public int StartIndex { get; set; }
+
+        public int EndIndex { get; set; }
+
+        public int PointCount { get; set; }
+
+        public int Layer { get; set; }
+
+        public double StartOffset { get; set; }
+
+        public double EndOffset { get; set; }
+
+        public int PenNumber { get; set; }
+
+        public string EndPointKey { get; set; }
+
+        public string Description { get; set; }
+
+        public Lanvemex.Components.Data.Templates.ShapeLineNotch Notch { get; } = new Lanvemex.Components.Data.Templates.ShapeLineNotch();
+
+        public int PenStyle { get; set; }
+
+        public int PenColor { get; set; }
+
+        public int PenWidth { get; set; }
+
+        public int Direction { get; set; }
+
+        public int Repetitions { get; set; }
+
+        public string PointKey { get; set; }
+
+        public string LinkedKey { get; set; }
+
+        public string Style { get; set; }
+
+        public Lanvemex.Components.Data.Key16 JoinKey { get; set; }
     }
 }

@@ -72,5 +72,23 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
             get => this.ToleranceMinus;
             set => this.ToleranceMinus = value;
         }
+
+        public string GradingPoint1Key { get; set; }
+
+        public string GradingPoint2Key { get; set; }
+
+        public int Xfactor { get; set; }
+
+        public int Yfactor { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public string TargetFormulaId { get; set; }
+
+        public uint OriginPointKind { get; set; }
+
+        public uint TargetPointKind { get; set; }
+
+        public double Angle { get; set; }
     }
 }
