@@ -50,6 +50,8 @@ namespace Lanvemex
 
         public Guid BasicSizeRef { get; set; }
 
+        public bool IsLocked { get; set; }
+
         private readonly ShapeData shapeO;
         private readonly WeakEvent changedEvent = new WeakEvent();        
         private readonly TableData tables;
