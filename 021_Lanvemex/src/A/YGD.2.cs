@@ -111,7 +111,7 @@ namespace A {
 							// External state keys with a nonzero Key are mapped to their knitting
 							// elements and registered in the fragment. One unresolved key aborts
 							// the whole copy.
-							if (needleDataKind == NeedleDataKind.StateKey) {
+							if (needleDataKind == NeedleDataKind.KeKeys) {
 								if (knittingElementsDataPresenter != null) {					//import, converter
 									INeedleDataKeKey keInternal = affectedStitch.GetOrDefault<INeedleDataKeKey>(needleDataKind);
 									foreach (FKey16 kpredecessorExternal in keInternal.Keys) {
@@ -191,16 +191,16 @@ namespace A {
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
-								case NeedleDataKind.AllocationFront:
-								case NeedleDataKind.AllocationRear:
-								case NeedleDataKind.AllocationFrontAux:
-								case NeedleDataKind.AllocationRearAux:
+								case NeedleDataKind.NeedleAllocationsFront:
+								case NeedleDataKind.NeedleAllocationsRear:
+								case NeedleDataKind.NeedleAllocationsAuxFront:
+								case NeedleDataKind.NeedleAllocationsAuxRear:
 									NeedleAllocationId[] allocationValues = GetSelectedValues<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
 									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								#region State key changes mapping
-								case NeedleDataKind.StateKey:
+								case NeedleDataKind.KeKeys:
 									FKey16[] stateKeys = GetSelectedValues<FKey16>(selection, (NeedleData<FKey16>)(affectedStitch.GetOrDefault(needleDataKind) as NeedleDataBase), _cdMin, _cdMax);
 									if (knittingElementsDataPresenter != null) {					//import, converter
 										// The HashSet resolves each distinct key only once,
@@ -229,7 +229,7 @@ namespace A {
 									CopyTableEntries(TableKind.Yarn, yarnKeys, sNewDataFragments);
 									break;
 
-								case NeedleDataKind.Jacquard:
+								case NeedleDataKind.JacquardKey:
 									FKey16[] jacquardKeys = GetSelectedValues<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
 									// Jacquard needle values are FKey16, but the jacquard table is
 									// keyed by Key16.
@@ -262,7 +262,7 @@ namespace A {
 								case NeedleDataKind.CarrierAux:
 									Key16[] carrierKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
-									CopyTableEntries(TableKind.Carrier, carrierKeys, sNewDataFragments);
+									CopyTableEntries(TableKind.YarnCarrier, carrierKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.ElementFront:
@@ -284,7 +284,7 @@ namespace A {
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
-								case NeedleDataKind.RangeMark:
+								case NeedleDataKind.NeedleRangeMarks:
 									NeedleRangeMark[] rangeMarks = GetSelectedValues<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
@@ -294,13 +294,13 @@ namespace A {
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
-								case NeedleDataKind.ActionFront:
-								case NeedleDataKind.ActionRear:
+								case NeedleDataKind.NeedleActionsFront:
+								case NeedleDataKind.NeedleActionsRear:
 									NeedleActionId[] actionValues = GetSelectedValues<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
-								case NeedleDataKind.Symbol:
+								case NeedleDataKind.SymbolId:
 									SymbolId[] symbolValues = GetSelectedValues<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
 									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
@@ -318,7 +318,7 @@ namespace A {
 						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).ToWritable();
 						for (int i = _cdMin; i <= _cdMax; i++) {
 							if (selection[i] == SelectionKind.None) {   //if needle is not selected, hide it
-								neTransparency[i - _cdMin] = NeedleTransparency.NoView;
+								neTransparency[i - _cdMin] = NeedleTransparency.Transparent;
 							}
 						}
 						newDataFragment.SetOrDefault(NeedleDataKind.Transparency, neTransparency);
@@ -328,7 +328,7 @@ namespace A {
 						// Rows with no selection are kept as placeholders so the row count stays
 						// intact. All their needles are hidden.
 						for (int i = 0; i < neTransparency.RowCount; i++) {
-							neTransparency[i] = NeedleTransparency.NoView;
+							neTransparency[i] = NeedleTransparency.Transparent;
 						}
 						newDataFragment.SetOrDefault(NeedleDataKind.Transparency, neTransparency);
 					}
@@ -373,7 +373,7 @@ namespace A {
 									break;
 
 								case ControlDataKind.Cycles:
-									CopyTableRefEntry(TableKind.Cycles, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).CyclesValue, sNewDataFragments);
+									CopyTableRefEntry(TableKind.Cycle, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).CyclesValue, sNewDataFragments);
 									break;
 
 								case ControlDataKind.NeedleSystem:
@@ -389,7 +389,7 @@ namespace A {
 									break;
 
 								case ControlDataKind.RowRangeMarks:
-									CopyTableRefEntry(TableKind.RowRangeMarks, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).RowRangeMarks, sNewDataFragments);
+									CopyTableRefEntry(TableKind.RowRangeMark, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).RowRangeMarks, sNewDataFragments);
 									break;
 
 								case ControlDataKind.SintralFunction:
@@ -438,12 +438,12 @@ namespace A {
 									CopyTableRefEntry(TableKind.Ypi, ((IControlDataYpi)affectedStitch.GetOrDefault(sourceCdk)).Ypi, sNewDataFragments);
 									break;
 
-								case ControlDataKind.Ca1:
-								case ControlDataKind.Ma2:
+								case ControlDataKind.CA:
+								case ControlDataKind.MA:
 									IControlDataBase cdbOld = affectedStitch.GetOrDefault(sourceCdk);
 									// An Ma key is used only when MaCount is 0. Otherwise
 									// FKey16.Empty is chosen and nothing is registered.
-									FKey16 kImport = sourceCdk == ControlDataKind.Ca1 ? ((IControlDataCA)cdbOld).Ca : ((IControlDataMa)cdbOld).MaCount == 0 ? ((IControlDataMa)cdbOld).Ma : FKey16.Empty;
+									FKey16 kImport = sourceCdk == ControlDataKind.CA ? ((IControlDataCA)cdbOld).Ca : ((IControlDataMa)cdbOld).MaCount == 0 ? ((IControlDataMa)cdbOld).Ma : FKey16.Empty;
 									if (kImport.Key != 0) {
 										//we have a knitting element
 										IKnittingElementData p_ne = knittingElementsDataPresenter.StateKeyExternalOf(kImport).KnittingElement;

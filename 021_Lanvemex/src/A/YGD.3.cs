@@ -323,7 +323,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					{
 						for (int j = 0; j < columns.Count; j++)
 						{
-							selection[j] = SelectionKind.Unselected;
+							selection[j] = SelectionKind.None;
 						}
 						r.Set(NeedleDataKind.Selection, selection);
 					}

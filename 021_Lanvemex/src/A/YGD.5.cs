@@ -6,6 +6,7 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Vision.Data.Types.Control;
 
 namespace A
 {
@@ -33,7 +34,7 @@ namespace A
             if (isColumn)
             {
                 // ラッキング量に合わせて位置をずらす場合
-                var re = (IControlDataRackingRearValue)refRow[ControlDataKind.RackingRear];
+                var re = refRow.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue);
                 // With PairLeft the position moves right by the rear racking value, e.g. insertPos
                 // 10 and racking 3 give 13. Otherwise it moves left, 10 gives 7, but only if the
                 // result stays at zero or above. Insert position 2 with racking 3 stays at 2, with
@@ -51,7 +52,7 @@ namespace A
             // Union yields each kind once even when both rows carry it, so no kind is filled
             // twice. Kinds present only in refRow are still processed, using the target's
             // GetOrDefault value.
-            foreach (var dataKind in targetRow.Select(n => n.Item1).Union(refRow.Select(n => n.Item1)))
+            foreach (var dataKind in targetRow.UsedNeedleData.Union(refRow.UsedNeedleData))
             {
                 // Most kinds are filled at insertPos. Only StitchLengthFw, Shape, ThreadColorFw,
                 // NeedleActionFw and NeedleAllocationFw use the racked pos. A new kind must be
@@ -306,7 +307,7 @@ namespace A
                             }
                             break;
                         }
-                    case NeedleDataKind.NeedleSelection:
+                    case NeedleDataKind.Selection:
                         {
                             var selections = refRow.GetOrDefault<NeedleData<SelectionKind>>(dataKind).GetWritable();
                             filNeedleData(
@@ -323,7 +324,7 @@ namespace A
                             }
                             break;
                         }
-                    case NeedleDataKind.NeedleTransparency:
+                    case NeedleDataKind.Transparency:
                         {
                             var transparencies = refRow.GetOrDefault<NeedleData<NeedleTransparency>>(dataKind).GetWritable();
                             filNeedleData(
@@ -340,7 +341,7 @@ namespace A
                             }
                             break;
                         }
-                    case NeedleDataKind.NeedleRangeMark:
+                    case NeedleDataKind.NeedleRangeMarks:
                         {
                             var rangeMarks = refRow.GetOrDefault<NeedleData<NeedleRangeMark>>(dataKind).GetWritable();
                             filNeedleData(
@@ -381,7 +382,7 @@ namespace A
             }
 
             // 取得元にNeedleSpacingUpが無い場合にのみ、Spacingのデータを挿入（追加）する。
-            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleSpacingUp))
+            if (!targetRow.UsedNeedleData.Contains(NeedleDataKind.NeedleSpacingUp))
             {
                 var fvm = refRow.GetOrDefault<NeedleData<Key16>>(NeedleDataKind.NeedleSpacingUp);
                 // The value is checked at the unshifted insertPos, but the fill below uses the
@@ -406,7 +407,7 @@ namespace A
             }
 
             // 取得元にNeedleSpacingUpKeepが無い場合
-            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleSpacingUpKeep))
+            if (!targetRow.UsedNeedleData.Contains(NeedleDataKind.NeedleSpacingUpKeep))
             {
                 // Same rule as NeedleSpacingUp: the check is made at insertPos and the write is
                 // made at pos.
@@ -431,11 +432,11 @@ namespace A
             }
 
             // 取得元にNeedleActionFixedが存在しない時はNeedleActionFixedを作成
-            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleActionFixed))
+            if (!targetRow.UsedNeedleData.Contains(NeedleDataKind.NeedleActionFixed))
             {
                 // Same pattern for NeedleActionFixed, comparing against its PF default.
                 var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleActionFixed);
-                var actionid = fvm.NeedleDataGetValueWH(insertPos);
+                var actionid = fvm.GetAt(insertPos);
                 if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleActionFixed))
                 {
                     var actionId = fvm.GetWritable();
@@ -455,13 +456,13 @@ namespace A
             }
 
             // 取得元にNeedleActionが存在しない時はNeedleActionを作成
-            if (!targetRow.Select(n => n.Item1).Contains(NeedleDataKind.NeedleAction))
+            if (!targetRow.UsedNeedleData.Contains(NeedleDataKind.NeedleAction))
             {
                 // When the source lacks NeedleAction but refRow has it, the loop above has already
                 // filled it at insertPos. This block can then fill it again at pos if the value
                 // differs from the default.
                 var fvm = refRow.GetOrDefault<NeedleData<NeedleActionId>>(NeedleDataKind.NeedleAction);
-                var actionid = fvm.NeedleDataGetValueWH(insertPos);
+                var actionid = fvm.GetAt(insertPos);
                 if (actionid != (NeedleActionId)this.defaultNeedleData.GetDefaultValue(NeedleDataKind.NeedleAction))
                 {
                     var actionId = fvm.GetWritable();
@@ -493,35 +494,35 @@ namespace A
             RowData targetRow = (RowData)refRow;
 
             // 新しいKeyと行番号を設定する
-            var cKey32 = Key;
-            targetRow.SetControlData(ControlDataKind.Key, new ControlDataKey(cKey32), false);
+            var cKey32 = GetNextKey32Value();
+            targetRow.Set(ControlDataKind.RowUid, new ControlDataRowUid(cKey32), false);
             // The row number is 1-based and taken before the Add below: with 5 rows the new row
             // gets 6. Moving the Add above this line would make it 7.
-            targetRow.SetControlData(ControlDataKind.RowNumber, new ControlDataRowNumber(rows.Count + 1), false);
+            targetRow.Set(ControlDataKind.RowNumber, new ControlDataRowNumber(rows.Count + 1), false);
 
-            var th = ApplicationComponent.Instance.GetTransactionTask();
+            var th = TransactionManager.Instance.Current;
             // An undo step is recorded only inside a transaction in write mode. Outside one, the
             // row is still added but cannot be undone.
             if (th != null)
             {
-                if(th.IsWriteMode)
+                if(th.IsOpened)
                 {
-                    var ixm = th.CreateTaskItem(this);
-                    ixm.Modification = TransactionModification.Changed;
-                    ixm.Target = this;
+                    var ixm = th.CreateDataObjectElement(this);
+                    ixm.Type = TransactionModification.Changed;
+                    ixm.Reference = this;
                     // The order of Data items, an operation tag, then a selection id, then the
                     // row, is what the transaction consumer reads back. Keep it in this order.
-                    ixm.Data.Add(SubNodeKind.AddRow);
-                    ixm.Data.Add(Ly.UndoRedoId_SelectedRowData);
-                    ixm.Data.Add(targetRow);
-                    th.AddTaskItem(ixm);
+                    ixm.Parameters.Add(SubNodeKind.AddRow);
+                    ixm.Parameters.Add(Ly.UndoRedoId_SelectedRowData);
+                    ixm.Parameters.Add(targetRow);
+                    th.Add(ixm);
                 }
             }
             rows.Add(targetRow);
             // The indexer replaces any existing row under the same key without error, while rows
             // still gains a new entry.
             mapControlValue2Row[cKey32] = targetRow;
-            this.ZCH();
+            this.SetModified();
             OnCollectionChanged();
             return targetRow;
         }
@@ -542,7 +543,7 @@ namespace A
 
         private static void SetRowValue(int position, int value, bool valueChk, RowData row, ref RowData saveRow)
         {
-            row.ZA(position, value, valueChk, ref saveRow);
+            row.CopyNeedleRangeTo(position, value, valueChk, ref saveRow);
         }
 
         #region 行挿入カウント管理
@@ -680,16 +681,17 @@ namespace A
 
         private void RefreshRows(int rowId)
         {
-            // Nothing is refreshed unless CH is set. The NeedlePattern step is also skipped for
-            // the technic (TechnicStateData) and expanded (EMD) states and when XLibrary returns true.
+            // Nothing is refreshed unless CH is set. The visual row number step is also skipped for
+            // the technic (TechnicStateData) and expanded (EMD) states and for a library element's
+            // state, whose presenter keeps no visual row numbers.
             if (CH)
             {
                 RefreshRowsFrom(rowId);
                 if (!(this is TechnicStateData)&&!(this is EMD))
                 {
-                    if (this.XLibrary() == false)
+                    if (this.UP.NeedsVisualRowNumbers())
                     {
-                        this.NeedlePattern(rowId);
+                        this.UpdateVisualRowNumbers(rowId);
                     }
                 }
             }
@@ -697,10 +699,10 @@ namespace A
 
         private void RefreshRowsFrom(int rowId)
         {
-            // This runs IA for each index from rowId to Count-1 on several threads in no set
-            // order. IA must not depend on other rows being done or share mutable state without
+            // This runs RefreshRowNumber for each index from rowId to Count-1 on several threads in no set
+            // order. It must not depend on other rows being done or share mutable state without
             // locking. When rowId is at or past Count, nothing runs.
-            Parallel.For(rowId, rows.Count, new Action<int>(IA));
+            Parallel.For(rowId, rows.Count, new Action<int>(RefreshRowNumber));
         }
 
         #endregion

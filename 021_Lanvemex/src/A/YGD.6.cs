@@ -515,7 +515,7 @@ namespace A
 						}
 						}
 						break;
-					case TransactionModification.Changed:
+					case TransactionModification.RegionPositionChanged:
 					{
 						StateDataBase.AGD regionFilter = new StateDataBase.AGD();
 						regionFilter.regionId = (Guid)((object)taskItemDataObject.Parameters[1]);
@@ -550,7 +550,7 @@ namespace A
 						regionChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 						break;
 					}
-					case TransactionModification.Changed:
+					case TransactionModification.RegionIdChanged:
 					{
 						StateDataBase.VGD regionIdFilter = new StateDataBase.VGD();
 						Guid previousRegionId = (Guid)((object)taskItemDataObject.Parameters[0]);

@@ -465,7 +465,14 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		FormModuleIdentifier,
 		// The stitch ids before and after a row, which a technic state's row exchange looks up.
 		LastStitchID,
-		NextStitchID
+		NextStitchID,
+		// The kinds the state data's paste and row reset name: the needle system (its table entry is copied),
+		// the access plates' active control of a column, and the error, sequence and colour filter marks a reset keeps.
+		NeedleSystem,
+		AccessPlatesControlActiveVisual,
+		ErrorNavigation,
+		SequenceNavigation,
+		ColorIndexFilterState
 	} //enum ControlDataKind
 
 	/// <summary>

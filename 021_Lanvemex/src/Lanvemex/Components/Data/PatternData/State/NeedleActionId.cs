@@ -309,6 +309,68 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Which border of its cell a shape line runs along (as the shape manager writes it): the
     /// four shape line key bits together (the free bits went to the row data's kinds)</summary>
     PatternShapeLineId       = ShapeLineKeyLeft | ShapeLineKeyRight | ShapeLineKeyTop | ShapeLineKeyBottom,
+    // The kinds that the state data's paste, fill and reset (its pieces YGD.2, .3, .5) name and that no kind here
+    // means: no single bit is free, so each holds a running number under the top bit, a value no other member holds.
+    SelectionKe              = unchecked((long)0x8000000000000000) | 0x1,
+    SelectionStitchLengthSecondFront= unchecked((long)0x8000000000000000) | 0x2,
+    SelectionStitchLengthSecondRear= unchecked((long)0x8000000000000000) | 0x3,
+    SelectionTransfer        = unchecked((long)0x8000000000000000) | 0x4,
+    SelectionColor           = unchecked((long)0x8000000000000000) | 0x5,
+    Flags                    = unchecked((long)0x8000000000000000) | 0x6,
+    FlagsFront               = unchecked((long)0x8000000000000000) | 0x7,
+    FlagsRear                = unchecked((long)0x8000000000000000) | 0x8,
+    Change                   = unchecked((long)0x8000000000000000) | 0x9,
+    ShapeFront               = unchecked((long)0x8000000000000000) | 0xA,
+    ShapeRear                = unchecked((long)0x8000000000000000) | 0xB,
+    YarnFront                = unchecked((long)0x8000000000000000) | 0xC,
+    YarnRear                 = unchecked((long)0x8000000000000000) | 0xD,
+    Yarn                     = unchecked((long)0x8000000000000000) | 0xE,
+    StructureFront           = unchecked((long)0x8000000000000000) | 0xF,
+    StructureRear            = unchecked((long)0x8000000000000000) | 0x10,
+    CarrierFront             = unchecked((long)0x8000000000000000) | 0x11,
+    CarrierRear              = unchecked((long)0x8000000000000000) | 0x12,
+    Carrier                  = unchecked((long)0x8000000000000000) | 0x13,
+    CarrierAux               = unchecked((long)0x8000000000000000) | 0x14,
+    ElementFront             = unchecked((long)0x8000000000000000) | 0x15,
+    ElementRear              = unchecked((long)0x8000000000000000) | 0x16,
+    DepthFront               = unchecked((long)0x8000000000000000) | 0x17,
+    DepthRear                = unchecked((long)0x8000000000000000) | 0x18,
+    Depth                    = unchecked((long)0x8000000000000000) | 0x19,
+    Counter                  = unchecked((long)0x8000000000000000) | 0x1A,
+    Module                   = unchecked((long)0x8000000000000000) | 0x1B,
+    Sequence                 = unchecked((long)0x8000000000000000) | 0x1C,
+    PressFoot1               = unchecked((long)0x8000000000000000) | 0x1D,
+    PressFootPairing1        = unchecked((long)0x8000000000000000) | 0x1E,
+    PressFootCutParameter1   = unchecked((long)0x8000000000000000) | 0x1F,
+    PressFootNoPress1        = unchecked((long)0x8000000000000000) | 0x20,
+    PressFootChange12        = unchecked((long)0x8000000000000000) | 0x21,
+    PressFootPairing12       = unchecked((long)0x8000000000000000) | 0x22,
+    PressFootLimitDepth12    = unchecked((long)0x8000000000000000) | 0x23,
+    StitchLength2            = unchecked((long)0x8000000000000000) | 0x24,
+    StitchLengthFw           = unchecked((long)0x8000000000000000) | 0x25,
+    Shape                    = unchecked((long)0x8000000000000000) | 0x26,
+    ThreadColor1             = unchecked((long)0x8000000000000000) | 0x27,
+    ThreadColor2             = unchecked((long)0x8000000000000000) | 0x28,
+    ThreadColorFw            = unchecked((long)0x8000000000000000) | 0x29,
+    TimeId                   = unchecked((long)0x8000000000000000) | 0x2A,
+    Machining                = unchecked((long)0x8000000000000000) | 0x2B,
+    NeedleAction             = unchecked((long)0x8000000000000000) | 0x2C,
+    NeedleActionFw           = unchecked((long)0x8000000000000000) | 0x2D,
+    NeedleAllocation         = unchecked((long)0x8000000000000000) | 0x2E,
+    NeedleAllocationFw       = unchecked((long)0x8000000000000000) | 0x2F,
+    NeedleShape              = unchecked((long)0x8000000000000000) | 0x30,
+    NeedleStitchLengthFlags  = unchecked((long)0x8000000000000000) | 0x31,
+    NeedleSpacingUp          = unchecked((long)0x8000000000000000) | 0x32,
+    NeedleSpacingUpKeep      = unchecked((long)0x8000000000000000) | 0x33,
+    NeedleActionFixed        = unchecked((long)0x8000000000000000) | 0x34,
+    ForegroundColor          = unchecked((long)0x8000000000000000) | 0x35,
+    BackgroundColor          = unchecked((long)0x8000000000000000) | 0x36,
+    FormatAttribute          = unchecked((long)0x8000000000000000) | 0x37,
+    FormatAttributeEx        = unchecked((long)0x8000000000000000) | 0x38,
+    Checked                  = unchecked((long)0x8000000000000000) | 0x39,
+    TrimData                 = unchecked((long)0x8000000000000000) | 0x3A,
+    /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
+    All                      = ~0L,
   }
 
   /// <summary>Marks every row within a range to avoid that the row will be expanded</summary>
@@ -420,7 +482,11 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Default mode, ignores RackingControlData</summary>
     NoRacking = 0,
     /// <summary>take RackingControlData into account</summary>
-    WithRacking = 1
+    WithRacking = 1,
+    /// <summary>pairs to the left: a row fill moves the rear needles right by the rear racking value</summary>
+    PairLeft = 2,
+    /// <summary>the FFH editor's mode, in which inserted columns take the other bed</summary>
+    ffheditor = 3
   }
 
   /// <summary>Contains all IRegionData property as enum values</summary>
@@ -589,7 +655,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Stitch cams: 2nd stitch cam valid on this cel</summary>
     Valid  = 0x01,
     /// <summary>Stitch cams: Key for "Delete_last_stitch" on 2nd</summary>
-    Delete = 0x02
+    Delete = 0x02,
+    /// <summary>Stitch cams: hold-off on 2nd (the state's paste copies the second stitch length control data with it)</summary>
+    HoldOff = 0x04
   }
 
   /// <summary>Names of the property Symbol Data</summary>

@@ -271,6 +271,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
     Edit,
     // The small plain template an image converted to a pattern element loads into its tables.
-    SmallPlain
+    SmallPlain,
+    // The structure and needle system tables whose entries the state data's paste copies with the needles and rows.
+    Structure,
+    NeedleSystem
   }
 }
