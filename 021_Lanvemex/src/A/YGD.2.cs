@@ -20,7 +20,7 @@ namespace A {
 		/// resolved; a partly built fragment is never returned.
 		/// </summary>
 		public IDataContract CopySelection(IRowData[] affectedRows, ControlDataKind[] cdInclude) {
-			if (HasData == false) {
+			if (rows.Count == 0 || columns.Count == 0) {
 				return null;
 			}
 
@@ -33,7 +33,7 @@ namespace A {
 
 			//get update range from input
 			for (int sn = 0; sn < affectedRows.Length; sn++) {
-				INeedleData affectedStitch = (INeedleData)affectedRows[sn];
+				IRowData affectedStitch = affectedRows[sn];
 				if (affectedStitch is IPatternElementRow) {
 					if (sn_min == -1) {
 						sn_min = sn;
@@ -41,8 +41,8 @@ namespace A {
 					sn_max = sn;
 					// A course row always spans the full needle width, whatever else is selected.
 					_cdMin = 0;
-					_cdMax = NeedleCount - 1;
-				} else if (affectedStitch.ContainsKey(NeedleDataKind.Selection)) {
+					_cdMax = NrOfNeedles - 1;
+				} else if (affectedStitch.UsedNeedleData.Contains(NeedleDataKind.Selection)) {
 					INeedleDataSelection selectionRange = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
 					if (selectionRange.Any(s => s != SelectionKind.None)) {
 						if (sn_min == -1) {
@@ -55,7 +55,7 @@ namespace A {
 						_cdMin = Math.Min(_cdMin, selectionRange.IndexOf(selectionRange.FirstOrDefault(s => s != SelectionKind.None)));
 						_cdMax = Math.Max(_cdMax, selectionRange.LastIndexOf(selectionRange.LastOrDefault(s => s != SelectionKind.None)));
 					}
-				} else if (affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Selection).Any()) {
+				} else if (affectedStitch.GetSelectedControlData(SelectionKind.Selection).Any()) {
 					if (sn_min == -1) {
 						sn_min = sn;
 					}
@@ -65,7 +65,7 @@ namespace A {
 
 			//calculated update range
 			#region Get "real" update range by adding selected control rows
-			for (int cdn = 0; cdn < columns.RowCount; cdn++) {
+			for (int cdn = 0; cdn < columns.Count; cdn++) {
 				if (columns[cdn].IsSelected) {
 					// Any selected control row widens the copy to every input row. The needle
 					// range is widened to include that control row index, and every row takes the
@@ -79,31 +79,31 @@ namespace A {
 			}
 			#endregion
 
-			SNewDataFragments sNewDataFragments = new SNewDataFragments();
+			var sNewDataFragments = new Lanvemex.Vision.Data.PatternData.PatternElement();
 			// Width is _cdMax - _cdMin + 1 and height is sn_max - sn_min + 1. For example, needles
 			// 3..7 selected on rows 2 and 5 give a fragment 5 needles wide and 4 rows high.
-			sNewDataFragments.Create(_cdMax - _cdMin + 1, sn_max - sn_min + 1);
+			sNewDataFragments.CreatePatternElement(_cdMax - _cdMin + 1, sn_max - sn_min + 1);
 
 			/////add data
-			sNewDataFragments.Rows.ControlTable.Assign(defaultNeedleData, false);
-			sNewDataFragments.p_new_data_fragment.DataSource = PatternElementSource.Internal;
-			sNewDataFragments.p_new_data_fragment.SetCourse(_Source);
+			((global::LanvemexVisions.PatternData.State.DefaultNeedleData)sNewDataFragments.StateData.DefaultNeedleData).InitFrom(defaultNeedleData, false);
+			sNewDataFragments.MetaData.Source = PatternElementSource.Internal;
+			sNewDataFragments.MetaData.SourceStateKind = StateKind;
 
 			IKnittingElementsDataPresenter knittingElementsDataPresenter = UP as IKnittingElementsDataPresenter;
 			//special handling for first course of course parts
-			if (_Source == PatternStateSource.EditCoursePart) {
-				knittingElementsDataPresenter = ConverterTools.RowConverter(UP as IPatternElementData) as IKnittingElementsDataPresenter;
+			if (StateKind == StateKind.PatternElement) {
+				knittingElementsDataPresenter = (UP as IPatternElementData)?.Presenter as IKnittingElementsDataPresenter;
 			}
 
 			// Rows between sn_min and sn_max are visited even when they hold no selection. Such
 			// rows fall into the final else branch and are made fully invisible.
 			for (int sn = sn_min; sn <= sn_max; sn++) {
-				INeedleData affectedStitch = (INeedleData)affectedRows[sn];
-				INeedleData newDataFragment = (sNewDataFragments.Rows[sn - sn_min] as INeedleData);
+				IRowData affectedStitch = affectedRows[sn];
+				IRowData newDataFragment = sNewDataFragments.StateData.GetRowByIndex(sn - sn_min);
 
 				if (newDataFragment != null) {
 					if (affectedStitch is IPatternElementRow) {
-						NeedleDataKind[] affectedNeedleDataKinds = affectedStitch.NeedleDataKinds.ToArray();
+						NeedleDataKind[] affectedNeedleDataKinds = affectedStitch.UsedNeedleData.ToArray();
 						foreach (NeedleDataKind needleDataKind in affectedNeedleDataKinds) {
 
 							#region State key changes mapping
@@ -114,13 +114,13 @@ namespace A {
 							if (needleDataKind == NeedleDataKind.KeKeys) {
 								if (knittingElementsDataPresenter != null) {					//import, converter
 									INeedleDataKeKey keInternal = affectedStitch.GetOrDefault<INeedleDataKeKey>(needleDataKind);
-									foreach (FKey16 kpredecessorExternal in keInternal.Keys) {
+									foreach (FKey16 kpredecessorExternal in keInternal.Occurrences) {
 										if (kpredecessorExternal.Key != 0) {
-											IKnittingElementData kpredecessor = knittingElementsDataPresenter.StateKeyExternalOf(kpredecessorExternal).KnittingElement;
+											IKnittingElementData kpredecessor = knittingElementsDataPresenter.GetKnittingElementHost(kpredecessorExternal).KnittingElement;
 											if (kpredecessor != null) {
 												sNewDataFragments.AddOrUpdateReferencedStateKey(kpredecessor);
 											} else {
-												Log.E("Target StateKey not found");
+												System.Diagnostics.Trace.TraceError("Target StateKey not found");
 												return null;
 											}
 										}
@@ -134,16 +134,16 @@ namespace A {
 							#endregion
 
 							//copy data
-							INeedleDataBaseRw newCoursePartDataNeedle = affectedStitch.GetOrDefault(needleDataKind).Copy();
-							newDataFragment.SetOrDefault(needleDataKind, newCoursePartDataNeedle);
+							INeedleDataBaseRw newCoursePartDataNeedle = affectedStitch.GetOrDefault(needleDataKind).GetWriteable();
+							newDataFragment.Set(needleDataKind, newCoursePartDataNeedle);
 						}
-					} else if (affectedStitch.ContainsKey(NeedleDataKind.Selection) | blnAuxiliaryNeeded) {
+					} else if (affectedStitch.UsedNeedleData.Contains(NeedleDataKind.Selection) | blnAuxiliaryNeeded) {
 						INeedleDataSelection selection;
 						if (blnAuxiliaryNeeded) {
 							//mark needles of selected control rows as selected
-							INeedleDataSelectionRw neSelectionKe = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToWritable();
-							for (int cdn = 0; cdn < columns.RowCount; cdn++) {
-								if (((IControlDataRowNumber)columns[cdn, ControlDataKind.AccessPlatesControlActiveVisual]).IsZero == false) {
+							INeedleDataSelectionRw neSelectionKe = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).GetWriteable();
+							for (int cdn = 0; cdn < columns.Count; cdn++) {
+								if (columns[cdn].Get<IControlDataRowNumber>(ControlDataKind.AccessPlatesControlActiveVisual).Number != 0) {
 									neSelectionKe[cdn] |= SelectionKind.Selection;         //set primary selection
 								}
 							}
@@ -152,7 +152,7 @@ namespace A {
 							selection = affectedStitch.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
 						}
 
-						NeedleDataKind[] affectedNeedleDataKinds = affectedStitch.NeedleDataKinds.ToArray();
+						NeedleDataKind[] affectedNeedleDataKinds = affectedStitch.UsedNeedleData.ToArray();
 						foreach (NeedleDataKind needleDataKind in affectedNeedleDataKinds) {
 							switch (needleDataKind) {
 								case NeedleDataKind.Selection:
@@ -171,24 +171,24 @@ namespace A {
 									// data using the selection. The control table's default value
 									// for the kind is used as the fill.
 									byte[] byteValues = GetSelectedValues<byte>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<byte>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<byte>.Create(needleDataKind, byteValues, (byte)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.ShapeFront:
 								case NeedleDataKind.ShapeRear:
 									ShapeFlags[] shapeValues = GetSelectedValues<ShapeFlags>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ShapeFlags>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<ShapeFlags>.Create(needleDataKind, shapeValues, (ShapeFlags)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.StitchLengthSecondFront:
 								case NeedleDataKind.StitchLengthSecondRear:
 									StitchLengthSecondKind[] stitchLengthSecondValues = GetSelectedValues<StitchLengthSecondKind>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<StitchLengthSecondKind>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<StitchLengthSecondKind>.Create(needleDataKind, stitchLengthSecondValues, (StitchLengthSecondKind)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Transparency:
 									NeedleTransparency[] transparencyValues = GetSelectedValues<NeedleTransparency>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleTransparency>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<NeedleTransparency>.Create(needleDataKind, transparencyValues, (NeedleTransparency)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.NeedleAllocationsFront:
@@ -196,7 +196,7 @@ namespace A {
 								case NeedleDataKind.NeedleAllocationsAuxFront:
 								case NeedleDataKind.NeedleAllocationsAuxRear:
 									NeedleAllocationId[] allocationValues = GetSelectedValues<NeedleAllocationId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleAllocationId>, _cdMin, _cdMax);
-									newDataFragment.SetOrDefault(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<NeedleAllocationId>.Create(needleDataKind, allocationValues, (NeedleAllocationId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								#region State key changes mapping
@@ -207,17 +207,17 @@ namespace A {
 										// however many needles carry it.
 										foreach (FKey16 kpredecessorExternal in new HashSet<FKey16>(stateKeys)) {
 											if (kpredecessorExternal.Key != 0) {
-												IKnittingElementHost kpredecessorHost = knittingElementsDataPresenter.StateKeyExternalOf(kpredecessorExternal);
+												IKnittingElementHost kpredecessorHost = knittingElementsDataPresenter.GetKnittingElementHost(kpredecessorExternal);
 												if (kpredecessorHost != null && kpredecessorHost.KnittingElement != null) {
 													sNewDataFragments.AddOrUpdateReferencedStateKey(kpredecessorHost.KnittingElement);
 													continue;
 												}
-												Log.E("Target StateKey not found");
+												System.Diagnostics.Trace.TraceError("Target StateKey not found");
 												return null;
 											}
 										}
 									}
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, stateKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 								#endregion
 
@@ -225,7 +225,7 @@ namespace A {
 								case NeedleDataKind.YarnRear:
 								case NeedleDataKind.Yarn:
 									Key16[] yarnKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<Key16>.Create(needleDataKind, yarnKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableEntries(TableKind.Yarn, yarnKeys, sNewDataFragments);
 									break;
 
@@ -233,8 +233,8 @@ namespace A {
 									FKey16[] jacquardKeys = GetSelectedValues<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
 									// Jacquard needle values are FKey16, but the jacquard table is
 									// keyed by Key16.
-									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ToKey16()).ToArray();
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									Key16[] jacquardTableKeys = jacquardKeys.Select(k => k.ConvertToKey16()).ToArray();
+									newDataFragment.Set(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, jacquardKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableEntries(TableKind.Jacquard, jacquardTableKeys, sNewDataFragments);
 									ITableJacquard tableJacquard = sNewDataFragments.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
 									Key16[] tableJacquardKeys = tableJacquard.Keys;
@@ -242,9 +242,9 @@ namespace A {
 									// jacquard table. This includes items copied by earlier rows.
 									foreach (Key16 jacquardKey in tableJacquardKeys) {
 										if (jacquardKey.Key != 0) {
-											ITableItemJacquardRw jacquardItem = tableJacquard.ItemOf(jacquardKey).ToWritable();
-											jacquardItem.IsReferenced = false;
-											tableJacquard.Update(jacquardItem);
+											ITableItemJacquardRw jacquardItem = tableJacquard.GetCopy(jacquardKey);
+											jacquardItem.IsUsed = false;
+											tableJacquard.Set(jacquardItem);
 										}
 									}
 									break;
@@ -252,7 +252,7 @@ namespace A {
 								case NeedleDataKind.StructureFront:
 								case NeedleDataKind.StructureRear:
 									Key16[] structureKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<Key16>.Create(needleDataKind, structureKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableRefEntries(TableKind.Structure, structureKeys, sNewDataFragments);
 									break;
 
@@ -261,14 +261,14 @@ namespace A {
 								case NeedleDataKind.Carrier:
 								case NeedleDataKind.CarrierAux:
 									Key16[] carrierKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<Key16>.Create(needleDataKind, carrierKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									CopyTableEntries(TableKind.YarnCarrier, carrierKeys, sNewDataFragments);
 									break;
 
 								case NeedleDataKind.ElementFront:
 								case NeedleDataKind.ElementRear:
 									FKey16[] elementKeys = GetSelectedValues<FKey16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<FKey16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<FKey16>.Create(needleDataKind, elementKeys, (FKey16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.DepthFront:
@@ -276,33 +276,33 @@ namespace A {
 								case NeedleDataKind.Depth:
 								case NeedleDataKind.Counter:
 									ushort[] ushortValues = GetSelectedValues<ushort>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<ushort>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<ushort>.Create(needleDataKind, ushortValues, (ushort)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Module:
 									Key32[] moduleKeys = GetSelectedValues<Key32>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key32>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<Key32>.Create(needleDataKind, moduleKeys, (Key32)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.NeedleRangeMarks:
 									NeedleRangeMark[] rangeMarks = GetSelectedValues<NeedleRangeMark>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleRangeMark>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<NeedleRangeMark>.Create(needleDataKind, rangeMarks, (NeedleRangeMark)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.Sequence:
 									Key16[] sequenceKeys = GetSelectedValues<Key16>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<Key16>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<Key16>.Create(needleDataKind, sequenceKeys, (Key16)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.NeedleActionsFront:
 								case NeedleDataKind.NeedleActionsRear:
 									NeedleActionId[] actionValues = GetSelectedValues<NeedleActionId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<NeedleActionId>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<NeedleActionId>.Create(needleDataKind, actionValues, (NeedleActionId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								case NeedleDataKind.SymbolId:
 									SymbolId[] symbolValues = GetSelectedValues<SymbolId>(selection, affectedStitch.GetOrDefault(needleDataKind) as NeedleData<SymbolId>, _cdMin, _cdMax);
-									newDataFragment.SetDataFragment(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.GetDefaultValue(needleDataKind)));
+									newDataFragment.Set(needleDataKind, NeedleData<SymbolId>.Create(needleDataKind, symbolValues, (SymbolId)defaultNeedleData.GetDefaultValue(needleDataKind)));
 									break;
 
 								// Every NeedleDataKind a row can carry needs a case here. An
@@ -315,43 +315,43 @@ namespace A {
 						// This runs after the switch, so it overrides any copied Transparency
 						// values. Target index is i - _cdMin: with _cdMin = 3, needle 5 lands at
 						// index 2.
-						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).ToWritable();
+						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).GetWriteable();
 						for (int i = _cdMin; i <= _cdMax; i++) {
-							if (selection[i] == SelectionKind.None) {   //if needle is not selected, hide it
+							if (selection.GetAt(i) == SelectionKind.None) {   //if needle is not selected, hide it
 								neTransparency[i - _cdMin] = NeedleTransparency.Transparent;
 							}
 						}
-						newDataFragment.SetOrDefault(NeedleDataKind.Transparency, neTransparency);
+						newDataFragment.Set(NeedleDataKind.Transparency, neTransparency);
 					} else {        //source has no selected data
 									//handle transparencies; by default set "no view" for missing rows
-						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).ToWritable();
+						INeedleDataTransparencyRw neTransparency = newDataFragment.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).GetWriteable();
 						// Rows with no selection are kept as placeholders so the row count stays
 						// intact. All their needles are hidden.
-						for (int i = 0; i < neTransparency.RowCount; i++) {
+						for (int i = 0; i < neTransparency.Length; i++) {
 							neTransparency[i] = NeedleTransparency.Transparent;
 						}
-						newDataFragment.SetOrDefault(NeedleDataKind.Transparency, neTransparency);
+						newDataFragment.Set(NeedleDataKind.Transparency, neTransparency);
 					}
 
 					#region Get ControlDataKind support of auxiliary designer
 					if (affectedStitch is IPatternElementRow) {
-						IControlDataRowNumberVisualRw controlDataRowNumberVisual = (IControlDataRowNumberVisualRw)newDataFragment.GetOrDefault(ControlDataKind.RowNumberVisual).Copy();
+						IControlDataRowNumberVisualRw controlDataRowNumberVisual = newDataFragment.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
 						// The visual row number comes from the course row itself, not from its
 						// control data.
-						controlDataRowNumberVisual.RowNumberVisual = ((IPatternElementRow)affectedStitch).RowNumberVisual;
-						newDataFragment.SetOrDefault(ControlDataKind.RowNumberVisual, controlDataRowNumberVisual);
+						controlDataRowNumberVisual.Number = ((IPatternElementRow)affectedStitch).RowNumberVisual;
+						newDataFragment.Set(ControlDataKind.RowNumberVisual, controlDataRowNumberVisual);
 					}
 
-					HashSet<ControlDataKind> sels = affectedStitch.ControlDataSelection.KindsOf(SelectionKind.Selection);
+					HashSet<ControlDataKind> sels = affectedStitch.GetSelectedControlData(SelectionKind.Selection);
 					List<ControlDataKind> cdcopy = cdInclude.ToList();
 					// When HoldOff is present, the second stitch length control data is forced
 					// into the copy even if cdInclude omits it. The cdInclude array itself stays
 					// unchanged, because cdcopy is a separate list.
-					if (affectedStitch.GetOrDefault<INeedleDataStitchLengthSecondFront>(NeedleDataKind.StitchLengthSecondFront).Values.Contains(StitchLengthSecondKind.HoldOff)) {
+					if (affectedStitch.GetOrDefault<INeedleDataStitchLengthSecondFront>(NeedleDataKind.StitchLengthSecondFront).Contains(StitchLengthSecondKind.HoldOff)) {
 						cdcopy.Add(ControlDataKind.StitchLengthSecondFront);
 						sels.Add(ControlDataKind.StitchLengthSecondFront);
 					}
-					if (affectedStitch.GetOrDefault<INeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear).Values.Contains(StitchLengthSecondKind.HoldOff)) {
+					if (affectedStitch.GetOrDefault<INeedleDataStitchLengthSecondRear>(NeedleDataKind.StitchLengthSecondRear).Contains(StitchLengthSecondKind.HoldOff)) {
 						cdcopy.Add(ControlDataKind.StitchLengthSecondRear);
 						sels.Add(ControlDataKind.StitchLengthSecondRear);
 					}
@@ -360,7 +360,7 @@ namespace A {
 						continue;
 					}
 
-					foreach (ControlDataKind sourceCdk in affectedStitch.Cdk) {
+					foreach (ControlDataKind sourceCdk in affectedStitch.UsedControlData) {
 						// Course rows copy every kind listed in cdcopy. Other rows copy only kinds
 						// that are both listed and selected.
 						if ((cdcopy.Contains(sourceCdk) && affectedStitch is IPatternElementRow) ||           //if source is a course, copy control data only if: CdCopy (from KE) contains source Cdk
@@ -369,88 +369,88 @@ namespace A {
 
 								#region Control data copy assignment
 								case ControlDataKind.CarriageSpeed:
-									CopyTableRefEntry(TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)affectedStitch.GetOrDefault(sourceCdk)).CarriageSpeed, sNewDataFragments);
+									CopyTableRefEntry(TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Cycles:
-									CopyTableRefEntry(TableKind.Cycle, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).CyclesValue, sNewDataFragments);
+									CopyTableRefEntries(TableKind.Cycle, ((IControlDataCycles)affectedStitch.GetOrDefault(sourceCdk)).Keys, sNewDataFragments);
 									break;
 
 								case ControlDataKind.NeedleSystem:
-									CopyTableRefEntry(TableKind.NeedleSystem, ((IControlDataRackingCorrection)affectedStitch.GetOrDefault(sourceCdk)).RackingCorrection, sNewDataFragments);
+									CopyTableRefEntry(TableKind.NeedleSystem, ((IControlDataRackingCorrection)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.ReclaimingFront:
-									CopyTableRefEntry(TableKind.ReclaimingFront, ((IControlDataReclaimingFront)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingFront, sNewDataFragments);
+									CopyTableRefEntry(TableKind.ReclaimingFront, ((IControlDataReclaimingFront)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.ReclaimingRear:
-									CopyTableRefEntry(TableKind.ReclaimingRear, ((IControlDataReclaimingRear)affectedStitch.GetOrDefault(sourceCdk)).ReclaimingRear, sNewDataFragments);
+									CopyTableRefEntry(TableKind.ReclaimingRear, ((IControlDataReclaimingRear)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.RowRangeMarks:
-									CopyTableRefEntry(TableKind.RowRangeMark, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).RowRangeMarks, sNewDataFragments);
+									CopyTableRefEntries(TableKind.RowRangeMark, ((IControlDataRowRangeMarks)affectedStitch.GetOrDefault(sourceCdk)).Keys, sNewDataFragments);
 									break;
 
 								case ControlDataKind.SintralFunction:
-									CopyTableRefEntry(TableKind.SintralFunction, ((IControlDataSintralFunction)affectedStitch.GetOrDefault(sourceCdk)).SintralFunction, sNewDataFragments);
+									CopyTableRefEntry(TableKind.SintralFunction, ((IControlDataSintralFunction)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.SintralPrint:
-									CopyTableRefEntry(TableKind.SintralPrint, ((IControlDataSintralPrint)affectedStitch.GetOrDefault(sourceCdk)).SintralPrint, sNewDataFragments);
+									CopyTableRefEntries(TableKind.SintralPrint, ((IControlDataSintralPrint)affectedStitch.GetOrDefault(sourceCdk)).Keys, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthFront:
-									CopyTableRefEntry(TableKind.StitchLengthFront, ((IControlDataStitchLengthFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthFront, ((IControlDataStitchLengthFront)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthRear:
-									CopyTableRefEntry(TableKind.StitchLengthRear, ((IControlDataStitchLengthRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthRear, ((IControlDataStitchLengthRear)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthSecondFront:
 									// The second stitch length shares the StitchLengthFront table.
 									// The rear case below likewise shares StitchLengthRear.
-									CopyTableRefEntry(TableKind.StitchLengthFront, ((IControlDataStitchLengthSecondFront)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthFront, ((IControlDataStitchLengthSecondFront)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.StitchLengthSecondRear:
-									CopyTableRefEntry(TableKind.StitchLengthRear, ((IControlDataStitchLengthSecondRear)affectedStitch.GetOrDefault(sourceCdk)).StitchLength, sNewDataFragments);
+									CopyTableRefEntry(TableKind.StitchLengthRear, ((IControlDataStitchLengthSecondRear)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.TakeDownAuxiliary:
-									CopyTableRefEntry(TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)affectedStitch.GetOrDefault(sourceCdk)).TakeDownAuxiliary, sNewDataFragments);
+									CopyTableRefEntry(TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.TakeDownMain:
-									CopyTableRefEntry(TableKind.TakeDownMain, ((IControlDataTakeDownMain)affectedStitch.GetOrDefault(sourceCdk)).TakeDownMain, sNewDataFragments);
+									CopyTableRefEntry(TableKind.TakeDownMain, ((IControlDataTakeDownMain)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Ydi:
-									CopyTableEntries(TableKind.Ydi, ((IControlDataYdi)affectedStitch.GetOrDefault(sourceCdk)).Ydi.ToArray(), sNewDataFragments);
+									CopyTableEntries(TableKind.Ydi, new[] { ((IControlDataYdi)affectedStitch.GetOrDefault(sourceCdk)).Key }, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Yci:
-									CopyTableEntries(TableKind.Yci, ((IControlDataYci)affectedStitch.GetOrDefault(sourceCdk)).Yci.ToArray(), sNewDataFragments);
+									CopyTableEntries(TableKind.Yci, new[] { ((IControlDataYci)affectedStitch.GetOrDefault(sourceCdk)).Key }, sNewDataFragments);
 									break;
 
 								case ControlDataKind.Ypi:
-									CopyTableRefEntry(TableKind.Ypi, ((IControlDataYpi)affectedStitch.GetOrDefault(sourceCdk)).Ypi, sNewDataFragments);
+									CopyTableRefEntry(TableKind.Ypi, ((IControlDataYpi)affectedStitch.GetOrDefault(sourceCdk)).Key, sNewDataFragments);
 									break;
 
 								case ControlDataKind.CA:
 								case ControlDataKind.MA:
 									IControlDataBase cdbOld = affectedStitch.GetOrDefault(sourceCdk);
-									// An Ma key is used only when MaCount is 0. Otherwise
+									// An Ma key is used only with the plain MA instruction (0). Otherwise
 									// FKey16.Empty is chosen and nothing is registered.
-									FKey16 kImport = sourceCdk == ControlDataKind.CA ? ((IControlDataCA)cdbOld).Ca : ((IControlDataMa)cdbOld).MaCount == 0 ? ((IControlDataMa)cdbOld).Ma : FKey16.Empty;
+									FKey16 kImport = sourceCdk == ControlDataKind.CA ? ((IControlDataCA)cdbOld).Key : ((IControlDataMa)cdbOld).MaInstruction == IControlDataEnums.MA.MA ? ((IControlDataMa)cdbOld).Key : FKey16.Empty;
 									if (kImport.Key != 0) {
 										//we have a knitting element
-										IKnittingElementData p_ne = knittingElementsDataPresenter.StateKeyExternalOf(kImport).KnittingElement;
+										IKnittingElementData p_ne = knittingElementsDataPresenter.GetKnittingElementHost(kImport).KnittingElement;
 										if (p_ne != null) {
 											sNewDataFragments.AddOrUpdateReferencedStateKey(p_ne);
 										} else {     //no knitting element found -> do not handle such a change, exit
-											Log.E("Target StateKey not found");
+											System.Diagnostics.Trace.TraceError("Target StateKey not found");
 											return null;
 										}
 									}
@@ -461,16 +461,16 @@ namespace A {
 							// RowNumberVisual is skipped because it was already set from the
 							// course row above. Copying it again would overwrite that value.
 							if (sourceCdk != ControlDataKind.RowNumberVisual) {
-								newDataFragment.SetOrDefault(sourceCdk, affectedStitch.GetOrDefault(sourceCdk).Copy());
+								newDataFragment.Set(sourceCdk, affectedStitch.GetOrDefault(sourceCdk).GetWriteable());
 							}
 						}
 					}
 					#endregion
 				}
 			}
-			// Done is reached only on success. Every early return leaves the fragment unfinished
+			// The fragment is marked unchanged only on success. Every early return leaves the fragment unfinished
 			// and returns null instead.
-			sNewDataFragments.Done();
+			sNewDataFragments.ResetModify();
 			return sNewDataFragments;
 		}
 

@@ -157,6 +157,18 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         return true;
     }
 
+    /// <summary>
+    /// Registers a knitting element that copied needles refer to (the state data's paste): added
+    /// under its key, or put in the place of the element held under that key.
+    /// </summary>
+    public void AddOrUpdateReferencedStateKey(IKnittingElementData element)
+    {
+        if (!AddKnittingElement(element))
+        {
+            ReplaceKnittingElement(element);
+        }
+    }
+
     public bool ReplaceKnittingElement(IKnittingElementData element)
     {
         var fixedKey = ((KnittingElementData)element).Index;
