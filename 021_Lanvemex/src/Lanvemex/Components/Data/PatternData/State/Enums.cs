@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
     /// <summary>
     /// Every key except Empty ends in 0xFF: each is 256 above the previous, e.g. 255, 511, 767, so
-    /// the next free key after LastAvailableColor is 22015.
+    /// the next free key after LastAvailableColor is 22271.
     /// </summary>
     public enum ColorKeyDefinitions : ushort
     {
@@ -251,9 +251,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SymbolViewSelectionSearchHitAlternating = 8447,
         /// <summary>
         /// This alias must be moved whenever a key is appended after
-        /// k6Background17.
+        /// None.
         /// </summary>
-        LastAvailableColor = k6Background17,
+        LastAvailableColor = None,
         /// <summary>
         /// These two keys sit apart at the top of the ushort range (0xFEFF and 0xFFFF), outside the
         /// run that ends at LastAvailableColor.
@@ -314,6 +314,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         k6Background15 = 21247,
         k6Background18 = 21503,
         k6Background17 = 21759,
+        /// <summary>
+        /// The colour a cell without a colour key is drawn in (the state's thumbnail), the next key.
+        /// </summary>
+        None = 22015,
     }
 
     /// <summary>
