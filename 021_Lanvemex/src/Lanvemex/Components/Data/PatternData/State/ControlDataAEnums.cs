@@ -472,7 +472,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		AccessPlatesControlActiveVisual,
 		ErrorNavigation,
 		SequenceNavigation,
-		ColorIndexFilterState
+		ColorIndexFilterState,
+		// The track specification of a column, whose track condition the state's row reset reads.
+		TrackSpecColumn
 	} //enum ControlDataKind
 
 	/// <summary>

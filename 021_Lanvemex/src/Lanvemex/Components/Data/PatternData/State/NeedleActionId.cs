@@ -369,6 +369,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     FormatAttributeEx        = unchecked((long)0x8000000000000000) | 0x38,
     Checked                  = unchecked((long)0x8000000000000000) | 0x39,
     TrimData                 = unchecked((long)0x8000000000000000) | 0x3A,
+    // The two kinds whose change the design state's yarn feed warnings follow.
+    YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
+    IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
     /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
     All                      = ~0L,
   }
