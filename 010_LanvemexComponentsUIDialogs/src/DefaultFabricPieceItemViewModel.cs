@@ -41,6 +41,10 @@ namespace Lanvemex.Components.UI.Dialogs
 
         public Key16 Key { get; set; }
 
+        public int GradationIndex { get; set; }
+
+        public Key16 ParentStitchDensityKey { get; set; }
+
         public TableKind Kind { get; set; }
 
         /// <summary>

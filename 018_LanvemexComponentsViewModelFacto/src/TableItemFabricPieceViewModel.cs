@@ -277,6 +277,16 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		public int Rounding { get; set; }
 
+		/// <summary>
+		/// The grade the piece is shown in (0 the base grade); kept as set.
+		/// </summary>
+		public int GradationIndex { get; set; }
+
+		/// <summary>
+		/// The stitch density the piece's heights are knitted in; kept as set.
+		/// </summary>
+		public Key16 ParentStitchDensityKey { get; set; }
+
 		public IProtectionRowsRef ProtectionRowsRef
 		{
 			get

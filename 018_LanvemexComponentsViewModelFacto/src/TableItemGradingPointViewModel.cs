@@ -316,6 +316,19 @@ namespace Lanvemex.Components.ViewModelFactory
         public ITableItemGradingPointGroupingViewModel GradingPointGroupingViewModel { get; private set; }
 
         /// <summary>
+        /// The decimal places the point's measures are shown with; kept as set.
+        /// </summary>
+        public Lanvemex.Components.Data.PatternData.Shape.GarmentSP Sp { get; set; }
+
+        /// <summary>
+        /// The number format with <see cref="Sp"/> decimal places ("0", "0.0", ...).
+        /// </summary>
+        public string ReferenceMeasureToString()
+        {
+            return (int)this.Sp == 0 ? "0" : "0." + new string('0', (int)this.Sp);
+        }
+
+        /// <summary>
         /// Sets the group before IsGrouped, so handlers of the IsGrouped change already see the new
         /// group.
         /// </summary>

@@ -345,6 +345,16 @@ namespace Lanvemex.Components.ViewModelFactory
 		public ReadOnlyObservableCollection<ITableItemShapeLineViewModel> SubTableItemShapeLineCollection { get; }
 
 		/// <summary>
+		/// Whether the line is shown; kept as set, a new line is shown.
+		/// </summary>
+		public bool IsVisible { get; set; } = true;
+
+		/// <summary>
+		/// Whether the line is hidden (not <see cref="IsVisible"/>).
+		/// </summary>
+		public bool IsHidden => !this.IsVisible;
+
+		/// <summary>
 		/// Gets the value corresponding to <see cref="P:ShapeGraphItemBase.GradingPointKey" />.
 		/// </summary>
 		/// <returns>The value corresponding to <see cref="P:ShapeGraphItemBase.GradingPointKey" /> or null if no item with that usagekey exists.</returns>

@@ -364,6 +364,21 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		public ITableItemShapeLineViewModel TableItemShapeLineViewModel => ParentViewModel.ParentViewModel.GetShapeLineItemViewModel(this);
 
+		// The free mark's values the stepping info reads, each kept as set.
+		public ShapeMarkVisibility Visibility { get; set; }
+
+		public double LinearX { get; set; }
+
+		public double LinearY { get; set; }
+
+		public bool StandardShape { get; set; }
+
+		public Position<double> ShapeByGradePosition { get; set; }
+
+		public Key16 ManualPositionGradingPoint { get; set; }
+
+		public string ShapeMarkCode { get; set; }
+
 		public int ZIndex
 		{
 			get => DataItem.ZIndex;

@@ -513,5 +513,22 @@ namespace Lanvemex.Components.Business
         /// <param name="shapeLine">The shape line</param>
         /// <param name="maxNarrowingStep">The max narrowing value. <see cref="Lanvemex.Components.Data.PatternData.Shape.ShapeNarrowingType"/></param>
         void SetLineFunction(bool isClockwiseTurning, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, ITableItemRefShapeLine shapeLine, int maxNarrowingStep = 3);
+
+        /// <summary>
+        /// Gets the key of the line the given line of the shape element begins at (its reference
+        /// line, which the stepping info compares the line's symmetry with); Key16.Empty where
+        /// there is none.
+        /// </summary>
+        Key16 GetBeginRefShapeLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 lineKey, bool isStart);
+
+        /// <summary>
+        /// Gets the shape element's left cutting line, null where it has none.
+        /// </summary>
+        ITableItemRefShapeLine CuttingLineOfShapeLine(IShapeElement shapeElement, ITableRefShapeLine shapeLineTable);
+
+        /// <summary>
+        /// Gets the shape element's right cutting line, null where it has none.
+        /// </summary>
+        ITableItemRefShapeLine RightCuttingLineOfShapeLine(IShapeElement shapeElement, ITableRefShapeLine shapeLineTable);
     }
 }

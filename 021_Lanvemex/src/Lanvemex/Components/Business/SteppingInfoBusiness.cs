@@ -97,7 +97,7 @@ namespace Lanvemex.Components.Business
                     }
                 }
 
-                var gradingPoint = shapeLine.GradingPoint;
+                var gradingPoint = shapeLine.TableItemGradingPointViewModel;
                 // A symmetric line is emitted only if neither its grading point nor that point's
                 // mirror was emitted before, so each mirrored pair shows one entry. Hidden lines
                 // are never emitted but are still removed below.
@@ -141,7 +141,7 @@ namespace Lanvemex.Components.Business
             }
 
             var currentLine = lines.FirstOrDefault(a => a.LineLocationForMainLine == LineLocation.Normal);
-            if (currentLine == null || currentLine.Index >= 2)
+            if (currentLine == null || currentLine.SortIndex >= 2)
             {
                 return false;
             }
@@ -150,7 +150,7 @@ namespace Lanvemex.Components.Business
             {
                 if (item.LineLocationForMainLine == LineLocation.Normal)
                 {
-                    if (item.Index > 1)
+                    if (item.SortIndex > 1)
                     {
                         return false;
                     }
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.Business
             }
 
             currentLine = lines.FirstOrDefault(a => a.LineLocationForMainLine == LineLocation.LowerLine);
-            if (currentLine == null || currentLine.Index >= 2)
+            if (currentLine == null || currentLine.SortIndex >= 2)
             {
                 return false;
             }
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Business
             {
                 if (item.LineLocationForMainLine == LineLocation.LowerLine)
                 {
-                    if (item.Index > 1)
+                    if (item.SortIndex > 1)
                     {
                         return false;
                     }
@@ -209,7 +209,7 @@ namespace Lanvemex.Components.Business
                 // the shape.
                 var solvedPosition = markVm.LinearX != 0 && markVm.LinearY != 0 ? new Position<double>(markVm.LinearX, markVm.LinearY) : outlineShapeData.ShapeSolver(markVm.StandardShape, markVm.ShapeByGradePosition, null, out var isValidEditPoint);
 
-                var nrsc = outlineShapeData.TableOf<ITableItemGradingPointViewModel>(TableKind.GradingPoints)
+                var nrsc = outlineShapeData.TableOf<ITableItemGradingPointViewModel>(TableKind.GradingPoint)
                     .FirstOrDefault(a => a.Key == markVm.ManualPositionGradingPoint);
                 // The grading point's own measure format is used only when one matches and its Sp
                 // is neither P_0 nor P_1. Otherwise "0.0" is used.
@@ -217,16 +217,16 @@ namespace Lanvemex.Components.Business
                 {
                     yield return markVm.LinearX != 0 && markVm.LinearY != 0
                         ? new string[] { solvedPosition.X.ToString(nrsc.ReferenceMeasureToString()), solvedPosition.Y.ToString(nrsc.ReferenceMeasureToString()), markVm.ShapeMarkCode, string.Empty }
-                        : new string[] { (solvedPosition.X * (fabricPiece.Sp.DisplayUnitInCm() ? 0.1 : 1.0)).ToString(nrsc.ReferenceMeasureToString()),
-                                          (solvedPosition.Y * (fabricPiece.Sp.DisplayUnitInCm() ? 0.1 : 1.0)).ToString(nrsc.ReferenceMeasureToString()), markVm.ShapeMarkCode, fabricPiece.Sp.DisplayUnitInCm() ? "CM" : "MM" };
+                        : new string[] { (solvedPosition.X * (singleShapeViewModel.ShapeInputUnit == ShapeInputUnit.cm ? 0.1 : 1.0)).ToString(nrsc.ReferenceMeasureToString()),
+                                          (solvedPosition.Y * (singleShapeViewModel.ShapeInputUnit == ShapeInputUnit.cm ? 0.1 : 1.0)).ToString(nrsc.ReferenceMeasureToString()), markVm.ShapeMarkCode, singleShapeViewModel.ShapeInputUnit == ShapeInputUnit.cm ? "CM" : "MM" };
                     continue;
                 }
 
                 yield return markVm.LinearX != 0 && markVm.LinearY != 0
                     ? new string[] { solvedPosition.X.ToString("0.0"), solvedPosition.Y.ToString("0.0"), markVm.ShapeMarkCode, string.Empty }
-                    : new string[] { (solvedPosition.X * (fabricPiece.Sp.DisplayUnitInCm() ? 0.1 : 1.0)).ToString("0.0"),
-                                      (solvedPosition.Y * (fabricPiece.Sp.DisplayUnitInCm() ? 0.1 : 1.0)).ToString("0.0"),
-                                      markVm.ShapeMarkCode, fabricPiece.Sp.DisplayUnitInCm() ? "CM" : "MM" };
+                    : new string[] { (solvedPosition.X * (singleShapeViewModel.ShapeInputUnit == ShapeInputUnit.cm ? 0.1 : 1.0)).ToString("0.0"),
+                                      (solvedPosition.Y * (singleShapeViewModel.ShapeInputUnit == ShapeInputUnit.cm ? 0.1 : 1.0)).ToString("0.0"),
+                                      markVm.ShapeMarkCode, singleShapeViewModel.ShapeInputUnit == ShapeInputUnit.cm ? "CM" : "MM" };
             }
         }
 
@@ -239,11 +239,11 @@ namespace Lanvemex.Components.Business
 
             foreach (var rangeAttribute in tableRangeAttribute)
             {
-                foreach (var item in rangeAttribute.Ranges)
+                foreach (var item in rangeAttribute.SpecificRows)
                 {
                     // A range whose attribute has neither a formula nor a color key produces no
                     // row.
-                    if (rangeAttribute.Formula == new UnionKeyOrId(Guid.Empty) && rangeAttribute.ColorKey.Key == Key16.Empty.Key)
+                    if (rangeAttribute.FillElement == new UnionKeyOrId(Guid.Empty) && rangeAttribute.ColorKey.Key == Key16.Empty.Key)
                     {
                         continue;
                     }
@@ -251,14 +251,14 @@ namespace Lanvemex.Components.Business
                     var textsOfRange = new StringBuilder();
                     var text = new StringBuilder();
                     textsOfRange.Append(string.Format("Y{0}～Y{1}", item.From, item.To));
-                    var formulaId = rangeAttribute.Formula;
+                    var formulaId = rangeAttribute.FillElement;
                     if (formulaId != new UnionKeyOrId(Guid.Empty))
                     {
                         var allocationTable = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>();
-                        var formula = allocationTable.ElementBase(formulaId.Id);
+                        var formula = allocationTable[formulaId];
                         if (formula != null)
                         {
-                            text.Append(string.Format(formula.Content));
+                            text.Append(string.Format(formula.Name));
                             text.Append("　");
                         }
                     }
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.Business
                 return string.Empty;
             }
 
-            if (!(stiffnessTableItem.ColumnCount is { } stiffnessTableItemColumnCount))
+            if (!(stiffnessTableItem.NeedlesAfterKnitForChecking is { } stiffnessTableItemColumnCount))
             {
                 isPsComp = true;
             }
@@ -327,8 +327,8 @@ namespace Lanvemex.Components.Business
             var currentLineWidth = 0.25;
             var nextLineWidth = 0.25;
             var lineTable = shapeElement.TableShapeLineViewModel.DataTable;
-            var shapeLineItem = shapeLinesProxy.CuttingLineOfShapeLine(shapeElement.SingleShape.ShapeElement, lineTable);
-            var mirroredShapeLineItem = shapeLinesProxy.RightCuttingLineOfShapeLine(shapeElement.SingleShape.ShapeElement, lineTable);
+            var shapeLineItem = shapeLinesProxy.CuttingLineOfShapeLine(shapeElement.SingleShape.BaseShapeElement, lineTable);
+            var mirroredShapeLineItem = shapeLinesProxy.RightCuttingLineOfShapeLine(shapeElement.SingleShape.BaseShapeElement, lineTable);
             if (shapeLineItem != null)
             {
                 currentLineWidth = shapeLineItem.LeftBottomPosition.GradedX(fabricPieceVm.GradationIndex);
@@ -343,11 +343,11 @@ namespace Lanvemex.Components.Business
             // current grade. For example, X values of 10 and 410 give 400. With NumberOfColumn 50
             // and a column count of 100, the column figure is 200.
             var cc = Math.Abs(nextLineWidth - currentLineWidth);
-            var acctualWidth = cc * stiffnessTableItem.NumberOfColumn / totalColumnCount;
+            var acctualWidth = cc * stiffnessTableItem.Needles / totalColumnCount;
 
             // Outside centimetre display both figures are divided by ten. For example, 400 becomes
             // 40.0.
-            if (!fabricPieceVm.OwnerVm.PatternVm.Unit.DisplayUnitInCm())
+            if (shapeElement.ShapeInputUnit != ShapeInputUnit.cm)
             {
                 cc /= 10.0;
                 acctualWidth /= 10.0;
@@ -363,7 +363,7 @@ namespace Lanvemex.Components.Business
         private static string GetLocationString(ITableItemShapeLineViewModel shapeLine, bool flag, bool inverse)
         {
             var results = new StringBuilder();
-            var singleShape = shapeLine.ShapeElementViewModel.ShapeElement.ParentSingleShape;
+            var singleShape = shapeLine.ShapeElementViewModel.ShapeElement.SingleShape;
             var associatedLine = singleShape == null ? null : singleShape.TableShapeLine;
             if (associatedLine == null)
             {
@@ -396,7 +396,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            List<Key16> lineTemp = shapeElement.ShapeLineKeys.Where(keys => keys.GetLineIndex() == shapeLine.LineIndex).ToList();
+            List<Key16> lineTemp = shapeElement.ShapeLineKeys.Where(keys => keys.MainKey == shapeLine.MainIndex).ToList();
 
             if (inverse)
             {
@@ -439,9 +439,9 @@ namespace Lanvemex.Components.Business
 
                     // The machine configuration decides whether rows or columns are reported.
                     // Entries with zero rows or columns are skipped entirely.
-                    if (shapeLine.ShapeElementViewModel.SingleShapeViewModel.Model.Machine.Configuration.IsStepInRows)
+                    if (shapeLine.ShapeElementViewModel.SingleShapeViewModel.SteppingLogic == SteppingLogic.Vertical)
                     {
-                        if (aLineitem.NumberOfRow == 0)
+                        if (aLineitem.StepsCount == 0)
                         {
                             continue;
                         }
@@ -449,14 +449,14 @@ namespace Lanvemex.Components.Business
                         if (inverse)
                         {
                             // Inverse order reports the step with its sign flipped.
-                            valuestep = -aLineitem.RowCount;
+                            valuestep = -aLineitem.LineSteppingYInStitches;
                         }
                         else
                         {
-                            valuestep = aLineitem.RowCount;
+                            valuestep = aLineitem.LineSteppingYInStitches;
                         }
 
-                        ttimes = aLineitem.NumberOfRow;
+                        ttimes = aLineitem.StepsCount;
                         if (aLineitem.ReferenceRowHeight > 0.0)
                         {
                             results2.Append('／');
@@ -468,7 +468,7 @@ namespace Lanvemex.Components.Business
 
                         // The bracketed count appears only when there is a reference height or
                         // more than one row.
-                        if (!aLineitem.ReferenceRowHeight.Equals(0.0) || aLineitem.NumberOfRow != 1)
+                        if (!aLineitem.ReferenceRowHeight.Equals(0.0) || aLineitem.StepsCount != 1)
                         {
                             // The absolute reference height is truncated to a whole number through
                             // the short cast.
@@ -477,21 +477,21 @@ namespace Lanvemex.Components.Business
                     }
                     else
                     {
-                        if (aLineitem.NumberOfColumn == 0)
+                        if (aLineitem.StepsCount == 0)
                         {
                             continue;
                         }
 
                         if (inverse)
                         {
-                            valuestep = -aLineitem.ColumnCount;
+                            valuestep = -aLineitem.LineSteppingXInStitches;
                         }
                         else
                         {
-                            valuestep = aLineitem.ColumnCount;
+                            valuestep = aLineitem.LineSteppingXInStitches;
                         }
 
-                        ttimes = aLineitem.NumberOfColumn;
+                        ttimes = aLineitem.StepsCount;
                         if (aLineitem.MinColumnCountApplyed > 0)
                         {
                             results2.Append('×');
@@ -503,7 +503,7 @@ namespace Lanvemex.Components.Business
 
                         // The bracketed count appears only when a minimum column count applies or
                         // there is more than one column.
-                        if (aLineitem.MinColumnCountApplyed != 0 || aLineitem.NumberOfColumn != 1)
+                        if (aLineitem.MinColumnCountApplyed != 0 || aLineitem.StepsCount != 1)
                         {
                             nTimes = Math.Abs(aLineitem.MinColumnCountApplyed);
                         }
@@ -576,7 +576,7 @@ namespace Lanvemex.Components.Business
                 return string.Empty;
             }
 
-            if (!(stiffnessTableItem.RowCount is { } stiffnessTableItemRowCount))
+            if (!(stiffnessTableItem.RowsAfterKnitForChecking is { } stiffnessTableItemRowCount))
             {
                 isPsComp = true;
             }
@@ -598,7 +598,7 @@ namespace Lanvemex.Components.Business
                 return string.Empty;
             }
 
-            if (!(stiffnessTableItem2.RowCount is { } stitchIDenseTableItemRefRowCount))
+            if (!(stiffnessTableItem2.RowsAfterKnitForChecking is { } stitchIDenseTableItemRefRowCount))
             {
                 isPsComp = true;
             }
@@ -613,7 +613,7 @@ namespace Lanvemex.Components.Business
                 .Where(a => a.IsLeftSide && !a.IsOptional)
                 .Select(a => a.LeftBottomPosition.Y)
                 .Concat(new double[] { 0 })
-                .Max() * stiffnessTableItem2.NumberOfRow / totalRowCount;
+                .Max() * stiffnessTableItem2.Rows / totalRowCount;
             // The total height is the highest graded bottom Y among optional lines, or 0 when
             // there are none.
             var totalHeight = shapeElement.TableShapeLineViewModel.DataTable
@@ -637,7 +637,7 @@ namespace Lanvemex.Components.Business
                 }
 
                 var isInRange = false;
-                var pls = shapeElement.SingleShape.ShapeElement.ShapeLinesKeys;
+                var pls = shapeElement.SingleShape.BaseShapeElement.ShapeLineKeys;
                 // Heights are summed for lines in the same group as the top line. The loop stops
                 // at the first non-optional line after LastShapeLineKey is reached, and that
                 // line's height is already counted.
@@ -647,16 +647,16 @@ namespace Lanvemex.Components.Business
                     if (referenceLine[position].GroupIndex == shapeLineItem.GroupIndex)
                     {
                         var stitchDensitityKey = referenceLine[position].StitchDensityKey;
-                        if (referenceLine[position].ColumnCount > 0 && stitchDensitityKey.Key != Key16.Empty.Key)
+                        if (referenceLine[position].LineSteppingXInStitches > 0 && stitchDensitityKey.Key != Key16.Empty.Key)
                         {
                             var stitchDensityTableItemVm = stitchDensityVm.Items
                                 .FirstOrDefault(bh => bh.Key.Key == stitchDensitityKey.Key);
-                            if (stitchDensityTableItemVm != null && stitchDensityTableItemVm.RowCount is { } stitchiRc)
+                            if (stitchDensityTableItemVm != null && stitchDensityTableItemVm.RowsAfterKnitForChecking is { } stitchiRc)
                             {
                                 // The height is scaled by that line's own density ratio. For
                                 // example, height 100 with NumberOfRow 30 and RowCount 20 adds
                                 // 150.
-                                knittedHeight += referenceLine[position].Height * (stitchDensityTableItemVm.NumberOfRow / (double)stitchiRc);
+                                knittedHeight += referenceLine[position].Height * (stitchDensityTableItemVm.Rows / (double)stitchiRc);
                             }
                             else
                             {
@@ -684,11 +684,11 @@ namespace Lanvemex.Components.Business
                 acctualHeight = 1.5;
                 // The total height is scaled by the fabric piece's density ratio, using the
                 // default 109 when that density has no row count.
-                knittedHeight = totalHeight * stiffnessTableItem.NumberOfRow / rowCount;
+                knittedHeight = totalHeight * stiffnessTableItem.Rows / rowCount;
             }
 
             // All three heights are divided by ten outside centimetre display, before formatting.
-            if (!fabricPieceVm.OwnerVm.PatternVm.Unit.DisplayUnitInCm())
+            if (shapeElement.ShapeInputUnit != ShapeInputUnit.cm)
             {
                 acctualHeight /= 10.0;
                 totalHeight = totalHeight / 10.0;
@@ -720,7 +720,7 @@ namespace Lanvemex.Components.Business
                 return rowInfoWithModuleInfo;
             }
 
-            var matchedYarnTableItems = yarnToColorTable.Where(a => a.ColorKey == colorKey.Key).ToList();
+            var matchedYarnTableItems = yarnToColorTable.Where(a => a.Key.Key == colorKey.Key).ToList();
             var sbAll = new StringBuilder();
             var isfirstLine = true;
 
@@ -728,7 +728,7 @@ namespace Lanvemex.Components.Business
             {
                 // A single assignment for the color is always listed. When there are several, only
                 // those marked used are listed.
-                if (matchedYarnTableItems.Count <= 1 || item.IsUsed)
+                if (matchedYarnTableItems.Count <= 1 || item.PrintOn)
                 {
                     if (item.YarnKey.Key != Key16.Empty.Key)
                     {
@@ -759,11 +759,11 @@ namespace Lanvemex.Components.Business
                                 sbAll.Append("　");
                                 sbAll.Append(yarnTableItem.Alias);
                                 sbAll.Append("（");
-                                sbAll.Append((object)yarnTableItem.Sp);
+                                sbAll.Append((object)yarnTableItem.QualityUnit);
                                 sbAll.Append("　");
-                                sbAll.Append(yarnTableItem.YarnCount);
+                                sbAll.Append(yarnTableItem.Quality);
                                 sbAll.Append("）");
-                                sbAll.Append(yarnTableItem.Ply);
+                                sbAll.Append(yarnTableItem.ThreadsInYarn);
                                 sbAll.Append("　");
                                 sbAll.Append(yarnTableItem.Comment);
                             }

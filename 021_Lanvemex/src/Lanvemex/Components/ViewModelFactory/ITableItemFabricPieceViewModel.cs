@@ -111,5 +111,15 @@ namespace Lanvemex.Components.ViewModelFactory
 		int Rounding { get; }
 
 		ISingleShapeViewModel GetSingleShapeViewModel(IShapeSizeItemViewModel shapeSizeItemViewModel);
+
+		/// <summary>
+		/// The grade the fabric piece is shown in (0 the base grade); kept as set.
+		/// </summary>
+		int GradationIndex { get; set; }
+
+		/// <summary>
+		/// The stitch density the piece's heights are knitted in; kept as set, none while unset.
+		/// </summary>
+		Data.Key16 ParentStitchDensityKey { get; set; }
 	}
 }

@@ -61,5 +61,15 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Null when the point is not grouped; IsGrouped reports the same.
 		/// </summary>
 		[CanBeNull]ITableItemGradingPointGroupingViewModel GradingPointGroupingViewModel { get; }
+
+		/// <summary>
+		/// The decimal places the point's measures are shown with; kept as set.
+		/// </summary>
+		Data.PatternData.Shape.GarmentSP Sp { get; set; }
+
+		/// <summary>
+		/// The number format of the point's measures, with <see cref="Sp"/> decimal places.
+		/// </summary>
+		string ReferenceMeasureToString();
 	}
 }

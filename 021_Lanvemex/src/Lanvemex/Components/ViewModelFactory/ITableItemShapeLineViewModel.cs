@@ -268,5 +268,11 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Kurvenparameter der Hauptlinie. </summary>
         [NotNull] 
         ICurveParameterRef CurveParameterForMainLine { get; }
+
+        /// <summary> Whether the line is shown (the stepping info lists only shown lines); kept as set, a new line is shown. </summary>
+        bool IsVisible { get; set; }
+
+        /// <summary> Whether the line is hidden: the other form of <see cref="IsVisible"/>. </summary>
+        bool IsHidden { get; }
     }
 }

@@ -92,5 +92,26 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> Event welches bei Änderung der Eigenschaften auslöst. </summary>
         event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> ItemChanged;
+
+        /// <summary> Whether the free mark is shown (the stepping info lists shown marks); kept as set. </summary>
+        ShapeMarkVisibility Visibility { get; set; }
+
+        /// <summary> The free mark's stored position; kept as set, zero where the position is solved from the shape. </summary>
+        double LinearX { get; set; }
+
+        /// <summary> See <see cref="LinearX"/>. </summary>
+        double LinearY { get; set; }
+
+        /// <summary> Whether the mark's position is solved on the standard shape; kept as set. </summary>
+        bool StandardShape { get; set; }
+
+        /// <summary> The mark's position by grade that the shape's outline solves; kept as set. </summary>
+        Data.Position<double> ShapeByGradePosition { get; set; }
+
+        /// <summary> The grading point whose measure format the mark's position is shown in; kept as set. </summary>
+        Data.Key16 ManualPositionGradingPoint { get; set; }
+
+        /// <summary> The mark's code, shown with its position; kept as set. </summary>
+        string ShapeMarkCode { get; set; }
     }
 }

@@ -261,4 +261,15 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// The positions at which the element is placed, in stitches.
     /// </summary>
     System.Collections.Generic.IList<Position<int>> Positions { get; }
+
+    /// <summary>
+    /// The outline the element's free marks are placed on (the stepping info's); null where the
+    /// element holds none.
+    /// </summary>
+    IShapeOutline Outline { get; }
+
+    /// <summary>
+    /// Whether the user made the element (the stepping info adds no location text to it); kept as set.
+    /// </summary>
+    bool IsUserMade { get; set; }
 }

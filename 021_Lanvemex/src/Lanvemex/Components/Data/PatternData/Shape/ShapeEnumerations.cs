@@ -717,6 +717,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TOTHEBOTTOM = 233,
 		// Outside the element (the template 119's).
 		Outside = 234,
+		// The lines above and below the normal lines, which the stepping info lists after them (added
+		// at the end).
+		UpperLine = 240,
+		LowerLine = 241,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

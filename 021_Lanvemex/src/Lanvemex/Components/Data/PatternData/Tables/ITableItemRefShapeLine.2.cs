@@ -898,5 +898,26 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Style { get; set; }
 
         Key16 JoinKey { get; set; }
+
+        // The line's stepping info values (SteppingInfoBusiness), each kept as set.
+        GradedPosition LeftBottomPosition { get; set; }
+
+        bool IsLeftSide { get; set; }
+
+        bool IsOptional { get; set; }
+
+        bool IsHemmingLine { get; set; }
+
+        double ReferenceRowHeight { get; set; }
+
+        int MinColumnCountApplyed { get; set; }
+
+        int ReductionCount { get; set; }
+
+        int ReductionValue { get; set; }
+
+        int GroupIndex { get; set; }
+
+        Key16 LastShapeLineKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

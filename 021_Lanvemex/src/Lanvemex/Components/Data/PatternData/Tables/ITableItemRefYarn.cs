@@ -68,5 +68,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         YarnQualityUnit WeightUnit { get; set; }
         event EventHandler<EventArgs<TableItemRefYarnProperties>> TableItemChanged;
+
+        /// <summary> The yarn's short name, as the stepping info's yarn text shows it; kept as set. </summary>
+        string Alias { get; set; }
+
+        /// <summary> The yarn's comment, as the stepping info's yarn text shows it; kept as set. </summary>
+        string Comment { get; set; }
     } // Interface ITableItemRefYarn
 } // ns

@@ -39,6 +39,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double RelativeConsumption { get; }
 
         /// <summary>
+        /// Key of the technique the colour's yarn is knitted in, as the stepping info's yarn text
+        /// shows it; kept as set.
+        /// </summary>
+        Key16 TechniqueKey { get; }
+
+        /// <summary>
         /// Returns the editable form of this assignment.
         /// </summary>
         ITableItemYarnToColorAssignmentRw GetWriteable();

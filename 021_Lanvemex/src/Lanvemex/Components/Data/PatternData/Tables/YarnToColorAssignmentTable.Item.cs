@@ -8,6 +8,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     internal sealed partial class YarnToColorAssignmentTable : ITableItemYarnToColorAssignment
     {
+        public Key16 TechniqueKey { get; set; }
+
         public string Constructions { get; set; }
 
         public bool PrintOn { get; set; }

@@ -1,0 +1,11 @@
+namespace Lanvemex.Components.Business
+{
+    /// <summary>
+    /// The symbols of the stepping info's texts (SteppingInfoBusiness). The tree gives them no
+    /// text: the inverse mark, put before the steppings of lines read in reverse order, is a minus.
+    /// </summary>
+    internal static class SteppingSymbols
+    {
+        public const string Inverse = "-";
+    }
+}
