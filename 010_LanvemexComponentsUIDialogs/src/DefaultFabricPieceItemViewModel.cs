@@ -146,5 +146,11 @@ namespace Lanvemex.Components.UI.Dialogs
                 this.ItemChanged(this, e);
             }
         }
+
+        public Position<double> Position { get; set; }
+
+        public string BatchCode { get; set; }
+
+        public Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
     }
 }

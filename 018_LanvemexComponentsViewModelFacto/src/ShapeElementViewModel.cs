@@ -695,5 +695,10 @@ namespace Lanvemex.Components.ViewModelFactory
         sortIndex++;
       }
     }
+
+    /// <summary>
+    /// Whether the element's selvage lies inside, kept as set (the DXF export reads it).
+    /// </summary>
+    public bool SelvageInner { get; set; }
   }
 }

@@ -625,5 +625,14 @@ namespace Lanvemex.Components.ViewModelFactory
 			OnPropertyChanged(() => DescriptionValidation);
 		}
 
+
+		/// <summary> The piece's position in the layout, kept as set (the DXF export reads it). </summary>
+		public Position<double> Position { get; set; }
+
+		/// <summary> The batch code the DXF export names the piece's layers by, kept as set. </summary>
+		public string BatchCode { get; set; }
+
+		/// <summary> The kind of data the piece holds, kept as set. </summary>
+		public Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
 	}
 }

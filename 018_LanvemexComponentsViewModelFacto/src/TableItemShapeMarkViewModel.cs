@@ -580,5 +580,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		}
 
 		#endregion Methods
+
+		/// <summary> The layout the mark lies in, kept as set (the DXF export reads it). </summary>
+		public int LayoutIndex { get; set; }
+
+		/// <summary> Whether the mark belongs to an internal line, kept as set. </summary>
+		public bool IsInternalLine { get; set; }
 	}
 }

@@ -229,5 +229,9 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// Gets the length of the element, as processed and as drawn.
     /// </summary>
     ShapeElementLength Length { get; }
+    /// <summary>
+    /// Gets or sets whether the element's selvage lies inside (the DXF export's; kept as set).
+    /// </summary>
+    bool SelvageInner { get; set; }
   }
 }

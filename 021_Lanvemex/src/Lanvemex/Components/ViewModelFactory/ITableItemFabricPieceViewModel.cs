@@ -111,5 +111,20 @@ namespace Lanvemex.Components.ViewModelFactory
 		int Rounding { get; }
 
 		ISingleShapeViewModel GetSingleShapeViewModel(IShapeSizeItemViewModel shapeSizeItemViewModel);
+
+		/// <summary>
+		/// Gets or sets the position of the piece in the layout (the DXF export's; kept as set).
+		/// </summary>
+		Data.Position<double> Position { get; set; }
+
+		/// <summary>
+		/// Gets or sets the batch code the DXF export names the piece's layers by (kept as set).
+		/// </summary>
+		string BatchCode { get; set; }
+
+		/// <summary>
+		/// Gets or sets the kind of data the piece holds (the DXF export's; kept as set).
+		/// </summary>
+		Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
 	}
 }

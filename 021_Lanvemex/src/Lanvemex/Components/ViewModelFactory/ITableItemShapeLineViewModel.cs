@@ -268,5 +268,11 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Kurvenparameter der Hauptlinie. </summary>
         [NotNull] 
         ICurveParameterRef CurveParameterForMainLine { get; }
+
+        /// <summary> How the line's dimension is given (the DXF export's; kept as set). </summary>
+        Lanvemex.Components.ViewModels.ShapeViewModels.DimensionType DimensionType { get; set; }
+
+        /// <summary> The type of the line (the DXF export's; kept as set). </summary>
+        ShapeLineType ShapeLineType { get; set; }
     }
 }

@@ -92,5 +92,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> Event welches bei Änderung der Eigenschaften auslöst. </summary>
         event EventHandler<EventArgs<TableItemRefShapeMarkProperties>> ItemChanged;
+
+        /// <summary> The layout the mark lies in, 0 the first (the DXF export's; kept as set). </summary>
+        int LayoutIndex { get; set; }
+
+        /// <summary> Whether the mark belongs to an internal line (the DXF export's; kept as set). </summary>
+        bool IsInternalLine { get; set; }
     }
 }

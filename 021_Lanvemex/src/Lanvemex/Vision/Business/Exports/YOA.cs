@@ -62,7 +62,7 @@ namespace Lanvemex.Vision.Business.Exports
         {
             var realSingleShape = SingleShapeLayoutService.getInstance().GetMarkedLinesPreviewSingleShape(singleShapeViewModel);
 
-            var position = realSingleShape.TableItemFabricPiece.Position;
+            var position = realSingleShape.FabricPieceViewModel.Position;
             // Layout position is scaled by 40 and Y is negated so pieces keep their layout
             // arrangement in the drawing's upward Y axis; a position of (2.5, 1) becomes an offset
             // of (100, -40).
@@ -73,9 +73,9 @@ namespace Lanvemex.Vision.Business.Exports
             var hasSide = this.HasSide(singleShapeViewModel);
 
             var tagBuilder = new System.Text.StringBuilder();
-            tagBuilder.Append(singleShapeViewModel.TableItemFabricPiece.BatchCode);
+            tagBuilder.Append(singleShapeViewModel.FabricPieceViewModel.BatchCode);
             tagBuilder.Append("-");
-            tagBuilder.Append(singleShapeViewModel.TotalLayoutNumber);
+            tagBuilder.Append(singleShapeViewModel.FabricPieceViewModel.CountOfPiecesToKnit);
 
             result.Add("  0");
             result.Add("SPLINE");
@@ -93,18 +93,18 @@ namespace Lanvemex.Vision.Business.Exports
             var closeTagBuilder = new System.Text.StringBuilder();
             closeTagBuilder.Append("Color");
             closeTagBuilder.Append("-");
-            closeTagBuilder.Append(singleShapeViewModel.TableItemFabricPiece.BatchCode);
+            closeTagBuilder.Append(singleShapeViewModel.FabricPieceViewModel.BatchCode);
             this.WriteDxfBasicCoords(result, closeTagBuilder.ToString());
 
             closeTagBuilder.Clear();
             closeTagBuilder.Append("Layout-");
-            closeTagBuilder.Append(singleShapeViewModel.TotalLayoutNumber);
+            closeTagBuilder.Append(singleShapeViewModel.FabricPieceViewModel.CountOfPiecesToKnit);
             this.WriteDxfBasicCoords(result, closeTagBuilder.ToString());
             this.WriteDxfBasicCoords(result, "Piece");
 
             closeTagBuilder.Clear();
             closeTagBuilder.Append("Batch-");
-            closeTagBuilder.Append(singleShapeViewModel.TableItemFabricPiece.BatchCode);
+            closeTagBuilder.Append(singleShapeViewModel.FabricPieceViewModel.BatchCode);
             this.WriteDxfBasicCoords(result, closeTagBuilder.ToString());
 
             List<Position<double>> outL = new List<Position<double>>();
@@ -112,12 +112,12 @@ namespace Lanvemex.Vision.Business.Exports
             List<Position<double>> internalL = new List<Position<double>>();
             // The outline path comes from the outermost element, and outL, innerL and internalL
             // start collecting points here; the inner shapes below append to the same three lists.
-            var points = this.getLinesPath(singleShapeViewModel.ShapeElement, hasSide, ref outL, ref innerL, ref internalL);
+            var points = this.getLinesPath(singleShapeViewModel.BaseShapeElementViewModel, hasSide, ref outL, ref innerL, ref internalL);
 
             List<List<Position<double>>> internalPLL = new List<List<Position<double>>>();
-            foreach (var internalShape in singleShapeViewModel.ShapeElements)
+            foreach (var internalShape in singleShapeViewModel.ShapeElementViewModelCollection)
             {
-                if (internalShape.ShapeType != ShapeType.Outermost)
+                if (internalShape.ShapeElementType != ShapeElementType.Base)
                 {
                     internalPLL.Add(this.getLinesPath(internalShape, hasSide, ref outL, ref innerL, ref internalL));
                 }
@@ -266,17 +266,17 @@ namespace Lanvemex.Vision.Business.Exports
         /// </summary>
         private bool HasSide(ISingleShapeViewModel singleShapeViewModel)
         {
-            if(singleShapeViewModel.TableItemFabricPiece.DataType != TableItemFabricPieceDataType.Plain)
+            if(singleShapeViewModel.FabricPieceViewModel.DataType != TableItemFabricPieceDataType.Plain)
             {
                 return false;
 
             }
-            if(singleShapeViewModel.ShapeElements.Count > 1)
+            if(singleShapeViewModel.ShapeElementViewModelCollection.Count > 1)
             {
                 return false;
             }
-            var outLines = singleShapeViewModel.ShapeElement.ShapeLines.Where(t => t.Dimension > 0.0).OrderBy(t => t.Order).ToList();
-            var innerLines = singleShapeViewModel.ShapeElement.ShapeLines.Where(t => t.DimensionSecond > 0.0).OrderBy(t => t.Order).ToList();
+            var outLines = singleShapeViewModel.BaseShapeElementViewModel.TableItemShapeLineCollection.Where(t => t.LineSizeXInCm > 0.0).OrderBy(t => t.SortIndex).ToList();
+            var innerLines = singleShapeViewModel.BaseShapeElementViewModel.TableItemShapeLineCollection.Where(t => t.LineSizeYInCm > 0.0).OrderBy(t => t.SortIndex).ToList();
             // The loop below pairs lines by index, so unequal counts must be rejected first to
             // keep it in range.
             if (outLines.Count != innerLines.Count)
@@ -291,7 +291,7 @@ namespace Lanvemex.Vision.Business.Exports
                     return false;
                 }
             }
-            if (singleShapeViewModel.MarkLines.Any(t => t.LayoutIndex > 0))
+            if (singleShapeViewModel.FreeTableItemShapeMarkCollection.Any(t => t.LayoutIndex > 0))
             {
                 return false;
             }
@@ -307,7 +307,7 @@ namespace Lanvemex.Vision.Business.Exports
         private double NY(double slY, double result, bool isSelvageInner, Lanvemex.Components.Data.PatternData.Shape.LineLocation lineLocation)
         {
             double y = 0.0;
-            if(lineLocation == Lanvemex.Components.Data.PatternData.Shape.LineLocation.Left)
+            if(lineLocation == Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf)
             {
                 if (isSelvageInner)
                 {
@@ -318,7 +318,7 @@ namespace Lanvemex.Vision.Business.Exports
                     y = slY + result;
                 }
             }
-            else if (lineLocation == Lanvemex.Components.Data.PatternData.Shape.LineLocation.Right)
+            else if (lineLocation == Lanvemex.Components.Data.PatternData.Shape.LineLocation.RightHalf)
             {
                 if (isSelvageInner)
                 {
@@ -349,7 +349,7 @@ namespace Lanvemex.Vision.Business.Exports
             var outLines = new List<Position<double>>();
             var internalLines = new List<Position<double>>();
             var internalExLines = new List<Position<double>>();
-            if (shapeElement.ShapeType == ShapeType.Outermost)
+            if (shapeElement.ShapeElementType == ShapeElementType.Base)
             {
                 outLines.Add(new Position<double>(0, 0));
                 innerLines.Add(new Position<double>(0, 0));
@@ -357,42 +357,42 @@ namespace Lanvemex.Vision.Business.Exports
             Position<double> tempPosition = new Position<double>();
             // Inner shapes start walking from their piece position, while the outermost starts
             // from the origin, so their child-line points are offset relative to that start.
-            if (shapeElement.ShapeType != ShapeType.Outermost)
+            if (shapeElement.ShapeElementType != ShapeElementType.Base)
             {
-                tempPosition = shapeElement.TableItemFabricPiece.Position;
+                tempPosition = shapeElement.SingleShapeViewModel.FabricPieceViewModel.Position;
             }
-            var orderLines = shapeElement.ShapeLines.Where(t => t.DimensionType > DimensionType.None).OrderBy(t =>t.Order);
+            var orderLines = shapeElement.TableItemShapeLineCollection.Where(t => t.DimensionType > DimensionType.None).OrderBy(t =>t.SortIndex);
             foreach (var shapeLine in orderLines)
             {
-                if (shapeLine.ChildLines.Count > 0 && shapeLine.ShapeLineType != ShapeLineType.Cline)
+                if (shapeLine.SubTableItemShapeLineCollection.Count > 0 && shapeLine.ShapeLineType != ShapeLineType.Cline)
                 {
                     var index = 0;
-                    foreach (var childLine in shapeLine.ChildLines.OrderBy(t => t.Order))
+                    foreach (var childLine in shapeLine.SubTableItemShapeLineCollection.OrderBy(t => t.SortIndex))
                     {
                         index++;
-                        if (childLine.IsCenterLine)
+                        if (childLine.LineLocationForMainLine == Lanvemex.Components.Data.PatternData.Shape.LineLocation.Center)
                         {
                             continue;
                         }
                         // The last child line is skipped because the parent line's end point,
                         // added right after, already marks where it ends.
-                        if (index == shapeLine.ChildLines.Count)
+                        if (index == shapeLine.SubTableItemShapeLineCollection.Count)
                         {
                             break;
                         }
                         // The X result comes from NY and the Y result from NX, so Y is shifted by
                         // the second dimension and X by the first according to the line side.
-                        tempPosition = new Position<double>(this.NY(tempPosition.X, childLine.Dimension, shapeElement.SelvageInner, shapeLine.LineLocation), this.NX(tempPosition.Y, childLine.DimensionSecond));
+                        tempPosition = new Position<double>(this.NY(tempPosition.X, childLine.LineSizeXInCm, shapeElement.SelvageInner, shapeLine.LineLocationForMainLine), this.NX(tempPosition.Y, childLine.LineSizeYInCm));
                         outLines.Add(tempPosition);
                         internalLines.Add(tempPosition);
                     }
                 }
-                tempPosition = shapeLine.EndPoint.Position;
+                tempPosition = shapeLine.DataItem.AbsolutePositionInCm;
                 innerLines.Add(tempPosition);
                 outLines.Add(tempPosition);
-                foreach (var mark in shapeLine.MarkList)
+                foreach (var mark in shapeLine.TableItemShapeMarkCollection)
                 {
-                    internalExLines.Add(new Position<double>(mark.X, mark.Y));
+                    internalExLines.Add(mark.DataItem.AbsolutePositionInCm);
                 }
             }
             // For a sided piece the outline is closed back to the origin unless the last end point
@@ -416,35 +416,35 @@ namespace Lanvemex.Vision.Business.Exports
                 var m = outLines.Count;
                 var n = innerLines.Count;
                 var p = internalLines.Count;
-                foreach (var shapeLine in shapeElement.ShapeLines.Where(t => t.DimensionType > DimensionType.None).OrderBy(t => t.Order))
+                foreach (var shapeLine in shapeElement.TableItemShapeLineCollection.Where(t => t.DimensionType > DimensionType.None).OrderBy(t => t.SortIndex))
                 {
-                    if (shapeLine.ChildLines.Count > 0 && shapeLine.ShapeLineType != ShapeLineType.Cline)
+                    if (shapeLine.SubTableItemShapeLineCollection.Count > 0 && shapeLine.ShapeLineType != ShapeLineType.Cline)
                     {
                         var index = 0;
-                        foreach (var childLine in shapeLine.ChildLines.OrderBy(t => t.Order))
+                        foreach (var childLine in shapeLine.SubTableItemShapeLineCollection.OrderBy(t => t.SortIndex))
                         {
                             index++;
-                            if (childLine.IsCenterLine)
+                            if (childLine.LineLocationForMainLine == Lanvemex.Components.Data.PatternData.Shape.LineLocation.Center)
                             {
                                 continue;
                             }
-                            if (index == shapeLine.ChildLines.Count)
+                            if (index == shapeLine.SubTableItemShapeLineCollection.Count)
                             {
                                 break;
                             }
-                            tempPosition = new Position<double>(this.NY(tempPosition.X, childLine.Dimension, shapeElement.SelvageInner, shapeLine.LineLocation), this.NX(tempPosition.Y, childLine.DimensionSecond));
+                            tempPosition = new Position<double>(this.NY(tempPosition.X, childLine.LineSizeXInCm, shapeElement.SelvageInner, shapeLine.LineLocationForMainLine), this.NX(tempPosition.Y, childLine.LineSizeYInCm));
                             outLines.Insert(m, tempPosition);
                             internalLines.Insert(p, tempPosition);
                         }
                     }
-                    tempPosition = shapeLine.EndPoint.Position;
+                    tempPosition = shapeLine.DataItem.AbsolutePositionInCm;
                     outLines.Insert(m, tempPosition);
                     innerLines.Insert(n, tempPosition);
                 }
             }
-            if (shapeElement.ShapeType == ShapeType.Outermost)
+            if (shapeElement.ShapeElementType == ShapeElementType.Base)
             {
-                foreach (var shapeMark in shapeElement.SingleShape.MarkLines)
+                foreach (var shapeMark in shapeElement.SingleShapeViewModel.FreeTableItemShapeMarkCollection)
                 {
                     if (shapeMark.IsInternalLine)
                     {
@@ -452,11 +452,11 @@ namespace Lanvemex.Vision.Business.Exports
                     }
                     // On sided pieces, marks beyond X = 0.0125 are dropped, which leaves only
                     // those lying on or near the edge line.
-                    if (hasSide && shapeMark.X > 0.0125)
+                    if (hasSide && shapeMark.DataItem.AbsolutePositionInCm.X > 0.0125)
                     {
                         continue;
                     }
-                    internalExLines.Add(new Position<double>(shapeMark.X, shapeMark.Y));
+                    internalExLines.Add(shapeMark.DataItem.AbsolutePositionInCm);
                 }
             }
             for (var i = 0; i < outLines.Count; i++)

@@ -128,7 +128,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     public enum ShapeLineType
     {
         None,
-        Reference
+        Reference,
+        // A construction line, which the DXF export walks without its sub lines (added at the end).
+        Cline
     }
 
     /// <summary>

@@ -1,0 +1,35 @@
+namespace Lanvemex.Components.ViewModels.ShapeViewModels
+{
+    /// <summary>
+    /// The codes the DXF export writes before the coordinates of each kind of line (declared
+    /// nowhere; this tree's own values, the layer numbers of the AAMA DXF format: 1 the boundary,
+    /// 6 the mirror line, 8 the internal lines, 14 the sew line).
+    /// </summary>
+    public static class DxfConstant
+    {
+        public const int LINE = 1;
+        public const int SPECIAL_LINE = 6;
+        public const int INTERNAL_LINE = 8;
+        public const int SPECIAL_SPACE_LINE = 14;
+    }
+
+    /// <summary>
+    /// How a shape line's dimension is given (declared nowhere; written from the DXF export, which
+    /// writes the lines of a dimension type above <see cref="None"/>, and counts a piece sided only
+    /// where its dimensioned lines are all <see cref="Logical"/>).
+    /// </summary>
+    public enum DimensionType
+    {
+        None,
+        Logical
+    }
+
+    /// <summary>
+    /// The kind of data a fabric piece holds (declared nowhere; written from the DXF export, which
+    /// counts only a plain piece as sided).
+    /// </summary>
+    public enum TableItemFabricPieceDataType
+    {
+        Plain
+    }
+}
