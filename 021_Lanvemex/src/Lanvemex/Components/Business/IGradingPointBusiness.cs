@@ -25,6 +25,11 @@ namespace Lanvemex.Components.Business
       ///   <c>true</c> if the grading point can be mirrored; otherwise, <c>false</c>.
       /// </returns>
       bool CanBeMirrored(ITableItemGradingPointViewModel gradingPointViewModel);
+      /// <summary>
+      /// Creates a grading point at the given position in mm on the single shape (the DXF
+      /// import's), mirrored on a symmetrical piece, its mark of the given content.
+      /// </summary>
+      ITableItemGradingPointViewModel CreateGradingPoint(ISingleShapeViewModel singleShapeViewModel, double x, double y, bool isSymmetrical, Lanvemex.Components.Data.PatternData.Tables.MarkContentKind markContentKind);
 
       /// <summary>
       /// Determines whether the local mirroring of the grading point can be removed.

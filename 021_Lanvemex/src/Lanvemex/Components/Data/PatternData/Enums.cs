@@ -51,6 +51,12 @@ namespace Lanvemex.Components.Data.PatternData
       /// Single bed fabric: the fixed knitting position the yarn carrier dependencies ask for (added at the end).
       /// </summary>
       FT_SINGLE_BED = 0x05,
+
+      /// <summary>
+      /// Knitted fabric, whose standard measurements and formulas the DXF import gives a new shape
+      /// (added at the end).
+      /// </summary>
+      Knitted = 0x06,
    }
 
 

@@ -141,6 +141,17 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// Adds a size of this name; where the shape holds one of that name already, returns that one.
     /// </summary>
     IShapeSize AddShapeSizeKey(string name);
+    /// <summary>
+    /// The record of the file the shape was imported from, stored under the storage schema (the
+    /// DXF import's; kept as set), and its content, the file's name.
+    /// </summary>
+    Lanvemex.Components.Data.IO.StringSerializable ImportedFileInfo { get; set; }
+    string ImportedFileInfoContent { get; set; }
+    /// <summary>
+    /// Names the shape's fabric pieces after the materials they are made of (the DXF import's,
+    /// after a template's measurements and formulas are taken over).
+    /// </summary>
+    void UpdatePieceNameBasedOnMaterialsPool();
 
     /// <summary>
     /// Remove a ShapeSize with its single shapes that are not used by a pattern element anymore.

@@ -20,5 +20,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public const ushort LegacyYpiSpecialSubIndex = 0;
         public const ushort LegacyYpiSpecialKeyOffset = 0;
         public const ushort LegacyYpiGroupSize = 8;
+
+        // The DXF import's (AAMA) record reading, this tree's own values: a record's tag and value
+        // are split at a colon, the space padding of a DXF line is trimmed, and the layer token
+        // of the grading points reads as layer 1000.
+        public const string AAMA_VALUE_DELIMITER = ":";
+        public const char AAMA_VALUE_SUB_DELIMITER = ' ';
+        public const string AAMA_SIZE_DEFAULT = "GRADE";
     }
 }

@@ -16,6 +16,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         All = 3,
         // A mark showing its own text, or its shape's figure rule (the parametric templates' marks).
         StandardText = 20,
-        FigureRule = 21
+        FigureRule = 21,
+        // A grading point's one mark, as the DXF import makes each point it reads (added at the end).
+        One = 4
     }
 }

@@ -431,7 +431,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                                 }
 
                                 // Create Outline
-                                var locPiece = shaping.Pieces.CreateFabricPiece(
+                                var locPiece = shaping.FabricPieceBusiness.CreateFabricPiece(
                                     this.shapeData, currentFabricPiece.Name, isSpot, outLineList, spotLineList,
                                     currentFabricPiece.Quantity);
 
@@ -501,7 +501,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                                                     (linePt.Y - minY1) * in2mms));
                                             }
 
-                                            shaping.Pieces.CreateInternalLine(locPiece, linePoints);
+                                            shaping.FabricPieceBusiness.CreateInternalLine(locPiece, linePoints);
 
                                             // Symmetric pieces store one half, so each internal
                                             // line is also added mirrored across X = 0.
@@ -513,7 +513,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                                                 mirrorPoints.Add(new Position<double>(-mirrorPt.X, mirrorPt.Y));
                                             }
 
-                                            shaping.Pieces.CreateInternalLine(locPiece, mirrorPoints);
+                                            shaping.FabricPieceBusiness.CreateInternalLine(locPiece, mirrorPoints);
                                         }
                                     }
 
@@ -586,7 +586,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
 
                                         if (sortDone)
                                         {
-                                            shaping.Pieces.CreateInternalLine(locPiece, points);
+                                            shaping.FabricPieceBusiness.CreateInternalLine(locPiece, points);
                                         }
                                     }
                                 }
@@ -612,36 +612,36 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
         {
             var shapeData = DependencyInjectionFactory.GetInstance<IShapeData>();
 
-            shapeData.Init();
+            shapeData.CreateGradientShape();
 
             var dxfPiece = importDxfCollections[0];
 
             if (dxfPiece.Size != string.Empty)
             {
-                shapeData.AddSize(dxfPiece.Size);
+                shapeData.CreateShapeSize(dxfPiece.Size);
             }
             else
             {
-                shapeData.AddSize("Default");
+                shapeData.CreateShapeSize("Default");
             }
 
             //apply needed stuff to first shape size
-            shapeData.MultipleSizesShapeData.DefaultSizeId = shapeData.Sizelist.First().Id;
-            shapeData.MultipleSizesShapeData.DefaultSize.DxaImportUnit = ShapeInputUnit.inch;
+            shapeData.ShapeSizes.First().IsBase = true;
+            shapeData.Grading.GradingProperties.UserInputUnit = ShapeInputUnit.inch;
 
-            shapeData.MultipleSizesShapeData.DefaultSize.IncrementDivision = 0.0625;
-            shapeData.MultipleSizesShapeData.NeedleAction.NeedleActionId =
+            shapeData.Grading.GradingProperties.SteppingWidth = 0.0625;
+            shapeData.Grading.GradingConfiguration.FillElement =
                 new UnionKeyOrId(IoConstants.DefaultNeedleActionId, null, null);
 
             var templateManager = DependencyInjectionFactory.GetInstance<ITemplateManager>();
-            var useDefaultGroupingAttributes = templateManager.ApplyGroupingData(shapeData);
-            this.shapeData = Instance.Main.ConvertModelToViewModel(shapeData);
+            var useDefaultGroupingAttributes = templateManager.LoadTemplates(shapeData);
+            this.shapeData = new ShapeDataViewModel(shapeData);
 
             var tmpStandardFabricTypeId = new Guid("C04CE660-7AD3-4C56-9527-D9D1D27C18AA");
 
             var tmpShapeData = DependencyInjectionFactory.GetInstance<IShapeData>();
 
-            var res = templateManager.ApplyFabricType(
+            var res = templateManager.LoadTelrozoTemplate(
                 tmpShapeData,
                 FabricType.Knitted,
                 tmpStandardFabricTypeId,
@@ -650,39 +650,39 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
 
             if (tmpShapeData != null && res)
             {
-                var measurTab = this.shapeData.FabricPieceTable.MeasurementsTable;
-                foreach (var item in tmpShapeData.MultipleSizesShapeData.MeasurementItems)
+                var measurTab = this.shapeData.GradingDataViewModel.TableMeasurementViewModel;
+                foreach (var item in tmpShapeData.Grading.TableMeasurement)
                 {
-                    var tmpMeasurement = measurTab.NewItem();
+                    var tmpMeasurement = measurTab.CreateItem();
 
-                    tmpMeasurement.ClippingMark = item.ClippingMark;
-                    tmpMeasurement.Is2DOnly = item.Is2DOnly;
-                    tmpMeasurement.BaseSizeData = item.BaseSizeData;
-                    var itm = measurTab.Append(tmpMeasurement);
+                    tmpMeasurement.ConnectedByString = item.ConnectedByString;
+                    tmpMeasurement.Calculated = item.Calculated;
+                    tmpMeasurement.Key = item.Key;
+                    var itm = measurTab.AddItem(tmpMeasurement);
                     // Every size of the new item gets the first size's measurement of the template
                     // item.
-                    var curSizeSpecificMeasurement = item.SizeDependentMeasurements.First();
-                    foreach (var dependentMeasurement in tmpMeasurement.SizeDependentMeasurements)
+                    var curSizeSpecificMeasurement = item.SizeSpecificMeasurementOrFormulaDataCollection.First();
+                    foreach (var dependentMeasurement in tmpMeasurement.SizeSpecificMeasurementOrFormulaDataCollection)
                     {
-                        dependentMeasurement.Measurement = curSizeSpecificMeasurement.Measurement;
+                        dependentMeasurement.GUILineCount = curSizeSpecificMeasurement.GUILineCount;
                     }
                 }
 
-                var formulaTab = this.shapeData.FabricPieceTable.FormulaTable;
-                foreach (var item in tmpShapeData.MultipleSizesShapeData.FormulaItems)
+                var formulaTab = this.shapeData.GradingDataViewModel.TableFormulaViewModel;
+                foreach (var item in tmpShapeData.Grading.TableFormula)
                 {
-                    var tmpFormula = formulaTab.NewItem();
+                    var tmpFormula = formulaTab.CreateItem();
 
-                    tmpFormula.ClippingMark = item.ClippingMark;
-                    tmpFormula.Is2DOnly = item.Is2DOnly;
-                    tmpFormula.Formula = item.Formula;
-                    tmpFormula.BaseSizeData = item.BaseSizeData;
+                    tmpFormula.ConnectedByString = item.ConnectedByString;
+                    tmpFormula.Calculated = item.Calculated;
+                    tmpFormula.FormulaExpression = item.FormulaExpression;
+                    tmpFormula.Key = item.Key;
 
-                    var itm = formulaTab.Append(tmpFormula);
-                    var curSizeSpecificFormula = item.SizeDependentMeasurements.First();
-                    foreach (var dependentMeasurement in tmpFormula.SizeDependentMeasurements)
+                    var itm = formulaTab.AddItem(tmpFormula);
+                    var curSizeSpecificFormula = item.SizeSpecificMeasurementOrFormulaDataCollection.First();
+                    foreach (var dependentMeasurement in tmpFormula.SizeSpecificMeasurementOrFormulaDataCollection)
                     {
-                        dependentMeasurement.Measurement = curSizeSpecificFormula.Measurement;
+                        dependentMeasurement.GUILineCount = curSizeSpecificFormula.GUILineCount;
                     }
                 }
 
@@ -936,11 +936,11 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
 
         private void CreateGradingPoints(ITableItemFabricPieceViewModel fabricPiece, List<Position<double>> gradingPointsList, bool isSpot)
         {
-            foreach (var planeViewModel in fabricPiece.PlaneViewModels)
+            foreach (var planeViewModel in fabricPiece.GetSingleShapeViewModels())
             {
                 foreach (var dp in gradingPointsList)
                 {
-                    var locGradingPoint = shaping.GradingPoints.CreateGradingPoint(
+                    var locGradingPoint = shaping.GradingPointBusiness.CreateGradingPoint(
                         planeViewModel, dp.X, dp.Y, isSpot, MarkContentKind.One);
                 }
             }
