@@ -121,5 +121,20 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// The stitch density the piece's heights are knitted in; kept as set, none while unset.
 		/// </summary>
 		Data.Key16 ParentStitchDensityKey { get; set; }
+
+		/// <summary>
+		/// Gets or sets the position of the piece in the layout (the DXF export's; kept as set).
+		/// </summary>
+		Data.Position<double> Position { get; set; }
+
+		/// <summary>
+		/// Gets or sets the batch code the DXF export names the piece's layers by (kept as set).
+		/// </summary>
+		string BatchCode { get; set; }
+
+		/// <summary>
+		/// Gets or sets the kind of data the piece holds (the DXF export's; kept as set).
+		/// </summary>
+		Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
 	}
 }

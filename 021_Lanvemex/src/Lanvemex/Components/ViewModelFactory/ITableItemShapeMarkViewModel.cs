@@ -113,5 +113,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> The mark's code, shown with its position; kept as set. </summary>
         string ShapeMarkCode { get; set; }
+
+        /// <summary> The layout the mark lies in, 0 the first (the DXF export's; kept as set). </summary>
+        int LayoutIndex { get; set; }
+
+        /// <summary> Whether the mark belongs to an internal line (the DXF export's; kept as set). </summary>
+        bool IsInternalLine { get; set; }
     }
 }
