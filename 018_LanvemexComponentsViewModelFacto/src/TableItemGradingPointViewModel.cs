@@ -333,5 +333,16 @@ namespace Lanvemex.Components.ViewModelFactory
             IsGrouped = false;
         }
         #endregion
+
+        #region Members the grading point business reads
+
+        public bool IsSource => this.ParentViewModel.Items.Any(other => other != this && other.GradingPointDependenciesCollection.Any(dependency =>
+            new[] { dependency.KindAxisGradingPoint1, dependency.KindAxisGradingPoint2, dependency.KindMirrorGradingPointAxis, dependency.KindMirrorGradingPointMirrored, dependency.KindPositionGradingPoint }
+                .Any(key => key.HasValue && key.Value.Equals(this.Key))));
+
+        public bool IsDeleted => !this.ParentViewModel.Items.Contains(this);
+
+        public bool IsModifyForBalance { get; set; }
+        #endregion
     }
 }

@@ -28,13 +28,13 @@ namespace Lanvemex.Components.Business
             var relevantGradingPointViewModelList = new HashSet<ITableItemGradingPointViewModel>();
             relevantGradingPointViewModelList.Add(singleSourceGradingPoint);
 
-            var gradingPointGrouping = singleSourceGradingPoint.GetGradingPointGroupingViewModel();
+            var gradingPointGrouping = singleSourceGradingPoint.GradingPointGroupingViewModel;
             List<ITableItemGradingPointViewModel> sourceGradingPoints;
             // The whole grouping is used as the source only when it is flagged for this axis.
             // Otherwise only the single point's own links are followed.
             if (gradingPointGrouping != null && isLineGroupingFlagged(gradingPointGrouping, isHorizontal))
             {
-                sourceGradingPoints = gradingPointGrouping.GetGradingPoints().ToList();
+                sourceGradingPoints = gradingPointGrouping.GradingPointCollection.ToList();
             }
             else
             {
@@ -43,29 +43,29 @@ namespace Lanvemex.Components.Business
 
             foreach (var sourceGradingPoint in sourceGradingPoints)
             {
-                var dimensionings = getLinkedDimensionings(sourceGradingPoint).Where(d => d.IsHorizontal() == isHorizontal);
+                var dimensionings = GetDimensionings(sourceGradingPoint).Where(d => d.IsHorizontal == isHorizontal);
 
                 foreach (var dimensioning in dimensionings)
                 {
-                    foreach (var concreteDimensioning in dimensioning.GetConcreteDimensionings())
+                    foreach (var concreteDimensioning in dimensioning.ConcreteDimensioningCollection)
                     {
                         // A dimensioning may hold concrete dimensionings that do not touch this
                         // point. Those are skipped so that only the opposite end of a touching one
                         // is taken.
-                        if (concreteDimensioning.GetStartGradingPointKey().Key != sourceGradingPoint.Key.Key
-                            && concreteDimensioning.GetEndGradingPointKey().Key != sourceGradingPoint.Key.Key)
+                        if (concreteDimensioning.StartGradingPointKey.Key != sourceGradingPoint.Key.Key
+                            && concreteDimensioning.EndGradingPointKey.Key != sourceGradingPoint.Key.Key)
                         {
                             continue;
                         }
 
-                        var dependentGradingPoint = concreteDimensioning.GetStartGradingPointKey().Key == sourceGradingPoint.Key.Key
-                            ? concreteDimensioning.GetEndGradingPoint()
-                            : concreteDimensioning.GetStartGradingPoint();
+                        var dependentGradingPoint = concreteDimensioning.StartGradingPointKey.Key == sourceGradingPoint.Key.Key
+                            ? concreteDimensioning.EndGradingPointViewModel
+                            : concreteDimensioning.StartGradingPointViewModel;
 
                         ITableItemGradingPointGroupingViewModel dependentGradingPointGrouping = null;
-                        if (dependentGradingPoint.GetGradingPointGroupingViewModel() != null)
+                        if (dependentGradingPoint.GradingPointGroupingViewModel != null)
                         {
-                            dependentGradingPointGrouping = dependentGradingPoint.GetGradingPointGroupingViewModel();
+                            dependentGradingPointGrouping = dependentGradingPoint.GradingPointGroupingViewModel;
                         }
 
                         // When both ends belong to groupings, the whole dependent grouping is
@@ -89,7 +89,7 @@ namespace Lanvemex.Components.Business
                                 relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.Key.Key] = new List<UInt16>() { gradingPointGrouping.Key.Key };
                             }
 
-                            foreach (var p in dependentGradingPointGrouping.GetGradingPoints())
+                            foreach (var p in dependentGradingPointGrouping.GradingPointCollection)
                             {
                                 relevantGradingPointViewModelList.Add(p);
                             }
@@ -101,30 +101,30 @@ namespace Lanvemex.Components.Business
                     }
                 }
 
-                foreach (var dependency in sourceGradingPoint.GetBeforedByDependency())
+                foreach (var dependency in sourceGradingPoint.GradingPointDependenciesCollection)
                 {
-                    if (dependency.GetDependencyType() != DependencyType.GradingPoint_GradingPoint)
+                    if (dependency.Kind != GradingPointDependendyKind.Position)
                     {
                         continue;
                     }
 
                     // A displacement direction that is not Vertical counts as horizontal. Only
                     // dependencies on the axis being moved are followed.
-                    if ((dependency.GetDisplacementDirection() != DisplacementDirection.Vertical) != isHorizontal)
+                    if ((dependency.Orientation != GradingPointDependencyOrientation.OnVerticalAxis) != isHorizontal)
                     {
                         continue;
                     }
 
-                    var dependentGradingPoint = dependency.GetTargetGradingPoint();
+                    var dependentGradingPoint = dependency.KindPositionGradingPointViewModel;
                     if (dependentGradingPoint == null)
                     {
                         continue;
                     }
 
                     ITableItemGradingPointGroupingViewModel dependentGradingPointGrouping = null;
-                    if (dependentGradingPoint.GetGradingPointGroupingViewModel() != null)
+                    if (dependentGradingPoint.GradingPointGroupingViewModel != null)
                     {
-                        dependentGradingPointGrouping = dependentGradingPoint.GetGradingPointGroupingViewModel();
+                        dependentGradingPointGrouping = dependentGradingPoint.GradingPointGroupingViewModel;
                     }
 
                     if (gradingPointGrouping != null && dependentGradingPointGrouping != null)
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Business
                             relevantGradingPointGroupingsDictionary[dependentGradingPointGrouping.Key.Key] = new List<UInt16>() { gradingPointGrouping.Key.Key };
                         }
 
-                        foreach (var p in dependentGradingPointGrouping.GetGradingPoints())
+                        foreach (var p in dependentGradingPointGrouping.GradingPointCollection)
                         {
                             relevantGradingPointViewModelList.Add(p);
                         }
@@ -156,52 +156,52 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            foreach (var dependency in singleSourceGradingPoint.GetBeforedByDependency())
+            foreach (var dependency in singleSourceGradingPoint.GradingPointDependenciesCollection)
             {
                 // Displacement dependencies are followed backwards: the point that displaces this
                 // one is added. This is done only for the single source point, not for the other
                 // points of its grouping.
-                if (dependency.GetDependencyType() == DependencyType.Displacement
-                    && (dependency.GetDisplacementDirection() == DisplacementDirection.Horizontal) == isHorizontal)
+                if (dependency.Kind == GradingPointDependendyKind.Displacement
+                    && (dependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis) == isHorizontal)
                 {
-                    relevantGradingPointViewModelList.Add(dependency.GetSourceGradingPoint());
+                    relevantGradingPointViewModelList.Add(dependency.KindPositionGradingPointViewModel);
                 }
             }
 
             // Fixed X or Y flags are read at the base size only, both for this point and for the
             // shape's other points.
-            var baseSize = singleSourceGradingPoint.GetPatternTable().GetSizeTable().GetBaseSize();
+            var baseSize = singleSourceGradingPoint.ShapeDataViewModel.Items.FirstOrDefault(size => size.IsBase);
             if (isHorizontal)
             {
-                if (singleSourceGradingPoint.GetSizeValue(baseSize).IsFixedX())
+                if (singleSourceGradingPoint.GetRefPositionInfoBaseVm(baseSize).IsAbsolutePositionXFixedAllSizes)
                 {
-                    foreach (var gp in singleSourceGradingPoint.GetTableItemShapeViewModel().GetGradingPoints().Where(p => p.GetSizeValue(baseSize).IsFixedX()))
+                    foreach (var gp in singleSourceGradingPoint.FabricPieceViewModel.GetGradingPoints().Where(p => p.GetRefPositionInfoBaseVm(baseSize).IsAbsolutePositionXFixedAllSizes))
                     {
                         relevantGradingPointViewModelList.Add(gp);
                     }
                 }
             }
-            else if (singleSourceGradingPoint.GetSizeValue(baseSize).IsFixedY())
+            else if (singleSourceGradingPoint.GetRefPositionInfoBaseVm(baseSize).IsAbsolutePositionYFixedAllSizes)
             {
-                foreach (var gp in singleSourceGradingPoint.GetTableItemShapeViewModel().GetGradingPoints().Where(p => p.GetSizeValue(baseSize).IsFixedY()))
+                foreach (var gp in singleSourceGradingPoint.FabricPieceViewModel.GetGradingPoints().Where(p => p.GetRefPositionInfoBaseVm(baseSize).IsAbsolutePositionYFixedAllSizes))
                 {
                     relevantGradingPointViewModelList.Add(gp);
                 }
             }
 
             //Add Fixed Direction
-            var fixedType = this.GetFixedDirectionType(singleSourceGradingPoint);
-            // Box ties every point of the shape. A point fixed in Y only moves horizontally as a
+            var fixedType = this.GetFixedDirectionInCurrentSize(singleSourceGradingPoint);
+            // Fixed ties every point of the shape. A point fixed in Y only moves horizontally as a
             // column, and one fixed in X only moves vertically as a row. So each point of the
-            // shape with Box or the same single fixed direction is added.
-            if (fixedType == FixedDirectionType.Box //This is the case , all points in the table is related
-                || fixedType == (isHorizontal ? FixedDirectionType.Y : FixedDirectionType.X)) //Those Points which lies in single Direction plus the same direction is required; Then The whole column is requried ;
+            // shape with Fixed or the same single fixed direction is added.
+            if (fixedType == FixedDirectionType.Fixed //This is the case , all points in the table is related
+                || fixedType == (isHorizontal ? FixedDirectionType.YFixed : FixedDirectionType.XFixed)) //Those Points which lies in single Direction plus the same direction is required; Then The whole column is requried ;
             {
-                foreach (var gp in singleSourceGradingPoint.GetTableItemShapeViewModel().GetGradingPoints())
+                foreach (var gp in singleSourceGradingPoint.FabricPieceViewModel.GetGradingPoints())
                 {
-                    var gpFixedType = this.GetFixedDirectionType(gp);
-                    if (gpFixedType == FixedDirectionType.Box //This is the case , all points in the table is related
-                        || gpFixedType == (isHorizontal ? FixedDirectionType.Y : FixedDirectionType.X)) //Those Points which lies in single Direction plus the same direction is required; Then The whole column is requried ;
+                    var gpFixedType = this.GetFixedDirectionInCurrentSize(gp);
+                    if (gpFixedType == FixedDirectionType.Fixed //This is the case , all points in the table is related
+                        || gpFixedType == (isHorizontal ? FixedDirectionType.YFixed : FixedDirectionType.XFixed)) //Those Points which lies in single Direction plus the same direction is required; Then The whole column is requried ;
                     {
                         relevantGradingPointViewModelList.Add(gp);
                     }
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.Business
                 }
                 else
                 {
-                    isGroupingFlagged = isLineGroupingFlagged(singleSourceGradingPoint.GetGradingPointGroupingViewModel(),isHorizontal);
+                    isGroupingFlagged = isLineGroupingFlagged(singleSourceGradingPoint.GradingPointGroupingViewModel,isHorizontal);
                     gradingPointGroupingIsFlaggedDictionary[gradingPointGrouping.Key.Key] = isGroupingFlagged;
                 }
 
@@ -228,7 +228,7 @@ namespace Lanvemex.Components.Business
                 // not reached through a link.
                 if (isGroupingFlagged)
                 {
-                    foreach (var p in gradingPointGrouping.GetGradingPoints())
+                    foreach (var p in gradingPointGrouping.GradingPointCollection)
                     {
                         relevantGradingPointViewModelList.Add(p);
                     }
@@ -237,20 +237,20 @@ namespace Lanvemex.Components.Business
 
             // The set is copied with ToList because matching points are added to it inside the
             // loop, and changing a HashSet while enumerating it throws.
-            foreach (ITableItemGradingPointViewModel gp in relevantGradingPointViewModelList.ToList().Where(temp => temp.GetGradingPointGroupingViewModel() != null))
+            foreach (ITableItemGradingPointViewModel gp in relevantGradingPointViewModelList.ToList().Where(temp => temp.GradingPointGroupingViewModel != null))
             {
-                if (gp.GetGradingPointGroupingViewModel() != null)
+                if (gp.GradingPointGroupingViewModel != null)
                 {
-                    foreach (var size in gp.GetPatternTable().GetShapeSizes())
+                    foreach (var size in gp.ShapeDataViewModel.Items)
                     {
-                        double currentGradingPointDimension = isHorizontal ? gp.GetSizeValue(size).GetPosition().X : gp.GetSizeValue(size).GetPosition().Y;
-                        foreach (var q in gp.GetGradingPointGroupingViewModel().GetGradingPoints())
+                        double currentGradingPointDimension = isHorizontal ? gp.GetRefPositionInfoBaseVm(size).AbsolutePositionInCm.X : gp.GetRefPositionInfoBaseVm(size).AbsolutePositionInCm.Y;
+                        foreach (var q in gp.GradingPointGroupingViewModel.GradingPointCollection)
                         {
                             if (q != gp)
                             {
                                 if (!relevantGradingPointViewModelList.Contains(q))
                                 {
-                                    double subjectGradingPointDimension = isHorizontal ? q.GetSizeValue(size).GetPosition().X : q.GetSizeValue(size).GetPosition().Y;
+                                    double subjectGradingPointDimension = isHorizontal ? q.GetRefPositionInfoBaseVm(size).AbsolutePositionInCm.X : q.GetRefPositionInfoBaseVm(size).AbsolutePositionInCm.Y;
                                     // Points in the same grouping whose X (or Y) position matches
                                     // within 0.0001 in any shape size move together. For example,
                                     // 12.30000 and 12.30004 match, but 12.3 and 12.3002 do not.
@@ -275,16 +275,16 @@ namespace Lanvemex.Components.Business
 
             var flagged = false;
 
-            foreach (var a in gpGrouping.GetGradingPoints())
+            foreach (var a in gpGrouping.GradingPointCollection)
             {
                 // Only points that are free, modified for balance or dimensioned can link back
                 // into their own grouping. The grouping is flagged as soon as one of their
                 // relevant points lies inside it.
-                if (a.IsFreeType() || a.IsFreeType() || a.IsModifyForBalance() || getLinkedDimensionings(a).Count() != 0)
+                if (GetFixedDirectionInCurrentSize(a) == FixedDirectionType.FreelyMoveable || GetFixedDirectionInCurrentSize(a) == FixedDirectionType.FreelyMoveable || a.IsModifyForBalance || GetDimensionings(a).Count() != 0)
                 {
-                    foreach (var p in this.getRelevantGradingPointViewModels(a, isHorizontal))
+                    foreach (var p in this.getRelevantGradingPointViewModels(a, isHorizontal, new Dictionary<ushort, bool>(), new Dictionary<ushort, List<ushort>>()))
                     {
-                        if (gpGrouping.GetGradingPoints().Contains(p))
+                        if (gpGrouping.GradingPointCollection.Contains(p))
                         {
                             flagged = true;
                             break;

@@ -1,4 +1,5 @@
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,7 @@ namespace Lanvemex.Components.Business
         {
             // Lazy iterator: the filters run at enumeration time, so changes to the piece's point
             // list between creation and enumeration are seen.
-            foreach (var sibling in gradingPointViewModel.FabricPiece.GradingPoints)
+            foreach (var sibling in gradingPointViewModel.FabricPieceViewModel.GetGradingPoints())
             {
                 // Reference comparison: the point itself is never its own candidate, even if other
                 // siblings compare equal by value.
@@ -24,7 +25,7 @@ namespace Lanvemex.Components.Business
                 }
                 // A mirrored or intersecting point never takes a source sibling, so only
                 // non-source siblings are offered for it.
-                if ((IsMirrored(gradingPointViewModel) || IsIntersecting(gradingPointViewModel)) && sibling.IsSource)
+                if ((gradingPointViewModel.HasMirroringDependency || gradingPointViewModel.IsOnSymmetryAxis) && sibling.IsSource)
                 {
                     continue;
                 }
@@ -45,16 +46,16 @@ namespace Lanvemex.Components.Business
         {
             // The size is read once, when enumeration starts; a later size change does not affect
             // an enumeration already under way.
-            var sizeItem = shapeDataViewModel.GradingData.SelectedSizeItem;
+            var sizeItem = shapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             // Deleted points are not filtered here, unlike the sibling list.
-            foreach (var gradingPoint in shapeDataViewModel.GradingData.FabricPieces.Items.SelectMany(fp => fp.GradingPoints))
+            foreach (var gradingPoint in shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.SelectMany(fp => fp.GetGradingPoints()))
             {
                 // Sources are yielded without a position check; only non-source points need a
                 // position in the selected size.
                 if (!gradingPoint.IsSource)
                 {
-                    var positionInfo = gradingPoint.GetRefPositionInfo(sizeItem);
-                    if (positionInfo.IsEmpty)
+                    var positionInfo = gradingPoint.GetRefPositionInfoBaseVm(sizeItem);
+                    if (positionInfo == null)
                     {
                         continue;
                     }
@@ -68,9 +69,9 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private static IEnumerable<ITableItemGradingPointViewModel> GetGradingPointsWithSourceDependencies(IShapeDataViewModel shapeDataViewModel)
         {
-            foreach (var gradingPoint in shapeDataViewModel.GradingData.FabricPieces.Items.SelectMany(fp => fp.GradingPoints))
+            foreach (var gradingPoint in shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.SelectMany(fp => fp.GetGradingPoints()))
             {
-                var sourceDependencies = gradingPoint.Dependencies.Where(d => d.DependencyType == GradingPointDependencyType.Source).ToList();
+                var sourceDependencies = gradingPoint.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Position).ToList();
                 if (!sourceDependencies.Any())
                 {
                     continue;
@@ -84,10 +85,10 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private static IEnumerable<ITableItemGradingPointViewModel> GetGradingPointsWithDependencies(IShapeDataViewModel shapeDataViewModel)
         {
-            foreach (var gradingPoint in shapeDataViewModel.GradingData.FabricPieces.Items.SelectMany(fp => fp.GradingPoints))
+            foreach (var gradingPoint in shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.SelectMany(fp => fp.GetGradingPoints()))
             {
-                var sourceDependencies = gradingPoint.Dependencies.Where(d => d.DependencyType == GradingPointDependencyType.Source).ToList();
-                var partnerDependencies = gradingPoint.Dependencies.Where(d => d.DependencyType == GradingPointDependencyType.Partner).ToList();
+                var sourceDependencies = gradingPoint.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Position).ToList();
+                var partnerDependencies = gradingPoint.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Mirror).ToList();
                 // A point with several dependencies of one type is still yielded once.
                 if (!sourceDependencies.Any() && !partnerDependencies.Any())
                 {

@@ -61,5 +61,21 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Null when the point is not grouped; IsGrouped reports the same.
 		/// </summary>
 		[CanBeNull]ITableItemGradingPointGroupingViewModel GradingPointGroupingViewModel { get; }
+
+		/// <summary>
+		/// True when a dependency of another point of the table refers to this point.
+		/// </summary>
+		bool IsSource { get; }
+
+		/// <summary>
+		/// True when the point is no longer an item of its table.
+		/// </summary>
+		bool IsDeleted { get; }
+
+		/// <summary>
+		/// Set where the point is modified for the balance of its shape; the grading point
+		/// business then follows its links when it checks a grouping.
+		/// </summary>
+		bool IsModifyForBalance { get; set; }
 	}
 }

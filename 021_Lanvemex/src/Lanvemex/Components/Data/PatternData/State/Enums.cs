@@ -851,7 +851,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HeightForOutsideSeam = 1011,
         Breite = 1012,
         CompositeY = 1013,
-        Reference = 1014
+        Reference = 1014,
+
+        // A point displaced by the point it refers to (the grading point business's).
+        Displacement = 1015
     }
     #endregion
 
