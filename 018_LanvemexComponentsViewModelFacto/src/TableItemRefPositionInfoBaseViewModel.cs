@@ -362,6 +362,16 @@ namespace Lanvemex.Components.ViewModelFactory
             return GetPointsOfSingleShape().All(p => p.AbsolutePositionYInCm >= AbsolutePositionYInCm);
         }
 
+        public bool HasSamePosition()
+        {
+            return GetPointsOfSingleShape().Any(p => p != this && p.AbsolutePositionInCm == AbsolutePositionInCm);
+        }
+
+        public bool HasSamePositionColumn()
+        {
+            return GetPointsOfSingleShape().Any(p => p != this && p.AbsolutePositionXInCm == AbsolutePositionXInCm);
+        }
+
         /// <summary>
         /// The shape lines and the marks of this point's single shape.
         /// </summary>

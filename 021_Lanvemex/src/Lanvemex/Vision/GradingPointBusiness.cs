@@ -16,13 +16,18 @@ namespace Lanvemex.Components.Business
 {
     internal sealed partial class GradingPointBusiness : IGradingPointBusiness
    {
-        private readonly Patterns _Patterns;
+        private readonly PatternBusiness _Patterns;
         private readonly IShapeLines _ShapeLines = DependencyInjectionFactory.GetInstance<IShapeLines>();
 
-        public GradingPointBusiness(Patterns patterns)
+        public GradingPointBusiness(PatternBusiness patterns)
         {
             _Patterns = patterns;
         }
+
+        /// <summary>
+        /// The shaping hub that owns this business (the pieces' name for it).
+        /// </summary>
+        private PatternBusiness asi => _Patterns;
 
         public ITableItemRefPositionInfoBaseViewModel GetRefPositionInfoBaseVm(ITableItemGradingPointViewModel gp, IShapeSizeItemViewModel shapeSizeItemViewModel)
         {

@@ -185,6 +185,17 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary>Gets whether no shape line or mark of the single shape lies below this point.</summary>
         bool IsLowestPoint();
+
+        /// <summary>
+        /// True when another point of the same single shape stands at this point's position.
+        /// </summary>
+        bool HasSamePosition();
+
+        /// <summary>
+        /// True when another point of the same single shape stands in this point's column (the
+        /// same X).
+        /// </summary>
+        bool HasSamePositionColumn();
     }
 
     /// <summary>

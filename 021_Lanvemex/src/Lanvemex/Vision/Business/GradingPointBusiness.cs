@@ -1,13 +1,7 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.QueryInfrastructure;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.DataFactory;
-using Lanvemex.Components.DataFactory.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Business;
-using Lanvemex.Components.IPatternProcessor;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.PatternData.Tables;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,24 +26,24 @@ namespace Lanvemex.Components.Business
             }
 
             // create grading point reference of type standoff.
-            IGradingPointDependencyRef dependencyRef = gradingPoint.CreateGradingPointDependencyRef(GradingPointDependendyKind.Standoff);
+            IGradingPointDependencyRef dependencyRef = gradingPoint.CreateDependency(GradingPointDependendyKind.Standoff);
             // The standoff is recorded on both points, each pointing at the other with the same
             // orientation, so a search started from either point finds the other.
-            dependencyRef.SourceGradingPointKey = otherGradingPoint.Key;
+            dependencyRef.KindPositionGradingPoint = otherGradingPoint.Key;
             dependencyRef.Orientation = orientation;
-            gradingPoint.AddGradingPointDependencyRef(dependencyRef);
+            gradingPoint.AddDependency(dependencyRef);
 
-            IGradingPointDependencyRef otherDependencyRef = otherGradingPoint.CreateGradingPointDependencyRef(GradingPointDependendyKind.Standoff);
-            otherDependencyRef.SourceGradingPointKey = gradingPoint.Key;
+            IGradingPointDependencyRef otherDependencyRef = otherGradingPoint.CreateDependency(GradingPointDependendyKind.Standoff);
+            otherDependencyRef.KindPositionGradingPoint = gradingPoint.Key;
             otherDependencyRef.Orientation = orientation;
-            otherGradingPoint.AddGradingPointDependencyRef(otherDependencyRef);
+            otherGradingPoint.AddDependency(otherDependencyRef);
 
             // check if dimensioning has to be created
-            IShapeSizeItemViewModel shapeSize = this.asi.TableItemManager.GetSizeOfShape(gradingPoint.ParentTableItemRef);
-            ISingleShapeViewModel shape = this.asi.TableManager.GetShape(gradingPoint.SourceShapeKey, shapeSize);
+            IShapeSizeItemViewModel shapeSize = gradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            ISingleShapeViewModel shape = gradingPoint.FabricPieceViewModel.GetSingleShapeViewModel(shapeSize);
 
-            ITableItemRefPositionInfoBaseViewModel positionInfo = this.asi.TableItemManager.GetPositionInfoForGradingPointRef(gradingPoint, shapeSize);
-            ITableItemRefPositionInfoBaseViewModel otherPositionInfo = this.asi.TableItemManager.GetPositionInfoForGradingPointRef(otherGradingPoint, shapeSize);
+            ITableItemRefPositionInfoBaseViewModel positionInfo = gradingPoint.GetRefPositionInfoBaseVm(shapeSize);
+            ITableItemRefPositionInfoBaseViewModel otherPositionInfo = otherGradingPoint.GetRefPositionInfoBaseVm(shapeSize);
 
             // The standoff references above are already stored on both points, so this early
             // return leaves the link in place but creates no label and skips shape invalidation.
@@ -73,22 +67,22 @@ namespace Lanvemex.Components.Business
                 // are shared no label is created.
                 if (!otherPositionInfo.HasSamePosition())
                 {
-                    distance = Math.Abs(positionInfo.GetPositionOrigin().X - otherPositionInfo.GetPositionOrigin().X);
+                    distance = Math.Abs(positionInfo.AbsolutePositionInCm.X - otherPositionInfo.AbsolutePositionInCm.X);
                     // The sign is positive when the other point lies left of this one. For
                     // example, this point at X=10 and the other at X=4 gives 6, while the other at
                     // X=14 gives -4.
-                    distance = otherPositionInfo.GetPositionOrigin().X < positionInfo.GetPositionOrigin().X ? distance : -distance;
+                    distance = otherPositionInfo.AbsolutePositionInCm.X < positionInfo.AbsolutePositionInCm.X ? distance : -distance;
 
-                    this.asi.PatternProcessor.CreateDimensioningWithLabel(shape, otherGradingPoints, StandardTableLabelKind.Y, distance, gradingPoint, true, false);
+                    this.asi.MeasurementBusiness.AddDimensioning(new NewDimensioningParameter { StartGradingPointViewModel = otherGradingPoints[0], EndGradingPointViewModel = gradingPoint, IsDimensioningHorizontal = true, Distance = distance, DimensioningFactor = 1 });
                 }
                 else if (!positionInfo.HasSamePosition())
                 {
-                    distance = Math.Abs(otherPositionInfo.GetPositionOrigin().X - positionInfo.GetPositionOrigin().X);
+                    distance = Math.Abs(otherPositionInfo.AbsolutePositionInCm.X - positionInfo.AbsolutePositionInCm.X);
                     // This mirrors the branch above with the roles swapped, so the sign is
                     // positive when this point lies left of the other.
-                    distance = positionInfo.GetPositionOrigin().X < otherPositionInfo.GetPositionOrigin().X ? distance : -distance;
+                    distance = positionInfo.AbsolutePositionInCm.X < otherPositionInfo.AbsolutePositionInCm.X ? distance : -distance;
 
-                    this.asi.PatternProcessor.CreateDimensioningWithLabel(shape, gradingPoints, StandardTableLabelKind.Y, distance, otherGradingPoint, true, false);
+                    this.asi.MeasurementBusiness.AddDimensioning(new NewDimensioningParameter { StartGradingPointViewModel = gradingPoints[0], EndGradingPointViewModel = otherGradingPoint, IsDimensioningHorizontal = true, Distance = distance, DimensioningFactor = 1 });
                 }
             }
 
@@ -98,19 +92,19 @@ namespace Lanvemex.Components.Business
                 // same sign rule as the horizontal case.
                 if (!otherPositionInfo.HasSamePositionColumn())
                 {
-                    distance = Math.Abs(positionInfo.GetPositionOrigin().Y - otherPositionInfo.GetPositionOrigin().Y);
+                    distance = Math.Abs(positionInfo.AbsolutePositionInCm.Y - otherPositionInfo.AbsolutePositionInCm.Y);
                     // The sign is positive when the other point lies above this one in Y. For
                     // example, this point at Y=20 and the other at Y=15 gives 5.
-                    distance = otherPositionInfo.GetPositionOrigin().Y < positionInfo.GetPositionOrigin().Y ? distance : -distance;
+                    distance = otherPositionInfo.AbsolutePositionInCm.Y < positionInfo.AbsolutePositionInCm.Y ? distance : -distance;
 
-                    this.asi.PatternProcessor.CreateDimensioningWithLabel(shape, otherGradingPoints, distance, StandardTableLabelKind.Y, gradingPoint, true, false);
+                    this.asi.MeasurementBusiness.AddDimensioning(new NewDimensioningParameter { StartGradingPointViewModel = otherGradingPoints[0], EndGradingPointViewModel = gradingPoint, IsDimensioningHorizontal = false, Distance = distance, DimensioningFactor = 1 });
                 }
                 else if (!positionInfo.HasSamePositionColumn())
                 {
-                    distance = Math.Abs(otherPositionInfo.GetPositionOrigin().Y - positionInfo.GetPositionOrigin().Y);
-                    distance = positionInfo.GetPositionOrigin().Y < otherPositionInfo.GetPositionOrigin().Y ? distance : -distance;
+                    distance = Math.Abs(otherPositionInfo.AbsolutePositionInCm.Y - positionInfo.AbsolutePositionInCm.Y);
+                    distance = positionInfo.AbsolutePositionInCm.Y < otherPositionInfo.AbsolutePositionInCm.Y ? distance : -distance;
 
-                    this.asi.PatternProcessor.CreateDimensioningWithLabel(shape, gradingPoints, distance, StandardTableLabelKind.Y, otherGradingPoint, true, false);
+                    this.asi.MeasurementBusiness.AddDimensioning(new NewDimensioningParameter { StartGradingPointViewModel = gradingPoints[0], EndGradingPointViewModel = otherGradingPoint, IsDimensioningHorizontal = false, Distance = distance, DimensioningFactor = 1 });
                 }
             }
 
@@ -118,9 +112,9 @@ namespace Lanvemex.Components.Business
             // label. Passing false leaves redrawing to the caller.
             if (invalidateShapes == true)
             {
-                foreach (ISingleShapeViewModel shapeToInvalidate in this.asi.TableManager.GetShapes(gradingPoint.ParentTableItemRef))
+                foreach (ISingleShapeViewModel shapeToInvalidate in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    this.asi.PatternProcessor.InvalidateShape(shapeToInvalidate);
+                    this.asi.SingleShapeBusiness.UpdateShapeLine(shapeToInvalidate, false, true, false, gradingPoint);
                 }
             }
         }
@@ -137,28 +131,28 @@ namespace Lanvemex.Components.Business
             HashSet<ITableItemGradingPointViewModel> result = new HashSet<ITableItemGradingPointViewModel>();
 
             // collect all grading points which are linked to the current grading point by a dimensioning
-            IList<ITableItemDimensioningViewModel> labels = this.GetTableItemLabelsForGradingPoint(currentSourceGradingPoint);
+            IList<ITableItemDimensioningViewModel> labels = this.GetDimensionings(currentSourceGradingPoint);
 
             // Only single dimensionings are followed; other label types attached to the point are
             // ignored.
-            foreach (ITableItemDimensioningViewModel dimensioning in labels.Where(x => x is ISingleTableItemDimensioningViewModel))
+            foreach (ITableItemDimensioningViewModel dimensioning in labels.Where(x => x is ITableItemDimensioningViewModel))
             {
-                foreach (IConcreteDimensioningViewModel concreteDimensioning in dimensioning.GetConcreteDimensionings())
+                foreach (IConcreteDimensioningViewModel concreteDimensioning in dimensioning.ConcreteDimensioningCollection)
                 {
                     // Keys are compared on their inner Key value. Whichever end matches, the
                     // opposite end is added; a dimensioning matching neither end adds nothing.
-                    if (concreteDimensioning.GetGradingPointReferenceAKey().Key == currentSourceGradingPoint.Key.Key)
+                    if (concreteDimensioning.StartGradingPointKey.Key == currentSourceGradingPoint.Key.Key)
                     {
-                        result.Add(concreteDimensioning.GetGradingPointVmB());
+                        result.Add(concreteDimensioning.EndGradingPointViewModel);
                     }
-                    else if (concreteDimensioning.GetGradingPointReferenceBKey().Key == currentSourceGradingPoint.Key.Key)
+                    else if (concreteDimensioning.EndGradingPointKey.Key == currentSourceGradingPoint.Key.Key)
                     {
-                        result.Add(concreteDimensioning.GetGradingPointVmA());
+                        result.Add(concreteDimensioning.StartGradingPointViewModel);
                     }
                 }
             }
 
-            foreach (IGradingPointDependencyViewModel dependency in currentSourceGradingPoint.GetGradingPointDependencyRefs())
+            foreach (IGradingPointDependencyViewModel dependency in currentSourceGradingPoint.GradingPointDependenciesCollection)
             {
                 if (dependency.Kind == GradingPointDependendyKind.Standoff)
                 {
@@ -167,7 +161,7 @@ namespace Lanvemex.Components.Business
                     // counts for a vertical one.
                     if (dependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis == isHorizontal)
                     {
-                        result.Add(dependency.SourceGradingPoint);
+                        result.Add(dependency.KindPositionGradingPointViewModel);
                     }
                 }
 
@@ -178,20 +172,20 @@ namespace Lanvemex.Components.Business
                     // query.
                     if ((dependency.Orientation == GradingPointDependencyOrientation.OnVerticalAxis) == isHorizontal)
                     {
-                        result.Add(dependency.SourceGradingPoint);
+                        result.Add(dependency.KindPositionGradingPointViewModel);
                     }
                 }
             }
 
-            IShapeSizeItemViewModel sizeOfShape = this.asi.TableItemManager.GetSizeOfShape(currentSourceGradingPoint.ParentTableItemRef);
+            IShapeSizeItemViewModel sizeOfShape = currentSourceGradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
             // When the point shares its position column (horizontal query) or its position
             // (vertical query), every grading point of the same source shape counts as linked, not
             // just the ones with explicit links.
-            if ((isHorizontal && this.asi.TableItemManager.GetPositionInfoForGradingPointRef(currentSourceGradingPoint, sizeOfShape).HasSamePositionColumn()) ||
-                (!isHorizontal && this.asi.TableItemManager.GetPositionInfoForGradingPointRef(currentSourceGradingPoint, sizeOfShape).HasSamePosition()))
+            if ((isHorizontal && currentSourceGradingPoint.GetRefPositionInfoBaseVm(sizeOfShape).HasSamePositionColumn()) ||
+                (!isHorizontal && currentSourceGradingPoint.GetRefPositionInfoBaseVm(sizeOfShape).HasSamePosition()))
             {
-                foreach (ITableItemGradingPointViewModel shapeGradingPoint in this.asi.TableItemManager.GetTableItemGradingPointsOfShape(currentSourceGradingPoint.ParentTableItemRef).Where(x => x.SourceShapeKey == currentSourceGradingPoint.SourceShapeKey))
+                foreach (ITableItemGradingPointViewModel shapeGradingPoint in currentSourceGradingPoint.FabricPieceViewModel.GetGradingPoints().Where(x => x.FabricPieceKey == currentSourceGradingPoint.FabricPieceKey))
                 {
                     result.Add(shapeGradingPoint);
                 }
@@ -280,7 +274,7 @@ namespace Lanvemex.Components.Business
 
                 // The same visitedKeys and linkedKeys dictionaries are passed to every call during
                 // this walk, so state gathered for one point carries over to the next.
-                foreach (ITableItemGradingPointViewModel linked in this.J(current, isHorizontal, visitedKeys, linkedKeys))
+                foreach (ITableItemGradingPointViewModel linked in this.getRelevantGradingPointViewModels(current, isHorizontal, visitedKeys, linkedKeys))
                 {
                     if (!result.Contains(linked))
                     {

@@ -854,7 +854,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Reference = 1014,
 
         // A point displaced by the point it refers to (the grading point business's).
-        Displacement = 1015
+        Displacement = 1015,
+
+        // A point held at a distance from its partner, recorded on both points, and one that
+        // extends its partner across (the grading point business's).
+        Standoff = 1016,
+        Extension = 1017
     }
     #endregion
 
