@@ -6,12 +6,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.Book;
-using Lanvemex.Components.ViewModelFactory.Grading;
-using Lanvemex.Components.ViewModelFactory.Shapes;
-using Lanvemex.Components.ViewModelFactory.Shapes.SubElement;
-using Lanvemex.Components.ViewModelFactory.Table;
-using Lanvemex.Components.ViewModelFactory.Universal;
 
 namespace ViewModelFactory.Business
 {
@@ -20,9 +14,9 @@ namespace ViewModelFactory.Business
     /// </summary>
     internal sealed class GradingPointGroupingBusiness : IGradingPointGroupingBusiness
     {
-        private readonly BusinessContainer _businesses;
+        private readonly PatternBusiness _businesses;
 
-        public GradingPointGroupingBusiness(BusinessContainer businesses)
+        public GradingPointGroupingBusiness(PatternBusiness businesses)
         {
             _businesses = businesses;
         }
@@ -40,9 +34,9 @@ namespace ViewModelFactory.Business
             {
                 // Grading points reached through shape elements are the target points of their
                 // lines. Duplicates are merged before validation.
-                var targetpointLineVms = shapeElementVm.ShapeLines;
-                var gpVms2 = targetpointLineVms.Where(l => l.TargetpointOfLine != null)
-                    .Select(l => l.TargetpointOfLine);
+                var targetpointLineVms = shapeElementVm.TableItemShapeLineCollection;
+                var gpVms2 = targetpointLineVms.Where(l => l.TableItemGradingPointViewModel != null)
+                    .Select(l => l.TableItemGradingPointViewModel);
 
                 foreach (var gpVm in gpVms2)
                 {
@@ -61,37 +55,36 @@ namespace ViewModelFactory.Business
                 return null;
 
             var firstGpVm = gradingPointViewModels.First();
-            var firstGpUserData = firstGpVm.TableItem.RefPatternPiece.SymbolInformation.TableRefGradingPointGrouping;
-            var groupUserData = firstGpUserData.CreateElement_TableItemRefGradingPointGrouping();
-            // The new group element takes its GradingPoints from the table before any references
-            // are set.
-            groupUserData.GradingPoints = firstGpUserData.GradingPoints;
+            var firstGpUserData = firstGpVm.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel;
+            var groupUserData = firstGpUserData.CreateItem();
+            // The new group element starts with no points before the references are set.
+            groupUserData.GradingPointKeys = new Key16[0];
 
             var gpUdIds = new List<Key16>();
             foreach (var gpVm in gradingPointViewModels)
             {
                 // A center grading point aborts before the insert, so no group data is written for
                 // that call. The element created above is then never inserted.
-                if (gpVm.IsCenterGradingPoint)
+                if (gpVm.IsOrigin)
                     return null;
 
                 gpUdIds.Add(gpVm.Key);
             }
 
-            groupUserData.ReferenceGradingPoints = gpUdIds.ToArray();
+            groupUserData.GradingPointKeys = gpUdIds.ToArray();
 
-            var retVal = firstGpUserData.InsertElement_TableItemRefGradingPointGrouping(groupUserData);
+            var retVal = firstGpUserData.AddItem(groupUserData);
 
             // The group is re-normalised with snapping after the insert. This relies on
             // ParentGradingPointGrouping of the first point now returning the inserted group.
-            UnGroupTargetpointLines(firstGpVm.ParentGradingPointGrouping, true);
+            UnGroupTargetpointLines(firstGpVm.GradingPointGroupingViewModel, true);
 
-            var associatedShapeVms = firstGpVm.PatternPiece.SingleShapes;
+            var associatedShapeVms = firstGpVm.FabricPieceViewModel.GetSingleShapeViewModels();
             foreach (var shapeVm in associatedShapeVms)
-                _businesses.MarkersBusiness.UpdateMarkersForPatternPiece(shapeVm, true, true, true);
+                _businesses.SingleShapeBusiness.UpdateGradingPointMarks(shapeVm);
 
             // The grouping is returned through the first point's parent, not through retVal.
-            return firstGpVm.ParentGradingPointGrouping;
+            return firstGpVm.GradingPointGroupingViewModel;
         }
 
         public ITableItemGradingPointGroupingViewModel GroupGradingPoints(IEnumerable<ITableItemGradingPointViewModel> gradingPointViewModelsToGroup,
@@ -100,8 +93,8 @@ namespace ViewModelFactory.Business
             var gpVms = gradingPointViewModelsToGroup.ToList();
             foreach(var shapeElementVm in shapeElementViewModelsToGroup)
             {
-                var targetpointLineVms = shapeElementVm.ShapeLines;
-                var gpVms2 = targetpointLineVms.Where(l => l.TargetpointOfLine != null).Select(l => l.TargetpointOfLine);
+                var targetpointLineVms = shapeElementVm.TableItemShapeLineCollection;
+                var gpVms2 = targetpointLineVms.Where(l => l.TableItemGradingPointViewModel != null).Select(l => l.TableItemGradingPointViewModel);
                 
                 foreach(var gpVm in gpVms2)
                 {
@@ -126,10 +119,10 @@ namespace ViewModelFactory.Business
             foreach (var gpGroupVm in gpGroupVms)
             {
                 // A group with no points adds no shapes to refresh, but it is still removed below.
-                if (!gpGroupVm.GradingPoints.Any())
+                if (!gpGroupVm.GradingPointCollection.Any())
                     continue;
 
-                foreach (var shapeVm in gpGroupVm.GradingPoints.First().PatternPiece.SingleShapes)
+                foreach (var shapeVm in gpGroupVm.GradingPointCollection.First().FabricPieceViewModel.GetSingleShapeViewModels())
                 {
                     if (!shapesToUpdateMarkers.Contains(shapeVm))
                         shapesToUpdateMarkers.Add(shapeVm);
@@ -138,17 +131,17 @@ namespace ViewModelFactory.Business
 
             // The table is taken from the first group, so all groups passed in are expected to
             // share one pattern piece's table.
-            var firstGpGroupUd = gpGroupVms.First().SymbolInformation.TableRefGradingPointGrouping;
+            var firstGpGroupUd = gpGroupVms.First().TableGradingPointGroupingViewModel;
 
             foreach(var gpGroupVm in gpGroupVms)
             {
                 // References are cleared before the element is removed.
-                firstGpGroupUd.GetElement_TableItemRefGradingPointGrouping(gpGroupVm.Key).ReferenceGradingPoints = new Key16[0];
-                var result = firstGpGroupUd.RemoveElement_TableItemRefGradingPointGrouping(gpGroupVm.Key);
+                gpGroupVm.DataItem.GradingPointKeys = new Key16[0];
+                var result = firstGpGroupUd.RemoveItem(gpGroupVm);
             }
 
             foreach (var shapeVm in shapesToUpdateMarkers)
-                _businesses.MarkersBusiness.UpdateMarkersForPatternPiece(shapeVm, true, true, true);
+                _businesses.SingleShapeBusiness.UpdateGradingPointMarks(shapeVm);
         }
 
         public bool MoveGradingPointGroupings(IEnumerable<ITableItemGradingPointGroupingViewModel> gradingPointGroupingViewModelsToMove, 
@@ -170,7 +163,7 @@ namespace ViewModelFactory.Business
                 return false;
 
             // The move is delegated so that dimensionings follow the points.
-            _businesses.PatternPieceBusiness.UpdateGradingPointAndDimensioningPositionWhenPatternPieceShapeChanged(singleShapeVm, gpVms,
+            _businesses.SingleShapeBusiness.MoveGradingPoints(singleShapeVm, gpVms,
                 deltaInCmX, deltaInCmY, null, true, true);
             return true;
         }
@@ -185,7 +178,7 @@ namespace ViewModelFactory.Business
             if (gpVms == null || !gpVms.Any())
                 return false;
 
-            _businesses.PatternPieceBusiness.UpdateGradingPointAndDimensioningPositionWhenPatternPieceShapeChanged(singleShapeVm, gpVms,
+            _businesses.SingleShapeBusiness.MoveGradingPoints(singleShapeVm, gpVms,
                 offset.X, offset.Y, null, true, true);
 
             return true;
@@ -196,7 +189,7 @@ namespace ViewModelFactory.Business
         {
             var gpVms = new List<ITableItemGradingPointViewModel>();
 
-            foreach(var gpVm in group.GradingPoints.ToList())
+            foreach(var gpVm in group.GradingPointCollection.ToList())
             {
                 gpVms.Add(gpVm);
             }
@@ -208,11 +201,11 @@ namespace ViewModelFactory.Business
             ISingleShapeViewModel singeShapeVm, ITableItemGradingPointGroupingViewModel group)
         {
             // An empty group offers no graspers.
-            if (!group.GradingPoints.Any())
+            if (!group.GradingPointCollection.Any())
                 return GradingPointGroupingGrasperPositions.None;
 
             var retVal = GradingPointGroupingGrasperPositions.All;
-            var tableDimensioning = group.GradingPoints.First().TableItem.RefPatternPiece.TableDimensioning;
+            var tableDimensioning = group.GradingPointCollection.First().ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel;
 
             var xBlockedByMarkers = false;
             var yBlockedByMarkers = false;
@@ -222,11 +215,11 @@ namespace ViewModelFactory.Business
             ITableItemGradingPointViewModel gpVmWithFixedX = null;
             ITableItemGradingPointViewModel gpVmWithFixedY = null;
 
-            foreach (var gpVm in group.GradingPoints.ToList())
+            foreach (var gpVm in group.GradingPointCollection.ToList())
             {
-                var refPosition = gpVm.GetTableItemRefPositionInfo(gpVm.TableItem.RefPatternPiece.SelectedSize);
+                var refPosition = gpVm.GetRefPositionInfoBaseVm(gpVm.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
 
-                if (refPosition.HasFixedX)
+                if (refPosition.IsAbsolutePositionXFixedAllSizes)
                 {
                     if (gpVmWithFixedX != null)
                     {
@@ -246,7 +239,7 @@ namespace ViewModelFactory.Business
                     }
                 }
 
-                if (refPosition.HasFixedY)
+                if (refPosition.IsAbsolutePositionYFixedAllSizes)
                 {
                     if (gpVmWithFixedY != null)
                     {
@@ -265,10 +258,10 @@ namespace ViewModelFactory.Business
                 }
 
                 var dimVmsWithRef = new List<ITableItemDimensioningViewModel>();
-                foreach (var dimVm in tableDimensioning.Dimensionings)
+                foreach (var dimVm in tableDimensioning.Items)
                 {
-                    if (dimVm.ConcretDimensionings.Any(d => d.Key16ConcreteFirstGradingPoint.Key == gpVm.Key.Key ||
-                                                            d.Key16ConcreteSecondGradingPoint.Key == gpVm.Key.Key))
+                    if (dimVm.ConcreteDimensioningCollection.Any(d => d.StartGradingPointKey.Key == gpVm.Key.Key ||
+                                                            d.EndGradingPointKey.Key == gpVm.Key.Key))
                         dimVmsWithRef.Add(dimVm);
                 }
 
@@ -276,19 +269,19 @@ namespace ViewModelFactory.Business
                 {
                     var isHorizontal = m.IsHorizontal;
 
-                    foreach (var cd in m.ConcretDimensionings)
+                    foreach (var cd in m.ConcreteDimensioningCollection)
                     {
-                        if (cd.Key16ConcreteFirstGradingPoint.Key != gpVm.Key.Key &&
-                            cd.Key16ConcreteSecondGradingPoint.Key != gpVm.Key.Key)
+                        if (cd.StartGradingPointKey.Key != gpVm.Key.Key &&
+                            cd.EndGradingPointKey.Key != gpVm.Key.Key)
                             continue;
 
-                        var otherGpVm = cd.Key16ConcreteFirstGradingPoint.Key == gpVm.Key.Key
-                            ? cd.DimensioningSecondGradingPoint
-                            : cd.DimensioningFirstGradingPoint;
+                        var otherGpVm = cd.StartGradingPointKey.Key == gpVm.Key.Key
+                            ? cd.EndGradingPointViewModel
+                            : cd.StartGradingPointViewModel;
 
                         // Only a dimensioning between two points of the same group restricts
                         // resizing. A dimensioning to an outside point does not.
-                        if (otherGpVm.ParentGradingPointGrouping != gpVm.ParentGradingPointGrouping)
+                        if (otherGpVm.GradingPointGroupingViewModel != gpVm.GradingPointGroupingViewModel)
                             continue;
 
                         if (isHorizontal)
@@ -303,22 +296,22 @@ namespace ViewModelFactory.Business
             // corners.
             if (xBlockedByMarkers | xBlockedByDimensionings)
             {
-                retVal &= ~GradingPointGroupingGrasperPositions.XMin;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMax;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMin;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMax;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMin;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMax;
+                retVal &= ~GradingPointGroupingGrasperPositions.MiddleLeft;
+                retVal &= ~GradingPointGroupingGrasperPositions.MiddleRight;
+                retVal &= ~GradingPointGroupingGrasperPositions.BottomLeft;
+                retVal &= ~GradingPointGroupingGrasperPositions.TopLeft;
+                retVal &= ~GradingPointGroupingGrasperPositions.BottomRight;
+                retVal &= ~GradingPointGroupingGrasperPositions.TopRight;
             }
 
             if (yBlockedByMarkers | yBlockedByDimensionings)
             {
-                retVal &= ~GradingPointGroupingGrasperPositions.YMin;
-                retVal &= ~GradingPointGroupingGrasperPositions.YMax;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMin;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMax;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMin;
-                retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMax;
+                retVal &= ~GradingPointGroupingGrasperPositions.BottomMiddle;
+                retVal &= ~GradingPointGroupingGrasperPositions.TopMiddle;
+                retVal &= ~GradingPointGroupingGrasperPositions.BottomLeft;
+                retVal &= ~GradingPointGroupingGrasperPositions.TopLeft;
+                retVal &= ~GradingPointGroupingGrasperPositions.BottomRight;
+                retVal &= ~GradingPointGroupingGrasperPositions.TopRight;
             }
 
             if (gpVmWithFixedX != null || gpVmWithFixedY != null)
@@ -329,38 +322,38 @@ namespace ViewModelFactory.Business
                 // gone by then.
                 if (gpVmWithFixedX != null && !xBlockedByMarkers)
                 {
-                    var refPosition = gpVmWithFixedX.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
+                    var refPosition = gpVmWithFixedX.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
                     // The grasper on the edge where the fixed-X point sits is removed, so that
                     // edge cannot be dragged away from the fixed point. Only one side is removed,
                     // the min side first.
-                    if (surroundingRectangle.Item1.X.AlmostEquals(refPosition.GetMigratedPosition().X))
+                    if (surroundingRectangle.Item1.X.IsNearlySame(refPosition.AbsolutePositionInCm.X))
                     {
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMin;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMin;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMax;
+                        retVal &= ~GradingPointGroupingGrasperPositions.MiddleLeft;
+                        retVal &= ~GradingPointGroupingGrasperPositions.BottomLeft;
+                        retVal &= ~GradingPointGroupingGrasperPositions.TopLeft;
                     }
-                    else if (surroundingRectangle.Item2.X.AlmostEquals(refPosition.GetMigratedPosition().X))
+                    else if (surroundingRectangle.Item2.X.IsNearlySame(refPosition.AbsolutePositionInCm.X))
                     {
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMax;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMin;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMax;
+                        retVal &= ~GradingPointGroupingGrasperPositions.MiddleRight;
+                        retVal &= ~GradingPointGroupingGrasperPositions.BottomRight;
+                        retVal &= ~GradingPointGroupingGrasperPositions.TopRight;
                     }
                 }
 
                 if (gpVmWithFixedY != null && !yBlockedByMarkers)
                 {
-                    var refPosition = gpVmWithFixedY.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
-                    if (surroundingRectangle.Item1.Y.AlmostEquals(refPosition.GetMigratedPosition().Y))
+                    var refPosition = gpVmWithFixedY.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
+                    if (surroundingRectangle.Item1.Y.IsNearlySame(refPosition.AbsolutePositionInCm.Y))
                     {
-                        retVal &= ~GradingPointGroupingGrasperPositions.YMin;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMin;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMin;
+                        retVal &= ~GradingPointGroupingGrasperPositions.BottomMiddle;
+                        retVal &= ~GradingPointGroupingGrasperPositions.BottomLeft;
+                        retVal &= ~GradingPointGroupingGrasperPositions.BottomRight;
                     }
-                    else if (surroundingRectangle.Item2.Y.AlmostEquals(refPosition.GetMigratedPosition().Y))
+                    else if (surroundingRectangle.Item2.Y.IsNearlySame(refPosition.AbsolutePositionInCm.Y))
                     {
-                        retVal &= ~GradingPointGroupingGrasperPositions.YMax;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMinAndYMax;
-                        retVal &= ~GradingPointGroupingGrasperPositions.XMaxAndYMax;
+                        retVal &= ~GradingPointGroupingGrasperPositions.TopMiddle;
+                        retVal &= ~GradingPointGroupingGrasperPositions.TopLeft;
+                        retVal &= ~GradingPointGroupingGrasperPositions.TopRight;
                     }
                 }
             }
@@ -371,7 +364,7 @@ namespace ViewModelFactory.Business
         public bool ScaleGradingPointGroup(ITableItemGradingPointGroupingViewModel group, 
             ISingleShapeViewModel singeShapeVm, GradingPointGroupingGrasperPositions grasperPositions, Point offset)
         {
-            if (group == null || !group.GradingPoints.Any() || grasperPositions == GradingPointGroupingGrasperPositions.None)
+            if (group == null || !group.GradingPointCollection.Any() || grasperPositions == GradingPointGroupingGrasperPositions.None)
                 return false;
 
             var xOffset = offset.X;
@@ -380,10 +373,10 @@ namespace ViewModelFactory.Business
             // When every X-related flag is set together, the call returns false without scaling.
             // The switches below only match a value equal to one single member, not a combination
             // of flags.
-            if (grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMin) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMax)
-                    && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMinAndYMin) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMinAndYMax)
-                    && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMaxAndYMin) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMaxAndYMax)
-                    && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMinAndYMinAndYMax) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.XMaxAndYMinAndYMax))
+            if (grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.MiddleLeft) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.MiddleRight)
+                    && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.BottomLeft) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.TopLeft)
+                    && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.BottomRight) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.TopRight)
+                    && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.MiddleLeftAndBottomLeftAndTopLeft) && grasperPositions.HasFlag(GradingPointGroupingGrasperPositions.MiddleRightAndBottomRightAndTopRight))
             {
                 return false;
             }
@@ -392,35 +385,35 @@ namespace ViewModelFactory.Business
             // so one drag scales both axes.
             switch (grasperPositions)
             {
-                case GradingPointGroupingGrasperPositions.XMin:
-                case GradingPointGroupingGrasperPositions.XMinAndYMin:
-                case GradingPointGroupingGrasperPositions.XMinAndYMax:
-                    ScaleGradingPoints(singeShapeVm, group, true, xOffset, GradingPointGroupingGrasperPositions.XMin);
+                case GradingPointGroupingGrasperPositions.MiddleLeft:
+                case GradingPointGroupingGrasperPositions.BottomLeft:
+                case GradingPointGroupingGrasperPositions.TopLeft:
+                    ScaleGradingPoints(singeShapeVm, group, true, xOffset, GradingPointGroupingGrasperPositions.MiddleLeft);
                     break;
-                case GradingPointGroupingGrasperPositions.XMax:
-                case GradingPointGroupingGrasperPositions.XMaxAndYMin:
-                case GradingPointGroupingGrasperPositions.XMaxAndYMax:
-                    ScaleGradingPoints(singeShapeVm, group, true, xOffset, GradingPointGroupingGrasperPositions.XMax);
+                case GradingPointGroupingGrasperPositions.MiddleRight:
+                case GradingPointGroupingGrasperPositions.BottomRight:
+                case GradingPointGroupingGrasperPositions.TopRight:
+                    ScaleGradingPoints(singeShapeVm, group, true, xOffset, GradingPointGroupingGrasperPositions.MiddleRight);
                     break;
             }
 
             switch (grasperPositions)
             {
-                case GradingPointGroupingGrasperPositions.YMin:
-                case GradingPointGroupingGrasperPositions.XMinAndYMin:
-                case GradingPointGroupingGrasperPositions.XMaxAndYMin:
-                    ScaleGradingPoints(singeShapeVm, group, false, yOffset, GradingPointGroupingGrasperPositions.YMin);
+                case GradingPointGroupingGrasperPositions.BottomMiddle:
+                case GradingPointGroupingGrasperPositions.BottomLeft:
+                case GradingPointGroupingGrasperPositions.BottomRight:
+                    ScaleGradingPoints(singeShapeVm, group, false, yOffset, GradingPointGroupingGrasperPositions.BottomMiddle);
                     break;
-                case GradingPointGroupingGrasperPositions.YMax:
-                case GradingPointGroupingGrasperPositions.XMinAndYMax:
-                case GradingPointGroupingGrasperPositions.XMaxAndYMax:
-                    ScaleGradingPoints(singeShapeVm, group, false, yOffset, GradingPointGroupingGrasperPositions.YMax);
+                case GradingPointGroupingGrasperPositions.TopMiddle:
+                case GradingPointGroupingGrasperPositions.TopLeft:
+                case GradingPointGroupingGrasperPositions.TopRight:
+                    ScaleGradingPoints(singeShapeVm, group, false, yOffset, GradingPointGroupingGrasperPositions.TopMiddle);
                     break;
             }
 
             // Markers are refreshed only for the dragged shape here, not for every shape of the
             // pattern piece.
-            _businesses.MarkersBusiness.UpdateMarkersForPatternPiece(singeShapeVm);
+            _businesses.SingleShapeBusiness.UpdateGradingPointMarks(singeShapeVm);
 
             return true;
         }
@@ -433,7 +426,7 @@ namespace ViewModelFactory.Business
 
             // The candidate set is the group's current points plus the new ones, so the full
             // resulting group is validated.
-            var gpVmsToAdd = group.GradingPoints.ToList();
+            var gpVmsToAdd = group.GradingPointCollection.ToList();
             var addedCount = 0;
             foreach (var gpVm in gradingPointViewModelsToAddToGroup)
             {
@@ -458,8 +451,8 @@ namespace ViewModelFactory.Business
             var gpVms = gradingPointViewModelsToAddToGroup.ToList();
             foreach (var shapeElementVm in shapeElementViewModelsToGroup)
             {
-                var targetpointLineVms = shapeElementVm.ShapeLines;
-                var gpVms2 = targetpointLineVms.Where(l => l.TargetpointOfLine != null).Select(l => l.TargetpointOfLine);
+                var targetpointLineVms = shapeElementVm.TableItemShapeLineCollection;
+                var gpVms2 = targetpointLineVms.Where(l => l.TableItemGradingPointViewModel != null).Select(l => l.TableItemGradingPointViewModel);
                 
                 foreach (var gpVm in gpVms2)
                 {
@@ -487,22 +480,22 @@ namespace ViewModelFactory.Business
                 return false;
 
             // The new keys are appended to the existing references without a duplicate check.
-            var newGpKeys = group.TableItem.ReferenceGradingPoints.ToList();
+            var newGpKeys = group.DataItem.GradingPointKeys.ToList();
             foreach (var gpVm in gpVms)
             {
-                if (gpVm.IsCenterGradingPoint)
+                if (gpVm.IsOrigin)
                     return false;
 
                 newGpKeys.Add(gpVm.Key);
             }
 
-            group.TableItem.ReferenceGradingPoints = newGpKeys.ToArray();
+            group.DataItem.GradingPointKeys = newGpKeys.ToArray();
             UnGroupTargetpointLines(group);
 
             // Markers are refreshed on every shape of the piece after re-normalising.
-            var associatedShapeVms = group.GradingPoints.First().PatternPiece.SingleShapes;
+            var associatedShapeVms = group.GradingPointCollection.First().FabricPieceViewModel.GetSingleShapeViewModels();
             foreach (var shapeVm in associatedShapeVms)
-                _businesses.MarkersBusiness.UpdateMarkersForPatternPiece(shapeVm, true, true, true);
+                _businesses.SingleShapeBusiness.UpdateGradingPointMarks(shapeVm);
 
             return true;
         }
@@ -514,15 +507,15 @@ namespace ViewModelFactory.Business
             var gpVms = gradingPointViewModelsToAddToGroup.ToList();
             foreach (var shapeElementVm in shapeElementViewModelsToAddToGroup)
             {
-                var targetpointLineVms = shapeElementVm.ShapeLines;
-                var gpVms2 = targetpointLineVms.Where(l => l.TargetpointOfLine != null)
-                    .Select(l => l.TargetpointOfLine);
+                var targetpointLineVms = shapeElementVm.TableItemShapeLineCollection;
+                var gpVms2 = targetpointLineVms.Where(l => l.TableItemGradingPointViewModel != null)
+                    .Select(l => l.TableItemGradingPointViewModel);
 
                 foreach (var gpVm in gpVms2)
                 {
                     // Center points taken from shape lines are skipped here. Center points passed
                     // in directly make AddGradingPointsToGroup return false.
-                    if(gpVm.IsCenterGradingPoint)
+                    if(gpVm.IsOrigin)
                     {
                         continue;
                     }
@@ -544,7 +537,7 @@ namespace ViewModelFactory.Business
             if (!gpVms.Any())
                 return false;
 
-            var gpGroupCurrentGpKeys = group.TableItem.ReferenceGradingPoints.ToList();
+            var gpGroupCurrentGpKeys = group.DataItem.GradingPointKeys.ToList();
             // At least two points must stay in the group after removal. For example, removing 2
             // points from a group of 3 is refused.
             if (gpGroupCurrentGpKeys.Count - gpVms.Count < 2)
@@ -569,9 +562,9 @@ namespace ViewModelFactory.Business
             var groupsRemovedFrom = new List<ITableItemGradingPointGroupingViewModel>();
             foreach (var gpVm in gpVms)
             {
-                if (!groupsRemovedFrom.Contains(gpVm.ParentGradingPointGrouping))
+                if (!groupsRemovedFrom.Contains(gpVm.GradingPointGroupingViewModel))
                 {
-                    groupsRemovedFrom.Add(gpVm.ParentGradingPointGrouping);
+                    groupsRemovedFrom.Add(gpVm.GradingPointGroupingViewModel);
                 }
             }
 
@@ -585,16 +578,16 @@ namespace ViewModelFactory.Business
                 if (group == null)
                     continue;
 
-                var gpsToRemove = gpVms.Where(g => g.ParentGradingPointGrouping == group).ToList();
+                var gpsToRemove = gpVms.Where(g => g.GradingPointGroupingViewModel == group).ToList();
                 if (gpsToRemove.Any())
                 {
-                    var patternPiece = gpsToRemove.First().PatternPiece;
+                    var patternPiece = gpsToRemove.First().FabricPieceViewModel;
                     patternPiecesToUpdateMarkers.Add(patternPiece);
 
-                    var currentGpKeys = group.TableItem.ReferenceGradingPoints.ToList();
+                    var currentGpKeys = group.DataItem.GradingPointKeys.ToList();
                     foreach (var gpVm in gpsToRemove)
                     {
-                        if (!gpVm.IsCenterGradingPoint)
+                        if (!gpVm.IsOrigin)
                             return false;
 
                         if (!currentGpKeys.Contains(gpVm.Key))
@@ -604,15 +597,15 @@ namespace ViewModelFactory.Business
                         dataChanged = true;
                     }
 
-                    group.TableItem.ReferenceGradingPoints = currentGpKeys.ToArray();
+                    group.DataItem.GradingPointKeys = currentGpKeys.ToArray();
 
                     // A group left with fewer than two references is deleted outright. Otherwise
                     // it is re-normalised.
-                    if (group.TableItem.ReferenceGradingPoints.Length < 2)
+                    if (group.DataItem.GradingPointKeys.Length < 2)
                     {
-                        var tableGrouping = patternPiece.TableItem.RefPatternPiece.SymbolInformation.TableRefGradingPointGrouping;
-                        tableGrouping.GetElement_TableItemRefGradingPointGrouping(group.Key).ReferenceGradingPoints = new Key16[0];
-                        var removed = tableGrouping.RemoveElement_TableItemRefGradingPointGrouping(group.Key);
+                        var tableGrouping = patternPiece.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel;
+                        group.DataItem.GradingPointKeys = new Key16[0];
+                        var removed = tableGrouping.RemoveItem(group);
                     }
                     else
                     {
@@ -628,8 +621,8 @@ namespace ViewModelFactory.Business
             //更新标注
             foreach (var patternPieceToUpdateMarkers in patternPiecesToUpdateMarkers)
             {
-                foreach (var shapeVm in patternPieceToUpdateMarkers.SingleShapes)
-                    _businesses.MarkersBusiness.UpdateMarkersForPatternPiece(shapeVm, true, true, true);
+                foreach (var shapeVm in patternPieceToUpdateMarkers.GetSingleShapeViewModels())
+                    _businesses.SingleShapeBusiness.UpdateGradingPointMarks(shapeVm);
             }
 
             return true;
@@ -641,9 +634,9 @@ namespace ViewModelFactory.Business
             var gpVms = gradingPointViewModelsToRemoveFromGroup.ToList();
             foreach (var shapeElementVm in shapeElementViewModelsToRemoveFromGroup)
             {
-                var targetpointLineVms = shapeElementVm.ShapeLines;
-                var gpVms2 = targetpointLineVms.Where(l => l.TargetpointOfLine != null)
-                    .Select(l => l.TargetpointOfLine);
+                var targetpointLineVms = shapeElementVm.TableItemShapeLineCollection;
+                var gpVms2 = targetpointLineVms.Where(l => l.TableItemGradingPointViewModel != null)
+                    .Select(l => l.TableItemGradingPointViewModel);
 
                 foreach (var gpVm in gpVms2)
                 {
@@ -657,11 +650,11 @@ namespace ViewModelFactory.Business
 
         internal void UnGroupTargetpointLines(ITableItemGradingPointGroupingViewModel group, bool updateSizes = true)
         {
-            var gpVms = group.GradingPoints.ToList();
+            var gpVms = group.GradingPointCollection.ToList();
             if (!gpVms.Any())
                 return;
 
-            var singleShapeVms = gpVms.First().PatternPiece.SingleShapes.ToList();
+            var singleShapeVms = gpVms.First().FabricPieceViewModel.GetSingleShapeViewModels().ToList();
 
             foreach (var singleShapeVm in singleShapeVms)
             {
@@ -669,7 +662,7 @@ namespace ViewModelFactory.Business
                     new Dictionary<ITableItemGradingPointViewModel, ITableItemRefPositionInfoBaseViewModel>();
                 foreach (var gpVm in gpVms)
                 {
-                    var gp = gpVm.GetTableItemRefPositionInfo(singleShapeVm.SelectedSize);
+                    var gp = gpVm.GetRefPositionInfoBaseVm(singleShapeVm.ShapeSizeItemViewModel);
                     // Points without a ref position for this size are left out of both snapping
                     // and normalising.
                     if (gp != null)
@@ -689,10 +682,10 @@ namespace ViewModelFactory.Business
                 {
                     var refPosition = keyValuePair.Value;
 
-                    if (refPosition.GetMigratedPosition().X.Equals(surroundingRectRefPosition.Item1.X))
-                        refPosition.SetPos(new Position<double>(0d, refPosition.Position.Y));
-                    else if (refPosition.GetMigratedPosition().X.Equals(surroundingRectRefPosition.Item2.X))
-                        refPosition.SetPos(new Position<double>(1d, refPosition.Position.Y));
+                    if (refPosition.AbsolutePositionInCm.X.Equals(surroundingRectRefPosition.Item1.X))
+                        refPosition.GroupPositionInPercentage = new Position<double>(0d, refPosition.GroupPositionInPercentage.Y);
+                    else if (refPosition.AbsolutePositionInCm.X.Equals(surroundingRectRefPosition.Item2.X))
+                        refPosition.GroupPositionInPercentage = new Position<double>(1d, refPosition.GroupPositionInPercentage.Y);
                     else
                     {
                         // This maps the rotated X into the group's bounding box as a fraction from
@@ -700,7 +693,7 @@ namespace ViewModelFactory.Business
                         // result is (15 - 10) / (30 - 10) = 0.25. Points exactly on an edge take
                         // the branches above, so a box of zero width never reaches this division.
                         var newPosValueX =
-                            (refPosition.GetMigratedPosition().X - surroundingRectRefPosition.Item1.X) /
+                            (refPosition.AbsolutePositionInCm.X - surroundingRectRefPosition.Item1.X) /
                             (surroundingRectRefPosition.Item2.X - surroundingRectRefPosition.Item1.X);
 
                         // The value is clamped to 0..1 because the positions may have been snapped
@@ -711,19 +704,19 @@ namespace ViewModelFactory.Business
                         else if (newPosValueX < 0d)
                             newPosValueX = 0d;
 
-                        refPosition.SetPos(new Position<double>(newPosValueX, refPosition.Position.Y));
+                        refPosition.GroupPositionInPercentage = new Position<double>(newPosValueX, refPosition.GroupPositionInPercentage.Y);
                     }
 
-                    if (refPosition.GetMigratedPosition().Y.Equals(surroundingRectRefPosition.Item1.Y))
-                        refPosition.SetPos(new Position<double>(refPosition.Position.X, 0d));
-                    else if (refPosition.GetMigratedPosition().Y.Equals(surroundingRectRefPosition.Item2.Y))
-                        refPosition.SetPos(new Position<double>(refPosition.Position.X, 1d));
+                    if (refPosition.AbsolutePositionInCm.Y.Equals(surroundingRectRefPosition.Item1.Y))
+                        refPosition.GroupPositionInPercentage = new Position<double>(refPosition.GroupPositionInPercentage.X, 0d);
+                    else if (refPosition.AbsolutePositionInCm.Y.Equals(surroundingRectRefPosition.Item2.Y))
+                        refPosition.GroupPositionInPercentage = new Position<double>(refPosition.GroupPositionInPercentage.X, 1d);
                     else
                     {
                         // This is the same normalisation for Y. For example, min Y 0, max Y 40 and
                         // a point at 30 give 0.75.
                         var newPosValueY =
-                            (refPosition.GetMigratedPosition().Y - surroundingRectRefPosition.Item1.Y) /
+                            (refPosition.AbsolutePositionInCm.Y - surroundingRectRefPosition.Item1.Y) /
                             (surroundingRectRefPosition.Item2.Y - surroundingRectRefPosition.Item1.Y);
 
                         if (newPosValueY > 1d)
@@ -731,7 +724,7 @@ namespace ViewModelFactory.Business
                         else if (newPosValueY < 0d)
                             newPosValueY = 0d;
 
-                        refPosition.SetPos(new Position<double>(refPosition.Position.X, newPosValueY));
+                        refPosition.GroupPositionInPercentage = new Position<double>(refPosition.GroupPositionInPercentage.X, newPosValueY);
                     }
                 }
             }
@@ -743,7 +736,7 @@ namespace ViewModelFactory.Business
         public Tuple<Position<double>, Position<double>> GetSurroundingRectangleForSize(ISingleShapeViewModel singeShapeVm,
             ITableItemGradingPointGroupingViewModel group, bool calculateFromTargetpoint = false)
         {
-            var groupGps = group.GradingPoints.ToList();
+            var groupGps = group.GradingPointCollection.ToList();
 
             if (!groupGps.Any())
                 return null;
@@ -751,7 +744,7 @@ namespace ViewModelFactory.Business
             var refGpVms = new List<ITableItemRefPositionInfoBaseViewModel>();
             foreach (var groupGp in groupGps)
             {
-                var refGp = groupGp.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
+                var refGp = groupGp.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
                 if (refGp != null)
                     refGpVms.Add(refGp);
             }
@@ -763,7 +756,7 @@ namespace ViewModelFactory.Business
 
             // Coordinates are taken after applying the piece's display rotation, so the box is
             // axis-aligned in the rotated view, not in raw pattern coordinates.
-            var rotationAngle = singeShapeVm.GetSelectedGraphicsDisplaySetting().RotationAngle;
+            var rotationAngle = singeShapeVm.FabricPieceViewModel.RotationAngle;
 
             // The target point positions are used when unlinking before a scale; the stored
             // positions are used otherwise.
@@ -773,24 +766,24 @@ namespace ViewModelFactory.Business
                 // point has a ref position for the size, the box runs from double.MaxValue to
                 // double.MinValue.
                 minX = refGpVms.Select(r => ShapeTransformationHelper.GetXForPatternPieceRotation(
-                    r.PositionInfo.TargetpointPosition, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
+                    r.TargetPositionInCm, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
                 maxX = refGpVms.Select(r => ShapeTransformationHelper.GetXForPatternPieceRotation(
-                    r.PositionInfo.TargetpointPosition, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
+                    r.TargetPositionInCm, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
                 minY = refGpVms.Select(r => ShapeTransformationHelper.GetYForPatternPieceRotation(
-                    r.PositionInfo.TargetpointPosition, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
+                    r.TargetPositionInCm, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
                 maxY = refGpVms.Select(r => ShapeTransformationHelper.GetYForPatternPieceRotation(
-                    r.PositionInfo.TargetpointPosition, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
+                    r.TargetPositionInCm, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
             }
             else
             {
                 minX = refGpVms.Select(r => ShapeTransformationHelper.GetXForPatternPieceRotation(
-                    r.PositionInfo.Position, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
+                    r.AbsolutePositionInCm, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
                 maxX = refGpVms.Select(r => ShapeTransformationHelper.GetXForPatternPieceRotation(
-                    r.PositionInfo.Position, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
+                    r.AbsolutePositionInCm, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
                 minY = refGpVms.Select(r => ShapeTransformationHelper.GetYForPatternPieceRotation(
-                    r.PositionInfo.Position, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
+                    r.AbsolutePositionInCm, rotationAngle)).Concat(new double[] {double.MaxValue}).Min();
                 maxY = refGpVms.Select(r => ShapeTransformationHelper.GetYForPatternPieceRotation(
-                    r.PositionInfo.Position, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
+                    r.AbsolutePositionInCm, rotationAngle)).Concat(new double[] {double.MinValue}).Max();
             }
 
             return new Tuple<Position<double>, Position<double>>(new Position<double>(minX, minY), new Position<double>(maxX, maxY));
@@ -799,7 +792,7 @@ namespace ViewModelFactory.Business
         internal void ScaleGradingPoints(ISingleShapeViewModel singeShapeVm, ITableItemGradingPointGroupingViewModel group,
             bool resizeX, double distance, GradingPointGroupingGrasperPositions grasperPosition)
         {
-            var groupPoints = group.GradingPoints.ToList();
+            var groupPoints = group.GradingPointCollection.ToList();
 
             UnGroupTargetpointLinesIfNeeded(singeShapeVm, group, groupPoints, resizeX);
 
@@ -809,19 +802,19 @@ namespace ViewModelFactory.Business
                 {
                     double newPositionValue;
 
-                    var gpPosition = gp.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
+                    var gpPosition = gp.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
 
                     // The move is the drag distance weighted by the point's relative position. For
                     // example, with distance 8 and relative X 0.25, an XMin drag moves the point 8
                     // * 0.25 = 2, and an XMax drag moves it 8 * (1 - 0.25) = 6.
-                    if (grasperPosition == GradingPointGroupingGrasperPositions.XMin)
-                        newPositionValue = (distance * gpPosition.Position.X);
+                    if (grasperPosition == GradingPointGroupingGrasperPositions.MiddleLeft)
+                        newPositionValue = (distance * gpPosition.GroupPositionInPercentage.X);
                     else
-                        newPositionValue = (distance * (1d - gpPosition.Position.X));
+                        newPositionValue = (distance * (1d - gpPosition.GroupPositionInPercentage.X));
 
                     IList<ITableItemGradingPointViewModel> newChangePositionList = new List<ITableItemGradingPointViewModel>();
                     newChangePositionList.Add(gp);
-                    _businesses.MarkersBusiness.AddDependentGradingPoints(singeShapeVm, newChangePositionList,
+                    _businesses.SingleShapeBusiness.AddDependentGradingPoints(singeShapeVm, newChangePositionList,
                         true, null, false, group);
 
                     // Dependents from the same group are dropped here because each is moved by its
@@ -830,13 +823,13 @@ namespace ViewModelFactory.Business
                     {
                         if (newChangePositionVm == gp) continue;
 
-                        if (newChangePositionVm.ParentGradingPointGrouping == gp.ParentGradingPointGrouping)
+                        if (newChangePositionVm.GradingPointGroupingViewModel == gp.GradingPointGroupingViewModel)
                         {
                             newChangePositionList.Remove(newChangePositionVm);
                         }
                     }
 
-                    _businesses.MarkersBusiness.MoveGradingPointsOfPatternPiece(singeShapeVm, newChangePositionList,
+                    _businesses.SingleShapeBusiness.MoveGradingPointsBy(singeShapeVm, newChangePositionList,
                         newPositionValue, 0d, false);
                 }
             }
@@ -846,18 +839,18 @@ namespace ViewModelFactory.Business
                 {
                     double newPositionValue;
 
-                    var gpPosition = gp.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
+                    var gpPosition = gp.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
 
                     // This is the same weighting for Y. For example, with distance 8 and relative
                     // Y 0.5, either edge moves the point 4.
-                    if (grasperPosition == GradingPointGroupingGrasperPositions.YMin)
-                        newPositionValue = (distance * gpPosition.Position.Y);
+                    if (grasperPosition == GradingPointGroupingGrasperPositions.BottomMiddle)
+                        newPositionValue = (distance * gpPosition.GroupPositionInPercentage.Y);
                     else
-                        newPositionValue = (distance * (1d - gpPosition.Position.Y));
+                        newPositionValue = (distance * (1d - gpPosition.GroupPositionInPercentage.Y));
 
                     IList<ITableItemGradingPointViewModel> newChangePositionList = new List<ITableItemGradingPointViewModel>();
                     newChangePositionList.Add(gp);
-                    _businesses.MarkersBusiness.AddDependentGradingPoints(singeShapeVm, newChangePositionList,
+                    _businesses.SingleShapeBusiness.AddDependentGradingPoints(singeShapeVm, newChangePositionList,
                         false, null, false, group);
 
                     // Same-group dependents are removed so each group point is moved once, by its
@@ -866,13 +859,13 @@ namespace ViewModelFactory.Business
                     {
                         if (newChangePositionVm == gp) continue;
 
-                        if (newChangePositionVm.ParentGradingPointGrouping == gp.ParentGradingPointGrouping)
+                        if (newChangePositionVm.GradingPointGroupingViewModel == gp.GradingPointGroupingViewModel)
                         {
                             newChangePositionList.Remove(newChangePositionVm);
                         }
                     }
 
-                    _businesses.MarkersBusiness.MoveGradingPointsOfPatternPiece(singeShapeVm, newChangePositionList,
+                    _businesses.SingleShapeBusiness.MoveGradingPointsBy(singeShapeVm, newChangePositionList,
                         0d, newPositionValue, false);
                 }
             }
@@ -888,19 +881,19 @@ namespace ViewModelFactory.Business
             {
                 // A group with zero width in X cannot be re-normalised, so it is never unlinked
                 // for an X resize.
-                if (!(surroundingRectangle.Item2.X - surroundingRectangle.Item1.X).AlmostEquals(0d))
+                if (!(surroundingRectangle.Item2.X - surroundingRectangle.Item1.X).IsNearlySame(0d))
                 {
                     foreach (var gp in groupPoints)
                     {
-                        var refPosition = gp.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
-                        var x = ShapeTransformationHelper.GetXForPatternPieceRotation(refPosition.PositionInfo.TargetpointPosition,
-                            singeShapeVm.GetSelectedGraphicsDisplaySetting().RotationAngle);
-                        if (x.AlmostEquals(surroundingRectangle.Item1.X))
+                        var refPosition = gp.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
+                        var x = ShapeTransformationHelper.GetXForPatternPieceRotation(refPosition.TargetPositionInCm,
+                            singeShapeVm.FabricPieceViewModel.RotationAngle);
+                        if (x.IsNearlySame(surroundingRectangle.Item1.X))
                         {
                             // Only the first point found on the target-point min edge is checked.
                             // Unlinking happens only when that point's relative position is still
                             // 0.
-                            needsUnGroup = refPosition.Position.X.AlmostEquals(0d);
+                            needsUnGroup = refPosition.GroupPositionInPercentage.X.IsNearlySame(0d);
                             break;
                         }
                     }
@@ -908,16 +901,16 @@ namespace ViewModelFactory.Business
             }
             else
             {
-                if (!(surroundingRectangle.Item2.Y - surroundingRectangle.Item1.Y).AlmostEquals(0d))
+                if (!(surroundingRectangle.Item2.Y - surroundingRectangle.Item1.Y).IsNearlySame(0d))
                 {
                     foreach (var gp in groupPoints)
                     {
-                        var refPosition = gp.GetTableItemRefPositionInfo(singeShapeVm.SelectedSize);
-                        var y = ShapeTransformationHelper.GetYForPatternPieceRotation(refPosition.PositionInfo.TargetpointPosition,
-                            singeShapeVm.GetSelectedGraphicsDisplaySetting().RotationAngle);
-                        if (y.AlmostEquals(surroundingRectangle.Item1.Y))
+                        var refPosition = gp.GetRefPositionInfoBaseVm(singeShapeVm.ShapeSizeItemViewModel);
+                        var y = ShapeTransformationHelper.GetYForPatternPieceRotation(refPosition.TargetPositionInCm,
+                            singeShapeVm.FabricPieceViewModel.RotationAngle);
+                        if (y.IsNearlySame(surroundingRectangle.Item1.Y))
                         {
-                            needsUnGroup = refPosition.Position.Y.AlmostEquals(0d);
+                            needsUnGroup = refPosition.GroupPositionInPercentage.Y.IsNearlySame(0d);
                             break;
                         }
                     }
@@ -938,14 +931,14 @@ namespace ViewModelFactory.Business
             if (gradingPointViewModels.Count < 2) return false;
 
             // Assert all grading points belong to same shape element
-            var keyOfShapeElement = gradingPointViewModels[0].ShapeElementKey.Key;
+            var keyOfShapeElement = gradingPointViewModels[0].FabricPieceKey.Key;
             for (var index = 1; index < gradingPointViewModels.Count; index++)
             {
-                if (gradingPointViewModels[index].ShapeElementKey.Key != keyOfShapeElement)
+                if (gradingPointViewModels[index].FabricPieceKey.Key != keyOfShapeElement)
                     return false;
             }
 
-            var selectedSize = gradingPointViewModels.First().TableItem.RefPatternPiece.SelectedSize;
+            var selectedSize = gradingPointViewModels.First().ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
             foreach (var gradingPointViewModel in gradingPointViewModels)
             {
@@ -953,33 +946,33 @@ namespace ViewModelFactory.Business
                 {
                     // For a new group no point may already be grouped. When adding to a group,
                     // points may only already belong to that same group.
-                    if (gradingPointViewModel.ParentGradingPointGrouping != null)
+                    if (gradingPointViewModel.GradingPointGroupingViewModel != null)
                         return false;
                 }
                 else
                 {
-                    if (gradingPointViewModel.ParentGradingPointGrouping != null)
+                    if (gradingPointViewModel.GradingPointGroupingViewModel != null)
                     {
-                        if (gradingPointViewModel.ParentGradingPointGrouping != group)
+                        if (gradingPointViewModel.GradingPointGroupingViewModel != group)
                             return false;
                     }
                 }
             }
 
             var gpVmsWithFixedX = gradingPointViewModels
-                .Where(g => !g.IsCenterGradingPoint && g.GetTableItemRefPositionInfo(selectedSize).HasFixedX).ToList();
+                .Where(g => !g.IsOrigin && g.GetRefPositionInfoBaseVm(selectedSize).IsAbsolutePositionXFixedAllSizes).ToList();
             var gpVmsWithFixedY = gradingPointViewModels
-                .Where(g => !g.IsCenterGradingPoint && g.GetTableItemRefPositionInfo(selectedSize).HasFixedY).ToList();
+                .Where(g => !g.IsOrigin && g.GetRefPositionInfoBaseVm(selectedSize).IsAbsolutePositionYFixedAllSizes).ToList();
 
             // Two fixed-X points that are the ends of one shape line and have a marker reference
             // count as one, because the other end is dropped from the list.
             foreach (var gp in gpVmsWithFixedX.ToList())
             {
-                var refPosition = gp.GetTableItemRefPositionInfo(selectedSize);
-                if (refPosition.IsOnShapeLine && _businesses.GradingPointBusiness.HasMarkerReference(gp))
+                var refPosition = gp.GetRefPositionInfoBaseVm(selectedSize);
+                if (refPosition.IsShapeLine && _businesses.GradingPointBusiness.HasMarkerReference(gp))
                 {
                     var shapeLine = (ITableItemShapeLineViewModel)refPosition;
-                    var otherGp = _businesses.MarkersBusiness.GetOtherGradingPointOfLine(shapeLine.Line, gp);
+                    var otherGp = _businesses.SingleShapeBusiness.GetOtherGradingPointOfLine(shapeLine, gp);
                     if (otherGp != null && gpVmsWithFixedX.Contains(otherGp))
                         gpVmsWithFixedX.Remove(otherGp);
                 }
@@ -987,11 +980,11 @@ namespace ViewModelFactory.Business
 
             foreach (var gp in gpVmsWithFixedY.ToList())
             {
-                var refPosition = gp.GetTableItemRefPositionInfo(selectedSize);
-                if (refPosition.IsOnShapeLine && _businesses.GradingPointBusiness.HasMarkerReference(gp))
+                var refPosition = gp.GetRefPositionInfoBaseVm(selectedSize);
+                if (refPosition.IsShapeLine && _businesses.GradingPointBusiness.HasMarkerReference(gp))
                 {
                     var shapeLine = (ITableItemShapeLineViewModel)refPosition;
-                    var otherGp = _businesses.MarkersBusiness.GetOtherGradingPointOfLine(shapeLine.Line, gp);
+                    var otherGp = _businesses.SingleShapeBusiness.GetOtherGradingPointOfLine(shapeLine, gp);
                     if (otherGp != null && gpVmsWithFixedY.Contains(otherGp))
                         gpVmsWithFixedY.Remove(otherGp);
                 }
@@ -1007,13 +1000,13 @@ namespace ViewModelFactory.Business
             foreach (var gp in gradingPointViewModels)
             {
                 // Reference and mirror points can never be grouped.
-                if (gp.IsReferencePoint || gp.IsMirrorPoint)
+                if (gp.FabricPieceViewModel.VerticalReferenceGradingPointViewModel == gp || gp.HasMirroringDependency)
                     return false;
             }
 
             foreach (var gp in gradingPointViewModels)
             {
-                if (!gp.GetTableItemRefPositionInfo(selectedSize).HasFixedX)
+                if (!gp.GetRefPositionInfoBaseVm(selectedSize).IsAbsolutePositionXFixedAllSizes)
                 {
                     foreach (var dependent in _businesses.GradingPointBusiness.GetAllDependentItems(gp, true))
                     {
@@ -1032,7 +1025,7 @@ namespace ViewModelFactory.Business
                     }
                 }
 
-                if (!gp.GetTableItemRefPositionInfo(selectedSize).HasFixedY)
+                if (!gp.GetRefPositionInfoBaseVm(selectedSize).IsAbsolutePositionYFixedAllSizes)
                 {
                     foreach (var dependent in _businesses.GradingPointBusiness.GetAllDependentItems(gp, false))
                     {
@@ -1058,9 +1051,9 @@ namespace ViewModelFactory.Business
             foreach (var gp in gradingPointViewModels)
             {
                 // No point may directly reference another point of the selection.
-                foreach (var dependencyViewModel in gp.Dependencies)
+                foreach (var dependencyViewModel in gp.GradingPointDependenciesCollection)
                 {
-                    if (gradingPointViewModels.Contains(dependencyViewModel.ReferencedGradingPoint))
+                    if (gradingPointViewModels.Contains(dependencyViewModel.KindPositionGradingPointViewModel))
                         return false;
                 }
             }
@@ -1072,23 +1065,23 @@ namespace ViewModelFactory.Business
             var handledGroupIds = new List<ushort>();
             foreach (var gp in gradingPointViewModels)
             {
-                if (gp.ParentGradingPointGrouping != null)
+                if (gp.GradingPointGroupingViewModel != null)
                 {
-                    if (handledGroupIds.Contains(gp.ParentGradingPointGrouping.Key.Key))
+                    if (handledGroupIds.Contains(gp.GradingPointGroupingViewModel.Key.Key))
                         continue;
 
-                    handledGroupIds.Add(gp.ParentGradingPointGrouping.Key.Key);
+                    handledGroupIds.Add(gp.GradingPointGroupingViewModel.Key.Key);
                 }
 
                 foreach (var referencingGp in _businesses.GradingPointBusiness.GetAllReferencingItems(gp, true))
                 {
-                    var gpGroup = referencingGp.ParentGradingPointGrouping;
+                    var gpGroup = referencingGp.GradingPointGroupingViewModel;
                     if (gpGroup == null)
                         continue;
 
                     if (groupsMarkedBy.ContainsKey(gpGroup.Key.Key))
                     {
-                        if (groupsMarkedBy[gpGroup.Key.Key] == gp.Key.Key || gp.IsCenterGradingPoint)
+                        if (groupsMarkedBy[gpGroup.Key.Key] == gp.Key.Key || gp.IsOrigin)
                             continue;
 
                         return false;
@@ -1103,23 +1096,23 @@ namespace ViewModelFactory.Business
             handledGroupIds = new List<ushort>();
             foreach (var gp in gradingPointViewModels)
             {
-                if (gp.ParentGradingPointGrouping != null)
+                if (gp.GradingPointGroupingViewModel != null)
                 {
-                    if (handledGroupIds.Contains(gp.ParentGradingPointGrouping.Key.Key))
+                    if (handledGroupIds.Contains(gp.GradingPointGroupingViewModel.Key.Key))
                         continue;
 
-                    handledGroupIds.Add(gp.ParentGradingPointGrouping.Key.Key);
+                    handledGroupIds.Add(gp.GradingPointGroupingViewModel.Key.Key);
                 }
 
                 foreach (var referencingGp in _businesses.GradingPointBusiness.GetAllReferencingItems(gp, false))
                 {
-                    var gpGroup = referencingGp.ParentGradingPointGrouping;
+                    var gpGroup = referencingGp.GradingPointGroupingViewModel;
                     if (gpGroup == null)
                         continue;
 
                     if (groupsReferencedBy.ContainsKey(gpGroup.Key.Key))
                     {
-                        if (groupsReferencedBy[gpGroup.Key.Key] == gp.Key.Key || gp.IsCenterGradingPoint)
+                        if (groupsReferencedBy[gpGroup.Key.Key] == gp.Key.Key || gp.IsOrigin)
                             continue;
 
                         return false;
@@ -1131,11 +1124,11 @@ namespace ViewModelFactory.Business
 
             // When any candidate is already grouped, that group's graspers limit what may be
             // combined with it.
-            var gpVmMaker = gradingPointViewModels.FirstOrDefault(g => g.ParentGradingPointGrouping != null);
-            var gpGroupOfMaster = gpVmMaker?.ParentGradingPointGrouping;
-            var makerSingleShapeVm = gradingPointViewModels[0].PatternPiece.GetSingleShape(selectedSize);
+            var gpVmMaker = gradingPointViewModels.FirstOrDefault(g => g.GradingPointGroupingViewModel != null);
+            var gpGroupOfMaster = gpVmMaker?.GradingPointGroupingViewModel;
+            var makerSingleShapeVm = gradingPointViewModels[0].FabricPieceViewModel.GetSingleShapeViewModel(selectedSize);
             // Center points are left out of the combination check.
-            var gpVmsIgnoringMaker = gradingPointViewModels.Where(g => !g.IsCenterGradingPoint).ToList();
+            var gpVmsIgnoringMaker = gradingPointViewModels.Where(g => !g.IsOrigin).ToList();
 
             if (gpGroupOfMaster != null)
                 return CheckIfMarkerRestrictionsAreOkWhereMakerIsInvolved(gpVmsIgnoringMaker, makerSingleShapeVm, gpGroupOfMaster);
@@ -1172,8 +1165,8 @@ namespace ViewModelFactory.Business
 
             // An inner horizontal dependency is refused while the existing group can still be
             // resized in X.
-            if ((grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.XMin) ||
-                 grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.XMax)) &&
+            if ((grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.MiddleLeft) ||
+                 grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.MiddleRight)) &&
                 restrictionComesOutOfTheCombination)
             {
                 return false;
@@ -1199,8 +1192,8 @@ namespace ViewModelFactory.Business
 
             // An inner vertical dependency is refused while the existing group can still be
             // resized in Y.
-            if ((grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.YMin) ||
-                 grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.YMax)) &&
+            if ((grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.BottomMiddle) ||
+                 grasperPositionsFromMaker.HasFlag(GradingPointGroupingGrasperPositions.TopMiddle)) &&
                 restrictionComesOutOfTheCombination)
             {
                 return false;
@@ -1228,7 +1221,7 @@ namespace ViewModelFactory.Business
                 var foundGroup = false;
                 foreach (var refPositionTouched in gpVmsUsedForGroups.ToList())
                 {
-                    if (keyValuePair.Value.X.AlmostEquals(refPositionTouched.Key.Value.X))
+                    if (keyValuePair.Value.AbsolutePositionXInCm.IsNearlySame(refPositionTouched.Key.Value.AbsolutePositionXInCm))
                     {
                         gpVmsUsedForGroups.Add(keyValuePair, refPositionTouched.Value);
                         foundHorizontalDimsForGpVmIndices[refPositionTouched.Value] = foundHorizontalDimsForGpVmIndices[refPositionTouched.Value] + 1;
@@ -1258,35 +1251,35 @@ namespace ViewModelFactory.Business
                 // By default a column is snapped to its smallest X when its first member lies on
                 // the box's min edge, and to its largest X otherwise. The Concat sentinel only
                 // matters for an empty column, which cannot occur here.
-                if (gpVmsInGroup.First().Value.X.AlmostEquals(surroundingRectangle.Item1.X))
-                    xForGroup = gpVmsInGroup.Select(g => g.Value.GetMigratedPosition().X).Concat(new double[] {double.MaxValue}).Min();
+                if (gpVmsInGroup.First().Value.AbsolutePositionXInCm.IsNearlySame(surroundingRectangle.Item1.X))
+                    xForGroup = gpVmsInGroup.Select(g => g.Value.AbsolutePositionInCm.X).Concat(new double[] {double.MaxValue}).Min();
                 else
-                    xForGroup = gpVmsInGroup.Select(g => g.Value.GetMigratedPosition().X).Concat(new double[] {double.MinValue}).Max();
+                    xForGroup = gpVmsInGroup.Select(g => g.Value.AbsolutePositionInCm.X).Concat(new double[] {double.MinValue}).Max();
 
                 // The first member with a horizontal dimensioning or a relative horizontal
                 // dependency overrides the default, and the column takes that member's X. This
                 // keeps dimensioned or dependent points where they are.
                 foreach (var gpVmInGroup in gpVmsInGroup)
                 {
-                    var dimVms = _businesses.DimensioningBusiness.GetDimensioningsOfGradingPoint(gpVmInGroup.Key);
+                    var dimVms = _businesses.GradingPointBusiness.GetDimensionings(gpVmInGroup.Key);
                     if (dimVms.Any() && dimVms.FirstOrDefault(dim => dim.IsHorizontal) != null)
                     {
-                        xForGroup = gpVmInGroup.Value.GetMigratedPosition().X;
+                        xForGroup = gpVmInGroup.Value.AbsolutePositionInCm.X;
                         break;
                     }
 
-                    if (gpVmInGroup.Key.Dependencies.Any(dependency =>
-                            dependency.DependencyType == GradingPointDependencyType.Relative &&
-                            dependency.Orientation == GradingPointDependencyOrientation.Horizontal))
+                    if (gpVmInGroup.Key.GradingPointDependenciesCollection.Any(dependency =>
+                            dependency.Kind == GradingPointDependendyKind.Relative &&
+                            dependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis))
                     {
-                        xForGroup = gpVmInGroup.Value.GetMigratedPosition().X;
+                        xForGroup = gpVmInGroup.Value.AbsolutePositionInCm.X;
                         break;
                     }
                 }
 
                 foreach (var gpVmInGroup in gpVmsInGroup)
                 {
-                    gpVmInGroup.Value.SetMigratedPosition(new Point(xForGroup, gpVmInGroup.Value.GetMigratedPosition().Y));
+                    gpVmInGroup.Value.AbsolutePositionInCm = new Point(xForGroup, gpVmInGroup.Value.AbsolutePositionInCm.Y);
                 }
             }
 
@@ -1299,7 +1292,7 @@ namespace ViewModelFactory.Business
                 var foundGroup = false;
                 foreach (var refPositionTouched in gpVmsUsedForGroupsVertical.ToList())
                 {
-                    if (keyValuePair.Value.Y.AlmostEquals(refPositionTouched.Key.Value.Y))
+                    if (keyValuePair.Value.AbsolutePositionYInCm.IsNearlySame(refPositionTouched.Key.Value.AbsolutePositionYInCm))
                     {
                         gpVmsUsedForGroupsVertical.Add(keyValuePair, refPositionTouched.Value);
                         foundVerticalDimsForGpVmIndices[refPositionTouched.Value] = foundVerticalDimsForGpVmIndices[refPositionTouched.Value] + 1;
@@ -1327,34 +1320,34 @@ namespace ViewModelFactory.Business
                 var gpVmsInGroup = gpVmsUsedForGroupsVertical.Where(g => g.Value == groupid).Select(m => m.Key).ToList();
 
                 double yForGroup;
-                if (gpVmsInGroup.First().Value.Y.AlmostEquals(surroundingRectangle.Item1.Y))
-                    yForGroup = gpVmsInGroup.Select(g => g.Value.GetMigratedPosition().Y).Concat(new double[] {double.MaxValue}).Min();
+                if (gpVmsInGroup.First().Value.AbsolutePositionYInCm.IsNearlySame(surroundingRectangle.Item1.Y))
+                    yForGroup = gpVmsInGroup.Select(g => g.Value.AbsolutePositionInCm.Y).Concat(new double[] {double.MaxValue}).Min();
                 else
-                    yForGroup = gpVmsInGroup.Select(g => g.Value.GetMigratedPosition().Y).Concat(new double[] {double.MinValue}).Max();
+                    yForGroup = gpVmsInGroup.Select(g => g.Value.AbsolutePositionInCm.Y).Concat(new double[] {double.MinValue}).Max();
 
                 foreach (var gpVmInGroup in gpVmsInGroup)
                 {
-                    var dimVms = _businesses.DimensioningBusiness.GetDimensioningsOfGradingPoint(gpVmInGroup.Key);
+                    var dimVms = _businesses.GradingPointBusiness.GetDimensionings(gpVmInGroup.Key);
                     // A vertical dimensioning, or a relative vertical dependency, pins the row to
                     // that member's Y.
                     if (dimVms.Any() && dimVms.FirstOrDefault(dim => !dim.IsHorizontal) != null)
                     {
-                        yForGroup = gpVmInGroup.Value.GetMigratedPosition().Y;
+                        yForGroup = gpVmInGroup.Value.AbsolutePositionInCm.Y;
                         break;
                     }
 
-                    if (gpVmInGroup.Key.Dependencies.Any(dependency =>
-                            dependency.DependencyType == GradingPointDependencyType.Relative &&
-                            dependency.Orientation == GradingPointDependencyOrientation.Vertical))
+                    if (gpVmInGroup.Key.GradingPointDependenciesCollection.Any(dependency =>
+                            dependency.Kind == GradingPointDependendyKind.Relative &&
+                            dependency.Orientation == GradingPointDependencyOrientation.OnVerticalAxis))
                     {
-                        yForGroup = gpVmInGroup.Value.GetMigratedPosition().Y;
+                        yForGroup = gpVmInGroup.Value.AbsolutePositionInCm.Y;
                         break;
                     }
                 }
 
                 foreach (var gpVmInGroup in gpVmsInGroup)
                 {
-                    gpVmInGroup.Value.SetMigratedPosition(new Point(gpVmInGroup.Value.GetMigratedPosition().X, yForGroup));
+                    gpVmInGroup.Value.AbsolutePositionInCm = new Point(gpVmInGroup.Value.AbsolutePositionInCm.X, yForGroup);
                 }
             }
         }

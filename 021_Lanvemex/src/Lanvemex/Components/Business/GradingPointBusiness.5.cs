@@ -122,5 +122,26 @@ namespace Lanvemex.Components.Business
         {
             return shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.Where(CanLocalMirrorringBeRemoved);
         }
+
+        public bool HasMarkerReference(ITableItemGradingPointViewModel gp)
+        {
+            return IsShapeMark(gp);
+        }
+
+        public bool CheckIfMarkerReferenceInfoIsSignificant(ITableItemGradingPointViewModel gp)
+        {
+            var positionInfo = gp.GetRefPositionInfoBaseVm(gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
+            return positionInfo != null && positionInfo.IsShapeMark && !(positionInfo.IsRelativeMovingInsideGroupFixedX && positionInfo.IsRelativeMovingInsideGroupFixedY);
+        }
+
+        public IEnumerable<ITableItemGradingPointViewModel> GetAllDependentItems(ITableItemGradingPointViewModel gp, bool isHorizontal)
+        {
+            return GetDependentGradingPoints(gp, isHorizontal);
+        }
+
+        public IEnumerable<ITableItemGradingPointViewModel> GetAllReferencingItems(ITableItemGradingPointViewModel gp, bool isHorizontal)
+        {
+            return GetAllLinkedGradingPoints(gp, isHorizontal);
+        }
     }
 }

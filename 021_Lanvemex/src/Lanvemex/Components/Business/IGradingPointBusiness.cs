@@ -302,5 +302,26 @@ namespace Lanvemex.Components.Business
          ITableItemGradingPointViewModel gpFixed,
          ITableItemGradingPointViewModel gpToFlip,
          bool horizontal);
+
+      /// <summary>
+      /// Tells whether the grading point places a shape mark.
+      /// </summary>
+      bool HasMarkerReference(ITableItemGradingPointViewModel gp);
+
+      /// <summary>
+      /// Tells whether the shape mark the grading point places keeps its position relative to its
+      /// group on at least one axis.
+      /// </summary>
+      bool CheckIfMarkerReferenceInfoIsSignificant(ITableItemGradingPointViewModel gp);
+
+      /// <summary>
+      /// The grading points that depend on the given one, directly or indirectly, on one axis.
+      /// </summary>
+      IEnumerable<ITableItemGradingPointViewModel> GetAllDependentItems(ITableItemGradingPointViewModel gp, bool isHorizontal);
+
+      /// <summary>
+      /// The grading points linked to the given one, directly or indirectly, on one axis.
+      /// </summary>
+      IEnumerable<ITableItemGradingPointViewModel> GetAllReferencingItems(ITableItemGradingPointViewModel gp, bool isHorizontal);
    }
 }

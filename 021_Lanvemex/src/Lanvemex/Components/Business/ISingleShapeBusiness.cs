@@ -174,5 +174,22 @@ namespace Lanvemex.Components.Business
         /// Returns the display name of the shape element of the given type in the given shape.
         /// </summary>
         string GetShapeElementName(ISingleShape singleShape, ShapeElementType shapeElementType);
+
+        /// <summary>
+        /// Grows gradingPoints in place with the points linked to them on one axis (horizontal
+        /// when isHorizontal); points in gradingPointsToIgnore are never added, nor the members of
+        /// group. The grading point grouping business scales a group with it.
+        /// </summary>
+        void AddDependentGradingPoints(ISingleShapeViewModel singleShapeVm, IList<ITableItemGradingPointViewModel> gradingPoints, bool isHorizontal, IList<ITableItemGradingPointViewModel> gradingPointsToIgnore, bool isRecursiveCall = false, ITableItemGradingPointGroupingViewModel group = null);
+
+        /// <summary>
+        /// Moves the given points by the deltas, without collecting their dependent points.
+        /// </summary>
+        void MoveGradingPointsBy(ISingleShapeViewModel singleShapeVm, IList<ITableItemGradingPointViewModel> gradingPoints, double deltaInCmX, double deltaInCmY, bool moveAttachments);
+
+        /// <summary>
+        /// The grading point at the other end of the shape line from the given one.
+        /// </summary>
+        ITableItemGradingPointViewModel GetOtherGradingPointOfLine(ITableItemShapeLineViewModel shapeLine, ITableItemGradingPointViewModel gradingPoint);
     }
 }

@@ -1196,7 +1196,11 @@ namespace Lanvemex.Components.Business
 		TopMiddle = 64,
 		TopRight = 128,
 
-		All = 255
+		All = 255,
+
+		// A whole side with its two corners (the grouping business's test for a full X range).
+		MiddleLeftAndBottomLeftAndTopLeft = MiddleLeft | BottomLeft | TopLeft,
+		MiddleRightAndBottomRightAndTopRight = MiddleRight | BottomRight | TopRight
 
 	}
 }

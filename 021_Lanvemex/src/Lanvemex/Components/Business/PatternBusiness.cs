@@ -21,6 +21,7 @@ namespace Lanvemex.Components.Business
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
             GradingPropertiesBusiness = new A.PXV(this);
+            GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
         }
 
         #region IShaping Members
