@@ -22,6 +22,7 @@ namespace Lanvemex.Components.Business
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
             GradingPropertiesBusiness = new A.PXV(this);
             SteppingInfoBusiness = new SteppingInfoBusiness();
+            GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
         }
 
         #region IShaping Members

@@ -71,5 +71,21 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// The number format of the point's measures, with <see cref="Sp"/> decimal places.
 		/// </summary>
 		string ReferenceMeasureToString();
+
+		/// <summary>
+		/// True when a dependency of another point of the table refers to this point.
+		/// </summary>
+		bool IsSource { get; }
+
+		/// <summary>
+		/// True when the point is no longer an item of its table.
+		/// </summary>
+		bool IsDeleted { get; }
+
+		/// <summary>
+		/// Set where the point is modified for the balance of its shape; the grading point
+		/// business then follows its links when it checks a grouping.
+		/// </summary>
+		bool IsModifyForBalance { get; set; }
 	}
 }
