@@ -35,6 +35,9 @@ namespace A
                 init);
         }
 
+        /// <summary>Whether the selection was the last one changed; kept as set.</summary>
+        public bool LastChanged { get; set; }
+
         public override Type DataType
         {
             get

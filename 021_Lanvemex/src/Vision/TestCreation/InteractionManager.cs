@@ -3,13 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using C2d.PointReco;
-using ColorUtility;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
-using LanvemexCore.Geometry.Core;
 using Vision.TestCreation.Utility;
 
 namespace Vision.TestCreation
@@ -64,7 +61,7 @@ namespace Vision.TestCreation
                     {
                         // The column equal to NeedleDataCount is the control column; a hit there
                         // counts if any cell in that row is selected.
-                        if (currentPosition.X != _imageState.StateDataBase.NeedleDataCount)
+                        if (currentPosition.X != _imageState.StateDataBase.NrOfNeedles)
                         {
                             var selectionSize = _imageState.GetSelectedElementsSize(false);
                             // Rows are wrapped through NormalizeRowIndex, so an area near the end
@@ -104,7 +101,7 @@ namespace Vision.TestCreation
             var searchDirection = _imageState.SearchDirection;
             // Searching towards the bottom negates the step, so callers add the result to a row
             // index in either direction.
-            if (searchDirection == SearchDirection.Bottom)
+            if (searchDirection == SearchDirection.Down)
             {
                 result = -result;
             }
@@ -151,7 +148,7 @@ namespace Vision.TestCreation
             // Clearing the hit flag first makes SelectNeighbours2 start from the start row instead
             // of moving on from the old position.
             SelectNeighbours2();
-            _imageState.StateDataBase.NotifyDataChanged();
+            _imageState.StateDataBase.SetModified();
         }
 
         internal void SelectNeighbours()
@@ -221,7 +218,7 @@ namespace Vision.TestCreation
                                 column = startColumn;
                                 // For a bottom-ward search the start is the last selected row,
                                 // because rows are walked downwards from there.
-                                if (_imageState.SearchDirection == SearchDirection.Bottom)
+                                if (_imageState.SearchDirection == SearchDirection.Down)
                                 {
                                     row = endRow;
                                 }
@@ -230,7 +227,7 @@ namespace Vision.TestCreation
                             {
                                 column = 0;
                                 row = selectedPosition.Y + 1;
-                                if (_imageState.SearchDirection == SearchDirection.Bottom)
+                                if (_imageState.SearchDirection == SearchDirection.Down)
                                 {
                                     row = selectedPosition.Y - 1;
                                 }
@@ -258,7 +255,7 @@ namespace Vision.TestCreation
                         JsUtilities.GetSelectionStart(selectionArray, out startRow, out startColumn, out endRow);
                         row = startRow;
                         column = startColumn;
-                        if (_imageState.SearchDirection == SearchDirection.Bottom)
+                        if (_imageState.SearchDirection == SearchDirection.Down)
                         {
                             row = endRow;
                         }
@@ -320,21 +317,21 @@ namespace Vision.TestCreation
             var dataBase = _imageState.StateDataBase;
             if (!isStart)
             {
-                var needleDataCount = dataBase.NeedleDataCount;
-                for (var rowIndex = 0; rowIndex < dataBase.LineCount; rowIndex++)
+                var needleDataCount = dataBase.NrOfNeedles;
+                for (var rowIndex = 0; rowIndex < dataBase.NrOfRows; rowIndex++)
                 {
-                    var rowData = dataBase.LineRows[rowIndex];
-                    var needleDataSelection = (INeedleDataSelectionRw)rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.KeSelection);
-                    var selections = needleDataSelection.NeedleSelections;
+                    var rowData = dataBase.GetRowByIndex(rowIndex);
+                    var needleDataSelection = (INeedleDataSelectionRw)rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+                    var selections = needleDataSelection;
                     for (var needleDataIndex = 0; needleDataIndex < needleDataCount; needleDataIndex++)
                     {
                         // Only the Primary flag is removed; other selection flags on the cell stay
                         // set.
                         selections[needleDataIndex] &= ~SelectionKind.Primary;
                     }
-                    rowData.Selection = SelectionKind.None;
+                    rowData.ClearAllSelectionsOfControlData();
                     needleDataSelection.LastChanged = false;
-                    rowData.SetValueAs(NeedleDataKind.KeSelection, needleDataSelection);
+                    rowData.Set(NeedleDataKind.Selection, needleDataSelection);
                 }
             }
             else if (selectedType == SelectionType.NeedleDataArea)
@@ -346,16 +343,16 @@ namespace Vision.TestCreation
                     var rowNumber = selectedPosition.Y + rowIndex;
                     // Area rows run upwards from the hit for a bottom-ward search, matching how
                     // the area was found.
-                    if (_imageState.SearchDirection == SearchDirection.Bottom)
+                    if (_imageState.SearchDirection == SearchDirection.Down)
                     {
                         rowNumber = selectedPosition.Y - rowIndex;
                     }
-                    var rowData = dataBase.LineRows[rowNumber];
+                    var rowData = dataBase.GetRowByIndex(rowNumber);
                     if (rowData == null)
                     {
                         continue;
                     }
-                    var needleDataSelection = (INeedleDataSelectionRw)rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.KeSelection);
+                    var needleDataSelection = (INeedleDataSelectionRw)rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
                     for (var columnIndex = 0; columnIndex < selectionSize.Width; columnIndex++)
                     {
                         SelectionKind value;
@@ -367,23 +364,23 @@ namespace Vision.TestCreation
                             // upwards for a bottom-ward search.
                             if (bitArray[selectedPosition.Y + rowIndex][selectedPosition.X + columnIndex])
                             {
-                                value = needleDataSelection.GetSelectionKind(selectedPosition.X + columnIndex);
-                                needleDataSelection.SetSelectionKind(selectedPosition.X + columnIndex, value | SelectionKind.Primary);
+                                value = needleDataSelection.GetAt(selectedPosition.X + columnIndex);
+                                needleDataSelection.SetAt(selectedPosition.X + columnIndex, value | SelectionKind.Primary);
                             }
                         }
                         else
                         {
-                            value = needleDataSelection.GetSelectionKind(selectedPosition.X + columnIndex);
-                            needleDataSelection.SetSelectionKind(selectedPosition.X + columnIndex, value | SelectionKind.Primary);
+                            value = needleDataSelection.GetAt(selectedPosition.X + columnIndex);
+                            needleDataSelection.SetAt(selectedPosition.X + columnIndex, value | SelectionKind.Primary);
                         }
                     }
-                    rowData.SetValueAs(NeedleDataKind.KeSelection, needleDataSelection);
+                    rowData.Set(NeedleDataKind.Selection, needleDataSelection);
                 }
                 _imageState.UpdateNeedleSelectionSize(new Size(selectionSize.Width, selectionSize.Height));
             }
             else
             {
-                var currentRow = dataBase.LineRows[selectedPosition.Y];
+                var currentRow = dataBase.GetRowByIndex(selectedPosition.Y);
                 if (currentRow == null)
                 {
                     return;
@@ -401,14 +398,14 @@ namespace Vision.TestCreation
                             UpdateControlDataSelectionKind(currentRow);
                             // A control hit marks the whole row, so the reported size spans all
                             // needle columns.
-                            _imageState.UpdateNeedleSelectionSize(new Size(dataBase.NeedleDataCount, 1));
+                            _imageState.UpdateNeedleSelectionSize(new Size(dataBase.NrOfNeedles, 1));
                         }
                         break;
                     case SelectionType.NeedleDataAndControlData:
                         {
                             UpdateControlDataSelectionKind(currentRow);
                             UpdateNeedleDataSelectionType(currentRow, true);
-                            _imageState.UpdateNeedleSelectionSize(new Size(dataBase.NeedleDataCount, 1));
+                            _imageState.UpdateNeedleSelectionSize(new Size(dataBase.NrOfNeedles, 1));
                         }
                         break;
                     case SelectionType.NeedleDataAreaAndControlData:
@@ -417,11 +414,11 @@ namespace Vision.TestCreation
                             var bySelectedRows = rowCount.Height;
                             for (var selectedRowIndex = 0; selectedRowIndex < bySelectedRows; selectedRowIndex++)
                             {
-                                currentRow = dataBase.LineRows[selectedPosition.Y + selectedRowIndex];
+                                currentRow = dataBase.GetRowByIndex(selectedPosition.Y + selectedRowIndex);
                                 UpdateControlDataSelectionKind(currentRow);
                                 UpdateNeedleDataSelectionType(currentRow, true);
                             }
-                            _imageState.UpdateNeedleSelectionSize(new Size(dataBase.NeedleDataCount, bySelectedRows));
+                            _imageState.UpdateNeedleSelectionSize(new Size(dataBase.NrOfNeedles, bySelectedRows));
                             break;
                         }
                 }
@@ -431,27 +428,27 @@ namespace Vision.TestCreation
         private void UpdateNeedleDataSelectionType(IRowData currentRow, bool selectArea)
         {
             var currentPosition = _imageState.SelectedPosition.Value;
-            var NeedleDataSelection = (INeedleDataSelectionRw)currentRow.GetOrDefault<INeedleDataSelection>(NeedleDataKind.KeSelection);
+            var NeedleDataSelection = (INeedleDataSelectionRw)currentRow.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
             if (selectArea)
             {
                 var bitArray = _imageState.GetSelectionBitArray();
                 // The row's LineNr is used as the index into the bit array, so line numbers must
                 // match bit array rows.
-                for (var columnIndex = 0; columnIndex < bitArray[currentRow.LineNr].Count; columnIndex++)
+                for (var columnIndex = 0; columnIndex < bitArray[currentRow.RowIndex].Count; columnIndex++)
                 {
-                    if (bitArray[currentRow.LineNr][columnIndex])
+                    if (bitArray[currentRow.RowIndex][columnIndex])
                     {
-                        var aktValue = NeedleDataSelection.GetSelectionKind(columnIndex);
-                        NeedleDataSelection.SetSelectionKind(columnIndex, aktValue | SelectionKind.Primary);
+                        var aktValue = NeedleDataSelection.GetAt(columnIndex);
+                        NeedleDataSelection.SetAt(columnIndex, aktValue | SelectionKind.Primary);
                     }
                 }
             }
             else
             {
-                var aktValue = NeedleDataSelection.GetSelectionKind(currentPosition.X);
-                NeedleDataSelection.SetSelectionKind(currentPosition.X, aktValue | SelectionKind.Primary);
+                var aktValue = NeedleDataSelection.GetAt(currentPosition.X);
+                NeedleDataSelection.SetAt(currentPosition.X, aktValue | SelectionKind.Primary);
             }
-            currentRow.SetValueAs(NeedleDataKind.KeSelection, NeedleDataSelection);
+            currentRow.Set(NeedleDataKind.Selection, NeedleDataSelection);
         }
 
         private void UpdateControlDataSelectionKind(IRowData currentRow)
@@ -462,7 +459,7 @@ namespace Vision.TestCreation
             controlDataKinds.AddRange(_imageState.ContextInformation.ControlData.Select(e => e.Classification));
             foreach (var kind in controlDataKinds)
             {
-                currentRow.SetControlDataSelection(kind, SelectionKind.Primary);
+                currentRow.SelectCd(kind, SelectionKind.Primary);
             }
         }
 
@@ -477,7 +474,7 @@ namespace Vision.TestCreation
             {
                 case SearchDirection.Up:
                     return index < bitArray.Length;
-                case SearchDirection.Bottom:
+                case SearchDirection.Down:
                     // Row zero itself ends a bottom-ward search, so it is only reached through
                     // NormalizeRowIndex.
                     return index > 0;
@@ -496,7 +493,7 @@ namespace Vision.TestCreation
                     UpdatePrimarySelectionType(true);
                 }
             }
-            _imageState.StateDataBase.NotifyDataChanged();
+            _imageState.StateDataBase.SetModified();
         }
 
         private Position<int> GetFirstOccurenceBy(BitArray[] selectionArray, SelectionType selectionType, int currentRowIndex, int currentDataIndex, out bool changeState, bool changeStateAlsoOnSecondTime = true)
@@ -608,7 +605,7 @@ namespace Vision.TestCreation
                                         // An area counts from its first selected cell whose X and
                                         // Y offsets are both zero; any offset skips to the next
                                         // row of the area.
-                                        if (_imageState.SearchDirection == SearchDirection.Bottom)
+                                        if (_imageState.SearchDirection == SearchDirection.Down)
                                         {
                                             row0Index = l - rowIndex;
                                         }
@@ -617,14 +614,14 @@ namespace Vision.TestCreation
                                         {
                                             continue;
                                         }
-                                        var rowData = _imageState.StateDataBase.LineRows[l];
-                                        var keOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX);
-                                        var keOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY);
-                                        if (keOffsetY[columnIndex] != 0)
+                                        var rowData = _imageState.StateDataBase.GetRowByIndex(l);
+                                        var keOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+                                        var keOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
+                                        if (keOffsetY.GetAt(columnIndex) != 0)
                                         {
                                             continue;
                                         }
-                                        if (keOffsetX[columnIndex] != 0)
+                                        if (keOffsetX.GetAt(columnIndex) != 0)
                                         {
                                             continue;
                                         }

@@ -54,7 +54,11 @@ namespace Lanvemex.Components.Data.PatternData.State
   public interface INeedleDataNeedleAllocationRearRw : INeedleDataBaseRw<NeedleAllocationId> { }
   public interface INeedleDataNeedleAllocationAuxFrontRw : INeedleDataBaseRw<NeedleAllocationId> { }
   public interface INeedleDataNeedleAllocationAuxRearRw : INeedleDataBaseRw<NeedleAllocationId> { }
-  public interface INeedleDataSelectionRw : INeedleDataBaseRw<SelectionKind> { }
+  public interface INeedleDataSelectionRw : INeedleDataBaseRw<SelectionKind>
+  {
+    /// <summary>Whether the selection was the last one changed; kept as set.</summary>
+    bool LastChanged { get; set; }
+  }
   public interface INeedleDataSourceNeedleRw : INeedleDataBaseRw<UInt16> { }
   public interface INeedleDataYarnAreaRw : INeedleDataBaseRw<UInt16> { }
   public interface INeedleDataTransferBlockingRw : INeedleDataBaseRw<byte> { }

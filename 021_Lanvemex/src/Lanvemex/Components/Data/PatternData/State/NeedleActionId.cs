@@ -459,7 +459,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     LastObject = 0x10,
 
     /// <summary>Selected for editing on the CAN bus (a row's control data selection).</summary>
-    CanbusEditing = 0x20
+    CanbusEditing = 0x20,
+
+    /// <summary>The current hit of a test creation search (the primary of the selected cells).</summary>
+    Primary = 0x40
   }
 
   /// <summary>Describes the lines of a module from the cams</summary>
