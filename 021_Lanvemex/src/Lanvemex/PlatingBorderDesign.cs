@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Queries;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
@@ -64,7 +63,7 @@ namespace Lanvemex
 
             // With UseSelection set, the run stops when no column is selected, and only a warning
             // is published.
-            if (this.UseSelection && !this.StateData.SelectedColumns())
+            if (this.UseSelection && !this.StateData.IsNeedleColumnSelected)
             {
                 this.messages.Add(new WarningNoColumnSelected());
                 this.OutputResult();
@@ -97,8 +96,8 @@ namespace Lanvemex
             // Directions must be in carriageDirections before CheckLeft runs, because CheckLeft
             // looks up each part's row there.
             this.SetCarriageDirection(this.StartCarriageDirection, this.DoSetCarriageDirection);
-            ITableColor tableColorSF = this.StateData.SfExplorer.TableOf<ITableColor>(TableKind.ColorSF);
-            ITablePlatingColor tableColorParent = this.StateData.SfExplorer.TableOf<ITablePlatingColor>(TableKind.ColorParent);
+            ITableColor tableColorSF = this.StateData.FindTableData().TableOf<ITableColor>(TableKind.Color);
+            ITablePlatingColor tableColorParent = this.StateData.FindTableData().TableOf<ITablePlatingColor>(TableKind.PlatingColor);
 
             // Must be assigned before the Check calls, since border and colour lookups go through
             // this table.
@@ -135,7 +134,7 @@ namespace Lanvemex
                 int rowCounter = rowrange.FromRowIndex;
                 while (rowCounter <= rowrange.ToRowIndex)
                 {
-                    IRowData row = this.StateData.GetRow(rowCounter);
+                    IRowData row = this.StateData.GetRowByIndex(rowCounter);
                     var carriageDirectionValue = row.GetOrDefault<IControlDataCarriageDirection>(ControlDataKind.CarriageDirection);
 
                     this.carriageDirections[rowCounter] = carriageDirectionValue;
@@ -144,8 +143,8 @@ namespace Lanvemex
                     // one step of the alternation.
                     if (carriageDirectionValue != null)
                     {
-                        IControlDataCarriageDirectionRw rw = carriageDirectionValue.GetRw();
-                        rw.CarriageDirection = initialDirection;
+                        IControlDataCarriageDirectionRw rw = carriageDirectionValue.GetWriteable();
+                        rw.CarriageDirectionInstruction = initialDirection;
                         this.carriageDirections[rowCounter] = rw as IControlDataCarriageDirection;
                         if (setDirection)
                         {
@@ -156,13 +155,13 @@ namespace Lanvemex
                     }
 
                     // the carriage changes its direction at each row
-                    if (initialDirection == CarriageDirection.LeftIn)
+                    if (initialDirection == CarriageDirection.LeftToRight)
                     {
-                        initialDirection = CarriageDirection.RightIn;
+                        initialDirection = CarriageDirection.RightToLeft;
                     }
-                    else if (initialDirection == CarriageDirection.RightIn)
+                    else if (initialDirection == CarriageDirection.RightToLeft)
                     {
-                        initialDirection = CarriageDirection.LeftIn;
+                        initialDirection = CarriageDirection.LeftToRight;
                     }
 
                     rowCounter += 1;
@@ -177,11 +176,11 @@ namespace Lanvemex
         /// </summary>
         private void SetCarriageData(int rowCounter)
         {
-            IRowData currentRow = this.StateData.GetRow(rowCounter);
-            INeedleDataColorIndexFront colorIndex = currentRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+            IRowData currentRow = this.StateData.GetRowByIndex(rowCounter);
+            INeedleDataColorIndexFront colorIndex = currentRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 
             List<int> positions = new List<int>();
-            Key16 previousKey = colorIndex[0];
+            Key16 previousKey = colorIndex.GetAt(0);
 
             // find changes of start and end in row
 
@@ -190,9 +189,9 @@ namespace Lanvemex
                 positions.Add(0);
             }
 
-            for (int col = 1; col <= colorIndex.Length(); col++)
+            for (int col = 1; col <= colorIndex.Length; col++)
             {
-                Key16 currentKey = colorIndex[col];
+                Key16 currentKey = colorIndex.GetAt(col);
                 if (currentKey.Key != previousKey.Key)
                 {
                     positions.Add(col);
@@ -205,31 +204,31 @@ namespace Lanvemex
             for (var i = 0; i < positions.Count; i++)
             {
                 int position = positions[i];
-                if (colorIndex[position].IsStart())
+                if (colorIndex.GetAt(position).IsStart())
                 {
                     int end;
                     // A run ends one column before the next change. The last run reaches the final
                     // column of the pattern.
                     end = i < positions.Count - 1
                         ? positions[i + 1] - 1
-                        : this.StateData.ColumnsCount() - 1;
+                        : this.StateData.NrOfNeedles - 1;
 
                     var changePart = new Part();
                     changePart.PositionFrom = position;
                     changePart.PositionTo = end;
-                    changePart.ColorKey = colorIndex[position];
+                    changePart.ColorKey = colorIndex.GetAt(position);
                     changePart.Row = currentRow;
                     changePart.PositionIndex = 1;
                     // A part at column 0 has no left neighbour and gets the key 0 in its place.
                     changePart.ColorKeyLeftNeighbor = new Key16(0);
                     if (changePart.PositionFrom >= 1)
                     {
-                        changePart.ColorKeyLeftNeighbor = colorIndex[changePart.PositionFrom - 1];
+                        changePart.ColorKeyLeftNeighbor = colorIndex.GetAt(changePart.PositionFrom - 1);
                     }
 
-                    if (changePart.PositionTo < colorIndex.Length())
+                    if (changePart.PositionTo < colorIndex.Length)
                     {
-                        changePart.ColorKeyRigthNeighbor = colorIndex[changePart.PositionTo + 1];
+                        changePart.ColorKeyRigthNeighbor = colorIndex.GetAt(changePart.PositionTo + 1);
                     }
 
                     partsx.Add(changePart);
@@ -262,15 +261,15 @@ namespace Lanvemex
             // check for changes only at selected columns
             if (selected)
             {
-                foreach (IRowData currentRow in this.StateData.StateMeasurementData)
+                foreach (IRowData currentRow in this.StateData.Rows)
                 {
                     var selection = currentRow.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
 
                     // A selected row is kept if any of its front colour keys is a start key.
-                    if (currentRow.IsSelected())
+                    if (currentRow.IsSelected)
                     {
-                        var colorIndexFront = currentRow.GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexFront);
-                        if (colorIndexFront.Keys.Any(key => key.IsStart()))
+                        var colorIndexFront = currentRow.GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexesFront);
+                        if (colorIndexFront.Any(key => key.IsStart()))
                         {
                             rowlist.Add(currentRow);
                         }
@@ -283,21 +282,21 @@ namespace Lanvemex
                         var start = int.MaxValue;
                         var end = 0;
 
-                        if (this.StateData.GetColumns().Any(c => c.IsSelected()))
+                        if (this.StateData.Columns.Any(c => c.IsSelected))
                         {
-                            start = Math.Min(start, this.StateData.GetColumns().First(c => c.IsSelected()).Position - 1);
-                            end = Math.Max(end, this.StateData.GetColumns().Last(c => c.IsSelected()).Position - 1);
+                            start = Math.Min(start, this.StateData.Columns.First(c => c.IsSelected).ColumnNumber - 1);
+                            end = Math.Max(end, this.StateData.Columns.Last(c => c.IsSelected).ColumnNumber - 1);
                         }
 
-                        if (selection.Kinds.Any(s => s.HasFlag(SelectionKind.Range)))
+                        if (selection.Any(s => s.HasFlag(SelectionKind.Selection)))
                         {
-                            start = Math.Min(start, selection.IndexOf(selection.First(s => s.HasFlag(SelectionKind.Range))));
-                            end = Math.Max(end, selection.LastIndexOf(selection.Last(s => s.HasFlag(SelectionKind.Range))));
+                            start = Math.Min(start, selection.IndexOf(selection.First(s => s.HasFlag(SelectionKind.Selection))));
+                            end = Math.Max(end, selection.LastIndexOf(selection.Last(s => s.HasFlag(SelectionKind.Selection))));
                         }
 
                         var length = end - start;
 
-                        var colorIndexFront = currentRow.GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexFront);
+                        var colorIndexFront = currentRow.GetOrDefault<INeedleDataColorIndex>(NeedleDataKind.ColorIndexesFront);
                         if (colorIndexFront.Skip(start).Take(length).Any(key => key.IsStart()))
                         {
                             rowlist.Add(currentRow);
@@ -343,21 +342,21 @@ namespace Lanvemex
             else
             {
                 // find the next START key at all rows
-                var startKeys = this.StateData.DesignRegions.OfType<IDesignRegionData>().Select(fkr => fkr.Start.KeyOrId.AsFKey16());
+                var startKeys = this.StateData.Regions.OfType<IDesignRegionData>().Select(fkr => fkr.StartDataRef.StartElementKeyOrId.Key);
                 // The first range begins at row 0 and runs to the last row until a row carrying a
                 // start key closes it.
                 var rowTo = new RowRange();
                 rowTo.FromRowIndex = 0;
-                rowTo.ToRowIndex = this.StateData.RowsCount() - 1;
+                rowTo.ToRowIndex = this.StateData.NrOfRows - 1;
 
-                List<IRowData> rl = this.StateData.StateMeasurementData.ToList();
-                bool lold = rl[0].GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).Keys.Any(startKeys.Contains);
+                List<IRowData> rl = this.StateData.Rows.ToList();
+                bool lold = rl[0].GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Any(startKeys.Contains);
 
                 bool lnew = lold;
 
-                for (int i = 1; i < this.StateData.RowsCount(); i++)
+                for (int i = 1; i < this.StateData.NrOfRows; i++)
                 {
-                    lnew = rl[i].GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).Keys.Any(startKeys.Contains);
+                    lnew = rl[i].GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Any(startKeys.Contains);
 
                     // On entering rows with start keys the open range ends one row earlier. On
                     // leaving them a new range opens at this row.
@@ -372,7 +371,7 @@ namespace Lanvemex
                         {
                             rowTo = new RowRange();
                             rowTo.FromRowIndex = i;
-                            rowTo.ToRowIndex = this.StateData.RowsCount() - 1;
+                            rowTo.ToRowIndex = this.StateData.NrOfRows - 1;
                         }
 
                         lold = lnew;
@@ -395,15 +394,15 @@ namespace Lanvemex
         {
             int position;
 
-            IEnumerable<Key16> rowKeys = change.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).Keys;
+            IEnumerable<Key16> rowKeys = change.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
             if (!rowKeys.Any(key => key.IsStart()))
             {
                 return;
             }
 
-            INeedleDataColorIndexFront colorIndices = change.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+            INeedleDataColorIndexFront colorIndices = change.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 
-            var partColorKeys = this.tableColor[change.ColorKey].ColorKeys;
+            var partColorKeys = this.tableColor[change.ColorKey].GetYcColors;
 
             // The first loop moves the end past start keys whose plating colours the part's colour
             // fully contains. The second moves it until a cell is found whose colour belongs to
@@ -412,7 +411,7 @@ namespace Lanvemex
             {
                 for (position = change.PositionTo; position >= change.PositionFrom; position--)
                 {
-                    Key16 colorKey = colorIndices[position];
+                    Key16 colorKey = colorIndices.GetAt(position);
                     if (colorKey.IsStart())
                     {
                         if (!this.HaveSameColor(change.ColorKey, colorKey))
@@ -426,11 +425,11 @@ namespace Lanvemex
 
                 for (position = change.PositionTo; position >= change.PositionFrom; position--)
                 {
-                    Key16 colorKey = colorIndices[position];
+                    Key16 colorKey = colorIndices.GetAt(position);
                     if (colorKey.IsStart())
                     {
                         // some start keys have more than one color key
-                        colorKey = this.tableColor[colorKey].ColorKeys.First();
+                        colorKey = this.tableColor[colorKey].GetYcColors.First();
                     }
 
                     if (partColorKeys.Contains(colorKey))
@@ -445,7 +444,7 @@ namespace Lanvemex
             {
                 for (position = change.PositionFrom; position <= change.PositionTo; position++)
                 {
-                    Key16 colorKey = colorIndices[position];
+                    Key16 colorKey = colorIndices.GetAt(position);
                     if (colorKey.IsStart())
                     {
                         if (!this.HaveSameColor(change.ColorKey, colorKey))
@@ -459,11 +458,11 @@ namespace Lanvemex
 
                 for (position = change.PositionFrom; position <= change.PositionTo; position++)
                 {
-                    Key16 colorKey = colorIndices[position];
+                    Key16 colorKey = colorIndices.GetAt(position);
                     if (colorKey.IsStart())
                     {
                         // some start keys have more than one color key
-                        colorKey = this.tableColor[colorKey].ColorKeys.First();
+                        colorKey = this.tableColor[colorKey].GetYcColors.First();
                     }
 
                     if (partColorKeys.Contains(colorKey))
@@ -489,16 +488,16 @@ namespace Lanvemex
                 return;
             }
 
-            List<IColumnData> columns = this.StateData.GetColumns().ToList();
+            List<IColumnData> columns = this.StateData.Columns.ToList();
 
-            if (change.Row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Kinds.Any(s => s.HasFlag(SelectionKind.Range)))
+            if (change.Row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Any(s => s.HasFlag(SelectionKind.Selection)))
             {
                 INeedleDataSelection selection = change.Row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
                 if (!change.IsLeft)
                 {
                     for (position = change.PositionTo; position >= change.PositionFrom; position--)
                     {
-                        if (selection[position].HasFlag(SelectionKind.Range) || columns[position].IsSelected())
+                        if (selection.GetAt(position).HasFlag(SelectionKind.Selection) || columns[position].IsSelected)
                         {
                             break;
                         }
@@ -510,7 +509,7 @@ namespace Lanvemex
                 {
                     for (position = change.PositionFrom; position <= change.PositionTo; position++)
                     {
-                        if (selection[position].HasFlag(SelectionKind.Range) || columns[position].IsSelected())
+                        if (selection.GetAt(position).HasFlag(SelectionKind.Selection) || columns[position].IsSelected)
                         {
                             break;
                         }
@@ -519,13 +518,13 @@ namespace Lanvemex
                     }
                 }
             }
-            else if (this.StateData.GetColumns().Any(c => c.IsSelected()))
+            else if (this.StateData.Columns.Any(c => c.IsSelected))
             {
                 if (!change.IsLeft)
                 {
                     for (position = change.PositionTo; position >= change.PositionFrom; position--)
                     {
-                        if (columns[position].IsSelected())
+                        if (columns[position].IsSelected)
                         {
                             break;
                         }
@@ -537,7 +536,7 @@ namespace Lanvemex
                 {
                     for (position = change.PositionFrom; position <= change.PositionTo; position++)
                     {
-                        if (columns[position].IsSelected())
+                        if (columns[position].IsSelected)
                         {
                             break;
                         }
@@ -554,7 +553,7 @@ namespace Lanvemex
         /// </summary>
         private void CheckLeft(Part change)
         {
-            CarriageDirection direction = this.carriageDirections[change.Row.RowIndex].CarriageDirection;
+            CarriageDirection direction = this.carriageDirections[change.Row.RowIndex].CarriageDirectionInstruction;
 
             foreach (Part nextChange in this.changesLeft)
             {
@@ -569,7 +568,7 @@ namespace Lanvemex
                             direction = this.StartCarriageDirection;
                         }
 
-                        if (direction == CarriageDirection.LeftIn)
+                        if (direction == CarriageDirection.LeftToRight)
                         {
                             // The next row reaches further right. For this row's part 2..10 and
                             // the next row's part 4..14 with StepWidthRight 2, cells 11..12 of
@@ -619,7 +618,7 @@ namespace Lanvemex
                                 }
                             }
                         }
-                        else if (direction == CarriageDirection.RightIn)
+                        else if (direction == CarriageDirection.RightToLeft)
                         {
                             // The next row starts further left. For the next part 2..9 and this
                             // part 6..12 with StepWidthLeft 1, cells 3..5 of this row are queued.
@@ -688,7 +687,7 @@ namespace Lanvemex
 
             // ToArray gives a fresh array, so the reordering done in AreNeghboursValid leaves the
             // table entry unchanged.
-            Key16[] neighDourKeys = this.tableColor[change.ColorKey].ColorKeys.ToArray();
+            Key16[] neighDourKeys = this.tableColor[change.ColorKey].GetYcColors.ToArray();
             Key16 neighbor = change.IsLeft ? change.ColorKeyLeftNeighbor : change.ColorKeyRigthNeighbor;
             if (!this.AreNeghboursValid(neighDourKeys, neighbor))
             {
@@ -704,8 +703,8 @@ namespace Lanvemex
                 return;
             }
 
-            INeedleDataColorIndexFrontRw frontColorKeys = change.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).GetRw();
-            INeedleDataColorIndexRearRw rearColorKeys = change.Row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).GetRw();
+            INeedleDataColorIndexFrontRw frontColorKeys = change.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+            INeedleDataColorIndexRearRw rearColorKeys = change.Row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
 
             for (int column = change.PositionFrom; column <= change.PositionTo; column++)
             {
@@ -714,8 +713,8 @@ namespace Lanvemex
             }
 
             // The edited copies only take effect once they are stored back on the row.
-            change.Row.Set(NeedleDataKind.ColorIndexFront, frontColorKeys);
-            change.Row.Set(NeedleDataKind.ColorIndexRear, rearColorKeys);
+            change.Row.Set(NeedleDataKind.ColorIndexesFront, frontColorKeys);
+            change.Row.Set(NeedleDataKind.ColorIndexesRear, rearColorKeys);
         }
 
         /// <summary>
@@ -728,7 +727,7 @@ namespace Lanvemex
             Key16 key = Key16.Empty;
             foreach (ITableItemPlatingColor item in this.tableColor)
             {
-                if (item.ColorKeys.SequenceEqual(neighbor))
+                if (item.GetYcColors.SequenceEqual(neighbor))
                 {
                     key = item.Key;
 
@@ -740,7 +739,7 @@ namespace Lanvemex
             {
                 var useColor = false;
                 var colorAss = DependencyInjectionFactory.GetInstance<IColorAssignment>();
-                ITableItemPlatingColor firstPlatingColor = this.tableColor.FirstOrDefault(v => !v.ColorKeys.Any());
+                ITableItemPlatingColor firstPlatingColor = this.tableColor.FirstOrDefault(v => !v.GetYcColors.Any());
                 if (firstPlatingColor != null)
                 {
                     key = firstPlatingColor.Key;
@@ -753,13 +752,13 @@ namespace Lanvemex
 
                     foreach (Key16 colorFront in colorcolorKeys)
                     {
-                        colorAss.SetColor(firstPlatingColor.Key, colorFront, colorCounter++, this.StateData.SfExplorer);
+                        colorAss.AssignPlatingColor(firstPlatingColor.Key, colorFront, colorCounter++, this.StateData.FindTableData());
                     }
                 }
 
                 if (useColor)
                 {
-                    this.messages.Add(new InformationPlatingCreateColor(firstPlatingColor.Key, this.StateData, this.searchQueryBuilder.BuildColorQuery(firstPlatingColor.Key)));
+                    this.messages.Add(new InformationPlatingCreateColor(firstPlatingColor.Key, this.StateData, this.searchQueryBuilder.SearchColor(firstPlatingColor.Key)));
                 }
                 else
                 {
@@ -801,8 +800,8 @@ namespace Lanvemex
         {
             var fromItem = this.tableColor[frommKey];
             var toItem = this.tableColor[toKey];
-            IEnumerable<Key16> fromKeys = fromItem != null ? fromItem.ColorKeys : null;
-            IEnumerable<Key16> toKeys = toItem != null ? toItem.ColorKeys : null;
+            IEnumerable<Key16> fromKeys = fromItem != null ? fromItem.GetYcColors : null;
+            IEnumerable<Key16> toKeys = toItem != null ? toItem.GetYcColors : null;
 
             if (fromKeys == null || toKeys == null)
             {

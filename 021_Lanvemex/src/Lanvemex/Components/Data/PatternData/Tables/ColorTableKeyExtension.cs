@@ -338,5 +338,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             return (mainNumber >= 1 && mainNumber <= 101);
         }
 
+        /// <summary>
+        /// A plating colour key: where it stands in a row's colours a plating border starts (the
+        /// plating colour table's item of the key holds the colours it is plated from).
+        /// </summary>
+        public static Boolean IsStart(this Key16 key)
+        {
+            return key.GetTableColorType() == TableColorTypes.PlatingColor;
+        }
+
     }
 }
