@@ -11,7 +11,7 @@ namespace A
     /// <summary>
     /// Class that defines the business rules of a single shape
     /// </summary>
-    internal sealed partial class CFV : Lanvemex.Components.Business.ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// Calculates the direction of a single shape

@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.Start;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: AYS.J(startData, value) sets startData.UseInverseDoubling:
+	/// CFV.5.cs sets it where either half of the start narrows beyond its limit (the inverse doubling),
+	/// the twin of WKF.
+	/// </summary>
+	internal static class AYS
+	{
+		public static void J(IStartDataRef startData, bool value)
+		{
+			startData.UseInverseDoubling = value;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Lanvemex.Components.Data.PatternData.Start;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: DJE.J(startData, value) sets startData.DoublingExcessWidthLeft: CFV.5.cs
+	/// writes the left half of the start geometry's net width in stitches (the stepping info sums the
+	/// start lines' widths per half; the start controls of the grading mode link both sides to one
+	/// value, as CFV.5.cs splits the sum evenly).
+	/// </summary>
+	internal static class DJE
+	{
+		public static void J(IStartDataRef startData, ushort value)
+		{
+			startData.DoublingExcessWidthLeft = value;
+		}
+	}
+}
