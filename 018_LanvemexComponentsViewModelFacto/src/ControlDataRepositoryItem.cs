@@ -112,6 +112,12 @@ namespace Lanvemex.Components.ViewModelFactory
          }
       }
 
+      public bool ShouldShow
+      {
+         get { return controlData.ShouldShow; }
+         set { controlData.ShouldShow = value; }
+      }
+
       public ControlDataKind Kind
       {
          get { return controlData.Kind; }

@@ -117,6 +117,12 @@ namespace A
         public bool IsUndoAble { get; set; } = true;
 
         /// <summary>
+        /// Gets or sets whether the control data is shown (kept as set; the state's ResetRow shows
+        /// the selected control data of a row again).
+        /// </summary>
+        public bool ShouldShow { get; set; }
+
+        /// <summary>
         /// Gets an empty description.
         /// </summary>
         public string Description

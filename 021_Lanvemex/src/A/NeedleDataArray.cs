@@ -641,6 +641,18 @@ namespace A
 		}
 
 		/// <summary>
+		/// The room the buffer holds beyond the row's length (the state's value copy may write
+		/// that far).
+		/// </summary>
+		public int Reserve
+		{
+			get
+			{
+				return data == null ? 0 : data.Length - length;
+			}
+		}
+
+		/// <summary>
 		/// Taken over the distinct values, not the whole row.
 		/// </summary>
 		public T Max()

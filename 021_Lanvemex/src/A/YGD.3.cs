@@ -109,7 +109,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					// Only cells marked Selected change; unselected cells keep their values.
 					for (int i = 0; i < selection.Length; i++)
 					{
-						if (selection[i] == SelectionKind.Selection)
+						if (selection.GetAt(i) == SelectionKind.Selection)
 						{
 							needleActionId[i] = NeedleActionId.None;
 						}
@@ -124,7 +124,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					}
 					for (int i = 0; i < selection.Length; i++)
 					{
-						if (selection[i] == SelectionKind.Selection)
+						if (selection.GetAt(i) == SelectionKind.Selection)
 						{
 							requestColorIndex[i] = ColorFactory.NewColor;
 						}
@@ -136,9 +136,9 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 					INeedleDataBaseRw values = rowData.GetOrDefault(kind).GetWriteable();
 					for (int i = 0; i < selection.Length; i++)
 					{
-						if (selection[i] == SelectionKind.Selection)
+						if (selection.GetAt(i) == SelectionKind.Selection)
 						{
-							values.RestoreDefault(i);
+							values.SetEmptyAt(i);
 						}
 					}
 					rowData.Set(kind, values);
@@ -147,7 +147,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		}
 		// Selected control entries are not cleared but made visible again, with the same three
 		// navigation/filter kinds excluded.
-		HashSet<ControlDataKind> selectedControlKinds = rowData.GetFilteredControlDataKinds(SelectionKind.Selection);
+		HashSet<ControlDataKind> selectedControlKinds = rowData.GetSelectedControlData(SelectionKind.Selection);
 		if (selectedControlKinds.Any())
 		{
 			foreach (ControlDataKind item in selectedControlKinds)
@@ -167,7 +167,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		// Columns whose track condition is EmptyWhenAllMatch are cleared for every non-selected
 		// row, whatever the cell selection.
 		List<int> columnIndexes = new List<int>();
-		foreach (IColumnData column in Columns.Where((IColumnData c) => c.Get<ITrackSpecColumnData>(ColumnDataKind.TrackSpecColumn).TrackConditionKind == TrackConditionKind.EmptyWhenAllMatch))
+		foreach (IColumnData column in Columns.Where((IColumnData c) => c.Get<ITrackSpecColumnData>(ControlDataKind.TrackSpecColumn).TrackConditionKind == TrackConditionKind.EmptyWhenAllMatch))
 		{
 			foreach (ControlDataKind id in column.UsedControlData)
 			{
@@ -224,7 +224,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				{
 					foreach (int index in columnIndexes)
 					{
-						values.RestoreDefault(index);
+						values.SetEmptyAt(index);
 					}
 					rowData.Set(kind, values);
 				}
@@ -255,11 +255,11 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		foreach (RowData item in rows)
 		{
 			XElement xElement2 = new XElement(JCY.J(HUJ.J(218234)));
-			xElement2.SetAttributeValue(JCY.J(HUJ.J(218241)), item.Key.Key);
-			xElement2.SetAttributeValue(JCY.J(HUJ.J(218258)), item.IsChecked);
+			xElement2.SetAttributeValue(JCY.J(HUJ.J(218241)), item.RowId.Key);
+			xElement2.SetAttributeValue(JCY.J(HUJ.J(218258)), item.IsSelected);
 			if (!item.IsDefault(NeedleDataKind.Selection))
 			{
-				INeedleDataSelectionRw selection = item.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Duplicate();
+				INeedleDataSelectionRw selection = item.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).GetWriteable();
 				for (int i = 0; i < selection.Length; i++)
 				{
 					// The attribute name is built from a prefix and the column index, so each
@@ -275,8 +275,8 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		foreach (ColumnData error in columns)
 		{
 			XElement xElement3 = new XElement(JCY.J(HUJ.J(218304)));
-			xElement3.SetAttributeValue(JCY.J(HUJ.J(218317)), error.RowNumber - 1);
-			xElement3.SetAttributeValue(JCY.J(HUJ.J(218340)), error.IsChecked);
+			xElement3.SetAttributeValue(JCY.J(HUJ.J(218317)), error.ColumnNumber - 1);
+			xElement3.SetAttributeValue(JCY.J(HUJ.J(218340)), error.IsSelected);
 			xElement.Add(xElement3);
 		}
 		new BOV().Execute();
@@ -295,15 +295,15 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 			{
 				// Rows missing from the store are skipped; a missing key attribute would throw
 				// here.
-				IRowData r = this[item.Attribute(JCY.J(HUJ.J(218241))).Value.ToInt32()];
+				IRowData r = GetRowByUid((Key32)Convert.ToInt32(item.Attribute(JCY.J(HUJ.J(218241))).Value));
 				if (r != null)
 				{
 					XAttribute xAttribute = item.Attribute(JCY.J(HUJ.J(218258)));
 					if (xAttribute != null)
 					{
-						r.IsChecked = Convert.ToBoolean(xAttribute.Value);
+						r.IsSelected = Convert.ToBoolean(xAttribute.Value);
 					}
-					INeedleDataSelectionRw selection = r.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Duplicate();
+					INeedleDataSelectionRw selection = r.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).GetWriteable();
 					// When no per-column attributes were saved the row had default selection, so
 					// every column is set back to Unselected instead.
 					if (item.Attributes(JCY.J(HUJ.J(218371))).Any())
@@ -337,9 +337,18 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 				}
 				XAttribute xAttribute2 = item.Attribute(JCY.J(HUJ.J(218317)));
 				XAttribute xAttribute3 = item.Attribute(JCY.J(HUJ.J(218340)));
-				GetErrorByRowIndex(xAttribute2.Value.ToInt32()).IsChecked = Convert.ToBoolean(xAttribute3.Value);
+				GetErrorByRowIndex(Convert.ToInt32(xAttribute2.Value)).IsSelected = Convert.ToBoolean(xAttribute3.Value);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The column whose 0-based index (its number less one) is given, as SaveSelection writes it;
+	/// null where there is none.
+	/// </summary>
+	private ColumnData GetErrorByRowIndex(int index)
+	{
+		return columns.FirstOrDefault((ColumnData column) => column.ColumnNumber - 1 == index);
 	}
 
 	private static T[] GetSelectedValues<T>(INeedleDataSelection selection, NeedleData<T> values, int first, int last) where T : struct
@@ -348,7 +357,7 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 		T[] array = new T[last - first + 1];
 		for (int i = first; i <= last; i++)
 		{
-			if (selection[i] == SelectionKind.Selection)
+			if (selection.GetAt(i) == SelectionKind.Selection)
 			{
 				array[i - first] = values[i];
 			}
@@ -358,9 +367,9 @@ internal abstract partial class StateDataBase : IStateDataBase, IDataContract, I
 
 	private static void CopyValues<T>(NeedleData<T> source, INeedleDataBaseRw<T> target, int sourceIndex, int targetIndex, int count) where T : struct
 	{
-		int reserve = ((NeedleData<T>)target).ZA;
-		// Throws only when the write end exceeds both the current count and count plus the reserve
-		// ZA.
+		int reserve = ((NeedleData<T>)target).Reserve;
+		// Throws only when the write end exceeds both the current count and count plus the
+		// reserve.
 		if (target.Length + reserve < targetIndex + count && target.Length < targetIndex + count)
 		{
 			throw new ArgumentOutOfRangeException(HUJ.J(218394));

@@ -303,18 +303,18 @@ namespace A
             var startIndex = fromRowIndex;
             // ToList takes a snapshot because the loop writes control data back into rows. Writing
             // while enumerating the live range query could invalidate it.
-            foreach (var cdRange in this.ZA<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual, startIndex, XMS.ZH(this) - 1).ToList())
+            foreach (var cdRange in this.GetControlDataRanges(ControlDataKind.RowNumberVisual, startIndex, XMS.ZH(this) - 1).ToList())
             {
                 // Every row at or after the start of this range is renumbered. Later ranges
                 // overwrite the rows they cover with higher numbers, so each row ends with the
                 // number of the last range that starts at or before it.
-                foreach (var row in rows.Where(candidate => candidate.RowIndex >= cdRange.cjR))
+                foreach (var row in rows.Where(candidate => candidate.RowIndex >= cdRange.FromRow))
                 {
                     // A copy is written back instead of the shared instance being edited. Visuals
                     // inherited from other rows are left unchanged.
-                    var visual = row.GetOrCreateCopy<IControlDataRowNumberVisualRw>(ControlDataKind.RowNumberVisual);
+                    var visual = row.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
 
-                    visual.ZA(rowNumber);
+                    visual.Number = rowNumber;
 
                     row.Set(ControlDataKind.RowNumberVisual, visual);
                 }
@@ -515,12 +515,12 @@ namespace A
                 // iterations insert before it and push it right, so columns[startneedle] is then a new
                 // needle, not the original.
                 needle
-                  .IA(columns[startneedle].CH());
+                  .State = columns[startneedle].State;
 
                 // Nadel an der Stelle "startneedle" einfügen
                 // Die bestehenden Nadeln werden verschoben
 
-                columns[startneedle].ZA(needle);
+                columns[startneedle].CopyTo(needle);
 
                 columns.Insert(needleIndex, needle);
 
@@ -622,7 +622,7 @@ namespace A
                     // The source row is found through the key dictionary, so mapControlValue2Row must already hold
                     // it.
                     row
-                      .IA(this.mapControlValue2Row[rows[rowIndex].RowId]);
+                      .CopyMetaDataFrom(this.mapControlValue2Row[rows[rowIndex].RowId]);
 
                     // Without copyControlData, only the row-number visual (kind RowNumberVisual) is passed to
                     // the new row.
@@ -678,7 +678,7 @@ namespace A
                     }
 
                     row
-                      .EA();
+                      .UpdateRowSigns();
 
                     newRows[i] = row;
                 }
@@ -808,8 +808,8 @@ namespace A
             {
                 ushort missingNeedles = 0;
 
-                // For each row, the span length is counted down while the edge needles are
-                // occupied. The largest count left is how many needles must be added so every row
+                // For each row, the span length is counted down while the edge needles are empty (not
+                // occupied). The largest count left is how many needles must be added so every row
                 // has room.
                 foreach (var rowIndex in rowSpans.Keys)
                 {
@@ -831,7 +831,7 @@ namespace A
                                 ? c
                                 : XMS.YH(this) - c - 1;
 
-                            if (!rows[rowIndex].ZA(needleIndex))
+                            if (!rows[rowIndex].IsNeedleEmpty(needleIndex))
                             {
                                 break;
                             }
@@ -1074,7 +1074,7 @@ namespace A
                                               rows[r];
 
                                             this
-                                              .EA
+                                              .filRowDataInternal
                                               (
                                                 col, col, 0, false,
                                                 emptyRow, target, false
@@ -1084,7 +1084,7 @@ namespace A
                                             {
                                                 // Rows already in the result get the column added to
                                                 // their spans instead of a second entry.
-                                                ZA(spans, col);
+                                                AddColumnToSpans(spans, col);
                                             }
                                             else
                                             {
@@ -1135,7 +1135,7 @@ namespace A
 
                                                 if (insertedRanges.TryGetValue(r, out var spans))
                                                 {
-                                                    ZA(spans, col);
+                                                    AddColumnToSpans(spans, col);
                                                 }
                                                 else
                                                 {
@@ -1173,6 +1173,33 @@ namespace A
             var insertedRanges = this.InsertRange(direction, selection);
 
             return insertedRanges.Count > 0;
+        }
+
+        /// <summary>
+        /// Adds one column to a row's spans: a span that ends just before or starts just after it
+        /// grows by it, a column already covered changes nothing, else it becomes its own span.
+        /// </summary>
+        private static void AddColumnToSpans(List<Span<int>> spans, int column)
+        {
+            for (var i = 0; i < spans.Count; i++)
+            {
+                var span = spans[i];
+                if (column >= span.Start && column < span.Start + span.Count)
+                {
+                    return;
+                }
+                if (column == span.Start + span.Count)
+                {
+                    spans[i] = new Span<int>(span.Start, span.Count + 1);
+                    return;
+                }
+                if (column == span.Start - 1)
+                {
+                    spans[i] = new Span<int>(column, span.Count + 1);
+                    return;
+                }
+            }
+            spans.Add(new Span<int>(column, 1));
         }
 
         #endregion

@@ -175,7 +175,7 @@ namespace A
 			Dictionary<int, DataColor[]> formColors = null;
 			IDesignRegionData designRegionData = region as IDesignRegionData;
 			// Only design regions carry floating forms. Once a region has forms, only needles
-			// covered by a form are drawn; all other pixels get the PU colour.
+			// covered by a form are drawn; all other pixels get the empty (transparent) colour.
 			if (designRegionData != null)
 			{
 				foreach (IFloatingFormItem formItem in designRegionData.FloatingShapeItems)
@@ -218,7 +218,7 @@ namespace A
 							while (actionIndex < needleActions.Length && column < covered.Length)
 							{
 								// Empty needle actions leave the pixel uncovered, so those
-								// positions show PU.
+								// positions show the empty colour.
 								if (column >= 1 && needleActions[actionIndex] != NeedleActionId.None)
 								{
 									covered[column] = true;
@@ -245,17 +245,17 @@ namespace A
 				for (int m = 0; m < thumbnailDimension.Width; m++)
 				{
 					ITableItemColor cellColor = tableColor[colorIndex.GetAt((int)((double)m * columnStep))];
-					// A key with no table entry falls back to the PU colour instead of failing.
-					DataColor color = (cellColor != null) ? cellColor.ItemColor : DataColor.PU();
+					// A key with no table entry falls back to the empty colour instead of failing.
+					DataColor color = (cellColor != null) ? cellColor.ItemColor : DataColor.Empty;
 					int sourceRow = firstRowIndex + (int)((double)l * rowStep);
 					int sourceColumn = (int)((double)m * columnStep);
 					if (coveredPixels != null)
 					{
-						// Any pixel not covered by a form is forced to PU; a covered pixel with a
+						// Any pixel not covered by a form is forced to the empty colour; a covered pixel with a
 						// form colour takes that colour over the pattern colour.
 						if (!coveredPixels[sourceRow][sourceColumn])
 						{
-							color = DataColor.PU();
+							color = DataColor.Empty;
 						}
 						else if (null != formColors[firstRowIndex + (int)((double)l * rowStep)][(int)((double)m * columnStep)])
 						{
@@ -393,7 +393,7 @@ namespace A
 							Rect destinationRectangle;
 							Dictionary<int, Span<int>> src;
 							Dictionary<int, Span<int>> dst;
-							bool dirty = this.cxi(dictionary, out destinationRectangle, out src, out dst);
+							bool dirty = this.GetBoundariesOfArea(dictionary, out destinationRectangle, out src, out dst);
 							int start = (int)destinationRectangle.Top;
 							int end = (int)destinationRectangle.Bottom;
 							if (stateDirection == StateDirection.Left || stateDirection == StateDirection.Right)
@@ -471,12 +471,12 @@ namespace A
 								list.Reverse();
 								foreach (IRegionDataBase removedRegion in list)
 								{
-									int regionIdx = this.lstRegionData.Count - removedRegion.aTA();
+									int regionIdx = this.lstRegionData.Count - removedRegion.Index;
 									regionIdx = Math.Max(regionIdx, 1);
 									this.lstRegionData.Insert(regionIdx, removedRegion);
 								}
 								this.UpdateRegionRowIndexesAndRowRegionIndexes();
-								this.DA();
+								this.SetModified();
 								StateDataChangedMessage changes = this.PendingChanges;
 								changes.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 							}
@@ -515,7 +515,7 @@ namespace A
 						}
 						}
 						break;
-					case TransactionModification.Changed:
+					case TransactionModification.RegionPositionChanged:
 					{
 						StateDataBase.AGD regionFilter = new StateDataBase.AGD();
 						regionFilter.regionId = (Guid)((object)taskItemDataObject.Parameters[1]);
@@ -531,26 +531,26 @@ namespace A
 								{
 									if (changedKind == SubNodeKind.Columns)
 									{
-										regionDataBase.SA((Key32)((object)taskItemDataObject.Parameters[2]));
+										regionDataBase.AssociatedEndRowId = (Key32)((object)taskItemDataObject.Parameters[2]);
 									}
 								}
 								else
 								{
-									regionDataBase.LA((Key32)((object)taskItemDataObject.Parameters[2]));
+									regionDataBase.AssociatedStartRowId = (Key32)((object)taskItemDataObject.Parameters[2]);
 								}
 							}
 							else
 							{
 								int regionIndex = ((int)taskItemDataObject.Parameters[2]);
-								this.sxu(regionDataBase, regionIndex);
-								this.FA();
+								this.MoveRegion(regionDataBase, regionIndex);
+								this.SortRegions();
 							}
 						}
 						StateDataChangedMessage regionChanges = this.PendingChanges;
 						regionChanges.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
 						break;
 					}
-					case TransactionModification.Changed:
+					case TransactionModification.RegionIdChanged:
 					{
 						StateDataBase.VGD regionIdFilter = new StateDataBase.VGD();
 						Guid previousRegionId = (Guid)((object)taskItemDataObject.Parameters[0]);

@@ -193,12 +193,12 @@ namespace Lanvemex.Vision
 
             // Selects rows by visible index, not by storage position, so the order of rows
             // decides the numbering sequence.
-            var vR = rows.Where(row => row.VisibleRowIndex >= fromRowIndex).ToList();
+            var vR = rows.Where(row => row.RowIndex >= fromRowIndex).ToList();
             foreach (var row in vR)
             {
                 // The stored metadata is cloned and written back only when its number changes, so
                 // unchanged rows are left as they are.
-                var visMetadata = (IControlDataRowNumberVisualRw)row.GetOrDefault(ControlDataKind.RowNumberVisual).Clone();
+                var visMetadata = (IControlDataRowNumberVisualRw)row.GetOrDefault(ControlDataKind.RowNumberVisual).LanvemexClone();
                 // Rows that are not visible take the current number without advancing it.
                 if (visMetadata.IsDesignRow)
                 {

@@ -382,6 +382,15 @@ namespace LanvemexVisions.PatternData.State
 		/// </summary>
 		public ExpandFlags DefaultExpandFlagValue{get;set;}
 		/// <summary>
+		/// The foreground and background colour keys, the format attribute and the extended
+		/// format attribute a reset cell keeps (kept as set; the state's ResetRow resets those
+		/// cells in place where one is not the neutral value).
+		/// </summary>
+		public Key16 ForegroundColor{get;set;}
+		public Key16 BackgroundColor{get;set;}
+		public FormatAttributeKind Attribute{get;set;}
+		public FormatAttributeExKind AttributeEx{get;set;}
+		/// <summary>
 		/// Get/Set Zeilennummer (1.. n) für Figurenstrickdesigns.
 		/// </summary>
 		public Key32 DefaultSourceRowValue{get;set;}

@@ -25,6 +25,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		/// <summary>Gets or sets whether the control data is empty.</summary>
 		bool IsEmpty { get; set; }
 
+		/// <summary>Gets or sets whether the control data is shown.</summary>
+		bool ShouldShow { get; set; }
+
 		/// <summary>Sets the value from text.</summary>
 		/// <param name="text">The text to parse.</param>
 		/// <returns>True if the text was parsed.</returns>

@@ -487,6 +487,30 @@ namespace Lanvemex.Components.Data.PatternData.State
             CopyControlDataTo(target);
         }
 
+        /// <summary>
+        /// Takes a copy of the source row's meta data (its knit-in and knit-out infos): a row
+        /// inserted beside another (the state's InsertRows) starts with that row's.
+        /// </summary>
+        public void CopyMetaDataFrom(RowData source)
+        {
+            m_metaData = (KnitInOutRowMetaData)source.m_metaData.LanvemexClone();
+        }
+
+        /// <summary>
+        /// Sets the change flag of this row's needle data of the given kinds (flags; the state's
+        /// ClearChangedFlags passes every kind): to the value given, or cleared where none is.
+        /// </summary>
+        public void SetChangeFlag(NeedleDataKind kinds, bool? modified)
+        {
+            foreach (KeyValuePair<NeedleDataKind, NeedleDataBase> needleData in m_needleData)
+            {
+                if ((kinds & needleData.Key) == needleData.Key)
+                {
+                    needleData.Value.Modified = modified ?? false;
+                }
+            }
+        }
+
         public void SetModified()
         {
             var state = m_owner;
