@@ -12,23 +12,22 @@ namespace Lanvemex.Components.Data.PatternData.State
     using A;
 
     using Lanvemex.Components.Data;
-    using Lanvemex.Components.Data.DataContract;
     using Lanvemex.Components.Data.PatternData;
     using static Lanvemex.Components.Data.PatternData.FileReport;
-    using Lanvemex.Components.Data.PatternData.Graphics.Thumbnail;
     using Lanvemex.Components.Data.PatternData.Machine;
     using Lanvemex.Components.Data.PatternData.Pattern;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Data.PatternData.Config;
     using Lanvemex.Components.Data.PatternData.State;
     using Lanvemex.Components.Data.PatternData.KnittingElement;
+    using DesignRegionData = Lanvemex.Components.AR.Pattern.State.WMD;
 
     #endregion
 
     /// <summary>
     /// The regions main data.
     /// </summary>
-    internal sealed class RegionsMainData : RegionsData, IDesignStateData, IFilter<IRowData>
+    internal sealed class RegionsMainData : StateDataBase, IDesignStateData, IFilter<IRowData>
     {
         #region Fields
 
@@ -97,7 +96,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // Floating items from all regions are flattened into one sequence, in region
                 // order.
-                return this.regions.Cast<IDesignRegionData>().SelectMany(a => GetAllFormItems(a));
+                return this.lstRegionData.Cast<IDesignRegionData>().SelectMany(a => a.FloatingShapeItems);
             }
         }
 
@@ -142,7 +141,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             get
             {
-                return this.regions.Cast<IDesignRegionData>();
+                return this.lstRegionData.Cast<IDesignRegionData>();
             }
         }
 
@@ -154,7 +153,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             get
             {
-                return StateKind.RegionsData;
+                return StateKind.Design;
             }
         }
 
@@ -212,7 +211,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // A matching region that is not a DesignRegionData also ends up as null here and is
             // not removed.
             var region =
-                this.regions.FirstOrDefault(a => ((IRegionDataBase)a).RegionId == regionId) as DesignRegionData;
+                this.lstRegionData.FirstOrDefault(a => ((IRegionDataBase)a).Id == regionId) as DesignRegionData;
             if (region == null)
             {
                 return false;
@@ -223,7 +222,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             if (this.OnRemovingRegion(regionId))
             {
                 // The region removes itself and is given the pattern's table data to do so.
-                region.Remove(this.Presenter.TableData);
+                region.Remove(this.Presenter.Tables);
                 return true;
             }
 
@@ -237,15 +236,15 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // The regions and their matching items are copied to arrays first, because
             // RemoveFormItem changes the collection being read.
-            foreach (var region in this.regions.Cast<DesignRegionData>().ToArray())
+            foreach (var region in this.lstRegionData.Cast<DesignRegionData>().ToArray())
             {
                 // Only floating items lying fully inside the range are removed, with both bounds
                 // inclusive. With a range of 5 to 9, an item spanning 5 to 9 is removed, but one
                 // spanning 4 to 9 is kept.
-                var floatingShapes = region.FloatingFormItems.Where(x => x.StartIndex.Key >= startIndex && x.EndIndex.Key <= endIndex).ToArray();
+                var floatingShapes = region.FloatingShapeItems.Where(x => x.StartIndex.Key >= startIndex && x.EndIndex.Key <= endIndex).ToArray();
                 foreach (var item in floatingShapes)
                 {
-                    region.RemoveFormItem(item);
+                    region.RemoveFloatingShape(item);
                 }
             }
         }
@@ -267,7 +266,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             var dd = (DesignRegionData)base.AddRegion(startRowId, endRowId);
             // The base call adds the region, and the key is then set to the lowest key not used by
             // any region in the list.
-            dd.Key = this.GetNewRegionKey();
+            dd.SetKey(this.GetNewRegionKey());
             return dd;
         }
 
@@ -282,10 +281,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </returns>
         public IDesignRegionData AddRegion(IDesignRegionData newRegion)
         {
-            DesignRegionData dd = (DesignRegionData)base.AddRegion(newRegion);
+            base.AddRegion(newRegion);
+            DesignRegionData dd = (DesignRegionData)newRegion;
             // Whatever key the passed region carried is replaced with a key chosen the same way as
             // for new regions.
-            dd.Key = this.GetNewRegionKey();
+            dd.SetKey(this.GetNewRegionKey());
             return dd;
         }
 
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public IDesignRegionData CopyRegion(Guid regionId)
         {
             // An unknown id returns null, and nothing is added.
-            IRegionDataBase item = this.regions.FirstOrDefault(a => ((IRegionDataBase)a).RegionId == regionId);
+            IRegionDataBase item = this.lstRegionData.FirstOrDefault(a => ((IRegionDataBase)a).Id == regionId);
             if (item == null)
             {
                 return null;
@@ -305,8 +305,8 @@ namespace Lanvemex.Components.Data.PatternData.State
 
             // The copy is added through the base class and then gets its own key, not the key of
             // the source region.
-            var dd = (DesignRegionData)base.AddRegion(item);
-            dd.Key = this.GetNewRegionKey();
+            var dd = (DesignRegionData)base.CopyRegion(item);
+            dd.SetKey(this.GetNewRegionKey());
             return dd;
         }
 
@@ -338,7 +338,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // every region, so the cost grows with regions times keys tried.
             for (ushort key = 1; key < ushort.MaxValue; key++)
             {
-                if (this.regions.Cast<IDesignRegionData>().All(a => a.Key.Key != key))
+                if (this.lstRegionData.Cast<IDesignRegionData>().All(a => a.Key.Key != key))
                 {
                     return new Key16(key);
                 }
@@ -353,7 +353,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         protected override void OnDataStateDataChanged()
         {
-            StateDataChangedMessage message = this.ChangedMessage;
+            StateDataChangedMessage message = this.PendingChanges;
             // While row numbers are being renumbered, change messages leave all warnings
             // untouched.
             if (!DataEntryApplicationSettings.Instance.IsUpdatingRowNumbers)
@@ -390,8 +390,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 // not recomputed here.
                                 if (!region.RowByRowMetaData.IsYarnFeedWarningIsSet)
                                 {
-                                    int startIndex = this.GetRowIndex(region.StartRowId);
-                                    int endIndex = this.GetRowIndex(region.EndRowId);
+                                    int startIndex = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedStartRowId));
+                                    int endIndex = this.FindIndexOfRow(this.GetRowByUid(region.AssociatedEndRowId));
 
                                     // check if changed row is in the currently processed region
                                     if (message.ChangedRows.Any(a => a >= startIndex && a <= endIndex))
@@ -434,8 +434,8 @@ namespace Lanvemex.Components.Data.PatternData.State
                 // The current region id is stored as Guid text, which the load path reads back
                 // with Guid.TryParse.
                 targetNode.SetAttributeValue(NodeAttribute.CurrentRegionID.ToString(), this.currentRegionId.ToString());
-                targetNode.AddChild(this.SaveRegions(schema, new XElement(NodeAttribute.Regions.ToString())));
-                targetNode.AddChild(this.newRegionData.Save(schema, new XElement(NodeAttribute.NewRegion.ToString())));
+                targetNode.Add(this.SaveRegions(schema, new XElement(NodeAttribute.Regions.ToString())));
+                targetNode.Add(this.newRegionData.Save(schema, new XElement(NodeAttribute.NewRegion.ToString())));
             }
 
             return modifiedElement;
@@ -562,15 +562,15 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Rows from fromRowIndex up to RowDataCount - 1 are numbered in parallel. Each call
             // reads and writes only its own row index.
-            var res = Parallel.For(fromRowIndex, this.mainDataRows.RowDataCount, this.UpdateVisualRowNumber);
+            var res = Parallel.For(fromRowIndex, this.NrOfRows, this.UpdateVisualRowNumber);
         }
 
         private void UpdateVisualRowNumber(int rowIndex)
         {
-            IControlDataRowNumberVisualRw rowNumber = this.mainDataRows[rowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual);
+            IControlDataRowNumberVisualRw rowNumber = this.rows[rowIndex].GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).GetWriteable();
             // The visual number is one-based, so row index 0 shows as 1 and index 41 shows as 42.
-            rowNumber.Set(rowIndex + 1);
-            this.mainDataRows[rowIndex].Set(ControlDataKind.RowNumberVisual, rowNumber);
+            rowNumber.Number = rowIndex + 1;
+            this.rows[rowIndex].Set(ControlDataKind.RowNumberVisual, rowNumber);
         }
 
         /// <inheritdoc/>
@@ -591,7 +591,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override IConfigurationData FindConfigurationData()
         {
             IPatternData patData = this.Presenter;
-            return patData == null ? null : patData.ConfigurationData;
+            return patData == null ? null : patData.Configuration;
         }
 
         /// <inheritdoc/>
@@ -604,13 +604,13 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override ITableData FindTableData()
         {
             // The same table data is returned for every table kind in the overload below.
-            return this.Presenter.TableData;
+            return this.Presenter.Tables;
         }
 
         /// <inheritdoc/>
         public override ITableData FindTableData(TableKind kind)
         {
-            return this.Presenter.TableData;
+            return this.Presenter.Tables;
         }
 
         #region Thumbnail
@@ -626,7 +626,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             // Only the first region is drawn. When there are no regions, null is returned.
             foreach (IDesignRegionData region in this.Regions.Cast<IDesignRegionData>())
             {
-                return Lanvemex.Components.Data.PatternData.Graphics.Thumbnail.ThumbnailFactory.CreateRegionThumbnail(this, region, thumbnailDimension);
+                return this.CreateColorThumbnail(region, thumbnailDimension);
             }
 
             return null;

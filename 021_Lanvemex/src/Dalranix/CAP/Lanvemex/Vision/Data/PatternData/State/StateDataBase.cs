@@ -883,7 +883,7 @@ namespace A
         /// The thumbnail of the state: its colour thumbnail (CreateColorThumbnail); no piece draws
         /// the needle symbols into it, whatever forceWithSymbols asks.
         /// </summary>
-        public System.Windows.Media.Imaging.BitmapSource CreateThumbnail(Dimension<int> thumbnailDimension, bool forceWithSymbols = false)
+        public virtual System.Windows.Media.Imaging.BitmapSource CreateThumbnail(Dimension<int> thumbnailDimension, bool forceWithSymbols = false)
         {
             return this.CreateColorThumbnail(thumbnailDimension);
         }
