@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
 using Lanvemex;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
@@ -25,17 +26,17 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     // Model ignoring stays on while tables are filled, then switches to Binding before the shapes
     // are updated.
     patternBusiness.IgnoreMode = Ignore.Model;
-    string description = string.Concat(sourceFabricPieceViewModel.Description, HUJ.J(178), (object) Resources.ResourceManager.GetString(HUJ.J(72263)));
+    string description = string.Concat(sourceFabricPieceViewModel.Description, HUJ.J(178), (object) Lanvemex.Components.UI.Strings.ResourceManager.GetString(HUJ.J(72263)));
     // Counts existing pieces whose description starts with the base copy description; that count
     // becomes the suffix, e.g. two earlier copies give base + separator + 2.
-    List<ITableItemFabricPieceViewModel> list = sourceFabricPieceViewModel.Table.Items.Where(item => item.Description.StartsWith(description)).ToList();
+    List<ITableItemFabricPieceViewModel> list = sourceFabricPieceViewModel.TableFabricPieceViewModel.Items.Where(item => item.Description.StartsWith(description)).ToList();
     if (list.Any())
       description = string.Concat(description, HUJ.J(178), (object) list.Count);
     // Filled by the shape copy with old grading point key to new key; every later remapping of
     // groupings, the reference point and dependencies reads only this map.
     Dictionary<Key16, Key16> oldNewKeyPairs = new Dictionary<Key16, Key16>();
     ITableItemFabricPieceViewModel newFabricPiece = CreateFabricPieceCopy(sourceFabricPieceViewModel, description, oldNewKeyPairs);
-    J(sourceFabricPieceViewModel, newFabricPiece, oldNewKeyPairs);
+    CopyDimensionings(sourceFabricPieceViewModel, newFabricPiece, oldNewKeyPairs);
     J(newFabricPiece, (HJV) CUJ.J(67460));
     J(sourceFabricPieceViewModel.Pattern);
     patternBusiness.IgnoreMode = Ignore.Binding;
@@ -45,15 +46,15 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     // them carries an identifier of the source.
     foreach (ITableItemGradingPointViewModel pointViewModel in newFabricPiece.GetGradingPoints())
     {
-      if (pointViewModel.Guid != Guid.Empty)
-        pointViewModel.Guid = Guid.Empty;
+      if (pointViewModel.ShapeTypeControlId != Guid.Empty)
+        pointViewModel.ShapeTypeControlId = Guid.Empty;
     }
-    if (newFabricPiece.Guid != Guid.Empty)
-      newFabricPiece.Guid = Guid.Empty;
+    if (newFabricPiece.ShapeTypeControlId != Guid.Empty)
+      newFabricPiece.ShapeTypeControlId = Guid.Empty;
     // Selects dimensionings by the new piece's key, so only those belonging to the copy are reset
     // and the source keeps its own Guids.
-    foreach (ITableItemRefDimensioning dimensioning in sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableDimensioning.Items.Where(item => item.FabricPieceKey.Equals(newFabricPiece.Key)))
-      dimensioning.Guid = Guid.Empty;
+    foreach (ITableItemRefDimensioning dimensioning in sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableDimensioning.Where(item => item.FabricPieceKey.Equals(newFabricPiece.Key)))
+      dimensioning.ShapeTypeControlId = Guid.Empty;
     return newFabricPiece;
   }
 
@@ -70,8 +71,8 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     patternBusiness.IgnoreMode = Ignore.SelectionToBinding;
     List<ITableItemFabricPieceViewModel> list = new List<ITableItemFabricPieceViewModel>
     {
-      J(fabricPieceViewModelToDivide, CUJ.J(67492) != 0),
-      J(fabricPieceViewModelToDivide, CUJ.J(67496) != 0)
+      CopyAndMirror(fabricPieceViewModelToDivide, CUJ.J(67492) != 0),
+      CopyAndMirror(fabricPieceViewModelToDivide, CUJ.J(67496) != 0)
     };
     patternBusiness.IgnoreMode = Ignore.Binding;
     foreach (ITableItemFabricPieceViewModel fabricPiece in list)
@@ -88,31 +89,31 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     ITableItemRefFabricPiece referenceFabricPiece = fabricPieceTable.CreateItem();
     // The copied reference gets a new key and description next, so the copy never shares the
     // source's key.
-    sourceFabricPieceViewModel.Reference.CopyTo(referenceFabricPiece, CUJ.J(67520) != 0);
-    referenceFabricPiece.Key = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Reference.GetNextKey();
+    sourceFabricPieceViewModel.DataItem.CopyTo(referenceFabricPiece, CUJ.J(67520) != 0);
+    referenceFabricPiece.Key = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.DataTable.GetNextFreeMainKey();
     referenceFabricPiece.Description = descr;
-    ITableItemFabricPieceViewModel newFabricPiece = fabricPieceTable.Add(referenceFabricPiece);
+    ITableItemFabricPieceViewModel newFabricPiece = fabricPieceTable.AddItem(referenceFabricPiece);
     Position<double> position = default;
     foreach (ISingleShapeViewModel singleShapeViewModel in sourceFabricPieceViewModel.GetSingleShapeViewModels())
     {
       ISingleShapeViewModel copiedShape = patternBusiness.ShapeBusiness.Copy(referenceFabricPiece, singleShapeViewModel, oldNewKeyPairs);
       if (copiedShape != null)
       {
-        Position<double> startPosition = copiedShape.StartPoint.Position;
+        Point startPosition = copiedShape.OriginShapeMarkPointViewModel.AbsolutePositionInCm;
         // Each copied shape's start point is offset from the copied position so the copy can be
         // told apart from the source.
         position = new Position<double>(startPosition.X + CUJ.acqt(67524), startPosition.Y + CUJ.acqt(67532));
-        copiedShape.StartPoint.Position = position;
+        copiedShape.OriginShapeMarkPointViewModel.AbsolutePositionInCm = new Point(position.X, position.Y);
       }
     }
     ITableGradingPointGroupingViewModel gradingPointGroupingTable = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel;
     // Materialized with ToList because Add below extends the same table that this query reads.
-    foreach (ITableItemGradingPointGroupingViewModel pointGroupingViewModel in gradingPointGroupingTable.Items.Where(grouping => grouping.GradingPoints.Any(point => oldNewKeyPairs.ContainsKey(point.Key))).ToList())
+    foreach (ITableItemGradingPointGroupingViewModel pointGroupingViewModel in gradingPointGroupingTable.Items.Where(grouping => grouping.GradingPointCollection.Any(point => oldNewKeyPairs.ContainsKey(point.Key))).ToList())
     {
       ITableItemRefGradingPointGrouping newGradingPointGrouping = gradingPointGroupingTable.CreateItem();
-      newGradingPointGrouping.Key = gradingPointGroupingTable.Reference.GetNextKey();
+      newGradingPointGrouping.Key = gradingPointGroupingTable.DataTable.GetNextFreeMainKey();
       List<Key16> key16List = new List<Key16>();
-      foreach (ITableItemGradingPointViewModel current in pointGroupingViewModel.GradingPoints)
+      foreach (ITableItemGradingPointViewModel current in pointGroupingViewModel.GradingPointCollection)
       {
         // A grouping that spans several pieces is copied with only its points from this piece, so
         // the new grouping can hold fewer keys than the source.
@@ -120,14 +121,14 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
           key16List.Add(oldNewKeyPairs[current.Key]);
       }
       newGradingPointGrouping.GradingPointKeys = key16List.ToArray();
-      gradingPointGroupingTable.Add(newGradingPointGrouping);
+      gradingPointGroupingTable.AddItem(newGradingPointGrouping);
     }
     // Reset only when the reference point was among the copied points; otherwise the copied
     // reference keeps the value taken from the source.
-    if (sourceFabricPieceViewModel.ReferenceGradingPoint != null && oldNewKeyPairs.ContainsKey(sourceFabricPieceViewModel.ReferenceGradingPointKey))
+    if (sourceFabricPieceViewModel.VerticalReferenceGradingPointViewModel != null && oldNewKeyPairs.ContainsKey(sourceFabricPieceViewModel.VerticalReferenceGradingPointKey))
     {
-      Key16 key = oldNewKeyPairs[sourceFabricPieceViewModel.ReferenceGradingPointKey];
-      referenceFabricPiece.ReferenceGradingPointKey = key;
+      Key16 key = oldNewKeyPairs[sourceFabricPieceViewModel.VerticalReferenceGradingPointKey];
+      referenceFabricPiece.VerticalReferenceGradingPointKey = key;
     }
     ITableGradingPointViewModel gradingPointTable = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
     // Runs after every shape is copied, because a mirrored pair can only be linked once both new
@@ -137,14 +138,14 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
       // First throws if a mapped old key is no longer in the grading point table; every key in
       // oldNewKeyPairs must still exist when this loop runs.
       ITableItemGradingPointViewModel oldGradingPoint = gradingPointTable.Items.First(point => point.Key.Equals(oldKey));
-      if (oldGradingPoint.IsMirrored)
+      if (oldGradingPoint.HasMirroringDependency)
       {
         ITableItemGradingPointViewModel newGradingPoint = gradingPointTable.Items.First(point => point.Key.Equals(oldNewKeyPairs[oldKey]));
         ITableItemGradingPointViewModel mirroredGp = patternBusiness.GradingPointBusiness.GetMirroredGradingPoint(oldGradingPoint);
         // Requires the mirrored partner to have been copied along with the point; if it was not,
         // the indexer throws.
         ITableItemGradingPointViewModel newMirroredGp = gradingPointTable.Items.First(point => point.Key.Equals(oldNewKeyPairs[mirroredGp.Key]));
-        patternBusiness.GradingPointBusiness.AddDependency(newGradingPoint, newMirroredGp, CUJ.J(67540) != 0, GradingPointDependencyOrientation.Both, (ITableItemGradingPointViewModel) null);
+        patternBusiness.GradingPointBusiness.MirrorTo(newGradingPoint, newMirroredGp);
       }
     }
     CopyGradingPointDependencies(sourceFabricPieceViewModel, oldNewKeyPairs, CUJ.J(67548) != 0);
@@ -160,11 +161,11 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
       ITableItemGradingPointViewModel pointViewModel2 = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(item.Value));
       if (pointViewModel1 != null && pointViewModel2 != null)
       {
-        foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.Dependencies.Where(dependency => dependency.IsMirrorDependency))
+        foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.GradingPointDependenciesCollection.Where(dependency => dependency.Kind == GradingPointDependendyKind.Mirror))
         {
-          if (!dependencyViewModel.IsInherited)
+          if (!dependencyViewModel.IsMirroredOnVerticalOriginAxis)
           {
-            Key16? gradingPointKey = dependencyViewModel.TargetGradingPointKey;
+            Key16? gradingPointKey = dependencyViewModel.KindMirrorGradingPointMirrored;
             if (gradingPointKey.HasValue)
             {
               // Every non-inherited mirror dependency with a target must name a point that was
@@ -175,11 +176,11 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
               // Falls back to the original target when no copied point exists under the mapped
               // key, so the copy then depends on a point of the source piece.
               if (mirroredTargetGp == null)
-                mirroredTargetGp = dependencyViewModel.TargetGradingPoint;
+                mirroredTargetGp = dependencyViewModel.KindMirrorGradingPointMirroredViewModel;
               if (mirroredTargetGp != null)
               {
                 ITableItemGradingPointViewModel gradingPointViewModel = (ITableItemGradingPointViewModel) null;
-                gradingPointKey = dependencyViewModel.AxisGradingPointKey;
+                gradingPointKey = dependencyViewModel.KindMirrorGradingPointAxis;
                 // An axis point is used only when its key is set and not the empty key; otherwise
                 // the dependency is added without an axis.
                 if (gradingPointKey.HasValue && gradingPointKey.Value.Key != Key16.Empty.Key)
@@ -191,21 +192,26 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
                     axisGpKey = oldNewKeyPairs[gradingPointKey.Value];
                   gradingPointViewModel = gradingPointTable.Items.FirstOrDefault(point => point.Key.Equals(axisGpKey));
                   if (gradingPointViewModel == null)
-                    gradingPointViewModel = dependencyViewModel.AxisGradingPoint;
+                    gradingPointViewModel = dependencyViewModel.KindMirrorGradingPointAxisViewModel;
                 }
                 // Skips the add when the copy already has a dependency on this target, such as one
                 // added by the mirror pass in CreateFabricPieceCopy, so no duplicate dependency is
                 // created.
-                if (!pointViewModel2.Dependencies.Any(dependency => dependency.TargetGradingPointKey.Equals(mirroredTargetGpKey)))
-                  patternBusiness.GradingPointBusiness.AddDependency(pointViewModel2, mirroredTargetGp, CUJ.J(67552) != 0, dependencyViewModel.Orientation, gradingPointViewModel);
+                if (!pointViewModel2.GradingPointDependenciesCollection.Any(dependency => dependency.KindMirrorGradingPointMirrored.Equals(mirroredTargetGpKey)))
+                {
+                  if (gradingPointViewModel == null)
+                    patternBusiness.GradingPointBusiness.MirrorTo(pointViewModel2, mirroredTargetGp);
+                  else
+                    patternBusiness.GradingPointBusiness.MirrorGradingPointOnGradingPointAxis(pointViewModel2, mirroredTargetGp, gradingPointViewModel, CUJ.J(67552) != 0);
+                }
               }
             }
           }
         }
-        foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.Dependencies.Where(dependency => !dependency.IsMirrorDependency))
+        foreach (IGradingPointDependencyViewModel dependencyViewModel in pointViewModel1.GradingPointDependenciesCollection.Where(dependency => dependency.Kind != GradingPointDependendyKind.Mirror))
         {
           ITableItemGradingPointViewModel positionTargetGp = (ITableItemGradingPointViewModel) null;
-          Key16? gradingPointKey = dependencyViewModel.PositionGradingPointKey;
+          Key16? gradingPointKey = dependencyViewModel.KindPositionGradingPoint;
           // Position dependencies whose point was not copied are dropped instead of being pointed
           // back at the source piece.
           if (gradingPointKey.HasValue && oldNewKeyPairs.ContainsKey(gradingPointKey.Value))
@@ -217,10 +223,10 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
           {
             // Both and NotSet go through one call and Horizontal and Vertical through another; an
             // orientation outside these four adds nothing.
-            if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.Both || dependencyViewModel.Orientation == GradingPointDependencyOrientation.NotSet)
-              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, CUJ.J(67560) != 0, includingPointGroupings);
-            if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.Horizontal || dependencyViewModel.Orientation == GradingPointDependencyOrientation.Vertical)
-              patternBusiness.GradingPointBusiness.AddPositionDependency(pointViewModel2, positionTargetGp, CUJ.J(67572) != 0, includingPointGroupings);
+            if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.OnBothAxis || dependencyViewModel.Orientation == GradingPointDependencyOrientation.None)
+              patternBusiness.GradingPointBusiness.JoinGradingPoints(positionTargetGp, pointViewModel2, CUJ.J(67560) != 0, includingPointGroupings);
+            if (dependencyViewModel.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis || dependencyViewModel.Orientation == GradingPointDependencyOrientation.OnVerticalAxis)
+              patternBusiness.GradingPointBusiness.JoinGradingPoints(positionTargetGp, pointViewModel2, CUJ.J(67572) != 0, includingPointGroupings);
           }
         }
       }

@@ -25,19 +25,19 @@ namespace Lanvemex.Components.Business
         {
             var gradingPoints = GetGradingPoints(fabricPieceViewModel, steppingHeights, shapeElementType);
             var gradingTable = arx.PatternTableRepository.GetGradingTable(fabricPieceViewModel, shapeElementType);
-            foreach (var element in fabricPieceViewModel.GetShapes())
+            foreach (var element in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 arx.ShapeRepository.SetPolyShape(element, shapeElementType, gradingTable, gradingPoints, offsetPosition, strokeLineTypeKey);
-                arx.ShapeRepository.SetShapeLines(element, true, true, true, null);
+                arx.ShapesBusiness.UpdateShapeLine(element, true, true, true, null);
             }
         }
 
         internal void GenerateBgImageFromColor(ITableItemBackgroundImageViewModel backgroundImageItemViewModel, ITableItemFabricPieceViewModel fabricPiecePattern,
             Rect shapeSelectionRect)
         {
-            if (!(fabricPiecePattern.GetParentLayoutViewModel().GetProject().GetImageStore()
-                      .GetImage(backgroundImageItemViewModel.GetImageId()) is BitmapSource backgroundImageSource)) return;
-            var bgImage = backgroundImageSource.ToWriteableBitmap();
+            if (!(fabricPiecePattern.ShapeDataViewModel.ShapeData.ImagePool
+                      .GetImage(backgroundImageItemViewModel.ImageKey) is BitmapSource backgroundImageSource)) return;
+            var bgImage = BitmapFactory.ConvertToPbgra32Format(backgroundImageSource);
             var bgImgCenter = bgImage.PixelWidth / 2;
 
             // The image is centred horizontally on its layout X position, so a layout X becomes a
@@ -88,8 +88,8 @@ namespace Lanvemex.Components.Business
             var pxPointsOnContour = BuildPolylineFromDirections(contourTrace, new Point(offsetPosition.X + backgroundImageItemViewModel.Position.X,
                 offsetPosition.Y + backgroundImageItemViewModel.Position.Y));
             var shapeLineCount = fabricPiecePattern
-                .GetShape(fabricPiecePattern.GetParentLayoutViewModel().GetPatternViewModel().GetSelectedSize())
-                .GetTableItemShapeLines().GetItems().Count(IsCountedShapeLine);
+                .GetSingleShapeViewModel(fabricPiecePattern.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel)
+                .TableShapeLineViewModel.Items.Count(IsCountedShapeLine);
 
             var tolerance = CUJ.acqt(69664);
             var toleranceStep = CUJ.acqt(69672);

@@ -1,4 +1,5 @@
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
@@ -45,17 +46,17 @@ namespace Lanvemex.Components.Business
             allNewDimensioningViewModels = allNewDimensioningViewModels.Distinct().ToList();
             foreach (var newDimensioningViewModel in allNewDimensioningViewModels)
             {
-                var firstTableDimension = newDimensioningViewModel.IsMeasurement
-                    ? newDimensioningViewModel.MeasurementReference
-                    : newDimensioningViewModel.FormulaReference;
+                var firstTableDimension = newDimensioningViewModel.IsDependentOnMeasurement
+                    ? (ITableItemRefMeasurementOrFormulaBaseViewModel) newDimensioningViewModel.MeasurementViewModel
+                    : newDimensioningViewModel.FormulaViewModel;
                 ITableItemDimensioningViewModel firstDimension = null;
-                foreach (var dimension in newDimensioningViewModel.ConcreteDimensions)
+                foreach (var dimension in newDimensioningViewModel.ConcreteDimensioningCollection)
                 {
                     // The indexer throws KeyNotFoundException if a concrete dimension references a
                     // point outside the key map, so every start and end point of a collected
                     // dimensioning must have been copied.
-                    var startKey = oldNewKeyPairs[dimension.StartKey];
-                    var endKey = oldNewKeyPairs[dimension.EndKey];
+                    var startKey = oldNewKeyPairs[dimension.StartGradingPointKey];
+                    var endKey = oldNewKeyPairs[dimension.EndGradingPointKey];
                     // The new points are looked up in the same grading point table as the source
                     // piece, so the copies must already be in that table; FirstOrDefault yields
                     // null if they are not.
@@ -63,33 +64,32 @@ namespace Lanvemex.Components.Business
                     var endGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == endKey);
                     var sizeParameter = new NewDimensioningParameter
                     {
-                        Reference = firstTableDimension,
                         StartGradingPointViewModel = startGradingPointViewModel,
                         EndGradingPointViewModel = endGradingPointViewModel,
                         IsDimensioningHorizontal = newDimensioningViewModel.IsHorizontal,
-                        TableItemMeasurementOrFormulaViewModel = dimension.Measurement,
+                        TableItemMeasurementOrFormulaViewModel = firstTableDimension,
                         DimensioningOffsetInView = dimension.Offset
                     };
                     // After the loop this holds the dimensioning created in the last pass; it
                     // stays null when there are no concrete dimensions, and that dimensioning is
                     // then skipped.
-                    firstDimension = arx.DimensioningBusiness.CreateDimensioning(sizeParameter);
+                    firstDimension = arx.MeasurementBusiness.AddDimensioning(sizeParameter);
                 }
                 if (firstDimension == null)
                 {
                     continue;
                 }
-                foreach (var sizeSpecificDimension in newDimensioningViewModel.SizeSpecificDimensions)
+                foreach (var sizeSpecificDimension in newDimensioningViewModel.SizeSpecificDimensioningCollection)
                 {
-                    var shapeSizeViewModel = sizeSpecificDimension.ShapeSize;
+                    var shapeSizeViewModel = sizeSpecificDimension.ShapeSizeViewModel;
                     // First throws if the created dimensioning has no entry for this shape size.
-                    var currentMeasurement = firstDimension.SizeSpecificDimensions.First(x => x.ShapeSize == shapeSizeViewModel).Measurement;
+                    var currentMeasurement = firstDimension.SizeSpecificDimensioningCollection.First(x => x.ShapeSizeViewModel == shapeSizeViewModel).CorrectionInCm;
                     // Only sizes whose measurement differs from the value set on creation are
                     // written back.
-                    if (!currentMeasurement.Equals(sizeSpecificDimension.Measurement))
+                    if (!currentMeasurement.Equals(sizeSpecificDimension.CorrectionInCm))
                     {
-                        arx.DimensioningBusiness.ChangeConcreteDimension(firstDimension, shapeSizeViewModel,
-                            sizeSpecificDimension.Measurement);
+                        arx.MeasurementBusiness.SetCorrectionInCm(firstDimension, shapeSizeViewModel,
+                            sizeSpecificDimension.CorrectionInCm);
                     }
                 }
             }
@@ -100,20 +100,20 @@ namespace Lanvemex.Components.Business
             {
                 // Only the start point is checked; a missing end point makes the indexer below
                 // throw.
-                if (!oldNewKeyPairs.Keys.Contains(controlDimensioningViewModel.ReferencePointStart))
+                if (!oldNewKeyPairs.Keys.Contains(controlDimensioningViewModel.StartGradingPointKey))
                 {
                     continue;
                 }
-                var startKey = oldNewKeyPairs[controlDimensioningViewModel.ReferencePointStart];
-                var endKey = oldNewKeyPairs[controlDimensioningViewModel.ReferencePointEnd];
+                var startKey = oldNewKeyPairs[controlDimensioningViewModel.StartGradingPointKey];
+                var endKey = oldNewKeyPairs[controlDimensioningViewModel.EndGradingPointKey];
                 var firstGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == startKey);
                 var secondGradingPointViewModel = oldNewGradingPointViewModel.Items.FirstOrDefault(gp => gp.Key == endKey);
-                CopyAndMirrorControlDimension(
+                SetControlDimensioning(
                     newPieceViewModel,
                     firstGradingPointViewModel,
                     secondGradingPointViewModel,
-                    controlDimensioningViewModel.Vertical,
-                    controlDimensioningViewModel.Type);
+                    controlDimensioningViewModel.IsHorizontal,
+                    controlDimensioningViewModel.Offset);
             }
         }
 
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Business
             var keyPairs = new Dictionary<Key16, Key16>();
             var stringBuilder = new StringBuilder();
 
-            stringBuilder.Append(pieceViewModel.FabricPiece.Name);
+            stringBuilder.Append(pieceViewModel.Description);
             stringBuilder.Append(" ");
             ResourceString resourceString = mirror ? Resources.Strings.MIRROR : Resources.Strings.COPY;
             stringBuilder.Append(resourceString);
@@ -143,7 +143,7 @@ namespace Lanvemex.Components.Business
             {
                 // StringBuilder + string concatenates the builder's current text with the
                 // appendix.
-                if (tableFabricPieceViewModel.FabricPieces.Any(x => x.FabricPiece.Name == stringBuilder + appendix))
+                if (tableFabricPieceViewModel.Items.Any(x => x.Description == stringBuilder + appendix))
                 {
                     appendix = "." + currentCount;
                 }
@@ -156,7 +156,7 @@ namespace Lanvemex.Components.Business
 
             // CopyFabricPiece fills keyPairs with old to new grading point keys; CopyDimensionings
             // relies on this map, so the order must stay.
-            var innerPieceViewModel = CopyFabricPiece(pieceViewModel, stringBuilder.ToString(), keyPairs);
+            var innerPieceViewModel = CreateFabricPieceCopy(pieceViewModel, stringBuilder.ToString(), keyPairs);
             // The copy starts with revision 0 regardless of the source's revision.
             innerPieceViewModel.Revision = 0;
             CopyDimensionings(pieceViewModel, innerPieceViewModel, keyPairs);
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Business
         {
             var shapeSizeItemViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
-            var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
+            var shapeSizeViewModel = pieceViewModel.GetSingleShapeViewModel(shapeSizeItemViewModel);
 
             if (shapeSizeViewModel == null)
             {
@@ -194,8 +194,8 @@ namespace Lanvemex.Components.Business
 
             // Affected points are the outlines of shape lines on the removed side plus the piece's
             // grading points on that side.
-            var commonGradingPoint = shapeSizeViewModel.Shape.ShapeLines.Where(
-                shapeLine => removeLeftSide ? shapeLine.IsAtLeftSide : !shapeLine.IsAtLeftSide).Select(shapeLine => shapeLine.OutLine).ToList();
+            var commonGradingPoint = shapeSizeViewModel.TableShapeLineViewModel.Items.Where(
+                shapeLine => removeLeftSide ? arx.GradingPointBusiness.IsLocationLeftHalf(shapeLine.TableItemGradingPointViewModel) : !arx.GradingPointBusiness.IsLocationLeftHalf(shapeLine.TableItemGradingPointViewModel)).Select(shapeLine => shapeLine.TableItemGradingPointViewModel).ToList();
 
             commonGradingPoint.AddRange(pieceViewModel.GetGradingPoints().Where(
                 gradingPoint => arx.GradingPointBusiness.IsLocationLeftHalf(gradingPoint) == removeLeftSide));
@@ -222,18 +222,18 @@ namespace Lanvemex.Components.Business
             // and the end of the method do this, so any new return has to restore it too.
             arx.IgnoreMode = Ignore.DoNotSetMeasure;
             var shapeSizeItemViewModel = pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
-            var shapeSizeViewModel = GetSingleShapeViewModel(pieceViewModel, shapeSizeItemViewModel);
+            var shapeSizeViewModel = pieceViewModel.GetSingleShapeViewModel(shapeSizeItemViewModel);
             // ToList is needed because elements are removed while iterating.
-            foreach (var shapeLineViewModel in shapeSizeViewModel.ShapeElements.ToList())
+            foreach (var shapeLineViewModel in shapeSizeViewModel.ShapeElementViewModelCollection.ToList())
             {
-                if (shapeLineViewModel.Type == ShapeElementType.None)
+                if (shapeLineViewModel.ShapeElementType == ShapeElementType.None)
                 {
                     continue;
                 }
                 var totalX = 0.0;
-                foreach (var shapeLineChildViewModel in shapeLineViewModel.ShapeLineChildren.Where(shapeLineChild => !shapeLineChild.Temporary))
+                foreach (var shapeLineChildViewModel in shapeLineViewModel.TableItemShapeLineCollection.Where(shapeLineChild => !shapeLineChild.IsSubLine))
                 {
-                    totalX = totalX + shapeLineChildViewModel.Vector.X;
+                    totalX = totalX + shapeLineChildViewModel.LineSizeXInCm;
                 }
                 // Elements whose non-temporary children sum to an X of at most 0.000001 (zero
                 // included) count as left-side; an element is removed only when that side equals
@@ -242,19 +242,19 @@ namespace Lanvemex.Components.Business
                 {
                     continue;
                 }
-                RemoveShapeElementViewModel(shapeLineViewModel);
+                RemoveShapeElement(shapeLineViewModel);
             }
             foreach (var gradingPointViewModel in commonGradingPoints)
             {
                 ChangeGradingPointBasedOfLocation(gradingPointViewModel, removeLeftSide);
                 RefreshPositionInfo(gradingPointViewModel);
             }
-            var firstPoint = pieceViewModel.FirstGradingPoint;
+            var firstPoint = pieceViewModel.OriginGradingPointViewModel;
             if (firstPoint != null)
             {
                 if (commonGradingPoints.Contains(firstPoint))
                 {
-                    if (firstPoint.CutOn)
+                    if (firstPoint.HasMirroringDependency)
                     {
                         pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.GradingPointBusiness.GetMirroredGradingPoint(firstPoint).Key);
                     }
@@ -267,10 +267,10 @@ namespace Lanvemex.Components.Business
                         const double maxValue = 100000;
                         var referenceGp = default(Key16);
                         var dist = maxValue;
-                        var position = firstPoint.GetReferencedPositionInfoViewModel(shapeSizeViewModel.ShapeSize).Position;
+                        var position = firstPoint.GetRefPositionInfoBaseVm(shapeSizeViewModel.ShapeSizeItemViewModel).AbsolutePositionInCm;
                         foreach (var gp in pieceViewModel.GetGradingPoints())
                         {
-                            var refPositionInfo = gp.GetReferencedPositionInfoViewModel(shapeSizeViewModel.ShapeSize);
+                            var refPositionInfo = gp.GetRefPositionInfoBaseVm(shapeSizeViewModel.ShapeSizeItemViewModel);
                             if (refPositionInfo.IsInvalid)
                             {
                                 continue;
@@ -279,7 +279,7 @@ namespace Lanvemex.Components.Business
                             {
                                 continue;
                             }
-                            var distX = (refPositionInfo.Position.X - position.X);
+                            var distX = (refPositionInfo.AbsolutePositionInCm.X - position.X);
                             // Written as !(distX < dist) so a NaN distance is skipped as well.
                             if (!(distX < dist))
                             {
@@ -299,39 +299,39 @@ namespace Lanvemex.Components.Business
             }
             foreach (var commonGradingPoint in commonGradingPoints)
             {
-                if (commonGradingPoint.CutOn)
+                if (commonGradingPoint.HasMirroringDependency)
                 {
                     // Only piece-type dependencies are re-referenced to the cut counterpart here;
                     // other types are handled further down.
-                    var dependencies1 = commonGradingPoint.GradingPointDependencies.Where(gpDependency => gpDependency.ReferenceType == ReferenceTypeType.PieceType);
+                    var dependencies1 = commonGradingPoint.GradingPointDependenciesCollection.Where(gpDependency => gpDependency.Kind == GradingPointDependendyKind.Position);
                     foreach (var gPDependency in dependencies1)
                     {
-                        var newGradingPointViewModel1 = gPDependency.NewGradingPoint1;
+                        var newGradingPointViewModel1 = gPDependency.KindPositionGradingPointViewModel;
                         if (newGradingPointViewModel1 == null)
                         {
                             arx.IgnoreMode = defValue;
                             return;
                         }
                         var gpViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
-                        var strategy = gPDependency.Strategy;
-                        var referenceHorizontal = strategy == ReferenceStrategy.Horizontal || strategy == ReferenceStrategy.HorizontalExtrapolated;
-                        var referenceVertical = strategy == ReferenceStrategy.Vertical || strategy == ReferenceStrategy.VerticalExtrapolated;
+                        var strategy = gPDependency.Orientation;
+                        var referenceHorizontal = strategy == GradingPointDependencyOrientation.OnHorizontalAxis || strategy == GradingPointDependencyOrientation.OnBothAxis;
+                        var referenceVertical = strategy == GradingPointDependencyOrientation.OnVerticalAxis || strategy == GradingPointDependencyOrientation.OnBothAxis;
                         // A dependency target on the removed side is used only through its own
                         // table grading point, and only if that point is not removed too.
                         if (commonGradingPoints.Contains(newGradingPointViewModel1))
                         {
-                            if (newGradingPointViewModel1.CutOn)
+                            if (newGradingPointViewModel1.HasMirroringDependency)
                             {
-                                var gradingPointViewModel = arx.Pieces.GetTableGradingPointViewModel(newGradingPointViewModel1);
+                                var gradingPointViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(newGradingPointViewModel1);
                                 if (!commonGradingPoints.Contains(gradingPointViewModel))
                                 {
                                     if (referenceHorizontal)
                                     {
-                                        arx.Pieces.Reference(gpViewModel, gradingPointViewModel, true, false);
+                                        arx.GradingPointBusiness.JoinGradingPoints(gradingPointViewModel, gpViewModel, true);
                                     }
                                     if (referenceVertical)
                                     {
-                                        arx.Pieces.Reference(gpViewModel, gradingPointViewModel, false, true);
+                                        arx.GradingPointBusiness.JoinGradingPoints(gradingPointViewModel, gpViewModel, false);
                                     }
                                 }
                             }
@@ -340,11 +340,11 @@ namespace Lanvemex.Components.Business
                         {
                             if (referenceHorizontal)
                             {
-                                arx.Pieces.Reference(gpViewModel, newGradingPointViewModel1, true, false);
+                                arx.GradingPointBusiness.JoinGradingPoints(newGradingPointViewModel1, gpViewModel, true);
                             }
                             if (referenceVertical)
                             {
-                                arx.Pieces.Reference(gpViewModel, newGradingPointViewModel1, false, true);
+                                arx.GradingPointBusiness.JoinGradingPoints(newGradingPointViewModel1, gpViewModel, false);
                             }
                         }
                     }
@@ -352,18 +352,18 @@ namespace Lanvemex.Components.Business
                 // Cut points get their dimensionings moved to the cut counterpart; if control
                 // dimensions hang on the point, the counterpart is referenced to the origin in
                 // both directions.
-                if (commonGradingPoint.CutOn)
+                if (commonGradingPoint.HasMirroringDependency)
                 {
                     var tableGradingPointViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
                     arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
                     if (arx.Pieces.HasControlDimensionings(commonGradingPoint))
                     {
-                        arx.Pieces.Reference(tableGradingPointViewModel, pieceViewModel.Origin, true, true);
+                        arx.Pieces.Reference(tableGradingPointViewModel, pieceViewModel.OriginGradingPointViewModel, true, true);
                     }
                 }
                 // ToList takes a snapshot because ConnectDimensionings can change the dependency
                 // collection.
-                foreach (var dependency in commonGradingPoint.GradingPointDependencies.Where(gpDependency => gpDependency.ReferenceType != ReferenceTypeType.PieceType).ToList())
+                foreach (var dependency in commonGradingPoint.GradingPointDependenciesCollection.Where(gpDependency => gpDependency.Kind != GradingPointDependendyKind.Position).ToList())
                 {
                     var referenceGradingPoint = dependency.ReferenceGradingPoint;
                     var dependentGradingPoint = dependency.DependentGradingPoint;
@@ -398,7 +398,7 @@ namespace Lanvemex.Components.Business
         private void ChangeGradingPointBasedOfLocation(ITableItemGradingPointViewModel gradingPointViewModel, bool removeLeftSide)
         {
             // Without an origin no dimension can be re-anchored, so nothing is changed.
-            var origin = gradingPointViewModel.FabricPieceViewModel.Origin;
+            var origin = gradingPointViewModel.FabricPieceViewModel.OriginGradingPointViewModel;
             if (origin == null)
             {
                 return;
@@ -483,8 +483,8 @@ namespace Lanvemex.Components.Business
                         }
                         else
                         {
-                            var newStart = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(start) : start;
-                            var newEnd = arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide ? arx.Pieces.GetTableGradingPointViewModel(end) : end;
+                            var newStart = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
+                            var newEnd = arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
                             var halfMeasurement = concreteDimension.Measurement / 2;
                             arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
                             parameter.StartGradingPointViewModel = origin;

@@ -38,13 +38,13 @@ namespace Lanvemex.Components.Business
             // in the target piece, or the loop throws.
             foreach (var singleShapeItem in sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                var originalElement = singleShapeItem.ShapeElementViewModelCollection.FirstOrDefault(e => e.ElementKey == sourceShapeElement.Key);
+                var originalElement = singleShapeItem.ShapeElementViewModelCollection.FirstOrDefault(e => e.Key == sourceShapeElement.Key);
                 if (originalElement == null)
                 {
                     throw new Exception("Source Shape Element should not be null");
                 }
 
-                var newElement = targetFabricPiece.GetSingleShapeViewModels().FirstOrDefault(e => e.SizeKey == singleShapeItem.SizeKey);
+                var newElement = targetFabricPiece.GetSingleShapeViewModels().FirstOrDefault(e => e.ShapeSizeItemViewModel == singleShapeItem.ShapeSizeItemViewModel);
                 if(newElement == null)
                 {
                     throw new Exception("Corresponding size should not be null");
@@ -66,15 +66,15 @@ namespace Lanvemex.Components.Business
                         {
                             // A start point shared by several lines is copied once; the dictionary
                             // maps each source grading point key to its new key.
-                            if (!existingNewGpPairs.ContainsKey(gp.GradingPointKey))
+                            if (!existingNewGpPairs.ContainsKey(gp.Key))
                             {
                                 // New grading points are created in the source piece's table but
                                 // assigned to the target fabric piece's key.
                                 var newGradingPoint = originalTable.CreateRefGradingPoint();
                                 newGradingPoint.Name = originalTable.GetNextGradingPointName();
-                                newGradingPoint.SetFabricPiece(targetFabricPiece.FabricPieceKey);
+                                newGradingPoint.SetFabricPiece(targetFabricPiece.Key);
                                 originalTable.AddGradingPoint(newGradingPoint);
-                                existingNewGpPairs.Add(gp.GradingPointKey, newGradingPoint.Key);
+                                existingNewGpPairs.Add(gp.Key, newGradingPoint.Key);
                             }
                         }
                     }
@@ -225,7 +225,7 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            var shapeSizeItemViewModel = shapeElementViewModel.SingleShapeViewModel.SizeItem;
+            var shapeSizeItemViewModel = shapeElementViewModel.SingleShapeViewModel.ShapeSizeItemViewModel;
             var sizeAlongLines = shapeElementViewModel.ShapeLines.Where(x =>
                 x.PseType == PointShapeElementType.LineAlongSize);
             foreach (var sizeAlongLineItem in sizeAlongLines)
@@ -243,7 +243,7 @@ namespace Lanvemex.Components.Business
                             return false;
                         }
 
-                        if (lineShapeElement.ShapeElement.ElementKey.Key != shapeElementViewModel.Key.Key)
+                        if (lineShapeElement.ShapeElementViewModel.Key.Key != shapeElementViewModel.Key.Key)
                         {
                             return false;
                         }
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Business
         public void RemoveShapeElement(IShapeElementViewModel shapeElementViewModel)
         {
             // Locked elements are refused before anything changes, so no size is partly edited.
-            if (shapeElementViewModel.IsLocked())
+            if (shapeElementViewModel.IsLocked)
             {
                 throw new InvalidOperationException(VisionResources.ShapeElementHasToBeUnlocked);
             }
@@ -292,7 +292,7 @@ namespace Lanvemex.Components.Business
             if (associatedGradingPoints.Any())
             {
                 _application.DocumentModel.FindingBusiness.UpdateFindingAfterGradingPointsRemoved(
-                    shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.FabricPieceKey, associatedGradingPoints);
+                    shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.Key, associatedGradingPoints);
             }
 
             // Positions are recalculated only after the element is gone from every size.
@@ -328,7 +328,7 @@ namespace Lanvemex.Components.Business
 
         internal void CreateShapeParts(ITableItemFabricPieceViewModel fabricPiece, bool sizeDependent, Position<double> startpoint, bool NewShapeEntered = true)
         {
-            IShapeDataViewModel shapeDataViewModel = fabricPiece.ShapeData;
+            IShapeDataViewModel shapeDataViewModel = fabricPiece.ShapeDataViewModel;
             foreach (IShapeSizeItemViewModel sizePart in shapeDataViewModel.SizeItemViewModels)
             {
                 // One single shape is added per size item; each starts at the same start point,
@@ -373,7 +373,7 @@ namespace Lanvemex.Components.Business
                 foreach (var shapeElement in singleShapeItem.ShapeElementViewModelCollection)
                 {
                     // Elements are matched across sizes by element key, not by reference.
-                    if(shapeElement.ElementKey.Key == shapeElementViewModel.Key.Key)
+                    if(shapeElement.Key.Key == shapeElementViewModel.Key.Key)
                     {
                         shapeElement.PseType = shapeElementType;
                         shapeElement.ShapeNumber = nextNumberInTypeForShapeElement;
@@ -421,7 +421,7 @@ namespace Lanvemex.Components.Business
                         break;
                     }
 
-                    if (shapeElement.ElementKey.Key == sourceShapeElementViewModel.Key.Key)
+                    if (shapeElement.Key.Key == sourceShapeElementViewModel.Key.Key)
                     {
                         var fillOptionsReference = shapeElement.GetDataEntity().FillOptionsReference;
                         // Fill options are copied into the target's own fill options object, which
@@ -429,7 +429,7 @@ namespace Lanvemex.Components.Business
                         sourceShapeElementViewModel.GetDataEntity().FillOptionsReference.CopyTo(fillOptionsReference);
                         shapeElement.ShapeNumber = sourceShapeElementViewModel.ShapeNumber;
                         shapeElement.PseType     = sourceShapeElementViewModel.PseType;
-                        shapeElement.Description = sourceShapeElementViewModel.Description;
+                        shapeElement.Name = sourceShapeElementViewModel.Name;
                     }
                 }
 

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: RWY.J(fabricPiece) is fabricPiece.GetSingleShapeViewModels():
+	/// RRV.2.cs walks every shape of a piece with it, as the readable RRV.cs does.
+	/// </summary>
+	internal static class RWY
+	{
+		public static IEnumerable<ISingleShapeViewModel> J(ITableItemFabricPieceViewModel fabricPiece)
+		{
+			return fabricPiece.GetSingleShapeViewModels();
+		}
+	}
+}
