@@ -41,6 +41,10 @@ namespace Lanvemex.Components.UI.Dialogs
 
         public Key16 Key { get; set; }
 
+        public int GradationIndex { get; set; }
+
+        public Key16 ParentStitchDensityKey { get; set; }
+
         public TableKind Kind { get; set; }
 
         /// <summary>
@@ -146,5 +150,11 @@ namespace Lanvemex.Components.UI.Dialogs
                 this.ItemChanged(this, e);
             }
         }
+
+        public Position<double> Position { get; set; }
+
+        public string BatchCode { get; set; }
+
+        public Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
     }
 }
