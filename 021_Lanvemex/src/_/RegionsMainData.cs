@@ -360,8 +360,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // Inserting or deleting rows clears the yarn feed warning on every region that has
                 // row metadata. The warnings are not recomputed in this branch.
-                if (message.Kind == StateDataChangedMessage.ChangeKind.InsertRows
-                    || message.Kind == StateDataChangedMessage.ChangeKind.DeleteRows)
+                if (message.Kind == StateDataChangedMessage.ChangeKind.SizeChanged)
                 {
                     // Regions without row metadata are skipped.
                     foreach (IDesignRegionData region in this.Regions.Cast<IDesignRegionData>())

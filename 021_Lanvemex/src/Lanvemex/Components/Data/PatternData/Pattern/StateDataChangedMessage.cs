@@ -104,7 +104,10 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
             // A technic state's row exchange (TechnicStateData.ExchangeRows): a change of the geometry and
             // of the rows' completeness.
             GeometryRelevantChange = 32768,
-            IncompleteRowsOrTablesRemoved = 65536
+            IncompleteRowsOrTablesRemoved = 65536,
+            // The design state's row data changes and deletions, after which its yarn feed warnings follow the changed kinds.
+            Changed = 131072,
+            Deleted = 262144
         }
     }
 }

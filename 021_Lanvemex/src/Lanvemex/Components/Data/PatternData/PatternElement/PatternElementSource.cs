@@ -33,4 +33,8 @@ public enum PatternElementSource : byte
     /// Made in the application itself (every pattern element but an advanced pattern, on load).
     /// </summary>
     Internal,
+    /// <summary>
+    /// Recolored automatically from the source element of an expanded state (the design region's recoloring).
+    /// </summary>
+    AutomaticRecolored,
 }

@@ -573,6 +573,11 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
 		/// <summary>Specifies the name of the current processing unit of the technical processing workflow.</summary>
 		TechnicalProcessingWorkflowCurrentPUName,
+
+		/// <summary>The pattern and the key of a design region, set outside its undo history.</summary>
+		PatternId,
+
+		Key,
 	} //enum DesignRegionDataProperties
 
 	/// <summary>Flags for row expansion.</summary>

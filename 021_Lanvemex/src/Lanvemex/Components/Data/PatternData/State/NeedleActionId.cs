@@ -560,7 +560,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Looks in the <see cref="IExpandedState" /> object for the <see cref="ITechnicStateData" /> object and consider technic stuff</summary>
     Technic,
     /// <summary>First try <see cref="Technic"/> and when doesn't find the <see cref="ControlDataSintral"/> it looks into <see cref="Design"/></summary>
-    TechnicOrDesign
+    TechnicOrDesign,
+    /// <summary>Looks in the selected design region only (the design state's yarn feed warnings)</summary>
+    SelectedRegion
   }
 
   /// <summary>Source data for a needle of a region. Encoding of SourceRegion-fields in NeedleData.SourceRow (0x000A0000)</summary>
