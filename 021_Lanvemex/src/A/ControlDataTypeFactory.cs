@@ -144,6 +144,14 @@ namespace A
                     return new IntarsiaBindingData();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.JacquardNumber:
                     return new JacquardNumberData();
+                // A row's uid, number and visual number, which a state's default control data
+                // hands out for a row that doesn't set them.
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.RowUid:
+                    return new Lanvemex.Vision.Data.Types.Control.ControlDataRowUid();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.RowNumber:
+                    return new Lanvemex.Vision.Data.Types.Control.ControlDataRowNumber();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.RowNumberVisual:
+                    return new Lanvemex.Vision.Data.Types.Control.ControlDataRowNumberVisual();
                 default:
                     // Reached for any kind without a case, including RegionInfo and out-of-range
                     // enum values.
