@@ -268,5 +268,17 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Kurvenparameter der Hauptlinie. </summary>
         [NotNull] 
         ICurveParameterRef CurveParameterForMainLine { get; }
+
+        /// <summary> Whether the line is shown (the stepping info lists only shown lines); kept as set, a new line is shown. </summary>
+        bool IsVisible { get; set; }
+
+        /// <summary> Whether the line is hidden: the other form of <see cref="IsVisible"/>. </summary>
+        bool IsHidden { get; }
+
+        /// <summary> How the line's dimension is given (the DXF export's; kept as set). </summary>
+        Lanvemex.Components.ViewModels.ShapeViewModels.DimensionType DimensionType { get; set; }
+
+        /// <summary> The type of the line (the DXF export's; kept as set). </summary>
+        ShapeLineType ShapeLineType { get; set; }
     }
 }
