@@ -257,7 +257,7 @@ namespace Lanvemex.Components.Business
                                 GNE.J(ref parameter, WZE.J(dimensioningClosure.dimensioning));
                                 MNE.J(ref parameter, KNE.J(concreteClosure.cdvm));
                                 INE.J(ref parameter, new double?(QNE.J(concreteClosure.cdvm)));
-                                J(parameter, sizeValues);
+                                CreateDimensioningWithSizes(parameter, sizeValues);
                                 continue;
                             }
 
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Business
                                     GNE.J(ref parameter, CUJ.J(68196) != 0);
                                     MNE.J(ref parameter, halfValue);
                                     INE.J(ref parameter, new double?(QNE.J(concreteClosure.cdvm)));
-                                    J(parameter, sizeValues);
+                                    CreateDimensioningWithSizes(parameter, sizeValues);
                                     continue;
                                 }
                             }
@@ -313,7 +313,7 @@ namespace Lanvemex.Components.Business
                                         GNE.J(ref parameter, CUJ.J(68208) != 0);
                                         MNE.J(ref parameter, halfValue);
                                         INE.J(ref parameter, new double?(QNE.J(concreteClosure.cdvm)));
-                                        J(parameter, sizeValues);
+                                        CreateDimensioningWithSizes(parameter, sizeValues);
                                     }
                                 }
                             }
@@ -336,7 +336,7 @@ namespace Lanvemex.Components.Business
                                     GNE.J(ref parameter, CUJ.J(68220) != 0);
                                     MNE.J(ref parameter, halfValue);
                                     INE.J(ref parameter, new double?(QNE.J(concreteClosure.cdvm)));
-                                    J(parameter, sizeValues);
+                                    CreateDimensioningWithSizes(parameter, sizeValues);
                                 }
                             }
                         }
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.Business
                                     GNE.J(ref parameter, CUJ.J(68236) != 0);
                                     MNE.J(ref parameter, halfValue);
                                     INE.J(ref parameter, new double?(QNE.J(concreteClosure.cdvm)));
-                                    J(parameter, sizeValues);
+                                    CreateDimensioningWithSizes(parameter, sizeValues);
                                 }
                             }
                         }
@@ -442,7 +442,7 @@ namespace Lanvemex.Components.Business
                             GNE.J(ref parameter, CUJ.J(68248) != 0);
                             MNE.J(ref parameter, KNE.J(concrete));
                             INE.J(ref parameter, new double?(QNE.J(concrete)));
-                            J(parameter, sizeValues);
+                            CreateDimensioningWithSizes(parameter, sizeValues);
                         }
                     }
                 }

@@ -41,10 +41,10 @@ namespace Lanvemex.Components.Business
             // NotYetSet before the attributes are set and the shapes refreshed. An early null
             // return skips that restore and leaves Ignore in place.
             this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
-            ITableRefFabricPiece itableRefFabricPiece = shapeCollectionViewModel.UqX.ExJ.ParentDataSource.hBE;
-            var newFabricPiece = itableRefFabricPiece.yE();
+            ITableRefFabricPiece itableRefFabricPiece = shapeCollectionViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
+            var newFabricPiece = itableRefFabricPiece.CreateItem();
 
-            newFabricPiece.rE = itableRefFabricPiece.AE.OBE();
+            newFabricPiece.Key = itableRefFabricPiece.GetNextFreeMainKey();
             var stringBuilder = new System.Text.StringBuilder(string.Empty);
             System.Text.StringBuilder stringBuilder1 = stringBuilder.Append(name);
             string suffix = string.Empty;
@@ -54,7 +54,7 @@ namespace Lanvemex.Components.Business
             // a duplicate.
             for (ushort i = 1; i < 60000; ++i)
             {
-                if (itableRefFabricPiece.Any((ITableItemRefFabricPiece a) => a.kE == stringBuilder.ToString() + suffix.ToString()))
+                if (itableRefFabricPiece.Any((ITableItemRefFabricPiece a) => a.Description == stringBuilder.ToString() + suffix.ToString()))
                 {
                     suffix = $" #{i}";
                 }
@@ -65,11 +65,11 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            newFabricPiece.mE = stringBuilder.ToString();
-            newFabricPiece.JE = SingleShapeKind.FabricPiece;
+            newFabricPiece.Description = stringBuilder.ToString();
+            newFabricPiece.ShapeKind = SingleShapeKind.FabricPiece;
             newFabricPiece.uE = this.ExportStringReader(StringId.UiDxfFileName);
             newFabricPiece.WE = this.ExportStringReader(StringId.UiObDescription);
-            newFabricPiece.fE = (ushort)quantity;
+            newFabricPiece.CountOfPiecesToKnit = (ushort)quantity;
             newFabricPiece.IE = shapeCollectionViewModel.wqX.ParentDataSource.Dr;
             var unionKeyOrId = newFabricPiece.QI;
             if (!unionKeyOrId.IsAssigned)
@@ -77,29 +77,29 @@ namespace Lanvemex.Components.Business
                 newFabricPiece.gE = this.ExportStringReader(StringId.UiFabricPieceName);
             }
 
-            itableRefFabricPiece.MX(newFabricPiece);
+            itableRefFabricPiece.Add(newFabricPiece);
             // The added piece is found again by the name chosen above. If no view model with that
             // name appears, the method returns null even though the table item was already added.
-            var fabricPieceViewModel = shapeCollectionViewModel.pqX.Where(aa => aa.kE == stringBuilder.ToString()).FirstOrDefault();
+            var fabricPieceViewModel = shapeCollectionViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(aa => aa.Description == stringBuilder.ToString()).FirstOrDefault();
             if (fabricPieceViewModel == null)
             {
                 return null;
             }
 
-            var gradingPointTable = fabricPieceViewModel.PJ.BE.KJ.oE;
-            var newGradingPoint = gradingPointTable.yE();
+            var gradingPointTable = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
+            var newGradingPoint = gradingPointTable.CreateItem();
             // The grading point's key is 5 minus the piece's MAX key. For example, MAX key 2 gives
             // key 3. A MAX key above 5 wraps around when cast to ushort.
-            newGradingPoint.jE = new Key16((ushort)(5 - fabricPieceViewModel.MAX.Key));
-            newGradingPoint.zE = fabricPieceViewModel.MAX;
+            newGradingPoint.Key = new Key16((ushort)(5 - fabricPieceViewModel.Key.Key));
+            newGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
             newGradingPoint.eI = false;
             newGradingPoint.YS = Guid.Empty;
 
-            bool gradingPointAdded = gradingPointTable.MDT(newGradingPoint);
+            bool gradingPointAdded = gradingPointTable.Add(newGradingPoint);
 
             this.WH(fabricPieceViewModel, leftEndPointTuples, rightEndPointTuples, mirror);
 
-            this.J(fabricPieceViewModel, HJV.First);
+            this.UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.All);
 
             this.arx.IgnoreMode = Ignore.None;
 
@@ -107,7 +107,7 @@ namespace Lanvemex.Components.Business
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.qJ);
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.oJ);
 
-            foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
+            foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
@@ -138,7 +138,7 @@ namespace Lanvemex.Components.Business
             this.arx.Uwb = fabricPieceViewModel.KqX;
             this.arx.IgnoreMode = newBaseCurve;
 
-            foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
+            foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }
@@ -151,10 +151,10 @@ namespace Lanvemex.Components.Business
             // key from the table's current hE value and uses the piece's MAX as zE.
             for (int iteratorNumber = 1; iteratorNumber < 4; iteratorNumber++)
             {
-                var gradingPoint = fabricPieceViewModel.JJ.BE.KJ.hBE.yE();
-                gradingPoint.jE = fabricPieceViewModel.JJ.BE.KJ.hBE.AE.hE;
-                gradingPoint.zE = fabricPieceViewModel.MAX;
-                bool added = fabricPieceViewModel.JJ.BE.KJ.hBE.MDT(gradingPoint);
+                var gradingPoint = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
+                gradingPoint.Key = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
+                gradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
+                bool added = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(gradingPoint);
                 newGradingPoints.Add(gradingPoint);
             }
 
@@ -179,12 +179,12 @@ namespace Lanvemex.Components.Business
 
             // Returns null when the background image cannot be resolved to a BitmapSource or
             // converted to a writeable bitmap. In that case nothing has been added to the pattern.
-            if (!(shapeCollectionViewModel.wqX.kdY.kUM(backgroundImageViewModel.SUM) is BitmapSource originalBitmap))
+            if (!(shapeCollectionViewModel.ShapeData.ImagePool.GetImage(backgroundImageViewModel.ImageKey) is BitmapSource originalBitmap))
             {
                 return null;
             }
 
-            var originalWriteableBitmap = originalBitmap.QM();
+            var originalWriteableBitmap = BitmapFactory.ConvertToPbgra32Format(originalBitmap);
 
             if (originalWriteableBitmap == null)
             {
@@ -371,16 +371,16 @@ namespace Lanvemex.Components.Business
 
             this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
 
-            ITableRefFabricPiece itableRefFabricPiece = shapeCollectionViewModel.UqX.ExJ.ParentDataSource.hBE;
-            var newFabricPiece = itableRefFabricPiece.yE();
+            ITableRefFabricPiece itableRefFabricPiece = shapeCollectionViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
+            var newFabricPiece = itableRefFabricPiece.CreateItem();
 
-            newFabricPiece.rE = itableRefFabricPiece.AE.OBE();
+            newFabricPiece.Key = itableRefFabricPiece.GetNextFreeMainKey();
             var stringBuilder = new System.Text.StringBuilder(string.Empty);
             var stringBuilder1 = stringBuilder.Append(title);
             string suffix = string.Empty;
             for (ushort i = 1; i < 60000; ++i)
             {
-                if (itableRefFabricPiece.Any((ITableItemRefFabricPiece a) => a.kE == stringBuilder.ToString() + suffix.ToString()))
+                if (itableRefFabricPiece.Any((ITableItemRefFabricPiece a) => a.Description == stringBuilder.ToString() + suffix.ToString()))
                 {
                     suffix = $" #{i}";
                 }
@@ -423,8 +423,8 @@ namespace Lanvemex.Components.Business
                 stitchDensityHandlerVM = stitchDensityHandler.FA(newStitchDensity);
             }
 
-            newFabricPiece.mE = stringBuilder.ToString();
-            newFabricPiece.JE = SingleShapeKind.Vectorized;
+            newFabricPiece.Description = stringBuilder.ToString();
+            newFabricPiece.ShapeKind = SingleShapeKind.Vectorized;
             // QE and DE both point to the same density, so the new piece always starts with one
             // density for both.
             newFabricPiece.QE = stitchDensityHandlerVM.KE;
@@ -437,25 +437,25 @@ namespace Lanvemex.Components.Business
                 newFabricPiece.gE = this.ExportStringReader(StringId.UiFabricPieceName);
             }
 
-            itableRefFabricPiece.MX(newFabricPiece);
-            var fabricPieceViewModel = shapeCollectionViewModel.pqX.Where(aaa => aaa.kE == stringBuilder.ToString()).FirstOrDefault();
+            itableRefFabricPiece.Add(newFabricPiece);
+            var fabricPieceViewModel = shapeCollectionViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(aaa => aaa.Description == stringBuilder.ToString()).FirstOrDefault();
             if (fabricPieceViewModel == null)
             {
                 return null;
             }
 
-            var gradingPointTable = fabricPieceViewModel.PJ.BE.KJ.oE;
-            var newGradingPoint = gradingPointTable.yE();
-            newGradingPoint.jE = new Key16((ushort)(5 - fabricPieceViewModel.MAX.Key));
-            newGradingPoint.zE = fabricPieceViewModel.MAX;
+            var gradingPointTable = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
+            var newGradingPoint = gradingPointTable.CreateItem();
+            newGradingPoint.Key = new Key16((ushort)(5 - fabricPieceViewModel.Key.Key));
+            newGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
             newGradingPoint.eI = false;
             newGradingPoint.YS = Guid.Empty;
 
-            bool gradingPointAdded = gradingPointTable.MDT(newGradingPoint);
+            bool gradingPointAdded = gradingPointTable.Add(newGradingPoint);
 
             this.WH(fabricPieceViewModel, leftSteppingHeights, rightSteppingHeights, mirror);
 
-            this.J(fabricPieceViewModel, HJV.First);
+            this.UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.All);
 
             this.arx.IgnoreMode = Ignore.None;
 
@@ -464,14 +464,14 @@ namespace Lanvemex.Components.Business
             // one image height below it.
             int widthOfFabric = originalWriteableBitmap.Width() / 2;
 
-            mirroredTargetPoint.SetPosition(widthOfFabric - leftRefPoint.X, leftRefPoint.Y - originalWriteableBitmap.Height());
-            mirroredRefPoint.SetPosition(backgroundImageViewModel.Gh.X + widthOfFabric, backgroundImageViewModel.Gh.Y + originalWriteableBitmap.Height());
+            mirroredTargetPoint = new Position<double>(widthOfFabric - leftRefPoint.X, leftRefPoint.Y - originalWriteableBitmap.Height());
+            mirroredRefPoint = new Position<double>(backgroundImageViewModel.Position.X + widthOfFabric, backgroundImageViewModel.Position.Y + originalWriteableBitmap.Height());
 
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.sJ);
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.qJ);
             this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.oJ);
 
-            foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
+            foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
 
@@ -479,7 +479,7 @@ namespace Lanvemex.Components.Business
                 // Only the shape whose HUM matches the current one in the collection moves the
                 // background image's reference and target points. Every shape gets the mirror
                 // reference point.
-                if (singleShapeViewModel.MqA.HUM == shapeCollectionViewModel.UdY.CBC.HUM)
+                if (singleShapeViewModel.ShapeSizeItemViewModel == shapeCollectionViewModel.GradingDataViewModel.SelectedShapeSizeViewModel)
                 {
                     backgroundImageViewModel.RefPoint = singleShapeViewModel.PIA.RefPoint;
                     backgroundImageViewModel.TargetPoint = mirroredTargetPoint;
@@ -493,12 +493,12 @@ namespace Lanvemex.Components.Business
         {
             // A single target point is widened into a 5 by 5 detection area that starts at that
             // point.
-            this.J(backGroundImage, fabricPiece, new Rect(targetPoint, new Size(5, 5)));
+            this.GenerateBgImageFromColor(backGroundImage, fabricPiece, new Rect(targetPoint, new Size(5, 5)));
         }
 
         public void CreateVectorizedShapeElement(ITableItemBackgroundImageViewModel backGroundImage, ITableItemFabricPieceViewModel fabricPiece, Rect detectArea)
         {
-            this.J(backGroundImage, fabricPiece, detectArea);
+            this.GenerateBgImageFromColor(backGroundImage, fabricPiece, detectArea);
         }
 
         internal void WH(ITableItemFabricPieceViewModel fabricPieceViewModel, List<Tuple<Position<double>, SteppingHeight>> leftEndPoints, List<Tuple<Position<double>, SteppingHeight>> rightEndPoints, bool mirror)
@@ -507,8 +507,8 @@ namespace Lanvemex.Components.Business
             bool isMixedMirrored = false;
             Position<double> position = new Position<double>();
             this.J(TableItemFabricPieceViewModel, isMixedMirrored, position, false);
-            List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> leftEndPointTuples = this.J(fabricPieceViewModel, leftEndPoints, ShapeElementType.First);
-            List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> rightEndPointTuples = this.J(fabricPieceViewModel, rightEndPoints, ShapeElementType.Last);
+            List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> leftEndPointTuples = this.GetGradingPoints(fabricPieceViewModel, leftEndPoints, ShapeElementType.First);
+            List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> rightEndPointTuples = this.GetGradingPoints(fabricPieceViewModel, rightEndPoints, ShapeElementType.Last);
 
             var mirroredPairs = new List<KeyValuePair<Key16, Key16>>();
 
@@ -528,7 +528,7 @@ namespace Lanvemex.Components.Business
                             position = rightEndPointTuples[j].Item2;
                             if (position.Y == mirroredLeftPosition.Y)
                             {
-                                mirroredPairs.Add(new KeyValuePair<Key16, Key16>(leftEndPointTuples[i].Item1.jE, rightEndPointTuples[j].Item1.jE));
+                                mirroredPairs.Add(new KeyValuePair<Key16, Key16>(leftEndPointTuples[i].Item1.Key, rightEndPointTuples[j].Item1.Key));
                                 break;
                             }
                         }
@@ -537,7 +537,7 @@ namespace Lanvemex.Components.Business
             }
 
             int newBatchNumber = 1;
-            foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
+            foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // Every shape is given the same batch number of 1 together with the full left and
                 // right grading-point lists.
@@ -551,18 +551,18 @@ namespace Lanvemex.Components.Business
                 foreach (var mirroredPair in mirroredPairs)
                 {
                     var aa = mirroredPair;
-                    ITableItemGradingPointViewModel pointMirroredFrom = fabricPieceViewModel.vA.FirstOrDefault(aaa => aaa.AE.jE == aa.Key);
-                    ITableItemGradingPointViewModel pointMirrored = fabricPieceViewModel.vA.FirstOrDefault(aa1 => aa1.AE.jE == aa.Value);
+                    ITableItemGradingPointViewModel pointMirroredFrom = fabricPieceViewModel.GetGradingPoints().FirstOrDefault(aaa => aaa.DataItem.Key == aa.Key);
+                    ITableItemGradingPointViewModel pointMirrored = fabricPieceViewModel.GetGradingPoints().FirstOrDefault(aa1 => aa1.DataItem.Key == aa.Value);
                     if (pointMirroredFrom != null && pointMirrored != null)
                     {
-                        bool g = this.arx.TWM.sdX.FHK(pointMirrored, pointMirroredFrom);
+                        bool g = this.arx.GradingPointBusiness.MirrorTo(pointMirrored, pointMirroredFrom);
                     }
                 }
             }
 
             // The final refresh of each shape runs after the mirror links, so the refreshed shapes
             // include them.
-            foreach (var singleShapeViewModel in fabricPieceViewModel.NJ)
+            foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
             }

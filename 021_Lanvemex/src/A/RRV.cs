@@ -37,7 +37,7 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     Dictionary<Key16, Key16> oldNewKeyPairs = new Dictionary<Key16, Key16>();
     ITableItemFabricPieceViewModel newFabricPiece = CreateFabricPieceCopy(sourceFabricPieceViewModel, description, oldNewKeyPairs);
     CopyDimensionings(sourceFabricPieceViewModel, newFabricPiece, oldNewKeyPairs);
-    J(newFabricPiece, (HJV) CUJ.J(67460));
+    UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(newFabricPiece, (FabricPieceRelationDataChangeKind) CUJ.J(67460));
     J(sourceFabricPieceViewModel.Pattern);
     patternBusiness.IgnoreMode = Ignore.Binding;
     foreach (ISingleShapeViewModel shape in newFabricPiece.GetSingleShapeViewModels())

@@ -239,15 +239,15 @@ namespace Lanvemex.Components.Business
                 }
                 else
                 {
-                    var colorItem = fabricPiecePattern.GetParentLayoutViewModel().GetColorTable().GetItems()
-                        .FirstOrDefault(item => colors.Contains(item.GetColor()));
+                    var colorItem = fabricPiecePattern.ShapeDataViewModel.TableColorViewModel.Items
+                        .FirstOrDefault(item => colors.Contains(item.Color));
                     if (colorItem != null)
-                        strokeLineTypeKey = colorItem.GetKey();
+                        strokeLineTypeKey = colorItem.Key;
                 }
             }
 
             GenerateShapesFromBgImage(fabricPiecePattern, offsetPosition, shapeElementType, steppingHeights, strokeLineTypeKey);
-            arx.UpdateLayout(fabricPiecePattern.GetParentLayoutViewModel());
+            arx.SerializeData(fabricPiecePattern.ShapeDataViewModel);
         }
         
         private List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> GetGradingPoints(ITableItemFabricPieceViewModel fabricPieceViewModel,
@@ -259,13 +259,13 @@ namespace Lanvemex.Components.Business
             {
                 if (rowIndex == 0 && shapeElementType != default(ShapeElementType)) continue;
 
-                var gradingPoint = fabricPieceViewModel.GetParentLayoutViewModel().GetPatternViewModel().GetRefGradingTable()
-                    .GetTableItemGradingPoints().CreateItem();
-                gradingPoint.RefGradingTable = fabricPieceViewModel.GetParentLayoutViewModel().GetPatternViewModel().GetRefGradingTable()
-                    .GetTableItemGradingPoints().RefGradingTable;
-                gradingPoint.Type = fabricPieceViewModel.GetStitchType();
-                var isCreated = fabricPieceViewModel.GetParentLayoutViewModel().GetPatternViewModel().GetRefGradingTable()
-                    .GetTableItemGradingPoints().AddItem(gradingPoint);
+                var gradingPoint = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData
+                    .TableGradingPoint.CreateItem();
+                gradingPoint.Key = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData
+                    .TableGradingPoint.GetNextFreeMainKey();
+                gradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
+                var isCreated = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData
+                    .TableGradingPoint.Add(gradingPoint);
                 gradingPoints.Add(Tuple.Create(gradingPoint, steppingHeights[rowIndex].Item1, steppingHeights[rowIndex].Item2));
 
             }

@@ -163,7 +163,7 @@ namespace Lanvemex.Components.Business
             // The mirror flag is passed as removeLeftSide: mirroring removes the left side,
             // copying the right side.
             ChangeOperation(innerPieceViewModel, mirror, false);
-            UpdateFabricPiece(innerPieceViewModel, UpdateMode.All);
+            UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(innerPieceViewModel, FabricPieceRelationDataChangeKind.All);
             ResetBimWorkflowInformation(innerPieceViewModel.ShapeSize);
             return innerPieceViewModel;
         }
@@ -358,7 +358,8 @@ namespace Lanvemex.Components.Business
                     arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
                     if (arx.Pieces.HasControlDimensionings(commonGradingPoint))
                     {
-                        arx.Pieces.Reference(tableGradingPointViewModel, pieceViewModel.OriginGradingPointViewModel, true, true);
+                        arx.GradingPointBusiness.JoinGradingPoints(pieceViewModel.OriginGradingPointViewModel, tableGradingPointViewModel, true);
+                        arx.GradingPointBusiness.JoinGradingPoints(pieceViewModel.OriginGradingPointViewModel, tableGradingPointViewModel, false);
                     }
                 }
                 // ToList takes a snapshot because ConnectDimensionings can change the dependency
@@ -403,22 +404,22 @@ namespace Lanvemex.Components.Business
             {
                 return;
             }
-            var dimensioningViewModels = gradingPointViewModel.ShapeSize.TableEntire.TableDimensioning.Dimensionings
-                .Where(dimensioning => dimensioning.ConcreteDimensions.Any(
-                    concrete => concrete.StartGradingPoint == gradingPointViewModel || concrete.EndGradingPoint == gradingPointViewModel))
+            var dimensioningViewModels = gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items
+                .Where(dimensioning => dimensioning.ConcreteDimensioningCollection.Any(
+                    concrete => concrete.StartGradingPointViewModel == gradingPointViewModel || concrete.EndGradingPointViewModel == gradingPointViewModel))
                 .ToList();
             foreach (var dimensioningViewModel in dimensioningViewModels)
             {
                 // Keyed by shape size Id; ToDictionary throws if two size-specific entries share
                 // an Id.
-                var sizeSpecificMeasurements = dimensioningViewModel.SizeSpecificDimensions.ToDictionary(
-                    sizeSpecific => sizeSpecific.ShapeSize.Id,
-                    sizeSpecific => sizeSpecific.Measurement);
+                var sizeSpecificMeasurements = dimensioningViewModel.SizeSpecificDimensioningCollection.ToDictionary(
+                    sizeSpecific => sizeSpecific.ShapeSizeId,
+                    sizeSpecific => sizeSpecific.CorrectionInCm);
                 // ToList takes a snapshot because concrete dimensions are removed inside the loop.
-                foreach (var concreteDimension in dimensioningViewModel.ConcreteDimensions.ToList().Where(concrete => !concrete.Ignore))
+                foreach (var concreteDimension in dimensioningViewModel.ConcreteDimensioningCollection.ToList().Where(concrete => !concrete.Ignore))
                 {
-                    var start = concreteDimension.StartGradingPoint;
-                    var end = concreteDimension.EndGradingPoint;
+                    var start = concreteDimension.StartGradingPointViewModel;
+                    var end = concreteDimension.EndGradingPointViewModel;
                     var parameter = default(NewDimensioningParameter);
                     // Vertical dimensions keep their length: cut points are swapped for their
                     // counterparts and the offset is negated, e.g. an offset of 5 becomes -5.
@@ -431,7 +432,7 @@ namespace Lanvemex.Components.Business
                         parameter.EndGradingPointViewModel = newEnd;
                         parameter.DimensioningOffsetInView = offset;
                         parameter.IsCopy = true;
-                        parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                        parameter.DimensioningFactor = concreteDimension.Factor;
                         parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                     }
                     else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide && arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide)
@@ -440,62 +441,60 @@ namespace Lanvemex.Components.Business
                         var cutEnd = arx.GradingPointBusiness.GetMirroredGradingPoint(end);
                         if (cutStart != null && cutEnd != null)
                         {
-                            arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                            arx.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimension });
                             parameter.StartGradingPointViewModel = cutStart;
                             parameter.EndGradingPointViewModel = cutEnd;
                             parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                            parameter.DimensioningFactor = concreteDimension.Factor;
                             parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                         }
                         else
                         {
-                            arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                            arx.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimension });
                         }
                     }
                     else if (start.IsOrigin || end.IsOrigin)
                     {
                         // This compares with the piece's origin object, not with IsOrigin.
                         var other = start == origin ? end : start;
-                        arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                        arx.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimension });
                         parameter.StartGradingPointViewModel = other;
                         parameter.EndGradingPointViewModel = origin;
                         parameter.DimensioningOffsetInView = concreteDimension.Offset;
                         parameter.IsCopy = true;
-                        parameter.TableItemMeasurementOrFormulaViewModel = concreteDimension.Measurement;
+                        parameter.DimensioningFactor = concreteDimension.Factor;
                         parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                     }
                     else if (arx.GradingPointBusiness.IsLocationLeftHalf(start) != arx.GradingPointBusiness.IsLocationLeftHalf(end) &&
-                             IsValidMeasurement(concreteDimension.Measurement))
+                             IsValidMeasurement(concreteDimension.Factor))
                     {
                         // Start and end are a cut pair: one dimension from the kept point to the
                         // origin replaces it.
                         if (arx.GradingPointBusiness.GetMirroredGradingPoint(start) == end)
                         {
                             var remaining = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? end : start;
-                            var halfMeasurement = concreteDimension.Measurement / 2;
+                            var halfMeasurement = concreteDimension.Factor / 2;
                             parameter.StartGradingPointViewModel = remaining;
                             parameter.EndGradingPointViewModel = origin;
                             parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.TableItemMeasurementOrFormulaViewModel = halfMeasurement;
+                            parameter.DimensioningFactor = halfMeasurement;
                             parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
                         }
                         else
                         {
                             var newStart = arx.GradingPointBusiness.IsLocationLeftHalf(start) == removeLeftSide ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
                             var newEnd = arx.GradingPointBusiness.IsLocationLeftHalf(end) == removeLeftSide ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
-                            var halfMeasurement = concreteDimension.Measurement / 2;
-                            arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, false, false);
+                            var halfMeasurement = concreteDimension.Factor / 2;
+                            arx.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimension });
                             parameter.StartGradingPointViewModel = origin;
                             parameter.EndGradingPointViewModel = newStart;
                             parameter.DimensioningOffsetInView = concreteDimension.Offset;
                             parameter.IsCopy = true;
-                            parameter.TableItemMeasurementOrFormulaViewModel = halfMeasurement;
+                            parameter.DimensioningFactor = halfMeasurement;
                             parameter.IsDimensioningHorizontal = dimensioningViewModel.IsHorizontal;
-                            parameter.Reference = dimensioningViewModel.IsFormula
-                                ? dimensioningViewModel.FormulaReference
-                                : dimensioningViewModel.MeasurementReference;
+                            parameter.TableItemMeasurementOrFormulaViewModel = dimensioningViewModel.MeasurementOrFormulaBaseViewModel;
                             // For non-paired points the remaining halves are created separately
                             // for the start and the end point.
                             if (newStart != null)
@@ -517,16 +516,44 @@ namespace Lanvemex.Components.Business
                     // The concrete dimension is removed in every branch that reaches here;
                     // parameter.Start stays null when no branch filled it, and then nothing is
                     // recreated.
-                    arx.DimensioningBusiness.RemoveConcreteDimension(concreteDimension, true, false);
+                    arx.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimension });
                     if (parameter.StartGradingPointViewModel != null)
                     {
-                        parameter.Reference = dimensioningViewModel.IsFormula
-                            ? dimensioningViewModel.FormulaReference
-                            : dimensioningViewModel.MeasurementReference;
+                        parameter.TableItemMeasurementOrFormulaViewModel = dimensioningViewModel.MeasurementOrFormulaBaseViewModel;
                         CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Creates the dimensioning the parameter describes and gives each shape size that the map
+        /// names by its id the size-specific correction in cm stored there.
+        /// </summary>
+        private ITableItemDimensioningViewModel CreateDimensioningWithSizes(NewDimensioningParameter parameter, Dictionary<Guid, double> sizeSpecificMeasurements)
+        {
+            var dimensioningViewModel = arx.MeasurementBusiness.AddDimensioning(parameter);
+            if (dimensioningViewModel == null)
+            {
+                return null;
+            }
+            foreach (var sizeSpecific in dimensioningViewModel.SizeSpecificDimensioningCollection.ToList())
+            {
+                if (sizeSpecificMeasurements.TryGetValue(sizeSpecific.ShapeSizeId, out var correction) && !correction.Equals(sizeSpecific.CorrectionInCm))
+                {
+                    arx.MeasurementBusiness.SetCorrectionInCm(dimensioningViewModel, sizeSpecific.ShapeSizeViewModel, correction);
+                }
+            }
+            return dimensioningViewModel;
+        }
+
+        /// <summary>
+        /// Whether a concrete dimension's factor can be halved onto the origin: a finite value
+        /// other than zero.
+        /// </summary>
+        private static bool IsValidMeasurement(double measurement)
+        {
+            return !double.IsNaN(measurement) && !double.IsInfinity(measurement) && measurement != 0;
         }
 
         #endregion ChangeOperation

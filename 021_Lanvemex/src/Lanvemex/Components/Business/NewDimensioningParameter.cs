@@ -158,5 +158,11 @@ namespace Lanvemex.Components.Business
 				updateRange = value;
 			}
 		}
+
+		/// <summary>
+		/// Gets or sets whether the new dimensioning copies one that exists (the fabric piece
+		/// business sets it where it moves a piece's dimensionings to the kept half).
+		/// </summary>
+		public bool IsCopy { get; set; }
 	}
 }

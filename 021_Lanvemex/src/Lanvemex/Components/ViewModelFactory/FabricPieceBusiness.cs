@@ -28,11 +28,11 @@ namespace Lanvemex.Components.Business
             }
             // The fabric piece row is added and filled before its grading points are checked, so a
             // duplicate grading point key throws after that row is already in the table.
-            ITableItemRefFabricPiece tableItemRefFabricPiece = shapeDataViewModel.Table.ExternTables.AddNewTableItemRefFabricPiece();
-            tableItemFabricPiece.FabricPieceTableItem.CopyTo(tableItemRefFabricPiece, true);
-            ITableItemFabricPieceViewModel newFabricPieceTableItemViewModel = shapeDataViewModel.Table.ExternTables.CreateViewModelInstance(tableItemRefFabricPiece);
+            ITableItemRefFabricPiece tableItemRefFabricPiece = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.CreateItem();
+            tableItemFabricPiece.DataItem.CopyTo(tableItemRefFabricPiece, true);
+            ITableItemFabricPieceViewModel newFabricPieceTableItemViewModel = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.AddItem(tableItemRefFabricPiece);
             // create new grading points for the fabric piece
-            foreach (var tableItemGradingPointViewModel in tableItemFabricPiece.TableItemGradingPoints)
+            foreach (var tableItemGradingPointViewModel in tableItemFabricPiece.GetGradingPoints())
             {
                 // The check runs point by point, so when a later key collides, the points copied
                 // before it stay in the table.
@@ -41,9 +41,9 @@ namespace Lanvemex.Components.Business
                 {
                     throw new ArgumentException(string.Format(Strings.GradingPointKeyMustNotExistingInTable, tableItemGradingPointViewModel.Key));
                 }
-                ITableItemRefGradingPoint tableItemGradingPoint = shapeDataViewModel.Table.GradingPointTables.AddNewTableItemRefGradingPoint();
+                ITableItemRefGradingPoint tableItemGradingPoint = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.CreateItem();
                 tableItemGradingPointViewModel.GradingPoint.CopyTo(tableItemGradingPoint, true);
-                ITableItemGradingPointViewModel tableItemGradingPointVm = shapeDataViewModel.Table.GradingPointTables.CreateViewModelInstance(tableItemGradingPoint);
+                ITableItemGradingPointViewModel tableItemGradingPointVm = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.AddItem(tableItemGradingPoint);
             }
             IStorageSchema storageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
             bool isArchiveContext = storageSchema.IsArchiveContext;
@@ -64,7 +64,7 @@ namespace Lanvemex.Components.Business
                 shapeSizeItemViewModel.Assortment.Add(singleShape);
                 // Only sizes where a view model is found for the new fabric piece have their shape
                 // inserted through the single shape business.
-                if (newFabricPieceTableItemViewModel.FindSingleShapeViewModel(shapeSizeItemViewModel) is ISingleShapeViewModel singleShapeViewModel)
+                if (newFabricPieceTableItemViewModel.GetSingleShapeViewModel(shapeSizeItemViewModel) is ISingleShapeViewModel singleShapeViewModel)
                 {
                     arx.SingleShapeBusiness.InsertSingleShape(singleShapeViewModel, true, false);
                 }
@@ -133,15 +133,15 @@ namespace Lanvemex.Components.Business
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.ShapeKind);
                     // A change of kind or position also changes dependent tables, so those are
                     // rebuilt after the shapes are synced.
-                    arx.UpdateDependingTables(fabricPieceViewModel.ShapeDataViewModel);
+                    arx.UpdateKnittingRangePlacements(fabricPieceViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefFabricPieceProperties.PosX:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Position);
-                    arx.UpdateDependingTables(fabricPieceViewModel.ShapeDataViewModel);
+                    arx.UpdateKnittingRangePlacements(fabricPieceViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefFabricPieceProperties.PosY:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Position);
-                    arx.UpdateDependingTables(fabricPieceViewModel.ShapeDataViewModel);
+                    arx.UpdateKnittingRangePlacements(fabricPieceViewModel.ShapeDataViewModel);
                     break;
                 case TableItemRefFabricPieceProperties.IsSingleShapeSymmetrical:
                     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(fabricPieceViewModel, FabricPieceRelationDataChangeKind.Symmetry);
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.Business
                     {
                         arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                     }
-                    arx.UpdateDependingTables(fabricPieceViewModel.ShapeDataViewModel);
+                    arx.UpdateKnittingRangePlacements(fabricPieceViewModel.ShapeDataViewModel);
                     break;
                 // Protection rows are synced field by field in three calls and then the relation
                 // data is recomputed.
@@ -251,16 +251,27 @@ namespace Lanvemex.Components.Business
             }
         }
 
+        /// <summary>
+        /// Whether one of the dimensioning's concrete dimensionings runs between the two grading
+        /// points, in either direction.
+        /// </summary>
+        private static bool IncludeBothGradingPoints(ITableItemDimensioningViewModel dimensioning, ITableItemGradingPointViewModel gradingPoint1, ITableItemGradingPointViewModel gradingPoint2)
+        {
+            return dimensioning.ConcreteDimensioningCollection.Any(concrete =>
+                (concrete.StartGradingPointViewModel == gradingPoint1 && concrete.EndGradingPointViewModel == gradingPoint2) ||
+                (concrete.StartGradingPointViewModel == gradingPoint2 && concrete.EndGradingPointViewModel == gradingPoint1));
+        }
+
         internal bool IsFoldingPiece(ITableItemGradingPointViewModel gradingPoint1, ITableItemGradingPointViewModel gradingPoint2, bool isHorizontal)
         {
-            IList<ITableItemDimensioningViewModel> concreteDimensiongs = arx.GradingPointBusiness.GetTableItemDimensioningByTwoGradingPoints(gradingPoint1);
+            IList<ITableItemDimensioningViewModel> concreteDimensiongs = arx.GradingPointBusiness.GetDimensionings(gradingPoint1);
             // Only dimensionings in the requested direction that include both grading points are
             // considered. Horizontal uses IsHorizontal and vertical uses IsOrdinate.
-            foreach ( var dimensiong in concreteDimensiongs.Where(dimensiong => isHorizontal ? dimensiong.IsHorizontal == isHorizontal && dimensiong.IncludeBothGradingPoints(gradingPoint1, gradingPoint2) : dimensiong.IsOrdinate == !isHorizontal && dimensiong.IncludeBothGradingPoints(gradingPoint1, gradingPoint2)))
+            foreach ( var dimensiong in concreteDimensiongs.Where(dimensiong => isHorizontal ? dimensiong.IsHorizontal == isHorizontal && IncludeBothGradingPoints(dimensiong, gradingPoint1, gradingPoint2) : !dimensiong.IsHorizontal == !isHorizontal && IncludeBothGradingPoints(dimensiong, gradingPoint1, gradingPoint2)))
             {
                 // A dimensioning counts as a fold only when at least one of its concrete
                 // dimensionings is not a backup.
-                if (dimensiong.ConcreteDimensioningViewModel.Any(dim => !dim.IsBackup))
+                if (dimensiong.ConcreteDimensioningCollection.Any(dim => !dim.IsBackup))
                 {
                     return true;
                 }
@@ -273,12 +284,12 @@ namespace Lanvemex.Components.Business
 
          internal ITableItemFabricPieceViewModel DuplicateFabricPiece(IShapeDataViewModel shapeDataViewModel, bool isHorizontal, Position<double> duplicateRotationPointen)
         {
-            ITableRefFabricPiece externTable = shapeDataViewModel.Table.ExternTables.TableRefFabricPiece;
-            ITableItemRefFabricPiece newFabricPieceTableItem = externTable.CreateTableItem();
+            ITableRefFabricPiece externTable = shapeDataViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
+            ITableItemRefFabricPiece newFabricPieceTableItem = externTable.CreateItem();
         
             // The name is a new GUID plus "FTI" and one more than the count of fabric pieces of
             // the same type, e.g. with two pieces of that type the suffix is "FTI3".
-            newFabricPieceTableItem.Key = externTable.NextFreeKey;
+            newFabricPieceTableItem.Key = externTable.GetNextFreeMainKey();
             newFabricPieceTableItem.SlaveDesignNo = Guid.NewGuid().ToString();
             IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.ShapeKind.Equals(newFabricPieceTableItem.Type));
             newFabricPieceTableItem.SlaveDesignNo = newFabricPieceTableItem.SlaveDesignNo + "FTI" + (tableItems.Count() + 1);
@@ -294,7 +305,7 @@ namespace Lanvemex.Components.Business
             }
             IStartDataRef startData = newFabricPieceTableItem.StartData;
             shapeDataViewModel.ShapeData.Garment.GeneralInfo.Start.CopyTo(startData);
-            bool isInserted = externTable.InsertOrUpdate(newFabricPieceTableItem);
+            bool isInserted = externTable.Add(newFabricPieceTableItem);
 
             // A null is returned when the inserted item has no view model, and then no grading
             // points are created.
@@ -307,7 +318,7 @@ namespace Lanvemex.Components.Business
             CreateDuplicationGradingPoints(newFabricPieceTableItemVM, isHorizontal);
             // The ushort maximum marks the new fabric piece for a relation update after
             // duplication.
-            newFabricPieceTableItemVM.FabricPieceTableItem.UpdateRelationAfterDuplicate = new Key16(ushort.MaxValue);
+            newFabricPieceTableItemVM.DataItem.UpdateRelationAfterDuplicate = new Key16(ushort.MaxValue);
             return newFabricPieceTableItemVM;
 
         }
@@ -321,7 +332,7 @@ namespace Lanvemex.Components.Business
         internal static void UpdateShapeElementOffsetValues(IShapeDataViewModel shapeDataViewModel)
         {
             double strokeThickness = shapeDataViewModel.Table.Layout.StrokeThickness;
-            var singleShapeViewModels = shapeDataViewModel.Items.SelectMany(shapeSize => shapeSize.SingleShapeViewModels);
+            var singleShapeViewModels = shapeDataViewModel.Items.SelectMany(shapeSize => shapeSize.SingleShapeCollection);
             foreach (var singleShapeViewModel in singleShapeViewModels)
             {
                 singleShapeViewModel.StrokeThickness = strokeThickness;
@@ -411,8 +422,8 @@ namespace Lanvemex.Components.Business
 
         private void CreateDuplicationGradingPoints(ITableItemFabricPieceViewModel fabricPieceViewModel, bool isHorizontal)
         {
-            ITableRefGradingPoint gradingPointTable = fabricPieceViewModel.ShapeDataViewModel.Table.GradingPointTables.TableRefGradingPoint;
-            ITableItemRefGradingPoint duplicationPoint = gradingPointTable.CreateTableItem();
+            ITableRefGradingPoint gradingPointTable = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
+            ITableItemRefGradingPoint duplicationPoint = gradingPointTable.CreateItem();
             Key16 fabricPieceKey = fabricPieceViewModel.Key;
             // The duplication point's key mirrors the fabric piece key from the top of the ushort
             // range, e.g. fabric piece key 5 gives 65530, so each fabric piece gets its own
@@ -422,22 +433,22 @@ namespace Lanvemex.Components.Business
             duplicationPoint.FabricPieceKey = fabricPieceViewModel.Key;
             duplicationPoint.IsDuplicationPoint = true;
             duplicationPoint.Guid = Guid.Empty;
-            gradingPointTable.InsertOrUpdate(duplicationPoint);
+            gradingPointTable.Add(duplicationPoint);
             // A horizontal duplication creates one pair of symmetry-partner grading points, any
             // other creates two pairs.
             int pairCount = isHorizontal ? 1 : 2;
             for (int index = 0; index < pairCount; index++)
             {
-                ITableItemRefGradingPoint firstGradingPoint = gradingPointTable.CreateTableItem();
+                ITableItemRefGradingPoint firstGradingPoint = gradingPointTable.CreateItem();
                 // Each point is inserted before the next key is requested, so the second
                 // GetNextFreeKey call sees the first point as taken and returns a different key.
                 firstGradingPoint.Key = gradingPointTable.GetNextFreeKey();
                 firstGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
-                gradingPointTable.InsertOrUpdate(firstGradingPoint);
-                ITableItemRefGradingPoint secondGradingPoint = gradingPointTable.CreateTableItem();
+                gradingPointTable.Add(firstGradingPoint);
+                ITableItemRefGradingPoint secondGradingPoint = gradingPointTable.CreateItem();
                 secondGradingPoint.Key = gradingPointTable.GetNextFreeKey();
                 secondGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
-                gradingPointTable.InsertOrUpdate(secondGradingPoint);
+                gradingPointTable.Add(secondGradingPoint);
                 // The partner links point both ways, Forward from the first point to the second
                 // and Backward from the second to the first, so either point of a pair leads to
                 // the other.

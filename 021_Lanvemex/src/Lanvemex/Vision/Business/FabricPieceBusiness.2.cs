@@ -58,10 +58,10 @@ namespace Lanvemex.Components.Business
             ITableRefShapeLine tableClipStartedLine = tempSingleShape.ShapeLineTable;
 
             //始点をずらす図形エレメント（この中に始点エレメントもある）
-            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.Location == LineLocation.ClipStart))
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.LineLocationForMainLine == LineLocation.ClipStart))
             {
                 ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
-                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
+                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
                 objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
@@ -70,12 +70,12 @@ namespace Lanvemex.Components.Business
                 // X is negated and Y kept, which puts the clip-start run on the left of the
                 // origin. Example: DeltaX 100, DeltaY 50, ImportRatio 0.1, table width 200 and
                 // height 100 give a step of (-0.05, 0.05).
-                double doubleTransRatioX = -smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
-                double doubleTransRationY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+                double doubleTransRatioX = -smallShapeElements.LineSizeXInStitches * doubleImportRatio / doublePiecePointTableWidth;
+                double doubleTransRationY = smallShapeElements.LineSizeYInStitches * doubleImportRatio / doublePiecePointTableHeight;
 
                 //点の座標を「マイナス」する。「マイナス」する理由は左下を原点とできるようにするため。
-                posComparison.X = posComparison.X - smallShapeElements.DeltaX;
-                posComparison.Y = posComparison.Y + smallShapeElements.DeltaY;
+                posComparison.X = posComparison.X - smallShapeElements.LineSizeXInStitches;
+                posComparison.Y = posComparison.Y + smallShapeElements.LineSizeYInStitches;
 
                 posStartedLine.X = posStartedLine.X + doubleTransRatioX;
                 posStartedLine.Y = posStartedLine.Y + doubleTransRationY;
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.Business
                 // extra closing line is placed here.
                 posDiffRendering = posStartedLine;
 
-                smallShapeElements.Position = posStartedLine;
+                smallShapeElements.AbsolutePositionInCm = posStartedLine;
             }
 
             // The remaining lines are walked from the origin again, this time adding deltas
@@ -94,25 +94,25 @@ namespace Lanvemex.Components.Business
             Position<int> posComparisonRest = new Position<int>() { X = 0, Y = 0 };
 
             //始点を動かしたことによって出た「すき間」を埋める処理
-            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.Location != LineLocation.ClipStart))
+            foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.LineLocationForMainLine != LineLocation.ClipStart))
             {
                 ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
-                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
+                objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
                 objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                 smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
-                double doubleTransRatioX = smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
-                double doubleTransRationY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+                double doubleTransRatioX = smallShapeElements.LineSizeXInStitches * doubleImportRatio / doublePiecePointTableWidth;
+                double doubleTransRationY = smallShapeElements.LineSizeYInStitches * doubleImportRatio / doublePiecePointTableHeight;
 
-                posComparisonRest.X = posComparisonRest.X + smallShapeElements.DeltaX;
-                posComparisonRest.Y = posComparisonRest.Y + smallShapeElements.DeltaY;
+                posComparisonRest.X = posComparisonRest.X + smallShapeElements.LineSizeXInStitches;
+                posComparisonRest.Y = posComparisonRest.Y + smallShapeElements.LineSizeYInStitches;
 
                 posStartedLine.X = posStartedLine.X + doubleTransRatioX;
                 posStartedLine.Y = posStartedLine.Y + doubleTransRationY;
 
-                smallShapeElements.Position = posStartedLine;
+                smallShapeElements.AbsolutePositionInCm = posStartedLine;
             }
 
             // The two integer sums are compared: the clip-start run summed X as negative deltas,
@@ -123,13 +123,13 @@ namespace Lanvemex.Components.Business
             {
                 ITableItemRefShapeLine newLine = tableClipStartedLine.CreateItem();
                 newLine.Key = tableClipStartedLine.CreateNewKey();
-                newLine.Location = LineLocation.ClipStart;
+                newLine.LineLocationForMainLine = LineLocation.ClipStart;
                 tableClipStartedLine.Add(newLine);
                 tempSingleShape.BaseShapeElement.AddLineKey(newLine.Key);
-                newLine.Position = posDiffRendering;
+                newLine.AbsolutePositionInCm = posDiffRendering;
 
                 ITableItemRefGradingPoint objTableItemGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
-                objTableItemGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
+                objTableItemGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
                 objTableItemGradingPoint.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objTableItemGradingPoint);
 
@@ -151,13 +151,12 @@ namespace Lanvemex.Components.Business
                 {
                     // The position comes from the temporary line. Control points and docking are
                     // cleared, so nothing carries over from the imported data.
-                    Key16 newLineKey = this.shapeLineBusiness.AddLine(shapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.Location, true);
+                    Key16 newLineKey = this.shapeLines.InsertMainLine(shapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.LineLocationForMainLine, true);
                     ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                     newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                     newLine.ResetControlPoints();
                     newLine.ResetDocking();
-                    newLine.PositionX = tmpShapeLine.Position.X;
-                    newLine.PositionY = tmpShapeLine.Position.Y;
+                    newLine.AbsolutePositionInCm = tmpShapeLine.AbsolutePositionInCm;
                     newLine.LineType = tmpShapeLine.LineType;
                     // Linking the counterpart lets edits on the temporary line be tracked onto
                     // each size's copy. If there are several sizes, the last one linked is the one
@@ -171,8 +170,8 @@ namespace Lanvemex.Components.Business
                     {
                         ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark[shapeMarkKeys[index]];
                         ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
-                        newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
-                        newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
+                        newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.GetNextFreeKey();
+                        newShapeMark.ShapeMarkKind = ShapeMarkKind.AdditionalPoint;
                         sinShapeVM.SingleShape.TableShapeMark.Add(newShapeMark);
                         sourceShapeMark.CopyTo(newShapeMark, true);
                         newLine.AddShapeMarkKey(newShapeMark.Key);
@@ -207,7 +206,7 @@ namespace Lanvemex.Components.Business
                 // for elements made only of ClipStart lines.
                 if (shapeElement.GradingPointKeys.Length >= 1)
                 {
-                    if (!shapeElement.ShapeLinesRef.All(line => line.Location == LineLocation.ClipStart))
+                    if (!shapeElement.ShapeLinesRef.All(line => line.LineLocationForMainLine == LineLocation.ClipStart))
                     {
                         // When the element has only one grading point, a closing line is added
                         // whose delta is the negative sum of all deltas, so the outline returns to
@@ -215,16 +214,16 @@ namespace Lanvemex.Components.Business
                         // (-30, 10).
                         if (shapeElement.GradingPointKeys.Length == 1)
                         {
-                            LineLocation closingLocation = shapeElement.ShapeLinesRef.First(line => line.Location != LineLocation.ClipStart).Location;
+                            LineLocation closingLocation = shapeElement.ShapeLinesRef.First(line => line.LineLocationForMainLine != LineLocation.ClipStart).Location;
                             Key16 lastGradingPointKey = shapeElement.GradingPointKeys.Last();
-                            int sumDeltaX = shapeElement.ShapeLinesRef.Sum(line => line.DeltaX);
-                            int sumDeltaY = shapeElement.ShapeLinesRef.Sum(line => line.DeltaY);
+                            int sumDeltaX = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeXInStitches);
+                            int sumDeltaY = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeYInStitches);
 
                             ITableItemRefShapeLine closingLine = tableClipStartedLine.CreateItem();
                             closingLine.Key = tableClipStartedLine.CreateNewKey();
-                            closingLine.Location = closingLocation;
-                            closingLine.DeltaX = -sumDeltaX;
-                            closingLine.DeltaY = -sumDeltaY;
+                            closingLine.LineLocationForMainLine = closingLocation;
+                            closingLine.LineSizeXInStitches = -sumDeltaX;
+                            closingLine.LineSizeYInStitches = -sumDeltaY;
                             closingLine.BasePosition = closingLine.Position;
                             tableClipStartedLine.Add(closingLine);
                             shapeElement.InsertLineKey(closingLine.Key, lastGradingPointKey, true);
@@ -236,40 +235,40 @@ namespace Lanvemex.Components.Business
                         posElementStart = new Position<double>(doubleStartX, shapeElement.ElementAnchorRef.Offset.Y * doubleImportRatio / doublePiecePointTableHeight);
                         posStartedLine = posElementStart;
 
-                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.Location == LineLocation.ClipStart))
+                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.LineLocationForMainLine == LineLocation.ClipStart))
                         {
                             ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
-                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
+                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
                             objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                             targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                             smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
-                            double doubleTransRatioX = -smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
-                            double doubleTransRatioY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+                            double doubleTransRatioX = -smallShapeElements.LineSizeXInStitches * doubleImportRatio / doublePiecePointTableWidth;
+                            double doubleTransRatioY = smallShapeElements.LineSizeYInStitches * doubleImportRatio / doublePiecePointTableHeight;
 
                             posStartedLine = new Position<double>(posStartedLine.X + doubleTransRatioX, posStartedLine.Y + doubleTransRatioY);
-                            smallShapeElements.Position = posStartedLine;
+                            smallShapeElements.AbsolutePositionInCm = posStartedLine;
                         }
 
                         posStartedLine = posElementStart;
 
-                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.Location != LineLocation.ClipStart))
+                        foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.LineLocationForMainLine != LineLocation.ClipStart))
                         {
                             ITableItemRefGradingPoint objATableItemRefGradingPoint2 = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
-                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
+                            objATableItemRefGradingPoint2.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
                             objATableItemRefGradingPoint2.FabricPieceKey = targetFabricPieceViewModel.Key;
                             targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(objATableItemRefGradingPoint2);
 
                             smallShapeElements.GradingPointKey = objATableItemRefGradingPoint2.Key;
 
-                            double doubleTransRatioX = smallShapeElements.DeltaX * doubleImportRatio / doublePiecePointTableWidth;
-                            double doubleTransRatioY = smallShapeElements.DeltaY * doubleImportRatio / doublePiecePointTableHeight;
+                            double doubleTransRatioX = smallShapeElements.LineSizeXInStitches * doubleImportRatio / doublePiecePointTableWidth;
+                            double doubleTransRatioY = smallShapeElements.LineSizeYInStitches * doubleImportRatio / doublePiecePointTableHeight;
 
                             // The position is set before the step is added, so each line starts
                             // where the previous one ended. The clip-start loop above does the
                             // opposite: it steps first and then assigns.
-                            smallShapeElements.Position = posStartedLine;
+                            smallShapeElements.AbsolutePositionInCm = posStartedLine;
                             posStartedLine = new Position<double>(posStartedLine.X + doubleTransRatioX, posStartedLine.Y + doubleTransRatioY);
                         }
 
@@ -288,15 +287,14 @@ namespace Lanvemex.Components.Business
                             newShapeElement.MirrorType = ShapeMirrorType.AllMirror;
                             sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
 
-                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.Location != LineLocation.ClipStart))
+                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.LineLocationForMainLine != LineLocation.ClipStart))
                             {
-                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.Location, true);
+                                Key16 newLineKey = this.shapeLines.InsertMainLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.LineLocationForMainLine, true);
                                 ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                                 newLine.ResetControlPoints();
                                 newLine.ResetDocking();
-                                newLine.PositionX = tmpShapeLine.Position.X;
-                                newLine.PositionY = tmpShapeLine.Position.Y;
+                                newLine.AbsolutePositionInCm = tmpShapeLine.AbsolutePositionInCm;
                                 newLine.LineType = tmpShapeLine.LineType;
                                 tmpShapeLine.SetCounterpart(newLine);
 
@@ -305,8 +303,8 @@ namespace Lanvemex.Components.Business
                                 {
                                     ITableItemRefShapeMark sourceShapeMark = tempSingleShape.TableShapeMark[shapeMarkKeys[index]];
                                     ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
-                                    newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
-                                    newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
+                                    newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.GetNextFreeKey();
+                                    newShapeMark.ShapeMarkKind = ShapeMarkKind.AdditionalPoint;
                                     sinShapeVM.SingleShape.TableShapeMark.Add(newShapeMark);
                                     sourceShapeMark.CopyTo(newShapeMark, true);
                                     // Unlike the outline copy above, this adds the source mark's
@@ -318,24 +316,23 @@ namespace Lanvemex.Components.Business
                             // ClipStart lines are appended in reverse and added as Self, so they
                             // follow on from the end of the other lines and walk back toward the
                             // anchor.
-                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.Location == LineLocation.ClipStart).Reverse())
+                            foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.LineLocationForMainLine == LineLocation.ClipStart).Reverse())
                             {
-                                Key16 newLineKey = this.shapeLineBusiness.AddLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, LineLocation.Self, true);
+                                Key16 newLineKey = this.shapeLines.InsertMainLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, LineLocation.Self, true);
                                 ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
                                 newLine.ResetControlPoints();
                                 newLine.ResetDocking();
-                                newLine.PositionX = tmpShapeLine.Position.X;
-                                newLine.PositionY = tmpShapeLine.Position.Y;
+                                newLine.AbsolutePositionInCm = tmpShapeLine.AbsolutePositionInCm;
                                 newLine.LineType = tmpShapeLine.LineType;
                                 tmpShapeLine.SetCounterpart(newLine);
                             }
 
                             IShapeElementAnchorRef tmpIShapeElementAnchorRef = newShapeElement.ElementAnchorRef;
 
-                            if (this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, LineLocation.ClipStart, true) == null)
+                            if (this.shapeLines.GetFirstLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, LineLocation.ClipStart, true) == null)
                             {
-                                this.shapeLineBusiness.FindLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, LineLocation.ClipEnd, true);
+                                this.shapeLines.GetFirstLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, LineLocation.ClipEnd, true);
                             }
 
                             // The element is docked from the size's first grading point to its own
@@ -355,36 +352,35 @@ namespace Lanvemex.Components.Business
 
             // The marks get their grading points and scaled positions first, because the per-size
             // copies below read GradingPointKey and Position from them.
-            foreach (ITableItemRefShapeMark shapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
+            foreach (ITableItemRefShapeMark shapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint))
             {
                 ITableItemRefGradingPoint markGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
-                markGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateNewKey();
+                markGradingPoint.Key = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.GetNextFreeMainKey();
                 markGradingPoint.FabricPieceKey = targetFabricPieceViewModel.Key;
                 targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.Add(markGradingPoint);
                 shapeMark.GradingPointKey = markGradingPoint.Key;
 
                 double doubleMarkX = shapeMark.ImportedPosition.X * doubleImportRatio / doublePiecePointTableWidth;
-                shapeMark.Position = new Position<double>(doubleMarkX, shapeMark.ImportedPosition.Y * doubleImportRatio / doublePiecePointTableHeight);
+                shapeMark.AbsolutePositionInCm = new Position<double>(doubleMarkX, shapeMark.ImportedPosition.Y * doubleImportRatio / doublePiecePointTableHeight);
             }
 
             foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
-                foreach (ITableItemRefShapeMark sourceShapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint))
+                foreach (ITableItemRefShapeMark sourceShapeMark in ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint))
                 {
                     ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
-                    newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.CreateNewKey();
+                    newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.GetNextFreeKey();
                     sinShapeVM.ShapeMarks.CreateViewModel(newShapeMark);
-                    newShapeMark.Kind = ShapeMarkKind.AdditionalPoint;
+                    newShapeMark.ShapeMarkKind = ShapeMarkKind.AdditionalPoint;
                     newShapeMark.GradingPointKey = sourceShapeMark.GradingPointKey;
                     sourceShapeMark.SetCounterpart(newShapeMark);
-                    newShapeMark.PositionX = sourceShapeMark.Position.X;
-                    newShapeMark.PositionY = sourceShapeMark.Position.Y;
+                    newShapeMark.AbsolutePositionInCm = sourceShapeMark.AbsolutePositionInCm;
                 }
             }
 
             if (tempSingleShape.BaseShapeElement.IllustratorMirror == IllustratorMirror.Open)
             {
-                List<Key16> gpKeysToMirror = ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.Kind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
+                List<Key16> gpKeysToMirror = ((IEnumerable<ITableItemRefShapeMark>)tempSingleShape.TableShapeMark).Where(mark => mark.ShapeMarkKind == ShapeMarkKind.AdditionalPoint).Select(mark => mark.GradingPointKey).ToList();
 
                 if (gpKeysToMirror.Count > 0)
                 {

@@ -81,45 +81,45 @@ namespace Lanvemex.Components.Business
 
                     // The formula table is copied to a list first because AddNewFormula adds to
                     // this table while it is being walked.
-                    var originalDimensionings = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.DimensioningTable.FormulaTable.ToList();
+                    var originalDimensionings = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.ToList();
 
                     foreach(var originalDimensioning in originalDimensionings)
                     {
-                        var reference = originalDimensioning.Reference;
+                        var reference = originalDimensioning.MeasurementOrFormulaBaseViewModel;
                         // A dimension line is copied only when both its ends were copied, so no
                         // new dimensioning points at an original grading point.
-                        foreach(var item in originalDimensioning.DimensionLines.Where(
-                            x => existingNewGpPairs.ContainsKey(x.StartPointKey) &&
-                                 existingNewGpPairs.ContainsKey(x.EndPointKey)).ToList())
+                        foreach(var item in originalDimensioning.ConcreteDimensioningCollection.Where(
+                            x => existingNewGpPairs.ContainsKey(x.StartGradingPointKey) &&
+                                 existingNewGpPairs.ContainsKey(x.EndGradingPointKey)).ToList())
                         {
-                            var startKey = existingNewGpPairs[item.StartPointKey];
-                            var endKey = existingNewGpPairs[item.EndPointKey];
+                            var startKey = existingNewGpPairs[item.StartGradingPointKey];
+                            var endKey = existingNewGpPairs[item.EndGradingPointKey];
                             var newStartGradingPoint = originalTable.Items.FirstOrDefault(x => x.Key == startKey);
                             var newEndGradingPoint = originalTable.Items.FirstOrDefault(x => x.Key == endKey);
 
                             var dimensioningParameter = new NewDimensioningParameter()
                             {
-                                RefTableItem = reference,
-                                StartGradingPoint = newStartGradingPoint,
-                                EndGradingPoint = newEndGradingPoint,
-                                Cutline = originalDimensioning.CutLineType,
-                                SizeKey = item.SizeKey,
-                                Value = item.Value
+                                TableItemMeasurementOrFormulaViewModel = reference,
+                                StartGradingPointViewModel = newStartGradingPoint,
+                                EndGradingPointViewModel = newEndGradingPoint,
+                                IsDimensioningHorizontal = originalDimensioning.IsHorizontal,
+                                DimensioningOffsetInView = item.Offset,
+                                DimensioningFactor = item.Factor
                             };
-                            var newDimensioningViewModel = _application.DimensioningBusiness.AddNewFormula(dimensioningParameter);
+                            var newDimensioningViewModel = _application.MeasurementBusiness.AddDimensioning(dimensioningParameter);
                             if (newDimensioningViewModel != null)
                             {
                                 // The new formula starts from the values passed in; each size
                                 // whose value differs from the source is then overwritten, so all
                                 // sizes match the source.
-                                foreach (var size in originalDimensioning.SizeSpecificFormulas)
+                                foreach (var size in originalDimensioning.SizeSpecificDimensioningCollection)
                                 {
-                                    var shapeSize = size.ShapeSize;
-                                    double existingValue = newDimensioningViewModel.SizeSpecificFormulas.First(x => x.ShapeSize == shapeSize).Value;
-                                    if (!existingValue.Equals(size.Value))
+                                    var shapeSize = size.ShapeSizeViewModel;
+                                    double existingValue = newDimensioningViewModel.SizeSpecificDimensioningCollection.First(x => x.ShapeSizeViewModel == shapeSize).CorrectionInCm;
+                                    if (!existingValue.Equals(size.CorrectionInCm))
                                     {
-                                        var newValue = size.Value;
-                                        _application.DimensioningBusiness.SetSizeSpecificValue(newDimensioningViewModel, shapeSize, newValue);
+                                        var newValue = size.CorrectionInCm;
+                                        _application.MeasurementBusiness.SetCorrectionInCm(newDimensioningViewModel, shapeSize, newValue);
                                     }
                                 }
                             }
@@ -182,11 +182,11 @@ namespace Lanvemex.Components.Business
                 _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
             }
 
-            var dimGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.DimensioningTable;
+            var dimGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel;
 
             // Control dimensionings are copied after positions are recalculated; like dimension
             // lines, only those with both end points duplicated are copied.
-            foreach (var sourceControlDimensioning in dimGroup.ControlDimensionings.ToList())
+            foreach (var sourceControlDimensioning in dimGroup.Items.ToList())
             {
                 var sourceGpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
 
@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Business
                         // fabric piece.
                         var newStartGp = sourceGpGroup.Items.FirstOrDefault(x => x.Key == existingNewGpPairs[sourceControlDimensioning.StartGradingPointKey]);
                         var newEndGp = sourceGpGroup.Items.FirstOrDefault(x => x.Key == existingNewGpPairs[sourceControlDimensioning.EndGradingPointKey]);
-                        var controlDimensioning = AddControlDimensioning(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, newStartGp, newEndGp, sourceControlDimensioning.RefTableOptionsCutLine, sourceControlDimensioning.Value);
+                        var controlDimensioning = SetControlDimensioning(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, newStartGp, newEndGp, sourceControlDimensioning.IsHorizontal, sourceControlDimensioning.Offset);
                     }
                 }
             }
@@ -272,13 +272,13 @@ namespace Lanvemex.Components.Business
             // Locked elements are refused before anything changes, so no size is partly edited.
             if (shapeElementViewModel.IsLocked)
             {
-                throw new InvalidOperationException(VisionResources.ShapeElementHasToBeUnlocked);
+                throw new InvalidOperationException(Lanvemex.Vision.Properties.Resources.ShapeElementHasToBeUnlocked);
             }
 
             // The index is taken from the current size and used for every size, so elements must
             // share one order across all sizes.
-            var sequenceOfRemove = shapeElementViewModel.SingleShapeViewModel.GetDataEntity().ShapeElements.ToList()
-                .IndexOf(shapeElementViewModel.GetDataEntity());
+            var sequenceOfRemove = shapeElementViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.ToList()
+                .IndexOf(shapeElementViewModel);
 
             // Collects grading points freed in any size, with no duplicates, so findings are
             // updated once for all of them.
@@ -329,12 +329,12 @@ namespace Lanvemex.Components.Business
         internal void CreateShapeParts(ITableItemFabricPieceViewModel fabricPiece, bool sizeDependent, Position<double> startpoint, bool NewShapeEntered = true)
         {
             IShapeDataViewModel shapeDataViewModel = fabricPiece.ShapeDataViewModel;
-            foreach (IShapeSizeItemViewModel sizePart in shapeDataViewModel.SizeItemViewModels)
+            foreach (IShapeSizeItemViewModel sizePart in shapeDataViewModel.Items)
             {
                 // One single shape is added per size item; each starts at the same start point,
                 // with manual input and element-by-element stepping.
-                ISingleShape singleShape = shapeDataViewModel.GetDataEntity().AddSingleShape(sizePart.GetDataEntity());
-                singleShape.ParentKey = fabricPiece.FabricPieceKey;
+                ISingleShape singleShape = shapeDataViewModel.ShapeData.CreateSingleShape(sizePart.ShapeSize);
+                singleShape.FabricPieceKey = fabricPiece.Key;
                 singleShape.StartGradingPoint.Position = startpoint;
                 singleShape.ShapeInputType = ShapeInputType.Manual;
                 singleShape.SteppingLogic = SteppingLogic.Se_by_Se;
@@ -423,10 +423,10 @@ namespace Lanvemex.Components.Business
 
                     if (shapeElement.Key.Key == sourceShapeElementViewModel.Key.Key)
                     {
-                        var fillOptionsReference = shapeElement.GetDataEntity().FillOptionsReference;
+                        var fillOptionsReference = shapeElement.ShapeElement.FillOptionsRef;
                         // Fill options are copied into the target's own fill options object, which
                         // stays in place.
-                        sourceShapeElementViewModel.GetDataEntity().FillOptionsReference.CopyTo(fillOptionsReference);
+                        sourceShapeElementViewModel.ShapeElement.FillOptionsRef.CopyTo(fillOptionsReference);
                         shapeElement.ShapeNumber = sourceShapeElementViewModel.ShapeNumber;
                         shapeElement.PseType     = sourceShapeElementViewModel.PseType;
                         shapeElement.Name = sourceShapeElementViewModel.Name;

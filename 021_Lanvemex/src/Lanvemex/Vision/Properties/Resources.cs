@@ -15,6 +15,14 @@ namespace Lanvemex.Vision.Properties
         }
 
         /// <summary>
+        /// Refuses the removal of a locked shape element (the fabric piece business).
+        /// </summary>
+        public static string ShapeElementHasToBeUnlocked
+        {
+            get { return "The shape element has to be unlocked."; }
+        }
+
+        /// <summary>
         /// The cycle item's messages and names (Vision TableItemRefCycle), written with the text each
         /// name gives. A counter's name is the prefix and its number: the format builds it, Counter
         /// reads the number back after the prefix.

@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Business
                 return;
             }
 
-            foreach (ISingleShapeViewModel shape in gradingPoint.FabricPieceViewModel.Shapes)
+            foreach (ISingleShapeViewModel shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // Copied with ToList because removing a dummy changes the collection being walked.
                 foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine)
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Business
 
             ITableItemGradingPointViewModel insertStartPoint =
                 _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, insertNewGradingPoint, lineLocation);
-            _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.FirstGradingPoint);
+            _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.OriginGradingPointViewModel);
             foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
                 ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.GetShapeLines(shape.SingleShape.TableShapeLine)
@@ -135,7 +135,7 @@ namespace Lanvemex.Components.Business
             // The pieces CombineFabricPieces can take: it asks the same of the left and the right
             // piece (a first grading point and one with all placeholders), so both sides offer the
             // same pieces.
-            return fabricPieceTable.Items.Where(item => item.FirstGradingPoint != null && item.GetGradingPoints().Any(m => m.AllPlaceholders));
+            return fabricPieceTable.Items.Where(item => item.OriginGradingPointViewModel != null && item.GetGradingPoints().Any(m => m.AllPlaceholders));
         }
 
         public ITableItemFabricPieceViewModel CombineFabricPieces(
@@ -144,10 +144,10 @@ namespace Lanvemex.Components.Business
         {
             // Returns null unless both pieces have a first grading point and a grading point with
             // all placeholders, used as the end of each outline.
-            ITableItemGradingPointViewModel startLeftGp = leftFabricPieceViewModel.FirstGradingPoint;
+            ITableItemGradingPointViewModel startLeftGp = leftFabricPieceViewModel.OriginGradingPointViewModel;
             ITableItemGradingPointViewModel endLeftGp =
                 leftFabricPieceViewModel.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
-            ITableItemGradingPointViewModel startRightGp = rightFabricPieceViewModel.FirstGradingPoint;
+            ITableItemGradingPointViewModel startRightGp = rightFabricPieceViewModel.OriginGradingPointViewModel;
             ITableItemGradingPointViewModel endRightGp =
                 rightFabricPieceViewModel.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
 
@@ -174,8 +174,8 @@ namespace Lanvemex.Components.Business
 
             ITableRefFabricPiece tableRefFabricPiece =
                 tableItemFabricPieceViewModelLeft.ShapeDataViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
-            var newFabricPiece = new TableItemRefFabricPiece(tableRefFabricPiece);
-            newFabricPiece.Key = tableRefFabricPiece.NextFreeKey;
+            var newFabricPiece = tableRefFabricPiece.CreateItem();
+            newFabricPiece.Key = tableRefFabricPiece.GetNextFreeMainKey();
             var stringBuilder = new StringBuilder(string.Empty);
             stringBuilder.Append(Strings.CombineFabricPieces);
             string suffix = string.Empty;
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Business
             {
                 // The suffix already starts with the base text, so the second candidate for base
                 // "X" is "XX1", then "XX2".
-                if (tableRefFabricPiece.Any(m => m.Name == stringBuilder + suffix))
+                if (tableRefFabricPiece.Any(m => m.Description == stringBuilder + suffix))
                 {
                     suffix = Strings.CombineFabricPieces + indexSuffix;
                     continue;
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.Business
                 break;
             }
 
-            newFabricPiece.Name = stringBuilder.ToString();
+            newFabricPiece.Description = stringBuilder.ToString();
             tableItemFabricPieceViewModelLeft.UiOrientation.CopyTo(newFabricPiece.UiOrientation);
             newFabricPiece.OriginalFurther = tableItemFabricPieceViewModelLeft.OriginalFurther;
             newFabricPiece.OriginalNether = tableItemFabricPieceViewModelLeft.OriginalNether;
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.Business
 
             // The new item is looked up again by key, because the view model list is what the rest
             // of the method works on; null is returned if it does not appear.
-            bool addNewRef = tableRefFabricPiece.AddTableItemRef(newFabricPiece);
+            bool addNewRef = tableRefFabricPiece.Add(newFabricPiece);
 
             ITableItemFabricPieceViewModel newTableItemFabricPieceViewModel =
                 tableItemFabricPieceViewModelLeft.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items
@@ -230,17 +230,17 @@ namespace Lanvemex.Components.Business
 
             ITableRefGradingPoint tableRefGradingPoint =
                 newTableItemFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
-            var gradingPoint = new TableItemRefGradingPoint(tableRefGradingPoint);
+            var gradingPoint = tableRefGradingPoint.CreateItem();
             // The key wraps within 16 bits so each new piece gets its own start grading point key
             // counting down from the top; piece key 5 gives 0x10000 - 5 = 65531, and piece key 0
             // wraps to 0.
             gradingPoint.Key = new Key16((ushort) (0x10000 -
                                                    newTableItemFabricPieceViewModel.Key.Key));
-            gradingPoint.RefFabricPiece = newTableItemFabricPieceViewModel.Key;
+            gradingPoint.FabricPieceKey = newTableItemFabricPieceViewModel.Key;
             gradingPoint.Replaced = true;
             gradingPoint.RefOriginGp = Guid.Empty;
 
-            bool addSizeRel = tableRefGradingPoint.AddTableItemRef(gradingPoint);
+            bool addSizeRel = tableRefGradingPoint.Add(gradingPoint);
 
             // The new piece's own start is inserted first, then the left piece along its right
             // side and the right piece along its left side, so points follow the outline order.
@@ -274,7 +274,7 @@ namespace Lanvemex.Components.Business
             Dictionary<Guid, Point> startPoints = new Dictionary<Guid, Point>();
             Key16 keyStartGp = startGP.Key;
             ushort keyStartGpKey = keyStartGp.Key;
-            Key16 keyFirst = tableItem.FirstGradingPoint.Key;
+            Key16 keyFirst = tableItem.OriginGradingPointViewModel.Key;
             // Only when the start is the piece's first grading point are shape marks offset from
             // the start; otherwise every shape starts at the origin.
             bool secondStart = keyStartGpKey == keyFirst.Key;
@@ -296,7 +296,7 @@ namespace Lanvemex.Components.Business
             var emptyKey = Key16.Empty;
             var gradingPointAssignment = new Dictionary<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel>
             {
-                {startGP, newFabricPiece.FirstGradingPoint}
+                {startGP, newFabricPiece.OriginGradingPointViewModel}
             };
 
             ISingleShapeViewModel s0 = tableItem.GetSingleShapeViewModel(tableItem.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
@@ -325,7 +325,7 @@ namespace Lanvemex.Components.Business
                 {
                     if (_patternViewModel.ShapeLines.CanInsertPointAfter(gradingPointToAdd))
                     {
-                        gradingPointAssignment.Add(tableItem.FirstGradingPoint, insertGradingPoint);
+                        gradingPointAssignment.Add(tableItem.OriginGradingPointViewModel, insertGradingPoint);
                     }
                     else
                     {
@@ -435,23 +435,23 @@ namespace Lanvemex.Components.Business
 
             // The flag is true once the start has been passed; when start is the first grading
             // point, collecting begins with the first line.
-            bool notFound = start == tableItem.FirstGradingPoint;
+            bool notFound = start == tableItem.OriginGradingPointViewModel;
             var shapeLineViewModels = new List<ITableItemShapeLineViewModel>();
             // Lines on one side ascend by order and the other side descends, giving one continuous
             // walk around the outline whose direction depends on the side.
             if (isLeft)
             {
-                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation == targetLocation)
-                    .OrderBy(m => m.Order).ToList());
-                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation != targetLocation)
-                    .OrderByDescending(m => m.Order).ToList());
+                shapeLineViewModels.AddRange(shape.TableShapeLineViewModel.Items.Where(m => m.LineLocationForMainLine == targetLocation)
+                    .OrderBy(m => m.SortIndex).ToList());
+                shapeLineViewModels.AddRange(shape.TableShapeLineViewModel.Items.Where(m => m.LineLocationForMainLine != targetLocation)
+                    .OrderByDescending(m => m.SortIndex).ToList());
             }
             else
             {
-                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation != targetLocation)
-                    .OrderBy(m => m.Order).ToList());
-                shapeLineViewModels.AddRange(shape.ShapeLines.Where(m => m.LineLocation == targetLocation)
-                    .OrderByDescending(m => m.Order).ToList());
+                shapeLineViewModels.AddRange(shape.TableShapeLineViewModel.Items.Where(m => m.LineLocationForMainLine != targetLocation)
+                    .OrderBy(m => m.SortIndex).ToList());
+                shapeLineViewModels.AddRange(shape.TableShapeLineViewModel.Items.Where(m => m.LineLocationForMainLine == targetLocation)
+                    .OrderByDescending(m => m.SortIndex).ToList());
             }
 
             bool foundEnd = false;
@@ -471,7 +471,7 @@ namespace Lanvemex.Components.Business
                         notFound = true;
                         // The line leaving the start on the target side is skipped, so only points
                         // from the other side onward are collected.
-                        if (shapeLine.LineLocation == targetLocation)
+                        if (shapeLine.LineLocationForMainLine == targetLocation)
                         {
                             continue;
                         }

@@ -992,7 +992,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SlicingLine = 34,
 		Camber = 35,
 		AreaMarker = 36,
-		ShapeMarker = 37
+		ShapeMarker = 37,
+		// The left and the right outline of a piece built from end points (the fabric piece
+		// business's DXF and image imports; added at the end).
+		First = 38,
+		Last = 39
 	}
 
 	/// <summary>
@@ -1037,6 +1041,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>A single shape's stepping logic while none is chosen, left out of its file (added at the end).</summary>
 		NoGrading,
+
+		/// <summary>Element by element stepping, which a fabric piece's new shape parts start with (added at the end).</summary>
+		Se_by_Se,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>

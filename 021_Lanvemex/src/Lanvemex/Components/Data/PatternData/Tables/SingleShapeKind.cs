@@ -21,6 +21,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Normal = 8,
 
         // A simple piece (the template 111's).
-        Simple = 20
+        Simple = 20,
+
+        // A piece imported from a DXF file and one traced from a background image (the fabric
+        // piece business's imports).
+        FabricPiece = 21,
+        Vectorized = 22
     }
 }
