@@ -110,6 +110,49 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
+        /// Whether the shape is the one of the named size and its base element is mirrored.
+        /// </summary>
+        private bool ShouldMirroringBeApplied(ISingleShapeViewModel singleShapeViewModel, string shapeSizeName)
+        {
+            return singleShapeViewModel.ShapeSizeItemViewModel.Name == shapeSizeName &&
+                   singleShapeViewModel.BaseShapeElementViewModel != null &&
+                   singleShapeViewModel.BaseShapeElementViewModel.MirrorType != ShapeMirrorType.NotMirrored;
+        }
+
+        /// <summary>
+        /// Whether the grading point can be mirrored.
+        /// </summary>
+        private bool ShouldMirroringBeApplied(ITableItemGradingPointViewModel gradingPointViewModel)
+        {
+            return gradingPointViewModel != null && arx.GradingPointBusiness.CanBeMirrored(gradingPointViewModel);
+        }
+
+        /// <summary>
+        /// Whether the grading point lies on the given half of the symmetry.
+        /// </summary>
+        private bool OnCorrectSideOfSymmetry(ITableItemGradingPointViewModel gradingPointViewModel, bool onLeftHalf)
+        {
+            return arx.GradingPointBusiness.IsLocationLeftHalf(gradingPointViewModel) == onLeftHalf;
+        }
+
+        /// <summary>
+        /// The kinds of grading edit the business runs, which it sets while it removes a piece or
+        /// makes its points and lines symmetrical.
+        /// </summary>
+        internal enum EditGradingModes
+        {
+            None,
+            FabricPieceRemoved,
+            GradingpointsSymmetry,
+            FabricPieceSymmetry
+        }
+
+        /// <summary>
+        /// The grading edit running now; kept as set.
+        /// </summary>
+        internal EditGradingModes EditGradingMode { get; set; }
+
+        /// <summary>
         /// Clears the shape line point data of every shape of the piece; a null piece does nothing.
         /// </summary>
         public void Mirror(ITableItemFabricPieceViewModel fabricPieceViewModel)
@@ -134,14 +177,14 @@ namespace Lanvemex.Components.Business
         {
             foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GetGradingPoints().Where(x => !x.EyeletKnittingRangePlacementData.Any()))
             {
-                if (KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) && forShapeMarks)
+                if (gradingPointViewModel.HasMirroringDependency && forShapeMarks)
                 {
-                    bool loc = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                    bool loc = arx.GradingPointBusiness.Mirror(gradingPointViewModel);
                 }
 
-                if (!KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) && !forShapeMarks)
+                if (!gradingPointViewModel.HasMirroringDependency && !forShapeMarks)
                 {
-                    bool loc = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                    bool loc = arx.GradingPointBusiness.Mirror(gradingPointViewModel);
                 }
             }
 
@@ -165,12 +208,12 @@ namespace Lanvemex.Components.Business
             List<ITableItemGradingPointViewModel> gradingPoints = fabricPieceViewModel.GetGradingPoints().Where(x => !x.EyeletKnittingRangePlacementData.Any()).ToList();
             foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
             {
-                bool f = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                bool f = arx.GradingPointBusiness.Mirror(gradingPointViewModel);
             }
 
             // 2. Step:
             // Apply shape line symmetry
-            IShapeSizeItemViewModel focusedShapeSizeViewModel = fabricPieceViewModel.ITableShapesViewModel.FocusedShapeSizeViewModel;
+            IShapeSizeItemViewModel focusedShapeSizeViewModel = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             // Throws if no shape size is focused. Without a shape that should be mirrored for that
             // size, the method stops after step 1 and step 3 is never reached.
             ISingleShapeViewModel singleShapeViewModel = fabricPieceViewModel.GetSingleShapeViewModels().FirstOrDefault(x => this.ShouldMirroringBeApplied(x, focusedShapeSizeViewModel.Name));
@@ -181,12 +224,12 @@ namespace Lanvemex.Components.Business
 
             // Only lines snapped to the original shape count, in their Order; their grading points
             // are filtered again so unmirrorable ones are left out.
-            gradingPoints = singleShapeViewModel.ITableShapeLinesViewModel.ITableItemShapeLinesViewModels.Where(x => x.IsSnappedToOriginalShape).OrderBy(x => x.Order)
-                                                .Select(x => this.FindGradingPointByShapeLine(fabricPieceViewModel, x)).ToList()
+            gradingPoints = singleShapeViewModel.TableShapeLineViewModel.Items.Where(x => x.IsMainLine).OrderBy(x => x.SortIndex)
+                                                .Select(x => x.TableItemGradingPointViewModel).ToList()
                                                 .Where(x => this.ShouldMirroringBeApplied(x)).ToList();
             foreach (ITableItemGradingPointViewModel gradingPointViewModel in gradingPoints)
             {
-                bool l = KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                bool l = arx.GradingPointBusiness.Mirror(gradingPointViewModel);
             }
 
             // 3. Step
@@ -210,14 +253,14 @@ namespace Lanvemex.Components.Business
             {
                 if (forShapeLines)
                 {
-                    if (!KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel))
+                    if (!gradingPointViewModel.HasMirroringDependency)
                     {
                         continue;
                     }
                 }
                 else
                 {
-                    if (!KnittingWorkspaceViewModel.GradingpointWorkspace.HasGradingpointStaticMirroring(gradingPointViewModel) || gradingPointViewModel.ToolEyeletKnittingRangePlacementData)
+                    if (!gradingPointViewModel.HasMirroringDependency || gradingPointViewModel.ToolEyeletKnittingRangePlacementData)
                     {
                         continue;
                     }
@@ -263,7 +306,7 @@ namespace Lanvemex.Components.Business
             // mirrored shape of the focused size; if no such shape exists, zero is kept.
             if (offset == default)
             {
-                IShapeSizeItemViewModel shapeSizeViewModel = targetFabricPiece.ITableShapesViewModel.FocusedShapeSizeViewModel;
+                IShapeSizeItemViewModel shapeSizeViewModel = targetFabricPiece.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
                 ISingleShapeViewModel singleShapeViewModel = targetFabricPiece.GetSingleShapeViewModels().FirstOrDefault(x => this.ShouldMirroringBeApplied(x, shapeSizeViewModel.Name));
                 if (singleShapeViewModel != null)
                 {
@@ -274,22 +317,22 @@ namespace Lanvemex.Components.Business
             // 1. Generate a control dimensioning ...
             ITableItemRefControlDimensioning tableItemControlDimensioning;
             {
-                ITableControlDimensioningViewModel tableItemControlDimensioningViewModel = targetFabricPiece.ITableControlDimensioningSelective;
+                ITableControlDimensioningViewModel tableItemControlDimensioningViewModel = targetFabricPiece.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel;
                 // The data model is built fully, with both end points, direction and offset,
                 // before it is added, so the table never holds a half-filled dimensioning.
-                tableItemControlDimensioning = tableItemControlDimensioningViewModel.CreateDataModel();
-                tableItemControlDimensioning.ITableItemRefPositionInfoForStartPointModel = startGradingPoint.CreateDataModel();
-                tableItemControlDimensioning.ITableItemRefPositionInfoForEndPointModel = endGradingPoint.CreateDataModel();
-                tableItemControlDimensioning.MeasureHorizontal = isHorizontal;
+                tableItemControlDimensioning = tableItemControlDimensioningViewModel.CreateItem();
+                tableItemControlDimensioning.StartGradingPointKey = startGradingPoint.Key;
+                tableItemControlDimensioning.EndGradingPointKey = endGradingPoint.Key;
+                tableItemControlDimensioning.IsHorizontal = isHorizontal;
                 tableItemControlDimensioning.Offset = offset;
             }
 
             // 2. ... and add this to the collection
-            ITableItemControlDimensioningViewModel itableItemControlDimensioningViewModel = targetFabricPiece.ITableControlDimensioningSelective.AddItem(tableItemControlDimensioning);
+            ITableItemControlDimensioningViewModel itableItemControlDimensioningViewModel = targetFabricPiece.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.AddItem(tableItemControlDimensioning);
 
             // The shape is evaluated again after adding so the new dimensioning takes effect at
             // once.
-            ReevaluateShape.Current.Evaluate(targetFabricPiece);
+            foreach (ISingleShapeViewModel shapeToEvaluate in targetFabricPiece.GetSingleShapeViewModels()) arx.ShapesBusiness.UpdateShapeLine(shapeToEvaluate, false, true, false, null);
 
             return itableItemControlDimensioningViewModel;
         }
@@ -303,7 +346,7 @@ namespace Lanvemex.Components.Business
             // First Step
             foreach (ITableItemGradingPointViewModel gradingPointViewModel in fabricPieceViewModel.GetGradingPoints().Where(this.ShouldMirroringBeApplied).ToList())
             {
-                bool mor = EditingSupportBusiness.Current.HasGradingpointStaticMirroring(gradingPointViewModel, true);
+                bool mor = arx.GradingPointBusiness.Mirror(gradingPointViewModel);
             }
 
             // Second Step
@@ -313,7 +356,7 @@ namespace Lanvemex.Components.Business
             {
                 // The position info comes from the first shape only, so a piece without shapes
                 // throws here.
-                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = EditingSupportBusiness.Current.GetTableItemRefPositionInfoBaseViewModel(gradingPointViewModel, fabricPieceViewModel.GetSingleShapeViewModels().First());
+                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = arx.GradingPointBusiness.GetRefPositionInfoBaseVm(gradingPointViewModel, fabricPieceViewModel.GetSingleShapeViewModels().First().ShapeSizeItemViewModel);
                 if (tableItemRefPositionInfoBaseViewModel.IsSeam)
                 {
                     // Seam positions are cast to shape marks, and marks with a fixed position are
@@ -325,7 +368,7 @@ namespace Lanvemex.Components.Business
                 }
                 else
                 {
-                    bool fal = EditingSupportBusiness.Current.HasGradingpointStaticMirroring(gradingPointViewModel);
+                    bool fal = gradingPointViewModel.HasMirroringDependency;
                 }
             }
 

@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Business
             this.InitializePiece(targetFabricPieceViewModel, false, new Position<double>(), true);
 
             //Import時に図形は1つであることが確定しているので、First check is not performed
-            ISingleShape tempSingleShape = tempShapeData.SingleShapes.First();
+            ISingleShape tempSingleShape = tempShapeData.GetSingleShapesOfAllGroups().First();
 
             double doubleImportRatio = targetFabricPieceViewModel.Pattern.Data.Header.ImportRatio;
             double doublePiecePointTableWidth = targetFabricPieceViewModel.PiecePointTable.Width;
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Business
             //先に、読みこんだ図形の始点を動かす。（図形の移動というよりかは、始点の移動）
 
             //始点エレメント（後に移動する）
-            ITableRefShapeLine tableClipStartedLine = tempSingleShape.ShapeLineTable;
+            ITableRefShapeLine tableClipStartedLine = tempSingleShape.TableShapeLine;
 
             //始点をずらす図形エレメント（この中に始点エレメントもある）
             foreach (ITableItemRefShapeLine smallShapeElements in tempSingleShape.BaseShapeElement.ShapeLinesRef.Where(e => e.LineLocationForMainLine == LineLocation.ClipStart))
@@ -142,7 +142,7 @@ namespace Lanvemex.Components.Business
             foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
                 IShapeElement shapeElement = sinShapeVM.SingleShape.BaseShapeElement;
-                shapeElement.MirrorType = ShapeMirrorType.AllMirror;
+                shapeElement.MirrorType = ShapeMirrorType.LinesAndElementMirrored;
                 sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(shapeElement.Key);
                 shapeElement.LayerIndex = 0;
                 shapeElement.DrawOrder = 0;
@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Business
                         // (-30, 10).
                         if (shapeElement.GradingPointKeys.Length == 1)
                         {
-                            LineLocation closingLocation = shapeElement.ShapeLinesRef.First(line => line.LineLocationForMainLine != LineLocation.ClipStart).Location;
+                            LineLocation closingLocation = shapeElement.ShapeLinesRef.First(line => line.LineLocationForMainLine != LineLocation.ClipStart).LineLocationForMainLine;
                             Key16 lastGradingPointKey = shapeElement.GradingPointKeys.Last();
                             int sumDeltaX = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeXInStitches);
                             int sumDeltaY = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeYInStitches);
@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Business
                             int layerNumber = this.businessManager.NumberingBusiness.GetNextNumber(targetFabricPieceViewModel, newShapeElement.ShapeElementType);
                             newShapeElement.LayerIndex = layerNumber;
                             newShapeElement.DrawOrder = layerNumber;
-                            newShapeElement.MirrorType = ShapeMirrorType.AllMirror;
+                            newShapeElement.MirrorType = ShapeMirrorType.LinesAndElementMirrored;
                             sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
 
                             foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.LineLocationForMainLine != LineLocation.ClipStart))
@@ -370,7 +370,7 @@ namespace Lanvemex.Components.Business
                 {
                     ITableItemRefShapeMark newShapeMark = sinShapeVM.SingleShape.TableShapeMark.CreateItem();
                     newShapeMark.Key = sinShapeVM.SingleShape.TableShapeMark.GetNextFreeKey();
-                    sinShapeVM.ShapeMarks.CreateViewModel(newShapeMark);
+                    sinShapeVM.AddFreeTableItemShapeMark(newShapeMark);
                     newShapeMark.ShapeMarkKind = ShapeMarkKind.AdditionalPoint;
                     newShapeMark.GradingPointKey = sourceShapeMark.GradingPointKey;
                     sourceShapeMark.SetCounterpart(newShapeMark);
