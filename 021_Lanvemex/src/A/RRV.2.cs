@@ -232,7 +232,7 @@ namespace Lanvemex.Components.Business
                             measurement = DZE.J(dimensioningClosure.dimensioning);
                         }
 
-                        bool canSplit = J(KNE.J(concreteClosure.cdvm));
+                        bool canSplit = IsValidMeasurement(KNE.J(concreteClosure.cdvm));
                         object shapeSize = dimensioningClosure.eix.selectedShapeSize;
 
                         if (start != null && end != null)
@@ -519,6 +519,147 @@ namespace Lanvemex.Components.Business
                         }
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The closure of the reference line move (J(piece, point, positions)): a shape line
+        /// matches where its grading point is the element point.
+        /// </summary>
+        private sealed class CYV
+        {
+            public ITableItemGradingPointViewModel elementPoint;
+            public Func<ITableItemRefShapeLine, bool> eiw;
+
+            public bool J(ITableItemRefShapeLine line)
+            {
+                return line.GradingPointKey.Equals(elementPoint.Key);
+            }
+        }
+
+        /// <summary>The closure of the dimensioning copy: the image piece's selected shape size.</summary>
+        private sealed class PYV
+        {
+            public IShapeSizeItemViewModel selectedShapeSize;
+        }
+
+        /// <summary>
+        /// The closure of one copied dimensioning: a dimensioning of the image piece's table
+        /// matches where it is the copied one.
+        /// </summary>
+        private sealed class AYV
+        {
+            public PYV eix;
+            public ITableItemDimensioningViewModel dimensioning;
+            public Func<ITableItemDimensioningViewModel, bool> eiy;
+
+            public bool J(ITableItemDimensioningViewModel candidate)
+            {
+                return candidate == dimensioning;
+            }
+        }
+
+        /// <summary>
+        /// The closure of one concrete dimensioning: an image point matches its start (J) or its
+        /// end (WH) by key.
+        /// </summary>
+        private sealed class VYV
+        {
+            public AYV eiz;
+            public IConcreteDimensioningViewModel cdvm;
+
+            public bool J(ITableItemGradingPointViewModel point)
+            {
+                return point.Key.Equals(cdvm.StartGradingPointKey);
+            }
+
+            public bool WH(ITableItemGradingPointViewModel point)
+            {
+                return point.Key.Equals(cdvm.EndGradingPointKey);
+            }
+        }
+
+        /// <summary>The closure of the placement copy: the source to image point map.</summary>
+        private sealed class DYV
+        {
+            public Dictionary<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel> gradingPointDictionary;
+        }
+
+        /// <summary>
+        /// The closure of one source shape line of the placement copy: the image line is the one of
+        /// the source point's image (J), the counterpart line the one of its mirrored point (WH).
+        /// </summary>
+        private sealed class JYV
+        {
+            public DYV eja;
+            public ITableItemGradingPointViewModel sourceGradingPointViewModel;
+            public ITableItemGradingPointViewModel mirroredSourceGradingPointViewModel;
+
+            public bool J(ITableItemShapeLineViewModel line)
+            {
+                return eja.gradingPointDictionary.TryGetValue(sourceGradingPointViewModel, out var image) && ZHX.J(line) == image;
+            }
+
+            public bool WH(ITableItemShapeLineViewModel line)
+            {
+                return ZHX.J(line) == mirroredSourceGradingPointViewModel;
+            }
+        }
+
+        /// <summary>
+        /// The compiler's class of the lambdas that capture nothing: one instance (efw) whose
+        /// methods the dependency, dimensioning and placement copies hand to Where and ToDictionary.
+        /// </summary>
+        private sealed class bm
+        {
+            public static readonly bm efw = new bm();
+
+            /// <summary>The counterpart's position dependencies (copied onto the image).</summary>
+            internal bool PH(IGradingPointDependencyViewModel dependency)
+            {
+                return dependency.Kind == GradingPointDependendyKind.Position;
+            }
+
+            /// <summary>A size-specific entry's shape size id, the key of the per-size values.</summary>
+            internal Guid WH(ISizeSpecificDimensioningViewModel sizeSpecific)
+            {
+                return sizeSpecific.ShapeSizeId;
+            }
+
+            /// <summary>A size-specific entry's correction in cm, the per-size value.</summary>
+            internal double aczs(ISizeSpecificDimensioningViewModel sizeSpecific)
+            {
+                return sizeSpecific.CorrectionInCm;
+            }
+
+            /// <summary>The master concrete dimensionings, split where their points are mirrored.</summary>
+            internal bool WH(IConcreteDimensioningViewModel concrete)
+            {
+                return concrete.IsMasterDimension;
+            }
+
+            /// <summary>The other concrete dimensionings, copied without splitting.</summary>
+            internal bool HH(IConcreteDimensioningViewModel concrete)
+            {
+                return !concrete.IsMasterDimension;
+            }
+
+            /// <summary>The mirror dependencies of a start point without image.</summary>
+            internal bool AH(IGradingPointDependencyViewModel dependency)
+            {
+                return dependency.Kind == GradingPointDependendyKind.Mirror;
+            }
+
+            /// <summary>The mirror dependencies of an end point without image.</summary>
+            internal bool VH(IGradingPointDependencyViewModel dependency)
+            {
+                return dependency.Kind == GradingPointDependendyKind.Mirror;
+            }
+
+            /// <summary>The source lines that carry knitting range placements.</summary>
+            internal bool aczq(ITableItemShapeLineViewModel line)
+            {
+                return line.KnittingRangePlacementCollection.Any();
             }
         }
     }

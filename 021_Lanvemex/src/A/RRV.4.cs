@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Business
             // that had already set Ignore keeps it.
             Ignore newBaseCurve = this.arx.IgnoreMode;
             this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
-            this.J(fabricPieceViewModel, endPoint, ShapeElementType.First, tupleList);
+            this.GenerateShapesFromBgImage(fabricPieceViewModel, endPoint, ShapeElementType.First, tupleList, new Key16());
             this.arx.Uwb = fabricPieceViewModel.KqX;
             this.arx.IgnoreMode = newBaseCurve;
 
@@ -506,7 +506,7 @@ namespace Lanvemex.Components.Business
             var TableItemFabricPieceViewModel = fabricPieceViewModel;
             bool isMixedMirrored = false;
             Position<double> position = new Position<double>();
-            this.J(TableItemFabricPieceViewModel, isMixedMirrored, position, false);
+            this.CreateShapeParts(TableItemFabricPieceViewModel, isMixedMirrored, position, false);
             List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> leftEndPointTuples = this.GetGradingPoints(fabricPieceViewModel, leftEndPoints, ShapeElementType.First);
             List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> rightEndPointTuples = this.GetGradingPoints(fabricPieceViewModel, rightEndPoints, ShapeElementType.Last);
 

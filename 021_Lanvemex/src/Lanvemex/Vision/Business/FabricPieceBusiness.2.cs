@@ -39,7 +39,7 @@ namespace Lanvemex.Components.Business
 
             // The piece must be initialized before its single shapes are walked below. The grading
             // point just added needs to exist before that.
-            this.InitializePiece(targetFabricPieceViewModel, false, new Position<double>(), true);
+            this.CreateShapeParts(targetFabricPieceViewModel, false, new Position<double>(), true);
 
             //Import時に図形は1つであることが確定しているので、First check is not performed
             ISingleShape tempSingleShape = tempShapeData.GetSingleShapesOfAllGroups().First();

@@ -31,12 +31,12 @@ namespace Lanvemex.Components.Business
                          .SizeSpecificDimensioningViewModels)
             {
                 IShapeSizeItemViewModel shapeSizeItemViewModel =
-                    dimensioningData.GetShapeSizeItemViewModelByA4DrawingsId();
+                    dimensioningData.ShapeSizeViewModel;
                 // Indexing throws if the maximum markdown map lacks an entry for a shape's drawing
                 // id, so the map must cover every size.
                 _patternViewModel.NewEditablePattern.AddDimensionDataToSizes(tableItemDimensioningViewModel,
                     shapeSizeItemViewModel,
-                    maximumOfAllMarkdowns[shapeSizeItemViewModel.GetA4DrawingsId()]);
+                    maximumOfAllMarkdowns[shapeSizeItemViewModel.Id]);
             }
         }
 
@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Business
 
             ITableItemGradingPointViewModel insertNewGradingPoint =
                 _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
-            ITableItemShapeLineViewModel shapeLineForGp = shape.GetShapeLines(shape.SingleShape.TableShapeLine)
+            ITableItemShapeLineViewModel shapeLineForGp = shape.TableShapeLineViewModel.Items
                 .FirstOrDefault(m => m.GetFirst == gradingPoint);
             if (shapeLineForGp == null)
             {
@@ -115,7 +115,7 @@ namespace Lanvemex.Components.Business
             _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.OriginGradingPointViewModel);
             foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
-                ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.GetShapeLines(shape.SingleShape.TableShapeLine)
+                ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.TableShapeLineViewModel.Items
                     .FirstOrDefault(m => m.GetFirst == insertStartPoint);
                 // Stops at the first shape without a matching line, leaving later shapes
                 // unrecalculated.
@@ -244,7 +244,7 @@ namespace Lanvemex.Components.Business
 
             // The new piece's own start is inserted first, then the left piece along its right
             // side and the right piece along its left side, so points follow the outline order.
-            this.InsertGp(newTableItemFabricPieceViewModel, false, default(Position<double>), false);
+            this.CreateShapeParts(newTableItemFabricPieceViewModel, false, default(Position<double>), false);
             this.InsertGp(tableItemFabricPieceViewModelLeft, newTableItemFabricPieceViewModel, startLeftGp, endLeftGP,
                 LineLocation.RightHalf);
             this.InsertGp(tableItemFabricPieceViewModelRight, newTableItemFabricPieceViewModel, startRightGP, endRightGP,
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Business
                     ? 0
                     : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.Y * 2.58;
 
-                startPoints.Add(shape.SingleShape.TableShapeLine.GetA4DrawingsId(), new Point(x, y));
+                startPoints.Add(shape.ShapeSizeItemViewModel.Id, new Point(x, y));
             }
 
             var emptyKey = Key16.Empty;
@@ -306,12 +306,12 @@ namespace Lanvemex.Components.Business
                 var gradingPointToAdd = gradingPointsInbetween[index];
                 // First throws if the current shape has no line starting at this point, so every
                 // collected point must start a line in that shape.
-                var firstShapeMurrow = s0.GetShapeLines(s0.SingleShape.TableShapeLine.GetA4DrawingsId())
+                var firstShapeMurrow = s0.TableShapeLineViewModel.Items
                     .First(m => m.GetFirst == gradingPointToAdd);
 
                 // A last point that lies on the opposite side is the closing corner and is not
                 // copied.
-                if (firstShapeMurrow.LineLocation != lineLocation && gradingPointToAdd == gradingPointsInbetween.Last())
+                if (firstShapeMurrow.LineLocationForMainLine != lineLocation && gradingPointToAdd == gradingPointsInbetween.Last())
                 {
                     break;
                 }
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Business
                         emptyKey, lineLocation, startPoints);
                 // A point from the opposite side maps either to the old first grading point or to
                 // the next point, depending on whether a point may follow it.
-                if (firstShapeMurrow.LineLocation != lineLocation)
+                if (firstShapeMurrow.LineLocationForMainLine != lineLocation)
                 {
                     if (_patternViewModel.ShapeLines.CanInsertPointAfter(gradingPointToAdd))
                     {
@@ -339,7 +339,7 @@ namespace Lanvemex.Components.Business
 
                 // Each inserted point is chained after the previous one through its line's drawing
                 // id; First throws if the new piece lacks that line.
-                emptyKey = s1.GetShapeLines(s1.SingleShape.TableShapeLine.GetA4DrawingsId()).First(m => m.GradingPointRef == gradingPointToAdd.Key).A4DrawingsId;
+                emptyKey = s1.TableShapeLineViewModel.Items.First(m => m.GradingPointKey == gradingPointToAdd.Key).Key;
             }
 
             foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GetGradingPoints().Where(m => m.AllPlaceholders).ToList())
