@@ -184,15 +184,15 @@ namespace Lanvemex.Components.Business
             // mirror each other.
             if (tempSingleShape.BaseShapeElement.IllustratorMirror == IllustratorMirror.Open)
             {
-                List<ITableItemShapeLineViewModel> first = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.FindSingleShape(targetFabricPieceViewModel.Pattern.Data.KeyBaseRefGradingPoint).LineTable.Lines).Where(element => PieceType.Normal.Equals(element.PieceType)).ToList();
-                List<ITableItemShapeLineViewModel> second = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.FindSingleShape(targetFabricPieceViewModel.Pattern.Data.KeyBaseRefGradingPoint).LineTable.Lines).Where(element => PieceType.Clip.Equals(element.PieceType)).ToList();
+                List<ITableItemShapeLineViewModel> first = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.GetSingleShapeViewModel(targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel.Items).Where(element => element.LineLocationForMainLine != LineLocation.ClipStart).ToList();
+                List<ITableItemShapeLineViewModel> second = ((IEnumerable<ITableItemShapeLineViewModel>)targetFabricPieceViewModel.GetSingleShapeViewModel(targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel.Items).Where(element => element.LineLocationForMainLine == LineLocation.ClipStart).ToList();
 
                 if (first.Count == second.Count)
                 {
                     int i = 0;
                     while (i < first.Count)
                     {
-                        this.businessManager.MirrorBusiness.CreateMirrorPair(first[i].StartPoint, second[i].StartPoint);
+                        this.businessManager.GradingPointBusiness.MirrorTo(first[i].TableItemGradingPointViewModel, second[i].TableItemGradingPointViewModel);
                         i += 1;
                     }
                 }
@@ -398,7 +398,7 @@ namespace Lanvemex.Components.Business
 
                             if (firstPoint != null && secondPoint != null)
                             {
-                                this.businessManager.MirrorBusiness.CreateMirrorPair(firstPoint, secondPoint);
+                                this.businessManager.GradingPointBusiness.MirrorTo(firstPoint, secondPoint);
                             }
                             i = i + 1;
                         }
