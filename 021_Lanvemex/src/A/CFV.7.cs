@@ -142,7 +142,7 @@ namespace A
                     groupPoint = OTE.J(upperGroup).FirstOrDefault<ITableItemGradingPointViewModel>(PH);
                     if ((int)adjustType == CUJ.J(81896) || groupPoint != null)
                     {
-                        if (this.J(upperPoint, lowerPoint, CUJ.J(81900) != 0, length, upperRef, lowerRef, sizeIndex))
+                        if (LastHandleGradingPointMove(upperPoint, lowerPoint, CUJ.J(81900) != 0, length, upperRef, lowerRef, sizeIndex))
                         {
                             changed = CUJ.J(81904) != 0;
                             difference = CUJ.acqt(81908);
@@ -199,7 +199,7 @@ namespace A
                         }
                         else
                         {
-                            if (this.J(lowerPoint, lowerPartner, CUJ.J(81936) != 0, difference, lowerRef, sizeIndex, upperPoint))
+                            if (LastHandleGradingPointMove(lowerPoint, lowerPartner, CUJ.J(81936) != 0, difference, lowerRef, sizeIndex, upperPoint))
                             {
                                 changed = CUJ.J(81940) != 0;
                                 difference = CUJ.acqt(81944);
@@ -235,7 +235,7 @@ namespace A
                         }
                         else
                         {
-                            if (this.J(upperPoint, upperPartner, CUJ.J(81964) != 0, difference, upperRef, sizeIndex, lowerPoint))
+                            if (LastHandleGradingPointMove(upperPoint, upperPartner, CUJ.J(81964) != 0, difference, upperRef, sizeIndex, lowerPoint))
                             {
                                 changed = CUJ.J(81968) != 0;
                                 difference = CUJ.acqt(81972);
@@ -327,23 +327,23 @@ namespace A
                 {
                     if (firstMark != null)
                     {
-                        this.WH(firstMark);
+                        ProcessMarkSize(firstMark);
                     }
                 }
                 else if (firstLine != null)
                 {
-                    acvs(firstLine);
+                    ProcessLineSize(firstLine);
                 }
                 if (GYE.J(secondRef))
                 {
                     if (secondMark != null)
                     {
-                        this.WH(secondMark);
+                        ProcessMarkSize(secondMark);
                     }
                 }
                 else if (secondLine != null)
                 {
-                    acvs(secondLine);
+                    ProcessLineSize(secondLine);
                 }
             }
             // Both points are always refreshed, even when nothing changed.
@@ -609,7 +609,7 @@ namespace A
                             if (HEE.J(SYE.J(aub), point) && !belongs)
                             {
                                 ITableItemShapeLineViewModel ownerLine = (ITableItemShapeLineViewModel)AEE.J(point, UBT.J(shape));
-                                if (VTE.J(aub).J(WRE.J(ownerLine), point) != null)
+                                if (((CFV)VTE.J(aub)).J(WRE.J(ownerLine), point) != null)
                                 {
                                     continue;
                                 }
@@ -706,20 +706,20 @@ namespace A
                             {
                                 if (horizontal)
                                 {
-                                    result = CH(mark);
+                                    result = CorrectMarkPosition(mark);
                                 }
                                 else
                                 {
-                                    result = PH(mark);
+                                    result = CorrectMarkSize(mark);
                                 }
                             }
                             else if (horizontal)
                             {
-                                result = PH(line);
+                                result = CorrectLinePosition(line);
                             }
                             else
                             {
-                                result = AH(line);
+                                result = CorrectLineSize(line);
                             }
                         }
                     }

@@ -210,11 +210,11 @@ namespace A
                 if (!GYE.J(refPosition))
                 {
                     ITableItemShapeLineViewModel shapeLine = (ITableItemShapeLineViewModel)refPosition;
-                    if (!secondHandled && acvs(shapeLine))
+                    if (!secondHandled && ProcessLineSize(shapeLine))
                     {
                         changed = CUJ.J(82472) != 0;
                     }
-                    if (!firstHandled && CH(shapeLine))
+                    if (!firstHandled && ProcessLinePosition(shapeLine))
                     {
                         changed = CUJ.J(82476) != 0;
                     }
@@ -222,11 +222,11 @@ namespace A
                 else
                 {
                     ITableItemShapeMarkViewModel shapeMark = (ITableItemShapeMarkViewModel)refPosition;
-                    if (!secondHandled && this.WH(shapeMark))
+                    if (!secondHandled && ProcessMarkSize(shapeMark))
                     {
                         changed = CUJ.J(82480) != 0;
                     }
-                    if (!firstHandled && HH(shapeMark))
+                    if (!firstHandled && ProcessMarkPosition(shapeMark))
                     {
                         changed = CUJ.J(82484) != 0;
                     }

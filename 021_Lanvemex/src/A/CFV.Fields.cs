@@ -24,9 +24,10 @@ namespace A
         private PatternBusiness aub;
 
         /// <summary>
-        /// The grading points already handled per direction during an update, as (point,
-        /// horizontal) pairs (QXS, IXS).
+        /// The grading points already moved per direction during a line or mark correction, as
+        /// (point, horizontal) pairs (QXS, IXS): the readable piece's moved grading point list,
+        /// which each of its Process* corrections starts anew and clears.
         /// </summary>
-        private HashSet<Tuple<ITableItemGradingPointViewModel, bool>> auc = new HashSet<Tuple<ITableItemGradingPointViewModel, bool>>();
+        private List<Tuple<ITableItemGradingPointViewModel, bool>> auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
     }
 }

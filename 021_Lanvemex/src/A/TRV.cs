@@ -38,5 +38,23 @@ namespace A
 		public IKnittingRangePlacementDataViewModel Placement { get; set; }
 
 		public int RowCount { get; set; }
+
+		/// <summary>The first row of the segment (DRS, CXS): CFV.6.cs gives a cut segment the running row.</summary>
+		public int FirstRow { get; set; }
+
+		/// <summary>
+		/// The last row of the segment (VRS, PTS): its first row and its stitches less one in CFV.6.cs;
+		/// a segment merged into the one before it hands that one its last row.
+		/// </summary>
+		public int LastRow { get; set; }
+
+		/// <summary>The segment's second stitch density (PRS, LRS), passed on to the segments cut from it.</summary>
+		public ITableItemStitchDensityViewModel SecondDensity { get; set; }
+
+		/// <summary>The segment's length, from its start to its end (CFV.6.cs: start + J is the end).</summary>
+		public double J
+		{
+			get { return End - Start; }
+		}
 	}
 }

@@ -75,9 +75,9 @@ namespace A
 
         private bool ProcessLine(ITableItemShapeLineViewModel pointView)
         {
-            // _movedGradingPoints exists only for one Process* call. The Correct* methods add to
+            // auc (the moved grading points) is live only for one Process* call. The Correct* methods add to
             // it without a null check, so they must only run inside a Process* wrapper.
-            this._movedGradingPoints = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+            this.auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
             bool flag = this.CorrectLinePosition(pointView);
             // The non-short-circuit | makes the size pass run even when the position pass already
             // reported a change. Position runs first, so the list holds (point, true) and then
@@ -85,48 +85,48 @@ namespace A
             bool result = flag | this.CorrectLineSize(pointView);
             // Cleared so a later run cannot skip points because of moves recorded in an earlier
             // run.
-            this._movedGradingPoints = null;
+            this.auc = null;
             return result;
         }
 
         private bool ProcessMark(ITableItemShapeMarkViewModel markView)
         {
-            this._movedGradingPoints = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+            this.auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
             bool flag = this.CorrectMarkPosition(markView);
             bool result = flag | this.CorrectMarkSize(markView);
-            this._movedGradingPoints = null;
+            this.auc = null;
             return result;
         }
 
         private bool ProcessMarkSize(ITableItemShapeMarkViewModel markView)
         {
-            this._movedGradingPoints = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+            this.auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
             bool result = this.CorrectMarkSize(markView);
-            this._movedGradingPoints = null;
+            this.auc = null;
             return result;
         }
 
         private bool ProcessLineSize(ITableItemShapeLineViewModel pointView)
         {
-            this._movedGradingPoints = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+            this.auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
             bool result = this.CorrectLineSize(pointView);
-            this._movedGradingPoints = null;
+            this.auc = null;
             return result;
         }
 
         private bool ProcessMarkPosition(ITableItemShapeMarkViewModel markView)
         {
-            this._movedGradingPoints = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+            this.auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
             bool result = this.CorrectMarkPosition(markView);
-            this._movedGradingPoints = null;
+            this.auc = null;
             return result;
         }
 
         private bool ProcessLinePosition(ITableItemShapeLineViewModel pointView)
         {
-            this._movedGradingPoints = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+            this.auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
             bool result = this.CorrectLinePosition(pointView);
-            this._movedGradingPoints = null;
+            this.auc = null;
             return result;
         }
 
@@ -146,20 +146,20 @@ namespace A
             // dependency steps test for this exact (point, mode) pair and skip it, so a correction
             // never bounces back onto its source. Tuple equality compares the components, so a
             // freshly built tuple matches.
-            this._movedGradingPoints.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, true));
+            this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, true));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             // When IsSamesideMove is false, only the self-opposite case and the dependencies below
             // are corrected. A point without a grading point defaults to a same-side move.
             if (samesideMove)
             {
                 ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this._shape);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
                 if (refNeighbor is ITableItemShapeLineViewModel)
                 {
                     ITableItemShapeLineViewModel mirror = (ITableItemShapeLineViewModel) refNeighbor;
                     // In position mode the base line's grading point is passed as the reference.
                     // The size pass at the matching step passes null instead.
-                    bool flag1 = this.CorrectBackSideAuto(pointView, mirror, null, null, true, gradingPoints, this._shape.BaseLine.ShapeGradingPoint);
+                    bool flag1 = this.CorrectBackSideAuto(pointView, mirror, null, null, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
                     result |= flag1;
                     // When not computing mirrored, a second hop runs: the mirror is carried on to
                     // the line opposite the original side. This happens only when the original
@@ -174,7 +174,7 @@ namespace A
                             {
                                 if (mirror.Id.Key == tableItemRefShapeLine2.Id.Key)
                                 {
-                                    ITableItemShapeLineViewModel pointView1 = this._shape.GetShapeLine(oppositeTableItemRefShapeLine);
+                                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(oppositeTableItemRefShapeLine);
                                     if (pointView1 != null)
                                     {
                                         flag1 = this.CorrectBackSideAuto(mirror, pointView1, null, null, true, gradingPoints, null);
@@ -188,7 +188,7 @@ namespace A
                 else
                 {
                     ITableItemShapeMarkViewModel mark = (ITableItemShapeMarkViewModel) refNeighbor;
-                    bool flag2 = this.CorrectBackSideAuto(pointView, null, null, mark, true, gradingPoints, this._shape.BaseLine.ShapeGradingPoint);
+                    bool flag2 = this.CorrectBackSideAuto(pointView, null, null, mark, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
                     result |= flag2;
                 }
             }
@@ -202,7 +202,7 @@ namespace A
                     // GetShapeLine is trusted to return null for a missing line, which the next
                     // check handles.
                     ITableItemRefShapeLine tableItemRefShapeLine1 = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
-                    ITableItemShapeLineViewModel pointView1 = this._shape.GetShapeLine(tableItemRefShapeLine1);
+                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(tableItemRefShapeLine1);
                     if (pointView1 != null)
                     {
                         bool flag = this.CorrectBackSideAuto(pointView, pointView1, null, null, true, gradingPoints, null);
@@ -241,22 +241,22 @@ namespace A
             ITableItemGradingPointViewModel gradingPointView = markView.ShapeGradingPoint;
             if (gradingPointView != null)
                 samesideMove = gradingPointView.IsSamesideMove;
-            this._movedGradingPoints.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, true));
+            this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, true));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             if (samesideMove)
             {
                 ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this._shape);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
                 // If the neighbour is not a mark it is cast to a line. A neighbour of any other
                 // type would make the cast throw.
                 if (refNeighbor is ITableItemShapeMarkViewModel)
                 {
-                    bool flag = this.CorrectBackSideAuto(null, null, markView, (ITableItemShapeMarkViewModel) refNeighbor, true, gradingPoints, this._shape.BaseLine.ShapeGradingPoint);
+                    bool flag = this.CorrectBackSideAuto(null, null, markView, (ITableItemShapeMarkViewModel) refNeighbor, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
                     result |= flag;
                 }
                 else
                 {
-                    bool flag = this.CorrectBackSideAuto(null, (ITableItemShapeLineViewModel) refNeighbor, markView, null, true, gradingPoints, this._shape.BaseLine.ShapeGradingPoint);
+                    bool flag = this.CorrectBackSideAuto(null, (ITableItemShapeLineViewModel) refNeighbor, markView, null, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
                     result |= flag;
                 }
             }
@@ -293,12 +293,12 @@ namespace A
                 samesideMove = gradingPointView.IsSamesideMove;
             // Records the point under size mode (false). It does not block position-mode
             // corrections of the same point.
-            this._movedGradingPoints.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, false));
+            this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, false));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             if (samesideMove)
             {
                 ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this._shape);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
                 if (refNeighbor is ITableItemShapeLineViewModel)
                 {
                     ITableItemShapeLineViewModel mirror = (ITableItemShapeLineViewModel) refNeighbor;
@@ -313,7 +313,7 @@ namespace A
                             {
                                 if (mirror.Id.Key == tableItemRefShapeLine2.Id.Key)
                                 {
-                                    ITableItemShapeLineViewModel pointView1 = this._shape.GetShapeLine(oppositeTableItemRefShapeLine);
+                                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(oppositeTableItemRefShapeLine);
                                     if (pointView1 != null)
                                     {
                                         flag1 = this.CorrectBackSideAuto(mirror, pointView1, null, null, false, gradingPoints, null);
@@ -340,7 +340,7 @@ namespace A
                     ITableItemRefShapeLine tableItemRefShapeLine1 = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
                     if (tableItemRefShapeLine1 != null)
                     {
-                        ITableItemShapeLineViewModel pointView1 = this._shape.GetShapeLine(tableItemRefShapeLine1);
+                        ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(tableItemRefShapeLine1);
                         bool flag = this.CorrectBackSideAuto(pointView, pointView1, null, null, false, gradingPoints, null);
                         result |= flag;
                     }
@@ -373,12 +373,12 @@ namespace A
             ITableItemGradingPointViewModel gradingPointView = markView.ShapeGradingPoint;
             if (gradingPointView != null)
                 samesideMove = gradingPointView.IsSamesideMove;
-            this._movedGradingPoints.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, false));
+            this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, false));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             if (samesideMove)
             {
                 ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this._shape);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
                 if (refNeighbor is ITableItemShapeMarkViewModel)
                 {
                     bool flag = this.CorrectBackSideAuto(null, null, markView, (ITableItemShapeMarkViewModel) refNeighbor, false, gradingPoints, null);
@@ -411,18 +411,18 @@ namespace A
         }
 
         /// <summary>
-        /// _shape must be set before processing, because every Correct* step reads it to resolve
+        /// aud (the shape) must be set before processing, because every Correct* step reads it to resolve
         /// neighbours and the base line.
         /// </summary>
         internal bool ProcessShapeLine(ITableItemShapeLineViewModel pointView)
         {
-            this._shape = pointView.Shape;
+            this.aud = pointView.Shape;
             return this.ProcessLine(pointView);
         }
 
         internal bool ProcessShapeMark(ITableItemShapeMarkViewModel markView)
         {
-            this._shape = markView.Shape;
+            this.aud = markView.Shape;
             return this.ProcessMark(markView);
         }
 
@@ -447,18 +447,18 @@ namespace A
                 // A dependency is skipped when either of its sources was already moved in this run
                 // with the same mode. This keeps the correction from moving a point that drove the
                 // change.
-                if (source != null && this._movedGradingPoints.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(source, gradeDistanceReference)))
+                if (source != null && this.auc.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(source, gradeDistanceReference)))
                     continue;
-                if (source2 != null && this._movedGradingPoints.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(source2, gradeDistanceReference)))
+                if (source2 != null && this.auc.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(source2, gradeDistanceReference)))
                     continue;
                 // Both sources are required, since the correction needs the distance to each of
                 // them.
                 if (source == null || source2 == null)
                     continue;
-                ITableItemRefPositionInfoBaseViewModel sourceNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(source, this._shape);
-                ITableItemRefPositionInfoBaseViewModel source2Neighbor = this._lineLogic.Neighbors.FindRefNeighbor(source2, this._shape);
-                ITableItemRefPositionInfoBaseViewModel ownNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(gradingPointView, this._shape);
-                int baseKey = this._shape.Grading.DepthLevel;
+                ITableItemRefPositionInfoBaseViewModel sourceNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(source, this.aud);
+                ITableItemRefPositionInfoBaseViewModel source2Neighbor = this._lineLogic.Neighbors.FindRefNeighbor(source2, this.aud);
+                ITableItemRefPositionInfoBaseViewModel ownNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(gradingPointView, this.aud);
+                int baseKey = this.aud.Grading.DepthLevel;
                 if (gradeDistanceReference)
                 {
                     // The aim is to make both sources lie at equal absolute distance from this
@@ -562,7 +562,7 @@ namespace A
             ITableItemRefPositionInfoBaseViewModel refPositionInfo3 = null;
             if (gradingPointView != null)
             {
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(gradingPointView, this._shape);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(gradingPointView, this.aud);
                 // A neighbour with the empty key counts as no reference, and refPositionInfo3
                 // stays null.
                 if (refNeighbor.Id.Key != Key16.Empty.Key)
@@ -580,7 +580,7 @@ namespace A
                 ITableItemGradingPointViewModel gradingPointView1 = oppositePointView.ShapeGradingPoint;
                 // Returns false early when the opposite point was already moved in this mode, so a
                 // correction never overwrites a point that drove the change.
-                if (this._movedGradingPoints.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView1, gradeDistanceReference)))
+                if (this.auc.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView1, gradeDistanceReference)))
                     return flag1;
                 // The opposite grading point is collected so PropagateToChildren can carry the
                 // change on to its children afterwards.
@@ -591,7 +591,7 @@ namespace A
             {
                 refPositionInfo2 = oppositeMarkView;
                 ITableItemGradingPointViewModel gradingPointView1 = oppositeMarkView.ShapeGradingPoint;
-                if (this._movedGradingPoints.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView1, gradeDistanceReference)))
+                if (this.auc.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView1, gradeDistanceReference)))
                     return flag1;
                 if (gradingPointView1 != null)
                     gradingPoints.Add(gradingPointView1);
