@@ -303,7 +303,7 @@ namespace A
         /// <summary>
         ///     Turns the step sublines of all shape elements into base point columns or back
         /// </summary>
-        internal void ConvertStepSublines(ISingleShapeViewModel singleShape, bool toBasePointColumns)
+        public void ConvertStepSublines(ISingleShapeViewModel singleShape, bool toBasePointColumns)
         {
             foreach (var shapeElement in singleShape.ShapeElements)
             {

@@ -6,6 +6,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace A
@@ -627,7 +628,7 @@ namespace A
 
             if (refereceShapeLineViewModelef0 != null)
             {
-                if (onTheSameLine && ZBT.J(a) == FabricEdgeType.Center)
+                if (onTheSameLine && ZBT.J(a) == ShapeMirrorType.MirrorOnVerticalAxis)
                 {
                     ANS.J(HVE.J(refereceShapeLineViewModelef0), stageRadius, true, true);
                 }
@@ -652,7 +653,7 @@ namespace A
 
                 if (itemShapelineViewModelef0 == null)
                 {
-                    if (ZBT.J(a) == FabricEdgeType.Center)
+                    if (ZBT.J(a) == ShapeMirrorType.MirrorOnVerticalAxis)
                     {
                         ANS.J(HVE.J(refereceShapeLineViewModelef0), stageRadius, true, true);
                         VNS.J(HVE.J(refereceShapeLineViewModelef0), stageRadius, false, false);
@@ -662,7 +663,7 @@ namespace A
 
             if (itemShapelineViewModelef0 != null)
             {
-                if (onTheSameLine && ZBT.J(a) == FabricEdgeType.Center)
+                if (onTheSameLine && ZBT.J(a) == ShapeMirrorType.MirrorOnVerticalAxis)
                 {
                     ANS.J(HVE.J(itemShapelineViewModelef0), stageRadius, true, true);
                 }
@@ -686,7 +687,7 @@ namespace A
 
                 if (refereceShapeLineViewModelef0 == null)
                 {
-                    if (ZBT.J(a) == FabricEdgeType.Center)
+                    if (ZBT.J(a) == ShapeMirrorType.MirrorOnVerticalAxis)
                     {
                         ANS.J(HVE.J(itemShapelineViewModelef0), stageRadius, true, true);
                         VNS.J(HVE.J(itemShapelineViewModelef0), stageRadius, false, false);

@@ -225,7 +225,7 @@ namespace A
                 }
                 // Runs once after every change has been made, so the shape is recalculated a
                 // single time.
-                VTE.J(aub).J(SWX.J(closure.sourceShapeElementViewModel), CUJ.J(77860) != 0, CUJ.J(77864) != 0, CUJ.J(77868) != 0, (ITableItemGradingPointViewModel) null);
+                VTE.J(aub).UpdateShapeLine(SWX.J(closure.sourceShapeElementViewModel), CUJ.J(77860) != 0, CUJ.J(77864) != 0, CUJ.J(77868) != 0, (ITableItemGradingPointViewModel) null);
             }
         }
 
