@@ -109,7 +109,7 @@ namespace A
 
                 if (VAF.J(gradingPointef0))
                 {
-                    foreach (IGradingPointDependencyViewModel gradingPointDependencyef0 in QXE.J(gradingPointef0).Where(gradingPoint2ef0 => gradingPoint2ef0.IsSymmetricalDependency()).ToList())
+                    foreach (IGradingPointDependencyViewModel gradingPointDependencyef0 in QXE.J(gradingPointef0).Where(gradingPoint2ef0 => gradingPoint2ef0.Kind == GradingPointDependendyKind.Mirror).ToList())
                     {
                         // Symmetry links that belong to a group are left to the group step at line
                         // 274, which adds the whole group at once.
@@ -124,8 +124,8 @@ namespace A
                         {
                             continue;
                         }
-                        if ((FXE.J(gradingPointDependencyef0) == DependencyType.AxesHorizontal && !isHorizontal) ||
-                            (FXE.J(gradingPointDependencyef0) == DependencyType.AxesVertical && isHorizontal))
+                        if ((FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnHorizontalAxis && !isHorizontal) ||
+                            (FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnVerticalAxis && isHorizontal))
                         {
                             if (!FXS.J(gradingPointsef1, gp1ef1))
                             {
@@ -229,7 +229,7 @@ namespace A
 
                 if (DAF.J(gradingPointef0))
                 {
-                    foreach (IGradingPointDependencyViewModel gradingPointDependencyef0 in QXE.J(gradingPointef0).Where(gradingPoint2ef0 => gradingPoint2ef0.IsParallelDependency()).ToList())
+                    foreach (IGradingPointDependencyViewModel gradingPointDependencyef0 in QXE.J(gradingPointef0).Where(gradingPoint2ef0 => gradingPoint2ef0.Kind == GradingPointDependendyKind.Axis).ToList())
                     {
                         ITableItemGradingPointViewModel gp1 = IHF.J(gradingPointDependencyef0);
                         ITableItemGradingPointViewModel gp2 = LHF.J(gradingPointDependencyef0);
@@ -241,9 +241,9 @@ namespace A
 
                         // ParallelHorizontal matches on either axis. The distance variants match
                         // only on their own axis.
-                        if (FXE.J(gradingPointDependencyef0) == DependencyType.ParallelHorizontal ||
-                            (isHorizontal && FXE.J(gradingPointDependencyef0) == DependencyType.ParallelDistancesHorizontal) ||
-                            (!isHorizontal && FXE.J(gradingPointDependencyef0) == DependencyType.ParallelDistancesVertical))
+                        if (FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnBothAxis ||
+                            (isHorizontal && FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnHorizontalAxis) ||
+                            (!isHorizontal && FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnVerticalAxis))
                         {
                             if (!FXS.J(b, gp1))
                             {
@@ -278,12 +278,12 @@ namespace A
 
                 if (MXS.J(gradingPointef0))
                 {
-                    foreach (IGradingPointDependencyViewModel gradingPointDependencyef0 in QXE.J(gradingPointef0).Where(gradingPoint2ef0 => gradingPoint2ef0.IsDistributionDependency()).ToList())
+                    foreach (IGradingPointDependencyViewModel gradingPointDependencyef0 in QXE.J(gradingPointef0).Where(gradingPoint2ef0 => gradingPoint2ef0.Kind == GradingPointDependendyKind.Position).ToList())
                     {
                         // Skips a distribution that lies on the other axis. Only the point PEE
                         // returns is followed.
-                        if (!isHorizontal && FXE.J(gradingPointDependencyef0) == DependencyType.DistributeHorizontal ||
-                            isHorizontal && FXE.J(gradingPointDependencyef0) == DependencyType.DistributeVertical)
+                        if (!isHorizontal && FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnHorizontalAxis ||
+                            isHorizontal && FXE.J(gradingPointDependencyef0) == GradingPointDependencyOrientation.OnVerticalAxis)
                         {
                             continue;
                         }
