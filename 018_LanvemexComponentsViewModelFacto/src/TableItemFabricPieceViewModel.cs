@@ -277,6 +277,16 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		public int Rounding { get; set; }
 
+		/// <summary>
+		/// The grade the piece is shown in (0 the base grade); kept as set.
+		/// </summary>
+		public int GradationIndex { get; set; }
+
+		/// <summary>
+		/// The stitch density the piece's heights are knitted in; kept as set.
+		/// </summary>
+		public Key16 ParentStitchDensityKey { get; set; }
+
 		public IProtectionRowsRef ProtectionRowsRef
 		{
 			get
@@ -625,5 +635,14 @@ namespace Lanvemex.Components.ViewModelFactory
 			OnPropertyChanged(() => DescriptionValidation);
 		}
 
+
+		/// <summary> The piece's position in the layout, kept as set (the DXF export reads it). </summary>
+		public Position<double> Position { get; set; }
+
+		/// <summary> The batch code the DXF export names the piece's layers by, kept as set. </summary>
+		public string BatchCode { get; set; }
+
+		/// <summary> The kind of data the piece holds, kept as set. </summary>
+		public Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
 	}
 }
