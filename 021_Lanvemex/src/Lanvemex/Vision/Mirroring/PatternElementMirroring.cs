@@ -27,21 +27,21 @@ namespace Lanvemex.Vision.Mirroring
         /// <returns>The new mirrored pattern element.</returns>
         public IPatternElementData Mirror(IPatternElementData orgPE, bool mirrorAtVerticalAxis, bool mirrorAtHorizontalAxis, bool mirrowKEs)
         {
-            // Only the row width is read up front; the height is always re-read from orgPE.Rows,
-            // and toPE is sized to the same width and height by CreateRows below.
-            int width = orgPE.Rows.Width;
+            // Only the row width is read up front; the height is always re-read from orgPE.StateData,
+            // and toPE is sized to the same width and height by CreatePatternElement below.
+            int width = orgPE.StateData.NrOfNeedles;
             IPatternElementData toPE = DependencyInjectionFactory.GetInstance<IPatternElementData>();
 
-            IDefaultNeedleData defaultNeedleDataFormPE = orgPE.Rows.DefaultNeedleData;
+            IDefaultNeedleData defaultNeedleDataFormPE = orgPE.StateData.DefaultNeedleData;
 
-            IDefaultNeedleData defaultNeedleDataToPE = toPE.Rows.DefaultNeedleData;
+            IDefaultNeedleData defaultNeedleDataToPE = toPE.StateData.DefaultNeedleData;
 
-            // The default needle data of the new element is copied before CreateRows, so the rows
+            // The default needle data of the new element is copied before CreatePatternElement, so the rows
             // created next start from the same defaults as the source.
-            defaultNeedleDataToPE.ETL = defaultNeedleDataFormPE.ETL;
-            defaultNeedleDataToPE.D8 = defaultNeedleDataFormPE.D8;
+            defaultNeedleDataToPE.DefaultNeedleActionFrontValue = defaultNeedleDataFormPE.DefaultNeedleActionFrontValue;
+            defaultNeedleDataToPE.DefaultNeedleActionRearValue = defaultNeedleDataFormPE.DefaultNeedleActionRearValue;
 
-            toPE.CreateRows(width, orgPE.Rows.Height);
+            toPE.CreatePatternElement(width, orgPE.StateData.NrOfRows);
 
 
             // copy rows
@@ -49,37 +49,37 @@ namespace Lanvemex.Vision.Mirroring
             // One bit per needle and row, indexed by RowNumber - 1. A set bit marks a needle that
             // already belongs to a collected knitting element region, so the same region is not
             // collected again from another of its needles.
-            var usedPlaces = new BitArray[orgPE.Rows.Height];
-            for (int j = 0; j < orgPE.Rows.Height; j++)
+            var usedPlaces = new BitArray[orgPE.StateData.NrOfRows];
+            for (int j = 0; j < orgPE.StateData.NrOfRows; j++)
             {
                 usedPlaces[j] = new BitArray(width);
             }
             // Each entry holds four values in RegionClomn order: startX, endX, startY, endY. The
             // later block copy reads them by raw index, so 0 is startX and 3 is endY.
             var regionsClolumns = new List<int[]>();
-            foreach (var row in orgPE.Rows)
+            foreach (var row in orgPE.StateData.Rows)
             {
-                var ke = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
+                var ke = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
                 for (int i = 0; i < width; ++i)
                 {
                     // Needles already covered by a collected region are skipped before any lookup.
                     if (usedPlaces[row.RowNumber - 1][i])
                         continue;
 
-                    if (ke.IsEmpty(i))
+                    if (ke.IsEmptyAt(i))
                         continue;
 
-                    var keAtThePosition = ke[i];
+                    var keAtThePosition = ke.GetAt(i);
                     // Only the lower 16 bits of the key are used to find the region. Keys that
                     // differ only above that word map to the same region.
-                    var keLowerWord = new FKey16(keAtThePosition.Key & 0xFFFF);
-                    var relatedRegion = orgPE.Rows.KnittingElementData.TryGetRegion(keLowerWord, true);
+                    var keLowerWord = new FKey16((ushort)(keAtThePosition.Key & 0xFFFF));
+                    var relatedRegion = orgPE.GetRegionizedKnittingElement(keLowerWord, true);
                     // Needles whose key has no known region are left to the plain row copy below.
                     if (relatedRegion == null)
                         continue;
 
                     var pVersion = DependencyInjectionFactory.GetInstance<RegionBounds>();
-                    var regionPlaces = pVersion.GetPlaces(orgPE.Rows, relatedRegion, row.RowNumber, i, true);
+                    var regionPlaces = pVersion.GetPlaces(orgPE.StateData, relatedRegion, row.RowNumber, i, true);
 
                     // These bounds come from the RegionBounds instance filled by GetPlaces. They
                     // are read only after that call has run.
@@ -181,29 +181,29 @@ namespace Lanvemex.Vision.Mirroring
 
                 foreach (var keAtThePosition in occupiedPlitines)
                 {
-                    var targetKey = new FKey16(keAtThePosition.Key & 0xFFFF);
-                    var ke = orgPE.GetKnittingElement(targetKey).KnittingElementData;
-                    var kestate = ke.State;
-                    if (ke.KnittingElementType == KnittingElementType.DoubleColored)
+                    var targetKey = new FKey16((ushort)(keAtThePosition.Key & 0xFFFF));
+                    var ke = orgPE.GetKnittingElementHost(targetKey).KnittingElement;
+                    var kestate = ke.StateData;
+                    if (ke.KnittingElementType == KnittingElementTypes.DoubleColored)
                     {
-                        if (ke.KnittingElementGroupData.Regions.Count() < 2)
+                        if (ke.StateData.Regions.Count() < 2)
                         {
                             var copyKE = new CopyKe();
                             // The low 16 bits with the lowest four bits cleared are taken as the
                             // SourceRegion of this key.
-                            var regionGuid = KnittingElementRegions.GetRegionGuid((SourceRegion)(ushort)(keAtThePosition.Key & 0xFFF0));
+                            var regionGuid = KnittingElementRegions.ResolveRegion((SourceRegion)(ushort)(keAtThePosition.Key & 0xFFF0));
                             // The indexer throws when the region id has no left/right partner in
                             // rsMirrors.
                             copyKE.targetGuid = rsMirrors[regionGuid];
 
-                            var targetRegion = KnittingElementRegions.GetSourceRegion(copyKE.targetGuid);
+                            var targetRegion = KnittingElementRegions.ResolveRegion(copyKE.targetGuid);
 
                             // The new key is the lower-word key plus the target region value. This
                             // assumes the source key's region bits are zero, otherwise the two
                             // would add up.
-                            var fkey = new FKey16(targetKey.Key + (ushort)targetRegion);
-                            kestate.KnittingElementRegions.First().RegionGuid = KnittingElementRegions.RegionIdStandardLeft;
-                            if (kestate.KnittingElementRegions.Any(copyKE.KnittingElementRegionsPredicate))
+                            var fkey = new FKey16((ushort)(targetKey.Key + (ushort)targetRegion));
+                            kestate.Regions.OfType<IKnittingElementRegionData>().First().RegionGuid = KnittingElementRegions.RegionIdStandardLeft;
+                            if (kestate.Regions.OfType<IKnittingElementRegionData>().Any(copyKE.KnittingElementRegionsPredicate))
                             {
                                 // In both branches the old key is mapped to the key of the
                                 // mirrored region. The knitting element itself is mirrored only
@@ -212,7 +212,7 @@ namespace Lanvemex.Vision.Mirroring
                             }
                             else
                             {
-                                DependencyInjectionFactory.GetInstance<IKEMirroring>().Mirror(ke, copyKE.targetGuid);
+                                DependencyInjectionFactory.GetInstance<IKEMirroring>().MirrorKE(ke, copyKE.targetGuid);
                                 dictPlaitine.Add(keAtThePosition, fkey);
                             }
                         }
@@ -222,49 +222,47 @@ namespace Lanvemex.Vision.Mirroring
             }
 
             // copy the non KE needles here
-            foreach (var row in orgPE.Rows)
+            foreach (var row in orgPE.StateData.Rows)
             {
                 int orgRowNumber;
                 if (mirrorAtHorizontalAxis)
                 {
                     // A horizontal mirror maps 1-based row r to 0-based row Height - r. For
                     // example, with Height 10, row 1 goes to 9 and row 10 goes to 0.
-                    orgRowNumber = orgPE.Rows.Height - row.RowNumber;
+                    orgRowNumber = orgPE.StateData.NrOfRows - row.RowNumber;
                 }
                 else
                 {
                     orgRowNumber = row.RowNumber - 1;
                 }
 
-                var toRow = toPE.Rows[orgRowNumber];
-                var nks = (row as ISimpleRowData).GetAll();
+                var toRow = toPE.StateData.GetRowByIndex(orgRowNumber);
+                var nks = (row as ISimpleRowData).UsedNeedleData;
                 foreach (var dataPoints in nks)
                 {
                     switch (dataPoints)
                     {
-                        case NeedleDataKind.KeKey:
-                        case NeedleDataKind.KeKeyOffsetX:
-                        case NeedleDataKind.KeKeyOffsetY:
-                        case NeedleDataKind.KeRegion:
-                        case NeedleDataKind.KeMarker:
+                        case NeedleDataKind.KeKeys:
+                        case NeedleDataKind.KeOffsetsX:
+                        case NeedleDataKind.KeOffsetsY:
                             // Knitting element needle kinds are left out here and written later by
                             // the region block copy.
                             continue;
                     }
-                    var origN2B = (row as ISimpleRowData).GetOrDefault<INeedleDataBase>(dataPoints).MakeWriteable();
+                    var origN2B = (row as ISimpleRowData).GetOrDefault<INeedleDataBase>(dataPoints).GetWriteable();
                     if ((row as ISimpleRowData).IsMirrorable(dataPoints) && mirrorAtVerticalAxis)
                     {
-                        origN2B.Mirror();
+                        origN2B.Reverse();
                     }
-                    (toRow as ISimpleRowData).PutData(dataPoints, origN2B);
+                    toRow.Set(dataPoints, origN2B);
                 }
-                var controlKinds = (row as ISimpleRowData).GetAllControlData();
+                var controlKinds = (row as ISimpleRowData).UsedControlData;
                 foreach (var controlKind in controlKinds)
                 {
                     if (controlKind != ControlDataKind.None)
                     {
-                        var controlData = (row as ISimpleRowData).GetOrDefault<IControlDataBase>(controlKind).MakeWriteable();
-                        (toRow as ISimpleRowData).PutData(controlKind, controlData);
+                        var controlData = (row as ISimpleRowData).GetOrDefault<IControlDataBase>(controlKind).GetWriteable();
+                        toRow.Set(controlKind, controlData);
                     }
                 }
             }
@@ -279,14 +277,14 @@ namespace Lanvemex.Vision.Mirroring
                     {
                         // Rows are placed in order, starting at Height - endX - 1, plus the offset
                         // within the block.
-                        mirroredRowIndex = orgPE.Rows.Height - colmns[2] - 1 + rowIndex - colmns[1];
+                        mirroredRowIndex = orgPE.StateData.NrOfRows - colmns[2] - 1 + rowIndex - colmns[1];
                     }
                     else
                     {
                         mirroredRowIndex = rowIndex;
                     }
-                    var fRow = orgPE.Rows[rowIndex];
-                    var toRow = toPE.Rows[mirroredRowIndex];
+                    var fRow = orgPE.StateData.GetRowByIndex(rowIndex);
+                    var toRow = toPE.StateData.GetRowByIndex(mirroredRowIndex);
                     int colmnStart;
                     if (mirrorAtVerticalAxis)
                     {
@@ -299,61 +297,61 @@ namespace Lanvemex.Vision.Mirroring
                         colmnStart = colmns[0];
                     }
                     int regionSize = colmns[2] - colmns[0] + 1;
-                    var nommalKeys = fRow.GetAll();
+                    var nommalKeys = fRow.UsedNeedleData;
                     foreach (var key in nommalKeys)
                     {
                         var orgNd = (fRow as ISimpleRowData).GetOrDefault<INeedleDataBase>(key);
-                        var targetNewAddedNeedle = (toRow as ISimpleRowData).GetOrDefault<INeedleDataBase>(key).MakeWriteable();
+                        var targetNewAddedNeedle = (toRow as ISimpleRowData).GetOrDefault<INeedleDataBase>(key).GetWriteable();
 
                         // CopyRange takes endX as its third argument and copies regionSize
                         // needles, where regionSize = endX - startX + 1.
-                        targetNewAddedNeedle.CopyRange(colmnStart, orgNd,
+                        targetNewAddedNeedle.CopyFrom(colmnStart, orgNd,
                             colmns[1],
                             regionSize);
                         if (mirrorAtVerticalAxis && mirrowKEs)
                         {
-                            targetNewAddedNeedle.Mirror(colmnStart, regionSize);
+                            targetNewAddedNeedle.Reverse(colmnStart, regionSize);
                         }
-                        (toRow as ISimpleRowData).PutData(key, targetNewAddedNeedle);
+                        toRow.Set(key, targetNewAddedNeedle);
                     }
                     // process KE needle again;
                     if (mirrorAtVerticalAxis && mirrowKEs)
                     {
-                        if (fRow.GetAll().Contains(NeedleDataKind.KeKey))
+                        if (fRow.UsedNeedleData.Contains(NeedleDataKind.KeKeys))
                         {
-                            var keox = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeKeyOffsetX);
-                            var keoy = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeKeyOffsetY);
-                            var ke = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
+                            var keox = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+                            var keoy = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
+                            var ke = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
 
                             for (int i = colmnStart; i < colmnStart + regionSize; ++i)
                             {
                                 // Only needles whose key was remapped during the left/right swap
                                 // are re-inserted at their mirrored place.
-                                if (dictPlaitine.ContainsKey(ke[i]))
+                                if (dictPlaitine.ContainsKey(ke.GetAt(i)))
                                 {
                                     var keyState = new GetKE();
-                                    var keyAtThePosition = ke[i];
-                                    var keLowerWord = new FKey16(keyAtThePosition.Key & 0xFFFF);
-                                    var hitTageKE = toPE.GetKnittingElement(keLowerWord).KnittingElementData;
-                                    var keLocatedRestionState = hitTageKE.State;
-                                    if (hitTageKE.KnittingElementType == KnittingElementType.DoubleColored)
+                                    var keyAtThePosition = ke.GetAt(i);
+                                    var keLowerWord = new FKey16((ushort)(keyAtThePosition.Key & 0xFFFF));
+                                    var hitTageKE = toPE.GetKnittingElementHost(keLowerWord).KnittingElement;
+                                    var keLocatedRestionState = hitTageKE.StateData;
+                                    if (hitTageKE.KnittingElementType == KnittingElementTypes.DoubleColored)
                                     {
-                                        var oldKeAlittorGuid = dictPlaitine[ke[i]];
+                                        var oldKeAlittorGuid = dictPlaitine[ke.GetAt(i)];
                                         var oldKeRegionGuid = (SourceRegion)(ushort)(oldKeAlittorGuid.Key & 0xFFFF);
-                                        keyState.scGuid = KnittingElementRegions.GetRegionGuid(oldKeRegionGuid);
-                                        var hitState = keLocatedRestionState.KnittingElementRegions.First(keyState.PredicateScGuid);
+                                        keyState.scGuid = KnittingElementRegions.ResolveRegion(oldKeRegionGuid);
+                                        var hitState = keLocatedRestionState.Regions.OfType<IKnittingElementRegionData>().First(keyState.PredicateScGuid);
                                         if (hitState != null)
                                         {
-                                            var tartgetRows = keLocatedRestionState.GetRegionRows(hitState).Where(x => x.KnittingElementRow).ToArray();
+                                            var tartgetRows = keLocatedRestionState.GetRowsOfRegion(hitState).Where(x => x.IsDesignRow).ToArray();
                                             // The Y offset must index a knitting element row of
                                             // the hit region. Larger offsets are skipped.
-                                            if (keoy[i] < tartgetRows.Length)
+                                            if (keoy.GetAt(i) < tartgetRows.Length)
                                             {
-                                                var tartgetKe = tartgetRows.ElementAt((int)keoy[i]).RowNumber;
+                                                var tartgetKe = tartgetRows.ElementAt((int)keoy.GetAt(i)).RowNumber;
                                                 Position<int> oldKePosition = new Position<int>();
                                                 // The source X is taken from the right edge of the
                                                 // element state, so offset 0 maps to Width - 1.
-                                                oldKePosition.X = hitTageKE.State.Width - keox[i] - 1;
+                                                oldKePosition.X = hitTageKE.StateData.NrOfNeedles - keox.GetAt(i) - 1;
 
                                                 oldKePosition.Y = tartgetKe;
 
@@ -362,10 +360,10 @@ namespace Lanvemex.Vision.Mirroring
                                                 newkePosition.Y = mirroredRowIndex;
 
                                                 var executor = DependencyInjectionFactory.GetInstance<IKEInsert>();
-                                                executor.InsertTechnically(false);
+                                                executor.IsTechnicMode = false;
 
-                                                var insterDataGrp = NeedleDataKind.KeKey;
-                                                executor.Insert(hitTageKE.State, toPE.Rows, oldKePosition, newkePosition, 1, 1, insterDataGrp, false, false);
+                                                var insterDataGrp = NeedleDataKind.KeKeys;
+                                                executor.InsertTo(hitTageKE.StateData, toPE.StateData, oldKePosition, newkePosition, 1, 1, insterDataGrp, false, false);
                                             }
                                         }
                                     }
@@ -373,7 +371,7 @@ namespace Lanvemex.Vision.Mirroring
                             }
                             // The key data is read again after the inserts, so the remap below
                             // works on what the inserts wrote.
-                            var newKes = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).MakeWriteable();
+                            var newKes = (toRow as ISimpleRowData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
                             for (int j = colmnStart; j < colmnStart + regionSize; ++j)
                             {
                                 if (dictPlaitine.ContainsKey(newKes[j]))
@@ -381,7 +379,7 @@ namespace Lanvemex.Vision.Mirroring
                                     newKes[j] = dictPlaitine[newKes[j]];
                                 }
                             }
-                            (toRow as ISimpleRowData).PutData(NeedleDataKind.KeKey, newKes);
+                            toRow.Set(NeedleDataKind.KeKeys, newKes);
                         }
                     }
                 }

@@ -96,7 +96,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         // The form module flags that IsFormModule masks (added at the end).
         Channel = 0x1000000000000000,
         TechnicalGrid = 0x2000000000000000,
-        Border = 0x4000000000000000
+        Border = 0x4000000000000000,
+        // A knitting element of two colours, whose regions the pattern element mirroring turns
+        // to their other side (added at the end, on the one bit left).
+        DoubleColored = unchecked((long)0x8000000000000000)
     }
 
     /// <summary>

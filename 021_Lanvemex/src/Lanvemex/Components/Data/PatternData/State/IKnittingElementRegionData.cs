@@ -22,6 +22,12 @@ namespace Lanvemex.Components.Data.PatternData.State
         SourceRegion RegionName { get; }
 
         /// <summary>
+        /// The id of the region's kind (<see cref="KnittingElement.KnittingElementRegions"/>), as the
+        /// pattern element mirroring reads and sets it.
+        /// </summary>
+        Guid RegionGuid { get; set; }
+
+        /// <summary>
         /// Must not be null.
         /// </summary>
         [NotNull]

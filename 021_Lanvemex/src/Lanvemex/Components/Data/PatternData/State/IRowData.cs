@@ -133,5 +133,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     Key32 RowId { get; }
     bool IsDefault ( ControlDataKind kind );
     bool IsDefault ( NeedleDataKind kind );
+    /// <summary>
+    /// Whether the row holds needle data of this kind of its own, which a mirror on the vertical
+    /// axis turns (the pattern element mirroring's).
+    /// </summary>
+    bool IsMirrorable ( NeedleDataKind kind );
   }
 }

@@ -932,6 +932,11 @@ namespace Lanvemex.Components.Data.PatternData.State
             return !m_needleData.ContainsKey(kind);
         }
 
+        public bool IsMirrorable(NeedleDataKind kind)
+        {
+            return m_needleData.ContainsKey(kind);
+        }
+
         /// <summary>
         /// Fügt Nadeln ein und belegt sie mit den Nachbar- oder Vorgabewerten.
         /// </summary>
