@@ -134,6 +134,14 @@ namespace A
 		}
 
 		/// <summary>
+		/// The readable parameter items' name of SetModified: one of an item's values changed.
+		/// </summary>
+		public void AddIdleElement()
+		{
+			SetModified();
+		}
+
+		/// <summary>
 		/// Marks the owning presenter as modified and, when that presenter is a knitting element,
 		/// also passes this table's kind on to the element's data.
 		/// </summary>

@@ -428,6 +428,23 @@ namespace Lanvemex.Vision
             RecordTaskIfTransactionIsOpen(oldValue, newValue, property);
         }
 
+        /// <summary>
+        /// The readable parameter items' name of RecordTaskIfTransactionIsOpen.
+        /// </summary>
+        protected void AddDataTaskElementIfTransactionIsOpen<T>(T oldValue, T newValue, Enum property)
+        {
+            RecordTaskIfTransactionIsOpen(oldValue, newValue, property);
+        }
+
+        /// <summary>
+        /// The owning table under the name the readable parameter items tell it of a changed value
+        /// by (its <c>AddIdleElement</c>).
+        /// </summary>
+        protected global::A.TableRefCollectionBase m_TableDataSheetCycle
+        {
+            get { return _table; }
+        }
+
         #endregion
 
         /// <summary>

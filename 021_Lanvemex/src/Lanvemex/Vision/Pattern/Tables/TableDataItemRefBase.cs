@@ -5,6 +5,10 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.Tables;
+using System.Runtime.Serialization;
+using DataContractRefWithId = Lanvemex.Vision.FJD;
+using TableDataRef = A.TableRefCollectionBase;
+using TableDataItemRefProperties = A.DAD;
 
 namespace Lanvemex.Vision.Pattern.Tables
 {
@@ -26,7 +30,7 @@ namespace Lanvemex.Vision.Pattern.Tables
       {
          // Entries are overwritable unless told otherwise. Save therefore writes isOverwritable
          // only when it is false.
-         this.m_ItemColor = DataColor.Default;
+         this.m_ItemColor = DataColor.Empty;
          this.m_IsOverwritable = true;
       }
 
@@ -38,13 +42,13 @@ namespace Lanvemex.Vision.Pattern.Tables
       /// </summary>
       public override XElement Save(IStorageSchema schema, XElement targetNode)
       {
-         int nodeType = schema.GetNodeType(StorageNode.TableItemRefBase);
+         int nodeType = schema.GetVersion(StorageNode.TableItemRefBase);
          switch (nodeType)
          {
             case 0:
                return (XElement)null;
             case 3:
-               if (!(this.m_ItemColor == DataColor.Default))
+               if (!(this.m_ItemColor == DataColor.Empty))
                   targetNode.SetAttributeValue("itemColor", this.m_ItemColor.ToString());
                if (this.m_IsUsedInSintralFunction)
                   targetNode.SetAttributeValue("isUsedInSintralFunction", m_IsUsedInSintralFunction);
@@ -56,9 +60,13 @@ namespace Lanvemex.Vision.Pattern.Tables
                   targetNode.SetAttributeValue("isInSetup", m_IsInSetup);
                if (this.m_SortIndex != (ushort)0)
                   targetNode.SetAttributeValue("sortIndex", m_SortIndex);
-               // The nested element is added even if the base returns null. A null content is
-               // ignored by Add.
-               targetNode.Add(base.Save(schema, new XElement("itemOwnerData")));
+               // The nested element is added before the item base writes into it, as the base
+               // writes its version only into a node of a document and gives back null for any
+               // other; where it gives back null, the element is taken out again.
+               var itemOwnerData = new XElement("itemOwnerData");
+               targetNode.Add(itemOwnerData);
+               if (base.Save(schema, itemOwnerData) == null)
+                  itemOwnerData.Remove();
                if (targetNode.HasAttributes || targetNode.HasElements)
                   targetNode.SetAttributeValue("nodeType", nodeType);
                // Only attributes decide the result. An entry with only a child element still gets
@@ -158,28 +166,28 @@ namespace Lanvemex.Vision.Pattern.Tables
          // the entry property enum.
          base.Process(dataTaskRef, processType);
          
-         TableDataItemRefProperties? nodeType = dataTaskRef.NodeType as TableDataItemRefProperties?;
+         TableDataItemRefProperties? nodeType = dataTaskRef.Property as TableDataItemRefProperties?;
          if (nodeType != null)
          {
             switch (nodeType.GetValueOrDefault())
             {
                case TableDataItemRefProperties.ItemColor:
-                  this.ItemColor = processType == ProcessType.Do ? ((IDataTaskRef<DataColor>)dataTaskRef).ReadTask : ((IDataTaskRef<DataColor>)dataTaskRef).UndoTask;
+                  this.ItemColor = processType == ProcessType.Redo ? ((IDataTaskRef<DataColor>)dataTaskRef).NewValue : ((IDataTaskRef<DataColor>)dataTaskRef).OldValue;
                   break;
                case TableDataItemRefProperties.IsFavorite:
-                  this.IsFavorite = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).ReadTask : ((IDataTaskRef<bool>)dataTaskRef).UndoTask;
+                  this.IsFavorite = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                   break;
                case TableDataItemRefProperties.IsOverwritable:
-                  this.IsOverwritable = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).ReadTask : ((IDataTaskRef<bool>)dataTaskRef).UndoTask;
+                  this.IsOverwritable = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                   break;
                case TableDataItemRefProperties.IsInSetup:
-                  this.IsInSetup = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).ReadTask : ((IDataTaskRef<bool>)dataTaskRef).UndoTask;
+                  this.IsInSetup = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                   break;
                case TableDataItemRefProperties.IsUsedInSintralFunction:
-                  this.IsUsedInSintralFunction = processType == ProcessType.Do ? ((IDataTaskRef<bool>)dataTaskRef).ReadTask : ((IDataTaskRef<bool>)dataTaskRef).UndoTask;
+                  this.IsUsedInSintralFunction = processType == ProcessType.Redo ? ((IDataTaskRef<bool>)dataTaskRef).NewValue : ((IDataTaskRef<bool>)dataTaskRef).OldValue;
                   break;
                case TableDataItemRefProperties.SortIndex:
-                  this.SortIndex = processType == ProcessType.Do ? ((IDataTaskRef<ushort>)dataTaskRef).ReadTask : ((IDataTaskRef<ushort>)dataTaskRef).UndoTask;
+                  this.SortIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort>)dataTaskRef).NewValue : ((IDataTaskRef<ushort>)dataTaskRef).OldValue;
                   break;
                default:
                   throw new ArgumentException();
@@ -323,9 +331,9 @@ namespace Lanvemex.Vision.Pattern.Tables
       /// Copies the flags and the colour through the setters of the target, so undo steps and
       /// change events are raised there. The sort index is not copied.
       /// </summary>
-      public override void CopyTo(DataContractRefWithId target, bool copyReferences)
+      public override void CopyBaseTo(DataContractRefWithId target, bool copyReferences)
       {
-         base.CopyTo(target, copyReferences);
+         base.CopyBaseTo(target, copyReferences);
          // For a target of another type only the base data is copied.
          if (!(target is TableDataItemRefBase))
             return;
@@ -343,12 +351,12 @@ namespace Lanvemex.Vision.Pattern.Tables
       /// chosen colour keeps it. This field is set directly, so no undo step or change event is
       /// raised.
       /// </summary>
-      protected override void OnCopyDataContractReferences()
+      protected void OnCopyDataContractReferences()
       {
-         if (!(this.m_ItemColor == DataColor.Default))
+         if (!(this.m_ItemColor == DataColor.Empty))
             return;
          Key16 key = this.Key;
-         this.m_ItemColor = key.ToDataColor();
+         this.m_ItemColor = key.ToColor();
       }
 
 
