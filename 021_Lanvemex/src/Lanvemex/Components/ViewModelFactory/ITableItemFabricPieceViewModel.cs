@@ -113,6 +113,16 @@ namespace Lanvemex.Components.ViewModelFactory
 		ISingleShapeViewModel GetSingleShapeViewModel(IShapeSizeItemViewModel shapeSizeItemViewModel);
 
 		/// <summary>
+		/// The grade the fabric piece is shown in (0 the base grade); kept as set.
+		/// </summary>
+		int GradationIndex { get; set; }
+
+		/// <summary>
+		/// The stitch density the piece's heights are knitted in; kept as set, none while unset.
+		/// </summary>
+		Data.Key16 ParentStitchDensityKey { get; set; }
+
+		/// <summary>
 		/// Gets or sets the position of the piece in the layout (the DXF export's; kept as set).
 		/// </summary>
 		Data.Position<double> Position { get; set; }

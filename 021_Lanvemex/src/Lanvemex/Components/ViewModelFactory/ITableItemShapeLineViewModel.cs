@@ -269,6 +269,12 @@ namespace Lanvemex.Components.ViewModelFactory
         [NotNull] 
         ICurveParameterRef CurveParameterForMainLine { get; }
 
+        /// <summary> Whether the line is shown (the stepping info lists only shown lines); kept as set, a new line is shown. </summary>
+        bool IsVisible { get; set; }
+
+        /// <summary> Whether the line is hidden: the other form of <see cref="IsVisible"/>. </summary>
+        bool IsHidden { get; }
+
         /// <summary> How the line's dimension is given (the DXF export's; kept as set). </summary>
         Lanvemex.Components.ViewModels.ShapeViewModels.DimensionType DimensionType { get; set; }
 

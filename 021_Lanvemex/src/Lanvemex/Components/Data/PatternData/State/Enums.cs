@@ -851,7 +851,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HeightForOutsideSeam = 1011,
         Breite = 1012,
         CompositeY = 1013,
-        Reference = 1014
+        Reference = 1014,
+
+        // A point displaced by the point it refers to (the grading point business's).
+        Displacement = 1015,
+
+        // A point held at a distance from its partner, recorded on both points, and one that
+        // extends its partner across (the grading point business's).
+        Standoff = 1016,
+        Extension = 1017
     }
     #endregion
 
