@@ -529,6 +529,21 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
+        /// <summary>The item's machine settings, which a jacquard border copies (handed on to the item).</summary>
+        public bool IsSinkerFrontSingle { get { return ItemRw.IsSinkerFrontSingle; } set { ItemRw.IsSinkerFrontSingle = value; } }
+        public bool IsSinkerFrontBack { get { return ItemRw.IsSinkerFrontBack; } set { ItemRw.IsSinkerFrontBack = value; } }
+        public bool IsSinkerFrontFront { get { return ItemRw.IsSinkerFrontFront; } set { ItemRw.IsSinkerFrontFront = value; } }
+        public bool IsSinkerFrontDouble { get { return ItemRw.IsSinkerFrontDouble; } set { ItemRw.IsSinkerFrontDouble = value; } }
+        public bool IsNeedleKnitting { get { return ItemRw.IsNeedleKnitting; } set { ItemRw.IsNeedleKnitting = value; } }
+        public bool IsNeedleTucking { get { return ItemRw.IsNeedleTucking; } set { ItemRw.IsNeedleTucking = value; } }
+        public bool IsRearNeedleMissRacking { get { return ItemRw.IsRearNeedleMissRacking; } set { ItemRw.IsRearNeedleMissRacking = value; } }
+        public bool IsFeederDraw { get { return ItemRw.IsFeederDraw; } set { ItemRw.IsFeederDraw = value; } }
+        public bool IsLiftPlateAlone { get { return ItemRw.IsLiftPlateAlone; } set { ItemRw.IsLiftPlateAlone = value; } }
+        public bool IsLiftPlateRearNeedle { get { return ItemRw.IsLiftPlateRearNeedle; } set { ItemRw.IsLiftPlateRearNeedle = value; } }
+        public bool IsCardReverse { get { return ItemRw.IsCardReverse; } set { ItemRw.IsCardReverse = value; } }
+        public int PageNumber { get { return ItemRw.PageNumber; } set { ItemRw.PageNumber = value; } }
+        public int CamLever { get { return ItemRw.CamLever; } set { ItemRw.CamLever = value; } }
+
         public bool UseSecondColorSequence
         {
             get { return ItemRw.UseSecondColorSequence; }

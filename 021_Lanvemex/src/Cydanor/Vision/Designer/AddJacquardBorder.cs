@@ -11,12 +11,6 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Constants;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Settings;
-using Lanvemex.ImageLibrary.Utilities;
-using Lanvemex.Components.Infrastructure.Configuration;
-using Lanvemex.Components.Presentation.Models.JacquardColors;
-using Lanvemex.Components.Presentation.Helper.Navigation;
-using Lanvemex.Components.Presentation.Helper.FileHandling;
 using Lanvemex.Language;
 
 namespace Cydanor.Vision.Designer
@@ -118,7 +112,7 @@ namespace Cydanor.Vision.Designer
             {
                 // Selection mode needs a selection in the state data. Without one the run stops
                 // before any row is read.
-                if (!this.StateData.IsSelectionSet)
+                if (!this.StateData.IsSelected)
                 {
                     this.evidenceMessages.Add(new SelectionNotSetMessage());
                     this.ShowEvidenceMessages();
@@ -156,7 +150,7 @@ namespace Cydanor.Vision.Designer
             this.SetCarriageDirections(this.StartCarriageDirection, this.DoSetCarriageDirection);
 
             // Get Jacquard table
-            this.tableJacquard = this.StateData.Owner.TableOf<ITableJacquard>(TableKind.Jacquard);
+            this.tableJacquard = this.StateData.FindTableData().TableOf<ITableJacquard>(TableKind.Jacquard);
 
             // Find the corners between the Jacquard sides of consecutive rows
             foreach (JacquardData jacquardData in this.createSideJacquards)
@@ -171,7 +165,7 @@ namespace Cydanor.Vision.Designer
                 // The editor is created only when there is something to create, and before
                 // CreateNewJacquard, which uses it.
                 this.jacquardEditor = Lanvemex.DependencyInjectionFactory.GetInstance<ICreateDesignJacquard>();
-                this.jacquardEditor.StateData = this.StateData;
+                this.jacquardEditor.Init(this.StateData);
             }
             else
             {
@@ -234,20 +228,20 @@ namespace Cydanor.Vision.Designer
         {
             // The direction comes from the table built in SetCarriageDirections, so the row must
             // lie inside one of the selection ranges.
-            IControlDataEnums.CarriageDirection carriageDirection = this.rowCarriageDirections[jacquardData.Row.CorrectedRowIndex].CarriageDirection;
+            IControlDataEnums.CarriageDirection carriageDirection = this.rowCarriageDirections[jacquardData.Row.RowIndex].CarriageDirectionInstruction;
 
             foreach (JacquardData jacquardDataInOutput in this.createSideJacquards)
             {
                 // A corner exists only between a side on this row and a side on the next row that
                 // has the same Jacquard key. Sides on the same row, or on rows further apart, are
                 // never paired.
-                if (jacquardDataInOutput.Row.CorrectedRowIndex == jacquardData.Row.CorrectedRowIndex + 1)
+                if (jacquardDataInOutput.Row.RowIndex == jacquardData.Row.RowIndex + 1)
                 {
                     if (jacquardDataInOutput.JacquardKey.Key == jacquardData.JacquardKey.Key)
                     {
                         // When the row's stored direction is valid, the start direction is used in
                         // its place for this comparison.
-                        if (this.rowCarriageDirections[jacquardData.Row.CorrectedRowIndex].IsValid)
+                        if (this.rowCarriageDirections[jacquardData.Row.RowIndex].IsEmpty == false)
                         {
                             carriageDirection = this.StartCarriageDirection;
                         }
@@ -384,7 +378,7 @@ namespace Cydanor.Vision.Designer
                 // When the row has selected needles, a column counts as selected if either its
                 // needle or the column itself is selected. Otherwise, only selected columns count,
                 // when there are any.
-                if (jacquardData.Row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Values.Any(kind => kind == SelectionKind.Selected))
+                if (jacquardData.Row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).Any(kind => kind == SelectionKind.Selection))
                 {
                     INeedleDataSelection selectionNeedleData = jacquardData.Row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
                     if (!jacquardData.IsLeft)
@@ -394,7 +388,7 @@ namespace Cydanor.Vision.Designer
                         // PositionFrom, and the size check in the caller then drops the corner.
                         for (Int32 index = jacquardData.PositionTo; index >= jacquardData.PositionFrom; index--)
                         {
-                            if ((selectionNeedleData[index] & SelectionKind.Selected) == SelectionKind.Selected || columns[index].IsSelected)
+                            if ((selectionNeedleData.GetAt(index) & SelectionKind.Selection) == SelectionKind.Selection || columns[index].IsSelected)
                             {
                                 return;
                             }
@@ -408,7 +402,7 @@ namespace Cydanor.Vision.Designer
                         // by moving PositionFrom.
                         for (Int32 index = jacquardData.PositionFrom; index <= jacquardData.PositionTo; index++)
                         {
-                            if ((selectionNeedleData[index] & SelectionKind.Selected) == SelectionKind.Selected || columns[index].IsSelected)
+                            if ((selectionNeedleData.GetAt(index) & SelectionKind.Selection) == SelectionKind.Selection || columns[index].IsSelected)
                             {
                                 return;
                             }
@@ -455,8 +449,8 @@ namespace Cydanor.Vision.Designer
         private List<JacquardData> GetColorsFromNeedles(JacquardData jacquardData)
         {
             List<JacquardData> jacquards = new List<JacquardData>();
-            INeedleDataJacquardKey jacquardKeyNeedleData = jacquardData.Row.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.Jacquard);
-            INeedleDataColorIndexFront colorIndixNeedleData = jacquardData.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+            INeedleDataJacquardKey jacquardKeyNeedleData = jacquardData.Row.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
+            INeedleDataColorIndexFront colorIndixNeedleData = jacquardData.Row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
             // The caller only passes ranges wider than the minimum, so the array is never empty
             // and colors[0] is valid.
             Int32 length = jacquardData.PositionTo - jacquardData.PositionFrom + 1;
@@ -464,16 +458,16 @@ namespace Cydanor.Vision.Designer
 
             for (Int32 index = 0; index < colors.Length; index++)
             {
-                colors[index] = colorIndixNeedleData[jacquardData.PositionFrom + index].Key;
+                colors[index] = colorIndixNeedleData.GetAt(jacquardData.PositionFrom + index).Key;
             }
 
             for (Int32 index = 0; index < colors.Length; index++)
             {
                 // Where a needle carries a Jacquard key, that key replaces the needle colour. The
                 // ColorIndexUseJacquardColor bit marks the entry as a key, not a colour number.
-                if (jacquardKeyNeedleData[jacquardData.PositionFrom + index].Key > ConstantsDesigns.JacquardKeyEmpty)
+                if (jacquardKeyNeedleData.GetAt(jacquardData.PositionFrom + index).Key > ConstantsDesigns.JacquardKeyEmpty)
                 {
-                    colors[index] = (UInt16)jacquardKeyNeedleData[jacquardData.PositionFrom + index] | ConstantsCodes.ColorIndexUseJacquardColor;
+                    colors[index] = (UInt16)jacquardKeyNeedleData.GetAt(jacquardData.PositionFrom + index) | ConstantsCodes.ColorIndexUseJacquardColor;
                 }
             }
 
@@ -498,12 +492,12 @@ namespace Cydanor.Vision.Designer
                     // add new color corner
                     if ((ushort)(colors[positionRight] & ConstantsCodes.ColorIndexUseJacquardColor) == ConstantsCodes.ColorIndexUseJacquardColor)
                     {
-                        ITableItemJacquard jacquardNew = this.tableJacquard.ItemOf(new Lanvemex.Components.Data.Key16((UInt16)(colors[positionRight] & (UInt16)JacquardKeyCodes.SetNoJacquard)));
+                        ITableItemJacquard jacquardNew = this.tableJacquard.Get(new Lanvemex.Components.Data.Key16((UInt16)(colors[positionRight] & (UInt16)JacquardKeyCodes.SetNoJacquard)));
                         if (jacquardNew != null)
                         {
-                            foreach (IJacquardColorSequence colorNumber in jacquardNew.Colors(JacquardColorSequenceNumber.Used))
+                            foreach (IJacquardColorSequence colorNumber in jacquardNew.GetColorSequence(JacquardColorSequenceNumber.First))
                             {
-                                jacquard.Colors.Add(colorNumber.Color);
+                                jacquard.Colors.Add(colorNumber.ColorIndex);
                             }
                         }
                     }
@@ -537,12 +531,12 @@ namespace Cydanor.Vision.Designer
             // add new color corner
             if ((ushort)(colors[positionRight] & ConstantsCodes.ColorIndexUseJacquardColor) == ConstantsCodes.ColorIndexUseJacquardColor)
             {
-                ITableItemJacquard jacquardLastColor = this.tableJacquard.ItemOf(new Lanvemex.Components.Data.Key16((UInt16)(colors[positionRight] & (UInt16)JacquardKeyCodes.SetNoJacquard)));
+                ITableItemJacquard jacquardLastColor = this.tableJacquard.Get(new Lanvemex.Components.Data.Key16((UInt16)(colors[positionRight] & (UInt16)JacquardKeyCodes.SetNoJacquard)));
                 if (jacquardLastColor != null)
                 {
-                    foreach (IJacquardColorSequence colorNumber in jacquardLastColor.Colors(JacquardColorSequenceNumber.Used))
+                    foreach (IJacquardColorSequence colorNumber in jacquardLastColor.GetColorSequence(JacquardColorSequenceNumber.First))
                     {
-                        jacquardLast.Colors.Add(colorNumber.Color);
+                        jacquardLast.Colors.Add(colorNumber.ColorIndex);
                     }
                 }
             }
@@ -577,16 +571,16 @@ namespace Cydanor.Vision.Designer
                 // does not restart for each range.
                 for (Int32 correctedRow = startTestRow.FromRowIndex; correctedRow <= startTestRow.ToRowIndex; correctedRow++)
                 {
-                    IRowData row = this.StateData.GetRowData(correctedRow);
+                    IRowData row = this.StateData.GetRowByIndex(correctedRow);
                     IControlDataCarriageDirection carriageDirectionData = row.GetOrDefault<IControlDataCarriageDirection>(ControlDataKind.CarriageDirection);
                     this.rowCarriageDirections[correctedRow] = carriageDirectionData;
                     // Only rows with a valid direction entry get the alternating value. Rows
                     // without one keep their own data, but the alternation still advances past
                     // them.
-                    if (carriageDirectionData.IsValid)
+                    if (!carriageDirectionData.IsEmpty)
                     {
-                        IControlDataCarriageDirectionRw carriageDirectionDataRw = carriageDirectionData.AsIControlDataCarriageDirectionRw();
-                        carriageDirectionDataRw.CarriageDirection = startDirection;
+                        IControlDataCarriageDirectionRw carriageDirectionDataRw = carriageDirectionData.GetWriteable();
+                        carriageDirectionDataRw.CarriageDirectionInstruction = startDirection;
                         this.rowCarriageDirections[correctedRow] = carriageDirectionDataRw as IControlDataCarriageDirection;
                         // Without applyToSelection the new directions are used only for corner
                         // finding and are not written to the rows.
@@ -619,30 +613,30 @@ namespace Cydanor.Vision.Designer
         {
             // The key's Jacquard marker bit is cleared before the lookup, in the same way as for
             // the colour runs.
-            ITableItemJacquard jacquard = this.tableJacquard.ItemOf(new Lanvemex.Components.Data.Key16((UInt16)(jacquardBeginProperties.JacquardKey.Key & (UInt16)JacquardKeyCodes.SetNoJacquard)));
+            ITableItemJacquard jacquard = this.tableJacquard.Get(new Lanvemex.Components.Data.Key16((UInt16)(jacquardBeginProperties.JacquardKey.Key & (UInt16)JacquardKeyCodes.SetNoJacquard)));
             // The mask is indexed by corrected row index. Only rows in NeedleAndControlRows get a
             // BitArray, and the corner's row must be one of them.
-            BitArray[] needles = new BitArray[this.StateData.NumberOfRows];
-            foreach (IRowData oRow in this.StateData.NeedleAndControlRows)
+            BitArray[] needles = new BitArray[this.StateData.NrOfRows];
+            foreach (IRowData oRow in this.StateData.Rows)
             {
-                needles[oRow.CorrectedRowIndex] = new BitArray(this.StateData.DesignWidth, false);
+                needles[oRow.RowIndex] = new BitArray(this.StateData.NrOfNeedles, false);
             }
 
             // Only the corner's own row and columns are set, so the new Jacquard covers just that
             // range.
             for (var i = jacquardBeginProperties.PositionFrom; i <= jacquardBeginProperties.PositionTo; i++)
             {
-                needles[jacquardBeginProperties.Row.CorrectedRowIndex].Set(i, true);
+                needles[jacquardBeginProperties.Row.RowIndex].Set(i, true);
             }
 
-            this.jacquardEditor.CreateInPattern(needles);
+            this.jacquardEditor.JacquardArea = needles;
 
             // Find the colors of the border that the Jacquard does not use yet
             List<Lanvemex.Components.Data.Key16> colorsAdd = new List<Lanvemex.Components.Data.Key16>();
             Boolean allColorsFound = true;
             foreach (Lanvemex.Components.Data.Key16 colorIndex in jacquardBeginProperties.Colors)
             {
-                if (!jacquard.Colors(JacquardColorSequenceNumber.Used).Any(colorSequence => colorSequence.Color.Key == colorIndex.Key))
+                if (!jacquard.GetColorSequence(JacquardColorSequenceNumber.First).Any(colorSequence => colorSequence.ColorIndex.Key == colorIndex.Key))
                 {
                     colorsAdd.Add(colorIndex);
                     allColorsFound = false;
@@ -651,13 +645,13 @@ namespace Cydanor.Vision.Designer
 
             // A new Jacquard is made when the corner needs colours the old one lacks, or when the
             // old one does not use manual colours. Otherwise the existing Jacquard is reused.
-            if (!allColorsFound || jacquard.AutomaticColors != JacquardUseColors.Manual)
+            if (!allColorsFound || jacquard.ColorUsage != JacquardUseColors.UseJacquardColor)
             {
-                ITableItemJacquardRw newJacquard = this.tableJacquard.CreateNew();
+                ITableItemJacquardRw newJacquard = this.tableJacquard.CreateItem();
                 // The new Jacquard takes the next base number from the table. Its settings are
                 // copied from the original, so it knits the same way.
-                newJacquard.BaseRnd = this.tableJacquard.QuantityOfBaseRnd;
-                newJacquard.AutomaticColors = JacquardUseColors.Manual;
+                newJacquard.Key = this.tableJacquard.GetNextFreeMainKey();
+                newJacquard.ColorUsage = JacquardUseColors.UseJacquardColor;
                 newJacquard.IsSinkerFrontSingle = jacquard.IsSinkerFrontSingle;
                 newJacquard.IsSinkerFrontBack = jacquard.IsSinkerFrontBack;
                 newJacquard.IsSinkerFrontFront = jacquard.IsSinkerFrontFront;
@@ -679,38 +673,38 @@ namespace Cydanor.Vision.Designer
                 // Add the default color sequences
                 foreach (var color in colorsAdd)
                 {
-                    IJacquardColorSequenceRw colorSequence = newJacquard.AddColorSequence(color, jacquardBase, jacquardNew, false);
-                    newJacquard.AddColorSequence(JacquardColorSequenceNumber.Used, colorSequence);
+                    IJacquardColorSequenceRw colorSequence = newJacquard.CreateColorSequenceItem(color, jacquardBase, jacquardNew, false);
+                    newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequence);
                 }
 
                 // add the other color sequences
-                foreach (var colorSequence in jacquard.Colors(JacquardColorSequenceNumber.Used))
+                foreach (var colorSequence in jacquard.GetColorSequence(JacquardColorSequenceNumber.First))
                 {
-                    IJacquardColorSequenceRw colorSequenceRw = newJacquard.AddColorSequence(colorSequence.Color, colorSequence.Intarsia, colorSequence.Weft, colorSequence.Center);
-                    newJacquard.AddColorSequence(JacquardColorSequenceNumber.Used, colorSequenceRw);
+                    IJacquardColorSequenceRw colorSequenceRw = newJacquard.CreateColorSequenceItem(colorSequence.ColorIndex, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.IsUserAddedColor);
+                    newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequenceRw);
                 }
 
                 // replace the mother colors at second 
-                if (jacquard.Colors(JacquardColorSequenceNumber.Mother).Any())
+                if (jacquard.GetColorSequence(JacquardColorSequenceNumber.Second).Any())
                 {
-                    foreach (var colorSequence in jacquard.Colors(JacquardColorSequenceNumber.Mother))
+                    foreach (var colorSequence in jacquard.GetColorSequence(JacquardColorSequenceNumber.Second))
                     {
-                        IJacquardColorSequenceRw colorSequenceRw = newJacquard.AddColorSequence(colorSequence.Color, colorSequence.Intarsia, colorSequence.Weft, colorSequence.Center);
-                        newJacquard.AddColorSequence(JacquardColorSequenceNumber.Used, colorSequenceRw);
+                        IJacquardColorSequenceRw colorSequenceRw = newJacquard.CreateColorSequenceItem(colorSequence.ColorIndex, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.IsUserAddedColor);
+                        newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequenceRw);
                     }
 
                     foreach (Lanvemex.Components.Data.Key16 color in colorsAdd)
                     {
-                        IJacquardColorSequenceRw colorSequenceRw = newJacquard.AddColorSequence(color, jacquardBase, jacquardNew, false);
-                        newJacquard.AddColorSequence(JacquardColorSequenceNumber.Used, colorSequenceRw);
+                        IJacquardColorSequenceRw colorSequenceRw = newJacquard.CreateColorSequenceItem(color, jacquardBase, jacquardNew, false);
+                        newJacquard.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequenceRw);
                     }
                 }
 
-                this.jacquardEditor.Merge((ITableItemJacquard)newJacquard, false);
+                this.jacquardEditor.DrawJacquardToWorkingArea((ITableItemJacquard)newJacquard, false);
             }
             else
             {
-                this.jacquardEditor.Merge(jacquard, false);
+                this.jacquardEditor.DrawJacquardToWorkingArea(jacquard, false);
             }
         }
 
@@ -721,12 +715,12 @@ namespace Cydanor.Vision.Designer
         private void FixBorderBetweenRows(int firstRowIndex)
         {
             // Get current row
-            IRowData rowData = this.StateData.GetRowData(firstRowIndex);
-            INeedleDataJacquardKey keyDataCurrentRow = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.Jacquard);
+            IRowData rowData = this.StateData.GetRowByIndex(firstRowIndex);
+            INeedleDataJacquardKey keyDataCurrentRow = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
 
             // Find the columns where the Jacquard key changes on the current row.
             List<Int32> changes = new List<Int32>();
-            Lanvemex.Components.Data.Key16 key = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow[ConstantsDesigns.NumberOfColumnsInBorderLeft]);
+            Lanvemex.Components.Data.Key16 key = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow.GetAt(ConstantsDesigns.NumberOfColumnsInBorderLeft));
             // The first column after the left border starts a run only when its key is not zero.
             // The loop below then adds a start at every key change.
             if (key.Key != 0)
@@ -736,7 +730,7 @@ namespace Cydanor.Vision.Designer
 
             for (Int32 jacquardIndex = ConstantsDesigns.NumberOfColumnsInBorderLeft + 1; jacquardIndex <= keyDataCurrentRow.Length - 1; jacquardIndex++)
             {
-                Lanvemex.Components.Data.Key16 newKey = new Lanvemex.Components.Data.Key16((UInt16)(keyDataCurrentRow[jacquardIndex]));
+                Lanvemex.Components.Data.Key16 newKey = new Lanvemex.Components.Data.Key16((UInt16)(keyDataCurrentRow.GetAt(jacquardIndex)));
                 if (newKey.Key != key.Key)
                 {
                     changes.Add(jacquardIndex);
@@ -748,7 +742,7 @@ namespace Cydanor.Vision.Designer
             for (int index = 0; index < changes.Count; index++)
             {
                 int jacquardIndex = changes[index];
-                Lanvemex.Components.Data.FKey16 keyNeedle = keyDataCurrentRow[jacquardIndex];
+                Lanvemex.Components.Data.FKey16 keyNeedle = keyDataCurrentRow.GetAt(jacquardIndex);
                 // Runs without a key mark gaps between Jacquards and are not kept as sides.
                 if (keyNeedle.Key > ConstantsDesigns.JacquardKeyEmpty)
                 {
@@ -756,12 +750,12 @@ namespace Cydanor.Vision.Designer
                     // design width minus the right border. Example: width 200, right border 8, and
                     // changes at 12 and 60 give 12..59 and 60..192.
                     int lastIndexOfJacquard = (index < changes.Count - 1) ?
-                        changes[index + 1] - 1 : this.StateData.DesignWidth - ConstantsDesigns.NumberOfColumnsInBorderRight;
+                        changes[index + 1] - 1 : this.StateData.NrOfNeedles - ConstantsDesigns.NumberOfColumnsInBorderRight;
 
                     JacquardData jd = new JacquardData();
                     jd.PositionFrom = jacquardIndex;
                     jd.PositionTo = lastIndexOfJacquard;
-                    jd.JacquardKey = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow[jacquardIndex]);
+                    jd.JacquardKey = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow.GetAt(jacquardIndex));
                     jd.Row = rowData;
                     jd.PositionIndex = 0;
                     // With no column to the left, the left neighbour keeps the JacquardNeighbor
@@ -770,12 +764,12 @@ namespace Cydanor.Vision.Designer
 
                     if (jd.PositionFrom - 1 >= 0)
                     {
-                        jd.JacquardKeyLeftNeighbor = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow[jd.PositionFrom - 1]);
+                        jd.JacquardKeyLeftNeighbor = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow.GetAt(jd.PositionFrom - 1));
                     }
 
                     if (jd.PositionTo < keyDataCurrentRow.Length - 1)
                     {
-                        jd.JacquardKeyRigthNeighbor = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow[jd.PositionTo + 1]);
+                        jd.JacquardKeyRigthNeighbor = new Lanvemex.Components.Data.Key16((UInt16)keyDataCurrentRow.GetAt(jd.PositionTo + 1));
                     }
 
                     createSideJacquards2.Add(jd);

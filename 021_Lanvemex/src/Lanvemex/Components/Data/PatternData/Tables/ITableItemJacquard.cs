@@ -88,6 +88,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         bool UseSecondColorSequence { get; }
 
+        /// <summary>The machine settings a jacquard border copies to the jacquard it makes (kept as set).</summary>
+        bool IsSinkerFrontSingle { get; }
+        bool IsSinkerFrontBack { get; }
+        bool IsSinkerFrontFront { get; }
+        bool IsSinkerFrontDouble { get; }
+        bool IsNeedleKnitting { get; }
+        bool IsNeedleTucking { get; }
+        bool IsRearNeedleMissRacking { get; }
+        bool IsFeederDraw { get; }
+        bool IsLiftPlateAlone { get; }
+        bool IsLiftPlateRearNeedle { get; }
+        bool IsCardReverse { get; }
+        int PageNumber { get; }
+        int CamLever { get; }
+
         #endregion
 
         #region Methods

@@ -88,6 +88,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         bool UseSecondColorSequence { get; set; }
 
+        /// <summary>The machine settings a jacquard border copies to the jacquard it makes (kept as set).</summary>
+        bool IsSinkerFrontSingle { get; set; }
+        bool IsSinkerFrontBack { get; set; }
+        bool IsSinkerFrontFront { get; set; }
+        bool IsSinkerFrontDouble { get; set; }
+        bool IsNeedleKnitting { get; set; }
+        bool IsNeedleTucking { get; set; }
+        bool IsRearNeedleMissRacking { get; set; }
+        bool IsFeederDraw { get; set; }
+        bool IsLiftPlateAlone { get; set; }
+        bool IsLiftPlateRearNeedle { get; set; }
+        bool IsCardReverse { get; set; }
+        int PageNumber { get; set; }
+        int CamLever { get; set; }
+
         #endregion
 
         #region Methods

@@ -268,6 +268,21 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
       }
     }
 
+    /// <summary>The machine settings a jacquard border copies to the jacquard it makes (kept as set).</summary>
+    public bool IsSinkerFrontSingle { get; set; }
+    public bool IsSinkerFrontBack { get; set; }
+    public bool IsSinkerFrontFront { get; set; }
+    public bool IsSinkerFrontDouble { get; set; }
+    public bool IsNeedleKnitting { get; set; }
+    public bool IsNeedleTucking { get; set; }
+    public bool IsRearNeedleMissRacking { get; set; }
+    public bool IsFeederDraw { get; set; }
+    public bool IsLiftPlateAlone { get; set; }
+    public bool IsLiftPlateRearNeedle { get; set; }
+    public bool IsCardReverse { get; set; }
+    public int PageNumber { get; set; }
+    public int CamLever { get; set; }
+
     /// <summary>
     /// Gets or sets a value indicating whether the use second color sequence.
     /// </summary>
