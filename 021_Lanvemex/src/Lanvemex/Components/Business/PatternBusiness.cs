@@ -21,6 +21,8 @@ namespace Lanvemex.Components.Business
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
             GradingPropertiesBusiness = new A.PXV(this);
+            SteppingInfoBusiness = new SteppingInfoBusiness();
+            GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
         }
 
         #region IShaping Members
