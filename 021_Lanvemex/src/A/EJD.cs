@@ -764,6 +764,8 @@ namespace A
 
         public Guid RuleGuid { get; set; }
 
+        public string TechnicalCharacteristics { get; set; }
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

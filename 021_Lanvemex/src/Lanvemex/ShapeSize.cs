@@ -52,6 +52,8 @@ namespace Lanvemex
 
         public bool IsLocked { get; set; }
 
+        public bool StaticEpsilon { get; set; }
+
         private readonly ShapeData shapeO;
         private readonly WeakEvent changedEvent = new WeakEvent();        
         private readonly TableData tables;

@@ -163,5 +163,11 @@ namespace Game.Data.PatternData.Tables
         public int VisibilityShapeCategory { get; set; }
 
         public Guid When { get; set; }
+
+        public string TechnicalCharacteristics { get; set; }
+
+        public int ComponentRuleId { get; set; }
+
+        public int MasterRule { get; set; }
     }
 }

@@ -31,9 +31,9 @@ namespace Lanvemex.Components.Data.Templates
             #region Basic dimensioning
             // Makes sure the tables hold an object for SG118 before the dimensioning and
             // grading-point entries are added for it.
-            shapeData.Tables.EnsureObjectOfType(TelrozoTemplates.SG118);
+            shapeData.Grading.SelectedShapeSizeId = new Guid(TelrozoTemplates.SG118);
 
-            var tableRef = shapeData.Tables.TableRefDimensioning();
+            var tableRef = shapeData.Grading.TableDimensioning;
 
             var tableItemRef = tableRef.NewTableItemRefDimensioning();
             tableItemRef.Comment = FakeValues.Abdeckung;
@@ -46,18 +46,18 @@ namespace Lanvemex.Components.Data.Templates
             var sizeSpecificDimensioning = tableItemRef.NewSizeSpecificDimensioningData();
             // Ties the size-specific tolerances to the SG118 table. The Guid constructor throws if
             // the SG118 constant is not a valid Guid string.
-            sizeSpecificDimensioning.TableId = new Guid(TelrozoTemplates.SG118);
+            sizeSpecificDimensioning.ShapeSizeId = new Guid(TelrozoTemplates.SG118);
             sizeSpecificDimensioning.LowerTolerance = 0.0f;
             // Abdeckung may vary from 0 up to 10 above its value. The standard value is 50 and the
             // master value is 0.
             sizeSpecificDimensioning.UpperTolerance = 10;
-            tableItemRef.Data = sizeSpecificDimensioning;
+            tableItemRef.AddSizeSpecificDimensioningData(sizeSpecificDimensioning);
             IConcreteDimensioningData concreteDimensioningData = tableItemRef.NewConcreteDimensioningData();
             concreteDimensioningData.MinimumValue = FakeValues.Message320Text;
             concreteDimensioningData.MaximumValue = FakeValues.Message321Text;
             concreteDimensioningData.MasterValue = 0.0f;
-            concreteDimensioningData.StandardValue = 50.0f;
-            tableItemRef.ConcreteData = concreteDimensioningData;
+            concreteDimensioningData.Value = 50.0f;
+            tableItemRef.AddConcreteDimensioningData(concreteDimensioningData);
             tableRef.Add(tableItemRef);
 
             tableItemRef = tableRef.NewTableItemRefDimensioning();
@@ -66,23 +66,23 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRef.ComponentRuleId = FakeValues.DN07;
             tableItemRef.MasterRule = 1445087078;
             sizeSpecificDimensioning = tableItemRef.NewSizeSpecificDimensioningData();
-            sizeSpecificDimensioning.TableId = new Guid(TelrozoTemplates.SG118);
+            sizeSpecificDimensioning.ShapeSizeId = new Guid(TelrozoTemplates.SG118);
             sizeSpecificDimensioning.LowerTolerance = 0.0f;
             // Kederbreite may vary from 0 up to 5. Its standard value is 15.
             sizeSpecificDimensioning.UpperTolerance = 5;
-            tableItemRef.Data = sizeSpecificDimensioning;
+            tableItemRef.AddSizeSpecificDimensioningData(sizeSpecificDimensioning);
             concreteDimensioningData = tableItemRef.NewConcreteDimensioningData();
             concreteDimensioningData.MinimumValue = FakeValues.Message319Text;
             concreteDimensioningData.MaximumValue = FakeValues.Message323Text;
             concreteDimensioningData.MasterValue = 0.0f;
-            concreteDimensioningData.StandardValue = 15.0f;
-            tableItemRef.ConcreteData = concreteDimensioningData;
+            concreteDimensioningData.Value = 15.0f;
+            tableItemRef.AddConcreteDimensioningData(concreteDimensioningData);
             tableRef.Add(tableItemRef);
             #endregion
             #region Breite
-            var tableGradingPointRef = shapeData.Tables.TableRefGradingPoint();
+            var tableGradingPointRef = shapeData.Grading.TableGradingPoint;
             var tableItemGradPoint = tableGradingPointRef.NewTableItemRefGradingPoint();
-            tableItemGradPoint.Dimension = FakeValues.Abdeckung;
+            tableItemGradPoint.DimensionKey = FakeValues.Abdeckung;
             // The grading points come in cross-linked pairs for each dimension. In one entry the
             // dependency key is the numeric id and the rule is the message value, and in the other
             // entry these two are swapped. The pairs use 1450994338 with Message321Text for
@@ -91,83 +91,83 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemGradPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.Gxx);
             gradingPointDependencyRef.Orientation =
                 GradingPointDependencyOrientation.Elements;
-            gradingPointDependencyRef.Key = 1450994338;
+            gradingPointDependencyRef.DependencyPointTableLocalKey = 1450994338;
             tableItemGradPoint.AddDependency(gradingPointDependencyRef);
             tableItemGradPoint.TechnicalCharacteristics = FakeValues.CS4;
-            tableItemGradPoint.ComponentRuleId = FakeValues.Message321Text;
+            tableItemGradPoint.DependencyPointId = FakeValues.Message321Text;
             tableGradingPointRef.Add(tableItemGradPoint);
 
             tableItemGradPoint = tableGradingPointRef.NewTableItemRefGradingPoint();
-            tableItemGradPoint.Dimension = FakeValues.Abdeckung;
+            tableItemGradPoint.DimensionKey = FakeValues.Abdeckung;
             gradingPointDependencyRef =
                 tableItemGradPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.Gxx);
             gradingPointDependencyRef.Orientation =
                 GradingPointDependencyOrientation.Elements;
-            gradingPointDependencyRef.Key = FakeValues.Message321Text;
+            gradingPointDependencyRef.DependencyPointTableLocalKey = FakeValues.Message321Text;
             tableItemGradPoint.AddDependency(gradingPointDependencyRef);
             tableItemGradPoint.TechnicalCharacteristics = FakeValues.CS4;
-            tableItemGradPoint.ComponentRuleId = 1450994338;
+            tableItemGradPoint.DependencyPointId = 1450994338;
             tableGradingPointRef.Add(tableItemGradPoint);
 
             tableItemGradPoint = tableGradingPointRef.NewTableItemRefGradingPoint();
-            tableItemGradPoint.Dimension = FakeValues.Kederbreite;
+            tableItemGradPoint.DimensionKey = FakeValues.Kederbreite;
             gradingPointDependencyRef =
                 tableItemGradPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.Gxx);
             gradingPointDependencyRef.Orientation =
                 GradingPointDependencyOrientation.Elements;
-            gradingPointDependencyRef.Key = 1450994342;
+            gradingPointDependencyRef.DependencyPointTableLocalKey = 1450994342;
             tableItemGradPoint.AddDependency(gradingPointDependencyRef);
             tableItemGradPoint.TechnicalCharacteristics = FakeValues.CS4;
-            tableItemGradPoint.ComponentRuleId = FakeValues.Message323Text;
+            tableItemGradPoint.DependencyPointId = FakeValues.Message323Text;
             tableGradingPointRef.Add(tableItemGradPoint);
 
             tableItemGradPoint = tableGradingPointRef.NewTableItemRefGradingPoint();
-            tableItemGradPoint.Dimension = FakeValues.Kederbreite;
+            tableItemGradPoint.DimensionKey = FakeValues.Kederbreite;
             gradingPointDependencyRef =
                 tableItemGradPoint.NewGradingPointDependencyRef(GradingPointDependendyKind.Gxx);
             gradingPointDependencyRef.Orientation =
                 GradingPointDependencyOrientation.Elements;
-            gradingPointDependencyRef.Key = FakeValues.Message323Text;
+            gradingPointDependencyRef.DependencyPointTableLocalKey = FakeValues.Message323Text;
             tableItemGradPoint.AddDependency(gradingPointDependencyRef);
             tableItemGradPoint.TechnicalCharacteristics = FakeValues.CS4;
-            tableItemGradPoint.ComponentRuleId = 1450994342;
+            tableItemGradPoint.DependencyPointId = 1450994342;
             tableGradingPointRef.Add(tableItemGradPoint);
             #endregion
             #region Epsilons
             // Only a size whose Kind equals SG118 is reused. With no such size, a new one is made
             // from DistanceData with a non-static epsilon.
-            var shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Kind == TelrozoTemplates.SG118);
+            var shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Id == new Guid(TelrozoTemplates.SG118));
 
             if (shapeSize == null)
             {
                 shapeSize = shapeData.NewSize(FakeValues.DistanceData);
                 shapeSize.StaticEpsilon = false;
-                shapeSize.Kind = TelrozoTemplates.SG118;
+                shapeSize.Id = new Guid(TelrozoTemplates.SG118);
             }
 
             // An existing Edge is reused instead of adding another one, so a size that already has
             // an Edge gets the arc line pair from the else branch appended to it. Running the
             // method again on the same shape data adds another line pair each time.
-            if (!shapeSize.SingleShapes.Any(shape => shape is Edge))
+            if (!shapeSize.SingleShapes.Any(shape => shape.IsOfKind(ShapeKind.Edge)))
             {
-                Edge edge = shapeSize.NewSingleShape(ShapeKind.Edge) as Edge;
-                IEdge edgeShape = edge as IEdge;
-                edge.GradingPointId = 1446011717;
-                edge.RuleId = 1445087298;
-                edge.SizeId = 1445087078;
-                edge.InputType = ShapeInputType.Relative;
-                edge.TableItemRefId = FakeValues.Abdeckung;
-                IEdge edge1 = edge as IEdge;
-                edge1.InvolutePartner = ShapeMirrorType.SymmetricalHorizontal;
+                ISingleShape edge = shapeData.NewSingleShape(shapeSize, ShapeKind.Edge);
+                ISingleShape edgeShape = edge;
+                edge.SetS("GradingPointId", 1446011717);
+                edge.SetS("RuleId", 1445087298);
+                edge.SetS("SizeId", 1445087078);
+                edge.ShapeInputType = ShapeInputType.Relative;
+                edge.SetS("TableItemRefId", FakeValues.Abdeckung);
+                ISingleShape edge1 = edge;
+                edge1.SetS("InvolutePartner", ShapeMirrorType.SymmetricalHorizontal);
                 // MirrorTripleId is assigned twice in a row, so only the later value, Key16(1),
                 // stays on a newly created edge. Removing either line without checking the
                 // property setter can change what ends up stored.
-                edge1.MirrorTripleId = new Key16(35);
-                edge1.MirrorTripleId = new Key16(1);
-                ITableRefShapeLine lineRefShape = edge.LineRef;
+                edge1.SetS("MirrorTripleId", new Key16(35));
+                edge1.SetS("MirrorTripleId", new Key16(1));
+                ITableRefShapeLine lineRefShape = edge.TableShapeLine;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-                lineElement.Radius = 0.0f;
+                lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -181,15 +181,15 @@ namespace Lanvemex.Components.Data.Templates
                 // The first line reuses the key of the Abdeckung grading-point pair, so the
                 // outline stays linked to those entries. Changing the keys on one side only breaks
                 // the link.
-                lineElement.Key = FakeValues.Message321Text;
+                lineElement.StartPointRefKey = FakeValues.Message321Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 // Only the second line of each pair sets MainLineLocation to Up. The first line
                 // keeps whatever default the factory gives.
-                lineElement.MainLineLocation = LineLocation.Up;
-                lineElement.Radius = 0.0f;
+                lineElement.LineLocationForMainLine = LineLocation.Up;
+                lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -198,31 +198,29 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)0;
-                lineElement.Key = 1450994338;
+                lineElement.StartPointRefKey = 1450994338;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
             }
             else
             {
-                var edge = shapeSize.SingleShapes.FirstOrDefault(shape => shape is Edge);
-                // The as-cast yields null if the found Edge does not implement IEdge, and the next
-                // line would then throw.
-                IEdge edgeShape = edge as IEdge;
+                var edge = shapeSize.SingleShapes.FirstOrDefault(shape => shape.IsOfKind(ShapeKind.Edge));
+                ISingleShape edgeShape = edge;
                 // Picks the first influencing distance with a nonzero key. If there is none,
                 // FirstOrDefault returns the default Key16 and that default is passed to
                 // InitInvolutConstruct.
-                Key16 key = edgeShape.InfluencingDistances.Where(distance => distance.Key != 0)
+                Key16 key = edgeShape.InfluencingDistances().Where(distance => distance.Key != 0)
                     .FirstOrDefault();
                 // InitInvolutConstruct runs before MirrorTripleId is set to 35. On a reused edge
                 // the value that remains is therefore 35, while a new edge keeps 1.
                 edgeShape.InitInvolutConstruct(new Key16(1), key, false);
-                edgeShape.MirrorTripleId = new Key16(35);
-                ITableRefShapeLine lineRefShape = edge.LineRef;
+                edgeShape.SetS("MirrorTripleId", new Key16(35));
+                ITableRefShapeLine lineRefShape = edge.TableShapeLine;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
                 // The two arcs carry opposite radii, -3 here and 3 on the second line. With the
                 // same transitional radius of 2 on both, they form a mirrored pair.
-                lineElement.Radius = -3.0f;
+                lineElement.Radius = -3;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -231,13 +229,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)2;
-                lineElement.Key = FakeValues.Message321Text;
+                lineElement.StartPointRefKey = FakeValues.Message321Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
-                lineElement.MainLineLocation = LineLocation.Up;
-                lineElement.Radius = 3.0f;
+                lineElement.LineLocationForMainLine = LineLocation.Up;
+                lineElement.Radius = 3;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -246,7 +244,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)2;
-                lineElement.Key = 1450994338;
+                lineElement.StartPointRefKey = 1450994338;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
             }
@@ -255,23 +253,23 @@ namespace Lanvemex.Components.Data.Templates
             // there was none. So it is always false here and the else branch below always runs,
             // reusing the first Edge found. The Kederbreite line pair is then appended to that
             // same Edge, not to a second one.
-            if (!shapeSize.SingleShapes.Any(shape => shape is Edge))
+            if (!shapeSize.SingleShapes.Any(shape => shape.IsOfKind(ShapeKind.Edge)))
             {
-                Edge edge = shapeSize.NewSingleShape(ShapeKind.Edge) as Edge;
-                IEdge edgeShape = edge as IEdge;
-                edge.GradingPointId = 1446011721;
-                edge.RuleId = 1445087356;
-                edge.SizeId = 1445087134;
-                edge.InputType = ShapeInputType.Relative;
-                edge.TableItemRefId = FakeValues.Kederbreite;
-                IEdge edge1 = edge as IEdge;
-                edge1.InvolutePartner = ShapeMirrorType.SymmetricalHorizontal;
-                edge1.MirrorTripleId = new Key16(35);
-                edge1.MirrorTripleId = new Key16(1);
-                ITableRefShapeLine lineRefShape = edge.LineRef;
+                ISingleShape edge = shapeData.NewSingleShape(shapeSize, ShapeKind.Edge);
+                ISingleShape edgeShape = edge;
+                edge.SetS("GradingPointId", 1446011721);
+                edge.SetS("RuleId", 1445087356);
+                edge.SetS("SizeId", 1445087134);
+                edge.ShapeInputType = ShapeInputType.Relative;
+                edge.SetS("TableItemRefId", FakeValues.Kederbreite);
+                ISingleShape edge1 = edge;
+                edge1.SetS("InvolutePartner", ShapeMirrorType.SymmetricalHorizontal);
+                edge1.SetS("MirrorTripleId", new Key16(35));
+                edge1.SetS("MirrorTripleId", new Key16(1));
+                ITableRefShapeLine lineRefShape = edge.TableShapeLine;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-                lineElement.Radius = 0.0f;
+                lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -280,13 +278,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)0;
-                lineElement.Key = FakeValues.Message323Text;
+                lineElement.StartPointRefKey = FakeValues.Message323Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-                lineElement.MainLineLocation = LineLocation.Up;
-                lineElement.Radius = 0.0f;
+                lineElement.LineLocationForMainLine = LineLocation.Up;
+                lineElement.Radius = 0;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -295,22 +293,22 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)0;
-                lineElement.Key = 1450994342;
+                lineElement.StartPointRefKey = 1450994342;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
             }
             else
             {
-                var edge = shapeSize.SingleShapes.FirstOrDefault(shape => shape is Edge);
-                IEdge edgeShape = edge as IEdge;
-                Key16 key = edgeShape.InfluencingDistances.Where(distance => distance.Key != 0)
+                var edge = shapeSize.SingleShapes.FirstOrDefault(shape => shape.IsOfKind(ShapeKind.Edge));
+                ISingleShape edgeShape = edge;
+                Key16 key = edgeShape.InfluencingDistances().Where(distance => distance.Key != 0)
                     .FirstOrDefault();
                 edgeShape.InitInvolutConstruct(new Key16(1), key, false);
-                edgeShape.MirrorTripleId = new Key16(35);
-                ITableRefShapeLine lineRefShape = edge.LineRef;
+                edgeShape.SetS("MirrorTripleId", new Key16(35));
+                ITableRefShapeLine lineRefShape = edge.TableShapeLine;
                 ITableItemRefShapeLine lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
-                lineElement.Radius = -3.0f;
+                lineElement.Radius = -3;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -319,13 +317,13 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)2;
-                lineElement.Key = FakeValues.Message323Text;
+                lineElement.StartPointRefKey = FakeValues.Message323Text;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
                 lineElement = lineRefShape.NewTableItemRefShapeLine();
                 lineElement.ShapeCurveTypeForMainLine = ShapeCurveType.Arc;
-                lineElement.MainLineLocation = LineLocation.Up;
-                lineElement.Radius = 3.0f;
+                lineElement.LineLocationForMainLine = LineLocation.Up;
+                lineElement.Radius = 3;
                 lineElement.RightAngleDegrees = 0.0f;
                 lineElement.RoundBoardLineEdge = (UInt16)0;
                 lineElement.Angle = 0.0f;
@@ -334,7 +332,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineElement.ArcSymmetry = new Guid("00000000-0000-0000-0000-000000000000");
                 lineElement.ArcDimension = (UInt16)0;
                 lineElement.TransitionalRadius = (UInt16)2;
-                lineElement.Key = 1450994342;
+                lineElement.StartPointRefKey = 1450994342;
                 lineElement.Reference = FakeValues.CF1;
                 lineRefShape.Add(lineElement);
             }

@@ -182,5 +182,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Whether a template (setter 7) locks the size; keeps what is set.
 		/// </summary>
 		bool IsLocked { get; set; }
+
+		/// <summary>
+		/// Whether a template's (setter 118) size keeps a static epsilon; keeps what is set.
+		/// </summary>
+		bool StaticEpsilon { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

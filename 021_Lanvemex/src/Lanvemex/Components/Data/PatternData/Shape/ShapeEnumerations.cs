@@ -528,7 +528,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Horizontal = 231,
 		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
 		RepeatMirrored = 40,
-		RepeatMirroredRight = 41
+		RepeatMirroredRight = 41,
+		// symmetrical about the horizontal axis (the template 118's)
+		SymmetricalHorizontal = 42
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -717,6 +719,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TOTHEBOTTOM = 233,
 		// Outside the element (the template 119's).
 		Outside = 234,
+		// above (the template 118's)
+		Up = 235,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -803,6 +807,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rectangle = 232,
 		// A shape entered by its points (the template 119's).
 		Points = 233,
+		// relative to the previous point (the template 118's)
+		Relative = 234,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -851,7 +851,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HeightForOutsideSeam = 1011,
         Breite = 1012,
         CompositeY = 1013,
-        Reference = 1014
+        Reference = 1014,
+
+        // The template 118's kind: graded with its paired point.
+        Gxx = 1015
     }
     #endregion
 
@@ -901,6 +904,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The normal orientation (the template 55's).
         NORMAL = 1004,
+
+        // Along the shape's elements (the template 118's).
+        Elements = 1005,
     }
     #endregion
 

@@ -304,5 +304,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The angle (degrees) a template (setter 119) gives a value; keeps what is set.
         /// </summary>
         double Angle { get; set; }
+
+        /// <summary>
+        /// The minimum, maximum and master value a template (setter 118) gives a value; each keeps
+        /// what is set.
+        /// </summary>
+        int MinimumValue { get; set; }
+
+        int MaximumValue { get; set; }
+
+        double MasterValue { get; set; }
     }
 }

@@ -147,5 +147,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         uint SurroundingOffset { get; set; }
 
         int SurroundingNumber { get; set; }
+
+        /// <summary>
+        /// The lower and upper tolerance a template (setter 118) gives a size entry; each keeps
+        /// what is set.
+        /// </summary>
+        double LowerTolerance { get; set; }
+
+        double UpperTolerance { get; set; }
     }
 }

@@ -461,5 +461,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// what is set.
         /// </summary>
         string ParentKey { get; set; }
+
+        /// <summary>
+        /// The technical characteristics, component rule id and master rule a template (setter
+        /// 118) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        string TechnicalCharacteristics { get; set; }
+
+        int ComponentRuleId { get; set; }
+
+        int MasterRule { get; set; }
     }
 }

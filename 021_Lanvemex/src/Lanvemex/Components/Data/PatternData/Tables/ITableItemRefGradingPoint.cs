@@ -190,4 +190,10 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Guid RuleGuid { get; set; }
 
+	/// <summary>
+	/// The technical characteristics a template (setter 118) gives a grading point; keeps what is
+	/// set.
+	/// </summary>
+	string TechnicalCharacteristics { get; set; }
+
 }

@@ -898,5 +898,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Style { get; set; }
 
         Key16 JoinKey { get; set; }
+
+        /// <summary>
+        /// The right angle (degrees), round board edge, angle, offset, the shape and arc symmetry
+        /// references, arc dimension, transitional radius and reference text a template (setter
+        /// 118) gives a line; each keeps what is set.
+        /// </summary>
+        double RightAngleDegrees { get; set; }
+
+        ushort RoundBoardLineEdge { get; set; }
+
+        double Angle { get; set; }
+
+        double OffsetBL { get; set; }
+
+        Guid ShapeRef { get; set; }
+
+        Guid ArcSymmetry { get; set; }
+
+        ushort ArcDimension { get; set; }
+
+        ushort TransitionalRadius { get; set; }
+
+        string Reference { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -151,5 +151,23 @@ namespace A
         public string Style { get; set; }
 
         public Lanvemex.Components.Data.Key16 JoinKey { get; set; }
+
+        public double RightAngleDegrees { get; set; }
+
+        public ushort RoundBoardLineEdge { get; set; }
+
+        public double Angle { get; set; }
+
+        public double OffsetBL { get; set; }
+
+        public System.Guid ShapeRef { get; set; }
+
+        public System.Guid ArcSymmetry { get; set; }
+
+        public ushort ArcDimension { get; set; }
+
+        public ushort TransitionalRadius { get; set; }
+
+        public string Reference { get; set; }
     }
 }

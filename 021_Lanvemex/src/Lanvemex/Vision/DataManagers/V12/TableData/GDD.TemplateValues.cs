@@ -56,5 +56,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int TrackIndex { get; set; }
 
         public int ValueX { get; set; }
+
+        public double LowerTolerance { get; set; }
+
+        public double UpperTolerance { get; set; }
     }
 }

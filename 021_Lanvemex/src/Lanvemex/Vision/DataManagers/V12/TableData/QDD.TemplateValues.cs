@@ -136,5 +136,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int X { get; set; }
 
         public int Y { get; set; }
+
+        public int MinimumValue { get; set; }
+
+        public int MaximumValue { get; set; }
+
+        public double MasterValue { get; set; }
     }
 }
