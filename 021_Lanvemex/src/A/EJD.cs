@@ -766,6 +766,16 @@ namespace A
 
         public string TechnicalCharacteristics { get; set; }
 
+        private Lanvemex.Components.Data.Templates.GradingPointAxisDependency mGrdOrd;
+
+        private Lanvemex.Components.Data.Templates.GradingPointAxisDependency mGrdAbs;
+
+        public Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdOrd =>
+            mGrdOrd ?? (mGrdOrd = new Lanvemex.Components.Data.Templates.GradingPointAxisDependency(this));
+
+        public Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdAbs =>
+            mGrdAbs ?? (mGrdAbs = new Lanvemex.Components.Data.Templates.GradingPointAxisDependency(this));
+
         public bool IsCommented { get; set; }
 
         public int GradingType { get; set; }

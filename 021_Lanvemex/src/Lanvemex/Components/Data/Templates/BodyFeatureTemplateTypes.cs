@@ -31,7 +31,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
         G_LENGTH,
         G_WIDTH,
-        G_STANDARD
+        G_STANDARD,
+
+        // The template 89's: a margin adjustment, a piece path, a stretch mark.
+        MarginAdjustment,
+        PiecePath,
+        StrechMark
     }
 
     /// <summary>

@@ -173,6 +173,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     TemplateType TemplateType { get; set; }
 
     /// <summary>
+    /// The seams a template (setter 89) resets before it fills the tables; keeps what is set.
+    /// </summary>
+    int SavSeams { get; set; }
+
+    /// <summary>
     /// The category a template (setter 4) gives the shape; keeps what is set.
     /// </summary>
     Guid Category { get; set; }

@@ -745,6 +745,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public TemplateType TemplateType { get; set; }
 
+        public int SavSeams { get; set; }
+
         public Guid Category { get; set; }
 
         public ParDimensioning ParDimensioning { get; } = new ParDimensioning();

@@ -438,7 +438,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A mark on the step above its line, which moves with the step's last copy (added at the end).
 		StepAbove = 40,
 		// On top of the line (the template 119's).
-		Top = 50
+		Top = 50,
+		// inside or outward (the template 89's)
+		InsideOrOutward1 = 60
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -462,6 +464,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AdditionalPoint,
 		// A triangle mark (the template 119's).
 		Triangle,
+		// A mark with a triangle (the template 89's).
+		MmMarkWithTriangle,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -530,7 +534,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		RepeatMirrored = 40,
 		RepeatMirroredRight = 41,
 		// symmetrical about the horizontal axis (the template 118's)
-		SymmetricalHorizontal = 42
+		SymmetricalHorizontal = 42,
+		// mirrored twice, referred to the right (the template 89's)
+		DoubleMirrorButRefToRightSm = 43
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -721,6 +727,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Outside = 234,
 		// above (the template 118's)
 		Up = 235,
+		// on the back, right (the template 89's)
+		BacksideR = 236,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -809,6 +817,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Points = 233,
 		// relative to the previous point (the template 118's)
 		Relative = 234,
+		// by lines (the template 89's)
+		Line = 235,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1370,6 +1380,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Solid = 232,
 		// A line open to the left and one open to the right (the template 119's).
 		LeftOpenLine = 233,
-		RightOpenLine = 234
+		RightOpenLine = 234,
+		// a cut mark line (the template 89's)
+		CutMarkL = 235
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -854,7 +854,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Reference = 1014,
 
         // The template 118's kind: graded with its paired point.
-        Gxx = 1015
+        Gxx = 1015,
+
+        // The template 89's kind: a fixed point.
+        Fixed = 1016
     }
     #endregion
 
@@ -907,6 +910,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // Along the shape's elements (the template 118's).
         Elements = 1005,
+
+        // The measured ordinate and the total height's maximum or minus (the template 89's).
+        MeasureOrd = 1006,
+        TotalheightMaxorMinus = 1007,
     }
     #endregion
 

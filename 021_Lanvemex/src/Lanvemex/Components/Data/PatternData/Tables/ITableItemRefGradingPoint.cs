@@ -196,4 +196,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// </summary>
 	string TechnicalCharacteristics { get; set; }
 
+	/// <summary>
+	/// The point's dependency along its ordinate and along its abscissa as a template (setter 89)
+	/// sets them.
+	/// </summary>
+	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdOrd { get; }
+
+	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdAbs { get; }
+
 }
