@@ -853,11 +853,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CompositeY = 1013,
         Reference = 1014,
 
+        // A point displaced by the point it refers to (the grading point business's).
+        Displacement = 1015,
+
+        // A point held at a distance from its partner, recorded on both points, and one that
+        // extends its partner across (the grading point business's).
+        Standoff = 1016,
+        Extension = 1017,
+
         // The template 118's kind: graded with its paired point.
-        Gxx = 1015,
+        Gxx = 1018,
 
         // The template 89's kind: a fixed point.
-        Fixed = 1016
+        Fixed = 1019
     }
     #endregion
 
