@@ -474,8 +474,6 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		SequenceNavigation,
 		ColorIndexFilterState,
 		// The track specification of a column, whose track condition the state's row reset reads.
-		TrackSpecColumn,
-		// A column's track specification (ITrackSpecColumnData), whose condition the state data's row reset reads.
 		TrackSpecColumn
 	} //enum ControlDataKind
 
