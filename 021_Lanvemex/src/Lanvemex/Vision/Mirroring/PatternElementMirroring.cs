@@ -245,6 +245,8 @@ namespace Lanvemex.Vision.Mirroring
                         case NeedleDataKind.KeKeys:
                         case NeedleDataKind.KeOffsetsX:
                         case NeedleDataKind.KeOffsetsY:
+                        case NeedleDataKind.KeRegion:
+                        case NeedleDataKind.KeMarker:
                             // Knitting element needle kinds are left out here and written later by
                             // the region block copy.
                             continue;

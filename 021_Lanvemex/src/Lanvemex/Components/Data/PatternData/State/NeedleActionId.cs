@@ -309,7 +309,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Which border of its cell a shape line runs along (as the shape manager writes it): the
     /// four shape line key bits together (the free bits went to the row data's kinds)</summary>
     PatternShapeLineId       = ShapeLineKeyLeft | ShapeLineKeyRight | ShapeLineKeyTop | ShapeLineKeyBottom,
-    // The kinds that the state data's paste, fill and reset (its pieces YGD.2, .3, .5) name and that no kind here
+    // The kinds that the state data's paste, fill and reset (its pieces YGD.2, .3, .5) and the pattern element mirroring name and that no kind here
     // means: no single bit is free, so each holds a running number under the top bit, a value no other member holds.
     SelectionKe              = unchecked((long)0x8000000000000000) | 0x1,
     SelectionStitchLengthSecondFront= unchecked((long)0x8000000000000000) | 0x2,
@@ -372,6 +372,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     // The two kinds whose change the design state's yarn feed warnings follow.
     YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
     IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
+    KeRegion                 = unchecked((long)0x8000000000000000) | 0x3D,
+    KeMarker                 = unchecked((long)0x8000000000000000) | 0x3E,
     /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
     All                      = ~0L,
   }
