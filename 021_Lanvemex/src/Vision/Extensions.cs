@@ -10,7 +10,6 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Components.Native.LibraryEx;
 using DependencyInjectionFactory = Lanvemex.DependencyInjectionFactory;
 
 #endregion

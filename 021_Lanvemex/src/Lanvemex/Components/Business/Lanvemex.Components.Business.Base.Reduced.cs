@@ -1139,7 +1139,20 @@ namespace Lanvemex.Components.Business
 		Weft = 218,
 		Width = 219,
 		YcPresetA = 220,
-		YcPresetB = 221
+		YcPresetB = 221,
+		// The drawing pattern kinds Vision's extensions map to needle data kinds of the same names.
+		KNITAREA = 222,
+		BACKGROUNDPATTERN = 223,
+		DRAWINGSTRUCKPATTERN = 224,
+		DRAWINGLIFTINGPATTERN = 225,
+		PLACINGPATTERN = 226,
+		INCREASEDECREASEPATTERN = 227,
+		LIFTINGPATTERN = 228,
+		WISHBONE = 229,
+		RESCUE = 230,
+		AUXILIARYP1 = 231,
+		EMPTY1 = 232,
+		EMPTY2 = 233
 		#endregion
 
 	}

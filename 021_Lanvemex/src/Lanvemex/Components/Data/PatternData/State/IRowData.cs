@@ -69,6 +69,15 @@ namespace Lanvemex.Components.Data.PatternData.State
     void ClearSelectedCds ( SelectionKind selectionKind );
     void ClearAllSelectionsOfControlData ();
 
+    /// <summary>Whether the row keeps control data selections of the given kind.</summary>
+    bool IsAllowedForSelectionKind ( SelectionKind selectionKind );
+
+    /// <summary>For every selection kind, the control data kinds marked under it for change.</summary>
+    Dictionary<SelectionKind, HashSet<ControlDataKind>> ChangeableControlDataKinds { get; }
+
+    /// <summary>Takes the control data of the kind back to none and its mark under the selection kind off.</summary>
+    void ResetControlData ( ControlDataKind kind, SelectionKind selectionKind );
+
     bool IsSearchRow ();
     bool IsRepeatRow ();
     bool IsAttributeRow ();

@@ -369,6 +369,19 @@ namespace Lanvemex.Components.Data.PatternData.State
     FormatAttributeEx        = unchecked((long)0x8000000000000000) | 0x38,
     Checked                  = unchecked((long)0x8000000000000000) | 0x39,
     TrimData                 = unchecked((long)0x8000000000000000) | 0x3A,
+    // The drawing pattern kinds Vision's extensions map drawing attributes to (another build's names).
+    KNITAREA                 = unchecked((long)0x8000000000000000) | 0x3B,
+    BACKGROUNDPATTERN        = unchecked((long)0x8000000000000000) | 0x3C,
+    DRAWINGSTRUCKPATTERN     = unchecked((long)0x8000000000000000) | 0x3D,
+    DRAWINGLIFTINGPATTERN    = unchecked((long)0x8000000000000000) | 0x3E,
+    PLACINGPATTERN           = unchecked((long)0x8000000000000000) | 0x3F,
+    INCREASEDECREASEPATTERN  = unchecked((long)0x8000000000000000) | 0x40,
+    LIFTINGPATTERN           = unchecked((long)0x8000000000000000) | 0x41,
+    WISHBONE                 = unchecked((long)0x8000000000000000) | 0x42,
+    RESCUE                   = unchecked((long)0x8000000000000000) | 0x43,
+    AUXILIARYP1              = unchecked((long)0x8000000000000000) | 0x44,
+    EMPTY1                   = unchecked((long)0x8000000000000000) | 0x45,
+    EMPTY2                   = unchecked((long)0x8000000000000000) | 0x46,
     /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
     All                      = ~0L,
   }
@@ -528,7 +541,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     CanbusEditing = 0x20,
 
     /// <summary>The current hit of a test creation search (the primary of the selected cells).</summary>
-    Primary = 0x40
+    Primary = 0x40,
+
+    /// <summary>Control data that a content (lifting pattern) changes.</summary>
+    Content = 0x80
   }
 
   /// <summary>Describes the lines of a module from the cams</summary>

@@ -442,6 +442,33 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
         }
 
+        public bool IsAllowedForSelectionKind(SelectionKind selectionKind)
+        {
+            return m_selectionKindCds.ContainsKey(selectionKind);
+        }
+
+        public Dictionary<SelectionKind, HashSet<ControlDataKind>> ChangeableControlDataKinds
+        {
+            get
+            {
+                var dic = new Dictionary<SelectionKind, HashSet<ControlDataKind>>();
+                foreach (SelectionKind selectionKind in Enum.GetValues(typeof(SelectionKind)))
+                {
+                    dic.Add(selectionKind, GetSelectedControlData(selectionKind));
+                }
+                return dic;
+            }
+        }
+
+        public void ResetControlData(ControlDataKind kind, SelectionKind selectionKind)
+        {
+            Remove(kind);
+            if (IsAllowedForSelectionKind(selectionKind))
+            {
+                DeselectCd(kind, selectionKind);
+            }
+        }
+
         /// <summary>
         /// Löscht alle Controldaten - Selektionen.
         /// </summary>
