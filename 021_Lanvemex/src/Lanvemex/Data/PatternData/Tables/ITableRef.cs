@@ -6,7 +6,9 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.System.Threading;
+using Lanvemex.Vision.Data.PatternData.Tables;
+using Melnoro.Tables.Shape;
+using Lanvemex.Vision.Document.Dataobjects.PatternData.Tables;
 using A;
 
 namespace Lanvemex.Data.PatternData.Tables
@@ -24,14 +26,14 @@ namespace Lanvemex.Data.PatternData.Tables
 
 		public override ITableItemRefShapeLine CreateItem()
 		{
-			return new TableItemRefShapeLine(null);
+			return new UYD(null);
 		}
 
 		public override TableKind Kind
 		{
 			get
 			{
-				return TableKind.ShapeLineRefTable;
+				return TableKind.ShapeLine;
 			}
 		}
 
@@ -44,7 +46,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			ITableItemRefShapeLine tableItemRefShapeLine = this[key];
 			if (tableItemRefShapeLine != null)
 			{
-				lock (clv)
+				lock (items)
 				{
 					ushort majorId = tableItemRefShapeLine.MajorId;
 					foreach (ITableItemRefShapeLine current in this)
@@ -105,7 +107,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			for (ushort num = 99; num <= 7500; num = (ushort)(num + 1000))
 			{
 				key = new Key16(num, 0);
-				bool flag = base.clv.ContainsKey(key);
+				bool flag = items.ContainsKey(key);
 				if (!flag)
 				{
 					return key;
@@ -127,7 +129,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			for (ushort num = 99; num <= 7600; num = (ushort)(num + 1000))
 			{
 				key4 = new Key16(num, 0);
-				bool flag = base.clv.ContainsKey(key4);
+				bool flag = items.ContainsKey(key4);
 				if (!flag)
 				{
 					// An empty key1 marks that the first free slot has not been found yet.
@@ -156,7 +158,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			for (ushort num = 64; num <= 512; num = (ushort)(num + 256))
 			{
 				key = new Key16(majorId, num);
-				bool flag = clv.ContainsKey(key);
+				bool flag = items.ContainsKey(key);
 				if (!flag)
 				{
 					return key;
@@ -178,7 +180,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			for (ushort num = 64; num <= 768; num = (ushort)(num + 256))
 			{
 				key4 = new Key16(majorId, num);
-				bool flag = base.clv.ContainsKey(key4);
+				bool flag = items.ContainsKey(key4);
 				if (!flag)
 				{
 					bool flag2 = key1.Key == default(Key16).Key;
@@ -411,11 +413,24 @@ namespace Lanvemex.Data.PatternData.Tables
 			return new TableItemRefShapeMark(null);
 		}
 
+		/// <summary>The lowest key no mark holds (as the parameter tables' GetNextFreeKey).</summary>
+		public Key16 GetNextFreeKey()
+		{
+			for (ushort num = 0; num < ushort.MaxValue; num++)
+			{
+				if (!items.ContainsKey(new Key16(num)))
+				{
+					return new Key16(num);
+				}
+			}
+			return default(Key16);
+		}
+
 		public override TableKind Kind
 		{
 			get
 			{
-				return TableKind.ShapeMarkRefTable;
+				return TableKind.ShapeMark;
 			}
 		}
 	}
@@ -428,14 +443,14 @@ namespace Lanvemex.Data.PatternData.Tables
 
 		public override ITableItemRefFabricPiece CreateItem()
 		{
-			return new TableItemRefFabricPiece(null);
+			return new ODD(null);
 		}
 
 		public override TableKind Kind
 		{
 			get
 			{
-				return TableKind.FabricPieceRefTable;
+				return TableKind.FabricPiece;
 			}
 		}
 		/// <summary>
@@ -467,14 +482,14 @@ namespace Lanvemex.Data.PatternData.Tables
 
 		public override ITableItemRefYarnMeasureWheel CreateItem()
 		{
-			return new TableItemRefYarnMeasureWheel(null);
+			return new JDD(null);
 		}
 
 		public override TableKind Kind
 		{
 			get
 			{
-				return TableKind.YarnMeasureWheelRefTable;
+				return TableKind.YarnMeasureWheel;
 			}
 		}
 		/// <summary>
@@ -485,7 +500,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 			for (ushort num = 1; num < ushort.MaxValue; num = (ushort)(num + 8))
 			{
-				if (!clv.ContainsKey(new Key16(num)))
+				if (!items.ContainsKey(new Key16(num)))
 				{
 					return new Key16(num);
 				}
@@ -510,7 +525,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 			get
 			{
-				return TableKind.YarnRefTable;
+				return TableKind.Yarn;
 			}
 		}
 		/// <summary>
@@ -521,7 +536,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 			for (ushort num = 1; num < ushort.MaxValue; num = (ushort)(num + 8))
 			{
-				if (!clv.ContainsKey(new Key16(num)))
+				if (!items.ContainsKey(new Key16(num)))
 				{
 					return new Key16(num);
 				}
@@ -546,7 +561,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 			get
 			{
-				return TableKind.StitchDensityRefTable;
+				return TableKind.StitchDensity;
 			}
 		}
 		/// <summary>
@@ -575,7 +590,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		/// Found once on first access and cached. First throws when no Kmmw item exists in the
 		/// table.
 		/// </summary>
-		public ITableItemRefYpi YpiKmmw => ypiKmmw ?? (ypiKmmw = Enumerable.First(Enumerable.Cast<TableItemRefYpi>((System.Collections.IEnumerable)base.clv), item => item.ItemType == TableItemYpiType.Kmmw));
+		public ITableItemRefYpi Q => ypiKmmw ?? (ypiKmmw = Enumerable.First(Enumerable.Cast<TableItemRefYpi>((System.Collections.IEnumerable)items.Values), item => item.ItemType == TableItemYpiType.Q));
 
 		public TableRefYpi(ITableDataPresenter parent)
 			: base(parent)
@@ -591,7 +606,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 			get
 			{
-				return TableKind.YpiRefBaseTable;
+				return TableKind.Ypi;
 			}
 		}
 		/// <summary>
@@ -600,15 +615,15 @@ namespace Lanvemex.Data.PatternData.Tables
 		/// </summary>
 		public ushort? GetNextFreeYpiIndex()
 		{
-			if (base.clv.Count == 0)
+			if (items.Count == 0)
 			{
 				return 100;
 			}
 			for (ushort index = 100; index <= 56100; index += 100)
 			{
-				if (Enumerable.All(ParameterItems, delegate(ITableItemRefYpi item)
+				if (Enumerable.All(this, delegate(ITableItemRefYpi item)
 				{
-					int? hiddenIndex = item.HiddenIndex;
+					int? hiddenIndex = item.YpiIndex;
 
 					ushort num3 = index;
 					return (hiddenIndex.GetValueOrDefault() != num3) || !hiddenIndex.HasValue;
@@ -627,9 +642,9 @@ namespace Lanvemex.Data.PatternData.Tables
 		/// </summary>
 		public ushort GetNextSortIndexByType(TableItemYpiType itemType)
 		{
-			if (base.clv.Count > 0)
+			if (items.Count > 0)
 			{
-				List<ITableItemRefYpi> list = ParameterItems.ToList();
+				List<ITableItemRefYpi> list = this.ToList();
 				if (list.Count > 0)
 				{
 					return (ushort)(Enumerable.Max<ITableItemRefYpi, ushort>(list, item => item.SortIndex) + 100);
