@@ -13,6 +13,8 @@ using A;
 
 namespace Lanvemex.Data.PatternData.Tables
 {
+	using KnittingTechnology = global::Lanvemex.Components.Data.PatternData.KnittingTechnology;
+
 	internal sealed class TableRefShapeLine : TableRefCollection<ITableItemRefShapeLine>, ITableRefShapeLine, ITableRefBase<ITableItemRefShapeLine>, ITableRefBase, System.Collections.IEnumerable, IDataContractRef, IDataContract, Lanvemex.ILanvemexCloneable<ITableRefBase>, IModifyEnqueue, System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>
 	{
 		private const ushort tableId = 654;
@@ -48,13 +50,13 @@ namespace Lanvemex.Data.PatternData.Tables
 			{
 				lock (items)
 				{
-					ushort majorId = tableItemRefShapeLine.MajorId;
+					ushort majorId = tableItemRefShapeLine.MainIndex;
 					foreach (ITableItemRefShapeLine current in this)
 					{
-						if (current.MajorId != majorId)
+						if (current.MainIndex != majorId)
 							continue;
 
-						if (current.IsSubLine)
+						if (current.IsSubItem)
 						{
 							return true;
 						}
@@ -79,7 +81,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			{
 				return null;
 			}
-			if (!subLine.IsSubLine)
+			if (!subLine.IsSubItem)
 			{
 				return subLine;
 			}
@@ -87,9 +89,9 @@ namespace Lanvemex.Data.PatternData.Tables
 			{
 				return Enumerable.FirstOrDefault((System.Collections.Generic.IEnumerable<ITableItemRefShapeLine>)this, delegate(ITableItemRefShapeLine line)
 				{
-					if (!line.IsSubLine)
+					if (!line.IsSubItem)
 					{
-						return line.MajorId == subLine.MajorId;
+						return line.MainIndex == subLine.MainIndex;
 					}
 					return false;
 				});
@@ -154,7 +156,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		public Key16 GetFreeSubKey(Key16 mainKey)
 		{
 			Key16 key = default(Key16);
-			ushort majorId = mainKey.MajorId;
+			ushort majorId = mainKey.MainIndex;
 			for (ushort num = 64; num <= 512; num = (ushort)(num + 256))
 			{
 				key = new Key16(majorId, num);
@@ -176,7 +178,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			Key16 key4 = default(Key16);
 			key1 = default(Key16);
 			key2 = default(Key16);
-			ushort majorId = mainKey.MajorId;
+			ushort majorId = mainKey.MainIndex;
 			for (ushort num = 64; num <= 768; num = (ushort)(num + 256))
 			{
 				key4 = new Key16(majorId, num);
@@ -241,21 +243,21 @@ namespace Lanvemex.Data.PatternData.Tables
 			UnionKeyOrId value;
 			// An element that is present but empty counts as unset, so the lookup falls through to
 			// the next level.
-			if (subShapeLine.ShapeLineValues.WideningElement.HasValue && !subShapeLine.ShapeLineValues.WideningElement.Value.IsEmpty)
+			if (subShapeLine.Widening.FillingUnionKeyOrId.HasValue && !subShapeLine.Widening.FillingUnionKeyOrId.Value.IsEmpty)
 			{
-				value = subShapeLine.ShapeLineValues.WideningElement.Value;
+				value = subShapeLine.Widening.FillingUnionKeyOrId.Value;
 			}
-			else if (mainLine.ShapeLineValues.WideningElement.HasValue && !mainLine.ShapeLineValues.WideningElement.Value.IsEmpty)
+			else if (mainLine.Widening.FillingUnionKeyOrId.HasValue && !mainLine.Widening.FillingUnionKeyOrId.Value.IsEmpty)
 			{
-				value = mainLine.ShapeLineValues.WideningElement.Value;
+				value = mainLine.Widening.FillingUnionKeyOrId.Value;
 			}
 			else
 			{
-				if (defaultShapeLineValues.WideningElement.IsEmpty)
+				if (defaultShapeLineValues.WideningFillingUnionKeyOrId.IsEmpty)
 				{
 					return false;
 				}
-				value = defaultShapeLineValues.WideningElement;
+				value = defaultShapeLineValues.WideningFillingUnionKeyOrId;
 			}
 			IShapeData shapeData = patternData.ShapeData;
 			IShapeDataPresenter shapeDataPresenter = shapeData?.Presenter;
@@ -276,7 +278,7 @@ namespace Lanvemex.Data.PatternData.Tables
 			}
 			// The half-sleeve flag picks the default technology and the line's right mirror picks
 			// the default side; both give way to values carried by the widening element itself.
-			IRegionizedKnittingElementData regionizedData = GetRegionizedData(host, value, patternData.ShapeInfo.ShapeDataId == ShapeDataId.HalfSleeve, subShapeLine.Mirror == MirrorKind.Right);
+			IRegionizedKnittingElementData regionizedData = GetRegionizedData(host, value, patternData.ShapeInfo.ShapeDataId == ShapeDataId.HalfSleeve, subShapeLine.Mirror == MirrorKind.Mirrored);
 			if (regionizedData == null)
 			{
 				return false;
@@ -284,30 +286,30 @@ namespace Lanvemex.Data.PatternData.Tables
 			// wideningKey is assigned before the flags and width, so all three are set together
 			// only on the true path.
 			wideningKey = regionizedData.Header.DataId;
-			if (subShapeLine.ShapeLineValues.ShapeOverlapWidthWidening.HasValue)
+			if (subShapeLine.Widening.ShapeOverlapWidthWidening.HasValue)
 			{
 				// The overlap flag is added to the caller's flags rather than replacing them.
-				shapeFlags = shapeFlags.Add(subShapeLine.ShapeLineValues.ShapeOverlapWidthWidening.Value);
+				shapeFlags = shapeFlags.Add(subShapeLine.Widening.ShapeOverlapWidthWidening.Value);
 			}
-			else if (mainLine.ShapeLineValues.ShapeOverlapWidthWidening.HasValue)
+			else if (mainLine.Widening.ShapeOverlapWidthWidening.HasValue)
 			{
-				shapeFlags = shapeFlags.Add(mainLine.ShapeLineValues.ShapeOverlapWidthWidening.Value);
+				shapeFlags = shapeFlags.Add(mainLine.Widening.ShapeOverlapWidthWidening.Value);
 			}
 			else
 			{
-				shapeFlags = shapeFlags.Add(defaultShapeLineValues.ShapeOverlapWidthWidening);
+				shapeFlags = shapeFlags.Add(defaultShapeLineValues.WideningShapeOverlapWidthWidening);
 			}
-			ushort? wideningWidth2 = subShapeLine.ShapeLineValues.WideningWidth;
+			ushort? wideningWidth2 = subShapeLine.Widening.Width;
 			if (wideningWidth2.HasValue)
 			{
-				wideningWidth = (ushort)subShapeLine.ShapeLineValues.WideningWidth;
+				wideningWidth = (ushort)subShapeLine.Widening.Width;
 			}
 			else
 			{
-				wideningWidth2 = mainLine.ShapeLineValues.WideningWidth;
+				wideningWidth2 = mainLine.Widening.Width;
 				if (wideningWidth2.HasValue)
 				{
-					wideningWidth = (ushort)mainLine.ShapeLineValues.WideningWidth;
+					wideningWidth = (ushort)mainLine.Widening.Width;
 				}
 				else
 				{
@@ -325,20 +327,20 @@ namespace Lanvemex.Data.PatternData.Tables
 		/// </summary>
 		private IRegionizedKnittingElementData GetRegionizedData(IKnittingElementHost host, UnionKeyOrId elementId, bool isHalfSleeve, bool isMirrored)
 		{
-			KnittingTechnology technology = isHalfSleeve ? KnittingTechnology.OneByOneL1 : KnittingTechnology.Standard;
-			MirrorKind mirror = isMirrored ? MirrorKind.Right : MirrorKind.None;
+			KnittingTechnology technology = isHalfSleeve ? KnittingTechnology.OneXOne : KnittingTechnology.AllNeedles;
+			MirrorKind mirror = isMirrored ? MirrorKind.Mirrored : MirrorKind.NotMirrored;
 			if (elementId.Technology.HasValue)
 			{
 				switch (elementId.Technology.Value)
 				{
-					case KnittingTechnology.Standard:
-						if (!host.HasSourceRegion(SourceRegion.StandardLeft) && !host.HasSourceRegion(SourceRegion.StandardRight))
+					case KnittingTechnology.AllNeedles:
+						if (!host.HasSourceRegion(SourceRegion.RegionStandardLeft) && !host.HasSourceRegion(SourceRegion.RegionStandardRight))
 						{
 							return null;
 						}
 						break;
-					case KnittingTechnology.OneByOneL1:
-						if (!host.HasSourceRegion(SourceRegion.OneByOneL1Left) && !host.HasSourceRegion(SourceRegion.OneByOneL1Right))
+					case KnittingTechnology.OneXOne:
+						if (!host.HasSourceRegion(SourceRegion.Region1x1L1Left) && !host.HasSourceRegion(SourceRegion.Region1x1L1Right))
 						{
 							return null;
 						}
@@ -346,18 +348,18 @@ namespace Lanvemex.Data.PatternData.Tables
 				}
 				technology = elementId.Technology.Value;
 			}
-			else if (technology == KnittingTechnology.Standard)
+			else if (technology == KnittingTechnology.AllNeedles)
 			{
-				if (!host.HasSourceRegion(SourceRegion.StandardLeft) && !host.HasSourceRegion(SourceRegion.StandardRight))
+				if (!host.HasSourceRegion(SourceRegion.RegionStandardLeft) && !host.HasSourceRegion(SourceRegion.RegionStandardRight))
 				{
-					technology = KnittingTechnology.OneByOneL1;
+					technology = KnittingTechnology.OneXOne;
 				}
 			}
-			else if (technology == KnittingTechnology.OneByOneL1)
+			else if (technology == KnittingTechnology.OneXOne)
 			{
-				if (!host.HasSourceRegion(SourceRegion.OneByOneL1Left) && !host.HasSourceRegion(SourceRegion.OneByOneL1Right))
+				if (!host.HasSourceRegion(SourceRegion.Region1x1L1Left) && !host.HasSourceRegion(SourceRegion.Region1x1L1Right))
 				{
-					technology = KnittingTechnology.Standard;
+					technology = KnittingTechnology.AllNeedles;
 				}
 			}
 			if (elementId.Mirror.HasValue)
@@ -368,30 +370,30 @@ namespace Lanvemex.Data.PatternData.Tables
 			// each falls back to the other side.
 			switch (technology)
 			{
-				case KnittingTechnology.Standard:
-					if (mirror == MirrorKind.None)
+				case KnittingTechnology.AllNeedles:
+					if (mirror == MirrorKind.NotMirrored)
 					{
-						if (host.HasSourceRegion(SourceRegion.StandardLeft))
+						if (host.HasSourceRegion(SourceRegion.RegionStandardLeft))
 						{
 							return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardLeft, false);
 						}
 						return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardRight, false);
 					}
-					if (host.HasSourceRegion(SourceRegion.StandardRight))
+					if (host.HasSourceRegion(SourceRegion.RegionStandardRight))
 					{
 						return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardRight, false);
 					}
 					return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardLeft, false);
-				case KnittingTechnology.OneByOneL1:
-					if (mirror == MirrorKind.None)
+				case KnittingTechnology.OneXOne:
+					if (mirror == MirrorKind.NotMirrored)
 					{
-						if (host.HasSourceRegion(SourceRegion.OneByOneL1Left))
+						if (host.HasSourceRegion(SourceRegion.Region1x1L1Left))
 						{
 							return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Left, false);
 						}
 						return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Right, false);
 					}
-					if (host.HasSourceRegion(SourceRegion.OneByOneL1Right))
+					if (host.HasSourceRegion(SourceRegion.Region1x1L1Right))
 					{
 						return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Right, false);
 					}
