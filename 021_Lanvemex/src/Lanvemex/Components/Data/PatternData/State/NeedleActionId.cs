@@ -369,7 +369,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     FormatAttributeEx        = unchecked((long)0x8000000000000000) | 0x38,
     Checked                  = unchecked((long)0x8000000000000000) | 0x39,
     TrimData                 = unchecked((long)0x8000000000000000) | 0x3A,
-    // The drawing pattern kinds Vision's extensions map drawing attributes to (another build's names; 0x3B and 0x3C are left to the state's yarn feed kinds).
+    // The two kinds whose change the design state's yarn feed warnings follow.
+    YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
+    IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
+    // The drawing pattern kinds Vision's extensions map drawing attributes to (another build's names).
     KNITAREA                 = unchecked((long)0x8000000000000000) | 0x3D,
     BACKGROUNDPATTERN        = unchecked((long)0x8000000000000000) | 0x3E,
     DRAWINGSTRUCKPATTERN     = unchecked((long)0x8000000000000000) | 0x3F,
@@ -573,7 +576,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Looks in the <see cref="IExpandedState" /> object for the <see cref="ITechnicStateData" /> object and consider technic stuff</summary>
     Technic,
     /// <summary>First try <see cref="Technic"/> and when doesn't find the <see cref="ControlDataSintral"/> it looks into <see cref="Design"/></summary>
-    TechnicOrDesign
+    TechnicOrDesign,
+    /// <summary>Looks in the selected design region only (the design state's yarn feed warnings)</summary>
+    SelectedRegion
   }
 
   /// <summary>Source data for a needle of a region. Encoding of SourceRegion-fields in NeedleData.SourceRow (0x000A0000)</summary>

@@ -190,4 +190,18 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Guid RuleGuid { get; set; }
 
+	/// <summary>
+	/// The technical characteristics a template (setter 118) gives a grading point; keeps what is
+	/// set.
+	/// </summary>
+	string TechnicalCharacteristics { get; set; }
+
+	/// <summary>
+	/// The point's dependency along its ordinate and along its abscissa as a template (setter 89)
+	/// sets them.
+	/// </summary>
+	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdOrd { get; }
+
+	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdAbs { get; }
+
 }
