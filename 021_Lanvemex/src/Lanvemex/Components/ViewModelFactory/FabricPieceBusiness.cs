@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Business
                     throw new ArgumentException(string.Format(Strings.GradingPointKeyMustNotExistingInTable, tableItemGradingPointViewModel.Key));
                 }
                 ITableItemRefGradingPoint tableItemGradingPoint = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.CreateItem();
-                tableItemGradingPointViewModel.GradingPoint.CopyTo(tableItemGradingPoint, true);
+                tableItemGradingPointViewModel.DataItem.CopyTo(tableItemGradingPoint, true);
                 ITableItemGradingPointViewModel tableItemGradingPointVm = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.AddItem(tableItemGradingPoint);
             }
             IStorageSchema storageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Business
             // the same type, e.g. with two pieces of that type the suffix is "FTI3".
             newFabricPieceTableItem.Key = externTable.GetNextFreeMainKey();
             newFabricPieceTableItem.SlaveDesignNo = Guid.NewGuid().ToString();
-            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.ShapeKind.Equals(newFabricPieceTableItem.Type));
+            IEnumerable<ITableItemFabricPieceViewModel> tableItems = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(tableItemFabricPiece => tableItemFabricPiece.ShapeKind.Equals(newFabricPieceTableItem.ShapeKind));
             newFabricPieceTableItem.SlaveDesignNo = newFabricPieceTableItem.SlaveDesignNo + "FTI" + (tableItems.Count() + 1);
             newFabricPieceTableItem.ActiveGradingTable = GradingPointTable.ZeroSeam;
             newFabricPieceTableItem.PassiveGradingTable = GradingPointTable.Seam;
@@ -325,7 +325,7 @@ namespace Lanvemex.Components.Business
 
         internal void CreateFabricPieceShape(IShapeElementViewModel newElementViewModel, bool isSymmetrical)
         {
-            int patternRotation = newElementViewModel.SingleShapeViewModel.TableItemFabricPiece.PatternRotation;
+            int patternRotation = newElementViewModel.SingleShapeViewModel.FabricPieceViewModel.RotationAngle;
             arx.SingleShapeBusiness.CreateShapeElement(newElementViewModel, isSymmetrical, patternRotation);
         }
 
@@ -432,7 +432,7 @@ namespace Lanvemex.Components.Business
             duplicationPoint.Key = new Key16((ushort)(ushort.MaxValue - fabricPieceKey.Key));
             duplicationPoint.FabricPieceKey = fabricPieceViewModel.Key;
             duplicationPoint.IsDuplicationPoint = true;
-            duplicationPoint.Guid = Guid.Empty;
+            duplicationPoint.ShapeTypeControlId = Guid.Empty;
             gradingPointTable.Add(duplicationPoint);
             // A horizontal duplication creates one pair of symmetry-partner grading points, any
             // other creates two pairs.
@@ -442,23 +442,23 @@ namespace Lanvemex.Components.Business
                 ITableItemRefGradingPoint firstGradingPoint = gradingPointTable.CreateItem();
                 // Each point is inserted before the next key is requested, so the second
                 // GetNextFreeKey call sees the first point as taken and returns a different key.
-                firstGradingPoint.Key = gradingPointTable.GetNextFreeKey();
+                firstGradingPoint.Key = gradingPointTable.GetNextFreeMainKey();
                 firstGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
                 gradingPointTable.Add(firstGradingPoint);
                 ITableItemRefGradingPoint secondGradingPoint = gradingPointTable.CreateItem();
-                secondGradingPoint.Key = gradingPointTable.GetNextFreeKey();
+                secondGradingPoint.Key = gradingPointTable.GetNextFreeMainKey();
                 secondGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
                 gradingPointTable.Add(secondGradingPoint);
                 // The partner links point both ways, Forward from the first point to the second
                 // and Backward from the second to the first, so either point of a pair leads to
                 // the other.
-                IGradingPointDependencyRef firstDependency = firstGradingPoint.CreateDependency(GradingPointDependendyKind.SymmetryPartner);
-                firstDependency.PartnerKey = new Key16?(secondGradingPoint.Key);
-                firstDependency.Orientation = GradingPointDependencyOrientation.Forward;
+                IGradingPointDependencyRef firstDependency = firstGradingPoint.CreateDependency(GradingPointDependendyKind.Mirror);
+                firstDependency.KindMirrorGradingPointMirrored = new Key16?(secondGradingPoint.Key);
+                firstDependency.Orientation = GradingPointDependencyOrientation.Positive;
                 firstGradingPoint.AddDependency(firstDependency);
-                IGradingPointDependencyRef secondDependency = secondGradingPoint.CreateDependency(GradingPointDependendyKind.SymmetryPartner);
-                secondDependency.PartnerKey = new Key16?(firstGradingPoint.Key);
-                secondDependency.Orientation = GradingPointDependencyOrientation.Backward;
+                IGradingPointDependencyRef secondDependency = secondGradingPoint.CreateDependency(GradingPointDependendyKind.Mirror);
+                secondDependency.KindMirrorGradingPointMirrored = new Key16?(firstGradingPoint.Key);
+                secondDependency.Orientation = GradingPointDependencyOrientation.Negative;
                 secondGradingPoint.AddDependency(secondDependency);
             }
         }

@@ -344,7 +344,7 @@ namespace Lanvemex.Components.Business
                             tmpIShapeElementAnchorRef.StartDocking = ShapeDocking.Docked;
                             tmpIShapeElementAnchorRef.EndDocking = ShapeDocking.Docked;
                             tmpIShapeElementAnchorRef.Position = posElementStart;
-                            newShapeElement.MirrorType = ShapeMirrorType.Self;
+                            newShapeElement.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
                         }
                     }
                 }

@@ -996,7 +996,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The left and the right outline of a piece built from end points (the fabric piece
 		// business's DXF and image imports; added at the end).
 		First = 38,
-		Last = 39
+		Last = 39,
+		// The puzzle element of a new piece's shape parts and its line (the fabric piece
+		// business's; added at the end).
+		Puzzle = 40,
+		PuzzleLine = 41
 	}
 
 	/// <summary>

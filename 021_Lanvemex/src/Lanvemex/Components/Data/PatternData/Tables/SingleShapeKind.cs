@@ -26,6 +26,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A piece imported from a DXF file and one traced from a background image (the fabric
         // piece business's imports).
         FabricPiece = 21,
-        Vectorized = 22
+        Vectorized = 22,
+
+        // The armhole and the collar pieces (the fabric piece business's shape line defaults and
+        // properties).
+        Armhole = 23,
+        Collar = 24
     }
 }
