@@ -25,6 +25,11 @@ namespace Lanvemex.Components.Business
       ///   <c>true</c> if the grading point can be mirrored; otherwise, <c>false</c>.
       /// </returns>
       bool CanBeMirrored(ITableItemGradingPointViewModel gradingPointViewModel);
+      /// <summary>
+      /// Creates a grading point at the given position in mm on the single shape (the DXF
+      /// import's), mirrored on a symmetrical piece, its mark of the given content.
+      /// </summary>
+      ITableItemGradingPointViewModel CreateGradingPoint(ISingleShapeViewModel singleShapeViewModel, double x, double y, bool isSymmetrical, Lanvemex.Components.Data.PatternData.Tables.MarkContentKind markContentKind);
 
       /// <summary>
       /// Determines whether the local mirroring of the grading point can be removed.
@@ -302,5 +307,26 @@ namespace Lanvemex.Components.Business
          ITableItemGradingPointViewModel gpFixed,
          ITableItemGradingPointViewModel gpToFlip,
          bool horizontal);
+
+      /// <summary>
+      /// Tells whether the grading point places a shape mark.
+      /// </summary>
+      bool HasMarkerReference(ITableItemGradingPointViewModel gp);
+
+      /// <summary>
+      /// Tells whether the shape mark the grading point places keeps its position relative to its
+      /// group on at least one axis.
+      /// </summary>
+      bool CheckIfMarkerReferenceInfoIsSignificant(ITableItemGradingPointViewModel gp);
+
+      /// <summary>
+      /// The grading points that depend on the given one, directly or indirectly, on one axis.
+      /// </summary>
+      IEnumerable<ITableItemGradingPointViewModel> GetAllDependentItems(ITableItemGradingPointViewModel gp, bool isHorizontal);
+
+      /// <summary>
+      /// The grading points linked to the given one, directly or indirectly, on one axis.
+      /// </summary>
+      IEnumerable<ITableItemGradingPointViewModel> GetAllReferencingItems(ITableItemGradingPointViewModel gp, bool isHorizontal);
    }
 }
