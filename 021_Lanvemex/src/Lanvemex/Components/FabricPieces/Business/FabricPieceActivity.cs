@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Business
             ITableItemGradingPointViewModel insertNewGradingPoint =
                 _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
             ITableItemShapeLineViewModel shapeLineForGp = shape.TableShapeLineViewModel.Items
-                .FirstOrDefault(m => m.GetFirst == gradingPoint);
+                .FirstOrDefault(m => m.TableItemGradingPointViewModel == gradingPoint);
             if (shapeLineForGp == null)
             {
                 return;
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Business
             foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
                 ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.TableShapeLineViewModel.Items
-                    .FirstOrDefault(m => m.GetFirst == insertStartPoint);
+                    .FirstOrDefault(m => m.TableItemGradingPointViewModel == insertStartPoint);
                 // Stops at the first shape without a matching line, leaving later shapes
                 // unrecalculated.
                 if (shapeLine == null)
@@ -127,7 +127,18 @@ namespace Lanvemex.Components.Business
                 shapeLine.RecalculateAfterLinesChanged();
             }
 
-            _patternViewModel.ShapeLines.AddMarksForRuby(shapeLineForGp.GetSecond, insertNewGradingPoint);
+            _patternViewModel.ShapeLines.AddMarksForRuby(GetSecondGradingPoint(shapeLineForGp), insertNewGradingPoint);
+        }
+
+        /// <summary>
+        /// The grading point a shape line ends at: the one of the line that follows it among its
+        /// element's lines (a line starts at its own grading point), after the last line the first.
+        /// </summary>
+        private static ITableItemGradingPointViewModel GetSecondGradingPoint(ITableItemShapeLineViewModel shapeLine)
+        {
+            var lines = shapeLine.ShapeElementViewModel.TableItemShapeLineCollection.OrderBy(line => line.SortIndex).ToList();
+            int index = lines.IndexOf(shapeLine);
+            return index < 0 ? null : lines[(index + 1) % lines.Count].TableItemGradingPointViewModel;
         }
 
         public IEnumerable<ITableItemFabricPieceViewModel> GetPossibleFabricPiecesForCombine(ITableFabricPieceViewModel fabricPieceTable, bool asLeftFabricPiece)
@@ -307,7 +318,7 @@ namespace Lanvemex.Components.Business
                 // First throws if the current shape has no line starting at this point, so every
                 // collected point must start a line in that shape.
                 var firstShapeMurrow = s0.TableShapeLineViewModel.Items
-                    .First(m => m.GetFirst == gradingPointToAdd);
+                    .First(m => m.TableItemGradingPointViewModel == gradingPointToAdd);
 
                 // A last point that lies on the opposite side is the closing corner and is not
                 // copied.
@@ -463,7 +474,7 @@ namespace Lanvemex.Components.Business
                 {
                     if (notFound == false)
                     {
-                        if (shapeLine.GetFirst.Key.Key != start.Key.Key)
+                        if (shapeLine.TableItemGradingPointViewModel.Key.Key != start.Key.Key)
                         {
                             continue;
                         }
@@ -479,14 +490,14 @@ namespace Lanvemex.Components.Business
 
                     // The point after the end is still added before stopping, so the result
                     // includes the line's closing point.
-                    if (shapeLine.GetFirst.Key.Key == end.Key.Key)
+                    if (shapeLine.TableItemGradingPointViewModel.Key.Key == end.Key.Key)
                     {
                         foundEnd = true;
-                        gradingPointsInbetween.Add(shapeLine.GetSecond);
+                        gradingPointsInbetween.Add(GetSecondGradingPoint(shapeLine));
                         break;
                     }
 
-                    gradingPointsInbetween.Add(shapeLine.GetSecond);
+                    gradingPointsInbetween.Add(GetSecondGradingPoint(shapeLine));
                 }
 
                 // Stops after one pass when the end was found, or when the start never appeared,
