@@ -60,14 +60,14 @@ namespace Lanvemex.Components.Business
             foreach (ISingleShapeViewModel shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // Copied with ToList because removing a dummy changes the collection being walked.
-                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine)
-                             .KnittingRangePlacementDataEntries.ToList())
+                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel)
+                             .KnittingRangePlacementCollection.ToList())
                 {
                     // Each dummy is added to the opposite grading point before it is removed here,
                     // so the section is never without a holder.
-                    _patternViewModel.ShapeLines.GetOppositeGradingPoint(gradingPoint).GetShapeMark(shape.SingleShape.TableShapeLine)
-                        .KnittingRange.AddDummy(placementData.Section);
-                    gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine).KnittingRange.RemoveDummy(placementData.Section);
+                    arx.GradingPointBusiness.GetMirroredGradingPoint(gradingPoint).GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel)
+                        .AddKnittingRangePlacementData(placementData.KnittingRangePlacementData);
+                    gradingPoint.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel).RemoveKnittingRangePlacementData(placementData.KnittingRangePlacementData);
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace Lanvemex.Components.Business
             }
 
             Position<double> insertLine =
-                _shapeLines.GetLinePositionsForInsertForTooltip(shape.Size, tableRefShapeLines, lineLocation);
+                _shapeLines.GetLinePositionsForInsertForTooltip(shape.ShapeSizeItemViewModel, tableRefShapeLines, lineLocation);
             ITableItemGradingPointViewModel gradingPoint =
                 tableItem.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
             if (gradingPoint == null)
@@ -296,10 +296,10 @@ namespace Lanvemex.Components.Business
                 // keyed by the shape's drawing id for the inserts below.
                 var x = !secondStart
                     ? 0
-                    : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.X * 2.58;
+                    : startGP.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel).AbsolutePositionInCm.X * 2.58;
                 var y = !secondStart
                     ? 0
-                    : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.Y * 2.58;
+                    : startGP.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel).AbsolutePositionInCm.Y * 2.58;
 
                 startPoints.Add(shape.ShapeSizeItemViewModel.Id, new Point(x, y));
             }
@@ -355,9 +355,9 @@ namespace Lanvemex.Components.Business
 
             foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GetGradingPoints().Where(m => m.AllPlaceholders).ToList())
             {
-                Point startPoint = startGP.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
-                Point endPoint = endGP.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
-                Point gpShapeMark0 = markStartItem0.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
+                Point startPoint = startGP.GetRefPositionInfoBaseVm(s0.ShapeSizeItemViewModel).AbsolutePositionInCm;
+                Point endPoint = endGP.GetRefPositionInfoBaseVm(s0.ShapeSizeItemViewModel).AbsolutePositionInCm;
+                Point gpShapeMark0 = markStartItem0.GetRefPositionInfoBaseVm(s0.ShapeSizeItemViewModel).AbsolutePositionInCm;
                 // Cross product of start→end with start→mark; its sign tells which side of the
                 // joining line the mark lies on, and Convert.ToInt32 rounds so values within 0.5
                 // of zero count as zero.
