@@ -352,9 +352,9 @@ namespace Lanvemex.Components.Business
                 {
                     // The name is written only when it differs, which avoids change notifications
                     // that would do nothing.
-                    if (singleShapeViewModel.SingleShape.Header.Name != fabricPieceViewModel.Description)
+                    if (singleShapeViewModel.SingleShape.MetaData.Name != fabricPieceViewModel.Description)
                     {
-                        singleShapeViewModel.SingleShape.Header.Name = fabricPieceViewModel.Description.ToString();
+                        singleShapeViewModel.SingleShape.MetaData.Name = fabricPieceViewModel.Description.ToString();
                     }
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.ShapeKind))
@@ -375,18 +375,17 @@ namespace Lanvemex.Components.Business
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.StartData))
                 {
-                    IStartDataRef startData = singleShapeViewModel.SingleShape.StartData;
-                    fabricPieceViewModel.StartData.CopyTo(startData);
-                    UnionKeyOrId startDataKey = startData.UnionKeyOrId;
+                    IStartDataRef startData = singleShapeViewModel.SingleShape.StartDataRef;
+                    fabricPieceViewModel.StartDataRef.CopyTo(startData);
+                    UnionKeyOrId startDataKey = startData.StartElementKeyOrId;
                     // The shape counts as having start data only when the copied start data
                     // carries a non-empty union key or id.
-                    singleShapeViewModel.SingleShape.HasStartData = !startDataKey.IsEmpty;
+                    singleShapeViewModel.SingleShape.UseStart = !startDataKey.IsEmpty;
                     arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Position))
                 {
-                    singleShapeViewModel.SingleShape.PosX = fabricPieceViewModel.Position.X;
-                    singleShapeViewModel.SingleShape.PosY = fabricPieceViewModel.Position.Y;
+                    singleShapeViewModel.SingleShape.MetaData.GradingViewPosition = fabricPieceViewModel.Position;
                     // Offset lines depend on the shape position, so they are recomputed after PosX
                     // and PosY are set and before the relation data is updated.
                     arx.SingleShapeBusiness.UpdateAllShapeElementOffsetLines(singleShapeViewModel);
