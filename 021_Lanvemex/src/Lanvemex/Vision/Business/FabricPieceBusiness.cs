@@ -70,10 +70,10 @@ namespace Lanvemex.Components.Business
                             {
                                 // New grading points are created in the source piece's table but
                                 // assigned to the target fabric piece's key.
-                                var newGradingPoint = originalTable.CreateRefGradingPoint();
-                                newGradingPoint.Name = originalTable.GetNextGradingPointName();
-                                newGradingPoint.SetFabricPiece(targetFabricPiece.Key);
-                                originalTable.AddGradingPoint(newGradingPoint);
+                                var newGradingPoint = originalTable.CreateItem();
+                                newGradingPoint.Key = originalTable.DataTable.GetNextFreeMainKey();
+                                newGradingPoint.FabricPieceKey = targetFabricPiece.Key;
+                                originalTable.AddItem(newGradingPoint);
                                 existingNewGpPairs.Add(gp.Key, newGradingPoint.Key);
                             }
                         }
@@ -138,36 +138,36 @@ namespace Lanvemex.Components.Business
                 _application.ShapeElementPositioner.MirrorShapeElementFromSameGradingPoints(originalElement, newElement, nextNumberInTypeForShapeElement, existingNewGpPairs, elementPosition);
             }
 
-            var gpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
-            var oldGPG = gpGroup.GradingPointGroupings;
-            var groupedTable = targetFabricPiece.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
+            var gpGroup = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel;
+            var oldGPG = gpGroup.Items;
+            var groupedTable = targetFabricPiece.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel;
 
             // Groupings are rebuilt from the source table; a copy is made only when at least two
             // of a grouping's points were duplicated, since a single point makes no group.
             foreach (var item in oldGPG.ToList())
             {
                 var newLocalGPs =
-                    item.GradingPoints.Where(x => existingNewGpPairs.ContainsKey(x.GradingPointKey)).ToList();
+                    item.GradingPointCollection.Where(x => existingNewGpPairs.ContainsKey(x.Key)).ToList();
                 if (newLocalGPs.Count > 1)
                 {
-                    ITableItemGradingPointGroupingItemViewModel newGroup = groupedTable.AddNewGradingPointGrouping();
-                    newGroup.GradingPointGroupingName = groupedTable.GetNextGpGroupingName();
+                    ITableItemRefGradingPointGrouping newGroup = groupedTable.CreateItem();
+                    newGroup.Key = groupedTable.DataTable.GetNextFreeMainKey();
                     List<Key16> gpKeys = new List<Key16>();
 
                     foreach(var gpp in newLocalGPs)
                     {
                         // The new grouping holds the duplicated keys, not the source keys, in the
                         // source grouping's order.
-                        gpKeys.Add(existingNewGpPairs[gpp.GradingPointKey]);
+                        gpKeys.Add(existingNewGpPairs[gpp.Key]);
                     }
-                    newGroup.SetGradingPoints(gpKeys.ToArray());
+                    newGroup.GradingPointKeys = gpKeys.ToArray();
 
-                    var newGroupFit = groupedTable.CreateNewGradingPointGrouping(newGroup);
+                    var newGroupFit = groupedTable.AddItem(newGroup);
                     // When only some of a source grouping's points were copied, the new grouping
                     // is selected.
-                    if (item.GradingPoints.Count != newLocalGPs.Count)
+                    if (item.GradingPointCollection.Count != newLocalGPs.Count)
                     {
-                        var newParentGrouping = groupedTable.GradingPointGroupings.First(x => x == newGroup);
+                        var newParentGrouping = newGroupFit;
                         _application.ShapeElementSelection.ChangeSelection(newParentGrouping, false);
                     }
                 }
