@@ -472,7 +472,9 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		AccessPlatesControlActiveVisual,
 		ErrorNavigation,
 		SequenceNavigation,
-		ColorIndexFilterState
+		ColorIndexFilterState,
+		// The track specification of a column, whose track condition the state's row reset reads.
+		TrackSpecColumn
 	} //enum ControlDataKind
 
 	/// <summary>
@@ -571,6 +573,11 @@ namespace Lanvemex.Components.Data.PatternData.State {
 
 		/// <summary>Specifies the name of the current processing unit of the technical processing workflow.</summary>
 		TechnicalProcessingWorkflowCurrentPUName,
+
+		/// <summary>The pattern and the key of a design region, set outside its undo history.</summary>
+		PatternId,
+
+		Key,
 	} //enum DesignRegionDataProperties
 
 	/// <summary>Flags for row expansion.</summary>

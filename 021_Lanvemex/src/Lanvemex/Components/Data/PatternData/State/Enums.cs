@@ -199,7 +199,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
     /// <summary>
     /// Every key except Empty ends in 0xFF: each is 256 above the previous, e.g. 255, 511, 767, so
-    /// the next free key after LastAvailableColor is 22015.
+    /// the next free key after LastAvailableColor is 22271.
     /// </summary>
     public enum ColorKeyDefinitions : ushort
     {
@@ -251,9 +251,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SymbolViewSelectionSearchHitAlternating = 8447,
         /// <summary>
         /// This alias must be moved whenever a key is appended after
-        /// k6Background17.
+        /// None.
         /// </summary>
-        LastAvailableColor = k6Background17,
+        LastAvailableColor = None,
         /// <summary>
         /// These two keys sit apart at the top of the ushort range (0xFEFF and 0xFFFF), outside the
         /// run that ends at LastAvailableColor.
@@ -314,6 +314,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         k6Background15 = 21247,
         k6Background18 = 21503,
         k6Background17 = 21759,
+        /// <summary>
+        /// The colour a cell without a colour key is drawn in (the state's thumbnail), the next key.
+        /// </summary>
+        None = 22015,
     }
 
     /// <summary>
@@ -859,7 +863,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point held at a distance from its partner, recorded on both points, and one that
         // extends its partner across (the grading point business's).
         Standoff = 1016,
-        Extension = 1017
+        Extension = 1017,
+
+        // The template 118's kind: graded with its paired point.
+        Gxx = 1018,
+
+        // The template 89's kind: a fixed point.
+        Fixed = 1019
     }
     #endregion
 
@@ -909,6 +919,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The normal orientation (the template 55's).
         NORMAL = 1004,
+
+        // Along the shape's elements (the template 118's).
+        Elements = 1005,
+
+        // The measured ordinate and the total height's maximum or minus (the template 89's).
+        MeasureOrd = 1006,
+        TotalheightMaxorMinus = 1007,
     }
     #endregion
 

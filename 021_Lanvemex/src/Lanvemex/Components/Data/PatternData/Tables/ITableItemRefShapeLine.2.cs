@@ -899,6 +899,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Key16 JoinKey { get; set; }
 
+        /// <summary>
+        /// The right angle (degrees), round board edge, angle, offset, the shape and arc symmetry
+        /// references, arc dimension, transitional radius and reference text a template (setter
+        /// 118) gives a line; each keeps what is set.
+        /// </summary>
+        double RightAngleDegrees { get; set; }
+
+        ushort RoundBoardLineEdge { get; set; }
+
+        double Angle { get; set; }
+
+        double OffsetBL { get; set; }
+
+        Guid ShapeRef { get; set; }
+
+        Guid ArcSymmetry { get; set; }
+
+        ushort ArcDimension { get; set; }
+
+        ushort TransitionalRadius { get; set; }
+
+        string Reference { get; set; }
+
         // The line's stepping info values (SteppingInfoBusiness), each kept as set.
         GradedPosition LeftBottomPosition { get; set; }
 
