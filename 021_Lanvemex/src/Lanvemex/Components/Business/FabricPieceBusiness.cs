@@ -356,7 +356,7 @@ namespace Lanvemex.Components.Business
                 {
                     var tableGradingPointViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
                     arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
-                    if (arx.Pieces.HasControlDimensionings(commonGradingPoint))
+                    if (pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Any(control => control.StartGradingPointViewModel == commonGradingPoint || control.EndGradingPointViewModel == commonGradingPoint))
                     {
                         arx.GradingPointBusiness.JoinGradingPoints(pieceViewModel.OriginGradingPointViewModel, tableGradingPointViewModel, true);
                         arx.GradingPointBusiness.JoinGradingPoints(pieceViewModel.OriginGradingPointViewModel, tableGradingPointViewModel, false);
