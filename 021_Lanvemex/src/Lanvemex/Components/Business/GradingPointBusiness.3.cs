@@ -23,8 +23,8 @@ namespace Lanvemex.Components.Business
             // an angle reference.
             if (tableItemGradingPointViewAngleGradig != null && orientation == GradingPointDependencyOrientation.OnAngle)
             {
-                var gp1Base = gradingPoint1.InGroupingBaseGradingPoint();
-                if(gp1Base != null && tableItemGradingPointViewAngleGradig.GetId().Key == gp1Base.GetId().Key)
+                var gp1Base = gradingPoint1.GradingPointGroupingViewModel?.GradingPointCollection.FirstOrDefault();
+                if(gp1Base != null && tableItemGradingPointViewAngleGradig.Key.Key == gp1Base.Key.Key)
                 {
                     tableItemGradingPointViewAngleGradig = null;
                 }
@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Business
 
             // A point that is already mirrored is unlinked first, so it never carries two mirror
             // links at once; this also clears the old partner's back reference.
-            if (gradingPoint1.IsGradingPointMirrored())
+            if (gradingPoint1.HasMirroringDependency)
             {
                 RemoveGradingPointDependency(gradingPoint1, true);
             }
@@ -40,36 +40,36 @@ namespace Lanvemex.Components.Business
             // The link is written in both directions: the first point records its partner as
             // mirrored dependency, the second records the first as dependent of. Both sides carry
             // the same orientation and angle point so either end can rebuild the pair.
-            var gp1Ref = gradingPoint1.CreateGradingPointDependencyRef(GradingPointDependendyKind.Mirrored_Dependency);
-            gp1Ref.SetDependencyGradingPoint(gradingPoint2.GetId());
-            if(tableItemGradingPointViewAngleGradig != null) gp1Ref.SetDependencyGradingPointOnAngle(tableItemGradingPointViewAngleGradig.GetId());
-            gp1Ref.SetOrientation(orientation);
-            gradingPoint1.SetGradingPointDependencyRef(gp1Ref);
+            var gp1Ref = gradingPoint1.CreateDependency(GradingPointDependendyKind.Mirror);
+            gp1Ref.KindMirrorGradingPointMirrored = gradingPoint2.Key;
+            if(tableItemGradingPointViewAngleGradig != null) gp1Ref.KindMirrorGradingPointAxis = tableItemGradingPointViewAngleGradig.Key;
+            gp1Ref.Orientation = orientation;
+            gradingPoint1.AddDependency(gp1Ref);
 
-            var gp2Ref = gradingPoint2.CreateGradingPointDependencyRef(GradingPointDependendyKind.Dependent_of);
-            gp2Ref.SetDependencyGradingPoint(gradingPoint1.GetId());
-            if (tableItemGradingPointViewAngleGradig != null) gp2Ref.SetDependencyGradingPointOnAngle(tableItemGradingPointViewAngleGradig.GetId());
-            gp2Ref.SetOrientation(orientation);
-            gradingPoint2.SetGradingPointDependencyRef(gp2Ref);
+            var gp2Ref = gradingPoint2.CreateDependency(GradingPointDependendyKind.Mirror);
+            gp2Ref.KindMirrorGradingPointMirrored = gradingPoint1.Key;
+            if (tableItemGradingPointViewAngleGradig != null) gp2Ref.KindMirrorGradingPointAxis = tableItemGradingPointViewAngleGradig.Key;
+            gp2Ref.Orientation = orientation;
+            gradingPoint2.AddDependency(gp2Ref);
 
             if (tableItemGradingPointViewAngleGradig != null)
             {
                 // The angle point stores both ends of the pair, first point as dependency and
                 // second as the angle partner, so it can be found from its own reference.
-                var gp3Ref = tableItemGradingPointViewAngleGradig.CreateGradingPointDependencyRef(GradingPointDependendyKind.OnAngle_Of);
-                gp3Ref.SetDependencyGradingPoint(gradingPoint1.GetId());
-                gp3Ref.SetDependencyGradingPointOnAngle(gradingPoint2.GetId());
-                gp3Ref.SetOrientation(orientation);
-                tableItemGradingPointViewAngleGradig.SetGradingPointDependencyRef(gp3Ref);
+                var gp3Ref = tableItemGradingPointViewAngleGradig.CreateDependency(GradingPointDependendyKind.Axis);
+                gp3Ref.KindAxisGradingPoint1 = gradingPoint1.Key;
+                gp3Ref.KindAxisGradingPoint2 = gradingPoint2.Key;
+                gp3Ref.Orientation = orientation;
+                tableItemGradingPointViewAngleGradig.AddDependency(gp3Ref);
             }
 
             if (updateMarks)
             {
                 // Marks are refreshed per part of the first point's shape data; callers that pair
                 // several points pass false and refresh once afterwards.
-                foreach (var shape in gradingPoint1.GetShapeDataViewModel().GetParts())
+                foreach (var shape in gradingPoint1.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    this.asi.LayoutUpdate.UpdateMarks(shape, true, true);
+                    this.asi.SingleShapeBusiness.UpdateGradingPointMarks(shape);
                 }
             }
         }
@@ -88,16 +88,16 @@ namespace Lanvemex.Components.Business
         {
             // Non mirrored points are left untouched and report false, so callers can use the
             // result to tell whether anything changed.
-            if (!gradingPoint.IsGradingPointMirrored()) return false;
+            if (!gradingPoint.HasMirroringDependency) return false;
 
             var mirroredGradingPointVieModel = SpecialRules.GetMirroredGradingPoint(this, gradingPoint);
             ClearGradingPointDependency(this, gradingPoint, mirroredGradingPointVieModel, updateMarks);
 
-            foreach (var shape in gradingPoint.GetShapeDataViewModel().GetParts())
+            foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // Only shape lines whose grading list contains this point are touched, so lines of
                 // unrelated points keep their references.
-                var relatedShapeLines= shape.GetTableItemShapeLineViewModels().Where(f => f.GetShapeLinesRef().GetGradingRefList().Contains(gradingPoint));
+                var relatedShapeLines= shape.TableShapeLineViewModel.Items.Where(f => f.GetShapeLinesRef().GetGradingRefList().Contains(gradingPoint));
                 foreach (var currentShapeLineViewModel in relatedShapeLines)
                 {
                     // The opposite left/right part is dropped from the line and its cached line
@@ -105,7 +105,7 @@ namespace Lanvemex.Components.Business
                     currentShapeLineViewModel.GetShapeLinesRef().GetGradingRefList().Remove(asi.GradingPointManager.GetOppositeLRPart(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType()));
                     currentShapeLineViewModel.GetShapeLinesRef().GetLineFeatures().InvalidateCaches();
 
-                    var oppositeGradingPointId = ash.GetLROppositeGradingPointKey(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType(), currentShapeLineViewModel.GetShapeLinesRef().GetFirstPoint(), gradingPoint.GetId(), true);
+                    var oppositeGradingPointId = ash.GetLROppositeGradingPointKey(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType(), currentShapeLineViewModel.GetShapeLinesRef().GetFirstPoint(), gradingPoint.Key, true);
                     
                     // The opposite point key is removed from the mark table only when present, so
                     // repeated calls do not fail.
@@ -117,7 +117,7 @@ namespace Lanvemex.Components.Business
 
                 if (updateMarks)
                 {
-                    this.asi.LayoutUpdate.UpdateMarks(shape, true, true);
+                    this.asi.SingleShapeBusiness.UpdateGradingPointMarks(shape);
                 }
             }
 
@@ -137,7 +137,7 @@ namespace Lanvemex.Components.Business
         internal bool RemoveGradingPointFromAllMirroredSets(ITableItemGradingPointViewModel tableItemGradingPointViewModel, bool updateMarks = true)
         {
 
-            if (!tableItemGradingPointViewModel.IsGradingPointMirrored()) return false;
+            if (!tableItemGradingPointViewModel.HasMirroringDependency) return false;
 
             var mirroredGradingPointVieModel = SpecialRules.GetMirroredGradingPoint(this, tableItemGradingPointViewModel);
             ClearGradingPointDependency(this, tableItemGradingPointViewModel, mirroredGradingPointVieModel, updateMarks);
@@ -146,9 +146,9 @@ namespace Lanvemex.Components.Business
             // marks are refreshed with false as second argument.
             if (updateMarks)
             {
-                foreach (var shape in tableItemGradingPointViewModel.GetShapeDataViewModel().GetParts())
+                foreach (var shape in tableItemGradingPointViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    asi.LayoutUpdate.UpdateMarks(shape, false, true);
+                    asi.SingleShapeBusiness.UpdateGradingPointMarks(shape);
                 }
             }
 
@@ -162,8 +162,8 @@ namespace Lanvemex.Components.Business
         /// <param name="sortLeftFront">If true, the grading points of the left side lines are listed first, otherwise those of the right side lines.</param>
         private IEnumerable<ITableItemGradingPointViewModel> mirroredGPSetSorted(ITableItemGradingPointViewModel tableItemGradingPointViewModel, bool sortLeftFront)
         {
-            var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.GetShapeDataViewModel();
-            var tableItemShapeViewModel = tableItemFabricPieceViewModel.GetParts().FirstOrDefault();
+            var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.FabricPieceViewModel;
+            var tableItemShapeViewModel = tableItemFabricPieceViewModel.GetSingleShapeViewModels().FirstOrDefault();
             var gradingPoints = new List<Key16>();
             // Value is read unconditionally, so this method assumes the point has a dependent-of
             // point; calling it on a point without one throws.
@@ -172,15 +172,15 @@ namespace Lanvemex.Components.Business
             {
                 if (sortLeftFront)
                 {
-                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
                     // Right side lines are reversed after ordering so the right half is listed in
                     // the opposite order to the left half, e.g. left L1,L2 then right R2,R1.
-                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
                 }
                 else
                 {
-                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
-                    gradingPoints.AddRange(tableItemShapeViewModel.GetTableItemShapeLineViewModels().Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().GetId()).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
                 }
             }
 
@@ -196,7 +196,7 @@ namespace Lanvemex.Components.Business
                 {
                     // init is true only for the first element seen, so the first entry of the list
                     // is always removed, regardless of its key.
-                    if (current.Key == tableItemGradingPointViewModel.GetId().Key || init)
+                    if (current.Key == tableItemGradingPointViewModel.Key.Key || init)
                     {
                         init = false;
                         modNum++;
@@ -208,10 +208,10 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            var allGradingPoints = tableItemFabricPieceViewModel.GetAllGradingPointViewModels();
+            var allGradingPoints = tableItemFabricPieceViewModel.GetGradingPoints();
             // Entries with no matching view model in the fabric piece come back as null rather
             // than being dropped, so callers must expect null items.
-            return gradingPoints.Select(gradingPointId => allGradingPoints.FirstOrDefault(gradingPointVm => gradingPointVm.GetId().Key == gradingPointId.Key));
+            return gradingPoints.Select(gradingPointId => allGradingPoints.FirstOrDefault(gradingPointVm => gradingPointVm.Key.Key == gradingPointId.Key));
         }
 
         /// <summary>
@@ -259,22 +259,22 @@ namespace Lanvemex.Components.Business
         /// <returns>Always true.</returns>
         private bool CreateMirroredGradingPoint(ITableItemGradingPointViewModel tableItemGradingPointViewModel, bool updateMarks = true)
         {
-            var tableGradingPointViewModel = tableItemGradingPointViewModel.GetOwnerShapeDataViewModel().GetTablesViewModel().GetTableGradingPointViewModel();
+            var tableGradingPointViewModel = tableItemGradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
             // The new ref point takes over the grading rule of the source so both sides grade the
             // same way.
-            var refGradingPoint = tableGradingPointViewModel.CreateTableItemRefGradingPoint();
-            refGradingPoint.SetGradingRule(tableItemGradingPointViewModel.GetGradingRule());
-            var mirroredGradingPoint = tableGradingPointViewModel.AddTableItemRefGradingPoint(refGradingPoint);
+            var refGradingPoint = tableGradingPointViewModel.CreateItem();
+            refGradingPoint.RuleGuid = tableItemGradingPointViewModel.DataItem.RuleGuid;
+            var mirroredGradingPoint = tableGradingPointViewModel.AddItem(refGradingPoint);
             // Marks are not updated inside the pairing call; they are refreshed once at the end,
             // after the mirrored shape marks exist.
             SetPairDependency(tableItemGradingPointViewModel, mirroredGradingPoint, false, GradingPointDependencyOrientation.OnVerticalAxis);
 
-            foreach (var shape in tableItemGradingPointViewModel.GetShapeDataViewModel().GetParts())
+            foreach (var shape in tableItemGradingPointViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                var tableShapeMarkViewModel = shape.GetTableShapeMarkViewModel();
+                var tableShapeMarkViewModel = shape.TableShapeMarkViewModel;
                 // First throws if a part has no mark for this point, so every part must carry a
                 // mark associated with it.
-                var shapeMark = tableShapeMarkViewModel.GetTableItemShapeMarkViewModels().First(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPointViewModel.GetId().Key);
+                var shapeMark = tableShapeMarkViewModel.GetTableItemShapeMarkViewModels().First(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPointViewModel.Key.Key);
                 var refShapeMark = tableShapeMarkViewModel.CreateTableItemRefShapeMark();
                 refShapeMark.SetRefReference(refGradingPoint.Key);
                 var position = shapeMark.GetPosition();
@@ -289,9 +289,9 @@ namespace Lanvemex.Components.Business
 
             if (updateMarks)
             {
-                foreach (var shape in tableItemGradingPointViewModel.GetShapeDataViewModel().GetParts())
+                foreach (var shape in tableItemGradingPointViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    asi.LayoutUpdate.UpdateMarks(shape, true, true);
+                    asi.SingleShapeBusiness.UpdateGradingPointMarks(shape);
                 }
             }
 
@@ -304,28 +304,28 @@ namespace Lanvemex.Components.Business
         /// <param name="tableItemGradingPointViewModel">The table item grading point view model.</param>
         private void RemoveDimensioningsOfGradingPoint(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
         {
-            var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.GetShapeDataViewModel();
+            var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.FabricPieceViewModel;
             // A selection pointing at the removed point is reset to Invalid so it cannot point at
             // a missing point.
-            if (tableItemFabricPieceViewModel.GetSelectedGradingPointKey().Key == tableItemGradingPointViewModel.GetId().Key)
+            if (tableItemFabricPieceViewModel.GetSelectedGradingPointKey().Key == tableItemGradingPointViewModel.Key.Key)
             {
                 tableItemFabricPieceViewModel.GetSelectionViewModel().SetSelectedGradingPointKey(Key16.Invalid);
             }
 
-            var shapeDataViewModel = tableItemGradingPointViewModel.GetOwnerShapeDataViewModel();
+            var shapeDataViewModel = tableItemGradingPointViewModel.ShapeDataViewModel;
             // ToList takes a copy first, because removing dimensionings changes the collection
             // being enumerated.
-            foreach (var dimensioning in shapeDataViewModel.GetTablesViewModel().GetTableDimensioningViewModel().GetTableItemDimensioningViewModels().Where(f => f.ReferencesGradingPoint(tableItemGradingPointViewModel.GetId())).ToList())
+            foreach (var dimensioning in shapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.Where(f => f.ConcreteDimensioningCollection.Any(c => c.StartGradingPointKey.Equals(tableItemGradingPointViewModel.Key) || c.EndGradingPointKey.Equals(tableItemGradingPointViewModel.Key))).ToList())
             {
-                foreach (var concreteDimensioning in dimensioning.GetConcreteDimensioningViewModels().Where(f => f.ReferencesGradingPoint(tableItemGradingPointViewModel.GetId())).ToList())
+                foreach (var concreteDimensioning in dimensioning.ConcreteDimensioningCollection.Where(f => f.StartGradingPointKey.Equals(tableItemGradingPointViewModel.Key) || f.EndGradingPointKey.Equals(tableItemGradingPointViewModel.Key)).ToList())
                 {
-                    asi.DimensioningManager.RemoveDimensioning(concreteDimensioning, false, true);
+                    asi.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimensioning });
                 }
             }
 
-            foreach (var controlDimensioning in shapeDataViewModel.GetTablesViewModel().GetTableControlDimensioningViewModel().GetTableItemControlDimensioningViewModels().Where(f => f.ReferencesGradingPoint(tableItemGradingPointViewModel.GetId())).ToList())
+            foreach (var controlDimensioning in shapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Where(f => f.StartGradingPointKey.Equals(tableItemGradingPointViewModel.Key) || f.EndGradingPointKey.Equals(tableItemGradingPointViewModel.Key)).ToList())
             {
-                controlDimensioning.GetParentTableControlDimensioningViewModel().Remove(controlDimensioning);
+                controlDimensioning.TableControlDimensioningViewModel.RemoveItem(controlDimensioning);
             }
         }
 
@@ -338,7 +338,7 @@ namespace Lanvemex.Components.Business
             RemoveDimensioningsOfGradingPoint(tableItemGradingPointViewModel);
             // Dimensionings are removed before the key so their lookup by the point id still
             // works.
-            tableItemGradingPointViewModel.GetShapeDataViewModel().GetShapeData().GetTablesViewModel().GetTableGradingPointViewModel().GetGradingPointKeys().Remove(tableItemGradingPointViewModel.GetId());
+            tableItemGradingPointViewModel.TableGradingPointViewModel.RemoveItem(tableItemGradingPointViewModel);
         }
 
         /// <summary>
@@ -382,9 +382,9 @@ namespace Lanvemex.Components.Business
             tableItemGradingPoint.GetGradingPointsRef().RemoveDependencies();
             RemoveGradingPointReferences(tableItemGradingPoint);
 
-            foreach (var shape in tableItemGradingPoint.GetShapeDataViewModel().GetParts())
+            foreach (var shape in tableItemGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                var gpmark = shape.GetTableShapeMarkViewModel().GetTableItemShapeMarkViewModels().FirstOrDefault(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPoint.GetId().Key);
+                var gpmark = shape.TableShapeMarkViewModel.Items.FirstOrDefault(f => f.TableItemGradingPointViewModel != null && f.GradingPointKey.Key == tableItemGradingPoint.Key.Key);
                 if (gpmark != null)
                 {
                     var refReference = gpmark.GetRefReference();
@@ -394,7 +394,7 @@ namespace Lanvemex.Components.Business
                     {
                         updatedGps.Add(refReference.Key.ToKey16());
                     }
-                    shape.GetTableShapeMarkViewModel().Remove(gpmark);
+                    shape.TableShapeMarkViewModel.RemoveItem(gpmark);
                 }
 
                 // Without a mirrored partner only the point's own mark is removed per part.
@@ -403,7 +403,7 @@ namespace Lanvemex.Components.Business
                     continue;
                 }
 
-                gpmark = shape.GetTableShapeMarkViewModel().GetTableItemShapeMarkViewModels().FirstOrDefault(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == mirroredGradingPoint.GetId().Key);
+                gpmark = shape.TableShapeMarkViewModel.Items.FirstOrDefault(f => f.TableItemGradingPointViewModel != null && f.GradingPointKey.Key == mirroredGradingPoint.Key.Key);
                 if (gpmark != null)
                 {
                     var refReference = gpmark.GetRefReference();
@@ -411,7 +411,7 @@ namespace Lanvemex.Components.Business
                     {
                         updatedGps.Add(refReference.Key.ToKey16());
                     }
-                    shape.GetTableShapeMarkViewModel().Remove(gpmark);
+                    shape.TableShapeMarkViewModel.RemoveItem(gpmark);
                 }
             }
             return true;

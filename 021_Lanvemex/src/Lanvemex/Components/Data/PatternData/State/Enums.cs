@@ -909,6 +909,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The normal orientation (the template 55's).
         NORMAL = 1004,
+
+        // A pair held on the angle through a third point (the grading point business's).
+        OnAngle = 1005,
     }
     #endregion
 
