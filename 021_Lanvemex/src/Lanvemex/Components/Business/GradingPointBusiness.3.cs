@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Business
             var gradingPoints = new List<Key16>();
             // Value is read unconditionally, so this method assumes the point has a dependent-of
             // point; calling it on a point without one throws.
-            gradingPoints.Add(tableItemGradingPointViewModel.GetGradingPointsRef().GetDependentOfGradingPoint().Value);
+            gradingPoints.Add(tableItemGradingPointViewModel.GradingPointDependenciesCollection.First(dependency => dependency.Kind == GradingPointDependendyKind.Mirror).KindMirrorGradingPointMirrored.Value);
             if (tableItemShapeViewModel != null)
             {
                 if (sortLeftFront)
@@ -352,19 +352,19 @@ namespace Lanvemex.Components.Business
             var mirroredGradingPoint = SpecialRules.GetMirroredGradingPoint(this, tableItemGradingPoint);
             if (tableItemGradingPoint.IsParalellOnPickedButtonLine())
             {
-                var gp = tableItemGradingPoint.GetGradingPointGroupingRef();
+                var gp = tableItemGradingPoint.GradingPointGroupingViewModel;
                 if (gp != null)
                 {
                     // Groupings with more than four points are treated as special groupings and
                     // only this point is taken out; smaller ones are dissolved as a standard
                     // grouping.
-                    if (gp.GetGradingPointKeys().Count > 4)
+                    if (gp.GradingPointCollection.Count > 4)
                     {
-                        asi.BreakDownManager.RemoveGradingPointFormSpecialGrouping(new List<ITableItemGradingPointViewModel> { tableItemGradingPoint });
+                        asi.GradingPointGroupingBusiness.RemoveGradingPointsFromGroup(new List<ITableItemGradingPointViewModel> { tableItemGradingPoint });
                     }
                     else
                     {
-                        asi.BreakDownManager.RemoveGradingPointFromStandardGrouping(new List<ITableItemGradingPointGroupingViewModel>() { gp });
+                        asi.GradingPointGroupingBusiness.UnGroupGradingPoints(new List<ITableItemGradingPointGroupingViewModel>() { gp });
                     }
                 }
             }
@@ -373,13 +373,13 @@ namespace Lanvemex.Components.Business
             {
                 // The mirrored partner is detached before the point itself, because its partner is
                 // looked up beforehand and the references are cleared afterwards.
-                mirroredGradingPoint.GetGradingPointsRef().RemoveDependencies();
+                mirroredGradingPoint.DataItem.RemoveAllDependencies();
                 RemoveGradingPointReferences(mirroredGradingPoint);
             }
 
             ResetGradingPointReferences(tableItemGradingPoint);
             ResetGradingPointMarks(tableItemGradingPoint);
-            tableItemGradingPoint.GetGradingPointsRef().RemoveDependencies();
+            tableItemGradingPoint.DataItem.RemoveAllDependencies();
             RemoveGradingPointReferences(tableItemGradingPoint);
 
             foreach (var shape in tableItemGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())

@@ -123,6 +123,41 @@ namespace Lanvemex.Components.Business
             return shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.Where(CanLocalMirrorringBeRemoved);
         }
 
+        /// <summary>
+        /// Removes the mirror dependencies by which the two points refer to each other, and
+        /// refreshes the grading point marks of the point's shapes where updateMarks is set.
+        /// </summary>
+        private static void ClearGradingPointDependency(GradingPointBusiness business, ITableItemGradingPointViewModel gradingPoint, ITableItemGradingPointViewModel mirroredGradingPoint, bool updateMarks)
+        {
+            foreach (var pair in new[] { new[] { gradingPoint, mirroredGradingPoint }, new[] { mirroredGradingPoint, gradingPoint } })
+            {
+                if (pair[0] == null || pair[1] == null)
+                {
+                    continue;
+                }
+                foreach (var dependency in pair[0].GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Mirror
+                    && d.KindMirrorGradingPointMirrored.HasValue && d.KindMirrorGradingPointMirrored.Value.Equals(pair[1].Key)).ToList())
+                {
+                    pair[0].RemoveDependency(dependency.GradingPointDependencyData);
+                }
+            }
+            if (updateMarks)
+            {
+                foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+                {
+                    business.asi.SingleShapeBusiness.UpdateGradingPointMarks(shape);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The single shape business creates the point and its mark (its CreateGradingPointForShapeMark).
+        /// </summary>
+        public ITableItemGradingPointViewModel CreateGradingPoint(ISingleShapeViewModel singleShapeViewModel, double x, double y, bool isSymmetrical, MarkContentKind markContentKind)
+        {
+            return asi.SingleShapeBusiness.CreateGradingPointForShapeMark(singleShapeViewModel, x, y, isSymmetrical, markContentKind);
+        }
+
         public bool HasMarkerReference(ITableItemGradingPointViewModel gp)
         {
             return IsShapeMark(gp);
