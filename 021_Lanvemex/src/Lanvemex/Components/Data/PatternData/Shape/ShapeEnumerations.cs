@@ -438,7 +438,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A mark on the step above its line, which moves with the step's last copy (added at the end).
 		StepAbove = 40,
 		// On top of the line (the template 119's).
-		Top = 50
+		Top = 50,
+		// inside or outward (the template 89's)
+		InsideOrOutward1 = 60
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -462,6 +464,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AdditionalPoint,
 		// A triangle mark (the template 119's).
 		Triangle,
+		// A mark with a triangle (the template 89's).
+		MmMarkWithTriangle,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -528,7 +532,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Horizontal = 231,
 		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
 		RepeatMirrored = 40,
-		RepeatMirroredRight = 41
+		RepeatMirroredRight = 41,
+		// symmetrical about the horizontal axis (the template 118's)
+		SymmetricalHorizontal = 42,
+		// mirrored twice, referred to the right (the template 89's)
+		DoubleMirrorButRefToRightSm = 43
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -717,6 +725,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		TOTHEBOTTOM = 233,
 		// Outside the element (the template 119's).
 		Outside = 234,
+		// above (the template 118's)
+		Up = 235,
+		// on the back, right (the template 89's)
+		BacksideR = 236,
 		// The lines above and below the normal lines, which the stepping info lists after them (added
 		// at the end).
 		UpperLine = 240,
@@ -807,6 +819,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rectangle = 232,
 		// A shape entered by its points (the template 119's).
 		Points = 233,
+		// relative to the previous point (the template 118's)
+		Relative = 234,
+		// by lines (the template 89's)
+		Line = 235,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -996,7 +1012,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		SlicingLine = 34,
 		Camber = 35,
 		AreaMarker = 36,
-		ShapeMarker = 37
+		ShapeMarker = 37,
+		// The left and the right outline of a piece built from end points (the fabric piece
+		// business's DXF and image imports; added at the end).
+		First = 38,
+		Last = 39
 	}
 
 	/// <summary>
@@ -1041,6 +1061,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>A single shape's stepping logic while none is chosen, left out of its file (added at the end).</summary>
 		NoGrading,
+
+		/// <summary>Element by element stepping, which a fabric piece's new shape parts start with (added at the end).</summary>
+		Se_by_Se,
 	} //enum SteppingLogic
 
 	/// <summary>Logic how to Width/Height-Steppings are to be calculated. Used in <see cref="ISteppingPresetRef"/></summary>
@@ -1368,6 +1391,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Solid = 232,
 		// A line open to the left and one open to the right (the template 119's).
 		LeftOpenLine = 233,
-		RightOpenLine = 234
+		RightOpenLine = 234,
+		// a cut mark line (the template 89's)
+		CutMarkL = 235
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
