@@ -926,6 +926,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The measured ordinate and the total height's maximum or minus (the template 89's).
         MeasureOrd = 1006,
         TotalheightMaxorMinus = 1007,
+
+        // A pair held on the angle through a third point (the grading point business's).
+        OnAngle = 1008,
     }
     #endregion
 
