@@ -189,6 +189,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     int SavSeams { get; set; }
 
     /// <summary>
+    /// The name rule a template (setter 109) gives the shape; keeps what is set.
+    /// </summary>
+    string NameRule { get; set; }
+
+    /// <summary>
     /// The category a template (setter 4) gives the shape; keeps what is set.
     /// </summary>
     Guid Category { get; set; }

@@ -747,6 +747,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public int SavSeams { get; set; }
 
+        public string NameRule { get; set; }
+
         public Guid Category { get; set; }
 
         public ParDimensioning ParDimensioning { get; } = new ParDimensioning();

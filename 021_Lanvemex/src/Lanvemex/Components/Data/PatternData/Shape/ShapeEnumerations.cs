@@ -440,7 +440,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// On top of the line (the template 119's).
 		Top = 50,
 		// inside or outward (the template 89's)
-		InsideOrOutward1 = 60
+		InsideOrOutward1 = 60,
+		// moved to the left (the template 109's)
+		LeftMove = 70
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -625,7 +627,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A circle (the template 7's).
 		Circle = 234,
 		// An elliptical arc (the template 119's).
-		EllipticalArc = 235
+		EllipticalArc = 235,
+		// the Z and C curves (the template 109's)
+		Z = 236,
+		C = 237
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -639,6 +644,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// On all sides (the template 119's).
 		AllSides,
+
+		// The front (the template 109's).
+		Front,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -823,6 +831,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Relative = 234,
 		// by lines (the template 89's)
 		Line = 235,
+		// centre back and front (the template 109's)
+		CenterBackfront = 236,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -865,7 +865,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Gxx = 1018,
 
         // The template 89's kind: a fixed point.
-        Fixed = 1019
+        Fixed = 1019,
+
+        // The template 109's kinds: relative in both directions and in X.
+        RelativeBoth = 1020,
+        RelativeX = 1021
     }
     #endregion
 
@@ -922,6 +926,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The measured ordinate and the total height's maximum or minus (the template 89's).
         MeasureOrd = 1006,
         TotalheightMaxorMinus = 1007,
+
+        // From the parent grading point's origin (the template 109's).
+        ParentGradingPointOrigin = 1008,
     }
     #endregion
 

@@ -39,5 +39,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The linking row at the shape's row (the template 111's).
         ShapeRow = 20,
+
+        // By value (the template 109's).
+        Value = 21,
     }
 }

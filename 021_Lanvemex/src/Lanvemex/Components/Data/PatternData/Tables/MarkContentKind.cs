@@ -18,6 +18,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         StandardText = 20,
         FigureRule = 21,
         // A grading point's one mark, as the DXF import makes each point it reads (added at the end).
-        One = 4
+        One = 4,
+
+        // Invariable content (the template 109's).
+        Invariable = 22
     }
 }

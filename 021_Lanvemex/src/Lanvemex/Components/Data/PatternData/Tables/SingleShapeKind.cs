@@ -21,6 +21,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Normal = 8,
 
         // A simple piece (the template 111's).
-        Simple = 20
+        Simple = 20,
+
+        // A line (the template 109's).
+        Line = 21
     }
 }
