@@ -369,6 +369,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     FormatAttributeEx        = unchecked((long)0x8000000000000000) | 0x38,
     Checked                  = unchecked((long)0x8000000000000000) | 0x39,
     TrimData                 = unchecked((long)0x8000000000000000) | 0x3A,
+    // The two kinds whose change the design state's yarn feed warnings follow.
+    YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
+    IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
     /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
     All                      = ~0L,
   }
@@ -557,7 +560,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Looks in the <see cref="IExpandedState" /> object for the <see cref="ITechnicStateData" /> object and consider technic stuff</summary>
     Technic,
     /// <summary>First try <see cref="Technic"/> and when doesn't find the <see cref="ControlDataSintral"/> it looks into <see cref="Design"/></summary>
-    TechnicOrDesign
+    TechnicOrDesign,
+    /// <summary>Looks in the selected design region only (the design state's yarn feed warnings)</summary>
+    SelectedRegion
   }
 
   /// <summary>Source data for a needle of a region. Encoding of SourceRegion-fields in NeedleData.SourceRow (0x000A0000)</summary>

@@ -23,7 +23,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A simple piece (the template 111's).
         Simple = 20,
 
+        // A piece imported from a DXF file and one traced from a background image (the fabric
+        // piece business's imports).
+        FabricPiece = 21,
+        Vectorized = 22,
+
         // A line (the template 109's).
-        Line = 21
+        Line = 23
     }
 }
