@@ -869,7 +869,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Gxx = 1018,
 
         // The template 89's kind: a fixed point.
-        Fixed = 1019
+        Fixed = 1019,
+
+        // The template 109's kinds: relative in both directions and in X.
+        RelativeBoth = 1020,
+        RelativeX = 1021
     }
     #endregion
 
@@ -929,6 +933,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A pair held on the angle through a third point (the grading point business's).
         OnAngle = 1008,
+
+        // From the parent grading point's origin (the template 109's).
+        ParentGradingPointOrigin = 1008,
     }
     #endregion
 

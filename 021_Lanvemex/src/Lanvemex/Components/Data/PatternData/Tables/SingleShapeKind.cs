@@ -31,6 +31,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The armhole and the collar pieces (the fabric piece business's shape line defaults and
         // properties).
         Armhole = 23,
-        Collar = 24
+        Collar = 24,
+
+        // A line (the template 109's).
+        Line = 23
     }
 }
