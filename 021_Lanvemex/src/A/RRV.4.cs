@@ -114,24 +114,6 @@ namespace Lanvemex.Components.Business
             return fabricPieceViewModel;
         }
 
-        /// <summary>
-        /// The DXF import's piece under the interface's other name: hands on to
-        /// CreateDxfImportFabricPiece (the outline is the left, the spot outline the right end points).
-        /// </summary>
-        public ITableItemFabricPieceViewModel CreateFabricPiece(IShapeDataViewModel shapeDataViewModel, string name, bool isSymmetrical, List<Position<double>> outline, List<Position<double>> spotOutline, int quantity)
-        {
-            return this.CreateDxfImportFabricPiece(shapeDataViewModel, name, isSymmetrical, outline, spotOutline, quantity);
-        }
-
-        /// <summary>
-        /// The DXF import's internal line under the interface's other name: hands on to
-        /// CreateDxfImportShapeElement.
-        /// </summary>
-        public void CreateInternalLine(ITableItemFabricPieceViewModel fabricPieceViewModel, List<Position<double>> points)
-        {
-            this.CreateDxfImportShapeElement(fabricPieceViewModel, points);
-        }
-
         public void CreateDxfImportShapeElement(ITableItemFabricPieceViewModel fabricPieceViewModel, List<Position<double>> endPointList)
         {
             // The last point is added first as an extra Open point, so the list starts where it

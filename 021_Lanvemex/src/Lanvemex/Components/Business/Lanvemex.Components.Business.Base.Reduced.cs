@@ -595,18 +595,6 @@ namespace Lanvemex.Components.Business
 
 		ITableItemFabricPieceViewModel AddNewFabricPiece(IShapeDataViewModel shapeDataViewModel, bool withStart, Lanvemex.Components.Data.Position<double> gradingViewPosition);
 
-		/// <summary>
-		/// Creates a fabric piece of the given name and count from its outline points in mm (the
-		/// DXF import's): a symmetrical piece from the outline of one half and the spot outline of
-		/// the other. Returns null where no piece is made.
-		/// </summary>
-		ITableItemFabricPieceViewModel CreateFabricPiece(IShapeDataViewModel shapeDataViewModel, string name, bool isSymmetrical, List<Lanvemex.Components.Data.Position<double>> outline, List<Lanvemex.Components.Data.Position<double>> spotOutline, int quantity);
-
-		/// <summary>
-		/// Adds an internal line through the given points in mm to the fabric piece (the DXF import's).
-		/// </summary>
-		void CreateInternalLine(ITableItemFabricPieceViewModel fabricPieceViewModel, List<Lanvemex.Components.Data.Position<double>> points);
-
 		void RemoveFabricPiece(ITableItemFabricPieceViewModel fabricPieceViewModel);
 
 		void Mirror(ITableItemFabricPieceViewModel fabricPieceViewModel);

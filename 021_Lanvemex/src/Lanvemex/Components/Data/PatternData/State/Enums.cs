@@ -935,7 +935,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         OnAngle = 1008,
 
         // From the parent grading point's origin (the template 109's).
-        ParentGradingPointOrigin = 1008,
+        ParentGradingPointOrigin = 1009,
     }
     #endregion
 

@@ -34,6 +34,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Collar = 24,
 
         // A line (the template 109's).
-        Line = 23
+        Line = 25
     }
 }

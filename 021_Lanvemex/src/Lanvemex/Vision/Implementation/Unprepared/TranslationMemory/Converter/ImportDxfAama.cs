@@ -431,7 +431,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                                 }
 
                                 // Create Outline
-                                var locPiece = shaping.FabricPieceBusiness.CreateFabricPiece(
+                                var locPiece = shaping.FabricPieceBusiness.CreateDxfImportFabricPiece(
                                     this.shapeData, currentFabricPiece.Name, isSpot, outLineList, spotLineList,
                                     currentFabricPiece.Quantity);
 
@@ -501,7 +501,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                                                     (linePt.Y - minY1) * in2mms));
                                             }
 
-                                            shaping.FabricPieceBusiness.CreateInternalLine(locPiece, linePoints);
+                                            shaping.FabricPieceBusiness.CreateDxfImportShapeElement(locPiece, linePoints);
 
                                             // Symmetric pieces store one half, so each internal
                                             // line is also added mirrored across X = 0.
@@ -513,7 +513,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                                                 mirrorPoints.Add(new Position<double>(-mirrorPt.X, mirrorPt.Y));
                                             }
 
-                                            shaping.FabricPieceBusiness.CreateInternalLine(locPiece, mirrorPoints);
+                                            shaping.FabricPieceBusiness.CreateDxfImportShapeElement(locPiece, mirrorPoints);
                                         }
                                     }
 
@@ -586,7 +586,7 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
 
                                         if (sortDone)
                                         {
-                                            shaping.FabricPieceBusiness.CreateInternalLine(locPiece, points);
+                                            shaping.FabricPieceBusiness.CreateDxfImportShapeElement(locPiece, points);
                                         }
                                     }
                                 }
