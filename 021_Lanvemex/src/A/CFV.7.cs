@@ -564,7 +564,7 @@ namespace A
         /// <summary>
         /// The readable name under which MoveGradingPoints (CFV.9.cs) moves the points; hands on to J below.
         /// </summary>
-        internal void MoveGradingPointsBy(ISingleShapeViewModel shape, IList<ITableItemGradingPointViewModel> points, double deltaX, double deltaY, bool moveAttachments)
+        public void MoveGradingPointsBy(ISingleShapeViewModel shape, IList<ITableItemGradingPointViewModel> points, double deltaX, double deltaY, bool moveAttachments)
         {
             this.J(shape, points, deltaX, deltaY, moveAttachments);
         }
@@ -587,7 +587,7 @@ namespace A
                 while (MUJ.J(enumerator))
                 {
                     ITableItemGradingPointViewModel point = CTE.J(enumerator);
-                    bool belongs = SYE.J(aub).J(point, UBT.J(aud));
+                    bool belongs = SYE.J(aub).IsShapeMatch(point, UBT.J(aud));
                     ITableItemGradingPointViewModel counterpart = FTE.J(SYE.J(aub), point);
                     // This point is skipped when it does not belong to this shape and its
                     // counterpart is also in the list, so the counterpart drives the move and the

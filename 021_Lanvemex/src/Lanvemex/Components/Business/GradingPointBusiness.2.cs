@@ -271,7 +271,7 @@ namespace Lanvemex.Components.Business
         /// A free point matches when its X, rounded to the piece precision, is positive. A
         /// shape-line point matches when it is Vertical.
         /// </summary>
-        internal bool IsShapeMatch(ITableItemGradingPointViewModel gp, IShapeSizeItemViewModel shapeSizeItem)
+        public bool IsShapeMatch(ITableItemGradingPointViewModel gp, IShapeSizeItemViewModel shapeSizeItem)
         {
             var x = this.GetZeroPositionInfoItem(gp, shapeSizeItem);
 

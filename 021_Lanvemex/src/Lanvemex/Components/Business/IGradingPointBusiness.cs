@@ -328,5 +328,11 @@ namespace Lanvemex.Components.Business
       /// The grading points linked to the given one, directly or indirectly, on one axis.
       /// </summary>
       IEnumerable<ITableItemGradingPointViewModel> GetAllReferencingItems(ITableItemGradingPointViewModel gp, bool isHorizontal);
+
+      /// <summary>
+      /// Whether the grading point is the driving one of its mirrored pair in the shape's size:
+      /// a free point right of the axis, a line point of a vertical shape point.
+      /// </summary>
+      bool IsShapeMatch(ITableItemGradingPointViewModel gp, IShapeSizeItemViewModel shapeSizeItem);
    }
 }
