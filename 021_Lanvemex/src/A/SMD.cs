@@ -191,6 +191,13 @@ namespace A
       }
     }
 
+    /// <summary>The id of the region's kind, which its name resolves (the pattern element mirroring's).</summary>
+    public Guid RegionGuid
+    {
+      get { return this.id; }
+      set { this.id = value; }
+    }
+
     public Lanvemex.Components.Data.DataColor Color
     {
       get

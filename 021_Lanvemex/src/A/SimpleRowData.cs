@@ -85,6 +85,12 @@ namespace A
 			return !_needleData.ContainsKey(kind);
 		}
 
+		/// <summary>Whether the row holds needle data of this kind of its own (as RowData answers).</summary>
+		public bool IsMirrorable(NeedleDataKind kind)
+		{
+			return _needleData.ContainsKey(kind);
+		}
+
 		public bool IsDefault(ControlDataKind kind)
 		{
 			// find the _controlData entry

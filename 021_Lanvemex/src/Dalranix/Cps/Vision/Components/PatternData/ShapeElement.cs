@@ -479,6 +479,11 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 			}
 		}
 
+		/// <summary>The outline the element's free marks are placed on: the element holds none here.</summary>
+		public IShapeOutline Outline => null;
+
+		public bool IsUserMade { get; set; }
+
 		/// <summary>
 		/// True only for Gore, Dart and Hole. GoreInvers is not counted.
 		/// </summary>

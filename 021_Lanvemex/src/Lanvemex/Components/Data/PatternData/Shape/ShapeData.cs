@@ -749,6 +749,18 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public string NameRule { get; set; }
 
+        public Lanvemex.Components.Data.IO.StringSerializable ImportedFileInfo { get; set; }
+
+        public string ImportedFileInfoContent { get; set; }
+
+        /// <summary>
+        /// Names the fabric pieces after their materials: the shape holds no material pool here, so
+        /// every piece keeps its name.
+        /// </summary>
+        public void UpdatePieceNameBasedOnMaterialsPool()
+        {
+        }
+
         public Guid Category { get; set; }
 
         public ParDimensioning ParDimensioning { get; } = new ParDimensioning();
