@@ -702,6 +702,12 @@ namespace Lanvemex.Components.ViewModelFactory
             ApplyItemToData();
         }
 
+        public void SetYernRate(YcType standardType, int yernRate)
+        {
+            ItemRw.SetYernRate(standardType, yernRate);
+            ApplyItemToData();
+        }
+
         protected override void ApplyItemToData(Key16? newKey = null)
         {
             // The row is stored first so the dependency check reads the new values.

@@ -16,6 +16,8 @@ namespace Lanvemex
         /// </summary>
         public const int One = 1;
         public const int Zero = 0;
+        public const bool True = true;
+        public const bool False = false;
 
         /// <summary>
         /// Root element of the dynamic binding data; each child binds one IID to a Type and Assembly.

@@ -1,23 +1,16 @@
-using System.Collections.Generic;
+﻿using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.InlayAreas;
 using Lanvemex.Components.Data.PatternData.Machine;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.State;
-using Lanvemex.Components.Business.ConsistencyChecks;
-using Lanvemex.Components.Business.ErrorHandling;
 using Lanvemex.Components.Data.PatternData.Config;
 using Lanvemex.Components.Infrastructure;
-using Lanvemex.Extensions.Generic;
-using Lanvemex.ExtensionMethods;
-using Assert = Lanvemex.Diagnostics.Assert;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Persistance.Infrastructure;
 
 namespace Lanvemex.Vision
 {
@@ -70,8 +63,8 @@ namespace Lanvemex.Vision
             // Both arguments are null when patternData is null, and SetYcItemYernRateValues then
             // does nothing.
             this.SetYcItemYernRateValues(
-                patternData != null ? patternData.GetTable<ITableYc>(TableKind.TableYc) : null,
-                (patternData != null) ? patternData.GetMachineData() : null);
+                patternData != null ? patternData.Tables.TableOf<ITableYc>(TableKind.Yc) : null,
+                (patternData != null) ? patternData.MachineData : null);
 
             #endregion
 
@@ -81,7 +74,7 @@ namespace Lanvemex.Vision
             {
                 DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().Initialize(
                     patternData,
-                    patternData.GetMachineData().McFlags().SoftwareFlags().OutDigitsEnabled());
+                    patternData.MachineData.McFlags().SoftwareFlags().OutDigitsEnabled());
             }
 
             #endregion
@@ -100,19 +93,19 @@ namespace Lanvemex.Vision
         {
             // The mandatory keys are captured before the functions are reloaded, so they can be
             // compared with the state afterwards.
-            var refGlobalsIncompleteTable = patternData?.GetTableRefOf<ITableRefGlobalSintralFunctionCall>(TableKind.TableIncompleteGlobalSintralFunctionsCalls);
+            var refGlobalsIncompleteTable = patternData?.TableGlobalSintralFunctionCall;
 
             if (patternData != null && refGlobalsIncompleteTable != null)
             {
                 var refGlobalsIncompleteKeys =
-                            refGlobalsIncompleteTable.Where(itemRef => itemRef.IsMandatory).Select(itemRef => itemRef.KeyId).ToHashSet();
+                            refGlobalsIncompleteTable.Where(itemRef => itemRef.IsMandatory).Select(itemRef => itemRef.Key).ToHashSet();
 
                 var sintralFunctions = DependencyInjectionFactory.GetInstance<ISintralFunctions>();
                 // Functions are cleared before being rebuilt from the active design regions, so
                 // those regions become the only source.
                 sintralFunctions.ClearFunctions(useCopy: false);
 
-                foreach (var designRegion in patternData.GetActiveDesignRegions())
+                foreach (var designRegion in patternData.DesignStateData.Regions)
                 {
                     sintralFunctions.AddSintralFunctionsFromDesign(patternData, designRegion);
                 }
@@ -120,7 +113,7 @@ namespace Lanvemex.Vision
                 // A change in the set of mandatory incomplete calls after the reload adds a notice
                 // that sheets must be switched.
                 if (refGlobalsIncompleteTable.Where(itemRef => itemRef.IsMandatory)
-                                             .Select(itemRef => itemRef.KeyId).ToHashSet().IsEqualSetOf(refGlobalsIncompleteKeys) == false)
+                                             .Select(itemRef => itemRef.Key).ToHashSet().SetEquals(refGlobalsIncompleteKeys) == false)
                 {
                     this.evidences.Add(new SwitchSheetsNeededEvidence());
                 }
@@ -143,16 +136,16 @@ namespace Lanvemex.Vision
 
                 if (machineYcItemDependencies != null)
                 {
-                    if (machineYcItemDependencies.HasYcItemDependencies(globaltableYC))
+                    if (machineYcItemDependencies.HasInvalidYarnCarrierAssigned(globaltableYC))
                     {
-                        machineYcItemDependencies.GetYcItemDependencies(globaltableYC);
+                        machineYcItemDependencies.MoveInvalidYarnCarrierToMagazine(globaltableYC);
                     }
                 }
                 // The machine's standard carrier entry is picked by the software flag: the
                 // negative type when negative carrier numbers are enabled, otherwise the positive
                 // one.
-                var globalYcItemRateValueRepresentation = machineData.McAttrib().SupportedYcItems()
-                    .FirstOrDefault(ycItemRateValueRepr => ycItemRateValueRepr.YcType() ==
+                var globalYcItemRateValueRepresentation = machineData.Attrib.SupportedYc.PossibleYcTypes
+                    .FirstOrDefault(ycItemRateValueRepr => ycItemRateValueRepr.YcType ==
                                                            (machineData.McFlags().SoftwareFlags().NegativeYcNrsEnabled() ?
                                                                 YcType.StandardNegative :
                                                                 YcType.StandardPositive));
@@ -162,15 +155,15 @@ namespace Lanvemex.Vision
                 {
                     // Check Connected YernRate and current value
 
-                    var globalYcItemRw = globalYcItem.GetYcItemRw();
+                    var globalYcItemRw = globalYcItem.GetWriteable();
                     // Only connected carriers are changed. All supported machine items must share
                     // the carrier's type, and a standard entry must exist.
-                    if (globalYcItemRw.IsConnectedYc())
+                    if (globalYcItemRw.IsUsed)
                     {
                         // Check that all supported YC items of the McAttrib match the item's YC type
-                        if (machineData.McAttrib().SupportedYcItems()
+                        if (machineData.Attrib.SupportedYc.PossibleYcTypes
                             .All(ycItemRateValueRepr =>
-                                ycItemRateValueRepr.YcType() == globalYcItemRw.YcType()) &&
+                                ycItemRateValueRepr.YcType == globalYcItemRw.YarnCarrierType) &&
                             (globalYcItemRateValueRepresentation != null))
                         {
                             // The rate is taken from the machine entry only when it is above
@@ -183,7 +176,7 @@ namespace Lanvemex.Vision
                                     : (int)YernRateNumber.Yern10);
                             // The changed item is recorded so the table can pick it up, and a
                             // single notice is raised after the loop.
-                            globaltableYC.AddToPotentiallyChanged(globalYcItemRw);
+                            globaltableYC.Set(globalYcItemRw);
                             needsPatternRecalculation = Constants.True;
                         }
                     }
@@ -206,31 +199,31 @@ namespace Lanvemex.Vision
         {
             if (patternDataOrNull != null)
             {
-                bool needsRecalculation = patternDataOrNull.GetMachineData().McAttrib().McSystem() != 0;
-                bool isAutoPattern = patternDataOrNull.GetMachineData().MachHdDev().AutoPattern();
+                bool needsRecalculation = patternDataOrNull.MachineData.Attrib.McSystem() != 0;
+                bool isAutoPattern = patternDataOrNull.MachineData.MachHdDev().AutoPattern();
                 // The settings are written and a notice is raised only when either value differs,
                 // so repeat calls stay silent.
-                if (patternDataOrNull.PatternProperties().IsTubularEnabled() != needsRecalculation ||
-                    patternDataOrNull.PatternProperties().CombAndClampData().AutoPattern() != isAutoPattern)
+                if (patternDataOrNull.Configuration.IsTubularEnabled() != needsRecalculation ||
+                    patternDataOrNull.Configuration.CombAndClampData.AutoPattern() != isAutoPattern)
                 {
-                    patternDataOrNull.PatternProperties().SetTubularEnabled(patternDataOrNull.GetMachineData().McAttrib().McSystem() != 0);
+                    patternDataOrNull.Configuration.SetTubularEnabled(patternDataOrNull.MachineData.Attrib.McSystem() != 0);
                     // The clamp data is edited through a read-write copy and then written back
                     // with UpdateCombAndClampData.
-                    var combAndClampData = patternDataOrNull.PatternProperties().CombAndClampData().AsReadWrite();
-                    combAndClampData.SetAutoPattern(patternDataOrNull.GetMachineData().MachHdDev().AutoPattern());
-                    patternDataOrNull.PatternProperties().UpdateCombAndClampData(combAndClampData);
+                    var combAndClampData = patternDataOrNull.Configuration.CombAndClampData.GetWriteable();
+                    combAndClampData.SetAutoPattern(patternDataOrNull.MachineData.MachHdDev().AutoPattern());
+                    patternDataOrNull.Configuration.SetCombAndClampData(combAndClampData);
 
                     this.evidences.Add(new TubularOrClampAngleChangedEvidence());
                 }
                 // These resets run on every call, for both the minimum and the maximum cylinder
                 // value, whether or not anything changed above.
-                patternDataOrNull.PatternProperties().ResetNeedleCylinderRowsUsed(patternDataOrNull.GetMachineData().MachHdDev().MinNCylinder());
-                patternDataOrNull.PatternProperties().ResetNeedleCylinderRowsUsed(patternDataOrNull.GetMachineData().MachHdDev().MaxNCylinder());
+                patternDataOrNull.Configuration.ResetNeedleCylinderRowsUsed(patternDataOrNull.MachineData.MachHdDev().MinNCylinder());
+                patternDataOrNull.Configuration.ResetNeedleCylinderRowsUsed(patternDataOrNull.MachineData.MachHdDev().MaxNCylinder());
 
-                foreach (var designRegion in patternDataOrNull.GetActiveDesignRegions())
+                foreach (var designRegion in patternDataOrNull.DesignStateData.Regions)
                 {
-                    designRegion.PatternProperties().ResetConfigurationProperties(ConfigurationProperties.AutoPatternDisabled);
-                    designRegion.PatternProperties().ResetConfigurationProperties(ConfigurationProperties.AutoPatternEnabled);
+                    designRegion.Configuration.ResetToParent(ConfigurationProperties.AutoPatternDisabled);
+                    designRegion.Configuration.ResetToParent(ConfigurationProperties.AutoPatternEnabled);
                 }
 
             }

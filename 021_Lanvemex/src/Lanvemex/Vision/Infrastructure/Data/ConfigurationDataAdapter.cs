@@ -1268,6 +1268,30 @@ namespace Lanvemex.Vision.Infrastructure.Data
             this.RemoveValue(configurationProperty);
         }
 
+        /// <summary>
+        /// Whether the pattern is knitted tubular, as the machine data dependencies set it from the machine.
+        /// </summary>
+        public bool IsTubularEnabled()
+        {
+            return this.GetValue<bool>(ConfigurationProperties.TubularEnabled);
+        }
+
+        public void SetTubularEnabled(bool value)
+        {
+            this.SetValue(ConfigurationProperties.TubularEnabled, value);
+        }
+
+        /// <summary>
+        /// Forgets, at this level, the rows counted as used on the given needle cylinder.
+        /// </summary>
+        public void ResetNeedleCylinderRowsUsed(int cylinder)
+        {
+            if (this.m_propertes.TryGetValue(ConfigurationProperties.NeedleCylinderRowsUsed, out var rowsUsed))
+            {
+                (rowsUsed as Dictionary<int, int>)?.Remove(cylinder);
+            }
+        }
+
         #endregion
 
         #region Helper Methods

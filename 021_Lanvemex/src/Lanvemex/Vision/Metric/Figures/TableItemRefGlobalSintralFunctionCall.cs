@@ -128,6 +128,11 @@ namespace Lanvemex.Vision.Metric.Figures
         /// Cast assumes the parent is a TableRefBaseImplementation; with no parent this throws.
         /// Pattern kinds after P2301 count as sub items.
         /// </summary>
+        /// <summary>
+        /// Whether the pattern can't be knitted without this call.
+        /// </summary>
+        public bool IsMandatory { get; set; }
+
         public bool IsSubItem => ((global::A.TableRefCollectionBase)_table).PatternKind >PatternKind.P2301;
 
 	    public string Description

@@ -202,6 +202,21 @@ namespace Lanvemex.Components.Data.PatternData.Config
         public bool UseClamp { get; set; }
         public bool UsePickupAfterPressOff { get; set; }
 
+        private bool autoPattern;
+
+        /// <summary>
+        /// Whether the clamp patterns automatically, as the machine's hardware device says.
+        /// </summary>
+        public bool AutoPattern()
+        {
+            return autoPattern;
+        }
+
+        public void SetAutoPattern(bool value)
+        {
+            autoPattern = value;
+        }
+
         #endregion
 
         public ICombAndClampDataRw LanvemexClone()

@@ -537,5 +537,9 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     AdjustSingleToDouble,
     UseClampConfiguration,
     StitchWidth,
+    AutoPatternDisabled,
+    AutoPatternEnabled,
+    TubularEnabled,
+    NeedleCylinderRowsUsed,
   }
 }

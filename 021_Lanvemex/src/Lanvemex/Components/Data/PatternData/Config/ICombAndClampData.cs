@@ -39,6 +39,8 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     /// <returns></returns>
     ICombAndClampDataRw GetWriteable();
 
+    bool AutoPattern();
+
 
   }
 

@@ -28,6 +28,8 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     ///   true if the pickup after press off is used.
     /// </summary>
     bool UsePickupAfterPressOff { get; set; }
+
+    void SetAutoPattern(bool value);
   }
 
 }

@@ -690,6 +690,12 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     /// </summary>
     void ResetToParent(ConfigurationProperties configurationProperty);
 
+    bool IsTubularEnabled();
+
+    void SetTubularEnabled(bool value);
+
+    void ResetNeedleCylinderRowsUsed(int cylinder);
+
     /// <summary>
     ///   Ikat plating.
     /// </summary>

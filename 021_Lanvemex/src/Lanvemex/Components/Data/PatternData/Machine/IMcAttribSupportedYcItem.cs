@@ -7,6 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
     {
         int YcTypeId { get; set; }
         YcType YcType { get; }
+        YernRateNumber YernRate();
         double Width { get; set; }
         double? MinWidth { get; set; }
         double? MaxWidth { get; set; }

@@ -20,6 +20,14 @@ namespace Lanvemex.Components.Data.PatternData.Machine
             get { return (YcType)(YcTypeId / 10); }
         }
 
+        /// <summary>
+        /// The yarn rate of this carrier entry; the machine database gives none, so it stays below NONE_7.
+        /// </summary>
+        public YernRateNumber YernRate()
+        {
+            return default(YernRateNumber);
+        }
+
         public double Width
         {
             get { return _width; }

@@ -119,5 +119,7 @@ public enum YcType : byte
     /// </summary>
     Free = 29,
     McAttrib3 = 30,
-    McAttrib4 = 31
+    McAttrib4 = 31,
+    StandardNegative = 32,
+    StandardPositive = 33
 }

@@ -37,6 +37,7 @@ public interface ITableItemRefGlobalSintralFunctionCall : ITableItemRefBase, ILa
 	/// table is set by the implementation and not by callers.
 	/// </summary>
 	ushort MainIndex { get; }
+	bool IsMandatory { get; }
 	GlobalSintralGroupMainIndex GroupIndex { get; }
 	ushort SubIndex { get; }
 	bool IsSubItem { get; }
