@@ -473,7 +473,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		ErrorNavigation,
 		SequenceNavigation,
 		ColorIndexFilterState,
-		// A column's track specification (ITrackSpecColumnData), whose condition the state data's row reset reads.
+		// The track specification of a column, whose track condition the state's row reset reads.
 		TrackSpecColumn
 	} //enum ControlDataKind
 
