@@ -21,6 +21,7 @@ using EMD = A.EMD;
 using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
 using TMD = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
 using VQD = Lanvemex.Vision.Data.PatternData.PatternElement;
+using XTD = Lanvemex.Vision.TableData;
 
 namespace Lanvemex.Components.AR.Pattern.State
 {
@@ -182,12 +183,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             key = CreateKey();
             startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
 
-            if (pattern.PatternData != null)
+            if (pattern.Presenter != null)
             {
                 // The configuration is cloned so that changes in this region do not reach the
                 // pattern's shared configuration. Without pattern data the field stays null, yet
                 // Load calls configuration.Load without a check.
-                configuration = (UHD)pattern.PatternData.Configuration.LanvemexClone();
+                configuration = (UHD)pattern.Presenter.Configuration.LanvemexClone();
                 // Registering this region as presenter lets the cloned configuration reach the
                 // region it belongs to.
                 configuration.RegisterPresenter(this);
@@ -243,11 +244,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             // The target is a boxed enum; an "as" cast to a nullable enum gives null for any other
             // type, so the region and floating shape branches never both run.
-            var property = dataTaskRef.Target as DesignRegionDataProperties?;
+            var property = dataTaskRef.Property as DesignRegionDataProperties?;
             if (property.HasValue)
             {
                 // Undo puts back OldValue and redo puts back NewValue. Going through the setters
-                // records the change again through ZA and raises Changed.
+                // records the change again through RecordChange and raises Changed.
                 var undo = processType == ProcessType.Undo;
                 switch (property.Value)
                 {
@@ -322,7 +323,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 }
             }
 
-            var changeType = dataTaskRef.Target as FloatingShapeItemsChangeType?;
+            var changeType = dataTaskRef.Property as FloatingShapeItemsChangeType?;
             if (changeType.HasValue)
             {
                 switch (changeType.Value)
@@ -522,17 +523,17 @@ namespace Lanvemex.Components.AR.Pattern.State
                     // developer right.
                     technicState?.Save(
                             schema,
-                            DesignState.PatternData.WorkingDirectory);
+                            DesignState.Presenter.WorkingDirectory);
                     if (Security.HasRight(SecurityRights.Developer))
                     {
                         GetExpandedState()?.Save(
                                 schema,
-                                DesignState.PatternData.WorkingDirectory);
+                                DesignState.Presenter.WorkingDirectory);
                     }
 
-                    // ZA writes further content, defined elsewhere in the class, before the
-                    // version attribute is set.
-                    ZA(targetNode, version);
+                    // The region base writes its own attributes before the version attribute is
+                    // set.
+                    SaveAttributes(targetNode, version);
                     // The version attribute is set only when there is content. Child elements
                     // alone still produce a null result, because only attributes decide the return
                     // value.
@@ -581,10 +582,10 @@ namespace Lanvemex.Components.AR.Pattern.State
                 {
                     foreach (var attribute in node.Attributes())
                     {
-                        // This attribute name is left out of the unknown-name warning; HC reads
-                        // further attributes defined elsewhere in the class.
+                        // This attribute name is left out of the unknown-name warning; the region
+                        // base reads its own attributes (LoadAttribute).
                         if (attribute.Name.LocalName != MagicValues.Magic187142
-                            && !HC(attribute, version.Value))
+                            && !LoadAttribute(attribute, version.Value))
                         {
                             node.Name.LocalName.ReportWarning(
                                     attribute.Name.LocalName,
@@ -682,7 +683,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             // presenter; the "as" cast passes null if the pattern does not provide
                             // one.
                             floatingFormItem.ShapePatternElement.SetPresenter(
-                                    DesignState.Pattern as IPatternElementsDataPresenter);
+                                    DesignState.Presenter as IPatternElementsDataPresenter);
                             floatingShapeItems.Add(floatingFormItem);
                         }
                         else if (localName == MagicValues.Magic187072)
@@ -724,7 +725,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     // Unlike version 3, there is no check for a missing working directory here; a
                     // technic state file next to the pattern is loaded when one exists.
                     var workingDirectory =
-                            ((IPatternData)DesignState.Pattern).WorkingDirectory;
+                            ((IPatternData)DesignState.Presenter).WorkingDirectory;
                     if (File.Exists(
                             string.Concat(
                                     workingDirectory,
@@ -735,7 +736,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         technicState = new HCJ
                         {
                             Region = this,
-                            UP = DesignState.PatternData
+                            UP = DesignState.Presenter
                         };
                         technicState.Load(workingDirectory);
                     }
@@ -839,7 +840,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             currentProductionUnitName = attribute.Value;
                         }
                         else if (attributeName != MagicValues.Magic302
-                                 && !HC(attribute, version.Value))
+                                 && !LoadAttribute(attribute, version.Value))
                         {
                             node.Name.LocalName.ReportWarning(
                                     attributeName,
@@ -887,7 +888,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             }
 
                             floatingFormItem.ShapePatternElement.SetPresenter(
-                                    DesignState.Pattern as IPatternElementsDataPresenter);
+                                    DesignState.Presenter as IPatternElementsDataPresenter);
                             floatingShapeItems.Add(floatingFormItem);
                         }
                         else if (localName == MagicValues.Magic187072)
@@ -943,7 +944,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                     yarnConsumption = consumptions.ToArray();
 
-                    var patternData = (IPatternData)DesignState.Pattern;
+                    var patternData = (IPatternData)DesignState.Presenter;
                     var workingDirectory = patternData?.WorkingDirectory;
                     // Without a working directory the technic and expanded state files cannot be
                     // found, and the load still succeeds.
@@ -962,7 +963,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         technicState = new HCJ
                         {
                             Region = this,
-                            UP = DesignState.PatternData
+                            UP = DesignState.Presenter
                         };
                         technicState.Load(workingDirectory);
                     }
@@ -982,7 +983,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     loadedExpandedState = new EMD
                     {
                         Region = this,
-                        UP = DesignState.PatternData
+                        UP = DesignState.Presenter
                     };
                     // expandedState is only a weak reference, so loadedExpandedState keeps a
                     // strong reference to the state read from disk; without it the loaded state
@@ -1021,12 +1022,12 @@ namespace Lanvemex.Components.AR.Pattern.State
                 string trimmedValue = value.Trim();
                 if (name != value)
                 {
-                    ZA(
+                    RecordChange(
                             name,
                             trimmedValue,
                             DesignRegionDataProperties.Name);
                     name = trimmedValue;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.Name);
                 }
             }
@@ -1068,12 +1069,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (isVisible != value)
                 {
-                    ZA(
+                    RecordChange(
                             isVisible,
                             value,
                             DesignRegionDataProperties.IsVisible);
                     isVisible = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.IsVisible);
                 }
             }
@@ -1093,12 +1094,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (description != value)
                 {
-                    ZA(
+                    RecordChange(
                             description,
                             value,
                             DesignRegionDataProperties.Description);
                     description = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.Description);
                 }
             }
@@ -1129,12 +1130,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (partSize != value)
                 {
-                    ZA(
+                    RecordChange(
                             partSize,
                             value,
                             DesignRegionDataProperties.PartSize);
                     partSize = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.PartSize);
                 }
             }
@@ -1154,12 +1155,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (shapeSizeId != value)
                 {
-                    ZA(
+                    RecordChange(
                             shapeSizeId,
                             value,
                             DesignRegionDataProperties.ShapeSizeId);
                     shapeSizeId = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.ShapeSizeId);
                 }
             }
@@ -1181,12 +1182,12 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // as a change and records an undo step.
                 if (yarnConsumption != value)
                 {
-                    ZA(
+                    RecordChange(
                             yarnConsumption,
                             value,
                             DesignRegionDataProperties.YarnConsumption);
                     yarnConsumption = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.YarnConsumption);
                 }
             }
@@ -1206,12 +1207,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (knittingTechnology != value)
                 {
-                    ZA(
+                    RecordChange(
                             knittingTechnology,
                             value,
                             DesignRegionDataProperties.KnittingTechnology);
                     knittingTechnology = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.KnittingTechnology);
                 }
             }
@@ -1232,12 +1233,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (countOfPiecesToKnit != value)
                 {
-                    ZA(
+                    RecordChange(
                             countOfPiecesToKnit,
                             value,
                             DesignRegionDataProperties.CountOfPiecesToKnit);
                     countOfPiecesToKnit = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.CountOfPiecesToKnit);
                 }
             }
@@ -1304,7 +1305,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             }
 
             recolorPatternElement.SetPatternData(
-                    sourceState.SourceElement.DesignState.PatternData);
+                    sourceState.SourceElement.DesignState.Presenter);
             // The source and source id mark the element as automatically recolored from the source
             // element of the expanded state.
             recolorPatternElement.PatternElement.Source =
@@ -1356,7 +1357,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             technicState = new HCJ
             {
                 Region = this,
-                UP = DesignState.PatternData
+                UP = DesignState.Presenter
             };
             // int.MaxValue is the "not given" marker: the column count then comes from the needle
             // bed of the machine data, so a caller cannot ask for exactly int.MaxValue columns.
@@ -1440,7 +1441,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             var expandedStateData = new EMD
             {
                 Region = this,
-                UP = DesignState.PatternData
+                UP = DesignState.Presenter
             };
             // Only a weak reference is stored here, unlike on load, so the state created here
             // lives only as long as the caller or another owner keeps the returned object.
@@ -1575,7 +1576,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             floatingShapeItems.Add(floatingFormItem);
             // The add is recorded for undo. This overload raises no
             // FloatingShapeItemsCollectionChanged event, unlike the overload with a position.
-            ZA<IFloatingFormItem>(
+            RecordChange<IFloatingFormItem>(
                     null,
                     floatingFormItem,
                     FloatingShapeItemsChangeType.Added);
@@ -1647,7 +1648,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             }
 
             floatingShapeItems.Add(floatingFormItem);
-            ZA<IFloatingFormItem>(
+            RecordChange<IFloatingFormItem>(
                     null,
                     floatingFormItem,
                     FloatingShapeItemsChangeType.Added);
@@ -1691,7 +1692,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The undo step is recorded before the list changes. ShapeSizeId is then cleared
                 // without regard to the shapes that are left, and that clearing is recorded as a
                 // separate undo step.
-                ZA<IFloatingFormItem>(
+                RecordChange<IFloatingFormItem>(
                         floatingFormItem,
                         null,
                         FloatingShapeItemsChangeType.Removed);
@@ -1808,7 +1809,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // relative to that directory.
             var sintralFileName = string.Empty;
             var machineTypeKey =
-                    DesignState.PatternDataPresenter.MachineData.MachineType.Key;
+                    DesignState.PresenterPresenter.MachineData.MachineType.Key;
             switch (scope)
             {
                 case SintralScope.Technic:
@@ -2055,7 +2056,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The setup file sits beside the program file and its name is derived by replacing
                 // part of the program file name; Legacy machines use a different replacement than
                 // the others.
-                if (DesignState.PatternDataPresenter.MachineData.Model.Family
+                if (DesignState.PresenterPresenter.MachineData.Model.Family
                     == MachineFamily.Legacy)
                 {
                     File.Copy(
@@ -2311,12 +2312,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (technicalProcessingWorkflow != value)
                 {
-                    ZA(
+                    RecordChange(
                             technicalProcessingWorkflow,
                             value,
                             DesignRegionDataProperties.TechnicalProcessingWorkflow);
                     technicalProcessingWorkflow = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.TechnicalProcessingWorkflow);
                 }
             }
@@ -2336,12 +2337,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (currentProductionUnitName != value)
                 {
-                    ZA(
+                    RecordChange(
                             currentProductionUnitName,
                             value,
                             DesignRegionDataProperties.TechnicalProcessingWorkflowCurrentPUName);
                     currentProductionUnitName = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.TechnicalProcessingWorkflowCurrentPUName);
                 }
             }
