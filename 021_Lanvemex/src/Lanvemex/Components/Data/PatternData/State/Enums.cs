@@ -863,7 +863,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A point held at a distance from its partner, recorded on both points, and one that
         // extends its partner across (the grading point business's).
         Standoff = 1016,
-        Extension = 1017
+        Extension = 1017,
+
+        // The template 118's kind: graded with its paired point.
+        Gxx = 1018,
+
+        // The template 89's kind: a fixed point.
+        Fixed = 1019
     }
     #endregion
 
@@ -913,6 +919,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The normal orientation (the template 55's).
         NORMAL = 1004,
+
+        // Along the shape's elements (the template 118's).
+        Elements = 1005,
+
+        // The measured ordinate and the total height's maximum or minus (the template 89's).
+        MeasureOrd = 1006,
+        TotalheightMaxorMinus = 1007,
     }
     #endregion
 
