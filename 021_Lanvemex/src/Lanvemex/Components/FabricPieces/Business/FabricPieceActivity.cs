@@ -60,14 +60,14 @@ namespace Lanvemex.Components.Business
             foreach (ISingleShapeViewModel shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // Copied with ToList because removing a dummy changes the collection being walked.
-                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine)
-                             .KnittingRangePlacementDataEntries.ToList())
+                foreach (IKnittingRangePlacementDataViewModel placementData in gradingPoint.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel)
+                             .KnittingRangePlacementCollection.ToList())
                 {
                     // Each dummy is added to the opposite grading point before it is removed here,
                     // so the section is never without a holder.
-                    _patternViewModel.ShapeLines.GetOppositeGradingPoint(gradingPoint).GetShapeMark(shape.SingleShape.TableShapeLine)
-                        .KnittingRange.AddDummy(placementData.Section);
-                    gradingPoint.GetShapeMark(shape.SingleShape.TableShapeLine).KnittingRange.RemoveDummy(placementData.Section);
+                    arx.GradingPointBusiness.GetMirroredGradingPoint(gradingPoint).GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel)
+                        .AddKnittingRangePlacementData(placementData.KnittingRangePlacementData);
+                    gradingPoint.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel).RemoveKnittingRangePlacementData(placementData.KnittingRangePlacementData);
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace Lanvemex.Components.Business
             }
 
             Position<double> insertLine =
-                _shapeLines.GetLinePositionsForInsertForTooltip(shape.Size, tableRefShapeLines, lineLocation);
+                _shapeLines.GetLinePositionsForInsertForTooltip(shape.ShapeSizeItemViewModel, tableRefShapeLines, lineLocation);
             ITableItemGradingPointViewModel gradingPoint =
                 tableItem.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
             if (gradingPoint == null)
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Business
             ITableItemGradingPointViewModel insertNewGradingPoint =
                 _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
             ITableItemShapeLineViewModel shapeLineForGp = shape.TableShapeLineViewModel.Items
-                .FirstOrDefault(m => m.GetFirst == gradingPoint);
+                .FirstOrDefault(m => m.TableItemGradingPointViewModel == gradingPoint);
             if (shapeLineForGp == null)
             {
                 return;
@@ -116,7 +116,7 @@ namespace Lanvemex.Components.Business
             foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
                 ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.TableShapeLineViewModel.Items
-                    .FirstOrDefault(m => m.GetFirst == insertStartPoint);
+                    .FirstOrDefault(m => m.TableItemGradingPointViewModel == insertStartPoint);
                 // Stops at the first shape without a matching line, leaving later shapes
                 // unrecalculated.
                 if (shapeLine == null)
@@ -127,7 +127,18 @@ namespace Lanvemex.Components.Business
                 shapeLine.RecalculateAfterLinesChanged();
             }
 
-            _patternViewModel.ShapeLines.AddMarksForRuby(shapeLineForGp.GetSecond, insertNewGradingPoint);
+            _patternViewModel.ShapeLines.AddMarksForRuby(GetSecondGradingPoint(shapeLineForGp), insertNewGradingPoint);
+        }
+
+        /// <summary>
+        /// The grading point a shape line ends at: the one of the line that follows it among its
+        /// element's lines (a line starts at its own grading point), after the last line the first.
+        /// </summary>
+        private static ITableItemGradingPointViewModel GetSecondGradingPoint(ITableItemShapeLineViewModel shapeLine)
+        {
+            var lines = shapeLine.ShapeElementViewModel.TableItemShapeLineCollection.OrderBy(line => line.SortIndex).ToList();
+            int index = lines.IndexOf(shapeLine);
+            return index < 0 ? null : lines[(index + 1) % lines.Count].TableItemGradingPointViewModel;
         }
 
         public IEnumerable<ITableItemFabricPieceViewModel> GetPossibleFabricPiecesForCombine(ITableFabricPieceViewModel fabricPieceTable, bool asLeftFabricPiece)
@@ -285,10 +296,10 @@ namespace Lanvemex.Components.Business
                 // keyed by the shape's drawing id for the inserts below.
                 var x = !secondStart
                     ? 0
-                    : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.X * 2.58;
+                    : startGP.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel).AbsolutePositionInCm.X * 2.58;
                 var y = !secondStart
                     ? 0
-                    : startGP.GetShapeMark(shape.SingleShape.TableShapeLine).UiPositionForEditing.Y * 2.58;
+                    : startGP.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel).AbsolutePositionInCm.Y * 2.58;
 
                 startPoints.Add(shape.ShapeSizeItemViewModel.Id, new Point(x, y));
             }
@@ -307,7 +318,7 @@ namespace Lanvemex.Components.Business
                 // First throws if the current shape has no line starting at this point, so every
                 // collected point must start a line in that shape.
                 var firstShapeMurrow = s0.TableShapeLineViewModel.Items
-                    .First(m => m.GetFirst == gradingPointToAdd);
+                    .First(m => m.TableItemGradingPointViewModel == gradingPointToAdd);
 
                 // A last point that lies on the opposite side is the closing corner and is not
                 // copied.
@@ -344,9 +355,9 @@ namespace Lanvemex.Components.Business
 
             foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GetGradingPoints().Where(m => m.AllPlaceholders).ToList())
             {
-                Point startPoint = startGP.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
-                Point endPoint = endGP.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
-                Point gpShapeMark0 = markStartItem0.GetShapeMark(s0.SingleShape.TableShapeLine).UiPositionForEditing;
+                Point startPoint = startGP.GetRefPositionInfoBaseVm(s0.ShapeSizeItemViewModel).AbsolutePositionInCm;
+                Point endPoint = endGP.GetRefPositionInfoBaseVm(s0.ShapeSizeItemViewModel).AbsolutePositionInCm;
+                Point gpShapeMark0 = markStartItem0.GetRefPositionInfoBaseVm(s0.ShapeSizeItemViewModel).AbsolutePositionInCm;
                 // Cross product of start→end with start→mark; its sign tells which side of the
                 // joining line the mark lies on, and Convert.ToInt32 rounds so values within 0.5
                 // of zero count as zero.
@@ -463,7 +474,7 @@ namespace Lanvemex.Components.Business
                 {
                     if (notFound == false)
                     {
-                        if (shapeLine.GetFirst.Key.Key != start.Key.Key)
+                        if (shapeLine.TableItemGradingPointViewModel.Key.Key != start.Key.Key)
                         {
                             continue;
                         }
@@ -479,14 +490,14 @@ namespace Lanvemex.Components.Business
 
                     // The point after the end is still added before stopping, so the result
                     // includes the line's closing point.
-                    if (shapeLine.GetFirst.Key.Key == end.Key.Key)
+                    if (shapeLine.TableItemGradingPointViewModel.Key.Key == end.Key.Key)
                     {
                         foundEnd = true;
-                        gradingPointsInbetween.Add(shapeLine.GetSecond);
+                        gradingPointsInbetween.Add(GetSecondGradingPoint(shapeLine));
                         break;
                     }
 
-                    gradingPointsInbetween.Add(shapeLine.GetSecond);
+                    gradingPointsInbetween.Add(GetSecondGradingPoint(shapeLine));
                 }
 
                 // Stops after one pass when the end was found, or when the start never appeared,

@@ -372,8 +372,22 @@ namespace Lanvemex.Components.Data.PatternData.State
     // The two kinds whose change the design state's yarn feed warnings follow.
     YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
     IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
-    KeRegion                 = unchecked((long)0x8000000000000000) | 0x3D,
-    KeMarker                 = unchecked((long)0x8000000000000000) | 0x3E,
+    // The drawing pattern kinds Vision's extensions map drawing attributes to (another build's names).
+    KNITAREA                 = unchecked((long)0x8000000000000000) | 0x3D,
+    BACKGROUNDPATTERN        = unchecked((long)0x8000000000000000) | 0x3E,
+    DRAWINGSTRUCKPATTERN     = unchecked((long)0x8000000000000000) | 0x3F,
+    DRAWINGLIFTINGPATTERN    = unchecked((long)0x8000000000000000) | 0x40,
+    PLACINGPATTERN           = unchecked((long)0x8000000000000000) | 0x41,
+    INCREASEDECREASEPATTERN  = unchecked((long)0x8000000000000000) | 0x42,
+    LIFTINGPATTERN           = unchecked((long)0x8000000000000000) | 0x43,
+    WISHBONE                 = unchecked((long)0x8000000000000000) | 0x44,
+    RESCUE                   = unchecked((long)0x8000000000000000) | 0x45,
+    AUXILIARYP1              = unchecked((long)0x8000000000000000) | 0x46,
+    EMPTY1                   = unchecked((long)0x8000000000000000) | 0x47,
+    EMPTY2                   = unchecked((long)0x8000000000000000) | 0x48,
+    // The knitting element region and marker kinds the pattern element mirroring names.
+    KeRegion                 = unchecked((long)0x8000000000000000) | 0x49,
+    KeMarker                 = unchecked((long)0x8000000000000000) | 0x4A,
     /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
     All                      = ~0L,
   }
@@ -533,7 +547,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     CanbusEditing = 0x20,
 
     /// <summary>The current hit of a test creation search (the primary of the selected cells).</summary>
-    Primary = 0x40
+    Primary = 0x40,
+
+    /// <summary>Control data that a content (lifting pattern) changes.</summary>
+    Content = 0x80
   }
 
   /// <summary>Describes the lines of a module from the cams</summary>
