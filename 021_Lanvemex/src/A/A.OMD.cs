@@ -310,4 +310,17 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 	public abstract IRegionDataBase LanvemexClone();
 
 	protected abstract void OnPropertyChanged(RegionDataBaseProperties p);
+
+	/// <summary>
+	/// The region's row-by-row meta data (its yarn feed warning); null until one is set.
+	/// </summary>
+	public RowByRowMetaData RowByRowMetaData { get; set; }
+
+	/// <summary>
+	/// Updates the region's yarn feed warnings in the given scope. The yarn feed check is the
+	/// Sintral engine's (a stand-in here, which reports nothing), so the warning stays as set.
+	/// </summary>
+	public virtual void UpdateYarnFeedWarnings(SintralScope scope)
+	{
+	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.State;
@@ -134,6 +135,57 @@ namespace A
         /// Search mode (Vision.yGD's RemoveRows). Nothing sets it yet, so it keeps Hand.
         /// </summary>
         public PatternMode PatternMode { get; set; }
+
+        /// <summary>
+        /// The version of the file the state was last loaded from (FileSchema.UnknownVersion when
+        /// none was, or its load failed).
+        /// </summary>
+        protected int mFileVersion = FileSchema.UnknownVersion;
+
+        /// <summary>
+        /// Called before a region is removed; the removal goes on only when it gives true. The
+        /// state base refuses none.
+        /// </summary>
+        protected virtual bool OnRemovingRegion(Guid regionId)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Saves the regions into the given node, each as the state's region element (XKD.n6, as
+        /// Save writes them), and gives the node back.
+        /// </summary>
+        protected XElement SaveRegions(IStorageSchema schema, XElement targetNode)
+        {
+            foreach (IRegionDataBase region in this.lstRegionData)
+            {
+                targetNode.Add(region.Save(schema, new XElement(XKD.n6.ToString())));
+            }
+
+            return targetNode;
+        }
+
+        /// <summary>
+        /// Loads the regions of the given node in place of the state's: each child element gives a
+        /// region made by CreateRegion; false when one fails to load.
+        /// </summary>
+        protected bool LoadRegions(XElement node)
+        {
+            this.lstRegionData.Clear();
+            foreach (XElement element in node.Elements())
+            {
+                RegionDataBase region = this.CreateRegion();
+                if (!region.Load(element))
+                {
+                    return false;
+                }
+
+                this.lstRegionData.Add(region);
+            }
+
+            this.UpdateRegionRowIndexesAndRowRegionIndexes();
+            return true;
+        }
     }
 
     /// <summary>The modes the state data's PatternMode takes (declared nowhere; named by its one caller).</summary>

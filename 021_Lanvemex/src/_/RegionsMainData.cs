@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <returns>
         /// The new region data
         /// </returns>
-        public override FormItemBase CreateNewRegionData()
+        public override RegionDataBase CreateRegion()
         {
             DesignRegionData result = new DesignRegionData(this);
 
@@ -221,8 +221,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             // and false is returned.
             if (this.OnRemovingRegion(regionId))
             {
-                // The region removes itself and is given the pattern's table data to do so.
-                region.Remove(this.Presenter.Tables);
+                // The region is taken out of the state's region list.
+                this.RemoveRegionAt(this.IndexOfRegion(region));
                 return true;
             }
 
@@ -232,16 +232,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <summary>
         /// Removing floating from Region
         /// </summary>
-        public override void RemovingFloating(int startIndex, int endIndex)
+        public void RemovingFloating(int startIndex, int endIndex)
         {
             // The regions and their matching items are copied to arrays first, because
             // RemoveFormItem changes the collection being read.
             foreach (var region in this.lstRegionData.Cast<DesignRegionData>().ToArray())
             {
-                // Only floating items lying fully inside the range are removed, with both bounds
-                // inclusive. With a range of 5 to 9, an item spanning 5 to 9 is removed, but one
-                // spanning 4 to 9 is kept.
-                var floatingShapes = region.FloatingShapeItems.Where(x => x.StartIndex.Key >= startIndex && x.EndIndex.Key <= endIndex).ToArray();
+                // Only floating items anchored inside the range are removed, with both bounds
+                // inclusive. With a range of 5 to 9, an item anchored at row 9 is removed, but one
+                // anchored at row 4 is kept.
+                var floatingShapes = region.FloatingShapeItems.Where(x => x.RowIndexOfAnchor >= startIndex && x.RowIndexOfAnchor <= endIndex).ToArray();
                 foreach (var item in floatingShapes)
                 {
                     region.RemoveFloatingShape(item);
@@ -351,7 +351,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <summary>
         /// The on data state data changed.
         /// </summary>
-        protected override void OnDataStateDataChanged()
+        protected override void FP()
         {
             StateDataChangedMessage message = this.PendingChanges;
             // While row numbers are being renumbered, change messages leave all warnings
@@ -422,7 +422,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// <returns>The <see cref="XElement"/>.</returns>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int newerSchemaVersion = schema.GetVersion(Namespace);
+            int newerSchemaVersion = schema.GetVersion(StorageComponent.RegionsMainData);
             XElement modifiedElement = targetNode;
 
             // The storage version is always written. Region content is written only for schema
@@ -548,7 +548,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// Gets the name of the resource.
         /// </summary>
         /// <value>The name of the resource.</value>
-        protected override string ResourceName
+        protected string ResourceName
         {
             get { return DataEntryApplicationSettings.Instance.ResourceAssignments + ".dll"; }
         }
@@ -610,6 +610,30 @@ namespace Lanvemex.Components.Data.PatternData.State
         public override ITableData FindTableData(TableKind kind)
         {
             return this.Presenter.Tables;
+        }
+
+        /// <summary>
+        /// The directory of the sequences (the application setting SpaSequenceDirectory).
+        /// </summary>
+        public string GetSpaSequenceDirectory()
+        {
+            return DataEntryApplicationSettings.Instance["SpaSequenceDirectory"].ToString();
+        }
+
+        /// <summary>
+        /// The version of the sequences (the application setting SpaSequenceVersion).
+        /// </summary>
+        public string GetSpaSequenceVersion()
+        {
+            return DataEntryApplicationSettings.Instance["SpaSequenceVersion"].ToString();
+        }
+
+        /// <summary>
+        /// The region the Sintral scripts work on: the current (selected) region, null when none.
+        /// </summary>
+        public IDesignRegionData GetSintralRegion()
+        {
+            return this.Regions.FirstOrDefault(a => a.Id == this.currentRegionId);
         }
 
         #region Thumbnail

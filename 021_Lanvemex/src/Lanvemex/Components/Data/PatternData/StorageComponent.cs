@@ -61,5 +61,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefNodeRackingCorrection,
 		// The technic state (TechnicStateData), written in its version 0x10726, the one its Load reads.
 		TechnicStateData,
+		// The design state (RegionsMainData), written in its version 0 (no schema entry), the one its Save and Load write and read.
+		RegionsMainData,
 	}
 }

@@ -268,6 +268,16 @@ namespace Lanvemex.Components.Data.PatternData.State
         IStateDataBase GetSintralRegion();
 
         /// <summary>
+        /// The region's row-by-row meta data (its yarn feed warning), null when it has none.
+        /// </summary>
+        RowByRowMetaData RowByRowMetaData { get; }
+
+        /// <summary>
+        /// Updates the region's yarn feed warnings in the given scope.
+        /// </summary>
+        void UpdateYarnFeedWarnings(SintralScope scope);
+
+        /// <summary>
         /// The design state of another design that the region links to (multi design patterns); null
         /// where it links to none.
         /// </summary>
