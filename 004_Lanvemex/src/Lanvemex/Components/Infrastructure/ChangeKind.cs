@@ -12,6 +12,10 @@ namespace Lanvemex.Components.Infrastructure
     /// <summary>
     /// Current sintral is out of date
     /// </summary>
-    SintralOutOfDate
+    SintralOutOfDate,
+    /// <summary>
+    /// A region's Sintral out-of-date flags were set
+    /// </summary>
+    Modified
   }
 }

@@ -19,6 +19,7 @@ using Lanvemex.Components.Infrastructure;
 using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
 using EMD = A.EMD;
 using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
+using UHD = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
 using TMD = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
 using VQD = Lanvemex.Vision.Data.PatternData.PatternElement;
 
@@ -182,19 +183,19 @@ namespace Lanvemex.Components.AR.Pattern.State
             key = CreateKey();
             startDataRef = new Lanvemex.Cms.Cofa.StartData(this);
 
-            if (pattern.PatternData != null)
+            if (pattern.Presenter != null)
             {
                 // The configuration is cloned so that changes in this region do not reach the
                 // pattern's shared configuration. Without pattern data the field stays null, yet
                 // Load calls configuration.Load without a check.
-                configuration = (UHD)pattern.PatternData.Configuration.LanvemexClone();
+                configuration = (UHD)((UHD)pattern.Presenter.Configuration).Clone();
                 // Registering this region as presenter lets the cloned configuration reach the
                 // region it belongs to.
-                configuration.RegisterPresenter(this);
+                configuration.Presenter = this;
             }
             else
             {
-                Logger.Error(MagicValues.Magic217318);
+                Trace.TraceError(MagicValues.Magic217318);
             }
         }
 
@@ -243,11 +244,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             // The target is a boxed enum; an "as" cast to a nullable enum gives null for any other
             // type, so the region and floating shape branches never both run.
-            var property = dataTaskRef.Target as DesignRegionDataProperties?;
+            var property = dataTaskRef.Property as DesignRegionDataProperties?;
             if (property.HasValue)
             {
                 // Undo puts back OldValue and redo puts back NewValue. Going through the setters
-                // records the change again through ZA and raises Changed.
+                // records the change again through RecordChange and raises Changed.
                 var undo = processType == ProcessType.Undo;
                 switch (property.Value)
                 {
@@ -296,8 +297,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                         return;
                     case DesignRegionDataProperties.KnittingTechnology:
                         KnittingTechnology = undo
-                                ? ((IDataTaskRef<KnittingTechnology>)dataTaskRef).OldValue
-                                : ((IDataTaskRef<KnittingTechnology>)dataTaskRef).NewValue;
+                                ? ((IDataTaskRef<Data.PatternData.KnittingTechnology>)dataTaskRef).OldValue
+                                : ((IDataTaskRef<Data.PatternData.KnittingTechnology>)dataTaskRef).NewValue;
                         return;
                     case DesignRegionDataProperties.CountOfPiecesToKnit:
                         CountOfPiecesToKnit = undo
@@ -322,7 +323,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 }
             }
 
-            var changeType = dataTaskRef.Target as FloatingShapeItemsChangeType?;
+            var changeType = dataTaskRef.Property as FloatingShapeItemsChangeType?;
             if (changeType.HasValue)
             {
                 switch (changeType.Value)
@@ -388,7 +389,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             // Only schema version 3 is written. Version 0 means the region is not stored at all,
             // and any other version throws.
-            var version = schema.GetSchemaVersion(UOV.DesignRegion);
+            var version = schema.GetVersion(global::A.UOV.DesignRegion);
             switch (version)
             {
                 case 0:
@@ -429,7 +430,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         targetNode.SetAttributeValue(MagicValues.Magic187172, shapeSizeId);
                     }
 
-                    if (knittingTechnology != default(KnittingTechnology))
+                    if (knittingTechnology != default(Data.PatternData.KnittingTechnology))
                     {
                         targetNode.SetAttributeValue(MagicValues.Magic187177, knittingTechnology);
                     }
@@ -522,17 +523,17 @@ namespace Lanvemex.Components.AR.Pattern.State
                     // developer right.
                     technicState?.Save(
                             schema,
-                            DesignState.PatternData.WorkingDirectory);
-                    if (Security.HasRight(SecurityRights.Developer))
+                            DesignState.Presenter.WorkingDirectory);
+                    if (AccessSecurity.IsRightGranted(SecurityRights.Developer))
                     {
                         GetExpandedState()?.Save(
                                 schema,
-                                DesignState.PatternData.WorkingDirectory);
+                                DesignState.Presenter.WorkingDirectory);
                     }
 
-                    // ZA writes further content, defined elsewhere in the class, before the
+                    // SaveAttributes writes further content, defined elsewhere in the class, before the
                     // version attribute is set.
-                    ZA(targetNode, version);
+                    SaveAttributes(targetNode, version);
                     // The version attribute is set only when there is content. Child elements
                     // alone still produce a null result, because only attributes decide the return
                     // value.
@@ -565,7 +566,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             XElement node)
         {
             // A node with no schema version is treated as empty and counts as loaded.
-            var version = node.ReadSchemaVersion(null);
+            var version = Lanvemex.Vision.ControlDataVersionExtensions.ReadVersion(node, (Enum)null);
             if (!version.HasValue)
             {
                 return true;
@@ -581,10 +582,10 @@ namespace Lanvemex.Components.AR.Pattern.State
                 {
                     foreach (var attribute in node.Attributes())
                     {
-                        // This attribute name is left out of the unknown-name warning; HC reads
+                        // This attribute name is left out of the unknown-name warning; LoadAttribute reads
                         // further attributes defined elsewhere in the class.
                         if (attribute.Name.LocalName != MagicValues.Magic187142
-                            && !HC(attribute, version.Value))
+                            && !LoadAttribute(attribute, version.Value))
                         {
                             node.Name.LocalName.ReportWarning(
                                     attribute.Name.LocalName,
@@ -642,7 +643,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                                 {
                                     // A parse failure is reported as non-fatal and loading goes
                                     // on; the field keeps whatever TryParse wrote to it.
-                                    if (!Guid.TryParse(attribute.Value, out ctf))
+                                    if (!Guid.TryParse(attribute.Value, out id))
                                     {
                                         node.Name.LocalName.ReportError(
                                                 MagicValues.Magic216948,
@@ -682,7 +683,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             // presenter; the "as" cast passes null if the pattern does not provide
                             // one.
                             floatingFormItem.ShapePatternElement.SetPresenter(
-                                    DesignState.Pattern as IPatternElementsDataPresenter);
+                                    DesignState.Presenter as IPatternElementsDataPresenter);
                             floatingShapeItems.Add(floatingFormItem);
                         }
                         else if (localName == MagicValues.Magic187072)
@@ -724,7 +725,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     // Unlike version 3, there is no check for a missing working directory here; a
                     // technic state file next to the pattern is loaded when one exists.
                     var workingDirectory =
-                            ((IPatternData)DesignState.Pattern).WorkingDirectory;
+                            ((IPatternData)DesignState.Presenter).WorkingDirectory;
                     if (File.Exists(
                             string.Concat(
                                     workingDirectory,
@@ -734,8 +735,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                     {
                         technicState = new HCJ
                         {
-                            Region = this,
-                            UP = DesignState.PatternData
+                            ParentRegion = this,
+                            UP = DesignState.Presenter
                         };
                         technicState.Load(workingDirectory);
                     }
@@ -839,7 +840,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             currentProductionUnitName = attribute.Value;
                         }
                         else if (attributeName != MagicValues.Magic302
-                                 && !HC(attribute, version.Value))
+                                 && !LoadAttribute(attribute, version.Value))
                         {
                             node.Name.LocalName.ReportWarning(
                                     attributeName,
@@ -887,7 +888,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             }
 
                             floatingFormItem.ShapePatternElement.SetPresenter(
-                                    DesignState.Pattern as IPatternElementsDataPresenter);
+                                    DesignState.Presenter as IPatternElementsDataPresenter);
                             floatingShapeItems.Add(floatingFormItem);
                         }
                         else if (localName == MagicValues.Magic187072)
@@ -917,9 +918,9 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else if (localName == MagicValues.Magic187077)
                         {
-                            // Each yarn consumption is built with ctc, a field defined elsewhere
-                            // in the class.
-                            var consumption = new ZPD(ctc);
+                            // Each yarn consumption is built with the region's state, the field
+                            // the region base declares first.
+                            var consumption = new Lanvemex.Vision.Atom.YarnConsumption(linkedState);
                             if (!consumption.Load(element))
                             {
                                 return false;
@@ -943,7 +944,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                     yarnConsumption = consumptions.ToArray();
 
-                    var patternData = (IPatternData)DesignState.Pattern;
+                    var patternData = (IPatternData)DesignState.Presenter;
                     var workingDirectory = patternData?.WorkingDirectory;
                     // Without a working directory the technic and expanded state files cannot be
                     // found, and the load still succeeds.
@@ -961,8 +962,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                     {
                         technicState = new HCJ
                         {
-                            Region = this,
-                            UP = DesignState.PatternData
+                            ParentRegion = this,
+                            UP = DesignState.Presenter
                         };
                         technicState.Load(workingDirectory);
                     }
@@ -981,8 +982,8 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                     loadedExpandedState = new EMD
                     {
-                        Region = this,
-                        UP = DesignState.PatternData
+                        ParentRegion = this,
+                        UP = DesignState.Presenter
                     };
                     // expandedState is only a weak reference, so loadedExpandedState keeps a
                     // strong reference to the state read from disk; without it the loaded state
@@ -1021,12 +1022,12 @@ namespace Lanvemex.Components.AR.Pattern.State
                 string trimmedValue = value.Trim();
                 if (name != value)
                 {
-                    ZA(
+                    RecordChange(
                             name,
                             trimmedValue,
                             DesignRegionDataProperties.Name);
                     name = trimmedValue;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.Name);
                 }
             }
@@ -1068,12 +1069,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (isVisible != value)
                 {
-                    ZA(
+                    RecordChange(
                             isVisible,
                             value,
                             DesignRegionDataProperties.IsVisible);
                     isVisible = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.IsVisible);
                 }
             }
@@ -1093,12 +1094,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (description != value)
                 {
-                    ZA(
+                    RecordChange(
                             description,
                             value,
                             DesignRegionDataProperties.Description);
                     description = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.Description);
                 }
             }
@@ -1129,12 +1130,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (partSize != value)
                 {
-                    ZA(
+                    RecordChange(
                             partSize,
                             value,
                             DesignRegionDataProperties.PartSize);
                     partSize = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.PartSize);
                 }
             }
@@ -1154,12 +1155,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (shapeSizeId != value)
                 {
-                    ZA(
+                    RecordChange(
                             shapeSizeId,
                             value,
                             DesignRegionDataProperties.ShapeSizeId);
                     shapeSizeId = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.ShapeSizeId);
                 }
             }
@@ -1181,12 +1182,12 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // as a change and records an undo step.
                 if (yarnConsumption != value)
                 {
-                    ZA(
+                    RecordChange(
                             yarnConsumption,
                             value,
                             DesignRegionDataProperties.YarnConsumption);
                     yarnConsumption = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.YarnConsumption);
                 }
             }
@@ -1206,12 +1207,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (knittingTechnology != value)
                 {
-                    ZA(
+                    RecordChange(
                             knittingTechnology,
                             value,
                             DesignRegionDataProperties.KnittingTechnology);
                     knittingTechnology = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.KnittingTechnology);
                 }
             }
@@ -1232,12 +1233,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (countOfPiecesToKnit != value)
                 {
-                    ZA(
+                    RecordChange(
                             countOfPiecesToKnit,
                             value,
                             DesignRegionDataProperties.CountOfPiecesToKnit);
                     countOfPiecesToKnit = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.CountOfPiecesToKnit);
                 }
             }
@@ -1278,11 +1279,11 @@ namespace Lanvemex.Components.AR.Pattern.State
             // already collected) nothing changes and false is returned.
             recolorPatternElement = new VQD();
             recolorPatternElement.Resize(
-                    sourceState.ColumnCount,
-                    sourceState.RowCount);
+                    sourceState.NrOfNeedles,
+                    sourceState.NrOfRows);
             // After the copy, the state data's owner is pointed at the recolor element, so it does
             // not refer back to the expanded state.
-            sourceState.CopyTo(
+            sourceState.CopyContent(
                     recolorPatternElement.StateData,
                     true);
             ((GMD)recolorPatternElement.StateData).UP = recolorPatternElement;
@@ -1304,7 +1305,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             }
 
             recolorPatternElement.SetPatternData(
-                    sourceState.SourceElement.DesignState.PatternData);
+                    sourceState.SourceElement.DesignState.Presenter);
             // The source and source id mark the element as automatically recolored from the source
             // element of the expanded state.
             recolorPatternElement.PatternElement.Source =
@@ -1355,8 +1356,8 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             technicState = new HCJ
             {
-                Region = this,
-                UP = DesignState.PatternData
+                ParentRegion = this,
+                UP = DesignState.Presenter
             };
             // int.MaxValue is the "not given" marker: the column count then comes from the needle
             // bed of the machine data, so a caller cannot ask for exactly int.MaxValue columns.
@@ -1370,9 +1371,9 @@ namespace Lanvemex.Components.AR.Pattern.State
             // GetExpandedState() is dereferenced without a null check, so an expanded state must
             // exist, and still be strongly referenced, before a technic state is created; its row
             // count fixes the technic state's row count.
-            technicState.Initialize(
+            technicState.CreateStateData(
                     columnCount,
-                    GetExpandedState().RowCount);
+                    GetExpandedState().NrOfRows);
             RaiseChanged(DesignRegionDataProperties.TechnicState);
             return technicState;
         }
@@ -1392,12 +1393,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             // CreateTechnicState. The copy is not stored in this region.
             var copy = new HCJ
             {
-                Region = this
+                ParentRegion = this
             };
-            copy.Initialize(
-                    technicState.ColumnCount,
-                    technicState.RowCount);
-            technicState.CopyTo(copy, false);
+            copy.CreateStateData(
+                    technicState.NrOfNeedles,
+                    technicState.NrOfRows);
+            technicState.CopyContent(copy, false);
             return copy;
         }
 
@@ -1439,8 +1440,8 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             var expandedStateData = new EMD
             {
-                Region = this,
-                UP = DesignState.PatternData
+                ParentRegion = this,
+                UP = DesignState.Presenter
             };
             // Only a weak reference is stored here, unlike on load, so the state created here
             // lives only as long as the caller or another owner keeps the returned object.
@@ -1453,8 +1454,8 @@ namespace Lanvemex.Components.AR.Pattern.State
             expandedStateData.Settings.FrontNeedleAction = NeedleActionId.None;
             expandedStateData.Settings.RearNeedleAction = NeedleActionId.None;
             expandedStateData.Settings.Colors = ColorTable.CreateDefault();
-            expandedStateData.Initialize(
-                    DesignState.ColumnCount,
+            expandedStateData.CreateStateData(
+                    DesignState.NrOfNeedles,
                     rowCount);
             RaiseChanged(DesignRegionDataProperties.ExpandedState);
             return expandedStateData;
@@ -1476,12 +1477,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             // A new, detached copy is returned; the region's own expanded state is not replaced.
             var expandedStateData = new EMD
             {
-                Region = this
+                ParentRegion = this
             };
-            expandedStateData.Initialize(
-                    GetExpandedState().ColumnCount,
-                    GetExpandedState().RowCount);
-            GetExpandedState().CopyTo(expandedStateData, false);
+            expandedStateData.CreateStateData(
+                    GetExpandedState().NrOfNeedles,
+                    GetExpandedState().NrOfRows);
+            GetExpandedState().CopyContent(expandedStateData, false);
             return expandedStateData;
         }
 
@@ -1560,11 +1561,11 @@ namespace Lanvemex.Components.AR.Pattern.State
             // The shape size is the first one holding a single shape with this key. When none
             // matches, ShapeSizeId stays as it was.
             var shapeSize =
-                    DesignState.ShapePresenter.ShapeSizeData.ShapeSizes
+                    DesignState.Presenter.Shapes.ShapeSizes
                             .FirstOrDefault(
                                     s => s.SingleShapes
                                                  .FirstOrDefault(
-                                                         f => f.SingleShapeData.ShapeKey.Key
+                                                         f => f.MetaData.Key.Key
                                                               == singleShapeKey.Key)
                                          != null);
             if (shapeSize != null)
@@ -1575,19 +1576,19 @@ namespace Lanvemex.Components.AR.Pattern.State
             floatingShapeItems.Add(floatingFormItem);
             // The add is recorded for undo. This overload raises no
             // FloatingShapeItemsCollectionChanged event, unlike the overload with a position.
-            ZA<IFloatingFormItem>(
+            RecordChange<IFloatingFormItem>(
                     null,
                     floatingFormItem,
                     FloatingShapeItemsChangeType.Added);
 
             if (EventAggregator.HasHandlers)
             {
-                var transactionTask = FOV.Instance.CurrentTask;
+                var transactionTask = TransactionManager.Instance.Current;
                 // Outside a running transaction the message carries the default TransactionId.
                 var transactionId =
-                        transactionTask == null || !transactionTask.IsRunning
+                        transactionTask == null || !transactionTask.IsOpened
                                 ? default(TransactionId)
-                                : transactionTask.Id;
+                                : transactionTask.TransactionId;
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
@@ -1634,11 +1635,11 @@ namespace Lanvemex.Components.AR.Pattern.State
                             needle,
                             row);
             var shapeSize =
-                    DesignState.ShapePresenter.ShapeSizeData.ShapeSizes
+                    DesignState.Presenter.Shapes.ShapeSizes
                             .FirstOrDefault(
                                     s => s.SingleShapes
                                                  .FirstOrDefault(
-                                                         f => f.SingleShapeData.ShapeKey.Key
+                                                         f => f.MetaData.Key.Key
                                                               == singleShapeKey.Key)
                                          != null);
             if (shapeSize != null)
@@ -1647,7 +1648,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             }
 
             floatingShapeItems.Add(floatingFormItem);
-            ZA<IFloatingFormItem>(
+            RecordChange<IFloatingFormItem>(
                     null,
                     floatingFormItem,
                     FloatingShapeItemsChangeType.Added);
@@ -1657,11 +1658,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             if (EventAggregator.HasHandlers)
             {
-                var transactionTask = FOV.Instance.CurrentTask;
+                var transactionTask = TransactionManager.Instance.Current;
                 var transactionId =
-                        transactionTask == null || !transactionTask.IsRunning
+                        transactionTask == null || !transactionTask.IsOpened
                                 ? default(TransactionId)
-                                : transactionTask.Id;
+                                : transactionTask.TransactionId;
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
@@ -1691,7 +1692,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The undo step is recorded before the list changes. ShapeSizeId is then cleared
                 // without regard to the shapes that are left, and that clearing is recorded as a
                 // separate undo step.
-                ZA<IFloatingFormItem>(
+                RecordChange<IFloatingFormItem>(
                         floatingFormItem,
                         null,
                         FloatingShapeItemsChangeType.Removed);
@@ -1703,11 +1704,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                 if (EventAggregator.HasHandlers)
                 {
-                    var transactionTask = FOV.Instance.CurrentTask;
+                    var transactionTask = TransactionManager.Instance.Current;
                     var transactionId =
-                            transactionTask == null || !transactionTask.IsRunning
+                            transactionTask == null || !transactionTask.IsOpened
                                     ? default(TransactionId)
-                                    : transactionTask.Id;
+                                    : transactionTask.TransactionId;
                     EventAggregator.Publish(
                             new FloatingShapeChangedMessage(
                                     floatingFormItem,
@@ -1740,11 +1741,11 @@ namespace Lanvemex.Components.AR.Pattern.State
         private void AddFloatingShapeItem(CMD floatingFormItem)
         {
             var shapeSize =
-                    DesignState.ShapePresenter.ShapeSizeData.ShapeSizes
+                    DesignState.Presenter.Shapes.ShapeSizes
                             .FirstOrDefault(
                                     s => s.SingleShapes
                                                  .FirstOrDefault(
-                                                         f => f.SingleShapeData.ShapeKey.Key
+                                                         f => f.MetaData.Key.Key
                                                               == floatingFormItem.SingleShapeKey.Key)
                                          != null);
             if (shapeSize != null)
@@ -1761,11 +1762,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             if (EventAggregator.HasHandlers)
             {
-                var transactionTask = FOV.Instance.CurrentTask;
+                var transactionTask = TransactionManager.Instance.Current;
                 var transactionId =
-                        transactionTask == null || !transactionTask.IsRunning
+                        transactionTask == null || !transactionTask.IsOpened
                                 ? default(TransactionId)
-                                : transactionTask.Id;
+                                : transactionTask.TransactionId;
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
@@ -1808,7 +1809,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // relative to that directory.
             var sintralFileName = string.Empty;
             var machineTypeKey =
-                    DesignState.PatternDataPresenter.MachineData.MachineType.Key;
+                    DesignState.Presenter.MachineData.MachineType.Key;
             switch (scope)
             {
                 case SintralScope.Technic:
@@ -2055,7 +2056,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The setup file sits beside the program file and its name is derived by replacing
                 // part of the program file name; Legacy machines use a different replacement than
                 // the others.
-                if (DesignState.PatternDataPresenter.MachineData.Model.Family
+                if (DesignState.Presenter.MachineData.Model.Family
                     == MachineFamily.Legacy)
                 {
                     File.Copy(
@@ -2248,10 +2249,10 @@ namespace Lanvemex.Components.AR.Pattern.State
             // the pattern. Floating shapes, recolor, yarn consumption, the Sintral flags and the
             // machine states are not copied.
             var klon = new WMD((TMD)DesignState);
-            klon.ctd = ctd;
-            klon.cte = cte;
-            klon.ctf = ctf;
-            klon.ctg = ctg;
+            klon.startRowId = startRowId;
+            klon.endRowId = endRowId;
+            klon.id = id;
+            klon.index = index;
             klon.name = name;
             klon.isVisible = isVisible;
             klon.description = description;
@@ -2293,7 +2294,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             get
             {
-                return (IDesignStateData)Owner;
+                return (IDesignStateData)linkedState;
             }
         }
 
@@ -2311,12 +2312,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (technicalProcessingWorkflow != value)
                 {
-                    ZA(
+                    RecordChange(
                             technicalProcessingWorkflow,
                             value,
                             DesignRegionDataProperties.TechnicalProcessingWorkflow);
                     technicalProcessingWorkflow = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.TechnicalProcessingWorkflow);
                 }
             }
@@ -2336,12 +2337,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             {
                 if (currentProductionUnitName != value)
                 {
-                    ZA(
+                    RecordChange(
                             currentProductionUnitName,
                             value,
                             DesignRegionDataProperties.TechnicalProcessingWorkflowCurrentPUName);
                     currentProductionUnitName = value;
-                    DesignState?.SetDirty();
+                    DesignState?.SetModified();
                     RaiseChanged(DesignRegionDataProperties.TechnicalProcessingWorkflowCurrentPUName);
                 }
             }
