@@ -63,6 +63,34 @@ namespace A
         }
 
         /// <summary>
+        /// The expanded state in its own file in the working directory, as the design region saves and
+        /// loads it: the file is named by the region's id between the expanded state's prefix and the
+        /// state file suffix, the names the region looks the file up by.
+        /// </summary>
+        public void Save(IStorageSchema schema, string workingDirectory)
+        {
+            XElement node = Save(schema, new XElement(StateKind.ToString()));
+            node?.Save(StateFileName(workingDirectory));
+        }
+
+        /// <summary>
+        /// Loads the expanded state from its own file in the working directory (see Save).
+        /// </summary>
+        public bool Load(string workingDirectory)
+        {
+            return Load(XElement.Load(StateFileName(workingDirectory)));
+        }
+
+        private string StateFileName(string workingDirectory)
+        {
+            return string.Concat(
+                    workingDirectory,
+                    global::Lanvemex.Components.AR.Pattern.State.MagicValues.Magic216988,
+                    ParentRegion.Id,
+                    global::Lanvemex.Components.AR.Pattern.State.MagicValues.Magic177612);
+        }
+
+        /// <summary>
         /// Setting the parent region also resets UP from that region, so the two always change
         /// together.
         /// </summary>

@@ -1364,8 +1364,8 @@ namespace Lanvemex.Components.AR.Pattern.State
             if (columnCount == int.MaxValue)
             {
                 columnCount =
-                        technicState.DesignStatePresenter.MachineData
-                                .NeedleBed.ColumnCount;
+                        technicState.FindMachineData().Attrib
+                                .NeedleBed.Count;
             }
 
             // GetExpandedState() is dereferenced without a null check, so an expanded state must

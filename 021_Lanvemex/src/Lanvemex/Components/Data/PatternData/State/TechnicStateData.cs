@@ -322,6 +322,34 @@ namespace Lanvemex.Components.Data.PatternData.State
         }
 
         /// <summary>
+        /// The technic state in its own file in the working directory, as the design region saves and
+        /// loads it: the file is named by the region's id between the technic state's prefix and the
+        /// state file suffix, the names the region looks the file up by.
+        /// </summary>
+        public void Save(IStorageSchema schema, string workingDirectory)
+        {
+            XElement node = Save(schema, new XElement(StateKind.ToString()));
+            node?.Save(StateFileName(workingDirectory));
+        }
+
+        /// <summary>
+        /// Loads the technic state from its own file in the working directory (see Save).
+        /// </summary>
+        public bool Load(string workingDirectory)
+        {
+            return Load(XElement.Load(StateFileName(workingDirectory)));
+        }
+
+        private string StateFileName(string workingDirectory)
+        {
+            return string.Concat(
+                    workingDirectory,
+                    global::Lanvemex.Components.AR.Pattern.State.MagicValues.Magic216953,
+                    ParentRegion.Id,
+                    global::Lanvemex.Components.AR.Pattern.State.MagicValues.Magic177612);
+        }
+
+        /// <summary>
         /// Returns false only when the technic path fails to load. A missing version attribute, a
         /// version mismatch or a malformed attribute still returns true, with the problem recorded
         /// in the file report.
