@@ -20,6 +20,9 @@ using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
 using EMD = A.EMD;
 using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
 using UHD = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
+using GMD = A.StateDataBase;
+using OZD = Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal.TableBaseKto;
+using XTD = Lanvemex.Vision.TableData;
 using TMD = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
 using VQD = Lanvemex.Vision.Data.PatternData.PatternElement;
 
@@ -1278,7 +1281,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // The recolor is built from the expanded state; with no expanded state (never made or
             // already collected) nothing changes and false is returned.
             recolorPatternElement = new VQD();
-            recolorPatternElement.Resize(
+            recolorPatternElement.CreatePatternElement(
                     sourceState.NrOfNeedles,
                     sourceState.NrOfRows);
             // After the copy, the state data's owner is pointed at the recolor element, so it does
@@ -1288,30 +1291,29 @@ namespace Lanvemex.Components.AR.Pattern.State
                     true);
             ((GMD)recolorPatternElement.StateData).UP = recolorPatternElement;
 
-            var sourceTables = sourceState.Tables;
+            var sourceTables = sourceState.FindTableData();
             var targetTables = (XTD)recolorPatternElement.Tables;
             // Every table kind in the source is cloned and given the recolor element as owner;
             // table kinds the source lacks are left out.
             foreach (TableKind tableKind in Enum.GetValues(typeof(TableKind)))
             {
-                if (sourceTables.Contains(tableKind))
+                if (sourceTables.IsExisting(tableKind))
                 {
-                    targetTables.SetTable(
-                            tableKind,
-                            sourceTables.GetTable(tableKind).Clone());
-                    ((OZD)targetTables.GetTable(tableKind)).Owner =
+                    targetTables[tableKind] =
+                            sourceTables.TableOf<ITable>(tableKind).LanvemexClone();
+                    ((OZD)targetTables[tableKind]).Presenter =
                             recolorPatternElement;
                 }
             }
 
-            recolorPatternElement.SetPatternData(
-                    sourceState.SourceElement.DesignState.Presenter);
+            recolorPatternElement.Presenter =
+                    ((WMD)sourceState.ParentRegion).DesignState.Presenter;
             // The source and source id mark the element as automatically recolored from the source
             // element of the expanded state.
-            recolorPatternElement.PatternElement.Source =
+            recolorPatternElement.MetaData.Source =
                     PatternElementSource.AutomaticRecolored;
-            recolorPatternElement.PatternElement.SourceId =
-                    sourceState.SourceElement.Id;
+            recolorPatternElement.MetaData.SourceRegionId =
+                    sourceState.ParentRegion.Id;
 
             return true;
         }
