@@ -19,9 +19,12 @@ using Lanvemex.Components.Infrastructure;
 using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
 using EMD = A.EMD;
 using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
+using UHD = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
+using GMD = A.StateDataBase;
+using OZD = Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal.TableBaseKto;
+using XTD = Lanvemex.Vision.TableData;
 using TMD = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
 using VQD = Lanvemex.Vision.Data.PatternData.PatternElement;
-using XTD = Lanvemex.Vision.TableData;
 
 namespace Lanvemex.Components.AR.Pattern.State
 {
@@ -188,14 +191,14 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The configuration is cloned so that changes in this region do not reach the
                 // pattern's shared configuration. Without pattern data the field stays null, yet
                 // Load calls configuration.Load without a check.
-                configuration = (UHD)pattern.Presenter.Configuration.LanvemexClone();
+                configuration = (UHD)((UHD)pattern.Presenter.Configuration).Clone();
                 // Registering this region as presenter lets the cloned configuration reach the
                 // region it belongs to.
-                configuration.RegisterPresenter(this);
+                configuration.Presenter = this;
             }
             else
             {
-                Logger.Error(MagicValues.Magic217318);
+                Trace.TraceError(MagicValues.Magic217318);
             }
         }
 
@@ -297,8 +300,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                         return;
                     case DesignRegionDataProperties.KnittingTechnology:
                         KnittingTechnology = undo
-                                ? ((IDataTaskRef<KnittingTechnology>)dataTaskRef).OldValue
-                                : ((IDataTaskRef<KnittingTechnology>)dataTaskRef).NewValue;
+                                ? ((IDataTaskRef<Data.PatternData.KnittingTechnology>)dataTaskRef).OldValue
+                                : ((IDataTaskRef<Data.PatternData.KnittingTechnology>)dataTaskRef).NewValue;
                         return;
                     case DesignRegionDataProperties.CountOfPiecesToKnit:
                         CountOfPiecesToKnit = undo
@@ -389,7 +392,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             // Only schema version 3 is written. Version 0 means the region is not stored at all,
             // and any other version throws.
-            var version = schema.GetSchemaVersion(UOV.DesignRegion);
+            var version = schema.GetVersion(global::A.UOV.DesignRegion);
             switch (version)
             {
                 case 0:
@@ -430,7 +433,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         targetNode.SetAttributeValue(MagicValues.Magic187172, shapeSizeId);
                     }
 
-                    if (knittingTechnology != default(KnittingTechnology))
+                    if (knittingTechnology != default(Data.PatternData.KnittingTechnology))
                     {
                         targetNode.SetAttributeValue(MagicValues.Magic187177, knittingTechnology);
                     }
@@ -524,15 +527,15 @@ namespace Lanvemex.Components.AR.Pattern.State
                     technicState?.Save(
                             schema,
                             DesignState.Presenter.WorkingDirectory);
-                    if (Security.HasRight(SecurityRights.Developer))
+                    if (AccessSecurity.IsRightGranted(SecurityRights.Developer))
                     {
                         GetExpandedState()?.Save(
                                 schema,
                                 DesignState.Presenter.WorkingDirectory);
                     }
 
-                    // The region base writes its own attributes before the version attribute is
-                    // set.
+                    // SaveAttributes writes further content, defined elsewhere in the class, before the
+                    // version attribute is set.
                     SaveAttributes(targetNode, version);
                     // The version attribute is set only when there is content. Child elements
                     // alone still produce a null result, because only attributes decide the return
@@ -566,7 +569,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             XElement node)
         {
             // A node with no schema version is treated as empty and counts as loaded.
-            var version = node.ReadSchemaVersion(null);
+            var version = Lanvemex.Vision.ControlDataVersionExtensions.ReadVersion(node, (Enum)null);
             if (!version.HasValue)
             {
                 return true;
@@ -582,8 +585,8 @@ namespace Lanvemex.Components.AR.Pattern.State
                 {
                     foreach (var attribute in node.Attributes())
                     {
-                        // This attribute name is left out of the unknown-name warning; the region
-                        // base reads its own attributes (LoadAttribute).
+                        // This attribute name is left out of the unknown-name warning; LoadAttribute reads
+                        // further attributes defined elsewhere in the class.
                         if (attribute.Name.LocalName != MagicValues.Magic187142
                             && !LoadAttribute(attribute, version.Value))
                         {
@@ -643,7 +646,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                                 {
                                     // A parse failure is reported as non-fatal and loading goes
                                     // on; the field keeps whatever TryParse wrote to it.
-                                    if (!Guid.TryParse(attribute.Value, out ctf))
+                                    if (!Guid.TryParse(attribute.Value, out id))
                                     {
                                         node.Name.LocalName.ReportError(
                                                 MagicValues.Magic216948,
@@ -735,7 +738,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     {
                         technicState = new HCJ
                         {
-                            Region = this,
+                            ParentRegion = this,
                             UP = DesignState.Presenter
                         };
                         technicState.Load(workingDirectory);
@@ -918,9 +921,9 @@ namespace Lanvemex.Components.AR.Pattern.State
                         }
                         else if (localName == MagicValues.Magic187077)
                         {
-                            // Each yarn consumption is built with ctc, a field defined elsewhere
-                            // in the class.
-                            var consumption = new ZPD(ctc);
+                            // Each yarn consumption is built with the region's state, the field
+                            // the region base declares first.
+                            var consumption = new Lanvemex.Vision.Atom.YarnConsumption(linkedState);
                             if (!consumption.Load(element))
                             {
                                 return false;
@@ -962,7 +965,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     {
                         technicState = new HCJ
                         {
-                            Region = this,
+                            ParentRegion = this,
                             UP = DesignState.Presenter
                         };
                         technicState.Load(workingDirectory);
@@ -982,7 +985,7 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                     loadedExpandedState = new EMD
                     {
-                        Region = this,
+                        ParentRegion = this,
                         UP = DesignState.Presenter
                     };
                     // expandedState is only a weak reference, so loadedExpandedState keeps a
@@ -1278,40 +1281,39 @@ namespace Lanvemex.Components.AR.Pattern.State
             // The recolor is built from the expanded state; with no expanded state (never made or
             // already collected) nothing changes and false is returned.
             recolorPatternElement = new VQD();
-            recolorPatternElement.Resize(
-                    sourceState.ColumnCount,
-                    sourceState.RowCount);
+            recolorPatternElement.CreatePatternElement(
+                    sourceState.NrOfNeedles,
+                    sourceState.NrOfRows);
             // After the copy, the state data's owner is pointed at the recolor element, so it does
             // not refer back to the expanded state.
-            sourceState.CopyTo(
+            sourceState.CopyContent(
                     recolorPatternElement.StateData,
                     true);
             ((GMD)recolorPatternElement.StateData).UP = recolorPatternElement;
 
-            var sourceTables = sourceState.Tables;
+            var sourceTables = sourceState.FindTableData();
             var targetTables = (XTD)recolorPatternElement.Tables;
             // Every table kind in the source is cloned and given the recolor element as owner;
             // table kinds the source lacks are left out.
             foreach (TableKind tableKind in Enum.GetValues(typeof(TableKind)))
             {
-                if (sourceTables.Contains(tableKind))
+                if (sourceTables.IsExisting(tableKind))
                 {
-                    targetTables.SetTable(
-                            tableKind,
-                            sourceTables.GetTable(tableKind).Clone());
-                    ((OZD)targetTables.GetTable(tableKind)).Owner =
+                    targetTables[tableKind] =
+                            sourceTables.TableOf<ITable>(tableKind).LanvemexClone();
+                    ((OZD)targetTables[tableKind]).Presenter =
                             recolorPatternElement;
                 }
             }
 
-            recolorPatternElement.SetPatternData(
-                    sourceState.SourceElement.DesignState.Presenter);
+            recolorPatternElement.Presenter =
+                    ((WMD)sourceState.ParentRegion).DesignState.Presenter;
             // The source and source id mark the element as automatically recolored from the source
             // element of the expanded state.
-            recolorPatternElement.PatternElement.Source =
+            recolorPatternElement.MetaData.Source =
                     PatternElementSource.AutomaticRecolored;
-            recolorPatternElement.PatternElement.SourceId =
-                    sourceState.SourceElement.Id;
+            recolorPatternElement.MetaData.SourceRegionId =
+                    sourceState.ParentRegion.Id;
 
             return true;
         }
@@ -1356,7 +1358,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             technicState = new HCJ
             {
-                Region = this,
+                ParentRegion = this,
                 UP = DesignState.Presenter
             };
             // int.MaxValue is the "not given" marker: the column count then comes from the needle
@@ -1364,16 +1366,16 @@ namespace Lanvemex.Components.AR.Pattern.State
             if (columnCount == int.MaxValue)
             {
                 columnCount =
-                        technicState.DesignStatePresenter.MachineData
-                                .NeedleBed.ColumnCount;
+                        technicState.FindMachineData().Attrib
+                                .NeedleBed.Count;
             }
 
             // GetExpandedState() is dereferenced without a null check, so an expanded state must
             // exist, and still be strongly referenced, before a technic state is created; its row
             // count fixes the technic state's row count.
-            technicState.Initialize(
+            technicState.CreateStateData(
                     columnCount,
-                    GetExpandedState().RowCount);
+                    GetExpandedState().NrOfRows);
             RaiseChanged(DesignRegionDataProperties.TechnicState);
             return technicState;
         }
@@ -1393,12 +1395,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             // CreateTechnicState. The copy is not stored in this region.
             var copy = new HCJ
             {
-                Region = this
+                ParentRegion = this
             };
-            copy.Initialize(
-                    technicState.ColumnCount,
-                    technicState.RowCount);
-            technicState.CopyTo(copy, false);
+            copy.CreateStateData(
+                    technicState.NrOfNeedles,
+                    technicState.NrOfRows);
+            technicState.CopyContent(copy, false);
             return copy;
         }
 
@@ -1440,7 +1442,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             var expandedStateData = new EMD
             {
-                Region = this,
+                ParentRegion = this,
                 UP = DesignState.Presenter
             };
             // Only a weak reference is stored here, unlike on load, so the state created here
@@ -1454,8 +1456,8 @@ namespace Lanvemex.Components.AR.Pattern.State
             expandedStateData.Settings.FrontNeedleAction = NeedleActionId.None;
             expandedStateData.Settings.RearNeedleAction = NeedleActionId.None;
             expandedStateData.Settings.Colors = ColorTable.CreateDefault();
-            expandedStateData.Initialize(
-                    DesignState.ColumnCount,
+            expandedStateData.CreateStateData(
+                    DesignState.NrOfNeedles,
                     rowCount);
             RaiseChanged(DesignRegionDataProperties.ExpandedState);
             return expandedStateData;
@@ -1477,12 +1479,12 @@ namespace Lanvemex.Components.AR.Pattern.State
             // A new, detached copy is returned; the region's own expanded state is not replaced.
             var expandedStateData = new EMD
             {
-                Region = this
+                ParentRegion = this
             };
-            expandedStateData.Initialize(
-                    GetExpandedState().ColumnCount,
-                    GetExpandedState().RowCount);
-            GetExpandedState().CopyTo(expandedStateData, false);
+            expandedStateData.CreateStateData(
+                    GetExpandedState().NrOfNeedles,
+                    GetExpandedState().NrOfRows);
+            GetExpandedState().CopyContent(expandedStateData, false);
             return expandedStateData;
         }
 
@@ -1561,11 +1563,11 @@ namespace Lanvemex.Components.AR.Pattern.State
             // The shape size is the first one holding a single shape with this key. When none
             // matches, ShapeSizeId stays as it was.
             var shapeSize =
-                    DesignState.ShapePresenter.ShapeSizeData.ShapeSizes
+                    DesignState.Presenter.Shapes.ShapeSizes
                             .FirstOrDefault(
                                     s => s.SingleShapes
                                                  .FirstOrDefault(
-                                                         f => f.SingleShapeData.ShapeKey.Key
+                                                         f => f.MetaData.Key.Key
                                                               == singleShapeKey.Key)
                                          != null);
             if (shapeSize != null)
@@ -1583,12 +1585,12 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             if (EventAggregator.HasHandlers)
             {
-                var transactionTask = FOV.Instance.CurrentTask;
+                var transactionTask = TransactionManager.Instance.Current;
                 // Outside a running transaction the message carries the default TransactionId.
                 var transactionId =
-                        transactionTask == null || !transactionTask.IsRunning
+                        transactionTask == null || !transactionTask.IsOpened
                                 ? default(TransactionId)
-                                : transactionTask.Id;
+                                : transactionTask.TransactionId;
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
@@ -1635,11 +1637,11 @@ namespace Lanvemex.Components.AR.Pattern.State
                             needle,
                             row);
             var shapeSize =
-                    DesignState.ShapePresenter.ShapeSizeData.ShapeSizes
+                    DesignState.Presenter.Shapes.ShapeSizes
                             .FirstOrDefault(
                                     s => s.SingleShapes
                                                  .FirstOrDefault(
-                                                         f => f.SingleShapeData.ShapeKey.Key
+                                                         f => f.MetaData.Key.Key
                                                               == singleShapeKey.Key)
                                          != null);
             if (shapeSize != null)
@@ -1658,11 +1660,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             if (EventAggregator.HasHandlers)
             {
-                var transactionTask = FOV.Instance.CurrentTask;
+                var transactionTask = TransactionManager.Instance.Current;
                 var transactionId =
-                        transactionTask == null || !transactionTask.IsRunning
+                        transactionTask == null || !transactionTask.IsOpened
                                 ? default(TransactionId)
-                                : transactionTask.Id;
+                                : transactionTask.TransactionId;
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
@@ -1704,11 +1706,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
                 if (EventAggregator.HasHandlers)
                 {
-                    var transactionTask = FOV.Instance.CurrentTask;
+                    var transactionTask = TransactionManager.Instance.Current;
                     var transactionId =
-                            transactionTask == null || !transactionTask.IsRunning
+                            transactionTask == null || !transactionTask.IsOpened
                                     ? default(TransactionId)
-                                    : transactionTask.Id;
+                                    : transactionTask.TransactionId;
                     EventAggregator.Publish(
                             new FloatingShapeChangedMessage(
                                     floatingFormItem,
@@ -1741,11 +1743,11 @@ namespace Lanvemex.Components.AR.Pattern.State
         private void AddFloatingShapeItem(CMD floatingFormItem)
         {
             var shapeSize =
-                    DesignState.ShapePresenter.ShapeSizeData.ShapeSizes
+                    DesignState.Presenter.Shapes.ShapeSizes
                             .FirstOrDefault(
                                     s => s.SingleShapes
                                                  .FirstOrDefault(
-                                                         f => f.SingleShapeData.ShapeKey.Key
+                                                         f => f.MetaData.Key.Key
                                                               == floatingFormItem.SingleShapeKey.Key)
                                          != null);
             if (shapeSize != null)
@@ -1762,11 +1764,11 @@ namespace Lanvemex.Components.AR.Pattern.State
 
             if (EventAggregator.HasHandlers)
             {
-                var transactionTask = FOV.Instance.CurrentTask;
+                var transactionTask = TransactionManager.Instance.Current;
                 var transactionId =
-                        transactionTask == null || !transactionTask.IsRunning
+                        transactionTask == null || !transactionTask.IsOpened
                                 ? default(TransactionId)
-                                : transactionTask.Id;
+                                : transactionTask.TransactionId;
                 EventAggregator.Publish(
                         new FloatingShapeChangedMessage(
                                 floatingFormItem,
@@ -1809,7 +1811,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // relative to that directory.
             var sintralFileName = string.Empty;
             var machineTypeKey =
-                    DesignState.PresenterPresenter.MachineData.MachineType.Key;
+                    DesignState.Presenter.MachineData.MachineType.Key;
             switch (scope)
             {
                 case SintralScope.Technic:
@@ -2056,7 +2058,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                 // The setup file sits beside the program file and its name is derived by replacing
                 // part of the program file name; Legacy machines use a different replacement than
                 // the others.
-                if (DesignState.PresenterPresenter.MachineData.Model.Family
+                if (DesignState.Presenter.MachineData.Model.Family
                     == MachineFamily.Legacy)
                 {
                     File.Copy(
@@ -2249,10 +2251,10 @@ namespace Lanvemex.Components.AR.Pattern.State
             // the pattern. Floating shapes, recolor, yarn consumption, the Sintral flags and the
             // machine states are not copied.
             var klon = new WMD((TMD)DesignState);
-            klon.ctd = ctd;
-            klon.cte = cte;
-            klon.ctf = ctf;
-            klon.ctg = ctg;
+            klon.startRowId = startRowId;
+            klon.endRowId = endRowId;
+            klon.id = id;
+            klon.index = index;
             klon.name = name;
             klon.isVisible = isVisible;
             klon.description = description;
@@ -2294,7 +2296,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         {
             get
             {
-                return (IDesignStateData)Owner;
+                return (IDesignStateData)linkedState;
             }
         }
 
