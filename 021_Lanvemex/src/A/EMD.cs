@@ -62,26 +62,7 @@ namespace A
             return DYT.J(LYT.J(OHB.WH(this)));
         }
 
-        /// <summary>
-        /// The expanded state in its own file in the working directory, as the design region saves and
-        /// loads it: the file is named by the region's id between the expanded state's prefix and the
-        /// state file suffix, the names the region looks the file up by.
-        /// </summary>
-        public void Save(IStorageSchema schema, string workingDirectory)
-        {
-            XElement node = Save(schema, new XElement(StateKind.ToString()));
-            node?.Save(StateFileName(workingDirectory));
-        }
-
-        /// <summary>
-        /// Loads the expanded state from its own file in the working directory (see Save).
-        /// </summary>
-        public bool Load(string workingDirectory)
-        {
-            return Load(XElement.Load(StateFileName(workingDirectory)));
-        }
-
-        private string StateFileName(string workingDirectory)
+        protected override string StateFileName(string workingDirectory)
         {
             return string.Concat(
                     workingDirectory,

@@ -137,6 +137,33 @@ namespace A
         public PatternMode PatternMode { get; set; }
 
         /// <summary>
+        /// The state in its own file in the working directory, as the design region saves and loads its
+        /// technic and expanded states: the file is named by <see cref="StateFileName"/>.
+        /// </summary>
+        public void Save(IStorageSchema schema, string workingDirectory)
+        {
+            XElement node = Save(schema, new XElement(StateKind.ToString()));
+            node?.Save(StateFileName(workingDirectory));
+        }
+
+        /// <summary>
+        /// Loads the state from its own file in the working directory (see Save).
+        /// </summary>
+        public bool Load(string workingDirectory)
+        {
+            return Load(XElement.Load(StateFileName(workingDirectory)));
+        }
+
+        /// <summary>
+        /// The name of the state's own file in the working directory: a region's technic and expanded
+        /// states give it, by the region's id between their prefix and the state file suffix.
+        /// </summary>
+        protected virtual string StateFileName(string workingDirectory)
+        {
+            return null;
+        }
+
+        /// <summary>
         /// The version of the file the state was last loaded from (FileSchema.UnknownVersion when
         /// none was, or its load failed).
         /// </summary>

@@ -321,26 +321,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             return null;
         }
 
-        /// <summary>
-        /// The technic state in its own file in the working directory, as the design region saves and
-        /// loads it: the file is named by the region's id between the technic state's prefix and the
-        /// state file suffix, the names the region looks the file up by.
-        /// </summary>
-        public void Save(IStorageSchema schema, string workingDirectory)
-        {
-            XElement node = Save(schema, new XElement(StateKind.ToString()));
-            node?.Save(StateFileName(workingDirectory));
-        }
-
-        /// <summary>
-        /// Loads the technic state from its own file in the working directory (see Save).
-        /// </summary>
-        public bool Load(string workingDirectory)
-        {
-            return Load(XElement.Load(StateFileName(workingDirectory)));
-        }
-
-        private string StateFileName(string workingDirectory)
+        protected override string StateFileName(string workingDirectory)
         {
             return string.Concat(
                     workingDirectory,
