@@ -13,6 +13,14 @@ namespace Vision.Tables
 		{
 		}
 
+		/// <summary>
+		/// An empty colour table belonging to no table set: the colours a state starts with.
+		/// </summary>
+		public static ColorTable CreateDefault()
+		{
+			return new ColorTable(null);
+		}
+
 		public override ITableItemBase CreateDefaultItem(Key16 key)
 		{
 			return new ColorTableItem

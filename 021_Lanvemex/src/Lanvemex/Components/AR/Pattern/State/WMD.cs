@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Config;
+using Lanvemex.Components.Data.PatternData.Machine;
 using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Pattern;
@@ -15,6 +16,7 @@ using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Vision.Tables;
 // The obfuscated names of the states and items a design region holds, joined to the tree's classes.
 using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
 using EMD = A.EMD;
@@ -1811,7 +1813,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             // relative to that directory.
             var sintralFileName = string.Empty;
             var machineTypeKey =
-                    DesignState.Presenter.MachineData.MachineType.Key;
+                    DesignState.Presenter.MachineData.Attrib.BaseData.TypeName;
             switch (scope)
             {
                 case SintralScope.Technic:

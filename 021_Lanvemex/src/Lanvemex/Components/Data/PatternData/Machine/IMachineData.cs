@@ -31,6 +31,10 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         IEnumerable<YarnCarrierDescription> GetYarnCarrierDescriptions(bool adjustSingleToDouble);
         IMcAttrib Attrib { get; }
         /// <summary>
+        /// The machine's model, whose family decides how a design region names its setup file.
+        /// </summary>
+        MachineModel Model { get; }
+        /// <summary>
         /// The machine's carrier type settings: the user defined carrier type and the default
         /// counts of leading and trailing zero carriers.
         /// </summary>

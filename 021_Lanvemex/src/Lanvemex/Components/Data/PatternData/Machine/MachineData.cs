@@ -50,6 +50,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 
         public MachineYcTypes YcTypes { get; } = new MachineYcTypes();
 
+        public MachineModel Model { get; } = new MachineModel();
+
         /// <summary>
         /// The fixed knitting position is the pattern's knitting setting (the machine data's
         /// presenter); one setting serves both bed kinds.
