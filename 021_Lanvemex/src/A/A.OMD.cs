@@ -303,6 +303,15 @@ internal abstract class RegionDataBase : IRegionDataBase, IDataContractRef, IDat
 		}
 	}
 
+	/// <summary>
+	/// Marks the region's state changed after a change that the region's drawing shows (a floating
+	/// form's form, place or fading), so the region is drawn anew.
+	/// </summary>
+	public void InvalidateAll()
+	{
+		SetModified();
+	}
+
 	public abstract XElement Save(IStorageSchema schema, XElement targetNode);
 
 	public abstract bool Load(XElement node);

@@ -63,5 +63,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TechnicStateData,
 		// The design state (RegionsMainData), written in its version 0 (no schema entry), the one its Save and Load write and read.
 		RegionsMainData,
+		// The floating form items of a design region (FloatingFormItem), written in their version 1, the one layout their Save and Load know.
+		FloatingFormItems,
 	}
 }

@@ -1,3 +1,6 @@
+using DesignRegionData = Lanvemex.Components.AR.Pattern.State.WMD;
+using PatternModel = Lanvemex.Vision.Data.PatternData.PatternElement;
+
 namespace Lanvemex.Components.Data.PatternData.State
 {
     using System;
@@ -6,6 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     using System.Xml.Linq;
     using Lanvemex.Components.Data.PatternData.PatternElement;
     using Lanvemex.Components.Infrastructure;
+    using static Lanvemex.Components.Data.PatternData.FileReport;
 
     internal sealed class FloatingFormItem : IFloatingFormItem, IDataContract
     {
@@ -27,8 +31,8 @@ namespace Lanvemex.Components.Data.PatternData.State
         public FloatingFormItem(DesignRegionData sourceRegion, Key16 key, PatternModel form, int columnIndex, int rowIndex)
             : this(sourceRegion, key, form)
         {
-            this.ColumnOfAnchor = sourceRegion.GetColumns().ElementAt(columnIndex);
-            this.RowOfAnchor = sourceRegion.GetRows().ElementAt(rowIndex);
+            this.ColumnOfAnchor = sourceRegion.SourceState.Columns.ElementAt(columnIndex);
+            this.RowOfAnchor = sourceRegion.SourceState.GetRowsOfRegion(this.sourceRegion).ElementAt(rowIndex);
         }
 
         /// <summary>
@@ -38,6 +42,14 @@ namespace Lanvemex.Components.Data.PatternData.State
         public FloatingFormItem(DesignRegionData sourceRegion)
         {
             this.sourceRegion = sourceRegion;
+        }
+
+        /// <summary>
+        /// The form as the pattern element it is, for the region that attaches it to its pattern.
+        /// </summary>
+        public PatternModel ShapePatternElement
+        {
+            get { return this.form; }
         }
 
         public IDesignRegionData SourceRegion
@@ -63,11 +75,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                     // The change message carries the current transaction id only while a
                     // transaction is actually open; otherwise it carries TransactionId.None. The
                     // redraw below happens even when messages are switched off.
-                    if (EventAggregator.PublishChangeMessages)
+                    if (EventAggregator.HasHandlers)
                     {
-                        var transaction = TransactionManager.Instance.CurrentTransactionTask;
-                        var transactionId = transaction != null && transaction.IsTransaction ? transaction.TransactionId : TransactionId.None;
-                        EventAggregator.Publish(new FloatingShapeChangedMessage(this, FloatingShapeChangedMessage.ChangeKind.Form, transactionId));
+                        var transaction = TransactionManager.Instance.Current;
+                        var transactionId = transaction != null && transaction.IsOpened ? transaction.TransactionId : TransactionId.None;
+                        EventAggregator.Publish(new FloatingShapeChangedMessage(this, FloatingShapeChangedMessage.ChangeKind.FloatingShapeChanged, transactionId));
                     }
 
                     this.sourceRegion.InvalidateAll();
@@ -79,12 +91,12 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Column numbers are turned into a zero-based index here, but RowIndexOfAnchor returns
             // the row number unchanged. Save and Load depend on this exact pairing.
-            get { return this.ColumnOfAnchor.Number - 1; }
+            get { return this.ColumnOfAnchor.ColumnNumber - 1; }
         }
 
         public int RowIndexOfAnchor
         {
-            get { return this.RowOfAnchor.Number; }
+            get { return this.RowOfAnchor.RowNumber; }
         }
 
         public IColumnData ColumnOfAnchor { get; private set; }
@@ -99,11 +111,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             this.RowOfAnchor = row;
             this.ColumnOfAnchor = column;
-            if (EventAggregator.PublishChangeMessages)
+            if (EventAggregator.HasHandlers)
             {
-                var transaction = TransactionManager.Instance.CurrentTransactionTask;
-                var transactionId = transaction != null && transaction.IsTransaction ? transaction.TransactionId : TransactionId.None;
-                EventAggregator.Publish(new FloatingShapeChangedMessage(this, FloatingShapeChangedMessage.ChangeKind.Location, transactionId));
+                var transaction = TransactionManager.Instance.Current;
+                var transactionId = transaction != null && transaction.IsOpened ? transaction.TransactionId : TransactionId.None;
+                EventAggregator.Publish(new FloatingShapeChangedMessage(this, FloatingShapeChangedMessage.ChangeKind.PositionChanged, transactionId));
             }
 
             this.sourceRegion.InvalidateAll();
@@ -115,8 +127,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // The anchor is moved back by the form's own left-bottom offset. For example,
                 // anchor column index 10 with Span.LeftBottom.X of 3 gives x = 7.
-                var x = this.ColumnIndexOfAnchor - this.Form.Span.LeftBottom.X;
-                var y = this.RowIndexOfAnchor - this.Form.Span.LeftBottom.Y;
+                var x = this.ColumnIndexOfAnchor - this.Form.FormInfoCenter.FixPoint.X;
+                var y = this.RowIndexOfAnchor - this.Form.FormInfoCenter.FixPoint.Y;
                 return new Position<int>(x, y);
             }
         }
@@ -127,7 +139,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             {
                 // Only the first span of the first row is measured, and it is measured for size
                 // calculation. An empty form makes First throw.
-                var rowSpan = this.Form.GetRows().First().Spans(ForSizeCalculation: true).First();
+                var rowSpan = this.Form.StateData.Rows.First().GetInsideShapeSpans().First();
                 // Integer division rounds down, so a span count of 7 gives 3 and a count of 8
                 // gives 4.
                 return rowSpan.Count / 2;
@@ -145,11 +157,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                 if (this.fadeoutAtBorder != value)
                 {
                     this.fadeoutAtBorder = value;
-                    if (EventAggregator.PublishChangeMessages)
+                    if (EventAggregator.HasHandlers)
                     {
-                        var transaction = TransactionManager.Instance.CurrentTransactionTask;
-                        var transactionId = transaction != null && transaction.IsTransaction ? transaction.TransactionId : TransactionId.None;
-                        EventAggregator.Publish(new FloatingShapeChangedMessage(this, FloatingShapeChangedMessage.ChangeKind.FadeoutAtBorder, transactionId));
+                        var transaction = TransactionManager.Instance.Current;
+                        var transactionId = transaction != null && transaction.IsOpened ? transaction.TransactionId : TransactionId.None;
+                        EventAggregator.Publish(new FloatingShapeChangedMessage(this, FloatingShapeChangedMessage.ChangeKind.RasteringChanged, transactionId));
                     }
 
                     this.sourceRegion.InvalidateAll();
@@ -164,31 +176,31 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            var currentVersion = schema.ProvideFileSchemaRevision(StorageSchemaType.FloatingFormItems);
+            var currentVersion = schema.GetVersion(StorageComponent.FloatingFormItems);
             if (currentVersion != 0)
             {
-                targetNode.SetAttribute(FloatingElementNames.v, currentVersion);
+                targetNode.SetAttributeValue(FloatingElementNames.v, currentVersion);
                 // Only revision 1 has a layout. Any other nonzero revision is reported as a fault
                 // and the thrown result stops the save.
                 if (currentVersion == 1)
                 {
-                    targetNode.SetAttribute(FloatingElementNames.s0, this.SingleShapeKey);
+                    targetNode.SetAttributeValue(FloatingElementNames.s0, this.SingleShapeKey);
                     // The column is stored as ColumnIndexOfAnchor (Number minus one), while the
                     // row is stored as RowIndexOfAnchor (Number itself). Load passes both values
                     // straight to ElementAt, so the two conversions must stay paired with the ones
                     // in these getters.
-                    targetNode.SetAttribute(FloatingElementNames.s1, this.ColumnIndexOfAnchor);
-                    targetNode.SetAttribute(FloatingElementNames.s2, this.RowIndexOfAnchor);
-                    targetNode.SetAttribute(FloatingElementNames.s3, this.fadeoutAtBorder);
+                    targetNode.SetAttributeValue(FloatingElementNames.s1, this.ColumnIndexOfAnchor);
+                    targetNode.SetAttributeValue(FloatingElementNames.s2, this.RowIndexOfAnchor);
+                    targetNode.SetAttributeValue(FloatingElementNames.s3, this.fadeoutAtBorder);
                     // A null Form writes no child node, and Load then leaves Form untouched.
                     if (this.Form != null)
                     {
-                        targetNode.Add(Design.StorageStructureExporter.Export(this.Form, schema, new XElement(FloatingElementNames.n0.ToString())));
+                        targetNode.Add(this.Form.Save(schema, new XElement(FloatingElementNames.n0.ToString())));
                     }
                 }
                 else
                 {
-                    throw DialogModule.Current.ReportFault(new FaultLocation(this), Properties.Resources.ID_E_UNEXPECTED_REVISION_NUMBER, currentVersion);
+                    throw new NotSupportedException(string.Format("Key = {0}, Version = {1}.", GetType().Name, currentVersion));
                 }
 
                 return targetNode;
@@ -201,7 +213,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             // Without a readable "v" attribute the node is rejected outright, and nothing on this
             // item is changed.
-            var nullableVersion = node.QueryInt(FloatingElementNames.v);
+            var nullableVersion = node.GetXAttribute<int>(FloatingElementNames.v);
             if (!nullableVersion.HasValue)
             {
                 return false;
@@ -216,11 +228,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                     foreach (var attr in node.Attributes())
                     {
                         FloatingElementNames currentAttribute;
-                        if (!Enum.TryParse(attr.Name.TranslatedName(), out currentAttribute))
+                        if (!Enum.TryParse(attr.Name.LocalName, out currentAttribute))
                         {
-                            DialogModule.Current.ParsingSmellsWrong(
-                                new FaultLocation(node.TranslatedName(), attr.Name.TranslatedName()),
-                                DialoguingFormat.SuggestSetApi());
+                            node.Name.LocalName.ReportWarning(attr.Name.LocalName, WarningType.AttributeNameUnknown);
                         }
                         else
                         {
@@ -230,9 +240,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     break;
                                 case FloatingElementNames.s0:
                                     Key16 parsedKey;
-                                    if (!attr.QueryKey(out parsedKey))
+                                    if (!Key16.TryParse(attr.Value, out parsedKey))
                                     {
-                                        DialogModule.Current.ParsingSmellsWrong(new FaultLocation(node.TranslatedName(), currentAttribute), DialoguingFormat.SuggestSetApi());
+                                        node.Name.LocalName.ReportWarning(currentAttribute.ToString(), WarningType.InvalidAttributeValue);
                                     }
                                     else
                                     {
@@ -242,28 +252,28 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     break;
                                 case FloatingElementNames.s1:
                                     var columnIndex = default(int);
-                                    if (!attr.QueryInt(out columnIndex))
+                                    if (!int.TryParse(attr.Value, out columnIndex))
                                     {
-                                        DialogModule.Current.ParsingSmellsWrong(new FaultLocation(node.TranslatedName(), currentAttribute), DialoguingFormat.SuggestSetApi());
+                                        node.Name.LocalName.ReportWarning(currentAttribute.ToString(), WarningType.InvalidAttributeValue);
                                     }
                                     else
                                     {
                                         // ElementAt throws when the stored index is outside the
                                         // region's current columns. The anchor is assigned without
                                         // a change message or a redraw.
-                                        this.ColumnOfAnchor = this.sourceRegion.GetColumns().ElementAt(columnIndex);
+                                        this.ColumnOfAnchor = this.sourceRegion.SourceState.Columns.ElementAt(columnIndex);
                                     }
 
                                     break;
                                 case FloatingElementNames.s2:
                                     var rowIndex = default(int);
-                                    if (!attr.QueryInt(out rowIndex))
+                                    if (!int.TryParse(attr.Value, out rowIndex))
                                     {
-                                        DialogModule.Current.ParsingSmellsWrong(new FaultLocation(node.TranslatedName(), currentAttribute), DialoguingFormat.SuggestSetApi());
+                                        node.Name.LocalName.ReportWarning(currentAttribute.ToString(), WarningType.InvalidAttributeValue);
                                     }
                                     else
                                     {
-                                        this.RowOfAnchor = this.sourceRegion.GetRows().ElementAt(rowIndex);
+                                        this.RowOfAnchor = this.sourceRegion.SourceState.GetRowsOfRegion(this.sourceRegion).ElementAt(rowIndex);
                                     }
 
                                     break;
@@ -271,18 +281,14 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     // The field is written directly, so no change message is sent
                                     // and the region is not redrawn. This differs from the
                                     // property setter.
-                                    if (!attr.QueryBool(out this.fadeoutAtBorder))
+                                    if (!bool.TryParse(attr.Value, out this.fadeoutAtBorder))
                                     {
-                                        DialogModule.Current.ParsingSmellsWrong(new FaultLocation(node.TranslatedName(), currentAttribute), DialoguingFormat.SuggestSetApi());
+                                        node.Name.LocalName.ReportWarning(currentAttribute.ToString(), WarningType.InvalidAttributeValue);
                                     }
 
                                     break;
                                 default:
-                                    DialogModule.Current.Workflow(
-                                        new FaultLocation(node.TranslatedName(), currentAttribute),
-                                        WarningReport.Add("The attribute is ignored.")
-                                            .BuildMessage(),
-                                        checkForDuplicates: false);
+                                    node.Name.LocalName.ReportWarning(currentAttribute.ToString(), WarningType.IgnoredAttribute);
                                     break;
                             }
                         }
@@ -291,11 +297,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                     foreach (var currentChild in node.Elements())
                     {
                         FloatingElementNames currentNodeName;
-                        if (!Enum.TryParse(currentChild.TranslatedName(), out currentNodeName))
+                        if (!Enum.TryParse(currentChild.Name.LocalName, out currentNodeName))
                         {
-                            DialogModule.Current.ParsingSmellsWrong(
-                                new FaultLocation(node.TranslatedName(), currentChild.TranslatedName()),
-                                DialoguingFormat.SuggestSetApi());
+                            node.Name.LocalName.ReportWarning(currentChild.Name.LocalName, WarningType.NodeNameUnknown);
                         }
                         else if (currentNodeName == FloatingElementNames.n0)
                         {
@@ -303,7 +307,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                             // Form change is announced and the region is redrawn before the import
                             // fills the new model.
                             this.Form = new PatternModel();
-                            if (!Design.XmlStructureImporter.Import(this.Form, currentChild))
+                            if (!this.Form.Load(currentChild))
                             {
                                 // A failed import returns false, but any attributes and the new
                                 // empty Form already applied stay on the item.
@@ -312,11 +316,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                         }
                         else
                         {
-                            DialogModule.Current.Workflow(
-                                new FaultLocation(node.TranslatedName(), currentNodeName.ToString()),
-                                WarningReport.Add("This contained node is ignored.")
-                                    .BuildMessage(),
-                                checkForDuplicates: false);
+                            node.Name.LocalName.ReportWarning(currentNodeName.ToString(), WarningType.IgnoredElement);
                         }
                     }
 
@@ -324,11 +324,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                 default:
                     // An unknown revision only raises a warning, and Load still returns true with
                     // nothing read.
-                    DialogModule.Current.Warning(
-                        new FaultLocation(node.TranslatedName(), nullableVersion.Value.ToString()),
-                        WarningReport.Add("The file revision is not known.")
-                            .BuildMessage(),
-                        checkForDuplicates: false);
+                    node.Name.LocalName.ReportWarning(nullableVersion.Value.ToString(), WarningType.ReadingUnknownVersionField);
                     break;
             }
 
