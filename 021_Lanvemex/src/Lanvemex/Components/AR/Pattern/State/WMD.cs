@@ -687,7 +687,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                             // Loaded floating shapes are attached to the pattern's element
                             // presenter; the "as" cast passes null if the pattern does not provide
                             // one.
-                            floatingFormItem.ShapePatternElement.SetPresenter(
+                            floatingFormItem.ShapePatternElement.Presenter = (
                                     DesignState.Presenter as IPatternElementsDataPresenter);
                             floatingShapeItems.Add(floatingFormItem);
                         }
@@ -892,7 +892,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                                 return false;
                             }
 
-                            floatingFormItem.ShapePatternElement.SetPresenter(
+                            floatingFormItem.ShapePatternElement.Presenter = (
                                     DesignState.Presenter as IPatternElementsDataPresenter);
                             floatingShapeItems.Add(floatingFormItem);
                         }
