@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
+using Lanvemex.Components.UI;
 
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
@@ -35,20 +36,20 @@ namespace Lanvemex.Components.Business {
         public bool Resize(IPatternData patternData, IDesignRegionData regionData, IPatternElementData patternElement, ref Position<int> anchorPosition) {
             bool changed = false;
             //エリアのy位置を計算(30針から始まる場合はline29)
-            int regionTop = patternData.StateData.GetRowData(regionData.GetRowTop()).Index;
+            int regionTop = patternData.StateData.GetRowByUid(regionData.AssociatedStartRowId).RowIndex;
             //エリアのy位置を計算(3針から始まる場合はline2)
-            int regionBottom = patternData.StateData.GetRowData(regionData.GetRowBottom()).Index;
+            int regionBottom = patternData.StateData.GetRowByUid(regionData.AssociatedEndRowId).RowIndex;
             //ペーストして選択する領域を求める
             int pasteCount = regionBottom - regionTop + 1;
             int row = anchorPosition.X;
-            int nadyofsetX = -patternElement.GetMovePasteLeftBottom().X;
+            int nadyofsetX = -patternElement.FormInfoCenter.FixPoint.X;
             int _x = row + nadyofsetX;
             int line = anchorPosition.Y;
-            int nadyofsety = -patternElement.GetMovePasteLeftBottom().Y;
+            int nadyofsety = -patternElement.FormInfoCenter.FixPoint.Y;
             int _y = line + nadyofsety;
             // Positive when the pasted element's top, _y plus its line count, reaches past the
             // region's last line; that many lines are inserted at the region bottom.
-            int addLine = _y + patternElement.StateData.LineCount - (regionTop + pasteCount);
+            int addLine = _y + patternElement.StateData.NrOfRows - (regionTop + pasteCount);
             // 32 -1 - (28 - 1 + 7)
             int addRight = 0;
             // A negative _y means the element starts below line 0, so that many lines go in at the
@@ -59,11 +60,11 @@ namespace Lanvemex.Components.Business {
             bool addRow = addLine > 0 || addRight > 0;
             // Index of regionData among DesignRegions; if regionData is absent this equals the
             // count and ElementAt throws.
-            int designRegionNumber = patternData.StateData.DesignRegions.TakeWhile(region => region != regionData).Count();
-            IDesignRegionData designRegionData = patternData.StateData.DesignRegions.ElementAt(designRegionNumber);
+            int designRegionNumber = patternData.DesignStateData.Regions.TakeWhile(region => region != regionData).Count();
+            IDesignRegionData designRegionData = patternData.DesignStateData.Regions.ElementAt(designRegionNumber);
             IReplaceStart replaceStartInterface = DependencyInjectionFactory.GetInstance<IReplaceStart>();
             bool isSectorChanged = false;
-            bool change = designRegionData.RegionType == DesignRegionType.Sector;
+            bool change = designRegionData.KnittingTechnology == Data.PatternData.KnittingTechnology.OneXOne;
             ushort startKind = 0;
             ushort startAttribution = 0;
             UnionKeyOrId startSpecifiedKey = new UnionKeyOrId(Guid.Empty);
@@ -73,13 +74,13 @@ namespace Lanvemex.Components.Business {
 
             // Start settings are captured only when a gauge is set, because the start element must
             // be removed before resizing and rebuilt afterwards from these saved values.
-            if (!regionData.StartData.GaugeSpecifiedId.IsUnionIdEmpty()) {
-                isSectorChanged = regionData.StartData.HasUnitedJersey;
-                startKind = regionData.StartData.StartKind;
-                startAttribution = regionData.StartData.StartAttribution;
-                startSpecifiedKey = regionData.StartData.StartSpecifiedKey;
-                gaugeKeys = regionData.StartData.GaugeKeys;
-                gaugeSpecifiedId = regionData.StartData.GaugeSpecifiedId;
+            if (!regionData.StartDataRef.StartElementKeyOrId.IsEmpty) {
+                isSectorChanged = regionData.StartDataRef.UseDoubling;
+                startKind = regionData.StartDataRef.DoublingExcessWidthLeft;
+                startAttribution = regionData.StartDataRef.DoublingExcessWidthRight;
+                startSpecifiedKey = regionData.StartDataRef.DoublingElementKeyOrId;
+                gaugeKeys = regionData.StartDataRef.StartRowRangeMarkKeys;
+                gaugeSpecifiedId = regionData.StartDataRef.StartElementKeyOrId;
                 reCreate = true;
             }
             // For a Sector region the start attribution and kind are doubled.
@@ -87,7 +88,7 @@ namespace Lanvemex.Components.Business {
             int ychair = change ? startKind * 2 : startKind;
             // Positive when the element's right edge passes the last wale; e.g. _x 10, element 20
             // wales, pattern 25 gives 5 wales to append.
-            int addxofsed = _x + patternElement.StateData.GetRowCount() - patternData.StateData.GetRowCount();
+            int addxofsed = _x + patternElement.StateData.NrOfNeedles - patternData.StateData.NrOfNeedles;
 
             if (isSectorChanged) {
                 addxofsed += xchair;
@@ -109,27 +110,27 @@ namespace Lanvemex.Components.Business {
             // Cancel leaves the pattern untouched and returns false; when no growth is needed, no
             // prompt is shown.
             if (addRow || addColumn) {
-                if (CommonDialog.ShowMessageBox(Application.Current.FindResource("DLG_TITLE_CONNECTION").ToString(), Application.Current.FindResource("DLG_WRNG_TRANSMISSION_FUNCTION_WILL_STOP").ToString(), MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.Cancel) {
+                if (LanvemexMessageBox.Show(Application.Current.FindResource("DLG_WRNG_TRANSMISSION_FUNCTION_WILL_STOP").ToString(), Application.Current.FindResource("DLG_TITLE_CONNECTION").ToString(), MessageBoxButton.OKCancel, MessageBoxImage.Information) == MessageBoxResult.Cancel) {
                     return false;
                 }
             }
             // The start element is replaced before insertion, so region row indices change and are
             // read again afterwards.
             if (reCreate) {
-                replaceStartInterface.RemoveStringDesignElement(patternData.StateData);
-                if (!designRegionData.StartData.GaugeSpecifiedId.IsUnionIdEmpty()) {
-                    FKey16 gaugeKey = designRegionData.StartData.GaugeSpecifiedId.Key;
+                replaceStartInterface.StateData = patternData.StateData;
+                if (!designRegionData.StartDataRef.StartElementKeyOrId.IsEmpty) {
+                    FKey16 gaugeKey = designRegionData.StartDataRef.StartElementKeyOrId.Key;
                     // When the gauge is given by id, its key comes from the matching knitting
                     // element; if none matches, the key stored in the id is kept.
-                    if (designRegionData.StartData.GaugeSpecifiedId.IsId) {
-                        IKnittingElementHost knittingElementHost = patternData.gKnittingElementList.FirstOrDefault(host => host.KnittingElement.GetKnittingElementId().Id == designRegionData.StartData.GaugeSpecifiedId.Id);
+                    if (designRegionData.StartDataRef.StartElementKeyOrId.IsId) {
+                        IKnittingElementHost knittingElementHost = patternData.KnittingElementHosts.FirstOrDefault(host => host.KnittingElement.MetaData.Id == designRegionData.StartDataRef.StartElementKeyOrId.Id);
                         if (knittingElementHost != null)
-                            gaugeKey = knittingElementHost.KnittingElement.GetKnittingElementId().Key;
+                            gaugeKey = knittingElementHost.KnittingElement.MetaData.Key;
                     }
-                    bool createOk = replaceStartInterface.CreateStart(gaugeKey, StartKind.Gauge, designRegionNumber);
+                    bool createOk = replaceStartInterface.RemoveStart(gaugeKey, StartKind.Start, designRegionNumber);
                 }
-                regionTop = patternData.StateData.GetRowData(regionData.GetRowTop()).Index;
-                regionBottom = patternData.StateData.GetRowData(regionData.GetRowBottom()).Index;
+                regionTop = patternData.StateData.GetRowByUid(regionData.AssociatedStartRowId).RowIndex;
+                regionBottom = patternData.StateData.GetRowByUid(regionData.AssociatedEndRowId).RowIndex;
             }
 
             IRowData[] returnDatas = null;
@@ -138,10 +139,10 @@ namespace Lanvemex.Components.Business {
                 if (addLine > 0) {
                     // Only the last InsertLines result is kept in returnDatas; when both inserts
                     // run, the rows from the bottom insert are the ones refilled.
-                    returnDatas = patternData.StateData.InsertLines(regionBottom, addLine, false, false, false);
+                    returnDatas = patternData.StateData.InsertRows(regionBottom, addLine, false, false, false);
                 }
                 if (addRight > 0) {
-                    returnDatas = patternData.StateData.InsertLines(0, addRight, false, false, false);
+                    returnDatas = patternData.StateData.InsertRows(0, addRight, false, false, false);
                     // Rows added below shift everything up, so the paste anchor moves with them.
                     anchorPosition.Y += addRight;
                 }
@@ -149,37 +150,37 @@ namespace Lanvemex.Components.Business {
             }
             if (addColumn) {
                 if (needInset > 0) {
-                    patternData.StateData.AddWales(0, needInset, false, false, false);
+                    patternData.StateData.InsertNeedles(0, needInset, false, false, false);
                     anchorPosition.X += needInset;
                 }
                 // Taken after the left insert so the right-hand wales go after the current last
                 // wale.
-                int insetIndex = patternData.StateData.GetRowCount() - 1;
+                int insetIndex = patternData.StateData.NrOfNeedles - 1;
 
                 if (addxofsed > 0) {
-                    patternData.StateData.AddWales(insetIndex, addxofsed, false, false, false);
+                    patternData.StateData.InsertNeedles(insetIndex, addxofsed, false, false, false);
                 }
                 // New wales on the left are set to Miss and those on the right to
                 // KnittingOrPosition, on front and rear beds of every row.
-                foreach (IRowData rowData in patternData.StateData.gRowList) {
-                    INeedleDataNeedleActionRw frontDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-                    INeedleDataNeedleActionRw rearDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
+                foreach (IRowData rowData in patternData.StateData.Rows) {
+                    INeedleDataNeedleActionRw frontDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                    INeedleDataNeedleActionRw rearDataNeedleArray = (rowData as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 
                     if (needInset > 0) {
-                        frontDataNeedleArray.Fill(0, needInset, NeedleActionId.Miss);
-                        rearDataNeedleArray.Fill(0, needInset, NeedleActionId.Miss);
+                        frontDataNeedleArray.Fill(0, needInset, NeedleActionId.Not);
+                        rearDataNeedleArray.Fill(0, needInset, NeedleActionId.Not);
                     }
                     if (addxofsed > 0) {
-                        frontDataNeedleArray.Fill(insetIndex + 1, addxofsed, NeedleActionId.KnittingOrPosition);
-                        rearDataNeedleArray.Fill(insetIndex + 1, addxofsed, NeedleActionId.KnittingOrPosition);
+                        frontDataNeedleArray.Fill(insetIndex + 1, addxofsed, NeedleActionId.Knitting);
+                        rearDataNeedleArray.Fill(insetIndex + 1, addxofsed, NeedleActionId.Knitting);
                     }
-                    rowData.SetOrCreate(NeedleDataKind.NeedleActionFront, frontDataNeedleArray);
-                    rowData.SetOrCreate(NeedleDataKind.NeedleActionRear, rearDataNeedleArray);
+                    rowData.Set(NeedleDataKind.NeedleActionsFront, frontDataNeedleArray);
+                    rowData.Set(NeedleDataKind.NeedleActionsRear, rearDataNeedleArray);
                 }
                 changed = true;
             }
             if (changed) {
-                IRowData topRegionRow = patternData.StateData.GetRowDataFromNeedleIndex(regionTop);
+                IRowData topRegionRow = patternData.StateData.GetRowByIndex(regionTop);
                 NeedleActionId actionId;
                 NeedleActionId actionIdRear;
                 Key16 colorIndex;
@@ -189,14 +190,14 @@ namespace Lanvemex.Components.Business {
                 // Every second row from regionTop is refilled; rows in between are left as they
                 // are.
                 for (int i = regionTop; i <= regionBottom; i += 2) {
-                    IRowData checkRow = patternData.StateData.GetRowDataFromNeedleIndex(i);
+                    IRowData checkRow = patternData.StateData.GetRowByIndex(i);
 
-                    FillAction(patternData.StateData, checkRow, colorIndex, false, regionData.RegionType == DesignRegionType.Sector);
+                    FillAction(patternData.StateData, checkRow, colorIndex, false, regionData.KnittingTechnology == Data.PatternData.KnittingTechnology.OneXOne);
                 }
                 if (returnDatas != null) {
                     if (returnDatas.Any()) {
                         foreach (var item in returnDatas) {
-                            FillAction(patternData.StateData, item, colorIndex, false, regionData.RegionType == DesignRegionType.Sector);
+                            FillAction(patternData.StateData, item, colorIndex, false, regionData.KnittingTechnology == Data.PatternData.KnittingTechnology.OneXOne);
                         }
                     }
                 }
@@ -204,19 +205,19 @@ namespace Lanvemex.Components.Business {
             // The start element is removed again and rebuilt from the saved settings, so it spans
             // the resized region.
             if (reCreate) {
-                replaceStartInterface.RemoveStringDesignElement(patternData.StateData);
-                replaceStartInterface.GaugeSpecifiedId = gaugeSpecifiedId;
-                replaceStartInterface.GaugeKeys = gaugeKeys;
-                replaceStartInterface.Kind = StartKind.Gauge;
-                replaceStartInterface.DesignRegionNumber = designRegionNumber;
-                replaceStartInterface.IsReplace = false;
-                replaceStartInterface.HasUnitedJersey = isSectorChanged;
+                replaceStartInterface.StateData = patternData.StateData;
+                replaceStartInterface.StartKeyOrId = gaugeSpecifiedId;
+                replaceStartInterface.InsertKeys = gaugeKeys;
+                replaceStartInterface.Kind = StartKind.Start;
+                replaceStartInterface.RegionIndex = designRegionNumber;
+                replaceStartInterface.DoReplace = false;
+                replaceStartInterface.UseDoubling = isSectorChanged;
                 if (isSectorChanged) {
-                    replaceStartInterface.StartKind = startKind;
-                    replaceStartInterface.StartAttribution = startAttribution;
-                    replaceStartInterface.StartSpecifiedKey = startSpecifiedKey;
+                    replaceStartInterface.DoublingExceedsLeft = startKind;
+                    replaceStartInterface.DoublingExceedsRight = startAttribution;
+                    replaceStartInterface.DoublingKeId = startSpecifiedKey;
                 }
-                replaceStartInterface.CreateStartKeyElement();
+                replaceStartInterface.InsertStart();
             }
             patternData.StateData.OnPatternChanged();
             // Returns true even when nothing had to grow; false means only that the user
@@ -230,16 +231,16 @@ namespace Lanvemex.Components.Business {
         /// front bed, and the rear is always Transfer.
         /// </summary>
         private void FillAction(IStateDataBase stateData, IRowData checkRow, Key16 colorIndex, bool isChange, bool isSector) {
-            INeedleDataColorIndexRw frontColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).ToRw();
-            INeedleDataColorIndexRw rearColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).ToRw();
-            INeedleDataNeedleActionRw frontDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-            INeedleDataNeedleActionRw rearDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
+            INeedleDataColorIndexRw frontColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+            INeedleDataColorIndexRw rearColorIndex = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
+            INeedleDataNeedleActionRw frontDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+            INeedleDataNeedleActionRw rearDataNeedleArray = (checkRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 
             if (isSector) {
                 int count2 = 0;
 
-                for (int j = 0; j < stateData.GetRowCount(); j = j + 2) {
-                    if (frontDataNeedleArray[j] == NeedleActionId.Miss || isChange) {
+                for (int j = 0; j < stateData.NrOfNeedles; j = j + 2) {
+                    if (frontDataNeedleArray[j] == NeedleActionId.Not || isChange) {
                         if (count2 % 2 == 0) {
                             frontDataNeedleArray[j] = NeedleActionId.Stitch;
                         } else {
@@ -247,28 +248,28 @@ namespace Lanvemex.Components.Business {
                         }
                         frontColorIndex[j] = colorIndex;
                     }
-                    if (rearDataNeedleArray[j] == NeedleActionId.Miss || isChange) {
+                    if (rearDataNeedleArray[j] == NeedleActionId.Not || isChange) {
                         rearDataNeedleArray[j] = NeedleActionId.Transfer;
                         rearColorIndex[j] = colorIndex;
                     }
                     count2 += 1;
                 }
             } else {
-                for (int i = 0; i < stateData.GetRowCount(); i += 2) {
-                    if (frontDataNeedleArray[i] == NeedleActionId.Miss || isChange) {
+                for (int i = 0; i < stateData.NrOfNeedles; i += 2) {
+                    if (frontDataNeedleArray[i] == NeedleActionId.Not || isChange) {
                         frontDataNeedleArray[i] = NeedleActionId.Transfer;
                         frontColorIndex[i] = colorIndex;
                     }
-                    if (rearDataNeedleArray[i] == NeedleActionId.Miss || isChange) {
+                    if (rearDataNeedleArray[i] == NeedleActionId.Not || isChange) {
                         rearDataNeedleArray[i] = NeedleActionId.Transfer;
                         rearColorIndex[i] = colorIndex;
                     }
                 }
             }
-            checkRow.SetOrCreate(NeedleDataKind.NeedleActionFront, frontDataNeedleArray);
-            checkRow.SetOrCreate(NeedleDataKind.NeedleActionRear, rearDataNeedleArray);
-            checkRow.SetOrCreate(NeedleDataKind.ColorIndexFront, frontColorIndex);
-            checkRow.SetOrCreate(NeedleDataKind.ColorIndexRear, rearColorIndex);
+            checkRow.Set(NeedleDataKind.NeedleActionsFront, frontDataNeedleArray);
+            checkRow.Set(NeedleDataKind.NeedleActionsRear, rearDataNeedleArray);
+            checkRow.Set(NeedleDataKind.ColorIndexesFront, frontColorIndex);
+            checkRow.Set(NeedleDataKind.ColorIndexesRear, rearColorIndex);
         }
 
         /// <summary>
@@ -278,17 +279,17 @@ namespace Lanvemex.Components.Business {
         /// </summary>
         private void GetInfomationForDefault(IStateDataBase stateData, IRowData currentRow, out NeedleActionId frontAction, out NeedleActionId rearAction, out Key16 colorIndex) {
             while (true) {
-                currentRow = stateData.GetNextRowData(currentRow);
+                currentRow = stateData.GetNextRow(currentRow);
 
                 if (currentRow == null) {
                     break;
                 }
-                for (int i = 0; i < stateData.GetRowCount(); i++) {
-                    frontAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw()[i];
-                    rearAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw()[i];
-                    colorIndex = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).ToRw()[i];
+                for (int i = 0; i < stateData.NrOfNeedles; i++) {
+                    frontAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable()[i];
+                    rearAction = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable()[i];
+                    colorIndex = (currentRow as ISimpleRowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable()[i];
                     if (colorIndex.Key != 0) {
-                        if (frontAction != NeedleActionId.Miss && rearAction != NeedleActionId.Miss) {
+                        if (frontAction != NeedleActionId.Not && rearAction != NeedleActionId.Not) {
                             return;
                         }
                     }

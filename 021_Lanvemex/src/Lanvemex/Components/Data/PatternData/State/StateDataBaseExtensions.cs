@@ -8,6 +8,15 @@ namespace Lanvemex.Components.Data.PatternData.State
   public static class StateDataBaseExtensions
   {
     /// <summary>
+    /// Tells the state that its content changed, as the pattern resize from a shape does when it
+    /// has grown and refilled the pattern: the tree's state base marks its pending change message.
+    /// </summary>
+    public static void OnPatternChanged( this IStateDataBase stateData )
+    {
+      ( stateData as A.StateDataBase )?.OnCollectionChanged();
+    }
+
+    /// <summary>
     /// The smallest rectangle (needles, rows) holding every needle that carries the given range
     /// mark; Empty when no needle carries it.
     /// </summary>
