@@ -36,9 +36,9 @@ namespace Lanvemex.Components.Business {
         public bool Resize(IPatternData patternData, IDesignRegionData regionData, IPatternElementData patternElement, ref Position<int> anchorPosition) {
             bool changed = false;
             //エリアのy位置を計算(30針から始まる場合はline29)
-            int regionTop = patternData.StateData.GetRowByUid(regionData.AssociatedStartRowId).RowIndex;
+            int regionTop = patternData.StateData.FindIndexOfRow(patternData.StateData.GetRowByUid(regionData.AssociatedStartRowId));
             //エリアのy位置を計算(3針から始まる場合はline2)
-            int regionBottom = patternData.StateData.GetRowByUid(regionData.AssociatedEndRowId).RowIndex;
+            int regionBottom = patternData.StateData.FindIndexOfRow(patternData.StateData.GetRowByUid(regionData.AssociatedEndRowId));
             //ペーストして選択する領域を求める
             int pasteCount = regionBottom - regionTop + 1;
             int row = anchorPosition.X;
@@ -129,8 +129,8 @@ namespace Lanvemex.Components.Business {
                     }
                     bool createOk = replaceStartInterface.RemoveStart(gaugeKey, StartKind.Start, designRegionNumber);
                 }
-                regionTop = patternData.StateData.GetRowByUid(regionData.AssociatedStartRowId).RowIndex;
-                regionBottom = patternData.StateData.GetRowByUid(regionData.AssociatedEndRowId).RowIndex;
+                regionTop = patternData.StateData.FindIndexOfRow(patternData.StateData.GetRowByUid(regionData.AssociatedStartRowId));
+                regionBottom = patternData.StateData.FindIndexOfRow(patternData.StateData.GetRowByUid(regionData.AssociatedEndRowId));
             }
 
             IRowData[] returnDatas = null;
