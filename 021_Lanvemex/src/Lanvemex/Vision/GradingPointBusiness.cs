@@ -44,20 +44,20 @@ namespace Lanvemex.Components.Business
             {
                 return null;
             }
-            if (tableItemGradingPointViewModel.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+            if (tableItemGradingPointViewModel.DataItem is IGradingPointDependencyRef)
             {
                 return null;
             }
             // The mirror partner is the first vertical dependency pointing to this point that has
             // a grading point set. Null is returned when the point is not mirrored or has no such
             // dependency.
-            if (tableItemGradingPointViewModel.IsMirrored)
+            if (tableItemGradingPointViewModel.HasMirroringDependency)
             {
                 foreach (IGradingPointDependencyViewModel tableItemDependencyViewModel in GetDependenciesTo(tableItemGradingPointViewModel))
                 {
-                    if (tableItemDependencyViewModel.IsVertical)
+                    if (tableItemDependencyViewModel.Orientation == GradingPointDependencyOrientation.OnVerticalAxis)
                     {
-                        ITableItemGradingPointViewModel newTableItemGradingPoint = tableItemDependencyViewModel.TableItemGradingPoint;
+                        ITableItemGradingPointViewModel newTableItemGradingPoint = tableItemDependencyViewModel.KindMirrorGradingPointMirroredViewModel;
                         if (newTableItemGradingPoint != null)
                         {
                             return newTableItemGradingPoint;
@@ -76,9 +76,9 @@ namespace Lanvemex.Components.Business
         {
             if (!IsOnGradingPoint(gp))
             {
-                return UnmirrorLocal(gp, false);
+                return RemoveGradingPointDependency(gp, false);
             }
-            return UnmirrorOnGradingPoint(gp, true);
+            return RemoveGradingPointDependency(gp, true);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            IShapeSizeItemViewModel shapeSizeItemViewModel = gp.Size.ShapeSizeItem;
+            IShapeSizeItemViewModel shapeSizeItemViewModel = gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var newTableItem = GetRefPositionInfoBaseVm(gp, shapeSizeItemViewModel);
             if (newTableItem == null)
             {
@@ -104,14 +104,14 @@ namespace Lanvemex.Components.Business
             }
 
             var newTableItemShapeLineViewModel = (ITableItemShapeLineViewModel)newTableItem;
-            var shapeElement = newTableItemShapeLineViewModel.ShapeLine.ShapeElement;
+            var shapeElement = newTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement;
             var oldTableItemShapeLine =
-                newTableItemShapeLineViewModel.TableItem.TableRefPoint.ForTableRef.TableRefShapeLine;
+                newTableItemShapeLineViewModel.SingleShapeViewModel.SingleShape.TableShapeLine;
 
-            var lastTableItemRefShapeLine = _ShapeLines.GetLastTableItemRefShapeLine(
+            var lastTableItemRefShapeLine = _ShapeLines.GetLastLine(
                 shapeElement,
                 oldTableItemShapeLine,
-                newTableItemShapeLineViewModel.TableItem.NominalShapeLineLocation,
+                newTableItemShapeLineViewModel.LineLocationForMainLine,
                 false);
 
             if (lastTableItemRefShapeLine == null)
@@ -119,12 +119,12 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            return newTableItemShapeLineViewModel.TableItem.GetTableItem(lastTableItemRefShapeLine).GetFirstGradingPoint() == gp;
+            return lastTableItemRefShapeLine.GradingPointKey.Equals(gp.Key);
         }
 
         public bool IsShapeMark(ITableItemGradingPointViewModel gp)
         {
-            var shapeSizeItemViewModel = gp.Size.ShapeSizeItem;
+            var shapeSizeItemViewModel = gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var newTableItem = gp.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
             if (newTableItem != null)
             {
@@ -142,7 +142,7 @@ namespace Lanvemex.Components.Business
             {
                 return false;
             }
-            var shapeSizeItemViewModel = gp.Size.ShapeSizeItem;
+            var shapeSizeItemViewModel = gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var newTableItem = GetRefPositionInfoBaseVm(gp, shapeSizeItemViewModel);
             if (newTableItem == null)
             {
@@ -154,25 +154,25 @@ namespace Lanvemex.Components.Business
             }
 
             var newTableItemShapeLineViewModel = (ITableItemShapeLineViewModel)newTableItem;
-            var shapeElement = newTableItemShapeLineViewModel.ShapeLine.ShapeElement;
+            var shapeElement = newTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement;
             var oldTableItemShapeLine =
-                newTableItemShapeLineViewModel.TableItem.TableRefPoint.ForTableRef.TableRefShapeLine;
+                newTableItemShapeLineViewModel.SingleShapeViewModel.SingleShape.TableShapeLine;
 
-            var lastTableItemRefShapeLine = _ShapeLines.GetMainTableItemRefShapeLine(
+            var lastTableItemRefShapeLine = _ShapeLines.GetFirstLine(
                 shapeElement,
                 oldTableItemShapeLine,
-                newTableItemShapeLineViewModel.TableItem.NominalShapeLineLocation,
+                newTableItemShapeLineViewModel.LineLocationForMainLine,
                 false);
             if (lastTableItemRefShapeLine == null)
             {
                 return false;
             }
 
-            return newTableItemShapeLineViewModel.TableItem.GetTableItem(lastTableItemRefShapeLine).GetFirstGradingPoint() == gp;
+            return lastTableItemRefShapeLine.GradingPointKey.Equals(gp.Key);
         }
         public bool IsLocationLeftHalf(ITableItemGradingPointViewModel gp)
         {
-            IShapeSizeItemViewModel shapeSizeItemViewModel = gp.Size.ShapeSizeItem;
+            IShapeSizeItemViewModel shapeSizeItemViewModel = gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             return IsLocationLeftHalf(gp, shapeSizeItemViewModel);
         }
 
@@ -182,16 +182,14 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
-        /// The axis source is the parent of the source point, and the orientation follows
+        /// The two points are paired on the axis point, and the orientation follows
         /// isMirroringHorizontal.
         /// </summary>
         public void MirrorGradingPointOnGradingPointAxis(ITableItemGradingPointViewModel gradingPointSource, ITableItemGradingPointViewModel gradingPointToMirror, ITableItemGradingPointViewModel gradingPointAxis, bool isMirroringHorizontal)
         {
             GradingPointDependencyOrientation gradingPointDependencyOrientation = isMirroringHorizontal ? GradingPointDependencyOrientation.OnHorizontalAxis : GradingPointDependencyOrientation.OnVerticalAxis;
-            var axisSourceGradingPoint = gradingPointSource.ParentTableItemGradingPointViewModel;
-            _Patterns.TableItemGradingPointDependencies.MirrorGradingPointOnGradingPoint(
-                    axisSourceGradingPoint
-                    , gradingPointSource
+            SetPairDependency(
+                    gradingPointSource
                     , gradingPointToMirror
                     , false
                     , gradingPointDependencyOrientation
@@ -211,12 +209,12 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            if (gradingPointViewModel.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+            if (gradingPointViewModel.DataItem is IGradingPointDependencyRef)
             {
                 return false;
             }
 
-            if (gradingPointViewModel.IsLastGradingPoint)
+            if (IsLastGradingPoint(gradingPointViewModel))
             {
                 return false;
             }
@@ -226,31 +224,31 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            if (gradingPointViewModel.SecondaryDefinitionType == GradingPointDependencyType.CrossIntersection)
+            if (gradingPointViewModel.GradingPointDependenciesCollection.Any(dependency => dependency.Kind == GradingPointDependendyKind.CrossIntersection))
             {
                 return false;
             }
 
-            if (gradingPointViewModel.SecondaryDefinitionType == GradingPointDependencyType.LineIntersection)
+            if (gradingPointViewModel.GradingPointDependenciesCollection.Any(dependency => dependency.Kind == GradingPointDependendyKind.LineIntersection))
             {
                 return false;
             }
 
-            IShapeSizeItemViewModel shapeSizeItemViewModel = gradingPointViewModel.Size.ShapeSizeItem;
+            IShapeSizeItemViewModel shapeSizeItemViewModel = gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var newTableItem = GetRefPositionInfoBaseVm(gradingPointViewModel, shapeSizeItemViewModel);
             if (newTableItem != null)
             {
                 if (!newTableItem.IsShapeMark)
                 {
                     var newTableItemShapeLineViewModel = (ITableItemShapeLineViewModel)newTableItem;
-                    if (newTableItemShapeLineViewModel.ShapeLine.ShapeElement.OrientationType == OrientationType.Horizontal)
+                    if (newTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement.OrientationType == OrientationType.Horizontal)
                     {
                         return false;
                     }
                 }
             }
 
-            if (gradingPointViewModel.DimensioningsWithControl.Any())
+            if (gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Any(controlDimensioning => controlDimensioning.StartGradingPointKey.Equals(gradingPointViewModel.Key) || controlDimensioning.EndGradingPointKey.Equals(gradingPointViewModel.Key)))
             {
                 return false;
             }
@@ -265,7 +263,7 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            if (gradingPointViewModel.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+            if (gradingPointViewModel.DataItem is IGradingPointDependencyRef)
             {
                 return false;
             }
@@ -291,12 +289,12 @@ namespace Lanvemex.Components.Business
                 {
                     return false;
                 }
-                if (gradingPointViewModel.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+                if (gradingPointViewModel.DataItem is IGradingPointDependencyRef)
                 {
                     return false;
                 }
 
-                IShapeSizeItemViewModel shapeSizeItemViewModel = gradingPointViewModel.Size.ShapeSizeItem;
+                IShapeSizeItemViewModel shapeSizeItemViewModel = gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
                 var newTableItem = GetRefPositionInfoBaseVm(gradingPointViewModel, shapeSizeItemViewModel);
 
                 if (newTableItem.IsShapeMark)
@@ -307,26 +305,26 @@ namespace Lanvemex.Components.Business
                 // Inserting without mirroring, or before a point that is already mirrored, is
                 // always allowed. Otherwise the insert is refused when the first point of the
                 // previous shape line is mirrored.
-                if (!insertMirrored || gradingPointViewModel.IsMirrored)
+                if (!insertMirrored || gradingPointViewModel.HasMirroringDependency)
                 {
                     return true;
                 }
 
                 var newTableItemShapeLineViewModel = (ITableItemShapeLineViewModel)newTableItem;
 
-                var prevShapeLineKey = _ShapeLines.GetPreviousShapeLineKey(
-                                                                        newTableItemShapeLineViewModel.TableItem.TableRefPoint.ForTableRef.TableRefShapeLine
-                                                                        , newTableItemShapeLineViewModel.ShapeLine.ShapeElement
-                                                                        , newTableItemShapeLineViewModel.TableItem.NominalShapeLineLocation
+                var prevShapeLineKey = _ShapeLines.GetPreviousLine(
+                                                                        newTableItemShapeLineViewModel.SingleShapeViewModel.SingleShape.TableShapeLine
+                                                                        , newTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement
+                                                                        , newTableItemShapeLineViewModel.Key
                                                                         , false);
                 // An empty key means there is no previous shape line, so there is nothing to
                 // check.
                 if (prevShapeLineKey.Key != Key16.Empty.Key)
                 {
-                    var previousShapeLine = newTableItemShapeLineViewModel.TableItem.TableShapeLines.FirstOrDefault(shapeLine => shapeLine.ShapeLineKey.Key == prevShapeLineKey.Key);
+                    var previousShapeLine = newTableItemShapeLineViewModel.ParentTableItemShapesViewModel.Items.FirstOrDefault(shapeLine => shapeLine.Key.Key == prevShapeLineKey.Key);
                     if (previousShapeLine != null)
                     {
-                        if (previousShapeLine.GetFirstGradingPoint().IsMirrored)
+                        if (previousShapeLine.TableItemGradingPointViewModel.HasMirroringDependency)
                         {
                             return false;
                         }
@@ -347,14 +345,14 @@ namespace Lanvemex.Components.Business
                     return false;
                 }
 
-                if (sourceGradingPoint.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency
-                    || targetGradingPoint.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+                if (sourceGradingPoint.DataItem is IGradingPointDependencyRef
+                    || targetGradingPoint.DataItem is IGradingPointDependencyRef)
                 {
                     return false;
                 }
 
                 // Cannot mirror an origin GP to a non-origin GP
-                if (IsGradingPointOrigin(sourceGradingPoint) != IsGradingPointOrigin(targetGradingPoint))
+                if (sourceGradingPoint.IsOrigin != targetGradingPoint.IsOrigin)
                 {
                     return false;
                 }
@@ -364,7 +362,7 @@ namespace Lanvemex.Components.Business
                     return false;
                 }
 
-                IShapeSizeItemViewModel shapeSizeItemViewModel = sourceGradingPoint.Size.ShapeSizeItem;
+                IShapeSizeItemViewModel shapeSizeItemViewModel = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
                 var newTableItemSource = GetRefPositionInfoBaseVm(sourceGradingPoint, shapeSizeItemViewModel);
                 // Both reference items are read at the source's size, so the target is compared at
                 // that same size.
@@ -375,12 +373,12 @@ namespace Lanvemex.Components.Business
                 {
                     return false;
                 }
-                if (sourceGradingPoint.IsMirrored || targetGradingPoint.IsMirrored)
+                if (sourceGradingPoint.HasMirroringDependency || targetGradingPoint.HasMirroringDependency)
                 {
                     return false;
                 }
 
-                if (sourceGradingPoint.IsFirstGradingPoint || targetGradingPoint.IsFirstGradingPoint)
+                if (IsFirstGradingPoint(sourceGradingPoint) || IsFirstGradingPoint(targetGradingPoint))
                 {
                     return false;
                 }
@@ -390,20 +388,20 @@ namespace Lanvemex.Components.Business
                 var targetGradingPointDependencies = GetDependenciesTo(targetGradingPoint);
                 foreach (var tableItemGradingPointDependencyViewModel1 in sourceGradingPointDependencies)
                 {
-                    if (tableItemGradingPointDependencyViewModel1.GradingPointType == GradingPointDependencyType.CrossIntersection)
+                    if (tableItemGradingPointDependencyViewModel1.Kind == GradingPointDependendyKind.CrossIntersection)
                     {
                         foreach (var tableItemGradingPointDependencyViewModel2 in targetGradingPointDependencies)
                         {
-                            if (tableItemGradingPointDependencyViewModel2.GradingPointType == GradingPointDependencyType.CrossIntersection)
+                            if (tableItemGradingPointDependencyViewModel2.Kind == GradingPointDependendyKind.CrossIntersection)
                             {
-                                if (tableItemGradingPointDependencyViewModel1.TableItemGradingPoint != null)
+                                if (tableItemGradingPointDependencyViewModel1.KindPositionGradingPointViewModel != null)
                                 {
-                                    foreach (var tableItemGradingPointDependencyViewModel3 in GetDependenciesTo(tableItemGradingPointDependencyViewModel1.TableItemGradingPoint))
+                                    foreach (var tableItemGradingPointDependencyViewModel3 in GetDependenciesTo(tableItemGradingPointDependencyViewModel1.KindPositionGradingPointViewModel))
                                     {
-                                        if (tableItemGradingPointDependencyViewModel3.TableItemGradingPointDependencyOriginKey != null)
+                                        if (tableItemGradingPointDependencyViewModel3.KindPositionGradingPoint != null)
                                         {
-                                            if (tableItemGradingPointDependencyViewModel2.TableItemGradingPointDependencyOriginKey != null &&
-                                                tableItemGradingPointDependencyViewModel3.TableItemGradingPointDependencyOriginKey.Value.Key == tableItemGradingPointDependencyViewModel2.TableItemGradingPointDependencyOriginKey.Value.Key)
+                                            if (tableItemGradingPointDependencyViewModel2.KindPositionGradingPoint != null &&
+                                                tableItemGradingPointDependencyViewModel3.KindPositionGradingPoint.Value.Key == tableItemGradingPointDependencyViewModel2.KindPositionGradingPoint.Value.Key)
                                             {
                                                 return false;
                                             }
@@ -421,24 +419,24 @@ namespace Lanvemex.Components.Business
                     // Cannot mirror a GP on its own ShapeLine
                     var newTableItemShapeLineSourceViewModel = (ITableItemShapeLineViewModel)newTableItemSource;
                     var newTableItemShapeLineTargetViewModel = (ITableItemShapeLineViewModel)newTableItemTarget;
-                    if (newTableItemShapeLineSourceViewModel.TableItemRefShapeLine ==
-                        newTableItemShapeLineTargetViewModel.TableItemRefShapeLine)
+                    if (newTableItemShapeLineSourceViewModel.DataItem ==
+                        newTableItemShapeLineTargetViewModel.DataItem)
                     {
                         return false;
                     }
 
                     // Cannot mirror a GP if ShapeLine Length is different
-                    if (newTableItemShapeLineSourceViewModel.ShapeLine.Length != newTableItemShapeLineTargetViewModel.ShapeLine.Length)
+                    if (newTableItemShapeLineSourceViewModel.EffectiveCurveLengthInCm != newTableItemShapeLineTargetViewModel.EffectiveCurveLengthInCm)
                     {
                         return false;
                     }
                 }
 
                 // Cannot mirror a GP if there is a perpendicular dimensioning applied to it
-                if (GetAllTableItemDimensioningViewModels(sourceGradingPoint).Any() && GetAllTableItemDimensioningViewModels(targetGradingPoint).Any())
+                if (GetDimensionings(sourceGradingPoint).Any() && GetDimensionings(targetGradingPoint).Any())
                 {
-                    var sourcePositioningDimOrientation = GetLocalFixedDimOrientation(sourceGradingPoint);
-                    var targetPositioningDimOrientation = GetLocalFixedDimOrientation(targetGradingPoint);
+                    var sourcePositioningDimOrientation = GetFixedDirectionInCurrentSize(sourceGradingPoint);
+                    var targetPositioningDimOrientation = GetFixedDirectionInCurrentSize(targetGradingPoint);
                     if ((sourcePositioningDimOrientation == FixedDirectionType.Vertical || sourcePositioningDimOrientation == FixedDirectionType.VerticalFixedAtShapeExtremities) &&
                         (targetPositioningDimOrientation == FixedDirectionType.Horizontal || targetPositioningDimOrientation == FixedDirectionType.HorizontalFixedAtShapeExtremities))
                     {
@@ -462,12 +460,12 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            if (tableItemGradingPointViewModel.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+            if (tableItemGradingPointViewModel.DataItem is IGradingPointDependencyRef)
             {
                 return false;
             }
 
-            IShapeSizeItemViewModel shapeSizeItemViewModel = tableItemGradingPointViewModel.Size.ShapeSizeItem;
+            IShapeSizeItemViewModel shapeSizeItemViewModel = tableItemGradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var newTableItem = GetRefPositionInfoBaseVm(tableItemGradingPointViewModel, shapeSizeItemViewModel);
             // Any shape mark may be removed except a closing one.
             if (newTableItem.IsShapeMark)
@@ -482,8 +480,8 @@ namespace Lanvemex.Components.Business
 
             // A vertical element keeps at least 5 grading points and any other element keeps at
             // least 3. With 4 points on a vertical element, removing one is refused.
-            var newTableItemCountMinus = newTableItemShapeLineViewModel.ShapeLine.ShapeElement.OrientationType == OrientationType.Vertical ? 4 : 2;
-            if (newTableItemShapeLineViewModel.AllTableItemsShapeLine.Count(tableItemShapeLine => tableItemShapeLine.TableItemType == TableItemTypeValue.GradingPoint) <= newTableItemCountMinus)
+            var newTableItemCountMinus = newTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement.OrientationType == OrientationType.Vertical ? 4 : 2;
+            if (newTableItemShapeLineViewModel.ShapeElementViewModel.TableItemShapeLineCollection.Count(tableItemShapeLine => tableItemShapeLine.TableItemGradingPointViewModel != null) <= newTableItemCountMinus)
             {
                 return false;
             }
@@ -493,29 +491,29 @@ namespace Lanvemex.Components.Business
             // dimensioning with local text, because that dimensioning would lose its anchor.
             if (IsFirstGradingPoint(tableItemGradingPointViewModel))
             {
-                var oldTableItemShapeLine = newTableItemShapeLineViewModel.TableItem.TableRefPoint.ForTableRef.TableRefShapeLine;
-                var previousMainKey = _ShapeLines.GetPreviousShapeLineKey(
+                var oldTableItemShapeLine = newTableItemShapeLineViewModel.SingleShapeViewModel.SingleShape.TableShapeLine;
+                var previousMainKey = _ShapeLines.GetPreviousLine(
                                                             oldTableItemShapeLine
-                                                            , newTableItemShapeLineViewModel.ShapeLine.ShapeElement
-                                                            , newTableItemShapeLineViewModel.TableItem.NominalShapeLineLocation
+                                                            , newTableItemShapeLineViewModel.ShapeElementViewModel.ShapeElement
+                                                            , newTableItemShapeLineViewModel.Key
                                                             , false
                                                         );
 
                 if (previousMainKey.Key != Key16.Empty.Key)
                 {
-                    var previousShapeLine = newTableItemShapeLineViewModel.TableItem.TableShapeLines.FirstOrDefault(shapeLine => shapeLine.ShapeLineKey.Key == previousMainKey.Key);
+                    var previousShapeLine = newTableItemShapeLineViewModel.ParentTableItemShapesViewModel.Items.FirstOrDefault(shapeLine => shapeLine.Key.Key == previousMainKey.Key);
                     if (previousShapeLine != null)
                     {
-                        if (previousShapeLine.IsHorizontal)
+                        if (previousShapeLine.LineSizeYInCm == 0)
                         {
                             return false;
                         }
 
-                        var previousGradingPoint = previousShapeLine.GetFirstGradingPoint();
-                        var previousDimensionings = GetAllTableItemDimensioningViewModels(previousGradingPoint);
+                        var previousGradingPoint = previousShapeLine.TableItemGradingPointViewModel;
+                        var previousDimensionings = GetDimensionings(previousGradingPoint);
                         if (previousDimensionings.Any())
                         {
-                            return previousDimensionings.All(dimensioning => !dimensioning.HasLocalText);
+                            return previousDimensionings.All(dimensioning => string.IsNullOrEmpty(dimensioning.Description));
                         }
                     }
                 }
@@ -534,7 +532,7 @@ namespace Lanvemex.Components.Business
         {
             if (IsOnGradingPoint(tableItemGradingPointViewModel))
             {
-                return MirrorLocal(tableItemGradingPointViewModel, withUpdate);
+                return CreateMirroredGradingPoint(tableItemGradingPointViewModel, withUpdate);
             }
             else
             {
@@ -549,16 +547,16 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            if (sourceGradingPoint.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency || targetGradingPoint.TableItem.TableItemType == TableItemTypeValue.GradingPointDependency)
+            if (sourceGradingPoint.DataItem is IGradingPointDependencyRef || targetGradingPoint.DataItem is IGradingPointDependencyRef)
             {
                 return false;
             }
 
             // Refused only when an identical control dimensioning already exists, meaning the same
             // direction, source and target.
-            if (sourceGradingPoint.Size.GetTableItemControlDimensioningsViewModel().Any(controlDimensioning => controlDimensioning.IsHorizontal == isHorizontal
-                                                                                                             && controlDimensioning.SourceGradingPoint == sourceGradingPoint
-                                                                                                             && controlDimensioning.TargetGradingPoint == targetGradingPoint))
+            if (sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Any(controlDimensioning => controlDimensioning.IsHorizontal == isHorizontal
+                                                                                                             && controlDimensioning.StartGradingPointKey.Equals(sourceGradingPoint.Key)
+                                                                                                             && controlDimensioning.EndGradingPointKey.Equals(targetGradingPoint.Key)))
             {
                 return false;
             }
@@ -567,29 +565,29 @@ namespace Lanvemex.Components.Business
 
         public bool CanGradingPointsBeInverted(ITableItemGradingPointViewModel gp1, ITableItemGradingPointViewModel gp2, bool horizontal)
         {
-            IShapeSizeItemViewModel shapeSizeItemViewModel = gp1.Size.ShapeSizeItem;
+            IShapeSizeItemViewModel shapeSizeItemViewModel = gp1.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var newTableItem1 = GetRefPositionInfoBaseVm(gp1, shapeSizeItemViewModel);
             var newTableItem2 = GetRefPositionInfoBaseVm(gp2, shapeSizeItemViewModel);
 
             if (horizontal)
             {
-                if (newTableItem1.IsHorizontal || newTableItem2.IsHorizontal)
+                if (newTableItem1.IsAbsolutePositionXFixedAllSizes || newTableItem2.IsAbsolutePositionXFixedAllSizes)
                 {
                     return false;
                 }
             }
             else 
             {
-                if (newTableItem1.IsVertical || newTableItem2.IsVertical)
+                if (newTableItem1.IsAbsolutePositionYFixedAllSizes || newTableItem2.IsAbsolutePositionYFixedAllSizes)
                 {
                     return false;
                 }
             }
 
             // A mirrored point cannot be inverted with a point that has the same origin.
-            if (gp1.IsMirrored)
+            if (gp1.HasMirroringDependency)
             {
-                if (gp1.TableItemGradingPoint.Origin == gp2.TableItemGradingPoint.Origin)
+                if (gp1.DataItem.DependencyPointId == gp2.DataItem.DependencyPointId)
                 {
                     return false;
                 }
@@ -600,9 +598,9 @@ namespace Lanvemex.Components.Business
         public bool CanFlipDimensioning(ITableItemGradingPointViewModel gpFixed, ITableItemGradingPointViewModel gpToFlip, bool horizontal)
         {
             // A mirrored fixed point blocks the flip when the other point shares its origin.
-            if (gpFixed.IsMirrored)
+            if (gpFixed.HasMirroringDependency)
             {
-                if (gpFixed.TableItemGradingPoint.Origin == gpToFlip.TableItemGradingPoint.Origin)
+                if (gpFixed.DataItem.DependencyPointId == gpToFlip.DataItem.DependencyPointId)
                 {
                     return false;
                 }
@@ -612,80 +610,80 @@ namespace Lanvemex.Components.Business
 
         public void InvertToGradingPoint(ITableItemGradingPointViewModel sourceGradingPoint, ITableItemGradingPointViewModel targetGradingPoint, bool horizontal, IShapeSizeItemViewModel sizeToModify = null)
         {
-            var currentSize = sourceGradingPoint.Size.ShapeSizeItem;
+            var currentSize = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             if (sizeToModify != null)
             {
                 currentSize = sizeToModify;
             }
 
             var sourceTableItemDimensioningViewModel =
-                sourceGradingPoint.ModelViewModel.SingleShapeViewModels.First(
-                    singleShapeViewModel => singleShapeViewModel.ShapeSizeItem == currentSize.ShapeElement.GetShapeSizeItems().First());
+                sourceGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels().First(
+                    singleShapeViewModel => singleShapeViewModel.ShapeSizeItemViewModel == currentSize);
             var newTableItemSource = sourceGradingPoint.GetRefPositionInfoBaseVm(currentSize);
             var newTableItemTarget = targetGradingPoint.GetRefPositionInfoBaseVm(currentSize);
 
             // PRE.
             var previousDependencies = new List<ITableItemGradingPointViewModel>();
-            previousDependencies.AddIfNotPresent(sourceGradingPoint);
+            previousDependencies.Add(sourceGradingPoint);
             var previousDependencies2 = new List<ITableItemGradingPointViewModel>();
-            previousDependencies2.AddIfNotPresent(targetGradingPoint);
+            previousDependencies2.Add(targetGradingPoint);
 
             // Symmetry switch.
             double adaptToValue;
             if (horizontal)
             {
-                adaptToValue = newTableItemSource.Position.X - newTableItemTarget.Position.X;
+                adaptToValue = newTableItemSource.AbsolutePositionInCm.X - newTableItemTarget.AbsolutePositionInCm.X;
 
                 // Both points lose their IsHorizontal state before the swap and it is not restored
                 // afterwards. Inverting therefore leaves both points free on X.
-                newTableItemSource.SetIsHorizontal(false);
-                newTableItemTarget.SetIsHorizontal(false);
+                newTableItemSource.IsAbsolutePositionXFixedAllSizes = false;
+                newTableItemTarget.IsAbsolutePositionXFixedAllSizes = false;
 
                 // The source moves toward the target and the target moves by the opposite amount.
                 // The order of the two calls does not matter, because the gap was captured before
                 // either call.
-                _Patterns.TableItemGradingPointDependencies.AdaptDependencies(sourceTableItemDimensioningViewModel, previousDependencies, -adaptToValue, -1, targetGradingPoint, true, true);
-                _Patterns.TableItemGradingPointDependencies.AdaptDependencies(sourceTableItemDimensioningViewModel, previousDependencies2, adaptToValue, -1, sourceGradingPoint, true, true);
+                _Patterns.SingleShapeBusiness.MoveGradingPoints(sourceTableItemDimensioningViewModel, previousDependencies, -adaptToValue, 0, targetGradingPoint);
+                _Patterns.SingleShapeBusiness.MoveGradingPoints(sourceTableItemDimensioningViewModel, previousDependencies2, adaptToValue, 0, sourceGradingPoint);
             }
             else
             {
-                adaptToValue = newTableItemSource.Position.Y - newTableItemTarget.Position.Y;
+                adaptToValue = newTableItemSource.AbsolutePositionInCm.Y - newTableItemTarget.AbsolutePositionInCm.Y;
 
-                newTableItemSource.SetIsVertical(false);
-                newTableItemTarget.SetIsVertical(false);
+                newTableItemSource.IsAbsolutePositionYFixedAllSizes = false;
+                newTableItemTarget.IsAbsolutePositionYFixedAllSizes = false;
 
-                _Patterns.TableItemGradingPointDependencies.AdaptDependencies(sourceTableItemDimensioningViewModel, previousDependencies, -1, -adaptToValue, targetGradingPoint, true, true);
-                _Patterns.TableItemGradingPointDependencies.AdaptDependencies(sourceTableItemDimensioningViewModel, previousDependencies2, -1, adaptToValue, sourceGradingPoint, true, true);
+                _Patterns.SingleShapeBusiness.MoveGradingPoints(sourceTableItemDimensioningViewModel, previousDependencies, 0, -adaptToValue, targetGradingPoint);
+                _Patterns.SingleShapeBusiness.MoveGradingPoints(sourceTableItemDimensioningViewModel, previousDependencies2, 0, adaptToValue, sourceGradingPoint);
             }
 
             // POST.
-            _Patterns.TableItemGradingPointDependencies.RefreshMarkers(sourceTableItemDimensioningViewModel, true, false, false, null);
+            _Patterns.SingleShapeBusiness.UpdateGradingPointMarks(sourceTableItemDimensioningViewModel);
         }
 
         public void MirrorOnGradingPoint(ITableItemGradingPointViewModel sourceGradingPoint, ITableItemGradingPointViewModel targetGradingPoint, bool horizontal, IShapeSizeItemViewModel sizeToModify = null)
         {
-            var currentSize = sourceGradingPoint.Size.ShapeSizeItem;
+            var currentSize = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             if (sizeToModify != null)
             {
                 currentSize = sizeToModify;
             }
 
             var sourceTableItemDimensioningViewModel =
-                sourceGradingPoint.ModelViewModel.SingleShapeViewModels.First(
-                    singleShapeViewModel => singleShapeViewModel.ShapeSizeItem == currentSize.ShapeElement.GetShapeSizeItems().First());
+                sourceGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels().First(
+                    singleShapeViewModel => singleShapeViewModel.ShapeSizeItemViewModel == currentSize);
             var newTableItemSource = sourceGradingPoint.GetRefPositionInfoBaseVm(currentSize);
             var newTableItemTarget = targetGradingPoint.GetRefPositionInfoBaseVm(currentSize);
 
             // PRE.
             var previousDependencies = new List<ITableItemGradingPointViewModel>();
-            previousDependencies.AddIfNotPresent(sourceGradingPoint);
+            previousDependencies.Add(sourceGradingPoint);
 
             // Symmetry switch.
             double adaptToValue;
             if (horizontal)
             {
-                adaptToValue = Math.Abs(newTableItemTarget.Position.X - newTableItemSource.Position.X);
-                if (newTableItemSource.Position.X >= newTableItemTarget.Position.X)
+                adaptToValue = Math.Abs(newTableItemTarget.AbsolutePositionInCm.X - newTableItemSource.AbsolutePositionInCm.X);
+                if (newTableItemSource.AbsolutePositionInCm.X >= newTableItemTarget.AbsolutePositionInCm.X)
                 {
                     adaptToValue = -adaptToValue;
                 }
@@ -693,34 +691,33 @@ namespace Lanvemex.Components.Business
                 // The source's IsHorizontal state is saved so it can be put back after the adapt.
                 // Clearing it first lets the dependencies move along X, and restoring it keeps the
                 // point's constraint as it was.
-                var sourceIsHorizontalStatus = newTableItemSource.IsHorizontal;
+                var sourceIsHorizontalStatus = newTableItemSource.IsAbsolutePositionXFixedAllSizes;
                 // Remove "IsHorizontal" status.
-                newTableItemSource.SetIsHorizontal(false);
+                newTableItemSource.IsAbsolutePositionXFixedAllSizes = false;
                 // The horizontal offset is doubled so the source lands at its mirror image across
-                // the target. The value -1 leaves the other axis alone, as the vertical branch
-                // shows by passing -1 there.
-                _Patterns.TableItemGradingPointDependencies.AdaptDependencies(sourceTableItemDimensioningViewModel, previousDependencies, 2 * adaptToValue, 2, targetGradingPoint, true, true);
+                // the target; the other axis is left alone.
+                _Patterns.SingleShapeBusiness.MoveGradingPoints(sourceTableItemDimensioningViewModel, previousDependencies, 2 * adaptToValue, 0, targetGradingPoint);
                 // Restore "IsHorizontal" status.
-                newTableItemSource.SetIsHorizontal(sourceIsHorizontalStatus);
+                newTableItemSource.IsAbsolutePositionXFixedAllSizes = sourceIsHorizontalStatus;
             }
             else
             {
-                adaptToValue = Math.Abs(newTableItemTarget.Position.Y - newTableItemSource.Position.Y);
-                if (newTableItemSource.Position.Y >= newTableItemTarget.Position.Y)
+                adaptToValue = Math.Abs(newTableItemTarget.AbsolutePositionInCm.Y - newTableItemSource.AbsolutePositionInCm.Y);
+                if (newTableItemSource.AbsolutePositionInCm.Y >= newTableItemTarget.AbsolutePositionInCm.Y)
                 {
                     adaptToValue = -adaptToValue;
                 }
 
-                var sourceIsVerticalStatus = newTableItemSource.IsVertical;
+                var sourceIsVerticalStatus = newTableItemSource.IsAbsolutePositionYFixedAllSizes;
                 // Remove "IsVertical" status.
-                newTableItemSource.SetIsVertical(false);
-                _Patterns.TableItemGradingPointDependencies.AdaptDependencies(sourceTableItemDimensioningViewModel, previousDependencies, 2, 2 * adaptToValue, targetGradingPoint, true, true);
+                newTableItemSource.IsAbsolutePositionYFixedAllSizes = false;
+                _Patterns.SingleShapeBusiness.MoveGradingPoints(sourceTableItemDimensioningViewModel, previousDependencies, 0, 2 * adaptToValue, targetGradingPoint);
                 // Restore "IsVertical" status.
-                newTableItemSource.SetIsVertical(sourceIsVerticalStatus);
+                newTableItemSource.IsAbsolutePositionYFixedAllSizes = sourceIsVerticalStatus;
             }
 
             // POST.
-            _Patterns.TableItemGradingPointDependencies.RefreshMarkers(sourceTableItemDimensioningViewModel, true, false, false, null);
+            _Patterns.SingleShapeBusiness.UpdateGradingPointMarks(sourceTableItemDimensioningViewModel);
         }
         #endregion
 

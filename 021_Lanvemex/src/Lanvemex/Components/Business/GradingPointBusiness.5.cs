@@ -178,5 +178,52 @@ namespace Lanvemex.Components.Business
         {
             return GetAllLinkedGradingPoints(gp, isHorizontal);
         }
+    
+
+        /// <summary>
+        /// The dependencies by which the point refers to other points.
+        /// </summary>
+        private static IEnumerable<IGradingPointDependencyViewModel> GetDependenciesTo(ITableItemGradingPointViewModel gradingPoint)
+        {
+            return gradingPoint.GradingPointDependenciesCollection;
+        }
+
+        /// <summary>
+        /// A point lies on a grading point of the contour where its position in the current size
+        /// is a shape line (not a shape mark).
+        /// </summary>
+        private bool IsOnGradingPoint(ITableItemGradingPointViewModel gradingPoint)
+        {
+            var positionInfo = GetRefPositionInfoBaseVm(gradingPoint, gradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
+            return positionInfo != null && positionInfo.IsShapeLine;
+        }
+
+        /// <summary>
+        /// A point is on the left half in a size where its line lies on the left half, or, off
+        /// the lines, where it lies left of the vertical origin axis.
+        /// </summary>
+        private bool IsLocationLeftHalf(ITableItemGradingPointViewModel gradingPoint, IShapeSizeItemViewModel shapeSizeItemViewModel)
+        {
+            var positionInfo = GetRefPositionInfoBaseVm(gradingPoint, shapeSizeItemViewModel);
+            if (positionInfo is ITableItemShapeLineViewModel shapeLine)
+            {
+                return shapeLine.LineLocationForMainLine == LineLocation.LeftHalf;
+            }
+            return positionInfo != null && positionInfo.AbsolutePositionInCm.X < 0;
+        }
+
+        /// <summary>
+        /// Pairs the source with the target as mirrored points; without a target the mirrored
+        /// counterpart is created first.
+        /// </summary>
+        private bool MirrorTo(bool withUpdate, ITableItemGradingPointViewModel sourceGp, ITableItemGradingPointViewModel targetGp)
+        {
+            if (targetGp == null)
+            {
+                return CreateMirroredGradingPoint(sourceGp, withUpdate);
+            }
+            SetPairDependency(sourceGp, targetGp, withUpdate);
+            return true;
+        }
     }
 }
