@@ -45,6 +45,8 @@ namespace Lanvemex.Components.UI.Dialogs
 
         public Key16 ParentStitchDensityKey { get; set; }
 
+        public Key16 SelectedGradingPointKey { get; set; }
+
         public TableKind Kind { get; set; }
 
         /// <summary>

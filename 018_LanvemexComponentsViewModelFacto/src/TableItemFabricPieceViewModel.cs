@@ -287,6 +287,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// </summary>
 		public Key16 ParentStitchDensityKey { get; set; }
 
+		/// <summary>
+		/// The grading point selected in the piece; kept as set.
+		/// </summary>
+		public Key16 SelectedGradingPointKey { get; set; }
+
 		public IProtectionRowsRef ProtectionRowsRef
 		{
 			get

@@ -356,6 +356,8 @@ namespace Lanvemex.Components.ViewModelFactory
         public bool IsDeleted => !this.ParentViewModel.Items.Contains(this);
 
         public bool IsModifyForBalance { get; set; }
+
+        public bool IsParalellOnPickedButtonLine { get; set; }
         #endregion
     }
 }

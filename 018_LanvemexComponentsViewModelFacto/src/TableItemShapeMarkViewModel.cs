@@ -601,5 +601,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary> Whether the mark belongs to an internal line, kept as set. </summary>
 		public bool IsInternalLine { get; set; }
+
+		/// <summary> Whether the mark closes its shape, kept as set. </summary>
+		public bool IsClosing { get; set; }
 	}
 }

@@ -24,19 +24,19 @@ namespace Lanvemex.Components.Business
             {
                 return null;
             }
-            if (sourceGp.NativeDataSource.IsInvalid)
+            if (sourceGp.IsDeleted)
             {
                 return null;
             }
 
-            var localMirroringVerticalDependencies = sourceGp.Dependencies.Where(item => item.DependencyMethod == GradingPointDependencyMethod.ShapeLineAxis).ToList();
+            var localMirroringVerticalDependencies = sourceGp.GradingPointDependenciesCollection.Where(item => item.Kind == GradingPointDependendyKind.Mirror && item.Orientation == GradingPointDependencyOrientation.OnVerticalAxis).ToList();
             if (localMirroringVerticalDependencies.Any())
             {
                 foreach (var dep in localMirroringVerticalDependencies)
                 {
-                    if (dep.IsSymetric)
+                    if (dep.IsMirroredOnVerticalOriginAxis)
                     {
-                        return dep.SourceGradingPoint;
+                        return dep.KindMirrorGradingPointMirroredViewModel;
                     }
                 }
             }
@@ -50,13 +50,13 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleSourceGradingPointsToSetMirrorGradingPoint(IShapeDataViewModel shapeDataViewModel, bool isMirroringOnHorizontalAxis)
         {
-            var allGradingPoints = shapeDataViewModel.ParentFaceData.ParentPattern.FabricPieces.SelectMany(item => item.NativeDataSource.GradingPoints);
+            var allGradingPoints = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items;
             return allGradingPoints;
         }
 
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleSourceGradingPointsToJoinGradingPoint(IShapeDataViewModel shapeDataViewModel)
         {
-            var allGradingPoints = shapeDataViewModel.ParentFaceData.ParentPattern.FabricPieces.SelectMany(item => item.TableFabricPieceViewModel.GradingPoints);
+            var allGradingPoints = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items;
             return allGradingPoints;
         }
 
@@ -72,27 +72,24 @@ namespace Lanvemex.Components.Business
                 yield break;
             }
 
-            var shapeSizeItemViewModel = shapeDataViewModel.ShapeSizeItemViewModel;
-            var point_0 = startGradingPoint.NativeDataSource.GetPosition(shapeSizeItemViewModel);
+            var shapeSizeItemViewModel = shapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            var point_0 = startGradingPoint.GetRefPositionInfoBaseVm(shapeSizeItemViewModel);
 
-            foreach (var point in shapeDataViewModel.ShapeLines.SelectMany(line => line.NativeDataSource.ItemPositionInfo))
+            foreach (var point in shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items)
             {
-                if ((point.TableItem as ITableItemRefPositionInfo)?.IsRelativeKeyPoint == true)
-                {
-                    continue;
-                }
-                if (point.TableItem is ITableItemRefGrading == true)
+                // Only points on the shape lines of the size are axis points.
+                if (point.GetRefPositionInfoBaseVm(shapeSizeItemViewModel)?.IsShapeLine != true)
                 {
                     continue;
                 }
 
                 //水平鏡映ならば、Y座標0であるGPまで抽出（直行の場合は、X座標0であるGPまで抽出する）
-                if ((isMirroringOnHorizontalAxis == true && point.GetPosition(shapeSizeItemViewModel).Y != 0D)
-                  || (isMirroringOnHorizontalAxis == false && point.GetPosition(shapeSizeItemViewModel).X != 0D))
+                if ((isMirroringOnHorizontalAxis == true && point.GetRefPositionInfoBaseVm(shapeSizeItemViewModel).AbsolutePositionInCm.Y != 0D)
+                  || (isMirroringOnHorizontalAxis == false && point.GetRefPositionInfoBaseVm(shapeSizeItemViewModel).AbsolutePositionInCm.X != 0D))
                 {
                     continue;
                 }
-                if (point.RawDataEquals(startGradingPoint.NativeDataSource))
+                if (point == startGradingPoint)
                 {
                     continue;
                 }
@@ -108,28 +105,27 @@ namespace Lanvemex.Components.Business
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsForCombineAsLeftStartPoint(IShapeDataViewModel shapeDataViewModel)
         {
 
-            foreach (var tableFabricPieceViewModel in shapeDataViewModel.ParentFace.FabricPieces.Select(item => item.TableFabricPieceViewModel))
+            foreach (var tableFabricPieceViewModel in new[] { shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel })
             {
-                foreach (var item in tableFabricPieceViewModel.GradingPoints)
+                foreach (var item in tableFabricPieceViewModel.Items.SelectMany(piece => piece.GetGradingPoints()))
                 {
-                    var gpCombinationStatus = item.NativeDataSource.GetGradingPointCombinationState(shapeDataViewModel);
-
-                    if (gpCombinationStatus == GradingPointCombinationStateValue.StartPointOfGradingApplicationTarget)
+                    // The start point of a piece's grading is its origin.
+                    if (item.IsOrigin)
                     {
                         continue;
                     }
 
-                    if (item.NativeDataSource.IsInvalid)
+                    if (item.IsDeleted)
                     {
                         continue;
                     }
 
-                    if (CanSetGradingLeftStartPoint(item.NativeDataSource, shapeDataViewModel.ShapeSizeItemViewModel) == false)
+                    if (IsLocationLeftHalf(item, shapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel) == false)
                     {
                         continue;
                     }
 
-                    yield return item.NativeDataSource;
+                    yield return item;
                 }
             }
 
@@ -139,16 +135,16 @@ namespace Lanvemex.Components.Business
         {
             if (leftStartGradingPoint == null) { return Enumerable.Empty<ITableItemGradingPointViewModel>(); }
 
-            if (leftStartGradingPoint.NativeDataSource.IsInvalid)
+            if (leftStartGradingPoint.IsDeleted)
             {
                 return Enumerable.Empty<ITableItemGradingPointViewModel>();
             }
             // The right start must come from the left-start candidates whose container grading
             // point equals the chosen left start.
-            var allGradingPoints = this.GetPossibleGradingPointsForCombineAsLeftStartPoint(leftStartGradingPoint.ParentShapeData).Where(item =>
+            var allGradingPoints = this.GetPossibleGradingPointsForCombineAsLeftStartPoint(leftStartGradingPoint.ShapeDataViewModel).Where(item =>
             {
-                var gp = item.GetContainerGradingPoint();
-                return gp.RawDataEquals(leftStartGradingPoint);
+                var gp = GetMirroredGradingPoint(item);
+                return gp == leftStartGradingPoint;
             });
             return allGradingPoints;
         }
@@ -159,7 +155,7 @@ namespace Lanvemex.Components.Business
             {
                 return Enumerable.Empty<ITableItemGradingPointViewModel>();
             }
-            if (leftStartGradingPoint.NativeDataSource.IsInvalid)
+            if (leftStartGradingPoint.IsDeleted)
             {
                 return Enumerable.Empty<ITableItemGradingPointViewModel>();
             }
@@ -173,7 +169,7 @@ namespace Lanvemex.Components.Business
                 return Enumerable.Empty<ITableItemGradingPointViewModel>();
             }
 
-            if (rightStartGradingPoint.NativeDataSource.IsInvalid)
+            if (rightStartGradingPoint.IsDeleted)
             {
                 return Enumerable.Empty<ITableItemGradingPointViewModel>();
             }
@@ -197,12 +193,12 @@ namespace Lanvemex.Components.Business
 
         public ITableItemRefPositionInfoBaseViewModel GetZeroPositionInfoItem(
             ITableItemGradingPointViewModel gp
-            , ISingleShapeViewModel draggingTargetshape
+            , IShapeSizeItemViewModel draggingTargetshape
             )
         {
             if (gp == null) { return null; }
-            if (gp.NativeDataSource.IsInvalid) { return null; }
-            return gp.GetPositionInfo(draggingTargetshape.ShapeSizeItemViewModel);
+            if (gp.IsDeleted) { return null; }
+            return gp.GetRefPositionInfoBaseVm(draggingTargetshape);
         }
 
         /// <summary>
@@ -216,21 +212,21 @@ namespace Lanvemex.Components.Business
                 return false;
             }
 
-            if (gp.NativeDataSource.IsInvalid)
+            if (gp.IsDeleted)
             {
                 return false;
             }
 
-            var shapeSizeItem = gp.ParentShapeData.ParentFaceData.ShapeSizeItemViewModel;
+            var shapeSizeItem = gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
             var zeroPosInfo = this.GetZeroPositionInfoItem(gp, shapeSizeItem);
 
-            if (zeroPosInfo.IsFreePoint)
+            if (zeroPosInfo.IsShapeMark)
             {
                 return false;
             }
 
-            return ((ITableItemShapeLineViewModel)zeroPosInfo).NativeDataSource.ShapePointType == ShapePointTypeValue.Vertical;
+            return ((ITableItemShapeLineViewModel)zeroPosInfo).LineSizeXInCm == 0D;
         }
 
         /// <summary>
@@ -239,10 +235,10 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public void SetShapeMarkOnMiddleAxis(ITableItemGradingPointViewModel shapeMarkVM, bool toMiddleAxis)
         {
-            IsRelativeKeyPointSetter.SetShapeMarkOnMiddleAxis(shapeMarkVM, toMiddleAxis);
-            foreach (var item in shapeMarkVM.ParentFabricPiece.ConnectedShapes)
+            shapeMarkVM.IsOnSymmetryAxis = toMiddleAxis;
+            foreach (var item in shapeMarkVM.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                this.asi.GradingBusiness.SetGradingToRelativePoint(item, skipBaseMarkSetting: true, updateGradedPosition: true, isVerticalMirrorDrag: false, workingRotationTargetGradingPoint: null);
+                this.asi.SingleShapeBusiness.UpdateShapeLine(item, false, true, false, shapeMarkVM);
             }
         }
 
@@ -275,13 +271,13 @@ namespace Lanvemex.Components.Business
         {
             var x = this.GetZeroPositionInfoItem(gp, shapeSizeItem);
 
-            if (x.IsFreePoint)
+            if (x.IsShapeMark)
             {
-                return Math.Round(x.ShapePoint.PositionX, gp.ParentFabricPiece.Precision) > 0D;
+                return Math.Round(x.AbsolutePositionXInCm, (int)gp.Sp) > 0D;
             }
             else
             {
-                return ((ITableItemShapeLineViewModel)x).ShapePointType == ShapePointTypeValue.Vertical;
+                return ((ITableItemShapeLineViewModel)x).LineSizeXInCm == 0D;
             }
         }
 
@@ -440,8 +436,8 @@ namespace Lanvemex.Components.Business
         internal bool? IsOnLeftSideOfAxis(ISingleShapeViewModel shape, ITableItemGradingPointViewModel gp)
         {
             bool? isLeftSide = null;
-            var fabricPiece = shape.ParentFabricPiece;
-            double offset = Math.Round(this.GetZeroPositionInfoItem(gp, shape.ShapeSizeItemViewModel).ShapePoint.PositionX, fabricPiece.Precision);
+            var fabricPiece = shape.FabricPieceViewModel;
+            double offset = Math.Round(this.GetZeroPositionInfoItem(gp, shape.ShapeSizeItemViewModel).AbsolutePositionXInCm, (int)gp.Sp);
             if (offset < 0D)
             {
                 isLeftSide = true;
@@ -491,7 +487,7 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            var shapeSizeItem = gp.ParentShapeData.ParentFaceData.ShapeSizeItemViewModel;
+            var shapeSizeItem = gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             var positionInfo = this.GetZeroPositionInfoItem(gp, shapeSizeItem);
 
             // An uncommitted removal on the axis must leave at least one symmetric line on the
@@ -519,7 +515,7 @@ namespace Lanvemex.Components.Business
             this.RemoveMirrorDependencies(gp);
             this.RemoveLocalMirror(gp);
             var removedKeys = new HashSet<Key16>();
-            var isFreePoint = positionInfo.IsFreePoint;
+            var isFreePoint = positionInfo.IsShapeMark;
             // A related point is processed only when it is of the same kind as gp, either both
             // free or both on the axis. When that happens, its result overwrites the result for
             // gp.

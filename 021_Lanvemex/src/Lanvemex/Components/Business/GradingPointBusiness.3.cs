@@ -97,21 +97,20 @@ namespace Lanvemex.Components.Business
             {
                 // Only shape lines whose grading list contains this point are touched, so lines of
                 // unrelated points keep their references.
-                var relatedShapeLines= shape.TableShapeLineViewModel.Items.Where(f => f.GetShapeLinesRef().GetGradingRefList().Contains(gradingPoint));
+                var relatedShapeLines= shape.TableShapeLineViewModel.Items.Where(f => f.TableItemGradingPointViewModel == gradingPoint);
                 foreach (var currentShapeLineViewModel in relatedShapeLines)
                 {
-                    // The opposite left/right part is dropped from the line and its cached line
-                    // features are invalidated, because they were computed with that part present.
-                    currentShapeLineViewModel.GetShapeLinesRef().GetGradingRefList().Remove(asi.GradingPointManager.GetOppositeLRPart(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType()));
-                    currentShapeLineViewModel.GetShapeLinesRef().GetLineFeatures().InvalidateCaches();
+                    // The opposite left/right part is dropped from the line: it is no longer
+                    // mirrored to another line.
+                    currentShapeLineViewModel.ShapeLineMirroredKey = Key16.Empty;
 
-                    var oppositeGradingPointId = ash.GetLROppositeGradingPointKey(currentShapeLineViewModel.GetShapeLinesRef().GetPartMirrorType(), currentShapeLineViewModel.GetShapeLinesRef().GetFirstPoint(), gradingPoint.Key, true);
+                    var oppositeGradingPointId = mirroredGradingPointVieModel?.Key;
                     
-                    // The opposite point key is removed from the mark table only when present, so
+                    // The opposite point's mark is removed from the mark table only when present, so
                     // repeated calls do not fail.
-                    if (currentShapeLineViewModel.GetParentShapeItemViewModel().GetTableShapeMarkViewModel().GetGradingPointKeys().Contains(oppositeGradingPointId))
+                    if (shape.TableShapeMarkViewModel.Items.Any(mark => oppositeGradingPointId.Equals(mark.GradingPointKey)))
                     {
-                        currentShapeLineViewModel.GetParentShapeItemViewModel().GetTableShapeMarkViewModel().GetGradingPointKeys().Remove(oppositeGradingPointId);
+                        shape.TableShapeMarkViewModel.RemoveItem(shape.TableShapeMarkViewModel.Items.First(mark => oppositeGradingPointId.Equals(mark.GradingPointKey)));
                     }
                 }
 
@@ -172,15 +171,15 @@ namespace Lanvemex.Components.Business
             {
                 if (sortLeftFront)
                 {
-                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => c.LineLocationForMainLine == LineLocation.LeftHalf).OrderBy(d => d.MainIndex).ThenBy(e => e.SortIndex).Select(d => d.GradingPointKey));
                     // Right side lines are reversed after ordering so the right half is listed in
                     // the opposite order to the left half, e.g. left L1,L2 then right R2,R1.
-                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => c.LineLocationForMainLine == LineLocation.RightHalf).OrderBy(d => d.MainIndex).ThenBy(e => e.SortIndex).Reverse().Select(d => d.GradingPointKey));
                 }
                 else
                 {
-                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsRight(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Select(d => d.GetShapeLinesRef().GetFirstPoint()));
-                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => TableIndex.IsLeft(c.GetPartMirrorType())).OrderBy(d => TableIndex.GetMirroredPart(d.GetPartMirrorType())).ThenBy(e => e.GetShapeLinesRef().Key).Reverse().Select(d => d.GetShapeLinesRef().GetFirstPoint()));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => c.LineLocationForMainLine == LineLocation.RightHalf).OrderBy(d => d.MainIndex).ThenBy(e => e.SortIndex).Select(d => d.GradingPointKey));
+                    gradingPoints.AddRange(tableItemShapeViewModel.TableShapeLineViewModel.Items.Where(c => c.LineLocationForMainLine == LineLocation.LeftHalf).OrderBy(d => d.MainIndex).ThenBy(e => e.SortIndex).Reverse().Select(d => d.GradingPointKey));
                 }
             }
 
@@ -221,31 +220,35 @@ namespace Lanvemex.Components.Business
         /// <returns>True, if valid, false otherwise.</returns>
         private bool IsMoveGradingPointValid(ITableItemGradingPointViewModel tableItemGradingPointViewModel)
         {
-            var lastShapeMarkViewModel = tableItemGradingPointViewModel.GetTableGradingPointViewModel().GetLastTableShapeMarkViewModel();
-            var shapeMarkViewModel = lastShapeMarkViewModel.GetFirstTableItemShapeMarkViewModelOrDefault();
+            var lastShapeMarkViewModel = tableItemGradingPointViewModel.FabricPieceViewModel.GetSingleShapeViewModels().Last().TableShapeMarkViewModel;
+            var shapeMarkViewModel = lastShapeMarkViewModel.Items.FirstOrDefault();
 
             // The cast assumes the last shape mark's parent is a shape line; any other parent kind
             // throws here.
-            var currentShapeLineViewModel = ((ITableItemShapeLineViewModel)shapeMarkViewModel.GetParentRefPositionInfoViewModel());
+            var currentShapeLineViewModel = (shapeMarkViewModel.TableItemShapeLineViewModel);
 
             // A point on a curve may always be moved, before the break line and seam checks are
             // applied.
-            if (LineManager.IsPointOnCurve(currentShapeLineViewModel))
+            if (currentShapeLineViewModel.ShapeCurveTypeForMainLine != ShapeCurveType.Line)
             {
                 return true;
             }
 
-            if (GradingPointManager.IsBreakLxRxMStLine(tableItemGradingPointViewModel) || GradingPointManager.IsSeamPoint(tableItemGradingPointViewModel))
+            // A point on a break line (the left or right clip line or the middle line) or on the
+            // symmetry axis, where the halves meet, stays.
+            var location = currentShapeLineViewModel.LineLocationForMainLine;
+            if (location == LineLocation.ClipStart || location == LineLocation.ClipEnd || location == LineLocation.MiddleLine || tableItemGradingPointViewModel.IsOnSymmetryAxis)
             {
                 return false;
             }
 
             ITableItemShapeLineViewModel tableItemGradingPointShapeLine = currentShapeLineViewModel;
 
-            // When the normal bounds check fails, the wider XL bounds decide.
-            if (!asi.VerificationHelper.Bounds(tableItemGradingPointShapeLine))
+            // When the normal bounds check (the line's monitoring distance) fails, the wider XL
+            // bounds (the line without error) decide.
+            if (tableItemGradingPointShapeLine.IsMonitoringDistanceExceed)
             {
-                return asi.VerificationHelper.BoundsXL(tableItemGradingPointShapeLine);
+                return tableItemGradingPointShapeLine.ErrorState == ShapeLineErrorState.None;
             }
 
             return true;
@@ -274,17 +277,16 @@ namespace Lanvemex.Components.Business
                 var tableShapeMarkViewModel = shape.TableShapeMarkViewModel;
                 // First throws if a part has no mark for this point, so every part must carry a
                 // mark associated with it.
-                var shapeMark = tableShapeMarkViewModel.GetTableItemShapeMarkViewModels().First(f => f.GetHasAssociatedGradingPoint() && f.GetAssociatedGradingPointId().Key == tableItemGradingPointViewModel.Key.Key);
-                var refShapeMark = tableShapeMarkViewModel.CreateTableItemRefShapeMark();
-                refShapeMark.SetRefReference(refGradingPoint.Key);
-                var position = shapeMark.GetPosition();
+                var shapeMark = tableShapeMarkViewModel.Items.First(f => f.TableItemGradingPointViewModel != null && f.GradingPointKey.Key == tableItemGradingPointViewModel.Key.Key);
+                var refShapeMark = tableShapeMarkViewModel.CreateItem();
+                refShapeMark.GradingPointKey = refGradingPoint.Key;
+                var position = shapeMark.AbsolutePositionInCm;
                 // The mark is mirrored on the vertical axis by negating X, e.g. (12.5, 40) becomes
                 // (-12.5, 40), matching the OnVerticalAxis orientation used for the pair.
-                refShapeMark.SetPosition(new Position<double>(-position.X, position.Y), false, true);
-                asi.LayoutUpdate.UpdateShapeMark(refShapeMark, shape, null);
-                refShapeMark.SetShapeMarkKind(shapeMark.GetShapeMarkKind());
-                refShapeMark.SetDirection(shapeMark.GetDirection());
-                tableShapeMarkViewModel.AddTableItemRefShapeMark(refShapeMark);
+                refShapeMark.AbsolutePositionInCm = new Position<double>(-position.X, position.Y);
+                refShapeMark.ShapeMarkKind = shapeMark.ShapeMarkKind;
+                refShapeMark.PositionAtShapeLine = shapeMark.PositionAtShapeLine;
+                tableShapeMarkViewModel.AddItem(refShapeMark);
             }
 
             if (updateMarks)
@@ -307,9 +309,9 @@ namespace Lanvemex.Components.Business
             var tableItemFabricPieceViewModel = tableItemGradingPointViewModel.FabricPieceViewModel;
             // A selection pointing at the removed point is reset to Invalid so it cannot point at
             // a missing point.
-            if (tableItemFabricPieceViewModel.GetSelectedGradingPointKey().Key == tableItemGradingPointViewModel.Key.Key)
+            if (tableItemFabricPieceViewModel.SelectedGradingPointKey.Key == tableItemGradingPointViewModel.Key.Key)
             {
-                tableItemFabricPieceViewModel.GetSelectionViewModel().SetSelectedGradingPointKey(Key16.Invalid);
+                tableItemFabricPieceViewModel.SelectedGradingPointKey = Key16.Invalid;
             }
 
             var shapeDataViewModel = tableItemGradingPointViewModel.ShapeDataViewModel;
@@ -350,7 +352,7 @@ namespace Lanvemex.Components.Business
         internal bool MoveGradingPoint(ITableItemGradingPointViewModel tableItemGradingPoint, ref HashSet<Key16> updatedGps)
         {
             var mirroredGradingPoint = SpecialRules.GetMirroredGradingPoint(this, tableItemGradingPoint);
-            if (tableItemGradingPoint.IsParalellOnPickedButtonLine())
+            if (tableItemGradingPoint.IsParalellOnPickedButtonLine)
             {
                 var gp = tableItemGradingPoint.GradingPointGroupingViewModel;
                 if (gp != null)
@@ -387,12 +389,12 @@ namespace Lanvemex.Components.Business
                 var gpmark = shape.TableShapeMarkViewModel.Items.FirstOrDefault(f => f.TableItemGradingPointViewModel != null && f.GradingPointKey.Key == tableItemGradingPoint.Key.Key);
                 if (gpmark != null)
                 {
-                    var refReference = gpmark.GetRefReference();
-                    // Only valid key references are reported as affected, so updatedGps never gets
-                    // Invalid or non key entries.
-                    if (refReference.IsKey && refReference.Key.Key != Key16.Invalid.Key)
+                    var refReference = gpmark.GradingPointKey;
+                    // Only valid keys are reported as affected, so updatedGps never gets
+                    // Invalid entries.
+                    if (refReference.Key != Key16.Invalid.Key)
                     {
-                        updatedGps.Add(refReference.Key.ToKey16());
+                        updatedGps.Add(refReference);
                     }
                     shape.TableShapeMarkViewModel.RemoveItem(gpmark);
                 }
@@ -406,10 +408,10 @@ namespace Lanvemex.Components.Business
                 gpmark = shape.TableShapeMarkViewModel.Items.FirstOrDefault(f => f.TableItemGradingPointViewModel != null && f.GradingPointKey.Key == mirroredGradingPoint.Key.Key);
                 if (gpmark != null)
                 {
-                    var refReference = gpmark.GetRefReference();
-                    if (refReference.IsKey && refReference.Key.Key != Key16.Invalid.Key)
+                    var refReference = gpmark.GradingPointKey;
+                    if (refReference.Key != Key16.Invalid.Key)
                     {
-                        updatedGps.Add(refReference.Key.ToKey16());
+                        updatedGps.Add(refReference);
                     }
                     shape.TableShapeMarkViewModel.RemoveItem(gpmark);
                 }

@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Linq;
@@ -223,6 +224,75 @@ namespace Lanvemex.Components.Business
                 return CreateMirroredGradingPoint(sourceGp, withUpdate);
             }
             SetPairDependency(sourceGp, targetGp, withUpdate);
+            return true;
+        }
+    
+
+        /// <summary>
+        /// Removes the dependencies by which the other points of the point's table refer to it.
+        /// </summary>
+        private void ResetGradingPointReferences(ITableItemGradingPointViewModel gradingPoint)
+        {
+            foreach (var other in gradingPoint.TableGradingPointViewModel.Items.Where(item => item != gradingPoint).ToList())
+            {
+                foreach (var dependency in other.GradingPointDependenciesCollection.Where(d => gradingPoint.Key.Equals(d.KindMirrorGradingPointMirrored) || gradingPoint.Key.Equals(d.KindMirrorGradingPointAxis)
+                    || gradingPoint.Key.Equals(d.KindPositionGradingPoint) || gradingPoint.Key.Equals(d.KindAxisGradingPoint1) || gradingPoint.Key.Equals(d.KindAxisGradingPoint2)).ToList())
+                {
+                    other.RemoveDependency(dependency.GradingPointDependencyData);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The shape marks of the point's shapes placed by the point lose that placement.
+        /// </summary>
+        private void ResetGradingPointMarks(ITableItemGradingPointViewModel gradingPoint)
+        {
+            foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (var mark in shape.TableShapeMarkViewModel.Items.Where(m => m.ManualPositionGradingPoint.Equals(gradingPoint.Key)))
+                {
+                    mark.ManualPositionGradingPoint = Key16.Empty;
+                }
+            }
+        }
+    
+
+        /// <summary>
+        /// Links the client to the source point in the given direction: the client takes a
+        /// position dependency on the source; with an update its shapes are updated.
+        /// </summary>
+        private void JoinTogetherGradingPoints(ITableItemGradingPointViewModel sourceGradingPoint, ITableItemGradingPointViewModel clientGradingPoint, GradingPointDependencyOrientation direction, bool withUpdate)
+        {
+            var dependency = clientGradingPoint.CreateDependency(GradingPointDependendyKind.Position);
+            dependency.KindPositionGradingPoint = sourceGradingPoint.Key;
+            dependency.Orientation = direction;
+            clientGradingPoint.AddDependency(dependency);
+            if (withUpdate)
+            {
+                foreach (var shape in clientGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+                {
+                    asi.SingleShapeBusiness.UpdateShapeLine(shape, false, true, false, clientGradingPoint);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Removes the point with its mirrorings, position dependencies, references, marks and
+        /// dimensionings. Unless forced, a point that can't be removed or that dimensionings start
+        /// or end at stays (the user would be asked) and false is returned.
+        /// </summary>
+        private bool RemoveInternal(ITableItemGradingPointViewModel gradingPoint, bool forceRemoving)
+        {
+            if (!forceRemoving && (!IsRemovable(gradingPoint) || GetDimensionings(gradingPoint).Any()))
+            {
+                return false;
+            }
+            RemoveAllGradingPointMirrorings(gradingPoint);
+            RemoveAllGradingPositionDependencies(gradingPoint);
+            ResetGradingPointReferences(gradingPoint);
+            ResetGradingPointMarks(gradingPoint);
+            RemoveGradingPointReferences(gradingPoint);
             return true;
         }
     }

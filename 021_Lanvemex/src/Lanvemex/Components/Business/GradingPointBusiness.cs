@@ -6,6 +6,8 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 using static Lanvemex.ImageLibrary;
 using Lanvemex.Vision;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Infrastructure;
 
 namespace Lanvemex.Components.Business
 {
@@ -29,19 +31,19 @@ namespace Lanvemex.Components.Business
         {
             // Each guard returns an empty sequence instead of throwing. The source point itself
             // must also be adjustable, otherwise it offers no targets.
-            if (sourceGradingPoint.TableItem == null)
+            if (sourceGradingPoint.DataItem == null)
                 yield break;
 
             // Get all Grading-Points to which 'sourceGradingPoint' has no dependency and which are not the 'sourceGradingPoint'.
-            var tableItemParentGroup = sourceGradingPoint.TableItem.TableItemParentGroup;
+            var tableItemParentGroup = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel;
             if (tableItemParentGroup == null)
                 yield break;
 
             // The candidate points are all taken from the size that holds the source point's
             // group.
-            var shapeSize = tableItemParentGroup.ParentChildEditViewModel;
+            var shapeSize = tableItemParentGroup.SelectedShapeSizeViewModel;
 
-            var gradingPointModel = sourceGradingPoint.TableItem.TableItemCast<GradingPoint>();
+            var gradingPointModel = sourceGradingPoint;
             if (gradingPointModel == null)
                 yield break;
 
@@ -54,24 +56,24 @@ namespace Lanvemex.Components.Business
             var possbileGradingPoints =
                 HelperMethods.GetListOfElements<IShapeElementViewModel>(shapeSize, delegate(IShapeElementViewModel shapeElement)
                 {
-                    var gradingPointsModels = shapeElement.TableItem.TableItemCast<GradingPointsModel>();
+                    var gradingPointsModels = shapeElement.TableItemShapeLineCollection;
 
-                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.TableItem;
+                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.DataItem;
                 })
-                    .SelectMany(shapeElement => shapeElement.ShapeElementTableItem.TableItemCast<GradingPointsModel>().ChildViewModels)
+                    .SelectMany(shapeElement => shapeElement.TableItemShapeLineCollection.Select(line => line.TableItemGradingPointViewModel).OfType<ITableItemGradingPointViewModel>())
                     .Where(gradingPoint =>
                     {
-                        if (gradingPoint.TableItem == null)
+                        if (gradingPoint.DataItem == null)
                             return false;
 
-                        var otherGradingPointModel = gradingPoint.TableItem.TableItemCast<GradingPoint>();
+                        var otherGradingPointModel = gradingPoint;
                         if (otherGradingPointModel == null)
                             return false;
 
                         if (!HelperMethods.GetIsAdjustable(otherGradingPointModel))
                             return false;
 
-                        if (gradingPoint.TableItem == sourceGradingPoint.TableItem)
+                        if (gradingPoint.DataItem == sourceGradingPoint.DataItem)
                             return false;
 
                         // GPs mit gleicher X/Y-Koordinate sind als Ziel nicht möglich, bzw. versetzen 
@@ -98,14 +100,14 @@ namespace Lanvemex.Components.Business
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsForControlDimensioning(
             ITableItemGradingPointViewModel sourceGradingPoint, bool isHorizontal)
         {
-            if (sourceGradingPoint.TableItem == null)
+            if (sourceGradingPoint.DataItem == null)
                 yield break;
 
-            var tableItemParentGroup = sourceGradingPoint.TableItem.TableItemParentGroup;
+            var tableItemParentGroup = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel;
             if (tableItemParentGroup == null)
                 yield break;
 
-            var shapeSize = tableItemParentGroup.ParentChildEditViewModel;
+            var shapeSize = tableItemParentGroup.SelectedShapeSizeViewModel;
 
             // This is the same search as for normal dimensioning, except that only control points
             // qualify and the source's adjustability is not checked. The result is materialized
@@ -113,14 +115,14 @@ namespace Lanvemex.Components.Business
             var possbileGradingPoints =
                 HelperMethods.GetListOfElements<IShapeElementViewModel>(shapeSize, delegate(IShapeElementViewModel shapeElement)
                 {
-                    var gradingPointsModels = shapeElement.TableItem.TableItemCast<GradingPointsModel>();
+                    var gradingPointsModels = shapeElement.TableItemShapeLineCollection;
 
-                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.TableItem;
+                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.DataItem;
                 })
-                    .SelectMany(shapeElement => shapeElement.ShapeElementTableItem.TableItemCast<GradingPointsModel>().ChildViewModels)
+                    .SelectMany(shapeElement => shapeElement.TableItemShapeLineCollection.Select(line => line.TableItemGradingPointViewModel).OfType<ITableItemGradingPointViewModel>())
                     .Where(gradingPoint =>
                         {
-                            if (!HelperMethods.IsControlGradingPoint(gradingPoint.TableItem))
+                            if (!HelperMethods.IsControlGradingPoint(gradingPoint))
                                 return false;
 
                             // This compares the view model by reference, while the other queries
@@ -150,44 +152,44 @@ namespace Lanvemex.Components.Business
         /// <returns>Eine Liste von Grading-Points, auf die gespiegelt werden kann (die aber nicht spiegeln).</returns>
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsForCreateSymmetry(ITableItemGradingPointViewModel sourceGradingPoint)
         {
-            if (sourceGradingPoint.TableItem == null)
+            if (sourceGradingPoint.DataItem == null)
                 yield break;
 
-            var tableItemParentGroup = sourceGradingPoint.TableItem.TableItemParentGroup;
+            var tableItemParentGroup = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel;
             if (tableItemParentGroup == null)
                 yield break;
 
             // Unlike the dimensioning queries, a missing size is logged here before the empty
             // result is returned.
-            if (tableItemParentGroup.ParentChildEditViewModel == null)
+            if (tableItemParentGroup.SelectedShapeSizeViewModel == null)
             {
-                Log.Information("Can't get possible grading-points because sizeitem is NULL.");
+                Log.Debug("Can't get possible grading-points because sizeitem is NULL.");
                 yield break;
             }
 
-            var shapeSize = tableItemParentGroup.ParentChildEditViewModel;
+            var shapeSize = tableItemParentGroup.SelectedShapeSizeViewModel;
 
             var possbileGradingPoints =
                 HelperMethods.GetListOfElements<IShapeElementViewModel>(shapeSize, delegate(IShapeElementViewModel shapeElement)
                 {
-                    var gradingPointsModels = shapeElement.TableItem.TableItemCast<GradingPointsModel>();
+                    var gradingPointsModels = shapeElement.TableItemShapeLineCollection;
 
-                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.TableItem;
+                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.DataItem;
                 })
-                    .SelectMany(shapeElement => shapeElement.ShapeElementTableItem.TableItemCast<GradingPointsModel>().ChildViewModels)
+                    .SelectMany(shapeElement => shapeElement.TableItemShapeLineCollection.Select(line => line.TableItemGradingPointViewModel).OfType<ITableItemGradingPointViewModel>())
                 .Where(gradingPoint =>
                     {
-                        if (gradingPoint.TableItem == null)
+                        if (gradingPoint.DataItem == null)
                             return false;
 
-                        var otherGradingPointModel = gradingPoint.TableItem.TableItemCast<GradingPoint>();
+                        var otherGradingPointModel = gradingPoint;
                         if (otherGradingPointModel == null)
                             return false;
 
                         if (!HelperMethods.GetIsAdjustable(otherGradingPointModel))
                             return false;
 
-                        if (gradingPoint.TableItem == sourceGradingPoint.TableItem)
+                        if (gradingPoint.DataItem == sourceGradingPoint.DataItem)
                             return false;
 
                         return true;
@@ -209,42 +211,42 @@ namespace Lanvemex.Components.Business
         /// <returns>Eine Liste von Grading-Points, auf die gespiegelt werden kann (die aber nicht spiegeln).</returns>
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsToSetMirrorGradingPoint(ITableItemGradingPointViewModel sourceGradingPoint, ITableItemGradingPointViewModel axisGradingPoint, bool isMirroringHorizontalAxis)
         {
-            if (sourceGradingPoint.TableItem == null)
+            if (sourceGradingPoint.DataItem == null)
                 yield break;
 
-            var tableItemParentGroup = sourceGradingPoint.TableItem.TableItemParentGroup;
+            var tableItemParentGroup = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel;
             if (tableItemParentGroup == null)
                 yield break;
 
-            if (tableItemParentGroup.ParentChildEditViewModel == null)
+            if (tableItemParentGroup.SelectedShapeSizeViewModel == null)
             {
-                Log.Information("Can't get possible grading-points because sizeitem is NULL.");
+                Log.Debug("Can't get possible grading-points because sizeitem is NULL.");
                 yield break;
             }
 
-            var shapeSize = tableItemParentGroup.ParentChildEditViewModel;
+            var shapeSize = tableItemParentGroup.SelectedShapeSizeViewModel;
 
             var possbileGradingPoints =
                 HelperMethods.GetListOfElements<IShapeElementViewModel>(shapeSize, delegate(IShapeElementViewModel shapeElement)
                 {
-                    var gradingPointsModels = shapeElement.TableItem.TableItemCast<GradingPointsModel>();
+                    var gradingPointsModels = shapeElement.TableItemShapeLineCollection;
 
-                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.TableItem;
+                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.DataItem;
                 })
-                    .SelectMany(shapeElement => shapeElement.ShapeElementTableItem.TableItemCast<GradingPointsModel>().ChildViewModels)
+                    .SelectMany(shapeElement => shapeElement.TableItemShapeLineCollection.Select(line => line.TableItemGradingPointViewModel).OfType<ITableItemGradingPointViewModel>())
                 .Where(gradingPoint =>
                     {
-                        if (gradingPoint.TableItem == null)
+                        if (gradingPoint.DataItem == null)
                             return false;
 
-                        var otherGradingPointModel = gradingPoint.TableItem.TableItemCast<GradingPoint>();
+                        var otherGradingPointModel = gradingPoint;
                         if (otherGradingPointModel == null)
                             return false;
 
                         if (!HelperMethods.GetIsAdjustable(otherGradingPointModel))
                             return false;
 
-                        if (gradingPoint.TableItem == sourceGradingPoint.TableItem)
+                        if (gradingPoint.DataItem == sourceGradingPoint.DataItem)
                             return false;
                         
                         // With no axis point given, every adjustable point other than the source
@@ -257,7 +259,7 @@ namespace Lanvemex.Components.Business
                             if (isMirroringHorizontalAxis)
                             {
                                 // Nur den der 'X' eintspricht kommt als Ziel in Frage
-                                if (axisGradingPoint.TableItem.GetPosition(true) != gradingPoint.TableItem.GetPosition(true))
+                                if (axisGradingPoint.GetRefPositionInfoBaseVm(shapeSize).AbsolutePositionXInCm != gradingPoint.GetRefPositionInfoBaseVm(shapeSize).AbsolutePositionXInCm)
                                 {
                                     return false;
                                 }
@@ -265,7 +267,7 @@ namespace Lanvemex.Components.Business
                             else
                             {
                                 // Nur den der 'Y' eintspricht kommt als Ziel in Frage
-                                if (axisGradingPoint.TableItem.GetPosition(false) != gradingPoint.TableItem.GetPosition(false))
+                                if (axisGradingPoint.GetRefPositionInfoBaseVm(shapeSize).AbsolutePositionYInCm != gradingPoint.GetRefPositionInfoBaseVm(shapeSize).AbsolutePositionYInCm)
                                 {
                                     return false;
                                 }
@@ -273,7 +275,7 @@ namespace Lanvemex.Components.Business
                             
                             // Den Achsen Punkt gibt es immer doppelt (einmal in X-, einmal in Y - Richtung), 
                             // da die aber Explizit 0,0 sind, wird er als gleich erkannt.
-                            if (axisGradingPoint.TableItem.Equals(gradingPoint.TableItem))
+                            if (axisGradingPoint.DataItem.Equals(gradingPoint.DataItem))
                                 return false;
                         }
                         
@@ -295,42 +297,42 @@ namespace Lanvemex.Components.Business
         /// <returns> Liste von Grading-Points, </returns>
         public IEnumerable<ITableItemGradingPointViewModel> GetPossibleGradingPointsToSetGradingPointPositionDependency(ITableItemGradingPointViewModel sourceGradingPoint, bool isHorizontal)
         {
-            if (sourceGradingPoint.TableItem == null)
+            if (sourceGradingPoint.DataItem == null)
                 yield break;
 
-            var tableItemParentGroup = sourceGradingPoint.TableItem.TableItemParentGroup;
+            var tableItemParentGroup = sourceGradingPoint.ShapeDataViewModel.GradingDataViewModel;
             if (tableItemParentGroup == null)
                 yield break;
 
-            if (tableItemParentGroup.ParentChildEditViewModel == null)
+            if (tableItemParentGroup.SelectedShapeSizeViewModel == null)
             {
-                Log.Information("Can't get possible grading-points because sizeitem is NULL.");
+                Log.Debug("Can't get possible grading-points because sizeitem is NULL.");
                 yield break;
             }
 
-            var shapeSize = tableItemParentGroup.ParentChildEditViewModel;
+            var shapeSize = tableItemParentGroup.SelectedShapeSizeViewModel;
 
             var possbileGradingPoints =
                 HelperMethods.GetListOfElements<IShapeElementViewModel>(shapeSize, delegate(IShapeElementViewModel shapeElement)
                 {
-                    var gradingPointsModels = shapeElement.TableItem.TableItemCast<GradingPointsModel>();
+                    var gradingPointsModels = shapeElement.TableItemShapeLineCollection;
 
-                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.TableItem;
+                    return gradingPointsModels != null && shapeElement != sourceGradingPoint.DataItem;
                 })
-                    .SelectMany(shapeElement => shapeElement.ShapeElementTableItem.TableItemCast<GradingPointsModel>().ChildViewModels)
+                    .SelectMany(shapeElement => shapeElement.TableItemShapeLineCollection.Select(line => line.TableItemGradingPointViewModel).OfType<ITableItemGradingPointViewModel>())
                     .Where(gradingPoint =>
                     {
-                        if (gradingPoint.TableItem == null)
+                        if (gradingPoint.DataItem == null)
                             return false;
 
-                        var otherGradingPointModel = gradingPoint.TableItem.TableItemCast<GradingPoint>();
+                        var otherGradingPointModel = gradingPoint;
                         if (otherGradingPointModel == null)
                             return false;
 
                         if (!HelperMethods.GetIsAdjustable(otherGradingPointModel))
                             return false;
 
-                        if (gradingPoint.TableItem == sourceGradingPoint.TableItem)
+                        if (gradingPoint.DataItem == sourceGradingPoint.DataItem)
                             return false;
 
                         // GPs mit gleicher X/Y-Koordinate sind als Ziel nicht möglich, bzw. versetzen 
@@ -452,9 +454,9 @@ namespace Lanvemex.Components.Business
             }
 
             // Hier muss noch die Gegenseite überprüft werden
-            var otherMirrorings = (from gradingPointDependency in gradingPointViewModel.GradingPointDependencyViewModels.ToList()
-                where gradingPointDependency.DependencyType == eGradingPointDependencyType.Mirroring
-                select (gradingPointDependency.SourceGradingPoint != gradingPointViewModel) ? gradingPointDependency.SourceGradingPoint : gradingPointDependency.ClientGradingPoint).ToList();
+            var otherMirrorings = (from gradingPointDependency in gradingPointViewModel.GradingPointDependenciesCollection.ToList()
+                where gradingPointDependency.Kind == GradingPointDependendyKind.Mirror
+                select gradingPointDependency.KindMirrorGradingPointMirroredViewModel).ToList();
 
             foreach (var otherMirroring in otherMirrorings)
             {
@@ -466,8 +468,8 @@ namespace Lanvemex.Components.Business
         /// Löst eine Spiegelabhängigkeit zwischen zwei <see cref="GradingPointDependency">Grading-Points</see> auf.
         /// Dabei muss mindestens einer der beiden Grading-Points eine Spiegelabhängigkeit zum anderen enthalten.
         /// </summary>
-        /// <param name="sourceGp">Der Source-Grading-Point (entspricht nicht unbedingt <see cref="ITableItemGradingPointViewModel.GradingPointDependencyViewModels">SourceGradingPoint</see> der Abhängigkeit).</param>
-        /// <param name="mirrorGp">Der Spiegel-Grading-Point (entspricht nicht unbedingt <see cref="ITableItemGradingPointViewModel.GradingPointDependencyViewModels">ClientGradingPoint</see> der Abhängigkeit).</param>
+        /// <param name="sourceGp">Der Source-Grading-Point (entspricht nicht unbedingt <see cref="ITableItemGradingPointViewModel.GradingPointDependenciesCollection">SourceGradingPoint</see> der Abhängigkeit).</param>
+        /// <param name="mirrorGp">Der Spiegel-Grading-Point (entspricht nicht unbedingt <see cref="ITableItemGradingPointViewModel.GradingPointDependenciesCollection">ClientGradingPoint</see> der Abhängigkeit).</param>
         /// <param name="withUpdate">True, wenn nach dem Aufheben ein Update der Größe angestoßen werden soll; ansonsten
         /// nach False.</param>
         public void RemoveGradingPointMirroring(ITableItemGradingPointViewModel sourceGp, ITableItemGradingPointViewModel mirrorGp, bool withUpdate = true)
@@ -479,42 +481,42 @@ namespace Lanvemex.Components.Business
             // matching entry on mirrorGp's side is removed further down, so both ends are cleared
             // even if only one of them holds the dependency.
             var gradingPointDependencyToRemove =
-                sourceGp.GradingPointDependencyViewModels.FirstOrDefault(gpd => gpd.DependencyType == eGradingPointDependencyType.Mirroring && gpd.OtherGradingPoint(sourceGp) == mirrorGp);
+                sourceGp.GradingPointDependenciesCollection.FirstOrDefault(gpd => gpd.Kind == GradingPointDependendyKind.Mirror && (gpd.KindMirrorGradingPointMirroredViewModel ?? gpd.KindPositionGradingPointViewModel) == mirrorGp);
 
             if (gradingPointDependencyToRemove != null)
             {
-                var clientGradingPointSlaveType = gradingPointDependencyToRemove.SlaveGradingPoint;
+                var clientGradingPointSlaveType = gradingPointDependencyToRemove.KindMirrorGradingPointMirroredViewModel;
 
                 // Seitenabhängige Spiegelpunkte müssen auch mit entfernt werden (für den Fall, dass es sich beim Spiegelpartner um einen Spiegelpunkt handelt)
                 if (clientGradingPointSlaveType != null)
                 {
-                    var sideReferenceAbhängigky = clientGradingPointSlaveType.GradingPointDependencyViewModels
+                    var sideReferenceAbhängigky = clientGradingPointSlaveType.GradingPointDependenciesCollection
                         .Where(gradingPointDependency =>
-                                    gradingPointDependency.DependencyType == eGradingPointDependencyType.SideReference
-                                    && gradingPointDependency.MasterShapeElementViewModel == gradingPointDependencyToRemove.SlaveShapeElementViewModel)
+                                    gradingPointDependency.Kind == GradingPointDependendyKind.Reference
+                                    && gradingPointDependency.KindPositionGradingPointViewModel == sourceGp)
                         .ToList();
 
                     foreach (var relatedGradingPoint in sideReferenceAbhängigky)
                     {
-                        clientGradingPointSlaveType.TableItem.RemoveGradingPointDependency(relatedGradingPoint.GradingPointDependency);
+                        clientGradingPointSlaveType.RemoveDependency(relatedGradingPoint.GradingPointDependencyData);
                     }
                 }
 
                 // Spiegelpartner entfernen
-                sourceGp.TableItem.RemoveGradingPointDependency(gradingPointDependencyToRemove.GradingPointDependency);
+                sourceGp.RemoveDependency(gradingPointDependencyToRemove.GradingPointDependencyData);
             }
 
             // This is the reverse lookup. The dependency may be stored on the partner with the
             // roles swapped, so the partner's list is searched using mirrorGp as the reference
             // point.
             var mirrorGradingPointDependencyToRemove =
-                mirrorGp.GradingPointDependencyViewModels.Where(gpd => gpd.DependencyType == eGradingPointDependencyType.Mirroring && gpd.OtherGradingPoint(mirrorGp) == sourceGp)
+                mirrorGp.GradingPointDependenciesCollection.Where(gpd => gpd.Kind == GradingPointDependendyKind.Mirror && (gpd.KindMirrorGradingPointMirroredViewModel ?? gpd.KindPositionGradingPointViewModel) == sourceGp)
                     .ToList();
 
             foreach (var gpDependencyToRemove in mirrorGradingPointDependencyToRemove)
             {
                 // Spiegelpartner entfernen
-                mirrorGp.TableItem.RemoveGradingPointDependency(gpDependencyToRemove.GradingPointDependency);
+                mirrorGp.RemoveDependency(gpDependencyToRemove.GradingPointDependencyData);
             }
 
             // When withUpdate is false, no shape is recalculated here. The batch callers pass
@@ -522,9 +524,9 @@ namespace Lanvemex.Components.Business
             if (withUpdate)
             {
                 // Only the shapes that belong to mirrorGp are updated, not those of sourceGp.
-                foreach (var singleShapeViewModel in mirrorGp.GetCorrespopndingShapeElementViewModels().SelectMany(svm => svm.GetSelfAndLogicalChildren<ISingleShapeViewModel>(false, true)))
+                foreach (var singleShapeViewModel in mirrorGp.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    ShapeElementUpdateHandler.Instance(asi).Update(singleShapeViewModel);
+                    asi.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, false, true, false, null);
                 }
             }
         }
@@ -541,7 +543,7 @@ namespace Lanvemex.Components.Business
             if (gp == null)
                 return false;
             // Global points are never removed. This returns false just as it does for null input.
-            if (gp.TableItem.IsGlobal())
+            if (gp.DataItem.FabricPieceKey.Equals(Key16.Empty))
                 return false;
             return RemoveInternal(gp, forceRemoving);
         }
@@ -560,7 +562,7 @@ namespace Lanvemex.Components.Business
 
             // Every point in the list is taken to share the size of the first one. A point whose
             // TableItem or parent group is null at this step throws.
-            var sizeItem = gpsToRemove.First().TableItem.TableItemParentGroup.ParentChildEditViewModel;
+            var sizeItem = gpsToRemove.First().ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
 
             var affectedTableItemGroups = new List<ITableItemGradingPointGroupingViewModel>();
             var affectedShapeElements = new List<IShapeElementViewModel>();
@@ -568,14 +570,14 @@ namespace Lanvemex.Components.Business
             foreach (var tableItemGradingPointViewModel in gpsToRemove)
             {
                 // Store the grouping
-                if (tableItemGradingPointViewModel.TableItem != null && tableItemGradingPointViewModel.TableItem.CanShowDependencies())
+                if (tableItemGradingPointViewModel.DataItem != null && tableItemGradingPointViewModel.IsGrouped)
                 {
                     // Add grouping if all children are also selected
-                    var parentGroup = tableItemGradingPointViewModel.TableItem.TableItemParentGroup;
+                    var parentGroup = tableItemGradingPointViewModel.GradingPointGroupingViewModel;
                     if (affectedTableItemGroups.Contains(parentGroup) == false && parentGroup != null)
                     {
                         var addGroup = true;
-                        foreach (var gradingPoint in parentGroup.ChildViewModels)
+                        foreach (var gradingPoint in parentGroup.GradingPointCollection)
                         {
                             if (!gpsToRemove.Contains(gradingPoint))
                             {
@@ -589,25 +591,24 @@ namespace Lanvemex.Components.Business
                 }
 
                 // Store the shapelement
-                var shapeElement = sizeItem.ShapeElements.FirstOrDefault(item =>
+                var shapeElement = sizeItem.SingleShapeCollection.SelectMany(shape => shape.ShapeElementViewModelCollection).FirstOrDefault(item =>
                         {
-                            var gradingPointsModel = item.TableItem.TableItemCast<GradingPointsModel>();
-                            return gradingPointsModel != null && gradingPointsModel.ChildViewModels.Contains(tableItemGradingPointViewModel);
+                            var gradingPointsModel = item.TableItemShapeLineCollection;
+                            return gradingPointsModel != null && gradingPointsModel.Any(line => line.TableItemGradingPointViewModel == tableItemGradingPointViewModel);
                         });
                 if (shapeElement != null)
                 {
                     // Add shapelement if no dependencies are available
-                    if (shapeElement.TableItemCast<GradingPointsModel>().TableItemParentGroup.CanShowDependencies())
+                    if (shapeElement.TableItemShapeLineCollection.Any())
                     {
                         if (!affectedShapeElements.Contains(shapeElement))
                         {
                             var addShapeElement = true;
                             foreach (
                                 var shapeLine in
-                                    shapeElement.ChildViewModels.OfType<ITableItemShapeLineViewModel>().Where(
-                                        item => !item.IsImplicitAll))
+                                    shapeElement.TableItemShapeLineCollection.Where(item => item.IsMainLine))
                             {
-                                if (!gpsToRemove.Contains(shapeLine.TableItem.TableItemCast<Shapeline>().ShapelineEndPoint))
+                                if (!gpsToRemove.Contains(shapeLine.TableItemGradingPointViewModel))
                                 {
                                     addShapeElement = false;
                                     break;
@@ -626,21 +627,21 @@ namespace Lanvemex.Components.Business
             {
                 foreach (
                     var shapeLineViewModel in
-                        shapeElement.ChildViewModels.OfType<ITableItemShapeLineViewModel>().Where(item => !item.IsImplicitAll))
+                        shapeElement.TableItemShapeLineCollection.Where(item => item.IsMainLine))
                 {
-                    var gpModel = shapeLineViewModel.TableItem.TableItemCast<Shapeline>().ShapelineEndPoint;
+                    var gpModel = shapeLineViewModel.TableItemGradingPointViewModel;
                     if (gpsToRemove.Contains(gpModel))
                     {
                         gpsToRemove.Remove(gpModel);
                     }
                 }
 
-                asi.ShapeElementHandler.RemoveShapeElement(shapeElement);
+                shapeElement.SingleShapeViewModel.SingleShape.RemoveAdditionalShapeElement(shapeElement.ShapeElement);
             }
 
             // Groupings are only cleaned up after the shape elements have been removed, so that
             // their emptied groups are counted as unused.
-            asi.GroupingHandler.RemoveUnusedGroupings(affectedTableItemGroups);
+            asi.GradingPointGroupingBusiness.UnGroupGradingPoints(affectedTableItemGroups);
 
             foreach (var gradingPointViewModel in gpsToRemove)
             {
@@ -648,7 +649,7 @@ namespace Lanvemex.Components.Business
                 {
                     // Global points are always skipped, as in the single-item Remove. Forcing
                     // removal here means no confirmation dialog is shown for each point.
-                    if (!gradingPointViewModel.TableItem.IsGlobal())
+                    if (!gradingPointViewModel.DataItem.FabricPieceKey.Equals(Key16.Empty))
                         RemoveInternal(gradingPointViewModel, true); // Damit auch Linien ansätze entfernt werden
                 }
             }
@@ -664,10 +665,10 @@ namespace Lanvemex.Components.Business
         {
             var retVal = new List<ITableItemDimensioningViewModel>();
 
-            foreach (var dimensioningViewModel in gradingPointViewModel.TableItem.TableItemParentGroup.ParentChildEditViewModel.DimensioningGroup.DimensioningViewModels)
+            foreach (var dimensioningViewModel in gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
             {
-                retVal.AddRange(dimensioningViewModel.ChildViewModels
-                    .Where(concreteDimensioning => concreteDimensioning.ReferenceGradingPoints.Contains(gradingPointViewModel))
+                retVal.AddRange(dimensioningViewModel.ConcreteDimensioningCollection
+                    .Where(concreteDimensioning => concreteDimensioning.StartGradingPointKey.Equals(gradingPointViewModel.Key) || concreteDimensioning.EndGradingPointKey.Equals(gradingPointViewModel.Key))
                     .Select(concreteDimensioning => dimensioningViewModel));
             }
 
@@ -683,16 +684,16 @@ namespace Lanvemex.Components.Business
             if (gradingPointViewModel == null)
                 return FixedDirectionType.None;
 
-            if(gradingPointViewModel.TableItem.IsGlobal())
+            if(gradingPointViewModel.DataItem.FabricPieceKey.Equals(Key16.Empty))
                 return FixedDirectionType.None;
 
-            var sizeViewModel = gradingPointViewModel.TableItem.TableItemParentGroup.ParentChildEditViewModel;
-            var refPosInfo = gradingPointViewModel.GetRefPositionInfoForSize(sizeViewModel);
+            var sizeViewModel = gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            var refPosInfo = gradingPointViewModel.GetRefPositionInfoBaseVm(sizeViewModel);
 
             // A point counts as fixed in a direction when it is the first reference point for that
             // direction in the current size.
-            var horizontalFixed = refPosInfo.IsHorizontalFirstGradingPoint;
-            var verticalFixed = refPosInfo.IsVerticalFirstGradingPoint;
+            var horizontalFixed = refPosInfo.IsAbsolutePositionXFixedAllSizes;
+            var verticalFixed = refPosInfo.IsAbsolutePositionYFixedAllSizes;
 
             if (horizontalFixed && verticalFixed)
                 return FixedDirectionType.Fixed;
@@ -713,16 +714,16 @@ namespace Lanvemex.Components.Business
             if (gradingPointViewModel == null)
                 return FixedDirectionType.None;
 
-            if (gradingPointViewModel.TableItem.IsGlobal())
+            if (gradingPointViewModel.DataItem.FabricPieceKey.Equals(Key16.Empty))
                 return FixedDirectionType.None;
 
-            var sizeViewModel = gradingPointViewModel.TableItem.TableItemParentGroup.ParentChildEditViewModel;
-            var refPosInfo = gradingPointViewModel.GetRefPositionInfoForSize(sizeViewModel);
+            var sizeViewModel = gradingPointViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            var refPosInfo = gradingPointViewModel.GetRefPositionInfoBaseVm(sizeViewModel);
 
             // Here a relative position dependency inside the group, not being the first point, is
             // what fixes a direction.
-            var horizontalFixed = refPosInfo.HasHorizontalGradingPointRelativePositionDependency;
-            var verticalFixed = refPosInfo.HasVerticalGradingPointRelativePositionDependency;
+            var horizontalFixed = refPosInfo.IsRelativeMovingInsideGroupFixedX;
+            var verticalFixed = refPosInfo.IsRelativeMovingInsideGroupFixedY;
 
             if (horizontalFixed && verticalFixed)
                 return FixedDirectionType.Fixed;
@@ -741,13 +742,13 @@ namespace Lanvemex.Components.Business
         {
             if (gradingPointViewModel == null)
                 return;
-            if (gradingPointViewModel.TableItem.IsGlobal())
+            if (gradingPointViewModel.DataItem.FabricPieceKey.Equals(Key16.Empty))
                 return;
             // The dependent points are materialized before the loop, because each removal changes
             // GradingPointDependencyViewModels. Each removal skips its shape update.
-            foreach (var otherGradingPoint in gradingPointViewModel.GradingPointDependencyViewModels.Where(
-                gradingPointDependency => gradingPointDependency.DependencyType == eGradingPointDependencyType.PositionDependency).Select(
-                    gradingPointDependency => gradingPointDependency.GetDependentGradingPoint(gradingPointViewModel)).ToList())
+            foreach (var otherGradingPoint in gradingPointViewModel.GradingPointDependenciesCollection.Where(
+                gradingPointDependency => gradingPointDependency.Kind == GradingPointDependendyKind.Position).Select(
+                    gradingPointDependency => gradingPointDependency.KindPositionGradingPointViewModel).ToList())
             {
                 if (otherGradingPoint != null)
                     RemoveGradingPositionDependency(gradingPointViewModel, otherGradingPoint, false);
@@ -768,34 +769,33 @@ namespace Lanvemex.Components.Business
                 throw new ArgumentNullException("partnerGp");
 
             var gradingPointDependencyToRemove =
-                sourceGp.GradingPointDependencyViewModels.FirstOrDefault(
+                sourceGp.GradingPointDependenciesCollection.FirstOrDefault(
                     gpd =>
-                        gpd.DependencyType == eGradingPointDependencyType.PositionDependency &&
-                        gpd.OtherGradingPoint(sourceGp) == partnerGp);
+                        gpd.Kind == GradingPointDependendyKind.Position &&
+                        (gpd.KindMirrorGradingPointMirroredViewModel ?? gpd.KindPositionGradingPointViewModel) == partnerGp);
 
             var mirrorGradingPointDependencyToRemove =
-                partnerGp.GradingPointDependencyViewModels.FirstOrDefault(
+                partnerGp.GradingPointDependenciesCollection.FirstOrDefault(
                     gpd =>
-                        gpd.DependencyType == eGradingPointDependencyType.PositionDependency &&
-                        gpd.OtherGradingPoint(partnerGp) == sourceGp);
+                        gpd.Kind == GradingPointDependendyKind.Position &&
+                        (gpd.KindMirrorGradingPointMirroredViewModel ?? gpd.KindPositionGradingPointViewModel) == sourceGp);
 
             // The partner's copy is removed whether or not the source holds a matching dependency.
             // The shape update only runs when the source held one.
             if (mirrorGradingPointDependencyToRemove != null)
-                partnerGp.RemoveGradingPointDependency(mirrorGradingPointDependencyToRemove.GradingPointDependency);
+                partnerGp.RemoveDependency(mirrorGradingPointDependencyToRemove.GradingPointDependencyData);
 
             if (gradingPointDependencyToRemove != null)
             {
-                sourceGp.RemoveGradingPointDependency(gradingPointDependencyToRemove.GradingPointDependency);
+                sourceGp.RemoveDependency(gradingPointDependencyToRemove.GradingPointDependencyData);
 
                 if (withUpdate)
                 {
                     foreach (
                         var singleShapeViewModel in
-                            sourceGp.GetCorrespopndingShapeElementViewModels()
-                                .SelectMany(svm => svm.GetSelfAndLogicalChildren<ISingleShapeViewModel>(false, true)))
+                            sourceGp.FabricPieceViewModel.GetSingleShapeViewModels())
                     {
-                        ShapeElementUpdateHandler.Instance(asi).Update(singleShapeViewModel);
+                        asi.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, false, true, false, null);
                     }
                 }
             }

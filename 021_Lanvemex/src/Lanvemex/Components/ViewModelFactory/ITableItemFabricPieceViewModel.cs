@@ -123,6 +123,12 @@ namespace Lanvemex.Components.ViewModelFactory
 		Data.Key16 ParentStitchDensityKey { get; set; }
 
 		/// <summary>
+		/// The grading point selected in the piece (the grading point business resets it when the
+		/// point is removed); kept as set.
+		/// </summary>
+		Data.Key16 SelectedGradingPointKey { get; set; }
+
+		/// <summary>
 		/// Gets or sets the position of the piece in the layout (the DXF export's; kept as set).
 		/// </summary>
 		Data.Position<double> Position { get; set; }

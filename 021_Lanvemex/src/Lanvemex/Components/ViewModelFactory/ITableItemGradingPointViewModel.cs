@@ -87,5 +87,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// business then follows its links when it checks a grouping.
 		/// </summary>
 		bool IsModifyForBalance { get; set; }
+
+		/// <summary>
+		/// Set where the point lies on a line parallel to one picked for it; the grading point
+		/// business takes such a point out of its grouping when it moves it. Kept as set; nothing sets it.
+		/// </summary>
+		bool IsParalellOnPickedButtonLine { get; set; }
 	}
 }

@@ -119,5 +119,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> Whether the mark belongs to an internal line (the DXF export's; kept as set). </summary>
         bool IsInternalLine { get; set; }
+
+        /// <summary> Whether the mark closes its shape (such a mark is not removed; kept as set). </summary>
+        bool IsClosing { get; set; }
     }
 }

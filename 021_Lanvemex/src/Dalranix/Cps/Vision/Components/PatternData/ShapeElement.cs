@@ -484,6 +484,8 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public bool IsUserMade { get; set; }
 
+		public OrientationType OrientationType { get; set; }
+
 		/// <summary>
 		/// True only for Gore, Dart and Hole. GoreInvers is not counted.
 		/// </summary>

@@ -272,4 +272,10 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// Whether the user made the element (the stepping info adds no location text to it); kept as set.
     /// </summary>
     bool IsUserMade { get; set; }
+
+    /// <summary>
+    /// Whether the element runs horizontally or vertically (the grading point business's mirror
+    /// and removal checks read it); kept as set, none until set.
+    /// </summary>
+    OrientationType OrientationType { get; set; }
 }

@@ -504,6 +504,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Always,
 	} //enum ShapeMultiStepCountType
 
+	/// <summary>The direction a shape element runs in (none until set).</summary>
+	public enum OrientationType {
+		None,
+		Horizontal,
+		Vertical
+	}
+
 	/// <summary>Specifies mirror direction of a line.</summary>
 	[M1PlusRelevant]
 	public enum ShapeMirrorType : byte {

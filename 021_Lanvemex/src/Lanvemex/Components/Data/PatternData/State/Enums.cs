@@ -873,7 +873,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The template 109's kinds: relative in both directions and in X.
         RelativeBoth = 1020,
-        RelativeX = 1021
+        RelativeX = 1021,
+
+        // The grading point business's points defined by the intersection of two lines
+        // crossing or of one line with another (no such point is mirrored).
+        CrossIntersection = 1022,
+        LineIntersection = 1023
     }
     #endregion
 
