@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Linq;
@@ -177,6 +178,122 @@ namespace Lanvemex.Components.Business
         public IEnumerable<ITableItemGradingPointViewModel> GetAllReferencingItems(ITableItemGradingPointViewModel gp, bool isHorizontal)
         {
             return GetAllLinkedGradingPoints(gp, isHorizontal);
+        }
+    
+
+        /// <summary>
+        /// The dependencies by which the point refers to other points.
+        /// </summary>
+        private static IEnumerable<IGradingPointDependencyViewModel> GetDependenciesTo(ITableItemGradingPointViewModel gradingPoint)
+        {
+            return gradingPoint.GradingPointDependenciesCollection;
+        }
+
+        /// <summary>
+        /// A point lies on a grading point of the contour where its position in the current size
+        /// is a shape line (not a shape mark).
+        /// </summary>
+        private bool IsOnGradingPoint(ITableItemGradingPointViewModel gradingPoint)
+        {
+            var positionInfo = GetRefPositionInfoBaseVm(gradingPoint, gradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
+            return positionInfo != null && positionInfo.IsShapeLine;
+        }
+
+        /// <summary>
+        /// A point is on the left half in a size where its line lies on the left half, or, off
+        /// the lines, where it lies left of the vertical origin axis.
+        /// </summary>
+        private bool IsLocationLeftHalf(ITableItemGradingPointViewModel gradingPoint, IShapeSizeItemViewModel shapeSizeItemViewModel)
+        {
+            var positionInfo = GetRefPositionInfoBaseVm(gradingPoint, shapeSizeItemViewModel);
+            if (positionInfo is ITableItemShapeLineViewModel shapeLine)
+            {
+                return shapeLine.LineLocationForMainLine == LineLocation.LeftHalf;
+            }
+            return positionInfo != null && positionInfo.AbsolutePositionInCm.X < 0;
+        }
+
+        /// <summary>
+        /// Pairs the source with the target as mirrored points; without a target the mirrored
+        /// counterpart is created first.
+        /// </summary>
+        private bool MirrorTo(bool withUpdate, ITableItemGradingPointViewModel sourceGp, ITableItemGradingPointViewModel targetGp)
+        {
+            if (targetGp == null)
+            {
+                return CreateMirroredGradingPoint(sourceGp, withUpdate);
+            }
+            SetPairDependency(sourceGp, targetGp, withUpdate);
+            return true;
+        }
+    
+
+        /// <summary>
+        /// Removes the dependencies by which the other points of the point's table refer to it.
+        /// </summary>
+        private void ResetGradingPointReferences(ITableItemGradingPointViewModel gradingPoint)
+        {
+            foreach (var other in gradingPoint.TableGradingPointViewModel.Items.Where(item => item != gradingPoint).ToList())
+            {
+                foreach (var dependency in other.GradingPointDependenciesCollection.Where(d => gradingPoint.Key.Equals(d.KindMirrorGradingPointMirrored) || gradingPoint.Key.Equals(d.KindMirrorGradingPointAxis)
+                    || gradingPoint.Key.Equals(d.KindPositionGradingPoint) || gradingPoint.Key.Equals(d.KindAxisGradingPoint1) || gradingPoint.Key.Equals(d.KindAxisGradingPoint2)).ToList())
+                {
+                    other.RemoveDependency(dependency.GradingPointDependencyData);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The shape marks of the point's shapes placed by the point lose that placement.
+        /// </summary>
+        private void ResetGradingPointMarks(ITableItemGradingPointViewModel gradingPoint)
+        {
+            foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (var mark in shape.TableShapeMarkViewModel.Items.Where(m => m.ManualPositionGradingPoint.Equals(gradingPoint.Key)))
+                {
+                    mark.ManualPositionGradingPoint = Key16.Empty;
+                }
+            }
+        }
+    
+
+        /// <summary>
+        /// Links the client to the source point in the given direction: the client takes a
+        /// position dependency on the source; with an update its shapes are updated.
+        /// </summary>
+        private void JoinTogetherGradingPoints(ITableItemGradingPointViewModel sourceGradingPoint, ITableItemGradingPointViewModel clientGradingPoint, GradingPointDependencyOrientation direction, bool withUpdate)
+        {
+            var dependency = clientGradingPoint.CreateDependency(GradingPointDependendyKind.Position);
+            dependency.KindPositionGradingPoint = sourceGradingPoint.Key;
+            dependency.Orientation = direction;
+            clientGradingPoint.AddDependency(dependency);
+            if (withUpdate)
+            {
+                foreach (var shape in clientGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+                {
+                    asi.SingleShapeBusiness.UpdateShapeLine(shape, false, true, false, clientGradingPoint);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Removes the point with its mirrorings, position dependencies, references, marks and
+        /// dimensionings. Unless forced, a point that can't be removed or that dimensionings start
+        /// or end at stays (the user would be asked) and false is returned.
+        /// </summary>
+        private bool RemoveInternal(ITableItemGradingPointViewModel gradingPoint, bool forceRemoving)
+        {
+            if (!forceRemoving && (!IsRemovable(gradingPoint) || GetDimensionings(gradingPoint).Any()))
+            {
+                return false;
+            }
+            RemoveAllGradingPointMirrorings(gradingPoint);
+            RemoveAllGradingPositionDependencies(gradingPoint);
+            ResetGradingPointReferences(gradingPoint);
+            ResetGradingPointMarks(gradingPoint);
+            RemoveGradingPointReferences(gradingPoint);
+            return true;
         }
     }
 }
