@@ -284,6 +284,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		public bool IsCorrespondingBackBone { get; set; }
 
+		public int TableItemFabricEdgeTypeValue { get; set; } = FabricEdgeTypeValue.None;
+
 		/// <summary>
 		/// Gets the shape line table the line is placed in.
 		/// </summary>

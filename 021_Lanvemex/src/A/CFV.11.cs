@@ -11,13 +11,13 @@ using Lanvemex.Components.ViewModelFactory;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// The readable name under which MoveGradingPoints (CFV.9.cs) collects the dependent points;
         /// hands on to J below.
         /// </summary>
-        internal void AddDependentGradingPoints(ISingleShapeViewModel a, IList<ITableItemGradingPointViewModel> b, bool c, IList<ITableItemGradingPointViewModel> d, bool e = false, ITableItemGradingPointGroupingViewModel f = null)
+        public void AddDependentGradingPoints(ISingleShapeViewModel a, IList<ITableItemGradingPointViewModel> b, bool c, IList<ITableItemGradingPointViewModel> d, bool e = false, ITableItemGradingPointGroupingViewModel f = null)
         {
             J(a, b, c, d, e, f);
         }
@@ -133,13 +133,13 @@ namespace A
                             }
                         }
 
-                        // The four acuq checks test each pairing: current with gp1, current with
+                        // The four dependency checks test each pairing: current with gp1, current with
                         // gp2, and gp1 with gp2 twice. The last two add gp2 and then gp1, so both
                         // ends of a qualifying pair are reached whichever side was found first.
                         // Duplicates are prevented only by the checks against b and d, so
                         // gradingPointsef0 itself can hold a point twice; the merge at line 294
                         // filters these out.
-                        if (OKE.J(aub).acuq(gradingPointef0, gp1ef1, isHorizontal))
+                        if (OKE.J(aub).CheckNewDimensioningForCycleDependency(gradingPointef0, gp1ef1, isHorizontal))
                         {
                             if (!FXS.J(b, gp1ef1))
                             {
@@ -151,7 +151,7 @@ namespace A
                             }
                         }
 
-                        if (OKE.J(aub).acuq(gradingPointef0, gp2ef1, isHorizontal))
+                        if (OKE.J(aub).CheckNewDimensioningForCycleDependency(gradingPointef0, gp2ef1, isHorizontal))
                         {
                             if (!FXS.J(b, gp2ef1))
                             {
@@ -163,7 +163,7 @@ namespace A
                             }
                         }
 
-                        if (OKE.J(aub).acuq(gp1ef1, gp2ef1, isHorizontal))
+                        if (OKE.J(aub).CheckNewDimensioningForCycleDependency(gp1ef1, gp2ef1, isHorizontal))
                         {
                             if (!FXS.J(b, gp2ef1))
                             {
@@ -175,7 +175,7 @@ namespace A
                             }
                         }
 
-                        if (OKE.J(aub).acuq(gp1ef1, gp2ef1, isHorizontal))
+                        if (OKE.J(aub).CheckNewDimensioningForCycleDependency(gp1ef1, gp2ef1, isHorizontal))
                         {
                             if (!FXS.J(b, gp1ef1))
                             {
@@ -493,18 +493,18 @@ namespace A
         private Tuple<double, double> J(ISingleShapeViewModel a, ISingleShapeViewModel b)
         {
             double heightFactor =
-                JFE.J(YFE.J(a)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.TableItemFabricEdgeVerticalPositionValue) -
-                JFE.J(YFE.J(a)).Min(tableItemShapeLineef0 => tableItemShapeLineef0.TableItemFabricEdgeVerticalPositionValue);
+                JFE.J(YFE.J(a)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.AbsolutePositionYInCm) -
+                JFE.J(YFE.J(a)).Min(tableItemShapeLineef0 => tableItemShapeLineef0.AbsolutePositionYInCm);
 
             double maxHeight =
-                JFE.J(YFE.J(a)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.TableItemFabricEdgeVerticalPositionValue);
+                JFE.J(YFE.J(a)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.AbsolutePositionYInCm);
 
             double heightFactor2 =
-                JFE.J(YFE.J(b)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.TableItemFabricEdgeVerticalPositionValue) -
-                JFE.J(YFE.J(b)).Min(tableItemShapeLineef0 => tableItemShapeLineef0.TableItemFabricEdgeVerticalPositionValue);
+                JFE.J(YFE.J(b)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.AbsolutePositionYInCm) -
+                JFE.J(YFE.J(b)).Min(tableItemShapeLineef0 => tableItemShapeLineef0.AbsolutePositionYInCm);
 
             double maxHeight2 =
-                JFE.J(YFE.J(b)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.TableItemFabricEdgeVerticalPositionValue);
+                JFE.J(YFE.J(b)).Max(tableItemShapeLineef0 => tableItemShapeLineef0.AbsolutePositionYInCm);
 
             return Tuple.Create(heightFactor2 / heightFactor, maxHeight2 / maxHeight);
 
@@ -519,15 +519,15 @@ namespace A
         private Tuple<double, double> J(ITableItemShapeLineViewModel a, double b, double c)
         {
             double factor = 1;
-            if (!a.TableItemEastPosition.IsAlmostEqualTo(0))
+            if (!a.LineSizeXInCm.IsNearlySame(0))
             {
-                factor = FCR.J(b) / FCR.J(a.TableItemEastPosition);
+                factor = FCR.J(b) / FCR.J(a.LineSizeXInCm);
             }
 
             double factor1 = 1;
-            if (!a.TableItemSouthPosition.IsAlmostEqualTo(0))
+            if (!a.LineSizeYInCm.IsNearlySame(0))
             {
-                factor1 = FCR.J(c) / FCR.J(a.TableItemSouthPosition);
+                factor1 = FCR.J(c) / FCR.J(a.LineSizeYInCm);
             }
             if (factor > 1 || factor1 > 1)
             {
@@ -592,7 +592,7 @@ namespace A
 
         private bool acvp(ITableItemShapeLineViewModel a)
         {
-            return SPS.J(this, a) != null;
+            return SPS.J((ISingleShapeBusiness)(object)this, a) != null;
         }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JFE.J(table) is table.Items: CFV.11.cs takes the maximum and
-	/// minimum of its line view models' TableItemFabricEdgeVerticalPositionValue.
+	/// minimum of its line view models' AbsolutePositionYInCm.
 	/// </summary>
 	internal static class JFE
 	{

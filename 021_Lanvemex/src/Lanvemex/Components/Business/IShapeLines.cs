@@ -388,6 +388,18 @@ namespace Lanvemex.Components.Business
         Key16 GetPreviousLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain = false);
 
         /// <summary>
+        /// Gets the key of the line that mirrors the given line on the other half of the shape
+        /// element (the single shape business mirrors lines that are no step lines through it).
+        /// </summary>
+        Key16 FindMirroredShapeLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain);
+
+        /// <summary>
+        /// Gets the key of the mirrored base point of a step line: the line on the other half of the
+        /// shape element through which the step line is mirrored.
+        /// </summary>
+        Key16 FindMirroredBasePoint(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain);
+
+        /// <summary>
         /// Adds new shape parts to the given direct and corresponding mirrored mainline.
         /// </summary>
         /// <param name="singleShape">The parent ISingleShape.</param>

@@ -102,6 +102,12 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         bool IsCorrespondingBackBone { get; set; }
 
+        /// <summary>
+        /// The fabric edge kind the line stands for (FabricEdgeTypeValue: From, To; None on no edge);
+        /// kept as set, None until set.
+        /// </summary>
+        int TableItemFabricEdgeTypeValue { get; set; }
+
         /// <summary> Gibt an, ob die Linie mehrstufig ist. </summary>
         bool IsMultiStep { get; }
 
