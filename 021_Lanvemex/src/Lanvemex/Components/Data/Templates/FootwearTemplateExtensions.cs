@@ -161,5 +161,21 @@ namespace Lanvemex.Components.Data.Templates
     {
         public const int FOOT = 1;
         public const int BACK = 2;
+
+        // The template 32's element keys (the tree gives them no numbers: those after the above in
+        // their order; each A key the number it carries; a jack is found by its key modulo the
+        // range, beyond which every key named here lies).
+        public const int BL = 3;
+        public const int BR = 4;
+        public const int BRend = 5;
+        public const int A101 = 101;
+        public const int A102 = 102;
+        public const int A103 = 103;
+        public const int A104 = 104;
+        public const int A117 = 117;
+        public const int A118 = 118;
+        public const int A119 = 119;
+        public const int A120 = 120;
+        public const int JackRange = 1000;
     }
 }

@@ -28,17 +28,17 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
 
         // The machine is set before either table is fetched, so the table writes that follow
         // happen with this setting in place.
-        comp.ConvertMachine.Machine(1);
+        comp.ConvertMachine(1);
         // ExpectedTable is used to obtain the table; the six items below are appended to it in
         // order.
-        var tableRefDimensioning = comp.ShapeTables.ExpectedTable(Tables.TableNames.TableRefDimensioning);
+        var tableRefDimensioning = comp.Grading.TableDimensioning;
 
         // Items are built as pairs of a size entry and two concrete values, all for the Height
         // position. The first item's values are 126 (Height) and 140 (Low_to_Cp), one order of
         // magnitude below the later items, for example 1660 and 1510.
         var tableItemRefDimensioning = tableRefDimensioning.NewItem();
         tableItemRefDimensioning.IsDrafted(true);
-        tableItemRefDimensioning.IsVariable(ModelTypes.Basic.Size);
+        tableItemRefDimensioning.SetVariable(ModelTypes.Basic.Size);
         tableItemRefDimensioning.Position(GarmentAspectIds.Height);
         tableItemRefDimensioning.Visualizer(1);
         tableItemRefDimensioning.SizeSchetchSchemeId((Key16)ModelTypes.Basic.Size);
@@ -50,14 +50,14 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             var concreteDimensioningData = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData.ForTypeKind(ModelTypes.Basic.Height);
-            concreteDimensioningData.Value(126);
+            concreteDimensioningData.Value = 126;
             concreteDimensioningData.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData);
 
             var concreteDimensioningData2 = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData2.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData2.ForTypeKind(ModelTypes.Basic.Low_to_Cp);
-            concreteDimensioningData2.Value(140);
+            concreteDimensioningData2.Value = 140;
             concreteDimensioningData2.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData2);
 
@@ -67,7 +67,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         // draw format. The drafted items use Basic.Size and leave the size value unset.
         tableItemRefDimensioning = tableRefDimensioning.NewItem();
         tableItemRefDimensioning.IsDrafted(false);
-        tableItemRefDimensioning.IsVariable(74527);
+        tableItemRefDimensioning.SetVariable(74527);
         tableItemRefDimensioning.Position(GarmentAspectIds.Height);
         tableItemRefDimensioning.Visualizer(135477);
         tableItemRefDimensioning.SizeSchetchSchemeId((Key16)ModelTypes.Basic.Size);
@@ -81,14 +81,14 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             concreteDimensioningData = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData.ForTypeKind(ModelTypes.Basic.Height);
-            concreteDimensioningData.Value(1660);
+            concreteDimensioningData.Value = 1660;
             concreteDimensioningData.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData);
 
             concreteDimensioningData2 = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData2.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData2.ForTypeKind(ModelTypes.Basic.Low_to_Cp);
-            concreteDimensioningData2.Value(1510);
+            concreteDimensioningData2.Value = 1510;
             concreteDimensioningData2.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData2);
 
@@ -96,7 +96,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
 
         tableItemRefDimensioning = tableRefDimensioning.NewItem();
         tableItemRefDimensioning.IsDrafted(true);
-        tableItemRefDimensioning.IsVariable(ModelTypes.Basic.Size);
+        tableItemRefDimensioning.SetVariable(ModelTypes.Basic.Size);
         tableItemRefDimensioning.Position(GarmentAspectIds.Height);
         tableItemRefDimensioning.Visualizer(135522);
         tableItemRefDimensioning.SizeSchetchSchemeId((Key16)ModelTypes.Basic.Size);
@@ -108,7 +108,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             concreteDimensioningData = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData.ForTypeKind(ModelTypes.Basic.Height);
-            concreteDimensioningData.Value(1515);
+            concreteDimensioningData.Value = 1515;
             concreteDimensioningData.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData);
 
@@ -117,7 +117,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             // This item's second concrete value is typed High rather than Low_to_Cp: 1515 for
             // Height and 1545 for High.
             concreteDimensioningData2.ForTypeKind(ModelTypes.Basic.High);
-            concreteDimensioningData2.Value(1545);
+            concreteDimensioningData2.Value = 1545;
             concreteDimensioningData2.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData2);
 
@@ -125,7 +125,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
 
         tableItemRefDimensioning = tableRefDimensioning.NewItem();
         tableItemRefDimensioning.IsDrafted(false);
-        tableItemRefDimensioning.IsVariable(74527);
+        tableItemRefDimensioning.SetVariable(74527);
         tableItemRefDimensioning.Position(GarmentAspectIds.Height);
         tableItemRefDimensioning.Visualizer(135576);
         tableItemRefDimensioning.SizeSchetchSchemeId((Key16)ModelTypes.Basic.Size);
@@ -139,14 +139,14 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             concreteDimensioningData = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData.ForTypeKind(ModelTypes.Basic.Height);
-            concreteDimensioningData.Value(1685);
+            concreteDimensioningData.Value = 1685;
             concreteDimensioningData.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData);
 
             concreteDimensioningData2 = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData2.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData2.ForTypeKind(ModelTypes.Basic.Low_to_Cp);
-            concreteDimensioningData2.Value(1535);
+            concreteDimensioningData2.Value = 1535;
             concreteDimensioningData2.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData2);
 
@@ -155,7 +155,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         // The last two items leave IsDrafted unset and carry one concrete value each, Low_to_Cp
         // 1535 and 1510 respectively.
         tableItemRefDimensioning = tableRefDimensioning.NewItem();
-        tableItemRefDimensioning.IsVariable(ModelTypes.Basic.Size);
+        tableItemRefDimensioning.SetVariable(ModelTypes.Basic.Size);
         tableItemRefDimensioning.Position(GarmentAspectIds.Height);
         tableItemRefDimensioning.Visualizer(135621);
         tableItemRefDimensioning.SizeSchetchSchemeId((Key16)ModelTypes.Basic.Size);
@@ -167,14 +167,14 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             concreteDimensioningData = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData.ForTypeKind(ModelTypes.Basic.Low_to_Cp);
-            concreteDimensioningData.Value(1535);
+            concreteDimensioningData.Value = 1535;
             concreteDimensioningData.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData);
 
         tableRefDimensioning.AddItem(tableItemRefDimensioning);
 
         tableItemRefDimensioning = tableRefDimensioning.NewItem();
-        tableItemRefDimensioning.IsVariable(74527);
+        tableItemRefDimensioning.SetVariable(74527);
         tableItemRefDimensioning.Position(GarmentAspectIds.Height);
         tableItemRefDimensioning.Visualizer(135639);
         tableItemRefDimensioning.SizeSchetchSchemeId((Key16)ModelTypes.Basic.Size);
@@ -186,7 +186,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             concreteDimensioningData = tableItemRefDimensioning.NewConcreteData();
             concreteDimensioningData.ForVariantOf(GarmentAspectIds.Height);
             concreteDimensioningData.ForTypeKind(ModelTypes.Basic.Low_to_Cp);
-            concreteDimensioningData.Value(1510);
+            concreteDimensioningData.Value = 1510;
             concreteDimensioningData.CalculationOperationKind(0);
             tableItemRefDimensioning.AddConcreteData(concreteDimensioningData);
 
@@ -195,7 +195,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         // Grading points form a chain: each item's structure id is the vector target of the item
         // before it. For example, Height→Low2Cp, then Low2Cp→Nape2Cp, then Nape2Cp→Front2Cp.
         // Reordering the items breaks that link.
-        var tableRefGradingPoint = comp.ShapeTables.ExpectedTable(Tables.TableNames.TableRefGradingPoint);
+        var tableRefGradingPoint = comp.Grading.TableGradingPoint;
 
         var tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
         tableItemRefGradingPoint.IsVariable(ModelTypes.Basic.Height);
@@ -280,7 +280,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         tableItemRefGradingPoint.NewStructureId(GarmentAspectIds.Hip);
         tableRefGradingPoint.AddItem(tableItemRefGradingPoint);   
         
-        var shapeDataShapeSizes = shapeData.ShapeSizes();
+        var shapeDataShapeSizes = shapeData.ShapeSizes;
         // Only a shape size whose SizeId equals ModelTypes.Basic.Size is reused. Any other entries
         // in ShapeSizes are ignored, and if there are duplicates the first one wins.
         var shapeSize = shapeDataShapeSizes.FirstOrDefault(_ => _.SizeId().Equals(ModelTypes.Basic.Size));
@@ -289,7 +289,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             // Created only when no matching size exists. The new size is set to the same master
             // size id that the lookup searches for, so a later call finds this size instead of
             // creating another one.
-            shapeSize = comp.ModelCatalog.DistinctShapeSize(shapeData, 
+            shapeSize = shapeData.CreateShapeSize(
                                                             "LanvemexShaperData");
             shapeSize.SizeValuePresentation(false);
             shapeSize.ForMaster(ModelTypes.Basic.Size);
@@ -303,7 +303,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
         {
             // AddSingleShape is called before NewShapeElement. ShapeElement() is read only after
             // NewShapeElement, so the element that gets configured is the one created here.
-            var artwork = comp.ModelCatalog.AddSingleShape(shapeData, shapeSize);
+            var artwork = shapeData.CreateSingleShape(shapeSize);
 
             artwork.NewShapeElement();
             // Artwork calculation is given TimeConstants.RoundNumber4 as a second argument; the
@@ -490,7 +490,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             // A perspective is added only if none exists on this size, so repeated calls create at
             // most one of its own. It is configured like the artwork but with different
             // calculation, input type, mirror and aspect keys.
-            var perspective = comp.ModelCatalog.AddSingleShape(shapeData, shapeSize);
+            var perspective = shapeData.CreateSingleShape(shapeSize);
 
             perspective.NewShapeElement();
             perspective.CalculateType(UserDefinedValues.PerspectivesCalculate);

@@ -1,4 +1,4 @@
-using Lanvemex.Components.Data.PatternData.State;
+﻿using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -873,7 +873,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The template 109's kinds: relative in both directions and in X.
         RelativeBoth = 1020,
-        RelativeX = 1021
+        RelativeX = 1021,
+        // The template 32's kind: a point placed by its coordinate along one axis from another.
+        Coordinate = 1022
     }
     #endregion
 
