@@ -16,7 +16,7 @@ namespace A
     /// <summary>
     /// Представление элемента таблицы "Точки градации"
     /// </summary>
-    internal sealed class EJD : FJD, ITableItemRefGradingPoint
+    internal sealed partial class EJD : FJD, ITableItemRefGradingPoint
     {
         /// <summary>
         /// Версия схемы, при которой элемент не сохраняется

@@ -18,7 +18,7 @@ namespace A
 	/// A fabric-piece entry of a pattern table. Every public setter records an undo step, marks the
 	/// owner modified and raises TableItemChanged, but only when the value really differs.
 	/// </summary>
-	internal sealed class ODD : FJD, ITableItemRefFabricPiece
+	internal sealed partial class ODD : FJD, ITableItemRefFabricPiece
 	{
 		/// <summary>
 		/// The member order is part of the file format. Load switches on numeric offsets of these

@@ -26,7 +26,7 @@ namespace Lanvemex
     /// the size tables, the yarn consumption and the print layouts of this size.
     /// </summary>
     [DebuggerDisplay("Size: {name}")]
-    internal sealed class ShapeSize : IShapeSize, IDataContractRef, IDataContract, ITableDataPresenter, IModifyEnqueue
+    internal sealed partial class ShapeSize : IShapeSize, IDataContractRef, IDataContract, ITableDataPresenter, IModifyEnqueue
     {
         /// <summary>The key by which a template finds its size: kept as set.</summary>
         public Key16 LanvemexShapeSizeId { get; set; }

@@ -17,7 +17,7 @@ namespace Lanvemex.Components
     /// One length for one garment size within a measurement or formula row. It is stored as a child
     /// element of that row and has no identity of its own.
     /// </summary>
-    internal sealed class SizeSpecificMeasurementOrFormulaData : ISizeSpecificMeasurementOrFormulaData, IDataContractRef, IDataContract
+    internal sealed partial class SizeSpecificMeasurementOrFormulaData : ISizeSpecificMeasurementOrFormulaData, IDataContractRef, IDataContract
     {
         private MaterialDataRef database;
         private Guid shapeSizeId;

@@ -20,7 +20,7 @@ namespace Lanvemex.Components
     /// list of per-size lengths. Every setter follows the same order: record the change for undo,
     /// assign the field, mark the database dirty, then signal.
     /// </summary>
-    internal abstract class TableItemRefMeasurementOrFormulaBase : FJD, ITableItemRefMeasurementOrFormulaBase
+    internal abstract partial class TableItemRefMeasurementOrFormulaBase : FJD, ITableItemRefMeasurementOrFormulaBase
     {
         private Guid shapeTypeControlId;
         private int index;

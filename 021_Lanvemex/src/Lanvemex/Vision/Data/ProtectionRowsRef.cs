@@ -14,7 +14,7 @@ namespace Lanvemex.Vision.Data {
     /// Changed. The two plain element values are caches that are saved, loaded and copied without
     /// recording or notifying.
     /// </summary>
-    sealed class ProtectionRowsRef : IProtectionRowsRef {
+    sealed partial class ProtectionRowsRef : IProtectionRowsRef {
         readonly WeakEvent changed;
         readonly IModifyEnqueue modifyEnqueue;
         UnionKeyOrId withCombKnittingElementOrNeedleAction;

@@ -19,5 +19,13 @@ namespace Melnoro.Tables.Shape
         public string LinkedKey { get; set; }
 
         public string ItemKey { get; set; }
+
+        public int ColorGUIDKey { get; set; }
+
+        public int FormatKey { get; set; }
+
+        public int NameKey { get; set; }
+
+        public int ShortNameImageKey { get; set; }
     }
 }

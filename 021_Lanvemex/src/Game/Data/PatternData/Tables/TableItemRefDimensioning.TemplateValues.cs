@@ -169,5 +169,11 @@ namespace Game.Data.PatternData.Tables
         public int ComponentRuleId { get; set; }
 
         public int MasterRule { get; set; }
+
+        public int FormatKey { get; set; }
+
+        public int NameKey { get; set; }
+
+        public int ShortNameImageKey { get; set; }
     }
 }

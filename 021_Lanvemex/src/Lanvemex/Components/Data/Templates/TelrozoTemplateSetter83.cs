@@ -14,14 +14,14 @@ namespace Lanvemex.Components.Data.Templates
 
         public void SetTemplateData(IShapeData shapeData)
         {
-            IShape globalShape = shapeData.Shape;
+            PatternData.Grading.IGradingData globalShape = shapeData.Grading;
             // The active size key must equal the AlphaKey searched for further down. If the two
             // differ, the size found or created there is not the one the shape treats as active.
             globalShape.ActiveSizeKey = 135272;
 
             // Each table below follows the same order: Create an item, fill it, then Add it. An
             // item that is created but never added does not become part of the table.
-            ITableRefMeasurement sizeSpecMeasurementOrFormulaTable = globalShape.SizeSpecificMeasurementOrFormulas;
+            ITableRefMeasurement sizeSpecMeasurementOrFormulaTable = globalShape.TableMeasurement;
             ITableItemRefMeasurement bodyHeightRef = sizeSpecMeasurementOrFormulaTable.Create();
             bodyHeightRef.NameKey = 152812;
             bodyHeightRef.ShortNameImageKey = 152885;
@@ -29,19 +29,19 @@ namespace Lanvemex.Components.Data.Templates
             // Data is read into a local, edited, and then assigned back. The write-back makes the
             // edit reach the item whether the getter returns a copy or a shared object, so keep
             // the assignment if this block is changed.
-            ISizeSpecificMeasurementOrFormulaData bodyHeight = bodyHeightRef.Data;
-            bodyHeight.Guid = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
+            ISizeSpecificMeasurementOrFormulaData bodyHeight = bodyHeightRef.CreateSizeSpecificMeasurementOrFormulaData();
+            bodyHeight.ShapeSizeId = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
             bodyHeight.SubTypeAsUInt16 = (byte)UnitSize16.SmallInteger;
-            bodyHeightRef.Data = bodyHeight;
+            bodyHeightRef.AddSizeSpecificMeasurementOrFormulaData(bodyHeight);
             sizeSpecMeasurementOrFormulaTable.Add(bodyHeightRef);
 
-            ITableRefFormula sizeSpecMeasurementOrFormulaTable2 = globalShape.SizeSpecificFormulas;
+            ITableRefFormula sizeSpecMeasurementOrFormulaTable2 = globalShape.TableFormula;
             ITableItemRefFormula bellyRef = sizeSpecMeasurementOrFormulaTable2.Create();
             bellyRef.FormulaExpression = "152894";
             // The array holds exactly six entries. Only the fourth is flagged true, and the last
             // two refer to key 0. The first four keys are the same ones the dimensionings below
             // use as sources and targets.
-            bellyRef.UsedMeasurementOrFormulaReferences = new UsedMeasurementOrFormulaReference[6]
+            bellyRef.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[6]
             {
                 new UsedMeasurementOrFormulaReference(false, 144928),
                 new UsedMeasurementOrFormulaReference(false, 144939),
@@ -53,18 +53,18 @@ namespace Lanvemex.Components.Data.Templates
             bellyRef.NameKey = 152812;
             bellyRef.ShortNameImageKey = 153032;
             bellyRef.Guid = "d0ac4e57-42cc-47bd-b818-7164fc586211";
-            ISizeSpecificMeasurementOrFormulaData belly = bellyRef.Data;
+            ISizeSpecificMeasurementOrFormulaData belly = bellyRef.CreateSizeSpecificMeasurementOrFormulaData();
             // This Guid is the same value set on the measurement above and on the class attribute.
             // The two entries share it even though their item Guids differ.
-            belly.Guid = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
+            belly.ShapeSizeId = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
             belly.SubTypeAsUInt16 = (byte)UnitSize16.LargeInteger;
-            bellyRef.Data = belly;
+            bellyRef.AddSizeSpecificMeasurementOrFormulaData(belly);
             sizeSpecMeasurementOrFormulaTable2.Add(bellyRef);
 
             // Both dimensionings share FormatKey 144837 and NameKey 152812. They differ in
             // direction, short-name image, and what they relate to. The first points at a
             // measurement key and the second at a formula key.
-            ITableRefDimensioning sizeSpecDimensionsTable = globalShape.SizeSpecificDimensionings;
+            ITableRefDimensioning sizeSpecDimensionsTable = globalShape.TableDimensioning;
             ITableItemRefDimensioning dimensioningRef = sizeSpecDimensionsTable.Create();
             dimensioningRef.IsHorizontal = false;
             dimensioningRef.FormatKey = 144837;
@@ -72,11 +72,11 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningRef.ShortNameImageKey = 153128;
             // 153032 is the ShortNameImageKey given to the formula entry above, so this
             // dimensioning is tied to that entry's key.
-            dimensioningRef.RelatedMeasurementKey = new Key16?(153032);
-            ISizeSpecificDimensioningData dimensioningDataRef1 = dimensioningRef.Data;
-            dimensioningDataRef1.Guid = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
-            dimensioningRef.Data = dimensioningDataRef1;
-            IConcreteDimensioningData dimensioning1 = dimensioningRef.Data1;
+            dimensioningRef.MeasurementKey = new Key16?((Key16)153032);
+            ISizeSpecificDimensioningData dimensioningDataRef1 = dimensioningRef.CreateSizeSpecificDimensioningData();
+            dimensioningDataRef1.ShapeSizeId = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
+            dimensioningRef.AddSizeSpecificDimensioningData(dimensioningDataRef1);
+            IConcreteDimensioningData dimensioning1 = dimensioningRef.CreateConcreteDimensioningData();
             dimensioning1.SourceMeasurementKey = 144928;
             dimensioning1.TargetMeasurementKey = 144939;
             // SortValue and SortValueInEditor are kept equal: 0 for Data1 and 1 for Data2.
@@ -84,13 +84,13 @@ namespace Lanvemex.Components.Data.Templates
             // the editor and elsewhere.
             dimensioning1.SortValue = 0;
             dimensioning1.SortValueInEditor = 0;
-            dimensioningRef.Data1 = dimensioning1;
-            IConcreteDimensioningData dimensioning2 = dimensioningRef.Data2;
+            dimensioningRef.AddConcreteDimensioningData(dimensioning1);
+            IConcreteDimensioningData dimensioning2 = dimensioningRef.CreateConcreteDimensioningData();
             dimensioning2.SourceMeasurementKey = 144950;
             dimensioning2.TargetMeasurementKey = 144906;
             dimensioning2.SortValue = 1;
             dimensioning2.SortValueInEditor = 1;
-            dimensioningRef.Data2 = dimensioning2;
+            dimensioningRef.AddConcreteDimensioningData(dimensioning2);
             sizeSpecDimensionsTable.Add(dimensioningRef);
 
             dimensioningRef = sizeSpecDimensionsTable.Create();
@@ -99,37 +99,37 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningRef.ShortNameImageKey = 153139;
             // 152885 is the ShortNameImageKey of the first measurement entry. This dimensioning
             // refers back to it through RelatedFormulaKey.
-            dimensioningRef.RelatedFormulaKey = new Key16?(152885);
-            ISizeSpecificDimensioningData dimensioningDataRef2 = dimensioningRef.Data;
-            dimensioningDataRef2.Guid = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
-            dimensioningRef.Data = dimensioningDataRef2;
-            IConcreteDimensioningData dimensioning3 = dimensioningRef.Data1;
+            dimensioningRef.FormulaKey = new Key16?((Key16)152885);
+            ISizeSpecificDimensioningData dimensioningDataRef2 = dimensioningRef.CreateSizeSpecificDimensioningData();
+            dimensioningDataRef2.ShapeSizeId = new Guid("2c61ccb8-8cd3-42e4-bc87-8c9269d7a644");
+            dimensioningRef.AddSizeSpecificDimensioningData(dimensioningDataRef2);
+            IConcreteDimensioningData dimensioning3 = dimensioningRef.CreateConcreteDimensioningData();
             dimensioning3.SourceMeasurementKey = 144928;
             dimensioning3.TargetMeasurementKey = 144950;
             dimensioning3.SortValue = 0;
             dimensioning3.SortValueInEditor = 0;
-            dimensioningRef.Data1 = dimensioning3;
-            IConcreteDimensioningData dimensioning4 = dimensioningRef.Data2;
+            dimensioningRef.AddConcreteDimensioningData(dimensioning3);
+            IConcreteDimensioningData dimensioning4 = dimensioningRef.CreateConcreteDimensioningData();
             dimensioning4.SourceMeasurementKey = 144928;
             dimensioning4.TargetMeasurementKey = 144853;
             dimensioning4.SortValue = 1;
             dimensioning4.SortValueInEditor = 1;
-            dimensioningRef.Data2 = dimensioning4;
+            dimensioningRef.AddConcreteDimensioningData(dimensioning4);
             sizeSpecDimensionsTable.Add(dimensioningRef);
 
             // Seven grading points follow. Their ShortNameImageKeys are 145052, 144928, 144939,
             // 144950, 144906, 144853 and 144875. The fabric piece, the six shape lines and the
             // notch mark below refer to these values, so renumbering one here means changing its
             // users too.
-            ITableRefGradingPoint gradingPointTable = globalShape.SizeSpecificGradingPoints;
+            ITableRefGradingPoint gradingPointTable = globalShape.TableGradingPoint;
             ITableItemRefGradingPoint gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
             gradingPointRef.NameKey = 152812;
             // Only this first point is marked vertical, and it has only a horizontal dependency.
             gradingPointRef.IsVertical = true;
-            IGradingPointDependencyRef gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.HorizontalSource);
-            gradingPointDependency.HorizontalDependencyMeasurementDefinitionKey = new Key16?(144928);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            IGradingPointDependencyRef gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.HorizontalSource);
+            gradingPointDependency.HorizontalDependencyMeasurementDefinitionKey = new Key16?((Key16)144928);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.ShortNameImageKey = 145052;
             gradingPointTable.Add(gradingPointRef);
 
@@ -137,71 +137,71 @@ namespace Lanvemex.Components.Data.Templates
             // Its horizontal source, 145052, is the short-name key of the first point.
             gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.VerticalSource);
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.VerticalSource);
             // Every vertical dependency in this table uses Rotation_Top.
-            gradingPointDependency.VerticalDependencyOrientation = GradingPointDependencyOrientation.Rotation_Top;
-            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?(144939);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency.Orientation = GradingPointDependencyOrientation.Rotation_Top;
+            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?((Key16)144939);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.NameKey = 152812;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.HorizontalSource);
-            gradingPointDependency.HorizontalDependencyMeasurementDefinitionKey = new Key16?(145052);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.HorizontalSource);
+            gradingPointDependency.HorizontalDependencyMeasurementDefinitionKey = new Key16?((Key16)145052);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.ShortNameImageKey = 144928;
             gradingPointTable.Add(gradingPointRef);
 
             gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.VerticalSource);
-            gradingPointDependency.VerticalDependencyOrientation = GradingPointDependencyOrientation.Rotation_Top;
-            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?(144928);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.VerticalSource);
+            gradingPointDependency.Orientation = GradingPointDependencyOrientation.Rotation_Top;
+            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?((Key16)144928);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.NameKey = 152812;
             gradingPointRef.ShortNameImageKey = 144939;
             gradingPointTable.Add(gradingPointRef);
 
             gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.VerticalSource);
-            gradingPointDependency.VerticalDependencyOrientation = GradingPointDependencyOrientation.Rotation_Top;
-            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?(144906);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.VerticalSource);
+            gradingPointDependency.Orientation = GradingPointDependencyOrientation.Rotation_Top;
+            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?((Key16)144906);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.NameKey = 152812;
             gradingPointRef.ShortNameImageKey = 144950;
             gradingPointTable.Add(gradingPointRef);
 
             gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.VerticalSource);
-            gradingPointDependency.VerticalDependencyOrientation = GradingPointDependencyOrientation.Rotation_Top;
-            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?(144950);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.VerticalSource);
+            gradingPointDependency.Orientation = GradingPointDependencyOrientation.Rotation_Top;
+            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?((Key16)144950);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.NameKey = 152812;
             gradingPointRef.ShortNameImageKey = 144906;
             gradingPointTable.Add(gradingPointRef);
 
             gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.VerticalSource);
-            gradingPointDependency.VerticalDependencyOrientation = GradingPointDependencyOrientation.Rotation_Top;
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.VerticalSource);
+            gradingPointDependency.Orientation = GradingPointDependencyOrientation.Rotation_Top;
             // The sixth and seventh points take their vertical sources from each other's
             // short-name keys: 144875 feeds 144853, and 144853 feeds 144875.
-            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?(144875);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?((Key16)144875);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.NameKey = 152812;
             gradingPointRef.ShortNameImageKey = 144853;
             gradingPointTable.Add(gradingPointRef);
 
             gradingPointRef = gradingPointTable.Create();
             gradingPointRef.FormatKey = 144837;
-            gradingPointDependency = gradingPointRef.Dependencies.Create(GradingPointDependendyKind.VerticalSource);
-            gradingPointDependency.VerticalDependencyOrientation = GradingPointDependencyOrientation.Rotation_Top;
-            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?(144853);
-            gradingPointRef.Dependencies.Add(gradingPointDependency);
+            gradingPointDependency = gradingPointRef.CreateDependency(GradingPointDependendyKind.VerticalSource);
+            gradingPointDependency.Orientation = GradingPointDependencyOrientation.Rotation_Top;
+            gradingPointDependency.VerticalDependencyMeasurementDefinitionKey = new Key16?((Key16)144853);
+            gradingPointRef.AddDependency(gradingPointDependency);
             gradingPointRef.NameKey = 152812;
             gradingPointRef.ShortNameImageKey = 144875;
             gradingPointTable.Add(gradingPointRef);
 
-            ITableRefFabricPiece fabricPieceTable = globalShape.FabricPieces;
+            ITableRefFabricPiece fabricPieceTable = globalShape.TableFabricPiece;
             ITableItemRefFabricPiece fabricPieceRef = fabricPieceTable.Create();
             fabricPieceRef.SingleShapeKind = SingleShapeKind.Simple;
             fabricPieceRef.NameKey = 152812;
@@ -213,10 +213,10 @@ namespace Lanvemex.Components.Data.Templates
             // Both locals read the same ProtectionsRowsRef property. The first sets
             // TurnProtectionKindKey and the second sets TurnProtectionKind2Key, and both set
             // ActiveState to true.
-            IProtectionRowsRef fabricPieceProtectionRowsRef1 = fabricPieceRef.ProtectionsRowsRef;
+            IProtectionRowsRef fabricPieceProtectionRowsRef1 = fabricPieceRef.ProtectionRowsRef;
             fabricPieceProtectionRowsRef1.ActiveState = true;
             fabricPieceProtectionRowsRef1.TurnProtectionKindKey = 143784;
-            IProtectionRowsRef fabricPieceProtectionRowsRef2 = fabricPieceRef.ProtectionsRowsRef;
+            IProtectionRowsRef fabricPieceProtectionRowsRef2 = fabricPieceRef.ProtectionRowsRef;
             fabricPieceProtectionRowsRef2.ActiveState = true;
             fabricPieceProtectionRowsRef2.TurnProtectionKind2Key = 143857;
             fabricPieceRef.FillKindKey = 143930;
@@ -228,7 +228,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Matching on AlphaKey 135272 finds the size made by an earlier run, so running this
             // again reuses that size rather than adding a second one.
-            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(item => item.AlphaKey == 135272);
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(item => item.SizeCode == 135272);
 
             // A new size is created only when none matches. EnsureAllData is set only on a size
             // created here, never on one found above.
@@ -236,12 +236,12 @@ namespace Lanvemex.Components.Data.Templates
             {
                 shapeSize = shapeData.CreateShapeSize("");
                 shapeSize.EnsureAllData = true;
-                shapeSize.AlphaKey = 135272;
+                shapeSize.SizeCode = 135272;
             }
 
             // A size without single shape 447312 gets a new single shape. A size that has it takes
             // the other path, which extends an existing single shape instead of adding one.
-            if (!shapeSize.SingleShapes.Any(item => item.Key.Key == 447312))
+            if (!shapeSize.SingleShapes.Any(item => item.MetaData.Key.Key == 447312))
             {
                 ISingleShape ownSingleShape = shapeData.CreateSingleShape(shapeSize);
                 IShapeElement ownSingleShapeElement = ownSingleShape.Create();
@@ -262,7 +262,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The six lines below take FormatKeys 144928, 144939, 144950, 144906, 144853 and
                 // 144875. These match the short-name keys of grading points two to seven, in the
                 // same order.
-                ITableRefShapeLine refShapeLine = ownSingleShape.Lines;
+                ITableRefShapeLine refShapeLine = ownSingleShape.TableShapeLine;
 
                 // The first two lines set no dash length. The third uses 32 and the last three use
                 // 8. All six have line width 8 and share the same stroke width key, minimum and
@@ -356,9 +356,9 @@ namespace Lanvemex.Components.Data.Templates
 
                 // The notch mark's FormatKey 145052 is the short-name key of the first grading
                 // point, which no line uses.
-                ITableRefShapeMark refShapeMark = ownSingleShape.Marks;
+                ITableRefShapeMark refShapeMark = ownSingleShape.TableShapeMark;
                 ITableItemRefShapeMark itemRefShapeMark = refShapeMark.Create();
-                itemRefShapeMark.MarkSide = ShapeSide.Outside;
+                itemRefShapeMark.KnittingElementAlignment = ShapeSide.Outside;
                 itemRefShapeMark.ColorGUIDKey = 153401;
                 itemRefShapeMark.FormatKey = 145052;
                 itemRefShapeMark.MarkContentKind = MarkContentKind.Notch;
@@ -371,11 +371,11 @@ namespace Lanvemex.Components.Data.Templates
                 // This path edits a shape that already exists on the size. Its lines and mark are
                 // a copy of the ones built in the new-shape path, so a change to one set needs the
                 // same change in the other.
-                ISingleShape singleShape = shapeSize.SingleShapes.FirstOrDefault(item => item.Key.Key == 447316);
+                ISingleShape singleShape = shapeSize.SingleShapes.FirstOrDefault(item => item.MetaData.Key.Key == 447316);
                 IShapeElement internalAdditionalElement = singleShape.AddIShapeElement;
                 // FirstOrDefault returns the default Key16 when no bound key is even. In that case
                 // the three bindings below are made with that default value.
-                Key16 key = internalAdditionalElement.IsBoundObject2ShapeElementKeys.FirstOrDefault(item => (item.Key % 2) == 0);
+                Key16 key = internalAdditionalElement.GetShapeElementInternalData().FirstOrDefault(item => (item.Key % 2) == 0);
                 // Each call passes the same key with true, and the three new binding keys are
                 // spaced by 6, from 153456 to 153468.
                 internalAdditionalElement.SetBinding2(153456, key, true);
@@ -387,7 +387,7 @@ namespace Lanvemex.Components.Data.Templates
                 internalAdditionalElement.AddIsBoundObject2ShapeElementKey(153206);
                 internalAdditionalElement.AddIsBoundObject2ShapeElementKey(153212);
 
-                ITableRefShapeLine refShapeLine = singleShape.Lines;
+                ITableRefShapeLine refShapeLine = singleShape.TableShapeLine;
 
                 // Every value in the six lines below matches the lines in the new-shape path,
                 // field for field and in the same order.
@@ -478,9 +478,9 @@ namespace Lanvemex.Components.Data.Templates
 
                 // This mark repeats the new-shape path's notch mark, including FormatKey 145052
                 // and the outside side.
-                ITableRefShapeMark refShapeMark = singleShape.Marks;
+                ITableRefShapeMark refShapeMark = singleShape.TableShapeMark;
                 ITableItemRefShapeMark itemRefShapeMark = refShapeMark.Create();
-                itemRefShapeMark.MarkSide = ShapeSide.Outside;
+                itemRefShapeMark.KnittingElementAlignment = ShapeSide.Outside;
                 itemRefShapeMark.ColorGUIDKey = 153401;
                 itemRefShapeMark.FormatKey = 145052;
                 itemRefShapeMark.MarkContentKind = MarkContentKind.Notch;

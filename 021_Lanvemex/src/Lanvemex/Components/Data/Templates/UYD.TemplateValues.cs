@@ -259,5 +259,27 @@ namespace A
         public Location32 Location { get; set; }
 
         public Station32 CurveIndex { get; set; }
+
+        public int GUIDKey { get; set; }
+
+        public int PatternNameKey { get; set; }
+
+        public int ColorGUIDKey { get; set; }
+
+        public int StrokeWidthKey { get; set; }
+
+        public int StrokeWidthMin { get; set; }
+
+        public int StrokeWidthMax { get; set; }
+
+        public int FormatKey { get; set; }
+
+        public int ShortNameImageKey { get; set; }
+
+        public int TextFieldKey { get; set; }
+
+        public ushort LineWidthAsUInt16 { get; set; }
+
+        public ushort DashLengthAsUInt16 { get; set; }
     }
 }

@@ -119,5 +119,10 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     [NotNull]
     Machine.IMcAttribGauges Gauge { get; }
     event EventHandler<EventArgs<GradingDataProperties>> Changed;
+
+    /// <summary>
+    /// The template 83's values; kept as set.
+    /// </summary>
+    int ActiveSizeKey { get; set; }
   }
 }

@@ -32,4 +32,13 @@ public interface IProtectionRowsRef : IDataContractRef
     /// Occurs when a protection rows setting changes.
     /// </summary>
     event System.EventHandler<System.EventArgs<ProtectionRowsRefProperties>> Changed;
+
+    /// <summary>
+    /// The template 83's values; kept as set.
+    /// </summary>
+    bool ActiveState { get; set; }
+
+    int TurnProtectionKindKey { get; set; }
+
+    int TurnProtectionKind2Key { get; set; }
 }

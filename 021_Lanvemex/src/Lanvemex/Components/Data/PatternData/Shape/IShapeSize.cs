@@ -187,5 +187,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Whether a template's (setter 118) size keeps a static epsilon; keeps what is set.
 		/// </summary>
 		bool StaticEpsilon { get; set; }
+
+		/// <summary>
+		/// The template 83's values; kept as set.
+		/// </summary>
+		bool EnsureAllData { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -347,5 +347,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Marks the shape as placed in a region (its form added there) or not.
 		/// </summary>
 		void SetInPlace(bool inPlace);
+
+		/// <summary>
+		/// The template 83's values; kept as set.
+		/// </summary>
+		int CreationOptionsKey { get; set; }
+
+		/// <summary>
+		/// The shape's first additional element; one is created where the shape has none (the template 83's).
+		/// </summary>
+		IShapeElement AddIShapeElement { get; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

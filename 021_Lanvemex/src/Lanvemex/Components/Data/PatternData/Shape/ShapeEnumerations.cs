@@ -538,7 +538,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// symmetrical about the horizontal axis (the template 118's)
 		SymmetricalHorizontal = 42,
 		// mirrored twice, referred to the right (the template 89's)
-		DoubleMirrorButRefToRightSm = 43
+		DoubleMirrorButRefToRightSm = 43,
+
+		// The template 83's.
+		Simple = 44
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -647,6 +650,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The front (the template 109's).
 		Front,
+
+		// Outside (the template 83's).
+		Outside,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -741,6 +747,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// at the end).
 		UpperLine = 240,
 		LowerLine = 241,
+
+		// The template 83's.
+		Bottom = 242,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -833,6 +842,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Line = 235,
 		// centre back and front (the template 109's)
 		CenterBackfront = 236,
+
+		// The template 83's.
+		Input = 237,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -875,7 +875,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         RelativeBoth = 1020,
         RelativeX = 1021,
         // The template 32's kind: a point placed by its coordinate along one axis from another.
-        Coordinate = 1022
+        Coordinate = 1022,
+        // The template 83's kinds: a point's horizontal and its vertical source.
+        HorizontalSource = 1023,
+        VerticalSource = 1024
     }
     #endregion
 
@@ -938,6 +941,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // From the parent grading point's origin (the template 109's).
         ParentGradingPointOrigin = 1009,
+        // The template 83's vertical dependencies.
+        Rotation_Top = 1010,
     }
     #endregion
 

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 	/// <summary>
 	/// The dependency between grading points.
 	/// </summary>
-	internal sealed class GradingPointDependencyRef : IGradingPointDependencyRef
+	internal sealed partial class GradingPointDependencyRef : IGradingPointDependencyRef
 	{
 		#region Protected Constants
 

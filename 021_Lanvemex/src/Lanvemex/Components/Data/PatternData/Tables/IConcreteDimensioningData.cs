@@ -314,5 +314,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int MaximumValue { get; set; }
 
         double MasterValue { get; set; }
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        int SourceMeasurementKey { get; set; }
+
+        int TargetMeasurementKey { get; set; }
+
+        int SortValue { get; set; }
+
+        int SortValueInEditor { get; set; }
     }
 }

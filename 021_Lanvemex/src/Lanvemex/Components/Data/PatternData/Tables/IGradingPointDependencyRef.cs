@@ -78,5 +78,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string ReferencedKeywordKey { get; set; }
 
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        Key16? HorizontalDependencyMeasurementDefinitionKey { get; set; }
+
+        Key16? VerticalDependencyMeasurementDefinitionKey { get; set; }
     }
 }

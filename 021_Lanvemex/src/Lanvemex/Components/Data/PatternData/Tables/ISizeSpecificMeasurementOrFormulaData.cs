@@ -38,5 +38,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Guid SizeType { get; set; }
 
         Lanvemex.Components.Data.WellKnownData.ValueType ValueType { get; set; }
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        ushort SubTypeAsUInt16 { get; set; }
     }
 }

@@ -471,5 +471,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int ComponentRuleId { get; set; }
 
         int MasterRule { get; set; }
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        int FormatKey { get; set; }
+
+        int NameKey { get; set; }
+
+        int ShortNameImageKey { get; set; }
     }
 }

@@ -173,5 +173,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool RunFeedEnd { get; set; }
 
         UnionKeyOrId RunFeedLength { get; set; }
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        SingleShapeKind SingleShapeKind { get; set; }
+
+        int NameKey { get; set; }
+
+        int StartGradingPointKey { get; set; }
+
+        int EndGradingPointObjectBindingID { get; set; }
+
+        int EndGradingPointKey { get; set; }
+
+        LinkingRowPositionKind LinkingRowPositionKind { get; set; }
+
+        int FillKindKey { get; set; }
+
+        int ShortNameImageKey { get; set; }
+
+        int TextFieldKey { get; set; }
+
+        string Key1 { get; set; }
     }
 }

@@ -204,4 +204,15 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdAbs { get; }
 
+
+	/// <summary>
+	/// The template 83's values; kept as set.
+	/// </summary>
+	int FormatKey { get; set; }
+
+	int NameKey { get; set; }
+
+	int ShortNameImageKey { get; set; }
+
+	bool IsVertical { get; set; }
 }

@@ -194,5 +194,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		string Notes { get; set; }
 
 		ISizeSpecificMeasurementOrFormulaData SizeValuesData { get; set; }
+
+		/// <summary>
+		/// The template 83's values; kept as set.
+		/// </summary>
+		int NameKey { get; set; }
+
+		int ShortNameImageKey { get; set; }
+
+		string Guid { get; set; }
 	}
 }

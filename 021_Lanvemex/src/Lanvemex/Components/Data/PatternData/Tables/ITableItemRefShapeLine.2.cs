@@ -942,5 +942,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int GroupIndex { get; set; }
 
         Key16 LastShapeLineKey { get; set; }
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        int GUIDKey { get; set; }
+
+        int PatternNameKey { get; set; }
+
+        int ColorGUIDKey { get; set; }
+
+        int StrokeWidthKey { get; set; }
+
+        int StrokeWidthMin { get; set; }
+
+        int StrokeWidthMax { get; set; }
+
+        int FormatKey { get; set; }
+
+        int ShortNameImageKey { get; set; }
+
+        int TextFieldKey { get; set; }
+
+        ushort LineWidthAsUInt16 { get; set; }
+
+        ushort DashLengthAsUInt16 { get; set; }
     } // ITableItemRefShapeLine
 } // ns

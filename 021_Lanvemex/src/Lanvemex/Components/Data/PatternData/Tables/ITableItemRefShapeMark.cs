@@ -118,5 +118,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string LinkedKey { get; set; }
 
         string ItemKey { get; set; }
+
+        /// <summary>
+        /// The template 83's values; kept as set.
+        /// </summary>
+        int ColorGUIDKey { get; set; }
+
+        int FormatKey { get; set; }
+
+        int NameKey { get; set; }
+
+        int ShortNameImageKey { get; set; }
     }
 }

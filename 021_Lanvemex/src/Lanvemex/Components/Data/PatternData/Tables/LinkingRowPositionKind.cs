@@ -42,5 +42,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // By value (the template 109's).
         Value = 21,
+
+        // The template 83's.
+        Start = 22,
     }
 }

@@ -21,6 +21,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         One = 4,
 
         // Invariable content (the template 109's).
-        Invariable = 22
+        Invariable = 22,
+
+        // The template 83's notch mark.
+        Notch = 23
     }
 }

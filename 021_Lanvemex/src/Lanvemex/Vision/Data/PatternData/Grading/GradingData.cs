@@ -16,7 +16,7 @@ using System.Xml.Linq;
 
 namespace Lanvemex.Vision.Data.PatternData.Grading
 {
-	internal sealed class GradingData: IGradingData, IDataContractRef, IDataContract, ITableDataPresenter, IModifyEnqueue, ILanvemexCloneable<IGradingData>
+	internal sealed partial class GradingData: IGradingData, IDataContractRef, IDataContract, ITableDataPresenter, IModifyEnqueue, ILanvemexCloneable<IGradingData>
 	{
 		/// <summary>
 		/// Handlers are held through a WeakEvent, so subscribing alone does not keep the subscriber

@@ -142,5 +142,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int MaximumValue { get; set; }
 
         public double MasterValue { get; set; }
+
+        public int SourceMeasurementKey { get; set; }
+
+        public int TargetMeasurementKey { get; set; }
+
+        public int SortValue { get; set; }
+
+        public int SortValueInEditor { get; set; }
     }
 }

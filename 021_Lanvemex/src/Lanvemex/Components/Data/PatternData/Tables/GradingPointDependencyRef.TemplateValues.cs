@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+namespace Lanvemex.Components.Data.PatternData.Tables
+{
+    using Lanvemex.Components.Data;
+
+    /// <summary>
+    /// The values that the template 83 gives and the grading point dependency holds nowhere else: each keeps what is set.
+    /// </summary>
+    internal sealed partial class GradingPointDependencyRef
+    {
+        public Key16? HorizontalDependencyMeasurementDefinitionKey { get; set; }
+
+        public Key16? VerticalDependencyMeasurementDefinitionKey { get; set; }
+    }
+}

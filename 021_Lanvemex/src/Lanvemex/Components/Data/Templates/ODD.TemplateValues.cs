@@ -1,0 +1,31 @@
+#pragma warning disable 1591
+namespace A
+{
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The values that the template 83 gives and the fabric piece item holds nowhere else: each keeps what is set.
+    /// </summary>
+    internal sealed partial class ODD
+    {
+        public SingleShapeKind SingleShapeKind { get; set; }
+
+        public int NameKey { get; set; }
+
+        public int StartGradingPointKey { get; set; }
+
+        public int EndGradingPointObjectBindingID { get; set; }
+
+        public int EndGradingPointKey { get; set; }
+
+        public LinkingRowPositionKind LinkingRowPositionKind { get; set; }
+
+        public int FillKindKey { get; set; }
+
+        public int ShortNameImageKey { get; set; }
+
+        public int TextFieldKey { get; set; }
+
+        public string Key1 { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+#pragma warning disable 1591
+namespace Lanvemex.Components
+{
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// The values that the template 83 gives and the measurement or formula item holds nowhere else: each keeps what is set.
+    /// </summary>
+    internal abstract partial class TableItemRefMeasurementOrFormulaBase
+    {
+        public int NameKey { get; set; }
+
+        public int ShortNameImageKey { get; set; }
+
+        private string templateGuid;
+
+        // Implemented explicitly: a member named Guid would hide the type in the class's code.
+        string ITableItemRefMeasurementOrFormulaBase.Guid
+        {
+            get { return templateGuid; }
+            set { templateGuid = value; }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+#pragma warning disable 1591
+namespace Lanvemex
+{
+    /// <summary>
+    /// The values that the template 83 gives and the size holds nowhere else: each keeps what is set.
+    /// </summary>
+    internal sealed partial class ShapeSize
+    {
+        public bool EnsureAllData { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+#pragma warning disable 1591
+namespace Lanvemex.Vision.Data
+{
+    /// <summary>
+    /// The values that the template 83 gives and the protection rows holds nowhere else: each keeps what is set.
+    /// </summary>
+    sealed partial class ProtectionRowsRef
+    {
+        public bool ActiveState { get; set; }
+
+        public int TurnProtectionKindKey { get; set; }
+
+        public int TurnProtectionKind2Key { get; set; }
+    }
+}

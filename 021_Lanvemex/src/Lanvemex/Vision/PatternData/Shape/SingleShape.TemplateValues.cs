@@ -1,0 +1,19 @@
+#pragma warning disable 1591
+namespace Lanvemex.Vision.PatternData.Shape
+{
+    using System.Linq;
+    using Lanvemex.Components.Data.PatternData.Shape;
+
+    /// <summary>
+    /// The values that the template 83 gives a single shape and it holds nowhere else (each keeps what is set), and its additional element: the first, one of no kind created where the shape has none.
+    /// </summary>
+    internal sealed partial class SingleShape
+    {
+        public int CreationOptionsKey { get; set; }
+
+        public IShapeElement AddIShapeElement
+        {
+            get { return AdditionalShapeElements.FirstOrDefault() ?? CreateAdditionalShapeElement(ShapeElementType.None); }
+        }
+    }
+}
