@@ -1,4 +1,4 @@
-using Lanvemex.Components.Data.PatternData.State;
+﻿using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -878,7 +878,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The grading point business's points defined by the intersection of two lines
         // crossing or of one line with another (no such point is mirrored).
         CrossIntersection = 1022,
-        LineIntersection = 1023
+        LineIntersection = 1023,
+        // The template 32's kind: a point placed by its coordinate along one axis from another.
+        Coordinate = 1022,
+        // The template 83's kinds: a point's horizontal and its vertical source.
+        HorizontalSource = 1023,
+        VerticalSource = 1024
     }
     #endregion
 
@@ -941,6 +946,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // From the parent grading point's origin (the template 109's).
         ParentGradingPointOrigin = 1009,
+        // The template 83's vertical dependencies.
+        Rotation_Top = 1010,
     }
     #endregion
 
