@@ -1,4 +1,4 @@
-﻿using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -880,10 +880,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CrossIntersection = 1022,
         LineIntersection = 1023,
         // The template 32's kind: a point placed by its coordinate along one axis from another.
-        Coordinate = 1022,
+        Coordinate = 1025,
         // The template 83's kinds: a point's horizontal and its vertical source.
-        HorizontalSource = 1023,
-        VerticalSource = 1024
+        HorizontalSource = 1026,
+        VerticalSource = 1027
     }
     #endregion
 
