@@ -289,7 +289,7 @@ namespace Lanvemex.Components.Business
         /// </summary>
         internal bool SetMirrorGradingPoint(bool applyGradingToConnectedShapes, ITableItemGradingPointViewModel sourceGp, ITableItemGradingPointViewModel mirroredGradingPoint = null)
         {
-            if (sourceGp.IsDisposed == true)
+            if (sourceGp.IsDeleted == true)
             {
                 return false;
             }
@@ -299,23 +299,23 @@ namespace Lanvemex.Components.Business
             {
                 if (this.CanSetMirrorGradingPointAsSelectedValue(sourceGp))
                 {
-                    mirroredGradingPoint = sourceGp.ParentFabricPiece.GradingPoints.FirstOrDefault(item => item.NativeDataSource.CanSetMirrorGradingPointAsSelectedValue(this, sourceGp));
+                    mirroredGradingPoint = sourceGp.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(item => this.CanSetMirrorGradingPointAsSelectedValue(item, sourceGp));
                 }
                 else if (this.CanSetMirrorGradingPointAsSourceGradingPoint(sourceGp))
                 {
-                    mirroredGradingPoint = sourceGp.ParentFabricPiece.GradingPoints.FirstOrDefault(item => item.NativeDataSource.CanSetMirrorGradingPointAsSourceGradingPoint(this, sourceGp));
+                    mirroredGradingPoint = sourceGp.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(item => this.CanSetMirrorGradingPointAsSourceGradingPoint(item, sourceGp));
                 }
 
                 if (mirroredGradingPoint == null)
                 {
-                    ITableItemRefGradingPoint addedGradingPoint = sourceGp.ParentFabricPiece.ParentShapeData.ParentFaceData.PatternData.CreateGradingPointRefItem();
+                    ITableItemRefGradingPoint addedGradingPoint = sourceGp.TableGradingPointViewModel.CreateItem();
 
-                    // The new point takes the source's layer and the pattern's default grading
-                    // direction, so it shows and grades like the source.
-                    addedGradingPoint.Layer = sourceGp.GetLayer();
-                    addedGradingPoint.GradingDirectionType = sourceGp.ParentShapeData.ParentFaceData.PatternData.GradingSetting.DefaultGradingDirectionType;
+                    // The new point takes the source's piece and grading rule, so it shows and
+                    // grades like the source.
+                    addedGradingPoint.FabricPieceKey = sourceGp.FabricPieceKey;
+                    addedGradingPoint.RuleGuid = sourceGp.DataItem.RuleGuid;
 
-                    mirroredGradingPoint = sourceGp.ParentFabricPiece.ParentShapeData.ParentFaceData.PatternData.CreateRefGradingPointItem(addedGradingPoint);
+                    mirroredGradingPoint = sourceGp.TableGradingPointViewModel.AddItem(addedGradingPoint);
                 }
             }
 
@@ -326,43 +326,43 @@ namespace Lanvemex.Components.Business
 
             // The dependency is registered before the shape lines are touched. The per-shape steps
             // below look the mirror point up by its ItemsKey.
-            this.SetMirroringDependency(sourceGp, mirroredGradingPoint, true, GradingPointDependencyOrientation.OnHorizontalAxis, null);
+            this.SetPairDependency(sourceGp, mirroredGradingPoint, true, GradingPointDependencyOrientation.OnHorizontalAxis, null);
 
-            foreach (var item in sourceGp.ParentFabricPiece.ConnectedShapes)
+            foreach (var item in sourceGp.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                var tableShapeLine = item.TableShapeLine;
-                var connection = tableShapeLine.NativeDataSource.FirstOrDefault(row => row.GradingPointKey == sourceGp.ItemsKey);
+                var tableShapeLine = item.TableShapeLineViewModel;
+                var connection = tableShapeLine.Items.FirstOrDefault(row => row.GradingPointKey == sourceGp.Key);
                 if (connection == null)
                 {
                     return false;
                 }
 
-                var sourceShapeElement = item.GetConnectedModel(connection).NativeDataSource.ShapeElement;
+                var sourceShapeElement = connection.ShapeElementViewModel.ShapeElement;
                 // Only start and end connections get a mirrored row, placed at the opposite end of
                 // the line. Connections at any other location are left unchanged.
-                if (connection.LineLocation == LineLocation.Start || connection.LineLocation == LineLocation.End)
+                if (connection.LineLocationForMainLine == LineLocation.Start || connection.LineLocationForMainLine == LineLocation.End)
                 {
-                    var lineLoc = connection.LineLocation == LineLocation.Start ? LineLocation.End : LineLocation.Start;
+                    var lineLoc = connection.LineLocationForMainLine == LineLocation.Start ? LineLocation.End : LineLocation.Start;
                     // If a row already refers to the mirror point, it is reused. This keeps
                     // repeated calls from adding a second symmetric row.
-                    var addedTableItemShapelineRef = item.TableShapeLine.NativeDataSource.FirstOrDefault(row => row.GradingPointKey == mirroredGradingPoint.ItemsKey);
+                    var addedTableItemShapelineRef = tableShapeLine.Items.FirstOrDefault(row => row.GradingPointKey == mirroredGradingPoint.Key);
                     ITableItemShapeLineViewModel targetBaseMarkToAlign;
                     if (addedTableItemShapelineRef != null)
                     {
-                        targetBaseMarkToAlign = item.GetConnectedModel(addedTableItemShapelineRef);
+                        targetBaseMarkToAlign = addedTableItemShapelineRef;
                     }
                     else
                     {
-                        var dependencyLineViewModel = this.asi.GradingBusiness.CreateSymmetryPoint(item, item.GetConnectedModel(connection), true, false).ShapeLine;
-                        var additionalLine = this.asi.GradingBusiness.AddSymmetryPoint(dependencyLineViewModel);
+                        var dependencyLineViewModel = this.asi.SingleShapeBusiness.GetMirroredOverOriginShapeLine(connection);
+                        var additionalLine = dependencyLineViewModel;
 
                         var align = Key16.Invalid;
                         if (additionalLine != null)
                         {
-                            align = additionalLine.ItemsKey;
+                            align = additionalLine.Key;
                         }
 
-                        var addedRow = this.ash.SetSymmetryAligmentAndAdditionalItem(sourceShapeElement, tableShapeLine.NativeDataSource, align, true, lineLoc, false);
+                        var addedRow = this._ShapeLines.InsertMainLine(sourceShapeElement, item.SingleShape.TableShapeLine, align, true, lineLoc, false);
                         // If the aligned row could not be added, the rest of the work for this
                         // shape is skipped. The remaining connected shapes are still processed.
                         if (addedRow.Key == Key16.Invalid.Key)
@@ -370,45 +370,45 @@ namespace Lanvemex.Components.Business
                             continue;
                         }
 
-                        var addedTableItemShapeLine = tableShapeLine.NativeDataSource.FindBy(addedRow);
-                        targetBaseMarkToAlign = item.GetConnectedModel(addedTableItemShapeLine);
-                        targetBaseMarkToAlign.NativeDataSource.GradingPointKey = mirroredGradingPoint.ItemsKey;
+                        var addedTableItemShapeLine = tableShapeLine.Items.FirstOrDefault(row => row.Key.Equals(addedRow));
+                        targetBaseMarkToAlign = addedTableItemShapeLine;
+                        targetBaseMarkToAlign.DataItem.GradingPointKey = mirroredGradingPoint.Key;
                     }
 
-                    var lineViewModel = item.GetConnectedModel(connection);
-                    // Grading on the source line is reset before linking, so the mirror link
-                    // starts from ungraded values.
-                    this.asi.GradingBusiness.ResetGrading(lineViewModel);
+                    var lineViewModel = connection;
+                    // The source line's mirror link is reset before linking, so the mirror link
+                    // starts afresh.
+                    lineViewModel.ShapeLineMirroredKey = Key16.Empty;
 
-                    var newRowKey = this.asi.GradingBusiness.GetRelativeKeyPointKey(item, targetBaseMarkToAlign.ItemsKey);
+                    var newRowKey = targetBaseMarkToAlign.Key;
                     if (newRowKey.Key != Key16.Invalid.Key)
                     {
-                        // Link and relative-point grading are applied only when a relative key
-                        // point exists for the aligned row.
-                        this.asi.GradingBusiness.LinkShapeLines(item.GetConnectedModel(connection), targetBaseMarkToAlign, GradingBusiness.LinkType.Mirror);
-                        var TmpModel = tableShapeLine.NativeDataSource.FindBy(newRowKey);
-                        if (TmpModel.IsRelativeKeyPoint)
+                        // Link and the copy to the mirrored line are applied only when the aligned
+                        // row has a key.
+                        connection.ShapeLineMirroredKey = targetBaseMarkToAlign.Key;
+                        var TmpModel = tableShapeLine.Items.FirstOrDefault(row => row.Key.Equals(newRowKey));
+                        if (TmpModel.IsMainLine)
                         {
-                            this.asi.GradingBusiness.ApplyGradingToRelativePoint(item.GetConnectedModel(TmpModel), false);
+                            this.asi.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine, TmpModel);
                         }
                     }
 
                     // A second symmetry pair may come from the source element's dependency. It is
                     // linked and graded the same way when both of its rows resolve.
-                    var SymmetryKey = this.ash.SetSymmetryKeyToAlignedShape(tableShapeLine.NativeDataSource, sourceShapeElement, connection.DependencyElementIndexKey, true);
+                    var SymmetryKey = this._ShapeLines.GetBeginRefShapeLine(item.SingleShape.TableShapeLine, sourceShapeElement, connection.Key, true);
                     if (SymmetryKey.Key != Key16.Invalid.Key)
                     {
-                        var tableItemRefShapeLine2 = tableShapeLine.NativeDataSource.FindBy(SymmetryKey);
-                        var relativeKey = this.asi.GradingBusiness.GetRelativeKeyPointKey(item, SymmetryKey);
+                        var tableItemRefShapeLine2 = tableShapeLine.Items.FirstOrDefault(row => row.Key.Equals(SymmetryKey));
+                        var relativeKey = tableItemRefShapeLine2?.ShapeLineMirroredKey ?? Key16.Invalid;
                         if (relativeKey.Key != Key16.Invalid.Key && tableItemRefShapeLine2 != null)
                         {
-                            var relativeRow = tableShapeLine.NativeDataSource.FindBy(relativeKey);
+                            var relativeRow = tableShapeLine.Items.FirstOrDefault(row => row.Key.Equals(relativeKey));
                             if (relativeRow != null)
                             {
-                                this.asi.GradingBusiness.LinkShapeLines(item.GetConnectedModel(tableItemRefShapeLine2), item.GetConnectedModel(relativeRow), GradingBusiness.LinkType.Mirror);
-                                if (tableItemRefShapeLine2.IsRelativeKeyPoint)
+                                tableItemRefShapeLine2.ShapeLineMirroredKey = relativeRow.Key;
+                                if (tableItemRefShapeLine2.IsMainLine)
                                 {
-                                    this.asi.GradingBusiness.ApplyGradingToRelativePoint(item.GetConnectedModel(tableItemRefShapeLine2), false);
+                                    this.asi.SingleShapeBusiness.CopyShapeLineDataToMirrorredSideOrToAllSizes(CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine, tableItemRefShapeLine2);
                                 }
                             }
                         }
@@ -416,12 +416,12 @@ namespace Lanvemex.Components.Business
 
                     if (applyGradingToConnectedShapes)
                     {
-                        this.asi.GradingBusiness.SetGradingToRelativePoint(
+                        this.asi.SingleShapeBusiness.UpdateShapeLine(
                             item,
-                            skipBaseMarkSetting: true,
-                            updateGradedPosition: false,
-                            isVerticalMirrorDrag: false,
-                            workingRotationTargetGradingPoint: null);
+                            false,
+                            true,
+                            false,
+                            null);
                     }
                 }
             }
@@ -457,31 +457,31 @@ namespace Lanvemex.Components.Business
         internal bool RemoveSymmetryContent(ITableItemGradingPointViewModel gp, bool committed)
         {
             var tmpBusinessStatus = this.asi.IgnoreMode;
-            this.asi.IgnoreMode = Ignore.All;
+            this.asi.IgnoreMode = Ignore.CalculationAndRasterize;
             var relatedGp = new List<ITableItemGradingPointViewModel>();
 
-            foreach (var dependency in gp.Dependencies.Where(item => item.IsSymetric == false))
+            foreach (var dependency in gp.GradingPointDependenciesCollection.Where(item => item.Kind != GradingPointDependendyKind.Mirror))
             {
                 // Related points on a different tile, or on a different shape element of the same
                 // shape, are not removed along with gp.
-                if (this.GetRelationshipTile(gp) == this.GetRelationshipTile(dependency.SourceGradingPoint))
+                if (gp.FabricPieceKey == dependency.KindPositionGradingPointViewModel?.FabricPieceKey)
                 {
-                    if (dependency.SourceGradingPoint != null)
+                    if (dependency.KindPositionGradingPointViewModel != null)
                     {
-                        var tableShapeLine = gp.ParentFabricPiece.GetShape(gp.ParentShapeData.ParentFaceData.ShapeSizeItemViewModel).TableShapeLine;
-                        var sourceLine = tableShapeLine.Items.FirstOrDefault(line => line.NativeDataSource.GradingPointKey == gp.ItemsKey);
-                        var dependencyLine = tableShapeLine.Items.FirstOrDefault(line => line.NativeDataSource.GradingPointKey == dependency.SourceGradingPoint.ItemsKey);
+                        var tableShapeLine = gp.FabricPieceViewModel.GetSingleShapeViewModel(gp.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel).TableShapeLineViewModel;
+                        var sourceLine = tableShapeLine.Items.FirstOrDefault(line => line.GradingPointKey == gp.Key);
+                        var dependencyLine = tableShapeLine.Items.FirstOrDefault(line => line.GradingPointKey == dependency.KindPositionGradingPointViewModel.Key);
                         if (sourceLine != null && dependencyLine != null)
                         {
-                            if (sourceLine.NativeDataSource.ShapeElementIndexKey.Key != dependencyLine.NativeDataSource.ShapeElementIndexKey.Key)
+                            if (sourceLine.ShapeElementViewModel.Key.Key != dependencyLine.ShapeElementViewModel.Key.Key)
                             {
                                 continue;
                             }
                         }
 
-                        if (!relatedGp.Contains(dependency.SourceGradingPoint))
+                        if (!relatedGp.Contains(dependency.KindPositionGradingPointViewModel))
                         {
-                            relatedGp.Add(dependency.SourceGradingPoint);
+                            relatedGp.Add(dependency.KindPositionGradingPointViewModel);
                         }
                     }
                 }
@@ -493,27 +493,27 @@ namespace Lanvemex.Components.Business
             // An uncommitted removal on the axis must leave at least one symmetric line on the
             // axis element that is not linked to a related point. Otherwise nothing is removed and
             // the method returns false.
-            if (positionInfo.IsOnAxis && !committed)
+            if (gp.IsOnSymmetryAxis && !committed)
             {
-                var axisElement = positionInfo.ParentShape.ShapeElements.First(element => element.ShapeLines.Any(line => line.NativeDataSource.GradingPointKey == gp.ItemsKey));
+                var axisElement = positionInfo.SingleShapeViewModel.ShapeElementViewModelCollection.First(element => element.TableItemShapeLineCollection.Any(line => line.GradingPointKey == gp.Key));
                 var linkedCount = 0;
                 foreach (var related in relatedGp)
                 {
-                    if (axisElement.ShapeLines.Any(line => line.NativeDataSource.GradingPointKey == related.ItemsKey))
+                    if (axisElement.TableItemShapeLineCollection.Any(line => line.GradingPointKey == related.Key))
                     {
                         linkedCount += 1;
                     }
                 }
 
-                if (axisElement.ShapeLines.Count(line => line.NativeDataSource.IsSymetric) - linkedCount < 1)
+                if (axisElement.TableItemShapeLineCollection.Count(line => line.TableItemGradingPointViewModel != null && line.TableItemGradingPointViewModel.HasMirroringDependency) - linkedCount < 1)
                 {
                     this.asi.IgnoreMode = tmpBusinessStatus;
                     return false;
                 }
             }
 
-            this.RemoveMirrorDependencies(gp);
-            this.RemoveLocalMirror(gp);
+            this.RemoveAllGradingPointMirrorings(gp);
+            this.RemoveGradingPointMirroringLocal(gp);
             var removedKeys = new HashSet<Key16>();
             var isFreePoint = positionInfo.IsShapeMark;
             // A related point is processed only when it is of the same kind as gp, either both
@@ -522,7 +522,7 @@ namespace Lanvemex.Components.Business
             var result = isFreePoint ? this.RemoveFreePointMirroring(gp, ref removedKeys) : this.RemoveAxisPointMirroring(gp, committed, false);
             foreach (var related in relatedGp)
             {
-                var relatedIsFreePoint = related.GetPositionInfo(shapeSizeItem).IsFreePoint;
+                var relatedIsFreePoint = related.GetRefPositionInfoBaseVm(shapeSizeItem).IsShapeMark;
                 if (relatedIsFreePoint == isFreePoint)
                 {
                     result = relatedIsFreePoint ? this.RemoveFreePointMirroring(related, ref removedKeys) : this.RemoveAxisPointMirroring(related, committed, true);
@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Business
             // points are processed.
             if (removedKeys.Any())
             {
-                this.asi.TableFactory.RemoveShapeLineRows(gp.ParentFabricPiece.ParentShapeData, removedKeys);
+                this.RemoveShapeLineRows(gp.FabricPieceViewModel, removedKeys);
             }
 
             this.asi.IgnoreMode = tmpBusinessStatus;
@@ -546,12 +546,12 @@ namespace Lanvemex.Components.Business
                 {
                     if (isFreePoint)
                     {
-                        this.asi.IgnoreMode = Ignore.RelativePoint;
+                        this.asi.IgnoreMode = Ignore.GradingPointIgnore;
                     }
 
-                    foreach (var cjCsConnection in gp.ParentFabricPiece.ConnectedShapes)
+                    foreach (var cjCsConnection in gp.FabricPieceViewModel.GetSingleShapeViewModels())
                     {
-                        this.asi.GradingBusiness.SetGradingToRelativePoint(cjCsConnection, skipBaseMarkSetting: true, updateGradedPosition: false, isVerticalMirrorDrag: false, workingRotationTargetGradingPoint: null);
+                        this.asi.SingleShapeBusiness.UpdateShapeLine(cjCsConnection, false, true, false, null);
                     }
 
                     if (isFreePoint)
@@ -561,18 +561,18 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            // If the piece has no axis line key, the first symmetric row of the first connected
-            // shape's reference line becomes the axis.
-            var axisKey = gp.ParentFabricPiece.AxisShapeLineKey;
+            // If the piece has no axis (vertical reference) point, the point of the first line on
+            // the symmetry axis of the first shape becomes the axis.
+            var axisKey = gp.FabricPieceViewModel.VerticalReferenceGradingPointKey;
             if (axisKey.Key == Key16.Invalid.Key)
             {
-                if (gp.ParentFabricPiece.ConnectedShapes.Any())
+                if (gp.FabricPieceViewModel.GetSingleShapeViewModels().Any())
                 {
-                    if (gp.ParentFabricPiece.ConnectedShapes.First().ShapeConnection.RefShapeLine != null)
+                    if (gp.FabricPieceViewModel.GetSingleShapeViewModels().First().TableShapeLineViewModel != null)
                     {
-                        foreach (var row in gp.ParentFabricPiece.ConnectedShapes.First().ShapeConnection.RefShapeLine.Rows.Where(x => x.IsSymetric))
+                        foreach (var row in gp.FabricPieceViewModel.GetSingleShapeViewModels().First().TableShapeLineViewModel.Items.Where(x => x.TableItemGradingPointViewModel != null && x.TableItemGradingPointViewModel.IsOnSymmetryAxis))
                         {
-                            gp.ParentFabricPiece.SetAxisShapeLineKey(row.ItemsKey);
+                            gp.FabricPieceViewModel.VerticalReferenceGradingPointKey = row.GradingPointKey;
                             break;
                         }
                     }

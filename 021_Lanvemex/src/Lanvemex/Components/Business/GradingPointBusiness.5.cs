@@ -295,5 +295,87 @@ namespace Lanvemex.Components.Business
             RemoveGradingPointReferences(gradingPoint);
             return true;
         }
+    
+
+        /// <summary>
+        /// The points a combination started at the given point can end at: the other points of
+        /// its piece on the same half (the right half for the right side's copy).
+        /// </summary>
+        private IEnumerable<ITableItemGradingPointViewModel> PrivateGetPossibleGradingPointsForCombineAsLeftEndPoint(ITableItemGradingPointViewModel startGradingPoint, bool isRightSideCopy)
+        {
+            var shapeSize = startGradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            return startGradingPoint.FabricPieceViewModel.GetGradingPoints()
+                .Where(gradingPoint => gradingPoint != startGradingPoint && !gradingPoint.IsDeleted && IsLocationLeftHalf(gradingPoint, shapeSize) != isRightSideCopy);
+        }
+
+        /// <summary>
+        /// The source names its mirror point in a mirror dependency (the value selected for it).
+        /// </summary>
+        private bool CanSetMirrorGradingPointAsSelectedValue(ITableItemGradingPointViewModel sourceGp)
+        {
+            return GetMirroredGradingPoint(sourceGp) != null;
+        }
+
+        private bool CanSetMirrorGradingPointAsSelectedValue(ITableItemGradingPointViewModel gradingPoint, ITableItemGradingPointViewModel sourceGp)
+        {
+            return gradingPoint == GetMirroredGradingPoint(sourceGp);
+        }
+
+        /// <summary>
+        /// Another point of the piece names the source as its mirror point.
+        /// </summary>
+        private bool CanSetMirrorGradingPointAsSourceGradingPoint(ITableItemGradingPointViewModel sourceGp)
+        {
+            return sourceGp.FabricPieceViewModel.GetGradingPoints().Any(gradingPoint => CanSetMirrorGradingPointAsSourceGradingPoint(gradingPoint, sourceGp));
+        }
+
+        private bool CanSetMirrorGradingPointAsSourceGradingPoint(ITableItemGradingPointViewModel gradingPoint, ITableItemGradingPointViewModel sourceGp)
+        {
+            return gradingPoint != sourceGp && GetMirroredGradingPoint(gradingPoint) == sourceGp;
+        }
+
+        /// <summary>
+        /// Unmirrors a free point (a shape mark): its mirror point's lines are collected in
+        /// removedKeys, to be removed with the others; false where it had no mirror point.
+        /// </summary>
+        private bool RemoveFreePointMirroring(ITableItemGradingPointViewModel gradingPoint, ref HashSet<Key16> removedKeys)
+        {
+            var mirroredGradingPoint = GetMirroredGradingPoint(gradingPoint);
+            if (mirroredGradingPoint == null)
+            {
+                return false;
+            }
+            RemoveGradingPointDependency(gradingPoint, false);
+            foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (var line in shape.TableShapeLineViewModel.Items.Where(l => l.GradingPointKey.Equals(mirroredGradingPoint.Key)))
+                {
+                    removedKeys.Add(line.Key);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Unmirrors a point on the axis (its lines stay); the marks are updated once committed.
+        /// </summary>
+        private bool RemoveAxisPointMirroring(ITableItemGradingPointViewModel gradingPoint, bool committed, bool isRelated)
+        {
+            return RemoveGradingPointDependency(gradingPoint, committed);
+        }
+
+        /// <summary>
+        /// Removes the lines of the given keys from the shapes of the piece.
+        /// </summary>
+        private void RemoveShapeLineRows(ITableItemFabricPieceViewModel fabricPiece, HashSet<Key16> removedKeys)
+        {
+            foreach (var shape in fabricPiece.GetSingleShapeViewModels())
+            {
+                foreach (var line in shape.TableShapeLineViewModel.Items.Where(l => removedKeys.Contains(l.Key)).ToList())
+                {
+                    shape.TableShapeLineViewModel.RemoveItem(line);
+                }
+            }
+        }
     }
 }

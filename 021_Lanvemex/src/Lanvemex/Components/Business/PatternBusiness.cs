@@ -23,6 +23,7 @@ namespace Lanvemex.Components.Business
             GradingPropertiesBusiness = new A.PXV(this);
             SteppingInfoBusiness = new SteppingInfoBusiness();
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
+            GradingPointBusiness = new GradingPointBusiness(this);
         }
 
         #region IShaping Members
