@@ -20,6 +20,16 @@ namespace Lanvemex
         public const bool False = false;
 
         /// <summary>
+        /// The shape line business's numbers: the smallest gauge it divides by, the decimals a
+        /// target height is rounded to, the target height stored where no gauge is set, and the
+        /// sub number of a main line's first sub line.
+        /// </summary>
+        public const double dEps = 1e-9;
+        public const int cBeforePoint = 0;
+        public const double cInvalidVal = -1;
+        public const ushort cFirstChildIndex = 1;
+
+        /// <summary>
         /// Root element of the dynamic binding data; each child binds one IID to a Type and Assembly.
         /// </summary>
         public const string INJECTROOT = "DynamicBinding";

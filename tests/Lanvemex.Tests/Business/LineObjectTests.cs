@@ -63,6 +63,12 @@ namespace Lanvemex.Tests.Business
             public Components.Data.PatternData.Shape.SteppingLogic SteppingLogic { get; set; }
             public Components.ViewModelFactory.ITableItemStitchDensityViewModel StitchDensityViewModel { get; set; }
             public Key16 StitchDensityKey { get => throw new System.NotSupportedException(); set { } }
+            public Key16 ParameterLine { get => throw new System.NotSupportedException(); set { } }
+            public LineObjectCurveParameter LineObjectCurveParameter { get; set; }
+            public void ConnectedKey(Key16 key) { }
+            public void IsLast(byte isLast) { }
+            public int GeneralCellTargetPos() => 0;
+            public void GeneralCellTargetPos(int position) { }
             public IShapeLineParameter LanvemexClone() => this;
         }
 

@@ -60,7 +60,7 @@ namespace Lanvemex.Vision.Business
 					numberOfSubLines += groupedLines.ShapeParts.Count();
 					foreach (IShapePart shapePart1 in groupedLines.ShapeParts)
 					{
-						lengthOfAllParts += ((LineObject)shapePart1).WidthSigned * groupedLines.NumberOfRepetitionsOfTheDrawSequence;
+						lengthOfAllParts += ((LineObject)shapePart1).WidthSigned * groupedLines.RepeatFactor;
 					}
 				}
 			}
@@ -340,7 +340,7 @@ namespace Lanvemex.Vision.Business
 							// with the same repetition count and geometry as its draw line. A mode
 							// parent of 0 means the line is not in a group.
 							if (modeGroupParentLine == 0
-								|| groupedLines.NumberOfRepetitionsOfTheDrawSequence != currentLine.NumberOfRepetitionsOfTheDrawSequence
+								|| groupedLines.RepeatFactor != currentLine.NumberOfRepetitionsOfTheDrawSequence
 								|| currentLine.IsVerticalInShape != groupLine.IsVerticalInShape
 								|| currentLine.SewingDirection != groupLine.SewingDirection
 								|| currentLine.IsMirrored != groupLine.IsMirrored
@@ -414,7 +414,7 @@ namespace Lanvemex.Vision.Business
 				// Lines without a table key, or lines marked as inserted, get a new line chained
 				// after the previous one. All other lines overwrite their existing table item in
 				// place.
-				if (lineObject.ShapeLineKey.Key == Key16.Empty.Key || lineObject.IsInserted)
+				if (lineObject.ShapeLineKey.Key == Key16.Empty.Key || lineObject.IsInsertedByBindOff)
 				{
 					var prevLine = previousLine;
 					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.Parameter, 0, 0);
@@ -491,7 +491,7 @@ namespace Lanvemex.Vision.Business
 		  int maxNarrowingStep = 3)
 		{
 			// Mirrored lines take the element's mirrored turning direction.
-			var isClockwiseTurning = shapeLine.MirrorType == MirrorType.None ? shapeElement.IsClockwiseTurning : shapeElement.IsMirroredClockwiseTurning;
+			var isClockwiseTurning = shapeLine.MirrorType == MirrorType.None ? shapeElement.IsClockwiseTurningForLeftLines : shapeElement.IsClockwiseTurningForRightLines;
 			this.SetLineFunction(isClockwiseTurning, shapeElement, shapeLineTable, shapeLine, maxNarrowingStep);
 		}
 
@@ -540,7 +540,7 @@ namespace Lanvemex.Vision.Business
 			{
 				// An oblique line keeps its type when the pattern has no category, when its
 				// predecessor starts a curve, or when NValue is not set.
-				if (shapeElement.Shape.Pattern.Category != null)
+				if (shapeElement.SingleShape.ShapeData.Category != Guid.Empty)
 				{
 					if (predecessorLine.ShapeCurveTypeForMainLine == ShapeCurveType.Begin)
 					{
@@ -663,11 +663,11 @@ namespace Lanvemex.Vision.Business
 		{
 			if (baseCoordinates.HasValue)
 			{
-				lineObject.SetShapeLineValues(shapeLine, baseCoordinates.Value);
+				lineObject.CoordinatesToShapeLine(shapeLine, baseCoordinates.Value);
 			}
 			else
 			{
-				lineObject.SetShapeLineValues(shapeLine);
+				lineObject.CoordinatesToShapeLine(shapeLine);
 			}
 
 			if (!withoutChangingLineFunction)
@@ -682,6 +682,7 @@ namespace Lanvemex.Vision.Business
 		  IShapeElement shapeElement,
 		  Key16 line)
 		{
+			this.subLineTable = shapeLineTable;
 			Key16 currentLine = line;
 			bool foundStart = false;
 			// The start line is listed only if it is a static sub-line, the element's own line, a

@@ -54,9 +54,9 @@ namespace Lanvemex.Vision.Business
                     var errorMessage = $"{StringResources.ERROR_INF_LineOverflow}(keys:>256)";
                     var msg = new MessageBoxMessage
                     {
-                        DlgType = StringResources.ERROR_DLG_Caption.ToString()
+                        Title = StringResources.ERROR_DLG_Caption.ToString()
                     };
-                    msg.Message = lineKeyText + ShapeEditorApplication.SMALL_DELIMITER + errorMessage;
+                    msg.Text = lineKeyText + ShapeEditorApplication.SMALL_DELIMITER + errorMessage;
                     msg.Image = MessageBoxMessageImage.Error;
                     EventAggregator.Publish(msg, true, "ErrorDlg");
 
@@ -83,9 +83,9 @@ namespace Lanvemex.Vision.Business
                 var errorMessage = $"{StringResources.ERROR_INF_LineOverflow}(keys:>256)";
                 var msg = new MessageBoxMessage
                 {
-                    DlgType = StringResources.ERROR_DLG_Caption.ToString()
+                    Title = StringResources.ERROR_DLG_Caption.ToString()
                 };
-                msg.Message = lineKeyText + ShapeEditorApplication.SMALL_DELIMITER + errorMessage;
+                msg.Text = lineKeyText + ShapeEditorApplication.SMALL_DELIMITER + errorMessage;
                 msg.Image = MessageBoxMessageImage.Error;
                 EventAggregator.Publish(msg, true, "ErrorDlg");
 
@@ -166,7 +166,7 @@ namespace Lanvemex.Vision.Business
             {
                 var masterItem = shapeLineTable[GetKeyOfLineForMaster(shapeLineItem)];
                 masterItem.Alignment(masterItem.TargetAlignment());
-                masterItem.Offset().OffsetX(masterItem.Offset().TargetOffsetX());
+                masterItem.OffsetX(masterItem.TargetOffsetX());
             }
             return true;
         }
@@ -326,7 +326,7 @@ namespace Lanvemex.Vision.Business
             Move(shapeElement, keyOfHandKnittingLine, insertPosKey, insertAfter);
             var pHandKnittingShapeLineItem = shapeLineTable[keyOfMaster].LanvemexClone();
             pHandKnittingShapeLineItem.keyOfMain(keyOfHandKnittingLine);
-            pHandKnittingShapeLineItem.Type((byte)8);
+            pHandKnittingShapeLineItem.Type = 8;
             pHandKnittingShapeLineItem.SP_Kind((ushort)0);
             pHandKnittingShapeLineItem.OrderSeq(new Key16((ushort)0));
             // The micro space is divided evenly by the count, so each hand-knitted row gets one
@@ -447,7 +447,7 @@ namespace Lanvemex.Vision.Business
 
                     var pNotHandKnittingShapeLineItem = shapeLineTable[lnno].LanvemexClone();
                     pNotHandKnittingShapeLineItem.keyOfMain(keyOfMainLine);
-                    pNotHandKnittingShapeLineItem.Type(row.NumberOfRepeats());
+                    pNotHandKnittingShapeLineItem.Type = row.NumberOfRepeats();
                     pNotHandKnittingShapeLineItem.SP_Kind((ushort)0);
                     pNotHandKnittingShapeLineItem.MicroSpaceSquare(0);
                     pNotHandKnittingShapeLineItem.PatternKind((ushort)1);
@@ -463,10 +463,10 @@ namespace Lanvemex.Vision.Business
                     // rounded away from zero. For example, 10 cells with gauges 7 and 5 give 14. A
                     // target gauge at or near zero would make the division meaningless, so the
                     // invalid value is stored instead.
-                    if (singleShape.TargetGaugeX() > Constants.dEps)
+                    if (singleShape.TargetGaugeX > Constants.dEps)
                     {
                         pNotHandKnittingShapeLineItem.TargetHeight(Math.Round(pNotHandKnittingShapeLineItem.NumberOfCells() *
-                                                                      (singleShape.GaugeX() / singleShape.TargetGaugeX()), Constants.cBeforePoint, MidpointRounding.AwayFromZero));
+                                                                      (singleShape.GaugeX / singleShape.TargetGaugeX), Constants.cBeforePoint, MidpointRounding.AwayFromZero));
                     }
                     else
                     {
@@ -601,7 +601,7 @@ namespace Lanvemex.Vision.Business
 
             var shapeLineItem = shapeLineTable[keyOfShapeLine];
             var dstShapeLineItem = shapeLineTable[mirroredShapeLine];
-            var shapeMarkTable = shapeElement.Document().Pattern().TableOfRef<ITableRefShapeMark>(TableKind.RSMA);
+            var shapeMarkTable = shapeElement.SingleShape.TableShapeMark;
             var allExistingDstShapeMarkKeys = dstShapeLineItem.ShapeMarkKeys.ToList();
             // The keys are copied to a list before removal so that the collection being enumerated
             // is not changed during the loop.
@@ -612,7 +612,7 @@ namespace Lanvemex.Vision.Business
 
             foreach (var srcShapeMarkKey in shapeLineItem.ShapeMarkKeys)
             {
-                var dstShapeMarkItem = dstShapeLineItem.AddShapeMark();
+                var dstShapeMarkItem = dstShapeLineItem.CreateShapeMark();
                 // A mark that cannot be added is skipped, so the destination may end up with fewer
                 // marks than the source.
                 if (dstShapeMarkItem == null)
@@ -625,10 +625,10 @@ namespace Lanvemex.Vision.Business
 
                 // Mirroring negates X and keeps Y, for both the position and the tip. For example,
                 // (12.5, 3) becomes (-12.5, 3).
-                dstShapeMarkItem.Position(new Position<double>(-srcShapeMarkItem.Position().X, srcShapeMarkItem.Position().Y));
-                dstShapeMarkItem.TipPosition(new Position<int>(-srcShapeMarkItem.TipPosition().X, srcShapeMarkItem.TipPosition().Y));
+                dstShapeMarkItem.OffsetInUnitAtShapeLine = new Position<double>(-srcShapeMarkItem.OffsetInUnitAtShapeLine.X, srcShapeMarkItem.OffsetInUnitAtShapeLine.Y);
+                dstShapeMarkItem.OffsetInStitchesAtShapeLine = new Position<int>(-srcShapeMarkItem.OffsetInStitchesAtShapeLine.X, srcShapeMarkItem.OffsetInStitchesAtShapeLine.Y);
                 // Left becomes Right, and any other direction becomes Left.
-                dstShapeMarkItem.Direction((ShapeSide)((byte)srcShapeMarkItem.Direction() == (byte)ShapeSide.Left ? ShapeSide.Right : ShapeSide.Left));
+                dstShapeMarkItem.KnittingElementAlignment = (ShapeSide)((byte)srcShapeMarkItem.KnittingElementAlignment == (byte)ShapeSide.Left ? ShapeSide.Right : ShapeSide.Left);
             }
             return mirroredShapeLine;
         }
@@ -643,15 +643,15 @@ namespace Lanvemex.Vision.Business
             shapeElement
             });
 
-            if (shapeLine.Key() != null)
+            if (shapeLine.Key != null)
             {
-                parameter.ConnectedKey(shapeLine.Key());
+                parameter.ConnectedKey(shapeLine.Key);
             }
 
             parameter.IsLast(shapeLine.IsLast());
             // The general cell target position is calculated from the target alignment, the target
             // X offset and the current alignment.
-            parameter.GeneralCellTargetPos(GetTargetPositionForGeneralCell(shapeLine.TargetAlignment(), shapeLine.Offset().TargetOffsetX(), shapeLine.Alignment()));
+            parameter.GeneralCellTargetPos(GetTargetPositionForGeneralCell(shapeLine.TargetAlignment(), shapeLine.TargetOffsetX(), shapeLine.Alignment()));
             return parameter;
         }
     }

@@ -69,6 +69,23 @@ namespace Lanvemex.Components.Business
         Data.Key16 StitchDensityKey { get; set; }
 
         /// <summary>
+        /// The line the parameter is read for, its curve values and its place (the shape line
+        /// business's parameter), each kept as set; the general cell's target position is read
+        /// and set in method form.
+        /// </summary>
+        Data.Key16 ParameterLine { get; set; }
+
+        LineObjectCurveParameter LineObjectCurveParameter { get; set; }
+
+        void ConnectedKey(Data.Key16 key);
+
+        void IsLast(byte isLast);
+
+        int GeneralCellTargetPos();
+
+        void GeneralCellTargetPos(int position);
+
+        /// <summary>
         /// Gets or sets the stitch density "to".
         /// </summary>
         /// <value>

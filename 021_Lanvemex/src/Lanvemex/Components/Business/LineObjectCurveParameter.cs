@@ -87,5 +87,79 @@ namespace Lanvemex.Components.Business
         public int StepWidthWideningUpperLimit { get; set; }
 
         public SteppingHeight SteppingHeightOption { get; set; }
+
+        // The point form, curve form and notch values copied from the shape line
+        // (IShapeLines.GetShapeLineCurveParameter), each kept as set.
+        public Key16 PointFormKeyIn { get; set; }
+
+        public double PointFormRadiusIn { get; set; }
+
+        public double PointFormRatioIn { get; set; }
+
+        public double PointFromRatioOut { get; set; }
+
+        public Key16 PointFormKeyOut { get; set; }
+
+        public double PointFormRadiusOut { get; set; }
+
+        public double PointFormAngleOut { get; set; }
+
+        public Key16 CurveFormKeyIn { get; set; }
+
+        public double CurveFormRadiusIn { get; set; }
+
+        public double CurveFormRatioRadiusST1 { get; set; }
+
+        public double CurveFormRatioRadiusST2 { get; set; }
+
+        public Key16 CurveFormKeyOut { get; set; }
+
+        public double CurveFormRadiusOut { get; set; }
+
+        public double CurveFormAngleOut { get; set; }
+
+        public double NotchInFromRatio { get; set; }
+
+        public double NotchInFromOffsetX { get; set; }
+
+        public Key16 NotchInFromKey { get; set; }
+
+        public bool NotchInFromRatioLine { get; set; }
+
+        public int NotchInChoiceLine { get; set; }
+
+        public Key16 NotchInKey { get; set; }
+
+        public bool NotchInFlagPrintHorz { get; set; }
+
+        public bool NotchInFlagPrintVert { get; set; }
+
+        public bool NotchInPlus { get; set; }
+
+        public double NotchInPointIDX { get; set; }
+
+        public double NotchInPointIDY { get; set; }
+
+        public double NotchOutFromRatio { get; set; }
+
+        public double NotchOutFromOffsetX { get; set; }
+
+        public Key16 NotchOutFromKey { get; set; }
+
+        public bool NotchOutFromRatioLine { get; set; }
+
+        public int NotchOutChoiceLine { get; set; }
+
+        public Key16 NotchOutKey { get; set; }
+
+        public bool NotchOutFlagPrintHorz { get; set; }
+
+        public bool NotchOutFlagPrintVert { get; set; }
+
+        public bool NotchOutPlus { get; set; }
+
+        public double NotchOutPointIDX { get; set; }
+
+        public double NotchOutPointIDY { get; set; }
     }
 }

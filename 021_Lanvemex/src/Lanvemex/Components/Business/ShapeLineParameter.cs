@@ -121,6 +121,40 @@ namespace Lanvemex.Components.Business
             set { m_stitchDensityY = value; }
         }
 
+        public Key16 ParameterLine { get; set; }
+
+        public LineObjectCurveParameter LineObjectCurveParameter { get; set; }
+
+        private int generalCellTargetPos;
+
+        /// <summary>
+        /// The line the parameter is read for: its <see cref="ParameterLine"/>.
+        /// </summary>
+        public void ConnectedKey(Key16 key)
+        {
+            ParameterLine = key;
+        }
+
+        /// <summary>
+        /// Whether the line is the last of its element (1) or not (0).
+        /// </summary>
+        public byte IsLastLine { get; private set; }
+
+        public void IsLast(byte isLast)
+        {
+            IsLastLine = isLast;
+        }
+
+        public int GeneralCellTargetPos()
+        {
+            return generalCellTargetPos;
+        }
+
+        public void GeneralCellTargetPos(int position)
+        {
+            generalCellTargetPos = position;
+        }
+
         #endregion Properties
 
         #region Public methods

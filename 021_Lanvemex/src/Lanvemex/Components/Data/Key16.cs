@@ -137,6 +137,30 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
+        /// The key of the main line a table key stands under: its main number, no sub number.
+        /// </summary>
+        public Key16 Parent()
+        {
+            return CreateMainKey(MainKey);
+        }
+
+        /// <summary>
+        /// Whether this is the empty key.
+        /// </summary>
+        public bool IsNull
+        {
+            get { return this.Key == Empty.Key; }
+        }
+
+        /// <summary>
+        /// The key of the given sub number under the main number of <paramref name="parent"/>.
+        /// </summary>
+        public Key16 CreateKey(Key16 parent, ushort index)
+        {
+            return Empty.CreateKey16FromMainAndSubKey(parent.MainKey, index);
+        }
+
+        /// <summary>
         /// converts Key16 to FKey16
         /// </summary>
         /// <returns></returns>

@@ -89,13 +89,13 @@ namespace Lanvemex.Vision.Business
 
       var linesWithAnchor = new HashSet<Key16>();
 
-      using (var iterator = singleShape.GetAllShapeElements().GetEnumerator())
+      using (var iterator = singleShape.AllShapeElements.GetEnumerator())
       {
         while (iterator.MoveNext())
         {
           var se = iterator.Current;
-          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetFirstLine(se, shapeLineTable, LineLocation.LeftHalf) == l));
-          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetLastLine(se, shapeLineTable, LineLocation.RightHalf) == l));
+          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetFirstLine(se, shapeLineTable, LineLocation.LeftHalf)?.Key == l));
+          linesWithAnchor.UnionWith(linesToCheck.Where(l => GetLastLine(se, shapeLineTable, LineLocation.RightHalf)?.Key == l));
         }
       }
 
@@ -430,7 +430,7 @@ namespace Lanvemex.Vision.Business
       Key16 mainLine, ShapeCurveType curveType, IShapeLineParameter parameter = null,
       CoordinateType? baseCoordinates = null)
     {
-      if (singleShape == null || shapeElement == null || singleShape.BasePiece == null)
+      if (singleShape == null || shapeElement == null || singleShape.BaseShapeElement == null)
       {
         return false;
       }
@@ -440,7 +440,7 @@ namespace Lanvemex.Vision.Business
         return false;
       }
 
-      if (singleShape.BasePiece.PrnData != null)
+      if (singleShape.BaseShapeElement.PrnData != null)
       {
         throw new InvalidOperationException(
           $"{nameof(ShapeLines)}.{nameof(this.CalculateCurve)} method can not be used with print data base piece as param.");

@@ -42,7 +42,7 @@ namespace Lanvemex.Vision.Business
             {
                 if (shapeElement.MirrorType == ShapeMirrorType.RepeatMirrored)
                 {
-                    shapeElement.SetMirrorType(ShapeMirrorType.RepeatMirroredRight);
+                    shapeElement.MirrorType = ShapeMirrorType.RepeatMirroredRight;
                 }
             }
 
@@ -66,13 +66,13 @@ namespace Lanvemex.Vision.Business
                 // RepeatMirroredRight back into RepeatMirrored.
                 if (shapeElement.MirrorType == ShapeMirrorType.RepeatMirroredRight)
                 {
-                    shapeElement.SetMirrorType(ShapeMirrorType.RepeatMirrored);
+                    shapeElement.MirrorType = ShapeMirrorType.RepeatMirrored;
                 }
             }
 
             ushort mainLineIndex;
             ushort subLineIndex;
-            shapeLineTable.GetFromKey(currentLine, out mainLineIndex, out subLineIndex);
+            mainLineIndex = currentLine.GetTableMainNumber(); subLineIndex = currentLine.GetTableSubNumber();
             // Sub line index 0 marks the main line itself, so nothing may be inserted before it
             // and the call returns false.
             if (subLineIndex == 0 && !afterCurrent)
@@ -158,7 +158,7 @@ namespace Lanvemex.Vision.Business
 
             // Graded shapes are rejected here, after the parameter lookup but before any item is
             // changed, so no partial update is left behind.
-            if (singleShape.GetShapeData()?.GetGradingData() != null)
+            if (singleShape.ShapeData?.Grading != null)
             {
                 throw new NotSupportedException();
             }
@@ -299,7 +299,7 @@ namespace Lanvemex.Vision.Business
                     // to in order.
                     if (item.ShapeMainLineType != ShapeMainLineType.RecreatableObject)
                     {
-                        lastCreatedMainLine = shapeLineTable.AddMainLine();
+                        lastCreatedMainLine = shapeLineTable.GetFreeMainKey();
                         item.SetMainLine(lastCreatedMainLine);
                     }
                     else
@@ -442,9 +442,9 @@ namespace Lanvemex.Vision.Business
 
             ushort lineGroup = 1;
             ushort firstIndex, secondIndex;
-            shapeLineTable.GetFromKey(linesToBeGrouped.First(), out firstIndex, out secondIndex);
+            firstIndex = linesToBeGrouped.First().GetTableMainNumber(); secondIndex = linesToBeGrouped.First().GetTableSubNumber();
             ushort firstIndex2, secondIndex2;
-            shapeLineTable.GetFromKey(linesToBeGrouped.Last(), out firstIndex2, out secondIndex2);
+            firstIndex2 = linesToBeGrouped.Last().GetTableMainNumber(); secondIndex2 = linesToBeGrouped.Last().GetTableSubNumber();
             // Grouping is refused when the first and last lines belong to different main lines
             // (unless the first index is 0) or span more than one section.
             if (firstIndex != 0 && firstIndex != firstIndex2 || !IsInOneSection(shapeLineTable, shapeElement, linesToBeGrouped))

@@ -99,6 +99,21 @@ namespace Lanvemex.Data.PatternData.Tables
 			return null;
 		}
 
+		public bool isTypTB(ShapeMainLineType mainLineType)
+		{
+			return mainLineType == ShapeMainLineType.BindOff || mainLineType == ShapeMainLineType.BindOffNarrowing || mainLineType == ShapeMainLineType.BindOffBase;
+		}
+
+		public Key16 GetLastMainLine()
+		{
+			return this.Where(item => !item.IsSubItem).Select(item => item.Key).LastOrDefault();
+		}
+
+		public void Unlock(ushort lineGroup)
+		{
+			SetModified();
+		}
+
 		/// <summary>
 		/// Main keys use MajorIds 99, 1099 … 7099 with minor 0, so at most 8 main lines;
 		/// default(Key16) means none is free.

@@ -29,7 +29,7 @@ namespace Lanvemex.Vision.PatternData.Shape
     /// the shape lines, the shape marks and the range attributes.
     /// </summary>
     [DebuggerDisplay("Name = {MetaData.Name}, Key = {MetaData.Key}, InstanceId = {id}")]
-    internal sealed class SingleShape : ISingleShape, IDataContractRef, IDataContract, ILanvemexCloneable<ISingleShape>, IMetaDataRefPresenter, IModifyEnqueue, ITableDataPresenter
+    internal sealed partial class SingleShape : ISingleShape, IDataContractRef, IDataContract, ILanvemexCloneable<ISingleShape>, IMetaDataRefPresenter, IModifyEnqueue, ITableDataPresenter
     {
         /// <summary>The key of the point by which a template finds the shape it placed: kept as set.</summary>
         public Key16 LanvemexPointId { get; set; }

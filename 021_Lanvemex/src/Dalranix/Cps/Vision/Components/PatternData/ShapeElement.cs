@@ -21,7 +21,7 @@ using Lanvemex.Vision.PatternData.Shape;
 namespace Dalranix.Cps.Vision.Components.PatternData
 {
 	[DebuggerDisplay("Key = {Key.Key}, Type = {shapeElementType}")]
-	internal sealed class ShapeElement : IShapeElement, IDataContractRef, IDataContract, ILanvemexCloneable<IShapeElement>, IModifyEnqueue
+	internal sealed partial class ShapeElement : IShapeElement, IDataContractRef, IDataContract, ILanvemexCloneable<IShapeElement>, IModifyEnqueue
 	{
         /// <summary>The element's points, to which a template connects its attachments: the list it keeps.</summary>
         private readonly ShapePointList shapePoints = new ShapePointList();

@@ -272,4 +272,28 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// Whether the user made the element (the stepping info adds no location text to it); kept as set.
     /// </summary>
     bool IsUserMade { get; set; }
+
+    // The members the shape line business (ShapeLines) uses: the element's style, structure and
+    // own line, kept as set; its line keys inserted beside a neighbour; its lines by function.
+    ShapeElementStyleType ShapeElementStyleType { get; set; }
+
+    ModeOfStructure ModeOfStructure { get; set; }
+
+    bool IsInverted { get; set; }
+
+    Key16 Line { get; set; }
+
+    byte[] PrnData { get; set; }
+
+    void AddShapeLines(IList<Key16> lines, Key16 neighbour, bool before);
+
+    void AddNeighbour(Key16 line, Key16 neighbour);
+
+    void SetLeftLines(IList<Key16> lines);
+
+    void SetRightLines(IList<Key16> lines, Key16 neighbour, bool before);
+
+    IEnumerable<Key16> GetLinesWithLineFunction();
+
+    IEnumerable<ITableItemRefShapeLine> GetAllShapeLinesWithoutMainLine();
 }

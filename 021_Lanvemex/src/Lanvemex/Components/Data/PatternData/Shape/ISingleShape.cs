@@ -343,6 +343,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		ShapeGradingBaseLineType GradingBaseLineType { get; set; }
 
+		// The values the shape line business (ShapeLines) reads, kept as set.
+		double GaugeX { get; set; }
+
+		double TargetGaugeX { get; set; }
+
+		ShapeLineExtension ShapeLineExtension1 { get; set; }
+
+		SingleShapeType SingleShapeType { get; set; }
+
 		/// <summary>
 		/// Marks the shape as placed in a region (its form added there) or not.
 		/// </summary>

@@ -942,5 +942,239 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int GroupIndex { get; set; }
 
         Key16 LastShapeLineKey { get; set; }
+
+        // The curve's point form, curve form and notch values of the line (the curve parameter
+        // of IShapeLines.GetShapeLineCurveParameter), each kept as set.
+        Key16 PointFormKeyIn { get; set; }
+
+        double PointFormRadiusIn { get; set; }
+
+        double PointFormRatioIn { get; set; }
+
+        double PointFromRatioOut { get; set; }
+
+        Key16 PointFormKeyOut { get; set; }
+
+        double PointFormRadiusOut { get; set; }
+
+        double PointFormAngleOut { get; set; }
+
+        Key16 CurveFormKeyIn { get; set; }
+
+        double CurveFormRadiusIn { get; set; }
+
+        double CurveFormRatioRadiusST1 { get; set; }
+
+        double CurveFormRatioRadiusST2 { get; set; }
+
+        Key16 CurveFormKeyOut { get; set; }
+
+        double CurveFormRadiusOut { get; set; }
+
+        double CurveFormAngleOut { get; set; }
+
+        double NotchInFromRatio { get; set; }
+
+        double NotchInFromOffsetX { get; set; }
+
+        Key16 NotchInFromKey { get; set; }
+
+        bool NotchInFromRatioLine { get; set; }
+
+        int NotchInChoiceLine { get; set; }
+
+        Key16 NotchInKey { get; set; }
+
+        bool NotchInFlagPrintHorz { get; set; }
+
+        bool NotchInFlagPrintVert { get; set; }
+
+        bool NotchInOffsetPlusMinus { get; set; }
+
+        double NotchInOffsetX { get; set; }
+
+        double NotchInOffsetY { get; set; }
+
+        double NotchOutFromRatio { get; set; }
+
+        double NotchOutFromOffsetX { get; set; }
+
+        Key16 NotchOutFromKey { get; set; }
+
+        bool NotchOutFromRatioLine { get; set; }
+
+        int NotchOutChoiceLine { get; set; }
+
+        Key16 NotchOutKey { get; set; }
+
+        bool NotchOutFlagPrintHorz { get; set; }
+
+        bool NotchOutFlagPrintVert { get; set; }
+
+        bool NotchOutOffsetPlusMinus { get; set; }
+
+        double NotchOutOffsetX { get; set; }
+
+        double NotchOutOffsetY { get; set; }
+
+        // The line geometry of the line builder (IShapeLines.AddShapeParts, SetLineFunction,
+        // GetSubLines), each kept as set.
+        decimal WidthSigned { get; set; }
+
+        double LengthSigned { get; set; }
+
+        int WidthDirection { get; set; }
+
+        decimal WidthRatio { get; set; }
+
+        double LengthRatio { get; set; }
+
+        double XAngle { get; set; }
+
+        double ZAngle { get; set; }
+
+        int ModeGroupParentLine { get; set; }
+
+        bool SewingDirection { get; set; }
+
+        bool IsVerticalInShape { get; set; }
+
+        bool IsMirrored { get; set; }
+
+        int NumberOfRepetitionsOfTheDrawSequence { get; set; }
+
+        Key16 ParameterLine { get; set; }
+
+        MirrorType MirrorType { get; set; }
+
+        bool NValue { get; set; }
+
+        bool IsConstant { get; set; }
+
+        RelationLNoType RelationLNoType { get; set; }
+
+        Key16 LineRef15 { get; set; }
+
+        bool IsVirtual { get; set; }
+
+        bool Plain { get; set; }
+
+        bool KeepRelationWithParent { get; set; }
+
+        Key16 ShapeElementRefKey { get; set; }
+
+        double ShapeLength { get; set; }
+
+        // The line's values in the method form of the shape editor's callers: a getter and a
+        // setter method each, keeping what is set.
+        int ActualCount();
+
+        int MicroSpaceSquare();
+
+        void MicroSpaceSquare(int value);
+
+        Key16 Parent();
+
+        bool IsGroupMaster();
+
+        bool IsGroupNOTDummy();
+
+        int FactorX();
+
+        int MesType();
+
+        int NumberOfRepeats();
+
+        int NumberOfCells();
+
+        byte IsLast();
+
+        bool HasDefaultProperty();
+
+        void HasDefaultPropertyFlag(bool value);
+
+        bool FlagStitchtestKcheckForStruct23();
+
+        int TargetAlignment();
+
+        int Alignment();
+
+        void Alignment(int value);
+
+        int TargetOffsetX();
+
+        void OffsetX(int value);
+
+        void PatternKind(ushort value);
+
+        void PatternLength(int value);
+
+        void InterStitch(int value);
+
+        void TargetHeight(double value);
+
+        void SequenceLines(bool value);
+
+        void keyOfMain(Key16 value);
+
+        void SP_Kind(ushort value);
+
+        void OrderSeq(Key16 value);
+
+        void YarnColor(int value);
+
+        void StitchPattern(int value);
+
+        void Magnification(int value);
+
+        ITableItemRefShapeLine Properties { get; }
+
+        // The line's link to the main line of its group and its group number (the shape line
+        // business's grouping and mirroring).
+        Key16 GetMainLine();
+
+        void SetMainLine(Key16 mainLine);
+
+        void SetMainLine(ushort mainLineIndex);
+
+        ushort GetMainLineIndex();
+
+        ushort GetLineGroup();
+
+        void SetLineGroup(ushort lineGroup);
+
+        // The line's points, centers and widths as the line object gives them.
+        void SetP1X(double value);
+
+        void SetP1Y(double value);
+
+        void SetP2X(double value);
+
+        void SetP2Y(double value);
+
+        void SetC1X(double value);
+
+        void SetC1Y(double value);
+
+        void SetC2X(double value);
+
+        void SetC2Y(double value);
+
+        void SetW1X(double value);
+
+        void SetW1Y(double value);
+
+        void SetW2X(double value);
+
+        void SetW2Y(double value);
+
+        Lanvemex.Components.Business.LineObject GetLineObject();
+
+        Lanvemex.Components.Business.LineObject GetLineObject(Lanvemex.Components.Business.IShapeLineParameter parameter);
+
+        Lanvemex.Components.Business.LineObject GetLineObject(Lanvemex.Components.Business.LineObjectCurveParameter curveParameter);
+
+        void SetLineObject(Lanvemex.Components.Business.LineObject lineObject, Lanvemex.Components.Business.CoordinateType coordinateType);
+
     } // ITableItemRefShapeLine
 } // ns

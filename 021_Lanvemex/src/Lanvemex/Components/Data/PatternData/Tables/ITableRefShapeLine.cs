@@ -92,6 +92,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>True if shape line is a widening item, otherwise false.</returns>
         bool FindWideningInformation(Key16 shapeLineKey, ref FKey16 wideningKey, ref ShapeFlags shapeFlags, ref ushort wideningWidth, ref bool isMultiStepWidening, out ITableItemRefShapeLine subShapeLine);
 
+
+        /// <summary>
+        /// Whether the line type is a top or bottom line of a shape (a bind off).
+        /// </summary>
+        bool isTypTB(Shape.ShapeMainLineType mainLineType);
+
+        /// <summary>
+        /// The key of the table's last main line, empty without one.
+        /// </summary>
+        Key16 GetLastMainLine();
+
+        /// <summary>
+        /// Releases the line group of the given number (the shape line business's ungrouping):
+        /// the table is marked changed.
+        /// </summary>
+        void Unlock(ushort lineGroup);
         #endregion Methods
     }
 
