@@ -45,6 +45,34 @@ namespace A
 			this.floatingForm = other.floatingForm;
 		}
 
+		/// <summary>
+		/// The mark of a rasterized shape line (<see cref="RasterizeShapeLine.InitShapeMarks"/>): in
+		/// the operation's floating form, on the line's shape form.
+		/// </summary>
+		public RasterizeShapeMark(OperationData operationData, ITableItemRefShapeMark shapeMark, RasterizeShapeLine shapeLine)
+			: this(operationData.FloatingForm, shapeMark, new ShapeFormItem(shapeLine))
+		{
+		}
+
+		/// <summary>
+		/// The order the marks of a line are gone through in: the mark's z index.
+		/// </summary>
+		public int Order
+		{
+			get
+			{
+				return this.shapeMark.ZIndex;
+			}
+		}
+
+		/// <summary>
+		/// Sorts the mark's transfers; a mark rasterized here keeps none (it writes the raster
+		/// directly), so there is nothing to sort.
+		/// </summary>
+		public void SortTransferList()
+		{
+		}
+
 		public ISingleShape SingleShape
 		{
 			get
@@ -90,18 +118,18 @@ namespace A
 				int num;
 				if (!this.floatingForm.IsLinkedView)
 				{
-					num = this.shapeMark.Position.X;
+					num = this.shapeMark.OffsetInStitchesAtShapeLine.X;
 				}
 				else
 				{
 					// In linked view the grid has two columns per stitch, so the mark's X offset
 					// is doubled.
-					num = this.shapeMark.Position.X * 2;
+					num = this.shapeMark.OffsetInStitchesAtShapeLine.X * 2;
 				}
 				int x = num;
-				int y = this.shapeMark.Position.Y;
+				int y = this.shapeMark.OffsetInStitchesAtShapeLine.Y;
 				Position<int>? start;
-				if (this.shapeMark.Side == ShapeSide.Right)
+				if (this.ShapeLine.LineLocationForMainLine == LineLocation.RightHalf)
 				{
 					start = this.shapeForm.RightStart;
 					if (start.HasValue)
@@ -172,24 +200,24 @@ namespace A
 			// Only proxy marks may be repositioned; any other type throws.
 			set
 			{
-				if (this.shapeMark.Type == ShapeMarkType.Proxy)
+				if (this.shapeMark.MarkContentKind == MarkContentKind.Proxy)
 				{
 					this.proxyPosition = new Position<int>?(value);
 					return;
 				}
 				else
 				{
-					String message = Strings.Get(70834);
+					String message = StringTable.Get(70834);
 					throw new InvalidOperationException(message);
 				}
 			}
 		}
 
-		public ShapeSide KnittingElementAlignment
+		public Lanvemex.Components.Data.PatternData.Shape.ShapeSide KnittingElementAlignment
 		{
 			get
 			{
-				return this.shapeMark.ShapeSideAlignment;
+				return this.shapeMark.KnittingElementAlignment;
 			}
 		}
 
@@ -197,7 +225,7 @@ namespace A
 		{
 			get
 			{
-				return this.shapeMark.Range;
+				return this.shapeMark.NumberOfKnittingElements;
 			}
 		}
 
@@ -205,7 +233,7 @@ namespace A
 		{
 			get
 			{
-				return this.shapeMark.ReferencedElement;
+				return this.shapeMark.KnittingElement;
 			}
 		}
 
@@ -248,33 +276,33 @@ namespace A
 		public void Rasterize()
 		{
 			UnionKeyOrId referencedElement;
-			if (this.shapeMark.Type == ShapeMarkType.KnittingElement)
+			if (this.shapeMark.MarkContentKind == MarkContentKind.KnittingElement)
 			{
-				referencedElement = this.shapeMark.ReferencedElement;
+				referencedElement = this.shapeMark.KnittingElement;
 				if (referencedElement.IsEmpty)
 				{
 					return;
 				}
 				ElementCatalog catalog = this.floatingForm.ElementCatalog;
-				if (catalog.ContainsRegionizedElement(this.shapeMark.ReferencedElement))
+				if (catalog.ContainsRegionizedElement(this.shapeMark.KnittingElement))
 				{
-					this.RasterizeRegionizedElement(this.shapeMark.ReferencedElement);
+					this.RasterizeRegionizedElement(this.shapeMark.KnittingElement);
 					// With GoOn enabled and an Id reference, the regionized element's key is
 					// stored on the mark for later continuation.
 					if (this.floatingForm.IsWithGoOn)
 					{
-						referencedElement = this.shapeMark.ReferencedElement;
+						referencedElement = this.shapeMark.KnittingElement;
 						if (referencedElement.IsId)
 						{
-							FKey16 goOnElement = this.floatingForm.ElementCatalog.GetRegionizedElement(this.shapeMark.ReferencedElement).ElementData.Key;
+							FKey16 goOnElement = this.floatingForm.ElementCatalog.GetRegionizedElement(this.shapeMark.KnittingElement).ElementData.Key;
 							this.shapeMark.GoOnElementNumber = goOnElement;
 							return;
 						}
 					}
 				}
-				else if (catalog.ContainsNeedleAction(this.shapeMark.ReferencedElement))
+				else if (catalog.ContainsNeedleAction(this.shapeMark.KnittingElement))
 				{
-					this.RasterizeNeedleAction(this.shapeMark.ReferencedElement);
+					this.RasterizeNeedleAction(this.shapeMark.KnittingElement);
 					return;
 				}
 				else
@@ -298,16 +326,16 @@ namespace A
 							List<EvidenceMessage> messages = this.floatingForm.Messages;
 							ushort formNumber = this.ShapeForm.Field.Number;
 							ushort lineKey = this.ShapeForm.Id.Key;
-							ushort markKey = this.ShapeMark.ShapeId.Key;
-							referencedElement = this.ShapeMark.ReferencedElement;
+							ushort markKey = this.ShapeMark.Key.Key;
+							referencedElement = this.ShapeMark.KnittingElement;
 							// The message carries the form number and line key when a form exists,
 							// otherwise both are 0.
 							messages.Add(new UnknownKnittingElementMessage(formNumber, lineKey, markKey, referencedElement.ToString()));
 							return;
 						}
 						List<EvidenceMessage> messageList = this.floatingForm.Messages;
-						ushort shapeMarkKey = this.ShapeMark.ShapeId.Key;
-						referencedElement = this.ShapeMark.ReferencedElement;
+						ushort shapeMarkKey = this.ShapeMark.Key.Key;
+						referencedElement = this.ShapeMark.KnittingElement;
 						messageList.Add(new UnknownKnittingElementMessage(0, 0, shapeMarkKey, referencedElement.ToString()));
 						return;
 					}
@@ -315,16 +343,16 @@ namespace A
 			}
 			else
 			{
-				referencedElement = this.shapeMark.KnittingElement;
+				referencedElement = this.shapeMark.PatternElement;
 				if (referencedElement.IsEmpty)
 				{
 					return;
 				}
-				referencedElement = this.shapeMark.KnittingElement;
+				referencedElement = this.shapeMark.PatternElement;
 				// Pattern-element marks must reference by Id; a Key reference throws.
 				if (referencedElement.IsKey)
 				{
-					throw new RasterizeApplicationException(Strings.Get(70957));
+					throw new RasterizeApplicationException(StringTable.Get(70957));
 				}
 				this.RasterizePatternElement();
 			}
@@ -352,8 +380,8 @@ namespace A
 					formNumber = this.ShapeForm.Field.Number;
 					lineKey = this.ShapeForm.Id.Key;
 				}
-				referencedElement = this.ShapeMark.ReferencedElement;
-				this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+				referencedElement = this.ShapeMark.KnittingElement;
+				this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.Key.Key, referencedElement.ToString()));
 				return;
 			}
 			if (this.shapeForm != null)
@@ -368,8 +396,8 @@ namespace A
 						formNumber = this.ShapeForm.Field.Number;
 						lineKey = this.ShapeForm.Id.Key;
 					}
-					referencedElement = this.ShapeMark.ReferencedElement;
-					this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+					referencedElement = this.ShapeMark.KnittingElement;
+					this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.Key.Key, referencedElement.ToString()));
 					return;
 				}
 			}
@@ -390,8 +418,8 @@ namespace A
 						formNumber = this.ShapeForm.Field.Number;
 						lineKey = this.ShapeForm.Id.Key;
 					}
-					referencedElement = this.ShapeMark.ReferencedElement;
-					this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+					referencedElement = this.ShapeMark.KnittingElement;
+					this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.Key.Key, referencedElement.ToString()));
 					return;
 				}
 			}
@@ -401,21 +429,21 @@ namespace A
 			// row and needle.
 			if (position.Y < 0 || position.Y >= raster.RowCount)
 			{
-				this.floatingForm.Messages.Add(new RowOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.Y));
+				this.floatingForm.Messages.Add(new RowOutOfRangeMessage(this.shapeMark.Key.Key, position.Y));
 				return;
 			}
 			if (position.X < 0 || position.X >= raster.NeedleCount)
 			{
-				this.floatingForm.Messages.Add(new ColumnOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.X));
+				this.floatingForm.Messages.Add(new ColumnOutOfRangeMessage(this.shapeMark.Key.Key, position.X));
 				return;
 			}
 			int priority = this.Priority;
-			bool alignLeft = this.KnittingElementAlignment == ShapeSide.Left;
+			bool alignLeft = this.KnittingElementAlignment == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
 			// The element is repeated NumberOfKnittingElements times side by side; a 3-wide
 			// element with range 4 covers 12 needles.
-			int width = regionizedData.ActualShape.Width * this.NumberOfKnittingElements;
+			int width = regionizedData.StateData.NrOfNeedles * this.NumberOfKnittingElements;
 			// An element with no rows cannot be placed and is reported as invalid.
-			if (regionizedData.ActualShape.RowCount < 1)
+			if (regionizedData.StateData.NrOfRows < 1)
 			{
 				formNumber = 0;
 				lineKey = 0;
@@ -424,11 +452,11 @@ namespace A
 					formNumber = this.ShapeForm.Field.Number;
 					lineKey = this.ShapeForm.Id.Key;
 				}
-				referencedElement = this.ShapeMark.ReferencedElement;
-				this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.ShapeId.Key, referencedElement.ToString()));
+				referencedElement = this.ShapeMark.KnittingElement;
+				this.floatingForm.Messages.Add(new InvalidRegionizedElementMessage(formNumber, lineKey, this.ShapeMark.Key.Key, referencedElement.ToString()));
 				return;
 			}
-			IRowData[] rows = regionizedData.ActualShape.Rows.ToArray<IRowData>();
+			IRowData[] rows = regionizedData.StateData.Rows.ToArray<IRowData>();
 			int startX = position.X;
 			// Left alignment makes the mark the rightmost covered needle. Example: X 20, width 12
 			// gives startX 9.
@@ -436,7 +464,7 @@ namespace A
 			{
 				startX = startX - (width - 1);
 			}
-			DEBUG_COORDINATES.WriteLine(string.Concat(new object[] { Strings.Get(71020), this.LinePosition, Strings.Get(11733), this.ShapeMark.GetType().Name }));
+			DEBUG_COORDINATES.WriteLine(string.Concat(new object[] { StringTable.Get(71020), this.LinePosition, StringTable.Get(11733), this.ShapeMark.GetType().Name }));
 			ushort rowIndex = 0;
 			ushort column = 0;
 			SymbolId[] symbols = null;
@@ -459,9 +487,9 @@ namespace A
 					if (rowIndex < rows.Length)
 					{
 						ISimpleRowData rowData = (ISimpleRowData)rows[rowIndex];
-						rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetValues(ref symbols);
-						rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorsFront);
-						rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorsRear);
+						symbols = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).CopyToArray();
+						colorsFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).CopyToArray();
+						colorsRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).CopyToArray();
 						// Columns beyond the grid width are not checked here, so the mark position
 						// and width must keep startX..startX+width inside the row.
 						for (int x = startX; x < startX + width; x++)
@@ -469,10 +497,10 @@ namespace A
 							if (symbolPriorities[x] <= priority)
 							{
 								symbolRow[x] = symbols[column];
-								actionsFront[x] = NeedleActionId.Knit;
+								actionsFront[x] = NeedleActionId.FrontStitch;
 								actionsRear[x] = NeedleActionId.None;
 								symbolPriorities[x] = priority;
-								FKey16 elementKey = regionizedData.Key;
+								FKey16 elementKey = regionizedData.MetaData.Key;
 								elementKeys[x] = elementKey;
 								offsetsX[x] = column;
 								offsetsY[x] = rowIndex;
@@ -484,9 +512,9 @@ namespace A
 								}
 								else
 								{
-									lineId = shapeLine.ShapeId;
+									lineId = shapeLine.Key;
 								}
-								this.floatingForm.InfoCenter.AddSymbolInfo(y, x, lineId, FloatingFormInfoItemSectionKind.Symbol, this.ShapeMark.ShapeId);
+								this.floatingForm.InfoCenter.SetFormSymbol(y, x, lineId, FloatingFormInfoItemSectionKind.Mark, this.ShapeMark.Key);
 							}
 							// Colour is copied when either side has a non-zero key, so a zero on
 							// one side clears that side of the grid.
@@ -505,15 +533,15 @@ namespace A
 									}
 									else
 									{
-										colorLineId = colorShapeLine.ShapeId;
+										colorLineId = colorShapeLine.Key;
 									}
-									this.floatingForm.InfoCenter.AddColorInfo(y, x, colorLineId, FloatingFormInfoItemSectionKind.Color, this.ShapeMark.ShapeId);
+									this.floatingForm.InfoCenter.SetColor(y, x, colorLineId, FloatingFormInfoItemSectionKind.Mark, this.ShapeMark.Key);
 								}
 							}
 							column++;
 							// column wraps at the element width so each repetition restarts at the
 							// element's first column.
-							if (column >= regionizedData.ActualShape.Width)
+							if (column >= regionizedData.StateData.NrOfNeedles)
 							{
 								column = 0;
 							}
@@ -533,16 +561,16 @@ namespace A
 			Position<int> position = this.LinePosition;
 			if (position.Y < 0 || position.Y >= raster.RowCount)
 			{
-				this.floatingForm.Messages.Add(new RowOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.Y));
+				this.floatingForm.Messages.Add(new RowOutOfRangeMessage(this.shapeMark.Key.Key, position.Y));
 				return;
 			}
 			if (position.X < 0 || position.X >= raster.NeedleCount)
 			{
-				this.floatingForm.Messages.Add(new ColumnOutOfRangeMessage(this.shapeMark.ShapeId.Key, position.X));
+				this.floatingForm.Messages.Add(new ColumnOutOfRangeMessage(this.shapeMark.Key.Key, position.X));
 				return;
 			}
 			int priority = this.Priority;
-			bool alignLeft = this.KnittingElementAlignment == ShapeSide.Left;
+			bool alignLeft = this.KnittingElementAlignment == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
 			int count = this.NumberOfKnittingElements;
 			int startX = position.X;
 			// Left alignment here shifts by count, not count - 1, unlike the regionized case.
@@ -575,9 +603,9 @@ namespace A
 					}
 					else
 					{
-						lineId = shapeLine.ShapeId;
+						lineId = shapeLine.Key;
 					}
-					this.floatingForm.InfoCenter.AddSymbolInfo(position.Y, x, lineId, FloatingFormInfoItemSectionKind.Symbol, this.ShapeMark.ShapeId);
+					this.floatingForm.InfoCenter.SetFormSymbol(position.Y, x, lineId, FloatingFormInfoItemSectionKind.Mark, this.ShapeMark.Key);
 					elementKeys[x] = default(FKey16);
 					offsetsX[x] = 0;
 					offsetsY[x] = 0;
@@ -599,14 +627,14 @@ namespace A
 			Key16[] stitchLengthsRear = null;
 			NeedleTransparency[] transparencies = null;
 			// A missing pattern element is ignored without a message.
-			PatternElementEntry entry = this.floatingForm.ElementCatalog.GetPatternElement(this.ShapeMark.KnittingElement);
+			PatternElementEntry entry = this.floatingForm.ElementCatalog.GetPatternElement(this.ShapeMark.PatternElement);
 			if (entry == null)
 			{
 				return;
 			}
 			IPatternElementData value = entry.PatternElement;
-			Int32 width = value.ActualShape.Width;
-			Int32 height = value.ActualShape.Height;
+			Int32 width = value.StateData.NrOfNeedles;
+			Int32 height = value.StateData.NrOfRows;
 			Boolean flag = this.shapeMark.PermitOFlag;
 			RasterBuffer raster = this.floatingForm.Raster;
 			Position<int> linePosition = this.LinePosition;
@@ -617,7 +645,7 @@ namespace A
 			// Converts the mark position into the element's top-left cell according to the anchor.
 			// Centre anchors shift by width/2 - 1, so a width of 6 moves x left by 2; vertical
 			// centre and top anchors add 1 back after subtracting.
-			switch (this.shapeMark.SideAnchor)
+			switch (this.shapeMark.PatternElementAlignment)
 			{
 				case ShapeSideAnchor.CenterBottom:
 				{
@@ -677,7 +705,7 @@ namespace A
 				// instead of placing the element.
 				default:
 				{
-					throw new RasterizeApplicationException(Strings.Get(71053));
+					throw new RasterizeApplicationException(StringTable.Get(71053));
 				}
 			}
 			// Clipping on the left: columns cut off before needle 0 are skipped in the element by
@@ -698,7 +726,7 @@ namespace A
 				endX = x + width;
 			}
 			Int32 rowIndex = y;
-			IEnumerator<IRowData> enumerator = value.ActualShape.RowData.GetEnumerator();
+			IEnumerator<IRowData> enumerator = value.StateData.Rows.GetEnumerator();
 			try
 			{
 				while (enumerator.MoveNext())
@@ -724,19 +752,19 @@ namespace A
 						Int32[] stitchLengthRearSource = raster.GetStitchLengthRearPriorityRow(rowIndex);
 						FKey16[] oFormat = (flag ? raster.GetOFormatRow(rowIndex) : null);
 						ISimpleRowData simpleRow = (ISimpleRowData)rowDatum;
-						simpleRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetValues(ref symbols);
-						simpleRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).TryGetValues(ref actionsFront);
-						simpleRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).TryGetValues(ref actionsRear);
-						simpleRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).TryGetValues(ref keKeys);
+						symbols = simpleRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).CopyToArray();
+						actionsFront = simpleRow.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).CopyToArray();
+						actionsRear = simpleRow.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).CopyToArray();
+						keKeys = simpleRow.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).CopyToArray();
 						// Per-row buffers are reused across rows; TryGetValues refills them by
 						// reference, so each row's values replace the previous row's.
-						simpleRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).TryGetValues(ref keOffsetsX);
-						simpleRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).TryGetValues(ref keOffsetsY);
-						simpleRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorsFront);
-						simpleRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorsRear);
-						simpleRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).TryGetValues(ref stitchLengthsFront);
-						simpleRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).TryGetValues(ref stitchLengthsRear);
-						simpleRow.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).TryGetValues(ref transparencies);
+						keOffsetsX = simpleRow.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).CopyToArray();
+						keOffsetsY = simpleRow.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).CopyToArray();
+						colorsFront = simpleRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).CopyToArray();
+						colorsRear = simpleRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).CopyToArray();
+						stitchLengthsFront = simpleRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).CopyToArray();
+						stitchLengthsRear = simpleRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).CopyToArray();
+						transparencies = simpleRow.GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency).CopyToArray();
 						Int32 column = x;
 						Int32 elementColumn = elementOffset;
 						while (column < endX)
@@ -744,11 +772,11 @@ namespace A
 							// Only fully opaque element cells are written; a cell whose front
 							// action is Transparent still leaves the symbol layer untouched but
 							// may set colour and stitch length.
-							if (transparencies[elementColumn] == NeedleTransparency.None)
+							if (transparencies[elementColumn] == NeedleTransparency.Off)
 							{
 								// A cell is overwritten only when its stored priority is at most
 								// this mark's priority, so equal priority lets a later mark win.
-								if (sourceFormat[column] <= priority && actionsFront[elementColumn] != NeedleActionId.Transparent)
+								if (sourceFormat[column] <= priority && actionsFront[elementColumn] != NeedleActionId.DontCare)
 								{
 									actNoFormat[column] = symbols[elementColumn];
 									actAFormat[column] = actionsFront[elementColumn];
@@ -765,9 +793,9 @@ namespace A
 									}
 									else
 									{
-										lineId = shapeLine.ShapeId;
+										lineId = shapeLine.Key;
 									}
-									this.floatingForm.InfoCenter.AddSymbolInfo(rowIndex, column, lineId, FloatingFormInfoItemSectionKind.Symbol, this.ShapeMark.ShapeId);
+									this.floatingForm.InfoCenter.SetFormSymbol(rowIndex, column, lineId, FloatingFormInfoItemSectionKind.Mark, this.ShapeMark.Key);
 								}
 								// A colour key of 0 means "no colour" and never overwrites the
 								// grid; the O-format key is written only with the colour, and only
@@ -779,8 +807,8 @@ namespace A
 									colorSourceFormat[column] = priority;
 									if (flag)
 									{
-										Key16 elementKey = value.Parameter.Key;
-										oFormat[column] = elementKey.ToFKey16();
+										Key16 elementKey = value.MetaData.Key;
+										oFormat[column] = elementKey.ConvertToFKey16();
 									}
 									ITableItemRefShapeLine colorShapeLine = this.ShapeLine;
 									Key16 colorLineId;
@@ -790,9 +818,9 @@ namespace A
 									}
 									else
 									{
-										colorLineId = colorShapeLine.ShapeId;
+										colorLineId = colorShapeLine.Key;
 									}
-									this.floatingForm.InfoCenter.AddColorInfo(rowIndex, column, colorLineId, FloatingFormInfoItemSectionKind.Color, this.ShapeMark.ShapeId);
+									this.floatingForm.InfoCenter.SetColor(rowIndex, column, colorLineId, FloatingFormInfoItemSectionKind.Mark, this.ShapeMark.Key);
 								}
 								// Stitch lengths are tracked with their own priority rows,
 								// independent of the symbol and colour priorities.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
+using A;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -73,7 +74,7 @@ namespace Lanvemex.Components.Business
       {
         // Quadratic rasterisation applies only when it is enabled and the line has a vertical
         // delta. A line with DeltaY = 0 keeps the normal width and height.
-        _useQuadratic = shapeLine.DeltaY != 0;
+        _useQuadratic = shapeLine.LineSizeYInStitches != 0;
       }
 
       _hDefaultModified = false;
@@ -145,7 +146,7 @@ namespace Lanvemex.Components.Business
       get
       {
         return
-          _operationData.VM.ProductionList.ActiveConfiguration.CurrentShapeData.TableOfRef<ITableRefShapeLine>(TableKind.Line)[
+          _operationData.VM.ProductionList.ActiveConfiguration.CurrentShapeData.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine)[
             _key];
       }
     }
@@ -168,7 +169,7 @@ namespace Lanvemex.Components.Business
     {
       get
       {
-        return _shapeLine.Position == LineLocation.LeftHalf;
+        return _shapeLine.LineLocationForMainLine == LineLocation.LeftHalf;
       }
     }
 
@@ -176,7 +177,7 @@ namespace Lanvemex.Components.Business
     {
       get
       {
-        return _shapeLine.Position == LineLocation.RightHalf;
+        return _shapeLine.LineLocationForMainLine == LineLocation.RightHalf;
       }
     }
 
@@ -201,7 +202,7 @@ namespace Lanvemex.Components.Business
     {
       get
       {
-        return _shapeLine.Position;
+        return _shapeLine.LineLocationForMainLine;
       }
     }
 
@@ -225,7 +226,7 @@ namespace Lanvemex.Components.Business
     {
       get
       {
-        return _shapeData.ShapeElement.Type;
+        return _shapeData.ShapeElement.ShapeElementType;
       }
     }
 
@@ -309,7 +310,7 @@ namespace Lanvemex.Components.Business
       {
         // Extra rows count only on the last repeated line and only when the line rises (DeltaY >
         // 0).
-        if (IsLastRepeatedLine && _shapeLine.DeltaY > 0)
+        if (IsLastRepeatedLine && _shapeLine.LineSizeYInStitches > 0)
           return _shapeLine.ExtraRows > 0;
         return false;
       }
@@ -328,12 +329,12 @@ namespace Lanvemex.Components.Business
         // left or right half of a non-user shape it is multiplied by 4, giving 120.
         var patch = _operationData.IsHighResolution ? 10 : 1;
 
-        var nb = _shapeLine.DeltaX * patch;
-        var nb2 = _shapeLine.DeltaY * patch;
+        var nb = _shapeLine.LineSizeXInStitches * patch;
+        var nb2 = _shapeLine.LineSizeYInStitches * patch;
 
         // Only user shapes double the deltas, and only for waste lines or lines with no location.
         // Half lines of user shapes are not multiplied.
-        if (!_shapeData.ShapeElement.IsUserShape())
+        if (!_shapeData.ShapeElement.IsUserMade)
         {
           if ((LineLocation == LineLocation.LeftHalf) || (LineLocation == LineLocation.RightHalf))
           {
@@ -373,7 +374,7 @@ namespace Lanvemex.Components.Business
         if (_heightInPixels.HasValue)
           return _heightInPixels.Value;
 
-        var h = _shapeLine.Rows;
+        var h = _shapeLine.LineSizeYInStitches;
 
         // Only the last repeated line adds the extra rows. For example, Rows 10 with ExtraRows 2
         // gives 12.
@@ -466,15 +467,15 @@ namespace Lanvemex.Components.Business
     {
       // Mark keys missing from the mark table are reported as warnings and skipped, so the mark
       // list can be shorter than MarkKeys.
-      if (_shapeLine != null && _shapeLine.MarkKeys.Length > 0)
+      if (_shapeLine != null && _shapeLine.ShapeMarkKeys.Length > 0)
       {
-        ITableRefShapeMark shapeMarkTable = _operationData.VM.ProductionList.ActiveConfiguration.CurrentShapeData.TableOfRef<ITableRefShapeMark>(TableKind.Mark);
-        Key16[] markKeys = _shapeLine.MarkKeys;
+        ITableRefShapeMark shapeMarkTable = _operationData.VM.ProductionList.ActiveConfiguration.CurrentShapeData.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
+        Key16[] markKeys = _shapeLine.ShapeMarkKeys;
         for (int index = 0; index < markKeys.Length; ++index)
         {
           Key16 key16 = markKeys[index];
 
-          if (shapeMarkTable.IsVorhanden(key16))
+          if (shapeMarkTable.ContainsKey(key16))
           {
             ITableItemRefShapeMark shapeMark = shapeMarkTable[key16];
             // Each mark is built with this line as its owner.

@@ -15,5 +15,9 @@ namespace Lanvemex.Vision.PatternData.Shape
         public ShapeLineExtension ShapeLineExtension1 { get; set; }
 
         public SingleShapeType SingleShapeType { get; set; }
+
+        public int XHeight { get; set; }
+
+        public int YHeight { get; set; }
     }
 }

@@ -352,6 +352,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		SingleShapeType SingleShapeType { get; set; }
 
+		// The shape's heights in rows that the shape mark rasterizer reads (a mark's least priority,
+		// a drawer's offset), kept as set.
+		int XHeight { get; set; }
+
+		int YHeight { get; set; }
+
 		/// <summary>
 		/// Marks the shape as placed in a region (its form added there) or not.
 		/// </summary>

@@ -741,6 +741,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// at the end).
 		UpperLine = 240,
 		LowerLine = 241,
+		// A waste line beside the shape (the rasterized shape line's; added at the end).
+		Waste = 242,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

@@ -69,4 +69,18 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         Single = 0,
         Mirrored = 1,
     }
+
+    /// <summary>
+    /// The narrowing look of a raw number (a shape line's stored one).
+    /// </summary>
+    public static class ShapeNarrowingLookExtensions
+    {
+        /// <summary>
+        /// The look of the number; null where no look has it.
+        /// </summary>
+        public static ShapeNarrowingLook? ToShapeNarrowingLook(this byte value)
+        {
+            return System.Enum.IsDefined(typeof(ShapeNarrowingLook), value) ? (ShapeNarrowingLook)value : (ShapeNarrowingLook?)null;
+        }
+    }
 }

@@ -1065,6 +1065,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         double ShapeLength { get; set; }
 
+        // The rasterized line's values (RasterizeShapeLine), each kept as set: its standard
+        // size, looseness, extra rows of its last repeat, base line, side anchor and the raw
+        // number of its narrowing look.
+        ushort StandardWidth { get; set; }
+
+        ushort StandardHeight { get; set; }
+
+        ushort LoosenessFactor { get; set; }
+
+        int ExtraRows { get; set; }
+
+        Key16? BaseLineKey { get; set; }
+
+        ShapeSideAnchor SideAnchor { get; set; }
+
+        byte ShapeNarrowingLook { get; set; }
+
         // The line's values in the method form of the shape editor's callers: a getter and a
         // setter method each, keeping what is set.
         int ActualCount();

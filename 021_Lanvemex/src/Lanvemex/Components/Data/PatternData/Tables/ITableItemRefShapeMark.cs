@@ -113,6 +113,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Position<int> PixelOffset { get; set; }
 
+        /// <summary>
+        /// The number of the go-on element the rasterized mark's knitting element gives, and
+        /// whether the mark writes its pattern element into the O format (the shape mark
+        /// rasterizer's), each kept as set.
+        /// </summary>
+        FKey16 GoOnElementNumber { get; set; }
+
+        bool PermitOFlag { get; set; }
+
         string PointKey { get; set; }
 
         string LinkedKey { get; set; }

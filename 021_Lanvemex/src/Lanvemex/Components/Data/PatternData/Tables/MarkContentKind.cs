@@ -21,6 +21,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         One = 4,
 
         // Invariable content (the template 109's).
-        Invariable = 22
+        Invariable = 22,
+
+        // A proxy mark, whose position the rasterized mark may move (the shape mark rasterizer's).
+        Proxy = 23
     }
 }

@@ -131,7 +131,20 @@ namespace A
 
         public double ShapeLength { get; set; }
 
-        private int actualCount;
+        public ushort StandardWidth { get; set; }
+
+        public ushort StandardHeight { get; set; }
+
+        public ushort LoosenessFactor { get; set; }
+
+        public int ExtraRows { get; set; }
+
+        public Key16? BaseLineKey { get; set; }
+
+        public ShapeSideAnchor SideAnchor { get; set; }
+
+        public byte ShapeNarrowingLook { get; set; }
+
         private int microSpaceSquare;
         private bool hasDefaultProperty;
         private int alignment;
