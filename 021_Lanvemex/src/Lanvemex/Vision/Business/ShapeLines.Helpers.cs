@@ -84,6 +84,48 @@ namespace Lanvemex.Vision.Business
             return GetCuttingLine(shapeElement, shapeLineTable, LineLocation.RightHalf);
         }
 
+        /// <inheritdoc />
+        public Key16 FindMirroredShapeLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain)
+        {
+            if (shapeLineTable == null || shapeElement == null || !shapeLineTable.ContainsKey(line))
+            {
+                return Key16.Empty;
+            }
+
+            Key16 mirrored = shapeLineTable[line].ShapeLineMirroredKey;
+            if (mirrored.Key != Key16.Empty.Key && shapeLineTable.ContainsKey(mirrored))
+            {
+                return mirrored;
+            }
+
+            // Without a link, the line at the same place counted from the other end of the other
+            // half.
+            LineLocation location = shapeLineTable[line].LineLocationForMainLine;
+            LineLocation otherLocation = location == LineLocation.LeftHalf ? LineLocation.RightHalf : location == LineLocation.RightHalf ? LineLocation.LeftHalf : location;
+            if (otherLocation == location)
+            {
+                return Key16.Empty;
+            }
+
+            List<Key16> half = shapeElement.ShapeLinesRef.Where(l => l.LineLocationForMainLine == location && (!onlyMain || !l.IsSubItem)).Select(l => l.Key).ToList();
+            List<Key16> otherHalf = shapeElement.ShapeLinesRef.Where(l => l.LineLocationForMainLine == otherLocation && (!onlyMain || !l.IsSubItem)).Select(l => l.Key).Reverse().ToList();
+            int index = half.FindIndex(k => k.Key == line.Key);
+            return index >= 0 && index < otherHalf.Count ? otherHalf[index] : Key16.Empty;
+        }
+
+        /// <inheritdoc />
+        public Key16 FindMirroredBasePoint(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain)
+        {
+            if (shapeLineTable == null || !shapeLineTable.ContainsKey(line))
+            {
+                return Key16.Empty;
+            }
+
+            // A step line is mirrored through its main line.
+            Key16 basePoint = shapeLineTable[line].IsSubItem ? line.Parent() : line;
+            return FindMirroredShapeLine(shapeLineTable, shapeElement, basePoint, onlyMain);
+        }
+
         /// <summary>
         /// The element's cutting line (line type <see cref="ShapeMainLineType.CutMarkL"/>) of the half.
         /// </summary>

@@ -273,6 +273,12 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// </summary>
     bool IsUserMade { get; set; }
 
+    /// <summary>
+    /// Whether the element runs horizontally or vertically (the grading point business's mirror
+    /// and removal checks read it); kept as set, none until set.
+    /// </summary>
+    OrientationType OrientationType { get; set; }
+
     // The members the shape line business (ShapeLines) uses: the element's style, structure and
     // own line, kept as set; its line keys inserted beside a neighbour; its lines by function.
     ShapeElementStyleType ShapeElementStyleType { get; set; }

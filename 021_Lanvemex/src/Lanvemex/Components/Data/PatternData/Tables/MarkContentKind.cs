@@ -23,7 +23,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // Invariable content (the template 109's).
         Invariable = 22,
 
+        // The template 83's notch mark.
+        Notch = 23,
+
         // A proxy mark, whose position the rasterized mark may move (the shape mark rasterizer's).
-        Proxy = 23
+        Proxy = 24
     }
 }
