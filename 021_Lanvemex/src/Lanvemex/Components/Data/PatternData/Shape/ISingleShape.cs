@@ -343,6 +343,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		ShapeGradingBaseLineType GradingBaseLineType { get; set; }
 
+		// The values the shape line business (ShapeLines) reads, kept as set.
+		double GaugeX { get; set; }
+
+		double TargetGaugeX { get; set; }
+
+		ShapeLineExtension ShapeLineExtension1 { get; set; }
+
+		SingleShapeType SingleShapeType { get; set; }
+
+		// The shape's heights in rows that the shape mark rasterizer reads (a mark's least priority,
+		// a drawer's offset), kept as set.
+		int XHeight { get; set; }
+
+		int YHeight { get; set; }
+
 		/// <summary>
 		/// Marks the shape as placed in a region (its form added there) or not.
 		/// </summary>
