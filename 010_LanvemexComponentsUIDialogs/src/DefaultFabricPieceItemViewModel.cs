@@ -156,5 +156,105 @@ namespace Lanvemex.Components.UI.Dialogs
         public string BatchCode { get; set; }
 
         public Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
+
+        /// <summary>
+        /// The piece's original Further measure, kept as set.
+        /// </summary>
+        public double OriginalFurther { get; set; }
+
+        /// <summary>
+        /// The piece's original Nether measure, kept as set.
+        /// </summary>
+        public double OriginalNether { get; set; }
+
+        /// <summary>
+        /// The piece's original Center measure, kept as set.
+        /// </summary>
+        public double OriginalCenter { get; set; }
+
+        /// <summary>
+        /// The piece's original Neck measure, kept as set.
+        /// </summary>
+        public double OriginalNeck { get; set; }
+
+        /// <summary>
+        /// The piece's original AftA measure, kept as set.
+        /// </summary>
+        public double OriginalAftA { get; set; }
+
+        /// <summary>
+        /// The piece's original FrontB measure, kept as set.
+        /// </summary>
+        public double OriginalFrontB { get; set; }
+
+        /// <summary>
+        /// The piece's original ChestA measure, kept as set.
+        /// </summary>
+        public double OriginalChestA { get; set; }
+
+        /// <summary>
+        /// The piece's original ChestC measure, kept as set.
+        /// </summary>
+        public double OriginalChestC { get; set; }
+
+        /// <summary>
+        /// The piece's original TightA measure, kept as set.
+        /// </summary>
+        public double OriginalTightA { get; set; }
+
+        /// <summary>
+        /// The piece's original KneeA measure, kept as set.
+        /// </summary>
+        public double OriginalKneeA { get; set; }
+
+        /// <summary>
+        /// The piece's original Bottom measure, kept as set.
+        /// </summary>
+        public double OriginalBottom { get; set; }
+
+        /// <summary>
+        /// The piece's original Height measure, kept as set.
+        /// </summary>
+        public double OriginalHeight { get; set; }
+
+        /// <summary>
+        /// The piece's original Cn measure, kept as set.
+        /// </summary>
+        public double OriginalCn { get; set; }
+
+        /// <summary>
+        /// The piece's original Cs measure, kept as set.
+        /// </summary>
+        public double OriginalCs { get; set; }
+
+        /// <summary>
+        /// The piece's original Cb measure, kept as set.
+        /// </summary>
+        public double OriginalCb { get; set; }
+
+        /// <summary>
+        /// The piece's original Cm measure, kept as set.
+        /// </summary>
+        public double OriginalCm { get; set; }
+
+        /// <summary>
+        /// The piece's revision, kept as set.
+        /// </summary>
+        public int Revision { get; set; }
+
+        /// <summary>
+        /// The stitch density of a symmetrical piece, kept as set.
+        /// </summary>
+        public Key16 SymmetricalStitchDensityKey { get; set; }
+
+        /// <summary>
+        /// Whether the piece's single shapes are symmetrical, kept as set.
+        /// </summary>
+        public bool IsSingleShapeSymmetrical { get; set; }
+
+        /// <summary>
+        /// The piece's comment, kept as set.
+        /// </summary>
+        public string Comment { get; set; }
     }
 }

@@ -209,5 +209,15 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             this.OnPropertyChanged(() => this.Translation);
         }
+
+        /// <summary>
+        /// Whether the fabric piece business leaves this concrete dimensioning out, kept as set.
+        /// </summary>
+        public bool Ignore { get; set; }
+
+        /// <summary>
+        /// Whether this concrete dimensioning only backs up another, kept as set.
+        /// </summary>
+        public bool IsBackup { get; set; }
     }
 }

@@ -644,5 +644,169 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary> The kind of data the piece holds, kept as set. </summary>
 		public Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
+
+		/// <summary>
+		/// The piece's original Further measure, its data item's.
+		/// </summary>
+		public double OriginalFurther
+		{
+			get { return DataItem.OriginalFurther; }
+			set { DataItem.OriginalFurther = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Nether measure, its data item's.
+		/// </summary>
+		public double OriginalNether
+		{
+			get { return DataItem.OriginalNether; }
+			set { DataItem.OriginalNether = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Center measure, its data item's.
+		/// </summary>
+		public double OriginalCenter
+		{
+			get { return DataItem.OriginalCenter; }
+			set { DataItem.OriginalCenter = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Neck measure, its data item's.
+		/// </summary>
+		public double OriginalNeck
+		{
+			get { return DataItem.OriginalNeck; }
+			set { DataItem.OriginalNeck = value; }
+		}
+
+		/// <summary>
+		/// The piece's original AftA measure, its data item's.
+		/// </summary>
+		public double OriginalAftA
+		{
+			get { return DataItem.OriginalAftA; }
+			set { DataItem.OriginalAftA = value; }
+		}
+
+		/// <summary>
+		/// The piece's original FrontB measure, its data item's.
+		/// </summary>
+		public double OriginalFrontB
+		{
+			get { return DataItem.OriginalFrontB; }
+			set { DataItem.OriginalFrontB = value; }
+		}
+
+		/// <summary>
+		/// The piece's original ChestA measure, its data item's.
+		/// </summary>
+		public double OriginalChestA
+		{
+			get { return DataItem.OriginalChestA; }
+			set { DataItem.OriginalChestA = value; }
+		}
+
+		/// <summary>
+		/// The piece's original ChestC measure, its data item's.
+		/// </summary>
+		public double OriginalChestC
+		{
+			get { return DataItem.OriginalChestC; }
+			set { DataItem.OriginalChestC = value; }
+		}
+
+		/// <summary>
+		/// The piece's original TightA measure, its data item's.
+		/// </summary>
+		public double OriginalTightA
+		{
+			get { return DataItem.OriginalTightA; }
+			set { DataItem.OriginalTightA = value; }
+		}
+
+		/// <summary>
+		/// The piece's original KneeA measure, its data item's.
+		/// </summary>
+		public double OriginalKneeA
+		{
+			get { return DataItem.OriginalKneeA; }
+			set { DataItem.OriginalKneeA = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Bottom measure, its data item's.
+		/// </summary>
+		public double OriginalBottom
+		{
+			get { return DataItem.OriginalBottom; }
+			set { DataItem.OriginalBottom = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Height measure, its data item's.
+		/// </summary>
+		public double OriginalHeight
+		{
+			get { return DataItem.OriginalHeight; }
+			set { DataItem.OriginalHeight = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Cn measure, its data item's.
+		/// </summary>
+		public double OriginalCn
+		{
+			get { return DataItem.OriginalCn; }
+			set { DataItem.OriginalCn = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Cs measure, its data item's.
+		/// </summary>
+		public double OriginalCs
+		{
+			get { return DataItem.OriginalCs; }
+			set { DataItem.OriginalCs = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Cb measure, its data item's.
+		/// </summary>
+		public double OriginalCb
+		{
+			get { return DataItem.OriginalCb; }
+			set { DataItem.OriginalCb = value; }
+		}
+
+		/// <summary>
+		/// The piece's original Cm measure, its data item's.
+		/// </summary>
+		public double OriginalCm
+		{
+			get { return DataItem.OriginalCm; }
+			set { DataItem.OriginalCm = value; }
+		}
+
+		/// <summary>
+		/// The piece's revision, kept as set.
+		/// </summary>
+		public int Revision { get; set; }
+
+		/// <summary>
+		/// The stitch density of a symmetrical piece, kept as set.
+		/// </summary>
+		public Key16 SymmetricalStitchDensityKey { get; set; }
+
+		/// <summary>
+		/// Whether the piece's single shapes are symmetrical, kept as set.
+		/// </summary>
+		public bool IsSingleShapeSymmetrical { get; set; }
+
+		/// <summary>
+		/// The piece's comment, kept as set.
+		/// </summary>
+		public string Comment { get; set; }
 	}
 }

@@ -357,5 +357,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public bool IsModifyForBalance { get; set; }
         #endregion
+
+        /// <summary>
+        /// Whether the point holds all placeholders of its piece, kept as set.
+        /// </summary>
+        public bool AllPlaceholders { get; set; }
     }
 }

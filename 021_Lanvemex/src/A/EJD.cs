@@ -957,5 +957,20 @@ namespace A
             v,
             V,
         }
+
+        /// <summary>
+        /// Whether the point was put in place of another's, kept as set.
+        /// </summary>
+        public bool Replaced { get; set; }
+
+        /// <summary>
+        /// The id of the origin point this point was made from, kept as set.
+        /// </summary>
+        public Guid RefOriginGp { get; set; }
+
+        /// <summary>
+        /// Whether the point is the duplication point of a duplicated piece, kept as set.
+        /// </summary>
+        public bool IsDuplicationPoint { get; set; }
     }
 }

@@ -136,11 +136,11 @@ namespace Lanvemex.Components.Business
         #region [D] Helper Methods
         private bool MatchesGroupedGradingPoint(ITableItemGradingPointViewModel gradingPoint)
         {
-            if (arx.J(gradingPoint))
+            if (gradingPoint.IsGrouped)
             {
-                if (arx.WH(gradingPoint))
+                if (!gradingPoint.IsDeleted)
                 {
-                    return arx.J(gradingPoint);
+                    return gradingPoint.IsGrouped;
                 }
             }
 
@@ -149,11 +149,11 @@ namespace Lanvemex.Components.Business
 
         private bool MatchesUngroupedGradingPoint(ITableItemGradingPointViewModel gradingPoint)
         {
-            if (!arx.J(gradingPoint))
+            if (!gradingPoint.IsGrouped)
             {
-                if (arx.WH(gradingPoint))
+                if (!gradingPoint.IsDeleted)
                 {
-                    return arx.J(gradingPoint);
+                    return gradingPoint.IsGrouped;
                 }
             }
 
@@ -162,9 +162,9 @@ namespace Lanvemex.Components.Business
 
         private bool IsBaseValueGradingPoint(ITableItemGradingPointViewModel gradingPoint)
         {
-            if (arx.HH(gradingPoint))
+            if (gradingPoint.DataItem != null)
             {
-                return gradingPoint.GradingType == GradingPointType.BaseValue;
+                return gradingPoint.DataItem.GradingType == (int)GradingType.BaseValue;
             }
 
             return false;

@@ -92,8 +92,8 @@ namespace Lanvemex.Components.Business
             // key 3. A MAX key above 5 wraps around when cast to ushort.
             newGradingPoint.Key = new Key16((ushort)(5 - fabricPieceViewModel.Key.Key));
             newGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
-            newGradingPoint.eI = false;
-            newGradingPoint.YS = Guid.Empty;
+            newGradingPoint.Replaced = false;
+            newGradingPoint.RefOriginGp = Guid.Empty;
 
             bool gradingPointAdded = gradingPointTable.Add(newGradingPoint);
 
@@ -448,8 +448,8 @@ namespace Lanvemex.Components.Business
             var newGradingPoint = gradingPointTable.CreateItem();
             newGradingPoint.Key = new Key16((ushort)(5 - fabricPieceViewModel.Key.Key));
             newGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
-            newGradingPoint.eI = false;
-            newGradingPoint.YS = Guid.Empty;
+            newGradingPoint.Replaced = false;
+            newGradingPoint.RefOriginGp = Guid.Empty;
 
             bool gradingPointAdded = gradingPointTable.Add(newGradingPoint);
 

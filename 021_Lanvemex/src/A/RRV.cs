@@ -38,7 +38,7 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     ITableItemFabricPieceViewModel newFabricPiece = CreateFabricPieceCopy(sourceFabricPieceViewModel, description, oldNewKeyPairs);
     CopyDimensionings(sourceFabricPieceViewModel, newFabricPiece, oldNewKeyPairs);
     UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(newFabricPiece, (FabricPieceRelationDataChangeKind) CUJ.J(67460));
-    J(sourceFabricPieceViewModel.Pattern);
+    patternBusiness.SerializeData(sourceFabricPieceViewModel.ShapeDataViewModel);
     patternBusiness.IgnoreMode = Ignore.Binding;
     foreach (ISingleShapeViewModel shape in newFabricPiece.GetSingleShapeViewModels())
       patternBusiness.ShapesBusiness.UpdateShapeLine(shape, CUJ.J(67468) != 0, CUJ.J(67472) != 0, CUJ.J(67476) != 0, (ITableItemGradingPointViewModel) null);
@@ -64,7 +64,7 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     ISingleShapeViewModel singleShape = fabricPieceViewModelToDivide.GetSingleShapeViewModel(fabricPieceViewModelToDivide.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
     // Returns null, and changes nothing, when the outline has too few division lines or too few
     // other lines to split.
-    if (singleShape.SingleShape.Lines.Count(line => line.IsDivisionLine) < CUJ.J(67480) || singleShape.SingleShape.Lines.Count(line => !line.IsDivisionLine) < CUJ.J(67484))
+    if (singleShape.TableShapeLineViewModel.Items.Count(line => line.TableItemGradingPointViewModel.IsOnSymmetryAxis) < CUJ.J(67480) || singleShape.TableShapeLineViewModel.Items.Count(line => !line.TableItemGradingPointViewModel.IsOnSymmetryAxis) < CUJ.J(67484))
       return (IList<ITableItemFabricPieceViewModel>) null;
     // Set before both halves are built; switched to Binding only once both exist, so shapes update
     // after the split is complete.

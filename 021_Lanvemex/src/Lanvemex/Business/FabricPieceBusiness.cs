@@ -249,6 +249,15 @@ namespace Lanvemex.Components.Business
             GenerateShapesFromBgImage(fabricPiecePattern, offsetPosition, shapeElementType, steppingHeights, strokeLineTypeKey);
             arx.SerializeData(fabricPiecePattern.ShapeDataViewModel);
         }
+
+        /// <summary>
+        /// Whether a shape line counts as a line of the outline: its main lines, not the sub lines
+        /// of their steppings.
+        /// </summary>
+        private static bool IsCountedShapeLine(ITableItemShapeLineViewModel shapeLine)
+        {
+            return shapeLine.IsMainLine;
+        }
         
         private List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> GetGradingPoints(ITableItemFabricPieceViewModel fabricPieceViewModel,
            List<Tuple<Position<double>, SteppingHeight>> steppingHeights, ShapeElementType shapeElementType)

@@ -28,21 +28,20 @@ namespace Lanvemex.Components.Business
             }
 
             //1. Remove all ITableItemDimensioningViewModel
-            foreach (ITableItemDimensioningViewModel controlDimensioning in fabricPieceViewModel.ITableControlDimensioningSelectiveAll.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.LocalParentId == fabricPieceViewModel.Key).ToList())
+            foreach (ITableItemDimensioningViewModel controlDimensioning in fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.FabricPieceKey == fabricPieceViewModel.Key).ToList())
             {
                 // Items is copied first because removing a concrete dimensioning from view memory
                 // changes the collection being walked.
-                foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in controlDimensioning.Items.ToList())
+                foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in controlDimensioning.ConcreteDimensioningCollection.ToList())
                 {
-                    ViewMemory.AvailableViewMemory
-                              .RemoveViewModel(concreteDimensioningViewModel, true, true);
+                    arx.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimensioningViewModel });
                 }
             }
 
             //2. Remove all ITableItemControlDimensioningViewModel
-            foreach (ITableItemControlDimensioningViewModel tableItemControlDimensioningViewModel in fabricPieceViewModel.ITableControlDimensioningSelective.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.LocalParentId == fabricPieceViewModel.Key).ToList())
+            foreach (ITableItemControlDimensioningViewModel tableItemControlDimensioningViewModel in fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.StartGradingPointViewModel?.FabricPieceKey == fabricPieceViewModel.Key).ToList())
             {
-                fabricPieceViewModel.ITableControlDimensioningSelective.Remove(tableItemControlDimensioningViewModel);
+                arx.ControlDimensioningBusiness.RemoveControlDimensioning(tableItemControlDimensioningViewModel);
             }
 
             //3. Remove all ITableItemShapeViewModels
@@ -63,11 +62,11 @@ namespace Lanvemex.Components.Business
                 }
 
                 //3.2 Remove all ITableItemBackgroundImageViewModels
-                foreach (ITableItemBackgroundImageViewModel itableItemBackgroundImageViewModel in singleShapeViewModel.ITableItemBackgroundImageViewModels.Where(tableItemBackgroundImageViewModel => tableItemBackgroundImageViewModel.LocalParentId == singleShapeViewModel.Key).ToList())
+                foreach (ITableItemBackgroundImageViewModel itableItemBackgroundImageViewModel in singleShapeViewModel.ShapeSizeItemViewModel.TableBackgroundImageViewModel.Items.Where(tableItemBackgroundImageViewModel => tableItemBackgroundImageViewModel.SingleShapeKey.Equals(singleShapeViewModel.SingleShapeMetaDataViewModel.Key)).ToList())
                 {
                     // Only images owned by this shape, by LocalParentId, are removed; the filtered
                     // list is materialized so removal does not change the source mid-loop.
-                    singleShapeViewModel.ITableItemBackgroundImageViewModels.Remove(itableItemBackgroundImageViewModel);
+                    singleShapeViewModel.ShapeSizeItemViewModel.TableBackgroundImageViewModel.RemoveItem(itableItemBackgroundImageViewModel);
                 }
 
                 //3.3 Remove ShapePreviewGraphic
@@ -80,7 +79,7 @@ namespace Lanvemex.Components.Business
             // Only points with a grouping id take part; Distinct keeps a grouping shared by
             // several points from being handed over more than once.
             List<ITableItemGradingPointGroupingViewModel> groupedTableItemGradingpointViewModels = tableItemGradingPointViewModels
-                                                                                                   .Where(x => x.GradingPointGroupingId.HasValue)
+                                                                                                   .Where(x => x.IsGrouped)
                                                                                                    .Select(x => x.GradingPointGroupingViewModel)
                                                                                                    .Distinct()
                                                                                                    .ToList();
@@ -89,24 +88,23 @@ namespace Lanvemex.Components.Business
             // put back right after, so later grading edits keep their mode.
             var currentEditGradingMode = EditGradingMode;
             EditGradingMode = EditGradingModes.FabricPieceRemoved;
-            PatternBuildFactoryGradingViewModel.AddITableItemGradingPointGroupingViewModels(groupedTableItemGradingpointViewModels);
+            arx.GradingPointGroupingBusiness.UnGroupGradingPoints(groupedTableItemGradingpointViewModels);
             EditGradingMode = currentEditGradingMode;
 
             foreach (ITableItemGradingPointViewModel tableItemGradingPointViewModel in tableItemGradingPointViewModels)
             {
-                bool y = fabricPieceViewModel.ITableGradingPointViewModelsSelective.Remove(tableItemGradingPointViewModel);
+                bool y = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.RemoveItem(tableItemGradingPointViewModel);
             }
 
             // Centralizing uses the first shape data in the chain, so this throws if
             // ShapeDataViewModels is empty; it runs before the removal so the chain is still
             // whole.
             bool hasPatternChanged = ShapeDataViewModelLinkedListBusiness.Current.CentralizeShapeData(fabricPieceViewModel.ShapeDataViewModel.ShapeDataViewModels.First());
-            bool shouldPatternBeEvaluated = ShapeDataViewModelLinkedListBusiness.Current.RemoveShapeDataViewModel(fabricPieceViewModel.ShapeDataViewModel);
+            bool shouldPatternBeEvaluated = fabricPieceViewModel.TableFabricPieceViewModel.RemoveItem(fabricPieceViewModel);
 
             // The shape data view model is dropped from view memory last, after every table that
             // points into it has been emptied.
-            ViewMemory.AvailableViewMemory
-                      .RemoveViewModel(fabricPieceViewModel.ShapeDataViewModel);
+            arx.SerializeData(fabricPieceViewModel.ShapeDataViewModel);
         }
 
         /// <summary>
@@ -394,25 +392,25 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public void MirrorShapeMarkDesignElementContent(ITableItemGradingPointViewModel gradingPointViewModel, bool horizontal)
         {
-            foreach (ISingleShapeViewModel singleShapeViewModel in gradingPointViewModel.FabricPiece.SingleShapeViewModels)
+            foreach (ISingleShapeViewModel singleShapeViewModel in gradingPointViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = gradingPointViewModel.MapPositionInfo(singleShapeViewModel.ShapeDataViewModel);
+                ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = gradingPointViewModel.GetRefPositionInfoBaseVm(singleShapeViewModel.ShapeSizeItemViewModel);
                 if (tableItemRefPositionInfoBaseViewModel is null || !tableItemRefPositionInfoBaseViewModel.IsSeam)
                 {
                     throw new InvalidOperationException(Resources.InvariantExceptionGradingPointBoundToEyelet);
                 }
 
-                ITableItemShapeMarkViewModel tableItemShapeMarkViewModel = singleShapeViewModel.GetShapeMarks().FirstOrDefault(x => x.AssociatedIRefPositionInfo != null && x.AssociatedIRefPositionInfo.ITableItemRefPositionInfoBase.IKey16 == gradingPointViewModel.IKey16);
+                ITableItemShapeMarkViewModel tableItemShapeMarkViewModel = singleShapeViewModel.TableShapeMarkViewModel.Items.FirstOrDefault(x => x.GradingPointKey == gradingPointViewModel.Key);
                 if (tableItemShapeMarkViewModel == null)
                 {
                     return;
                 }
 
-                IShapeData shapeData = singleShapeViewModel.GetShapeData();
+                IShapeData shapeData = singleShapeViewModel.ShapeData;
                 IPatternElementData patternElementData = shapeData.GetPatternElementData(tableItemShapeMarkViewModel.ElementKey);
                 // Mirroring is horizontal or vertical according to the flag; the mark then points
                 // at the mirrored element's key.
-                IPatternElementData mirroredPatternElementData = Lanvemex.DependencyInjectionFactory.GetInstance<IPEMirroring>().FromData(patternElementData, horizontal, horizontal == true, true);
+                IPatternElementData mirroredPatternElementData = Lanvemex.DependencyInjectionFactory.GetInstance<IPEMirroring>().Mirror(patternElementData, horizontal, horizontal == true, true);
                 if (mirroredPatternElementData == null || singleShapeViewModel.EditingPatternElementViewModel == null)
                 {
                     return;
@@ -432,7 +430,7 @@ namespace Lanvemex.Components.Business
 
             // The piece is looked up again in the shape data's own list by shape data; null is
             // returned if it is not there.
-            ITableItemFabricPieceViewModel fabricPieceViewModel = shapeDataViewModel.ITableItemFabricPieceViewModels.FirstOrDefault(x => x.ShapeData == result.ShapeData);
+            ITableItemFabricPieceViewModel fabricPieceViewModel = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(x => x == result);
             if (fabricPieceViewModel == null)
             {
                 return null;

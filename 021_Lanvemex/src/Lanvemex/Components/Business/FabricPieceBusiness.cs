@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Business
 
             stringBuilder.Append(pieceViewModel.Description);
             stringBuilder.Append(" ");
-            ResourceString resourceString = mirror ? Resources.Strings.MIRROR : Resources.Strings.COPY;
+            ResourceString resourceString = mirror ? Lanvemex.Translation.TranslationManager.Translation["MIRROR"] : Lanvemex.Translation.TranslationManager.Translation["COPY"];
             stringBuilder.Append(resourceString);
             var appendix = string.Empty;
             // Name suffixes: if "Name Copy" exists, "Name Copy.1" is tried, then ".2", up to ".9";
@@ -164,7 +164,7 @@ namespace Lanvemex.Components.Business
             // copying the right side.
             ChangeOperation(innerPieceViewModel, mirror, false);
             UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(innerPieceViewModel, FabricPieceRelationDataChangeKind.All);
-            ResetBimWorkflowInformation(innerPieceViewModel.ShapeSize);
+            arx.SerializeData(innerPieceViewModel.ShapeDataViewModel);
             return innerPieceViewModel;
         }
 
@@ -256,7 +256,7 @@ namespace Lanvemex.Components.Business
                 {
                     if (firstPoint.HasMirroringDependency)
                     {
-                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(arx.GradingPointBusiness.GetMirroredGradingPoint(firstPoint).Key);
+                        SetOriginGradingPoint(pieceViewModel, arx.GradingPointBusiness.GetMirroredGradingPoint(firstPoint).Key);
                     }
                     else
                     {
@@ -271,7 +271,7 @@ namespace Lanvemex.Components.Business
                         foreach (var gp in pieceViewModel.GetGradingPoints())
                         {
                             var refPositionInfo = gp.GetRefPositionInfoBaseVm(shapeSizeViewModel.ShapeSizeItemViewModel);
-                            if (refPositionInfo.IsInvalid)
+                            if (refPositionInfo == null)
                             {
                                 continue;
                             }
@@ -288,7 +288,7 @@ namespace Lanvemex.Components.Business
                             referenceGp = gp.Key;
                             dist = distX;
                         }
-                        pieceViewModel.CoordinateSystem.SetFirstCoordinateViewModel(referenceGp);
+                        SetOriginGradingPoint(pieceViewModel, referenceGp);
                     }
                 }
             }
@@ -355,7 +355,7 @@ namespace Lanvemex.Components.Business
                 if (commonGradingPoint.HasMirroringDependency)
                 {
                     var tableGradingPointViewModel = arx.GradingPointBusiness.GetMirroredGradingPoint(commonGradingPoint);
-                    arx.Pieces.ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
+                    ConnectDimensionings(commonGradingPoint, tableGradingPointViewModel, true);
                     if (pieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items.Any(control => control.StartGradingPointViewModel == commonGradingPoint || control.EndGradingPointViewModel == commonGradingPoint))
                     {
                         arx.GradingPointBusiness.JoinGradingPoints(pieceViewModel.OriginGradingPointViewModel, tableGradingPointViewModel, true);
@@ -366,8 +366,8 @@ namespace Lanvemex.Components.Business
                 // collection.
                 foreach (var dependency in commonGradingPoint.GradingPointDependenciesCollection.Where(gpDependency => gpDependency.Kind != GradingPointDependendyKind.Position).ToList())
                 {
-                    var referenceGradingPoint = dependency.ReferenceGradingPoint;
-                    var dependentGradingPoint = dependency.DependentGradingPoint;
+                    var referenceGradingPoint = dependency.KindMirrorGradingPointMirroredViewModel ?? dependency.KindMirrorGradingPointAxisViewModel ?? dependency.KindAxisGradingPoint1ViewModel;
+                    var dependentGradingPoint = commonGradingPoint;
                     if (referenceGradingPoint != null && dependentGradingPoint != null)
                     {
                         // commonGradingPoint always comes from commonGradingPoints, so the third
@@ -377,7 +377,7 @@ namespace Lanvemex.Components.Business
                             commonGradingPoints.Contains(referenceGradingPoint) ||
                             commonGradingPoints.Contains(commonGradingPoint))
                         {
-                            arx.Pieces.ConnectDimensionings(commonGradingPoint, referenceGradingPoint, true);
+                            ConnectDimensionings(commonGradingPoint, referenceGradingPoint, true);
                         }
                     }
                 }
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Business
             // rewired.
             foreach (var commonGradingPoint in commonGradingPoints.ToList())
             {
-                arx.Pieces.RefreshPositionInfo(commonGradingPoint, true);
+                RefreshPositionInfo(commonGradingPoint, true);
             }
             arx.IgnoreMode = defValue;
         }
@@ -425,8 +425,8 @@ namespace Lanvemex.Components.Business
                     // counterparts and the offset is negated, e.g. an offset of 5 becomes -5.
                     if (!dimensioningViewModel.IsHorizontal)
                     {
-                        var newStart = start.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
-                        var newEnd = end.CutOn ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
+                        var newStart = start.HasMirroringDependency ? arx.GradingPointBusiness.GetMirroredGradingPoint(start) : start;
+                        var newEnd = end.HasMirroringDependency ? arx.GradingPointBusiness.GetMirroredGradingPoint(end) : end;
                         var offset = concreteDimension.Offset * -1;
                         parameter.StartGradingPointViewModel = newStart;
                         parameter.EndGradingPointViewModel = newEnd;
@@ -554,6 +554,72 @@ namespace Lanvemex.Components.Business
         private static bool IsValidMeasurement(double measurement)
         {
             return !double.IsNaN(measurement) && !double.IsInfinity(measurement) && measurement != 0;
+        }
+
+        /// <summary>
+        /// Makes the grading point of the key the piece's first point (its origin): the piece's
+        /// origin is the one of its points that carries the origin flag.
+        /// </summary>
+        private static void SetOriginGradingPoint(ITableItemFabricPieceViewModel pieceViewModel, Key16 originKey)
+        {
+            foreach (var gradingPoint in pieceViewModel.GetGradingPoints().ToList())
+            {
+                gradingPoint.IsOrigin = gradingPoint.Key.Equals(originKey);
+            }
+        }
+
+        /// <summary>
+        /// Hands the concrete dimensionings that start or end at the source point over to the
+        /// target point (the cut counterpart or reference that takes the source's place), each at
+        /// the same end; without connect nothing is handed over.
+        /// </summary>
+        private void ConnectDimensionings(ITableItemGradingPointViewModel source, ITableItemGradingPointViewModel target, bool connect)
+        {
+            if (!connect || source == null || target == null || source == target)
+            {
+                return;
+            }
+            foreach (var dimensioning in source.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.ToList())
+            {
+                foreach (var concrete in dimensioning.ConcreteDimensioningCollection.ToList())
+                {
+                    var startsAtSource = concrete.StartGradingPointViewModel == source;
+                    var endsAtSource = concrete.EndGradingPointViewModel == source;
+                    if (startsAtSource == endsAtSource)
+                    {
+                        continue;
+                    }
+                    if (startsAtSource)
+                    {
+                        concrete.StartGradingPointKey = target.Key;
+                    }
+                    else
+                    {
+                        concrete.EndGradingPointKey = target.Key;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Places the point again after its dependencies changed: the shapes of its piece update
+        /// their lines and the points that depend on it, in the selected size or, with allSizes,
+        /// in every size.
+        /// </summary>
+        private void RefreshPositionInfo(ITableItemGradingPointViewModel gradingPointViewModel, bool allSizes = false)
+        {
+            var pieceViewModel = gradingPointViewModel.FabricPieceViewModel;
+            if (pieceViewModel == null)
+            {
+                return;
+            }
+            var shapes = allSizes
+                ? pieceViewModel.GetSingleShapeViewModels()
+                : new[] { pieceViewModel.GetSingleShapeViewModel(pieceViewModel.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel) };
+            foreach (var shape in shapes.Where(shape => shape != null))
+            {
+                arx.ShapesBusiness.UpdateShapeLine(shape, false, true, false, gradingPointViewModel);
+            }
         }
 
         #endregion ChangeOperation

@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Business
             {
                 newFabricPieceTableItem.BasicShapePartner = GradingPointTable.ZeroDefault;
             }
-            IStartDataRef startData = newFabricPieceTableItem.StartData;
+            IStartDataRef startData = newFabricPieceTableItem.StartDataRef;
             shapeDataViewModel.ShapeData.Garment.GeneralInfo.Start.CopyTo(startData);
             bool isInserted = externTable.Add(newFabricPieceTableItem);
 
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Business
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Symmetry))
                 {
-                    singleShapeViewModel.SingleShape.IsSymmetrical = fabricPieceViewModel.IsSingleShapeSymmetrical;
+                    singleShapeViewModel.SingleShape.Mirror = fabricPieceViewModel.IsSingleShapeSymmetrical;
                     arx.SingleShapeBusiness.UpdateShapeLine(singleShapeViewModel, true, false, false, null);
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.DefaultShapeLineValue))
@@ -402,7 +402,7 @@ namespace Lanvemex.Components.Business
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.Comment))
                 {
-                    singleShapeViewModel.SingleShape.Header.Comment = fabricPieceViewModel.Comment;
+                    singleShapeViewModel.SingleShape.MetaData.Description = fabricPieceViewModel.Comment;
                 }
                 if (changedValue.HasFlag(FabricPieceRelationDataChangeKind.WithCombKnittingElementOrNeedleAction))
                 {

@@ -28,6 +28,16 @@ namespace Lanvemex.Components.ViewModelFactory
 
 	    ITableItemDimensioningViewModel TableItemDimensioningViewModel { get; }
         void Cleanup();
+
+        /// <summary>
+        /// Gets or sets whether the fabric piece business leaves this concrete dimensioning out when it moves the dimensionings of a cut side (kept as set).
+        /// </summary>
+        bool Ignore { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether this concrete dimensioning only backs up another, so that it does not make a folding piece (kept as set).
+        /// </summary>
+        bool IsBackup { get; set; }
     }
 
 }

@@ -136,5 +136,105 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Gets or sets the kind of data the piece holds (the DXF export's; kept as set).
 		/// </summary>
 		Lanvemex.Components.ViewModels.ShapeViewModels.TableItemFabricPieceDataType DataType { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Further measure (its data item's).
+		/// </summary>
+		double OriginalFurther { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Nether measure (its data item's).
+		/// </summary>
+		double OriginalNether { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Center measure (its data item's).
+		/// </summary>
+		double OriginalCenter { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Neck measure (its data item's).
+		/// </summary>
+		double OriginalNeck { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original AftA measure (its data item's).
+		/// </summary>
+		double OriginalAftA { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original FrontB measure (its data item's).
+		/// </summary>
+		double OriginalFrontB { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original ChestA measure (its data item's).
+		/// </summary>
+		double OriginalChestA { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original ChestC measure (its data item's).
+		/// </summary>
+		double OriginalChestC { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original TightA measure (its data item's).
+		/// </summary>
+		double OriginalTightA { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original KneeA measure (its data item's).
+		/// </summary>
+		double OriginalKneeA { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Bottom measure (its data item's).
+		/// </summary>
+		double OriginalBottom { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Height measure (its data item's).
+		/// </summary>
+		double OriginalHeight { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Cn measure (its data item's).
+		/// </summary>
+		double OriginalCn { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Cs measure (its data item's).
+		/// </summary>
+		double OriginalCs { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Cb measure (its data item's).
+		/// </summary>
+		double OriginalCb { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's original Cm measure (its data item's).
+		/// </summary>
+		double OriginalCm { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's revision; a copy starts with 0 (kept as set).
+		/// </summary>
+		int Revision { get; set; }
+
+		/// <summary>
+		/// Gets or sets the stitch density a symmetrical piece takes, chosen beside the pattern's when the piece is created (kept as set).
+		/// </summary>
+		Data.Key16 SymmetricalStitchDensityKey { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the piece's single shapes are symmetrical, which the business hands on to them (kept as set).
+		/// </summary>
+		bool IsSingleShapeSymmetrical { get; set; }
+
+		/// <summary>
+		/// Gets or sets the piece's comment, which the business hands on to its single shapes (kept as set).
+		/// </summary>
+		string Comment { get; set; }
 	}
 }

@@ -87,5 +87,10 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// business then follows its links when it checks a grouping.
 		/// </summary>
 		bool IsModifyForBalance { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the point holds all placeholders of its piece: the end of the outline where a combined piece joins another (kept as set).
+		/// </summary>
+		bool AllPlaceholders { get; set; }
 	}
 }

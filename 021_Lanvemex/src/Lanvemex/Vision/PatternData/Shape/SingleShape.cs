@@ -1829,5 +1829,10 @@ namespace Lanvemex.Vision.PatternData.Shape
         public ShapeLineKeyList ShapeLineKeys => new ShapeLineKeyList(BaseShapeElement);
 
         #endregion
+
+        /// <summary>
+        /// The kind of the shape, which follows its fabric piece's kind; kept as set.
+        /// </summary>
+        public SingleShapeKind Type { get; set; }
     }
 }

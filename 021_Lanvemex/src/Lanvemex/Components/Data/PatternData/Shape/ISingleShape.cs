@@ -347,5 +347,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Marks the shape as placed in a region (its form added there) or not.
 		/// </summary>
 		void SetInPlace(bool inPlace);
+
+		/// <summary>
+		/// Gets or sets the kind of the shape, which follows its fabric piece's kind (kept as set).
+		/// </summary>
+		SingleShapeKind Type { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -173,5 +173,95 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool RunFeedEnd { get; set; }
 
         UnionKeyOrId RunFeedLength { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Further measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalFurther { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Nether measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalNether { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Center measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalCenter { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Neck measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalNeck { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original AftA measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalAftA { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original FrontB measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalFrontB { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original ChestA measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalChestA { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original ChestC measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalChestC { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original TightA measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalTightA { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original KneeA measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalKneeA { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Bottom measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalBottom { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Height measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalHeight { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Cn measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalCn { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Cs measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalCs { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Cb measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalCb { get; set; }
+
+        /// <summary>
+        /// Gets or sets the piece's original Cm measure as it was imported, which a combined piece takes over from its left piece (kept as set).
+        /// </summary>
+        double OriginalCm { get; set; }
+
+        /// <summary>
+        /// Gets or sets the design number a duplicated piece is named by: a new id, FTI and its number among the pieces of its kind (kept as set).
+        /// </summary>
+        string SlaveDesignNo { get; set; }
+
+        /// <summary>
+        /// Gets or sets the key that marks a duplicated piece for the update of its relations (kept as set).
+        /// </summary>
+        Key16 UpdateRelationAfterDuplicate { get; set; }
     }
 }

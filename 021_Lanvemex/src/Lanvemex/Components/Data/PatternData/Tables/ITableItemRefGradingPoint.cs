@@ -204,4 +204,19 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdAbs { get; }
 
+
+    /// <summary>
+    /// Gets or sets whether the point was put in place of another's, as the first point of a combined or imported piece is (kept as set).
+    /// </summary>
+    bool Replaced { get; set; }
+
+    /// <summary>
+    /// Gets or sets the id of the origin point this point was made from; a new piece's first point takes none (kept as set).
+    /// </summary>
+    Guid RefOriginGp { get; set; }
+
+    /// <summary>
+    /// Gets or sets whether the point is the duplication point of a duplicated piece (kept as set).
+    /// </summary>
+    bool IsDuplicationPoint { get; set; }
 }

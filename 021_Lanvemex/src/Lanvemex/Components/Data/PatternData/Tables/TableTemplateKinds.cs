@@ -35,5 +35,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
         Adjusting = 0,
         Grading = 1,
+        /// <summary>A grading point that keeps the base size's value (the fabric piece business asks for it).</summary>
+        BaseValue = 2,
     }
 }
