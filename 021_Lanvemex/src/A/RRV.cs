@@ -96,7 +96,7 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     Position<double> position = default;
     foreach (ISingleShapeViewModel singleShapeViewModel in sourceFabricPieceViewModel.GetSingleShapeViewModels())
     {
-      ISingleShapeViewModel copiedShape = patternBusiness.ShapeBusiness.Copy(referenceFabricPiece, singleShapeViewModel, oldNewKeyPairs);
+      ISingleShapeViewModel copiedShape = patternBusiness.ShapeRepository.Copy(referenceFabricPiece, singleShapeViewModel, oldNewKeyPairs);
       if (copiedShape != null)
       {
         Point startPosition = copiedShape.OriginShapeMarkPointViewModel.AbsolutePositionInCm;

@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Business
             ShapeElementType shapeElementType, List<Tuple<Position<double>, SteppingHeight>> steppingHeights, Key16 strokeLineTypeKey)
         {
             var gradingPoints = GetGradingPoints(fabricPieceViewModel, steppingHeights, shapeElementType);
-            var gradingTable = arx.PatternTableRepository.GetGradingTable(fabricPieceViewModel, shapeElementType);
+            var gradingTable = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
             foreach (var element in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 arx.ShapeRepository.SetPolyShape(element, shapeElementType, gradingTable, gradingPoints, offsetPosition, strokeLineTypeKey);

@@ -569,6 +569,15 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
+        /// After the elements of one side are gone, the shape of the size places its lines and
+        /// the grading points that depend on them again, their positions reset.
+        /// </summary>
+        private void ChangeGradingPointBasedOfSize(ITableItemFabricPieceViewModel pieceViewModel, bool removeLeftSide, ISingleShapeViewModel singleShapeViewModel)
+        {
+            arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, false, true, true, null);
+        }
+
+        /// <summary>
         /// Hands the concrete dimensionings that start or end at the source point over to the
         /// target point (the cut counterpart or reference that takes the source's place), each at
         /// the same end; without connect nothing is handed over.

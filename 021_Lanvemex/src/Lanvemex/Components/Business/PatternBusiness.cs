@@ -108,6 +108,11 @@ namespace Lanvemex.Components.Business
         internal ISingleShapeBusiness ShapesBusiness => SingleShapeBusiness;
 
         /// <summary>
+        /// Gets the single shapes of the fabric pieces as the fabric piece business copies them.
+        /// </summary>
+        internal ShapeRepository ShapeRepository { get; } = new ShapeRepository();
+
+        /// <summary>
         /// Gets the values a new knitting range placement takes from its fabric piece.
         /// </summary>
         internal KnittingRangeService KnittingRangeService { get; } = new KnittingRangeService();
