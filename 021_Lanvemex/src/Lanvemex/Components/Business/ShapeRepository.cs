@@ -16,9 +16,9 @@ namespace Lanvemex.Components.Business
     {
         /// <summary>
         /// Copies a single shape to the target piece in the same size: its elements with their
-        /// lines and marks (the elements' own duplicate), the lines' grading points taken from the
-        /// map or made anew for the target piece and added to the map (old key to new key), so
-        /// that the copies in the other sizes share them. Returns the copy's view model, or null
+        /// lines and their lines' marks (the elements' own duplicate), the grading points of the
+        /// lines and marks taken from the map or made anew for the target piece and added to the
+        /// map (old key to new key), so that the copies in the other sizes share them. Returns the copy's view model, or null
         /// where the size makes none.
         /// </summary>
         public ISingleShapeViewModel Copy(ITableItemRefFabricPiece targetFabricPiece, ISingleShapeViewModel sourceSingleShape, Dictionary<Key16, Key16> oldNewKeyPairs)
@@ -32,21 +32,38 @@ namespace Lanvemex.Components.Business
             copy.FabricPieceKey = targetFabricPiece.Key;
             copy.MetaData.Name = targetFabricPiece.Description;
             var gradingPointTable = sourceSingleShape.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
+            Key16 GetNewKey(Key16 oldKey)
+            {
+                if (oldKey.Equals(Key16.Empty))
+                {
+                    return oldKey;
+                }
+                if (!oldNewKeyPairs.TryGetValue(oldKey, out var newKey))
+                {
+                    var gradingPoint = gradingPointTable.CreateItem();
+                    gradingPoint.Key = gradingPointTable.DataTable.GetNextFreeMainKey();
+                    gradingPoint.FabricPieceKey = targetFabricPiece.Key;
+                    gradingPointTable.AddItem(gradingPoint);
+                    newKey = gradingPoint.Key;
+                    oldNewKeyPairs.Add(oldKey, newKey);
+                }
+                return newKey;
+            }
             foreach (var shapeElement in sourceSingleShape.SingleShape.AllShapeElements.ToList())
             {
                 var duplicate = shapeElement.CopyForDuplicate();
                 foreach (var shapeLine in duplicate.Item2)
                 {
-                    if (!oldNewKeyPairs.TryGetValue(shapeLine.GradingPointKey, out var newKey))
+                    shapeLine.GradingPointKey = GetNewKey(shapeLine.GradingPointKey);
+                    // The element's duplicate puts the copies of the line's marks into the source
+                    // shape's mark table; they belong to the copy.
+                    foreach (var shapeMarkKey in shapeLine.ShapeMarkKeys)
                     {
-                        var gradingPoint = gradingPointTable.CreateItem();
-                        gradingPoint.Key = gradingPointTable.DataTable.GetNextFreeMainKey();
-                        gradingPoint.FabricPieceKey = targetFabricPiece.Key;
-                        gradingPointTable.AddItem(gradingPoint);
-                        newKey = gradingPoint.Key;
-                        oldNewKeyPairs.Add(shapeLine.GradingPointKey, newKey);
+                        var shapeMark = sourceSingleShape.SingleShape.TableShapeMark[shapeMarkKey];
+                        sourceSingleShape.SingleShape.TableShapeMark.Remove(shapeMarkKey);
+                        shapeMark.GradingPointKey = GetNewKey(shapeMark.GradingPointKey);
+                        copy.TableShapeMark.Add(shapeMark);
                     }
-                    shapeLine.GradingPointKey = newKey;
                 }
                 if (shapeElement == sourceSingleShape.SingleShape.BaseShapeElement)
                 {
@@ -84,7 +101,7 @@ namespace Lanvemex.Components.Business
             foreach (var gradingPoint in gradingPoints.Where(gradingPoint => gradingPointTable.ContainsKey(gradingPoint.Item1.Key)))
             {
                 var shapeLine = shapeLineTable.CreateItem();
-                shapeLine.Key = shapeLine.Key.CreateKey16FromMainAndSubKey(shapeLineTable.GetFreeMainKey().GetTableMainNumber(), 0);
+                shapeLine.Key = shapeLineTable.GetFreeMainKey();
                 shapeLine.GradingPointKey = gradingPoint.Item1.Key;
                 shapeLine.AbsolutePositionInCm = new Position<double>(gradingPoint.Item2.X + offsetPosition.X, gradingPoint.Item2.Y + offsetPosition.Y);
                 shapeLine.LineData.SteppingHeightDraft = gradingPoint.Item3;

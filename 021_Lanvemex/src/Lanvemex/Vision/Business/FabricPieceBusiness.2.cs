@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Business
             if ((posComparison.X != posComparisonRest.X) || (posComparison.Y != posComparisonRest.Y))
             {
                 ITableItemRefShapeLine newLine = tableClipStartedLine.CreateItem();
-                newLine.Key = tableClipStartedLine.CreateNewKey();
+                newLine.Key = tableClipStartedLine.GetFreeMainKey();
                 newLine.LineLocationForMainLine = LineLocation.ClipStart;
                 tableClipStartedLine.Add(newLine);
                 tempSingleShape.BaseShapeElement.AddLineKey(newLine.Key);
@@ -220,7 +220,7 @@ namespace Lanvemex.Components.Business
                             int sumDeltaY = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeYInStitches);
 
                             ITableItemRefShapeLine closingLine = tableClipStartedLine.CreateItem();
-                            closingLine.Key = tableClipStartedLine.CreateNewKey();
+                            closingLine.Key = tableClipStartedLine.GetFreeMainKey();
                             closingLine.LineLocationForMainLine = closingLocation;
                             closingLine.LineSizeXInStitches = -sumDeltaX;
                             closingLine.LineSizeYInStitches = -sumDeltaY;
