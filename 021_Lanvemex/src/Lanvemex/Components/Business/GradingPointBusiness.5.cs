@@ -1,5 +1,6 @@
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 using System.Collections.Generic;
 using System.Linq;
@@ -177,6 +178,204 @@ namespace Lanvemex.Components.Business
         public IEnumerable<ITableItemGradingPointViewModel> GetAllReferencingItems(ITableItemGradingPointViewModel gp, bool isHorizontal)
         {
             return GetAllLinkedGradingPoints(gp, isHorizontal);
+        }
+    
+
+        /// <summary>
+        /// The dependencies by which the point refers to other points.
+        /// </summary>
+        private static IEnumerable<IGradingPointDependencyViewModel> GetDependenciesTo(ITableItemGradingPointViewModel gradingPoint)
+        {
+            return gradingPoint.GradingPointDependenciesCollection;
+        }
+
+        /// <summary>
+        /// A point lies on a grading point of the contour where its position in the current size
+        /// is a shape line (not a shape mark).
+        /// </summary>
+        private bool IsOnGradingPoint(ITableItemGradingPointViewModel gradingPoint)
+        {
+            var positionInfo = GetRefPositionInfoBaseVm(gradingPoint, gradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
+            return positionInfo != null && positionInfo.IsShapeLine;
+        }
+
+        /// <summary>
+        /// A point is on the left half in a size where its line lies on the left half, or, off
+        /// the lines, where it lies left of the vertical origin axis.
+        /// </summary>
+        private bool IsLocationLeftHalf(ITableItemGradingPointViewModel gradingPoint, IShapeSizeItemViewModel shapeSizeItemViewModel)
+        {
+            var positionInfo = GetRefPositionInfoBaseVm(gradingPoint, shapeSizeItemViewModel);
+            if (positionInfo is ITableItemShapeLineViewModel shapeLine)
+            {
+                return shapeLine.LineLocationForMainLine == LineLocation.LeftHalf;
+            }
+            return positionInfo != null && positionInfo.AbsolutePositionInCm.X < 0;
+        }
+
+        /// <summary>
+        /// Pairs the source with the target as mirrored points; without a target the mirrored
+        /// counterpart is created first.
+        /// </summary>
+        private bool MirrorTo(bool withUpdate, ITableItemGradingPointViewModel sourceGp, ITableItemGradingPointViewModel targetGp)
+        {
+            if (targetGp == null)
+            {
+                return CreateMirroredGradingPoint(sourceGp, withUpdate);
+            }
+            SetPairDependency(sourceGp, targetGp, withUpdate);
+            return true;
+        }
+    
+
+        /// <summary>
+        /// Removes the dependencies by which the other points of the point's table refer to it.
+        /// </summary>
+        private void ResetGradingPointReferences(ITableItemGradingPointViewModel gradingPoint)
+        {
+            foreach (var other in gradingPoint.TableGradingPointViewModel.Items.Where(item => item != gradingPoint).ToList())
+            {
+                foreach (var dependency in other.GradingPointDependenciesCollection.Where(d => gradingPoint.Key.Equals(d.KindMirrorGradingPointMirrored) || gradingPoint.Key.Equals(d.KindMirrorGradingPointAxis)
+                    || gradingPoint.Key.Equals(d.KindPositionGradingPoint) || gradingPoint.Key.Equals(d.KindAxisGradingPoint1) || gradingPoint.Key.Equals(d.KindAxisGradingPoint2)).ToList())
+                {
+                    other.RemoveDependency(dependency.GradingPointDependencyData);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The shape marks of the point's shapes placed by the point lose that placement.
+        /// </summary>
+        private void ResetGradingPointMarks(ITableItemGradingPointViewModel gradingPoint)
+        {
+            foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (var mark in shape.TableShapeMarkViewModel.Items.Where(m => m.ManualPositionGradingPoint.Equals(gradingPoint.Key)))
+                {
+                    mark.ManualPositionGradingPoint = Key16.Empty;
+                }
+            }
+        }
+    
+
+        /// <summary>
+        /// Links the client to the source point in the given direction: the client takes a
+        /// position dependency on the source; with an update its shapes are updated.
+        /// </summary>
+        private void JoinTogetherGradingPoints(ITableItemGradingPointViewModel sourceGradingPoint, ITableItemGradingPointViewModel clientGradingPoint, GradingPointDependencyOrientation direction, bool withUpdate)
+        {
+            var dependency = clientGradingPoint.CreateDependency(GradingPointDependendyKind.Position);
+            dependency.KindPositionGradingPoint = sourceGradingPoint.Key;
+            dependency.Orientation = direction;
+            clientGradingPoint.AddDependency(dependency);
+            if (withUpdate)
+            {
+                foreach (var shape in clientGradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+                {
+                    asi.SingleShapeBusiness.UpdateShapeLine(shape, false, true, false, clientGradingPoint);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Removes the point with its mirrorings, position dependencies, references, marks and
+        /// dimensionings. Unless forced, a point that can't be removed or that dimensionings start
+        /// or end at stays (the user would be asked) and false is returned.
+        /// </summary>
+        private bool RemoveInternal(ITableItemGradingPointViewModel gradingPoint, bool forceRemoving)
+        {
+            if (!forceRemoving && (!IsRemovable(gradingPoint) || GetDimensionings(gradingPoint).Any()))
+            {
+                return false;
+            }
+            RemoveAllGradingPointMirrorings(gradingPoint);
+            RemoveAllGradingPositionDependencies(gradingPoint);
+            ResetGradingPointReferences(gradingPoint);
+            ResetGradingPointMarks(gradingPoint);
+            RemoveGradingPointReferences(gradingPoint);
+            return true;
+        }
+    
+
+        /// <summary>
+        /// The points a combination started at the given point can end at: the other points of
+        /// its piece on the same half (the right half for the right side's copy).
+        /// </summary>
+        private IEnumerable<ITableItemGradingPointViewModel> PrivateGetPossibleGradingPointsForCombineAsLeftEndPoint(ITableItemGradingPointViewModel startGradingPoint, bool isRightSideCopy)
+        {
+            var shapeSize = startGradingPoint.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            return startGradingPoint.FabricPieceViewModel.GetGradingPoints()
+                .Where(gradingPoint => gradingPoint != startGradingPoint && !gradingPoint.IsDeleted && IsLocationLeftHalf(gradingPoint, shapeSize) != isRightSideCopy);
+        }
+
+        /// <summary>
+        /// The source names its mirror point in a mirror dependency (the value selected for it).
+        /// </summary>
+        private bool CanSetMirrorGradingPointAsSelectedValue(ITableItemGradingPointViewModel sourceGp)
+        {
+            return GetMirroredGradingPoint(sourceGp) != null;
+        }
+
+        private bool CanSetMirrorGradingPointAsSelectedValue(ITableItemGradingPointViewModel gradingPoint, ITableItemGradingPointViewModel sourceGp)
+        {
+            return gradingPoint == GetMirroredGradingPoint(sourceGp);
+        }
+
+        /// <summary>
+        /// Another point of the piece names the source as its mirror point.
+        /// </summary>
+        private bool CanSetMirrorGradingPointAsSourceGradingPoint(ITableItemGradingPointViewModel sourceGp)
+        {
+            return sourceGp.FabricPieceViewModel.GetGradingPoints().Any(gradingPoint => CanSetMirrorGradingPointAsSourceGradingPoint(gradingPoint, sourceGp));
+        }
+
+        private bool CanSetMirrorGradingPointAsSourceGradingPoint(ITableItemGradingPointViewModel gradingPoint, ITableItemGradingPointViewModel sourceGp)
+        {
+            return gradingPoint != sourceGp && GetMirroredGradingPoint(gradingPoint) == sourceGp;
+        }
+
+        /// <summary>
+        /// Unmirrors a free point (a shape mark): its mirror point's lines are collected in
+        /// removedKeys, to be removed with the others; false where it had no mirror point.
+        /// </summary>
+        private bool RemoveFreePointMirroring(ITableItemGradingPointViewModel gradingPoint, ref HashSet<Key16> removedKeys)
+        {
+            var mirroredGradingPoint = GetMirroredGradingPoint(gradingPoint);
+            if (mirroredGradingPoint == null)
+            {
+                return false;
+            }
+            RemoveGradingPointDependency(gradingPoint, false);
+            foreach (var shape in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (var line in shape.TableShapeLineViewModel.Items.Where(l => l.GradingPointKey.Equals(mirroredGradingPoint.Key)))
+                {
+                    removedKeys.Add(line.Key);
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Unmirrors a point on the axis (its lines stay); the marks are updated once committed.
+        /// </summary>
+        private bool RemoveAxisPointMirroring(ITableItemGradingPointViewModel gradingPoint, bool committed, bool isRelated)
+        {
+            return RemoveGradingPointDependency(gradingPoint, committed);
+        }
+
+        /// <summary>
+        /// Removes the lines of the given keys from the shapes of the piece.
+        /// </summary>
+        private void RemoveShapeLineRows(ITableItemFabricPieceViewModel fabricPiece, HashSet<Key16> removedKeys)
+        {
+            foreach (var shape in fabricPiece.GetSingleShapeViewModels())
+            {
+                foreach (var line in shape.TableShapeLineViewModel.Items.Where(l => removedKeys.Contains(l.Key)).ToList())
+                {
+                    shape.TableShapeLineViewModel.RemoveItem(line);
+                }
+            }
         }
     }
 }

@@ -352,5 +352,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Gets or sets the kind of the shape, which follows its fabric piece's kind (kept as set).
 		/// </summary>
 		SingleShapeKind Type { get; set; }
+
+		/// <summary>
+		/// The template 83's values; kept as set.
+		/// </summary>
+		int CreationOptionsKey { get; set; }
+
+		/// <summary>
+		/// The shape's first additional element; one is created where the shape has none (the template 83's).
+		/// </summary>
+		IShapeElement AddIShapeElement { get; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

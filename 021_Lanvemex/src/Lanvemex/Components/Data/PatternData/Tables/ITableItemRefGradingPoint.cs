@@ -219,4 +219,15 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     /// Gets or sets whether the point is the duplication point of a duplicated piece (kept as set).
     /// </summary>
     bool IsDuplicationPoint { get; set; }
+
+	/// <summary>
+	/// The template 83's values; kept as set.
+	/// </summary>
+	int FormatKey { get; set; }
+
+	int NameKey { get; set; }
+
+	int ShortNameImageKey { get; set; }
+
+	bool IsVertical { get; set; }
 }
