@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Business
             ShapeElementType shapeElementType, List<Tuple<Position<double>, SteppingHeight>> steppingHeights, Key16 strokeLineTypeKey)
         {
             var gradingPoints = GetGradingPoints(fabricPieceViewModel, steppingHeights, shapeElementType);
-            var gradingTable = arx.PatternTableRepository.GetGradingTable(fabricPieceViewModel, shapeElementType);
+            var gradingTable = fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
             foreach (var element in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 arx.ShapeRepository.SetPolyShape(element, shapeElementType, gradingTable, gradingPoints, offsetPosition, strokeLineTypeKey);
@@ -248,6 +248,15 @@ namespace Lanvemex.Components.Business
 
             GenerateShapesFromBgImage(fabricPiecePattern, offsetPosition, shapeElementType, steppingHeights, strokeLineTypeKey);
             arx.SerializeData(fabricPiecePattern.ShapeDataViewModel);
+        }
+
+        /// <summary>
+        /// Whether a shape line counts as a line of the outline: its main lines, not the sub lines
+        /// of their steppings.
+        /// </summary>
+        private static bool IsCountedShapeLine(ITableItemShapeLineViewModel shapeLine)
+        {
+            return shapeLine.IsMainLine;
         }
         
         private List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> GetGradingPoints(ITableItemFabricPieceViewModel fabricPieceViewModel,

@@ -364,6 +364,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		void SetInPlace(bool inPlace);
 
 		/// <summary>
+		/// Gets or sets the kind of the shape, which follows its fabric piece's kind (kept as set).
+		/// </summary>
+		SingleShapeKind Type { get; set; }
+
+		/// <summary>
 		/// The template 83's values; kept as set.
 		/// </summary>
 		int CreationOptionsKey { get; set; }
