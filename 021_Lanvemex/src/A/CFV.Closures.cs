@@ -1,4 +1,8 @@
+using System;
+using System.Linq;
+using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace A
@@ -91,6 +95,114 @@ namespace A
             {
                 return line.AbsolutePositionYInCm;
             }
+
+            /// <summary>CFV.8.cs's cached filter of a point's dependencies (HH).</summary>
+            public static Func<IGradingPointDependencyViewModel, bool> ewt;
+
+            /// <summary>CFV.8.cs's cached filter of the lines whose placements are refreshed (DC).</summary>
+            public static Func<ITableItemShapeLineViewModel, bool> ewu;
+
+            /// <summary>CFV.8.cs's cached filter of the lines of the update passes (JC).</summary>
+            public static Func<ITableItemShapeLineViewModel, bool> ewv;
+
+            /// <summary>CFV.cs's cached filter of the lines whose points a removed element frees (RH).</summary>
+            public static Func<ITableItemShapeLineViewModel, bool> eui;
+
+            /// <summary>CFV.cs's cached filter of a copied element's lines whose mirror key is remapped (WH).</summary>
+            public static Func<ITableItemRefShapeLine, bool> euj;
+
+            /// <summary>
+            /// A distribution dependency, the one kind CFV.8.cs applies after the dimensionings of a
+            /// point with a position dependency (MXS), as CFV.11.cs picks it.
+            /// </summary>
+            internal bool HH(IGradingPointDependencyViewModel dependency)
+            {
+                return dependency.Kind == GradingPointDependendyKind.Position;
+            }
+
+            /// <summary>A line that carries knitting range placements (CFV.8.cs refreshes them).</summary>
+            internal bool DC(ITableItemShapeLineViewModel line)
+            {
+                return VFE.J(line).Any();
+            }
+
+            /// <summary>The main lines, which the update passes of CFV.8.cs work on (their sub lines follow them).</summary>
+            internal bool JC(ITableItemShapeLineViewModel line)
+            {
+                return line.IsMainLine;
+            }
+
+            /// <summary>
+            /// The line kept on the vertical axis through the origin: the mirror axis of a
+            /// horizontal flip (CFV.cs).
+            /// </summary>
+            internal bool VH(ITableItemShapeLineViewModel line)
+            {
+                return line.IsMainLine && line.IsVerticalAlwaysToOriginForMainLine;
+            }
+
+            /// <summary>
+            /// The line kept on the horizontal axis through the origin: the mirror axis of a
+            /// vertical flip (CFV.cs).
+            /// </summary>
+            internal bool AH(ITableItemShapeLineViewModel line)
+            {
+                return line.IsMainLine && line.IsHorizontalAlwaysToOriginForMainLine;
+            }
+
+            /// <summary>A reference line placed by a grading point, whose position bounds a flip's axis (CFV.cs).</summary>
+            internal bool J(ITableItemRefShapeLine line)
+            {
+                return line.GradingPointKey.Key != Key16.Empty.Key;
+            }
+
+            /// <summary>The main lines that a flip moves; their sub lines are scaled with them (CFV.cs).</summary>
+            internal bool DH(ITableItemShapeLineViewModel line)
+            {
+                return line.IsMainLine;
+            }
+
+            /// <summary>The flipped lines whose points a flipped dimensioning must join (CFV.cs).</summary>
+            internal bool JH(ITableItemShapeLineViewModel line)
+            {
+                return DH(line);
+            }
+
+            /// <summary>A line's grading point (CFV.cs).</summary>
+            internal ITableItemGradingPointViewModel adas(ITableItemShapeLineViewModel line)
+            {
+                return ZHX.J(line);
+            }
+
+            /// <summary>The lines of the element placed by a grading point, for its control dimensionings (CFV.cs).</summary>
+            internal bool YH(ITableItemShapeLineViewModel line)
+            {
+                return ZHX.J(line) != null;
+            }
+
+            /// <summary>A line's grading point (CFV.cs).</summary>
+            internal ITableItemGradingPointViewModel adaw(ITableItemShapeLineViewModel line)
+            {
+                return ZHX.J(line);
+            }
+
+            /// <summary>The lines placed by a grading point, whose points a removed element frees (CFV.cs).</summary>
+            internal bool RH(ITableItemShapeLineViewModel line)
+            {
+                return ZHX.J(line) != null;
+            }
+
+            /// <summary>A copied line that names a mirrored line, whose key the copy remaps (CFV.cs).</summary>
+            internal bool WH(ITableItemRefShapeLine line)
+            {
+                return BGE.J(line).Key != RPT.J().Key;
+            }
+
+            /// <summary>A reference line placed by a grading point, which moves with its element (CFV.cs).</summary>
+            internal bool HH(ITableItemRefShapeLine line)
+            {
+                return line.GradingPointKey.Key != Key16.Empty.Key;
+            }
         }
 
         /// <summary>
@@ -104,6 +216,125 @@ namespace A
             public bool J(ITableItemShapeLineViewModel line)
             {
                 return line.AbsolutePositionYInCm <= startHeight;
+            }
+        }
+        /// <summary>
+        /// The closure of CFV.cs's flip of a shape element (LZV): the element flipped; its
+        /// dimensionings and control dimensionings are those of the element's fabric piece.
+        /// </summary>
+        private sealed class LZV
+        {
+            public IShapeElementViewModel sourceShapeElementViewModel;
+            public Func<ITableItemDimensioningViewModel, bool> eyh;
+            public Func<ITableItemControlDimensioningViewModel, bool> eyi;
+
+            public bool J(ITableItemDimensioningViewModel dimensioning)
+            {
+                return dimensioning.FabricPieceViewModel == OBT.J(SWX.J(sourceShapeElementViewModel));
+            }
+
+            public bool J(ITableItemControlDimensioningViewModel dimensioning)
+            {
+                ITableItemGradingPointViewModel start = RRE.J(dimensioning);
+                return start != null && SCF.J(start) == OBT.J(SWX.J(sourceShapeElementViewModel));
+            }
+        }
+
+        /// <summary>
+        /// The closure of CFV.cs's copy of a shape element (IZV): the copy's element view model is
+        /// the one over the copied element.
+        /// </summary>
+        private sealed class IZV
+        {
+            public IShapeElement copiedShapeElement;
+
+            public bool J(IShapeElementViewModel shapeElement)
+            {
+                return SRE.J(shapeElement) == copiedShapeElement;
+            }
+        }
+
+        /// <summary>
+        /// The closure of CFV.cs's element move (QZV): a line's grading point is the point its
+        /// reference line names.
+        /// </summary>
+        private sealed class QZV
+        {
+            public ITableItemRefShapeLine shapeLine;
+
+            public bool J(ITableItemGradingPointViewModel point)
+            {
+                return NRE.J(point).Key == shapeLine.GradingPointKey.Key;
+            }
+        }
+
+        /// <summary>
+        /// The closure of CFV.8.cs's dimensioning pass of a point (FEV): the size-specific entries
+        /// of the size worked on.
+        /// </summary>
+        private sealed class FEV
+        {
+            public IShapeSizeItemViewModel shapeSizeViewModel;
+            public Func<ISizeSpecificDimensioningViewModel, bool> ezb;
+            public Func<ISizeSpecificMeasurementOrFormulaViewModel, bool> ezc;
+            public Func<ISizeSpecificMeasurementOrFormulaViewModel, bool> ezd;
+
+            public bool J(ISizeSpecificDimensioningViewModel entry)
+            {
+                return entry.ShapeSizeId == shapeSizeViewModel.Id;
+            }
+
+            public bool J(ISizeSpecificMeasurementOrFormulaViewModel entry)
+            {
+                return entry.ShapeSizeId == shapeSizeViewModel.Id;
+            }
+
+            public bool WH(ISizeSpecificMeasurementOrFormulaViewModel entry)
+            {
+                return entry.ShapeSizeId == shapeSizeViewModel.Id;
+            }
+        }
+
+        /// <summary>
+        /// The closure of CFV.8.cs's line geometry update (SEV): the mirrored line is the line of
+        /// the mirror key.
+        /// </summary>
+        private sealed class SEV
+        {
+            public Key16 mirroredKey;
+
+            public bool J(ITableItemShapeLineViewModel line)
+            {
+                return NRE.J(line).Key == mirroredKey.Key;
+            }
+        }
+
+        /// <summary>
+        /// The closure of CFV.8.cs's position pass (LEV): the origin mark of the single shape, whose
+        /// grading point is the point it places.
+        /// </summary>
+        private sealed class LEV
+        {
+            public ITableItemShapeMarkViewModel originShapeMarkPointViewModel;
+
+            public bool J(ITableItemGradingPointViewModel point)
+            {
+                return ZHX.J(originShapeMarkPointViewModel) == point;
+            }
+        }
+
+        /// <summary>
+        /// The closure of CFV.8.cs's position pass per line location (IEV): the main lines at that
+        /// location.
+        /// </summary>
+        private sealed class IEV
+        {
+            public LineLocation lineLocation;
+            public Func<ITableItemShapeLineViewModel, bool> eze;
+
+            public bool J(ITableItemShapeLineViewModel line)
+            {
+                return line.LineLocationForMainLine == lineLocation;
             }
         }
     }

@@ -29,5 +29,12 @@ namespace A
         /// which each of its Process* corrections starts anew and clears.
         /// </summary>
         private List<Tuple<ITableItemGradingPointViewModel, bool>> auc = new List<Tuple<ITableItemGradingPointViewModel, bool>>();
+
+        /// <summary>
+        /// The shape line business (IShapeLines) the pieces look lines up through: the first line of
+        /// a location (TUE), a line's mirrored line or base point (CFV.10.cs); resolved as the
+        /// other businesses resolve it.
+        /// </summary>
+        private readonly IShapeLines aua = Lanvemex.DependencyInjectionFactory.GetInstance<IShapeLines>();
     }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 
@@ -70,6 +72,70 @@ namespace A
         private bool J(ITableItemShapeLineViewModel a, bool b)
         {
             return IsStepLine(a, b);
+        }
+        /// <summary>
+        /// Fills the single shape's base element, just created (CFV.cs, element type 0), with one main
+        /// line per grading point, as the other elements are filled; b: each also on the mirrored half.
+        /// </summary>
+        private void J(ISingleShapeViewModel a, bool b, IList<ITableItemRefGradingPoint> c)
+        {
+            J(a, c, ZRE.J(a).BaseShapeElement, b, default(Position<double>));
+        }
+
+        /// <summary>
+        /// Fills a new element with one main line per grading point, in the points' order, each placed
+        /// by its point on the left half; d: each also on the mirrored (right) half, the two lines
+        /// naming each other as mirrors, as the shape lines insert a mirrored line. The element is
+        /// anchored at e by the caller; the lines' positions follow from their points when the shape
+        /// is calculated.
+        /// </summary>
+        private void J(ISingleShapeViewModel a, IList<ITableItemRefGradingPoint> b, IShapeElement c, bool d, Position<double> e)
+        {
+            if (b == null)
+            {
+                return;
+            }
+
+            foreach (ITableItemRefGradingPoint point in b)
+            {
+                ITableItemRefShapeLine line = J(a, c, point, default(Position<double>), LineLocation.LeftHalf);
+                if (d)
+                {
+                    ITableItemRefShapeLine mirrored = J(a, c, point, default(Position<double>), LineLocation.RightHalf);
+                    line.ShapeLineMirroredKey = mirrored.Key;
+                    mirrored.ShapeLineMirroredKey = line.Key;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills a new element with one main line per given point, in their order, at the point's
+        /// position and on the given half, its stepping height on the line's curve parameters.
+        /// </summary>
+        private void J(ISingleShapeViewModel a, List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> b, IShapeElement c, LineLocation d)
+        {
+            foreach (Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight> point in b)
+            {
+                ITableItemRefShapeLine line = J(a, c, point.Item1, point.Item2, d);
+                line.CurveParameterForMainLine.SteppingHeightOption = point.Item3;
+            }
+        }
+
+        /// <summary>
+        /// One main line of an element, placed by a grading point: a new item of the single shape's
+        /// line table at a free main key, at the given position and half, appended to the element's
+        /// lines.
+        /// </summary>
+        private ITableItemRefShapeLine J(ISingleShapeViewModel a, IShapeElement b, ITableItemRefGradingPoint c, Position<double> d, LineLocation e)
+        {
+            ITableRefShapeLine table = TFE.J(YFE.J(a));
+            ITableItemRefShapeLine line = table.CreateItem(table.GetFreeMainKey());
+            line.GradingPointKey = c.Key;
+            line.TargetPositionInCm = d;
+            line.LineLocationForMainLine = e;
+            table.Add(line);
+            b.ShapeLineKeys = b.ShapeLineKeys.Concat(new[] { line.Key }).ToArray();
+            return line;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace A
     /// <summary>
     /// Single shape function.
     /// </summary>
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// Mirrors the shape element's lines across a centre line, horizontally or, when isVertical
@@ -377,7 +377,7 @@ namespace A
                 if (enumerator1 != null)
                     QUJ.J(enumerator1);
             }
-            EHF.J(VTE.J(this.aub), SWX.J(shapeElementViewModel), (IList<ITableItemGradingPointViewModel>) list, CIR.J(ref point), WIR.J(ref point), (IList<double>) null, CUJ.J(77928) != 0, CUJ.J(77932) != 0);
+            EHF.J(VTE.J(this.aub), SWX.J(shapeElementViewModel), (IList<ITableItemGradingPointViewModel>) list, CIR.J(ref point), WIR.J(ref point), (ITableItemGradingPointViewModel) null, CUJ.J(77928) != 0, CUJ.J(77932) != 0);
         }
 
         /// <summary>
@@ -388,22 +388,22 @@ namespace A
         {
             IShapeElement shapeElement = (byte) elementType == (byte) 0 ? AZZ.J(ZRE.J(singleShapeViewModel)) : MUE.J(ZRE.J(singleShapeViewModel), (ShapeElementType) (byte) CUJ.J(77936));
             IWS.J(shapeElement, elementType);
-            IUE.J(shapeElement, QUE.WH(this, ZRE.J(singleShapeViewModel), elementType));
+            IUE.J(shapeElement, QUE.WH((ISingleShapeBusiness)(object)this, ZRE.J(singleShapeViewModel), elementType));
             QME.J(FME.J(DDT.J(XBJ.J(AWX.J(singleShapeViewModel)))), GQX.J(shapeElement));
             if ((byte) elementType == (byte) 0)
             {
                 SUE.J(shapeElement, QQF.J(HGE.J(this.aub)));
                 // Type 0 takes its rotation from the current settings, and the rotation argument
                 // is ignored.
-                this.J((IShapeElementViewModel) singleShapeViewModel, firstOption, (IList<ITableItemRefGradingPoint>) gradingPoints);
+                this.J(singleShapeViewModel, firstOption, (IList<ITableItemRefGradingPoint>) gradingPoints);
             }
             else
             {
                 LUE.J(shapeElement, rotation);
                 SUE.J(shapeElement, rotation);
-                this.J((IShapeElementViewModel) singleShapeViewModel, (IList<ITableItemRefGradingPoint>) gradingPoints, shapeElement, secondOption, position);
+                this.J(singleShapeViewModel, (IList<ITableItemRefGradingPoint>) gradingPoints, shapeElement, secondOption, position);
                 IShapeElementAnchorRef anchorRef = DZZ.J(shapeElement);
-                ITableItemRefShapeLine tableItemRefShapeLine1 = TUE.J(this.aua, shapeElement, TFE.J(YFE.J((IShapeElementViewModel) singleShapeViewModel)), (LineLocation) (byte) CUJ.J(77940), CUJ.J(77944) != 0) ?? TUE.J(this.aua, shapeElement, TFE.J(YFE.J((IShapeElementViewModel) singleShapeViewModel)), (LineLocation) (byte) CUJ.J(77948), CUJ.J(77952) != 0);
+                ITableItemRefShapeLine tableItemRefShapeLine1 = TUE.J(this.aua, shapeElement, TFE.J(YFE.J(singleShapeViewModel)), (LineLocation) (byte) CUJ.J(77940), CUJ.J(77944) != 0) ?? TUE.J(this.aua, shapeElement, TFE.J(YFE.J(singleShapeViewModel)), (LineLocation) (byte) CUJ.J(77948), CUJ.J(77952) != 0);
                 IShapeElementAnchorRef shapeElementAnchorRef1 = anchorRef;
                 Key16 lineKey = IAX.J(tableItemRefShapeLine1);
                 PZZ.J(shapeElementAnchorRef1, MBJ.J(KBJ.J(ref lineKey)));
@@ -446,13 +446,13 @@ namespace A
         internal void J(ISingleShapeViewModel singleShapeViewModel, ShapeElementType elementType, int rotation, List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> points, Position<double> position, Key16 key)
         {
             IShapeElement shapeElement = MUE.J(ZRE.J(singleShapeViewModel), elementType);
-            IUE.J(shapeElement, QUE.WH(this, ZRE.J(singleShapeViewModel), elementType));
+            IUE.J(shapeElement, QUE.WH((ISingleShapeBusiness)(object)this, ZRE.J(singleShapeViewModel), elementType));
             QME.J(FME.J(DDT.J(XBJ.J(AWX.J(singleShapeViewModel)))), GQX.J(shapeElement));
             LUE.J(shapeElement, rotation);
             SUE.J(shapeElement, rotation);
-            this.J((IShapeElementViewModel) singleShapeViewModel, points, shapeElement, (LineLocation) (byte) CUJ.J(77996));
+            this.J(singleShapeViewModel, points, shapeElement, (LineLocation) (byte) CUJ.J(77996));
             IShapeElementAnchorRef anchorRef = DZZ.J(shapeElement);
-            ITableItemRefShapeLine tableItemRefShapeLine1 = TUE.J(this.aua, shapeElement, TFE.J(YFE.J((IShapeElementViewModel) singleShapeViewModel)), (LineLocation) (byte) CUJ.J(78000), CUJ.J(78004) != 0) ?? TUE.J(this.aua, shapeElement, TFE.J(YFE.J((IShapeElementViewModel) singleShapeViewModel)), (LineLocation) (byte) CUJ.J(78008), CUJ.J(78012) != 0);
+            ITableItemRefShapeLine tableItemRefShapeLine1 = TUE.J(this.aua, shapeElement, TFE.J(YFE.J(singleShapeViewModel)), (LineLocation) (byte) CUJ.J(78000), CUJ.J(78004) != 0) ?? TUE.J(this.aua, shapeElement, TFE.J(YFE.J(singleShapeViewModel)), (LineLocation) (byte) CUJ.J(78008), CUJ.J(78012) != 0);
             IShapeElementAnchorRef shapeElementAnchorRef1 = anchorRef;
             Key16 lineKey = IAX.J(tableItemRefShapeLine1);
             PZZ.J(shapeElementAnchorRef1, MBJ.J(KBJ.J(ref lineKey)));

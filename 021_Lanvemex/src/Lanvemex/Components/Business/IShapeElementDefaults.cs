@@ -13,5 +13,11 @@ namespace Lanvemex.Components.Business
         /// The default tension ratio of an element of the type in the single shape.
         /// </summary>
         double GetUTensionRatio(ISingleShape singleShape, ShapeElementType shapeElementType);
+
+        /// <summary>
+        /// The rotation in degrees a new base element of a single shape takes (the single shape
+        /// business's element creation reads it).
+        /// </summary>
+        int RotationAngle { get; }
     }
 }

@@ -484,6 +484,10 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public bool IsUserMade { get; set; }
 
+		public int RotationAngle { get; set; }
+
+		public int AnchorRotationAngle { get; set; }
+
 		/// <summary>
 		/// True only for Gore, Dart and Hole. GoreInvers is not counted.
 		/// </summary>

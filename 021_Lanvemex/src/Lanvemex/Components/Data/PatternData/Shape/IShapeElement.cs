@@ -272,4 +272,16 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// Whether the user made the element (the stepping info adds no location text to it); kept as set.
     /// </summary>
     bool IsUserMade { get; set; }
+
+    /// <summary>
+    /// The rotation in degrees the element was created or copied with (the single shape business
+    /// sets it); kept as set, 0 until set.
+    /// </summary>
+    int RotationAngle { get; set; }
+
+    /// <summary>
+    /// The rotation in degrees of an additional or copied element against the line it is anchored
+    /// at (the single shape business sets it before it anchors the element); kept as set, 0 until set.
+    /// </summary>
+    int AnchorRotationAngle { get; set; }
 }
