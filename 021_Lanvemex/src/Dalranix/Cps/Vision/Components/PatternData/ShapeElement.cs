@@ -488,6 +488,8 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public int AnchorRotationAngle { get; set; }
 
+		public OrientationType OrientationType { get; set; }
+
 		/// <summary>
 		/// True only for Gore, Dart and Hole. GoreInvers is not counted.
 		/// </summary>

@@ -284,4 +284,10 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// at (the single shape business sets it before it anchors the element); kept as set, 0 until set.
     /// </summary>
     int AnchorRotationAngle { get; set; }
+
+    /// <summary>
+    /// Whether the element runs horizontally or vertically (the grading point business's mirror
+    /// and removal checks read it); kept as set, none until set.
+    /// </summary>
+    OrientationType OrientationType { get; set; }
 }
