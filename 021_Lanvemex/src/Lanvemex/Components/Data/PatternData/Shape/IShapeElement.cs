@@ -274,6 +274,18 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool IsUserMade { get; set; }
 
     /// <summary>
+    /// The rotation in degrees the element was created or copied with (the single shape business
+    /// sets it); kept as set, 0 until set.
+    /// </summary>
+    int RotationAngle { get; set; }
+
+    /// <summary>
+    /// The rotation in degrees of an additional or copied element against the line it is anchored
+    /// at (the single shape business sets it before it anchors the element); kept as set, 0 until set.
+    /// </summary>
+    int AnchorRotationAngle { get; set; }
+
+    /// <summary>
     /// Whether the element runs horizontally or vertically (the grading point business's mirror
     /// and removal checks read it); kept as set, none until set.
     /// </summary>
