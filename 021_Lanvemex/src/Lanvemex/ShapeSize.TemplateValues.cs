@@ -7,5 +7,13 @@ namespace Lanvemex
     internal sealed partial class ShapeSize
     {
         public bool EnsureAllData { get; set; }
+
+        public string SectorSpecification { get; set; }
+
+        public string FirstSelectionSize
+        {
+            get { return SectorSpecification; }
+            set { SectorSpecification = value; }
+        }
     }
 }

@@ -175,5 +175,13 @@ namespace Game.Data.PatternData.Tables
         public int NameKey { get; set; }
 
         public int ShortNameImageKey { get; set; }
+
+        public bool IsBackBlockItem { get; set; }
+
+        public int BlockNumberForDisplay { get; set; }
+
+        public int BlockNumberScaleAreaType { get; set; }
+
+        public Key16? FixedSectorNumber { get; set; }
     }
 }

@@ -90,7 +90,11 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static IShapeElement NewShapeElement(this ISingleShape shape) => shape.CreateBaseShapeElement();
 
-        internal static IShapeElement ShapeElement(this ISingleShape shape) => shape.BaseShapeElement;
+        /// <summary>
+        /// The shape's base element, created where the shape has none yet (the template 5 reads it
+        /// without creating it first).
+        /// </summary>
+        internal static IShapeElement ShapeElement(this ISingleShape shape) => shape.BaseShapeElement ?? shape.CreateBaseShapeElement();
 
         internal static void ArtworkInputValueType(this ISingleShape shape, ShapeInputType type) => shape.ShapeInputType = type;
 

@@ -1,6 +1,8 @@
 #pragma warning disable 1591
 namespace A
 {
+    using Lanvemex.Components.Data;
+
     /// <summary>
     /// The values that the template 83 gives and the grading point item holds nowhere else: each keeps what is set.
     /// </summary>
@@ -13,5 +15,11 @@ namespace A
         public int ShortNameImageKey { get; set; }
 
         public bool IsVertical { get; set; }
+
+        public Key16 Key16Target { get; set; }
+
+        public string SectorSpecification { get; set; }
+
+        public Key16 DeltaMeasurePoint { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.UserInterface.Dialogs;
 using System;
 using System.Linq;
 
@@ -37,7 +36,7 @@ namespace Lanvemex.Components.Data.Templates
             // The fixed sector number takes the same grading area value as the scale area type,
             // cast to Key16?, so both stay tied to one constant.
             tableItemRefDimBackNear.FixedSectorNumber = (Key16?)StaticData.GradingAreaTypeTelrozo;
-            var sizeSpecificDimensioningDataNear = tableItemRefDimBackNear.AddSizeSpecificDimensioningData();
+            var sizeSpecificDimensioningDataNear = tableItemRefDimBackNear.CreateSizeSpecificDimensioningData();
             // The sector spec Guid is parsed from ShapeVersion3, so that constant must stay a
             // valid Guid string, or construction throws a FormatException.
             sizeSpecificDimensioningDataNear.SectorSpec = new System.Guid(StaticData.ShapeVersion3);
@@ -76,7 +75,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefDimBackNormStd.BlockNumberForDisplay = StaticData.BlockNumberRueckengeraden;
             tableItemRefDimBackNormStd.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
             tableItemRefDimBackNormStd.FixedSectorNumber = (Key16?)StaticData.GradingAreaTypeTelrozo;
-            var sizeSpecificDimensioningDataNorm = tableItemRefDimBackNormStd.AddSizeSpecificDimensioningData();
+            var sizeSpecificDimensioningDataNorm = tableItemRefDimBackNormStd.CreateSizeSpecificDimensioningData();
             sizeSpecificDimensioningDataNorm.SectorSpec = new System.Guid(StaticData.ShapeVersion3);
             // Only this entry sets the block element counts. The first entry leaves them at
             // whatever the new size-specific data starts with.
@@ -122,10 +121,10 @@ namespace Lanvemex.Components.Data.Templates
             // is reassigned.
             ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoints.AddTableItemData();
             tableItemRefGradingPoint.Key16Target = StaticData.RefPointKeyTopLeftBack;
-            IGradingPointDependencyRef gradingPointDependencyRefBackCrotchTable2 = tableItemRefGradingPoint.AddGradingPointDependencyRef(GradingPointDependendyKind.Depend);
+            IGradingPointDependencyRef gradingPointDependencyRefBackCrotchTable2 = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.Depend);
             gradingPointDependencyRefBackCrotchTable2.Orientation = GradingPointDependencyOrientation.Top;
-            gradingPointDependencyRefBackCrotchTable2.GradingPointDependencyKeyRef = StaticData.RefPointKeyTopLeftFront;
-            tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRefBackCrotchTable2);
+            gradingPointDependencyRefBackCrotchTable2.KindPositionGradingPoint = StaticData.RefPointKeyTopLeftFront;
+            tableItemRefGradingPoint.AddDependency(gradingPointDependencyRefBackCrotchTable2);
             tableItemRefGradingPoint.SectorSpecification = StaticData.ShapeVersion3;
             // The first point takes DeltaMeasurePoint, but the other three take reference point
             // keys as their delta measure point.
@@ -134,30 +133,30 @@ namespace Lanvemex.Components.Data.Templates
 
             tableItemRefGradingPoint = tableRefGradingPoints.AddTableItemData();
             tableItemRefGradingPoint.Key16Target = StaticData.RefPointKeyTopLeftFront;
-            IGradingPointDependencyRef gradingPointDependencyRefFrontCrotchTable2 = tableItemRefGradingPoint.AddGradingPointDependencyRef(GradingPointDependendyKind.Depend);
+            IGradingPointDependencyRef gradingPointDependencyRefFrontCrotchTable2 = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.Depend);
             gradingPointDependencyRefFrontCrotchTable2.Orientation = GradingPointDependencyOrientation.Top;
-            gradingPointDependencyRefFrontCrotchTable2.GradingPointDependencyKeyRef = StaticData.RefPointKeyTopLeftBack;
-            tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRefFrontCrotchTable2);
+            gradingPointDependencyRefFrontCrotchTable2.KindPositionGradingPoint = StaticData.RefPointKeyTopLeftBack;
+            tableItemRefGradingPoint.AddDependency(gradingPointDependencyRefFrontCrotchTable2);
             tableItemRefGradingPoint.SectorSpecification = StaticData.ShapeVersion3;
             tableItemRefGradingPoint.DeltaMeasurePoint = StaticData.RefPointKeyBottomLeft;
             tableRefGradingPoints.AddTableItemData(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.AddTableItemData();
             tableItemRefGradingPoint.Key16Target = StaticData.RefPointKeyBottomLeftBack;
-            IGradingPointDependencyRef gradingPointDependencyRefFrontCrotchBottom = tableItemRefGradingPoint.AddGradingPointDependencyRef(GradingPointDependendyKind.Depend);
+            IGradingPointDependencyRef gradingPointDependencyRefFrontCrotchBottom = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.Depend);
             gradingPointDependencyRefFrontCrotchBottom.Orientation = GradingPointDependencyOrientation.Top;
-            gradingPointDependencyRefFrontCrotchBottom.GradingPointDependencyKeyRef = StaticData.RefPointKeyBottomLeftFront;
-            tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRefFrontCrotchBottom);
+            gradingPointDependencyRefFrontCrotchBottom.KindPositionGradingPoint = StaticData.RefPointKeyBottomLeftFront;
+            tableItemRefGradingPoint.AddDependency(gradingPointDependencyRefFrontCrotchBottom);
             tableItemRefGradingPoint.SectorSpecification = StaticData.ShapeVersion3;
             tableItemRefGradingPoint.DeltaMeasurePoint = StaticData.RefPointKeyBottomLeftFront;
             tableRefGradingPoints.AddTableItemData(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoints.AddTableItemData();
             tableItemRefGradingPoint.Key16Target = StaticData.RefPointKeyBottomLeftFront;
-            IGradingPointDependencyRef gradingPointDependencyRefFrontCrotchBottomFront = tableItemRefGradingPoint.AddGradingPointDependencyRef(GradingPointDependendyKind.Depend);
+            IGradingPointDependencyRef gradingPointDependencyRefFrontCrotchBottomFront = tableItemRefGradingPoint.CreateDependency(GradingPointDependendyKind.Depend);
             gradingPointDependencyRefFrontCrotchBottomFront.Orientation = GradingPointDependencyOrientation.Top;
-            gradingPointDependencyRefFrontCrotchBottomFront.GradingPointDependencyKeyRef = StaticData.RefPointKeyBottomLeftBack;
-            tableItemRefGradingPoint.AddGradingPointDependencyRef(gradingPointDependencyRefFrontCrotchBottomFront);
+            gradingPointDependencyRefFrontCrotchBottomFront.KindPositionGradingPoint = StaticData.RefPointKeyBottomLeftBack;
+            tableItemRefGradingPoint.AddDependency(gradingPointDependencyRefFrontCrotchBottomFront);
             tableItemRefGradingPoint.SectorSpecification = StaticData.ShapeVersion3;
             tableItemRefGradingPoint.DeltaMeasurePoint = StaticData.RefPointKeyTopLeftBack;
             tableRefGradingPoints.AddTableItemData(tableItemRefGradingPoint);
@@ -169,33 +168,33 @@ namespace Lanvemex.Components.Data.Templates
             if (shapeSize == null)
             {
                 shapeSize = shapeData.AddAShapeSize(StaticData.AlwaysRePosition);
-                shapeSize.IsReferenceSize = true;
+                shapeSize.IsBase = true;
                 shapeSize.FirstSelectionSize = StaticData.ShapeVersion3;
             }
 
             // An outline is identified by its shape number key. If one already exists, it is
             // extended rather than created again, so existing points and lines are kept.
-            if (!shapeSize.ShapeItems.Any(x => x.ShapeNumber.Key == StaticData.ShapeNumber22222))
+            if (!shapeSize.SingleShapes.Any(x => x.MetaData.Key.Key == StaticData.ShapeNumber22222))
             {
                 var singleShape = shapeData.AddSingleShapeItem(shapeSize);
                 // This is the same element as shapeElementBackLine below. Both name
                 // singleShape.ShapeElement.
-                var shapeElement = singleShape.ShapeElement;
+                var shapeElement = singleShape.ShapeElement();
                 singleShape.ShapeSubType = StaticData.ShapeNumberOne;
-                singleShape.ShapeType = (ShapeInputType)StaticData.ShapeTypeGk1Mat;
+                singleShape.ShapeInputType = (ShapeInputType)StaticData.ShapeTypeGk1Mat;
                 singleShape.DeltaMeasureLength = StaticData.DeltaMeasurePoint;
-                var shapeElementBackLine = singleShape.ShapeElement;
+                var shapeElementBackLine = singleShape.ShapeElement();
                 // A new outline gets a left mirror and two points, P1Back and P2Back, in that
                 // order.
                 shapeElementBackLine.MirrorType = (ShapeMirrorType)StaticData.ShapeMirrorLeft;
                 shapeElementBackLine.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP1Back));
                 shapeElementBackLine.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP2Back));
-                var tableBackLine = singleShape.ShapeLineTable;
+                var tableBackLine = singleShape.TableShapeLine;
                 // Both lines are straight, with zero radius, angles, height and X, centred on P0,
                 // and both have LineNumber0. They differ only in the folding variation, FVOne then
                 // FVNull, and in the second one having LineLocationB.
                 var itemBackLine1 = tableBackLine.AddTableItem();
-                itemBackLine1.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLine1.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
                 itemBackLine1.Diameter = StaticData.RadiusZero;
                 itemBackLine1.GrainAngle = StaticData.AngleZero;
                 itemBackLine1.Height = StaticData.ZeroDot;
@@ -208,10 +207,10 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLine1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLine1.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLine1);
+                singleShape.TableShapeLine.AddTableItem(itemBackLine1);
                 var itemBackLine2 = tableBackLine.AddTableItem();
-                itemBackLine2.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
-                itemBackLine2.LineLocation = (LineLocation)StaticData.LineLocationB;
+                itemBackLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLine2.LineLocationForMainLine = (LineLocation)StaticData.LineLocationB;
                 itemBackLine2.Diameter = StaticData.RadiusZero;
                 itemBackLine2.GrainAngle = StaticData.AngleZero;
                 itemBackLine2.Height = StaticData.ZeroDot;
@@ -223,13 +222,13 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLine2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLine2.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLine2);
+                singleShape.TableShapeLine.AddTableItem(itemBackLine2);
             }
             else
             {
                 // Any() has just found a match, so FirstOrDefault finds the same outline here.
-                var singleShape = shapeSize.ShapeItems.FirstOrDefault(x => x.ShapeNumber.Key == StaticData.ShapeNumber22222);
-                var shapeElement = singleShape.ShapeElement;
+                var singleShape = shapeSize.SingleShapes.FirstOrDefault(x => x.MetaData.Key.Key == StaticData.ShapeNumber22222);
+                var shapeElement = singleShape.ShapeElement();
                 // The first existing point whose key passes the Modulo2/Rest1 test is used as the
                 // anchor for the insert below.
                 var singleShapePoints = shapeElement.ShapePoints.FirstOrDefault(x => x.Key % StaticData.Modulo2 == StaticData.Rest1);
@@ -238,11 +237,11 @@ namespace Lanvemex.Components.Data.Templates
                 // branch adds ShapePointP1Back.
                 shapeElement.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP1Back1), singleShapePoints, StaticData.InsertAfterFalse);
                 shapeElement.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP2Back));
-                var tableBackLine = singleShape.ShapeLineTable;
+                var tableBackLine = singleShape.TableShapeLine;
                 // These are the same two lines the create branch adds. They are appended to the
                 // existing line table, so lines already in it keep their place.
                 var itemBackLine1 = tableBackLine.AddTableItem();
-                itemBackLine1.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLine1.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
                 itemBackLine1.Diameter = StaticData.RadiusZero;
                 itemBackLine1.GrainAngle = StaticData.AngleZero;
                 itemBackLine1.Height = StaticData.ZeroDot;
@@ -254,10 +253,10 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLine1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLine1.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLine1);
+                singleShape.TableShapeLine.AddTableItem(itemBackLine1);
                 var itemBackLine2 = tableBackLine.AddTableItem();
-                itemBackLine2.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
-                itemBackLine2.LineLocation = (LineLocation)StaticData.LineLocationB;
+                itemBackLine2.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLine2.LineLocationForMainLine = (LineLocation)StaticData.LineLocationB;
                 itemBackLine2.Diameter = StaticData.RadiusZero;
                 itemBackLine2.GrainAngle = StaticData.AngleZero;
                 itemBackLine2.Height = StaticData.ZeroDot;
@@ -269,26 +268,26 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLine2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLine2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLine2.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLine2);
+                singleShape.TableShapeLine.AddTableItem(itemBackLine2);
             }
             // The side outline follows the same create-or-extend rule, keyed by ShapeNumber22223,
             // with type Gk6Mat and the BackSide points.
-            if (!shapeSize.ShapeItems.Any(x => x.ShapeNumber.Key == StaticData.ShapeNumber22223))
+            if (!shapeSize.SingleShapes.Any(x => x.MetaData.Key.Key == StaticData.ShapeNumber22223))
             {
                 // This still uses the shapeSize chosen above, so both outlines belong to the same
                 // size.
                 var singleShape = shapeData.AddSingleShapeItem(shapeSize);
-                var shapeElement = singleShape.ShapeElement;
+                var shapeElement = singleShape.ShapeElement();
                 singleShape.ShapeSubType = StaticData.ShapeNumberOne;
-                singleShape.ShapeType = (ShapeInputType)StaticData.ShapeTypeGk6Mat;
+                singleShape.ShapeInputType = (ShapeInputType)StaticData.ShapeTypeGk6Mat;
                 singleShape.DeltaMeasureLength = StaticData.DeltaMeasurePoint;
-                var shapeElementBackLineSide = singleShape.ShapeElement;
+                var shapeElementBackLineSide = singleShape.ShapeElement();
                 shapeElementBackLineSide.MirrorType = (ShapeMirrorType)StaticData.ShapeMirrorLeft;
                 shapeElementBackLineSide.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP1BackSide));
                 shapeElementBackLineSide.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP2BackSide));
-                var tableBackLineSide = singleShape.ShapeLineTable;
+                var tableBackLineSide = singleShape.TableShapeLine;
                 var itemBackLineSide1 = tableBackLineSide.AddTableItem();
-                itemBackLineSide1.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLineSide1.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
                 itemBackLineSide1.Diameter = StaticData.RadiusZero;
                 itemBackLineSide1.GrainAngle = StaticData.AngleZero;
                 itemBackLineSide1.Height = StaticData.ZeroDot;
@@ -300,10 +299,10 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLineSide1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLineSide1.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLineSide1);
+                singleShape.TableShapeLine.AddTableItem(itemBackLineSide1);
                 var itemBackLineSide2 = tableBackLineSide.AddTableItem();
-                itemBackLineSide2.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
-                itemBackLineSide2.LineLocation = (LineLocation)StaticData.LineLocationB;
+                itemBackLineSide2.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLineSide2.LineLocationForMainLine = (LineLocation)StaticData.LineLocationB;
                 itemBackLineSide2.Diameter = StaticData.RadiusZero;
                 itemBackLineSide2.GrainAngle = StaticData.AngleZero;
                 itemBackLineSide2.Height = StaticData.ZeroDot;
@@ -315,22 +314,22 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLineSide2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLineSide2.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLineSide2);
+                singleShape.TableShapeLine.AddTableItem(itemBackLineSide2);
             }
             else
             {
-                var singleShape = shapeSize.ShapeItems.FirstOrDefault(x => x.ShapeNumber.Key == StaticData.ShapeNumber22223);
-                var shapeElement = singleShape.ShapeElement;
+                var singleShape = shapeSize.SingleShapes.FirstOrDefault(x => x.MetaData.Key.Key == StaticData.ShapeNumber22223);
+                var shapeElement = singleShape.ShapeElement();
                 // Here the anchor is chosen the same way as for the first outline, but both
                 // branches add the same P1BackSide point.
                 var singleShapePoints = shapeElement.ShapePoints.FirstOrDefault(x => x.Key % StaticData.Modulo2 == StaticData.Rest1);
                 shapeElement.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP1BackSide), singleShapePoints, StaticData.InsertAfterFalse);
                 shapeElement.AddAShapePoint(new Key16((ushort)StaticData.ShapePointP2BackSide));
-                var tableBackLine = singleShape.ShapeLineTable;
+                var tableBackLine = singleShape.TableShapeLine;
                 // The line table is named tableBackLine here but holds the side outline's lines.
                 // The values match the create branch.
                 var itemBackLineSide1 = tableBackLine.AddTableItem();
-                itemBackLineSide1.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLineSide1.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
                 itemBackLineSide1.Diameter = StaticData.RadiusZero;
                 itemBackLineSide1.GrainAngle = StaticData.AngleZero;
                 itemBackLineSide1.Height = StaticData.ZeroDot;
@@ -342,10 +341,10 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide1.AddShapeItemExt().FoldingVariantations = StaticData.FVOne;
                 itemBackLineSide1.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLineSide1.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLineSide1);
+                singleShape.TableShapeLine.AddTableItem(itemBackLineSide1);
                 var itemBackLineSide2 = tableBackLine.AddTableItem();
-                itemBackLineSide2.LineShape = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
-                itemBackLineSide2.LineLocation = (LineLocation)StaticData.LineLocationB;
+                itemBackLineSide2.ShapeCurveTypeForMainLine = (ShapeCurveType)StaticData.ShapeCurveTypeLine;
+                itemBackLineSide2.LineLocationForMainLine = (LineLocation)StaticData.LineLocationB;
                 itemBackLineSide2.Diameter = StaticData.RadiusZero;
                 itemBackLineSide2.GrainAngle = StaticData.AngleZero;
                 itemBackLineSide2.Height = StaticData.ZeroDot;
@@ -357,7 +356,7 @@ namespace Lanvemex.Components.Data.Templates
                 itemBackLineSide2.AddShapeItemExt().FoldingVariantations = StaticData.FVNull;
                 itemBackLineSide2.BlockNumberScaleAreaType = StaticData.GradingAreaTypeTelrozo;
                 itemBackLineSide2.CenterPoint = StaticData.ShapePointP0;
-                singleShape.ShapeLineTable.AddTableItem(itemBackLineSide2);
+                singleShape.TableShapeLine.AddTableItem(itemBackLineSide2);
             }
         }
 

@@ -281,5 +281,21 @@ namespace A
         public ushort LineWidthAsUInt16 { get; set; }
 
         public ushort DashLengthAsUInt16 { get; set; }
+
+        public int Diameter { get; set; }
+
+        public int GrainAngle { get; set; }
+
+        public int X { get; set; }
+
+        public int EndAngle { get; set; }
+
+        public ushort LineNumber { get; set; }
+
+        public int CenterPoint { get; set; }
+
+        public int BlockNumberForDisplay { get; set; }
+
+        public int BlockNumberScaleAreaType { get; set; }
     }
 }

@@ -2,6 +2,7 @@
 namespace Lanvemex.Vision.PatternData.Shape
 {
     using System.Linq;
+    using Lanvemex.Components.Data;
     using Lanvemex.Components.Data.PatternData.Shape;
 
     /// <summary>
@@ -15,5 +16,9 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             get { return AdditionalShapeElements.FirstOrDefault() ?? CreateAdditionalShapeElement(ShapeElementType.None); }
         }
+
+        public int ShapeSubType { get; set; }
+
+        public Key16 DeltaMeasureLength { get; set; }
     }
 }

@@ -238,4 +238,9 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// <param name="workingDirectory">Working directory.</param>
     bool LoadTemporary(string workingDirectory);
     event EventHandler<EventArgs<ShapeSizesChangeType, IShapeSize>> ShapeSizesCollectionChanged;
+
+    /// <summary>
+    /// The template 5's values; kept as set.
+    /// </summary>
+    string Version { get; set; }
 }

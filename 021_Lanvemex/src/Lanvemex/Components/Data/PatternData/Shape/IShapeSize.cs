@@ -192,5 +192,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 83's values; kept as set.
 		/// </summary>
 		bool EnsureAllData { get; set; }
+
+		/// <summary>
+		/// The template 5's values; kept as set.
+		/// </summary>
+		string SectorSpecification { get; set; }
+
+		/// <summary>
+		/// The size's sector under the name the template 5 sets it by (hands on to <see cref="SectorSpecification"/>).
+		/// </summary>
+		string FirstSelectionSize { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -357,5 +357,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's first additional element; one is created where the shape has none (the template 83's).
 		/// </summary>
 		IShapeElement AddIShapeElement { get; }
+
+		/// <summary>
+		/// The template 5's values; kept as set.
+		/// </summary>
+		int ShapeSubType { get; set; }
+
+		Key16 DeltaMeasureLength { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -35,7 +35,7 @@ using System.Reflection;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
-    internal sealed class ShapeData : IShapeData, IDataContractRef, IDataContract, ILanvemexCloneable<IShapeData>, ITopLevelDataPresenter, ICleanup, IModifyEnqueue, IKnittingElementsDataPresenter, IPatternElementsDataPresenter, ITableDataPresenter, IMetaDataRefPresenter
+    internal sealed partial class ShapeData : IShapeData, IDataContractRef, IDataContract, ILanvemexCloneable<IShapeData>, ITopLevelDataPresenter, ICleanup, IModifyEnqueue, IKnittingElementsDataPresenter, IPatternElementsDataPresenter, ITableDataPresenter, IMetaDataRefPresenter
     {
         #region DllImport
 

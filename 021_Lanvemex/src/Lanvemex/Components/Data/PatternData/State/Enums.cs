@@ -878,7 +878,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Coordinate = 1022,
         // The template 83's kinds: a point's horizontal and its vertical source.
         HorizontalSource = 1023,
-        VerticalSource = 1024
+        VerticalSource = 1024,
+        // The template 5's: a point that depends on another.
+        Depend = 1025
     }
     #endregion
 
@@ -943,6 +945,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ParentGradingPointOrigin = 1009,
         // The template 83's vertical dependencies.
         Rotation_Top = 1010,
+        // The template 5's.
+        Top = 1011,
     }
     #endregion
 

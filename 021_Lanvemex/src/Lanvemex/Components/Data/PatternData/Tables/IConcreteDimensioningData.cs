@@ -325,5 +325,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int SortValue { get; set; }
 
         int SortValueInEditor { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        Key16 Key1 { get; set; }
+
+        Key16 Key2 { get; set; }
+
+        bool UseX { get; set; }
+
+        bool UseY { get; set; }
     }
 }

@@ -155,5 +155,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double LowerTolerance { get; set; }
 
         double UpperTolerance { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        Guid SectorSpec { get; set; }
+
+        int NumberOfBlockElements { get; set; }
+
+        short NumberOfBlockElementsBehindDart { get; set; }
     }
 }

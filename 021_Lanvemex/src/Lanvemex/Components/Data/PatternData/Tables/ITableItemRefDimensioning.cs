@@ -480,5 +480,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int NameKey { get; set; }
 
         int ShortNameImageKey { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        bool IsBackBlockItem { get; set; }
+
+        int BlockNumberForDisplay { get; set; }
+
+        int BlockNumberScaleAreaType { get; set; }
+
+        Key16? FixedSectorNumber { get; set; }
     }
 }

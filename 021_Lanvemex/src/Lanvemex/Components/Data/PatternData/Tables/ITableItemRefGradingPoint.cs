@@ -215,4 +215,13 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	int ShortNameImageKey { get; set; }
 
 	bool IsVertical { get; set; }
+
+	/// <summary>
+	/// The template 5's values; kept as set.
+	/// </summary>
+	Key16 Key16Target { get; set; }
+
+	string SectorSpecification { get; set; }
+
+	Key16 DeltaMeasurePoint { get; set; }
 }

@@ -967,5 +967,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ushort LineWidthAsUInt16 { get; set; }
 
         ushort DashLengthAsUInt16 { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        int Diameter { get; set; }
+
+        int GrainAngle { get; set; }
+
+        int X { get; set; }
+
+        int EndAngle { get; set; }
+
+        ushort LineNumber { get; set; }
+
+        int CenterPoint { get; set; }
+
+        int BlockNumberForDisplay { get; set; }
+
+        int BlockNumberScaleAreaType { get; set; }
     } // ITableItemRefShapeLine
 } // ns

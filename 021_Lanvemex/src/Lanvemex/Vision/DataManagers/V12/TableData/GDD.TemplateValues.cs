@@ -60,5 +60,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double LowerTolerance { get; set; }
 
         public double UpperTolerance { get; set; }
+
+        public Guid SectorSpec { get; set; }
+
+        public int NumberOfBlockElements { get; set; }
+
+        public short NumberOfBlockElementsBehindDart { get; set; }
     }
 }

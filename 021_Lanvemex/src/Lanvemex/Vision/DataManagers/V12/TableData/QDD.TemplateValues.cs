@@ -150,5 +150,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int SortValue { get; set; }
 
         public int SortValueInEditor { get; set; }
+
+        public Key16 Key1 { get; set; }
+
+        public Key16 Key2 { get; set; }
+
+        public bool UseX { get; set; }
+
+        public bool UseY { get; set; }
     }
 }
