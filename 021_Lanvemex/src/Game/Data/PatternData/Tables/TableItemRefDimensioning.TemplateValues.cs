@@ -183,5 +183,9 @@ namespace Game.Data.PatternData.Tables
         public int BlockNumberScaleAreaType { get; set; }
 
         public Key16? FixedSectorNumber { get; set; }
+
+        public string Koordinate { get; set; }
+
+        public Key16? DependingKey { get; set; }
     }
 }

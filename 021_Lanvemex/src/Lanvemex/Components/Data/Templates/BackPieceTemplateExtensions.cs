@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 
@@ -34,18 +33,14 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void AddAShapePoint(this IShapeElement element, Key16 key, ShapePoint point, bool insertAfter)
         {
-            var keys = (List<Key16>)element.GetShapeElementInternalData();
-            var index = point == null ? -1 : keys.IndexOf((Key16)point.Key);
-            if (index < 0)
+            if (point == null)
             {
-                keys.Add(key);
+                element.SetShapeElementInternalDataAdd(key);
             }
             else
             {
-                keys.Insert(insertAfter ? index + 1 : index, key);
+                element.InsertKeyPoint(key, (Key16)point.Key, insertAfter);
             }
-
-            element.SetS("ShapeElementInternalData", keys);
         }
 
         /// <summary>

@@ -21,5 +21,9 @@ namespace A
         public string SectorSpecification { get; set; }
 
         public Key16 DeltaMeasurePoint { get; set; }
+
+        public System.Guid Input { get; set; }
+
+        public string Value { get; set; }
     }
 }

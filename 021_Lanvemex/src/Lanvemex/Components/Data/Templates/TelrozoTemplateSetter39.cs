@@ -33,24 +33,24 @@ namespace Lanvemex.Components.Data.Templates
 
             // The size is set before the dimensioning and grading tables are read, so the entries
             // added below are created with this size already in force on the tables.
-            shapeData.Tables().SetSize(dependingOnXSizeElementGuid);
+            shapeData.Grading.SelectedShapeSizeId = dependingOnXSizeElementGuid;
 
             // The table reference is fetched once and reused, so every Add below goes into the
             // same dimensioning table.
-            ITableRefDimensioning tableRefDimensioning = shapeData.Tables().Dimensioning();
+            ITableRefDimensioning tableRefDimensioning = shapeData.Grading.TableDimensioning;
 
             #region D0 dimensioning
 
             // Each entry is created by NewItem but only joins the table at the later Add call, so
             // an exception between the two leaves the entry out of the table.
             ITableItemRefDimensioning tableItemRefDimensioning_D0_1 = tableRefDimensioning.NewItem();
-            tableItemRefDimensioning_D0_1.IsVisible = Extensions.GetInt32(153840) != 0;
+            tableItemRefDimensioning_D0_1.IsHidden = Extensions.GetInt32(153840) == 0;
             tableItemRefDimensioning_D0_1.Description = Extensions.GetString(74527);
             tableItemRefDimensioning_D0_1.Koordinate = dependingOnXSizeElementGuid.ToString();
-            tableItemRefDimensioning_D0_1.Function = Extensions.GetString(136412);
+            tableItemRefDimensioning_D0_1.FormulaReference = Extensions.GetString(136412);
             // The key comes from a string through an explicit Key16? conversion, so a string that
             // does not convert is caught here and not when the table is used.
-            tableItemRefDimensioning_D0_1.Key = (Key16?)Extensions.GetString(136403);
+            tableItemRefDimensioning_D0_1.Key = Key16.Parse(Extensions.GetString(136403));
             {
                 // The size-specific data is created through the entry itself and only then
                 // assigned back to it. Building it on another entry would attach it to the wrong
@@ -58,8 +58,8 @@ namespace Lanvemex.Components.Data.Templates
                 ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning_D0_1.NewSizeSpecificDimensioning();
                 // This repeats the Guid literal of dependingOnXSizeElementGuid rather than using
                 // the variable, so both must be kept equal by hand.
-                sizeSpecificDimensioningData.Size = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
-                tableItemRefDimensioning_D0_1.ValueDimensioningSizeSpecificData = sizeSpecificDimensioningData;
+                sizeSpecificDimensioningData.ShapeSizeId = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
+                tableItemRefDimensioning_D0_1.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 
                 // Linear_Koeff and Linear_Const are stored as strings, not numbers. Input_Min and
                 // Input_Max bound the input range this coefficient pair applies to.
@@ -68,7 +68,7 @@ namespace Lanvemex.Components.Data.Templates
                 concreteDimensioningData.Linear_Const = Extensions.GetString(136192);
                 concreteDimensioningData.Input_Min = Extensions.GetDecimal(153844);
                 concreteDimensioningData.Input_Max = Extensions.GetDecimal(153852);
-                tableItemRefDimensioning_D0_1.ConcreteDimensioning = concreteDimensioningData;
+                tableItemRefDimensioning_D0_1.AddConcreteDimensioningData(concreteDimensioningData);
             }
 
             tableRefDimensioning.Add(tableItemRefDimensioning_D0_1);
@@ -76,26 +76,26 @@ namespace Lanvemex.Components.Data.Templates
             // The second entry reads its own visibility flag and also sets NutType and Order on
             // its size-specific data, which the first and third entries leave at their defaults.
             ITableItemRefDimensioning tableItemRefDimensioning_D0_2 = tableRefDimensioning.NewItem();
-            tableItemRefDimensioning_D0_2.IsVisible = Extensions.GetInt32(153860) != 0;
+            tableItemRefDimensioning_D0_2.IsHidden = Extensions.GetInt32(153860) == 0;
             tableItemRefDimensioning_D0_2.Description = Extensions.GetString(74527);
             tableItemRefDimensioning_D0_2.Koordinate = dependingOnXSizeElementGuid.ToString();
-            tableItemRefDimensioning_D0_2.Function = Extensions.GetString(136174);
-            tableItemRefDimensioning_D0_2.Key = (Key16?)Extensions.GetString(136129);
+            tableItemRefDimensioning_D0_2.FormulaReference = Extensions.GetString(136174);
+            tableItemRefDimensioning_D0_2.Key = Key16.Parse(Extensions.GetString(136129));
             {
                 ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning_D0_2.NewSizeSpecificDimensioning();
-                sizeSpecificDimensioningData.Size = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
+                sizeSpecificDimensioningData.ShapeSizeId = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
                 sizeSpecificDimensioningData.NutType = Extensions.GetDecimal(153864);
                 // The cast to short silently wraps values outside -32768..32767, for example 40000
                 // becomes -25536.
-                sizeSpecificDimensioningData.Order = (short)Extensions.GetInt32(153872);
-                tableItemRefDimensioning_D0_2.ValueDimensioningSizeSpecificData = sizeSpecificDimensioningData;
+                sizeSpecificDimensioningData.OrderNo = (short)Extensions.GetInt32(153872);
+                tableItemRefDimensioning_D0_2.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 
                 IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning_D0_2.NewConcreteDimensioning();
                 concreteDimensioningData.Linear_Koeff = Extensions.GetString(136201);
                 concreteDimensioningData.Linear_Const = Extensions.GetString(136210);
                 concreteDimensioningData.Input_Min = Extensions.GetDecimal(153876);
                 concreteDimensioningData.Input_Max = Extensions.GetDecimal(153884);
-                tableItemRefDimensioning_D0_2.ConcreteDimensioning = concreteDimensioningData;
+                tableItemRefDimensioning_D0_2.AddConcreteDimensioningData(concreteDimensioningData);
             }
 
             {
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Data.Templates
                 concreteDimensioningData.Linear_Const = Extensions.GetString(137476);
                 concreteDimensioningData.Input_Min = Extensions.GetDecimal(153892);
                 concreteDimensioningData.Input_Max = Extensions.GetDecimal(153900);
-                tableItemRefDimensioning_D0_2.ConcreteDimensioning = concreteDimensioningData;
+                tableItemRefDimensioning_D0_2.AddConcreteDimensioningData(concreteDimensioningData);
             }
 
             tableRefDimensioning.Add(tableItemRefDimensioning_D0_2);
@@ -116,12 +116,12 @@ namespace Lanvemex.Components.Data.Templates
             ITableItemRefDimensioning tableItemRefDimensioning_D0_3 = tableRefDimensioning.NewItem();
             tableItemRefDimensioning_D0_3.Description = Extensions.GetString(74527);
             tableItemRefDimensioning_D0_3.Koordinate = dependingOnXSizeElementGuid.ToString();
-            tableItemRefDimensioning_D0_3.Function = Extensions.GetString(136241);
-            tableItemRefDimensioning_D0_3.DependingKey = (Key16?)Extensions.GetString(136230);
+            tableItemRefDimensioning_D0_3.FormulaReference = Extensions.GetString(136241);
+            tableItemRefDimensioning_D0_3.DependingKey = (Key16?)Key16.Parse(Extensions.GetString(136230));
             {
                 ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning_D0_3.NewSizeSpecificDimensioning();
-                sizeSpecificDimensioningData.Size = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
-                tableItemRefDimensioning_D0_3.ValueDimensioningSizeSpecificData = sizeSpecificDimensioningData;
+                sizeSpecificDimensioningData.ShapeSizeId = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
+                tableItemRefDimensioning_D0_3.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
 
                 IConcreteDimensioningData concreteDimensioningData = tableItemRefDimensioning_D0_3.NewConcreteDimensioning();
                 concreteDimensioningData.Linear_Koeff = Extensions.GetString(135495);
@@ -130,7 +130,7 @@ namespace Lanvemex.Components.Data.Templates
                 concreteDimensioningData.Linear_Const = Extensions.GetString(136192);
                 concreteDimensioningData.Input_Min = Extensions.GetDecimal(153908);
                 concreteDimensioningData.Input_Max = Extensions.GetDecimal(153916);
-                tableItemRefDimensioning_D0_3.ConcreteDimensioning = concreteDimensioningData;
+                tableItemRefDimensioning_D0_3.AddConcreteDimensioningData(concreteDimensioningData);
             }
 
             tableRefDimensioning.Add(tableItemRefDimensioning_D0_3);
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
             // Four grading points follow. Each one is a single dependency of kind
             // GradingPoint_200000_Kind with orientation Depending_100000_Orientation, on the same
             // input size.
-            ITableRefGradingPoint tableRefGradingPoint = shapeData.Tables().GradingPoints();
+            ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
 
             #region Grading Points
 
@@ -147,7 +147,7 @@ namespace Lanvemex.Components.Data.Templates
             // tableRefGradingPoint.Add before the variable is overwritten by the next NewItem.
             ITableItemRefGradingPoint tableItemRefGradingPoint;
             tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
-            tableItemRefGradingPoint.Name = Extensions.GetString(74527);
+            tableItemRefGradingPoint.Identifier = Extensions.GetString(74527);
             // The dependency is obtained from the item and then added back to it explicitly. It
             // does not seem to be attached by obtaining it alone.
             IGradingPointDependencyRef gradingPointDependencyRef1 = tableItemRefGradingPoint.GradingPointDependency(GradingPointDependendyKind.GradingPoint_200000_Kind);
@@ -155,37 +155,37 @@ namespace Lanvemex.Components.Data.Templates
             // The Distance and Value string ids rotate through the same four ids used as linear
             // constants and coefficients above: 136183, 136192, 136201 and 136210. Each point uses
             // one id as Distance and a paired id as Value.
-            gradingPointDependencyRef1.Distance = (Key16?)Extensions.GetString(136192);
+            gradingPointDependencyRef1.Distance = (Key16?)Key16.Parse(Extensions.GetString(136192));
             tableItemRefGradingPoint.AddGradingPointDependency(gradingPointDependencyRef1);
             tableItemRefGradingPoint.Input = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
             tableItemRefGradingPoint.Value = Extensions.GetString(136183);
             tableRefGradingPoint.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
-            tableItemRefGradingPoint.Name = Extensions.GetString(74527);
+            tableItemRefGradingPoint.Identifier = Extensions.GetString(74527);
             IGradingPointDependencyRef gradingPointDependencyRef2 = tableItemRefGradingPoint.GradingPointDependency(GradingPointDependendyKind.GradingPoint_200000_Kind);
             gradingPointDependencyRef2.Orientation = GradingPointDependencyOrientation.Depending_100000_Orientation;
-            gradingPointDependencyRef2.Distance = (Key16?)Extensions.GetString(136210);
+            gradingPointDependencyRef2.Distance = (Key16?)Key16.Parse(Extensions.GetString(136210));
             tableItemRefGradingPoint.AddGradingPointDependency(gradingPointDependencyRef2);
             tableItemRefGradingPoint.Input = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
             tableItemRefGradingPoint.Value = Extensions.GetString(136201);
             tableRefGradingPoint.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
-            tableItemRefGradingPoint.Name = Extensions.GetString(74527);
+            tableItemRefGradingPoint.Identifier = Extensions.GetString(74527);
             IGradingPointDependencyRef gradingPointDependencyRef3 = tableItemRefGradingPoint.GradingPointDependency(GradingPointDependendyKind.GradingPoint_200000_Kind);
             gradingPointDependencyRef3.Orientation = GradingPointDependencyOrientation.Depending_100000_Orientation;
-            gradingPointDependencyRef3.Distance = (Key16?)Extensions.GetString(136183);
+            gradingPointDependencyRef3.Distance = (Key16?)Key16.Parse(Extensions.GetString(136183));
             tableItemRefGradingPoint.AddGradingPointDependency(gradingPointDependencyRef3);
             tableItemRefGradingPoint.Input = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
             tableItemRefGradingPoint.Value = Extensions.GetString(136192);
             tableRefGradingPoint.Add(tableItemRefGradingPoint);
 
             tableItemRefGradingPoint = tableRefGradingPoint.NewItem();
-            tableItemRefGradingPoint.Name = Extensions.GetString(74527);
+            tableItemRefGradingPoint.Identifier = Extensions.GetString(74527);
             IGradingPointDependencyRef gradingPointDependencyRef4 = tableItemRefGradingPoint.GradingPointDependency(GradingPointDependendyKind.GradingPoint_200000_Kind);
             gradingPointDependencyRef4.Orientation = GradingPointDependencyOrientation.Depending_100000_Orientation;
-            gradingPointDependencyRef4.Distance = (Key16?)Extensions.GetString(136201);
+            gradingPointDependencyRef4.Distance = (Key16?)Key16.Parse(Extensions.GetString(136201));
             tableItemRefGradingPoint.AddGradingPointDependency(gradingPointDependencyRef4);
             tableItemRefGradingPoint.Input = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
             tableItemRefGradingPoint.Value = Extensions.GetString(136210);
@@ -198,16 +198,16 @@ namespace Lanvemex.Components.Data.Templates
             #region stencil back
             // Looks for an existing shape size with the stencil-back size Guid and reuses it, so
             // repeated calls do not add a second stencil-back size.
-            IEnumerable<IShapeSize> _shapeSizesStencilBack = shapeData.ShapeSizes();
-            IShapeSize _shapeSizeStencilBack = _shapeSizesStencilBack.FirstOrDefault((shapeSize) => ((shapeSize.Size == new Guid("d255657b-9704-41fa-9c8e-083b219176a7"))));
+            IEnumerable<IShapeSize> _shapeSizesStencilBack = shapeData.ShapeSizes;
+            IShapeSize _shapeSizeStencilBack = _shapeSizesStencilBack.FirstOrDefault((shapeSize) => ((shapeSize.Id == new Guid("d255657b-9704-41fa-9c8e-083b219176a7"))));
             if (_shapeSizeStencilBack == null)
             {
                 // The German display name "Schablonenrücken" is passed as a literal and is given
                 // only when the size is created, never to a size found above.
                 _shapeSizeStencilBack = shapeData.NewShapeSize("Schablonenrücken");
 
-                _shapeSizeStencilBack.Visible = Extensions.GetInt32(153956) != 0;
-                _shapeSizeStencilBack.Size = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
+                _shapeSizeStencilBack.FlagVisible = Extensions.GetInt32(153956) != 0;
+                _shapeSizeStencilBack.Id = new Guid("d255657b-9704-41fa-9c8e-083b219176a7");
             }
             #endregion
 
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.Data.Templates
             // The new-shape branch runs only when no shape with this id key exists. It adds the
             // shape and returns, so the existing-shape section below is reached only on a later
             // call.
-            if (!_shapeSizeStencilBack.Shapes().Any((shape) => ((shape.ID.Key == Extensions.GetInt32(446376)))))
+            if (!_shapeSizeStencilBack.Shapes().Any((shape) => ((shape.MetaData.Key.Key == Extensions.GetInt32(446376)))))
             {
                 // The shape is added to the stencil-back size before it is configured, so it
                 // already belongs to that size while its data is filled in.
@@ -251,7 +251,7 @@ namespace Lanvemex.Components.Data.Templates
                 // One item variable is reused for all six lines. Each line must be added before
                 // the next NewItem replaces it.
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
-                tableItemRefShapeLineCornerPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154000);
+                tableItemRefShapeLineCornerPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154000);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154004);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154008);
                 tableItemRefShapeLineCornerPoint.CornerPointMirroring = (ushort)Extensions.GetInt32(154012);
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLineCornerPoint.Add(tableItemRefShapeLineCornerPoint);
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
-                tableItemRefShapeLineCornerPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154108);
+                tableItemRefShapeLineCornerPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154108);
                 tableItemRefShapeLineCornerPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154112);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154116);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154120);
@@ -328,7 +328,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLineCornerPoint.Add(tableItemRefShapeLineCornerPoint);
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
-                tableItemRefShapeLineCornerPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154224);
+                tableItemRefShapeLineCornerPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154224);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154228);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154232);
                 tableItemRefShapeLineCornerPoint.Angle1 = Extensions.GetInt32(154236);
@@ -342,7 +342,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableRefShapeLineCornerPoint.Add(tableItemRefShapeLineCornerPoint);
 
                 tableItemRefShapeLineCornerPoint = tableRefShapeLineCornerPoint.NewItem();
-                tableItemRefShapeLineCornerPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154264);
+                tableItemRefShapeLineCornerPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154264);
                 tableItemRefShapeLineCornerPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154268);
                 tableItemRefShapeLineCornerPoint.LegPoint = Extensions.GetInt32(154272);
                 tableItemRefShapeLineCornerPoint.CornerPointType = Extensions.GetInt32(154276);
@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Data.Templates
             // The shape is looked up by a different id key than the one tested above.
             // FirstOrDefault returns null when no shape has that key, and the next line would then
             // throw a NullReferenceException.
-            ISingleShape singleShapeEndPoint = _shapeSizeStencilBack.Shapes().FirstOrDefault((shape) => ((shape.ID.Key == Extensions.GetInt32(446380))));
+            ISingleShape singleShapeEndPoint = _shapeSizeStencilBack.Shapes().FirstOrDefault((shape) => ((shape.MetaData.Key.Key == Extensions.GetInt32(446380))));
             IShapeElement subShapeElementEndPoint = singleShapeEndPoint.SubShapeElement();
             // This picks the first key point whose key leaves the given remainder under the given
             // modulus. If none matches, FirstOrDefault returns default(Key16), and that default
@@ -387,7 +387,7 @@ namespace Lanvemex.Components.Data.Templates
             // twice.
             ITableRefShapeLine tableRefShapeLineEndPoint = singleShapeEndPoint.TableRefShapeLine();
             ITableItemRefShapeLine tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
-            tableItemRefShapeLineEndPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154344);
+            tableItemRefShapeLineEndPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154344);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154348);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154352);
             tableItemRefShapeLineEndPoint.CornerPointMirroring = (ushort)Extensions.GetInt32(154356);
@@ -424,7 +424,7 @@ namespace Lanvemex.Components.Data.Templates
             tableRefShapeLineEndPoint.Add(tableItemRefShapeLineEndPoint);
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
-            tableItemRefShapeLineEndPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154452);
+            tableItemRefShapeLineEndPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154452);
             tableItemRefShapeLineEndPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154456);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154460);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154464);
@@ -461,7 +461,7 @@ namespace Lanvemex.Components.Data.Templates
             tableRefShapeLineEndPoint.Add(tableItemRefShapeLineEndPoint);
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
-            tableItemRefShapeLineEndPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154568);
+            tableItemRefShapeLineEndPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154568);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154572);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154576);
             tableItemRefShapeLineEndPoint.Angle1 = Extensions.GetInt32(154580);
@@ -475,7 +475,7 @@ namespace Lanvemex.Components.Data.Templates
             tableRefShapeLineEndPoint.Add(tableItemRefShapeLineEndPoint);
 
             tableItemRefShapeLineEndPoint = tableRefShapeLineEndPoint.NewItem();
-            tableItemRefShapeLineEndPoint.Type = (ShapeCurveType)(byte)Extensions.GetInt32(154608);
+            tableItemRefShapeLineEndPoint.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)Extensions.GetInt32(154608);
             tableItemRefShapeLineEndPoint.LineLocationForMainLine = (LineLocation)(byte)Extensions.GetInt32(154612);
             tableItemRefShapeLineEndPoint.LegPoint = Extensions.GetInt32(154616);
             tableItemRefShapeLineEndPoint.CornerPointType = Extensions.GetInt32(154620);

@@ -297,5 +297,40 @@ namespace A
         public int BlockNumberForDisplay { get; set; }
 
         public int BlockNumberScaleAreaType { get; set; }
+
+        public int LegPoint { get; set; }
+
+        public int CornerPointType { get; set; }
+
+        public ushort CornerPointMirroring { get; set; }
+
+        public int Angle1 { get; set; }
+
+        public int Angle2 { get; set; }
+
+        public decimal StartLine { get; set; }
+
+        public decimal EndLine { get; set; }
+
+        public ushort CutKeyPoint { get; set; }
+
+        public string CornerLineApproximation { get; set; }
+
+        public string Value { get; set; }
+
+        public string StitchId { get; set; }
+
+        public string KeyPoint { get; set; }
+
+        public bool IsStartPoint { get; set; }
+
+        public bool IsEndPoint { get; set; }
+
+        private readonly Lanvemex.Components.Data.Templates.ShapeLineMainLine mainLine = new Lanvemex.Components.Data.Templates.ShapeLineMainLine();
+
+        public Lanvemex.Components.Data.Templates.ShapeLineMainLine MainLine
+        {
+            get { return mainLine; }
+        }
     }
 }

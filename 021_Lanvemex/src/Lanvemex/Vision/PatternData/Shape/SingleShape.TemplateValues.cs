@@ -20,5 +20,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public int ShapeSubType { get; set; }
 
         public Key16 DeltaMeasureLength { get; set; }
+
+        public string Position { get; set; }
     }
 }

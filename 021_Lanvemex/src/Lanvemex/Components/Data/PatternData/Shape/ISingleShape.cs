@@ -364,5 +364,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		int ShapeSubType { get; set; }
 
 		Key16 DeltaMeasureLength { get; set; }
+
+		/// <summary>
+		/// The template 39's values; kept as set.
+		/// </summary>
+		string Position { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

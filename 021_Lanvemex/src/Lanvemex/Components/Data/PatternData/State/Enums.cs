@@ -880,7 +880,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HorizontalSource = 1023,
         VerticalSource = 1024,
         // The template 5's: a point that depends on another.
-        Depend = 1025
+        Depend = 1025,
+        // The template 39's kind (the number its name carries).
+        GradingPoint_200000_Kind = 200000
     }
     #endregion
 
@@ -947,6 +949,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Rotation_Top = 1010,
         // The template 5's.
         Top = 1011,
+        // The template 39's (the number its name carries).
+        Depending_100000_Orientation = 100000,
     }
     #endregion
 

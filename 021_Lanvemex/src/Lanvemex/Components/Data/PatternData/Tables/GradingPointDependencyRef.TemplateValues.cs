@@ -11,5 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? HorizontalDependencyMeasurementDefinitionKey { get; set; }
 
         public Key16? VerticalDependencyMeasurementDefinitionKey { get; set; }
+
+        public Key16? Distance { get; set; }
     }
 }

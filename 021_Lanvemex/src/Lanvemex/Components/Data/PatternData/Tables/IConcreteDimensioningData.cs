@@ -336,5 +336,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool UseX { get; set; }
 
         bool UseY { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        string Linear_Koeff { get; set; }
+
+        string Linear_Const { get; set; }
+
+        decimal Input_Min { get; set; }
+
+        decimal Input_Max { get; set; }
     }
 }

@@ -85,5 +85,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? HorizontalDependencyMeasurementDefinitionKey { get; set; }
 
         Key16? VerticalDependencyMeasurementDefinitionKey { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        Key16? Distance { get; set; }
     }
 }

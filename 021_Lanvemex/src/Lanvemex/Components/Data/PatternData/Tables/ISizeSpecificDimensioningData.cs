@@ -164,5 +164,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int NumberOfBlockElements { get; set; }
 
         short NumberOfBlockElementsBehindDart { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        decimal NutType { get; set; }
     }
 }

@@ -491,5 +491,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int BlockNumberScaleAreaType { get; set; }
 
         Key16? FixedSectorNumber { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        string Koordinate { get; set; }
+
+        Key16? DependingKey { get; set; }
     }
 }

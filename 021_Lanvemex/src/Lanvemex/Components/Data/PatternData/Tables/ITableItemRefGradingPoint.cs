@@ -224,4 +224,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	string SectorSpecification { get; set; }
 
 	Key16 DeltaMeasurePoint { get; set; }
+
+	/// <summary>
+	/// The template 39's values; kept as set.
+	/// </summary>
+	System.Guid Input { get; set; }
+
+	string Value { get; set; }
 }

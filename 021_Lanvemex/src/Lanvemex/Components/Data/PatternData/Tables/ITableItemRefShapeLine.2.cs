@@ -986,5 +986,41 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int BlockNumberForDisplay { get; set; }
 
         int BlockNumberScaleAreaType { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        int LegPoint { get; set; }
+
+        int CornerPointType { get; set; }
+
+        ushort CornerPointMirroring { get; set; }
+
+        int Angle1 { get; set; }
+
+        int Angle2 { get; set; }
+
+        decimal StartLine { get; set; }
+
+        decimal EndLine { get; set; }
+
+        ushort CutKeyPoint { get; set; }
+
+        string CornerLineApproximation { get; set; }
+
+        string Value { get; set; }
+
+        string StitchId { get; set; }
+
+        string KeyPoint { get; set; }
+
+        bool IsStartPoint { get; set; }
+
+        bool IsEndPoint { get; set; }
+
+        /// <summary>
+        /// The main line's vertex and pen values (the template 39's), kept with the line.
+        /// </summary>
+        Lanvemex.Components.Data.Templates.ShapeLineMainLine MainLine { get; }
     } // ITableItemRefShapeLine
 } // ns

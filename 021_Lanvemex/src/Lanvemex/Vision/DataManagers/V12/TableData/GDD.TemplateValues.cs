@@ -66,5 +66,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int NumberOfBlockElements { get; set; }
 
         public short NumberOfBlockElementsBehindDart { get; set; }
+
+        public decimal NutType { get; set; }
     }
 }

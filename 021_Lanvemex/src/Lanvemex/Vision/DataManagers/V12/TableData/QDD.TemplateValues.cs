@@ -158,5 +158,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public bool UseX { get; set; }
 
         public bool UseY { get; set; }
+
+        public string Linear_Koeff { get; set; }
+
+        public string Linear_Const { get; set; }
+
+        public decimal Input_Min { get; set; }
+
+        public decimal Input_Max { get; set; }
     }
 }
