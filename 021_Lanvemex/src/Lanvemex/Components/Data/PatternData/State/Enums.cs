@@ -874,6 +874,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 109's kinds: relative in both directions and in X.
         RelativeBoth = 1020,
         RelativeX = 1021,
+
+        // The grading point business's points defined by the intersection of two lines
+        // crossing or of one line with another (no such point is mirrored).
+        CrossIntersection = 1022,
+        LineIntersection = 1023,
         // The template 32's kind: a point placed by its coordinate along one axis from another.
         Coordinate = 1022,
         // The template 83's kinds: a point's horizontal and its vertical source.
