@@ -15,5 +15,7 @@ namespace Lanvemex
             get { return SectorSpecification; }
             set { SectorSpecification = value; }
         }
+
+        public bool MultipleShapeSizeStateSeriesSpecific { get; set; }
     }
 }

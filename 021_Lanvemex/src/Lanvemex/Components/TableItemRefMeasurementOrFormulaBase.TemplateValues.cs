@@ -20,5 +20,7 @@ namespace Lanvemex.Components
             get { return templateGuid; }
             set { templateGuid = value; }
         }
+
+        public string UserId { get; set; }
     }
 }

@@ -11,5 +11,11 @@ namespace Lanvemex.Vision.Data
         public int TurnProtectionKindKey { get; set; }
 
         public int TurnProtectionKind2Key { get; set; }
+
+        public bool ProtectTop { get; set; }
+
+        public string UseSeamAllowanceTop { get; set; }
+
+        public string UseWholeSeamAllowanceTop { get; set; }
     }
 }

@@ -27,5 +27,13 @@ namespace Melnoro.Tables.Shape
         public int NameKey { get; set; }
 
         public int ShortNameImageKey { get; set; }
+
+        public string Identifier { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement Text1 { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
     }
 }

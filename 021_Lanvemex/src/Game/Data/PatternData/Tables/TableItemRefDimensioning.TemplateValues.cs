@@ -187,5 +187,13 @@ namespace Game.Data.PatternData.Tables
         public string Koordinate { get; set; }
 
         public Key16? DependingKey { get; set; }
+
+        public bool IsDirectional { get; set; }
+
+        public string BaseShapeUserId { get; set; }
+
+        public string UserId { get; set; }
+
+        public Key16? ImagedPointsBaseShapeUserId { get; set; }
     }
 }

@@ -143,7 +143,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void CurvatureValueRight(this ITableItemRefShapeLine line, int value) => line.SetS("CurvatureValueRight", value);
 
-        internal static void CorrectionLeft(this ITableItemRefShapeLine line, ushort value) => line.SetS("CorrectionLeft", value);
+        internal static void SetCorrectionLeft(this ITableItemRefShapeLine line, ushort value) => line.SetS("CorrectionLeft", value);
 
         internal static void CorrectionRight(this ITableItemRefShapeLine line, ushort value) => line.SetS("CorrectionRight", value);
 

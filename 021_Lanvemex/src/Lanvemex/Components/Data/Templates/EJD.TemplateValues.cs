@@ -25,5 +25,11 @@ namespace A
         public System.Guid Input { get; set; }
 
         public string Value { get; set; }
+
+        public string BaseShapeUserId { get; set; }
+
+        public string UserId { get; set; }
+
+        public bool IsInputPoint { get; set; }
     }
 }

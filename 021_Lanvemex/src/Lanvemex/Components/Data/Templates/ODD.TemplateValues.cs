@@ -27,5 +27,17 @@ namespace A
         public int TextFieldKey { get; set; }
 
         public string Key1 { get; set; }
+
+        public string BaseShapeUserId { get; set; }
+
+        public string FabricPieceUserId { get; set; }
+
+        public ushort FabricPieceStackPosition { get; set; }
+
+        public string FabricPieceType { get; set; }
+
+        public string Grainline { get; set; }
+
+        public string Open { get; set; }
     }
 }

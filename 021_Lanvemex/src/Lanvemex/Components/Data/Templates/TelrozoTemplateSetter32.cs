@@ -331,7 +331,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.CorrectionRight((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.LineJackAssembly((ShapeMainLineType)UserDefinedValues.MainCollar);
             shapeLine.ColorTissue(ModelTypes.Basic.Size);
@@ -360,7 +360,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAStart(UserDefinedValues.Invisible);
             shapeLine.CurvePointBStart(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueLeft(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.Zero);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.Zero);
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
@@ -427,7 +427,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.CorrectionRight((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.LineJackAssembly((ShapeMainLineType)UserDefinedValues.MainCollar);
             shapeLine.ColorTissue(ModelTypes.Basic.Size);
@@ -456,7 +456,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAStart(UserDefinedValues.Invisible);
             shapeLine.CurvePointBStart(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueLeft(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.Zero);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.Zero);
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
@@ -514,7 +514,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.CorrectionRight((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.LineJackAssembly((ShapeMainLineType)UserDefinedValues.MainCollar);
             shapeLine.ColorTissue(ModelTypes.Basic.Hip);
@@ -543,7 +543,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAStart(UserDefinedValues.Invisible);
             shapeLine.CurvePointBStart(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueLeft(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.Zero);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.Zero);
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
@@ -605,7 +605,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.CorrectionRight((ushort)UserDefinedValues.ZeroValueOne);
             shapeLine.LineJackAssembly((ShapeMainLineType)UserDefinedValues.MainCollar);
             shapeLine.ColorTissue(ModelTypes.Basic.Low_to_Cp);
@@ -634,7 +634,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             shapeLine.CurvePointAStart(UserDefinedValues.Invisible);
             shapeLine.CurvePointBStart(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueLeft(0);
-            shapeLine.CorrectionLeft((ushort)UserDefinedValues.Zero);
+            shapeLine.SetCorrectionLeft((ushort)UserDefinedValues.Zero);
             shapeLine.CurvePointAEnd(UserDefinedValues.Invisible);
             shapeLine.CurvePointBEnd(UserDefinedValues.Invisible);
             shapeLine.CurvatureValueRight(0);

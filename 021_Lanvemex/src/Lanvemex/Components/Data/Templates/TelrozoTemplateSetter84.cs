@@ -21,12 +21,11 @@ namespace Lanvemex.Components.Data.Templates
 		// Every size-specific record in this template uses this series Guid, the same value as the
 		// class Guid attribute. Changing one and not the others would leave records tied to
 		// different series.
-		measurementSizeData.SizeSeriesUserId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
-		// Values are stored as strings, not numbers. "147.8" is kept with a dot as the decimal
-		// separator.
-		measurementSizeData.LengthInCm = "147.8";
-		measurementItem.SizeSpecificMeasurementOrFormulaData.Add(measurementSizeData);
-		measurementsTable.MeasurementsTableItemRefs.Add(measurementItem);
+		measurementSizeData.ShapeSizeId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
+		// The length is 147.8 cm.
+		measurementSizeData.LengthInCm = 147.8;
+		measurementItem.AddSizeSpecificMeasurementOrFormulaData(measurementSizeData);
+		measurementsTable.Add(measurementItem);
 
 		// Formulas table
 		ITableRefFormula formulasTable = shapeData.GetFormulasTable();
@@ -34,7 +33,7 @@ namespace Lanvemex.Components.Data.Templates
 		formulaItem.UserId = "G1_19_v";
 		// The first reference is marked true and the rest false. The seven trailing entries all
 		// carry the same key, and the list length is kept as shown.
-		formulaItem.UsedMeasurementsOrFormulas = new UsedMeasurementOrFormulaReference[]
+		formulaItem.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
 			{
 				new UsedMeasurementOrFormulaReference(true, new Key16((ushort) 169)),
 				new UsedMeasurementOrFormulaReference(false, new Key16((ushort) 8196)),
@@ -46,12 +45,12 @@ namespace Lanvemex.Components.Data.Templates
 				new UsedMeasurementOrFormulaReference(false, new Key16((ushort) 8196))
 			};
 		ISizeSpecificMeasurementOrFormulaData formulaSizeData = formulaItem.CreateSizeSpecificMeasurementOrFormulaData();
-		formulaSizeData.SizeSeriesUserId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
+		formulaSizeData.ShapeSizeId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
 		// The formula text is kept in string form. F[27v] appears twice, so it is counted twice in
 		// the sum.
-		formulaSizeData.LengthInCm = "F[23v]+F[25v]+F[27v]+F[27v]";
-		formulaItem.SizeSpecificMeasurementOrFormulaData.Add(formulaSizeData);
-		formulasTable.FormulaTableItemRefs.Add(formulaItem);
+		formulaItem.FormulaExpression = "F[23v]+F[25v]+F[27v]+F[27v]";
+		formulaItem.AddSizeSpecificMeasurementOrFormulaData(formulaSizeData);
+		formulasTable.Add(formulaItem);
 
 		// Dimensionings table
 		ITableRefDimensioning dimensioningsTable = shapeData.GetDimensioningsTable();
@@ -59,49 +58,49 @@ namespace Lanvemex.Components.Data.Templates
 		// Only the first dimensioning is flagged directional. Its two concrete entries run in
 		// opposite directions, 4096 to 4097 with +1 and 4097 to 4096 with -1.
 		dimensioningItem.IsDirectional = true;
-		dimensioningItem.DimensioningType = DimensioningType.InternalLength;
+		dimensioningItem.DimensioningType = (int)DimensioningType.InternalLength;
 		dimensioningItem.BaseShapeUserId = "133";
 		dimensioningItem.UserId = "1";
 		dimensioningItem.ImagedPointsBaseShapeUserId = new Nullable<Key16>(new Key16((ushort) 132));
 		ISizeSpecificDimensioningData firstDimensioningSizeData = dimensioningItem.CreateSizeSpecificDimensioningData();
-		firstDimensioningSizeData.SizeSeriesUserId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
-		dimensioningItem.SizeSpecificDimensionings.Add(firstDimensioningSizeData);
+		firstDimensioningSizeData.ShapeSizeId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
+		dimensioningItem.AddSizeSpecificDimensioningData(firstDimensioningSizeData);
 		IConcreteDimensioningData firstConcreteDimensioning = dimensioningItem.CreateConcreteDimensioningData();
-		firstConcreteDimensioning.RulingFromOriginPoint = new Key16((ushort) 4096);
-		firstConcreteDimensioning.RulingToOriginPointLine = new Key16((ushort) 4097);
+		firstConcreteDimensioning.StartGradingPointKey = new Key16((ushort) 4096);
+		firstConcreteDimensioning.EndGradingPointKey = new Key16((ushort) 4097);
 		firstConcreteDimensioning.OriginFromValue = 1;
 		firstConcreteDimensioning.OriginToValue = 1;
-		dimensioningItem.ConcreteDimensionings.Add(firstConcreteDimensioning);
+		dimensioningItem.AddConcreteDimensioningData(firstConcreteDimensioning);
 		IConcreteDimensioningData secondConcreteDimensioning = dimensioningItem.CreateConcreteDimensioningData();
-		secondConcreteDimensioning.RulingFromOriginPoint = new Key16((ushort) 4097);
-		secondConcreteDimensioning.RulingToOriginPointLine = new Key16((ushort) 4096);
+		secondConcreteDimensioning.StartGradingPointKey = new Key16((ushort) 4097);
+		secondConcreteDimensioning.EndGradingPointKey = new Key16((ushort) 4096);
 		secondConcreteDimensioning.OriginFromValue = -1;
 		secondConcreteDimensioning.OriginToValue = -1;
-		dimensioningItem.ConcreteDimensionings.Add(secondConcreteDimensioning);
-		dimensioningsTable.DimensioningTableItemRefs.Add(dimensioningItem);
+		dimensioningItem.AddConcreteDimensioningData(secondConcreteDimensioning);
+		dimensioningsTable.Add(dimensioningItem);
 		dimensioningItem = dimensioningsTable.CreateDimensioningTableItemRef();
-		dimensioningItem.DimensioningType = DimensioningType.InternalLength;
+		dimensioningItem.DimensioningType = (int)DimensioningType.InternalLength;
 		dimensioningItem.BaseShapeUserId = "133";
 		dimensioningItem.UserId = "2";
 		dimensioningItem.ImagedPointsBaseShapeUserId = new Nullable<Key16>(new Key16((ushort) 130));
 		ISizeSpecificDimensioningData secondDimensioningSizeData = dimensioningItem.CreateSizeSpecificDimensioningData();
-		secondDimensioningSizeData.SizeSeriesUserId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
-		dimensioningItem.SizeSpecificDimensionings.Add(secondDimensioningSizeData);
+		secondDimensioningSizeData.ShapeSizeId = new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04");
+		dimensioningItem.AddSizeSpecificDimensioningData(secondDimensioningSizeData);
 		// The second dimensioning measures from the same origin, 4096, to two different targets,
 		// 4098 and 4099, both with +1.
 		IConcreteDimensioningData thirdConcreteDimensioning = dimensioningItem.CreateConcreteDimensioningData();
-		thirdConcreteDimensioning.RulingFromOriginPoint = new Key16((ushort) 4096);
-		thirdConcreteDimensioning.RulingToOriginPointLine = new Key16((ushort) 4098);
+		thirdConcreteDimensioning.StartGradingPointKey = new Key16((ushort) 4096);
+		thirdConcreteDimensioning.EndGradingPointKey = new Key16((ushort) 4098);
 		thirdConcreteDimensioning.OriginFromValue = 1;
 		thirdConcreteDimensioning.OriginToValue = 1;
-		dimensioningItem.ConcreteDimensionings.Add(thirdConcreteDimensioning);
+		dimensioningItem.AddConcreteDimensioningData(thirdConcreteDimensioning);
 		IConcreteDimensioningData fourthConcreteDimensioning = dimensioningItem.CreateConcreteDimensioningData();
-		fourthConcreteDimensioning.RulingFromOriginPoint = new Key16((ushort) 4096);
-		fourthConcreteDimensioning.RulingToOriginPointLine = new Key16((ushort) 4099);
+		fourthConcreteDimensioning.StartGradingPointKey = new Key16((ushort) 4096);
+		fourthConcreteDimensioning.EndGradingPointKey = new Key16((ushort) 4099);
 		fourthConcreteDimensioning.OriginFromValue = 1;
 		fourthConcreteDimensioning.OriginToValue = 1;
-		dimensioningItem.ConcreteDimensionings.Add(fourthConcreteDimensioning);
-		dimensioningsTable.DimensioningTableItemRefs.Add(dimensioningItem);
+		dimensioningItem.AddConcreteDimensioningData(fourthConcreteDimensioning);
+		dimensioningsTable.Add(dimensioningItem);
 
 		// Grading points table
 		ITableRefGradingPoint gradingPointsTable = shapeData.GetGradingPointsTable();
@@ -111,60 +110,60 @@ namespace Lanvemex.Components.Data.Templates
 		gradingPointItem.IsInputPoint = true;
 		// Each grading point gets its dependencies added in order. BaseShapeUserId is set to "133"
 		// first and then to "134" before the item is added, so "134" is the value stored.
-		IGradingPointDependencyRef dimensionDependency1 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.Dimension);
+		IGradingPointDependencyRef dimensionDependency1 = gradingPointItem.CreateDependency(GradingPointDependendyKind.Dimension);
 		dimensionDependency1.DimensioningUserId = new Nullable<Key16>(new Key16((ushort) 4096));
-		gradingPointItem.GradingPointDependencyRefs.Add(dimensionDependency1);
+		gradingPointItem.AddDependency(dimensionDependency1);
 		gradingPointItem.BaseShapeUserId = "134";
-		gradingPointsTable.GradingPointTableItemRefs.Add(gradingPointItem);
+		gradingPointsTable.Add(gradingPointItem);
 		gradingPointItem = gradingPointsTable.CreateGradingPointTableItemRef();
 		gradingPointItem.BaseShapeUserId = "133";
 		// Here a formula modifier is created before UserId is assigned. Dependencies are collected
 		// on the item regardless of when the id is set.
-		IGradingPointDependencyRef formulaDependency1 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.FormulaValueModifier);
-		formulaDependency1.ModificationKind = GradingPointDependencyOrientation.AddToY;
+		IGradingPointDependencyRef formulaDependency1 = gradingPointItem.CreateDependency(GradingPointDependendyKind.FormulaValueModifier);
+		formulaDependency1.Orientation = GradingPointDependencyOrientation.AddToY;
 		formulaDependency1.FormulaUserId = new Nullable<Key16>(new Key16((ushort) 4099));
-		gradingPointItem.GradingPointDependencyRefs.Add(formulaDependency1);
+		gradingPointItem.AddDependency(formulaDependency1);
 		gradingPointItem.UserId = "2";
-		IGradingPointDependencyRef dimensionDependency2 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.Dimension);
+		IGradingPointDependencyRef dimensionDependency2 = gradingPointItem.CreateDependency(GradingPointDependendyKind.Dimension);
 		dimensionDependency2.DimensioningUserId = new Nullable<Key16>(new Key16((ushort) 4098));
-		gradingPointItem.GradingPointDependencyRefs.Add(dimensionDependency2);
+		gradingPointItem.AddDependency(dimensionDependency2);
 		gradingPointItem.BaseShapeUserId = "134";
-		gradingPointsTable.GradingPointTableItemRefs.Add(gradingPointItem);
+		gradingPointsTable.Add(gradingPointItem);
 		gradingPointItem = gradingPointsTable.CreateGradingPointTableItemRef();
 		gradingPointItem.BaseShapeUserId = "133";
-		IGradingPointDependencyRef formulaDependency2 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.FormulaValueModifier);
-		formulaDependency2.ModificationKind = GradingPointDependencyOrientation.SubtractFromX;
+		IGradingPointDependencyRef formulaDependency2 = gradingPointItem.CreateDependency(GradingPointDependendyKind.FormulaValueModifier);
+		formulaDependency2.Orientation = GradingPointDependencyOrientation.SubtractFromX;
 		formulaDependency2.FormulaUserId = new Nullable<Key16>(new Key16((ushort) 4096));
-		gradingPointItem.GradingPointDependencyRefs.Add(formulaDependency2);
+		gradingPointItem.AddDependency(formulaDependency2);
 		gradingPointItem.UserId = "3";
-		IGradingPointDependencyRef formulaDependency3 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.FormulaValueModifier);
-		formulaDependency3.ModificationKind = GradingPointDependencyOrientation.SubtractFromY;
+		IGradingPointDependencyRef formulaDependency3 = gradingPointItem.CreateDependency(GradingPointDependendyKind.FormulaValueModifier);
+		formulaDependency3.Orientation = GradingPointDependencyOrientation.SubtractFromY;
 		formulaDependency3.FormulaUserId = new Nullable<Key16>(new Key16((ushort) 4097));
-		gradingPointItem.GradingPointDependencyRefs.Add(formulaDependency3);
+		gradingPointItem.AddDependency(formulaDependency3);
 		gradingPointItem.BaseShapeUserId = "134";
-		gradingPointsTable.GradingPointTableItemRefs.Add(gradingPointItem);
+		gradingPointsTable.Add(gradingPointItem);
 		gradingPointItem = gradingPointsTable.CreateGradingPointTableItemRef();
 		gradingPointItem.BaseShapeUserId = "133";
-		IGradingPointDependencyRef formulaDependency4 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.FormulaValueModifier);
-		formulaDependency4.ModificationKind = GradingPointDependencyOrientation.SubtractFromX;
+		IGradingPointDependencyRef formulaDependency4 = gradingPointItem.CreateDependency(GradingPointDependendyKind.FormulaValueModifier);
+		formulaDependency4.Orientation = GradingPointDependencyOrientation.SubtractFromX;
 		formulaDependency4.FormulaUserId = new Nullable<Key16>(new Key16((ushort) 4097));
-		gradingPointItem.GradingPointDependencyRefs.Add(formulaDependency4);
+		gradingPointItem.AddDependency(formulaDependency4);
 		gradingPointItem.UserId = "4";
-		IGradingPointDependencyRef formulaDependency5 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.FormulaValueModifier);
-		formulaDependency5.ModificationKind = GradingPointDependencyOrientation.AddToY;
+		IGradingPointDependencyRef formulaDependency5 = gradingPointItem.CreateDependency(GradingPointDependendyKind.FormulaValueModifier);
+		formulaDependency5.Orientation = GradingPointDependencyOrientation.AddToY;
 		formulaDependency5.FormulaUserId = new Nullable<Key16>(new Key16((ushort) 4099));
-		gradingPointItem.GradingPointDependencyRefs.Add(formulaDependency5);
+		gradingPointItem.AddDependency(formulaDependency5);
 		gradingPointItem.BaseShapeUserId = "134";
-		gradingPointsTable.GradingPointTableItemRefs.Add(gradingPointItem);
+		gradingPointsTable.Add(gradingPointItem);
 		// The fifth grading point gets no UserId and only a single AddToX modifier.
 		gradingPointItem = gradingPointsTable.CreateGradingPointTableItemRef();
 		gradingPointItem.BaseShapeUserId = "133";
-		IGradingPointDependencyRef formulaDependency6 = gradingPointItem.CreateGradingPointDependencyRef(GradingPointDependendyKind.FormulaValueModifier);
-		formulaDependency6.ModificationKind = GradingPointDependencyOrientation.AddToX;
+		IGradingPointDependencyRef formulaDependency6 = gradingPointItem.CreateDependency(GradingPointDependendyKind.FormulaValueModifier);
+		formulaDependency6.Orientation = GradingPointDependencyOrientation.AddToX;
 		formulaDependency6.FormulaUserId = new Nullable<Key16>(new Key16((ushort) 4097));
-		gradingPointItem.GradingPointDependencyRefs.Add(formulaDependency6);
+		gradingPointItem.AddDependency(formulaDependency6);
 		gradingPointItem.BaseShapeUserId = "134";
-		gradingPointsTable.GradingPointTableItemRefs.Add(gradingPointItem);
+		gradingPointsTable.Add(gradingPointItem);
 
 		// Fabric pieces table
 		ITableRefFabricPiece fabricPiecesTable = shapeData.GetFabricPiecesTable();
@@ -187,7 +186,7 @@ namespace Lanvemex.Components.Data.Templates
 		// Grainline and Open are stored as the strings "0" and "1", not as numbers or booleans.
 		fabricPieceItem.Grainline = "0";
 		fabricPieceItem.Open = "1";
-		fabricPiecesTable.FabricPieceTableItemRefs.Add(fabricPieceItem);
+		fabricPiecesTable.Add(fabricPieceItem);
 		// The size is matched by its size-series Guid, the same literal used on every
 		// size-specific record here. If no size has that series, one is created, so shapeSize is
 		// never null after this block.
@@ -204,7 +203,7 @@ namespace Lanvemex.Components.Data.Templates
 		// The whole line and mark block runs at most once per coordinate shape. When a coordinate
 		// shape already exists, the else branch resets its lines and then appends the same five
 		// lines and mark again.
-		if (!shapeSize.ShapesElements.OfType<ISingleShape>().Any(a => a.GetShapeInventoryKind() == ShapeInventoryKind.Coordinates))
+		if (!shapeSize.SingleShapes.OfType<ISingleShape>().Any(a => a.GetShapeInventoryKind() == ShapeInventoryKind.Coordinates))
 			{
 				ISingleShape coordinatesShape = shapeData.CreateShape(shapeSize, ShapeInventoryKind.Coordinates);
 				IShapeElement shapeElement = coordinatesShape.GetShapeElement();
@@ -213,7 +212,7 @@ namespace Lanvemex.Components.Data.Templates
 				coordinatesShape.SetMarkIdentifierPositionOffset(new Measurement(8.165787F, 0f), MarkLayoutConstants.CommonToPatternPieceLayoutKind);
 				coordinatesShape.ShapeInputType = ShapeInputType.Measured;
 				coordinatesShape.MeasurementBaseShapeUserId = "133";
-				IShapePolygon polygon = coordinatesShape.AsShapePolygon();
+				IShapeElement polygon = coordinatesShape.AsShapePolygon();
 				polygon.MirrorType = ShapeMirrorType.Central;
 				// The corner points are set in the order 136, 137, 139, 131, 134, 135. The outline
 				// lines below walk 133, 134, 135, 131, 136 and back to 133.
@@ -240,7 +239,7 @@ namespace Lanvemex.Components.Data.Templates
 				// uses 3.755782, and line 4 and the mark use 3.755472.
 				shapeLine.StringId = new Measurement(57.85683f, 3.755147f);
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
-				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
+				shapeLinesTable.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				shapeLine.LineLocationForMainLine = LineLocation.RightHalf;
 				shapeLine.RGBColorRed = (byte) 0;
@@ -254,7 +253,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine.Point2UserId = new Key16((ushort) 135);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755147f);
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
-				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
+				shapeLinesTable.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				// Lines 2, 3 and 4 set red and green but leave blue unset, so blue keeps whatever
 				// the created item starts with.
@@ -269,7 +268,7 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine.Point2UserId = new Key16((ushort) 131);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755417f);
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755417f);
-				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
+				shapeLinesTable.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				// The two closing lines, 131 to 136 and 136 to 133, are border lines drawn
 				// CircleDashLong. They use a relative width of 0 and an absolute width of 1, while
@@ -285,9 +284,9 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine.Point1UserId = new Key16((ushort) 131);
 				shapeLine.Point2UserId = new Key16((ushort) 136);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755782f);
-				shapeLine.LineType = ShapeMainLineType.Border;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.Border;
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755782f);
-				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
+				shapeLinesTable.Add(shapeLine);
 				shapeLine = shapeLinesTable.CreateShapeLinesTableItemRef();
 				shapeLine.LineLocationForMainLine = LineLocation.RightHalf;
 				shapeLine.RGBColorRed = (byte) 0;
@@ -300,12 +299,12 @@ namespace Lanvemex.Components.Data.Templates
 				shapeLine.Point1UserId = new Key16((ushort) 136);
 				shapeLine.Point2UserId = new Key16((ushort) 133);
 				shapeLine.StringId = new Measurement(57.85683f, 3.755472f);
-				shapeLine.LineType = ShapeMainLineType.Border;
+				shapeLine.ShapeMainLineType = ShapeMainLineType.Border;
 				shapeLine.CorrectionLeft = new Measurement(57.85683f, 3.755472f);
-				shapeLinesTable.ShapeLinesTableItemRefs.Add(shapeLine);
+				shapeLinesTable.Add(shapeLine);
 				ITableRefShapeMark shapeMarksTable = coordinatesShape.GetShapeMarksTable();
 				ITableItemRefShapeMark shapeMark = shapeMarksTable.CreateShapeMarksTableItemRef();
-				shapeMark.Side = ShapeSide.Output;
+				shapeMark.KnittingElementAlignment = ShapeSide.Output;
 				shapeMark.Identifier = "5";
 				shapeMark.CorrectionLeft = new Measurement(57.85683f, 3.755472f);
 				shapeMark.MarkContentKind = MarkContentKind.None;
@@ -313,18 +312,18 @@ namespace Lanvemex.Components.Data.Templates
 				// Measurement.FromMillimeter.
 				shapeMark.Text1 = Measurement.FromMillimeter(62.076f);
 				shapeMark.StringId = new Measurement(57.85683f, 3.755472f);
-				shapeMarksTable.ShapeMarksTableItemRefs.Add(shapeMark);
+				shapeMarksTable.Add(shapeMark);
 			} else
 			{
 				// This repeats the series lookup from above instead of reusing shapeSize. It
 				// returns the first coordinate shape, which the guard at the top of this branch
 				// guarantees exists.
-				ISingleShape existingShape = shapeData.ShapeSizes.FirstOrDefault(a => a.GetSizeSeriesUserId() == new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04")).ShapesElements.OfType<ISingleShape>().FirstOrDefault(a => a.GetShapeInventoryKind() == ShapeInventoryKind.Coordinates);
+				ISingleShape existingShape = shapeData.ShapeSizes.FirstOrDefault(a => a.GetSizeSeriesUserId() == new Guid("4a7e52e5-0610-4607-bfe0-3fd83e683b04")).SingleShapes.OfType<ISingleShape>().FirstOrDefault(a => a.GetShapeInventoryKind() == ShapeInventoryKind.Coordinates);
 				IShapeElement existingElement = existingShape.GetShapeElement();
 				// Picks the first existing line whose key is a multiple of 65536 as the base for
 				// the resets below. If no line qualifies, FirstOrDefault returns the default
 				// Key16, and that default is what gets passed on.
-				Key16 baseStringId = existingElement.GetShapeLinesTable().ShapeLinesTableItemRefs.Select(a => a.StringId).FirstOrDefault(a => a.Key % 65536 == 0);
+				Key16 baseStringId = existingElement.GetShapeLinesTable().Select(a => a.Key).FirstOrDefault(a => a.Key % 65536 == 0);
 				// These resets run before any new line is added, so they only touch lines that
 				// were already in the table. If they ran after the adds below, the freshly built
 				// lines would be reset too.
@@ -351,7 +350,7 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.Point2UserId = new Key16((ushort) 134);
 				existingLine.StringId = new Measurement(57.85683f, 3.755147f);
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
-				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
+				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.LineLocationForMainLine = LineLocation.RightHalf;
 				existingLine.RGBColorRed = (byte) 0;
@@ -365,7 +364,7 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.Point2UserId = new Key16((ushort) 135);
 				existingLine.StringId = new Measurement(57.85683f, 3.755147f);
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755147f);
-				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
+				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.RGBColorRed = (byte) 0;
 				existingLine.RGBColorGreen = (byte) 0;
@@ -378,7 +377,7 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.Point2UserId = new Key16((ushort) 131);
 				existingLine.StringId = new Measurement(57.85683f, 3.755417f);
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755417f);
-				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
+				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.LineLocationForMainLine = LineLocation.LeftHalf;
 				existingLine.RGBColorRed = (byte) 0;
@@ -391,9 +390,9 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.Point1UserId = new Key16((ushort) 131);
 				existingLine.Point2UserId = new Key16((ushort) 136);
 				existingLine.StringId = new Measurement(57.85683f, 3.755782f);
-				existingLine.LineType = ShapeMainLineType.Border;
+				existingLine.ShapeMainLineType = ShapeMainLineType.Border;
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755782f);
-				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
+				existingLinesTable.Add(existingLine);
 				existingLine = existingLinesTable.CreateShapeLinesTableItemRef();
 				existingLine.LineLocationForMainLine = LineLocation.RightHalf;
 				existingLine.RGBColorRed = (byte) 0;
@@ -406,18 +405,18 @@ namespace Lanvemex.Components.Data.Templates
 				existingLine.Point1UserId = new Key16((ushort) 136);
 				existingLine.Point2UserId = new Key16((ushort) 133);
 				existingLine.StringId = new Measurement(57.85683f, 3.755472f);
-				existingLine.LineType = ShapeMainLineType.Border;
+				existingLine.ShapeMainLineType = ShapeMainLineType.Border;
 				existingLine.CorrectionLeft = new Measurement(57.85683f, 3.755472f);
-				existingLinesTable.ShapeLinesTableItemRefs.Add(existingLine);
+				existingLinesTable.Add(existingLine);
 				ITableRefShapeMark shapeMarksTable = existingShape.GetShapeMarksTable();
 				ITableItemRefShapeMark shapeMark = shapeMarksTable.CreateShapeMarksTableItemRef();
-				shapeMark.Side = ShapeSide.Output;
+				shapeMark.KnittingElementAlignment = ShapeSide.Output;
 				shapeMark.Identifier = "5";
 				shapeMark.CorrectionLeft = new Measurement(57.85683f, 3.755472f);
 				shapeMark.MarkContentKind = MarkContentKind.None;
 				shapeMark.Text1 = Measurement.FromMillimeter(62.076f);
 				shapeMark.StringId = new Measurement(57.85683f, 3.755472f);
-				shapeMarksTable.ShapeMarksTableItemRefs.Add(shapeMark);
+				shapeMarksTable.Add(shapeMark);
 			}
 		}
 	}

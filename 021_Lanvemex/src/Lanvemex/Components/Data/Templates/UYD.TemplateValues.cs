@@ -332,5 +332,29 @@ namespace A
         {
             get { return mainLine; }
         }
+
+        public byte RGBColorRed { get; set; }
+
+        public byte RGBColorGreen { get; set; }
+
+        public byte RGBColorBlue { get; set; }
+
+        public Lanvemex.Components.Data.Templates.LinePrintType PrintType { get; set; }
+
+        public float RelativeWidth { get; set; }
+
+        public float AbsoluteWidth { get; set; }
+
+        public byte LineId { get; set; }
+
+        public Key16 Point1UserId { get; set; }
+
+        public Key16 Point2UserId { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        public ushort DashNormalLineUp { get; set; }
     }
 }

@@ -22,5 +22,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public Key16 DeltaMeasureLength { get; set; }
 
         public string Position { get; set; }
+
+        public string MeasurementBaseShapeUserId { get; set; }
     }
 }

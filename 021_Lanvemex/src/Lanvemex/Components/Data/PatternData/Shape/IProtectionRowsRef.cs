@@ -41,4 +41,13 @@ public interface IProtectionRowsRef : IDataContractRef
     int TurnProtectionKindKey { get; set; }
 
     int TurnProtectionKind2Key { get; set; }
+
+    /// <summary>
+    /// The template 84's values; kept as set.
+    /// </summary>
+    bool ProtectTop { get; set; }
+
+    string UseSeamAllowanceTop { get; set; }
+
+    string UseWholeSeamAllowanceTop { get; set; }
 }

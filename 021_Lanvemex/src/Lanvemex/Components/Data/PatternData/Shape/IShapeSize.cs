@@ -202,5 +202,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The size's sector under the name the template 5 sets it by (hands on to <see cref="SectorSpecification"/>).
 		/// </summary>
 		string FirstSelectionSize { get; set; }
+
+		/// <summary>
+		/// The template 84's values; kept as set.
+		/// </summary>
+		bool MultipleShapeSizeStateSeriesSpecific { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -369,5 +369,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 39's values; kept as set.
 		/// </summary>
 		string Position { get; set; }
+
+		/// <summary>
+		/// The template 84's values; kept as set.
+		/// </summary>
+		string MeasurementBaseShapeUserId { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

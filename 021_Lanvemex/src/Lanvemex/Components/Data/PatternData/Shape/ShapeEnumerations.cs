@@ -548,7 +548,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		DoubleMirrorButRefToRightSm = 43,
 
 		// The template 83's.
-		Simple = 44
+		Simple = 44,
+
+		// The template 84's.
+		Central = 45
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -660,6 +663,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// Outside (the template 83's).
 		Outside,
+
+		// The template 84's.
+		Output,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -852,6 +858,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 83's.
 		Input = 237,
+
+		// The template 84's.
+		Measured = 238,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1426,6 +1435,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		LeftOpenLine = 233,
 		RightOpenLine = 234,
 		// a cut mark line (the template 89's)
-		CutMarkL = 235
+		CutMarkL = 235,
+
+		// The template 84's.
+		Border = 236
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

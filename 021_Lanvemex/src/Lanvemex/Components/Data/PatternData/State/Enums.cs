@@ -887,7 +887,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 5's: a point that depends on another.
         Depend = 1025,
         // The template 39's kind (the number its name carries).
-        GradingPoint_200000_Kind = 200000
+        GradingPoint_200000_Kind = 200000,
+        // The template 84's kinds: a point moved by a dimensioning and by a formula's value.
+        Dimension = 200001,
+        FormulaValueModifier = 200002
     }
     #endregion
 
@@ -956,6 +959,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Top = 1011,
         // The template 39's (the number its name carries).
         Depending_100000_Orientation = 100000,
+        // The template 84's formula modifications.
+        AddToX = 100001,
+        AddToY = 100002,
+        SubtractFromX = 100003,
+        SubtractFromY = 100004,
     }
     #endregion
 

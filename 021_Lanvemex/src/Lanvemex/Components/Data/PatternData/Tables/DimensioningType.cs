@@ -5,5 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     public enum DimensioningType
     {
+        // The template 84's.
+        InternalLength
     }
 }

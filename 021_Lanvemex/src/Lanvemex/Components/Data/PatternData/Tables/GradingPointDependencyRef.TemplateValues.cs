@@ -13,5 +13,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? VerticalDependencyMeasurementDefinitionKey { get; set; }
 
         public Key16? Distance { get; set; }
+
+        public Key16? DimensioningUserId { get; set; }
+
+        public Key16? FormulaUserId { get; set; }
     }
 }

@@ -347,5 +347,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         decimal Input_Min { get; set; }
 
         decimal Input_Max { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        int OriginFromValue { get; set; }
+
+        int OriginToValue { get; set; }
     }
 }

@@ -90,5 +90,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 39's values; kept as set.
         /// </summary>
         Key16? Distance { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        Key16? DimensioningUserId { get; set; }
+
+        Key16? FormulaUserId { get; set; }
     }
 }

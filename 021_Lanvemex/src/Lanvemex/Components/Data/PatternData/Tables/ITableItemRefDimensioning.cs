@@ -498,5 +498,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Koordinate { get; set; }
 
         Key16? DependingKey { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        bool IsDirectional { get; set; }
+
+        string BaseShapeUserId { get; set; }
+
+        string UserId { get; set; }
+
+        Key16? ImagedPointsBaseShapeUserId { get; set; }
     }
 }

@@ -196,5 +196,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int TextFieldKey { get; set; }
 
         string Key1 { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        string BaseShapeUserId { get; set; }
+
+        string FabricPieceUserId { get; set; }
+
+        ushort FabricPieceStackPosition { get; set; }
+
+        string FabricPieceType { get; set; }
+
+        string Grainline { get; set; }
+
+        string Open { get; set; }
     }
 }

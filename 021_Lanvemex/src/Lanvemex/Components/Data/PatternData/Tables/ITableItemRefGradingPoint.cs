@@ -231,4 +231,13 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	System.Guid Input { get; set; }
 
 	string Value { get; set; }
+
+	/// <summary>
+	/// The template 84's values; kept as set.
+	/// </summary>
+	string BaseShapeUserId { get; set; }
+
+	string UserId { get; set; }
+
+	bool IsInputPoint { get; set; }
 }

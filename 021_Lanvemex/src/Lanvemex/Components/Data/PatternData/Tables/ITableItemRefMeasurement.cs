@@ -44,4 +44,11 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<TableItemRefMeasurementProperties>> TableItemChanged;
+
+	/// <summary>
+	/// The template 84's values; kept as set.
+	/// </summary>
+	Lanvemex.Components.Data.Templates.MeasurementsTableKind MeasurementsTableKind { get; set; }
+
+	Lanvemex.Components.Data.Templates.MeasurementBaseKind BaseKind { get; set; }
 }

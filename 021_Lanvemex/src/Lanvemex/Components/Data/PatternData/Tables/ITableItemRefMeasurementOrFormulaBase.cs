@@ -203,5 +203,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		int ShortNameImageKey { get; set; }
 
 		string Guid { get; set; }
+
+		/// <summary>
+		/// The template 84's values; kept as set.
+		/// </summary>
+		string UserId { get; set; }
 	}
 }

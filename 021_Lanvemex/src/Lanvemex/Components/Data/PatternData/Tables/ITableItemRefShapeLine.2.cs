@@ -1022,5 +1022,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The main line's vertex and pen values (the template 39's), kept with the line.
         /// </summary>
         Lanvemex.Components.Data.Templates.ShapeLineMainLine MainLine { get; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        byte RGBColorRed { get; set; }
+
+        byte RGBColorGreen { get; set; }
+
+        byte RGBColorBlue { get; set; }
+
+        Lanvemex.Components.Data.Templates.LinePrintType PrintType { get; set; }
+
+        float RelativeWidth { get; set; }
+
+        float AbsoluteWidth { get; set; }
+
+        byte LineId { get; set; }
+
+        Key16 Point1UserId { get; set; }
+
+        Key16 Point2UserId { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        ushort DashNormalLineUp { get; set; }
     } // ITableItemRefShapeLine
 } // ns

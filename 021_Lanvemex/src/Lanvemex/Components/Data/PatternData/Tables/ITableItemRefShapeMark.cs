@@ -129,5 +129,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int NameKey { get; set; }
 
         int ShortNameImageKey { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        string Identifier { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement Text1 { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
     }
 }

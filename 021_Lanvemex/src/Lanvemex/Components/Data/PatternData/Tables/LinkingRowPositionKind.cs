@@ -45,5 +45,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The template 83's.
         Start = 22,
+
+        // The template 84's.
+        Bottom = 23,
     }
 }

@@ -34,6 +34,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Collar = 24,
 
         // A line (the template 109's).
-        Line = 25
+        Line = 25,
+
+        // An interline (the template 84's).
+        Interline = 26
     }
 }

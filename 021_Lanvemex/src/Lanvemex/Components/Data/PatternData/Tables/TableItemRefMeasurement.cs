@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 	/// <summary>
 	/// Size table item that holds a measurement: the difference to the next size in cm.
 	/// </summary>
-	internal sealed class TableItemRefMeasurement : TableItemRefMeasurementOrFormulaBase, ITableItemRefMeasurement
+	internal sealed partial class TableItemRefMeasurement : TableItemRefMeasurementOrFormulaBase, ITableItemRefMeasurement
 	{
 		#region Private Constants
 

@@ -166,5 +166,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public decimal Input_Min { get; set; }
 
         public decimal Input_Max { get; set; }
+
+        public int OriginFromValue { get; set; }
+
+        public int OriginToValue { get; set; }
     }
 }
