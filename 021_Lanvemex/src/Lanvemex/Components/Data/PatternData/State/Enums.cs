@@ -1,4 +1,4 @@
-﻿using Lanvemex.Components.Data.PatternData.State;
+using Lanvemex.Components.Data.PatternData.State;
 
 namespace Lanvemex.Components.Data.PatternData.State
 {
@@ -880,12 +880,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CrossIntersection = 1022,
         LineIntersection = 1023,
         // The template 32's kind: a point placed by its coordinate along one axis from another.
-        Coordinate = 1022,
+        Coordinate = 1025,
         // The template 83's kinds: a point's horizontal and its vertical source.
-        HorizontalSource = 1023,
-        VerticalSource = 1024,
+        HorizontalSource = 1026,
+        VerticalSource = 1027,
         // The template 5's: a point that depends on another.
-        Depend = 1025,
+        Depend = 1028,
         // The template 39's kind (the number its name carries).
         GradingPoint_200000_Kind = 200000,
         // The template 84's kinds: a point moved by a dimensioning and by a formula's value.
