@@ -17,5 +17,7 @@ namespace Lanvemex
         }
 
         public bool MultipleShapeSizeStateSeriesSpecific { get; set; }
+
+        public bool Mirror { get; set; }
     }
 }

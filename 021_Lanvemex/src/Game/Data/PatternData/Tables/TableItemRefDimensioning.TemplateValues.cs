@@ -195,5 +195,17 @@ namespace Game.Data.PatternData.Tables
         public string UserId { get; set; }
 
         public Key16? ImagedPointsBaseShapeUserId { get; set; }
+
+        public bool OptionalDimensioning { get; set; }
+
+        public Key16 HGrad { get; set; }
+
+        public System.Guid HNr { get; set; }
+
+        public Key16 Vergleichsgroesse { get; set; }
+
+        public Key16 EpRef { get; set; }
+
+        public Key16 SpRef { get; set; }
     }
 }

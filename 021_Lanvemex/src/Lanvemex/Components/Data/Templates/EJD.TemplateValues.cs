@@ -31,5 +31,11 @@ namespace A
         public string UserId { get; set; }
 
         public bool IsInputPoint { get; set; }
+
+        public Key16 DependsOnHGrad { get; set; }
+
+        public System.Guid DependsOnHNr { get; set; }
+
+        public Key16 Vergleichsgroesse { get; set; }
     }
 }

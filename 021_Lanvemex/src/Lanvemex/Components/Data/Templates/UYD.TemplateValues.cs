@@ -356,5 +356,40 @@ namespace A
         public Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
 
         public ushort DashNormalLineUp { get; set; }
+
+        public Key16 Vergleichsgroesse { get; set; }
+
+        public string RefGradeRule { get; set; }
+
+        public int P2X { get; set; }
+
+        public int P2Y { get; set; }
+
+        public int P3X { get; set; }
+
+        public int P3Y { get; set; }
+
+        public double P1R { get; set; }
+
+        public double P2R { get; set; }
+
+        public ushort LW { get; set; }
+
+        public Key16 HGrad { get; set; }
+
+        public ushort RX { get; set; }
+
+        public bool OffsetReversed { get; set; }
+
+        public Key16 OffsetRef { get; set; }
+
+        public bool OffsetClosed { get; set; }
+
+        private readonly Lanvemex.Components.Data.Templates.ShapeLineColorBuffer colorBuffer = new Lanvemex.Components.Data.Templates.ShapeLineColorBuffer();
+
+        public Lanvemex.Components.Data.Templates.ShapeLineColorBuffer ColorBuffer
+        {
+            get { return colorBuffer; }
+        }
     }
 }

@@ -24,5 +24,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public string Position { get; set; }
 
         public string MeasurementBaseShapeUserId { get; set; }
+
+        public Key16 HGrad { get; set; }
     }
 }

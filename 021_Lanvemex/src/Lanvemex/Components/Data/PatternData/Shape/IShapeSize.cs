@@ -207,5 +207,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 84's values; kept as set.
 		/// </summary>
 		bool MultipleShapeSizeStateSeriesSpecific { get; set; }
+
+		/// <summary>
+		/// The template 54's values; kept as set.
+		/// </summary>
+		bool Mirror { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -374,5 +374,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 84's values; kept as set.
 		/// </summary>
 		string MeasurementBaseShapeUserId { get; set; }
+
+		/// <summary>
+		/// The template 54's values; kept as set.
+		/// </summary>
+		Key16 HGrad { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -763,6 +763,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 83's.
 		Bottom = 242,
+
+		// The template 54's.
+		HorizontalStartCorrection = 243,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

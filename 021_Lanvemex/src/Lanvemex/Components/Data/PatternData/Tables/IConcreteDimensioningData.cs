@@ -354,5 +354,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int OriginFromValue { get; set; }
 
         int OriginToValue { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        Key16 Dimensioning { get; set; }
+
+        Key16 DeltaAbzug { get; set; }
+
+        double ExtrapolationStart { get; set; }
+
+        double ExtrapolationEnd { get; set; }
     }
 }

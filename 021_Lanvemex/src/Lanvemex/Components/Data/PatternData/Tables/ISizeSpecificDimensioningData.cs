@@ -169,5 +169,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 39's values; kept as set.
         /// </summary>
         decimal NutType { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        double Uebermass { get; set; }
+
+        short Vertikalsprung { get; set; }
     }
 }

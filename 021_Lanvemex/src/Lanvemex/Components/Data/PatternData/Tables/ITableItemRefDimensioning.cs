@@ -509,5 +509,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string UserId { get; set; }
 
         Key16? ImagedPointsBaseShapeUserId { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        bool OptionalDimensioning { get; set; }
+
+        Key16 HGrad { get; set; }
+
+        System.Guid HNr { get; set; }
+
+        Key16 Vergleichsgroesse { get; set; }
+
+        Key16 EpRef { get; set; }
+
+        Key16 SpRef { get; set; }
     }
 }

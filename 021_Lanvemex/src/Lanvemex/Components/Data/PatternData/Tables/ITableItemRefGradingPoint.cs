@@ -240,4 +240,13 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	string UserId { get; set; }
 
 	bool IsInputPoint { get; set; }
+
+	/// <summary>
+	/// The template 54's values; kept as set.
+	/// </summary>
+	Key16 DependsOnHGrad { get; set; }
+
+	System.Guid DependsOnHNr { get; set; }
+
+	Key16 Vergleichsgroesse { get; set; }
 }

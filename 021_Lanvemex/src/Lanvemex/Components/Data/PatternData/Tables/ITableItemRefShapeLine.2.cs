@@ -1049,5 +1049,41 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
 
         ushort DashNormalLineUp { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        Key16 Vergleichsgroesse { get; set; }
+
+        string RefGradeRule { get; set; }
+
+        int P2X { get; set; }
+
+        int P2Y { get; set; }
+
+        int P3X { get; set; }
+
+        int P3Y { get; set; }
+
+        double P1R { get; set; }
+
+        double P2R { get; set; }
+
+        ushort LW { get; set; }
+
+        Key16 HGrad { get; set; }
+
+        ushort RX { get; set; }
+
+        bool OffsetReversed { get; set; }
+
+        Key16 OffsetRef { get; set; }
+
+        bool OffsetClosed { get; set; }
+
+        /// <summary>
+        /// The line's colour buffer values (the template 54's), kept with the line.
+        /// </summary>
+        Lanvemex.Components.Data.Templates.ShapeLineColorBuffer ColorBuffer { get; }
     } // ITableItemRefShapeLine
 } // ns

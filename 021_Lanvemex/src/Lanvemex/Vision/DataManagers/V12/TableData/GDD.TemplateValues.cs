@@ -68,5 +68,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public short NumberOfBlockElementsBehindDart { get; set; }
 
         public decimal NutType { get; set; }
+
+        public double Uebermass { get; set; }
+
+        public short Vertikalsprung { get; set; }
     }
 }

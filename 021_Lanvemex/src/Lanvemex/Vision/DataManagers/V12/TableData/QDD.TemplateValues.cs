@@ -170,5 +170,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int OriginFromValue { get; set; }
 
         public int OriginToValue { get; set; }
+
+        public Key16 Dimensioning { get; set; }
+
+        public Key16 DeltaAbzug { get; set; }
+
+        public double ExtrapolationStart { get; set; }
+
+        public double ExtrapolationEnd { get; set; }
     }
 }
