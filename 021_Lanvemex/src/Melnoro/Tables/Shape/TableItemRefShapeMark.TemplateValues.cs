@@ -35,5 +35,15 @@ namespace Melnoro.Tables.Shape
         public Lanvemex.Components.Data.Templates.Measurement Text1 { get; set; }
 
         public Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        public string Text { get; set; }
+
+        public ushort StartLineId { get; set; }
+
+        public Key16 Gradation { get; set; }
+
+        public Position<int> Style { get; set; }
+
+        public Key16 Id { get; set; }
     }
 }

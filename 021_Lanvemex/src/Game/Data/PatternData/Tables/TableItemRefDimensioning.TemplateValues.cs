@@ -207,5 +207,13 @@ namespace Game.Data.PatternData.Tables
         public Key16 EpRef { get; set; }
 
         public Key16 SpRef { get; set; }
+
+        public Key16 ShapeIndex { get; set; }
+
+        public Key16 Id { get; set; }
+
+        public Key16 GroupId { get; set; }
+
+        public Key16 ReferenceId { get; set; }
     }
 }

@@ -52,8 +52,6 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SizeId(this ISizeSpecificDimensioningData data, int sizeId) => data.Size = sizeId;
 
-        internal static void Value(this ISizeSpecificDimensioningData data, int value) => data.SetS("Value", value);
-
         internal static void SizeVariantValueDrawFormat(this ISizeSpecificDimensioningData data) => data.SetS("SizeVariantValueDrawFormat", true);
 
         internal static void ForVariantOf(this IConcreteDimensioningData data, int aspect) => data.SetS("ForVariantOf", aspect);

@@ -37,5 +37,7 @@ namespace A
         public System.Guid DependsOnHNr { get; set; }
 
         public Key16 Vergleichsgroesse { get; set; }
+
+        public Key16 ShapeIndex { get; set; }
     }
 }

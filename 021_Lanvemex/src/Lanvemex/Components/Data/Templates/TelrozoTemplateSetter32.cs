@@ -74,7 +74,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
 
             var sizeSpecificDimensioningData2 = tableItemRefDimensioning.NewSizeData();
             sizeSpecificDimensioningData2.SizeId(ModelTypes.Basic.Size);
-            sizeSpecificDimensioningData2.Value(10);
+            sizeSpecificDimensioningData2.Value = 10;
             sizeSpecificDimensioningData2.SizeVariantValueDrawFormat();
             tableItemRefDimensioning.AddSizeData(sizeSpecificDimensioningData2);
 
@@ -132,7 +132,7 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
 
             var sizeSpecificDimensioningData4 = tableItemRefDimensioning.NewSizeData();
             sizeSpecificDimensioningData4.SizeId(ModelTypes.Basic.Size);
-            sizeSpecificDimensioningData4.Value(10);
+            sizeSpecificDimensioningData4.Value = 10;
             sizeSpecificDimensioningData4.SizeVariantValueDrawFormat();
             tableItemRefDimensioning.AddSizeData(sizeSpecificDimensioningData4);
 

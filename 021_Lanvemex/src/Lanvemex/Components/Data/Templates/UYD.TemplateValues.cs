@@ -345,7 +345,7 @@ namespace A
 
         public float AbsoluteWidth { get; set; }
 
-        public byte LineId { get; set; }
+        public short LineId { get; set; }
 
         public Key16 Point1UserId { get; set; }
 
@@ -391,5 +391,21 @@ namespace A
         {
             get { return colorBuffer; }
         }
+
+        public short EndLineId { get; set; }
+
+        public short StartLineId { get; set; }
+
+        public double Radius1 { get; set; }
+
+        public double Radius2 { get; set; }
+
+        public Key16 Gradation { get; set; }
+
+        public Key16 waist { get; set; }
+
+        public Key16 Id { get; set; }
+
+        public ushort ConnectedLineId { get; set; }
     }
 }

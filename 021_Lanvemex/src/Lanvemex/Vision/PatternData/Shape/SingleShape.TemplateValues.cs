@@ -26,5 +26,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public string MeasurementBaseShapeUserId { get; set; }
 
         public Key16 HGrad { get; set; }
+
+        public Key16 UIndex { get; set; }
     }
 }

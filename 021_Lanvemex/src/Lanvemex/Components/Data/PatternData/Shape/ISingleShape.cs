@@ -379,5 +379,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 54's values; kept as set.
 		/// </summary>
 		Key16 HGrad { get; set; }
+
+		/// <summary>
+		/// The template 37's values; kept as set.
+		/// </summary>
+		Key16 UIndex { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

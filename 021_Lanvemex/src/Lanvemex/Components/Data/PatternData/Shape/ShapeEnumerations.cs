@@ -442,7 +442,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// inside or outward (the template 89's)
 		InsideOrOutward1 = 60,
 		// moved to the left (the template 109's)
-		LeftMove = 70
+		LeftMove = 70,
+		// cut (the template 37's)
+		Cut = 80
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -666,6 +668,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 84's.
 		Output,
+
+		// The template 37's.
+		Internal,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -864,6 +869,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 84's.
 		Measured = 238,
+
+		// The template 37's.
+		StandardShape = 239,
+		InPnt = 240,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -890,7 +890,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         GradingPoint_200000_Kind = 200000,
         // The template 84's kinds: a point moved by a dimensioning and by a formula's value.
         Dimension = 200001,
-        FormulaValueModifier = 200002
+        FormulaValueModifier = 200002,
+        // The template 37's: a point that depends directly on another.
+        Direct = 200003
     }
     #endregion
 

@@ -365,5 +365,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double ExtrapolationStart { get; set; }
 
         double ExtrapolationEnd { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        double Break { get; set; }
     }
 }

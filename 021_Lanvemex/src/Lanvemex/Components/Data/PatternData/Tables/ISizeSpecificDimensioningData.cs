@@ -176,5 +176,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double Uebermass { get; set; }
 
         short Vertikalsprung { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        double Value { get; set; }
+
+        short Short { get; set; }
     }
 }

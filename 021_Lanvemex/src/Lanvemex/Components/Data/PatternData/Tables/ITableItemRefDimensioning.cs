@@ -524,5 +524,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 EpRef { get; set; }
 
         Key16 SpRef { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        Key16 ShapeIndex { get; set; }
+
+        Key16 Id { get; set; }
+
+        Key16 GroupId { get; set; }
+
+        Key16 ReferenceId { get; set; }
     }
 }

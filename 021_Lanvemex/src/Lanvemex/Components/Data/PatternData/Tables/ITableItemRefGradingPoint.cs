@@ -249,4 +249,9 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	System.Guid DependsOnHNr { get; set; }
 
 	Key16 Vergleichsgroesse { get; set; }
+
+	/// <summary>
+	/// The template 37's values; kept as set.
+	/// </summary>
+	Key16 ShapeIndex { get; set; }
 }

@@ -1038,7 +1038,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         float AbsoluteWidth { get; set; }
 
-        byte LineId { get; set; }
+        short LineId { get; set; }
 
         Key16 Point1UserId { get; set; }
 
@@ -1085,5 +1085,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The line's colour buffer values (the template 54's), kept with the line.
         /// </summary>
         Lanvemex.Components.Data.Templates.ShapeLineColorBuffer ColorBuffer { get; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        short EndLineId { get; set; }
+
+        short StartLineId { get; set; }
+
+        double Radius1 { get; set; }
+
+        double Radius2 { get; set; }
+
+        Key16 Gradation { get; set; }
+
+        Key16 waist { get; set; }
+
+        Key16 Id { get; set; }
+
+        ushort ConnectedLineId { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -140,5 +140,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Lanvemex.Components.Data.Templates.Measurement Text1 { get; set; }
 
         Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        string Text { get; set; }
+
+        ushort StartLineId { get; set; }
+
+        Key16 Gradation { get; set; }
+
+        Position<int> Style { get; set; }
+
+        Key16 Id { get; set; }
     }
 }

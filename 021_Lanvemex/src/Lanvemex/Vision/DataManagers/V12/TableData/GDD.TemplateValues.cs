@@ -72,5 +72,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double Uebermass { get; set; }
 
         public short Vertikalsprung { get; set; }
+
+        public double Value { get; set; }
+
+        public short Short { get; set; }
     }
 }

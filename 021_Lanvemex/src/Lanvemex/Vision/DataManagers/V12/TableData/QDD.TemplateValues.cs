@@ -178,5 +178,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double ExtrapolationStart { get; set; }
 
         public double ExtrapolationEnd { get; set; }
+
+        public double Break { get; set; }
     }
 }
