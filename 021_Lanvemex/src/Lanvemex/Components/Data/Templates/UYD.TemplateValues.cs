@@ -281,5 +281,131 @@ namespace A
         public ushort LineWidthAsUInt16 { get; set; }
 
         public ushort DashLengthAsUInt16 { get; set; }
+
+        public int Diameter { get; set; }
+
+        public int GrainAngle { get; set; }
+
+        public int X { get; set; }
+
+        public int EndAngle { get; set; }
+
+        public ushort LineNumber { get; set; }
+
+        public int CenterPoint { get; set; }
+
+        public int BlockNumberForDisplay { get; set; }
+
+        public int BlockNumberScaleAreaType { get; set; }
+
+        public int LegPoint { get; set; }
+
+        public int CornerPointType { get; set; }
+
+        public ushort CornerPointMirroring { get; set; }
+
+        public int Angle1 { get; set; }
+
+        public int Angle2 { get; set; }
+
+        public decimal StartLine { get; set; }
+
+        public decimal EndLine { get; set; }
+
+        public ushort CutKeyPoint { get; set; }
+
+        public string CornerLineApproximation { get; set; }
+
+        public string Value { get; set; }
+
+        public string StitchId { get; set; }
+
+        public string KeyPoint { get; set; }
+
+        public bool IsStartPoint { get; set; }
+
+        public bool IsEndPoint { get; set; }
+
+        private readonly Lanvemex.Components.Data.Templates.ShapeLineMainLine mainLine = new Lanvemex.Components.Data.Templates.ShapeLineMainLine();
+
+        public Lanvemex.Components.Data.Templates.ShapeLineMainLine MainLine
+        {
+            get { return mainLine; }
+        }
+
+        public byte RGBColorRed { get; set; }
+
+        public byte RGBColorGreen { get; set; }
+
+        public byte RGBColorBlue { get; set; }
+
+        public Lanvemex.Components.Data.Templates.LinePrintType PrintType { get; set; }
+
+        public float RelativeWidth { get; set; }
+
+        public float AbsoluteWidth { get; set; }
+
+        public short LineId { get; set; }
+
+        public Key16 Point1UserId { get; set; }
+
+        public Key16 Point2UserId { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        public ushort DashNormalLineUp { get; set; }
+
+        public Key16 Vergleichsgroesse { get; set; }
+
+        public string RefGradeRule { get; set; }
+
+        public int P2X { get; set; }
+
+        public int P2Y { get; set; }
+
+        public int P3X { get; set; }
+
+        public int P3Y { get; set; }
+
+        public double P1R { get; set; }
+
+        public double P2R { get; set; }
+
+        public ushort LW { get; set; }
+
+        public Key16 HGrad { get; set; }
+
+        public ushort RX { get; set; }
+
+        public bool OffsetReversed { get; set; }
+
+        public Key16 OffsetRef { get; set; }
+
+        public bool OffsetClosed { get; set; }
+
+        private readonly Lanvemex.Components.Data.Templates.ShapeLineColorBuffer colorBuffer = new Lanvemex.Components.Data.Templates.ShapeLineColorBuffer();
+
+        public Lanvemex.Components.Data.Templates.ShapeLineColorBuffer ColorBuffer
+        {
+            get { return colorBuffer; }
+        }
+
+        public short EndLineId { get; set; }
+
+        public short StartLineId { get; set; }
+
+        public double Radius1 { get; set; }
+
+        public double Radius2 { get; set; }
+
+        public Key16 Gradation { get; set; }
+
+        public Key16 waist { get; set; }
+
+        public Key16 Id { get; set; }
+
+        public ushort ConnectedLineId { get; set; }
     }
 }

@@ -377,5 +377,32 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's first additional element; one is created where the shape has none (the template 83's).
 		/// </summary>
 		IShapeElement AddIShapeElement { get; }
+
+		/// <summary>
+		/// The template 5's values; kept as set.
+		/// </summary>
+		int ShapeSubType { get; set; }
+
+		Key16 DeltaMeasureLength { get; set; }
+
+		/// <summary>
+		/// The template 39's values; kept as set.
+		/// </summary>
+		string Position { get; set; }
+
+		/// <summary>
+		/// The template 84's values; kept as set.
+		/// </summary>
+		string MeasurementBaseShapeUserId { get; set; }
+
+		/// <summary>
+		/// The template 54's values; kept as set.
+		/// </summary>
+		Key16 HGrad { get; set; }
+
+		/// <summary>
+		/// The template 37's values; kept as set.
+		/// </summary>
+		Key16 UIndex { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

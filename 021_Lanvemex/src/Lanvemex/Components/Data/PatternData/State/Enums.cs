@@ -883,7 +883,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Coordinate = 1025,
         // The template 83's kinds: a point's horizontal and its vertical source.
         HorizontalSource = 1026,
-        VerticalSource = 1027
+        VerticalSource = 1027,
+        // The template 5's: a point that depends on another.
+        Depend = 1028,
+        // The template 39's kind (the number its name carries).
+        GradingPoint_200000_Kind = 200000,
+        // The template 84's kinds: a point moved by a dimensioning and by a formula's value.
+        Dimension = 200001,
+        FormulaValueModifier = 200002,
+        // The template 37's: a point that depends directly on another.
+        Direct = 200003
     }
     #endregion
 
@@ -948,6 +957,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ParentGradingPointOrigin = 1009,
         // The template 83's vertical dependencies.
         Rotation_Top = 1010,
+        // The template 5's.
+        Top = 1011,
+        // The template 39's (the number its name carries).
+        Depending_100000_Orientation = 100000,
+        // The template 84's formula modifications.
+        AddToX = 100001,
+        AddToY = 100002,
+        SubtractFromX = 100003,
+        SubtractFromY = 100004,
     }
     #endregion
 

@@ -155,5 +155,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double LowerTolerance { get; set; }
 
         double UpperTolerance { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        Guid SectorSpec { get; set; }
+
+        int NumberOfBlockElements { get; set; }
+
+        short NumberOfBlockElementsBehindDart { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        decimal NutType { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        double Uebermass { get; set; }
+
+        short Vertikalsprung { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        double Value { get; set; }
+
+        short Short { get; set; }
     }
 }

@@ -1218,5 +1218,142 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ushort LineWidthAsUInt16 { get; set; }
 
         ushort DashLengthAsUInt16 { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        int Diameter { get; set; }
+
+        int GrainAngle { get; set; }
+
+        int X { get; set; }
+
+        int EndAngle { get; set; }
+
+        ushort LineNumber { get; set; }
+
+        int CenterPoint { get; set; }
+
+        int BlockNumberForDisplay { get; set; }
+
+        int BlockNumberScaleAreaType { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        int LegPoint { get; set; }
+
+        int CornerPointType { get; set; }
+
+        ushort CornerPointMirroring { get; set; }
+
+        int Angle1 { get; set; }
+
+        int Angle2 { get; set; }
+
+        decimal StartLine { get; set; }
+
+        decimal EndLine { get; set; }
+
+        ushort CutKeyPoint { get; set; }
+
+        string CornerLineApproximation { get; set; }
+
+        string Value { get; set; }
+
+        string StitchId { get; set; }
+
+        string KeyPoint { get; set; }
+
+        bool IsStartPoint { get; set; }
+
+        bool IsEndPoint { get; set; }
+
+        /// <summary>
+        /// The main line's vertex and pen values (the template 39's), kept with the line.
+        /// </summary>
+        Lanvemex.Components.Data.Templates.ShapeLineMainLine MainLine { get; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        byte RGBColorRed { get; set; }
+
+        byte RGBColorGreen { get; set; }
+
+        byte RGBColorBlue { get; set; }
+
+        Lanvemex.Components.Data.Templates.LinePrintType PrintType { get; set; }
+
+        float RelativeWidth { get; set; }
+
+        float AbsoluteWidth { get; set; }
+
+        short LineId { get; set; }
+
+        Key16 Point1UserId { get; set; }
+
+        Key16 Point2UserId { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        ushort DashNormalLineUp { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        Key16 Vergleichsgroesse { get; set; }
+
+        string RefGradeRule { get; set; }
+
+        int P2X { get; set; }
+
+        int P2Y { get; set; }
+
+        int P3X { get; set; }
+
+        int P3Y { get; set; }
+
+        double P1R { get; set; }
+
+        double P2R { get; set; }
+
+        ushort LW { get; set; }
+
+        Key16 HGrad { get; set; }
+
+        ushort RX { get; set; }
+
+        bool OffsetReversed { get; set; }
+
+        Key16 OffsetRef { get; set; }
+
+        bool OffsetClosed { get; set; }
+
+        /// <summary>
+        /// The line's colour buffer values (the template 54's), kept with the line.
+        /// </summary>
+        Lanvemex.Components.Data.Templates.ShapeLineColorBuffer ColorBuffer { get; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        short EndLineId { get; set; }
+
+        short StartLineId { get; set; }
+
+        double Radius1 { get; set; }
+
+        double Radius2 { get; set; }
+
+        Key16 Gradation { get; set; }
+
+        Key16 waist { get; set; }
+
+        Key16 Id { get; set; }
+
+        ushort ConnectedLineId { get; set; }
     } // ITableItemRefShapeLine
 } // ns
