@@ -89,7 +89,8 @@ namespace A
             TechnicalProcessingWorkflow,
             n5,
             TechnicalProcessingWorkflowCurrentPUName,
-            v
+            v,
+            Comment
         }
 
         public string Name
@@ -232,6 +233,24 @@ namespace A
         {
             get { return this.ZA((Enum)MetaDataElement.RecolorFancyMode) ? this.ZA<FancyStitchMode>((Enum)MetaDataElement.RecolorFancyMode) : (FancyStitchMode)CUJ.J(335972); }
             set { this.ZA<FancyStitchMode>((Enum)MetaDataElement.RecolorFancyMode, value, CUJ.J(335984) != 0, HUJ.J(188754)); }
+        }
+
+        /// <summary>
+        /// The pattern's author: the processor of its first history entry (the one its creation
+        /// adds); empty without history.
+        /// </summary>
+        public string Author
+        {
+            get { return this.modificationHistory.Count > 0 ? this.modificationHistory[0].Processor : string.Empty; }
+        }
+
+        /// <summary>
+        /// The pattern's comment, kept as set.
+        /// </summary>
+        public string Comment
+        {
+            get { return this.HasMetaData((Enum)MetaDataElement.Comment) ? this.GetMetaData<string>((Enum)MetaDataElement.Comment) : string.Empty; }
+            set { this.SetMetaData<string>((Enum)MetaDataElement.Comment, value, true, nameof(Comment)); }
         }
 
         public IPatternModificationHistoryItem[] ModificationHistory

@@ -42,7 +42,8 @@ namespace A
             Version,
             p3,
             Modification,
-            v
+            v,
+            Comment
         }
 
         public string Processor
@@ -77,6 +78,15 @@ namespace A
         {
             get { return this.HasMetaData((Enum)HistoryItemElement.Version) ? this.GetMetaData<string>((Enum)HistoryItemElement.Version) : string.Empty; }
             set { this.SetMetaData<string>((Enum)HistoryItemElement.Version, value, true, HUJ.J(181130)); }
+        }
+
+        /// <summary>
+        /// The entry's comment, kept as set (the pattern document gives each entry it adds one).
+        /// </summary>
+        public string Comment
+        {
+            get { return this.HasMetaData((Enum)HistoryItemElement.Comment) ? this.GetMetaData<string>((Enum)HistoryItemElement.Comment) : string.Empty; }
+            set { this.SetMetaData<string>((Enum)HistoryItemElement.Comment, value, true, nameof(Comment)); }
         }
 
         public HistoryClassification Modification

@@ -636,6 +636,19 @@ namespace Lanvemex.Components.Data.PatternData.State
             return this.Regions.FirstOrDefault(a => a.Id == this.currentRegionId);
         }
 
+        /// <summary>
+        /// Gives a new pattern's design state its first design region, over all its rows (the
+        /// pattern document's CreatePattern, after which the new pattern dialog works on the first
+        /// region; an imported pattern brings its own regions).
+        /// </summary>
+        public void Initialize()
+        {
+            if (this.NrOfRows > 0)
+            {
+                this.AddRegion(this.GetRowByIndex(0).RowId, this.GetRowByIndex(this.NrOfRows - 1).RowId);
+            }
+        }
+
         #region Thumbnail
 
         /// <summary>

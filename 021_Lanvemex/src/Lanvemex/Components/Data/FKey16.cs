@@ -39,6 +39,23 @@ namespace Lanvemex.Components.Data
             return new Key16(Key);
         }
 
+        /// <summary>
+        /// The form module kind each key of a pattern's form, shape, module, structure or macro
+        /// element is registered under (the pattern document's adding and removing of knitting
+        /// elements).
+        /// </summary>
+        private static readonly Dictionary<UInt16, PatternData.Shape.FormModuleKind> formModules = new Dictionary<UInt16, PatternData.Shape.FormModuleKind>();
+
+        public void RegisterFormModule(PatternData.Shape.FormModuleKind kind)
+        {
+            lock (formModules) { formModules[Key] = kind; }
+        }
+
+        public void UnregisterFormModule()
+        {
+            lock (formModules) { formModules.Remove(Key); }
+        }
+
         public static FKey16 Parse(string source)
         {
             // Throws FormatException or OverflowException for text that is not a number from 0 to

@@ -24,6 +24,16 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.ExtensionMethods;
+using A;
+using MachineDataModel = Lanvemex.Components.Data.PatternData.Machine.MachineData;
+using TableDataModel = Lanvemex.Vision.TableData;
+using ShapeDataModel = Lanvemex.Components.Data.PatternData.Shape.ShapeData;
+using DesignStateModel = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
+using PatternMetaDataModel = A.PatternMetaData;
+using ConfigurationDataModel = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
+using KnittingElementHost = A.QHD;
+using PatternElementData = Lanvemex.Vision.Data.PatternData.PatternElement;
+using KnittingElementData = Lanvemex.Vision.KnittingElementData;
 
 namespace Lanvemex.Vision.PatternModel
 {
@@ -80,22 +90,22 @@ namespace Lanvemex.Vision.PatternModel
             // The injected instances are cast to the concrete models because this class calls
             // SetPatternData, Save and Load on them.
             shapeData = (ShapeDataModel)DependencyInjectionFactory.GetInstance<IShapeData>();
-            shapeData.SetPatternData(this);
+            shapeData.Presenter = this;
             configurationData = (ConfigurationDataModel)DependencyInjectionFactory.GetInstance<IConfigurationData>();
-            configurationData.SetPatternData(this);
+            configurationData.Presenter = this;
             machineData = (MachineDataModel)DependencyInjectionFactory.GetInstance<IMachineData>();
-            machineData.SetPatternData(this);
+            machineData.Presenter = this;
             DesignStateModel state = new DesignStateModel();
-            state.SetPatternData(this);
+            state.UP = this;
             stateData = state;
             knittingElements = new Dictionary<FKey16, KnittingElementHost>();
             patternElements = new Dictionary<Key16, IPatternElementData>();
             metaData = (PatternMetaDataModel)DependencyInjectionFactory.GetInstance<IPatternMetaData>();
-            metaData.SetPatternData(this);
-            metaData.FileName = string.Empty;
+            metaData.Presenter = this;
+            metaData.Name = string.Empty;
             metaData.FilePath = string.Empty;
             // Any metadata edit marks the document modified.
-            metaData.MetaDataChanged += OnMetaDataChanged;
+            metaData.Changed += OnMetaDataChanged;
             // Subscribes for MachineChangedMessage; Cleanup unsubscribes.
             EventAggregator.Subscribe(this);
         }
@@ -133,21 +143,21 @@ namespace Lanvemex.Vision.PatternModel
         {
             lock (patternElements)
             {
-                element.SetPatternData(this);
-                if (patternElements.Any(kvp => kvp.Value.Identity.Id == element.Identity.Id))
+                element.Presenter = this;
+                if (patternElements.Any(kvp => ((PatternElementData)kvp.Value).Id == ((PatternElementData)element).Id))
                 {
                     return false;
                 }
-                if (patternElements.ContainsKey(element.Identity.Key))
+                if (patternElements.ContainsKey(((PatternElementData)element).Index))
                 {
-                    if (patternElements[element.Identity.Key].Identity.Id == element.Identity.Id)
+                    if (((PatternElementData)patternElements[((PatternElementData)element).Index]).Id == ((PatternElementData)element).Id)
                     {
                         return false;
                     }
                     // Clearing the key to Key16() makes the step below pick the lowest unused key.
-                    element.Identity.Key = new Key16();
+                    ((PatternElementData)element).Index = new Key16();
                 }
-                Key16 at = element.Identity.Key;
+                Key16 at = ((PatternElementData)element).Index;
                 if (at.Key == 0)
                 {
                     // Finds the smallest key value that is 1 or more and not in use. With keys 1,
@@ -155,9 +165,9 @@ namespace Lanvemex.Vision.PatternModel
                     ushort counter = 1;
                     while (patternElements.Keys.Any(key => key.Key == counter))
                         counter += 1;
-                    element.Identity.Key = new Key16(counter);
+                    ((PatternElementData)element).Index = new Key16(counter);
                 }
-                patternElements[element.Identity.Key] = element;
+                patternElements[((PatternElementData)element).Index] = element;
             }
             // Thumbnails must be built on the UI thread, so a call from another thread is
             // marshalled synchronously.
@@ -167,7 +177,7 @@ namespace Lanvemex.Vision.PatternModel
                     DispatcherHelper.UIDispatcher.Invoke(new Action(element.UpdateThumbnail));
                 else element.UpdateThumbnail();
                 SetModified();
-                if (EventAggregator.IsAvailable)
+                if (EventAggregator.HasHandlers)
                     EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.PatternElementAdded, element), false);
                 RaisePatternElementsCollectionChanged(PatternElementsCollectionChangeType.Added, element);
             }
@@ -195,7 +205,7 @@ namespace Lanvemex.Vision.PatternModel
                 IPatternElementData element = patternElements[key];
                 patternElements.Remove(key);
                 SetModified();
-                if (EventAggregator.IsAvailable)
+                if (EventAggregator.HasHandlers)
                     EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.PatternElementRemoved, element), false);
                 RaisePatternElementsCollectionChanged(PatternElementsCollectionChangeType.Removed, element);
                 return true;
@@ -212,7 +222,7 @@ namespace Lanvemex.Vision.PatternModel
                 {
                     patternElements.Remove(valueKeyPair.Key);
                     SetModified();
-                    if (EventAggregator.IsAvailable)
+                    if (EventAggregator.HasHandlers)
                         EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.PatternElementRemoved, element), false);
                     RaisePatternElementsCollectionChanged(PatternElementsCollectionChangeType.Removed, element);
                     return;
@@ -229,7 +239,7 @@ namespace Lanvemex.Vision.PatternModel
             EventAggregator.Unsubscribe(this);
             knittingElementsMutex?.Dispose();
             if (Directory.Exists(WorkingDirectory))
-                WorkingDirectoryHelper.Delete(WorkingDirectory);
+                FileSystemHelper.DeleteDirectory(WorkingDirectory);
         }
 
         public event EventHandler<EventArgs<PatternElementsCollectionChangeType, IPatternElementData>> PatternElementsCollectionChanged
@@ -255,7 +265,7 @@ namespace Lanvemex.Vision.PatternModel
         public void ResetModify()
         {
             isModified = false;
-            if (EventAggregator.IsAvailable) EventAggregator.Publish(new InfoModifiedMessage<IPatternData>(this, false), false);
+            if (EventAggregator.HasHandlers) EventAggregator.Publish(new InfoModifiedMessage<IPatternData>(this, false), false);
         }
         public void SetModified()
         {
@@ -264,7 +274,7 @@ namespace Lanvemex.Vision.PatternModel
             if (!isModified)
             {
                 isModified = true;
-                if (EventAggregator.IsAvailable) EventAggregator.Publish(new InfoModifiedMessage<IPatternData>(this, true), false);
+                if (EventAggregator.HasHandlers) EventAggregator.Publish(new InfoModifiedMessage<IPatternData>(this, true), false);
             }
         }
 
@@ -279,15 +289,15 @@ namespace Lanvemex.Vision.PatternModel
         {
             switch (kind)
             {
-                case TableKind.RefYpi:
-                case TableKind.RefStitchLength:
-                case TableKind.RefCarriageSpeed:
-                case TableKind.RefCycle:
-                case TableKind.RefRackingCorrection:
-                case TableKind.RefReclaiming:
-                case TableKind.RefTakeDownMain:
-                case TableKind.RefTakeDownAuxiliary:
-                case TableKind.RefStitchLengthSecond:
+                case TableKind.Ypi:
+                case TableKind.StitchLength:
+                case TableKind.CarriageSpeed:
+                case TableKind.Cycle:
+                case TableKind.RackingCorrection:
+                case TableKind.Reclaiming:
+                case TableKind.TakeDownMain:
+                case TableKind.TakeDownAuxiliary:
+                case TableKind.StitchLengthSecond:
                 case TableKind.RefServo:
                 case TableKind.RefBoostTable:
                 case TableKind.RefYarnSettingsTable:
@@ -297,26 +307,26 @@ namespace Lanvemex.Vision.PatternModel
                 case TableKind.RefExtensionControl:
                 case TableKind.RefCarriageSelection:
                 case TableKind.RefSourceTest:
-                case TableKind.RefSintralPrint:
-                case TableKind.RefSintralRowFunctionCall:
-                case TableKind.RefSintralGlobalFunctionCall:
+                case TableKind.SintralPrint:
+                case TableKind.RowSintralFunctionCall:
+                case TableKind.GlobalSintralFunctionCall:
                     return true;
                 default:
                     return false;
             }
         }
-        public ITableRefCarriageSpeed TableCarriageSpeed => tableData.TableOfRef<ITableRefCarriageSpeed>(TableKind.RefCarriageSpeed);
-        public ITableRefCycle TableCycle => tableData.TableOfRef<ITableRefCycle>(TableKind.RefCycle);
-        public ITableRefRackingCorrection TableRackingCorrection => tableData.TableOfRef<ITableRefRackingCorrection>(TableKind.RefRackingCorrection);
-        public ITableRefReclaiming TableReclaiming => tableData.TableOfRef<ITableRefReclaiming>(TableKind.RefReclaiming);
-        public ITableRefStitchLength TableStitchLength => tableData.TableOfRef<ITableRefStitchLength>(TableKind.RefStitchLength);
-        public ITableRefStitchLengthSecond TableStitchLengthSecond => tableData.TableOfRef<ITableRefStitchLengthSecond>(TableKind.RefStitchLengthSecond);
-        public ITableRefTakeDownAuxiliary TableTakeDownAuxiliary => tableData.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.RefTakeDownAuxiliary);
-        public ITableRefTakeDownMain TableTakeDownMain => tableData.TableOfRef<ITableRefTakeDownMain>(TableKind.RefTakeDownMain);
-        public ITableRefYpi TableYpi => tableData.TableOfRef<ITableRefYpi>(TableKind.RefYpi);
-        public ITableRefSintralPrint TableSintralPrint => tableData.TableOfRef<ITableRefSintralPrint>(TableKind.RefSintralPrint);
-        public ITableRefRowSintralFunctionCall TableRowSintralFunctionCall => tableData.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RefSintralRowFunctionCall);
-        public ITableRefGlobalSintralFunctionCall TableGlobalSintralFunctionCall => tableData.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.RefSintralGlobalFunctionCall);
+        public ITableRefCarriageSpeed TableCarriageSpeed => tableData.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed);
+        public ITableRefCycle TableCycle => tableData.TableOfRef<ITableRefCycle>(TableKind.Cycle);
+        public ITableRefRackingCorrection TableRackingCorrection => tableData.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection);
+        public ITableRefReclaiming TableReclaiming => tableData.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
+        public ITableRefStitchLength TableStitchLength => tableData.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+        public ITableRefStitchLengthSecond TableStitchLengthSecond => tableData.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
+        public ITableRefTakeDownAuxiliary TableTakeDownAuxiliary => tableData.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary);
+        public ITableRefTakeDownMain TableTakeDownMain => tableData.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain);
+        public ITableRefYpi TableYpi => tableData.TableOfRef<ITableRefYpi>(TableKind.Ypi);
+        public ITableRefSintralPrint TableSintralPrint => tableData.TableOfRef<ITableRefSintralPrint>(TableKind.SintralPrint);
+        public ITableRefRowSintralFunctionCall TableRowSintralFunctionCall => tableData.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
+        public ITableRefGlobalSintralFunctionCall TableGlobalSintralFunctionCall => tableData.TableOfRef<ITableRefGlobalSintralFunctionCall>(TableKind.GlobalSintralFunctionCall);
         public ITableData Tables => tableData;
         public IShapeData Shapes => shapeData;
         public IDesignStateData DesignStateData => stateData;
@@ -334,16 +344,16 @@ namespace Lanvemex.Vision.PatternModel
         /// </summary>
         public void CreatePattern(int nrOfNeedles, int nrOfRows)
         {
-            stateData.Create(nrOfNeedles, nrOfRows);
-            stateData.SetPatternData(this);
-            metaData.AddHistoryItem(new PatternHistoryItem
+            stateData.CreateStateData(nrOfNeedles, nrOfRows);
+            stateData.UP = this;
+            metaData.ZA(new PatternModificationHistoryItem
             {
-                User = Environment.UserName,
-                Date = DateTime.Now,
-                Classification = HistoryClassification.Created,
+                Processor = Environment.UserName,
+                Timestamp = DateTime.Now,
+                Modification = HistoryClassification.Created,
                 Comment = "Z"
             });
-            WorkingDirectoryHelper.Create(WorkingDirectory);
+            FileSystemHelper.CreateDirectory(WorkingDirectory);
             stateData.Initialize();
             SetModified();
         }
@@ -353,11 +363,11 @@ namespace Lanvemex.Vision.PatternModel
         /// </summary>
         public void CreateImportPattern(int nrOfNeedles, int nrOfRows)
         {
-            stateData.Create(nrOfNeedles, nrOfRows);
-            stateData.SetPatternData(this);
+            stateData.CreateStateData(nrOfNeedles, nrOfRows);
+            stateData.UP = this;
             isImported = true;
-            metaData.AddHistoryItem(new PatternHistoryItem() { User = Environment.UserName, Date = DateTime.Now, Classification = HistoryClassification.Created, Comment = "Z" });
-            WorkingDirectoryHelper.Create(WorkingDirectory);
+            metaData.ZA(new PatternModificationHistoryItem() { Processor = Environment.UserName, Timestamp = DateTime.Now, Modification = HistoryClassification.Created, Comment = "Z" });
+            FileSystemHelper.CreateDirectory(WorkingDirectory);
             SetModified();
         }
 
@@ -366,23 +376,35 @@ namespace Lanvemex.Vision.PatternModel
         }
 
         /// <summary>
+        /// The design region that holds the Sintral position is the design state's current region
+        /// (its GetSintralRegion).
+        /// </summary>
+        public Guid SintralPositionRegionId() => stateData.GetSintralRegion()?.Id ?? Guid.Empty;
+
+        public void SetSintralPosition(Guid regionId)
+        {
+            stateData.CurrentRegionId = regionId;
+            SetModified();
+        }
+
+        /// <summary>
         /// Reacts only to changes from this document's own machine model, not from the machines of
         /// other documents.
         /// </summary>
         public void Handle(MachineChangedMessage message)
         {
-            if (message.Sender == machineData)
+            if (message.MachineData == machineData)
                 SetModified();
         }
 
         private void RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType changeType, IKnittingElementData element)
         {
-            knittingElementsChanged.Raise(this, new EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>(changeType, element));
+            knittingElementsChanged.FireEvent(this, new EventArgs<KnittingElementsCollectionChangeType, IKnittingElementData>(changeType, element));
         }
 
         private void RaisePatternElementsCollectionChanged(PatternElementsCollectionChangeType changeType, IPatternElementData element)
         {
-            patternElementsChanged.Raise(this, new EventArgs<PatternElementsCollectionChangeType, IPatternElementData>(changeType, element));
+            patternElementsChanged.FireEvent(this, new EventArgs<PatternElementsCollectionChangeType, IPatternElementData>(changeType, element));
         }
 
         [ThreadSafe]
@@ -423,7 +445,7 @@ namespace Lanvemex.Vision.PatternModel
         /// </summary>
         public bool AddKnittingElement(IKnittingElementData element)
         {
-            FKey16 key = element.Identity.Key;
+            FKey16 key = ((KnittingElementData)element).Index;
             if (key.Key == 0)
                 return false;
             // Waits up to 20 seconds, then keeps waiting without a limit. The add never gives up
@@ -438,17 +460,17 @@ namespace Lanvemex.Vision.PatternModel
                 knittingElementsMutex.ReleaseMutex();
                 return false;
             }
-            if (knittingElements.ContainsKey(element.Identity.Key))
+            if (knittingElements.ContainsKey(((KnittingElementData)element).Index))
             {
                 knittingElementsMutex.ReleaseMutex();
                 return false;
             }
-            element.SetPatternData(this);
+            element.Presenter = this;
             KnittingElementHost newElement = new KnittingElementHost
             {
-                Element = element
+                KnittingElement = element
             };
-            knittingElements[element.Identity.Key] = newElement;
+            knittingElements[((KnittingElementData)element).Index] = newElement;
             knittingElementsMutex.ReleaseMutex();
             if (!isLoading)
             {
@@ -465,46 +487,46 @@ namespace Lanvemex.Vision.PatternModel
                 else
                 {
                     // On the UI thread, only Form and Shape elements refresh their preview here.
-                    if (element.ElementType == KnittingElementTypes.Form || element.ElementType == KnittingElementTypes.Shape)
-                        element.UpdatePreview();
+                    if (((KnittingElementData)element).KnittingElementType == KnittingElementTypes.Form || ((KnittingElementData)element).KnittingElementType == KnittingElementTypes.Shape)
+                        ((IRegionizedKnittingElementData)element).UpdateThumbnail();
                 }
                 SetModified();
-                if (EventAggregator.IsAvailable)
+                if (EventAggregator.HasHandlers)
                     EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.KnittingElementAdded, element), false);
-                RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, newElement.Element);
+                RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Added, newElement.KnittingElement);
             }
             // Registers the key under the form-module kind matching the element type; other
             // element types are not registered. RemoveKnittingElement(FKey16) unregisters the same
             // five types.
-            switch (element.ElementType)
+            switch (((KnittingElementData)element).KnittingElementType)
             {
                 case KnittingElementTypes.Form:
                     {
-                        element.Identity.Key.RegisterFormModule(FormModuleKind.Form);
+                        ((KnittingElementData)element).Index.RegisterFormModule(FormModuleKind.Form);
                         break;
                     }
 
                 case KnittingElementTypes.Shape:
                     {
-                        element.Identity.Key.RegisterFormModule(FormModuleKind.Shape);
+                        ((KnittingElementData)element).Index.RegisterFormModule(FormModuleKind.Shape);
                         break;
                     }
 
                 case KnittingElementTypes.Module:
                     {
-                        element.Identity.Key.RegisterFormModule(FormModuleKind.Module);
+                        ((KnittingElementData)element).Index.RegisterFormModule(FormModuleKind.Module);
                         break;
                     }
 
                 case KnittingElementTypes.Structure:
                     {
-                        element.Identity.Key.RegisterFormModule(FormModuleKind.Structure);
+                        ((KnittingElementData)element).Index.RegisterFormModule(FormModuleKind.Structure);
                         break;
                     }
 
                 case KnittingElementTypes.Macro:
                     {
-                        element.Identity.Key.RegisterFormModule(FormModuleKind.Macro);
+                        ((KnittingElementData)element).Index.RegisterFormModule(FormModuleKind.Macro);
                         break;
                     }
             }
@@ -517,22 +539,22 @@ namespace Lanvemex.Vision.PatternModel
         /// </summary>
         public bool ReplaceKnittingElement(IKnittingElementData element)
         {
-            FKey16 key = element.Identity.Key;
+            FKey16 key = ((KnittingElementData)element).Index;
             if (key.Key == 0)
                 return false;
             // Matches on the numeric Key only, so an element is found whatever the other fields of
             // its key hold.
-            if (knittingElements.All(kvp => kvp.Key.Key != element.Identity.Key.Key))
+            if (knittingElements.All(kvp => kvp.Key.Key != ((KnittingElementData)element).Index.Key))
                 return false;
-            element.SetPatternData(this);
+            element.Presenter = this;
             KnittingElementHost newElement = new KnittingElementHost
             {
-                Element = element
+                KnittingElement = element
             };
-            knittingElements.Remove(element.Identity.Key);
-            knittingElements[element.Identity.Key] = newElement;
+            knittingElements.Remove(((KnittingElementData)element).Index);
+            knittingElements[((KnittingElementData)element).Index] = newElement;
             SetModified();
-            RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Replaced, newElement.Element);
+            RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Exchanged, newElement.KnittingElement);
             return true;
         }
 
@@ -552,10 +574,10 @@ namespace Lanvemex.Vision.PatternModel
             if (knittingElements.ContainsKey(elementKey))
             {
                 KnittingElementHost element = knittingElements[elementKey];
-                Guid id = region.GetRegionId();
-                IRegionizedKnittingElementData result = element.GetRegionizedElement(id, updateThumbnail);
+                Guid id = KnittingElementRegions.ResolveRegion(region);
+                IRegionizedKnittingElementData result = element.GetRegionizedKnittingElement(id, updateThumbnail);
                 if (result == null)
-                    return element.Element;
+                    return element.KnittingElement;
                 return result;
             }
             return null;
@@ -578,7 +600,7 @@ namespace Lanvemex.Vision.PatternModel
                 return GetKnittingElementHost(uki.Key);
             // FirstOrDefault on a dictionary yields a default pair whose Value is null when
             // nothing matches.
-            var kvp = knittingElements.FirstOrDefault(_ => _.Value.Element.Identity.Id == uki.Id);
+            var kvp = knittingElements.FirstOrDefault(_ => ((KnittingElementData)_.Value.KnittingElement).Id == uki.Id);
             if (kvp.Value != null)
                 return kvp.Value;
             return null;
@@ -593,15 +615,15 @@ namespace Lanvemex.Vision.PatternModel
             {
                 IKnittingElementHost newElement = knittingElements[elementKey];
                 knittingElements.Remove(elementKey);
-                if (newElement.Element.ElementType == KnittingElementTypes.Form || newElement.Element.ElementType == KnittingElementTypes.Shape
-                    || newElement.Element.ElementType == KnittingElementTypes.Module || newElement.Element.ElementType == KnittingElementTypes.Structure
-                    || newElement.Element.ElementType == KnittingElementTypes.Macro)
+                if (((KnittingElementData)newElement.KnittingElement).KnittingElementType == KnittingElementTypes.Form || ((KnittingElementData)newElement.KnittingElement).KnittingElementType == KnittingElementTypes.Shape
+                    || ((KnittingElementData)newElement.KnittingElement).KnittingElementType == KnittingElementTypes.Module || ((KnittingElementData)newElement.KnittingElement).KnittingElementType == KnittingElementTypes.Structure
+                    || ((KnittingElementData)newElement.KnittingElement).KnittingElementType == KnittingElementTypes.Macro)
                 {
-                    newElement.Element.Identity.Key.UnregisterFormModule();
+                    ((KnittingElementData)newElement.KnittingElement).Index.UnregisterFormModule();
                 }
-                if (EventAggregator.IsAvailable)
-                    EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.KnittingElementRemoved, newElement.Element), false);
-                RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, newElement.Element);
+                if (EventAggregator.HasHandlers)
+                    EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.KnittingElementRemoved, newElement.KnittingElement), false);
+                RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, newElement.KnittingElement);
                 SetModified();
             }
         }
@@ -614,7 +636,7 @@ namespace Lanvemex.Vision.PatternModel
         {
             foreach (KeyValuePair<FKey16, KnittingElementHost> keyValuePair in knittingElements)
             {
-                if (keyValuePair.Value.Element.Identity.Id == element.Identity.Id)
+                if (((KnittingElementData)keyValuePair.Value.KnittingElement).Id == ((KnittingElementData)element).Id)
                 {
                     return keyValuePair.Key;
                 }
@@ -626,11 +648,11 @@ namespace Lanvemex.Vision.PatternModel
         {
             foreach (KeyValuePair<FKey16, KnittingElementHost> keyValuePair in knittingElements)
             {
-                if (keyValuePair.Value.Element.Identity.Id == element.Identity.Id)
+                if (((KnittingElementData)keyValuePair.Value.KnittingElement).Id == ((KnittingElementData)element).Id)
                 {
                     knittingElements.Remove(keyValuePair.Key);
-                    if (EventAggregator.IsAvailable)
-                        EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.KnittingElementRemoved, keyValuePair.Value.Element), false);
+                    if (EventAggregator.HasHandlers)
+                        EventAggregator.Publish(new PatternDataChangedMessage(this, PatternDataChangedMessage.ChangeKind.KnittingElementRemoved, keyValuePair.Value.KnittingElement), false);
                     RaiseKnittingElementsCollectionChanged(KnittingElementsCollectionChangeType.Removed, element);
                     SetModified();
                     return;
@@ -645,7 +667,7 @@ namespace Lanvemex.Vision.PatternModel
                 // open documents never share a directory. The trailing backslash lets file names
                 // be appended with string.Concat.
                 if (string.IsNullOrEmpty(workingDirectory))
-                    workingDirectory = string.Concat(SessionData.TemporaryPath, "WorkingFiles", Guid.NewGuid(), "\\");
+                    workingDirectory = string.Concat(Path.GetTempPath(), "WorkingFiles", Guid.NewGuid(), "\\");
                 return workingDirectory;
             }
         }
@@ -658,10 +680,10 @@ namespace Lanvemex.Vision.PatternModel
             document.Save(string.Concat(WorkingDirectory, PatternFileName));
             // A custom preview already lives in ExportFile, so only a generated preview is written
             // to that file.
-            if (!metaData.HasCustomPreview)
-                metaData.Preview.Save(string.Concat(WorkingDirectory, "ExportFile"));
-            tableData.Save(schema, WorkingDirectory);
-            shapeData.Save(schema, WorkingDirectory);
+            if (!metaData.IsCustomPatternThumbnail)
+                metaData.PatternThumbnail.SaveToFile(string.Concat(WorkingDirectory, "ExportFile"));
+            tableData.SaveTemporary(schema, WorkingDirectory);
+            shapeData.SaveTemporary(schema, WorkingDirectory);
             // Stale psd7, pdf and region files are deleted before the elements write theirs.
             // Without this, elements removed since the last save would be zipped again and
             // reloaded.
@@ -670,9 +692,9 @@ namespace Lanvemex.Vision.PatternModel
             Directory.GetFiles(WorkingDirectory, "region*.xml").ForEach(File.Delete);
             // Each element writes its own files, so they are saved in parallel. The state is saved
             // after them.
-            Parallel.ForEach(knittingElements, (kvp) => kvp.Value.Element.Save(schema, WorkingDirectory));
-            Parallel.ForEach(patternElements, (kv) => kv.Value.Save(schema, WorkingDirectory));
-            stateData.Save(schema, WorkingDirectory);
+            Parallel.ForEach(knittingElements, (kvp) => kvp.Value.KnittingElement.SaveTemporary(schema, WorkingDirectory));
+            Parallel.ForEach(patternElements, (kv) => kv.Value.SaveTemporary(schema, WorkingDirectory));
+            stateData.SaveTemporary(schema, WorkingDirectory);
         }
 
         /// <summary>
@@ -683,7 +705,7 @@ namespace Lanvemex.Vision.PatternModel
         public bool LoadFromWorkingDirectory()
         {
             isLoading = true;
-            if (!tableData.Load(WorkingDirectory))
+            if (!tableData.LoadTemporary(WorkingDirectory))
             {
                 isLoading = false;
                 return false;
@@ -699,7 +721,7 @@ namespace Lanvemex.Vision.PatternModel
                 isLoading = false;
                 return false;
             }
-            if (!shapeData.Load(WorkingDirectory))
+            if (!shapeData.LoadTemporary(WorkingDirectory))
             {
                 isLoading = false;
                 return false;
@@ -718,13 +740,13 @@ namespace Lanvemex.Vision.PatternModel
                 isLoading = false;
                 return false;
             }
-            if (!stateData.Load(WorkingDirectory))
+            if (!stateData.LoadTemporary(WorkingDirectory))
             {
                 isLoading = false;
                 return false;
             }
             // Relinks the state to this document after loading.
-            stateData.SetPatternData(this);
+            stateData.UP = this;
             isLoading = false;
             return true;
         }
@@ -741,12 +763,12 @@ namespace Lanvemex.Vision.PatternModel
         public bool SaveFile(string filename)
         {
             if (!Directory.Exists(WorkingDirectory))
-                WorkingDirectoryHelper.Create(WorkingDirectory);
+                FileSystemHelper.CreateDirectory(WorkingDirectory);
             IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
-            schema.LoadDefaults();
+            schema.LoadLatestSchema();
             // The schema version is stored in the metadata before saving, so the metadata written
             // to the file records it.
-            MetaData.SchemaVersion = schema.Version;
+            MetaData.LoadedSchemaVersion = schema.SchemaVersion;
             SaveToWorkingDirectory(schema);
             // The meta block is built after SaveToWorkingDirectory. Its last history item is then
             // the Saved entry that this same save added.
@@ -789,7 +811,7 @@ namespace Lanvemex.Vision.PatternModel
         {
             // Extracts over whatever is already in the working directory. Matching names are
             // overwritten silently.
-            WorkingDirectoryHelper.Create(WorkingDirectory);
+            FileSystemHelper.CreateDirectory(WorkingDirectory);
             using (ZipFile zip = ZipFile.Read(filename))
             {
                 foreach (ZipEntry entry in zip)
@@ -807,7 +829,7 @@ namespace Lanvemex.Vision.PatternModel
             // File name, path and the modified flag are set even when loading fails; the return
             // value carries the result.
             bool handled = LoadFromWorkingDirectory();
-            metaData.FileName = Path.GetFileName(filename);
+            metaData.Name = Path.GetFileName(filename);
             metaData.FilePath = filename;
             ResetModify();
             return handled;
@@ -819,13 +841,13 @@ namespace Lanvemex.Vision.PatternModel
         /// </summary>
         public XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            int version = schema.GetVersion(SchemaVersionKind.Pattern);
+            int version = schema.GetVersion(StorageComponent.Pattern);
             if (version != -1)
             {
-                metaData.AddHistoryItem(new PatternHistoryItem() { User = Environment.UserName, Date = DateTime.Now, Classification = HistoryClassification.Saved, Comment = "Z" });
+                metaData.ZA(new PatternModificationHistoryItem() { Processor = Environment.UserName, Timestamp = DateTime.Now, Modification = HistoryClassification.SavedManually, Comment = "Z" });
                 targetNode.SetAttribute(XmlNodeNames.v, version);
-                targetNode.SetAttribute(XmlNodeNames.schema, schema.Name);
-                targetNode.SetAttribute(XmlNodeNames.mssv, schema.MinimumSoftwareVersion);
+                targetNode.SetAttribute(XmlNodeNames.schema, schema.SchemaVersion);
+                targetNode.SetAttribute(XmlNodeNames.mssv, schema.MinimalSupportedSoftwareVersion);
                 if (version == 4)
                 {
                     targetNode.Add(metaData.Save(schema, new XElement(XmlNodeNames.PatternMetaData.ToString())));
@@ -855,7 +877,7 @@ namespace Lanvemex.Vision.PatternModel
             if (schemaAttribute != null)
             {
                 string schemaName = schemaAttribute.Value;
-                if (!StorageSchemaNames.IsSupported(schemaName))
+                if (!Lanvemex.Vision.Stores.PatternStore.StorageSchema.IsSchemaCompatible(schemaName))
                 {
                     FileReport.AddError(node.Name.LocalName, XmlNodeNames.schema.ToString(), ErrorType.InvalidAttribute, schemaName, false);
                     return false;
@@ -931,26 +953,26 @@ namespace Lanvemex.Vision.PatternModel
         private PatternMetaBlock CreatePatternMetaBlock()
         {
             PatternMetaBlock patternMetaBlock = new PatternMetaBlock();
-            patternMetaBlock.MachineType = machineData.Machine.MachineType.GetMachineTypeExplorerDisplayName();
-            patternMetaBlock.Width = stateData.NeedleCount;
-            patternMetaBlock.Height = stateData.RowCount;
+            patternMetaBlock.MachineName = machineData.Attrib.BaseData.FullName;
+            patternMetaBlock.Width = stateData.NrOfNeedles;
+            patternMetaBlock.Height = stateData.NrOfRows;
             patternMetaBlock.Author = metaData.Author;
             patternMetaBlock.Description = metaData.Description;
             patternMetaBlock.Comment = metaData.Comment;
             IPatternModificationHistoryItem lastHistoryItem = metaData.ModificationHistory.LastOrDefault();
             if (lastHistoryItem != null)
             {
-                patternMetaBlock.LastModifiedBy = lastHistoryItem.User;
-                patternMetaBlock.LastModified = lastHistoryItem.Date;
+                patternMetaBlock.LastProcessor = lastHistoryItem.Processor;
+                patternMetaBlock.LastTimestamp = lastHistoryItem.Timestamp;
                 patternMetaBlock.LastComment = lastHistoryItem.Comment;
             }
-            foreach (IDesignRegionData region in stateData.DesignRegions)
+            foreach (IDesignRegionData region in stateData.Regions)
             {
                 string shapeName = string.Empty;
                 IShapeSize sz;
-                if (region.ShapeId != Guid.Empty)
+                if (region.ShapeSizeId != Guid.Empty)
                 {
-                    sz = shapeData.ShapeSizes.FirstOrDefault(s1 => s1.Id == region.ShapeId);
+                    sz = shapeData.ShapeSizes.FirstOrDefault(s1 => s1.Id == region.ShapeSizeId);
                     if (sz != null)
                         shapeName = sz.Name;
                 }
@@ -958,29 +980,29 @@ namespace Lanvemex.Vision.PatternModel
                 string knittingTime;
                 // Only the Hours and Minutes components are used. A time of 1:30:00 gives "1hrs
                 // 30"; zero, negative or missing times give an empty string.
-                if (region.KnittingTime.HasValue && region.KnittingTime.Value.TotalSeconds > 0)
-                    knittingTime = string.Concat(region.KnittingTime.Value.Hours, "hrs ", region.KnittingTime.Value.Minutes);
+                if (region.Runtime.HasValue && region.Runtime.Value.TotalSeconds > 0)
+                    knittingTime = string.Concat(region.Runtime.Value.Hours, "hrs ", region.Runtime.Value.Minutes);
                 else
                     knittingTime = string.Empty;
-                patternMetaBlock.AddRegion(region.Name, shapeName, knittingTime);
+                patternMetaBlock.AddRegionMetaNode(region.Name, shapeName, knittingTime);
             }
-            if (!metaData.HasCustomPreview)
+            if (!metaData.IsCustomPatternThumbnail)
             {
                 // The generated preview is a 256 by 256 PNG without interlacing, stored as base64.
-                BitmapSource bitmap = DesignStateData.CreatePreviewImage(new Dimension<int>(256, 256), false);
+                BitmapSource bitmap = DesignStateData.CreateThumbnail(new Dimension<int>(256, 256), false);
                 PngBitmapEncoder encoder = new PngBitmapEncoder() { Interlace = PngInterlaceOption.Off };
                 encoder.Frames.Add(BitmapFrame.Create(bitmap));
                 using (MemoryStream ms = new MemoryStream())
                 {
                     encoder.Save(ms);
                     ms.Seek(0, SeekOrigin.Begin);
-                    patternMetaBlock.PreviewImage = Convert.ToBase64String(ms.ToArray());
+                    patternMetaBlock.Thumbnail = ms.ToArray();
                 }
             }
             else
             {
                 // A custom preview is read from ExportFile, where it already lives.
-                patternMetaBlock.PreviewImage = Convert.ToBase64String(File.ReadAllBytes(string.Concat(WorkingDirectory, "ExportFile")));
+                patternMetaBlock.Thumbnail = File.ReadAllBytes(string.Concat(WorkingDirectory, "ExportFile"));
             }
             return patternMetaBlock;
         }
@@ -995,9 +1017,9 @@ namespace Lanvemex.Vision.PatternModel
         /// </summary>
         private void LoadPatternElement(string file, ParallelLoopState state)
         {
-            RegionPatternElement loader = new RegionPatternElement();
-            loader.PatternData = this;
-            if (!loader.Load(file))
+            PatternElementData loader = new PatternElementData();
+            loader.Presenter = this;
+            if (!loader.LoadTemporaryFile(file))
             {
                 state.Stop();
                 return;
@@ -1007,9 +1029,9 @@ namespace Lanvemex.Vision.PatternModel
 
         private void LoadKnittingElement(string file, ParallelLoopState state)
         {
-            RegionKnittingElement loader = new RegionKnittingElement();
-            loader.PatternData = this;
-            if (!loader.Load(file))
+            KnittingElementData loader = new KnittingElementData();
+            loader.Presenter = this;
+            if (!loader.LoadTemporaryFile(file))
             {
                 state.Stop();
                 return;

@@ -246,6 +246,25 @@ namespace Lanvemex.Components.Data.PatternData
                 set { base.SetValue(XmlTags.Description, value); }
             }
 
+            /// <summary>The pattern's author, its comment and the comment of its last history entry (written by the pattern document).</summary>
+            public string Author
+            {
+                get { return base.GetValue(XmlTags.Author); }
+                set { base.SetValue(XmlTags.Author, value); }
+            }
+
+            public string Comment
+            {
+                get { return base.GetValue(XmlTags.Comment); }
+                set { base.SetValue(XmlTags.Comment, value); }
+            }
+
+            public string LastComment
+            {
+                get { return base.GetValue(XmlTags.LastComment); }
+                set { base.SetValue(XmlTags.LastComment, value); }
+            }
+
             public string OrderNumber
             {
                 get { return base.GetValue(XmlTags.OrderNumber); }
@@ -425,7 +444,7 @@ namespace Lanvemex.Components.Data.PatternData
             private enum XmlTags
             {
                 MachineName, Width, Height, Description, OrderNumber, FabricType, LastProcessor, LastTimestamp,
-                LastVersion, Thumbnail, Regions, Title, AuthorIp, ProductionTimeForward, ProductionTimeBackward
+                LastVersion, Thumbnail, Regions, Title, AuthorIp, ProductionTimeForward, ProductionTimeBackward, Author, Comment, LastComment
             }
         }
 

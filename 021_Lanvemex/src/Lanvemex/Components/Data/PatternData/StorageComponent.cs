@@ -65,5 +65,7 @@ namespace Lanvemex.Components.Data.PatternData
 		RegionsMainData,
 		// The floating form items of a design region (FloatingFormItem), written in their version 1, the one layout their Save and Load know.
 		FloatingFormItems,
+		// The pattern document (.spf) header, written in its version 4 (the schema's Pattern entry), the one its Save writes.
+		Pattern,
 	}
 }

@@ -99,7 +99,14 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Border = 0x4000000000000000,
         // A knitting element of two colours, whose regions the pattern element mirroring turns
         // to their other side (added at the end, on the one bit left).
-        DoubleColored = unchecked((long)0x8000000000000000)
+        DoubleColored = unchecked((long)0x8000000000000000),
+        // The element kinds the pattern document registers as form modules (added at the end, on
+        // the bits no member holds alone: the form module bit and the bits beside it).
+        Form = 0x20,
+        Shape = 0x100,
+        Module = 0x200,
+        Structure = 0x400,
+        Macro = 0x800
     }
 
     /// <summary>

@@ -5,4 +5,8 @@ namespace Lanvemex.Components.Data.PatternData.Pattern;
 /// </summary>
 public interface IPatternModificationHistoryItem : IModificationHistoryItem
 {
+    /// <summary>
+    /// The comment of the entry (the pattern document's meta block shows the last one).
+    /// </summary>
+    string Comment { get; }
 }

@@ -34,5 +34,18 @@ public enum FormModuleKind : byte
     /// <summary>
     /// Bind-off.
     /// </summary>
-    BindOff
+    BindOff,
+
+    /// <summary>
+    /// The kinds a pattern document registers its form, shape, module, structure and macro elements under (added at the end).
+    /// </summary>
+    Form,
+
+    Shape,
+
+    Module,
+
+    Structure,
+
+    Macro
 }

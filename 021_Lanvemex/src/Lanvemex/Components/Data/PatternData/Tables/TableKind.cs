@@ -274,6 +274,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     SmallPlain,
     // The structure and needle system tables whose entries the state data's paste copies with the needles and rows.
     Structure,
-    NeedleSystem
+    NeedleSystem,
+    // The reference tables a pattern document (PatternDocument.CanCreateTable) creates beside the
+    // tree's kinds, added at the end.
+    RefServo,
+    RefBoostTable,
+    RefYarnSettingsTable,
+    RefAnyTable,
+    RefColourPattern,
+    RefMainSystem,
+    RefExtensionControl,
+    RefCarriageSelection,
+    RefSourceTest
   }
 }
