@@ -289,6 +289,13 @@ namespace Lanvemex.Vision
                 case TableKind.SintralPrint:              tref = new TableRefSintralPrint(this.Presenter); break;
                 case TableKind.Reclaiming:                tref = new TableRefReclaiming(this.Presenter); break;
                 case TableKind.GlobalSintralFunctionCall: tref = new TableRefGlobalSintralFunctionCall(this.Presenter); break;
+                case TableKind.ShapeLine:                 tref = new global::Lanvemex.Data.PatternData.Tables.TableRefShapeLine(this.Presenter); break;
+                case TableKind.ShapeMark:                 tref = new global::Lanvemex.Data.PatternData.Tables.TableRefShapeMark(this.Presenter); break;
+                case TableKind.FabricPiece:               tref = new global::Lanvemex.Data.PatternData.Tables.TableRefFabricPiece(this.Presenter); break;
+                case TableKind.YarnMeasureWheel:          tref = new global::Lanvemex.Data.PatternData.Tables.TableRefYarnMeasureWheel(this.Presenter); break;
+                case TableKind.Yarn:                      tref = new global::Lanvemex.Data.PatternData.Tables.TableRefYarn(this.Presenter); break;
+                case TableKind.StitchDensity:             tref = new global::Lanvemex.Data.PatternData.Tables.TableRefStitchDensity(this.Presenter); break;
+                case TableKind.Ypi:                       tref = new global::Lanvemex.Data.PatternData.Tables.TableRefYpi(this.Presenter); break;
 
                 default:
                     return null;

@@ -26,6 +26,9 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 		}
 
+		/// <summary>A new line item of this table, which the caller fills and adds.</summary>
+		public ITableItemRefShapeLine ShapeLineSegmentRel => CreateItem();
+
 		public override ITableItemRefShapeLine CreateItem()
 		{
 			return new UYD(null);
@@ -100,15 +103,15 @@ namespace Lanvemex.Data.PatternData.Tables
 		}
 
 		/// <summary>
-		/// Main keys use MajorIds 99, 1099 … 7099 with minor 0, so at most 8 main lines;
-		/// default(Key16) means none is free.
+		/// Main keys are the shape line keys of main numbers 1 to 8 with sub number 0, so at most
+		/// 8 main lines; default(Key16) means none is free.
 		/// </summary>
 		public Key16 GetFreeMainKey()
 		{
 			Key16 key = default(Key16);
-			for (ushort num = 99; num <= 7500; num = (ushort)(num + 1000))
+			for (ushort num = 1; num <= 8; num++)
 			{
-				key = new Key16(num, 0);
+				key = default(Key16).CreateShapeLineKey(num, 0);
 				bool flag = items.ContainsKey(key);
 				if (!flag)
 				{
@@ -119,18 +122,17 @@ namespace Lanvemex.Data.PatternData.Tables
 		}
 
 		/// <summary>
-		/// Finds the first two free main keys from the same eight slots as GetFreeMainKey (7099 is
-		/// the last, as 8099 exceeds 7600). When only one is free it is left in key1 and the result
-		/// is false.
+		/// Finds the first two free main keys from the same eight slots as GetFreeMainKey. When
+		/// only one is free it is left in key1 and the result is false.
 		/// </summary>
 		public bool GetFreeMainKeys(out Key16 key1, out Key16 key2)
 		{
 			Key16 key4 = default(Key16);
 			key1 = default(Key16);
 			key2 = default(Key16);
-			for (ushort num = 99; num <= 7600; num = (ushort)(num + 1000))
+			for (ushort num = 1; num <= 8; num++)
 			{
-				key4 = new Key16(num, 0);
+				key4 = default(Key16).CreateShapeLineKey(num, 0);
 				bool flag = items.ContainsKey(key4);
 				if (!flag)
 				{
@@ -150,16 +152,16 @@ namespace Lanvemex.Data.PatternData.Tables
 			return false;
 		}
 		/// <summary>
-		/// Sub keys keep the main MajorId and use minor ids 64 and 320 only; default(Key16) when
+		/// Sub keys keep the main number and use sub numbers 1 and 2 only; default(Key16) when
 		/// both are taken.
 		/// </summary>
 		public Key16 GetFreeSubKey(Key16 mainKey)
 		{
 			Key16 key = default(Key16);
-			ushort majorId = mainKey.MainIndex;
-			for (ushort num = 64; num <= 512; num = (ushort)(num + 256))
+			ushort majorId = mainKey.GetShapeLineMainNumber();
+			for (ushort num = 1; num <= 2; num++)
 			{
-				key = new Key16(majorId, num);
+				key = default(Key16).CreateShapeLineKey(majorId, num);
 				bool flag = items.ContainsKey(key);
 				if (!flag)
 				{
@@ -170,7 +172,7 @@ namespace Lanvemex.Data.PatternData.Tables
 		}
 
 		/// <summary>
-		/// Like GetFreeSubKey but over minors 64, 320 and 576; returns false, possibly with key1
+		/// Like GetFreeSubKey but over sub numbers 1, 2 and 3; returns false, possibly with key1
 		/// set, when fewer than two are free.
 		/// </summary>
 		public bool GetFreeSubKeys(Key16 mainKey, out Key16 key1, out Key16 key2)
@@ -178,10 +180,10 @@ namespace Lanvemex.Data.PatternData.Tables
 			Key16 key4 = default(Key16);
 			key1 = default(Key16);
 			key2 = default(Key16);
-			ushort majorId = mainKey.MainIndex;
-			for (ushort num = 64; num <= 768; num = (ushort)(num + 256))
+			ushort majorId = mainKey.GetShapeLineMainNumber();
+			for (ushort num = 1; num <= 3; num++)
 			{
-				key4 = new Key16(majorId, num);
+				key4 = default(Key16).CreateShapeLineKey(majorId, num);
 				bool flag = items.ContainsKey(key4);
 				if (!flag)
 				{
@@ -220,8 +222,8 @@ namespace Lanvemex.Data.PatternData.Tables
 			{
 				return false;
 			}
-			PatternDataPresenter patternData = base.TableDataPresenter as PatternDataPresenter;
-			IDefaultShapeLineValues defaultShapeLineValues = patternData != null ? patternData.ShapeLineData.DefaultValues : null;
+			ISingleShape patternData = base.Presenter as ISingleShape;
+			IDefaultShapeLineValues defaultShapeLineValues = patternData != null ? patternData.BaseShapeElement?.DefaultShapeLineValues : null;
 			if (defaultShapeLineValues == null)
 			{
 				return false;
@@ -229,13 +231,13 @@ namespace Lanvemex.Data.PatternData.Tables
 			// A sub line widens either by its own proportional setting or, when it has no
 			// widening, by inheriting a proportional setting from its main line; any other mode
 			// stops the lookup.
-			if (subShapeLine.WidthWideningPresenter != WidthWideningPresenter.ProportionalWidening)
+			if (subShapeLine.ShapeMainLineType != ShapeMainLineType.Widening)
 			{
-				if (subShapeLine.WidthWideningPresenter != WidthWideningPresenter.NoWidening)
+				if (subShapeLine.ShapeMainLineType != ShapeMainLineType.WithoutFunction)
 				{
 					return false;
 				}
-				if (mainLine.WidthWideningPresenter != WidthWideningPresenter.ProportionalWidening)
+				if (mainLine.ShapeMainLineType != ShapeMainLineType.Widening)
 				{
 					return false;
 				}
@@ -270,34 +272,34 @@ namespace Lanvemex.Data.PatternData.Tables
 			{
 				knittingElementsData = (IKnittingElementsDataPresenter)shapeData;
 			}
-			IKnittingElementHost host = knittingElementsData?.GetRegion(value);
+			IKnittingElementHost host = knittingElementsData?.GetKnittingElementHost(value);
 			// Only valid elements built on the standard technology model can supply widening data.
-			if (host == null || !host.Data.Header.IsValid || host.Data.TechnologyModel != KnittingTechnologyModel.Standard)
+			if (host == null || !host.KnittingElement.MetaData.IsValid || host.KnittingElement.TechnologyModel != KnittingTechnologyModel.Standard)
 			{
 				return false;
 			}
-			// The half-sleeve flag picks the default technology and the line's right mirror picks
+			// The shape's 1x1 technology picks the default technology and the line's mirror picks
 			// the default side; both give way to values carried by the widening element itself.
-			IRegionizedKnittingElementData regionizedData = GetRegionizedData(host, value, patternData.ShapeInfo.ShapeDataId == ShapeDataId.HalfSleeve, subShapeLine.Mirror == MirrorKind.Mirrored);
+			IRegionizedKnittingElementData regionizedData = GetRegionizedData(host, value, patternData.MetaData.KnittingTechnology == KnittingTechnology.OneXOne, subShapeLine.ShapeLineMirroredKey.Key != Key16.Empty.Key);
 			if (regionizedData == null)
 			{
 				return false;
 			}
 			// wideningKey is assigned before the flags and width, so all three are set together
 			// only on the true path.
-			wideningKey = regionizedData.Header.DataId;
+			wideningKey = regionizedData.MetaData.Key;
 			if (subShapeLine.Widening.ShapeOverlapWidthWidening.HasValue)
 			{
 				// The overlap flag is added to the caller's flags rather than replacing them.
-				shapeFlags = shapeFlags.Add(subShapeLine.Widening.ShapeOverlapWidthWidening.Value);
+				shapeFlags |= (ShapeFlags)subShapeLine.Widening.ShapeOverlapWidthWidening.Value;
 			}
 			else if (mainLine.Widening.ShapeOverlapWidthWidening.HasValue)
 			{
-				shapeFlags = shapeFlags.Add(mainLine.Widening.ShapeOverlapWidthWidening.Value);
+				shapeFlags |= (ShapeFlags)mainLine.Widening.ShapeOverlapWidthWidening.Value;
 			}
 			else
 			{
-				shapeFlags = shapeFlags.Add(defaultShapeLineValues.WideningShapeOverlapWidthWidening);
+				shapeFlags |= (ShapeFlags)defaultShapeLineValues.WideningShapeOverlapWidthWidening;
 			}
 			ushort? wideningWidth2 = subShapeLine.Widening.Width;
 			if (wideningWidth2.HasValue)
@@ -329,42 +331,42 @@ namespace Lanvemex.Data.PatternData.Tables
 		{
 			KnittingTechnology technology = isHalfSleeve ? KnittingTechnology.OneXOne : KnittingTechnology.AllNeedles;
 			MirrorKind mirror = isMirrored ? MirrorKind.Mirrored : MirrorKind.NotMirrored;
-			if (elementId.Technology.HasValue)
+			if (elementId.KnittingTechnology.HasValue)
 			{
-				switch (elementId.Technology.Value)
+				switch (elementId.KnittingTechnology.Value)
 				{
 					case KnittingTechnology.AllNeedles:
-						if (!host.HasSourceRegion(SourceRegion.RegionStandardLeft) && !host.HasSourceRegion(SourceRegion.RegionStandardRight))
+						if (!host.IsRegionAvailable(SourceRegion.RegionStandardLeft) && !host.IsRegionAvailable(SourceRegion.RegionStandardRight))
 						{
 							return null;
 						}
 						break;
 					case KnittingTechnology.OneXOne:
-						if (!host.HasSourceRegion(SourceRegion.Region1x1L1Left) && !host.HasSourceRegion(SourceRegion.Region1x1L1Right))
+						if (!host.IsRegionAvailable(SourceRegion.Region1x1L1Left) && !host.IsRegionAvailable(SourceRegion.Region1x1L1Right))
 						{
 							return null;
 						}
 						break;
 				}
-				technology = elementId.Technology.Value;
+				technology = elementId.KnittingTechnology.Value;
 			}
 			else if (technology == KnittingTechnology.AllNeedles)
 			{
-				if (!host.HasSourceRegion(SourceRegion.RegionStandardLeft) && !host.HasSourceRegion(SourceRegion.RegionStandardRight))
+				if (!host.IsRegionAvailable(SourceRegion.RegionStandardLeft) && !host.IsRegionAvailable(SourceRegion.RegionStandardRight))
 				{
 					technology = KnittingTechnology.OneXOne;
 				}
 			}
 			else if (technology == KnittingTechnology.OneXOne)
 			{
-				if (!host.HasSourceRegion(SourceRegion.Region1x1L1Left) && !host.HasSourceRegion(SourceRegion.Region1x1L1Right))
+				if (!host.IsRegionAvailable(SourceRegion.Region1x1L1Left) && !host.IsRegionAvailable(SourceRegion.Region1x1L1Right))
 				{
 					technology = KnittingTechnology.AllNeedles;
 				}
 			}
-			if (elementId.Mirror.HasValue)
+			if (elementId.MirrorKind.HasValue)
 			{
-				mirror = elementId.Mirror.Value;
+				mirror = elementId.MirrorKind.Value;
 			}
 			// Unmirrored requests prefer the left region and mirrored requests prefer the right;
 			// each falls back to the other side.
@@ -373,31 +375,31 @@ namespace Lanvemex.Data.PatternData.Tables
 				case KnittingTechnology.AllNeedles:
 					if (mirror == MirrorKind.NotMirrored)
 					{
-						if (host.HasSourceRegion(SourceRegion.RegionStandardLeft))
+						if (host.IsRegionAvailable(SourceRegion.RegionStandardLeft))
 						{
-							return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardLeft, false);
+							return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionIdStandardLeft, false);
 						}
-						return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardRight, false);
+						return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionIdStandardRight, false);
 					}
-					if (host.HasSourceRegion(SourceRegion.RegionStandardRight))
+					if (host.IsRegionAvailable(SourceRegion.RegionStandardRight))
 					{
-						return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardRight, false);
+						return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionIdStandardRight, false);
 					}
-					return host.GetRegionizedData(KnittingElementRegions.RegionIdStandardLeft, false);
+					return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionIdStandardLeft, false);
 				case KnittingTechnology.OneXOne:
 					if (mirror == MirrorKind.NotMirrored)
 					{
-						if (host.HasSourceRegion(SourceRegion.Region1x1L1Left))
+						if (host.IsRegionAvailable(SourceRegion.Region1x1L1Left))
 						{
-							return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Left, false);
+							return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionId1x1L1Left, false);
 						}
-						return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Right, false);
+						return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionId1x1L1Right, false);
 					}
-					if (host.HasSourceRegion(SourceRegion.Region1x1L1Right))
+					if (host.IsRegionAvailable(SourceRegion.Region1x1L1Right))
 					{
-						return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Right, false);
+						return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionId1x1L1Right, false);
 					}
-					return host.GetRegionizedData(KnittingElementRegions.RegionId1x1L1Left, false);
+					return host.GetRegionizedKnittingElement(KnittingElementRegions.RegionId1x1L1Left, false);
 				default:
 					return null;
 			}
@@ -507,7 +509,7 @@ namespace Lanvemex.Data.PatternData.Tables
 					return new Key16(num);
 				}
 			}
-			throw new Lanvemex.Data.PatternData.DataException(Res.YarnsAreFullyUsedHint);
+			throw new System.ApplicationException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableRefFull);
 		}
 	}
 
@@ -543,7 +545,7 @@ namespace Lanvemex.Data.PatternData.Tables
 					return new Key16(num);
 				}
 			}
-			throw new Lanvemex.Data.PatternData.DataException(Res.YarnsAreFullyUsedHint);
+			throw new System.ApplicationException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableRefFull);
 		}
 	}
 

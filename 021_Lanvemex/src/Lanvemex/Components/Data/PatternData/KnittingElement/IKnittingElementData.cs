@@ -17,6 +17,11 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
     KnittingElementKind Kind { get; }
 
     /// <summary>
+    ///   The technology model the element is built on (the shape line table's widening lookup takes only standard ones).
+    /// </summary>
+    KnittingTechnologyModel TechnologyModel { get; }
+
+    /// <summary>
     ///   Creates a new instance of RegionizedKnittingElement passing in the given values.
     /// </summary>
     /// <param name="nrOfNeedles">Number of needles including double shift margins.</param>

@@ -4,6 +4,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
   /// </summary>
   public enum TableItemRefYarnProperties {
     Key, IsUsed, IsUsedForSave,
-    ItemColor, Description, YarnNumber, QualityUnit, Quality, ThreadsInYarn, ImageKey, Vendor
+    ItemColor, Description, YarnNumber, QualityUnit, Quality, ThreadsInYarn, ImageKey, Vendor, YarnLabel, Weight, WeightUnit, Alias, Comment
   }
 }
