@@ -289,6 +289,7 @@ namespace Lanvemex.Vision
                 case TableKind.SintralPrint:              tref = new TableRefSintralPrint(this.Presenter); break;
                 case TableKind.Reclaiming:                tref = new TableRefReclaiming(this.Presenter); break;
                 case TableKind.GlobalSintralFunctionCall: tref = new TableRefGlobalSintralFunctionCall(this.Presenter); break;
+                case TableKind.RowSintralFunctionCall:    tref = new TableRefRowSintralFunctionCall(this.Presenter); break;
                 case TableKind.ShapeLine:                 tref = new global::Lanvemex.Data.PatternData.Tables.TableRefShapeLine(this.Presenter); break;
                 case TableKind.ShapeMark:                 tref = new global::Lanvemex.Data.PatternData.Tables.TableRefShapeMark(this.Presenter); break;
                 case TableKind.FabricPiece:               tref = new global::Lanvemex.Data.PatternData.Tables.TableRefFabricPiece(this.Presenter); break;

@@ -10,7 +10,7 @@ using Lanvemex.Vision.TablesGridView;
 
 namespace Melnoro.PatternData.Tables.Releasables_2_3_0
 {
-    internal sealed class Item_RefRow_SintralFunctionCall : Item_Base, ITableItemRefRowSintralFunctionCall
+    internal sealed class Item_RefRow_SintralFunctionCall : Lanvemex.Vision.FJD, ITableItemRefRowSintralFunctionCall
     {
         /// <summary>
         /// Subscribers are held through a WeakEvent, so a subscriber that forgets to unsubscribe is
@@ -43,7 +43,7 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
 
         private ushort sortIndex;
 
-        public Item_RefRow_SintralFunctionCall(Table table)
+        public Item_RefRow_SintralFunctionCall(global::A.TableRefCollectionBase table)
             : base(table)
         {
             // The used-table-keys data is bound to the same table as the item. SetTable keeps the
@@ -55,16 +55,16 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// The copy has no table, so setting its properties raises no ContentModified. Copy is
         /// called with withKey false, so the key is not carried over.
         /// </summary>
-        public override ITableItemRefBase GetNew()
+        public override ITableItemRefBase QC()
         {
             var item = new Item_RefRow_SintralFunctionCall(null);
             this.Copy(item);
             return item;
         }
 
-        public ITableItemRefRowSintralFunctionCall LanvemexClone()
+        public new ITableItemRefRowSintralFunctionCall LanvemexClone()
         {
-            return (ITableItemRefRowSintralFunctionCall) GetNew();
+            return (ITableItemRefRowSintralFunctionCall) QC();
         }
 
         public event EventHandler<EventArgs<TableItemRefRowSintralFunctionCallProperties>> TableItemChanged
@@ -82,12 +82,12 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
 
         public override TableKind Kind
         {
-            get { return TableKind.RefRowSintralFunctionCall; }
+            get { return TableKind.RowSintralFunctionCall; }
         }
 
-        public ITableRefRowSintralFunctionCall Table
+        public new ITableRefRowSintralFunctionCall Table
         {
-            get { return base.table as ITableRefRowSintralFunctionCall; }
+            get { return _table as ITableRefRowSintralFunctionCall; }
         }
 
         public ISintralUsedTableKeysData SintralUsedTableKeysData
@@ -109,12 +109,12 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
                     // The undo record is made before the field changes, so it captures the old
                     // value. Listeners are told after the change, so they read the new value. The
                     // same order is used in every setter below.
-                    this.NotifyPropertyChange(this.itemColor, value, TableItemRefRowSintralFunctionCallProperties.ItemColor);
+                    this.RecordTaskIfTransactionIsOpen(this.itemColor, value, TableItemRefRowSintralFunctionCallProperties.ItemColor);
 
                     this.itemColor = value;
                     // An item with no table, such as a fresh copy from GetNew, changes only itself
                     // and marks nothing as modified.
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.ItemColor);
                 }
             }
@@ -131,10 +131,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.isFavorite != value)
                 {
-                    this.NotifyPropertyChange(this.isFavorite, value, TableItemRefRowSintralFunctionCallProperties.IsFavorite);
+                    this.RecordTaskIfTransactionIsOpen(this.isFavorite, value, TableItemRefRowSintralFunctionCallProperties.IsFavorite);
 
                     this.isFavorite = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.IsFavorite);
                 }
             }
@@ -151,10 +151,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.isOverwritable != value)
                 {
-                    this.NotifyPropertyChange(this.isOverwritable, value, TableItemRefRowSintralFunctionCallProperties.IsOverwritable);
+                    this.RecordTaskIfTransactionIsOpen(this.isOverwritable, value, TableItemRefRowSintralFunctionCallProperties.IsOverwritable);
 
                     this.isOverwritable = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.IsOverwritable);
                 }
             }
@@ -171,10 +171,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.description != value)
                 {
-                    this.NotifyPropertyChange(this.description, value, TableItemRefRowSintralFunctionCallProperties.Description);
+                    this.RecordTaskIfTransactionIsOpen(this.description, value, TableItemRefRowSintralFunctionCallProperties.Description);
 
                     this.description = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.Description);
                 }
             }
@@ -191,10 +191,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.name != value)
                 {
-                    this.NotifyPropertyChange(this.name, value, TableItemRefRowSintralFunctionCallProperties.Name);
+                    this.RecordTaskIfTransactionIsOpen(this.name, value, TableItemRefRowSintralFunctionCallProperties.Name);
 
                     this.name = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.Name);
                 }
             }
@@ -211,10 +211,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.instructionCode != value)
                 {
-                    this.NotifyPropertyChange(this.instructionCode, value, TableItemRefRowSintralFunctionCallProperties.InstructionCode);
+                    this.RecordTaskIfTransactionIsOpen(this.instructionCode, value, TableItemRefRowSintralFunctionCallProperties.InstructionCode);
 
                     this.instructionCode = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.InstructionCode);
                 }
             }
@@ -231,10 +231,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.additionalInstruction != value)
                 {
-                    this.NotifyPropertyChange(this.additionalInstruction, value, TableItemRefRowSintralFunctionCallProperties.AdditionalInstruction);
+                    this.RecordTaskIfTransactionIsOpen(this.additionalInstruction, value, TableItemRefRowSintralFunctionCallProperties.AdditionalInstruction);
 
                     this.additionalInstruction = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.AdditionalInstruction);
                 }
             }
@@ -251,10 +251,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.repetition != value)
                 {
-                    this.NotifyPropertyChange(this.repetition, value, TableItemRefRowSintralFunctionCallProperties.Repeat);
+                    this.RecordTaskIfTransactionIsOpen(this.repetition, value, TableItemRefRowSintralFunctionCallProperties.Repeat);
 
                     this.repetition = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.Repeat);
                 }
             }
@@ -271,10 +271,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.executionDefinition != value)
                 {
-                    this.NotifyPropertyChange(this.executionDefinition, value, TableItemRefRowSintralFunctionCallProperties.ExecutionDefinition);
+                    this.RecordTaskIfTransactionIsOpen(this.executionDefinition, value, TableItemRefRowSintralFunctionCallProperties.ExecutionDefinition);
 
                     this.executionDefinition = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.ExecutionDefinition);
                 }
             }
@@ -296,10 +296,10 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
             {
                 if (this.sortIndex != value)
                 {
-                    this.NotifyPropertyChange(this.sortIndex, value, TableItemRefRowSintralFunctionCallProperties.SortIndex);
+                    this.RecordTaskIfTransactionIsOpen(this.sortIndex, value, TableItemRefRowSintralFunctionCallProperties.SortIndex);
 
                     this.sortIndex = value;
-                    if (table != null) table.ContentModified();
+                    _table?.SetModified();
                     this.InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties.SortIndex);
                 }
             }
@@ -316,7 +316,7 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// </summary>
         public void Copy(Item_RefRow_SintralFunctionCall item, bool withKey = false)
         {
-            base.Copy(item, withKey);
+            base.CopyBaseTo(item, withKey);
             item.itemColor = this.itemColor;
             item.description = this.description;
             item.name = this.name;
@@ -332,11 +332,11 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// An entry with no colour gets one derived from its key, so entries with different keys
         /// start out with their own colours. A colour that was already set is kept.
         /// </summary>
-        protected override void OnResetRelationKeys()
+        protected override void GC()
         {
             if (this.itemColor == DataColor.Empty)
             {
-                this.itemColor = DataColor.New(GetKey());
+                this.itemColor = Key.ToColor();
             }
         }
 
@@ -344,24 +344,24 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// The used-table-keys data must follow the item to its new table. Otherwise it would keep
         /// resolving keys against the old one.
         /// </summary>
-        internal override void SetTable(Table value)
+        internal override void SetTable(global::A.TableRefCollectionBase value)
         {
             base.SetTable(value);
-            this.sintralTableKeys.SetTable(value);
+            this.sintralTableKeys.SetOwner(value);
         }
 
         /// <summary>
-        /// Base-class notifications arrive as System.Enum. The cast assumes that they always use
-        /// this item's property enum.
+        /// Base-class notifications arrive as the base's property enum and are passed on under the
+        /// member of the same name of this item's property enum.
         /// </summary>
-        protected override void InformPropertyChanged(System.Enum property)
+        protected override void OnPropertyChanged(TableItemRefBaseProperty property)
         {
-            InformPropertyChanged((TableItemRefRowSintralFunctionCallProperties) property);
+            InformPropertyChanged((TableItemRefRowSintralFunctionCallProperties) Enum.Parse(typeof(TableItemRefRowSintralFunctionCallProperties), property.ToString()));
         }
 
         private void InformPropertyChanged(TableItemRefRowSintralFunctionCallProperties property)
         {
-            this.changedEvent.Broadcast(this, new EventArgs<TableItemRefRowSintralFunctionCallProperties>(property));
+            this.changedEvent.FireEvent(this, new EventArgs<TableItemRefRowSintralFunctionCallProperties>(property));
         }
 
         /// <summary>
@@ -371,44 +371,44 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// </summary>
         public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
         {
-            this.StandardProcess(dataTaskRef, processType);
-            var convertedPropertyValue = dataTaskRef.GetPropertyValue() as TableItemRefRowSintralFunctionCallProperties?;
+            base.Process(dataTaskRef, processType);
+            var convertedPropertyValue = dataTaskRef.Property as TableItemRefRowSintralFunctionCallProperties?;
             if (convertedPropertyValue.HasValue)
             {
                 switch (convertedPropertyValue.Value)
                 {
                     case TableItemRefRowSintralFunctionCallProperties.Description:
-                        this.ProcessDescription(processType == ProcessType.GetOld ? ((IDataTaskRef<string>) dataTaskRef).OldData : ((IDataTaskRef<string>) dataTaskRef).NewData);
+                        this.Description = processType == ProcessType.Undo ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.IsFavorite:
-                        this.ProcessIsFavorite(processType == ProcessType.GetOld ? ((IDataTaskRef<bool>) dataTaskRef).OldData : ((IDataTaskRef<bool>) dataTaskRef).NewData);
+                        this.IsFavorite = processType == ProcessType.Undo ? ((IDataTaskRef<bool>) dataTaskRef).OldValue : ((IDataTaskRef<bool>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.IsOverwritable:
-                        this.ProcessIsOverwritable(processType == ProcessType.GetOld ? ((IDataTaskRef<bool>) dataTaskRef).OldData : ((IDataTaskRef<bool>) dataTaskRef).NewData);
+                        this.IsOverwritable = processType == ProcessType.Undo ? ((IDataTaskRef<bool>) dataTaskRef).OldValue : ((IDataTaskRef<bool>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.Name:
-                        this.ProcessName(processType == ProcessType.GetOld ? ((IDataTaskRef<string>) dataTaskRef).OldData : ((IDataTaskRef<string>) dataTaskRef).NewData);
+                        this.Name = processType == ProcessType.Undo ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.InstructionCode:
-                        this.ProcessInstructionCode(processType == ProcessType.GetOld ? ((IDataTaskRef<string>) dataTaskRef).OldData : ((IDataTaskRef<string>) dataTaskRef).NewData);
+                        this.InstructionCode = processType == ProcessType.Undo ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.AdditionalInstruction:
-                        this.ProcessAdditionalInstruction(processType == ProcessType.GetOld ? ((IDataTaskRef<string>) dataTaskRef).OldData : ((IDataTaskRef<string>) dataTaskRef).NewData);
+                        this.AdditionalInstruction = processType == ProcessType.Undo ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.Repeat:
-                        this.ProcessRepetition(processType == ProcessType.GetOld ? ((IDataTaskRef<string>) dataTaskRef).OldData : ((IDataTaskRef<string>) dataTaskRef).NewData);
+                        this.Repeat = processType == ProcessType.Undo ? ((IDataTaskRef<string>) dataTaskRef).OldValue : ((IDataTaskRef<string>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.ExecutionDefinition:
-                        this.ProcessExecutionDefinition(processType == ProcessType.GetOld ? ((IDataTaskRef<SintralExecutionDefinitionType>) dataTaskRef).OldData : ((IDataTaskRef<SintralExecutionDefinitionType>) dataTaskRef).NewData);
+                        this.ExecutionDefinition = processType == ProcessType.Undo ? ((IDataTaskRef<SintralExecutionDefinitionType>) dataTaskRef).OldValue : ((IDataTaskRef<SintralExecutionDefinitionType>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.SortIndex:
-                        this.ProcessSortIndex(processType == ProcessType.GetOld ? ((IDataTaskRef<ushort>) dataTaskRef).OldData : ((IDataTaskRef<ushort>) dataTaskRef).NewData);
+                        this.SortIndex = processType == ProcessType.Undo ? ((IDataTaskRef<ushort>) dataTaskRef).OldValue : ((IDataTaskRef<ushort>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.Key:
-                        this.ProcessKey(processType == ProcessType.GetOld ? ((IDataTaskRef<Key16>) dataTaskRef).OldData : ((IDataTaskRef<Key16>) dataTaskRef).NewData);
+                        this.Key = processType == ProcessType.Undo ? ((IDataTaskRef<Key16>) dataTaskRef).OldValue : ((IDataTaskRef<Key16>) dataTaskRef).NewValue;
                         break;
                     case TableItemRefRowSintralFunctionCallProperties.ItemColor:
-                        this.ProcessItemColor(processType == ProcessType.GetOld ? ((IDataTaskRef<DataColor>) dataTaskRef).OldData : ((IDataTaskRef<DataColor>) dataTaskRef).NewData);
+                        this.ItemColor = processType == ProcessType.Undo ? ((IDataTaskRef<DataColor>) dataTaskRef).OldValue : ((IDataTaskRef<DataColor>) dataTaskRef).NewValue;
                         break;
                     default:
                         // A property without a case here cannot be undone. Adding a property to
@@ -426,21 +426,21 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            ItemType itemType = (ItemType) schema.GetPropertyValue(TableProperties.ItemType);
+            ItemType itemType = (ItemType) schema.GetVersion(Kind);
             switch (itemType)
             {
                 case ItemType.None:
                     return null;
                 case ItemType.Attributes:
-                    if (!string.IsNullOrEmpty(name)) targetNode.SetAttributeValue(XmlName.Name, Soap.From(name));
-                    if (!string.IsNullOrEmpty(instructionCode)) targetNode.SetAttributeValue(XmlName.InstructionCode, Soap.From(instructionCode));
-                    if (!string.IsNullOrEmpty(additionalInstruction)) targetNode.SetAttributeValue(XmlName.AdditionalInstruction, Soap.From(additionalInstruction));
-                    // Unlike the other strings, the description is written as is, without Soap
+                    if (!string.IsNullOrEmpty(name)) targetNode.SetAttributeValue(XmlName.Name, name.ToBase64Encode());
+                    if (!string.IsNullOrEmpty(instructionCode)) targetNode.SetAttributeValue(XmlName.InstructionCode, instructionCode.ToBase64Encode());
+                    if (!string.IsNullOrEmpty(additionalInstruction)) targetNode.SetAttributeValue(XmlName.AdditionalInstruction, additionalInstruction.ToBase64Encode());
+                    // Unlike the other strings, the description is written as is, without Base64
                     // encoding. Both Load branches read it back unencoded, so the two sides must
                     // change together.
                     if (!string.IsNullOrEmpty(description)) targetNode.SetAttributeValue(XmlName.Description, description);
-                    if (itemColor != DataColor.Empty) targetNode.SetAttributeValue(XmlName.Color, itemColor.ToHexStringRGB());
-                    if (!string.IsNullOrEmpty(repetition)) targetNode.SetAttributeValue(XmlName.Repeat, Soap.From(repetition));
+                    if (itemColor != DataColor.Empty) targetNode.SetAttributeValue(XmlName.Color, itemColor.ToHex());
+                    if (!string.IsNullOrEmpty(repetition)) targetNode.SetAttributeValue(XmlName.Repeat, repetition.ToBase64Encode());
                     // Zero is the enum's default value, so it is left out and comes back as the
                     // default when the field is not touched by Load.
                     if (executionDefinition != 0) targetNode.SetAttributeValue(XmlName.ExecutionDefinition, executionDefinition);
@@ -450,21 +450,21 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
                     // to load back as true, which the field initialiser provides.
                     if (isOverwritable != true) targetNode.SetAttributeValue(XmlName.IsOverwritable, isOverwritable);
                     // The used-table-keys child is always added, even when it is empty.
-                    targetNode.Add(this.SaveUsedTableKeys(schema, new XElement(XmlName.UsedTableKeys)));
+                    targetNode.Add(this.sintralTableKeys.Save(schema, new XElement(XmlName.UsedTableKeys)));
                     // The item type is stamped only on nodes that carry changes, so that Load on a
                     // modified node can pick its branch. Unmodified nodes stay free of the marker.
-                    if (targetNode.TableCellModified() || targetNode.IsNewModified()) targetNode.SetAttributeValue(Xml.ItemType, itemType);
+                    if (targetNode.HasAttributes || targetNode.HasElements) targetNode.SetAttributeValue(Xml.ItemType, itemType);
                     break;
                 default:
                     // Only None and Attributes are valid storage forms for this table. Any other
                     // schema value is a configuration error and stops the save.
-                    throw new PXL(EC.EI0(this.GetType().Name, 2, itemType));
+                    throw new NotSupportedException(this.GetType().Name + ": Storage version is not defined: " + itemType);
             }
 
             // The caller only gets the node back when it holds a cell modification. Otherwise null
             // is returned, even though the attributes and child element were already added to
             // targetNode.
-            return targetNode.TableCellModified() ? targetNode : null;
+            return targetNode.HasAttributes || targetNode.HasElements ? targetNode : null;
         }
 
         /// <summary>
@@ -475,65 +475,65 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
         /// </summary>
         public override bool Load(XElement node)
         {
-            switch ((ItemType?) node.GetItemType())
+            switch (GetItemType(node))
             {
-                // In this form, strings are escaped with UnescapeValue rather than Soap.
+                // In this form, strings are read as the XML reader unescapes them, not Base64 decoded.
                 // Description, IsFavorite and IsOverwritable may appear either as attributes or as
                 // child elements. Elements are read after attributes, so an element value
                 // overrides an attribute of the same name.
                 case ItemType.XMLData:
                     foreach (var attribute in node.Attributes())
                     {
-                        var attributeName = attribute.GetName();
+                        var attributeName = attribute.Name.LocalName;
                         switch (attributeName)
                         {
                             case XmlName.Name:
-                                this.name = attribute.GetValueAsString().UnescapeValue(true);
+                                this.name = attribute.Value;
                                 break;
                             case XmlName.InstructionCode:
-                                this.instructionCode = attribute.GetValueAsString().UnescapeValue(true);
+                                this.instructionCode = attribute.Value;
                                 break;
                             case XmlName.AdditionalInstruction:
-                                this.additionalInstruction = attribute.GetValueAsString().UnescapeValue(true);
+                                this.additionalInstruction = attribute.Value;
                                 break;
                             case XmlName.Description:
-                                this.description = attribute.GetValueAsString();
+                                this.description = attribute.Value;
                                 break;
                             case XmlName.Color:
                                 try
                                 {
-                                    this.itemColor = DataColor.FromHexStringRGB(attribute.GetValueAsString());
+                                    this.itemColor = DataColor.Parse(attribute.Value);
                                 }
                                 catch (Exception exception)
                                 {
-                                    node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue, "Value '" + attribute.GetValueAsString() + "' of attribute '" + XmlName.Color + "' is invalid for type '" + typeof(DataColor).Name + "'! " + exception.Message);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue, "Value '" + attribute.Value + "' of attribute '" + XmlName.Color + "' is invalid for type '" + typeof(DataColor).Name + "'! " + exception.Message);
                                 }
 
                                 break;
                             case XmlName.Repeat:
-                                this.repetition = attribute.GetValueAsString().UnescapeValue(true);
+                                this.repetition = attribute.Value;
                                 break;
                             case XmlName.ExecutionDefinition:
                                 // If Enum.TryParse fails, it still writes
                                 // default(SintralExecutionDefinitionType) into the field, so a bad
                                 // value resets the mode to its default.
-                                if (!Enum.TryParse(attribute.GetValueAsString(), out this.executionDefinition)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!Enum.TryParse(attribute.Value, out this.executionDefinition)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case XmlName.SortIndex:
-                                if (!attribute.GetValueAsString().TryParseAsUInt16(out this.sortIndex)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!ushort.TryParse(attribute.Value, out this.sortIndex)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case XmlName.IsFavorite:
-                                if (!attribute.GetValueAsString().TryParseAsBool(out this.isFavorite)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!bool.TryParse(attribute.Value, out this.isFavorite)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case XmlName.IsOverwritable:
-                                if (!attribute.GetValueAsString().TryParseAsBool(out this.isOverwritable)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!bool.TryParse(attribute.Value, out this.isOverwritable)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             // The item-type attribute only selects which branch is taken here, so
                             // it is skipped rather than being reported as unrecognised.
                             case Xml.ItemType:
                                 break;
                             default:
-                                node.GetPathToElement().AddWarning(attribute.GetPathToElement(), WarningType.XmlElementNotRecognized);
+                                AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.XmlElementNotRecognized);
                                 break;
                         }
                     }
@@ -544,95 +544,95 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
                         switch (elementName)
                         {
                             case XmlName.Description:
-                                this.description = element.GetValueAsString();
+                                this.description = element.Value;
                                 break;
                             case XmlName.Key:
                                 Key16 key;
                                 // A key that cannot be parsed aborts the whole load, unlike other
                                 // invalid values, because the entry could not be identified
                                 // without it.
-                                if (!element.Value.TryParseAsKey16(out key))
+                                if (!Key16.TryParse(element.Value, out key))
                                 {
-                                    node.GetPathToElement().AddError(element.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                    AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.XmlInvalidValue);
                                     return false;
                                 }
 
                                 // The key is set directly here, without an undo record, because
                                 // this is loading rather than an edit.
-                                this.SetKey(key);
+                                this.Key = key;
                                 break;
                             case XmlName.IsFavorite:
-                                if (!element.Value.TryParseAsBool(out this.isFavorite))
+                                if (!bool.TryParse(element.Value, out this.isFavorite))
                                 {
-                                    node.GetPathToElement().AddError(element.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                    AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.XmlInvalidValue);
                                 }
 
                                 break;
                             case XmlName.IsOverwritable:
-                                if (!element.Value.TryParseAsBool(out this.isOverwritable))
+                                if (!bool.TryParse(element.Value, out this.isOverwritable))
                                 {
-                                    node.GetPathToElement().AddError(element.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                    AddError(node.Name.LocalName, element.Name.LocalName, ErrorType.XmlInvalidValue);
                                 }
 
                                 break;
                             default:
-                                node.GetPathToElement().AddWarning(element.GetPathToElement(), WarningType.XmlElementNotRecognized);
+                                AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.XmlElementNotRecognized);
                                 break;
                         }
                     }
 
                     break;
-                // This is the form that Save writes. Strings go through Soap.To to reverse the
-                // Soap.From used on save, and the colour uses ToDataColor instead of
+                // This is the form that Save writes. Strings go through ToUTF8Decode to reverse the
+                // ToBase64Encode used on save, and the colour uses ToDataColor instead of
                 // FromHexStringRGB.
                 case ItemType.Attributes:
                     foreach (var attribute in node.Attributes())
                     {
-                        var attributeName = attribute.GetName();
+                        var attributeName = attribute.Name.LocalName;
                         switch (attributeName)
                         {
                             case XmlName.Name:
-                                this.name = Soap.To(attribute.GetValueAsString());
+                                this.name = attribute.Value.ToUTF8Decode();
                                 break;
                             case XmlName.InstructionCode:
-                                this.instructionCode = Soap.To(attribute.GetValueAsString());
+                                this.instructionCode = attribute.Value.ToUTF8Decode();
                                 break;
                             case XmlName.AdditionalInstruction:
-                                this.additionalInstruction = Soap.To(attribute.GetValueAsString());
+                                this.additionalInstruction = attribute.Value.ToUTF8Decode();
                                 break;
                             case XmlName.Description:
-                                this.description = attribute.GetValueAsString();
+                                this.description = attribute.Value;
                                 break;
                             case XmlName.Color:
                                 try
                                 {
-                                    this.itemColor = attribute.GetValueAsString().ToDataColor();
+                                    this.itemColor = attribute.Value.ToDataColor();
                                 }
                                 catch (Exception exception)
                                 {
-                                    node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue, "Value '" + attribute.GetValueAsString() + "' of attribute '" + XmlName.Color + "' is invalid for type '" + typeof(DataColor).Name + "'! " + exception.Message);
+                                    AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue, "Value '" + attribute.Value + "' of attribute '" + XmlName.Color + "' is invalid for type '" + typeof(DataColor).Name + "'! " + exception.Message);
                                 }
 
                                 break;
                             case XmlName.Repeat:
-                                this.repetition = Soap.To(attribute.GetValueAsString());
+                                this.repetition = attribute.Value.ToUTF8Decode();
                                 break;
                             case XmlName.ExecutionDefinition:
-                                if (!Enum.TryParse(attribute.GetValueAsString(), out this.executionDefinition)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!Enum.TryParse(attribute.Value, out this.executionDefinition)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case XmlName.SortIndex:
-                                if (!attribute.GetValueAsString().TryParseAsUInt16(out this.sortIndex)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!ushort.TryParse(attribute.Value, out this.sortIndex)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case XmlName.IsFavorite:
-                                if (!attribute.GetValueAsString().TryParseAsBool(out this.isFavorite)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!bool.TryParse(attribute.Value, out this.isFavorite)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case XmlName.IsOverwritable:
-                                if (!attribute.GetValueAsString().TryParseAsBool(out this.isOverwritable)) node.GetPathToElement().AddError(attribute.GetPathToElement(), ErrorType.XmlInvalidValue);
+                                if (!bool.TryParse(attribute.Value, out this.isOverwritable)) AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.XmlInvalidValue);
                                 break;
                             case Xml.ItemType:
                                 break;
                             default:
-                                node.GetPathToElement().AddWarning(attribute.GetPathToElement(), WarningType.XmlElementNotRecognized);
+                                AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.XmlElementNotRecognized);
                                 break;
                         }
                     }
@@ -645,21 +645,64 @@ namespace Melnoro.PatternData.Tables.Releasables_2_3_0
                             case XmlName.UsedTableKeys:
                                 // A failure in the used-table-keys data makes the whole entry fail
                                 // to load.
-                                if (!this.sintralTableKeys.LoadByteR100(element)) return false;
+                                if (!this.sintralTableKeys.Load(element)) return false;
                                 break;
                             default:
-                                node.GetPathToElement().AddWarning(element.GetPathToElement(), WarningType.XmlElementNotRecognized);
+                                AddWarning(node.Name.LocalName, element.Name.LocalName, WarningType.XmlElementNotRecognized);
                                 break;
                         }
                     }
 
                     break;
                 default:
-                    node.AddItemTypeError();
+                    AddError(node.Name.LocalName, Xml.ItemType, ErrorType.VersionUnsupported);
                     return false;
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// The storage form of the entry, as the schema's version of its kind gives it (0: not
+        /// stored, 1: the attribute form Save writes) and as Save stamps it on the node; the
+        /// element form is that of older files.
+        /// </summary>
+        private enum ItemType
+        {
+            None = 0,
+            Attributes = 1,
+            XMLData = 2,
+        }
+
+        /// <summary>The name of the storage form attribute.</summary>
+        private static class Xml
+        {
+            public const string ItemType = nameof(ItemType);
+        }
+
+        /// <summary>The attribute and element names of the entry's values.</summary>
+        private static class XmlName
+        {
+            public const string Name = nameof(Name);
+            public const string InstructionCode = nameof(InstructionCode);
+            public const string AdditionalInstruction = nameof(AdditionalInstruction);
+            public const string Description = nameof(Description);
+            public const string Color = nameof(Color);
+            public const string Repeat = nameof(Repeat);
+            public const string ExecutionDefinition = nameof(ExecutionDefinition);
+            public const string SortIndex = nameof(SortIndex);
+            public const string IsFavorite = nameof(IsFavorite);
+            public const string IsOverwritable = nameof(IsOverwritable);
+            public const string UsedTableKeys = nameof(UsedTableKeys);
+            public const string Key = nameof(Key);
+        }
+
+        /// <summary>The storage form stamped on the node; null where there is none or it is unknown.</summary>
+        private static ItemType? GetItemType(XElement node)
+        {
+            ItemType itemType;
+            var attribute = node.Attribute(Xml.ItemType);
+            return attribute != null && Enum.TryParse(attribute.Value, out itemType) ? itemType : (ItemType?) null;
         }
     }
 }
