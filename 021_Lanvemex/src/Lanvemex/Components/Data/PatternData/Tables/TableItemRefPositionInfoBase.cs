@@ -20,6 +20,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     {
         private readonly List<IKnittingRangePlacementData> knittingRangePlacements = new List<IKnittingRangePlacementData>();
         private readonly WeakEvent knittingRangePlacementCollectionChanged = new WeakEvent();
+        private const string KnittingRangePlacementNodeName = "KnittingRangePlacementData";
         private Key16 gradingPointKey;
         private Position<double> absolutePositionInCm;
         private Position<double> absolutePositionInternalInCm;
@@ -431,6 +432,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 targetNode.SetAttributeValue(nameof(GroupPositionInPercentage), groupPositionInPercentage);
             }
+            // Each placement becomes a child element, which Load matches back by its name.
+            foreach (var placement in knittingRangePlacements)
+            {
+                targetNode.Add(((global::Lanvemex.PatternMaker.Data.PatternData.Tables.KnittingRangePlacementData)placement).Save(schema, new XElement(KnittingRangePlacementNodeName)));
+            }
             return result;
         }
 
@@ -515,6 +521,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 node.Document?.AddError(node.Name.LocalName, nameof(GroupPositionInPercentage), ErrorType.AttributeHasInvalidValue);
                 return false;
+            }
+            // A placement that fails to load stops the load; the ones read before it stay added.
+            foreach (XElement element in node.Elements(KnittingRangePlacementNodeName))
+            {
+                IKnittingRangePlacementData placement = CreateKnittingRangePlacementData();
+                if (!placement.Load(element))
+                {
+                    return false;
+                }
+                AddKnittingRangePlacementData(placement);
             }
             return true;
         }
