@@ -40,7 +40,7 @@ namespace WpfApplication8M
 
 		private void CreateMachine()
 		{
-			patternData.MachineData.CreateMachine(0, 0, 0, SetupType.Sintral, false, 0, false);
+			patternData.MachineData.Init(0, 0, 0, SetupType.Sintral, false, 0, false);
 		}
 
 		/// <summary>
@@ -51,8 +51,8 @@ namespace WpfApplication8M
 		private void ReadNeedleStates(byte[] states, int count)
 		{
 			bool alternateCoding = false;
-			INeedleDataNeedleActionRw front = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).Write();
-			INeedleDataNeedleActionRw rear = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).Write();
+			INeedleDataNeedleActionRw front = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+			INeedleDataNeedleActionRw rear = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 			// Scans for the first significant character to choose the coding. A control character
 			// or space switches to the alternate table. One of "!\"$/123" keeps the primary table.
 			// Any other character is skipped and the scan continues.
@@ -108,25 +108,25 @@ namespace WpfApplication8M
 					{
 						if (reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveSelectHit);
+							front.SetAt(j, NeedleActionId.ReserveSelectHit);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.SelectHit);
+							front.SetAt(j, NeedleActionId.SelectHit);
 						}
-						rear.SetNeedleActionInternal(j - rearRacking.sbAmount + offset, rearDefault);
+						rear.SetAt(j - rearRacking.sbAmount + offset, rearDefault);
 						break;
 					}
 					case '#':
 					{
-						front.SetNeedleActionInternal(j, frontDefault);
+						front.SetAt(j, frontDefault);
 						if (reservedNeedles[j])
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveShogun);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveShogun);
 						}
 						else
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunReserve);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunReserve);
 						}
 						break;
 					}
@@ -134,13 +134,13 @@ namespace WpfApplication8M
 					{
 						if (reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveShogun);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveHit);
+							front.SetAt(j, NeedleActionId.ReserveShogun);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveHit);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ShogunReserve);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveSelectHit);
+							front.SetAt(j, NeedleActionId.ShogunReserve);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveSelectHit);
 						}
 						break;
 					}
@@ -148,25 +148,25 @@ namespace WpfApplication8M
 					{
 						if (!reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ShogunUndefined);
+							front.SetAt(j, NeedleActionId.ShogunUndefined);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveShogunUndefined);
+							front.SetAt(j, NeedleActionId.ReserveShogunUndefined);
 						}
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, rearDefault);
+						rear.SetAt(j + offset - rearRacking.sbAmount, rearDefault);
 						break;
 					}
 					case '\'':
 					{
-						front.SetNeedleActionInternal(j, frontDefault);
+						front.SetAt(j, frontDefault);
 						if (!reservedNeedles[j])
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitShoulderMove);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitShoulderMove);
 						}
 						else
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveHitShoulderMove);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveHitShoulderMove);
 						}
 						break;
 					}
@@ -174,13 +174,13 @@ namespace WpfApplication8M
 					{
 						if (reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveShogunUndefined);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveHitMove);
+							front.SetAt(j, NeedleActionId.ReserveShogunUndefined);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveHitMove);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ShogunUndefined);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitMove);
+							front.SetAt(j, NeedleActionId.ShogunUndefined);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitMove);
 						}
 						break;
 					}
@@ -188,13 +188,13 @@ namespace WpfApplication8M
 					{
 						if (reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveSelectShoulder);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveSelectShoulder);
+							front.SetAt(j, NeedleActionId.ReserveSelectShoulder);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveSelectShoulder);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.SelectReserveShoulder);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveShoulder);
+							front.SetAt(j, NeedleActionId.SelectReserveShoulder);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveShoulder);
 						}
 						break;
 					}
@@ -202,13 +202,13 @@ namespace WpfApplication8M
 					{
 						if (reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveShogunShoulder);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveShogunShoulder);
+							front.SetAt(j, NeedleActionId.ReserveShogunShoulder);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveShogunShoulder);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ShogunReserveShoulder);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunReserveShoulder);
+							front.SetAt(j, NeedleActionId.ShogunReserveShoulder);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunReserveShoulder);
 						}
 						break;
 					}
@@ -217,34 +217,34 @@ namespace WpfApplication8M
 					{
 						if (!reservedNeedles[j])
 						{
-							front.SetNeedleActionInternal(j, frontDefault);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, rearDefault);
+							front.SetAt(j, frontDefault);
+							rear.SetAt(j + offset - rearRacking.sbAmount, rearDefault);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveSelectHit);
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveHit);
+							front.SetAt(j, NeedleActionId.ReserveSelectHit);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveHit);
 						}
 						break;
 					}
 					case '4':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.HitFixing);
+						front.SetAt(j, NeedleActionId.HitFixing);
 						break;
 					}
 					case '5':
 					{
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitFixing);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitFixing);
 						break;
 					}
 					case '6':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.ReserveHitFixing);
+						front.SetAt(j, NeedleActionId.ReserveHitFixing);
 						break;
 					}
 					case '7':
 					{
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveHitFixing);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ReserveHitFixing);
 						break;
 					}
 					// '-' and '.' are accepted but write nothing, so both needles keep their prior
@@ -254,12 +254,12 @@ namespace WpfApplication8M
 						break;
 					case '9':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.SelectHit);
+						front.SetAt(j, NeedleActionId.SelectHit);
 						break;
 					}
 					case ':':
 					{
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.SelectHit);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.SelectHit);
 						break;
 					}
 					// Only the primary coding rejects unknown characters. In the alternate coding,
@@ -274,67 +274,67 @@ namespace WpfApplication8M
 					{
 					case '!':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.ShogunHit);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, rearDefault);
+						front.SetAt(j, NeedleActionId.ShogunHit);
+						rear.SetAt(j + offset - rearRacking.sbAmount, rearDefault);
 						break;
 					}
 					case '#':
 					{
-						front.SetNeedleActionInternal(j, frontDefault);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
+						front.SetAt(j, frontDefault);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
 						break;
 					}
 					case '%':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.SelectShoulder);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.SelectShoulder);
+						front.SetAt(j, NeedleActionId.SelectShoulder);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.SelectShoulder);
 						break;
 					}
 					case '&':
 					{
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitFixing);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitFixing);
 						break;
 					}
 					case '\'':
 					{
-						front.SetNeedleActionInternal(j, frontDefault);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitMove);
+						front.SetAt(j, frontDefault);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitMove);
 						break;
 					}
 					case '(':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.HitFixing);
+						front.SetAt(j, NeedleActionId.HitFixing);
 						break;
 					}
 					case '*':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.HitMove);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, rearDefault);
+						front.SetAt(j, NeedleActionId.HitMove);
+						rear.SetAt(j + offset - rearRacking.sbAmount, rearDefault);
 						break;
 					}
 					case '\0':
 					case '8':
 					{
-						front.SetNeedleActionInternal(j, frontDefault);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, rearDefault);
+						front.SetAt(j, frontDefault);
+						rear.SetAt(j + offset - rearRacking.sbAmount, rearDefault);
 						break;
 					}
 					case '+':
 						throw new InvalidDataException();
 					case ',':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.HitShoulderMove);
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitShoulderMove);
+						front.SetAt(j, NeedleActionId.HitShoulderMove);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitShoulderMove);
 						break;
 					}
 					case ';':
 					{
-						front.SetNeedleActionInternal(j, NeedleActionId.ReserveSelectHit);
+						front.SetAt(j, NeedleActionId.ReserveSelectHit);
 						break;
 					}
 					case '<':
 					{
-						rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveHit);
+						rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.SelectReserveHit);
 						break;
 					}
 					case '=':
@@ -346,20 +346,20 @@ namespace WpfApplication8M
 							// branch.
 							if (j <= count / 2)
 							{
-								front.SetNeedleActionInternal(j, NeedleActionId.ShogunHit);
+								front.SetAt(j, NeedleActionId.ShogunHit);
 							}
 							else
 							{
-								front.SetNeedleActionInternal(j, NeedleActionId.HitShogun);
+								front.SetAt(j, NeedleActionId.HitShogun);
 							}
 						}
 						else if (!topRearRacking.bUndefined && !topFrontRacking.bUndefined)
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ShogunHit);
+							front.SetAt(j, NeedleActionId.ShogunHit);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ReserveShogunHit);
+							front.SetAt(j, NeedleActionId.ReserveShogunHit);
 						}
 						break;
 					}
@@ -369,20 +369,20 @@ namespace WpfApplication8M
 						{
 							if (j <= count / 2)
 							{
-								rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitShogun);
+								rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitShogun);
 							}
 							else
 							{
-								rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
+								rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
 							}
 						}
 						else if (!topRearRacking.bUndefined && !topFrontRacking.bUndefined)
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
 						}
 						else
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitShogun);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitShogun);
 						}
 						break;
 					}
@@ -392,20 +392,20 @@ namespace WpfApplication8M
 						{
 							if (j <= count / 2)
 							{
-								front.SetNeedleActionInternal(j, NeedleActionId.HitShogun);
+								front.SetAt(j, NeedleActionId.HitShogun);
 							}
 							else
 							{
-								front.SetNeedleActionInternal(j, NeedleActionId.ShogunHit);
+								front.SetAt(j, NeedleActionId.ShogunHit);
 							}
 						}
 						else if (!topRearRacking.bUndefined && !topFrontRacking.bUndefined)
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.ShogunHit);
+							front.SetAt(j, NeedleActionId.ShogunHit);
 						}
 						else
 						{
-							front.SetNeedleActionInternal(j, NeedleActionId.HitShogun);
+							front.SetAt(j, NeedleActionId.HitShogun);
 						}
 						break;
 					}
@@ -415,28 +415,28 @@ namespace WpfApplication8M
 						{
 							if (j <= count / 2)
 							{
-								rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
+								rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
 							}
 							else
 							{
-								rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.HitShogun);
+								rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.HitShogun);
 							}
 						}
 						else if (!topRearRacking.bUndefined && !topFrontRacking.bUndefined)
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
 						}
 						else
 						{
-							rear.SetNeedleActionInternal(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
+							rear.SetAt(j + offset - rearRacking.sbAmount, NeedleActionId.ShogunHit);
 						}
 						break;
 					}
 					}
 				}
 			}
-			rowData.SetOrDefault(NeedleDataKind.NeedleActionFront, front);
-			rowData.SetOrDefault(NeedleDataKind.NeedleActionRear, rear);
+			rowData.Set(NeedleDataKind.NeedleActionsFront, front);
+			rowData.Set(NeedleDataKind.NeedleActionsRear, rear);
 		}
 
 		/// <summary>
@@ -491,40 +491,40 @@ namespace WpfApplication8M
 					return;
 				case RackingSide.Rear:
 				{
-					IControlDataRackingRearTypeRw iControlDataRackingRearTypeRw = rowData.GetOrDefault<IControlDataRackingRearType>(ControlDataKind.RackingRearType).Write();
-					iControlDataRackingRearTypeRw.RackingRearType = rearRacking.rType;
-					rowData.SetOrDefault(ControlDataKind.RackingRearType, iControlDataRackingRearTypeRw);
-					IControlDataRackingRearValueRw iControlDataRackingRearValueRw = rowData.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue).Write();
-					iControlDataRackingRearValueRw.RackingRearValue = rearRacking.sbAmount;
-					rowData.SetOrDefault(ControlDataKind.RackingRearValue, iControlDataRackingRearValueRw);
+					IControlDataRackingRearTypeRw iControlDataRackingRearTypeRw = rowData.GetOrDefault<IControlDataRackingRearType>(ControlDataKind.RackingRearType).GetWriteable();
+					iControlDataRackingRearTypeRw.RackingType = rearRacking.rType;
+					rowData.Set(ControlDataKind.RackingRearType, iControlDataRackingRearTypeRw);
+					IControlDataRackingRearValueRw iControlDataRackingRearValueRw = rowData.GetOrDefault<IControlDataRackingRearValue>(ControlDataKind.RackingRearValue).GetWriteable();
+					iControlDataRackingRearValueRw.Value = rearRacking.sbAmount;
+					rowData.Set(ControlDataKind.RackingRearValue, iControlDataRackingRearValueRw);
 					break;
 				}
 				case RackingSide.TopFront:
 				{
-					IControlDataRackingAdditionalFrontValueRw iControlDataRackingAdditionalFrontValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue).Write();
-					iControlDataRackingAdditionalFrontValueRw.RackingAdditionalFrontValue = topFrontRacking.sbAmount;
-					rowData.SetOrDefault(ControlDataKind.RackingAdditionalFrontValue, iControlDataRackingAdditionalFrontValueRw);
+					IControlDataRackingAdditionalFrontValueRw iControlDataRackingAdditionalFrontValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalFrontValue>(ControlDataKind.RackingAdditionalFrontValue).GetWriteable();
+					iControlDataRackingAdditionalFrontValueRw.Value = topFrontRacking.sbAmount;
+					rowData.Set(ControlDataKind.RackingAdditionalFrontValue, iControlDataRackingAdditionalFrontValueRw);
 					break;
 				}
 				case RackingSide.TopRear:
 				{
-					IControlDataRackingAdditionalRearValueRw iControlDataRackingAdditionalRearValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue).Write();
-					iControlDataRackingAdditionalRearValueRw.RackingAdditionalRearValue = topRearRacking.sbAmount;
-					rowData.SetOrDefault(ControlDataKind.RackingAdditionalRearValue, iControlDataRackingAdditionalRearValueRw);
+					IControlDataRackingAdditionalRearValueRw iControlDataRackingAdditionalRearValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalRearValue>(ControlDataKind.RackingAdditionalRearValue).GetWriteable();
+					iControlDataRackingAdditionalRearValueRw.Value = topRearRacking.sbAmount;
+					rowData.Set(ControlDataKind.RackingAdditionalRearValue, iControlDataRackingAdditionalRearValueRw);
 					break;
 				}
 				case RackingSide.TopLeft:
 				{
-					IControlDataRackingAdditionalLeftValueRw iControlDataRackingAdditionalLeftValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalLeftValue>(ControlDataKind.RackingAdditionalLeftValue).Write();
-					iControlDataRackingAdditionalLeftValueRw.RackingAdditionalLeftValue = leftRacking.sbAmount;
-					rowData.SetOrDefault(ControlDataKind.RackingAdditionalLeftValue, iControlDataRackingAdditionalLeftValueRw);
+					IControlDataRackingAdditionalLeftValueRw iControlDataRackingAdditionalLeftValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalLeftValue>(ControlDataKind.RackingAdditionalLeftValue).GetWriteable();
+					iControlDataRackingAdditionalLeftValueRw.Value = leftRacking.sbAmount;
+					rowData.Set(ControlDataKind.RackingAdditionalLeftValue, iControlDataRackingAdditionalLeftValueRw);
 					break;
 				}
 				case RackingSide.TopRight:
 				{
-					IControlDataRackingAdditionalRightValueRw iControlDataRackingAdditionalRightValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue).Write();
-					iControlDataRackingAdditionalRightValueRw.RackingAdditionalRightValue = rightRacking.sbAmount;
-					rowData.SetOrDefault(ControlDataKind.RackingAdditionalRightValue, iControlDataRackingAdditionalRightValueRw);
+					IControlDataRackingAdditionalRightValueRw iControlDataRackingAdditionalRightValueRw = rowData.GetOrDefault<IControlDataRackingAdditionalRightValue>(ControlDataKind.RackingAdditionalRightValue).GetWriteable();
+					iControlDataRackingAdditionalRightValueRw.Value = rightRacking.sbAmount;
+					rowData.Set(ControlDataKind.RackingAdditionalRightValue, iControlDataRackingAdditionalRightValueRw);
 					break;
 				}
 			}
@@ -1534,11 +1534,11 @@ namespace WpfApplication8M
 			}
 			// Change tracking and property events are turned off during the bulk load and turned
 			// back on at the end. An exception in between leaves them off.
-			bool changeTrackingEnabled = PatternChangeTracking.IsEnabled;
-			PatternChangeTracking.IsEnabled = false;
-			patternData.StateData.RaisePropertyEvents = false;
+			bool changeTrackingEnabled = Lanvemex.Components.Infrastructure.ApplicationSettings.ApplicationConfiguration.IsDataChangeEventEnabled;
+			Lanvemex.Components.Infrastructure.ApplicationSettings.ApplicationConfiguration.IsDataChangeEventEnabled = false;
+			ChangeNotification.IsSuspended = true;
 			patternData.Info.MachineTimestamp = File.GetLastWriteTimeUtc(fileName);
-			patternData.Info.FileName = fileName;
+			patternData.MetaData.FilePath = fileName;
 			reservedNeedles = null;
 			int needlePlateState = 0;
 			bool firstPattern = true;
@@ -1561,7 +1561,7 @@ namespace WpfApplication8M
 						CreateMachine();
 						firstPattern = false;
 						stateData.AssureStandardRows();
-						Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().ApplyTemplate(patternData);
+						Lanvemex.DependencyInjectionFactory.GetInstance<ITemplateManager>().LoadTemplates(patternData);
 						break;
 					}
 					case "needleplattestate":
@@ -1588,8 +1588,8 @@ namespace WpfApplication8M
 			}
 			patternData.SetMinimalRows();
 			patternData.StateData.AssureStandardRows();
-			PatternChangeTracking.IsEnabled = changeTrackingEnabled;
-			patternData.StateData.RaisePropertyEvents = true;
+			Lanvemex.Components.Infrastructure.ApplicationSettings.ApplicationConfiguration.IsDataChangeEventEnabled = changeTrackingEnabled;
+			ChangeNotification.IsSuspended = false;
 			return patternData;
 		}
 
@@ -1633,7 +1633,7 @@ namespace WpfApplication8M
 			// must therefore appear before any row_dialog.
 			if (reservedNeedles == null)
 			{
-				reservedNeedles = new bool[stateData.Width];
+				reservedNeedles = new bool[stateData.NrOfNeedles];
 			}
 			// Reservations apply to one row only, and are set again by transfer_settings within
 			// the same row_dialog.
@@ -1643,9 +1643,9 @@ namespace WpfApplication8M
 			}
 			int row = int.Parse(rowDialog.FirstAttribute.Value);
 			rowData = stateData.ConvertToRow(row);
-			IControlDataCarriageDirectionRw carriageDirection = rowData.GetOrDefault<IControlDataCarriageDirection>(ControlDataKind.CarriageDirection).Write();
-			carriageDirection.CarriageDirection = direction;
-			rowData.SetOrDefault(ControlDataKind.CarriageDirection, carriageDirection);
+			IControlDataCarriageDirectionRw carriageDirection = rowData.GetOrDefault<IControlDataCarriageDirection>(ControlDataKind.CarriageDirection).GetWriteable();
+			carriageDirection.CarriageDirectionInstruction = direction;
+			rowData.Set(ControlDataKind.CarriageDirection, carriageDirection);
 			// The order of child elements matters. transfer_settings must come before
 			// needle_states, because the reserved flags it sets select which actions are written.
 			// machine_settings must come before needle_states, because the rear offset is read
@@ -1657,46 +1657,46 @@ namespace WpfApplication8M
 				{
 				case "kss":
 				{
-					IControlDataKnittingSystemRw iControlDataKnittingSystemRw = rowData.GetOrDefault<IControlDataKnittingSystem>(ControlDataKind.KnittingSystem).Write();
+					IControlDataKnittingSystemRw iControlDataKnittingSystemRw = rowData.GetOrDefault<IControlDataKnittingSystem>(ControlDataKind.KnittingSystem).GetWriteable();
 					switch (xElement.Value)
 					{
 					case "ryskn1":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.RyskN1);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.RyskN1;
 						break;
 					}
 					case "rysrx":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.RyskRx);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.RyskRx;
 						break;
 					}
 					case "kx4rx":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.Kx4Rx);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.Kx4Rx;
 						break;
 					}
 					case "krx4":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.Krx4);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.Krx4;
 						break;
 					}
 					case "rysrd2":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.RyskRd2);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.RyskRd2;
 						break;
 					}
 					case "krd2":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.Krd2);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.Krd2;
 						break;
 					}
 					case "rysk":
 					{
-						iControlDataKnittingSystemRw.SetKnittingSystem(KnittingSystem.Ryskr);
+						iControlDataKnittingSystemRw.KnittingSystemInstruction = KnittingSystem.Ryskr;
 						break;
 					}
 					}
-					rowData.SetOrDefault(ControlDataKind.KnittingSystem, iControlDataKnittingSystemRw);
+					rowData.Set(ControlDataKind.KnittingSystem, iControlDataKnittingSystemRw);
 					break;
 				}
 				case "machine_settings":
@@ -1925,9 +1925,9 @@ namespace WpfApplication8M
 					}
 				}
 			}
-			INeedleDataColorIndexFrontRw iNeedleDataColorIndexFrontRw = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).Write();
-			INeedleDataColorIndexRearRw iNeedleDataColorIndexRearRw = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).Write();
-			int end = patternData.StateData.Width - 1;
+			INeedleDataColorIndexFrontRw iNeedleDataColorIndexFrontRw = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+			INeedleDataColorIndexRearRw iNeedleDataColorIndexRearRw = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
+			int end = patternData.StateData.NrOfNeedles - 1;
 			int start = int.Parse(settings.Value.Split(new char[1]
 			{
 				','
@@ -1949,7 +1949,7 @@ namespace WpfApplication8M
 				{
 					if (needle >= 0)
 					{
-						if (needle < patternData.StateData.Width)
+						if (needle < patternData.StateData.NrOfNeedles)
 						{
 							reservedNeedles[needle] = true;
 							iNeedleDataColorIndexFrontRw[needle] = key;
@@ -1964,7 +1964,7 @@ namespace WpfApplication8M
 				{
 					if (needle >= 0)
 					{
-						if (needle < patternData.StateData.Width)
+						if (needle < patternData.StateData.NrOfNeedles)
 						{
 							reservedNeedles[needle] = true;
 							iNeedleDataColorIndexFrontRw[needle] = key;
@@ -1973,8 +1973,8 @@ namespace WpfApplication8M
 					}
 				}
 			}
-			rowData.SetOrDefault(NeedleDataKind.ColorIndexFront, iNeedleDataColorIndexFrontRw);
-			rowData.SetOrDefault(NeedleDataKind.ColorIndexRear, iNeedleDataColorIndexRearRw);
+			rowData.Set(NeedleDataKind.ColorIndexesFront, iNeedleDataColorIndexFrontRw);
+			rowData.Set(NeedleDataKind.ColorIndexesRear, iNeedleDataColorIndexRearRw);
 		}
 
 		/// <summary>
