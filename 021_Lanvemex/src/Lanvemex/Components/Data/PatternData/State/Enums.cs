@@ -873,7 +873,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The template 109's kinds: relative in both directions and in X.
         RelativeBoth = 1020,
-        RelativeX = 1021
+        RelativeX = 1021,
+
+        // The grading point business's points defined by the intersection of two lines
+        // crossing or of one line with another (no such point is mirrored).
+        CrossIntersection = 1022,
+        LineIntersection = 1023,
+        // The template 32's kind: a point placed by its coordinate along one axis from another.
+        Coordinate = 1025,
+        // The template 83's kinds: a point's horizontal and its vertical source.
+        HorizontalSource = 1026,
+        VerticalSource = 1027
     }
     #endregion
 
@@ -936,6 +946,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // From the parent grading point's origin (the template 109's).
         ParentGradingPointOrigin = 1009,
+        // The template 83's vertical dependencies.
+        Rotation_Top = 1010,
     }
     #endregion
 
