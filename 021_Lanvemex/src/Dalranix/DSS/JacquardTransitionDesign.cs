@@ -120,7 +120,7 @@ namespace Dalranix.DSS {
             // through to find target rows.
             this.controlData = (List<ControlDataRange>)this.StateData
                 .LookupControlData(ControlDataKind.Stop, 0,
-                    this.StateData.RowCount() - 1);
+                    this.StateData.NrOfRows() - 1);
 
             this.GetIntersections(this.UseSelection);
 
@@ -199,33 +199,33 @@ namespace Dalranix.DSS {
             foreach (IRowData row in rows) {
                 INeedleDataKeKeyRw rowNeedleKey =
                     row.GetOrDefault<INeedleDataKeKey>(
-                        NeedleDataKind.KeKey).ToRw();
+                        NeedleDataKind.KeKeys).GetWriteable();
 
                 INeedleDataKeOffsetXRw rowNeedleOffsetX =
                     row
                         .GetOrDefault<INeedleDataKeOffsetX>(
-                            NeedleDataKind.KeOffsetX).ToRw();
+                            NeedleDataKind.KeOffsetsX).GetWriteable();
 
                 INeedleDataKeOffsetYRw rowNeedleOffsetY =
                     row
                         .GetOrDefault<INeedleDataKeOffsetY>(
-                            NeedleDataKind.KeOffsetY).ToRw();
+                            NeedleDataKind.KeOffsetsY).GetWriteable();
 
                 INeedleDataSymbolIdRw rowNeedleSymbolId =
                     row
                         .GetOrDefault<INeedleDataSymbolId>(
-                            NeedleDataKind.SymbolId).ToRw();
+                            NeedleDataKind.SymbolId).GetWriteable();
 
                 INeedleDataNeedleActionFrontRw rowNeedleActionFront =
                     row
                         .GetOrDefault<INeedleDataNeedleActionFront>(
                             NeedleDataKind
-                                .NeedleActionFront).ToRw();
+                                .NeedleActionsFront).GetWriteable();
 
                 INeedleDataNeedleActionRearRw rowNeedleActionRear =
                     row
                         .GetOrDefault<INeedleDataNeedleActionRear>(
-                            NeedleDataKind.NeedleActionRear).ToRw();
+                            NeedleDataKind.NeedleActionsRear).GetWriteable();
 
                 // The length is PositionTo - PositionFrom + 1. For example, positions 10..14 set 5
                 // needles.
@@ -280,21 +280,21 @@ namespace Dalranix.DSS {
 
                 // The modified needle arrays are written back with Set, so the changes end up
                 // stored in the row.
-                row.Set(NeedleDataKind.KeKey, rowNeedleKey);
+                row.Set(NeedleDataKind.KeKeys, rowNeedleKey);
 
-                row.Set(NeedleDataKind.KeOffsetX,
+                row.Set(NeedleDataKind.KeOffsetsX,
                     rowNeedleOffsetX);
 
-                row.Set(NeedleDataKind.KeOffsetY,
+                row.Set(NeedleDataKind.KeOffsetsY,
                     rowNeedleOffsetY);
 
                 row.Set(NeedleDataKind.SymbolId,
                     rowNeedleSymbolId);
 
-                row.Set(NeedleDataKind.NeedleActionFront,
+                row.Set(NeedleDataKind.NeedleActionsFront,
                     rowNeedleActionFront);
 
-                row.Set(NeedleDataKind.NeedleActionRear,
+                row.Set(NeedleDataKind.NeedleActionsRear,
                     rowNeedleActionRear);
             }
 
@@ -388,7 +388,7 @@ namespace Dalranix.DSS {
                             .GetLastKnittingElementState(), this.StateData, from,
                             to,
                             repeatRowRange.Span.Count, 1, NeedleDataKind
-                                .NeedleActionFront, false, false);
+                                .NeedleActionsFront, false, false);
                     }
 
                     // The last position moves by a single step, -1 in design regions and +1
@@ -403,7 +403,7 @@ namespace Dalranix.DSS {
 
                     this.ke.SwitchPosition(this.keData.GetLastKnittingElementState
                         (), this.StateData, from, to, up, 1, NeedleDataKind
-                            .NeedleActionFront, false, false);
+                            .NeedleActionsFront, false, false);
 
                     this.ke.SelectNeedles(this.keData
                             .GetLastKnittingElementState(), this.StateData,
@@ -710,14 +710,14 @@ namespace Dalranix.DSS {
                             NeedleDataKind.JacquardKey).Any(a =>
                             a.Key > 0)) {
                         FKey16[] intersectionKeKey =
-                            new FKey16[this.StateData.NeedleCount()];
+                            new FKey16[this.StateData.NrOfNeedles()];
 
                         FKey16[] intersectionJacquardKey =
-                            new FKey16[this.StateData.NeedleCount()];
+                            new FKey16[this.StateData.NrOfNeedles()];
 
                         KnittingElementSubTypes[] intersectionJacquardType =
                             Enumerable.Repeat(KnittingElementSubTypes.Empty,
-                                this.StateData.NeedleCount()).ToArray();
+                                this.StateData.NrOfNeedles()).ToArray();
 
                         INeedleDataJacquardKey jacquardKey = row
                             .GetOrDefault<INeedleDataJacquardKey>(
@@ -725,7 +725,7 @@ namespace Dalranix.DSS {
 
                         INeedleDataKeKey keKey =
                             row.GetOrDefault<INeedleDataKeKey>(
-                                NeedleDataKind.KeKey);
+                                NeedleDataKind.KeKeys);
 
                         INeedleDataSelection needleSelection =
                             row
@@ -833,10 +833,10 @@ namespace Dalranix.DSS {
                     // row are encoded on the previous row.
                     KnittingElementSubTypes[] intersectionJacquardType =
                         new KnittingElementSubTypes
-                            [this.StateData.NeedleCount()];
+                            [this.StateData.NrOfNeedles()];
 
                     for (Int32 k = 0;
-                        k <= this.StateData.NeedleCount() - 1;
+                        k <= this.StateData.NrOfNeedles() - 1;
                         k += 1)
                         if (intersection
                             .IntersectionJacquardType[k] ==
@@ -1294,7 +1294,7 @@ namespace Dalranix.DSS {
             if (this.desRegion is null) return;
 
             for (Int32 i = 1;
-                i <= this.StateData.NeedleCount() - 1;
+                i <= this.StateData.NrOfNeedles() - 1;
                 i += 1) {
                 if (jacquardTypePerNeedle[i] != lastType) {
                     selectToolSidePositions.Add(i);
@@ -1321,7 +1321,7 @@ namespace Dalranix.DSS {
                     rangeInfo.PositionTo =
                         selectToolSidePositions[i + 1] - 1;
                 else
-                    rangeInfo.PositionTo = this.StateData.NeedleCount() - 1;
+                    rangeInfo.PositionTo = this.StateData.NrOfNeedles() - 1;
 
                 // A run that exactly matches one of the row's selection ranges, with the same
                 // start and end, is skipped. A run that only overlaps a selection range is still
@@ -1467,12 +1467,12 @@ namespace Dalranix.DSS {
             INeedleDataNeedleActionFront nafrow =
                 row.GetOrDefault<INeedleDataNeedleActionFront>(
                     NeedleDataKind
-                        .NeedleActionFront);
+                        .NeedleActionsFront);
 
             INeedleDataNeedleActionRear narrow =
                 row.GetOrDefault<INeedleDataNeedleActionRear>(
                     NeedleDataKind
-                        .NeedleActionRear);
+                        .NeedleActionsRear);
 
             if (PictureSide == JacquardPictureSide.Front ||
                 PictureSide == JacquardPictureSide.FrontToolSide) {
