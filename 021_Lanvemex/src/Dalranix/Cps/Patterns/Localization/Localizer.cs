@@ -141,9 +141,9 @@ namespace Dalranix.Cps.Patterns.Localization
 						var patternElementTable = patternElementTables[i];
 						// Jacquard tables are left out here. Their V shape references are
 						// corrected by another process once all V shape elements exist.
-						if (patternElementTable.TableKind() != TableKind.TableJacquard)
+						if (patternElementTable.Kind != TableKind.Jacquard)
 						{
-							this.LocalizeTable((ITableDataPresenter)patternElement, (IStateDataPresenter)patternElement, presenterTables.GetTable(patternElementTable.TableKind())); //-- Localized tables are updated by LocalizeTable
+							this.LocalizeTable((ITableDataPresenter)patternElement, (IStateDataPresenter)patternElement, presenterTables.GetTable(patternElementTable.Kind)); //-- Localized tables are updated by LocalizeTable
 						}
 					}
 				}
@@ -175,9 +175,9 @@ namespace Dalranix.Cps.Patterns.Localization
 				var patternElementKnittingElementAtlas = patternElement.KnittingElements.FirstOrDefault(elementhost => elementhost.AsKnittingElementData().Key().Key == newKey.Key)?.AsKnittingElementData()?.Type;
 				foreach (var row in patternElement.GetStateData().GetRows())
 				{
-					if (!row.IsEmpty(NeedleDataKind.KeKey))
+					if (!row.IsEmpty(NeedleDataKind.KeKeys))
 					{
-						var sourceRegionKeyOperator = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
+						var sourceRegionKeyOperator = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
 						foreach (var region in regions)
 						{
 							// A source-region key is the element key with one region flag OR-ed
@@ -193,7 +193,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								sourceRegionKeyOperatorRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
 								// The writable copy has to be stored back into the row. Changing
 								// it alone does not update the row.
-								row.Set(NeedleDataKind.KeKey, sourceRegionKeyOperatorRw);
+								row.Set(NeedleDataKind.KeKeys, sourceRegionKeyOperatorRw);
 							}
 						}
 					}
@@ -240,7 +240,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				//-- elements are created
 				if (patternElementKnittingElementAtlas == KnittingElementTypes.VShape && patternElementKnittingElementAtlas.HasValue)
 				{
-					var jacquardTable = patternElement.TableOf<ITableJacquard>(TableKind.TableJacquard);
+					var jacquardTable = patternElement.TableOf<ITableJacquard>(TableKind.Jacquard);
 					// The array is built first because the table is changed inside the loop that
 					// follows.
 					var jacquardForReRef = jacquardTable.Where(item => item.GetShape_Key() == (UnionKeyOrId)oldKey).ToArray();
@@ -339,7 +339,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				}
 
 				//- Row shape line table entries
-				var shapeLineTableItemRefsForUpdate = shapeElement.TableOfRef<ITableRefShapeLine>(TableKind.TableRefShapeLine);
+				var shapeLineTableItemRefsForUpdate = shapeElement.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
 				foreach (var shapeLinesForUpdate in shapeLineTableItemRefsForUpdate)
 				{
 					// The reference is a nullable inside a nullable. It is remapped only when both
@@ -394,7 +394,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				}
 
 				//- Row shape mark table entries
-				var shapeMarkTableItemRefs = shapeElement.TableOfRef<ITableRefShapeMark>(TableKind.TableRefShapeMark);
+				var shapeMarkTableItemRefs = shapeElement.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
 				foreach (var shapeMarkForUpdate in shapeMarkTableItemRefs)
 				{
 					if (shapeMarkForUpdate.GetShapeKey_Key().HasValue)
@@ -418,7 +418,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				}
 
 				//- Row range attribute tables
-				var shapeAttributTableItemRefs = shapeElement.TableOfRef<ITableRefRangeAttribute>(TableKind.TableRefRangeAttribute);
+				var shapeAttributTableItemRefs = shapeElement.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
 				foreach (var shapeAttribute in shapeAttributTableItemRefs)
 				{
 					if (shapeAttribute.GetShapeKey_Key().HasValue)
@@ -508,7 +508,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				var table = shapeTableDatas[i];
 				// The target table of each kind is merged with the source shape's table. A missing
 				// target table leaves that kind untouched.
-				this.LocalizeTable(shapesToLocalize, localizedTargetShape.GetTable(table.TableKind()));
+				this.LocalizeTable(shapesToLocalize, localizedTargetShape.GetTable(table.Kind));
 			}
 
 
@@ -549,22 +549,22 @@ namespace Dalranix.Cps.Patterns.Localization
 				{
 					// Without a key filter, or when the source has a parent shape, every element
 					// of the size is copied. Otherwise only the listed keys are copied.
-					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.GetKey()) || shapesToLocalize.ParentShape() != null)
+					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.Key) || shapesToLocalize.ParentShape() != null)
 					{
 						var sourceElementForWrite = sourceElement.AsRw();
 						// A key already used in the target is replaced by a free one. The returned
 						// map lets callers re-point references from source keys to target keys.
-						if (targetShapes.GetSingleShape(sourceElement.GetKey()) != null)
+						if (targetShapes.GetSingleShape(sourceElement.Key) != null)
 						{
 							sourceElementForWrite.SetKey(targetShapes.GetFreeSingleShapeKey());
 						}
 						else
 						{
-							sourceElementForWrite.SetKey(sourceElement.GetKey());
+							sourceElementForWrite.SetKey(sourceElement.Key);
 						}
 
 						// Add throws if the same source key is seen twice across shape sizes.
-						restoreKeyUpdate.Add(sourceElement.GetKey(), sourceElementForWrite.GetKey());
+						restoreKeyUpdate.Add(sourceElement.Key, sourceElementForWrite.Key);
 
 						shapeSize.SetShapeElement(sourceElementForWrite);
 					}
@@ -607,7 +607,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						switch (sourceItemParameterBase.TableItemKind())
 						{
 
-							case TableKind.TableRefCarriageSpeed:
+							case TableKind.CarriageSpeed:
 								{
 									var sourceItemCarriageSpeed = (ITableItemRefCarriageSpeed) sourceItemParameterBase;
 									var sourceItemSpeedNumber = sourceItemCarriageSpeed.GetSpeedNumber();
@@ -621,9 +621,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemCarriageSpeed.HasValue())
 											{
 												sourceItemCarriageSpeed.CopyValueToTableItem(targetItemCarriageSpeed, true);
-												if (sourceItemCarriageSpeed.GetKey().Key != targetItemCarriageSpeed.GetKey().Key)
+												if (sourceItemCarriageSpeed.Key.Key != targetItemCarriageSpeed.Key.Key)
 												{
-													parameterUpdate[sourceItemCarriageSpeed.GetKey()] = targetItemCarriageSpeed.GetKey();
+													parameterUpdate[sourceItemCarriageSpeed.Key] = targetItemCarriageSpeed.Key;
 												}
 												// The continue skips the copy step below, because a
 												// matching entry was reused. A break here instead
@@ -636,7 +636,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 								}
 
-							case TableKind.TableRefCycle:
+							case TableKind.Cycle:
 								{
 									var sourceItemRefCycle = (ITableItemRefCycle) sourceItemParameterBase;
 									var sourceItemSpeedNumber = sourceItemRefCycle.GetCycleNumber();
@@ -650,9 +650,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemRefCycle.HasValue())
 											{
 												sourceItemRefCycle.CopyValueToTableItem(targetItemRefCycle, true);
-												if (sourceItemRefCycle.GetKey().Key != targetItemRefCycle.GetKey().Key)
+												if (sourceItemRefCycle.Key.Key != targetItemRefCycle.Key.Key)
 												{
-													parameterUpdate[sourceItemRefCycle.GetKey()] = targetItemRefCycle.GetKey();
+													parameterUpdate[sourceItemRefCycle.Key] = targetItemRefCycle.Key;
 												}
 												continue;
 											}
@@ -661,7 +661,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 								}
 
-							case TableKind.TableRefTakeDownMain:
+							case TableKind.TakeDownMain:
 								{
 									var sourceItemTakeDownMain = (ITableItemRefTakeDownMain) sourceItemParameterBase;
 									var sourceItemTakeDownNumber = sourceItemTakeDownMain.GetTakeDownIndex();
@@ -675,9 +675,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemTakeDownMain.HasValue())
 											{
 												sourceItemTakeDownMain.CopyValueToTableItem(targetItemTakeDownMain, true);
-												if (sourceItemTakeDownMain.GetKey().Key != targetItemTakeDownMain.GetKey().Key)
+												if (sourceItemTakeDownMain.Key.Key != targetItemTakeDownMain.Key.Key)
 												{
-													parameterUpdate[sourceItemTakeDownMain.GetKey()] = targetItemTakeDownMain.GetKey();
+													parameterUpdate[sourceItemTakeDownMain.Key] = targetItemTakeDownMain.Key;
 												}
 												continue;
 											}
@@ -686,7 +686,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 
 								}
-							case TableKind.TableRefTakeDownAuxiliary:
+							case TableKind.TakeDownAuxiliary:
 								{
 									var sourceItemTakeDownAuxiliary = (ITableItemRefTakeDownAuxiliary) sourceItemParameterBase;
 									var sourceItemTakeDownNumber = sourceItemTakeDownAuxiliary.GetTakeDownIndex();
@@ -700,9 +700,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemTakeDownAuxiliary.HasValue())
 											{
 												sourceItemTakeDownAuxiliary.CopyValueToTableItem(targetItemTakeDownAuxiliary, true);
-												if (sourceItemTakeDownAuxiliary.GetKey().Key != targetItemTakeDownAuxiliary.GetKey().Key)
+												if (sourceItemTakeDownAuxiliary.Key.Key != targetItemTakeDownAuxiliary.Key.Key)
 												{
-													parameterUpdate[sourceItemTakeDownAuxiliary.GetKey()] = targetItemTakeDownAuxiliary.GetKey();
+													parameterUpdate[sourceItemTakeDownAuxiliary.Key] = targetItemTakeDownAuxiliary.Key;
 												}
 												continue;
 											}
@@ -710,7 +710,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									}
 									break;
 								}
-							case TableKind.TableRefStitchLength:
+							case TableKind.StitchLength:
 								{
 									var sourceItemStitchLength = (ITableItemRefStitchLength) sourceItemParameterBase;
 									var sourceItemStitchLengthNumber = sourceItemStitchLength.GetStitchLengthIndex();
@@ -724,9 +724,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemStitchLength.HasValue())
 											{
 												sourceItemStitchLength.CopyValueToTableItem(targetItemStitchLength, true);
-												if (sourceItemStitchLength.GetKey().Key != targetItemStitchLength.GetKey().Key)
+												if (sourceItemStitchLength.Key.Key != targetItemStitchLength.Key.Key)
 												{
-													parameterUpdate[sourceItemStitchLength.GetKey()] = targetItemStitchLength.GetKey();
+													parameterUpdate[sourceItemStitchLength.Key] = targetItemStitchLength.Key;
 												}
 												continue;
 											}
@@ -735,7 +735,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 								}
 
-							case TableKind.TableRefRackingCorrection:
+							case TableKind.RackingCorrection:
 								{
 									var sourceItemRackingCorrection = (ITableItemRefRackingCorrection) sourceItemParameterBase;
 									var sourceItemRackingCorrectionNumber = sourceItemRackingCorrection.GetRackingCorrectionIndex();
@@ -749,9 +749,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemRackingCorrection.HasValue())
 											{
 												sourceItemRackingCorrection.CopyValueToTableItem(targetItemRackingCorrection, true);
-												if (sourceItemRackingCorrection.GetKey().Key != targetItemRackingCorrection.GetKey().Key)
+												if (sourceItemRackingCorrection.Key.Key != targetItemRackingCorrection.Key.Key)
 												{
-													parameterUpdate[sourceItemRackingCorrection.GetKey()] = targetItemRackingCorrection.GetKey();
+													parameterUpdate[sourceItemRackingCorrection.Key] = targetItemRackingCorrection.Key;
 												}
 												continue;
 											}
@@ -760,7 +760,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 								}
 
-							case TableKind.TableRefStitchLengthSecond:
+							case TableKind.StitchLengthSecond:
 								{
 									var sourceItemStitchLengthSecond = (ITableItemRefStitchLengthSecond) sourceItemParameterBase;
 									var sourceItemStitchLengthSecondNumber = sourceItemStitchLengthSecond.GetStitchLengthSecondIndex();
@@ -774,9 +774,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemStitchLengthSecond.HasValue())
 											{
 												sourceItemStitchLengthSecond.CopyValueToTableItem(targetItemStitchLengthSecond, true);
-												if (sourceItemStitchLengthSecond.GetKey().Key != targetItemStitchLengthSecond.GetKey().Key)
+												if (sourceItemStitchLengthSecond.Key.Key != targetItemStitchLengthSecond.Key.Key)
 												{
-													parameterUpdate[sourceItemStitchLengthSecond.GetKey()] = targetItemStitchLengthSecond.GetKey();
+													parameterUpdate[sourceItemStitchLengthSecond.Key] = targetItemStitchLengthSecond.Key;
 												}
 												continue;
 											}
@@ -785,7 +785,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 								}
 
-							case TableKind.TableRefReclaiming:
+							case TableKind.Reclaiming:
 								{
 									var sourceItemReclaiming = (ITableItemRefReclaiming) sourceItemParameterBase;
 									var sourceItemReclaimingNumber = sourceItemReclaiming.GetReclaimingIndex();
@@ -799,9 +799,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemReclaiming.HasValue())
 											{
 												sourceItemReclaiming.CopyValueToTableItem(targetItemReclaiming, true);
-												if (sourceItemReclaiming.GetKey().Key != targetItemReclaiming.GetKey().Key)
+												if (sourceItemReclaiming.Key.Key != targetItemReclaiming.Key.Key)
 												{
-													parameterUpdate[sourceItemReclaiming.GetKey()] = targetItemReclaiming.GetKey();
+													parameterUpdate[sourceItemReclaiming.Key] = targetItemReclaiming.Key;
 												}
 												continue;
 											}
@@ -810,7 +810,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									break;
 								}
 
-							case TableKind.TableRefYpi:
+							case TableKind.Ypi:
 								{
 									var sourceItemYpi = (ITableItemRefYpi) sourceItemParameterBase;
 									var sourceItemYpiNumber = sourceItemYpi.GetYpiIndex();
@@ -824,9 +824,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											if (targetItemYpi.HasValue())
 											{
 												sourceItemYpi.CopyValueToTableItem(targetItemYpi, true);
-												if (sourceItemYpi.GetKey().Key != targetItemYpi.GetKey().Key)
+												if (sourceItemYpi.Key.Key != targetItemYpi.Key.Key)
 												{
-													parameterUpdate[sourceItemYpi.GetKey()] = targetItemYpi.GetKey();
+													parameterUpdate[sourceItemYpi.Key] = targetItemYpi.Key;
 												}
 												continue;
 											}
@@ -839,22 +839,22 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					// An entry is copied only when the target has no entry under the same key, or
 					// when the entry it has differs from the source.
-					var equalTargetItemRef = targetTableRef.IsKeyExisting(sourceItemTableRef.GetKey()) ? targetTableRef.GetTableItemRef(sourceItemTableRef.GetKey()) : null;
+					var equalTargetItemRef = targetTableRef.IsKeyExisting(sourceItemTableRef.Key) ? targetTableRef.GetTableItemRef(sourceItemTableRef.Key) : null;
 					if (equalTargetItemRef == null || !equalTargetItemRef.IsEqual(sourceItemTableRef))
 					{
 						// There is no equal entry found
 						// Add a copy of the source entry and link it accordingly
 						switch (sourceItemTableRef.TableItemKind())
 						{
-							case TableKind.TableRefCarriageSpeed:
-							case TableKind.TableRefCycle:
-							case TableKind.TableRefRackingCorrection:
-							case TableKind.TableRefReclaiming:
-							case TableKind.TableRefStitchLength:
-							case TableKind.TableRefStitchLengthSecond:
-							case TableKind.TableRefTakeDownAuxiliary:
-							case TableKind.TableRefTakeDownMain:
-							case TableKind.TableRefYpi:
+							case TableKind.CarriageSpeed:
+							case TableKind.Cycle:
+							case TableKind.RackingCorrection:
+							case TableKind.Reclaiming:
+							case TableKind.StitchLength:
+							case TableKind.StitchLengthSecond:
+							case TableKind.TakeDownAuxiliary:
+							case TableKind.TakeDownMain:
+							case TableKind.Ypi:
 								{
 									var targetParameterTableRef = (ITableRefParameterBase)targetTableRef;
 									var defaultRefItemValue = (ITableItemRefParameterBase)targetParameterTableRef.CreateEntry();
@@ -866,11 +866,11 @@ namespace Dalranix.Cps.Patterns.Localization
 									defaultRefItemValue.SetIndex((ushort)0);
 									defaultRefItemValue.SetKey(targetParameterTableRef.GetNextFreeKey());
 									bool added = targetParameterTableRef.AddEntry(defaultRefItemValue);
-									parameterUpdate[sourceItemTableRef.GetKey()] = defaultRefItemValue.GetKey();
+									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
 									continue;
 								}
 
-							case TableKind.TableRefSintralPrint:
+							case TableKind.SintralPrint:
 								{
 									var targetSintralPrintTableRef = (ITableRefSintralPrint)targetTableRef;
 									var defaultRefItemValue = targetSintralPrintTableRef.CreateEntry();
@@ -878,11 +878,11 @@ namespace Dalranix.Cps.Patterns.Localization
 									defaultRefItemValue.SetIndex((ushort)0);
 									defaultRefItemValue.SetKey(targetSintralPrintTableRef.GetNextFreeKey());
 									bool added = targetSintralPrintTableRef.AddEntry(defaultRefItemValue);
-									parameterUpdate[sourceItemTableRef.GetKey()] = defaultRefItemValue.GetKey();
+									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
 									continue;
 								}
 
-							case TableKind.TableRefRowSintralFunction:
+							case TableKind.RowSintralFunctionCall:
 								{
 									var targetSintralFunctionCallTableRef = (ITableRefRowSintralFunctionCall)targetTableRef;
 									var defaultRefItemValue = targetSintralFunctionCallTableRef.CreateEntry();
@@ -890,7 +890,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									defaultRefItemValue.SetIndex((ushort)0);
 									defaultRefItemValue.SetKey(targetSintralFunctionCallTableRef.GetNextFreeKey());
 									bool added = targetSintralFunctionCallTableRef.AddEntry(defaultRefItemValue);
-									parameterUpdate[sourceItemTableRef.GetKey()] = defaultRefItemValue.GetKey();
+									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
 									continue;
 								}
 						}
@@ -912,19 +912,19 @@ namespace Dalranix.Cps.Patterns.Localization
 			{
 				switch (tablekind)
 				{
-					case TableKind.TableRefCarriageSpeed:
+					case TableKind.CarriageSpeed:
 						{
 							var controlDataValue = row.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed).AsRw();
 							if (controlDataValue != null)
 							{
 								// A key of 0 is not remapped.
-								if (controlDataValue.GetKey().Key != 0)
+								if (controlDataValue.Key.Key != 0)
 								{
 									// The first matching old key wins. Keys are compared by their
 									// raw Key value only.
 									foreach (var oldKey in parameterUpdate.Keys)
 									{
-										if (controlDataValue.GetKey().Key == oldKey.Key)
+										if (controlDataValue.Key.Key == oldKey.Key)
 										{
 											controlDataValue.SetKey(parameterUpdate[oldKey]);
 											break;
@@ -936,7 +936,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							break;
 						}
 					
-					case TableKind.TableRefCycle:
+					case TableKind.Cycle:
 						{
 							var controlDataValue = row.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).AsRw();
 
@@ -958,7 +958,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							break;
 						}
 
-					case TableKind.TableRefRackingCorrection:
+					case TableKind.RackingCorrection:
 						{
 							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).AsRw();
 							foreach (var oldKey in parameterUpdate.Keys)
@@ -972,7 +972,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.RackingCorrection, controlDataValue);
 							break;
 						}
-					case TableKind.TableRefReclaiming:
+					case TableKind.Reclaiming:
 						{
 							// Front and rear reclaiming keys are remapped separately, because a
 							// row can refer to two different entries.
@@ -1001,7 +1001,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							break;
 						}
 
-					case TableKind.TableRefStitchLength:
+					case TableKind.StitchLength:
 						{
 							var controlDataValueStitchLengthFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).AsRw();
 
@@ -1031,7 +1031,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								}
 							}
 
-							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).AsRw();
+							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).AsRw();
 							if (!neeldeUpdateIndexFront.IsEmpty())
 							{
 								var neeldeUpdateIndexFrontKeys = neeldeUpdateIndexFront.ToArray();
@@ -1049,7 +1049,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								neeldeUpdateIndexFront.RemoveAll(false);
 							}
 
-							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).AsRw();
+							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).AsRw();
 							if (!neeldeUpdateIndexRear.IsEmpty())
 							{
 
@@ -1073,11 +1073,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.StitchLengthFront, controlDataValueStitchLengthFront);
 							row.Set(ControlDataKind.StitchLengthRear, controlDataValueStitchLengthRear);
 
-							row.Set(NeedleDataKind.StitchLengthIndexFront, neeldeUpdateIndexFront);
-							row.Set(NeedleDataKind.StitchLengthIndexRear, neeldeUpdateIndexRear);
+							row.Set(NeedleDataKind.StitchLengthIndexesFront, neeldeUpdateIndexFront);
+							row.Set(NeedleDataKind.StitchLengthIndexesRear, neeldeUpdateIndexRear);
 							break;
 						}
-					case TableKind.TableRefStitchLengthSecond:
+					case TableKind.StitchLengthSecond:
 						{
 							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).AsRw();
 							foreach (var oldKey in parameterUpdate.Keys)
@@ -1103,7 +1103,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.StitchLengthSecondRear, controlDataValueStitchLengthRearSecond);
 							break;
 						}
-					case TableKind.TableRefTakeDownAuxiliary:
+					case TableKind.TakeDownAuxiliary:
 						{
 							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).AsRw();
 							foreach (var oldKey in parameterUpdate.Keys)
@@ -1117,7 +1117,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.TakeDownAuxiliary, controlDataValueStitchLengthTakeDownAuxiliary);
 							break;
 						}
-					case TableKind.TableRefTakeDownMain:
+					case TableKind.TakeDownMain:
 						{
 							var controlDataValueStitchLengthTakeDownMain = row.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain).AsRw();
 							foreach (var oldKey in parameterUpdate.Keys)
@@ -1133,7 +1133,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.TakeDownMain, controlDataValueStitchLengthTakeDownMain);
 							break;
 						}
-					case TableKind.TableRefSintralPrint:
+					case TableKind.SintralPrint:
 						{
 							var sintralPrintControlDataValue = row.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint).AsRw();
 
@@ -1158,7 +1158,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 
 
-					case TableKind.TableRefRowSintralFunction:
+					case TableKind.RowSintralFunctionCall:
 						{
 							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).AsRw();
 							foreach (var oldKey in parameterUpdate.Keys)
@@ -1182,20 +1182,20 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		private void LocalizeTable(ITableDataPresenter patternElement, IStateDataPresenter targetStateData, ITable sourceTable)
 		{
-			var targetTable = patternElement.GetTable(sourceTable.TableKind());
+			var targetTable = patternElement.GetTable(sourceTable.Kind);
 			if (targetTable != null)
 			{
-				var tableKind = targetTable.TableKind();
+				var tableKind = targetTable.Kind;
 				switch (tableKind)
 				{
-					case TableKind.TablePlatingColor:
+					case TableKind.PlatingColor:
 						{
 							var targetTableItemUpdate = new Dictionary<Key16, Key16>();
 							foreach (ITableItemPlatingColor tableItem in targetTable)
 							{
 								if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
 								{ // iterate over all special items
-									var otherTableItem = (sourceTable.GetTableItem(tableItem.GetKey()) as ITableItemPlatingColor);
+									var otherTableItem = (sourceTable.GetTableItem(tableItem.Key) as ITableItemPlatingColor);
 									if (otherTableItem != null)
 									{
 										var otherTableitemColorFeedSequence = otherTableItem.GetColorFeedSequence().ToArray();
@@ -1208,7 +1208,7 @@ namespace Dalranix.Cps.Patterns.Localization
 											// already matched, so the second pass does not give it
 											// a new key. The state-data rewrite also skips it
 											// because its old and new keys are equal.
-											targetTableItemUpdate[otherTableItem.GetKey()] = otherTableItem.GetKey();
+											targetTableItemUpdate[otherTableItem.Key] = otherTableItem.Key;
 										}
 									}
 
@@ -1217,7 +1217,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 							foreach (ITableItemPlatingColor tableItem in targetTable)
 							{
-								if (!targetTableItemUpdate.Keys.Contains(tableItem.GetKey()))
+								if (!targetTableItemUpdate.Keys.Contains(tableItem.Key))
 								{
 									if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
 									{
@@ -1236,9 +1236,9 @@ namespace Dalranix.Cps.Patterns.Localization
 												// Each source entry may back at most one target
 												// entry. This keeps two different target colours
 												// from being merged onto the same source key.
-												if (!targetTableItemUpdate.ContainsValue(sourceTableItem.GetKey()))
+												if (!targetTableItemUpdate.ContainsValue(sourceTableItem.Key))
 												{
-													targetTableItemUpdate[tableItem.GetKey()] = sourceTableItem.GetKey();
+													targetTableItemUpdate[tableItem.Key] = sourceTableItem.Key;
 													isAlreadyThere = true;
 													break;
 												}
@@ -1260,8 +1260,8 @@ namespace Dalranix.Cps.Patterns.Localization
 												// The new colour entry gets a key not yet used in
 												// the colour table. The plating entry then takes
 												// that same key.
-												newColorTableItem.SetKey(newColorTableItem.GetKey().GetUniqueKey(tableColor));
-												tableitem.SetKey(newColorTableItem.GetKey());
+												newColorTableItem.SetKey(newColorTableItem.Key.GetUniqueKey(tableColor));
+												tableitem.SetKey(newColorTableItem.Key);
 
 												tableColor.Update(newColorTableItem);
 												sourceTablePlatingColor.Update(tableitem);
@@ -1270,7 +1270,7 @@ namespace Dalranix.Cps.Patterns.Localization
 												// entries.
 												tableColor.EnsureCorrectKeys();
 												sourceTablePlatingColor.EnsureCorrectKeys();
-												targetTableItemUpdate[tableItem.GetKey()] = tableitem.GetKey();
+												targetTableItemUpdate[tableItem.Key] = tableitem.Key;
 											}
 										}
 									}
@@ -1298,7 +1298,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 							// The table of this kind in the target now refers to the merged source
 							// table. Keys are then normalised once more.
-							patternElement.SetTable(sourceTable.TableKind());
+							patternElement.SetTable(sourceTable.Kind);
 							sourceTable.EnsureCorrectKeys();
 							break;
 						}
@@ -1313,7 +1313,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									LocalizeTableItem(tableItem, sourceTable, skipAddition: true);
 								}
 							}
-							patternElement.SetTable(sourceTable.TableKind());
+							patternElement.SetTable(sourceTable.Kind);
 							sourceTable.EnsureCorrectKeys();
 							break;
 						}
@@ -1325,7 +1325,7 @@ namespace Dalranix.Cps.Patterns.Localization
 		{
 			if (sourceTable != null)
 			{
-				var targetTable = shapeElement.GetTable(sourceTable.TableKind());
+				var targetTable = shapeElement.GetTable(sourceTable.Kind);
 				if (targetTable != null)
 				{
 					foreach (ITableItemBase tableItem in targetTable)
@@ -1335,7 +1335,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							LocalizeTableItem(tableItem, sourceTable, skipAddition: true);
 						}
 					}
-					shapeElement.SetTable(sourceTable.TableKind());
+					shapeElement.SetTable(sourceTable.Kind);
 				}
 			}
 		}
@@ -1361,8 +1361,8 @@ namespace Dalranix.Cps.Patterns.Localization
 			{
 				// Front and rear colour indexes are rewritten together and both stored back into
 				// the row.
-				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).AsRw();
-				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).AsRw();
+				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).AsRw();
+				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).AsRw();
 
 				// Keys are replaced from the highest old key down, for the same reason as the
 				// element re-keying. A key that was just written must not match a later pair whose
@@ -1375,8 +1375,8 @@ namespace Dalranix.Cps.Patterns.Localization
 					{
 						targetStateDataSource.ReplaceValue(key, newKey);
 						targetStateDataRear.ReplaceValue(key, newKey);
-						row.Set(NeedleDataKind.ColorIndexFront, targetStateDataSource);
-						row.Set(NeedleDataKind.ColorIndexRear, targetStateDataRear);
+						row.Set(NeedleDataKind.ColorIndexesFront, targetStateDataSource);
+						row.Set(NeedleDataKind.ColorIndexesRear, targetStateDataRear);
 					}
 				}
 			}
