@@ -94,7 +94,7 @@ namespace Lanvemex.Vision.Business
 				else
 				{
 					m_IsJacquardAreaDefined = false;
-					m_JacquardArea = new BitArray[m_StateData.RowCount];
+					m_JacquardArea = new BitArray[m_StateData.NrOfRows];
 				}
 			}
 		}
@@ -199,12 +199,12 @@ namespace Lanvemex.Vision.Business
 			foreach (var rowData in m_StateData.RowsData)
 			{
 				var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
-				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).ToRw();
-				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).ToRw();
-				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).ToRw();
+				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).ToRw();
+				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).ToRw();
+				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).ToRw();
 				var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
-				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
+				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).ToRw();
+				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).ToRw();
 				// CopyTo into a bool array gives fast per-needle reads. The array is sized to
 				// MaxNeedle, so every row's BitArray must have exactly MaxNeedle bits.
 				m_JacquardArea[rowData.RowIndex].CopyTo(needleSelection, 0);
@@ -230,13 +230,13 @@ namespace Lanvemex.Vision.Business
 						}
 					}
 				}
-				rowData.Set(NeedleDataKind.KeKey, needleDataKeKey);
-				rowData.Set(NeedleDataKind.KeOffsetX, needleDataKeOffsetX);
-				rowData.Set(NeedleDataKind.KeOffsetY, needleDataKeOffsetY);
+				rowData.Set(NeedleDataKind.KeKeys, needleDataKeKey);
+				rowData.Set(NeedleDataKind.KeOffsetsX, needleDataKeOffsetX);
+				rowData.Set(NeedleDataKind.KeOffsetsY, needleDataKeOffsetY);
 				rowData.Set(NeedleDataKind.SymbolId, needleDataSymbolId);
 				rowData.Set(NeedleDataKind.JacquardKey, needleDataJacquardKey);
-				rowData.Set(NeedleDataKind.NeedleActionFront, needleDataFrontNeedleAction);
-				rowData.Set(NeedleDataKind.NeedleActionRear, needleDataRearNeedleAction);
+				rowData.Set(NeedleDataKind.NeedleActionsFront, needleDataFrontNeedleAction);
+				rowData.Set(NeedleDataKind.NeedleActionsRear, needleDataRearNeedleAction);
 			}
 
 			if (doRemoveTableItem)
@@ -591,9 +591,9 @@ namespace Lanvemex.Vision.Business
 			var rowDatas = m_StateData.RowsData.ToArray();
 			var useCurrentJacquardColors = new HashSet<Key16>();
 			var selectedJacquardColors = new HashSet<Key16>();
-			for (int row = 0; row < m_StateData.RowCount; row++)
+			for (int row = 0; row < m_StateData.NrOfRows; row++)
 			{
-				var needleDataColorIndex = rowDatas[row].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+				var needleDataColorIndex = rowDatas[row].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				for (var needle = 0; needle < m_StateData.MaxNeedle; needle++)
 				{
 					if (m_JacquardArea[row][needle])
@@ -673,7 +673,7 @@ namespace Lanvemex.Vision.Business
 				return -1;
 			}
 
-			var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.RowCount - 1).ToList();
+			var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1).ToList();
 
 			var keTile = GetKeTile(colorsCount, pictureSide, tiles);
 			if (keTile == null)
@@ -735,7 +735,7 @@ namespace Lanvemex.Vision.Business
 				return null;
 			}
 
-			var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.RowCount - 1).ToList();
+			var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1).ToList();
 
 			var jacquardColorSequences = new List<IJacquardColorSequence>();
 
@@ -764,8 +764,8 @@ namespace Lanvemex.Vision.Business
 				// false.
 				if (!row.IsValid())
 				{
-					var stitchLengthStitchLengthIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront)[0];
-					var stitchLengthStitchLengthIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear)[0];
+					var stitchLengthStitchLengthIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront)[0];
+					var stitchLengthStitchLengthIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear)[0];
 
 					// A needle stitch length of 0 falls back to the row's control stitch length.
 					if (stitchLengthStitchLengthIndexFront.Key == 0)
@@ -822,7 +822,7 @@ namespace Lanvemex.Vision.Business
 
 				// This returns one entry per matching tile, so a picture side can appear more than
 				// once.
-				return keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.RowCount - 1)
+				return keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1)
 					.ToList()
 					.FindAll(t => t.AttribValues.ColorCount == colorsCount)
 					.Where(t => t.AttribValues.PictureSide.HasValue)
@@ -858,7 +858,7 @@ namespace Lanvemex.Vision.Business
 					return;
 				}
 
-				var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.RowCount - 1)
+				var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1)
 					.ToList()
 					.FindAll(t => t.AttribValues.PictureSide == pictureSide);
 
@@ -884,7 +884,7 @@ namespace Lanvemex.Vision.Business
 		{
 			var jacquardFounded = false;
 
-			workArea = new BitArray[m_StateData.RowCount];
+			workArea = new BitArray[m_StateData.NrOfRows];
 
 			var xMaxNeedle = int.MinValue;
 
@@ -972,7 +972,7 @@ namespace Lanvemex.Vision.Business
 			{
 				workArea[rowData.RowIndex].CopyTo(bitArrayArea, 0);
 
-				var needleDataColorIndexes = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+				var needleDataColorIndexes = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 
 				//iterate over needles
 				for (int needle = 0; needle < needleDataColorIndexes.NeedleCount; needle += 1)
@@ -1228,7 +1228,7 @@ namespace Lanvemex.Vision.Business
 
 			var listOfColorInfo = new List<ColorInformation>();
 
-			var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+			var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 
 			foreach (var item in colorList)
 			{
@@ -1695,7 +1695,7 @@ namespace Lanvemex.Vision.Business
 				CollectColorAreas();
 			}
 
-			var tiles = m_JacquardKE.GetKeTiles(0, m_JacquardKE.StateData.RowCount - 1).ToList();
+			var tiles = m_JacquardKE.GetKeTiles(0, m_JacquardKE.StateData.NrOfRows - 1).ToList();
 
 			// The block dialog is closed only on the normal path. If DrawUniformJacquard fails,
 			// the method returns without closing it.
@@ -1738,7 +1738,7 @@ namespace Lanvemex.Vision.Business
 			// Without an explicit area, the area is rebuilt from the current selection.
 			if (!m_IsJacquardAreaDefined)
 			{
-				m_JacquardArea = new BitArray[m_StateData.RowCount];
+				m_JacquardArea = new BitArray[m_StateData.NrOfRows];
 			}
 
 			m_IsWorkingAreaDefined = false;
@@ -1751,9 +1751,9 @@ namespace Lanvemex.Vision.Business
 			if (m_IsJacquardAreaDefined)
 			{
 				var rowDatas = m_StateData.RowsData.ToArray();
-				for (int row = 0; row < m_StateData.RowCount; row += 1)
+				for (int row = 0; row < m_StateData.NrOfRows; row += 1)
 				{
-					var colorIndex = rowDatas[row].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+					var colorIndex = rowDatas[row].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 					for (int needle = 0; needle < m_StateData.MaxNeedle; needle += 1)
 					{
 						if (m_JacquardArea[row][needle] && colorIndex[needle].Key > 0)
@@ -1787,8 +1787,8 @@ namespace Lanvemex.Vision.Business
 				{
 					m_JacquardArea[row] = new BitArray(m_StateData.MaxNeedle, false);
 					var selection = rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToArray();
-					var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-					var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear);
+					var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+					var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
 					var needleCount = m_StateData.MaxNeedle;
 
 					// A completely selected row takes every coloured needle from both beds,
@@ -1955,22 +1955,22 @@ namespace Lanvemex.Vision.Business
 				// number of valid tile rows. Example: with 4 tile rows, m_Position.Y 2 and row 7,
 				// (7+2)%4 = 1, so tile row 1 is used.
 				var jacquardRowIndex = (rowData.RowIndex + m_Position.Y) % rowsOfJacquard.Count;
-				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear);
-				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).ToRw();
-				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).ToRw();
-				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).ToRw();
+				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
+				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).ToRw();
+				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).ToRw();
+				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).ToRw();
 				var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
 				var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
-				var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).ToRw();
-				var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).ToRw();
-				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
+				var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).ToRw();
+				var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).ToRw();
+				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).ToRw();
+				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).ToRw();
 
 				var jacquardRow = rowsOfJacquard[jacquardRowIndex];
 				var jacquardSymbolId = jacquardRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-				var jacquardStitchLengthFront = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).ToRw();
-				var jacquardStitchLengthRear = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).ToRw();
+				var jacquardStitchLengthFront = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).ToRw();
+				var jacquardStitchLengthRear = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).ToRw();
 
 				var hasChanged = false;
 				for (int needle = (int)m_WorkingArea.X; needle < (int)m_WorkingArea.X + (int)m_WorkingArea.Width; needle += 1)
@@ -2041,13 +2041,13 @@ namespace Lanvemex.Vision.Business
 
 				if (hasChanged)
 				{
-					rowData.Set(NeedleDataKind.KeKey, needleDataKeKey);
-					rowData.Set(NeedleDataKind.KeOffsetX, needleDataKeOffsetX);
-					rowData.Set(NeedleDataKind.KeOffsetY, needleDataKeOffsetY);
+					rowData.Set(NeedleDataKind.KeKeys, needleDataKeKey);
+					rowData.Set(NeedleDataKind.KeOffsetsX, needleDataKeOffsetX);
+					rowData.Set(NeedleDataKind.KeOffsetsY, needleDataKeOffsetY);
 					rowData.Set(NeedleDataKind.SymbolId, needleDataSymbolId);
 					rowData.Set(NeedleDataKind.JacquardKey, needleDataJacquardKey);
-					rowData.Set(NeedleDataKind.NeedleActionFront, needleDataFrontNeedleAction);
-					rowData.Set(NeedleDataKind.NeedleActionRear, needleDataRearNeedleAction);
+					rowData.Set(NeedleDataKind.NeedleActionsFront, needleDataFrontNeedleAction);
+					rowData.Set(NeedleDataKind.NeedleActionsRear, needleDataRearNeedleAction);
 					// Relief flags are applied after the keys are written, because
 					// MarkReliefNeedles reads the symbols back from the row.
 					if (m_JacquardKE != null && m_JacquardKE.Relief.IsActive)
@@ -2068,14 +2068,14 @@ namespace Lanvemex.Vision.Business
 			var rowsOfJacquard = GetRowsFromKE(m_KeTile, m_JacquardKE);
 			var keKey = m_JacquardKE.KnittingElementId.Key;
 			var jacquardRowIndex = (rowData.RowIndex + m_Position.Y) % rowsOfJacquard.Count;
-			var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-			var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).ToRw();
-			var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).ToRw();
-			var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).ToRw();
+			var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+			var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).ToRw();
+			var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).ToRw();
+			var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).ToRw();
 			var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
 			var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
-			var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexFront).ToRw();
-			var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexRear).ToRw();
+			var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).ToRw();
+			var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).ToRw();
 			var jacquardRow = rowsOfJacquard[jacquardRowIndex];
 			var jacquardSymbolId = jacquardRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
 			var searchRowRanges = m_KeTile.SearchRowRanges.ToList();
@@ -2099,9 +2099,9 @@ namespace Lanvemex.Vision.Business
 				needleDataJacquardKey[needle] = new FKey16(jacquardKey);
 			}
 
-			rowData.Set(NeedleDataKind.KeKey, needleDataKeKey);
-			rowData.Set(NeedleDataKind.KeOffsetX, needleDataKeOffsetX);
-			rowData.Set(NeedleDataKind.KeOffsetY, needleDataKeOffsetY);
+			rowData.Set(NeedleDataKind.KeKeys, needleDataKeKey);
+			rowData.Set(NeedleDataKind.KeOffsetsX, needleDataKeOffsetX);
+			rowData.Set(NeedleDataKind.KeOffsetsY, needleDataKeOffsetY);
 			rowData.Set(NeedleDataKind.SymbolId, needleDataSymbolId);
 			rowData.Set(NeedleDataKind.JacquardKey, needleDataJacquardKey);
 
@@ -2112,8 +2112,8 @@ namespace Lanvemex.Vision.Business
 
 			if (useStitchLength == JacquardUseOfStitchLength.Yes)
 			{
-				rowData.Set(NeedleDataKind.StitchLengthIndexFront, needleDataStitchLengthFront);
-				rowData.Set(NeedleDataKind.StitchLengthIndexRear, needleDataStitchLengthRear);
+				rowData.Set(NeedleDataKind.StitchLengthIndexesFront, needleDataStitchLengthFront);
+				rowData.Set(NeedleDataKind.StitchLengthIndexesRear, needleDataStitchLengthRear);
 
 				var stitchLengthFront = rowData.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).ToRw();
 				stitchLengthFront.Value = jacquardRow.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Value;
@@ -2218,7 +2218,7 @@ namespace Lanvemex.Vision.Business
 
 			// The last row whose KE keys include the design's KE becomes the start row, or 0 when
 			// none exists.
-			var rowForJac = m_StateData.RowsData.LastOrDefault(p => p.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).Contains(keKeyStart));
+			var rowForJac = m_StateData.RowsData.LastOrDefault(p => p.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Contains(keKeyStart));
 
 			if (rowForJac == null)
 			{
@@ -2331,7 +2331,7 @@ namespace Lanvemex.Vision.Business
 			for (int rowIndex = (int)m_WorkingArea.Y; rowIndex < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; rowIndex += 1)
 			{
 				var rowData = m_StateData.GetRowByModelIndex(rowIndex);
-				var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+				var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				var start = (int)m_WorkingArea.X;
 				var isInArea = false;
 				ColorArea colorArea = null;
@@ -2610,7 +2610,7 @@ namespace Lanvemex.Vision.Business
 			var borderKeyOrId = default(UnionKeyOrId);
 			foreach (var jacquardKey in m_UsedJacquardKeys)
 			{
-				var borderArea = new BitArray[m_StateData.RowCount];
+				var borderArea = new BitArray[m_StateData.NrOfRows];
 				foreach (var rowData in m_StateData.RowsData)
 				{
 					borderArea[rowData.RowIndex] = new BitArray(m_StateData.MaxNeedle, false);
@@ -2695,7 +2695,7 @@ namespace Lanvemex.Vision.Business
 				updatedItem.BorderKeyOrId = borderKeyOrId;
 				m_TableJacquard.SetItem(updatedItem);
 
-				var tiles = m_JacquardKE.GetKeTiles(0, m_JacquardKE.StateData.RowCount - 1).ToList();
+				var tiles = m_JacquardKE.GetKeTiles(0, m_JacquardKE.StateData.NrOfRows - 1).ToList();
 				m_KeTile = GetKeTile(m_JacquardColors.Count, m_PictureSide, tiles);
 				if (m_KeTile == null)
 				{
@@ -2842,11 +2842,11 @@ namespace Lanvemex.Vision.Business
 		{
 			var updated = false;
 
-			var workAreas = new BitArray[m_StateData.RowCount];
+			var workAreas = new BitArray[m_StateData.NrOfRows];
 
 			var rowDatas = m_StateData.RowsData.ToArray();
 
-			for (int row = 0; row < m_StateData.RowCount; row++)
+			for (int row = 0; row < m_StateData.NrOfRows; row++)
 			{
 				var needleDataJacquardKeys = rowDatas[row].GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
 				workAreas[row] = new BitArray(m_StateData.MaxNeedle, false);
@@ -2905,9 +2905,9 @@ namespace Lanvemex.Vision.Business
 			{
 				var rowData = m_StateData.GetRowByModelIndex(rowIndex);
 
-				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).ToRw();
+				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).ToRw();
 
-				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).ToRw();
+				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).ToRw();
 
 				var jacquardChanged1 = false;
 
@@ -2956,12 +2956,12 @@ namespace Lanvemex.Vision.Business
 
 				if (jacquardChanged1)
 				{
-					rowData.Set(NeedleDataKind.ColorIndexFront, colorIndexFront);
+					rowData.Set(NeedleDataKind.ColorIndexesFront, colorIndexFront);
 				}
 
 				if (jacquardChanged2)
 				{
-					rowData.Set(NeedleDataKind.ColorIndexRear, colorIndexRear);
+					rowData.Set(NeedleDataKind.ColorIndexesRear, colorIndexRear);
 				}
 			}
 		}
