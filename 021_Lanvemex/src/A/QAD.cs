@@ -10,6 +10,7 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using KAD = Lanvemex.Knit.Data.PatternData.Tables.TableItemRefNodeRackingCorrection;
 
 namespace A
 {
@@ -101,7 +102,7 @@ namespace A
 			}
 		}
 
-		public override TableKind Kind => TableKind.Sizing2DRackingCorrection;
+		public override TableKind Kind => TableKind.RackingCorrection;
 
 		/// <summary>
 		/// Region nodes point back to this item only while this item has a parent, so detaching the
@@ -116,7 +117,7 @@ namespace A
 				while (FYK.J(ref enumerator))
 				{
 					KeyValuePair<Lanvemex.Components.Data.Key16, KAD> current = LYK.J(ref enumerator);
-					SYK.J(ref current).MC((newParent != null) ? this : null);
+					SYK.J(ref current).SetParent((newParent != null) ? this : null);
 				}
 			}
 			finally
@@ -137,7 +138,7 @@ namespace A
 		/// <summary>
 		/// Only Node items are direct values. Table and unset items are not.
 		/// </summary>
-		public override bool IsDirectValue => itemType == TableItemRackingCorrectionType.Node;
+		public override bool IsDirectValue => itemType == TableItemRackingCorrectionType.Direct;
 
 		[XmlIgnore]
 		public TableItemRackingCorrectionType ItemType
@@ -158,14 +159,14 @@ namespace A
 				{
 					throw MYK.J(KYK.J(this));
 				}
-				this.ZA(itemType, value, TableItemRefRackingCorrectionProperties.itemType);
+				this.ZA(itemType, value, TableItemRefRackingCorrectionProperties.ItemType);
 				itemType = value;
 				TableRefCollectionBase cap = this.cap;
 				if (cap != null)
 				{
 					QYK.J(cap);
 				}
-				OnTableItemChanged(TableItemRefRackingCorrectionProperties.itemType);
+				OnTableItemChanged(TableItemRefRackingCorrectionProperties.ItemType);
 			}
 		}
 
@@ -179,14 +180,14 @@ namespace A
 			{
 				if (vciIndex != value)
 				{
-					this.ZA(vciIndex, value, TableItemRefRackingCorrectionProperties.vciIndex);
+					this.ZA(vciIndex, value, TableItemRefRackingCorrectionProperties.VciIndex);
 					vciIndex = value;
 					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
 					}
-					OnTableItemChanged(TableItemRefRackingCorrectionProperties.vciIndex);
+					OnTableItemChanged(TableItemRefRackingCorrectionProperties.VciIndex);
 				}
 			}
 		}
@@ -202,6 +203,10 @@ namespace A
 				}
 			}
 		}
+
+		public Lanvemex.Components.Data.Key16 DesignRegionDataKey { get; set; }
+
+		public Lanvemex.Components.Data.Key16 RackingCorrectionShiftKey { get; set; }
 
 		public ITableItemRefNodeRackingCorrection MainNode => mainNode;
 
@@ -232,13 +237,13 @@ namespace A
 			}
 			// The node is attached to this item before it enters the dictionary, so observers of
 			// the undo record and of the change event see it already parented.
-			regionNode.MC(this);
+			regionNode.SetParent(this);
 			Dictionary<Lanvemex.Components.Data.Key16, KAD> syncRoot = regionNodes;
 			bool lockTaken = false;
 			try
 			{
 				SPY.J(syncRoot, ref lockTaken);
-				this.ZA<KAD>(null, regionNode, TableItemRefNodesChangeType.Add);
+				this.ZA<KAD>(null, regionNode, TableItemRefNodesChangeType.Added);
 				GYK.J(regionNodes, UYK.J(regionNode), regionNode);
 				TableRefCollectionBase cap = this.cap;
 				if (cap != null)
@@ -255,7 +260,7 @@ namespace A
 			}
 			// The event is raised outside the lock so that handlers cannot deadlock against later
 			// node changes.
-			OnNodesCollectionChanged(TableItemRefNodesChangeType.Add, regionNode);
+			OnNodesCollectionChanged(TableItemRefNodesChangeType.Added, regionNode);
 		}
 
 		/// <summary>
@@ -284,14 +289,14 @@ namespace A
 				}
 				if (removed)
 				{
-					this.ZA(regionNode, null, TableItemRefNodesChangeType.Remove);
-					regionNode.MC(null);
+					this.ZA(regionNode, null, TableItemRefNodesChangeType.Removed);
+					regionNode.SetParent(null);
 					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
 					}
-					OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, regionNode);
+					OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, regionNode);
 				}
 			}
 		}
@@ -321,14 +326,14 @@ namespace A
 				}
 				if (removed)
 				{
-					this.ZA(value, null, TableItemRefNodesChangeType.Remove);
-					value.MC(null);
+					this.ZA(value, null, TableItemRefNodesChangeType.Removed);
+					value.SetParent(null);
 					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
 					}
-					OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, value);
+					OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, value);
 				}
 			}
 		}
@@ -354,14 +359,14 @@ namespace A
 				}
 				if (removed)
 				{
-					this.ZA(value, null, TableItemRefNodesChangeType.Remove);
-					value.MC(null);
+					this.ZA(value, null, TableItemRefNodesChangeType.Removed);
+					value.SetParent(null);
 					TableRefCollectionBase cap = this.cap;
 					if (cap != null)
 					{
 						QYK.J(cap);
 					}
-					OnNodesCollectionChanged(TableItemRefNodesChangeType.Remove, value);
+					OnNodesCollectionChanged(TableItemRefNodesChangeType.Removed, value);
 				}
 			}
 		}
@@ -793,7 +798,7 @@ namespace A
 		/// </summary>
 		public override bool CanCopyTo(ITableItemRefBase item)
 		{
-			if (!CTK.J(this, item))
+			if (!base.CanCopyTo(item))
 			{
 				return false;
 			}
@@ -893,7 +898,7 @@ namespace A
 		/// </summary>
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
-			QXK.J(this, dataTaskRef, processType);
+			base.Process(dataTaskRef, processType);
 			TableItemRefRackingCorrectionProperties? tableItemRefRackingCorrectionProperties = STQ.J(dataTaskRef) as TableItemRefRackingCorrectionProperties?;
 			if (IXK.J(ref tableItemRefRackingCorrectionProperties))
 			{
@@ -901,12 +906,12 @@ namespace A
 				{
 				default:
 					throw PYX.J();
-				case TableItemRefRackingCorrectionProperties.vciIndex:
+				case TableItemRefRackingCorrectionProperties.VciIndex:
 					// Going through the property setters means replaying a change records undo
 					// again and raises the change events.
 					RTK.WH(this, (processType != 0) ? EXK.J((IDataTaskRef<ushort?>)dataTaskRef) : ZXK.J((IDataTaskRef<ushort?>)dataTaskRef));
 					return;
-				case TableItemRefRackingCorrectionProperties.itemType:
+				case TableItemRefRackingCorrectionProperties.ItemType:
 					TTK.WH(this, (processType != 0) ? SXK.J((IDataTaskRef<TableItemRackingCorrectionType>)dataTaskRef) : FXK.J((IDataTaskRef<TableItemRackingCorrectionType>)dataTaskRef));
 					return;
 				}
@@ -918,7 +923,7 @@ namespace A
 			}
 			switch (XXK.J(ref tableItemRefNodesChangeType))
 			{
-			case TableItemRefNodesChangeType.Add:
+			case TableItemRefNodesChangeType.Added:
 				if (TXK.J((IDataTaskRef<KAD>)dataTaskRef) != null)
 				{
 					if (processType != 0)
@@ -931,7 +936,7 @@ namespace A
 					}
 				}
 				break;
-			case TableItemRefNodesChangeType.Remove:
+			case TableItemRefNodesChangeType.Removed:
 				if (RXK.J((IDataTaskRef<KAD>)dataTaskRef) != null)
 				{
 					if (processType != 0)
@@ -992,7 +997,7 @@ namespace A
 			{
 				enumerator.Dispose();
 			}
-			KQR.J(targetNode, MXK.J(this, schema, OQR.J(JCY.J(StorageName.pb.ToString()))));
+			KQR.J(targetNode, base.Save(schema, OQR.J(JCY.J(StorageName.pb.ToString()))));
 			return targetNode;
 		}
 
@@ -1005,7 +1010,7 @@ namespace A
 			int? version = EIA.J(node, StorageName.v);
 			if (!version.HasValue)
 			{
-				TCY.J(XCY.J(NCY.J(node)), ZUJ.J(NCY.J(node)), ErrorType.Error, dumpXElem: true);
+				TCY.J(XCY.J(NCY.J(node)), ZUJ.J(NCY.J(node)), ErrorType.Error);
 				return false;
 			}
 			switch (version.Value)
@@ -1035,7 +1040,8 @@ namespace A
 				{
 				case "correctionNeedleBedRear":
 				case "needleBedRearP0":
-					if (SDL.J(ECY.J(attribute), out sbyte correctionNeedleBedRear))
+					sbyte correctionNeedleBedRear = default;
+					if (SDL.J(ECY.J(attribute), ref correctionNeedleBedRear))
 					{
 						EYK.J(mainNode, correctionNeedleBedRear);
 					}
@@ -1046,7 +1052,8 @@ namespace A
 					break;
 				case "correctionAdditionalBedRear":
 				case "needleBedRearN0":
-					if (SDL.J(ECY.J(attribute), out sbyte correctionAdditionalBedRear))
+					sbyte correctionAdditionalBedRear = default;
+					if (SDL.J(ECY.J(attribute), ref correctionAdditionalBedRear))
 					{
 						ZYK.J(mainNode, correctionAdditionalBedRear);
 					}
@@ -1057,7 +1064,8 @@ namespace A
 					break;
 				case "correctionAdditionalBedFront":
 				case "additionalBedFrontP0":
-					if (SDL.J(ECY.J(attribute), out sbyte correctionAdditionalBedFront))
+					sbyte correctionAdditionalBedFront = default;
+					if (SDL.J(ECY.J(attribute), ref correctionAdditionalBedFront))
 					{
 						NYK.J(mainNode, correctionAdditionalBedFront);
 					}
@@ -1068,7 +1076,8 @@ namespace A
 					break;
 				case "correctionAdditionalBedLeft":
 				case "additionalBedRearP0":
-					if (SDL.J(ECY.J(attribute), out sbyte correctionAdditionalBedLeft))
+					sbyte correctionAdditionalBedLeft = default;
+					if (SDL.J(ECY.J(attribute), ref correctionAdditionalBedLeft))
 					{
 						XYK.J(mainNode, correctionAdditionalBedLeft);
 					}
@@ -1079,7 +1088,8 @@ namespace A
 					break;
 				case "correctionAdditionalBedRight":
 				case "additionalBedLeftP0":
-					if (SDL.J(ECY.J(attribute), out sbyte correctionAdditionalBedRight))
+					sbyte correctionAdditionalBedRight = default;
+					if (SDL.J(ECY.J(attribute), ref correctionAdditionalBedRight))
 					{
 						TYK.J(mainNode, correctionAdditionalBedRight);
 					}
@@ -1211,7 +1221,8 @@ namespace A
 					break;
 				case "overrackingNeedleBedRear":
 				case "additionalBedLeftN1":
-					if (SDL.J(ECY.J(attribute), out sbyte overrackingNeedleBedRear))
+					sbyte overrackingNeedleBedRear = default;
+					if (SDL.J(ECY.J(attribute), ref overrackingNeedleBedRear))
 					{
 						WYK.J(mainNode, overrackingNeedleBedRear);
 					}
@@ -1222,7 +1233,8 @@ namespace A
 					break;
 				case "overrackingAdditionalBedRear":
 				case "additionalBedFrontN1":
-					if (SDL.J(ECY.J(attribute), out sbyte overrackingAdditionalBedRear))
+					sbyte overrackingAdditionalBedRear = default;
+					if (SDL.J(ECY.J(attribute), ref overrackingAdditionalBedRear))
 					{
 						BJK.J(mainNode, overrackingAdditionalBedRear);
 					}
@@ -1233,7 +1245,8 @@ namespace A
 					break;
 				case "overrackingAdditionalBedFront":
 				case "additionalBedDividedSpeed":
-					if (SDL.J(ECY.J(attribute), out sbyte overrackingAdditionalBedFront))
+					sbyte overrackingAdditionalBedFront = default;
+					if (SDL.J(ECY.J(attribute), ref overrackingAdditionalBedFront))
 					{
 						OJK.J(mainNode, overrackingAdditionalBedFront);
 					}
@@ -1244,7 +1257,8 @@ namespace A
 					break;
 				case "overrackingAdditionalBedLeft":
 				case "additionalBedDividedN0":
-					if (SDL.J(ECY.J(attribute), out sbyte overrackingAdditionalBedLeft))
+					sbyte overrackingAdditionalBedLeft = default;
+					if (SDL.J(ECY.J(attribute), ref overrackingAdditionalBedLeft))
 					{
 						UJK.J(mainNode, overrackingAdditionalBedLeft);
 					}
@@ -1255,7 +1269,8 @@ namespace A
 					break;
 				case "overrackingAdditionalBedRight":
 				case "needleBedRearOverracking":
-					if (SDL.J(ECY.J(attribute), out sbyte overrackingAdditionalBedRight))
+					sbyte overrackingAdditionalBedRight = default;
+					if (SDL.J(ECY.J(attribute), ref overrackingAdditionalBedRight))
 					{
 						GJK.J(mainNode, overrackingAdditionalBedRight);
 					}
@@ -1296,7 +1311,7 @@ namespace A
 							// Setting the field directly skips the ItemType setter, which would
 							// otherwise throw on a change away from a non-zero type and would also
 							// record undo and raise events during load.
-							itemType = TableItemRackingCorrectionType.Table;
+							itemType = TableItemRackingCorrectionType.Index;
 						}
 						else
 						{
@@ -1304,7 +1319,7 @@ namespace A
 							// dropped.
 							GetPositionFromKey(MQM.J(this), out ushort y, out ushort x);
 							vciIndex = y;
-							itemType = TableItemRackingCorrectionType.Node;
+							itemType = TableItemRackingCorrectionType.Direct;
 						}
 						break;
 					case "needleBedRearN0":
@@ -1325,7 +1340,8 @@ namespace A
 					// Unlike the other flags, an unreadable first flag ends the load with false,
 					// while the others are only reported.
 					case "additionalBedLeftP0":
-						if (!GZQ.J(ECY.J(attribute), out bool firstFlag))
+						bool firstFlag = default;
+						if (!GZQ.J(ECY.J(attribute), ref firstFlag))
 						{
 							ReportInvalidAttribute(node, attribute);
 							return false;
@@ -1333,7 +1349,8 @@ namespace A
 						DNK.J(this, firstFlag);
 						break;
 					case "additionalBedLeftN0":
-						if (GZQ.J(ECY.J(attribute), out bool secondFlag))
+						bool secondFlag = default;
+						if (GZQ.J(ECY.J(attribute), ref secondFlag))
 						{
 							VNK.J(this, secondFlag);
 						}
@@ -1343,7 +1360,8 @@ namespace A
 						}
 						break;
 					case "additionalBedFrontN0":
-						if (GZQ.J(ECY.J(attribute), out bool thirdFlag))
+						bool thirdFlag = default;
+						if (GZQ.J(ECY.J(attribute), ref thirdFlag))
 						{
 							ANK.J(this, thirdFlag);
 						}
@@ -1353,7 +1371,8 @@ namespace A
 						}
 						break;
 					case "needleBedRearDirection":
-						if (GZQ.J(ECY.J(attribute), out bool fourthFlag))
+						bool fourthFlag = default;
+						if (GZQ.J(ECY.J(attribute), ref fourthFlag))
 						{
 							PNK.J(this, fourthFlag);
 						}
@@ -1398,11 +1417,12 @@ namespace A
 				case StorageName.t1:
 					// An empty t1 means no VCI index, which matches Save leaving t1 out when the
 					// index has no value.
+					ushort index = default;
 					if (YHY.J(ECY.J(attribute)))
 					{
 						vciIndex = null;
 					}
-					else if (ZSS.J(ECY.J(attribute), out ushort index))
+					else if (ZSS.J(ECY.J(attribute), ref index))
 					{
 						vciIndex = index;
 					}
@@ -1450,7 +1470,7 @@ namespace A
 					HNK.J(regionNodes, UYK.J(regionNode), regionNode);
 					break;
 				case StorageName.pb:
-					if (!WNK.J(this, element))
+					if (!base.Load(element))
 					{
 						return false;
 					}

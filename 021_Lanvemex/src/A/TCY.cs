@@ -9,7 +9,7 @@ namespace A
 	/// </summary>
 	internal static class TCY
 	{
-		public static void J(string item, string tag, ErrorType type, bool isFatal)
+		public static void J(string item, string tag, ErrorType type, bool isFatal = false)
 		{
 			Lanvemex.Components.Data.PatternData.FileReport.AddError(item, tag, type, isFatal);
 		}

@@ -571,7 +571,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Right = 2,
         Left = 1,
         Undefined = 3,
-        Static = 4
+        Static = 4,
+        // The racking correction item's default direction of each bed (A's QAD).
+        Front = 5
     }
     #endregion
 

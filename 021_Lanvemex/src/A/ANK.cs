@@ -1,0 +1,15 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ANK.J(item, flag) is item.IsHidden = flag: the racking correction
+	/// item's LoadLegacy (QAD) reads its third flag of an old row there, as the parameter item PVD's
+	/// legacy load reads IsUsed (DNK), IsLocked, IsHidden and IsDefault in that order.
+	/// </summary>
+	internal static class ANK
+	{
+		public static void J(SVD item, bool flag)
+		{
+			item.IsHidden = flag;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: JNK.J(item, color) is item.ItemColor = color: the racking correction
+	/// item's LoadLegacy (QAD) sets the colour of an old row, as the parameter item PVD's legacy load
+	/// sets ItemColor = DataColor.Parse(...).
+	/// </summary>
+	internal static class JNK
+	{
+		public static void J(SVD item, DataColor color)
+		{
+			item.ItemColor = color;
+		}
+	}
+}

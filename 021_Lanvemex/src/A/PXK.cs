@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PXK.J(node) is node.CorrectionAdditionalBedFront: the racking correction item's IsEqual
+	/// (QAD) compares the two main nodes value by value, in the order the node declares them.
+	/// </summary>
+	internal static class PXK
+	{
+		public static sbyte? J(ITableItemRefNodeRackingCorrection node)
+		{
+			return node.CorrectionAdditionalBedFront;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: TTK.J(item, type) and TTK.WH(item, type) are item.ItemType = type: UC
+	/// and Process of the racking correction item (QAD), as the auxiliary take-down item sets
+	/// other.ItemType and this.ItemType there.
+	/// </summary>
+	internal static class TTK
+	{
+		public static void J(QAD item, TableItemRackingCorrectionType type)
+		{
+			item.ItemType = type;
+		}
+
+		public static void WH(QAD item, TableItemRackingCorrectionType type)
+		{
+			item.ItemType = type;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: UTK.J(node) is node.DirectionAdditionalBedLeft: the racking correction item's IsEqual
+	/// (QAD) compares the two main nodes value by value, in the order the node declares them.
+	/// </summary>
+	internal static class UTK
+	{
+		public static DirectionType? J(ITableItemRefNodeRackingCorrection node)
+		{
+			return node.DirectionAdditionalBedLeft;
+		}
+	}
+}
