@@ -582,35 +582,6 @@ namespace Lanvemex.Vision.Business
     }
 
     /// <summary>
-    /// The line that mirrors the given one on the other half of the element (its mirror key);
-    /// where only main lines count, a sub line's main line is mirrored instead. Empty where the
-    /// line is not in the table.
-    /// </summary>
-    public Key16 FindMirroredShapeLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain)
-    {
-      if (line == Key16.Empty || !shapeLineTable.ContainsKey(line))
-      {
-        return Key16.Empty;
-      }
-
-      ITableItemRefShapeLine item = shapeLineTable[line];
-      if (onlyMain && item.IsSubItem)
-      {
-        item = shapeLineTable.GetMainLine(item) ?? item;
-      }
-
-      return item.ShapeLineMirroredKey;
-    }
-
-    /// <summary>
-    /// The mirrored base point of a step line: the mirror of the main line its steps belong to.
-    /// </summary>
-    public Key16 FindMirroredBasePoint(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyMain)
-    {
-      return this.FindMirroredShapeLine(shapeLineTable, shapeElement, line, true);
-    }
-
-    /// <summary>
     /// Convenience overload. It always passes true for the extra flag of the full overload.
     /// </summary>
     public void AddShapeParts(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable,

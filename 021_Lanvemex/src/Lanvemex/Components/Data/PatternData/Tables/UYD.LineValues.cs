@@ -161,7 +161,7 @@ namespace A
         private int yarnColor;
         private int stitchPattern;
         private int magnification;
-        private Key16 mainLine;
+        private Key16 mainLineKey;
         private double p1X, p1Y, p2X, p2Y, c1X, c1Y, c2X, c2Y, w1X, w1Y, w2X, w2Y;
 
         /// <summary>
@@ -356,12 +356,12 @@ namespace A
 
         public Key16 GetMainLine()
         {
-            return mainLine;
+            return mainLineKey;
         }
 
         public void SetMainLine(Key16 value)
         {
-            mainLine = value;
+            mainLineKey = value;
         }
 
         public void SetMainLine(ushort mainLineIndex)
@@ -371,7 +371,7 @@ namespace A
 
         public ushort GetMainLineIndex()
         {
-            return mainLine.MainKey;
+            return mainLineKey.MainKey;
         }
 
         public ushort GetLineGroup()
