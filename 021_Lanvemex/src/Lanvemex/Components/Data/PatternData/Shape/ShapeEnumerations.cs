@@ -772,7 +772,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Waste = 243,
 
 		// The template 54's.
-		HorizontalStartCorrection = 243,
+		HorizontalStartCorrection = 244,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
