@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Business
             //1. Remove all ITableItemDimensioningViewModel
             foreach (ITableItemDimensioningViewModel controlDimensioning in fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.Where(tableItemDimensioningViewModel => tableItemDimensioningViewModel.FabricPieceKey == fabricPieceViewModel.Key).ToList())
             {
-                // Items is copied first because removing a concrete dimensioning from view memory
+                // The collection is copied first because removing a concrete dimensioning
                 // changes the collection being walked.
                 foreach (IConcreteDimensioningViewModel concreteDimensioningViewModel in controlDimensioning.ConcreteDimensioningCollection.ToList())
                 {
@@ -76,15 +76,15 @@ namespace Lanvemex.Components.Business
             // The grading points are copied to a list before any removal, so the loop below and
             // the grouping lookup work on a fixed set while the selective table shrinks.
             List<ITableItemGradingPointViewModel> tableItemGradingPointViewModels = fabricPieceViewModel.GetGradingPoints().ToList();
-            // Only points with a grouping id take part; Distinct keeps a grouping shared by
-            // several points from being handed over more than once.
+            // Only grouped points take part; Distinct keeps a grouping shared by several points
+            // from being handed over more than once.
             List<ITableItemGradingPointGroupingViewModel> groupedTableItemGradingpointViewModels = tableItemGradingPointViewModels
                                                                                                    .Where(x => x.IsGrouped)
                                                                                                    .Select(x => x.GradingPointGroupingViewModel)
                                                                                                    .Distinct()
                                                                                                    .ToList();
 
-            // The grouping re-add runs under the FabricPieceRemoved mode, and the previous mode is
+            // The groupings are undone under the FabricPieceRemoved mode, and the previous mode is
             // put back right after, so later grading edits keep their mode.
             var currentEditGradingMode = EditGradingMode;
             EditGradingMode = EditGradingModes.FabricPieceRemoved;
@@ -102,8 +102,8 @@ namespace Lanvemex.Components.Business
             bool hasPatternChanged = ShapeDataViewModelLinkedListBusiness.Current.CentralizeShapeData(fabricPieceViewModel.ShapeDataViewModel.ShapeDataViewModels.First());
             bool shouldPatternBeEvaluated = fabricPieceViewModel.TableFabricPieceViewModel.RemoveItem(fabricPieceViewModel);
 
-            // The shape data view model is dropped from view memory last, after every table that
-            // points into it has been emptied.
+            // The shape data is marked modified last, after every table that points into it has
+            // been emptied.
             arx.SerializeData(fabricPieceViewModel.ShapeDataViewModel);
         }
 
@@ -428,7 +428,7 @@ namespace Lanvemex.Components.Business
             // A new piece starts with the default protection rows for a module with comb.
             result.RefLocalInfoModel.TechnicalSettings.KnittingInfo.NrProtectionRows = IoConstants.DefaultProtectionRowsModuleWithComb;
 
-            // The piece is looked up again in the shape data's own list by shape data; null is
+            // The piece is looked up again in the shape data's fabric piece table; null is
             // returned if it is not there.
             ITableItemFabricPieceViewModel fabricPieceViewModel = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(x => x == result);
             if (fabricPieceViewModel == null)
