@@ -684,12 +684,12 @@ namespace Lanvemex.Vision.PatternModel
                 metaData.PatternThumbnail.SaveToFile(string.Concat(WorkingDirectory, "ExportFile"));
             tableData.SaveTemporary(schema, WorkingDirectory);
             shapeData.SaveTemporary(schema, WorkingDirectory);
-            // Stale psd7, pdf and region files are deleted before the elements write theirs.
+            // Stale psd7, pdf and pattern element files are deleted before the elements write theirs.
             // Without this, elements removed since the last save would be zipped again and
             // reloaded.
             Directory.GetFiles(WorkingDirectory, "*.psd7").ForEach(File.Delete);
             Directory.GetFiles(WorkingDirectory, "*.pdf").ForEach(File.Delete);
-            Directory.GetFiles(WorkingDirectory, "region*.xml").ForEach(File.Delete);
+            Directory.GetFiles(WorkingDirectory, "base_*.data").ForEach(File.Delete);
             // Each element writes its own files, so they are saved in parallel. The state is saved
             // after them.
             Parallel.ForEach(knittingElements, (kvp) => kvp.Value.KnittingElement.SaveTemporary(schema, WorkingDirectory));
@@ -726,9 +726,9 @@ namespace Lanvemex.Vision.PatternModel
                 isLoading = false;
                 return false;
             }
-            // The same region files are read twice, first as pattern elements and then as knitting
-            // elements. If one file fails to load, the loop stops and the whole load fails.
-            ParallelLoopResult result = Parallel.ForEach(Directory.GetFiles(WorkingDirectory, "region*.xml"), LoadPatternElement);
+            // The pattern elements' files (base_<id>.data, as they save them) are read first, then the region
+            // files as knitting elements. If one file fails to load, the loop stops and the whole load fails.
+            ParallelLoopResult result = Parallel.ForEach(Directory.GetFiles(WorkingDirectory, "base_*.data"), LoadPatternElement);
             if (!result.IsCompleted)
             {
                 isLoading = false;
