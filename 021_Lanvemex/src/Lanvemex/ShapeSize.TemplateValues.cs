@@ -19,5 +19,7 @@ namespace Lanvemex
         public bool MultipleShapeSizeStateSeriesSpecific { get; set; }
 
         public bool Mirror { get; set; }
+
+        public bool IsothicId { get; set; }
     }
 }

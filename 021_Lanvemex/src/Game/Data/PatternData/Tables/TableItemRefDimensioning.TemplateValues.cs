@@ -215,5 +215,15 @@ namespace Game.Data.PatternData.Tables
         public Key16 GroupId { get; set; }
 
         public Key16 ReferenceId { get; set; }
+
+        public bool Checked { get; set; }
+
+        public Key16 DisplayValue { get; set; }
+
+        public System.Guid TypeId { get; set; }
+
+        public Key16? LockedKey { get; set; }
+
+        public Key16? ReferenceKey { get; set; }
     }
 }

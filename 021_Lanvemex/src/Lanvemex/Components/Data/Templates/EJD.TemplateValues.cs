@@ -39,5 +39,9 @@ namespace A
         public Key16 Vergleichsgroesse { get; set; }
 
         public Key16 ShapeIndex { get; set; }
+
+        public Key16 Dimensioning { get; set; }
+
+        public System.Guid TypeId { get; set; }
     }
 }

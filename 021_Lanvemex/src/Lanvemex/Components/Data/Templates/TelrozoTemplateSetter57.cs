@@ -25,12 +25,12 @@ namespace Lanvemex.Components.Data.Templates
       // This Guid is also the size type used for every dimensioning row, for the size lookup and
       // for a new size entry. Keep all of them equal so that the rows, the size and the owner stay
       // matched.
-      shapeData.Owner.Uuid = Guid.Parse( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+      shapeData.Grading.SelectedShapeSizeId = Guid.Parse( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
 
       // Each row follows the same steps: NewItemRef, set its fields, then Add. The Dimensioning
       // and Tol keys used here are the Key values of the grading points added below, so a key
       // changed in one table must also be changed in the other.
-      ITableRefDimensioning tableRefDimensioning = shapeData.Owner.TableRefDimensioning;
+      ITableRefDimensioning tableRefDimensioning = shapeData.Grading.TableDimensioning;
       {
         ITableItemRefDimensioning tableItemRefDimensioning = tableRefDimensioning.NewItemRef();
         {
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Data.Templates
             // The size-specific data is read, changed and written back through
             // SetSizeSpecificDimensioningData. Only the setter call stores the change in the row.
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -74,7 +74,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.LockedKey = new Nullable<Key16>( new Key16( 65535 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -99,7 +99,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.ReferenceKey = new Nullable<Key16>( new Key16( 33001 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -121,7 +121,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.ReferenceKey = new Nullable<Key16>( new Key16( 33001 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -144,7 +144,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.ReferenceKey = new Nullable<Key16>( new Key16( 40690 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -167,7 +167,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.ReferenceKey = new Nullable<Key16>( new Key16( 50646 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -191,7 +191,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.LockedKey = new Nullable<Key16>( new Key16( 38327 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.ReferenceKey = new Nullable<Key16>( new Key16( 50767 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.Data.Templates
           tableItemRefDimensioning.LockedKey = new Nullable<Key16>( new Key16( 39616 ) );
           {
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = tableItemRefDimensioning.GetSizeSpecificDimensioningData();
-            sizeSpecificDimensioningData.Type = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
             tableItemRefDimensioning.SetSizeSpecificDimensioningData( sizeSpecificDimensioningData );
           }
           {
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Data.Templates
       // The grading points come in pairs that name each other as SourceItem: 36156 with 36165,
       // 36138 with 36147, 36201 with 36210, 36183 with 36192, 51218 with 51453, and 51227 with
       // 51462. If one key of a pair changes, the SourceItem of its partner must change with it.
-      ITableRefGradingPoint tableRefGradingPoint = shapeData.Owner.TableRefGradingPoint;
+      ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
       {
         ITableItemRefGradingPoint tableItemRefGradingPoint = tableRefGradingPoint.NewItemRef();
         // Dimensioning 40299 puts this point in the first group. The first flat shape, which has
@@ -284,7 +284,7 @@ namespace Lanvemex.Components.Data.Templates
           // All of them are Relative and Horizontal.
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36165 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36165 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         // TypeId and Key are set after the dependency and before Add, so the row is complete when
@@ -298,7 +298,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36147 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36147 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -310,7 +310,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36156 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36156 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -322,7 +322,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36138 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36138 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -336,7 +336,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36210 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36210 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -348,7 +348,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36192 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36192 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -360,7 +360,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36201 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36201 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -372,7 +372,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 36183 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 36183 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51453 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 51453 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -398,7 +398,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51218 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 51218 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -410,7 +410,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51462 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 51462 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -422,7 +422,7 @@ namespace Lanvemex.Components.Data.Templates
         {
           IGradingPointDependencyRef gradingPointDependencyRef = tableItemRefGradingPoint.GetGradingPointDependencyRef( GradingPointDependendyKind.Relative );
           gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
-          gradingPointDependencyRef.SourceItem = new Nullable<Key16>( new Key16( 51227 ) );
+          gradingPointDependencyRef.KindPositionGradingPoint = new Nullable<Key16>( new Key16( 51227 ) );
           tableItemRefGradingPoint.SetGradingPointDependencyRef( gradingPointDependencyRef );
         }
         tableItemRefGradingPoint.TypeId = Guid.Parse( "00000000-0000-0000-0000-000000000000" );
@@ -433,29 +433,29 @@ namespace Lanvemex.Components.Data.Templates
       // The size entry is matched by type Guid only, so an existing entry is reused and its name
       // is not checked.
       IEnumerable<IShapeSize> shapeSizes = shapeData.ShapeSizes;
-      IShapeSize shapeSize = shapeSizes.FirstOrDefault( a => a.Type == Guid.Parse( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" ) );
+      IShapeSize shapeSize = shapeSizes.FirstOrDefault( a => a.Id == Guid.Parse( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" ) );
       // A new size entry named "Standard" is created only when no size of this type exists yet.
       // Its Type is set to the same Guid so that the lookup above finds it next time.
       if( shapeSize == null )
       {
         shapeSize = shapeData.NewShapeSize( "Standard" );
         shapeSize.IsothicId = false;
-        shapeSize.Type = Guid.Parse( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
+        shapeSize.Id = Guid.Parse( "dc00ef80-3ec3-11d3-8c81-00a0247863c3" );
       }
 
       // A new flat shape is built only when no flat shape has key attribute 1801. Otherwise the
       // else branch adds points and lines to the shape with key attribute 1812.
-      if( !shapeSize.FlatShapes.Any( a => a.KeyAttribute.Key == 1801 ) )
+      if( !shapeSize.SingleShapes.Any( a => a.MetaData.Key.Key == 1801 ) )
       {
         ISingleShape singleShape = shapeData.NewFlatShape( shapeSize );
-        IShapeElement shapeElementAttributes = singleShape.ShapeElementAttributes;
+        IShapeElement shapeElementAttributes = singleShape.AddIShapeElement;
         // The view setup and input type are set before any points are added.
         singleShape.SetDefaultViews( 3, 3 );
         singleShape.ShapeInputType = ShapeInputType.Points;
         // Angle 40299 ties this shape to the first dimensioning group and the first grading-point
         // group.
         singleShape.Angle = new Key16( 40299 );
-        IShapeElement basicElement = singleShape.BasicElement;
+        IShapeElement basicElement = singleShape.ShapeElement();
         // The mirror type is set on the basic element before its points are added.
         basicElement.MirrorType = ShapeMirrorType.Horizontal;
         basicElement.AddPoint( new Key16( 21 ) );
@@ -481,7 +481,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 25000.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 0;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36156 );
         tableItemRefShapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
         tableItemRefShapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -494,7 +494,7 @@ namespace Lanvemex.Components.Data.Templates
         // The second line of each pair sets AngleNumber 28 and leaves both ends unconnected
         // instead of setting Colintp. It also takes its own Key and its own LineInclusionAngle.
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -521,7 +521,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = -10000.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 1;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36165 );
         tableItemRefShapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
         tableItemRefShapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Data.Templates
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
         tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Outside;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -556,7 +556,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 0.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 0;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36138 );
         tableItemRefShapeLine.Key = new Key16( 36274 );
         tableItemRefShapeLine.LineInclusionAngle = 136345;
@@ -572,7 +572,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 0.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 1;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36147 );
         tableItemRefShapeLine.Key = new Key16( 36304 );
         tableItemRefShapeLine.LineInclusionAngle = 136375;
@@ -582,11 +582,11 @@ namespace Lanvemex.Components.Data.Templates
       {
         // The update path looks up key attribute 1812, not the 1801 tested above, and uses the
         // result without a null check.
-        ISingleShape singleShape = shapeSize.FlatShapes.FirstOrDefault( a => a.KeyAttribute.Key == 1812 );
-        IShapeElement basicElement = singleShape.BasicElement;
+        ISingleShape singleShape = shapeSize.SingleShapes.FirstOrDefault( a => a.MetaData.Key.Key == 1812 );
+        IShapeElement basicElement = singleShape.ShapeElement();
         // This takes the first point whose low byte is 160. For example, 416 % 256 is 160. If no
         // point matches, FirstOrDefault returns default(Key16).
-        Key16 pointKey = basicElement.Points.FirstOrDefault( a => a.Key % 256 == 160 );
+        Key16 pointKey = basicElement.GetShapeElementInternalData().FirstOrDefault( a => a.Key % 256 == 160 );
         // The third argument is the parity of a sequence number. 1 % 2 is 1, so it is false here.
         // 2 % 2 is 0, so the next call gets true, and 3 % 2 is 1, so the call after that gets
         // false again.
@@ -612,7 +612,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 25000.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 0;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36156 );
         tableItemRefShapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
         tableItemRefShapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -623,7 +623,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -648,7 +648,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = -10000.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 1;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36165 );
         tableItemRefShapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
         tableItemRefShapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -660,7 +660,7 @@ namespace Lanvemex.Components.Data.Templates
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
         tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Outside;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -683,7 +683,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 0.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 0;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36138 );
         tableItemRefShapeLine.Key = new Key16( 36274 );
         tableItemRefShapeLine.LineInclusionAngle = 136345;
@@ -699,7 +699,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 0.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 1;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36147 );
         tableItemRefShapeLine.Key = new Key16( 36304 );
         tableItemRefShapeLine.LineInclusionAngle = 136375;
@@ -707,16 +707,16 @@ namespace Lanvemex.Components.Data.Templates
       }
       // The second shape follows the same pattern: it is created when key attribute 1813 is
       // missing, and otherwise the shape with key attribute 1814 is updated.
-      if( !shapeSize.FlatShapes.Any( a => a.KeyAttribute.Key == 1813 ) )
+      if( !shapeSize.SingleShapes.Any( a => a.MetaData.Key.Key == 1813 ) )
       {
         ISingleShape singleShape = shapeData.NewFlatShape( shapeSize );
-        IShapeElement shapeElementAttributes = singleShape.ShapeElementAttributes;
+        IShapeElement shapeElementAttributes = singleShape.AddIShapeElement;
         singleShape.SetDefaultViews( 3, 3 );
         singleShape.ShapeInputType = ShapeInputType.Points;
         // Angle 40307 ties this shape to the second dimensioning group and the second
         // grading-point group.
         singleShape.Angle = new Key16( 40307 );
-        IShapeElement basicElement = singleShape.BasicElement;
+        IShapeElement basicElement = singleShape.ShapeElement();
         basicElement.MirrorType = ShapeMirrorType.Horizontal;
         basicElement.AddPoint( new Key16( 31 ) );
         basicElement.AddPoint( new Key16( 34 ) );
@@ -739,7 +739,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 25000.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 0;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36201 );
         tableItemRefShapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
         tableItemRefShapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -750,7 +750,7 @@ namespace Lanvemex.Components.Data.Templates
         tableRefShapeLine.Add( tableItemRefShapeLine );
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -775,7 +775,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = -10000.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 1;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36210 );
         tableItemRefShapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
         tableItemRefShapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -787,7 +787,7 @@ namespace Lanvemex.Components.Data.Templates
 
         tableItemRefShapeLine = tableRefShapeLine.NewItemRef();
         tableItemRefShapeLine.LineLocationForMainLine = LineLocation.Outside;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.LineAngle = 47563.0;
         tableItemRefShapeLine.LineAngleOffset = 34916.0;
         tableItemRefShapeLine.Weight = 50.0;
@@ -810,7 +810,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 0.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 0;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36183 );
         tableItemRefShapeLine.Key = new Key16( 36274 );
         tableItemRefShapeLine.LineInclusionAngle = 136345;
@@ -826,7 +826,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.Offset = 0.0;
         tableItemRefShapeLine.YtOffset = 0.0;
         tableItemRefShapeLine.CenterLineCount = 1;
-        tableItemRefShapeLine.LineType = ShapeMainLineType.Contour;
+        tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
         tableItemRefShapeLine.Colintp = new Key16( 36192 );
         tableItemRefShapeLine.Key = new Key16( 36304 );
         tableItemRefShapeLine.LineInclusionAngle = 136375;
@@ -837,11 +837,11 @@ namespace Lanvemex.Components.Data.Templates
       }
       // Key attribute 1814 is looked up here even though the test above was for 1813, and the
       // result is used without a null check.
-      ISingleShape shapeToUpdate = shapeSize.FlatShapes.FirstOrDefault( a => a.KeyAttribute.Key == 1814 );
-      IShapeElement elementToUpdate = shapeToUpdate.BasicElement;
+      ISingleShape shapeToUpdate = shapeSize.SingleShapes.FirstOrDefault( a => a.MetaData.Key.Key == 1814 );
+      IShapeElement elementToUpdate = shapeToUpdate.ShapeElement();
       // The same low-byte rule applies: the first point whose key satisfies Key % 256 == 160
       // becomes the anchor for the three updates.
-      Key16 anchorPointKey = elementToUpdate.Points.FirstOrDefault( a => a.Key % 256 == 160 );
+      Key16 anchorPointKey = elementToUpdate.GetShapeElementInternalData().FirstOrDefault( a => a.Key % 256 == 160 );
       // As in the first update path, the flag follows the parity of 1, 2 and 3, giving false, true
       // and false.
       elementToUpdate.UpdatePoint( new Key16( 29 ), anchorPointKey, 1D % 2D == 0D );
@@ -864,7 +864,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLine.Offset = 25000.0;
       shapeLine.YtOffset = 0.0;
       shapeLine.CenterLineCount = 0;
-      shapeLine.LineType = ShapeMainLineType.Contour;
+      shapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
       shapeLine.Colintp = new Key16( 36201 );
       shapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
       shapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -875,7 +875,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLines.Add( shapeLine );
 
       shapeLine = shapeLines.NewItemRef();
-      shapeLine.LineType = ShapeMainLineType.Contour;
+      shapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
       shapeLine.Weight = 50.0;
@@ -900,7 +900,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLine.Offset = -10000.0;
       shapeLine.YtOffset = 0.0;
       shapeLine.CenterLineCount = 1;
-      shapeLine.LineType = ShapeMainLineType.Contour;
+      shapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
       shapeLine.Colintp = new Key16( 36210 );
       shapeLine.ExtrusionDirectionPoints.InclusionAngle = 0.0;
       shapeLine.ExtrusionDirectionPoints.IsInclusionAngleActive = false;
@@ -912,7 +912,7 @@ namespace Lanvemex.Components.Data.Templates
 
       shapeLine = shapeLines.NewItemRef();
       shapeLine.LineLocationForMainLine = LineLocation.Outside;
-      shapeLine.LineType = ShapeMainLineType.Contour;
+      shapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
       shapeLine.LineAngle = 47563.0;
       shapeLine.LineAngleOffset = 34916.0;
       shapeLine.Weight = 50.0;
@@ -935,7 +935,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLine.Offset = 0.0;
       shapeLine.YtOffset = 0.0;
       shapeLine.CenterLineCount = 0;
-      shapeLine.LineType = ShapeMainLineType.Contour;
+      shapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
       shapeLine.Colintp = new Key16( 36183 );
       shapeLine.Key = new Key16( 36274 );
       shapeLine.LineInclusionAngle = 136345;
@@ -951,7 +951,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeLine.Offset = 0.0;
       shapeLine.YtOffset = 0.0;
       shapeLine.CenterLineCount = 1;
-      shapeLine.LineType = ShapeMainLineType.Contour;
+      shapeLine.ShapeMainLineType = ShapeMainLineType.Contour;
       shapeLine.Colintp = new Key16( 36192 );
       shapeLine.Key = new Key16( 36304 );
       shapeLine.LineInclusionAngle = 136375;

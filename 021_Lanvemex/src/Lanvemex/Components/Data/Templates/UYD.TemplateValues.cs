@@ -407,5 +407,32 @@ namespace A
         public Key16 Id { get; set; }
 
         public ushort ConnectedLineId { get; set; }
+
+        public double LineAngle { get; set; }
+
+        public double LineAngleOffset { get; set; }
+
+        public double Weight { get; set; }
+
+        public double YtOffset { get; set; }
+
+        public int CenterLineCount { get; set; }
+
+        public Key16 Colintp { get; set; }
+
+        public int LineInclusionAngle { get; set; }
+
+        public Key16 AngleNumber { get; set; }
+
+        public bool IsConnectedAtStart { get; set; }
+
+        public bool IsConnectedAtEnd { get; set; }
+
+        private readonly Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints extrusionDirectionPoints = new Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints();
+
+        public Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints ExtrusionDirectionPoints
+        {
+            get { return extrusionDirectionPoints; }
+        }
     }
 }

@@ -28,5 +28,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public Key16 HGrad { get; set; }
 
         public Key16 UIndex { get; set; }
+
+        public Key16 Angle { get; set; }
     }
 }

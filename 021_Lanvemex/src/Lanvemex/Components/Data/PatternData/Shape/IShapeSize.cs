@@ -212,5 +212,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 54's values; kept as set.
 		/// </summary>
 		bool Mirror { get; set; }
+
+		/// <summary>
+		/// The template 57's values; kept as set.
+		/// </summary>
+		bool IsothicId { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -384,5 +384,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 37's values; kept as set.
 		/// </summary>
 		Key16 UIndex { get; set; }
+
+		/// <summary>
+		/// The template 57's values; kept as set.
+		/// </summary>
+		Key16 Angle { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -645,7 +645,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		EllipticalArc = 235,
 		// the Z and C curves (the template 109's)
 		Z = 236,
-		C = 237
+		C = 237,
+
+		// The template 57's.
+		Parallel = 238
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>

@@ -370,5 +370,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 37's values; kept as set.
         /// </summary>
         double Break { get; set; }
+
+        /// <summary>
+        /// The template 57's values; kept as set.
+        /// </summary>
+        Key16 Tol { get; set; }
+
+        double TolInc { get; set; }
+
+        double TolDec { get; set; }
     }
 }

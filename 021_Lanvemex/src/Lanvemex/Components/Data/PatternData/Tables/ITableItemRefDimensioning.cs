@@ -535,5 +535,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 GroupId { get; set; }
 
         Key16 ReferenceId { get; set; }
+
+        /// <summary>
+        /// The template 57's values; kept as set.
+        /// </summary>
+        bool Checked { get; set; }
+
+        Key16 DisplayValue { get; set; }
+
+        System.Guid TypeId { get; set; }
+
+        Key16? LockedKey { get; set; }
+
+        Key16? ReferenceKey { get; set; }
     }
 }

@@ -254,4 +254,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The template 37's values; kept as set.
 	/// </summary>
 	Key16 ShapeIndex { get; set; }
+
+	/// <summary>
+	/// The template 57's values; kept as set.
+	/// </summary>
+	Key16 Dimensioning { get; set; }
+
+	System.Guid TypeId { get; set; }
 }

@@ -839,7 +839,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int Rotation { get; set; }
 
-        int Offset { get; set; }
+        double Offset { get; set; }
 
         int TextHeight { get; set; }
 
@@ -1104,5 +1104,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 Id { get; set; }
 
         ushort ConnectedLineId { get; set; }
+
+        /// <summary>
+        /// The template 57's values; kept as set.
+        /// </summary>
+        double LineAngle { get; set; }
+
+        double LineAngleOffset { get; set; }
+
+        double Weight { get; set; }
+
+        double YtOffset { get; set; }
+
+        int CenterLineCount { get; set; }
+
+        Key16 Colintp { get; set; }
+
+        int LineInclusionAngle { get; set; }
+
+        Key16 AngleNumber { get; set; }
+
+        bool IsConnectedAtStart { get; set; }
+
+        bool IsConnectedAtEnd { get; set; }
+
+        /// <summary>
+        /// The line's extrusion direction angles (the template 57's), kept with the line.
+        /// </summary>
+        Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints ExtrusionDirectionPoints { get; }
     } // ITableItemRefShapeLine
 } // ns

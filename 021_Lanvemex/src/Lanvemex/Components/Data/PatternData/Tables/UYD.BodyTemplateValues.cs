@@ -98,7 +98,7 @@ namespace A
 
         public int Rotation { get; set; }
 
-        public int Offset { get; set; }
+        public double Offset { get; set; }
 
         public int TextHeight { get; set; }
 

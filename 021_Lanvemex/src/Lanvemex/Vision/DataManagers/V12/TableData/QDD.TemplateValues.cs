@@ -180,5 +180,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double ExtrapolationEnd { get; set; }
 
         public double Break { get; set; }
+
+        public Key16 Tol { get; set; }
+
+        public double TolInc { get; set; }
+
+        public double TolDec { get; set; }
     }
 }
