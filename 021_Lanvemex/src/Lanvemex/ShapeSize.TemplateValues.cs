@@ -21,5 +21,7 @@ namespace Lanvemex
         public bool Mirror { get; set; }
 
         public bool IsothicId { get; set; }
+
+        public bool IsShapeActive { get; set; }
     }
 }

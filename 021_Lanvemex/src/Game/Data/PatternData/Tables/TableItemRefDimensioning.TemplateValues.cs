@@ -225,5 +225,11 @@ namespace Game.Data.PatternData.Tables
         public Key16? LockedKey { get; set; }
 
         public Key16? ReferenceKey { get; set; }
+
+        public string DimensioningSpecification { get; set; }
+
+        public string DimensionText { get; set; }
+
+        public Key16 DrawingOrColor { get; set; }
     }
 }

@@ -43,5 +43,13 @@ namespace A
         public Key16 Dimensioning { get; set; }
 
         public System.Guid TypeId { get; set; }
+
+        public bool Draw { get; set; }
+
+        public double OffsetY { get; set; }
+
+        public double Z { get; set; }
+
+        public int GradingPointID { get; set; }
     }
 }

@@ -126,6 +126,7 @@ namespace Lanvemex.Components.Data.Templates
         {
             var data = item.CreateSizeSpecificDimensioningData();
             item.AddSizeSpecificDimensioningData(data);
+            WaistRiseTemplateExtensions.RecordOwner(data, item);
             return data;
         }
 

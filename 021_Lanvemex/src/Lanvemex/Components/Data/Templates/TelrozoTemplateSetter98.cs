@@ -1,14 +1,8 @@
 using System.Linq;
 using System;
-using Dalranix.Cps.IScripting;
-using Lanvemex.Components.Data.PatternData.Coding;
-using Lanvemex.Components.Data.PatternData.Model;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Extensibility;
 using Lanvemex.Components.Native;
-using Lanvemex.Components.Native.Interop;
-using Lanvemex.Components.Native.LibraryEx;
 
 namespace Lanvemex.Components.Data.Templates {
 
@@ -35,7 +29,7 @@ namespace Lanvemex.Components.Data.Templates {
 			// and DrawingOrColor, then one size-specific record for the template size, holding
 			// exactly two concrete entries.
 			ITableItemRefDimensioning tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "A";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
@@ -46,7 +40,7 @@ namespace Lanvemex.Components.Data.Templates {
 			// FormatException on a malformed value and ArgumentNullException on null, so a bad
 			// string stops the method before anything beyond the first item is filled. The string
 			// is parsed again at each use.
-			sizeSpecificDimensioningData.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData = sizeSpecificDimensioningData.AddConcreteDimensioningData();
 			// In every concrete entry both cues are Key16(0) and DxTo equals DxFrom. Each entry
 			// therefore carries a single offset, written twice.
@@ -63,14 +57,14 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData1.DxFrom = 0.25;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "A1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			// Only the local variable is reassigned here. The record already attached to item A
 			// stays with A.
 			sizeSpecificDimensioningData = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData2 = sizeSpecificDimensioningData.AddConcreteDimensioningData();
 			concreteDimensioningData2.DxFirstCue = new Key16(0);
 			concreteDimensioningData2.DxSecondCue = new Key16(0);
@@ -83,12 +77,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData3.DxFrom = -0.125;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "B";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData1 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData1.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData1.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData4 = sizeSpecificDimensioningData1.AddConcreteDimensioningData();
 			concreteDimensioningData4.DxFirstCue = new Key16(0);
 			concreteDimensioningData4.DxSecondCue = new Key16(0);
@@ -101,12 +95,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData5.DxFrom = 0.25;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "C";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData1 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData1.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData1.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData6 = sizeSpecificDimensioningData1.AddConcreteDimensioningData();
 			concreteDimensioningData6.DxFirstCue = new Key16(0);
 			concreteDimensioningData6.DxSecondCue = new Key16(0);
@@ -119,12 +113,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData7.DxFrom = 0.25;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "C1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData8 = sizeSpecificDimensioningData.AddConcreteDimensioningData();
 			concreteDimensioningData8.DxFirstCue = new Key16(0);
 			concreteDimensioningData8.DxSecondCue = new Key16(0);
@@ -142,14 +136,14 @@ namespace Lanvemex.Components.Data.Templates {
 			allTableRefDimensioning.Add(tableItemRefDimensioning);
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "WH3";
 			// DrawingOrColor 9, 10 and 11 each tag one WH2 and WH1 pair below. The WH3 items that
 			// follow groups 10 and 11 use 0, not their group's key.
 			tableItemRefDimensioning.DrawingOrColor = new Key16(9);
 			ISizeSpecificDimensioningData sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			// TextHeight and TextHeightPower are set only on WH3 and WH1 items. The Square WH2
 			// items leave both untouched.
 			sizeSpecificDimensioningData2.TextHeight = 1.7;
@@ -169,14 +163,14 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData11.DxFrom = 0.021708638262407851;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			// The Square WH2 items carry two positive, unequal offsets, not a plus and minus pair.
 			// Here they are 0.015833 and 0.035203.
 			tableItemRefDimensioning.DimensioningSpecification = "Square";
 			tableItemRefDimensioning.DimensionText = "WH2";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(9);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData12 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
 			concreteDimensioningData12.DxFirstCue = new Key16(0);
 			concreteDimensioningData12.DxSecondCue = new Key16(0);
@@ -189,12 +183,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData13.DxFrom = 0.035203310495062009;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "WH1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(9);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.9;
 			// WH1 items pair TextHeight 1.9 with TextHeightPower 2. WH3 items pair 1.7 with 1. The
 			// WH1 item at 341 is the one exception, with 1.9 and 1.
@@ -214,12 +208,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData15.DxFrom = 0.024530633499559531;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "WH3";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.7;
 			sizeSpecificDimensioningData2.TextHeightPower = 1;
 			IConcreteDimensioningData concreteDimensioningData16 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -236,14 +230,14 @@ namespace Lanvemex.Components.Data.Templates {
 			allTableRefDimensioning.Add(tableItemRefDimensioning);
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Square";
 			tableItemRefDimensioning.DimensionText = "WH2";
 			// Group 10 keeps the second offset of group 9, 0.035203, and raises the first from
 			// 0.015833 to 0.022967.
 			tableItemRefDimensioning.DrawingOrColor = new Key16(10);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData18 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
 			concreteDimensioningData18.DxFirstCue = new Key16(0);
 			concreteDimensioningData18.DxSecondCue = new Key16(0);
@@ -256,12 +250,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData19.DxFrom = 0.035203310495062009;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "WH1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(10);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.9;
 			sizeSpecificDimensioningData2.TextHeightPower = 2;
 			IConcreteDimensioningData concreteDimensioningData20 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -276,12 +270,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData21.DxFrom = 0.024530633499559531;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "WH3";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.7;
 			sizeSpecificDimensioningData2.TextHeightPower = 1;
 			IConcreteDimensioningData concreteDimensioningData22 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -298,14 +292,14 @@ namespace Lanvemex.Components.Data.Templates {
 			allTableRefDimensioning.Add(tableItemRefDimensioning);
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Square";
 			tableItemRefDimensioning.DimensionText = "WH2";
 			// Group 11 reuses 0.022967 from group 10 as its first entry. Its second entry is
 			// 0.015833, the value group 9 had first.
 			tableItemRefDimensioning.DrawingOrColor = new Key16(11);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			IConcreteDimensioningData concreteDimensioningData24 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
 			concreteDimensioningData24.DxFirstCue = new Key16(0);
 			concreteDimensioningData24.DxSecondCue = new Key16(0);
@@ -318,12 +312,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData25.DxFrom = 0.015832861084193212;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "WH1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(11);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.9;
 			sizeSpecificDimensioningData2.TextHeightPower = 2;
 			IConcreteDimensioningData concreteDimensioningData26 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -338,12 +332,12 @@ namespace Lanvemex.Components.Data.Templates {
 			concreteDimensioningData27.DxFrom = -0.024530633499559531;
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "WH3";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.7;
 			sizeSpecificDimensioningData2.TextHeightPower = 1;
 			IConcreteDimensioningData concreteDimensioningData28 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -362,12 +356,12 @@ namespace Lanvemex.Components.Data.Templates {
 			// A Regular WH1 with an asymmetric pair: -0.014049 and +0.021709. That is 0.0357 in
 			// total, off-centre by 0.0077.
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "Regular";
 			tableItemRefDimensioning.DimensionText = "WH1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.7;
 			sizeSpecificDimensioningData2.TextHeightPower = 1;
 			IConcreteDimensioningData concreteDimensioningData30 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -384,12 +378,12 @@ namespace Lanvemex.Components.Data.Templates {
 			allTableRefDimensioning.Add(tableItemRefDimensioning);
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "WH1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.9;
 			sizeSpecificDimensioningData2.TextHeightPower = 1;
 			IConcreteDimensioningData concreteDimensioningData32 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -407,12 +401,12 @@ namespace Lanvemex.Components.Data.Templates {
 			allTableRefDimensioning.Add(tableItemRefDimensioning);
 
 			tableItemRefDimensioning = allTableRefDimensioning.AddTableItemRefDimensioning();
-			tableItemRefDimensioning.IsVisible = true;
+			tableItemRefDimensioning.IsHidden = false;
 			tableItemRefDimensioning.DimensioningSpecification = "PlusMinus";
 			tableItemRefDimensioning.DimensionText = "WH1";
 			tableItemRefDimensioning.DrawingOrColor = new Key16(0);
 			sizeSpecificDimensioningData2 = tableItemRefDimensioning.AddSizeSpecificDimensioningData();
-			sizeSpecificDimensioningData2.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+			sizeSpecificDimensioningData2.ShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 			sizeSpecificDimensioningData2.TextHeight = 1.9;
 			sizeSpecificDimensioningData2.TextHeightPower = 2;
 			IConcreteDimensioningData concreteDimensioningData34 = sizeSpecificDimensioningData2.AddConcreteDimensioningData();
@@ -432,7 +426,7 @@ namespace Lanvemex.Components.Data.Templates {
 			// axial dependency, and Z = 0.
 			ITableRefGradingPoint tableRefGradingPoint = shapeData.GetTableRefGradingPoint();
 
-			IGradingPointRef gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
+			ITableItemRefGradingPoint gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			// 125.83000183105469 is exactly the nearest single-precision value to 125.83. A double
 			// literal 125.83 compares unequal to it, so searches for this point must use the same
@@ -440,14 +434,14 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef.OffsetY = 125.83000183105469;
 			// The dependency kind is cast from a plain integer, 1 or 2, and is not named here.
 			// Kind 2 is used up to 575 except at 401 and 489. Every point from 585 on uses kind 1.
-			IGradingPointDependencyRef gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
+			IGradingPointDependencyRef gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
 			// In every point, AxisReference is built from the same number as GradingPointID.
 			// Change both together when editing a point.
-			gradingPointDependencyRef.AxisReference = new Key16(743197);
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(743197);
 			// The dependency is configured first and then passed back to its point. Orientation
 			// and axis must be set before this call.
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			// Only four ids occur, 743197, 744585, 745799 and 746806, and each is used several
 			// times. Points are therefore not unique by id, and their order of Add is the only
@@ -458,10 +452,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 151;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -471,10 +465,10 @@ namespace Lanvemex.Components.Data.Templates {
 			// From 475 to the end every OffsetY is 0. Non-zero offsets occur only in the first
 			// eight points: 125.83, 151, 117.83 and 158.
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -482,10 +476,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(744585);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(744585);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 744585;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -493,10 +487,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 117.83000183105469;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -504,10 +498,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 125.83000183105469;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -515,10 +509,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 158;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -526,10 +520,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 151;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -537,10 +531,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -548,10 +542,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -559,10 +553,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(743197);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(743197);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 743197;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -570,10 +564,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(744585);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(744585);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 744585;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -581,10 +575,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -592,10 +586,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -603,10 +597,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -614,10 +608,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -625,10 +619,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(743197);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(743197);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 743197;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -636,10 +630,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)2);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(744585);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)2);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(744585);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 744585;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -647,10 +641,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -658,10 +652,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -669,10 +663,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(743197);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(743197);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 743197;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -680,10 +674,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(744585);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(744585);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 744585;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -691,10 +685,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(745799);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(745799);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 745799;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -702,10 +696,10 @@ namespace Lanvemex.Components.Data.Templates {
 			gradingPointRef = tableRefGradingPoint.AddGradingPointRef();
 			gradingPointRef.Draw = true;
 			gradingPointRef.OffsetY = 0;
-			gradingPointDependencyRef = gradingPointRef.AddGradingPointDependencyRef((GradingPointDependendyKind)1);
-			gradingPointDependencyRef.GradingPointOrientation = GradingPointDependencyOrientation.Axial;
-			gradingPointDependencyRef.AxisReference = new Key16(746806);
-			gradingPointRef.AddGradingPointDependencyRef(gradingPointDependencyRef);
+			gradingPointDependencyRef = gradingPointRef.CreateDependency((GradingPointDependendyKind)1);
+			gradingPointDependencyRef.Orientation = GradingPointDependencyOrientation.Axial;
+			gradingPointDependencyRef.KindAxisGradingPoint1 = new Key16(746806);
+			gradingPointRef.AddDependency(gradingPointDependencyRef);
 			gradingPointRef.Z = 0;
 			gradingPointRef.GradingPointID = 746806;
 			tableRefGradingPoint.Add(gradingPointRef);
@@ -713,7 +707,7 @@ namespace Lanvemex.Components.Data.Templates {
 			// carries. The dimension and grading entries are written before this point, so they
 			// refer to the id whether or not the size exists yet. Only the first size with that id
 			// is used.
-			IShapeSize myShape = shapeData.ShapeSizes.FirstOrDefault(a => a.ShapeSizeID == new Guid(GemStrFunc.fnGemStr(101156)));
+			IShapeSize myShape = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == new Guid(GemStrFunc.fnGemStr(101156)));
 			if (myShape == null)
 			{
 				// The size is created only when the lookup finds nothing, and its id is set right
@@ -722,7 +716,7 @@ namespace Lanvemex.Components.Data.Templates {
 				myShape = shapeData.AddShapeSize(GemStrFunc.fnGemStr(44833));
 				// The new size is marked active before the parts are added to it below.
 				myShape.IsShapeActive = true;
-				myShape.ShapeSizeID = new Guid(GemStrFunc.fnGemStr(101156));
+				myShape.Id = new Guid(GemStrFunc.fnGemStr(101156));
 			}
 
 			ITableItemRefShapeLine tableItemRefShapeLine;
@@ -730,23 +724,23 @@ namespace Lanvemex.Components.Data.Templates {
 			// A part counts as present only by its first main line tag. Other tags in the same
 			// part are ignored. On a part with no tags, FirstOrDefault gives the default Key16 and
 			// that part does not match.
-			if (!myShape.Shape.Any(a => a.GetAllMainLineTags().FirstOrDefault().Key == 2026))
+			if (!myShape.SingleShapes.Any(a => a.GetAllMainLineTags().FirstOrDefault().Key == 2026))
 			{
 				// A newly added part is filled with its control point, input type, direction,
 				// mirror type, main line tags and eight lines before the method moves on.
 				ISingleShape singleShape = shapeData.AddGraphicsPrimShape(myShape);
-				IShapeElement item = singleShape.ShapeElement;
+				IShapeElement item = singleShape.ShapeElement();
 				// The first part's control point takes strings 44835 and 44836. The second part
 				// uses 44839 and 44840, and both parts share direction 74527.
 				singleShape.AddSpecificControlPoint(GemStrFunc.fnGemStr(44835), GemStrFunc.fnGemStr(44836));
 				// Both parts use input type 47 and mirror type 0, whether created or updated.
 				singleShape.ShapeInputType = (ShapeInputType)47;
 				singleShape.Direction = GemStrFunc.fnGemStr(74527);
-				IShapeElement shapeElement = singleShape.ShapeElement;
+				IShapeElement shapeElement = singleShape.ShapeElement();
 				shapeElement.MirrorType = (ShapeMirrorType)0;
 				// Eight main line tags. Their order is kept as written, and only the first of them
 				// is checked by the presence tests.
-				shapeElement.MainLineTags = new Key16[] { new Key16((ushort)2021), new Key16((ushort)2002), new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) };
+				shapeElement.SetMainLineTags(new Key16[] { new Key16((ushort)2021), new Key16((ushort)2002), new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) });
 				ITableRefShapeLine tableRefShapeLine1 = singleShape.TableShapeLine;
 				// Eight lines numbered 1 to 8, added in that order. Keys 8181 to 8184 go to lines
 				// 1 to 4 and 8191 to 8194 to lines 5 to 8. The update path writes the same lines
@@ -763,8 +757,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.RadiusY = 0;
 				// EndPoint X is 1 on every line. Y alternates between 12 and 25 in the order 12,
 				// 25, 25, 12, 12, 25, 25, 12.
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 1;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				// DxMin values are single-precision roundings. 12.66999969482422 is the float
@@ -781,8 +775,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 2;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.130000305175779;
@@ -798,8 +792,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 3;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.130000305175779;
@@ -814,8 +808,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 4;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
@@ -831,8 +825,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 5;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 12.17000007629395;
@@ -846,8 +840,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 6;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.130000305175779;
@@ -861,8 +855,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 7;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.13000106811523;
@@ -876,8 +870,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 8;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.17000007629395;
@@ -889,8 +883,8 @@ namespace Lanvemex.Components.Data.Templates {
 				// Reaching this branch needs a part in this size whose first main line tag is
 				// 8181. If none exists, FirstOrDefault yields null and the next line throws
 				// NullReferenceException.
-				ISingleShape singleShape1 = myShape.Shape.FirstOrDefault(a => a.GetAllMainLineTags().FirstOrDefault() == new Key16(8181));
-				IShapeElement shapeElement1 = singleShape1.ShapeElement;
+				ISingleShape singleShape1 = myShape.SingleShapes.FirstOrDefault(a => a.GetAllMainLineTags().FirstOrDefault() == new Key16(8181));
+				IShapeElement shapeElement1 = singleShape1.ShapeElement();
 				// This reads the part's current first main line tag before MainLineTags is
 				// replaced below. Read after the replacement, it would return the new first tag,
 				// 8560, and the four SetMainLineTagType calls would get that value instead.
@@ -904,7 +898,7 @@ namespace Lanvemex.Components.Data.Templates {
 				shapeElement1.SetMainLineTagType(new Key16(8184), mainLineTag, false);
 				// Keeps only the last six tags of the create path's list. 2021 and 2002 appear
 				// only when the part is newly created.
-				shapeElement1.MainLineTags = new Key16[] { new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) };
+				shapeElement1.SetMainLineTags(new Key16[] { new Key16((ushort)8560), new Key16((ushort)8563), new Key16((ushort)8561), new Key16((ushort)8562), new Key16((ushort)8541), new Key16((ushort)8510) });
 				ITableRefShapeLine tableRefShapeLine2 = singleShape1.TableShapeLine;
 				// The update path writes the same eight lines as the create path: the same curve
 				// types, end points, DxMin values and keys 8181 to 8184 and 8191 to 8194. A change
@@ -918,8 +912,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 1;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 12.66999969482422;
@@ -934,8 +928,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 2;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.130000305175779;
@@ -949,8 +943,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 3;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.130000305175779;
@@ -965,8 +959,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 4;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
@@ -980,8 +974,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 5;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 12.17000007629395;
@@ -995,8 +989,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 6;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.130000305175779;
@@ -1010,8 +1004,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 7;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.13000106811523;
@@ -1025,8 +1019,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 8;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.17000007629395;
@@ -1035,19 +1029,19 @@ namespace Lanvemex.Components.Data.Templates {
 			}
 			// This is the same presence test as for the first part, on key 2025. It looks only at
 			// the first main line tag of each part in this size.
-			if (!myShape.Shape.Any(a => a.GetAllMainLineTags().FirstOrDefault().Key == 2025))
+			if (!myShape.SingleShapes.Any(a => a.GetAllMainLineTags().FirstOrDefault().Key == 2025))
 			{
 				ISingleShape singleShape2 = shapeData.AddGraphicsPrimShape(myShape);
-				IShapeElement item1 = singleShape2.ShapeElement;
+				IShapeElement item1 = singleShape2.ShapeElement();
 				singleShape2.AddSpecificControlPoint(GemStrFunc.fnGemStr(44839), GemStrFunc.fnGemStr(44840));
 				singleShape2.ShapeInputType = (ShapeInputType)47;
 				singleShape2.Direction = GemStrFunc.fnGemStr(74527);
-				IShapeElement shapeElement2 = singleShape2.ShapeElement;
+				IShapeElement shapeElement2 = singleShape2.ShapeElement();
 				shapeElement2.MirrorType = (ShapeMirrorType)0;
 				// Each tag here is a fixed offset from the first part's list, in the same
 				// position. For example, 2037 is 2021 + 16, 8570 is 8560 + 10, 8543 is 8541 + 2
 				// and 8512 is 8510 + 2. Keep the two lists in step when editing either.
-				shapeElement2.MainLineTags = new Key16[] { new Key16((ushort)2037), new Key16((ushort)2004), new Key16((ushort)8570), new Key16((ushort)8573), new Key16((ushort)8571), new Key16((ushort)8572), new Key16((ushort)8543), new Key16((ushort)8512) };
+				shapeElement2.SetMainLineTags(new Key16[] { new Key16((ushort)2037), new Key16((ushort)2004), new Key16((ushort)8570), new Key16((ushort)8573), new Key16((ushort)8571), new Key16((ushort)8572), new Key16((ushort)8543), new Key16((ushort)8512) });
 				ITableRefShapeLine tableRefShapeLine3 = singleShape2.TableShapeLine;
 				tableItemRefShapeLine = tableRefShapeLine3.AddTableItemRefShapeLine();
 				tableItemRefShapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)9;
@@ -1057,8 +1051,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 1;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				// The DxMin values of the second part are those of the first part raised by about
@@ -1078,8 +1072,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 2;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.140000343322754;
@@ -1093,8 +1087,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 3;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 15.13000011444092;
@@ -1109,8 +1103,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.CurveAngle = 0;
 				tableItemRefShapeLine.RadiusX = 0;
 				tableItemRefShapeLine.RadiusY = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 4;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.14000129699707;
@@ -1124,8 +1118,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 5;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 13.180000305175779;
@@ -1139,8 +1133,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 6;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 16.14000129699707;
@@ -1154,8 +1148,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 25;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 25;
 				tableItemRefShapeLine.LineNumber = 7;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 17.14000129699707;
@@ -1169,8 +1163,8 @@ namespace Lanvemex.Components.Data.Templates {
 				tableItemRefShapeLine.Height = 0;
 				tableItemRefShapeLine.Angle = 0;
 				tableItemRefShapeLine.CurveAngle = 0;
-				tableItemRefShapeLine.EndPoint.X = 1;
-				tableItemRefShapeLine.EndPoint.Y = 12;
+				tableItemRefShapeLine.X2 = 1;
+				tableItemRefShapeLine.Y2 = 12;
 				tableItemRefShapeLine.LineNumber = 8;
 				tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 				tableItemRefShapeLine.DxMin = 14.18000030517578;
@@ -1185,8 +1179,8 @@ namespace Lanvemex.Components.Data.Templates {
 			// tag is 8197. Otherwise singleShape3 is null and the next line throws
 			// NullReferenceException. Its line table must stay identical to the create path above,
 			// keys 8197 to 8200 and 8207 to 8210 included.
-			ISingleShape singleShape3 = myShape.Shape.FirstOrDefault(a => a.GetAllMainLineTags().FirstOrDefault() == new Key16(8197));
-			IShapeElement shapeElement3 = singleShape3.ShapeElement;
+			ISingleShape singleShape3 = myShape.SingleShapes.FirstOrDefault(a => a.GetAllMainLineTags().FirstOrDefault() == new Key16(8197));
+			IShapeElement shapeElement3 = singleShape3.ShapeElement();
 			// The tag must be read before MainLineTags is replaced below, for the same reason as
 			// in the first part. Here it feeds the calls for keys 8197 to 8200.
 			mainLineTag = shapeElement3.GetAllMainLineTags().FirstOrDefault();
@@ -1196,7 +1190,7 @@ namespace Lanvemex.Components.Data.Templates {
 			shapeElement3.SetMainLineTagType(new Key16(8200), mainLineTag, false);
 			// Keeps only the last six tags of the second part's create-path list. 2037 and 2004
 			// appear only when the part is new.
-			shapeElement3.MainLineTags = new Key16[] { new Key16((ushort)8570), new Key16((ushort)8573), new Key16((ushort)8571), new Key16((ushort)8572), new Key16((ushort)8543), new Key16((ushort)8512) };
+			shapeElement3.SetMainLineTags(new Key16[] { new Key16((ushort)8570), new Key16((ushort)8573), new Key16((ushort)8571), new Key16((ushort)8572), new Key16((ushort)8543), new Key16((ushort)8512) });
 			ITableRefShapeLine tableRefShapeLine4 = singleShape3.TableShapeLine;
 			// Same eight lines as the create path for the second part, from 939 to 1060, including
 			// DxMin 13.68 on line 1 through 14.18 on line 8.
@@ -1208,8 +1202,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.CurveAngle = 0;
 			tableItemRefShapeLine.RadiusX = 0;
 			tableItemRefShapeLine.RadiusY = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 12;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 1;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 13.680000305175781;
@@ -1224,8 +1218,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.CurveAngle = 0;
 			tableItemRefShapeLine.RadiusX = 0;
 			tableItemRefShapeLine.RadiusY = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 25;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 2;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 14.140000343322754;
@@ -1239,8 +1233,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
 			tableItemRefShapeLine.CurveAngle = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 25;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 3;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 15.13000011444092;
@@ -1255,8 +1249,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.CurveAngle = 0;
 			tableItemRefShapeLine.RadiusX = 0;
 			tableItemRefShapeLine.RadiusY = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 12;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 4;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 16.14000129699707;
@@ -1270,8 +1264,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
 			tableItemRefShapeLine.CurveAngle = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 12;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 5;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 13.180000305175779;
@@ -1285,8 +1279,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
 			tableItemRefShapeLine.CurveAngle = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 25;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 6;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 16.14000129699707;
@@ -1300,8 +1294,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
 			tableItemRefShapeLine.CurveAngle = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 25;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 25;
 			tableItemRefShapeLine.LineNumber = 7;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 17.14000129699707;
@@ -1315,8 +1309,8 @@ namespace Lanvemex.Components.Data.Templates {
 			tableItemRefShapeLine.Height = 0;
 			tableItemRefShapeLine.Angle = 0;
 			tableItemRefShapeLine.CurveAngle = 0;
-			tableItemRefShapeLine.EndPoint.X = 1;
-			tableItemRefShapeLine.EndPoint.Y = 12;
+			tableItemRefShapeLine.X2 = 1;
+			tableItemRefShapeLine.Y2 = 12;
 			tableItemRefShapeLine.LineNumber = 8;
 			tableItemRefShapeLine.ShapeMainLineType = (ShapeMainLineType)0;
 			tableItemRefShapeLine.DxMin = 14.18000030517578;

@@ -434,5 +434,15 @@ namespace A
         {
             get { return extrusionDirectionPoints; }
         }
+
+        public double CurveAngle { get; set; }
+
+        public double RadiusX { get; set; }
+
+        public double RadiusY { get; set; }
+
+        public double DxMin { get; set; }
+
+        public Key16 Key16 { get; set; }
     }
 }

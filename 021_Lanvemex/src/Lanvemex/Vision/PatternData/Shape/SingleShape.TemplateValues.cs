@@ -30,5 +30,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public Key16 UIndex { get; set; }
 
         public Key16 Angle { get; set; }
+
+        public string Direction { get; set; }
     }
 }

@@ -217,5 +217,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 57's values; kept as set.
 		/// </summary>
 		bool IsothicId { get; set; }
+
+		/// <summary>
+		/// The template 98's values; kept as set.
+		/// </summary>
+		bool IsShapeActive { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

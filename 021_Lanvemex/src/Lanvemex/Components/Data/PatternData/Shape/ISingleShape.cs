@@ -389,5 +389,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 57's values; kept as set.
 		/// </summary>
 		Key16 Angle { get; set; }
+
+		/// <summary>
+		/// The template 98's values; kept as set.
+		/// </summary>
+		string Direction { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

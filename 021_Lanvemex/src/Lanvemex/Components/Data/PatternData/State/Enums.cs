@@ -966,6 +966,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AddToY = 100002,
         SubtractFromX = 100003,
         SubtractFromY = 100004,
+        // The template 98's.
+        Axial = 100005,
     }
     #endregion
 

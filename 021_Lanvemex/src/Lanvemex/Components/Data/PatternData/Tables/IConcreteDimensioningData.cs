@@ -379,5 +379,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double TolInc { get; set; }
 
         double TolDec { get; set; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        Key16 DxFirstCue { get; set; }
+
+        Key16 DxSecondCue { get; set; }
+
+        double DxTo { get; set; }
+
+        double DxFrom { get; set; }
     }
 }

@@ -183,5 +183,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double Value { get; set; }
 
         short Short { get; set; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        double TextHeight { get; set; }
+
+        int TextHeightPower { get; set; }
     }
 }

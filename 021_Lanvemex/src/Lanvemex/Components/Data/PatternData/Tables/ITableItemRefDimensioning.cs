@@ -548,5 +548,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? LockedKey { get; set; }
 
         Key16? ReferenceKey { get; set; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        string DimensioningSpecification { get; set; }
+
+        string DimensionText { get; set; }
+
+        Key16 DrawingOrColor { get; set; }
     }
 }

@@ -261,4 +261,15 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	Key16 Dimensioning { get; set; }
 
 	System.Guid TypeId { get; set; }
+
+	/// <summary>
+	/// The template 98's values; kept as set.
+	/// </summary>
+	bool Draw { get; set; }
+
+	double OffsetY { get; set; }
+
+	double Z { get; set; }
+
+	int GradingPointID { get; set; }
 }

@@ -1132,5 +1132,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The line's extrusion direction angles (the template 57's), kept with the line.
         /// </summary>
         Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints ExtrusionDirectionPoints { get; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        double CurveAngle { get; set; }
+
+        double RadiusX { get; set; }
+
+        double RadiusY { get; set; }
+
+        double DxMin { get; set; }
+
+        Key16 Key16 { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -76,5 +76,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double Value { get; set; }
 
         public short Short { get; set; }
+
+        public double TextHeight { get; set; }
+
+        public int TextHeightPower { get; set; }
     }
 }

@@ -186,5 +186,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double TolInc { get; set; }
 
         public double TolDec { get; set; }
+
+        public Key16 DxFirstCue { get; set; }
+
+        public Key16 DxSecondCue { get; set; }
+
+        public double DxTo { get; set; }
+
+        public double DxFrom { get; set; }
     }
 }
