@@ -771,9 +771,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 83's.
 		Bottom = 242,
+		// A waste line beside the shape (the rasterized shape line's; added at the end).
+		Waste = 243,
 
 		// The template 54's.
-		HorizontalStartCorrection = 243,
+		HorizontalStartCorrection = 244,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
