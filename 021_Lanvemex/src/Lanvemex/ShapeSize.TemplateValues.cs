@@ -23,5 +23,7 @@ namespace Lanvemex
         public bool IsothicId { get; set; }
 
         public bool IsShapeActive { get; set; }
+
+        public bool IsNew { get; set; }
     }
 }

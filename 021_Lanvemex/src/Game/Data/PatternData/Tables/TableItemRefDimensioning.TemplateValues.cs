@@ -231,5 +231,13 @@ namespace Game.Data.PatternData.Tables
         public string DimensionText { get; set; }
 
         public Key16 DrawingOrColor { get; set; }
+
+        public Key16 Layer { get; set; }
+
+        public System.Guid ModelId { get; set; }
+
+        public Key16 GroupKey { get; set; }
+
+        public Key16 LinkKey { get; set; }
     }
 }

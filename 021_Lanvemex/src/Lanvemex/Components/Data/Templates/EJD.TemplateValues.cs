@@ -51,5 +51,9 @@ namespace A
         public double Z { get; set; }
 
         public int GradingPointID { get; set; }
+
+        public Key16 Layer { get; set; }
+
+        public System.Guid ModelId { get; set; }
     }
 }

@@ -23,9 +23,9 @@ namespace Lanvemex.Components.Data.Templates
 		{
 			// Marks the tables as belonging to this one size. The lookup of the shape size further
 			// down matches on the same Guid.
-			shapeData.Tables.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			shapeData.Grading.SelectedShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 
-			ITableRefDimensioning refDims = shapeData.Tables.Dimensioning;
+			ITableRefDimensioning refDims = shapeData.Grading.TableDimensioning;
 			ITableItemRefDimensioning dimTab;
 
 			// DIMENSION 1
@@ -45,7 +45,7 @@ namespace Lanvemex.Components.Data.Templates
 			// This entry has no grading range. In this template only the layer-2 dimensions (2, 4,
 			// 6) and the linked pair (11, 12) set GradingStart_Metric and GradingStop.
 			ISizeSpecificDimensioningData sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			IConcreteDimensioningData dimData = dimTab.AddConcrete();
@@ -80,7 +80,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(201);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			sizeDimData.GradingStart_Metric = 0.0m;
 			// Grading stops at 12 here. Dimensions 6 and 12 stop at 13 instead, so the layer-2
 			// ranges are not all the same.
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(202);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			dimData = dimTab.AddConcrete();
@@ -140,7 +140,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(202);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			sizeDimData.GradingStart_Metric = 0.0m;
 			sizeDimData.GradingStop = 12;
 			dimTab.SetSizeSpecific(sizeDimData);
@@ -170,7 +170,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(203);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			dimData = dimTab.AddConcrete();
@@ -198,7 +198,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(203);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			sizeDimData.GradingStart_Metric = 0.0m;
 			// This is the only grouped dimension whose grading stops at 13. Its linked partner,
 			// dimension 12, also stops at 13.
@@ -233,7 +233,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(204);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			dimData = dimTab.AddConcrete();
@@ -255,7 +255,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(204);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			dimData = dimTab.AddConcrete();
@@ -275,7 +275,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(205);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			dimData = dimTab.AddConcrete();
@@ -297,7 +297,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.GroupKey = new Key16(205);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			dimTab.SetSizeSpecific(sizeDimData);
 
 			dimData = dimTab.AddConcrete();
@@ -321,7 +321,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.LinkKey = new Key16(206);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			sizeDimData.GradingStart_Metric = 0.0m;
 			sizeDimData.GradingStop = 12;
 			dimTab.SetSizeSpecific(sizeDimData);
@@ -345,7 +345,7 @@ namespace Lanvemex.Components.Data.Templates
 			dimTab.LinkKey = new Key16(206);
 
 			sizeDimData = dimTab.AddSizeSpecific();
-			sizeDimData.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+			sizeDimData.ShapeSizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			sizeDimData.GradingStart_Metric = 0.0m;
 			sizeDimData.GradingStop = 13;
 			dimTab.SetSizeSpecific(sizeDimData);
@@ -362,7 +362,7 @@ namespace Lanvemex.Components.Data.Templates
 			refDims.SetItem(dimTab);
 
 			// Grading points
-			ITableRefGradingPoint gradingPoints = shapeData.Tables.GradingPoints;
+			ITableRefGradingPoint gradingPoints = shapeData.Grading.TableGradingPoint;
 			ITableItemRefGradingPoint gradingPoint;
 			IGradingPointDependencyRef dependency;
 
@@ -373,7 +373,7 @@ namespace Lanvemex.Components.Data.Templates
 			// until the set call.
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1034);
+			dependency.KindPositionGradingPoint = new Key16(1034);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1033);
@@ -383,7 +383,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(1);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1032);
+			dependency.KindPositionGradingPoint = new Key16(1032);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1031);
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(1);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1014);
+			dependency.KindPositionGradingPoint = new Key16(1014);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1013);
@@ -403,7 +403,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(1);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1012);
+			dependency.KindPositionGradingPoint = new Key16(1012);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1011);
@@ -415,7 +415,7 @@ namespace Lanvemex.Components.Data.Templates
 			// This is the Backward half of the pair whose Forward half is the first grading point,
 			// 1033 → 1034.
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1033);
+			dependency.KindPositionGradingPoint = new Key16(1033);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1034);
@@ -425,7 +425,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(1);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1031);
+			dependency.KindPositionGradingPoint = new Key16(1031);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1032);
@@ -435,7 +435,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(1);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1013);
+			dependency.KindPositionGradingPoint = new Key16(1013);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1014);
@@ -445,7 +445,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(1);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1011);
+			dependency.KindPositionGradingPoint = new Key16(1011);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1012);
@@ -457,7 +457,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1044);
+			dependency.KindPositionGradingPoint = new Key16(1044);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1043);
@@ -467,7 +467,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1042);
+			dependency.KindPositionGradingPoint = new Key16(1042);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1041);
@@ -477,7 +477,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1024);
+			dependency.KindPositionGradingPoint = new Key16(1024);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1023);
@@ -487,7 +487,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Forward;
-			dependency.ReferenceKey = new Key16(1022);
+			dependency.KindPositionGradingPoint = new Key16(1022);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1021);
@@ -497,7 +497,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1043);
+			dependency.KindPositionGradingPoint = new Key16(1043);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1044);
@@ -507,7 +507,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1041);
+			dependency.KindPositionGradingPoint = new Key16(1041);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1042);
@@ -517,7 +517,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1023);
+			dependency.KindPositionGradingPoint = new Key16(1023);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1024);
@@ -527,14 +527,14 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Layer = new Key16(2);
 			dependency = gradingPoint.AddDependency(GradingPointDependendyKind.Dimension);
 			dependency.Orientation = GradingPointDependencyOrientation.Backward;
-			dependency.ReferenceKey = new Key16(1021);
+			dependency.KindPositionGradingPoint = new Key16(1021);
 			gradingPoint.SetDependency(dependency);
 			gradingPoint.ModelId = new Guid("00000000-0000-0000-0000-000000000001");
 			gradingPoint.Key = new Key16(1022);
 			gradingPoints.SetItem(gradingPoint);
 
 			// Shape
-			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(s => s.SizeId == new Guid("354E1283-D72B-4725-a406-380192C1AB52"));
+			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(s => s.Id == new Guid("354E1283-D72B-4725-a406-380192C1AB52"));
 
 			if (shapeSize == null)
 			{
@@ -544,24 +544,24 @@ namespace Lanvemex.Components.Data.Templates
 				shapeSize.IsNew = 1 == 1;
 				// AddSize receives the Guid as a string, and SizeId is then set again as a Guid,
 				// so the later lookups by SizeId match.
-				shapeSize.SizeId = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
+				shapeSize.Id = new Guid("354E1283-D72B-4725-a406-380192C1AB52");
 			}
 
 			ITableItemRefShapeLine item;
 			// The outline line is identified by Key.Key 446824. When that line is present, the
 			// else branch reuses it instead of adding a second one.
-			if (!shapeSize.Lines.Any(l => l.Key.Key == 446824))
+			if (!shapeSize.SingleShapes.Any(l => l.MetaData.Key.Key == 446824))
 			{
 				ISingleShape line = shapeData.AddLine(shapeSize);
-				IShapeElement element = line.Shape;
+				IShapeElement element = line.ShapeElement();
 				// The two numbers passed to Initialize come before the 446908… CurveX/CurveY
 				// values of this line's segments, which step by 4 within a segment and by 24
 				// between segments.
 				line.Initialize(446856, 446860);
 				line.ShapeInputType = ShapeInputType.Manual;
 				line.Layer = new Key16(1);
-				IShapeElement shape = line.Shape_P;
-				shape.ProportionalChange = ShapeMirrorType.NotMirrored;
+				IShapeElement shape = line.AddIShapeElement;
+				shape.MirrorType = ShapeMirrorType.NotMirrored;
 				// A new line clears all eight end-node slots, 11–18, before any segments are
 				// added.
 				shape.ClearEnode(new Key16(11));
@@ -572,7 +572,7 @@ namespace Lanvemex.Components.Data.Templates
 				shape.ClearEnode(new Key16(16));
 				shape.ClearEnode(new Key16(17));
 				shape.ClearEnode(new Key16(18));
-				ITableRefShapeLine lineTable = line.Items;
+				ITableRefShapeLine lineTable = line.TableShapeLine;
 				item = lineTable.AddItem();
 
 				// Each segment's start NodeX/NodeY is the end of another segment. Here the end
@@ -630,7 +630,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1013);
 				// Width 2 is set only on segments 303 and 307 of each line.
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(303);
 				item.Grain = new Key32(403);
 				lineTable.SetItem(item);
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.Templates
 				// The last four segments are split Lateral and Medial. Segments 305/306 and
 				// 307/308 start from the same points, (184380, 371980) and (689060, 213950), so
 				// the two sides share their end points.
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447012;
 				item.CurveY = 447016;
 				item.Enode = 5;
@@ -671,7 +671,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447040;
 				item.CurveY = 447044;
 				item.NodeX = 689060;
@@ -686,7 +686,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447064;
 				item.CurveY = 447068;
 				item.Enode = 6;
@@ -697,14 +697,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 4;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1014);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(307);
 				item.Grain = new Key32(407);
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447092;
 				item.CurveY = 447096;
 				item.NodeX = 184380;
@@ -721,8 +721,8 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// This cannot be null here, because the branch is reached only when Any found key
 				// 446824.
-				var line = shapeSize.Lines.FirstOrDefault(l => l.Key.Key == 446824);
-				var shape = line.Shape_P;
+				var line = shapeSize.SingleShapes.FirstOrDefault(l => l.MetaData.Key.Key == 446824);
+				var shape = line.AddIShapeElement;
 				// This picks the first item with an odd key. If no item has an odd key,
 				// FirstOrDefault gives the default Key16, and the connections below use that.
 				Key16 key = shape.GetItems().FirstOrDefault(k => k.Key % 2 == 1);
@@ -738,7 +738,7 @@ namespace Lanvemex.Components.Data.Templates
 				shape.ClearEnode(new Key16(12));
 				// The same eight segments as in the new-line branch are added to the existing
 				// line's item table. The values here must be kept identical to those above.
-				ITableRefShapeLine lineTable = line.Items;
+				ITableRefShapeLine lineTable = line.TableShapeLine;
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 446908;
@@ -779,7 +779,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 1;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1013);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(303);
 				item.Grain = new Key32(403);
 				lineTable.SetItem(item);
@@ -798,7 +798,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447012;
 				item.CurveY = 447016;
 				item.Enode = 5;
@@ -814,7 +814,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447040;
 				item.CurveY = 447044;
 				item.NodeX = 689060;
@@ -828,7 +828,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447064;
 				item.CurveY = 447068;
 				item.Enode = 6;
@@ -839,13 +839,13 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 4;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1014);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(307);
 				item.Grain = new Key32(407);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447092;
 				item.CurveY = 447096;
 				item.NodeX = 184380;
@@ -861,15 +861,15 @@ namespace Lanvemex.Components.Data.Templates
 
 			// The second outline line has key 446828 and is on layer 2. Its end-node slots are
 			// 21–28, and it uses the layer-2 grading points 1021–1044.
-			if (!shapeSize.Lines.Any(l => l.Key.Key == 446828))
+			if (!shapeSize.SingleShapes.Any(l => l.MetaData.Key.Key == 446828))
 			{
 				ISingleShape line = shapeData.AddLine(shapeSize);
-				IShapeElement element = line.Shape;
+				IShapeElement element = line.ShapeElement();
 				line.Initialize(447168, 447172);
 				line.ShapeInputType = ShapeInputType.Manual;
 				line.Layer = new Key16(2);
-				IShapeElement shape = line.Shape_P;
-				shape.ProportionalChange = ShapeMirrorType.NotMirrored;
+				IShapeElement shape = line.AddIShapeElement;
+				shape.MirrorType = ShapeMirrorType.NotMirrored;
 				// The same set of eight end-node slots, offset into the 20s for this line.
 				shape.ClearEnode(new Key16(21));
 				shape.ClearEnode(new Key16(22));
@@ -879,7 +879,7 @@ namespace Lanvemex.Components.Data.Templates
 				shape.ClearEnode(new Key16(26));
 				shape.ClearEnode(new Key16(27));
 				shape.ClearEnode(new Key16(28));
-				ITableRefShapeLine lineTable = line.Items;
+				ITableRefShapeLine lineTable = line.TableShapeLine;
 				item = lineTable.AddItem();
 
 				// This chains the segments the same way: the end (777820, 183640) is the start of
@@ -928,7 +928,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 1;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1023);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(303);
 				item.Grain = new Key32(403);
 				lineTable.SetItem(item);
@@ -949,7 +949,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447320;
 				item.CurveY = 447324;
 				item.Enode = 5;
@@ -968,7 +968,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447348;
 				item.CurveY = 447352;
 				item.NodeX = 834930;
@@ -983,7 +983,7 @@ namespace Lanvemex.Components.Data.Templates
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447372;
 				item.CurveY = 447376;
 				item.Enode = 6;
@@ -994,14 +994,14 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 4;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1024);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(307);
 				item.Grain = new Key32(407);
 				lineTable.SetItem(item);
 
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447400;
 				item.CurveY = 447404;
 				item.NodeX = 365800;
@@ -1017,8 +1017,8 @@ namespace Lanvemex.Components.Data.Templates
 			else
 			{
 				// This is never null, because this branch runs only after 446828 was found.
-				var line = shapeSize.Lines.FirstOrDefault(l => l.Key.Key == 446828);
-				var shape = line.Shape_P;
+				var line = shapeSize.SingleShapes.FirstOrDefault(l => l.MetaData.Key.Key == 446828);
+				var shape = line.AddIShapeElement;
 				// If no item has an odd key, this is the default Key16.
 				Key16 key = shape.GetItems().FirstOrDefault(k => k.Key % 2 == 1);
 				// This mirrors the first line: 25–28 are reconnected and 21–24 are cleared.
@@ -1031,7 +1031,7 @@ namespace Lanvemex.Components.Data.Templates
 				shape.ClearEnode(new Key16(21));
 				shape.ClearEnode(new Key16(22));
 				// The segment values must stay identical to the new-line branch for line 446828.
-				ITableRefShapeLine lineTable = line.Items;
+				ITableRefShapeLine lineTable = line.TableShapeLine;
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
 				item.CurveX = 447220;
@@ -1072,7 +1072,7 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 1;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1023);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(303);
 				item.Grain = new Key32(403);
 				lineTable.SetItem(item);
@@ -1091,7 +1091,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447320;
 				item.CurveY = 447324;
 				item.Enode = 5;
@@ -1107,7 +1107,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Lateral;
+				item.LineLocationForMainLine = LineLocation.Lateral;
 				item.CurveX = 447348;
 				item.CurveY = 447352;
 				item.NodeX = 834930;
@@ -1121,7 +1121,7 @@ namespace Lanvemex.Components.Data.Templates
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447372;
 				item.CurveY = 447376;
 				item.Enode = 6;
@@ -1132,13 +1132,13 @@ namespace Lanvemex.Components.Data.Templates
 				item.Node = 4;
 				item.ShapeMainLineType = ShapeMainLineType.Contour;
 				item.NodeId = new Key16(1024);
-				item.Style.Width = 2;
+				item.Width = 2;
 				item.Key = new Key16(307);
 				item.Grain = new Key32(407);
 				lineTable.SetItem(item);
 				item = lineTable.AddItem();
 				item.ShapeCurveTypeForMainLine = ShapeCurveType.Bezier;
-				item.Location = LineLocation.Medial;
+				item.LineLocationForMainLine = LineLocation.Medial;
 				item.CurveX = 447400;
 				item.CurveY = 447404;
 				item.NodeX = 365800;

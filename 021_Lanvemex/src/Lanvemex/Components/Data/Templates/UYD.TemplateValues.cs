@@ -444,5 +444,25 @@ namespace A
         public double DxMin { get; set; }
 
         public Key16 Key16 { get; set; }
+
+        public int CurveX { get; set; }
+
+        public int CurveY { get; set; }
+
+        public int Enode { get; set; }
+
+        public int NodeX { get; set; }
+
+        public int NodeY { get; set; }
+
+        public decimal EnodeX { get; set; }
+
+        public decimal EnodeY { get; set; }
+
+        public int Node { get; set; }
+
+        public Key16 NodeId { get; set; }
+
+        public Key32 Grain { get; set; }
     }
 }

@@ -32,5 +32,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public Key16 Angle { get; set; }
 
         public string Direction { get; set; }
+
+        public Key16 Layer { get; set; }
     }
 }

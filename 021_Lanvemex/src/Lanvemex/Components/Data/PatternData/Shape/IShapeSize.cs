@@ -222,5 +222,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 98's values; kept as set.
 		/// </summary>
 		bool IsShapeActive { get; set; }
+
+		/// <summary>
+		/// The template 59's values; kept as set.
+		/// </summary>
+		bool IsNew { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

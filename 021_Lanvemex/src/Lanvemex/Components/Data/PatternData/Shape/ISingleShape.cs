@@ -414,5 +414,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 98's values; kept as set.
 		/// </summary>
 		string Direction { get; set; }
+
+		/// <summary>
+		/// The template 59's values; kept as set.
+		/// </summary>
+		Key16 Layer { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -648,7 +648,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		C = 237,
 
 		// The template 57's.
-		Parallel = 238
+		Parallel = 238,
+
+		// The template 59's.
+		Bezier = 239
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -776,6 +779,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 54's.
 		HorizontalStartCorrection = 244,
+
+		// The template 59's.
+		Lateral = 245,
+		Medial = 246,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

@@ -970,6 +970,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SubtractFromY = 100004,
         // The template 98's.
         Axial = 100005,
+        // The template 59's.
+        Forward = 100006,
+        Backward = 100007,
     }
     #endregion
 

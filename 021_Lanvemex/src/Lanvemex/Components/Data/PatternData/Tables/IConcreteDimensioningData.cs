@@ -390,5 +390,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double DxTo { get; set; }
 
         double DxFrom { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        Key16 Key { get; set; }
+
+        Key16 DistKey { get; set; }
+
+        decimal Default_DistMetric { get; set; }
+
+        decimal Default_DistEnglish { get; set; }
     }
 }

@@ -190,5 +190,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double TextHeight { get; set; }
 
         int TextHeightPower { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        decimal GradingStart_Metric { get; set; }
+
+        int GradingStop { get; set; }
     }
 }

@@ -557,5 +557,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string DimensionText { get; set; }
 
         Key16 DrawingOrColor { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        Key16 Layer { get; set; }
+
+        System.Guid ModelId { get; set; }
+
+        Key16 GroupKey { get; set; }
+
+        Key16 LinkKey { get; set; }
     }
 }

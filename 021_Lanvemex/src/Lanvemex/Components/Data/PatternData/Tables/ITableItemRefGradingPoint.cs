@@ -287,4 +287,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	double Z { get; set; }
 
 	int GradingPointID { get; set; }
+
+	/// <summary>
+	/// The template 59's values; kept as set.
+	/// </summary>
+	Key16 Layer { get; set; }
+
+	System.Guid ModelId { get; set; }
 }

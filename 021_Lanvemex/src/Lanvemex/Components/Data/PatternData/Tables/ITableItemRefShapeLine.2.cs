@@ -1396,5 +1396,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double DxMin { get; set; }
 
         Key16 Key16 { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        int CurveX { get; set; }
+
+        int CurveY { get; set; }
+
+        int Enode { get; set; }
+
+        int NodeX { get; set; }
+
+        int NodeY { get; set; }
+
+        decimal EnodeX { get; set; }
+
+        decimal EnodeY { get; set; }
+
+        int Node { get; set; }
+
+        Key16 NodeId { get; set; }
+
+        Key32 Grain { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -80,5 +80,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double TextHeight { get; set; }
 
         public int TextHeightPower { get; set; }
+
+        public decimal GradingStart_Metric { get; set; }
+
+        public int GradingStop { get; set; }
     }
 }

@@ -194,5 +194,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double DxTo { get; set; }
 
         public double DxFrom { get; set; }
+
+        public Key16 Key { get; set; }
+
+        public Key16 DistKey { get; set; }
+
+        public decimal Default_DistMetric { get; set; }
+
+        public decimal Default_DistEnglish { get; set; }
     }
 }
