@@ -19,5 +19,11 @@ namespace Lanvemex
         public bool MultipleShapeSizeStateSeriesSpecific { get; set; }
 
         public bool Mirror { get; set; }
+
+        public bool IsothicId { get; set; }
+
+        public bool IsShapeActive { get; set; }
+
+        public bool IsNew { get; set; }
     }
 }

@@ -39,5 +39,21 @@ namespace A
         public Key16 Vergleichsgroesse { get; set; }
 
         public Key16 ShapeIndex { get; set; }
+
+        public Key16 Dimensioning { get; set; }
+
+        public System.Guid TypeId { get; set; }
+
+        public bool Draw { get; set; }
+
+        public double OffsetY { get; set; }
+
+        public double Z { get; set; }
+
+        public int GradingPointID { get; set; }
+
+        public Key16 Layer { get; set; }
+
+        public System.Guid ModelId { get; set; }
     }
 }

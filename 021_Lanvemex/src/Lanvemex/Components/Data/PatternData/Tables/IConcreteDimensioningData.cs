@@ -370,5 +370,36 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 37's values; kept as set.
         /// </summary>
         double Break { get; set; }
+
+        /// <summary>
+        /// The template 57's values; kept as set.
+        /// </summary>
+        Key16 Tol { get; set; }
+
+        double TolInc { get; set; }
+
+        double TolDec { get; set; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        Key16 DxFirstCue { get; set; }
+
+        Key16 DxSecondCue { get; set; }
+
+        double DxTo { get; set; }
+
+        double DxFrom { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        Key16 Key { get; set; }
+
+        Key16 DistKey { get; set; }
+
+        decimal Default_DistMetric { get; set; }
+
+        decimal Default_DistEnglish { get; set; }
     }
 }

@@ -76,5 +76,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double Value { get; set; }
 
         public short Short { get; set; }
+
+        public double TextHeight { get; set; }
+
+        public int TextHeightPower { get; set; }
+
+        public decimal GradingStart_Metric { get; set; }
+
+        public int GradingStop { get; set; }
     }
 }
