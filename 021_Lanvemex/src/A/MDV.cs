@@ -814,7 +814,7 @@ namespace A
         public bool IsRasteringWithSubKeys { get => isRasteringWithSubKeys; set => isRasteringWithSubKeys = value; }
         public Guid? PickupAfterPressOff { get => pickupAfterPressOff; set => pickupAfterPressOff = value; }
 
-        public IEnumerable<IEvidenceMessageBase> Errors => context.J.AsEnumerable();
+        public IEnumerable<IEvidenceMessageBase> Errors => context.EvidenceMessages.AsEnumerable();
 
         public IEnumerable<IRasterizeShapeLine> AllLines
         {

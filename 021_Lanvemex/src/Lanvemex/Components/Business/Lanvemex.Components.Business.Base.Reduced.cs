@@ -1185,7 +1185,10 @@ namespace Lanvemex.Components.Business
 		Collection,
 
 		// A shape's form built to be placed in a region's array of pattern elements
-		ChangingToArrayPatternElement
+		ChangingToArrayPatternElement,
+
+		// A floating form built for the program view (MDV's CreateFloatingForm)
+		ForProgramView
 
 		#endregion
 

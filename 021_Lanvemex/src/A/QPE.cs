@@ -1,0 +1,15 @@
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: QPE.J(density) is density.Rows: MDV scales Y by the base density over it.
+	/// </summary>
+	internal static class QPE
+	{
+		public static double J(ITableItemRefStitchDensity density)
+		{
+			return density.Rows;
+		}
+	}
+}

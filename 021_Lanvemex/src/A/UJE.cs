@@ -1,0 +1,13 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: UJE.J(context) is context.TargetWidth: MDV's CH trims the needles beyond it.
+	/// </summary>
+	internal static class UJE
+	{
+		public static int J(OVV context)
+		{
+			return context.TargetWidth;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Business;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: YAE.J(line) is line.EndPosition: the end MDV draws a rasterized line to.
+	/// </summary>
+	internal static class YAE
+	{
+		public static Position<int> J(IRasterizeShapeLine line)
+		{
+			return line.EndPosition;
+		}
+	}
+}
