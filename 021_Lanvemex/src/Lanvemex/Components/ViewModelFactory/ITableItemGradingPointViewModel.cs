@@ -89,6 +89,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		bool IsModifyForBalance { get; set; }
 
 		/// <summary>
+		/// Gets or sets whether the point holds all placeholders of its piece: the end of the outline where a combined piece joins another (kept as set).
+		/// </summary>
+		bool AllPlaceholders { get; set; }
+
+		/// <summary>
 		/// Set where the point lies on a line parallel to one picked for it; the grading point
 		/// business takes such a point out of its grouping when it moves it. Kept as set; nothing sets it.
 		/// </summary>

@@ -480,5 +480,60 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int NameKey { get; set; }
 
         int ShortNameImageKey { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        bool IsBackBlockItem { get; set; }
+
+        int BlockNumberForDisplay { get; set; }
+
+        int BlockNumberScaleAreaType { get; set; }
+
+        Key16? FixedSectorNumber { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        string Koordinate { get; set; }
+
+        Key16? DependingKey { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        bool IsDirectional { get; set; }
+
+        string BaseShapeUserId { get; set; }
+
+        string UserId { get; set; }
+
+        Key16? ImagedPointsBaseShapeUserId { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        bool OptionalDimensioning { get; set; }
+
+        Key16 HGrad { get; set; }
+
+        System.Guid HNr { get; set; }
+
+        Key16 Vergleichsgroesse { get; set; }
+
+        Key16 EpRef { get; set; }
+
+        Key16 SpRef { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        Key16 ShapeIndex { get; set; }
+
+        Key16 Id { get; set; }
+
+        Key16 GroupId { get; set; }
+
+        Key16 ReferenceId { get; set; }
     }
 }

@@ -205,6 +205,21 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	Lanvemex.Components.Data.Templates.GradingPointAxisDependency MGrdAbs { get; }
 
 
+    /// <summary>
+    /// Gets or sets whether the point was put in place of another's, as the first point of a combined or imported piece is (kept as set).
+    /// </summary>
+    bool Replaced { get; set; }
+
+    /// <summary>
+    /// Gets or sets the id of the origin point this point was made from; a new piece's first point takes none (kept as set).
+    /// </summary>
+    Guid RefOriginGp { get; set; }
+
+    /// <summary>
+    /// Gets or sets whether the point is the duplication point of a duplicated piece (kept as set).
+    /// </summary>
+    bool IsDuplicationPoint { get; set; }
+
 	/// <summary>
 	/// The template 83's values; kept as set.
 	/// </summary>
@@ -215,4 +230,43 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	int ShortNameImageKey { get; set; }
 
 	bool IsVertical { get; set; }
+
+	/// <summary>
+	/// The template 5's values; kept as set.
+	/// </summary>
+	Key16 Key16Target { get; set; }
+
+	string SectorSpecification { get; set; }
+
+	Key16 DeltaMeasurePoint { get; set; }
+
+	/// <summary>
+	/// The template 39's values; kept as set.
+	/// </summary>
+	System.Guid Input { get; set; }
+
+	string Value { get; set; }
+
+	/// <summary>
+	/// The template 84's values; kept as set.
+	/// </summary>
+	string BaseShapeUserId { get; set; }
+
+	string UserId { get; set; }
+
+	bool IsInputPoint { get; set; }
+
+	/// <summary>
+	/// The template 54's values; kept as set.
+	/// </summary>
+	Key16 DependsOnHGrad { get; set; }
+
+	System.Guid DependsOnHNr { get; set; }
+
+	Key16 Vergleichsgroesse { get; set; }
+
+	/// <summary>
+	/// The template 37's values; kept as set.
+	/// </summary>
+	Key16 ShapeIndex { get; set; }
 }

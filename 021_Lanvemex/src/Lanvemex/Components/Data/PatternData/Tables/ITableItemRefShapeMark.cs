@@ -113,6 +113,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         Position<int> PixelOffset { get; set; }
 
+        /// <summary>
+        /// The number of the go-on element the rasterized mark's knitting element gives, and
+        /// whether the mark writes its pattern element into the O format (the shape mark
+        /// rasterizer's), each kept as set.
+        /// </summary>
+        FKey16 GoOnElementNumber { get; set; }
+
+        bool PermitOFlag { get; set; }
+
         string PointKey { get; set; }
 
         string LinkedKey { get; set; }
@@ -129,5 +138,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int NameKey { get; set; }
 
         int ShortNameImageKey { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        string Identifier { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement Text1 { get; set; }
+
+        Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        string Text { get; set; }
+
+        ushort StartLineId { get; set; }
+
+        Key16 Gradation { get; set; }
+
+        Position<int> Style { get; set; }
+
+        Key16 Id { get; set; }
     }
 }

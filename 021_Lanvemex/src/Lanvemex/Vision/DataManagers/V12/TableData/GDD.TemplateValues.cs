@@ -60,5 +60,21 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double LowerTolerance { get; set; }
 
         public double UpperTolerance { get; set; }
+
+        public Guid SectorSpec { get; set; }
+
+        public int NumberOfBlockElements { get; set; }
+
+        public short NumberOfBlockElementsBehindDart { get; set; }
+
+        public decimal NutType { get; set; }
+
+        public double Uebermass { get; set; }
+
+        public short Vertikalsprung { get; set; }
+
+        public double Value { get; set; }
+
+        public short Short { get; set; }
     }
 }
