@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: BFN.J(constraint) is PCV.ControlData: CPV writes it into the
+	/// rows of the replacement.
+	/// </summary>
+	internal static class BFN
+	{
+		public static IControlDataBase J(PCV constraint)
+		{
+			return constraint.ControlData;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: BIN.J(constraint, value) sets ACV.OffsetY: CPV stores the y
+	/// offset of a knitting element replace constraint.
+	/// </summary>
+	internal static class BIN
+	{
+		public static void J(ACV constraint, int value)
+		{
+			constraint.OffsetY = value;
+		}
+	}
+}

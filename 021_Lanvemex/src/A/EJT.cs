@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: EJT.J(parts) is string.Concat(parts): CPV joins hidden-pool
+	/// labels and its row range values into one debug text with it.
+	/// </summary>
+	internal static class EJT
+	{
+		public static string J(object[] parts)
+		{
+			return string.Concat(parts);
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Business;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: HHHH.J(ref options) is options.IsOptionStitchLength: CPV's row
+	/// snapshot keeps the front and rear stitch length lists when it holds.
+	/// </summary>
+	internal static class HHHH
+	{
+		public static bool J(ref PatternElementOptions options)
+		{
+			return options.IsOptionStitchLength;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: KIN.J(constraint, value) sets DCV.Inverse: CPV stores whether
+	/// the needle search is inverse.
+	/// </summary>
+	internal static class KIN
+	{
+		public static void J(DCV constraint, bool value)
+		{
+			constraint.Inverse = value;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: MFN.J(transactionManager) is transactionManager.CloseTask(): it
+	/// ends the replacement build that CPV opened with VSN.J (StartTask).
+	/// </summary>
+	internal static class MFN
+	{
+		public static void J(ITransactionManager transactionManager)
+		{
+			transactionManager.CloseTask();
+		}
+	}
+}

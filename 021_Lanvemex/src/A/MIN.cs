@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: MIN.J(constraint, value) sets DCV.Value: CPV stores the shape
+	/// flags looked for.
+	/// </summary>
+	internal static class MIN
+	{
+		public static void J(DCV constraint, ushort value)
+		{
+			constraint.Value = value;
+		}
+	}
+}

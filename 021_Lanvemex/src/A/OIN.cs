@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: OIN.J(constraint, value) sets ACV.OffsetX: CPV stores the x
+	/// offset of a knitting element replace constraint.
+	/// </summary>
+	internal static class OIN
+	{
+		public static void J(ACV constraint, int value)
+		{
+			constraint.OffsetX = value;
+		}
+	}
+}

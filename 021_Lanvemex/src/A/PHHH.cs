@@ -1,0 +1,16 @@
+using Lanvemex.Components.Business;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PHHH.J(ref options) is options.IsOptionColor: CPV's row snapshot
+	/// keeps the front and rear color lists when it holds.
+	/// </summary>
+	internal static class PHHH
+	{
+		public static bool J(ref PatternElementOptions options)
+		{
+			return options.IsOptionColor;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PQN.J(list, constraint) is list.Add(constraint): CPV adds a
+	/// control data replace constraint to its list in PPV.
+	/// </summary>
+	internal static class PQN
+	{
+		public static void J(List<PCV> list, PCV constraint)
+		{
+			list.Add(constraint);
+		}
+	}
+}

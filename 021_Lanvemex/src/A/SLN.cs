@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: SLN.J(constraint) is YCV.HitCount: CPV.GetPatternElementHitCount
+	/// returns it.
+	/// </summary>
+	internal static class SLN
+	{
+		public static int J(YCV constraint)
+		{
+			return constraint.HitCount;
+		}
+	}
+}
