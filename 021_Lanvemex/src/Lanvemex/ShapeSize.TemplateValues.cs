@@ -7,5 +7,17 @@ namespace Lanvemex
     internal sealed partial class ShapeSize
     {
         public bool EnsureAllData { get; set; }
+
+        public string SectorSpecification { get; set; }
+
+        public string FirstSelectionSize
+        {
+            get { return SectorSpecification; }
+            set { SectorSpecification = value; }
+        }
+
+        public bool MultipleShapeSizeStateSeriesSpecific { get; set; }
+
+        public bool Mirror { get; set; }
     }
 }

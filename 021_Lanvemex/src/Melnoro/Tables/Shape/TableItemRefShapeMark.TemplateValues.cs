@@ -27,5 +27,23 @@ namespace Melnoro.Tables.Shape
         public int NameKey { get; set; }
 
         public int ShortNameImageKey { get; set; }
+
+        public string Identifier { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement CorrectionLeft { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement Text1 { get; set; }
+
+        public Lanvemex.Components.Data.Templates.Measurement StringId { get; set; }
+
+        public string Text { get; set; }
+
+        public ushort StartLineId { get; set; }
+
+        public Key16 Gradation { get; set; }
+
+        public Position<int> Style { get; set; }
+
+        public Key16 Id { get; set; }
     }
 }

@@ -175,5 +175,45 @@ namespace Game.Data.PatternData.Tables
         public int NameKey { get; set; }
 
         public int ShortNameImageKey { get; set; }
+
+        public bool IsBackBlockItem { get; set; }
+
+        public int BlockNumberForDisplay { get; set; }
+
+        public int BlockNumberScaleAreaType { get; set; }
+
+        public Key16? FixedSectorNumber { get; set; }
+
+        public string Koordinate { get; set; }
+
+        public Key16? DependingKey { get; set; }
+
+        public bool IsDirectional { get; set; }
+
+        public string BaseShapeUserId { get; set; }
+
+        public string UserId { get; set; }
+
+        public Key16? ImagedPointsBaseShapeUserId { get; set; }
+
+        public bool OptionalDimensioning { get; set; }
+
+        public Key16 HGrad { get; set; }
+
+        public System.Guid HNr { get; set; }
+
+        public Key16 Vergleichsgroesse { get; set; }
+
+        public Key16 EpRef { get; set; }
+
+        public Key16 SpRef { get; set; }
+
+        public Key16 ShapeIndex { get; set; }
+
+        public Key16 Id { get; set; }
+
+        public Key16 GroupId { get; set; }
+
+        public Key16 ReferenceId { get; set; }
     }
 }

@@ -52,8 +52,6 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SizeId(this ISizeSpecificDimensioningData data, int sizeId) => data.Size = sizeId;
 
-        internal static void Value(this ISizeSpecificDimensioningData data, int value) => data.SetS("Value", value);
-
         internal static void SizeVariantValueDrawFormat(this ISizeSpecificDimensioningData data) => data.SetS("SizeVariantValueDrawFormat", true);
 
         internal static void ForVariantOf(this IConcreteDimensioningData data, int aspect) => data.SetS("ForVariantOf", aspect);
@@ -90,7 +88,11 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static IShapeElement NewShapeElement(this ISingleShape shape) => shape.CreateBaseShapeElement();
 
-        internal static IShapeElement ShapeElement(this ISingleShape shape) => shape.BaseShapeElement;
+        /// <summary>
+        /// The shape's base element, created where the shape has none yet (the template 5 reads it
+        /// without creating it first).
+        /// </summary>
+        internal static IShapeElement ShapeElement(this ISingleShape shape) => shape.BaseShapeElement ?? shape.CreateBaseShapeElement();
 
         internal static void ArtworkInputValueType(this ISingleShape shape, ShapeInputType type) => shape.ShapeInputType = type;
 
@@ -139,7 +141,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void CurvatureValueRight(this ITableItemRefShapeLine line, int value) => line.SetS("CurvatureValueRight", value);
 
-        internal static void CorrectionLeft(this ITableItemRefShapeLine line, ushort value) => line.SetS("CorrectionLeft", value);
+        internal static void SetCorrectionLeft(this ITableItemRefShapeLine line, ushort value) => line.SetS("CorrectionLeft", value);
 
         internal static void CorrectionRight(this ITableItemRefShapeLine line, ushort value) => line.SetS("CorrectionRight", value);
 

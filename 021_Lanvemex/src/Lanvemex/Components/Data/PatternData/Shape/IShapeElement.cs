@@ -274,8 +274,44 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool IsUserMade { get; set; }
 
     /// <summary>
+    /// The rotation in degrees the element was created or copied with (the single shape business
+    /// sets it); kept as set, 0 until set.
+    /// </summary>
+    int RotationAngle { get; set; }
+
+    /// <summary>
+    /// The rotation in degrees of an additional or copied element against the line it is anchored
+    /// at (the single shape business sets it before it anchors the element); kept as set, 0 until set.
+    /// </summary>
+    int AnchorRotationAngle { get; set; }
+
+    /// <summary>
     /// Whether the element runs horizontally or vertically (the grading point business's mirror
     /// and removal checks read it); kept as set, none until set.
     /// </summary>
     OrientationType OrientationType { get; set; }
+
+    // The members the shape line business (ShapeLines) uses: the element's style, structure and
+    // own line, kept as set; its line keys inserted beside a neighbour; its lines by function.
+    ShapeElementStyleType ShapeElementStyleType { get; set; }
+
+    ModeOfStructure ModeOfStructure { get; set; }
+
+    bool IsInverted { get; set; }
+
+    Key16 Line { get; set; }
+
+    byte[] PrnData { get; set; }
+
+    void AddShapeLines(IList<Key16> lines, Key16 neighbour, bool before);
+
+    void AddNeighbour(Key16 line, Key16 neighbour);
+
+    void SetLeftLines(IList<Key16> lines);
+
+    void SetRightLines(IList<Key16> lines, Key16 neighbour, bool before);
+
+    IEnumerable<Key16> GetLinesWithLineFunction();
+
+    IEnumerable<ITableItemRefShapeLine> GetAllShapeLinesWithoutMainLine();
 }

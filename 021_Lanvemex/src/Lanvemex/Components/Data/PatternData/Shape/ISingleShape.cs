@@ -343,10 +343,30 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		ShapeGradingBaseLineType GradingBaseLineType { get; set; }
 
+		// The values the shape line business (ShapeLines) reads, kept as set.
+		double GaugeX { get; set; }
+
+		double TargetGaugeX { get; set; }
+
+		ShapeLineExtension ShapeLineExtension1 { get; set; }
+
+		SingleShapeType SingleShapeType { get; set; }
+
+		// The shape's heights in rows that the shape mark rasterizer reads (a mark's least priority,
+		// a drawer's offset), kept as set.
+		int XHeight { get; set; }
+
+		int YHeight { get; set; }
+
 		/// <summary>
 		/// Marks the shape as placed in a region (its form added there) or not.
 		/// </summary>
 		void SetInPlace(bool inPlace);
+
+		/// <summary>
+		/// Gets or sets the kind of the shape, which follows its fabric piece's kind (kept as set).
+		/// </summary>
+		SingleShapeKind Type { get; set; }
 
 		/// <summary>
 		/// The template 83's values; kept as set.
@@ -357,5 +377,32 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's first additional element; one is created where the shape has none (the template 83's).
 		/// </summary>
 		IShapeElement AddIShapeElement { get; }
+
+		/// <summary>
+		/// The template 5's values; kept as set.
+		/// </summary>
+		int ShapeSubType { get; set; }
+
+		Key16 DeltaMeasureLength { get; set; }
+
+		/// <summary>
+		/// The template 39's values; kept as set.
+		/// </summary>
+		string Position { get; set; }
+
+		/// <summary>
+		/// The template 84's values; kept as set.
+		/// </summary>
+		string MeasurementBaseShapeUserId { get; set; }
+
+		/// <summary>
+		/// The template 54's values; kept as set.
+		/// </summary>
+		Key16 HGrad { get; set; }
+
+		/// <summary>
+		/// The template 37's values; kept as set.
+		/// </summary>
+		Key16 UIndex { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -442,7 +442,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// inside or outward (the template 89's)
 		InsideOrOutward1 = 60,
 		// moved to the left (the template 109's)
-		LeftMove = 70
+		LeftMove = 70,
+		// cut (the template 37's)
+		Cut = 80
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -548,7 +550,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		DoubleMirrorButRefToRightSm = 43,
 
 		// The template 83's.
-		Simple = 44
+		Simple = 44,
+
+		// The template 84's.
+		Central = 45
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -660,6 +665,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// Outside (the template 83's).
 		Outside,
+
+		// The template 84's.
+		Output,
+
+		// The template 37's.
+		Internal,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -757,6 +768,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 83's.
 		Bottom = 242,
+		// A waste line beside the shape (the rasterized shape line's; added at the end).
+		Waste = 243,
+
+		// The template 54's.
+		HorizontalStartCorrection = 243,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -852,6 +868,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 83's.
 		Input = 237,
+
+		// The template 84's.
+		Measured = 238,
+
+		// The template 37's.
+		StandardShape = 239,
+		InPnt = 240,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1426,6 +1449,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		LeftOpenLine = 233,
 		RightOpenLine = 234,
 		// a cut mark line (the template 89's)
-		CutMarkL = 235
+		CutMarkL = 235,
+
+		// The template 84's.
+		Border = 236
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -325,5 +325,50 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int SortValue { get; set; }
 
         int SortValueInEditor { get; set; }
+
+        /// <summary>
+        /// The template 5's values; kept as set.
+        /// </summary>
+        Key16 Key1 { get; set; }
+
+        Key16 Key2 { get; set; }
+
+        bool UseX { get; set; }
+
+        bool UseY { get; set; }
+
+        /// <summary>
+        /// The template 39's values; kept as set.
+        /// </summary>
+        string Linear_Koeff { get; set; }
+
+        string Linear_Const { get; set; }
+
+        decimal Input_Min { get; set; }
+
+        decimal Input_Max { get; set; }
+
+        /// <summary>
+        /// The template 84's values; kept as set.
+        /// </summary>
+        int OriginFromValue { get; set; }
+
+        int OriginToValue { get; set; }
+
+        /// <summary>
+        /// The template 54's values; kept as set.
+        /// </summary>
+        Key16 Dimensioning { get; set; }
+
+        Key16 DeltaAbzug { get; set; }
+
+        double ExtrapolationStart { get; set; }
+
+        double ExtrapolationEnd { get; set; }
+
+        /// <summary>
+        /// The template 37's values; kept as set.
+        /// </summary>
+        double Break { get; set; }
     }
 }

@@ -24,6 +24,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Invariable = 22,
 
         // The template 83's notch mark.
-        Notch = 23
+        Notch = 23,
+
+        // A proxy mark, whose position the rasterized mark may move (the shape mark rasterizer's).
+        Proxy = 24
     }
 }

@@ -150,5 +150,35 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int SortValue { get; set; }
 
         public int SortValueInEditor { get; set; }
+
+        public Key16 Key1 { get; set; }
+
+        public Key16 Key2 { get; set; }
+
+        public bool UseX { get; set; }
+
+        public bool UseY { get; set; }
+
+        public string Linear_Koeff { get; set; }
+
+        public string Linear_Const { get; set; }
+
+        public decimal Input_Min { get; set; }
+
+        public decimal Input_Max { get; set; }
+
+        public int OriginFromValue { get; set; }
+
+        public int OriginToValue { get; set; }
+
+        public Key16 Dimensioning { get; set; }
+
+        public Key16 DeltaAbzug { get; set; }
+
+        public double ExtrapolationStart { get; set; }
+
+        public double ExtrapolationEnd { get; set; }
+
+        public double Break { get; set; }
     }
 }
