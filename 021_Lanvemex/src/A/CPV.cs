@@ -64,7 +64,7 @@ namespace A
 			IPatternElementData patternElement = DependencyInjectionFactory.GetInstance<IPatternElementData>();
 			// A knitting-element replace constraint sets the element size; without one a 4x1
 			// element with a front stitch is built as the base.
-			ACV knittingElementConstraint = SEN.J(LEN.WH(this)).FirstOrDefault(constraint => DFN.J(constraint) == NeedleDataKind.KnittingElement);
+			ACV knittingElementConstraint = SEN.J(LEN.WH(this)).FirstOrDefault(constraint => DFN.J(constraint) == NeedleDataKind.KeKeys);
 			if (knittingElementConstraint != null)
 			{
 				IRegionizedKnittingElementData knittingElement = HFN.J(knittingElementConstraint);
@@ -76,12 +76,12 @@ namespace A
 			{
 				NYX.J(patternElement, 4, 1);
 				IRowData firstRow = ICT.J(LHT.J(patternElement), 0);
-				INeedleDataNeedleActionFrontRw actionsFront = LET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront));
-				INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear));
+				INeedleDataNeedleActionFrontRw actionsFront = LET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
+				INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
 				RET.J(actionsFront, 0, NeedleActionId.FrontStitch);
 				RET.J(actionsRear, 0, NeedleActionId.NoAction);
-				YET.J(firstRow, NeedleDataKind.NeedleActionFront, actionsFront);
-				YET.J(firstRow, NeedleDataKind.NeedleActionRear, actionsRear);
+				YET.J(firstRow, NeedleDataKind.NeedleActionsFront, actionsFront);
+				YET.J(firstRow, NeedleDataKind.NeedleActionsRear, actionsRear);
 			}
 			for (int rowIndex = 0; rowIndex < QZT.J(LHT.J(patternElement)); rowIndex++)
 			{
@@ -105,7 +105,7 @@ namespace A
 				{
 					IRowData firstRow = ICT.J(LHT.J(patternElement), 0);
 					INeedleDataTransparencyRw transparency = ZYN.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataTransparency>(NeedleDataKind.Transparency));
-					XYN.J(transparency, 0, NeedleTransparency.None);
+					XYN.J(transparency, 0, NeedleTransparency.Off);
 					YET.J(firstRow, NeedleDataKind.Transparency, transparency);
 				}
 				foreach (ACV needleConstraint in SEN.J(LEN.WH(this)))
@@ -125,34 +125,34 @@ namespace A
 							break;
 						}
 						case NeedleDataKind.ColorIndex:
-						case NeedleDataKind.ColorIndexFront:
+						case NeedleDataKind.ColorIndexesFront:
 						{
 							INeedleDataColorIndexFrontRw colorsFront = needleData as INeedleDataColorIndexFrontRw;
 							// Colour replacement writes the same value to front and rear so both
 							// beds stay consistent.
-							INeedleDataColorIndexRearRw colorsRear = NUT.J(((ISimpleRowData)row).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear));
+							INeedleDataColorIndexRearRw colorsRear = NUT.J(((ISimpleRowData)row).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear));
 							if (colorsFront != null)
 							{
 								RMT.J(colorsFront, column, new Key16((ushort)PFN.J(needleConstraint)));
 								RMT.J(colorsRear, column, new Key16((ushort)PFN.J(needleConstraint)));
 							}
-							YET.J(row, NeedleDataKind.ColorIndexRear, colorsRear);
+							YET.J(row, NeedleDataKind.ColorIndexesRear, colorsRear);
 							break;
 						}
-						case NeedleDataKind.NeedleActionFront:
+						case NeedleDataKind.NeedleActionsFront:
 						{
 							INeedleDataNeedleActionFrontRw actionsFront = needleData as INeedleDataNeedleActionFrontRw;
-							INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)row).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear));
+							INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)row).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
 							if (actionsFront != null)
 							{
 								RET.J(actionsFront, column, (NeedleActionId)PFN.J(needleConstraint));
 								// The rear action comes from the constraint's second value.
 								RET.J(actionsRear, column, (NeedleActionId)VFN.J(needleConstraint));
 							}
-							YET.J(row, NeedleDataKind.NeedleActionRear, actionsRear);
+							YET.J(row, NeedleDataKind.NeedleActionsRear, actionsRear);
 							break;
 						}
-						case NeedleDataKind.StitchLengthIndexFront:
+						case NeedleDataKind.StitchLengthIndexesFront:
 						{
 							INeedleDataStitchLengthIndexFrontRw stitchLengthsFront = needleData as INeedleDataStitchLengthIndexFrontRw;
 							if (stitchLengthsFront != null)
@@ -161,7 +161,7 @@ namespace A
 							}
 							break;
 						}
-						case NeedleDataKind.StitchLengthIndexRear:
+						case NeedleDataKind.StitchLengthIndexesRear:
 						{
 							INeedleDataStitchLengthIndexRearRw stitchLengthsRear = needleData as INeedleDataStitchLengthIndexRearRw;
 							if (stitchLengthsRear != null)
@@ -200,7 +200,7 @@ namespace A
 			BitArray[] replaceMatrix = CreateEmptyMatrix();
 			BitArray[] selectionMatrix = GetSelectionMatrix();
 			Position<int> position = ESN.J(LEN.WH(this));
-			bool hasKnittingElement = SEN.J(LEN.WH(this)).Any(constraint => DFN.J(constraint) == NeedleDataKind.KnittingElement);
+			bool hasKnittingElement = SEN.J(LEN.WH(this)).Any(constraint => DFN.J(constraint) == NeedleDataKind.KeKeys);
 			if (SEN.J(LEN.WH(this)).Any())
 			{
 				// A hit column equal to the pattern width is the row flag bit, meaning the whole
@@ -468,8 +468,8 @@ namespace A
 				INeedleDataSelectionRw selection = NST.J(((ISimpleRowData)row).GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection));
 				for (int column = 0; column < UET.J(JEN.WH(this)); column++)
 				{
+					DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchResult);
 					DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchHit);
-					DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.CurrentSearchHit);
 				}
 				HLN.J(row, SelectionKind.None);
 				HLN.J(row, SelectionKind.None);
@@ -577,7 +577,7 @@ namespace A
 		private int CountKnittingElementHits()
 		{
 			int count = 0;
-			DCV knittingElementConstraint = QSN.J(LEN.WH(this)).FirstOrDefault(constraint => JKN.J(constraint) == NeedleDataKind.KnittingElement);
+			DCV knittingElementConstraint = QSN.J(LEN.WH(this)).FirstOrDefault(constraint => JKN.J(constraint) == NeedleDataKind.KeKeys);
 			if (knittingElementConstraint != null)
 			{
 				System.Windows.Size size = GetElementSize(false);
@@ -836,7 +836,7 @@ namespace A
 		public void AddReplaceConstraintKnittingElementItem(IRegionizedKnittingElementData regionizedKnittingElement, bool replaceMultiple, int offsetY, int offsetX)
 		{
 			ACV constraint = new ACV();
-			SIN.J(constraint, NeedleDataKind.KnittingElement);
+			SIN.J(constraint, NeedleDataKind.KeKeys);
 			UIN.J(constraint, regionizedKnittingElement);
 			WQN.J(constraint, replaceMultiple);
 			BIN.J(constraint, offsetY);
@@ -910,7 +910,7 @@ namespace A
 
 		public void RemoveReplaceConstraintKnittingElementItem()
 		{
-			ACV constraint = YQN.J(SEN.J(LEN.WH(this)), new Predicate<ACV>(item => DFN.J(item) == NeedleDataKind.KnittingElement));
+			ACV constraint = YQN.J(SEN.J(LEN.WH(this)), new Predicate<ACV>(item => DFN.J(item) == NeedleDataKind.KeKeys));
 			if (constraint != null)
 			{
 				JQN.J(SEN.J(LEN.WH(this)), constraint);
@@ -957,7 +957,7 @@ namespace A
 			if (regionizedKnittingElement != null)
 			{
 				DCV constraint = new DCV();
-				GIN.J(constraint, NeedleDataKind.KnittingElement);
+				GIN.J(constraint, NeedleDataKind.KeKeys);
 				TQN.J(constraint, regionizedKnittingElement);
 				KIN.J(constraint, inverse);
 				QIN.J(QSN.J(LEN.WH(this)), constraint);
@@ -1157,7 +1157,7 @@ namespace A
 			}
 			if (forReplace)
 			{
-				ACV replaceConstraint = SEN.J(LEN.WH(this)).FirstOrDefault(constraint => DFN.J(constraint) == NeedleDataKind.KnittingElement);
+				ACV replaceConstraint = SEN.J(LEN.WH(this)).FirstOrDefault(constraint => DFN.J(constraint) == NeedleDataKind.KeKeys);
 				if (replaceConstraint != null)
 				{
 					size.Height = MHX.J(VLT.J(HFN.J(replaceConstraint)));
@@ -1166,7 +1166,7 @@ namespace A
 			}
 			else
 			{
-				DCV searchConstraint = QSN.J(LEN.WH(this)).FirstOrDefault(constraint => JKN.J(constraint) == NeedleDataKind.KnittingElement);
+				DCV searchConstraint = QSN.J(LEN.WH(this)).FirstOrDefault(constraint => JKN.J(constraint) == NeedleDataKind.KeKeys);
 				if (searchConstraint != null)
 				{
 					size.Height = MHX.J(VLT.J(CMN.J(searchConstraint)));
@@ -1644,7 +1644,7 @@ namespace A
 					IRowData row = ICT.J(JEN.WH(this), rowIndex);
 					foreach (VCV constraint in MSN.J(LEN.WH(this)))
 					{
-						OMN.J(row, HIN.J(constraint), SelectionKind.SearchHit);
+						OMN.J(row, HIN.J(constraint), SelectionKind.SearchResult);
 					}
 				}
 			}
@@ -1675,11 +1675,11 @@ namespace A
 					{
 						if (VEN.J(selectionMatrix[rowIndex], column))
 						{
-							DST.J(selection, column, JST.J(selection, column) | SelectionKind.SearchHit);
+							DST.J(selection, column, JST.J(selection, column) | SelectionKind.SearchResult);
 						}
 						else
 						{
-							DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchHit);
+							DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchResult);
 						}
 					}
 				}
@@ -1687,7 +1687,7 @@ namespace A
 				{
 					for (int column = 0; column < AEN.J(selectionMatrix[rowIndex]); column++)
 					{
-						DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchHit);
+						DST.J(selection, column, JST.J(selection, column) & ~SelectionKind.SearchResult);
 					}
 				}
 				// Marked columns are set again after the row pass so they follow the hit matrix
@@ -1696,11 +1696,11 @@ namespace A
 				{
 					if (VEN.J(selectionMatrix[rowIndex], markedColumn))
 					{
-						DST.J(selection, markedColumn, JST.J(selection, markedColumn) | SelectionKind.SearchHit);
+						DST.J(selection, markedColumn, JST.J(selection, markedColumn) | SelectionKind.SearchResult);
 					}
 					else
 					{
-						DST.J(selection, markedColumn, JST.J(selection, markedColumn) & ~SelectionKind.SearchHit);
+						DST.J(selection, markedColumn, JST.J(selection, markedColumn) & ~SelectionKind.SearchResult);
 					}
 				}
 				YET.J(row, NeedleDataKind.Selection, selection);
@@ -1720,7 +1720,7 @@ namespace A
 		internal IList<Position<int>> GetKnittingElementHitPositions()
 		{
 			List<Position<int>> positions = new List<Position<int>>();
-			DCV knittingElementConstraint = QSN.J(LEN.WH(this)).FirstOrDefault(constraint => JKN.J(constraint) == NeedleDataKind.KnittingElement);
+			DCV knittingElementConstraint = QSN.J(LEN.WH(this)).FirstOrDefault(constraint => JKN.J(constraint) == NeedleDataKind.KeKeys);
 			if (knittingElementConstraint != null)
 			{
 				for (int rowIndex = 0; rowIndex < QZT.J(JEN.WH(this)); rowIndex++)
@@ -1728,8 +1728,8 @@ namespace A
 					if (KQN.J(knittingElementConstraint)[rowIndex].Cast<bool>().Contains(true))
 					{
 						IRowData row = ICT.J(JEN.WH(this), rowIndex);
-						INeedleDataKeOffsetY offsetsY = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY);
-						INeedleDataKeOffsetX offsetsX = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX);
+						INeedleDataKeOffsetY offsetsY = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
+						INeedleDataKeOffsetX offsetsX = ((ISimpleRowData)row).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
 						for (int column = 0; column < UET.J(JEN.WH(this)); column++)
 						{
 							// Only the anchor cell of a placed knitting element (both offsets
@@ -1756,7 +1756,7 @@ namespace A
 			IKEIStruct insertData = DependencyInjectionFactory.GetInstance<IKEIStruct>();
 			ZKN.J(insertData, LHT.J(patternElement));
 			NKN.J(insertData, VLT.J(knittingElement));
-			XKN.J(knittingElementInsert, insertData, 0, NeedleDataKind.KnittingElement);
+			XKN.J(knittingElementInsert, insertData, 0, NeedleDataKind.KeKeys);
 			TKN.J(DependencyInjectionFactory.GetInstance<IGlobalStatus>(), previousEdgingType);
 		}
 
@@ -1953,8 +1953,8 @@ namespace A
 				{
 					Key16[] colorsFront = null;
 					Key16[] colorsRear = null;
-					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.ColorIndexFront), ref colorsFront);
-					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.ColorIndexRear), ref colorsRear);
+					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.ColorIndexesFront), ref colorsFront);
+					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.ColorIndexesRear), ref colorsRear);
 					ColorFront.Add(colorsFront);
 					ColorRear.Add(colorsRear);
 				}
@@ -1967,15 +1967,15 @@ namespace A
 					FKey16[] jacquardKeys = null;
 					ushort[] offsetsX = null;
 					ushort[] offsetsY = null;
-					GUZ.J((IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)SUX.J(row, NeedleDataKind.NeedleActionFront), ref actionsFront);
-					GUZ.J((IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)SUX.J(row, NeedleDataKind.NeedleActionRear), ref actionsRear);
+					GUZ.J((IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)SUX.J(row, NeedleDataKind.NeedleActionsFront), ref actionsFront);
+					GUZ.J((IDangerousTryGetInternalNeedleDataBuffer<NeedleActionId>)SUX.J(row, NeedleDataKind.NeedleActionsRear), ref actionsRear);
 					NeedleActionFront.Add(actionsFront);
 					NeedleActionRear.Add(actionsRear);
-					KUZ.J((IDangerousTryGetInternalNeedleDataBuffer<FKey16>)SUX.J(row, NeedleDataKind.KnittingElementKey), ref elementKeys);
+					KUZ.J((IDangerousTryGetInternalNeedleDataBuffer<FKey16>)SUX.J(row, NeedleDataKind.KeKeys), ref elementKeys);
 					KnittingElements.Add(elementKeys);
 					KUZ.J((IDangerousTryGetInternalNeedleDataBuffer<FKey16>)SUX.J(row, NeedleDataKind.JacquardKey), ref jacquardKeys);
-					MUZ.J((IDangerousTryGetInternalNeedleDataBuffer<ushort>)SUX.J(row, NeedleDataKind.KeOffsetX), ref offsetsX);
-					MUZ.J((IDangerousTryGetInternalNeedleDataBuffer<ushort>)SUX.J(row, NeedleDataKind.KeOffsetY), ref offsetsY);
+					MUZ.J((IDangerousTryGetInternalNeedleDataBuffer<ushort>)SUX.J(row, NeedleDataKind.KeOffsetsX), ref offsetsX);
+					MUZ.J((IDangerousTryGetInternalNeedleDataBuffer<ushort>)SUX.J(row, NeedleDataKind.KeOffsetsY), ref offsetsY);
 					Jacquards.Add(jacquardKeys);
 					KnittingElementOffsetX.Add(offsetsX);
 					KnittingElementOffsetY.Add(offsetsY);
@@ -1985,8 +1985,8 @@ namespace A
 				{
 					Key16[] stitchLengthsFront = null;
 					Key16[] stitchLengthsRear = null;
-					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.StitchLengthIndexFront), ref stitchLengthsFront);
-					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.StitchLengthIndexRear), ref stitchLengthsRear);
+					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.StitchLengthIndexesFront), ref stitchLengthsFront);
+					FUX.J((IDangerousTryGetInternalNeedleDataBuffer<Key16>)SUX.J(row, NeedleDataKind.StitchLengthIndexesRear), ref stitchLengthsRear);
 					StitchLengthFront.Add(stitchLengthsFront);
 					StitchLengthRear.Add(stitchLengthsRear);
 				}
@@ -2114,7 +2114,7 @@ namespace A
 				{
 					return cache[selectionKind];
 				}
-				bool isSelected = selectionKind == SelectionKind.Selected;
+				bool isSelected = selectionKind == SelectionKind.Selection;
 				cache.Add(selectionKind, isSelected);
 				return isSelected;
 			}
