@@ -360,7 +360,7 @@ namespace A
 		public EdgingType EdgingType
 		{
 			get { return edgingType; }
-			private set { edgingType = value; }
+			internal set { edgingType = value; }
 		}
 
 		public SearchDirection SearchDirection
@@ -477,7 +477,7 @@ namespace A
 			}
 			// Hit bits are cleared from every row before the cache is reset, so resuming starts
 			// from an empty display.
-			WLN.J(LEN.WH(this)).J();
+			WLN.J(LEN.WH(this)).Clear();
 		}
 
 		public void Proceed()

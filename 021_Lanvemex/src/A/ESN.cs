@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ESN.J(owner) is owner.SelectionPosition: CPV returns it as the
+	/// current search hit.
+	/// </summary>
+	internal static class ESN
+	{
+		public static Position<int> J(PPV owner)
+		{
+			return owner.SelectionPosition;
+		}
+	}
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: TSN.J(owner) is owner.ReplaceNeedleDataHandler: CPV hands the
+	/// replacement, its mask and position to it and lets it apply them.
+	/// </summary>
+	internal static class TSN
+	{
+		public static RCV J(CPV owner)
+		{
+			return owner.ReplaceNeedleDataHandler;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Business;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ZIN.J(owner) is owner.WorkingArea: CPV switches its row range on
+	/// it.
+	/// </summary>
+	internal static class ZIN
+	{
+		public static WorkingArea J(CPV owner)
+		{
+			return owner.WorkingArea;
+		}
+	}
+}

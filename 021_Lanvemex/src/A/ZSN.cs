@@ -1,0 +1,16 @@
+using System.Windows;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ZSN.J(owner) is owner.SelectionSize: CPV reads the height of the
+	/// selection from it.
+	/// </summary>
+	internal static class ZSN
+	{
+		public static Size J(PPV owner)
+		{
+			return owner.SelectionSize;
+		}
+	}
+}
