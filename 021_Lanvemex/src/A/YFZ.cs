@@ -1,12 +1,12 @@
 using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YFZ.J(info) is info.SubShapeLine. The rasterizer pieces
-	/// (EVV*.cs) give its result to IAX (a table item's key) and NMX (an ITableItemRefShapeLine);
-	/// the stepping info's one table item member.
+	/// Call proxy of the obfuscator: YFZ.J(info) is info.SubShapeLine: EVV.2 HH and CH take the shape line of the info (JWZ.J(YFZ.J(info)), IAX.J(YFZ.J(info))).
 	/// </summary>
 	internal static class YFZ
 	{
