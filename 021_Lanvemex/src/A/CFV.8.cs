@@ -327,7 +327,7 @@ namespace A
                     {
                         AH(modifiedShapeLine, mirroredShapeLine);
                     }
-                    this.J(modifiedShapeLine, mirroredShapeLine, (CFV.HZV)CUJ.J(82488));
+                    SetLineElementPositionInfoRef(modifiedShapeLine, mirroredShapeLine, (CFV.ReferenceFlags)CUJ.J(82488));
                 }
             }
 
@@ -364,7 +364,7 @@ namespace A
                         while (MUJ.J(placements))
                         {
                             IKnittingRangePlacementDataViewModel placement = NIE.J(placements);
-                            XTF.J(aub).J(placement, CUJ.J(82504) != 0);
+                            XTF.J(aub).RecalculateBodyItem(placement, CUJ.J(82504) != 0);
                         }
                     }
                     finally
@@ -451,7 +451,7 @@ namespace A
 
                 // Runs only after any repeat, so the final state of the shape is what gets handed
                 // on.
-                XQE.J(aub).J(OBT.J(aud));
+                XQE.J(aub).UpdateFabricPieceStartData(OBT.J(aud));
             }
 
             if (!LSN.J(TEE.J(aub), (Lanvemex.Components.Business.Ignore)CUJ.J(82584)))

@@ -137,5 +137,18 @@ namespace A
             b.ShapeLineKeys = b.ShapeLineKeys.Concat(new[] { line.Key }).ToArray();
             return line;
         }
+
+        /// <summary>
+        /// Which references of a line SetLineElementPositionInfoRef (CFV.10.cs) copies onto another:
+        /// all, the base point's, the end's, or the mirror's; CFV.8.cs copies them onto the mirrored
+        /// line (its obfuscated form HZV).
+        /// </summary>
+        internal enum ReferenceFlags
+        {
+            ReferenceAll,
+            ReferenceBasePoint,
+            ReferenceEnd,
+            ReferenceMirror,
+        }
     }
 }
