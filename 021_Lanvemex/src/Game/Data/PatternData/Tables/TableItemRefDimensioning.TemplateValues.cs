@@ -215,5 +215,29 @@ namespace Game.Data.PatternData.Tables
         public Key16 GroupId { get; set; }
 
         public Key16 ReferenceId { get; set; }
+
+        public bool Checked { get; set; }
+
+        public Key16 DisplayValue { get; set; }
+
+        public System.Guid TypeId { get; set; }
+
+        public Key16? LockedKey { get; set; }
+
+        public Key16? ReferenceKey { get; set; }
+
+        public string DimensioningSpecification { get; set; }
+
+        public string DimensionText { get; set; }
+
+        public Key16 DrawingOrColor { get; set; }
+
+        public Key16 Layer { get; set; }
+
+        public System.Guid ModelId { get; set; }
+
+        public Key16 GroupKey { get; set; }
+
+        public Key16 LinkKey { get; set; }
     }
 }

@@ -407,5 +407,62 @@ namespace A
         public Key16 Id { get; set; }
 
         public ushort ConnectedLineId { get; set; }
+
+        public double LineAngle { get; set; }
+
+        public double LineAngleOffset { get; set; }
+
+        public double Weight { get; set; }
+
+        public double YtOffset { get; set; }
+
+        public int CenterLineCount { get; set; }
+
+        public Key16 Colintp { get; set; }
+
+        public int LineInclusionAngle { get; set; }
+
+        public Key16 AngleNumber { get; set; }
+
+        public bool IsConnectedAtStart { get; set; }
+
+        public bool IsConnectedAtEnd { get; set; }
+
+        private readonly Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints extrusionDirectionPoints = new Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints();
+
+        public Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints ExtrusionDirectionPoints
+        {
+            get { return extrusionDirectionPoints; }
+        }
+
+        public double CurveAngle { get; set; }
+
+        public double RadiusX { get; set; }
+
+        public double RadiusY { get; set; }
+
+        public double DxMin { get; set; }
+
+        public Key16 Key16 { get; set; }
+
+        public int CurveX { get; set; }
+
+        public int CurveY { get; set; }
+
+        public int Enode { get; set; }
+
+        public int NodeX { get; set; }
+
+        public int NodeY { get; set; }
+
+        public decimal EnodeX { get; set; }
+
+        public decimal EnodeY { get; set; }
+
+        public int Node { get; set; }
+
+        public Key16 NodeId { get; set; }
+
+        public Key32 Grain { get; set; }
     }
 }

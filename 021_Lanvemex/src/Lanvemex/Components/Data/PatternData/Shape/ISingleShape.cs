@@ -404,5 +404,20 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 37's values; kept as set.
 		/// </summary>
 		Key16 UIndex { get; set; }
+
+		/// <summary>
+		/// The template 57's values; kept as set.
+		/// </summary>
+		Key16 Angle { get; set; }
+
+		/// <summary>
+		/// The template 98's values; kept as set.
+		/// </summary>
+		string Direction { get; set; }
+
+		/// <summary>
+		/// The template 59's values; kept as set.
+		/// </summary>
+		Key16 Layer { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape
