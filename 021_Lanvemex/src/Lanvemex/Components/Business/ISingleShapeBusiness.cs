@@ -191,5 +191,25 @@ namespace Lanvemex.Components.Business
         /// The grading point at the other end of the shape line from the given one.
         /// </summary>
         ITableItemGradingPointViewModel GetOtherGradingPointOfLine(ITableItemShapeLineViewModel shapeLine, ITableItemGradingPointViewModel gradingPoint);
+
+        /// <summary>
+        /// Takes a shape newly added to its size into the fabric piece's shapes and calculates its lines.
+        /// </summary>
+        void InsertSingleShape(ISingleShapeViewModel singleShapeViewModel, bool behaviorChanged, bool updateDependencies);
+
+        /// <summary>
+        /// Turns the shape's elements with their fabric piece, from the old rotation angle to the piece's angle.
+        /// </summary>
+        void RotateGradingPointRelated(ISingleShapeViewModel singleShapeViewModel, int oldRotationAngle);
+
+        /// <summary>
+        /// Sets up a new element of a fabric piece with the piece's rotation and symmetry.
+        /// </summary>
+        void CreateShapeElement(IShapeElementViewModel newElementViewModel, bool isSymmetrical, int patternRotation);
+
+        /// <summary>
+        /// Calculates the lines of every element of the shape again after its position changed.
+        /// </summary>
+        void UpdateAllShapeElementOffsetLines(ISingleShapeViewModel singleShapeViewModel);
     }
 }

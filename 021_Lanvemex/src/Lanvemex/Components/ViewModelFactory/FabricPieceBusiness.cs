@@ -46,10 +46,9 @@ namespace Lanvemex.Components.Business
                 ITableItemGradingPointViewModel tableItemGradingPointVm = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.AddItem(tableItemGradingPoint);
             }
             IStorageSchema storageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
-            bool isArchiveContext = storageSchema.IsArchiveContext;
             // The source shape is serialized once and loaded again for every size, so each size
             // gets its own independent copy instead of sharing one instance.
-            XElement shapeAsXElement = shape.ToXElement(storageSchema, null);
+            XElement shapeAsXElement = shape.Save(storageSchema, new XElement(nameof(ISingleShape)));
             // The density keys are set before the shapes are inserted, so the name, kind and
             // density sync below starts from the keys chosen here.
             newFabricPieceTableItemViewModel.StitchDensityPatternKey = GetStitchDensityKey(newFabricPieceTableItemViewModel, false);
@@ -57,11 +56,11 @@ namespace Lanvemex.Components.Business
             foreach (var shapeSizeItemViewModel in shapeDataViewModel.Items)
             {
                 ISingleShape singleShape = shapeDataViewModel.ShapeData.CreateSingleShape();
-                bool isLoaded = singleShape.LoadFromXElement(shapeAsXElement);
+                bool isLoaded = singleShape.Load(shapeAsXElement);
                 // Each copied shape takes the union key or id of the target data model, not the
                 // one stored in the source shape's XML.
                 singleShape.Header.UnionKeyOrId = shapeDataViewModel.ShapeData.UnionKeyOrId;
-                shapeSizeItemViewModel.Assortment.Add(singleShape);
+                shapeSizeItemViewModel.ShapeSize.AddSingleShape(singleShape);
                 // Only sizes where a view model is found for the new fabric piece have their shape
                 // inserted through the single shape business.
                 if (newFabricPieceTableItemViewModel.GetSingleShapeViewModel(shapeSizeItemViewModel) is ISingleShapeViewModel singleShapeViewModel)
