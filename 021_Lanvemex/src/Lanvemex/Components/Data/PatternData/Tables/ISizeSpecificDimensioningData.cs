@@ -183,5 +183,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double Value { get; set; }
 
         short Short { get; set; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        double TextHeight { get; set; }
+
+        int TextHeightPower { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        decimal GradingStart_Metric { get; set; }
+
+        int GradingStop { get; set; }
     }
 }

@@ -535,5 +535,38 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 GroupId { get; set; }
 
         Key16 ReferenceId { get; set; }
+
+        /// <summary>
+        /// The template 57's values; kept as set.
+        /// </summary>
+        bool Checked { get; set; }
+
+        Key16 DisplayValue { get; set; }
+
+        System.Guid TypeId { get; set; }
+
+        Key16? LockedKey { get; set; }
+
+        Key16? ReferenceKey { get; set; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        string DimensioningSpecification { get; set; }
+
+        string DimensionText { get; set; }
+
+        Key16 DrawingOrColor { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        Key16 Layer { get; set; }
+
+        System.Guid ModelId { get; set; }
+
+        Key16 GroupKey { get; set; }
+
+        Key16 LinkKey { get; set; }
     }
 }

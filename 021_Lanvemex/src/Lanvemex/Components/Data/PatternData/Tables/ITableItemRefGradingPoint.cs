@@ -269,4 +269,29 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The template 37's values; kept as set.
 	/// </summary>
 	Key16 ShapeIndex { get; set; }
+
+	/// <summary>
+	/// The template 57's values; kept as set.
+	/// </summary>
+	Key16 Dimensioning { get; set; }
+
+	System.Guid TypeId { get; set; }
+
+	/// <summary>
+	/// The template 98's values; kept as set.
+	/// </summary>
+	bool Draw { get; set; }
+
+	double OffsetY { get; set; }
+
+	double Z { get; set; }
+
+	int GradingPointID { get; set; }
+
+	/// <summary>
+	/// The template 59's values; kept as set.
+	/// </summary>
+	Key16 Layer { get; set; }
+
+	System.Guid ModelId { get; set; }
 }

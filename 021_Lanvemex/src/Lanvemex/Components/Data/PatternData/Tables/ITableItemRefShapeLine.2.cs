@@ -839,7 +839,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         int Rotation { get; set; }
 
-        int Offset { get; set; }
+        double Offset { get; set; }
 
         int TextHeight { get; set; }
 
@@ -1355,5 +1355,69 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 Id { get; set; }
 
         ushort ConnectedLineId { get; set; }
+
+        /// <summary>
+        /// The template 57's values; kept as set.
+        /// </summary>
+        double LineAngle { get; set; }
+
+        double LineAngleOffset { get; set; }
+
+        double Weight { get; set; }
+
+        double YtOffset { get; set; }
+
+        int CenterLineCount { get; set; }
+
+        Key16 Colintp { get; set; }
+
+        int LineInclusionAngle { get; set; }
+
+        Key16 AngleNumber { get; set; }
+
+        bool IsConnectedAtStart { get; set; }
+
+        bool IsConnectedAtEnd { get; set; }
+
+        /// <summary>
+        /// The line's extrusion direction angles (the template 57's), kept with the line.
+        /// </summary>
+        Lanvemex.Components.Data.Templates.ShapeLineExtrusionDirectionPoints ExtrusionDirectionPoints { get; }
+
+        /// <summary>
+        /// The template 98's values; kept as set.
+        /// </summary>
+        double CurveAngle { get; set; }
+
+        double RadiusX { get; set; }
+
+        double RadiusY { get; set; }
+
+        double DxMin { get; set; }
+
+        Key16 Key16 { get; set; }
+
+        /// <summary>
+        /// The template 59's values; kept as set.
+        /// </summary>
+        int CurveX { get; set; }
+
+        int CurveY { get; set; }
+
+        int Enode { get; set; }
+
+        int NodeX { get; set; }
+
+        int NodeY { get; set; }
+
+        decimal EnodeX { get; set; }
+
+        decimal EnodeY { get; set; }
+
+        int Node { get; set; }
+
+        Key16 NodeId { get; set; }
+
+        Key32 Grain { get; set; }
     } // ITableItemRefShapeLine
 } // ns
