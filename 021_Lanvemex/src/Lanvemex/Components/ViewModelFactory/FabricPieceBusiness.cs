@@ -461,6 +461,24 @@ namespace Lanvemex.Components.Business
             }
         }
 
+        /// <summary>
+        /// Adds an element of the type at the position to each shape of the fabric piece and sets
+        /// it up with the piece's rotation and symmetry.
+        /// </summary>
+        private void CreateShapeElement(ITableItemFabricPieceViewModel fabricPieceViewModel, Position<double> elementPosition, ShapeElementType shapeElementType, bool isSymmetrical)
+        {
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels().ToList())
+            {
+                IShapeElement shapeElement = singleShapeViewModel.SingleShape.CreateAdditionalShapeElement(shapeElementType);
+                shapeElement.ElementAnchorRef.PositionElement = elementPosition;
+                IShapeElementViewModel newElementViewModel = singleShapeViewModel.ShapeElementViewModelCollection.FirstOrDefault(element => element.ShapeElement == shapeElement);
+                if (newElementViewModel != null)
+                {
+                    CreateFabricPieceShape(newElementViewModel, isSymmetrical);
+                }
+            }
+        }
+
         public void CreateAsymmetricalShapeElement(ITableItemFabricPieceViewModel fabricPieceViewModel, Position<double> elementPosition, ShapeElementType shapeElementType = ShapeElementType.Gore)
         {
             CreateShapeElement(fabricPieceViewModel, elementPosition, shapeElementType, false);
