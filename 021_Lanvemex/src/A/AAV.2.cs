@@ -7,10 +7,11 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using A;
 
-namespace A
+namespace Lanvemex.Vision.Business
 {
-    internal sealed partial class AAV : YPV, Lanvemex.Components.Business.IShapeLines, Lanvemex.Components.Business.IShapeLinesBase
+    internal sealed partial class ShapeLines : ShapeLineBase, Lanvemex.Components.Business.IShapeLines, Lanvemex.Components.Business.IShapeLinesBase
     {
         /// <summary>
         /// Refreshes the derived values of one main group line, looked up by key. When the key has
@@ -264,7 +265,7 @@ namespace A
 
         private sealed class ZPV
         {
-            public AAV dzr;
+            public ShapeLines dzr;
 
             public ISingleShape singleShape;
 
@@ -382,7 +383,7 @@ namespace A
 
             public IShapeElement dzz;
 
-            public AAV eaa;
+            public ShapeLines eaa;
 
             private IEnumerator<Key16> enumerator;
 
@@ -413,7 +414,7 @@ namespace A
             {
                 try
                 {
-                    AAV owner = eaa;
+                    ShapeLines owner = eaa;
                     switch (state)
                     {
                         case 0:
@@ -648,7 +649,7 @@ namespace A
 
         private sealed class UPV
         {
-            public AAV eac;
+            public ShapeLines eac;
 
             public ITableRefShapeLine shapeLineTable;
 

@@ -1,4 +1,4 @@
-namespace A
+namespace Lanvemex.Vision.Business
 {
     using Lanvemex.Components.Business;
     using Lanvemex.Components.Data;
@@ -8,8 +8,9 @@ namespace A
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using A;
 
-    internal sealed partial class AAV : YPV, IShapeLines
+    internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
     {
         #region private
 

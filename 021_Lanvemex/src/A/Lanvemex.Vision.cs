@@ -5,10 +5,11 @@ using System.Windows;
 using System.Xaml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
+using A;
 
-namespace A
+namespace Lanvemex.Vision.Business
 {
-    internal sealed partial class AAV : YPV, Lanvemex.Components.Business.IShapeLines, Lanvemex.Components.Business.IShapeLinesBase
+    internal sealed partial class ShapeLines : ShapeLineBase, Lanvemex.Components.Business.IShapeLines, Lanvemex.Components.Business.IShapeLinesBase
     {
         /// <summary>
         /// Applies the converted line object for lineKey back to its table record, then to the
