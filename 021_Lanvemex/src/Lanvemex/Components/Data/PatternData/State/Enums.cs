@@ -968,6 +968,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AddToY = 100002,
         SubtractFromX = 100003,
         SubtractFromY = 100004,
+        // The template 98's.
+        Axial = 100005,
+        // The template 59's.
+        Forward = 100006,
+        Backward = 100007,
     }
     #endregion
 

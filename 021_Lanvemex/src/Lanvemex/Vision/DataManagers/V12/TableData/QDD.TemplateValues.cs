@@ -180,5 +180,27 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double ExtrapolationEnd { get; set; }
 
         public double Break { get; set; }
+
+        public Key16 Tol { get; set; }
+
+        public double TolInc { get; set; }
+
+        public double TolDec { get; set; }
+
+        public Key16 DxFirstCue { get; set; }
+
+        public Key16 DxSecondCue { get; set; }
+
+        public double DxTo { get; set; }
+
+        public double DxFrom { get; set; }
+
+        public Key16 Key { get; set; }
+
+        public Key16 DistKey { get; set; }
+
+        public decimal Default_DistMetric { get; set; }
+
+        public decimal Default_DistEnglish { get; set; }
     }
 }
