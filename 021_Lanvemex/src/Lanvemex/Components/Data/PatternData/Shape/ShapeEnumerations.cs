@@ -885,6 +885,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The template 37's.
 		StandardShape = 239,
 		InPnt = 240,
+		// An outline shape (the template 116's).
+		Outline = 250,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1462,6 +1464,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		CutMarkL = 235,
 
 		// The template 84's.
-		Border = 236
+		Border = 236,
+		// The seam allowance lines along and across the shape and the notch lines (the template 116's).
+		VertSeamAllowance = 250,
+		HorzSeamAllowance = 251,
+		NotchLines = 252
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape
