@@ -46,6 +46,7 @@ namespace Lanvemex.Components.Business
                 ITableItemGradingPointViewModel tableItemGradingPointVm = shapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.AddItem(tableItemGradingPoint);
             }
             IStorageSchema storageSchema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            bool isArchiveContext = storageSchema.IsArchiveContext;
             // The source shape is serialized once and loaded again for every size, so each size
             // gets its own independent copy instead of sharing one instance.
             XElement shapeAsXElement = shape.Save(storageSchema, new XElement(nameof(ISingleShape)));
