@@ -79,7 +79,7 @@ namespace A
 				INeedleDataNeedleActionFrontRw actionsFront = LET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront));
 				INeedleDataNeedleActionRearRw actionsRear = SET.J(((ISimpleRowData)firstRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear));
 				RET.J(actionsFront, 0, NeedleActionId.FrontStitch);
-				RET.J(actionsRear, 0, NeedleActionId.NoAction);
+				RET.J(actionsRear, 0, NeedleActionId.Not);
 				YET.J(firstRow, NeedleDataKind.NeedleActionsFront, actionsFront);
 				YET.J(firstRow, NeedleDataKind.NeedleActionsRear, actionsRear);
 			}
@@ -231,7 +231,7 @@ namespace A
 				if (hasKnittingElement || ZSN.J(LEN.WH(this)).Height > 1.0)
 				{
 					System.Windows.Size elementSize = GetElementSize(true);
-					if (LEN.WH(this).WH)
+					if (LEN.WH(this).IsReplaceElementEnabled)
 					{
 						System.Windows.Size selectionSize = ZSN.J(LEN.WH(this));
 						if (selectionSize.Height > 1.0)
@@ -239,7 +239,7 @@ namespace A
 							elementSize = ZSN.J(LEN.WH(this));
 						}
 					}
-					if (NSN.J(this) == SearchDirection.Backward)
+					if (NSN.J(this) == SearchDirection.Down)
 					{
 						// Searching backward, the hit lies at the element's bottom row, so the
 						// start moves up by height - 1; with height 3 and hit row 10 the rows are
@@ -306,7 +306,7 @@ namespace A
 
 		public bool MoveToFirstHit()
 		{
-			if (LEN.WH(this).J)
+			if (LEN.WH(this).HasAnySearchHit)
 			{
 				SSN.J(this).acsx();
 			}
@@ -315,7 +315,7 @@ namespace A
 
 		public bool MoveToNextHit(bool withUpdate = true)
 		{
-			if (LEN.WH(this).J)
+			if (LEN.WH(this).HasAnySearchHit)
 			{
 				SSN.J(this).HH();
 				if (withUpdate)
@@ -341,9 +341,9 @@ namespace A
 					}
 				}
 			}
-			if (LEN.WH(this).HH)
+			if (LEN.WH(this).HasReplaceRange)
 			{
-				selectionMatrix = DPV.WH(selectionMatrix, LEN.WH(this).WH, LEN.WH(this).J);
+				selectionMatrix = DPV.WH(selectionMatrix, LEN.WH(this).ReplaceRangeStart, LEN.WH(this).ReplaceRangeLength);
 			}
 			IPatternElementData replacePatternElement = CreateReplacePatternElement();
 			TSN.J(this).J(replacePatternElement);
@@ -426,7 +426,7 @@ namespace A
 				{
 					// Changes that only touch the selection are ignored, because this class writes
 					// the selection itself and would otherwise react to its own updates.
-					if (message.ChangedNeedleData.Any(kind => kind != NeedleDataKind.Selection) || message.ChangedControlData.Any() || ISN.J(message) == StateDataChangedMessage.ChangeKind.ControlData)
+					if (message.ChangedNeedleData.Any(kind => kind != NeedleDataKind.Selection) || message.ChangedControlData.Any() || ISN.J(message) == StateDataChangedMessage.ChangeKind.ControlDataChanged)
 					{
 						HandleStateDataChanged(message);
 					}
@@ -657,14 +657,14 @@ namespace A
 		private void HandleStateDataChanged(StateDataChangedMessage message)
 		{
 			StateDataChangedMessage.ChangeKind changeKind = ISN.J(message);
-			if (changeKind == StateDataChangedMessage.ChangeKind.Reset)
+			if (changeKind == StateDataChangedMessage.ChangeKind.Refresh)
 			{
 				UpdateNeedleDataSearch();
 				UpdateControlDataSearch();
 			}
 			else
 			{
-				if (changeKind == StateDataChangedMessage.ChangeKind.NeedleData)
+				if (changeKind == StateDataChangedMessage.ChangeKind.NeedleDataChanged)
 				{
 					if (IEN.J(LEN.WH(this)))
 					{
@@ -678,7 +678,7 @@ namespace A
 						}
 					}
 				}
-				if (changeKind == StateDataChangedMessage.ChangeKind.ControlData)
+				if (changeKind == StateDataChangedMessage.ChangeKind.ControlDataChanged)
 				{
 					foreach (ControlDataKind controlDataKind in message.ChangedControlData)
 					{
@@ -692,7 +692,7 @@ namespace A
 						UpdateControlDataSearch(controlDataKind);
 					}
 				}
-				if (changeKind == StateDataChangedMessage.ChangeKind.Rows)
+				if (changeKind == StateDataChangedMessage.ChangeKind.SizeChanged)
 				{
 					UpdateNeedleDataSearch();
 				}
@@ -1767,6 +1767,93 @@ namespace A
 				return YHT.J(row) <= DMN.J(LEN.WH(this));
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Searches the state again for one constraint and keeps its hits on it: a pattern element
+		/// through SearchPatternElement, a needle constraint needle by needle in the working range
+		/// (a knitting element's also its placed anchors as positions).
+		/// The cached hit matrices are dropped; a constraint that was just added (not an update
+		/// within a state change, whose handler refreshes after all) refreshes the selection.
+		/// </summary>
+		private void EvaluateSearchConstraint(JCV constraint, bool isUpdate)
+		{
+			YCV patternElementConstraint = constraint as YCV;
+			if (patternElementConstraint != null)
+			{
+				constraint.Hits = SearchPatternElement(patternElementConstraint);
+			}
+			else
+			{
+				DCV needleConstraint = (DCV)constraint;
+				constraint.Hits = SearchNeedleData(needleConstraint);
+				if (needleConstraint.Kind == NeedleDataKind.KeKeys)
+				{
+					needleConstraint.Positions.Clear();
+					needleConstraint.Positions.AddRange(GetKnittingElementHitPositions());
+				}
+			}
+			WLN.J(LEN.WH(this)).Clear();
+			if (!isUpdate)
+			{
+				RefreshSelection();
+			}
+		}
+
+		/// <summary>
+		/// A needle hits where its value of the constraint's kind is the constraint's value (a
+		/// knitting element constraint: the element's key; the colour of both beds: the front
+		/// colour; the front needle actions: the rear action too), inverted for an inverse
+		/// constraint; searching in the selection, only selected needles hit.
+		/// </summary>
+		private BitArray[] SearchNeedleData(DCV constraint)
+		{
+			BitArray[] hits = CreateEmptyMatrix();
+			bool isKnittingElement = constraint.Kind == NeedleDataKind.KeKeys;
+			NeedleDataKind kind = constraint.Kind == NeedleDataKind.ColorIndex ? NeedleDataKind.ColorIndexesFront : constraint.Kind;
+			ushort value = isKnittingElement && constraint.KnittingElement != null ? (ushort)QMT.J(EFT.J(constraint.KnittingElement)) : constraint.Value;
+			foreach (IRowData row in GetRowsInWorkingRange())
+			{
+				INeedleDataBase data = SUX.J(row, kind);
+				if (data == null)
+				{
+					continue;
+				}
+				ushort[] values = ((IEnumerable)data).Cast<object>().Select(ToSearchValue).ToArray();
+				ushort[] valuesRear = kind == NeedleDataKind.NeedleActionsFront ? ((IEnumerable)SUX.J(row, NeedleDataKind.NeedleActionsRear)).Cast<object>().Select(ToSearchValue).ToArray() : null;
+				INeedleDataSelection selection = ((ISimpleRowData)row).GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+				int rowIndex = YHT.J(row);
+				for (int column = 0; column < values.Length && column < AEN.J(hits[rowIndex]); column++)
+				{
+					bool isHit = values[column] == value && (valuesRear == null || valuesRear[column] == constraint.ValueRear);
+					if (constraint.Inverse)
+					{
+						isHit = !isHit;
+					}
+					if (isHit && XMN.J(LEN.WH(this)) && !SelectionStateCache.IsSelected(selection.GetAt(column)))
+					{
+						isHit = false;
+					}
+					DSX.J(hits[rowIndex], column, isHit);
+				}
+			}
+			return hits;
+		}
+
+		/// <summary>
+		/// A needle's value as the constraints hold it: a key's number, an enum's or number's value.
+		/// </summary>
+		private static ushort ToSearchValue(object value)
+		{
+			if (value is Key16)
+			{
+				return (Key16)value;
+			}
+			if (value is FKey16)
+			{
+				return (FKey16)value;
+			}
+			return Convert.ToUInt16(value);
 		}
 
 		/// <summary>

@@ -18,6 +18,9 @@ namespace A
 
 		internal ushort Value { get; set; }
 
+		// The rear value of a kind with two (the front needle actions), as DPV builds the constraint.
+		internal ushort ValueRear { get; set; }
+
 		internal IRegionizedKnittingElementData KnittingElement { get; set; }
 
 		internal List<Position<int>> Positions { get; set; } = new List<Position<int>>();

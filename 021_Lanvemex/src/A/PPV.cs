@@ -36,7 +36,7 @@ namespace A
     {
       // True when any row's result bits contain at least one set bit; each entry is cast to
       // Boolean before the check.
-      get { return searchContext.acsi().Any(a => a.Cast<Boolean>().Contains(CUJ.J(440680) != 0)); }
+      get { return searchContext.GetSelectionMatrix().Any(a => a.Cast<Boolean>().Contains(CUJ.J(440680) != 0)); }
     }
 
     internal Boolean IsReplaceElementEnabled
@@ -179,11 +179,11 @@ namespace A
     {
       switch (NSN.WH(searchContext))
       {
-        case SearchDirection.Forward:
+        case SearchDirection.Up:
           {
             return CUJ.J(52248);
           }
-        case SearchDirection.Backward:
+        case SearchDirection.Down:
           {
             return QZT.J(JEN.J(searchContext)) - CUJ.J(52252);
           }

@@ -123,7 +123,9 @@ namespace Lanvemex.Components.Data.PatternData
       Overlaid = 0x02,
       Single = 0x03,
       // The global status's initial edging type (added at the end).
-      Top = 0x04
+      Top = 0x04,
+      // No edging: the search and replace worker turns edging off while it inserts a knitting element.
+      None = 0x05
    }
 
    /// <summary>

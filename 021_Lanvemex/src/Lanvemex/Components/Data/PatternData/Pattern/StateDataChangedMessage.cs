@@ -107,7 +107,9 @@ namespace Lanvemex.Components.Data.PatternData.Pattern
             IncompleteRowsOrTablesRemoved = 65536,
             // The design state's row data changes and deletions, after which its yarn feed warnings follow the changed kinds.
             Changed = 131072,
-            Deleted = 262144
+            Deleted = 262144,
+            // A change of the rows' own control data, which the search and replace worker searches again by kind.
+            RowControlData = 524288
         }
     }
 }

@@ -474,7 +474,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		SequenceNavigation,
 		ColorIndexFilterState,
 		// The track specification of a column, whose track condition the state's row reset reads.
-		TrackSpecColumn
+		TrackSpecColumn,
+		// The begin and end of a row range, which a search and replace constraint holds once each.
+		RowRangeBegin,
+		RowRangeEnd
 	} //enum ControlDataKind
 
 	/// <summary>

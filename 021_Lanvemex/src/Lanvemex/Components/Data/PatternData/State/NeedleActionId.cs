@@ -388,6 +388,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     // The knitting element region and marker kinds the pattern element mirroring names.
     KeRegion                 = unchecked((long)0x8000000000000000) | 0x49,
     KeMarker                 = unchecked((long)0x8000000000000000) | 0x4A,
+    // The colour of both beds that a search and replace constraint sets (front and rear written together).
+    ColorIndex               = unchecked((long)0x8000000000000000) | 0x4B,
     /// <summary>Every kind: all bits (a row's change flags are reset for all kinds at once)</summary>
     All                      = ~0L,
   }
