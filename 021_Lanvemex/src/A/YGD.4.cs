@@ -450,6 +450,44 @@ namespace A
             return row;
         }
 
+        /// <summary>
+        /// The row of a one-based row number, as a Sintral check file numbers its row dialogs:
+        /// rows are added at the end until the state holds that many.
+        /// </summary>
+        public virtual IRowData ConvertToRow(int rowNumber)
+        {
+            while (this.NrOfRows < rowNumber)
+            {
+                this.AddRow();
+            }
+
+            return this.GetRowByIndex(rowNumber - 1);
+        }
+
+        /// <summary>
+        /// The rows of an imported state come without regions: a state with rows and no region
+        /// gets its standard region over all rows, and the last region is stretched to the last
+        /// row where rows were added after it.
+        /// </summary>
+        public virtual void AssureStandardRows()
+        {
+            if (this.NrOfRows == 0)
+            {
+                return;
+            }
+
+            Key32 lastRowId = this.GetRowByIndex(this.NrOfRows - 1).RowId;
+            if (this.lstRegionData.Count == 0)
+            {
+                this.AddRegion(this.GetRowByIndex(0).RowId, lastRowId);
+            }
+            else
+            {
+                this.lstRegionData[this.lstRegionData.Count - 1].AssociatedEndRowId = lastRowId;
+                this.UpdateRegionRowIndexesAndRowRegionIndexes();
+            }
+        }
+
         public IRowData CreateUnattachedRow()
         {
             var row = new RowData(this);

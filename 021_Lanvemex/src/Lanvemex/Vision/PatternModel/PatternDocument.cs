@@ -375,6 +375,20 @@ namespace Lanvemex.Vision.PatternModel
         {
         }
 
+        public PatternInfo Info { get; } = new PatternInfo();
+
+        public void SetMachineParameters(int nrOfNeedles, int needlePlateState)
+        {
+            CreateImportPattern(nrOfNeedles, 0);
+            Info.NeedlePlateState = needlePlateState;
+        }
+
+        public void SetMinimalRows()
+        {
+            if (stateData.NrOfRows == 0)
+                stateData.AddRow();
+        }
+
         /// <summary>
         /// The design region that holds the Sintral position is the design state's current region
         /// (its GetSintralRegion).

@@ -27,6 +27,8 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         Setup2,
         Text,
         Binary,
-        BinaryOnly
+        BinaryOnly,
+        // The machine of a pattern imported from a Sintral check file (SintralCheckImport).
+        Sintral
     }
 }

@@ -58,6 +58,22 @@ public interface IPatternData : IDataContract, IConfigurationDataPresenter, IMod
     /// </summary>
     void SetImportComplete();
 
+    /// <summary>
+    /// Facts about the pattern's source (the Sintral check import keeps its file's time).
+    /// </summary>
+    PatternInfo Info { get; }
+
+    /// <summary>
+    /// Creates the imported pattern's state for a knitting area of the given width and keeps the
+    /// machine's needle plate state (the Sintral check import).
+    /// </summary>
+    void SetMachineParameters(int nrOfNeedles, int needlePlateState);
+
+    /// <summary>
+    /// Gives the pattern at least its one minimal row (an import that read no rows).
+    /// </summary>
+    void SetMinimalRows();
+
     #region Tables
 
     /// <summary>

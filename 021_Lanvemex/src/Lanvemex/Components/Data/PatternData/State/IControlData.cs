@@ -25,7 +25,11 @@ namespace Lanvemex.Components.Data.PatternData.State
             VerticalUpperPosYCA,
             VerticalLowerPosYCA,
             FF,
-            RF
+            RF,
+            // The carriage directions of the Sintral check import (SintralCheckImport): none read yet,
+            // and the plain floating pattern type.
+            Undefined,
+            Plain
         };
 
         // Nur für Visualisierung
@@ -95,6 +99,14 @@ namespace Lanvemex.Components.Data.PatternData.State
             S0 = 102, // Carrier at waiting position for unthreading yarn. 
             // The standard pattern change, counted as system 1 by a row's system number (RowDataExtensions).
             StandardPatternChange = 103,
+            // The knitting system codes ("kss") of a Sintral check file (SintralCheckImport), outside 1..6.
+            RyskN1 = 104,
+            RyskRx = 105,
+            Kx4Rx = 106,
+            Krx4 = 107,
+            RyskRd2 = 108,
+            Krd2 = 109,
+            Ryskr = 110,
         }
 
         /// <summary>
@@ -738,7 +750,13 @@ namespace Lanvemex.Components.Data.PatternData.State
         {
             Normal,
             Transfer,
-            Half
+            Half,
+            // The racking kinds of a Sintral check file's machine settings (SintralCheckImport).
+            Aligning,
+            I,
+            AlignW,
+            Partial,
+            M
         };
     }
 

@@ -131,6 +131,12 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     IRowData AddRow();
 
+    /// <summary>Gives the row of a one-based row number, adding rows up to it (the Sintral check import).</summary>
+    IRowData ConvertToRow( int rowNumber );
+
+    /// <summary>Lays the standard region over all rows: a state without regions gets one, the last region reaches the last row.</summary>
+    void AssureStandardRows();
+
     /// <summary>Creates a row which is not added to this state. You can only add the row to a state if it has the data for all different control- and needle data</summary>
     IRowData CreateUnattachedRow();
 

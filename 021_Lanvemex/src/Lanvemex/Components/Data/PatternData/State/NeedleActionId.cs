@@ -165,7 +165,34 @@ namespace Lanvemex.Components.Data.PatternData.State
     DeliverAutoFront = 0x68,
     DeliverAutoBack = 0x69,
     DeliverAutoAdditionalCrossFront = 0x6A,
-    DeliverAutoAdditionalCrossBack = 0x6B
+    DeliverAutoAdditionalCrossBack = 0x6B,
+    // The select, hit, reserve and shogun actions of another machine's needle model that the Sintral check
+    // import writes (SintralCheckImport), at the free values; the last three lie past NeedleActionIdEnumSize,
+    // as no value below it is left.
+    SelectMiss = 0x4F,
+    ReserveSelectMiss = 0x6C,
+    SelectReserveMiss = 0x6D,
+    ReserveSelectHit = 0x6E,
+    SelectHit = 0x6F,
+    ReserveShogun = 0x70,
+    ShogunReserve = 0x71,
+    SelectReserveHit = 0x72,
+    ShogunUndefined = 0x73,
+    ReserveShogunUndefined = 0x74,
+    HitShoulderMove = 0x75,
+    ReserveHitShoulderMove = 0x76,
+    ReserveHitMove = 0x77,
+    HitMove = 0x78,
+    ReserveSelectShoulder = 0x79,
+    SelectReserveShoulder = 0x7A,
+    ReserveShogunShoulder = 0x7B,
+    ShogunReserveShoulder = 0x7C,
+    HitFixing = 0x7D,
+    ReserveHitFixing = 0x7E,
+    ShogunHit = 0x7F,
+    SelectShoulder = 0x8D,
+    HitShogun = 0x8E,
+    ReserveShogunHit = 0x8F
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
