@@ -13,7 +13,6 @@ namespace Dalranix.DSS {
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.Infrastructure;
     using Lanvemex.Components.Technic;
-    using Lanvemex.ExtensionMethods;
 
     using Key16 = Lanvemex.Components.Data.Key16;
     using INeedleDataJacquardKey = Lanvemex.Components.Data.PatternData.State.INeedleDataJacquardKey;
@@ -94,7 +93,7 @@ namespace Dalranix.DSS {
             // Messages belong to a single run, so earlier runs leave none behind.
             this.messages.Clear();
 
-            if (UnionKeyOrId.IsNullOrEmpty(this.TransitionNetEndKeyOrId)) {
+            if (this.TransitionNetEndKeyOrId.IsEmpty) {
                 this.messages.Add(new MissingTransitionNetEndNope());
                 this.Show();
                 return;
@@ -109,7 +108,7 @@ namespace Dalranix.DSS {
             }
 
             this.tableJacquard = this.StateData
-                .GetTables().TableOf<ITableJacquard>(TableKind.Jacquard);
+                .FindTableData().TableOf<ITableJacquard>(TableKind.Jacquard);
 
             this.ke = DependencyInjectionFactory.GetInstance<IKEInsert>();
             // Transfers on tooth needles must be allowed, because tooth needles count among the
@@ -119,8 +118,8 @@ namespace Dalranix.DSS {
             // Stop control ranges over the whole pattern are what GetEndRowsOfJacquard walks
             // through to find target rows.
             this.controlData = (List<ControlDataRange>)this.StateData
-                .LookupControlData(ControlDataKind.Stop, 0,
-                    this.StateData.NrOfRows() - 1);
+                .GetControlDataRanges(ControlDataKind.Stop, 0,
+                    this.StateData.NrOfRows - 1);
 
             this.GetIntersections(this.UseSelection);
 
@@ -310,7 +309,7 @@ namespace Dalranix.DSS {
         /// </summary>
         private Boolean EncodeAction(XRange rangeInfo) {
             this.desRegion = this.StateData is IDesignStateData des
-                ? des.RegionOf(rangeInfo.RowInPattern.GetRowIndex())
+                ? des.GetRegionByRowIndex(rangeInfo.RowInPattern.RowIndex)
                 : null;
 
             // keData is loaded again for every range, because it depends on desRegion, and the
@@ -372,8 +371,8 @@ namespace Dalranix.DSS {
 
                     Position<Int32> to = new Position<Int32>(0, 0);
 
-                    from.Y = rowOfTile.GetRowIndex();
-                    to.Y = rowsForJump[jumpIndex].GetRowIndex();
+                    from.Y = rowOfTile.RowIndex;
+                    to.Y = rowsForJump[jumpIndex].RowIndex;
 
                     // Every switch position except the last one gets the full span count of the
                     // annular repeat. The last position is handled separately after the loop.
@@ -429,12 +428,12 @@ namespace Dalranix.DSS {
             if (this.UseSelection) {
                 List<IColumnData> selectionMasks =
                     this.StateData
-                        .LookupColumn().ToList();
+                        .Columns.ToList();
 
                 if (rangeInfo.RowInPattern
                         .GetOrDefault<INeedleDataSelection>(NeedleDataKind
                             .Selection).Any(a =>
-                        a == SelectionKind.ManualSelection)) {
+                        a == SelectionKind.Selection)) {
                     INeedleDataSelection needleSelection =
                         rangeInfo
                             .RowInPattern.GetOrDefault<INeedleDataSelection>(
@@ -443,9 +442,9 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionTo;
                         i >= rangeInfo.PositionFrom;
                         i -= 1) {
-                        if (((needleSelection.GetValueAt(i) &
-                              SelectionKind.ManualSelection) ==
-                             SelectionKind.ManualSelection) ||
+                        if (((needleSelection.GetAt(i) &
+                              SelectionKind.Selection) ==
+                             SelectionKind.Selection) ||
                             selectionMasks[i].IsMasked)
                             break;
                         rangeInfo.PositionTo = rangeInfo.PositionTo - 1;
@@ -454,9 +453,9 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionFrom;
                         i <= rangeInfo.PositionTo;
                         i += 1) {
-                        if (((needleSelection.GetValueAt(i) &
-                              SelectionKind.ManualSelection) ==
-                             SelectionKind.ManualSelection) ||
+                        if (((needleSelection.GetAt(i) &
+                              SelectionKind.Selection) ==
+                             SelectionKind.Selection) ||
                             selectionMasks[i].IsMasked)
                             break;
                         rangeInfo.PositionFrom = rangeInfo.PositionFrom + 1;
@@ -497,9 +496,9 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionFrom;
                         i <= rangeInfo.PositionTo;
                         i += 1)
-                        if (symbolId[i] == SymbolId.CircularNeedleSelect ||
-                            symbolId[i] == SymbolId.CircularNeedleWorked ||
-                            symbolId[i] ==
+                        if (symbolId.GetAt(i) == SymbolId.CircularNeedleSelect ||
+                            symbolId.GetAt(i) == SymbolId.CircularNeedleWorked ||
+                            symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleJacquardRepeatEnd) {
                             break;
                         } else {
@@ -510,9 +509,9 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionTo;
                         i >= rangeInfo.PositionFrom;
                         i -= 1)
-                        if (symbolId[i] == SymbolId.CircularNeedleSelect ||
-                            symbolId[i] == SymbolId.CircularNeedleWorked ||
-                            symbolId[i] ==
+                        if (symbolId.GetAt(i) == SymbolId.CircularNeedleSelect ||
+                            symbolId.GetAt(i) == SymbolId.CircularNeedleWorked ||
+                            symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleJacquardRepeatEnd) {
                             break;
                         } else {
@@ -522,11 +521,11 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionFrom;
                         i <= rangeInfo.PositionTo;
                         i += 1)
-                        if (symbolId[i] ==
+                        if (symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleRearSelect ||
-                            symbolId[i] ==
+                            symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleRearWorked ||
-                            symbolId[i] ==
+                            symbolId.GetAt(i) ==
                             SymbolId
                                 .CircularNeedleRearJacquardRepeatEnd) {
                             break;
@@ -538,11 +537,11 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionTo;
                         i >= rangeInfo.PositionFrom;
                         i -= 1)
-                        if (symbolId[i] ==
+                        if (symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleRearSelect ||
-                            symbolId[i] ==
+                            symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleRearWorked ||
-                            symbolId[i] ==
+                            symbolId.GetAt(i) ==
                             SymbolId
                                 .CircularNeedleRearJacquardRepeatEnd) {
                             break;
@@ -564,7 +563,7 @@ namespace Dalranix.DSS {
                 for (Int32 i = rangeInfo.PositionFrom;
                     i <= rangeInfo.PositionTo;
                     i += 1)
-                    if (symbolId[i] == symbol) {
+                    if (symbolId.GetAt(i) == symbol) {
                         break;
                     } else {
                         rangeInfo.PositionFrom = rangeInfo.PositionFrom + 1;
@@ -573,7 +572,7 @@ namespace Dalranix.DSS {
                 for (Int32 i = rangeInfo.PositionTo;
                     i >= rangeInfo.PositionFrom;
                     i -= 1)
-                    if (symbolId[i] == symbol) {
+                    if (symbolId.GetAt(i) == symbol) {
                         break;
                     } else {
                         rangeInfo.PositionTo = rangeInfo.PositionTo - 1;
@@ -587,17 +586,17 @@ namespace Dalranix.DSS {
         /// region spans the whole set, desRegion is left unchanged.
         /// </summary>
         private void FindDesignRegion() {
-            if (this.StateData.Regions().Count() == 1) {
-                this.desRegion = this.StateData.Regions().ElementAt(0) as IDesignRegionData;
+            if (this.StateData.Regions.Count() == 1) {
+                this.desRegion = this.StateData.Regions.ElementAt(0) as IDesignRegionData;
                 return;
             }
 
             Int32 firstRowIndex = this.usedRanges.First().FromRowIndex;
             Int32 lastRowIndex = this.usedRanges.Last().ToRowIndex;
 
-            foreach (IRegionDataBase region in this.StateData.Regions()) {
-                Int32 regionStart = this.StateData.RowByKey(region.FirstRowKey).GetRowIndex();
-                Int32 regionEnd = this.StateData.RowByKey(region.LastRowKey).GetRowIndex();
+            foreach (IRegionDataBase region in this.StateData.Regions) {
+                Int32 regionStart = this.StateData.GetRowByUid(region.AssociatedStartRowId).RowIndex;
+                Int32 regionEnd = this.StateData.GetRowByUid(region.AssociatedEndRowId).RowIndex;
 
                 if (regionStart <= firstRowIndex && regionEnd >= lastRowIndex) {
                     this.desRegion = region as IDesignRegionData;
@@ -625,22 +624,22 @@ namespace Dalranix.DSS {
                     for (Int32 i = rangeInfo.PositionFrom;
                         i <= rangeInfo.PositionTo;
                         i += 1)
-                        if (symbolId[i] == SymbolId.CircularNeedleSelect ||
-                            symbolId[i] ==
+                        if (symbolId.GetAt(i) == SymbolId.CircularNeedleSelect ||
+                            symbolId.GetAt(i) ==
                             SymbolId
                                 .CircularNeedleJacquardRepeatEnd ||
-                            symbolId[i] == SymbolId.ToothNeedle)
+                            symbolId.GetAt(i) == SymbolId.ToothNeedle)
                             count = count + 1;
                 } else {
                     for (Int32 i = rangeInfo.PositionFrom;
                         i <= rangeInfo.PositionTo;
                         i += 1)
-                        if (symbolId[i] ==
+                        if (symbolId.GetAt(i) ==
                             SymbolId.CircularNeedleRearSelect ||
-                            symbolId[i] ==
+                            symbolId.GetAt(i) ==
                             SymbolId
                                 .CircularNeedleRearJacquardRepeatEnd ||
-                            symbolId[i] == SymbolId.ToothNeedle)
+                            symbolId.GetAt(i) == SymbolId.ToothNeedle)
                             count = count + 1;
                 }
             } else {
@@ -656,7 +655,7 @@ namespace Dalranix.DSS {
                 for (Int32 i = rangeInfo.PositionFrom;
                     i <= rangeInfo.PositionTo;
                     i += 1)
-                    if (symbolId[i] == symbol)
+                    if (symbolId.GetAt(i) == symbol)
                         count = count + 1;
             }
 
@@ -670,7 +669,7 @@ namespace Dalranix.DSS {
         private List<IRowData> GetRowsOfTile(KeTile tile,
             IRegionizedKnittingElementData regKe) {
             return tile.RowList
-                .Select(a => regKe.GetLastKnittingElementState().RowOf(a.RowIndex))
+                .Select(a => regKe.GetLastKnittingElementState().GetRowByIndex(a.RowIndex))
                 .Where(a => a.IsNotEmpty())
                 .ToList();
         }
@@ -686,11 +685,11 @@ namespace Dalranix.DSS {
 
             List<Intersection> intersections = new List<Intersection>();
 
-            foreach (IRowData row in this.StateData.LookupRow()) {
+            foreach (IRowData row in this.StateData.Rows) {
                 var rowCoors = new
                     {
-                    FromRowIndex = row.GetRowIndex(),
-                    ToRowIndex = row.GetRowIndex()
+                    FromRowIndex = row.RowIndex,
+                    ToRowIndex = row.RowIndex
                 };
 
                 if (this.usedRanges.Any(a =>
@@ -700,8 +699,8 @@ namespace Dalranix.DSS {
                     // The region is looked up per row because a pattern can hold several regions,
                     // and the region mode changes which subtype is treated as the default.
                     this.desRegion = this.StateData as IDesignStateData != null
-                        ? ((IDesignStateData)this.StateData).RegionOf(row
-                            .GetRowIndex())
+                        ? ((IDesignStateData)this.StateData).GetRegionByRowIndex(row
+                            .RowIndex)
                         : null;
 
                     if (this.desRegion == null) continue;
@@ -710,14 +709,14 @@ namespace Dalranix.DSS {
                             NeedleDataKind.JacquardKey).Any(a =>
                             a.Key > 0)) {
                         FKey16[] intersectionKeKey =
-                            new FKey16[this.StateData.NrOfNeedles()];
+                            new FKey16[this.StateData.NrOfNeedles];
 
                         FKey16[] intersectionJacquardKey =
-                            new FKey16[this.StateData.NrOfNeedles()];
+                            new FKey16[this.StateData.NrOfNeedles];
 
                         KnittingElementSubTypes[] intersectionJacquardType =
                             Enumerable.Repeat(KnittingElementSubTypes.Empty,
-                                this.StateData.NrOfNeedles()).ToArray();
+                                this.StateData.NrOfNeedles).ToArray();
 
                         INeedleDataJacquardKey jacquardKey = row
                             .GetOrDefault<INeedleDataJacquardKey>(
@@ -752,17 +751,17 @@ namespace Dalranix.DSS {
                             i += 1)
                             if (!this.UseSelection ||
                                 !row.AnyManuallySelectedNeedles() ||
-                                (needleSelection[i] &
-                                 SelectionKind.ManualSelection) ==
-                                SelectionKind.ManualSelection ||
-                                this.StateData.ColumnOf(i).IsMasked) {
-                                FKey16 currentJacquardKey = jacquardKey[i];
+                                (needleSelection.GetAt(i) &
+                                 SelectionKind.Selection) ==
+                                SelectionKind.Selection ||
+                                this.StateData.GetColumnByIndex(i).IsMasked) {
+                                FKey16 currentJacquardKey = jacquardKey.GetAt(i);
 
                                 if (currentJacquardKey.Key <= 0) continue;
 
                                 KnittingElementSubTypes jacquardType =
-                                    this.StateData.PatternData()
-                                        .GetElementData(keKey[i])
+                                    this.StateData.FindPatternData()
+                                        .GetElementData(keKey.GetAt(i))
                                         .SubType;
 
                                 if (jacquardType ==
@@ -771,7 +770,7 @@ namespace Dalranix.DSS {
                                     KnittingElementSubTypes.Undefined ||
                                     jacquardType == lastValidJaqcuardType) continue;
 
-                                intersectionKeKey[i] = keKey[i];
+                                intersectionKeKey[i] = keKey.GetAt(i);
 
                                 // The key is copied into a new FKey16, so the stored key does not
                                 // refer back to the row's own needle data.
@@ -811,8 +810,8 @@ namespace Dalranix.DSS {
             for (Int32 i = 0;
                 i <= intersections.Count - 1 - 1;
                 i += 1) {
-                if (intersections[i + 1].Row.GetRowIndex() -
-                    intersections[i].Row.GetRowIndex() >= 2)
+                if (intersections[i + 1].Row.RowIndex -
+                    intersections[i].Row.RowIndex >= 2)
                     intersections[i].IsLastInRange = true;
             }
 
@@ -825,18 +824,18 @@ namespace Dalranix.DSS {
 
                 Intersection intersectionLast = intersections[i - 1];
 
-                if (intersectionLast.Row.GetRowIndex() ==
-                    intersection.Row.GetRowIndex() - 1) {
+                if (intersectionLast.Row.RowIndex ==
+                    intersection.Row.RowIndex - 1) {
                     // This array starts out with the default subtype on every needle. A needle
                     // takes the previous row's subtype only where the current row has none and the
                     // previous row has one, so only needles whose jacquard stops at the current
                     // row are encoded on the previous row.
                     KnittingElementSubTypes[] intersectionJacquardType =
                         new KnittingElementSubTypes
-                            [this.StateData.NrOfNeedles()];
+                            [this.StateData.NrOfNeedles];
 
                     for (Int32 k = 0;
-                        k <= this.StateData.NrOfNeedles() - 1;
+                        k <= this.StateData.NrOfNeedles - 1;
                         k += 1)
                         if (intersection
                             .IntersectionJacquardType[k] ==
@@ -877,7 +876,7 @@ namespace Dalranix.DSS {
 
             if (rowToFill == null) {
                 rowToFill = rangeInfo.RowInPattern;
-                rowToFill = this.StateData.LookupRowBackward(rowToFill);
+                rowToFill = this.StateData.GetPreviousRow(rowToFill);
             }
 
             // On a recursive call, the rows already collected by the parent range are kept, so the
@@ -888,9 +887,9 @@ namespace Dalranix.DSS {
             // countRows starts from the row-index distance between the first row checked and
             // RowInPattern, and it grows by one for each row passed over. This is the number
             // compared with CountGapInRows.
-            Int32 countRows = rowToFill.GetRowIndex() - rangeInfo
+            Int32 countRows = rowToFill.RowIndex - rangeInfo
                                                             .RowInPattern
-                                                            .GetRowIndex();
+                                                            .RowIndex;
             List<XRange> fillRows = new List<XRange>();
             while (rowToFill != null) {
                 List<FKey16> rangePosJacquards = rowToFill
@@ -919,7 +918,7 @@ namespace Dalranix.DSS {
                 }
 
                 countRows = countRows + 1;
-                rowToFill = this.StateData.LookupRowBackward(rowToFill);
+                rowToFill = this.StateData.GetPreviousRow(rowToFill);
             }
 
             rangeInfo.RowsToFillWithNeedleActions = null;
@@ -934,13 +933,13 @@ namespace Dalranix.DSS {
         private IRegionizedKnittingElementData GetKeData(
             UnionKeyOrId keyOrId, Boolean tangentialRectWise = true) {
             IRegionizedKnittingElementData leKe = null;
-            if (keyOrId.IsKey16()) {
+            if (keyOrId.IsKey) {
                 leKe = this.LoadKeData(keyOrId, tangentialRectWise);
                 if (leKe == null) return null;
             } else {
-                if (this.StateData.PatternData() is IPatternData sd) {
+                if (this.StateData.FindPatternData() is IPatternData sd) {
                     IKnittingElementData ked = sd.GetElementData(keyOrId
-                        .GetKey16());
+                        .Key);
 
                     ILocalizer loc = DependencyInjectionFactory
                         .GetInstance<ILocalizer>();
@@ -972,14 +971,14 @@ namespace Dalranix.DSS {
 
             IKnittingElementData ked;
 
-            if (resolver.Resolve(keyOrId.GetKey(), out ked, null) ==
+            if (resolver.Resolve(keyOrId.Key, out ked, null) ==
                 KnittingElementResolveResult.Failed) {
-                this.messages.Add(new KnittingElementNotResolvedNope(keyOrId.GetKey()));
+                this.messages.Add(new KnittingElementNotResolvedNope(keyOrId.Key));
                 return null;
             }
 
             if (ked == null) {
-                this.messages.Add(new MissingKnittingElementNope(keyOrId.GetKey()));
+                this.messages.Add(new MissingKnittingElementNope(keyOrId.Key));
                 return null;
             }
 
@@ -990,8 +989,8 @@ namespace Dalranix.DSS {
                 ? KnittingElementRegions.RegionId1x1L1Left
                 : KnittingElementRegions.RegionIdStandardLeft;
 
-            if (keyOrId.GetTechnologyKind().HasValue)
-                regionId = keyOrId.GetTechnologyKind() ==
+            if (keyOrId.KnittingTechnology.HasValue)
+                regionId = keyOrId.KnittingTechnology ==
                            KnittingTechnology.RoundFontureOnTubularMachine
                     ? KnittingElementRegions.RegionId1x1L1Left
                     : KnittingElementRegions.RegionIdStandardLeft;
@@ -1048,23 +1047,23 @@ namespace Dalranix.DSS {
                     for (Int32 j = startNeedle;
                         j <= endNeedle;
                         j += 1)
-                        if (symbolId[j] ==
+                        if (symbolId.GetAt(j) ==
                             SymbolId.CircularNeedleSelect ||
-                            symbolId[j] ==
+                            symbolId.GetAt(j) ==
                             SymbolId
                                 .CircularNeedleJacquardRepeatEnd ||
-                            symbolId[j] == SymbolId.ToothNeedle)
+                            symbolId.GetAt(j) == SymbolId.ToothNeedle)
                             symbolPositions.Add(j);
                 } else {
                     for (Int32 j = startNeedle;
                         j <= endNeedle;
                         j += 1)
-                        if (symbolId[j] ==
+                        if (symbolId.GetAt(j) ==
                             SymbolId.CircularNeedleRearSelect ||
-                            symbolId[j] ==
+                            symbolId.GetAt(j) ==
                             SymbolId
                                 .CircularNeedleRearJacquardRepeatEnd ||
-                            symbolId[j] == SymbolId.ToothNeedle)
+                            symbolId.GetAt(j) == SymbolId.ToothNeedle)
                             symbolPositions.Add(j);
                 }
             } else {
@@ -1075,7 +1074,7 @@ namespace Dalranix.DSS {
                 for (Int32 j = startNeedle;
                     j <= endNeedle;
                     j += 1)
-                    if (symbolId[j] == symbol)
+                    if (symbolId.GetAt(j) == symbol)
                         symbolPositions.Add(j);
             }
 
@@ -1217,7 +1216,7 @@ namespace Dalranix.DSS {
                     if (row != null) {
                         IRowData secondKeyStart = data
                             .GetLastKnittingElementState()
-                            .RowOf(row.RowIndex);
+                            .GetRowByIndex(row.RowIndex);
 
                         List<SymbolId> symbolArr = secondKeyStart
                             .GetOrDefault<INeedleDataSymbolId>(
@@ -1286,7 +1285,7 @@ namespace Dalranix.DSS {
                 selectToolSidePositions.Add(0);
 
             this.desRegion = this.StateData is IDesignStateData des
-                ? des.RegionOf(row.GetRowIndex())
+                ? des.GetRegionByRowIndex(row.RowIndex)
                 : null;
 
             // The region decides, in the tests below, whether JerseySnapFront counts, so without a
@@ -1294,7 +1293,7 @@ namespace Dalranix.DSS {
             if (this.desRegion is null) return;
 
             for (Int32 i = 1;
-                i <= this.StateData.NrOfNeedles() - 1;
+                i <= this.StateData.NrOfNeedles - 1;
                 i += 1) {
                 if (jacquardTypePerNeedle[i] != lastType) {
                     selectToolSidePositions.Add(i);
@@ -1321,7 +1320,7 @@ namespace Dalranix.DSS {
                     rangeInfo.PositionTo =
                         selectToolSidePositions[i + 1] - 1;
                 else
-                    rangeInfo.PositionTo = this.StateData.NrOfNeedles() - 1;
+                    rangeInfo.PositionTo = this.StateData.NrOfNeedles - 1;
 
                 // A run that exactly matches one of the row's selection ranges, with the same
                 // start and end, is skipped. A run that only overlaps a selection range is still
@@ -1383,8 +1382,8 @@ namespace Dalranix.DSS {
             Boolean useControlData) {
             List<IRowData> cols = new List<IRowData>();
             Int32 counter = this.controlData.FindIndex(a =>
-                rowInPattern.GetRowIndex() >= a.StartRowIndex &&
-                rowInPattern.GetRowIndex() <= a.EndRowIndex);
+                rowInPattern.RowIndex >= a.FromRow &&
+                rowInPattern.RowIndex <= a.ToRow);
 
             if (useControlData) {
                 // Index 0 means there is no earlier range to take rows from.
@@ -1403,10 +1402,10 @@ namespace Dalranix.DSS {
                     if (counter < 0) continue;
                     ControlDataRange cl = this.controlData.ElementAt(counter);
 
-                    Int32 rowIdx = cl.EndRowIndex;
+                    Int32 rowIdx = cl.ToRow;
 
-                    while (rowIdx >= cl.StartRowIndex) {
-                        rowInPattern = this.StateData.RowOf(rowIdx);
+                    while (rowIdx >= cl.FromRow) {
+                        rowInPattern = this.StateData.GetRowByIndex(rowIdx);
 
                         if (rowInPattern.IsNotCut()) {
                             cols.Add(rowInPattern);
@@ -1428,10 +1427,10 @@ namespace Dalranix.DSS {
                     ControlDataRange range =
                         this.controlData.ElementAt(counter);
 
-                    Int32 rowIdx = range.StartRowIndex;
+                    Int32 rowIdx = range.FromRow;
 
-                    while (rowIdx <= range.EndRowIndex) {
-                        rowInPattern = this.StateData.RowOf(rowIdx);
+                    while (rowIdx <= range.ToRow) {
+                        rowInPattern = this.StateData.GetRowByIndex(rowIdx);
 
                         if (rowInPattern.IsNotCut()) {
                             cols.Add(rowInPattern);
@@ -1458,7 +1457,7 @@ namespace Dalranix.DSS {
             // Two or more distinct front colors in the range make the row fail, whatever its
             // needle actions are.
             if (row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind
-                        .ColorIndexFront).Skip(StartPosition)
+                        .ColorIndexesFront).Skip(StartPosition)
                     .Take(EndPosition - StartPosition + 1).ToList()
                     .FindAll(a => a.Key > 0).ToHashSet()
                     .Count > 1)
