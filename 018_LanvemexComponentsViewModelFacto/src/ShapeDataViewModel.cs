@@ -353,5 +353,15 @@ namespace Lanvemex.Components.ViewModelFactory
                     break;
             }
         }
+
+        /// <summary>
+        /// The shape data's tables of view settings: its layout.
+        /// </summary>
+        public ShapeDataTables Table { get; } = new ShapeDataTables();
+
+        /// <summary>
+        /// The chain of shape data view models this one is linked in: no other is linked, so itself.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<IShapeDataViewModel> ShapeDataViewModels => new IShapeDataViewModel[] { this };
     }
 }

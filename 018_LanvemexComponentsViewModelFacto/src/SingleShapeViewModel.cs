@@ -785,5 +785,15 @@ namespace Lanvemex.Components.ViewModelFactory
                 DependencyInjectionFactory.GetInstance<IShapeLines>().UpdateStitchDensityAsync(SingleShape, SingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine)).Wait();
             }
         }
+
+        /// <summary>
+        /// The thickness the shape's lines are drawn with, kept as set.
+        /// </summary>
+        public double StrokeThickness { get; set; }
+
+        /// <summary>
+        /// The view model of the pattern element being edited in the shape, kept as set.
+        /// </summary>
+        public IEditingPatternElementViewModel EditingPatternElementViewModel { get; set; }
     }
 }

@@ -813,5 +813,10 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// The piece's comment, kept as set.
 		/// </summary>
 		public string Comment { get; set; }
+
+		/// <summary>
+		/// The default line values handed on to the single shapes, kept as set.
+		/// </summary>
+		public Lanvemex.Components.Data.PatternData.Tables.IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
 	}
 }

@@ -364,5 +364,25 @@ namespace Lanvemex.Components.ViewModelFactory
         /// Whether the point holds all placeholders of its piece, kept as set.
         /// </summary>
         public bool AllPlaceholders { get; set; }
+
+        /// <summary>
+        /// The eyelet knitting ranges placed at the point: the tree places none.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> EyeletKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
+
+        /// <summary>
+        /// Whether a tool eyelet knitting range is placed at the point, kept as set.
+        /// </summary>
+        public bool ToolEyeletKnittingRangePlacementData { get; set; }
+
+        /// <summary>
+        /// The shape mark knitting ranges placed at the point: the tree places none.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> ShapeMarkKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
+
+        /// <summary>
+        /// The right cable knitting ranges placed at the point: the tree places none.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> RightCableKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
     }
 }

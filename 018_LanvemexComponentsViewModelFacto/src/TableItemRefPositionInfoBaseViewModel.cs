@@ -25,6 +25,11 @@ namespace Lanvemex.Components.ViewModelFactory
         where TViewModel : TableRefBaseViewModel
         where TDataTableItem : ITableItemRefPositionInfoBase
     {
+        /// <summary>
+        /// Whether the position is on a seam: a shape line marked as seam.
+        /// </summary>
+        public bool IsSeam => DataItem is ITableItemRefShapeLine shapeLine && shapeLine.IsSeam;
+
         protected TableItemRefPositionInfoBaseViewModel(TViewModel parentViewModel, TDataTableItem tableDataItem)
             : base(parentViewModel, tableDataItem)
         {

@@ -81,5 +81,10 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             DisplayName = Translation["ViewModelFactory_ShapeLine"].ToString();
         }
+
+        /// <summary>
+        /// The lines of the shape's outer border: those of its base element.
+        /// </summary>
+        public IEnumerable<ITableItemShapeLineViewModel> PerimeterShapeLines => Items.Where(line => line.ShapeElementViewModel?.ShapeElementType == Lanvemex.Components.Data.PatternData.Shape.ShapeElementType.Base);
     }
 }

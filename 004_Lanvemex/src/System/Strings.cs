@@ -13,6 +13,7 @@ namespace System
         public const string Data_RegionNodeExists = "The item already holds a node for this region.";
         public const string FabricPieceKeyMustNotExistingInTable = "The fabric piece key {0} must not exist in the table.";
         public const string GradingPointKeyMustNotExistingInTable = "The grading point key {0} must not exist in the table.";
+        public const string InvariantExceptionGradingPointBoundToEyelet = "The grading point is bound to an eyelet, not to a seam position.";
         public const string CombineFabricPieces = "Combined fabric pieces";
     }
 

@@ -1152,5 +1152,10 @@ namespace A
             /// </summary>
             Reserved2 = 24,
         }
+
+        /// <summary>
+        /// The context the values are kept for, kept as set.
+        /// </summary>
+        public ushort ContextKey { get; set; }
     }
 }

@@ -1741,5 +1741,30 @@ namespace A
 		/// The key that marks a duplicated piece for the update of its relations, kept as set.
 		/// </summary>
 		public Key16 UpdateRelationAfterDuplicate { get; set; }
+
+		/// <summary>
+		/// The grading point table the piece's points are graded in, kept as set.
+		/// </summary>
+		public GradingPointTable ActiveGradingTable { get; set; }
+
+		/// <summary>
+		/// The grading point table the piece's points follow passively, kept as set.
+		/// </summary>
+		public GradingPointTable PassiveGradingTable { get; set; }
+
+		/// <summary>
+		/// The grading point table of the piece's basic shape partner, kept as set.
+		/// </summary>
+		public GradingPointTable BasicShapePartner { get; set; }
+
+		/// <summary>
+		/// The fabric group the piece belongs to, kept as set.
+		/// </summary>
+		public int FabricGroupId { get; set; }
+
+		/// <summary>
+		/// The union key or id the piece is known by, kept as set.
+		/// </summary>
+		public UnionKeyOrId UnionKeyOrId { get; set; }
 	}
 }

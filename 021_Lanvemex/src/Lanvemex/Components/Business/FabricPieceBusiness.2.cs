@@ -9,6 +9,7 @@ using Lanvemex.TranslationMemory;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lanvemex.Components.Data.PatternData;
 
 namespace Lanvemex.Components.Business
 {
@@ -48,7 +49,7 @@ namespace Lanvemex.Components.Business
             foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels().ToList())
             {
                 //3.1 Remove all ITableItemShapeLineViewModels
-                foreach (ITableItemRefShapeLine itableItemShapeLineViewModel in singleShapeViewModel.TableItemRefShapeLines)
+                foreach (ITableItemRefShapeLine itableItemShapeLineViewModel in singleShapeViewModel.SingleShape.TableShapeLine)
                 {
                     // Eyelet knitting ranges are cleared only on lines that are not seams; seam
                     // lines are left as they are.
@@ -70,7 +71,7 @@ namespace Lanvemex.Components.Business
                 }
 
                 //3.3 Remove ShapePreviewGraphic
-                singleShapeViewModel.SetShapePreviewGraphic(null, false);
+                singleShapeViewModel.SingleShape.MetaData.SetThumbnail(null, false);
             }
 
             // The grading points are copied to a list before any removal, so the loop below and
@@ -359,7 +360,7 @@ namespace Lanvemex.Components.Business
                 {
                     // Seam positions are cast to shape marks, and marks with a fixed position are
                     // left where they are.
-                    if (!((ITableItemShapeMarkViewModel)tableItemRefPositionInfoBaseViewModel).HasFixedPosition)
+                    if (!(tableItemRefPositionInfoBaseViewModel.IsAbsolutePositionXFixedAllSizes && tableItemRefPositionInfoBaseViewModel.IsAbsolutePositionYFixedAllSizes))
                     {
                         bool applied = PatternBuildLineBusiness.Current.ApplyGradingpointPosition(gradingPointViewModel, ref gradingPointsChanged);
                     }
@@ -397,7 +398,7 @@ namespace Lanvemex.Components.Business
                 ITableItemRefPositionInfoBaseViewModel tableItemRefPositionInfoBaseViewModel = gradingPointViewModel.GetRefPositionInfoBaseVm(singleShapeViewModel.ShapeSizeItemViewModel);
                 if (tableItemRefPositionInfoBaseViewModel is null || !tableItemRefPositionInfoBaseViewModel.IsSeam)
                 {
-                    throw new InvalidOperationException(Resources.InvariantExceptionGradingPointBoundToEyelet);
+                    throw new InvalidOperationException(Strings.InvariantExceptionGradingPointBoundToEyelet);
                 }
 
                 ITableItemShapeMarkViewModel tableItemShapeMarkViewModel = singleShapeViewModel.TableShapeMarkViewModel.Items.FirstOrDefault(x => x.GradingPointKey == gradingPointViewModel.Key);
@@ -407,7 +408,7 @@ namespace Lanvemex.Components.Business
                 }
 
                 IShapeData shapeData = singleShapeViewModel.ShapeData;
-                IPatternElementData patternElementData = shapeData.GetPatternElementData(tableItemShapeMarkViewModel.ElementKey);
+                IPatternElementData patternElementData = shapeData.GetPatternElementData(tableItemShapeMarkViewModel.PatternElement);
                 // Mirroring is horizontal or vertical according to the flag; the mark then points
                 // at the mirrored element's key.
                 IPatternElementData mirroredPatternElementData = Lanvemex.DependencyInjectionFactory.GetInstance<IPEMirroring>().Mirror(patternElementData, horizontal, horizontal == true, true);
@@ -417,7 +418,7 @@ namespace Lanvemex.Components.Business
                 }
 
                 bool wasSetPeColDeprecated = singleShapeViewModel.EditingPatternElementViewModel.IsPeColorIndependentOfColIndex(mirroredPatternElementData);
-                tableItemShapeMarkViewModel.PatternElementKey = mirroredPatternElementData.GetKeyReference().Id;
+                tableItemShapeMarkViewModel.PatternElement = new UnionKeyOrId(mirroredPatternElementData.MetaData.Id);
             }
         }
 
@@ -426,7 +427,7 @@ namespace Lanvemex.Components.Business
             ITableItemFabricPieceViewModel result = this.AddFabricPieceToShapeDataViewModel(shapeDataViewModel, withStart, gradingViewPosition);
 
             // A new piece starts with the default protection rows for a module with comb.
-            result.RefLocalInfoModel.TechnicalSettings.KnittingInfo.NrProtectionRows = IoConstants.DefaultProtectionRowsModuleWithComb;
+            result.ProtectionRowsRef.WithCombKnittingElementOrNeedleAction = new UnionKeyOrId(IoConstants.DefaultProtectionRowsModuleWithComb);
 
             // The piece is looked up again in the shape data's fabric piece table; null is
             // returned if it is not there.
@@ -455,6 +456,83 @@ namespace Lanvemex.Components.Business
             // Inner seam design elements are reset last, once the points and lines are in place.
             this.ResetDesignElementsPatternData(fabricPieceViewModel, ResetDesignElementQualities.InnerSeamDesignElement);
             return fabricPieceViewModel;
+        }
+
+        /// <summary>
+        /// The offset of a dimensioning between the two points in the shape's size that clears
+        /// both: the distance between them across the dimensioning's direction.
+        /// </summary>
+        private double CalculateOffset(ISingleShapeViewModel singleShapeViewModel, ITableItemGradingPointViewModel startGradingPoint, ITableItemGradingPointViewModel endGradingPoint, bool isHorizontal)
+        {
+            ITableItemRefPositionInfoBaseViewModel start = startGradingPoint.GetRefPositionInfoBaseVm(singleShapeViewModel.ShapeSizeItemViewModel);
+            ITableItemRefPositionInfoBaseViewModel end = endGradingPoint.GetRefPositionInfoBaseVm(singleShapeViewModel.ShapeSizeItemViewModel);
+            if (start == null || end == null)
+            {
+                return 0;
+            }
+            return isHorizontal
+                ? Math.Abs(end.AbsolutePositionInCm.Y - start.AbsolutePositionInCm.Y)
+                : Math.Abs(end.AbsolutePositionInCm.X - start.AbsolutePositionInCm.X);
+        }
+
+        /// <summary>
+        /// Adds a new fabric piece to the shape data's table, under the next free key, with its
+        /// first grading points: a start and an end, with a start one more. Null where the table
+        /// shows no view model for it.
+        /// </summary>
+        private ITableItemFabricPieceViewModel AddFabricPieceToShapeDataViewModel(IShapeDataViewModel shapeDataViewModel, bool withStart, Position<double> gradingViewPosition)
+        {
+            ITableRefFabricPiece fabricPieceTable = shapeDataViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
+            ITableItemRefFabricPiece newFabricPiece = fabricPieceTable.CreateItem();
+            newFabricPiece.Key = fabricPieceTable.GetNextFreeMainKey();
+            newFabricPiece.ShapeKind = SingleShapeKind.FabricPiece;
+            bool added = fabricPieceTable.Add(newFabricPiece);
+            ITableItemFabricPieceViewModel fabricPieceViewModel = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(x => x.Key == newFabricPiece.Key);
+            if (fabricPieceViewModel == null)
+            {
+                return null;
+            }
+
+            ITableRefGradingPoint gradingPointTable = shapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
+            for (int i = withStart ? 3 : 2; i > 0; --i)
+            {
+                ITableItemRefGradingPoint newGradingPoint = gradingPointTable.CreateItem();
+                newGradingPoint.Key = gradingPointTable.GetNextFreeMainKey();
+                newGradingPoint.FabricPieceKey = fabricPieceViewModel.Key;
+                bool pointAdded = gradingPointTable.Add(newGradingPoint);
+            }
+            return fabricPieceViewModel;
+        }
+
+        /// <summary>
+        /// Sets up the new piece's shapes: their place in the grading view and whether they
+        /// start with a start.
+        /// </summary>
+        private void FixFabricPieceData(ITableItemFabricPieceViewModel fabricPieceViewModel, bool withStart, Position<double> gradingViewPosition)
+        {
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                singleShapeViewModel.SingleShape.MetaData.GradingViewPosition = gradingViewPosition;
+                singleShapeViewModel.UseStart = withStart;
+            }
+        }
+
+        /// <summary>
+        /// Takes the design elements of the given kind off the piece's marks: for inner seam
+        /// design elements, those of the marks on a seam.
+        /// </summary>
+        private void ResetDesignElementsPatternData(ITableItemFabricPieceViewModel fabricPieceViewModel, ResetDesignElementQualities qualities)
+        {
+            foreach (ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (ITableItemShapeMarkViewModel mark in singleShapeViewModel.TableShapeMarkViewModel.Items)
+                {
+                    if (qualities.HasFlag(ResetDesignElementQualities.InnerSeamDesignElement) && mark.IsSeam)
+                    {
+                        mark.PatternElement = default(UnionKeyOrId);
+                    }
+                }
+            }
         }
 
         #endregion

@@ -60,7 +60,7 @@ namespace Lanvemex.Components.Business
                 bool isLoaded = singleShape.Load(shapeAsXElement);
                 // Each copied shape takes the union key or id of the target data model, not the
                 // one stored in the source shape's XML.
-                singleShape.Header.UnionKeyOrId = shapeDataViewModel.ShapeData.UnionKeyOrId;
+                singleShape.MetaData.UnionKeyOrId = shapeDataViewModel.ShapeData.UnionKeyOrId;
                 shapeSizeItemViewModel.ShapeSize.AddSingleShape(singleShape);
                 // Only sizes where a view model is found for the new fabric piece have their shape
                 // inserted through the single shape business.
@@ -205,11 +205,11 @@ namespace Lanvemex.Components.Business
                     }
                 }
 
-                foreach (var tableItemShapeLineVM in shapeViewModel.ShapeLineTable.PerimeterShapeLines)
+                foreach (var tableItemShapeLineVM in shapeViewModel.TableShapeLineViewModel.PerimeterShapeLines)
                 {
                     // Every perimeter shape line is pointed at the layout's current default line
                     // values.
-                    tableItemShapeLineVM.TableItemShapeLine.DefaultLineValues = viewModel.ShapeDataViewModel.Table.Layout.DefaultShapeLineValues.Current;
+                    tableItemShapeLineVM.DataItem.DefaultLineValues = viewModel.ShapeDataViewModel.Table.Layout.DefaultShapeLineValues.Current;
                 }
                 arx.SingleShapeBusiness.UpdateShapeLine(shapeViewModel, true, false, false, null);
             }
@@ -304,7 +304,7 @@ namespace Lanvemex.Components.Business
                 newFabricPieceTableItem.BasicShapePartner = GradingPointTable.ZeroDefault;
             }
             IStartDataRef startData = newFabricPieceTableItem.StartDataRef;
-            shapeDataViewModel.ShapeData.Garment.GeneralInfo.Start.CopyTo(startData);
+            shapeDataViewModel.GradingDataViewModel.GradingData.GradingConfiguration.StartDataBodyRef.CopyTo(startData);
             bool isInserted = externTable.Add(newFabricPieceTableItem);
 
             // A null is returned when the inserted item has no view model, and then no grading

@@ -45,5 +45,15 @@ namespace Lanvemex.Components.ViewModelFactory {
     ISingleShapeViewModel GetSingleShapeViewModel(ISingleShape singleShape);
       void Cleanup();
       void OnLanguageChanged();
+
+    /// <summary>
+    /// Gets the shape data's tables of view settings: its layout.
+    /// </summary>
+    ShapeDataTables Table { get; }
+
+    /// <summary>
+    /// Gets the chain of shape data view models this one is linked in, itself first.
+    /// </summary>
+    System.Collections.Generic.IEnumerable<IShapeDataViewModel> ShapeDataViewModels { get; }
   }
 }

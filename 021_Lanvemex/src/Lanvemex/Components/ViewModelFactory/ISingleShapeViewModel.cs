@@ -154,5 +154,16 @@ namespace Lanvemex.Components.ViewModelFactory {
     ITableShapeMarkViewModel TableShapeMarkViewModel { get; }
 
     IShapeElementViewModel BaseShapeElementViewModel { get; }
+
+    /// <summary>
+    /// Gets or sets the thickness the shape's lines are drawn with, the layout's (kept as set).
+    /// </summary>
+    double StrokeThickness { get; set; }
+
+    /// <summary>
+    /// Gets or sets the view model of the pattern element being edited in the shape, null where
+    /// none is (kept as set).
+    /// </summary>
+    IEditingPatternElementViewModel EditingPatternElementViewModel { get; set; }
   }
 }

@@ -242,5 +242,10 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Gets or sets the piece's comment, which the business hands on to its single shapes (kept as set).
 		/// </summary>
 		string Comment { get; set; }
+
+		/// <summary>
+		/// Gets or sets the default line values the piece hands on to its single shapes (kept as set).
+		/// </summary>
+		Data.PatternData.Tables.IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
 	}
 }

@@ -98,5 +98,25 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// business takes such a point out of its grouping when it moves it. Kept as set; nothing sets it.
 		/// </summary>
 		bool IsParalellOnPickedButtonLine { get; set; }
+
+		/// <summary>
+		/// Gets the eyelet knitting ranges placed at the point (the eyelet placements of its lines).
+		/// </summary>
+		System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> EyeletKnittingRangePlacementData { get; }
+
+		/// <summary>
+		/// Gets or sets whether a tool eyelet knitting range is placed at the point (kept as set).
+		/// </summary>
+		bool ToolEyeletKnittingRangePlacementData { get; set; }
+
+		/// <summary>
+		/// Gets the shape mark knitting ranges placed at the point.
+		/// </summary>
+		System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> ShapeMarkKnittingRangePlacementData { get; }
+
+		/// <summary>
+		/// Gets the right cable knitting ranges placed at the point.
+		/// </summary>
+		System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> RightCableKnittingRangePlacementData { get; }
 	}
 }

@@ -23,6 +23,11 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary>
         /// The fixed and moved flags are kept per axis, so X and Y are set independently.
         /// </summary>
+        /// <summary>
+        /// Gets whether the position is on a seam: a shape line marked as seam.
+        /// </summary>
+        bool IsSeam { get; }
+
         bool IsAbsolutePositionXFixedAllSizes
         {
             get; set;

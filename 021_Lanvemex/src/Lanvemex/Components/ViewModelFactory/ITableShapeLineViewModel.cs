@@ -7,5 +7,10 @@ namespace Lanvemex.Components.ViewModelFactory
     /// </summary>
     public interface ITableShapeLineViewModel : ITableRefBaseViewModel<ITableRefShapeLine, ITableItemRefShapeLine, ITableItemShapeLineViewModel>
     {
+
+        /// <summary>
+        /// Gets the lines of the shape's outer border: those of its base element.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<ITableItemShapeLineViewModel> PerimeterShapeLines { get; }
     }
 }

@@ -417,6 +417,11 @@ namespace Lanvemex.Vision.PatternData
     /// Each property maps to the same KnownMember name Save writes and Load reads, so these three
     /// must agree.
     /// </summary>
+    /// <summary>
+    /// The union key or id of the shape data the shape belongs to, kept as set.
+    /// </summary>
+    public UnionKeyOrId UnionKeyOrId { get; set; }
+
     private static readonly Dictionary<SingleShapeMetaDataProperties, KnownMember> itemMaps = new Dictionary<SingleShapeMetaDataProperties, KnownMember>
     {
       { SingleShapeMetaDataProperties.Name, KnownMember.g4},

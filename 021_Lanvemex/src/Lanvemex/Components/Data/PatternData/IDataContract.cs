@@ -77,6 +77,11 @@ namespace Lanvemex.Components.Data.PatternData
       int GetVersion(Enum id);
 
       /// <summary>
+      /// Gets whether the schema writes for an archive rather than for an exchange of the data.
+      /// </summary>
+      bool IsArchiveContext { get; }
+
+      /// <summary>
       /// Gets the kind of storage the schema writes (the given kind where it names none).
       /// </summary>
       StorageSchemaKind GetStorageSchemaKind(StorageSchemaKind defaultKind);

@@ -1834,5 +1834,15 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// The kind of the shape, which follows its fabric piece's kind; kept as set.
         /// </summary>
         public SingleShapeKind Type { get; set; }
+
+        /// <summary>
+        /// The elements on the shape's outer border: its base element, where it has one.
+        /// </summary>
+        public IEnumerable<IShapeElement> PerimeterShapeElements => BaseShapeElement == null ? new IShapeElement[0] : new[] { BaseShapeElement };
+
+        /// <summary>
+        /// The default line values taken from the fabric piece, kept as set.
+        /// </summary>
+        public IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
     }
 }

@@ -122,6 +122,11 @@ namespace Lanvemex.Vision.Stores.PatternStore
         /// <summary>
         /// The stores write their data as exchange data, the one kind this schema knows.
         /// </summary>
+        /// <summary>
+        /// This schema writes the exchange binary, not an archive.
+        /// </summary>
+        public bool IsArchiveContext => false;
+
         public StorageSchemaKind GetStorageSchemaKind(StorageSchemaKind defaultKind)
         {
             return StorageSchemaKind.ExchangeBinary;

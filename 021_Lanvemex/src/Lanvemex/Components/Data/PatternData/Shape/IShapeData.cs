@@ -191,6 +191,15 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// <summary>
     /// The name rule a template (setter 109) gives the shape; keeps what is set.
     /// </summary>
+    /// <summary>
+    /// The garment the shape data describes: its general information, which new fabric pieces take.
+    /// </summary>
+    ShapeGarment Garment { get; }
+    /// <summary>
+    /// The union key or id of the shape data, which the single shapes copied into it take (kept
+    /// as set).
+    /// </summary>
+    UnionKeyOrId UnionKeyOrId { get; set; }
     string NameRule { get; set; }
 
     /// <summary>
@@ -238,6 +247,11 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// <param name="workingDirectory">Working directory.</param>
     bool LoadTemporary(string workingDirectory);
     event EventHandler<EventArgs<ShapeSizesChangeType, IShapeSize>> ShapeSizesCollectionChanged;
+
+    /// <summary>
+    /// The pattern element of the shape data that the key or id names (by its id or its key), null where none.
+    /// </summary>
+    PatternElement.IPatternElementData GetPatternElementData(UnionKeyOrId keyOrId);
 
     /// <summary>
     /// The template 5's values; kept as set.

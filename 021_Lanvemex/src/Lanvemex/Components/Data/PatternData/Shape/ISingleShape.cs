@@ -419,5 +419,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 59's values; kept as set.
 		/// </summary>
 		Key16 Layer { get; set; }
+
+		/// <summary>
+		/// Gets the elements on the shape's outer border: its base element.
+		/// </summary>
+		IEnumerable<IShapeElement> PerimeterShapeElements { get; }
+
+		/// <summary>
+		/// Gets or sets the default line values the shape takes from its fabric piece (kept as set).
+		/// </summary>
+		IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

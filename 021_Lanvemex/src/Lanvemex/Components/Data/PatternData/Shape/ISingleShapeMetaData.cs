@@ -64,6 +64,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		/// <remarks>M1+ maps value as a length type. Will calculate the real M1+ value / 8.4</remarks>
 		Position<double> GradingViewPosition { get; set; }
+
+		/// <summary>
+		/// Gets or sets the union key or id of the shape data the shape belongs to, which a copied
+		/// shape takes from its target (kept as set).
+		/// </summary>
+		UnionKeyOrId UnionKeyOrId { get; set; }
 		event EventHandler<EventArgs<SingleShapeMetaDataProperties>> Changed;
 	} //interface ISingleShapeMetaData
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -747,6 +747,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public int SavSeams { get; set; }
 
+        public ShapeGarment Garment { get; } = new ShapeGarment();
+
+        public UnionKeyOrId UnionKeyOrId { get; set; }
+
         public string NameRule { get; set; }
 
         public Lanvemex.Components.Data.IO.StringSerializable ImportedFileInfo { get; set; }
@@ -1685,5 +1689,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             s6 = 7
         }
         #endregion
+
+        /// <summary>
+        /// The pattern element that the key or id names: by its id, else by its key; null where none.
+        /// </summary>
+        public IPatternElementData GetPatternElementData(UnionKeyOrId keyOrId)
+        {
+            if (keyOrId.IsId)
+            {
+                return PatternElements.FirstOrDefault(element => element.MetaData.Id == keyOrId.Id);
+            }
+            return keyOrId.IsKey ? PatternElements.FirstOrDefault(element => element.MetaData.Key == keyOrId.Key.ConvertToKey16()) : null;
+        }
     }
 }

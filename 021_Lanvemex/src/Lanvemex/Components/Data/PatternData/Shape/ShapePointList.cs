@@ -43,6 +43,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         public void Add(ShapePoint point) => points.Add(point);
 
         /// <summary>
+        /// Removes every point.
+        /// </summary>
+        public void Clear() => points.Clear();
+
+        /// <summary>
         /// Appends a point with the id; it is given as the style point is where
         /// <paramref name="likeStyle"/> is set and a style point is given, else as a plain point.
         /// </summary>

@@ -43,5 +43,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         RibType RibType { get; set; }
         event EventHandler<EventArgs<DefaultShapeLineValuesProperties>> Changed;
+
+        /// <summary>
+        /// Gets or sets the context the values are kept for in the layout's list (an armhole's
+        /// are tagged with the ushort maximum; kept as set).
+        /// </summary>
+        ushort ContextKey { get; set; }
     }
 }

@@ -301,5 +301,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Grainline { get; set; }
 
         string Open { get; set; }
+
+        /// <summary>
+        /// Gets or sets the grading point table the piece's points are graded in (a duplicate's is the zero seam table; kept as set).
+        /// </summary>
+        GradingPointTable ActiveGradingTable { get; set; }
+
+        /// <summary>
+        /// Gets or sets the grading point table the piece's points follow passively (a duplicate's is the seam table; kept as set).
+        /// </summary>
+        GradingPointTable PassiveGradingTable { get; set; }
+
+        /// <summary>
+        /// Gets or sets the grading point table of the piece's basic shape partner (kept as set).
+        /// </summary>
+        GradingPointTable BasicShapePartner { get; set; }
+
+        /// <summary>
+        /// Gets or sets the fabric group the piece belongs to, the garment's (kept as set).
+        /// </summary>
+        int FabricGroupId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the union key or id the piece is known by (kept as set).
+        /// </summary>
+        UnionKeyOrId UnionKeyOrId { get; set; }
     }
 }

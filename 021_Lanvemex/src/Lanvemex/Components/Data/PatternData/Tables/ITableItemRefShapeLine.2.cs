@@ -1419,5 +1419,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 NodeId { get; set; }
 
         Key32 Grain { get; set; }
+
+        /// <summary>
+        /// Gets or sets the default line values the line takes, the layout's current ones (kept as set).
+        /// </summary>
+        IDefaultShapeLineValues DefaultLineValues { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the line is a seam, whose eyelet knitting ranges stay when its piece is removed (kept as set).
+        /// </summary>
+        bool IsSeam { get; set; }
+
+        /// <summary>
+        /// Gets the eyelet knitting ranges placed on the line.
+        /// </summary>
+        System.Collections.Generic.IList<IKnittingRangePlacementData> EyeletKnittingRangePlacements { get; }
+
+        /// <summary>
+        /// Removes the eyelet knitting ranges placed on the line.
+        /// </summary>
+        void RemoveEyeletKnittingRanges();
     } // ITableItemRefShapeLine
 } // ns

@@ -963,5 +963,28 @@ namespace A
             // this class ends here.
             NNR.J(this.ceh, new object[] { this, WWU.J(property) });
         }
+
+        /// <summary>
+        /// The default line values the line takes, kept as set.
+        /// </summary>
+        public Lanvemex.Components.Data.PatternData.Tables.IDefaultShapeLineValues DefaultLineValues { get; set; }
+
+        /// <summary>
+        /// Whether the line is a seam, kept as set.
+        /// </summary>
+        public bool IsSeam { get; set; }
+
+        /// <summary>
+        /// The eyelet knitting ranges placed on the line.
+        /// </summary>
+        public System.Collections.Generic.IList<Lanvemex.Components.Data.PatternData.Tables.IKnittingRangePlacementData> EyeletKnittingRangePlacements { get; } = new System.Collections.Generic.List<Lanvemex.Components.Data.PatternData.Tables.IKnittingRangePlacementData>();
+
+        /// <summary>
+        /// Removes the eyelet knitting ranges placed on the line.
+        /// </summary>
+        public void RemoveEyeletKnittingRanges()
+        {
+            EyeletKnittingRangePlacements.Clear();
+        }
     }
 }
