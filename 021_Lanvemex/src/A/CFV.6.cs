@@ -7,7 +7,7 @@ using System.Linq;
 namespace A
 {
     /// <summary>Class that implements the business for the shapes in the software.</summary>
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {     
         /// <summary>Gets a value that represents the maximum difference from one component-related element and another
         /// such that the application stitches them together to make one uninterunped KRC when saving the project file.</summary>

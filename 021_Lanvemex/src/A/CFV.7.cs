@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         private bool J(double length, ITableItemGradingPointViewModel firstPoint, ITableItemGradingPointViewModel secondPoint, CFV.DistanceBetweenGradingPoints adjustType, bool useBasePosition)
         {
@@ -609,7 +609,7 @@ namespace A
                             if (HEE.J(SYE.J(aub), point) && !belongs)
                             {
                                 ITableItemShapeLineViewModel ownerLine = (ITableItemShapeLineViewModel)AEE.J(point, UBT.J(shape));
-                                if (((CFV)VTE.J(aub)).J(WRE.J(ownerLine), point) != null)
+                                if (((CFV)(object)VTE.J(aub)).J(WRE.J(ownerLine), point) != null)
                                 {
                                     continue;
                                 }

@@ -13,7 +13,6 @@ namespace A
     /// Business logic for table refs and table ref shape lines.
     /// </summary>
     internal sealed partial class CFV
-        : ISingleShapeBusiness
     {
         /// <summary>
         /// Applies every dimensioning and dependency of one grading point for one shape size and
@@ -325,7 +324,7 @@ namespace A
                     // mirrored.
                     if (behaviorChanged)
                     {
-                        AH(modifiedShapeLine, mirroredShapeLine);
+                        CopyRefShapeLineData(modifiedShapeLine, mirroredShapeLine);
                     }
                     SetLineElementPositionInfoRef(modifiedShapeLine, mirroredShapeLine, (CFV.ReferenceFlags)CUJ.J(82488));
                 }
@@ -335,7 +334,7 @@ namespace A
             this.J(aud, behaviorChanged, CUJ.J(82492) != 0, CUJ.J(82496) != 0, gradingPoint);
             if (behaviorChanged)
             {
-                KXS.J(this, (CopyShapeLineDataKind)CUJ.J(82500), modifiedShapeLine);
+                KXS.J((ISingleShapeBusiness)(object)this, (CopyShapeLineDataKind)CUJ.J(82500), modifiedShapeLine);
             }
         }
 
@@ -780,7 +779,7 @@ namespace A
                             }
                             else
                             {
-                                this.J((ITableItemShapeMarkViewModel)refPosition);
+                                GetCorrectPosition((ITableItemShapeMarkViewModel)refPosition);
                             }
                         }
                     }
@@ -812,7 +811,7 @@ namespace A
         internal void PH()
         {
             List<TRV> operations = acvl((ISingleShapeViewModel)null);
-            this.J(operations);
+            ArrangeShapeMarksDensity(operations);
         }
 
         internal bool acvm(ISingleShapeViewModel singleShapeVm)

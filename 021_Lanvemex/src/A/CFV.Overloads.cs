@@ -2,6 +2,7 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using System.Linq;
 
 namespace A
 {
@@ -129,6 +130,16 @@ namespace A
             target.X += deltaX;
             target.Y += deltaY;
             MLE.J(item, target, false, true);
+        }
+
+        /// <summary>
+        /// The mirrored key of a line of the shape (CFV.8's geometry update looks the mirror
+        /// partner up by it); the empty key where the shape holds no line of that key.
+        /// </summary>
+        private Key16 acvn(ISingleShapeViewModel shape, Key16 lineKey)
+        {
+            ITableItemShapeLineViewModel line = JFE.J(YFE.J(shape)).FirstOrDefault(l => l.Key.Key == lineKey.Key);
+            return line != null ? line.ShapeLineMirroredKey : RPT.J();
         }
     }
 }

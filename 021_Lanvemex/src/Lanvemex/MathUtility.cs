@@ -23,5 +23,14 @@ namespace Lanvemex
         {
             return a.Equals(b);
         }
+
+        /// <summary>
+        /// Whether two values are equal once rounded to the precision (the size line correction
+        /// takes two distances as equal to 0.01).
+        /// </summary>
+        public static bool AreRoundedEqual(double a, double b, double precision)
+        {
+            return Math.Round(a / precision).Equals(Math.Round(b / precision));
+        }
     }
 }

@@ -12,37 +12,37 @@ using Lanvemex.Vision.Business;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         internal void MoveAllPoints(ISingleShapeViewModel shape, int updateDepthLevel)
         {
             // The shift is the difference between the shape's grading level and the target level.
             // For example, level 3 updated to level 1 shifts every location by 2.
-            int num = shape.Grading.DepthLevel - updateDepthLevel;
+            int num = shape.ShapeSizeItemViewModel.Index - updateDepthLevel;
             // Autolocations are reapplied only when updating to level 0 or when the shape sits at
             // the base key.
-            bool flag = updateDepthLevel == 0 || shape.Grading.DepthLevel == ComputationLayer.Instance.ShapeData.Shapes.ShapeBaseKey;
+            bool flag = updateDepthLevel == 0 || shape.ShapeSizeItemViewModel.IsBase;
             // Only lines whose grading depth comes from the table are shifted. Other lines keep
             // their location.
-            foreach (ITableItemShapeLineViewModel shapeLineViewModel in shape.ShapeLineTable.Items.Where(t => t.RefTableItemShapeLine.RefTableRefShapeLine.TableDefinition.GradingDepthType == GradingDepth.Table))
+            foreach (ITableItemShapeLineViewModel shapeLineViewModel in JFE.J(shape.TableShapeLineViewModel).Where(t => t.IsMainLine))
             {
                 // The MinMid and MinMax bend types are forced to a curve before the location
                 // changes.
                 if (shapeLineViewModel.BendType == Lanvemex.Components.Data.PatternData.Translation.BendType.MinMid || shapeLineViewModel.BendType == Lanvemex.Components.Data.PatternData.Translation.BendType.MinMax)
                     shapeLineViewModel.ShapeCurveType = ShapeCurveType.Curve;
-                Position<double> location = Add(shapeLineViewModel.TableItemRefShapeLine.Location, num);
+                Position<double> location = Add(NCF.J(shapeLineViewModel.DataItem), num);
                 // Both false flags are passed to SetLocation for every shifted line and mark.
-                shapeLineViewModel.TableItemRefShapeLine.SetLocation(location, false, false);
+                MLE.J(shapeLineViewModel.DataItem, location, false, false);
                 // The worker line of an ear dart line is hidden at any level other than 0.
-                if (shape.Grading.DepthLevel != 0)
+                if (shape.ShapeSizeItemViewModel.Index != 0)
                 {
-                    if (shapeLineViewModel.IsEarDartLine)
+                    if (shapeLineViewModel.ShapeElementViewModel.ShapeElementType == ShapeElementType.Dart)
                         shapeLineViewModel.DrawLocationWorkerLine = false;
                 }
                 if (flag && this.IsClone(shapeLineViewModel))
                 {
                     // Only left-side clones copy autolocations from their source line.
-                    if (shapeLineViewModel.Location == LineLocation.Left)
+                    if (shapeLineViewModel.LineLocationForMainLine == LineLocation.LeftHalf)
                     {
                         ITableItemShapeLineViewModel sourceLine = this.GetSourceLine(shapeLineViewModel);
                         this.AssignAutolocationsOnShapeLineView(shapeLineViewModel, sourceLine, AutolocationMode.FromSource);
@@ -50,10 +50,10 @@ namespace A
                 }
             }
             // Marks get the same shift as lines. Bend and clone handling apply to lines only.
-            foreach (ITableItemShapeMarkViewModel current in shape.ShapeMarkTable.Items.Where(t => t.RefTableItemShapeMark.RefTableRefShapeMark.TableDefinition.GradingDepthType == GradingDepth.Table))
+            foreach (ITableItemShapeMarkViewModel current in shape.FreeTableItemShapeMarkCollection)
             {
-                Position<double> position = Add(current.TableItemRefShapeMark.Location, num);
-                current.TableItemRefShapeMark.SetLocation(position, false, false);
+                Position<double> position = Add(NCF.J(current.DataItem), num);
+                MLE.J(current.DataItem, position, false, false);
             }
         }
 
@@ -134,14 +134,14 @@ namespace A
         {
             bool result = false;
             // Any location other than Left maps to Left, and Left maps to Right.
-            LineLocation oppositeLineLocation = pointView.Location != LineLocation.Left ? LineLocation.Left : LineLocation.Right;
-            IShapeElement baseEdge = pointView.RefTableItemShapeLine.BaseEdge;
-            ITableRefShapeLine tableRefShapeLine = pointView.Shape.ShapeLineTable.RefTableRefShapeLine;
-            ITableItemRefShapeLine oppositeTableItemRefShapeLine = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, pointView.Location, false);
+            LineLocation oppositeLineLocation = pointView.LineLocationForMainLine != LineLocation.LeftHalf ? LineLocation.LeftHalf : LineLocation.RightHalf;
+            IShapeElement baseEdge = pointView.ShapeElementViewModel.ShapeElement;
+            ITableRefShapeLine tableRefShapeLine = pointView.SingleShapeViewModel.TableShapeLineViewModel.DataTable;
+            ITableItemRefShapeLine oppositeTableItemRefShapeLine = this.aua.GetFirstLine(baseEdge, tableRefShapeLine, pointView.LineLocationForMainLine, false);
             bool samesideMove = true;
-            ITableItemGradingPointViewModel gradingPointView = pointView.ShapeGradingPoint;
+            ITableItemGradingPointViewModel gradingPointView = pointView.TableItemGradingPointViewModel;
             if (gradingPointView != null)
-                samesideMove = gradingPointView.IsSamesideMove;
+                samesideMove = gradingPointView.IsMirroredOnVerticalOriginAxis;
             // Marks this grading point as moved in position mode (true). Later back-side and
             // dependency steps test for this exact (point, mode) pair and skip it, so a correction
             // never bounces back onto its source. Tuple equality compares the components, so a
@@ -152,29 +152,29 @@ namespace A
             // are corrected. A point without a grading point defaults to a same-side move.
             if (samesideMove)
             {
-                ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
+                ITableItemGradingPointViewModel oppositeGradingPoint = SYE.J(aub).GetMirroredGradingPoint(gradingPointView);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(oppositeGradingPoint, UBT.J(this.aud));
                 if (refNeighbor is ITableItemShapeLineViewModel)
                 {
                     ITableItemShapeLineViewModel mirror = (ITableItemShapeLineViewModel) refNeighbor;
                     // In position mode the base line's grading point is passed as the reference.
                     // The size pass at the matching step passes null instead.
-                    bool flag1 = this.CorrectBackSideAuto(pointView, mirror, null, null, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
+                    bool flag1 = this.CorrectBackSideAuto(pointView, mirror, null, null, true, gradingPoints, this.GetBaseLineGradingPoint());
                     result |= flag1;
                     // When not computing mirrored, a second hop runs: the mirror is carried on to
                     // the line opposite the original side. This happens only when the original
                     // opposite lookup did not return the line itself, and the mirror is the line
                     // on the other side.
-                    if (!this._lineLogic.ComputeMirrored)
+                    if (pointView.ShapeElementViewModel.MirrorType == ShapeMirrorType.NotMirrored)
                     {
-                        ITableItemRefShapeLine tableItemRefShapeLine2 = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
+                        ITableItemRefShapeLine tableItemRefShapeLine2 = this.aua.GetFirstLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
                         if (tableItemRefShapeLine2 != null)
                         {
-                            if (oppositeTableItemRefShapeLine.Id.Key != pointView.Id.Key)
+                            if (oppositeTableItemRefShapeLine.Id.Key != pointView.Key.Key)
                             {
-                                if (mirror.Id.Key == tableItemRefShapeLine2.Id.Key)
+                                if (mirror.Key.Key == tableItemRefShapeLine2.Id.Key)
                                 {
-                                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(oppositeTableItemRefShapeLine);
+                                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLineItemViewModel(oppositeTableItemRefShapeLine);
                                     if (pointView1 != null)
                                     {
                                         flag1 = this.CorrectBackSideAuto(mirror, pointView1, null, null, true, gradingPoints, null);
@@ -188,21 +188,21 @@ namespace A
                 else
                 {
                     ITableItemShapeMarkViewModel mark = (ITableItemShapeMarkViewModel) refNeighbor;
-                    bool flag2 = this.CorrectBackSideAuto(pointView, null, null, mark, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
+                    bool flag2 = this.CorrectBackSideAuto(pointView, null, null, mark, true, gradingPoints, this.GetBaseLineGradingPoint());
                     result |= flag2;
                 }
             }
             // The opposite lookup returned this same line, so the counterpart is looked up from
             // the opposite location instead.
-            if (oppositeTableItemRefShapeLine.Id.Key == pointView.Id.Key)
+            if (oppositeTableItemRefShapeLine.Id.Key == pointView.Key.Key)
             {
-                if (!this._lineLogic.ComputeMirrored)
+                if (pointView.ShapeElementViewModel.MirrorType == ShapeMirrorType.NotMirrored)
                 {
                     // Unlike the size variant, the lookup result is not null-checked here.
                     // GetShapeLine is trusted to return null for a missing line, which the next
                     // check handles.
-                    ITableItemRefShapeLine tableItemRefShapeLine1 = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
-                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(tableItemRefShapeLine1);
+                    ITableItemRefShapeLine tableItemRefShapeLine1 = this.aua.GetFirstLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
+                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLineItemViewModel(tableItemRefShapeLine1);
                     if (pointView1 != null)
                     {
                         bool flag = this.CorrectBackSideAuto(pointView, pointView1, null, null, true, gradingPoints, null);
@@ -212,24 +212,24 @@ namespace A
             }
             // Dependencies are corrected after the back side, so they see the already-moved
             // opposite points and the moved list.
-            if (gradingPointView != null && gradingPointView.HasDependency)
+            if (gradingPointView != null && gradingPointView.HasPositionDependency)
             {
-                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.FrontPoints, true, gradingPoints);
+                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.Forward, true, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetArcMidDependency)
+            if (gradingPointView != null && gradingPointView.HasMirroringDependency)
             {
                 bool flag = this.CorrectDependencyOffsetMid(gradingPointView, true, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetOrthoDependency)
+            if (gradingPointView != null && gradingPointView.HasAxisDependency)
             {
                 bool flag = this.CorrectDependencyOffsetOrtho(gradingPointView, true, gradingPoints);
                 result |= flag;
             }
             // Propagation runs last, over every opposite or dependent grading point collected
             // above, using the same mode.
-            bool flag3 = this.PropagateToChildren(gradingPoints, true);
+            bool flag3 = this.J(gradingPoints, true);
             result |= flag3;
             return result;
         }
@@ -238,44 +238,44 @@ namespace A
         {
             bool result = false;
             bool samesideMove = true;
-            ITableItemGradingPointViewModel gradingPointView = markView.ShapeGradingPoint;
+            ITableItemGradingPointViewModel gradingPointView = markView.TableItemGradingPointViewModel;
             if (gradingPointView != null)
-                samesideMove = gradingPointView.IsSamesideMove;
+                samesideMove = gradingPointView.IsMirroredOnVerticalOriginAxis;
             this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, true));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             if (samesideMove)
             {
-                ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
+                ITableItemGradingPointViewModel oppositeGradingPoint = SYE.J(aub).GetMirroredGradingPoint(gradingPointView);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(oppositeGradingPoint, UBT.J(this.aud));
                 // If the neighbour is not a mark it is cast to a line. A neighbour of any other
                 // type would make the cast throw.
                 if (refNeighbor is ITableItemShapeMarkViewModel)
                 {
-                    bool flag = this.CorrectBackSideAuto(null, null, markView, (ITableItemShapeMarkViewModel) refNeighbor, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
+                    bool flag = this.CorrectBackSideAuto(null, null, markView, (ITableItemShapeMarkViewModel) refNeighbor, true, gradingPoints, this.GetBaseLineGradingPoint());
                     result |= flag;
                 }
                 else
                 {
-                    bool flag = this.CorrectBackSideAuto(null, (ITableItemShapeLineViewModel) refNeighbor, markView, null, true, gradingPoints, this.aud.BaseLine.ShapeGradingPoint);
+                    bool flag = this.CorrectBackSideAuto(null, (ITableItemShapeLineViewModel) refNeighbor, markView, null, true, gradingPoints, this.GetBaseLineGradingPoint());
                     result |= flag;
                 }
             }
-            if (gradingPointView != null && gradingPointView.HasDependency)
+            if (gradingPointView != null && gradingPointView.HasPositionDependency)
             {
-                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.FrontPoints, true, gradingPoints);
+                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.Forward, true, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetArcMidDependency)
+            if (gradingPointView != null && gradingPointView.HasMirroringDependency)
             {
                 bool flag = this.CorrectDependencyOffsetMid(gradingPointView, true, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetOrthoDependency)
+            if (gradingPointView != null && gradingPointView.HasAxisDependency)
             {
                 bool flag = this.CorrectDependencyOffsetOrtho(gradingPointView, true, gradingPoints);
                 result |= flag;
             }
-            bool flag2 = this.PropagateToChildren(gradingPoints, true);
+            bool flag2 = this.J(gradingPoints, true);
             result |= flag2;
             return result;
         }
@@ -283,37 +283,37 @@ namespace A
         private bool CorrectLineSize(ITableItemShapeLineViewModel pointView)
         {
             bool result = false;
-            LineLocation oppositeLineLocation = pointView.Location != LineLocation.Left ? LineLocation.Left : LineLocation.Right;
-            IShapeElement baseEdge = pointView.RefTableItemShapeLine.BaseEdge;
-            ITableRefShapeLine tableRefShapeLine = pointView.Shape.ShapeLineTable.RefTableRefShapeLine;
-            ITableItemRefShapeLine oppositeTableItemRefShapeLine = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, pointView.Location, false);
+            LineLocation oppositeLineLocation = pointView.LineLocationForMainLine != LineLocation.LeftHalf ? LineLocation.LeftHalf : LineLocation.RightHalf;
+            IShapeElement baseEdge = pointView.ShapeElementViewModel.ShapeElement;
+            ITableRefShapeLine tableRefShapeLine = pointView.SingleShapeViewModel.TableShapeLineViewModel.DataTable;
+            ITableItemRefShapeLine oppositeTableItemRefShapeLine = this.aua.GetFirstLine(baseEdge, tableRefShapeLine, pointView.LineLocationForMainLine, false);
             bool samesideMove = true;
-            ITableItemGradingPointViewModel gradingPointView = pointView.ShapeGradingPoint;
+            ITableItemGradingPointViewModel gradingPointView = pointView.TableItemGradingPointViewModel;
             if (gradingPointView != null)
-                samesideMove = gradingPointView.IsSamesideMove;
+                samesideMove = gradingPointView.IsMirroredOnVerticalOriginAxis;
             // Records the point under size mode (false). It does not block position-mode
             // corrections of the same point.
             this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, false));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             if (samesideMove)
             {
-                ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
+                ITableItemGradingPointViewModel oppositeGradingPoint = SYE.J(aub).GetMirroredGradingPoint(gradingPointView);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(oppositeGradingPoint, UBT.J(this.aud));
                 if (refNeighbor is ITableItemShapeLineViewModel)
                 {
                     ITableItemShapeLineViewModel mirror = (ITableItemShapeLineViewModel) refNeighbor;
                     bool flag1 = this.CorrectBackSideAuto(pointView, mirror, null, null, false, gradingPoints, null);
                     result |= flag1;
-                    if (!this._lineLogic.ComputeMirrored)
+                    if (pointView.ShapeElementViewModel.MirrorType == ShapeMirrorType.NotMirrored)
                     {
-                        ITableItemRefShapeLine tableItemRefShapeLine2 = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
+                        ITableItemRefShapeLine tableItemRefShapeLine2 = this.aua.GetFirstLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
                         if (tableItemRefShapeLine2 != null)
                         {
-                            if (oppositeTableItemRefShapeLine.Id.Key != pointView.Id.Key)
+                            if (oppositeTableItemRefShapeLine.Id.Key != pointView.Key.Key)
                             {
-                                if (mirror.Id.Key == tableItemRefShapeLine2.Id.Key)
+                                if (mirror.Key.Key == tableItemRefShapeLine2.Id.Key)
                                 {
-                                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(oppositeTableItemRefShapeLine);
+                                    ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLineItemViewModel(oppositeTableItemRefShapeLine);
                                     if (pointView1 != null)
                                     {
                                         flag1 = this.CorrectBackSideAuto(mirror, pointView1, null, null, false, gradingPoints, null);
@@ -333,35 +333,35 @@ namespace A
             }
             // Here the lookup result is null-checked before use, but the line obtained from it is
             // passed on without a check.
-            if (oppositeTableItemRefShapeLine.Id.Key == pointView.Id.Key)
+            if (oppositeTableItemRefShapeLine.Id.Key == pointView.Key.Key)
             {
-                if (!this._lineLogic.ComputeMirrored)
+                if (pointView.ShapeElementViewModel.MirrorType == ShapeMirrorType.NotMirrored)
                 {
-                    ITableItemRefShapeLine tableItemRefShapeLine1 = this._shapeLines.TryGetOppositeLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
+                    ITableItemRefShapeLine tableItemRefShapeLine1 = this.aua.GetFirstLine(baseEdge, tableRefShapeLine, oppositeLineLocation, false);
                     if (tableItemRefShapeLine1 != null)
                     {
-                        ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLine(tableItemRefShapeLine1);
+                        ITableItemShapeLineViewModel pointView1 = this.aud.GetShapeLineItemViewModel(tableItemRefShapeLine1);
                         bool flag = this.CorrectBackSideAuto(pointView, pointView1, null, null, false, gradingPoints, null);
                         result |= flag;
                     }
                 }
             }
-            if (gradingPointView != null && gradingPointView.HasDependency)
+            if (gradingPointView != null && gradingPointView.HasPositionDependency)
             {
-                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.FrontPoints, false, gradingPoints);
+                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.Forward, false, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetArcMidDependency)
+            if (gradingPointView != null && gradingPointView.HasMirroringDependency)
             {
                 bool flag = this.CorrectDependencyOffsetMid(gradingPointView, false, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetOrthoDependency)
+            if (gradingPointView != null && gradingPointView.HasAxisDependency)
             {
                 bool flag = this.CorrectDependencyOffsetOrtho(gradingPointView, false, gradingPoints);
                 result |= flag;
             }
-            bool flag3 = this.PropagateToChildren(gradingPoints, false);
+            bool flag3 = this.J(gradingPoints, false);
             result |= flag3;
             return result;
         }
@@ -370,15 +370,15 @@ namespace A
         {
             bool result = false;
             bool samesideMove = true;
-            ITableItemGradingPointViewModel gradingPointView = markView.ShapeGradingPoint;
+            ITableItemGradingPointViewModel gradingPointView = markView.TableItemGradingPointViewModel;
             if (gradingPointView != null)
-                samesideMove = gradingPointView.IsSamesideMove;
+                samesideMove = gradingPointView.IsMirroredOnVerticalOriginAxis;
             this.auc.Add(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView, false));
             List<ITableItemGradingPointViewModel> gradingPoints = new List<ITableItemGradingPointViewModel>();
             if (samesideMove)
             {
-                ITableItemGradingPointViewModel oppositeGradingPoint = this._lineLogic.Neighbors.GetOppositeGradingPoint(gradingPointView);
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(oppositeGradingPoint, this.aud);
+                ITableItemGradingPointViewModel oppositeGradingPoint = SYE.J(aub).GetMirroredGradingPoint(gradingPointView);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(oppositeGradingPoint, UBT.J(this.aud));
                 if (refNeighbor is ITableItemShapeMarkViewModel)
                 {
                     bool flag = this.CorrectBackSideAuto(null, null, markView, (ITableItemShapeMarkViewModel) refNeighbor, false, gradingPoints, null);
@@ -390,22 +390,22 @@ namespace A
                     result |= flag;
                 }
             }
-            if (gradingPointView != null && gradingPointView.HasDependency)
+            if (gradingPointView != null && gradingPointView.HasPositionDependency)
             {
-                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.FrontPoints, false, gradingPoints);
+                bool flag = this.CorrectDependency(gradingPointView, GradingPointDependencyOrientation.Forward, false, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetArcMidDependency)
+            if (gradingPointView != null && gradingPointView.HasMirroringDependency)
             {
                 bool flag = this.CorrectDependencyOffsetMid(gradingPointView, false, gradingPoints);
                 result |= flag;
             }
-            if (gradingPointView != null && gradingPointView.HasOffsetOrthoDependency)
+            if (gradingPointView != null && gradingPointView.HasAxisDependency)
             {
                 bool flag = this.CorrectDependencyOffsetOrtho(gradingPointView, false, gradingPoints);
                 result |= flag;
             }
-            bool flag2 = this.PropagateToChildren(gradingPoints, false);
+            bool flag2 = this.J(gradingPoints, false);
             result |= flag2;
             return result;
         }
@@ -416,13 +416,13 @@ namespace A
         /// </summary>
         internal bool ProcessShapeLine(ITableItemShapeLineViewModel pointView)
         {
-            this.aud = pointView.Shape;
+            this.aud = pointView.SingleShapeViewModel;
             return this.ProcessLine(pointView);
         }
 
         internal bool ProcessShapeMark(ITableItemShapeMarkViewModel markView)
         {
-            this.aud = markView.Shape;
+            this.aud = markView.SingleShapeViewModel;
             return this.ProcessMark(markView);
         }
 
@@ -430,7 +430,7 @@ namespace A
         {
             bool moved = false;
             bool corrected = false;
-            List<IGradingPointDependencyViewModel> dependencies = gradingPointView.GradingPointDependencies.Where(IsOffsetOrthoDependency).ToList();
+            List<IGradingPointDependencyViewModel> dependencies = gradingPointView.GradingPointDependenciesCollection.Where(IsOffsetOrthoDependency).ToList();
             if (!dependencies.Any())
                 return moved;
             foreach (IGradingPointDependencyViewModel dependency in dependencies)
@@ -438,12 +438,12 @@ namespace A
                 // The position pass (true) handles only Vertical dependencies, and the size pass
                 // (false) handles only Horizontal ones. Each dependency is corrected in exactly
                 // one of the two passes.
-                if (gradeDistanceReference && dependency.Orientation != DependencyOrientation.Vertical)
+                if (gradeDistanceReference && dependency.Orientation != GradingPointDependencyOrientation.OnVerticalAxis)
                     continue;
-                if (!gradeDistanceReference && dependency.Orientation != DependencyOrientation.Horizontal)
+                if (!gradeDistanceReference && dependency.Orientation != GradingPointDependencyOrientation.OnHorizontalAxis)
                     continue;
-                ITableItemGradingPointViewModel source = dependency.GradingPointSource;
-                ITableItemGradingPointViewModel source2 = dependency.GradingPointSource2;
+                ITableItemGradingPointViewModel source = dependency.KindAxisGradingPoint1ViewModel;
+                ITableItemGradingPointViewModel source2 = dependency.KindAxisGradingPoint2ViewModel;
                 // A dependency is skipped when either of its sources was already moved in this run
                 // with the same mode. This keeps the correction from moving a point that drove the
                 // change.
@@ -455,50 +455,50 @@ namespace A
                 // them.
                 if (source == null || source2 == null)
                     continue;
-                ITableItemRefPositionInfoBaseViewModel sourceNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(source, this.aud);
-                ITableItemRefPositionInfoBaseViewModel source2Neighbor = this._lineLogic.Neighbors.FindRefNeighbor(source2, this.aud);
-                ITableItemRefPositionInfoBaseViewModel ownNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(gradingPointView, this.aud);
-                int baseKey = this.aud.Grading.DepthLevel;
+                ITableItemRefPositionInfoBaseViewModel sourceNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(source, UBT.J(this.aud));
+                ITableItemRefPositionInfoBaseViewModel source2Neighbor = SYE.J(aub).GetRefPositionInfoBaseVm(source2, UBT.J(this.aud));
+                ITableItemRefPositionInfoBaseViewModel ownNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(gradingPointView, UBT.J(this.aud));
+                int baseKey = this.aud.ShapeSizeItemViewModel.Index;
                 if (gradeDistanceReference)
                 {
                     // The aim is to make both sources lie at equal absolute distance from this
                     // point along X. For example, own X 10, source X 7 and source2 X 15 give
                     // distances -3 and 5. Since 3 differs from 5 and source is smaller, source2
                     // moves to 3 + 10 = 13.
-                    double distance1 = MathUtility.GetPositionX(sourceNeighbor.RefTableRefPositionInfoBase.Location, baseKey) - MathUtility.GetPositionX(ownNeighbor.RefTableRefPositionInfoBase.Location, baseKey);
-                    double distance2 = MathUtility.GetPositionX(source2Neighbor.RefTableRefPositionInfoBase.Location, baseKey) - MathUtility.GetPositionX(ownNeighbor.RefTableRefPositionInfoBase.Location, baseKey);
+                    double distance1 = sourceNeighbor.AbsolutePositionXInCm - ownNeighbor.AbsolutePositionXInCm;
+                    double distance2 = source2Neighbor.AbsolutePositionXInCm - ownNeighbor.AbsolutePositionXInCm;
                     // Distances that are equal to within 0.01 after rounding count as already
                     // balanced, and nothing moves.
                     if (!MathUtility.AreRoundedEqual(Math.Abs(distance1), Math.Abs(distance2), 0.01))
                     {
-                        double origin = MathUtility.GetPositionX(ownNeighbor.RefTableRefPositionInfoBase.Location, baseKey);
+                        double origin = ownNeighbor.AbsolutePositionXInCm;
                         // The source with the larger coordinate is moved preferably. If it is
                         // locked on this axis, the other source is moved instead. If both are
                         // locked, nothing moves and moved stays false.
-                        if (MathUtility.GetPositionX(sourceNeighbor.RefTableRefPositionInfoBase.Location, baseKey) < MathUtility.GetPositionX(source2Neighbor.RefTableRefPositionInfoBase.Location, baseKey))
+                        if (sourceNeighbor.AbsolutePositionXInCm < source2Neighbor.AbsolutePositionXInCm)
                         {
-                            if (!source2Neighbor.IsXLocked)
+                            if (!source2Neighbor.IsAbsolutePositionXFixedAllSizes)
                             {
                                 // The new coordinate is always origin plus an absolute distance,
                                 // so the moved source ends up on the larger-coordinate side of
                                 // this point.
-                                source2Neighbor.RefTableRefPositionInfoBase.MoveX(Math.Abs(distance1) + origin, baseKey, false, false);
+                                MoveX(source2Neighbor.DataItem, Math.Abs(distance1) + origin, false, false);
                                 moved = true;
                             }
-                            else if (!sourceNeighbor.IsXLocked)
+                            else if (!sourceNeighbor.IsAbsolutePositionXFixedAllSizes)
                             {
-                                sourceNeighbor.RefTableRefPositionInfoBase.MoveX(Math.Abs(distance2) + origin, baseKey, false, false);
+                                MoveX(sourceNeighbor.DataItem, Math.Abs(distance2) + origin, false, false);
                                 moved = true;
                             }
                         }
-                        else if (!sourceNeighbor.IsXLocked)
+                        else if (!sourceNeighbor.IsAbsolutePositionXFixedAllSizes)
                         {
-                            sourceNeighbor.RefTableRefPositionInfoBase.MoveX(Math.Abs(distance2) + origin, baseKey, false, false);
+                            MoveX(sourceNeighbor.DataItem, Math.Abs(distance2) + origin, false, false);
                             moved = true;
                         }
-                        else if (!source2Neighbor.IsXLocked)
+                        else if (!source2Neighbor.IsAbsolutePositionXFixedAllSizes)
                         {
-                            source2Neighbor.RefTableRefPositionInfoBase.MoveX(Math.Abs(distance1) + origin, baseKey, false, false);
+                            MoveX(source2Neighbor.DataItem, Math.Abs(distance1) + origin, false, false);
                             moved = true;
                         }
                     }
@@ -506,32 +506,32 @@ namespace A
                 else
                 {
                     // Same balancing as the X branch, applied to Y in size mode.
-                    double distance1 = MathUtility.GetPositionY(sourceNeighbor.RefTableRefPositionInfoBase.Location, baseKey) - MathUtility.GetPositionY(ownNeighbor.RefTableRefPositionInfoBase.Location, baseKey);
-                    double distance2 = MathUtility.GetPositionY(source2Neighbor.RefTableRefPositionInfoBase.Location, baseKey) - MathUtility.GetPositionY(ownNeighbor.RefTableRefPositionInfoBase.Location, baseKey);
+                    double distance1 = sourceNeighbor.AbsolutePositionYInCm - ownNeighbor.AbsolutePositionYInCm;
+                    double distance2 = source2Neighbor.AbsolutePositionYInCm - ownNeighbor.AbsolutePositionYInCm;
                     if (!MathUtility.AreRoundedEqual(Math.Abs(distance1), Math.Abs(distance2), 0.01))
                     {
-                        double origin = MathUtility.GetPositionY(ownNeighbor.RefTableRefPositionInfoBase.Location, baseKey);
-                        if (MathUtility.GetPositionY(sourceNeighbor.RefTableRefPositionInfoBase.Location, baseKey) < MathUtility.GetPositionY(source2Neighbor.RefTableRefPositionInfoBase.Location, baseKey))
+                        double origin = ownNeighbor.AbsolutePositionYInCm;
+                        if (sourceNeighbor.AbsolutePositionYInCm < source2Neighbor.AbsolutePositionYInCm)
                         {
-                            if (!source2Neighbor.IsYLocked)
+                            if (!source2Neighbor.IsAbsolutePositionYFixedAllSizes)
                             {
-                                source2Neighbor.RefTableRefPositionInfoBase.MoveY(Math.Abs(distance1) + origin, baseKey, false, false);
+                                MoveY(source2Neighbor.DataItem, Math.Abs(distance1) + origin, false, false);
                                 moved = true;
                             }
-                            else if (!sourceNeighbor.IsYLocked)
+                            else if (!sourceNeighbor.IsAbsolutePositionYFixedAllSizes)
                             {
-                                sourceNeighbor.RefTableRefPositionInfoBase.MoveY(Math.Abs(distance2) + origin, baseKey, false, false);
+                                MoveY(sourceNeighbor.DataItem, Math.Abs(distance2) + origin, false, false);
                                 moved = true;
                             }
                         }
-                        else if (!sourceNeighbor.IsYLocked)
+                        else if (!sourceNeighbor.IsAbsolutePositionYFixedAllSizes)
                         {
-                            sourceNeighbor.RefTableRefPositionInfoBase.MoveY(Math.Abs(distance2) + origin, baseKey, false, false);
+                            MoveY(sourceNeighbor.DataItem, Math.Abs(distance2) + origin, false, false);
                             moved = true;
                         }
-                        else if (!source2Neighbor.IsYLocked)
+                        else if (!source2Neighbor.IsAbsolutePositionYFixedAllSizes)
                         {
-                            source2Neighbor.RefTableRefPositionInfoBase.MoveY(Math.Abs(distance1) + origin, baseKey, false, false);
+                            MoveY(source2Neighbor.DataItem, Math.Abs(distance1) + origin, false, false);
                             moved = true;
                         }
                     }
@@ -562,10 +562,10 @@ namespace A
             ITableItemRefPositionInfoBaseViewModel refPositionInfo3 = null;
             if (gradingPointView != null)
             {
-                ITableItemRefPositionInfoBaseViewModel refNeighbor = this._lineLogic.Neighbors.FindRefNeighbor(gradingPointView, this.aud);
+                ITableItemRefPositionInfoBaseViewModel refNeighbor = SYE.J(aub).GetRefPositionInfoBaseVm(gradingPointView, UBT.J(this.aud));
                 // A neighbour with the empty key counts as no reference, and refPositionInfo3
                 // stays null.
-                if (refNeighbor.Id.Key != Key16.Empty.Key)
+                if (refNeighbor.Key.Key != Key16.Empty.Key)
                     refPositionInfo3 = refNeighbor;
             }
             if (pointView != null)
@@ -577,7 +577,7 @@ namespace A
             if (oppositePointView != null)
             {
                 refPositionInfo2 = oppositePointView;
-                ITableItemGradingPointViewModel gradingPointView1 = oppositePointView.ShapeGradingPoint;
+                ITableItemGradingPointViewModel gradingPointView1 = oppositePointView.TableItemGradingPointViewModel;
                 // Returns false early when the opposite point was already moved in this mode, so a
                 // correction never overwrites a point that drove the change.
                 if (this.auc.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView1, gradeDistanceReference)))
@@ -590,7 +590,7 @@ namespace A
             if (oppositeMarkView != null)
             {
                 refPositionInfo2 = oppositeMarkView;
-                ITableItemGradingPointViewModel gradingPointView1 = oppositeMarkView.ShapeGradingPoint;
+                ITableItemGradingPointViewModel gradingPointView1 = oppositeMarkView.TableItemGradingPointViewModel;
                 if (this.auc.Contains(new Tuple<ITableItemGradingPointViewModel, bool>(gradingPointView1, gradeDistanceReference)))
                     return flag1;
                 if (gradingPointView1 != null)

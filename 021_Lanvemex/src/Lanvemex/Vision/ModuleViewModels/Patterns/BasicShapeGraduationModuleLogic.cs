@@ -15,12 +15,10 @@ using Lanvemex.Vision;
 
 namespace A
 {
-    using ViewFactory = Lanvemex.Components.ViewModelFactory.Business.ViewModelFactory;
-
     /// <summary>
     /// Implements the 'Basic' variant of shape graduation module business logic.
     /// </summary>
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         #region ISingleShapeBusiness Members
 
@@ -33,7 +31,7 @@ namespace A
         public string GetShapeElementName(ISingleShape singleShape, ShapeElementType shapeElementType)
         {
             // Default elements are never named, so the uniqueness search is skipped for them.
-            if (shapeElementType == ShapeElementType.Default)
+            if (shapeElementType == ShapeElementType.None)
                 return string.Empty;
 
             var stringBuilder = new StringBuilder();
@@ -66,7 +64,7 @@ namespace A
             // Elements with a type outside the cases get no part text, so their name is only the
             // numeric suffix, or empty when nothing clashes.
             if (!string.IsNullOrEmpty(part))
-                stringBuilder.Append(MLI.Instance.S(part));
+                stringBuilder.Append(Lanvemex.Translation.TranslationManager.GetTextByGID(part));
 
             string suffix = string.Empty;
             // Tries the bare name first, then appends two spaces and a running number (1, 2, ...)
@@ -76,7 +74,7 @@ namespace A
             {
                 // The suffix is tested before it is appended, so the name checked on pass i
                 // carries the number set on pass i-1.
-                if (singleShape.ShapeElements.Any(p => p.Name == stringBuilder.ToString() + suffix))
+                if (singleShape.AllShapeElements.Any(p => p.Name == stringBuilder.ToString() + suffix))
                 {
                     suffix = "  " + i;
                     continue;
@@ -103,7 +101,7 @@ namespace A
             Position<double> mainMaximumDistance;
             // Default elements have no base line, so the closing segment gets an end point that
             // later trips the magnitude check and ends the check early.
-            if (shapeElementViewModel.ShapeElementType == ShapeElementType.Default)
+            if (shapeElementViewModel.ShapeElementType == ShapeElementType.None)
             {
                 mainMaximumDistance = new Position<double>(double.MaxValue, double.MaxValue);
             }
@@ -111,13 +109,13 @@ namespace A
             {
                 // Prefers the base line with the highest id that is not a sewing line, and falls
                 // back to the highest-id sewing line.
-                var baseShapeLineViewModel = shapeElementViewModel.ShapeLines.Where(shapeLine => shapeLine.ShapeLineType == ShapeLineType.Base).OrderBy(l => l.Line.LineId).LastOrDefault(p => !p.IsSewingLine);
-                var baseShapeLineViewModel2 = shapeElementViewModel.ShapeLines.Where(shapeLine => shapeLine.ShapeLineType == ShapeLineType.Base).OrderBy(l => l.Line.LineId).LastOrDefault(p => p.IsSewingLine);
+                var baseShapeLineViewModel = shapeElementViewModel.TableItemShapeLineCollection.Where(shapeLine => shapeLine.ShapeMainLineType == ShapeMainLineType.BaseLine).OrderBy(l => l.MainIndex).LastOrDefault(p => p.TableItemFabricEdgeTypeValue == FabricEdgeTypeValue.None);
+                var baseShapeLineViewModel2 = shapeElementViewModel.TableItemShapeLineCollection.Where(shapeLine => shapeLine.ShapeMainLineType == ShapeMainLineType.BaseLine).OrderBy(l => l.MainIndex).LastOrDefault(p => p.TableItemFabricEdgeTypeValue != FabricEdgeTypeValue.None);
 
                 if (baseShapeLineViewModel != null)
-                    mainMaximumDistance = PositionHelpers.GetDistance(baseShapeLineViewModel.Line);
+                    mainMaximumDistance = GetDistance(baseShapeLineViewModel);
                 else if (baseShapeLineViewModel2 != null)
-                    mainMaximumDistance = PositionHelpers.GetDistance(baseShapeLineViewModel2.Line);
+                    mainMaximumDistance = GetDistance(baseShapeLineViewModel2);
                 else
                     mainMaximumDistance = new Position<double>(double.MaxValue, double.MaxValue);
 
@@ -143,10 +141,10 @@ namespace A
 
                 switch (location)
                 {
-                    case LineLocation.Upper:
+                    case LineLocation.UpperLine:
                         selectedLines = upperShapeLines;
                         break;
-                    case LineLocation.Lower:
+                    case LineLocation.LowerLine:
                         selectedLines = lowerShapeLines;
                         break;
                     default:
@@ -155,9 +153,9 @@ namespace A
                 }
 
                 // Lines are taken in id order, which sets the order of the chain's vertices.
-                foreach (var shapeLine in shapeElementViewModel.ShapeLines.Where(shapeLine => shapeLine.LineLocation == location).OrderBy(p => p.Line.LineId))
+                foreach (var shapeLine in shapeElementViewModel.TableItemShapeLineCollection.Where(shapeLine => shapeLine.LineLocationForMainLine == location).OrderBy(p => p.MainIndex))
                 {
-                    var shapeLineDistance = PositionHelpers.GetDistance(shapeLine.Line);
+                    var shapeLineDistance = GetDistance(shapeLine);
                     shapeLineDistance = new Position<double>(Math.Round(shapeLineDistance.X, 3), Math.Round(shapeLineDistance.Y, 3));
                     var currentLineWithViewModel = new LineWithViewModel(shapeLine, shapeLineDistance);
 
@@ -228,7 +226,7 @@ namespace A
             }
 
             List<TaggedRatIntersection2d> intersections;
-            IntersectionHelpers.GetSegmentIntersections(intLine2dSegments, out intersections, null);
+            Lanvemex.Components.Infrastructure.Algorithms.IntLines.CalculateTaggedIntersections.CalculateAllIntersections(intLine2dSegments, out intersections, null);
 
             foreach (var intersection in intersections)
             {
@@ -239,13 +237,13 @@ namespace A
                 if (segmentId1 >= 0 && segmentId1 < numberOfLines)
                 {
                     if (lineSegments[segmentId1].ShapeLineViewModel != null)
-                        lineSegments[segmentId1].ShapeLineViewModel.ShapeLineErrorState = ShapeLineErrorState.Error;
+                        lineSegments[segmentId1].ShapeLineViewModel.ErrorState = ShapeLineErrorState.LineCrossing;
                 }
 
                 if (segmentId2 >= 0 && segmentId2 < numberOfLines)
                 {
                     if (lineSegments[segmentId2].ShapeLineViewModel != null)
-                        lineSegments[segmentId2].ShapeLineViewModel.ShapeLineErrorState = ShapeLineErrorState.Error;
+                        lineSegments[segmentId2].ShapeLineViewModel.ErrorState = ShapeLineErrorState.LineCrossing;
                 }
             }
         }
@@ -259,19 +257,19 @@ namespace A
             bool isGradingPointMoveHandled = false;
 
             // Returns false without moving when either point or the grouping is missing.
-            if (gradingPointViewModel == null || lastSelectedGradingPointViewModel == null || gradingPointViewModel.GroupingViewModel == null)
+            if (gradingPointViewModel == null || lastSelectedGradingPointViewModel == null || gradingPointViewModel.GradingPointGroupingViewModel == null)
                 return isGradingPointMoveHandled;
-            ITableItemGradingPointGroupingViewModel changedGradingPointGrouping = gradingPointViewModel.GroupingViewModel;
+            ITableItemGradingPointGroupingViewModel changedGradingPointGrouping = gradingPointViewModel.GradingPointGroupingViewModel;
 
             if (isHorizontalMoved)
             {
-                var shapeReferenceDiffMousePos = FixedGradeTable.GetHorizontalGradeValue(oldRefPositionInfo.RefPositionInfo.References, gradeTableLeadIndex) - FixedGradeTable.GetHorizontalGradeValue(newRefPositionInfo.RefPositionInfo.References, gradeTableLeadIndex);
+                var shapeReferenceDiffMousePos = oldRefPositionInfo.AbsolutePositionXInCm - newRefPositionInfo.AbsolutePositionXInCm;
 
                 // When the mouse distance already equals the grade difference, nothing is moved
                 // and false is returned.
                 if (!GeometricalOperationsHelper.AreAlmostEqual(mousePosInMm, shapeReferenceDiffMousePos))
                 {
-                    var layoutCoordPair = ShapeEdit.GetGrasperPositions(this.aub.LowLevelBusinessHandlerFactory, this.aud, gradingPointViewModel.GroupingViewModel, true);
+                    var layoutCoordPair = this.aub.GradingPointGroupingBusiness.GetSurroundingRectangleForSize(this.aud, gradingPointViewModel.GradingPointGroupingViewModel, true);
                     double layoutGraspedRefPosDiff = layoutCoordPair.Item2.X - layoutCoordPair.Item1.X;
 
                     // Ratio of mouse distance to grade difference; e.g. 6 mm over a grade
@@ -288,20 +286,20 @@ namespace A
                     // Another point of the same element type in the grouping serves as reference;
                     // otherwise half of the excess of mouse distance over grade difference is
                     // taken from the new grade value.
-                    var lgp = changedGradingPointGrouping.GradingPoints.FirstOrDefault(lg => ((lg != gradingPointViewModel) && (lg.ShapeElementType == gradingPointViewModel.ShapeElementType)));
+                    var lgp = changedGradingPointGrouping.GradingPointCollection.FirstOrDefault(lg => ((lg != gradingPointViewModel) && (GetShapeElementType(lg) == GetShapeElementType(gradingPointViewModel))));
                     double lphr;
                     if (lgp != null)
                     {
-                        firstShapeReferenceInfo = lgp.Clone(this.aud.ShapeElementPartViewModelLocator);
+                        firstShapeReferenceInfo = lgp.GetRefPositionInfoBaseVm(this.aud.ShapeSizeItemViewModel);
 
-                        lphr = FixedGradeTable.GetHorizontalGradeValue(firstShapeReferenceInfo.RefPositionInfo.References, gradeTableLeadIndex);
+                        lphr = firstShapeReferenceInfo.AbsolutePositionXInCm;
                     }
                     else
                     {
                         firstShapeReferenceInfo = newRefPositionInfo;
 
                         // E.g. new grade value 50, mouse 6, difference 4 gives a reference of 49.
-                        lphr = FixedGradeTable.GetHorizontalGradeValue(firstShapeReferenceInfo.RefPositionInfo.References, gradeTableLeadIndex) - (mousePosInMm - shapeReferenceDiffMousePos) / 2.0;
+                        lphr = firstShapeReferenceInfo.AbsolutePositionXInCm - (mousePosInMm - shapeReferenceDiffMousePos) / 2.0;
                     }
 
                     this.MoveHorizontally(diffShapeReference, layoutGraspedRefPosDiff, changedGradingPointGrouping, lphr, firstShapeReferenceInfo, gradeTableLeadIndex);
@@ -311,11 +309,11 @@ namespace A
             }
             else
             {
-                double shapeReferenceDiff = FixedGradeTable.GetVerticalGradeValue(oldRefPositionInfo.RefPositionInfo.References, gradeTableLeadIndex) - FixedGradeTable.GetVerticalGradeValue(newRefPositionInfo.RefPositionInfo.References, gradeTableLeadIndex);
+                double shapeReferenceDiff = oldRefPositionInfo.AbsolutePositionYInCm - newRefPositionInfo.AbsolutePositionYInCm;
 
                 if (!GeometricalOperationsHelper.AreAlmostEqual(mousePosInMm, shapeReferenceDiff))
                 {
-                    var layoutCoordPair = ShapeEdit.GetGrasperPositions(this.aub.LowLevelBusinessHandlerFactory, this.aud, gradingPointViewModel.GroupingViewModel, true);
+                    var layoutCoordPair = this.aub.GradingPointGroupingBusiness.GetSurroundingRectangleForSize(this.aud, gradingPointViewModel.GradingPointGroupingViewModel, true);
                     double layoutGraspedRefPosDiff = layoutCoordPair.Item2.Y - layoutCoordPair.Item1.Y;
 
                     double relation = mousePosInMm / shapeReferenceDiff;
@@ -326,19 +324,19 @@ namespace A
                     double diffShapeReference = layoutGraspedRefPosDiff * relation;
 
                     ITableItemRefPositionInfoBaseViewModel firstShapeReferenceInfo;
-                    var lgp = changedGradingPointGrouping.GradingPoints.FirstOrDefault(lg => ((lg != gradingPointViewModel) && (lg.ShapeElementType == gradingPointViewModel.ShapeElementType)));
+                    var lgp = changedGradingPointGrouping.GradingPointCollection.FirstOrDefault(lg => ((lg != gradingPointViewModel) && (GetShapeElementType(lg) == GetShapeElementType(gradingPointViewModel))));
                     double lphr;
                     if (lgp != null)
                     {
-                        firstShapeReferenceInfo = lgp.Clone(this.aud.ShapeElementPartViewModelLocator);
+                        firstShapeReferenceInfo = lgp.GetRefPositionInfoBaseVm(this.aud.ShapeSizeItemViewModel);
 
-                        lphr = FixedGradeTable.GetVerticalGradeValue(firstShapeReferenceInfo.RefPositionInfo.References, gradeTableLeadIndex);
+                        lphr = firstShapeReferenceInfo.AbsolutePositionYInCm;
                     }
                     else
                     {
                         firstShapeReferenceInfo = newRefPositionInfo;
 
-                        lphr = FixedGradeTable.GetVerticalGradeValue(firstShapeReferenceInfo.RefPositionInfo.References, gradeTableLeadIndex) - (mousePosInMm - shapeReferenceDiff) / 2.0;
+                        lphr = firstShapeReferenceInfo.AbsolutePositionYInCm - (mousePosInMm - shapeReferenceDiff) / 2.0;
                     }
 
                     this.MoveVertically(diffShapeReference, layoutGraspedRefPosDiff, changedGradingPointGrouping, lphr, firstShapeReferenceInfo, gradeTableLeadIndex);
@@ -364,23 +362,23 @@ namespace A
                 return true; // Non moved, break
 
             // cache for optimize ui handling
-            var groupingViewModel = gradingPointViewModel.GroupingViewModel;
+            var groupingViewModel = gradingPointViewModel.GradingPointGroupingViewModel;
 
-            var layoutCoordPair = ShapeEdit.GetGrasperPositions(this.aub.LowLevelBusinessHandlerFactory, this.aud, gradingPointViewModel.GroupingViewModel, true);
+            var layoutCoordPair = this.aub.GradingPointGroupingBusiness.GetSurroundingRectangleForSize(this.aud, gradingPointViewModel.GradingPointGroupingViewModel, true);
             // Work is done on clones so reading positions does not change the selected or first
             // reference point.
-            var lastSelectedRefPoint = lastSelectedGradingPointViewModel.Clone(this.aud.ShapeElementPartViewModelLocator);
-            var oldRefPoint = firstShapeReference.Clone(this.aud.ShapeElementPartViewModelLocator);
+            var lastSelectedRefPoint = lastSelectedGradingPointViewModel.GetRefPositionInfoBaseVm(this.aud.ShapeSizeItemViewModel);
+            var oldRefPoint = firstShapeReference.GetRefPositionInfoBaseVm(this.aud.ShapeSizeItemViewModel);
 
             if (isHorizontalMoved)
             {
                 double layoutGraspedRefPosDiff = layoutCoordPair.Item2.X - layoutCoordPair.Item1.X;
-                double gradeReferenceOldValue = FixedGradeTable.GetHorizontalGradeValue(oldRefPositionInfo.RefPositionInfo.References, gradeTableLeadIndex);
+                double gradeReferenceOldValue = oldRefPositionInfo.AbsolutePositionXInCm;
 
-                double gradeReferenceNewValue = FixedGradeTable.GetHorizontalGradeValue(lastSelectedRefPoint.RefPositionInfo.References, gradeTableLeadIndex);
+                double gradeReferenceNewValue = lastSelectedRefPoint.AbsolutePositionXInCm;
                 double gradeReferenceDiff = Math.Abs(gradeReferenceNewValue - gradeReferenceOldValue);
 
-                double gradeReferenceTip = oldRefPoint.Position.X;
+                double gradeReferenceTip = oldRefPoint.AbsolutePositionInCm.X;
 
                 // Sign rule: +1 when the tip and the new value lie on the same side of the old
                 // value, otherwise -1, so the mouse distance enlarges or shrinks the grade
@@ -417,12 +415,12 @@ namespace A
             else
             {
                 double layoutGraspedRefPosDiff = layoutCoordPair.Item2.Y - layoutCoordPair.Item1.Y;
-                double gradeReferenceOldValue = FixedGradeTable.GetVerticalGradeValue(oldRefPositionInfo.RefPositionInfo.References, gradeTableLeadIndex);
+                double gradeReferenceOldValue = oldRefPositionInfo.AbsolutePositionYInCm;
 
-                double gradeReferenceNewValue = FixedGradeTable.GetVerticalGradeValue(lastSelectedRefPoint.RefPositionInfo.References, gradeTableLeadIndex);
+                double gradeReferenceNewValue = lastSelectedRefPoint.AbsolutePositionYInCm;
                 double gradeReferenceDiff = Math.Abs(gradeReferenceNewValue - gradeReferenceOldValue);
 
-                double gradeReferenceTip = oldRefPoint.Position.Y;
+                double gradeReferenceTip = oldRefPoint.AbsolutePositionInCm.Y;
 
                 double missGradeReferenceValue = (gradeReferenceTip < gradeReferenceOldValue)
                     ? ((gradeReferenceOldValue < gradeReferenceNewValue) ? -1.0 : 1.0)
@@ -457,23 +455,23 @@ namespace A
         /// </summary>
         private void MoveHorizontally(double deltaPoints, double layoutGraspedRefPosDiff, ITableItemGradingPointGroupingViewModel gradingPointGrouping, double firstRefValue, ITableItemRefPositionInfoBaseViewModel oldRefPoint, int gradeTableLeadIndex)
         {
-            this.aub.GradingPointGroupingEditHelper.MoveGrasper(this.aud, gradingPointGrouping, false, deltaPoints - layoutGraspedRefPosDiff, GradingPointGroupingGrasperPositions.Start);
+            this.aub.GradingPointGroupingBusiness.ScaleGradingPointGroup(gradingPointGrouping, this.aud, GradingPointGroupingGrasperPositions.MiddleLeft, new Point(deltaPoints - layoutGraspedRefPosDiff, 0.0));
 
-            double deltaMm = firstRefValue - FixedGradeTable.GetHorizontalGradeValue(oldRefPoint.RefPositionInfo.References, gradeTableLeadIndex);
+            double deltaMm = firstRefValue - oldRefPoint.AbsolutePositionXInCm;
 
-            foreach (var gradingPoint in gradingPointGrouping.GradingPoints)
+            foreach (var gradingPoint in gradingPointGrouping.GradingPointCollection)
             {
-                var tempGradingPointList = ViewFactory.CreateTableItemViewModelList<ITableItemGradingPointViewModel>();
+                var tempGradingPointList = new List<ITableItemGradingPointViewModel>();
                 tempGradingPointList.Add(gradingPoint);
 
-                this.aub.GradingPointEditHelper.MoveGradingPoints(this.aud, tempGradingPointList, false, null, true, gradingPointGrouping);
+                this.AddDependentGradingPoints(this.aud, tempGradingPointList, false, null, true, gradingPointGrouping);
                 // ToList takes a snapshot so the removals below do not change the sequence being
                 // enumerated.
-                var coveredGradingPoints = tempGradingPointList.ToList().Where(gp => ((gp != gradingPoint) && (gp.GroupingViewModel == gradingPoint.GroupingViewModel)));
+                var coveredGradingPoints = tempGradingPointList.ToList().Where(gp => ((gp != gradingPoint) && (gp.GradingPointGroupingViewModel == gradingPoint.GradingPointGroupingViewModel)));
                 foreach (var coveredGradingPoint in coveredGradingPoints)
                     tempGradingPointList.Remove(coveredGradingPoint);
                 // Only the point itself, plus points from other groupings, remain for the shift.
-                this.aub.GradingPointEditHelper.MoveGradingPoints(this.aud, tempGradingPointList, deltaMm, 0.0, true);
+                this.MoveGradingPointsBy(this.aud, tempGradingPointList, deltaMm, 0.0, true);
             }
         }
 
@@ -482,20 +480,20 @@ namespace A
         /// </summary>
         private void MoveVertically(double deltaPoints, double layoutGraspedRefPosDiff, ITableItemGradingPointGroupingViewModel gradingPointGrouping, double firstRefValue, ITableItemRefPositionInfoBaseViewModel oldRefPoint, int gradeTableLeadIndex)
         {
-            this.aub.GradingPointGroupingEditHelper.MoveGrasper(this.aud, gradingPointGrouping, false, deltaPoints - layoutGraspedRefPosDiff, GradingPointGroupingGrasperPositions.Start);
+            this.aub.GradingPointGroupingBusiness.ScaleGradingPointGroup(gradingPointGrouping, this.aud, GradingPointGroupingGrasperPositions.BottomMiddle, new Point(0.0, deltaPoints - layoutGraspedRefPosDiff));
 
-            double deltaMm = firstRefValue - FixedGradeTable.GetVerticalGradeValue(oldRefPoint.RefPositionInfo.References, gradeTableLeadIndex);
+            double deltaMm = firstRefValue - oldRefPoint.AbsolutePositionYInCm;
 
-            foreach (var gradingPoint in gradingPointGrouping.GradingPoints)
+            foreach (var gradingPoint in gradingPointGrouping.GradingPointCollection)
             {
-                var tempGradingPointList = ViewFactory.CreateTableItemViewModelList<ITableItemGradingPointViewModel>();
+                var tempGradingPointList = new List<ITableItemGradingPointViewModel>();
                 tempGradingPointList.Add(gradingPoint);
 
-                this.aub.GradingPointEditHelper.MoveGradingPoints(this.aud, tempGradingPointList, false, null, true, gradingPointGrouping);
-                var coveredGradingPoints = tempGradingPointList.ToList().Where(gp => ((gp != gradingPoint) && (gp.GroupingViewModel == gradingPoint.GroupingViewModel)));
+                this.AddDependentGradingPoints(this.aud, tempGradingPointList, false, null, true, gradingPointGrouping);
+                var coveredGradingPoints = tempGradingPointList.ToList().Where(gp => ((gp != gradingPoint) && (gp.GradingPointGroupingViewModel == gradingPoint.GradingPointGroupingViewModel)));
                 foreach (var coveredGradingPoint in coveredGradingPoints)
                     tempGradingPointList.Remove(coveredGradingPoint);
-                this.aub.GradingPointEditHelper.MoveGradingPoints(this.aud, tempGradingPointList, 0.0, deltaMm, true);
+                this.MoveGradingPointsBy(this.aud, tempGradingPointList, 0.0, deltaMm, true);
             }
         }
     }
