@@ -663,7 +663,7 @@ namespace Lanvemex.Vision.Business
 
             internal IEnumerable<Key16> J(Key16 key)
             {
-                return eac.J(shapeLineTable, shapeElement, key);
+                return eac.GetSubLines(shapeLineTable, shapeElement, key);
             }
 
             internal bool J(AIA<Key16, Key16> pair)

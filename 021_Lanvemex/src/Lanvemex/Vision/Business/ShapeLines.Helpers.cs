@@ -27,7 +27,7 @@ namespace Lanvemex.Vision.Business
             get { return traceSwitch; }
         }
 
-        private bool RecreateSubLines
+        internal bool RecreateSubLines
         {
             get { return recreateSubLines; }
             set { recreateSubLines = value; }
@@ -316,7 +316,7 @@ namespace Lanvemex.Vision.Business
         /// <summary>
         /// Marks the element changed after a line of it changed.
         /// </summary>
-        private static void SetDataItemChanged(IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, ITableItemRefShapeLine item)
+        internal static void SetDataItemChanged(IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, ITableItemRefShapeLine item)
         {
             shapeElement.SetModified();
         }
@@ -328,7 +328,7 @@ namespace Lanvemex.Vision.Business
         /// <summary>
         /// The main line of a sub line; empty for a main line or one the table doesn't hold.
         /// </summary>
-        private static Key16 GetParentMainLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyExisting)
+        internal static Key16 GetParentMainLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 line, bool onlyExisting)
         {
             if (!shapeLineTable.ContainsKey(line) || !shapeLineTable[line].IsSubItem)
             {

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Business;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: RWZ.WH(lineObject) is lineObject.IsEndRowCompensationRow, written to the
+	/// line's IsEndRowCompensationRow (A/Lanvemex.Vision.cs: YWZ.J(line, RWZ.WH(lineObject))).
+	/// </summary>
+	internal static class RWZ
+	{
+		public static bool WH(LineObject lineObject)
+		{
+			return lineObject.IsEndRowCompensationRow;
+		}
+	}
+}
