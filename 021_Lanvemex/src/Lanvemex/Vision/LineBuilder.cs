@@ -76,7 +76,7 @@ namespace Lanvemex.Vision.Business
 				List<Key16> newSubLines = new List<Key16>();
 				for (int i = 0; i < numberOfSubLinesDifference; i++)
 				{
-					var newRelationLine = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, mainLine, mirroredLine, isClockwiseTurning, shapeLineParameter);
+					var newRelationLine = this.J(singleShape, shapeElement, shapeLineTable, mainLine, mirroredLine, isClockwiseTurning, shapeLineParameter);
 					newSubLines.Add(newRelationLine.Key);
 				}
 
@@ -159,7 +159,7 @@ namespace Lanvemex.Vision.Business
 				{
 					var lineTableItemForCurrRow = shapeLineTable[mainLineSubLines[subLineIndex]];
 					var parameters = ((LineObject)linePart).Parameter;
-					this.SetLinePosition(
+					this.J(
 					  singleShape,
 					  shapeElement,
 					  shapeLineTable,
@@ -203,7 +203,7 @@ namespace Lanvemex.Vision.Business
 						{
 							LineObject drawLinePart = groupedLinePart.ShapeParts[repIndex] as LineObject;
 							var repeatedElement = shapeLineTable[mainLineSubLines[subLineIndexInc2]];
-							this.SetLinePosition(
+							this.J(
 							  singleShape,
 							  shapeElement,
 							  shapeLineTable,
@@ -270,13 +270,13 @@ namespace Lanvemex.Vision.Business
 					if (shapePart is ILineObject)
 					{
 						var parameters = ((LineObject)shapePart).Parameter;
-						newSubLines.Add(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)shapePart, isClockwiseTurning, parameters, 0, 0));
+						newSubLines.Add(this.J(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)shapePart, isClockwiseTurning, parameters, 0, 0));
 					}
 					else if (shapePart is IGroupedLineObjects)
 					{
 						ILineObject firstLine = ((GroupedLineObjects)shapePart).ShapeParts.First() as ILineObject;
 						IShapeLineParameter groupedLineParameter = firstLine != null ? firstLine.Parameter : shapeLineParameter;
-						newSubLines.AddRange(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, groupedLineParameter));
+						newSubLines.AddRange(this.J(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, groupedLineParameter));
 					}
 
 					continue;
@@ -319,7 +319,7 @@ namespace Lanvemex.Vision.Business
 						// from then on lines are only created.
 						this.ClearLinesFromRow(singleShape, shapeElement, shapeLineTable, existingSubLines.GetRange(subLineIndex, existingSubLines.Count - subLineIndex));
 						createNewLines = true;
-						newSubLines.Add(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, lineObject, isClockwiseTurning, shapeLineParameter, 0, 0));
+						newSubLines.Add(this.J(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, lineObject, isClockwiseTurning, shapeLineParameter, 0, 0));
 					}
 
 					subLineIndex++;
@@ -381,7 +381,7 @@ namespace Lanvemex.Vision.Business
 						{
 							this.ClearLinesFromRow(singleShape, shapeElement, shapeLineTable, existingSubLines.GetRange(subLineIndex, existingSubLines.Count - subLineIndex));
 							createNewLines = true;
-							newSubLines.AddRange(this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, shapeLineParameter));
+							newSubLines.AddRange(this.J(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (GroupedLineObjects)shapePart, isClockwiseTurning, shapeLineParameter));
 						}
 						else
 						{
@@ -417,7 +417,7 @@ namespace Lanvemex.Vision.Business
 				if (lineObject.ShapeLineKey.Key == Key16.Empty.Key || lineObject.IsInsertedByBindOff)
 				{
 					var prevLine = previousLine;
-					var newElement = this.GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.Parameter, 0, 0);
+					var newElement = this.J(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, (LineObject)lineObject, isClockwiseTurning, lineObject.Parameter, 0, 0);
 					shapeElement.AddNeighbour(newElement, prevLine);
 					previousLine = newElement;
 					continue;

@@ -434,80 +434,6 @@ namespace Lanvemex.Vision.Business
         #region Line builder
 
         /// <summary>
-        /// A new sub line under the main line (added to the table, not yet to the element).
-        /// </summary>
-        private ITableItemRefShapeLine GetNewLineRelation(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, Key16 mainLine, Key16 mirroredLine, bool isClockwiseTurning, IShapeLineParameter shapeLineParameter)
-        {
-            return CreateSubLine(shapeLineTable, mainLine);
-        }
-
-        /// <summary>
-        /// A new sub line after the previous line, placed from the line part; the previous line
-        /// becomes the new one.
-        /// </summary>
-        private Key16 GetNewLineRelation(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, ref Key16 previousLine, ref Key16 mirroredLine, LineObject linePart, bool isClockwiseTurning, IShapeLineParameter shapeLineParameter, ushort relationLineKey, ushort modeGroupParentLine)
-        {
-            ITableItemRefShapeLine item = CreateSubLine(shapeLineTable, previousLine);
-            if (item == null)
-            {
-                return Key16.Empty;
-            }
-
-            SetLinePosition(singleShape, shapeElement, shapeLineTable, previousLine.Parent(), linePart, item, isClockwiseTurning, shapeLineParameter, relationLineKey, modeGroupParentLine);
-            previousLine = item.Key;
-            return item.Key;
-        }
-
-        /// <summary>
-        /// The new sub lines of a group's draw sequence, each linked to the first and to the group.
-        /// </summary>
-        private IEnumerable<Key16> GetNewLineRelation(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, ref Key16 previousLine, ref Key16 mirroredLine, GroupedLineObjects groupedLines, bool isClockwiseTurning, IShapeLineParameter shapeLineParameter)
-        {
-            var keys = new List<Key16>();
-            ushort relationLineKey = 0;
-            foreach (LineObject linePart in groupedLines.ShapeParts.OfType<LineObject>())
-            {
-                Key16 key = GetNewLineRelation(singleShape, shapeElement, shapeLineTable, ref previousLine, ref mirroredLine, linePart, isClockwiseTurning, shapeLineParameter, relationLineKey, groupedLines.Key);
-                if (key.Key == Key16.Empty.Key)
-                {
-                    break;
-                }
-
-                if (relationLineKey == 0)
-                {
-                    relationLineKey = key.Key;
-                }
-
-                shapeLineTable[key].NumberOfRepetitionsOfTheDrawSequence = groupedLines.RepeatFactor;
-                keys.Add(key);
-            }
-
-            return keys;
-        }
-
-        /// <summary>
-        /// Writes the line part to the sub line: its coordinates, geometry, relation and group, then
-        /// its line function.
-        /// </summary>
-        private void SetLinePosition(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, Key16 mainLine, LineObject linePart, ITableItemRefShapeLine item, bool isClockwiseTurning, IShapeLineParameter parameter, ushort relationLineKey, ushort modeGroupParentLine)
-        {
-            linePart.CoordinatesToShapeLine(item);
-            item.Width = linePart.Width;
-            item.Length = linePart.Length;
-            item.WidthSigned = linePart.WidthSigned;
-            item.LengthSigned = linePart.LengthSigned;
-            item.WidthDirection = linePart.WidthDirection;
-            item.IsVerticalInShape = linePart.IsVerticalInShape;
-            item.SewingDirection = linePart.SewingDirection;
-            item.IsMirrored = linePart.IsMirrored;
-            item.XAngle = linePart.XAngle;
-            item.ZAngle = linePart.ZAngle;
-            item.LineRef15 = new Key16(relationLineKey);
-            item.ModeGroupParentLine = modeGroupParentLine;
-            SetLineFunction(isClockwiseTurning, shapeElement, shapeLineTable, item, parameter != null ? parameter.MaxNarrowingStep : 3);
-        }
-
-        /// <summary>
         /// The sub line after the line in the table (the walk of <see cref="GetSubLines"/>).
         /// </summary>
         private Key16 FindNextSubLine(Key16 line)
@@ -676,21 +602,6 @@ namespace Lanvemex.Vision.Business
         private static IEnumerable<Key16> GetRightMostLines(IEnumerable<Key16> lines)
         {
             return lines.GroupBy(l => l.MainKey).Select(g => g.OrderBy(l => l.GetTableSubNumber()).Last()).ToList();
-        }
-
-        /// <summary>
-        /// Whether the lines stand in one location and one after another in the element.
-        /// </summary>
-        private static bool IsInOneSection(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, IList<Key16> lines)
-        {
-            List<Key16> keys = shapeElement.ShapeLineKeys.ToList();
-            List<int> indexes = lines.Select(l => keys.FindIndex(k => k.Key == l.Key)).OrderBy(i => i).ToList();
-            if (indexes.Any(i => i < 0) || indexes.Last() - indexes.First() != indexes.Count - 1)
-            {
-                return false;
-            }
-
-            return lines.Select(l => shapeLineTable[l].LineLocationForMainLine).Distinct().Count() == 1;
         }
 
         /// <summary>

@@ -447,7 +447,7 @@ namespace Lanvemex.Vision.Business
             firstIndex2 = linesToBeGrouped.Last().GetTableMainNumber(); secondIndex2 = linesToBeGrouped.Last().GetTableSubNumber();
             // Grouping is refused when the first and last lines belong to different main lines
             // (unless the first index is 0) or span more than one section.
-            if (firstIndex != 0 && firstIndex != firstIndex2 || !IsInOneSection(shapeLineTable, shapeElement, linesToBeGrouped))
+            if (firstIndex != 0 && firstIndex != firstIndex2 || !acta(shapeLineTable, shapeElement, linesToBeGrouped))
             {
                 return false;
             }
