@@ -25,22 +25,22 @@ namespace Lanvemex.Vision.Business
         {
             Key16 r1, r2;
 
-            ITableItemRefShapeLine closeLine = lineTable.AddTableItem();
-            ITableItemRefShapeLine openLine = lineTable.AddTableItem();
+            ITableItemRefShapeLine closeLine = lineTable.CreateItem();
+            ITableItemRefShapeLine openLine = lineTable.CreateItem();
 
-            var lines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+            var lines = shapeElement.ShapeLineKeys.ToList();
 
             // Both keys are drawn together so that the close line and the open line can point at
             // each other through their end points.
-            Boolean extVal0 = lineTable.NewKey(out r1, out r2);
+            Boolean extVal0 = lineTable.GetFreeMainKeys(out r1, out r2);
 
-            closeLine.IL = r1;
+            closeLine.Key = r1;
             closeLine.RemoveVisualizationData();
-            closeLine.LineLocation = LineLocation.Close;
+            closeLine.LineLocationForMainLine = LineLocation.Close;
 
-            openLine.IL = r2;
+            openLine.Key = r2;
             openLine.RemoveVisualizationData();
-            openLine.LineLocation = LineLocation.Open;
+            openLine.LineLocationForMainLine = LineLocation.Open;
 
             // The close and open lines are linked crosswise: each one's end point is the other's
             // key.
@@ -51,36 +51,36 @@ namespace Lanvemex.Vision.Business
             // search.
             if (!shapeElement.I_ShapeElementRef_StartPoint_TableItemRefShapeLine.Any())
             {
-                Boolean IT1 = lineTable.AddTableItem(closeLine);
-                Boolean IT2 = lineTable.AddTableItem(openLine);
+                Boolean IT1 = lineTable.Add(closeLine);
+                Boolean IT2 = lineTable.Add(openLine);
 
                 shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(new List<Key16> { r1, r2 });
             }
-            else if (!shapeElement.Has_ShapeLineRef_ShapeLine.Contains(lineKey))
+            else if (!shapeElement.ShapeLineKeys.Contains(lineKey))
             {
                 // The open line goes in first and the list is read again before the close line is
                 // placed, because the first insert shifts the indexes the second lookup uses.
                 if (insertAfter)
                 {
-                    Boolean IT1 = lineTable.AddTableItem(openLine);
+                    Boolean IT1 = lineTable.Add(openLine);
                     Int32 ix1 = this.J(lineTable, shapeElement, lineKey, insertAfter, true);
                     ZTZ.J(shapeElement, r2, lines[ix1], true);
 
-                    lines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+                    lines = shapeElement.ShapeLineKeys.ToList();
 
-                    Boolean IT2 = lineTable.AddTableItem(closeLine);
+                    Boolean IT2 = lineTable.Add(closeLine);
                     Int32 ix2 = this.J(lineTable, shapeElement, lineKey, insertAfter, true);
                     ZTZ.J(shapeElement, r1, lines[ix2], false);
                 }
                 else
                 {
-                    Boolean IT1 = lineTable.AddTableItem(openLine);
+                    Boolean IT1 = lineTable.Add(openLine);
                     Int32 ix1 = this.J(lineTable, shapeElement, lineKey, insertAfter, false);
                     ZTZ.J(shapeElement, r2, lines[ix1], false);
 
-                    lines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+                    lines = shapeElement.ShapeLineKeys.ToList();
 
-                    Boolean IT2 = lineTable.AddTableItem(closeLine);
+                    Boolean IT2 = lineTable.Add(closeLine);
                     Int32 ix2 = this.J(lineTable, shapeElement, lineKey, insertAfter, false);
                     ZTZ.J(shapeElement, r1, lines[ix2], true);
                 }
@@ -90,7 +90,7 @@ namespace Lanvemex.Vision.Business
                 Int32 x1, x2;
                 // The order of the neighbour lookups depends on the location of the given line, so
                 // the pair ends up on the side of the matching close or open neighbour.
-                if (lineTable[lineKey].LineLocation == LineLocation.Close)
+                if (lineTable[lineKey].LineLocationForMainLine == LineLocation.Close)
                 {
                     x1 = this.J(lines, lineKey, insertAfter);
                     x2 = this.J(lineTable, shapeElement, lineKey, insertAfter, false);
@@ -105,13 +105,13 @@ namespace Lanvemex.Vision.Business
                 // stored.
                 openLine.VisualizationLength = lineTable[lines[x2]].VisualizationLength;
                 openLine.VisualizationAngel = lineTable[lines[x2]].VisualizationAngel;
-                Boolean IT1 = lineTable.AddTableItem(openLine);
+                Boolean IT1 = lineTable.Add(openLine);
                 ZTZ.J(shapeElement, r2, lines[x2], insertAfter);
 
-                lines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+                lines = shapeElement.ShapeLineKeys.ToList();
                 closeLine.VisualizationLength = lineTable[lines[x1]].VisualizationLength;
                 closeLine.VisualizationAngel = lineTable[lines[x1]].VisualizationAngel;
-                Boolean IT2 = lineTable.AddTableItem(closeLine);
+                Boolean IT2 = lineTable.Add(closeLine);
                 ZTZ.J(shapeElement, r1, lines[x1], insertAfter);
 
             }
@@ -120,7 +120,7 @@ namespace Lanvemex.Vision.Business
             // with an empty key the close line is returned.
             if (lineKey.Key != Key16.Empty.Key)
             {
-                if (lineTable[lineKey].LineLocation != LineLocation.Close)
+                if (lineTable[lineKey].LineLocationForMainLine != LineLocation.Close)
                 {
                     return r2;
                 }
@@ -138,16 +138,16 @@ namespace Lanvemex.Vision.Business
         /// </summary>
         private Key16 J(ITableRefShapeLine lineTable, IShapeElement shapeElement, Key16 lineKey, bool insertAfter, LineLocation location)
         {
-            ITableItemRefShapeLine iL1 = lineTable.AddTableItem();
+            ITableItemRefShapeLine iL1 = lineTable.CreateItem();
 
-            iL1.IL = lineTable.Key_OriginalTable;
+            iL1.Key = lineTable.Key_OriginalTable;
             iL1.RemoveVisualizationData();
 
             #region Delete association before calculating aux coords
 
             // Any link between the given line and its partner is cleared on both sides before
             // placement, so no one-sided reference is left behind.
-            if (lineTable.Has_Key_ShapeLine(lineKey))
+            if (lineTable.ContainsKey(lineKey))
             {
                 Key16 associatedKey = lineTable[lineKey].Id_ShapeElementRef_EndPoint;
 
@@ -164,20 +164,20 @@ namespace Lanvemex.Vision.Business
             // location.
             if (!shapeElement.I_ShapeElementRef_StartPoint_TableItemRefShapeLine.Any())
             {
-                iL1.LineLocation = location;
+                iL1.LineLocationForMainLine = location;
 
-                shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(iL1.IL);
-                Boolean extVal1 = lineTable.AddTableItem(iL1);
+                shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(iL1.Key);
+                Boolean extVal1 = lineTable.Add(iL1);
 
-                return iL1.IL;
+                return iL1.Key;
             }
-            else if (!shapeElement.Has_ShapeLineRef_ShapeLine.Contains(lineKey))
+            else if (!shapeElement.ShapeLineKeys.Contains(lineKey))
             {
-                List<Key16> elementLines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+                List<Key16> elementLines = shapeElement.ShapeLineKeys.ToList();
 
-                iL1.LineLocation = location;
+                iL1.LineLocationForMainLine = location;
 
-                Boolean extVal2 = lineTable.AddTableItem(iL1);
+                Boolean extVal2 = lineTable.Add(iL1);
 
                 // A close line goes at the start of an existing element's lines and an open line
                 // at the end. Which branch carries out the placement depends on insertAfter.
@@ -185,39 +185,39 @@ namespace Lanvemex.Vision.Business
                 {
                     if (insertAfter == true)
                     {
-                        this.J(lineTable, shapeElement, iL1.IL);
+                        this.J(lineTable, shapeElement, iL1.Key);
                     }
                     else
                     {
-                        ZTZ.J(shapeElement, iL1.IL, elementLines[0], false);
+                        ZTZ.J(shapeElement, iL1.Key, elementLines[0], false);
                     }
                 }
                 else
                 {
                     if (insertAfter == true)
                     {
-                        ZTZ.J(shapeElement, iL1.IL, elementLines[elementLines.Count - 1], false);
+                        ZTZ.J(shapeElement, iL1.Key, elementLines[elementLines.Count - 1], false);
                     }
                     else
                     {
-                        this.J(lineTable, shapeElement, iL1.IL);
+                        this.J(lineTable, shapeElement, iL1.Key);
                     }
                 }
 
-                return iL1.IL;
+                return iL1.Key;
             }
 
             // The line lands beside the given line and takes over its location, length and angle.
-            List<Key16> lines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+            List<Key16> lines = shapeElement.ShapeLineKeys.ToList();
             Int32 x = this.J(lines, lineKey, insertAfter);
-            ZTZ.J(shapeElement, iL1.IL, lines[x], insertAfter);
+            ZTZ.J(shapeElement, iL1.Key, lines[x], insertAfter);
 
-            iL1.LineLocation = lineTable[lineKey].LineLocation;
+            iL1.LineLocationForMainLine = lineTable[lineKey].LineLocationForMainLine;
             iL1.VisualizationLength = lineTable[lineKey].VisualizationLength;
             iL1.VisualizationAngel = lineTable[lineKey].VisualizationAngel;
-            Boolean extVal3 = lineTable.AddTableItem(iL1);
+            Boolean extVal3 = lineTable.Add(iL1);
 
-            return iL1.IL;
+            return iL1.Key;
         }
 
         #endregion
@@ -230,25 +230,25 @@ namespace Lanvemex.Vision.Business
         private void J(ISingleShape shape, IShapeElement shapeElement, ITableRefShapeLine lineTable, Key16 lineKey, bool insertAfter, out ITableItemRefShapeLine leftLine,
             out ITableItemRefShapeLine rightLine)
         {
-            ITableItemRefShapeLine newLineLeft = lineTable.AddTableItem();
-            ITableItemRefShapeLine newLineRight = lineTable.AddTableItem();
+            ITableItemRefShapeLine newLineLeft = lineTable.CreateItem();
+            ITableItemRefShapeLine newLineRight = lineTable.CreateItem();
 
-            List<Key16> lines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList();
+            List<Key16> lines = shapeElement.ShapeLineKeys.ToList();
 
             // Both neighbour indexes are taken from the list read at the start of the method, so
             // the inserts below must not change it before they are used.
             var indexOfNeighborLeft = this.J(lineTable, shapeElement, lineKey, insertAfter, false); // left
             var indexOfNeighborRight = this.J(lineTable, shapeElement, lineKey, insertAfter, true); // right
 
-            newLineLeft.IL = lineTable.NewKey(lines[indexOfNeighborLeft]);
+            newLineLeft.Key = lineTable.NewKey(lines[indexOfNeighborLeft]);
 
             // An empty key from NewKey means the neighbour line could not be resolved.
-            if (newLineLeft.IL.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
+            if (newLineLeft.Key.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
 
             newLineLeft.RemoveVisualizationData();
             // If nothing points to the new line yet, it is tied to the first line with no end
             // point and takes that line's group.
-            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLineLeft.IL.Key))
+            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLineLeft.Key.Key))
             {
                 ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.Id_ShapeElementRef_EndPoint.Key == Key16.Empty.Key);
 
@@ -258,14 +258,14 @@ namespace Lanvemex.Vision.Business
                     newLineLeft.VisualizationGroup = associatedItem.VisualizationGroup;
                 }
             }
-            newLineLeft.LineLocation = LineLocation.Close;
+            newLineLeft.LineLocationForMainLine = LineLocation.Close;
 
-            newLineRight.IL = lineTable.NewKey(lines[indexOfNeighborRight]);
+            newLineRight.Key = lineTable.NewKey(lines[indexOfNeighborRight]);
 
-            if (newLineRight.IL.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
+            if (newLineRight.Key.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
 
             newLineRight.RemoveVisualizationData();
-            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLineRight.IL.Key))
+            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLineRight.Key.Key))
             {
                 ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.Id_ShapeElementRef_EndPoint.Key == Key16.Empty.Key);
 
@@ -275,7 +275,7 @@ namespace Lanvemex.Vision.Business
                     newLineRight.VisualizationGroup = associatedItem.VisualizationGroup;
                 }
             }
-            newLineRight.LineLocation = LineLocation.Open;
+            newLineRight.LineLocationForMainLine = LineLocation.Open;
 
             // reassociate neighbouring line
             newLineRight.VisualizationLength = lineTable[lines[indexOfNeighborRight]].VisualizationLength;
@@ -283,21 +283,21 @@ namespace Lanvemex.Vision.Business
 
             // The right and left lines point at each other as a pair. The right line is stored and
             // placed before the left one.
-            newLineRight.Id_ShapeElementRef_EndPoint = newLineLeft.IL;
-            Boolean extVal1 = lineTable.AddTableItem(newLineRight);
-            ZTZ.J(shapeElement, newLineRight.IL, lines[indexOfNeighborRight], insertAfter);
+            newLineRight.Id_ShapeElementRef_EndPoint = newLineLeft.Key;
+            Boolean extVal1 = lineTable.Add(newLineRight);
+            ZTZ.J(shapeElement, newLineRight.Key, lines[indexOfNeighborRight], insertAfter);
 
             newLineLeft.VisualizationLength = lineTable[lines[indexOfNeighborLeft]].VisualizationLength;
             newLineLeft.VisualizationAngel = lineTable[lines[indexOfNeighborLeft]].VisualizationAngel;
 
-            newLineLeft.Id_ShapeElementRef_EndPoint = newLineRight.IL;
-            Boolean extVal2 = lineTable.AddTableItem(newLineLeft);
-            ZTZ.J(shapeElement, newLineLeft.IL, lines[indexOfNeighborLeft], insertAfter);
+            newLineLeft.Id_ShapeElementRef_EndPoint = newLineRight.Key;
+            Boolean extVal2 = lineTable.Add(newLineLeft);
+            ZTZ.J(shapeElement, newLineLeft.Key, lines[indexOfNeighborLeft], insertAfter);
 
             // The new lines get their sizes only after both are linked and placed, since the size
             // step reads the associations.
-            this.J(shape, shapeElement, lineTable, newLineRight.IL);
-            this.J(shape, shapeElement, lineTable, newLineLeft.IL);
+            this.J(shape, shapeElement, lineTable, newLineRight.Key);
+            this.J(shape, shapeElement, lineTable, newLineLeft.Key);
 
             leftLine = newLineLeft;
             rightLine = newLineRight;
@@ -312,14 +312,14 @@ namespace Lanvemex.Vision.Business
                 lineTable[lineKey].Id_ShapeElementRef_EndPoint = Key16.Empty;
             }
 
-            ITableItemRefShapeLine newLine = lineTable.AddTableItem();
+            ITableItemRefShapeLine newLine = lineTable.CreateItem();
 
-            newLine.IL = lineTable.NewKey(lineKey);
+            newLine.Key = lineTable.NewKey(lineKey);
 
-            if (newLine.IL.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
+            if (newLine.Key.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
 
             newLine.RemoveVisualizationData();
-            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLine.IL.Key))
+            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLine.Key.Key))
             {
                 ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.Id_ShapeElementRef_EndPoint.Key == Key16.Empty.Key);
 
@@ -330,11 +330,11 @@ namespace Lanvemex.Vision.Business
                 }
             }
 
-            newLine.LineLocation = lineTable[lineKey].LineLocation;
+            newLine.LineLocationForMainLine = lineTable[lineKey].LineLocationForMainLine;
             newLine.VisualizationLength = lineTable[lineKey].VisualizationLength;
             newLine.VisualizationAngel = lineTable[lineKey].VisualizationAngel;
-            Boolean extVal1 = lineTable.AddTableItem(newLine);
-            ZTZ.J(shapeElement, newLine.IL, lineKey, insertAfter);
+            Boolean extVal1 = lineTable.Add(newLine);
+            ZTZ.J(shapeElement, newLine.Key, lineKey, insertAfter);
 
             // Sizes are recalculated for the original line, not for the new one.
             this.J(shape, shapeElement, lineTable, lineKey);
@@ -406,14 +406,14 @@ namespace Lanvemex.Vision.Business
                 // FirstOrDefault gives the default key.
                 if (lineKeys.Contains(endKey.ToFKey16().ToKey16()))
                 {
-                    Key16 firstLine = element.Has_ShapeLineRef_ShapeLine.FirstOrDefault();
+                    Key16 firstLine = element.ShapeLineKeys.FirstOrDefault();
                     shapeElementAnchorRef.EndKey_ShapeElementAndShapeLines = new UnionKeyOrId(firstLine.ToFKey16());
                 }
 
                 UnionKeyOrId topKey = element.BOTTOM_ShapeElementAndShapeLinesAssociations.TOP_ShapeElementAndShapeLinesAssociations;
                 if (lineKeys.Contains(topKey.ToFKey16().ToKey16()))
                 {
-                    Key16 firstLine = shape.TOP_ShapeElement.Has_ShapeLineRef_ShapeLine.FirstOrDefault();
+                    Key16 firstLine = shape.TOP_ShapeElement.ShapeLineKeys.FirstOrDefault();
                     shapeElementAnchorRef.TOP_ShapeElementAndShapeLinesAssociations = new UnionKeyOrId(firstLine.ToFKey16());
                 }
             }
@@ -423,7 +423,7 @@ namespace Lanvemex.Vision.Business
         {
             // With preserveLeft, open lines are dropped; otherwise close lines are dropped. Lines
             // with any other location are always kept.
-            List<Key16> keptLines = shapeElement.Has_ShapeLineRef_ShapeLine.ToList().Where(x => preserveLeft == true ? lineTable[x].LineLocation != LineLocation.Open : lineTable[x].LineLocation != LineLocation.Close).ToList();
+            List<Key16> keptLines = shapeElement.ShapeLineKeys.ToList().Where(x => preserveLeft == true ? lineTable[x].LineLocationForMainLine != LineLocation.Open : lineTable[x].LineLocationForMainLine != LineLocation.Close).ToList();
             shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(keptLines);
 
             foreach (Key16 key in keptLines)
@@ -444,14 +444,14 @@ namespace Lanvemex.Vision.Business
         private void J(ISingleShape shape, IShapeElement shapeElement, ITableRefShapeLine lineTable, Key16 lineKey, CoordinateType? coordinateType = null)
         {
             // Keys that are not in the element's line list are ignored.
-            if (!shapeElement.Has_ShapeLineRef_ShapeLine.Contains(lineKey)) return;
+            if (!shapeElement.ShapeLineKeys.Contains(lineKey)) return;
 
             // The new key comes from the given line's key and index with the extra argument 1.
             // HandKnitting shapes then get an open curve type when the base call finds related
             // lines, and a closed one otherwise.
             Key16 newLine = Key16.Create(lineKey, Key16.GetIndex(lineKey), 1);
 
-            if (shape.InputType == ShapeInputType.HandKnitting)
+            if (shape.ShapeInputType == ShapeInputType.HandKnitting)
             {
                 lineTable[newLine].Shape_CurveType = base.J(lineTable, shapeElement, newLine).Any() ? Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.open : Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.close;
             }
@@ -551,7 +551,7 @@ namespace Lanvemex.Vision.Business
 
         private void J(ISingleShape shape, ITableRefShapeLine lineTable)
         {
-            foreach (IShapeElement shapeElement in shape.IShapeElements)
+            foreach (IShapeElement shapeElement in shape.AllShapeElements)
             {
                 this.J(shape, shapeElement, lineTable);
             }
@@ -562,19 +562,19 @@ namespace Lanvemex.Vision.Business
         /// </summary>
         private void J(ISingleShape shape, IShapeElement shapeElement, ITableRefShapeLine lineTable)
         {
-            foreach (Key16 key in shapeElement.Has_ShapeLineRef_ShapeLine)
+            foreach (Key16 key in shapeElement.ShapeLineKeys)
             {
                 // HandKnitting shapes use polar sizing. Lines, Steps and Stitches shapes use
                 // Cartesian sizing, and other input types are skipped.
-                if (shape.InputType == ShapeInputType.HandKnitting)
+                if (shape.ShapeInputType == ShapeInputType.HandKnitting)
                 {
                     this.J(shape, shapeElement, lineTable, key, CoordinateType.PolarCoordinates);
                 }
                 else
                 {
-                    if (shape.InputType == ShapeInputType.Lines ||
-                        shape.InputType == ShapeInputType.Steps ||
-                        shape.InputType == ShapeInputType.Stitches)
+                    if (shape.ShapeInputType == ShapeInputType.Lines ||
+                        shape.ShapeInputType == ShapeInputType.Steps ||
+                        shape.ShapeInputType == ShapeInputType.Stitches)
                     {
                         this.J(shape, shapeElement, lineTable, key, CoordinateType.CartesianCoordinates);
                     }
