@@ -228,21 +228,21 @@ namespace Dalranix.DSS {
 
                 // The length is PositionTo - PositionFrom + 1. For example, positions 10..14 set 5
                 // needles.
-                rowNeedleKey?.SetRange(rangeInfo.PositionFrom,
+                rowNeedleKey?.Fill(rangeInfo.PositionFrom,
                     rangeInfo.PositionTo -
                     rangeInfo.PositionFrom + 1, FKey16.Empty);
 
-                rowNeedleOffsetX?.SetRange(rangeInfo.PositionFrom,
+                rowNeedleOffsetX?.Fill(rangeInfo.PositionFrom,
                     rangeInfo.PositionTo -
                     rangeInfo.PositionFrom +
                     1, (UInt16)0);
 
-                rowNeedleOffsetY?.SetRange(rangeInfo.PositionFrom,
+                rowNeedleOffsetY?.Fill(rangeInfo.PositionFrom,
                     rangeInfo.PositionTo -
                     rangeInfo.PositionFrom +
                     1, (UInt16)0);
 
-                rowNeedleSymbolId?.SetRange(
+                rowNeedleSymbolId?.Fill(
                     rangeInfo.PositionFrom,
                     rangeInfo.PositionTo -
                     rangeInfo.PositionFrom + 1,
@@ -252,25 +252,25 @@ namespace Dalranix.DSS {
                         .Front ||
                     rangeInfo.PictureSide ==
                     JacquardPictureSide.FrontToolSide) {
-                    rowNeedleActionFront?.SetRange(
+                    rowNeedleActionFront?.Fill(
                         rangeInfo.PositionFrom,
                         rangeInfo.PositionTo -
                         rangeInfo.PositionFrom +
                         1, NeedleActionId.Wait);
 
-                    rowNeedleActionRear?.SetRange(
+                    rowNeedleActionRear?.Fill(
                         rangeInfo.PositionFrom,
                         rangeInfo.PositionTo -
                         rangeInfo.PositionFrom + 1,
                         NeedleActionId.None);
                 } else {
-                    rowNeedleActionFront?.SetRange(
+                    rowNeedleActionFront?.Fill(
                         rangeInfo.PositionFrom,
                         rangeInfo.PositionTo -
                         rangeInfo.PositionFrom + 1,
                         NeedleActionId.None);
 
-                    rowNeedleActionRear?.SetRange(
+                    rowNeedleActionRear?.Fill(
                         rangeInfo.PositionFrom,
                         rangeInfo.PositionTo -
                         rangeInfo.PositionFrom + 1,
@@ -318,7 +318,7 @@ namespace Dalranix.DSS {
                 this.keData = this.GetKeData(
                     this.TransitionNetEndKeyOrId);
 
-            ITableItemJacquard item = this.tableJacquard.ItemByKey16(new Key16
+            ITableItemJacquard item = this.tableJacquard.Get(new Key16
                 (rangeInfo
                     .JacquardKey.Key));
 
@@ -383,8 +383,8 @@ namespace Dalranix.DSS {
                         to.X = switchPositions[i];
 
                         //Rows for inserting jump actions
-                        this.ke.SwitchPosition(this.keData
-                            .GetLastKnittingElementState(), this.StateData, from,
+                        this.ke.InsertTo(this.keData
+                            .StateData, this.StateData, from,
                             to,
                             repeatRowRange.Span.Count, 1, NeedleDataKind
                                 .NeedleActionsFront, false, false);
@@ -400,12 +400,11 @@ namespace Dalranix.DSS {
                     from.X = repeatRowRange.Span.Start;
                     to.X = switchPositions.Last();
 
-                    this.ke.SwitchPosition(this.keData.GetLastKnittingElementState
-                        (), this.StateData, from, to, up, 1, NeedleDataKind
+                    this.ke.InsertTo(this.keData.StateData, this.StateData, from, to, up, 1, NeedleDataKind
                             .NeedleActionsFront, false, false);
 
-                    this.ke.SelectNeedles(this.keData
-                            .GetLastKnittingElementState(), this.StateData,
+                    this.ke.InsertControlDataTo(this.keData
+                            .StateData, this.StateData,
                         from.Y, to.Y,
                         controlDataKinds, true, true,
                         false,
@@ -445,7 +444,7 @@ namespace Dalranix.DSS {
                         if (((needleSelection.GetAt(i) &
                               SelectionKind.Selection) ==
                              SelectionKind.Selection) ||
-                            selectionMasks[i].IsMasked)
+                            selectionMasks[i].IsSelected)
                             break;
                         rangeInfo.PositionTo = rangeInfo.PositionTo - 1;
                     }
@@ -456,22 +455,22 @@ namespace Dalranix.DSS {
                         if (((needleSelection.GetAt(i) &
                               SelectionKind.Selection) ==
                              SelectionKind.Selection) ||
-                            selectionMasks[i].IsMasked)
+                            selectionMasks[i].IsSelected)
                             break;
                         rangeInfo.PositionFrom = rangeInfo.PositionFrom + 1;
                     }
-                } else if (selectionMasks.Any(a => a.IsMasked)) {
+                } else if (selectionMasks.Any(a => a.IsSelected)) {
                     for (Int32 i = rangeInfo.PositionTo;
                         i >= rangeInfo.PositionFrom;
                         i -= 1) {
-                        if (selectionMasks[i].IsMasked) break;
+                        if (selectionMasks[i].IsSelected) break;
                         rangeInfo.PositionTo = rangeInfo.PositionTo - 1;
                     }
 
                     for (Int32 i = rangeInfo.PositionFrom;
                         i <= rangeInfo.PositionTo;
                         i += 1) {
-                        if (selectionMasks[i].IsMasked) break;
+                        if (selectionMasks[i].IsSelected) break;
                         rangeInfo.PositionFrom = rangeInfo.PositionFrom + 1;
                     }
                 }
@@ -669,7 +668,7 @@ namespace Dalranix.DSS {
         private List<IRowData> GetRowsOfTile(KeTile tile,
             IRegionizedKnittingElementData regKe) {
             return tile.RowList
-                .Select(a => regKe.GetLastKnittingElementState().GetRowByIndex(a.RowIndex))
+                .Select(a => regKe.StateData.GetRowByIndex(a.RowIndex))
                 .Where(a => a.IsNotEmpty())
                 .ToList();
         }
@@ -747,22 +746,22 @@ namespace Dalranix.DSS {
                         // manually selected or lie in masked columns are recorded. Without one,
                         // every needle is considered.
                         for (Int32 i = 0;
-                            i <= jacquardKey.GetCount() - 1;
+                            i <= jacquardKey.Count() - 1;
                             i += 1)
                             if (!this.UseSelection ||
                                 !row.AnyManuallySelectedNeedles() ||
                                 (needleSelection.GetAt(i) &
                                  SelectionKind.Selection) ==
                                 SelectionKind.Selection ||
-                                this.StateData.GetColumnByIndex(i).IsMasked) {
+                                this.StateData.GetColumnByIndex(i).IsSelected) {
                                 FKey16 currentJacquardKey = jacquardKey.GetAt(i);
 
                                 if (currentJacquardKey.Key <= 0) continue;
 
                                 KnittingElementSubTypes jacquardType =
                                     this.StateData.FindPatternData()
-                                        .GetElementData(keKey.GetAt(i))
-                                        .SubType;
+                                        .GetKnittingElementHost(keKey.GetAt(i)).KnittingElement
+                                        .KnittingElementSubType;
 
                                 if (jacquardType ==
                                     KnittingElementSubTypes.Empty ||
@@ -775,7 +774,7 @@ namespace Dalranix.DSS {
                                 // The key is copied into a new FKey16, so the stored key does not
                                 // refer back to the row's own needle data.
                                 intersectionJacquardKey[i] =
-                                    new FKey16(currentJacquardKey.ToStaticKey16());
+                                    new FKey16(currentJacquardKey.ConvertToKey16());
 
                                 intersectionJacquardType[i] = jacquardType;
                             }
@@ -938,8 +937,8 @@ namespace Dalranix.DSS {
                 if (leKe == null) return null;
             } else {
                 if (this.StateData.FindPatternData() is IPatternData sd) {
-                    IKnittingElementData ked = sd.GetElementData(keyOrId
-                        .Key);
+                    IKnittingElementData ked = sd.GetKnittingElementHost(keyOrId
+                        .Key).KnittingElement;
 
                     ILocalizer loc = DependencyInjectionFactory
                         .GetInstance<ILocalizer>();
@@ -948,7 +947,7 @@ namespace Dalranix.DSS {
                         ? KnittingElementRegions.RegionId1x1L1Left
                         : KnittingElementRegions.RegionIdStandardLeft;
 
-                    leKe = loc.CreateRegionExpression(
+                    leKe = loc.LocalizeKnittingElementWithRegion(
                         ked,
                         this.StateData, regionId);
                 }
@@ -1000,16 +999,16 @@ namespace Dalranix.DSS {
             // tangentialRectWise chooses between regionizing through the localizer and regionizing
             // through a knitting element host.
             if (tangentialRectWise) {
-                reData = loc.CreateRegionExpression(
+                reData = loc.LocalizeKnittingElementWithRegion(
                     ked,
                     this.StateData, regionId);
             } else {
                 IKnittingElementHost keHost = DependencyInjectionFactory
                     .GetInstance<IKnittingElementHost>();
 
-                keHost.SelectKnittingElement(ked);
+                keHost.KnittingElement = ked;
                 reData =
-                    keHost.GetRegionizedKnittingElementAt(regionId);
+                    keHost.GetRegionizedKnittingElement(regionId);
             }
 
             if (reData == null) {
@@ -1199,8 +1198,8 @@ namespace Dalranix.DSS {
             KnittingElementSubTypes subtype, IRegionizedKnittingElementData data) {
             if (data is null) return null;
             List<KeTile> keTile = data
-                .GetKeTileExpression(2, data.GetLastKnittingElementState()
-                    .RowCount() - 2).ToList();
+                .GetTilesOfKe(2, data.StateData
+                    .NrOfRows - 2).ToList();
 
             if (!keTile.Any()) return null;
             List<KeTile> possibletLinkedKeTile = keTile.FindAll(
@@ -1215,7 +1214,7 @@ namespace Dalranix.DSS {
 
                     if (row != null) {
                         IRowData secondKeyStart = data
-                            .GetLastKnittingElementState()
+                            .StateData
                             .GetRowByIndex(row.RowIndex);
 
                         List<SymbolId> symbolArr = secondKeyStart
@@ -1302,7 +1301,7 @@ namespace Dalranix.DSS {
             }
 
             // Now we get all ranges with  selected needles
-            List<Span<Int32>> selectedRanges = row.GetSelectionRanges(true).ToList();
+            List<Lanvemex.Components.Data.Span<Int32>> selectedRanges = row.GetSelectionRanges(true).ToList();
 
             for (Int32 i = 0;
                 i <= selectToolSidePositions.Count - 1;
@@ -1353,7 +1352,7 @@ namespace Dalranix.DSS {
                         jacquardTypePerNeedle[beginPos];
 
                     rangeInfo.PictureSide = this.tableJacquard
-                        .ItemByKey16(new Key16(rangeInfo.JacquardKey.Key)).PictureSide;
+                        .Get(new Key16(rangeInfo.JacquardKey.Key)).PictureSide;
 
                     // The range is first trimmed to the manual selection and masks, then its real
                     // needles are counted. Only if that count reaches CountNetNeedles is the range

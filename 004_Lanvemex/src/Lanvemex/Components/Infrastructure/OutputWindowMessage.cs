@@ -1,6 +1,6 @@
 namespace Lanvemex.Components.Infrastructure
 {
-    public sealed class OutputWindowMessage : IEventAggregatorMessage
+    public class OutputWindowMessage : IEventAggregatorMessage
     {
         #region Constructor
 

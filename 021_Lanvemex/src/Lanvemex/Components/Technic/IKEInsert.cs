@@ -55,6 +55,8 @@ namespace Lanvemex.Components.Technic
 
         /// <summary>Chargement et insertion des données de contrôle du patternElement.</summary>
         bool DoInsertControlData { get; set; }
+        // Whether transfers on tooth needles are allowed (the jacquard transition design allows them, as its jump positions count tooth needles).
+        bool AllowTransferForToothNeedles { get; set; }
 
         /// <summary> Return la liste des maille insérées </summary>
         Position<int>[] InsertedList { get; }

@@ -94,7 +94,12 @@ namespace Lanvemex.Components.Data.PatternData
       /// The Sintral and Bihler technologies a knitting element is created with (added at the end).
       /// </summary>
       Sintral = 0xA,
-      Bihler = 0xB
+      Bihler = 0xB,
+
+      /// <summary>
+      /// The round fonture on a tubular machine, whose elements the jacquard transition design takes in their 1x1 region (added at the end).
+      /// </summary>
+      RoundFontureOnTubularMachine = 0xC
    }
 
    /// <summary>

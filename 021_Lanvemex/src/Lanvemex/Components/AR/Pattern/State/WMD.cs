@@ -1199,6 +1199,11 @@ namespace Lanvemex.Components.AR.Pattern.State
         }
 
         /// <summary>
+        /// The region's mode, kept as set.
+        /// </summary>
+        public RegionMode Mode { get; set; }
+
+        /// <summary>
         /// Liefert die Strickstrategie des Bereiches.
         /// </summary>
         public Data.PatternData.KnittingTechnology KnittingTechnology

@@ -195,7 +195,17 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         YarnCarrierPathBorderCorrectingRight,
         // The standard sub type and the new set colour element that the new knitting element dialog offers (added at the end).
         Standard,
-        NewSetColor
+        NewSetColor,
+        // The jacquard base sub types that the jacquard transition design tells apart (JacquardTransitionDesign), added at the end.
+        RoundBase,
+        RoundBaseHalf,
+        Fleecy,
+        FleecyRoundBase,
+        FleecyRoundBaseHalf,
+        JerseySnapFront,
+        // A needle with no jacquard sub type: the transition design orders every sub type above it, so it
+        // takes the free value below them.
+        Empty = -1
     }
 
     public enum KnittingElementsCollectionChangeType

@@ -474,7 +474,11 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		SequenceNavigation,
 		ColorIndexFilterState,
 		// The track specification of a column, whose track condition the state's row reset reads.
-		TrackSpecColumn
+		TrackSpecColumn,
+		// The stop, jump and switch marks of a row that the jacquard transition design inserts and walks (added at the end).
+		Stop,
+		Jump,
+		Switch
 	} //enum ControlDataKind
 
 	/// <summary>

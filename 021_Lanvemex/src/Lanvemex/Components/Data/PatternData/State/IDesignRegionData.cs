@@ -127,6 +127,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         KnittingTechnology KnittingTechnology { get; set; }
 
         /// <summary>
+        ///     The region's mode (kept as set): in design mode the jacquard transition design takes the elements' 1x1 regions.
+        /// </summary>
+        RegionMode Mode { get; set; }
+
+        /// <summary>
         /// Gets or sets the value of the count of the pieces to knit.
         /// </summary>
         int CountOfPiecesToKnit { get; set; }
@@ -290,5 +295,15 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// </summary>
         Guid AlternativRegionId { get; }
         event EventHandler<EventArgs<DesignRegionDataProperties>> Changed;
+    }
+
+    /// <summary>
+    /// The mode of a design region (its Mode): none chosen, design or programming.
+    /// </summary>
+    public enum RegionMode
+    {
+        Undefined,
+        Design,
+        Programming
     }
 }

@@ -192,7 +192,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     ShogunHit = 0x7F,
     SelectShoulder = 0x8D,
     HitShogun = 0x8E,
-    ReserveShogunHit = 0x8F
+    ReserveShogunHit = 0x8F,
+    // The needle, wait and needle-and-thread actions of a circular machine that the jacquard transition
+    // design writes and tests (JacquardTransitionDesign), past NeedleActionIdEnumSize.
+    Needle = 0x90,
+    Wait = 0x91,
+    NeedleAndThread = 0x92
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>

@@ -52,6 +52,17 @@ public sealed class RepeatRowRange(Span<int> span, SymbolId symbol)
 	public Span<int> Span { get; set; } = span;
 	/// <summary> Symbol used in those rows. </summary>
 	public SymbolId Symbol { get; set; } = symbol;
+	/// <summary> How the rows repeat (kept as set; the jacquard transition design looks for the annular one). </summary>
+	public RepeatKind RepeatKind { get; set; }
+}
+
+/// <summary>
+/// How the rows of a repeat row range repeat: the annular repeat of a circular machine, the only kind
+/// this tree knows, so a range is annular unless set otherwise.
+/// </summary>
+public enum RepeatKind
+{
+	Annularly
 }
 
 /// <summary>

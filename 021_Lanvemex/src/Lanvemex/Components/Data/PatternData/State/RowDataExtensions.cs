@@ -757,5 +757,68 @@ namespace Lanvemex.Components.Data.PatternData.State
         row.Set(needleType, needleCombination);
       }
     }
+
+    /// <summary>
+    /// Whether a needle of the row is selected by the user (its selection holds
+    /// <see cref="SelectionKind.Selection"/>), as the jacquard transition design asks.
+    /// </summary>
+    public static bool AnyManuallySelectedNeedles(this IRowData row)
+    {
+      return System.Linq.Enumerable.Any(row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection), kind => (kind & SelectionKind.Selection) != 0);
+    }
+
+    /// <summary>
+    /// Whether a needle of any row of the state is selected by the user.
+    /// </summary>
+    public static bool AnySelectedNeedles(this IStateDataBase state)
+    {
+      return System.Linq.Enumerable.Any(state.Rows, row => row.AnyManuallySelectedNeedles());
+    }
+
+    /// <summary>
+    /// The runs of selected needles of the row, each its first needle and count: the user's
+    /// selection only (manualOnly), or any selection kind.
+    /// </summary>
+    public static IEnumerable<Span<int>> GetSelectionRanges(this IRowData row, bool manualOnly)
+    {
+      var selection = row.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection);
+      int start = -1;
+      int needle = 0;
+      foreach (var kind in selection)
+      {
+        bool selected = manualOnly ? (kind & SelectionKind.Selection) != 0 : kind != SelectionKind.None;
+        if (selected && start < 0)
+        {
+          start = needle;
+        }
+        else if (!selected && start >= 0)
+        {
+          yield return new Span<int>(start, needle - start);
+          start = -1;
+        }
+
+        needle++;
+      }
+
+      if (start >= 0)
+      {
+        yield return new Span<int>(start, needle - start);
+      }
+    }
+
+    /// <summary>Whether the row holds any needle data (not <see cref="IRowData.IsEmptyRow"/>).</summary>
+    public static bool IsNotEmpty(this IRowData row)
+    {
+      return !row.IsEmptyRow;
+    }
+
+    /// <summary>
+    /// Whether the row is knitted rather than cut away: a row whose needles all went empty (as a
+    /// range outside the shape is set) is cut, so this is <see cref="IsNotEmpty"/>.
+    /// </summary>
+    public static bool IsNotCut(this IRowData row)
+    {
+      return row.IsNotEmpty();
+    }
   }
 }

@@ -696,5 +696,11 @@ namespace Lanvemex.Components.Data.PatternData.State
 
         RsmRealStitchWidthPartPenetrated = 2220,
         RsmRealStitchWidthStitchPenetrated = 2221,
+
+        // The circular machine's rear jacquard repeat end and the fleecy round base starts that the jacquard
+        // transition design looks for (JacquardTransitionDesign), added at the end.
+        CircularNeedleRearJacquardRepeatEnd = 2222,
+        FleecyRoundBaseStartLeft = 2223,
+        FleecyRoundBaseHalfStartLeft = 2224,
     }
 }
