@@ -5,7 +5,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Technic.Interfaces.Extension;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData;
@@ -29,18 +28,18 @@ namespace Dalranix.Cps.Patterns.Localization
 		public IRegionizedKnittingElementData LocalizeKnittingElementWithRegion(IKnittingElementData knittingElement, IStateDataBase stateData, Guid regionGuid)
 		{
 			//-- Do not localize an element which does not contain the given region
-			if (knittingElement.AsStateData().GetRegions().FirstOrDefault(region => region.RegionGuid() == regionGuid) == null)
+			if (knittingElement.StateData.Regions.FirstOrDefault(region => region.Id == regionGuid) == null)
 			{
 				return null;
 			}
 
-			var localedElService = stateData.GetKnittingElementsDataPresenter();
+			var localedElService = stateData.FindPatternData();
 
 			bool addedElement = this.LocalizeKnittingElement(knittingElement,localedElService);
 
 			// The element is looked up by its key after localization, so a key that was changed
 			// while it was added is the one used here.
-			var regionizedElement = localedElService.GetKnittingElementHost(knittingElement.Key()).GetRegionizedElement(regionGuid);
+			var regionizedElement = localedElService.GetKnittingElementHost(knittingElement.MetaData.Key).GetRegionizedKnittingElement(regionGuid);
 			return regionizedElement;
 		}
 
@@ -49,16 +48,16 @@ namespace Dalranix.Cps.Patterns.Localization
 			bool elementGotCreated = false;
 			// Regions are mirrored only when both elements are V shapes. For any other pair the
 			// method does nothing and returns false.
-			if (sourceKnittingElement.Type != KnittingElementTypes.VShape || targetKnittingElement.Type != KnittingElementTypes.VShape)
+			if (sourceKnittingElement.KnittingElementType != KnittingElementTypes.VShape || targetKnittingElement.KnittingElementType != KnittingElementTypes.VShape)
 			{
 				return false;
 			}
 
-			var localedElementData = sourceKnittingElement.AsStateData();
-			var targetStateElement = targetKnittingElement.AsStateData();
+			var localedElementData = sourceKnittingElement.StateData;
+			var targetStateElement = targetKnittingElement.StateData;
 			// The enumerator is used by hand, and the finally block always disposes it, the same
 			// as a foreach would.
-			var sourceRegionsEnumerator = localedElementData.GetRegions().GetEnumerator();
+			var sourceRegionsEnumerator = localedElementData.Regions.GetEnumerator();
 			try
 			{
 				while (sourceRegionsEnumerator.MoveNext())
@@ -66,9 +65,9 @@ namespace Dalranix.Cps.Patterns.Localization
 					var sourceRegion = sourceRegionsEnumerator.Current;
 					// Only regions missing from the target are mirrored. Running this again
 					// therefore adds nothing and returns false.
-					if (!targetStateElement.GetRegions().Any(region => region.RegionGuid() == sourceRegion.RegionGuid()))
+					if (!targetStateElement.Regions.Any(region => region.Id == sourceRegion.Id))
 					{
-						Lanvemex.DependencyInjectionFactory.GetInstance<IKEMirroring>().MirrorKERegion(targetKnittingElement, sourceRegion.RegionGuid());
+						global::Lanvemex.DependencyInjectionFactory.GetInstance<IKEMirroring>().MirrorKE(targetKnittingElement, sourceRegion.Id);
 						elementGotCreated = true;
 					}
 				}
@@ -101,17 +100,17 @@ namespace Dalranix.Cps.Patterns.Localization
 			List<Tuple<FKey16, FKey16>> knittingElementKeys = new List<Tuple<FKey16, FKey16>>();
 			foreach (var knittingElement in patternElement.KnittingElements)
 			{
-				var knittingElementKey = knittingElement.AsKnittingElementData().Key();
+				var knittingElementKey = knittingElement.KnittingElement.MetaData.Key;
 				// Returning false here stops the method before any region, table or row update.
 				// Elements handled before this point stay localized.
-				if (!LocalizeKnittingElement(knittingElement.AsKnittingElementData(), presenter as IKnittingElementsDataPresenter))
+				if (!LocalizeKnittingElement(knittingElement.KnittingElement, presenter as IKnittingElementsDataPresenter))
 				{//-- Already present, localization was already done (should normally not be the case)
 					return false;
 				}
 
 				// Each pair holds the key before and after localization. Only pairs whose key
 				// changed lead to changes in UpdateSourceRegions.
-				knittingElementKeys.Add(Tuple.Create(knittingElementKey, knittingElement.AsKnittingElementData().Key()));
+				knittingElementKeys.Add(Tuple.Create(knittingElementKey, knittingElement.KnittingElement.MetaData.Key));
 			}
 
 			// Pairs are applied in descending order of their new key so that a key rewritten by
@@ -172,7 +171,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				// The type is read from the element that now has the new key. When no element
 				// carries that key, the value stays null and the form-module and jacquard passes
 				// are skipped.
-				var patternElementKnittingElementAtlas = patternElement.KnittingElements.FirstOrDefault(elementhost => elementhost.AsKnittingElementData().Key().Key == newKey.Key)?.AsKnittingElementData()?.Type;
+				var patternElementKnittingElementAtlas = patternElement.KnittingElements.FirstOrDefault(elementhost => elementhost.KnittingElement.MetaData.Key.Key == newKey.Key)?.KnittingElement?.KnittingElementType;
 				foreach (var row in patternElement.GetStateData().GetRows())
 				{
 					if (!row.IsEmpty(NeedleDataKind.KeKeys))
@@ -269,14 +268,14 @@ namespace Dalranix.Cps.Patterns.Localization
 				var knittingElementHost = shapesToLocalize.GetKnittingElementHost(knittingElementKey);
 				if (knittingElementHost != null)
 				{
-					var knittingElementToLocalize = knittingElementHost.AsKnittingElementData().GetLocalized();
-					var elementOldKey = knittingElementToLocalize.Key();
+					var knittingElementToLocalize = knittingElementHost.KnittingElement.GetLocalized();
+					var elementOldKey = knittingElementToLocalize.MetaData.Key;
 					bool wasAdded = this.LocalizeKnittingElement(knittingElementToLocalize, targetKnittingElementsPresenter);
 					// Only keys that changed are recorded. References whose key is not in
 					// keyUpdate stay as they are in the loops below.
-					if (elementOldKey.Key != knittingElementToLocalize.Key().Key)
+					if (elementOldKey.Key != knittingElementToLocalize.MetaData.Key.Key)
 					{
-						keyUpdate[elementOldKey] = knittingElementToLocalize.Key();
+						keyUpdate[elementOldKey] = knittingElementToLocalize.MetaData.Key;
 					}
 				}
 			}
