@@ -603,17 +603,17 @@ namespace Dalranix.Cps.Patterns.Localization
 					if (sourceItemParameterBase != null && !sourceItemParameterBase.IsEmpty())
 					{
 						//-- Get corresponding entry in target table
-						switch (sourceItemParameterBase.TableItemKind())
+						switch (sourceItemParameterBase.Kind)
 						{
 
 							case TableKind.CarriageSpeed:
 								{
 									var sourceItemCarriageSpeed = (ITableItemRefCarriageSpeed) sourceItemParameterBase;
-									var sourceItemSpeedNumber = sourceItemCarriageSpeed.GetSpeedNumber();
+									var sourceItemSpeedNumber = sourceItemCarriageSpeed.MsecIndex;
 									if (sourceItemSpeedNumber != null)
 									{
 										var targetItemCarriageSpeed =  ((ITableRefCarriageSpeed) targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetSpeedNumber() == sourceItemCarriageSpeed.GetSpeedNumber());
+											targetItem.MsecIndex == sourceItemCarriageSpeed.MsecIndex);
 
 										if (targetItemCarriageSpeed != null)
 										{
@@ -638,11 +638,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Cycle:
 								{
 									var sourceItemRefCycle = (ITableItemRefCycle) sourceItemParameterBase;
-									var sourceItemSpeedNumber = sourceItemRefCycle.GetCycleNumber();
+									var sourceItemSpeedNumber = sourceItemRefCycle.RSIndex;
 									if (sourceItemSpeedNumber != null)
 									{
 										var targetItemRefCycle = ((ITableRefCycle)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetCycleNumber() == sourceItemRefCycle.GetCycleNumber());
+											targetItem.RSIndex == sourceItemRefCycle.RSIndex);
 
 										if (targetItemRefCycle != null)
 										{
@@ -663,11 +663,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.TakeDownMain:
 								{
 									var sourceItemTakeDownMain = (ITableItemRefTakeDownMain) sourceItemParameterBase;
-									var sourceItemTakeDownNumber = sourceItemTakeDownMain.GetTakeDownIndex();
+									var sourceItemTakeDownNumber = sourceItemTakeDownMain.WMFIndex;
 									if (sourceItemTakeDownNumber != null)
 									{
 										var targetItemTakeDownMain = ((ITableRefTakeDownMain)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetTakeDownIndex() == sourceItemTakeDownMain.GetTakeDownIndex());
+											targetItem.WMFIndex == sourceItemTakeDownMain.WMFIndex);
 
 										if (targetItemTakeDownMain != null)
 										{
@@ -688,11 +688,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.TakeDownAuxiliary:
 								{
 									var sourceItemTakeDownAuxiliary = (ITableItemRefTakeDownAuxiliary) sourceItemParameterBase;
-									var sourceItemTakeDownNumber = sourceItemTakeDownAuxiliary.GetTakeDownIndex();
+									var sourceItemTakeDownNumber = sourceItemTakeDownAuxiliary.WPFIndex;
 									if (sourceItemTakeDownNumber != null)
 									{
 										var targetItemTakeDownAuxiliary = ((ITableRefTakeDownAuxiliary)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetTakeDownIndex() == sourceItemTakeDownAuxiliary.GetTakeDownIndex());
+											targetItem.WPFIndex == sourceItemTakeDownAuxiliary.WPFIndex);
 
 										if (targetItemTakeDownAuxiliary != null)
 										{
@@ -712,11 +712,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.StitchLength:
 								{
 									var sourceItemStitchLength = (ITableItemRefStitchLength) sourceItemParameterBase;
-									var sourceItemStitchLengthNumber = sourceItemStitchLength.GetStitchLengthIndex();
+									var sourceItemStitchLengthNumber = sourceItemStitchLength.NpIndex;
 									if (sourceItemStitchLengthNumber != null)
 									{
 										var targetItemStitchLength = ((ITableRefStitchLength)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetStitchLengthIndex() == sourceItemStitchLength.GetStitchLengthIndex());
+											targetItem.NpIndex == sourceItemStitchLength.NpIndex);
 
 										if (targetItemStitchLength != null)
 										{
@@ -737,11 +737,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.RackingCorrection:
 								{
 									var sourceItemRackingCorrection = (ITableItemRefRackingCorrection) sourceItemParameterBase;
-									var sourceItemRackingCorrectionNumber = sourceItemRackingCorrection.GetRackingCorrectionIndex();
+									var sourceItemRackingCorrectionNumber = sourceItemRackingCorrection.VciIndex;
 									if (sourceItemRackingCorrectionNumber != null)
 									{
 										var targetItemRackingCorrection = ((ITableRefRackingCorrection)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetRackingCorrectionIndex() == sourceItemRackingCorrection.GetRackingCorrectionIndex());
+											targetItem.VciIndex == sourceItemRackingCorrection.VciIndex);
 
 										if (targetItemRackingCorrection != null)
 										{
@@ -762,11 +762,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.StitchLengthSecond:
 								{
 									var sourceItemStitchLengthSecond = (ITableItemRefStitchLengthSecond) sourceItemParameterBase;
-									var sourceItemStitchLengthSecondNumber = sourceItemStitchLengthSecond.GetStitchLengthSecondIndex();
+									var sourceItemStitchLengthSecondNumber = sourceItemStitchLengthSecond.NpsIndex;
 									if (sourceItemStitchLengthSecondNumber != null)
 									{
 										var targetItemStitchLengthSecond = ((ITableRefStitchLengthSecond)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetStitchLengthSecondIndex() == sourceItemStitchLengthSecond.GetStitchLengthSecondIndex());
+											targetItem.NpsIndex == sourceItemStitchLengthSecond.NpsIndex);
 
 										if (targetItemStitchLengthSecond != null)
 										{
@@ -787,11 +787,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Reclaiming:
 								{
 									var sourceItemReclaiming = (ITableItemRefReclaiming) sourceItemParameterBase;
-									var sourceItemReclaimingNumber = sourceItemReclaiming.GetReclaimingIndex();
+									var sourceItemReclaimingNumber = sourceItemReclaiming.PnpIndex;
 									if (sourceItemReclaimingNumber != null)
 									{
 										var targetItemReclaiming = ((ITableRefReclaiming)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetReclaimingIndex() == sourceItemReclaiming.GetReclaimingIndex());
+											targetItem.PnpIndex == sourceItemReclaiming.PnpIndex);
 
 										if (targetItemReclaiming != null)
 										{
@@ -812,11 +812,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Ypi:
 								{
 									var sourceItemYpi = (ITableItemRefYpi) sourceItemParameterBase;
-									var sourceItemYpiNumber = sourceItemYpi.GetYpiIndex();
+									var sourceItemYpiNumber = sourceItemYpi.YpiIndex;
 									if (sourceItemYpiNumber != null)
 									{
 										var targetItemYpi = ((ITableRefYpi)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetYpiIndex() == sourceItemYpi.GetYpiIndex());
+											targetItem.YpiIndex == sourceItemYpi.YpiIndex);
 
 										if (targetItemYpi != null)
 										{
@@ -843,7 +843,7 @@ namespace Dalranix.Cps.Patterns.Localization
 					{
 						// There is no equal entry found
 						// Add a copy of the source entry and link it accordingly
-						switch (sourceItemTableRef.TableItemKind())
+						switch (sourceItemTableRef.Kind)
 						{
 							case TableKind.CarriageSpeed:
 							case TableKind.Cycle:
