@@ -98,7 +98,7 @@ namespace Dalranix.Cps.Patterns.Localization
 			}
 
 			List<Tuple<FKey16, FKey16>> knittingElementKeys = new List<Tuple<FKey16, FKey16>>();
-			foreach (var knittingElement in patternElement.KnittingElements)
+			foreach (var knittingElement in patternElement.KnittingElementHosts)
 			{
 				var knittingElementKey = knittingElement.KnittingElement.MetaData.Key;
 				// Returning false here stops the method before any region, table or row update.
@@ -150,7 +150,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 			// Row regions are refreshed last, after keys and tables are settled, so the rows see
 			// the final element keys.
-			var knittingElementKeysForUpdate = patternElement.GetKnittingElements().ToList();
+			var knittingElementKeysForUpdate = patternElement.KnittingElementIndexes.ToList();
 			foreach (var knittingElementKeyForUpdate in knittingElementKeysForUpdate)
 			{
 				patternElement.UpdateRowRegion(knittingElementKeyForUpdate);
@@ -165,14 +165,14 @@ namespace Dalranix.Cps.Patterns.Localization
 			// being replaced by itself.
 			if (newKey.Key != oldKey.Key)
 			{
-				// SourceRegion.None and SourceRegion.All are left out because only the single
+				// SourceRegion.NoRegions and SourceRegion.AllRegions are left out because only the single
 				// region flags are combined with element keys.
 				var regions = Enum.GetValues(typeof(SourceRegion)).OfType<SourceRegion>().Where(SourceRegionValues => SourceRegionValues != SourceRegion.None && SourceRegionValues != SourceRegion.All).ToArray();
 				// The type is read from the element that now has the new key. When no element
 				// carries that key, the value stays null and the form-module and jacquard passes
 				// are skipped.
-				var patternElementKnittingElementAtlas = patternElement.KnittingElements.FirstOrDefault(elementhost => elementhost.KnittingElement.MetaData.Key.Key == newKey.Key)?.KnittingElement?.KnittingElementType;
-				foreach (var row in patternElement.GetStateData().GetRows())
+				var patternElementKnittingElementAtlas = patternElement.KnittingElementHosts.FirstOrDefault(elementhost => elementhost.KnittingElement.MetaData.Key.Key == newKey.Key)?.KnittingElement?.KnittingElementType;
+				foreach (var row in patternElement.StateData.Rows)
 				{
 					if (!row.IsEmpty(NeedleDataKind.KeKeys))
 					{
@@ -187,7 +187,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							FKey16 oldSourceRegionKey = new FKey16((ushort)(oldKey.Key | (ushort)region));
 							if (sourceRegionKeyOperator.Contains(oldSourceRegionKey))
 							{
-								var sourceRegionKeyOperatorRw = sourceRegionKeyOperator.AsRw();
+								var sourceRegionKeyOperatorRw = sourceRegionKeyOperator.GetWriteable();
 								FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
 								sourceRegionKeyOperatorRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
 								// The writable copy has to be stored back into the row. Changing
@@ -211,7 +211,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						case KnittingElementTypes.Pass:
 						case KnittingElementTypes.VShape:
 							{
-								foreach (var row in patternElement.GetStateData().GetRows())
+								foreach (var row in patternElement.StateData.Rows)
 								{
 									if (!row.IsEmpty(NeedleDataKind.FormModuleKey))
 									{
@@ -221,7 +221,7 @@ namespace Dalranix.Cps.Patterns.Localization
 											FKey16 oldSourceRegionKey = new FKey16((ushort)(oldKey.Key | (ushort)region));
 											if (sourceRegionBlinkSoourc.Contains(oldSourceRegionKey))
 											{
-												var sourceRegionBlinkSoourRw = sourceRegionBlinkSoourc.AsRw();
+												var sourceRegionBlinkSoourRw = sourceRegionBlinkSoourc.GetWriteable();
 												FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
 												sourceRegionBlinkSoourRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
 												row.Set(NeedleDataKind.FormModuleKey, sourceRegionBlinkSoourRw);
@@ -247,7 +247,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					for (int i = 0; i < jacquardForReRef.Length; i++)
 					{
-						var refItem = jacquardForReRef[i].AsRw();
+						var refItem = jacquardForReRef[i].GetWriteable();
 						refItem.SetShape_Key(newKey);
 						jacquardTable.Update(refItem);
 					}
@@ -263,7 +263,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 			//-- localize knitting elements
 			var targetKnittingElementsPresenter = (targetShapes.GetPattern() as IKnittingElementsDataPresenter) ?? targetShapes;
-			foreach (var knittingElementKey in shapesToLocalize.GetKnittingElements())
+			foreach (var knittingElementKey in shapesToLocalize.KnittingElementIndexes)
 			{
 				var knittingElementHost = shapesToLocalize.GetKnittingElementHost(knittingElementKey);
 				if (knittingElementHost != null)
@@ -281,9 +281,9 @@ namespace Dalranix.Cps.Patterns.Localization
 			}
 
 			var patternElementToModify = targetShapes.GetPattern() as IPatternElementsDataPresenter ?? targetShapes;
-			foreach (var oldSingleShapeKey in shapesToLocalize.PatternElements())
+			foreach (var oldSingleShapeKey in shapesToLocalize.PatternElementContainerIndexes)
 			{
-				var patternElement = shapesToLocalize.PatternElement(oldSingleShapeKey);
+				var patternElement = shapesToLocalize.GetPatternElement(oldSingleShapeKey);
 				if (patternElement != null)
 				{
 
@@ -550,7 +550,7 @@ namespace Dalranix.Cps.Patterns.Localization
 					// of the size is copied. Otherwise only the listed keys are copied.
 					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.Key) || shapesToLocalize.ParentShape() != null)
 					{
-						var sourceElementForWrite = sourceElement.AsRw();
+						var sourceElementForWrite = sourceElement.GetWriteable();
 						// A key already used in the target is replaced by a free one. The returned
 						// map lets callers re-point references from source keys to target keys.
 						if (targetShapes.GetSingleShape(sourceElement.Key) != null)
@@ -907,13 +907,13 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		private static void UpdateTableRefsEntryKeysInStateData(TableKind tablekind, Dictionary<Key16, Key16> parameterUpdate, IStateDataBase targetStateData)
 		{
-			foreach (var row in targetStateData.GetRows())
+			foreach (var row in targetStateData.Rows)
 			{
 				switch (tablekind)
 				{
 					case TableKind.CarriageSpeed:
 						{
-							var controlDataValue = row.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed).AsRw();
+							var controlDataValue = row.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed).GetWriteable();
 							if (controlDataValue != null)
 							{
 								// A key of 0 is not remapped.
@@ -937,7 +937,7 @@ namespace Dalranix.Cps.Patterns.Localization
 					
 					case TableKind.Cycle:
 						{
-							var controlDataValue = row.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).AsRw();
+							var controlDataValue = row.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).GetWriteable();
 
 							// The new cycle keys are pushed onto the row value. The old keys it
 							// contained are not removed here.
@@ -959,7 +959,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					case TableKind.RackingCorrection:
 						{
-							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).AsRw();
+							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValue.GetKey_WithoutType().Key == oldKey.Key)
@@ -975,7 +975,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						{
 							// Front and rear reclaiming keys are remapped separately, because a
 							// row can refer to two different entries.
-							var controlDataValueForKeyFront = row.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront).AsRw();
+							var controlDataValueForKeyFront = row.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueForKeyFront.GetKey_WithoutType().Key == oldKey.Key)
@@ -986,7 +986,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							}
 							row.Set(ControlDataKind.ReclaimingFront, controlDataValueForKeyFront);
 
-							var controlDataValueForKeyRear = row.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).AsRw();
+							var controlDataValueForKeyRear = row.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueForKeyRear.GetKey_WithoutType().Key == oldKey.Key)
@@ -1002,7 +1002,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					case TableKind.StitchLength:
 						{
-							var controlDataValueStitchLengthFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).AsRw();
+							var controlDataValueStitchLengthFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).GetWriteable();
 
 							if (controlDataValueStitchLengthFront != null)
 							{
@@ -1017,7 +1017,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							}
 
 
-							var controlDataValueStitchLengthRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).AsRw();
+							var controlDataValueStitchLengthRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).GetWriteable();
 							if (controlDataValueStitchLengthRear != null)
 							{
 								foreach (var oldKey in parameterUpdate.Keys)
@@ -1030,7 +1030,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								}
 							}
 
-							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).AsRw();
+							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetWriteable();
 							if (!neeldeUpdateIndexFront.IsEmpty())
 							{
 								var neeldeUpdateIndexFrontKeys = neeldeUpdateIndexFront.ToArray();
@@ -1048,7 +1048,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								neeldeUpdateIndexFront.RemoveAll(false);
 							}
 
-							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).AsRw();
+							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetWriteable();
 							if (!neeldeUpdateIndexRear.IsEmpty())
 							{
 
@@ -1078,7 +1078,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.StitchLengthSecond:
 						{
-							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).AsRw();
+							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueStitchLengthFrontSecond.GetKey_WithoutType().Key == oldKey.Key)
@@ -1090,7 +1090,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.StitchLengthSecondFront, controlDataValueStitchLengthFrontSecond);
 
 
-							var controlDataValueStitchLengthRearSecond = row.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear).AsRw();
+							var controlDataValueStitchLengthRearSecond = row.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueStitchLengthRearSecond.GetKey_WithoutType().Key == oldKey.Key)
@@ -1104,7 +1104,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.TakeDownAuxiliary:
 						{
-							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).AsRw();
+							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueStitchLengthTakeDownAuxiliary.GetKey_WithoutType().Key == oldKey.Key)
@@ -1118,7 +1118,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.TakeDownMain:
 						{
-							var controlDataValueStitchLengthTakeDownMain = row.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain).AsRw();
+							var controlDataValueStitchLengthTakeDownMain = row.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								// The take-down key is matched and set as a raw value that
@@ -1134,7 +1134,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.SintralPrint:
 						{
-							var sintralPrintControlDataValue = row.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint).AsRw();
+							var sintralPrintControlDataValue = row.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint).GetWriteable();
 
 
 							// New sintral print keys are added next to the keys already in the
@@ -1159,7 +1159,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					case TableKind.RowSintralFunctionCall:
 						{
-							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).AsRw();
+							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (sintralFunctionControlDataValue.GetKey_WithoutType().Key == oldKey.Key)
@@ -1284,7 +1284,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									// into the source table. The merge then finds it under its new
 									// key, and skipAddition keeps it from being added a second
 									// time.
-									var tableItemForWrite = targetTable.GetTableItem(key).AsRw();
+									var tableItemForWrite = targetTable.GetTableItem(key).GetWriteable();
 									tableItemForWrite.SetKey(targetTableItemUpdate[key]);
 									LocalizeTableItem(tableItemForWrite as ITableItemBase, sourceTable, skipAddition: true);
 								}
@@ -1354,14 +1354,14 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		private static void UpdateTableEntryKeysInStateData(Dictionary<Key16, Key16> targetTableItemUpdate, IStateDataPresenter stateData)
 		{
-			var allStateDataRows = stateData.GetStateData().GetRows();
+			var allStateDataRows = stateData.StateData.Rows;
 
 			foreach (var row in allStateDataRows)
 			{
 				// Front and rear colour indexes are rewritten together and both stored back into
 				// the row.
-				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).AsRw();
-				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).AsRw();
+				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
 
 				// Keys are replaced from the highest old key down, for the same reason as the
 				// element re-keying. A key that was just written must not match a later pair whose
