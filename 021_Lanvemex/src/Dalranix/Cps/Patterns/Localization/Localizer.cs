@@ -189,7 +189,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							{
 								var sourceRegionKeyOperatorRw = sourceRegionKeyOperator.GetWriteable();
 								FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
-								sourceRegionKeyOperatorRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
+								sourceRegionKeyOperatorRw.Replace(oldSourceRegionKey, newSourceRegionKey);
 								// The writable copy has to be stored back into the row. Changing
 								// it alone does not update the row.
 								row.Set(NeedleDataKind.KeKeys, sourceRegionKeyOperatorRw);
@@ -223,7 +223,7 @@ namespace Dalranix.Cps.Patterns.Localization
 											{
 												var sourceRegionBlinkSoourRw = sourceRegionBlinkSoourc.GetWriteable();
 												FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
-												sourceRegionBlinkSoourRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
+												sourceRegionBlinkSoourRw.Replace(oldSourceRegionKey, newSourceRegionKey);
 												row.Set(NeedleDataKind.FormModuleKey, sourceRegionBlinkSoourRw);
 											}
 										}
@@ -1372,8 +1372,8 @@ namespace Dalranix.Cps.Patterns.Localization
 					var newKey = targetTableItemUpdate[key];
 					if (key.Key != newKey.Key)
 					{
-						targetStateDataSource.ReplaceValue(key, newKey);
-						targetStateDataRear.ReplaceValue(key, newKey);
+						targetStateDataSource.Replace(key, newKey);
+						targetStateDataRear.Replace(key, newKey);
 						row.Set(NeedleDataKind.ColorIndexesFront, targetStateDataSource);
 						row.Set(NeedleDataKind.ColorIndexesRear, targetStateDataRear);
 					}
