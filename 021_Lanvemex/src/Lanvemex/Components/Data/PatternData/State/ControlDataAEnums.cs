@@ -478,7 +478,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		// The stop, jump and switch marks of a row that the jacquard transition design inserts and walks (added at the end).
 		Stop,
 		Jump,
-		Switch
+		Switch,
+		// The begin and end of a row range, which a search and replace constraint holds once each.
+		RowRangeBegin,
+		RowRangeEnd
 	} //enum ControlDataKind
 
 	/// <summary>
