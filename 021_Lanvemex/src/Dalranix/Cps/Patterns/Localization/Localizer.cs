@@ -5,7 +5,6 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Technic.Interfaces.Extension;
 using Lanvemex.Components.Data.PatternData.Pattern;
 using Lanvemex.Components.Data.PatternData.Start;
 using Lanvemex.Components.Data.PatternData;
@@ -29,18 +28,18 @@ namespace Dalranix.Cps.Patterns.Localization
 		public IRegionizedKnittingElementData LocalizeKnittingElementWithRegion(IKnittingElementData knittingElement, IStateDataBase stateData, Guid regionGuid)
 		{
 			//-- Do not localize an element which does not contain the given region
-			if (knittingElement.AsStateData().GetRegions().FirstOrDefault(region => region.RegionGuid() == regionGuid) == null)
+			if (knittingElement.StateData.Regions.FirstOrDefault(region => region.Id == regionGuid) == null)
 			{
 				return null;
 			}
 
-			var localedElService = stateData.GetKnittingElementsDataPresenter();
+			var localedElService = stateData.FindPatternData();
 
 			bool addedElement = this.LocalizeKnittingElement(knittingElement,localedElService);
 
 			// The element is looked up by its key after localization, so a key that was changed
 			// while it was added is the one used here.
-			var regionizedElement = localedElService.GetKnittingElementHost(knittingElement.Key()).GetRegionizedElement(regionGuid);
+			var regionizedElement = localedElService.GetKnittingElementHost(knittingElement.MetaData.Key).GetRegionizedKnittingElement(regionGuid);
 			return regionizedElement;
 		}
 
@@ -49,16 +48,16 @@ namespace Dalranix.Cps.Patterns.Localization
 			bool elementGotCreated = false;
 			// Regions are mirrored only when both elements are V shapes. For any other pair the
 			// method does nothing and returns false.
-			if (sourceKnittingElement.Type != KnittingElementTypes.VShape || targetKnittingElement.Type != KnittingElementTypes.VShape)
+			if (sourceKnittingElement.KnittingElementType != KnittingElementTypes.VShape || targetKnittingElement.KnittingElementType != KnittingElementTypes.VShape)
 			{
 				return false;
 			}
 
-			var localedElementData = sourceKnittingElement.AsStateData();
-			var targetStateElement = targetKnittingElement.AsStateData();
+			var localedElementData = sourceKnittingElement.StateData;
+			var targetStateElement = targetKnittingElement.StateData;
 			// The enumerator is used by hand, and the finally block always disposes it, the same
 			// as a foreach would.
-			var sourceRegionsEnumerator = localedElementData.GetRegions().GetEnumerator();
+			var sourceRegionsEnumerator = localedElementData.Regions.GetEnumerator();
 			try
 			{
 				while (sourceRegionsEnumerator.MoveNext())
@@ -66,9 +65,9 @@ namespace Dalranix.Cps.Patterns.Localization
 					var sourceRegion = sourceRegionsEnumerator.Current;
 					// Only regions missing from the target are mirrored. Running this again
 					// therefore adds nothing and returns false.
-					if (!targetStateElement.GetRegions().Any(region => region.RegionGuid() == sourceRegion.RegionGuid()))
+					if (!targetStateElement.Regions.Any(region => region.Id == sourceRegion.Id))
 					{
-						Lanvemex.DependencyInjectionFactory.GetInstance<IKEMirroring>().MirrorKERegion(targetKnittingElement, sourceRegion.RegionGuid());
+						global::Lanvemex.DependencyInjectionFactory.GetInstance<IKEMirroring>().MirrorKE(targetKnittingElement, sourceRegion.Id);
 						elementGotCreated = true;
 					}
 				}
@@ -99,19 +98,19 @@ namespace Dalranix.Cps.Patterns.Localization
 			}
 
 			List<Tuple<FKey16, FKey16>> knittingElementKeys = new List<Tuple<FKey16, FKey16>>();
-			foreach (var knittingElement in patternElement.KnittingElements)
+			foreach (var knittingElement in patternElement.KnittingElementHosts)
 			{
-				var knittingElementKey = knittingElement.AsKnittingElementData().Key();
+				var knittingElementKey = knittingElement.KnittingElement.MetaData.Key;
 				// Returning false here stops the method before any region, table or row update.
 				// Elements handled before this point stay localized.
-				if (!LocalizeKnittingElement(knittingElement.AsKnittingElementData(), presenter as IKnittingElementsDataPresenter))
+				if (!LocalizeKnittingElement(knittingElement.KnittingElement, presenter as IKnittingElementsDataPresenter))
 				{//-- Already present, localization was already done (should normally not be the case)
 					return false;
 				}
 
 				// Each pair holds the key before and after localization. Only pairs whose key
 				// changed lead to changes in UpdateSourceRegions.
-				knittingElementKeys.Add(Tuple.Create(knittingElementKey, knittingElement.AsKnittingElementData().Key()));
+				knittingElementKeys.Add(Tuple.Create(knittingElementKey, knittingElement.KnittingElement.MetaData.Key));
 			}
 
 			// Pairs are applied in descending order of their new key so that a key rewritten by
@@ -151,7 +150,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 			// Row regions are refreshed last, after keys and tables are settled, so the rows see
 			// the final element keys.
-			var knittingElementKeysForUpdate = patternElement.GetKnittingElements().ToList();
+			var knittingElementKeysForUpdate = patternElement.KnittingElementIndexes.ToList();
 			foreach (var knittingElementKeyForUpdate in knittingElementKeysForUpdate)
 			{
 				patternElement.UpdateRowRegion(knittingElementKeyForUpdate);
@@ -166,14 +165,14 @@ namespace Dalranix.Cps.Patterns.Localization
 			// being replaced by itself.
 			if (newKey.Key != oldKey.Key)
 			{
-				// SourceRegion.None and SourceRegion.All are left out because only the single
+				// SourceRegion.NoRegions and SourceRegion.AllRegions are left out because only the single
 				// region flags are combined with element keys.
 				var regions = Enum.GetValues(typeof(SourceRegion)).OfType<SourceRegion>().Where(SourceRegionValues => SourceRegionValues != SourceRegion.None && SourceRegionValues != SourceRegion.All).ToArray();
 				// The type is read from the element that now has the new key. When no element
 				// carries that key, the value stays null and the form-module and jacquard passes
 				// are skipped.
-				var patternElementKnittingElementAtlas = patternElement.KnittingElements.FirstOrDefault(elementhost => elementhost.AsKnittingElementData().Key().Key == newKey.Key)?.AsKnittingElementData()?.Type;
-				foreach (var row in patternElement.GetStateData().GetRows())
+				var patternElementKnittingElementAtlas = patternElement.KnittingElementHosts.FirstOrDefault(elementhost => elementhost.KnittingElement.MetaData.Key.Key == newKey.Key)?.KnittingElement?.KnittingElementType;
+				foreach (var row in patternElement.StateData.Rows)
 				{
 					if (!row.IsEmpty(NeedleDataKind.KeKeys))
 					{
@@ -188,9 +187,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							FKey16 oldSourceRegionKey = new FKey16((ushort)(oldKey.Key | (ushort)region));
 							if (sourceRegionKeyOperator.Contains(oldSourceRegionKey))
 							{
-								var sourceRegionKeyOperatorRw = sourceRegionKeyOperator.AsRw();
+								var sourceRegionKeyOperatorRw = sourceRegionKeyOperator.GetWriteable();
 								FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
-								sourceRegionKeyOperatorRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
+								sourceRegionKeyOperatorRw.Replace(oldSourceRegionKey, newSourceRegionKey);
 								// The writable copy has to be stored back into the row. Changing
 								// it alone does not update the row.
 								row.Set(NeedleDataKind.KeKeys, sourceRegionKeyOperatorRw);
@@ -212,7 +211,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						case KnittingElementTypes.Pass:
 						case KnittingElementTypes.VShape:
 							{
-								foreach (var row in patternElement.GetStateData().GetRows())
+								foreach (var row in patternElement.StateData.Rows)
 								{
 									if (!row.IsEmpty(NeedleDataKind.FormModuleKey))
 									{
@@ -222,9 +221,9 @@ namespace Dalranix.Cps.Patterns.Localization
 											FKey16 oldSourceRegionKey = new FKey16((ushort)(oldKey.Key | (ushort)region));
 											if (sourceRegionBlinkSoourc.Contains(oldSourceRegionKey))
 											{
-												var sourceRegionBlinkSoourRw = sourceRegionBlinkSoourc.AsRw();
+												var sourceRegionBlinkSoourRw = sourceRegionBlinkSoourc.GetWriteable();
 												FKey16 newSourceRegionKey = new FKey16((ushort)(newKey.Key | (ushort)region));
-												sourceRegionBlinkSoourRw.ReplaceValue(oldSourceRegionKey, newSourceRegionKey);
+												sourceRegionBlinkSoourRw.Replace(oldSourceRegionKey, newSourceRegionKey);
 												row.Set(NeedleDataKind.FormModuleKey, sourceRegionBlinkSoourRw);
 											}
 										}
@@ -248,7 +247,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					for (int i = 0; i < jacquardForReRef.Length; i++)
 					{
-						var refItem = jacquardForReRef[i].AsRw();
+						var refItem = jacquardForReRef[i].GetWriteable();
 						refItem.SetShape_Key(newKey);
 						jacquardTable.Update(refItem);
 					}
@@ -264,27 +263,27 @@ namespace Dalranix.Cps.Patterns.Localization
 
 			//-- localize knitting elements
 			var targetKnittingElementsPresenter = (targetShapes.GetPattern() as IKnittingElementsDataPresenter) ?? targetShapes;
-			foreach (var knittingElementKey in shapesToLocalize.GetKnittingElements())
+			foreach (var knittingElementKey in shapesToLocalize.KnittingElementIndexes)
 			{
 				var knittingElementHost = shapesToLocalize.GetKnittingElementHost(knittingElementKey);
 				if (knittingElementHost != null)
 				{
-					var knittingElementToLocalize = knittingElementHost.AsKnittingElementData().GetLocalized();
-					var elementOldKey = knittingElementToLocalize.Key();
+					var knittingElementToLocalize = knittingElementHost.KnittingElement.GetLocalized();
+					var elementOldKey = knittingElementToLocalize.MetaData.Key;
 					bool wasAdded = this.LocalizeKnittingElement(knittingElementToLocalize, targetKnittingElementsPresenter);
 					// Only keys that changed are recorded. References whose key is not in
 					// keyUpdate stay as they are in the loops below.
-					if (elementOldKey.Key != knittingElementToLocalize.Key().Key)
+					if (elementOldKey.Key != knittingElementToLocalize.MetaData.Key.Key)
 					{
-						keyUpdate[elementOldKey] = knittingElementToLocalize.Key();
+						keyUpdate[elementOldKey] = knittingElementToLocalize.MetaData.Key;
 					}
 				}
 			}
 
 			var patternElementToModify = targetShapes.GetPattern() as IPatternElementsDataPresenter ?? targetShapes;
-			foreach (var oldSingleShapeKey in shapesToLocalize.PatternElements())
+			foreach (var oldSingleShapeKey in shapesToLocalize.PatternElementContainerIndexes)
 			{
-				var patternElement = shapesToLocalize.PatternElement(oldSingleShapeKey);
+				var patternElement = shapesToLocalize.GetPatternElement(oldSingleShapeKey);
 				if (patternElement != null)
 				{
 
@@ -551,7 +550,7 @@ namespace Dalranix.Cps.Patterns.Localization
 					// of the size is copied. Otherwise only the listed keys are copied.
 					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.Key) || shapesToLocalize.ParentShape() != null)
 					{
-						var sourceElementForWrite = sourceElement.AsRw();
+						var sourceElementForWrite = sourceElement.GetWriteable();
 						// A key already used in the target is replaced by a free one. The returned
 						// map lets callers re-point references from source keys to target keys.
 						if (targetShapes.GetSingleShape(sourceElement.Key) != null)
@@ -604,17 +603,17 @@ namespace Dalranix.Cps.Patterns.Localization
 					if (sourceItemParameterBase != null && !sourceItemParameterBase.IsEmpty())
 					{
 						//-- Get corresponding entry in target table
-						switch (sourceItemParameterBase.TableItemKind())
+						switch (sourceItemParameterBase.Kind)
 						{
 
 							case TableKind.CarriageSpeed:
 								{
 									var sourceItemCarriageSpeed = (ITableItemRefCarriageSpeed) sourceItemParameterBase;
-									var sourceItemSpeedNumber = sourceItemCarriageSpeed.GetSpeedNumber();
+									var sourceItemSpeedNumber = sourceItemCarriageSpeed.MsecIndex;
 									if (sourceItemSpeedNumber != null)
 									{
 										var targetItemCarriageSpeed =  ((ITableRefCarriageSpeed) targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetSpeedNumber() == sourceItemCarriageSpeed.GetSpeedNumber());
+											targetItem.MsecIndex == sourceItemCarriageSpeed.MsecIndex);
 
 										if (targetItemCarriageSpeed != null)
 										{
@@ -639,11 +638,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Cycle:
 								{
 									var sourceItemRefCycle = (ITableItemRefCycle) sourceItemParameterBase;
-									var sourceItemSpeedNumber = sourceItemRefCycle.GetCycleNumber();
+									var sourceItemSpeedNumber = sourceItemRefCycle.RSIndex;
 									if (sourceItemSpeedNumber != null)
 									{
 										var targetItemRefCycle = ((ITableRefCycle)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetCycleNumber() == sourceItemRefCycle.GetCycleNumber());
+											targetItem.RSIndex == sourceItemRefCycle.RSIndex);
 
 										if (targetItemRefCycle != null)
 										{
@@ -664,11 +663,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.TakeDownMain:
 								{
 									var sourceItemTakeDownMain = (ITableItemRefTakeDownMain) sourceItemParameterBase;
-									var sourceItemTakeDownNumber = sourceItemTakeDownMain.GetTakeDownIndex();
+									var sourceItemTakeDownNumber = sourceItemTakeDownMain.WMFIndex;
 									if (sourceItemTakeDownNumber != null)
 									{
 										var targetItemTakeDownMain = ((ITableRefTakeDownMain)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetTakeDownIndex() == sourceItemTakeDownMain.GetTakeDownIndex());
+											targetItem.WMFIndex == sourceItemTakeDownMain.WMFIndex);
 
 										if (targetItemTakeDownMain != null)
 										{
@@ -689,11 +688,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.TakeDownAuxiliary:
 								{
 									var sourceItemTakeDownAuxiliary = (ITableItemRefTakeDownAuxiliary) sourceItemParameterBase;
-									var sourceItemTakeDownNumber = sourceItemTakeDownAuxiliary.GetTakeDownIndex();
+									var sourceItemTakeDownNumber = sourceItemTakeDownAuxiliary.WPFIndex;
 									if (sourceItemTakeDownNumber != null)
 									{
 										var targetItemTakeDownAuxiliary = ((ITableRefTakeDownAuxiliary)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetTakeDownIndex() == sourceItemTakeDownAuxiliary.GetTakeDownIndex());
+											targetItem.WPFIndex == sourceItemTakeDownAuxiliary.WPFIndex);
 
 										if (targetItemTakeDownAuxiliary != null)
 										{
@@ -713,11 +712,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.StitchLength:
 								{
 									var sourceItemStitchLength = (ITableItemRefStitchLength) sourceItemParameterBase;
-									var sourceItemStitchLengthNumber = sourceItemStitchLength.GetStitchLengthIndex();
+									var sourceItemStitchLengthNumber = sourceItemStitchLength.NpIndex;
 									if (sourceItemStitchLengthNumber != null)
 									{
 										var targetItemStitchLength = ((ITableRefStitchLength)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetStitchLengthIndex() == sourceItemStitchLength.GetStitchLengthIndex());
+											targetItem.NpIndex == sourceItemStitchLength.NpIndex);
 
 										if (targetItemStitchLength != null)
 										{
@@ -738,11 +737,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.RackingCorrection:
 								{
 									var sourceItemRackingCorrection = (ITableItemRefRackingCorrection) sourceItemParameterBase;
-									var sourceItemRackingCorrectionNumber = sourceItemRackingCorrection.GetRackingCorrectionIndex();
+									var sourceItemRackingCorrectionNumber = sourceItemRackingCorrection.VciIndex;
 									if (sourceItemRackingCorrectionNumber != null)
 									{
 										var targetItemRackingCorrection = ((ITableRefRackingCorrection)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetRackingCorrectionIndex() == sourceItemRackingCorrection.GetRackingCorrectionIndex());
+											targetItem.VciIndex == sourceItemRackingCorrection.VciIndex);
 
 										if (targetItemRackingCorrection != null)
 										{
@@ -763,11 +762,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.StitchLengthSecond:
 								{
 									var sourceItemStitchLengthSecond = (ITableItemRefStitchLengthSecond) sourceItemParameterBase;
-									var sourceItemStitchLengthSecondNumber = sourceItemStitchLengthSecond.GetStitchLengthSecondIndex();
+									var sourceItemStitchLengthSecondNumber = sourceItemStitchLengthSecond.NpsIndex;
 									if (sourceItemStitchLengthSecondNumber != null)
 									{
 										var targetItemStitchLengthSecond = ((ITableRefStitchLengthSecond)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetStitchLengthSecondIndex() == sourceItemStitchLengthSecond.GetStitchLengthSecondIndex());
+											targetItem.NpsIndex == sourceItemStitchLengthSecond.NpsIndex);
 
 										if (targetItemStitchLengthSecond != null)
 										{
@@ -788,11 +787,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Reclaiming:
 								{
 									var sourceItemReclaiming = (ITableItemRefReclaiming) sourceItemParameterBase;
-									var sourceItemReclaimingNumber = sourceItemReclaiming.GetReclaimingIndex();
+									var sourceItemReclaimingNumber = sourceItemReclaiming.PnpIndex;
 									if (sourceItemReclaimingNumber != null)
 									{
 										var targetItemReclaiming = ((ITableRefReclaiming)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetReclaimingIndex() == sourceItemReclaiming.GetReclaimingIndex());
+											targetItem.PnpIndex == sourceItemReclaiming.PnpIndex);
 
 										if (targetItemReclaiming != null)
 										{
@@ -813,11 +812,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Ypi:
 								{
 									var sourceItemYpi = (ITableItemRefYpi) sourceItemParameterBase;
-									var sourceItemYpiNumber = sourceItemYpi.GetYpiIndex();
+									var sourceItemYpiNumber = sourceItemYpi.YpiIndex;
 									if (sourceItemYpiNumber != null)
 									{
 										var targetItemYpi = ((ITableRefYpi)targetTableRef).FirstOrDefault(targetItem =>
-											targetItem.GetYpiIndex() == sourceItemYpi.GetYpiIndex());
+											targetItem.YpiIndex == sourceItemYpi.YpiIndex);
 
 										if (targetItemYpi != null)
 										{
@@ -844,7 +843,7 @@ namespace Dalranix.Cps.Patterns.Localization
 					{
 						// There is no equal entry found
 						// Add a copy of the source entry and link it accordingly
-						switch (sourceItemTableRef.TableItemKind())
+						switch (sourceItemTableRef.Kind)
 						{
 							case TableKind.CarriageSpeed:
 							case TableKind.Cycle:
@@ -908,13 +907,13 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		private static void UpdateTableRefsEntryKeysInStateData(TableKind tablekind, Dictionary<Key16, Key16> parameterUpdate, IStateDataBase targetStateData)
 		{
-			foreach (var row in targetStateData.GetRows())
+			foreach (var row in targetStateData.Rows)
 			{
 				switch (tablekind)
 				{
 					case TableKind.CarriageSpeed:
 						{
-							var controlDataValue = row.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed).AsRw();
+							var controlDataValue = row.GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed).GetWriteable();
 							if (controlDataValue != null)
 							{
 								// A key of 0 is not remapped.
@@ -938,7 +937,7 @@ namespace Dalranix.Cps.Patterns.Localization
 					
 					case TableKind.Cycle:
 						{
-							var controlDataValue = row.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).AsRw();
+							var controlDataValue = row.GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles).GetWriteable();
 
 							// The new cycle keys are pushed onto the row value. The old keys it
 							// contained are not removed here.
@@ -960,7 +959,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					case TableKind.RackingCorrection:
 						{
-							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).AsRw();
+							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValue.GetKey_WithoutType().Key == oldKey.Key)
@@ -976,7 +975,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						{
 							// Front and rear reclaiming keys are remapped separately, because a
 							// row can refer to two different entries.
-							var controlDataValueForKeyFront = row.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront).AsRw();
+							var controlDataValueForKeyFront = row.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueForKeyFront.GetKey_WithoutType().Key == oldKey.Key)
@@ -987,7 +986,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							}
 							row.Set(ControlDataKind.ReclaimingFront, controlDataValueForKeyFront);
 
-							var controlDataValueForKeyRear = row.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).AsRw();
+							var controlDataValueForKeyRear = row.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueForKeyRear.GetKey_WithoutType().Key == oldKey.Key)
@@ -1003,7 +1002,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					case TableKind.StitchLength:
 						{
-							var controlDataValueStitchLengthFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).AsRw();
+							var controlDataValueStitchLengthFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).GetWriteable();
 
 							if (controlDataValueStitchLengthFront != null)
 							{
@@ -1018,7 +1017,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							}
 
 
-							var controlDataValueStitchLengthRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).AsRw();
+							var controlDataValueStitchLengthRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).GetWriteable();
 							if (controlDataValueStitchLengthRear != null)
 							{
 								foreach (var oldKey in parameterUpdate.Keys)
@@ -1031,7 +1030,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								}
 							}
 
-							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).AsRw();
+							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetWriteable();
 							if (!neeldeUpdateIndexFront.IsEmpty())
 							{
 								var neeldeUpdateIndexFrontKeys = neeldeUpdateIndexFront.ToArray();
@@ -1049,7 +1048,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								neeldeUpdateIndexFront.RemoveAll(false);
 							}
 
-							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).AsRw();
+							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetWriteable();
 							if (!neeldeUpdateIndexRear.IsEmpty())
 							{
 
@@ -1079,7 +1078,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.StitchLengthSecond:
 						{
-							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).AsRw();
+							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueStitchLengthFrontSecond.GetKey_WithoutType().Key == oldKey.Key)
@@ -1091,7 +1090,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							row.Set(ControlDataKind.StitchLengthSecondFront, controlDataValueStitchLengthFrontSecond);
 
 
-							var controlDataValueStitchLengthRearSecond = row.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear).AsRw();
+							var controlDataValueStitchLengthRearSecond = row.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueStitchLengthRearSecond.GetKey_WithoutType().Key == oldKey.Key)
@@ -1105,7 +1104,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.TakeDownAuxiliary:
 						{
-							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).AsRw();
+							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (controlDataValueStitchLengthTakeDownAuxiliary.GetKey_WithoutType().Key == oldKey.Key)
@@ -1119,7 +1118,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.TakeDownMain:
 						{
-							var controlDataValueStitchLengthTakeDownMain = row.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain).AsRw();
+							var controlDataValueStitchLengthTakeDownMain = row.GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								// The take-down key is matched and set as a raw value that
@@ -1135,7 +1134,7 @@ namespace Dalranix.Cps.Patterns.Localization
 						}
 					case TableKind.SintralPrint:
 						{
-							var sintralPrintControlDataValue = row.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint).AsRw();
+							var sintralPrintControlDataValue = row.GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint).GetWriteable();
 
 
 							// New sintral print keys are added next to the keys already in the
@@ -1160,7 +1159,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					case TableKind.RowSintralFunctionCall:
 						{
-							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).AsRw();
+							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
 								if (sintralFunctionControlDataValue.GetKey_WithoutType().Key == oldKey.Key)
@@ -1285,7 +1284,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									// into the source table. The merge then finds it under its new
 									// key, and skipAddition keeps it from being added a second
 									// time.
-									var tableItemForWrite = targetTable.GetTableItem(key).AsRw();
+									var tableItemForWrite = targetTable.GetTableItem(key).GetWriteable();
 									tableItemForWrite.SetKey(targetTableItemUpdate[key]);
 									LocalizeTableItem(tableItemForWrite as ITableItemBase, sourceTable, skipAddition: true);
 								}
@@ -1355,14 +1354,14 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		private static void UpdateTableEntryKeysInStateData(Dictionary<Key16, Key16> targetTableItemUpdate, IStateDataPresenter stateData)
 		{
-			var allStateDataRows = stateData.GetStateData().GetRows();
+			var allStateDataRows = stateData.StateData.Rows;
 
 			foreach (var row in allStateDataRows)
 			{
 				// Front and rear colour indexes are rewritten together and both stored back into
 				// the row.
-				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).AsRw();
-				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).AsRw();
+				var targetStateDataSource = row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
+				var targetStateDataRear = row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
 
 				// Keys are replaced from the highest old key down, for the same reason as the
 				// element re-keying. A key that was just written must not match a later pair whose
@@ -1373,8 +1372,8 @@ namespace Dalranix.Cps.Patterns.Localization
 					var newKey = targetTableItemUpdate[key];
 					if (key.Key != newKey.Key)
 					{
-						targetStateDataSource.ReplaceValue(key, newKey);
-						targetStateDataRear.ReplaceValue(key, newKey);
+						targetStateDataSource.Replace(key, newKey);
+						targetStateDataRear.Replace(key, newKey);
 						row.Set(NeedleDataKind.ColorIndexesFront, targetStateDataSource);
 						row.Set(NeedleDataKind.ColorIndexesRear, targetStateDataRear);
 					}

@@ -475,6 +475,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		ColorIndexFilterState,
 		// The track specification of a column, whose track condition the state's row reset reads.
 		TrackSpecColumn,
+		// The stop, jump and switch marks of a row that the jacquard transition design inserts and walks (added at the end).
+		Stop,
+		Jump,
+		Switch,
 		// The begin and end of a row range, which a search and replace constraint holds once each.
 		RowRangeBegin,
 		RowRangeEnd
