@@ -7,5 +7,7 @@ namespace Lanvemex.Components
     internal sealed partial class SizeSpecificMeasurementOrFormulaData
     {
         public ushort SubTypeAsUInt16 { get; set; }
+
+        public short Key { get; set; }
     }
 }

@@ -45,5 +45,15 @@ namespace Melnoro.Tables.Shape
         public Position<int> Style { get; set; }
 
         public Key16 Id { get; set; }
+
+        public int Orientation { get; set; }
+
+        public System.Guid ConditionReferenceKey { get; set; }
+
+        public System.Guid BeginReferenceKey { get; set; }
+
+        public Key16 LineConditionKey { get; set; }
+
+        public Position<int> MarkRefKey { get; set; }
     }
 }

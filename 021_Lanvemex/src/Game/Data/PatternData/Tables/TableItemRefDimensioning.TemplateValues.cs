@@ -239,5 +239,7 @@ namespace Game.Data.PatternData.Tables
         public Key16 GroupKey { get; set; }
 
         public Key16 LinkKey { get; set; }
+
+        public bool DirectInput { get; set; }
     }
 }

@@ -25,6 +25,14 @@ namespace Lanvemex.Components.Data.PatternData
     public bool IsDuplicatable { get; set; }
 
     /// <summary>
+    /// Whether the next common edges are selected, and those edges (a template's, setter 22); each
+    /// keeps what is set.
+    /// </summary>
+    public bool NextCommonEdge_IsSelected { get; set; }
+
+    public System.Collections.Generic.IList<Key16> NextCommonEdges { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

@@ -55,5 +55,9 @@ namespace A
         public Key16 Layer { get; set; }
 
         public System.Guid ModelId { get; set; }
+
+        public bool IsIndependentYAxis { get; set; }
+
+        public Key16 ReferencePartKey { get; set; }
     }
 }

@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SetCategoryKey(this ITableItemRefMeasurementOrFormulaBase item, Guid key) => item.ShapeTypeControlId = key;
 
-        internal static void SetUsedMeasurementOrFormulaReferences(this ITableItemRefFormula item, UsedMeasurementOrFormulaReference[] references) => item.UsedMeasurementOrFormula = references;
+        internal static void SetUsedMeasurementOrFormulaReferences(this ITableItemRefFormula item, params UsedMeasurementOrFormulaReference[] references) => item.UsedMeasurementOrFormula = references;
 
         internal static void SetNameID(this IDataContractRef item, int nameId) => item.SetS("NameID", nameId);
 

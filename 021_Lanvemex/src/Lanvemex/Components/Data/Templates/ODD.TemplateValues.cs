@@ -39,5 +39,15 @@ namespace A
         public string Grainline { get; set; }
 
         public string Open { get; set; }
+
+        public System.Guid ReferenceSizeGuid { get; set; }
+
+        public Lanvemex.Components.Data.Key16 ReferenceKey { get; set; }
+
+        public Lanvemex.Components.Data.Key16 SnuggableReferenceKey { get; set; }
+
+        public double FreeNickDistance { get; set; }
+
+        public string PatternFileNameBaseString { get; set; }
     }
 }

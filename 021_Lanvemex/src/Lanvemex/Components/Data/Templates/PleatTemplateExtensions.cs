@@ -96,6 +96,10 @@ namespace Lanvemex.Components.Data.Templates
         public string GroupName { get; set; }
 
         public string IndependentGroupName { get; set; }
+
+        public double DistanceToLine { get; set; }
+
+        public double DistanceToCenter { get; set; }
     }
 
     /// <summary>

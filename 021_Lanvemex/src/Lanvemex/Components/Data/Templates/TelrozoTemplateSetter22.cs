@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using TranslatedValue = Lanvemex.Components.Data.Templates.I18NString;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -33,19 +34,19 @@ namespace Lanvemex.Components.Data.Templates
             #region ms_tblNoteDefinition
             // A note definition row keyed 2036. Line data elsewhere in this method uses 2036 as a
             // LineConditionKey, so the two values have to stay the same.
-            var refCoord = shapeData.ReferenceData.tableMeasurementArea.Value;
+            var refCoord = shapeData.Grading.TableMeasurement;
             // Items are created from the table and then handed back to AddTableItem. Only that
             // second call puts the configured item into the table, so every property has to be set
             // before it.
             var noteDefItem1 = refCoord.AddTableItem();
             {
                 var size1 = noteDefItem1.AddReferenceMeasurementOrFormula();
-                size1.Guid = new System.Guid(TEMPLATE_SIZE);
+                size1.ShapeSizeId = new System.Guid(TEMPLATE_SIZE);
                 size1.Key = (short)2036;
 
-                noteDefItem1.description = "Grading rule 1";
-                noteDefItem1.value = "";
-                noteDefItem1.notetype = 0;
+                noteDefItem1.Description = "Grading rule 1";
+                noteDefItem1.Expression = "";
+                noteDefItem1.NoteType = 0;
             }
             // This overload takes the finished item. Its fields are filled in before the call.
             refCoord.AddTableItem(noteDefItem1);
@@ -55,13 +56,13 @@ namespace Lanvemex.Components.Data.Templates
             // The formula text row keyed 2052. Its text runs the dimension "v_inch_even_D", which
             // the dimensioning table declares below, and it lists 1034 as a used reference. The
             // formula only resolves while both of those keep their current names and keys.
-            var refRuleFormula = shapeData.ReferenceData.tableFormula.Value;
+            var refRuleFormula = shapeData.Grading.TableFormula;
 
             //formula_text
             var forumulaDataItem1 = refRuleFormula.AddFormulaTextTableItem();
             {
-                forumulaDataItem1.description = "FormulaText";
-                forumulaDataItem1.text = "RUN(\"v_inch_even_D\", 0)";
+                forumulaDataItem1.Description = "FormulaText";
+                forumulaDataItem1.FormulaExpression = "RUN(\"v_inch_even_D\", 0)";
                 // The flag is false and the key is 1034. Key 1034 is the ReferenceKey given to the
                 // "v_base_D" dimension below, so this ties the formula to that dimension.
                 forumulaDataItem1.SetUsedMeasurementOrFormulaReferences(
@@ -69,7 +70,7 @@ namespace Lanvemex.Components.Data.Templates
                     );
 
                 var size1 = forumulaDataItem1.AddReferenceMeasurementOrFormula();
-                size1.Guid = new System.Guid(TEMPLATE_SIZE);
+                size1.ShapeSizeId = new System.Guid(TEMPLATE_SIZE);
                 size1.Key = (short)2052;
             }
             refRuleFormula.AddTableItem(forumulaDataItem1);
@@ -80,7 +81,7 @@ namespace Lanvemex.Components.Data.Templates
             #region ms_reftblGraduation
             // Two dimensioning rows. The first is derived (DirectInput false) and holds two value
             // sets for "v_inch_even_D". The second is entered directly and bound to key 1034.
-            var refGraduation = shapeData.ReferenceData.tableDimensioning.Value;
+            var refGraduation = shapeData.Grading.TableDimensioning;
 
             var gradingRuleDimItem1 = refGraduation.AddDimensionTableItem();
             {
@@ -90,26 +91,26 @@ namespace Lanvemex.Components.Data.Templates
 
                 // The name carries the template size Guid after the '@', so it takes the same
                 // value as TEMPLATE_SIZE. Change the two together.
-                gradingRuleDimItem1.DimensionName = new TranslatedValue("Delta_VA@5044313f-e316-41cf-bce7-b36da80149ad");
+                gradingRuleDimItem1.Identifier = new TranslatedValue("Delta_VA@5044313f-e316-41cf-bce7-b36da80149ad");
 
                 var dimRef = gradingRuleDimItem1.AddReferenceData();
-                dimRef.Guid = new System.Guid(TEMPLATE_SIZE);
+                dimRef.ShapeSizeId = new System.Guid(TEMPLATE_SIZE);
                 // The reference row is created from the item and then assigned back to it.
                 // Creating it alone does not make it the item's reference.
-                gradingRuleDimItem1.ReferenceDimensioningData = dimRef;
+                gradingRuleDimItem1.SizeSpecificDimensioningData = dimRef;
 
                 var dimValue = gradingRuleDimItem1.AddConcreteDimensioningData();
-                dimValue.Value = new TranslatedValue("v_inch_even_D");
+                dimValue.NameOrFunction = new TranslatedValue("v_inch_even_D");
                 // Default 1.0 inside the range 0.5 to 1.25. The default stays within its own
                 // bounds.
-                dimValue.DefaultValue = 1.0;
+                dimValue.Value = 1.0;
                 dimValue.ValueMin = 0.5;
                 dimValue.ValueMax = 1.25;
                 gradingRuleDimItem1.AddDimensioningData(dimValue);
 
                 var dimValue2 = gradingRuleDimItem1.AddConcreteDimensioningData();
-                dimValue2.Value = new TranslatedValue("v_inch_even_D");
-                dimValue2.DefaultValue = 1.0;
+                dimValue2.NameOrFunction = new TranslatedValue("v_inch_even_D");
+                dimValue2.Value = 1.0;
                 // This second set uses a zero range, 0.0 to 0.0, with a default of 1.0 that lies
                 // outside it. The code gives no rule for which set wins, so the order in which the
                 // two sets are added is kept as it is.
@@ -121,7 +122,7 @@ namespace Lanvemex.Components.Data.Templates
             // The storage is attached after the item has been added to the table. It receives its
             // own fixed Guid, separate from the template size.
             var dimStorage = gradingRuleDimItem1.AddDimensionStorage();
-            dimStorage.Guid = new System.Guid("28e1173b-73bc-4a55-9f77-cb877a02df1d");
+            dimStorage.ShapeSizeId = new System.Guid("28e1173b-73bc-4a55-9f77-cb877a02df1d");
 
             var gradingRuleDimItem2 = refGraduation.AddDimensionTableItem();
             {
@@ -129,13 +130,13 @@ namespace Lanvemex.Components.Data.Templates
                 // default of 12.5, which sits inside the range.
                 gradingRuleDimItem2.DirectInput = true;
 
-                gradingRuleDimItem2.DimensionName = new TranslatedValue("v_base_D");
+                gradingRuleDimItem2.Identifier = new TranslatedValue("v_base_D");
                 // Key 1034 is the reference that the formula row above lists as used.
-                gradingRuleDimItem2.ReferenceKey = new Key16(1034);
+                gradingRuleDimItem2.Key = new Key16(1034);
 
                 var dimValue1 = gradingRuleDimItem2.AddConcreteDimensioningData();
-                dimValue1.Value = new TranslatedValue("v_base_D");
-                dimValue1.DefaultValue = 12.5;
+                dimValue1.NameOrFunction = new TranslatedValue("v_base_D");
+                dimValue1.Value = 12.5;
                 dimValue1.ValueMin = 10;
                 dimValue1.ValueMax = 16;
                 gradingRuleDimItem2.AddDimensioningData(dimValue1);
@@ -149,7 +150,7 @@ namespace Lanvemex.Components.Data.Templates
             // for each linking-row point, one row for X and one for Y, under the same description.
             // The reference keys 1035 to 1037 and 1045 to 1047 are the same values that the
             // outline lines use below as LineConditionKey.
-            var refGradingPoint = shapeData.ReferenceData.tableGradingPoint.Value;
+            var refGradingPoint = shapeData.Grading.TableGradingPoint;
 
             // A
             var gradingPointItem1 = refGradingPoint.AddTableItem();
@@ -157,7 +158,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem1.Description = new TranslatedValue("V_A");
 
                 var dependencyRef1 = gradingPointItem1.ApplyGradingPointDependendy((GradingPointDependendyKind.ChestRel));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1035);
             }
             refGradingPoint.AddTableItem(gradingPointItem1);
@@ -169,7 +170,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem2.Description = new TranslatedValue("V_B");
 
                 var dependencyRef1 = gradingPointItem2.ApplyGradingPointDependendy((GradingPointDependendyKind.WaistRel));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1045);
             }
             refGradingPoint.AddTableItem(gradingPointItem2);
@@ -180,7 +181,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem3.Description = new TranslatedValue("V_C");
 
                 var dependencyRef1 = gradingPointItem3.ApplyGradingPointDependendy((GradingPointDependendyKind.ChestMin));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem3);
@@ -191,7 +192,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem4.Description = new TranslatedValue("V_D");
 
                 var dependencyRef1 = gradingPointItem4.ApplyGradingPointDependendy((GradingPointDependendyKind.WaistMin));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1046);
             }
             refGradingPoint.AddTableItem(gradingPointItem4);
@@ -202,7 +203,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem5.Description = new TranslatedValue("V_E");
 
                 var dependencyRef1 = gradingPointItem5.ApplyGradingPointDependendy((GradingPointDependendyKind.ChestMax));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1037);
             }
             refGradingPoint.AddTableItem(gradingPointItem5);
@@ -213,7 +214,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem6.Description = new TranslatedValue("V_F");
 
                 var dependencyRef1 = gradingPointItem6.ApplyGradingPointDependendy((GradingPointDependendyKind.WaistMax));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1047);
             }
             refGradingPoint.AddTableItem(gradingPointItem6);
@@ -226,7 +227,7 @@ namespace Lanvemex.Components.Data.Templates
                 // From this row on, V_A to V_D appear again with a Y orientation. The description
                 // is repeated on purpose, because each point needs one row per axis.
                 var dependencyRef1 = gradingPointItem7.ApplyGradingPointDependendy((GradingPointDependendyKind.PosA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem7);
@@ -237,7 +238,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem8.Description = new TranslatedValue("V_B");
 
                 var dependencyRef1 = gradingPointItem8.ApplyGradingPointDependendy((GradingPointDependendyKind.PosB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1037);
             }
             refGradingPoint.AddTableItem(gradingPointItem8);
@@ -248,7 +249,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem9.Description = new TranslatedValue("V_C");
 
                 var dependencyRef1 = gradingPointItem9.ApplyGradingPointDependendy((GradingPointDependendyKind.PosC));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1046);
             }
             refGradingPoint.AddTableItem(gradingPointItem9);
@@ -259,7 +260,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem10.Description = new TranslatedValue("V_D");
 
                 var dependencyRef1 = gradingPointItem10.ApplyGradingPointDependendy((GradingPointDependendyKind.PosD));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1047);
             }
             refGradingPoint.AddTableItem(gradingPointItem10);
@@ -270,7 +271,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem11.Description = new TranslatedValue("L1V_A");
 
                 var dependencyRef1 = gradingPointItem11.ApplyGradingPointDependendy((GradingPointDependendyKind.PosA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem11);
@@ -281,7 +282,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem12.Description = new TranslatedValue("L1V_A");
 
                 var dependencyRef1 = gradingPointItem12.ApplyGradingPointDependendy((GradingPointDependendyKind.PosA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1035);
             }
             refGradingPoint.AddTableItem(gradingPointItem12);
@@ -292,7 +293,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem13.Description = new TranslatedValue("L1V_B");
 
                 var dependencyRef1 = gradingPointItem13.ApplyGradingPointDependendy((GradingPointDependendyKind.PosB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem13);
@@ -303,7 +304,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem14.Description = new TranslatedValue("L1V_B");
 
                 var dependencyRef1 = gradingPointItem14.ApplyGradingPointDependendy((GradingPointDependendyKind.PosB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1035);
             }
             refGradingPoint.AddTableItem(gradingPointItem14);
@@ -317,7 +318,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem15.Description = new TranslatedValue("L1H_A");
 
                 var dependencyRef1 = gradingPointItem15.ApplyGradingPointDependendy((GradingPointDependendyKind.PosA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1037);
             }
             refGradingPoint.AddTableItem(gradingPointItem15);
@@ -328,7 +329,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem16.Description = new TranslatedValue("L1H_A");
 
                 var dependencyRef1 = gradingPointItem16.ApplyGradingPointDependendy((GradingPointDependendyKind.PosA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem16);
@@ -339,7 +340,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem17.Description = new TranslatedValue("L1H_B");
 
                 var dependencyRef1 = gradingPointItem17.ApplyGradingPointDependendy((GradingPointDependendyKind.PosB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1037);
             }
             refGradingPoint.AddTableItem(gradingPointItem17);
@@ -350,7 +351,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem18.Description = new TranslatedValue("L1H_B");
 
                 var dependencyRef1 = gradingPointItem18.ApplyGradingPointDependendy((GradingPointDependendyKind.PosB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem18);
@@ -361,7 +362,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem19.Description = new TranslatedValue("L1Ha");
 
                 var dependencyRef1 = gradingPointItem19.ApplyGradingPointDependendy((GradingPointDependendyKind.PosHA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem19);
@@ -385,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem21.Description = new TranslatedValue("L1Hb");
 
                 var dependencyRef1 = gradingPointItem21.ApplyGradingPointDependendy((GradingPointDependendyKind.PosHB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1046);
             }
             refGradingPoint.AddTableItem(gradingPointItem21);
@@ -410,7 +411,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem23.IsIndependentYAxis = true;
 
                 var dependencyRef1 = gradingPointItem23.ApplyGradingPointDependendy((GradingPointDependendyKind.PosHA));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1047);
             }
             refGradingPoint.AddTableItem(gradingPointItem23);
@@ -433,7 +434,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem25.Description = new TranslatedValue("L1Wb");
 
                 var dependencyRef1 = gradingPointItem25.ApplyGradingPointDependendy((GradingPointDependendyKind.PosHB));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1037);
             }
             refGradingPoint.AddTableItem(gradingPointItem25);
@@ -454,7 +455,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem27.Description = new TranslatedValue("L2V_A");
 
                 var dependencyRef1 = gradingPointItem27.ApplyGradingPointDependendy((GradingPointDependendyKind.PosD));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1035);
             }
             refGradingPoint.AddTableItem(gradingPointItem27);
@@ -465,7 +466,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem28.Description = new TranslatedValue("L2V_A");
 
                 var dependencyRef1 = gradingPointItem28.ApplyGradingPointDependendy((GradingPointDependendyKind.PosD));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1036);
             }
             refGradingPoint.AddTableItem(gradingPointItem28);
@@ -476,7 +477,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem29.Description = new TranslatedValue("L2V_B");
 
                 var dependencyRef1 = gradingPointItem29.ApplyGradingPointDependendy((GradingPointDependendyKind.PosD));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.X;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1046);
             }
             refGradingPoint.AddTableItem(gradingPointItem29);
@@ -487,7 +488,7 @@ namespace Lanvemex.Components.Data.Templates
                 gradingPointItem30.Description = new TranslatedValue("L2V_B");
 
                 var dependencyRef1 = gradingPointItem30.ApplyGradingPointDependendy((GradingPointDependendyKind.PosD));
-                dependencyRef1.Orientation = GradingPointDependencyOrientation.Y;
+                dependencyRef1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
                 dependencyRef1.ReferenceKey = new Key16(1035);
             }
             refGradingPoint.AddTableItem(gradingPointItem30);
@@ -498,27 +499,27 @@ namespace Lanvemex.Components.Data.Templates
             // The fabric piece row. Its ReferenceKey of 1036 and its SnuggableReferenceKey of 1045
             // take the same values as keys used on the grading points and the lines. The file name
             // base "_FAB_square_001" is also the name given to the size-dependent shape below.
-            var refFabric = shapeData.ReferenceData.tableFabricPiece.Value;
+            var refFabric = shapeData.Grading.TableFabricPiece;
 
             var fabricDataItem1 = refFabric.AddTableItem();
             {
-                fabricDataItem1.ApplyShapeTELROZOKey((SingleShapeKind.TelrozoShapeFabricSquare));
+                fabricDataItem1.ApplyShapeTELROZOKey((SingleShapeKind.FabricPiece));
                 fabricDataItem1.ReferenceSizeGuid = new System.Guid(TEMPLATE_SIZE);
                 fabricDataItem1.ReferenceKey = new Key16((ushort)1036);
                 fabricDataItem1.SnuggableReferenceKey = new Key16((ushort)1045);
 
                 // AB selects the linking-row position. The two edges added to the metadata below
                 // are the common edges that go with it.
-                fabricDataItem1.LinkingRowsKind = LinkingRowPositionKind.AB;
+                fabricDataItem1.LinkingRowPosition = LinkingRowPositionKind.AB;
 
                 // Two protection rows. The first is measured from the line and the second from the
                 // centre, each at a distance of 1.0.
                 var protectionRow1 = fabricDataItem1.AddProtectionRows();
-                protectionRow1.Enabled = true;
+                protectionRow1.Visible = true;
                 protectionRow1.DistanceToLine = 1.0;
 
                 var protectionRow2 = fabricDataItem1.AddProtectionRows();
-                protectionRow2.Enabled = true;
+                protectionRow2.Visible = true;
                 protectionRow2.DistanceToCenter = 1.0;
 
                 fabricDataItem1.FreeNickDistance = 1.0;
@@ -558,15 +559,15 @@ namespace Lanvemex.Components.Data.Templates
             #region ms_tblShape
             // Finds the template shape by the template size Guid. Only when no shape has that Guid
             // is a new one added, marked as a template and given the Guid.
-            var shape = shapeData.Size.FirstOrDefault(s => s.ReferenceKey == new System.Guid(TEMPLATE_SIZE));
+            var shape = shapeData.ShapeSizes.FirstOrDefault(s => s.Id == new System.Guid(TEMPLATE_SIZE));
 
             // The second test cannot be true once the lookup has succeeded, so this branch runs
             // only when the shape is null.
-            if (shape == null || shape.ReferenceKey != new System.Guid(TEMPLATE_SIZE))
+            if (shape == null || shape.Id != new System.Guid(TEMPLATE_SIZE))
             {
                 shape = shapeData.AddSizeDependendShape("_FAB_square_001");
-                shape.IsTemplate = true;
-                shape.ReferenceKey = new System.Guid(TEMPLATE_SIZE);
+                shape.IsBase = true;
+                shape.Id = new System.Guid(TEMPLATE_SIZE);
             }
             #endregion ms_tblShape
 
@@ -576,19 +577,19 @@ namespace Lanvemex.Components.Data.Templates
             // switched over and only the data rows that are missing are added. The keys are
             // expected to come out this way when the lines are added in this order to an empty
             // shape. The code does not assign them itself.
-            if (!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 9))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 9))
             {
                 // The first line runs from point 5 to point 6. Lines 9, 16 and 38 form the loop 5
                 // to 6 to 7 to 5. Lines 53, 64, 70 and 84 join points 15 and 16 to that loop.
-                var lineShape1 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape1 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
 
                 lineShape1.FirstPointKey = 5;
                 lineShape1.SecondPointKey = 6;
-                lineShape1.InputType = ShapeInputType.First;
+                lineShape1.ShapeInputType = ShapeInputType.First;
                 lineShape1.XFormula = new System.Guid("c31bba57-3c8f-4718-9eb3-9f4c766e1b1f");
 
                 var lineShapeElement1 = lineShape1.AddLineElement();
-                lineShapeElement1.MirrorType = ShapeMirrorType.X;
+                lineShapeElement1.MirrorType = ShapeMirrorType.Horizontal;
                 // The keys are applied in a fixed order: 68, then 1, then 2. Each line applies its
                 // own list, and the lists differ from line to line.
                 lineShapeElement1.ApplyKeyAsPriority(new Key16((ushort)68));
@@ -601,7 +602,7 @@ namespace Lanvemex.Components.Data.Templates
                 // below adds just the last three of these rows, keyed line number times 10 plus 1,
                 // 2 and 3, so for line 9 the keys are 11, 12 and 13.
                 var lineData1 = lineShape1.AddLineData();
-                lineData1.Curve = ShapeCurveType.Line;
+                lineData1.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData1.Priority = 181;
                 lineData1.CategoryKey = 443;
                 lineData1.Weight = 1;
@@ -613,7 +614,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData1.LineConditionKey = new Key16((ushort)2036);
 
                 var lineData1Line22 = lineShape1.AddLineData();
-                lineData1Line22.Curve = ShapeCurveType.Line;
+                lineData1Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData1Line22.Priority = 182;
                 lineData1Line22.CategoryKey = 3;
                 lineData1Line22.Weight = 1;
@@ -625,19 +626,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData1Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData1Line33 = lineShape1.AddLineData();
-                lineData1Line33.Curve = ShapeCurveType.Line;
+                lineData1Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData1Line33.Priority = 25;
                 lineData1Line33.CategoryKey = 1;
                 lineData1Line33.Weight = 150;
                 lineData1Line33.WeightAdditional = 200;
                 lineData1Line33.WeightAdditionalAmount = 0.02;
                 lineData1Line33.Color = 15;
-                lineData1Line33.MainLine = ShapeMainLineType.Class3;
+                lineData1Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData1Line33.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                 lineData1Line33.LineConditionKey = new Key16((ushort)1037);
 
                 var lineData1Line44 = lineShape1.AddLineData();
-                lineData1Line44.Curve = ShapeCurveType.Line;
+                lineData1Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData1Line44.Priority = 183;
                 lineData1Line44.CategoryKey = 3;
                 lineData1Line44.Weight = 1;
@@ -654,9 +655,9 @@ namespace Lanvemex.Components.Data.Templates
                 // turned off, and digit 3 (digit 4 on lines 53, 64 and 84) is turned on as an
                 // additional priority. Each FirstOrDefault is used without a null check, so the
                 // update throws if a line has no element with that digit.
-                var lineShape1 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 9);
+                var lineShape1 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 9);
 
-                var lineShapeElement1 = lineShape1.LineElements;
+                var lineShapeElement1 = lineShape1.AllShapeElements;
                 lineShapeElement1.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement1.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement1.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -675,11 +676,11 @@ namespace Lanvemex.Components.Data.Templates
                 // Each row is added only when its key is missing, so the update can run again
                 // without duplicating rows. Existing rows keep their current values and are not
                 // overwritten.
-                if (!lineShape1.LineData.Any(a => a.Key.Key == 11))
+                if (!lineShape1.TableShapeLine.Any(a => a.Key.Key == 11))
                 {
                     dataSetLine1 = lineShape1.AddLineData();
                     dataSetLine1.Key = new Key16(11);
-                    dataSetLine1.Curve = ShapeCurveType.Line;
+                    dataSetLine1.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine1.Priority = 182;
                     dataSetLine1.CategoryKey = 3;
                     dataSetLine1.Weight = 1;
@@ -690,26 +691,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine1.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine1.LineConditionKey = new Key16((ushort)1034);
                 }
-                if (!lineShape1.LineData.Any(a => a.Key.Key == 12))
+                if (!lineShape1.TableShapeLine.Any(a => a.Key.Key == 12))
                 {
                     dataSetLine1 = lineShape1.AddLineData();
                     dataSetLine1.Key = new Key16(12);
-                    dataSetLine1.Curve = ShapeCurveType.Line;
+                    dataSetLine1.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine1.Priority = 25;
                     dataSetLine1.CategoryKey = 1;
                     dataSetLine1.Weight = 150;
                     dataSetLine1.WeightAdditional = 200;
                     dataSetLine1.WeightAdditionalAmount = 0.02;
                     dataSetLine1.Color = 15;
-                    dataSetLine1.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine1.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine1.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine1.LineConditionKey = new Key16((ushort)1037);
                 }
-                if (!lineShape1.LineData.Any(a => a.Key.Key == 13))
+                if (!lineShape1.TableShapeLine.Any(a => a.Key.Key == 13))
                 {
                     dataSetLine1 = lineShape1.AddLineData();
                     dataSetLine1.Key = new Key16(13);
-                    dataSetLine1.Curve = ShapeCurveType.Line;
+                    dataSetLine1.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine1.Priority = 183;
                     dataSetLine1.CategoryKey = 3;
                     dataSetLine1.Weight = 1;
@@ -722,23 +723,23 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if(!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 16))
+            if(!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 16))
             {
-                var lineShape2 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape2 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape2.FirstPointKey = 6;
                 lineShape2.SecondPointKey = 7;
-                lineShape2.InputType = ShapeInputType.First;
+                lineShape2.ShapeInputType = ShapeInputType.First;
                 lineShape2.XFormula = new System.Guid("e0fc5b4d-3d49-4526-9036-7bf0c51cec72");
 
                 var lineShapeElement2 = lineShape2.AddLineElement();
-                lineShapeElement2.MirrorType = ShapeMirrorType.X;
+                lineShapeElement2.MirrorType = ShapeMirrorType.Horizontal;
                 lineShapeElement2.ApplyKeyAsPriority(new Key16((ushort)68));
                 lineShapeElement2.ApplyKeyAsPriority(new Key16((ushort)1));
                 lineShapeElement2.ApplyKeyAsPriority(new Key16((ushort)2));
 
 
                 var lineData2 = lineShape2.AddLineData();
-                lineData2.Curve = ShapeCurveType.Line;
+                lineData2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData2.Priority = 181;
                 lineData2.CategoryKey = 443;
                 lineData2.Weight = 1;
@@ -750,7 +751,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData2.LineConditionKey = new Key16((ushort)1035);
 
                 var lineData2Line22 = lineShape2.AddLineData();
-                lineData2Line22.Curve = ShapeCurveType.Line;
+                lineData2Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData2Line22.Priority = 182;
                 lineData2Line22.CategoryKey = 3;
                 lineData2Line22.Weight = 1;
@@ -762,19 +763,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData2Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData2Line33 = lineShape2.AddLineData();
-                lineData2Line33.Curve = ShapeCurveType.Line;
+                lineData2Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData2Line33.Priority = 25;
                 lineData2Line33.CategoryKey = 1;
                 lineData2Line33.Weight = 150;
                 lineData2Line33.WeightAdditional = 200;
                 lineData2Line33.WeightAdditionalAmount = 0.02;
                 lineData2Line33.Color = 15;
-                lineData2Line33.MainLine = ShapeMainLineType.Class3;
+                lineData2Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData2Line33.ReferenceKey = new System.Guid("0d4f6935-8e49-4c4f-9a96-05f3a283f0f9");
                 lineData2Line33.LineConditionKey = new Key16((ushort)1038);
 
                 var lineData2Line44 = lineShape2.AddLineData();
-                lineData2Line44.Curve = ShapeCurveType.Line;
+                lineData2Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData2Line44.Priority = 183;
                 lineData2Line44.CategoryKey = 3;
                 lineData2Line44.Weight = 1;
@@ -788,8 +789,8 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape2 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 16);
-                var lineShapeElement2 = lineShape2.LineElements;
+                var lineShape2 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 16);
+                var lineShapeElement2 = lineShape2.AllShapeElements;
                 lineShapeElement2.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement2.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement2.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -802,11 +803,11 @@ namespace Lanvemex.Components.Data.Templates
                 lineShapeElement3.FirstOrDefault(b => (b.Key.Key % 10) == 5).Enabled = true;
 
                 ITableItemRefShapeLine dataSetLine2;
-                if (!lineShape2.LineData.Any(a => a.Key.Key == 21))
+                if (!lineShape2.TableShapeLine.Any(a => a.Key.Key == 21))
                 {
                     dataSetLine2 = lineShape2.AddLineData();
                     dataSetLine2.Key = new Key16(21);
-                    dataSetLine2.Curve = ShapeCurveType.Line;
+                    dataSetLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine2.Priority = 182;
                     dataSetLine2.CategoryKey = 3;
                     dataSetLine2.Weight = 1;
@@ -817,26 +818,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine2.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine2.LineConditionKey = new Key16((ushort)1034);
                 }
-                if (!lineShape2.LineData.Any(a => a.Key.Key == 22))
+                if (!lineShape2.TableShapeLine.Any(a => a.Key.Key == 22))
                 {
                     dataSetLine2 = lineShape2.AddLineData();
                     dataSetLine2.Key = new Key16(22);
-                    dataSetLine2.Curve = ShapeCurveType.Line;
+                    dataSetLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine2.Priority = 25;
                     dataSetLine2.CategoryKey = 1;
                     dataSetLine2.Weight = 150;
                     dataSetLine2.WeightAdditional = 200;
                     dataSetLine2.WeightAdditionalAmount = 0.02;
                     dataSetLine2.Color = 15;
-                    dataSetLine2.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine2.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine2.ReferenceKey = new System.Guid("0d4f6935-8e49-4c4f-9a96-05f3a283f0f9");
                     dataSetLine2.LineConditionKey = new Key16((ushort)1038);
                 }
-                if (!lineShape2.LineData.Any(a => a.Key.Key == 23))
+                if (!lineShape2.TableShapeLine.Any(a => a.Key.Key == 23))
                 {
                     dataSetLine2 = lineShape2.AddLineData();
                     dataSetLine2.Key = new Key16(23);
-                    dataSetLine2.Curve = ShapeCurveType.Line;
+                    dataSetLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine2.Priority = 183;
                     dataSetLine2.CategoryKey = 3;
                     dataSetLine2.Weight = 1;
@@ -850,16 +851,16 @@ namespace Lanvemex.Components.Data.Templates
 
             }
 
-            if (!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 38))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 38))
             {
-                var lineShape3 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape3 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape3.FirstPointKey = 7;
                 lineShape3.SecondPointKey = 5;
-                lineShape3.InputType = ShapeInputType.First;
+                lineShape3.ShapeInputType = ShapeInputType.First;
                 lineShape3.XFormula = new System.Guid("4f75a781-4d77-446b-b014-cec5377950dd");
 
                 var lineShapeElement3 = lineShape3.AddLineElement();
-                lineShapeElement3.MirrorType = ShapeMirrorType.X;
+                lineShapeElement3.MirrorType = ShapeMirrorType.Horizontal;
                 lineShapeElement3.ApplyKeyAsPriority(new Key16((ushort)68));
                 lineShapeElement3.ApplyKeyAsPriority(new Key16((ushort)1));
                 lineShapeElement3.ApplyKeyAsPriority(new Key16((ushort)2));
@@ -867,7 +868,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData3 = lineShape3.AddLineData();
-                lineData3.Curve = ShapeCurveType.Line;
+                lineData3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData3.Priority = 181;
                 lineData3.CategoryKey = 443;
                 lineData3.Weight = 1;
@@ -879,7 +880,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData3.LineConditionKey = new Key16((ushort)1037);
 
                 var lineData3Line22 = lineShape3.AddLineData();
-                lineData3Line22.Curve = ShapeCurveType.Line;
+                lineData3Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData3Line22.Priority = 182;
                 lineData3Line22.CategoryKey = 3;
                 lineData3Line22.Weight = 1;
@@ -891,19 +892,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData3Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData3Line33 = lineShape3.AddLineData();
-                lineData3Line33.Curve = ShapeCurveType.Line;
+                lineData3Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData3Line33.Priority = 25;
                 lineData3Line33.CategoryKey = 1;
                 lineData3Line33.Weight = 150;
                 lineData3Line33.WeightAdditional = 200;
                 lineData3Line33.WeightAdditionalAmount = 0.02;
                 lineData3Line33.Color = 15;
-                lineData3Line33.MainLine = ShapeMainLineType.Class3;
+                lineData3Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData3Line33.ReferenceKey = new System.Guid("0d4f6935-8e49-4c4f-9a96-05f3a283f0f9");
                 lineData3Line33.LineConditionKey = new Key16((ushort)1038);
 
                 var lineData3Line44 = lineShape3.AddLineData();
-                lineData3Line44.Curve = ShapeCurveType.Line;
+                lineData3Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData3Line44.Priority = 183;
                 lineData3Line44.CategoryKey = 3;
                 lineData3Line44.Weight = 1;
@@ -917,9 +918,9 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape3 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 38);
+                var lineShape3 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 38);
 
-                var lineShapeElement3 = lineShape3.LineElements;
+                var lineShapeElement3 = lineShape3.AllShapeElements;
                 lineShapeElement3.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement3.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement3.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -935,11 +936,11 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 ITableItemRefShapeLine dataSetLine3;
-                if (!lineShape3.LineData.Any(a => a.Key.Key == 31))
+                if (!lineShape3.TableShapeLine.Any(a => a.Key.Key == 31))
                 {
                     dataSetLine3 = lineShape3.AddLineData();
                     dataSetLine3.Key = new Key16(31);
-                    dataSetLine3.Curve = ShapeCurveType.Line;
+                    dataSetLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine3.Priority = 182;
                     dataSetLine3.CategoryKey = 3;
                     dataSetLine3.Weight = 1;
@@ -950,26 +951,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine3.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine3.LineConditionKey = new Key16((ushort)1034);
                 }
-                if (!lineShape3.LineData.Any(a => a.Key.Key == 32))
+                if (!lineShape3.TableShapeLine.Any(a => a.Key.Key == 32))
                 {
                     dataSetLine3 = lineShape3.AddLineData();
                     dataSetLine3.Key = new Key16(32);
-                    dataSetLine3.Curve = ShapeCurveType.Line;
+                    dataSetLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine3.Priority = 25;
                     dataSetLine3.CategoryKey = 1;
                     dataSetLine3.Weight = 150;
                     dataSetLine3.WeightAdditional = 200;
                     dataSetLine3.WeightAdditionalAmount = 0.02;
                     dataSetLine3.Color = 15;
-                    dataSetLine3.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine3.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine3.ReferenceKey = new System.Guid("0d4f6935-8e49-4c4f-9a96-05f3a283f0f9");
                     dataSetLine3.LineConditionKey = new Key16((ushort)1038);
                 }
-                if (!lineShape3.LineData.Any(a => a.Key.Key == 33))
+                if (!lineShape3.TableShapeLine.Any(a => a.Key.Key == 33))
                 {
                     dataSetLine3 = lineShape3.AddLineData();
                     dataSetLine3.Key = new Key16(33);
-                    dataSetLine3.Curve = ShapeCurveType.Line;
+                    dataSetLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine3.Priority = 183;
                     dataSetLine3.CategoryKey = 3;
                     dataSetLine3.Weight = 1;
@@ -982,16 +983,16 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if (!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 53))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 53))
             {
-                var lineShape4 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape4 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape4.FirstPointKey = 15;
                 lineShape4.SecondPointKey = 6;
-                lineShape4.InputType = ShapeInputType.First;
+                lineShape4.ShapeInputType = ShapeInputType.First;
                 lineShape4.XFormula = new System.Guid("f8260a37-3fc4-4bb7-9982-7b190476ae60");
 
                 var lineShapeElement4 = lineShape4.AddLineElement();
-                lineShapeElement4.MirrorType = ShapeMirrorType.X;
+                lineShapeElement4.MirrorType = ShapeMirrorType.Horizontal;
                 lineShapeElement4.ApplyKeyAsPriority(new Key16((ushort)68));
                 lineShapeElement4.ApplyKeyAsPriority(new Key16((ushort)0));
                 lineShapeElement4.ApplyKeyAsPriority(new Key16((ushort)1));
@@ -1000,7 +1001,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData4 = lineShape4.AddLineData();
-                lineData4.Curve = ShapeCurveType.Line;
+                lineData4.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData4.Priority = 181;
                 lineData4.CategoryKey = 443;
                 lineData4.Weight = 1;
@@ -1012,7 +1013,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData4.LineConditionKey = new Key16((ushort)1045);
 
                 var lineData4Line22 = lineShape4.AddLineData();
-                lineData4Line22.Curve = ShapeCurveType.Line;
+                lineData4Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData4Line22.Priority = 182;
                 lineData4Line22.CategoryKey = 3;
                 lineData4Line22.Weight = 1;
@@ -1024,19 +1025,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData4Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData4Line33 = lineShape4.AddLineData();
-                lineData4Line33.Curve = ShapeCurveType.Line;
+                lineData4Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData4Line33.Priority = 25;
                 lineData4Line33.CategoryKey = 1;
                 lineData4Line33.Weight = 150;
                 lineData4Line33.WeightAdditional = 200;
                 lineData4Line33.WeightAdditionalAmount = 0.02;
                 lineData4Line33.Color = 15;
-                lineData4Line33.MainLine = ShapeMainLineType.Class3;
+                lineData4Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData4Line33.ReferenceKey = new System.Guid("2eab154c-0a6f-4c8c-9a8b-8919bd3cffd8");
                 lineData4Line33.LineConditionKey = new Key16((ushort)1040);
 
                 var lineData4Line44 = lineShape4.AddLineData();
-                lineData4Line44.Curve = ShapeCurveType.Line;
+                lineData4Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData4Line44.Priority = 183;
                 lineData4Line44.CategoryKey = 3;
                 lineData4Line44.Weight = 1;
@@ -1050,9 +1051,9 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape4 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 53);
+                var lineShape4 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 53);
 
-                var lineShapeElement4 = lineShape4.LineElements;
+                var lineShapeElement4 = lineShape4.AllShapeElements;
                 lineShapeElement4.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement4.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement4.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -1066,11 +1067,11 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 ITableItemRefShapeLine dataSetLine4;
-                if (!lineShape4.LineData.Any(a => a.Key.Key == 41))
+                if (!lineShape4.TableShapeLine.Any(a => a.Key.Key == 41))
                 {
                     dataSetLine4 = lineShape4.AddLineData();
                     dataSetLine4.Key = new Key16(41);
-                    dataSetLine4.Curve = ShapeCurveType.Line;
+                    dataSetLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine4.Priority = 182;
                     dataSetLine4.CategoryKey = 3;
                     dataSetLine4.Weight = 1;
@@ -1081,26 +1082,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine4.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine4.LineConditionKey = new Key16((ushort)1034);
                 }
-                if (!lineShape4.LineData.Any(a => a.Key.Key == 42))
+                if (!lineShape4.TableShapeLine.Any(a => a.Key.Key == 42))
                 {
                     dataSetLine4 = lineShape4.AddLineData();
                     dataSetLine4.Key = new Key16(42);
-                    dataSetLine4.Curve = ShapeCurveType.Line;
+                    dataSetLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine4.Priority = 25;
                     dataSetLine4.CategoryKey = 1;
                     dataSetLine4.Weight = 150;
                     dataSetLine4.WeightAdditional = 200;
                     dataSetLine4.WeightAdditionalAmount = 0.02;
                     dataSetLine4.Color = 15;
-                    dataSetLine4.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine4.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine4.ReferenceKey = new System.Guid("2eab154c-0a6f-4c8c-9a8b-8919bd3cffd8");
                     dataSetLine4.LineConditionKey = new Key16((ushort)1040);
                 }
-                if (!lineShape4.LineData.Any(a => a.Key.Key == 43))
+                if (!lineShape4.TableShapeLine.Any(a => a.Key.Key == 43))
                 {
                     dataSetLine4 = lineShape4.AddLineData();
                     dataSetLine4.Key = new Key16(43);
-                    dataSetLine4.Curve = ShapeCurveType.Line;
+                    dataSetLine4.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine4.Priority = 183;
                     dataSetLine4.CategoryKey = 3;
                     dataSetLine4.Weight = 1;
@@ -1113,16 +1114,16 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if (!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 64))
+            if (!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 64))
             {
-                var lineShape5 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape5 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape5.FirstPointKey = 16;
                 lineShape5.SecondPointKey = 7;
-                lineShape5.InputType = ShapeInputType.First;
+                lineShape5.ShapeInputType = ShapeInputType.First;
                 lineShape5.XFormula = new System.Guid("77b298a5-4dde-43df-a0a4-fcbf141fdba2");
 
                 var lineShapeElement5 = lineShape5.AddLineElement();
-                lineShapeElement5.MirrorType = ShapeMirrorType.X;
+                lineShapeElement5.MirrorType = ShapeMirrorType.Horizontal;
                 lineShapeElement5.ApplyKeyAsPriority(new Key16((ushort)68));
                 lineShapeElement5.ApplyKeyAsPriority(new Key16((ushort)0));
                 lineShapeElement5.ApplyKeyAsPriority(new Key16((ushort)1));
@@ -1131,7 +1132,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData5 = lineShape5.AddLineData();
-                lineData5.Curve = ShapeCurveType.Line;
+                lineData5.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData5.Priority = 181;
                 lineData5.CategoryKey = 443;
                 lineData5.Weight = 1;
@@ -1143,7 +1144,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData5.LineConditionKey = new Key16((ushort)1046);
 
                 var lineData5Line22 = lineShape5.AddLineData();
-                lineData5Line22.Curve = ShapeCurveType.Line;
+                lineData5Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData5Line22.Priority = 182;
                 lineData5Line22.CategoryKey = 3;
                 lineData5Line22.Weight = 1;
@@ -1155,19 +1156,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData5Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData5Line33 = lineShape5.AddLineData();
-                lineData5Line33.Curve = ShapeCurveType.Line;
+                lineData5Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData5Line33.Priority = 25;
                 lineData5Line33.CategoryKey = 1;
                 lineData5Line33.Weight = 150;
                 lineData5Line33.WeightAdditional = 200;
                 lineData5Line33.WeightAdditionalAmount = 0.02;
                 lineData5Line33.Color = 15;
-                lineData5Line33.MainLine = ShapeMainLineType.Class3;
+                lineData5Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData5Line33.ReferenceKey = new System.Guid("48a6dbe4-ac56-4f5b-aebc-877258e993e4");
                 lineData5Line33.LineConditionKey = new Key16((ushort)1042);
 
                 var lineData5Line44 = lineShape5.AddLineData();
-                lineData5Line44.Curve = ShapeCurveType.Line;
+                lineData5Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData5Line44.Priority = 183;
                 lineData5Line44.CategoryKey = 3;
                 lineData5Line44.Weight = 1;
@@ -1181,8 +1182,8 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape5 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 64);
-                var lineShapeElement5 = lineShape5.LineElements;
+                var lineShape5 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 64);
+                var lineShapeElement5 = lineShape5.AllShapeElements;
                 lineShapeElement5.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement5.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement5.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -1195,11 +1196,11 @@ namespace Lanvemex.Components.Data.Templates
                 lineShapeElement6.FirstOrDefault(b => (b.Key.Key % 10) == 5).Enabled = true;
 
                 ITableItemRefShapeLine dataSetLine5;
-                if (!lineShape5.LineData.Any(a => a.Key.Key == 51))
+                if (!lineShape5.TableShapeLine.Any(a => a.Key.Key == 51))
                 {
                     dataSetLine5 = lineShape5.AddLineData();
                     dataSetLine5.Key = new Key16(51);
-                    dataSetLine5.Curve = ShapeCurveType.Line;
+                    dataSetLine5.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine5.Priority = 182;
                     dataSetLine5.CategoryKey = 3;
                     dataSetLine5.Weight = 1;
@@ -1210,26 +1211,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine5.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine5.LineConditionKey = new Key16((ushort)1034);
                 }
-                if (!lineShape5.LineData.Any(a => a.Key.Key == 52))
+                if (!lineShape5.TableShapeLine.Any(a => a.Key.Key == 52))
                 {
                     dataSetLine5 = lineShape5.AddLineData();
                     dataSetLine5.Key = new Key16(52);
-                    dataSetLine5.Curve = ShapeCurveType.Line;
+                    dataSetLine5.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine5.Priority = 25;
                     dataSetLine5.CategoryKey = 1;
                     dataSetLine5.Weight = 150;
                     dataSetLine5.WeightAdditional = 200;
                     dataSetLine5.WeightAdditionalAmount = 0.02;
                     dataSetLine5.Color = 15;
-                    dataSetLine5.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine5.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine5.ReferenceKey = new System.Guid("48a6dbe4-ac56-4f5b-aebc-877258e993e4");
                     dataSetLine5.LineConditionKey = new Key16((ushort)1042);
                 }
-                if (!lineShape5.LineData.Any(a => a.Key.Key == 53))
+                if (!lineShape5.TableShapeLine.Any(a => a.Key.Key == 53))
                 {
                     dataSetLine5 = lineShape5.AddLineData();
                     dataSetLine5.Key = new Key16(53);
-                    dataSetLine5.Curve = ShapeCurveType.Line;
+                    dataSetLine5.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine5.Priority = 183;
                     dataSetLine5.CategoryKey = 3;
                     dataSetLine5.Weight = 1;
@@ -1242,16 +1243,16 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if(!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 70))
+            if(!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 70))
             {
-                var lineShape6 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape6 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape6.FirstPointKey = 6;
                 lineShape6.SecondPointKey = 16;
-                lineShape6.InputType = ShapeInputType.First;
+                lineShape6.ShapeInputType = ShapeInputType.First;
                 lineShape6.XFormula = new System.Guid("c0ee238d-dcfb-4b82-af8f-0f97cb9950b9");
 
                 var lineShapeElement6 = lineShape6.AddLineElement();
-                lineShapeElement6.MirrorType = ShapeMirrorType.X;
+                lineShapeElement6.MirrorType = ShapeMirrorType.Horizontal;
                 lineShapeElement6.ApplyKeyAsPriority(new Key16((ushort)68));
                 lineShapeElement6.ApplyKeyAsPriority(new Key16((ushort)1));
                 lineShapeElement6.ApplyKeyAsPriority(new Key16((ushort)2));
@@ -1259,7 +1260,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData6 = lineShape6.AddLineData();
-                lineData6.Curve = ShapeCurveType.Line;
+                lineData6.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData6.Priority = 181;
                 lineData6.CategoryKey = 443;
                 lineData6.Weight = 1;
@@ -1271,7 +1272,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData6.LineConditionKey = new Key16((ushort)1045);
 
                 var lineData6Line22 = lineShape6.AddLineData();
-                lineData6Line22.Curve = ShapeCurveType.Line;
+                lineData6Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData6Line22.Priority = 182;
                 lineData6Line22.CategoryKey = 3;
                 lineData6Line22.Weight = 1;
@@ -1283,19 +1284,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData6Line22.LineConditionKey = new Key16((ushort)1036);
 
                 var lineData6Line33 = lineShape6.AddLineData();
-                lineData6Line33.Curve = ShapeCurveType.Line;
+                lineData6Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData6Line33.Priority = 25;
                 lineData6Line33.CategoryKey = 1;
                 lineData6Line33.Weight = 150;
                 lineData6Line33.WeightAdditional = 200;
                 lineData6Line33.WeightAdditionalAmount = 0.02;
                 lineData6Line33.Color = 15;
-                lineData6Line33.MainLine = ShapeMainLineType.Class3;
+                lineData6Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData6Line33.ReferenceKey = new System.Guid("06c1c727-0bc8-4d5b-b790-4b7868262cb9");
                 lineData6Line33.LineConditionKey = new Key16((ushort)1044);
 
                 var lineData6Line44 = lineShape6.AddLineData();
-                lineData6Line44.Curve = ShapeCurveType.Line;
+                lineData6Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData6Line44.Priority = 183;
                 lineData6Line44.CategoryKey = 3;
                 lineData6Line44.Weight = 1;
@@ -1309,8 +1310,8 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape6 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 70);
-                var lineShapeElement6 = lineShape6.LineElements;
+                var lineShape6 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 70);
+                var lineShapeElement6 = lineShape6.AllShapeElements;
                 lineShapeElement6.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement6.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement6.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -1323,11 +1324,11 @@ namespace Lanvemex.Components.Data.Templates
                 lineShapeElement7.FirstOrDefault(b => (b.Key.Key % 10) == 5).Enabled = true;
 
                 ITableItemRefShapeLine dataSetLine6;
-                if (!lineShape6.LineData.Any(a => a.Key.Key == 61))
+                if (!lineShape6.TableShapeLine.Any(a => a.Key.Key == 61))
                 {
                     dataSetLine6 = lineShape6.AddLineData();
                     dataSetLine6.Key = new Key16(61);
-                    dataSetLine6.Curve = ShapeCurveType.Line;
+                    dataSetLine6.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine6.Priority = 182;
                     dataSetLine6.CategoryKey = 3;
                     dataSetLine6.Weight = 1;
@@ -1338,26 +1339,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine6.ReferenceKey = new System.Guid("b14a9e79-0fc0-4bdd-881e-da52e1330a5d");
                     dataSetLine6.LineConditionKey = new Key16((ushort)1036);
                 }
-                if (!lineShape6.LineData.Any(a => a.Key.Key == 62))
+                if (!lineShape6.TableShapeLine.Any(a => a.Key.Key == 62))
                 {
                     dataSetLine6 = lineShape6.AddLineData();
                     dataSetLine6.Key = new Key16(62);
-                    dataSetLine6.Curve = ShapeCurveType.Line;
+                    dataSetLine6.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine6.Priority = 25;
                     dataSetLine6.CategoryKey = 1;
                     dataSetLine6.Weight = 150;
                     dataSetLine6.WeightAdditional = 200;
                     dataSetLine6.WeightAdditionalAmount = 0.02;
                     dataSetLine6.Color = 15;
-                    dataSetLine6.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine6.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine6.ReferenceKey = new System.Guid("48a6dbe4-ac56-4f5b-aebc-877258e993e4");
                     dataSetLine6.LineConditionKey = new Key16((ushort)1042);
                 }
-                if (!lineShape6.LineData.Any(a => a.Key.Key == 63))
+                if (!lineShape6.TableShapeLine.Any(a => a.Key.Key == 63))
                 {
                     dataSetLine6 = lineShape6.AddLineData();
                     dataSetLine6.Key = new Key16(63);
-                    dataSetLine6.Curve = ShapeCurveType.Line;
+                    dataSetLine6.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine6.Priority = 183;
                     dataSetLine6.CategoryKey = 3;
                     dataSetLine6.Weight = 1;
@@ -1370,16 +1371,16 @@ namespace Lanvemex.Components.Data.Templates
                 }
             }
 
-            if(!shape.Shape.Any(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 84))
+            if(!shape.SingleShapes.Any(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 84))
             {
-                var lineShape7 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.TelrozoShapeLine));
+                var lineShape7 = shapeData.AddSingleShapeDependendOnSize(shape, (SingleShapeKind.Line));
                 lineShape7.FirstPointKey = 16;
                 lineShape7.SecondPointKey = 15;
-                lineShape7.InputType = ShapeInputType.First;
+                lineShape7.ShapeInputType = ShapeInputType.First;
                 lineShape7.XFormula = new System.Guid("48f61a8d-fe92-48b0-bf45-6fa13ed9009f");
 
                 var lineShapeElement7 = lineShape7.AddLineElement();
-                lineShapeElement7.MirrorType = ShapeMirrorType.X;
+                lineShapeElement7.MirrorType = ShapeMirrorType.Horizontal;
                 lineShapeElement7.ApplyKeyAsPriority(new Key16((ushort)68));
                 lineShapeElement7.ApplyKeyAsPriority(new Key16((ushort)0));
                 lineShapeElement7.ApplyKeyAsPriority(new Key16((ushort)1));
@@ -1389,7 +1390,7 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 var lineData7 = lineShape7.AddLineData();
-                lineData7.Curve = ShapeCurveType.Line;
+                lineData7.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData7.Priority = 181;
                 lineData7.CategoryKey = 443;
                 lineData7.Weight = 1;
@@ -1401,7 +1402,7 @@ namespace Lanvemex.Components.Data.Templates
                 lineData7.LineConditionKey = new Key16((ushort)1043);
 
                 var lineData7Line22 = lineShape7.AddLineData();
-                lineData7Line22.Curve = ShapeCurveType.Line;
+                lineData7Line22.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData7Line22.Priority = 182;
                 lineData7Line22.CategoryKey = 3;
                 lineData7Line22.Weight = 1;
@@ -1413,19 +1414,19 @@ namespace Lanvemex.Components.Data.Templates
                 lineData7Line22.LineConditionKey = new Key16((ushort)1034);
 
                 var lineData7Line33 = lineShape7.AddLineData();
-                lineData7Line33.Curve = ShapeCurveType.Line;
+                lineData7Line33.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData7Line33.Priority = 25;
                 lineData7Line33.CategoryKey = 1;
                 lineData7Line33.Weight = 150;
                 lineData7Line33.WeightAdditional = 200;
                 lineData7Line33.WeightAdditionalAmount = 0.02;
                 lineData7Line33.Color = 15;
-                lineData7Line33.MainLine = ShapeMainLineType.Class3;
+                lineData7Line33.ShapeMainLineType = ShapeMainLineType.Class3;
                 lineData7Line33.ReferenceKey = new System.Guid("4683d1b1-19b7-4cf3-98e7-75565c9535b3");
                 lineData7Line33.LineConditionKey = new Key16((ushort)1043);
 
                 var lineData7Line44 = lineShape7.AddLineData();
-                lineData7Line44.Curve = ShapeCurveType.Line;
+                lineData7Line44.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 lineData7Line44.Priority = 183;
                 lineData7Line44.CategoryKey = 3;
                 lineData7Line44.Weight = 1;
@@ -1443,22 +1444,22 @@ namespace Lanvemex.Components.Data.Templates
                 markShape1.FirstItem = 10;
 
                 var dataSetMark1 = markShape1.AddMarkData();
-                dataSetMark1.Side = ShapeSide.Left;
+                dataSetMark1.KnittingElementAlignment = ShapeSide.Left;
                 dataSetMark1.Orientation = 110;
                 dataSetMark1.ConditionReferenceKey = new System.Guid("fffb44f4-ec99-46bf-ad4a-ffe59034e860");
-                dataSetMark1.Kind = MarkContentKind.PlainText;
+                dataSetMark1.MarkContentKind = MarkContentKind.StandardText;
                 dataSetMark1.Text = new TranslatedValue("125.0", new System.Guid("e229da8d-a39a-49dd-a0d1-61eed62f79ac"));
                 dataSetMark1.LineConditionKey = new Key16((ushort)1034);
 
                 var dataSetMark2 = markShape1.AddMarkData();
-                dataSetMark2.PosKind = ShapeMarkKind.MarkCentre;
-                dataSetMark2.LinePos = ShapeMarkLinePos.LeftTopCenter;
+                dataSetMark2.ShapeMarkKind = ShapeMarkKind.MarkCentre;
+                dataSetMark2.PositionAtShapeLine = ShapeMarkLinePos.LeftTopCenter;
                 dataSetMark2.BeginReferenceKey = new System.Guid("8eb617e9-0a9c-4ca2-9b7d-dda2b9448836");
-                dataSetMark2.Side = ShapeSide.Left;
+                dataSetMark2.KnittingElementAlignment = ShapeSide.Left;
                 dataSetMark2.Orientation = 83;
-                dataSetMark2.Position = new Position<double>(0, 0);
+                dataSetMark2.RelativePosition = new Position<double>(0, 0);
                 dataSetMark2.ConditionReferenceKey = new System.Guid("42b4d80d-6498-4df9-9f49-bf4f132f1724");
-                dataSetMark2.Kind = MarkContentKind.ReferencedText;
+                dataSetMark2.MarkContentKind = MarkContentKind.ReferencedText;
                 // The pair 160 and 39 is stored as given. It serves as the reference key of the
                 // mark, not as a position.
                 dataSetMark2.MarkRefKey = new Position<int>(160, 39);
@@ -1467,8 +1468,8 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                var lineShape7 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 84);
-                var lineShapeElement7 = lineShape7.LineElements;
+                var lineShape7 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 84);
+                var lineShapeElement7 = lineShape7.AllShapeElements;
                 lineShapeElement7.FirstOrDefault(a => (a.Key.Key % 10) == 0).Enabled = false;
                 lineShapeElement7.FirstOrDefault(a => (a.Key.Key % 10) == 0).IsAdditionalPriority = false;
                 lineShapeElement7.FirstOrDefault(a => (a.Key.Key % 10) == 8).Enabled = false;
@@ -1482,11 +1483,11 @@ namespace Lanvemex.Components.Data.Templates
 
 
                 ITableItemRefShapeLine dataSetLine7;
-                if (!lineShape7.LineData.Any(a => a.Key.Key == 71))
+                if (!lineShape7.TableShapeLine.Any(a => a.Key.Key == 71))
                 {
                     dataSetLine7 = lineShape7.AddLineData();
                     dataSetLine7.Key = new Key16(71);
-                    dataSetLine7.Curve = ShapeCurveType.Line;
+                    dataSetLine7.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine7.Priority = 182;
                     dataSetLine7.CategoryKey = 3;
                     dataSetLine7.Weight = 1;
@@ -1497,26 +1498,26 @@ namespace Lanvemex.Components.Data.Templates
                     dataSetLine7.ReferenceKey = new System.Guid("9404d4d5-247a-46f2-9d72-475dac6704b6");
                     dataSetLine7.LineConditionKey = new Key16((ushort)1034);
                 }
-                if (!lineShape7.LineData.Any(a => a.Key.Key == 72))
+                if (!lineShape7.TableShapeLine.Any(a => a.Key.Key == 72))
                 {
                     dataSetLine7 = lineShape7.AddLineData();
                     dataSetLine7.Key = new Key16(72);
-                    dataSetLine7.Curve = ShapeCurveType.Line;
+                    dataSetLine7.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine7.Priority = 25;
                     dataSetLine7.CategoryKey = 1;
                     dataSetLine7.Weight = 150;
                     dataSetLine7.WeightAdditional = 200;
                     dataSetLine7.WeightAdditionalAmount = 0.02;
                     dataSetLine7.Color = 15;
-                    dataSetLine7.MainLine = ShapeMainLineType.Class3;
+                    dataSetLine7.ShapeMainLineType = ShapeMainLineType.Class3;
                     dataSetLine7.ReferenceKey = new System.Guid("4683d1b1-19b7-4cf3-98e7-75565c9535b3");
                     dataSetLine7.LineConditionKey = new Key16((ushort)1043);
                 }
-                if (!lineShape7.LineData.Any(a => a.Key.Key == 73))
+                if (!lineShape7.TableShapeLine.Any(a => a.Key.Key == 73))
                 {
                     dataSetLine7 = lineShape7.AddLineData();
                     dataSetLine7.Key = new Key16(73);
-                    dataSetLine7.Curve = ShapeCurveType.Line;
+                    dataSetLine7.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                     dataSetLine7.Priority = 183;
                     dataSetLine7.CategoryKey = 3;
                     dataSetLine7.Weight = 1;
@@ -1532,26 +1533,26 @@ namespace Lanvemex.Components.Data.Templates
                 // The update branch looks up the line with key 84 itself, not a separate mark
                 // shape. It then adds mark rows 10 and 11 to that line, with no check for whether
                 // they already exist.
-                var markShape1 = shape.Shape.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).ShapeKey.Key == 84);
+                var markShape1 = shape.SingleShapes.FirstOrDefault(a => a is ISingleShape && ((ISingleShape)a).MetaData.Key.Key == 84);
                 markShape1.FirstItem = 10;
 
                 var dataSetMark1 = markShape1.AddMarkData(new Key16((ushort)10));
-                dataSetMark1.Side = ShapeSide.Left;
+                dataSetMark1.KnittingElementAlignment = ShapeSide.Left;
                 dataSetMark1.Orientation = 110;
                 dataSetMark1.ConditionReferenceKey = new System.Guid("fffb44f4-ec99-46bf-ad4a-ffe59034e860");
-                dataSetMark1.Kind = MarkContentKind.PlainText;
+                dataSetMark1.MarkContentKind = MarkContentKind.StandardText;
                 dataSetMark1.Text = new TranslatedValue("125.0", new System.Guid("e229da8d-a39a-49dd-a0d1-61eed62f79ac"));
                 dataSetMark1.LineConditionKey = new Key16((ushort)1034);
 
                 var dataSetMark2 = markShape1.AddMarkData(new Key16((ushort)11));
-                dataSetMark2.PosKind = ShapeMarkKind.MarkCentre;
-                dataSetMark2.LinePos = ShapeMarkLinePos.LeftTopCenter;
+                dataSetMark2.ShapeMarkKind = ShapeMarkKind.MarkCentre;
+                dataSetMark2.PositionAtShapeLine = ShapeMarkLinePos.LeftTopCenter;
                 dataSetMark2.BeginReferenceKey = new System.Guid("8eb617e9-0a9c-4ca2-9b7d-dda2b9448836");
-                dataSetMark2.Side = ShapeSide.Left;
+                dataSetMark2.KnittingElementAlignment = ShapeSide.Left;
                 dataSetMark2.Orientation = 83;
-                dataSetMark2.Position = new Position<double>(0, 0);
+                dataSetMark2.RelativePosition = new Position<double>(0, 0);
                 dataSetMark2.ConditionReferenceKey = new System.Guid("42b4d80d-6498-4df9-9f49-bf4f132f1724");
-                dataSetMark2.Kind = MarkContentKind.ReferencedText;
+                dataSetMark2.MarkContentKind = MarkContentKind.ReferencedText;
                 dataSetMark2.MarkRefKey = new Position<int>(160, 39);
                 dataSetMark2.LineConditionKey = new Key16((ushort)1035);
 

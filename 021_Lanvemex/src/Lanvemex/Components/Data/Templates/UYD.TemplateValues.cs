@@ -464,5 +464,19 @@ namespace A
         public Key16 NodeId { get; set; }
 
         public Key32 Grain { get; set; }
+
+        public int Priority { get; set; }
+
+        public int CategoryKey { get; set; }
+
+        public int WeightAdditional { get; set; }
+
+        public double WeightAdditionalAmount { get; set; }
+
+        public int NickKind { get; set; }
+
+        public System.Guid ReferenceKey { get; set; }
+
+        public Key16 LineConditionKey { get; set; }
     }
 }

@@ -134,6 +134,17 @@ namespace Lanvemex.Components.Data.Templates
             this.key = key;
         }
 
+        /// <summary>
+        /// A text key with the id of its translation (template 22); its text is the key.
+        /// </summary>
+        public I18NString(string key, Guid id)
+            : this(key)
+        {
+            Id = id;
+        }
+
+        public Guid Id { get; }
+
         public static implicit operator string(I18NString text) => text.key;
     }
 }

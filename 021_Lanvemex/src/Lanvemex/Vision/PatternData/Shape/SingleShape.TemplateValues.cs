@@ -34,5 +34,18 @@ namespace Lanvemex.Vision.PatternData.Shape
         public string Direction { get; set; }
 
         public Key16 Layer { get; set; }
+
+        public int FirstPointKey { get; set; }
+
+        public int SecondPointKey { get; set; }
+
+        public System.Guid XFormula { get; set; }
+
+        public int FirstItem { get; set; }
+
+        public System.Collections.Generic.IEnumerable<IShapeElement> MirrorElements
+        {
+            get { return AllShapeElements.Where(element => element.MirrorType != ShapeMirrorType.NotMirrored); }
+        }
     }
 }

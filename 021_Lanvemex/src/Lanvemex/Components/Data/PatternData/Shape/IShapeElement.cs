@@ -314,4 +314,11 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     IEnumerable<Key16> GetLinesWithLineFunction();
 
     IEnumerable<ITableItemRefShapeLine> GetAllShapeLinesWithoutMainLine();
+
+    /// <summary>
+    /// The template 22's values; kept as set.
+    /// </summary>
+    bool Enabled { get; set; }
+
+    bool IsAdditionalPriority { get; set; }
 }

@@ -419,5 +419,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 59's values; kept as set.
 		/// </summary>
 		Key16 Layer { get; set; }
+
+		/// <summary>
+		/// The template 22's values; kept as set.
+		/// </summary>
+		int FirstPointKey { get; set; }
+
+		int SecondPointKey { get; set; }
+
+		System.Guid XFormula { get; set; }
+
+		int FirstItem { get; set; }
+
+		/// <summary>
+		/// The shape's elements that are mirrored (template 22).
+		/// </summary>
+		IEnumerable<IShapeElement> MirrorElements { get; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

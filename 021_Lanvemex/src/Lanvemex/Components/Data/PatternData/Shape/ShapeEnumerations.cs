@@ -444,7 +444,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// moved to the left (the template 109's)
 		LeftMove = 70,
 		// cut (the template 37's)
-		Cut = 80
+		Cut = 80,
+		// left, at the top centre (the template 22's)
+		LeftTopCenter = 90
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -470,6 +472,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Triangle,
 		// A mark with a triangle (the template 89's).
 		MmMarkWithTriangle,
+		// A mark at the centre (the template 22's).
+		MarkCentre = 30,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -887,6 +891,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		InPnt = 240,
 		// An outline shape (the template 116's).
 		Outline = 250,
+		// The first input (the template 22's).
+		First = 241,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1468,6 +1474,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The seam allowance lines along and across the shape and the notch lines (the template 116's).
 		VertSeamAllowance = 250,
 		HorzSeamAllowance = 251,
-		NotchLines = 252
+		NotchLines = 252,
+		// A class 3 line (the template 22's).
+		Class3 = 160
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

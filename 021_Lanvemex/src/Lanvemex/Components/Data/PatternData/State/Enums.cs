@@ -894,7 +894,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Dimension = 200001,
         FormulaValueModifier = 200002,
         // The template 37's: a point that depends directly on another.
-        Direct = 200003
+        Direct = 200003,
+        // The template 22's: relative to the chest and waist, the linking-row points A to D and HA,
+        // HB, and the waist's and chest's lower and upper bounds.
+        ChestRel = 300,
+        WaistRel = 301,
+        PosA = 302,
+        PosB = 303,
+        PosC = 304,
+        PosD = 305,
+        PosHA = 306,
+        PosHB = 307,
+        WaistMin = 308,
+        WaistMax = 309,
+        ChestMin = 310,
+        ChestMax = 311
     }
     #endregion
 

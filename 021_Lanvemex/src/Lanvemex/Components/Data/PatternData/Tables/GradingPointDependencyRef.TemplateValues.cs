@@ -17,5 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? DimensioningUserId { get; set; }
 
         public Key16? FormulaUserId { get; set; }
+
+        public Key16 ReferenceKey { get; set; }
     }
 }

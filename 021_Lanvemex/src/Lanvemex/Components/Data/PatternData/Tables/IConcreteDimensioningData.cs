@@ -401,5 +401,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         decimal Default_DistMetric { get; set; }
 
         decimal Default_DistEnglish { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        double ValueMin { get; set; }
+
+        double ValueMax { get; set; }
     }
 }

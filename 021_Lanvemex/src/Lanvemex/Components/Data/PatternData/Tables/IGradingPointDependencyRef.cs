@@ -97,5 +97,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? DimensioningUserId { get; set; }
 
         Key16? FormulaUserId { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        Key16 ReferenceKey { get; set; }
     }
 }

@@ -43,5 +43,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 83's values; kept as set.
         /// </summary>
         ushort SubTypeAsUInt16 { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        short Key { get; set; }
     }
 }

@@ -568,5 +568,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 GroupKey { get; set; }
 
         Key16 LinkKey { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        bool DirectInput { get; set; }
     }
 }

@@ -301,5 +301,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Grainline { get; set; }
 
         string Open { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        System.Guid ReferenceSizeGuid { get; set; }
+
+        Key16 ReferenceKey { get; set; }
+
+        Key16 SnuggableReferenceKey { get; set; }
+
+        double FreeNickDistance { get; set; }
+
+        string PatternFileNameBaseString { get; set; }
     }
 }

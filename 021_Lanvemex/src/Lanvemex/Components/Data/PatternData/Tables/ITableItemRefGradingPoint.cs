@@ -294,4 +294,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	Key16 Layer { get; set; }
 
 	System.Guid ModelId { get; set; }
+
+	/// <summary>
+	/// The template 22's values; kept as set.
+	/// </summary>
+	bool IsIndependentYAxis { get; set; }
+
+	Key16 ReferencePartKey { get; set; }
 }

@@ -51,4 +51,9 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 	Lanvemex.Components.Data.Templates.MeasurementsTableKind MeasurementsTableKind { get; set; }
 
 	Lanvemex.Components.Data.Templates.MeasurementBaseKind BaseKind { get; set; }
+
+	/// <summary>
+	/// The template 22's values; kept as set.
+	/// </summary>
+	int NoteType { get; set; }
 }

@@ -1419,5 +1419,22 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 NodeId { get; set; }
 
         Key32 Grain { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        int Priority { get; set; }
+
+        int CategoryKey { get; set; }
+
+        int WeightAdditional { get; set; }
+
+        double WeightAdditionalAmount { get; set; }
+
+        int NickKind { get; set; }
+
+        System.Guid ReferenceKey { get; set; }
+
+        Key16 LineConditionKey { get; set; }
     } // ITableItemRefShapeLine
 } // ns

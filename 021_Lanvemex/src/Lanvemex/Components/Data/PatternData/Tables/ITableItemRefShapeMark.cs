@@ -162,5 +162,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<int> Style { get; set; }
 
         Key16 Id { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        int Orientation { get; set; }
+
+        System.Guid ConditionReferenceKey { get; set; }
+
+        System.Guid BeginReferenceKey { get; set; }
+
+        Key16 LineConditionKey { get; set; }
+
+        Position<int> MarkRefKey { get; set; }
     }
 }

@@ -48,5 +48,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The template 84's.
         Bottom = 23,
+
+        // The template 22's linking rows A and B.
+        AB = 30,
     }
 }

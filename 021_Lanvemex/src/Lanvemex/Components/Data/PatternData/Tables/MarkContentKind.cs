@@ -27,6 +27,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Notch = 23,
 
         // A proxy mark, whose position the rasterized mark may move (the shape mark rasterizer's).
-        Proxy = 24
+        Proxy = 24,
+
+        // A referenced text (the template 22's).
+        ReferencedText = 30
     }
 }

@@ -37,6 +37,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Line = 25,
 
         // An interline (the template 84's).
-        Interline = 26
+        Interline = 26,
+
+        // A mark shape (the template 22's).
+        TelrozoShapeMark = 30
     }
 }

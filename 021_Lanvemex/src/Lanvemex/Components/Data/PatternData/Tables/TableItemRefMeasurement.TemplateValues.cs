@@ -11,5 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public MeasurementsTableKind MeasurementsTableKind { get; set; }
 
         public MeasurementBaseKind BaseKind { get; set; }
+
+        public int NoteType { get; set; }
     }
 }

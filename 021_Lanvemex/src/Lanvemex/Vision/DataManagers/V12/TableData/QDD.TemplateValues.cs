@@ -202,5 +202,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public decimal Default_DistMetric { get; set; }
 
         public decimal Default_DistEnglish { get; set; }
+
+        public double ValueMin { get; set; }
+
+        public double ValueMax { get; set; }
     }
 }
