@@ -100,6 +100,8 @@ namespace Lanvemex.Components.Data.Templates
         public double DistanceToLine { get; set; }
 
         public double DistanceToCenter { get; set; }
+
+        public System.Guid Id { get; set; }
     }
 
     /// <summary>

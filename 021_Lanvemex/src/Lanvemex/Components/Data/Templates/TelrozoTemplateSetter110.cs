@@ -3,6 +3,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
+using IConcreteDimensioning = Lanvemex.Components.Data.PatternData.Tables.IConcreteDimensioningData;
+using IDimensioningHorizontalArrowsLayerData = Lanvemex.Components.Data.PatternData.Tables.ITableItemRefDimensioning;
+using IDimensioningLayerData = Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificDimensioningData;
+using IFabricPieceBuilder = Lanvemex.Components.Data.PatternData.Tables.ITableItemRefFabricPiece;
+using IGradingPointBuilder = Lanvemex.Components.Data.PatternData.Tables.ITableItemRefGradingPoint;
+using IProtectionRowsRefBuilder = Lanvemex.Components.Data.Templates.FabricPieceProtectionRows;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -383,7 +389,7 @@ namespace Lanvemex.Components.Data.Templates
             // reference of the "XA" formula.
             IGradingPointDependencyRef dependencyPer =
                 gradingPoint.CreateGradingPointDependencyRef(GradingPointDependendyKind.PointPercent,
-                    GradingPointDependencyOrientation.Both);
+                    GradingPointDependencyOrientation.OnBothAxis);
             // The ids 4007, 5815, 5824 and 8326 must exist as grading points in the shape, or
             // these dependencies point at nothing.
             dependencyPer.SetPointAGradingPointIdInShape(4007);
@@ -412,7 +418,7 @@ namespace Lanvemex.Components.Data.Templates
 
             IGradingPointDependencyRef dependencyForward =
                 gradingPoint.CreateGradingPointDependencyRef(GradingPointDependendyKind.PointPercent,
-                    GradingPointDependencyOrientation.Both);
+                    GradingPointDependencyOrientation.OnBothAxis);
             dependencyForward.SetPointAGradingPointIdInShape(5815);
 
             gradingPoint.SetGradingPointDependendy(dependencyForward);
@@ -425,7 +431,7 @@ namespace Lanvemex.Components.Data.Templates
 
             IGradingPointDependencyRef dependencyReverse =
                 gradingPoint.CreateGradingPointDependencyRef(GradingPointDependendyKind.PointPercent,
-                    GradingPointDependencyOrientation.Both);
+                    GradingPointDependencyOrientation.OnBothAxis);
             dependencyReverse.SetPointAGradingPointIdInShape(8326);
 
             gradingPoint.SetGradingPointDependendy(dependencyReverse);
@@ -549,7 +555,7 @@ namespace Lanvemex.Components.Data.Templates
             // Only one shape is added per call. The checks go in order: 447856, then 447860, then
             // 447872. The first key missing from orig's children decides which shape is added. If
             // all three are present, nothing is added.
-            if (!orig.GetChildren().Any(node => node.KeyInShape.Key == 447856))
+            if (!orig.GetChildren().Any(node => node.MetaData.Key.Key == 447856))
             {
                 // The new shape is created as a child of orig, so it belongs to the default size.
                 ISingleShape sh = shapeData.AddChild(orig, "034D6598-04DB-44C9-BA85-5CE9CF546AF9");
@@ -947,7 +953,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetNameA("-XT x USER 2");
                 shapeMark.AddTableItemRefShapeMark(mark);
             }
-            else if (!orig.GetChildren().Any(node => node.KeyInShape.Key == 447860))
+            else if (!orig.GetChildren().Any(node => node.MetaData.Key.Key == 447860))
             {
                 ISingleShape sh = shapeData.AddChild(orig, "830F6057-8CE8-46B6-8B07-AF288E910601");
                 IShapeElement shE = sh.GetShapeElement();
@@ -1128,7 +1134,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.SetKeyInShape(62417);
                 shapeMark.AddTableItemRefShapeMark(mark);
             }
-            else if (!orig.GetChildren().Any(node => node.KeyInShape.Key == 447872))
+            else if (!orig.GetChildren().Any(node => node.MetaData.Key.Key == 447872))
             {
                 ISingleShape sh = shapeData.AddChild(orig, "C6405F56-607E-4F39-A45B-DAD58A4C5F0E");
                 IShapeElement shE = sh.GetShapeElement();

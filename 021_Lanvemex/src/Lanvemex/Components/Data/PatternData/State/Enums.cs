@@ -908,7 +908,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         WaistMin = 308,
         WaistMax = 309,
         ChestMin = 310,
-        ChestMax = 311
+        ChestMax = 311,
+        // The template 110's: a point at a percentage between points, a delta, and the optimal
+        // graded sizes.
+        PointPercent = 320,
+        Delta = 321,
+        OptimalGradedSize = 322,
+        OptimalGradedSize2 = 323
     }
     #endregion
 
@@ -987,6 +993,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 59's.
         Forward = 100006,
         Backward = 100007,
+        // The template 110's: the first size and half the way.
+        First = 320,
+        Half = 321,
     }
     #endregion
 
