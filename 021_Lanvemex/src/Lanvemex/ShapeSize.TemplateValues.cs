@@ -25,5 +25,7 @@ namespace Lanvemex
         public bool IsShapeActive { get; set; }
 
         public bool IsNew { get; set; }
+
+        public bool Deleted { get; set; }
     }
 }

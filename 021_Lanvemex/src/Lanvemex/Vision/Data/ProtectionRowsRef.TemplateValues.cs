@@ -17,5 +17,11 @@ namespace Lanvemex.Vision.Data
         public string UseSeamAllowanceTop { get; set; }
 
         public string UseWholeSeamAllowanceTop { get; set; }
+
+        public bool IsEnabled { get; set; }
+
+        public int RowCount { get; set; }
+
+        public int RowOffset { get; set; }
     }
 }

@@ -55,5 +55,17 @@ namespace Melnoro.Tables.Shape
         public Key16 LineConditionKey { get; set; }
 
         public Position<int> MarkRefKey { get; set; }
+
+        public int ContentRotationDegree { get; set; }
+
+        public Key16 FormulaCandidateID { get; set; }
+
+        public Key16 MarkRef { get; set; }
+
+        public int FormulaCandidateIDForOnLinePosition { get; set; }
+
+        public Position<double> OnLinePos { get; set; }
+
+        public Position<int> OffsettedPos { get; set; }
     }
 }

@@ -241,5 +241,11 @@ namespace Game.Data.PatternData.Tables
         public Key16 LinkKey { get; set; }
 
         public bool DirectInput { get; set; }
+
+        public bool IsAlternativeDim { get; set; }
+
+        public Key16? ParentDimensionID { get; set; }
+
+        public Key16? ReferenceDimensionID { get; set; }
     }
 }

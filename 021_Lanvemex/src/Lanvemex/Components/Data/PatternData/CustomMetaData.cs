@@ -33,6 +33,14 @@ namespace Lanvemex.Components.Data.PatternData
     public System.Collections.Generic.IList<Key16> NextCommonEdges { get; set; }
 
     /// <summary>
+    /// Whether the meta data holds custom changes, and its user types (a template's, setter 134);
+    /// each keeps what is set.
+    /// </summary>
+    public bool AreCustomChangesFlag { get; set; }
+
+    public System.Collections.Generic.IList<Key16> UserType { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

@@ -59,5 +59,7 @@ namespace A
         public bool IsIndependentYAxis { get; set; }
 
         public Key16 ReferencePartKey { get; set; }
+
+        public bool IsVisible { get; set; }
     }
 }

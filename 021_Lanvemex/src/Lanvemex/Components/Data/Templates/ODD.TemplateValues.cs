@@ -49,5 +49,13 @@ namespace A
         public double FreeNickDistance { get; set; }
 
         public string PatternFileNameBaseString { get; set; }
+
+        public Lanvemex.Components.Data.Key16 SizeGradeID { get; set; }
+
+        public Lanvemex.Components.Data.Key16 LinkedSizeGradeID { get; set; }
+
+        public int FabricLayerIndex { get; set; }
+
+        public string FabricCodeLevelSetIdString { get; set; }
     }
 }

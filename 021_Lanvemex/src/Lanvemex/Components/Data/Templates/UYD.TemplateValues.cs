@@ -478,5 +478,25 @@ namespace A
         public System.Guid ReferenceKey { get; set; }
 
         public Key16 LineConditionKey { get; set; }
+
+        public int ApexX { get; set; }
+
+        public int ApexY { get; set; }
+
+        public int RecurveFactorX { get; set; }
+
+        public int RecurveFactorY { get; set; }
+
+        public int BeginPos { get; set; }
+
+        public int EndPos { get; set; }
+
+        public ushort BeginPosInt { get; set; }
+
+        public Key16 FormulaCandidateID { get; set; }
+
+        public Key16 StyleID { get; set; }
+
+        public Key16 LinkedLineID { get; set; }
     }
 }

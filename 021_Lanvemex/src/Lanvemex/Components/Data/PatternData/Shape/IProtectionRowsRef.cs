@@ -50,4 +50,13 @@ public interface IProtectionRowsRef : IDataContractRef
     string UseSeamAllowanceTop { get; set; }
 
     string UseWholeSeamAllowanceTop { get; set; }
+
+    /// <summary>
+    /// The template 134's values; kept as set.
+    /// </summary>
+    bool IsEnabled { get; set; }
+
+    int RowCount { get; set; }
+
+    int RowOffset { get; set; }
 }

@@ -227,5 +227,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 59's values; kept as set.
 		/// </summary>
 		bool IsNew { get; set; }
+
+		/// <summary>
+		/// The template 134's values; kept as set.
+		/// </summary>
+		bool Deleted { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -19,5 +19,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? FormulaUserId { get; set; }
 
         public Key16 ReferenceKey { get; set; }
+
+        public Key16? ReferencePointID { get; set; }
+
+        public Key16? ShiftSizesID { get; set; }
     }
 }

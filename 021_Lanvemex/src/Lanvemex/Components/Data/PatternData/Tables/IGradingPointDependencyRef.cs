@@ -102,5 +102,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 22's values; kept as set.
         /// </summary>
         Key16 ReferenceKey { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        Key16? ReferencePointID { get; set; }
+
+        Key16? ShiftSizesID { get; set; }
     }
 }

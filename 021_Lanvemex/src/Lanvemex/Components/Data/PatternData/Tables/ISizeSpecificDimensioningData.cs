@@ -197,5 +197,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         decimal GradingStart_Metric { get; set; }
 
         int GradingStop { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        short Precision { get; set; }
     }
 }

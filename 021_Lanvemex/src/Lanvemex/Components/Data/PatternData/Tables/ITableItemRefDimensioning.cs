@@ -573,5 +573,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 22's values; kept as set.
         /// </summary>
         bool DirectInput { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        bool IsAlternativeDim { get; set; }
+
+        Key16? ParentDimensionID { get; set; }
+
+        Key16? ReferenceDimensionID { get; set; }
     }
 }

@@ -314,5 +314,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double FreeNickDistance { get; set; }
 
         string PatternFileNameBaseString { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        Key16 SizeGradeID { get; set; }
+
+        Key16 LinkedSizeGradeID { get; set; }
+
+        int FabricLayerIndex { get; set; }
+
+        string FabricCodeLevelSetIdString { get; set; }
     }
 }

@@ -301,4 +301,9 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	bool IsIndependentYAxis { get; set; }
 
 	Key16 ReferencePartKey { get; set; }
+
+	/// <summary>
+	/// The template 134's values; kept as set.
+	/// </summary>
+	bool IsVisible { get; set; }
 }

@@ -56,4 +56,9 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 	/// The template 22's values; kept as set.
 	/// </summary>
 	int NoteType { get; set; }
+
+	/// <summary>
+	/// The template 134's values; kept as set.
+	/// </summary>
+	bool RestrictSizeValue { get; set; }
 }

@@ -1436,5 +1436,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         System.Guid ReferenceKey { get; set; }
 
         Key16 LineConditionKey { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        int ApexX { get; set; }
+
+        int ApexY { get; set; }
+
+        int RecurveFactorX { get; set; }
+
+        int RecurveFactorY { get; set; }
+
+        int BeginPos { get; set; }
+
+        int EndPos { get; set; }
+
+        ushort BeginPosInt { get; set; }
+
+        Key16 FormulaCandidateID { get; set; }
+
+        Key16 StyleID { get; set; }
+
+        Key16 LinkedLineID { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -175,5 +175,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 LineConditionKey { get; set; }
 
         Position<int> MarkRefKey { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        int ContentRotationDegree { get; set; }
+
+        Key16 FormulaCandidateID { get; set; }
+
+        Key16 MarkRef { get; set; }
+
+        int FormulaCandidateIDForOnLinePosition { get; set; }
+
+        Position<double> OnLinePos { get; set; }
+
+        Position<int> OffsettedPos { get; set; }
     }
 }

@@ -13,5 +13,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public MeasurementBaseKind BaseKind { get; set; }
 
         public int NoteType { get; set; }
+
+        public bool RestrictSizeValue { get; set; }
     }
 }

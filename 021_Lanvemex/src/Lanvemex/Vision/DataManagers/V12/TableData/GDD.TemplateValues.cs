@@ -84,5 +84,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public decimal GradingStart_Metric { get; set; }
 
         public int GradingStop { get; set; }
+
+        public short Precision { get; set; }
     }
 }
