@@ -239,5 +239,13 @@ namespace Game.Data.PatternData.Tables
         public Key16 GroupKey { get; set; }
 
         public Key16 LinkKey { get; set; }
+
+        public bool DirectInput { get; set; }
+
+        public bool IsAlternativeDim { get; set; }
+
+        public Key16? ParentDimensionID { get; set; }
+
+        public Key16? ReferenceDimensionID { get; set; }
     }
 }

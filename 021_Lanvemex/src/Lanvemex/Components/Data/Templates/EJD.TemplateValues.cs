@@ -55,5 +55,11 @@ namespace A
         public Key16 Layer { get; set; }
 
         public System.Guid ModelId { get; set; }
+
+        public bool IsIndependentYAxis { get; set; }
+
+        public Key16 ReferencePartKey { get; set; }
+
+        public bool IsVisible { get; set; }
     }
 }

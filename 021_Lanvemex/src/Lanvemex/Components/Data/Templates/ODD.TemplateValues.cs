@@ -39,5 +39,23 @@ namespace A
         public string Grainline { get; set; }
 
         public string Open { get; set; }
+
+        public System.Guid ReferenceSizeGuid { get; set; }
+
+        public Lanvemex.Components.Data.Key16 ReferenceKey { get; set; }
+
+        public Lanvemex.Components.Data.Key16 SnuggableReferenceKey { get; set; }
+
+        public double FreeNickDistance { get; set; }
+
+        public string PatternFileNameBaseString { get; set; }
+
+        public Lanvemex.Components.Data.Key16 SizeGradeID { get; set; }
+
+        public Lanvemex.Components.Data.Key16 LinkedSizeGradeID { get; set; }
+
+        public int FabricLayerIndex { get; set; }
+
+        public string FabricCodeLevelSetIdString { get; set; }
     }
 }

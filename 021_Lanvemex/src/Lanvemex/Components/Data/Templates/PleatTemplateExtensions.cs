@@ -96,6 +96,12 @@ namespace Lanvemex.Components.Data.Templates
         public string GroupName { get; set; }
 
         public string IndependentGroupName { get; set; }
+
+        public double DistanceToLine { get; set; }
+
+        public double DistanceToCenter { get; set; }
+
+        public System.Guid Id { get; set; }
     }
 
     /// <summary>

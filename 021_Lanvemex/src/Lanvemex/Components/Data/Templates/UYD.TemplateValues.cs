@@ -464,5 +464,39 @@ namespace A
         public Key16 NodeId { get; set; }
 
         public Key32 Grain { get; set; }
+
+        public int Priority { get; set; }
+
+        public int CategoryKey { get; set; }
+
+        public int WeightAdditional { get; set; }
+
+        public double WeightAdditionalAmount { get; set; }
+
+        public int NickKind { get; set; }
+
+        public System.Guid ReferenceKey { get; set; }
+
+        public Key16 LineConditionKey { get; set; }
+
+        public int ApexX { get; set; }
+
+        public int ApexY { get; set; }
+
+        public int RecurveFactorX { get; set; }
+
+        public int RecurveFactorY { get; set; }
+
+        public int BeginPos { get; set; }
+
+        public int EndPos { get; set; }
+
+        public ushort BeginPosInt { get; set; }
+
+        public Key16 FormulaCandidateID { get; set; }
+
+        public Key16 StyleID { get; set; }
+
+        public Key16 LinkedLineID { get; set; }
     }
 }

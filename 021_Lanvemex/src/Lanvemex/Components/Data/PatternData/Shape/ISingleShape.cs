@@ -429,5 +429,21 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Gets or sets the default line values the shape takes from its fabric piece (kept as set).
 		/// </summary>
 		IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
+
+		/// <summary>
+		/// The template 22's values; kept as set.
+		/// </summary>
+		int FirstPointKey { get; set; }
+
+		int SecondPointKey { get; set; }
+
+		System.Guid XFormula { get; set; }
+
+		int FirstItem { get; set; }
+
+		/// <summary>
+		/// The shape's elements that are mirrored (template 22).
+		/// </summary>
+		IEnumerable<IShapeElement> MirrorElements { get; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -894,7 +894,27 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Dimension = 200001,
         FormulaValueModifier = 200002,
         // The template 37's: a point that depends directly on another.
-        Direct = 200003
+        Direct = 200003,
+        // The template 22's: relative to the chest and waist, the linking-row points A to D and HA,
+        // HB, and the waist's and chest's lower and upper bounds.
+        ChestRel = 300,
+        WaistRel = 301,
+        PosA = 302,
+        PosB = 303,
+        PosC = 304,
+        PosD = 305,
+        PosHA = 306,
+        PosHB = 307,
+        WaistMin = 308,
+        WaistMax = 309,
+        ChestMin = 310,
+        ChestMax = 311,
+        // The template 110's: a point at a percentage between points, a delta, and the optimal
+        // graded sizes.
+        PointPercent = 320,
+        Delta = 321,
+        OptimalGradedSize = 322,
+        OptimalGradedSize2 = 323
     }
     #endregion
 
@@ -973,6 +993,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 59's.
         Forward = 100006,
         Backward = 100007,
+        // The template 110's: the first size and half the way.
+        First = 320,
+        Half = 321,
     }
     #endregion
 

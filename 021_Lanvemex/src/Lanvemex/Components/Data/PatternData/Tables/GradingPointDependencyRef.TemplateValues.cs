@@ -17,5 +17,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? DimensioningUserId { get; set; }
 
         public Key16? FormulaUserId { get; set; }
+
+        public Key16 ReferenceKey { get; set; }
+
+        public Key16? ReferencePointID { get; set; }
+
+        public Key16? ShiftSizesID { get; set; }
     }
 }

@@ -326,5 +326,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Gets or sets the union key or id the piece is known by (kept as set).
         /// </summary>
         UnionKeyOrId UnionKeyOrId { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        System.Guid ReferenceSizeGuid { get; set; }
+
+        Key16 ReferenceKey { get; set; }
+
+        Key16 SnuggableReferenceKey { get; set; }
+
+        double FreeNickDistance { get; set; }
+
+        string PatternFileNameBaseString { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        Key16 SizeGradeID { get; set; }
+
+        Key16 LinkedSizeGradeID { get; set; }
+
+        int FabricLayerIndex { get; set; }
+
+        string FabricCodeLevelSetIdString { get; set; }
     }
 }

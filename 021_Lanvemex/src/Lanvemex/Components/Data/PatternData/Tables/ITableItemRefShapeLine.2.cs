@@ -1439,5 +1439,45 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// Removes the eyelet knitting ranges placed on the line.
         /// </summary>
         void RemoveEyeletKnittingRanges();
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        int Priority { get; set; }
+
+        int CategoryKey { get; set; }
+
+        int WeightAdditional { get; set; }
+
+        double WeightAdditionalAmount { get; set; }
+
+        int NickKind { get; set; }
+
+        System.Guid ReferenceKey { get; set; }
+
+        Key16 LineConditionKey { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        int ApexX { get; set; }
+
+        int ApexY { get; set; }
+
+        int RecurveFactorX { get; set; }
+
+        int RecurveFactorY { get; set; }
+
+        int BeginPos { get; set; }
+
+        int EndPos { get; set; }
+
+        ushort BeginPosInt { get; set; }
+
+        Key16 FormulaCandidateID { get; set; }
+
+        Key16 StyleID { get; set; }
+
+        Key16 LinkedLineID { get; set; }
     } // ITableItemRefShapeLine
 } // ns

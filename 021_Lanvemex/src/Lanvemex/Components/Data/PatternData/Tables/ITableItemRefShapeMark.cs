@@ -162,5 +162,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<int> Style { get; set; }
 
         Key16 Id { get; set; }
+
+        /// <summary>
+        /// The template 22's values; kept as set.
+        /// </summary>
+        int Orientation { get; set; }
+
+        System.Guid ConditionReferenceKey { get; set; }
+
+        System.Guid BeginReferenceKey { get; set; }
+
+        Key16 LineConditionKey { get; set; }
+
+        Position<int> MarkRefKey { get; set; }
+
+        /// <summary>
+        /// The template 134's values; kept as set.
+        /// </summary>
+        int ContentRotationDegree { get; set; }
+
+        Key16 FormulaCandidateID { get; set; }
+
+        Key16 MarkRef { get; set; }
+
+        int FormulaCandidateIDForOnLinePosition { get; set; }
+
+        Position<double> OnLinePos { get; set; }
+
+        Position<int> OffsettedPos { get; set; }
     }
 }
