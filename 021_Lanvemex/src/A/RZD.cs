@@ -143,15 +143,15 @@ namespace A
                         bool? isVisible = data.BIsVisible;
                         if (isVisible.HasValue)
                         {
-                            iTableItemRefDimensioning.IsVisible = isVisible.Value;
+                            iTableItemRefDimensioning.IsHidden = !isVisible.Value;
                         }
                         // The main key is built from the block id and the blended value. The
                         // dimensioning must point at an already loaded measurement or, failing
                         // that, a formula.
-                        Key16 mainItemKey = Key16.Make(data.BBlockId, data.BBlended);
+                        Key16 mainItemKey = Key16.Empty.CreateKey(data.BBlockId, data.BBlended);
                         if (Enumerable.Any<ITableItemRefMeasurement>(this, (ITableItemRefMeasurement x) => x.Key.Equals(mainItemKey)))
                         {
-                            iTableItemRefDimensioning.MainItemKey = mainItemKey;
+                            iTableItemRefDimensioning.MeasurementKey = mainItemKey;
                         }
                         else
                         {
@@ -161,16 +161,16 @@ namespace A
                             {
                                 throw new InvalidOperationException("Dimensioning item with invalid main key.");
                             }
-                            iTableItemRefDimensioning.AddFormulaRef(mainItemKey);
+                            iTableItemRefDimensioning.FormulaKey = mainItemKey;
                         }
                         foreach (SingleShapeCorrection current in data.BSizeCorrections)
                         {
                             ISizeSpecificDimensioningData iSizeSpecificDimensioningData = iTableItemRefDimensioning.CreateSizeSpecificDimensioningData();
-                            iSizeSpecificDimensioningData.SizeKey = current.CValue.Key;
-                            iSizeSpecificDimensioningData.CorrectionValue = current.Correction.Amount;
+                            iSizeSpecificDimensioningData.ShapeSizeId = current.SizeValue.ShapeSizeId;
+                            iSizeSpecificDimensioningData.CorrectionInCm = current.DimensioningCorrection.CorrectionInLinearUnit;
                             // The correction operator is stored as a short, so the operator value
                             // must fit in that range.
-                            iSizeSpecificDimensioningData.CorrectionOperator = (short)current.Correction.Operator;
+                            iSizeSpecificDimensioningData.CorrectionInStitches = (short)current.DimensioningCorrection.CorrectionInStitchUnit;
                             iTableItemRefDimensioning.AddSizeSpecificDimensioningData(iSizeSpecificDimensioningData);
                         }
                         // Only the first concrete dimension of each dimensioning is flagged as the
@@ -179,11 +179,11 @@ namespace A
                         foreach (ConcreteDimension current in data.BConcreteDimensions)
                         {
                             var iConcreteDimensioningData = iTableItemRefDimensioning.CreateConcreteDimensioningData();
-                            iConcreteDimensioningData.SetItemNumberOfMeasurementTable(current.CKey.BLetterOrNumber);
-                            iConcreteDimensioningData.SetItemNumberOfSizeRTable(current.CKey.BSizeNumber);
-                            iConcreteDimensioningData.BDimensioningX = current.BDimensioningX;
-                            iConcreteDimensioningData.BDimensioningY = current.BDimensioningY;
-                            iConcreteDimensioningData.BIsFormulaMixingFirstValue = bIsFormulaMixingFirstValue;
+                            iConcreteDimensioningData.StartGradingPointKey = current.StartEndPair.Start;
+                            iConcreteDimensioningData.EndGradingPointKey = current.StartEndPair.End;
+                            iConcreteDimensioningData.Offset = current.Offset;
+                            iConcreteDimensioningData.Factor = current.Factor;
+                            iConcreteDimensioningData.IsMasterDimension = bIsFormulaMixingFirstValue;
                             iTableItemRefDimensioning.AddConcreteDimensioningData(iConcreteDimensioningData);
                             bIsFormulaMixingFirstValue = false;
                         }
@@ -273,7 +273,7 @@ namespace A
             {
                 // nextKey is passed back into Key16.Make on each step. The result of each
                 // iteration depends on the key produced by the one before it.
-                nextKey = Key16.Make(nextKey, index);
+                nextKey = Key16.Empty.CreateKey(nextKey, index);
                 bool flag = !ContainsKey(nextKey);
                 if (flag)
                 {
@@ -283,7 +283,7 @@ namespace A
             return Key16.Empty;
         }
 
-        private enum JZD
+        internal enum JZD
         {
             D        = 0,
             Is       = 1,

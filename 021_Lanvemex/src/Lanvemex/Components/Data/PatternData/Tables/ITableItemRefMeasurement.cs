@@ -40,6 +40,12 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 	int Code { get; set; }
 
 	Lanvemex.Components.Data.WellKnownData.UoM UomForTablePool { get; set; }
+
+	/// <summary>
+	/// Gets or sets the measurement's defined value, as the measurement table's XML import gives
+	/// it; it keeps what is set.
+	/// </summary>
+	double DefinedMeasurement { get; set; }
 	#endregion
 
 	#pragma warning restore 1591

@@ -102,6 +102,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		// Whether the measurement is taken horizontally, as the file's t1 attribute gives it.
 		public Boolean Horizontal { get; set; }
 
+		// The defined value that the measurement table's XML import sets.
+		public Double DefinedMeasurement { get; set; }
+
 		public Double DifferenceToNextSizeInCm
 		{
 			get => _differenceToNextSizeInCm;
