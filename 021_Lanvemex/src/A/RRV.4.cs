@@ -201,14 +201,14 @@ namespace Lanvemex.Components.Business
 
             byte[] pixelData = this.J(neededWidth, neededHeight, originalWriteableBitmap, backgroundColor, ref splittedBitRatio);
 
-            var topPoints = J(pixelData, neededWidth, splittedBitRatio, out Position<int> leftRefPoint, out Position<int> rightRefPoint);
-            var bottomPoints = J(pixelData, neededWidth, splittedBitRatio, leftRefPoint, rightRefPoint);
+            var topPoints = TraceBorder(pixelData, neededWidth, splittedBitRatio, out Position<int> leftRefPoint, out Position<int> rightRefPoint);
+            var bottomPoints = FindContour(pixelData, neededWidth, splittedBitRatio, leftRefPoint, rightRefPoint);
 
-            var topPointsOnMidDistance = this.J(topPoints, new Point());
-            var bottomPointsOnMidDistance = this.J(bottomPoints, new Point());
+            var topPointsOnMidDistance = this.BuildPolylineFromDirections(topPoints, new Point());
+            var bottomPointsOnMidDistance = this.BuildPolylineFromDirections(bottomPoints, new Point());
 
-            var topPointsOnNullDistance = this.J(topPointsOnMidDistance, 0d);
-            var bottomPointsOnNullDistance = this.J(bottomPointsOnMidDistance, 0d);
+            var topPointsOnNullDistance = this.SimplifyPolyline(topPointsOnMidDistance, 0d);
+            var bottomPointsOnNullDistance = this.SimplifyPolyline(bottomPointsOnMidDistance, 0d);
 
             // Widens the pruning tolerance one step per pass, up to 300 passes, and stops once the
             // two pruned outlines together keep fewer than two points. If fewer than two points
@@ -220,8 +220,8 @@ namespace Lanvemex.Components.Business
                 {
                     break;
                 }
-                topPointsOnNullDistance = this.J(topPointsOnMidDistance, i);
-                bottomPointsOnNullDistance = this.J(bottomPointsOnMidDistance, i);
+                topPointsOnNullDistance = this.SimplifyPolyline(topPointsOnMidDistance, i);
+                bottomPointsOnNullDistance = this.SimplifyPolyline(bottomPointsOnMidDistance, i);
             }
 
             var leftSteppingHeights = new List<Tuple<Position<double>, SteppingHeight>>();
@@ -391,12 +391,12 @@ namespace Lanvemex.Components.Business
                 }
             }
 
-            var stitchDensityHandler = shapeCollectionViewModel.VqX;
+            var stitchDensityHandler = shapeCollectionViewModel.GradingDataViewModel.TableStitchDensityViewModel;
 
             var stitchDensityTo = shapeCollectionViewModel.NdY.Stitchwidth;
-            // Looks for an existing density whose DqX times 10 equals the requested stitch width.
-            // For example, a width of 25 matches DqX 2.5.
-            var stitchDensityHandlerVM = stitchDensityHandler.YA.Where(a => a.DqX * 10 == stitchDensityTo).FirstOrDefault();
+            // Looks for an existing density whose needles times 10 equal the requested stitch width.
+            // For example, a width of 25 matches 2.5 needles.
+            var stitchDensityHandlerVM = stitchDensityHandler.Items.Where(a => a.Needles * 10 == stitchDensityTo).FirstOrDefault();
 
             // If no density matches, the entry named "Default" is taken over and set to the
             // requested width. A new density is created only when there is no Default entry
@@ -425,10 +425,10 @@ namespace Lanvemex.Components.Business
 
             newFabricPiece.Description = stringBuilder.ToString();
             newFabricPiece.ShapeKind = SingleShapeKind.Vectorized;
-            // QE and DE both point to the same density, so the new piece always starts with one
-            // density for both.
-            newFabricPiece.QE = stitchDensityHandlerVM.KE;
-            newFabricPiece.DE = stitchDensityHandlerVM.KE;
+            // The pattern and start densities both point to the same density, so the new piece always
+            // starts with one density for both.
+            newFabricPiece.StitchDensityPatternKey = stitchDensityHandlerVM.Key;
+            newFabricPiece.StitchDensityStartKey = stitchDensityHandlerVM.Key;
             newFabricPiece.IE = shapeCollectionViewModel.wqX.ParentDataSource.Dr;
 
             var unionKeyOrId = newFabricPiece.QI;
