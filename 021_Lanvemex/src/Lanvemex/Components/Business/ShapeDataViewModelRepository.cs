@@ -26,6 +26,10 @@ namespace Lanvemex.Components.Business
                 foreach (ISingleShapeViewModel singleShapeViewModel in gradingPoint.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
                     ITableItemRefPositionInfoBaseViewModel position = gradingPoint.GetRefPositionInfoBaseVm(singleShapeViewModel.ShapeSizeItemViewModel);
+                    if (position == null)
+                    {
+                        continue;
+                    }
                     foreach (ITableItemShapeMarkViewModel mark in singleShapeViewModel.TableShapeMarkViewModel.Items.Where(mark => mark.GradingPointKey == gradingPoint.Key && mark != position))
                     {
                         mark.AbsolutePositionInCm = position.AbsolutePositionInCm;
