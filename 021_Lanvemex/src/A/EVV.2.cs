@@ -4,12 +4,10 @@ using System.Linq;
 
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.BasicData;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.ProcessData;
 
 namespace A
 {
@@ -144,11 +142,11 @@ namespace A
                 // The current line's edge lists are padded up to the previous line's count. Left
                 // edges repeat their last entry and right edges repeat their first, so edgeIndex
                 // stays within the previous-line lists.
-                while (SQT.J(previousLineLeftEdgePositions) < SQT.J(originalLeftEdgePositions))
+                while (SQT.J(originalLeftEdgePositions) < SQT.J(previousLineLeftEdgePositions))
                 {
                     MFY.J(originalLeftEdgePositions, originalLeftEdgePositions.Last());
                 }
-                while (SQT.J(previousLineRightEdgePositions) < SQT.J(originalRightEdgePositions))
+                while (SQT.J(originalRightEdgePositions) < SQT.J(previousLineRightEdgePositions))
                 {
                     MFY.J(originalRightEdgePositions, originalRightEdgePositions.First());
                 }
@@ -279,7 +277,7 @@ namespace A
             // Fallback: add this shape to all remaining rows
             foreach (IRowData rowData in amo)
             {
-                IHX.J(ams.get_J(),
+                IHX.J(ams.EvidenceMessages,
                                    new DMJ(XEZ.J(rowData)));
             }
         }

@@ -25,11 +25,11 @@ namespace A
             // Resolves the line state for the requested key first. Without it there is no shape
             // line to read, so a message naming the key is recorded and the ref arguments are left
             // untouched.
-            FVV lineState = this.WH(lineKey);
+            FVV lineState = this.FindLine(lineKey);
             if (lineState == null)
             {
                 shapeLine = null;
-                IHX.J(this.ams.get_J(), new ZMJ(lineKey, this.get_WH()));
+                IHX.J(this.ams.EvidenceMessages, new ZMJ(lineKey, this.get_WH()));
                 return CUJ.J(60248) != 0;
             }
             shapeLine = HEZ.J(lineState);
@@ -39,7 +39,7 @@ namespace A
             ITableItemRefShapeLine tableLine = WEZ.J(CEZ.J(this.ams).get_J(), shapeLine);
             if (tableLine == null)
             {
-                List<EvidenceMessage> messages = this.ams.get_J();
+                List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                 Key16 key = CTZ.J(IAX.J(shapeLine), TEZ.J(shapeLine), (ushort)CUJ.J(60252));
                 IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
                 return CUJ.J(60256) != 0;
@@ -112,17 +112,17 @@ namespace A
                 PDV redirect = NLZ.J(this.ams).acuj(wideningId);
                 if (redirect == null || !redirect.get_J() || (int)MLT.J(redirect.get_J()) != CUJ.J(60288))
                 {
-                    List<EvidenceMessage> messages = this.ams.get_J();
+                    List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
                     IHX.J(messages, new CMJ(key.Key, wideningId));
                     return CUJ.J(60292) != 0;
                 }
                 // The line state is read again, this time by the shape line's own key, because the
                 // regionized data lookup needs a value from it.
-                FVV wideningLineState = this.WH(IAX.J(shapeLine));
+                FVV wideningLineState = this.FindLine(IAX.J(shapeLine));
                 if (wideningLineState == null)
                 {
-                    List<EvidenceMessage> messages = this.ams.get_J();
+                    List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
                     IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
                     return CUJ.J(60296) != 0;
@@ -132,7 +132,7 @@ namespace A
                 IRegionizedKnittingElementData wideningData = redirect.J(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
                 if (wideningData == null)
                 {
-                    List<EvidenceMessage> messages = this.ams.get_J();
+                    List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
                     IHX.J(messages, new TMJ(key.Key, wideningId));
                     return CUJ.J(60300) != 0;
@@ -195,15 +195,15 @@ namespace A
                 PDV redirect = NLZ.J(this.ams).acuj(wideningId);
                 if (redirect == null || !redirect.get_J() || (int)MLT.J(redirect.get_J()) != CUJ.J(60308))
                 {
-                    List<EvidenceMessage> messages = this.ams.get_J();
+                    List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
                     IHX.J(messages, new CMJ(key.Key, wideningId));
                     return CUJ.J(60312) != 0;
                 }
-                FVV wideningLineState = this.WH(IAX.J(shapeLine));
+                FVV wideningLineState = this.FindLine(IAX.J(shapeLine));
                 if (wideningLineState == null)
                 {
-                    List<EvidenceMessage> messages = this.ams.get_J();
+                    List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
                     IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
                     return CUJ.J(60316) != 0;
@@ -211,7 +211,7 @@ namespace A
                 IRegionizedKnittingElementData wideningData = redirect.J(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
                 if (wideningData == null)
                 {
-                    List<EvidenceMessage> messages = this.ams.get_J();
+                    List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
                     IHX.J(messages, new TMJ(key.Key, wideningId));
                     return CUJ.J(60320) != 0;
@@ -313,7 +313,7 @@ namespace A
                         && UET.J(VLT.J(elementData)) != CUJ.J(60348)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60352) || !LEZ.J(this.ams)))
                     {
-                        IHX.J(this.ams.get_J(), new IMJ(this.get_WH(), HKX.J(fillOptions)));
+                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.get_WH(), HKX.J(fillOptions)));
                         return;
                     }
                     // Only the first row of the element's data is used for the fill pattern.
@@ -339,7 +339,7 @@ namespace A
                     }
                     else
                     {
-                        IHX.J(this.ams.get_J(), new LMJ(this.get_WH()));
+                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.get_WH()));
                         return;
                     }
                 }
@@ -545,7 +545,7 @@ namespace A
                         && UET.J(VLT.J(elementData)) != CUJ.J(60444)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60448) || !LEZ.J(this.ams)))
                     {
-                        IHX.J(this.ams.get_J(), new IMJ(this.get_WH(), HKX.J(fillOptions)));
+                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.get_WH(), HKX.J(fillOptions)));
                         return;
                     }
                     fill.keRow = LUT.J(VLT.J(elementData)).First<IRowData>();
@@ -570,7 +570,7 @@ namespace A
                     }
                     else
                     {
-                        IHX.J(this.ams.get_J(), new LMJ(this.get_WH()));
+                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.get_WH()));
                         return;
                     }
                 }

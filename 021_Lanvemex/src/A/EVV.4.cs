@@ -772,11 +772,11 @@ namespace A {
             }
             internal bool J(FVV a)
             {
-                return (uint)a.get_WH() > (uint)CUJ.J(441140);
+                return (uint)a.Width > (uint)CUJ.J(441140);
             }
             internal bool WH(FVV a)
             {
-                return (uint)a.get_WH() > (uint)CUJ.J(441144);
+                return (uint)a.Width > (uint)CUJ.J(441144);
             }
             internal bool J(EVV a)
             {
@@ -784,19 +784,19 @@ namespace A {
             }
             internal bool HH(FVV a)
             {
-                return (uint)a.get_HH() > (uint)CUJ.J(441148);
+                return (uint)a.Height > (uint)CUJ.J(441148);
             }
             internal bool CH(FVV a)
             {
-                return (uint)a.get_HH() > (uint)CUJ.J(441152);
+                return (uint)a.Height > (uint)CUJ.J(441152);
             }
             internal bool PH(FVV a)
             {
-                return (uint)a.get_HH() > (uint)CUJ.J(441156);
+                return (uint)a.Height > (uint)CUJ.J(441156);
             }
             internal bool AH(FVV a)
             {
-                return (uint)a.get_WH() > (uint)CUJ.J(441160);
+                return (uint)a.Width > (uint)CUJ.J(441160);
             }
             internal bool WH(EVV a)
             {

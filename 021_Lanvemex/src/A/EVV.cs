@@ -205,7 +205,7 @@ namespace A
                             CUJ.J(58904) != 0);
 
                     // Records one entry per handled column, keyed by row, column and the line key.
-                    KZZ.J(ams.get_J(),
+                    KZZ.J(ams.floatFormInfo,
                         rowIndex,
                         column.colIndex,
                         IAX.J(refShapeLine),
@@ -253,10 +253,10 @@ namespace A
             int minCellIndex,
             bool dirRL)
         {
-            FVV edge = WH(edgeKey);
+            FVV edge = FindLine(edgeKey);
             if (edge == null)
             {
-                IHX.J(ams.get_J(), new ZMJ(edgeKey, get_WH()));
+                IHX.J(ams.EvidenceMessages, new ZMJ(edgeKey, get_WH()));
                 return;
             }
 
@@ -280,7 +280,7 @@ namespace A
                 if (refShapeLine2 == null)
                 {
                     List<EvidenceMessage> messages =
-                        ams.get_J();
+                        ams.EvidenceMessages;
                     Key16 missingKey =
                         CTZ.J(IAX.J(refShapeLine),
                             TEZ.J(refShapeLine),
@@ -621,7 +621,7 @@ namespace A
                 {
                     foreach (IRowData row in amo)
                     {
-                        IHX.J(ams.get_J(),
+                        IHX.J(ams.EvidenceMessages,
                             new NMJ(XEZ.J(row)));
                     }
                 }

@@ -39,6 +39,13 @@ namespace A
 
         public int TargetWidth { get; set; }
         public int TargetHeight { get; set; }
+        // The other build's names of the target size (A.EVV reads them).
+        public int Width => TargetWidth;
+        public int Height => TargetHeight;
+
+        // The raster the shape rasterizer's elements write the form into.
+        private KVV raster;
+        public KVV Raster => raster ?? (raster = new KVV(this));
 
         public int HighestWrittenColumn { get; set; }
 

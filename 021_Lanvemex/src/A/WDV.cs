@@ -362,7 +362,7 @@ namespace A
 						// A mark at x zero is not placed; a message is sent instead.
 						if (x == 0)
 						{
-							IHX.J(owner.J, new LQJ((ushort)CUJ.J(64540), (ushort)CUJ.J(64544), x, y));
+							IHX.J(owner.EvidenceMessages, new LQJ((ushort)CUJ.J(64540), (ushort)CUJ.J(64544), x, y));
 						}
 						else
 						{
@@ -449,12 +449,12 @@ namespace A
 				elements.Add(element);
 				return;
 			}
-			IHX.J(owner.J, new EQJ());
+			IHX.J(owner.EvidenceMessages, new EQJ());
 		}
 
 		private void OnMessage(IEvidenceMessageBase message)
 		{
-			IHX.J(owner.J, (EvidenceMessage)message);
+			IHX.J(owner.EvidenceMessages, (EvidenceMessage)message);
 		}
 	}
 }

@@ -1,0 +1,56 @@
+using Lanvemex.Components.Business;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// A line of the shape rasterizer (<see cref="EVV"/>): one shape line item of an element's left
+	/// or right side with its start point and its size in stitches and rows. Declared nowhere in the
+	/// tree; written from its calls: A.EVV's CloseLines makes one as <c>new FVV(ams, this, item,
+	/// Key16.Empty)</c> (the readable piece <c>ShapeGroup</c> as <c>new ShapeLine(ams, this,
+	/// lineItem, mainKey)</c>), sets its StartPoint and reads its EndPoint, whose X lies DeltaX
+	/// right of the start and whose Y lies DeltaY below it; its Width is moved by whole stitches
+	/// (AdjustRightLine), EVV.5 matches a line by its main key (<c>WH</c>), WDV by its own key.
+	/// </summary>
+	internal sealed class FVV
+	{
+		public FVV(OVV state, IRasterizeShapeElement element, ITableItemRefShapeLine lineItem, Key16 mainKey)
+		{
+			State = state;
+			Element = element;
+			LineItem = lineItem;
+			WH = mainKey;
+		}
+
+		public OVV State { get; }
+
+		public IRasterizeShapeElement Element { get; }
+
+		public ITableItemRefShapeLine LineItem { get; }
+
+		/// <summary>The key of the line item.</summary>
+		public Key16 Key => LineItem.Key;
+
+		/// <summary>The key of the main line this line belongs to (empty for a line of its own).</summary>
+		public Key16 WH { get; }
+
+		public Position<int> StartPoint { get; set; }
+
+		/// <summary>The line's width in stitches (its item's LineSizeXInStitches).</summary>
+		public int Width
+		{
+			get { return LineItem.LineSizeXInStitches; }
+			set { LineItem.LineSizeXInStitches = value; }
+		}
+
+		/// <summary>The line's height in rows (its item's LineSizeYInStitches).</summary>
+		public int Height
+		{
+			get { return LineItem.LineSizeYInStitches; }
+			set { LineItem.LineSizeYInStitches = value; }
+		}
+
+		public Position<int> EndPoint => new Position<int>(StartPoint.X + Width, StartPoint.Y - Height);
+	}
+}

@@ -1,0 +1,21 @@
+namespace A
+{
+	/// <summary>
+	/// A cell of the shape rasterizer's grid (<c>EVV.amy</c>, indexed by row and column): whether
+	/// it lies inside the element and the keys of the shape lines bounding it on the left, right,
+	/// top and bottom (0 where none). Declared nowhere in the tree; written from its reads in the
+	/// EVV pieces (<c>cell.isInside</c>, <c>amy[row, column].leftKey != 0</c>, <c>ushort itemKey =
+	/// amy[..].topKey</c>).
+	/// </summary>
+	internal struct GVV
+	{
+		public bool isInside;
+		public ushort leftKey;
+		public ushort rightKey;
+		public ushort topKey;
+		public ushort bottomKey;
+
+		/// <summary>Touched by no line (A.EVV's fill marks such cells apart from edge cells).</summary>
+		public bool IsEmpty => leftKey == 0 && rightKey == 0 && topKey == 0 && bottomKey == 0;
+	}
+}

@@ -1,0 +1,15 @@
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: HLT.J(symbols, column) is symbols.GetAt(column): EVV.5 writes the symbol a knitting element row holds at a column into the raster's symbol row (as JST reads a column of a needle data).
+	/// </summary>
+	internal static class HLT
+	{
+		public static SymbolId J(INeedleDataSymbolId symbols, int column)
+		{
+			return symbols.GetAt(column);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Lanvemex.Components.Infrastructure;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: IHX.J(messages, message) is messages.Add(message): the EVV pieces
+	/// and WDV record each evidence message in the form creation state's list (OVV.EvidenceMessages);
+	/// WDV.OnMessage hands on a message it is given that way.
+	/// </summary>
+	internal static class IHX
+	{
+		public static void J(List<EvidenceMessage> messages, EvidenceMessage message)
+		{
+			messages.Add(message);
+		}
+	}
+}

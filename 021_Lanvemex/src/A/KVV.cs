@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.State;
+
+namespace A
+{
+	/// <summary>
+	/// The raster the shape rasterizer writes a form into (the form creation state's, <c>PEZ.J(ams)</c>):
+	/// per row and column its front and rear needle action, symbol, element key and the element's
+	/// two offsets, keys, colours, stitch lengths, shape keys and flags, fade-out keys and the layer
+	/// (z index) that wrote the needle data and the colour (EVV.5's OAV writes a cell only over a
+	/// layer no higher). Declared nowhere in the tree; written from its calls: each member takes a
+	/// row and gives that row's array, one a column of the state's width, made when first asked for.
+	/// <c>J</c>, <c>WH</c>, <c>HH</c> and <c>CH</c> are the four further key arrays WDV.RoundKeys rounds.
+	/// </summary>
+	internal sealed class KVV
+	{
+		private readonly OVV state;
+
+		private readonly Dictionary<string, Array> rows = new Dictionary<string, Array>();
+
+		public KVV(OVV state)
+		{
+			this.state = state;
+		}
+
+		public Key16[] J(int row) { return Row<Key16>("J", row); }
+
+		public Key16[] WH(int row) { return Row<Key16>("WH", row); }
+
+		public Key16[] HH(int row) { return Row<Key16>("HH", row); }
+
+		public Key16[] CH(int row) { return Row<Key16>("CH", row); }
+
+		/// <summary>Front colours.</summary>
+		public Key16[] PH(int row) { return Row<Key16>("ColorFront", row); }
+
+		/// <summary>Rear colours.</summary>
+		public Key16[] AH(int row) { return Row<Key16>("ColorRear", row); }
+
+		/// <summary>Keys (OAV writes them, BAV keeps them).</summary>
+		public Key16[] VH(int row) { return Row<Key16>("Key", row); }
+
+		/// <summary>Front stitch lengths.</summary>
+		public Key16[] DH(int row) { return Row<Key16>("StitchLengthFront", row); }
+
+		/// <summary>Rear stitch lengths.</summary>
+		public Key16[] JH(int row) { return Row<Key16>("StitchLengthRear", row); }
+
+		/// <summary>Symbols.</summary>
+		public SymbolId[] acto(int row) { return Row<SymbolId>("Symbol", row); }
+
+		/// <summary>Front needle actions.</summary>
+		public NeedleActionId[] actp(int row) { return Row<NeedleActionId>("ActionFront", row); }
+
+		/// <summary>The layer that wrote each cell's needle data.</summary>
+		public int[] actq(int row) { return Row<int>("Layer", row); }
+
+		/// <summary>Element keys.</summary>
+		public FKey16[] actr(int row) { return Row<FKey16>("ElementKey", row); }
+
+		/// <summary>The element's first offset.</summary>
+		public ushort[] acts(int row) { return Row<ushort>("OffsetFirst", row); }
+
+		/// <summary>Shape flags.</summary>
+		public ShapeFlags[] actt(int row) { return Row<ShapeFlags>("ShapeFlags", row); }
+
+		/// <summary>Rear needle actions.</summary>
+		public NeedleActionId[] actv(int row) { return Row<NeedleActionId>("ActionRear", row); }
+
+		/// <summary>The element's second offset.</summary>
+		public ushort[] actw(int row) { return Row<ushort>("OffsetSecond", row); }
+
+		/// <summary>The layer that wrote each cell's colour.</summary>
+		public int[] actx(int row) { return Row<int>("ColorLayer", row); }
+
+		/// <summary>Shape keys.</summary>
+		public FKey16[] acty(int row) { return Row<FKey16>("ShapeKey", row); }
+
+		/// <summary>The layer that wrote each front stitch length.</summary>
+		public int[] acuc(int row) { return Row<int>("StitchLengthFrontLayer", row); }
+
+		/// <summary>The layer that wrote each rear stitch length.</summary>
+		public int[] acud(int row) { return Row<int>("StitchLengthRearLayer", row); }
+
+		/// <summary>Fade-out keys.</summary>
+		public FKey16[] acue(int row) { return Row<FKey16>("FadeOut", row); }
+
+		private T[] Row<T>(string kind, int row)
+		{
+			string name = kind + ":" + row;
+			Array values;
+			if (!rows.TryGetValue(name, out values))
+			{
+				values = new T[state.TargetWidth];
+				rows[name] = values;
+			}
+
+			return (T[])values;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PEZ.J(ams) gives the state's raster (KVV), whose row arrays the EVV pieces and WDV.RoundKeys write and read.
+	/// </summary>
+	internal static class PEZ
+	{
+		public static KVV J(OVV context)
+		{
+			return context.Raster;
+		}
+	}
+}

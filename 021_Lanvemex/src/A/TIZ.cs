@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: TIZ.J(options) is options.BorderColorKey: EVV.3's border fills (sized by the border widths and heights) take it as the colour they write.
+	/// </summary>
+	internal static class TIZ
+	{
+		public static Key16 J(IShapeElementFillOptionsRef options)
+		{
+			return options.BorderColorKey;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Tables;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ZMX.J(widening) is widening.FillingUnionKeyOrId: the widening's one nullable element id, EVV.3's widening element candidate.
+	/// </summary>
+	internal static class ZMX
+	{
+		public static UnionKeyOrId? J(IWideningRef widening)
+		{
+			return widening.FillingUnionKeyOrId;
+		}
+	}
+}
