@@ -25,6 +25,12 @@ namespace Vision.TestCreation
 
         internal IStateDataBase StateDataBase { get; }
 
+        /// <summary>Where the selection comes from when it isn't the state's own (the search's hit matrix).</summary>
+        internal System.Func<BitArray[]> SelectionSource { get; set; }
+
+        /// <summary>The searched element's size, where the selection's extent isn't it (the search's element).</summary>
+        internal System.Func<bool, Size> ElementSizeSource { get; set; }
+
         internal Position<int>? SelectedPosition { get; set; }
 
         internal SelectionType SelectionMode { get; set; }
@@ -54,6 +60,10 @@ namespace Vision.TestCreation
         /// </summary>
         internal BitArray[] GetSelectionBitArray()
         {
+            if (SelectionSource != null)
+            {
+                return SelectionSource();
+            }
             var needleCount = StateDataBase.NrOfNeedles;
             var result = new BitArray[StateDataBase.NrOfRows];
             for (var rowIndex = 0; rowIndex < result.Length; rowIndex++)
@@ -77,6 +87,10 @@ namespace Vision.TestCreation
         /// </summary>
         internal Size GetSelectedElementsSize(bool withControlColumn)
         {
+            if (ElementSizeSource != null)
+            {
+                return ElementSizeSource(withControlColumn);
+            }
             var array = GetSelectionBitArray();
             int firstRow = -1, lastRow = -1, firstColumn = int.MaxValue, lastColumn = -1;
             for (var rowIndex = 0; rowIndex < array.Length; rowIndex++)

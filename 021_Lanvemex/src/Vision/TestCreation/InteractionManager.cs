@@ -27,7 +27,7 @@ namespace Vision.TestCreation
             private set { _isActualHitPositionFound = value; }
         }
 
-        bool AllowSelectHighlighting
+        internal bool AllowSelectHighlighting
         {
             get
             {
