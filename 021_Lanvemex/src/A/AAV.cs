@@ -9,6 +9,7 @@ namespace Lanvemex.Vision.Business
     using System.Collections.Generic;
     using System.Linq;
     using A;
+    using CoordinateType = Lanvemex.Components.Business.CoordinateType;
 
     internal sealed partial class ShapeLines : ShapeLineBase, IShapeLines
     {
@@ -36,25 +37,25 @@ namespace Lanvemex.Vision.Business
 
             closeLine.Key = r1;
             closeLine.RemoveVisualizationData();
-            closeLine.LineLocationForMainLine = LineLocation.Close;
+            closeLine.LineLocationForMainLine = LineLocation.LeftHalf;
 
             openLine.Key = r2;
             openLine.RemoveVisualizationData();
-            openLine.LineLocationForMainLine = LineLocation.Open;
+            openLine.LineLocationForMainLine = LineLocation.RightHalf;
 
             // The close and open lines are linked crosswise: each one's end point is the other's
             // key.
-            closeLine.Id_ShapeElementRef_EndPoint = r2;
-            openLine.Id_ShapeElementRef_EndPoint = r1;
+            closeLine.ShapeLineMirroredKey = r2;
+            openLine.ShapeLineMirroredKey = r1;
 
             // An element with no lines gets just this pair, close line first, with no neighbour
             // search.
-            if (!shapeElement.I_ShapeElementRef_StartPoint_TableItemRefShapeLine.Any())
+            if (!shapeElement.ShapeLineKeys.Any())
             {
                 Boolean IT1 = lineTable.Add(closeLine);
                 Boolean IT2 = lineTable.Add(openLine);
 
-                shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(new List<Key16> { r1, r2 });
+                shapeElement.ShapeLineKeys = new List<Key16> { r1, r2 }.ToArray();
             }
             else if (!shapeElement.ShapeLineKeys.Contains(lineKey))
             {
@@ -90,7 +91,7 @@ namespace Lanvemex.Vision.Business
                 Int32 x1, x2;
                 // The order of the neighbour lookups depends on the location of the given line, so
                 // the pair ends up on the side of the matching close or open neighbour.
-                if (lineTable[lineKey].LineLocationForMainLine == LineLocation.Close)
+                if (lineTable[lineKey].LineLocationForMainLine == LineLocation.LeftHalf)
                 {
                     x1 = this.J(lines, lineKey, insertAfter);
                     x2 = this.J(lineTable, shapeElement, lineKey, insertAfter, false);
@@ -120,7 +121,7 @@ namespace Lanvemex.Vision.Business
             // with an empty key the close line is returned.
             if (lineKey.Key != Key16.Empty.Key)
             {
-                if (lineTable[lineKey].LineLocationForMainLine != LineLocation.Close)
+                if (lineTable[lineKey].LineLocationForMainLine != LineLocation.LeftHalf)
                 {
                     return r2;
                 }
@@ -140,7 +141,7 @@ namespace Lanvemex.Vision.Business
         {
             ITableItemRefShapeLine iL1 = lineTable.CreateItem();
 
-            iL1.Key = lineTable.Key_OriginalTable;
+            iL1.Key = lineTable.GetFreeMainKey();
             iL1.RemoveVisualizationData();
 
             #region Delete association before calculating aux coords
@@ -149,12 +150,12 @@ namespace Lanvemex.Vision.Business
             // placement, so no one-sided reference is left behind.
             if (lineTable.ContainsKey(lineKey))
             {
-                Key16 associatedKey = lineTable[lineKey].Id_ShapeElementRef_EndPoint;
+                Key16 associatedKey = lineTable[lineKey].ShapeLineMirroredKey;
 
                 if (associatedKey.Key != Key16.Empty.Key)
                 {
-                    lineTable[lineTable[lineKey].Id_ShapeElementRef_EndPoint].Id_ShapeElementRef_EndPoint = Key16.Empty;
-                    lineTable[lineKey].Id_ShapeElementRef_EndPoint = Key16.Empty;
+                    lineTable[lineTable[lineKey].ShapeLineMirroredKey].ShapeLineMirroredKey = Key16.Empty;
+                    lineTable[lineKey].ShapeLineMirroredKey = Key16.Empty;
                 }
             }
 
@@ -162,11 +163,11 @@ namespace Lanvemex.Vision.Business
 
             // An element with no lines becomes this single line, placed with the requested
             // location.
-            if (!shapeElement.I_ShapeElementRef_StartPoint_TableItemRefShapeLine.Any())
+            if (!shapeElement.ShapeLineKeys.Any())
             {
                 iL1.LineLocationForMainLine = location;
 
-                shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(iL1.Key);
+                shapeElement.ShapeLineKeys = new[] { iL1.Key };
                 Boolean extVal1 = lineTable.Add(iL1);
 
                 return iL1.Key;
@@ -181,7 +182,7 @@ namespace Lanvemex.Vision.Business
 
                 // A close line goes at the start of an existing element's lines and an open line
                 // at the end. Which branch carries out the placement depends on insertAfter.
-                if (location == LineLocation.Close)
+                if (location == LineLocation.LeftHalf)
                 {
                     if (insertAfter == true)
                     {
@@ -248,34 +249,34 @@ namespace Lanvemex.Vision.Business
             newLineLeft.RemoveVisualizationData();
             // If nothing points to the new line yet, it is tied to the first line with no end
             // point and takes that line's group.
-            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLineLeft.Key.Key))
+            if (!lineTable.Any(x => x.ShapeLineMirroredKey.Key == newLineLeft.Key.Key))
             {
-                ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.Id_ShapeElementRef_EndPoint.Key == Key16.Empty.Key);
+                ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.ShapeLineMirroredKey.Key == Key16.Empty.Key);
 
                 if (associatedItem != null)
                 {
-                    associatedItem.AssociateShapeLine(newLineLeft);
+                    associatedItem.ShapeLineMirroredKey = newLineLeft.Key;
                     newLineLeft.VisualizationGroup = associatedItem.VisualizationGroup;
                 }
             }
-            newLineLeft.LineLocationForMainLine = LineLocation.Close;
+            newLineLeft.LineLocationForMainLine = LineLocation.LeftHalf;
 
             newLineRight.Key = lineTable.NewKey(lines[indexOfNeighborRight]);
 
             if (newLineRight.Key.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
 
             newLineRight.RemoveVisualizationData();
-            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLineRight.Key.Key))
+            if (!lineTable.Any(x => x.ShapeLineMirroredKey.Key == newLineRight.Key.Key))
             {
-                ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.Id_ShapeElementRef_EndPoint.Key == Key16.Empty.Key);
+                ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.ShapeLineMirroredKey.Key == Key16.Empty.Key);
 
                 if (associatedItem != null)
                 {
-                    associatedItem.AssociateShapeLine(newLineRight);
+                    associatedItem.ShapeLineMirroredKey = newLineRight.Key;
                     newLineRight.VisualizationGroup = associatedItem.VisualizationGroup;
                 }
             }
-            newLineRight.LineLocationForMainLine = LineLocation.Open;
+            newLineRight.LineLocationForMainLine = LineLocation.RightHalf;
 
             // reassociate neighbouring line
             newLineRight.VisualizationLength = lineTable[lines[indexOfNeighborRight]].VisualizationLength;
@@ -283,14 +284,14 @@ namespace Lanvemex.Vision.Business
 
             // The right and left lines point at each other as a pair. The right line is stored and
             // placed before the left one.
-            newLineRight.Id_ShapeElementRef_EndPoint = newLineLeft.Key;
+            newLineRight.ShapeLineMirroredKey = newLineLeft.Key;
             Boolean extVal1 = lineTable.Add(newLineRight);
             ZTZ.J(shapeElement, newLineRight.Key, lines[indexOfNeighborRight], insertAfter);
 
             newLineLeft.VisualizationLength = lineTable[lines[indexOfNeighborLeft]].VisualizationLength;
             newLineLeft.VisualizationAngel = lineTable[lines[indexOfNeighborLeft]].VisualizationAngel;
 
-            newLineLeft.Id_ShapeElementRef_EndPoint = newLineRight.Key;
+            newLineLeft.ShapeLineMirroredKey = newLineRight.Key;
             Boolean extVal2 = lineTable.Add(newLineLeft);
             ZTZ.J(shapeElement, newLineLeft.Key, lines[indexOfNeighborLeft], insertAfter);
 
@@ -306,10 +307,10 @@ namespace Lanvemex.Vision.Business
         private void WH(ISingleShape shape, IShapeElement shapeElement, ITableRefShapeLine lineTable, Key16 lineKey, Boolean insertAfter)
         {
             // The existing link is removed from both sides before a partner is attached.
-            if (lineTable[lineKey].Id_ShapeElementRef_EndPoint.Key != Key16.Empty.Key)
+            if (lineTable[lineKey].ShapeLineMirroredKey.Key != Key16.Empty.Key)
             {
-                lineTable[lineTable[lineKey].Id_ShapeElementRef_EndPoint].Id_ShapeElementRef_EndPoint = Key16.Empty;
-                lineTable[lineKey].Id_ShapeElementRef_EndPoint = Key16.Empty;
+                lineTable[lineTable[lineKey].ShapeLineMirroredKey].ShapeLineMirroredKey = Key16.Empty;
+                lineTable[lineKey].ShapeLineMirroredKey = Key16.Empty;
             }
 
             ITableItemRefShapeLine newLine = lineTable.CreateItem();
@@ -319,13 +320,13 @@ namespace Lanvemex.Vision.Business
             if (newLine.Key.Key == Key16.Empty.Key) throw new ArgumentOutOfRangeException("Neighbor line not found");
 
             newLine.RemoveVisualizationData();
-            if (!lineTable.Any(x => x.Id_ShapeElementRef_EndPoint.Key == newLine.Key.Key))
+            if (!lineTable.Any(x => x.ShapeLineMirroredKey.Key == newLine.Key.Key))
             {
-                ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.Id_ShapeElementRef_EndPoint.Key == Key16.Empty.Key);
+                ITableItemRefShapeLine associatedItem = lineTable.FirstOrDefault(x => x.ShapeLineMirroredKey.Key == Key16.Empty.Key);
 
                 if (associatedItem != null)
                 {
-                    associatedItem.AssociateShapeLine(newLine);
+                    associatedItem.ShapeLineMirroredKey = newLine.Key;
                     newLine.VisualizationGroup = associatedItem.VisualizationGroup;
                 }
             }
@@ -363,11 +364,11 @@ namespace Lanvemex.Vision.Business
 
             this.J(shape, lineKeys);
 
-            shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(lineKeys);
+            shapeElement.ShapeLineKeys = lineKeys.ToArray();
 
             // Only the endure lines exclude the element's end key and are made distinct; the
             // element still gets the full list, duplicates included.
-            var endureLineKeys = lineKeys.Where(x => x != shapeElement.EndKey_ShapeElementAndShapeLinesAssociations).Select(x => x).ToList();
+            var endureLineKeys = lineKeys.Where(x => x != shapeElement.ElementAnchorRef.LineKeyElement.Key.ConvertToKey16()).Select(x => x).ToList();
             endureLineKeys = endureLineKeys.Distinct().ToList();
 
             // Child refs and associations are cleared for every kept line before any endure line
@@ -395,26 +396,26 @@ namespace Lanvemex.Vision.Business
 
         private void J(ISingleShape shape, List<Key16> lineKeys)
         {
-            foreach (IShapeElement element in shape.BOTTOM_PolylinesAssociations)
+            foreach (IShapeElement element in shape.AllShapeElements)
             {
                 // Inserted EndKey value to ShapeElementRef.
-                IShapeElementAnchorRef shapeElementAnchorRef = element.BOTTOM_ShapeElementAndShapeLinesAssociations;
+                IShapeElementAnchorRef shapeElementAnchorRef = element.ElementAnchorRef;
 
-                UnionKeyOrId endKey = element.BOTTOM_ShapeElementAndShapeLinesAssociations.EndKey_ShapeElementAndShapeLines;
+                UnionKeyOrId endKey = element.ElementAnchorRef.LineKeyElement;
                 // An anchor that points at a line in the set is moved to the first line of the
                 // element, or of the top element for the top anchor. If that list is empty,
                 // FirstOrDefault gives the default key.
-                if (lineKeys.Contains(endKey.ToFKey16().ToKey16()))
+                if (lineKeys.Contains(endKey.Key.ConvertToKey16()))
                 {
                     Key16 firstLine = element.ShapeLineKeys.FirstOrDefault();
-                    shapeElementAnchorRef.EndKey_ShapeElementAndShapeLines = new UnionKeyOrId(firstLine.ToFKey16());
+                    shapeElementAnchorRef.LineKeyElement = new UnionKeyOrId(firstLine.ConvertToFKey16());
                 }
 
-                UnionKeyOrId topKey = element.BOTTOM_ShapeElementAndShapeLinesAssociations.TOP_ShapeElementAndShapeLinesAssociations;
-                if (lineKeys.Contains(topKey.ToFKey16().ToKey16()))
+                UnionKeyOrId topKey = element.ElementAnchorRef.LineKeyBase;
+                if (lineKeys.Contains(topKey.Key.ConvertToKey16()))
                 {
-                    Key16 firstLine = shape.TOP_ShapeElement.ShapeLineKeys.FirstOrDefault();
-                    shapeElementAnchorRef.TOP_ShapeElementAndShapeLinesAssociations = new UnionKeyOrId(firstLine.ToFKey16());
+                    Key16 firstLine = shape.BaseShapeElement.ShapeLineKeys.FirstOrDefault();
+                    shapeElementAnchorRef.LineKeyBase = new UnionKeyOrId(firstLine.ConvertToFKey16());
                 }
             }
         }
@@ -423,8 +424,8 @@ namespace Lanvemex.Vision.Business
         {
             // With preserveLeft, open lines are dropped; otherwise close lines are dropped. Lines
             // with any other location are always kept.
-            List<Key16> keptLines = shapeElement.ShapeLineKeys.ToList().Where(x => preserveLeft == true ? lineTable[x].LineLocationForMainLine != LineLocation.Open : lineTable[x].LineLocationForMainLine != LineLocation.Close).ToList();
-            shapeElement.SetI_ShapeElementRef_StartPoint_TableItemRefShapeLine(keptLines);
+            List<Key16> keptLines = shapeElement.ShapeLineKeys.ToList().Where(x => preserveLeft == true ? lineTable[x].LineLocationForMainLine != LineLocation.RightHalf : lineTable[x].LineLocationForMainLine != LineLocation.LeftHalf).ToList();
+            shapeElement.ShapeLineKeys = keptLines.ToArray();
 
             foreach (Key16 key in keptLines)
             {
@@ -449,11 +450,11 @@ namespace Lanvemex.Vision.Business
             // The new key comes from the given line's key and index with the extra argument 1.
             // HandKnitting shapes then get an open curve type when the base call finds related
             // lines, and a closed one otherwise.
-            Key16 newLine = Key16.Create(lineKey, Key16.GetIndex(lineKey), 1);
+            Key16 newLine = lineKey.CreateKey(lineKey, (ushort)(lineKey.GetTableSubNumber() + 1));
 
             if (shape.ShapeInputType == ShapeInputType.HandKnitting)
             {
-                lineTable[newLine].Shape_CurveType = base.J(lineTable, shapeElement, newLine).Any() ? Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.open : Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.close;
+                lineTable[newLine].ShapeCurveTypeForMainLine = GetSubLines(lineTable, shapeElement, newLine).Any() ? Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.open : Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.close;
             }
 
             this.WH(shape, shapeElement, lineTable, newLine, coordinateType);
@@ -468,9 +469,9 @@ namespace Lanvemex.Vision.Business
             if (newLine.HasVisualizationData) return;
 
             LineObject lineObject;
-            if (!lineTable.HasAssociatedShapeLines(lineKey))
+            if (!lineTable.HasSubItems(lineKey))
             {
-                lineObject = newLine.NewLineObject(new RPV(shape, shapeElement));
+                lineObject = newLine.GetLineObject();
 
                 if (coordinateType.HasValue)
                 {
@@ -480,8 +481,8 @@ namespace Lanvemex.Vision.Business
                         // In polar mode the neighbour found by the base call sets the reference
                         // direction. An empty key means there is no neighbour, and null is passed
                         // on.
-                        var neighbourIL = base.J(lineTable, shapeElement, lineKey, true);
-                        x1 = neighbourIL.Key != Key16.Empty.Key ? lineTable[neighbourIL].NewLineObject(lineObject.SizeObjectTemp) : null;
+                        var neighbourIL = GetBeginRefShapeLine(lineTable, shapeElement, lineKey, true);
+                        x1 = neighbourIL.Key != Key16.Empty.Key ? lineTable[neighbourIL].GetLineObject() : null;
                     }
                     lineObject.VisMode(coordinateType.Value, x1);
                     lineObject.AutomatedSizeCalculation(newLine, coordinateType.Value);
@@ -508,7 +509,7 @@ namespace Lanvemex.Vision.Business
             newLine.VisualizationStart = 0;
             newLine.VisualizationEnd = 0;
 
-            foreach (Key16 childKey in base.J(lineTable, shapeElement, lineKey))
+            foreach (Key16 childKey in GetSubLines(lineTable, shapeElement, lineKey))
             {
                 int factor;
                 // The child's length is used as a multiplier only when this line has no angle and
@@ -533,9 +534,9 @@ namespace Lanvemex.Vision.Business
 
             // The linked partner line gets the same totals, and the base call runs again with 1
             // instead of 0, so both ends of a pair show matching sizes.
-            if (newLine.Id_ShapeElementRef_EndPoint.Key != Key16.Empty.Key)
+            if (newLine.ShapeLineMirroredKey.Key != Key16.Empty.Key)
             {
-                ITableItemRefShapeLine associatedLine = lineTable[newLine.Id_ShapeElementRef_EndPoint];
+                ITableItemRefShapeLine associatedLine = lineTable[newLine.ShapeLineMirroredKey];
                 associatedLine.VisualizationWidth = newLine.VisualizationWidth;
                 associatedLine.VisualizationHeight = newLine.VisualizationHeight;
                 associatedLine.VisualizationStitches = newLine.VisualizationStitches;

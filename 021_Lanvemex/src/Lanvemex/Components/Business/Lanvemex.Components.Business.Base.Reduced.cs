@@ -820,7 +820,10 @@ namespace Lanvemex.Components.Business
 		StitchY = 8,
 		Stitch = StitchX | StitchY,
 		Step = 16,
-		HandKnitting = 32
+		HandKnitting = 32,
+		// The display modes of the endure line helpers (length and angle; width and height; added at the end).
+		PolarCoordinates = 64,
+		CartesianCoordinates = 128
 		#endregion
 
 	}

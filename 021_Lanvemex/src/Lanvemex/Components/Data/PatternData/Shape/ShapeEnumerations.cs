@@ -655,7 +655,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Parallel = 238,
 
 		// The template 59's.
-		Bezier = 239
+		Bezier = 239,
+
+		// An open and a closed hand knitting endure line (the shape line business's; added at the end).
+		open = 120,
+		close = 121
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>

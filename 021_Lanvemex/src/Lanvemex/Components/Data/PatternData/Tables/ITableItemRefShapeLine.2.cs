@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// Reference-side contract of a shape line; a line is keyed by a main and a sub index, and sub
     /// lines carry the stepping, bind-off and density-transition flags.
     /// </summary>
-    public interface ITableItemRefShapeLine : ITableItemRefPositionInfoLineBase, ILanvemexCloneable<ITableItemRefBase>, IComparable
+    public partial interface ITableItemRefShapeLine : ITableItemRefPositionInfoLineBase, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
         /// <summary>
         /// Hides the base clone so callers get a shape line back without a cast; must never return
