@@ -13,7 +13,7 @@ namespace A
 	/// Each value is written into a configuration only when its own check passes, so the record can
 	/// carry a partial set.
 	/// </summary>
-	internal sealed class BMV : PKV
+	internal sealed class BMV : Lanvemex.Components.Converter.ImplCommon.M1Spf.SpfDeserializerPart
 	{
 		private string axv;
 
@@ -860,7 +860,7 @@ namespace A
 		/// The overload without table kinds always throws. Callers must use the overload that takes
 		/// the table kinds.
 		/// </summary>
-		public override bool J(IPatternData patternData, IDesignRegionData[] designRegions)
+		public override bool Serialize(IPatternData patternData, IDesignRegionData[] designRegions)
 		{
 			throw GIL.J(HUJ.J(96144));
 		}
