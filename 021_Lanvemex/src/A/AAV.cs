@@ -21,7 +21,7 @@ namespace Lanvemex.Vision.Business
         /// Adds a closing and an opening endure line to the shape element.
         /// </summary>
         /// <param name="lineKey">The lines are added next to this line.</param>
-        private Key16 J(ITableRefShapeLine lineTable, IShapeElement shapeElement,
+        private Key16 InsertMainLine(ITableRefShapeLine lineTable, IShapeElement shapeElement,
             Key16 lineKey, bool insertAfter)
         {
             Key16 r1, r2;
@@ -137,7 +137,7 @@ namespace Lanvemex.Vision.Business
         /// <summary>
         /// Add a endure line, no end points specified.
         /// </summary>
-        private Key16 J(ITableRefShapeLine lineTable, IShapeElement shapeElement, Key16 lineKey, bool insertAfter, LineLocation location)
+        private Key16 InsertMainLine(ITableRefShapeLine lineTable, IShapeElement shapeElement, Key16 lineKey, bool insertAfter, LineLocation location)
         {
             ITableItemRefShapeLine iL1 = lineTable.CreateItem();
 
@@ -420,7 +420,7 @@ namespace Lanvemex.Vision.Business
             }
         }
 
-        private void J(ITableRefShapeLine lineTable, IShapeElement shapeElement, bool preserveLeft)
+        private void SetMirroredLineData(ITableRefShapeLine lineTable, IShapeElement shapeElement, bool preserveLeft)
         {
             // With preserveLeft, open lines are dropped; otherwise close lines are dropped. Lines
             // with any other location are always kept.

@@ -144,48 +144,6 @@ namespace Lanvemex.Vision.Business
         #region Inserting, removing and moving lines
 
         /// <summary>
-        /// Inserts a new main line of the location before or after the current line.
-        /// </summary>
-        private Key16 InsertMainLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 currentLineKey, bool afterCurrent, LineLocation lineLocation)
-        {
-            Key16 key = shapeLineTable.GetFreeMainKey();
-            if (key.Key == Key16.Empty.Key)
-            {
-                return Key16.Empty;
-            }
-
-            ITableItemRefShapeLine item = shapeLineTable.CreateItem(key);
-            item.LineLocationForMainLine = lineLocation;
-            shapeLineTable.Add(item);
-            shapeElement.AddShapeLines(new List<Key16> { key }, currentLineKey, !afterCurrent);
-            return key;
-        }
-
-        /// <summary>
-        /// Inserts a new main line beside the current line, in the current line's location, and its
-        /// mirrored line beside the current line's mirrored line.
-        /// </summary>
-        private Key16 InsertMainLine(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, Key16 currentLineKey, bool afterCurrent)
-        {
-            ITableItemRefShapeLine current = shapeLineTable.ContainsKey(currentLineKey) ? shapeLineTable[currentLineKey] : null;
-            LineLocation location = current != null ? current.LineLocationForMainLine : LineLocation.LeftHalf;
-            Key16 key = InsertMainLine(shapeLineTable, shapeElement, currentLineKey, afterCurrent, location);
-            if (current == null || key.Key == Key16.Empty.Key || current.ShapeLineMirroredKey.Key == Key16.Empty.Key || !shapeLineTable.ContainsKey(current.ShapeLineMirroredKey))
-            {
-                return key;
-            }
-
-            Key16 mirroredKey = InsertMainLine(shapeLineTable, shapeElement, current.ShapeLineMirroredKey, afterCurrent, shapeLineTable[current.ShapeLineMirroredKey].LineLocationForMainLine);
-            if (mirroredKey.Key != Key16.Empty.Key)
-            {
-                shapeLineTable[key].ShapeLineMirroredKey = mirroredKey;
-                shapeLineTable[mirroredKey].ShapeLineMirroredKey = key;
-            }
-
-            return key;
-        }
-
-        /// <summary>
         /// Inserts a sub line beside the current line and one beside its mirrored line.
         /// </summary>
         private bool InsertSubLine(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, Key16 currentLine, bool afterCurrent, out ITableItemRefShapeLine mainLine, out ITableItemRefShapeLine subLine)
@@ -525,35 +483,6 @@ namespace Lanvemex.Vision.Business
         #endregion
 
         #region Mirrored and grouped lines
-
-        /// <summary>
-        /// Before the lines are mirrored again: removes the mirrored copies of the side the copies
-        /// go to and clears the links of the lines left.
-        /// </summary>
-        private static void SetMirroredLineData(ITableRefShapeLine shapeLineTable, IShapeElement shapeElement, bool preserveLeft)
-        {
-            LineLocation copyLocation = preserveLeft ? LineLocation.LeftHalf : LineLocation.RightHalf;
-            var copies = new HashSet<ushort>();
-            foreach (ITableItemRefShapeLine line in shapeElement.ShapeLinesRef)
-            {
-                Key16 mirrored = line.ShapeLineMirroredKey;
-                if (line.LineLocationForMainLine != copyLocation && mirrored.Key != Key16.Empty.Key && shapeLineTable.ContainsKey(mirrored) && shapeLineTable[mirrored].LineLocationForMainLine == copyLocation)
-                {
-                    copies.Add(mirrored.Key);
-                }
-            }
-
-            shapeElement.ShapeLineKeys = shapeElement.ShapeLineKeys.Where(k => !copies.Contains(k.Key)).ToArray();
-            foreach (ushort copy in copies)
-            {
-                shapeLineTable.Remove(new Key16(copy));
-            }
-
-            foreach (ITableItemRefShapeLine line in shapeElement.ShapeLinesRef)
-            {
-                line.ShapeLineMirroredKey = Key16.Empty;
-            }
-        }
 
         private static void CopyLineAttributes(ITableItemRefShapeLine source, ITableItemRefShapeLine target)
         {
