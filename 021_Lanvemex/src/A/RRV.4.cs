@@ -67,14 +67,14 @@ namespace Lanvemex.Components.Business
 
             newFabricPiece.Description = stringBuilder.ToString();
             newFabricPiece.ShapeKind = SingleShapeKind.FabricPiece;
-            newFabricPiece.uE = this.ExportStringReader(StringId.UiDxfFileName);
-            newFabricPiece.WE = this.ExportStringReader(StringId.UiObDescription);
+            newFabricPiece.PatternFileNameBaseString = Lanvemex.Translation.TranslationManager.Translation["UiDxfFileName"].ToString();
+            newFabricPiece.FabricPieceType = Lanvemex.Translation.TranslationManager.Translation["UiObDescription"].ToString();
             newFabricPiece.CountOfPiecesToKnit = (ushort)quantity;
-            newFabricPiece.IE = shapeCollectionViewModel.wqX.ParentDataSource.Dr;
-            var unionKeyOrId = newFabricPiece.QI;
-            if (!unionKeyOrId.IsAssigned)
+            newFabricPiece.FabricGroupId = shapeCollectionViewModel.ShapeData.Garment.GeneralInfo.FabricGroupId;
+            var unionKeyOrId = newFabricPiece.UnionKeyOrId;
+            if (unionKeyOrId.IsEmpty)
             {
-                newFabricPiece.gE = this.ExportStringReader(StringId.UiFabricPieceName);
+                newFabricPiece.FabricPieceUserId = Lanvemex.Translation.TranslationManager.Translation["UiFabricPieceName"].ToString();
             }
 
             itableRefFabricPiece.Add(newFabricPiece);
@@ -103,9 +103,9 @@ namespace Lanvemex.Components.Business
 
             this.arx.IgnoreMode = Ignore.None;
 
-            this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.sJ);
-            this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.qJ);
-            this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.oJ);
+            this.UpdateFabricPieceProperty(fabricPieceViewModel, TableItemRefFabricPieceProperties.Description);
+            this.UpdateFabricPieceProperty(fabricPieceViewModel, TableItemRefFabricPieceProperties.ShapeKind);
+            this.UpdateFabricPieceProperty(fabricPieceViewModel, TableItemRefFabricPieceProperties.StitchDensityPatternKey);
 
             foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
@@ -135,7 +135,7 @@ namespace Lanvemex.Components.Business
             Ignore newBaseCurve = this.arx.IgnoreMode;
             this.arx.IgnoreMode = Ignore.CalculationAndRasterize;
             this.GenerateShapesFromBgImage(fabricPieceViewModel, endPoint, ShapeElementType.First, tupleList, new Key16());
-            this.arx.Uwb = fabricPieceViewModel.KqX;
+            this.arx.SerializeData(fabricPieceViewModel.ShapeDataViewModel);
             this.arx.IgnoreMode = newBaseCurve;
 
             foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
@@ -191,12 +191,12 @@ namespace Lanvemex.Components.Business
                 return null;
             }
 
-            var backgroundColor = this.J(originalWriteableBitmap);
+            var backgroundColor = this.GetMainColor(originalWriteableBitmap);
 
             // The working buffer is one pixel wider and one pixel taller than the image. The later
             // tracing calls are passed this width as the row stride.
-            int neededWidth = originalWriteableBitmap.Width() + 1;
-            int neededHeight = originalWriteableBitmap.Height() + 1;
+            int neededWidth = originalWriteableBitmap.PixelWidth + 1;
+            int neededHeight = originalWriteableBitmap.PixelHeight + 1;
             byte splittedBitRatio = 2;
 
             byte[] pixelData = this.J(neededWidth, neededHeight, originalWriteableBitmap, backgroundColor, ref splittedBitRatio);
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Business
 
             var stitchDensityHandler = shapeCollectionViewModel.GradingDataViewModel.TableStitchDensityViewModel;
 
-            var stitchDensityTo = shapeCollectionViewModel.NdY.Stitchwidth;
+            var stitchDensityTo = shapeCollectionViewModel.GradingDataViewModel.GradingData.Gauge.Density * 10;
             // Looks for an existing density whose needles times 10 equal the requested stitch width.
             // For example, a width of 25 matches 2.5 needles.
             var stitchDensityHandlerVM = stitchDensityHandler.Items.Where(a => a.Needles * 10 == stitchDensityTo).FirstOrDefault();
@@ -403,24 +403,24 @@ namespace Lanvemex.Components.Business
             // either.
             if (stitchDensityHandlerVM == null)
             {
-                stitchDensityHandlerVM = stitchDensityHandler.YA.Where(a => a.AE.kE == "Default").FirstOrDefault();
+                stitchDensityHandlerVM = stitchDensityHandler.Items.Where(a => a.Description == "Default").FirstOrDefault();
                 if (stitchDensityHandlerVM != null)
                 {
-                    stitchDensityHandlerVM.AE = stitchDensityTo;
-                    stitchDensityHandlerVM.JE = stitchDensityTo;
-                    stitchDensityHandlerVM.PE = string.Format("{0}", DateTime.Now.GetType());
+                    stitchDensityHandlerVM.Needles = stitchDensityTo;
+                    stitchDensityHandlerVM.Rows = stitchDensityTo;
+                    stitchDensityHandlerVM.DataItem.Comment = string.Format("{0}", DateTime.Now.GetType());
                 }
             }
 
             if (stitchDensityHandlerVM == null)
             {
-                var newStitchDensity = stitchDensityHandler.AE.yE();
-                newStitchDensity.kE = stitchDensityHandler.hE;
-                newStitchDensity.AE = stitchDensityTo;
-                newStitchDensity.xYM = stitchDensityTo;
-                newStitchDensity.BYM = string.Format("{0}", DateTime.Now.GetType());
+                var newStitchDensity = stitchDensityHandler.CreateItem();
+                newStitchDensity.Description = "Default";
+                newStitchDensity.Needles = stitchDensityTo;
+                newStitchDensity.Rows = stitchDensityTo;
+                newStitchDensity.Comment = string.Format("{0}", DateTime.Now.GetType());
 
-                stitchDensityHandlerVM = stitchDensityHandler.FA(newStitchDensity);
+                stitchDensityHandlerVM = stitchDensityHandler.AddItem(newStitchDensity);
             }
 
             newFabricPiece.Description = stringBuilder.ToString();
@@ -429,12 +429,12 @@ namespace Lanvemex.Components.Business
             // starts with one density for both.
             newFabricPiece.StitchDensityPatternKey = stitchDensityHandlerVM.Key;
             newFabricPiece.StitchDensityStartKey = stitchDensityHandlerVM.Key;
-            newFabricPiece.IE = shapeCollectionViewModel.wqX.ParentDataSource.Dr;
+            newFabricPiece.FabricGroupId = shapeCollectionViewModel.ShapeData.Garment.GeneralInfo.FabricGroupId;
 
-            var unionKeyOrId = newFabricPiece.QI;
-            if (!unionKeyOrId.IsAssigned)
+            var unionKeyOrId = newFabricPiece.UnionKeyOrId;
+            if (unionKeyOrId.IsEmpty)
             {
-                newFabricPiece.gE = this.ExportStringReader(StringId.UiFabricPieceName);
+                newFabricPiece.FabricPieceUserId = Lanvemex.Translation.TranslationManager.Translation["UiFabricPieceName"].ToString();
             }
 
             itableRefFabricPiece.Add(newFabricPiece);
@@ -462,31 +462,54 @@ namespace Lanvemex.Components.Business
             // Takes half the image width, using integer division. For a 201-pixel-wide image this
             // is 100. The mirror reference point is placed that far right of the image origin and
             // one image height below it.
-            int widthOfFabric = originalWriteableBitmap.Width() / 2;
+            int widthOfFabric = originalWriteableBitmap.PixelWidth / 2;
 
-            mirroredTargetPoint = new Position<double>(widthOfFabric - leftRefPoint.X, leftRefPoint.Y - originalWriteableBitmap.Height());
-            mirroredRefPoint = new Position<double>(backgroundImageViewModel.Position.X + widthOfFabric, backgroundImageViewModel.Position.Y + originalWriteableBitmap.Height());
+            mirroredTargetPoint = new Position<double>(widthOfFabric - leftRefPoint.X, leftRefPoint.Y - originalWriteableBitmap.PixelHeight);
+            mirroredRefPoint = new Position<double>(backgroundImageViewModel.Position.X + widthOfFabric, backgroundImageViewModel.Position.Y + originalWriteableBitmap.PixelHeight);
 
-            this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.sJ);
-            this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.qJ);
-            this.SetAttribute(fabricPieceViewModel, TableItemRefFabricPieceProperties.oJ);
+            this.UpdateFabricPieceProperty(fabricPieceViewModel, TableItemRefFabricPieceProperties.Description);
+            this.UpdateFabricPieceProperty(fabricPieceViewModel, TableItemRefFabricPieceProperties.ShapeKind);
+            this.UpdateFabricPieceProperty(fabricPieceViewModel, TableItemRefFabricPieceProperties.StitchDensityPatternKey);
 
             foreach (var singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
             {
                 this.arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, true, true, true, null);
 
-                singleShapeViewModel.PIA.IWL = mirroredRefPoint;
+                singleShapeViewModel.SingleShapeMetaDataViewModel.GradingViewPosition = mirroredRefPoint;
                 // Only the shape whose HUM matches the current one in the collection moves the
                 // background image's reference and target points. Every shape gets the mirror
                 // reference point.
                 if (singleShapeViewModel.ShapeSizeItemViewModel == shapeCollectionViewModel.GradingDataViewModel.SelectedShapeSizeViewModel)
                 {
-                    backgroundImageViewModel.RefPoint = singleShapeViewModel.PIA.RefPoint;
-                    backgroundImageViewModel.TargetPoint = mirroredTargetPoint;
+                    backgroundImageViewModel.SingleShapeKey = singleShapeViewModel.SingleShapeMetaDataViewModel.Key;
+                    backgroundImageViewModel.MidBottomOffsetToSingleShapeOriginPoint = mirroredTargetPoint;
                 }
             }
 
             return fabricPieceViewModel;
+        }
+
+        /// <summary>
+        /// The traced image's mask, one cell wider and taller than the image (the image's pixel
+        /// (x-1, y-1) in cell (x, y), so the first row and column stay free): every pixel of another
+        /// colour than the background one is the region value; with no background colour the whole
+        /// image is. Written from its call above.
+        /// </summary>
+        private byte[] J(int width, int height, WriteableBitmap bitmap, System.Windows.Media.Color? backgroundColor, ref byte regionValue)
+        {
+            var mask = new byte[width * height];
+            for (int y = 1; y < height; y++)
+            {
+                for (int x = 1; x < width; x++)
+                {
+                    if (bitmap.GetPixel(x - 1, y - 1) != backgroundColor)
+                    {
+                        mask[y * width + x] = regionValue;
+                    }
+                }
+            }
+
+            return mask;
         }
 
         public void CreateVectorizedShapeElement(ITableItemBackgroundImageViewModel backGroundImage, ITableItemFabricPieceViewModel fabricPiece, Point targetPoint)
@@ -541,7 +564,7 @@ namespace Lanvemex.Components.Business
             {
                 // Every shape is given the same batch number of 1 together with the full left and
                 // right grading-point lists.
-                this.arx.SdPT.J(singleShapeViewModel, newBatchNumber, leftEndPointTuples, rightEndPointTuples);
+                this.arx.ShapeRepository.SetPolyShape(singleShapeViewModel, ShapeElementType.Base, fabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint, leftEndPointTuples.Concat(Enumerable.Reverse(rightEndPointTuples)).ToList(), new Position<double>(), new Key16());
             }
 
             // Mirroring links run only after the shapes have been given their grading points.

@@ -502,6 +502,8 @@ namespace Melnoro.Tables.Shape
 
         public double PositionHorizontalBottom { get; set; }
 
+        public ITableItemRefShapeMark Secondymark { get; set; }
+
         public double PositionHorizontalUp { get; set; }
 
         public double PositionVerticalLeft { get; set; }

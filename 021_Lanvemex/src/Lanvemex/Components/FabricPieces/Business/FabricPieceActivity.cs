@@ -19,7 +19,7 @@ namespace Lanvemex.Components.Business
             Dictionary<Guid, double> maximumOfAllMarkdowns)
         {
             var tableItemDimensioningViewModel =
-                _patternViewModel.NewEditablePattern.GetDimensioningDataForInbetweenDimension(parameter);
+                arx.MeasurementBusiness.AddDimensioning(parameter);
             // Nothing to add when the pattern has no dimensioning data for this in-between
             // dimension.
             if (tableItemDimensioningViewModel == null)
@@ -28,13 +28,13 @@ namespace Lanvemex.Components.Business
             }
 
             foreach (ISizeSpecificDimensioningViewModel dimensioningData in tableItemDimensioningViewModel
-                         .SizeSpecificDimensioningViewModels)
+                         .SizeSpecificDimensioningCollection)
             {
                 IShapeSizeItemViewModel shapeSizeItemViewModel =
                     dimensioningData.ShapeSizeViewModel;
                 // Indexing throws if the maximum markdown map lacks an entry for a shape's drawing
                 // id, so the map must cover every size.
-                _patternViewModel.NewEditablePattern.AddDimensionDataToSizes(tableItemDimensioningViewModel,
+                arx.MeasurementBusiness.SetCorrectionInCm(tableItemDimensioningViewModel,
                     shapeSizeItemViewModel,
                     maximumOfAllMarkdowns[shapeSizeItemViewModel.Id]);
             }
@@ -87,7 +87,7 @@ namespace Lanvemex.Components.Business
             }
 
             Position<double> insertLine =
-                _shapeLines.GetLinePositionsForInsertForTooltip(shape.ShapeSizeItemViewModel, tableRefShapeLines, lineLocation);
+                shapeLines.GetLastLine(shape.SingleShape.BaseShapeElement, tableRefShapeLines, lineLocation)?.AbsolutePositionInCm ?? default(Position<double>);
             ITableItemGradingPointViewModel gradingPoint =
                 tableItem.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
             if (gradingPoint == null)
@@ -102,7 +102,7 @@ namespace Lanvemex.Components.Business
             }
 
             ITableItemGradingPointViewModel insertNewGradingPoint =
-                _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
+                this.InsertGradingPoint(tableItem, gradingPoint, lineLocation);
             ITableItemShapeLineViewModel shapeLineForGp = shape.TableShapeLineViewModel.Items
                 .FirstOrDefault(m => m.TableItemGradingPointViewModel == gradingPoint);
             if (shapeLineForGp == null)
@@ -111,8 +111,8 @@ namespace Lanvemex.Components.Business
             }
 
             ITableItemGradingPointViewModel insertStartPoint =
-                _patternViewModel.NewEditablePattern.InsertGradingPoint(tableItem, insertNewGradingPoint, lineLocation);
-            _patternViewModel.ShapeLines.AddMarksForRuby(insertNewGradingPoint, tableItem.OriginGradingPointViewModel);
+                this.InsertGradingPoint(tableItem, insertNewGradingPoint, lineLocation);
+            this.AddMarksForRuby(insertNewGradingPoint, tableItem.OriginGradingPointViewModel);
             foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
             {
                 ITableItemShapeLineViewModel shapeLine = singleShapeViewModel.TableShapeLineViewModel.Items
@@ -124,10 +124,10 @@ namespace Lanvemex.Components.Business
                     return;
                 }
 
-                shapeLine.RecalculateAfterLinesChanged();
+                arx.ShapesBusiness.UpdateShapeLineGeometry(shapeLine, true);
             }
 
-            _patternViewModel.ShapeLines.AddMarksForRuby(GetSecondGradingPoint(shapeLineForGp), insertNewGradingPoint);
+            this.AddMarksForRuby(GetSecondGradingPoint(shapeLineForGp), insertNewGradingPoint);
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace Lanvemex.Components.Business
             ITableItemFabricPieceViewModel tableItemFabricPieceViewModelRight = startRightGP.FabricPieceViewModel;
             // Editing stays off while the piece is built and is switched back on before marks are
             // placed per shape.
-            _patternViewModel.NewEditablePattern.IsEditable = false;
+            arx.IgnoreMode = Ignore.CalculationAndRasterize;
 
             ITableRefFabricPiece tableRefFabricPiece =
                 tableItemFabricPieceViewModelLeft.ShapeDataViewModel.GradingDataViewModel.GradingData.TableFabricPiece;
@@ -207,7 +207,7 @@ namespace Lanvemex.Components.Business
             }
 
             newFabricPiece.Description = stringBuilder.ToString();
-            tableItemFabricPieceViewModelLeft.UiOrientation.CopyTo(newFabricPiece.UiOrientation);
+            newFabricPiece.RotationAngle = tableItemFabricPieceViewModelLeft.RotationAngle;
             newFabricPiece.OriginalFurther = tableItemFabricPieceViewModelLeft.OriginalFurther;
             newFabricPiece.OriginalNether = tableItemFabricPieceViewModelLeft.OriginalNether;
             newFabricPiece.OriginalCenter = tableItemFabricPieceViewModelLeft.OriginalCenter;
@@ -224,7 +224,10 @@ namespace Lanvemex.Components.Business
             newFabricPiece.OriginalCs = tableItemFabricPieceViewModelLeft.OriginalCs;
             newFabricPiece.OriginalCb = tableItemFabricPieceViewModelLeft.OriginalCb;
             newFabricPiece.OriginalCm = tableItemFabricPieceViewModelLeft.OriginalCm;
-            tableItemFabricPieceViewModelLeft.Attributes.CopyTo(newFabricPiece.Attributes);
+            newFabricPiece.ShapeKind = tableItemFabricPieceViewModelLeft.ShapeKind;
+            newFabricPiece.StitchDensityPatternKey = tableItemFabricPieceViewModelLeft.StitchDensityPatternKey;
+            newFabricPiece.StitchDensityStartKey = tableItemFabricPieceViewModelLeft.StitchDensityStartKey;
+            newFabricPiece.YarnPatternKey = tableItemFabricPieceViewModelLeft.YarnPatternKey;
 
             // The new item is looked up again by key, because the view model list is what the rest
             // of the method works on; null is returned if it does not appear.
@@ -262,14 +265,17 @@ namespace Lanvemex.Components.Business
                 LineLocation.LeftHalf);
 
             // Value range placements are redistributed only once both halves are in place.
-            this.AddPlacementsInValueRanges(newTableItemFabricPieceViewModel, PlacementRange.All);
-            _patternViewModel.NewEditablePattern.IsEditable = true;
+            foreach (var gradingPointOfNewPiece in newTableItemFabricPieceViewModel.GetGradingPoints().ToList())
+            {
+                this.AddPlacementsInValueRanges(gradingPointOfNewPiece);
+            }
+            arx.IgnoreMode = Ignore.None;
 
             foreach (var singleShapeViewModel in newTableItemFabricPieceViewModel.GetSingleShapeViewModels())
             {
-                _patternViewModel.NewEditablePattern.AddMarksForRuby(singleShapeViewModel, false, false, false, null);
+                arx.ShapesBusiness.UpdateShapeLine(singleShapeViewModel, false, false, false, null);
                 // Every shape is placed at the same drop position, converted to table units.
-                singleShapeViewModel.SizeSpecificRuby.SetRubyPositionInCm(uiPosition.ToTableValue());
+                singleShapeViewModel.SingleShapeMetaDataViewModel.GradingViewPosition = new Position<double>(uiPosition.X, uiPosition.Y);
             }
 
             return newTableItemFabricPieceViewModel;
@@ -328,13 +334,13 @@ namespace Lanvemex.Components.Business
                 }
 
                 ITableItemGradingPointViewModel insertGradingPoint =
-                    _patternViewModel.NewEditablePattern.InsertGradingPoint(newFabricPiece, firstShapeMurrow,
+                    this.InsertGradingPoint(newFabricPiece, firstShapeMurrow,
                         emptyKey, lineLocation, startPoints);
                 // A point from the opposite side maps either to the old first grading point or to
                 // the next point, depending on whether a point may follow it.
                 if (firstShapeMurrow.LineLocationForMainLine != lineLocation)
                 {
-                    if (_patternViewModel.ShapeLines.CanInsertPointAfter(gradingPointToAdd))
+                    if (!arx.GradingPointBusiness.IsLastGradingPoint(gradingPointToAdd))
                     {
                         gradingPointAssignment.Add(tableItem.OriginGradingPointViewModel, insertGradingPoint);
                     }
@@ -368,37 +374,37 @@ namespace Lanvemex.Components.Business
                 if ((lineLocation == LineLocation.LeftHalf && result >= 0) ||
                     (lineLocation == LineLocation.RightHalf && result < 0))
                 {
-                    var newMark = _patternViewModel.NewEditablePattern.InsertMark(s1, markStartItem0, startPoints);
+                    var newMark = this.InsertMark(s1, markStartItem0, startPoints);
                     if (newMark != null)
                     {
                         gradingPointAssignment.Add(markStartItem0, newMark);
 
                         foreach (var singleShapeViewModel in tableItem.GetSingleShapeViewModels())
                         {
-                            var markStartItem = singleShapeViewModel.ShapeMarks
-                                .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, markStartItem0.RefGradingPoint));
-                            var markEndItem = newFabricPiece.GetShape(singleShapeViewModel.SingleShape.TableShapeLine).ShapeMarks
-                                .FirstOrDefault(m => ReferenceEquals(m.RefShapeMark, newMark.RefGradingPoint));
+                            var markStartItem = singleShapeViewModel.FreeTableItemShapeMarkCollection
+                                .FirstOrDefault(m => m.TableItemGradingPointViewModel == markStartItem0);
+                            var markEndItem = newFabricPiece.GetSingleShapeViewModel(singleShapeViewModel.ShapeSizeItemViewModel).FreeTableItemShapeMarkCollection
+                                .FirstOrDefault(m => m.TableItemGradingPointViewModel == newMark);
                             if (markStartItem != null && markEndItem != null)
                             {
-                                markStartItem.RefShapeMark.Secondymark = markEndItem.RefShapeMark;
+                                markStartItem.DataItem.Secondymark = markEndItem.DataItem;
                             }
                         }
                     }
                 }
             }
 
-            foreach (IShapeElementViewModel shapeElement1 in s0.ShapeElementViewModelCollection.Where(m => m.IsRuby == false))
+            foreach (IShapeElementViewModel shapeElement1 in s0.ShapeElementViewModelCollection.Where(m => m != s0.BaseShapeElementViewModel))
             {
-                var keyPair = MapGps(shapeElement1, new Dictionary<Key16, Key16>(), newFabricPiece);
+                var keyPair = DuplicateShapeElement(shapeElement1, default(Position<double>), newFabricPiece);
                 foreach (KeyValuePair<Key16, Key16> pair in keyPair)
                 {
                     // First throws if no match exists, so the null checks below never skip
                     // anything; Add throws on a grading point already assigned.
                     ITableItemGradingPointViewModel first =
-                        tableItem.GetGradingPoints().First(m => m.GetRefGradingPointKey16() == pair.Key);
+                        tableItem.GetGradingPoints().First(m => m.Key == pair.Key);
                     ITableItemGradingPointViewModel second =
-                        newFabricPiece.GetGradingPoints().First(m => m.GetRefGradingPointKey16() == pair.Value);
+                        newFabricPiece.GetGradingPoints().First(m => m.Key == pair.Value);
                     if (first != null && second != null)
                     {
                         gradingPointAssignment.Add(first, second);
@@ -410,19 +416,19 @@ namespace Lanvemex.Components.Business
             // Lines are connected before start and end are aligned, and alignment runs with
             // editing switched off so it does not trigger updates in between.
             AddAndConnectOppositeLines(gradingPointAssignment, secondStart);
-            _patternViewModel.NewEditablePattern.IsEditable = false;
+            arx.IgnoreMode = Ignore.CalculationAndRasterize;
             AllignStartAndEnd(gradingPointAssignment);
-            _patternViewModel.NewEditablePattern.IsEditable = true;
+            arx.IgnoreMode = Ignore.None;
 
             // The end mark is taken from the first source piece that has one; a later piece never
             // overwrites it.
-            if (newFabricPiece.GetEndMark() == null)
+            if (GetEndMark(newFabricPiece) == null)
             {
-                if (tableItem.GetEndMark() != null)
+                if (GetEndMark(tableItem) != null)
                 {
-                    if (gradingPointAssignment.TryGetValue(tableItem.GetEndMark(), out var newEndMarkGP))
+                    if (gradingPointAssignment.TryGetValue(GetEndMark(tableItem), out var newEndMarkGP))
                     {
-                        newFabricPiece.SetGradingPointReferenceAsEndMark(newEndMarkGP.Key);
+                        newEndMarkGP.AllPlaceholders = true;
                     }
                 }
             }
@@ -509,6 +515,183 @@ namespace Lanvemex.Components.Business
             }
 
             return gradingPointsInbetween;
+        }
+
+        // The members below are the ones the combination above calls and no piece holds, written
+        // from their calls.
+
+        /// <summary>
+        /// A new grading point after the given one on the side: made on the line that starts at it
+        /// in the piece's shape of the selected size, halfway along it, not mirrored.
+        /// </summary>
+        private ITableItemGradingPointViewModel InsertGradingPoint(ITableItemFabricPieceViewModel fabricPiece,
+            ITableItemGradingPointViewModel gradingPoint, LineLocation lineLocation)
+        {
+            var shape = fabricPiece.GetSingleShapeViewModel(fabricPiece.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel);
+            var shapeLine = shape?.TableShapeLineViewModel.Items.FirstOrDefault(m => m.TableItemGradingPointViewModel == gradingPoint && m.LineLocationForMainLine == lineLocation)
+                            ?? shape?.TableShapeLineViewModel.Items.FirstOrDefault(m => m.TableItemGradingPointViewModel == gradingPoint);
+            return shapeLine == null ? null : arx.ShapesBusiness.CreateGradingPointForShapeLine(shapeLine, 0.5d, 0.5d, false);
+        }
+
+        /// <summary>
+        /// The grading point of a line of another piece copied into the piece: a new point of the
+        /// grading table for it, and in each of its shapes a main line of that point on the side,
+        /// after the given line (first where none is given), at the source point's place in that
+        /// size less the size's start point, with the source line's stepping height.
+        /// </summary>
+        private ITableItemGradingPointViewModel InsertGradingPoint(ITableItemFabricPieceViewModel fabricPiece,
+            ITableItemShapeLineViewModel sourceShapeLine, Key16 afterLineKey, LineLocation lineLocation, Dictionary<Guid, Point> startPoints)
+        {
+            var gradingPointTable = fabricPiece.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint;
+            var newGradingPoint = gradingPointTable.CreateItem();
+            newGradingPoint.Key = gradingPointTable.GetNextFreeMainKey();
+            newGradingPoint.FabricPieceKey = fabricPiece.Key;
+            gradingPointTable.Add(newGradingPoint);
+
+            foreach (ISingleShapeViewModel shape in fabricPiece.GetSingleShapeViewModels())
+            {
+                var shapeLineTable = shape.SingleShape.TableShapeLine;
+                var element = shape.SingleShape.BaseShapeElement;
+                if (element == null)
+                {
+                    continue;
+                }
+
+                Key16 newLineKey = shapeLines.InsertMainLine(element, shapeLineTable, afterLineKey, !afterLineKey.Equals(Key16.Empty), lineLocation, false);
+                var newLine = shapeLineTable.FirstOrDefault(m => m.Key == newLineKey);
+                if (newLine == null)
+                {
+                    continue;
+                }
+
+                Point source = sourceShapeLine.TableItemGradingPointViewModel.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel)?.AbsolutePositionInCm ?? default(Point);
+                startPoints.TryGetValue(shape.ShapeSizeItemViewModel.Id, out Point start);
+                newLine.GradingPointKey = newGradingPoint.Key;
+                newLine.AbsolutePositionInCm = new Position<double>(source.X - start.X, source.Y - start.Y);
+                newLine.LineData.SteppingHeightDraft = sourceShapeLine.DataItem.LineData.SteppingHeightDraft;
+            }
+
+            return fabricPiece.GetGradingPoints().FirstOrDefault(m => m.Key == newGradingPoint.Key);
+        }
+
+        /// <summary>
+        /// A shape mark of another piece copied onto the shape: a mark point of the shape at the
+        /// source mark's place in that size less the size's start point, not mirrored.
+        /// </summary>
+        private ITableItemGradingPointViewModel InsertMark(ISingleShapeViewModel shape, ITableItemGradingPointViewModel sourceMark, Dictionary<Guid, Point> startPoints)
+        {
+            var sourceInfo = sourceMark.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel);
+            if (sourceInfo == null)
+            {
+                return null;
+            }
+
+            startPoints.TryGetValue(shape.ShapeSizeItemViewModel.Id, out Point start);
+            return arx.ShapesBusiness.CreateGradingPointForShapeMark(shape, sourceInfo.AbsolutePositionInCm.X - start.X, sourceInfo.AbsolutePositionInCm.Y - start.Y, false, default(MarkContentKind));
+        }
+
+        /// <summary>
+        /// The marks of the shapes of the points' piece placed again after a point came between
+        /// the two (the single shape business's <c>UpdateGradingPointMarks</c>).
+        /// </summary>
+        private void AddMarksForRuby(ITableItemGradingPointViewModel gradingPoint, ITableItemGradingPointViewModel otherGradingPoint)
+        {
+            var fabricPiece = (gradingPoint ?? otherGradingPoint)?.FabricPieceViewModel;
+            if (fabricPiece == null)
+            {
+                return;
+            }
+
+            foreach (ISingleShapeViewModel shape in fabricPiece.GetSingleShapeViewModels())
+            {
+                arx.ShapesBusiness.UpdateGradingPointMarks(shape);
+            }
+        }
+
+        /// <summary>
+        /// A point copied with an element placed as the other copies: its place in each size of
+        /// the piece less the size's start point.
+        /// </summary>
+        private void RecalculateRubiesForGp(ITableItemFabricPieceViewModel fabricPiece, ITableItemGradingPointViewModel gradingPoint, Dictionary<Guid, Point> startPoints)
+        {
+            foreach (ISingleShapeViewModel shape in fabricPiece.GetSingleShapeViewModels())
+            {
+                var positionInfo = gradingPoint.GetRefPositionInfoBaseVm(shape.ShapeSizeItemViewModel);
+                if (positionInfo == null || !startPoints.TryGetValue(shape.ShapeSizeItemViewModel.Id, out Point start))
+                {
+                    continue;
+                }
+
+                Point position = positionInfo.AbsolutePositionInCm;
+                positionInfo.AbsolutePositionInCm = new Point(position.X - start.X, position.Y - start.Y);
+            }
+        }
+
+        /// <summary>
+        /// The mirror pairs of the source points carried over: where a source point and its mirror
+        /// partner both have a copy, the copies are mirrored too (the grading point business's
+        /// <c>MirrorTo</c>). A second start (the source's first point) keeps its own partner.
+        /// </summary>
+        private void AddAndConnectOppositeLines(Dictionary<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel> gradingPointAssignment, bool secondStart)
+        {
+            foreach (var pair in gradingPointAssignment.ToList())
+            {
+                if (secondStart && pair.Key == pair.Key.FabricPieceViewModel.OriginGradingPointViewModel)
+                {
+                    continue;
+                }
+
+                var mirrored = arx.GradingPointBusiness.GetMirroredGradingPoint(pair.Key);
+                if (mirrored != null && gradingPointAssignment.TryGetValue(mirrored, out var mirroredCopy) && arx.GradingPointBusiness.GetMirroredGradingPoint(pair.Value) == null)
+                {
+                    arx.GradingPointBusiness.MirrorTo(pair.Value, mirroredCopy);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The copies of the source outlines' first and last points put on one level with the new
+        /// piece's first point: joined to it vertically (the grading point business's
+        /// <c>JoinGradingPoints</c>).
+        /// </summary>
+        private void AllignStartAndEnd(Dictionary<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel> gradingPointAssignment)
+        {
+            foreach (var pair in gradingPointAssignment)
+            {
+                var origin = pair.Value.FabricPieceViewModel.OriginGradingPointViewModel;
+                if (origin == null || pair.Value == origin)
+                {
+                    continue;
+                }
+
+                if (arx.GradingPointBusiness.IsFirstGradingPoint(pair.Key) || arx.GradingPointBusiness.IsLastGradingPoint(pair.Key))
+                {
+                    arx.GradingPointBusiness.JoinGradingPoints(origin, pair.Value, false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The piece's end mark: its grading point with all placeholders, the end of its outline
+        /// as the combination takes it.
+        /// </summary>
+        private static ITableItemGradingPointViewModel GetEndMark(ITableItemFabricPieceViewModel fabricPiece)
+        {
+            return fabricPiece.GetGradingPoints().FirstOrDefault(m => m.AllPlaceholders);
+        }
+
+        /// <summary>
+        /// The shapes of the pieces the copies belong to updated with their points placed anew.
+        /// </summary>
+        private void RecalculateFirstGradingPoints(Dictionary<ITableItemGradingPointViewModel, ITableItemGradingPointViewModel> gradingPointAssignment)
+        {
+            foreach (var fabricPiece in gradingPointAssignment.Values.Select(m => m.FabricPieceViewModel).Distinct())
+            {
+                foreach (ISingleShapeViewModel shape in fabricPiece.GetSingleShapeViewModels())
+                {
+                    arx.ShapesBusiness.UpdateShapeLine(shape, true, true, true, null);
+                }
+            }
         }
     }
 }

@@ -38,6 +38,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double PositionVerticalRight { get; set; }
 
         /// <summary>
+        /// The mark a combined fabric piece made of this one, its second mark; kept as set.
+        /// </summary>
+        ITableItemRefShapeMark Secondymark { get; set; }
+
+        /// <summary>
         /// Never null; use an empty string for no name.
         /// </summary>
         [NotNull]

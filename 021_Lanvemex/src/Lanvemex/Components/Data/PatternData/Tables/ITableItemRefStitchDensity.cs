@@ -46,6 +46,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// load where its measurements are scaled); kept as set.
         /// </summary>
         double? AddOn { get; set; }
+        /// <summary>
+        /// The note the vectorized piece's density is marked with when it is taken over or made; kept as set.
+        /// </summary>
+        string Comment { get; set; }
         event EventHandler<EventArgs<TableItemRefStitchDensityProperties>> TableItemChanged;
     } // Interface ITableItemRefStitchDensity
 } // nsp

@@ -443,6 +443,7 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 			}
 		}
 		public double? AddOn { get; set; }
+		public string Comment { get; set; }
 
 		public double? NeedlesAfterKnitForChecking
 		{
