@@ -968,6 +968,10 @@ namespace A
         /// </summary>
         public Guid RefOriginGp { get; set; }
 
+        public bool UseCurve { get; set; }
+
+        public Guid DockingGuid { get; set; }
+
         /// <summary>
         /// Whether the point is the duplication point of a duplicated piece, kept as set.
         /// </summary>

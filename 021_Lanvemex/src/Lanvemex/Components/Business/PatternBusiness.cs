@@ -114,6 +114,18 @@ namespace Lanvemex.Components.Business
         internal ShapeRepository ShapeRepository { get; } = new ShapeRepository();
 
         /// <summary>
+        /// Gets the placing of the fabric pieces' shape elements.
+        /// </summary>
+        internal ShapeElementPositioner ShapeElementPositioner => shapeElementPositioner ?? (shapeElementPositioner = new ShapeElementPositioner(this));
+
+        private ShapeElementPositioner shapeElementPositioner;
+
+        /// <summary>
+        /// Gets the findings on the grading points.
+        /// </summary>
+        internal FindingBusiness FindingBusiness { get; } = new FindingBusiness();
+
+        /// <summary>
         /// Gets the values a new knitting range placement takes from its fabric piece.
         /// </summary>
         internal KnittingRangeService KnittingRangeService { get; } = new KnittingRangeService();

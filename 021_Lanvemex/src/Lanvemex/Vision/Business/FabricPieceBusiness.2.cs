@@ -44,9 +44,9 @@ namespace Lanvemex.Components.Business
             //Import時に図形は1つであることが確定しているので、First check is not performed
             ISingleShape tempSingleShape = tempShapeData.GetSingleShapesOfAllGroups().First();
 
-            double doubleImportRatio = targetFabricPieceViewModel.Pattern.Data.Header.ImportRatio;
-            double doublePiecePointTableWidth = targetFabricPieceViewModel.PiecePointTable.Width;
-            double doublePiecePointTableHeight = targetFabricPieceViewModel.PiecePointTable.Height;
+            double doubleImportRatio = 10d;
+            double doublePiecePointTableWidth = targetFabricPieceViewModel.StitchDensityPatternViewModel.Needles;
+            double doublePiecePointTableHeight = targetFabricPieceViewModel.StitchDensityPatternViewModel.Rows;
 
             Position<double> posStartedLine = new Position<double>() { X = 0, Y = 0 };
             Position<int> posComparison = new Position<int>() { X = 0, Y = 0 };
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Business
                 newLine.Key = tableClipStartedLine.GetFreeMainKey();
                 newLine.LineLocationForMainLine = LineLocation.ClipStart;
                 tableClipStartedLine.Add(newLine);
-                tempSingleShape.BaseShapeElement.AddLineKey(newLine.Key);
+                tempSingleShape.BaseShapeElement.ShapeLineKeys = tempSingleShape.BaseShapeElement.ShapeLineKeys.Concat(new[] { newLine.Key }).ToArray();
                 newLine.AbsolutePositionInCm = posDiffRendering;
 
                 ITableItemRefGradingPoint objTableItemGradingPoint = targetFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.GradingData.TableGradingPoint.CreateItem();
@@ -143,9 +143,9 @@ namespace Lanvemex.Components.Business
             {
                 IShapeElement shapeElement = sinShapeVM.SingleShape.BaseShapeElement;
                 shapeElement.MirrorType = ShapeMirrorType.LinesAndElementMirrored;
-                sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(shapeElement.Key);
-                shapeElement.LayerIndex = 0;
-                shapeElement.DrawOrder = 0;
+                sinShapeVM.SingleShape.MetaData.ShapeElementKeys.Add(shapeElement.Key);
+                shapeElement.ZIndex = 0;
+                shapeElement.ZIndex = 0;
 
                 foreach (ITableItemRefShapeLine tmpShapeLine in tempSingleShape.BaseShapeElement.ShapeLinesRef)
                 {
@@ -154,14 +154,14 @@ namespace Lanvemex.Components.Business
                     Key16 newLineKey = this.shapeLines.InsertMainLine(shapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.LineLocationForMainLine, true);
                     ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                     newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
-                    newLine.ResetControlPoints();
-                    newLine.ResetDocking();
+                    newLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                    newLine.Counterpart = null;
                     newLine.AbsolutePositionInCm = tmpShapeLine.AbsolutePositionInCm;
                     newLine.LineType = tmpShapeLine.LineType;
                     // Linking the counterpart lets edits on the temporary line be tracked onto
                     // each size's copy. If there are several sizes, the last one linked is the one
                     // that counts.
-                    tmpShapeLine.SetCounterpart(newLine);
+                    tmpShapeLine.Counterpart = newLine;
 
                     Key16[] shapeMarkKeys = tmpShapeLine.ShapeMarkKeys;
                     // Each mark on the line is copied as a new row with its own key. Its kind is
@@ -204,7 +204,7 @@ namespace Lanvemex.Components.Business
             {
                 // This runs only for elements with lines and at least one grading point, and not
                 // for elements made only of ClipStart lines.
-                if (shapeElement.GradingPointKeys.Length >= 1)
+                if (shapeElement.ShapeLinesRef.Select(line => line.GradingPointKey).ToArray().Length >= 1)
                 {
                     if (!shapeElement.ShapeLinesRef.All(line => line.LineLocationForMainLine == LineLocation.ClipStart))
                     {
@@ -212,10 +212,10 @@ namespace Lanvemex.Components.Business
                         // whose delta is the negative sum of all deltas, so the outline returns to
                         // its start. Example: deltas summing to (30, -10) give a closing delta of
                         // (-30, 10).
-                        if (shapeElement.GradingPointKeys.Length == 1)
+                        if (shapeElement.ShapeLinesRef.Select(line => line.GradingPointKey).ToArray().Length == 1)
                         {
                             LineLocation closingLocation = shapeElement.ShapeLinesRef.First(line => line.LineLocationForMainLine != LineLocation.ClipStart).LineLocationForMainLine;
-                            Key16 lastGradingPointKey = shapeElement.GradingPointKeys.Last();
+                            Key16 lastGradingPointKey = shapeElement.ShapeLinesRef.Select(line => line.GradingPointKey).Last();
                             int sumDeltaX = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeXInStitches);
                             int sumDeltaY = shapeElement.ShapeLinesRef.Sum(line => line.LineSizeYInStitches);
 
@@ -224,15 +224,15 @@ namespace Lanvemex.Components.Business
                             closingLine.LineLocationForMainLine = closingLocation;
                             closingLine.LineSizeXInStitches = -sumDeltaX;
                             closingLine.LineSizeYInStitches = -sumDeltaY;
-                            closingLine.BasePosition = closingLine.Position;
+                            closingLine.LastAbsolutePositionInCm = closingLine.AbsolutePositionInCm;
                             tableClipStartedLine.Add(closingLine);
-                            shapeElement.InsertLineKey(closingLine.Key, lastGradingPointKey, true);
+                            shapeElement.ShapeLineKeys = shapeElement.ShapeLineKeys.Concat(new[] { closingLine.Key }).ToArray();
                         }
 
                         // The element's anchor offset is scaled by the same import ratio and table
                         // size as the line deltas, so the element sits in piece coordinates.
-                        double doubleStartX = shapeElement.ElementAnchorRef.Offset.X * doubleImportRatio / doublePiecePointTableWidth;
-                        posElementStart = new Position<double>(doubleStartX, shapeElement.ElementAnchorRef.Offset.Y * doubleImportRatio / doublePiecePointTableHeight);
+                        double doubleStartX = shapeElement.ElementAnchorRef.PositionElement.X * doubleImportRatio / doublePiecePointTableWidth;
+                        posElementStart = new Position<double>(doubleStartX, shapeElement.ElementAnchorRef.PositionElement.Y * doubleImportRatio / doublePiecePointTableHeight);
                         posStartedLine = posElementStart;
 
                         foreach (ITableItemRefShapeLine smallShapeElements in shapeElement.ShapeLinesRef.Where(e => e.LineLocationForMainLine == LineLocation.ClipStart))
@@ -277,26 +277,26 @@ namespace Lanvemex.Components.Business
                             // Copies are added per size. LayerIndex and DrawOrder take the next
                             // number for this piece and element type, so they depend on how many
                             // elements already exist.
-                            IShapeElement newShapeElement = sinShapeVM.SingleShape.AddShapeElement(shapeElement.ShapeElementType);
+                            IShapeElement newShapeElement = sinShapeVM.SingleShape.CreateAdditionalShapeElement(shapeElement.ShapeElementType);
 
-                            newShapeElement.Name = this.businessManager.ShapeBusiness.GetElementName(sinShapeVM.SingleShape, shapeElement.ShapeElementType);
-                            sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
-                            int layerNumber = this.businessManager.NumberingBusiness.GetNextNumber(targetFabricPieceViewModel, newShapeElement.ShapeElementType);
-                            newShapeElement.LayerIndex = layerNumber;
-                            newShapeElement.DrawOrder = layerNumber;
+                            newShapeElement.Name = this.businessManager.ShapesBusiness.GetShapeElementName(sinShapeVM.SingleShape, shapeElement.ShapeElementType);
+                            sinShapeVM.SingleShape.MetaData.ShapeElementKeys.Add(newShapeElement.Key);
+                            int layerNumber = this.businessManager.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(targetFabricPieceViewModel, newShapeElement.ShapeElementType);
+                            newShapeElement.ZIndex = layerNumber;
+                            newShapeElement.ZIndex = layerNumber;
                             newShapeElement.MirrorType = ShapeMirrorType.LinesAndElementMirrored;
-                            sinShapeVM.Pattern.Data.Header.ShapeElementKeys.Add(newShapeElement.Key);
+                            sinShapeVM.SingleShape.MetaData.ShapeElementKeys.Add(newShapeElement.Key);
 
                             foreach (ITableItemRefShapeLine tmpShapeLine in shapeElement.ShapeLinesRef.Where(element => element.LineLocationForMainLine != LineLocation.ClipStart))
                             {
                                 Key16 newLineKey = this.shapeLines.InsertMainLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, tmpShapeLine.LineLocationForMainLine, true);
                                 ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
-                                newLine.ResetControlPoints();
-                                newLine.ResetDocking();
+                                newLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                                newLine.Counterpart = null;
                                 newLine.AbsolutePositionInCm = tmpShapeLine.AbsolutePositionInCm;
                                 newLine.LineType = tmpShapeLine.LineType;
-                                tmpShapeLine.SetCounterpart(newLine);
+                                tmpShapeLine.Counterpart = newLine;
 
                                 Key16[] shapeMarkKeys = tmpShapeLine.ShapeMarkKeys;
                                 for (int index = 0; index < shapeMarkKeys.Length; index++)
@@ -321,11 +321,11 @@ namespace Lanvemex.Components.Business
                                 Key16 newLineKey = this.shapeLines.InsertMainLine(newShapeElement, sinShapeVM.SingleShape.TableShapeLine, Key16.Empty, false, LineLocation.Self, true);
                                 ITableItemRefShapeLine newLine = sinShapeVM.SingleShape.TableShapeLine[newLineKey];
                                 newLine.GradingPointKey = tmpShapeLine.GradingPointKey;
-                                newLine.ResetControlPoints();
-                                newLine.ResetDocking();
+                                newLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
+                                newLine.Counterpart = null;
                                 newLine.AbsolutePositionInCm = tmpShapeLine.AbsolutePositionInCm;
                                 newLine.LineType = tmpShapeLine.LineType;
-                                tmpShapeLine.SetCounterpart(newLine);
+                                tmpShapeLine.Counterpart = newLine;
                             }
 
                             IShapeElementAnchorRef tmpIShapeElementAnchorRef = newShapeElement.ElementAnchorRef;
@@ -337,13 +337,13 @@ namespace Lanvemex.Components.Business
 
                             // The element is docked from the size's first grading point to its own
                             // first line, and anchored at the scaled start position.
-                            Key16 dockKey = sinShapeVM.LineTable.GradingPointKeys.First();
-                            tmpIShapeElementAnchorRef.DockKeyStart = Convert.ToInt32(dockKey.Key);
+                            Key16 dockKey = sinShapeVM.SingleShape.TableShapeLine.Select(line => line.GradingPointKey).First();
+                            tmpIShapeElementAnchorRef.LineKeyBase = new Lanvemex.Components.Data.PatternData.UnionKeyOrId(Convert.ToInt32(dockKey.Key));
                             dockKey = newShapeElement.ShapeLinesRef.First().Key;
-                            tmpIShapeElementAnchorRef.DockKeyEnd = Convert.ToInt32(dockKey.Key);
-                            tmpIShapeElementAnchorRef.StartDocking = ShapeDocking.Docked;
-                            tmpIShapeElementAnchorRef.EndDocking = ShapeDocking.Docked;
-                            tmpIShapeElementAnchorRef.Position = posElementStart;
+                            tmpIShapeElementAnchorRef.LineKeyElement = new Lanvemex.Components.Data.PatternData.UnionKeyOrId(Convert.ToInt32(dockKey.Key));
+                            tmpIShapeElementAnchorRef.DockingTypeBase = ShapeDocking.Docked;
+                            tmpIShapeElementAnchorRef.DockingTypeElement = ShapeDocking.Docked;
+                            tmpIShapeElementAnchorRef.PositionElement = posElementStart;
                             newShapeElement.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
                         }
                     }
@@ -373,7 +373,7 @@ namespace Lanvemex.Components.Business
                     sinShapeVM.AddFreeTableItemShapeMark(newShapeMark);
                     newShapeMark.ShapeMarkKind = ShapeMarkKind.AdditionalPoint;
                     newShapeMark.GradingPointKey = sourceShapeMark.GradingPointKey;
-                    sourceShapeMark.SetCounterpart(newShapeMark);
+                    sourceShapeMark.Counterpart = newShapeMark;
                     newShapeMark.AbsolutePositionInCm = sourceShapeMark.AbsolutePositionInCm;
                 }
             }
@@ -408,14 +408,14 @@ namespace Lanvemex.Components.Business
 
             // The grading state is set while Ignore is still on. Rendering is recalculated only
             // after Ignore is turned off, so the display sees the finished data.
-            this.SetGradingState(targetFabricPieceViewModel, GradingBusinessState.Calculated);
+            this.UpdateValuesOfSameRGPDependingOnNeighboursGradingPoints(targetFabricPieceViewModel, FabricPieceRelationDataChangeKind.All);
             this.businessManager.IgnoreMode = Ignore.None;
 
             foreach (ISingleShapeViewModel sinShapeVM in targetFabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // The rendering offset is reset to the origin before the recalculation, so the
                 // display is measured from the positions that start at (0,0).
-                sinShapeVM.Rendering.SetOffset(new Position<double>());
+                sinShapeVM.SingleShapeMetaDataViewModel.GradingViewPosition = new Position<double>();
                 this.businessManager.ShapesBusiness.UpdateShapeLine(sinShapeVM, true, true, true, null);
             }
         }

@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Business
             // ignore flags set.
             Ignore oldIgnore = _application.IgnoreMode;
             _application.IgnoreMode = Ignore.PinIgnore | Ignore.GradingPointIgnore;
-            int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(targetFabricPiece, sourceShapeElement.PseType);
+            int nextNumberInTypeForShapeElement = _application.ShapeElementPositioner.GetNextNumberInTypeForShapeElement(targetFabricPiece, sourceShapeElement.ShapeElementType);
             var existingNewGpPairs = new Dictionary<Key16, Key16>();
             bool needsMirroredGradingPoints = true;
             // Iterates the sizes of the source fabric piece, so every size there must also exist
@@ -57,11 +57,11 @@ namespace Lanvemex.Components.Business
                     var originalTable = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
                     // Only lines running along the single shape contribute grading points, taken
                     // in sequence order so the new point names follow the outline order.
-                    var gradingPointTableLines = sourceShapeElement.ShapeLines.Where(x => x.PseType == PointShapeElementType.LineAlongSingleShape)
-                        .OrderBy(y => y.Sequence);
+                    var gradingPointTableLines = sourceShapeElement.TableItemShapeLineCollection.Where(x => GetPseType(x) == PointShapeElementType.LineAlongSingleShape)
+                        .OrderBy(y => y.SortIndex);
                     foreach(var sourceShapeLine in gradingPointTableLines)
                     {
-                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(x => x.Key == sourceShapeLine.StartPoint.GradingPointKey);
+                        var gp = sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel.GetGradingPoints().FirstOrDefault(x => x.Key == sourceShapeLine.GradingPointKey);
                         if (gp != null)
                         {
                             // A start point shared by several lines is copied once; the dictionary
@@ -128,7 +128,7 @@ namespace Lanvemex.Components.Business
 
                     // Runs after the grading points and dimensionings exist, because it is given
                     // the completed key map.
-                    _application.FabricPieceBusiness.MirrorShapePartApartFromShapeElements(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, existingNewGpPairs, true);
+                    this.MirrorShapePartApartFromShapeElements(sourceShapeElement.SingleShapeViewModel.FabricPieceViewModel, existingNewGpPairs, true);
 
                     needsMirroredGradingPoints = false;
                 }
@@ -168,7 +168,7 @@ namespace Lanvemex.Components.Business
                     if (item.GradingPointCollection.Count != newLocalGPs.Count)
                     {
                         var newParentGrouping = newGroupFit;
-                        _application.ShapeElementSelection.ChangeSelection(newParentGrouping, false);
+                        DependencyInjectionFactory.GetInstance<IGlobalStatus>().TelrozoSelectionService.SelectedGradingPointsGroupsViewModels.SelectedItems = new[] { newParentGrouping };
                     }
                 }
             }
@@ -218,7 +218,7 @@ namespace Lanvemex.Components.Business
             // A horizontal mirror checks lines along the single shape; a vertical mirror checks
             // lines across it.
             var alongLineShapeElements =
-                shapeElementViewModel.ShapeLines.Where(x => x.PseType ==
+                shapeElementViewModel.TableItemShapeLineCollection.Where(x => GetPseType(x) ==
                           (onHorizontalAxis ? PointShapeElementType.LineAlongSingleShape : PointShapeElementType.LineAcrossSingleShape));
             if (alongLineShapeElements.Count() > 0)
             {
@@ -226,18 +226,18 @@ namespace Lanvemex.Components.Business
             }
 
             var shapeSizeItemViewModel = shapeElementViewModel.SingleShapeViewModel.ShapeSizeItemViewModel;
-            var sizeAlongLines = shapeElementViewModel.ShapeLines.Where(x =>
-                x.PseType == PointShapeElementType.LineAlongSize);
+            var sizeAlongLines = shapeElementViewModel.TableItemShapeLineCollection.Where(x =>
+                GetPseType(x) == PointShapeElementType.LineAlongSize);
             foreach (var sizeAlongLineItem in sizeAlongLines)
             {
-                var grouping = sizeAlongLineItem.StartGradingPoint.GradingPointGrouping;
+                var grouping = GetGradingPointGrouping(sizeAlongLineItem.TableItemGradingPointViewModel);
                 if (grouping != null)
                 {
                     // Every point in the grouping must belong to a line of this same element in
                     // this size; a point with no line also blocks mirroring.
-                    foreach (var grp in grouping.GradingPoints)
+                    foreach (var grp in grouping.GradingPointCollection)
                     {
-                        var lineShapeElement = grp.GetShapeElement(shapeSizeItemViewModel) as ITableItemShapeLineViewModel;
+                        var lineShapeElement = grp.FabricPieceViewModel.GetSingleShapeViewModel(shapeSizeItemViewModel)?.TableShapeLineViewModel.Items.FirstOrDefault(line => line.TableItemGradingPointViewModel == grp);
                         if (lineShapeElement == null)
                         {
                             return false;
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Business
 
             if (associatedGradingPoints.Any())
             {
-                _application.DocumentModel.FindingBusiness.UpdateFindingAfterGradingPointsRemoved(
+                _application.FindingBusiness.UpdateFindingAfterGradingPointsRemoved(
                     shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.Key, associatedGradingPoints);
             }
 
@@ -335,19 +335,19 @@ namespace Lanvemex.Components.Business
                 // with manual input and element-by-element stepping.
                 ISingleShape singleShape = shapeDataViewModel.ShapeData.CreateSingleShape(sizePart.ShapeSize);
                 singleShape.FabricPieceKey = fabricPiece.Key;
-                singleShape.StartGradingPoint.Position = startpoint;
+                singleShape.MetaData.GradingViewPosition = startpoint;
                 singleShape.ShapeInputType = ShapeInputType.Manual;
                 singleShape.SteppingLogic = SteppingLogic.Se_by_Se;
                 ISingleShapeViewModel singleShapeViewModel = fabricPiece.GetSingleShapeViewModel(sizePart);
                 if (NewShapeEntered)
                 {
-                    IShapeElement shapeElementForShapeEntry = singleShape.GetShapeElementForShapeEntry();
+                    IShapeElement shapeElementForShapeEntry = singleShape.BaseShapeElement ?? singleShape.CreateBaseShapeElement();
                     // For new shapes, the puzzle item gets shape number 1, with no grading point
                     // list and a default offset.
                     _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, ShapeElementType.Puzzle, sizeDependent, 1, (List<ITableItemRefGradingPoint>)null, default(Position<double>), true);
                 }
                 else
-                    _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, fabricPiece.PuzzleLine.Key, startpoint);
+                    _application.ShapeElementPositioner.PositionItem(singleShapeViewModel, fabricPiece.OriginGradingPointViewModel?.Key ?? Key16.Empty, startpoint);
 
             }
         }
@@ -375,22 +375,22 @@ namespace Lanvemex.Components.Business
                     // Elements are matched across sizes by element key, not by reference.
                     if(shapeElement.Key.Key == shapeElementViewModel.Key.Key)
                     {
-                        shapeElement.PseType = shapeElementType;
-                        shapeElement.ShapeNumber = nextNumberInTypeForShapeElement;
+                        shapeElement.ShapeElementType = shapeElementType;
+                        shapeElement.ZIndex = nextNumberInTypeForShapeElement;
 
                         // Turning an element into a puzzle line resets the step value of its
                         // size-dependent groupings, and of their size-dependent child lines, to
                         // the default multiplier.
                         if (shapeElementType == ShapeElementType.PuzzleLine)
                         {
-                            foreach (var shape in shapeElement.ShapeLines.Where(x => x.PseType == PointShapeElementType.LineAlongSize))
+                            foreach (var shape in shapeElement.TableItemShapeLineCollection.Where(x => GetPseType(x) == PointShapeElementType.LineAlongSize))
                             {
                                 // Assumes every line along a size has a grouping; a null grouping
                                 // here throws.
-                                shape.GradingPointGrouping.StepValue = (ushort)SizeMultipliers.Default;
-                                foreach (var lineViewmodel in shape.ChildItems.Where(x => x.PseType == PointShapeElementType.LineAlongSize))
+                                GetGradingPointGrouping(shape.TableItemGradingPointViewModel).DataItem.StepValue = (ushort)SizeMultipliers.Default;
+                                foreach (var lineViewmodel in shape.SubTableItemShapeLineCollection.Where(x => GetPseType(x) == PointShapeElementType.LineAlongSize))
                                 {
-                                    lineViewmodel.GradingPointGrouping.StepValue = (ushort)SizeMultipliers.Default;
+                                    GetGradingPointGrouping(lineViewmodel.TableItemGradingPointViewModel).DataItem.StepValue = (ushort)SizeMultipliers.Default;
                                 }
                             }
                         }
@@ -427,14 +427,113 @@ namespace Lanvemex.Components.Business
                         // Fill options are copied into the target's own fill options object, which
                         // stays in place.
                         sourceShapeElementViewModel.ShapeElement.FillOptionsRef.CopyTo(fillOptionsReference);
-                        shapeElement.ShapeNumber = sourceShapeElementViewModel.ShapeNumber;
-                        shapeElement.PseType     = sourceShapeElementViewModel.PseType;
+                        shapeElement.ZIndex = sourceShapeElementViewModel.ZIndex;
+                        shapeElement.ShapeElementType     = sourceShapeElementViewModel.ShapeElementType;
                         shapeElement.Name = sourceShapeElementViewModel.Name;
                     }
                 }
 
                 _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShapeItem);
             }
+        }
+
+        // The members below are the ones the members above call and no piece holds, written from
+        // their calls.
+
+        /// <summary>
+        /// How a line of an element runs: along the sizes where its grading point is grouped, else
+        /// along the single shape where it is level, across it where it is upright; none otherwise.
+        /// </summary>
+        private PointShapeElementType? GetPseType(ITableItemShapeLineViewModel shapeLine)
+        {
+            if (GetGradingPointGrouping(shapeLine.TableItemGradingPointViewModel) != null)
+            {
+                return PointShapeElementType.LineAlongSize;
+            }
+
+            if (shapeLine.LineSizeYInCm == 0d)
+            {
+                return PointShapeElementType.LineAlongSingleShape;
+            }
+
+            if (shapeLine.LineSizeXInCm == 0d)
+            {
+                return PointShapeElementType.LineAcrossSingleShape;
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The grouping of the grading data that holds the point, null where none does.
+        /// </summary>
+        private static ITableItemGradingPointGroupingViewModel GetGradingPointGrouping(ITableItemGradingPointViewModel gradingPoint)
+        {
+            return gradingPoint?.ShapeDataViewModel.GradingDataViewModel.TableGradingPointGroupingViewModel.Items
+                .FirstOrDefault(grouping => grouping.GradingPointCollection.Contains(gradingPoint));
+        }
+
+        /// <summary>
+        /// The element mirrored in every size of its piece: its lines and anchor turned over the
+        /// anchor's upright (vertical) or level axis, the positions then recalculated.
+        /// </summary>
+        private void MirrorShapeElement(IShapeElementViewModel shapeElementViewModel, bool vertical)
+        {
+            foreach (var singleShape in shapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                foreach (var shapeElement in singleShape.ShapeElementViewModelCollection.Where(element => element.Key.Key == shapeElementViewModel.Key.Key))
+                {
+                    var axis = shapeElement.ShapeElement.ElementAnchorRef.PositionElement;
+                    foreach (var shapeLine in shapeElement.ShapeLinesRef)
+                    {
+                        var position = shapeLine.AbsolutePositionInCm;
+                        shapeLine.AbsolutePositionInCm = vertical
+                            ? new Position<double>(2 * axis.X - position.X, position.Y)
+                            : new Position<double>(position.X, 2 * axis.Y - position.Y);
+                    }
+                }
+
+                _application.ShapeElementPositioner.RecalculatePositionsForFabricPartShapeElements(singleShape);
+            }
+        }
+
+        /// <summary>
+        /// The mirror pairs among the copied points carried over to the copies: where a source point
+        /// and its mirror partner were both copied, the copies are mirrored too (the grading point
+        /// business's <c>MirrorTo</c>); with <paramref name="mirrorCopies"/> false nothing is.
+        /// </summary>
+        private void MirrorShapePartApartFromShapeElements(ITableItemFabricPieceViewModel fabricPiece, Dictionary<Key16, Key16> oldNewGradingPointKeys, bool mirrorCopies)
+        {
+            if (!mirrorCopies)
+            {
+                return;
+            }
+
+            var gradingPoints = fabricPiece.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items;
+            foreach (var pair in oldNewGradingPointKeys)
+            {
+                var source = gradingPoints.FirstOrDefault(point => point.Key == pair.Key);
+                var mirrored = source == null ? null : _application.GradingPointBusiness.GetMirroredGradingPoint(source);
+                if (mirrored == null || !oldNewGradingPointKeys.TryGetValue(mirrored.Key, out var mirroredCopyKey))
+                {
+                    continue;
+                }
+
+                var copy = gradingPoints.FirstOrDefault(point => point.Key == pair.Value);
+                var mirroredCopy = gradingPoints.FirstOrDefault(point => point.Key == mirroredCopyKey);
+                if (copy != null && mirroredCopy != null && _application.GradingPointBusiness.GetMirroredGradingPoint(copy) == null)
+                {
+                    _application.GradingPointBusiness.MirrorTo(copy, mirroredCopy);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The piece's grading points as they stand before its elements move.
+        /// </summary>
+        private static List<ITableItemRefGradingPoint> GetListOfGradingPointsBeforeMovement(ITableItemFabricPieceViewModel fabricPiece)
+        {
+            return fabricPiece.GetGradingPoints().Select(gradingPoint => gradingPoint.DataItem).ToList();
         }
     }
 }

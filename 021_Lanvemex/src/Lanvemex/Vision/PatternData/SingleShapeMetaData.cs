@@ -422,6 +422,8 @@ namespace Lanvemex.Vision.PatternData
     /// </summary>
     public UnionKeyOrId UnionKeyOrId { get; set; }
 
+    public System.Collections.Generic.IList<Key16> ShapeElementKeys { get; } = new System.Collections.Generic.List<Key16>();
+
     private static readonly Dictionary<SingleShapeMetaDataProperties, KnownMember> itemMaps = new Dictionary<SingleShapeMetaDataProperties, KnownMember>
     {
       { SingleShapeMetaDataProperties.Name, KnownMember.g4},

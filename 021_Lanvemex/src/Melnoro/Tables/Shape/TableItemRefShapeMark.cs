@@ -504,6 +504,10 @@ namespace Melnoro.Tables.Shape
 
         public ITableItemRefShapeMark Secondymark { get; set; }
 
+        public ITableItemRefShapeMark Counterpart { get; set; }
+
+        public Position<double> ImportedPosition { get; set; }
+
         public double PositionHorizontalUp { get; set; }
 
         public double PositionVerticalLeft { get; set; }

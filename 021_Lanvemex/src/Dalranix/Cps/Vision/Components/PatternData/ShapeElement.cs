@@ -484,6 +484,8 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public bool IsUserMade { get; set; }
 
+		public IllustratorMirror IllustratorMirror { get; set; }
+
 		public int RotationAngle { get; set; }
 
 		public int AnchorRotationAngle { get; set; }

@@ -88,6 +88,11 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool IsRasteringEnabled { get; set; }
 
     /// <summary>
+    /// How the drawing the element was imported from is mirrored (an SHP file's); kept as set.
+    /// </summary>
+    IllustratorMirror IllustratorMirror { get; set; }
+
+    /// <summary>
     /// Gets a value whether the shape element is initial visible.
     /// </summary>     
     bool IsVisible { get; set; }

@@ -70,6 +70,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// shape takes from its target (kept as set).
 		/// </summary>
 		UnionKeyOrId UnionKeyOrId { get; set; }
+
+		/// <summary>
+		/// The keys of the shape's elements that an import listed (the SHP import's header); as listed.
+		/// </summary>
+		System.Collections.Generic.IList<Key16> ShapeElementKeys { get; }
 		event EventHandler<EventArgs<SingleShapeMetaDataProperties>> Changed;
 	} //interface ISingleShapeMetaData
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -812,6 +812,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Attashed to the grasper line of the shape element</summary>
 		Grasper,
+
+		/// <summary>Docked to a line of the shape (an import's element, from the first grading point to its own first line).</summary>
+		Docked,
 	} //enum ShapeDocking
 
 	#endregion

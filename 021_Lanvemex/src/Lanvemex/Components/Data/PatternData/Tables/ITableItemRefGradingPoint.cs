@@ -216,6 +216,13 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     Guid RefOriginGp { get; set; }
 
     /// <summary>
+    /// Gets or sets whether the point's line is a curve, and the id of its docking partner (an imported point has none); kept as set.
+    /// </summary>
+    bool UseCurve { get; set; }
+
+    Guid DockingGuid { get; set; }
+
+    /// <summary>
     /// Gets or sets whether the point is the duplication point of a duplicated piece (kept as set).
     /// </summary>
     bool IsDuplicationPoint { get; set; }

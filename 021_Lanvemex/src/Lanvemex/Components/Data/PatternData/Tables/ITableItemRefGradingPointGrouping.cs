@@ -32,6 +32,11 @@ public interface ITableItemRefGradingPointGrouping : ITableItemRefBase, ILanveme
 
 	bool IsAbsolutePositionXFixedForMove { get; set; }
 	bool IsAbsolutePositionYFixedForMove { get; set; }
+
+	/// <summary>
+	/// The step the grouping's size-dependent points take per size, a size multiplier; kept as set.
+	/// </summary>
+	ushort StepValue { get; set; }
 	#endregion
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<TableItemRefGradingPointGroupingProperties>> TableItemChanged;

@@ -248,6 +248,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 ShapeLineMirroredKey { get; set; }
 
         /// <summary>
+        /// The line an import copied this one to (its docking partner), null where it has none; kept as set.
+        /// </summary>
+        ITableItemRefShapeLine Counterpart { get; set; }
+
+        /// <summary>
         /// A shape line might have more than one mark. The ordering is undefinded.
         /// </summary>
         [NotNull]

@@ -43,6 +43,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ITableItemRefShapeMark Secondymark { get; set; }
 
         /// <summary>
+        /// The mark an import copied this one to, and the position the import read for it; kept as set.
+        /// </summary>
+        ITableItemRefShapeMark Counterpart { get; set; }
+
+        Position<double> ImportedPosition { get; set; }
+
+        /// <summary>
         /// Never null; use an empty string for no name.
         /// </summary>
         [NotNull]

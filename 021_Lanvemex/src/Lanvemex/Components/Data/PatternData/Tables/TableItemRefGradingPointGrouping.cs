@@ -103,6 +103,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 			}
 		}
 
+		public ushort StepValue { get; set; }
+
 		public bool IsAbsolutePositionYFixedForMove
 		{
 			get { return isAbsolutePositionYFixedForMove; }

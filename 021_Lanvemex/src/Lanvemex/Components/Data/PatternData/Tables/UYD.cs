@@ -562,6 +562,8 @@ namespace A
             }
         }
 
+        public ITableItemRefShapeLine Counterpart { get; set; }
+
         public Key16 ShapeLineMirroredKey
         {
             get
