@@ -24,6 +24,7 @@ namespace Lanvemex.Components.Business
             SteppingInfoBusiness = new SteppingInfoBusiness();
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
             GradingPointBusiness = new GradingPointBusiness(this);
+            FabricPieceBusiness = new FabricPieceBusiness(this);
         }
 
         #region IShaping Members
@@ -123,7 +124,9 @@ namespace Lanvemex.Components.Business
         /// <summary>
         /// Gets the findings on the grading points.
         /// </summary>
-        internal FindingBusiness FindingBusiness { get; } = new FindingBusiness();
+        internal FindingBusiness FindingBusiness => findingBusiness ?? (findingBusiness = new FindingBusiness());
+
+        private FindingBusiness findingBusiness;
 
         /// <summary>
         /// Gets the values a new knitting range placement takes from its fabric piece.
