@@ -164,6 +164,8 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <inheritdoc cref="IShapeSizeItemViewModel.IsBase"/>
+        public bool IsNew { get; set; }
+
         public bool IsBase
         {
             get

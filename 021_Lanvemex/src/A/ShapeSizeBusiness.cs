@@ -18,9 +18,9 @@ namespace A
         /// lists by position, so order matters.
         /// </summary>
         internal static readonly Dictionary<SizeType, IEnumerable<string>> sizeNames;
-        private readonly BusinessFactory factory;
+        private readonly PatternBusiness factory;
 
-        public ShapeSizeBusiness(BusinessFactory factory)
+        public ShapeSizeBusiness(PatternBusiness factory)
         {
             this.factory = factory;
         }
@@ -39,7 +39,7 @@ namespace A
             list.Add(UIStringResource.UnitUK);
             list.Add(UIStringResource.UnitUS);
             list.Add(UIStringResource.UnitEU);
-            ((IDictionary<SizeType, IEnumerable<string>>)dictionary2).Add(SizeType.Letter, list);
+            ((IDictionary<SizeType, IEnumerable<string>>)dictionary2).Add(SizeType.International, list);
             Dictionary<SizeType, IEnumerable<string>> dictionary3 = dictionary;
             List<string> list2 = new List<string>();
             list2.Add(UIStringResource.Circumference);
@@ -63,7 +63,7 @@ namespace A
             list2.Add(UIStringResource.MeasureFrontShoulderLeft);
             list2.Add(UIStringResource.MeasureBackShoulderRight);
             list2.Add(UIStringResource.MeasureBackShoulderLeft);
-            ((IDictionary<SizeType, IEnumerable<string>>)dictionary3).Add(SizeType.Standard, list2);
+            ((IDictionary<SizeType, IEnumerable<string>>)dictionary3).Add(SizeType.ForLadiesAndGentelmens, list2);
             Dictionary<SizeType, IEnumerable<string>> dictionary4 = dictionary;
             List<string> list3 = new List<string>();
             list3.Add(UIStringResource.BalanceOffsetX);
@@ -81,7 +81,7 @@ namespace A
             list3.Add(UIStringResource.FrameParamLockstitchSeamAllowance);
             list3.Add(UIStringResource.FrameParamChainstitchSeamAllowance);
             list3.Add(UIStringResource.FrameParamLockstitchShrinkage);
-            ((IDictionary<SizeType, IEnumerable<string>>)dictionary4).Add(SizeType.Short, list3);
+            ((IDictionary<SizeType, IEnumerable<string>>)dictionary4).Add(SizeType.ShortSize, list3);
             Dictionary<SizeType, IEnumerable<string>> dictionary5 = dictionary;
             List<string> list4 = new List<string>();
             list4.Add(UIStringResource.MeshData);
@@ -94,7 +94,7 @@ namespace A
             list4.Add(UIStringResource.MeshOpeningLength);
             list4.Add(UIStringResource.LoopNumber);
             list4.Add(UIStringResource.Zone);
-            ((IDictionary<SizeType, IEnumerable<string>>)dictionary5).Add(SizeType.Long, list4);
+            ((IDictionary<SizeType, IEnumerable<string>>)dictionary5).Add(SizeType.UnderWear, list4);
             Dictionary<SizeType, IEnumerable<string>> dictionary6 = dictionary;
             List<string> list5 = new List<string>();
             list5.Add(UIStringResource.GuideLines);
@@ -122,28 +122,28 @@ namespace A
         {
             if (!CheckNewShapeSizeParameter(shapeDataViewModel, newShapeSizeParameter))
             {
-                throw new BusinessException(StringResourceIds.IDS_EXISTING_SIZE_NAME);
+                throw new InvalidOperationException(Lanvemex.Translation.TranslationManager.Translation["IDS_EXISTING_SIZE_NAME"].ToString());
             }
             // The size whose position and per-size table rows the new size takes over; it may
             // differ from the base size.
-            IShapeSizeItemViewModel insertReferenceShapeSize = shapeDataViewModel.ShapeSizes.First((IShapeSizeItemViewModel x) => x.Key.Equals(newShapeSizeParameter.referenceSize));
-            IShapeSizeItemViewModel baseSize = shapeDataViewModel.ShapeSizes.First((IShapeSizeItemViewModel x) => x.Key.Equals(newShapeSizeParameter.baseSize));
+            IShapeSizeItemViewModel insertReferenceShapeSize = shapeDataViewModel.Items.First((IShapeSizeItemViewModel x) => x.Id.Equals(newShapeSizeParameter.ReferenceSizeIdForInsert));
+            IShapeSizeItemViewModel baseSize = shapeDataViewModel.Items.First((IShapeSizeItemViewModel x) => x.Id.Equals(newShapeSizeParameter.ReferenceSizeIdForGrading));
             IShapeSize newShapeSizeData = shapeDataViewModel.ShapeData.CreateShapeSize(baseSize.Name);
             // CreateShapeSize also adds a matching item view model; it is found by reference to
             // the new data, and despite its name this is the new size.
-            IShapeSizeItemViewModel referenceShapeSize = shapeDataViewModel.ShapeSizes.First((IShapeSizeItemViewModel x) => x.ShapeSizeData == newShapeSizeData);
+            IShapeSizeItemViewModel referenceShapeSize = shapeDataViewModel.Items.First((IShapeSizeItemViewModel x) => x.ShapeSize == newShapeSizeData);
             // The id is read before CopyTo and set back afterwards, so the new size keeps the id
             // it was created with whatever CopyTo writes.
             Guid id = newShapeSizeData.Id;
-            baseSize.ShapeSizeData.CopyTo(newShapeSizeData);
-            referenceShapeSize.SetId(id);
-            referenceShapeSize.SetName(newShapeSizeParameter.newSize);
-            referenceShapeSize.SetDescription(string.Empty);
-            referenceShapeSize.SetIsNew(value: true);
+            baseSize.ShapeSize.CopyTo(newShapeSizeData);
+            referenceShapeSize.Id = id;
+            referenceShapeSize.Name = newShapeSizeParameter.Name;
+            referenceShapeSize.Description = string.Empty;
+            referenceShapeSize.IsNew = true;
             // AfterReferenceSize moves the new size to the reference size's index; otherwise the
             // reference size is moved to the new size's index. See MoveShapeSizeAfter for how the
             // index shift decides the final order.
-            if (newShapeSizeParameter.insertPosition == ShapeSizeInsertPosition.AfterReferenceSize)
+            if (!newShapeSizeParameter.InsertBefore)
             {
                 MoveShapeSizeAfter(referenceShapeSize, insertReferenceShapeSize);
             }
@@ -151,8 +151,8 @@ namespace A
             {
                 MoveShapeSizeAfter(insertReferenceShapeSize, referenceShapeSize);
             }
-            ITableMeasurementViewModel tableMeasurementViewModel = shapeDataViewModel.Pattern.TableData.Measurements;
-            ITableFormulaViewModel tableFormulaViewModel = shapeDataViewModel.Pattern.TableData.Formulas;
+            ITableMeasurementViewModel tableMeasurementViewModel = shapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel;
+            ITableFormulaViewModel tableFormulaViewModel = shapeDataViewModel.GradingDataViewModel.TableFormulaViewModel;
             // Measurements and formulas share one per-size row type, so both are copied in one
             // loop.
             List<ITableItemRefMeasurementOrFormulaBaseViewModel> list = new List<ITableItemRefMeasurementOrFormulaBaseViewModel>();
@@ -162,54 +162,54 @@ namespace A
             {
                 // Rows are copied from the insert reference size, not from the base size. First
                 // throws if an item has no row for that size.
-                ISizeSpecificMeasurementOrFormulaViewModel sizeSpecificMeasurementOrFormulaViewModel = item.MeasurementsAndFormulaPerSize.First((ISizeSpecificMeasurementOrFormulaViewModel x) => x.SizeData == insertReferenceShapeSize);
+                ISizeSpecificMeasurementOrFormulaViewModel sizeSpecificMeasurementOrFormulaViewModel = item.SizeSpecificMeasurementOrFormulaCollection.First((ISizeSpecificMeasurementOrFormulaViewModel x) => x.ShapeSizeViewModel == insertReferenceShapeSize);
                 Lanvemex.Components.Data.PatternData.Tables.ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurementOrFormulaData = item.CreateSizeSpecificMeasurementOrFormulaData();
-                sizeSpecificMeasurementOrFormulaViewModel.Data.CopyTo(sizeSpecificMeasurementOrFormulaData);
+                sizeSpecificMeasurementOrFormulaViewModel.SizeSpecificMeasurementOrFormulaData.CopyTo(sizeSpecificMeasurementOrFormulaData);
                 // The copied row still points at the reference size until it is re-keyed to the
                 // new size.
-                sizeSpecificMeasurementOrFormulaData.SetSizeData(referenceShapeSize.Key);
+                sizeSpecificMeasurementOrFormulaData.ShapeSizeId = referenceShapeSize.Id;
                 item.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurementOrFormulaData);
             }
-            foreach (ITableItemDimensioningViewModel item2 in shapeDataViewModel.Pattern.TableData.Dimensionings.Items)
+            foreach (ITableItemDimensioningViewModel item2 in shapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
             {
-                ISizeSpecificDimensioningViewModel sizeSpecificDimensioningViewModel = item2.DimensioningPerSize.First((ISizeSpecificDimensioningViewModel x) => x.SizeData == insertReferenceShapeSize);
+                ISizeSpecificDimensioningViewModel sizeSpecificDimensioningViewModel = item2.SizeSpecificDimensioningCollection.First((ISizeSpecificDimensioningViewModel x) => x.ShapeSizeViewModel == insertReferenceShapeSize);
                 ISizeSpecificDimensioningData sizeSpecificDimensioningData = item2.CreateSizeSpecificDimensioningData();
-                sizeSpecificDimensioningViewModel.Data.CopyTo(sizeSpecificDimensioningData);
-                sizeSpecificDimensioningData.SetSizeData(referenceShapeSize.Key);
+                sizeSpecificDimensioningViewModel.SizeSpecificDimensioningData.CopyTo(sizeSpecificDimensioningData);
+                sizeSpecificDimensioningData.ShapeSizeId = referenceShapeSize.Id;
                 item2.AddSizeSpecificDimensioningData(sizeSpecificDimensioningData);
             }
-            foreach (ITableItemControlDimensioningViewModel item3 in shapeDataViewModel.Pattern.TableData.ControlDimensionings.Items)
+            foreach (ITableItemControlDimensioningViewModel item3 in shapeDataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items)
             {
-                ISizeSpecificControlDimensioningViewModel sizeSpecificControlDimensioningViewModel = item3.ControlDimensioningPerSize.First((ISizeSpecificControlDimensioningViewModel x) => x.SizeData == insertReferenceShapeSize);
+                ISizeSpecificControlDimensioningViewModel sizeSpecificControlDimensioningViewModel = item3.SizeSpecificControlDimensioningCollection.First((ISizeSpecificControlDimensioningViewModel x) => x.ShapeSizeViewModel == insertReferenceShapeSize);
                 ISizeSpecificControlDimensioningData sizeSpecificControlDimensioningData = item3.CreateSizeSpecificControlDimensioningData();
-                sizeSpecificControlDimensioningViewModel.Data.CopyTo(sizeSpecificControlDimensioningData);
-                sizeSpecificControlDimensioningData.SetSizeData(referenceShapeSize.Key);
+                sizeSpecificControlDimensioningViewModel.SizeSpecificControlDimensioningData.CopyTo(sizeSpecificControlDimensioningData);
+                sizeSpecificControlDimensioningData.ShapeSizeId = referenceShapeSize.Id;
                 item3.AddSizeSpecificControlDimensioningData(sizeSpecificControlDimensioningData);
             }
             // ToList takes a snapshot, because keys are removed while iterating.
-            foreach (Lanvemex.Components.Data.Key16 item4 in newShapeSizeData.YarnConsumptionData.PatternElementKeys.ToList())
+            foreach (Lanvemex.Components.Data.Key16 item4 in newShapeSizeData.YarnConsumption.YarnNumbers.ToList())
             {
-                newShapeSizeData.YarnConsumptionData.RemovePatternElementKey(item4);
+                newShapeSizeData.YarnConsumption.Remove(item4);
             }
-            newShapeSizeData.YarnConsumptionData.SetYarnConsumption(0);
-            newShapeSizeData.YarnConsumptionData.SetIsYarnConsumptionSet(value: false);
+            newShapeSizeData.YarnConsumption.StitchCount = 0;
+            newShapeSizeData.YarnConsumption.IsWeightSetByUser = false;
             // NegativeInfinity marks "not considered"; UpdateYarnConsumptionForAllSizes only takes
             // a size as reference when this value is above 100.
-            newShapeSizeData.YarnConsumptionData.SetYarnConsumptionConsidered(double.NegativeInfinity);
+            newShapeSizeData.YarnConsumption.Weight = double.NegativeInfinity;
             // Pattern exceptions are muted while the new size is processed, and the previous
             // setting is put back afterwards.
-            Ignore ignore = factory.PatternIgnoreExceptions;
-            factory.SetPatternIgnoreExceptions(Ignore.All);
-            ProcessNewShapeSize(referenceShapeSize, baseSize, newShapeSizeParameter.keepLengthTotals, newShapeSizeParameter.scaledDevelopmentParameterItemCount, newShapeSizeParameter.keepIntarsiaCount, newShapeSizeParameter.shapeType);
-            factory.SetPatternIgnoreExceptions(ignore);
+            Ignore ignore = factory.IgnoreMode;
+            factory.IgnoreMode = Ignore.CalculationAndRasterize;
+            CalculateShapeSize(referenceShapeSize, baseSize, newShapeSizeParameter.IsWithGrading, newShapeSizeParameter.UseIncreaseGrading, newShapeSizeParameter.UseFactor, newShapeSizeParameter.Factor);
+            factory.IgnoreMode = ignore;
             // Once processing is done, each shape's view model is refreshed and the
             // point-guide/mesh flag is recomputed for lines that have knitting range placements.
-            foreach (ISingleShapeViewModel shape in referenceShapeSize.Shapes)
+            foreach (ISingleShapeViewModel shape in referenceShapeSize.SingleShapeCollection)
             {
-                factory.ShapeViewModelService.ProcessUpdateViewModelChanged(shape, true, true, true, null);
-                foreach (ITableItemShapeLineViewModel shapeLinePlacement in shape.ShapeLinePlacements.Where((ITableItemShapeLineViewModel x) => x.IsValidWithoutShapeSize && x.ItemRefShapeLine.HasKnittingRangePlacements))
+                factory.ShapesBusiness.UpdateShapeLine(shape, true, true, true, null);
+                foreach (ITableItemShapeLineViewModel shapeLinePlacement in shape.TableShapeLineViewModel.Items.Where((ITableItemShapeLineViewModel x) => x.KnittingRangePlacementCollection.Any()).ToList())
                 {
-                    shapeLinePlacement.ItemRefShapeLine.SetIsPointGuideOrMeshSize(factory.ShapeViewModelService.IsPointGuideOrMeshSize(shapeLinePlacement));
+                    factory.ShapesBusiness.UpdateShapeLineGeometry(shapeLinePlacement, true);
                 }
             }
             return referenceShapeSize;
@@ -217,7 +217,7 @@ namespace A
 
         public bool ExistsShapeSizeName(IShapeDataViewModel shapeDataViewModel, string name)
         {
-            return shapeDataViewModel.ShapeSizes.Any((IShapeSizeItemViewModel x) => x.Name == name);
+            return shapeDataViewModel.Items.Any((IShapeSizeItemViewModel x) => x.Name == name);
         }
 
         /// <summary>
@@ -228,7 +228,7 @@ namespace A
         public IEnumerable<string> GetSizeNamesAfterLastExisting(IShapeDataViewModel shapeDataViewModel)
         {
             List<string> list = new List<string>();
-            IShapeSizeItemViewModel shapeSizeItemViewModel = shapeDataViewModel.ShapeSizes.First();
+            IShapeSizeItemViewModel shapeSizeItemViewModel = shapeDataViewModel.Items.First();
             foreach (SizeType value in Enum.GetValues(typeof(SizeType)))
             {
                 if (sizeNames[value].Contains(shapeSizeItemViewModel.Name))
@@ -251,7 +251,7 @@ namespace A
         public IEnumerable<string> GetSizeNamesBeforeFirstExisting(IShapeDataViewModel shapeDataViewModel)
         {
             List<string> list = new List<string>();
-            IShapeSizeItemViewModel shapeSizeItemViewModel = shapeDataViewModel.ShapeSizes.First();
+            IShapeSizeItemViewModel shapeSizeItemViewModel = shapeDataViewModel.Items.First();
             foreach (SizeType value in Enum.GetValues(typeof(SizeType)))
             {
                 if (sizeNames[value].Contains(shapeSizeItemViewModel.Name))
@@ -273,60 +273,60 @@ namespace A
         /// </summary>
         public bool RemoveShapeSize(IShapeSizeItemViewModel shapeSizeViewModel)
         {
-            IShapeDataViewModel dataViewModel = shapeSizeViewModel.DataViewModel;
+            IShapeDataViewModel dataViewModel = shapeSizeViewModel.ShapeDataViewModel;
             List<ITableItemRefMeasurementOrFormulaBaseViewModel> list = new List<ITableItemRefMeasurementOrFormulaBaseViewModel>();
-            foreach (ITableItemDimensioningViewModel item in dataViewModel.Pattern.TableData.Dimensionings.Items)
+            foreach (ITableItemDimensioningViewModel item in dataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
             {
                 // ToList snapshots the matches, because rows are removed from the collection being
                 // filtered.
-                foreach (ISizeSpecificDimensioningViewModel item2 in item.DimensioningPerSize.Where((ISizeSpecificDimensioningViewModel o) => o.SizeData == shapeSizeViewModel).ToList())
+                foreach (ISizeSpecificDimensioningViewModel item2 in item.SizeSpecificDimensioningCollection.Where((ISizeSpecificDimensioningViewModel o) => o.ShapeSizeViewModel == shapeSizeViewModel).ToList())
                 {
-                    item.RemoveSizeSpecificDimensioningData(item2.Data);
+                    item.RemoveSizeSpecificDimensioningData(item2.SizeSpecificDimensioningData);
                 }
             }
-            list.AddRange(dataViewModel.Pattern.TableData.Measurements.Items.Cast<ITableItemRefMeasurementOrFormulaBaseViewModel>());
-            list.AddRange(dataViewModel.Pattern.TableData.Formulas.Items);
+            list.AddRange(dataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Cast<ITableItemRefMeasurementOrFormulaBaseViewModel>());
+            list.AddRange(dataViewModel.GradingDataViewModel.TableFormulaViewModel.Items);
             foreach (ITableItemRefMeasurementOrFormulaBaseViewModel item3 in list)
             {
-                foreach (ISizeSpecificMeasurementOrFormulaViewModel item4 in item3.MeasurementsAndFormulaPerSize.Where((ISizeSpecificMeasurementOrFormulaViewModel o) => o.SizeData == shapeSizeViewModel).ToList())
+                foreach (ISizeSpecificMeasurementOrFormulaViewModel item4 in item3.SizeSpecificMeasurementOrFormulaCollection.Where((ISizeSpecificMeasurementOrFormulaViewModel o) => o.ShapeSizeViewModel == shapeSizeViewModel).ToList())
                 {
-                    item3.RemoveSizeSpecificMeasurementOrFormulaData(item4.Data);
+                    item3.RemoveSizeSpecificMeasurementOrFormulaData(item4.SizeSpecificMeasurementOrFormulaData);
                 }
             }
-            foreach (ITableItemControlDimensioningViewModel item5 in dataViewModel.Pattern.TableData.ControlDimensionings.Items)
+            foreach (ITableItemControlDimensioningViewModel item5 in dataViewModel.GradingDataViewModel.TableControlDimensioningViewModel.Items)
             {
-                foreach (ISizeSpecificControlDimensioningViewModel item6 in item5.ControlDimensioningPerSize.Where((ISizeSpecificControlDimensioningViewModel o) => o.SizeData == shapeSizeViewModel).ToList())
+                foreach (ISizeSpecificControlDimensioningViewModel item6 in item5.SizeSpecificControlDimensioningCollection.Where((ISizeSpecificControlDimensioningViewModel o) => o.ShapeSizeViewModel == shapeSizeViewModel).ToList())
                 {
-                    item5.RemoveSizeSpecificControlDimensioningData(item6.Data);
+                    item5.RemoveSizeSpecificControlDimensioningData(item6.SizeSpecificControlDimensioningData);
                 }
             }
             // Shapes are snapshotted, because RemoveShape changes this collection.
-            foreach (ISingleShapeViewModel shape in shapeSizeViewModel.Shapes.ToList())
+            foreach (ISingleShapeViewModel shape in shapeSizeViewModel.SingleShapeCollection.ToList())
             {
-                foreach (ITableItemRefShapeLine item7 in shape.ReferenceShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.RefShapeLine))
+                foreach (ITableItemShapeLineViewModel item7 in shape.TableShapeLineViewModel.Items.ToList())
                 {
                     // Only non-point lines with placements are cleared before their shape is
                     // removed.
-                    if (!item7.IsPoint() && item7.KnittingRangePlacements.Any())
+                    if (!(item7.LineSizeXInCm == 0d && item7.LineSizeYInCm == 0d) && item7.KnittingRangePlacementCollection.Any())
                     {
-                        item7.RemoveAllKnittingRangePlacements();
+                        item7.KnittingRangePlacementCollection.ToList().ForEach(placement => item7.RemoveKnittingRangePlacementData(placement.KnittingRangePlacementData));
                     }
                 }
-                shapeSizeViewModel.ShapeSizeData.RemoveShape(shape.ReferenceShape);
+                shapeSizeViewModel.ShapeSize.RemoveSingleShape(shape.SingleShape);
             }
             // The active size is moved away before removal. First throws when this is the only
             // size.
-            if (dataViewModel.Pattern.ActiveShapeSize.Equals(shapeSizeViewModel.Key))
+            if (dataViewModel.GradingDataViewModel.SelectedShapeSizeId.Equals(shapeSizeViewModel.Id))
             {
-                dataViewModel.Pattern.SetActiveShapeSize(dataViewModel.ShapeSizes.First((IShapeSizeItemViewModel x) => x != shapeSizeViewModel).Key);
+                dataViewModel.GradingDataViewModel.SelectedShapeSizeId = dataViewModel.Items.First((IShapeSizeItemViewModel x) => x != shapeSizeViewModel).Id;
             }
-            dataViewModel.ShapeData.RemoveShapeSize(shapeSizeViewModel.ShapeSizeData);
+            dataViewModel.ShapeData.RemoveShapeSizeWithUnsedShapes(shapeSizeViewModel.ShapeSize);
             // Indices are renumbered 0..n-1 in their old order, so no gap is left where the
             // removed size was.
-            List<IShapeSizeItemViewModel> list2 = dataViewModel.ShapeSizes.OrderBy((IShapeSizeItemViewModel o) => o.Index).ToList();
+            List<IShapeSizeItemViewModel> list2 = dataViewModel.Items.OrderBy((IShapeSizeItemViewModel o) => o.Index).ToList();
             for (ushort num = 0; num < list2.Count(); num = (ushort)(num + 1))
             {
-                list2[num].SetIndex(num);
+                list2[num].Index = num;
             }
             return true;
         }
@@ -338,36 +338,36 @@ namespace A
         /// </summary>
         public void CalculateShapeSize(IShapeSizeItemViewModel shapeSizeToCalculate, IShapeSizeItemViewModel referenceShapeSize, bool withGrading, bool increaseGrading, bool useFactor, double factor)
         {
-            IShapeDataViewModel dataViewModel = shapeSizeToCalculate.DataViewModel;
-            factory.Pattern.StartCalculation();
-            foreach (ITableItemMeasurementViewModel item in dataViewModel.Pattern.TableData.Measurements.Items)
+            IShapeDataViewModel dataViewModel = shapeSizeToCalculate.ShapeDataViewModel;
+            factory.Pattern.ResetChangedInfos();
+            foreach (ITableItemMeasurementViewModel item in dataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items)
             {
-                ISizeSpecificMeasurementOrFormulaViewModel sizeSpecificMeasurementOrFormulaViewModel = item.MeasurementsAndFormulaPerSize.First((ISizeSpecificMeasurementOrFormulaViewModel o) => o.SizeData == referenceShapeSize);
+                ISizeSpecificMeasurementOrFormulaViewModel sizeSpecificMeasurementOrFormulaViewModel = item.SizeSpecificMeasurementOrFormulaCollection.First((ISizeSpecificMeasurementOrFormulaViewModel o) => o.ShapeSizeViewModel == referenceShapeSize);
                 double value;
                 if (!withGrading)
                 {
-                    value = sizeSpecificMeasurementOrFormulaViewModel.Value;
+                    value = sizeSpecificMeasurementOrFormulaViewModel.LengthInCm;
                 }
                 else if (useFactor)
                 {
                     // The factor is a percentage. A value of 80 with factor 5 gives 84 when
                     // increasing and 76 when decreasing.
-                    value = (increaseGrading ? 100.0 + factor : 100.0 - factor) * sizeSpecificMeasurementOrFormulaViewModel.Value / 100.0;
+                    value = (increaseGrading ? 100.0 + factor : 100.0 - factor) * sizeSpecificMeasurementOrFormulaViewModel.LengthInCm / 100.0;
                 }
                 else
                 {
                     // A fixed step per measurement: a value of 80 with an increment of 2 gives 82
                     // or 78.
-                    double gradingIncrement = item.GradingIncrement;
-                    value = increaseGrading ? sizeSpecificMeasurementOrFormulaViewModel.Value + gradingIncrement : sizeSpecificMeasurementOrFormulaViewModel.Value - gradingIncrement;
+                    double gradingIncrement = item.DifferenceToNextSizeInCm;
+                    value = increaseGrading ? sizeSpecificMeasurementOrFormulaViewModel.LengthInCm + gradingIncrement : sizeSpecificMeasurementOrFormulaViewModel.LengthInCm - gradingIncrement;
                 }
-                factory.Pattern.SetMeasurementValue(item, shapeSizeToCalculate, value);
+                factory.Pattern.UpdateLengthInCm(item, shapeSizeToCalculate, value);
             }
-            foreach (ITableItemFormulaViewModel item2 in dataViewModel.Pattern.TableData.Formulas.Items)
+            foreach (ITableItemFormulaViewModel item2 in dataViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
             {
-                factory.Pattern.CalculateFormula(item2, shapeSizeToCalculate);
+                factory.Pattern.UpdateFormulaValue(item2, shapeSizeToCalculate);
             }
-            factory.Pattern.FinishCalculation();
+            factory.Pattern.UpdateMeasurement();
         }
 
         /// <summary>
@@ -378,12 +378,12 @@ namespace A
         /// </summary>
         public void MoveShapeSizeAfter(IShapeSizeItemViewModel source, IShapeSizeItemViewModel target)
         {
-            List<IShapeSizeItemViewModel> list = source.DataViewModel.ShapeSizes.OrderBy((IShapeSizeItemViewModel o) => o.Index).ToList();
+            List<IShapeSizeItemViewModel> list = source.ShapeDataViewModel.Items.OrderBy((IShapeSizeItemViewModel o) => o.Index).ToList();
             list.Remove(source);
             list.Insert(target.Index, source);
             for (ushort num = 0; num < list.Count(); num = (ushort)(num + 1))
             {
-                list[num].SetIndex(num);
+                list[num].Index = num;
             }
         }
 
@@ -396,15 +396,15 @@ namespace A
             foreach (Lanvemex.Components.Data.Key16 patternElementKey in patternElementKeysToDelete)
             {
                 bool isElementInShape = false;
-                foreach (ISingleShapeViewModel item in shapeDataViewModel.ShapeSizes.SelectMany((IShapeSizeItemViewModel x) => x.Shapes))
+                foreach (ISingleShapeViewModel item in shapeDataViewModel.Items.SelectMany((IShapeSizeItemViewModel x) => x.SingleShapeCollection))
                 {
-                    if (item.ReferenceShape.ShapeMarks.Any((ITableItemRefShapeMark x) => x.UnionKeyOrId.FKey.Key16.Key == patternElementKey.Key))
+                    if (item.FreeTableItemShapeMarkCollection.Any((ITableItemShapeMarkViewModel x) => x.PatternElement.IsKey && x.PatternElement.Key.Key == patternElementKey.Key))
                     {
                         isElementInShape = true;
                         // This break only leaves the shape loop; the next key is still checked.
                         break;
                     }
-                    if (item.ReferenceShape.ShapeElements.Any((IShapeElement x) => x.Reference.UnionKeyOrId.FKey.Key16.Key == patternElementKey.Key))
+                    if (item.SingleShape.AllShapeElements.Any((IShapeElement x) => x.FillOptionsRef.FillPatternElement.IsKey && x.FillOptionsRef.FillPatternElement.Key.Key == patternElementKey.Key))
                     {
                         isElementInShape = true;
                         break;
@@ -425,7 +425,7 @@ namespace A
         /// </summary>
         public void UpdateYarnConsumptionForAllSizes(IShapeDataViewModel shapeDataViewModel)
         {
-            foreach (IShapeSizeItemViewModel item3 in shapeDataViewModel.ShapeSizes)
+            foreach (IShapeSizeItemViewModel item3 in shapeDataViewModel.Items)
             {
                 UpdateYarnConsumptionForShapeSize(item3);
             }
@@ -433,12 +433,12 @@ namespace A
             // before dividing.
             double num = 200.0;
             int num2 = 0;
-            foreach (IShapeSizeItemViewModel item4 in shapeDataViewModel.ShapeSizes)
+            foreach (IShapeSizeItemViewModel item4 in shapeDataViewModel.Items)
             {
-                if (item4.ShapeSizeData.YarnConsumptionData.IsYarnConsumptionSet && item4.ShapeSizeData.YarnConsumptionData.YarnConsumption != 0 && item4.ShapeSizeData.YarnConsumptionData.YarnConsumptionConsidered > 100.0)
+                if (item4.ShapeSize.YarnConsumption.IsWeightSetByUser && item4.ShapeSize.YarnConsumption.StitchCount != 0 && item4.ShapeSize.YarnConsumption.Weight > 100.0)
                 {
-                    num = item4.ShapeSizeData.YarnConsumptionData.YarnConsumptionConsidered;
-                    num2 = item4.ShapeSizeData.YarnConsumptionData.YarnConsumption;
+                    num = item4.ShapeSize.YarnConsumption.Weight;
+                    num2 = item4.ShapeSize.YarnConsumption.StitchCount;
                     break;
                 }
             }
@@ -446,11 +446,11 @@ namespace A
             {
                 return;
             }
-            foreach (IShapeSizeItemViewModel item5 in shapeDataViewModel.ShapeSizes)
+            foreach (IShapeSizeItemViewModel item5 in shapeDataViewModel.Items)
             {
-                if (!item5.ShapeSizeData.YarnConsumptionData.IsYarnConsumptionSet)
+                if (!item5.ShapeSize.YarnConsumption.IsWeightSetByUser)
                 {
-                    item5.ShapeSizeData.YarnConsumptionData.SetYarnConsumptionConsidered(num * item5.ShapeSizeData.YarnConsumptionData.YarnConsumption / num2);
+                    item5.ShapeSize.YarnConsumption.Weight = num * item5.ShapeSize.YarnConsumption.StitchCount / num2;
                 }
             }
         }
@@ -462,21 +462,21 @@ namespace A
         private void UpdateYarnConsumptionForShapeSize(IShapeSizeItemViewModel shapeSizeToUpdate)
         {
             IDictionary<Lanvemex.Components.Data.Key16, double> dictionary = new Dictionary<Lanvemex.Components.Data.Key16, double>();
-            shapeSizeToUpdate.YarnConsumptionData.SetYarnConsumption(0);
+            shapeSizeToUpdate.YarnConsumption.StitchCount = 0;
             // Starts above zero, so the percentages below never divide by zero when there are no
             // elements. For example, shares 30 and 70 give a total of 100.1, so about 29.97% and
             // 69.93%.
             double num = 0.1;
-            foreach (ISingleShapeViewModel shape in shapeSizeToUpdate.Shapes)
+            foreach (ISingleShapeViewModel shape in shapeSizeToUpdate.SingleShapeCollection)
             {
                 IDictionary<Lanvemex.Components.Data.Key16, double> dictionary2 = factory.ShapeViewModelService.GetPatternElementYarnConsumptions(shape);
-                IYarnConsumption yarnConsumption = shapeSizeToUpdate.YarnConsumptionData;
+                IYarnConsumption yarnConsumption = shapeSizeToUpdate.YarnConsumption;
                 // The size total uses GetYarnConsumption per shape, while the percentages are
                 // based on the element sum in num, so the two totals can differ.
-                yarnConsumption.SetYarnConsumption(yarnConsumption.YarnConsumption + factory.ShapeViewModelService.GetYarnConsumption(shape) * shape.ReferenceShape.CountOfIteration);
+                yarnConsumption.StitchCount = yarnConsumption.StitchCount + factory.ShapeViewModelService.GetYarnConsumption(shape) * shape.FabricPieceViewModel.CountOfPiecesToKnit;
                 foreach (KeyValuePair<Lanvemex.Components.Data.Key16, double> item in dictionary2)
                 {
-                    double num2 = item.Value * shape.ReferenceShape.CountOfIteration;
+                    double num2 = item.Value * shape.FabricPieceViewModel.CountOfPiecesToKnit;
                     if (!dictionary.ContainsKey(item.Key))
                     {
                         dictionary.Add(item.Key, num2);
@@ -489,18 +489,18 @@ namespace A
                 }
             }
             // Keys no longer used by any shape are dropped, so stale percentages do not remain.
-            List<Lanvemex.Components.Data.Key16> list = shapeSizeToUpdate.YarnConsumptionData.PatternElementKeys.ToList();
+            List<Lanvemex.Components.Data.Key16> list = shapeSizeToUpdate.YarnConsumption.YarnNumbers.ToList();
             foreach (Lanvemex.Components.Data.Key16 item2 in list)
             {
                 if (!dictionary.ContainsKey(item2))
                 {
-                    shapeSizeToUpdate.YarnConsumptionData.RemovePatternElementKey(item2);
+                    shapeSizeToUpdate.YarnConsumption.Remove(item2);
                 }
             }
             foreach (KeyValuePair<Lanvemex.Components.Data.Key16, double> item3 in dictionary)
             {
                 double value = item3.Value / num * 100.0;
-                shapeSizeToUpdate.YarnConsumptionData.SetPatternElementYarnConsumption(item3.Key, value);
+                shapeSizeToUpdate.YarnConsumption.Add(item3.Key, value);
             }
         }
 
@@ -508,7 +508,7 @@ namespace A
         {
             // Both keys must exist and the new name must be unused. Names are compared with ==, so
             // the check is exact and case-sensitive.
-            if (shapeDataViewModel.ShapeSizes.Any((IShapeSizeItemViewModel o) => o.Key.Equals(newShapeSizeParameter.baseSize)) && shapeDataViewModel.ShapeSizes.Any((IShapeSizeItemViewModel o) => o.Key.Equals(newShapeSizeParameter.referenceSize)) && !ExistsShapeSizeName(shapeDataViewModel, newShapeSizeParameter.newSize))
+            if (shapeDataViewModel.Items.Any((IShapeSizeItemViewModel o) => o.Id.Equals(newShapeSizeParameter.ReferenceSizeIdForGrading)) && shapeDataViewModel.Items.Any((IShapeSizeItemViewModel o) => o.Id.Equals(newShapeSizeParameter.ReferenceSizeIdForInsert)) && !ExistsShapeSizeName(shapeDataViewModel, newShapeSizeParameter.Name))
             {
                 return true;
             }

@@ -25,6 +25,7 @@ namespace Lanvemex.Components.Business
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
             GradingPointBusiness = new GradingPointBusiness(this);
             FabricPieceBusiness = new FabricPieceBusiness(this);
+            ShapeSizeBusiness = new A.ShapeSizeBusiness(this);
         }
 
         #region IShaping Members
@@ -127,6 +128,17 @@ namespace Lanvemex.Components.Business
         internal FindingBusiness FindingBusiness => findingBusiness ?? (findingBusiness = new FindingBusiness());
 
         private FindingBusiness findingBusiness;
+
+        /// <summary>
+        /// Gets the pattern's measurement calculation (the size business's <c>Pattern</c>): the
+        /// measurement business, which sets a size's measurements and calculates its formulas.
+        /// </summary>
+        internal Lanvemex.Vision.Business.MeasurementBusiness Pattern => (Lanvemex.Vision.Business.MeasurementBusiness)MeasurementBusiness;
+
+        /// <summary>
+        /// Gets the yarn consumption of the shapes (the size business's).
+        /// </summary>
+        internal ShapeViewModelService ShapeViewModelService { get; } = new ShapeViewModelService();
 
         /// <summary>
         /// Gets the values a new knitting range placement takes from its fabric piece.

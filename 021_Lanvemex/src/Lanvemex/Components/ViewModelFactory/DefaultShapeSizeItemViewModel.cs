@@ -96,6 +96,8 @@ namespace Lanvemex.Components.ViewModelFactory
 			}
 		}
 
+		public bool IsNew { get; set; }
+
 		public bool IsBase
 		{
 			get

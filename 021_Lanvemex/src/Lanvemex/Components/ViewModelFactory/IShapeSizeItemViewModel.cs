@@ -27,6 +27,11 @@ namespace Lanvemex.Components.ViewModelFactory {
 
     bool IsCurrent { get; }
 
+    /// <summary>
+    /// Whether the size was just added by the size business (a new size); kept as set.
+    /// </summary>
+    bool IsNew { get; set; }
+
     string Name { get; set; }
 
     IValidation NameValidation { get; }
