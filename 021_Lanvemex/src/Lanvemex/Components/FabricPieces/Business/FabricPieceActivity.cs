@@ -356,7 +356,7 @@ namespace Lanvemex.Components.Business
 
                 // Each inserted point is chained after the previous one through its line's drawing
                 // id; First throws if the new piece lacks that line.
-                emptyKey = s1.TableShapeLineViewModel.Items.First(m => m.GradingPointKey == gradingPointToAdd.Key).Key;
+                emptyKey = s1.TableShapeLineViewModel.Items.First(m => m.GradingPointKey == insertGradingPoint.Key).Key;
             }
 
             foreach (ITableItemGradingPointViewModel markStartItem0 in tableItem.GetGradingPoints().Where(m => m.AllPlaceholders).ToList())
