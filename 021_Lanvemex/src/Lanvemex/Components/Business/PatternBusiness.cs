@@ -24,6 +24,8 @@ namespace Lanvemex.Components.Business
             SteppingInfoBusiness = new SteppingInfoBusiness();
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
             GradingPointBusiness = new GradingPointBusiness(this);
+            FabricPieceBusiness = new FabricPieceBusiness(this);
+            ShapeSizeBusiness = new A.ShapeSizeBusiness(this);
         }
 
         #region IShaping Members
@@ -112,6 +114,31 @@ namespace Lanvemex.Components.Business
         /// Gets the single shapes of the fabric pieces as the fabric piece business copies them.
         /// </summary>
         internal ShapeRepository ShapeRepository { get; } = new ShapeRepository();
+
+        /// <summary>
+        /// Gets the placing of the fabric pieces' shape elements.
+        /// </summary>
+        internal ShapeElementPositioner ShapeElementPositioner => shapeElementPositioner ?? (shapeElementPositioner = new ShapeElementPositioner(this));
+
+        private ShapeElementPositioner shapeElementPositioner;
+
+        /// <summary>
+        /// Gets the findings on the grading points.
+        /// </summary>
+        internal FindingBusiness FindingBusiness => findingBusiness ?? (findingBusiness = new FindingBusiness());
+
+        private FindingBusiness findingBusiness;
+
+        /// <summary>
+        /// Gets the pattern's measurement calculation (the size business's <c>Pattern</c>): the
+        /// measurement business, which sets a size's measurements and calculates its formulas.
+        /// </summary>
+        internal Lanvemex.Vision.Business.MeasurementBusiness Pattern => (Lanvemex.Vision.Business.MeasurementBusiness)MeasurementBusiness;
+
+        /// <summary>
+        /// Gets the yarn consumption of the shapes (the size business's).
+        /// </summary>
+        internal ShapeViewModelService ShapeViewModelService { get; } = new ShapeViewModelService();
 
         /// <summary>
         /// Gets the values a new knitting range placement takes from its fabric piece.

@@ -502,6 +502,12 @@ namespace Melnoro.Tables.Shape
 
         public double PositionHorizontalBottom { get; set; }
 
+        public ITableItemRefShapeMark Secondymark { get; set; }
+
+        public ITableItemRefShapeMark Counterpart { get; set; }
+
+        public Position<double> ImportedPosition { get; set; }
+
         public double PositionHorizontalUp { get; set; }
 
         public double PositionVerticalLeft { get; set; }
