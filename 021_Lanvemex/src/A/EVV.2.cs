@@ -66,7 +66,7 @@ namespace A
             }
             int column = shapeBorderLast;
             ushort stepNumber = (ushort)CUJ.J(59364);
-            var itemRef = CYZ.J(CEZ.J(ams).get_J(),
+            var itemRef = CYZ.J(CEZ.J(ams).LineTable,
                                 IAX.J(YFZ.J(info)));
             var wideningItemRef = ASZ.J(TMX.J(itemRef));
             PSZ.J(wideningItemRef, (short)(shapeBorderLast - steps.Last()));
@@ -298,7 +298,7 @@ namespace A
             var defaultEdgesStepping = MTT.J();
             // The set collects the lines whose items pass the filter. Lines outside this set
             // always get fresh steps from PH or CH.
-            foreach (var item in System.Linq.Enumerable.Where<ITableItemRefShapeLine>(CEZ.J(ams).get_J(),
+            foreach (var item in System.Linq.Enumerable.Where<ITableItemRefShapeLine>(CEZ.J(ams).LineTable,
                          EVV.bg.ebk ?? (EVV.bg.ebk = new Func<ITableItemRefShapeLine, bool>(EVV.bg.ebg.WH))))
             {
                 STT.J(defaultEdgesStepping, IAX.J(item));
@@ -593,7 +593,7 @@ namespace A
             int column = shapeBorderLast;
             ushort stepNumber = (ushort)CUJ.J(59652);
 
-            var itemRef = CYZ.J(CEZ.J(ams).get_J(), IAX.J(YFZ.J(info)));
+            var itemRef = CYZ.J(CEZ.J(ams).LineTable, IAX.J(YFZ.J(info)));
             // Narrowing needs an existing item for this line. Without one the call throws before
             // anything is written.
             if (null == itemRef)
@@ -695,7 +695,7 @@ namespace A
             int column = shapeBorderLast;
             ushort stepNumber = (ushort)CUJ.J(59740);
 
-            var itemRef = CYZ.J(CEZ.J(ams).get_J(),
+            var itemRef = CYZ.J(CEZ.J(ams).LineTable,
                                 IAX.J(YFZ.J(info)));
             var narrowingItemRef = GSZ.J(NMX.J(itemRef));
             KSZ.J(narrowingItemRef, (short)(shapeBorderLast - steps.Last()));

@@ -36,7 +36,7 @@ namespace A
             // The table entry is the second source for every setting below, so a line whose entry
             // cannot be found is rejected with a message rather than falling straight back to the
             // defaults.
-            ITableItemRefShapeLine tableLine = WEZ.J(CEZ.J(this.ams).get_J(), shapeLine);
+            ITableItemRefShapeLine tableLine = WEZ.J(CEZ.J(this.ams).LineTable, shapeLine);
             if (tableLine == null)
             {
                 List<EvidenceMessage> messages = this.ams.EvidenceMessages;
@@ -109,8 +109,8 @@ namespace A
                 // The widening must exist, must be flagged and must be of the expected element
                 // type. If any check fails, a message carrying the unresolved identifier is
                 // recorded.
-                PDV redirect = NLZ.J(this.ams).acuj(wideningId);
-                if (redirect == null || !redirect.get_J() || (int)MLT.J(redirect.get_J()) != CUJ.J(60288))
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(wideningId);
+                if (redirect == null || redirect.ElementData == null || (int)MLT.J(redirect.ElementData) != CUJ.J(60288))
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
@@ -129,7 +129,7 @@ namespace A
                 }
                 // A null result means the widening exists but cannot give data for this form and
                 // line state, which is reported with a separate message type.
-                IRegionizedKnittingElementData wideningData = redirect.J(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
+                IRegionizedKnittingElementData wideningData = redirect.GetRegionizedData(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
                 if (wideningData == null)
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
@@ -192,8 +192,8 @@ namespace A
                         return CUJ.J(60304) != 0;
                     }
                 }
-                PDV redirect = NLZ.J(this.ams).acuj(wideningId);
-                if (redirect == null || !redirect.get_J() || (int)MLT.J(redirect.get_J()) != CUJ.J(60308))
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(wideningId);
+                if (redirect == null || redirect.ElementData == null || (int)MLT.J(redirect.ElementData) != CUJ.J(60308))
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
@@ -208,7 +208,7 @@ namespace A
                     IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
                     return CUJ.J(60316) != 0;
                 }
-                IRegionizedKnittingElementData wideningData = redirect.J(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
+                IRegionizedKnittingElementData wideningData = redirect.GetRegionizedData(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
                 if (wideningData == null)
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
@@ -300,12 +300,12 @@ namespace A
             // keRow and na stay null.
             if (!JCT.J(ref elementId))
             {
-                PDV redirect = NLZ.J(this.ams).acuj(HKX.J(fillOptions));
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(HKX.J(fillOptions));
                 // The identifier is tried first as a knitting element and then as a product. If it
                 // resolves to neither, a message is recorded and nothing is filled.
                 if (redirect != null)
                 {
-                    IRegionizedKnittingElementData elementData = redirect.J(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60340) != 0);
+                    IRegionizedKnittingElementData elementData = redirect.GetRegionizedData(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60340) != 0);
                     // Only knitting elements that pass one of these type checks can be used as a
                     // fill. The last check depends on the form kind, so the same element can be
                     // accepted on one form and refused on another.
@@ -330,12 +330,12 @@ namespace A
                 }
                 else
                 {
-                    CDV elements = NLZ.J(this.ams);
+                    ElementCatalog elements = NLZ.J(this.ams);
                     elementId = HKX.J(fillOptions);
-                    ADV productData = elements.acui(QFT.J(ref elementId));
+                    NeedleActionEntry productData = elements.GetNeedleAction(QFT.J(ref elementId).ToString());
                     if (productData != null)
                     {
-                        fill.na = AFN.J(productData.get_J(), productData.get_WH());
+                        fill.na = AFN.J(productData.FrontAction, productData.RearAction);
                     }
                     else
                     {
@@ -537,10 +537,10 @@ namespace A
             UnionKeyOrId elementId = HKX.J(fillOptions);
             if (!JCT.J(ref elementId))
             {
-                PDV redirect = NLZ.J(this.ams).acuj(HKX.J(fillOptions));
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(HKX.J(fillOptions));
                 if (redirect != null)
                 {
-                    IRegionizedKnittingElementData elementData = redirect.J(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60436) != 0);
+                    IRegionizedKnittingElementData elementData = redirect.GetRegionizedData(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60436) != 0);
                     if (MHX.J(VLT.J(elementData)) != CUJ.J(60440)
                         && UET.J(VLT.J(elementData)) != CUJ.J(60444)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60448) || !LEZ.J(this.ams)))
@@ -561,12 +561,12 @@ namespace A
                 }
                 else
                 {
-                    CDV elements = NLZ.J(this.ams);
+                    ElementCatalog elements = NLZ.J(this.ams);
                     elementId = HKX.J(fillOptions);
-                    ADV productData = elements.acui(QFT.J(ref elementId));
+                    NeedleActionEntry productData = elements.GetNeedleAction(QFT.J(ref elementId).ToString());
                     if (productData != null)
                     {
-                        fill.na = AFN.J(productData.get_J(), productData.get_WH());
+                        fill.na = AFN.J(productData.FrontAction, productData.RearAction);
                     }
                     else
                     {
@@ -689,7 +689,7 @@ namespace A
             {
                 Position<int> position = this.get_WH();
                 int left = position.X;
-                EVV[] elements = CEZ.J(this.ams).acug();
+                EVV[] elements = CEZ.J(this.ams).GetElements();
                 for (int index = CUJ.J(60532); index < elements.Length; index += CUJ.J(60544))
                 {
                     EVV element = elements[index];

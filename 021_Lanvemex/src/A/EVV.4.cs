@@ -12,7 +12,7 @@ namespace A {
         /// wrap. A target cell is written only inside the shape, only on a non-transparent needle,
         /// and only where the cell's stored priority is not higher than this element's.
         /// </summary>
-        private void WH(UVV element, int startColumn, int startRow, bool withFadeOut)
+        private void WH(PatternElementEntry element, int startColumn, int startRow, bool withFadeOut)
         {
             Lanvemex.Components.Data.PatternData.State.SymbolId[] rowSymbols = default(Lanvemex.Components.Data.PatternData.State.SymbolId[]);
             Lanvemex.Components.Data.PatternData.State.NeedleActionId[] rowFrontActions = default(Lanvemex.Components.Data.PatternData.State.NeedleActionId[]), rowRearActions = default(Lanvemex.Components.Data.PatternData.State.NeedleActionId[]);
@@ -296,17 +296,17 @@ namespace A {
             private ushort nextRow;
             private Lanvemex.Components.Data.PatternData.KnittingElement.IRegionizedKnittingElementData knittingElementData;
             private ushort borderColumn;
-            private ADV needleAction;
+            private NeedleActionEntry needleAction;
             public JAV(FVV line, JDV side, ushort column, Lanvemex.Components.Data.PatternData.Tables.DirectionType directionTo)
             {
                 this.directionTo = directionTo;
                 this.side = side;
-                ICHH.J(this, column);
+                BorderColumn = column;
                 width = (ushort)CUJ.J(441080);
                 nextRow = (ushort)CUJ.J(441084);
                 this.line = line;
                 knittingElementData = null;
-                XLZ.WH(this, null);
+                NeedleAction = null;
             }
             public Lanvemex.Components.Data.PatternData.Tables.DirectionType Direction
             {
@@ -353,7 +353,7 @@ namespace A {
                         int a;
                         if ((byte)directionTo == CUJ.J(441004))
                         {
-                            a = PLZ.WH(this) + width;
+                            a = BorderColumn + width;
                             if ((byte)side == CUJ.J(441008))
                             {
                                 a -= CUJ.J(441012);
@@ -362,7 +362,7 @@ namespace A {
                         }
                         else
                         {
-                            int b = PLZ.WH(this) - width;
+                            int b = BorderColumn - width;
                             if ((byte)side == CUJ.J(441024))
                             {
                                 b += CUJ.J(441028);
@@ -372,7 +372,7 @@ namespace A {
                     }
                     else
                     {
-                        return PLZ.WH(this);
+                        return BorderColumn;
                     }
                 }
             }
@@ -464,7 +464,7 @@ namespace A {
                 }
                 return (ushort)CUJ.J(441076);
             }
-            public ADV NeedleAction
+            public NeedleActionEntry NeedleAction
             {
                 get
                 {
@@ -667,7 +667,7 @@ namespace A {
             public static System.Func<EVV, bool> ecj;
             static bg()
             {
-                ebg = KCHH.J();
+                ebg = new EVV.bg();
             }
             internal bool J(Lanvemex.Components.Data.PatternData.Tables.ITableItemRefShapeLine a)
             {
@@ -699,7 +699,7 @@ namespace A {
             }
             internal bool J(EVV.DAV a)
             {
-                return (LIZ.J(a) == CUJ.J(441116) ? 1 : 0) == CUJ.J(441120);
+                return (a.Position == CUJ.J(441116) ? 1 : 0) == CUJ.J(441120);
             }
             /// <summary>
             /// Writes the front and rear action data back to the row. Each side is written only

@@ -139,7 +139,7 @@ namespace A
                     }
 
                     ITableItemRefShapeLine refShapeLine =
-                        WEZ.J(CEZ.J(ams).get_J(),
+                        WEZ.J(CEZ.J(ams).LineTable,
                             HEZ.J(crossingEdge));
                     if (refShapeLine == null)
                     {
@@ -166,7 +166,7 @@ namespace A
                     // Same lookup and check as the one above, repeated before the row arrays are
                     // touched.
                     ITableItemRefShapeLine checkedShapeLine =
-                        WEZ.J(CEZ.J(ams).get_J(),
+                        WEZ.J(CEZ.J(ams).LineTable,
                             HEZ.J(crossingEdge));
                     if (checkedShapeLine == null)
                     {
@@ -262,7 +262,7 @@ namespace A
 
             ITableItemRefShapeLine refShapeLine = HEZ.J(edge);
             // Marks the referenced line before any of its parts are read.
-            YEZ.J(CYZ.J(CEZ.J(ams).get_J(), IAX.J(refShapeLine)),
+            YEZ.J(CYZ.J(CEZ.J(ams).LineTable, IAX.J(refShapeLine)),
                 CUJ.J(58932) != 0);
 
             Key16 leftOld = JEZ.J(refShapeLine);
@@ -276,7 +276,7 @@ namespace A
             if (JYZ.J(refShapeLine))
             {
                 ITableItemRefShapeLine refShapeLine2 =
-                    WEZ.J(CEZ.J(ams).get_J(), refShapeLine);
+                    WEZ.J(CEZ.J(ams).LineTable, refShapeLine);
                 if (refShapeLine2 == null)
                 {
                     List<EvidenceMessage> messages =
@@ -291,7 +291,7 @@ namespace A
                             get_WH()));
                     return;
                 }
-                YEZ.J(CYZ.J(CEZ.J(ams).get_J(), IAX.J(refShapeLine2)),
+                YEZ.J(CYZ.J(CEZ.J(ams).LineTable, IAX.J(refShapeLine2)),
                     CUJ.J(58940) != 0);
 
                 leftOld = leftOld.Key == 0
@@ -644,7 +644,7 @@ namespace A
             IEnumerator<ITableItemRefShapeLine> enumerator =
                 KMX.J(
                     CEZ.J(ams)
-                        .get_J()
+                        .LineTable
                         .Where(
                             EVV.bg.ebh ??
                             (EVV.bg.ebh =
@@ -1116,7 +1116,7 @@ namespace A
             ushort stepNumber =
                 (ushort)CUJ.J(59272);
             ITableItemRefShapeLine refShapeLine =
-                CYZ.J(CEZ.J(ams).get_J(),
+                CYZ.J(CEZ.J(ams).LineTable,
                     IAX.J(YFZ.J(multiSteppingInfo)));
             if (refShapeLine == null)
             {

@@ -61,7 +61,7 @@ namespace A
 
             var densityTable = CZR.J(SOX.J(MQX.J(AKZ.J(context)))).TableOfRef<ITableRefStitchDensity>((TableKind)CUJ.J(65360));
             var shapeLineTable = CZR.J(AKZ.J(context)).TableOfRef<ITableRefShapeLine>((TableKind)CUJ.J(65364));
-            EVV[] elements = CEZ.J(context).acug();
+            EVV[] elements = CEZ.J(context).GetElements();
             var offset = default(Position<double>);
 
             // Runs over the element array that AllElements also yields, in the same order.
@@ -764,7 +764,7 @@ namespace A
             KJE.J(newContext, workingMode);
             context = newContext;
 
-            WDV converter = new WDV(context, sourceShapeElement);
+            RasterizeSingleShape converter = new RasterizeSingleShape(context, sourceShapeElement);
 
             ShapeBoundingBox rect = GetBoundingBox();
 
@@ -827,20 +827,20 @@ namespace A
                     yield break;
                 }
 
-                foreach (var line in CEZ.J(context).acuf())
+                foreach (var line in CEZ.J(context).GetLines())
                 {
                     yield return line;
                 }
             }
         }
 
-        public IEnumerable<IRasterizeShapeMark> MarksWithoutLines => CEZ.J(context).J;
+        public IEnumerable<IRasterizeShapeMark> MarksWithoutLines => CEZ.J(context).Marks;
 
         public IEnumerable<IRasterizeShapeElement> AllElements
         {
             get
             {
-                foreach (var element in CEZ.J(context).acug())
+                foreach (var element in CEZ.J(context).GetElements())
                 {
                     yield return element;
                 }
@@ -849,7 +849,7 @@ namespace A
 
         private ShapeBoundingBox GetBoundingBox()
         {
-            return CEZ.J(context).acuh();
+            return CEZ.J(context).GetBoundingBox();
         }
 
         /// <summary>

@@ -47,6 +47,9 @@ namespace A
         private KVV raster;
         public KVV Raster => raster ?? (raster = new KVV(this));
 
+        // The catalog of the knitting elements and needle actions the rasterizer's fills and widenings take.
+        public ElementCatalog ElementCatalog { get; set; }
+
         public int HighestWrittenColumn { get; set; }
 
         public bool IsLocalizeKnittingElementKeys { get; set; }

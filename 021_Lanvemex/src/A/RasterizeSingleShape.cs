@@ -4,7 +4,7 @@ namespace A
 	/// The rasterizer of one single shape, whose instance the form creation state (OVV) carries as
 	/// CurrentRasterizeSingleShape. Declared nowhere in the tree; no caller uses a member of it.
 	/// </summary>
-	internal sealed class RasterizeSingleShape
+	internal sealed partial class RasterizeSingleShape
 	{
 	}
 }

@@ -12,7 +12,7 @@ using Lanvemex.ExtensionMethods;
 
 namespace A
 {
-	internal sealed partial class WDV
+	internal sealed partial class RasterizeSingleShape
 	{
 		private readonly OVV owner;
 
@@ -34,7 +34,7 @@ namespace A
 		/// Builds the shape from every shape element of the owner's pattern, then loads the marks
 		/// whose kind matches the filter below.
 		/// </summary>
-		internal WDV(OVV parent)
+		internal RasterizeSingleShape(OVV parent)
 		{
 			marks = new List<TDV>();
 			owner = parent;
@@ -66,7 +66,7 @@ namespace A
 		/// Builds the shape around a single element and loads no marks, so the mark list stays
 		/// empty.
 		/// </summary>
-		internal WDV(OVV parent, IShapeElement shape)
+		internal RasterizeSingleShape(OVV parent, IShapeElement shape)
 		{
 			marks = new List<TDV>();
 			owner = parent;

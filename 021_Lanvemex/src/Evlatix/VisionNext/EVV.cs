@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Evlatix.VisionNext
+namespace A
 {
     sealed internal partial class EVV : Lanvemex.Components.Business.IRasterizeShapeElement
     {
@@ -67,7 +67,7 @@ namespace Evlatix.VisionNext
                         // board key.
                         Lanvemex.Components.Data.Key16 upperNeedleKey = CTZ.J(leftKey, PTZ.J(leftKey), (ushort)CUJ.J(61620));
 
-                        var needleItem = CYZ.J(CEZ.J(ams).J, upperNeedleKey);
+                        var needleItem = CYZ.J(CEZ.J(ams).LineTable, upperNeedleKey);
 
                         Lanvemex.Components.Data.Key16? keyVal;
 
@@ -97,7 +97,7 @@ namespace Evlatix.VisionNext
                     {
                         Lanvemex.Components.Data.Key16 upperNeedleKey = CTZ.J(rightKey, PTZ.J(rightKey), (ushort)CUJ.J(61624));
 
-                        var needleItem = CYZ.J(CEZ.J(ams).J, upperNeedleKey);
+                        var needleItem = CYZ.J(CEZ.J(ams).LineTable, upperNeedleKey);
 
                         Lanvemex.Components.Data.Key16? keyVal;
 
@@ -287,7 +287,7 @@ namespace Evlatix.VisionNext
                         yukGaiKeyList[nx] = DGX.J((ITableItemRefRangeAttribute)rangeItem);
                         hitoNamaKeyList[nx] = DGX.J((ITableItemRefRangeAttribute)rangeItem);
                         tateIndexList[nx] = index;
-                        ZKZ.J(ams.J, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61736), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                        ZKZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61736), IAX.J((ITableItemRefRangeAttribute)rangeItem));
                     }
                 }
             }
@@ -296,14 +296,14 @@ namespace Evlatix.VisionNext
             var refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
             if (!JCT.J(ref refKeyVal))
             {
-                CDV pattern = NLZ.J(ams);
+                ElementCatalog pattern = NLZ.J(ams);
                 refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
 
-                if (pattern.J(QFT.J(ref refKeyVal)))
+                if (pattern.ContainsNeedleAction(refKeyVal))
                 {
-                    CDV patternParts = NLZ.J(ams);
+                    ElementCatalog patternParts = NLZ.J(ams);
                     refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                    var pieceData = patternParts.acui(QFT.J(ref refKeyVal));
+                    var pieceData = patternParts.GetNeedleAction(QFT.J(ref refKeyVal).ToString());
                     var needleNoList = lib.actq(rangeFieldInfo.rowIndex);
 
                     for (var nx = rangeFieldInfo.startNeedle; nx <= rangeFieldInfo.endNeedle; nx = nx + CUJ.J(61752))
@@ -313,33 +313,33 @@ namespace Evlatix.VisionNext
                         // part, but it does replace pattern data.
                         if ((byte)needleActionIdList[nx] != CUJ.J(61744) && needleNoList[nx] < index)
                         {
-                            needleActionIdList[nx] = pieceData.J;
-                            afterNeedleActionIdList[nx] = pieceData.WH;
+                            needleActionIdList[nx] = pieceData.FrontAction;
+                            afterNeedleActionIdList[nx] = pieceData.RearAction;
                             needleNoList[nx] = index;
-                            LLZ.J(ams.J, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61748), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                            LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61748), IAX.J((ITableItemRefRangeAttribute)rangeItem));
                         }
                     }
                 }
                 else
                 {
-                    var patternItem = NLZ.J(ams).acuj(VGX.J((ITableItemRefRangeAttribute)rangeItem));
+                    var patternItem = NLZ.J(ams).GetRegionizedElement(VGX.J((ITableItemRefRangeAttribute)rangeItem));
                     if (patternItem != null)
                     {
                         // Missing pattern data records an error entry keyed by the range item and
                         // stops this method, so the control yarn settings further down are not
                         // applied for this segment.
-                        if (patternItem.J == null)
+                        if (patternItem.ElementData == null)
                         {
                             refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                            ams.J.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
+                            ams.EvidenceMessages.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
                             return;
                         }
 
-                        var patdata = patternItem.J(VGX.J((ITableItemRefRangeAttribute)rangeItem), LEZ.J(ams), CUJ.J(61756) != 0);
+                        var patdata = patternItem.GetRegionizedData(VGX.J((ITableItemRefRangeAttribute)rangeItem), LEZ.J(ams), CUJ.J(61756) != 0);
                         if (patdata == null)
                         {
                             refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                            ams.J.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
+                            ams.EvidenceMessages.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
                             return;
                         }
 
@@ -347,7 +347,7 @@ namespace Evlatix.VisionNext
                         // an error and not written. This also skips the control yarn settings.
                         if (MHX.J(VLT.J(patdata)) != CUJ.J(61760))
                         {
-                            ams.J.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
+                            ams.EvidenceMessages.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
                             return;
                         }
 
@@ -370,7 +370,7 @@ namespace Evlatix.VisionNext
                         // repeats that row horizontally.
                         if (rowData == null)
                         {
-                            ams.J.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
+                            ams.EvidenceMessages.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
                             return;
                         }
                         Lanvemex.Components.Data.PatternData.State.SymbolId[] paNumber = null;
@@ -410,7 +410,7 @@ namespace Evlatix.VisionNext
                                 // This assignment repeats the one a few lines above. It has no
                                 // further effect.
                                 needleNoItemList[nx] = index;
-                                LLZ.J(ams.J, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61792), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                                LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61792), IAX.J((ITableItemRefRangeAttribute)rangeItem));
                             }
                             nx = nx + CUJ.J(61796);
                             key = key + CUJ.J(61800);

@@ -10,9 +10,9 @@ using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Native;
 
-namespace Lanvemex.Vision
+namespace A
 {
-	sealed partial class ShapeGroup : IRasterizeShapeElement
+	sealed partial class EVV : IRasterizeShapeElement
 	{
 		internal void ResolveKnittingElements()
 		{

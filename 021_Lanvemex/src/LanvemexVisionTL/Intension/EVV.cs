@@ -9,7 +9,7 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 
-namespace LanvemexVisionTL.Intension
+namespace A
 {
     internal sealed partial class EVV : IRasterizeShapeElement
     {
@@ -18,7 +18,7 @@ namespace LanvemexVisionTL.Intension
         /// features into the previous row's shape keys, flags and floating-form records. Row amw
         /// itself is never the current row, so the previous row is never below amw.
         /// </summary>
-        public void Rasterize()
+        public void RasterizeIntensions()
         {
             // End-point elements produce no narrowing, and once any intension error exists the
             // trace is skipped entirely, so earlier errors are not compounded.

@@ -1,5 +1,6 @@
-namespace Lanvemex.Components.Business
+namespace A
 {
+	using Lanvemex.Components.Business;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -13,7 +14,7 @@ namespace Lanvemex.Components.Business
 	/// <summary>
 	/// Controls the rasterizing of a specific shape element.
 	/// </summary>
-	internal sealed partial class ShapeElementRasterizer : IRasterizeShapeElement
+	internal sealed partial class EVV : IRasterizeShapeElement
 	{
 		/// <summary>
 		/// Rasterizes a raw shape element into the needle data.
@@ -250,7 +251,7 @@ namespace Lanvemex.Components.Business
 				var alreadyFirstColumnWithHorizontalKey = false;
 				// Uses the first rasterizer marked as main. First throws when none is marked, so a
 				// crasher needs a main element to exist.
-				var mainOffsetX = ((IEnumerable<ShapeElementRasterizer>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsMainElement).Origin.X;
+				var mainOffsetX = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsMainElement).Origin.X;
 				// The edge counts as external when this shape's first point lies left of the main
 				// element's origin; the choice holds for the whole shape, not per row.
 				var edgeIsExternal = this.IsOdd
@@ -524,7 +525,7 @@ namespace Lanvemex.Components.Business
 						// The node repeat is anchored to the first rasterizer marked as node
 						// origin; First throws when none is marked. For odd shapes the last point
 						// is the anchor, otherwise the start position, plus the configured offset.
-						var mainElement = ((IEnumerable<ShapeElementRasterizer>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsNodeOrigin);
+						var mainElement = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsNodeOrigin);
 						if (mainElement.IsOdd)
 						{
 							continuationOffsetX = mainElement.amu.GetPoints().Last().X + fill.NodeOffsetX;

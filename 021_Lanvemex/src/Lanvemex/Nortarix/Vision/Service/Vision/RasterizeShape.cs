@@ -1,31 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Nortarix.Vision.Data;
-using Lanvemex.Nortarix.Vision.Diagnostics;
-using Lanvemex.Nortarix.Vision.WPF.Commands.ShapeTables;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Diagnostics;
-using Lanvemex.Components.Data.Extensions;
-using Lanvemex.Components.Data.Maths;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FlowTables;
-using Lanvemex.Components.Data.PatternData.FlowTables.FlowTable;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Shape;
 using Lanvemex.Components.Infrastructure;
 
-namespace Lanvemex.Nortarix.Vision.Service.Vision
+namespace A
 {
     /// <summary>
     ///     The rasterize shape base.
     /// </summary>
-    internal sealed partial class RasterizeShape : IRasterizeShapeElement
+    internal sealed partial class EVV : IRasterizeShapeElement
     {
         /// <summary>
         /// Rasterizes this shape table matrix.
@@ -35,13 +26,13 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
             var tables = ams.Knitting;
             int left = amj.X;
             int right = amk.X;
-            ami = new InternalStates { defaultShapeLineValues = DefaultShapeLineValues(amt), };
+            ami = new VAV { defaultShapeLineValues = DefaultShapeLineValues(amt), };
             ami.defaultFadeOutKeAssignment = DefaultKeAssignment(ami.defaultShapeLineValues);
             ami.defaultFadeOutWidth = DefaultWidth(ami.defaultShapeLineValues);
             // Rows are visited in steps of 16, so only every sixteenth row of the matrix is
             // rasterized here.
             for (int y = amw; y <= amx; y += 16) {
-                var jobMatrixElementQueue = new List<FlowLine>();
+                var jobMatrixElementQueue = new List<JAV>();
                 // Each row restarts the toggle so edge parity never carries over from the previous
                 // row.
                 bool flag = SteppingDirection == ShapeSteppingDirection.LeftToRight;
@@ -54,12 +45,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                         // forward), starting from the stepping direction.
                         flag = !flag;
                         if (flag) {
-                            var flowLineA = new FlowLine(GetLineReference(amy[y, column].leftKey), Boundary.Left, column, DirectionType.Backward);
+                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), Boundary.Left, column, DirectionType.Backward);
                             if (IsFadeoutActive(flowLineA)) {
                                 jobMatrixElementQueue.Add(flowLineA);
                             }
                         } else {
-                            var flowLine = new FlowLine(GetLineReference(amy[y, column].leftKey), Boundary.Right, column, DirectionType.Forward);
+                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), Boundary.Right, column, DirectionType.Forward);
                             if (IsFadeoutActive(flowLine)) {
                                 jobMatrixElementQueue.Add(flowLine);
                             }
@@ -69,12 +60,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                     if (keyB != 0) {
                         flag = !flag;
                         if (flag) {
-                            var flowLineC = new FlowLine(GetLineReference(amy[y, column].rightKey), Boundary.Left, column, DirectionType.Backward);
+                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), Boundary.Left, column, DirectionType.Backward);
                             if (IsFadeoutActive(flowLineC)) {
                                 jobMatrixElementQueue.Add(flowLineC);
                             }
                         } else {
-                            var flowLineD = new FlowLine(GetLineReference(amy[y, column].rightKey), Boundary.Right, column, DirectionType.Forward);
+                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), Boundary.Right, column, DirectionType.Forward);
                             if (IsFadeoutActive(flowLineD)) {
                                 jobMatrixElementQueue.Add(flowLineD);
                             }
@@ -83,8 +74,8 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                 }
 
                 if (jobMatrixElementQueue.Count != 0) {
-                    FlowLine boundaryLeft = null;
-                    FlowLine boundaryRight = null;
+                    JAV boundaryLeft = null;
+                    JAV boundaryRight = null;
                     // Lines are paired in queue order: a left line starts a new pair, and the next
                     // right line completes it. A right line with no left before it stays unpaired
                     // and keeps its full width.
@@ -171,7 +162,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="flowLine">The job matrix element.</param>
         /// <returns>Returns true if the line could be added, otherwise false.</returns>
-        private bool IsFadeoutActive(FlowLine flowLine)
+        private bool IsFadeoutActive(JAV flowLine)
         {
             UnionKeyOrId? keAssignment = null;
             ushort? regionizationWidth = null;
@@ -284,7 +275,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="row">The row.</param>
         /// <param name="flowLine">The job matrix element.</param>
-        private void ApplyJobMatrixElement(int row, FlowLine flowLine)
+        private void ApplyJobMatrixElement(int row, JAV flowLine)
         {
             // Regionized data takes precedence; a line that has both is written only through the
             // pattern map.
@@ -303,7 +294,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="row">The row.</param>
         /// <param name="flowLine">The job matrix element.</param>
-        private void WriteToKnittingMap(int row, FlowLine flowLine)
+        private void WriteToKnittingMap(int row, JAV flowLine)
         {
             var knittingData = flowLine.KnittingData!;
             var knittingTables = ams.Knitting;
@@ -401,7 +392,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="row">The row.</param>
         /// <param name="data">The data.</param>
-        private void WriteToKnittingTable(int row, FlowLine data)
+        private void WriteToKnittingTable(int row, JAV data)
         {
             var figure = data.KnittingElement!;
             var rasterizationKnatting = ams.Knitting;

@@ -1,0 +1,19 @@
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Exceptions;
+
+namespace A
+{
+	/// <summary>
+	/// A row of the state that the rasterized shape doesn't reach (EVV.cs reports each row it gathered,
+	/// its number, XEZ). Declared nowhere in the tree; written from its calls; the text is this tree's own.
+	/// </summary>
+	internal sealed class NMJ : EvidenceMessage
+	{
+		public NMJ(int row)
+			: base("ShapeRasterizer", EVIDENCE_MESSAGE_CODE.NOT_OK)
+		{
+			Params = new object[] { row };
+			UserMessage = string.Format("Row {0} lies outside the rasterized shape.", row);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Exceptions;
+
+namespace A
+{
+	/// <summary>
+	/// A line the shape rasterizer (EVV) can't find among the element's lines or in the line table: the
+	/// line's key and the element (its position, EVV's get_WH()). Declared nowhere in the tree; written
+	/// from its calls (EVV.cs, EVV.3); the text is this tree's own.
+	/// </summary>
+	internal sealed class ZMJ : EvidenceMessage
+	{
+		public ZMJ(ushort lineKey, Position<int> element)
+			: base("ShapeRasterizer", EVIDENCE_MESSAGE_CODE.NOT_OK)
+		{
+			Params = new object[] { lineKey, element };
+			UserMessage = string.Format("The line {0} of the shape element at {1} is missing.", lineKey, element);
+		}
+	}
+}
