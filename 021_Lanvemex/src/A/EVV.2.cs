@@ -185,7 +185,7 @@ namespace A
                             // A neighbour is used only when its data can be resolved and passes
                             // FTZ, has a nonzero originalFirst, and is marked last. Anything else
                             // is ignored without being reported.
-                            if (!HH(itemKey,
+                            if (!ColumnContainsType(itemKey,
                                             ref key,
                                             ref originalFirst,
                                             ref isLast,
@@ -235,7 +235,7 @@ namespace A
                             bool isLast = CUJ.J(59468) != 0;
                             ShapeFlags flags = (ShapeFlags)(ushort)CUJ.J(59472);
                             ITableItemRefShapeLine shapeElementData;
-                            if (!HH(itemKey,
+                            if (!ColumnContainsType(itemKey,
                                             ref key,
                                             ref originalFirst,
                                             ref isLast,

@@ -643,7 +643,7 @@ namespace A
         /// </summary>
         internal bool actb()
         {
-            this.AH(CUJ.J(60492) != 0);
+            this.AdjustRightLine(CUJ.J(60492) != 0);
             UDV rasterizer = new UDV(this.ams);
             // Current bounds are loaded into the rasterizer before the optional steps, which can
             // change them. The adjusted values are read back afterwards.
@@ -698,7 +698,7 @@ namespace A
                         Position<int> elementPosition = element.get_WH();
                         if (elementPosition.X >= left)
                         {
-                            element.WH(new Dimension<int>(CUJ.J(60536), CUJ.J(60540)));
+                            element.Stretch(new Dimension<int>(CUJ.J(60536), CUJ.J(60540)));
                         }
                     }
                 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
 
 namespace A
 {
@@ -23,6 +25,60 @@ namespace A
 		private IEnumerable<int> HH(int line)
 		{
 			return new HVV(-2) { edb = this, edc = line };
+		}
+
+		/// <summary>
+		/// The line of a key (the pieces' <c>WH(key)</c> with a grid cell's ushort key): A.EVV's FindLine.
+		/// </summary>
+		private FVV WH(ushort key)
+		{
+			return FindLine(key);
+		}
+
+		/// <summary>
+		/// The element's origin (ShapeGroup's Origin): EVV.3 compares the elements' X by it, and the
+		/// messages name the element by it.
+		/// </summary>
+		internal Position<int> get_WH()
+		{
+			return Origin;
+		}
+
+		/// <summary>Whether the element has left lines (ShapeGroup's HasLeftSide); EVV.3 hands them to the outline rasterizer.</summary>
+		internal bool get_HH()
+		{
+			return HasLeftSide;
+		}
+
+		/// <summary>Whether the element has right lines (ShapeGroup's HasRightSide).</summary>
+		internal bool get_CH()
+		{
+			return HasRightSide;
+		}
+
+		/// <summary>
+		/// Whether the element is the shape's base element, the reference the other elements are
+		/// placed by (WDV's <c>IsReference</c>; WDV takes the start row from the element of type 0).
+		/// </summary>
+		internal bool get_PH()
+		{
+			return IsReference;
+		}
+
+		internal bool IsReference => amt.ShapeElementType == ShapeElementType.Base;
+
+		/// <summary>A.EVV's names (another build) of ShapeGroup's HasLeftSide and HasRightSide.</summary>
+		private bool HasLeftLines => HasLeftSide;
+
+		private bool HasRightLines => HasRightSide;
+
+		/// <summary>
+		/// The element's lines, the left side's and then the right side's (EVV.5's ZVV, the iterator
+		/// the compiler made of this member): WDV walks them to find a line by key and to place marks.
+		/// </summary>
+		internal IEnumerable<FVV> Lines
+		{
+			get { return new ZVV(-2) { edk = this }; }
 		}
 	}
 }

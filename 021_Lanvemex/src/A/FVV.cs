@@ -1,5 +1,6 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace A
@@ -52,5 +53,11 @@ namespace A
 		}
 
 		public Position<int> EndPoint => new Position<int>(StartPoint.X + Width, StartPoint.Y - Height);
+
+		/// <summary>Whether the line lies on the shape's left half (its item's LineLocationForMainLine).</summary>
+		public bool IsLeftHalf => LineItem.LineLocationForMainLine == LineLocation.LeftHalf;
+
+		/// <summary>Whether the line lies on the shape's right half (its item's LineLocationForMainLine).</summary>
+		public bool IsRightHalf => LineItem.LineLocationForMainLine == LineLocation.RightHalf;
 	}
 }

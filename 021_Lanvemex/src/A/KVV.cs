@@ -88,6 +88,12 @@ namespace A
 		/// <summary>Fade-out keys.</summary>
 		public FKey16[] acue(int row) { return Row<FKey16>("FadeOut", row); }
 
+		/// <summary>Second stitch lengths, the first of the two kinds the range attributes' control data set.</summary>
+		public StitchLengthSecondKind[] actu(int row) { return Row<StitchLengthSecondKind>("StitchLengthSecondFirst", row); }
+
+		/// <summary>Second stitch lengths, the second of the two kinds the range attributes' control data set.</summary>
+		public StitchLengthSecondKind[] acua(int row) { return Row<StitchLengthSecondKind>("StitchLengthSecondOther", row); }
+
 		private T[] Row<T>(string kind, int row)
 		{
 			string name = kind + ":" + row;

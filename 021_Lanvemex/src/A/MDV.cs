@@ -779,12 +779,12 @@ namespace A
 
                 if (AJE.J(converter))
                 {
-                    converter.J((DDV)CUJ.J(66220), vector);
+                    converter.Move((Lanvemex.Components.Data.PatternData.Shape.ShapeSide)CUJ.J(66220), vector);
                 }
 
                 if (PJE.J(converter))
                 {
-                    converter.J((DDV)CUJ.J(66224), vector);
+                    converter.Move((Lanvemex.Components.Data.PatternData.Shape.ShapeSide)CUJ.J(66224), vector);
                 }
 
                 rect.left += vector.X;

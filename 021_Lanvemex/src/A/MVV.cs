@@ -23,6 +23,8 @@ namespace A
 
 		public IEnumerable<FVV> J => Items;
 
+		public int Count => lines.Count;
+
 		public void Add(FVV line)
 		{
 			lines.Add(line);

@@ -47,8 +47,8 @@ namespace A
 			// The half flags are overwritten from the loaded elements, so the values set just
 			// above only hold if no element exists.
 			LoadElements();
-			hasLeftHalf = elements.Any(e => e.IsLeftHalf);
-			hasRightHalf = elements.Any(e => e.IsRightHalf);
+			hasLeftHalf = elements.Any(e => e.HasLeftSide);
+			hasRightHalf = elements.Any(e => e.HasRightSide);
 			// Refresh runs after elements are loaded so each element is prepared before marks are
 			// placed against it.
 			Refresh();
@@ -77,8 +77,8 @@ namespace A
 			hasLeftHalf = CUJ.J(64616) != 0;
 			hasRightHalf = CUJ.J(64620) != 0;
 			AddElement(shape);
-			hasLeftHalf = elements.Any(e => e.IsLeftHalf);
-			hasRightHalf = elements.Any(e => e.IsRightHalf);
+			hasLeftHalf = elements.Any(e => e.HasLeftSide);
+			hasRightHalf = elements.Any(e => e.HasRightSide);
 			Refresh();
 		}
 
@@ -230,11 +230,11 @@ namespace A
 				// last element's box replaces the running value.
 				if (elements.Count > CUJ.J(64480))
 				{
-					SGZ.J(box, element.actc());
+					SGZ.J(box, element.GetBoundingBox());
 				}
 				else
 				{
-					box = element.actc();
+					box = element.GetBoundingBox();
 				}
 			}
 			return box;
@@ -247,18 +247,18 @@ namespace A
 			{
 				foreach (EVV element in elements)
 				{
-					element.HH(offset);
+					element.Move(offset);
 				}
 			}
 		}
 
-		internal void Move(DDV context, Position<int> offset)
+		internal void Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide context, Position<int> offset)
 		{
 			if (offset.X != 0 || offset.Y != 0)
 			{
 				foreach (EVV element in elements)
 				{
-					element.WH(context, offset);
+					element.Move(context, offset);
 				}
 			}
 		}
@@ -394,7 +394,7 @@ namespace A
 		{
 			foreach (EVV element in elements)
 			{
-				FVV line = element.WH(key, CUJ.J(64564) != 0);
+				FVV line = element.FindLine(key, CUJ.J(64564) != 0);
 				if (line != null)
 				{
 					return line;
@@ -439,13 +439,13 @@ namespace A
 			// reported and dropped.
 			if ((byte)element.Kind == CUJ.J(64580))
 			{
-				element.WH(lineTable);
+				element.Build(lineTable);
 				elements.Add(element);
 				return;
 			}
 			if ((byte)element.Kind == 0)
 			{
-				element.WH(lineTable);
+				element.Build(lineTable);
 				elements.Add(element);
 				return;
 			}

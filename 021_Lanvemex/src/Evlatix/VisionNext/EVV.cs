@@ -39,10 +39,10 @@ namespace A
 
             List<EVV.TAV> upperInfoList;
 
-            upperInfoList = JKZ.J();
+            upperInfoList = new List<TAV>();
             List<EVV.TAV> lowerInfoList;
 
-            lowerInfoList = JKZ.J();
+            lowerInfoList = new List<TAV>();
 
             Lanvemex.Components.Data.Key16 leftKey = default(Lanvemex.Components.Data.Key16);
             Lanvemex.Components.Data.Key16 rightKey = default(Lanvemex.Components.Data.Key16);
@@ -85,7 +85,7 @@ namespace A
                             // start. First throws if no such position exists in this row, so every
                             // vertical position needs a later horizontal one.
                             int horizontalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)horizontalList, (Func<int, bool>)(o => o >= i));
-                            DKZ.J(upperInfoList, new EVV.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
+                            upperInfoList.Add(new EVV.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
                         }
                     }
                 }
@@ -114,7 +114,7 @@ namespace A
                             // Mirror of the upper pass. It starts at a right key and ends at the
                             // first vertical position at or after it.
                             int verticalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)verticalList, (Func<int, bool>)(o => o >= i));
-                            DKZ.J(lowerInfoList, new EVV.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
+                            lowerInfoList.Add(new EVV.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
                         }
                     }
                 }
@@ -129,16 +129,16 @@ namespace A
             var refRangeItemList = CZR.J(AKZ.J(ams)).TableOfRef<Lanvemex.Components.Data.PatternData.Tables.ITableRefRangeAttribute>((Lanvemex.Components.Data.PatternData.Tables.TableKind)CUJ.J(61632));
             List<XAV> upperRangeList;
 
-            upperRangeList = PKZ.J();
+            upperRangeList = new List<XAV>();
             List<XAV> lowerRangeList;
 
-            lowerRangeList = PKZ.J();
+            lowerRangeList = new List<XAV>();
 
             // Grouping by key only changes the order of traversal. Every segment is checked
             // against every non-null table item, so one segment can yield several range entries.
             foreach (var dim in upperInfoList.GroupBy((TAV o) =>
             {
-                return o.key;
+                return o.shapeLineKey;
             }))
             {
 
@@ -151,7 +151,7 @@ namespace A
                     {
                         if (OMZ.J(IAX.J(item)) == info.rangeMainNumber)
                         {
-                            UMZ.J(upperRangeList, new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
+                            upperRangeList.Add(new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
                         }
                     }
                 }
@@ -159,7 +159,7 @@ namespace A
 
             foreach (var dim in lowerInfoList.GroupBy((TAV o) =>
             {
-                return o.key;
+                return o.shapeLineKey;
             }))
             {
                 foreach (var info in dim)
@@ -171,7 +171,7 @@ namespace A
                     {
                         if (OMZ.J(IAX.J(item)) == info.rangeMainNumber)
                         {
-                            UMZ.J(lowerRangeList, new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
+                            lowerRangeList.Add(new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
                         }
                     }
                 }
@@ -449,7 +449,7 @@ namespace A
         /// </summary>
         public void YH()
         {
-            List<TAV> infoListO2R2 = JKZ.J();
+            List<TAV> infoListO2R2 = new List<TAV>();
 
             var rangeItemListO2R2 = XKZ.J(PEZ.J(ams)
                 .actn(CUJ.J(61664)))
@@ -474,23 +474,23 @@ namespace A
                             ushort v = OMZ.J(LMX.J(ref keyVal2));
                             // The row and needle fields are fixed placeholder values here. Only
                             // the key and the range main number are used afterwards.
-                            DKZ.J(infoListO2R2, new TAV(TKZ.J(rangeItemListO2R2[rowRangeSequence]), CUJ.J(61676), CUJ.J(61680), CUJ.J(61684), v));
+                            infoListO2R2.Add(new TAV(TKZ.J(rangeItemListO2R2[rowRangeSequence]), CUJ.J(61676), CUJ.J(61680), CUJ.J(61684), v));
                         }
                     }
                 }
             }
 
-            if (VKZ.J(infoListO2R2) == 0)
+            if (infoListO2R2.Count == 0)
             {
                 return;
             }
 
             var table = CZR.J(AKZ.J(ams)).TableOfRef<Lanvemex.Components.Data.PatternData.Tables.ITableRefRangeAttribute>((Lanvemex.Components.Data.PatternData.Tables.TableKind)CUJ.J(61692));
-            List<XAV> infoListR2 = PKZ.J();
+            List<XAV> infoListR2 = new List<XAV>();
 
             foreach (var dim in infoListO2R2.GroupBy((TAV o) =>
             {
-                return o.key;
+                return o.shapeLineKey;
             }))
             {
                 foreach (var info in dim)
@@ -502,7 +502,7 @@ namespace A
                     {
                         if (OMZ.J(IAX.J(item)) == info.rangeMainNumber)
                         {
-                            UMZ.J(infoListR2, new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
+                            infoListR2.Add(new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
                         }
                     }
                 }

@@ -37,7 +37,7 @@ namespace A
 						continue;
 
 					ushort lineKey = amy[row, column].topKey;
-					ShapeLine line = FindLine(lineKey);
+					FVV line = FindLine(lineKey);
 					if (line == null)
 					{
 						ams.Messages.Add(new ShapeLineNotFoundMessage(lineKey, Key));
@@ -103,7 +103,7 @@ namespace A
 							}
 							else
 							{
-								ShapeLine mainLine = ams.ShapeData.GetLine(lineItem.Key);
+								FVV mainLine = ams.ShapeData.GetLine(lineItem.Key);
 								IRegionizedKnittingElementData data = definition.GetRegionizedData(element, ams.Region, mainLine.Region);
 								if (data == null)
 								{
@@ -219,7 +219,7 @@ namespace A
 				if (lineItem.Length == 0 && !lineItem.IsAttachmentLine)
 					continue;
 
-				ShapeLine line = new ShapeLine(ams, this, lineItem, mainKey);
+				FVV line = new FVV(ams, this, lineItem, mainKey);
 				if (lineItem.References.Any())
 					line.ResolveReferences();
 
@@ -265,17 +265,17 @@ namespace A
 						continue;
 					}
 
-					if (lineItem.Side == ShapeSide.Left)
+					if (lineItem.Side == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left)
 					{
 						if (amu == null)
-							amu = new ShapeSideLines(this);
+							amu = new MVV(this);
 						amu.Add(line);
 					}
-					else if (lineItem.Side == ShapeSide.Right)
+					else if (lineItem.Side == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right)
 					{
 						if (amv == null)
 						{
-							ShapeSideLines rightSide = new ShapeSideLines(this);
+							MVV rightSide = new MVV(this);
 							// The right side starts one column right of the left side's origin, so
 							// the two sides never share column 0.
 							rightSide.Origin = new Position<int>(1, 0);
@@ -306,19 +306,19 @@ namespace A
 
 			if (ams.Mode == RasterizeMode.Default && amu != null && amv != null)
 			{
-				ShapeLine firstLeft = amu.Lines.FirstOrDefault(IsLeftEdgeLine);
+				FVV firstLeft = amu.Lines.FirstOrDefault(IsLeftEdgeLine);
 				// When an increasing left edge starts with a positive offset, the left side shifts
 				// one column right so the first stitch is not doubled.
-				if (firstLeft != null && firstLeft.Offset > 0 && amu.Direction == ShapeDirection.Increasing)
+				if (firstLeft != null && firstLeft.Offset > 0 && amu.Direction == VDV.Increasing)
 				{
 					amu.Origin = new Position<int>(amu.Origin.X + 1, amu.Origin.Y);
 					amu.UpdateBounds();
 				}
 
-				ShapeLine firstRight = amv.Lines.FirstOrDefault(IsRightEdgeLine);
+				FVV firstRight = amv.Lines.FirstOrDefault(IsRightEdgeLine);
 				// A decreasing right edge with a negative offset shifts one column left to mirror
 				// the left-side rule.
-				if (firstRight != null && firstRight.Offset < 0 && amv.Direction == ShapeDirection.Decreasing)
+				if (firstRight != null && firstRight.Offset < 0 && amv.Direction == VDV.Decreasing)
 				{
 					amv.Origin = new Position<int>(amv.Origin.X - 1, amv.Origin.Y);
 					amv.UpdateBounds();
@@ -327,8 +327,8 @@ namespace A
 				// Clamping runs only when both sides exist, in default mode. A right side whose
 				// last line has height below 1 and which decreases moves one column left. If that
 				// line's offset is zero or positive, it also moves one row up.
-				ShapeLine lastRight = amv.GetLastLine();
-				if (lastRight.Height < 1 && amv.Direction == ShapeDirection.Decreasing)
+				FVV lastRight = amv.GetLastLine();
+				if (lastRight.Height < 1 && amv.Direction == VDV.Decreasing)
 				{
 					if (lastRight.Offset < 0)
 					{
@@ -345,7 +345,7 @@ namespace A
 
 			if (ams.Mode != RasterizeMode.Preview)
 			{
-				IEnumerable<ShapeLine> lines;
+				IEnumerable<FVV> lines;
 				if (amu != null && amv != null)
 					lines = amu.Lines.Concat(amv.Lines);
 				else if (amu != null)
@@ -355,7 +355,7 @@ namespace A
 				else
 					return;
 
-				foreach (ShapeLine line in lines)
+				foreach (FVV line in lines)
 				{
 					switch (line.LineItem.MainLineType)
 					{
@@ -397,7 +397,7 @@ namespace A
 				{
 					if (attachment.Definition.Anchor == AttachmentAnchor.Start)
 					{
-						ShapeLine target = null;
+						FVV target = null;
 						if (amu != null)
 							target = amu.Lines.FirstOrDefault(line => line.MainKey.Equals(attachmentMainKey));
 						if (target == null && amv != null)
@@ -410,7 +410,7 @@ namespace A
 					}
 					if (attachment.Definition.Anchor == AttachmentAnchor.End)
 					{
-						ShapeLine target = null;
+						FVV target = null;
 						if (amu != null)
 							target = amu.Lines.LastOrDefault(line => line.MainKey.Equals(attachmentMainKey));
 						if (target == null && amv != null)
@@ -433,7 +433,7 @@ namespace A
 			{
 				if (HasRightSide)
 				{
-					Move(ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
+					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
 					return;
 				}
 			}
@@ -446,15 +446,15 @@ namespace A
 					// Otherwise a positive origin moves both sides by the width.
 					if (origin.X == 0)
 					{
-						Move(ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
+						Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
 						return;
 					}
 				}
 				Position<int> position = Origin;
 				if (position.X > 0)
 				{
-					Move(ShapeSide.Left, new Position<int>(ams.ShapeData.Width, 0));
-					Move(ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
+					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left, new Position<int>(ams.ShapeData.Width, 0));
+					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
 				}
 			}
 		}
@@ -484,7 +484,7 @@ namespace A
 			}
 			if (amv != null)
 			{
-				if (amn == ShapeDirection.None)
+				if (amn == VDV.None)
 					amn = amv.Direction;
 				box.Include(amv.GetBoundingBox());
 			}
@@ -514,16 +514,16 @@ namespace A
 			}
 		}
 
-		public void Move(ShapeSide side, Position<int> offset)
+		public void Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide side, Position<int> offset)
 		{
 			if (offset.X != 0 || offset.Y != 0)
 			{
-				if (side == ShapeSide.Left && HasLeftSide)
+				if (side == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left && HasLeftSide)
 				{
 					amu.Move(offset);
 					return;
 				}
-				if (side == ShapeSide.Right && HasRightSide)
+				if (side == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right && HasRightSide)
 					amv.Move(offset);
 			}
 		}

@@ -1,0 +1,15 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ELZ.J(line) is line.IsRightHalf: EVV.3 asks a widening's data for the
+	/// line's side (RegionizedElementEntry.GetRegionizedData's isInnerOrRight), and WDV.PlaceMarks anchors
+	/// the marks on a right half line where no left half one (APHH) is found.
+	/// </summary>
+	internal static class ELZ
+	{
+		public static bool J(FVV line)
+		{
+			return line.IsRightHalf;
+		}
+	}
+}
