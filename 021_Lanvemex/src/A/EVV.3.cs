@@ -29,7 +29,7 @@ namespace A
             if (lineState == null)
             {
                 shapeLine = null;
-                IHX.J(this.ams.EvidenceMessages, new ZMJ(lineKey, this.get_WH()));
+                IHX.J(this.ams.EvidenceMessages, new ZMJ(lineKey, this.TableDirection));
                 return CUJ.J(60248) != 0;
             }
             shapeLine = HEZ.J(lineState);
@@ -41,7 +41,7 @@ namespace A
             {
                 List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                 Key16 key = CTZ.J(IAX.J(shapeLine), TEZ.J(shapeLine), (ushort)CUJ.J(60252));
-                IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
+                IHX.J(messages, new ZMJ(key.Key, this.TableDirection));
                 return CUJ.J(60256) != 0;
             }
             IDefaultShapeLineValues defaults = GQX.J(BZZ.J(this));
@@ -124,7 +124,7 @@ namespace A
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
-                    IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
+                    IHX.J(messages, new ZMJ(key.Key, this.TableDirection));
                     return CUJ.J(60296) != 0;
                 }
                 // A null result means the widening exists but cannot give data for this form and
@@ -205,7 +205,7 @@ namespace A
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
-                    IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
+                    IHX.J(messages, new ZMJ(key.Key, this.TableDirection));
                     return CUJ.J(60316) != 0;
                 }
                 IRegionizedKnittingElementData wideningData = redirect.GetRegionizedData(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
@@ -313,7 +313,7 @@ namespace A
                         && UET.J(VLT.J(elementData)) != CUJ.J(60348)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60352) || !LEZ.J(this.ams)))
                     {
-                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.get_WH(), HKX.J(fillOptions)));
+                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.TableDirection, HKX.J(fillOptions)));
                         return;
                     }
                     // Only the first row of the element's data is used for the fill pattern.
@@ -339,7 +339,7 @@ namespace A
                     }
                     else
                     {
-                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.get_WH()));
+                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.TableDirection));
                         return;
                     }
                 }
@@ -545,7 +545,7 @@ namespace A
                         && UET.J(VLT.J(elementData)) != CUJ.J(60444)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60448) || !LEZ.J(this.ams)))
                     {
-                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.get_WH(), HKX.J(fillOptions)));
+                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.TableDirection, HKX.J(fillOptions)));
                         return;
                     }
                     fill.keRow = LUT.J(VLT.J(elementData)).First<IRowData>();
@@ -570,7 +570,7 @@ namespace A
                     }
                     else
                     {
-                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.get_WH()));
+                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.TableDirection));
                         return;
                     }
                 }

@@ -475,6 +475,24 @@ namespace A {
                     needleAction = value;
                 }
             }
+            // The readable piece's (RasterizeShape's FlowLine) names of the members above.
+            public JDV Horizontal => side;
+            public FVV LineReference => line;
+            public ushort Column
+            {
+                get { return BorderColumn; }
+                set { BorderColumn = value; }
+            }
+            public ushort FadeOutWidth
+            {
+                get { return Width; }
+                set { Width = value; }
+            }
+            public Lanvemex.Components.Data.PatternData.KnittingElement.IRegionizedKnittingElementData KnittingData
+            {
+                get { return KnittingElementData; }
+                set { KnittingElementData = value; }
+            }
         }
         [System.Diagnostics.DebuggerDisplay("GoreArea: Row={rowData.RowIndex}, RowRange={startIndexOfLine}-{endIndexOfLine}")]
         private struct RAV

@@ -36,8 +36,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// The element's origin (ShapeGroup's Origin): EVV.3 compares the elements' X by it, and the
-		/// messages name the element by it.
+		/// The element's origin (ShapeGroup's Origin): EVV.3 compares the elements' X by it.
 		/// </summary>
 		internal Position<int> get_WH()
 		{
@@ -79,6 +78,36 @@ namespace A
 		internal IEnumerable<FVV> Lines
 		{
 			get { return new ZVV(-2) { edk = this }; }
+		}
+
+		/// <summary>
+		/// The direction of the element's lines (amn, which ShapeGroup takes from its sides): the
+		/// narrowing trace (Intension piece) names it TableDirection and hands it to its missing-line
+		/// error, where the obfuscated pieces hand the same getter (get_WH() of the other return type)
+		/// to ZMJ, IMJ and LMJ; those calls are pointed at this name.
+		/// </summary>
+		private VDV TableDirection => amn;
+
+		/// <summary>The narrowing trace's names of the right and left edge columns of a row (<see cref="HH(int)"/>, <see cref="WH(int)"/>).</summary>
+		private IEnumerable<int> ColumnHasMultipleTopNeighbours(int line)
+		{
+			return HH(line);
+		}
+
+		private IEnumerable<int> ColumnHasMultipleBottomNeighbours(int line)
+		{
+			return WH(line);
+		}
+
+		/// <summary>The narrowing trace's names of A.EVV's FindLine.</summary>
+		private FVV GetShapeAtRow(ushort key)
+		{
+			return FindLine(key);
+		}
+
+		private FVV GetTableEdgeStage(Key16 key)
+		{
+			return FindLine(key);
 		}
 	}
 }

@@ -256,7 +256,7 @@ namespace A
             FVV edge = FindLine(edgeKey);
             if (edge == null)
             {
-                IHX.J(ams.EvidenceMessages, new ZMJ(edgeKey, get_WH()));
+                IHX.J(ams.EvidenceMessages, new ZMJ(edgeKey, TableDirection));
                 return;
             }
 
@@ -288,7 +288,7 @@ namespace A
 
                     IHX.J(messages,
                         new ZMJ(missingKey.Key,
-                            get_WH()));
+                            TableDirection));
                     return;
                 }
                 YEZ.J(CYZ.J(CEZ.J(ams).LineTable, IAX.J(refShapeLine2)),

@@ -76,7 +76,7 @@ namespace A
 
                 // Shape lines of one element are grouped by the pair of values read from each
                 // line's data. Each group is matched against at most one reference line.
-                var groups = WAE.J(element.WH.GroupBy(shapeLine => RPHH.J(TEZ.J(HEZ.J(shapeLine)), HYZ.J(HEZ.J(shapeLine)))));
+                var groups = WAE.J(element.Lines.GroupBy(shapeLine => RPHH.J(TEZ.J(HEZ.J(shapeLine)), HYZ.J(HEZ.J(shapeLine)))));
                 try
                 {
                     while (MUJ.J(groups))

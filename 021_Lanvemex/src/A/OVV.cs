@@ -20,7 +20,11 @@ namespace A
         public BooleanSwitch TraceSwitch { get; } = new BooleanSwitch("KnitCadEngangTrace", string.Empty);
 
         public RasterizeSingleShape CurrentRasterizeSingleShape { get; set; }
+        // The other build's name of the single shape's rasterizer (A.EVV reads its elements through it).
+        public RasterizeSingleShape Parent => CurrentRasterizeSingleShape;
         public ISingleShape CurrentSingleShape { get; set; }
+        // The other build's name of the single shape (A.EVV reads it).
+        public ISingleShape SingleShape => CurrentSingleShape;
         public DiAndRiCounterTable CurrentKeAndNaTable { get; set; }
         public IPatternElementData CurrentTargetPatternElement { get; set; }
         public IFloatingFormInfoCenter floatFormInfo

@@ -9,5 +9,8 @@ namespace A
 	{
 		None,
 		Mirrored,
+		// The direction of a side's lines (ShapeGroup's ShapeDirection; added at the end).
+		Increasing,
+		Decreasing,
 	}
 }

@@ -129,8 +129,8 @@ namespace A
 
                             // A zero overlap width falls back to the span between the paired
                             // columns, e.g. 12 - 9 = 3.
-                            int correspondingLeftColumnShapeWidth = (byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags);
-                            if ((byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags) == 0)
+                            int correspondingLeftColumnShapeWidth = (byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags);
+                            if ((byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags) == 0)
                             {
                                 correspondingLeftColumnShapeWidth = rightColumn - correspondingLeftColumn;
                             }
@@ -252,8 +252,8 @@ namespace A
                             {
                                 break;
                             }
-                            int correspondingLeftColumnShapeWidth2 = (byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags2);
-                            if ((byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags2) == 0)
+                            int correspondingLeftColumnShapeWidth2 = (byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2);
+                            if ((byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2) == 0)
                             {
                                 // Zero width falls back to the distance from the edge to
                                 // narrowingAmount, e.g. 15 - 11 = 4.
@@ -326,8 +326,8 @@ namespace A
 
                         // Stepping direction is forced to Inward, while the narrowing look is
                         // copied from the resolved shape flags.
-                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagTableFunctions.SetSteppingDirection(actFlags[tracedCellRowStart3.tableColumn], ShapeSteppingDirection.Inward);
-                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagTableFunctions.SetNarrowingLook(actFlags[tracedCellRowStart3.tableColumn], ShapeFlagTableFunctions.GetNarrowingLook(tracedCellRowStart3.shapeFlags));
+                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagsEncoder.SetNarrowingSteppingDirection(actFlags[tracedCellRowStart3.tableColumn], ShapeSteppingDirection.Inward);
+                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagsEncoder.SetNarrowingLook(actFlags[tracedCellRowStart3.tableColumn], ShapeFlagsEncoder.GetNarrowingLook(tracedCellRowStart3.shapeFlags));
 
                         // i - 1 is prevRow, so the floating-form width is recorded on the same row
                         // as the keys and flags.
@@ -537,27 +537,27 @@ namespace A
             ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.NarrowingRef.NarrowingLook;
             if (nullableNarrowingLook.HasValue)
             {
-                lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
+                lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
             }
             else
             {
                 nullableNarrowingLook = lastShapePatternGraphItem.NarrowingRef.NarrowingLook;
                 if (nullableNarrowingLook.HasValue)
                 {
-                    lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
+                    lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
                 }
                 else
                 {
-                    lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingLook);
+                    lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingLook);
                 }
             }
             // Overlap width is always set to Two here. This value feeds the width used by the
             // caller.
-            lastShapeFlags = ShapeFlagTableFunctions.SetOverlapWidthNarrowing(lastShapeFlags, ShapeOverlapWidthNarrowing.Two);
-            bool flag = ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags) == ShapeOverlapWidthNarrowing.One && lastOverlapNarrowing;
+            lastShapeFlags = ShapeFlagsEncoder.SetNarrowingOverlapWidth(lastShapeFlags, ShapeOverlapWidthNarrowing.Two);
+            bool flag = ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags) == ShapeOverlapWidthNarrowing.One && lastOverlapNarrowing;
             if (flag)
             {
-                lastShapeFlags = ShapeFlagTableFunctions.SetOverlapWidthNarrowing(lastShapeFlags, ShapeOverlapWidthNarrowing.Three);
+                lastShapeFlags = ShapeFlagsEncoder.SetNarrowingOverlapWidth(lastShapeFlags, ShapeOverlapWidthNarrowing.Three);
             }
             // Offset precedence is the shape line, then the graph item, then the defaults. A
             // resulting 0 makes the caller skip the edge.

@@ -45,12 +45,12 @@ namespace A
                         // forward), starting from the stepping direction.
                         flag = !flag;
                         if (flag) {
-                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), Boundary.Left, column, DirectionType.Backward);
+                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Left, column, DirectionType.Backward);
                             if (IsFadeoutActive(flowLineA)) {
                                 jobMatrixElementQueue.Add(flowLineA);
                             }
                         } else {
-                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), Boundary.Right, column, DirectionType.Forward);
+                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Right, column, DirectionType.Forward);
                             if (IsFadeoutActive(flowLine)) {
                                 jobMatrixElementQueue.Add(flowLine);
                             }
@@ -60,12 +60,12 @@ namespace A
                     if (keyB != 0) {
                         flag = !flag;
                         if (flag) {
-                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), Boundary.Left, column, DirectionType.Backward);
+                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Left, column, DirectionType.Backward);
                             if (IsFadeoutActive(flowLineC)) {
                                 jobMatrixElementQueue.Add(flowLineC);
                             }
                         } else {
-                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), Boundary.Right, column, DirectionType.Forward);
+                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Right, column, DirectionType.Forward);
                             if (IsFadeoutActive(flowLineD)) {
                                 jobMatrixElementQueue.Add(flowLineD);
                             }
@@ -80,10 +80,10 @@ namespace A
                     // right line completes it. A right line with no left before it stays unpaired
                     // and keeps its full width.
                     foreach (var flowLine in jobMatrixElementQueue) {
-                        if (flowLine.Horizontal == Boundary.Left) {
+                        if (flowLine.Horizontal == JDV.Left) {
                             boundaryLeft = flowLine;
                             boundaryRight = null;
-                        } else if (flowLine.Horizontal == Boundary.Right) {
+                        } else if (flowLine.Horizontal == JDV.Right) {
                             boundaryRight = flowLine;
                         }
 
@@ -334,12 +334,12 @@ namespace A
 
             // Left boundaries fade backward, so the span runs from the end column up to the line's
             // column. Right boundaries run the other way.
-            ushort leftColum = flowLine.Horizontal == Boundary.Left ? GetEndColumn(flowLine) : flowLine.Column;
-            ushort rightColum = flowLine.Horizontal == Boundary.Left ? flowLine.Column : GetEndColumn(flowLine);
+            ushort leftColum = flowLine.Horizontal == JDV.Left ? GetEndColumn(flowLine) : flowLine.Column;
+            ushort rightColum = flowLine.Horizontal == JDV.Left ? flowLine.Column : GetEndColumn(flowLine);
 
             // Start shortening in a way that alternatingly rows are not considered.
             if (ams.WobbleControlEnabled) {
-                if (flowLine.Horizontal == Boundary.Left) {
+                if (flowLine.Horizontal == JDV.Left) {
                     // With wobble control the span is scaled by LimitedMinDistanceOfShapeFlags and
                     // anchored at the left end for left lines and at the right end for right
                     // lines.
@@ -407,10 +407,10 @@ namespace A
                 colorIndexUseDefault = Math.Max(1, amt.BasePriority);
             }
 
-            ushort left = data.Horizontal == Boundary.Left ? GetEndColumn(data) : data.Column;
-            ushort right = data.Horizontal == Boundary.Left ? data.Column : GetEndColumn(data);
+            ushort left = data.Horizontal == JDV.Left ? GetEndColumn(data) : data.Column;
+            ushort right = data.Horizontal == JDV.Left ? data.Column : GetEndColumn(data);
             if (ams.WobbleControlEnabled) {
-                if (data.Horizontal == Boundary.Left) {
+                if (data.Horizontal == JDV.Left) {
                     ushort offsetInPixel = (ushort)((right - left + 1) * LimitedMinDistanceOfShapeFlags);
                     right = (ushort)(left + offsetInPixel - 1);
                 } else {
