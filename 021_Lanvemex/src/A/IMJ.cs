@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision.Exceptions;
@@ -7,16 +6,16 @@ namespace A
 {
 	/// <summary>
 	/// A fill element that is no knitting element a fill can repeat (its row and needle counts): the
-	/// shape element (its position) and the fill's element. Declared nowhere in the tree; written from its
-	/// calls (EVV.3); the text is this tree's own.
+	/// shape element's direction (EVV's TableDirection) and the fill's element. Declared nowhere in the
+	/// tree; written from its calls (EVV.3); the text is this tree's own.
 	/// </summary>
 	internal sealed class IMJ : EvidenceMessage
 	{
-		public IMJ(Position<int> element, UnionKeyOrId fillElement)
+		public IMJ(VDV direction, UnionKeyOrId fillElement)
 			: base("ShapeRasterizer", EVIDENCE_MESSAGE_CODE.NOT_OK)
 		{
-			Params = new object[] { element, fillElement };
-			UserMessage = string.Format("Shape element at {0}: the fill element {1} can't be used as a fill.", element, fillElement);
+			Params = new object[] { direction, fillElement };
+			UserMessage = string.Format("Shape element ({0}): the fill element {1} can't be used as a fill.", direction, fillElement);
 		}
 	}
 }

@@ -94,6 +94,30 @@ namespace A
 		/// <summary>Second stitch lengths, the second of the two kinds the range attributes' control data set.</summary>
 		public StitchLengthSecondKind[] acua(int row) { return Row<StitchLengthSecondKind>("StitchLengthSecondOther", row); }
 
+		// The readable piece's names (ShapeElementRasterizer's ams.Needles), by the copy EVV.4 makes of
+		// the same rows under the names above.
+		public NeedleActionId[] GetFrontNeedleActions(int row) { return actp(row); }
+
+		public NeedleActionId[] GetRearNeedleActions(int row) { return actv(row); }
+
+		public SymbolId[] GetSymbols(int row) { return acto(row); }
+
+		public Key16[] GetActionKeys(int row) { return VH(row); }
+
+		public FKey16[] GetElementKeys(int row) { return actr(row); }
+
+		public ushort[] GetElementColumns(int row) { return acts(row); }
+
+		public ushort[] GetElementRows(int row) { return actw(row); }
+
+		public int[] GetNeedleActionLevels(int row) { return actq(row); }
+
+		public Key16[] GetFrontColorKeys(int row) { return PH(row); }
+
+		public Key16[] GetRearColorKeys(int row) { return AH(row); }
+
+		public int[] GetColorLevels(int row) { return actx(row); }
+
 		private T[] Row<T>(string kind, int row)
 		{
 			string name = kind + ":" + row;

@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision.Exceptions;
 
@@ -6,16 +5,16 @@ namespace A
 {
 	/// <summary>
 	/// A fill element that the catalog holds neither as a knitting element nor as a needle action: the
-	/// shape element (its position). Declared nowhere in the tree; written from its calls (EVV.3); the text
-	/// is this tree's own.
+	/// shape element's direction (EVV's TableDirection). Declared nowhere in the tree; written from its
+	/// calls (EVV.3); the text is this tree's own.
 	/// </summary>
 	internal sealed class LMJ : EvidenceMessage
 	{
-		public LMJ(Position<int> element)
+		public LMJ(VDV direction)
 			: base("ShapeRasterizer", EVIDENCE_MESSAGE_CODE.NOT_OK)
 		{
-			Params = new object[] { element };
-			UserMessage = string.Format("Shape element at {0}: the fill element is unknown.", element);
+			Params = new object[] { direction };
+			UserMessage = string.Format("Shape element ({0}): the fill element is unknown.", direction);
 		}
 	}
 }

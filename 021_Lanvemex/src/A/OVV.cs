@@ -50,6 +50,8 @@ namespace A
         // The raster the shape rasterizer's elements write the form into.
         private KVV raster;
         public KVV Raster => raster ?? (raster = new KVV(this));
+        // The readable rasterizer piece's name of the raster (ShapeElementRasterizer's ams.Needles).
+        public KVV Needles => Raster;
 
         // The catalog of the knitting elements and needle actions the rasterizer's fills and widenings take.
         public ElementCatalog ElementCatalog { get; set; }

@@ -1,4 +1,3 @@
-using Lanvemex.Components.Data;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Vision.Exceptions;
 
@@ -6,16 +5,17 @@ namespace A
 {
 	/// <summary>
 	/// A line the shape rasterizer (EVV) can't find among the element's lines or in the line table: the
-	/// line's key and the element (its position, EVV's get_WH()). Declared nowhere in the tree; written
-	/// from its calls (EVV.cs, EVV.3); the text is this tree's own.
+	/// line's key and the element's direction (EVV's TableDirection, as the narrowing trace names it;
+	/// the obfuscated pieces pass the getter get_WH() of that return type). Declared nowhere in the
+	/// tree; written from its calls (EVV.cs, EVV.3); the text is this tree's own.
 	/// </summary>
 	internal sealed class ZMJ : EvidenceMessage
 	{
-		public ZMJ(ushort lineKey, Position<int> element)
+		public ZMJ(ushort lineKey, VDV direction)
 			: base("ShapeRasterizer", EVIDENCE_MESSAGE_CODE.NOT_OK)
 		{
-			Params = new object[] { lineKey, element };
-			UserMessage = string.Format("The line {0} of the shape element at {1} is missing.", lineKey, element);
+			Params = new object[] { lineKey, direction };
+			UserMessage = string.Format("The line {0} of the shape element ({1}) is missing.", lineKey, direction);
 		}
 	}
 }

@@ -128,9 +128,9 @@ namespace A
 					if (ams.StoreResolvedKnittingElements && element.IsId)
 					{
 						if (source != null)
-							source.KnittingElement = UnionKeyOrId.FromKey(rowElements[column]);
+							source.KnittingElement = new UnionKeyOrId(rowElements[column]);
 						else
-							defaults.KnittingElement = UnionKeyOrId.FromKey(rowElements[column]);
+							defaults.KnittingElement = new UnionKeyOrId(rowElements[column]);
 					}
 				}
 			}

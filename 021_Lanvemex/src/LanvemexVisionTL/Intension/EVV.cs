@@ -69,7 +69,7 @@ namespace A
                             // the offset is zero, or the shape is a horizontal multi-step overlap.
                             // A zero offset never reaches the turnback arithmetic below.
                             if (!ColumnContainsType(amy[prevRow, rightColumn - 1].topKey, ref lastShapeKey, ref lastOverlapNarrowingOffset, ref lastOverlapNarrowing, ref lastShapeFlags, out shapeLine)
-                                || shapeLine.IsNotSet || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
+                                || shapeLine.IsBare || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
                             {
                                 continue;
                             }
@@ -204,7 +204,7 @@ namespace A
                             ITableItemRefShapeLine shapeLine;
                             // Same skip rules as for right edges.
                             if (!ColumnContainsType(amy[prevRow, leftColumn + 1].topKey, ref lastShapeKey, ref lastOverlapNarrowingOffset, ref lastOverlapNarrowing, ref lastShapeFlags2, out shapeLine)
-                                || shapeLine.IsNotSet || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
+                                || shapeLine.IsBare || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
                             {
                                 continue;
                             }
@@ -387,27 +387,27 @@ namespace A
             {
                 IMultiStepNarrowingRef multiStepNarrowingRef = null;
                 UnionKeyOrId narrowingShapeRef;
-                nullableUnion = lastShapeLine.MultiStepNarrowingRef.NarrowingShapeRef;
+                nullableUnion = lastShapeLine.MultiStepNarrowing.NarrowingShapeRef;
                 // Reference precedence is the shape line, then the pattern graph item, then the
                 // pattern defaults. For multi-step, a reference whose key is 0 counts as unset.
                 if (nullableUnion.HasValue
-                    && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault())
-                    && UnionKeyOrIdFunctions.GetKey(nullableUnion.GetValueOrDefault()).Key != 0)
+                    && !nullableUnion.GetValueOrDefault().IsEmpty
+                    && nullableUnion.GetValueOrDefault().Key.Key != 0)
                 {
                     narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                    multiStepNarrowingRef = lastShapeLine.MultiStepNarrowingRef;
+                    multiStepNarrowingRef = lastShapeLine.MultiStepNarrowing;
                 }
                 else
                 {
-                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowingRef.NarrowingShapeRef;
+                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowing.NarrowingShapeRef;
                     if (nullableUnion.HasValue
-                        && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault())
-                        && UnionKeyOrIdFunctions.GetKey(nullableUnion.GetValueOrDefault()).Key != 0)
+                        && !nullableUnion.GetValueOrDefault().IsEmpty
+                        && nullableUnion.GetValueOrDefault().Key.Key != 0)
                     {
                         narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                        multiStepNarrowingRef = lastShapePatternGraphItem.MultiStepNarrowingRef;
+                        multiStepNarrowingRef = lastShapePatternGraphItem.MultiStepNarrowing;
                     }
-                    else if (UnionKeyOrIdFunctions.GetUnionIsNotSet(patternDefaults.MultiStepNarrowingShapeRef))
+                    else if (patternDefaults.MultiStepNarrowingShapeRef.IsEmpty)
                     {
                         return false;
                     }
@@ -424,7 +424,7 @@ namespace A
                     ams.IntensionErrors.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
-                if (narrowingShape.IsNotSet || narrowingShape.Tag != StepShapeTableItemTags.MultiStep)
+                if (narrowingShape.IsBare || narrowingShape.Tag != StepShapeTableItemTags.MultiStep)
                 {
                     ams.IntensionErrors.Add(new ReferencedMultiStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
@@ -447,15 +447,15 @@ namespace A
                 // when neither did.
                 if (ams.WriteStepShapeBackValues)
                 {
-                    if (UnionKeyOrIdFunctions.GetUnionIsId(narrowingShapeRef))
+                    if (narrowingShapeRef.IsId)
                     {
                         if (multiStepNarrowingRef != null)
                         {
-                            MultiStepNarrowingRefFunctions.SetMultiStepChangingNarrowingOffsetRef(multiStepNarrowingRef, new UnionKeyOrId?(UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey)));
+                            MultiStepNarrowingRefFunctions.SetMultiStepChangingNarrowingOffsetRef(multiStepNarrowingRef, new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey)));
                         }
                         else
                         {
-                            DefaultShapeLineValuesFunctions.SetMultiStepNarrowingShapeRef(patternDefaults, UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey));
+                            DefaultShapeLineValuesFunctions.SetMultiStepNarrowingShapeRef(patternDefaults, new UnionKeyOrId(lastShapeKey));
                         }
                     }
                 }
@@ -466,21 +466,21 @@ namespace A
                 UnionKeyOrId narrowingShapeRef;
                 // Here any set reference counts; a zero key is not rejected as it is for
                 // multi-step.
-                nullableUnion = lastShapeLine.NarrowingRef.NarrowingStepRef;
-                if (nullableUnion.HasValue && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault()))
+                nullableUnion = lastShapeLine.Narrowing.NarrowingStepRef;
+                if (nullableUnion.HasValue && !nullableUnion.GetValueOrDefault().IsEmpty)
                 {
                     narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                    narrowingStepRef = lastShapeLine.NarrowingRef;
+                    narrowingStepRef = lastShapeLine.Narrowing;
                 }
                 else
                 {
-                    nullableUnion = lastShapePatternGraphItem.NarrowingRef.NarrowingStepRef;
-                    if (nullableUnion.HasValue && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault()))
+                    nullableUnion = lastShapePatternGraphItem.Narrowing.NarrowingStepRef;
+                    if (nullableUnion.HasValue && !nullableUnion.GetValueOrDefault().IsEmpty)
                     {
                         narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                        narrowingStepRef = lastShapePatternGraphItem.NarrowingRef;
+                        narrowingStepRef = lastShapePatternGraphItem.Narrowing;
                     }
-                    else if (UnionKeyOrIdFunctions.GetUnionIsNotSet(patternDefaults.NarrowingStepShapeRef))
+                    else if (patternDefaults.NarrowingStepShapeRef.IsEmpty)
                     {
                         return false;
                     }
@@ -497,7 +497,7 @@ namespace A
                     return false;
                 }
                 // A plain narrowing needs an Overlap or Step tag.
-                if (narrowingStepShape.IsNotSet ||
+                if (narrowingStepShape.IsBare ||
                     (narrowingStepShape.Tag != StepShapeTableItemTags.Overlap
                     && narrowingStepShape.Tag != StepShapeTableItemTags.Step))
                 {
@@ -519,29 +519,29 @@ namespace A
                 lastShapeKey = KnittingElementDataFunctions.GetFeatureKey(regionizedKnittingElementData2.KnittingElement);
                 if (ams.WriteStepShapeBackValues)
                 {
-                    if (UnionKeyOrIdFunctions.GetUnionIsId(narrowingShapeRef))
+                    if (narrowingShapeRef.IsId)
                     {
                         if (narrowingStepRef != null)
                         {
-                            NarrowingStepRefFunctions.SetNarrowingChangingWidthRef(narrowingStepRef, new UnionKeyOrId?(UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey)));
+                            NarrowingStepRefFunctions.SetNarrowingChangingWidthRef(narrowingStepRef, new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey)));
                         }
                         else
                         {
-                            DefaultShapeLineValuesFunctions.SetNarrowingStepShapeRef(patternDefaults, UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey));
+                            DefaultShapeLineValuesFunctions.SetNarrowingStepShapeRef(patternDefaults, new UnionKeyOrId(lastShapeKey));
                         }
                     }
                 }
             }
 
             // Narrowing look uses the same precedence: shape line, graph item, then defaults.
-            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.NarrowingRef.NarrowingLook;
+            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.Narrowing.NarrowingLook;
             if (nullableNarrowingLook.HasValue)
             {
                 lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
             }
             else
             {
-                nullableNarrowingLook = lastShapePatternGraphItem.NarrowingRef.NarrowingLook;
+                nullableNarrowingLook = lastShapePatternGraphItem.Narrowing.NarrowingLook;
                 if (nullableNarrowingLook.HasValue)
                 {
                     lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
@@ -561,14 +561,14 @@ namespace A
             }
             // Offset precedence is the shape line, then the graph item, then the defaults. A
             // resulting 0 makes the caller skip the edge.
-            ushort? nullableBaseStepsPerRepeat = lastShapeLine.NarrowingRef.BaseStepsPerRepeat;
+            ushort? nullableBaseStepsPerRepeat = lastShapeLine.Narrowing.BaseStepsPerRepeat;
             if (nullableBaseStepsPerRepeat.HasValue)
             {
                 lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();
             }
             else
             {
-                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.NarrowingRef.BaseStepsPerRepeat;
+                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.Narrowing.BaseStepsPerRepeat;
                 if (nullableBaseStepsPerRepeat.HasValue)
                 {
                     lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();

@@ -24,7 +24,7 @@ namespace A
 			var pattern = this.ams.Needles;
 			var isCrasherShapeElement = this.amt.IsCrasher;
 			var firstColumnWithRawData = this.amx;
-			var fillItemWidth = this.amt.Priority;
+			var fillItemWidth = this.amt.ZIndex;
 			// A priority of zero means level 1 for normal raw shapes. Crasher raw shapes keep
 			// zero, and since FillCell writes no levels for crashers it matters only to the
 			// clearing pass below.
@@ -174,7 +174,7 @@ namespace A
 				var actionLevels = pattern.GetNeedleActionLevels(rowIndex);
 				var colorLevels = pattern.GetColorLevels(rowIndex);
 				// Priority zero is written as level 1.
-				var z = this.amt.Priority == 0 ? 1 : this.amt.Priority;
+				var z = this.amt.ZIndex == 0 ? 1 : this.amt.ZIndex;
 				var alreadyFirstColumnWithHorizontalKey = false;
 
 				void FillCell(int column)
@@ -247,7 +247,7 @@ namespace A
 				var colorLevels = pattern.GetColorLevels(rowIndex);
 				var frontColorKeys = pattern.GetFrontColorKeys(rowIndex);
 				var rearColorKeys = pattern.GetRearColorKeys(rowIndex);
-				var fillItemWidth = this.amt.Priority == 0 ? 1 : this.amt.Priority;
+				var fillItemWidth = this.amt.ZIndex == 0 ? 1 : this.amt.ZIndex;
 				var alreadyFirstColumnWithHorizontalKey = false;
 				// Uses the first rasterizer marked as main. First throws when none is marked, so a
 				// crasher needs a main element to exist.
@@ -325,7 +325,7 @@ namespace A
 			Key16? colorKey = default(Key16?);
 			NeedleActionId? frontAction = default(NeedleActionId?);
 			NeedleActionId? rearAction = default(NeedleActionId?);
-			var fillItemWidth = this.amt.Priority;
+			var fillItemWidth = this.amt.ZIndex;
 			if (fillItemWidth == 0)
 			{
 				fillItemWidth = 1;
@@ -502,7 +502,7 @@ namespace A
 								key = fill.KeyFrom;
 								if (key.IsId)
 								{
-									fill.KeyFrom = UnionKeyOrId.FromKey(aj.Definition.Key);
+									fill.KeyFrom = new UnionKeyOrId(aj.Definition.Key);
 								}
 							}
 						}
@@ -557,7 +557,7 @@ namespace A
 						if (key.IsId)
 						{
 							var backgroundKey = al.Definition.Background.Key;
-							fill.KeyFrom = UnionKeyOrId.FromKey(backgroundKey.ToFKey16());
+							fill.KeyFrom = new UnionKeyOrId(backgroundKey.ToFKey16());
 						}
 					}
 				}
@@ -593,7 +593,7 @@ namespace A
 			var canvasRows = element.Template.Rows.ToArray();
 			var rowCount = canvasRows.Length;
 			var columnCount = element.Template.Columns;
-			var fillItemWidth = this.amt.Priority;
+			var fillItemWidth = this.amt.ZIndex;
 			if (fillItemWidth == 0)
 			{
 				fillItemWidth = 1;
@@ -637,9 +637,9 @@ namespace A
 					var rearColorKeys = pattern.GetRearColorKeys(rowIndex);
 					var colorLevels = pattern.GetColorLevels(rowIndex);
 					var canvasRow = (ISimpleRowData)canvasRows[templateRow];
-					canvasRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetValues(ref templateSymbols);
-					canvasRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref templateFrontColors);
-					canvasRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref templateRearColors);
+					canvasRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetInternalBuffer(out templateSymbols);
+					canvasRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out templateFrontColors);
+					canvasRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out templateRearColors);
 					for (var columnIndex = startX; columnIndex <= this.amk.X; columnIndex++)
 					{
 						var mcell = this.amy[rowIndex, columnIndex];

@@ -172,12 +172,12 @@ namespace A
                 var tableLine = ams.ShapeTable.Lines
                                     .FindTableItem(lineValuesInShapeTable);
                 if (tableLine == null) {
-                    Key16 lineKey = Key16Ext.Compose(lineValuesInShapeTable.GetKey(), lineValuesInShapeTable.GetTableType(), (ushort)ShapeMarkingListingIds.ShapeLine);
+                    Key16 lineKey = Key16Ext.Compose(lineValuesInShapeTable.Key, lineValuesInShapeTable.GetTableType(), (ushort)ShapeMarkingListingIds.ShapeLine);
                     ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
                 } else {
-                    keAssignment = tableLine.FadeOutRef.FadeOutKeAssignment;
-                    regionizationWidth = tableLine.FadeOutRef.RegionizationWidth;
-                    flag = tableLine.FadeOutRef;
+                    keAssignment = tableLine.FadeOut.FillingUnionKeyOrId;
+                    regionizationWidth = tableLine.FadeOut.Width;
+                    flag = tableLine.FadeOut;
                 }
             }
 
@@ -188,9 +188,9 @@ namespace A
                 fadeOutWidth = regionizationWidth.GetValueOrDefault();
             }
 
-            ushort? fadeOutWidth2 = (lineValuesInShapeTable.FadeOutRef.RegionizationWidth);
+            ushort? fadeOutWidth2 = (lineValuesInShapeTable.FadeOut.Width);
             if (fadeOutWidth2.HasValue) {
-                fadeOutWidth2 = (lineValuesInShapeTable.FadeOutRef.RegionizationWidth);
+                fadeOutWidth2 = (lineValuesInShapeTable.FadeOut.Width);
                 fadeOutWidth = fadeOutWidth2.GetValueOrDefault();
             }
 
@@ -203,13 +203,13 @@ namespace A
                     fadeOutKeAssignment = keAssignment.GetValueOrDefault();
                 }
 
-                UnionKeyOrId? lineKeAssignment = lineValuesInShapeTable.FadeOutRef.FadeOutKeAssignment;
+                UnionKeyOrId? lineKeAssignment = lineValuesInShapeTable.FadeOut.FillingUnionKeyOrId;
                 if (lineKeAssignment.HasValue) {
-                    lineKeAssignment = lineValuesInShapeTable.FadeOutRef.FadeOutKeAssignment;
+                    lineKeAssignment = lineValuesInShapeTable.FadeOut.FillingUnionKeyOrId;
                     fadeOutKeAssignment = lineKeAssignment.GetValueOrDefault();
                     // The line's own assignment wins and becomes the reference that later gets
                     // rewritten with the resolved key.
-                    flag = lineValuesInShapeTable.FadeOutRef;
+                    flag = lineValuesInShapeTable.FadeOut;
                 }
 
                 if (!fadeOutKeAssignment.IsEmpty) {
@@ -221,34 +221,34 @@ namespace A
                                 // Each failing assignment is reported only once per rasterization,
                                 // tracked through failedKnittingElements.
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
                             } else if (iRegionizedKnittingElementData.ElementType != KnittingElementType.Needle) {
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                    ams.Output.Add(new InvalidPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ams.Output.Add(new InvalidPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
                             } else if (iRegionizedKnittingElementData.Pattern.GetPatternLength() > Constant.SupportedNeedleAssignmentLength) {
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
                             } else {
                                 flowLine.KnittingData = iRegionizedKnittingElementData;
                                 // When output is being collected, a key-based assignment is
                                 // replaced by the resolved element's key.
-                                if (flag != null && flag.FadeOutKeAssignment.HasValue) {
+                                if (flag != null && flag.FillingUnionKeyOrId.HasValue) {
                                     if (ams.IsCollectingOutput) {
-                                        UnionKeyOrId unionKeyOrId = flag.FadeOutKeAssignment.GetValueOrDefault();
+                                        UnionKeyOrId unionKeyOrId = flag.FillingUnionKeyOrId.GetValueOrDefault();
                                         if (unionKeyOrId.IsKey()) {
-                                            flag.FadeOutKeAssignment = UnionKeyOrId.FromKey(iRegionizedKnittingElementData.KnittingElement.Key);
+                                            flag.FillingUnionKeyOrId = new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key);
                                         }
                                     }
                                 } else {
                                     // With no explicit assignment, the resolved key is stored as
                                     // the default for the shape.
-                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), UnionKeyOrId.FromKey(iRegionizedKnittingElementData.KnittingElement.Key));
+                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key));
                                 }
                             }
                         }
@@ -257,7 +257,7 @@ namespace A
                             ams.KnittingElementManager.FindByPatternPosition(fadeOutKeAssignment.Key);
                         if (flowLine.KnittingElement == null) {
                             if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                 ami.failedKnittingElements.Add(fadeOutKeAssignment);
                             }
                         }
@@ -313,13 +313,13 @@ namespace A
             Key16[]? colorIndicesRear = null;
             var item = knittingData.Pattern.Rows.First();
             SymbolId[]? symbolIds = null;
-            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.NeedleSymbolId).TryGetValues(ref symbolIds);
+            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.NeedleSymbolId).TryGetInternalBuffer(out symbolIds);
             if (flowLine.IsSetup) {
                 colorsFront = knittingTables.GetColorsFront(row);
                 colorsRear = knittingTables.GetColorsRear(row);
                 colorPriorities = knittingTables.GetColorPriorities(row);
-                bool isWithColorFront = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorIndicesFront);
-                bool isWithColorBack = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorIndicesRear);
+                bool isWithColorFront = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out colorIndicesFront);
+                bool isWithColorBack = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out colorIndicesRear);
             }
 
             ushort type = (ushort)item.RowIndex;
@@ -501,14 +501,14 @@ namespace A
                         if (fKey != null) {
                             ITableItemRefShapeLine tableLineValues = ams.ShapeTable.Lines.FindTableItem(fKey.GetLineInTables());
                             if (tableLineValues == null) {
-                                Key16 lineKey = Key16Ext.Compose(fKey.GetLineInTables().GetKey(), fKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.LeftShapeLine);
+                                Key16 lineKey = Key16Ext.Compose(fKey.GetLineInTables().Key, fKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.LeftShapeLine);
                                 ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
                                 // Any break marks that the first meeting point decides the row;
                                 // later columns are not checked.
                                 break;
                             }
 
-                            if (tableLineValues.FadeOutKeAssignment.HasValue) {
+                            if (tableLineValues.FillingUnionKeyOrId.HasValue) {
                                 break;
                             }
 
@@ -520,12 +520,12 @@ namespace A
                         if (knittingAssignmentKey != null) {
                             ITableItemRefShapeLine tableLineValues2 = ams.ShapeTable.Lines.FindTableItem(knittingAssignmentKey.GetLineInTables());
                             if (tableLineValues2 == null) {
-                                Key16 lineKey2 = Key16Ext.Compose(knittingAssignmentKey.GetLineInTables().GetKey(), knittingAssignmentKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.RightShapeLine);
+                                Key16 lineKey2 = Key16Ext.Compose(knittingAssignmentKey.GetLineInTables().Key, knittingAssignmentKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.RightShapeLine);
                                 ams.Output.Add(new InvalidReferenceToLineMessage(lineKey2.Key, SteppingDirection));
                                 break;
                             }
 
-                            if (tableLineValues2.FadeOutKeAssignment.HasValue) {
+                            if (tableLineValues2.FillingUnionKeyOrId.HasValue) {
                                 break;
                             }
 
@@ -651,7 +651,7 @@ namespace A
                             // With wobble control the key is combined with Limit16 by a bitwise
                             // OR.
                             keys[index] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment.Key | Limit16)) : keyAssignment;
-                            ams.Output.FadeOutAssigned(row, index, shapeLine!.GetKey(), FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
+                            ams.Output.FadeOutAssigned(row, index, shapeLine!.Key, FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
                             shapeFlagsTable[index] = shapeFlags.AssignForFadeOut(ShapeSteppingDirection.LeftToRight);
                         }
                     }
@@ -712,7 +712,7 @@ namespace A
                     int index2 = flag2 ? column - num5 + WobbleNeedleOffset : column + num5;
                     if (index2 < keys.Length) {
                         keys[index2] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment2.Key | Limit16)) : keyAssignment2;
-                        ams.Output.FadeOutAssigned(row, index2, shapeLine2!.GetKey(), FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
+                        ams.Output.FadeOutAssigned(row, index2, shapeLine2!.Key, FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
                         shapeFlagsTable![index2] = flags2.AssignForFadeOut(ShapeSteppingDirection.RightToLeft);
                     }
                 }
