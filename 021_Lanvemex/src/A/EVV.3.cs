@@ -29,19 +29,19 @@ namespace A
             if (lineState == null)
             {
                 shapeLine = null;
-                IHX.J(this.ams.EvidenceMessages, new ZMJ(lineKey, this.get_WH()));
+                IHX.J(this.ams.EvidenceMessages, new ZMJ(lineKey, this.TableDirection));
                 return CUJ.J(60248) != 0;
             }
             shapeLine = HEZ.J(lineState);
             // The table entry is the second source for every setting below, so a line whose entry
             // cannot be found is rejected with a message rather than falling straight back to the
             // defaults.
-            ITableItemRefShapeLine tableLine = WEZ.J(CEZ.J(this.ams).get_J(), shapeLine);
+            ITableItemRefShapeLine tableLine = WEZ.J(CEZ.J(this.ams).LineTable, shapeLine);
             if (tableLine == null)
             {
                 List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                 Key16 key = CTZ.J(IAX.J(shapeLine), TEZ.J(shapeLine), (ushort)CUJ.J(60252));
-                IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
+                IHX.J(messages, new ZMJ(key.Key, this.TableDirection));
                 return CUJ.J(60256) != 0;
             }
             IDefaultShapeLineValues defaults = GQX.J(BZZ.J(this));
@@ -109,8 +109,8 @@ namespace A
                 // The widening must exist, must be flagged and must be of the expected element
                 // type. If any check fails, a message carrying the unresolved identifier is
                 // recorded.
-                PDV redirect = NLZ.J(this.ams).acuj(wideningId);
-                if (redirect == null || !redirect.get_J() || (int)MLT.J(redirect.get_J()) != CUJ.J(60288))
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(wideningId);
+                if (redirect == null || redirect.ElementData == null || (int)MLT.J(redirect.ElementData) != CUJ.J(60288))
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
@@ -124,12 +124,12 @@ namespace A
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
-                    IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
+                    IHX.J(messages, new ZMJ(key.Key, this.TableDirection));
                     return CUJ.J(60296) != 0;
                 }
                 // A null result means the widening exists but cannot give data for this form and
                 // line state, which is reported with a separate message type.
-                IRegionizedKnittingElementData wideningData = redirect.J(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
+                IRegionizedKnittingElementData wideningData = redirect.GetRegionizedData(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
                 if (wideningData == null)
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
@@ -192,8 +192,8 @@ namespace A
                         return CUJ.J(60304) != 0;
                     }
                 }
-                PDV redirect = NLZ.J(this.ams).acuj(wideningId);
-                if (redirect == null || !redirect.get_J() || (int)MLT.J(redirect.get_J()) != CUJ.J(60308))
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(wideningId);
+                if (redirect == null || redirect.ElementData == null || (int)MLT.J(redirect.ElementData) != CUJ.J(60308))
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
@@ -205,10 +205,10 @@ namespace A
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
                     Key16 key = IAX.J(shapeLine);
-                    IHX.J(messages, new ZMJ(key.Key, this.get_WH()));
+                    IHX.J(messages, new ZMJ(key.Key, this.TableDirection));
                     return CUJ.J(60316) != 0;
                 }
-                IRegionizedKnittingElementData wideningData = redirect.J(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
+                IRegionizedKnittingElementData wideningData = redirect.GetRegionizedData(wideningId, LEZ.J(this.ams), ELZ.J(wideningLineState));
                 if (wideningData == null)
                 {
                     List<EvidenceMessage> messages = this.ams.EvidenceMessages;
@@ -300,12 +300,12 @@ namespace A
             // keRow and na stay null.
             if (!JCT.J(ref elementId))
             {
-                PDV redirect = NLZ.J(this.ams).acuj(HKX.J(fillOptions));
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(HKX.J(fillOptions));
                 // The identifier is tried first as a knitting element and then as a product. If it
                 // resolves to neither, a message is recorded and nothing is filled.
                 if (redirect != null)
                 {
-                    IRegionizedKnittingElementData elementData = redirect.J(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60340) != 0);
+                    IRegionizedKnittingElementData elementData = redirect.GetRegionizedData(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60340) != 0);
                     // Only knitting elements that pass one of these type checks can be used as a
                     // fill. The last check depends on the form kind, so the same element can be
                     // accepted on one form and refused on another.
@@ -313,7 +313,7 @@ namespace A
                         && UET.J(VLT.J(elementData)) != CUJ.J(60348)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60352) || !LEZ.J(this.ams)))
                     {
-                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.get_WH(), HKX.J(fillOptions)));
+                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.TableDirection, HKX.J(fillOptions)));
                         return;
                     }
                     // Only the first row of the element's data is used for the fill pattern.
@@ -330,16 +330,16 @@ namespace A
                 }
                 else
                 {
-                    CDV elements = NLZ.J(this.ams);
+                    ElementCatalog elements = NLZ.J(this.ams);
                     elementId = HKX.J(fillOptions);
-                    ADV productData = elements.acui(QFT.J(ref elementId));
+                    NeedleActionEntry productData = elements.GetNeedleAction(QFT.J(ref elementId).ToString());
                     if (productData != null)
                     {
-                        fill.na = AFN.J(productData.get_J(), productData.get_WH());
+                        fill.na = AFN.J(productData.FrontAction, productData.RearAction);
                     }
                     else
                     {
-                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.get_WH()));
+                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.TableDirection));
                         return;
                     }
                 }
@@ -537,15 +537,15 @@ namespace A
             UnionKeyOrId elementId = HKX.J(fillOptions);
             if (!JCT.J(ref elementId))
             {
-                PDV redirect = NLZ.J(this.ams).acuj(HKX.J(fillOptions));
+                RegionizedElementEntry redirect = NLZ.J(this.ams).GetRegionizedElement(HKX.J(fillOptions));
                 if (redirect != null)
                 {
-                    IRegionizedKnittingElementData elementData = redirect.J(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60436) != 0);
+                    IRegionizedKnittingElementData elementData = redirect.GetRegionizedData(HKX.J(fillOptions), LEZ.J(this.ams), CUJ.J(60436) != 0);
                     if (MHX.J(VLT.J(elementData)) != CUJ.J(60440)
                         && UET.J(VLT.J(elementData)) != CUJ.J(60444)
                         && (UET.J(VLT.J(elementData)) != CUJ.J(60448) || !LEZ.J(this.ams)))
                     {
-                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.get_WH(), HKX.J(fillOptions)));
+                        IHX.J(this.ams.EvidenceMessages, new IMJ(this.TableDirection, HKX.J(fillOptions)));
                         return;
                     }
                     fill.keRow = LUT.J(VLT.J(elementData)).First<IRowData>();
@@ -561,16 +561,16 @@ namespace A
                 }
                 else
                 {
-                    CDV elements = NLZ.J(this.ams);
+                    ElementCatalog elements = NLZ.J(this.ams);
                     elementId = HKX.J(fillOptions);
-                    ADV productData = elements.acui(QFT.J(ref elementId));
+                    NeedleActionEntry productData = elements.GetNeedleAction(QFT.J(ref elementId).ToString());
                     if (productData != null)
                     {
-                        fill.na = AFN.J(productData.get_J(), productData.get_WH());
+                        fill.na = AFN.J(productData.FrontAction, productData.RearAction);
                     }
                     else
                     {
-                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.get_WH()));
+                        IHX.J(this.ams.EvidenceMessages, new LMJ(this.TableDirection));
                         return;
                     }
                 }
@@ -643,7 +643,7 @@ namespace A
         /// </summary>
         internal bool actb()
         {
-            this.AH(CUJ.J(60492) != 0);
+            this.AdjustRightLine(CUJ.J(60492) != 0);
             UDV rasterizer = new UDV(this.ams);
             // Current bounds are loaded into the rasterizer before the optional steps, which can
             // change them. The adjusted values are read back afterwards.
@@ -689,7 +689,7 @@ namespace A
             {
                 Position<int> position = this.get_WH();
                 int left = position.X;
-                EVV[] elements = CEZ.J(this.ams).acug();
+                EVV[] elements = CEZ.J(this.ams).GetElements();
                 for (int index = CUJ.J(60532); index < elements.Length; index += CUJ.J(60544))
                 {
                     EVV element = elements[index];
@@ -698,7 +698,7 @@ namespace A
                         Position<int> elementPosition = element.get_WH();
                         if (elementPosition.X >= left)
                         {
-                            element.WH(new Dimension<int>(CUJ.J(60536), CUJ.J(60540)));
+                            element.Stretch(new Dimension<int>(CUJ.J(60536), CUJ.J(60540)));
                         }
                     }
                 }

@@ -61,7 +61,7 @@ namespace A
 
             var densityTable = CZR.J(SOX.J(MQX.J(AKZ.J(context)))).TableOfRef<ITableRefStitchDensity>((TableKind)CUJ.J(65360));
             var shapeLineTable = CZR.J(AKZ.J(context)).TableOfRef<ITableRefShapeLine>((TableKind)CUJ.J(65364));
-            EVV[] elements = CEZ.J(context).acug();
+            EVV[] elements = CEZ.J(context).GetElements();
             var offset = default(Position<double>);
 
             // Runs over the element array that AllElements also yields, in the same order.
@@ -76,7 +76,7 @@ namespace A
 
                 // Shape lines of one element are grouped by the pair of values read from each
                 // line's data. Each group is matched against at most one reference line.
-                var groups = WAE.J(element.WH.GroupBy(shapeLine => RPHH.J(TEZ.J(HEZ.J(shapeLine)), HYZ.J(HEZ.J(shapeLine)))));
+                var groups = WAE.J(element.Lines.GroupBy(shapeLine => RPHH.J(TEZ.J(HEZ.J(shapeLine)), HYZ.J(HEZ.J(shapeLine)))));
                 try
                 {
                     while (MUJ.J(groups))
@@ -764,7 +764,7 @@ namespace A
             KJE.J(newContext, workingMode);
             context = newContext;
 
-            WDV converter = new WDV(context, sourceShapeElement);
+            RasterizeSingleShape converter = new RasterizeSingleShape(context, sourceShapeElement);
 
             ShapeBoundingBox rect = GetBoundingBox();
 
@@ -779,12 +779,12 @@ namespace A
 
                 if (AJE.J(converter))
                 {
-                    converter.J((DDV)CUJ.J(66220), vector);
+                    converter.Move((Lanvemex.Components.Data.PatternData.Shape.ShapeSide)CUJ.J(66220), vector);
                 }
 
                 if (PJE.J(converter))
                 {
-                    converter.J((DDV)CUJ.J(66224), vector);
+                    converter.Move((Lanvemex.Components.Data.PatternData.Shape.ShapeSide)CUJ.J(66224), vector);
                 }
 
                 rect.left += vector.X;
@@ -827,20 +827,20 @@ namespace A
                     yield break;
                 }
 
-                foreach (var line in CEZ.J(context).acuf())
+                foreach (var line in CEZ.J(context).GetLines())
                 {
                     yield return line;
                 }
             }
         }
 
-        public IEnumerable<IRasterizeShapeMark> MarksWithoutLines => CEZ.J(context).J;
+        public IEnumerable<IRasterizeShapeMark> MarksWithoutLines => CEZ.J(context).Marks;
 
         public IEnumerable<IRasterizeShapeElement> AllElements
         {
             get
             {
-                foreach (var element in CEZ.J(context).acug())
+                foreach (var element in CEZ.J(context).GetElements())
                 {
                     yield return element;
                 }
@@ -849,7 +849,7 @@ namespace A
 
         private ShapeBoundingBox GetBoundingBox()
         {
-            return CEZ.J(context).acuh();
+            return CEZ.J(context).GetBoundingBox();
         }
 
         /// <summary>

@@ -20,7 +20,11 @@ namespace A
         public BooleanSwitch TraceSwitch { get; } = new BooleanSwitch("KnitCadEngangTrace", string.Empty);
 
         public RasterizeSingleShape CurrentRasterizeSingleShape { get; set; }
+        // The other build's name of the single shape's rasterizer (A.EVV reads its elements through it).
+        public RasterizeSingleShape Parent => CurrentRasterizeSingleShape;
         public ISingleShape CurrentSingleShape { get; set; }
+        // The other build's name of the single shape (A.EVV reads it).
+        public ISingleShape SingleShape => CurrentSingleShape;
         public DiAndRiCounterTable CurrentKeAndNaTable { get; set; }
         public IPatternElementData CurrentTargetPatternElement { get; set; }
         public IFloatingFormInfoCenter floatFormInfo
@@ -46,6 +50,11 @@ namespace A
         // The raster the shape rasterizer's elements write the form into.
         private KVV raster;
         public KVV Raster => raster ?? (raster = new KVV(this));
+        // The readable rasterizer piece's name of the raster (ShapeElementRasterizer's ams.Needles).
+        public KVV Needles => Raster;
+
+        // The catalog of the knitting elements and needle actions the rasterizer's fills and widenings take.
+        public ElementCatalog ElementCatalog { get; set; }
 
         public int HighestWrittenColumn { get; set; }
 

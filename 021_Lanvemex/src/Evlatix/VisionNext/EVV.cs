@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Evlatix.VisionNext
+namespace A
 {
     sealed internal partial class EVV : Lanvemex.Components.Business.IRasterizeShapeElement
     {
@@ -39,10 +39,10 @@ namespace Evlatix.VisionNext
 
             List<EVV.TAV> upperInfoList;
 
-            upperInfoList = JKZ.J();
+            upperInfoList = new List<TAV>();
             List<EVV.TAV> lowerInfoList;
 
-            lowerInfoList = JKZ.J();
+            lowerInfoList = new List<TAV>();
 
             Lanvemex.Components.Data.Key16 leftKey = default(Lanvemex.Components.Data.Key16);
             Lanvemex.Components.Data.Key16 rightKey = default(Lanvemex.Components.Data.Key16);
@@ -67,7 +67,7 @@ namespace Evlatix.VisionNext
                         // board key.
                         Lanvemex.Components.Data.Key16 upperNeedleKey = CTZ.J(leftKey, PTZ.J(leftKey), (ushort)CUJ.J(61620));
 
-                        var needleItem = CYZ.J(CEZ.J(ams).J, upperNeedleKey);
+                        var needleItem = CYZ.J(CEZ.J(ams).LineTable, upperNeedleKey);
 
                         Lanvemex.Components.Data.Key16? keyVal;
 
@@ -85,7 +85,7 @@ namespace Evlatix.VisionNext
                             // start. First throws if no such position exists in this row, so every
                             // vertical position needs a later horizontal one.
                             int horizontalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)horizontalList, (Func<int, bool>)(o => o >= i));
-                            DKZ.J(upperInfoList, new EVV.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
+                            upperInfoList.Add(new EVV.TAV(leftKey, rowIndex, i, horizontalFirstElement, needleKey));
                         }
                     }
                 }
@@ -97,7 +97,7 @@ namespace Evlatix.VisionNext
                     {
                         Lanvemex.Components.Data.Key16 upperNeedleKey = CTZ.J(rightKey, PTZ.J(rightKey), (ushort)CUJ.J(61624));
 
-                        var needleItem = CYZ.J(CEZ.J(ams).J, upperNeedleKey);
+                        var needleItem = CYZ.J(CEZ.J(ams).LineTable, upperNeedleKey);
 
                         Lanvemex.Components.Data.Key16? keyVal;
 
@@ -114,7 +114,7 @@ namespace Evlatix.VisionNext
                             // Mirror of the upper pass. It starts at a right key and ends at the
                             // first vertical position at or after it.
                             int verticalFirstElement = System.Linq.Enumerable.First<int>((System.Collections.Generic.IEnumerable<int>)verticalList, (Func<int, bool>)(o => o >= i));
-                            DKZ.J(lowerInfoList, new EVV.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
+                            lowerInfoList.Add(new EVV.TAV(rightKey, rowIndex, i, verticalFirstElement, needleKey));
                         }
                     }
                 }
@@ -129,16 +129,16 @@ namespace Evlatix.VisionNext
             var refRangeItemList = CZR.J(AKZ.J(ams)).TableOfRef<Lanvemex.Components.Data.PatternData.Tables.ITableRefRangeAttribute>((Lanvemex.Components.Data.PatternData.Tables.TableKind)CUJ.J(61632));
             List<XAV> upperRangeList;
 
-            upperRangeList = PKZ.J();
+            upperRangeList = new List<XAV>();
             List<XAV> lowerRangeList;
 
-            lowerRangeList = PKZ.J();
+            lowerRangeList = new List<XAV>();
 
             // Grouping by key only changes the order of traversal. Every segment is checked
             // against every non-null table item, so one segment can yield several range entries.
             foreach (var dim in upperInfoList.GroupBy((TAV o) =>
             {
-                return o.key;
+                return o.shapeLineKey;
             }))
             {
 
@@ -151,7 +151,7 @@ namespace Evlatix.VisionNext
                     {
                         if (OMZ.J(IAX.J(item)) == info.rangeMainNumber)
                         {
-                            UMZ.J(upperRangeList, new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
+                            upperRangeList.Add(new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
                         }
                     }
                 }
@@ -159,7 +159,7 @@ namespace Evlatix.VisionNext
 
             foreach (var dim in lowerInfoList.GroupBy((TAV o) =>
             {
-                return o.key;
+                return o.shapeLineKey;
             }))
             {
                 foreach (var info in dim)
@@ -171,7 +171,7 @@ namespace Evlatix.VisionNext
                     {
                         if (OMZ.J(IAX.J(item)) == info.rangeMainNumber)
                         {
-                            UMZ.J(lowerRangeList, new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
+                            lowerRangeList.Add(new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
                         }
                     }
                 }
@@ -287,7 +287,7 @@ namespace Evlatix.VisionNext
                         yukGaiKeyList[nx] = DGX.J((ITableItemRefRangeAttribute)rangeItem);
                         hitoNamaKeyList[nx] = DGX.J((ITableItemRefRangeAttribute)rangeItem);
                         tateIndexList[nx] = index;
-                        ZKZ.J(ams.J, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61736), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                        ZKZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61736), IAX.J((ITableItemRefRangeAttribute)rangeItem));
                     }
                 }
             }
@@ -296,14 +296,14 @@ namespace Evlatix.VisionNext
             var refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
             if (!JCT.J(ref refKeyVal))
             {
-                CDV pattern = NLZ.J(ams);
+                ElementCatalog pattern = NLZ.J(ams);
                 refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
 
-                if (pattern.J(QFT.J(ref refKeyVal)))
+                if (pattern.ContainsNeedleAction(refKeyVal))
                 {
-                    CDV patternParts = NLZ.J(ams);
+                    ElementCatalog patternParts = NLZ.J(ams);
                     refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                    var pieceData = patternParts.acui(QFT.J(ref refKeyVal));
+                    var pieceData = patternParts.GetNeedleAction(QFT.J(ref refKeyVal).ToString());
                     var needleNoList = lib.actq(rangeFieldInfo.rowIndex);
 
                     for (var nx = rangeFieldInfo.startNeedle; nx <= rangeFieldInfo.endNeedle; nx = nx + CUJ.J(61752))
@@ -313,33 +313,33 @@ namespace Evlatix.VisionNext
                         // part, but it does replace pattern data.
                         if ((byte)needleActionIdList[nx] != CUJ.J(61744) && needleNoList[nx] < index)
                         {
-                            needleActionIdList[nx] = pieceData.J;
-                            afterNeedleActionIdList[nx] = pieceData.WH;
+                            needleActionIdList[nx] = pieceData.FrontAction;
+                            afterNeedleActionIdList[nx] = pieceData.RearAction;
                             needleNoList[nx] = index;
-                            LLZ.J(ams.J, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61748), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                            LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61748), IAX.J((ITableItemRefRangeAttribute)rangeItem));
                         }
                     }
                 }
                 else
                 {
-                    var patternItem = NLZ.J(ams).acuj(VGX.J((ITableItemRefRangeAttribute)rangeItem));
+                    var patternItem = NLZ.J(ams).GetRegionizedElement(VGX.J((ITableItemRefRangeAttribute)rangeItem));
                     if (patternItem != null)
                     {
                         // Missing pattern data records an error entry keyed by the range item and
                         // stops this method, so the control yarn settings further down are not
                         // applied for this segment.
-                        if (patternItem.J == null)
+                        if (patternItem.ElementData == null)
                         {
                             refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                            ams.J.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
+                            ams.EvidenceMessages.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
                             return;
                         }
 
-                        var patdata = patternItem.J(VGX.J((ITableItemRefRangeAttribute)rangeItem), LEZ.J(ams), CUJ.J(61756) != 0);
+                        var patdata = patternItem.GetRegionizedData(VGX.J((ITableItemRefRangeAttribute)rangeItem), LEZ.J(ams), CUJ.J(61756) != 0);
                         if (patdata == null)
                         {
                             refKeyVal = VGX.J((ITableItemRefRangeAttribute)rangeItem);
-                            ams.J.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
+                            ams.EvidenceMessages.Add(new PMJ(IAX.J((ITableItemRefRangeAttribute)rangeItem).Key, QFT.J(ref refKeyVal)));
                             return;
                         }
 
@@ -347,7 +347,7 @@ namespace Evlatix.VisionNext
                         // an error and not written. This also skips the control yarn settings.
                         if (MHX.J(VLT.J(patdata)) != CUJ.J(61760))
                         {
-                            ams.J.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
+                            ams.EvidenceMessages.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
                             return;
                         }
 
@@ -370,7 +370,7 @@ namespace Evlatix.VisionNext
                         // repeats that row horizontally.
                         if (rowData == null)
                         {
-                            ams.J.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
+                            ams.EvidenceMessages.Add(new FMJ(IAX.J(rangeFieldInfo.rangeItem).Key, FZN.J(ZFT.J(EFT.J(patdata)))));
                             return;
                         }
                         Lanvemex.Components.Data.PatternData.State.SymbolId[] paNumber = null;
@@ -410,7 +410,7 @@ namespace Evlatix.VisionNext
                                 // This assignment repeats the one a few lines above. It has no
                                 // further effect.
                                 needleNoItemList[nx] = index;
-                                LLZ.J(ams.J, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61792), IAX.J((ITableItemRefRangeAttribute)rangeItem));
+                                LLZ.J(ams.floatFormInfo, rangeFieldInfo.rowIndex, nx, rangeFieldInfo.shapeLineKey, (FloatingFormInfoItemSectionKind)CUJ.J(61792), IAX.J((ITableItemRefRangeAttribute)rangeItem));
                             }
                             nx = nx + CUJ.J(61796);
                             key = key + CUJ.J(61800);
@@ -449,7 +449,7 @@ namespace Evlatix.VisionNext
         /// </summary>
         public void YH()
         {
-            List<TAV> infoListO2R2 = JKZ.J();
+            List<TAV> infoListO2R2 = new List<TAV>();
 
             var rangeItemListO2R2 = XKZ.J(PEZ.J(ams)
                 .actn(CUJ.J(61664)))
@@ -474,23 +474,23 @@ namespace Evlatix.VisionNext
                             ushort v = OMZ.J(LMX.J(ref keyVal2));
                             // The row and needle fields are fixed placeholder values here. Only
                             // the key and the range main number are used afterwards.
-                            DKZ.J(infoListO2R2, new TAV(TKZ.J(rangeItemListO2R2[rowRangeSequence]), CUJ.J(61676), CUJ.J(61680), CUJ.J(61684), v));
+                            infoListO2R2.Add(new TAV(TKZ.J(rangeItemListO2R2[rowRangeSequence]), CUJ.J(61676), CUJ.J(61680), CUJ.J(61684), v));
                         }
                     }
                 }
             }
 
-            if (VKZ.J(infoListO2R2) == 0)
+            if (infoListO2R2.Count == 0)
             {
                 return;
             }
 
             var table = CZR.J(AKZ.J(ams)).TableOfRef<Lanvemex.Components.Data.PatternData.Tables.ITableRefRangeAttribute>((Lanvemex.Components.Data.PatternData.Tables.TableKind)CUJ.J(61692));
-            List<XAV> infoListR2 = PKZ.J();
+            List<XAV> infoListR2 = new List<XAV>();
 
             foreach (var dim in infoListO2R2.GroupBy((TAV o) =>
             {
-                return o.key;
+                return o.shapeLineKey;
             }))
             {
                 foreach (var info in dim)
@@ -502,7 +502,7 @@ namespace Evlatix.VisionNext
                     {
                         if (OMZ.J(IAX.J(item)) == info.rangeMainNumber)
                         {
-                            UMZ.J(infoListR2, new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
+                            infoListR2.Add(new XAV(info.rowIndex, info.startNeedle, info.endNeedle, item, info.shapeLineKey));
                         }
                     }
                 }

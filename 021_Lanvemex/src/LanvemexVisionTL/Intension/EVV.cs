@@ -9,7 +9,7 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Infrastructure;
 
-namespace LanvemexVisionTL.Intension
+namespace A
 {
     internal sealed partial class EVV : IRasterizeShapeElement
     {
@@ -18,7 +18,7 @@ namespace LanvemexVisionTL.Intension
         /// features into the previous row's shape keys, flags and floating-form records. Row amw
         /// itself is never the current row, so the previous row is never below amw.
         /// </summary>
-        public void Rasterize()
+        public void RasterizeIntensions()
         {
             // End-point elements produce no narrowing, and once any intension error exists the
             // trace is skipped entirely, so earlier errors are not compounded.
@@ -69,7 +69,7 @@ namespace LanvemexVisionTL.Intension
                             // the offset is zero, or the shape is a horizontal multi-step overlap.
                             // A zero offset never reaches the turnback arithmetic below.
                             if (!ColumnContainsType(amy[prevRow, rightColumn - 1].topKey, ref lastShapeKey, ref lastOverlapNarrowingOffset, ref lastOverlapNarrowing, ref lastShapeFlags, out shapeLine)
-                                || shapeLine.IsNotSet || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
+                                || shapeLine.IsBare || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
                             {
                                 continue;
                             }
@@ -129,8 +129,8 @@ namespace LanvemexVisionTL.Intension
 
                             // A zero overlap width falls back to the span between the paired
                             // columns, e.g. 12 - 9 = 3.
-                            int correspondingLeftColumnShapeWidth = (byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags);
-                            if ((byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags) == 0)
+                            int correspondingLeftColumnShapeWidth = (byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags);
+                            if ((byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags) == 0)
                             {
                                 correspondingLeftColumnShapeWidth = rightColumn - correspondingLeftColumn;
                             }
@@ -204,7 +204,7 @@ namespace LanvemexVisionTL.Intension
                             ITableItemRefShapeLine shapeLine;
                             // Same skip rules as for right edges.
                             if (!ColumnContainsType(amy[prevRow, leftColumn + 1].topKey, ref lastShapeKey, ref lastOverlapNarrowingOffset, ref lastOverlapNarrowing, ref lastShapeFlags2, out shapeLine)
-                                || shapeLine.IsNotSet || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
+                                || shapeLine.IsBare || lastOverlapNarrowingOffset == 0 || lastOverlapNarrowing)
                             {
                                 continue;
                             }
@@ -252,8 +252,8 @@ namespace LanvemexVisionTL.Intension
                             {
                                 break;
                             }
-                            int correspondingLeftColumnShapeWidth2 = (byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags2);
-                            if ((byte)ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags2) == 0)
+                            int correspondingLeftColumnShapeWidth2 = (byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2);
+                            if ((byte)ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags2) == 0)
                             {
                                 // Zero width falls back to the distance from the edge to
                                 // narrowingAmount, e.g. 15 - 11 = 4.
@@ -326,8 +326,8 @@ namespace LanvemexVisionTL.Intension
 
                         // Stepping direction is forced to Inward, while the narrowing look is
                         // copied from the resolved shape flags.
-                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagTableFunctions.SetSteppingDirection(actFlags[tracedCellRowStart3.tableColumn], ShapeSteppingDirection.Inward);
-                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagTableFunctions.SetNarrowingLook(actFlags[tracedCellRowStart3.tableColumn], ShapeFlagTableFunctions.GetNarrowingLook(tracedCellRowStart3.shapeFlags));
+                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagsEncoder.SetNarrowingSteppingDirection(actFlags[tracedCellRowStart3.tableColumn], ShapeSteppingDirection.Inward);
+                        actFlags[tracedCellRowStart3.tableColumn] = ShapeFlagsEncoder.SetNarrowingLook(actFlags[tracedCellRowStart3.tableColumn], ShapeFlagsEncoder.GetNarrowingLook(tracedCellRowStart3.shapeFlags));
 
                         // i - 1 is prevRow, so the floating-form width is recorded on the same row
                         // as the keys and flags.
@@ -387,27 +387,27 @@ namespace LanvemexVisionTL.Intension
             {
                 IMultiStepNarrowingRef multiStepNarrowingRef = null;
                 UnionKeyOrId narrowingShapeRef;
-                nullableUnion = lastShapeLine.MultiStepNarrowingRef.NarrowingShapeRef;
+                nullableUnion = lastShapeLine.MultiStepNarrowing.NarrowingShapeRef;
                 // Reference precedence is the shape line, then the pattern graph item, then the
                 // pattern defaults. For multi-step, a reference whose key is 0 counts as unset.
                 if (nullableUnion.HasValue
-                    && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault())
-                    && UnionKeyOrIdFunctions.GetKey(nullableUnion.GetValueOrDefault()).Key != 0)
+                    && !nullableUnion.GetValueOrDefault().IsEmpty
+                    && nullableUnion.GetValueOrDefault().Key.Key != 0)
                 {
                     narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                    multiStepNarrowingRef = lastShapeLine.MultiStepNarrowingRef;
+                    multiStepNarrowingRef = lastShapeLine.MultiStepNarrowing;
                 }
                 else
                 {
-                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowingRef.NarrowingShapeRef;
+                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowing.NarrowingShapeRef;
                     if (nullableUnion.HasValue
-                        && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault())
-                        && UnionKeyOrIdFunctions.GetKey(nullableUnion.GetValueOrDefault()).Key != 0)
+                        && !nullableUnion.GetValueOrDefault().IsEmpty
+                        && nullableUnion.GetValueOrDefault().Key.Key != 0)
                     {
                         narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                        multiStepNarrowingRef = lastShapePatternGraphItem.MultiStepNarrowingRef;
+                        multiStepNarrowingRef = lastShapePatternGraphItem.MultiStepNarrowing;
                     }
-                    else if (UnionKeyOrIdFunctions.GetUnionIsNotSet(patternDefaults.MultiStepNarrowingShapeRef))
+                    else if (patternDefaults.MultiStepNarrowingShapeRef.IsEmpty)
                     {
                         return false;
                     }
@@ -424,7 +424,7 @@ namespace LanvemexVisionTL.Intension
                     ams.IntensionErrors.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
-                if (narrowingShape.IsNotSet || narrowingShape.Tag != StepShapeTableItemTags.MultiStep)
+                if (narrowingShape.IsBare || narrowingShape.Tag != StepShapeTableItemTags.MultiStep)
                 {
                     ams.IntensionErrors.Add(new ReferencedMultiStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
@@ -447,15 +447,15 @@ namespace LanvemexVisionTL.Intension
                 // when neither did.
                 if (ams.WriteStepShapeBackValues)
                 {
-                    if (UnionKeyOrIdFunctions.GetUnionIsId(narrowingShapeRef))
+                    if (narrowingShapeRef.IsId)
                     {
                         if (multiStepNarrowingRef != null)
                         {
-                            MultiStepNarrowingRefFunctions.SetMultiStepChangingNarrowingOffsetRef(multiStepNarrowingRef, new UnionKeyOrId?(UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey)));
+                            MultiStepNarrowingRefFunctions.SetMultiStepChangingNarrowingOffsetRef(multiStepNarrowingRef, new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey)));
                         }
                         else
                         {
-                            DefaultShapeLineValuesFunctions.SetMultiStepNarrowingShapeRef(patternDefaults, UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey));
+                            DefaultShapeLineValuesFunctions.SetMultiStepNarrowingShapeRef(patternDefaults, new UnionKeyOrId(lastShapeKey));
                         }
                     }
                 }
@@ -466,21 +466,21 @@ namespace LanvemexVisionTL.Intension
                 UnionKeyOrId narrowingShapeRef;
                 // Here any set reference counts; a zero key is not rejected as it is for
                 // multi-step.
-                nullableUnion = lastShapeLine.NarrowingRef.NarrowingStepRef;
-                if (nullableUnion.HasValue && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault()))
+                nullableUnion = lastShapeLine.Narrowing.NarrowingStepRef;
+                if (nullableUnion.HasValue && !nullableUnion.GetValueOrDefault().IsEmpty)
                 {
                     narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                    narrowingStepRef = lastShapeLine.NarrowingRef;
+                    narrowingStepRef = lastShapeLine.Narrowing;
                 }
                 else
                 {
-                    nullableUnion = lastShapePatternGraphItem.NarrowingRef.NarrowingStepRef;
-                    if (nullableUnion.HasValue && !UnionKeyOrIdFunctions.GetUnionIsNotSet(nullableUnion.GetValueOrDefault()))
+                    nullableUnion = lastShapePatternGraphItem.Narrowing.NarrowingStepRef;
+                    if (nullableUnion.HasValue && !nullableUnion.GetValueOrDefault().IsEmpty)
                     {
                         narrowingShapeRef = nullableUnion.GetValueOrDefault();
-                        narrowingStepRef = lastShapePatternGraphItem.NarrowingRef;
+                        narrowingStepRef = lastShapePatternGraphItem.Narrowing;
                     }
-                    else if (UnionKeyOrIdFunctions.GetUnionIsNotSet(patternDefaults.NarrowingStepShapeRef))
+                    else if (patternDefaults.NarrowingStepShapeRef.IsEmpty)
                     {
                         return false;
                     }
@@ -497,7 +497,7 @@ namespace LanvemexVisionTL.Intension
                     return false;
                 }
                 // A plain narrowing needs an Overlap or Step tag.
-                if (narrowingStepShape.IsNotSet ||
+                if (narrowingStepShape.IsBare ||
                     (narrowingStepShape.Tag != StepShapeTableItemTags.Overlap
                     && narrowingStepShape.Tag != StepShapeTableItemTags.Step))
                 {
@@ -519,56 +519,56 @@ namespace LanvemexVisionTL.Intension
                 lastShapeKey = KnittingElementDataFunctions.GetFeatureKey(regionizedKnittingElementData2.KnittingElement);
                 if (ams.WriteStepShapeBackValues)
                 {
-                    if (UnionKeyOrIdFunctions.GetUnionIsId(narrowingShapeRef))
+                    if (narrowingShapeRef.IsId)
                     {
                         if (narrowingStepRef != null)
                         {
-                            NarrowingStepRefFunctions.SetNarrowingChangingWidthRef(narrowingStepRef, new UnionKeyOrId?(UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey)));
+                            NarrowingStepRefFunctions.SetNarrowingChangingWidthRef(narrowingStepRef, new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey)));
                         }
                         else
                         {
-                            DefaultShapeLineValuesFunctions.SetNarrowingStepShapeRef(patternDefaults, UnionKeyOrIdFunctions.CreateUnionKeyRef(lastShapeKey));
+                            DefaultShapeLineValuesFunctions.SetNarrowingStepShapeRef(patternDefaults, new UnionKeyOrId(lastShapeKey));
                         }
                     }
                 }
             }
 
             // Narrowing look uses the same precedence: shape line, graph item, then defaults.
-            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.NarrowingRef.NarrowingLook;
+            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.Narrowing.NarrowingLook;
             if (nullableNarrowingLook.HasValue)
             {
-                lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
+                lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
             }
             else
             {
-                nullableNarrowingLook = lastShapePatternGraphItem.NarrowingRef.NarrowingLook;
+                nullableNarrowingLook = lastShapePatternGraphItem.Narrowing.NarrowingLook;
                 if (nullableNarrowingLook.HasValue)
                 {
-                    lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
+                    lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
                 }
                 else
                 {
-                    lastShapeFlags = ShapeFlagTableFunctions.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingLook);
+                    lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingLook);
                 }
             }
             // Overlap width is always set to Two here. This value feeds the width used by the
             // caller.
-            lastShapeFlags = ShapeFlagTableFunctions.SetOverlapWidthNarrowing(lastShapeFlags, ShapeOverlapWidthNarrowing.Two);
-            bool flag = ShapeFlagTableFunctions.GetOverlapWidthNarrowing(lastShapeFlags) == ShapeOverlapWidthNarrowing.One && lastOverlapNarrowing;
+            lastShapeFlags = ShapeFlagsEncoder.SetNarrowingOverlapWidth(lastShapeFlags, ShapeOverlapWidthNarrowing.Two);
+            bool flag = ShapeFlagsEncoder.GetNarrowingOverlapWidth(lastShapeFlags) == ShapeOverlapWidthNarrowing.One && lastOverlapNarrowing;
             if (flag)
             {
-                lastShapeFlags = ShapeFlagTableFunctions.SetOverlapWidthNarrowing(lastShapeFlags, ShapeOverlapWidthNarrowing.Three);
+                lastShapeFlags = ShapeFlagsEncoder.SetNarrowingOverlapWidth(lastShapeFlags, ShapeOverlapWidthNarrowing.Three);
             }
             // Offset precedence is the shape line, then the graph item, then the defaults. A
             // resulting 0 makes the caller skip the edge.
-            ushort? nullableBaseStepsPerRepeat = lastShapeLine.NarrowingRef.BaseStepsPerRepeat;
+            ushort? nullableBaseStepsPerRepeat = lastShapeLine.Narrowing.BaseStepsPerRepeat;
             if (nullableBaseStepsPerRepeat.HasValue)
             {
                 lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();
             }
             else
             {
-                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.NarrowingRef.BaseStepsPerRepeat;
+                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.Narrowing.BaseStepsPerRepeat;
                 if (nullableBaseStepsPerRepeat.HasValue)
                 {
                     lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();

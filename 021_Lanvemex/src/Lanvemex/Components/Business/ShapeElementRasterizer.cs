@@ -1,5 +1,6 @@
-namespace Lanvemex.Components.Business
+namespace A
 {
+	using Lanvemex.Components.Business;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
@@ -13,7 +14,7 @@ namespace Lanvemex.Components.Business
 	/// <summary>
 	/// Controls the rasterizing of a specific shape element.
 	/// </summary>
-	internal sealed partial class ShapeElementRasterizer : IRasterizeShapeElement
+	internal sealed partial class EVV : IRasterizeShapeElement
 	{
 		/// <summary>
 		/// Rasterizes a raw shape element into the needle data.
@@ -23,7 +24,7 @@ namespace Lanvemex.Components.Business
 			var pattern = this.ams.Needles;
 			var isCrasherShapeElement = this.amt.IsCrasher;
 			var firstColumnWithRawData = this.amx;
-			var fillItemWidth = this.amt.Priority;
+			var fillItemWidth = this.amt.ZIndex;
 			// A priority of zero means level 1 for normal raw shapes. Crasher raw shapes keep
 			// zero, and since FillCell writes no levels for crashers it matters only to the
 			// clearing pass below.
@@ -173,7 +174,7 @@ namespace Lanvemex.Components.Business
 				var actionLevels = pattern.GetNeedleActionLevels(rowIndex);
 				var colorLevels = pattern.GetColorLevels(rowIndex);
 				// Priority zero is written as level 1.
-				var z = this.amt.Priority == 0 ? 1 : this.amt.Priority;
+				var z = this.amt.ZIndex == 0 ? 1 : this.amt.ZIndex;
 				var alreadyFirstColumnWithHorizontalKey = false;
 
 				void FillCell(int column)
@@ -246,11 +247,11 @@ namespace Lanvemex.Components.Business
 				var colorLevels = pattern.GetColorLevels(rowIndex);
 				var frontColorKeys = pattern.GetFrontColorKeys(rowIndex);
 				var rearColorKeys = pattern.GetRearColorKeys(rowIndex);
-				var fillItemWidth = this.amt.Priority == 0 ? 1 : this.amt.Priority;
+				var fillItemWidth = this.amt.ZIndex == 0 ? 1 : this.amt.ZIndex;
 				var alreadyFirstColumnWithHorizontalKey = false;
 				// Uses the first rasterizer marked as main. First throws when none is marked, so a
 				// crasher needs a main element to exist.
-				var mainOffsetX = ((IEnumerable<ShapeElementRasterizer>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsMainElement).Origin.X;
+				var mainOffsetX = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsMainElement).Origin.X;
 				// The edge counts as external when this shape's first point lies left of the main
 				// element's origin; the choice holds for the whole shape, not per row.
 				var edgeIsExternal = this.IsOdd
@@ -324,7 +325,7 @@ namespace Lanvemex.Components.Business
 			Key16? colorKey = default(Key16?);
 			NeedleActionId? frontAction = default(NeedleActionId?);
 			NeedleActionId? rearAction = default(NeedleActionId?);
-			var fillItemWidth = this.amt.Priority;
+			var fillItemWidth = this.amt.ZIndex;
 			if (fillItemWidth == 0)
 			{
 				fillItemWidth = 1;
@@ -501,7 +502,7 @@ namespace Lanvemex.Components.Business
 								key = fill.KeyFrom;
 								if (key.IsId)
 								{
-									fill.KeyFrom = UnionKeyOrId.FromKey(aj.Definition.Key);
+									fill.KeyFrom = new UnionKeyOrId(aj.Definition.Key);
 								}
 							}
 						}
@@ -524,7 +525,7 @@ namespace Lanvemex.Components.Business
 						// The node repeat is anchored to the first rasterizer marked as node
 						// origin; First throws when none is marked. For odd shapes the last point
 						// is the anchor, otherwise the start position, plus the configured offset.
-						var mainElement = ((IEnumerable<ShapeElementRasterizer>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsNodeOrigin);
+						var mainElement = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsNodeOrigin);
 						if (mainElement.IsOdd)
 						{
 							continuationOffsetX = mainElement.amu.GetPoints().Last().X + fill.NodeOffsetX;
@@ -556,7 +557,7 @@ namespace Lanvemex.Components.Business
 						if (key.IsId)
 						{
 							var backgroundKey = al.Definition.Background.Key;
-							fill.KeyFrom = UnionKeyOrId.FromKey(backgroundKey.ToFKey16());
+							fill.KeyFrom = new UnionKeyOrId(backgroundKey.ToFKey16());
 						}
 					}
 				}
@@ -592,7 +593,7 @@ namespace Lanvemex.Components.Business
 			var canvasRows = element.Template.Rows.ToArray();
 			var rowCount = canvasRows.Length;
 			var columnCount = element.Template.Columns;
-			var fillItemWidth = this.amt.Priority;
+			var fillItemWidth = this.amt.ZIndex;
 			if (fillItemWidth == 0)
 			{
 				fillItemWidth = 1;
@@ -636,9 +637,9 @@ namespace Lanvemex.Components.Business
 					var rearColorKeys = pattern.GetRearColorKeys(rowIndex);
 					var colorLevels = pattern.GetColorLevels(rowIndex);
 					var canvasRow = (ISimpleRowData)canvasRows[templateRow];
-					canvasRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetValues(ref templateSymbols);
-					canvasRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref templateFrontColors);
-					canvasRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref templateRearColors);
+					canvasRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetInternalBuffer(out templateSymbols);
+					canvasRow.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out templateFrontColors);
+					canvasRow.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out templateRearColors);
 					for (var columnIndex = startX; columnIndex <= this.amk.X; columnIndex++)
 					{
 						var mcell = this.amy[rowIndex, columnIndex];

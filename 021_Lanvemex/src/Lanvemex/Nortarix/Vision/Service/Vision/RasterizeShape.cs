@@ -1,31 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lanvemex.Nortarix.Vision.Data;
-using Lanvemex.Nortarix.Vision.Diagnostics;
-using Lanvemex.Nortarix.Vision.WPF.Commands.ShapeTables;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.Diagnostics;
-using Lanvemex.Components.Data.Extensions;
-using Lanvemex.Components.Data.Maths;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.FlowTables;
-using Lanvemex.Components.Data.PatternData.FlowTables.FlowTable;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Shape;
 using Lanvemex.Components.Infrastructure;
 
-namespace Lanvemex.Nortarix.Vision.Service.Vision
+namespace A
 {
     /// <summary>
     ///     The rasterize shape base.
     /// </summary>
-    internal sealed partial class RasterizeShape : IRasterizeShapeElement
+    internal sealed partial class EVV : IRasterizeShapeElement
     {
         /// <summary>
         /// Rasterizes this shape table matrix.
@@ -35,13 +26,13 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
             var tables = ams.Knitting;
             int left = amj.X;
             int right = amk.X;
-            ami = new InternalStates { defaultShapeLineValues = DefaultShapeLineValues(amt), };
+            ami = new VAV { defaultShapeLineValues = DefaultShapeLineValues(amt), };
             ami.defaultFadeOutKeAssignment = DefaultKeAssignment(ami.defaultShapeLineValues);
             ami.defaultFadeOutWidth = DefaultWidth(ami.defaultShapeLineValues);
             // Rows are visited in steps of 16, so only every sixteenth row of the matrix is
             // rasterized here.
             for (int y = amw; y <= amx; y += 16) {
-                var jobMatrixElementQueue = new List<FlowLine>();
+                var jobMatrixElementQueue = new List<JAV>();
                 // Each row restarts the toggle so edge parity never carries over from the previous
                 // row.
                 bool flag = SteppingDirection == ShapeSteppingDirection.LeftToRight;
@@ -54,12 +45,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                         // forward), starting from the stepping direction.
                         flag = !flag;
                         if (flag) {
-                            var flowLineA = new FlowLine(GetLineReference(amy[y, column].leftKey), Boundary.Left, column, DirectionType.Backward);
+                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Left, column, DirectionType.Backward);
                             if (IsFadeoutActive(flowLineA)) {
                                 jobMatrixElementQueue.Add(flowLineA);
                             }
                         } else {
-                            var flowLine = new FlowLine(GetLineReference(amy[y, column].leftKey), Boundary.Right, column, DirectionType.Forward);
+                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Right, column, DirectionType.Forward);
                             if (IsFadeoutActive(flowLine)) {
                                 jobMatrixElementQueue.Add(flowLine);
                             }
@@ -69,12 +60,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                     if (keyB != 0) {
                         flag = !flag;
                         if (flag) {
-                            var flowLineC = new FlowLine(GetLineReference(amy[y, column].rightKey), Boundary.Left, column, DirectionType.Backward);
+                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Left, column, DirectionType.Backward);
                             if (IsFadeoutActive(flowLineC)) {
                                 jobMatrixElementQueue.Add(flowLineC);
                             }
                         } else {
-                            var flowLineD = new FlowLine(GetLineReference(amy[y, column].rightKey), Boundary.Right, column, DirectionType.Forward);
+                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Right, column, DirectionType.Forward);
                             if (IsFadeoutActive(flowLineD)) {
                                 jobMatrixElementQueue.Add(flowLineD);
                             }
@@ -83,16 +74,16 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                 }
 
                 if (jobMatrixElementQueue.Count != 0) {
-                    FlowLine boundaryLeft = null;
-                    FlowLine boundaryRight = null;
+                    JAV boundaryLeft = null;
+                    JAV boundaryRight = null;
                     // Lines are paired in queue order: a left line starts a new pair, and the next
                     // right line completes it. A right line with no left before it stays unpaired
                     // and keeps its full width.
                     foreach (var flowLine in jobMatrixElementQueue) {
-                        if (flowLine.Horizontal == Boundary.Left) {
+                        if (flowLine.Horizontal == JDV.Left) {
                             boundaryLeft = flowLine;
                             boundaryRight = null;
-                        } else if (flowLine.Horizontal == Boundary.Right) {
+                        } else if (flowLine.Horizontal == JDV.Right) {
                             boundaryRight = flowLine;
                         }
 
@@ -171,7 +162,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="flowLine">The job matrix element.</param>
         /// <returns>Returns true if the line could be added, otherwise false.</returns>
-        private bool IsFadeoutActive(FlowLine flowLine)
+        private bool IsFadeoutActive(JAV flowLine)
         {
             UnionKeyOrId? keAssignment = null;
             ushort? regionizationWidth = null;
@@ -181,12 +172,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                 var tableLine = ams.ShapeTable.Lines
                                     .FindTableItem(lineValuesInShapeTable);
                 if (tableLine == null) {
-                    Key16 lineKey = Key16Ext.Compose(lineValuesInShapeTable.GetKey(), lineValuesInShapeTable.GetTableType(), (ushort)ShapeMarkingListingIds.ShapeLine);
+                    Key16 lineKey = Key16Ext.Compose(lineValuesInShapeTable.Key, lineValuesInShapeTable.GetTableType(), (ushort)ShapeMarkingListingIds.ShapeLine);
                     ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
                 } else {
-                    keAssignment = tableLine.FadeOutRef.FadeOutKeAssignment;
-                    regionizationWidth = tableLine.FadeOutRef.RegionizationWidth;
-                    flag = tableLine.FadeOutRef;
+                    keAssignment = tableLine.FadeOut.FillingUnionKeyOrId;
+                    regionizationWidth = tableLine.FadeOut.Width;
+                    flag = tableLine.FadeOut;
                 }
             }
 
@@ -197,9 +188,9 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                 fadeOutWidth = regionizationWidth.GetValueOrDefault();
             }
 
-            ushort? fadeOutWidth2 = (lineValuesInShapeTable.FadeOutRef.RegionizationWidth);
+            ushort? fadeOutWidth2 = (lineValuesInShapeTable.FadeOut.Width);
             if (fadeOutWidth2.HasValue) {
-                fadeOutWidth2 = (lineValuesInShapeTable.FadeOutRef.RegionizationWidth);
+                fadeOutWidth2 = (lineValuesInShapeTable.FadeOut.Width);
                 fadeOutWidth = fadeOutWidth2.GetValueOrDefault();
             }
 
@@ -212,13 +203,13 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                     fadeOutKeAssignment = keAssignment.GetValueOrDefault();
                 }
 
-                UnionKeyOrId? lineKeAssignment = lineValuesInShapeTable.FadeOutRef.FadeOutKeAssignment;
+                UnionKeyOrId? lineKeAssignment = lineValuesInShapeTable.FadeOut.FillingUnionKeyOrId;
                 if (lineKeAssignment.HasValue) {
-                    lineKeAssignment = lineValuesInShapeTable.FadeOutRef.FadeOutKeAssignment;
+                    lineKeAssignment = lineValuesInShapeTable.FadeOut.FillingUnionKeyOrId;
                     fadeOutKeAssignment = lineKeAssignment.GetValueOrDefault();
                     // The line's own assignment wins and becomes the reference that later gets
                     // rewritten with the resolved key.
-                    flag = lineValuesInShapeTable.FadeOutRef;
+                    flag = lineValuesInShapeTable.FadeOut;
                 }
 
                 if (!fadeOutKeAssignment.IsEmpty) {
@@ -230,34 +221,34 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                                 // Each failing assignment is reported only once per rasterization,
                                 // tracked through failedKnittingElements.
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
                             } else if (iRegionizedKnittingElementData.ElementType != KnittingElementType.Needle) {
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                    ams.Output.Add(new InvalidPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ams.Output.Add(new InvalidPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
                             } else if (iRegionizedKnittingElementData.Pattern.GetPatternLength() > Constant.SupportedNeedleAssignmentLength) {
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                    ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
                             } else {
                                 flowLine.KnittingData = iRegionizedKnittingElementData;
                                 // When output is being collected, a key-based assignment is
                                 // replaced by the resolved element's key.
-                                if (flag != null && flag.FadeOutKeAssignment.HasValue) {
+                                if (flag != null && flag.FillingUnionKeyOrId.HasValue) {
                                     if (ams.IsCollectingOutput) {
-                                        UnionKeyOrId unionKeyOrId = flag.FadeOutKeAssignment.GetValueOrDefault();
+                                        UnionKeyOrId unionKeyOrId = flag.FillingUnionKeyOrId.GetValueOrDefault();
                                         if (unionKeyOrId.IsKey()) {
-                                            flag.FadeOutKeAssignment = UnionKeyOrId.FromKey(iRegionizedKnittingElementData.KnittingElement.Key);
+                                            flag.FillingUnionKeyOrId = new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key);
                                         }
                                     }
                                 } else {
                                     // With no explicit assignment, the resolved key is stored as
                                     // the default for the shape.
-                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), UnionKeyOrId.FromKey(iRegionizedKnittingElementData.KnittingElement.Key));
+                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key));
                                 }
                             }
                         }
@@ -266,7 +257,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                             ams.KnittingElementManager.FindByPatternPosition(fadeOutKeAssignment.Key);
                         if (flowLine.KnittingElement == null) {
                             if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
-                                ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.GetKey().Key, fadeOutKeAssignment));
+                                ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                 ami.failedKnittingElements.Add(fadeOutKeAssignment);
                             }
                         }
@@ -284,7 +275,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="row">The row.</param>
         /// <param name="flowLine">The job matrix element.</param>
-        private void ApplyJobMatrixElement(int row, FlowLine flowLine)
+        private void ApplyJobMatrixElement(int row, JAV flowLine)
         {
             // Regionized data takes precedence; a line that has both is written only through the
             // pattern map.
@@ -303,7 +294,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="row">The row.</param>
         /// <param name="flowLine">The job matrix element.</param>
-        private void WriteToKnittingMap(int row, FlowLine flowLine)
+        private void WriteToKnittingMap(int row, JAV flowLine)
         {
             var knittingData = flowLine.KnittingData!;
             var knittingTables = ams.Knitting;
@@ -322,13 +313,13 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
             Key16[]? colorIndicesRear = null;
             var item = knittingData.Pattern.Rows.First();
             SymbolId[]? symbolIds = null;
-            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.NeedleSymbolId).TryGetValues(ref symbolIds);
+            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.NeedleSymbolId).TryGetInternalBuffer(out symbolIds);
             if (flowLine.IsSetup) {
                 colorsFront = knittingTables.GetColorsFront(row);
                 colorsRear = knittingTables.GetColorsRear(row);
                 colorPriorities = knittingTables.GetColorPriorities(row);
-                bool isWithColorFront = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront).TryGetValues(ref colorIndicesFront);
-                bool isWithColorBack = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear).TryGetValues(ref colorIndicesRear);
+                bool isWithColorFront = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out colorIndicesFront);
+                bool isWithColorBack = ((ISimpleRowData)item).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out colorIndicesRear);
             }
 
             ushort type = (ushort)item.RowIndex;
@@ -343,12 +334,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
 
             // Left boundaries fade backward, so the span runs from the end column up to the line's
             // column. Right boundaries run the other way.
-            ushort leftColum = flowLine.Horizontal == Boundary.Left ? GetEndColumn(flowLine) : flowLine.Column;
-            ushort rightColum = flowLine.Horizontal == Boundary.Left ? flowLine.Column : GetEndColumn(flowLine);
+            ushort leftColum = flowLine.Horizontal == JDV.Left ? GetEndColumn(flowLine) : flowLine.Column;
+            ushort rightColum = flowLine.Horizontal == JDV.Left ? flowLine.Column : GetEndColumn(flowLine);
 
             // Start shortening in a way that alternatingly rows are not considered.
             if (ams.WobbleControlEnabled) {
-                if (flowLine.Horizontal == Boundary.Left) {
+                if (flowLine.Horizontal == JDV.Left) {
                     // With wobble control the span is scaled by LimitedMinDistanceOfShapeFlags and
                     // anchored at the left end for left lines and at the right end for right
                     // lines.
@@ -401,7 +392,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
         /// </summary>
         /// <param name="row">The row.</param>
         /// <param name="data">The data.</param>
-        private void WriteToKnittingTable(int row, FlowLine data)
+        private void WriteToKnittingTable(int row, JAV data)
         {
             var figure = data.KnittingElement!;
             var rasterizationKnatting = ams.Knitting;
@@ -416,10 +407,10 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                 colorIndexUseDefault = Math.Max(1, amt.BasePriority);
             }
 
-            ushort left = data.Horizontal == Boundary.Left ? GetEndColumn(data) : data.Column;
-            ushort right = data.Horizontal == Boundary.Left ? data.Column : GetEndColumn(data);
+            ushort left = data.Horizontal == JDV.Left ? GetEndColumn(data) : data.Column;
+            ushort right = data.Horizontal == JDV.Left ? data.Column : GetEndColumn(data);
             if (ams.WobbleControlEnabled) {
-                if (data.Horizontal == Boundary.Left) {
+                if (data.Horizontal == JDV.Left) {
                     ushort offsetInPixel = (ushort)((right - left + 1) * LimitedMinDistanceOfShapeFlags);
                     right = (ushort)(left + offsetInPixel - 1);
                 } else {
@@ -510,14 +501,14 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                         if (fKey != null) {
                             ITableItemRefShapeLine tableLineValues = ams.ShapeTable.Lines.FindTableItem(fKey.GetLineInTables());
                             if (tableLineValues == null) {
-                                Key16 lineKey = Key16Ext.Compose(fKey.GetLineInTables().GetKey(), fKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.LeftShapeLine);
+                                Key16 lineKey = Key16Ext.Compose(fKey.GetLineInTables().Key, fKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.LeftShapeLine);
                                 ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
                                 // Any break marks that the first meeting point decides the row;
                                 // later columns are not checked.
                                 break;
                             }
 
-                            if (tableLineValues.FadeOutKeAssignment.HasValue) {
+                            if (tableLineValues.FillingUnionKeyOrId.HasValue) {
                                 break;
                             }
 
@@ -529,12 +520,12 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                         if (knittingAssignmentKey != null) {
                             ITableItemRefShapeLine tableLineValues2 = ams.ShapeTable.Lines.FindTableItem(knittingAssignmentKey.GetLineInTables());
                             if (tableLineValues2 == null) {
-                                Key16 lineKey2 = Key16Ext.Compose(knittingAssignmentKey.GetLineInTables().GetKey(), knittingAssignmentKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.RightShapeLine);
+                                Key16 lineKey2 = Key16Ext.Compose(knittingAssignmentKey.GetLineInTables().Key, knittingAssignmentKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.RightShapeLine);
                                 ams.Output.Add(new InvalidReferenceToLineMessage(lineKey2.Key, SteppingDirection));
                                 break;
                             }
 
-                            if (tableLineValues2.FadeOutKeAssignment.HasValue) {
+                            if (tableLineValues2.FillingUnionKeyOrId.HasValue) {
                                 break;
                             }
 
@@ -660,7 +651,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                             // With wobble control the key is combined with Limit16 by a bitwise
                             // OR.
                             keys[index] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment.Key | Limit16)) : keyAssignment;
-                            ams.Output.FadeOutAssigned(row, index, shapeLine!.GetKey(), FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
+                            ams.Output.FadeOutAssigned(row, index, shapeLine!.Key, FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
                             shapeFlagsTable[index] = shapeFlags.AssignForFadeOut(ShapeSteppingDirection.LeftToRight);
                         }
                     }
@@ -721,7 +712,7 @@ namespace Lanvemex.Nortarix.Vision.Service.Vision
                     int index2 = flag2 ? column - num5 + WobbleNeedleOffset : column + num5;
                     if (index2 < keys.Length) {
                         keys[index2] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment2.Key | Limit16)) : keyAssignment2;
-                        ams.Output.FadeOutAssigned(row, index2, shapeLine2!.GetKey(), FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
+                        ams.Output.FadeOutAssigned(row, index2, shapeLine2!.Key, FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
                         shapeFlagsTable![index2] = flags2.AssignForFadeOut(ShapeSteppingDirection.RightToLeft);
                     }
                 }
