@@ -11,7 +11,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>Step stitches of a table item shape line are decreased or increased</summary>
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// Returns false, and changes nothing, when the line is null or no steps are given;

@@ -5,17 +5,14 @@ using System.Windows;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.ShapePoints;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewModelFactory.PatternData.Tables.Parameter;
-using Lanvemex.Components.ViewModelFactory.PatternData.Tables.ShapePoints;
 
 namespace A
 {
 	///<Summary>
 	/// ISingleShapeBusiness 依存変更処理
 	///</Summary>
-	internal sealed partial class CFV : ISingleShapeBusiness
+	internal sealed partial class CFV
 	{
 		/// <summary>
 		/// 依存関係の更新

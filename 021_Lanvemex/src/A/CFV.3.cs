@@ -10,7 +10,7 @@ namespace A
     using System.Linq;
     using System.Windows;
 
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         private static bool IsLastSegmentReached(TRV a, List<TRV> b, double c, double d)
         {

@@ -11,7 +11,7 @@ using Lanvemex.Components.Business;
 
 namespace A
 {
-    internal sealed partial class CFV : Lanvemex.Components.Business.ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         private void UpdateShapeStartLine(ITableItemShapeLineViewModel mainShapeline)
         {

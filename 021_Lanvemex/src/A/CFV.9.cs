@@ -2,46 +2,13 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Shapes;
-using Lanvemex.Components.Colours;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.MgcData;
-using Lanvemex.Components.Data.PatternData.Construction;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.ShapeLineEvents;
-using Lanvemex.Components.Data.PatternData.ShapeMark;
-using Lanvemex.Components.Data.PatternData.ShapeMark.ShapeText;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternData.Tables.Collections;
-using Lanvemex.Components.Data.PatternData.Tables.Measure;
-using Lanvemex.Components.Data.PatternData.Tables.ShapeText;
-using Lanvemex.Components.Data.SharedTableItemDepenendancies;
-using Lanvemex.Components.DataAdapter.EventConverterData;
-using Lanvemex.Components.DataAdapter.MgcData.MgcAdapter.CollisionAdapter;
-using Lanvemex.Components.Infrastructure.SystemUtils;
-using Lanvemex.Components.Native.LibraryEx;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.MgcData;
-using Lanvemex.MgcData.PGM.Enums;
-using Lanvemex.Components.DataAdapter.AuditHistory.Attachers;
-using Lanvemex.Components.DataAdapter.IScripting;
-using Lanvemex.Components.Infrastructure.AppResources;
-using Lanvemex.Components.MatrixMath;
-using Lanvemex.Components.DataAdapter.MgcResources;
-using Dalranix.Cps.IScripting;
-using Lanvemex.Components.DataAdapter.MgcData;
-using Lanvemex.Components.Infrastructure.CompilerHelpers;
-using Lanvemex.Components.ScalePoint;
-using Lanvemex.Components.Native.CPCL;
-using Lanvemex.Components.Native.Execution;
-using Lanvemex.Components.Native.Graphics;
-using Lanvemex.Components.Native.Graphics.Text;
-using Lanvemex.Components.Native.SystemSetting;
-using Lanvemex.Components.Native.SystemUtils;
-using Lanvemex.Components.Native.UI;
-using Lanvemex.Components.ViewModelFactory.Collections;
 namespace A
 {
-    internal sealed partial class CFV : Lanvemex.Components.Business.ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// Copies a mark's data to its mirrored mark and/or to the same mark (matched by key) in
@@ -54,44 +21,44 @@ namespace A
         {
             var mirroredShapeMark =
                 GetMirroredOverOriginShapeMarkVm(sourceShapeMark);
-            var sourceShapeVm = sourceShapeMark.SingleShapeVm;
-            if (copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.ShapeMarkData
-                || copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.AllShapeSizes)
+            var sourceShapeVm = sourceShapeMark.SingleShapeViewModel;
+            if (copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToMirroredShapeMarkPoint
+                || copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToAllSizes)
             {
                 if (mirroredShapeMark != null)
                 {
-                    sourceShapeMark.ShapeMark.CopyTo(mirroredShapeMark.ShapeMark);
+                    sourceShapeMark.DataItem.CopyTo(mirroredShapeMark.DataItem, false);
                 }
             }
-            if (copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.AllShapeSizes
-                || copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.AllShapeLayers)
+            if (copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToAllSizes
+                || copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToAllSizesAndInAllSizesToMirroredShapeMarkPoint)
             {
                 foreach (var otherShapeElementVm in
-                    sourceShapeVm.ShapeVm.SingleShapes)
+                    sourceShapeVm.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
                     // The source shape is skipped so that a mark is never copied onto itself.
                     if (otherShapeElementVm != sourceShapeVm)
                     {
                         var otherSourceShapeMark =
-                            otherShapeElementVm.ShapeMarks
+                            otherShapeElementVm.TableShapeMarkViewModel
                                                .Items
                                                .FirstOrDefault(i => i.Key.Key == sourceShapeMark.Key.Key);
                         if (otherSourceShapeMark != null)
                         {
-                            sourceShapeMark.ShapeMark.CopyTo(otherSourceShapeMark.ShapeMark);
+                            sourceShapeMark.DataItem.CopyTo(otherSourceShapeMark.DataItem, false);
                         }
                         // Only the AllShapeLayers mode also spreads the mirrored mark's data to
                         // the other shapes. It is matched by the mirrored mark's own key.
-                        if (copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.AllShapeLayers
+                        if (copyKind == Lanvemex.Components.Business.CopyShapeMarkDataKind.CopyShapeMarkPointAttributesToAllSizesAndInAllSizesToMirroredShapeMarkPoint
                             && mirroredShapeMark != null)
                         {
                             var otherMirroredShapeMark =
-                                otherShapeElementVm.ShapeMarks
+                                otherShapeElementVm.TableShapeMarkViewModel
                                                    .Items
                                                    .FirstOrDefault(i => i.Key.Key == mirroredShapeMark.Key.Key);
                             if (otherMirroredShapeMark != null)
                             {
-                                mirroredShapeMark.ShapeMark.CopyTo(otherMirroredShapeMark.ShapeMark);
+                                mirroredShapeMark.DataItem.CopyTo(otherMirroredShapeMark.DataItem, false);
                             }
                         }
                     }
@@ -116,12 +83,12 @@ namespace A
                                                       bool
                                                           horizontal)
         {
-            var shapeVm = shapeLineVm.SingleShapeVm;
-            var endGp = shapeLineVm.GradingPoint;
+            var shapeVm = shapeLineVm.SingleShapeViewModel;
+            var endGp = shapeLineVm.TableItemGradingPointViewModel;
             var sLine =
-                shapeLineVm.ShapeLine.ShapeElement;
+                shapeLineVm.ShapeElementViewModel.ShapeElement;
             var startRefShapeLine =
-                aua.GetRefShapeLineKey(shapeVm.ShapeLines.RefShapeLineTable,
+                aua.GetBeginRefShapeLine(shapeVm.TableShapeLineViewModel.DataTable,
                                        sLine,
                                        shapeLineVm.Key,
                                        false);
@@ -132,17 +99,17 @@ namespace A
                 return 0;
             }
             var tillRefShapeLine =
-                shapeVm.ShapeLines.RefShapeLineTable.GetItem(startRefShapeLine);
+                shapeVm.TableShapeLineViewModel.DataTable[startRefShapeLine];
             var startGp =
-                shapeVm.GetShapeLineVm(tillRefShapeLine)
-                       .GradingPoint;
+                shapeVm.GetShapeLineItemViewModel(tillRefShapeLine)
+                       .TableItemGradingPointViewModel;
 
             return this.CalculateDistanceInCm(shapeVm, startGp, endGp, horizontal);
         }
         public bool IsShapeLineMirroredOverOrigin(
             Lanvemex.Components.ViewModelFactory.ITableItemShapeLineViewModel masterShapeLine)
         {
-            return IsShapeLineMirroredOverOriginCore(masterShapeLine);
+            return GetMirroredOverOriginShapeLine(masterShapeLine) != null;
         }
         /// <summary>
         /// Returns the mark at the mirrored grading point of the mark's own grading point. Returns
@@ -154,15 +121,15 @@ namespace A
         {
             if (shapeMark == null)
                 return null;
-            var startGradingPointVm = shapeMark.GradingPoint;
-            if (!startGradingPointVm.IsSymmetric)
+            var startGradingPointVm = shapeMark.TableItemGradingPointViewModel;
+            if (!startGradingPointVm.HasMirroringDependency)
                 return null;
             var endGradingPointVm =
-                aub.SymmetryVm.GetMirroredGradingPoint(startGradingPointVm);
+                aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(startGradingPointVm);
             var shapeMirroredOverOriginVm =
-                aub.SymmetryVm
-                   .GetRefPositionInfoVm(endGradingPointVm,
-                                         shapeMark.SingleShapeVm);
+                aub.GradingPointBusiness
+                   .GetRefPositionInfoBaseVm(endGradingPointVm,
+                                         shapeMark.SingleShapeViewModel.ShapeSizeItemViewModel);
             if (shapeMirroredOverOriginVm == null ||
                 shapeMirroredOverOriginVm.IsShapeLine)
             {
@@ -183,51 +150,50 @@ namespace A
             Lanvemex.Components.ViewModelFactory.ITableItemShapeLineViewModel masterShapeLine)
         {
             if (masterShapeLine == null ||
-                masterShapeLine.SingleShapeVm
-                               .ShapeVm
-                               .ShapeElementType != Lanvemex.Components.Data.PatternData.Shape.ShapeElementType.UNDERSIDE)
+                masterShapeLine.ShapeElementViewModel
+                               .ShapeElementType != Lanvemex.Components.Data.PatternData.Shape.ShapeElementType.Base)
             {
                 return null;
             }
             // A slave line carries no data of its own, so the lookup is done on its master line.
-            if (masterShapeLine.IsSlave)
+            if (masterShapeLine.IsSubLine)
             {
-                masterShapeLine = masterShapeLine.MasterShapeLine;
+                masterShapeLine = masterShapeLine.GetMainLine();
             }
-            var gradingPointVm = masterShapeLine?.GradingPoint;
-            if (gradingPointVm == null || !gradingPointVm.IsSymmetric)
+            var gradingPointVm = masterShapeLine?.TableItemGradingPointViewModel;
+            if (gradingPointVm == null || !gradingPointVm.HasMirroringDependency)
             {
                 return null;
             }
             var endGpVm =
-                aub.SymmetryVm.GetMirroredGradingPoint(gradingPointVm);
+                aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(gradingPointVm);
             if (endGpVm == null)
             {
                 return null;
             }
             var masterSLine =
-                masterShapeLine.ShapeLine
+                masterShapeLine.ShapeElementViewModel
                                .ShapeElement;
             var tableRefShapeLine =
-                masterShapeLine.SingleShapeVm
-                               .ShapeLines
-                               .RefShapeLineTable;
+                masterShapeLine.SingleShapeViewModel
+                               .TableShapeLineViewModel
+                               .DataTable;
             var masterSLineTillRefShapeLine =
-                aua.GetRefShapeLineKey(tableRefShapeLine,
+                aua.GetBeginRefShapeLine(tableRefShapeLine,
                                        masterSLine,
                                        masterShapeLine.Key,
                                        false);
             var shapeRefPositionInfoVm =
-                aub.SymmetryVm
-                   .GetRefPositionInfoVm(endGpVm,
-                                         masterShapeLine.SingleShapeVm);
+                aub.GradingPointBusiness
+                   .GetRefPositionInfoBaseVm(endGpVm,
+                                         masterShapeLine.SingleShapeViewModel.ShapeSizeItemViewModel);
             if (shapeRefPositionInfoVm == null || shapeRefPositionInfoVm.IsShapeMark)
             {
                 return null;
             }
             var refShapeLineVm = (Lanvemex.Components.ViewModelFactory.ITableItemShapeLineViewModel)shapeRefPositionInfoVm;
             var mirroredSLine =
-                aua.GetRefShapeLineKey(tableRefShapeLine,
+                aua.GetBeginRefShapeLine(tableRefShapeLine,
                                        masterSLine,
                                        refShapeLineVm.Key,
                                        false);
@@ -239,16 +205,16 @@ namespace A
                 return refShapeLineVm;
             }
             var masterSLineTillGpOfMirroredSLineRefShapeLine =
-                tableRefShapeLine.GetItem(mirroredSLine);
+                tableRefShapeLine[mirroredSLine];
             var underSideRefShapeLineVm =
-                masterShapeLine.SingleShapeVm
-                               .GetShapeLineVm(masterSLineTillGpOfMirroredSLineRefShapeLine);
+                masterShapeLine.SingleShapeViewModel
+                               .GetShapeLineItemViewModel(masterSLineTillGpOfMirroredSLineRefShapeLine);
             var masterSLineTillRefShapeLineGpVm =
-                masterShapeLine.SingleShapeVm
-                               .GetShapeLineVm(tableRefShapeLine.GetItem(masterSLineTillRefShapeLine))
-                               .GradingPoint;
+                masterShapeLine.SingleShapeViewModel
+                               .GetShapeLineItemViewModel(tableRefShapeLine[masterSLineTillRefShapeLine])
+                               .TableItemGradingPointViewModel;
             var masterSLineTillGpOfMirroredSLineRefShapeLineGpVm =
-                underSideRefShapeLineVm.GradingPoint;
+                underSideRefShapeLineVm.TableItemGradingPointViewModel;
             // Both lines are checked for matching reference points. The mirror of the grading
             // point the candidate line refers back to must be the grading point the master line
             // refers back to. If it is not, the two lines only share an end point and are not
@@ -257,8 +223,8 @@ namespace A
                 masterSLineTillGpOfMirroredSLineRefShapeLineGpVm != null)
             {
                 var mirroredGpVm =
-                    aub.SymmetryVm.GetMirroredGradingPoint(masterSLineTillGpOfMirroredSLineRefShapeLineGpVm);
-                if (!masterSLineTillGpOfMirroredSLineRefShapeLineGpVm.IsSymmetric
+                    aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(masterSLineTillGpOfMirroredSLineRefShapeLineGpVm);
+                if (!masterSLineTillGpOfMirroredSLineRefShapeLineGpVm.HasMirroringDependency
                     || masterSLineTillRefShapeLineGpVm != mirroredGpVm)
                 {
                     return null;
@@ -290,9 +256,9 @@ namespace A
             // keeps a pure horizontal drag from pulling in points that only depend vertically.
             foreach (var movedGp in gradingPoints)
             {
-                if (!deltaInCmX.IsNearlyEqual(0.0))
+                if (!Lanvemex.GeometricalOperationsHelper.AreAlmostEqual(deltaInCmX, 0.0))
                     movedGpsToMoveX.Add(movedGp);
-                if (!deltaInCmY.IsNearlyEqual(0.0))
+                if (!Lanvemex.GeometricalOperationsHelper.AreAlmostEqual(deltaInCmY, 0.0))
                     movedGpsToMoveY.Add(movedGp);
             }
             // Grouped points are moved on their own, without their dependants. They are taken out
@@ -305,20 +271,20 @@ namespace A
                 {
                     if (movedGp.IsGrouped)
                     {
-                        if (!deltaInCmX.IsNearlyEqual(0.0))
+                        if (!Lanvemex.GeometricalOperationsHelper.AreAlmostEqual(deltaInCmX, 0.0))
                         {
                             groupMovedGpsToMoveX.Add(movedGp);
                             movedGpsToMoveX.Remove(movedGp);
                         }
-                        if (!deltaInCmY.IsNearlyEqual(0.0))
+                        if (!Lanvemex.GeometricalOperationsHelper.AreAlmostEqual(deltaInCmY, 0.0))
                         {
                             groupMovedGpsToMoveY.Add(movedGp);
                             movedGpsToMoveY.Remove(movedGp);
                         }
                     }
                 }
-                this.MoveGradingPointsBy(aud, groupMovedGpsToMoveX, deltaInCmX, 0.0, false);
-                this.MoveGradingPointsBy(aud, groupMovedGpsToMoveY, 0.0, deltaInCmY, false);
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, groupMovedGpsToMoveX, deltaInCmX, 0.0, false);
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, groupMovedGpsToMoveY, 0.0, deltaInCmY, false);
             }
             if (movedGpsToMoveX.Any()
                 || movedGpsToMoveY.Any())
@@ -333,8 +299,8 @@ namespace A
                        false, null);
                 this.AddDependentGradingPoints(aud, movedGpsToMoveY, true, gpsDependentGpsToIgnore,
                        false, null);
-                this.MoveGradingPointsBy(aud, movedGpsToMoveX, deltaInCmX, 0.0, false);
-                this.MoveGradingPointsBy(aud, movedGpsToMoveY, 0.0, deltaInCmY, false);
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, movedGpsToMoveX, deltaInCmX, 0.0, false);
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, movedGpsToMoveY, 0.0, deltaInCmY, false);
                 var gpsToCheck =
                     movedGpsToMoveX.ToList();
                 foreach (var gpCheck in movedGpsToMoveY)
@@ -349,7 +315,7 @@ namespace A
                     new List<Lanvemex.Components.ViewModelFactory.ITableItemGradingPointViewModel>();
                 foreach (var gpCheck in movedGpsToMoveX)
                 {
-                    var mirroredGp = aub.SymmetryVm.GetMirroredGradingPoint(gpCheck);
+                    var mirroredGp = aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(gpCheck);
                     if (mirroredGp != null && !startGpsToIgnoreMirroring.Contains(mirroredGp))
                         startGpsToIgnoreMirroring.Add(mirroredGp);
                 }
@@ -357,7 +323,7 @@ namespace A
                     new List<Lanvemex.Components.ViewModelFactory.ITableItemGradingPointViewModel>();
                 foreach (var gpCheck in movedGpsToMoveY)
                 {
-                    var mirroredGp = aub.SymmetryVm.GetMirroredGradingPoint(gpCheck);
+                    var mirroredGp = aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(gpCheck);
                     if (mirroredGp != null && !endGpsToIgnoreMirroring.Contains(mirroredGp))
                         endGpsToIgnoreMirroring.Add(mirroredGp);
                 }
@@ -378,21 +344,21 @@ namespace A
                     if (endGpsToIgnoreMirroring.Contains(gpCheck))
                         endGpsToIgnoreMirroring.Remove(gpCheck);
                 }
-                this.MoveGradingPointsBy(aud, startGpsToIgnoreMirroring,
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, startGpsToIgnoreMirroring,
                        -deltaInCmX, 0.0, false);
-                this.MoveGradingPointsBy(aud, endGpsToIgnoreMirroring, 0.0,
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, endGpsToIgnoreMirroring, 0.0,
                        deltaInCmY,
                        false);
                 // A zero move on all touched points makes them recalculate without changing
                 // position. This runs once the mirrored moves are done.
-                this.MoveGradingPointsBy(aud, gpsToCheck, 0.0, 0.0, false);
+                ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).MoveGradingPointsBy(aud, gpsToCheck, 0.0, 0.0, false);
             }
             if (ignoreUpdate == false)
             {
                 foreach (var shapeVm in
-                    aud.ShapeVm.SingleShapes)
+                    aud.FabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    this.UpdateShapeGeometry(shapeVm, true, true,
+                    ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).UpdateShapeLine(shapeVm, true, true,
                            true,
                            null);
                 }
@@ -409,10 +375,10 @@ namespace A
                     {
                         if (movedGp.IsGrouped)
                         {
-                            if (!groupsProcessed.Contains(movedGp.Grouping))
+                            if (!groupsProcessed.Contains(movedGp.GradingPointGroupingViewModel))
                             {
-                                groupsProcessed.Add(movedGp.Grouping);
-                                aub.GradingPointGroupingVm.UpdateGroup(movedGp.Grouping, true);
+                                groupsProcessed.Add(movedGp.GradingPointGroupingViewModel);
+                                ((global::ViewModelFactory.Business.GradingPointGroupingBusiness)aub.GradingPointGroupingBusiness).UnGroupTargetpointLines(movedGp.GradingPointGroupingViewModel, true);
                             }
                         }
                     }
@@ -430,29 +396,28 @@ namespace A
                 sourceShapeLine)
         {
             aud =
-                sourceShapeLine.SingleShapeVm;
-            if (sourceShapeLine.IsSlave)
+                sourceShapeLine.SingleShapeViewModel;
+            if (sourceShapeLine.IsSubLine)
             {
-                sourceShapeLine = sourceShapeLine.MasterShapeLine;
+                sourceShapeLine = sourceShapeLine.GetMainLine();
             }
             if (sourceShapeLine == null)
             {
-                throw new System.InvalidOperationException(ResourceStrings.Get(75797));
+                throw new System.InvalidOperationException(HUJ.J(75797));
             }
             var mirroredKey =
-                this.GetMirroredShapeLineKey(sourceShapeLine.SingleShapeVm,
-                       sourceShapeLine.Key);
+                sourceShapeLine.ShapeLineMirroredKey;
             Lanvemex.Components.ViewModelFactory.ITableItemShapeLineViewModel mirroredShapeLine = null;
             if (mirroredKey.Key != Key16.Empty.Key)
             {
                 mirroredShapeLine =
-                    aud.ShapeLines
+                    aud.TableShapeLineViewModel
                        .Items
                        .FirstOrDefault(i =>
                                        i.Key.Key == mirroredKey.Key);
             }
-            if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineData
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeSizes)
+            if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizes)
             {
                 if (mirroredShapeLine != null)
                 {
@@ -462,8 +427,8 @@ namespace A
                 }
             }
             // Marks only need to be refreshed when the layer copy reported affected marks.
-            if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerData
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeLayers)
+            if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine)
             {
                 if (mirroredShapeLine != null)
                 {
@@ -472,46 +437,45 @@ namespace A
                             .ToList()
                             .Any())
                     {
-                        this.UpdateShapeMarks();
+                        ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).UpdateGradingPointMarks(aud);
                     }
                 }
             }
-            if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineData
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerData
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerDataAllSizes
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeSizes
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeLayers
-                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineGradingPointData)
+            if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizes
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine
+                || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineGeometryToAllSizes)
             {
                 // Covers every active size. The same line is found by key in each size, so a size
                 // that lacks the key gets a null target.
                 foreach (var shapeVm in
-                    aud.ShapeSizes
-                       .Items
-                       .Where(i => i.IsActive))
+                    aud.ShapeDataViewModel
+                       .Items)
                 {
                     var sizeShapeVm =
-                        shapeVm.SingleShapes
-                               .First(i => i.ShapeVm == aud.ShapeVm);
+                        shapeVm.SingleShapeCollection
+                               .First(i => i.FabricPieceKey.Equals(aud.FabricPieceKey));
                     {
                         // Only sizes whose shape elements still contain the source line are
                         // updated. This avoids copying into a size where the line was removed.
                         foreach (var element in
-                            sizeShapeVm.ShapeElements)
+                            sizeShapeVm.ShapeElementViewModelCollection)
                         {
                             if (element.ShapeLineKeys.Contains(sourceShapeLine.Key))
                             {
                                 var sourceShapeLineVm =
-                                    sizeShapeVm.ShapeLines.Items
+                                    sizeShapeVm.TableShapeLineViewModel.Items
                                                .FirstOrDefault(i => i.Key.Key == sourceShapeLine.Key.Key);
                                 var mirroredShapeLineVm =
                                     mirroredShapeLine == null
                                         ? null
-                                        : sizeShapeVm.ShapeLines.Items
+                                        : sizeShapeVm.TableShapeLineViewModel.Items
                                                      .FirstOrDefault(
                                                                      i =>
                                                                          i.Key.Key == mirroredShapeLine.Key.Key);
-                                if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineData)
+                                if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine)
                                 {
                                     this.CopyShapeLineData(sourceShapeLine,
                                            sourceShapeLineVm,
@@ -523,13 +487,13 @@ namespace A
                                                ShapeLineCopyMode.All);
                                     }
                                 }
-                                if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeSizes
-                                    || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeLayers)
+                                if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizes
+                                    || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine)
                                 {
                                     this.CopyShapeLineData(sourceShapeLine,
                                            sourceShapeLineVm,
                                            ShapeLineCopyMode.All);
-                                    if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeLayers
+                                    if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine
                                         && mirroredShapeLineVm != null)
                                     {
                                         this.CopyShapeLineData(mirroredShapeLine,
@@ -537,15 +501,15 @@ namespace A
                                                ShapeLineCopyMode.All);
                                     }
                                 }
-                                if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerData
+                                if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine
                                     || copyKind ==
-                                    Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerDataAllSizes)
+                                    Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes)
                                 {
                                     var sourceShapeLineEffectedStartMarks =
                                         this.CopyShapeLineLayerData(sourceShapeLine,
                                                sourceShapeLineVm);
                                     if (copyKind ==
-                                        Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerDataAllSizes
+                                        Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes
                                         && mirroredShapeLineVm != null)
                                     {
                                         var mirroredShapeLineEffectedStartMarks =
@@ -554,14 +518,14 @@ namespace A
                                     }
                                 }
                                 if (copyKind ==
-                                    Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineGradingPointData)
+                                    Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineGeometryToAllSizes)
                                 {
-                                    this.CopyGradingPointData(sourceShapeLine,
-                                            sourceShapeLineVm);
+                                    ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).CopyPointPropertiesTo(sourceShapeLine.TableItemGradingPointViewModel,
+                                            sourceShapeLineVm.TableItemGradingPointViewModel, sourceShapeLineVm.SingleShapeViewModel);
                                     if (mirroredShapeLineVm != null)
                                     {
-                                        this.CopyGradingPointData(mirroredShapeLine,
-                                                mirroredShapeLineVm);
+                                        ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).CopyPointPropertiesTo(mirroredShapeLine.TableItemGradingPointViewModel,
+                                                mirroredShapeLineVm.TableItemGradingPointViewModel, mirroredShapeLineVm.SingleShapeViewModel);
                                     }
                                 }
                             }
@@ -569,16 +533,16 @@ namespace A
                         // Geometry is rebuilt per size from the source line's start grading point.
                         // ShapeLineLayerDataAllSizes is not in this list, so that mode leaves the
                         // geometry as it is.
-                        if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineData
-                            || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineLayerData
-                            || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeSizes
-                            || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.AllShapeLayers
+                        if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine
+                            || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine
+                            || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizes
+                            || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine
                             || copyKind ==
-                            Lanvemex.Components.Business.CopyShapeLineDataKind.ShapeLineGradingPointData)
+                            Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineGeometryToAllSizes)
                         {
                             var startGradingPointOfShapeLine =
-                                sourceShapeLine.GradingPoint;
-                            this.UpdateShapeGeometry(sizeShapeVm, false, true,
+                                sourceShapeLine.TableItemGradingPointViewModel;
+                            ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).UpdateShapeLine(sizeShapeVm, false, true,
                                    true,
                                    startGradingPointOfShapeLine);
                         }

@@ -10,13 +10,12 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Utils;
 using Key16 = Lanvemex.Components.Data.Key16;
 using Lanvemex;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// Builds a vision shape element with row, course and stepping settings. The forward and

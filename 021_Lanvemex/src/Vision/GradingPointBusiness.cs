@@ -12,12 +12,12 @@ using Vision;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {    
         #region Constructors
 
         public CFV(
-            Presenter presenter)
+            PatternBusiness presenter)
             : base()
         {            
             m_Presenter = presenter;
@@ -570,7 +570,7 @@ namespace A
 
         #region Fields
 
-        private readonly Presenter m_Presenter;
+        private readonly PatternBusiness m_Presenter;
         /// <summary>
         /// Obtained from the dependency-injection factory when the instance is built, not passed in
         /// by the caller.

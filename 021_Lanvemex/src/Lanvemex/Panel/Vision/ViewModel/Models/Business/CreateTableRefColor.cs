@@ -5,45 +5,17 @@ using System.Windows;
 using System.Diagnostics.CodeAnalysis;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.AppResource;
-using Lanvemex.Components.Calculation.LocationMap;
-using Lanvemex.Components.Calculation.Primitives;
-using Lanvemex.Components.Calculation.SizeMap;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData.Shapes;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Debug;
-using Lanvemex.Components.Document.Dialog;
-using Lanvemex.Components.Document.DialogViewModelFactory;
 using Lanvemex.Components.Native;
-using Lanvemex.Components.Resources;
-using Lanvemex.Components.Script;
-using Lanvemex.Components.Script.Debug;
-using Lanvemex.Components.Start;
-using Lanvemex.Components.Validation;
-using Lanvemex.Components.View.Brushes;
-using Lanvemex.Components.View.Controls;
-using Lanvemex.Components.View.Converts;
-using Lanvemex.Components.View.Models;
-using Lanvemex.Components.View.Models.DrawingObjects;
-using Lanvemex.Components.View.Primitives;
 using Lanvemex.Components.ViewModelFactory;
-using Lanvemex.Components.ViewSercvices.Workbench;
-using Lanvemex.Dialog.Vision.PatternData;
-using Lanvemex.Dialog.Vision.ViewModel.Resources;
-using Lanvemex.Panel.Vision.ViewModel.Event;
-using Lanvemex.Panel.Vision.ViewModel.Message;
-using Lanvemex.Panel.Vision.ViewModel.Models.ViewServices;
-using Lanvemex.Dialog.Vision.ViewModel.Infrastructure;
 using Lanvemex.Components.Data.PatternData.Pattern;
-using Lanvemex.Dialog.Vision.ViewModel.Models.ViewModel;
-using Lanvemex.Components.Command;
 using Lanvemex;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// 目付れTableOfRefから選択色のレンジを取得.
