@@ -37,18 +37,18 @@ namespace A
             // this method.
             if (predefinedSteppings.Value != null)
             {
-                shapeLine.RefShapeLine.ShapeLineSteps = predefinedSteppings.Value.ToArray();
+                shapeLine.DataItem.ShapeLineSteps = predefinedSteppings.Value.ToArray();
             }
             else
             {
-                shapeLine.RefShapeLine.ShapeLineSteps = new Position<int>[0];
+                shapeLine.DataItem.ShapeLineSteps = new Position<int>[0];
             }
 
             // find shape element
-            var sShapeElement = shapeLine.ParentShapeElement;
+            var sShapeElement = shapeLine.ShapeElementViewModel;
 
             // find markers of the existing sublines
-            var markers = shapeLine.Sublines.OrderBy(p => p.SubLineIndex).Select(p => p.Key).ToList();
+            var markers = shapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).Select(p => p.Key).ToList();
 
             // The subline count is brought to the number of predefined steps, so that after this
             // block markers has exactly one entry per step and markers[j] below stays in range.
@@ -62,18 +62,18 @@ namespace A
                     // line itself when it has none yet, so the sublines keep their index order.
                     var startMarker = markers.Any() ? markers.Last() : shapeLine.Key;
 
-                    var newMarker = shapeLine.ParentSingleShape.TableItemShapeLines.RefTable.GetNextSublineKey(shapeLine.Key);
+                    var newMarker = shapeLine.SingleShapeViewModel.TableShapeLineViewModel.DataTable.GetNextSublineKey(shapeLine.Key);
 
                     // add step subline behind the start marker
-                    sShapeElement.ShapeElement.AddShapeLine(newMarker, startMarker, false);
+                    sShapeElement.ShapeElement.AddShapeLines(new List<Key16> { newMarker }, startMarker, false);
 
-                    var refStepLine = shapeLine.ParentSingleShape.TableItemShapeLines.NewRefShapeLine();
+                    var refStepLine = shapeLine.SingleShapeViewModel.TableShapeLineViewModel.CreateItem();
 
                     refStepLine.Key = newMarker;
-                    refStepLine.ParentShapeElementKey = shapeLine.ParentShapeElementKey;
+                    refStepLine.ShapeElementRefKey = shapeLine.ShapeElementViewModel.Key;
 
                     // add the line of the new step subline
-                    var shapeLineVm = shapeLine.ParentSingleShape.TableItemShapeLines.AddShapeLine(refStepLine);
+                    var shapeLineVm = shapeLine.SingleShapeViewModel.TableShapeLineViewModel.AddItem(refStepLine);
 
                     // The new key becomes the start marker for the next added subline.
                     markers.Add(newMarker);
@@ -89,7 +89,7 @@ namespace A
                     // step values and their position.
                     var lastMarker = markers.Last();
 
-                    var removeMarkerResult = aua.RemoveLastSublineAndSubBasePoint(shapeLine.ParentSingleShape.SingleShape, sShapeElement.ShapeElement, shapeLine.ParentSingleShape.TableItemShapeLines.RefTable, lastMarker, true);
+                    var removeMarkerResult = aua.RemoveLine(shapeLine.SingleShapeViewModel.SingleShape, sShapeElement.ShapeElement, shapeLine.SingleShapeViewModel.TableShapeLineViewModel.DataTable, lastMarker, true);
 
                     var removed = markers.Remove(lastMarker);
                 }
@@ -101,7 +101,7 @@ namespace A
             {
                 var startMarker = markers[j];
 
-                var item = shapeLine.ParentSingleShape.TableItemShapeLines.RefTable.GetItem(startMarker);
+                var item = shapeLine.SingleShapeViewModel.TableShapeLineViewModel.DataTable[startMarker];
 
                 // Lines the table cannot resolve keep no step values and are skipped without
                 // failing the whole call.
@@ -126,8 +126,8 @@ namespace A
         public void CopyPointPropertiesTo(ITableItemGradingPointViewModel sourcePoint, ITableItemGradingPointViewModel targetPoint, ISingleShapeViewModel targetSingleShape)
         {
             // get the referenced position infos
-            var sourcePointPositionInfo = sourcePoint.GetPositionInfoRef(targetSingleShape.TableAccess);
-            var targetPointPositionInfo = aub.GradingPoints.GetPositionInfo(targetPoint, targetSingleShape);
+            var sourcePointPositionInfo = sourcePoint.GetRefPositionInfoBaseVm(targetSingleShape.ShapeSizeItemViewModel);
+            var targetPointPositionInfo = aub.GradingPointBusiness.GetRefPositionInfoBaseVm(targetPoint, targetSingleShape.ShapeSizeItemViewModel);
 
             // References are only copied between points of the same kind; a mark is never copied
             // onto a line or the other way round.
@@ -141,18 +141,18 @@ namespace A
                 var sourcePositionInfoMark = (ITableItemShapeMarkViewModel)sourcePointPositionInfo;
                 var targetPositionInfoMark = (ITableItemShapeMarkViewModel)targetPointPositionInfo;
 
-                sourcePositionInfoMark.TableItemRefShapeMark.CopyReferencesTo(targetPositionInfoMark.TableItemRefShapeMark);
+                sourcePositionInfoMark.DataItem.CopyTo(targetPositionInfoMark.DataItem, false);
 
                 // if (target) point is a master base point, copy the references to its mirrored point as well
-                if (targetPoint.IsMasterBasePoint)
+                if (targetPoint.HasMirroringDependency)
                 {
-                    var oppositePoint = aub.GradingPoints.GetMirroredGradingPoint(targetPoint);
+                    var oppositePoint = aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(targetPoint);
 
-                    if (aub.GradingPoints.GetPositionInfo(oppositePoint, targetSingleShape).IsShapeMark)
+                    if (aub.GradingPointBusiness.GetRefPositionInfoBaseVm(oppositePoint, targetSingleShape.ShapeSizeItemViewModel).IsShapeMark)
                     {
-                        var oppositePositionInfo = (ITableItemShapeMarkViewModel)aub.GradingPoints.GetPositionInfo(oppositePoint, targetSingleShape);
+                        var oppositePositionInfo = (ITableItemShapeMarkViewModel)aub.GradingPointBusiness.GetRefPositionInfoBaseVm(oppositePoint, targetSingleShape.ShapeSizeItemViewModel);
 
-                        targetPositionInfoMark.TableItemRefShapeMark.CopyReferencesTo(oppositePositionInfo.TableItemRefShapeMark);
+                        targetPositionInfoMark.DataItem.CopyTo(oppositePositionInfo.DataItem, false);
                     }
                 }
             }
@@ -164,11 +164,11 @@ namespace A
                 SetLineElementPositionInfoRef(sourcePositionInfoLine, targetPositionInfoLine, ReferenceFlags.ReferenceAll);
 
                 // if (target) point is a master base point, copy the references to the line of its mirrored point as well
-                if (targetPoint.IsMasterBasePoint)
+                if (targetPoint.HasMirroringDependency)
                 {
-                    var oppositePoint = aub.GradingPoints.GetMirroredGradingPoint(targetPoint);
+                    var oppositePoint = aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(targetPoint);
 
-                    var oppositePositionInfo = aub.GradingPoints.GetPositionInfo(oppositePoint, targetSingleShape);
+                    var oppositePositionInfo = aub.GradingPointBusiness.GetRefPositionInfoBaseVm(oppositePoint, targetSingleShape.ShapeSizeItemViewModel);
 
                     if (oppositePositionInfo.IsShapeLine)
                     {
@@ -180,92 +180,92 @@ namespace A
             }
 
             // update the shape lines of all single shapes of the shape
-            foreach (var singleShape in targetSingleShape.ParentShape.SingleShapes)
+            foreach (var singleShape in targetSingleShape.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                UpdateShapeLineReferences(singleShape, true, false, false, targetPoint);
+                ((ISingleShapeBusiness)(object)this).UpdateShapeLine(singleShape, true, false, false, targetPoint);
             }
         }
 
         /// <summary>
         /// Returns the key of the shape line mirrored to the master base point of the given line,
-        /// or Key16.Null when there is no base point key, no such line, no master base point, or
+        /// or Key16.Empty when there is no base point key, no such line, no master base point, or
         /// the mirror pair does not resolve consistently.
         /// </summary>
         public Key16 FindMirroredMasterBasePoint(ISingleShapeViewModel singleShape, Key16 basePointIndex)
         {
-            if (basePointIndex.Key == Key16.Null.Key)
+            if (basePointIndex.Key == Key16.Empty.Key)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
             // Only shapes with a SideCharacteristic of 0 can carry a mirrored master base point;
-            // any other value always gives Key16.Null.
-            if (singleShape.ParentShape.SideCharacteristic != 0)
+            // any other value always gives Key16.Empty.
+            if (!singleShape.FabricPieceViewModel.IsSingleShapeSymmetrical)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
             // check whether this is a shape line of the table
-            var baseItemShapeLine = singleShape.TableItemShapeLines.RefTable.ContainsItem(basePointIndex) ? singleShape.TableItemShapeLines.RefTable.GetItem(basePointIndex) : null;
+            var baseItemShapeLine = singleShape.TableShapeLineViewModel.DataTable.ContainsKey(basePointIndex) ? singleShape.TableShapeLineViewModel.DataTable[basePointIndex] : null;
 
             if (baseItemShapeLine == null)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
-            var baseTableItemShapeLine = singleShape.GetTableItemShapeLine(baseItemShapeLine);
+            var baseTableItemShapeLine = singleShape.GetShapeLineItemViewModel(baseItemShapeLine);
 
             // Sublines have no grading point of their own, so the lookup goes through the main
             // line.
             if (!baseTableItemShapeLine.IsMainLine)
             {
-                baseTableItemShapeLine = baseTableItemShapeLine.MainLine;
+                baseTableItemShapeLine = baseTableItemShapeLine.GetMainLine();
             }
 
-            var basePoint = baseTableItemShapeLine != null ? baseTableItemShapeLine.GradingPoint : null;
+            var basePoint = baseTableItemShapeLine != null ? baseTableItemShapeLine.TableItemGradingPointViewModel : null;
 
-            if (basePoint == null || !basePoint.IsMasterBasePoint)
+            if (basePoint == null || !basePoint.HasMirroringDependency)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
-            var masterMirroredGradingPoint = aub.GradingPoints.GetMirroredGradingPoint(basePoint);
+            var masterMirroredGradingPoint = aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(basePoint);
 
             if (masterMirroredGradingPoint == null)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
-            var shapeElement = baseTableItemShapeLine.ParentShapeElement.ShapeElement;
+            var shapeElement = baseTableItemShapeLine.ShapeElementViewModel.ShapeElement;
 
-            var mirroredBasePoint = aua.FindMirroredBasePoint(singleShape.TableItemShapeLines.RefTable, shapeElement, basePointIndex, false);
+            var mirroredBasePoint = aua.FindMirroredBasePoint(singleShape.TableShapeLineViewModel.DataTable, shapeElement, basePointIndex, false);
 
             // get mirrored shape line
-            var mirroredShapeLine = singleShape.TableItemShapeLines.RefTable.FirstOrDefault(p => p.DefiningTransShapeMark == masterMirroredGradingPoint.RefShapeMark.Key);
+            var mirroredShapeLine = masterMirroredGradingPoint.GetOutgoingShapeLine(singleShape.TableShapeLineViewModel)?.DataItem;
 
             if (mirroredShapeLine == null)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
-            var backMirroredBasePoint = aua.FindMirroredBasePoint(singleShape.TableItemShapeLines.RefTable, shapeElement, mirroredShapeLine.Key, false);
+            var backMirroredBasePoint = aua.FindMirroredBasePoint(singleShape.TableShapeLineViewModel.DataTable, shapeElement, mirroredShapeLine.Key, false);
 
             // When either direction of the mirror lookup finds no base point, the mirrored line
             // found through the grading point is taken as it is, without the round-trip check
             // below.
-            if (backMirroredBasePoint.Key == Key16.Null.Key || mirroredBasePoint.Key == Key16.Null.Key)
+            if (backMirroredBasePoint.Key == Key16.Empty.Key || mirroredBasePoint.Key == Key16.Empty.Key)
             {
                 return mirroredShapeLine.Key;
             }
 
             // the mirrored base point has to lead back to its own grading point
-            var mirroredItemShapeLine = singleShape.TableItemShapeLines.RefTable.GetItem(mirroredBasePoint);
-            var mirroredGradingPoint = singleShape.GetTableItemShapeLine(mirroredItemShapeLine).GradingPoint;
-            var backMirroredGradingPoint = aub.GradingPoints.GetMirroredGradingPoint(mirroredGradingPoint);
+            var mirroredItemShapeLine = singleShape.TableShapeLineViewModel.DataTable[mirroredBasePoint];
+            var mirroredGradingPoint = singleShape.GetShapeLineItemViewModel(mirroredItemShapeLine).TableItemGradingPointViewModel;
+            var backMirroredGradingPoint = aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(mirroredGradingPoint);
 
             if (backMirroredGradingPoint == null)
             {
-                return Key16.Null;
+                return Key16.Empty;
             }
 
             // The null check on backMirroredGradingPoint is already covered by the early return
@@ -275,9 +275,9 @@ namespace A
                 // The round trip has to close: the mirrored grading point must mirror back to a
                 // master base point whose own mirror is that same grading point, otherwise no
                 // mirrored line is reported.
-                if (!backMirroredGradingPoint.IsMasterBasePoint || mirroredGradingPoint != aub.GradingPoints.GetMirroredGradingPoint(backMirroredGradingPoint))
+                if (!backMirroredGradingPoint.HasMirroringDependency || mirroredGradingPoint != aub.GradingPointBusiness.GetMirroredOnVerticalOriginAxisGradingPoint(backMirroredGradingPoint))
                 {
-                    return Key16.Null;
+                    return Key16.Empty;
                 }
             }
 
@@ -286,14 +286,14 @@ namespace A
 
         public double CalcPercentualBindOffWidth(ITableItemShapeLineViewModel shapeLine)
         {
-            if (shapeLine.BindOffLine.Width != 0)
+            if (shapeLine.DataItem.GetLineObject().CalculateBindOffOrStartWidthLength() != 0)
             {
-                if (shapeLine.Width != 0)
+                if (shapeLine.LineSizeXInStitches != 0)
                 {
                     // Returns |bind-off width / line width| as a percent, capped at 100: a
                     // bind-off width of 30 on a line width of -120 gives 25.0, one of 150 on 120
                     // gives 100.0. A zero width on either side gives 0.0 and avoids the division.
-                    return Math.Min(100.0, Math.Abs((double)shapeLine.BindOffLine.Width / (double)shapeLine.Width) * 100.0);
+                    return Math.Min(100.0, Math.Abs((double)shapeLine.DataItem.GetLineObject().CalculateBindOffOrStartWidthLength() / (double)shapeLine.LineSizeXInStitches) * 100.0);
                 }
             }
 
@@ -305,15 +305,15 @@ namespace A
         /// </summary>
         public void ConvertStepSublines(ISingleShapeViewModel singleShape, bool toBasePointColumns)
         {
-            foreach (var shapeElement in singleShape.ShapeElements)
+            foreach (var shapeElement in singleShape.ShapeElementViewModelCollection)
             {
-                var stepSublines = shapeElement.TableItemShapeLines.Where(p => p.IsStepSubline).ToList();
+                var stepSublines = shapeElement.TableItemShapeLineCollection.Where(p => IsStepLine(p, false)).ToList();
 
                 if (stepSublines.Any())
                 {
                     var sShape = singleShape.SingleShape;
                     var sShapeElement = shapeElement.ShapeElement;
-                    var sTable = sShape.TableAccess.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine);
+                    var sTable = singleShape.TableShapeLineViewModel.DataTable;
 
                     foreach (var stepSubline in stepSublines)
                     {
@@ -332,7 +332,7 @@ namespace A
             // Only the conversion back to sublines refreshes the shape line references here.
             if (!toBasePointColumns)
             {
-                UpdateShapeLineReferences(singleShape, true, false, false, null);
+                ((ISingleShapeBusiness)(object)this).UpdateShapeLine(singleShape, true, false, false, null);
             }
         }
 
@@ -342,20 +342,20 @@ namespace A
         /// </summary>
         internal IEnumerable<Key16> CopyMarkers(ITableItemShapeLineViewModel sourceShapeLine, ITableItemShapeLineViewModel targetShapeLine)
         {
-            var isSameShapeElement = sourceShapeLine.ParentShapeElementKey == targetShapeLine.ParentShapeElementKey;
+            var isSameShapeElement = sourceShapeLine.ShapeElementViewModel.Key == targetShapeLine.ShapeElementViewModel.Key;
 
             // reset marker
-            foreach (var markKey in targetShapeLine.PointMarks().ToList())
+            foreach (var markKey in targetShapeLine.ShapeMarkKeys.ToList())
             {
-                var removed = targetShapeLine.RefShapeLine.RemoveMark(markKey);
+                var removed = targetShapeLine.DataItem.RemoveShapeMark(markKey);
             }
 
             // collect usable markers
             var markerIndexPool = new List<Key16>();
 
-            foreach (var sourceMarkerLine in sourceShapeLine.TableItemShapeMarkLines)
+            foreach (var sourceMarkerLine in sourceShapeLine.TableItemShapeMarkCollection)
             {
-                var targetMark = targetShapeLine.RefShapeLine.AddMark();
+                var targetMark = targetShapeLine.AddLineDependentTableItemShapeMark(targetShapeLine.CreateTableItemShapeMark()).DataItem;
 
                 // A mark that cannot be added is skipped, so the returned keys may be fewer than
                 // the source marks.
@@ -367,16 +367,16 @@ namespace A
                 markerIndexPool.Add(targetMark.Key);
 
                 // take the marker's properties from the source marker
-                sourceMarkerLine.TableItemRefShapeMark.CopyTo(targetMark, false);
+                sourceMarkerLine.DataItem.CopyTo(targetMark, false);
 
                 // Inside the same shape element the copy is the mirror image: the X of the
                 // reference point and of its fraction is negated, Y is kept from the copy, and the
                 // side is swapped. Any side other than left becomes left.
                 if (isSameShapeElement)
                 {
-                    targetMark.ReferencePoint = new Position<int>(-sourceMarkerLine.TableItemRefShapeMark.ReferencePoint.X, targetMark.ReferencePoint.Y);
-                    targetMark.ReferencePointFraction = new Position<double>(-sourceMarkerLine.ReferencePointFraction.X, targetMark.ReferencePointFraction.Y);
-                    targetMark.RefSide = sourceMarkerLine.RefSide == ShapeSide.shapeLeft ? ShapeSide.shapeRight : ShapeSide.shapeLeft;
+                    targetMark.OffsetInStitchesAtShapeLine = new Position<int>(-sourceMarkerLine.DataItem.OffsetInStitchesAtShapeLine.X, targetMark.OffsetInStitchesAtShapeLine.Y);
+                    targetMark.OffsetInUnitAtShapeLine = new Position<double>(-sourceMarkerLine.DataItem.OffsetInUnitAtShapeLine.X, targetMark.OffsetInUnitAtShapeLine.Y);
+                    targetMark.RefSide = sourceMarkerLine.DataItem.RefSide == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left ? Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right : Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
                 }
             }
 
@@ -385,7 +385,7 @@ namespace A
 
         internal void CopyRefShapeLineData(ITableItemShapeLineViewModel sourceShapeLine, ITableItemShapeLineViewModel targetShapeLine)
         {
-            sourceShapeLine.RefShapeLine.CopyTo(targetShapeLine.RefShapeLine);
+            sourceShapeLine.DataItem.CopyTo(targetShapeLine.DataItem, false);
         }
 
         /// <summary>
@@ -398,19 +398,19 @@ namespace A
                 return;
             }
 
-            var singleShape = targetShapeLine.ParentSingleShape;
+            var singleShape = targetShapeLine.SingleShapeViewModel;
             var sShape = singleShape.SingleShape;
-            var sTable = singleShape.TableItemShapeLines.RefTable;
-            var sShapeElement = targetShapeLine.ParentShapeElement.ShapeElement;
+            var sTable = singleShape.TableShapeLineViewModel.DataTable;
+            var sShapeElement = targetShapeLine.ShapeElementViewModel.ShapeElement;
 
             if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceBasePoint))
             {
-                sourceShapeLine.RefShapeLine.CopyBasePointReferenceTo(targetShapeLine.RefShapeLine);
+                sourceShapeLine.DataItem.CopyCoordinatesTo(targetShapeLine.DataItem);
             }
 
             if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceEnd))
             {
-                sourceShapeLine.RefShapeLine.CopyEndPointReferenceTo(targetShapeLine.RefShapeLine);
+                sourceShapeLine.DataItem.CopyCoordinatesTo(targetShapeLine.DataItem);
             }
 
             // create the same number of sublines as the source line has
@@ -418,12 +418,12 @@ namespace A
             {
                 if (targetShapeLine.ShapeLineType == ShapeLineType.Contour || targetShapeLine.ShapeLineType == ShapeLineType.Spline)
                 {
-                    var sourceSublines = sourceShapeLine.Sublines.OrderBy(p => p.SubLineIndex).ToList();
-                    var targetSublines = targetShapeLine.Sublines.OrderBy(p => p.SubLineIndex).ToList();
+                    var sourceSublines = sourceShapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).ToList();
+                    var targetSublines = targetShapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).ToList();
 
                     if (sourceSublines.Count != targetSublines.Count)
                     {
-                        var sublinesRemoved = aua.RemoveSublines(sShape, sShapeElement, sTable, targetShapeLine.Key, false);
+                        var sublinesRemoved = aua.RemoveSubLines(sShape, sShapeElement, sTable, targetShapeLine.Key, false);
 
                         var previousKey = targetShapeLine.Key;
 
@@ -431,16 +431,16 @@ namespace A
                         {
                             // Each new subline is keyed from the previous key, so the rebuilt
                             // chain follows the source subline indexes.
-                            var newKey = Key16.CreateSublineKey(previousKey, targetShapeLine.BasePointIndex, sourceSubline.SubLineIndex);
+                            var newKey = Key16.Empty.CreateKey16FromMainAndSubKey(targetShapeLine.MainIndex, sourceSubline.SubIndex);
 
-                            sShapeElement.AddShapeLine(newKey, previousKey, false);
+                            sShapeElement.AddShapeLines(new List<Key16> { newKey }, previousKey, false);
 
                             var refShapeLine = sTable.CreateItem();
 
                             refShapeLine.Key = newKey;
-                            refShapeLine.ParentShapeElementKey = targetShapeLine.ParentShapeElementKey;
+                            refShapeLine.ShapeElementRefKey = targetShapeLine.ShapeElementViewModel.Key;
 
-                            var added = sTable.AddItem(refShapeLine);
+                            var added = sTable.Add(refShapeLine);
 
                             previousKey = newKey;
                         }
@@ -448,8 +448,8 @@ namespace A
                 }
             }
 
-            var sourceLines = sourceShapeLine.Sublines.OrderBy(p => p.SubLineIndex).ToList();
-            var targetLines = targetShapeLine.Sublines.OrderBy(p => p.SubLineIndex).ToList();
+            var sourceLines = sourceShapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).ToList();
+            var targetLines = targetShapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).ToList();
 
             // With equal counts references are copied subline by subline; otherwise only the last
             // sublines are matched.
@@ -457,71 +457,71 @@ namespace A
             {
                 for (ushort s = 0; s < sourceLines.Count; s++)
                 {
-                    var targetRefShapeLine = targetLines[s].RefShapeLine;
+                    var targetRefShapeLine = targetLines[s].DataItem;
 
                     if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceBasePoint))
                     {
                         if (targetShapeLine.ShapeLineType == ShapeLineType.Contour || targetShapeLine.ShapeLineType == ShapeLineType.Spline)
                         {
-                            sourceLines[s].RefShapeLine.CopyBasePointReferenceTo(targetRefShapeLine);
+                            sourceLines[s].DataItem.CopyCoordinatesTo(targetRefShapeLine);
                         }
                     }
 
                     if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceEnd))
                     {
-                        sourceLines[s].RefShapeLine.CopyEndPointReferenceTo(targetRefShapeLine);
+                        sourceLines[s].DataItem.CopyCoordinatesTo(targetRefShapeLine);
                     }
                 }
             }
             else
             {
-                var sourceLastSubline = sourceShapeLine.Sublines.FirstOrDefault(p => p.IsLastSubline);
-                var targetLastSubline = targetShapeLine.Sublines.FirstOrDefault(p => p.IsLastSubline);
+                var sourceLastSubline = sourceShapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).LastOrDefault();
+                var targetLastSubline = targetShapeLine.SubTableItemShapeLineCollection.OrderBy(p => p.SubIndex).LastOrDefault();
 
                 if (sourceLastSubline != null && targetLastSubline != null)
                 {
                     if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceBasePoint))
                     {
-                        sourceLastSubline.RefShapeLine.CopyBasePointReferenceTo(targetLastSubline.RefShapeLine);
+                        sourceLastSubline.DataItem.CopyCoordinatesTo(targetLastSubline.DataItem);
                     }
 
                     if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceEnd))
                     {
-                        sourceLastSubline.RefShapeLine.CopyEndPointReferenceTo(targetLastSubline.RefShapeLine);
+                        sourceLastSubline.DataItem.CopyCoordinatesTo(targetLastSubline.DataItem);
                     }
                 }
             }
 
             if ((flags == ReferenceFlags.ReferenceAll) || (flags == ReferenceFlags.ReferenceMirror))
             {
-                var sourceMirroredMasterBasePoint = FindMirroredMasterBasePoint(sourceShapeLine.ParentSingleShape, sourceShapeLine.Key);
-                var targetMirroredMasterBasePoint = FindMirroredMasterBasePoint(targetShapeLine.ParentSingleShape, targetShapeLine.Key);
+                var sourceMirroredMasterBasePoint = FindMirroredMasterBasePoint(sourceShapeLine.SingleShapeViewModel, sourceShapeLine.Key);
+                var targetMirroredMasterBasePoint = FindMirroredMasterBasePoint(targetShapeLine.SingleShapeViewModel, targetShapeLine.Key);
 
-                if (targetShapeLine.StepDefinition != null)
+                if (targetShapeLine.DataItem != null)
                 {
-                    if (sourceShapeLine.StepDefinition != null)
+                    if (sourceShapeLine.DataItem != null)
                     {
-                        targetShapeLine.StepDefinition.SetSteps(sourceShapeLine.StepDefinition.Steps);
+                        sourceShapeLine.DataItem.CopySteppingsTo(targetShapeLine.DataItem);
                     }
                 }
 
                 // the target line is the mirrored line of the source line itself
-                if (sourceShapeLine.ParentSingleShape == targetShapeLine.ParentSingleShape && targetShapeLine.Key.Key == sourceMirroredMasterBasePoint.Key)
+                if (sourceShapeLine.SingleShapeViewModel == targetShapeLine.SingleShapeViewModel && targetShapeLine.Key.Key == sourceMirroredMasterBasePoint.Key)
                 {
                     return;
                 }
 
-                sourceShapeLine.RefShapeLine.MirrorInfo.CopyTo(targetShapeLine.RefShapeLine.MirrorInfo);
+                targetShapeLine.DataItem.ShapeLineMirroredKey = sourceShapeLine.DataItem.ShapeLineMirroredKey;
 
                 // The mirror info of the mirrored partners is copied as well, but only when both
                 // lines have a mirrored master base point.
-                if (sourceMirroredMasterBasePoint.Key != Key16.Null.Key && targetMirroredMasterBasePoint.Key != Key16.Null.Key)
+                if (sourceMirroredMasterBasePoint.Key != Key16.Empty.Key && targetMirroredMasterBasePoint.Key != Key16.Empty.Key)
                 {
-                    var targetMirroredShapeLine = sTable.GetItem(targetMirroredMasterBasePoint);
+                    var targetMirroredShapeLine = sTable[targetMirroredMasterBasePoint];
 
                     if (targetMirroredShapeLine != null)
                     {
-                        sourceShapeLine.ParentSingleShape.TableItemShapeLines.RefTable.GetItem(sourceMirroredMasterBasePoint).MirrorInfo.CopyTo(targetMirroredShapeLine.MirrorInfo);
+                        targetMirroredShapeLine.ShapeLineMirroredKey = sourceShapeLine.SingleShapeViewModel.TableShapeLineViewModel.DataTable[sourceMirroredMasterBasePoint].ShapeLineMirroredKey;
                     }
                 }
             }
@@ -541,14 +541,14 @@ namespace A
             // mirroring, when defining points are skipped.
             if (skipDefiningPoints)
             {
-                var gradingPoint = shapeLine.GradingPoint;
+                var gradingPoint = shapeLine.TableItemGradingPointViewModel;
 
-                if (gradingPoint.IsMasterBasePoint)
+                if (gradingPoint.HasMirroringDependency)
                 {
                     return Tuple.Create(shapeLine, false);
                 }
 
-                if (gradingPoint.IsStartPoint || gradingPoint.IsEndPoint)
+                if (shapeLine.DataItem.IsStartPoint || shapeLine.DataItem.IsEndPoint)
                 {
                     return Tuple.Create(shapeLine, false);
                 }
@@ -559,12 +559,12 @@ namespace A
             // Step lines are mirrored through their base point, other lines directly through the
             // mirrored shape line.
             var mirroredKey = isStepLine
-                ? aua.FindMirroredBasePoint(singleShape.TableItemShapeLines.RefTable, shapeLine.ParentShapeElement.ShapeElement, shapeLine.Key, false)
-                : aua.FindMirroredShapeLine(singleShape.TableItemShapeLines.RefTable, shapeLine.ParentShapeElement.ShapeElement, shapeLine.Key, false);
+                ? aua.FindMirroredBasePoint(singleShape.TableShapeLineViewModel.DataTable, shapeLine.ShapeElementViewModel.ShapeElement, shapeLine.Key, false)
+                : aua.FindMirroredShapeLine(singleShape.TableShapeLineViewModel.DataTable, shapeLine.ShapeElementViewModel.ShapeElement, shapeLine.Key, false);
 
-            var mirroredRefShapeLine = singleShape.TableItemShapeLines.RefTable.GetItem(mirroredKey);
+            var mirroredRefShapeLine = singleShape.TableShapeLineViewModel.DataTable[mirroredKey];
 
-            return Tuple.Create(singleShape.GetTableItemShapeLine(mirroredRefShapeLine), isStepLine);
+            return Tuple.Create(singleShape.GetShapeLineItemViewModel(mirroredRefShapeLine), isStepLine);
         }
     }
 }

@@ -421,9 +421,8 @@ namespace A
             {
                 if (mirroredShapeLine != null)
                 {
-                    this.CopyShapeLineData(sourceShapeLine,
-                           mirroredShapeLine,
-                           ShapeLineCopyMode.All);
+                    this.CopyRefShapeLineData(sourceShapeLine,
+                           mirroredShapeLine);
                 }
             }
             // Marks only need to be refreshed when the layer copy reported affected marks.
@@ -432,7 +431,7 @@ namespace A
             {
                 if (mirroredShapeLine != null)
                 {
-                    if (this.CopyShapeLineLayerData(sourceShapeLine,
+                    if (this.CopyMarkers(sourceShapeLine,
                                mirroredShapeLine)
                             .ToList()
                             .Any())
@@ -477,28 +476,24 @@ namespace A
                                                                          i.Key.Key == mirroredShapeLine.Key.Key);
                                 if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToMirroredLine)
                                 {
-                                    this.CopyShapeLineData(sourceShapeLine,
-                                           sourceShapeLineVm,
-                                           ShapeLineCopyMode.All);
+                                    this.CopyRefShapeLineData(sourceShapeLine,
+                                           sourceShapeLineVm);
                                     if (mirroredShapeLineVm != null)
                                     {
-                                        this.CopyShapeLineData(mirroredShapeLine,
-                                               mirroredShapeLineVm,
-                                               ShapeLineCopyMode.All);
+                                        this.CopyRefShapeLineData(mirroredShapeLine,
+                                               mirroredShapeLineVm);
                                     }
                                 }
                                 if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizes
                                     || copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine)
                                 {
-                                    this.CopyShapeLineData(sourceShapeLine,
-                                           sourceShapeLineVm,
-                                           ShapeLineCopyMode.All);
+                                    this.CopyRefShapeLineData(sourceShapeLine,
+                                           sourceShapeLineVm);
                                     if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineAttributesToAllSizesAndInAllSizesToMirroredLine
                                         && mirroredShapeLineVm != null)
                                     {
-                                        this.CopyShapeLineData(mirroredShapeLine,
-                                               mirroredShapeLineVm,
-                                               ShapeLineCopyMode.All);
+                                        this.CopyRefShapeLineData(mirroredShapeLine,
+                                               mirroredShapeLineVm);
                                     }
                                 }
                                 if (copyKind == Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToMirroredShapeLine
@@ -506,25 +501,25 @@ namespace A
                                     Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes)
                                 {
                                     var sourceShapeLineEffectedStartMarks =
-                                        this.CopyShapeLineLayerData(sourceShapeLine,
+                                        this.CopyMarkers(sourceShapeLine,
                                                sourceShapeLineVm);
                                     if (copyKind ==
                                         Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeMarkLinePointsToAllSizes
                                         && mirroredShapeLineVm != null)
                                     {
                                         var mirroredShapeLineEffectedStartMarks =
-                                            this.CopyShapeLineLayerData(mirroredShapeLine,
+                                            this.CopyMarkers(mirroredShapeLine,
                                                    mirroredShapeLineVm);
                                     }
                                 }
                                 if (copyKind ==
                                     Lanvemex.Components.Business.CopyShapeLineDataKind.CopyShapeLineGeometryToAllSizes)
                                 {
-                                    ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).CopyPointPropertiesTo(sourceShapeLine.TableItemGradingPointViewModel,
+                                    this.CopyPointPropertiesTo(sourceShapeLine.TableItemGradingPointViewModel,
                                             sourceShapeLineVm.TableItemGradingPointViewModel, sourceShapeLineVm.SingleShapeViewModel);
                                     if (mirroredShapeLineVm != null)
                                     {
-                                        ((Lanvemex.Components.Business.ISingleShapeBusiness)(object)this).CopyPointPropertiesTo(mirroredShapeLine.TableItemGradingPointViewModel,
+                                        this.CopyPointPropertiesTo(mirroredShapeLine.TableItemGradingPointViewModel,
                                                 mirroredShapeLineVm.TableItemGradingPointViewModel, mirroredShapeLineVm.SingleShapeViewModel);
                                     }
                                 }

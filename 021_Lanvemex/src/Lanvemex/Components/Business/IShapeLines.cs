@@ -542,5 +542,16 @@ namespace Lanvemex.Components.Business
         /// Gets the shape element's right cutting line, null where it has none.
         /// </summary>
         ITableItemRefShapeLine RightCuttingLineOfShapeLine(IShapeElement shapeElement, ITableRefShapeLine shapeLineTable);
+
+        /// <summary>
+        /// Turns a step sub line into a base point column of its line (the single shape business's
+        /// ConvertStepSublines); false where it isn't turned.
+        /// </summary>
+        bool SetSublineToBasePointColumn(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, Key16 subLine);
+
+        /// <summary>
+        /// Turns a base point column back into a step sub line; false where it isn't turned.
+        /// </summary>
+        bool SetBasePointColumnToSubline(ISingleShape singleShape, IShapeElement shapeElement, ITableRefShapeLine shapeLineTable, Key16 subLine);
     }
 }

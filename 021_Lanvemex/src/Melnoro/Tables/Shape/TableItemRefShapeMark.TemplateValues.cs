@@ -67,5 +67,8 @@ namespace Melnoro.Tables.Shape
         public Position<double> OnLinePos { get; set; }
 
         public Position<int> OffsettedPos { get; set; }
+
+        // The side of its line the mark refers to, which the single shape business's mark copy sets (kept as set).
+        public Lanvemex.Components.Data.PatternData.Shape.ShapeSide RefSide { get; set; }
     }
 }

@@ -1479,5 +1479,18 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 StyleID { get; set; }
 
         Key16 LinkedLineID { get; set; }
+
+        /// <summary>The step positions of the line's predefined steppings (the single shape business sets them).</summary>
+        Position<int>[] ShapeLineSteps { get; set; }
+
+        /// <summary>The angle of a step sub line's step, relative and absolute.</summary>
+        double RelativeStepAngle { get; set; }
+
+        double RelativeStepAngleAbs { get; set; }
+
+        /// <summary>The length of a step sub line's step, relative and absolute.</summary>
+        double RelativeStepLength { get; set; }
+
+        double RelativeStepLengthAbs { get; set; }
     } // ITableItemRefShapeLine
 } // ns

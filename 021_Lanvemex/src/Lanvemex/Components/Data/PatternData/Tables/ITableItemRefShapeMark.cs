@@ -190,5 +190,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<double> OnLinePos { get; set; }
 
         Position<int> OffsettedPos { get; set; }
+
+        /// <summary>The side of its line the mark refers to (a mark copied to the mirrored line takes the other side).</summary>
+        ShapeSide RefSide { get; set; }
     }
 }

@@ -77,6 +77,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             return key.SetTableSubNumber(subNumber);
         }
+
+        /// <summary>
+        /// Gets the key of a new sub line of a line: its main number, the sub number after the
+        /// highest one the table holds under that main number.
+        /// </summary>
+        public static Key16 GetNextSublineKey(this ITableRefShapeLine table, Key16 line)
+        {
+            ushort mainNumber = line.GetTableMainNumber();
+            ushort subNumber = 0;
+            foreach (Key16 key in table.Keys)
+            {
+                if (key.GetTableMainNumber() == mainNumber && key.GetTableSubNumber() > subNumber)
+                {
+                    subNumber = key.GetTableSubNumber();
+                }
+            }
+            return line.CreateKey16FromMainAndSubKey(mainNumber, (ushort)(subNumber + 1));
+        }
             /// <summary>
         /// Reads the keys of a text that lists them separated by '&amp;', as a grouping item writes
         /// them (<see cref="A.GYDStorageExtensions.ToCs16"/>); false when one isn't a key.
