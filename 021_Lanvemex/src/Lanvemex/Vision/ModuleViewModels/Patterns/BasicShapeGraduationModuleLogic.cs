@@ -471,7 +471,7 @@ namespace A
                 foreach (var coveredGradingPoint in coveredGradingPoints)
                     tempGradingPointList.Remove(coveredGradingPoint);
                 // Only the point itself, plus points from other groupings, remain for the shift.
-                this.MoveGradingPointsBy(this.aud, tempGradingPointList, deltaMm, 0.0, true);
+                ((ISingleShapeBusiness)(object)this).MoveGradingPointsBy(this.aud, tempGradingPointList, deltaMm, 0.0, true);
             }
         }
 
@@ -493,7 +493,7 @@ namespace A
                 var coveredGradingPoints = tempGradingPointList.ToList().Where(gp => ((gp != gradingPoint) && (gp.GradingPointGroupingViewModel == gradingPoint.GradingPointGroupingViewModel)));
                 foreach (var coveredGradingPoint in coveredGradingPoints)
                     tempGradingPointList.Remove(coveredGradingPoint);
-                this.MoveGradingPointsBy(this.aud, tempGradingPointList, 0.0, deltaMm, true);
+                ((ISingleShapeBusiness)(object)this).MoveGradingPointsBy(this.aud, tempGradingPointList, 0.0, deltaMm, true);
             }
         }
     }
