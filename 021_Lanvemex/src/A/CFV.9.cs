@@ -88,7 +88,7 @@ namespace A
             var sLine =
                 shapeLineVm.ShapeElementViewModel.ShapeElement;
             var startRefShapeLine =
-                aua.GetBeginRefShapeLine(shapeVm.TableShapeLineViewModel.DataTable,
+                aua.GetPreviousLine(shapeVm.TableShapeLineViewModel.DataTable,
                                        sLine,
                                        shapeLineVm.Key,
                                        false);
@@ -179,7 +179,7 @@ namespace A
                                .TableShapeLineViewModel
                                .DataTable;
             var masterSLineTillRefShapeLine =
-                aua.GetBeginRefShapeLine(tableRefShapeLine,
+                aua.GetPreviousLine(tableRefShapeLine,
                                        masterSLine,
                                        masterShapeLine.Key,
                                        false);
@@ -193,7 +193,7 @@ namespace A
             }
             var refShapeLineVm = (Lanvemex.Components.ViewModelFactory.ITableItemShapeLineViewModel)shapeRefPositionInfoVm;
             var mirroredSLine =
-                aua.GetBeginRefShapeLine(tableRefShapeLine,
+                aua.GetPreviousLine(tableRefShapeLine,
                                        masterSLine,
                                        refShapeLineVm.Key,
                                        false);

@@ -12,14 +12,14 @@ namespace A
     {
         /// <summary>
         /// The grading point at the other end of the shape line from the given one: a line ends at
-        /// the point that places it and begins at the point of the line it refers back to (as
+        /// the point that places it and begins at the point of the line before it (as
         /// GetWidthOrHeightOfShapeLineInCm measures it); null where the given point is neither end.
         /// </summary>
         public ITableItemGradingPointViewModel GetOtherGradingPointOfLine(ITableItemShapeLineViewModel shapeLine, ITableItemGradingPointViewModel gradingPoint)
         {
             ISingleShapeViewModel singleShape = shapeLine.SingleShapeViewModel;
             ITableRefShapeLine shapeLineTable = singleShape.TableShapeLineViewModel.DataTable;
-            Key16 beginLineKey = aua.GetBeginRefShapeLine(shapeLineTable, shapeLine.ShapeElementViewModel.ShapeElement, shapeLine.Key, false);
+            Key16 beginLineKey = aua.GetPreviousLine(shapeLineTable, shapeLine.ShapeElementViewModel.ShapeElement, shapeLine.Key, false);
             ITableItemGradingPointViewModel begin = beginLineKey.Key == Key16.Empty.Key
                 ? null
                 : singleShape.GetShapeLineItemViewModel(shapeLineTable[beginLineKey])?.TableItemGradingPointViewModel;
