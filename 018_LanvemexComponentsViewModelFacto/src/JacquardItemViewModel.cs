@@ -543,6 +543,14 @@ namespace Lanvemex.Components.ViewModelFactory
         public bool IsCardReverse { get { return ItemRw.IsCardReverse; } set { ItemRw.IsCardReverse = value; } }
         public int PageNumber { get { return ItemRw.PageNumber; } set { ItemRw.PageNumber = value; } }
         public int CamLever { get { return ItemRw.CamLever; } set { ItemRw.CamLever = value; } }
+        public int BorderWidth { get { return ItemRw.BorderWidth; } set { ItemRw.BorderWidth = value; } }
+        public UnionKeyOrId BorderKeyOrId { get { return ItemRw.BorderKeyOrId; } set { ItemRw.BorderKeyOrId = value; } }
+        public UnionKeyOrId FillerKeyOrId { get { return ItemRw.FillerKeyOrId; } set { ItemRw.FillerKeyOrId = value; } }
+        public UnionKeyOrId BridgeKeyOrId { get { return ItemRw.BridgeKeyOrId; } set { ItemRw.BridgeKeyOrId = value; } }
+        public List<int> SpecialRepeatWidthList { get { return ItemRw.SpecialRepeatWidthList; } set { ItemRw.SpecialRepeatWidthList = value; } }
+        public List<int> RepeatWidthList { get { return ItemRw.RepeatWidthList; } set { ItemRw.RepeatWidthList = value; } }
+        public int ChainLength { get { return ItemRw.ChainLength; } set { ItemRw.ChainLength = value; } }
+        public JacquardShiftKind ShiftKind { get { return ItemRw.ShiftKind; } set { ItemRw.ShiftKind = value; } }
 
         public bool UseSecondColorSequence
         {

@@ -39,5 +39,10 @@ namespace Lanvemex.Vision
         /// The message of a pattern element asked to save itself to a file while a presenter holds it.
         /// </summary>
         internal static string PE_Presenter_Attached => ResourceManager.GetString("PE_Presenter_Attached");
+
+        /// <summary>
+        /// The heading the jacquard editor (DesignJacquard) puts above its messages in the output window.
+        /// </summary>
+        internal static string JacquardEvidenceHeader => ResourceManager.GetString("JacquardEvidenceHeader");
     }
 }

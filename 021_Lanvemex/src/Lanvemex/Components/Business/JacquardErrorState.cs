@@ -11,5 +11,8 @@ namespace Lanvemex.Components.Business
         MaximumColors,
         AnyMultiSystemColor,
         UndefinedError,
+        // The jacquard editor's (DesignJacquard) refusals of an update: the key is not in the table, or no needle carries it.
+        JacquardKeyNotInJacquardList,
+        JacquardNotInWorkingArea,
     }
 }

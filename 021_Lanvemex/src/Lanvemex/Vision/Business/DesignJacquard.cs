@@ -128,14 +128,14 @@ namespace Lanvemex.Vision.Business
 		public void Init(IStateDataBase stateDataOfCaller)
 		{
 			m_StateData = stateDataOfCaller;
-			m_PatternData = stateDataOfCaller.Core as IPatternData;
-			m_TableJacquard = stateDataOfCaller.Context.TableOf<ITableJacquard>(TableKind.Jacquard);
+			m_PatternData = stateDataOfCaller.FindPatternData();
+			m_TableJacquard = stateDataOfCaller.FindTableData().TableOf<ITableJacquard>(TableKind.Jacquard);
 
-			m_PatternElementData = stateDataOfCaller.Core as IPatternElementData;
+			m_PatternElementData = (stateDataOfCaller as IPatternElementStateData)?.Presenter;
 			if (m_PatternElementData != null)
 			{
-				m_TableJacquard = m_PatternElementData.Context.TableOf<ITableJacquard>(TableKind.PatternElementJacquard);
-				m_PatternData = m_PatternElementData.Parent as IPatternData;
+				m_TableJacquard = m_PatternElementData.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
+				m_PatternData = m_PatternElementData.Presenter as IPatternData;
 			}
 
 		}
@@ -160,13 +160,13 @@ namespace Lanvemex.Vision.Business
 			var taskBlock = WorkInProg.GetWorkInProgBlockDialog(true);
 
 			m_TableItemVM = tableItem;
-			if (GetWorkingAreaFromTableKey(tableItem.GetTableKey(), out m_JacquardArea))
+			if (GetWorkingAreaFromTableKey(tableItem.Key, out m_JacquardArea))
 			{
 				SelectedJacquardToIntarsia(true, true);
 			}
-			else if (m_TableJacquard.Contains(tableItem.GetTableKey()))
+			else if (m_TableJacquard.ContainsKey(tableItem.Key))
 			{
-				m_TableJacquard.RemoveTableItem(tableItem.GetTableKey());
+				m_TableJacquard.Remove(tableItem.Key);
 			}
 			WorkInProg.KillBlockDialog(taskBlock);
 		}
@@ -183,28 +183,28 @@ namespace Lanvemex.Vision.Business
 				return;
 			}
 
-			var actionIdFront = NeedleActionId.Knit;
-			var actionIdRear = NeedleActionId.Empty;
+			var actionIdFront = NeedleActionId.Stitch;
+			var actionIdRear = NeedleActionId.Not;
 			// A back picture knits on the rear bed after conversion, and a front picture knits on
 			// the front bed.
 			if (m_TableItemVM.PictureSide == JacquardPictureSide.Back)
 			{
-				actionIdFront = NeedleActionId.Empty;
-				actionIdRear = NeedleActionId.Knit;
+				actionIdFront = NeedleActionId.Not;
+				actionIdRear = NeedleActionId.Stitch;
 			}
 
 			var tableKeys = new HashSet<FKey16>();
-			var needleSelection = new bool[m_StateData.MaxNeedle];
-			var needleCount = m_StateData.MaxNeedle;
-			foreach (var rowData in m_StateData.RowsData)
+			var needleSelection = new bool[m_StateData.NrOfNeedles];
+			var needleCount = m_StateData.NrOfNeedles;
+			foreach (var rowData in m_StateData.Rows)
 			{
-				var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
-				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).ToRw();
-				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).ToRw();
-				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).ToRw();
-				var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
-				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).ToRw();
-				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).ToRw();
+				var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
+				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+				var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetWriteable();
+				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 				// CopyTo into a bool array gives fast per-needle reads. The array is sized to
 				// MaxNeedle, so every row's BitArray must have exactly MaxNeedle bits.
 				m_JacquardArea[rowData.RowIndex].CopyTo(needleSelection, 0);
@@ -245,12 +245,12 @@ namespace Lanvemex.Vision.Business
 				{
 					var isUsed = false;
 					//check if the table item should be removed
-					foreach (var rowData in m_StateData.RowsData)
+					foreach (var rowData in m_StateData.Rows)
 					{
 						// A key is removed from the table only if no needle in the whole pattern
 						// still carries it. This pass runs after all rows have been cleared, so
 						// needles just converted do not count.
-						if (rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetKeyUsed().ToList().Any(a => a.Key == tableKey.Key))
+						if (rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).Occurrences.ToList().Any(a => a.Key == tableKey.Key))
 						{
 							isUsed = true;
 							break;
@@ -259,13 +259,13 @@ namespace Lanvemex.Vision.Business
 
 					if (!isUsed)
 					{
-						m_TableJacquard.RemoveTableItem(tableKey.ToKey16());
+						m_TableJacquard.Remove(tableKey.ConvertToKey16());
 					}
 				}
 
 			}
 			// Runs even when nothing changed, so the used flags always match the needle data.
-			DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().UpdateUsedFlags(m_PatternData, true);
+			DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().CheckState(m_PatternData);
 		}
 
 		/// <summary>
@@ -278,7 +278,7 @@ namespace Lanvemex.Vision.Business
 			// The pattern core is shared, so it must point at this state data before any KE
 			// lookup.
 			DependencyInjectionFactory.GetInstance<IPatternCore>().StateData = m_StateData;
-			var tableKey = oldItem.GetTableKey();
+			var tableKey = oldItem.Key;
 			// Key 0 means the item was never stored, so there is nothing in the pattern to update.
 			if (tableKey.Key == 0)
 			{
@@ -294,41 +294,41 @@ namespace Lanvemex.Vision.Business
 			}
 			//check kind of jacquard
 			Guid oldJacquardUId;
-			UnionKeyOrId oldJacquardKeyOrId = oldItem.JacquardKeyOrId;
+			UnionKeyOrId oldJacquardKeyOrId = oldItem.IdJacquardKe;
 			if (!oldJacquardKeyOrId.IsKey)
 			{
-				oldJacquardKeyOrId = oldItem.JacquardKeyOrId;
+				oldJacquardKeyOrId = oldItem.IdJacquardKe;
 				oldJacquardUId = oldJacquardKeyOrId.Id;
 			}
 			else
 			{
-				oldJacquardUId = m_PatternData.GetKnittingElementHost(oldItem.JacquardKeyOrId.Key).KE.KnittingElementId.Id;
+				oldJacquardUId = m_PatternData.GetKnittingElementHost(oldItem.IdJacquardKe.Key).KnittingElement.MetaData.Id;
 			}
 
 			Guid  newJacquardUId;
-			oldJacquardKeyOrId = newItem.JacquardKeyOrId;
+			oldJacquardKeyOrId = newItem.IdJacquardKe;
 			if (!oldJacquardKeyOrId.IsKey)
 			{
-				oldJacquardKeyOrId = newItem.JacquardKeyOrId;
+				oldJacquardKeyOrId = newItem.IdJacquardKe;
 				newJacquardUId = oldJacquardKeyOrId.Id;
 			}
 			else
 			{
-				newJacquardUId = m_PatternData.GetKnittingElementHost(newItem.JacquardKeyOrId.Key).KE.KnittingElementId.Id;
+				newJacquardUId = m_PatternData.GetKnittingElementHost(newItem.IdJacquardKe.Key).KnittingElement.MetaData.Id;
 			}
 
 			// RepeatWidthList is compared with !=, which compares references unless the type
 			// defines the operator.
 			var hasSameAttributes = newJacquardUId == oldJacquardUId
-				&& oldItem.Name == newItem.Name
-				&& oldItem.UseAllColors == newItem.UseAllColors
+				&& oldItem.Description == newItem.Description
+				&& oldItem.ColorUsage == newItem.ColorUsage
 				&& oldItem.PictureSide == newItem.PictureSide
-				&& oldItem.JacquardPosition.X == newItem.JacquardPosition.X
-				&& oldItem.JacquardPosition.Y == newItem.JacquardPosition.Y
+				&& oldItem.Offset.X == newItem.Offset.X
+				&& oldItem.Offset.Y == newItem.Offset.Y
 				&& oldItem.RepeatWidthList == newItem.RepeatWidthList
-				&& oldItem.UseStitchLength == newItem.UseStitchLength
-				&& oldItem.GetColorSequences(JacquardColorSequenceNumber.Main).SequenceEqual(newItem.GetColorSequences(JacquardColorSequenceNumber.Main))
-				&& oldItem.GetColorSequences(JacquardColorSequenceNumber.Restart).SequenceEqual(newItem.GetColorSequences(JacquardColorSequenceNumber.Restart));
+				&& oldItem.StitchLengthUsage == newItem.StitchLengthUsage
+				&& oldItem.GetColorSequence(JacquardColorSequenceNumber.First).SequenceEqual(newItem.GetColorSequence(JacquardColorSequenceNumber.First))
+				&& oldItem.GetColorSequence(JacquardColorSequenceNumber.Second).SequenceEqual(newItem.GetColorSequence(JacquardColorSequenceNumber.Second));
 
 			if (hasSameAttributes)
 			{
@@ -342,10 +342,10 @@ namespace Lanvemex.Vision.Business
 						streamBorder = EditingHandler.GetStreamForUndo(m_StateData);
 					}
 
-					SelectJacquardInPattern(oldItem.GetTableKey());
+					SelectJacquardInPattern(oldItem.Key);
 					// Reloads the jacquard area because SelectJacquardInPattern changed the
 					// selection state that the following redraw reads.
-					GetWorkingAreaFromTableKey(oldItem.GetTableKey(), out m_JacquardArea);
+					GetWorkingAreaFromTableKey(oldItem.Key, out m_JacquardArea);
 					SetJacquardToIntarsia(oldItem);
 					// mergeIfPossible is false so that the redrawn jacquard is not folded into a
 					// different entry with equal attributes.
@@ -360,17 +360,17 @@ namespace Lanvemex.Vision.Business
 
 			// Switching into LineUp or Areas mode must read the colours from the pattern, because
 			// the old sequence does not describe the new areas.
-			if (newItem.UseAllColors == JacquardUseColors.LineUp)
+			if (newItem.ColorUsage == JacquardUseColors.MinimumPerRow)
 			{
-				if (oldItem.UseAllColors != JacquardUseColors.LineUp)
+				if (oldItem.ColorUsage != JacquardUseColors.MinimumPerRow)
 				{
 					m_UseColorSequence = false;
 				}
 			}
 
-			if (newItem.UseAllColors == JacquardUseColors.Areas)
+			if (newItem.ColorUsage == JacquardUseColors.Similar)
 			{
-				if (oldItem.UseAllColors != JacquardUseColors.Areas)
+				if (oldItem.ColorUsage != JacquardUseColors.Similar)
 				{
 					m_UseColorSequence = false;
 				}
@@ -386,7 +386,7 @@ namespace Lanvemex.Vision.Business
 				stream = EditingHandler.GetStreamForUndo(m_StateData);
 			}
 
-			SelectJacquardInPattern(oldItem.GetTableKey());
+			SelectJacquardInPattern(oldItem.Key);
 			// The old jacquard is turned back into intarsia first, so the new draw starts from
 			// plain colour areas.
 			SetJacquardToIntarsia(oldItem);
@@ -394,8 +394,8 @@ namespace Lanvemex.Vision.Business
 			//check for the two providers which implement a working area currently
 			var hasWorkingArea = m_StateData is IExpandedStateData || m_StateData is ITechnicStateData;
 			// True when at least one old main colour is absent from the new main colours.
-			var hasColorChanged = oldItem.GetColorSequences(JacquardColorSequenceNumber.Main).Select(n => n.Index)
-				.Except(newItem.GetColorSequences(JacquardColorSequenceNumber.Main).Select(c => c.Index)).Any();
+			var hasColorChanged = oldItem.GetColorSequence(JacquardColorSequenceNumber.First).Select(n => n.ColorIndex)
+				.Except(newItem.GetColorSequence(JacquardColorSequenceNumber.First).Select(c => c.ColorIndex)).Any();
 
 			if (hasWorkingArea || hasColorChanged)
 			{
@@ -414,7 +414,7 @@ namespace Lanvemex.Vision.Business
 
 			// Without undo the selection left by SelectJacquardInPattern is cleared here. In the
 			// undo branch it is kept.
-			m_StateData.ResetSelection(false);
+			m_StateData.ClearSelection(false);
 		}
 
 		/// <summary>Gets the used color from the current selection.</summary>
@@ -429,7 +429,7 @@ namespace Lanvemex.Vision.Business
 				// Rows run from Y up to Y+Height-1 of the bounding box set by SetJacqkiArea.
 				for (int row = (int)m_WorkingArea.Y; row < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; row++)
 				{
-					List<ColorInformation> resultsByRow = GetColorsFromRow(m_StateData.GetRowByModelIndex(row));
+					List<ColorInformation> resultsByRow = GetColorsFromRow(m_StateData.GetRowByIndex(row));
 
 					if (resultsByRow != null)
 					{
@@ -471,21 +471,21 @@ namespace Lanvemex.Vision.Business
 		{
 			// The set of raw keys starts with the requested keys. Chained keys are added below, so
 			// selecting an unchained key also selects its whole chain.
-			var jacquardChainRanks = jacquardTableKeys.Select(k => k.Key).ToHashSet();
+			var jacquardChainRanks = EnumerableTExtension.ToHashSet(jacquardTableKeys.Select(k => k.Key));
 			if (m_TableJacquard.Count() > 0)
 			{
 				foreach (var tableKey in jacquardTableKeys)
 				{
-					tableKey.GetParts(out ushort jacquardKey, out ushort chainRank);
+					tableKey.GetJacquardMainAndSubNumber(out ushort jacquardKey, out ushort chainRank);
 					// Chain rank 0 marks a key that is not part of a chain.
 					if (chainRank == 0)
 					{
 						foreach (var jacquardItem in m_TableJacquard)
 						{
-							jacquardItem.GetTableKey().GetParts(out ushort tempJacquardKey, out ushort tempChainRank);
+							jacquardItem.Key.GetJacquardMainAndSubNumber(out ushort tempJacquardKey, out ushort tempChainRank);
 							if (jacquardKey == tempJacquardKey && tempChainRank > 0) // find possible chain for unchained selected key
 							{
-								jacquardChainRanks.Add(jacquardItem.GetTableKey().Key);
+								jacquardChainRanks.Add(jacquardItem.Key.Key);
 							}
 						}
 					}
@@ -495,22 +495,22 @@ namespace Lanvemex.Vision.Business
 			var hasSelectedJacquard = false;
 
 			// The earlier selection is cleared first, so only the jacquard needles stay selected.
-			m_StateData.ResetSelection(false);
-			foreach (var rowData in m_StateData.RowsData)
+			m_StateData.ClearSelection(false);
+			foreach (var rowData in m_StateData.Rows)
 			{
 				var needleDataJacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
 
-				var needleDataSelection = rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToRw();
+				var needleDataSelection = rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).GetWriteable();
 
 				//iterate over the needles
-				for (int needle = 0; needle < needleDataJacquardKeys.NeedleCount; needle += 1)
+				for (int needle = 0; needle < needleDataJacquardKeys.Length; needle += 1)
 				{
 					// The raw key is compared, so needles carrying the relief flag do not match
 					// here.
-					if (jacquardChainRanks.Contains(needleDataJacquardKeys[needle].Key))
+					if (jacquardChainRanks.Contains(needleDataJacquardKeys.GetAt(needle).Key))
 					{
 						// The front bit is OR-ed in, so an existing rear selection bit is kept.
-						needleDataSelection[needle] = (SelectionKind)((byte)needleDataSelection[needle] | (byte)SelectionKind.Front);
+						needleDataSelection[needle] = (SelectionKind)((byte)needleDataSelection[needle] | (byte)SelectionKind.Selection);
 						hasSelectedJacquard = true;
 					}
 				}
@@ -526,7 +526,7 @@ namespace Lanvemex.Vision.Business
 		/// <returns>Returns True if the jacquard was found in the working area, otherwise False.</returns>
 		public bool UpdateJacquardInPattern(Key16 jacquardTableKey)
 		{
-			if (!m_TableJacquard.Contains(jacquardTableKey))
+			if (!m_TableJacquard.ContainsKey(jacquardTableKey))
 			{
 				return false;
 			}
@@ -546,10 +546,10 @@ namespace Lanvemex.Vision.Business
 			var existingJacquardsInPattern = new HashSet<Key16>();
 			// Collects every key in use with the relief flag stripped, so that flagged needles
 			// still count as using their entry.
-			m_StateData.RowsData.Select(p => p.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey)).ToArray().ForEach(p => p.GetKeyUsed().
+			m_StateData.Rows.Select(p => p.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey)).ToArray().ForEach(p => p.Occurrences.
 				ForEach(k => existingJacquardsInPattern.Add(new Key16((ushort)(k.Key & ConstantValues.JacquardKeyMask)))));
 
-			var allJacquards = m_TableJacquard.Select(k => k.GetTableKey()).ToHashSet();
+			var allJacquards = EnumerableTExtension.ToHashSet(m_TableJacquard.Select(k => k.Key));
 			// Key 0 stands for "no jacquard" and must not keep any table entry alive.
 			existingJacquardsInPattern.Remove(Key16.Empty);
 			var toDelete = allJacquards.Except(existingJacquardsInPattern).ToArray();
@@ -557,11 +557,11 @@ namespace Lanvemex.Vision.Business
 			// the table is not changed while it is being enumerated.
 			toDelete.ForEach(t =>
 				{
-					var item = m_TableJacquard[t].ToRw();
+					var item = m_TableJacquard[t].GetWriteable();
 					item.IsUsed = false;
-					m_TableJacquard.SetItem(item);
+					m_TableJacquard.Set(item);
 				});
-			toDelete.ForEach(t => m_TableJacquard.RemoveTableItem(t));
+			toDelete.ForEach(t => m_TableJacquard.Remove(t));
 		}
 
 		/// <summary>Checks if a jacquard entry in working area by table key can be updated.</summary>
@@ -573,7 +573,7 @@ namespace Lanvemex.Vision.Business
 		/// <returns>Returns True if the jacquard can be updated, otherwise False.</returns>
 		public bool CanUpdateJacquardInPattern(Key16 jacquardTableKey, Key16 color, BitArray[] updateArea, out HashSet<Key16> colorsInJacquard, out JacquardErrorState errorState)
 		{
-			if (!m_TableJacquard.Contains(jacquardTableKey))
+			if (!m_TableJacquard.ContainsKey(jacquardTableKey))
 			{
 				colorsInJacquard = new HashSet<Key16>();
 				errorState = JacquardErrorState.JacquardKeyNotInJacquardList;
@@ -588,25 +588,25 @@ namespace Lanvemex.Vision.Business
 				errorState = JacquardErrorState.JacquardNotInWorkingArea;
 				return false;
 			}
-			var rowDatas = m_StateData.RowsData.ToArray();
+			var rowDatas = m_StateData.Rows.ToArray();
 			var useCurrentJacquardColors = new HashSet<Key16>();
 			var selectedJacquardColors = new HashSet<Key16>();
 			for (int row = 0; row < m_StateData.NrOfRows; row++)
 			{
 				var needleDataColorIndex = rowDatas[row].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
-				for (var needle = 0; needle < m_StateData.MaxNeedle; needle++)
+				for (var needle = 0; needle < m_StateData.NrOfNeedles; needle++)
 				{
 					if (m_JacquardArea[row][needle])
 					{
-						if (needleDataColorIndex[needle].Key > 0)
+						if (needleDataColorIndex.GetAt(needle).Key > 0)
 						{
 							if (updateArea[row][needle])
 							{
-								selectedJacquardColors.Add(needleDataColorIndex[needle]);
+								selectedJacquardColors.Add(needleDataColorIndex.GetAt(needle));
 							}
 							else
 							{
-								useCurrentJacquardColors.Add(needleDataColorIndex[needle]);
+								useCurrentJacquardColors.Add(needleDataColorIndex.GetAt(needle));
 							}
 						}
 					}
@@ -618,7 +618,7 @@ namespace Lanvemex.Vision.Business
 			// Colours inside the update area are counted as pushed out. Old sequence colours that
 			// no longer appear are added back as lost colours.
 			var pushedColors = selectedJacquardColors.Union(useCurrentJacquardColors);
-			var lostColors = jacquardItem.GetColorSequences(JacquardColorSequenceNumber.Main).Select(j => j.Index).ToList().Except(pushedColors);
+			var lostColors = jacquardItem.GetColorSequence(JacquardColorSequenceNumber.First).Select(j => j.ColorIndex).ToList().Except(pushedColors);
 
 			var colors = useCurrentJacquardColors.ToList();
 
@@ -627,28 +627,28 @@ namespace Lanvemex.Vision.Business
 			// does not raise the count.
 			colors.Add(color);
 
-			colorsInJacquard = colors.ToHashSet();
+			colorsInJacquard = EnumerableTExtension.ToHashSet(colors);
 
 			int minColors;
 			int maxColors;
 
 			// The allowed range comes from the tiles with the same picture side. If no tile
 			// matches, both bounds stay 0, so any colour set fails as too high.
-			GetColorCountFromKe(jacquardItem.JacquardKeyOrId, jacquardItem.PictureSide, out minColors, out maxColors);
+			GetColorCountFromKe(jacquardItem.IdJacquardKe, jacquardItem.PictureSide, out minColors, out maxColors);
 
 			if (colorsInJacquard.Count() < minColors)
 			{
-				errorState = JacquardErrorState.JacquardTooSmall;
+				errorState = JacquardErrorState.MinimumColors;
 				return false;
 			}
 
 			if (colorsInJacquard.Count() > maxColors)
 			{
-				errorState = JacquardErrorState.JacquardTooHigh;
+				errorState = JacquardErrorState.MaximumColors;
 				return false;
 			}
 
-			errorState = JacquardErrorState.JacquardOk;
+			errorState = JacquardErrorState.NoError;
 			return true;
 		}
 
@@ -673,7 +673,7 @@ namespace Lanvemex.Vision.Business
 				return -1;
 			}
 
-			var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1).ToList();
+			var tiles = keElementUsedForJacquard.GetTilesOfKe(0, keElementUsedForJacquard.StateData.NrOfRows - 1).ToList();
 
 			var keTile = GetKeTile(colorsCount, pictureSide, tiles);
 			if (keTile == null)
@@ -687,7 +687,7 @@ namespace Lanvemex.Vision.Business
 				return -1;
 			}
 
-			var symbolId = keElementUsedForJacquard.StateData.GetRowByModelIndex(rowData.RowIndex).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
+			var symbolId = keElementUsedForJacquard.StateData.GetRowByIndex(rowData.RowIndex).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
 
 			var searchRowIndex = 0;
 
@@ -695,7 +695,7 @@ namespace Lanvemex.Vision.Business
 			{
 				// The relief column is detected by the symbol at the first needle of each search
 				// row range. The result is the zero-based position of that range.
-				if (symbolId[searchRowRange.NeedleRange.Start] == SymbolId.ReliefFront)
+				if (symbolId.GetAt(searchRowRange.Span.Start) == SymbolId.ReliefFront)
 				{
 					return searchRowIndex;
 				}
@@ -718,28 +718,28 @@ namespace Lanvemex.Vision.Business
 				return null;
 			}
 
-			if (tableItemFromVM.JacquardKeyOrId.IsEmpty)
+			if (tableItemFromVM.IdJacquardKe.IsEmpty)
 			{
 				return null;
 			}
 
-			var keElementUsedForJacquard = GetKeaKEToUpdateRelief(tableItemFromVM.JacquardKeyOrId, false);
+			var keElementUsedForJacquard = GetKeaKEToUpdateRelief(tableItemFromVM.IdJacquardKe, false);
 
 			if (keElementUsedForJacquard == null)
 			{
 				return null;
 			}
 
-			if (keElementUsedForJacquard.InterlockFigure != InterlockFigure.ColorJacquard)
+			if (keElementUsedForJacquard.KnittingElementType != KnittingElementTypes.JacquardElement)
 			{
 				return null;
 			}
 
-			var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1).ToList();
+			var tiles = keElementUsedForJacquard.GetTilesOfKe(0, keElementUsedForJacquard.StateData.NrOfRows - 1).ToList();
 
 			var jacquardColorSequences = new List<IJacquardColorSequence>();
 
-			tableItemFromVM.GetColorSequences(JacquardColorSequenceNumber.Main).ForEach(c => jacquardColorSequences.Add(c));
+			tableItemFromVM.GetColorSequence(JacquardColorSequenceNumber.First).ForEach(c => jacquardColorSequences.Add(c));
 
 			var indexOfStitchLenghts = 0;
 
@@ -754,36 +754,36 @@ namespace Lanvemex.Vision.Business
 			// object is returned.
 			var tableItem = (ITableItemJacquardRw)tableItemFromVM;
 
-			tableItem.ClearColorSequences(JacquardColorSequenceNumber.Main);
+			tableItem.ClearColorSequence(JacquardColorSequenceNumber.First);
 
 			foreach (var rowData in keTile.RowList.Where(r => r.SymbolId == SymbolId.Jacquard || r.SymbolId == SymbolId.JacquardBack))
 			{
-				var row = keElementUsedForJacquard.StateData.GetRowByModelIndex(rowData.RowIndex);
+				var row = keElementUsedForJacquard.StateData.GetRowByIndex(rowData.RowIndex);
 
 				// Note the negation: stitch lengths are read only from rows where IsValid returns
 				// false.
 				if (!row.IsValid())
 				{
-					var stitchLengthStitchLengthIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront)[0];
-					var stitchLengthStitchLengthIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear)[0];
+					var stitchLengthStitchLengthIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetAt(0);
+					var stitchLengthStitchLengthIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetAt(0);
 
 					// A needle stitch length of 0 falls back to the row's control stitch length.
 					if (stitchLengthStitchLengthIndexFront.Key == 0)
 					{
-						stitchLengthStitchLengthIndexFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Value;
+						stitchLengthStitchLengthIndexFront = row.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Key;
 					}
 
 					if (stitchLengthStitchLengthIndexRear.Key == 0)
 					{
-						stitchLengthStitchLengthIndexRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).Value;
+						stitchLengthStitchLengthIndexRear = row.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).Key;
 					}
 
-					var jacquardColorSequenceRw = tableItem.CreateNewColorSequences(jacquardColorSequences[indexOfStitchLenghts].Index,
+					var jacquardColorSequenceRw = tableItem.CreateColorSequenceItem(jacquardColorSequences[indexOfStitchLenghts].ColorIndex,
 						stitchLengthStitchLengthIndexFront,
 						stitchLengthStitchLengthIndexRear,
-						jacquardColorSequences[indexOfStitchLenghts].FigurColor);
+						jacquardColorSequences[indexOfStitchLenghts].IsUserAddedColor);
 
-					tableItem.SetColorSequences(JacquardColorSequenceNumber.Main, jacquardColorSequenceRw);
+					tableItem.AddColorSequenceItem(JacquardColorSequenceNumber.First, jacquardColorSequenceRw);
 					indexOfStitchLenghts += 1;
 				}
 
@@ -795,7 +795,7 @@ namespace Lanvemex.Vision.Business
 				}
 			}
 
-			return tableItem;
+			return (ITableItemJacquard)tableItem;
 		}
 
 		/// <summary>
@@ -815,14 +815,14 @@ namespace Lanvemex.Vision.Business
 
 			if (keElementUsedForJacquard != null)
 			{
-				if (keElementUsedForJacquard.InterlockFigure != InterlockFigure.ColorJacquard)
+				if (keElementUsedForJacquard.KnittingElementType != KnittingElementTypes.JacquardElement)
 				{
 					return null;
 				}
 
 				// This returns one entry per matching tile, so a picture side can appear more than
 				// once.
-				return keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1)
+				return keElementUsedForJacquard.GetTilesOfKe(0, keElementUsedForJacquard.StateData.NrOfRows - 1)
 					.ToList()
 					.FindAll(t => t.AttribValues.ColorCount == colorsCount)
 					.Where(t => t.AttribValues.PictureSide.HasValue)
@@ -853,12 +853,12 @@ namespace Lanvemex.Vision.Business
 
 			if (keElementUsedForJacquard != null)
 			{
-				if (keElementUsedForJacquard.InterlockFigure != InterlockFigure.ColorJacquard)
+				if (keElementUsedForJacquard.KnittingElementType != KnittingElementTypes.JacquardElement)
 				{
 					return;
 				}
 
-				var tiles = keElementUsedForJacquard.GetKeTiles(0, keElementUsedForJacquard.StateData.NrOfRows - 1)
+				var tiles = keElementUsedForJacquard.GetTilesOfKe(0, keElementUsedForJacquard.StateData.NrOfRows - 1)
 					.ToList()
 					.FindAll(t => t.AttribValues.PictureSide == pictureSide);
 
@@ -894,15 +894,15 @@ namespace Lanvemex.Vision.Business
 
 			var yMinNeedle = int.MaxValue;
 
-			foreach (var rowData in m_StateData.RowsData)
+			foreach (var rowData in m_StateData.Rows)
 			{
-				workArea[rowData.RowIndex] = new BitArray(m_StateData.MaxNeedle, false);
+				workArea[rowData.RowIndex] = new BitArray(m_StateData.NrOfNeedles, false);
 				//get jacquard keys from needles
 				var needleDataJacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
 
-				for (var needle = 0; needle < needleDataJacquardKeys.NeedleCount; needle++)
+				for (var needle = 0; needle < needleDataJacquardKeys.Length; needle++)
 				{
-					var borderNumber = needleDataJacquardKeys[needle];
+					var borderNumber = needleDataJacquardKeys.GetAt(needle);
 
 					// The relief flag is masked away, so relief needles belong to their jacquard.
 					if ((borderNumber.Key & ConstantValues.JacquardKeyMask) == jacquardTableKey.Key)
@@ -922,23 +922,23 @@ namespace Lanvemex.Vision.Business
 
 			if (m_TableJacquard.Count() > 0)
 			{
-				jacquardTableKey.GetParts(out ushort jacquardKey, out ushort chainRank);
+				jacquardTableKey.GetJacquardMainAndSubNumber(out ushort jacquardKey, out ushort chainRank);
 				// For an unchained key, the needles of all its chain members are added as well.
 				// The raw key is compared there, so flagged chain needles are not included.
 				if (chainRank == 0)
 				{
 					foreach (var jacquardItem in m_TableJacquard)
 					{
-						jacquardItem.GetTableKey().GetParts(out ushort tempJacquardKey, out ushort tempChainRank);
+						jacquardItem.Key.GetJacquardMainAndSubNumber(out ushort tempJacquardKey, out ushort tempChainRank);
 						if (jacquardKey == tempJacquardKey && tempChainRank > 0) // find possible chain for unchained selected key
 						{
-							foreach (var rowData in m_StateData.RowsData)
+							foreach (var rowData in m_StateData.Rows)
 							{
 								var needleDataJacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
 
-								for (var needle = 0; needle < needleDataJacquardKeys.NeedleCount; needle++)
+								for (var needle = 0; needle < needleDataJacquardKeys.Length; needle++)
 								{
-									if (needleDataJacquardKeys[needle].Key == jacquardItem.GetTableKey().Key)
+									if (needleDataJacquardKeys.GetAt(needle).Key == jacquardItem.Key.Key)
 									{
 										workArea[rowData.RowIndex].Set(needle, true);
 										jacquardFounded = true;
@@ -965,19 +965,19 @@ namespace Lanvemex.Vision.Business
 
 			var currentRow = 0;
 
-			var bitArrayArea = new bool[m_StateData.MaxNeedle];
+			var bitArrayArea = new bool[m_StateData.NrOfNeedles];
 
 			//go to all rows
-			foreach (var rowData in m_StateData.RowsData)
+			foreach (var rowData in m_StateData.Rows)
 			{
 				workArea[rowData.RowIndex].CopyTo(bitArrayArea, 0);
 
 				var needleDataColorIndexes = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 
 				//iterate over needles
-				for (int needle = 0; needle < needleDataColorIndexes.NeedleCount; needle += 1)
+				for (int needle = 0; needle < needleDataColorIndexes.Length; needle += 1)
 				{
-					if (needleDataColorIndexes[needle].Key > 0 && bitArrayArea[needle])
+					if (needleDataColorIndexes.GetAt(needle).Key > 0 && bitArrayArea[needle])
 					{
 						if (currentRow < yMinArea)
 						{
@@ -997,7 +997,7 @@ namespace Lanvemex.Vision.Business
 						}
 
 						workArea[currentRow].Set(needle, true);
-						colors.Add(needleDataColorIndexes[needle]);
+						colors.Add(needleDataColorIndexes.GetAt(needle));
 						m_IsWorkingAreaDefined = true;
 					}
 				}
@@ -1045,22 +1045,22 @@ namespace Lanvemex.Vision.Business
 		/// </returns>
 		private bool AreTableItemsEqual(ITableItemJacquard jacquardTableItem, ITableItemJacquard item)
 		{
-			if (!item.GetColorSequences(JacquardColorSequenceNumber.Main).SequenceEqual(jacquardTableItem.GetColorSequences(JacquardColorSequenceNumber.Main)))
+			if (!item.GetColorSequence(JacquardColorSequenceNumber.First).SequenceEqual(jacquardTableItem.GetColorSequence(JacquardColorSequenceNumber.First)))
 			{
 				return false;
 			}
 
-			if (item.RestartWithFirstChainRank != jacquardTableItem.RestartWithFirstChainRank)
+			if (item.UseSecondColorSequence != jacquardTableItem.UseSecondColorSequence)
 			{
 				return false;
 			}
 
 			// Restart sequences are compared only when both are non-empty. An empty side matches
 			// anything.
-			if (item.RestartWithFirstChainRank)
+			if (item.UseSecondColorSequence)
 			{
-				var listRestartKeys = item.GetColorSequences(JacquardColorSequenceNumber.Restart).ToList();
-				var listOriginalKeys = jacquardTableItem.GetColorSequences(JacquardColorSequenceNumber.Restart).ToList();
+				var listRestartKeys = item.GetColorSequence(JacquardColorSequenceNumber.Second).ToList();
+				var listOriginalKeys = jacquardTableItem.GetColorSequence(JacquardColorSequenceNumber.Second).ToList();
 
 				if (listRestartKeys.Any() && listOriginalKeys.Any())
 				{
@@ -1071,32 +1071,32 @@ namespace Lanvemex.Vision.Business
 				}
 			}
 
-			var jacquardKeyOrId = item.JacquardKeyOrId;
+			var jacquardKeyOrId = item.IdJacquardKe;
 			// Reading Id is overwritten below when the union holds a key. A key whose host is
 			// missing makes the items unequal.
 			var newJacquardUId = jacquardKeyOrId.Id;
-			jacquardKeyOrId = item.JacquardKeyOrId;
+			jacquardKeyOrId = item.IdJacquardKe;
 			if (jacquardKeyOrId.IsKey)
 			{
-				var keHost = m_PatternData.GetKnittingElementHost(item.JacquardKeyOrId.Key);
+				var keHost = m_PatternData.GetKnittingElementHost(item.IdJacquardKe.Key);
 				if (keHost == null)
 				{
 					return false;
 				}
-				newJacquardUId = keHost.KE.KnittingElementId.Id;
+				newJacquardUId = keHost.KnittingElement.MetaData.Id;
 			}
 
-			jacquardKeyOrId = jacquardTableItem.JacquardKeyOrId;
+			jacquardKeyOrId = jacquardTableItem.IdJacquardKe;
 			var oldJacquardUId = jacquardKeyOrId.Id;
-			jacquardKeyOrId = jacquardTableItem.JacquardKeyOrId;
+			jacquardKeyOrId = jacquardTableItem.IdJacquardKe;
 			if (jacquardKeyOrId.IsKey)
 			{
-				var keHost = m_PatternData.GetKnittingElementHost(jacquardTableItem.JacquardKeyOrId.Key);
+				var keHost = m_PatternData.GetKnittingElementHost(jacquardTableItem.IdJacquardKe.Key);
 				if (keHost == null)
 				{
 					return false;
 				}
-				oldJacquardUId = keHost.KE.KnittingElementId.Id;
+				oldJacquardUId = keHost.KnittingElement.MetaData.Id;
 			}
 
 			if (newJacquardUId != oldJacquardUId)
@@ -1124,17 +1124,17 @@ namespace Lanvemex.Vision.Business
 				return false;
 			}
 
-			if (item.JacquardPosition.X != jacquardTableItem.JacquardPosition.X)
+			if (item.Offset.X != jacquardTableItem.Offset.X)
 			{
 				return false;
 			}
 
-			if (item.JacquardPosition.Y != jacquardTableItem.JacquardPosition.Y)
+			if (item.Offset.Y != jacquardTableItem.Offset.Y)
 			{
 				return false;
 			}
 
-			if (item.UseStitchLength != jacquardTableItem.UseStitchLength)
+			if (item.StitchLengthUsage != jacquardTableItem.StitchLengthUsage)
 			{
 				return false;
 			}
@@ -1153,7 +1153,7 @@ namespace Lanvemex.Vision.Business
 		{
 			for (int row = (int)m_WorkingArea.Y; row < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; row += 1)
 			{
-				GetColorsFromRow(m_StateData.GetRowByModelIndex(row));
+				GetColorsFromRow(m_StateData.GetRowByIndex(row));
 			}
 
 			InflateAreasInJacquardTable(tiles);
@@ -1235,13 +1235,13 @@ namespace Lanvemex.Vision.Business
 				var entireColorIndex = new Key16(0);
 
 				//If the working area is framed on both sides by the same color, this color is taken into the calculation.
-				if (xStart - 1 >= 0 && xEnd + 1 < colorIndex.NeedleCount)
+				if (xStart - 1 >= 0 && xEnd + 1 < colorIndex.Length)
 				{
-					if (colorIndex[xStart - 1].Key > 0 && colorIndex[xEnd + 1].Key > 0 && colorIndex[xStart - 1].Key == colorIndex[xEnd + 1].Key)
+					if (colorIndex.GetAt(xStart - 1).Key > 0 && colorIndex.GetAt(xEnd + 1).Key > 0 && colorIndex.GetAt(xStart - 1).Key == colorIndex.GetAt(xEnd + 1).Key)
 					{
 						var color = new ColorInformation();
 
-						color.colorIndex = colorIndex[xStart - 1];
+						color.colorIndex = colorIndex.GetAt(xStart - 1);
 						color.fromNeedle = item.fromNeedle;
 						color.toNeedle = item.toNeedle;
 						color.number = item.number;
@@ -1250,13 +1250,13 @@ namespace Lanvemex.Vision.Business
 					}
 				}
 				//If the working area fills the whole row and begins and ends with the same color
-				else if (xStart == 0 && xEnd == colorIndex.NeedleCount - 1)
+				else if (xStart == 0 && xEnd == colorIndex.Length - 1)
 				{
-					if (colorIndex[xStart].Key > 0 && colorIndex[xEnd].Key > 0 && colorIndex[xStart].Key == colorIndex[xEnd].Key)
+					if (colorIndex.GetAt(xStart).Key > 0 && colorIndex.GetAt(xEnd).Key > 0 && colorIndex.GetAt(xStart).Key == colorIndex.GetAt(xEnd).Key)
 					{
 						var color = new ColorInformation();
 
-						color.colorIndex = colorIndex[xStart];
+						color.colorIndex = colorIndex.GetAt(xStart);
 						color.fromNeedle = item.fromNeedle;
 						color.toNeedle = item.toNeedle;
 						color.number = item.number;
@@ -1268,11 +1268,11 @@ namespace Lanvemex.Vision.Business
 				//Generates the colorInformation.
 				for (var needle = xStart; needle <= xEnd; needle += 1)
 				{
-					if (colorIndex[needle].Key != entireColorIndex.Key)
+					if (colorIndex.GetAt(needle).Key != entireColorIndex.Key)
 					{
-						if (colorIndex[needle].Key != 0)
+						if (colorIndex.GetAt(needle).Key != 0)
 						{
-							entireColorIndex = colorIndex[needle];
+							entireColorIndex = colorIndex.GetAt(needle);
 
 							// A colour is recorded once per run. Its range reaches from its first
 							// needle to its last occurrence in the whole row, searching back from
@@ -1285,7 +1285,7 @@ namespace Lanvemex.Vision.Business
 
 								for (var z = xEnd; z >= xStart; z--)
 								{
-									if (colorIndex[z].Key == entireColorIndex.Key)
+									if (colorIndex.GetAt(z).Key == entireColorIndex.Key)
 									{
 										colorInformationCopy.toNeedle = z;
 										colorInformationCopy.number = item.number;
@@ -1346,9 +1346,9 @@ namespace Lanvemex.Vision.Business
 			// entry.
 			foreach (var jacquardingLimits in m_JaqkiSpecWorkingAreaValid.Where(p => !p.isProcessed))
 			{
-				foreach (var rowData in m_StateData.RowsData)
+				foreach (var rowData in m_StateData.Rows)
 				{
-					m_JacquardArea[rowData.RowIndex] = new BitArray(m_StateData.MaxNeedle, false);
+					m_JacquardArea[rowData.RowIndex] = new BitArray(m_StateData.NrOfNeedles, false);
 				}
 				jacquardingLimits.isProcessed = true;
 
@@ -1399,27 +1399,27 @@ namespace Lanvemex.Vision.Business
 					return;
 				}
 
-				var tableItem = m_TableJacquard.Create();
+				var tableItem = m_TableJacquard.CreateItem();
 
 				m_TableItemVM.CopyTo(tableItem);
 
-				var colorSequences = m_TableItemVM.GetColorSequences(JacquardColorSequenceNumber.Main).ToList();
+				var colorSequences = m_TableItemVM.GetColorSequence(JacquardColorSequenceNumber.First).ToList();
 
-				tableItem.ClearColorSequences(JacquardColorSequenceNumber.Main);
+				tableItem.ClearColorSequence(JacquardColorSequenceNumber.First);
 
 				foreach (var color in m_JacquardColors)
 				{
-					var colorSequence = colorSequences.Find(c => c.Index.Key == color.Key);
+					var colorSequence = colorSequences.Find(c => c.ColorIndex.Key == color.Key);
 					if (colorSequence != null)
 					{
-						var jacquardColorSequenceRw = tableItem.CreateNewColorSequences(color, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.FigurColor);
+						var jacquardColorSequenceRw = tableItem.CreateColorSequenceItem(color, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.IsUserAddedColor);
 
-						tableItem.SetColorSequences(JacquardColorSequenceNumber.Main, jacquardColorSequenceRw);
+						tableItem.AddColorSequenceItem(JacquardColorSequenceNumber.First, jacquardColorSequenceRw);
 					}
 				}
 
 				ITableItemJacquard existingItem = null;
-				var equalItems = FindTableItemsWithSameAttributes(tableItem).ToArray();
+				var equalItems = FindTableItemsWithSameAttributes((ITableItemJacquard)tableItem).ToArray();
 				// The entry is reused only when exactly one match exists. With several matches a
 				// new entry is created.
 				if (equalItems.Length == 1)
@@ -1430,14 +1430,14 @@ namespace Lanvemex.Vision.Business
 				Key16 jacquardKey;
 				if (existingItem != null)
 				{
-					jacquardKey = existingItem.GetTableKey();
+					jacquardKey = existingItem.Key;
 				}
 				else
 				{
-					jacquardKey = CreateNewJacquard(m_JacquardColors, tableItem, new Key16(0));
+					jacquardKey = CreateNewJacquard(m_JacquardColors, (ITableItemJacquard)tableItem, new Key16(0));
 				}
 
-				DrawJacquardIntoWorkingArea(jacquardKey, m_JacquardArea, tableItem);
+				DrawJacquardIntoWorkingArea(jacquardKey, m_JacquardArea, (ITableItemJacquard)tableItem);
 				m_UsedJacquardKeys.Add(jacquardKey);
 			}
 		}
@@ -1460,11 +1460,11 @@ namespace Lanvemex.Vision.Business
 
 			// One table line per colour range, plus one line for the area mask at index Count. The
 			// last line stays 0. Cells start at 0.
-			var table = new int[listOfColorInfo.Count + 2, m_StateData.MaxNeedle];
+			var table = new int[listOfColorInfo.Count + 2, m_StateData.NrOfNeedles];
 
 			for (int x = 0; x < listOfColorInfo.Count + 2; x++)
 			{
-				for (int y = 0; y < m_StateData.MaxNeedle; y++)
+				for (int y = 0; y < m_StateData.NrOfNeedles; y++)
 				{
 					table[x, y] = 0;
 				}
@@ -1477,7 +1477,7 @@ namespace Lanvemex.Vision.Business
 			// The scan is widened by one needle on each side and clamped to the row.
 			minNeedle = Math.Max(0, minNeedle - 1);
 
-			maxNeedle = Math.Min(m_StateData.MaxNeedle - 1, maxNeedle + 1);
+			maxNeedle = Math.Min(m_StateData.NrOfNeedles - 1, maxNeedle + 1);
 
 			for (int position = 0; position < listOfColorInfo.Count; position += 1)
 			{
@@ -1648,9 +1648,9 @@ namespace Lanvemex.Vision.Business
 		/// <param name="mergeIfPossible">Indicates if an existing jacquard entry with the same attributes may be reused.</param>
 		private void InternalDrawJacquardIntoWorkingarea(ITableItemJacquard tableItem, bool mergeIfPossible)
 		{
-			var jacquardKeyOrId = tableItem.JacquardKeyOrId;
+			var jacquardKeyOrId = tableItem.IdJacquardKe;
 			var pictureSide = tableItem.PictureSide;
-			var useColors = tableItem.UseAllColors;
+			var useColors = tableItem.ColorUsage;
 			m_JacquardKeyOrId = jacquardKeyOrId;
 			DependencyInjectionFactory.GetInstance<IPatternCore>().StateData = m_StateData;
 			m_JaqkiSpecWorkingAreaValid.Clear();
@@ -1676,12 +1676,12 @@ namespace Lanvemex.Vision.Business
 
 			// The offset accumulates with the start row set by FindDesignRegion just above. This
 			// call must therefore follow FindDesignRegion.
-			m_Position.X += tableItem.JacquardPosition.X;
-			m_Position.Y += tableItem.JacquardPosition.Y;
+			m_Position.X += tableItem.Offset.X;
+			m_Position.Y += tableItem.Offset.Y;
 
 			m_JacquardKE = GetKeaKEToUpdateRelief(m_JacquardKeyOrId, true);
 
-			if (m_JacquardKE == null || m_JacquardKE.InterlockFigure != InterlockFigure.ColorJacquard)
+			if (m_JacquardKE == null || m_JacquardKE.KnittingElementType != KnittingElementTypes.JacquardElement)
 			{
 				return;
 			}
@@ -1690,12 +1690,12 @@ namespace Lanvemex.Vision.Business
 			// the new ones.
 			SelectedJacquardToIntarsia(true, true);
 
-			if (useColors == JacquardUseColors.LineUp)
+			if (useColors == JacquardUseColors.MinimumPerRow)
 			{
 				CollectColorAreas();
 			}
 
-			var tiles = m_JacquardKE.GetKeTiles(0, m_JacquardKE.StateData.NrOfRows - 1).ToList();
+			var tiles = m_JacquardKE.GetTilesOfKe(0, m_JacquardKE.StateData.NrOfRows - 1).ToList();
 
 			// The block dialog is closed only on the normal path. If DrawUniformJacquard fails,
 			// the method returns without closing it.
@@ -1703,7 +1703,7 @@ namespace Lanvemex.Vision.Business
 
 			m_UsedJacquardKeys = new List<Key16>();
 
-			if (useColors == JacquardUseColors.Uniform)
+			if (useColors == JacquardUseColors.UseJacquardColor)
 			{
 				if (!DrawUniformJacquard(tableItem, tiles, mergeIfPossible))
 				{
@@ -1712,7 +1712,7 @@ namespace Lanvemex.Vision.Business
 					return;
 				}
 			}
-			else if (useColors == JacquardUseColors.LineUp)
+			else if (useColors == JacquardUseColors.MinimumPerRow)
 			{
 				DrawLineUpJacquard(tiles);
 			}
@@ -1725,7 +1725,7 @@ namespace Lanvemex.Vision.Business
 			// needles.
 			DrawBorderJacquard(tableItem);
 
-			DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().UpdateUsedFlags(m_PatternData, true);
+			DependencyInjectionFactory.GetInstance<IUsedFlagChecker>().CheckState(m_PatternData);
 
 			WorkInProg.KillBlockDialog(taskBlock);
 		}
@@ -1750,13 +1750,13 @@ namespace Lanvemex.Vision.Business
 
 			if (m_IsJacquardAreaDefined)
 			{
-				var rowDatas = m_StateData.RowsData.ToArray();
+				var rowDatas = m_StateData.Rows.ToArray();
 				for (int row = 0; row < m_StateData.NrOfRows; row += 1)
 				{
 					var colorIndex = rowDatas[row].GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
-					for (int needle = 0; needle < m_StateData.MaxNeedle; needle += 1)
+					for (int needle = 0; needle < m_StateData.NrOfNeedles; needle += 1)
 					{
-						if (m_JacquardArea[row][needle] && colorIndex[needle].Key > 0)
+						if (m_JacquardArea[row][needle] && colorIndex.GetAt(needle).Key > 0)
 						{
 							if (row < yMin)
 							{
@@ -1774,7 +1774,7 @@ namespace Lanvemex.Vision.Business
 							{
 								xMax = needle;
 							}
-							colors.Add(colorIndex[needle]);
+							colors.Add(colorIndex.GetAt(needle));
 							m_IsWorkingAreaDefined = true;
 						}
 					}
@@ -1783,21 +1783,21 @@ namespace Lanvemex.Vision.Business
 			else
 			{
 				var row = 0;
-				foreach (var rowData in m_StateData.RowsData)
+				foreach (var rowData in m_StateData.Rows)
 				{
-					m_JacquardArea[row] = new BitArray(m_StateData.MaxNeedle, false);
+					m_JacquardArea[row] = new BitArray(m_StateData.NrOfNeedles, false);
 					var selection = rowData.GetOrDefault<INeedleDataSelection>(NeedleDataKind.Selection).ToArray();
 					var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 					var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
-					var needleCount = m_StateData.MaxNeedle;
+					var needleCount = m_StateData.NrOfNeedles;
 
 					// A completely selected row takes every coloured needle from both beds,
 					// regardless of per-needle selection bits.
-					if (rowData.IsCompletelySelected())
+					if (rowData.IsSelected)
 					{
 						for (int needle = 0; needle < needleCount; needle += 1)
 						{
-							if (colorIndexFront[needle].Key > 0)
+							if (colorIndexFront.GetAt(needle).Key > 0)
 							{
 								if (row < yMin)
 								{
@@ -1816,11 +1816,11 @@ namespace Lanvemex.Vision.Business
 									xMax = needle;
 								}
 								m_JacquardArea[row].Set(needle, true);
-								colors.Add(colorIndexFront[needle]);
+								colors.Add(colorIndexFront.GetAt(needle));
 								m_IsWorkingAreaDefined = true;
 							}
 
-							if (colorIndexRear[needle].Key > 0)
+							if (colorIndexRear.GetAt(needle).Key > 0)
 							{
 								if (row < yMin)
 								{
@@ -1839,7 +1839,7 @@ namespace Lanvemex.Vision.Business
 									xMax = needle;
 								}
 								m_JacquardArea[row].Set(needle, true);
-								colors.Add(colorIndexRear[needle]);
+								colors.Add(colorIndexRear.GetAt(needle));
 								m_IsWorkingAreaDefined = true;
 							}
 						}
@@ -1848,9 +1848,9 @@ namespace Lanvemex.Vision.Business
 					{
 						for (int needle = 0; needle < needleCount; needle += 1)
 						{
-							if (((byte)selection[needle] & (byte)SelectionKind.Front) == (byte)SelectionKind.Front)
+							if (((byte)selection[needle] & (byte)SelectionKind.Selection) == (byte)SelectionKind.Selection)
 							{
-								if (colorIndexFront[needle].Key > 0)
+								if (colorIndexFront.GetAt(needle).Key > 0)
 								{
 									if (row < yMin)
 									{
@@ -1869,14 +1869,14 @@ namespace Lanvemex.Vision.Business
 										xMax = needle;
 									}
 									m_JacquardArea[row].Set(needle, true);
-									colors.Add(colorIndexFront[needle]);
+									colors.Add(colorIndexFront.GetAt(needle));
 									m_IsWorkingAreaDefined = true;
 								}
 							}
 
-							if (((byte)selection[needle] & (byte)SelectionKind.Rear) == (byte)SelectionKind.Rear)
+							if (((byte)selection[needle] & (byte)SelectionKind.Selection) == (byte)SelectionKind.Selection)
 							{
-								if (colorIndexRear[needle].Key > 0)
+								if (colorIndexRear.GetAt(needle).Key > 0)
 								{
 									if (row < yMin)
 									{
@@ -1895,7 +1895,7 @@ namespace Lanvemex.Vision.Business
 										xMax = needle;
 									}
 									m_JacquardArea[row].Set(needle, true);
-									colors.Add(colorIndexRear[needle]);
+									colors.Add(colorIndexRear.GetAt(needle));
 									m_IsWorkingAreaDefined = true;
 								}
 							}
@@ -1931,14 +1931,14 @@ namespace Lanvemex.Vision.Business
 				return;
 			}
 
-			var colorSequences = tableItem.GetColorSequences(JacquardColorSequenceNumber.Main).ToList();
-			var useStitchLength = tableItem.UseStitchLength;
+			var colorSequences = tableItem.GetColorSequence(JacquardColorSequenceNumber.First).ToList();
+			var useStitchLength = tableItem.StitchLengthUsage;
 			var colors = new List<Key16>();
 			// The stored sequence order wins over the order in which the colours were found in the
 			// area.
 			if (colorSequences.Any() && m_UseColorSequence)
 			{
-				colors.AddRange(colorSequences.Select(c => c.Index));
+				colors.AddRange(colorSequences.Select(c => c.ColorIndex));
 			}
 			else
 			{
@@ -1946,31 +1946,31 @@ namespace Lanvemex.Vision.Business
 			}
 
 			var searchRowRanges = m_KeTile.SearchRowRanges.ToList();
-			var keKey = m_JacquardKE.KnittingElementId.Key;
+			var keKey = m_JacquardKE.MetaData.Key;
 
 			for (int rowIndex = (int)m_WorkingArea.Y; rowIndex < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; rowIndex += 1)
 			{
-				var rowData = m_StateData.GetRowByModelIndex(rowIndex);
+				var rowData = m_StateData.GetRowByIndex(rowIndex);
 				// The KE row is chosen cyclically: row index plus the start-row offset, modulo the
 				// number of valid tile rows. Example: with 4 tile rows, m_Position.Y 2 and row 7,
 				// (7+2)%4 = 1, so tile row 1 is used.
 				var jacquardRowIndex = (rowData.RowIndex + m_Position.Y) % rowsOfJacquard.Count;
 				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
-				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).ToRw();
-				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).ToRw();
-				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).ToRw();
-				var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
-				var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
-				var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).ToRw();
-				var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).ToRw();
-				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).ToRw();
-				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).ToRw();
+				var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
+				var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+				var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+				var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+				var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetWriteable();
+				var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetWriteable();
+				var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetWriteable();
+				var needleDataFrontNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+				var needleDataRearNeedleAction = rowData.GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
 
 				var jacquardRow = rowsOfJacquard[jacquardRowIndex];
 				var jacquardSymbolId = jacquardRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-				var jacquardStitchLengthFront = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).ToRw();
-				var jacquardStitchLengthRear = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).ToRw();
+				var jacquardStitchLengthFront = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetWriteable();
+				var jacquardStitchLengthRear = jacquardRow.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetWriteable();
 
 				var hasChanged = false;
 				for (int needle = (int)m_WorkingArea.X; needle < (int)m_WorkingArea.X + (int)m_WorkingArea.Width; needle += 1)
@@ -1982,16 +1982,16 @@ namespace Lanvemex.Vision.Business
 
 					needleDataKeKey[needle] = keKey;
 					var searchRowIndex = 0;
-					if (colors.Contains(colorIndexFront[needle]))
+					if (colors.Contains(colorIndexFront.GetAt(needle)))
 					{
-						if (tableItem.PictureSide == JacquardPictureSide.Double)
+						if (tableItem.PictureSide == JacquardPictureSide.FrontAndBack)
 						{
-							if (colors.Contains(colorIndexRear[needle]))
+							if (colors.Contains(colorIndexRear.GetAt(needle)))
 							{
 								// Search row ranges number their colours from 1, while FindIndex
 								// is zero-based, hence the +1.
-								var indexFront = (ushort)(colors.FindIndex(0, k => k.Key == colorIndexFront[needle].Key) + 1);
-								var indexRear = (ushort)(colors.FindIndex(0, k => k.Key == colorIndexRear[needle].Key) + 1);
+								var indexFront = (ushort)(colors.FindIndex(0, k => k.Key == colorIndexFront.GetAt(needle).Key) + 1);
+								var indexRear = (ushort)(colors.FindIndex(0, k => k.Key == colorIndexRear.GetAt(needle).Key) + 1);
 								// For a double-sided picture the range must match both the front
 								// and the rear colour. If no range matches, searchRowIndex stays
 								// 0.
@@ -2004,7 +2004,7 @@ namespace Lanvemex.Vision.Business
 						}
 						else
 						{
-							searchRowIndex = colors.FindIndex(0, k => k.Key == colorIndexFront[needle].Key);
+							searchRowIndex = colors.FindIndex(0, k => k.Key == colorIndexFront.GetAt(needle).Key);
 						}
 					}
 					else
@@ -2014,24 +2014,24 @@ namespace Lanvemex.Vision.Business
 						searchRowIndex = colors.Count - 1;
 					}
 
-					var start = searchRowRanges[searchRowIndex].NeedleRange.Start;
-					var count = searchRowRanges[searchRowIndex].NeedleRange.Count;
+					var start = searchRowRanges[searchRowIndex].Span.Start;
+					var count = searchRowRanges[searchRowIndex].Span.Count;
 					// Maps the needle into the search row range so the repeat stays anchored to
 					// m_Position.X. Adding count before the final modulo keeps the value
 					// non-negative when needle%count is smaller than m_Position.X%count. Example:
 					// needle 5, count 4, position X 3, start 10 gives (1+4-3)%4+10 = 12.
 					var offsetX = (needle % count + count - m_Position.X % count) % count + start;
 
-					needleDataSymbolId[needle] = jacquardSymbolId[offsetX];
+					needleDataSymbolId[needle] = jacquardSymbolId.GetAt(offsetX);
 					needleDataKeOffsetX[needle] = (ushort)offsetX;
 					// RowNumberVisual is one-based, while the stored Y offset is zero-based.
-					needleDataKeOffsetY[needle] = (ushort)(jacquardRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Value - 1);
+					needleDataKeOffsetY[needle] = (ushort)(jacquardRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1);
 					needleDataJacquardKey[needle] = new FKey16(jacquardKey);
 					needleDataFrontNeedleAction[needle] = NeedleActionId.Jacquard;
 					needleDataRearNeedleAction[needle] = NeedleActionId.Jacquard;
 					// The stitch lengths are computed but never written back, because the row
 					// setters below omit them.
-					if (useStitchLength == JacquardUseOfStitchLength.Yes)
+					if (useStitchLength == JacquardUseOfStitchLength.FromKe)
 					{
 						needleDataStitchLengthFront[needle] = jacquardStitchLengthFront[offsetX];
 						needleDataStitchLengthRear[needle] = jacquardStitchLengthRear[offsetX];
@@ -2050,7 +2050,7 @@ namespace Lanvemex.Vision.Business
 					rowData.Set(NeedleDataKind.NeedleActionsRear, needleDataRearNeedleAction);
 					// Relief flags are applied after the keys are written, because
 					// MarkReliefNeedles reads the symbols back from the row.
-					if (m_JacquardKE != null && m_JacquardKE.Relief.IsActive)
+					if (m_JacquardKE != null && tableItem.IndexOfReliefColor >= 0)
 					{
 						MarkReliefNeedles(rowData, tableItem.PictureSide, (int)m_WorkingArea.X, (int)m_WorkingArea.X + (int)m_WorkingArea.Width - 1);
 					}
@@ -2066,16 +2066,16 @@ namespace Lanvemex.Vision.Business
 		private void DrawJacquardIntoSpan(Key16 jacquardKey, IRowData rowData, Lanvemex.Components.Data.Span<int> needleSpan, JacquardUseOfStitchLength useStitchLength)
 		{
 			var rowsOfJacquard = GetRowsFromKE(m_KeTile, m_JacquardKE);
-			var keKey = m_JacquardKE.KnittingElementId.Key;
+			var keKey = m_JacquardKE.MetaData.Key;
 			var jacquardRowIndex = (rowData.RowIndex + m_Position.Y) % rowsOfJacquard.Count;
 			var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
-			var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).ToRw();
-			var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).ToRw();
-			var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).ToRw();
-			var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
-			var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
-			var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).ToRw();
-			var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).ToRw();
+			var needleDataKeKey = rowData.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
+			var needleDataKeOffsetX = rowData.GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+			var needleDataKeOffsetY = rowData.GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
+			var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+			var needleDataJacquardKey = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetWriteable();
+			var needleDataStitchLengthFront = rowData.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetWriteable();
+			var needleDataStitchLengthRear = rowData.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetWriteable();
 			var jacquardRow = rowsOfJacquard[jacquardRowIndex];
 			var jacquardSymbolId = jacquardRow.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
 			var searchRowRanges = m_KeTile.SearchRowRanges.ToList();
@@ -2087,15 +2087,15 @@ namespace Lanvemex.Vision.Business
 				// following index into searchRowRanges throws. CollectColorAreas builds the span
 				// colours from the same front colours, so every non-zero colour of the span is in
 				// the list.
-				var searchRowIndex = m_JacquardColors.FindIndex(0, k => k.Key == colorIndex[needle].Key);
-				var start = searchRowRanges[searchRowIndex].NeedleRange.Start;
-				var count = searchRowRanges[searchRowIndex].NeedleRange.Count;
+				var searchRowIndex = m_JacquardColors.FindIndex(0, k => k.Key == colorIndex.GetAt(needle).Key);
+				var start = searchRowRanges[searchRowIndex].Span.Start;
+				var count = searchRowRanges[searchRowIndex].Span.Count;
 				// Same anchoring as in DrawJacquardIntoWorkingArea: adding count keeps the value
 				// non-negative before the last modulo.
 				var offsetX = (needle % count + count - m_Position.X % count) % count + start;
-				needleDataSymbolId[needle] = jacquardSymbolId[offsetX];
+				needleDataSymbolId[needle] = jacquardSymbolId.GetAt(offsetX);
 				needleDataKeOffsetX[needle] = (ushort)offsetX;
-				needleDataKeOffsetY[needle] = (ushort)(jacquardRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Value - 1);
+				needleDataKeOffsetY[needle] = (ushort)(jacquardRow.GetOrDefault<IControlDataRowNumberVisual>(ControlDataKind.RowNumberVisual).Number - 1);
 				needleDataJacquardKey[needle] = new FKey16(jacquardKey);
 			}
 
@@ -2105,22 +2105,22 @@ namespace Lanvemex.Vision.Business
 			rowData.Set(NeedleDataKind.SymbolId, needleDataSymbolId);
 			rowData.Set(NeedleDataKind.JacquardKey, needleDataJacquardKey);
 
-			if (m_JacquardKE != null && m_JacquardKE.Relief.IsActive)
+			if (m_JacquardKE != null && m_TableItemVM.IndexOfReliefColor >= 0)
 			{
 				MarkReliefNeedles(rowData, m_TableItemVM.PictureSide, needleSpan.Start, needleSpan.Start + needleSpan.Count - 1);
 			}
 
-			if (useStitchLength == JacquardUseOfStitchLength.Yes)
+			if (useStitchLength == JacquardUseOfStitchLength.FromKe)
 			{
 				rowData.Set(NeedleDataKind.StitchLengthIndexesFront, needleDataStitchLengthFront);
 				rowData.Set(NeedleDataKind.StitchLengthIndexesRear, needleDataStitchLengthRear);
 
-				var stitchLengthFront = rowData.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).ToRw();
-				stitchLengthFront.Value = jacquardRow.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Value;
+				var stitchLengthFront = rowData.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).GetWriteable();
+				stitchLengthFront.Key = jacquardRow.GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront).Key;
 				rowData.Set(ControlDataKind.StitchLengthFront, stitchLengthFront);
 
-				var stitchLengthRear = rowData.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).ToRw();
-				stitchLengthRear.Value = jacquardRow.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).Value;
+				var stitchLengthRear = rowData.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).GetWriteable();
+				stitchLengthRear.Key = jacquardRow.GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear).Key;
 				rowData.Set(ControlDataKind.StitchLengthRear, stitchLengthRear);
 			}
 		}
@@ -2149,8 +2149,8 @@ namespace Lanvemex.Vision.Business
 			{
 				foreach (var region in m_StateData.Regions)
 				{
-					var firstRowIndex = m_StateData.GetRowByRowNumberVisual(region.FirstRowNumberVisual).RowIndex;
-					var lastRowIndex = m_StateData.GetRowByRowNumberVisual(region.LastRowNumberVisual).RowIndex;
+					var firstRowIndex = m_StateData.GetRowByUid(region.AssociatedStartRowId).RowIndex;
+					var lastRowIndex = m_StateData.GetRowByUid(region.AssociatedEndRowId).RowIndex;
 
 					// A region qualifies only if it spans all rows of the working area. The first
 					// match wins.
@@ -2187,25 +2187,25 @@ namespace Lanvemex.Vision.Business
 
 			var keKeyStart = FKey16.Empty;
 
-			var keyOrId = m_SelectedDesignRegionData.Design.KeyOrId;
+			var keyOrId = m_SelectedDesignRegionData.StartDataRef.StartElementKeyOrId;
 			if (!keyOrId.IsEmpty)
 			{
-				keyOrId = m_SelectedDesignRegionData.Design.KeyOrId;
+				keyOrId = m_SelectedDesignRegionData.StartDataRef.StartElementKeyOrId;
 				if (keyOrId.IsKey)
 				{
-					keyOrId = m_SelectedDesignRegionData.Design.KeyOrId;
+					keyOrId = m_SelectedDesignRegionData.StartDataRef.StartElementKeyOrId;
 					keKeyStart = keyOrId.Key;
 				}
 			}
 			else
 			{
-				keyOrId = m_SelectedDesignRegionData.Parent.Design.KeyOrId;
+				keyOrId = m_SelectedDesignRegionData.StartDataRef.StartElementKeyOrId;
 				if (!keyOrId.IsEmpty)
 				{
-					keyOrId = m_SelectedDesignRegionData.Parent.Design.KeyOrId;
+					keyOrId = m_SelectedDesignRegionData.StartDataRef.StartElementKeyOrId;
 					if (keyOrId.IsKey)
 					{
-						keyOrId = m_SelectedDesignRegionData.Parent.Design.KeyOrId;
+						keyOrId = m_SelectedDesignRegionData.StartDataRef.StartElementKeyOrId;
 						keKeyStart = keyOrId.Key;
 					}
 				}
@@ -2218,7 +2218,7 @@ namespace Lanvemex.Vision.Business
 
 			// The last row whose KE keys include the design's KE becomes the start row, or 0 when
 			// none exists.
-			var rowForJac = m_StateData.RowsData.LastOrDefault(p => p.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Contains(keKeyStart));
+			var rowForJac = m_StateData.Rows.LastOrDefault(p => p.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Contains(keKeyStart));
 
 			if (rowForJac == null)
 			{
@@ -2254,14 +2254,14 @@ namespace Lanvemex.Vision.Business
 
 			var localizer = DependencyInjectionFactory.GetInstance<ILocalizer>();
 
-			var regionId = m_SelectedDesignRegionData != null && m_SelectedDesignRegionData.KnittingTechnology == KnittingTechnology.OneToOne
+			var regionId = m_SelectedDesignRegionData != null && m_SelectedDesignRegionData.KnittingTechnology == Lanvemex.Components.Data.PatternData.KnittingTechnology.OneXOne
 				? KnittingElementRegions.RegionId1x1L1Left
 				: KnittingElementRegions.RegionIdStandardLeft;
 
 			// A technology stored in the key overrides the technology of the region.
 			if (jacquardKeyOrId.KnittingTechnology.HasValue)
 			{
-				regionId = jacquardKeyOrId.KnittingTechnology == KnittingTechnology.OneToOne
+				regionId = jacquardKeyOrId.KnittingTechnology == Lanvemex.Components.Data.PatternData.KnittingTechnology.OneXOne
 					? KnittingElementRegions.RegionId1x1L1Left
 					: KnittingElementRegions.RegionIdStandardLeft;
 			}
@@ -2273,16 +2273,16 @@ namespace Lanvemex.Vision.Business
 				// A pattern element draws against the state data of its owner.
 				if (stateData is IPatternElementStateData)
 				{
-					stateData = stateData.Owner.StateData;
+					stateData = m_PatternData.StateData;
 				}
-				jacquardKE = KnittingElementFactory.CreateRegionizedKnittingElementData(localizer, keData, stateData, regionId);
+				jacquardKE = localizer.LocalizeKnittingElementWithRegion(keData, stateData, regionId);
 			}
 			else
 			{
 				var host = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
 
-				host.KE = keData;
-				jacquardKE = host.GetRegionizedKnittingElementData(regionId);
+				host.KnittingElement = keData;
+				jacquardKE = host.GetRegionizedKnittingElement(regionId);
 			}
 
 			if (jacquardKE == null)
@@ -2313,7 +2313,7 @@ namespace Lanvemex.Vision.Business
 			//for each row of jacquard
 			foreach (var rowData in keTile.RowList)
 			{
-				var rowKeData = jacquardKE.StateData.GetRowByModelIndex(rowData.RowIndex);
+				var rowKeData = jacquardKE.StateData.GetRowByIndex(rowData.RowIndex);
 				if (rowKeData.IsValid())
 				{
 					rowDataOccupiedByJacquard.Add(rowKeData);
@@ -2330,7 +2330,7 @@ namespace Lanvemex.Vision.Business
 			var number = 0;
 			for (int rowIndex = (int)m_WorkingArea.Y; rowIndex < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; rowIndex += 1)
 			{
-				var rowData = m_StateData.GetRowByModelIndex(rowIndex);
+				var rowData = m_StateData.GetRowByIndex(rowIndex);
 				var colorIndex = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
 				var start = (int)m_WorkingArea.X;
 				var isInArea = false;
@@ -2349,16 +2349,16 @@ namespace Lanvemex.Vision.Business
 							colorArea.number = number++;
 							colorArea.jacTableKey = Key16.Empty;
 							colorArea.colors = new HashSet<Key16>();
-							if (colorIndex[needle].Key != 0)
+							if (colorIndex.GetAt(needle).Key != 0)
 							{
-								colorArea.colors.Add(colorIndex[needle]);
+								colorArea.colors.Add(colorIndex.GetAt(needle));
 							}
 						}
 						else if (colorArea != null)
 						{
-							if (colorIndex[needle].Key != 0 && !colorArea.colors.Contains(colorIndex[needle]))
+							if (colorIndex.GetAt(needle).Key != 0 && !colorArea.colors.Contains(colorIndex.GetAt(needle)))
 							{
-								colorArea.colors.Add(colorIndex[needle]);
+								colorArea.colors.Add(colorIndex.GetAt(needle));
 							}
 						}
 					}
@@ -2388,88 +2388,88 @@ namespace Lanvemex.Vision.Business
 		{
 			var stitchLengthFront = default(Key16);
 			var stitchLengthRear = default(Key16);
-			var newItem = m_TableJacquard.Create();
+			var newItem = m_TableJacquard.CreateItem();
 
 			Key16 tableKey;
 			if (chainKey.Key != 0)
 			{
-				tableKey = m_TableJacquard.GetNextChainKey(chainKey);
+				tableKey = m_TableJacquard.GetNextFreeSubKey(chainKey);
 			}
 			else
 			{
-				tableKey = m_TableJacquard.GetNextFreeKey();
+				tableKey = m_TableJacquard.GetNextFreeMainKey();
 			}
-			newItem.SetTableKey(tableKey);
+			newItem.Key = tableKey;
 
-			newItem.UseAllColors = m_UseColors;
+			newItem.ColorUsage = m_UseColors;
 			// The mode is always stored as Uniform. The first assignment has no effect.
-			newItem.UseAllColors = JacquardUseColors.Uniform;
-			newItem.JacquardKeyOrId = UnionKeyOrId.FromKey(m_JacquardKE.KnittingElementId.Key);
+			newItem.ColorUsage = JacquardUseColors.UseJacquardColor;
+			newItem.IdJacquardKe = new UnionKeyOrId(m_JacquardKE.MetaData.Key);
 			newItem.BorderKeyOrId = tableItem.BorderKeyOrId;
 			newItem.FillerKeyOrId = tableItem.FillerKeyOrId;
 			newItem.BridgeKeyOrId = tableItem.BridgeKeyOrId;
 			newItem.SpecialRepeatWidthList = tableItem.SpecialRepeatWidthList;
 			newItem.RepeatWidthList = tableItem.RepeatWidthList;
 			newItem.BorderWidth = tableItem.BorderWidth;
-			newItem.JacquardPosition = tableItem.JacquardPosition;
+			newItem.Offset = tableItem.Offset;
 			newItem.ChainLength = tableItem.ChainLength;
 			newItem.PictureSide = tableItem.PictureSide;
-			newItem.UseStitchLength = tableItem.UseStitchLength;
+			newItem.StitchLengthUsage = tableItem.StitchLengthUsage;
 			newItem.ShiftKind = tableItem.ShiftKind;
-			newItem.RestartWithFirstChainRank = tableItem.RestartWithFirstChainRank;
-			newItem.Relief = m_JacquardKE.Relief;
-			newItem.Name = tableItem.Name;
+			newItem.UseSecondColorSequence = tableItem.UseSecondColorSequence;
+			newItem.IndexOfReliefColor = tableItem.IndexOfReliefColor;
+			newItem.Description = tableItem.Description;
 
 			// The default stitch length of 1 is used unless the item asks for its own stitch
 			// lengths.
 			stitchLengthFront = new Key16(1);
 			stitchLengthRear = new Key16(1);
 
-			if (tableItem.GetColorSequences(JacquardColorSequenceNumber.Main).Any() && tableItem.UseAllColors == JacquardUseColors.Uniform)
+			if (tableItem.GetColorSequence(JacquardColorSequenceNumber.First).Any() && tableItem.ColorUsage == JacquardUseColors.UseJacquardColor)
 			{
-				foreach (var colorSequence in tableItem.GetColorSequences(JacquardColorSequenceNumber.Main))
+				foreach (var colorSequence in tableItem.GetColorSequence(JacquardColorSequenceNumber.First))
 				{
-					if (newItem.UseStitchLength == JacquardUseOfStitchLength.Yes)
+					if (newItem.StitchLengthUsage == JacquardUseOfStitchLength.FromKe)
 					{
 						stitchLengthFront = colorSequence.StitchLengthFront;
 						stitchLengthRear = colorSequence.StitchLengthRear;
 					}
-					var jacquardColorSequenceRw = newItem.CreateNewColorSequences(colorSequence.Index, stitchLengthFront, stitchLengthRear, colorSequence.FigurColor);
-					newItem.SetColorSequences(JacquardColorSequenceNumber.Main, jacquardColorSequenceRw);
+					var jacquardColorSequenceRw = newItem.CreateColorSequenceItem(colorSequence.ColorIndex, stitchLengthFront, stitchLengthRear, colorSequence.IsUserAddedColor);
+					newItem.AddColorSequenceItem(JacquardColorSequenceNumber.First, jacquardColorSequenceRw);
 				}
 			}
 			else
 			{
 				foreach (var color in colors)
 				{
-					var jacquardColorSequenceRw = newItem.CreateNewColorSequences(color, stitchLengthFront, stitchLengthRear, false);
-					var colorSequence = tableItem.GetColorSequences(JacquardColorSequenceNumber.Main).FirstOrDefault(c => c.Index.Equals(color));
+					var jacquardColorSequenceRw = newItem.CreateColorSequenceItem(color, stitchLengthFront, stitchLengthRear, false);
+					var colorSequence = tableItem.GetColorSequence(JacquardColorSequenceNumber.First).FirstOrDefault(c => c.ColorIndex.Equals(color));
 					if (colorSequence != null)
 					{
 						jacquardColorSequenceRw.StitchLengthFront = colorSequence.StitchLengthFront;
 						jacquardColorSequenceRw.StitchLengthRear = colorSequence.StitchLengthRear;
 					}
-					newItem.SetColorSequences(JacquardColorSequenceNumber.Main, jacquardColorSequenceRw);
+					newItem.AddColorSequenceItem(JacquardColorSequenceNumber.First, jacquardColorSequenceRw);
 				}
 			}
 
-			if (tableItem.GetColorSequences(JacquardColorSequenceNumber.Restart).Any() && tableItem.RestartWithFirstChainRank)
+			if (tableItem.GetColorSequence(JacquardColorSequenceNumber.Second).Any() && tableItem.UseSecondColorSequence)
 			{
-				foreach (var colorSequence in tableItem.GetColorSequences(JacquardColorSequenceNumber.Restart))
+				foreach (var colorSequence in tableItem.GetColorSequence(JacquardColorSequenceNumber.Second))
 				{
-					if (newItem.UseStitchLength == JacquardUseOfStitchLength.Yes)
+					if (newItem.StitchLengthUsage == JacquardUseOfStitchLength.FromKe)
 					{
 						stitchLengthFront = colorSequence.StitchLengthFront;
 						stitchLengthRear = colorSequence.StitchLengthRear;
 					}
-					var jacquardColorSequenceRw = newItem.CreateNewColorSequences(colorSequence.Index, stitchLengthFront, stitchLengthRear, colorSequence.FigurColor);
-					newItem.SetColorSequences(JacquardColorSequenceNumber.Restart, jacquardColorSequenceRw);
+					var jacquardColorSequenceRw = newItem.CreateColorSequenceItem(colorSequence.ColorIndex, stitchLengthFront, stitchLengthRear, colorSequence.IsUserAddedColor);
+					newItem.AddColorSequenceItem(JacquardColorSequenceNumber.Second, jacquardColorSequenceRw);
 				}
 			}
 
-			m_TableJacquard.SetItem(newItem);
-			m_TableJacquard.SetLastUsed(newItem.GetTableKey(), true);
-			return newItem.GetTableKey();
+			m_TableJacquard.Set(newItem);
+			m_TableJacquard.SetUsed(newItem.Key, true);
+			return newItem.Key;
 		}
 
 		/// <summary>Draws the jacquard with the colors of its color sequence into the whole working area.</summary>
@@ -2479,7 +2479,7 @@ namespace Lanvemex.Vision.Business
 		/// <returns>Returns True if the jacquard was drawn, otherwise False.</returns>
 		private bool DrawUniformJacquard(ITableItemJacquard tableItem, List<KeTile> tiles, bool mergeIfPossible)
 		{
-			m_JacquardColors = GetColorsOfSequence(tableItem, JacquardColorSequenceNumber.Main);
+			m_JacquardColors = GetColorsOfSequence(tableItem, JacquardColorSequenceNumber.First);
 			m_KeTile = GetKeTile(m_JacquardColors.Count, m_PictureSide, tiles);
 
 			if (m_KeTile == null)
@@ -2500,7 +2500,7 @@ namespace Lanvemex.Vision.Business
 			// With mergeIfPossible false, a new entry is always created.
 			if (existingItem != null && mergeIfPossible)
 			{
-				jacquardKey = existingItem.GetTableKey();
+				jacquardKey = existingItem.Key;
 			}
 			else
 			{
@@ -2535,23 +2535,23 @@ namespace Lanvemex.Vision.Business
 						return;
 					}
 
-					var tableItem = m_TableJacquard.Create();
+					var tableItem = m_TableJacquard.CreateItem();
 					m_TableItemVM.CopyTo(tableItem);
-					var colorSequences = m_TableItemVM.GetColorSequences(JacquardColorSequenceNumber.Main).ToList();
-					tableItem.ClearColorSequences(JacquardColorSequenceNumber.Main);
+					var colorSequences = m_TableItemVM.GetColorSequence(JacquardColorSequenceNumber.First).ToList();
+					tableItem.ClearColorSequence(JacquardColorSequenceNumber.First);
 
 					foreach (var color in m_JacquardColors)
 					{
-						var colorSequence = colorSequences.Find(c => c.Index.Key == color.Key);
+						var colorSequence = colorSequences.Find(c => c.ColorIndex.Key == color.Key);
 						if (colorSequence != null)
 						{
-							var jacquardColorSequenceRw = tableItem.CreateNewColorSequences(color, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.FigurColor);
-							tableItem.SetColorSequences(JacquardColorSequenceNumber.Main, jacquardColorSequenceRw);
+							var jacquardColorSequenceRw = tableItem.CreateColorSequenceItem(color, colorSequence.StitchLengthFront, colorSequence.StitchLengthRear, colorSequence.IsUserAddedColor);
+							tableItem.AddColorSequenceItem(JacquardColorSequenceNumber.First, jacquardColorSequenceRw);
 						}
 					}
 
 					ITableItemJacquard existingItem = null;
-					var equalItems = FindTableItemsWithSameAttributes(tableItem).ToArray();
+					var equalItems = FindTableItemsWithSameAttributes((ITableItemJacquard)tableItem).ToArray();
 					if (equalItems.Length == 1)
 					{
 						existingItem = equalItems.First();
@@ -2559,14 +2559,14 @@ namespace Lanvemex.Vision.Business
 
 					if (existingItem != null)
 					{
-						colorArea.jacTableKey = existingItem.GetTableKey();
+						colorArea.jacTableKey = existingItem.Key;
 					}
 					else
 					{
-						colorArea.jacTableKey = CreateNewJacquard(m_JacquardColors, tableItem, new Key16(0));
+						colorArea.jacTableKey = CreateNewJacquard(m_JacquardColors, (ITableItemJacquard)tableItem, new Key16(0));
 					}
 
-					DrawJacquardIntoSpan(colorArea.jacTableKey, colorArea.row, colorArea.span, m_TableItemVM.UseStitchLength);
+					DrawJacquardIntoSpan(colorArea.jacTableKey, colorArea.row, colorArea.span, m_TableItemVM.StitchLengthUsage);
 					m_UsedJacquardKeys.Add(colorArea.jacTableKey);
 				}
 
@@ -2579,14 +2579,14 @@ namespace Lanvemex.Vision.Business
 						&& colorArea.colors.Count == otherArea.colors.Count
 						&& otherArea.jacTableKey.Key == 0)
 					{
-						var colors = colorArea.colors.ToHashSet();
-						var otherColors = otherArea.colors.ToHashSet();
+						var colors = EnumerableTExtension.ToHashSet(colorArea.colors);
+						var otherColors = EnumerableTExtension.ToHashSet(otherArea.colors);
 						if (colors.SetEquals(otherColors))
 						{
 							m_KeTile = GetKeTile(otherArea.colors.Count, m_PictureSide, tiles);
 							m_JacquardColors = otherArea.colors.ToList();
 							otherArea.jacTableKey = colorArea.jacTableKey;
-							DrawJacquardIntoSpan(colorArea.jacTableKey, otherArea.row, otherArea.span, m_TableItemVM.UseStitchLength);
+							DrawJacquardIntoSpan(colorArea.jacTableKey, otherArea.row, otherArea.span, m_TableItemVM.StitchLengthUsage);
 						}
 					}
 				}
@@ -2611,15 +2611,15 @@ namespace Lanvemex.Vision.Business
 			foreach (var jacquardKey in m_UsedJacquardKeys)
 			{
 				var borderArea = new BitArray[m_StateData.NrOfRows];
-				foreach (var rowData in m_StateData.RowsData)
+				foreach (var rowData in m_StateData.Rows)
 				{
-					borderArea[rowData.RowIndex] = new BitArray(m_StateData.MaxNeedle, false);
+					borderArea[rowData.RowIndex] = new BitArray(m_StateData.NrOfNeedles, false);
 				}
 
 				for (int rowIndex = (int)m_WorkingArea.Y; rowIndex < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; rowIndex += 1)
 				{
 					var borderCount = 0;
-					var needleDataJacquardKeys = m_StateData.GetRowByModelIndex(rowIndex).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
+					var needleDataJacquardKeys = m_StateData.GetRowByIndex(rowIndex).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetWriteable();
 
 					//border from the left
 					for (int needle = (int)m_WorkingArea.X; needle < (int)m_WorkingArea.X + (int)m_WorkingArea.Width; needle += 1)
@@ -2655,33 +2655,33 @@ namespace Lanvemex.Vision.Business
 					}
 				}
 
-				var jacquardItem = m_TableJacquard.GetItem(jacquardKey);
-				m_JacquardColors = GetColorsOfSequence(jacquardItem, JacquardColorSequenceNumber.Main);
+				var jacquardItem = m_TableJacquard.Get(jacquardKey);
+				m_JacquardColors = GetColorsOfSequence(jacquardItem, JacquardColorSequenceNumber.First);
 				// The border is always built from the fixed border KE, in standard technology.
-				borderKeyOrId = new UnionKeyOrId(new Guid(KnittingElementIds.BorderJacquard), KnittingTechnology.Standard, MirrorKind.None);
+				borderKeyOrId = new UnionKeyOrId(new Guid(KnittingElementIds.BorderJacquard), Lanvemex.Components.Data.PatternData.KnittingTechnology.AllNeedles, MirrorKind.NotMirrored);
 				var emptyKeyOrId = default(UnionKeyOrId);
 
-				var borderItem = m_TableJacquard.Create();
-				borderItem.UseAllColors = tableItem.UseAllColors;
-				borderItem.JacquardKeyOrId = borderKeyOrId;
+				var borderItem = m_TableJacquard.CreateItem();
+				borderItem.ColorUsage = tableItem.ColorUsage;
+				borderItem.IdJacquardKe = borderKeyOrId;
 				borderItem.BorderKeyOrId = emptyKeyOrId;
 				borderItem.FillerKeyOrId = emptyKeyOrId;
 				borderItem.BridgeKeyOrId = emptyKeyOrId;
 				borderItem.SpecialRepeatWidthList = tableItem.SpecialRepeatWidthList;
 				borderItem.RepeatWidthList = tableItem.RepeatWidthList;
 				borderItem.BorderWidth = 0;
-				borderItem.JacquardPosition = tableItem.JacquardPosition;
+				borderItem.Offset = tableItem.Offset;
 				borderItem.ChainLength = 0;
 				borderItem.PictureSide = tableItem.PictureSide;
-				borderItem.UseStitchLength = tableItem.UseStitchLength;
-				borderItem.RestartWithFirstChainRank = tableItem.RestartWithFirstChainRank;
+				borderItem.StitchLengthUsage = tableItem.StitchLengthUsage;
+				borderItem.UseSecondColorSequence = tableItem.UseSecondColorSequence;
 
-				var colorSequences = jacquardItem.GetColorSequences(JacquardColorSequenceNumber.Main).ToList();
+				var colorSequences = jacquardItem.GetColorSequence(JacquardColorSequenceNumber.First).ToList();
 				if (colorSequences.Any())
 				{
 					foreach (var colorSequence in colorSequences)
 					{
-						borderItem.SetColorSequences(JacquardColorSequenceNumber.Main, colorSequence.ToRw());
+						borderItem.AddColorSequenceItem(JacquardColorSequenceNumber.First, colorSequence.GetWriteable());
 					}
 				}
 
@@ -2691,11 +2691,11 @@ namespace Lanvemex.Vision.Business
 
 				// The main entry is linked to its border before the border entry is created as a
 				// chain member of it.
-				var updatedItem = m_TableJacquard.GetItem(jacquardKey).ToRw();
+				var updatedItem = m_TableJacquard.Get(jacquardKey).GetWriteable();
 				updatedItem.BorderKeyOrId = borderKeyOrId;
-				m_TableJacquard.SetItem(updatedItem);
+				m_TableJacquard.Set(updatedItem);
 
-				var tiles = m_JacquardKE.GetKeTiles(0, m_JacquardKE.StateData.NrOfRows - 1).ToList();
+				var tiles = m_JacquardKE.GetTilesOfKe(0, m_JacquardKE.StateData.NrOfRows - 1).ToList();
 				m_KeTile = GetKeTile(m_JacquardColors.Count, m_PictureSide, tiles);
 				if (m_KeTile == null)
 				{
@@ -2704,7 +2704,7 @@ namespace Lanvemex.Vision.Business
 
 				// The border entry is chained to the main key, so selecting the main key also
 				// finds the border.
-				var borderKey = CreateNewJacquard(m_JacquardColors, borderItem, jacquardKey);
+				var borderKey = CreateNewJacquard(m_JacquardColors, (ITableItemJacquard)borderItem, jacquardKey);
 				DrawJacquardIntoWorkingArea(borderKey, borderArea, m_TableItemVM);
 			}
 		}
@@ -2743,7 +2743,7 @@ namespace Lanvemex.Vision.Business
 				// A cached KE is reused only when a refetch is not requested and the id matches.
 				if (m_CreatedJacquardKE != null && !isNew)
 				{
-					if (m_CreatedJacquardKE.KnittingElementId.Id.Equals(jacquardKeyOrId.Id))
+					if (m_CreatedJacquardKE.MetaData.Id.Equals(jacquardKeyOrId.Id))
 					{
 						return m_CreatedJacquardKE;
 					}
@@ -2768,21 +2768,21 @@ namespace Lanvemex.Vision.Business
 					return null;
 				}
 
-				IKnittingElementData keData = keHost.KE;
+				IKnittingElementData keData = keHost.KnittingElement;
 
 				var localizer = DependencyInjectionFactory.GetInstance<ILocalizer>();
 
-				var regionId = m_SelectedDesignRegionData != null && m_SelectedDesignRegionData.KnittingTechnology == KnittingTechnology.OneToOne
+				var regionId = m_SelectedDesignRegionData != null && m_SelectedDesignRegionData.KnittingTechnology == Lanvemex.Components.Data.PatternData.KnittingTechnology.OneXOne
 					? KnittingElementRegions.RegionId1x1L1Left
 					: KnittingElementRegions.RegionIdStandardLeft;
 
 				var stateData = m_StateData;
 				if (stateData is IPatternElementStateData)
 				{
-					stateData = stateData.Owner.StateData;
+					stateData = m_PatternData.StateData;
 				}
 
-				jacquardKE = KnittingElementFactory.CreateRegionizedKnittingElementData(localizer, keData, stateData, regionId);
+				jacquardKE = localizer.LocalizeKnittingElementWithRegion(keData, stateData, regionId);
 			}
 
 			return jacquardKE;
@@ -2792,11 +2792,11 @@ namespace Lanvemex.Vision.Business
 		/// <param name="outputWindowField">The field of the output window.</param>
 		private void PublishEvidence(string outputWindowField)
 		{
-			var header = new EvidenceMessageText(string.Format(Resources.JacquardEvidenceHeader));
-			EventAggregator.Publish<OutputWindowMessage>(header.ToOutputWindowMessage(), true, outputWindowField);
+			var header = EvidenceMessage.CreateSeparationMessage(string.Format(Resources.JacquardEvidenceHeader));
+			EventAggregator.Publish<OutputWindowMessage>(new OutputWindowMessage(header), true, outputWindowField);
 			foreach (var evidenceMessage in m_Evidence)
 			{
-				EventAggregator.Publish<OutputWindowMessage>(evidenceMessage.ToOutputWindowMessage(), false, outputWindowField);
+				EventAggregator.Publish<OutputWindowMessage>(new OutputWindowMessage(evidenceMessage), false, outputWindowField);
 			}
 		}
 
@@ -2807,7 +2807,7 @@ namespace Lanvemex.Vision.Business
 		private List<Key16> GetColorsOfSequence(ITableItemJacquard tableItem, JacquardColorSequenceNumber sequenceNumber)
 		{
 			var colorsOfSequence = new List<Key16>();
-			tableItem.GetColorSequences(sequenceNumber).ForEach(c => colorsOfSequence.Add(c.Index));
+			tableItem.GetColorSequence(sequenceNumber).ForEach(c => colorsOfSequence.Add(c.ColorIndex));
 			return colorsOfSequence;
 		}
 
@@ -2821,10 +2821,10 @@ namespace Lanvemex.Vision.Business
 			// Double and Back pictures both look for the back relief symbol.
 			var reliefSymbol = pictureSide == JacquardPictureSide.Front ? SymbolId.ReliefFront : SymbolId.ReliefBack;
 			var needleDataSymbolId = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-			var needleDataJacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).ToRw();
+			var needleDataJacquardKeys = rowData.GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey).GetWriteable();
 			for (int needle = fromNeedle; needle <= toNeedle; needle += 1)
 			{
-				if (needleDataSymbolId[needle] == reliefSymbol)
+				if (needleDataSymbolId.GetAt(needle) == reliefSymbol)
 				{
 					// The flag is OR-ed onto the key. Lookups mask it away with JacquardKeyMask.
 					needleDataJacquardKeys[needle] = new FKey16((ushort)(needleDataJacquardKeys[needle].Key | ConstantValues.JacquardKeyReliefFlag));
@@ -2844,16 +2844,16 @@ namespace Lanvemex.Vision.Business
 
 			var workAreas = new BitArray[m_StateData.NrOfRows];
 
-			var rowDatas = m_StateData.RowsData.ToArray();
+			var rowDatas = m_StateData.Rows.ToArray();
 
 			for (int row = 0; row < m_StateData.NrOfRows; row++)
 			{
 				var needleDataJacquardKeys = rowDatas[row].GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
-				workAreas[row] = new BitArray(m_StateData.MaxNeedle, false);
+				workAreas[row] = new BitArray(m_StateData.NrOfNeedles, false);
 
-				for (var needle = 0; needle < m_StateData.MaxNeedle; needle++)
+				for (var needle = 0; needle < m_StateData.NrOfNeedles; needle++)
 				{
-					if ((needleDataJacquardKeys[needle].Key & ConstantValues.JacquardKeyMask) == jacquardTableKey.Key)
+					if ((needleDataJacquardKeys.GetAt(needle).Key & ConstantValues.JacquardKeyMask) == jacquardTableKey.Key)
 					{
 						workAreas[row].Set(needle, true);
 						updated = true;
@@ -2877,9 +2877,9 @@ namespace Lanvemex.Vision.Business
 				return;
 			}
 
-			var orderedOld = oldItem.GetColorSequences(JacquardColorSequenceNumber.Main).ToList().OrderBy(p => p.Index);
+			var orderedOld = oldItem.GetColorSequence(JacquardColorSequenceNumber.First).ToList().OrderBy(p => p.ColorIndex);
 
-			var orderedNew = newItem.GetColorSequences(JacquardColorSequenceNumber.Main).ToList().OrderBy(p => p.Index);
+			var orderedNew = newItem.GetColorSequence(JacquardColorSequenceNumber.First).ToList().OrderBy(p => p.ColorIndex);
 
 			// No recolouring when the colour sets are equal or the old set contains all new
 			// colours.
@@ -2889,9 +2889,9 @@ namespace Lanvemex.Vision.Business
 				return;
 			}
 
-			var newList = newItem.GetColorSequences(JacquardColorSequenceNumber.Main).ToList();
+			var newList = newItem.GetColorSequence(JacquardColorSequenceNumber.First).ToList();
 
-			var oldList = oldItem.GetColorSequences(JacquardColorSequenceNumber.Main).ToList();
+			var oldList = oldItem.GetColorSequence(JacquardColorSequenceNumber.First).ToList();
 
 			// Colours are swapped by position, which requires lists of equal length. Example: old
 			// [3,5] and new [3,7] turn colour 5 into 7 and leave 3 as it is.
@@ -2903,11 +2903,11 @@ namespace Lanvemex.Vision.Business
 			//update colors in the working area
 			for (var rowIndex = (int)m_WorkingArea.Y; rowIndex < (int)m_WorkingArea.Y + (int)m_WorkingArea.Height; rowIndex++)
 			{
-				var rowData = m_StateData.GetRowByModelIndex(rowIndex);
+				var rowData = m_StateData.GetRowByIndex(rowIndex);
 
-				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).ToRw();
+				var colorIndexFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).GetWriteable();
 
-				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).ToRw();
+				var colorIndexRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).GetWriteable();
 
 				var jacquardChanged1 = false;
 
@@ -2927,24 +2927,24 @@ namespace Lanvemex.Vision.Business
 					foreach (var oldColor in oldList)
 					{
 						//update color in front
-						if (colorIndexFront[needle].Key == oldColor.Index.Key)
+						if (colorIndexFront[needle].Key == oldColor.ColorIndex.Key)
 						{
 							// Each bed of a needle is replaced at most once, so a colour just
 							// written cannot be matched again by a later old colour.
 							if (position < newList.Count && !isFrontReplaced)
 							{
-								colorIndexFront[needle] = newList[position].Index;
+								colorIndexFront[needle] = newList[position].ColorIndex;
 								jacquardChanged1 = true;
 								isFrontReplaced = true;
 							}
 						}
 
 						//update color in back
-						if (colorIndexRear[needle].Key == oldColor.Index.Key)
+						if (colorIndexRear[needle].Key == oldColor.ColorIndex.Key)
 						{
 							if (position < newList.Count && !isRearReplaced)
 							{
-								colorIndexRear[needle] = newList[position].Index;
+								colorIndexRear[needle] = newList[position].ColorIndex;
 								jacquardChanged2 = true;
 								isRearReplaced = true;
 							}
@@ -2971,10 +2971,10 @@ namespace Lanvemex.Vision.Business
 		/// <returns>Returns True if the region covers the working area, otherwise False.</returns>
 		private bool IsRegionCoveringWorkingArea(IRegionDataBase region)
 		{
-			if (m_StateData.GetRowByRowNumberVisual(region.FirstRowNumberVisual).RowIndex <= m_WorkingArea.Y)
+			if (m_StateData.GetRowByUid(region.AssociatedStartRowId).RowIndex <= m_WorkingArea.Y)
 			{
 				// Unlike FindDesignRegion, the last row of the area is inclusive here.
-				return m_StateData.GetRowByRowNumberVisual(region.LastRowNumberVisual).RowIndex >= m_WorkingArea.Y + m_WorkingArea.Height - 1;
+				return m_StateData.GetRowByUid(region.AssociatedEndRowId).RowIndex >= m_WorkingArea.Y + m_WorkingArea.Height - 1;
 			}
 
 			return false;

@@ -197,7 +197,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     // design writes and tests (JacquardTransitionDesign), past NeedleActionIdEnumSize.
     Needle = 0x90,
     Wait = 0x91,
-    NeedleAndThread = 0x92
+    NeedleAndThread = 0x92,
+    // The jacquard action the jacquard editor (DesignJacquard) writes on both beds of a jacquard needle, at the next free value.
+    Jacquard = 0x93
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>

@@ -820,5 +820,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     {
       return row.IsNotEmpty();
     }
+
+    /// <summary>
+    /// Whether a knitting element's row is one the jacquard editor (DesignJacquard) draws from: a row
+    /// that holds needle data (<see cref="IsNotEmpty"/>).
+    /// </summary>
+    public static bool IsValid(this IRowData row)
+    {
+      return row.IsNotEmpty();
+    }
   }
 }

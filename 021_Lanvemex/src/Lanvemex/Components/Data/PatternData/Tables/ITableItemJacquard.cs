@@ -103,6 +103,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int PageNumber { get; }
         int CamLever { get; }
 
+        /// <summary>The drawing attributes the jacquard editor (DesignJacquard) compares and copies: the border width,
+        /// the border, filler and bridge elements, the repeat width lists, the chain length and the shift kind (kept as set).</summary>
+        int BorderWidth { get; }
+        UnionKeyOrId BorderKeyOrId { get; }
+        UnionKeyOrId FillerKeyOrId { get; }
+        UnionKeyOrId BridgeKeyOrId { get; }
+        List<int> SpecialRepeatWidthList { get; }
+        List<int> RepeatWidthList { get; }
+        int ChainLength { get; }
+        JacquardShiftKind ShiftKind { get; }
+
         #endregion
 
         #region Methods

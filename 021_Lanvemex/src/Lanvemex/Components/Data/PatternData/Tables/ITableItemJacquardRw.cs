@@ -103,6 +103,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int PageNumber { get; set; }
         int CamLever { get; set; }
 
+        /// <summary>The drawing attributes the jacquard editor (DesignJacquard) compares and copies: the border width,
+        /// the border, filler and bridge elements, the repeat width lists, the chain length and the shift kind (kept as set).</summary>
+        int BorderWidth { get; set; }
+        UnionKeyOrId BorderKeyOrId { get; set; }
+        UnionKeyOrId FillerKeyOrId { get; set; }
+        UnionKeyOrId BridgeKeyOrId { get; set; }
+        List<int> SpecialRepeatWidthList { get; set; }
+        List<int> RepeatWidthList { get; set; }
+        int ChainLength { get; set; }
+        JacquardShiftKind ShiftKind { get; set; }
+
         #endregion
 
         #region Methods

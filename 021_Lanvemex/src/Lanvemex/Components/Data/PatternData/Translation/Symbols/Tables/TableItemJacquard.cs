@@ -283,6 +283,16 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
     public int PageNumber { get; set; }
     public int CamLever { get; set; }
 
+    /// <summary>The drawing attributes the jacquard editor compares and copies (kept as set).</summary>
+    public int BorderWidth { get; set; }
+    public UnionKeyOrId BorderKeyOrId { get; set; }
+    public UnionKeyOrId FillerKeyOrId { get; set; }
+    public UnionKeyOrId BridgeKeyOrId { get; set; }
+    public List<int> SpecialRepeatWidthList { get; set; }
+    public List<int> RepeatWidthList { get; set; }
+    public int ChainLength { get; set; }
+    public JacquardShiftKind ShiftKind { get; set; }
+
     /// <summary>
     /// Gets or sets a value indicating whether the use second color sequence.
     /// </summary>
@@ -385,6 +395,14 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
         jacquard.KnittingTechnology = this.KnittingTechnology;
         jacquard.IndexOfReliefColor = this.IndexOfReliefColor;
         jacquard.JacquardType = this.JacquardType;
+        jacquard.BorderWidth = this.BorderWidth;
+        jacquard.BorderKeyOrId = this.BorderKeyOrId;
+        jacquard.FillerKeyOrId = this.FillerKeyOrId;
+        jacquard.BridgeKeyOrId = this.BridgeKeyOrId;
+        jacquard.SpecialRepeatWidthList = this.SpecialRepeatWidthList;
+        jacquard.RepeatWidthList = this.RepeatWidthList;
+        jacquard.ChainLength = this.ChainLength;
+        jacquard.ShiftKind = this.ShiftKind;
       }
       else
       {
