@@ -92,6 +92,50 @@ namespace A
 		}
 
 		/// <summary>
+		/// The symbol brush that CreateSingleBkSymbolBrush hands on to, which no piece held; written
+		/// with the layout of the readable shape symbol brush (KnitVectorCache): the rear background a
+		/// strip along the top, a twentieth of the cell, the front background below it, the symbol's
+		/// shape over both in the fore colour (the highlight colour when highlighted), turned by the
+		/// rotation its background gives. Where a default background is asked for, the symbol's own
+		/// background brushes replace the colours given.
+		/// </summary>
+		private Brush J(Color backcolorfront, Color backcolorrear, Color forecolor, Color colorCorner, Lanvemex.Components.Data.Vectors.ViewModeParameterCombination viewModeParameterCombination, bool bDefaultBackgroundFront, bool bDefaultBackgroundRear, bool bDefaultForeground, SymbolId changedId, bool bFrontViewBackgrond, bool bRearViewBackgrond, bool isKE, bool isHighlight, Color hightlightColor)
+		{
+			Brush backFrontBrush = new SolidColorBrush(backcolorfront);
+			Brush backRearBrush = new SolidColorBrush(backcolorrear);
+			Brush defaultFrontBrush = backFrontBrush;
+			Brush defaultRearBrush = backRearBrush;
+			this.GetBackgroundBrushes(ref defaultFrontBrush, ref defaultRearBrush);
+			if (bDefaultBackgroundFront)
+			{
+				backFrontBrush = defaultFrontBrush;
+			}
+			if (bDefaultBackgroundRear)
+			{
+				backRearBrush = defaultRearBrush;
+			}
+			double rot = 0.0;
+			this.ApplyBackground(this.data.ixBackground, ref backFrontBrush, ref rot, viewModeParameterCombination, bDefaultBackgroundFront, changedId);
+			if (this.geometry == null)
+			{
+				this.LoadGeometry(this.data.ixBackground, false);
+			}
+			DrawingGroup drawingGroup = new DrawingGroup();
+			drawingGroup.Children.Add(new GeometryDrawing(backRearBrush, null, Geometry.Parse("F1 M 1,0 0,0 0,0.05 1,0.05 z")));
+			drawingGroup.Children.Add(new GeometryDrawing(backFrontBrush, null, Geometry.Parse("F1 M 1,0.05 0,0.05 0,1 1,1 z")));
+			if (this.geometry != null)
+			{
+				Geometry symbolGeometry = this.geometry.Clone();
+				symbolGeometry.Transform = new RotateTransform(rot, 0.5, 0.5);
+				drawingGroup.Children.Add(new GeometryDrawing(new SolidColorBrush(isHighlight ? hightlightColor : forecolor), null, symbolGeometry));
+			}
+			drawingGroup.Freeze();
+			DrawingBrush brush = new DrawingBrush(drawingGroup);
+			brush.Freeze();
+			return brush;
+		}
+
+		/// <summary>
 		/// Builds a brush of a background rectangle with this symbol's shape drawn over it. The
 		/// rectangle is stretched to the requested aspect ratio.
 		/// </summary>
