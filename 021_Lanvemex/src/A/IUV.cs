@@ -4,7 +4,6 @@ using System.Linq;
 
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.Vectors;
-using Lanvemex.Components.Patterns.Geometric;
 using Lanvemex.Components.Data.PatternData;
 
 namespace A
@@ -69,6 +68,26 @@ namespace A
       /// is empty.
       /// </summary>
       private static readonly Dictionary<SymbolId, KUV> beh = new Dictionary<SymbolId, KUV>();
+
+      /// <summary>
+      /// The stock file of the knit vector set, which the constructors read and Save writes by
+      /// default: a file beside the program (the tree names none, so its name is the tree's own).
+      /// </summary>
+      private static string StockFile
+      {
+         get { return Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "KnitVectors.bin"); }
+      }
+
+      /// <summary>
+      /// Fills the set with a symbol of every id it lacks, each made as GetSymbol makes a missing one.
+      /// </summary>
+      private void J()
+      {
+         foreach (SymbolId ix in System.Enum.GetValues(typeof(SymbolId)))
+         {
+            GetSymbol(ix);
+         }
+      }
 
       public void Save(string file)
       {

@@ -301,6 +301,12 @@ namespace A
 			}
 		}
 
+		/// <summary>
+		/// The width the knit vector collection (IUV) gives the cable, comment and step symbols it
+		/// creates (kept as set; not part of the stored symbol data).
+		/// </summary>
+		public int Width { get; set; }
+
 		protected Geometry get_J()
 		{
 			return this.geometry;
