@@ -13,7 +13,6 @@ using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Data.Vectors;
-using Lanvemex.Components.System;
 using Lanvemex.ExtensionMethods;
 
 namespace Lanvemex.Vision.Vectors
@@ -64,8 +63,8 @@ namespace Lanvemex.Vision.Vectors
 
         #region Schreibgeschützte Felder
 
-        private readonly IrregularMatrix irregularMatrix;
-        private readonly KnitViewMode viewMode;
+        private readonly global::A.IUV irregularMatrix;
+        private readonly Lanvemex.Components.Data.IO.KnittingElements.ViewMode viewMode;
         private readonly Dictionary<ViewModeProperty, Dictionary<Key16, Media.Color>> colorPalettes;
         private readonly Dictionary<ViewModeParameter, Dictionary<Key16, Media.Color>> viewModeParameterColors;
 
@@ -102,8 +101,8 @@ namespace Lanvemex.Vision.Vectors
 
         public KnitVectorCache()
         {
-            irregularMatrix = new IrregularMatrix();
-            viewMode = new KnitViewMode();
+            irregularMatrix = new global::A.IUV();
+            viewMode = new Lanvemex.Components.Data.IO.KnittingElements.ViewMode();
             colorPalettes = new Dictionary<ViewModeProperty, Dictionary<Key16, Media.Color>>();
             viewModeParameterColors = new Dictionary<ViewModeParameter, Dictionary<Key16, Media.Color>>();
 
@@ -123,7 +122,7 @@ namespace Lanvemex.Vision.Vectors
 
             // The subscription is made last, so palette rebuilds triggered through the view mode
             // only ever run on a fully built instance.
-            viewMode.ViewModePropertyChanged += ViewModeOnViewModePropertyChanged;
+            viewMode.Changed += ViewModeOnViewModePropertyChanged;
         }
 
         #endregion
@@ -175,11 +174,11 @@ namespace Lanvemex.Vision.Vectors
                 tables = value;
                 // A null value throws here before the field is used, while tables itself has
                 // already been replaced.
-                tableColor = value.TableOf<ITableColor>(TableKind.NumericColor);
-                tableRefStitchLength = value.TableOfRef<ITableRefStitchLength>(TableKind.RefStitchLength);
-                tableRefStitchLengthSecond = value.TableOfRef<ITableRefStitchLengthSecond>(TableKind.RefStitchLengthSecond);
+                tableColor = value.TableOf<ITableColor>(TableKind.Color);
+                tableRefStitchLength = value.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+                tableRefStitchLengthSecond = value.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
                 var viewModeOfColorPaletteChanged = ViewModeProperty.Background;
-                viewMode.OnViewModePropertyChanged(viewModeOfColorPaletteChanged);
+                viewMode.RaiseChanged(viewModeOfColorPaletteChanged);
             }
         }
 
@@ -194,7 +193,7 @@ namespace Lanvemex.Vision.Vectors
             {
                 knittingElementColorTable = value;
                 var viewModeOfColorPaletteChanged = ViewModeProperty.Foreground;
-                viewMode.OnViewModePropertyChanged(viewModeOfColorPaletteChanged);
+                viewMode.RaiseChanged(viewModeOfColorPaletteChanged);
                 InvalidateCache();
             }
         }
@@ -299,7 +298,7 @@ namespace Lanvemex.Vision.Vectors
 
         public Media.Brush GetSymbolBrush(SymbolId symbolId, Key16 keyForeColor, Key16 keyBackColorFront, Key16 keyBackColorRear)
         {
-            Key16 cornerColor = (Key16)ColorKeyDefinitions.ColorKeyUndefinedB;
+            Key16 cornerColor = (Key16)ColorKeyDefinitions.Empty;
             return GetSymbolBrush(symbolId, keyForeColor, keyBackColorFront, keyBackColorRear, cornerColor);
         }
 
@@ -310,7 +309,7 @@ namespace Lanvemex.Vision.Vectors
         public Media.Brush GetSymbolBrush(SymbolId symbolId, Key16 keyForeColor, Key16 keyBackColorFront, Key16 keyBackColorRear,
             sbyte rackingRearValue, sbyte rackingAuxFrontValue, sbyte rackingAuxRearValue)
         {
-            Key16 cornerColor = (Key16)ColorKeyDefinitions.ColorKeyUndefinedB;
+            Key16 cornerColor = (Key16)ColorKeyDefinitions.Empty;
             symbolId = ApplyRackingSettingsToSymbolId(symbolId, rackingRearValue, rackingAuxFrontValue, rackingAuxRearValue);
             return GetSymbolBrush(symbolId, keyForeColor, keyBackColorFront, keyBackColorRear, cornerColor);
         }
@@ -339,8 +338,8 @@ namespace Lanvemex.Vision.Vectors
                         out backColorFront, out backColorRear, out foreColor, out backColorRearDisplay, out cornerColor,
                         out useBackColorFront, out useBackColorRear, out useForeColor, out isDefinedBackColorFront, out isDefinedBackColorRear);
 
-                    symbolBrush = irregularMatrix.GetSymbol(symbolId).CreateBrush(backColorFront, backColorRear, foreColor, backColorRearDisplay, cornerColor,
-                        1.0, ViewMode.SymbolScale, useBackColorFront, useBackColorRear, useForeColor, symbolId, isDefinedBackColorFront, isDefinedBackColorRear,
+                    symbolBrush = irregularMatrix.GetSymbol(symbolId).CreateSingleBkSymbolBrush(backColorFront, backColorRear, foreColor, backColorRearDisplay, cornerColor,
+                        1.0, ViewMode.GetViewModeParameter(), useBackColorFront, useBackColorRear, useForeColor, symbolId, isDefinedBackColorFront, isDefinedBackColorRear,
                         isKnittingElement, false, default(Media.Color));
                     // The brush is frozen before it is cached because it is handed to several
                     // threads and rendered off the UI thread.
@@ -419,13 +418,13 @@ namespace Lanvemex.Vision.Vectors
                 xOffset = (squareWidth - 1.0) / 2;
             }
 
-            var xWidth = Utils.ConvertDoubleToXmlString(ref squareWidth, CultureInfo.InvariantCulture);
-            var yHeight = Utils.ConvertDoubleToXmlString(ref squareHeight, CultureInfo.InvariantCulture);
+            var xWidth = global::A.YCY.J(ref squareWidth, CultureInfo.InvariantCulture);
+            var yHeight = global::A.YCY.J(ref squareHeight, CultureInfo.InvariantCulture);
 
             // The strip along the top is 1/20 of the area height and is drawn in the rear back
             // colour. The rest of the area below it is drawn in the front back colour.
             var backColorBaseShape = squareHeight / 20.0;
-            var baseShapeHeight = Utils.ConvertDoubleToXmlString(ref backColorBaseShape, CultureInfo.InvariantCulture);
+            var baseShapeHeight = global::A.YCY.J(ref backColorBaseShape, CultureInfo.InvariantCulture);
             var baseShapeXamlString = string.Format("F1 M {1},0 0,0 0,{0} {1},{0} z", baseShapeHeight, xWidth);
             var symbolXamlString = string.Format("F1 M {2},{0} 0,{0} 0,{1} {2},{1} z", baseShapeHeight, yHeight, xWidth);
             var baseGeometry = Media.Geometry.Parse(baseShapeXamlString);
@@ -444,13 +443,13 @@ namespace Lanvemex.Vision.Vectors
             var shapeGeometry = Media.Geometry.Parse(SymbolAreaGeometry).Clone();
             shapeGeometry.Transform = new TranslateTransform(xOffset, yOffset);
 
-            var knitAttributeSteppingDirection = ShapeSteppingDirection.Undefined;
-            var knitAttributeSteppingDirectionL1 = ShapeSteppingDirection.Undefined;
+            var knitAttributeSteppingDirection = ShapeSteppingDirection.Automatic;
+            var knitAttributeSteppingDirectionL1 = ShapeSteppingDirection.Automatic;
             byte transactionNumberMainKnitter = 0;
             byte transactionNumberAuxKnitter = 0;
             var dailyKnittingOperationIsReverseArgL1 = false;
             var dailyKnittingOperationIsReverseArg = false;
-            var formModuleKindOfMainKnitter = FormModuleKind.Null;
+            var formModuleKindOfMainKnitter = FormModuleKind.Undefined;
 
             // Knitting and Kneteratur modules read stitch direction, order and pull count from the
             // flags. Widening modules read widening direction and widening pull count instead and
@@ -458,66 +457,66 @@ namespace Lanvemex.Vision.Vectors
             // everything at Undefined, Null and 0.
             if (formModule != null)
             {
-                switch (formModule.ElementType)
+                switch (formModule.KnittingElementType)
                 {
-                    case KnittingElementTypes.Kneteratur:
-                    case KnittingElementTypes.KneteraturPrint:
-                        formModuleKindOfMainKnitter = FormModuleKind.KneteraturModule;
+                    case KnittingElementTypes.NarrowingFormModule:
+                    case KnittingElementTypes.BindOffFormModule:
+                        formModuleKindOfMainKnitter = FormModuleKind.Narrowing;
                         knitAttributeSteppingDirection = ShapeBasics.GetStitchSteppingDirection(shapeFlags);
                         dailyKnittingOperationIsReverseArg = ShapeBasics.GetShapeOrder(shapeFlags) == ShapeOrder.Reverse;
                         transactionNumberMainKnitter = (byte)ShapeBasics.GetPullCount(shapeFlags);
                         break;
-                    case KnittingElementTypes.KneteraturMulti:
-                        formModuleKindOfMainKnitter = FormModuleKind.KneteraturMultiModule;
+                    case KnittingElementTypes.MultiNarrowingFormModule:
+                        formModuleKindOfMainKnitter = FormModuleKind.MultiNarrowing;
                         knitAttributeSteppingDirection = ShapeBasics.GetStitchSteppingDirection(shapeFlags);
                         dailyKnittingOperationIsReverseArg = ShapeBasics.GetShapeOrder(shapeFlags) == ShapeOrder.Reverse;
                         transactionNumberMainKnitter = (byte)ShapeBasics.GetPullCount(shapeFlags);
                         break;
-                    case KnittingElementTypes.Knitstitching:
-                        formModuleKindOfMainKnitter = FormModuleKind.KnitstitchingModule;
+                    case KnittingElementTypes.WideningFormModule:
+                        formModuleKindOfMainKnitter = FormModuleKind.Widening;
                         knitAttributeSteppingDirection = ShapeBasics.GetWideningSteppingDirection(shapeFlags);
                         transactionNumberMainKnitter = (byte)ShapeBasics.GetWideningPullCount(shapeFlags);
                         break;
-                    case KnittingElementTypes.KnitstitchingMulti:
-                        formModuleKindOfMainKnitter = FormModuleKind.KnitstitchingMultiModule;
+                    case KnittingElementTypes.MultiWideningFormModule:
+                        formModuleKindOfMainKnitter = FormModuleKind.MultiWidening;
                         knitAttributeSteppingDirection = ShapeBasics.GetWideningSteppingDirection(shapeFlags);
                         transactionNumberMainKnitter = (byte)ShapeBasics.GetWideningPullCount(shapeFlags);
                         break;
-                    case KnittingElementTypes.Marker:
-                        formModuleKindOfMainKnitter = FormModuleKind.SimpleModule;
+                    case KnittingElementTypes.DwMarkerPik:
+                        formModuleKindOfMainKnitter = FormModuleKind.Module;
                         break;
                 }
             }
 
-            var formModuleKindOfAuxKnitter = FormModuleKind.Null;
+            var formModuleKindOfAuxKnitter = FormModuleKind.Undefined;
             if (formModuleL1 != null)
             {
-                switch (formModuleL1.ElementType)
+                switch (formModuleL1.KnittingElementType)
                 {
-                    case KnittingElementTypes.Kneteratur:
-                        formModuleKindOfAuxKnitter = FormModuleKind.KneteraturModule;
+                    case KnittingElementTypes.NarrowingFormModule:
+                        formModuleKindOfAuxKnitter = FormModuleKind.Narrowing;
                         knitAttributeSteppingDirectionL1 = ShapeBasics.GetStitchSteppingDirection(shapeFlagsL1);
                         dailyKnittingOperationIsReverseArgL1 = ShapeBasics.GetShapeOrder(shapeFlagsL1) == ShapeOrder.Reverse;
                         transactionNumberAuxKnitter = (byte)ShapeBasics.GetPullCount(shapeFlagsL1);
                         break;
-                    case KnittingElementTypes.KneteraturMulti:
-                        formModuleKindOfAuxKnitter = FormModuleKind.KneteraturMultiModule;
+                    case KnittingElementTypes.MultiNarrowingFormModule:
+                        formModuleKindOfAuxKnitter = FormModuleKind.MultiNarrowing;
                         knitAttributeSteppingDirectionL1 = ShapeBasics.GetStitchSteppingDirection(shapeFlagsL1);
                         dailyKnittingOperationIsReverseArgL1 = ShapeBasics.GetShapeOrder(shapeFlagsL1) == ShapeOrder.Reverse;
                         transactionNumberAuxKnitter = (byte)ShapeBasics.GetPullCount(shapeFlagsL1);
                         break;
-                    case KnittingElementTypes.Knitstitching:
-                        formModuleKindOfAuxKnitter = FormModuleKind.KnitstitchingModule;
+                    case KnittingElementTypes.WideningFormModule:
+                        formModuleKindOfAuxKnitter = FormModuleKind.Widening;
                         knitAttributeSteppingDirectionL1 = ShapeBasics.GetWideningSteppingDirection(shapeFlagsL1);
                         transactionNumberAuxKnitter = (byte)ShapeBasics.GetWideningPullCount(shapeFlagsL1);
                         break;
-                    case KnittingElementTypes.KnitstitchingMulti:
-                        formModuleKindOfAuxKnitter = FormModuleKind.KnitstitchingMultiModule;
+                    case KnittingElementTypes.MultiWideningFormModule:
+                        formModuleKindOfAuxKnitter = FormModuleKind.MultiWidening;
                         knitAttributeSteppingDirectionL1 = ShapeBasics.GetWideningSteppingDirection(shapeFlagsL1);
                         transactionNumberAuxKnitter = (byte)ShapeBasics.GetWideningPullCount(shapeFlagsL1);
                         break;
-                    case KnittingElementTypes.Marker:
-                        formModuleKindOfAuxKnitter = FormModuleKind.SimpleModule;
+                    case KnittingElementTypes.DwMarkerPik:
+                        formModuleKindOfAuxKnitter = FormModuleKind.Module;
                         break;
                 }
             }
@@ -563,16 +562,16 @@ namespace Lanvemex.Vision.Vectors
                     var rearColor = Colors.Transparent;
                     // An undefined key, or a key missing from the table, leaves that side
                     // transparent.
-                    if (!stitchLengthSecondFrontKey.Equals(Key16.Undefined))
+                    if (!stitchLengthSecondFrontKey.Equals(Key16.Empty))
                     {
                         if (tableRefStitchLengthSecond.ContainsKey(stitchLengthSecondFrontKey))
-                            frontColor = tableRefStitchLengthSecond[stitchLengthSecondFrontKey].ColorKey.ToColor();
+                            frontColor = tableRefStitchLengthSecond[stitchLengthSecondFrontKey].ItemColor;
                     }
 
-                    if (!stitchLengthSecondRearKey.Equals(Key16.Undefined))
+                    if (!stitchLengthSecondRearKey.Equals(Key16.Empty))
                     {
                         if (tableRefStitchLengthSecond.ContainsKey(stitchLengthSecondRearKey))
-                            rearColor = tableRefStitchLengthSecond[stitchLengthSecondRearKey].ColorKey.ToColor();
+                            rearColor = tableRefStitchLengthSecond[stitchLengthSecondRearKey].ItemColor;
                     }
 
                     symbolBrush = CreateStitchLengthSecondSymbolBrush(frontColor, rearColor, sl2Front, sl2Rear, 1.0, 1.0);
@@ -587,7 +586,7 @@ namespace Lanvemex.Vision.Vectors
         public BitmapBuffer[] GetSymbolData(SymbolId symbolId, Key16 foreColor, Key16 backColorFront, Key16 backColorRear,
             double scaleRelation)
         {
-            Key16 cornerColor = (Key16)ColorKeyDefinitions.ColorKeyUndefinedB;
+            Key16 cornerColor = (Key16)ColorKeyDefinitions.Empty;
             return GetSymbolData(symbolId, foreColor, backColorFront, backColorRear, cornerColor, scaleRelation);
         }
 
@@ -677,8 +676,8 @@ namespace Lanvemex.Vision.Vectors
             var useSecondModule = false;
             if (formModule != null || formModuleL1 != null)
             {
-                int m = formModule == null ? 0 : formModule.Definition.Key.Key;
-                int l1 = formModuleL1 == null ? 0 : formModuleL1.Definition.Key.Key;
+                int m = formModule == null ? 0 : formModule.MetaData.Key.Key;
+                int l1 = formModuleL1 == null ? 0 : formModuleL1.MetaData.Key.Key;
 
                 // Entries are stored only when this is true. With both modules absent, or with a
                 // main key of 0 and an aux key of 0 or less, the bitmaps are rendered again on
@@ -705,7 +704,7 @@ namespace Lanvemex.Vision.Vectors
 
                     // Shapes without a main module are drawn in LightGray. Both back colours are
                     // transparent here.
-                    var color2 = formModule != null ? formModule.Definition.Color.ToColor() : Colors.LightGray;
+                    var color2 = formModule != null ? formModule.MetaData.Color : Colors.LightGray;
 
                     var brush = CreateShapeAttributeSymbolBrush(formModule, formModuleL1, shapeFlags, shapeFlagsL1, color, color, color2,
                         1.0, 1.0, false);
@@ -736,7 +735,7 @@ namespace Lanvemex.Vision.Vectors
             Dictionary<ulong, BitmapBuffer[]> shapeCache;
             if (formModule != null)
             {
-                var symbolIdUint = formModule.Definition.Key.Key;
+                var symbolIdUint = formModule.MetaData.Key.Key;
 
                 // Layout: main module key in bits 48 to 63, main shape flags in 32 to 47, front
                 // back key in 16 to 31 and rear back key in 0 to 15. The aux module and the aux
@@ -746,7 +745,7 @@ namespace Lanvemex.Vision.Vectors
             }
             else if (formModuleL1 != null)
             {
-                var symbolIdUint = formModuleL1.Definition.Key.Key;
+                var symbolIdUint = formModuleL1.MetaData.Key.Key;
 
                 // Used only when there is no main module. The aux module and aux flags take the
                 // upper two words instead.
@@ -772,13 +771,13 @@ namespace Lanvemex.Vision.Vectors
                     bool useBackColorFront, useBackColorRear, useForeColor, isDefinedBackColorFront, isDefinedBackColorRear;
                     // SymbolId.None is passed so only the back colours and the view mode apply.
                     // The fore colour always ends at its default here.
-                    GetColorSet(SymbolId.None, Key16.Undefined, keyBackColorFront, keyBackColorRear, out backColorFront, out backColorRear, out foreColor,
+                    GetColorSet(SymbolId.None, Key16.Empty, keyBackColorFront, keyBackColorRear, out backColorFront, out backColorRear, out foreColor,
                         out backColorRearDisplay, out cornerColor, out useBackColorFront, out useBackColorRear, out useForeColor,
                         out isDefinedBackColorFront, out isDefinedBackColorRear);
 
                     // The mark colour comes from the main module definition, or LightGray when
                     // there is no main module.
-                    var color2 = formModule != null ? formModule.Definition.Color.ToColor() : Colors.LightGray;
+                    var color2 = formModule != null ? formModule.MetaData.Color : Colors.LightGray;
 
                     var brush = CreateShapeAttributeSymbolBrush(formModule, formModuleL1, shapeFlags, shapeFlagsL1, backColorFront, backColorRear,
                         color2, 1.0, 1.0, withTransparence);
@@ -973,12 +972,12 @@ namespace Lanvemex.Vision.Vectors
         public void Init(ITableData initTables, Dictionary<Key16, Media.Color> initKnittingElementColorTable)
         {
             tables = initTables;
-            tableColor = initTables.TableOf<ITableColor>(TableKind.NumericColor);
-            tableRefStitchLength = initTables.TableOfRef<ITableRefStitchLength>(TableKind.RefStitchLength);
-            tableRefStitchLengthSecond = initTables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.RefStitchLengthSecond);
+            tableColor = initTables.TableOf<ITableColor>(TableKind.Color);
+            tableRefStitchLength = initTables.TableOfRef<ITableRefStitchLength>(TableKind.StitchLength);
+            tableRefStitchLengthSecond = initTables.TableOfRef<ITableRefStitchLengthSecond>(TableKind.StitchLengthSecond);
             knittingElementColorTable = initKnittingElementColorTable;
             var viewModeOfColorPaletteChanged = ViewModeProperty.Background | ViewModeProperty.Foreground;
-            viewMode.OnViewModePropertyChanged(viewModeOfColorPaletteChanged);
+            viewMode.RaiseChanged(viewModeOfColorPaletteChanged);
             InvalidateCache();
         }
 
@@ -1091,7 +1090,7 @@ namespace Lanvemex.Vision.Vectors
             baseShapeDrawing.Freeze();
             groupDrawing.Children.Add(baseShapeDrawing);
 
-            if (mainKind == FormModuleKind.SimpleModule)
+            if (mainKind == FormModuleKind.Module)
             {
                 var geometry = Media.Geometry.Parse(SimpleModuleGeometry);
                 if (ShowBigShapeSymbols)
@@ -1103,15 +1102,15 @@ namespace Lanvemex.Vision.Vectors
                 groupDrawing.Children.Add(shapeDrawing);
             }
 
-            if (mainKind == FormModuleKind.KnitstitchingModule || mainKind == FormModuleKind.KnitstitchingMultiModule)
+            if (mainKind == FormModuleKind.Widening || mainKind == FormModuleKind.MultiWidening)
             {
                 Media.Geometry first, second;
-                if (mainSteppingDirection == ShapeSteppingDirection.LeftToRight)
+                if (mainSteppingDirection == ShapeSteppingDirection.ToRight)
                 {
                     first = Media.Geometry.Parse(string.Empty);
                     second = Media.Geometry.Parse(string.Empty);
                 }
-                else if (mainSteppingDirection == ShapeSteppingDirection.RightToLeft)
+                else if (mainSteppingDirection == ShapeSteppingDirection.ToLeft)
                 {
                     first = Media.Geometry.Parse(string.Empty);
                     second = Media.Geometry.Parse(string.Empty);
@@ -1135,15 +1134,15 @@ namespace Lanvemex.Vision.Vectors
                 AddPullCountText(groupDrawing, mainPulls, mainBrush, mainTextPen, new Point(2.0, 2.0));
             }
 
-            if (auxKind == FormModuleKind.KnitstitchingModule || auxKind == FormModuleKind.KnitstitchingMultiModule)
+            if (auxKind == FormModuleKind.Widening || auxKind == FormModuleKind.MultiWidening)
             {
                 Media.Geometry first, second;
-                if (auxSteppingDirection == ShapeSteppingDirection.LeftToRight)
+                if (auxSteppingDirection == ShapeSteppingDirection.ToRight)
                 {
                     first = Media.Geometry.Parse(string.Empty);
                     second = Media.Geometry.Parse(string.Empty);
                 }
-                else if (auxSteppingDirection == ShapeSteppingDirection.RightToLeft)
+                else if (auxSteppingDirection == ShapeSteppingDirection.ToLeft)
                 {
                     first = Media.Geometry.Parse(string.Empty);
                     second = Media.Geometry.Parse(string.Empty);
@@ -1165,13 +1164,13 @@ namespace Lanvemex.Vision.Vectors
                 AddPullCountText(groupDrawing, auxPulls, auxBrush, auxTextPen, new Point(2.0, 10.0));
             }
 
-            if (mainKind == FormModuleKind.KneteraturModule || mainKind == FormModuleKind.KneteraturMultiModule)
+            if (mainKind == FormModuleKind.Narrowing || mainKind == FormModuleKind.MultiNarrowing)
             {
                 var directionGeometry = mainIsReverse ? MainReverseGeometry : MainForwardGeometry;
                 Media.Geometry control;
-                if (mainSteppingDirection == ShapeSteppingDirection.LeftToRight)
+                if (mainSteppingDirection == ShapeSteppingDirection.ToRight)
                     control = Media.Geometry.Parse(MainKneteraturLeftGeometry + directionGeometry);
-                else if (mainSteppingDirection == ShapeSteppingDirection.RightToLeft)
+                else if (mainSteppingDirection == ShapeSteppingDirection.ToLeft)
                     control = Media.Geometry.Parse(MainKneteraturRightGeometry + directionGeometry);
                 else
                     control = Media.Geometry.Parse(MainKneteraturRightGeometry + MainKneteraturLeftGeometry);
@@ -1195,13 +1194,13 @@ namespace Lanvemex.Vision.Vectors
                 AddPullCountText(groupDrawing, mainPulls, mainBrush, mainTextPen, new Point(2.0, 2.0));
             }
 
-            if (auxKind == FormModuleKind.KneteraturModule || auxKind == FormModuleKind.KneteraturMultiModule)
+            if (auxKind == FormModuleKind.Narrowing || auxKind == FormModuleKind.MultiNarrowing)
             {
                 var directionGeometry = auxIsReverse ? AuxReverseGeometry : AuxForwardGeometry;
                 Media.Geometry control;
-                if (auxSteppingDirection == ShapeSteppingDirection.LeftToRight)
+                if (auxSteppingDirection == ShapeSteppingDirection.ToRight)
                     control = Media.Geometry.Parse(AuxKneteraturLeftGeometry);
-                else if (auxSteppingDirection == ShapeSteppingDirection.RightToLeft)
+                else if (auxSteppingDirection == ShapeSteppingDirection.ToLeft)
                     control = Media.Geometry.Parse(AuxKneteraturRightGeometry);
                 else
                     control = Media.Geometry.Parse(AuxKneteraturRightGeometry + AuxKneteraturLeftGeometry);
@@ -1367,8 +1366,8 @@ namespace Lanvemex.Vision.Vectors
                 xOffset = (squareWidth - 1.0) / 2;
             }
 
-            var xWidth = Utils.ConvertDoubleToXmlString(ref squareWidth, CultureInfo.InvariantCulture);
-            var yHeight = Utils.ConvertDoubleToXmlString(ref squareHeight, CultureInfo.InvariantCulture);
+            var xWidth = global::A.YCY.J(ref squareWidth, CultureInfo.InvariantCulture);
+            var yHeight = global::A.YCY.J(ref squareHeight, CultureInfo.InvariantCulture);
             var geo = string.Concat(new[] { "F1 M 0,0 ", xWidth, ",0 ", xWidth, ",", yHeight, " 0,", yHeight, " z" });
             var baseGeometry = Media.Geometry.Parse(geo);
             var baseShapeDrawing = new Media.GeometryDrawing(new Media.SolidColorBrush(Colors.Transparent), null, baseGeometry);
@@ -1416,12 +1415,12 @@ namespace Lanvemex.Vision.Vectors
             var bg1 = Colors.Gray;
             // Reads tableColor without a null check, so Tables or Init must have been set before
             // the first occupancy symbol is requested.
-            if (tableColor.Contains((Key16)ColorKeyDefinitions.ColorKeyAcTable0))
-                fg = tableColor.CreateItemColorForeFromKey((Key16)ColorKeyDefinitions.ColorKeyAcTable0).ToColor();
-            if (tableColor.Contains((Key16)ColorKeyDefinitions.ColorKeyAcTable1))
-                bg1 = tableColor.CreateItemColorForeFromKey((Key16)ColorKeyDefinitions.ColorKeyAcTable1).ToColor();
-            if (tableColor.Contains((Key16)ColorKeyDefinitions.ColorKeyAcTable2))
-                bg = tableColor.CreateItemColorForeFromKey((Key16)ColorKeyDefinitions.ColorKeyAcTable2).ToColor();
+            if (tableColor.ContainsKey((Key16)ColorKeyDefinitions.ColorKeyAcTable0))
+                fg = (Media.Color)tableColor[(Key16)ColorKeyDefinitions.ColorKeyAcTable0].ItemColor;
+            if (tableColor.ContainsKey((Key16)ColorKeyDefinitions.ColorKeyAcTable1))
+                bg1 = (Media.Color)tableColor[(Key16)ColorKeyDefinitions.ColorKeyAcTable1].ItemColor;
+            if (tableColor.ContainsKey((Key16)ColorKeyDefinitions.ColorKeyAcTable2))
+                bg = (Media.Color)tableColor[(Key16)ColorKeyDefinitions.ColorKeyAcTable2].ItemColor;
 
             var drawingGroup = new Media.DrawingGroup();
 
@@ -1462,7 +1461,7 @@ namespace Lanvemex.Vision.Vectors
             Media.Geometry geometry;
             // Knit takes precedence over Tuck. An allocation with neither bit set uses the third
             // geometry.
-            if ((needleAllocation & NeedleAllocationId.Knit) != 0)
+            if ((needleAllocation & NeedleAllocationId.Stitch) != 0)
                 geometry = Media.Geometry.Parse(firstGeometry);
             else if ((needleAllocation & NeedleAllocationId.Tuck) != 0)
                 geometry = Media.Geometry.Parse(secondGeometry);
@@ -1671,7 +1670,7 @@ namespace Lanvemex.Vision.Vectors
 
         private void ViewModeOnViewModePropertyChanged(object sender, EventArgs<ViewModeProperty> e)
         {
-            OnViewModePropertyChanged(e.Value);
+            OnViewModePropertyChanged(e.Argument);
         }
 
         /// <summary>
@@ -1740,7 +1739,7 @@ namespace Lanvemex.Vision.Vectors
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
                     if (tableColor == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemColor>)tableColor, item => item.Key, item => item.Color.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemColor>)tableColor, item => item.Key, item => item.ItemColor);
                     return;
                 case ViewModeParameter.StitchLengthColorsNeedle:
                 case ViewModeParameter.StitchLengthColorsNeedleFrontOnly:
@@ -1750,7 +1749,7 @@ namespace Lanvemex.Vision.Vectors
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
                     if (tableRefStitchLength == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefStitchLength>)tableRefStitchLength, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefStitchLength>)tableRefStitchLength, item => item.Key, item => item.ItemColor);
                     return;
                 case ViewModeParameter.KnittingElementColors:
                     // Stores the caller's dictionary itself, not a copy. Later changes to that
@@ -1765,60 +1764,60 @@ namespace Lanvemex.Vision.Vectors
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
                     if (tableRefStitchLengthSecond == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefStitchLengthSecond>)tableRefStitchLengthSecond, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefStitchLengthSecond>)tableRefStitchLengthSecond, item => item.Key, item => item.ItemColor);
                     return;
                 case ViewModeParameter.TakeDownMain:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefTakeDownMain>(TableKind.RefTakeDownMain);
+                    var table = tables.TableOfRef<ITableRefTakeDownMain>(TableKind.TakeDownMain);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefTakeDownMain>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefTakeDownMain>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.TakeDownAuxiliary:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.RefTakeDownAuxiliary);
+                    var table = tables.TableOfRef<ITableRefTakeDownAuxiliary>(TableKind.TakeDownAuxiliary);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefTakeDownAuxiliary>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefTakeDownAuxiliary>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.CarriageSpeed:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.RefCarriageSpeed);
+                    var table = tables.TableOfRef<ITableRefCarriageSpeed>(TableKind.CarriageSpeed);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefCarriageSpeed>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefCarriageSpeed>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.Reclaiming:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefReclaiming>(TableKind.RefReclaiming);
+                    var table = tables.TableOfRef<ITableRefReclaiming>(TableKind.Reclaiming);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefReclaiming>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefReclaiming>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.PlattingOffset:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefYpi>(TableKind.RefYpi);
+                    var table = tables.TableOfRef<ITableRefYpi>(TableKind.Ypi);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefYpi>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefYpi>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.RackingCorrection:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RefRackingCorrection);
+                    var table = tables.TableOfRef<ITableRefRackingCorrection>(TableKind.RackingCorrection);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefRackingCorrection>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefRackingCorrection>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.YarnCarrierCorrection:
@@ -1827,7 +1826,7 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOf<ITableYci>(TableKind.Yci);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemYci>)table, item => item.Key, item => item.Color.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemYci>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.YarnCarrierStaggering:
@@ -1836,34 +1835,34 @@ namespace Lanvemex.Vision.Vectors
                     var table = tables.TableOf<ITableYdi>(TableKind.Ydi);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemYdi>)table, item => item.Key, item => item.Color.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemYdi>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.Cycles:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefCycle>(TableKind.RefCycle);
+                    var table = tables.TableOfRef<ITableRefCycle>(TableKind.Cycle);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefCycle>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefCycle>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.SintralPrint:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefSintralPrint>(TableKind.RefSintralPrint);
+                    var table = tables.TableOfRef<ITableRefSintralPrint>(TableKind.SintralPrint);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefSintralPrint>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefSintralPrint>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.SintralFunction:
                 {
                     colorPalettes[viewModeProperty] = new Dictionary<Key16, Media.Color>();
-                    var table = tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RefRowSintralFunctionCall);
+                    var table = tables.TableOfRef<ITableRefRowSintralFunctionCall>(TableKind.RowSintralFunctionCall);
                     if (table == null)
                         return;
-                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefRowSintralFunctionCall>)table, item => item.Key, item => item.ColorKey.ToColor());
+                    FillColorPalette(viewModeProperty, (IEnumerable<ITableItemRefRowSintralFunctionCall>)table, item => item.Key, item => item.ItemColor);
                     return;
                 }
                 case ViewModeParameter.YcPreset:
@@ -1910,28 +1909,28 @@ namespace Lanvemex.Vision.Vectors
 
             // The colour stored under AcTable2 becomes both the corner colour and the default back
             // colour on both sides.
-            if (tableColor.Contains((Key16)ColorKeyDefinitions.ColorKeyAcTable2))
+            if (tableColor.ContainsKey((Key16)ColorKeyDefinitions.ColorKeyAcTable2))
             {
-                cornerColor = tableColor.CreateItemColorForeFromKey((Key16)ColorKeyDefinitions.ColorKeyAcTable2).ToColor();
+                cornerColor = (Media.Color)tableColor[(Key16)ColorKeyDefinitions.ColorKeyAcTable2].ItemColor;
                 backColorFront = cornerColor;
                 backColorRear = cornerColor;
                 backColorRearDisplay = cornerColor;
             }
 
-            if (tableColor.Contains((Key16)ColorKeyDefinitions.ColorKeyAcTable0))
-                defaultForeColor = tableColor.CreateItemColorForeFromKey((Key16)ColorKeyDefinitions.ColorKeyAcTable0).ToColor();
+            if (tableColor.ContainsKey((Key16)ColorKeyDefinitions.ColorKeyAcTable0))
+                defaultForeColor = (Media.Color)tableColor[(Key16)ColorKeyDefinitions.ColorKeyAcTable0].ItemColor;
 
-            if (tableColor.Contains((Key16)ColorKeyDefinitions.AcUndefDefaultColor))
-                undefinedColor = tableColor.CreateItemColorForeFromKey((Key16)ColorKeyDefinitions.AcUndefDefaultColor).ToColor();
+            if (tableColor.ContainsKey((Key16)ColorKeyDefinitions.AcUndefDefaultColor))
+                undefinedColor = (Media.Color)tableColor[(Key16)ColorKeyDefinitions.AcUndefDefaultColor].ItemColor;
 
             // Real stitch width symbols skip the view mode entirely and take only the fore colour
             // from the colour table. Their back colours stay at the defaults and useBackColorRear
             // stays false.
             if (symbolId >= SymbolId.RsmRealStitchWidthPartPenetrated && symbolId <= SymbolId.RsmRealStitchWidthStitchPenetrated)
             {
-                if (tableColor.Contains(keyForeColor))
+                if (tableColor.ContainsKey(keyForeColor))
                 {
-                    foreColor = tableColor.CreateItemColorForeFromKey(keyForeColor).ToColor();
+                    foreColor = (Media.Color)tableColor[keyForeColor].ItemColor;
                     useBackColorFront = true;
                 }
                 return;
@@ -1939,7 +1938,7 @@ namespace Lanvemex.Vision.Vectors
 
             // The shade level is taken from the symbol definition and is used only when structure
             // shades are on.
-            var shadeLevel = irregularMatrix.GetSymbol(symbolId).ShadeLevel;
+            var shadeLevel = irregularMatrix.GetSymbol(symbolId).StructureShadeLevel;
 
             // Hintergrund
             if (colorPalettes.ContainsKey(ViewModeProperty.Background))
@@ -1952,14 +1951,14 @@ namespace Lanvemex.Vision.Vectors
                         // In this mode the keys are resolved directly from the colour table
                         // instead of from the palette. The undefined key leaves the default colour
                         // in place.
-                        if (keyBackColorFront != ColorKeyDefinitions.ColorKeyUndefinedB)
+                        if (keyBackColorFront != ColorKeyDefinitions.Empty)
                         {
-                            backColorFront = tableColor.CreateItemColorForeFromKey(keyBackColorFront).ToColor();
+                            backColorFront = (Media.Color)tableColor[keyBackColorFront].ItemColor;
                             isDefinedBackColorFront = true;
                         }
-                        if (keyBackColorRear != ColorKeyDefinitions.ColorKeyUndefinedB)
+                        if (keyBackColorRear != ColorKeyDefinitions.Empty)
                         {
-                            backColorRear = tableColor.CreateItemColorForeFromKey(keyBackColorRear).ToColor();
+                            backColorRear = (Media.Color)tableColor[keyBackColorRear].ItemColor;
                             isDefinedBackColorRear = true;
                         }
                         break;
@@ -1967,19 +1966,19 @@ namespace Lanvemex.Vision.Vectors
                         // An undefined key falls back to AcTable0 and marks that side as using the
                         // back colour. Any other key keeps its value and is looked up in the
                         // palette below.
-                        if (Key16.Undefined.Key == keyBackColorFront.Key)
+                        if (Key16.Empty.Key == keyBackColorFront.Key)
                         {
                             useBackColorFront = true;
                             keyBackColorFront = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
-                        if (Key16.Undefined.Key == keyBackColorRear.Key)
+                        if (Key16.Empty.Key == keyBackColorRear.Key)
                         {
                             useBackColorRear = true;
                             keyBackColorRear = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
                         break;
                     case ViewModeParameter.YarnColorsFrontOnly:
-                        if (Key16.Undefined.Key == keyBackColorFront.Key)
+                        if (Key16.Empty.Key == keyBackColorFront.Key)
                         {
                             useBackColorFront = true;
                             keyBackColorFront = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
@@ -1992,47 +1991,47 @@ namespace Lanvemex.Vision.Vectors
                     case ViewModeParameter.YarnColorsRearOnly:
                         useBackColorFront = true;
                         keyBackColorFront = (Key16)ColorKeyDefinitions.ColorKeyAcTable2;
-                        if (Key16.Undefined.Key == keyBackColorRear.Key)
+                        if (Key16.Empty.Key == keyBackColorRear.Key)
                         {
                             useBackColorRear = true;
                             keyBackColorRear = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
                         break;
                     case ViewModeParameter.YarnMainColors:
-                        if (Key16.Undefined.Key == keyBackColorFront.Key)
+                        if (Key16.Empty.Key == keyBackColorFront.Key)
                         {
                             useBackColorFront = true;
                             keyBackColorFront = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
-                        if (Key16.Undefined.Key == keyBackColorRear.Key)
+                        if (Key16.Empty.Key == keyBackColorRear.Key)
                         {
                             useBackColorRear = true;
                             keyBackColorRear = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
                         // The reduction to the main colour happens after the fallback, so
                         // undefined keys are reduced too, by way of AcTable0.
-                        keyBackColorFront = keyBackColorFront.ToMainColor().ToKey16();
-                        keyBackColorRear = keyBackColorRear.ToMainColor().ToKey16();
+                        keyBackColorFront = keyBackColorFront.Parent();
+                        keyBackColorRear = keyBackColorRear.Parent();
                         break;
                     case ViewModeParameter.YarnMainColorsFrontOnly:
-                        if (Key16.Undefined.Key == keyBackColorFront.Key)
+                        if (Key16.Empty.Key == keyBackColorFront.Key)
                         {
                             useBackColorFront = true;
                             keyBackColorFront = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
                         useBackColorRear = true;
                         keyBackColorRear = (Key16)ColorKeyDefinitions.ColorKeyAcTable2;
-                        keyBackColorFront = keyBackColorFront.ToMainColor().ToKey16();
+                        keyBackColorFront = keyBackColorFront.Parent();
                         break;
                     case ViewModeParameter.YarnMainColorsRearOnly:
                         useBackColorFront = true;
                         keyBackColorFront = (Key16)ColorKeyDefinitions.ColorKeyAcTable2;
-                        if (Key16.Undefined.Key == keyBackColorRear.Key)
+                        if (Key16.Empty.Key == keyBackColorRear.Key)
                         {
                             useBackColorRear = true;
                             keyBackColorRear = (Key16)ColorKeyDefinitions.ColorKeyAcTable0;
                         }
-                        keyBackColorRear = keyBackColorRear.ToMainColor().ToKey16();
+                        keyBackColorRear = keyBackColorRear.Parent();
                         break;
                     case ViewModeParameter.KnittingElementColors:
                         // Only sides whose key is AcTable0 get a fixed needle action colour. If
@@ -2095,10 +2094,9 @@ namespace Lanvemex.Vision.Vectors
                 var hasFixedColor = false;
                 switch (viewMode.Foreground)
                 {
-                    case ViewModeForegroundParameter.YarnMainColors:
-                    case ViewModeForegroundParameter.YarnMainColorsFrontOnly:
-                    case ViewModeForegroundParameter.YarnMainColorsRearOnly:
-                        keyForeColor = keyForeColor.ToMainColor().ToKey16();
+                    case ViewModeForegroundParameter.YarnMainColorsFront:
+                    case ViewModeForegroundParameter.YarnMainColorsRear:
+                        keyForeColor = keyForeColor.Parent();
                         break;
                     case ViewModeForegroundParameter.KnittingElementColors:
                         // The fixed needle action colour in the foreground applies only to the key
@@ -2117,7 +2115,7 @@ namespace Lanvemex.Vision.Vectors
                     return;
 
                 // The undefined key is never looked up, even if the palette holds an entry for it.
-                if (colorPalettes[ViewModeProperty.Foreground].ContainsKey(keyForeColor) && keyForeColor.Key != Key16.Undefined.Key)
+                if (colorPalettes[ViewModeProperty.Foreground].ContainsKey(keyForeColor) && keyForeColor.Key != Key16.Empty.Key)
                 {
                     foreColor = colorPalettes[ViewModeProperty.Foreground][keyForeColor];
                     return;

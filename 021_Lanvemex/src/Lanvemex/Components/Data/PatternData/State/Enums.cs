@@ -260,6 +260,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         SymbolViewBackgroundColorForStitchlengthOrKe = 65279,
         SymbolViewDefaultYarnColorForStitchlengthOrKe = 65535,
+        // The occupancy and symbol colours the knit vector cache reads from the colour table (the
+        // fore colour, the transfer colour, the back and corner colour, the undefined default), set
+        // apart at the top of the range beside the two above.
+        ColorKeyAcTable0 = 65023,
+        ColorKeyAcTable1 = 64767,
+        ColorKeyAcTable2 = 64511,
+        AcUndefDefaultColor = 64255,
         // The keys the colour table files its flat colour presets under (its InitializeFlatColors),
         // each 256 above the previous from 8703 on.
         k6Color1Base = 8703,

@@ -230,7 +230,11 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// TuckOnStich | LayerL1 = 0x10 | 0x20 = 0x30.
     /// </summary>
-    TuckOnStichL1 = 0x30
+    TuckOnStichL1 = 0x30,
+    // The transfer and receive marks the knit vector cache colours an occupancy symbol by, on the
+    // two free bits.
+    Transfer = 0x40,
+    Receive = 0x80
   }
 
   /// <summary>
