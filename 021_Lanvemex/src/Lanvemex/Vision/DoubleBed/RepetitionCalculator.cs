@@ -23,6 +23,12 @@ namespace Lanvemex.Vision.DoubleBed
         private readonly List<RepetitionUnit> repetitionUnits = new List<RepetitionUnit>();
 
         /// <summary>
+        /// The range of a repetition inside the unit (kept as set; nothing sets it, so the intra
+        /// size is the unit size).
+        /// </summary>
+        public CartesianRectangle? IntraRepetitionUnitRange { get; set; }
+
+        /// <summary>
         /// Gets the <see cref="TraceSwitch"/> to control debug output.
         /// </summary>
         private static readonly TraceSwitch traceSwitch = new TraceSwitch(nameof(RepetitionCalculator), nameof(RepetitionCalculator));
@@ -38,18 +44,18 @@ namespace Lanvemex.Vision.DoubleBed
         public RepetitionCalculator(IKnittingElementData knittingElement, IPatternElementData patternElement, bool considerTolerance)
             : base(knittingElement, patternElement, considerTolerance)
         {
-            IsValid = Init(StateData);
+            IsValid = Init(SourceStateData);
         }
 
         public override IKnittingElementData CreateKnittingElement(Dimension<int> repetitionFactor)
         {
-            var sourceState = KnittingElement.State;
-            var destinationState = PatternElement.KnittingElement.State;
+            var sourceState = SourceRegionizedKnittingElementData.StateData;
+            var destinationState = TargetKnittingElement.StateData;
 
             // Undo recording is switched off while the element is resized and filled, so the
             // rebuild is not recorded step by step; the previous setting is put back afterwards.
-            bool suppressUndo = UndoManager.SuppressUndo;
-            UndoManager.SuppressUndo = true;
+            bool suppressUndo = ChangeNotification.IsSuspended;
+            ChangeNotification.IsSuspended = true;
             // The rows are replaced by a copy of themselves before SetSize changes the
             // destination.
             destinationState.Rows = destinationState.Rows.ToArray();
@@ -64,27 +70,27 @@ namespace Lanvemex.Vision.DoubleBed
             // The new width keeps the original needles and adds one unit width for each extra
             // repetition, e.g. 100 needles, unit width -12 and repetition 3 give 100 + 2 * 12 =
             // 124; the sign of the unit size is dropped here.
-            int newWidth = sourceState.MachineNeedles + (repetition - 1) * Math.Abs(RepetitionUnitSize.Width);
-            int newHeight = sourceState.YarnCarrierPositions + (repetition - 1) * Math.Abs(RepetitionUnitSize.Height);
-            KnittingTechnology technology = KnittingElementStateHelper.ToKnittingTechnology(KnittingElementStateHelper.ToKnittingDensity(KnittingElement.DensityFactor));
-            var knittingElementType = KnittingElement.KnittingElementType;
+            int newWidth = sourceState.NrOfNeedles + (repetition - 1) * Math.Abs(InternalIncreasingStepSize.Width);
+            int newHeight = sourceState.NrOfRows + (repetition - 1) * Math.Abs(InternalIncreasingStepSize.Height);
+            var technology = KnittingElementRegions.GetKnittingTechnologyInfo(SourceKnittingElementHost.KnittingElement.StateData.Regions.First().Id);
+            var knittingElementType = SourceRegionizedKnittingElementData.KnittingElementType;
 
-            PatternElement.KnittingElement.SetSize(newWidth, newHeight, knittingElementType, technology);
+            TargetKnittingElement.Create(newWidth, newHeight, knittingElementType, technology);
 
             // The state is fetched again after SetSize, because the earlier reference may no
             // longer be the one that SetSize left on the element.
-            var destinationState_2 = PatternElement.KnittingElement.State;
+            var destinationState_2 = TargetKnittingElement.StateData;
 
             InitializeState(destinationState_2, sourceState, repetition);
 
-            UndoManager.SuppressUndo = suppressUndo;
+            ChangeNotification.IsSuspended = suppressUndo;
 
-            return PatternElement.KnittingElement;
+            return TargetKnittingElement;
         }
 
         public override IPatternElementData CreatePatternElement(Dimension<int> repetitionFactor)
         {
-            var sourceState = PatternElement.State;
+            var sourceState = SourcePatternElementData.StateData;
 
             var data = Lanvemex.DependencyInjectionFactory.GetInstance<IPatternElementData>();
 
@@ -94,19 +100,19 @@ namespace Lanvemex.Vision.DoubleBed
 
             // Same size rule as for the knitting element: original size plus (repetition - 1) unit
             // sizes in each direction.
-            int newWidth = sourceState.MachineNeedles + (repetition - 1) * Math.Abs(RepetitionUnitSize.Width);
-            int newHeight = sourceState.YarnCarrierPositions + (repetition - 1) * Math.Abs(RepetitionUnitSize.Height);
+            int newWidth = sourceState.NrOfNeedles + (repetition - 1) * Math.Abs(InternalIncreasingStepSize.Width);
+            int newHeight = sourceState.NrOfRows + (repetition - 1) * Math.Abs(InternalIncreasingStepSize.Height);
 
-            data.SetSize(newWidth, newHeight);
+            data.CreatePatternElement(newWidth, newHeight);
             // Undo suppression starts only after SetSize here, so only the state copy runs with
             // undo switched off.
-            bool suppressUndo = UndoManager.SuppressUndo;
-            UndoManager.SuppressUndo = true;
+            bool suppressUndo = ChangeNotification.IsSuspended;
+            ChangeNotification.IsSuspended = true;
 
-            var destState = data.State;
+            var destState = data.StateData;
             InitializeState(destState, sourceState, repetition);
 
-            UndoManager.SuppressUndo = suppressUndo;
+            ChangeNotification.IsSuspended = suppressUndo;
 
             return data;
         }
@@ -117,7 +123,7 @@ namespace Lanvemex.Vision.DoubleBed
 
             // A zero intra size would divide by zero, so that direction gets 0 and is then raised
             // to 1 below.
-            if (IntraRepetitionUnitSize.Width == 0)
+            if (IncreasingStepSize.Width == 0)
             {
                 widthRepetition = 0;
             }
@@ -127,18 +133,18 @@ namespace Lanvemex.Vision.DoubleBed
                 // the marked range, plus the original one; e.g. expansion 50, range width 10 and
                 // intra width 8 give (50 - 10) / 8 + 1 = 6, with integer division dropping the
                 // remainder.
-                widthRepetition = Math.Abs(expansion.Width) - IntraRepetitionUnitRange.Size.Width;
-                widthRepetition = widthRepetition / Math.Abs(IntraRepetitionUnitSize.Width) + 1;
+                widthRepetition = Math.Abs(expansion.Width) - IntraRepetitionUnitRange.GetValueOrDefault().Width;
+                widthRepetition = widthRepetition / Math.Abs(IncreasingStepSize.Width) + 1;
             }
 
-            if (IntraRepetitionUnitSize.Height == 0)
+            if (IncreasingStepSize.Height == 0)
             {
                 heightRepetition = 0;
             }
             else
             {
-                heightRepetition = Math.Abs(expansion.Height) - IntraRepetitionUnitRange.Size.Height;
-                heightRepetition = heightRepetition / Math.Abs(IntraRepetitionUnitSize.Height) + 1;
+                heightRepetition = Math.Abs(expansion.Height) - IntraRepetitionUnitRange.GetValueOrDefault().Height;
+                heightRepetition = heightRepetition / Math.Abs(IncreasingStepSize.Height) + 1;
             }
 
             // With no expansion at all, both directions use a single repetition whatever was
@@ -161,30 +167,30 @@ namespace Lanvemex.Vision.DoubleBed
         {
             // All four marks must be present before any pairing is tried; each missing mark adds
             // its own entry so every gap is reported, not just the first.
-            var rangeMap = stateData.GetRangeMap(NeedleRangeMark.Undefined);
+            var rangeMap = stateData.GetRangeMap(NeedleRangeMark.Empty);
             var success = true;
 
             if (!rangeMap.ContainsKey(NeedleRangeMark.BlackN))
             {
-                IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapMissingBlackN());
+                Messages.Add(new ExceptionInfoIncorrectRangeMapMissingBlackN());
                 success = false;
             }
 
             if (!rangeMap.ContainsKey(NeedleRangeMark.WhiteN))
             {
-                IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapMissingWhiteN());
+                Messages.Add(new ExceptionInfoIncorrectRangeMapMissingWhiteN());
                 success = false;
             }
 
             if (!rangeMap.ContainsKey(NeedleRangeMark.BlackBCN))
             {
-                IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapMissingBlackBCN());
+                Messages.Add(new ExceptionInfoIncorrectRangeMapMissingBlackBCN());
                 success = false;
             }
 
             if (!rangeMap.ContainsKey(NeedleRangeMark.WhiteBCN))
             {
-                IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapMissingWhiteBCN());
+                Messages.Add(new ExceptionInfoIncorrectRangeMapMissingWhiteBCN());
                 success = false;
             }
 
@@ -197,7 +203,7 @@ namespace Lanvemex.Vision.DoubleBed
             // rejected before the matching loop.
             if (rangeMap[NeedleRangeMark.BlackN].Count != rangeMap[NeedleRangeMark.WhiteN].Count)
             {
-                IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapDifferentNumberOfNonContiguousAreas());
+                Messages.Add(new ExceptionInfoIncorrectRangeMapDifferentNumberOfNonContiguousAreas());
                 return false;
             }
 
@@ -215,21 +221,21 @@ namespace Lanvemex.Vision.DoubleBed
                 var testRect = doubletPair;
                 testRect.Inflate(1, 1);
 
-                var squares = rangeMap[NeedleRangeMark.WhiteN].Where(r => r.Intersects(testRect)).ToArray();
+                var squares = rangeMap[NeedleRangeMark.WhiteN].Where(r => r.IntersectsWith(testRect)).ToArray();
 
                 if (squares.Length != 1)
                 {
-                    IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapInconsistentNonContiguousAreas());
+                    Messages.Add(new ExceptionInfoIncorrectRangeMapInconsistentNonContiguousAreas());
                     return false;
                 }
 
                 var squareInDoubletPair = squares.First();
 
-                var horizontal = rangeMap[NeedleRangeMark.BlackBCN].Where(r => r.Intersects(testRect)).ToArray();
+                var horizontal = rangeMap[NeedleRangeMark.BlackBCN].Where(r => r.IntersectsWith(testRect)).ToArray();
 
                 if (horizontal.Length != 1)
                 {
-                    IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapMissingBlackOrWhiteNRegion());
+                    Messages.Add(new ExceptionInfoIncorrectRangeMapMissingBlackOrWhiteNRegion());
                     return false;
                 }
 
@@ -240,11 +246,11 @@ namespace Lanvemex.Vision.DoubleBed
                 testRect = horizontalMarkerRect;
                 testRect.Inflate(1, 1);
 
-                var vertical = rangeMap[NeedleRangeMark.WhiteBCN].Where(r => r.Intersects(testRect)).ToArray();
+                var vertical = rangeMap[NeedleRangeMark.WhiteBCN].Where(r => r.IntersectsWith(testRect)).ToArray();
 
                 if (vertical.Length != 1)
                 {
-                    IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapMissingBlackOrWhiteBCNRegion());
+                    Messages.Add(new ExceptionInfoIncorrectRangeMapMissingBlackOrWhiteBCNRegion());
                     return false;
                 }
 
@@ -285,13 +291,13 @@ namespace Lanvemex.Vision.DoubleBed
 
                     if (width != otherWidth)
                     {
-                        IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapInvalidCodeSampleWidths());
+                        Messages.Add(new ExceptionInfoIncorrectRangeMapInvalidCodeSampleWidths());
                         return false;
                     }
 
                     if (unitWidth != otherUnitWidth)
                     {
-                        IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapInvalidCodeSamples());
+                        Messages.Add(new ExceptionInfoIncorrectRangeMapInvalidCodeSamples());
                         return false;
                     }
                 }
@@ -315,13 +321,13 @@ namespace Lanvemex.Vision.DoubleBed
 
                     if (height != otherHeight)
                     {
-                        IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapInvalidCodeSampleHeights());
+                        Messages.Add(new ExceptionInfoIncorrectRangeMapInvalidCodeSampleHeights());
                         return false;
                     }
 
                     if (unitHeight != otherUnitHeight)
                     {
-                        IncorrectRangeMapContent.Add(new ExceptionInfoIncorrectRangeMapInvalidVerticalMarkerSizes());
+                        Messages.Add(new ExceptionInfoIncorrectRangeMapInvalidVerticalMarkerSizes());
                         return false;
                     }
                 }
@@ -332,7 +338,7 @@ namespace Lanvemex.Vision.DoubleBed
             // it.
             this.splits = new HashSet<CalculatorSplit>();
 
-            foreach (var startRange in this.repetitionUnits.Select(unit => unit.DoubletPairRange).ToHashSet())
+            foreach (var startRange in EnumerableTExtension.ToHashSet(this.repetitionUnits.Select(unit => unit.DoubletPairRange)))
             {
                 var split = new CalculatorSplit(this, startRange);
                 this.splits.Add(split);
@@ -351,8 +357,8 @@ namespace Lanvemex.Vision.DoubleBed
             // With no units both sizes are empty.
             if (this.repetitionUnits.Count == 0)
             {
-                IntraRepetitionUnitSize = Dimension<int>.Empty;
-                RepetitionUnitSize = Dimension<int>.Empty;
+                IncreasingStepSize = Dimension<int>.Empty;
+                InternalIncreasingStepSize = Dimension<int>.Empty;
                 return;
             }
 
@@ -362,12 +368,12 @@ namespace Lanvemex.Vision.DoubleBed
             {
                 // Only one item? cheat a little!
                 var unit = this.repetitionUnits.First();
-                RepetitionUnitSize = unit.UnitSize;
-                IntraRepetitionUnitSize = RepetitionUnitSize;
+                InternalIncreasingStepSize = unit.UnitSize;
+                IncreasingStepSize = InternalIncreasingStepSize;
 
                 if (IntraRepetitionUnitRange != null)
                 {
-                    IntraRepetitionUnitSize = unit.GetIntraRepetitionUnit(StateData);
+                    IncreasingStepSize = unit.GetIntraRepetitionUnit(SourceStateData);
                 }
 
                 return;
@@ -406,13 +412,13 @@ namespace Lanvemex.Vision.DoubleBed
                 }
 
                 // Update public properties
-                RepetitionUnitSize = new Dimension<int>(overallWidth, overallHeight);
+                InternalIncreasingStepSize = new Dimension<int>(overallWidth, overallHeight);
                 // Without an intra repetition range the intra size equals the full unit size.
-                IntraRepetitionUnitSize = RepetitionUnitSize;
+                IncreasingStepSize = InternalIncreasingStepSize;
 
                 if (IntraRepetitionUnitRange != null)
                 {
-                    IntraRepetitionUnitSize = new Dimension<int>(overallWidth, sectionHeight);
+                    IncreasingStepSize = new Dimension<int>(overallWidth, sectionHeight);
                 }
             }
         }
@@ -427,7 +433,7 @@ namespace Lanvemex.Vision.DoubleBed
 
             // The destination is cleared and every unit moved back to its start position before
             // new offsets are applied, so repeated calls do not add up.
-            destinationState.Reset();
+            SetAllPositionsTransparent(destinationState);
 
             this.repetitionUnits.ForEach(unit => unit.ResetPosition());
 
@@ -517,24 +523,24 @@ namespace Lanvemex.Vision.DoubleBed
                 var sourcePosition = repetitionUnit.DoubletPairPosition;
                 var screenRange = repetitionUnit.DoubletPairRange;
 
-                destinationState.CopyNeedleStateToPosition(sourcePosition, sourceState, screenRange, NeedleRangeMark.BlackN);
+                CopyStateDataRangeTo(destinationState, sourcePosition, sourceState, screenRange, NeedleRangeMark.BlackN);
 
                 sourcePosition = repetitionUnit.SquarePosition;
                 screenRange = repetitionUnit.SquareRange;
-                destinationState.CopyNeedleStateToPosition(sourcePosition, sourceState, screenRange, NeedleRangeMark.WhiteN);
+                CopyStateDataRangeTo(destinationState, sourcePosition, sourceState, screenRange, NeedleRangeMark.WhiteN);
 
                 // Horizontal state data
                 for (int i = 0; i < replicationFactor; i++)
                 {
                     sourcePosition = repetitionUnit.MarkerPosition.Offset(i);
                     screenRange = repetitionUnit.HorizontalMarkerRange;
-                    destinationState.CopyNeedleStateToPosition(sourcePosition, sourceState, screenRange, NeedleRangeMark.BlackBCN);
+                    CopyStateDataRangeTo(destinationState, sourcePosition, sourceState, screenRange, NeedleRangeMark.BlackBCN);
                 }
 
                 // Vertical state data
                 sourcePosition = repetitionUnit.MarkerPosition;
                 screenRange = repetitionUnit.VerticalMarkerRange;
-                destinationState.CopyNeedleStateToPosition(sourcePosition, sourceState, screenRange, NeedleRangeMark.WhiteBCN);
+                CopyStateDataRangeTo(destinationState, sourcePosition, sourceState, screenRange, NeedleRangeMark.WhiteBCN);
             });
         }
 
@@ -544,7 +550,7 @@ namespace Lanvemex.Vision.DoubleBed
         /// </summary>
         private int GetIntraRepetitionUnitHeight(RepetitionUnit unit)
         {
-            var intraRepetitionUnit = unit.GetIntraRepetitionUnit(StateData);
+            var intraRepetitionUnit = unit.GetIntraRepetitionUnit(SourceStateData);
             return Math.Abs(intraRepetitionUnit.Height);
         }
 
@@ -629,7 +635,7 @@ namespace Lanvemex.Vision.DoubleBed
                 }
 
                 //vertical marker
-                int[] intraHeights = RowGroups.SelectMany(group => group.Select(unit => unit.GetIntraRepetitionUnit(this.calculator.StateData).Height)).ToArray();
+                int[] intraHeights = RowGroups.SelectMany(group => group.Select(unit => unit.GetIntraRepetitionUnit(this.calculator.SourceStateData).Height)).ToArray();
                 // Intra heights use the same span rule as widths and heights; here both the
                 // minimum and maximum unit can be flagged, and earlier flags are not cleared.
                 int minIntraHeight = Math.Min(intraHeights.Min(), 0);
@@ -640,8 +646,8 @@ namespace Lanvemex.Vision.DoubleBed
                 {
                     var units = group.Where(unit => unit.DoubletPairRange == StartRange).ToArray();
 
-                    var minItem = units.FirstOrDefault(unit => unit.GetIntraRepetitionUnit(this.calculator.StateData).Height == minIntraHeight);
-                    var maxItem = units.FirstOrDefault(unit => unit.GetIntraRepetitionUnit(this.calculator.StateData).Height == maxIntraHeight);
+                    var minItem = units.FirstOrDefault(unit => unit.GetIntraRepetitionUnit(this.calculator.SourceStateData).Height == minIntraHeight);
+                    var maxItem = units.FirstOrDefault(unit => unit.GetIntraRepetitionUnit(this.calculator.SourceStateData).Height == maxIntraHeight);
 
                     if (minItem != null)
                     {

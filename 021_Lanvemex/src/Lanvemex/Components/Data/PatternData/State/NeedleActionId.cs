@@ -474,7 +474,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>the centre of a mirror repetition, copied with both marks</summary>
     SelectedAndDeselectedNeedle = 0x16,
     /// <summary>either mark of a mirror repetition area (as named in a message)</summary>
-    DeselectedAndSelectedNeedle = 0x17
+    DeselectedAndSelectedNeedle = 0x17,
+    /// <summary>the marks of a double-bed band motif's repetition (the repetition calculator of Vision/DoubleBed): doublet pair, its square, horizontal and vertical marker</summary>
+    BlackN = 0x18,
+    WhiteN = 0x19,
+    BlackBCN = 0x1A,
+    WhiteBCN = 0x1B
   }
 
   /// <summary>needle parts of the shape are transparent. (Can optionally be shown with an X.)</summary>

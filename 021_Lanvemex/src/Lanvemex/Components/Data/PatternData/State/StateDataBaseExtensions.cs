@@ -47,5 +47,69 @@ namespace Lanvemex.Components.Data.PatternData.State
         ? CartesianRectangle.Empty
         : new CartesianRectangle( left, bottom, right - left + 1, top - bottom + 1 );
     }
+
+    /// <summary>
+    /// The areas of each range mark of the state, each the bounding rectangle (needles, rows) of a
+    /// set of marked needles that touch one another side by side or row above row; only the given
+    /// mark, or every mark where it is Empty. A mark no needle carries has no entry.
+    /// </summary>
+    public static System.Collections.Generic.Dictionary<NeedleRangeMark, System.Collections.Generic.List<CartesianRectangle>> GetRangeMap( this IStateDataBase stateData, NeedleRangeMark mark )
+    {
+      var marks = new NeedleRangeMark[stateData.NrOfNeedles, stateData.NrOfRows];
+      for ( int row = 0; row < stateData.NrOfRows; row++ )
+      {
+        var rowData = stateData.GetRowByIndex( row );
+        if ( !rowData.UsedNeedleData.Contains( NeedleDataKind.NeedleRangeMarks ) )
+        {
+          continue;
+        }
+        var rowMarks = ( (ISimpleRowData)rowData ).GetOrDefault<INeedleDataRangeMarks>( NeedleDataKind.NeedleRangeMarks );
+        for ( int needle = 0; needle < stateData.NrOfNeedles; needle++ )
+        {
+          marks[needle, row] = rowMarks.GetAtIndex( needle );
+        }
+      }
+
+      var rangeMap = new System.Collections.Generic.Dictionary<NeedleRangeMark, System.Collections.Generic.List<CartesianRectangle>>();
+      var visited = new bool[stateData.NrOfNeedles, stateData.NrOfRows];
+      var pending = new System.Collections.Generic.Stack<Position<int>>();
+      for ( int row = 0; row < stateData.NrOfRows; row++ )
+      {
+        for ( int needle = 0; needle < stateData.NrOfNeedles; needle++ )
+        {
+          var found = marks[needle, row];
+          if ( visited[needle, row] || found == NeedleRangeMark.Empty || ( mark != NeedleRangeMark.Empty && found != mark ) )
+          {
+            continue;
+          }
+          int left = needle, right = needle, bottom = row, top = row;
+          visited[needle, row] = true;
+          pending.Push( new Position<int>( needle, row ) );
+          while ( pending.Count > 0 )
+          {
+            var at = pending.Pop();
+            left = System.Math.Min( left, at.X );
+            right = System.Math.Max( right, at.X );
+            bottom = System.Math.Min( bottom, at.Y );
+            top = System.Math.Max( top, at.Y );
+            foreach ( var next in new[] { new Position<int>( at.X - 1, at.Y ), new Position<int>( at.X + 1, at.Y ), new Position<int>( at.X, at.Y - 1 ), new Position<int>( at.X, at.Y + 1 ) } )
+            {
+              if ( next.X >= 0 && next.Y >= 0 && next.X < stateData.NrOfNeedles && next.Y < stateData.NrOfRows && !visited[next.X, next.Y] && marks[next.X, next.Y] == found )
+              {
+                visited[next.X, next.Y] = true;
+                pending.Push( next );
+              }
+            }
+          }
+          if ( !rangeMap.TryGetValue( found, out var areas ) )
+          {
+            areas = new System.Collections.Generic.List<CartesianRectangle>();
+            rangeMap.Add( found, areas );
+          }
+          areas.Add( new CartesianRectangle( left, bottom, right - left + 1, top - bottom + 1 ) );
+        }
+      }
+      return rangeMap;
+    }
   }
 }
