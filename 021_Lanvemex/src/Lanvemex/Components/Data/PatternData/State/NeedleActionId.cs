@@ -197,7 +197,9 @@ namespace Lanvemex.Components.Data.PatternData.State
     // design writes and tests (JacquardTransitionDesign), past NeedleActionIdEnumSize.
     Needle = 0x90,
     Wait = 0x91,
-    NeedleAndThread = 0x92
+    NeedleAndThread = 0x92,
+    // The jacquard action the jacquard editor (DesignJacquard) writes on both beds of a jacquard needle, at the next free value.
+    Jacquard = 0x93
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -228,7 +230,11 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// TuckOnStich | LayerL1 = 0x10 | 0x20 = 0x30.
     /// </summary>
-    TuckOnStichL1 = 0x30
+    TuckOnStichL1 = 0x30,
+    // The transfer and receive marks the knit vector cache colours an occupancy symbol by, on the
+    // two free bits.
+    Transfer = 0x40,
+    Receive = 0x80
   }
 
   /// <summary>
@@ -468,7 +474,12 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>the centre of a mirror repetition, copied with both marks</summary>
     SelectedAndDeselectedNeedle = 0x16,
     /// <summary>either mark of a mirror repetition area (as named in a message)</summary>
-    DeselectedAndSelectedNeedle = 0x17
+    DeselectedAndSelectedNeedle = 0x17,
+    /// <summary>the marks of a double-bed band motif's repetition (the repetition calculator of Vision/DoubleBed): doublet pair, its square, horizontal and vertical marker</summary>
+    BlackN = 0x18,
+    WhiteN = 0x19,
+    BlackBCN = 0x1A,
+    WhiteBCN = 0x1B
   }
 
   /// <summary>needle parts of the shape are transparent. (Can optionally be shown with an X.)</summary>
