@@ -67,5 +67,7 @@ namespace Melnoro.Tables.Shape
         public Position<double> OnLinePos { get; set; }
 
         public Position<int> OffsettedPos { get; set; }
+
+        public string CextraId { get; set; }
     }
 }

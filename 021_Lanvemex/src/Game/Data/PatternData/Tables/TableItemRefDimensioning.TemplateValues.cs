@@ -247,5 +247,7 @@ namespace Game.Data.PatternData.Tables
         public Key16? ParentDimensionID { get; set; }
 
         public Key16? ReferenceDimensionID { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
     }
 }

@@ -57,6 +57,19 @@ namespace Lanvemex.Components.Data.PatternData
     public object GetValue() => Value;
 
     /// <summary>
+    /// Whether the meta data is in use (a basic-data template's, setter 113); keeps what is set.
+    /// </summary>
+    public bool IsEnabled { get; set; }
+
+    /// <summary>
+    /// A new meta data, and one in use or not holding the value (a basic-data template's forms,
+    /// setter 113).
+    /// </summary>
+    public static CustomMetaData CreateNew() => new CustomMetaData();
+
+    public static CustomMetaData CreateNew(bool isEnabled, object value) => new CustomMetaData { IsEnabled = isEnabled, Value = value };
+
+    /// <summary>
     /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the
     /// original and the clone.
     /// </summary>

@@ -61,5 +61,7 @@ namespace A
         public Key16 ReferencePartKey { get; set; }
 
         public bool IsVisible { get; set; }
+
+        public bool IsHorizontalDimensionRight { get; set; }
     }
 }

@@ -57,5 +57,7 @@ namespace A
         public int FabricLayerIndex { get; set; }
 
         public string FabricCodeLevelSetIdString { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
     }
 }

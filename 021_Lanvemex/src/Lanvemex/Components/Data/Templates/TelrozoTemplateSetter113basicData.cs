@@ -38,26 +38,26 @@ namespace Lanvemex.Components.Data.Templates
             // with this group key yet, basicSize stays null for the whole call, even though the
             // "idle" size is created further down. Every RefMirrorPieceShapeGroupKey assignment
             // below then falls back to Guid.Empty.
-            IShapeSize basicSize = shapeData.GetShapeSizes().FirstOrDefault(a => a.GroupKey == new Guid("c51d1e00-136e-458c-9017-9325c28fae66"));
+            IShapeSize basicSize = shapeData.ShapeSizes.FirstOrDefault(a => a.Id == new Guid("c51d1e00-136e-458c-9017-9325c28fae66"));
             // Reference measurements come first. Later formula, dimensioning and grading rows
             // refer to these rows by the same Key16 numbers, so this block has to be filled before
             // the rows that use them.
-            ITableRefMeasurement refMeasurement = shapeData.GetTableRefMeasurement();
+            ITableRefMeasurement refMeasurement = shapeData.Grading.TableMeasurement;
 
             // Each measurement row follows the same sequence: create the row, mark it for
             // printing, tie it to the base size group, set the basic-name key and header key,
             // attach one size-specific value for the base size, then add the row to the table. The
             // basic-name keys run in even steps from 1004 to 1074, and each header key is the name
             // key plus one.
-            ITableItemRefMeasurement refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1004);
-            refMeasurementItem1.SetRefHeaderName(1005);
+            ITableItemRefMeasurement refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1004;
+            refMeasurementItem1.NameKey = 1005;
             // Each row gets exactly one size-specific entry, and that entry is for the base size.
             // Values for other sizes are not created here.
             ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1004 takes 22.5. The formula "b/2" further down depends on this value and stores
             // half of it, 11.25.
             sizeSpecificMeasurement.LengthInCm = 22.5;
@@ -65,371 +65,371 @@ namespace Lanvemex.Components.Data.Templates
 
             // The variable is reused for each new row. This is safe only because the previous row
             // has already been handed to AddItem before the variable is reassigned.
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1006);
-            refMeasurementItem1.SetRefHeaderName(1007);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1006;
+            refMeasurementItem1.NameKey = 1007;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1006 is the only measurement that the "b/2" formula marks with true in its
             // reference list.
             sizeSpecificMeasurement.LengthInCm = 4;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1008);
-            refMeasurementItem1.SetRefHeaderName(1009);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1008;
+            refMeasurementItem1.NameKey = 1009;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 0.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1010);
-            refMeasurementItem1.SetRefHeaderName(1011);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1010;
+            refMeasurementItem1.NameKey = 1011;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 2.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1012);
-            refMeasurementItem1.SetRefHeaderName(1013);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1012;
+            refMeasurementItem1.NameKey = 1013;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 6.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1014);
-            refMeasurementItem1.SetRefHeaderName(1015);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1014;
+            refMeasurementItem1.NameKey = 1015;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1016);
-            refMeasurementItem1.SetRefHeaderName(1017);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1016;
+            refMeasurementItem1.NameKey = 1017;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 12.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1018);
-            refMeasurementItem1.SetRefHeaderName(1019);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1018;
+            refMeasurementItem1.NameKey = 1019;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 7.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1020);
-            refMeasurementItem1.SetRefHeaderName(1021);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1020;
+            refMeasurementItem1.NameKey = 1021;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 14;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1022);
-            refMeasurementItem1.SetRefHeaderName(1023);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1022;
+            refMeasurementItem1.NameKey = 1023;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1022 holds the largest base value in the table, 179.
             sizeSpecificMeasurement.LengthInCm = 179;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1024);
-            refMeasurementItem1.SetRefHeaderName(1025);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1024;
+            refMeasurementItem1.NameKey = 1025;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1026);
-            refMeasurementItem1.SetRefHeaderName(1027);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1026;
+            refMeasurementItem1.NameKey = 1027;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1028);
-            refMeasurementItem1.SetRefHeaderName(1029);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1028;
+            refMeasurementItem1.NameKey = 1029;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 13.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1030);
-            refMeasurementItem1.SetRefHeaderName(1031);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1030;
+            refMeasurementItem1.NameKey = 1031;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 3.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1032);
-            refMeasurementItem1.SetRefHeaderName(1033);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1032;
+            refMeasurementItem1.NameKey = 1033;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1032 takes 35.5 and is the single input of the formula printed as "g". That
             // formula stores its own base value of 58.
             sizeSpecificMeasurement.LengthInCm = 35.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1034);
-            refMeasurementItem1.SetRefHeaderName(1035);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1034;
+            refMeasurementItem1.NameKey = 1035;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1034 takes 6. Every formula that prints h' lists this key among its inputs.
             sizeSpecificMeasurement.LengthInCm = 6;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1036);
-            refMeasurementItem1.SetRefHeaderName(1037);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1036;
+            refMeasurementItem1.NameKey = 1037;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1036 takes 83.5 and is the input of "s_2/2", which stores 41.75 (83.5 / 2).
             sizeSpecificMeasurement.LengthInCm = 83.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1038);
-            refMeasurementItem1.SetRefHeaderName(1039);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1038;
+            refMeasurementItem1.NameKey = 1039;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1038 takes 19.5 and is the input of "s_1/2", which stores 9.75 (19.5 / 2).
             sizeSpecificMeasurement.LengthInCm = 19.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1040);
-            refMeasurementItem1.SetRefHeaderName(1041);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1040;
+            refMeasurementItem1.NameKey = 1041;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 7.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1042);
-            refMeasurementItem1.SetRefHeaderName(1043);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1042;
+            refMeasurementItem1.NameKey = 1043;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1042 takes 19. It appears only in the formulas whose printed text ends in "+h*".
             sizeSpecificMeasurement.LengthInCm = 19;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1044);
-            refMeasurementItem1.SetRefHeaderName(1045);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1044;
+            refMeasurementItem1.NameKey = 1045;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1046);
-            refMeasurementItem1.SetRefHeaderName(1047);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1046;
+            refMeasurementItem1.NameKey = 1047;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1046 takes 0.5. It is used only by the formula that begins with "(d/4)".
             sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1048);
-            refMeasurementItem1.SetRefHeaderName(1049);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1048;
+            refMeasurementItem1.NameKey = 1049;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1048 takes 5. Every formula containing (h'-h"-h*) lists it, together with 1034
             // and 1064.
             sizeSpecificMeasurement.LengthInCm = 5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1050);
-            refMeasurementItem1.SetRefHeaderName(1051);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1050;
+            refMeasurementItem1.NameKey = 1051;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 9.3;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1052);
-            refMeasurementItem1.SetRefHeaderName(1053);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1052;
+            refMeasurementItem1.NameKey = 1053;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 9.2;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1054);
-            refMeasurementItem1.SetRefHeaderName(1055);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1054;
+            refMeasurementItem1.NameKey = 1055;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1054 takes 128.5. It is used only by the formula containing tan(alpha_1).
             sizeSpecificMeasurement.LengthInCm = 128.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1056);
-            refMeasurementItem1.SetRefHeaderName(1057);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1056;
+            refMeasurementItem1.NameKey = 1057;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 10.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1058);
-            refMeasurementItem1.SetRefHeaderName(1059);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1058;
+            refMeasurementItem1.NameKey = 1059;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 22.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1060);
-            refMeasurementItem1.SetRefHeaderName(1061);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1060;
+            refMeasurementItem1.NameKey = 1061;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 48.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1062);
-            refMeasurementItem1.SetRefHeaderName(1063);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1062;
+            refMeasurementItem1.NameKey = 1063;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 6.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1064);
-            refMeasurementItem1.SetRefHeaderName(1065);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1064;
+            refMeasurementItem1.NameKey = 1065;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1064 takes 65. It is the third input of the (h'-h"-h*) group.
             sizeSpecificMeasurement.LengthInCm = 65;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1066);
-            refMeasurementItem1.SetRefHeaderName(1067);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1066;
+            refMeasurementItem1.NameKey = 1067;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 51.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1068);
-            refMeasurementItem1.SetRefHeaderName(1069);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1068;
+            refMeasurementItem1.NameKey = 1069;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 5.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1070);
-            refMeasurementItem1.SetRefHeaderName(1071);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1070;
+            refMeasurementItem1.NameKey = 1071;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1070 takes 57.75. Its number matches the CanBeFittedAfterStyleReceipt key given
             // to most of the dimensioning rows below.
             sizeSpecificMeasurement.LengthInCm = 57.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1072);
-            refMeasurementItem1.SetRefHeaderName(1073);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1072;
+            refMeasurementItem1.NameKey = 1073;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1072 takes 3.75. Its number matches the CanBeFittedAfterStyleReceipt key on
             // dimensioning rows 1105 and 1108.
             sizeSpecificMeasurement.LengthInCm = 3.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = true;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refMeasurementItem1.SetBasicMeasurementName(1074);
-            refMeasurementItem1.SetRefHeaderName(1075);
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = true;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1.MeasurementName = 1074;
+            refMeasurementItem1.NameKey = 1075;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1074 takes 4.15. Its number matches the CanBeFittedAfterStyleReceipt key on
             // dimensioning row 1111, and also the ShapeReferenceId set on every grading point.
             sizeSpecificMeasurement.LengthInCm = 4.15;
@@ -439,58 +439,58 @@ namespace Lanvemex.Components.Data.Templates
             // header key. Their header keys are 1085, 1083, 1079, 1081 and 1077, in that order.
             // The dimensioning and grading rows below use the same numbers as point and reference
             // ids, so changing a header key here means changing those uses too.
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = false;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = false;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Header key 1085 has a base value of 20.5. It is the second point of dimensioning row
             // 1101 and the reference of several grading points.
-            refMeasurementItem1.SetRefHeaderName(1085);
+            refMeasurementItem1.NameKey = 1085;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = false;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = false;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Header key 1083 has a base value of 20.5. It is the second point of dimensioning row
             // 1100.
-            refMeasurementItem1.SetRefHeaderName(1083);
+            refMeasurementItem1.NameKey = 1083;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = false;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = false;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Header key 1079 has a base value of 5.5. It is the first point of most dimensioning
             // rows, so changing it shifts all of those rows.
-            refMeasurementItem1.SetRefHeaderName(1079);
+            refMeasurementItem1.NameKey = 1079;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 5.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = false;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = false;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Header key 1081 has a base value of 2. It is the second point of dimensioning row
             // 1099 and the first point of row 1100.
-            refMeasurementItem1.SetRefHeaderName(1081);
+            refMeasurementItem1.NameKey = 1081;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 2;
             refMeasurement.AddItem(refMeasurementItem1);
 
-            refMeasurementItem1 = refMeasurement.AddNewRefMeasurementItem();
-            refMeasurementItem1.PrintOnMS = false;
-            refMeasurementItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refMeasurementItem1 = refMeasurement.CreateItem();
+            refMeasurementItem1.IsPrintOut = false;
+            refMeasurementItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Header key 1077 has a base value of 0.5. None of the dimensioning or grading rows in
             // this method refer to it by number.
-            refMeasurementItem1.SetRefHeaderName(1077);
+            refMeasurementItem1.NameKey = 1077;
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -498,202 +498,202 @@ namespace Lanvemex.Components.Data.Templates
             // measurement keys it reads in UsedMeasurements, and a precomputed value for the base
             // size. The stored value is not recalculated here, so changing an input measurement
             // above also means updating the matching stored value.
-            ITableRefFormula refFormula = shapeData.GetTableRefFormula();
-            ITableItemRefFormula refFormulaItem1 = refFormula.AddNewRefFormulaItem();
+            ITableRefFormula refFormula = shapeData.Grading.TableFormula;
+            ITableItemRefFormula refFormulaItem1 = refFormula.CreateItem();
             // PrintInfo is display text only. The stored value is what the base size carries: 22.5
             // / 2 = 11.25.
-            refFormulaItem1.PrintInfo = "b/2";
+            refFormulaItem1.FormulaExpression = "b/2";
             // The true flag on key 1006 sets it apart from the other two inputs. Only this formula
             // uses that flag.
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1004)),
                 new UsedMeasurementOrFormulaReference(true, new Key16(1006)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1008)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1084);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1084;
             ISizeSpecificMeasurementOrFormulaData sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 11.25 is 22.5 / 2, the value of key 1004 halved, as printed.
             sizeSpecific.LengthInCm = 11.25;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
+            refFormulaItem1 = refFormula.CreateItem();
             // The doubled quote inside the C# literal produces h" in the printed text. Any edit
             // has to keep it escaped.
-            refFormulaItem1.PrintInfo = "(h'-h\"-h*)*aspect_ratio";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.FormulaExpression = "(h'-h\"-h*)*aspect_ratio";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1034)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1048)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1064)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1086);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1086;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // This is the stored base value for (h'-h"-h*)*aspect_ratio. No aspect-ratio value is
             // set in this method, so the number is taken as given.
             sizeSpecific.LengthInCm = 1130.2536928860953;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
+            refFormulaItem1 = refFormula.CreateItem();
             // The same expression as the row above with +h*. Its reference list adds key 1042.
-            refFormulaItem1.PrintInfo = "(h'-h\"-h*)*aspect_ratio+h*";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.FormulaExpression = "(h'-h\"-h*)*aspect_ratio+h*";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false,new Key16(1034)),
                 new UsedMeasurementOrFormulaReference(false,new Key16(1042)),
                 new UsedMeasurementOrFormulaReference(false,new Key16(1048)),
                 new UsedMeasurementOrFormulaReference(false,new Key16(1064)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1087);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1087;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored value is taken as given. It is not derived from the measurements in this
             // method.
             sizeSpecific.LengthInCm = 1138.0050192731145;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "s_2/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "s_2/2";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1088);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1088;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 41.75 = 83.5 / 2.
             sizeSpecific.LengthInCm = 41.75;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "s_1/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "s_1/2";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1089);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1089;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 9.75 = 19.5 / 2.
             sizeSpecific.LengthInCm = 9.75;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "s_1/2+s_2/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "s_1/2+s_2/2";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1090);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1090;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 51.5 = 41.75 + 9.75, the two half values stored just above.
             sizeSpecific.LengthInCm = 51.5;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "s_1/2-s_2/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "s_1/2-s_2/2";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1091);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1091;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 32 = 41.75 - 9.75, the difference of the same two stored half values.
             sizeSpecific.LengthInCm = 32;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "g";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "g";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1032))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1092);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1092;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The formulas that print "g" below are consistent with this stored 58 rather than
             // with key 1032's measurement.
             sizeSpecific.LengthInCm = 58;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "s_1/2+s_2/2+g";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "s_1/2+s_2/2+g";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1032))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1093);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1093;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 109.5 = 51.5 + 58, the stored sum of halves plus the stored "g" value.
             sizeSpecific.LengthInCm = 109.5;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "g-(s_1/2+s_2/2)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "g-(s_1/2+s_2/2)";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1032))
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1094);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1094;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored value is kept exactly as written.
             sizeSpecific.LengthInCm = 38.25;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
+            refFormulaItem1 = refFormula.CreateItem();
             // The ratio term (s_1/2+s_2/2)/(s_1+s_2/2) is shared by the next four rows. Changing
             // its inputs means updating all of their stored values.
-            refFormulaItem1.PrintInfo = "((s_1/2+s_2/2)/(s_1+s_2/2))*h'";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.FormulaExpression = "((s_1/2+s_2/2)/(s_1+s_2/2))*h'";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1034)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1095);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1095;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored base value is taken as given.
             sizeSpecific.LengthInCm = 84.34079045501237;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -701,18 +701,18 @@ namespace Lanvemex.Components.Data.Templates
                 new UsedMeasurementOrFormulaReference(false, new Key16(1048)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1064)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1096);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1096;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored base value for the ratio multiplied by (h'-h"-h*).
             sizeSpecific.LengthInCm = 78.61377294415971;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)+h*";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)+h*";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -721,18 +721,18 @@ namespace Lanvemex.Components.Data.Templates
                 new UsedMeasurementOrFormulaReference(false, new Key16(1048)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1064)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1097);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1097;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The row above plus h*. Its inputs add key 1042.
             sizeSpecific.LengthInCm = 91.22848474643608;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "(d/4)*((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "(d/4)*((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -741,18 +741,18 @@ namespace Lanvemex.Components.Data.Templates
                 new UsedMeasurementOrFormulaReference(false, new Key16(1064)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1046)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1098);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1098;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The ratio term scaled by d/4. Key 1046 is the extra input.
             sizeSpecific.LengthInCm = 17.652696923218843;
             refFormula.AddItem(refFormulaItem1);
 
-            refFormulaItem1 = refFormula.AddNewRefFormulaItem();
-            refFormulaItem1.PrintInfo = "(((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)+h*)*tan(alpha_1)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1 = refFormula.CreateItem();
+            refFormulaItem1.FormulaExpression = "(((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)+h*)*tan(alpha_1)";
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -762,11 +762,11 @@ namespace Lanvemex.Components.Data.Templates
                 new UsedMeasurementOrFormulaReference(false, new Key16(1064)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1054)),
             };
-            refFormulaItem1.PrintOnMS = true;
-            refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refFormulaItem1.SetRefHeaderName(1099);
+            refFormulaItem1.IsPrintOut = true;
+            refFormulaItem1.ShapeTypeControlId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refFormulaItem1.NameKey = 1099;
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The largest derived value. It reads seven keys, including 1054 for the angle term.
             sizeSpecific.LengthInCm = 229.48604857823006;
             refFormula.AddItem(refFormulaItem1);
@@ -774,668 +774,668 @@ namespace Lanvemex.Components.Data.Templates
             // Dimensioning rows measure between two reference points for the base size. Each row
             // is given a fixed id from 1099 to 1108 plus 1111 (1106, 1109 and 1110 are not used).
             // The grading-point dependencies below refer to these ids by number.
-            ITableRefDimensioning tableRefDimensioning = shapeData.GetTableRefDimensioning();
-            ITableItemRefDimensioning refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
+            ITableRefDimensioning tableRefDimensioning = shapeData.Grading.TableDimensioning;
+            ITableItemRefDimensioning refDimItem1 = tableRefDimensioning.CreateItem();
             // The first dimensioning row uses header key 135345, which falls outside the 1xxx
             // range of the other rows. The same number is the ShapeMirrorId of the first fabric
             // piece.
-            refDimItem1.SetRefHeaderName(135345);
+            refDimItem1.NameKey = 135345;
             // 126929 is passed to SetIsUsedForPanorama on every dimensioning and grading row. It
             // is also the header key of every fabric piece.
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1099);
+            refDimItem1.Id = new Key16(1099);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             // The specific data object must be bound to the base size group before it is set back
             // on the row. Otherwise the base size would not own the entry.
-            ISizeSpecificDimensioningData refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            ISizeSpecificDimensioningData refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The specific and concrete data are created through the row and then assigned back
             // with setters. Both calls are needed for each row.
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            IConcreteDimensioningData refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            IConcreteDimensioningData refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
             // This row spans from point 1079 to point 1081, two of the unprinted measurement
             // header keys above.
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1081);
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1079);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1081);
             // Horizontal alignment with PositiveX. Rows 1099 to 1105 all measure in positive x.
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
             // From point 1081 to point 1083.
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1103);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1103;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1100);
+            refDimItem1.Id = new Key16(1100);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1081);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1083);
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1081);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1083);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
+            refDimItem1 = tableRefDimensioning.CreateItem();
             // Rows 1101 and 1102 share header key 1104 but have different ids and second points.
-            refDimItem1.SetRefHeaderName(1104);
+            refDimItem1.NameKey = 1104;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1101);
+            refDimItem1.Id = new Key16(1101);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
             // From point 1079 to point 1085.
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1085);
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1079);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1085);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1104);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1104;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1102);
+            refDimItem1.Id = new Key16(1102);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
             // From point 1079 to point 1087. 1087 is the header key of the
             // (h'-h"-h*)*aspect_ratio+h* formula.
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1087);
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1079);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1087);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1105);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1105;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1103);
+            refDimItem1.Id = new Key16(1103);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
             // From point 1079 to point 1089, the number used as the header key of the "s_1/2"
             // formula.
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1089);
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1079);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1089);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1106);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1106;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1104);
+            refDimItem1.Id = new Key16(1104);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
             // From point 1079 to point 1091, the number used as the header key of the
             // "s_1/2-s_2/2" formula.
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1091);
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1079);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1091);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1107);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1107;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1105);
+            refDimItem1.Id = new Key16(1105);
             // Rows 1105 and 1108 use 1072 instead of 1070 for the fitting key.
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1072);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
             // From 1087 to 1099. 1099 is also the id of the first dimensioning row and the header
             // key of the last formula.
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1087);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1099);
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1087);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1099);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.PositiveX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1109);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1109;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1107);
+            refDimItem1.Id = new Key16(1107);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1093);
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1079);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1093);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             // Rows 1107 and 1108 switch to NegativeX, so they measure in the opposite direction
             // from the rows above.
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.NegativeX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1110);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1110;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1108);
+            refDimItem1.Id = new Key16(1108);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1072);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1087);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1097);
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1087);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1097);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.NegativeX;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
-            refDimItem1 = tableRefDimensioning.AddNewRefDimensioningItem();
-            refDimItem1.SetRefHeaderName(1113);
+            refDimItem1 = tableRefDimensioning.CreateItem();
+            refDimItem1.NameKey = 1113;
             refDimItem1.SetIsUsedForPanorama(126929);
-            refDimItem1.SetId(1111);
+            refDimItem1.Id = new Key16(1111);
             // Row 1111 alone uses fitting key 1074.
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1074);
-            refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
-            refDimItem1.SetSpecificDimensioningData(refDim);
-            refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
-            refConcreteDimensioning.FirstPointReferenceId = new Key16(1089);
-            refConcreteDimensioning.SecondPointReferenceId = new Key16(1091);
+            refDim = refDimItem1.CreateSizeSpecificDimensioningData();
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDimItem1.AddSizeSpecificDimensioningData(refDim);
+            refConcreteDimensioning = refDimItem1.CreateConcreteDimensioningData();
+            refConcreteDimensioning.StartGradingPointKey = new Key16(1089);
+            refConcreteDimensioning.EndGradingPointKey = new Key16(1091);
             refConcreteDimensioning.AlignType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign.Horizontal;
             // The only row with NonNegative as its coordinate type. It measures from 1089 to 1091.
             refConcreteDimensioning.CoordinateType = Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate.NonNegative;
-            refDimItem1.SetConcreteDimensioning(refConcreteDimensioning);
+            refDimItem1.AddConcreteDimensioningData(refConcreteDimensioning);
             tableRefDimensioning.AddItem(refDimItem1);
 
             // Grading points follow. Every grading point is attached to shape reference 1074, has
             // its horizontal dimension on the left, and carries exactly one dependency. The
             // dependency is either a formula key or a reference line plus reference id.
-            ITableRefGradingPoint tableRefGradingPoint = shapeData.GetTableRefGradingPoint();
-            ITableItemRefGradingPoint gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1099);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            ITableRefGradingPoint tableRefGradingPoint = shapeData.Grading.TableGradingPoint;
+            ITableItemRefGradingPoint gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1099;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             //   Set of dependences at the grading point: GP-Dimensions
-            IGradingPointDependencyRef gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
+            IGradingPointDependencyRef gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
             // The formula key reuses 1079, the number of a measurement header.
-            gpDependency.FormulaKey = new Key16(1079);
+            gpDependency.FormulaUserId = new Key16(1079);
             gpItem.AddDependency(gpDependency);
             // Grading point ids run from 1110 to 1144 in order. They do not overlap the
             // dimensioning ids 1099 to 1111, apart from 1110 and 1111.
-            gpItem.SetId(1110);
+            gpItem.Id = 1110;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1100);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1100;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1081);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1081);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1111);
+            gpItem.Id = 1111;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1101);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1101;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1083);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1083);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1112);
+            gpItem.Id = 1112;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1102);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1102;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
             // A reference-line dependency sets RefLinePosition and ReferenceId instead of
             // FormulaKey. With None, only the reference id carries the link.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.None;
-            gpDependency.ReferenceId = new Key16(1079);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.None;
+            gpDependency.ReferenceKey = new Key16(1079);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1113);
+            gpItem.Id = 1113;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1103);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1103;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1085);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1085);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1114);
+            gpItem.Id = 1114;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1104);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1104;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.None;
-            gpDependency.ReferenceId = new Key16(1079);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.None;
+            gpDependency.ReferenceKey = new Key16(1079);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1115);
+            gpItem.Id = 1115;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1105);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1105;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1083);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1083);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1116);
+            gpItem.Id = 1116;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1106);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1106;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.None;
-            gpDependency.ReferenceId = new Key16(1089);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.None;
+            gpDependency.ReferenceKey = new Key16(1089);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1117);
+            gpItem.Id = 1117;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1107);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1107;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.None;
-            gpDependency.ReferenceId = new Key16(1093);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.None;
+            gpDependency.ReferenceKey = new Key16(1093);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1118);
+            gpItem.Id = 1118;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1108);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1108;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1097);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1097);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1119);
+            gpItem.Id = 1119;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1109);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1109;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.None;
-            gpDependency.ReferenceId = new Key16(1093);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.None;
+            gpDependency.ReferenceKey = new Key16(1093);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1120);
+            gpItem.Id = 1120;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1110);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1110;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
             // NonNegative orientation on a horizontal dependency appears only on grading points
             // 1121 to 1125, 1127 and 1128.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1079);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1079);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1121);
+            gpItem.Id = 1121;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1111);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1111;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1089);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1089);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1122);
+            gpItem.Id = 1122;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1112);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1112;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1079);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1079);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1123);
+            gpItem.Id = 1123;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1113);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1113;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1085);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1085);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1124);
+            gpItem.Id = 1124;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1114);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1114;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1089);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1089);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1125);
+            gpItem.Id = 1125;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1115);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1115;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1097);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1097);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1126);
+            gpItem.Id = 1126;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1116);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1116;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1093);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1093);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1127);
+            gpItem.Id = 1127;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1117);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1117;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1091);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1091);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1128);
+            gpItem.Id = 1128;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
+            gpItem = tableRefGradingPoint.CreateItem();
             // Grading points 1128 and 1129 share header key 1117 but depend on different things.
             // One depends on reference 1091, the other on formula 1099.
-            gpItem.SetRefHeaderName(1117);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem.NameKey = 1117;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorzFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1099);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.HorizontalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1099);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1129);
+            gpItem.Id = 1129;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1118);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1118;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             // From this point on, the dependencies are vertical.
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1083);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1083);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1130);
+            gpItem.Id = 1130;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1119);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1119;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
             // A negative vertical dependency on a horizontal reference line, relative to 1079.
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpDependency.ReferenceId = new Key16(1079);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            gpDependency.ReferenceKey = new Key16(1079);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1131);
+            gpItem.Id = 1131;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1120);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1120;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpDependency.ReferenceId = new Key16(1081);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            gpDependency.ReferenceKey = new Key16(1081);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1132);
+            gpItem.Id = 1132;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1121);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1121;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpDependency.ReferenceId = new Key16(1083);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            gpDependency.ReferenceKey = new Key16(1083);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1133);
+            gpItem.Id = 1133;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1122);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1122;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnHorizontalAxis;
-            gpDependency.ReferenceId = new Key16(1085);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            gpDependency.ReferenceKey = new Key16(1085);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1134);
+            gpItem.Id = 1134;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1123);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1123;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
-            gpDependency.FormulaKey = new Key16(1091);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.FormulaUserId = new Key16(1091);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1135);
+            gpItem.Id = 1135;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1124);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1124;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
             // A vertical reference line with a negative sign. Grading points 1136 to 1138 and 1140
             // follow this pattern.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpDependency.ReferenceId = new Key16(1093);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            gpDependency.ReferenceKey = new Key16(1093);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1136);
+            gpItem.Id = 1136;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1125);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1125;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpDependency.ReferenceId = new Key16(1095);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            gpDependency.ReferenceKey = new Key16(1095);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1137);
+            gpItem.Id = 1137;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1126);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1126;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpDependency.ReferenceId = new Key16(1097);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            gpDependency.ReferenceKey = new Key16(1097);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1138);
+            gpItem.Id = 1138;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1127);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1127;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
             // Points 1139 and 1140 both reference 1099 on a vertical line but with opposite signs.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpDependency.ReferenceId = new Key16(1099);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            gpDependency.ReferenceKey = new Key16(1099);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1139);
+            gpItem.Id = 1139;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1128);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1128;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Negative);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.OnVerticalAxis;
-            gpDependency.ReferenceId = new Key16(1099);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Negative);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            gpDependency.ReferenceKey = new Key16(1099);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1140);
+            gpItem.Id = 1140;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1129);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1129;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1085);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1085);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1141);
+            gpItem.Id = 1141;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
+            gpItem = tableRefGradingPoint.CreateItem();
             // Header key 1107 is reused here, after a later header key (1129) has already been
             // used.
-            gpItem.SetRefHeaderName(1107);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem.NameKey = 1107;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1097);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1097);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1142);
+            gpItem.Id = 1142;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
-            gpItem.SetRefHeaderName(1130);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem = tableRefGradingPoint.CreateItem();
+            gpItem.NameKey = 1130;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
             // The only dependency that uses KneeHeight orientation.
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.KneeHeight;
-            gpDependency.ReferenceId = new Key16(1079);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.KneeHeight;
+            gpDependency.ReferenceKey = new Key16(1079);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1143);
+            gpItem.Id = 1143;
             tableRefGradingPoint.AddItem(gpItem);
 
-            gpItem = tableRefGradingPoint.AddNewRefGradingPointItem();
+            gpItem = tableRefGradingPoint.CreateItem();
             // Grading points 1143 and 1144 share header key 1130.
-            gpItem.SetRefHeaderName(1130);
-            gpItem.ShapeReferenceId = new Key16(1074);
+            gpItem.NameKey = 1130;
+            gpItem.SingleShapeKey = new Key16(1074);
             gpItem.IsHorizontalDimensionRight = false;
             gpItem.SetIsUsedForPanorama(126929);
-            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VertFormula, DependencyType.Positive);
-            gpDependency.RefLinePosition = GradingPointDependencyOrientation.NonNegative;
-            gpDependency.ReferenceId = new Key16(1085);
+            gpDependency = gpItem.AddDependency(GradingPointDependendyKind.VerticalSource, GradingPointDependencyOrientation.Positive);
+            gpDependency.DependencyOrientation = GradingPointDependencyOrientation.NonNegative;
+            gpDependency.ReferenceKey = new Key16(1085);
             gpItem.AddDependency(gpDependency);
-            gpItem.SetId(1144);
+            gpItem.Id = 1144;
             tableRefGradingPoint.AddItem(gpItem);
 
             // Three outline fabric pieces, each with a shape reference and a mirror id. Only the
             // third one sets an explicit piece order.
-            ITableRefFabricPiece tableRefFabricPart = shapeData.GetTableRefFabricPiece();
-            ITableItemRefFabricPiece refFabricPartItem = tableRefFabricPart.AddNewRefFabricPieceItem();
-            refFabricPartItem.ShapeType = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
-            refFabricPartItem.SetRefHeaderName(126929);
-            refFabricPartItem.ShapeReferenceId = new Key16(1093);
+            ITableRefFabricPiece tableRefFabricPart = shapeData.Grading.TableFabricPiece;
+            ITableItemRefFabricPiece refFabricPartItem = tableRefFabricPart.CreateItem();
+            refFabricPartItem.ShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
+            refFabricPartItem.NameKey = 126929;
+            refFabricPartItem.ReferenceKey = new Key16(1093);
             // The mirror id 135345 matches the header key of the first dimensioning row.
             refFabricPartItem.ShapeMirrorId = new Key16(135345);
             tableRefFabricPart.AddItem(refFabricPartItem);
 
-            refFabricPartItem = tableRefFabricPart.AddNewRefFabricPieceItem();
-            refFabricPartItem.ShapeType = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
-            refFabricPartItem.SetRefHeaderName(126929);
-            refFabricPartItem.ShapeReferenceId = new Key16(74527);
+            refFabricPartItem = tableRefFabricPart.CreateItem();
+            refFabricPartItem.ShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
+            refFabricPartItem.NameKey = 126929;
+            refFabricPartItem.ReferenceKey = new Key16(74527);
             refFabricPartItem.ShapeMirrorId = new Key16(141735);
             tableRefFabricPart.AddItem(refFabricPartItem);
 
-            refFabricPartItem = tableRefFabricPart.AddNewRefFabricPieceItem();
-            refFabricPartItem.ShapeType = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
-            refFabricPartItem.SetRefHeaderName(126929);
-            refFabricPartItem.ShapeReferenceId = new Key16(1103);
+            refFabricPartItem = tableRefFabricPart.CreateItem();
+            refFabricPartItem.ShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
+            refFabricPartItem.NameKey = 126929;
+            refFabricPartItem.ReferenceKey = new Key16(1103);
             refFabricPartItem.ShapeMirrorId = new Key16(136733);
             // Only this piece gets a piece order, 1. The other two keep whatever default the table
             // assigns.
-            refFabricPartItem.SetPieceOrder(1);
+            refFabricPartItem.FabricPieceStackPosition = 1;
             tableRefFabricPart.AddItem(refFabricPartItem);
 
             // Reuses the existing "fabricGroups" metadata if there is any. Otherwise a fresh,
             // enabled entry with an empty key list is created.
-            CustomMetaData cmData = shapeData.GetModelMetaData().ReadCustomMetaDataIfExists("fabricGroups");
+            CustomMetaData cmData = shapeData.MetaData.GetCustomMetaData("fabricGroups");
             if (cmData == null)
             {
                 cmData = CustomMetaData.CreateNew();
                 cmData.IsEnabled = true;
-                cmData.Metadata = new List<Key16>();
+                cmData.Value = new List<Key16>();
             }
             // The stored Metadata has to actually be a List<Key16>. If it is some other type, the
             // cast gives null and the next Add throws.
-            List<Key16> physModelShape = cmData.Metadata as List<Key16>;
+            List<Key16> physModelShape = cmData.Value as List<Key16>;
 
             // Thirty-eight even keys from 1128 to 1202. They are appended without a duplicate
             // check, so data that already holds them ends up with each key listed twice.
@@ -1480,28 +1480,28 @@ namespace Lanvemex.Components.Data.Templates
 
             // Writes the list back under the same name wrapped in a new enabled entry. The cmData
             // object read above is not stored itself.
-            shapeData.SetModelMetaData(
+            shapeData.MetaData.SetCustomMetaData(
                 "fabricGroups",
                 CustomMetaData.CreateNew(true, physModelShape));
 
             // Looks for the default size by the base group key. This lookup repeats the one made
             // for basicSize, but it runs again so a size can be created when none exists.
-            IShapeSize idle = shapeData.GetShapeSizes().FirstOrDefault(
-                (IShapeSize a) => a.GroupKey == new Guid("c51d1e00-136e-458c-9017-9325c28fae66"));
+            IShapeSize idle = shapeData.ShapeSizes.FirstOrDefault(
+                (IShapeSize a) => a.Id == new Guid("c51d1e00-136e-458c-9017-9325c28fae66"));
 
             if (idle == null)
             {
                 // Creates the "idle" size as the natural size for the base group. basicSize
                 // remains null in this case, because it was read before this point.
-                idle = shapeData.AddNewShapeSize("idle");
-                idle.NaturalSize = true;
-                idle.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+                idle = shapeData.CreateShapeSize("idle");
+                idle.IsBase = true;
+                idle.Id = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             }
 
             // Each shape block below is guarded by an Id check, so running this again on the same
             // size does not add that shape a second time.
-            if (!idle.GetSingleShapes().Any(
-                (ISingleShape a) => a.Id.Equals(new Key16(124004))))
+            if (!idle.SingleShapes.Any(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124004))))
             {
                 {
                     const string idle_shape_name = "idle";
@@ -1555,27 +1555,27 @@ namespace Lanvemex.Components.Data.Templates
                     // Unlike the other blocks, this one creates the shape through shapeData and
                     // only attaches it to the size at the end, after all lines and the mark are
                     // filled in.
-                    ISingleShape idleShape = shapeData.AddNewShape();
+                    ISingleShape idleShape = shapeData.CreateSingleShape();
                     IShapeGeometry geometry = idleShape.AddNewShapeGeometry();
                     IShapeElement shapeElement = geometry.AddNewElement();
 
-                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
+                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
                     idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
                     // The id comes from NameKey("idle") cast to ushort. The guard above and the
                     // lookup below use 124004, so this block's shape takes part in the later
                     // top-up only if that derived id is 124004.
-                    idleShape.Id = new Key16((ushort)(new NameKey(idle_shape_name)).Id);
+                    idleShape.MetaData.Key = new Key16((ushort)(new NameKey(idle_shape_name)).Id);
 
                     ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                     // Each segment becomes a Line item whose EndPoint holds the full segment
                     // string and whose StartPoint is null.
                     for (int index = 0; index < shapes.Count; index++)
                     {
-                        ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                        autoGeneratedShapeItem.EndPoint = shapes[index];
-                        autoGeneratedShapeItem.StartPoint = null;
+                        ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                        autoGeneratedShapeItem.EndPointKey = shapes[index];
+                        autoGeneratedShapeItem.PointKey = null;
 
-                        autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                        autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
@@ -1587,35 +1587,35 @@ namespace Lanvemex.Components.Data.Templates
                         Lanvemex.Components.Data.PatternData.CustomMetaData pnow = Lanvemex.Components.Data.PatternData.CustomMetaData.CreateNew();
 
                         defaultMD2.IsEnabled = true;
-                        defaultMD2.Metadata = Lanvemex.Components.Data.PatternData.ShapeBulgeDefaults.CreateForAdd(true);
+                        defaultMD2.Value = Lanvemex.Components.Data.PatternData.ShapeBulgeDefaults.CreateForAdd(true);
 
                         pnow.IsEnabled = true;
-                        pnow.Metadata = Lanvemex.Components.Data.PatternData.ShapeBulgeParams.CreateDefault();
+                        pnow.Value = Lanvemex.Components.Data.PatternData.ShapeBulgeParams.CreateDefault();
 
                         autoGeneratedShapeItem.BulgeParams = defaultMD2;
                         autoGeneratedShapeItem.BulgeChangeParams = pnow;
 
                         // Every line in this shape shares the same name, reference and location
                         // keys, in the 124xxx range.
-                        autoGeneratedShapeItem.Name = new Key16(124100);
+                        autoGeneratedShapeItem.Id = new Key16(124100);
                         autoGeneratedShapeItem.ReferenceId = new Key16(124010);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16(124012);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(124015);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
                         shapeElement.AddItem(autoGeneratedShapeItem);
                     }
 
                     // One simple mark on the left side at offset 0. The same mark settings are
                     // repeated for shapes 124004 and 124006 below.
-                    ITableRefShapeMark autoGeneratedShapeItemsTableForMark = idleShape.GetTableRefShapeMarks();
-                    ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.AddNewRefItems();
-                    autoGeneratedMarkItem.Side = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
-                    autoGeneratedMarkItem.Offset = 0u;
-                    autoGeneratedMarkItem.ReferenceId = new Key16(124014);
-                    autoGeneratedMarkItem.ContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
+                    ITableRefShapeMark autoGeneratedShapeItemsTableForMark = idleShape.TableShapeMark;
+                    ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.CreateItem();
+                    autoGeneratedMarkItem.SetS("Side", Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left);
+                    autoGeneratedMarkItem.SetS("Offset", 0u);
+                    autoGeneratedMarkItem.MarkRef = new Key16(124014);
+                    autoGeneratedMarkItem.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
                     autoGeneratedMarkItem.CextraId = NameKey.GetGlobalKeyString(141987);
-                    autoGeneratedMarkItem.Name = new Key16(66254);
+                    autoGeneratedMarkItem.Id = new Key16(66254);
                     autoGeneratedShapeItemsTableForMark.AddItem(autoGeneratedMarkItem);
                     // The shape is attached to the size only after it is fully built.
                     idle.AddSingleShape(idleShape);
@@ -1624,8 +1624,8 @@ namespace Lanvemex.Components.Data.Templates
 
             // Finds shape 124004 again. If it was found, the missing segments are added. If not,
             // it is created holding a single line.
-            ISingleShape idleShape112 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124004)));
+            ISingleShape idleShape112 = idle.SingleShapes.FirstOrDefault(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124004)));
 
             if (idleShape112 != null)
             {
@@ -1678,7 +1678,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefShapeLine sublineItem = idleShape112.GetShapeGeometries().FirstOrDefault(
                         (IShapeGeometry a) => a.Id.Equals(new Key16(77777)))
                         .GetTableRefShapeLine().FirstOrDefault(
-                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPoint));
+                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPointKey));
 
                     if (sublineItem == null)
                     {
@@ -1687,12 +1687,12 @@ namespace Lanvemex.Components.Data.Templates
                                 (IShapeGeometry a) => a.Id.Equals(new Key16(77777))).GetTableRefShapeLine();
 
                         ITableItemRefShapeLine autoGeneratedShapeItem =
-                            autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
+                            autoGeneratedShapeItemsTable.CreateItem();
 
-                        autoGeneratedShapeItem.EndPoint = myPath;
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.EndPointKey = myPath;
+                        autoGeneratedShapeItem.PointKey = null;
 
-                        autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                        autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
@@ -1703,12 +1703,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.BulgeChangeParams =
                             CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                        autoGeneratedShapeItem.Name = new Key16((ushort)55001);
+                        autoGeneratedShapeItem.Id = new Key16((ushort)55001);
                         autoGeneratedShapeItem.ReferenceId = new Key16((ushort)55003);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)55005);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(55007);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         // New items go into the first element of geometry 77777, which has to
                         // exist. The else branch creates exactly one element there.
@@ -1722,12 +1722,12 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // First-time creation. The shape gets one line whose EndPoint is a single point,
                 // not a segment pair. The top-up loop fills in the 17 segments on a later call.
-                idleShape112 = idle.AddNewSingleShape();
+                idleShape112 = shapeData.CreateSingleShape(idle);
                 idleShape112.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
-                idleShape112.Id = new Key16(124004);
+                idleShape112.MetaData.Key = new Key16(124004);
                 // The mirror group key is set only when a base size was found before this method
                 // created "idle" and that size is natural. In every other case it is Guid.Empty.
-                idleShape112.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
+                idleShape112.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.IsBase ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
                 IShapeGeometry geometry = idleShape112.AddNewShapeGeometry();
                 // This geometry id is what the top-up loop above searches for. The two must stay
@@ -1737,11 +1737,11 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shapeElement = geometry.AddNewElement();
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
-                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "617.188476190476,-135.48214285714298";
-                autoGeneratedShapeItem.StartPoint = null;
+                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                autoGeneratedShapeItem.EndPointKey = "617.188476190476,-135.48214285714298";
+                autoGeneratedShapeItem.PointKey = null;
 
-                autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                 autoGeneratedShapeItem.Offset = 0;
                 autoGeneratedShapeItem.ExtensionA = 0;
@@ -1753,39 +1753,39 @@ namespace Lanvemex.Components.Data.Templates
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
                 // Keys 55001 to 55009 belong to shape 124004. The top-up items reuse them.
-                autoGeneratedShapeItem.Name = new Key16((ushort)55001);
+                autoGeneratedShapeItem.Id = new Key16((ushort)55001);
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)55003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)55005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(55007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
 
                 ITableRefShapeMark autoGeneratedShapeItemsTableForMark =
-                    idleShape112.GetTableRefShapeMarks();
+                    idleShape112.TableShapeMark;
 
-                ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.AddNewRefItems();
-                autoGeneratedMarkItem.Side = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
-                autoGeneratedMarkItem.Offset = 0u;
-                autoGeneratedMarkItem.ReferenceId = new Key16((ushort)55009);
-                autoGeneratedMarkItem.ContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
+                ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.CreateItem();
+                autoGeneratedMarkItem.SetS("Side", Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left);
+                autoGeneratedMarkItem.SetS("Offset", 0u);
+                autoGeneratedMarkItem.MarkRef = new Key16((ushort)55009);
+                autoGeneratedMarkItem.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
                 autoGeneratedMarkItem.CextraId = NameKey.GetGlobalKeyString(141987);
-                autoGeneratedMarkItem.Name = new Key16(66254);
+                autoGeneratedMarkItem.Id = new Key16(66254);
 
                 autoGeneratedShapeItemsTableForMark.AddItem(autoGeneratedMarkItem);
             }
 
             // Shape 124006 is created once with one line and one mark. It has no top-up step.
-            ISingleShape idleShape113 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124006)));
+            ISingleShape idleShape113 = idle.SingleShapes.FirstOrDefault(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124006)));
 
             if (idleShape113 == null)
             {
-                idleShape113 = idle.AddNewSingleShape();
+                idleShape113 = shapeData.CreateSingleShape(idle);
                 idleShape113.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
-                idleShape113.Id = new Key16(124006);
-                idleShape113.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
+                idleShape113.MetaData.Key = new Key16(124006);
+                idleShape113.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.IsBase ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
                 IShapeGeometry geometry = idleShape113.AddNewShapeGeometry();
                 // Geometry 79999 is used only by this shape.
@@ -1794,11 +1794,11 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shapeElement = geometry.AddNewElement();
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
-                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "323.408526248256,-79.3522299096151";
-                autoGeneratedShapeItem.StartPoint = null;
+                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                autoGeneratedShapeItem.EndPointKey = "323.408526248256,-79.3522299096151";
+                autoGeneratedShapeItem.PointKey = null;
 
-                autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                 autoGeneratedShapeItem.Offset = 0;
                 autoGeneratedShapeItem.ExtensionA = 0;
@@ -1810,33 +1810,33 @@ namespace Lanvemex.Components.Data.Templates
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
                 // Keys 57001 to 57009 belong to shape 124006.
-                autoGeneratedShapeItem.Name = new Key16((ushort)57001);
+                autoGeneratedShapeItem.Id = new Key16((ushort)57001);
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)57003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)57005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(57007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
 
                 ITableRefShapeMark autoGeneratedShapeItemsTableForMark =
-                    idleShape113.GetTableRefShapeMarks();
+                    idleShape113.TableShapeMark;
 
-                ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.AddNewRefItems();
-                autoGeneratedMarkItem.Side = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
-                autoGeneratedMarkItem.Offset = 0u;
-                autoGeneratedMarkItem.ReferenceId = new Key16((ushort)57009);
-                autoGeneratedMarkItem.ContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
+                ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.CreateItem();
+                autoGeneratedMarkItem.SetS("Side", Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left);
+                autoGeneratedMarkItem.SetS("Offset", 0u);
+                autoGeneratedMarkItem.MarkRef = new Key16((ushort)57009);
+                autoGeneratedMarkItem.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
                 autoGeneratedMarkItem.CextraId = NameKey.GetGlobalKeyString(141987);
-                autoGeneratedMarkItem.Name = new Key16(66254);
+                autoGeneratedMarkItem.Id = new Key16(66254);
 
                 autoGeneratedShapeItemsTableForMark.AddItem(autoGeneratedMarkItem);
             }
 
             // Guard for shape 124020. The block inside sets the id from NameKey("idle", 'v'), so
             // the guard stops re-creation only when that derived id is 124020.
-            if (!idle.GetSingleShapes().Any(
-                (ISingleShape a) => a.Id.Equals(new Key16(124020))))
+            if (!idle.SingleShapes.Any(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124020))))
             {
                 {
                     const string shape_name = "idle";
@@ -1880,36 +1880,36 @@ namespace Lanvemex.Components.Data.Templates
                         path18,
                     };
 
-                    ISingleShape idleShape = idle.AddNewSingleShape();
+                    ISingleShape idleShape = shapeData.CreateSingleShape(idle);
                     IShapeGeometry geometry = idleShape.AddNewShapeGeometry();
                     IShapeElement shapeElement = geometry.AddNewElement();
 
-                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
+                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
                     // FullOutline input type. Unlike the 124004 block, these items get no bulge
                     // parameters and no mark.
                     idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
-                    idleShape.Id = new Key16((ushort)(new NameKey(shape_name, 'v').Id));
+                    idleShape.MetaData.Key = new Key16((ushort)(new NameKey(shape_name, 'v').Id));
 
                     ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
 
                     for (int index = 0; index < shapes.Count; index++)
                     {
-                        ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                        autoGeneratedShapeItem.EndPoint = shapes[index];
-                        autoGeneratedShapeItem.StartPoint = null;
+                        ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                        autoGeneratedShapeItem.EndPointKey = shapes[index];
+                        autoGeneratedShapeItem.PointKey = null;
 
-                        autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                        autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
                         autoGeneratedShapeItem.ExtensionB = 0;
                         // The items in this block use the 124122/124022/124024/124027 key set.
-                        autoGeneratedShapeItem.Name = new Key16(124122);
+                        autoGeneratedShapeItem.Id = new Key16(124122);
                         autoGeneratedShapeItem.ReferenceId = new Key16(124022);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16(124024);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(124027);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         shapeElement.AddItem(autoGeneratedShapeItem);
                     }
@@ -1917,8 +1917,8 @@ namespace Lanvemex.Components.Data.Templates
             }
 
             // Same top-up pattern as for 124004, using geometry 88887 and keys 56001 to 56007.
-            ISingleShape idleShapeVer2 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124020)));
+            ISingleShape idleShapeVer2 = idle.SingleShapes.FirstOrDefault(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124020)));
 
             if (idleShapeVer2 != null)
             {
@@ -1967,7 +1967,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefShapeLine sublineItem = idleShapeVer2.GetShapeGeometries().FirstOrDefault(
                         (IShapeGeometry a) => a.Id.Equals(new Key16(88887))).
                         GetTableRefShapeLine().FirstOrDefault(
-                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPoint));
+                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPointKey));
 
                     if (sublineItem == null)
                     {
@@ -1976,12 +1976,12 @@ namespace Lanvemex.Components.Data.Templates
                                 (IShapeGeometry a) => a.Id.Equals(new Key16(88887))).GetTableRefShapeLine();
 
                         ITableItemRefShapeLine autoGeneratedShapeItem =
-                            autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
+                            autoGeneratedShapeItemsTable.CreateItem();
 
-                        autoGeneratedShapeItem.EndPoint = myPath;
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.EndPointKey = myPath;
+                        autoGeneratedShapeItem.PointKey = null;
 
-                        autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                        autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
@@ -1992,12 +1992,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.BulgeChangeParams =
                             CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                        autoGeneratedShapeItem.Name = new Key16((ushort)56001);
+                        autoGeneratedShapeItem.Id = new Key16((ushort)56001);
                         autoGeneratedShapeItem.ReferenceId = new Key16((ushort)56003);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)56005);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(56007);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         idleShapeVer2.GetShapeGeometries().FirstOrDefault(
                             (IShapeGeometry a) => a.Id.Equals(new Key16(88887))).
@@ -2008,9 +2008,9 @@ namespace Lanvemex.Components.Data.Templates
             else
             {
                 // Unlike 124004, this shape gets no mirror group key and no mark.
-                idleShapeVer2 = idle.AddNewSingleShape();
+                idleShapeVer2 = shapeData.CreateSingleShape(idle);
                 idleShapeVer2.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
-                idleShapeVer2.Id = new Key16(124020);
+                idleShapeVer2.MetaData.Key = new Key16(124020);
 
                 IShapeGeometry geometry = idleShapeVer2.AddNewShapeGeometry();
                 geometry.Id = new Key16(88887);
@@ -2018,11 +2018,11 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shapeElement = geometry.AddNewElement();
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
-                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "617.188476190476,-135.48214285714298";
-                autoGeneratedShapeItem.StartPoint = null;
+                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                autoGeneratedShapeItem.EndPointKey = "617.188476190476,-135.48214285714298";
+                autoGeneratedShapeItem.PointKey = null;
 
-                autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                 autoGeneratedShapeItem.Offset = 0;
                 autoGeneratedShapeItem.ExtensionA = 0;
@@ -2033,26 +2033,26 @@ namespace Lanvemex.Components.Data.Templates
                 autoGeneratedShapeItem.BulgeChangeParams =
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                autoGeneratedShapeItem.Name = new Key16((ushort)56001);
+                autoGeneratedShapeItem.Id = new Key16((ushort)56001);
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)56003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)56005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(56007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
             }
 
             // Shape 124022 is created once, with Center input and a single point "11,-8". It has
             // no top-up step.
-            ISingleShape idleShapeVer3 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124022)));
+            ISingleShape idleShapeVer3 = idle.SingleShapes.FirstOrDefault(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124022)));
 
             if (idleShapeVer3 == null)
             {
-                idleShapeVer3 = idle.AddNewSingleShape();
+                idleShapeVer3 = shapeData.CreateSingleShape(idle);
                 idleShapeVer3.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Center;
-                idleShapeVer3.Id = new Key16(124022);
+                idleShapeVer3.MetaData.Key = new Key16(124022);
 
                 IShapeGeometry geometry = idleShapeVer3.AddNewShapeGeometry();
                 // Geometry 11110 and keys 58001 to 58007 belong to this shape.
@@ -2061,11 +2061,11 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shapeElement = geometry.AddNewElement();
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
-                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "11,-8";
-                autoGeneratedShapeItem.StartPoint = null;
+                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                autoGeneratedShapeItem.EndPointKey = "11,-8";
+                autoGeneratedShapeItem.PointKey = null;
 
-                autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                 autoGeneratedShapeItem.Offset = 0;
                 autoGeneratedShapeItem.ExtensionA = 0;
@@ -2076,20 +2076,20 @@ namespace Lanvemex.Components.Data.Templates
                 autoGeneratedShapeItem.BulgeChangeParams =
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                autoGeneratedShapeItem.Name = new Key16((ushort)58001);
+                autoGeneratedShapeItem.Id = new Key16((ushort)58001);
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)58003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)58005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(58007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
             }
 
             // Guard for shape 124128. The block inside uses NameKey("idle", 'w') for the id and
             // adds only nine of the segments: paths 5 to 10 and 15 to 17.
-            if (!idle.GetSingleShapes().Any(
-                (ISingleShape a) => a.Id.Equals(new Key16(124128))))
+            if (!idle.SingleShapes.Any(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124128))))
             {
                 {
                     const string shape_name = "idle";
@@ -2115,36 +2115,36 @@ namespace Lanvemex.Components.Data.Templates
                         path17,
                     };
 
-                    ISingleShape idleShape = idle.AddNewSingleShape();
+                    ISingleShape idleShape = shapeData.CreateSingleShape(idle);
                     IShapeGeometry geometry = idleShape.AddNewShapeGeometry();
                     IShapeElement shapeElement = geometry.AddNewElement();
 
-                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
+                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
                     idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
-                    idleShape.Id = new Key16((ushort)(new NameKey(shape_name, 'w').Id));
+                    idleShape.MetaData.Key = new Key16((ushort)(new NameKey(shape_name, 'w').Id));
                     // In this block, the mirror group key is set in the first-create path only, by
                     // the same rule as above.
-                    idleShape.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
+                    idleShape.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.IsBase ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
                     ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
 
                     for (int index = 0; index < shapes.Count; index++)
                     {
-                        ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                        autoGeneratedShapeItem.EndPoint = shapes[index];
-                        autoGeneratedShapeItem.StartPoint = null;
+                        ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                        autoGeneratedShapeItem.EndPointKey = shapes[index];
+                        autoGeneratedShapeItem.PointKey = null;
 
-                        autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                        autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
                         autoGeneratedShapeItem.ExtensionB = 0;
-                        autoGeneratedShapeItem.Name = new Key16(124136);
+                        autoGeneratedShapeItem.Id = new Key16(124136);
                         autoGeneratedShapeItem.ReferenceId = new Key16(124130);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16(124132);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(124135);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         shapeElement.AddItem(autoGeneratedShapeItem);
                     }
@@ -2153,8 +2153,8 @@ namespace Lanvemex.Components.Data.Templates
 
             // The top-up list for 124128 differs from the create list above. It adds paths 11, 12
             // and 18 and leaves out 5 and 15, so the two lists produce different line sets.
-            ISingleShape idleShapeVer4 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124128)));
+            ISingleShape idleShapeVer4 = idle.SingleShapes.FirstOrDefault(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124128)));
 
             if (idleShapeVer4 != null)
             {
@@ -2189,7 +2189,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefShapeLine sublineItem = idleShapeVer4.GetShapeGeometries().FirstOrDefault(
                         (IShapeGeometry a) => a.Id.Equals(new Key16(33333))).
                         GetTableRefShapeLine().FirstOrDefault(
-                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPoint));
+                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPointKey));
 
                     if (sublineItem == null)
                     {
@@ -2198,12 +2198,12 @@ namespace Lanvemex.Components.Data.Templates
                                 (IShapeGeometry a) => a.Id.Equals(new Key16(33333))).GetTableRefShapeLine();
 
                         ITableItemRefShapeLine autoGeneratedShapeItem =
-                            autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
+                            autoGeneratedShapeItemsTable.CreateItem();
 
-                        autoGeneratedShapeItem.EndPoint = myPath;
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.EndPointKey = myPath;
+                        autoGeneratedShapeItem.PointKey = null;
 
-                        autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                        autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
@@ -2214,12 +2214,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.BulgeChangeParams =
                             CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                        autoGeneratedShapeItem.Name = new Key16((ushort)59001);
+                        autoGeneratedShapeItem.Id = new Key16((ushort)59001);
                         autoGeneratedShapeItem.ReferenceId = new Key16((ushort)59003);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)59005);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(59007);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         idleShapeVer4.GetShapeGeometries().FirstOrDefault(
                             (IShapeGeometry a) => a.Id.Equals(new Key16(33333))).
@@ -2231,10 +2231,10 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // First-time creation with a single point line. The top-up loop later adds ten
                 // segments.
-                idleShapeVer4 = idle.AddNewSingleShape();
+                idleShapeVer4 = shapeData.CreateSingleShape(idle);
                 idleShapeVer4.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
-                idleShapeVer4.Id = new Key16(124128);
-                idleShapeVer4.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
+                idleShapeVer4.MetaData.Key = new Key16(124128);
+                idleShapeVer4.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.IsBase ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
                 IShapeGeometry geometry = idleShapeVer4.AddNewShapeGeometry();
                 // Geometry 33333 and keys 59001 to 59007 belong to shape 124128.
@@ -2243,11 +2243,11 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeElement shapeElement = geometry.AddNewElement();
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
-                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "617.188476190476,-135.48214285714298";
-                autoGeneratedShapeItem.StartPoint = null;
+                ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.CreateItem();
+                autoGeneratedShapeItem.EndPointKey = "617.188476190476,-135.48214285714298";
+                autoGeneratedShapeItem.PointKey = null;
 
-                autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
+                autoGeneratedShapeItem.ShapeCurveTypeForMainLine = (Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                 autoGeneratedShapeItem.Offset = 0;
                 autoGeneratedShapeItem.ExtensionA = 0;
@@ -2258,26 +2258,26 @@ namespace Lanvemex.Components.Data.Templates
                 autoGeneratedShapeItem.BulgeChangeParams =
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                autoGeneratedShapeItem.Name = new Key16((ushort)59001);
+                autoGeneratedShapeItem.Id = new Key16((ushort)59001);
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)59003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)59005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(59007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
             }
 
             // Shape 124030 is built once from the full 18-segment chain, using the automatic
             // helper instead of setting each item by hand.
-            ISingleShape idleShapeVer5 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124030)));
+            ISingleShape idleShapeVer5 = idle.SingleShapes.FirstOrDefault(
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124030)));
 
             if (idleShapeVer5 == null)
             {
-                idleShapeVer5 = idle.AddNewSingleShape();
+                idleShapeVer5 = shapeData.CreateSingleShape(idle);
                 idleShapeVer5.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
-                idleShapeVer5.Id = new Key16(124030);
+                idleShapeVer5.MetaData.Key = new Key16(124030);
 
                 IShapeGeometry geometry = idleShapeVer5.AddNewShapeGeometry();
                 geometry.Id = new Key16((ushort)22222);

@@ -498,5 +498,21 @@ namespace A
         public Key16 StyleID { get; set; }
 
         public Key16 LinkedLineID { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+
+        public int ExtensionA { get; set; }
+
+        public int ExtensionB { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeParams { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeChangeParams { get; set; }
     }
 }

@@ -47,5 +47,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             get { return AllShapeElements.Where(element => element.MirrorType != ShapeMirrorType.NotMirrored); }
         }
+
+        public System.Guid RefMirrorPieceShapeGroupKey { get; set; }
     }
 }

@@ -445,5 +445,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's elements that are mirrored (template 22).
 		/// </summary>
 		IEnumerable<IShapeElement> MirrorElements { get; }
+
+		/// <summary>
+		/// The group key of the size whose mirror piece a basic-data template (setter 113) names for a
+		/// shape; keeps what is set.
+		/// </summary>
+		Guid RefMirrorPieceShapeGroupKey { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -897,6 +897,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Outline = 250,
 		// The first input (the template 22's).
 		First = 241,
+		// A full outline and a centre (the basic-data template 113's).
+		FullOutline = 245,
+		Center = 246,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

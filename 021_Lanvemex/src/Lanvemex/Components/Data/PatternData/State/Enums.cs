@@ -996,6 +996,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 110's: the first size and half the way.
         First = 320,
         Half = 321,
+        // Not negative, and at the knee's height (the basic-data template 113's).
+        NonNegative = 1100,
+        KneeHeight = 1101,
     }
     #endregion
 

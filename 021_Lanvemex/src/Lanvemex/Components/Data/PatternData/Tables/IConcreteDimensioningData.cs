@@ -408,5 +408,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double ValueMin { get; set; }
 
         double ValueMax { get; set; }
+
+        /// <summary>
+        /// The alignment and the coordinate a basic-data template (setter 113) gives a concrete entry;
+        /// each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
     }
 }

@@ -582,5 +582,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? ParentDimensionID { get; set; }
 
         Key16? ReferenceDimensionID { get; set; }
+
+        /// <summary>
+        /// The key a basic-data template (setter 113) gives a dimensioning that can be fitted after a
+        /// style is received; keeps what is set.
+        /// </summary>
+        Key16 CanBeFittedAfterStyleReceipt { get; set; }
     }
 }

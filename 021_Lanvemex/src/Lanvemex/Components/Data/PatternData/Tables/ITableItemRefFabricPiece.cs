@@ -350,5 +350,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int FabricLayerIndex { get; set; }
 
         string FabricCodeLevelSetIdString { get; set; }
+
+        /// <summary>
+        /// The mirror shape key a basic-data template (setter 113) gives a fabric piece; keeps what is set.
+        /// </summary>
+        Key16 ShapeMirrorId { get; set; }
     }
 }

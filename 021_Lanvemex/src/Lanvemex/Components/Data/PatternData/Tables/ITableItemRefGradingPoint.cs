@@ -306,4 +306,10 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The template 134's values; kept as set.
 	/// </summary>
 	bool IsVisible { get; set; }
+
+	/// <summary>
+	/// Whether a grading point's horizontal dimension lies to its right (a basic-data template's,
+	/// setter 113); keeps what is set.
+	/// </summary>
+	bool IsHorizontalDimensionRight { get; set; }
 }

@@ -1479,5 +1479,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 StyleID { get; set; }
 
         Key16 LinkedLineID { get; set; }
+
+        /// <summary>
+        /// The reference and reference location keys, extensions, curve vertex style, extra id and
+        /// bulge meta data a basic-data template (setter 113) gives a line; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+
+        int ExtensionA { get; set; }
+
+        int ExtensionB { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
+
+        CustomMetaData BulgeParams { get; set; }
+
+        CustomMetaData BulgeChangeParams { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -190,5 +190,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<double> OnLinePos { get; set; }
 
         Position<int> OffsettedPos { get; set; }
+
+        /// <summary>
+        /// The extra id text a basic-data template (setter 113) gives a mark; keeps what is set.
+        /// </summary>
+        string CextraId { get; set; }
     }
 }

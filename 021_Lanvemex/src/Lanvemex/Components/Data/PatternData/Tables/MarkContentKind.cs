@@ -30,6 +30,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Proxy = 24,
 
         // A referenced text (the template 22's).
-        ReferencedText = 30
+        ReferencedText = 30,
+        // A simple mark (the basic-data template 113's).
+        Simple = 40
     }
 }

@@ -40,6 +40,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Interline = 26,
 
         // A mark shape (the template 22's).
-        TelrozoShapeMark = 30
+        TelrozoShapeMark = 30,
+        // An outline (the basic-data template 113's).
+        Outline = 50
     }
 }

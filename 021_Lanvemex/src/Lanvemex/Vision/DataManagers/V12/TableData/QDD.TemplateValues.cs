@@ -206,5 +206,9 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double ValueMin { get; set; }
 
         public double ValueMax { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
     }
 }
