@@ -27,5 +27,25 @@ namespace Lanvemex
         public bool IsNew { get; set; }
 
         public bool Deleted { get; set; }
+
+        /// <summary>
+        /// The referenced grading points, part and partners a template (setter 139) gives a size;
+        /// each keeps what is set.
+        /// </summary>
+        public global::Lanvemex.Components.Data.Key16[] RefGradingPoints { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferencedPart1 { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Part4Partner { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 HalfQuarterSplitPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RightUpPartner { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LeftDownPartner { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RightDownPartner { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LeftUpPartner { get; set; }
     }
 }

@@ -69,5 +69,25 @@ namespace Melnoro.Tables.Shape
         public Position<int> OffsettedPos { get; set; }
 
         public string CextraId { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeSide MarkSide { get; set; }
+
+        public int AngleControlPoint_Placement { get; set; }
+
+        public int SecondControlPoint_Placement { get; set; }
+
+        public int FlitOperatorType { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> BoundingRectangle_Placement { get; set; }
+
+        public int ShapeMarkIndex { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId ReferencedPart { get; set; }
+
+        public int UniformMarkLineLength { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> SectsOrFuncFormU33 { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> BBoxControlPoint_Placement { get; set; }
     }
 }

@@ -249,5 +249,7 @@ namespace Game.Data.PatternData.Tables
         public Key16? ReferenceDimensionID { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
+
+        public int TargetMarkIndex { get; set; }
     }
 }

@@ -63,5 +63,9 @@ namespace A
         public bool IsVisible { get; set; }
 
         public bool IsHorizontalDimensionRight { get; set; }
+
+        public int RelevantRefInRule { get; set; }
+
+        public bool UpperPunctuation { get; set; }
     }
 }

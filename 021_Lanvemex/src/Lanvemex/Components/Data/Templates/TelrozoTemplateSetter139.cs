@@ -34,167 +34,167 @@ namespace Lanvemex.Components.Data.Templates
             // data it is given. The same Guid literal is written into every SizeTable_Number and
             // Guid below. A different template Guid means changing this check and all of those
             // copies together.
-            Debug.Assert(shapeData.Guid.Equals(new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc")));
+            Debug.Assert(shapeData.Grading.SelectedShapeSizeId.Equals(new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc")));
 
-            ITableRefMeasurement refMeasurement = shapeData.Measurements;
+            ITableRefMeasurement refMeasurement = shapeData.Grading.TableMeasurement;
 
 
-            ITableItemRefMeasurement mnpM32 = refMeasurement.CreateItemRef();
-            mnpM32.Flag_Active = (true);
+            ITableItemRefMeasurement mnpM32 = refMeasurement.CreateItem();
+            mnpM32.IsUsed = (true);
             mnpM32.Description = ("Brustweite vorne");
-            mnpM32.CallShort = ("BU");
+            mnpM32.Identifier = ("BU");
             mnpM32.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive des hinteren Abnähers (der gemessene Brustabnäher wird aber nicht mit berücksichtigt)");
-            SizeSpecificMeasurementOrFormulaData mnpM32Data = mnpM32.CreateSSData();
-            mnpM32Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
-            mnpM32Data.InputValue = 188.0;
-            mnpM32.SetData(mnpM32Data);
+            ISizeSpecificMeasurementOrFormulaData mnpM32Data = mnpM32.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpM32Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            mnpM32Data.LengthInCm = 188.0;
+            mnpM32.AddSizeSpecificMeasurementOrFormulaData(mnpM32Data);
 
-            refMeasurement.AddItemRef(mnpM32);
+            refMeasurement.Add(mnpM32);
 
-            ITableRefFormula refFormula = shapeData.Formulas;
+            ITableRefFormula refFormula = shapeData.Grading.TableFormula;
 
 
-            ITableItemRefFormula mnpF32 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF32 = refFormula.CreateItem();
             mnpF32.Description = ("BrustvorneVollZuBrustvorneHalb");
-            mnpF32.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32U)), new UsedMeasurementOrFormulaReference(true, new Key16(87U)) });
-            mnpF32.Flag_Active = (true);
+            mnpF32.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32)), new UsedMeasurementOrFormulaReference(true, new Key16(87)) });
+            mnpF32.IsUsed = (true);
             mnpF32.Comment = ("Brustweite vorne vorher * 2 nun / 4");
-            SizeSpecificMeasurementOrFormulaData mnpF32Data = mnpF32.CreateSSData();
-            mnpF32Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF32Data = mnpF32.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF32Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // (N32*2)/4 equals N32/2. With N32 = 188 it gives 376 / 4 = 94.
-            mnpF32Data.FormulaNCalc = ("(N32*2)/4");
-            mnpF32.SetData(mnpF32Data);
+            mnpF32.FormulaExpression = ("(N32*2)/4");
+            mnpF32.AddSizeSpecificMeasurementOrFormulaData(mnpF32Data);
 
-            refFormula.AddItemRef(mnpF32);
+            refFormula.Add(mnpF32);
 
-            ITableItemRefFormula mnpF33 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF33 = refFormula.CreateItem();
             mnpF33.Description = ("BrustRuckenMittelteil");
-            mnpF33.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32U)), new UsedMeasurementOrFormulaReference(true, new Key16(87U)), new UsedMeasurementOrFormulaReference(true, new Key16(89U)), new UsedMeasurementOrFormulaReference(true, new Key16(32U)) });
-            mnpF33.Flag_Active = (true);
+            mnpF33.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32)), new UsedMeasurementOrFormulaReference(true, new Key16(87)), new UsedMeasurementOrFormulaReference(true, new Key16(89)), new UsedMeasurementOrFormulaReference(true, new Key16(32)) });
+            mnpF33.IsUsed = (true);
             mnpF33.Comment = ("Brustweite hinten = halbe Brustweite vorne + 45 mm + 1 Abnäher");
-            SizeSpecificMeasurementOrFormulaData mnpF33Data = mnpF33.CreateSSData();
-            mnpF33Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF33Data = mnpF33.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF33Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // This is 2·N32 − N87 − N89. With N32 = 188, N87 = 10 and N89 = 20 it gives 376 − 30 =
             // 346.
-            mnpF33Data.FormulaNCalc = ("N32-N87-N89+N32");
-            mnpF33.SetData(mnpF33Data);
+            mnpF33.FormulaExpression = ("N32-N87-N89+N32");
+            mnpF33.AddSizeSpecificMeasurementOrFormulaData(mnpF33Data);
 
-            refFormula.AddItemRef(mnpF33);
+            refFormula.Add(mnpF33);
 
-            ITableItemRefFormula mnpF34 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF34 = refFormula.CreateItem();
             mnpF34.Description = ("BrustseiteBreiternAbn");
-            mnpF34.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32U)), new UsedMeasurementOrFormulaReference(true, new Key16(90U)) });
-            mnpF34.Flag_Active = (true);
+            mnpF34.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(32)), new UsedMeasurementOrFormulaReference(true, new Key16(90)) });
+            mnpF34.IsUsed = (true);
             mnpF34.Comment = ("Brustseitenähte breiter machen wegen Brustabnähern (hintere Teil wird abgenäht)");
-            SizeSpecificMeasurementOrFormulaData mnpF34Data = mnpF34.CreateSSData();
-            mnpF34Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF34Data = mnpF34.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF34Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // With N32 = 188 and N90 = 10 this gives 178.
-            mnpF34Data.FormulaNCalc = ("N32-N90");
-            mnpF34.SetData(mnpF34Data);
+            mnpF34.FormulaExpression = ("N32-N90");
+            mnpF34.AddSizeSpecificMeasurementOrFormulaData(mnpF34Data);
 
-            refFormula.AddItemRef(mnpF34);
+            refFormula.Add(mnpF34);
 
-            ITableItemRefFormula mnpF35 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF35 = refFormula.CreateItem();
             mnpF35.Description = ("BrustRuckenMittelSeiteHinten");
-            mnpF35.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(33U)), new UsedMeasurementOrFormulaReference(true, new Key16(50U)) });
-            mnpF35.Flag_Active = (true);
+            mnpF35.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(33)), new UsedMeasurementOrFormulaReference(true, new Key16(50)) });
+            mnpF35.IsUsed = (true);
             mnpF35.Comment = ("Abzug Seitenteil hinten (Breite des Abnähers + Abzug einer halben Naht");
-            SizeSpecificMeasurementOrFormulaData mnpF35Data = mnpF35.CreateSSData();
-            mnpF35Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF35Data = mnpF35.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF35Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // This subtracts N50 once, and the entry N33-N50-N50 below subtracts it twice. With
             // N33 = 300 and N50 = 5 the two give 295 and 290, so they always differ by exactly one
             // N50.
-            mnpF35Data.FormulaNCalc = ("N33-N50");
-            mnpF35.SetData(mnpF35Data);
+            mnpF35.FormulaExpression = ("N33-N50");
+            mnpF35.AddSizeSpecificMeasurementOrFormulaData(mnpF35Data);
 
-            refFormula.AddItemRef(mnpF35);
+            refFormula.Add(mnpF35);
 
-            ITableItemRefFormula mnpF36 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF36 = refFormula.CreateItem();
             mnpF36.Description = ("Var1");
-            mnpF36.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(34U)) });
-            mnpF36.Flag_Active = (true);
+            mnpF36.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(34)) });
+            mnpF36.IsUsed = (true);
             mnpF36.Comment = (" Variable für halben Seitenteil hinten");
-            SizeSpecificMeasurementOrFormulaData mnpF36Data = mnpF36.CreateSSData();
-            mnpF36Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF36Data = mnpF36.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF36Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // With N34 = 178 this gives 89.
-            mnpF36Data.FormulaNCalc = ("N34/2");
-            mnpF36.SetData(mnpF36Data);
+            mnpF36.FormulaExpression = ("N34/2");
+            mnpF36.AddSizeSpecificMeasurementOrFormulaData(mnpF36Data);
 
-            refFormula.AddItemRef(mnpF36);
+            refFormula.Add(mnpF36);
 
-            ITableItemRefFormula mnpF37 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF37 = refFormula.CreateItem();
             mnpF37.Description = ("Var2");
-            mnpF37.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(33U)), new UsedMeasurementOrFormulaReference(true, new Key16(50U)), new UsedMeasurementOrFormulaReference(true, new Key16(50U)) });
-            mnpF37.Flag_Active = (true);
+            mnpF37.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(33)), new UsedMeasurementOrFormulaReference(true, new Key16(50)), new UsedMeasurementOrFormulaReference(true, new Key16(50)) });
+            mnpF37.IsUsed = (true);
             mnpF37.Comment = ("Abzug ganzer Seitenteil hinten (Breite des Abnähers + Abzug einer halben Naht + nochmal ganze Naht für Formel unten - Var4 ganze Kimme hinten");
-            SizeSpecificMeasurementOrFormulaData mnpF37Data = mnpF37.CreateSSData();
-            mnpF37Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
-            mnpF37Data.FormulaNCalc = ("N33-N50-N50");
-            mnpF37.SetData(mnpF37Data);
+            ISizeSpecificMeasurementOrFormulaData mnpF37Data = mnpF37.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF37Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            mnpF37.FormulaExpression = ("N33-N50-N50");
+            mnpF37.AddSizeSpecificMeasurementOrFormulaData(mnpF37Data);
 
-            refFormula.AddItemRef(mnpF37);
+            refFormula.Add(mnpF37);
 
-            ITableItemRefFormula mnpF38 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF38 = refFormula.CreateItem();
             mnpF38.Description = ("Var3");
-            mnpF38.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(35U)), new UsedMeasurementOrFormulaReference(true, new Key16(36U)) });
-            mnpF38.Flag_Active = (true);
+            mnpF38.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(35)), new UsedMeasurementOrFormulaReference(true, new Key16(36)) });
+            mnpF38.IsUsed = (true);
             mnpF38.Comment = ("Variable für Brustweite hinten (ruft Var1 und Var2 auf");
-            SizeSpecificMeasurementOrFormulaData mnpF38Data = mnpF38.CreateSSData();
-            mnpF38Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF38Data = mnpF38.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF38Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // This is the plain sum of N35 and N36. For example, 295 + 89 = 384.
-            mnpF38Data.FormulaNCalc = ("N35+N36");
-            mnpF38.SetData(mnpF38Data);
+            mnpF38.FormulaExpression = ("N35+N36");
+            mnpF38.AddSizeSpecificMeasurementOrFormulaData(mnpF38Data);
 
-            refFormula.AddItemRef(mnpF38);
+            refFormula.Add(mnpF38);
 
-            ITableItemRefFormula mnpF39 = refFormula.CreateItemRef();
+            ITableItemRefFormula mnpF39 = refFormula.CreateItem();
             mnpF39.Description = ("SeitenteilHinten");
-            mnpF39.UsedUnknownMeasurementorFormulaIndices = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(52U)) });
-            mnpF39.Flag_Active = (true);
+            mnpF39.UsedMeasurementOrFormula = (new UsedMeasurementOrFormulaReference[]{ new UsedMeasurementOrFormulaReference(true, new Key16(52)) });
+            mnpF39.IsUsed = (true);
             mnpF39.Comment = ("Rücken ist immer 4 cm breiter als Brust = 20 mm Abnäher für Wespentailenbund plus 2 * 10 mm dünne Nahtsausgaben");
-            SizeSpecificMeasurementOrFormulaData mnpF39Data = mnpF39.CreateSSData();
-            mnpF39Data.SizeTable_Number = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            ISizeSpecificMeasurementOrFormulaData mnpF39Data = mnpF39.CreateSizeSpecificMeasurementOrFormulaData();
+            mnpF39Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
             // The 40 is 20 plus 2 × 10, in the same unit as N52. N52 = 200 gives 240. Changing the
             // dart or seam widths means changing this literal by hand.
-            mnpF39Data.FormulaNCalc = ("N52+40");
-            mnpF39.SetData(mnpF39Data);
+            mnpF39.FormulaExpression = ("N52+40");
+            mnpF39.AddSizeSpecificMeasurementOrFormulaData(mnpF39Data);
 
-            refFormula.AddItemRef(mnpF39);
+            refFormula.Add(mnpF39);
 
             // These references are appended in exactly this order, with Global between GLocal20
             // and GLocal21. GLocal22 is appended only after all dimensions, so it comes after
             // GLocal21.
-            refMeasurement.AddItemRef(shapeData.GLocal1);
-            refMeasurement.AddItemRef(shapeData.GLocal2);
-            refMeasurement.AddItemRef(shapeData.GLocal3);
-            refMeasurement.AddItemRef(shapeData.GLocal4);
-            refMeasurement.AddItemRef(shapeData.GLocal5);
-            refMeasurement.AddItemRef(shapeData.GLocal6);
-            refMeasurement.AddItemRef(shapeData.GLocal7);
-            refMeasurement.AddItemRef(shapeData.GLocal8);
-            refMeasurement.AddItemRef(shapeData.GLocal9);
-            refMeasurement.AddItemRef(shapeData.GLocal10);
-            refMeasurement.AddItemRef(shapeData.GLocal11);
-            refMeasurement.AddItemRef(shapeData.GLocal12);
-            refMeasurement.AddItemRef(shapeData.GLocal13);
-            refMeasurement.AddItemRef(shapeData.GLocal14);
-            refMeasurement.AddItemRef(shapeData.GLocal15);
-            refMeasurement.AddItemRef(shapeData.GLocal16);
-            refMeasurement.AddItemRef(shapeData.GLocal17);
-            refMeasurement.AddItemRef(shapeData.GLocal18);
-            refMeasurement.AddItemRef(shapeData.GLocal19);
-            refMeasurement.AddItemRef(shapeData.GLocal20);
-            refMeasurement.AddItemRef(shapeData.Global);
-            refMeasurement.AddItemRef(shapeData.GLocal21);
+            refMeasurement.Add(shapeData.GLocal1);
+            refMeasurement.Add(shapeData.GLocal2);
+            refMeasurement.Add(shapeData.GLocal3);
+            refMeasurement.Add(shapeData.GLocal4);
+            refMeasurement.Add(shapeData.GLocal5);
+            refMeasurement.Add(shapeData.GLocal6);
+            refMeasurement.Add(shapeData.GLocal7);
+            refMeasurement.Add(shapeData.GLocal8);
+            refMeasurement.Add(shapeData.GLocal9);
+            refMeasurement.Add(shapeData.GLocal10);
+            refMeasurement.Add(shapeData.GLocal11);
+            refMeasurement.Add(shapeData.GLocal12);
+            refMeasurement.Add(shapeData.GLocal13);
+            refMeasurement.Add(shapeData.GLocal14);
+            refMeasurement.Add(shapeData.GLocal15);
+            refMeasurement.Add(shapeData.GLocal16);
+            refMeasurement.Add(shapeData.GLocal17);
+            refMeasurement.Add(shapeData.GLocal18);
+            refMeasurement.Add(shapeData.GLocal19);
+            refMeasurement.Add(shapeData.GLocal20);
+            refMeasurement.Add(shapeData.Global);
+            refMeasurement.Add(shapeData.GLocal21);
 
-            ITableRefDimensioning dimensions = shapeData.Dimensions;
+            ITableRefDimensioning dimensions = shapeData.Grading.TableDimensioning;
 
 
-            ITableItemRefDimensioning dim100 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim100 = dimensions.CreateItem();
 
-            dim100.Flag_Active = true;
+            dim100.IsUsed = true;
 
-            dim100.Caption = "Abnäher";
+            dim100.RowCaption = "Abnäher";
 
             dim100.TargetMarkIndex = 32;
 
@@ -202,11 +202,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim100.Comment = ("Abnäher muss die Spitze des Bruststück noch erreichen");
 
-            var dim100Data = dim100.CreateSSData();
+            var dim100Data = dim100.CreateSizeSpecificDimensioningData();
 
             dim100Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim100Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim100Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             // FormulaGuid is the hash of its own string literal, not of Description. Editing
             // Description leaves the key unchanged, while editing this literal changes it. Equal
@@ -229,19 +229,19 @@ namespace Lanvemex.Components.Data.Templates
 
             dim100cData.EndPoint_2_Fraction = 4;
 
-            dim100cData.FormulaNCalcSize_INetFormula = ("l82");
+            dim100cData.FormulaId = ("l82");
 
-            dim100cData.FormulaNCalcfinal_INetFormula = ("l83");
+            dim100cData.TargetFormulaId = ("l83");
 
             dim100.SetData(dim100Data, dim100cData);
 
-            dimensions.AddItemRef(dim100);
+            dimensions.Add(dim100);
 
-            ITableItemRefDimensioning dim101 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim101 = dimensions.CreateItem();
 
-            dim101.Flag_Active = true;
+            dim101.IsUsed = true;
 
-            dim101.Caption = "Abnäher";
+            dim101.RowCaption = "Abnäher";
 
             dim101.TargetMarkIndex = 32;
 
@@ -249,11 +249,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim101.Comment = ("Abnäher muss die Spitze des Bruststück noch erreichen");
 
-            var dim101Data = dim101.CreateSSData();
+            var dim101Data = dim101.CreateSizeSpecificDimensioningData();
 
             dim101Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim101Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim101Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim101Data.FormulaGuid = ("AbnaeherZuPunkt(3/4SchulternackenBrust").GetHashCode();
 
@@ -267,19 +267,19 @@ namespace Lanvemex.Components.Data.Templates
 
             dim101cData.EndPoint_2_Fraction = 4;
 
-            dim101cData.FormulaNCalcSize_INetFormula = ("l86");
+            dim101cData.FormulaId = ("l86");
 
-            dim101cData.FormulaNCalcfinal_INetFormula = ("l87");
+            dim101cData.TargetFormulaId = ("l87");
 
             dim101.SetData(dim101Data, dim101cData);
 
-            dimensions.AddItemRef(dim101);
+            dimensions.Add(dim101);
 
-            ITableItemRefDimensioning dim102 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim102 = dimensions.CreateItem();
 
-            dim102.Flag_Active = true;
+            dim102.IsUsed = true;
 
-            dim102.Caption = "Abnäher";
+            dim102.RowCaption = "Abnäher";
 
             dim102.TargetMarkIndex = 32;
 
@@ -287,11 +287,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim102.Comment = ("Abnäher kann länger sein als der schrägen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen, ist aber kürzer als Bruststückländer");
 
-            var dim102Data = dim102.CreateSSData();
+            var dim102Data = dim102.CreateSizeSpecificDimensioningData();
 
             dim102Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim102Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim102Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             // This literal carries "90↑" where Description above does not, and it is character for
             // character the literal of dim103. Both dimensions therefore end up with the same
@@ -308,19 +308,19 @@ namespace Lanvemex.Components.Data.Templates
 
             dim102cData.EndPoint_2_Fraction = 4;
 
-            dim102cData.FormulaNCalcSize_INetFormula = ("l90");
+            dim102cData.FormulaId = ("l90");
 
-            dim102cData.FormulaNCalcfinal_INetFormula = ("l91");
+            dim102cData.TargetFormulaId = ("l91");
 
             dim102.SetData(dim102Data, dim102cData);
 
-            dimensions.AddItemRef(dim102);
+            dimensions.Add(dim102);
 
-            ITableItemRefDimensioning dim103 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim103 = dimensions.CreateItem();
 
-            dim103.Flag_Active = true;
+            dim103.IsUsed = true;
 
-            dim103.Caption = "Abnäher";
+            dim103.RowCaption = "Abnäher";
 
             dim103.TargetMarkIndex = 32;
 
@@ -328,11 +328,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim103.Comment = ("Abnäher kann länger sein als der schragen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen, aber nur bis zur Spitze des Bruststückes, bei kürzeren Größen länger und bei langen kürzer");
 
-            var dim103Data = dim103.CreateSSData();
+            var dim103Data = dim103.CreateSizeSpecificDimensioningData();
 
             dim103Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim103Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim103Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim103Data.FormulaGuid = ("UnterpunktBzwRauf90↑;98.5(3/4SchulternackenBrust").GetHashCode();
 
@@ -346,19 +346,19 @@ namespace Lanvemex.Components.Data.Templates
 
             dim103cData.EndPoint_2_Fraction = 4;
 
-            dim103cData.FormulaNCalcSize_INetFormula = ("l92");
+            dim103cData.FormulaId = ("l92");
 
-            dim103cData.FormulaNCalcfinal_INetFormula = ("l93");
+            dim103cData.TargetFormulaId = ("l93");
 
             dim103.SetData(dim103Data, dim103cData);
 
-            dimensions.AddItemRef(dim103);
+            dimensions.Add(dim103);
 
-            ITableItemRefDimensioning dim104 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim104 = dimensions.CreateItem();
 
-            dim104.Flag_Active = true;
+            dim104.IsUsed = true;
 
-            dim104.Caption = "Abnäher";
+            dim104.RowCaption = "Abnäher";
 
             dim104.TargetMarkIndex = 32;
 
@@ -366,11 +366,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim104.Comment = ("Abnäher VORLINIE kann noch länger sein als der schrägen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen");
 
-            var dim104Data = dim104.CreateSSData();
+            var dim104Data = dim104.CreateSizeSpecificDimensioningData();
 
             dim104Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim104Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim104Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim104Data.FormulaGuid = ("UnterpunktBzwRauf90↑;(3/4BrustschraegenG").GetHashCode();
 
@@ -384,19 +384,19 @@ namespace Lanvemex.Components.Data.Templates
 
             dim104cData.EndPoint_2_Fraction = 4;
 
-            dim104cData.FormulaNCalcSize_INetFormula = ("l94");
+            dim104cData.FormulaId = ("l94");
 
-            dim104cData.FormulaNCalcfinal_INetFormula = ("l95");
+            dim104cData.TargetFormulaId = ("l95");
 
             dim104.SetData(dim104Data, dim104cData);
 
-            dimensions.AddItemRef(dim104);
+            dimensions.Add(dim104);
 
-            ITableItemRefDimensioning dim105 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim105 = dimensions.CreateItem();
 
-            dim105.Flag_Active = true;
+            dim105.IsUsed = true;
 
-            dim105.Caption = "Abnäher";
+            dim105.RowCaption = "Abnäher";
 
             dim105.TargetMarkIndex = 32;
 
@@ -404,11 +404,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim105.Comment = ("Abnäher HINTENLINIE kann noch länger sein als der schrägen Nackenlinie breit ist, muss aber die Spitze des Bruststück noch erreichen");
 
-            var dim105Data = dim105.CreateSSData();
+            var dim105Data = dim105.CreateSizeSpecificDimensioningData();
 
             dim105Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim105Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim105Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim105Data.FormulaGuid = ("UnterpunktBzwRauf270;(3/4BrustschraegenG").GetHashCode();
 
@@ -422,21 +422,21 @@ namespace Lanvemex.Components.Data.Templates
 
             dim105cData.EndPoint_2_Fraction = 4;
 
-            dim105cData.FormulaNCalcSize_INetFormula = ("l98");
+            dim105cData.FormulaId = ("l98");
 
             // The final value subtracts 27 before doubling. N98 = 40 gives (40 − 27) × 2 = 26
             // before INT is applied.
-            dim105cData.FormulaNCalcfinal_INetFormula = ("INT((N98-27)*2)");
+            dim105cData.TargetFormulaId = ("INT((N98-27)*2)");
 
             dim105.SetData(dim105Data, dim105cData);
 
-            dimensions.AddItemRef(dim105);
+            dimensions.Add(dim105);
 
-            ITableItemRefDimensioning dim106 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim106 = dimensions.CreateItem();
 
-            dim106.Flag_Active = true;
+            dim106.IsUsed = true;
 
-            dim106.Caption = "Abnäher";
+            dim106.RowCaption = "Abnäher";
 
             dim106.TargetMarkIndex = 32;
 
@@ -444,11 +444,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim106.Comment = ("Vorderlinie mit Abnäher, muss aber die Spitze des Bruststück noch erreichen");
 
-            var dim106Data = dim106.CreateSSData();
+            var dim106Data = dim106.CreateSizeSpecificDimensioningData();
 
             dim106Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim106Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim106Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim106Data.FormulaGuid = ("UnterpunktBzwRauf90;(3/4WeitereRunde").GetHashCode();
 
@@ -462,19 +462,19 @@ namespace Lanvemex.Components.Data.Templates
 
             dim106cData.EndPoint_2_Fraction = 4;
 
-            dim106cData.FormulaNCalcSize_INetFormula = ("l100");
+            dim106cData.FormulaId = ("l100");
 
-            dim106cData.FormulaNCalcfinal_INetFormula = ("l101");
+            dim106cData.TargetFormulaId = ("l101");
 
             dim106.SetData(dim106Data, dim106cData);
 
-            dimensions.AddItemRef(dim106);
+            dimensions.Add(dim106);
 
-            ITableItemRefDimensioning dim107 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim107 = dimensions.CreateItem();
 
-            dim107.Flag_Active = true;
+            dim107.IsUsed = true;
 
-            dim107.Caption = "Abnäher";
+            dim107.RowCaption = "Abnäher";
 
             dim107.TargetMarkIndex = 32;
 
@@ -482,11 +482,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim107.Comment = ("Abnäher Schneider");
 
-            var dim107Data = dim107.CreateSSData();
+            var dim107Data = dim107.CreateSizeSpecificDimensioningData();
 
             dim107Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim107Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim107Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim107Data.FormulaGuid = ("AbnaeherZuPunkt(BrustschraegenG").GetHashCode();
 
@@ -499,25 +499,25 @@ namespace Lanvemex.Components.Data.Templates
             // ShapeElements is indexed from [0] to [6] throughout the dimensions below. This
             // method adds only one shape element, and only after all of these lookups. So the list
             // must already hold at least seven elements when SetTemplateData runs.
-            dim107cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[2].From);
+            dim107cData.StartGradingPointKey = (shapeData.ShapeElements[2].From);
 
-            dim107cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim107cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
             // Size and final use the same formula, so the final value is the measured size
             // unchanged. dim115 to dim119, dim124, dim125 and dim127 to dim129 do the same.
-            dim107cData.FormulaNCalcSize_INetFormula = ("l104");
+            dim107cData.FormulaId = ("l104");
 
-            dim107cData.FormulaNCalcfinal_INetFormula = ("l104");
+            dim107cData.TargetFormulaId = ("l104");
 
             dim107.SetData(dim107Data, dim107cData);
 
-            dimensions.AddItemRef(dim107);
+            dimensions.Add(dim107);
 
-            ITableItemRefDimensioning dim108 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim108 = dimensions.CreateItem();
 
-            dim108.Flag_Active = true;
+            dim108.IsUsed = true;
 
-            dim108.Caption = "Abnäher";
+            dim108.RowCaption = "Abnäher";
 
             dim108.TargetMarkIndex = 32;
 
@@ -525,11 +525,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim108.Comment = ("Spitzenabnäher");
 
-            var dim108Data = dim108.CreateSSData();
+            var dim108Data = dim108.CreateSizeSpecificDimensioningData();
 
             dim108Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim108Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim108Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim108Data.FormulaGuid = ("BrustschraegenGPfeil(Brust);98.5").GetHashCode();
 
@@ -539,25 +539,25 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim108cData = dim108.CreateConcreteData();
 
-            dim108cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[2].From);
+            dim108cData.StartGradingPointKey = (shapeData.ShapeElements[2].From);
 
-            dim108cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+            dim108cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim108cData.FormulaNCalcSize_INetFormula = ("l108");
+            dim108cData.FormulaId = ("l108");
 
             // The size is read through an l name and the final value through a w name. dim110,
             // dim120 and dim121 use the same split.
-            dim108cData.FormulaNCalcfinal_INetFormula = ("w143");
+            dim108cData.TargetFormulaId = ("w143");
 
             dim108.SetData(dim108Data, dim108cData);
 
-            dimensions.AddItemRef(dim108);
+            dimensions.Add(dim108);
 
-            ITableItemRefDimensioning dim109 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim109 = dimensions.CreateItem();
 
-            dim109.Flag_Active = true;
+            dim109.IsUsed = true;
 
-            dim109.Caption = "Abnäher";
+            dim109.RowCaption = "Abnäher";
 
             dim109.TargetMarkIndex = 32;
 
@@ -565,11 +565,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim109.Comment = ("Spitzenabnäher Ruecken");
 
-            var dim109Data = dim109.CreateSSData();
+            var dim109Data = dim109.CreateSizeSpecificDimensioningData();
 
             dim109Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim109Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim109Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim109Data.FormulaGuid = ("98.5Pfeil(BrustschraegenG").GetHashCode();
 
@@ -579,23 +579,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim109cData = dim109.CreateConcreteData();
 
-            dim109cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].From);
+            dim109cData.StartGradingPointKey = (shapeData.ShapeElements[5].From);
 
-            dim109cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim109cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
-            dim109cData.FormulaNCalcSize_INetFormula = ("l109");
+            dim109cData.FormulaId = ("l109");
 
-            dim109cData.FormulaNCalcfinal_INetFormula = ("l110");
+            dim109cData.TargetFormulaId = ("l110");
 
             dim109.SetData(dim109Data, dim109cData);
 
-            dimensions.AddItemRef(dim109);
+            dimensions.Add(dim109);
 
-            ITableItemRefDimensioning dim110 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim110 = dimensions.CreateItem();
 
-            dim110.Flag_Active = true;
+            dim110.IsUsed = true;
 
-            dim110.Caption = "Abnäher";
+            dim110.RowCaption = "Abnäher";
 
             dim110.TargetMarkIndex = 32;
 
@@ -603,11 +603,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim110.Comment = ("Spitzenabnäher wird bis zur Spitze des Bruststückes gezeichnet");
 
-            var dim110Data = dim110.CreateSSData();
+            var dim110Data = dim110.CreateSizeSpecificDimensioningData();
 
             dim110Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim110Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim110Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim110Data.FormulaGuid = ("98.5Pfeil90↓(BrustschraegenG").GetHashCode();
 
@@ -617,23 +617,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim110cData = dim110.CreateConcreteData();
 
-            dim110cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].From);
+            dim110cData.StartGradingPointKey = (shapeData.ShapeElements[5].From);
 
-            dim110cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+            dim110cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim110cData.FormulaNCalcSize_INetFormula = ("l112");
+            dim110cData.FormulaId = ("l112");
 
-            dim110cData.FormulaNCalcfinal_INetFormula = ("w145");
+            dim110cData.TargetFormulaId = ("w145");
 
             dim110.SetData(dim110Data, dim110cData);
 
-            dimensions.AddItemRef(dim110);
+            dimensions.Add(dim110);
 
-            ITableItemRefDimensioning dim111 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim111 = dimensions.CreateItem();
 
-            dim111.Flag_Active = true;
+            dim111.IsUsed = true;
 
-            dim111.Caption = "Betonung vorn";
+            dim111.RowCaption = "Betonung vorn";
 
             dim111.TargetMarkIndex = 32;
 
@@ -641,11 +641,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim111.Comment = ("für die Verlämgerung der Vorderlinie plus Schnitt");
 
-            var dim111Data = dim111.CreateSSData();
+            var dim111Data = dim111.CreateSizeSpecificDimensioningData();
 
             dim111Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim111Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim111Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim111Data.FormulaGuid = ("90↑;(3/4BrustschraegenG").GetHashCode();
 
@@ -662,13 +662,13 @@ namespace Lanvemex.Components.Data.Templates
 
             dim111.SetData(dim111Data, dim111cData);
 
-            dimensions.AddItemRef(dim111);
+            dimensions.Add(dim111);
 
-            ITableItemRefDimensioning dim112 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim112 = dimensions.CreateItem();
 
-            dim112.Flag_Active = true;
+            dim112.IsUsed = true;
 
-            dim112.Caption = "Betonung hinten";
+            dim112.RowCaption = "Betonung hinten";
 
             dim112.TargetMarkIndex = 32;
 
@@ -676,11 +676,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim112.Comment = ("für die Verlämgerung der Vorderlinie plus Schnitt, nur für die Formel");
 
-            var dim112Data = dim112.CreateSSData();
+            var dim112Data = dim112.CreateSizeSpecificDimensioningData();
 
             dim112Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim112Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim112Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim112Data.FormulaGuid = ("BetonungHintenLinie").GetHashCode();
 
@@ -694,13 +694,13 @@ namespace Lanvemex.Components.Data.Templates
 
             dim112.SetData(dim112Data, dim112cData);
 
-            dimensions.AddItemRef(dim112);
+            dimensions.Add(dim112);
 
-            ITableItemRefDimensioning dim113 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim113 = dimensions.CreateItem();
 
-            dim113.Flag_Active = true;
+            dim113.IsUsed = true;
 
-            dim113.Caption = "Rechter Winkel";
+            dim113.RowCaption = "Rechter Winkel";
 
             dim113.TargetMarkIndex = 32;
 
@@ -708,11 +708,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim113.Comment = ("ebenfalls nur für die Formel");
 
-            var dim113Data = dim113.CreateSSData();
+            var dim113Data = dim113.CreateSizeSpecificDimensioningData();
 
             dim113Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim113Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim113Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim113Data.FormulaGuid = ("274;98.5").GetHashCode();
 
@@ -735,13 +735,13 @@ namespace Lanvemex.Components.Data.Templates
 
             dim113.SetData(dim113Data, dim113cData);
 
-            dimensions.AddItemRef(dim113);
+            dimensions.Add(dim113);
 
-            ITableItemRefDimensioning dim114 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim114 = dimensions.CreateItem();
 
-            dim114.Flag_Active = true;
+            dim114.IsUsed = true;
 
-            dim114.Caption = "BetonungAuf90(Brust)";
+            dim114.RowCaption = "BetonungAuf90(Brust)";
 
             dim114.TargetMarkIndex = 32;
 
@@ -749,11 +749,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim114.Comment = ("für die Verlämgerung der Vorderlinie plus Schnitt");
 
-            var dim114Data = dim114.CreateSSData();
+            var dim114Data = dim114.CreateSizeSpecificDimensioningData();
 
             dim114Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim114Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim114Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim114Data.FormulaGuid = ("90↑;Brust").GetHashCode();
 
@@ -767,13 +767,13 @@ namespace Lanvemex.Components.Data.Templates
 
             dim114.SetData(dim114Data, dim114cData);
 
-            dimensions.AddItemRef(dim114);
+            dimensions.Add(dim114);
 
-            ITableItemRefDimensioning dim115 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim115 = dimensions.CreateItem();
 
-            dim115.Flag_Active = true;
+            dim115.IsUsed = true;
 
-            dim115.Caption = "Viertelbrust";
+            dim115.RowCaption = "Viertelbrust";
 
             dim115.TargetMarkIndex = 32;
 
@@ -781,11 +781,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim115.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive des hinteren Abnähers");
 
-            var dim115Data = dim115.CreateSSData();
+            var dim115Data = dim115.CreateSizeSpecificDimensioningData();
 
             dim115Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim115Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim115Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim115Data.FormulaGuid = ("U32/4+Nahtzugabe").GetHashCode();
 
@@ -798,23 +798,23 @@ namespace Lanvemex.Components.Data.Templates
             // dim115 and dim116 span the same two points, ShapeElements[0].To to [1].To. They
             // differ only in formula: l114 for the variant described with Nahtzugabe, l115
             // without.
-            dim115cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim115cData.StartGradingPointKey = (shapeData.ShapeElements[0].To);
 
-            dim115cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[1].To);
+            dim115cData.EndGradingPointKey = (shapeData.ShapeElements[1].To);
 
-            dim115cData.FormulaNCalcSize_INetFormula = ("l114");
+            dim115cData.FormulaId = ("l114");
 
-            dim115cData.FormulaNCalcfinal_INetFormula = ("l114");
+            dim115cData.TargetFormulaId = ("l114");
 
             dim115.SetData(dim115Data, dim115cData);
 
-            dimensions.AddItemRef(dim115);
+            dimensions.Add(dim115);
 
-            ITableItemRefDimensioning dim116 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim116 = dimensions.CreateItem();
 
-            dim116.Flag_Active = true;
+            dim116.IsUsed = true;
 
-            dim116.Caption = "Viertelbrust";
+            dim116.RowCaption = "Viertelbrust";
 
             dim116.TargetMarkIndex = 32;
 
@@ -822,11 +822,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim116.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive des hinteren Abnähers");
 
-            var dim116Data = dim116.CreateSSData();
+            var dim116Data = dim116.CreateSizeSpecificDimensioningData();
 
             dim116Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim116Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim116Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim116Data.FormulaGuid = ("U32/4").GetHashCode();
 
@@ -836,23 +836,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim116cData = dim116.CreateConcreteData();
 
-            dim116cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim116cData.StartGradingPointKey = (shapeData.ShapeElements[0].To);
 
-            dim116cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[1].To);
+            dim116cData.EndGradingPointKey = (shapeData.ShapeElements[1].To);
 
-            dim116cData.FormulaNCalcSize_INetFormula = ("l115");
+            dim116cData.FormulaId = ("l115");
 
-            dim116cData.FormulaNCalcfinal_INetFormula = ("l115");
+            dim116cData.TargetFormulaId = ("l115");
 
             dim116.SetData(dim116Data, dim116cData);
 
-            dimensions.AddItemRef(dim116);
+            dimensions.Add(dim116);
 
-            ITableItemRefDimensioning dim117 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim117 = dimensions.CreateItem();
 
-            dim117.Flag_Active = true;
+            dim117.IsUsed = true;
 
-            dim117.Caption = "Viertelrücken";
+            dim117.RowCaption = "Viertelrücken";
 
             dim117.TargetMarkIndex = 32;
 
@@ -860,11 +860,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim117.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive mittlerem Seitenteil und 2 * einfache Naht hinten");
 
-            var dim117Data = dim117.CreateSSData();
+            var dim117Data = dim117.CreateSizeSpecificDimensioningData();
 
             dim117Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim117Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim117Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim117Data.FormulaGuid = ("U33/4+Nahtzugabe").GetHashCode();
 
@@ -876,23 +876,23 @@ namespace Lanvemex.Components.Data.Templates
 
             // dim117 and dim118 span the same points, ShapeElements[5].To to [6].Middle. They
             // differ only in formula: l117 with Nahtzugabe, l116 without.
-            dim117cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].To);
+            dim117cData.StartGradingPointKey = (shapeData.ShapeElements[5].To);
 
-            dim117cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim117cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
-            dim117cData.FormulaNCalcSize_INetFormula = ("l117");
+            dim117cData.FormulaId = ("l117");
 
-            dim117cData.FormulaNCalcfinal_INetFormula = ("l117");
+            dim117cData.TargetFormulaId = ("l117");
 
             dim117.SetData(dim117Data, dim117cData);
 
-            dimensions.AddItemRef(dim117);
+            dimensions.Add(dim117);
 
-            ITableItemRefDimensioning dim118 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim118 = dimensions.CreateItem();
 
-            dim118.Flag_Active = true;
+            dim118.IsUsed = true;
 
-            dim118.Caption = "Viertelrücken";
+            dim118.RowCaption = "Viertelrücken";
 
             dim118.TargetMarkIndex = 32;
 
@@ -900,11 +900,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim118.Comment = ("Viertel der Brust auf Brusthöhe vorne inklusive mittlerem Seitenteil und 2 * einfache Naht im Seitenteil vorne ergeben auch 1 * hinten");
 
-            var dim118Data = dim118.CreateSSData();
+            var dim118Data = dim118.CreateSizeSpecificDimensioningData();
 
             dim118Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim118Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim118Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim118Data.FormulaGuid = ("U33/4").GetHashCode();
 
@@ -914,23 +914,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim118cData = dim118.CreateConcreteData();
 
-            dim118cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].To);
+            dim118cData.StartGradingPointKey = (shapeData.ShapeElements[5].To);
 
-            dim118cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim118cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
-            dim118cData.FormulaNCalcSize_INetFormula = ("l116");
+            dim118cData.FormulaId = ("l116");
 
-            dim118cData.FormulaNCalcfinal_INetFormula = ("l116");
+            dim118cData.TargetFormulaId = ("l116");
 
             dim118.SetData(dim118Data, dim118cData);
 
-            dimensions.AddItemRef(dim118);
+            dimensions.Add(dim118);
 
-            ITableItemRefDimensioning dim119 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim119 = dimensions.CreateItem();
 
-            dim119.Flag_Active = true;
+            dim119.IsUsed = true;
 
-            dim119.Caption = "Viertelrückenteil";
+            dim119.RowCaption = "Viertelrückenteil";
 
             dim119.TargetMarkIndex = 32;
 
@@ -938,11 +938,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim119.Comment = ("Seitenteil vorne plus 2 * einfache Naht");
 
-            var dim119Data = dim119.CreateSSData();
+            var dim119Data = dim119.CreateSizeSpecificDimensioningData();
 
             dim119Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim119Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim119Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim119Data.FormulaGuid = ("U33/4").GetHashCode();
 
@@ -952,23 +952,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim119cData = dim119.CreateConcreteData();
 
-            dim119cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[6].From);
+            dim119cData.StartGradingPointKey = (shapeData.ShapeElements[6].From);
 
-            dim119cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim119cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
-            dim119cData.FormulaNCalcSize_INetFormula = ("l118");
+            dim119cData.FormulaId = ("l118");
 
-            dim119cData.FormulaNCalcfinal_INetFormula = ("l118");
+            dim119cData.TargetFormulaId = ("l118");
 
             dim119.SetData(dim119Data, dim119cData);
 
-            dimensions.AddItemRef(dim119);
+            dimensions.Add(dim119);
 
-            ITableItemRefDimensioning dim120 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim120 = dimensions.CreateItem();
 
-            dim120.Flag_Active = true;
+            dim120.IsUsed = true;
 
-            dim120.Caption = "5";
+            dim120.RowCaption = "5";
 
             dim120.TargetMarkIndex = 32;
 
@@ -976,11 +976,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim120.Comment = ("Halber Hinterkopfabstand ist der Abnähereinschub vom Nacken zum 1/4-Messpunkt, bzw. zum hinteren Abnäher (in Höhe dieses Messpunktes)");
 
-            var dim120Data = dim120.CreateSSData();
+            var dim120Data = dim120.CreateSizeSpecificDimensioningData();
 
             dim120Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim120Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim120Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim120Data.FormulaGuid = ("33-26").GetHashCode();
 
@@ -990,23 +990,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim120cData = dim120.CreateConcreteData();
 
-            dim120cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[3].To);
+            dim120cData.StartGradingPointKey = (shapeData.ShapeElements[3].To);
 
-            dim120cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[5].To);
+            dim120cData.EndGradingPointKey = (shapeData.ShapeElements[5].To);
 
-            dim120cData.FormulaNCalcSize_INetFormula = ("l26");
+            dim120cData.FormulaId = ("l26");
 
-            dim120cData.FormulaNCalcfinal_INetFormula = ("w33");
+            dim120cData.TargetFormulaId = ("w33");
 
             dim120.SetData(dim120Data, dim120cData);
 
-            dimensions.AddItemRef(dim120);
+            dimensions.Add(dim120);
 
-            ITableItemRefDimensioning dim121 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim121 = dimensions.CreateItem();
 
-            dim121.Flag_Active = true;
+            dim121.IsUsed = true;
 
-            dim121.Caption = "1";
+            dim121.RowCaption = "1";
 
             dim121.TargetMarkIndex = 32;
 
@@ -1014,11 +1014,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim121.Comment = ("Ruckenhohe vom Hinterkopfpunkt bis Hinterpunkt mit halben Hkp-Abstand");
 
-            var dim121Data = dim121.CreateSSData();
+            var dim121Data = dim121.CreateSizeSpecificDimensioningData();
 
             dim121Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim121Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim121Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim121Data.FormulaGuid = ("46-29").GetHashCode();
 
@@ -1028,23 +1028,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim121cData = dim121.CreateConcreteData();
 
-            dim121cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].Middle);
+            dim121cData.StartGradingPointKey = (shapeData.ShapeElements[0].Middle);
 
-            dim121cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[5].To);
+            dim121cData.EndGradingPointKey = (shapeData.ShapeElements[5].To);
 
-            dim121cData.FormulaNCalcSize_INetFormula = ("l29");
+            dim121cData.FormulaId = ("l29");
 
-            dim121cData.FormulaNCalcfinal_INetFormula = ("w46");
+            dim121cData.TargetFormulaId = ("w46");
 
             dim121.SetData(dim121Data, dim121cData);
 
-            dimensions.AddItemRef(dim121);
+            dimensions.Add(dim121);
 
-            ITableItemRefDimensioning dim122 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim122 = dimensions.CreateItem();
 
-            dim122.Flag_Active = true;
+            dim122.IsUsed = true;
 
-            dim122.Caption = "2";
+            dim122.RowCaption = "2";
 
             dim122.TargetMarkIndex = 32;
 
@@ -1052,11 +1052,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim122.Comment = ("Ruckenbreite - halben Kimmeilschnitt");
 
-            var dim122Data = dim122.CreateSSData();
+            var dim122Data = dim122.CreateSizeSpecificDimensioningData();
 
             dim122Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim122Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim122Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim122Data.FormulaGuid = ("UnterpunktBzw90;((HR41-32)-(HR42-34)×1.125×0.75)").GetHashCode();
 
@@ -1064,32 +1064,32 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim122cData = dim122.CreateConcreteData();
 
-            dim122cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim122cData.StartGradingPointKey = (shapeData.ShapeElements[0].To);
 
             // The end point is given through EndPoint_2_Coordinates while the start is a
             // ParameterPoint. dim126 mixes them the same way, and dim123 and dim134 use
             // Coordinates for both ends.
-            dim122cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[6].To);
+            dim122cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
             // The size formula wraps l32 in ABS for the same reason, so a reversed point order
             // does not give a negative length.
-            dim122cData.FormulaNCalcSize_INetFormula = ("ABS(l32)");
+            dim122cData.FormulaId = ("ABS(l32)");
 
             // ABS keeps the result non-negative whatever the order of the terms. With w41 = 300
             // and w42 = 100: 100 − 34 = 66, 66 × 1.125 = 74.25, × 0.75 = 55.6875, and 300 −
             // 55.6875 = 244.3125. The × signs in Description are written as * here because the
             // evaluator takes *.
-            dim122cData.FormulaNCalcfinal_INetFormula = ("ABS(w41-(w42-34)*1.125*0.75)");
+            dim122cData.TargetFormulaId = ("ABS(w41-(w42-34)*1.125*0.75)");
 
             dim122.SetData(dim122Data, dim122cData);
 
-            dimensions.AddItemRef(dim122);
+            dimensions.Add(dim122);
 
-            ITableItemRefDimensioning dim123 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim123 = dimensions.CreateItem();
 
-            dim123.Flag_Active = true;
+            dim123.IsUsed = true;
 
-            dim123.Caption = "3";
+            dim123.RowCaption = "3";
 
             dim123.TargetMarkIndex = 32;
 
@@ -1097,11 +1097,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim123.Comment = ("Schulterlänge ist Schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie");
 
-            var dim123Data = dim123.CreateSSData();
+            var dim123Data = dim123.CreateSizeSpecificDimensioningData();
 
             dim123Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim123Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim123Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim123Data.FormulaGuid = ("HR41-HR42+15").GetHashCode();
 
@@ -1109,27 +1109,27 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim123cData = dim123.CreateConcreteData();
 
-            dim123cData.StartPoint_1_Coordinates = (shapeData.ShapeElements[6].From);
+            dim123cData.StartGradingPointKey = (shapeData.ShapeElements[6].From);
 
             // Start and end run from ShapeElements[6].From to [0].From, the reverse of most
             // dimensions here. dim134 uses the same pair.
-            dim123cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[0].From);
+            dim123cData.EndGradingPointKey = (shapeData.ShapeElements[0].From);
 
-            dim123cData.FormulaNCalcSize_INetFormula = ("l41-l42+15");
+            dim123cData.FormulaId = ("l41-l42+15");
 
             // The fixed 15 is added after the difference. With w41 = 300 and w42 = 100 this gives
             // 300 − 100 + 15 = 215. The size formula above applies the same 15 to the l values.
-            dim123cData.FormulaNCalcfinal_INetFormula = ("w41-w42+15");
+            dim123cData.TargetFormulaId = ("w41-w42+15");
 
             dim123.SetData(dim123Data, dim123cData);
 
-            dimensions.AddItemRef(dim123);
+            dimensions.Add(dim123);
 
-            ITableItemRefDimensioning dim124 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim124 = dimensions.CreateItem();
 
-            dim124.Flag_Active = true;
+            dim124.IsUsed = true;
 
-            dim124.Caption = "4";
+            dim124.RowCaption = "4";
 
             dim124.TargetMarkIndex = 32;
 
@@ -1137,11 +1137,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim124.Comment = ("Ruckenweite ist eine halbe Brust plus 45 mm, plus den 10 mm Abnaher und 2 * 10 mm Nahtausgaben");
 
-            var dim124Data = dim124.CreateSSData();
+            var dim124Data = dim124.CreateSizeSpecificDimensioningData();
 
             dim124Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim124Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim124Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim124Data.FormulaGuid = ("36").GetHashCode();
 
@@ -1151,23 +1151,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim124cData = dim124.CreateConcreteData();
 
-            dim124cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].To);
+            dim124cData.StartGradingPointKey = (shapeData.ShapeElements[5].To);
 
-            dim124cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+            dim124cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim124cData.FormulaNCalcSize_INetFormula = ("l36");
+            dim124cData.FormulaId = ("l36");
 
-            dim124cData.FormulaNCalcfinal_INetFormula = ("l36");
+            dim124cData.TargetFormulaId = ("l36");
 
             dim124.SetData(dim124Data, dim124cData);
 
-            dimensions.AddItemRef(dim124);
+            dimensions.Add(dim124);
 
-            ITableItemRefDimensioning dim125 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim125 = dimensions.CreateItem();
 
-            dim125.Flag_Active = true;
+            dim125.IsUsed = true;
 
-            dim125.Caption = "5";
+            dim125.RowCaption = "5";
 
             dim125.TargetMarkIndex = 32;
 
@@ -1175,11 +1175,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim125.Comment = ("Ruckenweite ist eine halbe Brustbreite plus 45 mm, plus den 10 mm Abnaher und 2 * 10 mm Nahtausgaben");
 
-            var dim125Data = dim125.CreateSSData();
+            var dim125Data = dim125.CreateSizeSpecificDimensioningData();
 
             dim125Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim125Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim125Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim125Data.FormulaGuid = ("4-40/3").GetHashCode();
 
@@ -1187,23 +1187,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim125cData = dim125.CreateConcreteData();
 
-            dim125cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[5].Middle);
+            dim125cData.StartGradingPointKey = (shapeData.ShapeElements[5].Middle);
 
-            dim125cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim125cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
-            dim125cData.FormulaNCalcSize_INetFormula = ("l112");
+            dim125cData.FormulaId = ("l112");
 
-            dim125cData.FormulaNCalcfinal_INetFormula = ("l112");
+            dim125cData.TargetFormulaId = ("l112");
 
             dim125.SetData(dim125Data, dim125cData);
 
-            dimensions.AddItemRef(dim125);
+            dimensions.Add(dim125);
 
-            ITableItemRefDimensioning dim126 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim126 = dimensions.CreateItem();
 
-            dim126.Flag_Active = true;
+            dim126.IsUsed = true;
 
-            dim126.Caption = "6";
+            dim126.RowCaption = "6";
 
             dim126.TargetMarkIndex = 32;
 
@@ -1211,11 +1211,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim126.Comment = ("Schneidersschnittschulter ist schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie");
 
-            var dim126Data = dim126.CreateSSData();
+            var dim126Data = dim126.CreateSizeSpecificDimensioningData();
 
             dim126Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim126Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim126Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim126Data.FormulaGuid = ("97").GetHashCode();
 
@@ -1223,23 +1223,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim126cData = dim126.CreateConcreteData();
 
-            dim126cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim126cData.StartGradingPointKey = (shapeData.ShapeElements[0].To);
 
-            dim126cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[6].To);
+            dim126cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim126cData.FormulaNCalcSize_INetFormula = ("l97");
+            dim126cData.FormulaId = ("l97");
 
-            dim126cData.FormulaNCalcfinal_INetFormula = ("l97");
+            dim126cData.TargetFormulaId = ("l97");
 
             dim126.SetData(dim126Data, dim126cData);
 
-            dimensions.AddItemRef(dim126);
+            dimensions.Add(dim126);
 
-            ITableItemRefDimensioning dim127 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim127 = dimensions.CreateItem();
 
-            dim127.Flag_Active = true;
+            dim127.IsUsed = true;
 
-            dim127.Caption = "6";
+            dim127.RowCaption = "6";
 
             dim127.TargetMarkIndex = 32;
 
@@ -1247,11 +1247,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim127.Comment = ("Schneidersschnittschulter ist schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie");
 
-            var dim127Data = dim127.CreateSSData();
+            var dim127Data = dim127.CreateSizeSpecificDimensioningData();
 
             dim127Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim127Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim127Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim127Data.FormulaGuid = ("98.5").GetHashCode();
 
@@ -1261,23 +1261,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim127cData = dim127.CreateConcreteData();
 
-            dim127cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[2].From);
+            dim127cData.StartGradingPointKey = (shapeData.ShapeElements[2].From);
 
-            dim127cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+            dim127cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim127cData.FormulaNCalcSize_INetFormula = ("l98");
+            dim127cData.FormulaId = ("l98");
 
-            dim127cData.FormulaNCalcfinal_INetFormula = ("l98");
+            dim127cData.TargetFormulaId = ("l98");
 
             dim127.SetData(dim127Data, dim127cData);
 
-            dimensions.AddItemRef(dim127);
+            dimensions.Add(dim127);
 
-            ITableItemRefDimensioning dim128 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim128 = dimensions.CreateItem();
 
-            dim128.Flag_Active = true;
+            dim128.IsUsed = true;
 
-            dim128.Caption = "7";
+            dim128.RowCaption = "7";
 
             dim128.TargetMarkIndex = 32;
 
@@ -1285,11 +1285,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim128.Comment = ("Ruckenschulterlänge");
 
-            var dim128Data = dim128.CreateSSData();
+            var dim128Data = dim128.CreateSizeSpecificDimensioningData();
 
             dim128Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim128Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim128Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim128Data.FormulaGuid = ("l97").GetHashCode();
 
@@ -1299,23 +1299,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim128cData = dim128.CreateConcreteData();
 
-            dim128cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[6].From);
+            dim128cData.StartGradingPointKey = (shapeData.ShapeElements[6].From);
 
-            dim128cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+            dim128cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim128cData.FormulaNCalcSize_INetFormula = ("l97");
+            dim128cData.FormulaId = ("l97");
 
-            dim128cData.FormulaNCalcfinal_INetFormula = ("l97");
+            dim128cData.TargetFormulaId = ("l97");
 
             dim128.SetData(dim128Data, dim128cData);
 
-            dimensions.AddItemRef(dim128);
+            dimensions.Add(dim128);
 
-            ITableItemRefDimensioning dim129 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim129 = dimensions.CreateItem();
 
-            dim129.Flag_Active = true;
+            dim129.IsUsed = true;
 
-            dim129.Caption = "8";
+            dim129.RowCaption = "8";
 
             dim129.TargetMarkIndex = 32;
 
@@ -1323,11 +1323,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim129.Comment = ("Brustschulterlänge");
 
-            var dim129Data = dim129.CreateSSData();
+            var dim129Data = dim129.CreateSizeSpecificDimensioningData();
 
             dim129Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim129Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim129Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim129Data.FormulaGuid = ("l97").GetHashCode();
 
@@ -1337,23 +1337,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim129cData = dim129.CreateConcreteData();
 
-            dim129cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim129cData.StartGradingPointKey = (shapeData.ShapeElements[0].To);
 
-            dim129cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim129cData.EndGradingPointKey = (shapeData.ShapeElements[0].To);
 
-            dim129cData.FormulaNCalcSize_INetFormula = ("l97");
+            dim129cData.FormulaId = ("l97");
 
-            dim129cData.FormulaNCalcfinal_INetFormula = ("l97");
+            dim129cData.TargetFormulaId = ("l97");
 
             dim129.SetData(dim129Data, dim129cData);
 
-            dimensions.AddItemRef(dim129);
+            dimensions.Add(dim129);
 
-            ITableItemRefDimensioning dim130 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim130 = dimensions.CreateItem();
 
-            dim130.Flag_Active = true;
+            dim130.IsUsed = true;
 
-            dim130.Caption = "9";
+            dim130.RowCaption = "9";
 
             dim130.TargetMarkIndex = 32;
 
@@ -1361,21 +1361,21 @@ namespace Lanvemex.Components.Data.Templates
 
             dim130.Comment = ("Schneiderschnittschulterlänge");
 
-            var dim130Data = dim130.CreateSSData();
+            var dim130Data = dim130.CreateSizeSpecificDimensioningData();
 
             dim130Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim130Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim130Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim130Data.FormulaGuid = ("l97").GetHashCode();
 
-            dimensions.AddItemRef(dim130);
+            dimensions.Add(dim130);
 
-            ITableItemRefDimensioning dim131 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim131 = dimensions.CreateItem();
 
-            dim131.Flag_Active = true;
+            dim131.IsUsed = true;
 
-            dim131.Caption = "10";
+            dim131.RowCaption = "10";
 
             dim131.TargetMarkIndex = 32;
 
@@ -1383,11 +1383,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim131.Comment = ("Halber Hinterkopfabstand ist der Abnähereinschub vom Nacken zum 1/4-Messpunkt, bzw. zum hinteren Abnäher (in Höhe dieses Messpunktes)");
 
-            var dim131Data = dim131.CreateSSData();
+            var dim131Data = dim131.CreateSizeSpecificDimensioningData();
 
             dim131Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim131Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim131Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim131Data.FormulaGuid = ("Var2min5").GetHashCode();
 
@@ -1397,26 +1397,26 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim131cData = dim131.CreateConcreteData();
 
-            dim131cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[3].To);
+            dim131cData.StartGradingPointKey = (shapeData.ShapeElements[3].To);
 
-            dim131cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].Middle);
+            dim131cData.EndGradingPointKey = (shapeData.ShapeElements[6].Middle);
 
             // Var2 is spelled like the Description of the formula entry "N33-N50-N50" above.
-            dim131cData.FormulaNCalcSize_INetFormula = ("Var2-l26");
+            dim131cData.FormulaId = ("Var2-l26");
 
             // INT covers only Var2 − w33, and the division by 2 comes after it. If Var2 − w33 is
             // 25.4, this gives INT(25.4)/2.
-            dim131cData.FormulaNCalcfinal_INetFormula = ("INT(Var2-w33)/2");
+            dim131cData.TargetFormulaId = ("INT(Var2-w33)/2");
 
             dim131.SetData(dim131Data, dim131cData);
 
-            dimensions.AddItemRef(dim131);
+            dimensions.Add(dim131);
 
-            ITableItemRefDimensioning dim132 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim132 = dimensions.CreateItem();
 
-            dim132.Flag_Active = true;
+            dim132.IsUsed = true;
 
-            dim132.Caption = "11";
+            dim132.RowCaption = "11";
 
             dim132.TargetMarkIndex = 32;
 
@@ -1424,11 +1424,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim132.Comment = ("Ruckenhohe vom Hinterkopfpunkt bis Hinterpunkt mit halben Hkp-Abstand");
 
-            var dim132Data = dim132.CreateSSData();
+            var dim132Data = dim132.CreateSizeSpecificDimensioningData();
 
             dim132Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim132Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim132Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim132Data.FormulaGuid = ("Var4min≥2").GetHashCode();
 
@@ -1438,23 +1438,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim132cData = dim132.CreateConcreteData();
 
-            dim132cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].Middle);
+            dim132cData.StartGradingPointKey = (shapeData.ShapeElements[0].Middle);
 
-            dim132cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[5].To);
+            dim132cData.EndGradingPointKey = (shapeData.ShapeElements[5].To);
 
-            dim132cData.FormulaNCalcSize_INetFormula = ("Var4-l46");
+            dim132cData.FormulaId = ("Var4-l46");
 
-            dim132cData.FormulaNCalcfinal_INetFormula = ("w46-Var4");
+            dim132cData.TargetFormulaId = ("w46-Var4");
 
             dim132.SetData(dim132Data, dim132cData);
 
-            dimensions.AddItemRef(dim132);
+            dimensions.Add(dim132);
 
-            ITableItemRefDimensioning dim133 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim133 = dimensions.CreateItem();
 
-            dim133.Flag_Active = true;
+            dim133.IsUsed = true;
 
-            dim133.Caption = "12";
+            dim133.RowCaption = "12";
 
             dim133.TargetMarkIndex = 32;
 
@@ -1462,11 +1462,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim133.Comment = ("Ruckenweite - halben Kimmeilschnitt");
 
-            var dim133Data = dim133.CreateSSData();
+            var dim133Data = dim133.CreateSizeSpecificDimensioningData();
 
             dim133Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim133Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim133Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim133Data.FormulaGuid = ("Var6").GetHashCode();
 
@@ -1476,23 +1476,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim133cData = dim133.CreateConcreteData();
 
-            dim133cData.StartPoint_1_ParameterPoint = (shapeData.ShapeElements[0].To);
+            dim133cData.StartGradingPointKey = (shapeData.ShapeElements[0].To);
 
-            dim133cData.EndPoint_2_ParameterPoint = (shapeData.ShapeElements[6].To);
+            dim133cData.EndGradingPointKey = (shapeData.ShapeElements[6].To);
 
-            dim133cData.FormulaNCalcSize_INetFormula = ("Var6-l32");
+            dim133cData.FormulaId = ("Var6-l32");
 
-            dim133cData.FormulaNCalcfinal_INetFormula = ("Var6-w32");
+            dim133cData.TargetFormulaId = ("Var6-w32");
 
             dim133.SetData(dim133Data, dim133cData);
 
-            dimensions.AddItemRef(dim133);
+            dimensions.Add(dim133);
 
-            ITableItemRefDimensioning dim134 = dimensions.CreateItemRef();
+            ITableItemRefDimensioning dim134 = dimensions.CreateItem();
 
-            dim134.Flag_Active = true;
+            dim134.IsUsed = true;
 
-            dim134.Caption = "13";
+            dim134.RowCaption = "13";
 
             dim134.TargetMarkIndex = 32;
 
@@ -1500,11 +1500,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim134.Comment = ("Schulterlänge ist Schulterschrägendlänge(HR41) minus schulterschrägenanfang(HR42) + 15 für die absteigende Schulterlinie + Nahtzugabe");
 
-            var dim134Data = dim134.CreateSSData();
+            var dim134Data = dim134.CreateSizeSpecificDimensioningData();
 
             dim134Data.GenerationFlags = GenerationFlags.CreateWithSetInput;
 
-            dim134Data.Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
+            dim134Data.ShapeSizeId = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc");
 
             dim134Data.FormulaGuid = ("Var7").GetHashCode();
 
@@ -1512,23 +1512,23 @@ namespace Lanvemex.Components.Data.Templates
 
             var dim134cData = dim134.CreateConcreteData();
 
-            dim134cData.StartPoint_1_Coordinates = (shapeData.ShapeElements[6].From);
+            dim134cData.StartGradingPointKey = (shapeData.ShapeElements[6].From);
 
-            dim134cData.EndPoint_2_Coordinates = (shapeData.ShapeElements[0].From);
+            dim134cData.EndGradingPointKey = (shapeData.ShapeElements[0].From);
 
-            dim134cData.FormulaNCalcSize_INetFormula = ("Var7-l53");
+            dim134cData.FormulaId = ("Var7-l53");
 
-            dim134cData.FormulaNCalcfinal_INetFormula = ("Var7-w53");
+            dim134cData.TargetFormulaId = ("Var7-w53");
 
             dim134.SetData(dim134Data, dim134cData);
 
-            dimensions.AddItemRef(dim134);
+            dimensions.Add(dim134);
 
             // GLocal22 joins the measurement table here, after every dimension, and not together
             // with GLocal1 to GLocal21 above.
-            refMeasurement.AddItemRef(shapeData.GLocal22);
+            refMeasurement.Add(shapeData.GLocal22);
 
-            ITableRefGradingPoint refGradingPoints = shapeData.GradingPoints;
+            ITableRefGradingPoint refGradingPoints = shapeData.Grading.TableGradingPoint;
 
 
             // Each grading entry names a rule, the points it depends on and a NewComponentIndex.
@@ -1536,152 +1536,152 @@ namespace Lanvemex.Components.Data.Templates
             // (165523 and 166164). grd4/grd5, grd6/grd7, grd14/grd15, grd18/grd20, grd21/grd22,
             // grd26/grd28 and grd29/grd30 repeat this pattern. Removing one entry of a pair leaves
             // the other pointing at an index nothing produces.
-            ITableItemRefGradingPoint grd2 = refGradingPoints.CreateItemRef();
-            grd2.GradingRule = (135345);
+            ITableItemRefGradingPoint grd2 = refGradingPoints.CreateItem();
+            grd2.GradingRuleGroupTableLocalKey = (135345);
             var grd2_1 = grd2.CreateRef();
 
-            grd2_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd2_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd2_1.GradingPointIndex = 165523;
+            grd2_1.DependencyPointTableLocalKey = 165523;
             grd2.AddDependency(grd2_1);
 
             grd2.RelevantRefInRule = 143297;
 
-            grd2.NewComponentIndex = 166164;
-            refGradingPoints.AddItemRef(grd2);
+            grd2.DependencyPointId = 166164;
+            refGradingPoints.Add(grd2);
 
 
 
-            var grd3 = refGradingPoints.CreateItemRef();
-            grd3.GradingRule = 135345;
+            var grd3 = refGradingPoints.CreateItem();
+            grd3.GradingRuleGroupTableLocalKey = 135345;
             var grd3_1 = grd3.CreateRef();
 
-            grd3_1.GradingPointOrientation = GradingPointDependencyOrientation.Hundred;
+            grd3_1.Orientation = GradingPointDependencyOrientation.Hundred;
 
 
-            grd3_1.GradingPointIndex = 166164;
+            grd3_1.DependencyPointTableLocalKey = 166164;
             grd3.AddDependency(grd3_1);
 
             grd3.RelevantRefInRule = 143297;
 
-            grd3.NewComponentIndex = 165523;
-            refGradingPoints.AddItemRef(grd3);
+            grd3.DependencyPointId = 165523;
+            refGradingPoints.Add(grd3);
 
 
 
-            var grd4 = refGradingPoints.CreateItemRef();
-            grd4.GradingRule = 135345;
+            var grd4 = refGradingPoints.CreateItem();
+            grd4.GradingRuleGroupTableLocalKey = 135345;
             var grd4_1 = grd4.CreateRef();
 
-            grd4_1.GradingPointOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            grd4_1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 
 
-            grd4_1.GradingPointIndex = 165514;
+            grd4_1.DependencyPointTableLocalKey = 165514;
             grd4.AddDependency(grd4_1);
 
             grd4.RelevantRefInRule = 143297;
 
-            grd4.NewComponentIndex = 165505;
-            refGradingPoints.AddItemRef(grd4);
+            grd4.DependencyPointId = 165505;
+            refGradingPoints.Add(grd4);
 
 
 
-            var grd5 = refGradingPoints.CreateItemRef();
-            grd5.GradingRule = 135345;
+            var grd5 = refGradingPoints.CreateItem();
+            grd5.GradingRuleGroupTableLocalKey = 135345;
             var grd5_1 = grd5.CreateRef();
 
-            grd5_1.GradingPointOrientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            grd5_1.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
 
 
-            grd5_1.GradingPointIndex = 165505;
+            grd5_1.DependencyPointTableLocalKey = 165505;
             grd5.AddDependency(grd5_1);
 
             grd5.RelevantRefInRule = 143297;
 
-            grd5.NewComponentIndex = 165514;
-            refGradingPoints.AddItemRef(grd5);
+            grd5.DependencyPointId = 165514;
+            refGradingPoints.Add(grd5);
 
 
 
-            var grd6 = refGradingPoints.CreateItemRef();
-            grd6.GradingRule = 135345;
+            var grd6 = refGradingPoints.CreateItem();
+            grd6.GradingRuleGroupTableLocalKey = 135345;
             var grd6_1 = grd6.CreateRef();
 
-            grd6_1.GradingPointOrientation = GradingPointDependencyOrientation.Hundred;
+            grd6_1.Orientation = GradingPointDependencyOrientation.Hundred;
 
 
-            grd6_1.GradingPointIndex = 166316;
+            grd6_1.DependencyPointTableLocalKey = 166316;
             grd6.AddDependency(grd6_1);
 
             grd6.RelevantRefInRule = 143297;
 
-            grd6.NewComponentIndex = 165928;
-            refGradingPoints.AddItemRef(grd6);
+            grd6.DependencyPointId = 165928;
+            refGradingPoints.Add(grd6);
 
 
 
-            var grd7 = refGradingPoints.CreateItemRef();
-            grd7.GradingRule = 135345;
+            var grd7 = refGradingPoints.CreateItem();
+            grd7.GradingRuleGroupTableLocalKey = 135345;
             var grd7_1 = grd7.CreateRef();
 
-            grd7_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd7_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd7_1.GradingPointIndex = 165928;
+            grd7_1.DependencyPointTableLocalKey = 165928;
             grd7.AddDependency(grd7_1);
 
             grd7.RelevantRefInRule = 143297;
 
-            grd7.NewComponentIndex = 166316;
-            refGradingPoints.AddItemRef(grd7);
+            grd7.DependencyPointId = 166316;
+            refGradingPoints.Add(grd7);
 
 
 
             // grd8, grd9 and grd10 form a loop. grd8 depends on 164327 and produces 164318. grd9
             // depends on 164318 and 141619 and produces 164327. grd10 depends on 135585 and 164327
             // and produces 141619.
-            var grd8 = refGradingPoints.CreateItemRef();
-            grd8.GradingRule = 74527;
+            var grd8 = refGradingPoints.CreateItem();
+            grd8.GradingRuleGroupTableLocalKey = 74527;
             var grd8_1 = grd8.CreateRef();
 
-            grd8_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd8_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd8_1.GradingPointIndex = 164327;
+            grd8_1.DependencyPointTableLocalKey = 164327;
             grd8.AddDependency(grd8_1);
 
             grd8.RelevantRefInRule = 143297;
 
-            grd8.NewComponentIndex = 164318;
-            refGradingPoints.AddItemRef(grd8);
+            grd8.DependencyPointId = 164318;
+            refGradingPoints.Add(grd8);
 
 
 
-            var grd9 = refGradingPoints.CreateItemRef();
-            grd9.GradingRule = 74527;
+            var grd9 = refGradingPoints.CreateItem();
+            grd9.GradingRuleGroupTableLocalKey = 74527;
             var grd9_1 = grd9.CreateRef();
 
-            grd9_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd9_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd9_1.GradingPointIndex = 164318;
+            grd9_1.DependencyPointTableLocalKey = 164318;
             grd9.AddDependency(grd9_1);
 
             grd9.RelevantRefInRule = 143297;
             var grd9_2 = grd9.CreateRef();
 
 
-            grd9_2.GradingPointIndex = 141619;
+            grd9_2.DependencyPointTableLocalKey = 141619;
             grd9.AddDependency(grd9_2);
 
-            grd9.NewComponentIndex = 164327;
-            refGradingPoints.AddItemRef(grd9);
+            grd9.DependencyPointId = 164327;
+            refGradingPoints.Add(grd9);
 
 
 
-            var grd10 = refGradingPoints.CreateItemRef();
-            grd10.GradingRule = 74527;
+            var grd10 = refGradingPoints.CreateItem();
+            grd10.GradingRuleGroupTableLocalKey = 74527;
             // grd10 and grd13 use 126929 as RelevantRefInRule where every other grading entry uses
             // 143297. UpperPunctuation is set only on grd10, grd16 and grd24.
             grd10.RelevantRefInRule = 126929;
@@ -1690,410 +1690,410 @@ namespace Lanvemex.Components.Data.Templates
             var grd10_1 = grd10.CreateRef();
 
 
-            grd10_1.GradingPointIndex = 135585;
+            grd10_1.DependencyPointTableLocalKey = 135585;
             grd10.AddDependency(grd10_1);
             var grd10_2 = grd10.CreateRef();
 
-            grd10_2.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd10_2.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd10_2.GradingPointIndex = 164327;
+            grd10_2.DependencyPointTableLocalKey = 164327;
             grd10.AddDependency(grd10_2);
 
-            grd10.NewComponentIndex = 141619;
-            refGradingPoints.AddItemRef(grd10);
+            grd10.DependencyPointId = 141619;
+            refGradingPoints.Add(grd10);
 
 
 
             // grd11 to grd13 have the same three-way shape as grd8 to grd10. grd11 depends on
             // 164356 and produces 164336. grd12 depends on 164336 and 135594 and produces 164356.
             // grd13 depends on 164356 and 135585 and produces 135594.
-            var grd11 = refGradingPoints.CreateItemRef();
-            grd11.GradingRule = 74527;
+            var grd11 = refGradingPoints.CreateItem();
+            grd11.GradingRuleGroupTableLocalKey = 74527;
             var grd11_1 = grd11.CreateRef();
 
-            grd11_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd11_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd11_1.GradingPointIndex = 164356;
+            grd11_1.DependencyPointTableLocalKey = 164356;
             grd11.AddDependency(grd11_1);
 
             grd11.RelevantRefInRule = 143297;
 
-            grd11.NewComponentIndex = 164336;
-            refGradingPoints.AddItemRef(grd11);
+            grd11.DependencyPointId = 164336;
+            refGradingPoints.Add(grd11);
 
 
 
-            var grd12 = refGradingPoints.CreateItemRef();
-            grd12.GradingRule = 74527;
+            var grd12 = refGradingPoints.CreateItem();
+            grd12.GradingRuleGroupTableLocalKey = 74527;
             var grd12_1 = grd12.CreateRef();
 
-            grd12_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd12_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd12_1.GradingPointIndex = 164336;
+            grd12_1.DependencyPointTableLocalKey = 164336;
             grd12.AddDependency(grd12_1);
 
             grd12.RelevantRefInRule = 143297;
             var grd12_2 = grd12.CreateRef();
 
 
-            grd12_2.GradingPointIndex = 135594;
+            grd12_2.DependencyPointTableLocalKey = 135594;
             grd12.AddDependency(grd12_2);
 
-            grd12.NewComponentIndex = 164356;
-            refGradingPoints.AddItemRef(grd12);
+            grd12.DependencyPointId = 164356;
+            refGradingPoints.Add(grd12);
 
 
 
-            var grd13 = refGradingPoints.CreateItemRef();
-            grd13.GradingRule = 74527;
+            var grd13 = refGradingPoints.CreateItem();
+            grd13.GradingRuleGroupTableLocalKey = 74527;
             grd13.RelevantRefInRule = 126929;
             var grd13_1 = grd13.CreateRef();
 
 
-            grd13_1.GradingPointIndex = 164356;
+            grd13_1.DependencyPointTableLocalKey = 164356;
             grd13.AddDependency(grd13_1);
             var grd13_2 = grd13.CreateRef();
 
-            grd13_2.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd13_2.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd13_2.GradingPointIndex = 135585;
+            grd13_2.DependencyPointTableLocalKey = 135585;
             grd13.AddDependency(grd13_2);
 
-            grd13.NewComponentIndex = 135594;
-            refGradingPoints.AddItemRef(grd13);
+            grd13.DependencyPointId = 135594;
+            refGradingPoints.Add(grd13);
 
 
 
-            var grd14 = refGradingPoints.CreateItemRef();
-            grd14.GradingRule = 74527;
+            var grd14 = refGradingPoints.CreateItem();
+            grd14.GradingRuleGroupTableLocalKey = 74527;
             var grd14_1 = grd14.CreateRef();
 
-            grd14_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd14_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd14_1.GradingPointIndex = 166307;
+            grd14_1.DependencyPointTableLocalKey = 166307;
             grd14.AddDependency(grd14_1);
 
             grd14.RelevantRefInRule = 143297;
 
-            grd14.NewComponentIndex = 165937;
-            refGradingPoints.AddItemRef(grd14);
+            grd14.DependencyPointId = 165937;
+            refGradingPoints.Add(grd14);
 
 
 
-            var grd15 = refGradingPoints.CreateItemRef();
-            grd15.GradingRule = 74527;
+            var grd15 = refGradingPoints.CreateItem();
+            grd15.GradingRuleGroupTableLocalKey = 74527;
             var grd15_1 = grd15.CreateRef();
 
-            grd15_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd15_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd15_1.GradingPointIndex = 165937;
+            grd15_1.DependencyPointTableLocalKey = 165937;
             grd15.AddDependency(grd15_1);
 
             grd15.RelevantRefInRule = 143297;
 
-            grd15.NewComponentIndex = 166307;
-            refGradingPoints.AddItemRef(grd15);
+            grd15.DependencyPointId = 166307;
+            refGradingPoints.Add(grd15);
 
 
 
             // grd16, grd17 and grd19 form a loop under rule 143017. grd16 depends on 143044 and
             // produces 147408. grd17 depends on 143055 and 147408 and produces 143044. grd19
             // depends on 143044 and produces 143055.
-            var grd16 = refGradingPoints.CreateItemRef();
-            grd16.GradingRule = 143017;
+            var grd16 = refGradingPoints.CreateItem();
+            grd16.GradingRuleGroupTableLocalKey = 143017;
             grd16.RelevantRefInRule = 143297;
 
             grd16.UpperPunctuation = true;
             var grd16_1 = grd16.CreateRef();
 
 
-            grd16_1.GradingPointIndex = 143044;
+            grd16_1.DependencyPointTableLocalKey = 143044;
             grd16.AddDependency(grd16_1);
 
-            grd16.NewComponentIndex = 147408;
-            refGradingPoints.AddItemRef(grd16);
+            grd16.DependencyPointId = 147408;
+            refGradingPoints.Add(grd16);
 
 
 
-            var grd17 = refGradingPoints.CreateItemRef();
-            grd17.GradingRule = 143017;
+            var grd17 = refGradingPoints.CreateItem();
+            grd17.GradingRuleGroupTableLocalKey = 143017;
             var grd17_1 = grd17.CreateRef();
 
-            grd17_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd17_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd17_1.GradingPointIndex = 143055;
+            grd17_1.DependencyPointTableLocalKey = 143055;
             grd17.AddDependency(grd17_1);
 
             grd17.RelevantRefInRule = 143297;
             var grd17_2 = grd17.CreateRef();
 
 
-            grd17_2.GradingPointIndex = 147408;
+            grd17_2.DependencyPointTableLocalKey = 147408;
             grd17.AddDependency(grd17_2);
 
-            grd17.NewComponentIndex = 143044;
-            refGradingPoints.AddItemRef(grd17);
+            grd17.DependencyPointId = 143044;
+            refGradingPoints.Add(grd17);
 
 
 
-            var grd18 = refGradingPoints.CreateItemRef();
-            grd18.GradingRule = 143017;
+            var grd18 = refGradingPoints.CreateItem();
+            grd18.GradingRuleGroupTableLocalKey = 143017;
             var grd18_1 = grd18.CreateRef();
 
-            grd18_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd18_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd18_1.GradingPointIndex = 143077;
+            grd18_1.DependencyPointTableLocalKey = 143077;
             grd18.AddDependency(grd18_1);
 
             grd18.RelevantRefInRule = 143297;
 
-            grd18.NewComponentIndex = 143066;
-            refGradingPoints.AddItemRef(grd18);
+            grd18.DependencyPointId = 143066;
+            refGradingPoints.Add(grd18);
 
 
 
-            var grd19 = refGradingPoints.CreateItemRef();
-            grd19.GradingRule = 143017;
+            var grd19 = refGradingPoints.CreateItem();
+            grd19.GradingRuleGroupTableLocalKey = 143017;
             var grd19_1 = grd19.CreateRef();
 
-            grd19_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd19_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd19_1.GradingPointIndex = 143044;
+            grd19_1.DependencyPointTableLocalKey = 143044;
             grd19.AddDependency(grd19_1);
 
             grd19.RelevantRefInRule = 143297;
 
-            grd19.NewComponentIndex = 143055;
-            refGradingPoints.AddItemRef(grd19);
+            grd19.DependencyPointId = 143055;
+            refGradingPoints.Add(grd19);
 
 
 
-            var grd20 = refGradingPoints.CreateItemRef();
-            grd20.GradingRule = 143017;
+            var grd20 = refGradingPoints.CreateItem();
+            grd20.GradingRuleGroupTableLocalKey = 143017;
             var grd20_1 = grd20.CreateRef();
 
-            grd20_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd20_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd20_1.GradingPointIndex = 143066;
+            grd20_1.DependencyPointTableLocalKey = 143066;
             grd20.AddDependency(grd20_1);
 
             grd20.RelevantRefInRule = 143297;
 
-            grd20.NewComponentIndex = 143077;
-            refGradingPoints.AddItemRef(grd20);
+            grd20.DependencyPointId = 143077;
+            refGradingPoints.Add(grd20);
 
 
 
-            var grd21 = refGradingPoints.CreateItemRef();
-            grd21.GradingRule = 143017;
+            var grd21 = refGradingPoints.CreateItem();
+            grd21.GradingRuleGroupTableLocalKey = 143017;
             var grd21_1 = grd21.CreateRef();
 
-            grd21_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd21_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd21_1.GradingPointIndex = 143099;
+            grd21_1.DependencyPointTableLocalKey = 143099;
             grd21.AddDependency(grd21_1);
 
             grd21.RelevantRefInRule = 143297;
 
-            grd21.NewComponentIndex = 143088;
-            refGradingPoints.AddItemRef(grd21);
+            grd21.DependencyPointId = 143088;
+            refGradingPoints.Add(grd21);
 
 
 
-            var grd22 = refGradingPoints.CreateItemRef();
-            grd22.GradingRule = 143017;
+            var grd22 = refGradingPoints.CreateItem();
+            grd22.GradingRuleGroupTableLocalKey = 143017;
             var grd22_1 = grd22.CreateRef();
 
-            grd22_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd22_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd22_1.GradingPointIndex = 143088;
+            grd22_1.DependencyPointTableLocalKey = 143088;
             grd22.AddDependency(grd22_1);
 
             grd22.RelevantRefInRule = 143297;
 
-            grd22.NewComponentIndex = 143099;
-            refGradingPoints.AddItemRef(grd22);
+            grd22.DependencyPointId = 143099;
+            refGradingPoints.Add(grd22);
 
 
 
-            var grd23 = refGradingPoints.CreateItemRef();
-            grd23.GradingRule = 143017;
+            var grd23 = refGradingPoints.CreateItem();
+            grd23.GradingRuleGroupTableLocalKey = 143017;
             var grd23_1 = grd23.CreateRef();
 
-            grd23_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd23_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd23_1.GradingPointIndex = 143132;
+            grd23_1.DependencyPointTableLocalKey = 143132;
             grd23.AddDependency(grd23_1);
 
             grd23.RelevantRefInRule = 143297;
 
-            grd23.NewComponentIndex = 147419;
-            refGradingPoints.AddItemRef(grd23);
+            grd23.DependencyPointId = 147419;
+            refGradingPoints.Add(grd23);
 
 
 
             // grd24, grd25 and grd27 form the same loop under rule 66262. grd24 depends on 143154
             // and produces 147430. grd25 depends on 143165 and 147430 and produces 143154. grd27
             // depends on 143154 and produces 143165.
-            var grd24 = refGradingPoints.CreateItemRef();
-            grd24.GradingRule = 66262;
+            var grd24 = refGradingPoints.CreateItem();
+            grd24.GradingRuleGroupTableLocalKey = 66262;
             grd24.RelevantRefInRule = 143297;
 
             grd24.UpperPunctuation = true;
             var grd24_1 = grd24.CreateRef();
 
 
-            grd24_1.GradingPointIndex = 143154;
+            grd24_1.DependencyPointTableLocalKey = 143154;
             grd24.AddDependency(grd24_1);
 
-            grd24.NewComponentIndex = 147430;
-            refGradingPoints.AddItemRef(grd24);
+            grd24.DependencyPointId = 147430;
+            refGradingPoints.Add(grd24);
 
 
 
-            var grd25 = refGradingPoints.CreateItemRef();
-            grd25.GradingRule = 66262;
+            var grd25 = refGradingPoints.CreateItem();
+            grd25.GradingRuleGroupTableLocalKey = 66262;
             var grd25_1 = grd25.CreateRef();
 
-            grd25_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd25_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd25_1.GradingPointIndex = 143165;
+            grd25_1.DependencyPointTableLocalKey = 143165;
             grd25.AddDependency(grd25_1);
 
             grd25.RelevantRefInRule = 143297;
             var grd25_2 = grd25.CreateRef();
 
 
-            grd25_2.GradingPointIndex = 147430;
+            grd25_2.DependencyPointTableLocalKey = 147430;
             grd25.AddDependency(grd25_2);
 
-            grd25.NewComponentIndex = 143154;
-            refGradingPoints.AddItemRef(grd25);
+            grd25.DependencyPointId = 143154;
+            refGradingPoints.Add(grd25);
 
 
 
-            var grd26 = refGradingPoints.CreateItemRef();
-            grd26.GradingRule = 66262;
+            var grd26 = refGradingPoints.CreateItem();
+            grd26.GradingRuleGroupTableLocalKey = 66262;
             var grd26_1 = grd26.CreateRef();
 
-            grd26_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd26_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd26_1.GradingPointIndex = 143187;
+            grd26_1.DependencyPointTableLocalKey = 143187;
             grd26.AddDependency(grd26_1);
 
             grd26.RelevantRefInRule = 143297;
 
-            grd26.NewComponentIndex = 143176;
-            refGradingPoints.AddItemRef(grd26);
+            grd26.DependencyPointId = 143176;
+            refGradingPoints.Add(grd26);
 
 
 
-            var grd27 = refGradingPoints.CreateItemRef();
-            grd27.GradingRule = 66262;
+            var grd27 = refGradingPoints.CreateItem();
+            grd27.GradingRuleGroupTableLocalKey = 66262;
             var grd27_1 = grd27.CreateRef();
 
-            grd27_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd27_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd27_1.GradingPointIndex = 143154;
+            grd27_1.DependencyPointTableLocalKey = 143154;
             grd27.AddDependency(grd27_1);
 
             grd27.RelevantRefInRule = 143297;
 
-            grd27.NewComponentIndex = 143165;
-            refGradingPoints.AddItemRef(grd27);
+            grd27.DependencyPointId = 143165;
+            refGradingPoints.Add(grd27);
 
 
 
-            var grd28 = refGradingPoints.CreateItemRef();
-            grd28.GradingRule = 66262;
+            var grd28 = refGradingPoints.CreateItem();
+            grd28.GradingRuleGroupTableLocalKey = 66262;
             var grd28_1 = grd28.CreateRef();
 
-            grd28_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd28_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd28_1.GradingPointIndex = 143176;
+            grd28_1.DependencyPointTableLocalKey = 143176;
             grd28.AddDependency(grd28_1);
 
             grd28.RelevantRefInRule = 143297;
 
-            grd28.NewComponentIndex = 143187;
-            refGradingPoints.AddItemRef(grd28);
+            grd28.DependencyPointId = 143187;
+            refGradingPoints.Add(grd28);
 
 
 
-            var grd29 = refGradingPoints.CreateItemRef();
-            grd29.GradingRule = 66262;
+            var grd29 = refGradingPoints.CreateItem();
+            grd29.GradingRuleGroupTableLocalKey = 66262;
             var grd29_1 = grd29.CreateRef();
 
-            grd29_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd29_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd29_1.GradingPointIndex = 143209;
+            grd29_1.DependencyPointTableLocalKey = 143209;
             grd29.AddDependency(grd29_1);
 
             grd29.RelevantRefInRule = 143297;
 
-            grd29.NewComponentIndex = 143198;
-            refGradingPoints.AddItemRef(grd29);
+            grd29.DependencyPointId = 143198;
+            refGradingPoints.Add(grd29);
 
 
 
-            var grd30 = refGradingPoints.CreateItemRef();
-            grd30.GradingRule = 66262;
+            var grd30 = refGradingPoints.CreateItem();
+            grd30.GradingRuleGroupTableLocalKey = 66262;
             var grd30_1 = grd30.CreateRef();
 
-            grd30_1.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd30_1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd30_1.GradingPointIndex = 143198;
+            grd30_1.DependencyPointTableLocalKey = 143198;
             grd30.AddDependency(grd30_1);
 
             grd30.RelevantRefInRule = 143297;
 
-            grd30.NewComponentIndex = 143209;
-            refGradingPoints.AddItemRef(grd30);
+            grd30.DependencyPointId = 143209;
+            refGradingPoints.Add(grd30);
 
 
 
-            var grd32 = refGradingPoints.CreateItemRef();
-            grd32.GradingRule = 66262;
+            var grd32 = refGradingPoints.CreateItem();
+            grd32.GradingRuleGroupTableLocalKey = 66262;
             // grd31 is the dependency object of grd32, not a grading entry of its own. grd32
             // depends on 143220 and produces 143286. 143220 reappears as pts30's MainLine_Color.
             var grd31 = grd32.CreateRef();
 
-            grd31.GradingPointOrientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            grd31.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
 
 
-            grd31.GradingPointIndex = 143220;
+            grd31.DependencyPointTableLocalKey = 143220;
             grd32.AddDependency(grd31);
 
             grd32.RelevantRefInRule = 143297;
 
-            grd32.NewComponentIndex = 143286;
-            refGradingPoints.AddItemRef(grd32);
+            grd32.DependencyPointId = 143286;
+            refGradingPoints.Add(grd32);
 
 
 
             // This element is added after every ShapeElements[...] lookup above, so those lookups
             // see the list as it was passed in. Its RefMeasurement is 32, the same index the
             // formulas call N32.
-            shapeData.AddShapeElement(new ShapeElement(true,new Key16(32U),new Key16(0U))
+            shapeData.AddShapeElement(new ShapeElement(true,new Key16(32),new Key16(0))
             {
 
                 InputType = ShapeInputType.CoordinateInput,
@@ -2101,15 +2101,15 @@ namespace Lanvemex.Components.Data.Templates
                 Guid = new Guid("3accac69-98f5-45b9-998e-ab69c45e5ebc"),
 
 
-                SplitPoints = new SplitPoint[]{new SplitPoint(Key16.Empty,new Key16(80U),false)},
+                SplitPoints = new SplitPoint[]{new SplitPoint(Key16.Empty,new Key16(80),false)},
 
 
-                Key = new Key16(1U),
+                Key = new Key16(1),
 
 
-                Previous = new Key16(1U),
+                Previous = new Key16(1),
 
-                Successor = new Key16(2U),
+                Successor = new Key16(2),
 
 
                 HalfSquareweight = new Position<double>(315.3002,1394.7069),
@@ -2121,20 +2121,20 @@ namespace Lanvemex.Components.Data.Templates
                 Comment = "Brustschräge",
 
 
-                From = new Key16(3U),
+                From = new Key16(3),
 
-                To = new Key16(6U),
-
-
-                RefMeasurement = new Key16(32U),
+                To = new Key16(6),
 
 
-                RefLine = new Key16(5U),
-
-                RefPoint = new Key16(41U),
+                RefMeasurement = new Key16(32),
 
 
-                Mirror = ShapeMirrorType.Mirror_Vertical
+                RefLine = new Key16(5),
+
+                RefPoint = new Key16(41),
+
+
+                MirrorType = ShapeMirrorType.MirrorOnVerticalAxis
             });
 
 
@@ -2147,7 +2147,7 @@ namespace Lanvemex.Components.Data.Templates
             pts1.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts1.MainLine_Color = (165928);
+            pts1.PenColor = (165928);
             pts1.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts1);
@@ -2158,7 +2158,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts2.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts2.MainLine_Color = (166316);
+            pts2.PenColor = (166316);
             pts2.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts2);
@@ -2178,7 +2178,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts4.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts4.MainLine_Color = (165514);
+            pts4.PenColor = (165514);
             pts4.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts4);
@@ -2187,8 +2187,8 @@ namespace Lanvemex.Components.Data.Templates
             pts5.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts5.MainLine_Color = (165937);
-            pts5.MainLine_Width = (166164);
+            pts5.PenColor = (165937);
+            pts5.PenWidth = (166164);
             pts5.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts5);
@@ -2199,8 +2199,8 @@ namespace Lanvemex.Components.Data.Templates
 
             pts6.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts6.MainLine_Color = (166307);
-            pts6.MainLine_Width = (166337);
+            pts6.PenColor = (166307);
+            pts6.PenWidth = (166337);
             pts6.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts6);
@@ -2209,8 +2209,8 @@ namespace Lanvemex.Components.Data.Templates
             pts7.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts7.MainLine_Color = (143044);
-            pts7.MainLine_Width = (141905);
+            pts7.PenColor = (143044);
+            pts7.PenWidth = (141905);
             pts7.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts7);
@@ -2219,9 +2219,9 @@ namespace Lanvemex.Components.Data.Templates
             pts8.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts8.MainLine_Color = (143066);
-            pts8.VisibleLine_YesNo = (true);
-            pts8.MainLine_Width = (141965);
+            pts8.PenColor = (143066);
+            pts8.Visibility = (true);
+            pts8.PenWidth = (141965);
             pts8.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts8);
@@ -2232,8 +2232,8 @@ namespace Lanvemex.Components.Data.Templates
 
             pts9.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts9.MainLine_Color = (143055);
-            pts9.MainLine_Width = (141935);
+            pts9.PenColor = (143055);
+            pts9.PenWidth = (141935);
             pts9.SecondControlPoint_Placement = (141946);
             pts9.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2245,9 +2245,9 @@ namespace Lanvemex.Components.Data.Templates
 
             pts10.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts10.MainLine_Color = (143077);
-            pts10.VisibleLine_YesNo = (true);
-            pts10.MainLine_Width = (141935);
+            pts10.PenColor = (143077);
+            pts10.Visibility = (true);
+            pts10.PenWidth = (141935);
             pts10.SecondControlPoint_Placement = (141946);
             pts10.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2257,8 +2257,8 @@ namespace Lanvemex.Components.Data.Templates
             pts11.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts11.MainLine_Color = (143088);
-            pts11.MainLine_Width = (144173);
+            pts11.PenColor = (143088);
+            pts11.PenWidth = (144173);
             pts11.SecondControlPoint_Placement = (135659);
             pts11.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2270,8 +2270,8 @@ namespace Lanvemex.Components.Data.Templates
 
             pts12.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts12.MainLine_Color = (143099);
-            pts12.MainLine_Width = (144203);
+            pts12.PenColor = (143099);
+            pts12.PenWidth = (144203);
             pts12.SecondControlPoint_Placement = (135719);
             pts12.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2293,8 +2293,8 @@ namespace Lanvemex.Components.Data.Templates
             pts14.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts14.MainLine_Color = (147408);
-            pts14.MainLine_Width = (145664);
+            pts14.PenColor = (147408);
+            pts14.PenWidth = (145664);
             pts14.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
             shapeData.AddLine(pts14);
@@ -2305,7 +2305,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts15.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts15.MainLine_Color = (143165);
+            pts15.PenColor = (143165);
             pts15.MinLengths_Both = (145686);
 
             pts15.SecondControlPoint_Placement = (143055);
@@ -2319,7 +2319,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts16.Guid = new Guid("7be6b89f-c72d-4c5c-841d-069c64d67fcd");
 
-            pts16.MainLine_Color = (143154);
+            pts16.PenColor = (143154);
 
             // pts16 to pts19 share SecondControlPoint_Placement 135340. 147408 here is grd16's
             // NewComponentIndex.
@@ -2339,7 +2339,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts17.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts17.MainLine_Color = (143187);
+            pts17.PenColor = (143187);
 
             pts17.SecondControlPoint_Placement = (135340);
 
@@ -2355,7 +2355,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts18.Thresholdlength = 1;
 
-            pts18.MainLine_Color = (143198);
+            pts18.PenColor = (143198);
 
             pts18.SecondControlPoint_Placement = (135340);
 
@@ -2369,7 +2369,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts19.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts19.MainLine_Color = (143209);
+            pts19.PenColor = (143209);
 
             pts19.SecondControlPoint_Placement = (135340);
 
@@ -2381,7 +2381,7 @@ namespace Lanvemex.Components.Data.Templates
             pts20.ShapeCurveTypeForMainLine = ShapeCurveType.AccordingToQuadrants;
 
 
-            pts20.MainLine_Color = (143154);
+            pts20.PenColor = (143154);
 
             pts20.MinLengths_Both = (141619);
 
@@ -2397,7 +2397,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts21.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts21.MainLine_Color = (141619);
+            pts21.PenColor = (141619);
 
             pts21.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2425,7 +2425,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts23.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts23.MainLine_Color = (135585);
+            pts23.PenColor = (135585);
 
             pts23.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2437,7 +2437,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts24.Guid = new Guid("3f2225be-fb66-4954-9e2c-b5ee8185e8f8");
 
-            pts24.MainLine_Color = (164356);
+            pts24.PenColor = (164356);
 
             pts24.MinLengths_Both = (135594);
 
@@ -2453,7 +2453,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts25.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts25.MainLine_Color = (135594);
+            pts25.PenColor = (135594);
 
             pts25.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2465,7 +2465,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts26.Guid = new Guid("4e159dad-5a6c-401e-8ceb-850d0d1d4dfa");
 
-            pts26.MainLine_Color = (135585);
+            pts26.PenColor = (135585);
 
             pts26.MinLengths_Both = (164356);
 
@@ -2481,7 +2481,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts27.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts27.MainLine_Color = (164356);
+            pts27.PenColor = (164356);
 
             pts27.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2493,7 +2493,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts28.Guid = new Guid("ae478ed7-dafb-4baf-8426-d85e52194160");
 
-            pts28.MainLine_Color = (164336);
+            pts28.PenColor = (164336);
 
             pts28.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2507,7 +2507,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts29.LineLocationForMainLine = LineLocation.OppositeEdge;
 
-            pts29.MainLine_Color = (164336);
+            pts29.PenColor = (164336);
 
             pts29.ThresholdDifferenceOppLengthsBoth = Lanvemex.Components.Data.PatternData.AngleCalcWay.CCWAngleCalc;
 
@@ -2519,7 +2519,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts30.Guid = new Guid("f6061f8e-828d-4cf7-ab75-d6c3f052e562");
 
-            pts30.MainLine_Color = (143220);
+            pts30.PenColor = (143220);
 
             pts30.MinLengths_Both = (135601);
 
@@ -2550,7 +2550,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts32.SecondControlPoint_Placement = (135618);
 
-            pts32.ContentKind = MarkContentKind.Font;
+            pts32.MarkContentKind = MarkContentKind.Font;
 
             // TextsFromPool must hold at least one entry when this runs.
             pts32.Text = (shapeData.TextsFromPool[0]);
@@ -2571,7 +2571,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts33.AngleControlPoint_Placement = -1;
 
-            pts33.ContentKind = MarkContentKind.DynamicLengthField;
+            pts33.MarkContentKind = MarkContentKind.DynamicLengthField;
 
             pts33.ShapeMarkIndex = (164336);
 
@@ -2587,7 +2587,7 @@ namespace Lanvemex.Components.Data.Templates
 
             pts33.ShapeMarkKind = ShapeMarkKind.Line;
 
-            pts33.ShapeMarkLinePos = ShapeMarkLinePos.LeaveDouble;
+            pts33.PositionAtShapeLine = ShapeMarkLinePos.LeaveDouble;
 
             pts33.BBoxControlPoint_Placement = new Position<int>(68, 55);
 
@@ -2597,20 +2597,20 @@ namespace Lanvemex.Components.Data.Templates
             // used above as GradingRule or RelevantRefInRule. Rules 74527 and 66262 are not in the
             // list. LeftDownPartner 143297 is the RelevantRefInRule shared by most grading
             // entries.
-            shapeData.AddShapeSize(new ShapeSize(shapeData.ShapeSizes[0])
+            shapeData.AddShapeSize(new ShapeSize(shapeData)
             {
 
-                RefGradingPoints = new Key16[]{new Key16(126929U),new Key16(135345U),new Key16(143017U),new Key16(143296U),new Key16(165342U)},
+                RefGradingPoints = new Key16[]{new Key16(126929),new Key16(135345),new Key16(143017),new Key16(143296),new Key16(165342)},
 
-                ReferencedPart1 = new Key16(143042U),
+                ReferencedPart1 = new Key16(143042),
 
-                Part4Partner = new Key16(2U),
-                HalfQuarterSplitPoint = new Key16(136030U),
+                Part4Partner = new Key16(2),
+                HalfQuarterSplitPoint = new Key16(136030),
 
-                RightUpPartner = new Key16(6U),
-                LeftDownPartner = new Key16(143297U),
-                RightDownPartner = new Key16(2U),
-                LeftUpPartner = new Key16(6U)
+                RightUpPartner = new Key16(6),
+                LeftDownPartner = new Key16(143297),
+                RightDownPartner = new Key16(2),
+                LeftUpPartner = new Key16(6)
             });
         }
     }

@@ -514,5 +514,19 @@ namespace A
         public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeParams { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeChangeParams { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.AngleCalcWay ThresholdDifferenceOppLengthsBoth { get; set; }
+
+        public int SecondControlPoint_Placement { get; set; }
+
+        public int MinLengths_Both { get; set; }
+
+        public int Thresholdlength { get; set; }
+
+        public int SplitJoinPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId MainLine_LineType { get; set; }
+
+        public System.Guid Guid { get; set; }
     }
 }

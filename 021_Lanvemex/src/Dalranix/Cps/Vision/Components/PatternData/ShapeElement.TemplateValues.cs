@@ -9,5 +9,45 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		public bool Enabled { get; set; }
 
 		public bool IsAdditionalPriority { get; set; }
+
+		/// <summary>
+		/// An element as a template (setter 139) makes one for its shape data: enabled or not, with
+		/// the measurement and the line it refers to; its points, neighbours, references, input type,
+		/// id, split points, weights and comment keep what is set.
+		/// </summary>
+		public ShapeElement(bool enabled, global::Lanvemex.Components.Data.Key16 refMeasurement, global::Lanvemex.Components.Data.Key16 refLine) : this((global::Lanvemex.Vision.PatternData.Shape.SingleShape)null)
+		{
+			Enabled = enabled;
+			RefMeasurement = refMeasurement;
+			RefLine = refLine;
+		}
+
+		public global::Lanvemex.Components.Data.Key16 From { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 To { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 Middle { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 Previous { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 Successor { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 RefMeasurement { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 RefLine { get; set; }
+
+		public global::Lanvemex.Components.Data.Key16 RefPoint { get; set; }
+
+		public global::Lanvemex.Components.Data.PatternData.Shape.ShapeInputType InputType { get; set; }
+
+		public System.Guid Guid { get; set; }
+
+		public global::Lanvemex.Components.Data.Templates.SplitPoint[] SplitPoints { get; set; }
+
+		public global::Lanvemex.Components.Data.Position<double> HalfSquareweight { get; set; }
+
+		public global::Lanvemex.Components.Data.Position<double> FromWeight { get; set; }
+
+		public string Comment { get; set; }
 	}
 }

@@ -257,4 +257,38 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// The template 5's values; kept as set.
     /// </summary>
     string Version { get; set; }
+
+    /// <summary>
+    /// A template's (setter 139's) forms: the elements of the shape's single shapes, the texts
+    /// of its text pool and its measurements held aside (kept as set), and a size added to it.
+    /// </summary>
+    IList<IShapeElement> ShapeElements { get; }
+
+    IList<string> TextsFromPool { get; }
+
+    ITableItemRefMeasurement GLocal1 { get; set; }
+    ITableItemRefMeasurement GLocal2 { get; set; }
+    ITableItemRefMeasurement GLocal3 { get; set; }
+    ITableItemRefMeasurement GLocal4 { get; set; }
+    ITableItemRefMeasurement GLocal5 { get; set; }
+    ITableItemRefMeasurement GLocal6 { get; set; }
+    ITableItemRefMeasurement GLocal7 { get; set; }
+    ITableItemRefMeasurement GLocal8 { get; set; }
+    ITableItemRefMeasurement GLocal9 { get; set; }
+    ITableItemRefMeasurement GLocal10 { get; set; }
+    ITableItemRefMeasurement GLocal11 { get; set; }
+    ITableItemRefMeasurement GLocal12 { get; set; }
+    ITableItemRefMeasurement GLocal13 { get; set; }
+    ITableItemRefMeasurement GLocal14 { get; set; }
+    ITableItemRefMeasurement GLocal15 { get; set; }
+    ITableItemRefMeasurement GLocal16 { get; set; }
+    ITableItemRefMeasurement GLocal17 { get; set; }
+    ITableItemRefMeasurement GLocal18 { get; set; }
+    ITableItemRefMeasurement GLocal19 { get; set; }
+    ITableItemRefMeasurement GLocal20 { get; set; }
+    ITableItemRefMeasurement GLocal21 { get; set; }
+    ITableItemRefMeasurement GLocal22 { get; set; }
+    ITableItemRefMeasurement Global { get; set; }
+
+    void AddShapeSize(IShapeSize shapeSize);
 }

@@ -321,4 +321,14 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool Enabled { get; set; }
 
     bool IsAdditionalPriority { get; set; }
+
+    /// <summary>
+    /// The points an element runs from, to and through its middle (a template's, setter 139); each
+    /// keeps what is set.
+    /// </summary>
+    Key16 From { get; set; }
+
+    Key16 To { get; set; }
+
+    Key16 Middle { get; set; }
 }

@@ -451,5 +451,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// shape; keeps what is set.
 		/// </summary>
 		Guid RefMirrorPieceShapeGroupKey { get; set; }
+
+		/// <summary>
+		/// Adds an element to the shape (as a template, setter 139, adds one to its shape data).
+		/// </summary>
+		void AddShapeElement(IShapeElement shapeElement);
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -446,7 +446,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// cut (the template 37's)
 		Cut = 80,
 		// left, at the top centre (the template 22's)
-		LeftTopCenter = 90
+		LeftTopCenter = 90,
+		// Leave double (the template 139's).
+		LeaveDouble = 110
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -474,6 +476,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MmMarkWithTriangle,
 		// A mark at the centre (the template 22's).
 		MarkCentre = 30,
+		// A line mark (the template 139's).
+		Line = 50,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -659,7 +663,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// An open and a closed hand knitting endure line (the shape line business's; added at the end).
 		open = 120,
-		close = 121
+		close = 121,
+		// According to the quadrants, and an elastic connection (the template 139's).
+		AccordingToQuadrants = 110,
+		ElasticConnection = 111
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -685,6 +692,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 37's.
 		Internal,
+		// The opposite edge (the template 139's).
+		OppositeEdge = 60,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -791,6 +800,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The template 59's.
 		Lateral = 245,
 		Medial = 246,
+		// The opposite edge (the template 139's).
+		OppositeEdge = 110,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
@@ -900,6 +911,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A full outline and a centre (the basic-data template 113's).
 		FullOutline = 245,
 		Center = 246,
+		// A coordinate input (the template 139's).
+		CoordinateInput = 247,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -999,6 +999,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // Not negative, and at the knee's height (the basic-data template 113's).
         NonNegative = 1100,
         KneeHeight = 1101,
+        // A hundred (the template 139's).
+        Hundred = 1102,
     }
     #endregion
 

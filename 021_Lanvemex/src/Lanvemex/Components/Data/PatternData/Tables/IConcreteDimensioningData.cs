@@ -416,5 +416,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
 
         global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
+
+        /// <summary>
+        /// The fractions of the start and end points and the reference line (a shape element) a
+        /// template (setter 139) gives a concrete entry; each keeps what is set.
+        /// </summary>
+        int StartPoint_1_Fraction { get; set; }
+
+        int EndPoint_2_Fraction { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.IShapeElement ReferenceLine_ParameterLine { get; set; }
     }
 }

@@ -202,5 +202,26 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 134's values; kept as set.
         /// </summary>
         short Precision { get; set; }
+
+        /// <summary>
+        /// The generation flags, formula id (the hash of its formula text), point kind, angle kind,
+        /// angle shown, edge length, edge transform and length restriction a template (setter 139)
+        /// gives a size entry; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Templates.GenerationFlags GenerationFlags { get; set; }
+
+        int FormulaGuid { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.BetweenPointKind BetweenPointKind { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.AngleKind AngleKind { get; set; }
+
+        int AngleForShowing { get; set; }
+
+        int EdgeLength { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.TransformLineAction EdgeTransform { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.LengthRestriction Restrict { get; set; }
     }
 }

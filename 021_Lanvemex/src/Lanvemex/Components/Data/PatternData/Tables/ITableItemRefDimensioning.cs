@@ -588,5 +588,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// style is received; keeps what is set.
         /// </summary>
         Key16 CanBeFittedAfterStyleReceipt { get; set; }
+
+        /// <summary>
+        /// The mark index a template (setter 139) gives a dimensioning; keeps what is set.
+        /// </summary>
+        int TargetMarkIndex { get; set; }
     }
 }

@@ -312,4 +312,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// setter 113); keeps what is set.
 	/// </summary>
 	bool IsHorizontalDimensionRight { get; set; }
+
+	/// <summary>
+	/// The reference in its rule and the upper punctuation flag a template (setter 139) gives a
+	/// grading point; each keeps what is set.
+	/// </summary>
+	int RelevantRefInRule { get; set; }
+
+	bool UpperPunctuation { get; set; }
 }

@@ -1499,5 +1499,24 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CustomMetaData BulgeParams { get; set; }
 
         CustomMetaData BulgeChangeParams { get; set; }
+
+        /// <summary>
+        /// The angle calculation way, control point placement, minimal lengths, threshold length,
+        /// split join point, line type and id a template (setter 139) gives a line; each keeps what
+        /// is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.PatternData.AngleCalcWay ThresholdDifferenceOppLengthsBoth { get; set; }
+
+        int SecondControlPoint_Placement { get; set; }
+
+        int MinLengths_Both { get; set; }
+
+        int Thresholdlength { get; set; }
+
+        int SplitJoinPoint { get; set; }
+
+        UnionKeyOrId MainLine_LineType { get; set; }
+
+        System.Guid Guid { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -195,5 +195,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The extra id text a basic-data template (setter 113) gives a mark; keeps what is set.
         /// </summary>
         string CextraId { get; set; }
+
+        /// <summary>
+        /// The side, control point and bounding placements, operator type, mark index, referenced
+        /// part, uniform line length and section offset a template (setter 139) gives a mark; each
+        /// keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeSide MarkSide { get; set; }
+
+        int AngleControlPoint_Placement { get; set; }
+
+        int SecondControlPoint_Placement { get; set; }
+
+        int FlitOperatorType { get; set; }
+
+        Position<int> BoundingRectangle_Placement { get; set; }
+
+        int ShapeMarkIndex { get; set; }
+
+        UnionKeyOrId ReferencedPart { get; set; }
+
+        int UniformMarkLineLength { get; set; }
+
+        Position<double> SectsOrFuncFormU33 { get; set; }
+
+        Position<int> BBoxControlPoint_Placement { get; set; }
     }
 }

@@ -32,6 +32,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A referenced text (the template 22's).
         ReferencedText = 30,
         // A simple mark (the basic-data template 113's).
-        Simple = 40
+        Simple = 40,
+        // A font and a dynamic length field (the template 139's).
+        Font = 41,
+        DynamicLengthField = 42
     }
 }

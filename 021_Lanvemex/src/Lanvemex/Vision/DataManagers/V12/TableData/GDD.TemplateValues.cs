@@ -86,5 +86,21 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int GradingStop { get; set; }
 
         public short Precision { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.GenerationFlags GenerationFlags { get; set; }
+
+        public int FormulaGuid { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.BetweenPointKind BetweenPointKind { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.AngleKind AngleKind { get; set; }
+
+        public int AngleForShowing { get; set; }
+
+        public int EdgeLength { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.TransformLineAction EdgeTransform { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.LengthRestriction Restrict { get; set; }
     }
 }

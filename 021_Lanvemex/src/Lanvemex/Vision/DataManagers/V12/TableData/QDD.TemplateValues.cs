@@ -210,5 +210,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
+
+        public int StartPoint_1_Fraction { get; set; }
+
+        public int EndPoint_2_Fraction { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.IShapeElement ReferenceLine_ParameterLine { get; set; }
     }
 }
