@@ -22,5 +22,9 @@ namespace Lanvemex.Components
         }
 
         public string UserId { get; set; }
+
+        public bool IsControlling { get; set; }
+
+        public bool IsPatternConstruction { get; set; }
     }
 }

@@ -251,5 +251,13 @@ namespace Game.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
 
         public int TargetMarkIndex { get; set; }
+
+        public double Angle { get; set; }
+
+        public int DimensioningTextID { get; set; }
+
+        public int MeasurementTextID { get; set; }
+
+        public bool IsFormulaed { get; set; }
     }
 }

@@ -62,6 +62,12 @@ namespace Lanvemex.Components.Data.PatternData
     public bool IsEnabled { get; set; }
 
     /// <summary>
+    /// Whether the rapid prototyping parameters the meta data holds changed (a basic-data template's,
+    /// setter 78); keeps what is set.
+    /// </summary>
+    public bool IsRapidPrototypingParametersChange { get; set; }
+
+    /// <summary>
     /// A new meta data, and one in use or not holding the value (a basic-data template's forms,
     /// setter 113).
     /// </summary>

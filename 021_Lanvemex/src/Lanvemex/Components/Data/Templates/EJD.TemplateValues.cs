@@ -67,5 +67,13 @@ namespace A
         public int RelevantRefInRule { get; set; }
 
         public bool UpperPunctuation { get; set; }
+
+        public double DistanceAlongX { get; set; }
+
+        public double DistanceAlongY { get; set; }
+
+        public int PointKeyIndex { get; set; }
+
+        public bool IsMirrorRecordReDesigned { get; set; }
     }
 }

@@ -528,5 +528,13 @@ namespace A
         public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId MainLine_LineType { get; set; }
 
         public System.Guid Guid { get; set; }
+
+        public ushort RefGkKey { get; set; }
+
+        public int BorderSizeIndex { get; set; }
+
+        public int BorderLineKindIndex { get; set; }
+
+        public bool IsBetweenPointsDottedLine { get; set; }
     }
 }

@@ -914,7 +914,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         PointPercent = 320,
         Delta = 321,
         OptimalGradedSize = 322,
-        OptimalGradedSize2 = 323
+        OptimalGradedSize2 = 323,
+        // No dependency, the origin, and the x and y dependencies (the basic-data template 78's).
+        None = 430,
+        Origine = 431,
+        X = 432,
+        Y = 433
     }
     #endregion
 

@@ -23,5 +23,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? ReferencePointID { get; set; }
 
         public Key16? ShiftSizesID { get; set; }
+
+        public string MeasurementKey { get; set; }
+
+        public int DependentMeasurementKey { get; set; }
+
+        public int DependentMeasurementIndex { get; set; }
     }
 }

@@ -208,5 +208,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// The template 84's values; kept as set.
 		/// </summary>
 		string UserId { get; set; }
+
+		/// <summary>
+		/// Whether a basic-data template (setter 78) marks a measurement or formula as controlling and as
+		/// used in the pattern construction; each keeps what is set.
+		/// </summary>
+		bool IsControlling { get; set; }
+
+		bool IsPatternConstruction { get; set; }
 	}
 }

@@ -42,6 +42,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A mark shape (the template 22's).
         TelrozoShapeMark = 30,
         // An outline (the basic-data template 113's).
-        Outline = 50
+        Outline = 50,
+        // The main and the second piece (the basic-data template 78's).
+        Main = 51,
+        Second = 52
     }
 }
