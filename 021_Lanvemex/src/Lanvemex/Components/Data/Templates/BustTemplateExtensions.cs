@@ -44,26 +44,6 @@ namespace Lanvemex.Components.Data.Templates
             shapeData.GetSingleShapesOfAllGroups().FirstOrDefault() ?? shapeData.CreateSingleShape();
     }
 
-    /// <summary>
-    /// A split point of a shape element (a template's, setter 139): the two keys and the flag it is
-    /// made with.
-    /// </summary>
-    public sealed class SplitPoint
-    {
-        public SplitPoint(Key16 firstKey, Key16 secondKey, bool flag)
-        {
-            FirstKey = firstKey;
-            SecondKey = secondKey;
-            Flag = flag;
-        }
-
-        public Key16 FirstKey { get; }
-
-        public Key16 SecondKey { get; }
-
-        public bool Flag { get; }
-    }
-
     /// <summary>How a dimensioning's size entry is generated (the template 139's).</summary>
     public enum GenerationFlags
     {

@@ -42,7 +42,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public System.Guid Guid { get; set; }
 
-		public global::Lanvemex.Components.Data.Templates.SplitPoint[] SplitPoints { get; set; }
+		public global::Lanvemex.Components.Data.PatternData.Shape.SplitPoint[] SplitPoints { get; set; }
 
 		public global::Lanvemex.Components.Data.Position<double> HalfSquareweight { get; set; }
 
