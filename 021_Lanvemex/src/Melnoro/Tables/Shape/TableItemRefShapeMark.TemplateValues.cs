@@ -70,5 +70,36 @@ namespace Melnoro.Tables.Shape
 
         // The side of its line the mark refers to, which the single shape business's mark copy sets (kept as set).
         public Lanvemex.Components.Data.PatternData.Shape.ShapeSide RefSide { get; set; }
+
+        public string CextraId { get; set; }
+
+        // The same side as RefSide, under the name the templates set it by.
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeSide MarkSide { get { return RefSide; } set { RefSide = value; } }
+
+        public int AngleControlPoint_Placement { get; set; }
+
+        public int SecondControlPoint_Placement { get; set; }
+
+        public int FlitOperatorType { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> BoundingRectangle_Placement { get; set; }
+
+        public int ShapeMarkIndex { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId ReferencedPart { get; set; }
+
+        public int UniformMarkLineLength { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> SectsOrFuncFormU33 { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> BBoxControlPoint_Placement { get; set; }
+
+        public ushort RefGkKey { get; set; }
+
+        public ushort RefGradeKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> PointRangeIndex { get; set; }
+
+        public int ContentTextKey { get; set; }
     }
 }

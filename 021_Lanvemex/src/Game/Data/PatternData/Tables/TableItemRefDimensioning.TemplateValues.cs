@@ -247,5 +247,17 @@ namespace Game.Data.PatternData.Tables
         public Key16? ParentDimensionID { get; set; }
 
         public Key16? ReferenceDimensionID { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
+
+        public int TargetMarkIndex { get; set; }
+
+        public double Angle { get; set; }
+
+        public int DimensioningTextID { get; set; }
+
+        public int MeasurementTextID { get; set; }
+
+        public bool IsFormulaed { get; set; }
     }
 }

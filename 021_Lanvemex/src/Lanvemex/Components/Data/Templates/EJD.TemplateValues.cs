@@ -61,5 +61,19 @@ namespace A
         public Key16 ReferencePartKey { get; set; }
 
         public bool IsVisible { get; set; }
+
+        public bool IsHorizontalDimensionRight { get; set; }
+
+        public int RelevantRefInRule { get; set; }
+
+        public bool UpperPunctuation { get; set; }
+
+        public double DistanceAlongX { get; set; }
+
+        public double DistanceAlongY { get; set; }
+
+        public int PointKeyIndex { get; set; }
+
+        public bool IsMirrorRecordReDesigned { get; set; }
     }
 }

@@ -57,5 +57,19 @@ namespace A
         public int FabricLayerIndex { get; set; }
 
         public string FabricCodeLevelSetIdString { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
+
+        public int PointIndex { get; set; }
+
+        public int AlternativePointKeyIndex { get; set; }
+
+        public int BaseGradingPointIndex { get; set; }
+
+        public int BaseLinkingRowIndex { get; set; }
+
+        public int MoveType { get; set; }
+
+        public bool IsReversed { get; set; }
     }
 }

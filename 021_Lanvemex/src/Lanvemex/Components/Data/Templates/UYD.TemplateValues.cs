@@ -498,5 +498,43 @@ namespace A
         public Key16 StyleID { get; set; }
 
         public Key16 LinkedLineID { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+
+        public int ExtensionA { get; set; }
+
+        public int ExtensionB { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeParams { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeChangeParams { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.AngleCalcWay ThresholdDifferenceOppLengthsBoth { get; set; }
+
+        public int SecondControlPoint_Placement { get; set; }
+
+        public int MinLengths_Both { get; set; }
+
+        public int Thresholdlength { get; set; }
+
+        public int SplitJoinPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId MainLine_LineType { get; set; }
+
+        public System.Guid Guid { get; set; }
+
+        public ushort RefGkKey { get; set; }
+
+        public int BorderSizeIndex { get; set; }
+
+        public int BorderLineKindIndex { get; set; }
+
+        public bool IsBetweenPointsDottedLine { get; set; }
     }
 }

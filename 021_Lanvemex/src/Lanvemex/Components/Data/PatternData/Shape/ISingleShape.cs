@@ -445,5 +445,16 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's elements that are mirrored (template 22).
 		/// </summary>
 		IEnumerable<IShapeElement> MirrorElements { get; }
+
+		/// <summary>
+		/// The group key of the size whose mirror piece a basic-data template (setter 113) names for a
+		/// shape; keeps what is set.
+		/// </summary>
+		Guid RefMirrorPieceShapeGroupKey { get; set; }
+
+		/// <summary>
+		/// Adds an element to the shape (as a template, setter 139, adds one to its shape data).
+		/// </summary>
+		void AddShapeElement(IShapeElement shapeElement);
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

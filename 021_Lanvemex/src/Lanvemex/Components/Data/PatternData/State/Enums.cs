@@ -921,7 +921,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         PointPercent = 320,
         Delta = 321,
         OptimalGradedSize = 322,
-        OptimalGradedSize2 = 323
+        OptimalGradedSize2 = 323,
+        // No dependency, the origin, and the x and y dependencies (the basic-data template 78's).
+        None = 430,
+        Origine = 431,
+        X = 432,
+        Y = 433
     }
     #endregion
 
@@ -1003,6 +1008,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 110's: the first size and half the way.
         First = 320,
         Half = 321,
+        // Not negative, and at the knee's height (the basic-data template 113's).
+        NonNegative = 1100,
+        KneeHeight = 1101,
+        // A hundred (the template 139's).
+        Hundred = 1102,
     }
     #endregion
 

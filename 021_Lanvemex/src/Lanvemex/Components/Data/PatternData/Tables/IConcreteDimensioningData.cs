@@ -408,5 +408,31 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double ValueMin { get; set; }
 
         double ValueMax { get; set; }
+
+        /// <summary>
+        /// The alignment and the coordinate a basic-data template (setter 113) gives a concrete entry;
+        /// each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
+
+        /// <summary>
+        /// The fractions of the start and end points and the reference line (a shape element) a
+        /// template (setter 139) gives a concrete entry; each keeps what is set.
+        /// </summary>
+        int StartPoint_1_Fraction { get; set; }
+
+        int EndPoint_2_Fraction { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.IShapeElement ReferenceLine_ParameterLine { get; set; }
+
+        /// <summary>
+        /// The relative point indexes on the start and end lines a basic-data template (setter 78) gives
+        /// a concrete entry; each keeps what is set.
+        /// </summary>
+        int FromRelativePointIndex { get; set; }
+
+        int ToRelativePointIndex { get; set; }
     }
 }

@@ -582,5 +582,28 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? ParentDimensionID { get; set; }
 
         Key16? ReferenceDimensionID { get; set; }
+
+        /// <summary>
+        /// The key a basic-data template (setter 113) gives a dimensioning that can be fitted after a
+        /// style is received; keeps what is set.
+        /// </summary>
+        Key16 CanBeFittedAfterStyleReceipt { get; set; }
+
+        /// <summary>
+        /// The mark index a template (setter 139) gives a dimensioning; keeps what is set.
+        /// </summary>
+        int TargetMarkIndex { get; set; }
+
+        /// <summary>
+        /// The angle, dimensioning and measurement text ids and the formula flag a basic-data template
+        /// (setter 78) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        double Angle { get; set; }
+
+        int DimensioningTextID { get; set; }
+
+        int MeasurementTextID { get; set; }
+
+        bool IsFormulaed { get; set; }
     }
 }

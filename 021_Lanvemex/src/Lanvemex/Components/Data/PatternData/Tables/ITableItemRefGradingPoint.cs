@@ -313,4 +313,30 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The template 134's values; kept as set.
 	/// </summary>
 	bool IsVisible { get; set; }
+
+	/// <summary>
+	/// Whether a grading point's horizontal dimension lies to its right (a basic-data template's,
+	/// setter 113); keeps what is set.
+	/// </summary>
+	bool IsHorizontalDimensionRight { get; set; }
+
+	/// <summary>
+	/// The reference in its rule and the upper punctuation flag a template (setter 139) gives a
+	/// grading point; each keeps what is set.
+	/// </summary>
+	int RelevantRefInRule { get; set; }
+
+	bool UpperPunctuation { get; set; }
+
+	/// <summary>
+	/// The distances along x and y, point key index and mirror redesign flag a basic-data template
+	/// (setter 78) gives a grading point; each keeps what is set.
+	/// </summary>
+	double DistanceAlongX { get; set; }
+
+	double DistanceAlongY { get; set; }
+
+	int PointKeyIndex { get; set; }
+
+	bool IsMirrorRecordReDesigned { get; set; }
 }

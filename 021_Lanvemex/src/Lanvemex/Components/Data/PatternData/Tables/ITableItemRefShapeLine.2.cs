@@ -1497,5 +1497,56 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double RelativeStepLength { get; set; }
 
         double RelativeStepLengthAbs { get; set; }
+
+        /// <summary>
+        /// The reference and reference location keys, extensions, curve vertex style, extra id and
+        /// bulge meta data a basic-data template (setter 113) gives a line; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+
+        int ExtensionA { get; set; }
+
+        int ExtensionB { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
+
+        CustomMetaData BulgeParams { get; set; }
+
+        CustomMetaData BulgeChangeParams { get; set; }
+
+        /// <summary>
+        /// The angle calculation way, control point placement, minimal lengths, threshold length,
+        /// split join point, line type and id a template (setter 139) gives a line; each keeps what
+        /// is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.PatternData.AngleCalcWay ThresholdDifferenceOppLengthsBoth { get; set; }
+
+        int SecondControlPoint_Placement { get; set; }
+
+        int MinLengths_Both { get; set; }
+
+        int Thresholdlength { get; set; }
+
+        int SplitJoinPoint { get; set; }
+
+        UnionKeyOrId MainLine_LineType { get; set; }
+
+        System.Guid Guid { get; set; }
+
+        /// <summary>
+        /// The grading key, border size and border line kind indexes and dotted flag a basic-data
+        /// template (setter 78) gives a line; each keeps what is set.
+        /// </summary>
+        ushort RefGkKey { get; set; }
+
+        int BorderSizeIndex { get; set; }
+
+        int BorderLineKindIndex { get; set; }
+
+        bool IsBetweenPointsDottedLine { get; set; }
     } // ITableItemRefShapeLine
 } // ns

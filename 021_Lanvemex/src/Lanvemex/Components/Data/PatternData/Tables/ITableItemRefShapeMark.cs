@@ -205,5 +205,47 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>The side of its line the mark refers to (a mark copied to the mirrored line takes the other side).</summary>
         ShapeSide RefSide { get; set; }
+
+        /// <summary>
+        /// The extra id text a basic-data template (setter 113) gives a mark; keeps what is set.
+        /// </summary>
+        string CextraId { get; set; }
+
+        /// <summary>
+        /// The side, control point and bounding placements, operator type, mark index, referenced
+        /// part, uniform line length and section offset a template (setter 139) gives a mark; each
+        /// keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeSide MarkSide { get; set; }
+
+        int AngleControlPoint_Placement { get; set; }
+
+        int SecondControlPoint_Placement { get; set; }
+
+        int FlitOperatorType { get; set; }
+
+        Position<int> BoundingRectangle_Placement { get; set; }
+
+        int ShapeMarkIndex { get; set; }
+
+        UnionKeyOrId ReferencedPart { get; set; }
+
+        int UniformMarkLineLength { get; set; }
+
+        Position<double> SectsOrFuncFormU33 { get; set; }
+
+        Position<int> BBoxControlPoint_Placement { get; set; }
+
+        /// <summary>
+        /// The grading and grade keys, point range and content text key a basic-data template (setter
+        /// 78) gives a mark; each keeps what is set.
+        /// </summary>
+        ushort RefGkKey { get; set; }
+
+        ushort RefGradeKey { get; set; }
+
+        Position<int> PointRangeIndex { get; set; }
+
+        int ContentTextKey { get; set; }
     }
 }

@@ -206,5 +206,19 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double ValueMin { get; set; }
 
         public double ValueMax { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
+
+        public int StartPoint_1_Fraction { get; set; }
+
+        public int EndPoint_2_Fraction { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.IShapeElement ReferenceLine_ParameterLine { get; set; }
+
+        public int FromRelativePointIndex { get; set; }
+
+        public int ToRelativePointIndex { get; set; }
     }
 }
