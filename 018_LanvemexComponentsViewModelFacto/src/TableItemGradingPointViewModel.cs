@@ -365,6 +365,8 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         public bool AllPlaceholders { get; set; }
 
+        public bool IsPointOfInterior { get; set; }
+
         /// <summary>
         /// The eyelet knitting ranges placed at the point: the tree places none.
         /// </summary>

@@ -24,6 +24,7 @@ namespace Lanvemex.Components.Business
             SteppingInfoBusiness = new SteppingInfoBusiness();
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
             GradingPointBusiness = new GradingPointBusiness(this);
+            RearrangeBusiness = new RearrangeBusiness(this);
         }
 
         #region IShaping Members

@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Business
         private const int DoubleShapeElementValueRange = 1000000;
 
         private ViewModelFactory.ITableItemFabricPieceViewModel _referenceFabricPiece;
-        private readonly DependencyInjectionFactory global;
+        private readonly PatternBusiness global;
 
         enum ZIndexFunctionSearchMode
         {
@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Business
             KnittingRangePlacementData
         }
 
-        internal RearrangeBusiness(DependencyInjectionFactory diFactory)
+        internal RearrangeBusiness(PatternBusiness diFactory)
         {
             global = diFactory;
         }
@@ -45,38 +45,38 @@ namespace Lanvemex.Components.Business
         {
             // Silent mode is on only while the z-order changes, and the saved state is restored
             // afterwards.
-            Ignore guiState = global.GUIFactory.SilentModeIsEnabled;
+            Ignore guiState = global.IgnoreMode;
 
-            global.GUIFactory.SilentModeIsEnabled = Ignore.Yes;
+            global.IgnoreMode = Ignore.CalculationAndRasterize;
             RecheckZIndexForKnittingRanges(true);
 
-            global.GUIFactory.SilentModeIsEnabled = guiState;
+            global.IgnoreMode = guiState;
             RecalculateZIndexForMarkAndKnittingRanges(_referenceFabricPiece);
         }
 
         public void SendBackward()
         {
-            Ignore guiState = global.GUIFactory.SilentModeIsEnabled;
-            global.GUIFactory.SilentModeIsEnabled = Ignore.Yes;
+            Ignore guiState = global.IgnoreMode;
+            global.IgnoreMode = Ignore.CalculationAndRasterize;
             RecheckZIndexForKnittingRanges(false);
 
-            global.GUIFactory.SilentModeIsEnabled = guiState;
+            global.IgnoreMode = guiState;
             RecalculateZIndexForMarkAndKnittingRanges(_referenceFabricPiece);
         }
 
         public void BringToFront()
         {
             var statuLocal = DependencyInjectionFactory.GetInstance<IGlobalStatus>();
-            var guiState = global.GUIFactory.SilentModeIsEnabled;
+            var guiState = global.IgnoreMode;
 
-            global.GUIFactory.SilentModeIsEnabled = Ignore.Yes;
+            global.IgnoreMode = Ignore.CalculationAndRasterize;
 
-            statuLocal.TableItemFabricPieceViewModelCurrent.ShapeElementList.ForEach(shapeElement => RearrangeShapeElementInFront(shapeElement));
+            statuLocal.TelrozoSelectionService.SelectedShapeElementViewModels.SelectedItems.ForEach(shapeElement => RearrangeShapeElementInFront(shapeElement));
 
-            statuLocal.TableItemFabricPieceViewModelCurrent.ShapeMarkList.ForEach(mark => RearrangeShapeMarkInFront(mark));
-            statuLocal.TableItemFabricPieceViewModelCurrent.KnittingRangePlacementDataList.ForEach(knittingRange => RearrangeKnittingRangeInFront(knittingRange));
+            statuLocal.TelrozoSelectionService.SelectedFreeShapeMarkViewModels.SelectedItems.ForEach(mark => RearrangeShapeMarkInFront(mark));
+            statuLocal.TelrozoSelectionService.SelectedKnittingRangePlacementDataViewModels.SelectedItems.ForEach(knittingRange => RearrangeKnittingRangeInFront(knittingRange));
 
-            global.GUIFactory.SilentModeIsEnabled = guiState;
+            global.IgnoreMode = guiState;
             RecalculateZIndexForMarkAndKnittingRanges(_referenceFabricPiece);
         }
 
@@ -86,19 +86,19 @@ namespace Lanvemex.Components.Business
             // leave the GUI silenced; set it back before RecalculateZIndexForMarkAndKnittingRanges
             // so that pass runs with the original setting.
             var statuLocal = DependencyInjectionFactory.GetInstance<IGlobalStatus>();
-            var guiState = global.GUIFactory.SilentModeIsEnabled;
+            var guiState = global.IgnoreMode;
 
-            global.GUIFactory.SilentModeIsEnabled = Ignore.Yes;
+            global.IgnoreMode = Ignore.CalculationAndRasterize;
 
-            var shapeElementList = statuLocal.TableItemFabricPieceViewModelCurrent.ShapeElementList;
-            var markList = statuLocal.TableItemFabricPieceViewModelCurrent.ShapeMarkList;
-            var knittingList = statuLocal.TableItemFabricPieceViewModelCurrent.KnittingRangePlacementDataList;
+            var shapeElementList = statuLocal.TelrozoSelectionService.SelectedShapeElementViewModels.SelectedItems;
+            var markList = statuLocal.TelrozoSelectionService.SelectedFreeShapeMarkViewModels.SelectedItems;
+            var knittingList = statuLocal.TelrozoSelectionService.SelectedKnittingRangePlacementDataViewModels.SelectedItems;
 
             shapeElementList.ForEach(RearrangeShapeElementInBack);
             markList.ForEach(RearrangeShapeMarkInBack);
             knittingList.ForEach(RearrangeKnittingRangeInBack);
 
-            global.GUIFactory.SilentModeIsEnabled = guiState;
+            global.IgnoreMode = guiState;
             RecalculateZIndexForMarkAndKnittingRanges(_referenceFabricPiece);
         }
 
@@ -118,9 +118,9 @@ namespace Lanvemex.Components.Business
                 return;
             }
 
-            foreach (ViewModelFactory.ISingleShapeViewModel singleShapeViewModel in tableItemFabricPieceViewModel.RenderSingleShapeList)
+            foreach (ViewModelFactory.ISingleShapeViewModel singleShapeViewModel in tableItemFabricPieceViewModel.GetSingleShapeViewModels())
             {
-                global.ResolveOriginal<IUniqueIdGenerator>().RelateAllElementsWithCorrectElementPointGuids(singleShapeViewModel, false, false, true);
+                global.SingleShapeBusiness.UpdateGradingPointMarks(singleShapeViewModel);
 
             }
 
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Business
         private void RecheckZIndexForKnittingRanges(bool elementInViewIfNotEqual)
         {
             var statu = DependencyInjectionFactory.GetInstance<IGlobalStatus>();
-            var candidateMarkAndKnittingList = statu.TableItemSizeItemViewModelCurrent.FabricPieceViewModelDictionary;
+            var candidateMarkAndKnittingList = statu.TelrozoSelectionService.SelectedAndOverlappedShapeItems;
 
             foreach (var singleShape in candidateMarkAndKnittingList)
             {
@@ -144,8 +144,8 @@ namespace Lanvemex.Components.Business
                 if (singleShape.Key is ViewModelFactory.ITableItemShapeMarkViewModel)
                 {
                     var mark = singleShape.Key as ViewModelFactory.ITableItemShapeMarkViewModel;
-                    _referenceFabricPiece = mark.ShapeElement.OwningFabricPiece;
-                    standardZIndex = mark.Key;
+                    _referenceFabricPiece = mark.SingleShapeViewModel.FabricPieceViewModel;
+                    standardZIndex = mark.ZIndex;
 
 
                     foreach (var item in singleShape.Value)
@@ -161,9 +161,9 @@ namespace Lanvemex.Components.Business
                             // The running best is threaded through every sibling, so after the
                             // loop it holds the nearest neighbour in the chosen direction.
                             // changeObject is set to the candidate that currently matches it.
-                            zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, markChange.Key);
+                            zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, markChange.ZIndex);
 
-                            if (zIndexStandardBase == markChange.Key)
+                            if (zIndexStandardBase == markChange.ZIndex)
                             {
                                 changeObject = markChange;
                             }
@@ -174,9 +174,9 @@ namespace Lanvemex.Components.Business
                             if (singleShapeElementViewModel != null && (CheckIfKnitRibSliderElementsHaveSamePath(singleShapeElementViewModel.ShapeElementType, Data.PatternData.Shape.ShapeElementType.KnittingRangePath)))
                             {
 
-                                zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, singleShapeElementViewModel.Key);
+                                zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, singleShapeElementViewModel.ZIndex);
 
-                                if (zIndexStandardBase == singleShapeElementViewModel.Key)
+                                if (zIndexStandardBase == singleShapeElementViewModel.ZIndex)
                                 {
                                     changeObject = singleShapeElementViewModel;
                                 }
@@ -195,7 +195,7 @@ namespace Lanvemex.Components.Business
                     var knittingRange = (singleShape.Key as ViewModelFactory.IKnittingRangePlacementDataViewModel);
                     if (knittingRange != null)
                     {
-                        _referenceFabricPiece = knittingRange.OwningSingleShape.ShapeElement.OwningFabricPiece;
+                        _referenceFabricPiece = knittingRange.TableItemPositionInfoBaseViewModel.SingleShapeViewModel.FabricPieceViewModel;
                         if (elementInViewIfNotEqual)
                         {
                             RecheckZIndexBetweenKnittingRanges(true, knittingRange);
@@ -210,8 +210,8 @@ namespace Lanvemex.Components.Business
                     {
                         var singleShapeElementViewModel = singleShape.Key as ViewModelFactory.IShapeElementViewModel;
 
-                        _referenceFabricPiece = singleShapeElementViewModel.ShapeElement.OwningFabricPiece;
-                        standardZIndex = singleShapeElementViewModel.Key;
+                        _referenceFabricPiece = singleShapeElementViewModel.SingleShapeViewModel.FabricPieceViewModel;
+                        standardZIndex = singleShapeElementViewModel.ZIndex;
                         foreach (var item in singleShape.Value)
                         {
                             if (item is ViewModelFactory.ITableItemShapeMarkViewModel)
@@ -224,9 +224,9 @@ namespace Lanvemex.Components.Business
                                     continue;
                                 }
 
-                                zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, markChange.Key);
+                                zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, markChange.ZIndex);
 
-                                if (zIndexStandardBase == markChange.Key)
+                                if (zIndexStandardBase == markChange.ZIndex)
                                 {
                                     changeObject = markChange;
                                 }
@@ -239,9 +239,9 @@ namespace Lanvemex.Components.Business
                                 // neighbour.
                                 if (shapeElementViewModel != null && singleShapeElementViewModel != shapeElementViewModel)
                                 {
-                                    zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, shapeElementViewModel.Key);
+                                    zIndexStandardBase = GetZIndexStandard(elementInViewIfNotEqual, standardZIndex, zIndexStandardBase, shapeElementViewModel.ZIndex);
 
-                                    if (zIndexStandardBase == shapeElementViewModel.Key)
+                                    if (zIndexStandardBase == shapeElementViewModel.ZIndex)
                                     {
                                         changeObject = shapeElementViewModel;
                                     }
@@ -274,32 +274,32 @@ namespace Lanvemex.Components.Business
             {
                 if (CheckIfKnitRibSliderElementsHaveSamePath(shapeElementType, Data.PatternData.Shape.ShapeElementType.Inside))
                 {
-                    var singleShape = tableItemFabricPieceViewModel.RenderSingleShapeList.FirstOrDefault();
+                    var singleShape = tableItemFabricPieceViewModel.GetSingleShapeViewModels().FirstOrDefault();
 
                     if (singleShape == null)
                     {
                         return 999999;
                     }
 
-                    foreach (var graphicPoint in tableItemFabricPieceViewModel.GradingPointList)
+                    foreach (var graphicPoint in tableItemFabricPieceViewModel.GetGradingPoints())
                     {
-                        if (global.ShapeMarkVisibilityCalculations.ShapeMarkInView(graphicPoint))
+                        if (graphicPoint.GetRefPositionInfoBaseVm(singleShape.ShapeSizeItemViewModel) is ITableItemShapeMarkViewModel markInView && markInView.Visibility == ShapeMarkVisibility.Visible)
                         {
                             if (!graphicPoint.IsPointOfInterior)
                             {
-                                var currentShapemark = (ITableItemShapeMarkViewModel)global.RefPositionCalculations.GetDictionaryDataFor(graphicPoint, singleShape);
+                                var currentShapemark = (ITableItemShapeMarkViewModel)graphicPoint.GetRefPositionInfoBaseVm(singleShape.ShapeSizeItemViewModel);
                                 if (searchMode == ZIndexFunctionSearchMode.SearchForHighest)
                                 {
-                                    if (currentShapemark.Key > highestPointPositionToInside)
+                                    if (currentShapemark.ZIndex > highestPointPositionToInside)
                                     {
-                                        highestPointPositionToInside = currentShapemark.Key;
+                                        highestPointPositionToInside = currentShapemark.ZIndex;
                                     }
                                 }
                                 else if (searchMode == ZIndexFunctionSearchMode.SearchForLowest)
                                 {
-                                    if (currentShapemark.Key < lowestPointPositionToInside)
+                                    if (currentShapemark.ZIndex < lowestPointPositionToInside)
                                     {
-                                        lowestPointPositionToInside = currentShapemark.Key;
+                                        lowestPointPositionToInside = currentShapemark.ZIndex;
                                     }
                                 }
                             }
@@ -311,13 +311,13 @@ namespace Lanvemex.Components.Business
 
             if (elementMode == ZIndexFunctionElementMode.ShapeMarkAndShapeElement || elementMode == ZIndexFunctionElementMode.ShapeElement)
             {
-                var singleShape = tableItemFabricPieceViewModel.RenderSingleShapeList.FirstOrDefault();
+                var singleShape = tableItemFabricPieceViewModel.GetSingleShapeViewModels().FirstOrDefault();
                 if (singleShape == null)
                 {
                     return 999999;
                 }
 
-                var shapeElements = singleShape.ShapeElement.ElementList;
+                var shapeElements = singleShape.ShapeElementViewModelCollection;
 
                 foreach (var item in shapeElements)
                 {
@@ -326,16 +326,16 @@ namespace Lanvemex.Components.Business
                         if (searchMode == ZIndexFunctionSearchMode.SearchForHighest)
                         {
                             // Elements are compared by CopiedFromKey rather than Key.
-                            if (item.CopiedFromKey > highestPointPositionToInside)
+                            if (item.ZIndex > highestPointPositionToInside)
                             {
-                                highestPointPositionToInside = item.CopiedFromKey;
+                                highestPointPositionToInside = item.ZIndex;
                             }
                         }
                         else if (searchMode == ZIndexFunctionSearchMode.SearchForLowest)
                         {
-                            if (item.CopiedFromKey < lowestPointPositionToInside)
+                            if (item.ZIndex < lowestPointPositionToInside)
                             {
-                                lowestPointPositionToInside = item.CopiedFromKey;
+                                lowestPointPositionToInside = item.ZIndex;
                             }
                         }
                     }
@@ -343,20 +343,20 @@ namespace Lanvemex.Components.Business
             }
             if (elementMode == ZIndexFunctionElementMode.KnittingRangePlacementData)
             {
-                ViewModelFactory.IShapeSizeItemViewModel sizeItemViewModelCurrent = tableItemFabricPieceViewModel.Shape2DPathData.ShapeItem.SizeItemViewModelCurrent;
+                ViewModelFactory.IShapeSizeItemViewModel sizeItemViewModelCurrent = tableItemFabricPieceViewModel.ShapeDataViewModel.Items.FirstOrDefault(size => size.IsCurrent);
 
-                foreach (var graphicPointItem in tableItemFabricPieceViewModel.GradingPointList)
+                foreach (var graphicPointItem in tableItemFabricPieceViewModel.GetGradingPoints())
                 {
-                    var tableItemElementDataForGradingPointsDictionaryDataViewModel = global.RefPositionCalculations.GetDictionaryDataFor(graphicPointItem, sizeItemViewModelCurrent);
+                    var tableItemElementDataForGradingPointsDictionaryDataViewModel = graphicPointItem.GetRefPositionInfoBaseVm(sizeItemViewModelCurrent);
                     if (tableItemElementDataForGradingPointsDictionaryDataViewModel == null)
                     {
                         continue;
                     }
-                    if (!tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementDataList.Any())
+                    if (!tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementCollection.Any())
                     {
                         continue;
                     }
-                    foreach (var knittingRangePlacementDataViewModel in tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementDataList)
+                    foreach (var knittingRangePlacementDataViewModel in tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementCollection)
                     {
                         if (searchMode == ZIndexFunctionSearchMode.SearchForHighest)
                         {
@@ -443,29 +443,29 @@ namespace Lanvemex.Components.Business
             var matchingID = Guid.Empty;
             // Despite its name, this variable holds the owning shape element; it is also the key
             // used for the dictionary lookups.
-            var graphicPoint = knittingRange.OwningSingleShape.ShapeElement;
+            var graphicPoint = knittingRange.TableItemPositionInfoBaseViewModel.SingleShapeViewModel;
             if (graphicPoint == null)
             {
                 return;
             }
-            var startOfKnittingRange = knittingRange.PlacementData.StartPointInWorldCoordY;
-            var endOfKnittingRange = startOfKnittingRange + knittingRange.PlacementData.SingleShapeBoundingBox.Height;
+            var startOfKnittingRange = knittingRange.KnittingRangePlacementRasterDataViewModel.YPositionInCm;
+            var endOfKnittingRange = startOfKnittingRange + knittingRange.Height.Height;
 
-            foreach (var item in graphicPoint.OwningFabricPiece.GradingPointList)
+            foreach (var item in graphicPoint.FabricPieceViewModel.GetGradingPoints())
             {
-                var tableItemElementDataForGradingPointsDictionaryDataViewModel = global.RefPositionCalculations.GetDictionaryDataFor(item, graphicPoint);
+                var tableItemElementDataForGradingPointsDictionaryDataViewModel = item.GetRefPositionInfoBaseVm(graphicPoint.ShapeSizeItemViewModel);
 
-                if (tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementDataList.Any())
+                if (tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementCollection.Any())
                 {
-                    foreach (var knittingRangePlacementDataViewModel in tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementDataList)
+                    foreach (var knittingRangePlacementDataViewModel in tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementCollection)
                     {
                         if (knittingRange == knittingRangePlacementDataViewModel)
                         {
                             continue;
                         }
 
-                        var top = knittingRangePlacementDataViewModel.PlacementData.StartPointInWorldCoordY;
-                        var bottom = top + knittingRangePlacementDataViewModel.PlacementData.SingleShapeBoundingBox.Height;
+                        var top = knittingRangePlacementDataViewModel.KnittingRangePlacementRasterDataViewModel.YPositionInCm;
+                        var bottom = top + knittingRangePlacementDataViewModel.Height.Height;
 
                         // These conditions together match any other range whose vertical extent
                         // overlaps this range's extent, edges included. Only overlapping ranges
@@ -475,10 +475,10 @@ namespace Lanvemex.Components.Business
                             || (top >= startOfKnittingRange && top <= endOfKnittingRange && bottom >= endOfKnittingRange)
                             || (top <= startOfKnittingRange && bottom >= endOfKnittingRange))
                         {
-                            standardZIndex = GetZIndexStandard(elementInViewIfNotEqual: elementInViewIfNotEqual, standardZIndex: knittingRange.SingleShapeGradingPoint.ZIndex, zIndexStandardBase: standardZIndex, zIndexStandardInside: knittingRangePlacementDataViewModel.ZIndex);
+                            standardZIndex = GetZIndexStandard(elementInViewIfNotEqual: elementInViewIfNotEqual, standardZIndex: knittingRange.ZIndex, zIndexStandardBase: standardZIndex, zIndexStandardInside: knittingRangePlacementDataViewModel.ZIndex);
                             if (standardZIndex == knittingRangePlacementDataViewModel.ZIndex)
                             {
-                                matchingID = knittingRangePlacementDataViewModel.CloneElementId;
+                                matchingID = knittingRangePlacementDataViewModel.Id;
                             }
                         }
 
@@ -489,16 +489,16 @@ namespace Lanvemex.Components.Business
             // receives this range's old value.
             if (standardZIndex != -1 && !matchingID.Equals(Guid.Empty))
             {
-                var oldZIndex = knittingRange.SingleShapeGradingPoint.ZIndex;
-                knittingRange.SingleShapeGradingPoint.ZIndex = standardZIndex;
+                var oldZIndex = knittingRange.ZIndex;
+                knittingRange.ZIndex = standardZIndex;
                 var zIndexChange = true;
 
-                foreach (var item in graphicPoint.OwningFabricPiece.GradingPointList)
+                foreach (var item in graphicPoint.FabricPieceViewModel.GetGradingPoints())
                 {
 
-                    var tableItemElementDataForGradingPointsDictionaryDataViewModel = global.RefPositionCalculations.GetDictionaryDataFor(item, graphicPoint);
+                    var tableItemElementDataForGradingPointsDictionaryDataViewModel = item.GetRefPositionInfoBaseVm(graphicPoint.ShapeSizeItemViewModel);
 
-                    foreach (var knittingRangePlacementDataViewModel in tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementDataList.Where(knittingRangePlacementDataViewModel => knittingRangePlacementDataViewModel.CloneElementId.Equals(matchingID)))
+                    foreach (var knittingRangePlacementDataViewModel in tableItemElementDataForGradingPointsDictionaryDataViewModel.KnittingRangePlacementCollection.Where(knittingRangePlacementDataViewModel => knittingRangePlacementDataViewModel.Id.Equals(matchingID)))
                     {
                         knittingRangePlacementDataViewModel.ZIndex = oldZIndex;
                         zIndexChange = false;
@@ -522,7 +522,7 @@ namespace Lanvemex.Components.Business
             var shape = oldObject as ViewModelFactory.IShapeElementViewModel;
             if (shape != null)
             {
-                var obj = shape.ShapeElement.OwningFabricPiece;
+                var obj = shape.SingleShapeViewModel.FabricPieceViewModel;
                 if (obj != null)
                 {
                     ChangeZIndex(shape, newZIndex);
@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Business
                 var minr = oldObject as ViewModelFactory.ITableItemShapeMarkViewModel;
                 if (minr != null)
                 {
-                    var obj = minr.ShapeElement.OwningFabricPiece;
+                    var obj = minr.SingleShapeViewModel.FabricPieceViewModel;
                     if (obj != null)
                     {
                         ChangeZIndex(minr, newZIndex);
@@ -544,7 +544,7 @@ namespace Lanvemex.Components.Business
             var viewModelShapeElement = newObject as ViewModelFactory.IShapeElementViewModel;
             if (viewModelShapeElement != null)
             {
-                var obj = viewModelShapeElement.ShapeElement.OwningFabricPiece;
+                var obj = viewModelShapeElement.SingleShapeViewModel.FabricPieceViewModel;
                 if (obj != null)
                 {
                     ChangeZIndex(viewModelShapeElement, oldZIndex);
@@ -555,7 +555,7 @@ namespace Lanvemex.Components.Business
                 var shapeMarkViewModel = newObject as ViewModelFactory.ITableItemShapeMarkViewModel;
                 if (shapeMarkViewModel != null)
                 {
-                    var obj = shapeMarkViewModel.ShapeElement.OwningFabricPiece;
+                    var obj = shapeMarkViewModel.SingleShapeViewModel.FabricPieceViewModel;
                     if (obj != null)
                     {
                         ChangeZIndex(shapeMarkViewModel, oldZIndex);
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private void RearrangeShapeElementInFront(ViewModelFactory.IShapeElementViewModel shapeElement)
         {
-            _referenceFabricPiece = shapeElement.ShapeElement.OwningFabricPiece;
+            _referenceFabricPiece = shapeElement.SingleShapeViewModel.FabricPieceViewModel;
 
             if (_referenceFabricPiece != null)
             {
@@ -582,7 +582,7 @@ namespace Lanvemex.Components.Business
 
         private void RearrangeShapeMarkInFront(ViewModelFactory.ITableItemShapeMarkViewModel mark)
         {
-            _referenceFabricPiece = mark.ShapeElement.OwningFabricPiece;
+            _referenceFabricPiece = mark.SingleShapeViewModel.FabricPieceViewModel;
 
             if (_referenceFabricPiece != null)
             {
@@ -594,12 +594,12 @@ namespace Lanvemex.Components.Business
 
         private void RearrangeKnittingRangeInFront(ViewModelFactory.IKnittingRangePlacementDataViewModel knittingRange)
         {
-            _referenceFabricPiece = knittingRange.OwningSingleShape.ShapeElement.OwningFabricPiece;
+            _referenceFabricPiece = knittingRange.TableItemPositionInfoBaseViewModel.SingleShapeViewModel.FabricPieceViewModel;
 
             if (_referenceFabricPiece != null)
             {
                 int newZIndex = GetNewFrontZIndexForKnittingRange(_referenceFabricPiece);
-                knittingRange.SingleShapeGradingPoint.ZIndex = newZIndex;
+                knittingRange.ZIndex = newZIndex;
             }
         }
 
@@ -771,7 +771,7 @@ namespace Lanvemex.Components.Business
 
         private void RearrangeShapeElementInBack(ViewModelFactory.IShapeElementViewModel shapeElement)
         {
-            _referenceFabricPiece = shapeElement.ShapeElement.OwningFabricPiece;
+            _referenceFabricPiece = shapeElement.SingleShapeViewModel.FabricPieceViewModel;
 
             // Unlike the other rearrange helpers, this does not check the fabric piece for null
             // before using it.
@@ -781,7 +781,7 @@ namespace Lanvemex.Components.Business
 
         private void RearrangeShapeMarkInBack(ViewModelFactory.ITableItemShapeMarkViewModel mark)
         {
-            _referenceFabricPiece = mark.ShapeElement.OwningFabricPiece;
+            _referenceFabricPiece = mark.SingleShapeViewModel.FabricPieceViewModel;
 
             if (_referenceFabricPiece != null)
             {
@@ -792,12 +792,12 @@ namespace Lanvemex.Components.Business
 
         private void RearrangeKnittingRangeInBack(ViewModelFactory.IKnittingRangePlacementDataViewModel knittingRange)
         {
-            _referenceFabricPiece = knittingRange.OwningSingleShape.ShapeElement.OwningFabricPiece;
+            _referenceFabricPiece = knittingRange.TableItemPositionInfoBaseViewModel.SingleShapeViewModel.FabricPieceViewModel;
 
             if (_referenceFabricPiece != null)
             {
                 int newZIndex = GetNewBackZIndexForKnittingRange(_referenceFabricPiece);
-                knittingRange.SingleShapeGradingPoint.ZIndex = newZIndex;
+                knittingRange.ZIndex = newZIndex;
             }
         }
 
@@ -972,15 +972,15 @@ namespace Lanvemex.Components.Business
         private void ReorganizeMarkAndKnittingRangeZIndex(ViewModelFactory.ITableItemFabricPieceViewModel fabricpiece)
         {
             List<int> elementUsedList = new List<int>();
-            var singleShape = fabricpiece.RenderSingleShapeList.FirstOrDefault();
+            var singleShape = fabricpiece.GetSingleShapeViewModels().FirstOrDefault();
             if (singleShape == null)
             {
                 return;
             }
 
-            foreach (var graphicPoint in fabricpiece.GradingPointList)
+            foreach (var graphicPoint in fabricpiece.GetGradingPoints())
             {
-                var mark = global.RefPositionCalculations.GetDictionaryDataFor(graphicPoint, singleShape);
+                var mark = graphicPoint.GetRefPositionInfoBaseVm(singleShape.ShapeSizeItemViewModel);
                 if (mark != null && mark.IsShapeMark)
                 {
                     if (graphicPoint.IsPointOfInterior)
@@ -989,23 +989,23 @@ namespace Lanvemex.Components.Business
                     }
 
                     var currentMark = (ViewModelFactory.ITableItemShapeMarkViewModel)mark;
-                    if (!elementUsedList.Contains(currentMark.Key))
+                    if (!elementUsedList.Contains(currentMark.ZIndex))
                     {
-                        elementUsedList.Add(currentMark.Key);
+                        elementUsedList.Add(currentMark.ZIndex);
                     }
                 }
 
             }
-            foreach (var shapeElementItem in singleShape.ShapeElement.ElementList)
+            foreach (var shapeElementItem in singleShape.ShapeElementViewModelCollection)
             {
                 if (!CheckIfKnitRibSliderElementsHaveSamePath(shapeElementItem.ShapeElementType, Data.PatternData.Shape.ShapeElementType.KnittingRangePath))
                 {
                     continue;
                 }
 
-                if (!elementUsedList.Contains(shapeElementItem.CopiedFromKey))
+                if (!elementUsedList.Contains(shapeElementItem.ZIndex))
                 {
-                    elementUsedList.Add(shapeElementItem.CopiedFromKey);
+                    elementUsedList.Add(shapeElementItem.ZIndex);
                 }
 
             }
@@ -1014,9 +1014,9 @@ namespace Lanvemex.Components.Business
             // frees room at the top and bottom without swapping any two elements.
             elementUsedList.Sort();
 
-            foreach (var graphicPoint in fabricpiece.GradingPointList)
+            foreach (var graphicPoint in fabricpiece.GetGradingPoints())
             {
-                var mark = global.RefPositionCalculations.GetDictionaryDataFor(graphicPoint, singleShape);
+                var mark = graphicPoint.GetRefPositionInfoBaseVm(singleShape.ShapeSizeItemViewModel);
                 if (mark != null && mark.IsShapeMark)
                 {
                     if (graphicPoint.IsPointOfInterior)
@@ -1025,7 +1025,7 @@ namespace Lanvemex.Components.Business
                     }
 
                     var shapeMarkViewModel = (ViewModelFactory.ITableItemShapeMarkViewModel)mark;
-                    var listIndex = elementUsedList.IndexOf(shapeMarkViewModel.Key);
+                    var listIndex = elementUsedList.IndexOf(shapeMarkViewModel.ZIndex);
                     // Marks are packed from 1000 upward in steps of 1000 by their sorted position:
                     // index 0 gives 1000, index 2 gives 3000. A key missing from the list has
                     // IndexOf -1 and gets 0.
@@ -1035,14 +1035,14 @@ namespace Lanvemex.Components.Business
 
             }
 
-            foreach (var shapeElementItem in singleShape.ShapeElementList)
+            foreach (var shapeElementItem in singleShape.ShapeElementViewModelCollection)
             {
                 if (!CheckIfKnitRibSliderElementsHaveSamePath(shapeElementItem.ShapeElementType, Data.PatternData.Shape.ShapeElementType.KnittingRangePath))
                 {
                     continue;
                 }
 
-                var listIndex = elementUsedList.IndexOf(shapeElementItem.Key);
+                var listIndex = elementUsedList.IndexOf(shapeElementItem.ZIndex);
                 // Knitting range path elements are renumbered above the normal element band: index
                 // 0 gives 2030000000 + 1000 * 1000 = 2031000000, index 1 gives 2032000000. The int
                 // limit of 2147483647 is passed at index 117, so more than 117 such elements
@@ -1055,12 +1055,12 @@ namespace Lanvemex.Components.Business
             // mark and element keys.
             elementUsedList.Clear();
 
-            foreach (var graphicPoint in fabricpiece.GradingPointList)
+            foreach (var graphicPoint in fabricpiece.GetGradingPoints())
             {
-                var knittingRange = global.RefPositionCalculations.GetDictionaryDataFor(graphicPoint, singleShape);
-                if (knittingRange != null && knittingRange.KnittingRangePlacementDataList.Any())
+                var knittingRange = graphicPoint.GetRefPositionInfoBaseVm(singleShape.ShapeSizeItemViewModel);
+                if (knittingRange != null && knittingRange.KnittingRangePlacementCollection.Any())
                 {
-                    foreach (var knittingRangePlacementDataViewModel in knittingRange.KnittingRangePlacementDataList)
+                    foreach (var knittingRangePlacementDataViewModel in knittingRange.KnittingRangePlacementCollection)
                     {
                         if (!elementUsedList.Contains(knittingRangePlacementDataViewModel.ZIndex))
                         {
@@ -1073,12 +1073,12 @@ namespace Lanvemex.Components.Business
 
             elementUsedList.Sort();
 
-            foreach (var graphicPoint in fabricpiece.GradingPointList)
+            foreach (var graphicPoint in fabricpiece.GetGradingPoints())
             {
-                var knittingRange = global.RefPositionCalculations.GetDictionaryDataFor(graphicPoint, singleShape);
-                if (knittingRange != null && knittingRange.KnittingRangePlacementDataList.Any())
+                var knittingRange = graphicPoint.GetRefPositionInfoBaseVm(singleShape.ShapeSizeItemViewModel);
+                if (knittingRange != null && knittingRange.KnittingRangePlacementCollection.Any())
                 {
-                    foreach (var @object in knittingRange.KnittingRangePlacementDataList)
+                    foreach (var @object in knittingRange.KnittingRangePlacementCollection)
                     {
                         // Each range takes a fresh front value from
                         // GetNewFrontZIndexForKnittingRange, which may call back into this method
@@ -1111,22 +1111,22 @@ namespace Lanvemex.Components.Business
             }
 
 
-            foreach (var elementItem in singleShape.ShapeElement.ElementList)
+            foreach (var elementItem in singleShape.ShapeElementViewModelCollection)
             {
                 if (!CheckIfKnitRibSliderElementsHaveSamePath(elementItem.ShapeElementType, shapeElementType))
                 {
                     continue;
                 }
 
-                if (!elementUsedList.Contains(elementItem.CopiedFromKey))
+                if (!elementUsedList.Contains(elementItem.ZIndex))
                 {
-                    elementUsedList.Add(elementItem.CopiedFromKey);
+                    elementUsedList.Add(elementItem.ZIndex);
                 }
 
 
             }
 
-            foreach (var graphicPoint in singleShape.ShapeElementList)
+            foreach (var graphicPoint in singleShape.ShapeElementViewModelCollection)
             {
                 // This uses exact type equality, while the collection above also matched Knit, Rib
                 // and Slider by shared path. Keep both filters in step when changing either.
@@ -1135,7 +1135,7 @@ namespace Lanvemex.Components.Business
                     continue;
                 }
 
-                var listIndex = elementUsedList.IndexOf(graphicPoint.Key);
+                var listIndex = elementUsedList.IndexOf(graphicPoint.ZIndex);
                 int zIndexFactor;
                 switch (shapeElementType)
                 {
@@ -1185,18 +1185,18 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private void ChangeZIndex(ViewModelFactory.IShapeElementViewModel shape, int newKey)
         {
-            ITableItemSizeItemViewModel sizeItemViewModel = shape.ShapeElement.OwningFabricPiece.Shape2DPathData.ShapeItem.TableItemSizeItemViewModel;
+            IShapeSizeItemViewModel sizeItemViewModel = shape.SingleShapeViewModel.ShapeSizeItemViewModel;
 
-            foreach (ViewModelFactory.ITableItemFabricPieceViewModel fabricPieceViewModel in sizeItemViewModel.FabricPieceCollection)
+            foreach (ViewModelFactory.ITableItemFabricPieceViewModel fabricPieceViewModel in sizeItemViewModel.SingleShapeCollection.Select(singleShape => singleShape.FabricPieceViewModel))
             {
 
-                foreach (ViewModelFactory.ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.RenderSingleShapeList)
+                foreach (ViewModelFactory.ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    foreach (ViewModelFactory.IShapeElementViewModel shapeElementViewModel in singleShapeViewModel.ShapeElementList)
+                    foreach (ViewModelFactory.IShapeElementViewModel shapeElementViewModel in singleShapeViewModel.ShapeElementViewModelCollection)
                     {
-                        if (shapeElementViewModel.CopyFromDataContainerKey.Key == shape.CopyFromDataContainerKey.Key)
+                        if (shapeElementViewModel.Key.Key == shape.Key.Key)
                         {
-                            shapeElementViewModel.Key = newKey;
+                            shapeElementViewModel.ZIndex = newKey;
                         }
                     }
                 }
@@ -1209,17 +1209,17 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private void ChangeZIndex(ViewModelFactory.ITableItemShapeMarkViewModel mark, int newKey)
         {
-            ITableItemSizeItemViewModel sizeItemViewModel = mark.ShapeElement.OwningFabricPiece.Shape2DPathData.ShapeItem.TableItemSizeItemViewModel;
+            IShapeSizeItemViewModel sizeItemViewModel = mark.SingleShapeViewModel.ShapeSizeItemViewModel;
 
-            foreach (ViewModelFactory.ITableItemFabricPieceViewModel fabricPieceViewModel in sizeItemViewModel.FabricPieceCollection)
+            foreach (ViewModelFactory.ITableItemFabricPieceViewModel fabricPieceViewModel in sizeItemViewModel.SingleShapeCollection.Select(singleShape => singleShape.FabricPieceViewModel))
             {
-                foreach (ViewModelFactory.ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.RenderSingleShapeList)
+                foreach (ViewModelFactory.ISingleShapeViewModel singleShapeViewModel in fabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    foreach (ViewModelFactory.ITableItemShapeMarkViewModel markViewModel in singleShapeViewModel.ShapeMarkList)
+                    foreach (ViewModelFactory.ITableItemShapeMarkViewModel markViewModel in singleShapeViewModel.TableShapeMarkViewModel.Items)
                     {
-                        if (markViewModel.CopyFromDataContainerKey.Key == mark.CopyFromDataContainerKey.Key)
+                        if (markViewModel.Key.Key == mark.Key.Key)
                         {
-                            markViewModel.Key = newKey;
+                            markViewModel.ZIndex = newKey;
                         }
                     }
                 }

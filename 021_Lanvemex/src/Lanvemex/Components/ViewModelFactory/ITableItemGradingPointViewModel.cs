@@ -94,6 +94,12 @@ namespace Lanvemex.Components.ViewModelFactory
 		bool AllPlaceholders { get; set; }
 
 		/// <summary>
+		/// Gets or sets whether the point lies inside its piece, whose mark the z-order business leaves
+		/// out of its ordering (kept as set).
+		/// </summary>
+		bool IsPointOfInterior { get; set; }
+
+		/// <summary>
 		/// Set where the point lies on a line parallel to one picked for it; the grading point
 		/// business takes such a point out of its grouping when it moves it. Kept as set; nothing sets it.
 		/// </summary>

@@ -1090,7 +1090,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The puzzle element of a new piece's shape parts and its line (the fabric piece
 		// business's; added at the end).
 		Puzzle = 40,
-		PuzzleLine = 41
+		PuzzleLine = 41,
+		// The knit, rib and slider elements and the knitting range path, placement and offset line
+		// elements, which the z-order business keeps in one band (added at the end).
+		Knit = 42,
+		Rib = 43,
+		Slider = 44,
+		KnittingRangePath = 45,
+		KnittingRangePlacement = 46,
+		KnittingRangeOffsetLine = 47
 	}
 
 	/// <summary>
