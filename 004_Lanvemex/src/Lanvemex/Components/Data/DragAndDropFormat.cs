@@ -25,6 +25,12 @@ namespace Lanvemex.Components.Data
     // from the favourites), added at the end.
     PatternLink,
     LocalKeyOfKnittingElement,
-    LocalKeyOfKnittingElementFavorites
+    LocalKeyOfKnittingElementFavorites,
+
+    // The text, insert and macro elements of the knitting element table that the floating form
+    // updater turns away or skips as fill elements, added at the end.
+    Text,
+    Insert,
+    Macro
   }
 }

@@ -41,17 +41,17 @@ namespace Lanvemex.Components.Business
         public IPatternElementData DoUpdate(IStateDataBase sourceState, ISingleShape singleShape, IFloatingFormItem formItem)
         {
             _baseState = sourceState;
-            _formSourcePosition = formItem.Position;
+            _formSourcePosition = formItem.LeftBottomFormLocation;
             //检测调整选区生成的，是否有一个无参数的tube包含在其中,如果有就有参数
-            if (!singleShape.FillElementId.IsEmpty)
+            if (!singleShape.FillKnittingElementOrNeedleAction.IsEmpty)
             {
                 IKnittingElementHost source;
-                var knittingElementHosts = sourceState.GetKnittingElementsDataPresenter();
-                if (singleShape.FillElementId.IsGuid)
+                var knittingElementHosts = sourceState.FindKnittingElementsDataPresenter();
+                if (singleShape.FillKnittingElementOrNeedleAction.IsId)
                 {
-                    var fillElementId = singleShape.FillElementId.ToGuid();
-                    source = knittingElementHosts.GetKnittingElementHosts().FirstOrDefault(
-                        it => it.GetElementInformation().FillInfo.FillElementId.ToGuid()== fillElementId);
+                    var fillElementId = singleShape.FillKnittingElementOrNeedleAction.Id;
+                    source = knittingElementHosts.KnittingElementHosts.FirstOrDefault(
+                        it => it.KnittingElementId.GetValueOrDefault().Id== fillElementId);
                     // The fill element is not placed in this state, so the allocation table is
                     // used to find what it is.
                     if (source == null)
@@ -65,19 +65,19 @@ namespace Lanvemex.Components.Business
                         }
                         else
                         {
-                            switch (fKnittingElement.DragAndDropFormat)
+                            switch (fKnittingElement.ElementType)
                             {
-                                case DragAndDropFormat.KnittingElement:
+                                case DragAndDropFormat.KnittingElementDBItem:
                                     var knittingElement = (IFatKnittingElement)fKnittingElement;
                                     // A tube without parameters is looked up again among the
                                     // placed hosts. First throws if it is still not found.
-                                    if (DependencyInjectionFactory.GetInstance<ILocalizer>().IsNoParameterFKnittingElement(knittingElement.Function, knittingElementHosts))
+                                    if (DependencyInjectionFactory.GetInstance<ILocalizer>().IsNoParameterFKnittingElement(knittingElement.KnittingElementSubType, knittingElementHosts))
                                     {
                                         //find no arg tube and FillInfo
-                                        source = knittingElementHosts.GetKnittingElementHosts().First(it => it.GetElementInformation().FillInfo.FillElementId.ToGuid() == fillElementId);
+                                        source = knittingElementHosts.KnittingElementHosts.First(it => it.KnittingElementId.GetValueOrDefault().Id == fillElementId);
                                     }
                                     break;
-                                case DragAndDropFormat.NeedleAction:
+                                case DragAndDropFormat.KnittingElementDbNeedleAction:
                                     var fatNeedleAction = (IFatNeedleAction)fKnittingElement;
                                     _frontNeedleAction = fatNeedleAction.FrontNeedleAction;
                                     _rearNeedleAction = fatNeedleAction.RearNeedleAction;
@@ -86,7 +86,7 @@ namespace Lanvemex.Components.Business
                                 case DragAndDropFormat.Insert:
                                     _evidenceMessages.Add(new TypeNotReadOnlyFillElement(fillElementId));
                                     break;
-                                case DragAndDropFormat.Link:
+                                case DragAndDropFormat.KnittingElementDBLink:
                                     IFatLink link;
                                     // Nested links are followed down to the first element that is
                                     // not a link. Link keeps the last link seen, so its TubeId is
@@ -94,22 +94,22 @@ namespace Lanvemex.Components.Business
                                     do
                                     {
                                         link = (IFatLink)fKnittingElement;
-                                        fKnittingElement = link.Child;
-                                    } while (fKnittingElement.DragAndDropFormat == DragAndDropFormat.Link);
-                                    if (fKnittingElement.DragAndDropFormat == DragAndDropFormat.NeedleAction)
+                                        fKnittingElement = link.SourceFatElement;
+                                    } while (fKnittingElement.ElementType == DragAndDropFormat.KnittingElementDBLink);
+                                    if (fKnittingElement.ElementType == DragAndDropFormat.KnittingElementDbNeedleAction)
                                     {
                                         var childNeedleAction = (IFatNeedleAction)fKnittingElement;
                                         _frontNeedleAction = childNeedleAction.FrontNeedleAction;
                                         _rearNeedleAction = childNeedleAction.RearNeedleAction;
                                     }
-                                    else if (fKnittingElement.DragAndDropFormat == DragAndDropFormat.KnittingElement)
+                                    else if (fKnittingElement.ElementType == DragAndDropFormat.KnittingElementDBItem)
                                     {
                                         //find tube
-                                        fillElementId = link.TubeId;
+                                        fillElementId = link.SourceId;
                                         // The tube id of the innermost link takes the place of the
                                         // fill id, and the KnittingElement case runs again with
                                         // it.
-                                        goto case DragAndDropFormat.KnittingElement;
+                                        goto case DragAndDropFormat.KnittingElementDBItem;
                                     }
                                     break;
                                 case DragAndDropFormat.Macro:
@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Business
                 }
                 else
                 {
-                    source = knittingElementHosts.GetKnittingElementHostFromAssignId(singleShape.FillElementId.ToKey());
+                    source = knittingElementHosts.GetKnittingElementHost(singleShape.FillKnittingElementOrNeedleAction.Key);
                 }
 
                 if (source != null)
@@ -132,41 +132,41 @@ namespace Lanvemex.Components.Business
                     {
                         // Positions above the first design state are clamped to DesignState0, so
                         // the region is always a design region.
-                        designRegion = (IDesignRegionData)_baseState.GetPatternDataElement(_formSourcePosition.Y < (int)PatternDataElements.DesignState0 ? (int)PatternDataElements.DesignState0 : _formSourcePosition.Y);
+                        designRegion = (IDesignRegionData)_baseState.GetRegionByRowIndex(_formSourcePosition.Y < 0 ? 0 : _formSourcePosition.Y);
                     }
                     else if (_baseState is IExpandedStateData expandedStateData)
                     {
-                        designRegion = expandedStateData.GetDesignRegion();
+                        designRegion = expandedStateData.ParentRegion;
                     }
                     else
                     {
                         throw new NotSupportedException();
                     }
 
-                    var sourceRegion = GetSourceRegion(singleShape.FillElementId.KnittingTechnology, singleShape.FillElementId.Mirror, designRegion);
+                    var sourceRegion = GetSourceRegion(singleShape.FillKnittingElementOrNeedleAction.KnittingTechnology, singleShape.FillKnittingElementOrNeedleAction.MirrorKind, designRegion);
                     if (sourceRegion == SourceRegion.Undefined)
                     {
-                        _evidenceMessages.Add(new PatternPlacementFloatingFormAssociatedSourceRegionUndefinedEvidenceMessage(singleShape.FillElementId.ToGuid()));
+                        _evidenceMessages.Add(new PatternPlacementFloatingFormAssociatedSourceRegionUndefinedEvidenceMessage(singleShape.FillKnittingElementOrNeedleAction.Id));
                     }
                     else
                     {
-                        var sourcePatternElement = source.GetPatterDataElement(sourceRegion.ToPatternDataElements());
+                        var sourcePatternElement = source.IsRegionAvailable(sourceRegion) ? source.GetActiveRegionizedKnittingElement() : null;
                         if (sourcePatternElement == null)
                         {
-                            _evidenceMessages.Add(new PatternPlacementFloatingFormAssociatedSourceRegionUndefinedEvidenceMessage(singleShape.FillElementId.ToGuid()));
+                            _evidenceMessages.Add(new PatternPlacementFloatingFormAssociatedSourceRegionUndefinedEvidenceMessage(singleShape.FillKnittingElementOrNeedleAction.Id));
                         }
                         else
                         {
                             // Only a 1×1 fill element can be used, because one symbol and key are
                             // copied to every needle of the area.
-                            if (sourcePatternElement.GetWidth() != 1 || sourcePatternElement.GetHeight() != 1)
+                            if (sourcePatternElement.StateData.NrOfNeedles != 1 || sourcePatternElement.StateData.NrOfRows != 1)
                             {
-                                _evidenceMessages.Add(new PatternPlacementFloatingFormFillElementMatrixMoreThanOneEvidenceMessage(singleShape.FillElementId.ToGuid()));
+                                _evidenceMessages.Add(new PatternPlacementFloatingFormFillElementMatrixMoreThanOneEvidenceMessage(singleShape.FillKnittingElementOrNeedleAction.Id));
                             }
                             else
                             {
-                                _frontSymbolId = ((ISimpleRowData)sourcePatternElement.GetFirstRowData()).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId)[0];
-                                _fKey = sourcePatternElement.GetWhollySymmetric().Key;
+                                _frontSymbolId = ((ISimpleRowData)sourcePatternElement.StateData.GetRowByIndex(0)).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetAt(0);
+                                _fKey = source.KnittingElementId.GetValueOrDefault().Key;
                             }
                         }
                     }
@@ -175,9 +175,9 @@ namespace Lanvemex.Components.Business
 
             // Both elements must be set before the pass. The source is read for decisions, and the
             // clone takes all the writes.
-            _formSourcePatternElement = formItem.FormSourcePatternElement;
+            _formSourcePatternElement = formItem.Form;
             
-            _formTargetPatternElement = formItem.FormSourcePatternElement.Clone();
+            _formTargetPatternElement = formItem.Form.LanvemexClone();
 
             FormSourceToNeedleActionByThisPatternElement(formItem.IsFormSourceInSelection);
 
@@ -187,10 +187,10 @@ namespace Lanvemex.Components.Business
 
         private void FormSourceToNeedleActionByThisPatternElement(bool isFormSourceInSelection)
         {
-            var knittingElementHosts = _baseState.GetKnittingElementsDataPresenter();
-            var designStateRowDatas = _baseState.GetRowDatas().ToArray();
-            var height = _formSourcePatternElement.GetHeight();
-            var width = _formSourcePatternElement.GetWidth();
+            var knittingElementHosts = _baseState.FindKnittingElementsDataPresenter();
+            var designStateRowDatas = _baseState.Rows.ToArray();
+            var height = _formSourcePatternElement.StateData.NrOfRows;
+            var width = _formSourcePatternElement.StateData.NrOfNeedles;
             IModuleIdentify moduleIdentify = null;
 
             HashSet<ushort> moduleHashSet = null;
@@ -198,11 +198,11 @@ namespace Lanvemex.Components.Business
             if (isFormSourceInSelection)
             {
                 moduleIdentify = DependencyInjectionFactory.GetInstance<IModuleIdentify>();
-                moduleIdentify.Init(_baseState);
+                moduleIdentify.StateData = _baseState;
                 // Only tubes with parameters count as modules. Tubes without parameters are left
                 // out, so they never get a connection area filled.
-                moduleHashSet = knittingElementHosts.GetKnittingElementHosts().Where(it => it.GetInformation() == TubeInfoFormat.SingleTubeWithParameter).Select(it => it.GetNeedleArea().KeyId.Key)
-                    .ToHashSet();//不处理无参数TUBE
+                moduleHashSet = Enumerable.ToHashSet(knittingElementHosts.KnittingElementHosts.Where(it => it.KnittingElement != null && it.KnittingElement.IsFormModule).Select(it => it.KnittingElementId.GetValueOrDefault().Key.Key)
+                    );//不处理无参数TUBE
                 // With no parametric module in the pattern, the connection pass below is switched
                 // off for every row.
                 if (moduleHashSet.Count == 0)
@@ -222,13 +222,13 @@ namespace Lanvemex.Components.Business
                     continue;
                 }
 
-                var needles = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-                var needleBeds = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexRear);
+                var needles = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                var needleBeds = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear);
                 var jacquardKeys = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
-                var targetRow = _formSourcePatternElement.GetFirstRowAndOrCreate(row);
-                if (targetRow.Contains(NeedleDataKind.RasterReferenceKey))
+                var targetRow = _formSourcePatternElement.StateData.GetRowByIndex(row);
+                if (((ISimpleRowData)targetRow).UsedNeedleData.Contains(NeedleDataKind.RasterReferenceKeys))
                 {
-                    var rasterReferenceKeys = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKey);
+                    var rasterReferenceKeys = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys);
 
                     INeedleDataNeedleActionFrontRw frontNeedleAction = null;
                     INeedleDataNeedleActionRearRw rearNeedleAction = null;
@@ -237,98 +237,98 @@ namespace Lanvemex.Components.Business
                     for (var needle = 0; needle < width; needle++)
                     {
                         // Needles outside the shape's raster are left as they are.
-                        if (rasterReferenceKeys[needle].Key == 0)
+                        if (rasterReferenceKeys.GetAt(needle).Key == 0)
                         {
                             continue;
                         }
 
                         // A needle with no front or rear colour index is an empty needle. Both
                         // beds are set to all-needle actions, and the symbol is cleared.
-                        if (needles[needle + _formSourcePosition.X].Key == 0 && needleBeds[needle + _formSourcePosition.X].Key == 0)
+                        if (needles.GetAt(needle + _formSourcePosition.X).Key == 0 && needleBeds.GetAt(needle + _formSourcePosition.X).Key == 0)
                         {
                             // The writable row copies are made only when the first needle needs
                             // one. Rows with no change are never written back.
                             if (frontNeedleAction == null)
                             {
-                                frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-                                rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
-                                symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
+                                frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                                rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                                symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
                             }
 
-                            frontNeedleAction.Initial(needle, NeedleActionId.FrontNeedleAll);
-                            rearNeedleAction.Initial(needle, NeedleActionId.RearNeedleAll);
-                            symbolId.Fill(needle, SymbolId.Undefined);
+                            frontNeedleAction.SetAt(needle, NeedleActionId.FrontNeedleAll);
+                            rearNeedleAction.SetAt(needle, NeedleActionId.RearNeedleAll);
+                            symbolId.SetAt(needle, SymbolId.Undefined);
                         }
 
                         // Jacquard needles get an upside stitch on both beds. This runs after the
                         // empty-needle check, so a needle that is both ends up with the jacquard
                         // actions.
-                        if (jacquardKeys[needle + _formSourcePosition.X].Key != 0)
+                        if (jacquardKeys.GetAt(needle + _formSourcePosition.X).Key != 0)
                         {
                             if (frontNeedleAction == null)
                             {
-                                frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-                                rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
-                                symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
+                                frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                                rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                                symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
                             }
-                            frontNeedleAction.Initial(needle, NeedleActionId.UpsideStitch);
-                            rearNeedleAction.Initial(needle, NeedleActionId.UpsideStitch);
-                            symbolId.Fill(needle, SymbolId.Undefined);
+                            frontNeedleAction.SetAt(needle, NeedleActionId.UpsideStitch);
+                            rearNeedleAction.SetAt(needle, NeedleActionId.UpsideStitch);
+                            symbolId.SetAt(needle, SymbolId.Undefined);
                         }
                     }
                     if (frontNeedleAction != null)
                     {
-                        targetRow.SetData(NeedleDataKind.NeedleActionFront, frontNeedleAction);
-                        targetRow.SetData(NeedleDataKind.NeedleActionRear, rearNeedleAction);
-                        targetRow.SetData(NeedleDataKind.SymbolId, symbolId);
+                        targetRow.Set(NeedleDataKind.NeedleActionsFront, frontNeedleAction);
+                        targetRow.Set(NeedleDataKind.NeedleActionsRear, rearNeedleAction);
+                        targetRow.Set(NeedleDataKind.SymbolId, symbolId);
                     }
                 }
                 if (isFormSourceInSelection)
                 {
                     // Rows of the source with no symbols hold no module, so there is nothing to
                     // connect.
-                    if (((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).IsEmpty())
+                    if (((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).All(symbol => symbol == SymbolId.Undefined))
                     {
                         continue;
                     }
-                    var frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront);
-                    var rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear);
+                    var frontNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                    var rearNeedleAction = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear);
                     var symbolId = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
 
                     var shapeLineLeftList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
                     var shapeLineRightList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
 
                     INeedleDataShapeLineKeyTop shapeLineUpList = null;
-                    if (targetRow.Contains(NeedleDataKind.ShapeLineKeyTop))
+                    if (((ISimpleRowData)targetRow).UsedNeedleData.Contains(NeedleDataKind.ShapeLineKeyTop))
                     {
                         shapeLineUpList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyTop>(NeedleDataKind.ShapeLineKeyTop);
                     }
 
                     INeedleDataShapeLineKeyBottom shapeLineDownList = null;
-                    if (targetRow.Contains(NeedleDataKind.ShapeLineKeyBottom))
+                    if (((ISimpleRowData)targetRow).UsedNeedleData.Contains(NeedleDataKind.ShapeLineKeyBottom))
                     {
                         shapeLineDownList = ((ISimpleRowData)targetRow).GetOrDefault<INeedleDataShapeLineKeyBottom>(NeedleDataKind.ShapeLineKeyBottom);
                     }
 
-                    var keKeys = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
-                    var keOffsetsX = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX);
+                    var keKeys = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                    var keOffsetsX = ((ISimpleRowData)designStateRowDatas[sourceRow]).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
                     for (var needle = 0; needle < width; needle++)
                     {
                         // Only needles that already have an action in the form source are looked
                         // at.
-                        if (frontNeedleAction[needle] != NeedleActionId.Undefined)
+                        if (frontNeedleAction.GetAt(needle) != NeedleActionId.Undefined)
                         {
                             var targetNeedle = needle + _formSourcePosition.X;
                             //和描绘不一样，target已经没有偏移了，偏移已经是memory里
-                            if (frontNeedleAction[needle] != NeedleActionId.SingleStitch || rearNeedleAction[needle] != NeedleActionId.SingleStitch ||
-                                symbolId[needle] != SymbolId.Undefined)
+                            if (frontNeedleAction.GetAt(needle) != NeedleActionId.SingleStitch || rearNeedleAction.GetAt(needle) != NeedleActionId.SingleStitch ||
+                                symbolId.GetAt(needle) != SymbolId.Undefined)
                             {
                                 // Only the low 16 bits of the KeKey are compared with the module
                                 // set, so two keys that differ only in their high bits match the
                                 // same module. Needles that already carry an action other than
                                 // SingleStitch, or that have a symbol, are taken as part of a
                                 // module here without the neighbour checks below.
-                                if (moduleHashSet.Contains((ushort)(keKeys[targetNeedle].Key & 0x0000ffff)))
+                                if (moduleHashSet.Contains((ushort)(keKeys.GetAt(targetNeedle).Key & 0x0000ffff)))
                                 {
                                     SetConnectionArea(row, needle);
                                 }
@@ -338,21 +338,21 @@ namespace Lanvemex.Components.Business
                                 if (targetNeedle > 0)
                                 {
                                     //左边向左
-                                    var shapeLineTopLeftKey = shapeLineLeftList[needle];
+                                    var shapeLineTopLeftKey = shapeLineLeftList.GetAt(needle);
                                     if (shapeLineTopLeftKey.Key != 0)
                                     {
-                                        if (frontNeedleAction[needle - 1] == NeedleActionId.SingleStitch)
+                                        if (frontNeedleAction.GetAt(needle - 1) == NeedleActionId.SingleStitch)
                                         {
-                                            var fKey16Left = keKeys[targetNeedle];
+                                            var fKey16Left = keKeys.GetAt(targetNeedle);
                                             // Two needles belong to one module placement only when
                                             // both carry the same non-zero key and their X offsets
                                             // within that element differ by exactly one. For
                                             // example, offsets 4 and 3 pass, while offsets 4 and 2
                                             // mean the same element is repeated and there is no
                                             // joint.
-                                            if (fKey16Left.Key != 0 && fKey16Left.Key == keKeys[targetNeedle - 1].Key)
+                                            if (fKey16Left.Key != 0 && fKey16Left.Key == keKeys.GetAt(targetNeedle - 1).Key)
                                             {
-                                                if (keOffsetsX[targetNeedle] - keOffsetsX[targetNeedle - 1] == 1)
+                                                if (keOffsetsX.GetAt(targetNeedle) - keOffsetsX.GetAt(targetNeedle - 1) == 1)
                                                 {
                                                     if (moduleHashSet.Contains(fKey16Left.Key))
                                                     {
@@ -367,16 +367,16 @@ namespace Lanvemex.Components.Business
                                         }
                                         else
                                         {
-                                            var fKey16Right = keKeys[targetNeedle - 1];
+                                            var fKey16Right = keKeys.GetAt(targetNeedle - 1);
                                             if (fKey16Right.Key != 0)
                                             {
-                                                if (fKey16Right.Key == keKeys[targetNeedle].Key)
+                                                if (fKey16Right.Key == keKeys.GetAt(targetNeedle).Key)
                                                 {
                                                     // The neighbour here is not SingleStitch, so the
                                                     // comparison is mirrored. The needle to the left
                                                     // must have an offset one greater than the current
                                                     // needle.
-                                                    if (keOffsetsX[targetNeedle - 1] == keOffsetsX[targetNeedle] + 1)
+                                                    if (keOffsetsX.GetAt(targetNeedle - 1) == keOffsetsX.GetAt(targetNeedle) + 1)
                                                     {
                                                         if (moduleHashSet.Contains(fKey16Right.Key))
                                                         {
@@ -393,18 +393,18 @@ namespace Lanvemex.Components.Business
                                 // The bound is exclusive, so targetNeedle + 1 stays inside the
                                 // needle area. The source rows are indexed at targetNeedle + 1,
                                 // and the form rows at needle + 1.
-                                if (targetNeedle < _baseState.GetNeedleAreaBound() - 1)
+                                if (targetNeedle < _baseState.NrOfNeedles - 1)
                                 {
                                     //右边向右
-                                    var shapeLineTopRightKey = shapeLineRightList[needle];
+                                    var shapeLineTopRightKey = shapeLineRightList.GetAt(needle);
                                     if (shapeLineTopRightKey.Key != 0)
                                     {
-                                        if (frontNeedleAction[needle + 1] == NeedleActionId.SingleStitch)
+                                        if (frontNeedleAction.GetAt(needle + 1) == NeedleActionId.SingleStitch)
                                         {
-                                            var fKey16Left = keKeys[targetNeedle];
-                                            if (fKey16Left.Key != 0 && fKey16Left.Key == keKeys[targetNeedle + 1].Key)
+                                            var fKey16Left = keKeys.GetAt(targetNeedle);
+                                            if (fKey16Left.Key != 0 && fKey16Left.Key == keKeys.GetAt(targetNeedle + 1).Key)
                                             {
-                                                if (keOffsetsX[targetNeedle] == keOffsetsX[targetNeedle + 1] - 1)
+                                                if (keOffsetsX.GetAt(targetNeedle) == keOffsetsX.GetAt(targetNeedle + 1) - 1)
                                                 {
                                                     if (moduleHashSet.Contains(fKey16Left.Key))
                                                     {
@@ -416,12 +416,12 @@ namespace Lanvemex.Components.Business
                                         }
                                         else
                                         {
-                                            var fKey16Right = keKeys[targetNeedle + 1];
+                                            var fKey16Right = keKeys.GetAt(targetNeedle + 1);
                                             if (fKey16Right.Key != 0)
                                             {
-                                                if (fKey16Right.Key == keKeys[targetNeedle].Key)
+                                                if (fKey16Right.Key == keKeys.GetAt(targetNeedle).Key)
                                                 {
-                                                    if (keOffsetsX[targetNeedle + 1] - 1 == keOffsetsX[targetNeedle])
+                                                    if (keOffsetsX.GetAt(targetNeedle + 1) - 1 == keOffsetsX.GetAt(targetNeedle))
                                                     {
                                                         if (moduleHashSet.Contains(fKey16Right.Key))
                                                         {
@@ -437,21 +437,21 @@ namespace Lanvemex.Components.Business
 
                                 if (shapeLineUpList != null)
                                 {
-                                    var shapeLineTopKey = shapeLineUpList[needle];
+                                    var shapeLineTopKey = shapeLineUpList.GetAt(needle);
                                     if (shapeLineTopKey.Key != 0)
                                     {
-                                        var fKey16 = keKeys[targetNeedle];
+                                        var fKey16 = keKeys.GetAt(targetNeedle);
                                         if (fKey16.Key != 0)
                                         {
                                             // Up and down joints cannot be told from offsets in
                                             // one row, so the module search walks the rows. The
                                             // search must first place the needle in a module
                                             // before SearchModuleUp or SearchModuleDown is asked.
-                                            if (moduleIdentify.SearchModule(targetNeedle, sourceRow))
+                                            if (moduleIdentify.Identify(targetNeedle, sourceRow))
                                             {
-                                                if (moduleIdentify.SearchModuleUp(sourceRow))
+                                                if (moduleIdentify.IsAfter(sourceRow))
                                                 {
-                                                    if (moduleHashSet.Contains(keKeys[targetNeedle].Key))
+                                                    if (moduleHashSet.Contains(keKeys.GetAt(targetNeedle).Key))
                                                     {
                                                         SetConnectionArea(row, needle);
                                                     }
@@ -466,17 +466,17 @@ namespace Lanvemex.Components.Business
 
                                 if (shapeLineDownList != null)
                                 {
-                                    var shapeLineBottomKey = shapeLineDownList[needle];
+                                    var shapeLineBottomKey = shapeLineDownList.GetAt(needle);
                                     if (shapeLineBottomKey.Key != 0)
                                     {
-                                        var fKey16 = keKeys[targetNeedle];
+                                        var fKey16 = keKeys.GetAt(targetNeedle);
                                         if (fKey16.Key != 0)
                                         {
-                                            if (moduleIdentify.SearchModule(targetNeedle, sourceRow))
+                                            if (moduleIdentify.Identify(targetNeedle, sourceRow))
                                             {
-                                                if (moduleIdentify.SearchModuleDown(sourceRow))
+                                                if (moduleIdentify.IsBefore(sourceRow))
                                                 {
-                                                    if (moduleHashSet.Contains(keKeys[targetNeedle].Key))
+                                                    if (moduleHashSet.Contains(keKeys.GetAt(targetNeedle).Key))
                                                     {
                                                         SetConnectionArea(row, needle);
                                                     }
@@ -502,35 +502,35 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private void SetConnectionArea(int row, int needle)
         {
-            var height = _formSourcePatternElement.GetHeight();
-            var width = _formSourcePatternElement.GetWidth();
+            var height = _formSourcePatternElement.StateData.NrOfRows;
+            var width = _formSourcePatternElement.StateData.NrOfNeedles;
             var sourceSymbolRow = row + _formSourcePosition.Y;
             var sourceSymbolNeedle = needle + _formSourcePosition.X;
-            var sourceRow = _baseState.GetRowData(sourceSymbolRow);
-            var fKeys = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
-            var offsetXs = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX);
-            var offsetYs = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY);
+            var sourceRow = _baseState.GetRowByIndex(sourceSymbolRow);
+            var fKeys = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+            var offsetXs = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX);
+            var offsetYs = ((ISimpleRowData)sourceRow).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY);
 
-            var fromFKey = fKeys[sourceSymbolNeedle];
+            var fromFKey = fKeys.GetAt(sourceSymbolNeedle);
             // A needle with no element key has no element to widen to.
             if (fromFKey.Key == 0) return;
             var element = _baseState
-                .GetKnittingElementsDataPresenter().GetPatternDataFromFKey16(fromFKey, false);
+                .FindKnittingElementsDataPresenter().GetRegionizedKnittingElement(fromFKey, false);
 
-            var rightOffset = element.GetWidth();
-            var downOffset = element.GetHeight();
+            var rightOffset = element.StateData.NrOfNeedles;
+            var downOffset = element.StateData.NrOfRows;
             var rawElementOffsetPosition = new Position<int>();
-            rawElementOffsetPosition.Init(needle - offsetXs[sourceSymbolNeedle], row - offsetYs[sourceSymbolNeedle]);
+            rawElementOffsetPosition = new Position<int>(needle - offsetXs.GetAt(sourceSymbolNeedle), row - offsetYs.GetAt(sourceSymbolNeedle));
 
             var elementOffsetPosition = new Position<int>();
-            elementOffsetPosition.Init(rawElementOffsetPosition.X + rightOffset - 1, rawElementOffsetPosition.Y + downOffset - 1);
+            elementOffsetPosition = new Position<int>(rawElementOffsetPosition.X + rightOffset - 1, rawElementOffsetPosition.Y + downOffset - 1);
             // The clipping is done after the far corner is worked out from the unclipped origin.
             // Clipping first would shift the far corner.
-            rawElementOffsetPosition.X = rawElementOffsetPosition.X.Max(0);
-            rawElementOffsetPosition.Y = rawElementOffsetPosition.Y.Max(0);
+            rawElementOffsetPosition.X = Math.Max(rawElementOffsetPosition.X, 0);
+            rawElementOffsetPosition.Y = Math.Max(rawElementOffsetPosition.Y, 0);
 
-            elementOffsetPosition.X = elementOffsetPosition.X.Min(width - 1);
-            elementOffsetPosition.Y = elementOffsetPosition.Y.Min(height - 1);
+            elementOffsetPosition.X = Math.Min(elementOffsetPosition.X, width - 1);
+            elementOffsetPosition.Y = Math.Min(elementOffsetPosition.Y, height - 1);
 
 
 
@@ -538,67 +538,67 @@ namespace Lanvemex.Components.Business
             {
                 // Rows past the end of the state stop the fill, so the shape may be filled only
                 // partly.
-                if (downElement + _formSourcePosition.Y >= _baseState.GetRowCount())
+                if (downElement + _formSourcePosition.Y >= _baseState.NrOfRows)
                 {
                     break;
                 }
 
-                fKeys = ((ISimpleRowData)_baseState.GetRowData(downElement + _formSourcePosition.Y)).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
-                var formRow = _formSourcePatternElement.GetFirstRowAndOrCreate(downElement);
-                var frontNeedleAction = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront);
+                fKeys = ((ISimpleRowData)_baseState.GetRowByIndex(downElement + _formSourcePosition.Y)).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
+                var formRow = _formSourcePatternElement.StateData.GetRowByIndex(downElement);
+                var frontNeedleAction = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
                 var symbolIds = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId);
-                var rasterReferenceKeys = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKey);
-                var formRow2 = _formTargetPatternElement.GetFirstRowAndOrCreate(downElement);
-                var formFrontNeedleAction = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront).ToRw();
-                var formRearNeedleAction = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionRear).ToRw();
-                var formSymbolIds = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).ToRw();
-                var formFKeys = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).ToRw();
-                var formOffsetXs = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetX).ToRw();
-                var formOffsetYs = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetY).ToRw();
+                var rasterReferenceKeys = ((ISimpleRowData)formRow).GetOrDefault<INeedleDataRasterReferenceKey>(NeedleDataKind.RasterReferenceKeys);
+                var formRow2 = _formTargetPatternElement.StateData.GetRowByIndex(downElement);
+                var formFrontNeedleAction = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront).GetWriteable();
+                var formRearNeedleAction = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataNeedleActionRear>(NeedleDataKind.NeedleActionsRear).GetWriteable();
+                var formSymbolIds = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).GetWriteable();
+                var formFKeys = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetWriteable();
+                var formOffsetXs = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeOffsetX>(NeedleDataKind.KeOffsetsX).GetWriteable();
+                var formOffsetYs = ((ISimpleRowData)formRow2).GetOrDefault<INeedleDataKeOffsetY>(NeedleDataKind.KeOffsetsY).GetWriteable();
                 for (int rightElement = rawElementOffsetPosition.X; rightElement <= elementOffsetPosition.X; rightElement++)
                 {
-                    if (fKeys[rightElement + _formSourcePosition.X].Key != 0)
+                    if (fKeys.GetAt(rightElement + _formSourcePosition.X).Key != 0)
                     {
                         // Needles that already hold a single stitch, a symbol or a raster
                         // reference in the source are kept as they are.
-                        if (frontNeedleAction[rightElement] == NeedleActionId.SingleStitch)
+                        if (frontNeedleAction.GetAt(rightElement) == NeedleActionId.SingleStitch)
                             continue;
-                        if (symbolIds[rightElement] != SymbolId.Undefined)
+                        if (symbolIds.GetAt(rightElement) != SymbolId.Undefined)
                             continue;
-                        if (rasterReferenceKeys[rightElement].Key != 0)
+                        if (rasterReferenceKeys.GetAt(rightElement).Key != 0)
                             continue;
                         if (_frontSymbolId == SymbolId.Undefined)
                         {
                             // With no fill symbol, the needle action is written on every needle
                             // when the printing method's first value is 0. Otherwise it goes only
                             // on even needles, and odd needles get all-needle actions.
-                            if (_formTargetPatternElement.GetPrintingMethod().GetFirst() == 0 || rightElement % 2 == 0)
+                            if (_formTargetPatternElement.GetPrintingMethod().First() == 0 || rightElement % 2 == 0)
                             {
-                                formFrontNeedleAction.Initial(rightElement, _frontNeedleAction);
-                                formRearNeedleAction.Initial(rightElement, _rearNeedleAction);
-                                formOffsetXs.Fill(rightElement, (ushort)0);
-                                formOffsetYs.Fill(rightElement, (ushort)0);
-                                formSymbolIds.Fill(rightElement, SymbolId.Definition);
-                                formFKeys.Fill(rightElement, FKey16.Initial());
+                                formFrontNeedleAction.SetAt(rightElement, _frontNeedleAction);
+                                formRearNeedleAction.SetAt(rightElement, _rearNeedleAction);
+                                formOffsetXs.SetAt(rightElement, (ushort)0);
+                                formOffsetYs.SetAt(rightElement, (ushort)0);
+                                formSymbolIds.SetAt(rightElement, SymbolId.Definition);
+                                formFKeys.SetAt(rightElement, FKey16.Empty);
                             }
                             else
                             {
-                                formFrontNeedleAction.Initial(rightElement, NeedleActionId.FrontNeedleAll);
-                                formRearNeedleAction.Initial(rightElement, NeedleActionId.RearNeedleAll);
-                                formOffsetXs.Fill(rightElement, (ushort)0);
-                                formOffsetYs.Fill(rightElement, (ushort)0);
-                                formSymbolIds.Fill(rightElement, SymbolId.Undefined);
-                                formFKeys.Fill(rightElement, FKey16.Initial());
+                                formFrontNeedleAction.SetAt(rightElement, NeedleActionId.FrontNeedleAll);
+                                formRearNeedleAction.SetAt(rightElement, NeedleActionId.RearNeedleAll);
+                                formOffsetXs.SetAt(rightElement, (ushort)0);
+                                formOffsetYs.SetAt(rightElement, (ushort)0);
+                                formSymbolIds.SetAt(rightElement, SymbolId.Undefined);
+                                formFKeys.SetAt(rightElement, FKey16.Empty);
                             }
                         }
                         else
                         {
-                            formFrontNeedleAction.Initial(rightElement, NeedleActionId.FrontNeedleAll);
-                            formRearNeedleAction.Initial(rightElement, NeedleActionId.RearNeedleAll);
-                            formOffsetXs.Fill(rightElement, (ushort)0);
-                            formOffsetYs.Fill(rightElement, (ushort)0);
-                            formSymbolIds.Fill(rightElement, _frontSymbolId);
-                            formFKeys.Fill(rightElement, _fKey);
+                            formFrontNeedleAction.SetAt(rightElement, NeedleActionId.FrontNeedleAll);
+                            formRearNeedleAction.SetAt(rightElement, NeedleActionId.RearNeedleAll);
+                            formOffsetXs.SetAt(rightElement, (ushort)0);
+                            formOffsetYs.SetAt(rightElement, (ushort)0);
+                            formSymbolIds.SetAt(rightElement, _frontSymbolId);
+                            formFKeys.SetAt(rightElement, _fKey);
                         }
                     }
                 }
@@ -607,27 +607,27 @@ namespace Lanvemex.Components.Business
                 // the row has.
                 if (formFrontNeedleAction.Any())
                 {
-                    formRow2.SetData(NeedleDataKind.NeedleActionFront, formFrontNeedleAction);
+                    formRow2.Set(NeedleDataKind.NeedleActionsFront, formFrontNeedleAction);
                 }
                 if (formRearNeedleAction.Any())
                 {
-                    formRow2.SetData(NeedleDataKind.NeedleActionRear, formRearNeedleAction);
+                    formRow2.Set(NeedleDataKind.NeedleActionsRear, formRearNeedleAction);
                 }
                 if (formSymbolIds.Any())
                 {
-                    formRow2.SetData(NeedleDataKind.SymbolId, formSymbolIds);
+                    formRow2.Set(NeedleDataKind.SymbolId, formSymbolIds);
                 }
                 if (formFKeys.Any())
                 {
-                    formRow2.SetData(NeedleDataKind.KeKey, formFKeys);
+                    formRow2.Set(NeedleDataKind.KeKeys, formFKeys);
                 }
                 if (formOffsetXs.Any())
                 {
-                    formRow2.SetData(NeedleDataKind.KeOffsetX, formOffsetXs);
+                    formRow2.Set(NeedleDataKind.KeOffsetsX, formOffsetXs);
                 }
                 if (formOffsetYs.Any())
                 {
-                    formRow2.SetData(NeedleDataKind.KeOffsetY, formOffsetYs);
+                    formRow2.Set(NeedleDataKind.KeOffsetsY, formOffsetYs);
                 }
             }
         }
@@ -639,26 +639,26 @@ namespace Lanvemex.Components.Business
         /// </summary>
         private SourceRegion GetSourceRegion(Data.PatternData.KnittingTechnology? knittingTechnology, MirrorKind? mirror, IDesignRegionData designRegion)
         {
-            var technology = knittingTechnology ?? (designRegion.KnittingTechnology == KnittingTechnology.Tubular ? KnittingTechnology.Tubular : KnittingTechnology.Flat);
+            var technology = knittingTechnology ?? (designRegion.KnittingTechnology == Data.PatternData.KnittingTechnology.Tubular ? Data.PatternData.KnittingTechnology.Tubular : Data.PatternData.KnittingTechnology.Flat);
             switch (technology)
             {
-                case KnittingTechnology.Flat:
+                case Data.PatternData.KnittingTechnology.Flat:
                     switch (mirror)
                     {
                         case null:
-                        case MirrorKind.None:
+                        case MirrorKind.NotMirrored:
                             return SourceRegion.Full;
-                        case MirrorKind.Vertical:
+                        case MirrorKind.Mirrored:
                             return SourceRegion.FullR;
                     }
                     return SourceRegion.Undefined;
-                case KnittingTechnology.Tubular:
+                case Data.PatternData.KnittingTechnology.Tubular:
                     switch (mirror)
                     {
                         case null:
-                        case MirrorKind.None:
+                        case MirrorKind.NotMirrored:
                             return SourceRegion.Full;
-                        case MirrorKind.Vertical:
+                        case MirrorKind.Mirrored:
                             return SourceRegion.FullD;
                     }
                     return SourceRegion.Undefined;

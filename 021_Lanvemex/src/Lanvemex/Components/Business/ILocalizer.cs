@@ -16,6 +16,14 @@ namespace Lanvemex.Components.Business
         #region Functions
 
         /// <summary>
+        /// Whether a knitting element of the function (its sub type) is placed in the presenter
+        /// without parameters, which the floating form updater then looks up among the placed ones.
+        /// </summary>
+        bool IsNoParameterFKnittingElement(
+            Data.PatternData.KnittingElement.KnittingElementSubTypes function,
+            Data.PatternData.KnittingElement.IKnittingElementsDataPresenter presenter);
+
+        /// <summary>
         /// Tries to localize the knitting element to the given presenter's design.
         /// </summary>
         /// <param name="knittingElementToLocalize">The knitting pattern to localize.</param>

@@ -24,6 +24,15 @@ namespace Dalranix.Cps.Patterns.Localization
 	/// </remarks>
 	internal sealed partial class Localizer : ILocalizer
 	{
+		/// <summary>
+		/// A knitting element of the function is placed in the presenter without parameters: a
+		/// placed element of that sub type that is no form module.
+		/// </summary>
+		public bool IsNoParameterFKnittingElement(KnittingElementSubTypes function, IKnittingElementsDataPresenter presenter)
+		{
+			return presenter.KnittingElementHosts.Any(host => host.KnittingElement != null && host.KnittingElement.KnittingElementSubType == function && !host.KnittingElement.IsFormModule);
+		}
+
 		/// <inheritdoc/>
 		public IRegionizedKnittingElementData LocalizeKnittingElementWithRegion(IKnittingElementData knittingElement, IStateDataBase stateData, Guid regionGuid)
 		{

@@ -99,7 +99,14 @@ namespace Lanvemex.Components.Data.PatternData
       /// <summary>
       /// The round fonture on a tubular machine, whose elements the jacquard transition design takes in their 1x1 region (added at the end).
       /// </summary>
-      RoundFontureOnTubularMachine = 0xC
+      RoundFontureOnTubularMachine = 0xC,
+
+      /// <summary>
+      /// The flat and the tubular technology of a fill element, between which the floating form
+      /// updater picks its source region (added at the end).
+      /// </summary>
+      Flat = 0xD,
+      Tubular = 0xE
    }
 
    /// <summary>

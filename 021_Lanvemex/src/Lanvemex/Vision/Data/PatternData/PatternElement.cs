@@ -426,6 +426,14 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
     public bool IsChanged { get; private set; }
 
+    /// <summary>
+    /// The element holds no printing method of its own: the plain one, 0 (every needle).
+    /// </summary>
+    public int[] GetPrintingMethod()
+    {
+        return new int[1];
+    }
+
     public bool CanCreateTable(TableKind kind)
     {
         if (kind < TableKind.Copyright)

@@ -95,4 +95,10 @@ ICleanup, IModifyEnqueue, ITableDataPresenter, IKnittingElementsDataPresenter, I
     /// Gets a value indicating whether this pattern element has content or is empty.
     /// </summary>
     bool IsChanged { get; }
+
+    /// <summary>
+    /// Gets the printing method of the element, whose first value the floating form updater reads
+    /// (0: a fill's needle action goes on every needle, else on every second one).
+    /// </summary>
+    int[] GetPrintingMethod();
 }

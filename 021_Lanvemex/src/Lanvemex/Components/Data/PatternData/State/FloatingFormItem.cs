@@ -146,6 +146,8 @@ namespace Lanvemex.Components.Data.PatternData.State
             }
         }
 
+        public bool IsFormSourceInSelection { get; set; }
+
         public bool IsFadeoutKnittingElementsAtBorder
         {
             get

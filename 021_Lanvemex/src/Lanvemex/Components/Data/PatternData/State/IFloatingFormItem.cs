@@ -63,5 +63,11 @@ namespace Lanvemex.Components.Data.PatternData.State
         /// Cause when it is created the place is not known.
         /// </summary>
         bool IsFadeoutKnittingElementsAtBorder { get; set; }
+
+        /// <summary>
+        /// Gets or sets whether the form's source lies in the current selection, where the floating
+        /// form updater also fills the connection areas of the modules (kept as set).
+        /// </summary>
+        bool IsFormSourceInSelection { get; set; }
     }
 }

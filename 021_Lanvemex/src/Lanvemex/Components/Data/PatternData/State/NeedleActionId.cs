@@ -197,7 +197,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     // design writes and tests (JacquardTransitionDesign), past NeedleActionIdEnumSize.
     Needle = 0x90,
     Wait = 0x91,
-    NeedleAndThread = 0x92
+    NeedleAndThread = 0x92,
+    // The knit, single and upside stitch and the all-needle actions of either bed that the floating
+    // form updater fills a shape's form with (FloatingFormUpdater), past NeedleActionIdEnumSize.
+    KnitStitch = 0x93,
+    SingleStitch = 0x94,
+    UpsideStitch = 0x95,
+    FrontNeedleAll = 0x96,
+    RearNeedleAll = 0x97
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -663,7 +670,16 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// </summary>
     Body  = 0x0009,
     Start = 0x000A,
-    End   = 0x000B
+    End   = 0x000B,
+    /// <summary>
+    /// The source regions of a fill element that the floating form updater picks by technology and
+    /// mirror (none, the whole element, its mirrored and its double form); values outside the
+    /// region field (added at the end).
+    /// </summary>
+    Undefined = 0x000C,
+    Full  = 0x000D,
+    FullR = 0x000E,
+    FullD = 0x000F
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>
