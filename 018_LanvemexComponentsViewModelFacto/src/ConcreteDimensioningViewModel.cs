@@ -99,6 +99,8 @@ namespace Lanvemex.Components.ViewModelFactory
         /// Property to get or set the offset, to be added to the result after applying the factor, when calculating
         /// a measurement of the major table. 
         /// </summary>
+        public Lanvemex.Components.Business.ViewType ViewType { get; set; }
+
         public double Offset
         {
             get { return this.ConcreteDimensioningData.Offset; }

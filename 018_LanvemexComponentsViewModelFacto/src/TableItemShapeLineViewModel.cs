@@ -302,6 +302,12 @@ namespace Lanvemex.Components.ViewModelFactory
 			}
 		}
 
+		public Key16? XReference { get; set; }
+
+		public Key16? YReference { get; set; }
+
+		public System.Collections.Generic.IList<Key16> Formulas { get; } = new System.Collections.Generic.List<Key16>();
+
 		/// <summary>
 		/// Gets or sets the value of the item.
 		/// </summary>

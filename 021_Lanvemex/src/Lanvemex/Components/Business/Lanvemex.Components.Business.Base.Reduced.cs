@@ -597,6 +597,12 @@ namespace Lanvemex.Components.Business
 
 		void RemoveFabricPiece(ITableItemFabricPieceViewModel fabricPieceViewModel);
 
+		/// <summary>
+		/// Creates in the shape data the fabric piece of another shape data's piece, its shape of the
+		/// given single shape (the shape link helper's missing pieces); null where it can't.
+		/// </summary>
+		ITableItemFabricPieceViewModel CreateFabricPiece(IShapeDataViewModel shapeDataViewModel, ITableItemFabricPieceViewModel sourceFabricPieceViewModel, Lanvemex.Components.Data.PatternData.Shape.ISingleShape sourceSingleShape);
+
 		void Mirror(ITableItemFabricPieceViewModel fabricPieceViewModel);
 
 		void MirrorShapeElementVertical(IShapeElementViewModel shapeElementViewModel);

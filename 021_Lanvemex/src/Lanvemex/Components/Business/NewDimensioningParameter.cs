@@ -164,5 +164,10 @@ namespace Lanvemex.Components.Business
 		/// business sets it where it moves a piece's dimensionings to the kept half).
 		/// </summary>
 		public bool IsCopy { get; set; }
+
+		/// <summary>
+		/// The view the new dimensioning is shown in (the shape link helper's; kept as set).
+		/// </summary>
+		public ViewType ViewType { get; set; }
 	}
 }

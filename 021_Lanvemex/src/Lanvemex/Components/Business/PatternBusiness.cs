@@ -90,16 +90,21 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
-        /// Merging the telrozo templates of another shape is template work the tree shows nowhere.
+        /// The telrozo templates of another shape are taken over by the shape link helper: the
+        /// changed variations only, in the order of their control ids.
         /// </summary>
         public void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange, Dictionary<Guid, Guid> changedVariations, IList<Guid> sortOrder)
         {
-            throw new NotSupportedException();
+            new Lanvemex.Vision.Ui.Logic.Shape.ShapeLinkLogic(this).RelinkChanging(shapeDataViewModel, shapeDataChange, changedVariations, sortOrder);
         }
 
+        /// <summary>
+        /// All links, formulas, measurements, fabric pieces and dimensionings of another shape are
+        /// taken over by the shape link helper.
+        /// </summary>
         public void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange)
         {
-            UpdateTelrozoTemplates(shapeDataViewModel, shapeDataChange, new Dictionary<Guid, Guid>(), new List<Guid>());
+            new Lanvemex.Vision.Ui.Logic.Shape.ShapeLinkLogic(this).LinkChanging(shapeDataViewModel, shapeDataChange);
         }
 
         #endregion
@@ -206,6 +211,18 @@ namespace Lanvemex.Components.Business
                 var y = first.AbsolutePositionYInCm;
                 first.AbsolutePositionYInCm = second.AbsolutePositionYInCm;
                 second.AbsolutePositionYInCm = y;
+            }
+        }
+
+        /// <summary>
+        /// A fabric piece created from another shape data's piece (the shape link helper) gets the
+        /// marks of its grading points placed on its single shapes, as a new grading shape does.
+        /// </summary>
+        internal void AddFabricPiece(ITableItemFabricPieceViewModel fabricPieceViewModel)
+        {
+            foreach (var singleShape in fabricPieceViewModel.GetSingleShapeViewModels())
+            {
+                SingleShapeBusiness.UpdateGradingPointMarks(singleShape);
             }
         }
 

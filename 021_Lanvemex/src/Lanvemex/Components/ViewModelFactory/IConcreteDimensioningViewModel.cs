@@ -20,6 +20,12 @@ namespace Lanvemex.Components.ViewModelFactory
         /// </summary>
         double Factor { get; set; }
         double Offset { get; set; }
+
+        /// <summary>
+        /// Gets or sets the view the dimensioning is shown in, which the shape link helper hands on
+        /// to a dimensioning it creates (kept as set).
+        /// </summary>
+        Lanvemex.Components.Business.ViewType ViewType { get; set; }
         Key16 StartGradingPointKey { get; set; }
         ITableItemGradingPointViewModel StartGradingPointViewModel { get; }
         bool IsMasterDimension { get; set; }

@@ -14,6 +14,16 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Sortierindex der Linie. </summary>
         int SortIndex { get; }
 
+        /// <summary>
+        /// Gets or sets the references that give the line's X and Y and the formulas it uses, which
+        /// the shape link helper copies from a line of another shape data (kept as set).
+        /// </summary>
+        Key16? XReference { get; set; }
+
+        Key16? YReference { get; set; }
+
+        System.Collections.Generic.IList<Key16> Formulas { get; }
+
         /// <summary> Art des Eintrags: Formlinie oder freier Punkt. </summary>
         TableOfShapePointsKind ShapePointKind { get; }
 

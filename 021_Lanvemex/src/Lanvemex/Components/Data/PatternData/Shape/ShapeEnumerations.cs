@@ -1484,6 +1484,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		HorzSeamAllowance = 251,
 		NotchLines = 252,
 		// A class 3 line (the template 22's).
-		Class3 = 160
+		Class3 = 160,
+		// The turtle neck's sub lines, which the shape link helper marks where a turtle neck is
+		// linked (added at the end).
+		TurtleNeck = 253
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -16,9 +16,9 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
     /// </summary>
     internal sealed class ShapeLinkLogic
     {
-        private readonly ShapeLogic owner;
+        private readonly Lanvemex.Components.Business.PatternBusiness owner;
 
-        public ShapeLinkLogic(ShapeLogic owner)
+        public ShapeLinkLogic(Lanvemex.Components.Business.PatternBusiness owner)
         {
             this.owner = owner;
         }
@@ -31,28 +31,28 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         internal void LinkChanging(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel)
         {
-            IShapeSizeItemViewModel firstShapeSize = changedShapeDataViewModel.ShapeSizeItems.FirstOrDefault();
-            if (firstShapeSize == null || currentShapeDataViewModel.PatternData.CurrentShapeSize == null)
+            IShapeSizeItemViewModel firstShapeSize = changedShapeDataViewModel.Items.FirstOrDefault();
+            if (firstShapeSize == null || currentShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel == null)
                 return;
             // Stays Ignore.All for the whole bulk rebuild and is reset to None only before the
             // shape updates at the end, so those updates run in normal mode.
-            owner.Ignore = Ignore.All;
+            owner.IgnoreMode = Ignore.CalculationAndRasterize;
             ///Take over the links of the changed shape data
-            currentShapeDataViewModel.PatternData.LinkTable.ReferencedShapeDataId = changedShapeDataViewModel.PatternData.LinkTable.ShapeDataId;
+            currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeId = changedShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeId;
             // Iterates a copy so the removals below do not change the sequence being enumerated.
             // After this loop the current data keeps no link of its own.
-            foreach (var fabricPiece in currentShapeDataViewModel.PatternData.LinkTable.FabricPieceLinks.ToList())
+            foreach (var fabricPiece in currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeTypeControlValues.ToList())
             {
-                currentShapeDataViewModel.PatternData.LinkTable.FabricPieceIdDictionary.Remove(fabricPiece.Key);
+                currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.RemoveShapeTypeControlValue(fabricPiece.Key);
             }
             // The indexer adds or overwrites, so a key that occurs more than once in the changed
             // links ends up with its last value.
-            foreach (var fabricPiece in changedShapeDataViewModel.PatternData.LinkTable.FabricPieceLinks)
+            foreach (var fabricPiece in changedShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeTypeControlValues)
             {
-                currentShapeDataViewModel.PatternData.LinkTable.FabricPieceIdDictionary[fabricPiece.Key] = fabricPiece.Value;
+                currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.SetShapeTypeControlValue(fabricPiece.Key, fabricPiece.Value);
             }
             ///Delete all fabric pieces of variations
-            foreach (var variation in currentShapeDataViewModel.PatternData.FabricPieceTable.Items.Where(f => f.VariationReference != Guid.Empty).Select(f => f.VariationReference).Distinct().ToList())
+            foreach (var variation in currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(f => f.ShapeTypeControlId != Guid.Empty).Select(f => f.ShapeTypeControlId).Distinct().ToList())
             {
                 DeleteFabricPieceGradingPoints(currentShapeDataViewModel, variation);
             }
@@ -71,11 +71,11 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             // A null filter links the dimensionings of every fabric piece that exists in the
             // current data.
             LinkDimensionings(currentShapeDataViewModel, changedShapeDataViewModel, null);
-            owner.Ignore = Ignore.None;
+            owner.IgnoreMode = Ignore.None;
             // Refreshes every shape of every size, including those of the newly added pieces.
-            foreach (var shape in currentShapeDataViewModel.PatternData.FabricPieceTable.Items.SelectMany(f => f.Shapes))
+            foreach (var shape in currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.SelectMany(f => f.GetSingleShapeViewModels()))
             {
-                owner.ShapeLineLogic.UpdateShape(shape, true, false, false, null);
+                owner.SingleShapeBusiness.UpdateShapeLine(shape, true, false, false, null);
             }
         }
 
@@ -87,25 +87,25 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         internal void RelinkChanging(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel, Dictionary<Guid, Guid> changedLinks, IList<Guid> controlIds)
         {
-            IShapeSizeItemViewModel firstShapeSize = changedShapeDataViewModel.ShapeSizeItems.FirstOrDefault();
-            if (firstShapeSize == null || currentShapeDataViewModel.PatternData.CurrentShapeSize == null)
+            IShapeSizeItemViewModel firstShapeSize = changedShapeDataViewModel.Items.FirstOrDefault();
+            if (firstShapeSize == null || currentShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel == null)
                 return;
-            owner.Ignore = Ignore.All;
+            owner.IgnoreMode = Ignore.CalculationAndRasterize;
             // Formulas new to the current data are calculated for each of their sizes and then all
             // formulas are recalculated, so the copied ones have values before points and
             // dimensionings refer to them.
             List<ITableItemFormulaViewModel> copiedFormulas = CopyFormulasAndMeasurements(currentShapeDataViewModel, changedShapeDataViewModel);
             foreach (var formula in copiedFormulas)
             {
-                foreach (var sizeSpecificValue in formula.SizeSpecificValues)
+                foreach (var sizeSpecificValue in formula.SizeSpecificMeasurementOrFormulaCollection)
                 {
-                    owner.TableLogic.CalculateFormula(formula, sizeSpecificValue.ShapeSize);
+                    ((Lanvemex.Vision.Business.MeasurementBusiness)owner.MeasurementBusiness).UpdateFormulaValue(formula, sizeSpecificValue.ShapeSizeViewModel);
                 }
             }
             // The full recalculation is skipped when nothing was copied.
             if (copiedFormulas.Any())
             {
-                owner.TableLogic.RecalculateFormulas(currentShapeDataViewModel);
+                ((Lanvemex.Vision.Business.MeasurementBusiness)owner.MeasurementBusiness).UpdateFormula(currentShapeDataViewModel);
             }
             // Runs the copy again. Items already present are skipped by key, so only items still
             // missing are attempted, for example measurements that now exist for formulas skipped
@@ -114,21 +114,21 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             // Each variation is first cleared (its pieces and dimensionings), then its formulas
             // and measurements are updated, and then its points are relinked. The link entry is
             // replaced last.
-            foreach (var variation in changedLinks.Keys.Where(v => changedShapeDataViewModel.PatternData.LinkTable.FabricPieceLinks.Any(l => l.Key == v)))
+            foreach (var variation in changedLinks.Keys.Where(v => changedShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeTypeControlValues.Any(l => l.Key == v)))
             {
                 DeleteFabricPieceGradingPoints(currentShapeDataViewModel, variation);
                 ClearVariationData(currentShapeDataViewModel, variation);
                 UpdateFormulasAndMeasurements(currentShapeDataViewModel, changedShapeDataViewModel, variation);
                 RelinkVariation(currentShapeDataViewModel, changedShapeDataViewModel, controlIds, variation, firstShapeSize);
-                currentShapeDataViewModel.PatternData.LinkTable.FabricPieceIdDictionary.Remove(variation);
-                currentShapeDataViewModel.PatternData.LinkTable.FabricPieceIdDictionary[variation] = changedLinks[variation];
+                currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.RemoveShapeTypeControlValue(variation);
+                currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.SetShapeTypeControlValue(variation, changedLinks[variation]);
             }
             // UnlinkVariationPoints resets Ignore to None while updating shapes, so Ignore.All has
             // to be set again before the next bulk changes.
-            owner.Ignore = Ignore.All;
+            owner.IgnoreMode = Ignore.CalculationAndRasterize;
             // Snapshot taken before the pieces are created, so this list holds only pieces that
             // already existed.
-            List<ITableItemFabricPieceViewModel> existingFabricPieces = currentShapeDataViewModel.PatternData.FabricPieceTable.Items.ToList();
+            List<ITableItemFabricPieceViewModel> existingFabricPieces = currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.ToList();
             List<ITableItemFabricPieceViewModel> createdFabricPieces = CreateMissingFabricPieces(currentShapeDataViewModel, changedShapeDataViewModel, firstShapeSize);
             foreach (var tableItemFabricPiece in createdFabricPieces)
             {
@@ -138,21 +138,21 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             // existing pieces follow only after their shapes were refreshed with the relinked
             // points.
             LinkDimensionings(currentShapeDataViewModel, changedShapeDataViewModel, createdFabricPieces);
-            owner.Ignore = Ignore.None;
-            IShapeSizeItemViewModel currentShapeSize = currentShapeDataViewModel.PatternData.CurrentShapeSize;
+            owner.IgnoreMode = Ignore.None;
+            IShapeSizeItemViewModel currentShapeSize = currentShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
             // Created pieces are skipped here; all shapes are refreshed at the end anyway.
-            foreach (var fabricPiece in currentShapeDataViewModel.PatternData.FabricPieceTable.Items)
+            foreach (var fabricPiece in currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items)
             {
                 if (!createdFabricPieces.Contains(fabricPiece))
                 {
-                    owner.ShapeLineLogic.UpdateShape(fabricPiece.GetShape(currentShapeSize), true, false, false, null);
+                    owner.SingleShapeBusiness.UpdateShapeLine(fabricPiece.GetSingleShapeViewModel(currentShapeSize), true, false, false, null);
                 }
             }
             LinkDimensionings(currentShapeDataViewModel, changedShapeDataViewModel, existingFabricPieces);
-            owner.Ignore = Ignore.None;
-            foreach (var shape in currentShapeDataViewModel.PatternData.FabricPieceTable.Items.SelectMany(f => f.Shapes))
+            owner.IgnoreMode = Ignore.None;
+            foreach (var shape in currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.SelectMany(f => f.GetSingleShapeViewModels()))
             {
-                owner.ShapeLineLogic.UpdateShape(shape, true, false, false, null);
+                owner.SingleShapeBusiness.UpdateShapeLine(shape, true, false, false, null);
             }
         }
 
@@ -164,9 +164,9 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         private void LinkDimensionings(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel, List<ITableItemFabricPieceViewModel> linkedFabricPieces = null)
         {
-            foreach (var changedDimensioningViewModel in changedShapeDataViewModel.PatternData.DimensioningTable.Items)
+            foreach (var changedDimensioningViewModel in changedShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items)
             {
-                ITableItemFabricPieceViewModel complementFabricPiece = currentShapeDataViewModel.PatternData.FabricPieceTable.Items.FirstOrDefault(f => f.Key == changedDimensioningViewModel.FabricPieceKey);
+                ITableItemFabricPieceViewModel complementFabricPiece = currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.FirstOrDefault(f => f.Key == changedDimensioningViewModel.FabricPieceKey);
                 if (linkedFabricPieces != null)
                 {
                     if (!linkedFabricPieces.Contains(complementFabricPiece))
@@ -174,13 +174,13 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                 }
                 if (complementFabricPiece != null)
                 {
-                    var points = complementFabricPiece.GradingPoints.ToList();
+                    var points = complementFabricPiece.GetGradingPoints().ToList();
                     bool isHorizontal = changedDimensioningViewModel.IsHorizontal;
                     ITableItemDimensioningViewModel createdDimensioning = null;
-                    foreach (var concreteDimensioning in changedDimensioningViewModel.Dimensionings.ToList())
+                    foreach (var concreteDimensioning in changedDimensioningViewModel.ConcreteDimensioningCollection.ToList())
                     {
-                        Key16 startPointKey = concreteDimensioning.StartPointKey;
-                        Key16 endPointKey = concreteDimensioning.EndPointKey;
+                        Key16 startPointKey = concreteDimensioning.StartGradingPointKey;
+                        Key16 endPointKey = concreteDimensioning.EndGradingPointKey;
                         if (points.All(p => p.Key.Key != startPointKey.Key))
                             continue;
                         if (points.All(p => p.Key.Key != endPointKey.Key))
@@ -194,32 +194,32 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                         // last. A key that is set but not found skips this concrete dimensioning.
                         if (changedDimensioningViewModel.FormulaKey.HasValue)
                         {
-                            ITableItemFormulaViewModel formula = currentShapeDataViewModel.PatternData.FormulaTable.Items.FirstOrDefault(f => f.Key == changedDimensioningViewModel.FormulaKey.Value);
+                            ITableItemFormulaViewModel formula = currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(f => f.Key == changedDimensioningViewModel.FormulaKey.Value);
                             if (formula == null)
                                 continue;
                             measurementOrFormula = formula;
                         }
                         if (changedDimensioningViewModel.MeasurementKey.HasValue)
                         {
-                            ITableItemMeasurementViewModel measurement = currentShapeDataViewModel.PatternData.MeasurementTable.Items.FirstOrDefault(m => m.Key == changedDimensioningViewModel.MeasurementKey.Value);
+                            ITableItemMeasurementViewModel measurement = currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.FirstOrDefault(m => m.Key == changedDimensioningViewModel.MeasurementKey.Value);
                             if (measurement == null)
                                 continue;
                             measurementOrFormula = measurement;
                         }
                         // Created only when the end point is one the grading point logic accepts
                         // for this start point and direction.
-                        if (owner.GradingPointsLogic.GetDimensioningEndPoints(startPoint, isHorizontal).Contains(endPoint))
+                        if (owner.GradingPointBusiness.GetPossibleGradingPointsForDimensioning(startPoint, isHorizontal).Contains(endPoint))
                         {
                             NewDimensioningParameter parameter = new NewDimensioningParameter
                             {
-                                Reference = measurementOrFormula,
-                                StartPoint = startPoint,
-                                EndPoint = endPoint,
-                                IsHorizontal = isHorizontal,
+                                TableItemMeasurementOrFormulaViewModel = measurementOrFormula,
+                                StartGradingPointViewModel = startPoint,
+                                EndGradingPointViewModel = endPoint,
+                                IsDimensioningHorizontal = isHorizontal,
                                 ViewType = concreteDimensioning.ViewType,
-                                Offset = concreteDimensioning.Offset
+                                DimensioningOffsetInView = concreteDimensioning.Offset
                             };
-                            createdDimensioning = owner.TableLogic.CreateDimensioning(parameter);
+                            createdDimensioning = owner.MeasurementBusiness.AddDimensioning(parameter);
                         }
                     }
                     // Only the dimensioning created last gets the variation and the values. The
@@ -228,11 +228,11 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                     // one.
                     if (createdDimensioning != null)
                     {
-                        createdDimensioning.GetModel().VariationReference = changedDimensioningViewModel.GetModel().VariationReference;
-                        double value = changedDimensioningViewModel.SizeSpecificDimensionings.First().Value;
-                        foreach (var sizeDimensioning in createdDimensioning.SizeSpecificDimensionings)
+                        createdDimensioning.DataItem.ShapeTypeControlId = changedDimensioningViewModel.DataItem.ShapeTypeControlId;
+                        double value = changedDimensioningViewModel.SizeSpecificDimensioningCollection.First().CorrectionInCm;
+                        foreach (var sizeDimensioning in createdDimensioning.SizeSpecificDimensioningCollection)
                         {
-                            owner.TableLogic.SetDimensioningValue(createdDimensioning, sizeDimensioning.ShapeSize, value);
+                            owner.MeasurementBusiness.SetCorrectionInCm(createdDimensioning, sizeDimensioning.ShapeSizeViewModel, value);
                         }
                     }
                 }
@@ -247,12 +247,12 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         private List<ITableItemFabricPieceViewModel> CreateMissingFabricPieces(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel, IShapeSizeItemViewModel shapeSizeItem)
         {
             List<ITableItemFabricPieceViewModel> createdFabricPieces = new List<ITableItemFabricPieceViewModel>();
-            foreach (var changedFabricPieceViewModel in changedShapeDataViewModel.PatternData.FabricPieceTable.Items)
+            foreach (var changedFabricPieceViewModel in changedShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items)
             {
-                if (!currentShapeDataViewModel.PatternData.FabricPieceTable.Items.Any(f => f.Key == changedFabricPieceViewModel.Key))
+                if (!currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Any(f => f.Key == changedFabricPieceViewModel.Key))
                 {
-                    ISingleShape changedShape = changedFabricPieceViewModel.GetShape(shapeSizeItem).GetModel();
-                    ITableItemFabricPieceViewModel fabricPiece = owner.FabricPieceLogic.CreateFabricPiece(currentShapeDataViewModel, changedFabricPieceViewModel, changedShape);
+                    ISingleShape changedShape = changedFabricPieceViewModel.GetSingleShapeViewModel(shapeSizeItem).SingleShape;
+                    ITableItemFabricPieceViewModel fabricPiece = owner.FabricPieceBusiness.CreateFabricPiece(currentShapeDataViewModel, changedFabricPieceViewModel, changedShape);
                     if (fabricPiece != null)
                     {
                         createdFabricPieces.Add(fabricPiece);
@@ -272,29 +272,29 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         private List<ITableItemFormulaViewModel> CopyFormula(IShapeDataViewModel currentShapeDataViewModel, ITableItemFormulaViewModel changedFormulaViewModel)
         {
             List<ITableItemFormulaViewModel> copiedFormulas = new List<ITableItemFormulaViewModel>();
-            if (currentShapeDataViewModel.PatternData.FormulaTable.Items.Any(f => f.Name == changedFormulaViewModel.Name) ||
-                currentShapeDataViewModel.PatternData.FormulaTable.Items.Any(f => f.Key == changedFormulaViewModel.Key))
+            if (currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Any(f => f.Description == changedFormulaViewModel.Description) ||
+                currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Any(f => f.Key == changedFormulaViewModel.Key))
                 return copiedFormulas;
             ///Referenced measurements must exist, referenced formulas are copied first
-            foreach (UsedMeasurementOrFormulaReference usedMeasurementOrFormulaReference in changedFormulaViewModel.UsedReferences)
+            foreach (UsedMeasurementOrFormulaReference usedMeasurementOrFormulaReference in changedFormulaViewModel.UsedMeasurementOrFormula)
             {
                 if (usedMeasurementOrFormulaReference.IsMeasurement)
                 {
-                    if (!currentShapeDataViewModel.PatternData.MeasurementTable.Items.Any(m => m.Key == usedMeasurementOrFormulaReference.Key))
+                    if (!currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Any(m => m.Key == usedMeasurementOrFormulaReference.TableItemKey))
                         return copiedFormulas;
                 }
-                else if (!currentShapeDataViewModel.PatternData.FormulaTable.Items.Any(f => f.Key == usedMeasurementOrFormulaReference.Key))
+                else if (!currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Any(f => f.Key == usedMeasurementOrFormulaReference.TableItemKey))
                 {
-                    ITableItemFormulaViewModel referencedFormula = changedFormulaViewModel.ShapeDataViewModel.PatternData.FormulaTable.Items.FirstOrDefault(f => f.Key == usedMeasurementOrFormulaReference.Key);
+                    ITableItemFormulaViewModel referencedFormula = changedFormulaViewModel.ShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.FirstOrDefault(f => f.Key == usedMeasurementOrFormulaReference.TableItemKey);
                     if (referencedFormula != null)
                         copiedFormulas.AddRange(CopyFormula(currentShapeDataViewModel, referencedFormula));
                     else
                         return copiedFormulas;
                 }
             }
-            ITableItemFormulaViewModel formula = owner.TableLogic.CreateFormula(currentShapeDataViewModel, changedFormulaViewModel.Name, changedFormulaViewModel.Key);
-            formula.Content = changedFormulaViewModel.Content;
-            formula.VariationReference = changedFormulaViewModel.VariationReference;
+            ITableItemFormulaViewModel formula = ((Lanvemex.Vision.Business.MeasurementBusiness)owner.MeasurementBusiness).CreateNewFormula(currentShapeDataViewModel, changedFormulaViewModel.Description, changedFormulaViewModel.Key);
+            formula.FormulaExpression = changedFormulaViewModel.FormulaExpression;
+            formula.ShapeTypeControlId = changedFormulaViewModel.ShapeTypeControlId;
             copiedFormulas.Add(formula);
             return copiedFormulas;
         }
@@ -319,25 +319,25 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             ISingleShapeViewModel changedShape = changedShapes.FirstOrDefault(s => s.FabricPieceKey.Key == currentFabricPieceViewModel.Key.Key);
             if (changedShape == null)
                 return;
-            foreach (var shapeLine in changedShape.Element.ShapeLines)
+            foreach (var shapeLine in changedShape.BaseShapeElementViewModel.TableItemShapeLineCollection)
             {
-                if (shapeLine.GradingPoint != null)
+                if (shapeLine.TableItemGradingPointViewModel != null)
                 {
-                    var gradingPoint = shapeLine.GradingPoint;
-                    if (gradingPoint.ControlIdReference != variation)
+                    var gradingPoint = shapeLine.TableItemGradingPointViewModel;
+                    if (gradingPoint.ShapeTypeControlId != variation)
                     {
-                        if (shapeLine.Side == ShapeLineSide.Left)
+                        if (shapeLine.LineLocationForMainLine == LineLocation.LeftHalf)
                             updatedPointsLeft.Add(gradingPoint.Key);
-                        if (shapeLine.Side == ShapeLineSide.Right)
+                        if (shapeLine.LineLocationForMainLine == LineLocation.RightHalf)
                             updatedPointsRight.Add(gradingPoint.Key);
                     }
                 }
             }
             if (!updatedPointsLeft.Any())
                 return;
-            ITableShapeLineViewModel changedShapeLines = changedShape.ShapeLineTable;
-            ITableShapeMarkViewModel changedShapeMarks = changedShape.ShapeMarkTable;
-            List<ITableItemGradingPointViewModel> currentPointListLeft = currentShape.Element.ShapeLines.Where(l => l.Side == ShapeLineSide.Left && l.GradingPoint != null).Select(l => l.GradingPoint).ToList();
+            ITableShapeLineViewModel changedShapeLines = changedShape.TableShapeLineViewModel;
+            ITableShapeMarkViewModel changedShapeMarks = changedShape.TableShapeMarkViewModel;
+            List<ITableItemGradingPointViewModel> currentPointListLeft = currentShape.BaseShapeElementViewModel.TableItemShapeLineCollection.Where(l => l.LineLocationForMainLine == LineLocation.LeftHalf && l.TableItemGradingPointViewModel != null).Select(l => l.TableItemGradingPointViewModel).ToList();
 
             ///Find the line behind which the points are inserted
             ITableItemShapeLineViewModel insertLineLeft = null;
@@ -347,7 +347,7 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             // current shape.
             if (currentInsertPointLeft != null)
             {
-                insertLineLeft = currentShape.Element.ShapeLines.First(l => l.GradingPoint == currentInsertPointLeft);
+                insertLineLeft = currentShape.BaseShapeElementViewModel.TableItemShapeLineCollection.First(l => l.TableItemGradingPointViewModel == currentInsertPointLeft);
             }
             else
             {
@@ -356,15 +356,15 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                 {
                     if (controlIds.IndexOf(controlIdChanged) > variationIndex)
                     {
-                        if (!currentShapeDataViewModel.PatternData.GradingPointTable.Items.All(g => g.ControlIdReference != controlIdChanged))
+                        if (!currentShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.All(g => g.ShapeTypeControlId != controlIdChanged))
                         {
                             foreach (var currentPointLeft in currentPointListLeft)
                             {
-                                if (!currentFabricPieceViewModel.GradingPoints.All(g => g != currentPointLeft))
+                                if (!currentFabricPieceViewModel.GetGradingPoints().All(g => g != currentPointLeft))
                                 {
-                                    if (currentShapeDataViewModel.PatternData.GradingPointTable.Items.First(g => g == currentPointLeft).ControlIdReference == controlIdChanged)
+                                    if (currentShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.First(g => g == currentPointLeft).ShapeTypeControlId == controlIdChanged)
                                     {
-                                        insertLineLeft = currentShape.Element.ShapeLines.First(l => l.GradingPoint == currentPointLeft);
+                                        insertLineLeft = currentShape.BaseShapeElementViewModel.TableItemShapeLineCollection.First(l => l.TableItemGradingPointViewModel == currentPointLeft);
                                         break;
                                     }
                                 }
@@ -377,76 +377,76 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             }
             if (insertLineLeft == null)
             {
-                insertLineLeft = currentShape.Element.ShapeLines.First(l => l.GradingPoint == currentPointListLeft.Last());
+                insertLineLeft = currentShape.BaseShapeElementViewModel.TableItemShapeLineCollection.First(l => l.TableItemGradingPointViewModel == currentPointListLeft.Last());
             }
             if (insertLineLeft == null)
                 return;
 
             foreach (var gradingPointKey in updatedPointsLeft)
             {
-                ITableItemShapeLineViewModel pointLeft = changedShapeLines.Items.First(l => l.PointKey.Key == gradingPointKey.Key);
+                ITableItemShapeLineViewModel pointLeft = changedShapeLines.Items.First(l => l.GradingPointKey.Key == gradingPointKey.Key);
                 // Left side distances are scaled by 2.5 for the insert position; for example,
                 // DistanceY 4 gives 10. Right side distances are used unchanged.
-                double insertY = pointLeft.Side == ShapeLineSide.Left ? pointLeft.DistanceY * 2.5 : pointLeft.DistanceY;
+                double insertY = pointLeft.LineLocationForMainLine == LineLocation.LeftHalf ? pointLeft.LineSizeYInCm * 2.5 : pointLeft.LineSizeYInCm;
                 ITableItemGradingPointViewModel currentAddingPoint = null;
                 bool isBehind = true;
                 // A point that already exists in the piece is reused and keeps its position
                 // (isBehind false). New points are placed relative to the point in front of them.
-                if (currentFabricPieceViewModel.GradingPoints.Any(g => g.Key.Key == gradingPointKey.Key))
+                if (currentFabricPieceViewModel.GetGradingPoints().Any(g => g.Key.Key == gradingPointKey.Key))
                 {
-                    currentAddingPoint = currentFabricPieceViewModel.GradingPoints.First(g => g.Key == gradingPointKey);
+                    currentAddingPoint = currentFabricPieceViewModel.GetGradingPoints().First(g => g.Key == gradingPointKey);
                     isBehind = false;
                 }
-                else if (changedShapeDataViewModel.PatternData.GradingPointTable.Items.First(g => g.Key == gradingPointKey).IsMirrored)
+                else if (changedShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.First(g => g.Key == gradingPointKey).HasMirroringDependency)
                 {
-                    ITableItemGradingPointViewModel insertPoint = currentFabricPieceViewModel.GradingPoints.First(g => g.Key == insertLineLeft.PointKey);
-                    if (owner.GradingPointsLogic.IsLinkedPoint(insertPoint, true))
+                    ITableItemGradingPointViewModel insertPoint = currentFabricPieceViewModel.GetGradingPoints().First(g => g.Key == insertLineLeft.GradingPointKey);
+                    if (owner.GradingPointBusiness.CanBeInsertAnotherGradingPointBefore(insertPoint, true))
                     {
-                        currentAddingPoint = owner.ShapeLineLogic.CreateGradingPoint(insertLineLeft, insertY, pointLeft.DistanceX, true, variation, gradingPointKey, default(Key16));
+                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, insertY, pointLeft.LineSizeXInCm, true, variation, gradingPointKey, default(Key16));
                     }
-                    else if (owner.GradingPointsLogic.IsLinkedPoint(insertPoint, false))
+                    else if (owner.GradingPointBusiness.CanBeInsertAnotherGradingPointBefore(insertPoint, false))
                     {
-                        currentAddingPoint = owner.ShapeLineLogic.CreateGradingPoint(insertLineLeft, insertY, pointLeft.DistanceX, false, variation, gradingPointKey, default(Key16));
+                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, insertY, pointLeft.LineSizeXInCm, false, variation, gradingPointKey, default(Key16));
                     }
                 }
                 else
                 {
-                    ITableItemGradingPointViewModel insertPoint = currentFabricPieceViewModel.GradingPoints.First(g => g.Key == insertLineLeft.PointKey);
-                    if (owner.GradingPointsLogic.IsLinkedPoint(insertPoint, false))
+                    ITableItemGradingPointViewModel insertPoint = currentFabricPieceViewModel.GetGradingPoints().First(g => g.Key == insertLineLeft.GradingPointKey);
+                    if (owner.GradingPointBusiness.CanBeInsertAnotherGradingPointBefore(insertPoint, false))
                     {
-                        currentAddingPoint = owner.ShapeLineLogic.CreateGradingPoint(insertLineLeft, insertY, pointLeft.DistanceX, false, variation, gradingPointKey, default(Key16));
+                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, insertY, pointLeft.LineSizeXInCm, false, variation, gradingPointKey, default(Key16));
                     }
                 }
                 // Lines are copied for every size of the current data; sizes without a shape for
                 // this piece are skipped.
                 if (currentAddingPoint != null)
                 {
-                    foreach (var shapeSizeItem in currentShapeDataViewModel.ShapeSizeItems)
+                    foreach (var shapeSizeItem in currentShapeDataViewModel.Items)
                     {
-                        ISingleShapeViewModel shape = currentFabricPieceViewModel.GetShape(shapeSizeItem);
-                        ITableItemShapeLineViewModel currentShapeLineViewModel = shape == null ? null : shape.ShapeLineTable.Items.First(l => l.PointKey.Key == currentAddingPoint.Key.Key);
+                        ISingleShapeViewModel shape = currentFabricPieceViewModel.GetSingleShapeViewModel(shapeSizeItem);
+                        ITableItemShapeLineViewModel currentShapeLineViewModel = shape == null ? null : shape.TableShapeLineViewModel.Items.First(l => l.GradingPointKey.Key == currentAddingPoint.Key.Key);
                         if (currentShapeLineViewModel != null)
                         {
                             // Takes the changed main lines of the same segment type, so the sub
                             // lines of the segment are rebuilt behind the point.
-                            var sameSegmentLines = changedShapeLines.Items.Where(l => l.IsMainLine && l.SegmentType == currentShapeLineViewModel.SegmentType);
+                            var sameSegmentLines = changedShapeLines.Items.Where(l => l.IsMainLine && l.ShapeMainLineType == currentShapeLineViewModel.ShapeMainLineType);
                             CopyShapeLine(currentFabricPieceViewModel, shapeSizeItem, pointLeft, currentShapeLineViewModel, isBehind, sameSegmentLines);
-                            foreach (Key16 changedShapeMarkKey in pointLeft.ShapeMarkKeys)
+                            foreach (Key16 changedShapeMarkKey in pointLeft.TableItemShapeMarkCollection.Select(m => m.Key))
                             {
-                                ITableItemRefShapeMark refShapeMark = currentShapeLineViewModel.GetModel().ShapeMark;
+                                ITableItemRefShapeMark refShapeMark = currentShapeLineViewModel.TableItemShapeMarkCollection.Select(m => m.DataItem).FirstOrDefault();
                                 if (refShapeMark != null)
                                 {
-                                    ShapeLogic.SetRefShapeLine(changedShapeMarks.Items.First(m => m.Key == changedShapeMarkKey).GetModel(), refShapeMark, false);
+                                    ShapeLogic.SetRefShapeLine(changedShapeMarks.Items.First(m => m.Key == changedShapeMarkKey).DataItem, refShapeMark, false);
                                 }
                             }
                             ///Mirrored points get the same lines on the mirrored side
-                            if (currentAddingPoint.IsMirrored)
+                            if (currentAddingPoint.HasMirroringDependency)
                             {
-                                ITableItemShapeLineViewModel mirroredShapeLine = shape.ShapeLineTable.Items.First(l => l.GradingPoint == owner.GradingPointsLogic.GetMirroredPoint(currentAddingPoint));
-                                ITableItemShapeLineViewModel changedShapeLineMirrored = changedShapeLines.Items.First(l => l.GradingPoint == owner.GradingPointsLogic.GetMirroredPoint(changedShapeDataViewModel.PatternData.GradingPointTable.Items.First(g => g.Key == gradingPointKey)));
+                                ITableItemShapeLineViewModel mirroredShapeLine = shape.TableShapeLineViewModel.Items.First(l => l.TableItemGradingPointViewModel == owner.GradingPointBusiness.GetMirroredGradingPoint(currentAddingPoint));
+                                ITableItemShapeLineViewModel changedShapeLineMirrored = changedShapeLines.Items.First(l => l.TableItemGradingPointViewModel == owner.GradingPointBusiness.GetMirroredGradingPoint(changedShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.First(g => g.Key == gradingPointKey)));
                                 if (mirroredShapeLine != null && changedShapeLineMirrored != null)
                                 {
-                                    var mirroredSegmentLines = changedShapeLines.Items.Where(l => l.IsMainLine && l.SegmentType == changedShapeLineMirrored.SegmentType);
+                                    var mirroredSegmentLines = changedShapeLines.Items.Where(l => l.IsMainLine && l.ShapeMainLineType == changedShapeLineMirrored.ShapeMainLineType);
                                     CopyShapeLine(currentFabricPieceViewModel, shapeSizeItem, changedShapeLineMirrored, mirroredShapeLine, isBehind, mirroredSegmentLines);
                                 }
                             }
@@ -458,27 +458,27 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
             ///Restore position dependencies of all linked points
             foreach (var pointKey in updatedPointsLeft.Union(updatedPointsRight))
             {
-                ITableItemGradingPointViewModel changedPoint = changedShapeDataViewModel.PatternData.GradingPointTable.Items.First(g => g.Key == pointKey);
+                ITableItemGradingPointViewModel changedPoint = changedShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.First(g => g.Key == pointKey);
                 if (changedPoint != null)
                 {
-                    foreach (var gradingPointPositionDependency in changedPoint.Dependencies.Where(d => d.Kind == GradingPointDependencyKind.Position))
+                    foreach (var gradingPointPositionDependency in changedPoint.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Position))
                     {
-                        if (gradingPointPositionDependency.LinkedPointKey.HasValue)
+                        if (gradingPointPositionDependency.KindPositionGradingPoint.HasValue)
                         {
-                            List<ITableItemGradingPointViewModel> currentGradingPoints = currentFabricPieceViewModel.GradingPoints.ToList();
+                            List<ITableItemGradingPointViewModel> currentGradingPoints = currentFabricPieceViewModel.GetGradingPoints().ToList();
                             ITableItemGradingPointViewModel currentPoint = currentGradingPoints.FirstOrDefault(g => g.Key == changedPoint.Key);
-                            ITableItemGradingPointViewModel linkedPoint = currentGradingPoints.FirstOrDefault(g => g.Key == gradingPointPositionDependency.LinkedPointKey.Value);
+                            ITableItemGradingPointViewModel linkedPoint = currentGradingPoints.FirstOrDefault(g => g.Key == gradingPointPositionDependency.KindPositionGradingPoint.Value);
                             if (currentPoint != null && linkedPoint != null)
                             {
                                 // X and XZ set the dependency with the first flag true; Y and Z
                                 // set it with the flag false.
-                                if (gradingPointPositionDependency.Dependency == GradingPointDependency.XZ || gradingPointPositionDependency.Dependency == GradingPointDependency.X)
+                                if (gradingPointPositionDependency.Orientation == GradingPointDependencyOrientation.OnBothAxis || gradingPointPositionDependency.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis)
                                 {
-                                    owner.GradingPointsLogic.SetDependency(currentPoint, linkedPoint, true, false);
+                                    owner.GradingPointBusiness.JoinGradingPoints(currentPoint, linkedPoint, true, false);
                                 }
-                                if (gradingPointPositionDependency.Dependency == GradingPointDependency.Z || gradingPointPositionDependency.Dependency == GradingPointDependency.Y)
+                                if (gradingPointPositionDependency.Orientation == GradingPointDependencyOrientation.OnBothAxis || gradingPointPositionDependency.Orientation == GradingPointDependencyOrientation.OnVerticalAxis)
                                 {
-                                    owner.GradingPointsLogic.SetDependency(currentPoint, linkedPoint, false, false);
+                                    owner.GradingPointBusiness.JoinGradingPoints(currentPoint, linkedPoint, false, false);
                                 }
                             }
                         }
@@ -489,30 +489,30 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
 
         private void CopyMeasurement(IShapeDataViewModel currentShapeDataViewModel, ITableItemMeasurementViewModel changedMeasurementViewModel)
         {
-            if (currentShapeDataViewModel.PatternData.MeasurementTable.Items.Any(m => m.Name == changedMeasurementViewModel.Name) ||
-                currentShapeDataViewModel.PatternData.MeasurementTable.Items.Any(m => m.Key.Key == changedMeasurementViewModel.Key.Key))
+            if (currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Any(m => m.Description == changedMeasurementViewModel.Description) ||
+                currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Any(m => m.Key.Key == changedMeasurementViewModel.Key.Key))
                 return;
-            ITableItemMeasurementViewModel measurement = owner.TableLogic.CreateMeasurement(currentShapeDataViewModel, changedMeasurementViewModel.Name, changedMeasurementViewModel.Key);
-            foreach (var sizeSpecificValue in measurement.SizeSpecificValues)
+            ITableItemMeasurementViewModel measurement = ((Lanvemex.Vision.Business.MeasurementBusiness)owner.MeasurementBusiness).CreateNewMeasurement(currentShapeDataViewModel, changedMeasurementViewModel.Description, changedMeasurementViewModel.Key);
+            foreach (var sizeSpecificValue in measurement.SizeSpecificMeasurementOrFormulaCollection)
             {
-                sizeSpecificValue.Value = changedMeasurementViewModel.BaseSizeValue.Value;
+                sizeSpecificValue.LengthInCm = changedMeasurementViewModel.SizeSpecificMeasurementOrFormulaCollection.FirstOrDefault(v => v.ShapeSizeViewModel.IsBase).LengthInCm;
             }
-            measurement.VariationReference = changedMeasurementViewModel.VariationReference;
+            measurement.ShapeTypeControlId = changedMeasurementViewModel.ShapeTypeControlId;
         }
 
         private List<ITableItemFormulaViewModel> CopyFormulasAndMeasurements(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel)
         {
             List<ITableItemFormulaViewModel> copiedFormulas = new List<ITableItemFormulaViewModel>();
-            foreach (var measurement in changedShapeDataViewModel.PatternData.MeasurementTable.Items.Where(m => currentShapeDataViewModel.PatternData.MeasurementTable.Items.All(c => c.Key.Key != m.Key.Key)))
+            foreach (var measurement in changedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Where(m => currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.All(c => c.Key.Key != m.Key.Key)))
             {
-                if (measurement.SizeSpecificData.FirstOrDefault() != null)
+                if (measurement.SizeSpecificMeasurementOrFormulaDataCollection.FirstOrDefault() != null)
                 {
                     CopyMeasurement(currentShapeDataViewModel, measurement);
                 }
             }
-            foreach (var formula in changedShapeDataViewModel.PatternData.FormulaTable.Items.Where(f => currentShapeDataViewModel.PatternData.FormulaTable.Items.All(c => c.Key.Key != f.Key.Key)))
+            foreach (var formula in changedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Where(f => currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.All(c => c.Key.Key != f.Key.Key)))
             {
-                if (formula.SizeSpecificData.FirstOrDefault() != null)
+                if (formula.SizeSpecificMeasurementOrFormulaDataCollection.FirstOrDefault() != null)
                 {
                     copiedFormulas.AddRange(CopyFormula(currentShapeDataViewModel, formula));
                 }
@@ -527,38 +527,38 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         private void RelinkVariation(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel, IList<Guid> controlIds, Guid variation, IShapeSizeItemViewModel changedShapeSize)
         {
-            IShapeSizeItemViewModel currentShapeSize = currentShapeDataViewModel.PatternData.CurrentShapeSize;
-            foreach (var currentFabricPieceViewModel in currentShapeDataViewModel.PatternData.FabricPieceTable.Items)
+            IShapeSizeItemViewModel currentShapeSize = currentShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel;
+            foreach (var currentFabricPieceViewModel in currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items)
             {
                 if (currentFabricPieceViewModel != null)
                 {
-                    if (changedShapeDataViewModel.PatternData.FabricPieceTable.Items.Any(f => f.Key == currentFabricPieceViewModel.Key))
+                    if (changedShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Any(f => f.Key == currentFabricPieceViewModel.Key))
                     {
-                        ISingleShapeViewModel currentShape = currentShapeSize.Shapes.First(s => s.FabricPieceKey.Key == currentFabricPieceViewModel.Key.Key);
-                        List<ITableItemGradingPointViewModel> changedPointsLeft = changedShapeSize.Shapes.First(s => s.FabricPieceKey.Key == currentFabricPieceViewModel.Key.Key).Element.ShapeLines.Where(l => l.Side == ShapeLineSide.Left && l.GradingPoint != null).Select(l => l.GradingPoint).ToList();
-                        ITableItemGradingPointViewModel changedLastLeft = changedPointsLeft.LastOrDefault(g => g.ControlIdReference == variation);
+                        ISingleShapeViewModel currentShape = currentShapeSize.SingleShapeCollection.First(s => s.FabricPieceKey.Key == currentFabricPieceViewModel.Key.Key);
+                        List<ITableItemGradingPointViewModel> changedPointsLeft = changedShapeSize.SingleShapeCollection.First(s => s.FabricPieceKey.Key == currentFabricPieceViewModel.Key.Key).BaseShapeElementViewModel.TableItemShapeLineCollection.Where(l => l.LineLocationForMainLine == LineLocation.LeftHalf && l.TableItemGradingPointViewModel != null).Select(l => l.TableItemGradingPointViewModel).ToList();
+                        ITableItemGradingPointViewModel changedLastLeft = changedPointsLeft.LastOrDefault(g => g.ShapeTypeControlId == variation);
                         if (changedLastLeft != null)
                         {
-                            ITableItemGradingPointViewModel changedPoint = changedShapeDataViewModel.PatternData.GradingPointTable.Items.First(g => g.Key == changedLastLeft.Key);
+                            ITableItemGradingPointViewModel changedPoint = changedShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel.Items.First(g => g.Key == changedLastLeft.Key);
                             ITableItemGradingPointViewModel changedLastRight = null;
-                            if (changedPoint.HasDependencies)
+                            if (changedPoint.GradingPointDependenciesCollection.Any())
                             {
                                 // The right side anchor is the point linked by the first linked
                                 // position dependency. It stays null if there is none.
-                                var dependency = changedPoint.Dependencies.FirstOrDefault(d => d.Kind == GradingPointDependencyKind.Position && d.IsLinked);
+                                var dependency = changedPoint.GradingPointDependenciesCollection.FirstOrDefault(d => d.Kind == GradingPointDependendyKind.Position && d.KindPositionGradingPoint.HasValue);
                                 if (dependency != null)
                                 {
-                                    changedLastRight = dependency.LinkedPoint;
+                                    changedLastRight = dependency.KindPositionGradingPointViewModel;
                                 }
                             }
                             ITableItemGradingPointViewModel currentInsertPointLeft;
                             UnlinkVariationPoints(variation, currentShape, currentFabricPieceViewModel, changedLastLeft, changedLastRight, out currentInsertPointLeft);
-                            LinkGradingPoints(currentShapeDataViewModel, changedShapeDataViewModel, controlIds, variation, changedShapeSize.Shapes, currentFabricPieceViewModel, currentShape, currentInsertPointLeft);
+                            LinkGradingPoints(currentShapeDataViewModel, changedShapeDataViewModel, controlIds, variation, changedShapeSize.SingleShapeCollection, currentFabricPieceViewModel, currentShape, currentInsertPointLeft);
                             ///Set binding for reference points of vert line to different unique reference points
-                            Key16 vertRefPointKey = changedShapeDataViewModel.PatternData.FabricPieceTable.Items.First(f => f.Key == currentFabricPieceViewModel.Key).RefPointKey;
-                            if (currentFabricPieceViewModel.GradingPoints.Any(g => g.Key.Key == vertRefPointKey.Key))
+                            Key16 vertRefPointKey = changedShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.First(f => f.Key == currentFabricPieceViewModel.Key).VerticalReferenceGradingPointKey;
+                            if (currentFabricPieceViewModel.GetGradingPoints().Any(g => g.Key.Key == vertRefPointKey.Key))
                             {
-                                currentFabricPieceViewModel.SetRefVertPoint(vertRefPointKey);
+                                currentFabricPieceViewModel.VerticalReferenceGradingPointKey = vertRefPointKey;
                             }
                             #region Changed vert referenced points for turtle neck
                             // The turtle-neck handling applies only to the neck variation and only
@@ -570,17 +570,17 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                                 // When the changed data links a turtle neck, plain sub lines
                                 // without a type at sub index 0 are marked as turtle neck in every
                                 // size.
-                                if (changedShapeDataViewModel.PatternData.LinkTable.FabricPieceLinks.Any(k => k.Value == turtleNeckId))
+                                if (changedShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeTypeControlValues.Any(k => k.Value == turtleNeckId))
                                 {
                                     if ((currentFabricPieceViewModel.Key.Key == 0) ||
                                         (currentFabricPieceViewModel.Key.Key == 1))
                                     {
-                                        foreach (var shapeSizeItem in currentShapeDataViewModel.ShapeSizeItems)
+                                        foreach (var shapeSizeItem in currentShapeDataViewModel.Items)
                                         {
-                                            var shape = currentFabricPieceViewModel.GetShape(shapeSizeItem);
+                                            var shape = currentFabricPieceViewModel.GetSingleShapeViewModel(shapeSizeItem);
                                             if (shape != null)
                                             {
-                                                foreach (var item in shape.ShapeLineTable.Items.Where(l => l.MainLineType == ShapeMainLineType.Undefined && l.SubIndex == 0 && !l.IsMainLine))
+                                                foreach (var item in shape.TableShapeLineViewModel.Items.Where(l => l.ShapeMainLineType == ShapeMainLineType.Undefined && l.SubIndex == 0 && !l.IsMainLine))
                                                 {
                                                     ShapeLogic.SetShapeMainLineType(item, ShapeMainLineType.TurtleNeck);
                                                 }
@@ -598,17 +598,17 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                                 // When the current data links a turtle neck, turtle-neck lines
                                 // whose point belongs to another, non-empty control id are reset
                                 // to Undefined.
-                                if (currentShapeDataViewModel.PatternData.LinkTable.FabricPieceLinks.Any(k => k.Value == turtleNeckId))
+                                if (currentShapeDataViewModel.GradingDataViewModel.GradingConfigurationViewModel.GradingConfiguration.ShapeTypeControlValues.Any(k => k.Value == turtleNeckId))
                                 {
-                                    foreach (var shapeSizeItem in currentShapeDataViewModel.ShapeSizeItems)
+                                    foreach (var shapeSizeItem in currentShapeDataViewModel.Items)
                                     {
-                                        var shape = currentFabricPieceViewModel.GetShape(shapeSizeItem);
+                                        var shape = currentFabricPieceViewModel.GetSingleShapeViewModel(shapeSizeItem);
                                         if (shape != null)
                                         {
-                                            foreach (var item in shape.ShapeLineTable.Items.Where(l => l.HasGradingPoint &&
-                                                                                                        l.MainLineType == ShapeMainLineType.TurtleNeck &&
-                                                                                                        l.GradingPoint.ControlIdReference != neckId &&
-                                                                                                        l.GradingPoint.ControlIdReference != Guid.Empty &&
+                                            foreach (var item in shape.TableShapeLineViewModel.Items.Where(l => l.TableItemGradingPointViewModel != null &&
+                                                                                                        l.ShapeMainLineType == ShapeMainLineType.TurtleNeck &&
+                                                                                                        l.TableItemGradingPointViewModel.ShapeTypeControlId != neckId &&
+                                                                                                        l.TableItemGradingPointViewModel.ShapeTypeControlId != Guid.Empty &&
                                                                                                         l.SubIndex == 0))
                                             {
                                                 ShapeLogic.SetShapeMainLineType(item, ShapeMainLineType.Undefined);
@@ -630,13 +630,13 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         private void ClearVariationData(IShapeDataViewModel currentShapeDataViewModel, Guid variation)
         {
-            foreach (var dimensioning in currentShapeDataViewModel.PatternData.DimensioningTable.Items.ToList())
+            foreach (var dimensioning in currentShapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.ToList())
             {
-                if (dimensioning.GetModel().VariationReference == variation)
+                if (dimensioning.DataItem.ShapeTypeControlId == variation)
                 {
-                    foreach (var concreteDimensioning in dimensioning.Dimensionings.ToList())
+                    foreach (var concreteDimensioning in dimensioning.ConcreteDimensioningCollection.ToList())
                     {
-                        owner.TableLogic.RemoveDimensioning(concreteDimensioning, false, false);
+                        owner.MeasurementBusiness.RemoveConcreteDimensionings(new[] { concreteDimensioning });
                     }
                 }
             }
@@ -648,9 +648,9 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         private void DeleteFabricPieceGradingPoints(IShapeDataViewModel currentShapeDataViewModel, Guid variation)
         {
-            foreach (var changedFabricPiece in currentShapeDataViewModel.PatternData.FabricPieceTable.Items.Where(f => f.VariationReference == variation).ToList())
+            foreach (var changedFabricPiece in currentShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items.Where(f => f.ShapeTypeControlId == variation).ToList())
             {
-                owner.FabricPieceLogic.RemoveFabricPiece(changedFabricPiece);
+                owner.FabricPieceBusiness.RemoveFabricPiece(changedFabricPiece);
             }
         }
 
@@ -668,9 +668,9 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                                             ITableItemGradingPointViewModel changedLastRight,
                                             out ITableItemGradingPointViewModel currentInsertPointLeft)
         {
-            List<ITableItemGradingPointViewModel> currentPointsLeft = currentShape.Element.ShapeLines.Where(l => l.Side == ShapeLineSide.Left && l.GradingPoint != null).OrderBy(l => l.RowIndex).Select(l => l.GradingPoint).ToList();
-            ITableItemGradingPointViewModel currentFirstPointLeft = currentPointsLeft.FirstOrDefault(g => g.ControlIdReference == variation);
-            ITableItemGradingPointViewModel currentLastPointLeft = currentFirstPointLeft != null ? currentPointsLeft.Last(g => g.ControlIdReference == variation) : null;
+            List<ITableItemGradingPointViewModel> currentPointsLeft = currentShape.BaseShapeElementViewModel.TableItemShapeLineCollection.Where(l => l.LineLocationForMainLine == LineLocation.LeftHalf && l.TableItemGradingPointViewModel != null).OrderBy(l => l.SortIndex).Select(l => l.TableItemGradingPointViewModel).ToList();
+            ITableItemGradingPointViewModel currentFirstPointLeft = currentPointsLeft.FirstOrDefault(g => g.ShapeTypeControlId == variation);
+            ITableItemGradingPointViewModel currentLastPointLeft = currentFirstPointLeft != null ? currentPointsLeft.Last(g => g.ShapeTypeControlId == variation) : null;
             currentInsertPointLeft = (currentLastPointLeft != null && currentLastPointLeft.Key.Key == changedLastLeft.Key.Key) ? currentLastPointLeft : null;
 
             if (currentFirstPointLeft != null)
@@ -686,13 +686,13 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                     {
                         if ((currentPointLeft == currentLastPointLeft) && (currentLastPointLeft.Key.Key == changedLastLeft.Key.Key))
                         {
-                            foreach (var dependency in currentPointLeft.Dependencies.Where(d => d.Kind == GradingPointDependencyKind.Distance).ToList())
+                            foreach (var dependency in currentPointLeft.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Distance).ToList())
                             {
-                                owner.GradingPointsLogic.RestoreLinkDependency(currentPointLeft, dependency.GetModel(), false);
+                                currentPointLeft.AddDependency(dependency.GradingPointDependencyData);
                             }
                             break;
                         }
-                        owner.GradingPointsLogic.UnlinkGradingPoint(currentPointLeft, false, false);
+                        owner.GradingPointBusiness.Remove(currentPointLeft, false);
                         if (currentPointLeft == currentLastPointLeft)
                             break;
                     }
@@ -700,16 +700,16 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
 
                 // Shapes are refreshed between the left and right pass, so the right points are
                 // read from the updated shape.
-                owner.Ignore = Ignore.None;
-                foreach (var shape in currentFabricPieceViewModel.Shapes)
+                owner.IgnoreMode = Ignore.None;
+                foreach (var shape in currentFabricPieceViewModel.GetSingleShapeViewModels())
                 {
-                    owner.ShapeLineLogic.UpdateShape(shape, true, false, false, null);
+                    owner.SingleShapeBusiness.UpdateShapeLine(shape, true, false, false, null);
                 }
             }
 
-            List<ITableItemGradingPointViewModel> currentPointsRight = currentShape.Element.ShapeLines.Where(l => l.Side == ShapeLineSide.Right && l.GradingPoint != null).OrderBy(l => l.RowIndex).Select(l => l.GradingPoint).ToList();
-            ITableItemGradingPointViewModel currentFirstPointRight = currentPointsRight.FirstOrDefault(g => g.ControlIdReference == variation);
-            ITableItemGradingPointViewModel currentLastPointRight = currentFirstPointRight != null ? currentPointsRight.Last(g => g.ControlIdReference == variation) : null;
+            List<ITableItemGradingPointViewModel> currentPointsRight = currentShape.BaseShapeElementViewModel.TableItemShapeLineCollection.Where(l => l.LineLocationForMainLine == LineLocation.RightHalf && l.TableItemGradingPointViewModel != null).OrderBy(l => l.SortIndex).Select(l => l.TableItemGradingPointViewModel).ToList();
+            ITableItemGradingPointViewModel currentFirstPointRight = currentPointsRight.FirstOrDefault(g => g.ShapeTypeControlId == variation);
+            ITableItemGradingPointViewModel currentLastPointRight = currentFirstPointRight != null ? currentPointsRight.Last(g => g.ShapeTypeControlId == variation) : null;
             if (currentFirstPointRight != null)
             {
                 bool isBehind = false;
@@ -723,13 +723,13 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                     {
                         if ((currentPointRight == currentLastPointRight) && (currentLastPointRight.Key.Key == changedLastRight.Key.Key))
                         {
-                            foreach (var dependency in currentPointRight.Dependencies.Where(d => d.Kind == GradingPointDependencyKind.Distance).ToList())
+                            foreach (var dependency in currentPointRight.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Distance).ToList())
                             {
-                                owner.GradingPointsLogic.RestoreLinkDependency(currentPointRight, dependency.GetModel(), false);
+                                currentPointRight.AddDependency(dependency.GradingPointDependencyData);
                             }
                             return;
                         }
-                        owner.GradingPointsLogic.UnlinkGradingPoint(currentPointRight, false, false);
+                        owner.GradingPointBusiness.Remove(currentPointRight, false);
                         if (currentPointRight == currentLastPointRight)
                             return;
                     }
@@ -750,13 +750,13 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                                     bool isBehind,
                                     IEnumerable<ITableItemShapeLineViewModel> changedShapeLines)
         {
-            ShapeLogic.CopyRefShapeLine(changedShapeLine.GetModel(), currentShapeLineViewModel.GetModel());
+            ShapeLogic.CopyRefShapeLine(changedShapeLine.DataItem, currentShapeLineViewModel.DataItem);
             currentShapeLineViewModel.XReference = changedShapeLine.XReference;
             currentShapeLineViewModel.YReference = changedShapeLine.YReference;
             ShapeLogic.CopyFormulas(changedShapeLine.Formulas, currentShapeLineViewModel.Formulas);
             if (isBehind)
             {
-                var orderedShapeLines = fabricPiece.GetShape(shapeSizeItem).Element.ShapeLines.Where(l => l.HasGradingPoint && l.Side == currentShapeLineViewModel.Side).OrderBy(l => l.RowIndex);
+                var orderedShapeLines = fabricPiece.GetSingleShapeViewModel(shapeSizeItem).BaseShapeElementViewModel.TableItemShapeLineCollection.Where(l => l.TableItemGradingPointViewModel != null && l.LineLocationForMainLine == currentShapeLineViewModel.LineLocationForMainLine).OrderBy(l => l.SortIndex);
                 bool isFound = false;
                 // Walks backwards; the line met right after the current one is the one before it
                 // in row order. For example, a previous end of (10, 20) and distances (3, -2) put
@@ -765,9 +765,9 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                 {
                     if (isFound)
                     {
-                        currentShapeLineViewModel.GetModel().X = shapeLine.EndPoint.X + changedShapeLine.DistanceX;
-                        currentShapeLineViewModel.GetModel().Y = shapeLine.EndPoint.Y + changedShapeLine.DistanceY;
-                        owner.ShapeLineLogic.UpdateShapeLine(currentShapeLineViewModel, false);
+                        currentShapeLineViewModel.AbsolutePositionXInCm = shapeLine.AbsolutePositionInCm.X + changedShapeLine.LineSizeXInCm;
+                        currentShapeLineViewModel.AbsolutePositionYInCm = shapeLine.AbsolutePositionInCm.Y + changedShapeLine.LineSizeYInCm;
+                        owner.SingleShapeBusiness.UpdateShapeLineGeometry(currentShapeLineViewModel, false);
                         break;
                     }
                     if (shapeLine.Key.Key == currentShapeLineViewModel.Key.Key)
@@ -775,29 +775,29 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                         isFound = true;
                     }
                 }
-                foreach (var shapeMark in currentShapeLineViewModel.ShapeMarks.ToList())
+                foreach (var shapeMark in currentShapeLineViewModel.TableItemShapeMarkCollection.ToList())
                 {
-                    currentShapeLineViewModel.GetModel().RemoveShapeMark(shapeMark.Key);
+                    currentShapeLineViewModel.RemoveTableItemShapeMark(shapeMark);
                 }
             }
 
             // Each missing sub line is created and inserted after the one before it, starting at
             // the current line, so the sub lines keep the order of the changed segment.
             Key16 previousKey = currentShapeLineViewModel.Key;
-            ISingleShapeViewModel shape = fabricPiece.GetShape(shapeSizeItem);
-            IShapeElementViewModel shapeElement = shape.Element;
+            ISingleShapeViewModel shape = fabricPiece.GetSingleShapeViewModel(shapeSizeItem);
+            IShapeElementViewModel shapeElement = shape.BaseShapeElementViewModel;
             foreach (var shapeLine in changedShapeLines)
             {
-                Key16 subkey = ShapeLogic.GetSubkey(shapeLine.Key, currentShapeLineViewModel.SegmentType, shapeLine.SegmentIndex);
-                if (!shape.ShapeLineTable.Items.Any(l => l.Key == subkey))
+                Key16 subkey = ShapeLogic.GetSubkey(shapeLine.Key, currentShapeLineViewModel.ShapeMainLineType, shapeLine.SubIndex);
+                if (!shape.TableShapeLineViewModel.Items.Any(l => l.Key == subkey))
                 {
-                    ITableItemRefShapeLine refShapeLine = shape.ShapeLineTable.CreateRefShapeLine();
+                    ITableItemRefShapeLine refShapeLine = shape.TableShapeLineViewModel.CreateItem();
                     refShapeLine.Key = subkey;
-                    shape.ShapeLineTable.Add(refShapeLine);
-                    shapeElement.LineOrder.Insert(subkey, previousKey, false);
+                    shape.TableShapeLineViewModel.AddItem(refShapeLine);
+                    shapeElement.ShapeLineKeys = shapeElement.ShapeLineKeys.Take(Array.IndexOf(shapeElement.ShapeLineKeys, previousKey) + 1).Concat(new[] { subkey }).Concat(shapeElement.ShapeLineKeys.Skip(Array.IndexOf(shapeElement.ShapeLineKeys, previousKey) + 1)).ToArray();
                 }
-                ITableItemShapeLineViewModel insertedShapeLine = shape.ShapeLineTable.Items.First(l => l.Key == subkey);
-                ShapeLogic.SetRefShapeLine(shapeLine.GetModel(), insertedShapeLine.GetModel(), false);
+                ITableItemShapeLineViewModel insertedShapeLine = shape.TableShapeLineViewModel.Items.First(l => l.Key == subkey);
+                ShapeLogic.SetRefShapeLine(shapeLine.DataItem, insertedShapeLine.DataItem, false);
                 previousKey = subkey;
             }
         }
@@ -811,25 +811,25 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
         /// </summary>
         private void UpdateFormulasAndMeasurements(IShapeDataViewModel currentShapeDataViewModel, IShapeDataViewModel changedShapeDataViewModel, Guid variation)
         {
-            foreach (var changedFormulaViewModel in changedShapeDataViewModel.PatternData.FormulaTable.Items.Where(f => currentShapeDataViewModel.PatternData.FormulaTable.Items.Any(c => c.Key == f.Key)))
+            foreach (var changedFormulaViewModel in changedShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Where(f => currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.Any(c => c.Key == f.Key)))
             {
-                if (changedFormulaViewModel.VariationReference == variation || variation == Guid.Empty)
+                if (changedFormulaViewModel.ShapeTypeControlId == variation || variation == Guid.Empty)
                 {
-                    ITableItemFormulaViewModel currentFormula = currentShapeDataViewModel.PatternData.FormulaTable.Items.First(f => f.Key == changedFormulaViewModel.Key);
-                    string content = FormulaText.ResolveReferences(changedFormulaViewModel.Content, currentShapeDataViewModel.PatternData.ReferenceTable.Items);
-                    owner.TableLogic.SetFormulaContent(currentFormula, content);
+                    ITableItemFormulaViewModel currentFormula = currentShapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items.First(f => f.Key == changedFormulaViewModel.Key);
+                    string content = changedFormulaViewModel.UserFormatFormulaExpression;
+                    owner.MeasurementBusiness.SetFormulaExpression(currentFormula, content);
                 }
             }
-            foreach (var changedMeasurementViewModel in changedShapeDataViewModel.PatternData.MeasurementTable.Items.Where(m => currentShapeDataViewModel.PatternData.MeasurementTable.Items.Any(c => c.Key == m.Key)))
+            foreach (var changedMeasurementViewModel in changedShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Where(m => currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.Any(c => c.Key == m.Key)))
             {
-                if (changedMeasurementViewModel.VariationReference == variation)
+                if (changedMeasurementViewModel.ShapeTypeControlId == variation)
                 {
-                    ITableItemMeasurementViewModel currentMeasurement = currentShapeDataViewModel.PatternData.MeasurementTable.Items.First(m => m.Key == changedMeasurementViewModel.Key);
-                    if (changedMeasurementViewModel.BaseSizeValue != null)
+                    ITableItemMeasurementViewModel currentMeasurement = currentShapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items.First(m => m.Key == changedMeasurementViewModel.Key);
+                    if (changedMeasurementViewModel.SizeSpecificMeasurementOrFormulaCollection.FirstOrDefault(v => v.ShapeSizeViewModel.IsBase) != null)
                     {
-                        foreach (var shapeSizeItem in currentShapeDataViewModel.ShapeSizeItems)
+                        foreach (var shapeSizeItem in currentShapeDataViewModel.Items)
                         {
-                            owner.TableLogic.SetMeasurementValue(currentMeasurement, shapeSizeItem, changedMeasurementViewModel.BaseSizeValue.Value);
+                            owner.MeasurementBusiness.SetLengthInCm(currentMeasurement, shapeSizeItem, changedMeasurementViewModel.SizeSpecificMeasurementOrFormulaCollection.FirstOrDefault(v => v.ShapeSizeViewModel.IsBase).LengthInCm);
                         }
                     }
                 }
