@@ -449,7 +449,7 @@ namespace Lanvemex.Components.Business
                                             // before SearchModuleUp or SearchModuleDown is asked.
                                             if (moduleIdentify.Identify(targetNeedle, sourceRow))
                                             {
-                                                if (moduleIdentify.IsAfter(sourceRow))
+                                                if (moduleIdentify.IsAt(sourceRow + 1))
                                                 {
                                                     if (moduleHashSet.Contains(keKeys.GetAt(targetNeedle).Key))
                                                     {
@@ -474,7 +474,7 @@ namespace Lanvemex.Components.Business
                                         {
                                             if (moduleIdentify.Identify(targetNeedle, sourceRow))
                                             {
-                                                if (moduleIdentify.IsBefore(sourceRow))
+                                                if (moduleIdentify.IsAt(sourceRow - 1))
                                                 {
                                                     if (moduleHashSet.Contains(keKeys.GetAt(targetNeedle).Key))
                                                     {
