@@ -599,7 +599,7 @@ namespace Lanvemex.Components.Business
 
 		/// <summary>
 		/// Creates in the shape data the fabric piece of another shape data's piece, its shape of the
-		/// given single shape (the shape link helper's missing pieces); null where it can't.
+		/// given single shape (the shape link logic's missing pieces); null where it can't.
 		/// </summary>
 		ITableItemFabricPieceViewModel CreateFabricPiece(IShapeDataViewModel shapeDataViewModel, ITableItemFabricPieceViewModel sourceFabricPieceViewModel, Lanvemex.Components.Data.PatternData.Shape.ISingleShape sourceSingleShape);
 

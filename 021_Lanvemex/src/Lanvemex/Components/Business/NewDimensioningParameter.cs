@@ -166,7 +166,7 @@ namespace Lanvemex.Components.Business
 		public bool IsCopy { get; set; }
 
 		/// <summary>
-		/// The view the new dimensioning is shown in (the shape link helper's; kept as set).
+		/// The view the new dimensioning is shown in (the shape link logic's; kept as set).
 		/// </summary>
 		public ViewType ViewType { get; set; }
 	}

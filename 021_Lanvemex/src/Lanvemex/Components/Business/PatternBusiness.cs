@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
-        /// The telrozo templates of another shape are taken over by the shape link helper: the
+        /// The telrozo templates of another shape are taken over by the shape link logic: the
         /// changed variations only, in the order of their control ids.
         /// </summary>
         public void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange, Dictionary<Guid, Guid> changedVariations, IList<Guid> sortOrder)
@@ -100,7 +100,7 @@ namespace Lanvemex.Components.Business
 
         /// <summary>
         /// All links, formulas, measurements, fabric pieces and dimensionings of another shape are
-        /// taken over by the shape link helper.
+        /// taken over by the shape link logic.
         /// </summary>
         public void UpdateTelrozoTemplates(IShapeDataViewModel shapeDataViewModel, IShapeDataViewModel shapeDataChange)
         {
@@ -215,7 +215,7 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
-        /// A fabric piece created from another shape data's piece (the shape link helper) gets the
+        /// A fabric piece created from another shape data's piece (the shape link logic) gets the
         /// marks of its grading points placed on its single shapes, as a new grading shape does.
         /// </summary>
         internal void AddFabricPiece(ITableItemFabricPieceViewModel fabricPieceViewModel)

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.ViewModelFactory
         double Offset { get; set; }
 
         /// <summary>
-        /// Gets or sets the view the dimensioning is shown in, which the shape link helper hands on
+        /// Gets or sets the view the dimensioning is shown in, which the shape link logic hands on
         /// to a dimensioning it creates (kept as set).
         /// </summary>
         Lanvemex.Components.Business.ViewType ViewType { get; set; }

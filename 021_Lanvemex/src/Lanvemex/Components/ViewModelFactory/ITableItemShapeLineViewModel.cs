@@ -16,7 +16,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary>
         /// Gets or sets the references that give the line's X and Y and the formulas it uses, which
-        /// the shape link helper copies from a line of another shape data (kept as set).
+        /// the shape link logic copies from a line of another shape data (kept as set).
         /// </summary>
         Key16? XReference { get; set; }
 

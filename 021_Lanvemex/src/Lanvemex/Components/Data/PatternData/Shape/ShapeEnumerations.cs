@@ -1485,7 +1485,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		NotchLines = 252,
 		// A class 3 line (the template 22's).
 		Class3 = 160,
-		// The turtle neck's sub lines, which the shape link helper marks where a turtle neck is
+		// The turtle neck's sub lines, which the shape link logic marks where a turtle neck is
 		// linked (added at the end).
 		TurtleNeck = 253
 	} //enum ShapeMainLineType

@@ -7,7 +7,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace Lanvemex.Vision.Ui.Logic.Shape
 {
     /// <summary>
-    /// The static line helpers of the shape logic that the shape link helper (ShapeLogic.Links.cs)
+    /// The static line helpers of the shape logic that the shape link logic (ShapeLogic.Links.cs)
     /// calls; the shape logic itself is the hub (PatternBusiness). Each hands on to the line's or
     /// mark's own member of the same meaning.
     /// </summary>
@@ -59,7 +59,7 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
 
     /// <summary>
     /// The shape type control ids of the neck and the turtle neck, the variations whose lines the
-    /// shape link helper marks; the tree holds no ids of them, these are its own.
+    /// shape link logic marks; the tree holds no ids of them, these are its own.
     /// </summary>
     internal static class GlobalIds
     {
