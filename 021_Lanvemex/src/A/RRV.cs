@@ -83,6 +83,23 @@ internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabric
     return (IList<ITableItemFabricPieceViewModel>) list;
   }
 
+  /// <summary>
+  /// A piece of another shape data (a template's variation, which the shape link logic takes over)
+  /// created in the given shape data: the source's data under its key, and the source shape copied
+  /// into each of its sizes by the shape repository.
+  /// </summary>
+  public ITableItemFabricPieceViewModel CreateFabricPiece(IShapeDataViewModel shapeDataViewModel, ITableItemFabricPieceViewModel sourceFabricPieceViewModel, Lanvemex.Components.Data.PatternData.Shape.ISingleShape sourceSingleShape)
+  {
+    ITableFabricPieceViewModel fabricPieceTable = shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel;
+    ITableItemRefFabricPiece referenceFabricPiece = fabricPieceTable.CreateItem();
+    sourceFabricPieceViewModel.DataItem.CopyTo(referenceFabricPiece, true);
+    ITableItemFabricPieceViewModel newFabricPiece = fabricPieceTable.AddItem(referenceFabricPiece);
+    Dictionary<Key16, Key16> oldNewKeyPairs = new Dictionary<Key16, Key16>();
+    foreach (IShapeSizeItemViewModel shapeSizeItemViewModel in shapeDataViewModel.Items)
+      patternBusiness.ShapeRepository.Copy(shapeDataViewModel, shapeSizeItemViewModel, referenceFabricPiece, sourceSingleShape, oldNewKeyPairs);
+    return newFabricPiece;
+  }
+
   private ITableItemFabricPieceViewModel CreateFabricPieceCopy(ITableItemFabricPieceViewModel sourceFabricPieceViewModel, string descr, Dictionary<Key16, Key16> oldNewKeyPairs)
   {
     ITableFabricPieceViewModel fabricPieceTable = sourceFabricPieceViewModel.ShapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel;

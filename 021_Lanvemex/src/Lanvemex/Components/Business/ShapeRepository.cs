@@ -23,15 +23,23 @@ namespace Lanvemex.Components.Business
         /// </summary>
         public ISingleShapeViewModel Copy(ITableItemRefFabricPiece targetFabricPiece, ISingleShapeViewModel sourceSingleShape, Dictionary<Key16, Key16> oldNewKeyPairs)
         {
-            var shapeSizeItemViewModel = sourceSingleShape.ShapeSizeItemViewModel;
-            var copy = sourceSingleShape.ShapeDataViewModel.ShapeData.CreateSingleShape(shapeSizeItemViewModel.ShapeSize);
+            return Copy(sourceSingleShape.ShapeDataViewModel, sourceSingleShape.ShapeSizeItemViewModel, targetFabricPiece, sourceSingleShape.SingleShape, oldNewKeyPairs);
+        }
+
+        /// <summary>
+        /// The same copy into the given shape data and size, from a single shape that may belong to
+        /// another shape data (a template's piece, which the shape link logic creates).
+        /// </summary>
+        public ISingleShapeViewModel Copy(IShapeDataViewModel targetShapeData, IShapeSizeItemViewModel shapeSizeItemViewModel, ITableItemRefFabricPiece targetFabricPiece, ISingleShape source, Dictionary<Key16, Key16> oldNewKeyPairs)
+        {
+            var copy = targetShapeData.ShapeData.CreateSingleShape(shapeSizeItemViewModel.ShapeSize);
             if (copy == null)
             {
                 return null;
             }
             copy.FabricPieceKey = targetFabricPiece.Key;
             copy.MetaData.Name = targetFabricPiece.Description;
-            var gradingPointTable = sourceSingleShape.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
+            var gradingPointTable = targetShapeData.GradingDataViewModel.TableGradingPointViewModel;
             Key16 GetNewKey(Key16 oldKey)
             {
                 if (oldKey.Equals(Key16.Empty))
@@ -49,7 +57,7 @@ namespace Lanvemex.Components.Business
                 }
                 return newKey;
             }
-            foreach (var shapeElement in sourceSingleShape.SingleShape.AllShapeElements.ToList())
+            foreach (var shapeElement in source.AllShapeElements.ToList())
             {
                 var duplicate = shapeElement.CopyForDuplicate();
                 foreach (var shapeLine in duplicate.Item2)
@@ -59,13 +67,13 @@ namespace Lanvemex.Components.Business
                     // shape's mark table; they belong to the copy.
                     foreach (var shapeMarkKey in shapeLine.ShapeMarkKeys)
                     {
-                        var shapeMark = sourceSingleShape.SingleShape.TableShapeMark[shapeMarkKey];
-                        sourceSingleShape.SingleShape.TableShapeMark.Remove(shapeMarkKey);
+                        var shapeMark = source.TableShapeMark[shapeMarkKey];
+                        source.TableShapeMark.Remove(shapeMarkKey);
                         shapeMark.GradingPointKey = GetNewKey(shapeMark.GradingPointKey);
                         copy.TableShapeMark.Add(shapeMark);
                     }
                 }
-                if (shapeElement == sourceSingleShape.SingleShape.BaseShapeElement)
+                if (shapeElement == source.BaseShapeElement)
                 {
                     var baseShapeElement = copy.CreateBaseShapeElement();
                     foreach (var shapeLine in duplicate.Item2)

@@ -1113,7 +1113,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The puzzle element of a new piece's shape parts and its line (the fabric piece
 		// business's; added at the end).
 		Puzzle = 40,
-		PuzzleLine = 41
+		PuzzleLine = 41,
+		// The knit, rib and slider elements and the knitting range path, placement and offset line
+		// elements, which the z-order business keeps in one band (added at the end).
+		Knit = 42,
+		Rib = 43,
+		Slider = 44,
+		KnittingRangePath = 45,
+		KnittingRangePlacement = 46,
+		KnittingRangeOffsetLine = 47
 	}
 
 	/// <summary>
@@ -1499,6 +1507,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		HorzSeamAllowance = 251,
 		NotchLines = 252,
 		// A class 3 line (the template 22's).
-		Class3 = 160
+		Class3 = 160,
+		// The turtle neck's sub lines, which the shape link logic marks where a turtle neck is
+		// linked (added at the end).
+		TurtleNeck = 253
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -199,7 +199,14 @@ namespace Lanvemex.Components.Data.PatternData.State
     Wait = 0x91,
     NeedleAndThread = 0x92,
     // The jacquard action the jacquard editor (DesignJacquard) writes on both beds of a jacquard needle, at the next free value.
-    Jacquard = 0x93
+    Jacquard = 0x93,
+    // The knit, single and upside stitch and the all-needle actions of either bed that the floating
+    // form updater fills a shape's form with (FloatingFormUpdater), past NeedleActionIdEnumSize.
+    KnitStitch = 0x94,
+    SingleStitch = 0x95,
+    UpsideStitch = 0x96,
+    FrontNeedleAll = 0x97,
+    RearNeedleAll = 0x98
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
@@ -674,7 +681,16 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// </summary>
     Body  = 0x0009,
     Start = 0x000A,
-    End   = 0x000B
+    End   = 0x000B,
+    /// <summary>
+    /// The source regions of a fill element that the floating form updater picks by technology and
+    /// mirror (none, the whole element, its mirrored and its double form); values outside the
+    /// region field (added at the end).
+    /// </summary>
+    Undefined = 0x000C,
+    Full  = 0x000D,
+    FullR = 0x000E,
+    FullD = 0x000F
   }
 
   /// <summary>Describes the direction in which a needle shall be inserted or removed.</summary>
