@@ -167,14 +167,14 @@ namespace Dalranix.Cps.Patterns.Localization
 			{
 				// SourceRegion.NoRegions and SourceRegion.AllRegions are left out because only the single
 				// region flags are combined with element keys.
-				var regions = Enum.GetValues(typeof(SourceRegion)).OfType<SourceRegion>().Where(SourceRegionValues => SourceRegionValues != SourceRegion.None && SourceRegionValues != SourceRegion.All).ToArray();
+				var regions = Enum.GetValues(typeof(SourceRegion)).OfType<SourceRegion>().Where(SourceRegionValues => SourceRegionValues != SourceRegion.NoRegions && SourceRegionValues != SourceRegion.AllRegions).ToArray();
 				// The type is read from the element that now has the new key. When no element
 				// carries that key, the value stays null and the form-module and jacquard passes
 				// are skipped.
 				var patternElementKnittingElementAtlas = patternElement.KnittingElementHosts.FirstOrDefault(elementhost => elementhost.KnittingElement.MetaData.Key.Key == newKey.Key)?.KnittingElement?.KnittingElementType;
 				foreach (var row in patternElement.StateData.Rows)
 				{
-					if (!row.IsEmpty(NeedleDataKind.KeKeys))
+					if (!row.IsDefault(NeedleDataKind.KeKeys))
 					{
 						var sourceRegionKeyOperator = row.GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
 						foreach (var region in regions)
@@ -213,7 +213,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							{
 								foreach (var row in patternElement.StateData.Rows)
 								{
-									if (!row.IsEmpty(NeedleDataKind.FormModuleKey))
+									if (!row.IsDefault(NeedleDataKind.FormModuleKey))
 									{
 										var sourceRegionBlinkSoourc = row.GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey);
 										foreach (var region in regions)
@@ -239,17 +239,17 @@ namespace Dalranix.Cps.Patterns.Localization
 				//-- elements are created
 				if (patternElementKnittingElementAtlas == KnittingElementTypes.VShape && patternElementKnittingElementAtlas.HasValue)
 				{
-					var jacquardTable = patternElement.TableOf<ITableJacquard>(TableKind.Jacquard);
+					var jacquardTable = patternElement.Tables.TableOf<ITableJacquard>(TableKind.Jacquard);
 					// The array is built first because the table is changed inside the loop that
 					// follows.
-					var jacquardForReRef = jacquardTable.Where(item => item.GetShape_Key() == (UnionKeyOrId)oldKey).ToArray();
+					var jacquardForReRef = jacquardTable.Where(item => item.IdJacquardKe == (UnionKeyOrId)oldKey).ToArray();
 
 
 					for (int i = 0; i < jacquardForReRef.Length; i++)
 					{
 						var refItem = jacquardForReRef[i].GetWriteable();
-						refItem.SetShape_Key(newKey);
-						jacquardTable.Update(refItem);
+						refItem.IdJacquardKe = newKey;
+						jacquardTable.Set(refItem);
 					}
 				}
 			}
@@ -262,13 +262,13 @@ namespace Dalranix.Cps.Patterns.Localization
 			Dictionary<Key16, Key16> singleShapeKeyUpdate = new Dictionary<Key16, Key16>();
 
 			//-- localize knitting elements
-			var targetKnittingElementsPresenter = (targetShapes.GetPattern() as IKnittingElementsDataPresenter) ?? targetShapes;
+			var targetKnittingElementsPresenter = (targetShapes.Presenter as IKnittingElementsDataPresenter) ?? targetShapes;
 			foreach (var knittingElementKey in shapesToLocalize.KnittingElementIndexes)
 			{
 				var knittingElementHost = shapesToLocalize.GetKnittingElementHost(knittingElementKey);
 				if (knittingElementHost != null)
 				{
-					var knittingElementToLocalize = knittingElementHost.KnittingElement.GetLocalized();
+					var knittingElementToLocalize = knittingElementHost.KnittingElement;
 					var elementOldKey = knittingElementToLocalize.MetaData.Key;
 					bool wasAdded = this.LocalizeKnittingElement(knittingElementToLocalize, targetKnittingElementsPresenter);
 					// Only keys that changed are recorded. References whose key is not in
@@ -280,23 +280,23 @@ namespace Dalranix.Cps.Patterns.Localization
 				}
 			}
 
-			var patternElementToModify = targetShapes.GetPattern() as IPatternElementsDataPresenter ?? targetShapes;
+			var patternElementToModify = targetShapes.Presenter as IPatternElementsDataPresenter ?? targetShapes;
 			foreach (var oldSingleShapeKey in shapesToLocalize.PatternElementContainerIndexes)
 			{
 				var patternElement = shapesToLocalize.GetPatternElement(oldSingleShapeKey);
 				if (patternElement != null)
 				{
 
-					var patternElementToLocalize = patternElement.GetLocalized();
-					var patternElementOldKey = patternElementToLocalize.Key();
+					var patternElementToLocalize = patternElement;
+					var patternElementOldKey = patternElementToLocalize.MetaData.Key;
 					// Pattern elements are already part of the target presenter at this point, so
 					// they are not added again.
-					bool wasAdded = this.LocalizePatternElement(patternElement.GetLocalized(), patternElementToModify, addToPresenter: false);
+					bool wasAdded = this.LocalizePatternElement(patternElement, patternElementToModify, addToPresenter: false);
 
-					if (patternElementOldKey.Key != patternElementToLocalize.Key().Key)
+					if (patternElementOldKey.Key != patternElementToLocalize.MetaData.Key.Key)
 					{
 						// Add throws if two pattern elements report the same old key.
-						singleShapeKeyUpdate.Add(patternElementOldKey, patternElementToLocalize.Key());
+						singleShapeKeyUpdate.Add(patternElementOldKey, patternElementToLocalize.MetaData.Key);
 					}
 				}
 			}
@@ -343,51 +343,51 @@ namespace Dalranix.Cps.Patterns.Localization
 				{
 					// The reference is a nullable inside a nullable. It is remapped only when both
 					// levels hold a value.
-					if (shapeLinesForUpdate.GetReferenceLineEdge().HasValue && shapeLinesForUpdate.GetReferenceLineEdge().Value.HasValue)
+					if (shapeLinesForUpdate.GetReferenceLineEdge().HasValue && shapeLinesForUpdate.GetReferenceLineEdge().HasValue)
 					{
-						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetReferenceLineEdge().Value.Value))
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetReferenceLineEdge().Value))
 						{
-							shapeLinesForUpdate.SetReferenceLineEdge(keyUpdate[shapeLinesForUpdate.GetReferenceLineEdge().Value.Value]);
+							shapeLinesForUpdate.SetReferenceLineEdge(keyUpdate[shapeLinesForUpdate.GetReferenceLineEdge().Value]);
 						}
 					}
 
-					if (shapeLinesForUpdate.GetFade().GetShapeKey().HasValue && shapeLinesForUpdate.GetFade().GetShapeKey().Value.HasValue)
+					if (shapeLinesForUpdate.GetFade().GetShapeKey().HasValue && shapeLinesForUpdate.GetFade().GetShapeKey().HasValue)
 					{
-						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetFade().GetShapeKey().Value.Value))
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetFade().GetShapeKey().Value))
 						{
-							shapeLinesForUpdate.GetFade().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetFade().GetShapeKey().Value.Value]);
+							shapeLinesForUpdate.GetFade().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetFade().GetShapeKey().Value]);
 						}
 					}
 
-					if (shapeLinesForUpdate.GetNarrows().GetShapeKey().HasValue && shapeLinesForUpdate.GetNarrows().GetShapeKey().Value.HasValue)
+					if (shapeLinesForUpdate.GetNarrows().GetShapeKey().HasValue && shapeLinesForUpdate.GetNarrows().GetShapeKey().HasValue)
 					{
-						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetNarrows().GetShapeKey().Value.Value))
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetNarrows().GetShapeKey().Value))
 						{
-							shapeLinesForUpdate.GetNarrows().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetNarrows().GetShapeKey().Value.Value]);
+							shapeLinesForUpdate.GetNarrows().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetNarrows().GetShapeKey().Value]);
 						}
 					}
 
-					if (shapeLinesForUpdate.GetWidens().GetShapeKey().HasValue && shapeLinesForUpdate.GetWidens().GetShapeKey().Value.HasValue)
+					if (shapeLinesForUpdate.GetWidens().GetShapeKey().HasValue && shapeLinesForUpdate.GetWidens().GetShapeKey().HasValue)
 					{
-						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetWidens().GetShapeKey().Value.Value))
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetWidens().GetShapeKey().Value))
 						{
-							shapeLinesForUpdate.GetWidens().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetWidens().GetShapeKey().Value.Value]);
+							shapeLinesForUpdate.GetWidens().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetWidens().GetShapeKey().Value]);
 						}
 					}
 
-					if (shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().HasValue && shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value.HasValue)
+					if (shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().HasValue && shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().HasValue)
 					{
-						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value.Value))
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value))
 						{
-							shapeLinesForUpdate.GetMultiStepNarrow().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value.Value]);
+							shapeLinesForUpdate.GetMultiStepNarrow().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetMultiStepNarrow().GetShapeKey().Value]);
 						}
 					}
 
-					if (shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().HasValue && shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value.HasValue)
+					if (shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().HasValue && shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().HasValue)
 					{
-						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value.Value))
+						if (keyUpdate.ContainsKey(shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value))
 						{
-							shapeLinesForUpdate.GetMultiStepWiden().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value.Value]);
+							shapeLinesForUpdate.GetMultiStepWiden().SetShapeKey(keyUpdate[shapeLinesForUpdate.GetMultiStepWiden().GetShapeKey().Value]);
 						}
 					}
 				}
@@ -500,7 +500,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 
 			//-- localize table entries
-			var localizedTargetShape = targetShapes.GetPattern() as ITableDataPresenter ?? targetShapes;
+			var localizedTargetShape = targetShapes.Presenter as ITableDataPresenter ?? targetShapes;
 			var shapeTableDatas = shapesToLocalize.GetTables();
 			for (int i = 0; i < shapeTableDatas.Length; i++)
 			{
@@ -518,54 +518,54 @@ namespace Dalranix.Cps.Patterns.Localization
 				var tableRef = shapeTableRefs[i];
 				// Null is passed as the target state data, so only table-ref entries are merged
 				// here and rows are not touched.
-				this.LocalizeTableRef(localizedTargetShape.TableOfRef<ITableRefBase>(tableRef.TableRefKind()), tableRef, null);
+				this.LocalizeTableRef(localizedTargetShape.Tables.TableOfRef<ITableRefBase>(tableRef.Kind), tableRef, null);
 			}
 
 
 			var restoreKeyUpdate = new Dictionary<Key16, Key16>();
 
-			foreach (var sourceShapeSizes in shapesToLocalize.GetShapeSizes())
+			foreach (var sourceShapeSizes in shapesToLocalize.ShapeSizes)
 			{
 				// The shape size is first looked up by the requested id. If there is none, it is
 				// looked up by the source size's id. Only when both fail is a new size created,
 				// copying the group, id and minimum length count.
-				var shapeSize = targetShapes.GetShapeSizes().FirstOrDefault(it => it.GetShapeSizeId() == shapeSizeId);
+				var shapeSize = targetShapes.ShapeSizes.FirstOrDefault(it => it.Id == shapeSizeId);
 				if (shapeSize == null)
 				{
-					if (targetShapes.GetShapeSizes().Any(it => it.GetShapeSizeId() == sourceShapeSizes.GetShapeSizeId()))
+					if (targetShapes.ShapeSizes.Any(it => it.Id == sourceShapeSizes.Id))
 					{//-- target shape already contains a shape size with the same id
-						shapeSize = targetShapes.GetShapeSizes().First(it => it.GetShapeSizeId() == sourceShapeSizes.GetShapeSizeId());
+						shapeSize = targetShapes.ShapeSizes.First(it => it.Id == sourceShapeSizes.Id);
 					}
 				}
 				if (shapeSize == null)
 				{
-					shapeSize = targetShapes.AddShapeSize(sourceShapeSizes.GetShapeGroup());
-					shapeSize.SetShapeSizeId(sourceShapeSizes.GetShapeSizeId());
+					shapeSize = targetShapes.CreateShapeSize(sourceShapeSizes.Name);
+					shapeSize.Id = sourceShapeSizes.Id;
 					shapeSize.SetSingleShapeMinLengthCount(sourceShapeSizes.GetSingleShapeMinLengthCount());
 				}
 
-				foreach (var sourceElement in sourceShapeSizes.GetShapeElements())
+				foreach (var sourceElement in sourceShapeSizes.SingleShapes)
 				{
 					// Without a key filter, or when the source has a parent shape, every element
 					// of the size is copied. Otherwise only the listed keys are copied.
-					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.Key) || shapesToLocalize.ParentShape() != null)
+					if (singleShapeKeys == null || singleShapeKeys.Contains(sourceElement.MetaData.Key) || shapesToLocalize.ParentShape() != null)
 					{
-						var sourceElementForWrite = sourceElement.GetWriteable();
+						var sourceElementForWrite = sourceElement.LanvemexClone();
 						// A key already used in the target is replaced by a free one. The returned
 						// map lets callers re-point references from source keys to target keys.
-						if (targetShapes.GetSingleShape(sourceElement.Key) != null)
+						if (targetShapes.GetSingleShape(sourceElement.MetaData.Key) != null)
 						{
-							sourceElementForWrite.SetKey(targetShapes.GetFreeSingleShapeKey());
+							sourceElementForWrite.MetaData.Key = targetShapes.GetUniqueSingleShapeKey();
 						}
 						else
 						{
-							sourceElementForWrite.SetKey(sourceElement.Key);
+							sourceElementForWrite.MetaData.Key = sourceElement.MetaData.Key;
 						}
 
 						// Add throws if the same source key is seen twice across shape sizes.
-						restoreKeyUpdate.Add(sourceElement.Key, sourceElementForWrite.Key);
+						restoreKeyUpdate.Add(sourceElement.MetaData.Key, sourceElementForWrite.MetaData.Key);
 
-						shapeSize.SetShapeElement(sourceElementForWrite);
+						shapeSize.AddSingleShape(sourceElementForWrite);
 					}
 				}
 
@@ -600,7 +600,7 @@ namespace Dalranix.Cps.Patterns.Localization
 				// match-or-copy steps below.
 				if (sourceItemTableRef.IsSpecialEntry() || sourceItemParameterBase != null)
 				{
-					if (sourceItemParameterBase != null && !sourceItemParameterBase.IsEmpty())
+					if (sourceItemParameterBase != null && !sourceItemParameterBase.IsBare)
 					{
 						//-- Get corresponding entry in target table
 						switch (sourceItemParameterBase.Kind)
@@ -617,9 +617,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemCarriageSpeed != null)
 										{
-											if (targetItemCarriageSpeed.HasValue())
+											if (!targetItemCarriageSpeed.IsBare)
 											{
-												sourceItemCarriageSpeed.CopyValueToTableItem(targetItemCarriageSpeed, true);
+												sourceItemCarriageSpeed.CopyTo(targetItemCarriageSpeed, false);
 												if (sourceItemCarriageSpeed.Key.Key != targetItemCarriageSpeed.Key.Key)
 												{
 													parameterUpdate[sourceItemCarriageSpeed.Key] = targetItemCarriageSpeed.Key;
@@ -646,9 +646,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemRefCycle != null)
 										{
-											if (targetItemRefCycle.HasValue())
+											if (!targetItemRefCycle.IsBare)
 											{
-												sourceItemRefCycle.CopyValueToTableItem(targetItemRefCycle, true);
+												sourceItemRefCycle.CopyTo(targetItemRefCycle, false);
 												if (sourceItemRefCycle.Key.Key != targetItemRefCycle.Key.Key)
 												{
 													parameterUpdate[sourceItemRefCycle.Key] = targetItemRefCycle.Key;
@@ -671,9 +671,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemTakeDownMain != null)
 										{
-											if (targetItemTakeDownMain.HasValue())
+											if (!targetItemTakeDownMain.IsBare)
 											{
-												sourceItemTakeDownMain.CopyValueToTableItem(targetItemTakeDownMain, true);
+												sourceItemTakeDownMain.CopyTo(targetItemTakeDownMain, false);
 												if (sourceItemTakeDownMain.Key.Key != targetItemTakeDownMain.Key.Key)
 												{
 													parameterUpdate[sourceItemTakeDownMain.Key] = targetItemTakeDownMain.Key;
@@ -696,9 +696,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemTakeDownAuxiliary != null)
 										{
-											if (targetItemTakeDownAuxiliary.HasValue())
+											if (!targetItemTakeDownAuxiliary.IsBare)
 											{
-												sourceItemTakeDownAuxiliary.CopyValueToTableItem(targetItemTakeDownAuxiliary, true);
+												sourceItemTakeDownAuxiliary.CopyTo(targetItemTakeDownAuxiliary, false);
 												if (sourceItemTakeDownAuxiliary.Key.Key != targetItemTakeDownAuxiliary.Key.Key)
 												{
 													parameterUpdate[sourceItemTakeDownAuxiliary.Key] = targetItemTakeDownAuxiliary.Key;
@@ -720,9 +720,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemStitchLength != null)
 										{
-											if (targetItemStitchLength.HasValue())
+											if (!targetItemStitchLength.IsBare)
 											{
-												sourceItemStitchLength.CopyValueToTableItem(targetItemStitchLength, true);
+												sourceItemStitchLength.CopyTo(targetItemStitchLength, false);
 												if (sourceItemStitchLength.Key.Key != targetItemStitchLength.Key.Key)
 												{
 													parameterUpdate[sourceItemStitchLength.Key] = targetItemStitchLength.Key;
@@ -745,9 +745,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemRackingCorrection != null)
 										{
-											if (targetItemRackingCorrection.HasValue())
+											if (!targetItemRackingCorrection.IsBare)
 											{
-												sourceItemRackingCorrection.CopyValueToTableItem(targetItemRackingCorrection, true);
+												sourceItemRackingCorrection.CopyTo(targetItemRackingCorrection, false);
 												if (sourceItemRackingCorrection.Key.Key != targetItemRackingCorrection.Key.Key)
 												{
 													parameterUpdate[sourceItemRackingCorrection.Key] = targetItemRackingCorrection.Key;
@@ -770,9 +770,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemStitchLengthSecond != null)
 										{
-											if (targetItemStitchLengthSecond.HasValue())
+											if (!targetItemStitchLengthSecond.IsBare)
 											{
-												sourceItemStitchLengthSecond.CopyValueToTableItem(targetItemStitchLengthSecond, true);
+												sourceItemStitchLengthSecond.CopyTo(targetItemStitchLengthSecond, false);
 												if (sourceItemStitchLengthSecond.Key.Key != targetItemStitchLengthSecond.Key.Key)
 												{
 													parameterUpdate[sourceItemStitchLengthSecond.Key] = targetItemStitchLengthSecond.Key;
@@ -795,9 +795,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemReclaiming != null)
 										{
-											if (targetItemReclaiming.HasValue())
+											if (!targetItemReclaiming.IsBare)
 											{
-												sourceItemReclaiming.CopyValueToTableItem(targetItemReclaiming, true);
+												sourceItemReclaiming.CopyTo(targetItemReclaiming, false);
 												if (sourceItemReclaiming.Key.Key != targetItemReclaiming.Key.Key)
 												{
 													parameterUpdate[sourceItemReclaiming.Key] = targetItemReclaiming.Key;
@@ -820,9 +820,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										if (targetItemYpi != null)
 										{
-											if (targetItemYpi.HasValue())
+											if (!targetItemYpi.IsBare)
 											{
-												sourceItemYpi.CopyValueToTableItem(targetItemYpi, true);
+												sourceItemYpi.CopyTo(targetItemYpi, false);
 												if (sourceItemYpi.Key.Key != targetItemYpi.Key.Key)
 												{
 													parameterUpdate[sourceItemYpi.Key] = targetItemYpi.Key;
@@ -838,7 +838,7 @@ namespace Dalranix.Cps.Patterns.Localization
 
 					// An entry is copied only when the target has no entry under the same key, or
 					// when the entry it has differs from the source.
-					var equalTargetItemRef = targetTableRef.IsKeyExisting(sourceItemTableRef.Key) ? targetTableRef.GetTableItemRef(sourceItemTableRef.Key) : null;
+					var equalTargetItemRef = targetTableRef.ContainsKey(sourceItemTableRef.Key) ? targetTableRef[sourceItemTableRef.Key] : null;
 					if (equalTargetItemRef == null || !equalTargetItemRef.IsEqual(sourceItemTableRef))
 					{
 						// There is no equal entry found
@@ -856,15 +856,15 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.Ypi:
 								{
 									var targetParameterTableRef = (ITableRefParameterBase)targetTableRef;
-									var defaultRefItemValue = (ITableItemRefParameterBase)targetParameterTableRef.CreateEntry();
-									sourceItemTableRef.CopyValueToTableItem(defaultRefItemValue, true);
+									var defaultRefItemValue = (ITableItemRefParameterBase)targetParameterTableRef.CreateItemFromBase();
+									sourceItemTableRef.CopyTo(defaultRefItemValue, false);
 									// A copied entry starts at index 0 and gets the next free key
 									// in the target table. This way it never takes over the key of
 									// an existing entry, and the old→new key pair is recorded for
 									// the rows.
-									defaultRefItemValue.SetIndex((ushort)0);
-									defaultRefItemValue.SetKey(targetParameterTableRef.GetNextFreeKey());
-									bool added = targetParameterTableRef.AddEntry(defaultRefItemValue);
+									defaultRefItemValue.SortIndex = (ushort)0;
+									defaultRefItemValue.Key = targetParameterTableRef.GetNextFreeKey();
+									bool added = targetParameterTableRef.Add(defaultRefItemValue);
 									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
 									continue;
 								}
@@ -872,11 +872,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.SintralPrint:
 								{
 									var targetSintralPrintTableRef = (ITableRefSintralPrint)targetTableRef;
-									var defaultRefItemValue = targetSintralPrintTableRef.CreateEntry();
-									sourceItemTableRef.CopyValueToTableItem(defaultRefItemValue, true);
-									defaultRefItemValue.SetIndex((ushort)0);
-									defaultRefItemValue.SetKey(targetSintralPrintTableRef.GetNextFreeKey());
-									bool added = targetSintralPrintTableRef.AddEntry(defaultRefItemValue);
+									var defaultRefItemValue = targetSintralPrintTableRef.CreateItem();
+									sourceItemTableRef.CopyTo(defaultRefItemValue, false);
+									defaultRefItemValue.SortIndex = (ushort)0;
+									defaultRefItemValue.Key = targetSintralPrintTableRef.GetNextFreeKey();
+									bool added = targetSintralPrintTableRef.Add(defaultRefItemValue);
 									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
 									continue;
 								}
@@ -884,11 +884,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							case TableKind.RowSintralFunctionCall:
 								{
 									var targetSintralFunctionCallTableRef = (ITableRefRowSintralFunctionCall)targetTableRef;
-									var defaultRefItemValue = targetSintralFunctionCallTableRef.CreateEntry();
-									sourceItemTableRef.CopyValueToTableItem(defaultRefItemValue, true);
-									defaultRefItemValue.SetIndex((ushort)0);
-									defaultRefItemValue.SetKey(targetSintralFunctionCallTableRef.GetNextFreeKey());
-									bool added = targetSintralFunctionCallTableRef.AddEntry(defaultRefItemValue);
+									var defaultRefItemValue = targetSintralFunctionCallTableRef.CreateItem();
+									sourceItemTableRef.CopyTo(defaultRefItemValue, false);
+									defaultRefItemValue.SortIndex = (ushort)0;
+									defaultRefItemValue.Key = targetSintralFunctionCallTableRef.GetNextFreeKey();
+									bool added = targetSintralFunctionCallTableRef.Add(defaultRefItemValue);
 									parameterUpdate[sourceItemTableRef.Key] = defaultRefItemValue.Key;
 									continue;
 								}
@@ -901,7 +901,7 @@ namespace Dalranix.Cps.Patterns.Localization
 			// given. With null, only the table itself is changed.
 			if (parameterUpdate.Count() > 0 && targetStateData != null)
 			{
-				UpdateTableRefsEntryKeysInStateData(sourceTableRef.TableRefKind(), parameterUpdate, targetStateData);
+				UpdateTableRefsEntryKeysInStateData(sourceTableRef.Kind, parameterUpdate, targetStateData);
 			}
 		}
 
@@ -925,7 +925,7 @@ namespace Dalranix.Cps.Patterns.Localization
 									{
 										if (controlDataValue.Key.Key == oldKey.Key)
 										{
-											controlDataValue.SetKey(parameterUpdate[oldKey]);
+											controlDataValue.Key = parameterUpdate[oldKey];
 											break;
 										}
 									}
@@ -944,14 +944,14 @@ namespace Dalranix.Cps.Patterns.Localization
 							var cycleRefsForUpdate = new List<Key16>();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValue.Contains(oldKey))
+								if (controlDataValue.Keys.Contains(oldKey))
 								{
 									cycleRefsForUpdate.Add(parameterUpdate[oldKey]);
 								}
 							}
 							foreach (var cycleRefKey in cycleRefsForUpdate)
 							{
-								controlDataValue.Push(cycleRefKey);
+								controlDataValue.Add(cycleRefKey);
 							}
 							row.Set(ControlDataKind.Cycles, controlDataValue);
 							break;
@@ -962,9 +962,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var controlDataValue = row.GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValue.GetKey_WithoutType().Key == oldKey.Key)
+								if (controlDataValue.Key.Key == oldKey.Key)
 								{
-									controlDataValue.SetKey_WithoutType(parameterUpdate[oldKey]);
+									controlDataValue.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -978,9 +978,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var controlDataValueForKeyFront = row.GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValueForKeyFront.GetKey_WithoutType().Key == oldKey.Key)
+								if (controlDataValueForKeyFront.Key.Key == oldKey.Key)
 								{
-									controlDataValueForKeyFront.SetKey_WithoutType(parameterUpdate[oldKey]);
+									controlDataValueForKeyFront.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -989,9 +989,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var controlDataValueForKeyRear = row.GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValueForKeyRear.GetKey_WithoutType().Key == oldKey.Key)
+								if (controlDataValueForKeyRear.Key.Key == oldKey.Key)
 								{
-									controlDataValueForKeyRear.SetKey_WithoutType(parameterUpdate[oldKey]);
+									controlDataValueForKeyRear.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -1008,9 +1008,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							{
 								foreach (var oldKey in parameterUpdate.Keys)
 								{
-									if (controlDataValueStitchLengthFront.GetKey_WithoutType().Key == oldKey.Key)
+									if (controlDataValueStitchLengthFront.Key.Key == oldKey.Key)
 									{
-										controlDataValueStitchLengthFront.SetKey_WithoutType(parameterUpdate[oldKey]);
+										controlDataValueStitchLengthFront.Key = parameterUpdate[oldKey];
 										break;
 									}
 								}
@@ -1022,16 +1022,16 @@ namespace Dalranix.Cps.Patterns.Localization
 							{
 								foreach (var oldKey in parameterUpdate.Keys)
 								{
-									if (controlDataValueStitchLengthRear.GetKey_WithoutType().Key == oldKey.Key)
+									if (controlDataValueStitchLengthRear.Key.Key == oldKey.Key)
 									{
-										controlDataValueStitchLengthRear.SetKey_WithoutType(parameterUpdate[oldKey]);
+										controlDataValueStitchLengthRear.Key = parameterUpdate[oldKey];
 										break;
 									}
 								}
 							}
 
 							var neeldeUpdateIndexFront = row.GetOrDefault<INeedleDataStitchLengthIndexFront>(NeedleDataKind.StitchLengthIndexesFront).GetWriteable();
-							if (!neeldeUpdateIndexFront.IsEmpty())
+							if (!neeldeUpdateIndexFront.IsDefault)
 							{
 								var neeldeUpdateIndexFrontKeys = neeldeUpdateIndexFront.ToArray();
 								for (int i = 0; i < neeldeUpdateIndexFront.Count(); i = i + 1)
@@ -1045,11 +1045,11 @@ namespace Dalranix.Cps.Patterns.Localization
 										}
 									}
 								}
-								neeldeUpdateIndexFront.RemoveAll(false);
+								for (int j = 0; j < neeldeUpdateIndexFrontKeys.Length; j++) { neeldeUpdateIndexFront[j] = neeldeUpdateIndexFrontKeys[j]; }
 							}
 
 							var neeldeUpdateIndexRear = row.GetOrDefault<INeedleDataStitchLengthIndexRear>(NeedleDataKind.StitchLengthIndexesRear).GetWriteable();
-							if (!neeldeUpdateIndexRear.IsEmpty())
+							if (!neeldeUpdateIndexRear.IsDefault)
 							{
 
 								var neeldeUpdateIndexRearKeys = neeldeUpdateIndexRear.ToArray();
@@ -1064,7 +1064,7 @@ namespace Dalranix.Cps.Patterns.Localization
 										}
 									}
 								}
-								neeldeUpdateIndexRear.RemoveAll(false);
+								for (int j = 0; j < neeldeUpdateIndexRearKeys.Length; j++) { neeldeUpdateIndexRear[j] = neeldeUpdateIndexRearKeys[j]; }
 							}
 
 							// The front and rear values are always written back, even when nothing
@@ -1081,9 +1081,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var controlDataValueStitchLengthFrontSecond = row.GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValueStitchLengthFrontSecond.GetKey_WithoutType().Key == oldKey.Key)
+								if (controlDataValueStitchLengthFrontSecond.Key.Key == oldKey.Key)
 								{
-									controlDataValueStitchLengthFrontSecond.SetKey_WithoutType(parameterUpdate[oldKey]);
+									controlDataValueStitchLengthFrontSecond.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -1093,9 +1093,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var controlDataValueStitchLengthRearSecond = row.GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValueStitchLengthRearSecond.GetKey_WithoutType().Key == oldKey.Key)
+								if (controlDataValueStitchLengthRearSecond.Key.Key == oldKey.Key)
 								{
-									controlDataValueStitchLengthRearSecond.SetKey_WithoutType(parameterUpdate[oldKey]);
+									controlDataValueStitchLengthRearSecond.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -1107,9 +1107,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var controlDataValueStitchLengthTakeDownAuxiliary = row.GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (controlDataValueStitchLengthTakeDownAuxiliary.GetKey_WithoutType().Key == oldKey.Key)
+								if (controlDataValueStitchLengthTakeDownAuxiliary.Key.Key == oldKey.Key)
 								{
-									controlDataValueStitchLengthTakeDownAuxiliary.SetKey_WithoutType(parameterUpdate[oldKey]);
+									controlDataValueStitchLengthTakeDownAuxiliary.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -1123,9 +1123,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							{
 								// The take-down key is matched and set as a raw value that
 								// includes the fill stitch part, not as a Key16.
-								if (controlDataValueStitchLengthTakeDownMain.GetKeyWithoutType_IncludingFillStitch() == oldKey.Key)
+								if (controlDataValueStitchLengthTakeDownMain.Value == oldKey.Key)
 								{
-									controlDataValueStitchLengthTakeDownMain.SetKeyWithoutType_IncludingFillStitch(parameterUpdate[oldKey].Key);
+									controlDataValueStitchLengthTakeDownMain.Value = parameterUpdate[oldKey].Key;
 									break;
 								}
 							}
@@ -1142,7 +1142,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							var sintralPrintRefsForUpdate = new List<Key16>();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (sintralPrintControlDataValue.Contains(oldKey))
+								if (sintralPrintControlDataValue.Keys.Contains(oldKey))
 								{
 									sintralPrintRefsForUpdate.Add(parameterUpdate[oldKey]);
 								}
@@ -1162,9 +1162,9 @@ namespace Dalranix.Cps.Patterns.Localization
 							var sintralFunctionControlDataValue = row.GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction).GetWriteable();
 							foreach (var oldKey in parameterUpdate.Keys)
 							{
-								if (sintralFunctionControlDataValue.GetKey_WithoutType().Key == oldKey.Key)
+								if (sintralFunctionControlDataValue.Key.Key == oldKey.Key)
 								{
-									sintralFunctionControlDataValue.SetKey_WithoutType(parameterUpdate[oldKey]);
+									sintralFunctionControlDataValue.Key = parameterUpdate[oldKey];
 									break;
 								}
 							}
@@ -1194,11 +1194,11 @@ namespace Dalranix.Cps.Patterns.Localization
 							{
 								if (tableItem.IsDefaultEntry() || tableItem.IsSpecialEntry())
 								{ // iterate over all special items
-									var otherTableItem = (sourceTable.GetTableItem(tableItem.Key) as ITableItemPlatingColor);
+									var otherTableItem = (sourceTable.Get(tableItem.Key) as ITableItemPlatingColor);
 									if (otherTableItem != null)
 									{
-										var otherTableitemColorFeedSequence = otherTableItem.GetColorFeedSequence().ToArray();
-										var tableitemPlatingColorFeedSequence = tableItem.GetColorFeedSequence().ToArray();
+										var otherTableitemColorFeedSequence = otherTableItem.GetYcColors.ToArray();
+										var tableitemPlatingColorFeedSequence = tableItem.GetYcColors.ToArray();
 										var equalColorFeedSequence = tableitemPlatingColorFeedSequence.SequenceEqual(otherTableitemColorFeedSequence);
 
 										if (otherTableItem.IsDefaultEntry() || equalColorFeedSequence)
@@ -1224,9 +1224,9 @@ namespace Dalranix.Cps.Patterns.Localization
 
 										foreach (ITableItemPlatingColor sourceTableItem in sourceTable)
 										{
-											var otherTableitemColorFeedSequence = sourceTableItem.GetColorFeedSequence().ToArray();
+											var otherTableitemColorFeedSequence = sourceTableItem.GetYcColors.ToArray();
 
-											var tableitemPlatingColorFeedSequence = tableItem.GetColorFeedSequence().ToArray();
+											var tableitemPlatingColorFeedSequence = tableItem.GetYcColors.ToArray();
 
 											var equalColorFeedSequence = tableitemPlatingColorFeedSequence.SequenceEqual(otherTableitemColorFeedSequence);
 
@@ -1250,25 +1250,25 @@ namespace Dalranix.Cps.Patterns.Localization
 										// stay paired by key.
 										if (!isAlreadyThere)
 										{
-											var tableColor = sourceTable.GetOwner().GetTable(TableKind.Color) as ITableColor;
+											var tableColor = sourceTable.Presenter.GetTable(TableKind.Color) as ITableColor;
 											var sourceTablePlatingColor = sourceTable as ITablePlatingColor;
 											if (tableColor != null && sourceTablePlatingColor != null)
 											{
-												var tableitem = sourceTablePlatingColor.AddEntry();
-												var newColorTableItem = tableColor.AddEntry();
+												var tableitem = sourceTablePlatingColor.CreateItem();
+												var newColorTableItem = tableColor.CreateItem();
 												// The new colour entry gets a key not yet used in
 												// the colour table. The plating entry then takes
 												// that same key.
-												newColorTableItem.SetKey(newColorTableItem.Key.GetUniqueKey(tableColor));
-												tableitem.SetKey(newColorTableItem.Key);
+												newColorTableItem.Key = newColorTableItem.Key.GetUniqueKey(tableColor);
+												tableitem.Key = newColorTableItem.Key;
 
-												tableColor.Update(newColorTableItem);
-												sourceTablePlatingColor.Update(tableitem);
+												tableColor.Set(newColorTableItem);
+												sourceTablePlatingColor.Set(tableitem);
 												// Keys are normalised in both tables after the
 												// additions, so later lookups by key see the new
 												// entries.
-												tableColor.EnsureCorrectKeys();
-												sourceTablePlatingColor.EnsureCorrectKeys();
+												tableColor.Sort();
+												sourceTablePlatingColor.Sort();
 												targetTableItemUpdate[tableItem.Key] = tableitem.Key;
 											}
 										}
@@ -1284,9 +1284,9 @@ namespace Dalranix.Cps.Patterns.Localization
 									// into the source table. The merge then finds it under its new
 									// key, and skipAddition keeps it from being added a second
 									// time.
-									var tableItemForWrite = targetTable.GetTableItem(key).GetWriteable();
-									tableItemForWrite.SetKey(targetTableItemUpdate[key]);
-									LocalizeTableItem(tableItemForWrite as ITableItemBase, sourceTable, skipAddition: true);
+									var tableItemForWrite = targetTable.Get(key).GetWriteable();
+									tableItemForWrite.Key = targetTableItemUpdate[key];
+									LocalizeTableItem(tableItemForWrite.AsReadOnly(), sourceTable, skipAddition: true);
 								}
 
 								// Rows still hold the old colour keys. They are rewritten only
@@ -1298,7 +1298,7 @@ namespace Dalranix.Cps.Patterns.Localization
 							// The table of this kind in the target now refers to the merged source
 							// table. Keys are then normalised once more.
 							patternElement.SetTable(sourceTable.Kind);
-							sourceTable.EnsureCorrectKeys();
+							sourceTable.Sort();
 							break;
 						}
 					default:
@@ -1313,7 +1313,7 @@ namespace Dalranix.Cps.Patterns.Localization
 								}
 							}
 							patternElement.SetTable(sourceTable.Kind);
-							sourceTable.EnsureCorrectKeys();
+							sourceTable.Sort();
 							break;
 						}
 				}
@@ -1343,12 +1343,12 @@ namespace Dalranix.Cps.Patterns.Localization
 		private static void UpdateKeyInTable(ITable targetTable, Key16 newKey)
 		{
 			// An existing key is never overwritten. A missing key is added as a default entry.
-			if (!targetTable.IsKeyExisting(newKey))
+			if (!targetTable.ContainsKey(newKey))
 			{
-				var newTableItem = targetTable.AddEntry();
-				newTableItem.SetKey(newKey);
-				newTableItem.IsDefaultEntrySet(true);
-				targetTable.UpdateKeys(newTableItem);
+				var newTableItem = targetTable.CreateItemFromBase();
+				newTableItem.Key = newKey;
+				newTableItem.IsAutomatic = true;
+				targetTable.Set(newTableItem);
 			}
 		}
 

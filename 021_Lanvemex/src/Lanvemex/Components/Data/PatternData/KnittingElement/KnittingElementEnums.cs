@@ -106,7 +106,14 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Shape = 0x100,
         Module = 0x200,
         Structure = 0x400,
-        Macro = 0x800
+        Macro = 0x800,
+        // The element kinds whose form module source regions the localizer re-keys, V shapes
+        // among them (added at the end, on values no member holds).
+        VShape = 0x3,
+        Block = 0x5,
+        Ranges = 0x6,
+        Symbol = 0x7,
+        Pass = 0x9
     }
 
     /// <summary>

@@ -257,4 +257,18 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     /// The template 5's values; kept as set.
     /// </summary>
     string Version { get; set; }
+
+    /// <summary>
+    /// The shape a single shape's shape was taken from (the localizer sets it on the target of
+    /// a shape with one); kept as set, null where none.
+    /// </summary>
+    IShapeData ParentShape();
+
+    void SetParentShape(IShapeData parentShape);
+
+    /// <summary>
+    /// Sets each size's minimum single shape count to the least number of single shapes that a
+    /// size of the shape holds.
+    /// </summary>
+    void UpdateMinSingleLengthCount();
 }

@@ -232,5 +232,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 134's values; kept as set.
 		/// </summary>
 		bool Deleted { get; set; }
+
+		/// <summary>
+		/// The least number of single shapes the sizes of its shape hold (the shape's
+		/// UpdateMinSingleLengthCount sets it); kept as set.
+		/// </summary>
+		int GetSingleShapeMinLengthCount();
+
+		void SetSingleShapeMinLengthCount(int count);
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape
