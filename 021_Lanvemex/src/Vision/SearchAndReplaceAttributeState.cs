@@ -11,6 +11,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
+using A;
 
 namespace Vision
 {
@@ -32,7 +33,7 @@ namespace Vision
         internal void Finish()
         {
             // Ends the session, so a later Apply prepares and restores on its own again.
-            _isActive = ConstantPool.Get(50620) != 0;
+            _isActive = CUJ.J(50620) != 0;
             RestoreAttributes();
         }
 
@@ -46,42 +47,42 @@ namespace Vision
             {
                 PrepareAttributes(null);
             }
-            IDrawingFillingSearchAndReplace drawingFillingSearchAndReplace = globalStatus.DrawingSettings as IDrawingFillingSearchAndReplace;
+            IDrawingFillingSearchAndReplace drawingFillingSearchAndReplace = globalStatus.CurrentActiveIDrawing as IDrawingFillingSearchAndReplace;
             if (drawingFillingSearchAndReplace != null)
             {
-                if (drawingFillingSearchAndReplace.Value.Any())
+                if (drawingFillingSearchAndReplace.Graspers.Any())
                 {
-                    drawingFillingSearchAndReplace.AddRemove(ConstantPool.Get(50624));
+                    drawingFillingSearchAndReplace.RemoveGrasper(CUJ.J(50624));
                 }
                 int X;
                 int Y;
                 int num;
                 if (!position.HasValue)
                 {
-                    SelectionBounds.Compute(selection, out Y, out X, out num);
+                    Extensions.GetHeightAndWidthTwodim(selection, out Y, out X, out num);
                     // The offset element's X and Y move the bounds into editor coordinates. With
                     // no such element the raw selection bounds are used.
-                    SelectionElement offsetElement = _editor.Selection.Elements.FirstOrDefault((SelectionElement element) => (long)element.Kind == ConstantPool.Get(440516));
+                    SelectionElement offsetElement = _editor.Selection.Elements.FirstOrDefault((SelectionElement element) => (long)element.Kind == CUJ.J(440516));
                     if (offsetElement != null)
                     {
                         X += offsetElement.X;
                         Y += offsetElement.Y;
                     }
                     Position<int> firstPosition = new Position<int>(X, Y);
-                    drawingFillingSearchAndReplace.SetFirstPosition(firstPosition);
+                    drawingFillingSearchAndReplace.AbsolutFillingStartPoint = firstPosition;
                     if (_editor.Selection.IsArea)
                     {
                         IList<Position<int>> list = _editor.GetAreaPositions();
-                        drawingFillingSearchAndReplace.LimitArea = (ConstantPool.Get(50628) != 0);
-                        drawingFillingSearchAndReplace.LimitAreaValue = list.ToArray();
+                        drawingFillingSearchAndReplace.UseManualHitPoints = (CUJ.J(50628) != 0);
+                        drawingFillingSearchAndReplace.SetManualHitPoints(list.ToArray());
                     }
                     // This runs after the area branch, so with both an area and a non-empty
                     // selection the marked positions win and replace LimitAreaValue.
                     if (!_editor.Selection.IsEmpty)
                     {
                         IList<Position<int>> list2 = _editor.GetMarkedPositions();
-                        drawingFillingSearchAndReplace.LimitArea = (ConstantPool.Get(50632) != 0);
-                        drawingFillingSearchAndReplace.LimitAreaValue = list2.ToArray();
+                        drawingFillingSearchAndReplace.UseManualHitPoints = (CUJ.J(50632) != 0);
+                        drawingFillingSearchAndReplace.SetManualHitPoints(list2.ToArray());
                     }
                 }
                 else
@@ -91,7 +92,7 @@ namespace Vision
                     {
                         // The offset only applies outside an area selection. In an area, the given
                         // position is used as is and becomes the only cell of the limit area.
-                        SelectionElement offsetElement = _editor.Selection.Elements.FirstOrDefault((SelectionElement element) => (long)element.Kind == ConstantPool.Get(440520));
+                        SelectionElement offsetElement = _editor.Selection.Elements.FirstOrDefault((SelectionElement element) => (long)element.Kind == CUJ.J(440520));
                         if (offsetElement != null)
                         {
                             Position<int> position2 = position.Value;
@@ -103,29 +104,29 @@ namespace Vision
                     }
                     else
                     {
-                        drawingFillingSearchAndReplace.LimitArea = (ConstantPool.Get(50636) != 0);
+                        drawingFillingSearchAndReplace.UseManualHitPoints = (CUJ.J(50636) != 0);
                         IDrawingFillingSearchAndReplace obj = drawingFillingSearchAndReplace;
-                        Position<int>[] obj2 = new Position<int>[ConstantPool.Get(50640)];
-                        obj2[ConstantPool.Get(50644)] = firstPosition;
-                        obj.LimitAreaValue = obj2;
+                        Position<int>[] obj2 = new Position<int>[CUJ.J(50640)];
+                        obj2[CUJ.J(50644)] = firstPosition;
+                        obj.SetManualHitPoints(obj2);
                     }
-                    drawingFillingSearchAndReplace.SetFirstPosition(firstPosition);
+                    drawingFillingSearchAndReplace.AbsolutFillingStartPoint = firstPosition;
                 }
                 // The source is set only the first time. Later calls in the same session change
                 // the start position and limit area but keep the first selection as the source.
-                if (!drawingFillingSearchAndReplace.HasSource)
+                if (drawingFillingSearchAndReplace.FillingArea == null)
                 {
-                    drawingFillingSearchAndReplace.SetSource(selection);
+                    drawingFillingSearchAndReplace.FillingArea = selection;
                 }
                 if (_editor.MarkSelection)
                 {
                     // Runs over every selection row. Each row's profile data must exist, since
                     // GetOrDefault is used without a null check.
-                    for (int rowIndex = ConstantPool.Get(50648); rowIndex < selection.Length; rowIndex += ConstantPool.Get(50672))
+                    for (int rowIndex = CUJ.J(50648); rowIndex < selection.Length; rowIndex += CUJ.J(50672))
                     {
-                        IRowData orDefault = _editor.ProfileData.GetOrDefault(rowIndex);
-                        INeedleDataSelectionRw needleDataSelectionRw = orDefault.GetOrDefault<INeedleDataSelection>((NeedleDataKind)ConstantPool.Get(50652)).ToRw();
-                        int num2 = ConstantPool.Get(50656);
+                        IRowData orDefault = _editor.ProfileData.GetRowByIndex(rowIndex);
+                        INeedleDataSelectionRw needleDataSelectionRw = orDefault.GetOrDefault<INeedleDataSelection>((NeedleDataKind)CUJ.J(50652)).GetWriteable();
+                        int num2 = CUJ.J(50656);
                         while (num2 < selection[rowIndex].Length)
                         {
                             if (selection[rowIndex][num2])
@@ -133,13 +134,13 @@ namespace Vision
                                 // ORs the flag into the existing selection value so other
                                 // selection bits on that needle are kept. Cells already flagged
                                 // stay unchanged.
-                                needleDataSelectionRw.SetSelection(num2, (SelectionKind)(byte)((byte)needleDataSelectionRw.GetSelection(num2) | ConstantPool.Get(50660)));
+                                needleDataSelectionRw.SetAt(num2, (SelectionKind)(byte)((byte)needleDataSelectionRw.GetAt(num2) | CUJ.J(50660)));
                             }
-                            num2 += ConstantPool.Get(50664);
+                            num2 += CUJ.J(50664);
                         }
                         // The changed copy is written back into the row, because edits through
                         // ToRw are not assumed to reach the stored needle data.
-                        orDefault.SetOrAdd((NeedleDataKind)ConstantPool.Get(50668), needleDataSelectionRw);
+                        orDefault.Set((NeedleDataKind)CUJ.J(50668), needleDataSelectionRw);
                     }
                 }
             }
@@ -153,30 +154,30 @@ namespace Vision
         {
             // Marks the session open before loading, so Apply will not save and restore around
             // each call until Finish.
-            _isActive = (ConstantPool.Get(50676) != 0);
+            _isActive = (CUJ.J(50676) != 0);
             PrepareAttributes(patternElement);
         }
 
         private void PrepareAttributes(IPatternElementData patternElement = null)
         {
             IGlobalStatus globalStatus = DependencyInjectionFactory.GetInstance<IGlobalStatus>();
-            _savedMouseMode = globalStatus.MouseMode;
+            _savedMouseMode = globalStatus.CurrentActiveDrawingTool;
             // Takes a copy of the attribute entries because the live dictionary is cleared on the
             // next line. RestoreAttributes puts this copy back, so Start or Apply must have run
             // PrepareAttributes before Finish, or _savedAttributes is still null.
-            _savedAttributes = globalStatus.DictionaryDrawingAttributes.ToDictionary((KeyValuePair<DrawingAttributeKind, object> kvp) => kvp.Key, (KeyValuePair<DrawingAttributeKind, object> kvp) => kvp.Value);
-            globalStatus.DictionaryDrawingAttributes.Clear();
-            globalStatus.MouseMode = RibbonCommands.DrawingAttributeSelectKnittingElement;
-            globalStatus.ProfileData = _editor.ProfileData;
-            IDrawingFillingSearchAndReplace drawingFillingSearchAndReplace = globalStatus.DrawingSettings as IDrawingFillingSearchAndReplace;
+            _savedAttributes = globalStatus.DrawingAttributes.ToDictionary((KeyValuePair<DrawingAttributeKind, object> kvp) => kvp.Key, (KeyValuePair<DrawingAttributeKind, object> kvp) => kvp.Value);
+            globalStatus.DrawingAttributes.Clear();
+            globalStatus.CurrentActiveDrawingTool = RibbonCommands.DrawingAttributeSelectKnittingElement;
+            globalStatus.CurrentDrawingStateForSearchAndReplace = _editor.ProfileData;
+            IDrawingFillingSearchAndReplace drawingFillingSearchAndReplace = globalStatus.CurrentActiveIDrawing as IDrawingFillingSearchAndReplace;
             if (drawingFillingSearchAndReplace != null)
             {
                 if (patternElement != null)
                 {
                     IDrawingAttributePatternElement drawingAttributePatternElement = DependencyInjectionFactory.GetInstance<IDrawingAttributePatternElement>();
-                    drawingAttributePatternElement.PatternElement = patternElement;
-                    globalStatus.DictionaryDrawingAttributes[(DrawingAttributeKind)ConstantPool.Get(50680)] = drawingAttributePatternElement;
-                    drawingFillingSearchAndReplace.TableState = new Dimension<int>((int)patternElement.Size.Width, (int)patternElement.Size.Height);
+                    drawingAttributePatternElement.PatternElementData = patternElement;
+                    globalStatus.DrawingAttributes[(DrawingAttributeKind)CUJ.J(50680)] = drawingAttributePatternElement;
+                    drawingFillingSearchAndReplace.TableState = new Dimension<int>((int)patternElement.StateData.NrOfNeedles, (int)patternElement.StateData.NrOfRows);
                     // A given pattern element replaces the selection as the attribute source. Its
                     // size fixes the table state, and the selection elements are not read at all.
                     return;
@@ -189,48 +190,48 @@ namespace Vision
                     while (enumerator.MoveNext())
                     {
                         SelectionElement current = enumerator.Current;
-                        ITableData patternTable = _editor.ProfileData.PatternTable;
+                        ITableData patternTable = _editor.ProfileData.FindTableData();
                         DrawingAttributeKind drawingAttributeKind = SelectionBounds.KindMap.ToDrawingAttributeKind(current.Kind);
                         // A zero primary value normally loads a delete attribute for that kind and
                         // skips the rest. The three excluded kinds carry their meaning elsewhere,
                         // so they go on to the type-specific handling below.
                         if (current.PrimaryValue == 0)
                         {
-                            if ((long)current.Kind != ConstantPool.Get(50684))
+                            if ((long)current.Kind != CUJ.J(50684))
                             {
-                                if ((long)current.Kind != ConstantPool.Get(50688))
+                                if ((long)current.Kind != CUJ.J(50688))
                                 {
-                                    if ((long)current.Kind != ConstantPool.Get(50692))
+                                    if ((long)current.Kind != CUJ.J(50692))
                                     {
-                                        globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>();
+                                        globalStatus.DrawingAttributes[drawingAttributeKind] = DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>();
                                         continue;
                                     }
                                 }
                             }
                         }
                         NeedleDataKind kind = current.Kind;
-                        if ((long)kind <= ConstantPool.Get(50696))
+                        if ((long)kind <= CUJ.J(50696))
                         {
                             // Subtracting the base and then comparing as unsigned rejects kinds
                             // below the base as well as above the range. A kind just under the
                             // base wraps to a huge ulong and falls through to the checks after the
                             // switch.
-                            long num = (long)kind - ConstantPool.Get(50700);
-                            if ((ulong)num <= (ulong)(long)ConstantPool.Get(50704))
+                            long num = (long)kind - CUJ.J(50700);
+                            if ((ulong)num <= (ulong)(long)CUJ.J(50704))
                             {
                                 switch ((uint)num)
                                 {
                                     case 0u:
                                         SymbolId symbolId = (SymbolId)(ushort)current.PrimaryValue;
-                                        globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = symbolId;
+                                        globalStatus.DrawingAttributes[drawingAttributeKind] = symbolId;
                                         continue;
                                     case 1u:
                                     case 3u:
                                         // The color lookup relies on the primary value being a
                                         // valid key in the table. Both kinds in this case share
                                         // the same table.
-                                        ITableItemColor color = patternTable.TableOf<ITableColor>((TableKind)ConstantPool.Get(50728))[new Key16((ushort)current.PrimaryValue)];
-                                        globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = color;
+                                        ITableItemColor color = patternTable.TableOf<ITableColor>((TableKind)CUJ.J(50728))[new Key16((ushort)current.PrimaryValue)];
+                                        globalStatus.DrawingAttributes[drawingAttributeKind] = color;
                                         continue;
                                     // This kind is recognised but loads no attribute, so it is
                                     // skipped without a delete entry.
@@ -240,41 +241,41 @@ namespace Vision
                             }
                             // These kinds store both needle actions, so the primary and secondary
                             // values are each cut to a byte.
-                            if ((long)kind == ConstantPool.Get(50708) || (long)kind == ConstantPool.Get(50712))
+                            if ((long)kind == CUJ.J(50708) || (long)kind == CUJ.J(50712))
                             {
                                 NeedleActionIds needleActionIds = new NeedleActionIds((NeedleActionId)(byte)current.PrimaryValue, (NeedleActionId)(byte)current.SecondaryValue);
-                                globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = needleActionIds;
+                                globalStatus.DrawingAttributes[drawingAttributeKind] = needleActionIds;
                             }
                             continue;
                         }
-                        if ((long)kind == ConstantPool.Get(50716))
+                        if ((long)kind == CUJ.J(50716))
                         {
                             IDrawingAttributeKnittingElement drawingAttributeKnittingElement = DependencyInjectionFactory.GetInstance<IDrawingAttributeKnittingElement>();
                             IKnittingElementHost knittingElementHost = DependencyInjectionFactory.GetInstance<IKnittingElementHost>();
-                            knittingElementHost.FlatElement = (current.Data as IKnittingElementData);
-                            FKey16 key = current.Data.KnittingElementAttribute.TableKey;
+                            knittingElementHost.KnittingElement = (current.Data as IKnittingElementData);
+                            FKey16 key = new FKey16((ushort)current.PrimaryValue);
                             // Only the masked bits of the table key select the source region. This
                             // region is written onto the element before the host computes its
                             // table state.
-                            Guid sourceShortcutRegion = SourceRegionGuids.Get((SourceRegion)(ushort)(key.Key & ConstantPool.Get(50740)));
-                            knittingElementHost.FlatElement.KnittingElementAttribute.SourceRegion = sourceShortcutRegion;
+                            Guid sourceShortcutRegion = KnittingElementRegions.ResolveRegion((SourceRegion)(ushort)(key.Key & CUJ.J(50740)));
+                            knittingElementHost.KnittingElement.MetaData.ActiveRegionId = sourceShortcutRegion;
                             drawingAttributeKnittingElement.KnittingElementHost = knittingElementHost;
-                            globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = drawingAttributeKnittingElement;
+                            globalStatus.DrawingAttributes[drawingAttributeKind] = drawingAttributeKnittingElement;
                             Tuple<int, int> tableSize;
                             Dimension<int> tableState = knittingElementHost.TableState(out tableSize);
                             // The table state follows the last knitting element in the selection,
                             // since each one overwrites it.
                             drawingFillingSearchAndReplace.TableState = tableState;
                         }
-                        else if ((long)kind == ConstantPool.Get(50720))
+                        else if ((long)kind == CUJ.J(50720))
                         {
-                            ITableItemRefStitchLength stitchLength = patternTable.TableOfRef<ITableRefStitchLength>((TableKind)ConstantPool.Get(50732))[new Key16((ushort)current.PrimaryValue)];
-                            globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = stitchLength;
+                            ITableItemRefStitchLength stitchLength = patternTable.TableOfRef<ITableRefStitchLength>((TableKind)CUJ.J(50732))[new Key16((ushort)current.PrimaryValue)];
+                            globalStatus.DrawingAttributes[drawingAttributeKind] = stitchLength;
                         }
-                        else if ((long)kind == ConstantPool.Get(50724))
+                        else if ((long)kind == CUJ.J(50724))
                         {
-                            ITableItemRefStitchLength stitchLength2 = patternTable.TableOfRef<ITableRefStitchLength>((TableKind)ConstantPool.Get(50736))[new Key16((ushort)current.PrimaryValue)];
-                            globalStatus.DictionaryDrawingAttributes[drawingAttributeKind] = stitchLength2;
+                            ITableItemRefStitchLength stitchLength2 = patternTable.TableOfRef<ITableRefStitchLength>((TableKind)CUJ.J(50736))[new Key16((ushort)current.PrimaryValue)];
+                            globalStatus.DrawingAttributes[drawingAttributeKind] = stitchLength2;
                         }
                     }
                 }
@@ -288,26 +289,26 @@ namespace Vision
         private void RestoreAttributes()
         {
             IGlobalStatus globalStatus = DependencyInjectionFactory.GetInstance<IGlobalStatus>();
-            IDrawingFillingSearchAndReplace drawingFillingSearchAndReplace = globalStatus.DrawingSettings as IDrawingFillingSearchAndReplace;
+            IDrawingFillingSearchAndReplace drawingFillingSearchAndReplace = globalStatus.CurrentActiveIDrawing as IDrawingFillingSearchAndReplace;
             if (drawingFillingSearchAndReplace != null)
             {
                 // Limit area is reset on every restore, so a limit set during Apply does not carry
                 // into normal drawing.
-                drawingFillingSearchAndReplace.LimitArea = (ConstantPool.Get(50744) != 0);
+                drawingFillingSearchAndReplace.UseManualHitPoints = (CUJ.J(50744) != 0);
             }
-            globalStatus.MouseMode = _savedMouseMode;
+            globalStatus.CurrentActiveDrawingTool = _savedMouseMode;
             // Profile data is cleared rather than restored, because PrepareAttributes always
             // overwrites it with the editor's data.
-            globalStatus.ProfileData = null;
+            globalStatus.CurrentDrawingStateForSearchAndReplace = null;
             // Clearing first means attributes loaded for search and replace do not stay beside the
             // restored ones.
-            globalStatus.DictionaryDrawingAttributes.Clear();
+            globalStatus.DrawingAttributes.Clear();
             using (Dictionary<DrawingAttributeKind, object>.Enumerator enumerator = _savedAttributes.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     KeyValuePair<DrawingAttributeKind, object> current = enumerator.Current;
-                    globalStatus.DictionaryDrawingAttributes[current.Key] = current.Value;
+                    globalStatus.DrawingAttributes[current.Key] = current.Value;
                 }
             }
             // The saved copy is emptied after restoring. A second Finish without a new Start would

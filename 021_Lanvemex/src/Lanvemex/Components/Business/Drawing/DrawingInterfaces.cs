@@ -79,6 +79,12 @@ namespace Lanvemex.Components.Business.Drawing
     {
         bool UseManualHitPoints { get; set; }
         void SetManualHitPoints(Position<int>[] hitPoints);
+
+        /// <summary>
+        /// The size of the element the replacement repeats (a pattern element's needles and rows,
+        /// a knitting element's region): kept as set.
+        /// </summary>
+        Dimension<int> TableState { get; set; }
     }
 
 
