@@ -21,18 +21,30 @@ namespace Dalranix.Cps.Patterns.Localization
 				return LocalizeKnittingElement(ref presentElement, knittingElementToLocalize);
 			}
 
-			//-- A key that is unset or already taken in the presenter is replaced by the lowest free one
+			//-- A key that is unset or already taken in the presenter is replaced: a presenter that gives
+			//-- an unset key one itself does so, the others take the lowest key free in them
+			var knittingElementData = (global::Lanvemex.Vision.KnittingElementData)knittingElementToLocalize;
 			var key = knittingElementToLocalize.MetaData.Key;
-			if (key.Key == 0 || presenter.GetKnittingElementHost(key) != null)
+			bool keyIsFree = key.Key != 0 && presenter.GetKnittingElementHost(key) == null;
+			knittingElementData.Index = keyIsFree ? key : new FKey16();
+			if (!presenter.AddKnittingElement(knittingElementToLocalize))
 			{
+				if (keyIsFree)
+				{
+					return false;
+				}
 				ushort freeKey = 1;
-				while (presenter.GetKnittingElementHost(new FKey16(freeKey)) != null)
+				while (presenter.GetKnittingElementHost(new FKey16(freeKey)) != null || presenter.KnittingElementIndexes.Contains(new FKey16(freeKey)))
 				{
 					freeKey++;
 				}
-				knittingElementToLocalize.MetaData.Key = new FKey16(freeKey);
+				knittingElementData.Index = new FKey16(freeKey);
+				if (!presenter.AddKnittingElement(knittingElementToLocalize))
+				{
+					return false;
+				}
 			}
-			((global::Lanvemex.Vision.KnittingElementData)knittingElementToLocalize).Index = knittingElementToLocalize.MetaData.Key;
+			knittingElementToLocalize.MetaData.Key = knittingElementData.Index;
 
 			//-- The element's tables are merged into the presenter's tables of the same kind
 			if (presenter is ITableDataPresenter presenterTables)
@@ -40,16 +52,18 @@ namespace Dalranix.Cps.Patterns.Localization
 				var knittingElementTables = knittingElementToLocalize.GetTables();
 				for (var i = 0; i < knittingElementTables.Length; i++)
 				{
-					//-- The edit table stays the element's own (its state reads it from the element itself)
-					if (knittingElementTables[i].Kind == TableKind.Edit)
+					//-- The edit table stays the element's own (its state reads it from the element itself),
+					//-- and a kind the presenter holds no table of stays the element's own too
+					var presenterTable = presenterTables.GetTable(knittingElementTables[i].Kind);
+					if (knittingElementTables[i].Kind == TableKind.Edit || presenterTable == null)
 					{
 						continue;
 					}
-					this.LocalizeTable(knittingElementToLocalize, knittingElementToLocalize, presenterTables.GetTable(knittingElementTables[i].Kind));
+					this.LocalizeTable(knittingElementToLocalize, knittingElementToLocalize, presenterTable);
 				}
 			}
 
-			return presenter.AddKnittingElement(knittingElementToLocalize);
+			return true;
 		}
 
 		/// <inheritdoc/>
