@@ -700,5 +700,11 @@ namespace Lanvemex.Components.ViewModelFactory
     /// Whether the element's selvage lies inside, kept as set (the DXF export reads it).
     /// </summary>
     public bool SelvageInner { get; set; }
+
+    /// <summary> Kept as set. </summary>
+    public Lanvemex.Components.Data.Key16 FormulaOrIReferenceX { get; set; }
+
+    /// <summary> Kept as set. </summary>
+    public Lanvemex.Components.Data.Key16 FormulaOrIReferenceY { get; set; }
   }
 }

@@ -281,5 +281,8 @@ namespace Lanvemex.Components.ViewModelFactory {
 			// notifications.
 			this.itemChangedUiWeakEvent.FireEvent(this, new System.EventArgs<TableItemRefDimensioningProperties>(eventArgs.Argument));
 		}
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16? CountableOrVirtualStitchesFormulaOrIReference { get; set; }
 	}
 }

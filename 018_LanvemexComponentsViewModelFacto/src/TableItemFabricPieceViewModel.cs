@@ -818,5 +818,20 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// The default line values handed on to the single shapes, kept as set.
 		/// </summary>
 		public Lanvemex.Components.Data.PatternData.Tables.IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 RowRepeatI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 StitchRepeatI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 StitchesI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 WidthI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 CircumferenceI { get; set; }
 	}
 }

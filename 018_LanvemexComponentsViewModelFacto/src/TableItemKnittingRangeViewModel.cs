@@ -544,5 +544,32 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         #endregion data model
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 StartRowFormulaOrI { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 EndRowFormulaOrI { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 StitchChangeCountFormulaOrI { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16? StitchCountUnknownOrCountTo { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16? StitchInterval { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 StitchIntervalFormulaOrI { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 RangeNeedleOpertationFormulaOrI { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 StitchPositionFromFormulaOrI { get; set; }
+
+        /// <summary> Kept as set. </summary>
+        public Lanvemex.Components.Data.Key16 StitchPositionToFormulaOrI { get; set; }
     }
 }

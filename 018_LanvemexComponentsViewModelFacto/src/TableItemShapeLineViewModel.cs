@@ -1878,5 +1878,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary> The type of the line, kept as set. </summary>
 		public ShapeLineType ShapeLineType { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 CircumferenceI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		public Lanvemex.Components.Data.Key16 MirroringXI { get; set; }
 	}
 }

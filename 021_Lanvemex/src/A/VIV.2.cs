@@ -28,7 +28,7 @@ namespace A
 			TableKind.Cycle, TableKind.RowRangeMark, TableKind.RackingCorrection, TableKind.CarriageSpeed, TableKind.TakeDownMain,
 			TableKind.TakeDownAuxiliary, TableKind.Yci, TableKind.Ypi, TableKind.RowSintralFunctionCall, TableKind.SintralPrint,
 			TableKind.StitchDensity, TableKind.Formula, TableKind.Measurement2, TableKind.KnittingRangeType, TableKind.Color,
-			TableKind.YarnToColorAssignment, TableKind.Yarn
+			TableKind.YarnToColorAssignment, TableKind.Yarn, TableKind.RefColourPattern
 		};
 
 		/// <summary>The control data kinds whose table keys a row contributes.</summary>

@@ -25,65 +25,65 @@ namespace A {
             // flag.
             foreach (var tableKind in this.aut)
             this.avb[tableKind] = new HashSet<Lanvemex.Components.Data.Key16>();
-            foreach (var knittingRange in shapeDataViewModel.GetColorUsages().ColorRowAndNeedleRanges)
+            foreach (var knittingRange in shapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items)
             {
                 // A range counts as a placement entry only when it has at least one placement; its
                 // own row is recorded, not a referenced key.
-                if (System.Linq.Enumerable.Any(knittingRange.KnittingRangePlacementsData))
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingRangePlacementData].Add(knittingRange.TablePosition.Row);
-                if (knittingRange.StartRowFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StartRowFormulaOrI);
-                if (knittingRange.EndRowFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.EndRowFormulaOrI);
-                if (knittingRange.StitchChangeCountFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchChangeCountFormulaOrI);
+                if (System.Linq.Enumerable.Any(knittingRange.GetKnittingRangeUsages()))
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingRangeType].Add(knittingRange.Key);
+                if (knittingRange.StartRowFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StartRowFormulaOrI);
+                if (knittingRange.EndRowFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.EndRowFormulaOrI);
+                if (knittingRange.StitchChangeCountFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StitchChangeCountFormulaOrI);
                 // A null count and a count equal to Unknown are both skipped; only a real key
                 // marks a stitch count as used.
                 if (knittingRange.StitchCountUnknownOrCountTo.HasValue)
                 {
-                    if (knittingRange.StitchCountUnknownOrCountTo.Value != Lanvemex.Components.Data.Key16.Unknown)
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchCountUnknownOrCountTo.Value);
+                    if (knittingRange.StitchCountUnknownOrCountTo.Value != Lanvemex.Components.Data.Key16.Empty)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StitchCountUnknownOrCountTo.Value);
                 }
                 if (knittingRange.StitchInterval.HasValue)
                 {
-                    if (knittingRange.StitchInterval.Value != Lanvemex.Components.Data.Key16.Unknown)
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchInterval.Value);
+                    if (knittingRange.StitchInterval.Value != Lanvemex.Components.Data.Key16.Empty)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StitchInterval.Value);
                 }
-                if (knittingRange.StitchIntervalFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(knittingRange.StitchIntervalFormulaOrI);
-                if (knittingRange.RangeNeedleOpertationFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.RangeNeedleOperation].Add(knittingRange.RangeNeedleOpertationFormulaOrI);
-                if (knittingRange.StitchPositionFromFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchPositionDefinition].Add(knittingRange.StitchPositionFromFormulaOrI);
-                if (knittingRange.StitchPositionToFormulaOrI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchPositionDefinition].Add(knittingRange.StitchPositionToFormulaOrI);
+                if (knittingRange.StitchIntervalFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StitchIntervalFormulaOrI);
+                if (knittingRange.RangeNeedleOpertationFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.RangeNeedleOpertationFormulaOrI);
+                if (knittingRange.StitchPositionFromFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StitchPositionFromFormulaOrI);
+                if (knittingRange.StitchPositionToFormulaOrI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(knittingRange.StitchPositionToFormulaOrI);
             }
             // ToList takes a copy first because Remove changes the collection being walked;
             // enumerating Items directly would throw once an item is removed.
-            foreach (var concreteDimensioning in shapeDataViewModel.GetDimensioningData().Items.ToList())
+            foreach (var concreteDimensioning in shapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.Items.ToList())
             {
                 // An item with no concrete dimensionings is dropped and contributes nothing.
                 // Otherwise only one reference is recorded: the measurement reference wins, and
                 // the stitch reference is looked at only when no measurement reference exists.
-                if (!System.Linq.Enumerable.Any(concreteDimensioning.ConcreteDimensionings))
+                if (!System.Linq.Enumerable.Any(concreteDimensioning.ConcreteDimensioningCollection))
                 {
-                    shapeDataViewModel.GetDimensioningData().Remove(concreteDimensioning);
+                    shapeDataViewModel.GradingDataViewModel.TableDimensioningViewModel.RemoveItem(concreteDimensioning);
                 }
-                else if (concreteDimensioning.MeasurementFormulaOrIReference.HasValue)
+                else if (concreteDimensioning.FormulaKey.HasValue)
                 {
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(concreteDimensioning.MeasurementFormulaOrIReference.Value);
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(concreteDimensioning.FormulaKey.Value);
                 }
                 else if (concreteDimensioning.CountableOrVirtualStitchesFormulaOrIReference.HasValue)
                 {
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(concreteDimensioning.CountableOrVirtualStitchesFormulaOrIReference.Value);
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(concreteDimensioning.CountableOrVirtualStitchesFormulaOrIReference.Value);
                 }
             }
             // Formulas add the keys they reference, split by kind: measurement references go to
             // the Measurement set, everything else to CalculatedMeasurement. The formula's own row
             // is not added here.
-            foreach (var formula in shapeDataViewModel.GetUsedMeasurementsAndFormulas())
+            foreach (var formula in shapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
             {
-                var referenceEnumerator = formula.FormulaElementsToOperatorsReferences;
+                var referenceEnumerator = formula.UsedMeasurementOrFormula;
                 // Keys are added without the Unknown check used elsewhere, so an Unknown reference
                 // lands in the set; it only matters if a row position can equal Unknown.
                 for (var index = 0; index < referenceEnumerator.Length; index++)
@@ -91,85 +91,85 @@ namespace A {
                     var usedMeasurementOrFormulaReference = referenceEnumerator[index];
                     if (usedMeasurementOrFormulaReference.IsMeasurement)
                     {
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement].Add(usedMeasurementOrFormulaReference.ReferenceOrI);
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement2].Add(usedMeasurementOrFormulaReference.TableItemKey);
                     }
                     else
                     {
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(usedMeasurementOrFormulaReference.ReferenceOrI);
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(usedMeasurementOrFormulaReference.TableItemKey);
                     }
                 }
             }
-            foreach (var itemFabricPieces in shapeDataViewModel.GetFabricPieceData().FabricPieces)
+            foreach (var itemFabricPieces in shapeDataViewModel.GradingDataViewModel.TableFabricPieceViewModel.Items)
             {
-                if (itemFabricPieces.RowRepeatI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(itemFabricPieces.RowRepeatI);
-                if (itemFabricPieces.StitchRepeatI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(itemFabricPieces.StitchRepeatI);
-                if (itemFabricPieces.StitchesI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedStitchCount].Add(itemFabricPieces.StitchesI);
-                if (itemFabricPieces.WidthI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemFabricPieces.WidthI);
-                if (itemFabricPieces.CircumferenceI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemFabricPieces.CircumferenceI);
+                if (itemFabricPieces.RowRepeatI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemFabricPieces.RowRepeatI);
+                if (itemFabricPieces.StitchRepeatI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemFabricPieces.StitchRepeatI);
+                if (itemFabricPieces.StitchesI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemFabricPieces.StitchesI);
+                if (itemFabricPieces.WidthI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemFabricPieces.WidthI);
+                if (itemFabricPieces.CircumferenceI != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemFabricPieces.CircumferenceI);
             }
             // Walks every single shape of every size item, so references in any size mark an entry
             // as used.
-            foreach (var shape in System.Linq.Enumerable.SelectMany(shapeDataViewModel.GetShapeSizeItems(), Lanvemex.Components.ViewModelFactory.Extentions.ShapeSizeItemViewModelExtention.AllSingleShapes))
+            foreach (var shape in System.Linq.Enumerable.SelectMany(shapeDataViewModel.Items, size => size.SingleShapeCollection))
             {
-                foreach (var element in shape.GetShapeElements())
+                foreach (var element in shape.ShapeElementViewModelCollection)
                 {
                     // Only pattern element ids are collected into ava; keys that are not ids are
                     // ignored even when known.
-                    if (!element.GetPatternElementKeyOrId().IsUnknown)
+                    if (!element.GetPatternElementKeyOrId().IsEmpty)
                     {
-                        if (element.GetPatternElementKeyOrId().IsPatternElementId)
+                        if (element.GetPatternElementKeyOrId().IsKey)
                         {
-                            this.ava.Add(element.GetPatternElementKeyOrId().ToKey().Key);
+                            this.ava.Add(element.GetPatternElementKeyOrId().Key.AsKey16());
                         }
                     }
-                    if (element.FormulaOrIReferenceX != Lanvemex.Components.Data.Key16.Unknown)
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(element.FormulaOrIReferenceX);
-                    if (element.FormulaOrIReferenceY != Lanvemex.Components.Data.Key16.Unknown)
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(element.FormulaOrIReferenceY);
+                    if (element.FormulaOrIReferenceX != Lanvemex.Components.Data.Key16.Empty)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(element.FormulaOrIReferenceX);
+                    if (element.FormulaOrIReferenceY != Lanvemex.Components.Data.Key16.Empty)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(element.FormulaOrIReferenceY);
                 }
-                foreach (var itemShapeLine in shape.GetShapeLines())
+                foreach (var itemShapeLine in shape.TableShapeLineViewModel.Items)
                 {
-                    if (itemShapeLine.CircumferenceI != Lanvemex.Components.Data.Key16.Unknown)
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemShapeLine.CircumferenceI);
-                    if (itemShapeLine.MirroringXI != Lanvemex.Components.Data.Key16.Unknown)
-                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement].Add(itemShapeLine.MirroringXI);
+                    if (itemShapeLine.CircumferenceI != Lanvemex.Components.Data.Key16.Empty)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemShapeLine.CircumferenceI);
+                    if (itemShapeLine.MirroringXI != Lanvemex.Components.Data.Key16.Empty)
+                        this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula].Add(itemShapeLine.MirroringXI);
                 }
-                foreach (var itemShapeMark in shape.GetShapeMarks())
+                foreach (var itemShapeMark in shape.TableShapeMarkViewModel.Items)
                 {
-                    if (!itemShapeMark.GetPatternElementKeyOrId().IsUnknown)
+                    if (!itemShapeMark.GetPatternElementKeyOrId().IsEmpty)
                     {
-                        if (itemShapeMark.GetPatternElementKeyOrId().IsPatternElementId)
+                        if (itemShapeMark.GetPatternElementKeyOrId().IsKey)
                         {
-                            this.ava.Add(itemShapeMark.GetPatternElementKeyOrId().ToKey().Key);
+                            this.ava.Add(itemShapeMark.GetPatternElementKeyOrId().Key.AsKey16());
                         }
                     }
                 }
             }
             // Only patterned colours contribute, and only their internal keys; plain colours add
             // nothing to the Pattern set.
-            foreach (var itemColorData in shapeDataViewModel.GetColorData())
+            foreach (var itemColorData in shapeDataViewModel.TableColorViewModel.Items)
             {
-                if (itemColorData.GetColorType() == Lanvemex.Components.Data.PatternData.ColorType.Patterned)
+                if (itemColorData.ColorType == Lanvemex.Components.Data.PatternData.Tables.TableColorTypes.Patterned)
                 {
                     if (itemColorData.GetPatternData() != null)
                     {
                         foreach (var key in itemColorData.GetPatternData().InternalKeys)
                         {
-                            if (key != Lanvemex.Components.Data.Key16.Unknown)
-                                this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.Pattern].Add(key);
+                            if (key != Lanvemex.Components.Data.Key16.Empty)
+                                this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.RefColourPattern].Add(key);
                         }
                     }
                 }
             }
-            foreach (var itemYarnAssignmentItem in shapeDataViewModel.GetYarnAssignmentItems())
+            foreach (var itemYarnAssignmentItem in shapeDataViewModel.TableYarnToColorAssignmentViewModel.Items)
             {
-                if (itemYarnAssignmentItem.YarnToColorAssignmentI != Lanvemex.Components.Data.Key16.Unknown)
-                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment].Add(itemYarnAssignmentItem.YarnToColorAssignmentI);
+                if (itemYarnAssignmentItem.YarnKey != Lanvemex.Components.Data.Key16.Empty)
+                    this.avb[Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment].Add(itemYarnAssignmentItem.YarnKey);
             }
 
             // Only the kinds listed in the switch write flags; kinds such as Pattern,
@@ -181,64 +181,64 @@ namespace A {
                 switch (tableKind)
                 {
                     case Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchLength:
-                        foreach (var stitchLength in shapeDataViewModel.GetStitchLengthes())
+                        foreach (var stitchLength in shapeDataViewModel.ShapeData.TableStitchLength)
                         {
-                            stitchLength.IsUsed = keyValuePair.Value.Contains(stitchLength.TablePosition.Row);
+                            stitchLength.IsUsed = keyValuePair.Value.Contains(stitchLength.Key);
                         }
                         break;
                     case Lanvemex.Components.Data.PatternData.Tables.TableKind.StitchDensity:
-                        foreach (var stitchDensity in shapeDataViewModel.GetStitchDensities())
+                        foreach (var stitchDensity in shapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel.Items)
                         {
-                            stitchDensity.IsUsed = keyValuePair.Value.Contains(stitchDensity.TablePosition.Row);
+                            stitchDensity.IsUsed = keyValuePair.Value.Contains(stitchDensity.Key);
                         }
                         break;
                     // The same formula list is both a source of references and a target here, so a
                     // formula used only by another formula is still marked used.
-                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.CalculatedMeasurement:
-                        foreach (var formula in shapeDataViewModel.GetUsedMeasurementsAndFormulas())
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.Formula:
+                        foreach (var formula in shapeDataViewModel.GradingDataViewModel.TableFormulaViewModel.Items)
                         {
-                            formula.IsUsed = keyValuePair.Value.Contains(formula.TablePosition.Row);
+                            formula.IsUsed = keyValuePair.Value.Contains(formula.Key);
                         }
                         break;
-                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement:
-                        foreach (var measurement in shapeDataViewModel.GetMeasurements())
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.Measurement2:
+                        foreach (var measurement in shapeDataViewModel.GradingDataViewModel.TableMeasurementViewModel.Items)
                         {
-                            measurement.IsUsed = keyValuePair.Value.Contains(measurement.TablePosition.Row);
+                            measurement.IsUsed = keyValuePair.Value.Contains(measurement.Key);
                         }
                         break;
-                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingRangePlacementData:
-                        foreach (var knittingRange in shapeDataViewModel.GetColorUsages().ColorRowAndNeedleRanges)
+                    case Lanvemex.Components.Data.PatternData.Tables.TableKind.KnittingRangeType:
+                        foreach (var knittingRange in shapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items)
                         {
-                            knittingRange.IsUsed = keyValuePair.Value.Contains(knittingRange.TablePosition.Row);
+                            knittingRange.IsUsed = keyValuePair.Value.Contains(knittingRange.Key);
                         }
                         break;
                     // Colour rows and yarn assignments are matched on ColorI, not on their table
                     // row, unlike the other kinds.
                     case Lanvemex.Components.Data.PatternData.Tables.TableKind.Color:
-                        foreach (var itemColorData in shapeDataViewModel.GetColorData())
+                        foreach (var itemColorData in shapeDataViewModel.TableColorViewModel.Items)
                         {
-                            itemColorData.IsUsed = keyValuePair.Value.Contains(itemColorData.ColorI);
+                            itemColorData.IsUsed = keyValuePair.Value.Contains(itemColorData.Key);
                         }
-                        foreach (var itemYarnAssignmentItem in shapeDataViewModel.GetYarnAssignmentItems())
+                        foreach (var itemYarnAssignmentItem in shapeDataViewModel.TableYarnToColorAssignmentViewModel.Items)
                         {
-                            itemYarnAssignmentItem.IsUsed = keyValuePair.Value.Contains(itemYarnAssignmentItem.ColorI);
+                            itemYarnAssignmentItem.IsUsed = keyValuePair.Value.Contains(itemYarnAssignmentItem.Key);
                         }
                         break;
                     // Yarns are matched by their own row against the keys that yarn assignment
                     // items referenced.
                     case Lanvemex.Components.Data.PatternData.Tables.TableKind.YarnToColorAssignment:
-                        foreach (var yarn in shapeDataViewModel.GetYarns())
+                        foreach (var yarn in shapeDataViewModel.ShapeData.TableYarn)
                         {
-                            yarn.IsUsed = keyValuePair.Value.Contains(yarn.TablePosition.Row);
+                            yarn.IsUsed = keyValuePair.Value.Contains(yarn.Key);
                         }
                         break;
                 }
             }
             // Runs after the switch and reads ava, which holds ids from shape elements and shape
             // marks of every size.
-            foreach (var patternElement in shapeDataViewModel.GetPatterns())
+            foreach (var patternElement in shapeDataViewModel.PatternElementViewModel.Items)
             {
-                patternElement.MechanicalPatternData.IsUsed = this.ava.Contains(patternElement.MechanicalPatternData.PatternElementI);
+                patternElement.PatternElement.MetaData.IsUsed = this.ava.Contains(patternElement.PatternElement.MetaData.Key);
             }
         }
     }

@@ -233,5 +233,11 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// Gets or sets whether the element's selvage lies inside (the DXF export's; kept as set).
     /// </summary>
     bool SelvageInner { get; set; }
+
+    /// <summary> The position formula references the used-flag check reads (another build's, held nowhere here): kept as set. </summary>
+    Key16 FormulaOrIReferenceX { get; set; }
+
+    /// <summary> Kept as set. </summary>
+    Key16 FormulaOrIReferenceY { get; set; }
   }
 }

@@ -83,5 +83,8 @@ namespace Lanvemex.Components.ViewModelFactory
 		bool RemoveSizeSpecificDimensioningData([NotNull] Data.PatternData.Tables.ISizeSpecificDimensioningData value);
 
 		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefDimensioningProperties>> ItemChanged;
+
+		/// <summary> The countable or virtual stitches formula the used-flag check reads (another build's reference, held nowhere here): kept as set. </summary>
+		Data.Key16? CountableOrVirtualStitchesFormulaOrIReference { get; set; }
 	}
 }

@@ -247,5 +247,20 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Gets or sets the default line values the piece hands on to its single shapes (kept as set).
 		/// </summary>
 		Data.PatternData.Tables.IDefaultShapeLineValues DefaultShapeLineValue { get; set; }
+
+		/// <summary> The formula references the used-flag check reads (another build's, held nowhere here): kept as set. </summary>
+		Data.Key16 RowRepeatI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 StitchRepeatI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 StitchesI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 WidthI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 CircumferenceI { get; set; }
 	}
 }

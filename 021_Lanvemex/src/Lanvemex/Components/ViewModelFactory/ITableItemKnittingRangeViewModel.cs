@@ -147,5 +147,32 @@ namespace Lanvemex.Components.ViewModelFactory
 		ITableItemFabricPieceViewModel BottomTableItemFabricPieceViewModel { get; }
 
 		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
+
+		/// <summary> The used-flag check's references of another build, which this build's knitting range holds nowhere: kept as set. </summary>
+		Data.Key16 StartRowFormulaOrI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 EndRowFormulaOrI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 StitchChangeCountFormulaOrI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16? StitchCountUnknownOrCountTo { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16? StitchInterval { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 StitchIntervalFormulaOrI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 RangeNeedleOpertationFormulaOrI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 StitchPositionFromFormulaOrI { get; set; }
+
+		/// <summary> Kept as set. </summary>
+		Data.Key16 StitchPositionToFormulaOrI { get; set; }
 	}
 }

@@ -53,6 +53,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Simulated = 37,
         SimulatedClipArt = 38,
         Transparent = 39,
-        Loaded = 40
+        Loaded = 40,
+        // A colour knitted as a pattern of other colours, whose keys the used-flag check of the
+        // grading data collects (added at the end).
+        Patterned = 41
     }
 }
