@@ -1,6 +1,5 @@
 using Lanvemex;
 using Lanvemex.Components.Business;
-using Lanvemex.Components.Business.IO;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
@@ -8,9 +7,6 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Infrastructure.Basic;
-using Lanvemex.Components.Infrastructure.Containers;
-using Lanvemex.Components.PersistentLayer;
 using System;
 using System.Collections.Generic;
 using System.Linq;
