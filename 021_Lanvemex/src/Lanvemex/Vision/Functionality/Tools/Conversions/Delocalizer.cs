@@ -116,7 +116,7 @@ internal sealed class Delocalizer : IDelocalizer {
             var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldUnion.GetOrDefault<IUnionKnittingElementKeyUpper>().AsKey);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        foreach(var oldTableItem in oldSingleShape.TableOfData().TableOfRef<ITableRefShapeMark>(TableKind.RefShapeComponents)) {
+        foreach(var oldTableItem in oldSingleShape.TableOfData().TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark)) {
             if(oldTableItem.GetOrDefault<IKeyOrIdNoEmptyRef<IRefMarkShape, ITableRefMarkShape>>().AsKey.Key != 0) {
                 var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldTableItem.GetOrDefault<IKeyOrIdNoEmptyRef<IRefMarkShape, ITableRefMarkShape>>().AsKey);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
@@ -147,7 +147,7 @@ internal sealed class Delocalizer : IDelocalizer {
                 var oldRangeAttributeKey = oldTableItem.GetOrDefault<IRefShapeLineRangeAttributeKey>();
                 // These keys are nullable, and both null and 0 mean there is no reference.
                 if(oldRangeAttributeKey.HasValue && oldRangeAttributeKey.Value.Key != 0) {
-                    var oldRangeAttribute = oldSingleShape.TableOfData().TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttributes).GetOrDefault(oldRangeAttributeKey.Value);
+                    var oldRangeAttribute = oldSingleShape.TableOfData().TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute).GetOrDefault(oldRangeAttributeKey.Value);
                     ExportRangeAttribute(oldRangeAttribute, KnittingElementDataPresenter, newKnittingElementsDataPresenter);
                 }
                 var oldStartKey = oldTableItem.GetOrDefault<IRefShapeLineStartKeKey>();
@@ -184,7 +184,7 @@ internal sealed class Delocalizer : IDelocalizer {
             // The shape mark layout key is looked up in the single shape's own range attribute
             // table, not in the presenter's tables.
             if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkLayoutKey>().Key != 0) {
-                var oldRangeAttribute = oldSingleShape.TableOfData().TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttributes).GetOrDefault(oldShapeElement.GetOrDefault<IShapeElementShapeMarkLayoutKey>());
+                var oldRangeAttribute = oldSingleShape.TableOfData().TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute).GetOrDefault(oldShapeElement.GetOrDefault<IShapeElementShapeMarkLayoutKey>());
                 ExportRangeAttribute(oldRangeAttribute, KnittingElementDataPresenter, newKnittingElementsDataPresenter);
             }
             if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKey>().AsKey.Key != 0) {
@@ -222,7 +222,7 @@ internal sealed class Delocalizer : IDelocalizer {
         var TableOfKnitting = ((ITableDataPresenter)KnittingElementDataPresenter).TableOfData();
         var TableOfNewKnitting = ((ITableDataPresenter)newKnittingElementsDataPresenter).TableOfData();
         if(oldRangeAttribute.GetOrDefault<IRangeAttributeColorKey>().Key != 0) {
-            ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RefColorsForPatternAndKnittingElement, oldRangeAttribute.GetOrDefault<IRangeAttributeColorKey>());
+            ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Color, oldRangeAttribute.GetOrDefault<IRangeAttributeColorKey>());
         }
         if(oldRangeAttribute.GetOrDefault<IRangeAttributeKnittingElementKey>().AsKey.Key != 0) {
             var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldRangeAttribute.GetOrDefault<IRangeAttributeKnittingElementKey>().AsKey);
@@ -230,69 +230,69 @@ internal sealed class Delocalizer : IDelocalizer {
         }
         foreach(var item in oldRangeAttribute.GetAllStates()) {
             switch(item.Kind) {
-                case ControlDataKind.Velocity: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Velocities, ((IControlDataCarriageSpeed)item).GetOrDefault());
+                case ControlDataKind.CarriageSpeed: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.IncrementFrontCam: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.XBoardSettings, ((IControlDataStitchLengthFront)item).GetOrDefault());
+                case ControlDataKind.StitchLengthFront: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLength, ((IControlDataStitchLengthFront)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.IncrementRearCam: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.XBoardSettings, ((IControlDataStitchLengthRear)item).GetOrDefault());
+                case ControlDataKind.StitchLengthRear: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLength, ((IControlDataStitchLengthRear)item).GetOrDefault());
                         break;
                     }
                 case ControlDataKind.Cycles: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.IntarsiaNumbers, ((IControlDataCycles)item).GetAll());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Cycle, ((IControlDataCycles)item).GetAll());
                         break;
                     }
-                case ControlDataKind.IntarsiaCorrection: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.IntarsiaCorrections, ((IControlDataRackingCorrection)item).GetOrDefault());
+                case ControlDataKind.RackingCorrection: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RackingCorrection, ((IControlDataRackingCorrection)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.IntarsiaFront: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.IntarsiaSettings, ((IControlDataReclaimingFront)item).GetOrDefault());
+                case ControlDataKind.ReclaimingFront: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Reclaiming, ((IControlDataReclaimingFront)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.IntarsiaRear: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.IntarsiaSettings, ((IControlDataReclaimingRear)item).GetOrDefault());
+                case ControlDataKind.ReclaimingRear: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Reclaiming, ((IControlDataReclaimingRear)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.Function: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.SintralFunctions, ((IControlDataSintralFunction)item).GetOrDefault());
+                case ControlDataKind.SintralFunction: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RowSintralFunctionCall, ((IControlDataSintralFunction)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.Signal: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.SintralParameters, ((IControlDataSintralPrint)item).GetAll());
+                case ControlDataKind.SintralPrint: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.SintralPrint, ((IControlDataSintralPrint)item).GetAll());
                         break;
                     }
-                case ControlDataKind.IncrementFrontCamL1: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.XBoardSettingsL1, ((IControlDataStitchLengthSecondFront)item).GetOrDefault());
+                case ControlDataKind.StitchLengthSecondFront: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLengthSecond, ((IControlDataStitchLengthSecondFront)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.IncrementRearCamL1: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.XBoardSettingsL1, ((IControlDataStitchLengthSecondRear)item).GetOrDefault());
+                case ControlDataKind.StitchLengthSecondRear: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLengthSecond, ((IControlDataStitchLengthSecondRear)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.TakeDownCamL1: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakedownSecondCam, ((IControlDataTakeDownAuxiliary)item).GetOrDefault());
+                case ControlDataKind.TakeDownAuxiliary: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)item).GetOrDefault());
                         break;
                     }
-                case ControlDataKind.TakeDownCam: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakedownFirstCam, ((IControlDataTakeDownMain)item).GetOrDefault());
+                case ControlDataKind.TakeDownMain: {
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakeDownMain, ((IControlDataTakeDownMain)item).GetOrDefault());
                         break;
                     }
                 case ControlDataKind.Yci: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.BarTensionFirstCam, ((IControlDataYci)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Yci, ((IControlDataYci)item).GetOrDefault());
                         break;
                     }
                 // Yci, Ydi and Ypi all point into the BarTensionFirstCam table.
                 case ControlDataKind.Ydi: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.BarTensionFirstCam, ((IControlDataYdi)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Ydi, ((IControlDataYdi)item).GetOrDefault());
                         break;
                     }
                 case ControlDataKind.Ypi: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.BarTensionFirstCam, ((IControlDataYpi)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Ypi, ((IControlDataYpi)item).GetOrDefault());
                         break;
                     }
                 default: {
@@ -324,7 +324,7 @@ internal sealed class Delocalizer : IDelocalizer {
         // are copied into it and its rows are remapped to their new keys.
         IKnittingElementsDataPresenter newKnittingElementDataPresenter = newPatternElement;
         foreach(var oldNeedleData in patternElement.GetDrawingData().GetAllRows()) {
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey).GetKeys()) {
+            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetKeys()) {
                 // Key 0 marks an empty slot in a row.
                 if(oldKey.Key != 0) {
                     var oldKnittingElement = oldKnittingElementDataPresenter.KnittingElementDataOf(oldKey);
@@ -356,26 +356,26 @@ internal sealed class Delocalizer : IDelocalizer {
             // kinds carry nothing to copy.
             foreach(NeedleDataKind type in oldNeedleData.AvailableNeedleDataKinds()) {
                 switch(type) {
-                    case NeedleDataKind.BottomColorBar:
-                    case NeedleDataKind.TopColorBar: {
+                    case NeedleDataKind.ColorIndexesFront:
+                    case NeedleDataKind.ColorIndexesRear: {
                         foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataColorIndex>(type).GetKeys()) {
                             if(oldValue.Key != 0) {
-                                ExportTable(oldTableData, tableData, TableKind.RefColorsForPatternAndKnittingElement, oldValue);
+                                ExportTable(oldTableData, tableData, TableKind.Color, oldValue);
                             }
                             // A colour index whose parent table is the colour reference table also
                             // brings along the FrontJacquardBase entry with the same key. This
                             // check does not depend on the key being non-zero.
-                            if(oldValue.ParentTableKind() == TableKind.RefColorsForPatternAndKnittingElement) {
+                            if(oldValue.ParentTableKind() == TableKind.Color) {
                                 ExportTable(oldTableData, tableData, TableKind.FrontJacquardBase, oldValue);
                             }
                         }
                         continue;
                     }
-                    case NeedleDataKind.Bottom:
-                    case NeedleDataKind.Top: {
+                    case NeedleDataKind.StitchLengthIndexesFront:
+                    case NeedleDataKind.StitchLengthIndexesRear: {
                         foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataStitchLengthIndex>(type).GetKeys()) {
                             if(oldValue.Key != 0) {
-                                ExportTable(oldTableData, tableData, TableKind.XBoardSettings, oldValue);
+                                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue);
                             }
                         }
                         continue;
@@ -389,78 +389,78 @@ internal sealed class Delocalizer : IDelocalizer {
             // entries are harmless because ExportTable adds an entry only when the target lacks
             // it.
             var oldDefualtSetter = oldStateDataBase.GetDefault();
-            var oldCarriageSpeed = oldDefualtSetter.Get<IControlDataCarriageSpeed>(ControlDataKind.Velocity);
+            var oldCarriageSpeed = oldDefualtSetter.Get<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed);
             if(oldCarriageSpeed.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Velocities, oldCarriageSpeed.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.CarriageSpeed, oldCarriageSpeed.GetOrDefault());
             }
-            var oldStitchLengthFront = oldDefualtSetter.Get<IControlDataStitchLengthFront>(ControlDataKind.IncrementFrontCam);
+            var oldStitchLengthFront = oldDefualtSetter.Get<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront);
             if(oldStitchLengthFront.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.XBoardSettings, oldStitchLengthFront.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldStitchLengthFront.GetOrDefault());
             }
-            var oldStitchLengthRear = oldDefualtSetter.Get<IControlDataStitchLengthRear>(ControlDataKind.IncrementRearCam);
+            var oldStitchLengthRear = oldDefualtSetter.Get<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear);
             if(oldStitchLengthRear.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.XBoardSettings, oldStitchLengthRear.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldStitchLengthRear.GetOrDefault());
             }
             var oldIntarsiaCamCycles = oldDefualtSetter.Get<IControlDataCycles>(ControlDataKind.Cycles);
             // Cycles and Sintral print hold arrays, so empty means no array entries rather than
             // key 0.
             if(oldIntarsiaCamCycles.GetAll().Length != 0) {
-                ExportTable(oldTableData, tableData, TableKind.IntarsiaNumbers, oldIntarsiaCamCycles.GetAll());
+                ExportTable(oldTableData, tableData, TableKind.Cycle, oldIntarsiaCamCycles.GetAll());
             }
-            var oldIntarsiaCorrection = oldDefualtSetter.Get<IControlDataRackingCorrection>(ControlDataKind.IntarsiaCorrection);
+            var oldIntarsiaCorrection = oldDefualtSetter.Get<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection);
             if(oldIntarsiaCorrection.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.IntarsiaCorrections, oldIntarsiaCorrection.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.RackingCorrection, oldIntarsiaCorrection.GetOrDefault());
             }
-            var oldIntarsiaReclaimingFront = oldDefualtSetter.Get<IControlDataReclaimingFront>(ControlDataKind.IntarsiaFront);
+            var oldIntarsiaReclaimingFront = oldDefualtSetter.Get<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront);
             if(oldIntarsiaReclaimingFront.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.IntarsiaSettings, oldIntarsiaReclaimingFront.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldIntarsiaReclaimingFront.GetOrDefault());
             }
-            var oldIntarsiaReclaimingRear = oldDefualtSetter.Get<IControlDataReclaimingRear>(ControlDataKind.IntarsiaRear);
+            var oldIntarsiaReclaimingRear = oldDefualtSetter.Get<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear);
             if(oldIntarsiaReclaimingRear.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.IntarsiaSettings, oldIntarsiaReclaimingRear.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldIntarsiaReclaimingRear.GetOrDefault());
             }
-            var oldSintralFunction = oldDefualtSetter.Get<IControlDataSintralFunction>(ControlDataKind.Function);
+            var oldSintralFunction = oldDefualtSetter.Get<IControlDataSintralFunction>(ControlDataKind.SintralFunction);
             if(oldSintralFunction.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.SintralFunctions, oldSintralFunction.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.RowSintralFunctionCall, oldSintralFunction.GetOrDefault());
             }
-            var oldSintralPrint = oldDefualtSetter.Get<IControlDataSintralPrint>(ControlDataKind.Signal);
+            var oldSintralPrint = oldDefualtSetter.Get<IControlDataSintralPrint>(ControlDataKind.SintralPrint);
             if(oldSintralPrint.GetAll().Length != 0) {
-                ExportTable(oldTableData, tableData, TableKind.SintralParameters, oldSintralPrint.GetAll());
+                ExportTable(oldTableData, tableData, TableKind.SintralPrint, oldSintralPrint.GetAll());
             }
-            var oldStitchLengthSecondFront = oldDefualtSetter.Get<IControlDataStitchLengthSecondFront>(ControlDataKind.IncrementFrontCamL1);
+            var oldStitchLengthSecondFront = oldDefualtSetter.Get<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront);
             if(oldStitchLengthSecondFront.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.XBoardSettingsL1, oldStitchLengthSecondFront.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldStitchLengthSecondFront.GetOrDefault());
             }
-            var oldStitchLengthSecondRear = oldDefualtSetter.Get<IControlDataStitchLengthSecondRear>(ControlDataKind.IncrementRearCamL1);
+            var oldStitchLengthSecondRear = oldDefualtSetter.Get<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear);
             if(oldStitchLengthSecondRear.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.XBoardSettingsL1, oldStitchLengthSecondRear.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldStitchLengthSecondRear.GetOrDefault());
             }
-            var oldTakeDownAuxiliary = oldDefualtSetter.Get<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownCamL1);
+            var oldTakeDownAuxiliary = oldDefualtSetter.Get<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary);
             if(oldTakeDownAuxiliary.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.TakedownSecondCam, oldTakeDownAuxiliary.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.TakeDownAuxiliary, oldTakeDownAuxiliary.GetOrDefault());
             }
-            var oldTakeDownMain = oldDefualtSetter.Get<IControlDataTakeDownMain>(ControlDataKind.TakeDownCam);
+            var oldTakeDownMain = oldDefualtSetter.Get<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain);
             if(oldTakeDownMain.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.TakedownFirstCam, oldTakeDownMain.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.TakeDownMain, oldTakeDownMain.GetOrDefault());
             }
             var oldYci = oldDefualtSetter.Get<IControlDataYci>(ControlDataKind.Yci);
             if(oldYci.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.BarTensionFirstCam, oldYci.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.Yci, oldYci.GetOrDefault());
             }
             var oldYdi = oldDefualtSetter.Get<IControlDataYdi>(ControlDataKind.Ydi);
             if(oldYdi.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.BarTensionFirstCam, oldYdi.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.Ydi, oldYdi.GetOrDefault());
             }
             var oldYpi = oldDefualtSetter.Get<IControlDataYpi>(ControlDataKind.Ypi);
             if(oldYpi.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.BarTensionFirstCam, oldYpi.GetOrDefault());
+                ExportTable(oldTableData, tableData, TableKind.Ypi, oldYpi.GetOrDefault());
             }
             // Only the control data kinds present on this row are visited. Kinds not handled below
             // are ignored.
             foreach(ControlDataKind type in oldNeedleData.GetControlDataKinds()) {
                 switch(type) {
-                    case ControlDataKind.Velocity: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.Velocity);
+                    case ControlDataKind.CarriageSpeed: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed);
                             // A row value whose Contains() is true is skipped, so only row values
                             // that fail that test and have a non-zero key are copied.
                             if(oldValue.Contains()) {
@@ -469,29 +469,29 @@ internal sealed class Delocalizer : IDelocalizer {
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Velocities, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.CarriageSpeed, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.IncrementFrontCam: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.IncrementFrontCam);
+                    case ControlDataKind.StitchLengthFront: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.XBoardSettings, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.IncrementRearCam: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.IncrementRearCam);
+                    case ControlDataKind.StitchLengthRear: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.XBoardSettings, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue.GetOrDefault());
                             continue;
                         }
                     case ControlDataKind.Cycles: {
@@ -502,106 +502,106 @@ internal sealed class Delocalizer : IDelocalizer {
                             if(oldValue.GetAll().Length == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.IntarsiaNumbers, oldValue.GetAll());
+                            ExportTable(oldTableData, tableData, TableKind.Cycle, oldValue.GetAll());
                             continue;
                         }
-                    case ControlDataKind.IntarsiaCorrection: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.IntarsiaCorrection);
+                    case ControlDataKind.RackingCorrection: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.IntarsiaCorrections, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.RackingCorrection, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.IntarsiaFront: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.IntarsiaFront);
+                    case ControlDataKind.ReclaimingFront: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.IntarsiaSettings, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.IntarsiaRear: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.IntarsiaRear);
+                    case ControlDataKind.ReclaimingRear: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.IntarsiaSettings, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.Function: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralFunction>(ControlDataKind.Function);
+                    case ControlDataKind.SintralFunction: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.SintralFunctions, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.RowSintralFunctionCall, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.Signal: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralPrint>(ControlDataKind.Signal);
+                    case ControlDataKind.SintralPrint: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetAll().Length == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.SintralParameters, oldValue.GetAll());
+                            ExportTable(oldTableData, tableData, TableKind.SintralPrint, oldValue.GetAll());
                             continue;
                         }
-                    case ControlDataKind.IncrementFrontCamL1: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.IncrementFrontCamL1);
+                    case ControlDataKind.StitchLengthSecondFront: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.XBoardSettingsL1, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.IncrementRearCamL1: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.IncrementRearCamL1);
+                    case ControlDataKind.StitchLengthSecondRear: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.XBoardSettingsL1, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.TakeDownCamL1: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownCamL1);
+                    case ControlDataKind.TakeDownAuxiliary: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.TakedownSecondCam, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.TakeDownAuxiliary, oldValue.GetOrDefault());
                             continue;
                         }
-                    case ControlDataKind.TakeDownCam: {
-                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownCam);
+                    case ControlDataKind.TakeDownMain: {
+                            var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain);
                             if(oldValue.Contains()) {
                                 continue;
                             }
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.TakedownFirstCam, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.TakeDownMain, oldValue.GetOrDefault());
                             continue;
                         }
                     case ControlDataKind.Yci: {
@@ -612,7 +612,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.BarTensionFirstCam, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Yci, oldValue.GetOrDefault());
                             continue;
                         }
                     case ControlDataKind.Ydi: {
@@ -623,7 +623,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.BarTensionFirstCam, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Ydi, oldValue.GetOrDefault());
                             continue;
                         }
                     case ControlDataKind.Ypi: {
@@ -634,7 +634,7 @@ internal sealed class Delocalizer : IDelocalizer {
                             if(oldValue.GetOrDefault().Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.BarTensionFirstCam, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Ypi, oldValue.GetOrDefault());
                             continue;
                         }
                     default: {
@@ -748,15 +748,15 @@ internal sealed class Delocalizer : IDelocalizer {
                 // Every element type may appear in the KeKey column, so this pass runs whatever
                 // type the element has.
                 foreach(var needleData in patternElement.GetDrawingData().GetAllRows()) {
-                    if(!needleData.IsEmpty(NeedleDataKind.KeKey)) {
-                        var keKeys = ((ISimpleRowData)needleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKey);
+                    if(!needleData.IsEmpty(NeedleDataKind.KeKeys)) {
+                        var keKeys = ((ISimpleRowData)needleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
                         foreach(var region in sourceRegions) {
                             var oldMergeKey = new FKey16((UInt16)(oldKey.Key | (UInt16)region));
                             if(keKeys.Contains(oldMergeKey)) {
                                 var target1 = keKeys.Clone();
                                 var newMergeKey = new FKey16((UInt16)(newKey.Key | (UInt16)region));
                                 target1.Set(oldMergeKey, newMergeKey);
-                                needleData.Set(NeedleDataKind.KeKey, target1);
+                                needleData.Set(NeedleDataKind.KeKeys, target1);
                             }
                         }
                     }
@@ -823,7 +823,7 @@ internal sealed class Delocalizer : IDelocalizer {
     /// </summary>
     private void ExportTable(ITableData oldTableData, ITableData tableData, TableKind kind, Key16[] keys) {
         switch(kind) {
-            case TableKind.IntarsiaNumbers: {
+            case TableKind.Cycle: {
                     var oldTableOfRef = oldTableData.TableOfRef<ITableRefBase>(kind);
                     var newTableOfRef = tableData.TableOfRef<ITableRefBase>(kind);
                     foreach(var key in keys) {
@@ -837,7 +837,7 @@ internal sealed class Delocalizer : IDelocalizer {
                     }
                     break;
                 }
-            case TableKind.SintralParameters: {
+            case TableKind.SintralPrint: {
                     var oldTableOfRef = oldTableData.TableOfRef<ITableRefBase>(kind);
                     var newTableOfRef = tableData.TableOfRef<ITableRefBase>(kind);
                     foreach(var key in keys) {
@@ -850,7 +850,7 @@ internal sealed class Delocalizer : IDelocalizer {
                     }
                     break;
                 }
-            case TableKind.XBoardSettings: {
+            case TableKind.StitchLength: {
                     var oldTableOf = oldTableData.TableOf<ITable>(kind);
                     var newTableOf = tableData.TableOf<ITable>(kind);
                     foreach(var key in keys) {
