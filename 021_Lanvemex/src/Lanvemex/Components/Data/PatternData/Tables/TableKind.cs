@@ -285,6 +285,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     RefMainSystem,
     RefExtensionControl,
     RefCarriageSelection,
-    RefSourceTest
+    RefSourceTest,
+    // The base tables of knitting elements, pattern elements and shapes, which the delocalizer
+    // never copies as table entries (added at the end; no table of the tree is of these kinds).
+    KnittingElementsBase,
+    PatternElementsBase,
+    ShapesBase
   }
 }

@@ -21,27 +21,27 @@ internal sealed class Delocalizer : IDelocalizer {
     public void ExportSingleShapes(ISingleShape[] singleShapes, out IShapeData newShapeData) {
         newShapeData = DependencyInjectionFactory.GetInstance<IShapeData>();
         foreach(var singleShape in singleShapes) {
-            var shape = singleShape.GetParentShape();
+            var shape = singleShape.ShapeData;
             // The owning size is the first size whose single shape list contains this shape. A
             // null parent shape also yields null here.
-            var oldSizeData = shape?.GetOrDefault<IShapeSizes>().FirstOrDefault(x => x.GetOrDefault<ISingleShapes>().Contains(singleShape));
+            var oldSizeData = shape?.ShapeSizes.FirstOrDefault(x => x.SingleShapes.Contains(singleShape));
             if(oldSizeData == null) {
                 return;
             }
             // Sizes in the target are matched by arrangement steps. A size created by an earlier
             // shape in the list is reused instead of being added again.
-            var sizeData = newShapeData.GetOrDefault<IShapeSizes>().GetOrDefault(oldSizeData.GetOrDefault<IShapeSizeArrangementStepsInteger16>());
+            var sizeData = newShapeData.ShapeSizes.FirstOrDefault(x => x.Index == oldSizeData.Index);
             if(sizeData == null) {
                 // A new size takes the name of the source size, and its arrangement steps are then
                 // set so later shapes can find it.
-                sizeData = newShapeData.GetOrDefault<IShapeSizes>().Add(oldSizeData.GetOrDefault<IShapeSizeNameString>());
-                sizeData.Set(oldSizeData.GetOrDefault<IShapeSizeArrangementStepsInteger16>());
+                sizeData = newShapeData.CreateShapeSize(oldSizeData.Name);
+                sizeData.Index = oldSizeData.Index;
             }
-            var newSingleShape = singleShape.Clone();
+            var newSingleShape = singleShape.LanvemexClone();
             // The copy gets the exempt identification, so it does not keep the source shape's
             // identity.
-            newSingleShape.GetOrDefault<ISingleShapeBase>().Set(IdentificationString.Exempt);
-            sizeData.Add(newSingleShape);
+            newSingleShape.MetaData.Key = newShapeData.GetUniqueSingleShapeKey();
+            sizeData.AddSingleShape(newSingleShape);
             // Shapes, knitting elements and pattern elements referenced by the source shape are
             // exported into the same new shape data.
             ExportSingleShape(singleShape, newShapeData);
@@ -53,16 +53,16 @@ internal sealed class Delocalizer : IDelocalizer {
     /// </summary>
     public void ExportSingleShape(ISingleShape singleShape, out IShapeData newShapeData) {
         newShapeData = DependencyInjectionFactory.GetInstance<IShapeData>();
-        var shape = singleShape.GetParentShape();
-        var oldSizeData = shape?.GetOrDefault<IShapeSizes>().FirstOrDefault(x => x.GetOrDefault<ISingleShapes>().Contains(singleShape));
+        var shape = singleShape.ShapeData;
+        var oldSizeData = shape?.ShapeSizes.FirstOrDefault(x => x.SingleShapes.Contains(singleShape));
         if(oldSizeData == null) {
             return;
         }
-        var sizeData = newShapeData.GetOrDefault<IShapeSizes>().Add(oldSizeData.GetOrDefault<IShapeSizeNameString>());
-        sizeData.Set(oldSizeData.GetOrDefault<IShapeSizeArrangementStepsInteger16>());
-        var newSingleShape = singleShape.Clone();
-        newSingleShape.GetOrDefault<ISingleShapeBase>().Set(IdentificationString.Exempt);
-        sizeData.Add(newSingleShape);
+        var sizeData = newShapeData.CreateShapeSize(oldSizeData.Name);
+        sizeData.Index = oldSizeData.Index;
+        var newSingleShape = singleShape.LanvemexClone();
+        newSingleShape.MetaData.Key = newShapeData.GetUniqueSingleShapeKey();
+        sizeData.AddSingleShape(newSingleShape);
         ExportSingleShape(singleShape, newShapeData);
     }
     /// <summary>
@@ -72,143 +72,143 @@ internal sealed class Delocalizer : IDelocalizer {
     /// anything when the shape has no parent.
     /// </summary>
     private void ExportSingleShape(ISingleShape oldSingleShape, IShapeData newShapeData) {
-        var parentShape = oldSingleShape.GetParentShape();
+        var parentShape = oldSingleShape.ShapeData;
         if(parentShape == null) {
             return;
         }
         // The parent container serves as presenter when there is one, and the shape itself
         // otherwise. The same object is cast to both presenter interfaces, so knitting and pattern
         // elements resolve against one source.
-        var KnittingElementDataPresenter = (IKnittingElementsDataPresenter)parentShape.ParentShapeContainer()
+        var KnittingElementDataPresenter = parentShape.Presenter as IKnittingElementsDataPresenter
                                            ??
                                            parentShape;
         // Both targets are the new shape data, so knitting elements and pattern elements land in
         // the same data set.
         var newKnittingElementsDataPresenter = newShapeData;
-        var patternElementsDataPresenter = (IPatternElementsDataPresenter)parentShape.ParentShapeContainer()
+        var patternElementsDataPresenter = parentShape.Presenter as IPatternElementsDataPresenter
                                            ??
                                            parentShape;
         var newPatternElementsDataPresenter = newShapeData;
-        var oldLayout = oldSingleShape.GetOrDefault<ISingleShapeLayout>();
+        var oldLayout = oldSingleShape.StartDataRef;
         // Key 0 means no reference throughout this method, so those slots are skipped.
-        if(oldLayout.GetOrDefault<ITableLayoutKnittingElementKeyFront>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldLayout.GetOrDefault<ITableLayoutKnittingElementKeyFront>().AsKey);
+        if(oldLayout.StartElementKeyOrId.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldLayout.StartElementKeyOrId.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        if(oldLayout.GetOrDefault<ITableLayoutKnittingElementKeyReverse>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldLayout.GetOrDefault<ITableLayoutKnittingElementKeyReverse>().AsKey);
+        if(oldLayout.DoublingElementKeyOrId.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldLayout.DoublingElementKeyOrId.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        if(oldLayout.GetOrDefault<ITableLayoutKnittingElementKeyUpperSwitching>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldLayout.GetOrDefault<ITableLayoutKnittingElementKeyUpperSwitching>().AsKey);
+        if(oldLayout.InverseDoublingElementKeyOrId.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldLayout.InverseDoublingElementKeyOrId.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        if(oldSingleShape.GetOrDefault<ISingleShapeKnittingElementKey>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldSingleShape.GetOrDefault<ISingleShapeKnittingElementKey>().AsKey);
+        if(oldSingleShape.FillKnittingElementOrNeedleAction.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldSingleShape.FillKnittingElementOrNeedleAction.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        var oldUnion = oldSingleShape.GetOrDefault<ISingleShapeUnion>();
-        if(oldUnion.GetOrDefault<IUnionKnittingElementKeyLower>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldUnion.GetOrDefault<IUnionKnittingElementKeyLower>().AsKey);
+        var oldUnion = oldSingleShape.ProtectionRowsRef;
+        if(oldUnion.WithCombKnittingElementOrNeedleAction.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldUnion.WithCombKnittingElementOrNeedleAction.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        if(oldUnion.GetOrDefault<IUnionKnittingElementKeyUpper>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldUnion.GetOrDefault<IUnionKnittingElementKeyUpper>().AsKey);
+        if(oldUnion.WithoutCombKnittingElementOrNeedleAction.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldUnion.WithoutCombKnittingElementOrNeedleAction.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        foreach(var oldTableItem in oldSingleShape.TableOfData().TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark)) {
-            if(oldTableItem.GetOrDefault<IKeyOrIdNoEmptyRef<IRefMarkShape, ITableRefMarkShape>>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldTableItem.GetOrDefault<IKeyOrIdNoEmptyRef<IRefMarkShape, ITableRefMarkShape>>().AsKey);
+        foreach(var oldTableItem in oldSingleShape.TableShapeMark) {
+            if(oldTableItem.KnittingElement.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldTableItem.KnittingElement.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldTableItem.GetOrDefault<IKeyOrIdNoEmptyRef<IPatternElement, ITableRefPatternElement>>().AsKey.Key != 0) {
+            if(oldTableItem.PatternElement.Key.Key != 0) {
                 // Pattern element references are converted with ToKey16 before the lookup.
-                var oldPatternElement = patternElementsDataPresenter.PatternElementDataOf(oldTableItem.GetOrDefault<IKeyOrIdNoEmptyRef<IPatternElement, ITableRefPatternElement>>().AsKey.ToKey16());
+                var oldPatternElement = patternElementsDataPresenter.GetPatternElement(new Key16(oldTableItem.PatternElement.Key.Key));
                 ExportPatternElement(oldPatternElement, newPatternElementsDataPresenter);
             }
         }
-        foreach(var oldShapeElement in oldSingleShape.GetOrDefault<ISingleShapeShapeElements>()) {
-            if(oldShapeElement.GetOrDefault<IShapeElementKeKey>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementKeKey>().AsKey);
+        foreach(var oldShapeElement in oldSingleShape.AllShapeElements) {
+            if(oldShapeElement.FillOptionsRef.FillElement.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.FillOptionsRef.FillElement.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementKeKeyL1>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementKeKeyL1>().AsKey);
+            if(oldShapeElement.FillOptionsRef.BorderElement.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.FillOptionsRef.BorderElement.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementPatternElementKey>().AsKey.Key != 0) {
-                var oldPatternElement = patternElementsDataPresenter.PatternElementDataOf(oldShapeElement.GetOrDefault<IShapeElementPatternElementKey>().AsKey.ToKey16());
+            if(oldShapeElement.FillOptionsRef.FillPatternElement.Key.Key != 0) {
+                var oldPatternElement = patternElementsDataPresenter.GetPatternElement(new Key16(oldShapeElement.FillOptionsRef.FillPatternElement.Key.Key));
                 ExportPatternElement(oldPatternElement, newPatternElementsDataPresenter);
             }
             // Each shape line can refer to a range attribute and to up to six knitting elements
             // (start, end, left, right, line and middle). Each is checked separately because any
             // of them may be absent.
-            foreach(var oldTableItem in oldShapeElement.GetOrDefault<IShapeElementRefLines>()) {
-                var oldRangeAttributeKey = oldTableItem.GetOrDefault<IRefShapeLineRangeAttributeKey>();
+            foreach(var oldTableItem in oldShapeElement.ShapeLinesRef) {
+                var oldRangeAttributeKey = oldTableItem.RangeAttributeKey;
                 // These keys are nullable, and both null and 0 mean there is no reference.
                 if(oldRangeAttributeKey.HasValue && oldRangeAttributeKey.Value.Key != 0) {
-                    var oldRangeAttribute = oldSingleShape.TableOfData().TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute).GetOrDefault(oldRangeAttributeKey.Value);
+                    var oldRangeAttribute = oldSingleShape.TableRangeAttribute[oldRangeAttributeKey.Value];
                     ExportRangeAttribute(oldRangeAttribute, KnittingElementDataPresenter, newKnittingElementsDataPresenter);
                 }
-                var oldStartKey = oldTableItem.GetOrDefault<IRefShapeLineStartKeKey>();
-                if(oldStartKey.HasValue && oldStartKey.Value.AsKey.Key != 0) {
-                    var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldStartKey.Value.AsKey);
+                var oldStartKey = oldTableItem.BindOffKnittingElement;
+                if(oldStartKey.HasValue && oldStartKey.Value.Key.Key != 0) {
+                    var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldStartKey.Value.Key);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
                 }
-                var oldEndKey = oldTableItem.GetOrDefault<IRefShapeLineEndKeKey>();
-                if(oldEndKey.HasValue && oldEndKey.Value.AsKey.Key != 0) {
-                    var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldEndKey.Value.AsKey);
+                var oldEndKey = oldTableItem.FadeOut.FillingUnionKeyOrId;
+                if(oldEndKey.HasValue && oldEndKey.Value.Key.Key != 0) {
+                    var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldEndKey.Value.Key);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
                 }
-                var oldLeftKey = oldTableItem.GetOrDefault<IRefShapeLineLeftKeKey>();
-                if(oldLeftKey.HasValue && oldLeftKey.Value.AsKey.Key != 0) {
-                    var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldLeftKey.Value.AsKey);
+                var oldLeftKey = oldTableItem.Narrowing.FillingUnionKeyOrId;
+                if(oldLeftKey.HasValue && oldLeftKey.Value.Key.Key != 0) {
+                    var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldLeftKey.Value.Key);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
                 }
-                var oldRightKey = oldTableItem.GetOrDefault<IRefShapeLineRightKeKey>();
-                if(oldRightKey.HasValue && oldRightKey.Value.AsKey.Key != 0) {
-                    var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldRightKey.Value.AsKey);
+                var oldRightKey = oldTableItem.Widening.FillingUnionKeyOrId;
+                if(oldRightKey.HasValue && oldRightKey.Value.Key.Key != 0) {
+                    var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldRightKey.Value.Key);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
                 }
-                var oldLineKey = oldTableItem.GetOrDefault<IRefShapeLineKeKey>();
-                if(oldLineKey.HasValue && oldLineKey.Value.AsKey.Key != 0) {
-                    var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldLineKey.Value.AsKey);
+                var oldLineKey = oldTableItem.MultiStepNarrowing.FillingUnionKeyOrId;
+                if(oldLineKey.HasValue && oldLineKey.Value.Key.Key != 0) {
+                    var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldLineKey.Value.Key);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
                 }
-                var oldMiddleKey = oldTableItem.GetOrDefault<IRefShapeLineMiddleKeKey>();
-                if(oldMiddleKey.HasValue && oldMiddleKey.Value.AsKey.Key != 0) {
-                    var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldMiddleKey.Value.AsKey);
+                var oldMiddleKey = oldTableItem.MultiStepWidening.FillingUnionKeyOrId;
+                if(oldMiddleKey.HasValue && oldMiddleKey.Value.Key.Key != 0) {
+                    var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldMiddleKey.Value.Key);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
                 }
             }
             // The shape mark layout key is looked up in the single shape's own range attribute
             // table, not in the presenter's tables.
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkLayoutKey>().Key != 0) {
-                var oldRangeAttribute = oldSingleShape.TableOfData().TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute).GetOrDefault(oldShapeElement.GetOrDefault<IShapeElementShapeMarkLayoutKey>());
+            if(oldShapeElement.DefaultShapeLineValues.RangeAttributeTableItemKey.Key != 0) {
+                var oldRangeAttribute = oldSingleShape.TableRangeAttribute[oldShapeElement.DefaultShapeLineValues.RangeAttributeTableItemKey];
                 ExportRangeAttribute(oldRangeAttribute, KnittingElementDataPresenter, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKey>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKey>().AsKey);
+            if(oldShapeElement.DefaultShapeLineValues.BindOffKnittingElement.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.DefaultShapeLineValues.BindOffKnittingElement.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyL1>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyL1>().AsKey);
+            if(oldShapeElement.DefaultShapeLineValues.FadeOutFillingUnionKeyOrId.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.DefaultShapeLineValues.FadeOutFillingUnionKeyOrId.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyUpper>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyUpper>().AsKey);
+            if(oldShapeElement.DefaultShapeLineValues.NarrowingFillingUnionKeyOrId.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.DefaultShapeLineValues.NarrowingFillingUnionKeyOrId.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyLower>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyLower>().AsKey);
+            if(oldShapeElement.DefaultShapeLineValues.WideningFillingUnionKeyOrId.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.DefaultShapeLineValues.WideningFillingUnionKeyOrId.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyStart>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyStart>().AsKey);
+            if(oldShapeElement.DefaultShapeLineValues.MultiStepNarrowingFillingUnionKeyOrId.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.DefaultShapeLineValues.MultiStepNarrowingFillingUnionKeyOrId.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
-            if(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyEnd>().AsKey.Key != 0) {
-                var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldShapeElement.GetOrDefault<IShapeElementShapeMarkKeKeyEnd>().AsKey);
+            if(oldShapeElement.DefaultShapeLineValues.MultiStepWideningFillingUnionKeyOrId.Key.Key != 0) {
+                var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldShapeElement.DefaultShapeLineValues.MultiStepWideningFillingUnionKeyOrId.Key);
                 ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
             }
         }
@@ -219,87 +219,87 @@ internal sealed class Delocalizer : IDelocalizer {
     /// presenter's table data and written to the target's.
     /// </summary>
     private void ExportRangeAttribute(ITableItemRefRangeAttribute oldRangeAttribute, IKnittingElementsDataPresenter KnittingElementDataPresenter, IKnittingElementsDataPresenter newKnittingElementsDataPresenter) {
-        var TableOfKnitting = ((ITableDataPresenter)KnittingElementDataPresenter).TableOfData();
-        var TableOfNewKnitting = ((ITableDataPresenter)newKnittingElementsDataPresenter).TableOfData();
-        if(oldRangeAttribute.GetOrDefault<IRangeAttributeColorKey>().Key != 0) {
-            ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Color, oldRangeAttribute.GetOrDefault<IRangeAttributeColorKey>());
+        var TableOfKnitting = ((ITableDataPresenter)KnittingElementDataPresenter).Tables;
+        var TableOfNewKnitting = ((ITableDataPresenter)newKnittingElementsDataPresenter).Tables;
+        if(oldRangeAttribute.ColorKey.Key != 0) {
+            ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Color, oldRangeAttribute.ColorKey);
         }
-        if(oldRangeAttribute.GetOrDefault<IRangeAttributeKnittingElementKey>().AsKey.Key != 0) {
-            var oldKnittingElement = KnittingElementDataPresenter.KnittingElementDataOf(oldRangeAttribute.GetOrDefault<IRangeAttributeKnittingElementKey>().AsKey);
+        if(oldRangeAttribute.FillElement.Key.Key != 0) {
+            var oldKnittingElement = KnittingElementDataPresenter.GetKnittingElementHost(oldRangeAttribute.FillElement.Key);
             ExportKnittingElementHost(oldKnittingElement, newKnittingElementsDataPresenter);
         }
-        foreach(var item in oldRangeAttribute.GetAllStates()) {
+        foreach(var item in oldRangeAttribute.ControlDataValues) {
             switch(item.Kind) {
                 case ControlDataKind.CarriageSpeed: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.CarriageSpeed, ((IControlDataCarriageSpeed)item).Key);
                         break;
                     }
                 case ControlDataKind.StitchLengthFront: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLength, ((IControlDataStitchLengthFront)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLength, ((IControlDataStitchLengthFront)item).Key);
                         break;
                     }
                 case ControlDataKind.StitchLengthRear: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLength, ((IControlDataStitchLengthRear)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLength, ((IControlDataStitchLengthRear)item).Key);
                         break;
                     }
                 case ControlDataKind.Cycles: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Cycle, ((IControlDataCycles)item).GetAll());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Cycle, ((IControlDataCycles)item).Keys);
                         break;
                     }
                 case ControlDataKind.RackingCorrection: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RackingCorrection, ((IControlDataRackingCorrection)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RackingCorrection, ((IControlDataRackingCorrection)item).Key);
                         break;
                     }
                 case ControlDataKind.ReclaimingFront: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Reclaiming, ((IControlDataReclaimingFront)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Reclaiming, ((IControlDataReclaimingFront)item).Key);
                         break;
                     }
                 case ControlDataKind.ReclaimingRear: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Reclaiming, ((IControlDataReclaimingRear)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Reclaiming, ((IControlDataReclaimingRear)item).Key);
                         break;
                     }
                 case ControlDataKind.SintralFunction: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RowSintralFunctionCall, ((IControlDataSintralFunction)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.RowSintralFunctionCall, new[] { ((IControlDataSintralFunction)item).Key });
                         break;
                     }
                 case ControlDataKind.SintralPrint: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.SintralPrint, ((IControlDataSintralPrint)item).GetAll());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.SintralPrint, ((IControlDataSintralPrint)item).Keys);
                         break;
                     }
                 case ControlDataKind.StitchLengthSecondFront: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLengthSecond, ((IControlDataStitchLengthSecondFront)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLengthSecond, ((IControlDataStitchLengthSecondFront)item).Key);
                         break;
                     }
                 case ControlDataKind.StitchLengthSecondRear: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLengthSecond, ((IControlDataStitchLengthSecondRear)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.StitchLengthSecond, ((IControlDataStitchLengthSecondRear)item).Key);
                         break;
                     }
                 case ControlDataKind.TakeDownAuxiliary: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakeDownAuxiliary, ((IControlDataTakeDownAuxiliary)item).Key);
                         break;
                     }
                 case ControlDataKind.TakeDownMain: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakeDownMain, ((IControlDataTakeDownMain)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.TakeDownMain, (Key16)((IControlDataTakeDownMain)item).Value);
                         break;
                     }
                 case ControlDataKind.Yci: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Yci, ((IControlDataYci)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Yci, ((IControlDataYci)item).Key);
                         break;
                     }
                 // Yci, Ydi and Ypi all point into the BarTensionFirstCam table.
                 case ControlDataKind.Ydi: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Ydi, ((IControlDataYdi)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Ydi, ((IControlDataYdi)item).Key);
                         break;
                     }
                 case ControlDataKind.Ypi: {
-                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Ypi, ((IControlDataYpi)item).GetOrDefault());
+                        ExportTable(TableOfKnitting, TableOfNewKnitting, TableKind.Ypi, ((IControlDataYpi)item).Key);
                         break;
                     }
                 default: {
                         // A range attribute state of a kind with no case here throws. A new
                         // ControlDataKind therefore needs its own case, or exports that meet it
                         // will fail.
-                        throw UtilitiesException.NotPossible();
+                        throw new NotSupportedException();
                     }
             }
         }
@@ -310,36 +310,36 @@ internal sealed class Delocalizer : IDelocalizer {
     /// and receives exported copies of the knitting elements named in its rows.
     /// </summary>
     public void ExportPatternElement(IPatternElementData patternElement, out IPatternElementData newPatternElement) {
-        newPatternElement = patternElement.Clone();
-        newPatternElement.GetOrDefault<IPatternElementBase>().Set(IdentificationString.Exempt);
+        newPatternElement = patternElement.LanvemexClone();
+        newPatternElement.MetaData.Id = Guid.NewGuid();
         // The name is cleared so the copy carries no name from the source.
-        newPatternElement.Set((String)null);
-        var oldTableData = patternElement.GetDrawingData().GetTableData();
-        var tableData = newPatternElement.TableOfData();
-        ExportTable(oldTableData, tableData, patternElement.GetDrawingData());
+        newPatternElement.MetaData.Name = null;
+        var oldTableData = patternElement.StateData.FindTableData();
+        var tableData = newPatternElement.Tables;
+        ExportTable(oldTableData, tableData, patternElement.StateData);
         // Knitting elements are looked up in the element's owner, so the source element must have
         // an owner that is a knitting element presenter.
-        var oldKnittingElementDataPresenter = (IKnittingElementsDataPresenter)patternElement.GetOwner();
+        var oldKnittingElementDataPresenter = (IKnittingElementsDataPresenter)patternElement.Presenter;
         // The new pattern element is itself the target presenter, so referenced knitting elements
         // are copied into it and its rows are remapped to their new keys.
         IKnittingElementsDataPresenter newKnittingElementDataPresenter = newPatternElement;
-        foreach(var oldNeedleData in patternElement.GetDrawingData().GetAllRows()) {
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).GetKeys()) {
+        foreach(var oldNeedleData in patternElement.StateData.Rows) {
+            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys).Occurrences) {
                 // Key 0 marks an empty slot in a row.
                 if(oldKey.Key != 0) {
-                    var oldKnittingElement = oldKnittingElementDataPresenter.KnittingElementDataOf(oldKey);
+                    var oldKnittingElement = oldKnittingElementDataPresenter.GetKnittingElementHost(oldKey);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementDataPresenter);
                 }
             }
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey).GetKeys()) {
+            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey).Occurrences) {
                 if(oldKey.Key != 0) {
-                    var oldKnittingElement = oldKnittingElementDataPresenter.KnittingElementDataOf(oldKey);
+                    var oldKnittingElement = oldKnittingElementDataPresenter.GetKnittingElementHost(oldKey);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementDataPresenter);
                 }
             }
-            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataFormModuleKeyL1>(NeedleDataKind.FormModuleKeyL1).GetKeys()) {
+            foreach(var oldKey in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataFormModuleKeyL1>(NeedleDataKind.FormModuleKeyL1).Occurrences) {
                 if(oldKey.Key != 0) {
-                    var oldKnittingElement = oldKnittingElementDataPresenter.KnittingElementDataOf(oldKey);
+                    var oldKnittingElement = oldKnittingElementDataPresenter.GetKnittingElementHost(oldKey);
                     ExportKnittingElementHost(oldKnittingElement, newKnittingElementDataPresenter);
                 }
             }
@@ -351,29 +351,29 @@ internal sealed class Delocalizer : IDelocalizer {
     /// table data.
     /// </summary>
     private void ExportTable(ITableData oldTableData, ITableData tableData, IStateDataBase oldStateDataBase) {
-        foreach(var oldNeedleData in oldStateDataBase.GetAllRows()) {
+        foreach(var oldNeedleData in oldStateDataBase.Rows) {
             // Only colour and stitch length needle data refer to tables. All other needle data
             // kinds carry nothing to copy.
-            foreach(NeedleDataKind type in oldNeedleData.AvailableNeedleDataKinds()) {
+            foreach(NeedleDataKind type in ((ISimpleRowData)oldNeedleData).UsedNeedleData) {
                 switch(type) {
                     case NeedleDataKind.ColorIndexesFront:
                     case NeedleDataKind.ColorIndexesRear: {
-                        foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataColorIndex>(type).GetKeys()) {
+                        foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataColorIndex>(type).Occurrences) {
                             if(oldValue.Key != 0) {
                                 ExportTable(oldTableData, tableData, TableKind.Color, oldValue);
                             }
                             // A colour index whose parent table is the colour reference table also
                             // brings along the FrontJacquardBase entry with the same key. This
                             // check does not depend on the key being non-zero.
-                            if(oldValue.ParentTableKind() == TableKind.Color) {
-                                ExportTable(oldTableData, tableData, TableKind.FrontJacquardBase, oldValue);
+                            if(oldValue.GetTableColorType() == TableColorTypes.PlatingColor) {
+                                ExportTable(oldTableData, tableData, TableKind.PlatingColor, oldValue);
                             }
                         }
                         continue;
                     }
                     case NeedleDataKind.StitchLengthIndexesFront:
                     case NeedleDataKind.StitchLengthIndexesRear: {
-                        foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataStitchLengthIndex>(type).GetKeys()) {
+                        foreach(var oldValue in ((ISimpleRowData)oldNeedleData).GetOrDefault<INeedleDataStitchLengthIndex>(type).Occurrences) {
                             if(oldValue.Key != 0) {
                                 ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue);
                             }
@@ -388,253 +388,253 @@ internal sealed class Delocalizer : IDelocalizer {
             // The default control data are read again for each row. Repeated copies of the same
             // entries are harmless because ExportTable adds an entry only when the target lacks
             // it.
-            var oldDefualtSetter = oldStateDataBase.GetDefault();
+            var oldDefualtSetter = oldStateDataBase.DefaultControlData;
             var oldCarriageSpeed = oldDefualtSetter.Get<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed);
-            if(oldCarriageSpeed.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.CarriageSpeed, oldCarriageSpeed.GetOrDefault());
+            if(oldCarriageSpeed.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.CarriageSpeed, oldCarriageSpeed.Key);
             }
             var oldStitchLengthFront = oldDefualtSetter.Get<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront);
-            if(oldStitchLengthFront.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldStitchLengthFront.GetOrDefault());
+            if(oldStitchLengthFront.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldStitchLengthFront.Key);
             }
             var oldStitchLengthRear = oldDefualtSetter.Get<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear);
-            if(oldStitchLengthRear.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldStitchLengthRear.GetOrDefault());
+            if(oldStitchLengthRear.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.StitchLength, oldStitchLengthRear.Key);
             }
             var oldIntarsiaCamCycles = oldDefualtSetter.Get<IControlDataCycles>(ControlDataKind.Cycles);
             // Cycles and Sintral print hold arrays, so empty means no array entries rather than
             // key 0.
-            if(oldIntarsiaCamCycles.GetAll().Length != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Cycle, oldIntarsiaCamCycles.GetAll());
+            if(oldIntarsiaCamCycles.Keys.Length != 0) {
+                ExportTable(oldTableData, tableData, TableKind.Cycle, oldIntarsiaCamCycles.Keys);
             }
             var oldIntarsiaCorrection = oldDefualtSetter.Get<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection);
-            if(oldIntarsiaCorrection.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.RackingCorrection, oldIntarsiaCorrection.GetOrDefault());
+            if(oldIntarsiaCorrection.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.RackingCorrection, oldIntarsiaCorrection.Key);
             }
             var oldIntarsiaReclaimingFront = oldDefualtSetter.Get<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront);
-            if(oldIntarsiaReclaimingFront.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldIntarsiaReclaimingFront.GetOrDefault());
+            if(oldIntarsiaReclaimingFront.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldIntarsiaReclaimingFront.Key);
             }
             var oldIntarsiaReclaimingRear = oldDefualtSetter.Get<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear);
-            if(oldIntarsiaReclaimingRear.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldIntarsiaReclaimingRear.GetOrDefault());
+            if(oldIntarsiaReclaimingRear.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldIntarsiaReclaimingRear.Key);
             }
             var oldSintralFunction = oldDefualtSetter.Get<IControlDataSintralFunction>(ControlDataKind.SintralFunction);
-            if(oldSintralFunction.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.RowSintralFunctionCall, oldSintralFunction.GetOrDefault());
+            if(oldSintralFunction.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.RowSintralFunctionCall, new[] { oldSintralFunction.Key });
             }
             var oldSintralPrint = oldDefualtSetter.Get<IControlDataSintralPrint>(ControlDataKind.SintralPrint);
-            if(oldSintralPrint.GetAll().Length != 0) {
-                ExportTable(oldTableData, tableData, TableKind.SintralPrint, oldSintralPrint.GetAll());
+            if(oldSintralPrint.Keys.Length != 0) {
+                ExportTable(oldTableData, tableData, TableKind.SintralPrint, oldSintralPrint.Keys);
             }
             var oldStitchLengthSecondFront = oldDefualtSetter.Get<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront);
-            if(oldStitchLengthSecondFront.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldStitchLengthSecondFront.GetOrDefault());
+            if(oldStitchLengthSecondFront.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldStitchLengthSecondFront.Key);
             }
             var oldStitchLengthSecondRear = oldDefualtSetter.Get<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear);
-            if(oldStitchLengthSecondRear.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldStitchLengthSecondRear.GetOrDefault());
+            if(oldStitchLengthSecondRear.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldStitchLengthSecondRear.Key);
             }
             var oldTakeDownAuxiliary = oldDefualtSetter.Get<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary);
-            if(oldTakeDownAuxiliary.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.TakeDownAuxiliary, oldTakeDownAuxiliary.GetOrDefault());
+            if(oldTakeDownAuxiliary.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.TakeDownAuxiliary, oldTakeDownAuxiliary.Key);
             }
             var oldTakeDownMain = oldDefualtSetter.Get<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain);
-            if(oldTakeDownMain.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.TakeDownMain, oldTakeDownMain.GetOrDefault());
+            if(((Key16)oldTakeDownMain.Value).Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.TakeDownMain, ((Key16)oldTakeDownMain.Value));
             }
             var oldYci = oldDefualtSetter.Get<IControlDataYci>(ControlDataKind.Yci);
-            if(oldYci.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Yci, oldYci.GetOrDefault());
+            if(oldYci.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.Yci, oldYci.Key);
             }
             var oldYdi = oldDefualtSetter.Get<IControlDataYdi>(ControlDataKind.Ydi);
-            if(oldYdi.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Ydi, oldYdi.GetOrDefault());
+            if(oldYdi.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.Ydi, oldYdi.Key);
             }
             var oldYpi = oldDefualtSetter.Get<IControlDataYpi>(ControlDataKind.Ypi);
-            if(oldYpi.GetOrDefault().Key != 0) {
-                ExportTable(oldTableData, tableData, TableKind.Ypi, oldYpi.GetOrDefault());
+            if(oldYpi.Key.Key != 0) {
+                ExportTable(oldTableData, tableData, TableKind.Ypi, oldYpi.Key);
             }
             // Only the control data kinds present on this row are visited. Kinds not handled below
             // are ignored.
-            foreach(ControlDataKind type in oldNeedleData.GetControlDataKinds()) {
+            foreach(ControlDataKind type in ((ISimpleRowData)oldNeedleData).UsedControlData) {
                 switch(type) {
                     case ControlDataKind.CarriageSpeed: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataCarriageSpeed>(ControlDataKind.CarriageSpeed);
                             // A row value whose Contains() is true is skipped, so only row values
                             // that fail that test and have a non-zero key are copied.
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.CarriageSpeed, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.CarriageSpeed, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.StitchLengthFront: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthFront>(ControlDataKind.StitchLengthFront);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.StitchLengthRear: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthRear>(ControlDataKind.StitchLengthRear);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLength, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.Cycles: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataCycles>(ControlDataKind.Cycles);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetAll().Length == 0) {
+                            if(oldValue.Keys.Length == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Cycle, oldValue.GetAll());
+                            ExportTable(oldTableData, tableData, TableKind.Cycle, oldValue.Keys);
                             continue;
                         }
                     case ControlDataKind.RackingCorrection: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataRackingCorrection>(ControlDataKind.RackingCorrection);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.RackingCorrection, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.RackingCorrection, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.ReclaimingFront: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingFront>(ControlDataKind.ReclaimingFront);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.ReclaimingRear: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataReclaimingRear>(ControlDataKind.ReclaimingRear);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Reclaiming, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.SintralFunction: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralFunction>(ControlDataKind.SintralFunction);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.RowSintralFunctionCall, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.RowSintralFunctionCall, new[] { oldValue.Key });
                             continue;
                         }
                     case ControlDataKind.SintralPrint: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataSintralPrint>(ControlDataKind.SintralPrint);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetAll().Length == 0) {
+                            if(oldValue.Keys.Length == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.SintralPrint, oldValue.GetAll());
+                            ExportTable(oldTableData, tableData, TableKind.SintralPrint, oldValue.Keys);
                             continue;
                         }
                     case ControlDataKind.StitchLengthSecondFront: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondFront>(ControlDataKind.StitchLengthSecondFront);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.StitchLengthSecondRear: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataStitchLengthSecondRear>(ControlDataKind.StitchLengthSecondRear);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.StitchLengthSecond, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.TakeDownAuxiliary: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownAuxiliary>(ControlDataKind.TakeDownAuxiliary);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.TakeDownAuxiliary, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.TakeDownAuxiliary, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.TakeDownMain: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataTakeDownMain>(ControlDataKind.TakeDownMain);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.TakeDownMain, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.TakeDownMain, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.Yci: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataYci>(ControlDataKind.Yci);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Yci, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Yci, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.Ydi: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataYdi>(ControlDataKind.Ydi);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Ydi, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Ydi, oldValue.Key);
                             continue;
                         }
                     case ControlDataKind.Ypi: {
                             var oldValue = ((ISimpleRowData)oldNeedleData).GetOrDefault<IControlDataYpi>(ControlDataKind.Ypi);
-                            if(oldValue.Contains()) {
+                            if(oldValue.IsEmpty) {
                                 continue;
                             }
-                            if(oldValue.GetOrDefault().Key == 0) {
+                            if(oldValue.Key.Key == 0) {
                                 continue;
                             }
-                            ExportTable(oldTableData, tableData, TableKind.Ypi, oldValue.GetOrDefault());
+                            ExportTable(oldTableData, tableData, TableKind.Ypi, oldValue.Key);
                             continue;
                         }
                     default: {
@@ -648,19 +648,19 @@ internal sealed class Delocalizer : IDelocalizer {
     /// A host is exported through its DataKey, the knitting element data it wraps.
     /// </summary>
     public void ExportKnittingElement(IKnittingElementHost knittingElementHost, out IKnittingElementData newKnittingElementData) {
-        ExportKnittingElement(knittingElementHost.DataKey, out newKnittingElementData);
+        ExportKnittingElement(knittingElementHost.KnittingElement, out newKnittingElementData);
     }
     /// <summary>
     /// Copies a knitting element with the exempt identification and a null name, together with the
     /// table entries its drawing refers to. Other knitting elements it names are not followed here.
     /// </summary>
     public void ExportKnittingElement(IKnittingElementData knittingElement, out IKnittingElementData newKnittingElementData) {
-        newKnittingElementData = knittingElement.Clone();
-        newKnittingElementData.GetOrDefault<IKnittingElementBase>().Set(IdentificationString.Exempt);
-        newKnittingElementData.Set((String)null);
-        var oldTableData = knittingElement.GetDrawingData().GetTableData();
-        var tableData = newKnittingElementData.TableOfData();
-        ExportTable(oldTableData, tableData, knittingElement.GetDrawingData());
+        newKnittingElementData = knittingElement.LanvemexClone();
+        newKnittingElementData.ChangeIdentity(false);
+        newKnittingElementData.MetaData.Name = null;
+        var oldTableData = knittingElement.StateData.FindTableData();
+        var tableData = newKnittingElementData.Tables;
+        ExportTable(oldTableData, tableData, knittingElement.StateData);
     }
     /// <summary>
     /// The order matters here. The element is cloned first, then Select places it in the target and
@@ -672,9 +672,9 @@ internal sealed class Delocalizer : IDelocalizer {
         this.ExportKnittingElement(knittingElementHost, out newKnittingElementData);
         // Select attaches the cloned element to the target presenter, which decides the key it
         // ends up with there.
-        DependencyInjectionFactory.GetInstance<ILocalizer>().Select(newKnittingElementData, newKnittingElementsDataPresenter);
-        var oldKey = knittingElementHost.DataKey.GetOrDefault<IKnittingElementBase>().GetOrDefault<IKeyBase>();
-        var newKey = newKnittingElementData.GetOrDefault<IKnittingElementBase>().GetOrDefault<IKeyBase>();
+        DependencyInjectionFactory.GetInstance<ILocalizer>().LocalizeKnittingElement(newKnittingElementData, newKnittingElementsDataPresenter);
+        var oldKey = knittingElementHost.KnittingElement.MetaData.Key;
+        var newKey = newKnittingElementData.MetaData.Key;
         // Rewrite references to the old key in the target's pattern rows so they point at the
         // copied element.
         this.ExportKnittingElement(newKnittingElementsDataPresenter, oldKey, newKey);
@@ -693,25 +693,25 @@ internal sealed class Delocalizer : IDelocalizer {
                 // element key, so the remap below has to try each combination. For example, with
                 // region bits R, an old key 3 and a new key 7, a row entry 3|R becomes 7|R and
                 // keeps its region bits.
-                var sourceRegions = typeof(SourceRegion).GetEnumValues().OfType<SourceRegion>().Where(x => ((UInt16)(x) & (UInt16)SourceRegion.RightGarmentPart) == (UInt16)SourceRegion.RightGarmentPart || ((UInt16)x & (UInt16)SourceRegion.LeftGarmentPart) == (UInt16)SourceRegion.LeftGarmentPart).ToArray();
+                var sourceRegions = typeof(SourceRegion).GetEnumValues().OfType<SourceRegion>().Where(x => x != SourceRegion.NoRegions && x != SourceRegion.AllRegions).ToArray();
                 // The element is found again by its new key inside the target, because its type
                 // decides which key columns may refer to it.
-                var knittingElement = patternElement.GetOrDefault<IKnittingElementHost>().FirstOrDefault(x => x.DataKey.GetOrDefault<IKnittingElementBase>().GetOrDefault<IKeyBase>().Key == newKey.Key);
-                var knittingElementType = knittingElement?.DataKey.GetKnittingElementType();
+                var knittingElement = patternElement.KnittingElementHosts.FirstOrDefault(x => x.KnittingElement.MetaData.Key.Key == newKey.Key);
+                var knittingElementType = knittingElement?.KnittingElement.KnittingElementType;
                 if(knittingElementType == KnittingElementTypes.JacquardElement) {
-                    var patternTableData = patternElement.GetDrawingData().GetTableData();
+                    var patternTableData = patternElement.StateData.FindTableData();
                     if(patternTableData != null) {
-                        var jacquardElement = patternTableData.TableOf<ITableJacquard>(TableKind.FrontJacquards);
+                        var jacquardElement = patternTableData.TableOf<ITableJacquard>(TableKind.Jacquard);
                         // Jacquard items are matched by key path. The list is materialised with
                         // ToArray before adding, so the loop does not enumerate the table it is
                         // growing.
-                        var items = ((IEnumerable<ITableItemJacquard>)jacquardElement).Where(x => x.KeyPath == oldKey.ToKeyPath()).ToArray();
+                        var items = ((IEnumerable<ITableItemJacquard>)jacquardElement).Where(x => x.IdJacquardKe == (UnionKeyOrId)oldKey).ToArray();
                         foreach(var item in items) {
                             // Each matching item is copied under the new key path and the old item
                             // is left in place. The table then holds both paths for the same
                             // settings.
-                            var newTableItem = item.Clone();
-                            newTableItem.KeyPath = newKey.ToKeyPath();
+                            var newTableItem = item.GetWriteable();
+                            newTableItem.IdJacquardKe = newKey;
                             jacquardElement.Add(newTableItem);
                         }
                     }
@@ -720,25 +720,25 @@ internal sealed class Delocalizer : IDelocalizer {
                 // Only the form and shape module types are written into the FormModuleKey column,
                 // so only they need that column rewritten. The KeKey pass below runs for every
                 // type.
-                if(knittingElementType == KnittingElementTypes.FormModule
-                   || knittingElementType == KnittingElementTypes.FormModuleL1
-                   || knittingElementType == KnittingElementTypes.ShapeModule
-                   || knittingElementType == KnittingElementTypes.ShapeModuleL1
-                   || knittingElementType == KnittingElementTypes.ShapeModuleCombination) {
-                    foreach(var needleData in patternElement.GetDrawingData().GetAllRows()) {
-                        if(!needleData.IsEmpty(NeedleDataKind.FormModuleKey)) {
+                if(knittingElementType == KnittingElementTypes.Form
+                   || knittingElementType == KnittingElementTypes.Module
+                   || knittingElementType == KnittingElementTypes.Shape
+                   || knittingElementType == KnittingElementTypes.Structure
+                   || knittingElementType == KnittingElementTypes.Macro) {
+                    foreach(var needleData in patternElement.StateData.Rows) {
+                        if(!needleData.IsDefault(NeedleDataKind.FormModuleKey)) {
                             var formModuleKeys = ((ISimpleRowData)needleData).GetOrDefault<INeedleDataFormModuleKey>(NeedleDataKind.FormModuleKey);
                             foreach(var region in sourceRegions) {
                                 var oldMergeKey = new FKey16((UInt16)(oldKey.Key | (UInt16)region));
                                 if(formModuleKeys.Contains(oldMergeKey)) {
                                     // The key list is cloned, edited and stored back through
                                     // needleData.Set. The row changes only through that Set call.
-                                    var target1 = formModuleKeys.Clone();
+                                    var target1 = formModuleKeys.GetWriteable();
                                     var newMergeKey = new FKey16((UInt16)(newKey.Key | (UInt16)region));
                                     // The replacement is done once per region whose merged old key
                                     // is present. A row holding several region variants of the
                                     // same key gets each one rewritten in turn.
-                                    target1.Set(oldMergeKey, newMergeKey);
+                                    target1.Replace(oldMergeKey, newMergeKey);
                                     needleData.Set(NeedleDataKind.FormModuleKey, target1);
                                 }
                             }
@@ -747,15 +747,15 @@ internal sealed class Delocalizer : IDelocalizer {
                 }
                 // Every element type may appear in the KeKey column, so this pass runs whatever
                 // type the element has.
-                foreach(var needleData in patternElement.GetDrawingData().GetAllRows()) {
-                    if(!needleData.IsEmpty(NeedleDataKind.KeKeys)) {
+                foreach(var needleData in patternElement.StateData.Rows) {
+                    if(!needleData.IsDefault(NeedleDataKind.KeKeys)) {
                         var keKeys = ((ISimpleRowData)needleData).GetOrDefault<INeedleDataKeKey>(NeedleDataKind.KeKeys);
                         foreach(var region in sourceRegions) {
                             var oldMergeKey = new FKey16((UInt16)(oldKey.Key | (UInt16)region));
                             if(keKeys.Contains(oldMergeKey)) {
-                                var target1 = keKeys.Clone();
+                                var target1 = keKeys.GetWriteable();
                                 var newMergeKey = new FKey16((UInt16)(newKey.Key | (UInt16)region));
-                                target1.Set(oldMergeKey, newMergeKey);
+                                target1.Replace(oldMergeKey, newMergeKey);
                                 needleData.Set(NeedleDataKind.KeKeys, target1);
                             }
                         }
@@ -773,29 +773,30 @@ internal sealed class Delocalizer : IDelocalizer {
         IPatternElementData newPatternElement;
         this.ExportPatternElement(patternElement, out newPatternElement);
         var localizer = DependencyInjectionFactory.GetInstance<ILocalizer>();
-        localizer.Select(newPatternElement, newPatternElementsDataPresenter, true);
+        localizer.LocalizePatternElement(newPatternElement, newPatternElementsDataPresenter, true);
     }
     private void ExportTable(ITableData oldTableData, ITableData tableData, TableKind kind, Key16 key) {
         switch(kind) {
-            case TableKind.FrontJacquardBase:
-            case TableKind.FrontJacquardTechnologyBase:
-            case TableKind.TechnologyPhaseNumberBase:
-            case TableKind.ColorPatternBase:
-            case TableKind.ColorYarnsNameBase:
-            case TableKind.NeedleSelectionPatternBase:
-            case TableKind.YarnBase:
-            case TableKind.KnittingElementsHeadline: {
+            case TableKind.CarriageSpeed:
+            case TableKind.Cycle:
+            case TableKind.RackingCorrection:
+            case TableKind.Reclaiming:
+            case TableKind.StitchLength:
+            case TableKind.StitchLengthSecond:
+            case TableKind.TakeDownMain:
+            case TableKind.TakeDownAuxiliary:
+            case TableKind.Ypi: {
                     var oldTableOfRef = oldTableData.TableOfRef<ITableRefBase>(kind);
                     var newTableOfRef = tableData.TableOfRef<ITableRefBase>(kind);
                     // The Contains check makes the copy idempotent. An entry referenced many
                     // times, from many rows or elements, is copied only once, and an entry that
                     // already exists in the target is left as it is.
-                    if(!newTableOfRef.Contains(key)) {
-                        var newValue = (ITableItemRefParameterBase)oldTableOfRef.GetOrDefault(key).Clone();
+                    if(!newTableOfRef.ContainsKey(key)) {
+                        var newValue = (ITableItemRefParameterBase)oldTableOfRef[key].LanvemexClone();
                         // Copied parameter references are marked TableParameterState.Invalid in
                         // the target.
-                        newValue.Set((UInt16)TableParameterState.Invalid);
-                        newTableOfRef.AddOrUpdate(newValue);
+                        newValue.IsUsed = false;
+                        newTableOfRef.Add(newValue);
                     }
                     break;
                 }
@@ -810,8 +811,8 @@ internal sealed class Delocalizer : IDelocalizer {
             default: {
                     var oldTableOf = oldTableData.TableOf<ITable>(kind);
                     var newTableOf = tableData.TableOf<ITable>(kind);
-                    if(!newTableOf.Contains(key)) {
-                        newTableOf.AddOrUpdate(oldTableOf.GetOrDefault(key).Clone());
+                    if(!newTableOf.ContainsKey(key)) {
+                        newTableOf.Set(oldTableOf[key].GetWriteable());
                     }
                     break;
                 }
@@ -827,25 +828,26 @@ internal sealed class Delocalizer : IDelocalizer {
                     var oldTableOfRef = oldTableData.TableOfRef<ITableRefBase>(kind);
                     var newTableOfRef = tableData.TableOfRef<ITableRefBase>(kind);
                     foreach(var key in keys) {
-                        if(!newTableOfRef.Contains(key)) {
+                        if(!newTableOfRef.ContainsKey(key)) {
                             // Intarsia number references are marked Invalid in the same way as the
                             // single-key parameter references.
-                            var newValue = (ITableItemRefParameterBase)oldTableOfRef.GetOrDefault(key).Clone();
-                            newValue.Set((UInt16)TableParameterState.Invalid);
-                            newTableOfRef.AddOrUpdate(newValue);
+                            var newValue = (ITableItemRefParameterBase)oldTableOfRef[key].LanvemexClone();
+                            newValue.IsUsed = false;
+                            newTableOfRef.Add(newValue);
                         }
                     }
                     break;
                 }
-            case TableKind.SintralPrint: {
+            case TableKind.SintralPrint:
+            case TableKind.RowSintralFunctionCall: {
                     var oldTableOfRef = oldTableData.TableOfRef<ITableRefBase>(kind);
                     var newTableOfRef = tableData.TableOfRef<ITableRefBase>(kind);
                     foreach(var key in keys) {
-                        if(!newTableOfRef.Contains(key)) {
+                        if(!newTableOfRef.ContainsKey(key)) {
                             // Sintral parameters are copied without touching their state, unlike
                             // the intarsia numbers above.
-                            var newValue = oldTableOfRef.GetOrDefault(key).Clone();
-                            newTableOfRef.AddOrUpdate(newValue);
+                            var newValue = oldTableOfRef[key].LanvemexClone();
+                            newTableOfRef.Add(newValue);
                         }
                     }
                     break;
@@ -854,8 +856,8 @@ internal sealed class Delocalizer : IDelocalizer {
                     var oldTableOf = oldTableData.TableOf<ITable>(kind);
                     var newTableOf = tableData.TableOf<ITable>(kind);
                     foreach(var key in keys) {
-                        if(!newTableOf.Contains(key)) {
-                            newTableOf.AddOrUpdate(oldTableOf.GetOrDefault(key).Clone());
+                        if(!newTableOf.ContainsKey(key)) {
+                            newTableOf.Set(oldTableOf[key].GetWriteable());
                         }
                     }
                     break;
