@@ -34,6 +34,11 @@ namespace Dalranix.Cps.Patterns.Localization
 
 		public static void SetTable(this ITableDataPresenter presenter, TableKind kind)
 		{
+			//-- A motif always reads its own tables (its state's FindTableData): it keeps them
+			if ((presenter as IPatternElementData)?.PatternElementKind == PatternElementKind.Motif)
+			{
+				return;
+			}
 			presenter.Tables.RemoveTable(kind);
 		}
 
