@@ -291,4 +291,18 @@ public interface IShapeData : IDataContractRef, ILanvemexCloneable<IShapeData>, 
     ITableItemRefMeasurement Global { get; set; }
 
     void AddShapeSize(IShapeSize shapeSize);
+
+    /// <summary>
+    /// The shape a single shape's shape was taken from (the localizer sets it on the target of
+    /// a shape with one); kept as set, null where none.
+    /// </summary>
+    IShapeData ParentShape();
+
+    void SetParentShape(IShapeData parentShape);
+
+    /// <summary>
+    /// Sets each size's minimum single shape count to the least number of single shapes that a
+    /// size of the shape holds.
+    /// </summary>
+    void UpdateMinSingleLengthCount();
 }
