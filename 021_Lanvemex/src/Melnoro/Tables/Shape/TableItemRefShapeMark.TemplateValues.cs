@@ -67,5 +67,13 @@ namespace Melnoro.Tables.Shape
         public Position<double> OnLinePos { get; set; }
 
         public Position<int> OffsettedPos { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.Shape.ShapeSide SideName { get; set; }
+
+        public int Size { get; set; }
+
+        public int SideReferenceFormula { get; set; }
+
+        public int Description { get; set; }
     }
 }

@@ -41,6 +41,11 @@ namespace Lanvemex.Components.Data.PatternData
     public System.Collections.Generic.IList<Key16> UserType { get; set; }
 
     /// <summary>
+    /// Whether the meta data is read only (a template's, setter 91); keeps what is set.
+    /// </summary>
+    public bool ReadOnlyMetaData { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

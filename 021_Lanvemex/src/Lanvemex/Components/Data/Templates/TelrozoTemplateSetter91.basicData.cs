@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Data.Templates
             // If the bottom dimension line entry exists, its value is reused and extended instead
             // of replaced. Keys placed there by earlier steps stay in front of the eight added
             // here.
-            metaData = shapeData.ShapeMetaData.GetMetaData(Identifiers.BoundingRectangleBottomDimensionLine);
+            metaData = shapeData.MetaData.GetCustomMetaData(Identifiers.BoundingRectangleBottomDimensionLine);
             // A missing entry gets a fresh, writable entry with an empty key list. From here on
             // the code treats both cases the same way.
             if (metaData == null)
@@ -56,13 +56,13 @@ namespace Lanvemex.Components.Data.Templates
                 metaData = new CustomMetaData()
                 {
                     ReadOnlyMetaData = false,
-                    MetaDataValue = new List<Key16>()
+                    Value = new List<Key16>()
                 };
             }
 
             // The entry's value must be a List<Key16>. The "as" cast gives null for any other
             // type, and AddRange on the next line then throws a NullReferenceException.
-            sizeKeys = metaData.MetaDataValue as List<Key16>;
+            sizeKeys = metaData.Value as List<Key16>;
             // Keys 1 to 8 are appended in this order with no check for keys already in the list.
             // With an empty list the result is exactly 1..8. If the list already held 1..8, it now
             // holds sixteen entries, 1..8 twice.
@@ -81,20 +81,20 @@ namespace Lanvemex.Components.Data.Templates
             // The list is stored back under the same identifier inside a new entry object. A
             // read-only flag on the entry that was found is therefore not kept; the stored entry
             // is always writable.
-            IShapeMetaData shapeMetaData2 = shapeData.ShapeMetaData;
+            IShapeMetaData shapeMetaData2 = shapeData.MetaData;
             string identifier2 = Identifiers.BoundingRectangleBottomDimensionLine;
             CustomMetaData customMetaData = new CustomMetaData();
             customMetaData.ReadOnlyMetaData = false;
             // The new entry wraps the same list instance that was read and extended above, not a
             // copy of it.
-            customMetaData.MetaDataValue = sizeKeys;
+            customMetaData.Value = sizeKeys;
             CustomMetaData metaData2 = customMetaData;
-            shapeMetaData2.SetMetaData(identifier2, metaData2);
+            shapeMetaData2.SetCustomMetaData(identifier2, metaData2);
 
             // The representative size is identified by its grading rule id and not by its name. A
             // size named "57_100" that carries a different rule id is not matched, and another one
             // is created.
-            shapeSize = shapeData.ShapeSizes.FirstOrDefault(x => x.GradingRuleId == new System.Guid("b91fb875-eb1a-4cbd-a733-5345f1c01ced"));
+            shapeSize = shapeData.ShapeSizes.FirstOrDefault(x => x.Id == new System.Guid("b91fb875-eb1a-4cbd-a733-5345f1c01ced"));
             // FirstOrDefault returns null when no size carries this rule id, and only then is a
             // size created.
             if (shapeSize == null)
@@ -104,9 +104,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeSize = shapeData.CreateShapeSize("57_100");
                 // Marked representative only when created here. A size that already exists keeps
                 // whatever flag it had.
-                shapeSize.IsRepresentative = true;
+                shapeSize.IsBase = true;
                 // The GUID must equal the one in the lookup, or every call creates another size.
-                shapeSize.GradingRuleId = new System.Guid("b91fb875-eb1a-4cbd-a733-5345f1c01ced");
+                shapeSize.Id = new System.Guid("b91fb875-eb1a-4cbd-a733-5345f1c01ced");
             }
 
             // Checked by identifier. A pattern with no outer fabric line gets a new shape, and one
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data.Templates
                 singleShape.MirrorLocationX = 135345;
                 IShapeElement fold = singleShape.Fold;
                 // The fold is marked uninvolved in mirroring before its nodes are filled in.
-                fold.MirrorName = ShapeMirrorType.Uninvolved;
+                fold.MirrorType = ShapeMirrorType.NotMirrored;
                 // A new fold takes nodes 1 to 8 in ascending order, the same keys stored in the
                 // bottom dimension line list.
                 fold.Nodes.Add(new Key16(1));
@@ -139,7 +139,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Eight lines follow in fixed order. Every line is grey (150, 150, 150), fully
                 // opaque, 300 wide, and has the same feature, gap and offset scales. Only the
                 // location, the style formula, the description and the UI resource name differ.
-                ITableRefShapeLine shapeLineTable = singleShape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = singleShape.TableShapeLine;
                 // Each line is first created by the table and then filled in. It becomes part of
                 // the table only through AddToTable, so a line that is created but never passed to
                 // AddToTable is not stored.
@@ -163,7 +163,7 @@ namespace Lanvemex.Components.Data.Templates
                 // 141946. Within each pair they differ only in description, UI resource name and
                 // location.
                 shapeLine.LineStyleFormula = 141916;
-                shapeLine.Description = 135540;
+                shapeLine.SetS("Description", 135540);
                 shapeLine.UiResourceName = 141905;
                 shapeLineTable.AddToTable(shapeLine);
                 // The second line sets its location to Left. The first and third lines leave the
@@ -184,7 +184,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141946;
-                shapeLine.Description = 135549;
+                shapeLine.SetS("Description", 135549);
                 shapeLine.UiResourceName = 141935;
                 shapeLineTable.AddToTable(shapeLine);
                 shapeLine = shapeLineTable.AddShapeLine();
@@ -205,7 +205,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.EditProtected = false;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141916;
-                shapeLine.Description = 135558;
+                shapeLine.SetS("Description", 135558);
                 shapeLine.UiResourceName = 141965;
                 shapeLineTable.AddToTable(shapeLine);
                 // The fourth line is the Right counterpart of the second line's Left.
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.EditProtected = false;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141946;
-                shapeLine.Description = 135567;
+                shapeLine.SetS("Description", 135567);
                 shapeLine.UiResourceName = 141976;
                 shapeLineTable.AddToTable(shapeLine);
                 // Lines five to eight use a second set of style formulas and resource names, again
@@ -248,7 +248,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The style formula and UI resource name of lines five and six are the same in the
                 // outer and inner shapes. Only the descriptions differ.
                 shapeLine.LineStyleFormula = 135659;
-                shapeLine.Description = 135441;
+                shapeLine.SetS("Description", 135441);
                 shapeLine.UiResourceName = 135678;
                 shapeLineTable.AddToTable(shapeLine);
                 shapeLine = shapeLineTable.AddShapeLine();
@@ -267,7 +267,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 135719;
-                shapeLine.Description = 135450;
+                shapeLine.SetS("Description", 135450);
                 shapeLine.UiResourceName = 135738;
                 shapeLineTable.AddToTable(shapeLine);
                 // Lines seven and eight use a third pair of formulas, which the inner shape shares
@@ -287,7 +287,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 136345;
-                shapeLine.Description = 136138;
+                shapeLine.SetS("Description", 136138);
                 shapeLine.UiResourceName = 136274;
                 shapeLineTable.AddToTable(shapeLine);
                 shapeLine = shapeLineTable.AddShapeLine();
@@ -306,18 +306,18 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 136375;
-                shapeLine.Description = 136147;
+                shapeLine.SetS("Description", 136147);
                 shapeLine.UiResourceName = 136304;
                 shapeLineTable.AddToTable(shapeLine);
                 // Each shape gets exactly one text mark on the right side, size 25. The outer,
                 // inner and control point shapes differ only in the side reference formula.
-                ITableRefShapeMark shapeMarkTable = singleShape.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable = singleShape.TableShapeMark;
                 shapeMark = shapeMarkTable.AddShapeMark();
                 shapeMark.SideName = ShapeSide.Right;
                 shapeMark.Size = 25;
                 shapeMark.SideReferenceFormula = 141608;
                 // The content kind is set to Liquidtext before the text is given.
-                shapeMark.Content = MarkContentKind.Liquidtext;
+                shapeMark.MarkContentKind = MarkContentKind.StandardText;
                 // The mark text comes from Extra.GetTextValue with the same id in all six mark
                 // blocks.
                 shapeMark.Text = Extra.GetTextValue(141987);
@@ -349,7 +349,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement2.Nodes.Add(new Key16(8));
                 // The existing shape gets the same eight lines as a new outer shape, with
                 // identical values, added after any lines it already has.
-                ITableRefShapeLine shapeLineTable2 = singleShape2.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable2 = singleShape2.TableShapeLine;
                 // New local variables are used in this branch, but each block still stores its
                 // line only through AddToTable.
                 ITableItemRefShapeLine tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -367,7 +367,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 141916;
-                tableItemRefShapeLine.Description = 135540;
+                tableItemRefShapeLine.SetS("Description", 135540);
                 tableItemRefShapeLine.UiResourceName = 141905;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -386,7 +386,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 141946;
-                tableItemRefShapeLine.Description = 135549;
+                tableItemRefShapeLine.SetS("Description", 135549);
                 tableItemRefShapeLine.UiResourceName = 141935;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -407,7 +407,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.EditProtected = false;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 141916;
-                tableItemRefShapeLine.Description = 135558;
+                tableItemRefShapeLine.SetS("Description", 135558);
                 tableItemRefShapeLine.UiResourceName = 141965;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.EditProtected = false;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 141946;
-                tableItemRefShapeLine.Description = 135567;
+                tableItemRefShapeLine.SetS("Description", 135567);
                 tableItemRefShapeLine.UiResourceName = 141976;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -445,7 +445,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 135659;
-                tableItemRefShapeLine.Description = 135441;
+                tableItemRefShapeLine.SetS("Description", 135441);
                 tableItemRefShapeLine.UiResourceName = 135678;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -464,7 +464,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 135719;
-                tableItemRefShapeLine.Description = 135450;
+                tableItemRefShapeLine.SetS("Description", 135450);
                 tableItemRefShapeLine.UiResourceName = 135738;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -482,7 +482,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 136345;
-                tableItemRefShapeLine.Description = 136138;
+                tableItemRefShapeLine.SetS("Description", 136138);
                 tableItemRefShapeLine.UiResourceName = 136274;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 tableItemRefShapeLine = shapeLineTable2.AddShapeLine();
@@ -501,19 +501,19 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine.LineStyleFormula = 136375;
-                tableItemRefShapeLine.Description = 136147;
+                tableItemRefShapeLine.SetS("Description", 136147);
                 tableItemRefShapeLine.UiResourceName = 136304;
                 shapeLineTable2.AddToTable(tableItemRefShapeLine);
                 // A mark is added even when the shape already has one, so an existing shape ends
                 // up with an extra mark after each call.
-                ITableRefShapeMark shapeMarkTable2 = singleShape2.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable2 = singleShape2.TableShapeMark;
                 ITableItemRefShapeMark tableItemRefShapeMark = shapeMarkTable2.AddShapeMark();
                 tableItemRefShapeMark.SideName = ShapeSide.Right;
                 tableItemRefShapeMark.Size = 25;
                 // Same side reference formula as in the creation branch of the outer shape, so
                 // both paths give the same mark.
                 tableItemRefShapeMark.SideReferenceFormula = 141608;
-                tableItemRefShapeMark.Content = MarkContentKind.Liquidtext;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.StandardText;
                 tableItemRefShapeMark.Text = Extra.GetTextValue(141987);
                 tableItemRefShapeMark.Description = 66254;
                 shapeMarkTable2.AddToTable(tableItemRefShapeMark);
@@ -531,7 +531,7 @@ namespace Lanvemex.Components.Data.Templates
                 // shape-level settings are the same.
                 singleShape3.MirrorLocationX = 74527;
                 IShapeElement fold2 = singleShape3.Fold;
-                fold2.MirrorName = ShapeMirrorType.Uninvolved;
+                fold2.MirrorType = ShapeMirrorType.NotMirrored;
                 // The inner fold gets the same keys 1 to 8 as the outer fold.
                 fold2.Nodes.Add(new Key16(1));
                 fold2.Nodes.Add(new Key16(2));
@@ -541,7 +541,7 @@ namespace Lanvemex.Components.Data.Templates
                 fold2.Nodes.Add(new Key16(6));
                 fold2.Nodes.Add(new Key16(7));
                 fold2.Nodes.Add(new Key16(8));
-                ITableRefShapeLine shapeLineTable3 = singleShape3.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable3 = singleShape3.TableShapeLine;
                 shapeLine = shapeLineTable3.AddShapeLine();
                 shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
@@ -561,7 +561,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineStyleFormula = 141916;
                 // The descriptions of lines one to four in this shape are 135585, 135594, 135603
                 // and 135612.
-                shapeLine.Description = 135585;
+                shapeLine.SetS("Description", 135585);
                 shapeLine.UiResourceName = 141905;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -580,7 +580,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141946;
-                shapeLine.Description = 135594;
+                shapeLine.SetS("Description", 135594);
                 shapeLine.UiResourceName = 141935;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -599,7 +599,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.EditProtected = false;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141916;
-                shapeLine.Description = 135603;
+                shapeLine.SetS("Description", 135603);
                 shapeLine.UiResourceName = 141965;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -619,7 +619,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.EditProtected = false;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141946;
-                shapeLine.Description = 135612;
+                shapeLine.SetS("Description", 135612);
                 shapeLine.UiResourceName = 141976;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -639,7 +639,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineStyleFormula = 135659;
                 // Lines five and six keep the outer shape's formulas with the inner shape's own
                 // descriptions.
-                shapeLine.Description = 135486;
+                shapeLine.SetS("Description", 135486);
                 shapeLine.UiResourceName = 135678;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -658,7 +658,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 135719;
-                shapeLine.Description = 135495;
+                shapeLine.SetS("Description", 135495);
                 shapeLine.UiResourceName = 135738;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -678,7 +678,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineStyleFormula = 136345;
                 // Lines seven and eight also share formulas with the outer shape and differ in
                 // description.
-                shapeLine.Description = 136183;
+                shapeLine.SetS("Description", 136183);
                 shapeLine.UiResourceName = 136274;
                 shapeLineTable3.AddToTable(shapeLine);
                 shapeLine = shapeLineTable3.AddShapeLine();
@@ -697,18 +697,18 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 136375;
-                shapeLine.Description = 136192;
+                shapeLine.SetS("Description", 136192);
                 shapeLine.UiResourceName = 136304;
                 shapeLineTable3.AddToTable(shapeLine);
                 // The inner mark differs from the outer one only in its side reference formula.
-                ITableRefShapeMark shapeMarkTable3 = singleShape3.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable3 = singleShape3.TableShapeMark;
                 shapeMark = shapeMarkTable3.AddShapeMark();
                 shapeMark.SideName = ShapeSide.Right;
                 shapeMark.Size = 25;
                 // This side reference formula differs from the outer mark's 141608 and from the
                 // control point mark's 141630.
                 shapeMark.SideReferenceFormula = 141619;
-                shapeMark.Content = MarkContentKind.Liquidtext;
+                shapeMark.MarkContentKind = MarkContentKind.StandardText;
                 shapeMark.Text = Extra.GetTextValue(141987);
                 shapeMark.Description = 66254;
                 shapeMarkTable3.AddToTable(shapeMark);
@@ -733,7 +733,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement4.Nodes.Add(new Key16(8));
                 // The lines added to an existing inner shape repeat the values of the creation
                 // branch, including the inner descriptions.
-                ITableRefShapeLine shapeLineTable4 = singleShape4.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable4 = singleShape4.TableShapeLine;
                 ITableItemRefShapeLine tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 tableItemRefShapeLine2.Red = 150;
@@ -749,7 +749,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 141916;
-                tableItemRefShapeLine2.Description = 135585;
+                tableItemRefShapeLine2.SetS("Description", 135585);
                 tableItemRefShapeLine2.UiResourceName = 141905;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -768,7 +768,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 141946;
-                tableItemRefShapeLine2.Description = 135594;
+                tableItemRefShapeLine2.SetS("Description", 135594);
                 tableItemRefShapeLine2.UiResourceName = 141935;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -787,7 +787,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.EditProtected = false;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 141916;
-                tableItemRefShapeLine2.Description = 135603;
+                tableItemRefShapeLine2.SetS("Description", 135603);
                 tableItemRefShapeLine2.UiResourceName = 141965;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -807,7 +807,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.EditProtected = false;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 141946;
-                tableItemRefShapeLine2.Description = 135612;
+                tableItemRefShapeLine2.SetS("Description", 135612);
                 tableItemRefShapeLine2.UiResourceName = 141976;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -825,7 +825,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 135659;
-                tableItemRefShapeLine2.Description = 135486;
+                tableItemRefShapeLine2.SetS("Description", 135486);
                 tableItemRefShapeLine2.UiResourceName = 135678;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 135719;
-                tableItemRefShapeLine2.Description = 135495;
+                tableItemRefShapeLine2.SetS("Description", 135495);
                 tableItemRefShapeLine2.UiResourceName = 135738;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -862,7 +862,7 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 136345;
-                tableItemRefShapeLine2.Description = 136183;
+                tableItemRefShapeLine2.SetS("Description", 136183);
                 tableItemRefShapeLine2.UiResourceName = 136274;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = shapeLineTable4.AddShapeLine();
@@ -881,16 +881,16 @@ namespace Lanvemex.Components.Data.Templates
                 tableItemRefShapeLine2.LineScaleOffsetNeu = 0.0;
                 tableItemRefShapeLine2.LineScaleLineSet = ShapeLineSet.None;
                 tableItemRefShapeLine2.LineStyleFormula = 136375;
-                tableItemRefShapeLine2.Description = 136192;
+                tableItemRefShapeLine2.SetS("Description", 136192);
                 tableItemRefShapeLine2.UiResourceName = 136304;
                 shapeLineTable4.AddToTable(tableItemRefShapeLine2);
-                ITableRefShapeMark shapeMarkTable4 = singleShape4.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable4 = singleShape4.TableShapeMark;
                 // One more mark per call, added to any marks already present.
                 ITableItemRefShapeMark tableItemRefShapeMark2 = shapeMarkTable4.AddShapeMark();
                 tableItemRefShapeMark2.SideName = ShapeSide.Right;
                 tableItemRefShapeMark2.Size = 25;
                 tableItemRefShapeMark2.SideReferenceFormula = 141619;
-                tableItemRefShapeMark2.Content = MarkContentKind.Liquidtext;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.StandardText;
                 tableItemRefShapeMark2.Text = Extra.GetTextValue(141987);
                 tableItemRefShapeMark2.Description = 66254;
                 shapeMarkTable4.AddToTable(tableItemRefShapeMark2);
@@ -908,7 +908,7 @@ namespace Lanvemex.Components.Data.Templates
                 // shapes'.
                 singleShape5.MirrorLocationX = 136733;
                 IShapeElement fold3 = singleShape5.Fold;
-                fold3.MirrorName = ShapeMirrorType.Uninvolved;
+                fold3.MirrorType = ShapeMirrorType.NotMirrored;
                 // This fold too gets keys 1 to 8 in ascending order.
                 fold3.Nodes.Add(new Key16(1));
                 fold3.Nodes.Add(new Key16(2));
@@ -918,7 +918,7 @@ namespace Lanvemex.Components.Data.Templates
                 fold3.Nodes.Add(new Key16(6));
                 fold3.Nodes.Add(new Key16(7));
                 fold3.Nodes.Add(new Key16(8));
-                ITableRefShapeLine shapeLineTable5 = singleShape5.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable5 = singleShape5.TableShapeLine;
                 shapeLine = shapeLineTable5.AddShapeLine();
                 shapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
                 shapeLine.Red = 150;
@@ -936,7 +936,7 @@ namespace Lanvemex.Components.Data.Templates
                 // Lines one to four use the same style formulas and resource names as in the
                 // fabric shapes, but carry their own descriptions.
                 shapeLine.LineStyleFormula = 141916;
-                shapeLine.Description = 136749;
+                shapeLine.SetS("Description", 136749);
                 shapeLine.UiResourceName = 141905;
                 shapeLineTable5.AddToTable(shapeLine);
                 shapeLine = shapeLineTable5.AddShapeLine();
@@ -955,7 +955,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141946;
-                shapeLine.Description = 141483;
+                shapeLine.SetS("Description", 141483);
                 shapeLine.UiResourceName = 141935;
                 shapeLineTable5.AddToTable(shapeLine);
                 shapeLine = shapeLineTable5.AddShapeLine();
@@ -974,7 +974,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.EditProtected = false;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141916;
-                shapeLine.Description = 141512;
+                shapeLine.SetS("Description", 141512);
                 shapeLine.UiResourceName = 141965;
                 shapeLineTable5.AddToTable(shapeLine);
                 shapeLine = shapeLineTable5.AddShapeLine();
@@ -994,7 +994,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.EditProtected = false;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 141946;
-                shapeLine.Description = 141492;
+                shapeLine.SetS("Description", 141492);
                 shapeLine.UiResourceName = 141976;
                 shapeLineTable5.AddToTable(shapeLine);
                 // The fifth line differs from the fabric shapes. Its formula is 135938 instead of
@@ -1014,7 +1014,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 135938;
-                shapeLine.Description = 149693;
+                shapeLine.SetS("Description", 149693);
                 shapeLine.UiResourceName = 135678;
                 shapeLineTable5.AddToTable(shapeLine);
                 // The sixth line has no location set. In the fabric shapes the sixth line is Left.
@@ -1034,7 +1034,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 136285;
-                shapeLine.Description = 149657;
+                shapeLine.SetS("Description", 149657);
                 shapeLine.UiResourceName = 136274;
                 shapeLineTable5.AddToTable(shapeLine);
                 // The seventh line is Left here, where the seventh fabric line has no location
@@ -1055,7 +1055,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 136028;
-                shapeLine.Description = 149738;
+                shapeLine.SetS("Description", 149738);
                 shapeLine.UiResourceName = 135738;
                 shapeLineTable5.AddToTable(shapeLine);
                 // The eighth line stays Right, as in the fabric shapes, but its formula, 136315,
@@ -1076,17 +1076,17 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.LineScaleOffsetNeu = 0.0;
                 shapeLine.LineScaleLineSet = ShapeLineSet.None;
                 shapeLine.LineStyleFormula = 136315;
-                shapeLine.Description = 149982;
+                shapeLine.SetS("Description", 149982);
                 shapeLine.UiResourceName = 136304;
                 shapeLineTable5.AddToTable(shapeLine);
                 // The control point mark uses side reference formula 141630. Text, size and side
                 // match the other two marks.
-                ITableRefShapeMark shapeMarkTable5 = singleShape5.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable5 = singleShape5.TableShapeMark;
                 shapeMark = shapeMarkTable5.AddShapeMark();
                 shapeMark.SideName = ShapeSide.Right;
                 shapeMark.Size = 25;
                 shapeMark.SideReferenceFormula = 141630;
-                shapeMark.Content = MarkContentKind.Liquidtext;
+                shapeMark.MarkContentKind = MarkContentKind.StandardText;
                 shapeMark.Text = Extra.GetTextValue(141987);
                 shapeMark.Description = 66254;
                 shapeMarkTable5.AddToTable(shapeMark);
@@ -1112,7 +1112,7 @@ namespace Lanvemex.Components.Data.Templates
             shapeElement6.Nodes.Add(new Key16(8));
             // The added lines repeat the creation branch of this shape, including the different
             // order of locations for lines five to eight.
-            ITableRefShapeLine shapeLineTable6 = singleShape6.ShapeLineTable;
+            ITableRefShapeLine shapeLineTable6 = singleShape6.TableShapeLine;
             ITableItemRefShapeLine tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
             tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Line;
             tableItemRefShapeLine3.Red = 150;
@@ -1128,7 +1128,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.LineScaleOffsetNeu = 0.0;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 141916;
-            tableItemRefShapeLine3.Description = 136749;
+            tableItemRefShapeLine3.SetS("Description", 136749);
             tableItemRefShapeLine3.UiResourceName = 141905;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
@@ -1147,7 +1147,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.LineScaleOffsetNeu = 0.0;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 141946;
-            tableItemRefShapeLine3.Description = 141483;
+            tableItemRefShapeLine3.SetS("Description", 141483);
             tableItemRefShapeLine3.UiResourceName = 141935;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
@@ -1166,7 +1166,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.EditProtected = false;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 141916;
-            tableItemRefShapeLine3.Description = 141512;
+            tableItemRefShapeLine3.SetS("Description", 141512);
             tableItemRefShapeLine3.UiResourceName = 141965;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
@@ -1186,7 +1186,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.EditProtected = false;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 141946;
-            tableItemRefShapeLine3.Description = 141492;
+            tableItemRefShapeLine3.SetS("Description", 141492);
             tableItemRefShapeLine3.UiResourceName = 141976;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
@@ -1206,7 +1206,7 @@ namespace Lanvemex.Components.Data.Templates
             // The same formula as the new control point shape's fifth line, not the fabric shapes'
             // 135659.
             tableItemRefShapeLine3.LineStyleFormula = 135938;
-            tableItemRefShapeLine3.Description = 149693;
+            tableItemRefShapeLine3.SetS("Description", 149693);
             tableItemRefShapeLine3.UiResourceName = 135678;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
@@ -1224,7 +1224,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.LineScaleOffsetNeu = 0.0;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 136285;
-            tableItemRefShapeLine3.Description = 149657;
+            tableItemRefShapeLine3.SetS("Description", 149657);
             tableItemRefShapeLine3.UiResourceName = 136274;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             // Left on the seventh line, matching this shape's creation branch and not the fabric
@@ -1245,7 +1245,7 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.LineScaleOffsetNeu = 0.0;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 136028;
-            tableItemRefShapeLine3.Description = 149738;
+            tableItemRefShapeLine3.SetS("Description", 149738);
             tableItemRefShapeLine3.UiResourceName = 135738;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             tableItemRefShapeLine3 = shapeLineTable6.AddShapeLine();
@@ -1264,18 +1264,18 @@ namespace Lanvemex.Components.Data.Templates
             tableItemRefShapeLine3.LineScaleOffsetNeu = 0.0;
             tableItemRefShapeLine3.LineScaleLineSet = ShapeLineSet.None;
             tableItemRefShapeLine3.LineStyleFormula = 136315;
-            tableItemRefShapeLine3.Description = 149982;
+            tableItemRefShapeLine3.SetS("Description", 149982);
             tableItemRefShapeLine3.UiResourceName = 136304;
             shapeLineTable6.AddToTable(tableItemRefShapeLine3);
             // Adds one more control point mark to the existing shape on every call.
-            ITableRefShapeMark shapeMarkTable6 = singleShape6.ShapeMarkTable;
+            ITableRefShapeMark shapeMarkTable6 = singleShape6.TableShapeMark;
             ITableItemRefShapeMark tableItemRefShapeMark3 = shapeMarkTable6.AddShapeMark();
             tableItemRefShapeMark3.SideName = ShapeSide.Right;
             tableItemRefShapeMark3.Size = 25;
             // The side reference formula matches the creation branch, so both paths give the same
             // mark.
             tableItemRefShapeMark3.SideReferenceFormula = 141630;
-            tableItemRefShapeMark3.Content = MarkContentKind.Liquidtext;
+            tableItemRefShapeMark3.MarkContentKind = MarkContentKind.StandardText;
             tableItemRefShapeMark3.Text = Extra.GetTextValue(141987);
             tableItemRefShapeMark3.Description = 66254;
             shapeMarkTable6.AddToTable(tableItemRefShapeMark3);

@@ -498,5 +498,29 @@ namespace A
         public Key16 StyleID { get; set; }
 
         public Key16 LinkedLineID { get; set; }
+
+        public int Alpha { get; set; }
+
+        public double LineWidthMlcm { get; set; }
+
+        public double LineScaleFeatAlt { get; set; }
+
+        public double LineScaleFeatNeu { get; set; }
+
+        public double LineScaleGapAlt { get; set; }
+
+        public double LineScaleGapNeu { get; set; }
+
+        public double LineScaleOffsetAlt { get; set; }
+
+        public double LineScaleOffsetNeu { get; set; }
+
+        public Lanvemex.Components.Data.Templates.ShapeLineSet LineScaleLineSet { get; set; }
+
+        public int LineStyleFormula { get; set; }
+
+        public int UiResourceName { get; set; }
+
+        public bool EditProtected { get; set; }
     }
 }

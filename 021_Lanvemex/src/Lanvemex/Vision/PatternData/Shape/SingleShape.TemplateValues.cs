@@ -47,5 +47,21 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             get { return AllShapeElements.Where(element => element.MirrorType != ShapeMirrorType.NotMirrored); }
         }
+
+        public string Identifier { get; set; }
+
+        public IShapeElement Outline
+        {
+            get { return BaseShapeElement ?? CreateBaseShapeElement(); }
+        }
+
+        public IShapeElement Fold
+        {
+            get { return AdditionalShapeElements.FirstOrDefault(element => element.ShapeElementType == ShapeElementType.ShapeFoldingLine) ?? CreateAdditionalShapeElement(ShapeElementType.ShapeFoldingLine); }
+        }
+
+        public Lanvemex.Components.Data.Templates.Vector2D OffsetPoint { get; set; }
+
+        public int MirrorLocationX { get; set; }
     }
 }

@@ -9,5 +9,10 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		public bool Enabled { get; set; }
 
 		public bool IsAdditionalPriority { get; set; }
+
+		public System.Collections.Generic.IList<global::Lanvemex.Components.Data.Key16> Nodes
+		{
+			get { return shapeLineKeys; }
+		}
 	}
 }

@@ -321,4 +321,9 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool Enabled { get; set; }
 
     bool IsAdditionalPriority { get; set; }
+
+    /// <summary>
+    /// The element's line keys in their order, as a basic-data template (setter 91) adds to them.
+    /// </summary>
+    IList<Key16> Nodes { get; }
 }

@@ -445,5 +445,20 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's elements that are mirrored (template 22).
 		/// </summary>
 		IEnumerable<IShapeElement> MirrorElements { get; }
+
+		/// <summary>
+		/// The identifier a basic-data template (setter 91) finds the shape by, its outline (the
+		/// base element) and fold (its folding line element), its offset and its mirror location;
+		/// each value keeps what is set.
+		/// </summary>
+		string Identifier { get; set; }
+
+		IShapeElement Outline { get; }
+
+		IShapeElement Fold { get; }
+
+		Lanvemex.Components.Data.Templates.Vector2D OffsetPoint { get; set; }
+
+		int MirrorLocationX { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

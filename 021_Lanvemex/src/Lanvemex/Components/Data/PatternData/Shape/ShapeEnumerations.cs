@@ -893,6 +893,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Outline = 250,
 		// The first input (the template 22's).
 		First = 241,
+		// A shape entered as a fabric piece (the basic-data template 91's).
+		Fabric = 251,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -1479,5 +1479,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16 StyleID { get; set; }
 
         Key16 LinkedLineID { get; set; }
+
+        /// <summary>
+        /// The opacity, width, feature, gap and offset scales, line set, style formula, resource
+        /// name and edit protection a basic-data template (setter 91) gives a line; each keeps what
+        /// is set.
+        /// </summary>
+        int Alpha { get; set; }
+
+        double LineWidthMlcm { get; set; }
+
+        double LineScaleFeatAlt { get; set; }
+
+        double LineScaleFeatNeu { get; set; }
+
+        double LineScaleGapAlt { get; set; }
+
+        double LineScaleGapNeu { get; set; }
+
+        double LineScaleOffsetAlt { get; set; }
+
+        double LineScaleOffsetNeu { get; set; }
+
+        Lanvemex.Components.Data.Templates.ShapeLineSet LineScaleLineSet { get; set; }
+
+        int LineStyleFormula { get; set; }
+
+        int UiResourceName { get; set; }
+
+        bool EditProtected { get; set; }
     } // ITableItemRefShapeLine
 } // ns

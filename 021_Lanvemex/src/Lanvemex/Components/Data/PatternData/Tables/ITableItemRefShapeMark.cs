@@ -190,5 +190,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<double> OnLinePos { get; set; }
 
         Position<int> OffsettedPos { get; set; }
+
+        /// <summary>
+        /// The side, size, side reference formula and description a basic-data template (setter
+        /// 91) gives a mark; each keeps what is set.
+        /// </summary>
+        ShapeSide SideName { get; set; }
+
+        int Size { get; set; }
+
+        int SideReferenceFormula { get; set; }
+
+        int Description { get; set; }
     }
 }
