@@ -27,5 +27,9 @@ namespace Lanvemex
         public bool IsNew { get; set; }
 
         public bool Deleted { get; set; }
+
+        public int LanvemexExtern { get; set; }
+
+        public bool IsComment { get; set; }
     }
 }

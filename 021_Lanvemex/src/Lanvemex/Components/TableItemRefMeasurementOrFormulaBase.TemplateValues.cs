@@ -22,5 +22,7 @@ namespace Lanvemex.Components
         }
 
         public string UserId { get; set; }
+
+        public string ChangeState { get; set; }
     }
 }

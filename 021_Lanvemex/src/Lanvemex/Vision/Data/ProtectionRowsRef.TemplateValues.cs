@@ -23,5 +23,11 @@ namespace Lanvemex.Vision.Data
         public int RowCount { get; set; }
 
         public int RowOffset { get; set; }
+
+        public bool Inherit { get; set; }
+
+        public int DiscriminatingCharacteristic { get; set; }
+
+        public int ConsiderExceptionFlag { get; set; }
     }
 }

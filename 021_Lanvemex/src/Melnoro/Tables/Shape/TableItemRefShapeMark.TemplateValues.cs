@@ -75,5 +75,29 @@ namespace Melnoro.Tables.Shape
         public int SideReferenceFormula { get; set; }
 
         public int Description { get; set; }
+
+        public int KeyForPosition { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ReferencedMark { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        public short Optional { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfTextStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind MarkType { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos SizeReference { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.KeyOfMarkContent KeyOfGraphicalObject { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ReferencedPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> PositionReference { get; set; }
+
+        public bool LineForPosition { get; set; }
     }
 }

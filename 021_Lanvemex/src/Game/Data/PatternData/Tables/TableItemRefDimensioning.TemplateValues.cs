@@ -247,5 +247,11 @@ namespace Game.Data.PatternData.Tables
         public Key16? ParentDimensionID { get; set; }
 
         public Key16? ReferenceDimensionID { get; set; }
+
+        public bool IsFromNature { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }
+
+        public string Name2DimensioningTag { get; set; }
     }
 }

@@ -61,5 +61,9 @@ namespace A
         public Key16 ReferencePartKey { get; set; }
 
         public bool IsVisible { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
+
+        public string Name2GradingPoint { get; set; }
     }
 }

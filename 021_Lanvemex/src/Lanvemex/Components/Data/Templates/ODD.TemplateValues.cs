@@ -57,5 +57,17 @@ namespace A
         public int FabricLayerIndex { get; set; }
 
         public string FabricCodeLevelSetIdString { get; set; }
+
+        public System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        public bool LowlightSingleShapes { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DisplacementUpwards { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DisplacementDownwards { get; set; }
+
+        public int DisplacementDependingOnSize { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
     }
 }

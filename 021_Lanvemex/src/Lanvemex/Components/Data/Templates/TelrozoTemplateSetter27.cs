@@ -41,15 +41,15 @@ namespace Lanvemex.Components.Data.Templates {
                     var tableData = tableRefMeasurement.CreateTableItemRef();
                     // "I".Length != 0 is always true, so this row is marked as used.
                     tableData.IsUsed = "I".Length != 0;
-                    tableData.Name = "BA_GK_HL1_1";
-                    tableData.Label = "A";
+                    tableData.Key = "BA_GK_HL1_1".AsKey();
+                    tableData.Identifier = "A";
                     tableData.Description = "";
                     {
                         var tableCellData = tableData.CreateMeasurementOrFormulaData();
-                        tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                        tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                         // The first constructor argument is null and the second is the fixed value
                         // for this size. The next row uses 60 the same way.
-                        tableCellData.Value = new SizeSpecificMeasurementOrFormulaValue(null, 95);
+                        tableCellData.LengthInCm = 95;
                         tableData.AddMeasurementOrFormulaData(tableCellData);
                     }
                     tableRefMeasurement.AddTableItemRef(tableData);
@@ -59,13 +59,13 @@ namespace Lanvemex.Components.Data.Templates {
                     // "" != "" is always false, so this second row is added but marked as not
                     // used.
                     tableData.IsUsed = "" != "";
-                    tableData.Name = "BA_GK_HL1_2";
-                    tableData.Label = "B";
+                    tableData.Key = "BA_GK_HL1_2".AsKey();
+                    tableData.Identifier = "B";
                     tableData.Description = "";
                     {
                         var tableCellData = tableData.CreateMeasurementOrFormulaData();
-                        tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
-                        tableCellData.Value = new SizeSpecificMeasurementOrFormulaValue(null, 60);
+                        tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                        tableCellData.LengthInCm = 60;
                         tableData.AddMeasurementOrFormulaData(tableCellData);
                     }
                     tableRefMeasurement.AddTableItemRef(tableData);
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Data.Templates {
             // the measurement cells above.
             var tf1= tableRefFormula.CreateTableItemRef();
             {
-                tf1.Name2 = "F_GK_HUE1_A";
+                tf1.Key = "F_GK_HUE1_A".AsKey();
                 // Every UsedMeasurementOrFormulaReference here is created with "" != "", which is
                 // always false. The Key16 names must match rows that already exist in this or
                 // other tables.
@@ -98,7 +98,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tf1.Description = "D15/2+58 D32/2+58 kleiner 35 cm";
                 {
                     var tableCellData = tf1.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf1.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf1);
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.Data.Templates {
 
             var tf2= tableRefFormula.CreateTableItemRef();
             {
-                tf2.Name2 = "F_GK_HUE1_B";
+                tf2.Key = "F_GK_HUE1_B".AsKey();
                 // This source list has four entries. It adds D346 and U176 to the two used by
                 // F_GK_HUE1_A.
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-C176")),
@@ -120,14 +120,14 @@ namespace Lanvemex.Components.Data.Templates {
                 tf2.Description = "D15/2+58+D24/6 kleiner 35 cm";
                 {
                     var tableCellData = tf2.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf2.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf2);
             }
             var tf3 = tableRefFormula.CreateTableItemRef();
             {
-                tf3.Name2 = "F_GK_HUE1_C";
+                tf3.Key = "F_GK_HUE1_C".AsKey();
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-C176")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-U176")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_GK_HL1_1"))
@@ -138,14 +138,14 @@ namespace Lanvemex.Components.Data.Templates {
                 tf3.Description = "D15/2+58 D32/2+58 größer 35 cm";
                 {
                     var tableCellData = tf3.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf3.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf3);
             }
             var tf4 = tableRefFormula.CreateTableItemRef();
             {
-                tf4.Name2 = "F_GK_HUE1_D";
+                tf4.Key = "F_GK_HUE1_D".AsKey();
                 // Unlike the rows before it, this source list also references BA_GK_HL1_2 and
                 // leaves out C176.
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-D346")),
@@ -159,14 +159,14 @@ namespace Lanvemex.Components.Data.Templates {
                 tf4.Description = "D15/2+58+D24/6 größer 35 cm";
                 {
                     var tableCellData = tf4.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf4.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf4);
             }
             var tf5 = tableRefFormula.CreateTableItemRef();
             {
-                tf5.Name2 = "F_GK_HUE1_E";
+                tf5.Key = "F_GK_HUE1_E".AsKey();
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-C176")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_GK_HL1_1"))
                                   };
@@ -176,14 +176,14 @@ namespace Lanvemex.Components.Data.Templates {
                 tf5.Description = "D15/2+65 D32/2+58 kleiner 35 cm";
                 {
                     var tableCellData = tf5.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf5.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf5);
             }
             var tf6 = tableRefFormula.CreateTableItemRef();
             {
-                tf6.Name2 = "F_GK_HUE1_F";
+                tf6.Key = "F_GK_HUE1_F".AsKey();
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-C176")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-D346")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-U176")),
@@ -195,14 +195,14 @@ namespace Lanvemex.Components.Data.Templates {
                 tf6.Description = "D15/2+65+D24/6 kleiner 35 cm";
                 {
                     var tableCellData = tf6.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf6.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf6);
             }
             var tf7 = tableRefFormula.CreateTableItemRef();
             {
-                tf7.Name2 = "F_GK_HUE1_G";
+                tf7.Key = "F_GK_HUE1_G".AsKey();
                 // This is the only formula whose sources are measurements alone, with no
                 // BA_GK_HL1_* reference.
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-C176")),
@@ -214,14 +214,14 @@ namespace Lanvemex.Components.Data.Templates {
                 tf7.Description = "D15/2+65 D32/2+58 größer 35 cm";
                 {
                     var tableCellData = tf7.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf7.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf7);
             }
             var tf8 = tableRefFormula.CreateTableItemRef();
             {
-                tf8.Name2 = "F_GK_HUE1_H";
+                tf8.Key = "F_GK_HUE1_H".AsKey();
                 var source = new[] { new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-D346")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_MES-D32-U176")),
                                      new UsedMeasurementOrFormulaReference("" != "", new Key16("BA_GK_HL1_1")),
@@ -233,7 +233,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tf8.Description = "D15/2+65+D24/6 größer 35 cm";
                 {
                     var tableCellData = tf8.CreateMeasurementOrFormulaData();
-                    tableCellData.KeyOfSizeSpecificElement = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
+                    tableCellData.ShapeSizeId = new System.Guid("f2f19b2b-d95d-481f-855f-39f89406355c");
                     tf8.AddMeasurementOrFormulaData(tableCellData);
                 }
                 tableRefFormula.AddTableItemRef(tf8);
@@ -357,7 +357,7 @@ namespace Lanvemex.Components.Data.Templates {
         		// Each grading-point row holds one or two horizontal Variable dependencies. A
         		// dependency with only a Numerator or only a Denominator leaves the other side
         		// unset.
-        		ITableRefGradingPoint tableRef1H = shapeData.TableRefGradingPoint;   		
+        		ITableRefGradingPoint tableRef1H = shapeData.Grading.TableGradingPoint;   		
         		ITableItemRefGradingPoint tableItemRef1H2 = tableRef1H.CreateTableItemRef();
         		
         			tableItemRef1H2.NameGradingPoint = ShapeUnit.InchAsTenthOfMillimeter;
@@ -501,15 +501,15 @@ namespace Lanvemex.Components.Data.Templates {
         		// One reused variable builds all seven fabric-piece rows. Each block calls
         		// CreateTableItemRef again before it sets any fields, so no row overwrites an
         		// earlier one that has already been added.
-        		ITableRefFabricPiece tableRef1L = shapeData.TableRefFabricPiece;
+        		ITableRefFabricPiece tableRef1L = shapeData.Grading.TableFabricPiece;
         		
         		ITableItemRefFabricPiece tableItemRef1931= tableRef1L.CreateTableItemRef();
-        			tableItemRef1931.SingleShapeKind = (SingleShapeKind)4;
+        			tableItemRef1931.ShapeKind = (SingleShapeKind)4;
         			tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         			{
         				// GetProtectionRowsRef(true) and GetProtectionRowsRef(false) return two
         				// different protection-row objects. The true row sets
@@ -530,12 +530,12 @@ namespace Lanvemex.Components.Data.Templates {
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
         		tableItemRef1931= tableRef1L.CreateTableItemRef();
-        			tableItemRef1931.SingleShapeKind = (SingleShapeKind)4;
+        			tableItemRef1931.ShapeKind = (SingleShapeKind)4;
         			tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
@@ -551,12 +551,12 @@ namespace Lanvemex.Components.Data.Templates {
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
         		tableItemRef1931= tableRef1L.CreateTableItemRef();
-        			tableItemRef1931.SingleShapeKind = (SingleShapeKind)8;
+        			tableItemRef1931.ShapeKind = (SingleShapeKind)8;
         			tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
@@ -572,12 +572,12 @@ namespace Lanvemex.Components.Data.Templates {
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
         		tableItemRef1931= tableRef1L.CreateTableItemRef();
-        			tableItemRef1931.SingleShapeKind = (SingleShapeKind)23;
+        			tableItemRef1931.ShapeKind = (SingleShapeKind)23;
         			tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
@@ -593,12 +593,12 @@ namespace Lanvemex.Components.Data.Templates {
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
         		tableItemRef1931= tableRef1L.CreateTableItemRef();
-        			tableItemRef1931.SingleShapeKind = (SingleShapeKind)23;
+        			tableItemRef1931.ShapeKind = (SingleShapeKind)23;
         			tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         			tableItemRef1931.LowlightSingleShapes = "" != "";
         			tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         			tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        			tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        			tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         			{
         				IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         				protectionRowRef1941.Inherit = "" != "";
@@ -615,12 +615,12 @@ namespace Lanvemex.Components.Data.Templates {
         		tableRef1L.AddTableItemRef(tableItemRef1931);
 
         		tableItemRef1931= tableRef1L.CreateTableItemRef();
-        		tableItemRef1931.SingleShapeKind = (SingleShapeKind)23;
+        		tableItemRef1931.ShapeKind = (SingleShapeKind)23;
         		tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         		tableItemRef1931.LowlightSingleShapes = "" != "";
         		tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         		tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        		tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        		tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         		{
         			IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         			protectionRowRef1941.Inherit = "" != "";
@@ -636,14 +636,14 @@ namespace Lanvemex.Components.Data.Templates {
 
         		tableRef1L.AddTableItemRef(tableItemRef1931);
         		tableItemRef1931= tableRef1L.CreateTableItemRef();
-        		tableItemRef1931.SingleShapeKind = (SingleShapeKind)23;
+        		tableItemRef1931.ShapeKind = (SingleShapeKind)23;
         		tableItemRef1931.KeyOfSizeSpecificElement = measurementGeneralOptionsModeGuid;
         		// This is the only fabric-piece row with lowlighting switched on ("I" != "" is
         		// true).
         		tableItemRef1931.LowlightSingleShapes = "I" != "";
         		tableItemRef1931.DisplacementUpwards = ShapeUnit.InchAsTenthOfMillimeter;
         		tableItemRef1931.DisplacementDownwards = ShapeUnit.InchAsTenthOfMillimeter;
-        		tableItemRef1931.LinkingRowDifference = (LinkingRowPositionKind)0;
+        		tableItemRef1931.LinkingRowPosition = (LinkingRowPositionKind)0;
         		{
         			IProtectionRowsRef   protectionRowRef1941 = tableItemRef1931.GetProtectionRowsRef(true);
         			protectionRowRef1941.Inherit = "" != "";
@@ -662,35 +662,35 @@ namespace Lanvemex.Components.Data.Templates {
 
             #region Shape Lines, Marks and Miscs
             // get data from shape, if no data is available add default values
-            CustomMetaData ldadaContmetaData = shapeData.MetaData.TryGetCustomMetaData("IgnoreSymmetryTheseShapeKeys");
+            CustomMetaData ldadaContmetaData = shapeData.MetaData.GetCustomMetaData("IgnoreSymmetryTheseShapeKeys");
             // If the metadata entry is missing, a new read-only entry is started with an empty
             // list.
             if (ldadaContmetaData == null)
             {
                 ldadaContmetaData = new CustomMetaData
                 {
-                    IsReadOnly = "I" != "",
-                    CustomElement = new List<Key16>()
+                    ReadOnlyMetaData = "I" != "",
+                    Value = new List<Key16>()
                 };
             }
 
             // The as-cast yields null if an existing entry holds anything other than List<Key16>,
             // and the AddRange below would then throw NullReferenceException.
-            var ignoreSymmetryKeys = ldadaContmetaData.CustomElement as List<Key16>;
+            var ignoreSymmetryKeys = ldadaContmetaData.Value as List<Key16>;
             // The keys are appended without checking for duplicates, so each call adds another
             // copy of 101 to 104 to a list that already exists. The same list object is then
             // written back under the same name.
-            ignoreSymmetryKeys.AddRange(new Key16[] { 101, 102, 103, 104 });
-            shapeData.MetaData.SetCustomData("IgnoreSymmetryTheseShapeKeys", new CustomMetaData
+            ignoreSymmetryKeys.AddRange(new Key16[] { new Key16(101), new Key16(102), new Key16(103), new Key16(104) });
+            shapeData.MetaData.SetCustomMetaData("IgnoreSymmetryTheseShapeKeys", new CustomMetaData
             {
-                IsReadOnly = "I" != "",
-                CustomElement = ignoreSymmetryKeys
+                ReadOnlyMetaData = "I" != "",
+                Value = ignoreSymmetryKeys
             });
 
             // The auxiliary shape is found by LanvemexExtern 4274. A new one is created only when
             // none exists, so any later edit to the lookup value must match the value assigned on
             // creation.
-            var symbolicLine = shapeData.Shape.FirstOrDefault(x => x.LanvemexExtern == 4274);
+            var symbolicLine = shapeData.ShapeSizes.FirstOrDefault(x => x.LanvemexExtern == 4274);
             if (symbolicLine == null)
             {
                 symbolicLine = shapeData.CreateShapeSize(4274);
@@ -702,15 +702,15 @@ namespace Lanvemex.Components.Data.Templates {
             // Single shapes 102, 101 and 100 are each created once. If one already exists, the
             // else branch adds its point references and lines again on top of whatever it already
             // has.
-            if (!symbolicLine.Any(w => w.Key.ToKey == 102))
+            if (!symbolicLine.SingleShapes.Any(w => w.MetaData.Key == 102))
             {
                 var n = shapeData.CreateSingleShape(symbolicLine, 102);
                 // For shape 102 the first flag is true and the second is false. Shape 101 uses
                 // false and false, and shape 100 uses false and true.
                 n.TransmissionOfChanges = new SingleShapeTransmissionChanges("I".Length != 0, "" != "", (ShapeInputType)0);
-                n.SingleShapeInputType = (ShapeInputType)0;
+                n.ShapeInputType = (ShapeInputType)0;
                 n.MirroringModel = (Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)0;
-                var b = n.BasicElement;
+                var b = n.Outline;
                 // Each call gives three numbers. The else branch repeats the same three calls with
                 // the same values.
                 b.SetReferencesOfMetricPoints(93, 95, 24);
@@ -798,14 +798,14 @@ namespace Lanvemex.Components.Data.Templates {
                 var m = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
                 {
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
-                    markTableItemRef225.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef225.SideName = ShapeSide.Left;
                     markTableItemRef225.KeyForPosition = 1199;
                     markTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-U346");
                     // The referenced mark uses (20, -32) and the point mark uses (20, -35). The
                     // same pair is repeated for shapes 101 and 100.
                     markTableItemRef225.ReferencedMark = new Position<double>(20, -32);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-U346");
-                    markTableItemRef225.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef225.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     // "0001" is given to the primary referenced mark and "0000" to the
                     // supplementary one.
                     markTableItemRef225.Optional = new Converter().ConvertStringToShort("0001");
@@ -817,19 +817,19 @@ namespace Lanvemex.Components.Data.Templates {
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross2;
                     markTableItemRef225.KeyForPosition = 1199;
                     markTableItemRef225.ReferencedPoint = new Position<double>(20, -35);
-                    markTableItemRef225.KeyOfShapeTable = 0;
+                    markTableItemRef225.KeyOfShapeTable = new Key16(0);
                     markTableItemRef225.PositionReference = new Position<int>(-29, 0);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-U346");
                     m.AddMark(markTableItemRef225);
                 }
                 {
                     ITableItemRefShapeMark markTableItemRef226 = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)1).CreateMark();
-                    markTableItemRef226.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef226.SideName = ShapeSide.Left;
                     markTableItemRef226.KeyForPosition = 1199;
                     markTableItemRef226.KeyOfShapeTable = new Key16("BA_MES-D32-U346");
                     markTableItemRef226.ReferencedMark = new Position<double>(20, -32);
                     markTableItemRef226.KeyOfRelatedVariation = new Key16("Z_PATDOC-MITTELSTRICH");
-                    markTableItemRef226.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef226.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     markTableItemRef226.Optional = new Converter().ConvertStringToShort("0000");
                     markTableItemRef226.KeyOfTextStyle = new Key16("BA_MES-T30_AG");
                     markTableItemRef226.LineForPosition = true;
@@ -844,8 +844,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // This branch runs only when Any found key 102, so FirstOrDefault cannot return
                 // null here. It adds the three point references and five lines again, but no marks
                 // and no transmission or mirroring settings.
-                var singleShape = symbolicLine.FirstOrDefault(w => w.Key.ToKey == 102);
-                var b = singleShape.BasicElement;
+                var singleShape = symbolicLine.SingleShapes.FirstOrDefault(w => w.MetaData.Key == 102);
+                var b = singleShape.Outline;
                 b.SetReferencesOfMetricPoints(93, 95, 24);
                 b.SetReferencesOfMetricPoints(96, 101, 23);
                 b.SetReferencesOfMetricPoints(102, 112, 23);
@@ -923,14 +923,14 @@ namespace Lanvemex.Components.Data.Templates {
                 }
             }
 
-            if (!symbolicLine.Any(x => x.Key.ToKey == 101))
+            if (!symbolicLine.SingleShapes.Any(x => x.MetaData.Key == 101))
             {
                 var n = shapeData.CreateSingleShape(symbolicLine, 101);
                 // Both transmission flags are false for shape 101.
                 n.TransmissionOfChanges = new SingleShapeTransmissionChanges("" != "", "" != "", (ShapeInputType)0);
-                n.SingleShapeInputType = (ShapeInputType)0;
+                n.ShapeInputType = (ShapeInputType)0;
                 n.MirroringModel = (Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)0;
-                var b = n.BasicElement;
+                var b = n.Outline;
                 // Shape 101 has two point-reference triples, and the third value of each is 16.
                 b.SetReferencesOfMetricPoints(121, 118, 16);
                 b.SetReferencesOfMetricPoints(119, 116, 16);
@@ -1012,12 +1012,12 @@ namespace Lanvemex.Components.Data.Templates {
                 {
 
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
-                    markTableItemRef225.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef225.SideName = ShapeSide.Left;
                     markTableItemRef225.KeyForPosition = 1191;
                     markTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     markTableItemRef225.ReferencedMark = new Position<double>(20, -32);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
-                    markTableItemRef225.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef225.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     markTableItemRef225.Optional = new Converter().ConvertStringToShort("0001");
                     markTableItemRef225.KeyOfTextStyle = new Key16("BA_MES-T30_AG");
                     m.AddMark(markTableItemRef225);
@@ -1028,19 +1028,19 @@ namespace Lanvemex.Components.Data.Templates {
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross2;
                     markTableItemRef225.KeyForPosition = 1191;
                     markTableItemRef225.ReferencedPoint = new Position<double>(20, -35);
-                    markTableItemRef225.KeyOfShapeTable = 0;
+                    markTableItemRef225.KeyOfShapeTable = new Key16(0);
                     markTableItemRef225.PositionReference = new Position<int>(-29, 0);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     m.AddMark(markTableItemRef225);
                 }
                 {
                     ITableItemRefShapeMark markTableItemRef226 = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)1).CreateMark();
-                    markTableItemRef226.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef226.SideName = ShapeSide.Left;
                     markTableItemRef226.KeyForPosition = 1191;
                     markTableItemRef226.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     markTableItemRef226.ReferencedMark = new Position<double>(20, -32);
                     markTableItemRef226.KeyOfRelatedVariation = new Key16("Z_PATDOC-MITTELSTRICH");
-                    markTableItemRef226.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef226.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     markTableItemRef226.Optional = new Converter().ConvertStringToShort("0000");
                     markTableItemRef226.KeyOfTextStyle = new Key16("BA_MES-T30_AG");
                     // "I" != "" is always true, so LineForPosition matches the literal true used
@@ -1054,8 +1054,8 @@ namespace Lanvemex.Components.Data.Templates {
             {
                 // The key was found, so FirstOrDefault cannot return null here. Only four lines
                 // are re-added, not the five created above, and no marks are added.
-                var singleShape = symbolicLine.FirstOrDefault(w => w.Key.ToKey == 101);
-                var b = singleShape.BasicElement;
+                var singleShape = symbolicLine.SingleShapes.FirstOrDefault(w => w.MetaData.Key == 101);
+                var b = singleShape.Outline;
                 b.SetReferencesOfMetricPoints(121, 118, 16);
                 b.SetReferencesOfMetricPoints(119, 116, 16);
                 var l = b.LineReference;
@@ -1116,14 +1116,14 @@ namespace Lanvemex.Components.Data.Templates {
                 }
             }
 
-            if (!symbolicLine.Any(x => x.Key.ToKey == 100))
+            if (!symbolicLine.SingleShapes.Any(x => x.MetaData.Key == 100))
             {
                 var n = shapeData.CreateSingleShape(symbolicLine, 100);
                 // For shape 100 the first flag is false and the second is true.
                 n.TransmissionOfChanges = new SingleShapeTransmissionChanges("" != "", "I".Length != 0, (ShapeInputType)0);
-                n.SingleShapeInputType = (ShapeInputType)0;
+                n.ShapeInputType = (ShapeInputType)0;
                 n.MirroringModel = (Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType)0;
-                var b = n.BasicElement;
+                var b = n.Outline;
                 b.SetReferencesOfMetricPoints(154, 156, 16);
                 var l = b.LineReference;
                 {
@@ -1199,12 +1199,12 @@ namespace Lanvemex.Components.Data.Templates {
                 var m = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
                 {
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
-                    markTableItemRef225.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef225.SideName = ShapeSide.Left;
                     markTableItemRef225.KeyForPosition = 1207;
                     markTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     markTableItemRef225.ReferencedMark = new Position<double>(20, -32);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
-                    markTableItemRef225.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef225.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     markTableItemRef225.Optional = new Converter().ConvertStringToShort("0001");
                     markTableItemRef225.KeyOfTextStyle = new Key16("BA_MES-T30_AG");
                     m.AddMark(markTableItemRef225);
@@ -1216,20 +1216,20 @@ namespace Lanvemex.Components.Data.Templates {
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross;
                     markTableItemRef225.KeyForPosition = 1207;
                     markTableItemRef225.ReferencedPoint = new Position<double>(20, -35);
-                    markTableItemRef225.KeyOfShapeTable = 0;
+                    markTableItemRef225.KeyOfShapeTable = new Key16(0);
                     markTableItemRef225.PositionReference = new Position<int>(-29, 0);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     m.AddMark(markTableItemRef225);
                 }
                 {
                     ITableItemRefShapeMark markTableItemRef226 = n.GetMarkReference((ShapePrimaryOrSupplementaryLineType)1).CreateMark();
-                    markTableItemRef226.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef226.SideName = ShapeSide.Left;
                     markTableItemRef226.KeyForPosition = 1207;
                     markTableItemRef226.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     // The Y value here differs from the -32 used by the other supplementary marks.
                     markTableItemRef226.ReferencedMark = new Position<double>(20, -32.96062992);
                     markTableItemRef226.KeyOfRelatedVariation = new Key16("Z_PATDOC-MITTELSTRICH");
-                    markTableItemRef226.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef226.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     markTableItemRef226.Optional = new Converter().ConvertStringToShort("0000");
                     markTableItemRef226.KeyOfTextStyle = new Key16("BA_MES-T30_AG");
                     // Unlike shapes 102 and 101, this supplementary mark does not set
@@ -1243,8 +1243,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // The key was found, so FirstOrDefault cannot return null here. This is the only
                 // else branch that also re-adds marks: both primary marks, but not the
                 // supplementary mark.
-                var singleShape = symbolicLine.FirstOrDefault(w => w.Key.ToKey == 100);
-                var b = singleShape.BasicElement;
+                var singleShape = symbolicLine.SingleShapes.FirstOrDefault(w => w.MetaData.Key == 100);
+                var b = singleShape.Outline;
                 b.SetReferencesOfMetricPoints(154, 156, 16);
                 var l = b.LineReference;
                 {
@@ -1320,12 +1320,12 @@ namespace Lanvemex.Components.Data.Templates {
                 var m = singleShape.GetMarkReference((ShapePrimaryOrSupplementaryLineType)0);
                 {
                     ITableItemRefShapeMark markTableItemRef225 = m.CreateMark();
-                    markTableItemRef225.KeyOfSide = ShapeSide.Left;
+                    markTableItemRef225.SideName = ShapeSide.Left;
                     markTableItemRef225.KeyForPosition = 1207;
                     markTableItemRef225.KeyOfShapeTable = new Key16("BA_MES-D32-D346");
                     markTableItemRef225.ReferencedMark = new Position<double>(20, -32);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
-                    markTableItemRef225.ContentKind = MarkContentKind.ExclusivelyReferencedMark;
+                    markTableItemRef225.MarkContentKind = MarkContentKind.ExclusivelyReferencedMark;
                     markTableItemRef225.Optional = new Converter().ConvertStringToShort("0001");
                     markTableItemRef225.KeyOfTextStyle = new Key16("BA_MES-T30_AG");
                     m.AddMark(markTableItemRef225);
@@ -1335,7 +1335,7 @@ namespace Lanvemex.Components.Data.Templates {
                     markTableItemRef225.KeyOfGraphicalObject = KeyOfMarkContent.PointErrorSmallCross;
                     markTableItemRef225.KeyForPosition = 1207;
                     markTableItemRef225.ReferencedPoint = new Position<double>(20, -35);
-                    markTableItemRef225.KeyOfShapeTable = 0;
+                    markTableItemRef225.KeyOfShapeTable = new Key16(0);
                     markTableItemRef225.PositionReference = new Position<int>(-29, 0);
                     markTableItemRef225.KeyOfRelatedVariation = new Key16("BA_MES-D32-D346");
                     m.AddMark(markTableItemRef225);

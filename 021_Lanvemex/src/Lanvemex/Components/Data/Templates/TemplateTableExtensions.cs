@@ -18,6 +18,8 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static bool AddTableItem<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
 
+        internal static T CreateTableItemRef<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
+
         /// <summary>
         /// The shape's tables (its grading data) and its dimensioning table.
         /// </summary>

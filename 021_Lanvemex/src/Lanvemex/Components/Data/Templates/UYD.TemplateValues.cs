@@ -522,5 +522,27 @@ namespace A
         public int UiResourceName { get; set; }
 
         public bool EditProtected { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LMaxOfChange { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DMaxOfChange { get; set; }
+
+        public ushort TextStyleNumber { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> KeyOfGraphicalObject { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RightLineChangeType { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        public int DeflectionXInLine { get; set; }
+
+        public int DeflectionYInLine { get; set; }
+
+        public int SplitOfChange { get; set; }
+
+        public ushort KeyOfStyle { get; set; }
     }
 }

@@ -63,5 +63,9 @@ namespace Lanvemex.Vision.PatternData.Shape
         public Lanvemex.Components.Data.Templates.Vector2D OffsetPoint { get; set; }
 
         public int MirrorLocationX { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.SingleShapeTransmissionChanges TransmissionOfChanges { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType MirroringModel { get; set; }
     }
 }

@@ -14,5 +14,10 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			get { return shapeLineKeys; }
 		}
+
+		public global::Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine LineReference
+		{
+			get { return singleShape.TableShapeLine; }
+		}
 	}
 }

@@ -59,4 +59,14 @@ public interface IProtectionRowsRef : IDataContractRef
     int RowCount { get; set; }
 
     int RowOffset { get; set; }
+
+    /// <summary>
+    /// Whether the rows are inherited, their discriminating characteristic and exception flag (a
+    /// template's, setter 27); each keeps what is set.
+    /// </summary>
+    bool Inherit { get; set; }
+
+    int DiscriminatingCharacteristic { get; set; }
+
+    int ConsiderExceptionFlag { get; set; }
 }

@@ -326,4 +326,10 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// The element's line keys in their order, as a basic-data template (setter 91) adds to them.
     /// </summary>
     IList<Key16> Nodes { get; }
+
+    /// <summary>
+    /// The line table the element's lines are created in (its single shape's), as a template
+    /// (setter 27) reads it.
+    /// </summary>
+    Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine LineReference { get; }
 }

@@ -232,5 +232,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The template 134's values; kept as set.
 		/// </summary>
 		bool Deleted { get; set; }
+
+		/// <summary>
+		/// The external number by which a template (setter 27) finds its auxiliary size, and whether the
+		/// size is a comment; each keeps what is set.
+		/// </summary>
+		int LanvemexExtern { get; set; }
+
+		bool IsComment { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

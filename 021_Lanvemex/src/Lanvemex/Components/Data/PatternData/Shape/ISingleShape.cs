@@ -460,5 +460,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Lanvemex.Components.Data.Templates.Vector2D OffsetPoint { get; set; }
 
 		int MirrorLocationX { get; set; }
+
+		/// <summary>
+		/// How a shape hands on its changes and its mirroring model (a template's, setter 27); each keeps
+		/// what is set.
+		/// </summary>
+		global::Lanvemex.Components.Data.Templates.SingleShapeTransmissionChanges TransmissionOfChanges { get; set; }
+
+		global::Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType MirroringModel { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -446,7 +446,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// cut (the template 37's)
 		Cut = 80,
 		// left, at the top centre (the template 22's)
-		LeftTopCenter = 90
+		LeftTopCenter = 90,
+		// Outside the line (the template 27's).
+		Exterior = 100
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -474,6 +476,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MmMarkWithTriangle,
 		// A mark at the centre (the template 22's).
 		MarkCentre = 30,
+		// A box and a circle mark (the template 27's).
+		Box = 40,
+		Circle = 41,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -1478,6 +1483,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		HorzSeamAllowance = 251,
 		NotchLines = 252,
 		// A class 3 line (the template 22's).
-		Class3 = 160
+		Class3 = 160,
+		// A striped line (the template 27's).
+		Striped126 = 126
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -914,7 +914,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         PointPercent = 320,
         Delta = 321,
         OptimalGradedSize = 322,
-        OptimalGradedSize2 = 323
+        OptimalGradedSize2 = 323,
+        // A variable dependency (the template 27's).
+        Variable = 400
     }
     #endregion
 

@@ -23,5 +23,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? ReferencePointID { get; set; }
 
         public Key16? ShiftSizesID { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
     }
 }

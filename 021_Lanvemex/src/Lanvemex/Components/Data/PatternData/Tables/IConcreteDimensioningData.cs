@@ -408,5 +408,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double ValueMin { get; set; }
 
         double ValueMax { get; set; }
+
+        /// <summary>
+        /// The absolute limits and the increments a template (setter 27) gives a concrete entry; each
+        /// keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 AbsoluteLowerLimit { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 AbsoluteUpperLimit { get; set; }
+
+        int UpwardsIncrement { get; set; }
+
+        int DownwardsIncrement { get; set; }
     }
 }

@@ -109,5 +109,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? ReferencePointID { get; set; }
 
         Key16? ShiftSizesID { get; set; }
+
+        /// <summary>
+        /// The numerator and denominator keys a template (setter 27) gives a dependency; each keeps what
+        /// is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
     }
 }

@@ -202,5 +202,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The template 134's values; kept as set.
         /// </summary>
         short Precision { get; set; }
+
+        /// <summary>
+        /// The size element, change type and enlargement option a template (setter 27) gives a size
+        /// entry; each keeps what is set.
+        /// </summary>
+        System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        int TypeOfChange { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
     }
 }

@@ -582,5 +582,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? ParentDimensionID { get; set; }
 
         Key16? ReferenceDimensionID { get; set; }
+
+        /// <summary>
+        /// Whether a dimensioning is taken from nature, its name key and its tag (a template's, setter
+        /// 27); each keeps what is set.
+        /// </summary>
+        bool IsFromNature { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }
+
+        string Name2DimensioningTag { get; set; }
     }
 }

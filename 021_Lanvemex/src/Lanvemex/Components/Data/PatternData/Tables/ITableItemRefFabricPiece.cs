@@ -350,5 +350,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int FabricLayerIndex { get; set; }
 
         string FabricCodeLevelSetIdString { get; set; }
+
+        /// <summary>
+        /// The size element, the shapes' lowlight, the displacements and the variation key a template
+        /// (setter 27) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        bool LowlightSingleShapes { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 DisplacementUpwards { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 DisplacementDownwards { get; set; }
+
+        int DisplacementDependingOnSize { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
     }
 }

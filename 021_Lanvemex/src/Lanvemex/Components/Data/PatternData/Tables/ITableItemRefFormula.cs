@@ -47,5 +47,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// keeps what is set.
         /// </summary>
         Lanvemex.Components.Data.WellKnownData.UoM UoM { get; set; }
+
+        /// <summary>
+        /// The change state a template (setter 27) gives a formula; keeps what is set.
+        /// </summary>
+        string ChangeState { get; set; }
     }
 }

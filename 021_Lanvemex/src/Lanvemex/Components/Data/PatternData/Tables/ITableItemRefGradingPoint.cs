@@ -306,4 +306,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The template 134's values; kept as set.
 	/// </summary>
 	bool IsVisible { get; set; }
+
+    /// <summary>
+    /// The name key and name a template (setter 27) gives a grading point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
+
+    string Name2GradingPoint { get; set; }
 }

@@ -1508,5 +1508,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int UiResourceName { get; set; }
 
         bool EditProtected { get; set; }
+
+        /// <summary>
+        /// The change limits, deflections, split, style and text style numbers, table and variation
+        /// keys, change type and graphical object a template (setter 27) gives a line; each keeps what is
+        /// set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 LMaxOfChange { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 DMaxOfChange { get; set; }
+
+        ushort TextStyleNumber { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> KeyOfGraphicalObject { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 RightLineChangeType { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        int DeflectionXInLine { get; set; }
+
+        int DeflectionYInLine { get; set; }
+
+        int SplitOfChange { get; set; }
+
+        ushort KeyOfStyle { get; set; }
     } // ITableItemRefShapeLine
 } // ns

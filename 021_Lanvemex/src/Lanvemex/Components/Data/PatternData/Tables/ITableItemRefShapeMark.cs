@@ -202,5 +202,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int SideReferenceFormula { get; set; }
 
         int Description { get; set; }
+
+        /// <summary>
+        /// The position key, table, variation and text style keys, referenced mark and point, optional
+        /// number, mark type, size reference, graphical object, position reference and line position flag
+        /// a template (setter 27) gives a mark; each keeps what is set.
+        /// </summary>
+        int KeyForPosition { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ReferencedMark { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        short Optional { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfTextStyle { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind MarkType { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos SizeReference { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.KeyOfMarkContent KeyOfGraphicalObject { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ReferencedPoint { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> PositionReference { get; set; }
+
+        bool LineForPosition { get; set; }
     }
 }

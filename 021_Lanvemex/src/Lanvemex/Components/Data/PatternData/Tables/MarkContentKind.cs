@@ -30,6 +30,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Proxy = 24,
 
         // A referenced text (the template 22's).
-        ReferencedText = 30
+        ReferencedText = 30,
+        // A mark that only references another (the template 27's).
+        ExclusivelyReferencedMark = 31
     }
 }

@@ -86,5 +86,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int GradingStop { get; set; }
 
         public short Precision { get; set; }
+
+        public System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        public int TypeOfChange { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
     }
 }

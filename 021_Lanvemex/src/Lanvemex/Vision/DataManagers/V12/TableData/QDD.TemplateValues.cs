@@ -206,5 +206,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double ValueMin { get; set; }
 
         public double ValueMax { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 AbsoluteLowerLimit { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 AbsoluteUpperLimit { get; set; }
+
+        public int UpwardsIncrement { get; set; }
+
+        public int DownwardsIncrement { get; set; }
     }
 }
