@@ -31,5 +31,7 @@ namespace Lanvemex
         public int LanvemexExtern { get; set; }
 
         public bool IsComment { get; set; }
+
+        public System.Guid ReferencedSize { get; set; }
     }
 }

@@ -24,5 +24,9 @@ namespace Lanvemex.Components
         public string UserId { get; set; }
 
         public string ChangeState { get; set; }
+
+        public string UserKey { get; set; }
+
+        public bool IsDirectlyUsedInFabricPiece { get; set; }
     }
 }

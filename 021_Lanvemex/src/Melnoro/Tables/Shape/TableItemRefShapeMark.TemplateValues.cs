@@ -99,5 +99,19 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Position<int> PositionReference { get; set; }
 
         public bool LineForPosition { get; set; }
+
+        public bool LetterGroup { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Format { get; set; }
+
+        public string UICaption { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos Reference { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> Offset { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> StringLayout { get; set; }
     }
 }

@@ -253,5 +253,13 @@ namespace Game.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }
 
         public string Name2DimensioningTag { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Offset { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 PositiveLimit { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? DownLimit { get; set; }
+
+        public bool IsComparing { get; set; }
     }
 }

@@ -46,6 +46,11 @@ namespace Lanvemex.Components.Data.PatternData
     public bool ReadOnlyMetaData { get; set; }
 
     /// <summary>
+    /// Whether the meta data may be changed (a template's, setter 56); keeps what is set.
+    /// </summary>
+    public bool CanModify { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

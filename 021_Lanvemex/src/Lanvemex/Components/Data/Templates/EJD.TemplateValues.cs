@@ -65,5 +65,11 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
 
         public string Name2GradingPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Depth { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Width { get; set; }
+
+        public bool IsPartOfLimitLine { get; set; }
     }
 }

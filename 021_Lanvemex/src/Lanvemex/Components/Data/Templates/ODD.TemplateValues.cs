@@ -69,5 +69,13 @@ namespace A
         public int DisplacementDependingOnSize { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 HorizontalPieceShift { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceGradingPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Orientation { get; set; }
+
+        public string UserKey { get; set; }
     }
 }

@@ -544,5 +544,29 @@ namespace A
         public int SplitOfChange { get; set; }
 
         public ushort KeyOfStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 IntermediateGP { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 StartGP { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 EndGP { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 UnitLength { get; set; }
+
+        public int CurveDegree { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Thread { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LineThickness { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RepeatWidth { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RepeatLength { get; set; }
+
+        public ushort Needle { get; set; }
+
+        public bool RightSideOfArrow { get; set; }
     }
 }

@@ -67,5 +67,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public global::Lanvemex.Components.Data.Templates.SingleShapeTransmissionChanges TransmissionOfChanges { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType MirroringModel { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 TopologicalAnchor { get; set; }
     }
 }

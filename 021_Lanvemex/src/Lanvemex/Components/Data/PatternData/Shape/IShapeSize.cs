@@ -240,5 +240,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		int LanvemexExtern { get; set; }
 
 		bool IsComment { get; set; }
+
+		/// <summary>
+		/// The size a basic-data template (setter 56) binds a size to; keeps what is set.
+		/// </summary>
+		System.Guid ReferencedSize { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

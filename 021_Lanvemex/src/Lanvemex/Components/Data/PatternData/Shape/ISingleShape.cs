@@ -468,5 +468,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		global::Lanvemex.Components.Data.Templates.SingleShapeTransmissionChanges TransmissionOfChanges { get; set; }
 
 		global::Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType MirroringModel { get; set; }
+
+		/// <summary>
+		/// The topological anchor a basic-data template (setter 56) gives a shape; keeps what is set.
+		/// </summary>
+		global::Lanvemex.Components.Data.Key16 TopologicalAnchor { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -916,7 +916,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         OptimalGradedSize = 322,
         OptimalGradedSize2 = 323,
         // A variable dependency (the template 27's).
-        Variable = 400
+        Variable = 400,
+        // The neck, back line and side dependencies (the basic-data template 56's).
+        NeckPoint = 410,
+        NeckPointCenter = 411,
+        NeckLineWidthRight = 412,
+        NeckLineWidthLeft = 413,
+        NeckCurveSmallLeft = 414,
+        NeckCurveBigLeft = 415,
+        NeckCurveSmallRight = 416,
+        NeckCurveBigRight = 417,
+        BackLineLeft = 418,
+        NeckHoleDepthRight = 419,
+        NeckHoleDepthLeft = 420,
+        ToLeft = 421,
+        ToRight = 422
     }
     #endregion
 

@@ -27,5 +27,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? LimitPartDepth { get; set; }
     }
 }

@@ -420,5 +420,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int UpwardsIncrement { get; set; }
 
         int DownwardsIncrement { get; set; }
+
+        /// <summary>
+        /// The nominal value, policy and rule a basic-data template (setter 56) gives a concrete entry;
+        /// each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 NominalValue { get; set; }
+
+        string Policy { get; set; }
+
+        string Rule { get; set; }
     }
 }

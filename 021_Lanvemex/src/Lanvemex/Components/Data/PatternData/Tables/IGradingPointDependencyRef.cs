@@ -117,5 +117,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
 
         global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
+
+        /// <summary>
+        /// The limit part depth a basic-data template (setter 56) gives a dependency; keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16? LimitPartDepth { get; set; }
     }
 }

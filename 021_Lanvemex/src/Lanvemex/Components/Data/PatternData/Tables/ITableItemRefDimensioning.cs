@@ -592,5 +592,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }
 
         string Name2DimensioningTag { get; set; }
+
+        /// <summary>
+        /// The offset, limits and comparing flag a basic-data template (setter 56) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 Offset { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 PositiveLimit { get; set; }
+
+        global::Lanvemex.Components.Data.Key16? DownLimit { get; set; }
+
+        bool IsComparing { get; set; }
     }
 }

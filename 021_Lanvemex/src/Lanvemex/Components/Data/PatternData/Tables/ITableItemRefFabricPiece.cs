@@ -366,5 +366,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int DisplacementDependingOnSize { get; set; }
 
         global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        /// <summary>
+        /// The horizontal shift, reference grading point, orientation and user key a basic-data template
+        /// (setter 56) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 HorizontalPieceShift { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceGradingPoint { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Orientation { get; set; }
+
+        string UserKey { get; set; }
     }
 }

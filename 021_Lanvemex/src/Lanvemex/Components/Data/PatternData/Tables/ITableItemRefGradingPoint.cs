@@ -313,4 +313,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
 
     string Name2GradingPoint { get; set; }
+
+    /// <summary>
+    /// The depth, width and limit line flag a basic-data template (setter 56) gives a grading point;
+    /// each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 Depth { get; set; }
+
+    global::Lanvemex.Components.Data.Key16 Width { get; set; }
+
+    bool IsPartOfLimitLine { get; set; }
 }

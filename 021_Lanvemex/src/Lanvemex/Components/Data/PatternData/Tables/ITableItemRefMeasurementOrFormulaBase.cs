@@ -208,5 +208,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// The template 84's values; kept as set.
 		/// </summary>
 		string UserId { get; set; }
+
+		/// <summary>
+		/// The user key a basic-data template (setter 56) gives a measurement or formula, and whether it
+		/// is used directly in a fabric piece; each keeps what is set.
+		/// </summary>
+		string UserKey { get; set; }
+
+		bool IsDirectlyUsedInFabricPiece { get; set; }
 	}
 }

@@ -1535,5 +1535,33 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int SplitOfChange { get; set; }
 
         ushort KeyOfStyle { get; set; }
+
+        /// <summary>
+        /// The grading points, unit length, curve degree, fabric, thread, thickness, repeats, needle and
+        /// arrow side a basic-data template (setter 56) gives a line; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 IntermediateGP { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 StartGP { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 EndGP { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 UnitLength { get; set; }
+
+        int CurveDegree { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Thread { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 LineThickness { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 RepeatWidth { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 RepeatLength { get; set; }
+
+        ushort Needle { get; set; }
+
+        bool RightSideOfArrow { get; set; }
     } // ITableItemRefShapeLine
 } // ns

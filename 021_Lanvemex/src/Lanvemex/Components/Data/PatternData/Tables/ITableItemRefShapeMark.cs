@@ -231,5 +231,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Position<int> PositionReference { get; set; }
 
         bool LineForPosition { get; set; }
+
+        /// <summary>
+        /// The letter group, fabric, format, caption, line position reference, offset and text layout a
+        /// basic-data template (setter 56) gives a mark; each keeps what is set.
+        /// </summary>
+        bool LetterGroup { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Format { get; set; }
+
+        string UICaption { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos Reference { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> Offset { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> StringLayout { get; set; }
     }
 }

@@ -40,6 +40,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Interline = 26,
 
         // A mark shape (the template 22's).
-        TelrozoShapeMark = 30
+        TelrozoShapeMark = 30,
+        // The left and right parts and their deductions (the basic-data template 56's).
+        LeftDeduct = 40,
+        LeftPart = 41,
+        RightPartDeduct = 42,
+        RightPart = 43
     }
 }

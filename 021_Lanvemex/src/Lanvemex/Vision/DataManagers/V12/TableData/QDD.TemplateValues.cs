@@ -214,5 +214,11 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int UpwardsIncrement { get; set; }
 
         public int DownwardsIncrement { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NominalValue { get; set; }
+
+        public string Policy { get; set; }
+
+        public string Rule { get; set; }
     }
 }
