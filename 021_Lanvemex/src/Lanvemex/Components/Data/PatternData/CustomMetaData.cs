@@ -51,6 +51,11 @@ namespace Lanvemex.Components.Data.PatternData
     public bool CanModify { get; set; }
 
     /// <summary>
+    /// Whether the meta data is shown (a template's, setter 137); keeps what is set.
+    /// </summary>
+    public bool IsVisible { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

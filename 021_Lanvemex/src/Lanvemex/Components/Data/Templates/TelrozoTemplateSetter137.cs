@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Operations;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using PatternDataExtensions = Lanvemex.Components.Data.PatternData.PatternDataExtensions;
@@ -26,8 +25,8 @@ namespace Lanvemex.Components.Data.Templates
     {
       // The size-specific entries below all pass this same key to SetSizeSpecificKey, and the size
       // lookup further down matches on it. If you change it here, change it everywhere.
-      PatternDataExtensions.SetLabelRestriction((IBasicShapeData) shapeData, PatternDataExtensions.AsIdOrKeyRestriction("SAE 135272"));
-      ITableRefMeasurement shapeSpecificMeasuremetDefinitions1 = PatternDataInfo.GetShapeSpecificMeasuremetDefinitions((IBasicShapeData) shapeData);
+      PatternDataExtensions.SetLabelRestriction(shapeData, PatternDataExtensions.AsIdOrKeyRestriction("SAE 135272"));
+      ITableRefMeasurement shapeSpecificMeasuremetDefinitions1 = PatternDataInfo.GetShapeSpecificMeasuremetDefinitions(shapeData);
       ITableItemRefMeasurement tableItemRefMeasurement1 = shapeSpecificMeasuremetDefinitions1.SetItem();
       // A nonzero literal compared with != 0 always evaluates to true, so this marks the
       // measurement as the main item. The other "n != 0" arguments in this method are likewise
@@ -45,7 +44,7 @@ namespace Lanvemex.Components.Data.Templates
       // The item is only part of the table after Add. Every SetItem/fill/Add block below follows
       // this order.
       shapeSpecificMeasuremetDefinitions1.Add(tableItemRefMeasurement1);
-      ITableRefFormula shapeSpecificFormulas = PatternDataInfo.GetShapeSpecificFormulas((IBasicShapeData) shapeData);
+      ITableRefFormula shapeSpecificFormulas = PatternDataInfo.GetShapeSpecificFormulas(shapeData);
       ITableItemRefFormula tableItemRefFormula1 = shapeSpecificFormulas.SetItem();
       // SetName is called twice on this item, here with a plain string and again below with a
       // restriction key. The later call is the one that stands.
@@ -103,7 +102,7 @@ namespace Lanvemex.Components.Data.Templates
       shapeSpecificFormulas.Add(tableItemRefFormula3);
       // These dimensioning items name grading points as min and max values. Those points are added
       // to the grading-point table further down, so every name used here must also appear there.
-      ITableRefDimensioning shapeSpecificDimensionings = PatternDataInfo.GetShapeSpecificDimensionings((IBasicShapeData) shapeData);
+      ITableRefDimensioning shapeSpecificDimensionings = PatternDataInfo.GetShapeSpecificDimensionings(shapeData);
       ITableItemRefDimensioning tableItemRefDimensioning1 = shapeSpecificDimensionings.SetItem();
       tableItemRefDimensioning1.SetKeepizeIfMissing(137775 != 0);
       tableItemRefDimensioning1.SetDistanceClass(PatternDataExtensions.AsIdOrKeyRestriction("SAE 74527"));
@@ -335,7 +334,7 @@ namespace Lanvemex.Components.Data.Templates
       // The grading points come in pairs that depend on each other on the vertical axis. Each
       // point names its partner as its dependency, for example the first two entries reference
       // each other. Renaming one side breaks the pair.
-      ITableRefGradingPoint shapeSpecificGradingPoints = PatternDataInfo.GetShapeSpecificGradingPoints((IBasicShapeData) shapeData);
+      ITableRefGradingPoint shapeSpecificGradingPoints = PatternDataInfo.GetShapeSpecificGradingPoints(shapeData);
       ITableItemRefGradingPoint tableItemRefGradingPoint1 = shapeSpecificGradingPoints.SetItem();
       tableItemRefGradingPoint1.SetEnable(PatternDataExtensions.AsIdOrKeyRestriction("SAE 135345"));
       IGradingPointDependencyRef dependencyRef1 = tableItemRefGradingPoint1.SetDependencyRef(GradingPointDependendyKind.Dependency);
@@ -537,7 +536,7 @@ namespace Lanvemex.Components.Data.Templates
       tableItemRefGradingPoint22.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142995"));
       shapeSpecificGradingPoints.Add(tableItemRefGradingPoint22);
       // The fabric piece takes its position from a grading point name defined above.
-      ITableRefFabricPiece shapeSpecificFabricPieces = PatternDataInfo.GetShapeSpecificFabricPieces((IBasicShapeData) shapeData);
+      ITableRefFabricPiece shapeSpecificFabricPieces = PatternDataInfo.GetShapeSpecificFabricPieces(shapeData);
       ITableItemRefFabricPiece tableItemRefFabricPiece = shapeSpecificFabricPieces.SetItem();
       tableItemRefFabricPiece.SetSide(SingleShapeKind.Front);
       tableItemRefFabricPiece.SetCategory(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143297"));
@@ -630,7 +629,7 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetStartP(137931.0);
         item1.SetEndP(137980.0);
         item1.SetShapeType((ushort) 1);
-        item1.SetStartPrefix(ShapeMainLineType.Main);
+        item1.SetStartPrefix(ShapeMainLineType.MainLine);
         item1.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165928"));
         item1.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166325"));
         item1.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
@@ -645,7 +644,7 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartP(138264.0);
         item2.SetEndP(138315.0);
         item2.SetShapeType((ushort) 2);
-        item2.SetStartPrefix(ShapeMainLineType.Main);
+        item2.SetStartPrefix(ShapeMainLineType.MainLine);
         item2.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166316"));
         item2.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166336"));
         item2.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
@@ -661,7 +660,7 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartP(138596.0);
         item3.SetEndP(138648.0);
         item3.SetShapeType((ushort) 3);
-        item3.SetStartPrefix(ShapeMainLineType.Main);
+        item3.SetStartPrefix(ShapeMainLineType.MainLine);
         item3.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165505"));
         // Curve lines also carry label info, given as key, position and distance.
         item3.GetLabelInfo().SetKey(138730);
@@ -681,7 +680,7 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartP(138990.0);
         item4.SetEndP(139040.0);
         item4.SetShapeType((ushort) 4);
-        item4.SetStartPrefix(ShapeMainLineType.Main);
+        item4.SetStartPrefix(ShapeMainLineType.MainLine);
         item4.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165514"));
         item4.GetLabelInfo().SetKey(139110);
         item4.GetLabelInfo().SetPosition(139114);
@@ -698,7 +697,7 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartP(139283.0);
         item5.SetEndP(139334.0);
         item5.SetShapeType((ushort) 5);
-        item5.SetStartPrefix(ShapeMainLineType.Main);
+        item5.SetStartPrefix(ShapeMainLineType.MainLine);
         // Lines 5 and 6 share the same label key, one on each side.
         item5.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item5.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166164"));
@@ -715,7 +714,7 @@ namespace Lanvemex.Components.Data.Templates
         item6.SetStartP(139611.0);
         item6.SetEndP(139661.0);
         item6.SetShapeType((ushort) 6);
-        item6.SetStartPrefix(ShapeMainLineType.Main);
+        item6.SetStartPrefix(ShapeMainLineType.MainLine);
         item6.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item6.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165523"));
         item6.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164837"));
@@ -748,7 +747,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.SetStartP(141322.0);
         tableItemRefShapeLine.SetEndP(141355.0);
         tableItemRefShapeLine.SetShapeType((ushort) 1);
-        tableItemRefShapeLine.SetStartPrefix(ShapeMainLineType.Main);
+        tableItemRefShapeLine.SetStartPrefix(ShapeMainLineType.MainLine);
         tableItemRefShapeLine.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165928"));
         tableItemRefShapeLine.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166325"));
         tableItemRefShapeLine.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
@@ -763,7 +762,7 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetStartP(141602.0);
         item1.SetEndP(141633.0);
         item1.SetShapeType((ushort) 2);
-        item1.SetStartPrefix(ShapeMainLineType.Main);
+        item1.SetStartPrefix(ShapeMainLineType.MainLine);
         item1.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166316"));
         item1.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166336"));
         item1.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
@@ -778,7 +777,7 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartP(141818.0);
         item2.SetEndP(141849.0);
         item2.SetShapeType((ushort) 3);
-        item2.SetStartPrefix(ShapeMainLineType.Main);
+        item2.SetStartPrefix(ShapeMainLineType.MainLine);
         item2.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165505"));
         item2.GetLabelInfo().SetKey(141930);
         item2.GetLabelInfo().SetPosition(141934);
@@ -797,7 +796,7 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartP(142083.0);
         item3.SetEndP(142132.0);
         item3.SetShapeType((ushort) 4);
-        item3.SetStartPrefix(ShapeMainLineType.Main);
+        item3.SetStartPrefix(ShapeMainLineType.MainLine);
         item3.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165514"));
         item3.GetLabelInfo().SetKey(142215);
         item3.GetLabelInfo().SetPosition(142219);
@@ -814,7 +813,7 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartP(142326.0);
         item4.SetEndP(142357.0);
         item4.SetShapeType((ushort) 5);
-        item4.SetStartPrefix(ShapeMainLineType.Main);
+        item4.SetStartPrefix(ShapeMainLineType.MainLine);
         item4.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item4.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166164"));
         item4.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164826"));
@@ -830,7 +829,7 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartP(142466.0);
         item5.SetEndP(142497.0);
         item5.SetShapeType((ushort) 6);
-        item5.SetStartPrefix(ShapeMainLineType.Main);
+        item5.SetStartPrefix(ShapeMainLineType.MainLine);
         item5.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item5.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165523"));
         item5.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164837"));
@@ -864,7 +863,7 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetStartP(142502.0);
         item1.SetEndP(142535.0);
         item1.SetShapeType((ushort) 1);
-        item1.SetStartPrefix(ShapeMainLineType.Main);
+        item1.SetStartPrefix(ShapeMainLineType.MainLine);
         item1.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165937"));
         item1.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166325"));
         item1.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
@@ -879,7 +878,7 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartP(142728.0);
         item2.SetEndP(142759.0);
         item2.SetShapeType((ushort) 3);
-        item2.SetStartPrefix(ShapeMainLineType.Main);
+        item2.SetStartPrefix(ShapeMainLineType.MainLine);
         item2.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164318"));
         item2.GetLabelInfo().SetKey(142830);
         item2.GetLabelInfo().SetPosition(142834);
@@ -896,7 +895,7 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartP(142933.0);
         item3.SetEndP(142980.0);
         item3.SetShapeType((ushort) 5);
-        item3.SetStartPrefix(ShapeMainLineType.Main);
+        item3.SetStartPrefix(ShapeMainLineType.MainLine);
         item3.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item3.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164336"));
         item3.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164826"));
@@ -912,7 +911,7 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartP(143201.0);
         item4.SetEndP(143249.0);
         item4.SetShapeType((ushort) 2);
-        item4.SetStartPrefix(ShapeMainLineType.Main);
+        item4.SetStartPrefix(ShapeMainLineType.MainLine);
         item4.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166307"));
         item4.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166336"));
         item4.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
@@ -928,7 +927,7 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartP(143426.0);
         item5.SetEndP(143457.0);
         item5.SetShapeType((ushort) 4);
-        item5.SetStartPrefix(ShapeMainLineType.Main);
+        item5.SetStartPrefix(ShapeMainLineType.MainLine);
         item5.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164327"));
         item5.GetLabelInfo().SetKey(143511);
         item5.GetLabelInfo().SetPosition(143515);
@@ -946,7 +945,7 @@ namespace Lanvemex.Components.Data.Templates
         item6.SetStartP(143636.0);
         item6.SetEndP(143667.0);
         item6.SetShapeType((ushort) 6);
-        item6.SetStartPrefix(ShapeMainLineType.Main);
+        item6.SetStartPrefix(ShapeMainLineType.MainLine);
         item6.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item6.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164356"));
         item6.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164837"));
@@ -977,7 +976,7 @@ namespace Lanvemex.Components.Data.Templates
         tableItemRefShapeLine.SetStartP(142733.0);
         tableItemRefShapeLine.SetEndP(142781.0);
         tableItemRefShapeLine.SetShapeType((ushort) 1);
-        tableItemRefShapeLine.SetStartPrefix(ShapeMainLineType.Main);
+        tableItemRefShapeLine.SetStartPrefix(ShapeMainLineType.MainLine);
         tableItemRefShapeLine.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 165937"));
         tableItemRefShapeLine.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166325"));
         tableItemRefShapeLine.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136345"));
@@ -992,7 +991,7 @@ namespace Lanvemex.Components.Data.Templates
         item1.SetStartP(142955.0);
         item1.SetEndP(143003.0);
         item1.SetShapeType((ushort) 3);
-        item1.SetStartPrefix(ShapeMainLineType.Main);
+        item1.SetStartPrefix(ShapeMainLineType.MainLine);
         item1.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164318"));
         item1.GetLabelInfo().SetKey(143074);
         item1.GetLabelInfo().SetPosition(143078);
@@ -1009,7 +1008,7 @@ namespace Lanvemex.Components.Data.Templates
         item2.SetStartP(143200.0);
         item2.SetEndP(143245.0);
         item2.SetShapeType((ushort) 5);
-        item2.SetStartPrefix(ShapeMainLineType.Main);
+        item2.SetStartPrefix(ShapeMainLineType.MainLine);
         item2.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item2.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164336"));
         item2.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164826"));
@@ -1025,7 +1024,7 @@ namespace Lanvemex.Components.Data.Templates
         item3.SetStartP(143472.0);
         item3.SetEndP(143521.0);
         item3.SetShapeType((ushort) 2);
-        item3.SetStartPrefix(ShapeMainLineType.Main);
+        item3.SetStartPrefix(ShapeMainLineType.MainLine);
         item3.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166307"));
         item3.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 166336"));
         item3.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
@@ -1041,7 +1040,7 @@ namespace Lanvemex.Components.Data.Templates
         item4.SetStartP(143686.0);
         item4.SetEndP(143717.0);
         item4.SetShapeType((ushort) 4);
-        item4.SetStartPrefix(ShapeMainLineType.Main);
+        item4.SetStartPrefix(ShapeMainLineType.MainLine);
         item4.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164327"));
         item4.GetLabelInfo().SetKey(143771);
         item4.GetLabelInfo().SetPosition(143775);
@@ -1059,7 +1058,7 @@ namespace Lanvemex.Components.Data.Templates
         item5.SetStartP(143896.0);
         item5.SetEndP(143927.0);
         item5.SetShapeType((ushort) 6);
-        item5.SetStartPrefix(ShapeMainLineType.Main);
+        item5.SetStartPrefix(ShapeMainLineType.MainLine);
         item5.SetLabel(new UnionKeyOrId?(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145485")));
         item5.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164356"));
         item5.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 164837"));
@@ -1180,7 +1179,7 @@ namespace Lanvemex.Components.Data.Templates
         item7.SetStartP(145166.0);
         item7.SetEndP(145197.0);
         item7.SetShapeType((ushort) 13);
-        item7.SetStartPrefix(ShapeMainLineType.Main);
+        item7.SetStartPrefix(ShapeMainLineType.MainLine);
         item7.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142962"));
         // Lines 13 and 15 reference lines 60 and 61. Line 14 in between has no reference line.
         item7.SetReferenceLine(new Key16((ushort) 60));
@@ -1197,7 +1196,7 @@ namespace Lanvemex.Components.Data.Templates
         item8.SetStartP(145306.0);
         item8.SetEndP(145337.0);
         item8.SetShapeType((ushort) 14);
-        item8.SetStartPrefix(ShapeMainLineType.Main);
+        item8.SetStartPrefix(ShapeMainLineType.MainLine);
         item8.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143006"));
         item8.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145664"));
         item8.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
@@ -1212,7 +1211,7 @@ namespace Lanvemex.Components.Data.Templates
         item9.SetStartP(145446.0);
         item9.SetEndP(145477.0);
         item9.SetShapeType((ushort) 15);
-        item9.SetStartPrefix(ShapeMainLineType.Main);
+        item9.SetStartPrefix(ShapeMainLineType.MainLine);
         item9.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142995"));
         item9.SetReferenceLine(new Key16((ushort) 61));
         item9.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145675"));
@@ -1360,7 +1359,7 @@ namespace Lanvemex.Components.Data.Templates
         item6.SetStartP(146566.0);
         item6.SetEndP(146597.0);
         item6.SetShapeType((ushort) 13);
-        item6.SetStartPrefix(ShapeMainLineType.Main);
+        item6.SetStartPrefix(ShapeMainLineType.MainLine);
         item6.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142962"));
         item6.SetReferenceLine(new Key16((ushort) 60));
         item6.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145653"));
@@ -1376,7 +1375,7 @@ namespace Lanvemex.Components.Data.Templates
         item7.SetStartP(146706.0);
         item7.SetEndP(146737.0);
         item7.SetShapeType((ushort) 14);
-        item7.SetStartPrefix(ShapeMainLineType.Main);
+        item7.SetStartPrefix(ShapeMainLineType.MainLine);
         item7.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 143006"));
         item7.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145664"));
         item7.SetStartPoint(PatternDataInfo.GetShapeMainPoint("SAE 136375"));
@@ -1391,7 +1390,7 @@ namespace Lanvemex.Components.Data.Templates
         item8.SetStartP(146846.0);
         item8.SetEndP(146877.0);
         item8.SetShapeType((ushort) 15);
-        item8.SetStartPrefix(ShapeMainLineType.Main);
+        item8.SetStartPrefix(ShapeMainLineType.MainLine);
         item8.SetNormDistPrefix(PatternDataExtensions.AsIdOrKeyRestriction("SAE 142995"));
         item8.SetReferenceLine(new Key16((ushort) 61));
         item8.SetName(PatternDataExtensions.AsIdOrKeyRestriction("SAE 145675"));

@@ -448,7 +448,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// left, at the top centre (the template 22's)
 		LeftTopCenter = 90,
 		// Outside the line (the template 27's).
-		Exterior = 100
+		Exterior = 100,
+		// At the line's centre (the template 137's).
+		Center = 101
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -479,6 +481,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A box and a circle mark (the template 27's).
 		Box = 40,
 		Circle = 41,
+		// A label mark (the template 137's).
+		Label = 42,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -562,7 +566,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Simple = 44,
 
 		// The template 84's.
-		Central = 45
+		Central = 45,
+		// Symmetric (the template 137's).
+		Symmetric = 50
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>

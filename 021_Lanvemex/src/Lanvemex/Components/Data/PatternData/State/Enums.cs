@@ -930,7 +930,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         NeckHoleDepthRight = 419,
         NeckHoleDepthLeft = 420,
         ToLeft = 421,
-        ToRight = 422
+        ToRight = 422,
+        // A dependency on another point and on the origin (the template 137's).
+        Dependency = 430,
+        Origin = 431
     }
     #endregion
 

@@ -51,5 +51,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // The template 22's linking rows A and B.
         AB = 30,
+        // Relative to the shape (the template 137's).
+        Relative = 31,
     }
 }

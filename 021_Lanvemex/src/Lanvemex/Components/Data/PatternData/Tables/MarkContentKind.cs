@@ -32,6 +32,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A referenced text (the template 22's).
         ReferencedText = 30,
         // A mark that only references another (the template 27's).
-        ExclusivelyReferencedMark = 31
+        ExclusivelyReferencedMark = 31,
+        // A text mark (the template 137's).
+        Text = 32
     }
 }

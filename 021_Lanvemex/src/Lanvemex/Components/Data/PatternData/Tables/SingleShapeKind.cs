@@ -45,6 +45,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         LeftDeduct = 40,
         LeftPart = 41,
         RightPartDeduct = 42,
-        RightPart = 43
+        RightPart = 43,
+        // The front part (the template 137's).
+        Front = 44
     }
 }
