@@ -33,5 +33,9 @@ namespace Lanvemex
         public bool IsComment { get; set; }
 
         public System.Guid ReferencedSize { get; set; }
+
+        public bool IsValid { get; set; }
+
+        public string SizeSetId { get; set; }
     }
 }

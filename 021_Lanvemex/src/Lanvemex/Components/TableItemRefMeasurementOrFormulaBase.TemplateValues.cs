@@ -28,5 +28,11 @@ namespace Lanvemex.Components
         public string UserKey { get; set; }
 
         public bool IsDirectlyUsedInFabricPiece { get; set; }
+
+        public bool IsBodyMeasurement { get; set; }
+
+        public string MeasurementId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
     }
 }

@@ -29,5 +29,11 @@ namespace Lanvemex.Vision.Data
         public int DiscriminatingCharacteristic { get; set; }
 
         public int ConsiderExceptionFlag { get; set; }
+
+        public bool IsValid { get; set; }
+
+        public string ShapeID1 { get; set; }
+
+        public string ShapeID2 { get; set; }
     }
 }

@@ -113,5 +113,21 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Position<double> Offset { get; set; }
 
         public global::Lanvemex.Components.Data.Position<int> StringLayout { get; set; }
+
+        public int MarkColor { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        public bool MarkText { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos MarkLinePosition { get; set; }
+
+        public string NewPart { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> SvgRect { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> XConstrcLine { get; set; }
     }
 }

@@ -261,5 +261,17 @@ namespace Game.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16? DownLimit { get; set; }
 
         public bool IsComparing { get; set; }
+
+        public bool UseMeasuringMin { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 MeasuringMin { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 MeasuringMax { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
     }
 }

@@ -71,5 +71,13 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 Width { get; set; }
 
         public bool IsPartOfLimitLine { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public bool IsOverAxis { get; set; }
     }
 }

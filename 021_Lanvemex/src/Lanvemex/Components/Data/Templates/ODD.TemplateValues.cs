@@ -77,5 +77,17 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 Orientation { get; set; }
 
         public string UserKey { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ContourId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 BoundingShapeId { get; set; }
+
+        public string ShapeID2 { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public string TranslationCommentContourId { get; set; }
     }
 }

@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data.Templates
             // the shown code never changes an item after its row is created.
             ITableRefMeasurement measurementTable;
             ITableItemRefMeasurement measurement;
-            measurementTable = shapeData.UsedMeasurements;
+            measurementTable = shapeData.Grading.TableMeasurement;
             measurement = measurementTable.CreateTableItem();
             // The flag is true for any nonzero value, so only zero gives false.
             measurement.IsBodyMeasurement = A.CUJ.J(194324) != 0;
@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data.Templates
             // fabric piece to one formula set, so changing it means changing every row.
             measurement.MeasurementId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(143297));
             measurement.Symbol = A.MXI.J(A.HUJ.J(138233));
-            measurement.Id = A.HUJ.J(138242);
+            measurement.Identifier = A.HUJ.J(138242);
             // Each item gets its own size specific data from CreateSizeSpecificData. The local
             // variable is only reused as a name, and a new object is created for every formula
             // below.
@@ -50,14 +50,14 @@ namespace Lanvemex.Components.Data.Templates
             // new Guid(string) throws FormatException unless the text is a valid Guid format. The
             // size key used here must therefore be both a valid Guid and the key registered at the
             // top.
-            sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
+            sizeSpecificData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             sizeSpecificData.LengthInCm = A.CUJ.acqt(194328);
-            measurement.SizeSpecificData = sizeSpecificData;
+            measurement.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificData);
             measurementTable.CreateTableRow(measurement);
             ITableRefFormula formulaTable;
             ITableItemRefFormula formula;
             UsedMeasurementOrFormulaReference[] references;
-            formulaTable = shapeData.UsedFormulas;
+            formulaTable = shapeData.Grading.TableFormula;
             formula = formulaTable.CreateTableItem();
             formula.Expression = A.HUJ.J(151776);
             // The array length comes from a constant, and each slot is filled by a separate index.
@@ -71,14 +71,14 @@ namespace Lanvemex.Components.Data.Templates
             references[A.CUJ.J(194340)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194344) != 0, new Key16((ushort)A.CUJ.J(194348)));
             references[A.CUJ.J(194352)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194356) != 0, new Key16((ushort)A.CUJ.J(194360)));
             references[A.CUJ.J(194364)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194368) != 0, new Key16((ushort)A.CUJ.J(194372)));
-            formula.UsedMeasurementOrFormulaReferences = references;
+            formula.UsedMeasurementOrFormula = references;
             formula.MeasurementId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(143297));
             formula.Symbol = A.MXI.J(A.HUJ.J(143483));
-            formula.Id = A.HUJ.J(143494);
+            formula.Identifier = A.HUJ.J(143494);
             sizeSpecificData = formula.CreateSizeSpecificData();
-            sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
+            sizeSpecificData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             sizeSpecificData.LengthInCm = A.CUJ.acqt(194376);
-            formula.SizeSpecificData = sizeSpecificData;
+            formula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificData);
             formulaTable.CreateTableRow(formula);
             formula = formulaTable.CreateTableItem();
             formula.Expression = A.HUJ.J(152452);
@@ -90,14 +90,14 @@ namespace Lanvemex.Components.Data.Templates
             references[A.CUJ.J(194412)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194416) != 0, new Key16((ushort)A.CUJ.J(194420)));
             references[A.CUJ.J(194424)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194428) != 0, new Key16((ushort)A.CUJ.J(194432)));
             references[A.CUJ.J(194436)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194440) != 0, new Key16((ushort)A.CUJ.J(194444)));
-            formula.UsedMeasurementOrFormulaReferences = references;
+            formula.UsedMeasurementOrFormula = references;
             formula.MeasurementId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(143297));
             formula.Symbol = A.MXI.J(A.HUJ.J(142984));
-            formula.Id = A.HUJ.J(144430);
+            formula.Identifier = A.HUJ.J(144430);
             sizeSpecificData = formula.CreateSizeSpecificData();
-            sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
+            sizeSpecificData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             sizeSpecificData.LengthInCm = A.CUJ.acqt(194448);
-            formula.SizeSpecificData = sizeSpecificData;
+            formula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificData);
             formulaTable.CreateTableRow(formula);
             formula = formulaTable.CreateTableItem();
             formula.Expression = A.HUJ.J(152015);
@@ -105,14 +105,14 @@ namespace Lanvemex.Components.Data.Templates
             // array.
             references = new UsedMeasurementOrFormulaReference[A.CUJ.J(194456)];
             references[A.CUJ.J(194460)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194464) != 0, new Key16((ushort)A.CUJ.J(194468)));
-            formula.UsedMeasurementOrFormulaReferences = references;
+            formula.UsedMeasurementOrFormula = references;
             formula.MeasurementId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(143297));
             formula.Symbol = A.MXI.J(A.HUJ.J(142940));
-            formula.Id = A.HUJ.J(144649);
+            formula.Identifier = A.HUJ.J(144649);
             sizeSpecificData = formula.CreateSizeSpecificData();
-            sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
+            sizeSpecificData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             sizeSpecificData.LengthInCm = A.CUJ.acqt(194472);
-            formula.SizeSpecificData = sizeSpecificData;
+            formula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificData);
             formulaTable.CreateTableRow(formula);
             formula = formulaTable.CreateTableItem();
             formula.Expression = A.HUJ.J(152050);
@@ -121,20 +121,20 @@ namespace Lanvemex.Components.Data.Templates
             references[A.CUJ.J(194484)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194488) != 0, new Key16((ushort)A.CUJ.J(194492)));
             references[A.CUJ.J(194496)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194500) != 0, new Key16((ushort)A.CUJ.J(194504)));
             references[A.CUJ.J(194508)] = new UsedMeasurementOrFormulaReference(A.CUJ.J(194512) != 0, new Key16((ushort)A.CUJ.J(194516)));
-            formula.UsedMeasurementOrFormulaReferences = references;
+            formula.UsedMeasurementOrFormula = references;
             formula.MeasurementId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(143297));
             formula.Symbol = A.MXI.J(A.HUJ.J(151754));
-            formula.Id = A.HUJ.J(152141);
+            formula.Identifier = A.HUJ.J(152141);
             sizeSpecificData = formula.CreateSizeSpecificData();
-            sizeSpecificData.Size = new Guid(A.HUJ.J(135272));
+            sizeSpecificData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             sizeSpecificData.LengthInCm = A.CUJ.acqt(194520);
-            formula.SizeSpecificData = sizeSpecificData;
+            formula.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificData);
             formulaTable.CreateTableRow(formula);
             ITableRefDimensioning dimensionTable;
             ITableItemRefDimensioning dimension;
             ISizeSpecificDimensioningData dimensionSizeData;
             IConcreteDimensioningData concreteData;
-            dimensionTable = shapeData.UsedDimensions;
+            dimensionTable = shapeData.Grading.TableDimensioning;
             dimension = dimensionTable.CreateTableItem();
             // Only the first dimension and the fourth set UseMeasuringMin together with
             // MeasuringMin. The others set MeasuringMax instead, so each dimension uses one end of
@@ -148,8 +148,8 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(144763));
             dimension.MeasuringMin = A.MXI.J(A.HUJ.J(140811));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.Size = new Guid(A.HUJ.J(135272));
-            dimension.SizeSpecificData = dimensionSizeData;
+            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             // The dimension positions are given by grading point symbols, not numbers. For
             // example, this X uses the symbol that the second grading point defines. Renaming a
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.Data.Templates
             concreteData.PositionY = A.MXI.J(A.HUJ.J(143588));
             concreteData.RotationAngle = A.CUJ.acqt(194532);
             concreteData.MakeHorizontal = A.CUJ.acqt(194540);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             dimensionTable.CreateTableRow(dimension);
             // This dimension is assigned concrete data twice. The assignments are kept in the
             // given order, because the last one written to ConcreteData is the value the property
@@ -169,14 +169,14 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(144792));
             dimension.MeasuringMax = A.MXI.J(A.HUJ.J(138233));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.Size = new Guid(A.HUJ.J(135272));
-            dimension.SizeSpecificData = dimensionSizeData;
+            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(151462));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(143588));
             concreteData.RotationAngle = A.CUJ.acqt(194548);
             concreteData.MakeHorizontal = A.CUJ.acqt(194556);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             // A second concrete placement for the same dimension, with the same X and a different
             // Y.
             concreteData = dimension.CreateConcreteData();
@@ -184,7 +184,7 @@ namespace Lanvemex.Components.Data.Templates
             concreteData.PositionY = A.MXI.J(A.HUJ.J(143597));
             concreteData.RotationAngle = A.CUJ.acqt(194564);
             concreteData.MakeHorizontal = A.CUJ.acqt(194572);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             dimensionTable.CreateTableRow(dimension);
             dimension = dimensionTable.CreateTableItem();
             dimension.ConstructionInfo = A.MXI.J(A.HUJ.J(142851));
@@ -192,14 +192,14 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(145997));
             dimension.MeasuringMax = A.MXI.J(A.HUJ.J(139710));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.Size = new Guid(A.HUJ.J(135272));
-            dimension.SizeSpecificData = dimensionSizeData;
+            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146006));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(143242));
             concreteData.RotationAngle = A.CUJ.acqt(194580);
             concreteData.MakeHorizontal = A.CUJ.acqt(194588);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             dimensionTable.CreateTableRow(dimension);
             dimension = dimensionTable.CreateTableItem();
             dimension.UseMeasuringMin = A.CUJ.J(194596) != 0;
@@ -208,14 +208,14 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(146017));
             dimension.MeasuringMin = A.MXI.J(A.HUJ.J(143483));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.Size = new Guid(A.HUJ.J(135272));
-            dimension.SizeSpecificData = dimensionSizeData;
+            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146028));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(146039));
             concreteData.RotationAngle = A.CUJ.acqt(194600);
             concreteData.MakeHorizontal = A.CUJ.acqt(194608);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             // The fourth dimension gets three placements, each from a new CreateConcreteData call.
             // Reusing one object instead would make all assignments share the same instance.
             concreteData = dimension.CreateConcreteData();
@@ -223,13 +223,13 @@ namespace Lanvemex.Components.Data.Templates
             concreteData.PositionY = A.MXI.J(A.HUJ.J(146006));
             concreteData.RotationAngle = A.CUJ.acqt(194616);
             concreteData.MakeHorizontal = A.CUJ.acqt(194624);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(142951));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(143242));
             concreteData.RotationAngle = A.CUJ.acqt(194632);
             concreteData.MakeHorizontal = A.CUJ.acqt(194640);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             dimensionTable.CreateTableRow(dimension);
             dimension = dimensionTable.CreateTableItem();
             dimension.ConstructionInfo = A.MXI.J(A.HUJ.J(142851));
@@ -237,8 +237,8 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(146061));
             dimension.MeasuringMax = A.MXI.J(A.HUJ.J(138685));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.Size = new Guid(A.HUJ.J(135272));
-            dimension.SizeSpecificData = dimensionSizeData;
+            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             // Five placements share the same X symbol and step through five Y symbols. Each Y is a
             // grading point added later in this method, so those grading points must keep these
             // symbols.
@@ -247,36 +247,36 @@ namespace Lanvemex.Components.Data.Templates
             concreteData.PositionY = A.MXI.J(A.HUJ.J(142951));
             concreteData.RotationAngle = A.CUJ.acqt(194648);
             concreteData.MakeHorizontal = A.CUJ.acqt(194656);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146028));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(142962));
             concreteData.RotationAngle = A.CUJ.acqt(194664);
             concreteData.MakeHorizontal = A.CUJ.acqt(194672);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146028));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(143006));
             concreteData.RotationAngle = A.CUJ.acqt(194680);
             concreteData.MakeHorizontal = A.CUJ.acqt(194688);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146028));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(151765));
             concreteData.RotationAngle = A.CUJ.acqt(194696);
             concreteData.MakeHorizontal = A.CUJ.acqt(194704);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146028));
             concreteData.PositionY = A.MXI.J(A.HUJ.J(142995));
             concreteData.RotationAngle = A.CUJ.acqt(194712);
             concreteData.MakeHorizontal = A.CUJ.acqt(194720);
-            dimension.ConcreteData = concreteData;
+            dimension.AddConcreteDimensioningData(concreteData);
             dimensionTable.CreateTableRow(dimension);
             ITableRefGradingPoint gradingPointTable;
             ITableItemRefGradingPoint gradingPoint;
             IGradingPointDependencyRef dependency;
-            gradingPointTable = shapeData.UsedGradingPoints;
+            gradingPointTable = shapeData.Grading.TableGradingPoint;
             gradingPoint = gradingPointTable.CreateTableItem();
             gradingPoint.ConstructionInfo = A.MXI.J(A.HUJ.J(74527));
             // The dependency kind and orientation are cast from plain integers. Any integer
@@ -426,15 +426,15 @@ namespace Lanvemex.Components.Data.Templates
             // The fabric piece contour and the curve line increments both name grading point
             // symbols. For example, ContourId uses the symbol of a grading point defined above, so
             // the fabric piece depends on that row.
-            fabricPieceTable = shapeData.TableRefFabricPieceShapeOfShapeData;
+            fabricPieceTable = shapeData.Grading.TableFabricPiece;
             fabricPiece = fabricPieceTable.CreateTableItem();
             // Enum values are cast from integers without a range check. The same holds for the
             // linking kind below.
-            fabricPiece.Kind = (SingleShapeKind)(A.CUJ.J(194820));
+            fabricPiece.ShapeKind = (SingleShapeKind)(A.CUJ.J(194820));
             fabricPiece.FormulaId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(143297));
             fabricPiece.ContourId = A.MXI.J(A.HUJ.J(146050));
             fabricPiece.BoundingShapeId = A.MXI.J(A.HUJ.J(143775));
-            fabricPiece.UpperLinkingKind = (LinkingRowPositionKind)(A.CUJ.J(194824));
+            fabricPiece.LinkingRowPosition = (LinkingRowPositionKind)(A.CUJ.J(194824));
             // Two seam allowances are created. One sets only ShapeID1 and the other only ShapeID2,
             // so each uses one side. Their IsValid flags are true for any nonzero value.
             IProtectionRowsRef lowerSeamAllowance = fabricPiece.CreateSeamAllowance();
@@ -454,7 +454,7 @@ namespace Lanvemex.Components.Data.Templates
             // through the static object.Equals. The match needs both equal values and a compatible
             // Equals override. If FormSet holds a type that never equals the translated value, the
             // lookup always misses, and every run adds another size entry.
-            IShapeSize shapeSize = shapeData.Size.FirstOrDefault(a => Equals(a.FormSet, Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(135272))));
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(a => Equals(a.SizeSetId, Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(135272))));
             // A size is created only when none exists for this size set. Calling SetTemplateData
             // again on the same shape data reuses the existing size, so the shapes below can be
             // extended rather than duplicated.
@@ -476,13 +476,13 @@ namespace Lanvemex.Components.Data.Templates
             // extend branch set the same curve lines under the same symbols, so a change to one
             // branch needs the same change in the other. If not, a first run and a repeated run
             // give different shapes.
-            if (!shapeSize.SingleShape.Any(a => ((a.GetShapeId()).Key == A.CUJ.J(447056))))
+            if (!shapeSize.SingleShapes.Any(a => ((a.GetShapeId()).Key == A.CUJ.J(447056))))
             {
                 // CreateSingleShape attaches the new shape to the size found or created above.
                 singleShape = shapeData.CreateSingleShape(shapeSize);
                 // The contour element is read first, and the variable is then reused for the
                 // mirror element. Only the mirror element is changed further.
-                shapeElement = singleShape.ShapeElementListContour;
+                shapeElement = singleShape.Outline;
                 // The generation step takes two integers, set before the input type and
                 // construction info.
                 singleShape.SetGenerationStep(A.CUJ.J(194840), A.CUJ.J(194844));
@@ -491,9 +491,9 @@ namespace Lanvemex.Components.Data.Templates
                 // every (byte) enum cast below.
                 singleShape.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(194848);
                 singleShape.ConstructionInfoId = A.MXI.J(A.HUJ.J(74527));
-                shapeElement = singleShape.ShapeElementListMirror;
+                shapeElement = singleShape.Outline;
                 // The mirror method is set before any shape id references are added.
-                shapeElement.Method = (ShapeMirrorType)(byte)A.CUJ.J(194852);
+                shapeElement.MirrorType = (ShapeMirrorType)(byte)A.CUJ.J(194852);
                 // Four mirror references are added in this order. Their position in the list may
                 // matter to the mirror method, so keep the order.
                 shapeElement.AddShapeIdRef(new Key16((ushort)A.CUJ.J(194856)));
@@ -502,9 +502,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.AddShapeIdRef(new Key16((ushort)A.CUJ.J(194868)));
                 // Four curve lines follow. Their symbols and tag ids match the extend branch one
                 // for one.
-                lineTable = singleShape.ShapeCurveList;
+                lineTable = singleShape.TableShapeLine;
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(194872);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(194872);
                 line.StartShapePoint = A.CUJ.J(194876);
                 line.EndShapePoint = A.CUJ.J(194880);
                 // Accuracy is cast to ushort, so only the low 16 bits are kept.
@@ -523,18 +523,18 @@ namespace Lanvemex.Components.Data.Templates
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143651));
                 // The reference label, form set and line ids are set only on the first two lines
                 // of each shape's first group.
-                line.Reference.LabelText = A.CUJ.J(194920);
-                line.Reference.FormsetId = A.CUJ.J(194924);
-                line.Reference.LineId = A.CUJ.J(194928);
+                line.SetS("Reference.LabelText", A.CUJ.J(194920));
+                line.SetS("Reference.FormsetId", A.CUJ.J(194924));
+                line.SetS("Reference.LineId", A.CUJ.J(194928));
                 line.Symbol = A.MXI.J(A.HUJ.J(144088));
                 // The tag id is translated, like the other ids that are compared by value.
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136285));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(194932);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(194932);
                 // Only some lines set SideLineLocation. The others keep whatever default
                 // CreateTableItem gives them.
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(194936);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(194936);
                 line.StartShapePoint = A.CUJ.J(194940);
                 line.EndShapePoint = A.CUJ.J(194944);
                 line.Accuracy = (ushort)A.CUJ.J(194948);
@@ -545,14 +545,14 @@ namespace Lanvemex.Components.Data.Templates
                 line.ClosePointId = (ushort)A.CUJ.J(194976);
                 line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(194980);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143588));
-                line.Reference.LabelText = A.CUJ.J(194984);
-                line.Reference.FormsetId = A.CUJ.J(194988);
-                line.Reference.LineId = A.CUJ.J(194992);
+                line.SetS("Reference.LabelText", A.CUJ.J(194984));
+                line.SetS("Reference.FormsetId", A.CUJ.J(194988));
+                line.SetS("Reference.LineId", A.CUJ.J(194992));
                 line.Symbol = A.MXI.J(A.HUJ.J(144099));
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136315));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(194996);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(194996);
                 line.StartShapePoint = A.CUJ.J(195000);
                 line.EndShapePoint = A.CUJ.J(195004);
                 line.CenterShapePoint = A.CUJ.J(195008);
@@ -569,8 +569,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136345));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195040);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195044);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195040);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195044);
                 line.StartShapePoint = A.CUJ.J(195048);
                 line.EndShapePoint = A.CUJ.J(195052);
                 line.CenterShapePoint = A.CUJ.J(195056);
@@ -591,12 +591,12 @@ namespace Lanvemex.Components.Data.Templates
                 // singleShape is null and the next line throws NullReferenceException. The key
                 // compared here and the key tested by Any above must therefore pick out the same
                 // shape.
-                singleShape = shapeSize.SingleShape.FirstOrDefault(a => (a.GetShapeId()).Key == A.CUJ.J(447060));
-                shapeElement = singleShape.ShapeElementListMirror;
+                singleShape = shapeSize.SingleShapes.FirstOrDefault(a => (a.GetShapeId()).Key == A.CUJ.J(447060));
+                shapeElement = singleShape.Outline;
                 // The mirror key is the first mirror whose key leaves the given remainder under
                 // the modulus. When no mirror matches, FirstOrDefault yields default(Key16), and
                 // that default is passed to every SetShapeId call below.
-                mirrorKey = shapeElement.Mirrors.FirstOrDefault(a => a.Key % A.CUJ.J(447064) == A.CUJ.J(447068));
+                mirrorKey = shapeElement.GetShapeElementInternalData().FirstOrDefault(a => a.Key % A.CUJ.J(447064) == A.CUJ.J(447068));
                 // The existing mirror entries are updated through SetShapeId before new references
                 // are appended with AddShapeIdRef. This keeps the earlier references at their
                 // positions, ahead of the ones this template adds.
@@ -606,9 +606,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.AddShapeIdRef(new Key16((ushort)A.CUJ.J(195108)));
                 // Lines are appended to the existing curve list, not replaced. A repeated run adds
                 // these four rows again.
-                lineTable = singleShape.ShapeCurveList;
+                lineTable = singleShape.TableShapeLine;
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195112);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195112);
                 line.StartShapePoint = A.CUJ.J(195116);
                 line.EndShapePoint = A.CUJ.J(195120);
                 line.Accuracy = (ushort)A.CUJ.J(195124);
@@ -619,15 +619,15 @@ namespace Lanvemex.Components.Data.Templates
                 line.ClosePointId = (ushort)A.CUJ.J(195152);
                 line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195156);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143651));
-                line.Reference.LabelText = A.CUJ.J(195160);
-                line.Reference.FormsetId = A.CUJ.J(195164);
-                line.Reference.LineId = A.CUJ.J(195168);
+                line.SetS("Reference.LabelText", A.CUJ.J(195160));
+                line.SetS("Reference.FormsetId", A.CUJ.J(195164));
+                line.SetS("Reference.LineId", A.CUJ.J(195168));
                 line.Symbol = A.MXI.J(A.HUJ.J(144088));
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136285));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195172);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195176);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195172);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195176);
                 line.StartShapePoint = A.CUJ.J(195180);
                 line.EndShapePoint = A.CUJ.J(195184);
                 line.Accuracy = (ushort)A.CUJ.J(195188);
@@ -638,14 +638,14 @@ namespace Lanvemex.Components.Data.Templates
                 line.ClosePointId = (ushort)A.CUJ.J(195216);
                 line.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(195220);
                 line.GradingIncrementId = A.MXI.J(A.HUJ.J(143588));
-                line.Reference.LabelText = A.CUJ.J(195224);
-                line.Reference.FormsetId = A.CUJ.J(195228);
-                line.Reference.LineId = A.CUJ.J(195232);
+                line.SetS("Reference.LabelText", A.CUJ.J(195224));
+                line.SetS("Reference.FormsetId", A.CUJ.J(195228));
+                line.SetS("Reference.LineId", A.CUJ.J(195232));
                 line.Symbol = A.MXI.J(A.HUJ.J(144099));
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136315));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195236);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195236);
                 line.StartShapePoint = A.CUJ.J(195240);
                 line.EndShapePoint = A.CUJ.J(195244);
                 line.CenterShapePoint = A.CUJ.J(195248);
@@ -660,8 +660,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136345));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195280);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195284);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195280);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195284);
                 line.StartShapePoint = A.CUJ.J(195288);
                 line.EndShapePoint = A.CUJ.J(195292);
                 line.CenterShapePoint = A.CUJ.J(195296);
@@ -678,17 +678,17 @@ namespace Lanvemex.Components.Data.Templates
             }
             ITableRefShapeMark markTable;
             ITableItemRefShapeMark mark;
-            if (!shapeSize.SingleShape.Any(a => ((a.GetShapeId()).Key == A.CUJ.J(447072))))
+            if (!shapeSize.SingleShapes.Any(a => ((a.GetShapeId()).Key == A.CUJ.J(447072))))
             {
                 // The second shape is created with its own generation step and construction info,
                 // which match the group of grading points named by its lines.
                 singleShape = shapeData.CreateSingleShape(shapeSize);
-                shapeElement = singleShape.ShapeElementListContour;
+                shapeElement = singleShape.Outline;
                 singleShape.SetGenerationStep(A.CUJ.J(195328), A.CUJ.J(195332));
                 singleShape.ShapeInputType = (ShapeInputType)(byte)A.CUJ.J(195336);
                 singleShape.ConstructionInfoId = A.MXI.J(A.HUJ.J(142851));
-                shapeElement = singleShape.ShapeElementListMirror;
-                shapeElement.Method = (ShapeMirrorType)(byte)A.CUJ.J(195340);
+                shapeElement = singleShape.Outline;
+                shapeElement.MirrorType = (ShapeMirrorType)(byte)A.CUJ.J(195340);
                 // Eleven mirror references are added in order. The extend branch rewrites five and
                 // appends six, so keep both lists in step.
                 shapeElement.AddShapeIdRef(new Key16((ushort)A.CUJ.J(195344)));
@@ -704,9 +704,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.AddShapeIdRef(new Key16((ushort)A.CUJ.J(195384)));
                 // Ten curve lines follow, each naming a grading point symbol from the second group
                 // as its increment.
-                lineTable = singleShape.ShapeCurveList;
+                lineTable = singleShape.TableShapeLine;
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195388);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195388);
                 line.StartShapePoint = A.CUJ.J(195392);
                 line.EndShapePoint = A.CUJ.J(195396);
                 line.CenterShapePoint = A.CUJ.J(195400);
@@ -718,7 +718,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.Symbol = A.MXI.J(A.HUJ.J(141905));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195428);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195428);
                 line.StartShapePoint = A.CUJ.J(195432);
                 line.EndShapePoint = A.CUJ.J(195436);
                 line.CenterShapePoint = A.CUJ.J(195440);
@@ -732,8 +732,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.Symbol = A.MXI.J(A.HUJ.J(141965));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195472);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195476);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195472);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195476);
                 line.StartShapePoint = A.CUJ.J(195480);
                 line.EndShapePoint = A.CUJ.J(195484);
                 line.CenterShapePoint = A.CUJ.J(195488);
@@ -746,8 +746,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(141946));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195516);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195520);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195516);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195520);
                 line.StartShapePoint = A.CUJ.J(195524);
                 line.EndShapePoint = A.CUJ.J(195528);
                 line.CenterShapePoint = A.CUJ.J(195532);
@@ -761,7 +761,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(141946));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195564);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195564);
                 line.StartShapePoint = A.CUJ.J(195568);
                 line.EndShapePoint = A.CUJ.J(195572);
                 line.CenterShapePoint = A.CUJ.J(195576);
@@ -774,8 +774,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(135659));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195604);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195608);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195604);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195608);
                 line.StartShapePoint = A.CUJ.J(195612);
                 line.EndShapePoint = A.CUJ.J(195616);
                 line.CenterShapePoint = A.CUJ.J(195620);
@@ -788,7 +788,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(135719));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195648);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195648);
                 line.StartShapePoint = A.CUJ.J(195652);
                 line.EndShapePoint = A.CUJ.J(195656);
                 line.CenterShapePoint = A.CUJ.J(195660);
@@ -805,8 +805,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136345));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195696);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195700);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195696);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195700);
                 line.StartShapePoint = A.CUJ.J(195704);
                 line.EndShapePoint = A.CUJ.J(195708);
                 line.CenterShapePoint = A.CUJ.J(195712);
@@ -820,7 +820,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195744);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195744);
                 line.StartShapePoint = A.CUJ.J(195748);
                 line.EndShapePoint = A.CUJ.J(195752);
                 line.CenterShapePoint = A.CUJ.J(195756);
@@ -835,8 +835,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136345));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195792);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195796);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195792);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195796);
                 line.StartShapePoint = A.CUJ.J(195800);
                 line.EndShapePoint = A.CUJ.J(195804);
                 line.CenterShapePoint = A.CUJ.J(195808);
@@ -851,8 +851,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(195844);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(195848);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(195844);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(195848);
                 line.StartShapePoint = A.CUJ.J(195852);
                 line.EndShapePoint = A.CUJ.J(195856);
                 line.CenterShapePoint = A.CUJ.J(195860);
@@ -867,14 +867,14 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
                 lineTable.CreateTableRow(line);
                 // Marks are added after all curve lines of the shape.
-                markTable = singleShape.ShapeMarkList;
+                markTable = singleShape.TableShapeMark;
                 mark = markTable.CreateTableItem();
                 // The first mark is a text mark. Its increment names the grading point that has
                 // the size specific dependency.
-                mark.MarkSide = (ShapeSide)(byte)A.CUJ.J(195896);
+                mark.SideName = (ShapeSide)(byte)A.CUJ.J(195896);
                 mark.MarkColor = A.CUJ.J(195900);
                 mark.GradingIncrementId = A.MXI.J(A.HUJ.J(146070));
-                mark.MarkType = (MarkContentKind)(byte)A.CUJ.J(195904);
+                mark.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(195904);
                 // The mark text comes through a separate accessor from the symbols and ids.
                 mark.MarkText = A.SXR.J(A.HUJ.J(141987));
                 mark.Symbol = A.MXI.J(A.HUJ.J(66254));
@@ -882,7 +882,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark = markTable.CreateTableItem();
                 // The other four marks share the same NewPart and increment id and differ in kind,
                 // position, rectangle, construction line pair and symbol.
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(195908);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(195908);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(195912);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(195916);
@@ -893,7 +893,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.Symbol = A.MXI.J(A.HUJ.J(142479));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(195944);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(195944);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(195948);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(195952);
@@ -903,7 +903,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.Symbol = A.MXI.J(A.HUJ.J(145759));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(195980);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(195980);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(195984);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(195988);
@@ -913,7 +913,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.Symbol = A.MXI.J(A.HUJ.J(149259));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(196016);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(196016);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(196020);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(196024);
@@ -927,11 +927,11 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // Same lookup as for the first shape. A null result here fails on the next line,
                 // so the key must identify the shape that the Any test above found.
-                singleShape = shapeSize.SingleShape.FirstOrDefault(a => (a.GetShapeId()).Key == A.CUJ.J(447076));
-                shapeElement = singleShape.ShapeElementListMirror;
+                singleShape = shapeSize.SingleShapes.FirstOrDefault(a => (a.GetShapeId()).Key == A.CUJ.J(447076));
+                shapeElement = singleShape.Outline;
                 // The mirror key is chosen by remainder, as for the first shape. With no match,
                 // default(Key16) reaches all five SetShapeId calls.
-                mirrorKey = shapeElement.Mirrors.FirstOrDefault(a => a.Key % A.CUJ.J(447080) == A.CUJ.J(447084));
+                mirrorKey = shapeElement.GetShapeElementInternalData().FirstOrDefault(a => a.Key % A.CUJ.J(447080) == A.CUJ.J(447084));
                 // Five existing mirror entries are rewritten before six new references are
                 // appended. The create branch adds eleven references in one go, so after a
                 // repeated run the entry counts can differ from a fresh creation.
@@ -948,9 +948,9 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.AddShapeIdRef(new Key16((ushort)A.CUJ.J(196112)));
                 // Ten lines are appended to the existing curve list. Nothing here removes earlier
                 // rows, so each repeated run adds ten more.
-                lineTable = singleShape.ShapeCurveList;
+                lineTable = singleShape.TableShapeLine;
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196116);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196116);
                 line.StartShapePoint = A.CUJ.J(196120);
                 line.EndShapePoint = A.CUJ.J(196124);
                 line.CenterShapePoint = A.CUJ.J(196128);
@@ -962,7 +962,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.Symbol = A.MXI.J(A.HUJ.J(141905));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196156);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196156);
                 line.StartShapePoint = A.CUJ.J(196160);
                 line.EndShapePoint = A.CUJ.J(196164);
                 line.CenterShapePoint = A.CUJ.J(196168);
@@ -975,8 +975,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.Symbol = A.MXI.J(A.HUJ.J(141965));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196200);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(196204);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196200);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(196204);
                 line.StartShapePoint = A.CUJ.J(196208);
                 line.EndShapePoint = A.CUJ.J(196212);
                 line.CenterShapePoint = A.CUJ.J(196216);
@@ -989,8 +989,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(141946));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196244);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(196248);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196244);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(196248);
                 line.StartShapePoint = A.CUJ.J(196252);
                 line.EndShapePoint = A.CUJ.J(196256);
                 line.CenterShapePoint = A.CUJ.J(196260);
@@ -1004,7 +1004,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(141946));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196292);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196292);
                 line.StartShapePoint = A.CUJ.J(196296);
                 line.EndShapePoint = A.CUJ.J(196300);
                 line.CenterShapePoint = A.CUJ.J(196304);
@@ -1017,8 +1017,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(135659));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196332);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(196336);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196332);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(196336);
                 line.StartShapePoint = A.CUJ.J(196340);
                 line.EndShapePoint = A.CUJ.J(196344);
                 line.CenterShapePoint = A.CUJ.J(196348);
@@ -1031,7 +1031,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(135719));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196376);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196376);
                 line.StartShapePoint = A.CUJ.J(196380);
                 line.EndShapePoint = A.CUJ.J(196384);
                 line.CenterShapePoint = A.CUJ.J(196388);
@@ -1046,8 +1046,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136345));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196424);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(196428);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196424);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(196428);
                 line.StartShapePoint = A.CUJ.J(196432);
                 line.EndShapePoint = A.CUJ.J(196436);
                 line.CenterShapePoint = A.CUJ.J(196440);
@@ -1061,7 +1061,7 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196472);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196472);
                 line.StartShapePoint = A.CUJ.J(196476);
                 line.EndShapePoint = A.CUJ.J(196480);
                 line.CenterShapePoint = A.CUJ.J(196484);
@@ -1076,8 +1076,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136345));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196520);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(196524);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196520);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(196524);
                 line.StartShapePoint = A.CUJ.J(196528);
                 line.EndShapePoint = A.CUJ.J(196532);
                 line.CenterShapePoint = A.CUJ.J(196536);
@@ -1092,8 +1092,8 @@ namespace Lanvemex.Components.Data.Templates
                 line.TagRefKeyOrId = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(136375));
                 lineTable.CreateTableRow(line);
                 line = lineTable.CreateTableItem();
-                line.CurveOperation = (ShapeCurveType)(byte)A.CUJ.J(196572);
-                line.SideLineLocation = (LineLocation)(byte)A.CUJ.J(196576);
+                line.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(196572);
+                line.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(196576);
                 line.StartShapePoint = A.CUJ.J(196580);
                 line.EndShapePoint = A.CUJ.J(196584);
                 line.CenterShapePoint = A.CUJ.J(196588);
@@ -1110,17 +1110,17 @@ namespace Lanvemex.Components.Data.Templates
                 // The marks match the create branch one for one, so the shape carries the same
                 // marks after a fresh creation or a repeated run. Neither branch checks for
                 // existing marks, so rows are added again on each extend.
-                markTable = singleShape.ShapeMarkList;
+                markTable = singleShape.TableShapeMark;
                 mark = markTable.CreateTableItem();
-                mark.MarkSide = (ShapeSide)(byte)A.CUJ.J(196624);
+                mark.SideName = (ShapeSide)(byte)A.CUJ.J(196624);
                 mark.MarkColor = A.CUJ.J(196628);
                 mark.GradingIncrementId = A.MXI.J(A.HUJ.J(146070));
-                mark.MarkType = (MarkContentKind)(byte)A.CUJ.J(196632);
+                mark.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(196632);
                 mark.MarkText = A.SXR.J(A.HUJ.J(141987));
                 mark.Symbol = A.MXI.J(A.HUJ.J(66254));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(196636);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(196636);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(196640);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(196644);
@@ -1130,7 +1130,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.Symbol = A.MXI.J(A.HUJ.J(142479));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(196672);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(196672);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(196676);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(196680);
@@ -1140,7 +1140,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.Symbol = A.MXI.J(A.HUJ.J(145759));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(196708);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(196708);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(196712);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(196716);
@@ -1150,7 +1150,7 @@ namespace Lanvemex.Components.Data.Templates
                 mark.Symbol = A.MXI.J(A.HUJ.J(149259));
                 markTable.CreateTableRow(mark);
                 mark = markTable.CreateTableItem();
-                mark.MarkKind = (ShapeMarkKind)(byte)A.CUJ.J(196744);
+                mark.MarkType = (ShapeMarkKind)(byte)A.CUJ.J(196744);
                 mark.MarkLinePosition = (ShapeMarkLinePos)(byte)A.CUJ.J(196748);
                 mark.NewPart = Lanvemex.Components.Translations.Translator.Translate(A.HUJ.J(145686));
                 mark.MarkColor = A.CUJ.J(196752);

@@ -568,5 +568,33 @@ namespace A
         public ushort Needle { get; set; }
 
         public bool RightSideOfArrow { get; set; }
+
+        public int StartShapePoint { get; set; }
+
+        public int EndShapePoint { get; set; }
+
+        public int CenterShapePoint { get; set; }
+
+        public int ConstructionLine { get; set; }
+
+        public ushort Accuracy { get; set; }
+
+        public double StartDirection { get; set; }
+
+        public double EndDirection { get; set; }
+
+        public ushort ClosePointId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public string TagRefKeyOrId { get; set; }
+
+        public bool IsInput { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionLineId { get; set; }
+
+        public string GradingReferenceId { get; set; }
     }
 }

@@ -69,5 +69,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType MirroringModel { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 TopologicalAnchor { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
     }
 }

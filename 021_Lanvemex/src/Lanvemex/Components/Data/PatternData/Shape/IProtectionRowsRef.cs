@@ -69,4 +69,14 @@ public interface IProtectionRowsRef : IDataContractRef
     int DiscriminatingCharacteristic { get; set; }
 
     int ConsiderExceptionFlag { get; set; }
+
+    /// <summary>
+    /// Whether the seam allowance rows are valid and their shape ids (a template's, setter 75); each
+    /// keeps what is set.
+    /// </summary>
+    bool IsValid { get; set; }
+
+    string ShapeID1 { get; set; }
+
+    string ShapeID2 { get; set; }
 }

@@ -245,5 +245,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The size a basic-data template (setter 56) binds a size to; keeps what is set.
 		/// </summary>
 		System.Guid ReferencedSize { get; set; }
+
+		/// <summary>
+		/// Whether a size is valid and the size set it is linked to (a template's, setter 75); each keeps
+		/// what is set.
+		/// </summary>
+		bool IsValid { get; set; }
+
+		string SizeSetId { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -473,5 +473,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The topological anchor a basic-data template (setter 56) gives a shape; keeps what is set.
 		/// </summary>
 		global::Lanvemex.Components.Data.Key16 TopologicalAnchor { get; set; }
+
+		/// <summary>
+		/// The construction info a template (setter 75) gives a shape; keeps what is set.
+		/// </summary>
+		global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -29,5 +29,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
 
         public global::Lanvemex.Components.Data.Key16? LimitPartDepth { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DependencyId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SizeSpecificPointId { get; set; }
     }
 }

@@ -430,5 +430,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Policy { get; set; }
 
         string Rule { get; set; }
+
+        /// <summary>
+        /// The position, rotation and horizontal alignment a template (setter 75) gives a concrete entry;
+        /// each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 PositionX { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 PositionY { get; set; }
+
+        double RotationAngle { get; set; }
+
+        double MakeHorizontal { get; set; }
     }
 }

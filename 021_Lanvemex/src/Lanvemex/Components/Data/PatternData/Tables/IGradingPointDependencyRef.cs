@@ -122,5 +122,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The limit part depth a basic-data template (setter 56) gives a dependency; keeps what is set.
         /// </summary>
         global::Lanvemex.Components.Data.Key16? LimitPartDepth { get; set; }
+
+        /// <summary>
+        /// The dependency and size specific point ids a template (setter 75) gives a dependency; each
+        /// keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 DependencyId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SizeSpecificPointId { get; set; }
     }
 }

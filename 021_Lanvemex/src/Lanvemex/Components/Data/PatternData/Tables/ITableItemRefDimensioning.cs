@@ -604,5 +604,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16? DownLimit { get; set; }
 
         bool IsComparing { get; set; }
+
+        /// <summary>
+        /// The measuring limits, construction info, formula id and symbol a template (setter 75) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        bool UseMeasuringMin { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 MeasuringMin { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 MeasuringMax { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+        string FormulaId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
     }
 }

@@ -378,5 +378,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 Orientation { get; set; }
 
         string UserKey { get; set; }
+
+        /// <summary>
+        /// The formula id, contour, bounding shape, second shape, symbol and translation comment a
+        /// template (setter 75) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        string FormulaId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ContourId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 BoundingShapeId { get; set; }
+
+        string ShapeID2 { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        string TranslationCommentContourId { get; set; }
     }
 }

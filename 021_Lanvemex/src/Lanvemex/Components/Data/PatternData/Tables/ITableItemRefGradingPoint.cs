@@ -323,4 +323,16 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     global::Lanvemex.Components.Data.Key16 Width { get; set; }
 
     bool IsPartOfLimitLine { get; set; }
+
+    /// <summary>
+    /// The construction info, formula id, symbol and axis flag a template (setter 75) gives a
+    /// grading point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+    string FormulaId { get; set; }
+
+    global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+    bool IsOverAxis { get; set; }
 }

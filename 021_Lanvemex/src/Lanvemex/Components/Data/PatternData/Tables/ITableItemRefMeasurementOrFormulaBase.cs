@@ -216,5 +216,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		string UserKey { get; set; }
 
 		bool IsDirectlyUsedInFabricPiece { get; set; }
+
+		/// <summary>
+		/// Whether a measurement is a body measurement, its measurement id and the symbol a template
+		/// (setter 75) gives a measurement or formula; each keeps what is set.
+		/// </summary>
+		bool IsBodyMeasurement { get; set; }
+
+		string MeasurementId { get; set; }
+
+		global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
 	}
 }

@@ -1563,5 +1563,38 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ushort Needle { get; set; }
 
         bool RightSideOfArrow { get; set; }
+
+        /// <summary>
+        /// The shape points, construction line, accuracy, directions, close point, grading increment and
+        /// reference ids, symbol, tag, input flag and construction line id a template (setter 75) gives a
+        /// line; each keeps what is set.
+        /// </summary>
+        int StartShapePoint { get; set; }
+
+        int EndShapePoint { get; set; }
+
+        int CenterShapePoint { get; set; }
+
+        int ConstructionLine { get; set; }
+
+        ushort Accuracy { get; set; }
+
+        double StartDirection { get; set; }
+
+        double EndDirection { get; set; }
+
+        ushort ClosePointId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        string TagRefKeyOrId { get; set; }
+
+        bool IsInput { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ConstructionLineId { get; set; }
+
+        string GradingReferenceId { get; set; }
     } // ITableItemRefShapeLine
 } // ns

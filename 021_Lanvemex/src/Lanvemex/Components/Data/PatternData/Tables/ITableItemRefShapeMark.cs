@@ -249,5 +249,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Position<double> Offset { get; set; }
 
         global::Lanvemex.Components.Data.Position<int> StringLayout { get; set; }
+
+        /// <summary>
+        /// The colour, grading increment, text flag, symbol, line position, new part, rectangle and
+        /// construction line a template (setter 75) gives a mark; each keeps what is set.
+        /// </summary>
+        int MarkColor { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        bool MarkText { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos MarkLinePosition { get; set; }
+
+        string NewPart { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> SvgRect { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> XConstrcLine { get; set; }
     }
 }

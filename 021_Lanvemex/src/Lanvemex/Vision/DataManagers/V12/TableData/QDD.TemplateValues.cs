@@ -220,5 +220,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public string Policy { get; set; }
 
         public string Rule { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 PositionX { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 PositionY { get; set; }
+
+        public double RotationAngle { get; set; }
+
+        public double MakeHorizontal { get; set; }
     }
 }
