@@ -37,5 +37,9 @@ namespace Lanvemex
         public bool IsValid { get; set; }
 
         public string SizeSetId { get; set; }
+
+        public bool IsSingle { get; set; }
+
+        public System.Guid ShapeEntityKind { get; set; }
     }
 }

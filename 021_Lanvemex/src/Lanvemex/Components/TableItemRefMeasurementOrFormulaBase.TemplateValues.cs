@@ -34,5 +34,7 @@ namespace Lanvemex.Components
         public string MeasurementId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public string Note { get; set; }
     }
 }

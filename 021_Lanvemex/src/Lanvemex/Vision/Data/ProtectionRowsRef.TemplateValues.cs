@@ -35,5 +35,9 @@ namespace Lanvemex.Vision.Data
         public string ShapeID1 { get; set; }
 
         public string ShapeID2 { get; set; }
+
+        public int EntityId { get; set; }
+
+        public string LayerName { get; set; }
     }
 }

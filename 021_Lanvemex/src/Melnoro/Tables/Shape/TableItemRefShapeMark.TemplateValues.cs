@@ -129,5 +129,21 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Position<double> SvgRect { get; set; }
 
         public global::Lanvemex.Components.Data.Position<int> XConstrcLine { get; set; }
+
+        public int PenNumber { get; set; }
+
+        public string Note { get; set; }
+
+        public int DistanceMode { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ElementId { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ShapePos { get; set; }
+
+        public int Value { get; set; }
+
+        public int TextId { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> MinObjektId { get; set; }
     }
 }

@@ -273,5 +273,17 @@ namespace Game.Data.PatternData.Tables
         public string FormulaId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public bool HorizontalRotateText { get; set; }
+
+        public int RotateDegrees { get; set; }
+
+        public string LayerNameEngineering { get; set; }
+
+        public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SegmentColor { get; set; }
+
+        public string Words { get; set; }
     }
 }

@@ -56,6 +56,11 @@ namespace Lanvemex.Components.Data.PatternData
     public bool IsVisible { get; set; }
 
     /// <summary>
+    /// Whether the meta data belongs to a pattern piece (a template's, setter 51); keeps what is set.
+    /// </summary>
+    public bool IsPatternPiece { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

@@ -79,5 +79,9 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
 
         public bool IsOverAxis { get; set; }
+
+        public int GradingPolicyId { get; set; }
+
+        public string Note { get; set; }
     }
 }

@@ -89,5 +89,15 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
 
         public string TranslationCommentContourId { get; set; }
+
+        public string LayerName { get; set; }
+
+        public int RasterInvisible { get; set; }
+
+        public int MinRasterKind { get; set; }
+
+        public int BufferInvisible { get; set; }
+
+        public string Note { get; set; }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Formula;
 using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -124,7 +123,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioningSpec2.EntityKindId = new Guid(EntityKindIdsV50.ShapeByKind);
             // This text's TextId 33 is the same number that LinkLabel.TextId uses on the first cut
             // line of shapes 2 and 4.
-            IConcreteDimensioningData dimensioningText1 = dimensioning2.AddNew();
+            IConcreteDimensioningData dimensioningText1 = dimensioning2.AddNewConcreteDimensioningData();
             dimensioningText1.TextId = 33;
             dimensioningText1.ConcreteElementKindId = 2;
             dimensioningText1.Text = "";
@@ -162,12 +161,12 @@ namespace Lanvemex.Components.Data.Templates {
             // Two texts belong to this dimensioning: TextId 40 with segment kind 3 and TextId 41
             // with segment kind 4. Cut lines on shapes 2, 3 and 4 use the same numbers as
             // LinkLabel.TextId.
-            IConcreteDimensioningData dimensioningText2 = dimensioning5.AddNew();
+            IConcreteDimensioningData dimensioningText2 = dimensioning5.AddNewConcreteDimensioningData();
             dimensioningText2.TextId = 40;
             dimensioningText2.ConcreteElementKindId = 2;
             dimensioningText2.Text = "";
             dimensioningText2.SegmentKindId = 3;
-            IConcreteDimensioningData dimensioningText3 = dimensioning5.AddNew();
+            IConcreteDimensioningData dimensioningText3 = dimensioning5.AddNewConcreteDimensioningData();
             dimensioningText3.TextId = 41;
             dimensioningText3.ConcreteElementKindId = 2;
             dimensioningText3.Text = "";
@@ -194,12 +193,12 @@ namespace Lanvemex.Components.Data.Templates {
             dimensioningSpec7.EntityKindId = new Guid(EntityKindIdsV50.ShapeByKind);
             // TextIds 53 and 50 are also used as LinkLabel.TextId by the notch lines of shapes 2
             // and 3.
-            IConcreteDimensioningData dimensioningText4 = dimensioning7.AddNew();
+            IConcreteDimensioningData dimensioningText4 = dimensioning7.AddNewConcreteDimensioningData();
             dimensioningText4.TextId = 53;
             dimensioningText4.ConcreteElementKindId = 2;
             dimensioningText4.Text = "";
             dimensioningText4.SegmentKindId = 3;
-            IConcreteDimensioningData dimensioningText5 = dimensioning7.AddNew();
+            IConcreteDimensioningData dimensioningText5 = dimensioning7.AddNewConcreteDimensioningData();
             dimensioningText5.TextId = 50;
             dimensioningText5.ConcreteElementKindId = 2;
             dimensioningText5.Text = "";
@@ -225,7 +224,7 @@ namespace Lanvemex.Components.Data.Templates {
             ISizeSpecificDimensioningData dimensioningSpec9 = dimensioning9.AddNewSpec();
             dimensioningSpec9.EntityKindId = new Guid(EntityKindIdsV50.ShapeByKind);
             // TextId 59 is also used as LinkLabel.TextId on shapes 2, 3 and 4.
-            IConcreteDimensioningData dimensioningText6 = dimensioning9.AddNew();
+            IConcreteDimensioningData dimensioningText6 = dimensioning9.AddNewConcreteDimensioningData();
             dimensioningText6.TextId = 59;
             dimensioningText6.ConcreteElementKindId = 2;
             dimensioningText6.Text = "";
@@ -251,7 +250,7 @@ namespace Lanvemex.Components.Data.Templates {
             ISizeSpecificDimensioningData dimensioningSpec11 = dimensioning11.AddNewSpec();
             dimensioningSpec11.EntityKindId = new Guid(EntityKindIdsV50.ShapeByKind);
             // TextId 60 is also used as LinkLabel.TextId on shapes 2, 3 and 4.
-            IConcreteDimensioningData dimensioningText7 = dimensioning11.AddNew();
+            IConcreteDimensioningData dimensioningText7 = dimensioning11.AddNewConcreteDimensioningData();
             dimensioningText7.TextId = 60;
             dimensioningText7.ConcreteElementKindId = 2;
             dimensioningText7.Text = "";
@@ -264,8 +263,8 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint.Id = 1;
             // Absolute dependency on the horizontal axis, pointing at DependencyId 2.
             IGradingPointDependencyRef dependency1 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency1.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency1.DependencyId = 2;
+            dependency1.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency1.DependencyId = new Key16(2);
             gradingPoint.Add(dependency1);
             gradingPoint.GradingPolicyId = 72;
             gradingPoint.Note = "BUE";
@@ -273,8 +272,8 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 3;
             IGradingPointDependencyRef dependency2 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency2.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency2.DependencyId = 4;
+            dependency2.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency2.DependencyId = new Key16(4);
             gradingPoint.Add(dependency2);
             gradingPoint.GradingPolicyId = 83;
             gradingPoint.Note = "BUE";
@@ -282,8 +281,8 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 5;
             IGradingPointDependencyRef dependency3 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency3.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency3.DependencyId = 2;
+            dependency3.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency3.DependencyId = new Key16(2);
             gradingPoint.Add(dependency3);
             gradingPoint.GradingPolicyId = 72;
             gradingPoint.Note = "BUE";
@@ -291,8 +290,8 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 7;
             IGradingPointDependencyRef dependency4 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency4.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency4.DependencyId = 3;
+            dependency4.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency4.DependencyId = new Key16(3);
             gradingPoint.Add(dependency4);
             gradingPoint.GradingPolicyId = 76;
             gradingPoint.Note = "BUE";
@@ -300,8 +299,8 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 4;
             IGradingPointDependencyRef dependency5 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency5.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency5.DependencyId = 7;
+            dependency5.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency5.DependencyId = new Key16(7);
             gradingPoint.Add(dependency5);
             gradingPoint.GradingPolicyId = 79;
             gradingPoint.Note = "BUE";
@@ -309,8 +308,8 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 2;
             IGradingPointDependencyRef dependency6 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency6.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency6.DependencyId = 3;
+            dependency6.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency6.DependencyId = new Key16(3);
             gradingPoint.Add(dependency6);
             gradingPoint.GradingPolicyId = 76;
             gradingPoint.Note = "BUE";
@@ -320,36 +319,36 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 1;
             IGradingPointDependencyRef dependency7 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency7.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency7.DependencyId = 12;
+            dependency7.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency7.DependencyId = new Key16(12);
             gradingPoint.Add(dependency7);
             IGradingPointDependencyRef dependency8 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency8.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency8.DependencyId = 11;
+            dependency8.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency8.DependencyId = new Key16(11);
             gradingPoint.Add(dependency8);
             IGradingPointDependencyRef dependency9 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency9.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency9.DependencyId = 9;
+            dependency9.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency9.DependencyId = new Key16(9);
             gradingPoint.Add(dependency9);
             IGradingPointDependencyRef dependency10 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency10.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency10.DependencyId = 8;
+            dependency10.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency10.DependencyId = new Key16(8);
             gradingPoint.Add(dependency10);
             IGradingPointDependencyRef dependency11 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency11.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency11.DependencyId = 8;
+            dependency11.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency11.DependencyId = new Key16(8);
             gradingPoint.Add(dependency11);
             IGradingPointDependencyRef dependency12 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency12.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency12.DependencyId = 12;
+            dependency12.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency12.DependencyId = new Key16(12);
             gradingPoint.Add(dependency12);
             IGradingPointDependencyRef dependency13 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency13.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency13.DependencyId = 9;
+            dependency13.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency13.DependencyId = new Key16(9);
             gradingPoint.Add(dependency13);
             IGradingPointDependencyRef dependency14 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency14.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency14.DependencyId = 11;
+            dependency14.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency14.DependencyId = new Key16(11);
             gradingPoint.Add(dependency14);
             // A Combined dependency takes its ids through AddDependencyId and gets no
             // ApplyDependencies orientation.
@@ -359,12 +358,12 @@ namespace Lanvemex.Components.Data.Templates {
             IGradingPointDependencyRef dependency16 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
             // VerticalMirrored on DependencyId 14. The next Id-2 entry uses HorizontalMirrored on
             // DependencyId 16.
-            dependency16.ApplyDependencies = GradingPointDependencyOrientation.VerticalMirrored;
-            dependency16.DependencyId = 14;
+            dependency16.Orientation = GradingPointDependencyOrientation.VerticalMirrored;
+            dependency16.DependencyId = new Key16(14);
             gradingPoint.Add(dependency16);
             IGradingPointDependencyRef dependency17 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency17.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency17.DependencyId = 15;
+            dependency17.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency17.DependencyId = new Key16(15);
             gradingPoint.Add(dependency17);
             gradingPoint.GradingPolicyId = 82;
             gradingPoint.Note = "BUE";
@@ -374,39 +373,39 @@ namespace Lanvemex.Components.Data.Templates {
             gradingPoint = gradingPoints.AddNew();
             gradingPoint.Id = 2;
             IGradingPointDependencyRef dependency18 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency18.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency18.DependencyId = 13;
+            dependency18.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency18.DependencyId = new Key16(13);
             gradingPoint.Add(dependency18);
             IGradingPointDependencyRef dependency19 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency19.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency19.DependencyId = 9;
+            dependency19.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency19.DependencyId = new Key16(9);
             gradingPoint.Add(dependency19);
             IGradingPointDependencyRef dependency20 = gradingPoint.AddNew(GradingPointDependendyKind.Relative);
-            dependency20.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency20.DependencyId = 8;
+            dependency20.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency20.DependencyId = new Key16(8);
             gradingPoint.Add(dependency20);
             IGradingPointDependencyRef dependency21 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency21.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency21.DependencyId = 8;
+            dependency21.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency21.DependencyId = new Key16(8);
             gradingPoint.Add(dependency21);
             IGradingPointDependencyRef dependency22 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency22.ApplyDependencies = GradingPointDependencyOrientation.OnVerticalAxis;
-            dependency22.DependencyId = 13;
+            dependency22.Orientation = GradingPointDependencyOrientation.OnVerticalAxis;
+            dependency22.DependencyId = new Key16(13);
             gradingPoint.Add(dependency22);
             IGradingPointDependencyRef dependency23 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency23.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency23.DependencyId = 9;
+            dependency23.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency23.DependencyId = new Key16(9);
             gradingPoint.Add(dependency23);
             IGradingPointDependencyRef dependency24 = gradingPoint.AddNew(GradingPointDependendyKind.Combined);
             dependency24.AddDependencyId(18);
             gradingPoint.Add(dependency24);
             IGradingPointDependencyRef dependency25 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency25.ApplyDependencies = GradingPointDependencyOrientation.HorizontalMirrored;
-            dependency25.DependencyId = 16;
+            dependency25.Orientation = GradingPointDependencyOrientation.HorizontalMirrored;
+            dependency25.DependencyId = new Key16(16);
             gradingPoint.Add(dependency25);
             IGradingPointDependencyRef dependency26 = gradingPoint.AddNew(GradingPointDependendyKind.Absolute);
-            dependency26.ApplyDependencies = GradingPointDependencyOrientation.OnHorizontalAxis;
-            dependency26.DependencyId = 17;
+            dependency26.Orientation = GradingPointDependencyOrientation.OnHorizontalAxis;
+            dependency26.DependencyId = new Key16(17);
             gradingPoint.Add(dependency26);
             gradingPoint.GradingPolicyId = 83;
             gradingPoint.Note = "BUE";
@@ -417,24 +416,24 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefFabricPiece fabricPiece = fabricPieces.AddNew();
             fabricPiece.LayerName = "SS=GewebeStueck5p1";
             fabricPiece.ShapeKind = SingleShapeKind.Piece;
-            fabricPiece.ProtectionRows.EntityId = 3;
-            fabricPiece.ProtectionRows.LayerName = "SS=Saumvorgabe5p1_1";
+            fabricPiece.ProtectionRowsRef.EntityId = 3;
+            fabricPiece.ProtectionRowsRef.LayerName = "SS=Saumvorgabe5p1_1";
             fabricPiece.RasterInvisible = 400;
             fabricPiece.MinRasterKind = 20;
-            fabricPiece.ProtectionRows.EntityId = 4;
-            fabricPiece.ProtectionRows.LayerName = "SS=Saumvorgabe5p1_2";
+            fabricPiece.ProtectionRowsRef.EntityId = 4;
+            fabricPiece.ProtectionRowsRef.LayerName = "SS=Saumvorgabe5p1_2";
             fabricPiece.BufferInvisible = 500;
             fabricPiece.Note = "BUE";
             fabricPieces.AddOrSetReference(fabricPiece);
             fabricPiece = fabricPieces.AddNew();
             fabricPiece.LayerName = "SS=GewebeStueck5p4";
             fabricPiece.ShapeKind = SingleShapeKind.Piece;
-            fabricPiece.ProtectionRows.EntityId = 6;
-            fabricPiece.ProtectionRows.LayerName = "SS=Saumvorgabe5p1_1";
+            fabricPiece.ProtectionRowsRef.EntityId = 6;
+            fabricPiece.ProtectionRowsRef.LayerName = "SS=Saumvorgabe5p1_1";
             fabricPiece.RasterInvisible = 400;
             fabricPiece.MinRasterKind = 20;
-            fabricPiece.ProtectionRows.EntityId = 2;
-            fabricPiece.ProtectionRows.LayerName = "SS=Saumvorgabe5p2_2";
+            fabricPiece.ProtectionRowsRef.EntityId = 2;
+            fabricPiece.ProtectionRowsRef.LayerName = "SS=Saumvorgabe5p2_2";
             fabricPiece.BufferInvisible = 500;
             fabricPiece.Note = "BUE";
             fabricPieces.AddOrSetReference(fabricPiece);
@@ -444,19 +443,19 @@ namespace Lanvemex.Components.Data.Templates {
             if (helperData == null) {
                 helperData = new CustomMetaData {
                     IsPatternPiece = true,
-                    Data = new List<Key16>()
+                    Value = new List<Key16>()
                 };
             }
             // Data must be a List<Key16>. With any other type the cast gives null, and the Add on
             // the next line throws.
-            List<Key16> helper = helperData.Data as List<Key16>;
+            List<Key16> helper = helperData.Value as List<Key16>;
             // Nothing checks for duplicates. Each run of this method appends key 19 again.
             helper.Add(new Key16(19));
             // The list is written back in a new wrapper. This also stores the locally built
             // fallback object, which nothing else stores.
             shapeData.MetaData.Set(KnownMetaDatasV60.Helper, new CustomMetaData {
                 IsPatternPiece = true,
-                Data = helper
+                Value = helper
             });
             // Only the size whose ShapeEntityKind is EntityKindIdsV50.ShapeByKind is used. The
             // first match wins.
@@ -470,7 +469,7 @@ namespace Lanvemex.Components.Data.Templates {
             // Shape 1: if it is missing, it is built with points 15, 19, 20 and 21. If it exists,
             // points 19 and 20 are moved onto point 15 and points 17 and 18 are added. Both paths
             // then add the same four cut lines.
-            if (!shapeSize.GetShapes().Any(arg => arg.Key.Key == 1)) {
+            if (!shapeSize.GetShapes().Any(arg => arg.MetaData.Key.Key == 1)) {
                 ISingleShape singleShape = shapeData.AddNewShape(shapeSize);
                 IShapeElement createdElement = singleShape.GetShapeElement();
                 // Shape 1 and shape 3 share the Gsk pair 78 and 183. Shape 2 uses 87 and 176.
@@ -496,14 +495,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "schnittvorgabenRuecken";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 19;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -524,14 +523,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "schnittvorgabenRueckenOben";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 20;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -546,13 +545,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(19);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -565,20 +564,20 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(20);
                 shapeLines.AddOrSetReference(shapeLine);
             } else {
                 // Update path for shape 1. The lookup repeats the Any check above, so it finds the
                 // shape.
-                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.Key.Key == 1);
+                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.MetaData.Key.Key == 1);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
                 // Gets point 15 as the anchor that points 19 and 20 are moved onto.
                 Key16 anchorPoint = shapeElement.GetPoints().FirstOrDefault(arg => arg.Key == 15);
@@ -595,14 +594,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "schnittvorgabenRuecken";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 19;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -619,14 +618,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "schnittvorgabenRueckenOben";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 20;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -641,13 +640,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(19);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -660,13 +659,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(20);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -674,7 +673,7 @@ namespace Lanvemex.Components.Data.Templates {
             // Shape 2: if it is missing, it is built with points 27, 29, 30 and 32 to 37 and six
             // cut lines. If it exists, points are moved onto 27 and 30, points 35 to 37 are added
             // and six lines are added.
-            if (!shapeSize.GetShapes().Any(arg => arg.Key.Key == 2)) {
+            if (!shapeSize.GetShapes().Any(arg => arg.MetaData.Key.Key == 2)) {
                 ISingleShape singleShape = shapeData.AddNewShape(shapeSize);
                 IShapeElement createdElement = singleShape.GetShapeElement();
                 singleShape.SetEntityGsk(87, 176);
@@ -700,7 +699,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -709,7 +708,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // use 34, either as TextBoxScriptId or as NotchTextBoxScriptId.
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 33;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -725,14 +724,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 34;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -748,7 +747,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
@@ -757,7 +756,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // "nvkgNotchTieferes" lines with LineLocation End take TextBoxScriptId 34 and set
                 // no NotchTextBoxScriptId.
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 35;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -773,7 +772,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -781,7 +780,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 40;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -797,14 +796,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 45;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -820,7 +819,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -828,7 +827,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 46;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -837,7 +836,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.ShapePointId = new Key16(34);
                 shapeLines.AddOrSetReference(shapeLine);
             } else {
-                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.Key.Key == 2);
+                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.MetaData.Key.Key == 2);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
                 // First anchor is point 27, and point 29 is moved onto it.
                 Key16 anchorPoint = shapeElement.GetPoints().FirstOrDefault(arg => arg.Key == 27);
@@ -860,14 +859,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 // On the update path the first line's label is TextId 45, where the create path
                 // uses 33. The two branches carry different label sets.
                 shapeLine.LinkLabel.TextId = 45;
@@ -885,14 +884,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 46;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -908,14 +907,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 53;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -931,7 +930,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -939,7 +938,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 50;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -955,14 +954,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 59;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -978,7 +977,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -986,7 +985,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 60;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -997,7 +996,7 @@ namespace Lanvemex.Components.Data.Templates {
             }
             // Shape 3 is the only shape marked Constructed rather than Derived. Its create and
             // update paths add the same eight cut lines and three marks.
-            if (!shapeSize.GetShapes().Any(arg => arg.Key.Key == 3)) {
+            if (!shapeSize.GetShapes().Any(arg => arg.MetaData.Key.Key == 3)) {
                 ISingleShape singleShape = shapeData.AddNewShape(shapeSize);
                 IShapeElement createdElement = singleShape.GetShapeElement();
                 singleShape.SetEntityGsk(78, 183);
@@ -1024,14 +1023,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 59;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1047,14 +1046,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 60;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1070,14 +1069,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 53;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1093,7 +1092,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1101,7 +1100,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 50;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1117,14 +1116,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 45;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1141,7 +1140,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1149,7 +1148,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 46;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1165,7 +1164,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1173,7 +1172,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 40;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1190,14 +1189,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 41;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1209,7 +1208,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // 43.
                 ITableRefShapeMark shapeMarks = singleShape.GetShapeMarks();
                 ITableItemRefShapeMark shapeMark = shapeMarks.NewItem();
-                shapeMark.ShapeSide = ShapeSide.Both;
+                shapeMark.SideName = ShapeSide.Both;
                 shapeMark.PenNumber = 1;
                 shapeMark.Note = "BUE";
                 shapeMark.MarkContentKind = MarkContentKind.Text;
@@ -1218,8 +1217,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeMarks.AddOrSetReference(shapeMark);
                 shapeMark = shapeMarks.NewItem();
                 // The notch sits on line 43 at x 0, with Value 250 and TextId 177.
-                shapeMark.ConcreteShapeMarkKind = ShapeMarkKind.Notch;
-                shapeMark.ShapeMarkLinePos = ShapeMarkLinePos.OnLine;
+                shapeMark.MarkType = ShapeMarkKind.Notch;
+                shapeMark.MarkLinePosition = ShapeMarkLinePos.OnLine;
                 shapeMark.ElementId = new Key16(43);
                 shapeMark.PenNumber = 1;
                 shapeMark.ShapePos = new Position<double>(0, 250);
@@ -1231,8 +1230,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // The second notch sits 530 to the left of the first on the same element and sets
                 // no Value.
                 shapeMark = shapeMarks.NewItem();
-                shapeMark.ConcreteShapeMarkKind = ShapeMarkKind.Notch;
-                shapeMark.ShapeMarkLinePos = ShapeMarkLinePos.OnLine;
+                shapeMark.MarkType = ShapeMarkKind.Notch;
+                shapeMark.MarkLinePosition = ShapeMarkLinePos.OnLine;
                 shapeMark.ElementId = new Key16(43);
                 shapeMark.PenNumber = 1;
                 shapeMark.ShapePos = new Position<double>(-530, 250);
@@ -1241,7 +1240,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeMark.MinObjektId = new Position<int>(129, -239);
                 shapeMarks.AddOrSetReference(shapeMark);
             } else {
-                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.Key.Key == 3);
+                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.MetaData.Key.Key == 3);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
                 // First anchor is point 39, and point 43 is moved onto it.
                 Key16 anchorPoint = shapeElement.GetPoints().FirstOrDefault(arg => arg.Key == 39);
@@ -1264,14 +1263,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 59;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1287,14 +1286,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 60;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1310,14 +1309,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 53;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1333,7 +1332,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1341,7 +1340,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 50;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1357,14 +1356,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.NotchTextBoxScriptId = 10;
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 45;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1381,7 +1380,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1389,7 +1388,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 46;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1405,7 +1404,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1413,7 +1412,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.NotchTextBoxScriptId = 34;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 40;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1430,14 +1429,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 41;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1447,15 +1446,15 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLines.AddOrSetReference(shapeLine);
                 ITableRefShapeMark shapeMarks = singleShape.GetShapeMarks();
                 ITableItemRefShapeMark shapeMark = shapeMarks.NewItem();
-                shapeMark.ShapeSide = ShapeSide.Both;
+                shapeMark.SideName = ShapeSide.Both;
                 shapeMark.PenNumber = 1;
                 shapeMark.Note = "BUE";
                 shapeMark.MarkContentKind = MarkContentKind.Text;
                 shapeMark.DistanceMode = 17;
                 shapeMarks.AddOrSetReference(shapeMark);
                 shapeMark = shapeMarks.NewItem();
-                shapeMark.ConcreteShapeMarkKind = ShapeMarkKind.Notch;
-                shapeMark.ShapeMarkLinePos = ShapeMarkLinePos.OnLine;
+                shapeMark.MarkType = ShapeMarkKind.Notch;
+                shapeMark.MarkLinePosition = ShapeMarkLinePos.OnLine;
                 shapeMark.ElementId = new Key16(43);
                 shapeMark.PenNumber = 1;
                 // On the update path the notches sit at y -250, with TextIds 212 and 628. The
@@ -1467,8 +1466,8 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeMark.MinObjektId = new Position<int>(160, -248);
                 shapeMarks.AddOrSetReference(shapeMark);
                 shapeMark = shapeMarks.NewItem();
-                shapeMark.ConcreteShapeMarkKind = ShapeMarkKind.Notch;
-                shapeMark.ShapeMarkLinePos = ShapeMarkLinePos.OnLine;
+                shapeMark.MarkType = ShapeMarkKind.Notch;
+                shapeMark.MarkLinePosition = ShapeMarkLinePos.OnLine;
                 shapeMark.ElementId = new Key16(43);
                 shapeMark.PenNumber = 1;
                 shapeMark.ShapePos = new Position<double>(-530, -250);
@@ -1480,8 +1479,8 @@ namespace Lanvemex.Components.Data.Templates {
             // Shape 4 reverses the test. An existing shape gets its points moved and twelve cut
             // lines added. A missing one is created and only has its points moved, with no Gsk,
             // input type, lines or marks.
-            if (shapeSize.GetShapes().Any(arg => arg.Key.Key == 4)) {
-                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.Key.Key == 4);
+            if (shapeSize.GetShapes().Any(arg => arg.MetaData.Key.Key == 4)) {
+                ISingleShape singleShape = shapeSize.GetShapes().FirstOrDefault(arg => arg.MetaData.Key.Key == 4);
                 IShapeElement shapeElement = singleShape.GetShapeElement();
                 // First anchor is point 9, and point 11 is moved onto it.
                 Key16 anchorPoint = shapeElement.GetPoints().FirstOrDefault(arg => arg.Key == 9);
@@ -1514,13 +1513,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 33;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1536,13 +1535,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.LinkLabel.TextId = 34;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1558,14 +1557,14 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 35;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1581,13 +1580,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 40;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1604,7 +1603,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1615,7 +1614,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
                 shapeLine.LinkLabel.SegmentKindId = 2;
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(25);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1627,7 +1626,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1636,7 +1635,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
                 shapeLine.LinkLabel.SegmentKindId = 2;
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLines.AddOrSetReference(shapeLine);
                 shapeLine = shapeLines.NewItem();
@@ -1648,7 +1647,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
@@ -1659,7 +1658,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.SegmentKindId = 2;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(11);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1671,7 +1670,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
@@ -1682,7 +1681,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.SegmentKindId = 2;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(13);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1695,13 +1694,13 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
                 shapeLine.LayerNameEngineering = "Schnitteile";
                 shapeLine.Info = "";
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.LinkLabel.TextId = 45;
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
@@ -1718,7 +1717,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
@@ -1729,7 +1728,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.SegmentKindId = 2;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchTieferes";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(20);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1741,7 +1740,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1750,7 +1749,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
                 shapeLine.LinkLabel.SegmentKindId = 3;
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(21);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1763,7 +1762,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1772,7 +1771,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
                 shapeLine.LinkLabel.SegmentKindId = 3;
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(22);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1785,7 +1784,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 34;
@@ -1796,7 +1795,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.SegmentKindId = 2;
                 shapeLine.Info = "";
                 shapeLine.Text = "nvkgNotchHoeheres";
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(23);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1808,7 +1807,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1817,7 +1816,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
                 shapeLine.LinkLabel.SegmentKindId = 3;
-                shapeLine.LineKind = ShapeMainLineType.Lower;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Lower;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(27);
                 shapeLines.AddOrSetReference(shapeLine);
@@ -1830,7 +1829,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.CurveWidth = 1;
                 shapeLine.LineLength = 48f;
                 shapeLine.DistanceToSource = 50f;
-                shapeLine.TextHeight = 150f;
+                shapeLine.TextHeight = 150;
                 shapeLine.NumIterations = 18;
                 shapeLine.DistanceMode = 14;
                 shapeLine.TextBoxScriptId = 14;
@@ -1839,7 +1838,7 @@ namespace Lanvemex.Components.Data.Templates {
                 shapeLine.LinkLabel.ConcreteElementKindId = 2;
                 shapeLine.LinkLabel.Text = "";
                 shapeLine.LinkLabel.SegmentKindId = 4;
-                shapeLine.LineKind = ShapeMainLineType.Upper;
+                shapeLine.ShapeMainLineType = ShapeMainLineType.Upper;
                 shapeLine.Note = "BUE";
                 shapeLine.ShapePointId = new Key16(28);
                 shapeLines.AddOrSetReference(shapeLine);

@@ -596,5 +596,35 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 ConstructionLineId { get; set; }
 
         public string GradingReferenceId { get; set; }
+
+        public int CurveStyle { get; set; }
+
+        public int CurveColor { get; set; }
+
+        public int CurveWidth { get; set; }
+
+        public float LineLength { get; set; }
+
+        public float DistanceToSource { get; set; }
+
+        public int NumIterations { get; set; }
+
+        public int DistanceMode { get; set; }
+
+        public int TextBoxScriptId { get; set; }
+
+        public string LayerNameEngineering { get; set; }
+
+        public int NotchTextBoxScriptId { get; set; }
+
+        public string Info { get; set; }
+
+        public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapePointId { get; set; }
+
+        public string Text { get; set; }
+
+        public Lanvemex.Components.Data.Templates.LinkLabel LinkLabel { get; } = new Lanvemex.Components.Data.Templates.LinkLabel();
     }
 }

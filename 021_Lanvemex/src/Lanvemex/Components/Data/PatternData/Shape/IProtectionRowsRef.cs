@@ -79,4 +79,11 @@ public interface IProtectionRowsRef : IDataContractRef
     string ShapeID1 { get; set; }
 
     string ShapeID2 { get; set; }
+
+    /// <summary>
+    /// The entity and layer a template (setter 51) gives the protection rows; each keeps what is set.
+    /// </summary>
+    int EntityId { get; set; }
+
+    string LayerName { get; set; }
 }

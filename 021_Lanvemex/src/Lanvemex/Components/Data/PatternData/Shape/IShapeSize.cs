@@ -253,5 +253,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool IsValid { get; set; }
 
 		string SizeSetId { get; set; }
+
+		/// <summary>
+		/// Whether a size is single and its shape entity kind (a template's, setter 51); each keeps what
+		/// is set.
+		/// </summary>
+		bool IsSingle { get; set; }
+
+		System.Guid ShapeEntityKind { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

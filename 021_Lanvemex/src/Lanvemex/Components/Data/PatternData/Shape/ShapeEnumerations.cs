@@ -450,7 +450,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// Outside the line (the template 27's).
 		Exterior = 100,
 		// At the line's centre (the template 137's).
-		Center = 101
+		Center = 101,
+		// On the line (the template 51's).
+		OnLine = 102
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -483,6 +485,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Circle = 41,
 		// A label mark (the template 137's).
 		Label = 42,
+		// A notch mark (the template 51's).
+		Notch = 43,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -666,7 +670,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Parallel = 238,
 
 		// The template 59's.
-		Bezier = 239
+		Bezier = 239,
+		// A cut line (the template 51's).
+		CutLine = 110
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -692,6 +698,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 37's.
 		Internal,
+		// Both sides (the template 51's).
+		Both = 20,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -906,6 +914,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		First = 241,
 		// A shape entered as a fabric piece (the basic-data template 91's).
 		Fabric = 251,
+		// A constructed shape (the template 51's).
+		Constructed = 252,
+		// A shape derived from another (the template 51's).
+		Derived = 253,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1491,6 +1503,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A class 3 line (the template 22's).
 		Class3 = 160,
 		// A striped line (the template 27's).
-		Striped126 = 126
+		Striped126 = 126,
+		// The lower and the upper line (the template 51's).
+		Lower = 170,
+		Upper = 171
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

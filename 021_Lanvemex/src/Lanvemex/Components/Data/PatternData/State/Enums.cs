@@ -933,7 +933,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ToRight = 422,
         // A dependency on another point and on the origin (the template 137's).
         Dependency = 430,
-        Origin = 431
+        Origin = 431,
+        // A dependency combined of several ids (the template 51's).
+        Combined = 432
     }
     #endregion
 
@@ -1015,6 +1017,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 110's: the first size and half the way.
         First = 320,
         Half = 321,
+        // Mirrored vertically and horizontally (the template 51's).
+        VerticalMirrored = 2000,
+        HorizontalMirrored = 2001
     }
     #endregion
 

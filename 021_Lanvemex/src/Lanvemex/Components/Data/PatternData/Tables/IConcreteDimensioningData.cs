@@ -442,5 +442,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double RotationAngle { get; set; }
 
         double MakeHorizontal { get; set; }
+
+        /// <summary>
+        /// The text, its id and the element and segment kinds a template (setter 51) gives a concrete
+        /// entry; each keeps what is set.
+        /// </summary>
+        int TextId { get; set; }
+
+        int ConcreteElementKindId { get; set; }
+
+        string Text { get; set; }
+
+        int SegmentKindId { get; set; }
     }
 }

@@ -212,5 +212,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int TypeOfChange { get; set; }
 
         global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
+
+        /// <summary>
+        /// The entity kind a template (setter 51) gives a size entry; keeps what is set.
+        /// </summary>
+        System.Guid EntityKindId { get; set; }
     }
 }

@@ -620,5 +620,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string FormulaId { get; set; }
 
         global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        /// <summary>
+        /// The text rotation, layer, note, segment colour and words a template (setter 51) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        bool HorizontalRotateText { get; set; }
+
+        int RotateDegrees { get; set; }
+
+        string LayerNameEngineering { get; set; }
+
+        string Note { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SegmentColor { get; set; }
+
+        string Words { get; set; }
     }
 }

@@ -394,5 +394,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
 
         string TranslationCommentContourId { get; set; }
+
+        /// <summary>
+        /// The layer, raster and buffer settings and note a template (setter 51) gives a fabric piece;
+        /// each keeps what is set.
+        /// </summary>
+        string LayerName { get; set; }
+
+        int RasterInvisible { get; set; }
+
+        int MinRasterKind { get; set; }
+
+        int BufferInvisible { get; set; }
+
+        string Note { get; set; }
     }
 }

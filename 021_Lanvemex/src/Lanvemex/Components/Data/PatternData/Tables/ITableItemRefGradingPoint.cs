@@ -335,4 +335,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
 
     bool IsOverAxis { get; set; }
+
+    /// <summary>
+    /// The grading policy and note a template (setter 51) gives a grading point; each keeps what is
+    /// set.
+    /// </summary>
+    int GradingPolicyId { get; set; }
+
+    string Note { get; set; }
 }

@@ -226,5 +226,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		string MeasurementId { get; set; }
 
 		global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+		/// <summary>
+		/// The note a template (setter 51) gives a measurement or formula; keeps what is set.
+		/// </summary>
+		string Note { get; set; }
 	}
 }

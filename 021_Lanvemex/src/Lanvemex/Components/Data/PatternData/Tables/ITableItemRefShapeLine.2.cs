@@ -1596,5 +1596,39 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 ConstructionLineId { get; set; }
 
         string GradingReferenceId { get; set; }
+
+        /// <summary>
+        /// The curve style, colour and width, length, distances, iterations, script ids, layer, info,
+        /// note, point, text and link label a template (setter 51) gives a line; each keeps what is set.
+        /// </summary>
+        int CurveStyle { get; set; }
+
+        int CurveColor { get; set; }
+
+        int CurveWidth { get; set; }
+
+        float LineLength { get; set; }
+
+        float DistanceToSource { get; set; }
+
+        int NumIterations { get; set; }
+
+        int DistanceMode { get; set; }
+
+        int TextBoxScriptId { get; set; }
+
+        string LayerNameEngineering { get; set; }
+
+        int NotchTextBoxScriptId { get; set; }
+
+        string Info { get; set; }
+
+        string Note { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ShapePointId { get; set; }
+
+        string Text { get; set; }
+
+        Lanvemex.Components.Data.Templates.LinkLabel LinkLabel { get; }
     } // ITableItemRefShapeLine
 } // ns

@@ -269,5 +269,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Position<double> SvgRect { get; set; }
 
         global::Lanvemex.Components.Data.Position<int> XConstrcLine { get; set; }
+
+        /// <summary>
+        /// The pen, note, distance mode, element, position, value, text id and object range a template
+        /// (setter 51) gives a mark; each keeps what is set.
+        /// </summary>
+        int PenNumber { get; set; }
+
+        string Note { get; set; }
+
+        int DistanceMode { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ElementId { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ShapePos { get; set; }
+
+        int Value { get; set; }
+
+        int TextId { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> MinObjektId { get; set; }
     }
 }

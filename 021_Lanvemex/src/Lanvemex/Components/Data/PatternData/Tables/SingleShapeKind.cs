@@ -47,6 +47,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         RightPartDeduct = 42,
         RightPart = 43,
         // The front part (the template 137's).
-        Front = 44
+        Front = 44,
+        // A piece (the template 51's).
+        Piece = 45
     }
 }

@@ -92,5 +92,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int TypeOfChange { get; set; }
 
         public global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
+
+        public System.Guid EntityKindId { get; set; }
     }
 }

@@ -228,5 +228,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double RotationAngle { get; set; }
 
         public double MakeHorizontal { get; set; }
+
+        public int TextId { get; set; }
+
+        public int ConcreteElementKindId { get; set; }
+
+        public string Text { get; set; }
+
+        public int SegmentKindId { get; set; }
     }
 }
