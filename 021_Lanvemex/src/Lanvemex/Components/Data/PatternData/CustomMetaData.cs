@@ -61,6 +61,12 @@ namespace Lanvemex.Components.Data.PatternData
     public bool IsPatternPiece { get; set; }
 
     /// <summary>
+    /// Whether the significant size affects the grading (a template's, setter 112); keeps what is
+    /// set.
+    /// </summary>
+    public bool SignificantSizeAffectsGrading { get; set; }
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

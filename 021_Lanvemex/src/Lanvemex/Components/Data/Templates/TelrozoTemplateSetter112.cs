@@ -23,8 +23,8 @@ namespace Lanvemex.Components.Data.Templates
             // 65536 and never throw. For example, (ushort)264748 is 264748 - 4 * 65536 = 2604.
             unchecked {
                 shapeData.SetTemplateId("135272");
-                ITableRefMeasurement measurementTable = shapeData.GetTemplateTableMeasurementRef;
-                ITableItemRefMeasurement measurementRow = measurementTable.NewMeasurementRow;
+                ITableRefMeasurement measurementTable = shapeData.Grading.TableMeasurement;
+                ITableItemRefMeasurement measurementRow = measurementTable.CreateItem();
                 // Every "literal != 0" argument in this method compares a non-zero constant, so it
                 // always passes true.
                 measurementRow.SetBaseSize( 264724 != 0);
@@ -41,14 +41,14 @@ namespace Lanvemex.Components.Data.Templates
                 IShapeSize shapeSize;
                 // Each row gets its size-specific data filled and attached before the row itself
                 // is added to its table. All rows in this method keep that order.
-                ISizeSpecificMeasurementOrFormulaData measurementSpecificData = measurementRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData measurementSpecificData = measurementRow.NewSpecificData();
                 measurementSpecificData.SetSizeTypeId(new Guid("135272"));
                 measurementSpecificData.SetSpecificValue(264728);
                 measurementRow.AddSpecificData(measurementSpecificData);
                 measurementTable.AddMeasurementRow(measurementRow);
 
-                formulaTable = shapeData.GetTemplateTableFormulaRef;
-                formulaRow = formulaTable.NewFormulaRow;
+                formulaTable = shapeData.Grading.TableFormula;
+                formulaRow = formulaTable.CreateItem();
                 formulaRow.SetNameMessageRef( "164013");
                 // firstFormula is an alias of formulaRow, not a copy, so SetFormula below
                 // configures the same row that is added to the table.
@@ -66,7 +66,7 @@ namespace Lanvemex.Components.Data.Templates
                 formulaRow.SetNameMessageRef( "143297");
                 formulaRow.SetTagMessageId("143483");
                 formulaRow.SetFormulaId( "143494");
-                ISizeSpecificMeasurementOrFormulaData firstFormulaData = formulaRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData firstFormulaData = formulaRow.NewSpecificData();
                 firstFormulaData.SetSizeTypeId(new Guid("135272"));
                 firstFormulaData.SetSpecificValue(264776);
                 formulaRow.AddSpecificData(firstFormulaData);
@@ -74,7 +74,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 // formulaRow is reused for the next formula. The previous row is already in the
                 // table, so only the local name moves on.
-                formulaRow = formulaTable.NewFormulaRow;
+                formulaRow = formulaTable.CreateItem();
                 formulaRow.SetNameMessageRef( "164848");
                 // Same aliasing as the first formula: secondFormula and formulaRow refer to one
                 // row.
@@ -87,13 +87,13 @@ namespace Lanvemex.Components.Data.Templates
                 formulaRow.SetNameMessageRef( "143297");
                 formulaRow.SetTagMessageId("142984");
                 formulaRow.SetFormulaId( "144430");
-                ISizeSpecificMeasurementOrFormulaData secondFormulaData = formulaRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData secondFormulaData = formulaRow.NewSpecificData();
                 secondFormulaData.SetSizeTypeId(new Guid("135272"));
                 secondFormulaData.SetSpecificValue(264812);
                 formulaRow.AddSpecificData(secondFormulaData);
                 formulaTable.AddFormulaRow(formulaRow);
 
-                formulaRow = formulaTable.NewFormulaRow;
+                formulaRow = formulaTable.CreateItem();
                 formulaRow.SetNameMessageRef( "152015");
                 // This formula uses a single reference.
                 ITableItemRefFormula thirdFormula = formulaRow;
@@ -104,13 +104,13 @@ namespace Lanvemex.Components.Data.Templates
                 formulaRow.SetNameMessageRef( "143297");
                 formulaRow.SetTagMessageId("142940");
                 formulaRow.SetFormulaId( "144649");
-                ISizeSpecificMeasurementOrFormulaData thirdFormulaData = formulaRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData thirdFormulaData = formulaRow.NewSpecificData();
                 thirdFormulaData.SetSizeTypeId(new Guid("135272"));
                 thirdFormulaData.SetSpecificValue(264836);
                 formulaRow.AddSpecificData(thirdFormulaData);
                 formulaTable.AddFormulaRow(formulaRow);
 
-                formulaRow = formulaTable.NewFormulaRow;
+                formulaRow = formulaTable.CreateItem();
                 formulaRow.SetNameMessageRef( "146994");
                 ITableItemRefFormula fourthFormula = formulaRow;
                 UsedMeasurementOrFormulaReference[] fourthReferences = new UsedMeasurementOrFormulaReference[] {
@@ -121,13 +121,13 @@ namespace Lanvemex.Components.Data.Templates
                 formulaRow.SetNameMessageRef( "143297");
                 formulaRow.SetTagMessageId("143264");
                 formulaRow.SetFormulaId( "147029");
-                ISizeSpecificMeasurementOrFormulaData fourthFormulaData = formulaRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData fourthFormulaData = formulaRow.NewSpecificData();
                 fourthFormulaData.SetSizeTypeId(new Guid("135272"));
                 fourthFormulaData.SetSpecificValue(264872);
                 formulaRow.AddSpecificData(fourthFormulaData);
                 formulaTable.AddFormulaRow(formulaRow);
 
-                formulaRow = formulaTable.NewFormulaRow;
+                formulaRow = formulaTable.CreateItem();
                 formulaRow.SetNameMessageRef( "147114");
                 ITableItemRefFormula fifthFormula = formulaRow;
                 UsedMeasurementOrFormulaReference[] fifthReferences = new UsedMeasurementOrFormulaReference[] {
@@ -138,13 +138,13 @@ namespace Lanvemex.Components.Data.Templates
                 formulaRow.SetNameMessageRef( "143297");
                 formulaRow.SetTagMessageId("143033");
                 formulaRow.SetFormulaId( "147153");
-                ISizeSpecificMeasurementOrFormulaData fifthFormulaData = formulaRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData fifthFormulaData = formulaRow.NewSpecificData();
                 fifthFormulaData.SetSizeTypeId(new Guid("135272"));
                 fifthFormulaData.SetSpecificValue(264908);
                 formulaRow.AddSpecificData(fifthFormulaData);
                 formulaTable.AddFormulaRow(formulaRow);
 
-                formulaRow = formulaTable.NewFormulaRow;
+                formulaRow = formulaTable.CreateItem();
                 formulaRow.SetNameMessageRef( "165438");
                 ITableItemRefFormula sixthFormula = formulaRow;
                 // This formula uses four references, the most of any formula here.
@@ -158,7 +158,7 @@ namespace Lanvemex.Components.Data.Templates
                 formulaRow.SetNameMessageRef( "143297");
                 formulaRow.SetTagMessageId("143121");
                 formulaRow.SetFormulaId( "147287");
-                ISizeSpecificMeasurementOrFormulaData sixthFormulaData = formulaRow.NewSpecificData;
+                ISizeSpecificMeasurementOrFormulaData sixthFormulaData = formulaRow.NewSpecificData();
                 sixthFormulaData.SetSizeTypeId(new Guid("135272"));
                 sixthFormulaData.SetSpecificValue(264968);
                 formulaRow.AddSpecificData(sixthFormulaData);
@@ -166,18 +166,18 @@ namespace Lanvemex.Components.Data.Templates
 
                 // Dimensioning rows refer to points by message keys. Several of these keys match
                 // grading point tags added later in this method, such as 164327 and 143044.
-                ITableRefDimensioning dimensioningTable = shapeData.GetTemplateTableDimensioningRef;
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                ITableRefDimensioning dimensioningTable = shapeData.Grading.TableDimensioning;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(135345);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("164222");
                 dimensioningRow.SetTypicalMeasurementId(163174);
-                ISizeSpecificDimensioningData dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                ISizeSpecificDimensioningData dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 // The first two dimensioning rows attach size data with only the size type set,
                 // and no convergent buildup or repetition count.
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                IConcreteDimensioningData firstConcreteData = dimensioningRow.NewConcreteData;
+                IConcreteDimensioningData firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(135540);
                 firstConcreteData.SetEndPointMessageKey(155652);
                 firstConcreteData.SetBuildupValue(264976);
@@ -185,7 +185,7 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 // The second measured segment runs from 155679 back to 135540, so both segments
                 // share 135540.
-                IConcreteDimensioningData secondConcreteData = dimensioningRow.NewConcreteData;
+                IConcreteDimensioningData secondConcreteData = dimensioningRow.NewConcreteData();
                 secondConcreteData.SetStartPointMessageKey(155679);
                 secondConcreteData.SetEndPointMessageKey(135540);
                 secondConcreteData.SetBuildupValue(264992);
@@ -193,23 +193,23 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(secondConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(74527);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("164233");
                 dimensioningRow.SetTypicalMeasurementId(149971);
                 // dimensioningSpecificData and the concrete data variables are reassigned for each
                 // row. Each row's objects are added to that row before the variable moves on.
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(135585);
                 firstConcreteData.SetEndPointMessageKey(164244);
                 firstConcreteData.SetBuildupValue(265008);
                 firstConcreteData.SetMarkType(265016);
                 dimensioningRow.AddConcreteData(firstConcreteData);
-                secondConcreteData = dimensioningRow.NewConcreteData;
+                secondConcreteData = dimensioningRow.NewConcreteData();
                 secondConcreteData.SetStartPointMessageKey(164253);
                 secondConcreteData.SetEndPointMessageKey(135585);
                 secondConcreteData.SetBuildupValue(265024);
@@ -217,18 +217,18 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(secondConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(74527);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("152779");
                 dimensioningRow.SetTypicalMeasurementId(150767);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningSpecificData.SetConvergentBuildup(265040);
                 // The short cast wraps under unchecked: 265048 - 4 * 65536 = 2904.
                 dimensioningSpecificData.SetRepetitionNumberWithoutMark(( short) 265048);
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(164262);
                 firstConcreteData.SetEndPointMessageKey(164327);
                 firstConcreteData.SetBuildupValue(265052);
@@ -236,7 +236,7 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 // The rows that allow height adjustment on the shape set this flag before their
                 // antetype.
                 dimensioningRow.SetCanAdjustHeightOnShape( 265068 != 0);
@@ -244,12 +244,12 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("137449");
                 dimensioningRow.SetTypicalMeasurementId(137458);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningSpecificData.SetConvergentBuildup(265072);
                 dimensioningSpecificData.SetRepetitionNumberWithoutMark(( short) 265080);
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(143744);
                 firstConcreteData.SetEndPointMessageKey(143597);
                 firstConcreteData.SetBuildupValue(265084);
@@ -257,7 +257,7 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetCanAdjustHeightOnShape( 265100 != 0);
                 dimensioningRow.SetAntetype(135345);
                 dimensioningRow.SetNameMessageRef( "143297");
@@ -265,12 +265,12 @@ namespace Lanvemex.Components.Data.Templates
                 // This row uses the same typical measurement id, 137458, as the row above, with a
                 // different antetype and tag.
                 dimensioningRow.SetTypicalMeasurementId(137458);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningSpecificData.SetConvergentBuildup(265104);
                 dimensioningSpecificData.SetRepetitionNumberWithoutMark(( short) 265112);
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(141456);
                 firstConcreteData.SetEndPointMessageKey(145043);
                 firstConcreteData.SetBuildupValue(265116);
@@ -278,18 +278,18 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetCanAdjustHeightOnShape( 265132 != 0);
                 dimensioningRow.SetAntetype(135345);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("137396");
                 dimensioningRow.SetTypicalMeasurementId(137407);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningSpecificData.SetConvergentBuildup(265136);
                 dimensioningSpecificData.SetRepetitionNumberWithoutMark(( short) 265144);
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(165505);
                 firstConcreteData.SetEndPointMessageKey(165514);
                 firstConcreteData.SetBuildupValue(265148);
@@ -297,24 +297,24 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(135345);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("144754");
                 dimensioningRow.SetTypicalMeasurementId(138327);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningSpecificData.SetConvergentBuildup(265164);
                 dimensioningSpecificData.SetRepetitionNumberWithoutMark(( short) 265172);
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(145043);
                 firstConcreteData.SetEndPointMessageKey(165523);
                 firstConcreteData.SetBuildupValue(265176);
                 firstConcreteData.SetMarkType(265184);
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 // Both segments start at 145043 and end at different points.
-                secondConcreteData = dimensioningRow.NewConcreteData;
+                secondConcreteData = dimensioningRow.NewConcreteData();
                 secondConcreteData.SetStartPointMessageKey(145043);
                 secondConcreteData.SetEndPointMessageKey(165514);
                 secondConcreteData.SetBuildupValue(265192);
@@ -322,15 +322,15 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(secondConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(143017);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("147372");
                 dimensioningRow.SetTypicalMeasurementId(139710);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(143099);
                 firstConcreteData.SetEndPointMessageKey(143077);
                 firstConcreteData.SetBuildupValue(265208);
@@ -338,15 +338,15 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(66262);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("147381");
                 dimensioningRow.SetTypicalMeasurementId(139710);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(143209);
                 firstConcreteData.SetEndPointMessageKey(143187);
                 firstConcreteData.SetBuildupValue(265224);
@@ -354,22 +354,22 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(143017);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("147390");
                 dimensioningRow.SetTypicalMeasurementId(138685);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(143044);
                 firstConcreteData.SetEndPointMessageKey(143088);
                 firstConcreteData.SetBuildupValue(265240);
                 firstConcreteData.SetMarkType(265248);
                 dimensioningRow.AddConcreteData(firstConcreteData);
                 // Both segments start at 143044, a grading point tag defined below.
-                secondConcreteData = dimensioningRow.NewConcreteData;
+                secondConcreteData = dimensioningRow.NewConcreteData();
                 secondConcreteData.SetStartPointMessageKey(143044);
                 secondConcreteData.SetEndPointMessageKey(143132);
                 secondConcreteData.SetBuildupValue(265256);
@@ -377,21 +377,21 @@ namespace Lanvemex.Components.Data.Templates
                 dimensioningRow.AddConcreteData(secondConcreteData);
                 dimensioningTable.AddDimensioningRow(dimensioningRow);
 
-                dimensioningRow = dimensioningTable.NewDimensioningRow;
+                dimensioningRow = dimensioningTable.CreateItem();
                 dimensioningRow.SetAntetype(66262);
                 dimensioningRow.SetNameMessageRef( "143297");
                 dimensioningRow.SetTagMessageId("147399");
                 dimensioningRow.SetTypicalMeasurementId(138685);
-                dimensioningSpecificData = dimensioningRow.NewSpecificData;
+                dimensioningSpecificData = dimensioningRow.NewSpecificData();
                 dimensioningSpecificData.SetSizeTypeId(new Guid("135272"));
                 dimensioningRow.AddSpecificData(dimensioningSpecificData);
-                firstConcreteData = dimensioningRow.NewConcreteData;
+                firstConcreteData = dimensioningRow.NewConcreteData();
                 firstConcreteData.SetStartPointMessageKey(143154);
                 firstConcreteData.SetEndPointMessageKey(143198);
                 firstConcreteData.SetBuildupValue(265272);
                 firstConcreteData.SetMarkType(265280);
                 dimensioningRow.AddConcreteData(firstConcreteData);
-                secondConcreteData = dimensioningRow.NewConcreteData;
+                secondConcreteData = dimensioningRow.NewConcreteData();
                 secondConcreteData.SetStartPointMessageKey(143154);
                 secondConcreteData.SetEndPointMessageKey(143220);
                 secondConcreteData.SetBuildupValue(265288);
@@ -401,156 +401,156 @@ namespace Lanvemex.Components.Data.Templates
 
                 // Grading points refer to each other by tag id through Key16 values, not by
                 // object. A row may name a tag whose row is added later, such as 164327 here.
-                ITableRefGradingPoint gradingPointTable = shapeData.GetTemplateTableGradingPointRef;
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                ITableRefGradingPoint gradingPointTable = shapeData.Grading.TableGradingPoint;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(74527);
                 // A width dependency with vertical orientation on another grading point. Points
                 // 164318 and 164327 refer to each other, one with vertical and one with horizontal
                 // orientation.
                 IGradingPointDependencyRef dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(164327));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(164327)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("164318");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(74527);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationHorizontal);
-                dependency.SetDependedGradingPointID(new Key16?(164318));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnHorizontalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(164318)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 // A row can carry both a width dependency and a height dependency. Each is
                 // created, configured and added in turn.
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetFormulaID(new Key16?(141619));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetFormulaID(new Key16?(new Key16(141619)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("164327");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(74527);
                 gradingPointRow.SetNameMessageRef( "126929");
                 // Among the earlier rows, only a few call SetVisible, and always with true.
                 gradingPointRow.SetVisible( 265328 != 0);
                 // This height dependency sets only a formula id, with no orientation.
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(135585));
+                dependency.SetFormulaID(new Key16?(new Key16(135585)));
                 gradingPointRow.AddDependency( dependency);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetFormulaID(new Key16?(164327));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetFormulaID(new Key16?(new Key16(164327)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("141619");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(74527);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(164356));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(164356)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("164336");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(74527);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(164336));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(164336)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(135594));
+                dependency.SetFormulaID(new Key16?(new Key16(135594)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("164356");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(74527);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(135585));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(135585)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "126929");
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(164356));
+                dependency.SetFormulaID(new Key16?(new Key16(164356)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("135594");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetVisible( 265376 != 0);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(143044));
+                dependency.SetFormulaID(new Key16?(new Key16(143044)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("147408");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143055));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143055)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(147408));
+                dependency.SetFormulaID(new Key16?(new Key16(147408)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("143044");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143077));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143077)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143066");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143044));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143044)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143055");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143066));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143066)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143077");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143099));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143099)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143088");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143088));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143088)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143099");
@@ -558,98 +558,98 @@ namespace Lanvemex.Components.Data.Templates
 
                 // Rows 143132 and 147419 have no dependencies. They exist so that shape lines and
                 // marks below can refer to their tags as size antetypes.
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143132");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(143017);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("147419");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetVisible( 265436 != 0);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(143154));
+                dependency.SetFormulaID(new Key16?(new Key16(143154)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("147430");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143165));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143165)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeHeight);
-                dependency.SetFormulaID(new Key16?(147430));
+                dependency.SetFormulaID(new Key16?(new Key16(147430)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetTagMessageId("143154");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143187));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143187)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143176");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143154));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143154)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143165");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143176));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143176)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143187");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143209));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143209)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143198");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 dependency = gradingPointRow.CreateDependency(GradingPointDependendyKind.DependentGradingPointInShapeWidth);
-                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.DependedPointOrientationVertical);
-                dependency.SetDependedGradingPointID(new Key16?(143198));
+                dependency.SetGradingPointDependencyOrientation(GradingPointDependencyOrientation.OnVerticalAxis);
+                dependency.SetDependedGradingPointID(new Key16?(new Key16(143198)));
                 gradingPointRow.AddDependency( dependency);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143209");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143220");
                 gradingPointTable.AddGradingPointRow(gradingPointRow);
 
-                gradingPointRow = gradingPointTable.NewGradingPointRow;
+                gradingPointRow = gradingPointTable.CreateItem();
                 gradingPointRow.SetAntetype(66262);
                 gradingPointRow.SetNameMessageRef( "143297");
                 gradingPointRow.SetTagMessageId("143286");
@@ -657,8 +657,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 // Two outer fabric line pieces, tagged 143017 and 66262. These match the antetypes
                 // of the grading point groups above and of the second and third shapes below.
-                ITableRefFabricPiece fabricPieceTable = shapeData.GetTemplateTableFabricPieceRef;
-                fabricPieceRow = fabricPieceTable.NewFabricPieceRow;
+                ITableRefFabricPiece fabricPieceTable = shapeData.Grading.TableFabricPiece;
+                fabricPieceRow = fabricPieceTable.CreateItem();
                 fabricPieceRow.SetType(SingleShapeKind.ShapeOuterFabricLine);
                 fabricPieceRow.SetNameMessageRef( "143297");
                 fabricPieceRow.AddVariationMeasurement(143066);
@@ -666,10 +666,10 @@ namespace Lanvemex.Components.Data.Templates
                 fabricPieceRow.SetLinkingPosition(LinkingRowPositionKind.LeftRow);
                 // ProtectionRows is read twice into two locals. Both calls set LeftRowUsed, then
                 // one sets the left name and the other the right name.
-                IProtectionRowsRef leftProtectionRows = fabricPieceRow.ProtectionRows;
+                IProtectionRowsRef leftProtectionRows = fabricPieceRow.ProtectionRowsRef;
                 leftProtectionRows.SetLeftRowUsed( 265504 != 0);
                 leftProtectionRows.SetLeftRowName( "145096");
-                IProtectionRowsRef rightProtectionRows = fabricPieceRow.ProtectionRows;
+                IProtectionRowsRef rightProtectionRows = fabricPieceRow.ProtectionRowsRef;
                 rightProtectionRows.SetLeftRowUsed( 265508 != 0);
                 rightProtectionRows.SetRightRowName( "145169");
                 fabricPieceRow.SetVariationRowName( "145242");
@@ -677,16 +677,16 @@ namespace Lanvemex.Components.Data.Templates
                 fabricPieceRow.SetVariationPriority("147441");
                 fabricPieceTable.AddFabricPieceRow(fabricPieceRow);
 
-                fabricPieceRow = fabricPieceTable.NewFabricPieceRow;
+                fabricPieceRow = fabricPieceTable.CreateItem();
                 fabricPieceRow.SetType(SingleShapeKind.ShapeOuterFabricLine);
                 fabricPieceRow.SetNameMessageRef( "143297");
                 fabricPieceRow.AddVariationMeasurement(143176);
                 fabricPieceRow.SetVariationShapeId(143775);
                 fabricPieceRow.SetLinkingPosition(LinkingRowPositionKind.LeftRow);
-                leftProtectionRows = fabricPieceRow.ProtectionRows;
+                leftProtectionRows = fabricPieceRow.ProtectionRowsRef;
                 leftProtectionRows.SetLeftRowUsed( 265520 != 0);
                 leftProtectionRows.SetLeftRowName( "145096");
-                rightProtectionRows = fabricPieceRow.ProtectionRows;
+                rightProtectionRows = fabricPieceRow.ProtectionRowsRef;
                 rightProtectionRows.SetLeftRowUsed( 265524 != 0);
                 rightProtectionRows.SetRightRowName( "145169");
                 fabricPieceRow.SetVariationRowName( "145242");
@@ -696,7 +696,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 // Custom metadata is stored under key "99419". When absent, it starts with an
                 // empty key list.
-                customMetaData = shapeData.GetShapeMetaData.GetCustomMetaData("99419");
+                customMetaData = shapeData.MetaData.GetCustomMetaData("99419");
                 if( customMetaData == null){
                     CustomMetaData newMetaData = new CustomMetaData();
                     newMetaData.SetSignificantSizeAffectsGrading( 265528 != 0);
@@ -705,7 +705,7 @@ namespace Lanvemex.Components.Data.Templates
                 }
                 // This requires CustomValue to be a List<Key16>. Any other type gives null from
                 // "as", and AddRange then throws.
-                keyList = customMetaData.CustomValue as List<Key16>;
+                keyList = customMetaData.Value as List<Key16>;
                 List<Key16> targetList = keyList;
                 Key16[] addedKeys = new Key16[] {
                     new Key16((ushort)265540),
@@ -715,7 +715,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The three keys are appended, not merged. Running this again on the same data
                 // appends them again, so duplicates are possible.
                 targetList.AddRange( addedKeys);
-                IShapeMetaData shapeMetaData = shapeData.GetShapeMetaData;
+                IShapeMetaData shapeMetaData = shapeData.MetaData;
                 string metaDataKey = "99419";
                 // A new CustomMetaData wraps the same list instance and replaces the entry under
                 // "99419". The flag is set again because the object is new.
@@ -726,8 +726,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 // The base shape size is looked up by id "135272" and created only when missing.
                 // Later steps need a non-null shapeSize.
-                shapeSize = shapeData.GetTemplateShapeSizes.FirstOrDefault( new Func<IShapeSize,bool>( delegate( IShapeSize size) {
-                        return size.GetSizeId == "135272";
+                shapeSize = shapeData.ShapeSizes.FirstOrDefault( new Func<IShapeSize,bool>( delegate( IShapeSize size) {
+                        return size.GetSizeId() == "135272";
                     }));
                 if( shapeSize == null){
                     shapeSize = shapeData.AddTemplateShapeSize("74325");
@@ -743,28 +743,28 @@ namespace Lanvemex.Components.Data.Templates
                 // If no shape variation with internal key 447936 exists, a new shape is built.
                 // Otherwise an existing shape is completed with constraints and the same four
                 // lines.
-                if( !shapeSize.GetShapesVariations.Any( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
-                            return shape.GetInternalKey.Key == 447936;
+                if( !shapeSize.SingleShapes.Any( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
+                            return shape.MetaData.Key.Key == 447936;
                         }))){
                     ISingleShape singleShape = shapeData.AddSingleShapeToTemplate( shapeSize);
-                    IShapeElement graphicalElement = singleShape.GraphicalElement;
+                    IShapeElement graphicalElement = singleShape.Outline;
                     // The offsets go in as int literals, and the mirroring axis takes four plain
                     // constraints.
                     singleShape.SetInsertPositionOffsetRelativeLeftUpper( 265568, 265572);
                     singleShape.SetShapeInputType( ShapeInputType.Standard);
                     singleShape.SetAntetypeId( "74527");
-                    IShapeElement mirroringAxis = singleShape.MirroringAxis;
-                    mirroringAxis.SetMirrorType( ShapeMirrorType.Vertical);
+                    IShapeElement mirroringAxis = singleShape.Outline;
+                    mirroringAxis.SetMirrorType( ShapeMirrorType.MirrorOnVerticalAxis);
                     // Each constraint key is an int literal cast to 16 bits, so it wraps under
                     // unchecked.
                     mirroringAxis.AddConstraint( new Key16((ushort)265584));
                     mirroringAxis.AddConstraint( new Key16((ushort)265588));
                     mirroringAxis.AddConstraint( new Key16((ushort)265592));
                     mirroringAxis.AddConstraint( new Key16((ushort)265596));
-                    ITableRefShapeLine shapeLines = singleShape.OriginShapeLinesRef;
+                    ITableRefShapeLine shapeLines = singleShape.TableShapeLine;
                     // Each line is fully configured before AddShapeLineRow, and the next line
                     // comes from a fresh NewShapeLineRow.
-                    shapeLine = shapeLines.NewShapeLineRow;
+                    shapeLine = shapeLines.CreateItem();
                     shapeLine.SetOrigin( ShapeCurveType.Line);
                     shapeLine.SetDisplayColorIndex( 265604);
                     shapeLine.SetRedIn15( 265608);
@@ -778,7 +778,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLine.SetNumberOfPoints(( ushort?) 265644);
                     // Both contour lines of this shape use color "164365" through UnionKeyOrId.
                     // The second and third shapes pass a Key16 color instead.
-                    shapeLine.SetColor(new UnionKeyOrId?( "164365"));
+                    shapeLine.SetColor(new UnionKeyOrId?(UnionKeyOrId.Parse("164365")));
                     shapeLine.SetIsFixed( 265648 != 0);
                     // Size antetype ids tie each line to a grading point tag: 164318, 164327,
                     // 164336 and 164356 here.
@@ -790,7 +790,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLine.SetTagMessageId( "164804");
                     shapeLine.AddVariationLine( "136345");
                     shapeLines.AddShapeLineRow(shapeLine);
-                    shapeLine = shapeLines.NewShapeLineRow;
+                    shapeLine = shapeLines.CreateItem();
                     shapeLine.SetOrigin( ShapeCurveType.Line);
                     // Lines with an associated left line alternate with unassociated ones. The
                     // pairs share variation lines "136345" and "136375".
@@ -804,7 +804,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLine.SetDisplayPriority(( ushort) 265708);
                     shapeLine.SetMainLineType( ShapeMainLineType.Contour);
                     shapeLine.SetNumberOfPoints(( ushort?) 265716);
-                    shapeLine.SetColor(new UnionKeyOrId?( "164365"));
+                    shapeLine.SetColor(new UnionKeyOrId?(UnionKeyOrId.Parse("164365")));
                     shapeLine.SetIsFixed( 265720 != 0);
                     shapeLine.SetSizeAntetypeId( 164327);
                     shapeLine.SetPatternPhase(( ushort?) 265724);
@@ -814,7 +814,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLine.SetTagMessageId( "164815");
                     shapeLine.AddVariationLine( "136375");
                     shapeLines.AddShapeLineRow(shapeLine);
-                    shapeLine = shapeLines.NewShapeLineRow;
+                    shapeLine = shapeLines.CreateItem();
                     shapeLine.SetOrigin( ShapeCurveType.Line);
                     shapeLine.SetDisplayColorIndex( 265744);
                     shapeLine.SetRedIn15( 265748);
@@ -829,7 +829,7 @@ namespace Lanvemex.Components.Data.Templates
                     shapeLine.SetTagMessageId( "164826");
                     shapeLine.AddVariationLine( "136345");
                     shapeLines.AddShapeLineRow(shapeLine);
-                    shapeLine = shapeLines.NewShapeLineRow;
+                    shapeLine = shapeLines.CreateItem();
                     shapeLine.SetOrigin( ShapeCurveType.Line);
                     shapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     shapeLine.SetDisplayColorIndex( 265788);
@@ -846,13 +846,13 @@ namespace Lanvemex.Components.Data.Templates
                 } else {
                     // This expects a shape with internal key 447940 to exist. FirstOrDefault
                     // returns null otherwise, and the next line then throws.
-                    ISingleShape existingShape = shapeSize.GetShapesVariations.FirstOrDefault( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
-                                    return shape.GetInternalKey.Key == 447940;
+                    ISingleShape existingShape = shapeSize.SingleShapes.FirstOrDefault( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
+                                    return shape.MetaData.Key.Key == 447940;
                                 }));
-                    IShapeElement existingAxis = existingShape.MirroringAxis;
+                    IShapeElement existingAxis = existingShape.Outline;
                     // Picks the first axis line key whose Key satisfies the modulo test. The two
                     // constraints below are tied to that key.
-                    lineKey = existingAxis.GetShapeLinesRefs.FirstOrDefault( new Func<Key16,bool>( delegate( Key16 key) {
+                    lineKey = existingAxis.GetShapeElementInternalData().FirstOrDefault( new Func<Key16,bool>( delegate( Key16 key) {
                                     return key.Key % 447944 == 447948;
                                 }));
                     // Constraints tied to a line key take a flag (always true here), unlike the
@@ -863,8 +863,8 @@ namespace Lanvemex.Components.Data.Templates
                     existingAxis.AddConstraint( new Key16((ushort)265844));
                     // This branch adds the same four line definitions as the new-shape branch,
                     // with other literal values. Rerunning it adds the lines again.
-                    ITableRefShapeLine existingShapeLines = existingShape.OriginShapeLinesRef;
-                    existingShapeLine = existingShapeLines.NewShapeLineRow;
+                    ITableRefShapeLine existingShapeLines = existingShape.TableShapeLine;
+                    existingShapeLine = existingShapeLines.CreateItem();
                     existingShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingShapeLine.SetDisplayColorIndex( 265852);
                     existingShapeLine.SetRedIn15( 265856);
@@ -875,7 +875,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLine.SetDisplayPriority(( ushort) 265884);
                     existingShapeLine.SetMainLineType( ShapeMainLineType.Contour);
                     existingShapeLine.SetNumberOfPoints(( ushort?) 265892);
-                    existingShapeLine.SetColor(new UnionKeyOrId?( "164365"));
+                    existingShapeLine.SetColor(new UnionKeyOrId?(UnionKeyOrId.Parse("164365")));
                     existingShapeLine.SetIsFixed( 265896 != 0);
                     existingShapeLine.SetSizeAntetypeId( 164318);
                     existingShapeLine.SetPatternPhase(( ushort?) 265900);
@@ -885,7 +885,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLine.SetTagMessageId( "164804");
                     existingShapeLine.AddVariationLine( "136345");
                     existingShapeLines.AddShapeLineRow(existingShapeLine);
-                    existingShapeLine = existingShapeLines.NewShapeLineRow;
+                    existingShapeLine = existingShapeLines.CreateItem();
                     existingShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingShapeLine.SetDisplayColorIndex( 265924);
@@ -897,7 +897,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLine.SetDisplayPriority(( ushort) 265956);
                     existingShapeLine.SetMainLineType( ShapeMainLineType.Contour);
                     existingShapeLine.SetNumberOfPoints(( ushort?) 265964);
-                    existingShapeLine.SetColor(new UnionKeyOrId?( "164365"));
+                    existingShapeLine.SetColor(new UnionKeyOrId?(UnionKeyOrId.Parse("164365")));
                     existingShapeLine.SetIsFixed( 265968 != 0);
                     existingShapeLine.SetSizeAntetypeId( 164327);
                     existingShapeLine.SetPatternPhase(( ushort?) 265972);
@@ -907,7 +907,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLine.SetTagMessageId( "164815");
                     existingShapeLine.AddVariationLine( "136375");
                     existingShapeLines.AddShapeLineRow(existingShapeLine);
-                    existingShapeLine = existingShapeLines.NewShapeLineRow;
+                    existingShapeLine = existingShapeLines.CreateItem();
                     existingShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingShapeLine.SetDisplayColorIndex( 265992);
                     existingShapeLine.SetRedIn15( 265996);
@@ -920,7 +920,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingShapeLine.SetTagMessageId( "164826");
                     existingShapeLine.AddVariationLine( "136345");
                     existingShapeLines.AddShapeLineRow(existingShapeLine);
-                    existingShapeLine = existingShapeLines.NewShapeLineRow;
+                    existingShapeLine = existingShapeLines.CreateItem();
                     existingShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingShapeLine.SetDisplayColorIndex( 266036);
@@ -943,16 +943,16 @@ namespace Lanvemex.Components.Data.Templates
                 ITableItemRefShapeMark existingSecondShapeMark;
                 // The second shape, antetype "143017", follows the same create-or-complete
                 // pattern, checking for internal key 447952.
-                if( !shapeSize.GetShapesVariations.Any( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
-                            return shape.GetInternalKey.Key == 447952;
+                if( !shapeSize.SingleShapes.Any( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
+                            return shape.MetaData.Key.Key == 447952;
                         }))){
                     ISingleShape secondShape = shapeData.AddSingleShapeToTemplate( shapeSize);
-                    IShapeElement secondGraphicalElement = secondShape.GraphicalElement;
+                    IShapeElement secondGraphicalElement = secondShape.Outline;
                     secondShape.SetInsertPositionOffsetRelativeLeftUpper( 266072, 266076);
                     secondShape.SetShapeInputType( ShapeInputType.Standard);
                     secondShape.SetAntetypeId( "143017");
-                    IShapeElement secondMirroringAxis = secondShape.MirroringAxis;
-                    secondMirroringAxis.SetMirrorType( ShapeMirrorType.Vertical);
+                    IShapeElement secondMirroringAxis = secondShape.Outline;
+                    secondMirroringAxis.SetMirrorType( ShapeMirrorType.MirrorOnVerticalAxis);
                     // The new second shape gets eight plain constraints.
                     secondMirroringAxis.AddConstraint( new Key16((ushort)266088));
                     secondMirroringAxis.AddConstraint( new Key16((ushort)266092));
@@ -962,8 +962,8 @@ namespace Lanvemex.Components.Data.Templates
                     secondMirroringAxis.AddConstraint( new Key16((ushort)266108));
                     secondMirroringAxis.AddConstraint( new Key16((ushort)266112));
                     secondMirroringAxis.AddConstraint( new Key16((ushort)266116));
-                    ITableRefShapeLine secondShapeLines = secondShape.OriginShapeLinesRef;
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    ITableRefShapeLine secondShapeLines = secondShape.TableShapeLine;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetDisplayColorIndex( 266124);
                     secondShapeLine.SetRedIn15( 266128);
@@ -977,7 +977,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetSizeAntetypeId( 143044);
                     secondShapeLine.SetTagMessageId( "141905");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetDisplayColorIndex( 266164);
                     secondShapeLine.SetRedIn15( 266168);
@@ -991,7 +991,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetIsFixed( 266200 != 0);
                     secondShapeLine.SetTagMessageId( "141965");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266212);
@@ -1005,7 +1005,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetTagMessageId( "141935");
                     secondShapeLine.AddVariationLine( "141946");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266256);
@@ -1020,7 +1020,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetTagMessageId( "141976");
                     secondShapeLine.AddVariationLine( "141946");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetDisplayColorIndex( 266300);
                     secondShapeLine.SetRedIn15( 266304);
@@ -1033,7 +1033,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetTagMessageId( "144173");
                     secondShapeLine.AddVariationLine( "135659");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266344);
@@ -1047,7 +1047,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetTagMessageId( "144203");
                     secondShapeLine.AddVariationLine( "135719");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetDisplayColorIndex( 266384);
                     secondShapeLine.SetRedIn15( 266388);
@@ -1064,7 +1064,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLine.SetTagMessageId( "145653");
                     secondShapeLine.AddVariationLine( "136345");
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
-                    secondShapeLine = secondShapeLines.NewShapeLineRow;
+                    secondShapeLine = secondShapeLines.CreateItem();
                     secondShapeLine.SetOrigin( ShapeCurveType.Line);
                     secondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     secondShapeLine.SetDisplayColorIndex( 266436);
@@ -1081,8 +1081,8 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeLines.AddShapeLineRow(secondShapeLine);
                     // Marks are added after all lines. A text mark is tied to grading point
                     // 147408, and an icon mark uses size antetype 62417.
-                    ITableRefShapeMark secondShapeMarks = secondShape.OriginShapeMarkRef;
-                    secondShapeMark = secondShapeMarks.NewShapeMarkRow;
+                    ITableRefShapeMark secondShapeMarks = secondShape.TableShapeMark;
+                    secondShapeMark = secondShapeMarks.CreateItem();
                     secondShapeMark.SetOrigin( ShapeSide.Left);
                     secondShapeMark.SetMarkType( 266480);
                     secondShapeMark.SetSizeAntetypeId( 147408);
@@ -1090,7 +1090,7 @@ namespace Lanvemex.Components.Data.Templates
                     secondShapeMark.SetTextConstant( "141987");
                     secondShapeMark.SetTagMessageId( "66254");
                     secondShapeMarks.AddShapeMarkRow(secondShapeMark);
-                    secondShapeMark = secondShapeMarks.NewShapeMarkRow;
+                    secondShapeMark = secondShapeMarks.CreateItem();
                     secondShapeMark.SetGraphicalElement( ShapeMarkKind.Icon);
                     secondShapeMark.SetGraphicalMarkType( ShapeMarkLinePos.Center);
                     secondShapeMark.SetIconId( "145686");
@@ -1105,11 +1105,11 @@ namespace Lanvemex.Components.Data.Templates
                 } else {
                     // This expects a shape with internal key 447956. A null result makes the next
                     // line throw.
-                    ISingleShape existingSecondShape = shapeSize.GetShapesVariations.FirstOrDefault( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
-                                    return shape.GetInternalKey.Key == 447956;
+                    ISingleShape existingSecondShape = shapeSize.SingleShapes.FirstOrDefault( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
+                                    return shape.MetaData.Key.Key == 447956;
                                 }));
-                    IShapeElement existingSecondAxis = existingSecondShape.MirroringAxis;
-                    secondLineKey = existingSecondAxis.GetShapeLinesRefs.FirstOrDefault( new Func<Key16,bool>( delegate( Key16 key) {
+                    IShapeElement existingSecondAxis = existingSecondShape.Outline;
+                    secondLineKey = existingSecondAxis.GetShapeElementInternalData().FirstOrDefault( new Func<Key16,bool>( delegate( Key16 key) {
                                     return key.Key % 447960 == 447964;
                                 }));
                     // Four constraints are tied to secondLineKey and four are plain, unlike the
@@ -1124,8 +1124,8 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondAxis.AddConstraint( new Key16((ushort)266568));
                     // Repeats the second shape's seven lines and two marks on the existing shape.
                     // They are appended, not replaced.
-                    ITableRefShapeLine existingSecondShapeLines = existingSecondShape.OriginShapeLinesRef;
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    ITableRefShapeLine existingSecondShapeLines = existingSecondShape.TableShapeLine;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetDisplayColorIndex( 266576);
                     existingSecondShapeLine.SetRedIn15( 266580);
@@ -1137,7 +1137,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetSizeAntetypeId( 143044);
                     existingSecondShapeLine.SetTagMessageId( "141905");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetDisplayColorIndex( 266616);
                     existingSecondShapeLine.SetRedIn15( 266620);
@@ -1150,7 +1150,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetIsFixed( 266652 != 0);
                     existingSecondShapeLine.SetTagMessageId( "141965");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266664);
@@ -1164,7 +1164,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetTagMessageId( "141935");
                     existingSecondShapeLine.AddVariationLine( "141946");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266708);
@@ -1179,7 +1179,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetTagMessageId( "141976");
                     existingSecondShapeLine.AddVariationLine( "141946");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetDisplayColorIndex( 266752);
                     existingSecondShapeLine.SetRedIn15( 266756);
@@ -1192,7 +1192,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetTagMessageId( "144173");
                     existingSecondShapeLine.AddVariationLine( "135659");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266796);
@@ -1206,7 +1206,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetTagMessageId( "144203");
                     existingSecondShapeLine.AddVariationLine( "135719");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetDisplayColorIndex( 266836);
                     existingSecondShapeLine.SetRedIn15( 266840);
@@ -1221,7 +1221,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetTagMessageId( "145653");
                     existingSecondShapeLine.AddVariationLine( "136345");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    existingSecondShapeLine = existingSecondShapeLines.NewShapeLineRow;
+                    existingSecondShapeLine = existingSecondShapeLines.CreateItem();
                     existingSecondShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingSecondShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingSecondShapeLine.SetDisplayColorIndex( 266888);
@@ -1236,8 +1236,8 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeLine.SetTagMessageId( "145664");
                     existingSecondShapeLine.AddVariationLine( "136375");
                     existingSecondShapeLines.AddShapeLineRow(existingSecondShapeLine);
-                    ITableRefShapeMark existingSecondShapeMarks = existingSecondShape.OriginShapeMarkRef;
-                    existingSecondShapeMark = existingSecondShapeMarks.NewShapeMarkRow;
+                    ITableRefShapeMark existingSecondShapeMarks = existingSecondShape.TableShapeMark;
+                    existingSecondShapeMark = existingSecondShapeMarks.CreateItem();
                     existingSecondShapeMark.SetOrigin( ShapeSide.Left);
                     existingSecondShapeMark.SetMarkType( 266932);
                     existingSecondShapeMark.SetSizeAntetypeId( 147408);
@@ -1245,7 +1245,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingSecondShapeMark.SetTextConstant( "141987");
                     existingSecondShapeMark.SetTagMessageId( "66254");
                     existingSecondShapeMarks.AddShapeMarkRow(existingSecondShapeMark);
-                    existingSecondShapeMark = existingSecondShapeMarks.NewShapeMarkRow;
+                    existingSecondShapeMark = existingSecondShapeMarks.CreateItem();
                     existingSecondShapeMark.SetGraphicalElement( ShapeMarkKind.Icon);
                     existingSecondShapeMark.SetGraphicalMarkType( ShapeMarkLinePos.Center);
                     existingSecondShapeMark.SetIconId( "145686");
@@ -1261,16 +1261,16 @@ namespace Lanvemex.Components.Data.Templates
                 ITableItemRefShapeMark thirdShapeMark;
                 // The third shape, antetype "66262", mirrors the second shape's layout against the
                 // 66262 grading point group.
-                if( !shapeSize.GetShapesVariations.Any( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
-                            return shape.GetInternalKey.Key == 447968;
+                if( !shapeSize.SingleShapes.Any( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
+                            return shape.MetaData.Key.Key == 447968;
                         }))){
                     ISingleShape thirdShape = shapeData.AddSingleShapeToTemplate( shapeSize);
-                    IShapeElement thirdGraphicalElement = thirdShape.GraphicalElement;
+                    IShapeElement thirdGraphicalElement = thirdShape.Outline;
                     thirdShape.SetInsertPositionOffsetRelativeLeftUpper( 266976, 266980);
                     thirdShape.SetShapeInputType( ShapeInputType.Standard);
                     thirdShape.SetAntetypeId( "66262");
-                    IShapeElement thirdMirroringAxis = thirdShape.MirroringAxis;
-                    thirdMirroringAxis.SetMirrorType( ShapeMirrorType.Vertical);
+                    IShapeElement thirdMirroringAxis = thirdShape.Outline;
+                    thirdMirroringAxis.SetMirrorType( ShapeMirrorType.MirrorOnVerticalAxis);
                     thirdMirroringAxis.AddConstraint( new Key16((ushort)266992));
                     thirdMirroringAxis.AddConstraint( new Key16((ushort)266996));
                     thirdMirroringAxis.AddConstraint( new Key16((ushort)267000));
@@ -1279,8 +1279,8 @@ namespace Lanvemex.Components.Data.Templates
                     thirdMirroringAxis.AddConstraint( new Key16((ushort)267012));
                     thirdMirroringAxis.AddConstraint( new Key16((ushort)267016));
                     thirdMirroringAxis.AddConstraint( new Key16((ushort)267020));
-                    ITableRefShapeLine thirdShapeLines = thirdShape.OriginShapeLinesRef;
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    ITableRefShapeLine thirdShapeLines = thirdShape.TableShapeLine;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetDisplayColorIndex( 267028);
                     thirdShapeLine.SetRedIn15( 267032);
@@ -1294,7 +1294,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetSizeAntetypeId( 143154);
                     thirdShapeLine.SetTagMessageId( "141905");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetDisplayColorIndex( 267068);
                     thirdShapeLine.SetRedIn15( 267072);
@@ -1307,7 +1307,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetIsFixed( 267104 != 0);
                     thirdShapeLine.SetTagMessageId( "141965");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267116);
@@ -1321,7 +1321,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetTagMessageId( "141935");
                     thirdShapeLine.AddVariationLine( "141946");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267160);
@@ -1336,7 +1336,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetTagMessageId( "141976");
                     thirdShapeLine.AddVariationLine( "141946");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetDisplayColorIndex( 267204);
                     thirdShapeLine.SetRedIn15( 267208);
@@ -1349,7 +1349,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetTagMessageId( "144173");
                     thirdShapeLine.AddVariationLine( "135659");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267248);
@@ -1363,7 +1363,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetTagMessageId( "144203");
                     thirdShapeLine.AddVariationLine( "135719");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetDisplayColorIndex( 267288);
                     thirdShapeLine.SetRedIn15( 267292);
@@ -1378,7 +1378,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetTagMessageId( "145653");
                     thirdShapeLine.AddVariationLine( "136345");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    thirdShapeLine = thirdShapeLines.NewShapeLineRow;
+                    thirdShapeLine = thirdShapeLines.CreateItem();
                     thirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     thirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     thirdShapeLine.SetDisplayColorIndex( 267340);
@@ -1393,8 +1393,8 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeLine.SetTagMessageId( "145664");
                     thirdShapeLine.AddVariationLine( "136375");
                     thirdShapeLines.AddShapeLineRow(thirdShapeLine);
-                    ITableRefShapeMark thirdShapeMarks = thirdShape.OriginShapeMarkRef;
-                    thirdShapeMark = thirdShapeMarks.NewShapeMarkRow;
+                    ITableRefShapeMark thirdShapeMarks = thirdShape.TableShapeMark;
+                    thirdShapeMark = thirdShapeMarks.CreateItem();
                     thirdShapeMark.SetOrigin( ShapeSide.Left);
                     thirdShapeMark.SetMarkType( 267384);
                     // The text mark is tied to grading point 147430, which is the visible point of
@@ -1404,7 +1404,7 @@ namespace Lanvemex.Components.Data.Templates
                     thirdShapeMark.SetTextConstant( "141987");
                     thirdShapeMark.SetTagMessageId( "66254");
                     thirdShapeMarks.AddShapeMarkRow(thirdShapeMark);
-                    thirdShapeMark = thirdShapeMarks.NewShapeMarkRow;
+                    thirdShapeMark = thirdShapeMarks.CreateItem();
                     thirdShapeMark.SetGraphicalElement( ShapeMarkKind.Icon);
                     thirdShapeMark.SetGraphicalMarkType( ShapeMarkLinePos.Center);
                     thirdShapeMark.SetIconId( "145686");
@@ -1417,13 +1417,13 @@ namespace Lanvemex.Components.Data.Templates
                 } else {
                     // This expects a shape with internal key 447972. A null result makes the next
                     // line throw.
-                    ISingleShape existingThirdShape = shapeSize.GetShapesVariations.FirstOrDefault( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
-                                    return shape.GetInternalKey.Key == 447972;
+                    ISingleShape existingThirdShape = shapeSize.SingleShapes.FirstOrDefault( new Func<ISingleShape,bool>( delegate( ISingleShape shape) {
+                                    return shape.MetaData.Key.Key == 447972;
                                 }));
-                    IShapeElement existingThirdAxis = existingThirdShape.MirroringAxis;
+                    IShapeElement existingThirdAxis = existingThirdShape.Outline;
                     // thirdLineKey is scoped to this branch, unlike the line keys of the earlier
                     // shapes, which are declared before their if.
-                    Key16 thirdLineKey = existingThirdAxis.GetShapeLinesRefs.FirstOrDefault( new Func<Key16,bool>( delegate( Key16 key) {
+                    Key16 thirdLineKey = existingThirdAxis.GetShapeElementInternalData().FirstOrDefault( new Func<Key16,bool>( delegate( Key16 key) {
                                     return key.Key % 447976 == 447980;
                                 }));
                     existingThirdAxis.AddConstraint( new Key16((ushort)267428), thirdLineKey, 267432 != 0);
@@ -1436,8 +1436,8 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdAxis.AddConstraint( new Key16((ushort)267472));
                     // Appends the third shape's seven lines and two marks to the existing shape,
                     // with other literal values.
-                    ITableRefShapeLine existingThirdShapeLines = existingThirdShape.OriginShapeLinesRef;
-                    ITableItemRefShapeLine existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    ITableRefShapeLine existingThirdShapeLines = existingThirdShape.TableShapeLine;
+                    ITableItemRefShapeLine existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetDisplayColorIndex( 267480);
                     existingThirdShapeLine.SetRedIn15( 267484);
@@ -1449,7 +1449,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetSizeAntetypeId( 143154);
                     existingThirdShapeLine.SetTagMessageId( "141905");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetDisplayColorIndex( 267520);
                     existingThirdShapeLine.SetRedIn15( 267524);
@@ -1462,7 +1462,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetIsFixed( 267556 != 0);
                     existingThirdShapeLine.SetTagMessageId( "141965");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267568);
@@ -1476,7 +1476,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetTagMessageId( "141935");
                     existingThirdShapeLine.AddVariationLine( "141946");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267612);
@@ -1491,7 +1491,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetTagMessageId( "141976");
                     existingThirdShapeLine.AddVariationLine( "141946");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetDisplayColorIndex( 267656);
                     existingThirdShapeLine.SetRedIn15( 267660);
@@ -1504,7 +1504,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetTagMessageId( "144173");
                     existingThirdShapeLine.AddVariationLine( "135659");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267700);
@@ -1518,7 +1518,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetTagMessageId( "144203");
                     existingThirdShapeLine.AddVariationLine( "135719");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetDisplayColorIndex( 267740);
                     existingThirdShapeLine.SetRedIn15( 267744);
@@ -1533,7 +1533,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetTagMessageId( "145653");
                     existingThirdShapeLine.AddVariationLine( "136345");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    existingThirdShapeLine = existingThirdShapeLines.NewShapeLineRow;
+                    existingThirdShapeLine = existingThirdShapeLines.CreateItem();
                     existingThirdShapeLine.SetOrigin( ShapeCurveType.Line);
                     existingThirdShapeLine.SetAssociatedLine( LineLocation.LeftHalf);
                     existingThirdShapeLine.SetDisplayColorIndex( 267792);
@@ -1548,8 +1548,8 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeLine.SetTagMessageId( "145664");
                     existingThirdShapeLine.AddVariationLine( "136375");
                     existingThirdShapeLines.AddShapeLineRow(existingThirdShapeLine);
-                    ITableRefShapeMark existingThirdShapeMarks = existingThirdShape.OriginShapeMarkRef;
-                    ITableItemRefShapeMark existingThirdShapeMark = existingThirdShapeMarks.NewShapeMarkRow;
+                    ITableRefShapeMark existingThirdShapeMarks = existingThirdShape.TableShapeMark;
+                    ITableItemRefShapeMark existingThirdShapeMark = existingThirdShapeMarks.CreateItem();
                     existingThirdShapeMark.SetOrigin( ShapeSide.Left);
                     existingThirdShapeMark.SetMarkType( 267836);
                     existingThirdShapeMark.SetSizeAntetypeId( 147430);
@@ -1557,7 +1557,7 @@ namespace Lanvemex.Components.Data.Templates
                     existingThirdShapeMark.SetTextConstant( "141987");
                     existingThirdShapeMark.SetTagMessageId( "66254");
                     existingThirdShapeMarks.AddShapeMarkRow(existingThirdShapeMark);
-                    existingThirdShapeMark = existingThirdShapeMarks.NewShapeMarkRow;
+                    existingThirdShapeMark = existingThirdShapeMarks.CreateItem();
                     existingThirdShapeMark.SetGraphicalElement( ShapeMarkKind.Icon);
                     existingThirdShapeMark.SetGraphicalMarkType( ShapeMarkLinePos.Center);
                     existingThirdShapeMark.SetIconId( "145686");

@@ -487,6 +487,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Label = 42,
 		// A notch mark (the template 51's).
 		Notch = 43,
+		// An icon mark (the template 112's).
+		Icon = 44,
 	} //enum ShapeMarkKind
 
 	#region local input values

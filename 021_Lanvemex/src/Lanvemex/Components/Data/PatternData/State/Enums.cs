@@ -935,7 +935,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Dependency = 430,
         Origin = 431,
         // A dependency combined of several ids (the template 51's).
-        Combined = 432
+        Combined = 432,
+        // A point dependent on another in the shape's width and height (the template 112's).
+        DependentGradingPointInShapeWidth = 433,
+        DependentGradingPointInShapeHeight = 434
     }
     #endregion
 

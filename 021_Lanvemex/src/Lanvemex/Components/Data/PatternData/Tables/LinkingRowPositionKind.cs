@@ -53,5 +53,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         AB = 30,
         // Relative to the shape (the template 137's).
         Relative = 31,
+        // The left row (the template 112's).
+        LeftRow = 32,
     }
 }

@@ -49,6 +49,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The front part (the template 137's).
         Front = 44,
         // A piece (the template 51's).
-        Piece = 45
+        Piece = 45,
+        // The shape's outer fabric line (the template 112's).
+        ShapeOuterFabricLine = 46
     }
 }
