@@ -41,5 +41,9 @@ namespace Lanvemex
         public bool IsSingle { get; set; }
 
         public System.Guid ShapeEntityKind { get; set; }
+
+        public bool NaturalSize { get; set; }
+
+        public System.Guid GroupKey { get; set; }
     }
 }

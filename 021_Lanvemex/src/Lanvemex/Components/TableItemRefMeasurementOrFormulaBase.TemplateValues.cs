@@ -36,5 +36,11 @@ namespace Lanvemex.Components
         public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
 
         public string Note { get; set; }
+
+        public bool PrintOnMS { get; set; }
+
+        public System.Guid GroupKey { get; set; }
+
+        public string PrintInfo { get; set; }
     }
 }

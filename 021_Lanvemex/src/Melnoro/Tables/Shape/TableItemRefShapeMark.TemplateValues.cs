@@ -145,5 +145,9 @@ namespace Melnoro.Tables.Shape
         public int TextId { get; set; }
 
         public global::Lanvemex.Components.Data.Position<int> MinObjektId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        public string CextraId { get; set; }
     }
 }

@@ -285,5 +285,7 @@ namespace Game.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 SegmentColor { get; set; }
 
         public string Words { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
     }
 }

@@ -67,6 +67,18 @@ namespace Lanvemex.Components.Data.PatternData
     public bool SignificantSizeAffectsGrading { get; set; }
 
     /// <summary>
+    /// Whether the meta data is enabled (a template's, setter 113); keeps what is set.
+    /// </summary>
+    public bool IsEnabled { get; set; }
+
+    /// <summary>
+    /// A new meta data (a template's form, setter 113), enabled and holding the value where given.
+    /// </summary>
+    public static CustomMetaData CreateNew() => new CustomMetaData();
+
+    public static CustomMetaData CreateNew(bool isEnabled, object value) => new CustomMetaData { IsEnabled = isEnabled, Value = value };
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>

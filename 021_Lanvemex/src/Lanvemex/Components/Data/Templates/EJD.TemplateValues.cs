@@ -83,5 +83,9 @@ namespace A
         public int GradingPolicyId { get; set; }
 
         public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
+        public bool IsHorizontalDimensionRight { get; set; }
     }
 }

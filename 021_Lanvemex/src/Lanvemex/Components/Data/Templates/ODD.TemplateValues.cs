@@ -99,5 +99,9 @@ namespace A
         public int BufferInvisible { get; set; }
 
         public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
     }
 }

@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.Templates
             // Each row gets exactly one size-specific entry, and that entry is for the base size.
             // Values for other sizes are not created here.
             ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1004 takes 22.5. The formula "b/2" further down depends on this value and stores
             // half of it, 11.25.
             sizeSpecificMeasurement.LengthInCm = 22.5;
@@ -71,7 +71,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1006);
             refMeasurementItem1.SetRefHeaderName(1007);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1006 is the only measurement that the "b/2" formula marks with true in its
             // reference list.
             sizeSpecificMeasurement.LengthInCm = 4;
@@ -83,7 +83,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1008);
             refMeasurementItem1.SetRefHeaderName(1009);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 0.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -93,7 +93,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1010);
             refMeasurementItem1.SetRefHeaderName(1011);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 2.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -103,7 +103,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1012);
             refMeasurementItem1.SetRefHeaderName(1013);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 6.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -113,7 +113,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1014);
             refMeasurementItem1.SetRefHeaderName(1015);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1016);
             refMeasurementItem1.SetRefHeaderName(1017);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 12.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -133,7 +133,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1018);
             refMeasurementItem1.SetRefHeaderName(1019);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 7.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -143,7 +143,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1020);
             refMeasurementItem1.SetRefHeaderName(1021);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 14;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -153,7 +153,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1022);
             refMeasurementItem1.SetRefHeaderName(1023);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1022 holds the largest base value in the table, 179.
             sizeSpecificMeasurement.LengthInCm = 179;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -164,7 +164,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1024);
             refMeasurementItem1.SetRefHeaderName(1025);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -174,7 +174,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1026);
             refMeasurementItem1.SetRefHeaderName(1027);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -184,7 +184,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1028);
             refMeasurementItem1.SetRefHeaderName(1029);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 13.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -194,7 +194,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1030);
             refMeasurementItem1.SetRefHeaderName(1031);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 3.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -204,7 +204,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1032);
             refMeasurementItem1.SetRefHeaderName(1033);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1032 takes 35.5 and is the single input of the formula printed as "g". That
             // formula stores its own base value of 58.
             sizeSpecificMeasurement.LengthInCm = 35.5;
@@ -216,7 +216,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1034);
             refMeasurementItem1.SetRefHeaderName(1035);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1034 takes 6. Every formula that prints h' lists this key among its inputs.
             sizeSpecificMeasurement.LengthInCm = 6;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -227,7 +227,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1036);
             refMeasurementItem1.SetRefHeaderName(1037);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1036 takes 83.5 and is the input of "s_2/2", which stores 41.75 (83.5 / 2).
             sizeSpecificMeasurement.LengthInCm = 83.5;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1038);
             refMeasurementItem1.SetRefHeaderName(1039);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1038 takes 19.5 and is the input of "s_1/2", which stores 9.75 (19.5 / 2).
             sizeSpecificMeasurement.LengthInCm = 19.5;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -249,7 +249,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1040);
             refMeasurementItem1.SetRefHeaderName(1041);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 7.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -259,7 +259,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1042);
             refMeasurementItem1.SetRefHeaderName(1043);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1042 takes 19. It appears only in the formulas whose printed text ends in "+h*".
             sizeSpecificMeasurement.LengthInCm = 19;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -270,7 +270,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1044);
             refMeasurementItem1.SetRefHeaderName(1045);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -280,7 +280,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1046);
             refMeasurementItem1.SetRefHeaderName(1047);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1046 takes 0.5. It is used only by the formula that begins with "(d/4)".
             sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -291,7 +291,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1048);
             refMeasurementItem1.SetRefHeaderName(1049);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1048 takes 5. Every formula containing (h'-h"-h*) lists it, together with 1034
             // and 1064.
             sizeSpecificMeasurement.LengthInCm = 5;
@@ -303,7 +303,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1050);
             refMeasurementItem1.SetRefHeaderName(1051);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 9.3;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -313,7 +313,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1052);
             refMeasurementItem1.SetRefHeaderName(1053);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 9.2;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -323,7 +323,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1054);
             refMeasurementItem1.SetRefHeaderName(1055);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1054 takes 128.5. It is used only by the formula containing tan(alpha_1).
             sizeSpecificMeasurement.LengthInCm = 128.5;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -334,7 +334,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1056);
             refMeasurementItem1.SetRefHeaderName(1057);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 10.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -344,7 +344,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1058);
             refMeasurementItem1.SetRefHeaderName(1059);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 22.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -354,7 +354,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1060);
             refMeasurementItem1.SetRefHeaderName(1061);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 48.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -364,7 +364,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1062);
             refMeasurementItem1.SetRefHeaderName(1063);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 6.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -374,7 +374,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1064);
             refMeasurementItem1.SetRefHeaderName(1065);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1064 takes 65. It is the third input of the (h'-h"-h*) group.
             sizeSpecificMeasurement.LengthInCm = 65;
             refMeasurement.AddItem(refMeasurementItem1);
@@ -385,7 +385,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1066);
             refMeasurementItem1.SetRefHeaderName(1067);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 51.25;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -395,7 +395,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1068);
             refMeasurementItem1.SetRefHeaderName(1069);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 5.75;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -405,7 +405,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1070);
             refMeasurementItem1.SetRefHeaderName(1071);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1070 takes 57.75. Its number matches the CanBeFittedAfterStyleReceipt key given
             // to most of the dimensioning rows below.
             sizeSpecificMeasurement.LengthInCm = 57.75;
@@ -417,7 +417,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1072);
             refMeasurementItem1.SetRefHeaderName(1073);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1072 takes 3.75. Its number matches the CanBeFittedAfterStyleReceipt key on
             // dimensioning rows 1105 and 1108.
             sizeSpecificMeasurement.LengthInCm = 3.75;
@@ -429,7 +429,7 @@ namespace Lanvemex.Components.Data.Templates
             refMeasurementItem1.SetBasicMeasurementName(1074);
             refMeasurementItem1.SetRefHeaderName(1075);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // Key 1074 takes 4.15. Its number matches the CanBeFittedAfterStyleReceipt key on
             // dimensioning row 1111, and also the ShapeReferenceId set on every grading point.
             sizeSpecificMeasurement.LengthInCm = 4.15;
@@ -446,7 +446,7 @@ namespace Lanvemex.Components.Data.Templates
             // 1101 and the reference of several grading points.
             refMeasurementItem1.SetRefHeaderName(1085);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -457,7 +457,7 @@ namespace Lanvemex.Components.Data.Templates
             // 1100.
             refMeasurementItem1.SetRefHeaderName(1083);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 20.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -468,7 +468,7 @@ namespace Lanvemex.Components.Data.Templates
             // rows, so changing it shifts all of those rows.
             refMeasurementItem1.SetRefHeaderName(1079);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 5.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -479,7 +479,7 @@ namespace Lanvemex.Components.Data.Templates
             // 1099 and the first point of row 1100.
             refMeasurementItem1.SetRefHeaderName(1081);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 2;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -490,7 +490,7 @@ namespace Lanvemex.Components.Data.Templates
             // this method refer to it by number.
             refMeasurementItem1.SetRefHeaderName(1077);
             sizeSpecificMeasurement = refMeasurementItem1.AddNewSpecificMeasurementItem();
-            sizeSpecificMeasurement.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecificMeasurement.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             sizeSpecificMeasurement.LengthInCm = 0.5;
             refMeasurement.AddItem(refMeasurementItem1);
 
@@ -505,7 +505,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.PrintInfo = "b/2";
             // The true flag on key 1006 sets it apart from the other two inputs. Only this formula
             // uses that flag.
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1004)),
                 new UsedMeasurementOrFormulaReference(true, new Key16(1006)),
@@ -515,7 +515,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1084);
             ISizeSpecificMeasurementOrFormulaData sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 11.25 is 22.5 / 2, the value of key 1004 halved, as printed.
             sizeSpecific.LengthInCm = 11.25;
             refFormula.AddItem(refFormulaItem1);
@@ -524,7 +524,7 @@ namespace Lanvemex.Components.Data.Templates
             // The doubled quote inside the C# literal produces h" in the printed text. Any edit
             // has to keep it escaped.
             refFormulaItem1.PrintInfo = "(h'-h\"-h*)*aspect_ratio";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1034)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1048)),
@@ -534,7 +534,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1086);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // This is the stored base value for (h'-h"-h*)*aspect_ratio. No aspect-ratio value is
             // set in this method, so the number is taken as given.
             sizeSpecific.LengthInCm = 1130.2536928860953;
@@ -543,7 +543,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             // The same expression as the row above with +h*. Its reference list adds key 1042.
             refFormulaItem1.PrintInfo = "(h'-h\"-h*)*aspect_ratio+h*";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false,new Key16(1034)),
                 new UsedMeasurementOrFormulaReference(false,new Key16(1042)),
@@ -554,7 +554,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1087);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored value is taken as given. It is not derived from the measurements in this
             // method.
             sizeSpecific.LengthInCm = 1138.0050192731145;
@@ -562,7 +562,7 @@ namespace Lanvemex.Components.Data.Templates
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "s_2/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036))
             };
@@ -570,14 +570,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1088);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 41.75 = 83.5 / 2.
             sizeSpecific.LengthInCm = 41.75;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "s_1/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038))
             };
@@ -585,14 +585,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1089);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 9.75 = 19.5 / 2.
             sizeSpecific.LengthInCm = 9.75;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "s_1/2+s_2/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038))
@@ -601,14 +601,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1090);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 51.5 = 41.75 + 9.75, the two half values stored just above.
             sizeSpecific.LengthInCm = 51.5;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "s_1/2-s_2/2";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038))
@@ -617,14 +617,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1091);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 32 = 41.75 - 9.75, the difference of the same two stored half values.
             sizeSpecific.LengthInCm = 32;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "g";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1032))
             };
@@ -632,7 +632,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1092);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The formulas that print "g" below are consistent with this stored 58 rather than
             // with key 1032's measurement.
             sizeSpecific.LengthInCm = 58;
@@ -640,7 +640,7 @@ namespace Lanvemex.Components.Data.Templates
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "s_1/2+s_2/2+g";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -650,14 +650,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1093);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // 109.5 = 51.5 + 58, the stored sum of halves plus the stored "g" value.
             sizeSpecific.LengthInCm = 109.5;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "g-(s_1/2+s_2/2)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -667,7 +667,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1094);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored value is kept exactly as written.
             sizeSpecific.LengthInCm = 38.25;
             refFormula.AddItem(refFormulaItem1);
@@ -676,7 +676,7 @@ namespace Lanvemex.Components.Data.Templates
             // The ratio term (s_1/2+s_2/2)/(s_1+s_2/2) is shared by the next four rows. Changing
             // its inputs means updating all of their stored values.
             refFormulaItem1.PrintInfo = "((s_1/2+s_2/2)/(s_1+s_2/2))*h'";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -686,14 +686,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1095);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored base value is taken as given.
             sizeSpecific.LengthInCm = 84.34079045501237;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -705,14 +705,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1096);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The stored base value for the ratio multiplied by (h'-h"-h*).
             sizeSpecific.LengthInCm = 78.61377294415971;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)+h*";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -725,14 +725,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1097);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The row above plus h*. Its inputs add key 1042.
             sizeSpecific.LengthInCm = 91.22848474643608;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "(d/4)*((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -745,14 +745,14 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1098);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The ratio term scaled by d/4. Key 1046 is the extra input.
             sizeSpecific.LengthInCm = 17.652696923218843;
             refFormula.AddItem(refFormulaItem1);
 
             refFormulaItem1 = refFormula.AddNewRefFormulaItem();
             refFormulaItem1.PrintInfo = "(((s_1/2+s_2/2)/(s_1+s_2/2))*(h'-h\"-h*)+h*)*tan(alpha_1)";
-            refFormulaItem1.UsedMeasurements = new UsedMeasurementOrFormulaReference[]
+            refFormulaItem1.UsedMeasurementOrFormula = new UsedMeasurementOrFormulaReference[]
             {
                 new UsedMeasurementOrFormulaReference(false, new Key16(1036)),
                 new UsedMeasurementOrFormulaReference(false, new Key16(1038)),
@@ -766,7 +766,7 @@ namespace Lanvemex.Components.Data.Templates
             refFormulaItem1.GroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refFormulaItem1.SetRefHeaderName(1099);
             sizeSpecific = refFormulaItem1.AddNewSpecificMeasurementItem();
-            sizeSpecific.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            sizeSpecific.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The largest derived value. It reads seven keys, including 1054 for the angle term.
             sizeSpecific.LengthInCm = 229.48604857823006;
             refFormula.AddItem(refFormulaItem1);
@@ -788,7 +788,7 @@ namespace Lanvemex.Components.Data.Templates
             // The specific data object must be bound to the base size group before it is set back
             // on the row. Otherwise the base size would not own the entry.
             ISizeSpecificDimensioningData refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The specific and concrete data are created through the row and then assigned back
             // with setters. Both calls are needed for each row.
             refDimItem1.SetSpecificDimensioningData(refDim);
@@ -810,7 +810,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1100);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1081);
@@ -827,7 +827,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1101);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1085.
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1102);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1087. 1087 is the header key of the
@@ -862,7 +862,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1103);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1089, the number used as the header key of the "s_1/2"
@@ -880,7 +880,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1104);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1091, the number used as the header key of the
@@ -899,7 +899,7 @@ namespace Lanvemex.Components.Data.Templates
             // Rows 1105 and 1108 use 1072 instead of 1070 for the fitting key.
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1072);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From 1087 to 1099. 1099 is also the id of the first dimensioning row and the header
@@ -917,7 +917,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1107);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
@@ -935,7 +935,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1108);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1072);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1087);
@@ -952,7 +952,7 @@ namespace Lanvemex.Components.Data.Templates
             // Row 1111 alone uses fitting key 1074.
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1074);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.BasicSizeGroupKey = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1089);
@@ -1400,7 +1400,7 @@ namespace Lanvemex.Components.Data.Templates
             // third one sets an explicit piece order.
             ITableRefFabricPiece tableRefFabricPart = shapeData.GetTableRefFabricPiece();
             ITableItemRefFabricPiece refFabricPartItem = tableRefFabricPart.AddNewRefFabricPieceItem();
-            refFabricPartItem.ShapeType = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
+            refFabricPartItem.ShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
             refFabricPartItem.SetRefHeaderName(126929);
             refFabricPartItem.ShapeReferenceId = new Key16(1093);
             // The mirror id 135345 matches the header key of the first dimensioning row.
@@ -1408,14 +1408,14 @@ namespace Lanvemex.Components.Data.Templates
             tableRefFabricPart.AddItem(refFabricPartItem);
 
             refFabricPartItem = tableRefFabricPart.AddNewRefFabricPieceItem();
-            refFabricPartItem.ShapeType = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
+            refFabricPartItem.ShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
             refFabricPartItem.SetRefHeaderName(126929);
             refFabricPartItem.ShapeReferenceId = new Key16(74527);
             refFabricPartItem.ShapeMirrorId = new Key16(141735);
             tableRefFabricPart.AddItem(refFabricPartItem);
 
             refFabricPartItem = tableRefFabricPart.AddNewRefFabricPieceItem();
-            refFabricPartItem.ShapeType = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
+            refFabricPartItem.ShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
             refFabricPartItem.SetRefHeaderName(126929);
             refFabricPartItem.ShapeReferenceId = new Key16(1103);
             refFabricPartItem.ShapeMirrorId = new Key16(136733);
@@ -1431,11 +1431,11 @@ namespace Lanvemex.Components.Data.Templates
             {
                 cmData = CustomMetaData.CreateNew();
                 cmData.IsEnabled = true;
-                cmData.Metadata = new List<Key16>();
+                cmData.Value = new List<Key16>();
             }
             // The stored Metadata has to actually be a List<Key16>. If it is some other type, the
             // cast gives null and the next Add throws.
-            List<Key16> physModelShape = cmData.Metadata as List<Key16>;
+            List<Key16> physModelShape = cmData.Value as List<Key16>;
 
             // Thirty-eight even keys from 1128 to 1202. They are appended without a duplicate
             // check, so data that already holds them ends up with each key listed twice.
@@ -1501,7 +1501,7 @@ namespace Lanvemex.Components.Data.Templates
             // Each shape block below is guarded by an Id check, so running this again on the same
             // size does not add that shape a second time.
             if (!idle.GetSingleShapes().Any(
-                (ISingleShape a) => a.Id.Equals(new Key16(124004))))
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124004))))
             {
                 {
                     const string idle_shape_name = "idle";
@@ -1559,12 +1559,12 @@ namespace Lanvemex.Components.Data.Templates
                     IShapeGeometry geometry = idleShape.AddNewShapeGeometry();
                     IShapeElement shapeElement = geometry.AddNewElement();
 
-                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
+                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
                     idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
                     // The id comes from NameKey("idle") cast to ushort. The guard above and the
                     // lookup below use 124004, so this block's shape takes part in the later
                     // top-up only if that derived id is 124004.
-                    idleShape.Id = new Key16((ushort)(new NameKey(idle_shape_name)).Id);
+                    idleShape.MetaData.Key = new Key16((ushort)(new NameKey(idle_shape_name)).Id);
 
                     ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                     // Each segment becomes a Line item whose EndPoint holds the full segment
@@ -1572,8 +1572,8 @@ namespace Lanvemex.Components.Data.Templates
                     for (int index = 0; index < shapes.Count; index++)
                     {
                         ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                        autoGeneratedShapeItem.EndPoint = shapes[index];
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.SetS("EndPoint", shapes[index]);
+                        autoGeneratedShapeItem.SetS("StartPoint", null);
 
                         autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -1587,22 +1587,22 @@ namespace Lanvemex.Components.Data.Templates
                         Lanvemex.Components.Data.PatternData.CustomMetaData pnow = Lanvemex.Components.Data.PatternData.CustomMetaData.CreateNew();
 
                         defaultMD2.IsEnabled = true;
-                        defaultMD2.Metadata = Lanvemex.Components.Data.PatternData.ShapeBulgeDefaults.CreateForAdd(true);
+                        defaultMD2.Value = Lanvemex.Components.Data.PatternData.ShapeBulgeDefaults.CreateForAdd(true);
 
                         pnow.IsEnabled = true;
-                        pnow.Metadata = Lanvemex.Components.Data.PatternData.ShapeBulgeParams.CreateDefault();
+                        pnow.Value = Lanvemex.Components.Data.PatternData.ShapeBulgeParams.CreateDefault();
 
                         autoGeneratedShapeItem.BulgeParams = defaultMD2;
                         autoGeneratedShapeItem.BulgeChangeParams = pnow;
 
                         // Every line in this shape shares the same name, reference and location
                         // keys, in the 124xxx range.
-                        autoGeneratedShapeItem.Name = new Key16(124100);
+                        autoGeneratedShapeItem.SetS("Name", new Key16(124100));
                         autoGeneratedShapeItem.ReferenceId = new Key16(124010);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16(124012);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(124015);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
                         shapeElement.AddItem(autoGeneratedShapeItem);
                     }
 
@@ -1610,12 +1610,12 @@ namespace Lanvemex.Components.Data.Templates
                     // repeated for shapes 124004 and 124006 below.
                     ITableRefShapeMark autoGeneratedShapeItemsTableForMark = idleShape.GetTableRefShapeMarks();
                     ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.AddNewRefItems();
-                    autoGeneratedMarkItem.Side = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
-                    autoGeneratedMarkItem.Offset = 0u;
+                    autoGeneratedMarkItem.SideName = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
+                    autoGeneratedMarkItem.SetS("Offset", 0u);
                     autoGeneratedMarkItem.ReferenceId = new Key16(124014);
-                    autoGeneratedMarkItem.ContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
+                    autoGeneratedMarkItem.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
                     autoGeneratedMarkItem.CextraId = NameKey.GetGlobalKeyString(141987);
-                    autoGeneratedMarkItem.Name = new Key16(66254);
+                    autoGeneratedMarkItem.SetS("Name", new Key16(66254));
                     autoGeneratedShapeItemsTableForMark.AddItem(autoGeneratedMarkItem);
                     // The shape is attached to the size only after it is fully built.
                     idle.AddSingleShape(idleShape);
@@ -1625,7 +1625,7 @@ namespace Lanvemex.Components.Data.Templates
             // Finds shape 124004 again. If it was found, the missing segments are added. If not,
             // it is created holding a single line.
             ISingleShape idleShape112 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124004)));
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124004)));
 
             if (idleShape112 != null)
             {
@@ -1678,7 +1678,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefShapeLine sublineItem = idleShape112.GetShapeGeometries().FirstOrDefault(
                         (IShapeGeometry a) => a.Id.Equals(new Key16(77777)))
                         .GetTableRefShapeLine().FirstOrDefault(
-                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPoint));
+                        (ITableItemRefShapeLine a) => myPath.Equals(TemplatePropertyBag.Get(a, "EndPoint")));
 
                     if (sublineItem == null)
                     {
@@ -1689,8 +1689,8 @@ namespace Lanvemex.Components.Data.Templates
                         ITableItemRefShapeLine autoGeneratedShapeItem =
                             autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
 
-                        autoGeneratedShapeItem.EndPoint = myPath;
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.SetS("EndPoint", myPath);
+                        autoGeneratedShapeItem.SetS("StartPoint", null);
 
                         autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -1703,12 +1703,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.BulgeChangeParams =
                             CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                        autoGeneratedShapeItem.Name = new Key16((ushort)55001);
+                        autoGeneratedShapeItem.SetS("Name", new Key16((ushort)55001));
                         autoGeneratedShapeItem.ReferenceId = new Key16((ushort)55003);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)55005);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(55007);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         // New items go into the first element of geometry 77777, which has to
                         // exist. The else branch creates exactly one element there.
@@ -1722,9 +1722,9 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // First-time creation. The shape gets one line whose EndPoint is a single point,
                 // not a segment pair. The top-up loop fills in the 17 segments on a later call.
-                idleShape112 = idle.AddNewSingleShape();
+                idleShape112 = shapeData.AddNewSingleShape(idle);
                 idleShape112.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
-                idleShape112.Id = new Key16(124004);
+                idleShape112.MetaData.Key = new Key16(124004);
                 // The mirror group key is set only when a base size was found before this method
                 // created "idle" and that size is natural. In every other case it is Guid.Empty.
                 idleShape112.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
@@ -1738,8 +1738,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                 ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "617.188476190476,-135.48214285714298";
-                autoGeneratedShapeItem.StartPoint = null;
+                autoGeneratedShapeItem.SetS("EndPoint", "617.188476190476,-135.48214285714298");
+                autoGeneratedShapeItem.SetS("StartPoint", null);
 
                 autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -1753,12 +1753,12 @@ namespace Lanvemex.Components.Data.Templates
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
                 // Keys 55001 to 55009 belong to shape 124004. The top-up items reuse them.
-                autoGeneratedShapeItem.Name = new Key16((ushort)55001);
+                autoGeneratedShapeItem.SetS("Name", new Key16((ushort)55001));
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)55003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)55005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(55007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
 
@@ -1766,25 +1766,25 @@ namespace Lanvemex.Components.Data.Templates
                     idleShape112.GetTableRefShapeMarks();
 
                 ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.AddNewRefItems();
-                autoGeneratedMarkItem.Side = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
-                autoGeneratedMarkItem.Offset = 0u;
+                autoGeneratedMarkItem.SideName = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
+                autoGeneratedMarkItem.SetS("Offset", 0u);
                 autoGeneratedMarkItem.ReferenceId = new Key16((ushort)55009);
-                autoGeneratedMarkItem.ContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
+                autoGeneratedMarkItem.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
                 autoGeneratedMarkItem.CextraId = NameKey.GetGlobalKeyString(141987);
-                autoGeneratedMarkItem.Name = new Key16(66254);
+                autoGeneratedMarkItem.SetS("Name", new Key16(66254));
 
                 autoGeneratedShapeItemsTableForMark.AddItem(autoGeneratedMarkItem);
             }
 
             // Shape 124006 is created once with one line and one mark. It has no top-up step.
             ISingleShape idleShape113 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124006)));
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124006)));
 
             if (idleShape113 == null)
             {
-                idleShape113 = idle.AddNewSingleShape();
+                idleShape113 = shapeData.AddNewSingleShape(idle);
                 idleShape113.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Line;
-                idleShape113.Id = new Key16(124006);
+                idleShape113.MetaData.Key = new Key16(124006);
                 idleShape113.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
                 IShapeGeometry geometry = idleShape113.AddNewShapeGeometry();
@@ -1795,8 +1795,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                 ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "323.408526248256,-79.3522299096151";
-                autoGeneratedShapeItem.StartPoint = null;
+                autoGeneratedShapeItem.SetS("EndPoint", "323.408526248256,-79.3522299096151");
+                autoGeneratedShapeItem.SetS("StartPoint", null);
 
                 autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -1810,12 +1810,12 @@ namespace Lanvemex.Components.Data.Templates
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
                 // Keys 57001 to 57009 belong to shape 124006.
-                autoGeneratedShapeItem.Name = new Key16((ushort)57001);
+                autoGeneratedShapeItem.SetS("Name", new Key16((ushort)57001));
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)57003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)57005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(57007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
 
@@ -1823,12 +1823,12 @@ namespace Lanvemex.Components.Data.Templates
                     idleShape113.GetTableRefShapeMarks();
 
                 ITableItemRefShapeMark autoGeneratedMarkItem = autoGeneratedShapeItemsTableForMark.AddNewRefItems();
-                autoGeneratedMarkItem.Side = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
-                autoGeneratedMarkItem.Offset = 0u;
+                autoGeneratedMarkItem.SideName = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left;
+                autoGeneratedMarkItem.SetS("Offset", 0u);
                 autoGeneratedMarkItem.ReferenceId = new Key16((ushort)57009);
-                autoGeneratedMarkItem.ContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
+                autoGeneratedMarkItem.MarkContentKind = Lanvemex.Components.Data.PatternData.Tables.MarkContentKind.Simple;
                 autoGeneratedMarkItem.CextraId = NameKey.GetGlobalKeyString(141987);
-                autoGeneratedMarkItem.Name = new Key16(66254);
+                autoGeneratedMarkItem.SetS("Name", new Key16(66254));
 
                 autoGeneratedShapeItemsTableForMark.AddItem(autoGeneratedMarkItem);
             }
@@ -1836,7 +1836,7 @@ namespace Lanvemex.Components.Data.Templates
             // Guard for shape 124020. The block inside sets the id from NameKey("idle", 'v'), so
             // the guard stops re-creation only when that derived id is 124020.
             if (!idle.GetSingleShapes().Any(
-                (ISingleShape a) => a.Id.Equals(new Key16(124020))))
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124020))))
             {
                 {
                     const string shape_name = "idle";
@@ -1880,23 +1880,23 @@ namespace Lanvemex.Components.Data.Templates
                         path18,
                     };
 
-                    ISingleShape idleShape = idle.AddNewSingleShape();
+                    ISingleShape idleShape = shapeData.AddNewSingleShape(idle);
                     IShapeGeometry geometry = idleShape.AddNewShapeGeometry();
                     IShapeElement shapeElement = geometry.AddNewElement();
 
-                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
+                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
                     // FullOutline input type. Unlike the 124004 block, these items get no bulge
                     // parameters and no mark.
                     idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
-                    idleShape.Id = new Key16((ushort)(new NameKey(shape_name, 'v').Id));
+                    idleShape.MetaData.Key = new Key16((ushort)(new NameKey(shape_name, 'v').Id));
 
                     ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
 
                     for (int index = 0; index < shapes.Count; index++)
                     {
                         ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                        autoGeneratedShapeItem.EndPoint = shapes[index];
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.SetS("EndPoint", shapes[index]);
+                        autoGeneratedShapeItem.SetS("StartPoint", null);
 
                         autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -1904,12 +1904,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.ExtensionA = 0;
                         autoGeneratedShapeItem.ExtensionB = 0;
                         // The items in this block use the 124122/124022/124024/124027 key set.
-                        autoGeneratedShapeItem.Name = new Key16(124122);
+                        autoGeneratedShapeItem.SetS("Name", new Key16(124122));
                         autoGeneratedShapeItem.ReferenceId = new Key16(124022);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16(124024);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(124027);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         shapeElement.AddItem(autoGeneratedShapeItem);
                     }
@@ -1918,7 +1918,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Same top-up pattern as for 124004, using geometry 88887 and keys 56001 to 56007.
             ISingleShape idleShapeVer2 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124020)));
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124020)));
 
             if (idleShapeVer2 != null)
             {
@@ -1967,7 +1967,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefShapeLine sublineItem = idleShapeVer2.GetShapeGeometries().FirstOrDefault(
                         (IShapeGeometry a) => a.Id.Equals(new Key16(88887))).
                         GetTableRefShapeLine().FirstOrDefault(
-                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPoint));
+                        (ITableItemRefShapeLine a) => myPath.Equals(TemplatePropertyBag.Get(a, "EndPoint")));
 
                     if (sublineItem == null)
                     {
@@ -1978,8 +1978,8 @@ namespace Lanvemex.Components.Data.Templates
                         ITableItemRefShapeLine autoGeneratedShapeItem =
                             autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
 
-                        autoGeneratedShapeItem.EndPoint = myPath;
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.SetS("EndPoint", myPath);
+                        autoGeneratedShapeItem.SetS("StartPoint", null);
 
                         autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -1992,12 +1992,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.BulgeChangeParams =
                             CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                        autoGeneratedShapeItem.Name = new Key16((ushort)56001);
+                        autoGeneratedShapeItem.SetS("Name", new Key16((ushort)56001));
                         autoGeneratedShapeItem.ReferenceId = new Key16((ushort)56003);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)56005);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(56007);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         idleShapeVer2.GetShapeGeometries().FirstOrDefault(
                             (IShapeGeometry a) => a.Id.Equals(new Key16(88887))).
@@ -2008,9 +2008,9 @@ namespace Lanvemex.Components.Data.Templates
             else
             {
                 // Unlike 124004, this shape gets no mirror group key and no mark.
-                idleShapeVer2 = idle.AddNewSingleShape();
+                idleShapeVer2 = shapeData.AddNewSingleShape(idle);
                 idleShapeVer2.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.FullOutline;
-                idleShapeVer2.Id = new Key16(124020);
+                idleShapeVer2.MetaData.Key = new Key16(124020);
 
                 IShapeGeometry geometry = idleShapeVer2.AddNewShapeGeometry();
                 geometry.Id = new Key16(88887);
@@ -2019,8 +2019,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                 ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "617.188476190476,-135.48214285714298";
-                autoGeneratedShapeItem.StartPoint = null;
+                autoGeneratedShapeItem.SetS("EndPoint", "617.188476190476,-135.48214285714298");
+                autoGeneratedShapeItem.SetS("StartPoint", null);
 
                 autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -2033,12 +2033,12 @@ namespace Lanvemex.Components.Data.Templates
                 autoGeneratedShapeItem.BulgeChangeParams =
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                autoGeneratedShapeItem.Name = new Key16((ushort)56001);
+                autoGeneratedShapeItem.SetS("Name", new Key16((ushort)56001));
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)56003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)56005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(56007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
             }
@@ -2046,13 +2046,13 @@ namespace Lanvemex.Components.Data.Templates
             // Shape 124022 is created once, with Center input and a single point "11,-8". It has
             // no top-up step.
             ISingleShape idleShapeVer3 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124022)));
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124022)));
 
             if (idleShapeVer3 == null)
             {
-                idleShapeVer3 = idle.AddNewSingleShape();
+                idleShapeVer3 = shapeData.AddNewSingleShape(idle);
                 idleShapeVer3.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Center;
-                idleShapeVer3.Id = new Key16(124022);
+                idleShapeVer3.MetaData.Key = new Key16(124022);
 
                 IShapeGeometry geometry = idleShapeVer3.AddNewShapeGeometry();
                 // Geometry 11110 and keys 58001 to 58007 belong to this shape.
@@ -2062,8 +2062,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                 ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "11,-8";
-                autoGeneratedShapeItem.StartPoint = null;
+                autoGeneratedShapeItem.SetS("EndPoint", "11,-8");
+                autoGeneratedShapeItem.SetS("StartPoint", null);
 
                 autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -2076,12 +2076,12 @@ namespace Lanvemex.Components.Data.Templates
                 autoGeneratedShapeItem.BulgeChangeParams =
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                autoGeneratedShapeItem.Name = new Key16((ushort)58001);
+                autoGeneratedShapeItem.SetS("Name", new Key16((ushort)58001));
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)58003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)58005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(58007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
             }
@@ -2089,7 +2089,7 @@ namespace Lanvemex.Components.Data.Templates
             // Guard for shape 124128. The block inside uses NameKey("idle", 'w') for the id and
             // adds only nine of the segments: paths 5 to 10 and 15 to 17.
             if (!idle.GetSingleShapes().Any(
-                (ISingleShape a) => a.Id.Equals(new Key16(124128))))
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124128))))
             {
                 {
                     const string shape_name = "idle";
@@ -2115,13 +2115,13 @@ namespace Lanvemex.Components.Data.Templates
                         path17,
                     };
 
-                    ISingleShape idleShape = idle.AddNewSingleShape();
+                    ISingleShape idleShape = shapeData.AddNewSingleShape(idle);
                     IShapeGeometry geometry = idleShape.AddNewShapeGeometry();
                     IShapeElement shapeElement = geometry.AddNewElement();
 
-                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Shape.SingleShapeKind.Outline;
+                    geometry.SingleShapeKind = Lanvemex.Components.Data.PatternData.Tables.SingleShapeKind.Outline;
                     idleShape.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
-                    idleShape.Id = new Key16((ushort)(new NameKey(shape_name, 'w').Id));
+                    idleShape.MetaData.Key = new Key16((ushort)(new NameKey(shape_name, 'w').Id));
                     // In this block, the mirror group key is set in the first-create path only, by
                     // the same rule as above.
                     idleShape.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
@@ -2131,20 +2131,20 @@ namespace Lanvemex.Components.Data.Templates
                     for (int index = 0; index < shapes.Count; index++)
                     {
                         ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                        autoGeneratedShapeItem.EndPoint = shapes[index];
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.SetS("EndPoint", shapes[index]);
+                        autoGeneratedShapeItem.SetS("StartPoint", null);
 
                         autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
                         autoGeneratedShapeItem.Offset = 0;
                         autoGeneratedShapeItem.ExtensionA = 0;
                         autoGeneratedShapeItem.ExtensionB = 0;
-                        autoGeneratedShapeItem.Name = new Key16(124136);
+                        autoGeneratedShapeItem.SetS("Name", new Key16(124136));
                         autoGeneratedShapeItem.ReferenceId = new Key16(124130);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16(124132);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(124135);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         shapeElement.AddItem(autoGeneratedShapeItem);
                     }
@@ -2154,7 +2154,7 @@ namespace Lanvemex.Components.Data.Templates
             // The top-up list for 124128 differs from the create list above. It adds paths 11, 12
             // and 18 and leaves out 5 and 15, so the two lists produce different line sets.
             ISingleShape idleShapeVer4 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124128)));
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124128)));
 
             if (idleShapeVer4 != null)
             {
@@ -2189,7 +2189,7 @@ namespace Lanvemex.Components.Data.Templates
                     ITableItemRefShapeLine sublineItem = idleShapeVer4.GetShapeGeometries().FirstOrDefault(
                         (IShapeGeometry a) => a.Id.Equals(new Key16(33333))).
                         GetTableRefShapeLine().FirstOrDefault(
-                        (ITableItemRefShapeLine a) => myPath.Equals(a.EndPoint));
+                        (ITableItemRefShapeLine a) => myPath.Equals(TemplatePropertyBag.Get(a, "EndPoint")));
 
                     if (sublineItem == null)
                     {
@@ -2200,8 +2200,8 @@ namespace Lanvemex.Components.Data.Templates
                         ITableItemRefShapeLine autoGeneratedShapeItem =
                             autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
 
-                        autoGeneratedShapeItem.EndPoint = myPath;
-                        autoGeneratedShapeItem.StartPoint = null;
+                        autoGeneratedShapeItem.SetS("EndPoint", myPath);
+                        autoGeneratedShapeItem.SetS("StartPoint", null);
 
                         autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -2214,12 +2214,12 @@ namespace Lanvemex.Components.Data.Templates
                         autoGeneratedShapeItem.BulgeChangeParams =
                             CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                        autoGeneratedShapeItem.Name = new Key16((ushort)59001);
+                        autoGeneratedShapeItem.SetS("Name", new Key16((ushort)59001));
                         autoGeneratedShapeItem.ReferenceId = new Key16((ushort)59003);
                         autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)59005);
                         autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                         autoGeneratedShapeItem.SetLocationId(59007);
-                        autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                        autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                         idleShapeVer4.GetShapeGeometries().FirstOrDefault(
                             (IShapeGeometry a) => a.Id.Equals(new Key16(33333))).
@@ -2231,9 +2231,9 @@ namespace Lanvemex.Components.Data.Templates
             {
                 // First-time creation with a single point line. The top-up loop later adds ten
                 // segments.
-                idleShapeVer4 = idle.AddNewSingleShape();
+                idleShapeVer4 = shapeData.AddNewSingleShape(idle);
                 idleShapeVer4.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
-                idleShapeVer4.Id = new Key16(124128);
+                idleShapeVer4.MetaData.Key = new Key16(124128);
                 idleShapeVer4.RefMirrorPieceShapeGroupKey = basicSize != null && basicSize.NaturalSize ? new Guid("c51d1e00-136e-458c-9017-9325c28fae66") : Guid.Empty;
 
                 IShapeGeometry geometry = idleShapeVer4.AddNewShapeGeometry();
@@ -2244,8 +2244,8 @@ namespace Lanvemex.Components.Data.Templates
 
                 ITableRefShapeLine autoGeneratedShapeItemsTable = geometry.GetTableRefShapeLine();
                 ITableItemRefShapeLine autoGeneratedShapeItem = autoGeneratedShapeItemsTable.AddNewRefShapeLineItems();
-                autoGeneratedShapeItem.EndPoint = "617.188476190476,-135.48214285714298";
-                autoGeneratedShapeItem.StartPoint = null;
+                autoGeneratedShapeItem.SetS("EndPoint", "617.188476190476,-135.48214285714298");
+                autoGeneratedShapeItem.SetS("StartPoint", null);
 
                 autoGeneratedShapeItem.SetCurveType(Lanvemex.Components.Data.PatternData.Shape.ShapeCurveType.Line);
 
@@ -2258,12 +2258,12 @@ namespace Lanvemex.Components.Data.Templates
                 autoGeneratedShapeItem.BulgeChangeParams =
                     CustomMetaData.CreateNew(true, ShapeBulgeParams.CreateDefault());
 
-                autoGeneratedShapeItem.Name = new Key16((ushort)59001);
+                autoGeneratedShapeItem.SetS("Name", new Key16((ushort)59001));
                 autoGeneratedShapeItem.ReferenceId = new Key16((ushort)59003);
                 autoGeneratedShapeItem.ReferenceLocationId = new Key16((ushort)59005);
                 autoGeneratedShapeItem.CurveVertexDefinitionStyle = Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle.ThirdPoint;
                 autoGeneratedShapeItem.SetLocationId(59007);
-                autoGeneratedShapeItem.CextraId = Key16.NotSetKey;
+                autoGeneratedShapeItem.CextraId = Key16.Empty;
 
                 shapeElement.AddItem(autoGeneratedShapeItem);
             }
@@ -2271,13 +2271,13 @@ namespace Lanvemex.Components.Data.Templates
             // Shape 124030 is built once from the full 18-segment chain, using the automatic
             // helper instead of setting each item by hand.
             ISingleShape idleShapeVer5 = idle.GetSingleShapes().FirstOrDefault(
-                (ISingleShape a) => a.Id.Equals(new Key16(124030)));
+                (ISingleShape a) => a.MetaData.Key.Equals(new Key16(124030)));
 
             if (idleShapeVer5 == null)
             {
-                idleShapeVer5 = idle.AddNewSingleShape();
+                idleShapeVer5 = shapeData.AddNewSingleShape(idle);
                 idleShapeVer5.ShapeInputType = Lanvemex.Components.Data.PatternData.Shape.ShapeInputType.Outline;
-                idleShapeVer5.Id = new Key16(124030);
+                idleShapeVer5.MetaData.Key = new Key16(124030);
 
                 IShapeGeometry geometry = idleShapeVer5.AddNewShapeGeometry();
                 geometry.Id = new Key16((ushort)22222);

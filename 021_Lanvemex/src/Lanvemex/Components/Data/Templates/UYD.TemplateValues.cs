@@ -626,5 +626,21 @@ namespace A
         public string Text { get; set; }
 
         public Lanvemex.Components.Data.Templates.LinkLabel LinkLabel { get; } = new Lanvemex.Components.Data.Templates.LinkLabel();
+
+        public int ExtensionA { get; set; }
+
+        public int ExtensionB { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeParams { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeChangeParams { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
     }
 }

@@ -261,5 +261,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool IsSingle { get; set; }
 
 		System.Guid ShapeEntityKind { get; set; }
+
+		/// <summary>
+		/// Whether a size is natural and its group (a basic-data template's, setter 113); each keeps what
+		/// is set.
+		/// </summary>
+		bool NaturalSize { get; set; }
+
+		System.Guid GroupKey { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

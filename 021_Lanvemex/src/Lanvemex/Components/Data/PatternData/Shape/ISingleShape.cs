@@ -478,5 +478,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The construction info a template (setter 75) gives a shape; keeps what is set.
 		/// </summary>
 		global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
+
+		/// <summary>
+		/// The mirror piece's group a basic-data template (setter 113) gives a shape; keeps what is set.
+		/// </summary>
+		System.Guid RefMirrorPieceShapeGroupKey { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -920,6 +920,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Constructed = 252,
 		// A shape derived from another (the template 51's).
 		Derived = 253,
+		// A full outline and a centred shape (the basic-data template 113's).
+		FullOutline = 254,
+		Center = 255,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>

@@ -938,7 +938,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Combined = 432,
         // A point dependent on another in the shape's width and height (the template 112's).
         DependentGradingPointInShapeWidth = 433,
-        DependentGradingPointInShapeHeight = 434
+        DependentGradingPointInShapeHeight = 434,
+        // Horizontal and vertical formula dependencies (the basic-data template 113's).
+        HorzFormula = 435,
+        VertFormula = 436
     }
     #endregion
 
@@ -1022,7 +1025,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Half = 321,
         // Mirrored vertically and horizontally (the template 51's).
         VerticalMirrored = 2000,
-        HorizontalMirrored = 2001
+        HorizontalMirrored = 2001,
+        // Not negative, and at knee height (the basic-data template 113's).
+        NonNegative = 2002,
+        KneeHeight = 2003
     }
     #endregion
 

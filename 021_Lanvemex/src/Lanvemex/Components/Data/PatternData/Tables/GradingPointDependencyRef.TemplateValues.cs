@@ -33,5 +33,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 DependencyId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 SizeSpecificPointId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FormulaKey { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
     }
 }

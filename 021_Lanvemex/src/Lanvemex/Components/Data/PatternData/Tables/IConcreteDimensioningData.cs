@@ -454,5 +454,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Text { get; set; }
 
         int SegmentKindId { get; set; }
+
+        /// <summary>
+        /// The points, alignment and coordinate a basic-data template (setter 113) gives a concrete
+        /// entry; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 FirstPointReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SecondPointReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
     }
 }

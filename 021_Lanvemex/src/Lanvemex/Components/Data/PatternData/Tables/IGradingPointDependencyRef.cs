@@ -130,5 +130,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 DependencyId { get; set; }
 
         global::Lanvemex.Components.Data.Key16 SizeSpecificPointId { get; set; }
+
+        /// <summary>
+        /// The formula, reference line position and reference a basic-data template (setter 113) gives
+        /// a dependency; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 FormulaKey { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
     }
 }

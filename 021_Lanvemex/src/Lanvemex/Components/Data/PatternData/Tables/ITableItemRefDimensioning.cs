@@ -636,5 +636,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 SegmentColor { get; set; }
 
         string Words { get; set; }
+
+        /// <summary>
+        /// The key a basic-data template (setter 113) gives a dimensioning that can be fitted after the
+        /// style's receipt; keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
     }
 }

@@ -408,5 +408,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int BufferInvisible { get; set; }
 
         string Note { get; set; }
+
+        /// <summary>
+        /// The shape reference and mirror a basic-data template (setter 113) gives a fabric piece; each
+        /// keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
     }
 }

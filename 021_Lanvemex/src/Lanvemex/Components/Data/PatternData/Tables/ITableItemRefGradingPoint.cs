@@ -343,4 +343,12 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     int GradingPolicyId { get; set; }
 
     string Note { get; set; }
+
+    /// <summary>
+    /// The shape reference and dimension side a basic-data template (setter 113) gives a grading
+    /// point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
+    bool IsHorizontalDimensionRight { get; set; }
 }

@@ -231,5 +231,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// The note a template (setter 51) gives a measurement or formula; keeps what is set.
 		/// </summary>
 		string Note { get; set; }
+
+		/// <summary>
+		/// Whether a measurement or formula is printed, its group and print text (a basic-data
+		/// template's, setter 113); each keeps what is set.
+		/// </summary>
+		bool PrintOnMS { get; set; }
+
+		System.Guid GroupKey { get; set; }
+
+		string PrintInfo { get; set; }
 	}
 }

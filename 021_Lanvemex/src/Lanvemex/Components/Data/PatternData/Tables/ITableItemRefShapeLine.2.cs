@@ -1630,5 +1630,25 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string Text { get; set; }
 
         Lanvemex.Components.Data.Templates.LinkLabel LinkLabel { get; }
+
+        /// <summary>
+        /// The extensions, bulge parameters, references, vertex definition style and extra id a
+        /// basic-data template (setter 113) gives a line; each keeps what is set.
+        /// </summary>
+        int ExtensionA { get; set; }
+
+        int ExtensionB { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeParams { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.CustomMetaData BulgeChangeParams { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -289,5 +289,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int TextId { get; set; }
 
         global::Lanvemex.Components.Data.Position<int> MinObjektId { get; set; }
+
+        /// <summary>
+        /// The reference and extra id a basic-data template (setter 113) gives a mark; each keeps what is
+        /// set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        string CextraId { get; set; }
     }
 }

@@ -34,6 +34,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A mark that only references another (the template 27's).
         ExclusivelyReferencedMark = 31,
         // A text mark (the template 137's).
-        Text = 32
+        Text = 32,
+        // A simple mark (the basic-data template 113's).
+        Simple = 33
     }
 }

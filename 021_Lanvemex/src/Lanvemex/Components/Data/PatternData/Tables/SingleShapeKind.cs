@@ -51,6 +51,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A piece (the template 51's).
         Piece = 45,
         // The shape's outer fabric line (the template 112's).
-        ShapeOuterFabricLine = 46
+        ShapeOuterFabricLine = 46,
+        // An outline (the basic-data template 113's).
+        Outline = 47
     }
 }

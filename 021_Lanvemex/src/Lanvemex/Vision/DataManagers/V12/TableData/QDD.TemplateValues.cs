@@ -236,5 +236,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public string Text { get; set; }
 
         public int SegmentKindId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FirstPointReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SecondPointReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
     }
 }
