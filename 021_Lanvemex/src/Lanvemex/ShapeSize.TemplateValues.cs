@@ -47,5 +47,22 @@ namespace Lanvemex
         public global::Lanvemex.Components.Data.Key16 RightDownPartner { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 LeftUpPartner { get; set; }
+        public int LanvemexExtern { get; set; }
+
+        public bool IsComment { get; set; }
+
+        public System.Guid ReferencedSize { get; set; }
+
+        public bool IsValid { get; set; }
+
+        public string SizeSetId { get; set; }
+
+        public bool IsSingle { get; set; }
+
+        public System.Guid ShapeEntityKind { get; set; }
+
+        public bool NaturalSize { get; set; }
+
+        public System.Guid GroupKey { get; set; }
     }
 }

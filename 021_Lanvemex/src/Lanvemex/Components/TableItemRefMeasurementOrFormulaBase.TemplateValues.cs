@@ -26,5 +26,24 @@ namespace Lanvemex.Components
         public bool IsControlling { get; set; }
 
         public bool IsPatternConstruction { get; set; }
+        public string ChangeState { get; set; }
+
+        public string UserKey { get; set; }
+
+        public bool IsDirectlyUsedInFabricPiece { get; set; }
+
+        public bool IsBodyMeasurement { get; set; }
+
+        public string MeasurementId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public string Note { get; set; }
+
+        public bool PrintOnMS { get; set; }
+
+        public System.Guid GroupKey { get; set; }
+
+        public string PrintInfo { get; set; }
     }
 }

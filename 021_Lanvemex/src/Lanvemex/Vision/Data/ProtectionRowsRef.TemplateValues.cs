@@ -23,5 +23,21 @@ namespace Lanvemex.Vision.Data
         public int RowCount { get; set; }
 
         public int RowOffset { get; set; }
+
+        public bool Inherit { get; set; }
+
+        public int DiscriminatingCharacteristic { get; set; }
+
+        public int ConsiderExceptionFlag { get; set; }
+
+        public bool IsValid { get; set; }
+
+        public string ShapeID1 { get; set; }
+
+        public string ShapeID2 { get; set; }
+
+        public int EntityId { get; set; }
+
+        public string LayerName { get; set; }
     }
 }

@@ -101,5 +101,85 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Position<int> PointRangeIndex { get; set; }
 
         public int ContentTextKey { get; set; }
+        public Lanvemex.Components.Data.PatternData.Shape.ShapeSide SideName { get; set; }
+
+        public int Size { get; set; }
+
+        public int SideReferenceFormula { get; set; }
+
+        public int Description { get; set; }
+
+        public int KeyForPosition { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ReferencedMark { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        public short Optional { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfTextStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind MarkType { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos SizeReference { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.KeyOfMarkContent KeyOfGraphicalObject { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ReferencedPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> PositionReference { get; set; }
+
+        public bool LineForPosition { get; set; }
+
+        public bool LetterGroup { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Format { get; set; }
+
+        public string UICaption { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos Reference { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> Offset { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> StringLayout { get; set; }
+
+        public int MarkColor { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        public bool MarkText { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos MarkLinePosition { get; set; }
+
+        public string NewPart { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> SvgRect { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> XConstrcLine { get; set; }
+
+        public int PenNumber { get; set; }
+
+        public string Note { get; set; }
+
+        public int DistanceMode { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ElementId { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ShapePos { get; set; }
+
+        public int Value { get; set; }
+
+        public int TextId { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> MinObjektId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
     }
 }

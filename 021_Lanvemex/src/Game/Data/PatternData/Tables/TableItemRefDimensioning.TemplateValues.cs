@@ -259,5 +259,43 @@ namespace Game.Data.PatternData.Tables
         public int MeasurementTextID { get; set; }
 
         public bool IsFormulaed { get; set; }
+        public bool IsFromNature { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }
+
+        public string Name2DimensioningTag { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Offset { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 PositiveLimit { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? DownLimit { get; set; }
+
+        public bool IsComparing { get; set; }
+
+        public bool UseMeasuringMin { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 MeasuringMin { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 MeasuringMax { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public bool HorizontalRotateText { get; set; }
+
+        public int RotateDegrees { get; set; }
+
+        public string LayerNameEngineering { get; set; }
+
+        public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SegmentColor { get; set; }
+
+        public string Words { get; set; }
+
     }
 }

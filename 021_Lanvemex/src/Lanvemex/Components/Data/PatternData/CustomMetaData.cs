@@ -41,6 +41,44 @@ namespace Lanvemex.Components.Data.PatternData
     public System.Collections.Generic.IList<Key16> UserType { get; set; }
 
     /// <summary>
+    /// Whether the meta data is read only (a template's, setter 91); keeps what is set.
+    /// </summary>
+    public bool ReadOnlyMetaData { get; set; }
+
+    /// <summary>
+    /// Whether the meta data may be changed (a template's, setter 56); keeps what is set.
+    /// </summary>
+    public bool CanModify { get; set; }
+
+    /// <summary>
+    /// Whether the meta data is shown (a template's, setter 137); keeps what is set.
+    /// </summary>
+    public bool IsVisible { get; set; }
+
+    /// <summary>
+    /// Whether the meta data belongs to a pattern piece (a template's, setter 51); keeps what is set.
+    /// </summary>
+    public bool IsPatternPiece { get; set; }
+
+    /// <summary>
+    /// Whether the significant size affects the grading (a template's, setter 112); keeps what is
+    /// set.
+    /// </summary>
+    public bool SignificantSizeAffectsGrading { get; set; }
+
+    /// <summary>
+    /// Whether the meta data is enabled (a template's, setter 113); keeps what is set.
+    /// </summary>
+    public bool IsEnabled { get; set; }
+
+    /// <summary>
+    /// A new meta data (a template's form, setter 113), enabled and holding the value where given.
+    /// </summary>
+    public static CustomMetaData CreateNew() => new CustomMetaData();
+
+    public static CustomMetaData CreateNew(bool isEnabled, object value) => new CustomMetaData { IsEnabled = isEnabled, Value = value };
+
+    /// <summary>
     /// Adds a text element to the value's list of texts (a template's, setter 111), making the list
     /// where the value holds none.
     /// </summary>
@@ -57,23 +95,10 @@ namespace Lanvemex.Components.Data.PatternData
     public object GetValue() => Value;
 
     /// <summary>
-    /// Whether the meta data is in use (a basic-data template's, setter 113); keeps what is set.
-    /// </summary>
-    public bool IsEnabled { get; set; }
-
-    /// <summary>
     /// Whether the rapid prototyping parameters the meta data holds changed (a basic-data template's,
     /// setter 78); keeps what is set.
     /// </summary>
     public bool IsRapidPrototypingParametersChange { get; set; }
-
-    /// <summary>
-    /// A new meta data, and one in use or not holding the value (a basic-data template's forms,
-    /// setter 113).
-    /// </summary>
-    public static CustomMetaData CreateNew() => new CustomMetaData();
-
-    public static CustomMetaData CreateNew(bool isEnabled, object value) => new CustomMetaData { IsEnabled = isEnabled, Value = value };
 
     /// <summary>
     /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the

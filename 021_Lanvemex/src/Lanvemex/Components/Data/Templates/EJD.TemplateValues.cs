@@ -75,5 +75,29 @@ namespace A
         public int PointKeyIndex { get; set; }
 
         public bool IsMirrorRecordReDesigned { get; set; }
+        public global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
+
+        public string Name2GradingPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Depth { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Width { get; set; }
+
+        public bool IsPartOfLimitLine { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public bool IsOverAxis { get; set; }
+
+        public int GradingPolicyId { get; set; }
+
+        public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
     }
 }

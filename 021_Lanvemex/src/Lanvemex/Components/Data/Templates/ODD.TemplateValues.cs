@@ -71,5 +71,49 @@ namespace A
         public int MoveType { get; set; }
 
         public bool IsReversed { get; set; }
+        public System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        public bool LowlightSingleShapes { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DisplacementUpwards { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DisplacementDownwards { get; set; }
+
+        public int DisplacementDependingOnSize { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 HorizontalPieceShift { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceGradingPoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Orientation { get; set; }
+
+        public string UserKey { get; set; }
+
+        public string FormulaId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ContourId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 BoundingShapeId { get; set; }
+
+        public string ShapeID2 { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public string TranslationCommentContourId { get; set; }
+
+        public string LayerName { get; set; }
+
+        public int RasterInvisible { get; set; }
+
+        public int MinRasterKind { get; set; }
+
+        public int BufferInvisible { get; set; }
+
+        public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
     }
 }

@@ -502,6 +502,133 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
+        public int Alpha { get; set; }
+
+        public double LineWidthMlcm { get; set; }
+
+        public double LineScaleFeatAlt { get; set; }
+
+        public double LineScaleFeatNeu { get; set; }
+
+        public double LineScaleGapAlt { get; set; }
+
+        public double LineScaleGapNeu { get; set; }
+
+        public double LineScaleOffsetAlt { get; set; }
+
+        public double LineScaleOffsetNeu { get; set; }
+
+        public Lanvemex.Components.Data.Templates.ShapeLineSet LineScaleLineSet { get; set; }
+
+        public int LineStyleFormula { get; set; }
+
+        public int UiResourceName { get; set; }
+
+        public bool EditProtected { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LMaxOfChange { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DMaxOfChange { get; set; }
+
+        public ushort TextStyleNumber { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> KeyOfGraphicalObject { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RightLineChangeType { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        public int DeflectionXInLine { get; set; }
+
+        public int DeflectionYInLine { get; set; }
+
+        public int SplitOfChange { get; set; }
+
+        public ushort KeyOfStyle { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 IntermediateGP { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 StartGP { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 EndGP { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 UnitLength { get; set; }
+
+        public int CurveDegree { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Thread { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LineThickness { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RepeatWidth { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 RepeatLength { get; set; }
+
+        public ushort Needle { get; set; }
+
+        public bool RightSideOfArrow { get; set; }
+
+        public int StartShapePoint { get; set; }
+
+        public int EndShapePoint { get; set; }
+
+        public int CenterShapePoint { get; set; }
+
+        public int ConstructionLine { get; set; }
+
+        public ushort Accuracy { get; set; }
+
+        public double StartDirection { get; set; }
+
+        public double EndDirection { get; set; }
+
+        public ushort ClosePointId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        public string TagRefKeyOrId { get; set; }
+
+        public bool IsInput { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ConstructionLineId { get; set; }
+
+        public string GradingReferenceId { get; set; }
+
+        public int CurveStyle { get; set; }
+
+        public int CurveColor { get; set; }
+
+        public int CurveWidth { get; set; }
+
+        public float LineLength { get; set; }
+
+        public float DistanceToSource { get; set; }
+
+        public int NumIterations { get; set; }
+
+        public int DistanceMode { get; set; }
+
+        public int TextBoxScriptId { get; set; }
+
+        public string LayerNameEngineering { get; set; }
+
+        public int NotchTextBoxScriptId { get; set; }
+
+        public string Info { get; set; }
+
+        public string Note { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapePointId { get; set; }
+
+        public string Text { get; set; }
+
+        public Lanvemex.Components.Data.Templates.LinkLabel LinkLabel { get; } = new Lanvemex.Components.Data.Templates.LinkLabel();
 
         public int ExtensionA { get; set; }
 
@@ -536,5 +663,6 @@ namespace A
         public int BorderLineKindIndex { get; set; }
 
         public bool IsBetweenPointsDottedLine { get; set; }
+
     }
 }

@@ -49,5 +49,14 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		public global::Lanvemex.Components.Data.Position<double> FromWeight { get; set; }
 
 		public string Comment { get; set; }
+		public System.Collections.Generic.IList<global::Lanvemex.Components.Data.Key16> Nodes
+		{
+			get { return shapeLineKeys; }
+		}
+
+		public global::Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine LineReference
+		{
+			get { return singleShape.TableShapeLine; }
+		}
 	}
 }

@@ -59,4 +59,31 @@ public interface IProtectionRowsRef : IDataContractRef
     int RowCount { get; set; }
 
     int RowOffset { get; set; }
+
+    /// <summary>
+    /// Whether the rows are inherited, their discriminating characteristic and exception flag (a
+    /// template's, setter 27); each keeps what is set.
+    /// </summary>
+    bool Inherit { get; set; }
+
+    int DiscriminatingCharacteristic { get; set; }
+
+    int ConsiderExceptionFlag { get; set; }
+
+    /// <summary>
+    /// Whether the seam allowance rows are valid and their shape ids (a template's, setter 75); each
+    /// keeps what is set.
+    /// </summary>
+    bool IsValid { get; set; }
+
+    string ShapeID1 { get; set; }
+
+    string ShapeID2 { get; set; }
+
+    /// <summary>
+    /// The entity and layer a template (setter 51) gives the protection rows; each keeps what is set.
+    /// </summary>
+    int EntityId { get; set; }
+
+    string LayerName { get; set; }
 }

@@ -336,4 +336,11 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     Key16 To { get; set; }
 
     Key16 Middle { get; set; }
+    /// The element's line keys in their order, as a basic-data template (setter 91) adds to them.
+    IList<Key16> Nodes { get; }
+
+    /// <summary>
+    /// The line table the element's lines are created in (its single shape's), as a template
+    /// (setter 27) reads it.
+    Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine LineReference { get; }
 }

@@ -240,5 +240,35 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		int GetSingleShapeMinLengthCount();
 
 		void SetSingleShapeMinLengthCount(int count);
+		/// The external number by which a template (setter 27) finds its auxiliary size, and whether the
+		/// size is a comment; each keeps what is set.
+		int LanvemexExtern { get; set; }
+
+		bool IsComment { get; set; }
+
+		/// <summary>
+		/// The size a basic-data template (setter 56) binds a size to; keeps what is set.
+		System.Guid ReferencedSize { get; set; }
+
+		/// <summary>
+		/// Whether a size is valid and the size set it is linked to (a template's, setter 75); each keeps
+		/// what is set.
+		bool IsValid { get; set; }
+
+		string SizeSetId { get; set; }
+
+		/// <summary>
+		/// Whether a size is single and its shape entity kind (a template's, setter 51); each keeps what
+		/// is set.
+		bool IsSingle { get; set; }
+
+		System.Guid ShapeEntityKind { get; set; }
+
+		/// <summary>
+		/// Whether a size is natural and its group (a basic-data template's, setter 113); each keeps what
+		/// is set.
+		bool NaturalSize { get; set; }
+
+		System.Guid GroupKey { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

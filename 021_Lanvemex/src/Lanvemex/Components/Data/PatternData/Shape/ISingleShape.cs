@@ -456,5 +456,31 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Adds an element to the shape (as a template, setter 139, adds one to its shape data).
 		/// </summary>
 		void AddShapeElement(IShapeElement shapeElement);
+		/// The identifier a basic-data template (setter 91) finds the shape by, its outline (the
+		/// base element) and fold (its folding line element), its offset and its mirror location;
+		/// each value keeps what is set.
+		string Identifier { get; set; }
+
+		IShapeElement Outline { get; }
+
+		IShapeElement Fold { get; }
+
+		Lanvemex.Components.Data.Templates.Vector2D OffsetPoint { get; set; }
+
+		int MirrorLocationX { get; set; }
+
+		/// How a shape hands on its changes and its mirroring model (a template's, setter 27); each keeps
+		/// what is set.
+		global::Lanvemex.Components.Data.Templates.SingleShapeTransmissionChanges TransmissionOfChanges { get; set; }
+
+		global::Lanvemex.Components.Data.PatternData.Shape.ShapeMirrorType MirroringModel { get; set; }
+
+		/// The topological anchor a basic-data template (setter 56) gives a shape; keeps what is set.
+		global::Lanvemex.Components.Data.Key16 TopologicalAnchor { get; set; }
+
+		/// The construction info a template (setter 75) gives a shape; keeps what is set.
+		global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
+
+		/// The mirror piece's group a basic-data template (setter 113) gives a shape; keeps what is set.
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

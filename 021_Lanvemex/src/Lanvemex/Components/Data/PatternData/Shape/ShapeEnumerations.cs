@@ -447,6 +447,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Cut = 80,
 		// left, at the top centre (the template 22's)
 		LeftTopCenter = 90,
+		// Outside the line (the template 27's).
+		Exterior = 100,
+		// At the line's centre (the template 137's).
+		Center = 101,
+		// On the line (the template 51's).
+		OnLine = 102,
 		// Leave double (the template 139's).
 		LeaveDouble = 110
 	} //enum ShapeMarkLinePos
@@ -478,6 +484,15 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MarkCentre = 30,
 		// A line mark (the template 139's).
 		Line = 50,
+		// A box and a circle mark (the template 27's).
+		Box = 40,
+		Circle = 41,
+		// A label mark (the template 137's).
+		Label = 42,
+		// A notch mark (the template 51's).
+		Notch = 43,
+		// An icon mark (the template 112's).
+		Icon = 44,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -561,7 +576,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Simple = 44,
 
 		// The template 84's.
-		Central = 45
+		Central = 45,
+		// Symmetric (the template 137's).
+		Symmetric = 50
 	} //enum ShapeMirrorDirection
 
 	/// <summary>Specifies the curve type of a shape.</summary>
@@ -665,8 +682,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		open = 120,
 		close = 121,
 		// According to the quadrants, and an elastic connection (the template 139's).
-		AccordingToQuadrants = 110,
-		ElasticConnection = 111
+		AccordingToQuadrants = 122,
+		ElasticConnection = 123,
+		// A cut line (the template 51's).
+		CutLine = 110
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -694,6 +713,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Internal,
 		// The opposite edge (the template 139's).
 		OppositeEdge = 60,
+		// Both sides (the template 51's).
+		Both = 20,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -911,11 +932,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Outline = 250,
 		// The first input (the template 22's).
 		First = 241,
-		// A full outline and a centre (the basic-data template 113's).
-		FullOutline = 245,
-		Center = 246,
 		// A coordinate input (the template 139's).
 		CoordinateInput = 247,
+		// A shape entered as a fabric piece (the basic-data template 91's).
+		Fabric = 251,
+		// A constructed shape (the template 51's).
+		Constructed = 252,
+		// A shape derived from another (the template 51's).
+		Derived = 253,
+		// A full outline and a centred shape (the basic-data template 113's).
+		FullOutline = 254,
+		Center = 255,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1510,6 +1537,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Class3 = 160,
 		// The turtle neck's sub lines, which the shape link logic marks where a turtle neck is
 		// linked (added at the end).
-		TurtleNeck = 253
+		TurtleNeck = 253,
+		// A striped line (the template 27's).
+		Striped126 = 126,
+		// The lower and the upper line (the template 51's).
+		Lower = 170,
+		Upper = 171
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -922,11 +922,38 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Delta = 321,
         OptimalGradedSize = 322,
         OptimalGradedSize2 = 323,
+        // A variable dependency (the template 27's).
+        Variable = 400,
+        // The neck, back line and side dependencies (the basic-data template 56's).
+        NeckPoint = 410,
+        NeckPointCenter = 411,
+        NeckLineWidthRight = 412,
+        NeckLineWidthLeft = 413,
+        NeckCurveSmallLeft = 414,
+        NeckCurveBigLeft = 415,
+        NeckCurveSmallRight = 416,
+        NeckCurveBigRight = 417,
+        BackLineLeft = 418,
+        NeckHoleDepthRight = 419,
+        NeckHoleDepthLeft = 420,
+        ToLeft = 421,
+        ToRight = 422,
+        // A dependency on another point and on the origin (the template 137's).
+        Dependency = 430,
+        Origin = 431,
+        // A dependency combined of several ids (the template 51's).
+        Combined = 432,
+        // A point dependent on another in the shape's width and height (the template 112's).
+        DependentGradingPointInShapeWidth = 433,
+        DependentGradingPointInShapeHeight = 434,
+        // Horizontal and vertical formula dependencies (the basic-data template 113's).
+        HorzFormula = 435,
+        VertFormula = 436,
         // No dependency, the origin, and the x and y dependencies (the basic-data template 78's).
-        None = 430,
-        Origine = 431,
-        X = 432,
-        Y = 433
+        None = 440,
+        Origine = 441,
+        X = 442,
+        Y = 443
     }
     #endregion
 
@@ -1008,11 +1035,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The template 110's: the first size and half the way.
         First = 320,
         Half = 321,
-        // Not negative, and at the knee's height (the basic-data template 113's).
-        NonNegative = 1100,
-        KneeHeight = 1101,
         // A hundred (the template 139's).
         Hundred = 1102,
+        // Mirrored vertically and horizontally (the template 51's).
+        VerticalMirrored = 2000,
+        HorizontalMirrored = 2001,
+        // Not negative, and at knee height (the basic-data template 113's).
+        NonNegative = 2002,
+        KneeHeight = 2003
     }
     #endregion
 

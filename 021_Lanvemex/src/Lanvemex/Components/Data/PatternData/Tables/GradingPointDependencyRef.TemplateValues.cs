@@ -29,5 +29,20 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public int DependentMeasurementKey { get; set; }
 
         public int DependentMeasurementIndex { get; set; }
+        public global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? LimitPartDepth { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DependencyId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SizeSpecificPointId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FormulaKey { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
     }
 }

@@ -434,5 +434,48 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int FromRelativePointIndex { get; set; }
 
         int ToRelativePointIndex { get; set; }
+        /// The absolute limits and the increments a template (setter 27) gives a concrete entry; each
+        /// keeps what is set.
+        global::Lanvemex.Components.Data.Key16 AbsoluteLowerLimit { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 AbsoluteUpperLimit { get; set; }
+
+        int UpwardsIncrement { get; set; }
+
+        int DownwardsIncrement { get; set; }
+
+        /// The nominal value, policy and rule a basic-data template (setter 56) gives a concrete entry;
+        global::Lanvemex.Components.Data.Key16 NominalValue { get; set; }
+
+        string Policy { get; set; }
+
+        string Rule { get; set; }
+
+        /// The position, rotation and horizontal alignment a template (setter 75) gives a concrete entry;
+        global::Lanvemex.Components.Data.Key16 PositionX { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 PositionY { get; set; }
+
+        double RotationAngle { get; set; }
+
+        double MakeHorizontal { get; set; }
+
+        /// The text, its id and the element and segment kinds a template (setter 51) gives a concrete
+        /// entry; each keeps what is set.
+        int TextId { get; set; }
+
+        int ConcreteElementKindId { get; set; }
+
+        string Text { get; set; }
+
+        int SegmentKindId { get; set; }
+
+        /// The points, alignment and coordinate a basic-data template (setter 113) gives a concrete
+        /// entry; each keeps what is set.
+        global::Lanvemex.Components.Data.Key16 FirstPointReferenceId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SecondPointReferenceId { get; set; }
+
+
     }
 }

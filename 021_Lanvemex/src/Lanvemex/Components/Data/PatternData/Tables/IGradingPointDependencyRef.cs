@@ -119,5 +119,30 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int DependentMeasurementKey { get; set; }
 
         int DependentMeasurementIndex { get; set; }
+        /// The numerator and denominator keys a template (setter 27) gives a dependency; each keeps what
+        /// is set.
+        global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Denominator { get; set; }
+
+        /// <summary>
+        /// The limit part depth a basic-data template (setter 56) gives a dependency; keeps what is set.
+        global::Lanvemex.Components.Data.Key16? LimitPartDepth { get; set; }
+
+        /// <summary>
+        /// The dependency and size specific point ids a template (setter 75) gives a dependency; each
+        /// keeps what is set.
+        global::Lanvemex.Components.Data.Key16 DependencyId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SizeSpecificPointId { get; set; }
+
+        /// <summary>
+        /// The formula, reference line position and reference a basic-data template (setter 113) gives
+        /// a dependency; each keeps what is set.
+        global::Lanvemex.Components.Data.Key16 FormulaKey { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
     }
 }

@@ -223,5 +223,16 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Templates.TransformLineAction EdgeTransform { get; set; }
 
         global::Lanvemex.Components.Data.Templates.LengthRestriction Restrict { get; set; }
+        /// The size element, change type and enlargement option a template (setter 27) gives a size
+        /// entry; each keeps what is set.
+        System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        int TypeOfChange { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
+
+        /// <summary>
+        /// The entity kind a template (setter 51) gives a size entry; keeps what is set.
+        System.Guid EntityKindId { get; set; }
     }
 }

@@ -605,5 +605,53 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int MeasurementTextID { get; set; }
 
         bool IsFormulaed { get; set; }
+        /// Whether a dimensioning is taken from nature, its name key and its tag (a template's, setter
+        /// 27); each keeps what is set.
+        bool IsFromNature { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }
+
+        string Name2DimensioningTag { get; set; }
+
+        /// The offset, limits and comparing flag a basic-data template (setter 56) gives a
+        /// dimensioning; each keeps what is set.
+        global::Lanvemex.Components.Data.Key16 Offset { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 PositiveLimit { get; set; }
+
+        global::Lanvemex.Components.Data.Key16? DownLimit { get; set; }
+
+        bool IsComparing { get; set; }
+
+        /// The measuring limits, construction info, formula id and symbol a template (setter 75) gives a
+        /// dimensioning; each keeps what is set.
+        bool UseMeasuringMin { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 MeasuringMin { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 MeasuringMax { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+        string FormulaId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        /// The text rotation, layer, note, segment colour and words a template (setter 51) gives a
+        /// dimensioning; each keeps what is set.
+        bool HorizontalRotateText { get; set; }
+
+        int RotateDegrees { get; set; }
+
+        string LayerNameEngineering { get; set; }
+
+        string Note { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SegmentColor { get; set; }
+
+        string Words { get; set; }
+
+        /// The key a basic-data template (setter 113) gives a dimensioning that can be fitted after the
+        /// style's receipt; keeps what is set.
     }
 }

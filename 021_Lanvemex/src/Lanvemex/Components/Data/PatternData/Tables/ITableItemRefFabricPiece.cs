@@ -372,5 +372,58 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int MoveType { get; set; }
 
         bool IsReversed { get; set; }
+        /// The size element, the shapes' lowlight, the displacements and the variation key a template
+        /// (setter 27) gives a fabric piece; each keeps what is set.
+        System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        bool LowlightSingleShapes { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 DisplacementUpwards { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 DisplacementDownwards { get; set; }
+
+        int DisplacementDependingOnSize { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        /// The horizontal shift, reference grading point, orientation and user key a basic-data template
+        /// (setter 56) gives a fabric piece; each keeps what is set.
+        global::Lanvemex.Components.Data.Key16 HorizontalPieceShift { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceGradingPoint { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Orientation { get; set; }
+
+        string UserKey { get; set; }
+
+        /// The formula id, contour, bounding shape, second shape, symbol and translation comment a
+        /// template (setter 75) gives a fabric piece; each keeps what is set.
+        string FormulaId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ContourId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 BoundingShapeId { get; set; }
+
+        string ShapeID2 { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        string TranslationCommentContourId { get; set; }
+
+        /// The layer, raster and buffer settings and note a template (setter 51) gives a fabric piece;
+        /// each keeps what is set.
+        string LayerName { get; set; }
+
+        int RasterInvisible { get; set; }
+
+        int MinRasterKind { get; set; }
+
+        int BufferInvisible { get; set; }
+
+        string Note { get; set; }
+
+        /// The shape reference and mirror a basic-data template (setter 113) gives a fabric piece; each
+        /// keeps what is set.
+        global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
     }
 }

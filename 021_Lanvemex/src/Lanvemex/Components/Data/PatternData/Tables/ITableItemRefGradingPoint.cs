@@ -339,4 +339,36 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	int PointKeyIndex { get; set; }
 
 	bool IsMirrorRecordReDesigned { get; set; }
+    /// The name key and name a template (setter 27) gives a grading point; each keeps what is set.
+    global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
+
+    string Name2GradingPoint { get; set; }
+
+    /// The depth, width and limit line flag a basic-data template (setter 56) gives a grading point;
+    /// each keeps what is set.
+    global::Lanvemex.Components.Data.Key16 Depth { get; set; }
+
+    global::Lanvemex.Components.Data.Key16 Width { get; set; }
+
+    bool IsPartOfLimitLine { get; set; }
+
+    /// The construction info, formula id, symbol and axis flag a template (setter 75) gives a
+    global::Lanvemex.Components.Data.Key16 ConstructionInfo { get; set; }
+
+    string FormulaId { get; set; }
+
+    global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+    bool IsOverAxis { get; set; }
+
+    /// The grading policy and note a template (setter 51) gives a grading point; each keeps what is
+    /// set.
+    int GradingPolicyId { get; set; }
+
+    string Note { get; set; }
+
+    /// The shape reference and dimension side a basic-data template (setter 113) gives a grading
+    /// point; each keeps what is set.
+    global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
 }

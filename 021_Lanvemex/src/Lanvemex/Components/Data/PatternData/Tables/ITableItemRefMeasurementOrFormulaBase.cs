@@ -216,5 +216,32 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		bool IsControlling { get; set; }
 
 		bool IsPatternConstruction { get; set; }
+		/// The user key a basic-data template (setter 56) gives a measurement or formula, and whether it
+		/// is used directly in a fabric piece; each keeps what is set.
+		string UserKey { get; set; }
+
+		bool IsDirectlyUsedInFabricPiece { get; set; }
+
+		/// <summary>
+		/// Whether a measurement is a body measurement, its measurement id and the symbol a template
+		/// (setter 75) gives a measurement or formula; each keeps what is set.
+		bool IsBodyMeasurement { get; set; }
+
+		string MeasurementId { get; set; }
+
+		global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+		/// <summary>
+		/// The note a template (setter 51) gives a measurement or formula; keeps what is set.
+		string Note { get; set; }
+
+		/// <summary>
+		/// Whether a measurement or formula is printed, its group and print text (a basic-data
+		/// template's, setter 113); each keeps what is set.
+		bool PrintOnMS { get; set; }
+
+		System.Guid GroupKey { get; set; }
+
+		string PrintInfo { get; set; }
 	}
 }

@@ -1506,6 +1506,149 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         global::Lanvemex.Components.Data.Key16 ReferenceLocationId { get; set; }
 
+        /// The opacity, width, feature, gap and offset scales, line set, style formula, resource
+        /// name and edit protection a basic-data template (setter 91) gives a line; each keeps what
+        /// is set.
+        int Alpha { get; set; }
+
+        double LineWidthMlcm { get; set; }
+
+        double LineScaleFeatAlt { get; set; }
+
+        double LineScaleFeatNeu { get; set; }
+
+        double LineScaleGapAlt { get; set; }
+
+        double LineScaleGapNeu { get; set; }
+
+        double LineScaleOffsetAlt { get; set; }
+
+        double LineScaleOffsetNeu { get; set; }
+
+        Lanvemex.Components.Data.Templates.ShapeLineSet LineScaleLineSet { get; set; }
+
+        int LineStyleFormula { get; set; }
+
+        int UiResourceName { get; set; }
+
+        bool EditProtected { get; set; }
+
+        /// The change limits, deflections, split, style and text style numbers, table and variation
+        /// keys, change type and graphical object a template (setter 27) gives a line; each keeps what is
+        /// set.
+        global::Lanvemex.Components.Data.Key16 LMaxOfChange { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 DMaxOfChange { get; set; }
+
+        ushort TextStyleNumber { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> KeyOfGraphicalObject { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 RightLineChangeType { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        int DeflectionXInLine { get; set; }
+
+        int DeflectionYInLine { get; set; }
+
+        int SplitOfChange { get; set; }
+
+        ushort KeyOfStyle { get; set; }
+
+        /// The grading points, unit length, curve degree, fabric, thread, thickness, repeats, needle and
+        /// arrow side a basic-data template (setter 56) gives a line; each keeps what is set.
+        global::Lanvemex.Components.Data.Key16 IntermediateGP { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 StartGP { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 EndGP { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 UnitLength { get; set; }
+
+        int CurveDegree { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Thread { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 LineThickness { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 RepeatWidth { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 RepeatLength { get; set; }
+
+        ushort Needle { get; set; }
+
+        bool RightSideOfArrow { get; set; }
+
+        /// The shape points, construction line, accuracy, directions, close point, grading increment and
+        /// reference ids, symbol, tag, input flag and construction line id a template (setter 75) gives a
+        /// line; each keeps what is set.
+        int StartShapePoint { get; set; }
+
+        int EndShapePoint { get; set; }
+
+        int CenterShapePoint { get; set; }
+
+        int ConstructionLine { get; set; }
+
+        ushort Accuracy { get; set; }
+
+        double StartDirection { get; set; }
+
+        double EndDirection { get; set; }
+
+        ushort ClosePointId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        string TagRefKeyOrId { get; set; }
+
+        bool IsInput { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ConstructionLineId { get; set; }
+
+        string GradingReferenceId { get; set; }
+
+        /// The curve style, colour and width, length, distances, iterations, script ids, layer, info,
+        /// note, point, text and link label a template (setter 51) gives a line; each keeps what is set.
+        int CurveStyle { get; set; }
+
+        int CurveColor { get; set; }
+
+        int CurveWidth { get; set; }
+
+        float LineLength { get; set; }
+
+        float DistanceToSource { get; set; }
+
+        int NumIterations { get; set; }
+
+        int DistanceMode { get; set; }
+
+        int TextBoxScriptId { get; set; }
+
+        string LayerNameEngineering { get; set; }
+
+        int NotchTextBoxScriptId { get; set; }
+
+        string Info { get; set; }
+
+        string Note { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ShapePointId { get; set; }
+
+        string Text { get; set; }
+
+        Lanvemex.Components.Data.Templates.LinkLabel LinkLabel { get; }
+
+        /// The extensions, bulge parameters, references, vertex definition style and extra id a
+        /// basic-data template (setter 113) gives a line; each keeps what is set.
         int ExtensionA { get; set; }
 
         int ExtensionB { get; set; }
@@ -1548,5 +1691,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int BorderLineKindIndex { get; set; }
 
         bool IsBetweenPointsDottedLine { get; set; }
+
+
     } // ITableItemRefShapeLine
 } // ns

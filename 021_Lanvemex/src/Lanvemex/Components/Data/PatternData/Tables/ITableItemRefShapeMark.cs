@@ -247,5 +247,98 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<int> PointRangeIndex { get; set; }
 
         int ContentTextKey { get; set; }
+        /// The side, size, side reference formula and description a basic-data template (setter
+        /// 91) gives a mark; each keeps what is set.
+        ShapeSide SideName { get; set; }
+
+        int Size { get; set; }
+
+        int SideReferenceFormula { get; set; }
+
+        int Description { get; set; }
+
+        /// The position key, table, variation and text style keys, referenced mark and point, optional
+        /// number, mark type, size reference, graphical object, position reference and line position flag
+        /// a template (setter 27) gives a mark; each keeps what is set.
+        int KeyForPosition { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfShapeTable { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ReferencedMark { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfRelatedVariation { get; set; }
+
+        short Optional { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 KeyOfTextStyle { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind MarkType { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos SizeReference { get; set; }
+
+        global::Lanvemex.Components.Data.Templates.KeyOfMarkContent KeyOfGraphicalObject { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ReferencedPoint { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> PositionReference { get; set; }
+
+        bool LineForPosition { get; set; }
+
+        /// The letter group, fabric, format, caption, line position reference, offset and text layout a
+        /// basic-data template (setter 56) gives a mark; each keeps what is set.
+        bool LetterGroup { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Fabric { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Format { get; set; }
+
+        string UICaption { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos Reference { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> Offset { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> StringLayout { get; set; }
+
+        /// The colour, grading increment, text flag, symbol, line position, new part, rectangle and
+        /// construction line a template (setter 75) gives a mark; each keeps what is set.
+        int MarkColor { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingIncrementId { get; set; }
+
+        bool MarkText { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 Symbol { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.Shape.ShapeMarkLinePos MarkLinePosition { get; set; }
+
+        string NewPart { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> SvgRect { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> XConstrcLine { get; set; }
+
+        /// The pen, note, distance mode, element, position, value, text id and object range a template
+        /// (setter 51) gives a mark; each keeps what is set.
+        int PenNumber { get; set; }
+
+        string Note { get; set; }
+
+        int DistanceMode { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ElementId { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ShapePos { get; set; }
+
+        int Value { get; set; }
+
+        int TextId { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> MinObjektId { get; set; }
+
+        /// The reference and extra id a basic-data template (setter 113) gives a mark; each keeps what is
+        /// set.
+        global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
     }
 }

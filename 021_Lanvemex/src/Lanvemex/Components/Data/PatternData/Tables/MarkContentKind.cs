@@ -31,8 +31,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A referenced text (the template 22's).
         ReferencedText = 30,
+        // A mark that only references another (the template 27's).
+        ExclusivelyReferencedMark = 31,
+        // A text mark (the template 137's).
+        Text = 32,
         // A simple mark (the basic-data template 113's).
-        Simple = 40,
+        Simple = 33,
         // A font and a dynamic length field (the template 139's).
         Font = 41,
         DynamicLengthField = 42

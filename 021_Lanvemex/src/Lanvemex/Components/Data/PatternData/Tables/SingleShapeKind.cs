@@ -41,8 +41,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         // A mark shape (the template 22's).
         TelrozoShapeMark = 30,
+        // The left and right parts and their deductions (the basic-data template 56's).
+        LeftDeduct = 40,
+        LeftPart = 41,
+        RightPartDeduct = 42,
+        RightPart = 43,
+        // The front part (the template 137's).
+        Front = 44,
+        // A piece (the template 51's).
+        Piece = 45,
+        // The shape's outer fabric line (the template 112's).
+        ShapeOuterFabricLine = 46,
         // An outline (the basic-data template 113's).
-        Outline = 50,
+        Outline = 47,
         // The main and the second piece (the basic-data template 78's).
         Main = 51,
         Second = 52

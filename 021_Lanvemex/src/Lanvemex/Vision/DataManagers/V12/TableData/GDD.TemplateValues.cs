@@ -102,5 +102,12 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public global::Lanvemex.Components.Data.Templates.TransformLineAction EdgeTransform { get; set; }
 
         public global::Lanvemex.Components.Data.Templates.LengthRestriction Restrict { get; set; }
+        public System.Guid KeyOfSizeSpecificElement { get; set; }
+
+        public int TypeOfChange { get; set; }
+
+        public global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
+
+        public System.Guid EntityKindId { get; set; }
     }
 }

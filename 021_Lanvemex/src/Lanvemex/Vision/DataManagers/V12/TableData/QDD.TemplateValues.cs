@@ -220,5 +220,40 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int FromRelativePointIndex { get; set; }
 
         public int ToRelativePointIndex { get; set; }
+        public global::Lanvemex.Components.Data.Key16 AbsoluteLowerLimit { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 AbsoluteUpperLimit { get; set; }
+
+        public int UpwardsIncrement { get; set; }
+
+        public int DownwardsIncrement { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NominalValue { get; set; }
+
+        public string Policy { get; set; }
+
+        public string Rule { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 PositionX { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 PositionY { get; set; }
+
+        public double RotationAngle { get; set; }
+
+        public double MakeHorizontal { get; set; }
+
+        public int TextId { get; set; }
+
+        public int ConcreteElementKindId { get; set; }
+
+        public string Text { get; set; }
+
+        public int SegmentKindId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FirstPointReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SecondPointReferenceId { get; set; }
+
+
     }
 }
