@@ -109,55 +109,6 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A single shape's geometry (the basic-data template 113's; declared nowhere): its id and kind,
-    /// its elements and its line table.
-    /// </summary>
-    internal interface IShapeGeometry
-    {
-        Key16 Id { get; set; }
-
-        SingleShapeKind SingleShapeKind { get; set; }
-
-        IShapeElement AddNewElement();
-
-        IEnumerable<IShapeElement> GetElements();
-
-        ITableRefShapeLine GetTableRefShapeLine();
-    }
-
-    /// <summary>
-    /// The geometry over a single shape: its elements are the shape's (a new one an additional
-    /// element, the base element first where the shape has none), its lines the shape's line table;
-    /// the id and kind keep what is set.
-    /// </summary>
-    internal sealed class ShapeGeometry : IShapeGeometry
-    {
-        private readonly ISingleShape shape;
-
-        private readonly List<IShapeElement> elements = new List<IShapeElement>();
-
-        internal ShapeGeometry(ISingleShape shape)
-        {
-            this.shape = shape;
-        }
-
-        public Key16 Id { get; set; }
-
-        public SingleShapeKind SingleShapeKind { get; set; }
-
-        public IShapeElement AddNewElement()
-        {
-            var element = shape.BaseShapeElement == null ? shape.CreateBaseShapeElement() : shape.CreateAdditionalShapeElement(ShapeElementType.Base);
-            elements.Add(element);
-            return element;
-        }
-
-        public IEnumerable<IShapeElement> GetElements() => elements;
-
-        public ITableRefShapeLine GetTableRefShapeLine() => shape.TableShapeLine;
-    }
-
-    /// <summary>
     /// The lines the basic-data template 113 makes from its segment texts (declared nowhere): a
     /// line a segment, created and added to the table, the text as its end point.
     /// </summary>
@@ -260,5 +211,62 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     public enum ShapeCurveVertexDefinitionStyle
     {
         ThirdPoint
+    }
+}
+
+// A single shape's geometry holds a Key16, so it stands outside the Templates namespace, whose
+// types the template manager scans.
+namespace Lanvemex.Components.Data.PatternData.Shape
+{
+    using System.Collections.Generic;
+    using Lanvemex.Components.Data.PatternData.Tables;
+
+    /// <summary>
+    /// A single shape's geometry (the basic-data template 113's; declared nowhere): its id and kind,
+    /// its elements and its line table.
+    /// </summary>
+    internal interface IShapeGeometry
+    {
+        Key16 Id { get; set; }
+
+        SingleShapeKind SingleShapeKind { get; set; }
+
+        IShapeElement AddNewElement();
+
+        IEnumerable<IShapeElement> GetElements();
+
+        ITableRefShapeLine GetTableRefShapeLine();
+    }
+
+    /// <summary>
+    /// The geometry over a single shape: its elements are the shape's (a new one an additional
+    /// element, the base element first where the shape has none), its lines the shape's line table;
+    /// the id and kind keep what is set.
+    /// </summary>
+    internal sealed class ShapeGeometry : IShapeGeometry
+    {
+        private readonly ISingleShape shape;
+
+        private readonly List<IShapeElement> elements = new List<IShapeElement>();
+
+        internal ShapeGeometry(ISingleShape shape)
+        {
+            this.shape = shape;
+        }
+
+        public Key16 Id { get; set; }
+
+        public SingleShapeKind SingleShapeKind { get; set; }
+
+        public IShapeElement AddNewElement()
+        {
+            var element = shape.BaseShapeElement == null ? shape.CreateBaseShapeElement() : shape.CreateAdditionalShapeElement(ShapeElementType.Base);
+            elements.Add(element);
+            return element;
+        }
+
+        public IEnumerable<IShapeElement> GetElements() => elements;
+
+        public ITableRefShapeLine GetTableRefShapeLine() => shape.TableShapeLine;
     }
 }
