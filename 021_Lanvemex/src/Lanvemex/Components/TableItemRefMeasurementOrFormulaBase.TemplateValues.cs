@@ -22,10 +22,6 @@ namespace Lanvemex.Components
         }
 
         public string UserId { get; set; }
-
-        public bool IsControlling { get; set; }
-
-        public bool IsPatternConstruction { get; set; }
         public string ChangeState { get; set; }
 
         public string UserKey { get; set; }

@@ -93,14 +93,6 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Position<double> SectsOrFuncFormU33 { get; set; }
 
         public global::Lanvemex.Components.Data.Position<int> BBoxControlPoint_Placement { get; set; }
-
-        public ushort RefGkKey { get; set; }
-
-        public ushort RefGradeKey { get; set; }
-
-        public global::Lanvemex.Components.Data.Position<int> PointRangeIndex { get; set; }
-
-        public int ContentTextKey { get; set; }
         public Lanvemex.Components.Data.PatternData.Shape.ShapeSide SideName { get; set; }
 
         public int Size { get; set; }

@@ -251,14 +251,6 @@ namespace Game.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
 
         public int TargetMarkIndex { get; set; }
-
-        public double Angle { get; set; }
-
-        public int DimensioningTextID { get; set; }
-
-        public int MeasurementTextID { get; set; }
-
-        public bool IsFormulaed { get; set; }
         public bool IsFromNature { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 NameDimensioning { get; set; }

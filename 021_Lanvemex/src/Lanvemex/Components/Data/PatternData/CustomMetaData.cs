@@ -95,12 +95,6 @@ namespace Lanvemex.Components.Data.PatternData
     public object GetValue() => Value;
 
     /// <summary>
-    /// Whether the rapid prototyping parameters the meta data holds changed (a basic-data template's,
-    /// setter 78); keeps what is set.
-    /// </summary>
-    public bool IsRapidPrototypingParametersChange { get; set; }
-
-    /// <summary>
     /// Shallow copy: Value is a shared reference, so a mutable object inside it is common to the
     /// original and the clone.
     /// </summary>

@@ -67,14 +67,6 @@ namespace A
         public int RelevantRefInRule { get; set; }
 
         public bool UpperPunctuation { get; set; }
-
-        public double DistanceAlongX { get; set; }
-
-        public double DistanceAlongY { get; set; }
-
-        public int PointKeyIndex { get; set; }
-
-        public bool IsMirrorRecordReDesigned { get; set; }
         public global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
 
         public string Name2GradingPoint { get; set; }

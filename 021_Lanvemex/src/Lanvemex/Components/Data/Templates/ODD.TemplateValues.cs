@@ -59,18 +59,6 @@ namespace A
         public string FabricCodeLevelSetIdString { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
-
-        public int PointIndex { get; set; }
-
-        public int AlternativePointKeyIndex { get; set; }
-
-        public int BaseGradingPointIndex { get; set; }
-
-        public int BaseLinkingRowIndex { get; set; }
-
-        public int MoveType { get; set; }
-
-        public bool IsReversed { get; set; }
         public System.Guid KeyOfSizeSpecificElement { get; set; }
 
         public bool LowlightSingleShapes { get; set; }

@@ -656,13 +656,5 @@ namespace A
 
         public System.Guid Guid { get; set; }
 
-        public ushort RefGkKey { get; set; }
-
-        public int BorderSizeIndex { get; set; }
-
-        public int BorderLineKindIndex { get; set; }
-
-        public bool IsBetweenPointsDottedLine { get; set; }
-
     }
 }

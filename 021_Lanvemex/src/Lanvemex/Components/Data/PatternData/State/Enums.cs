@@ -948,12 +948,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         DependentGradingPointInShapeHeight = 434,
         // Horizontal and vertical formula dependencies (the basic-data template 113's).
         HorzFormula = 435,
-        VertFormula = 436,
-        // No dependency, the origin, and the x and y dependencies (the basic-data template 78's).
-        None = 440,
-        Origine = 441,
-        X = 442,
-        Y = 443
+        VertFormula = 436
     }
     #endregion
 

@@ -23,12 +23,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public Key16? ReferencePointID { get; set; }
 
         public Key16? ShiftSizesID { get; set; }
-
-        public string MeasurementKey { get; set; }
-
-        public int DependentMeasurementKey { get; set; }
-
-        public int DependentMeasurementIndex { get; set; }
         public global::Lanvemex.Components.Data.Key16 Numerator { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 Denominator { get; set; }

@@ -426,14 +426,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int EndPoint_2_Fraction { get; set; }
 
         global::Lanvemex.Components.Data.PatternData.Shape.IShapeElement ReferenceLine_ParameterLine { get; set; }
-
-        /// <summary>
-        /// The relative point indexes on the start and end lines a basic-data template (setter 78) gives
-        /// a concrete entry; each keeps what is set.
-        /// </summary>
-        int FromRelativePointIndex { get; set; }
-
-        int ToRelativePointIndex { get; set; }
         /// The absolute limits and the increments a template (setter 27) gives a concrete entry; each
         /// keeps what is set.
         global::Lanvemex.Components.Data.Key16 AbsoluteLowerLimit { get; set; }

@@ -109,16 +109,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Key16? ReferencePointID { get; set; }
 
         Key16? ShiftSizesID { get; set; }
-
-        /// <summary>
-        /// The measurement key, dependent measurement key and dependent measurement index a basic-data
-        /// template (setter 78) gives a dependency; each keeps what is set.
-        /// </summary>
-        string MeasurementKey { get; set; }
-
-        int DependentMeasurementKey { get; set; }
-
-        int DependentMeasurementIndex { get; set; }
         /// The numerator and denominator keys a template (setter 27) gives a dependency; each keeps what
         /// is set.
         global::Lanvemex.Components.Data.Key16 Numerator { get; set; }

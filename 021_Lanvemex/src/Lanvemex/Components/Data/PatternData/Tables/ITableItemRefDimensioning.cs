@@ -593,18 +593,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The mark index a template (setter 139) gives a dimensioning; keeps what is set.
         /// </summary>
         int TargetMarkIndex { get; set; }
-
-        /// <summary>
-        /// The angle, dimensioning and measurement text ids and the formula flag a basic-data template
-        /// (setter 78) gives a dimensioning; each keeps what is set.
-        /// </summary>
-        double Angle { get; set; }
-
-        int DimensioningTextID { get; set; }
-
-        int MeasurementTextID { get; set; }
-
-        bool IsFormulaed { get; set; }
         /// Whether a dimensioning is taken from nature, its name key and its tag (a template's, setter
         /// 27); each keeps what is set.
         bool IsFromNature { get; set; }

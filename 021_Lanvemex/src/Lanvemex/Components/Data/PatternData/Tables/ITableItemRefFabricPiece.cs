@@ -355,23 +355,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The mirror shape key a basic-data template (setter 113) gives a fabric piece; keeps what is set.
         /// </summary>
         Key16 ShapeMirrorId { get; set; }
-
-        /// <summary>
-        /// The point, alternative point key and base grading point indexes, base linking row index,
-        /// move type and reversed flag a basic-data template (setter 78) gives a fabric piece; each keeps
-        /// what is set.
-        /// </summary>
-        int PointIndex { get; set; }
-
-        int AlternativePointKeyIndex { get; set; }
-
-        int BaseGradingPointIndex { get; set; }
-
-        int BaseLinkingRowIndex { get; set; }
-
-        int MoveType { get; set; }
-
-        bool IsReversed { get; set; }
         /// The size element, the shapes' lowlight, the displacements and the variation key a template
         /// (setter 27) gives a fabric piece; each keeps what is set.
         System.Guid KeyOfSizeSpecificElement { get; set; }

@@ -327,18 +327,6 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	int RelevantRefInRule { get; set; }
 
 	bool UpperPunctuation { get; set; }
-
-	/// <summary>
-	/// The distances along x and y, point key index and mirror redesign flag a basic-data template
-	/// (setter 78) gives a grading point; each keeps what is set.
-	/// </summary>
-	double DistanceAlongX { get; set; }
-
-	double DistanceAlongY { get; set; }
-
-	int PointKeyIndex { get; set; }
-
-	bool IsMirrorRecordReDesigned { get; set; }
     /// The name key and name a template (setter 27) gives a grading point; each keeps what is set.
     global::Lanvemex.Components.Data.Key16 NameGradingPoint { get; set; }
 

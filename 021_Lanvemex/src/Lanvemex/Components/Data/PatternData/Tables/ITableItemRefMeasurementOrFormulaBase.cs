@@ -208,14 +208,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		/// The template 84's values; kept as set.
 		/// </summary>
 		string UserId { get; set; }
-
-		/// <summary>
-		/// Whether a basic-data template (setter 78) marks a measurement or formula as controlling and as
-		/// used in the pattern construction; each keeps what is set.
-		/// </summary>
-		bool IsControlling { get; set; }
-
-		bool IsPatternConstruction { get; set; }
 		/// The user key a basic-data template (setter 56) gives a measurement or formula, and whether it
 		/// is used directly in a fabric piece; each keeps what is set.
 		string UserKey { get; set; }

@@ -1680,18 +1680,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         System.Guid Guid { get; set; }
 
-        /// <summary>
-        /// The grading key, border size and border line kind indexes and dotted flag a basic-data
-        /// template (setter 78) gives a line; each keeps what is set.
-        /// </summary>
-        ushort RefGkKey { get; set; }
-
-        int BorderSizeIndex { get; set; }
-
-        int BorderLineKindIndex { get; set; }
-
-        bool IsBetweenPointsDottedLine { get; set; }
-
 
     } // ITableItemRefShapeLine
 } // ns

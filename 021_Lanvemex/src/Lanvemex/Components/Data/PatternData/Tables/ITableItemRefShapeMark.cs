@@ -235,18 +235,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Position<double> SectsOrFuncFormU33 { get; set; }
 
         Position<int> BBoxControlPoint_Placement { get; set; }
-
-        /// <summary>
-        /// The grading and grade keys, point range and content text key a basic-data template (setter
-        /// 78) gives a mark; each keeps what is set.
-        /// </summary>
-        ushort RefGkKey { get; set; }
-
-        ushort RefGradeKey { get; set; }
-
-        Position<int> PointRangeIndex { get; set; }
-
-        int ContentTextKey { get; set; }
         /// The side, size, side reference formula and description a basic-data template (setter
         /// 91) gives a mark; each keeps what is set.
         ShapeSide SideName { get; set; }

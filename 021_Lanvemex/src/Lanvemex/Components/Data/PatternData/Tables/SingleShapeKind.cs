@@ -53,9 +53,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The shape's outer fabric line (the template 112's).
         ShapeOuterFabricLine = 46,
         // An outline (the basic-data template 113's).
-        Outline = 47,
-        // The main and the second piece (the basic-data template 78's).
-        Main = 51,
-        Second = 52
+        Outline = 47
     }
 }

@@ -216,10 +216,6 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public int EndPoint_2_Fraction { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.Shape.IShapeElement ReferenceLine_ParameterLine { get; set; }
-
-        public int FromRelativePointIndex { get; set; }
-
-        public int ToRelativePointIndex { get; set; }
         public global::Lanvemex.Components.Data.Key16 AbsoluteLowerLimit { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 AbsoluteUpperLimit { get; set; }
