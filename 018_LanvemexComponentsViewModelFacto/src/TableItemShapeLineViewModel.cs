@@ -1878,5 +1878,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary> The type of the line, kept as set. </summary>
 		public ShapeLineType ShapeLineType { get; set; }
+
+		/// <summary> How often the line was met up and down by the catch fixer's placement, kept as set. </summary>
+		public int ApparitionUpDownCounter { get; set; }
 	}
 }

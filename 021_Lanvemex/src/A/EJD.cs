@@ -976,5 +976,10 @@ namespace A
         /// Whether the point is the duplication point of a duplicated piece, kept as set.
         /// </summary>
         public bool IsDuplicationPoint { get; set; }
+
+        /// <summary>
+        /// The key of the shape mark an internal grading point was made for, kept as set.
+        /// </summary>
+        public Key16 ShapeMarkKey { get; set; }
     }
 }

@@ -286,5 +286,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> The type of the line (the DXF export's; kept as set). </summary>
         ShapeLineType ShapeLineType { get; set; }
+
+        /// <summary> How often the line was met up and down by the catch fixer's placement (kept as set). </summary>
+        int ApparitionUpDownCounter { get; set; }
     }
 }

@@ -7,13 +7,14 @@ using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.Vision.Simulation.BigPictureView;
 
-namespace Lanvemex.Vision.Simulation.BigPictureView
+namespace A
 {
     /// <summary>
     /// The Class CatchFixerViewModel.
     /// </summary>
-    internal sealed partial class CatchFixerViewModel : ISingleShapeBusiness // ViewModel
+    internal sealed partial class CFV // ViewModel
     {
         #region methods ************************************************************* methods
 
@@ -25,33 +26,33 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
         private void CheckInternalGradingArea(ISingleShapeViewModel iSingleShapeViewModel, Dictionary<Key16, Key16> dictionaryOldKeyNewKeyShapeMark)
         {
             // The grading table must already exist, because its key is used for every new entry.
-            ITableGradingPointViewModel tableGradingPointViewModel = iSingleShapeViewModel.GetTablePos().GetInternalGrading();
+            ITableGradingPointViewModel tableGradingPointViewModel = iSingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.TableGradingPointViewModel;
 
-            foreach (var shapeMarkViewModel in iSingleShapeViewModel.GetTableShape().GetShapeMarks())
+            foreach (var shapeMarkViewModel in iSingleShapeViewModel.TableShapeMarkViewModel.Items)
             {
                 /** Create internal grading point **/
-                if (!dictionaryOldKeyNewKeyShapeMark.Keys.Contains(shapeMarkViewModel.GetKey()))
+                if (!dictionaryOldKeyNewKeyShapeMark.Keys.Contains(shapeMarkViewModel.Key))
                 {
                     // The new key maps to the table key and not to a per-item key, so every mark
                     // maps to the same value.
-                    dictionaryOldKeyNewKeyShapeMark.Add(shapeMarkViewModel.GetKey(), tableGradingPointViewModel.GetKey());
+                    dictionaryOldKeyNewKeyShapeMark.Add(shapeMarkViewModel.Key, tableGradingPointViewModel.CreateItem().Key);
 
-                    var gradingPoint = tableGradingPointViewModel.GetTable16ValuesDicRefDbStruct();
+                    var gradingPoint = tableGradingPointViewModel.CreateItem();
 
                     // The link is two-way: the mark points to the grading struct and the struct
                     // stores the mark's key and the suit key. Both sides must be set before the
                     // item is created.
-                    shapeMarkViewModel.GetTableItemShapeMark().SetGradingRef(gradingPoint);
-                    gradingPoint.SetTable16ValuesRefKey(shapeMarkViewModel.GetKey());
-                    gradingPoint.SetSuitRefKey(iSingleShapeViewModel.GetSuitKeyRef());
+                    shapeMarkViewModel.DataItem.GradingPointKey = gradingPoint.Key;
+                    gradingPoint.ShapeMarkKey = shapeMarkViewModel.Key;
+                    gradingPoint.FabricPieceKey = iSingleShapeViewModel.FabricPieceKey;
 
-                    var iTableItemGradingPointViewModel = tableGradingPointViewModel.CreateTableItemGradingPoint(gradingPoint);
+                    var iTableItemGradingPointViewModel = tableGradingPointViewModel.AddItem(gradingPoint);
                 }
                 /** Create Methodes **/
-                foreach (var tableMethodViewModel in shapeMarkViewModel.GetTableMethodViewModelList())
+                foreach (var tableMethodViewModel in shapeMarkViewModel.KnittingRangePlacementCollection)
                 {
                     /** Replace in methode selection watch point **/
-                    tableMethodViewModel.SetKeyResStructRef(dictionaryOldKeyNewKeyShapeMark[shapeMarkViewModel.GetKey()]);
+                    tableMethodViewModel.ShapeMarkKey = dictionaryOldKeyNewKeyShapeMark[shapeMarkViewModel.Key];
                 }
 
             }
@@ -69,8 +70,8 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
         {
             double y = 0;
 
-            var tableItemRefPositionInfoOld = iOldInternalGradingPointViewModel.GetTableItemRefPositionInfoViewModel(iSingleShapeViewModel.GetKey());
-            var tableItemRefPositionInfoNew = iNewInternalGradingPointViewModel.GetTableItemRefPositionInfoViewModel(iSingleShapeViewModel.GetKey());
+            var tableItemRefPositionInfoOld = iOldInternalGradingPointViewModel.GetRefPositionInfoBaseVm(iSingleShapeViewModel.ShapeSizeItemViewModel);
+            var tableItemRefPositionInfoNew = iNewInternalGradingPointViewModel.GetRefPositionInfoBaseVm(iSingleShapeViewModel.ShapeSizeItemViewModel);
 
             // Return 0 only when both references are missing. If just one is null,
             // SetMargeAutoStitch and the later steps dereference it, so callers must supply both
@@ -128,8 +129,8 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
         /// <param name="returnOutBackgroundRect">if set to <c>true</c> [return out background rect].</param>
         private double SetMargeAutoStitch(ISingleShapeViewModel iSingleShapeViewModel, ITableItemGradingPointViewModel iOldInternalGradingPointViewModel, ITableItemGradingPointViewModel iNewInternalGradingPointViewModel, bool coordinatesSystemOutMm, out AlignmentMarginAutoStitch firstAlignment, bool returnOutBackgroundRect)
         {
-            var tableItemRefPositionInfoOld = iOldInternalGradingPointViewModel.GetTableItemRefPositionInfoViewModel(iSingleShapeViewModel.GetKey());
-            var tableItemRefPositionInfoNew = iNewInternalGradingPointViewModel.GetTableItemRefPositionInfoViewModel(iSingleShapeViewModel.GetKey());
+            var tableItemRefPositionInfoOld = iOldInternalGradingPointViewModel.GetRefPositionInfoBaseVm(iSingleShapeViewModel.ShapeSizeItemViewModel);
+            var tableItemRefPositionInfoNew = iNewInternalGradingPointViewModel.GetRefPositionInfoBaseVm(iSingleShapeViewModel.ShapeSizeItemViewModel);
 
             ITableItemShapeLineViewModel tableItemShapeLineViewModelOld = null;
             ITableItemShapeMarkViewModel tableItemShapeMarkViewModelOld = null;
@@ -172,7 +173,7 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 double returnOutAlignment;
 
                 /** choice of reference points for both directions **/
-                if (tableItemRefPositionInfoOld.GetPositionWithoutMargin().Y < tableItemRefPositionInfoNew.GetPositionWithoutMargin().Y)
+                if (tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.Y < tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm.Y)
                 {
                     tableItemShapeLineLeftViewModel = tableItemShapeLineViewModelOld;
                     tableItemShapeLineRightViewModel = tableItemShapeLineViewModelNew;
@@ -191,13 +192,13 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 // passes the linearized filter, and it also lowers the average, since it counts as
                 // one more element. Example: lengths 10 and 20 give an average of 10, not 15.
                 var averageLine = NEI.Average(
-                                        iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct()
-                                        .Where(tableItemShapeLineViewModel => tableItemShapeLineViewModel.GetSsLinearizedObserver())
-                                        .Select(tableItemShapeLineViewModel => tableItemShapeLineViewModel.GetLineSidesLength()).Concat(new []{.0})); // to get a min value
+                                        iSingleShapeViewModel.TableShapeLineViewModel.Items
+                                        .Where(tableItemShapeLineViewModel => tableItemShapeLineViewModel.ShapeCurveTypeForMainLine == ShapeCurveType.Line)
+                                        .Select(tableItemShapeLineViewModel => tableItemShapeLineViewModel.EffectiveCurveLengthInCm).Concat(new []{.0})); // to get a min value
 
                 // Only the old point decides left or right: an X below the average divided by
                 // GTE.number2Or1 chooses left. The new point's X is not consulted here.
-                if (tableItemRefPositionInfoOld.GetPositionWithoutMargin().X < averageLine / GTE.number2Or1)
+                if (tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.X < averageLine / GTE.number2Or1)
                 {
                     /** left **/
                     if (!returnOutBackgroundRect)
@@ -228,28 +229,28 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
 
                 if (tableItemShapeLineLeftViewModel != null)
                 {
-                    var minLeft = this.aua.GetShapeLineNextKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineLeftViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineLeftViewModel.GetTableRefShapeLineKey(), true);
+                    var minLeft = this.aua.GetNextLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineLeftViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineLeftViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMinLeft = minLeft.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == minLeft.Key);
+                    tableItemShapeLineViewModelMinLeft = minLeft == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == minLeft);
 
-                    var maxLeft = this.aua.GetShapeLinePreviousKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineLeftViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineLeftViewModel.GetTableRefShapeLineKey(), true);
+                    var maxLeft = this.aua.GetPreviousLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineLeftViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineLeftViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMaxLeft = maxLeft.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == maxLeft.Key);
+                    tableItemShapeLineViewModelMaxLeft = maxLeft == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == maxLeft);
                 }
 
                 if (tableItemShapeLineRightViewModel != null)
                 {
-                    var minRight = this.aua.GetShapeLineNextKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineRightViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineRightViewModel.GetTableRefShapeLineKey(), false);
+                    var minRight = this.aua.GetNextLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineRightViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineRightViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMinRight = minRight.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == minRight.Key);
+                    tableItemShapeLineViewModelMinRight = minRight == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == minRight);
 
-                    var maxRight = this.aua.GetShapeLinePreviousKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineRightViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineRightViewModel.GetTableRefShapeLineKey(), false);
+                    var maxRight = this.aua.GetPreviousLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineRightViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineRightViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMaxRight = maxRight.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == maxRight.Key);
+                    tableItemShapeLineViewModelMaxRight = maxRight == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == maxRight);
                 }
 
                 ITableItemRefPositionInfoBaseViewModel workRectLeft = null;
@@ -288,30 +289,30 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 // by it, so the threshold mixes scales. The horizontal branch is taken only when
                 // both references are shape lines; otherwise the distance branch runs, even for
                 // marks.
-                if ((workRectLeft.GetPositionWithoutMargin().X / GTE.factorPoint508) > ((workRectRight.GetPositionWithoutMargin().X) / GTE.factorPoint508) - (GTE.mm2point54 * GTE.factorPoint508) && tableItemShapeLineLeftViewModel != null && tableItemShapeLineRightViewModel != null)
+                if ((workRectLeft.DataItem.AbsolutePositionInCm.X / GTE.factorPoint508) > ((workRectRight.DataItem.AbsolutePositionInCm.X) / GTE.factorPoint508) - (GTE.mm2point54 * GTE.factorPoint508) && tableItemShapeLineLeftViewModel != null && tableItemShapeLineRightViewModel != null)
                 {
                     /** then the markers align horizontally **/
-                    if (tableItemShapeLineLeftViewModel.GetApparitionUpDownCounter() == 0)
+                    if (tableItemShapeLineLeftViewModel.ApparitionUpDownCounter == 0)
                     {
                         // A missing previous border line counts as satisfying the check. The ||
                         // short-circuit keeps the null base view model from being dereferenced.
-                        if (tableItemShapeLineViewModelMaxLeft == null || workRectMaxLeftBaseViewModel.GetPositionWithoutMargin().Y > workRectLeft.GetPositionWithoutMargin().Y)
+                        if (tableItemShapeLineViewModelMaxLeft == null || workRectMaxLeftBaseViewModel.DataItem.AbsolutePositionInCm.Y > workRectLeft.DataItem.AbsolutePositionInCm.Y)
                         {
                             returnOut = returnOutAlignment;
                         }
                     }
-                    if (tableItemShapeLineRightViewModel.GetApparitionUpDownCounter() == 0)
+                    if (tableItemShapeLineRightViewModel.ApparitionUpDownCounter == 0)
                     {
-                        if (tableItemShapeLineViewModelMaxRight == null || workRectMaxRightBaseViewModel.GetPositionWithoutMargin().Y < workRectRight.GetPositionWithoutMargin().Y)
+                        if (tableItemShapeLineViewModelMaxRight == null || workRectMaxRightBaseViewModel.DataItem.AbsolutePositionInCm.Y < workRectRight.DataItem.AbsolutePositionInCm.Y)
                         {
                             returnOut = returnOutAlignment;
                         }
                     }
                     if (tableItemShapeLineViewModelMinLeft != null)
                     {
-                        if (tableItemShapeLineViewModelMinLeft.GetApparitionUpDownCounter() == 0)
+                        if (tableItemShapeLineViewModelMinLeft.ApparitionUpDownCounter == 0)
                         {
-                            if (workRectMinLeftBaseViewModel.GetPositionWithoutMargin().Y > workRectLeft.GetPositionWithoutMargin().Y)
+                            if (workRectMinLeftBaseViewModel.DataItem.AbsolutePositionInCm.Y > workRectLeft.DataItem.AbsolutePositionInCm.Y)
                             {
                                 returnOut = returnOutAlignment;
                             }
@@ -319,9 +320,9 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                     }
                     if (tableItemShapeLineViewModelMinRight != null)
                     {
-                        if (tableItemShapeLineViewModelMinRight.GetApparitionUpDownCounter() == 0)
+                        if (tableItemShapeLineViewModelMinRight.ApparitionUpDownCounter == 0)
                         {
-                            if (workRectMinRightBaseViewModel.GetPositionWithoutMargin().Y < workRectRight.GetPositionWithoutMargin().Y)
+                            if (workRectMinRightBaseViewModel.DataItem.AbsolutePositionInCm.Y < workRectRight.DataItem.AbsolutePositionInCm.Y)
                             {
                                 returnOut = returnOutAlignment;
                             }
@@ -331,9 +332,9 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 else
                 {
                     /** verify the 2 points (left and right) for the top or the bottom **/
-                    var distanceAutoStitch = FC.Abs(tableItemRefPositionInfoNew.GetPositionWithoutMargin().X - tableItemRefPositionInfoOld.GetPositionWithoutMargin().X);
+                    var distanceAutoStitch = FC.Abs(tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm.X - tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.X);
 
-                    if (tableItemRefPositionInfoOld.GetPositionWithoutMargin().X < tableItemRefPositionInfoNew.GetPositionWithoutMargin().X)
+                    if (tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.X < tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm.X)
                     {
                         returnOut = distanceAutoStitch / GTE.factorPoint508;
                     }
@@ -356,17 +357,17 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 // Both averages run over the same lengths and differ only in the helper used,
                 // TE.average versus NEI.Average. The split point lies halfway between them when
                 // GTE.number2Or1 is 2.
-                double averageUpAndDown = TE.average(iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct()
-                                                        .Where(tableItemShapeLineViewModel => tableItemShapeLineViewModel.GetSsLinearizedObserver())
-                                                        .Select(tableItemShapeLineViewModel => tableItemShapeLineViewModel.GetLineSidesLength()).Concat(new []{.0}));
+                double averageUpAndDown = TE.average(iSingleShapeViewModel.TableShapeLineViewModel.Items
+                                                        .Where(tableItemShapeLineViewModel => tableItemShapeLineViewModel.ShapeCurveTypeForMainLine == ShapeCurveType.Line)
+                                                        .Select(tableItemShapeLineViewModel => tableItemShapeLineViewModel.EffectiveCurveLengthInCm).Concat(new []{.0}));
 
-                double averageLine = NEI.Average(iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct()
-                                                        .Where(tableItemShapeLineViewModel => tableItemShapeLineViewModel.GetSsLinearizedObserver())
-                                                        .Select(tableItemShapeLineViewModel => tableItemShapeLineViewModel.GetLineSidesLength()).Concat(new []{.0}));
+                double averageLine = NEI.Average(iSingleShapeViewModel.TableShapeLineViewModel.Items
+                                                        .Where(tableItemShapeLineViewModel => tableItemShapeLineViewModel.ShapeCurveTypeForMainLine == ShapeCurveType.Line)
+                                                        .Select(tableItemShapeLineViewModel => tableItemShapeLineViewModel.EffectiveCurveLengthInCm).Concat(new []{.0}));
                 
                 // A Y above the split chooses top and a positive offset. Otherwise the choice is
                 // bottom and a negative offset. Only the old point is tested.
-                if (tableItemRefPositionInfoOld.GetPositionWithoutMargin().Y < (averageUpAndDown + (averageLine - averageUpAndDown) / GTE.number2Or1))
+                if (tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.Y < (averageUpAndDown + (averageLine - averageUpAndDown) / GTE.number2Or1))
                 {
                     /** top **/
                     if (!returnOutBackgroundRect)
@@ -396,7 +397,7 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 }
 
                 /** choice of reference points for both directions **/
-                if (tableItemRefPositionInfoOld.GetPositionWithoutMargin().X < tableItemRefPositionInfoNew.GetPositionWithoutMargin().X)
+                if (tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.X < tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm.X)
                 {
                     tableItemShapeLineBottomViewModel = tableItemShapeLineViewModelOld;
                     tableItemShapeLineTopViewModel = tableItemShapeLineViewModelNew;
@@ -414,28 +415,28 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
 
                 if (tableItemShapeLineBottomViewModel != null)
                 {
-                    var minBottom = this.aua.GetShapeLineNextKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineBottomViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineBottomViewModel.GetTableRefShapeLineKey(), true);
+                    var minBottom = this.aua.GetNextLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineBottomViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineBottomViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMinBottom = minBottom.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == minBottom.Key);
+                    tableItemShapeLineViewModelMinBottom = minBottom == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == minBottom);
 
-                    var maxBottom = this.aua.GetShapeLinePreviousKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineBottomViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineBottomViewModel.GetTableRefShapeLineKey(), true);
+                    var maxBottom = this.aua.GetPreviousLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineBottomViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineBottomViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMaxBottom = maxBottom.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == maxBottom.Key);
+                    tableItemShapeLineViewModelMaxBottom = maxBottom == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == maxBottom);
                 }
 
                 if (tableItemShapeLineTopViewModel != null)
                 {
-                    var minTop = this.aua.GetShapeLineNextKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineTopViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineTopViewModel.GetTableRefShapeLineKey(), false);
+                    var minTop = this.aua.GetNextLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineTopViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineTopViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMinTop = minTop.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == minTop.Key);
+                    tableItemShapeLineViewModelMinTop = minTop == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == minTop);
 
-                    var maxTop = this.aua.GetShapeLinePreviousKeyBorder(iSingleShapeViewModel.GetTableShape(), tableItemShapeLineTopViewModel.GetShapeLineElementRefDbStruct(), tableItemShapeLineTopViewModel.GetTableRefShapeLineKey(), false);
+                    var maxTop = this.aua.GetPreviousLine(iSingleShapeViewModel.TableShapeLineViewModel.DataTable, tableItemShapeLineTopViewModel.ShapeElementViewModel.ShapeElement, tableItemShapeLineTopViewModel.Key);
 
                     /** we reconstruct the linear **/
-                    tableItemShapeLineViewModelMaxTop = maxTop.Key == new ShapeLineKeyFlags().DefaultValueShapeRefKey ? null : iSingleShapeViewModel.GetTableItemShapeLinesVMListDicRefDbStruct().First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.GetShapeLineElementRefDbStruct().GetKey() == maxTop.Key);
+                    tableItemShapeLineViewModelMaxTop = maxTop == Key16.Empty ? null : iSingleShapeViewModel.TableShapeLineViewModel.Items.First(tableItemShapeLineDbStruct => tableItemShapeLineDbStruct.Key == maxTop);
                 }
 
                 ITableItemRefPositionInfoBaseViewModel workRectBottom = null;
@@ -472,14 +473,14 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 
                 // Unlike the mm branch, this test runs even when the references are marks. The
                 // inner null checks guard the line-specific calls.
-                if ((workRectBottom.GetPositionWithoutMargin().Y / GTE.factorPoint508) < (workRectTop.GetPositionWithoutMargin().Y / GTE.factorPoint508) - (GTE.mm2point54 * GTE.factorPoint508))
+                if ((workRectBottom.DataItem.AbsolutePositionInCm.Y / GTE.factorPoint508) < (workRectTop.DataItem.AbsolutePositionInCm.Y / GTE.factorPoint508) - (GTE.mm2point54 * GTE.factorPoint508))
                 {
                     /** then the markers align vertically **/
                     if (tableItemShapeLineBottomViewModel != null)
                     {
-                        if (tableItemShapeLineBottomViewModel.GetApparitionUpDownCounter() == 0)
+                        if (tableItemShapeLineBottomViewModel.ApparitionUpDownCounter == 0)
                         {
-                            if (tableItemShapeLineViewModelMaxBottom == null || workRectMaxBottomBaseViewModel.GetPositionWithoutMargin().X > workRectBottom.GetPositionWithoutMargin().X)
+                            if (tableItemShapeLineViewModelMaxBottom == null || workRectMaxBottomBaseViewModel.DataItem.AbsolutePositionInCm.X > workRectBottom.DataItem.AbsolutePositionInCm.X)
                             {
                                 returnOut = returnOutAlignment;
                             }
@@ -487,9 +488,9 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                     }
                     if (tableItemShapeLineTopViewModel != null)
                     {
-                        if (tableItemShapeLineTopViewModel.GetApparitionUpDownCounter() == 0)
+                        if (tableItemShapeLineTopViewModel.ApparitionUpDownCounter == 0)
                         {
-                            if (tableItemShapeLineViewModelMaxTop == null || workRectMaxTopBaseViewModel.GetPositionWithoutMargin().X < workRectTop.GetPositionWithoutMargin().X)
+                            if (tableItemShapeLineViewModelMaxTop == null || workRectMaxTopBaseViewModel.DataItem.AbsolutePositionInCm.X < workRectTop.DataItem.AbsolutePositionInCm.X)
                             {
                                 returnOut = returnOutAlignment;
                             }
@@ -497,9 +498,9 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                     }
                     if (tableItemShapeLineViewModelMinBottom != null)
                     {
-                        if (tableItemShapeLineViewModelMinBottom.GetApparitionUpDownCounter() == 0)
+                        if (tableItemShapeLineViewModelMinBottom.ApparitionUpDownCounter == 0)
                         {
-                            if (workRectMinBottomBaseViewModel.GetPositionWithoutMargin().X > workRectBottom.GetPositionWithoutMargin().X)
+                            if (workRectMinBottomBaseViewModel.DataItem.AbsolutePositionInCm.X > workRectBottom.DataItem.AbsolutePositionInCm.X)
                             {
                                 returnOut = returnOutAlignment;
                             }
@@ -507,9 +508,9 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                     }
                     if (tableItemShapeLineViewModelMinTop != null)
                     {
-                        if (tableItemShapeLineViewModelMinTop.GetApparitionUpDownCounter() == 0)
+                        if (tableItemShapeLineViewModelMinTop.ApparitionUpDownCounter == 0)
                         {
-                            if (workRectMinTopBaseViewModel.GetPositionWithoutMargin().X < workRectTop.GetPositionWithoutMargin().X)
+                            if (workRectMinTopBaseViewModel.DataItem.AbsolutePositionInCm.X < workRectTop.DataItem.AbsolutePositionInCm.X)
                             {
                                 returnOut = returnOutAlignment;
                             }
@@ -519,9 +520,9 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 else
                 {
                     /** verify the 2 points (top and bottom) for the left or the right **/
-                    var distanceAutoStitch = FC.Abs(tableItemRefPositionInfoNew.GetPositionWithoutMargin().Y - tableItemRefPositionInfoOld.GetPositionWithoutMargin().Y);
+                    var distanceAutoStitch = FC.Abs(tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm.Y - tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.Y);
 
-                    if (tableItemRefPositionInfoOld.GetPositionWithoutMargin().Y < tableItemRefPositionInfoNew.GetPositionWithoutMargin().Y)
+                    if (tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm.Y < tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm.Y)
                     {
                         returnOut = distanceAutoStitch / GTE.factorPoint508;
                     }
@@ -544,16 +545,16 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
         /// <param name="returnOut">The return out.</param>
         private Rect PositionValueInternalGradingPoint(ISingleShapeViewModel iSingleShapeViewModel, ITableItemGradingPointViewModel iOldInternalGradingPointViewModel, ITableItemGradingPointViewModel iNewInternalGradingPointViewModel, bool coordinatesSystemOutMm, double returnOut)
         {
-            var tableItemRefPositionInfoOld = iOldInternalGradingPointViewModel.GetTableItemRefPositionInfoViewModel(iSingleShapeViewModel.GetKey());
-            var tableItemRefPositionInfoNew = iNewInternalGradingPointViewModel.GetTableItemRefPositionInfoViewModel(iSingleShapeViewModel.GetKey());
+            var tableItemRefPositionInfoOld = iOldInternalGradingPointViewModel.GetRefPositionInfoBaseVm(iSingleShapeViewModel.ShapeSizeItemViewModel);
+            var tableItemRefPositionInfoNew = iNewInternalGradingPointViewModel.GetRefPositionInfoBaseVm(iSingleShapeViewModel.ShapeSizeItemViewModel);
 
             if (coordinatesSystemOutMm)
             {
                 // The positions are modified after they are fetched. If Position<double> were a
                 // reference type, these writes would move the stored point itself, so that must be
                 // kept in mind when changing this code.
-                Position<double> oldPos = tableItemRefPositionInfoOld.GetPositionWithMargin();
-                Position<double> newPos = tableItemRefPositionInfoNew.GetPositionWithMargin();
+                Position<double> oldPos = tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm;
+                Position<double> newPos = tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm;
 
                 // The rectangle spans from the shifted old Y to exactly GTE.mm2point54 + 0.1
                 // beyond it. The new point's Y is ignored, so the height is fixed and only the X
@@ -566,8 +567,8 @@ namespace Lanvemex.Vision.Simulation.BigPictureView
                 return new Rect(new Point(oldPos.X, oldPos.Y), new Point(newPos.X, newPos.Y));
             } else
             {
-                Position<double> oldPos = tableItemRefPositionInfoOld.GetPositionWithMargin();
-                Position<double> newPos = tableItemRefPositionInfoNew.GetPositionWithMargin();
+                Position<double> oldPos = tableItemRefPositionInfoOld.DataItem.AbsolutePositionInCm;
+                Position<double> newPos = tableItemRefPositionInfoNew.DataItem.AbsolutePositionInCm;
 
                 // This is the same construction on the X axis: the width is fixed at
                 // GTE.mm2point54 + 0.1 and the new point contributes only its Y.

@@ -313,4 +313,9 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The template 134's values; kept as set.
 	/// </summary>
 	bool IsVisible { get; set; }
+
+	/// <summary>
+	/// The key of the shape mark an internal grading point was made for (the catch fixer's); kept as set.
+	/// </summary>
+	Key16 ShapeMarkKey { get; set; }
 }
