@@ -72,8 +72,8 @@ namespace A
 
                newMark.SetValue(
                                 new Position<double>(mark.GetValue().X + dx, mark.GetValue().Y + dy),
-                                ConstantPool.Int32(76028) != 0,
-                                ConstantPool.Int32(76032) != 0);
+                                CUJ.J(76028) != 0,
+                                CUJ.J(76032) != 0);
 
                // The offset is computed after SetValue, because it works from the position that
                // was just set.
@@ -118,8 +118,8 @@ namespace A
                                           .Select(x => x.TableItemRefGradingPoint).ToList();
          }
 
-         double foregroundOffset = mirrorOnly ? ConstantPool.Double(76044) : ConstantPool.Double(76036);
-         double backgroundOffset = mirrorOnly ? ConstantPool.Double(76060) : ConstantPool.Double(76052);
+         double foregroundOffset = mirrorOnly ? CUJ.acqt(76044) : CUJ.acqt(76036);
+         double backgroundOffset = mirrorOnly ? CUJ.acqt(76060) : CUJ.acqt(76052);
 
          // Last() throws on a shape with no elements, so the shape must have at least one element.
          IShapeElement element = singleShape.TableItemShape.Elements.Last();
@@ -127,92 +127,92 @@ namespace A
 
          var newBackgroundMark = marks.NewTableItemRefShapeMark();
          newBackgroundMark.Key = marks.NewKey();
-         newBackgroundMark.IsAttachedToShapeLine = ConstantPool.Int32(76068) != 0;
-         newBackgroundMark.GradingPoint = allGradingPoints[ConstantPool.Int32(76072)].Key;
-         newBackgroundMark.ExtensionKind = (ShapeMarkKind)ConstantPool.Int32(76076);
+         newBackgroundMark.IsAttachedToShapeLine = CUJ.J(76068) != 0;
+         newBackgroundMark.GradingPoint = allGradingPoints[CUJ.J(76072)].Key;
+         newBackgroundMark.ExtensionKind = (ShapeMarkKind)CUJ.J(76076);
          newBackgroundMark.SetValue(new Position<double>(
-                                                         ConstantPool.Double(76080),
-                                                         ConstantPool.Double(76088)));
+                                                         CUJ.acqt(76080),
+                                                         CUJ.acqt(76088)));
          bool added = marks.AddMark(newBackgroundMark);
 
          // index walks through allGradingPoints in the order the lines are created, so the list
          // must hold enough entries for every line, including the two arrow lines when withArrow
          // is set.
-         int index = ConstantPool.Int32(76096);
+         int index = CUJ.J(76096);
 
-         Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76100) != 0, (LineLocation)ConstantPool.Int32(76104), ConstantPool.Int32(76108) != 0);
+         Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76100) != 0, (LineLocation)CUJ.J(76104), CUJ.J(76108) != 0);
          ITableItemRefShapeLine widthLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
          // The width and height lines use a fraction of the foreground offset, so their placement
          // follows the choice between the mirror and normal offsets.
-         widthLine.Offset = foregroundOffset / ConstantPool.Double(76112);
-         widthLine.Length = ConstantPool.Double(76120);
+         widthLine.Offset = foregroundOffset / CUJ.acqt(76112);
+         widthLine.Length = CUJ.acqt(76120);
          int widthIndex = index;
-         index = widthIndex + ConstantPool.Int32(76128);
+         index = widthIndex + CUJ.J(76128);
          widthLine.GradingPoint = allGradingPoints[widthIndex].Key;
 
-         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76132) != 0, (LineLocation)ConstantPool.Int32(76136), ConstantPool.Int32(76140) != 0);
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76132) != 0, (LineLocation)CUJ.J(76136), CUJ.J(76140) != 0);
          ITableItemRefShapeLine heightLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-         heightLine.Offset = foregroundOffset / ConstantPool.Double(76144);
-         heightLine.Length = ConstantPool.Double(76152);
+         heightLine.Offset = foregroundOffset / CUJ.acqt(76144);
+         heightLine.Length = CUJ.acqt(76152);
          int heightIndex = index;
-         index = heightIndex + ConstantPool.Int32(76160);
+         index = heightIndex + CUJ.J(76160);
          heightLine.GradingPoint = allGradingPoints[heightIndex].Key;
 
          // Without arrows, index does not advance past the arrow lines, so the background lines
          // take the next grading points in the list.
          if (withArrow)
          {
-            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76164) != 0, (LineLocation)ConstantPool.Int32(76168), ConstantPool.Int32(76172) != 0);
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76164) != 0, (LineLocation)CUJ.J(76168), CUJ.J(76172) != 0);
             ITableItemRefShapeLine upperArrowLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            upperArrowLine.Offset = ConstantPool.Double(76176);
-            upperArrowLine.Length = ConstantPool.Double(76184);
-            upperArrowLine.IsAuxiliary = ConstantPool.Int32(76192) != 0;
+            upperArrowLine.Offset = CUJ.acqt(76176);
+            upperArrowLine.Length = CUJ.acqt(76184);
+            upperArrowLine.IsAuxiliary = CUJ.J(76192) != 0;
             int upperArrowIndex = index;
-            index = upperArrowIndex + ConstantPool.Int32(76196);
+            index = upperArrowIndex + CUJ.J(76196);
             upperArrowLine.GradingPoint = allGradingPoints[upperArrowIndex].Key;
 
-            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76200) != 0, (LineLocation)ConstantPool.Int32(76204), ConstantPool.Int32(76208) != 0);
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76200) != 0, (LineLocation)CUJ.J(76204), CUJ.J(76208) != 0);
             ITableItemRefShapeLine lowerArrowLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            lowerArrowLine.Offset = ConstantPool.Double(76212);
-            lowerArrowLine.Length = ConstantPool.Double(76220);
-            lowerArrowLine.IsAuxiliary = ConstantPool.Int32(76228) != 0;
+            lowerArrowLine.Offset = CUJ.acqt(76212);
+            lowerArrowLine.Length = CUJ.acqt(76220);
+            lowerArrowLine.IsAuxiliary = CUJ.J(76228) != 0;
             int lowerArrowIndex = index;
-            index = lowerArrowIndex + ConstantPool.Int32(76232);
+            index = lowerArrowIndex + CUJ.J(76232);
             lowerArrowLine.GradingPoint = allGradingPoints[lowerArrowIndex].Key;
          }
 
-         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76236) != 0, (LineLocation)ConstantPool.Int32(76240), ConstantPool.Int32(76244) != 0);
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76236) != 0, (LineLocation)CUJ.J(76240), CUJ.J(76244) != 0);
          ITableItemRefShapeLine firstBackgroundLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-         firstBackgroundLine.Offset = ConstantPool.Double(76248);
+         firstBackgroundLine.Offset = CUJ.acqt(76248);
          // The background lines take their length from backgroundOffset, which depends on the
          // mirror flag, while their offset is fixed.
          firstBackgroundLine.Length = backgroundOffset;
          int firstBackgroundIndex = index;
-         index = firstBackgroundIndex + ConstantPool.Int32(76256);
+         index = firstBackgroundIndex + CUJ.J(76256);
          firstBackgroundLine.GradingPoint = allGradingPoints[firstBackgroundIndex].Key;
 
-         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76260) != 0, (LineLocation)ConstantPool.Int32(76264), ConstantPool.Int32(76268) != 0);
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76260) != 0, (LineLocation)CUJ.J(76264), CUJ.J(76268) != 0);
          ITableItemRefShapeLine secondBackgroundLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-         secondBackgroundLine.Offset = ConstantPool.Double(76272);
+         secondBackgroundLine.Offset = CUJ.acqt(76272);
          secondBackgroundLine.Length = backgroundOffset;
          int secondBackgroundIndex = index;
-         index = secondBackgroundIndex + ConstantPool.Int32(76280);
+         index = secondBackgroundIndex + CUJ.J(76280);
          secondBackgroundLine.GradingPoint = allGradingPoints[secondBackgroundIndex].Key;
 
-         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76284) != 0, (LineLocation)ConstantPool.Int32(76288), ConstantPool.Int32(76292) != 0);
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76284) != 0, (LineLocation)CUJ.J(76288), CUJ.J(76292) != 0);
          ITableItemRefShapeLine firstReverseLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
          // The reverse lines mirror the foreground offset by its negative sign, so they sit on the
          // opposite side of the width and height lines.
-         firstReverseLine.Offset = -foregroundOffset / ConstantPool.Double(76296);
-         firstReverseLine.Length = ConstantPool.Double(76304);
+         firstReverseLine.Offset = -foregroundOffset / CUJ.acqt(76296);
+         firstReverseLine.Length = CUJ.acqt(76304);
          int firstReverseIndex = index;
-         index = firstReverseIndex + ConstantPool.Int32(76312);
+         index = firstReverseIndex + CUJ.J(76312);
          firstReverseLine.GradingPoint = allGradingPoints[firstReverseIndex].Key;
 
-         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76316) != 0, (LineLocation)ConstantPool.Int32(76320), ConstantPool.Int32(76324) != 0);
+         lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76316) != 0, (LineLocation)CUJ.J(76320), CUJ.J(76324) != 0);
          ITableItemRefShapeLine secondReverseLine = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-         secondReverseLine.Offset = -foregroundOffset / ConstantPool.Double(76328);
-         secondReverseLine.Length = ConstantPool.Double(76336);
+         secondReverseLine.Offset = -foregroundOffset / CUJ.acqt(76328);
+         secondReverseLine.Length = CUJ.acqt(76336);
          // The last line reads index directly without advancing it, since no line follows.
          secondReverseLine.GradingPoint = allGradingPoints[index].Key;
       }
@@ -233,41 +233,41 @@ namespace A
       {
          // The row count is set only for knitted elements; for other elements the lines keep the
          // default from AddShapeLine.
-         bool isKnitted = (byte)element.Kind == ConstantPool.Int32(76344);
+         bool isKnitted = (byte)element.Kind == CUJ.J(76344);
          if (withDependency)
          {
-            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76348) != 0, (LineLocation)ConstantPool.Int32(76352), ConstantPool.Int32(76356) != 0);
+            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76348) != 0, (LineLocation)CUJ.J(76352), CUJ.J(76356) != 0);
             ITableItemRefShapeLine line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            line.Offset = ConstantPool.Double(76360);
-            line.Length = ConstantPool.Double(76368);
-            line.GradingPoint = gradingPoints[ConstantPool.Int32(76376)].Key;
+            line.Offset = CUJ.acqt(76360);
+            line.Length = CUJ.acqt(76368);
+            line.GradingPoint = gradingPoints[CUJ.J(76376)].Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76380);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76380);
             }
             // Each position follows from the previous line, so the order in which the lines are
             // added decides where each one ends.
             Position<double> nextPosition = MovePosition(position, element, line);
 
-            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76384) != 0, (LineLocation)ConstantPool.Int32(76388), ConstantPool.Int32(76392) != 0);
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76384) != 0, (LineLocation)CUJ.J(76388), CUJ.J(76392) != 0);
             line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            line.Offset = ConstantPool.Double(76396);
-            line.Length = ConstantPool.Double(76404);
-            line.GradingPoint = gradingPoints[ConstantPool.Int32(76412)].Key;
+            line.Offset = CUJ.acqt(76396);
+            line.Length = CUJ.acqt(76404);
+            line.GradingPoint = gradingPoints[CUJ.J(76412)].Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76416);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76416);
             }
             nextPosition = MovePosition(nextPosition, element, line);
 
-            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76420) != 0, (LineLocation)ConstantPool.Int32(76424), ConstantPool.Int32(76428) != 0);
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76420) != 0, (LineLocation)CUJ.J(76424), CUJ.J(76428) != 0);
             line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            line.Offset = ConstantPool.Double(76432);
-            line.Length = ConstantPool.Double(76440);
-            line.GradingPoint = gradingPoints[ConstantPool.Int32(76448)].Key;
+            line.Offset = CUJ.acqt(76432);
+            line.Length = CUJ.acqt(76440);
+            line.GradingPoint = gradingPoints[CUJ.J(76448)].Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76452);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76452);
             }
             Position<double> endPosition = MovePosition(nextPosition, element, line);
 
@@ -290,44 +290,44 @@ namespace A
                   aub.PropertyBusinessLogic.AddDependency(
                                                           dependentPoint,
                                                           sourcePoint,
-                                                          ConstantPool.Int32(76456) != 0,
-                                                          (GradingPointDependencyOrientation)ConstantPool.Int32(76460),
+                                                          CUJ.J(76456) != 0,
+                                                          (GradingPointDependencyOrientation)CUJ.J(76460),
                                                           referencePoint);
                }
             }
          }
          else
          {
-            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76464) != 0, (LineLocation)ConstantPool.Int32(76468), ConstantPool.Int32(76472) != 0);
+            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76464) != 0, (LineLocation)CUJ.J(76468), CUJ.J(76472) != 0);
             ITableItemRefShapeLine line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            line.Offset = ConstantPool.Double(76476);
-            line.Length = ConstantPool.Double(76484);
-            line.GradingPoint = gradingPoints[ConstantPool.Int32(76492)].Key;
+            line.Offset = CUJ.acqt(76476);
+            line.Length = CUJ.acqt(76484);
+            line.GradingPoint = gradingPoints[CUJ.J(76492)].Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76496);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76496);
             }
             Position<double> nextPosition = MovePosition(position, element, line);
 
-            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76500) != 0, (LineLocation)ConstantPool.Int32(76504), ConstantPool.Int32(76508) != 0);
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76500) != 0, (LineLocation)CUJ.J(76504), CUJ.J(76508) != 0);
             line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            line.Offset = ConstantPool.Double(76512);
-            line.Length = ConstantPool.Double(76520);
-            line.GradingPoint = gradingPoints[ConstantPool.Int32(76528)].Key;
+            line.Offset = CUJ.acqt(76512);
+            line.Length = CUJ.acqt(76520);
+            line.GradingPoint = gradingPoints[CUJ.J(76528)].Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76532);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76532);
             }
             nextPosition = MovePosition(nextPosition, element, line);
 
-            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76536) != 0, (LineLocation)ConstantPool.Int32(76540), ConstantPool.Int32(76544) != 0);
+            lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76536) != 0, (LineLocation)CUJ.J(76540), CUJ.J(76544) != 0);
             line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
-            line.Offset = ConstantPool.Double(76548);
-            line.Length = ConstantPool.Double(76556);
-            line.GradingPoint = gradingPoints[ConstantPool.Int32(76564)].Key;
+            line.Offset = CUJ.acqt(76548);
+            line.Length = CUJ.acqt(76556);
+            line.GradingPoint = gradingPoints[CUJ.J(76564)].Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76568);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76568);
             }
             Position<double> endPosition = MovePosition(nextPosition, element, line);
          }
@@ -344,48 +344,48 @@ namespace A
                                        IShapeElement element,
                                        LineLocation location)
       {
-         bool isKnitted = (byte)element.Kind == ConstantPool.Int32(76572);
-         bool previousSameColumn = ConstantPool.Int32(76576) != 0;
-         bool previousSameHeight = ConstantPool.Int32(76580) != 0;
-         bool previousLower = ConstantPool.Int32(76584) != 0;
+         bool isKnitted = (byte)element.Kind == CUJ.J(76572);
+         bool previousSameColumn = CUJ.J(76576) != 0;
+         bool previousSameHeight = CUJ.J(76580) != 0;
+         bool previousLower = CUJ.J(76584) != 0;
          ITableItemRefShapeLine previousLine = null;
 
          // The previous flags carry the state of the last line into the next pass, so the steps
          // must be in outline order.
-         for (int k = ConstantPool.Int32(76588); k < steps.Count; k += ConstantPool.Int32(76740))
+         for (int k = CUJ.J(76588); k < steps.Count; k += CUJ.J(76740))
          {
-            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), ConstantPool.Int32(76592) != 0, location, ConstantPool.Int32(76596) != 0);
+            Key16 lineKey = aua.AddShapeLine(element, singleShape.ItemShapeCore.TableRefShapeLine, IdFactory.AnyKey(), CUJ.J(76592) != 0, location, CUJ.J(76596) != 0);
             ITableItemRefShapeLine line = singleShape.ItemShapeCore.TableRefShapeLine[lineKey];
             line.GradingPoint = steps[k].Item1.Key;
             if (isKnitted)
             {
-               line.KnittingProperties.RowCount = (ushort)ConstantPool.Int32(76600);
+               line.KnittingProperties.RowCount = (ushort)CUJ.J(76600);
             }
             // The curve and offsets are reset before the stepping values are set, so nothing from
             // AddShapeLine's defaults remains on a stepping line.
             line.ResetCurve();
             line.ResetOffsets();
-            line.CurveType = (ShapeCurveType)ConstantPool.Int32(76604);
-            line.Stepping.HeightCalculationKind = (HeightCalculationKind)ConstantPool.Int32(76608);
-            line.Stepping.StartRow = ConstantPool.Int32(76612);
-            line.Stepping.EndRow = ConstantPool.Int32(76616);
+            line.CurveType = (ShapeCurveType)CUJ.J(76604);
+            line.Stepping.HeightCalculationKind = (HeightCalculationKind)CUJ.J(76608);
+            line.Stepping.StartRow = CUJ.J(76612);
+            line.Stepping.EndRow = CUJ.J(76616);
             line.Stepping.SteppingHeight = steps[k].Item3;
             line.X = steps[k].Item2.X;
             line.Y = steps[k].Item2.Y;
 
-            bool sameHeight = ConstantPool.Int32(76620) != 0;
-            bool sameColumn = ConstantPool.Int32(76624) != 0;
-            bool lower = ConstantPool.Int32(76628) != 0;
-            bool nextSameHeight = ConstantPool.Int32(76632) != 0;
-            bool nextSameColumn = ConstantPool.Int32(76636) != 0;
+            bool sameHeight = CUJ.J(76620) != 0;
+            bool sameColumn = CUJ.J(76624) != 0;
+            bool lower = CUJ.J(76628) != 0;
+            bool nextSameHeight = CUJ.J(76632) != 0;
+            bool nextSameColumn = CUJ.J(76636) != 0;
 
             // The last step has no next step, so the next flags keep their defaults there.
-            if (k < steps.Count - ConstantPool.Int32(76640))
+            if (k < steps.Count - CUJ.J(76640))
             {
                // Exact floating point equality is used, so positions that differ only by rounding
                // count as different.
-               nextSameHeight = steps[k].Item2.Y.Equals(steps[k + ConstantPool.Int32(76644)].Item2.Y);
-               nextSameColumn = steps[k].Item2.X.Equals(steps[k + ConstantPool.Int32(76648)].Item2.X);
+               nextSameHeight = steps[k].Item2.Y.Equals(steps[k + CUJ.J(76644)].Item2.Y);
+               nextSameColumn = steps[k].Item2.X.Equals(steps[k + CUJ.J(76648)].Item2.X);
             }
 
             // The first line has no previous line, so sameHeight, sameColumn and lower keep their
@@ -399,15 +399,15 @@ namespace A
 
             if (nextSameHeight && !sameHeight && !sameColumn && !lower)
             {
-               line.Stepping.StepCount = (byte)line.Stepping.Direction == 0 ? ConstantPool.Int32(76656) : ConstantPool.Int32(76652);
+               line.Stepping.StepCount = (byte)line.Stepping.Direction == 0 ? CUJ.J(76656) : CUJ.J(76652);
             }
 
             int afterSameHeight = (!previousSameHeight || sameHeight)
-                                     ? ConstantPool.Int32(76664)
-                                     : ((sameColumn ? 1 : 0) == ConstantPool.Int32(76660) ? 1 : 0);
+                                     ? CUJ.J(76664)
+                                     : ((sameColumn ? 1 : 0) == CUJ.J(76660) ? 1 : 0);
             if ((afterSameHeight & (lower ? 1 : 0)) != 0)
             {
-               line.Stepping.StepCount = (byte)line.Stepping.Direction == 0 ? ConstantPool.Int32(76672) : ConstantPool.Int32(76668);
+               line.Stepping.StepCount = (byte)line.Stepping.Direction == 0 ? CUJ.J(76672) : CUJ.J(76668);
             }
 
             // previousSameColumn can only be set once a previous line exists, so previousLine is
@@ -417,10 +417,10 @@ namespace A
                double width = Math.Abs(steps[k].Item2.X - previousLine.EndPosition.X);
                // The base height is subtracted, so only the rise above it is split into steps.
                double height = steps[k].Item2.Y - previousLine.EndPosition.Y - line.Stepping.BaseHeight;
-               int divisor = (byte)steps[k].Item3 == 0 ? ConstantPool.Int32(76680) : ConstantPool.Int32(76676);
+               int divisor = (byte)steps[k].Item3 == 0 ? CUJ.J(76680) : CUJ.J(76676);
                // Adding a constant to the floored value keeps stepSize away from zero when the
                // height is smaller than the divisor.
-               double stepSize = Math.Floor(height / divisor) + ConstantPool.Double(76684);
+               double stepSize = Math.Floor(height / divisor) + CUJ.acqt(76684);
                int stepCount = (int)Math.Round(width / stepSize);
                if (stepCount == 0)
                {
@@ -428,28 +428,28 @@ namespace A
                   // a height of zero makes this division infinite and Convert.ToInt32 throws.
                   stepCount = Convert.ToInt32(width / height);
                }
-               line.Stepping.IsFixed = ConstantPool.Int32(76692) != 0;
-               line.Stepping.StepWidth = ConstantPool.Double(76696) / width * stepCount;
+               line.Stepping.IsFixed = CUJ.J(76692) != 0;
+               line.Stepping.StepWidth = CUJ.acqt(76696) / width * stepCount;
             }
 
             int beforeSameColumn = (!nextSameColumn || sameHeight)
-                                      ? ConstantPool.Int32(76708)
-                                      : ((sameColumn ? 1 : 0) == ConstantPool.Int32(76704) ? 1 : 0);
+                                      ? CUJ.J(76708)
+                                      : ((sameColumn ? 1 : 0) == CUJ.J(76704) ? 1 : 0);
             if ((beforeSameColumn & (lower ? 1 : 0)) != 0)
             {
                // Mirror of the rising case: here the line descends, so the height is measured from
                // the previous end down to this step.
                double width = Math.Abs(previousLine.EndPosition.X - steps[k].Item2.X);
                double height = previousLine.EndPosition.Y - steps[k].Item2.Y - line.Stepping.BaseHeight;
-               int divisor = (byte)line.Stepping.Direction == 0 ? ConstantPool.Int32(76716) : ConstantPool.Int32(76712);
-               double stepSize = Math.Floor(height / divisor) + ConstantPool.Double(76720);
+               int divisor = (byte)line.Stepping.Direction == 0 ? CUJ.J(76716) : CUJ.J(76712);
+               double stepSize = Math.Floor(height / divisor) + CUJ.acqt(76720);
                int stepCount = (int)Math.Round(width / stepSize);
                if (stepCount == 0)
                {
                   stepCount = Convert.ToInt32(width / height);
                }
-               line.Stepping.IsFixed = ConstantPool.Int32(76728) != 0;
-               line.Stepping.StepWidth = ConstantPool.Double(76732) / width * stepCount;
+               line.Stepping.IsFixed = CUJ.J(76728) != 0;
+               line.Stepping.StepWidth = CUJ.acqt(76732) / width * stepCount;
             }
 
             // The current flags are stored only after both step rules have read the previous ones.
@@ -536,14 +536,14 @@ namespace A
                   // The reference line key is derived from the shape item key instead of being
                   // drawn from the table, so it repeats for shapes with the same item key; the
                   // ushort cast wraps on overflow.
-                  fabricPieceItemKeydelta = new Key16((ushort)(ConstantPool.Int32(76744) - itemKey.Key));
+                  fabricPieceItemKeydelta = new Key16((ushort)(CUJ.J(76744) - itemKey.Key));
                   lookupGradingPoint[singleShape.ReferenceLine.GradingPoint] = fabricPieceItemKeydelta;
 
                   var newGp = allGradingPoints.NewTableItemRefGradingPoint();
 
                   // The new point copies the data of the line's current grading point, then has
                   // its defining shape cleared, so it is not tied to the source shape.
-                  singleShape.ReferenceLine.ShapeLine.GradingPointData.CopyTo(newGp, ConstantPool.Int32(76748) != 0);
+                  singleShape.ReferenceLine.ShapeLine.GradingPointData.CopyTo(newGp, CUJ.J(76748) != 0);
                   newGp.ClearDefinitionShape();
 
                   newGp.Key = lookupGradingPoint[singleShape.ReferenceLine.GradingPoint];
@@ -568,7 +568,7 @@ namespace A
 
                   var newGp = allGradingPoints.NewTableItemRefGradingPoint();
 
-                  shapeLine.ShapeLine.GradingPointData.CopyTo(newGp, ConstantPool.Int32(76752) != 0);
+                  shapeLine.ShapeLine.GradingPointData.CopyTo(newGp, CUJ.J(76752) != 0);
                   newGp.ClearDefinitionShape();
 
                   newGp.Key = lookupGradingPoint[shapeLine.GradingPoint];
