@@ -795,5 +795,10 @@ namespace Lanvemex.Components.ViewModelFactory
         /// The view model of the pattern element being edited in the shape, kept as set.
         /// </summary>
         public IEditingPatternElementViewModel EditingPatternElementViewModel { get; set; }
+
+        /// <summary>
+        /// The single shape's reference line, kept as set.
+        /// </summary>
+        public ITableItemShapeLineViewModel ReferenceLine { get; set; }
     }
 }

@@ -384,5 +384,8 @@ namespace Lanvemex.Components.ViewModelFactory
         /// The right cable knitting ranges placed at the point: the tree places none.
         /// </summary>
         public System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> RightCableKnittingRangePlacementData { get; } = new IKnittingRangePlacementDataViewModel[0];
+
+        /// <summary> Whether the point is flagged as no grading point, kept as set. </summary>
+        public bool IsNoGradingPoint { get; set; }
     }
 }

@@ -1130,5 +1130,20 @@ namespace A {
             f2 = 31,
             v = 32,
         }
+
+        // The stepping of a line made from grading steps, kept as set.
+        public int StartRow { get; set; }
+
+        public int EndRow { get; set; }
+
+        public int StepCount { get; set; }
+
+        public byte Direction { get; set; }
+
+        public double BaseHeight { get; set; }
+
+        public bool IsFixed { get; set; }
+
+        public double StepWidth { get; set; }
     }
 }

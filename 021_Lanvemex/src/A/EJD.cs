@@ -981,5 +981,10 @@ namespace A
         /// The key of the shape mark an internal grading point was made for, kept as set.
         /// </summary>
         public Key16 ShapeMarkKey { get; set; }
+
+        /// <summary>
+        /// The id of the shape that defines the point, kept as set.
+        /// </summary>
+        public Guid DefinitionShape { get; set; }
     }
 }

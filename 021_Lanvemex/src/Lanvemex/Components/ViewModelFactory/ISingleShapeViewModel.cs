@@ -165,5 +165,8 @@ namespace Lanvemex.Components.ViewModelFactory {
     /// none is (kept as set).
     /// </summary>
     IEditingPatternElementViewModel EditingPatternElementViewModel { get; set; }
+
+    /// <summary> The single shape's reference line, whose grading point a copy of the shape takes over (kept as set). </summary>
+    ITableItemShapeLineViewModel ReferenceLine { get; set; }
   }
 }

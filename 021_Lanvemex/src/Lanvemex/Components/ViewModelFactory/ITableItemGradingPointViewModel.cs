@@ -118,5 +118,8 @@ namespace Lanvemex.Components.ViewModelFactory
 		/// Gets the right cable knitting ranges placed at the point.
 		/// </summary>
 		System.Collections.Generic.IEnumerable<IKnittingRangePlacementDataViewModel> RightCableKnittingRangePlacementData { get; }
+
+		/// <summary> Whether the point is flagged as no grading point (a copy of it is refused; kept as set). </summary>
+		bool IsNoGradingPoint { get; set; }
 	}
 }

@@ -70,5 +70,25 @@ namespace Melnoro.Tables.Shape
 
         // The side of its line the mark refers to, which the single shape business's mark copy sets (kept as set).
         public Lanvemex.Components.Data.PatternData.Shape.ShapeSide RefSide { get; set; }
+
+        // The mark's insert point number, default value kind, extension kind, sizes' kind usage and
+        // attachment to a line, which the single shape business's mark copy sets (kept as set).
+        public int OrientationPointName { get; set; }
+
+        public int DefaultValueType { get; set; }
+
+        public Lanvemex.Components.Data.PatternData.Shape.ShapeMarkKind ExtensionKind { get; set; }
+
+        public int TSizesKindUsage { get; set; }
+
+        public bool IsAttachedToShapeLine { get; set; }
+
+        // The mark's position, and whether it stays fixed in X and in Y in all sizes.
+        public void SetValue(Position<double> position, bool isXFixedAllSizes = false, bool isYFixedAllSizes = false)
+        {
+            AbsolutePositionInCm = position;
+            IsAbsolutePositionXFixedAllSizes = isXFixedAllSizes;
+            IsAbsolutePositionYFixedAllSizes = isYFixedAllSizes;
+        }
     }
 }

@@ -47,5 +47,10 @@ namespace Lanvemex.Vision.PatternData.Shape
         {
             get { return AllShapeElements.Where(element => element.MirrorType != ShapeMirrorType.NotMirrored); }
         }
+
+        /// <summary>
+        /// The kind of the shape's marks, kept as set.
+        /// </summary>
+        public ShapeMarkKind ShapeMarkKind { get; set; }
     }
 }

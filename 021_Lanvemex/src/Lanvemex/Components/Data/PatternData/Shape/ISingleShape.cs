@@ -445,5 +445,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The shape's elements that are mirrored (template 22).
 		/// </summary>
 		IEnumerable<IShapeElement> MirrorElements { get; }
+
+		/// <summary>The kind of the shape's marks (a copied shape takes its source's); kept as set.</summary>
+		ShapeMarkKind ShapeMarkKind { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -63,5 +63,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         SteppingHeight SteppingHeightOption { get; set; }
         event EventHandler<EventArgs<CurveParameterRefProperties>> Changed;
+
+        /// <summary>The stepping of a line made from grading steps (the single shape business's stepping lines): its first and last row, step count, direction, base height, whether it is fixed and its step width; kept as set.</summary>
+        int StartRow { get; set; }
+        int EndRow { get; set; }
+        int StepCount { get; set; }
+        byte Direction { get; set; }
+        double BaseHeight { get; set; }
+        bool IsFixed { get; set; }
+        double StepWidth { get; set; }
     }
 }

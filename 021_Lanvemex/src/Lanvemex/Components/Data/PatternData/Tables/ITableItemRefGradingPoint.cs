@@ -318,4 +318,9 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// The key of the shape mark an internal grading point was made for (the catch fixer's); kept as set.
 	/// </summary>
 	Key16 ShapeMarkKey { get; set; }
+
+	/// <summary>
+	/// The id of the shape that defines the point (none: no single shape owns it); kept as set.
+	/// </summary>
+	Guid DefinitionShape { get; set; }
 }

@@ -1497,5 +1497,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double RelativeStepLength { get; set; }
 
         double RelativeStepLengthAbs { get; set; }
+
+        /// <summary>
+        /// Whether the line is an auxiliary line (the measurement lines' arrows); kept as set.
+        /// </summary>
+        bool IsAuxiliary { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -205,5 +205,23 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>The side of its line the mark refers to (a mark copied to the mirrored line takes the other side).</summary>
         ShapeSide RefSide { get; set; }
+
+        /// <summary>The insert point number the mark is named by (a copied mark takes its piece's next one); kept as set.</summary>
+        int OrientationPointName { get; set; }
+
+        /// <summary>The kind of the mark's default value, copied with the mark; kept as set.</summary>
+        int DefaultValueType { get; set; }
+
+        /// <summary>The kind the mark extends to, copied with the mark; kept as set.</summary>
+        ShapeMarkKind ExtensionKind { get; set; }
+
+        /// <summary>Which sizes' kinds the mark is used for, copied with the mark; kept as set.</summary>
+        int TSizesKindUsage { get; set; }
+
+        /// <summary>Whether the mark is attached to a shape line; kept as set.</summary>
+        bool IsAttachedToShapeLine { get; set; }
+
+        /// <summary>Sets the mark's position, and whether it stays fixed in X and in Y in all sizes.</summary>
+        void SetValue(Position<double> position, bool isXFixedAllSizes = false, bool isYFixedAllSizes = false);
     }
 }

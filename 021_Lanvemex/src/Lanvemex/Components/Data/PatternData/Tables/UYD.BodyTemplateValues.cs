@@ -169,5 +169,10 @@ namespace A
         public ushort TransitionalRadius { get; set; }
 
         public string Reference { get; set; }
+
+        /// <summary>
+        /// Whether the line is an auxiliary line, kept as set.
+        /// </summary>
+        public bool IsAuxiliary { get; set; }
     }
 }
