@@ -413,5 +413,14 @@ namespace Lanvemex.Components.ViewModelFactory
             (ParentViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel?.TableKnittingRangeViewModel as TableKnittingRangeViewModel)
                 ?.AddOrUpdateLookupEntry(this.KnittingRangeTableItemKey, this);
         }
+
+        /// <summary>Where the placement stands; a new placement follows the shape.</summary>
+        public KnittingRangePlacementPosition Placement { get; } = new KnittingRangePlacementPosition();
+
+        /// <summary>The side of the shape the placement knits on, kept as set.</summary>
+        public Lanvemex.Components.Data.PatternData.Shape.ShapeSide Side { get; set; }
+
+        /// <summary>Whether the placement hangs above its anchor, kept as set.</summary>
+        public bool IsReversed { get; set; }
     }
 }

@@ -544,5 +544,11 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         #endregion data model
+
+        /// <summary>The user's key of the range, kept as set.</summary>
+        public Key16 UserKey { get; set; }
+
+        /// <summary>The number of the range's target row, kept as set.</summary>
+        public int TargetRowNumber { get; set; }
     }
 }

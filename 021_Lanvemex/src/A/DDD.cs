@@ -1002,5 +1002,11 @@ namespace A
             }
             return true;
         }
+
+        /// <summary>The user's key of the knitting range the entry was made from, kept as set.</summary>
+        public Lanvemex.Components.Data.Key16 UserKey { get; set; }
+
+        /// <summary>The number of the target row the entry was made for, kept as set.</summary>
+        public int TargetRowNumber { get; set; }
     }
 }

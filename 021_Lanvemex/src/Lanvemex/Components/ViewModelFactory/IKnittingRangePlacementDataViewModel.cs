@@ -45,5 +45,14 @@ namespace Lanvemex.Components.ViewModelFactory
         bool AddKnittingHeightLocally(KnittingHeight knittingHeight);
 
         event EventHandler<EventArgs<KnittingRangePlacementDataProperties>> ItemChanged;
+
+        /// <summary>Where the placement stands: following the shape (at its mark) or at a stored position, with the line or mark it was placed at.</summary>
+        KnittingRangePlacementPosition Placement { get; }
+
+        /// <summary>The side of the shape the placement knits on (kept as set).</summary>
+        Lanvemex.Components.Data.PatternData.Shape.ShapeSide Side { get; set; }
+
+        /// <summary>Whether the placement hangs above its anchor instead of below it (kept as set).</summary>
+        bool IsReversed { get; set; }
     }
 }

@@ -147,5 +147,11 @@ namespace Lanvemex.Components.ViewModelFactory
 		ITableItemFabricPieceViewModel BottomTableItemFabricPieceViewModel { get; }
 
 		event System.EventHandler<System.EventArgs<Data.PatternData.Tables.TableItemRefKnittingRangeProperties>> ItemChanged;
+
+		/// <summary>The user's key of the range, by which its range attribute entries are grouped (kept as set).</summary>
+		Data.Key16 UserKey { get; set; }
+
+		/// <summary>The number of the range's target row, handed to its range attribute entry (kept as set).</summary>
+		int TargetRowNumber { get; set; }
 	}
 }

@@ -71,4 +71,10 @@ public interface ITableItemRefRangeAttribute : ITableItemRefBase, ILanvemexClone
 	#pragma warning restore 1591
 	event EventHandler<EventArgs<ControlDataChangeType, IControlDataBaseRw>> ControlDataCollectionChanged;
 	event EventHandler<EventArgs<TableItemRefRangeAttributeProperties>> TableItemChanged;
+
+	/// <summary>The user's key of the knitting range the entry was made from; kept as set.</summary>
+	Key16 UserKey { get; set; }
+
+	/// <summary>The number of the target row the entry was made for; kept as set.</summary>
+	int TargetRowNumber { get; set; }
 }

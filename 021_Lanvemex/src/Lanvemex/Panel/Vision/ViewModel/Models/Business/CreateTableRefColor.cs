@@ -26,29 +26,29 @@ namespace A
         {
             var tableItemsShowingLines = TableItemsSelectedFromViewModel(true, false, false);
             var newColorRangeTable =
-                TableLocator.GetSingletonInstance(_singleShapeViewModel.ParentPatternViewModel)
+                aud.ShapeDataViewModel.ShapeData.Tables
                     .TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
             // Captured before any entries are removed, so the check at the end can compare the
             // rebuilt table with what was there before.
-            var currentCoreRangelessTableOfRef = (ITableRefRangeAttribute)newColorRangeTable.Rw;
+            var currentCoreRangelessTableOfRef = (ITableRefRangeAttribute)newColorRangeTable.LanvemexClone();
 
             // Every existing range entry is dropped first, so the table is rebuilt from scratch
             // and no entry from an earlier call is left behind.
-            foreach (var coreRangeItem in newColorRangeTable.TableItemsOfRefRange)
+            foreach (var coreRangeItem in newColorRangeTable.ToList())
                 newColorRangeTable.Remove(coreRangeItem.Key);
 
-            var firstSelectedShape = TableItemSelectViewModelsBusiness.NearestLinesViewModel(_shapeLines,
-                    _singleShapeViewModel.ShapeElements.First().Position, ShapeLineTable);
+            var firstSelectedShape = TableItemSelectViewModelsBusiness.NearestLinesViewModel(aua,
+                    aud.SingleShape.BaseShapeElement.Positions.First(), aud.TableShapeLineViewModel.DataTable);
             ITableItemRefShapeLine currentRowShapeLine;
             if (firstSelectedShape != null)
             {
-                currentRowShapeLine = ShapeLineTable.TableItemOfShapeLine(firstSelectedShape.Key);
+                currentRowShapeLine = aud.TableShapeLineViewModel.DataTable[firstSelectedShape.Key];
             }
             else
             {
-                var firstSelectedShapeMark = TableItemSelectViewModelsBusiness.NearestShapeMarkViewModel(_shapeLines,
-                        _singleShapeViewModel.ShapeElements.First().Position, ShapeLineTable);
-                currentRowShapeLine = ShapeLineTable.TableItemOfShapeLine(firstSelectedShapeMark.Key);
+                var firstSelectedShapeMark = TableItemSelectViewModelsBusiness.NearestShapeMarkViewModel(aua,
+                        aud.SingleShape.BaseShapeElement.Positions.First(), aud.TableShapeLineViewModel.DataTable);
+                currentRowShapeLine = aud.TableShapeLineViewModel.DataTable[firstSelectedShapeMark.Key];
             }
             if (currentRowShapeLine == null)
                 throw new InvalidOperationException(LocalResources.Message059); // 例外
@@ -57,20 +57,20 @@ namespace A
             // shape line loses its colour and no range entries are added. This path always reports
             // "not changed", even when entries were just removed.
             if (tableItemsShowingLines.Any() == false
-                && (_singleShapeViewModel.VisionData.LinkingRowPosition == LinkingRowPositionKind.None
-                    || _singleShapeViewModel.VisionData.LinkingStitchLengthKey.Key == Key16.Null.Key))
+                && (aud.FabricPieceViewModel.LinkingRowPosition == LinkingRowPositionKind.None
+                    || aud.FabricPieceViewModel.LinkingRowStitchLengthKey.Key == Key16.Empty.Key))
             {
-                currentRowShapeLine.Color = Key16.Null;
+                aud.GetShapeLineItemViewModel(currentRowShapeLine).RangeAttributeKey = Key16.Empty;
                 return false;
             }
             // The base colour entry is added first. Every later range key comes from
             // NextColorKeyOfRange on this colour, so it has to be in the table before they are
             // taken.
-            var newColor = newColorRangeTable.FirstColorKeyOfRange();
-            var rangeAccessor = newColorRangeTable.NewItemOfRefRange();
+            var newColor = newColorRangeTable.GetNextFreeMainKey();
+            var rangeAccessor = newColorRangeTable.CreateItem(newColor);
             rangeAccessor.ColorKey = newColor;
-            newColorRangeTable.AddItem(rangeAccessor);
-            currentRowShapeLine.Color = newColor;
+            newColorRangeTable.Add(rangeAccessor);
+            aud.GetShapeLineItemViewModel(currentRowShapeLine).RangeAttributeKey = newColor;
             var controlDataSource = DependencyInjectionFactory.GetInstance<IDefaultControlDataOfState>(); // ControlData
             if (tableItemsShowingLines.Any())
             {
@@ -92,46 +92,46 @@ namespace A
                     var rangeTo = (ushort)tableItem.EndRow;
                     if (!rangeItemLocateds.Keys.Contains(knittingRange.UserKey))
                     {
-                        var newRangeKey = newColorRangeTable.NextColorKeyOfRange(newColor); // 新規設定用の範囲キーを取得
-                        rangeAccessor = newColorRangeTable.NewItemOfRefRange();
+                        var newRangeKey = newColorRangeTable.GetNextFreeSubKey(newColor); // 新規設定用の範囲キーを取得
+                        rangeAccessor = newColorRangeTable.CreateItem(newRangeKey);
                         rangeAccessor.ColorKey = newRangeKey;
-                        rangeAccessor.TargetRowKind = TargetRowKind.KnittingRange;
-                        rangeAccessor.KnittingRangeKey = tableItem.KnittingRange.Key;
+                        rangeAccessor.TargetRowKind = TargetRowKind.Specific;
+                        rangeAccessor.KnittingRangeTypeKey = tableItem.KnittingRange.Key;
                         // A key of 0 means no stitch length is set for that side, so no control
                         // data is attached for it.
-                        if (knittingRange.StitchLengthFrontRwKey.Key != 0)
+                        if (knittingRange.StitchLengthFrontKey.Key != 0)
                         {
                             var controlDataStitchLengthFrontRw =
                                 (IControlDataStitchLengthFrontRw)
-                                controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthFrontRw).Clone();
-                            controlDataStitchLengthFrontRw.StitchLengthRwKey = knittingRange.StitchLengthFrontRwKey;
-                            rangeAccessor.AddControlData(controlDataStitchLengthFrontRw);
+                                controlDataSource.Get(ControlDataKind.StitchLengthFront).GetWriteable();
+                            controlDataStitchLengthFrontRw.Key = knittingRange.StitchLengthFrontKey;
+                            rangeAccessor.SetControlDataValue(controlDataStitchLengthFrontRw);
                         }
-                        if (knittingRange.StitchLengthRearRwKey.Key != 0)
+                        if (knittingRange.StitchLengthRearKey.Key != 0)
                         {
                             var controlDataStitchLengthRearRw =
                                 (IControlDataStitchLengthRearRw)
-                                controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthRearRw).Clone();
-                            controlDataStitchLengthRearRw.StitchLengthRearRwKey = knittingRange.StitchLengthRearRwKey;
-                            rangeAccessor.AddControlData(controlDataStitchLengthRearRw);
+                                controlDataSource.Get(ControlDataKind.StitchLengthRear).GetWriteable();
+                            controlDataStitchLengthRearRw.Key = knittingRange.StitchLengthRearKey;
+                            rangeAccessor.SetControlDataValue(controlDataStitchLengthRearRw);
                         }
-                        rangeAccessor.TorokuComment = knittingRange.TorokuComment;
+                        rangeAccessor.Description = knittingRange.Description;
                         rangeAccessor.TargetRowNumber = knittingRange.TargetRowNumber;
                         rangeAccessor.UserKey = knittingRange.UserKey;
-                        var rangeSequenceListOfShape = rangeAccessor.StitchesPositionAdvanceAndBack.ToList();
+                        var rangeSequenceListOfShape = rangeAccessor.SpecificRows.ToList();
                         rangeSequenceListOfShape.Add(new Range<ushort> { From = rangeFrom, To = rangeTo });
-                        rangeAccessor.StitchesPositionAdvanceAndBack = rangeSequenceListOfShape.ToRangeSequenceExpression();
+                        rangeAccessor.SpecificRows = rangeSequenceListOfShape.ToArray();
                         rangeItemLocateds.Add(knittingRange.UserKey, rangeAccessor);
-                        newColorRangeTable.AddItem(rangeAccessor);
+                        newColorRangeTable.Add(rangeAccessor);
                     }
                     else
                     {
                         // Same UserKey as an entry already built: the new span is appended to that
                         // entry's row sequence, and no new key is taken.
                         var alreadyRange = rangeItemLocateds[knittingRange.UserKey];
-                        var alreadyRnageList = alreadyRange.StitchesPositionAdvanceAndBack.ToList();
+                        var alreadyRnageList = alreadyRange.SpecificRows.ToList();
                         alreadyRnageList.Add(new Range<ushort> { From = rangeFrom, To = rangeTo });
-                        alreadyRange.StitchesPositionAdvanceAndBack = alreadyRnageList.ToRangeSequenceExpression();
+                        alreadyRange.SpecificRows = alreadyRnageList.ToArray();
                     }
                 }
 
@@ -139,15 +139,15 @@ namespace A
                 // this from adding an entry twice.
                 foreach (var rangeItem in rangeItemsLocated.SelectMany(pair => pair.Value))
                 {
-                    if (!newColorRangeTable.ContainsItem(rangeItem.Value.Key))
-                        newColorRangeTable.AddItem(rangeItem.Value);
+                    if (!newColorRangeTable.ContainsKey(rangeItem.Value.Key))
+                        newColorRangeTable.Add(rangeItem.Value);
                 }
             }
 
             // Linking rows need both a position kind and a stitch-length key. Without either, no
             // linking entry is made.
-            if (_singleShapeViewModel.VisionData.LinkingRowPosition != LinkingRowPositionKind.None
-                && _singleShapeViewModel.VisionData.LinkingStitchLengthKey.Key != Key16.Null.Key)
+            if (aud.FabricPieceViewModel.LinkingRowPosition != LinkingRowPositionKind.None
+                && aud.FabricPieceViewModel.LinkingRowStitchLengthKey.Key != Key16.Empty.Key)
             {
                 var leftHeight = 0;
                 var rightHeight = 0;
@@ -156,17 +156,17 @@ namespace A
                 // Heights add up along each side in shape-line order. The highest running total on
                 // either side is taken as the shape height. For example, left lines of 10 and 20
                 // give 30 and a right line of 25 gives 25, so maxHeight is 30.
-                foreach (var shapeLine in _singleShapeViewModel.TableShapeLine.ShapeLines
+                foreach (var shapeLine in aud.TableShapeLineViewModel.Items
                     .Where(IsLinkingShapeLine).OrderBy(ShapeLineOrder))
                 {
-                    if (shapeLine.Side == ShapeLineSideKind.Left)
+                    if (shapeLine.LineLocationForMainLine == Lanvemex.Components.Data.PatternData.Shape.LineLocation.LeftHalf)
                     {
-                        leftHeight += shapeLine.HeightInStitches;
+                        leftHeight += shapeLine.LineSizeYInStitches;
                         if (leftHeight > maxLeftHeight) { maxLeftHeight = leftHeight; }
                     }
-                    if (shapeLine.Side == ShapeLineSideKind.Right)
+                    if (shapeLine.LineLocationForMainLine == Lanvemex.Components.Data.PatternData.Shape.LineLocation.RightHalf)
                     {
-                        rightHeight += shapeLine.HeightInStitches;
+                        rightHeight += shapeLine.LineSizeYInStitches;
                         if (rightHeight > maxRightHeight) { maxRightHeight = rightHeight; }
                     }
                 }
@@ -176,26 +176,26 @@ namespace A
                 // -1 means no row. The First-and-… kinds also set the start row to 1.
                 var endRow = -1;
                 var startRow = -1;
-                switch (_singleShapeViewModel.VisionData.LinkingRowPosition)
+                switch (aud.FabricPieceViewModel.LinkingRowPosition)
                 {
-                    case LinkingRowPositionKind.LastRow:
+                    case LinkingRowPositionKind.Last:
                         endRow = maxHeight;
                         break;
-                    case LinkingRowPositionKind.SecondLastRow:
+                    case LinkingRowPositionKind.Penultimate:
                         endRow = maxHeight - 1;
                         break;
-                    case LinkingRowPositionKind.ThirdLastRow:
+                    case LinkingRowPositionKind.Antepenultimate:
                         endRow = maxHeight - 2;
                         break;
-                    case LinkingRowPositionKind.FirstAndLastRow:
+                    case LinkingRowPositionKind.FirstAndLast:
                         endRow = maxHeight;
                         startRow = 1;
                         break;
-                    case LinkingRowPositionKind.FirstAndSecondLastRow:
+                    case LinkingRowPositionKind.SecondAndPenultimate:
                         endRow = maxHeight - 1;
                         startRow = 1;
                         break;
-                    case LinkingRowPositionKind.FirstAndThirdLastRow:
+                    case LinkingRowPositionKind.ThirdAndAntepenultimate:
                         endRow = maxHeight - 2;
                         startRow = 1;
                         break;
@@ -205,42 +205,42 @@ namespace A
                 {
                     // The linking entry takes its own key after all knitting-range keys, so its
                     // key never collides with theirs.
-                    var newRangeKeyEnd = newColorRangeTable.NextColorKeyOfRange(newColor); // 新規設定用の範囲キーを取得
-                    rangeAccessor = newColorRangeTable.NewItemOfRefRange();
+                    var newRangeKeyEnd = newColorRangeTable.GetNextFreeSubKey(newColor); // 新規設定用の範囲キーを取得
+                    rangeAccessor = newColorRangeTable.CreateItem(newRangeKeyEnd);
                     rangeAccessor.ColorKey = newRangeKeyEnd;
-                    rangeAccessor.TargetRowKind = TargetRowKind.LinkingRow;
+                    rangeAccessor.TargetRowKind = TargetRowKind.Specific;
                     // The linking stitch length is applied to both the front and the rear, unlike
                     // knitting ranges, which set each side separately.
-                    if (_singleShapeViewModel.VisionData.LinkingStitchLengthKey.Key != 0)
+                    if (aud.FabricPieceViewModel.LinkingRowStitchLengthKey.Key != 0)
                     {
                         var controlDataStitchLengthFrontRw =
                             (IControlDataStitchLengthFrontRw)
-                            controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthFrontRw).Clone();
-                        controlDataStitchLengthFrontRw.StitchLengthRwKey = _singleShapeViewModel.VisionData.LinkingStitchLengthKey;
-                        rangeAccessor.AddControlData(controlDataStitchLengthFrontRw);
+                            controlDataSource.Get(ControlDataKind.StitchLengthFront).GetWriteable();
+                        controlDataStitchLengthFrontRw.Key = aud.FabricPieceViewModel.LinkingRowStitchLengthKey;
+                        rangeAccessor.SetControlDataValue(controlDataStitchLengthFrontRw);
                         var controlDataStitchLengthRearRw =
                             (IControlDataStitchLengthRearRw)
-                            controlDataSource.ControlDataOfStitchDensityRw(ControlDataKind.StitchLengthRearRw).Clone();
-                        controlDataStitchLengthRearRw.StitchLengthRearRwKey = _singleShapeViewModel.VisionData.LinkingStitchLengthKey;
-                        rangeAccessor.AddControlData(controlDataStitchLengthRearRw);
+                            controlDataSource.Get(ControlDataKind.StitchLengthRear).GetWriteable();
+                        controlDataStitchLengthRearRw.Key = aud.FabricPieceViewModel.LinkingRowStitchLengthKey;
+                        rangeAccessor.SetControlDataValue(controlDataStitchLengthRearRw);
                     }
                     // Only non-negative rows are added, because the value is cast to ushort. A
                     // short shape with a last-row offset can make endRow negative.
                     if (endRow != -1 && endRow >= 0)
                     {
-                        var rangeSequenceListOfShapeEnd = rangeAccessor.StitchesPositionAdvanceAndBack.ToList();
+                        var rangeSequenceListOfShapeEnd = rangeAccessor.SpecificRows.ToList();
                         rangeSequenceListOfShapeEnd.Add(new Range<ushort> { From = (ushort)endRow, To = (ushort)endRow });
-                        rangeAccessor.StitchesPositionAdvanceAndBack = rangeSequenceListOfShapeEnd.ToRangeSequenceExpression();
+                        rangeAccessor.SpecificRows = rangeSequenceListOfShapeEnd.ToArray();
                     }
                     // The start row is appended after the end row, so the sequence holds the end
                     // row first.
                     if (startRow != -1 && startRow >= 0)
                     {
-                        var rangeSequenceListOfShapeStart = rangeAccessor.StitchesPositionAdvanceAndBack.ToList();
+                        var rangeSequenceListOfShapeStart = rangeAccessor.SpecificRows.ToList();
                         rangeSequenceListOfShapeStart.Add(new Range<ushort> { From = (ushort)startRow, To = (ushort)startRow });
-                        rangeAccessor.StitchesPositionAdvanceAndBack = rangeSequenceListOfShapeStart.ToRangeSequenceExpression();
+                        rangeAccessor.SpecificRows = rangeSequenceListOfShapeStart.ToArray();
                     }
-                    newColorRangeTable.AddItem(rangeAccessor);
+                    newColorRangeTable.Add(rangeAccessor);
                 }
             }
 
@@ -251,20 +251,20 @@ namespace A
             {
                 if (currentCoreRangelessTableOfRef.Count != newColorRangeTable.Count)
                     return true;
-                foreach (var rangeItem in newColorRangeTable.TableItemsOfRefRange)
+                foreach (var rangeItem in newColorRangeTable.ToList())
                 {
-                    if (!currentCoreRangelessTableOfRef.ContainsItem(rangeItem.Key))
+                    if (!currentCoreRangelessTableOfRef.ContainsKey(rangeItem.Key))
                         return true;
-                    var oldRangeItem = currentCoreRangelessTableOfRef.ItemOfRefRange(rangeItem.Key);
+                    var oldRangeItem = currentCoreRangelessTableOfRef[rangeItem.Key];
                     if (rangeItem.ColorKey.Key != oldRangeItem.ColorKey.Key)
                         return true;
-                    if (rangeItem.StitchesPositionAdvanceAndBack.Count() != oldRangeItem.StitchesPositionAdvanceAndBack.Count())
+                    if (rangeItem.SpecificRows.Count() != oldRangeItem.SpecificRows.Count())
                         return true;
-                    var rangeList = rangeItem.StitchesPositionAdvanceAndBack.ToList();
-                    var oldRangeList = oldRangeItem.StitchesPositionAdvanceAndBack.ToList();
+                    var rangeList = rangeItem.SpecificRows.ToList();
+                    var oldRangeList = oldRangeItem.SpecificRows.ToList();
                     // The spans are compared in position. The same spans in a different order
                     // count as a change.
-                    for (var index = 0; index < rangeItem.StitchesPositionAdvanceAndBack.Count(); index++)
+                    for (var index = 0; index < rangeItem.SpecificRows.Count(); index++)
                     {
                         if (rangeList[index].From != oldRangeList[index].From || rangeList[index].To != oldRangeList[index].To)
                             return true;
@@ -287,11 +287,11 @@ namespace A
                 return true;
             // Two densities match only when both the horizontal and the vertical densities are
             // equal. The same instance matches at once.
-            var density = first.HorizontalDensity;
-            if (density.Equals(second.HorizontalDensity))
+            var density = first.Needles;
+            if (density.Equals(second.Needles))
             {
-                density = first.VerticalDensity;
-                if (density.Equals(second.VerticalDensity))
+                density = first.Rows;
+                if (density.Equals(second.Rows))
                     return true;
             }
             return false;
@@ -312,13 +312,13 @@ namespace A
                 placementData.Placement.ShapeLine = null;
                 placementData.Placement.ShapeMark = null;
             }
-            var positionInfo = placementData.PositionInfo;
-            var knittingRange = placementData.KnittingRange;
+            var positionInfo = placementData.TableItemPositionInfoBaseViewModel;
+            var knittingRange = placementData.KnittingRangeViewModel;
             var result = new PlacementSegments(knittingRange, placementData);
             var segments = new List<KnittingRangeSegment>();
             // An empty knitting-range key yields null instead of an empty segment set, so callers
             // must handle null.
-            if (placementData.KnittingRangeKey.Key == Key16.Null.Key)
+            if (placementData.KnittingRangeTableItemKey.Key == Key16.Empty.Key)
                 return null;
 
             double top;
@@ -330,33 +330,33 @@ namespace A
             {
                 if (!placementData.IsReversed)
                 {
-                    if (placementData.ShapeMarkKey.Key == Key16.Null.Key)
+                    if (placementData.ShapeMarkKey.Key == Key16.Empty.Key)
                     {
-                        top = !double.IsNaN(positionInfo.MarkPosition.Y)
-                            ? positionInfo.MarkPosition.Y + placementData.Offset
-                            : positionInfo.BasePosition.Y + placementData.Offset;
+                        top = !double.IsNaN(positionInfo.AbsolutePositionInCm.Y)
+                            ? positionInfo.AbsolutePositionInCm.Y + placementData.OffsetToReferencePoint
+                            : positionInfo.TargetPositionInCm.Y + placementData.OffsetToReferencePoint;
                     }
                     else
                     {
-                        top = placementData.ShapeMark.Position.Y + placementData.Offset;
+                        top = placementData.ShapeMarkViewModel.AbsolutePositionInCm.Y + placementData.OffsetToReferencePoint;
                     }
                 }
                 else
                 {
                     // When reversed, the anchor is the bottom edge, and the range hangs above it.
                     // For example, anchor 100, offset 5 and height 40 give top 65 and bottom 105.
-                    if (placementData.ShapeMarkKey.Key == Key16.Null.Key)
+                    if (placementData.ShapeMarkKey.Key == Key16.Empty.Key)
                     {
-                        top = !double.IsNaN(positionInfo.MarkPosition.Y)
-                            ? positionInfo.MarkPosition.Y + placementData.Offset - placementData.KnittingHeight.Height
-                            : positionInfo.BasePosition.Y + placementData.Offset - placementData.KnittingHeight.Height;
-                        bottom = top + placementData.KnittingHeight.Height;
+                        top = !double.IsNaN(positionInfo.AbsolutePositionInCm.Y)
+                            ? positionInfo.AbsolutePositionInCm.Y + placementData.OffsetToReferencePoint - placementData.Height.Height
+                            : positionInfo.TargetPositionInCm.Y + placementData.OffsetToReferencePoint - placementData.Height.Height;
+                        bottom = top + placementData.Height.Height;
                     }
                     else
                     {
-                        var shapeMark = placementData.ShapeMark;
-                        top = shapeMark.Position.Y + placementData.Offset - placementData.KnittingHeight.Height;
-                        bottom = shapeMark.Position.Y + placementData.Offset;
+                        var shapeMark = placementData.ShapeMarkViewModel;
+                        top = shapeMark.AbsolutePositionInCm.Y + placementData.OffsetToReferencePoint - placementData.Height.Height;
+                        bottom = shapeMark.AbsolutePositionInCm.Y + placementData.OffsetToReferencePoint;
                     }
                 }
             }
@@ -364,24 +364,24 @@ namespace A
             {
                 // When not following the shape, the stored position is the top edge.
                 top = placementData.Placement.Position;
-                bottom = top + placementData.KnittingHeight.Height;
+                bottom = top + placementData.Height.Height;
             }
 
-            if (!placementData.SubKnittingHeights.Any())
+            if (!placementData.SubKnittingRangeTypeHeightsNew.Any())
             {
-                var stitchDensity = placementData.KnittingRange.StitchDensity;
+                var stitchDensity = placementData.KnittingRangeViewModel.StitchDensityViewModel;
                 // A range with no stitch height has nothing to draw, so it yields null.
-                if (placementData.KnittingHeight.HeightInStitches <= 0)
+                if (placementData.Height.HeightInStitches <= 0)
                     return null;
                 // A range without its own density uses the shape's default density.
                 if (stitchDensity == null)
-                    stitchDensity = positionInfo.ShapeViewModel.VisionData.DefaultStitchDensity;
-                var singleSegment = new KnittingRangeSegment(top, top + placementData.KnittingHeight.Height,
+                    stitchDensity = positionInfo.SingleShapeViewModel.FabricPieceViewModel.StitchDensityPatternViewModel;
+                var singleSegment = new KnittingRangeSegment(top, top + placementData.Height.Height,
                     stitchDensity, placementData.Side, placementData);
-                singleSegment.HeightInStitches = placementData.KnittingHeight.HeightInStitches;
-                singleSegment.Color = knittingRange.Color;
-                singleSegment.PlacementKind = placementData.PlacementKind;
-                singleSegment.KnittingRange = placementData.KnittingRange;
+                singleSegment.HeightInStitches = placementData.Height.HeightInStitches;
+                singleSegment.Color = knittingRange.ItemColor;
+                singleSegment.PlacementKind = placementData.IsInside;
+                singleSegment.KnittingRange = placementData.KnittingRangeViewModel;
                 segments.Add(singleSegment);
                 result.Segments.Add(new KeyValuePair<ITableItemKnittingRangeViewModel, KnittingRangeSegment>(knittingRange, singleSegment));
                 return result;
@@ -390,21 +390,21 @@ namespace A
             var subIndex = 0;
             var isReversed = placementData.IsReversed;
             var knittedStitches = 0;
-            var tableKnittingRange = _singleShapeViewModel.DocumentViewModel.Tables.KnittingRange;
-            var tableStitchDensity = _singleShapeViewModel.DocumentViewModel.Tables.StitchDensity;
-            var stitchDensityTable = tableStitchDensity.Table;
+            var tableKnittingRange = aud.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel;
+            var tableStitchDensity = aud.ShapeDataViewModel.GradingDataViewModel.TableStitchDensityViewModel;
+            var stitchDensityTable = tableStitchDensity.Items;
             // The sub-heights repeat in cycles until the total stitch height is filled, and the
             // last piece is cut to fit. For example, a total of 25 with sub-heights 10 and 8 gives
             // 10, 8 and 7.
-            while (knittedStitches < placementData.KnittingHeight.HeightInStitches)
+            while (knittedStitches < placementData.Height.HeightInStitches)
             {
-                for (var index = 0; index < placementData.SubKnittingHeights.Count(); index++)
+                for (var index = 0; index < placementData.SubKnittingRangeTypeHeightsNew.Count(); index++)
                 {
                     // When reversed, the sub-heights are taken from last to first, stacked upward
                     // from the bottom edge.
-                    var heightIndex = isReversed ? placementData.SubKnittingHeights.Count() - index - 1 : index;
-                    var subKey = placementData.SubKnittingHeights.ElementAt(heightIndex).Key;
-                    var subKnittingRangetypeHeight = placementData.SubKnittingHeights.First(height => height.Key.Equals(subKey));
+                    var heightIndex = isReversed ? placementData.SubKnittingRangeTypeHeightsNew.Count() - index - 1 : index;
+                    var subKey = placementData.SubKnittingRangeTypeHeightsNew.ElementAt(heightIndex).Key;
+                    var subKnittingRangetypeHeight = placementData.SubKnittingRangeTypeHeightsNew.First(height => height.Key.Equals(subKey));
                     // Every sub-height must refer to an existing knitting range; otherwise this
                     // throws.
                     var subKnittingRange = tableKnittingRange.Items.FirstOrDefault(item => item.Key.Equals(subKnittingRangetypeHeight.Key));
@@ -415,26 +415,26 @@ namespace A
                     // The vertical density falls back to the default key when the sub-range has
                     // none. The density object set on the segment falls back separately, to the
                     // default density.
-                    var densityKey = !subStitchDensityKey.Equals(Key16.Null)
+                    var densityKey = !subStitchDensityKey.Equals(Key16.Empty)
                         ? subKnittingRange.StitchDensityKey
-                        : _singleShapeViewModel.VisionData.DefaultStitchDensityKey;
-                    var verticalDensity = stitchDensityTable.ItemOfStitchDensity(densityKey).VerticalDensity;
-                    var unitLength = _singleShapeViewModel.DocumentViewModel.Tables.Setting.UnitLength;
+                        : aud.FabricPieceViewModel.StitchDensityPatternKey;
+                    var verticalDensity = stitchDensityTable.First(density => density.Key.Equals(densityKey)).Rows;
+                    var unitLength = aud.StitchDensityTo;
                     subIndex += 1;
                     var heightInStitches = Math.Min(subKnittingRangetypeHeight.HeightInStitches,
-                        placementData.KnittingHeight.HeightInStitches - knittedStitches);
+                        placementData.Height.HeightInStitches - knittedStitches);
                     // Stitches are converted to length with the unit length and the vertical
                     // density. For example, 20 stitches with unit length 10 and density 5 give 40.
                     var height = heightInStitches * unitLength / verticalDensity;
                     var stitchDensity = tableStitchDensity.Items.FirstOrDefault(density => density.Key.Equals(stitchDensitiyKey))
-                        ?? positionInfo.ShapeViewModel.VisionData.DefaultStitchDensity;
+                        ?? positionInfo.SingleShapeViewModel.FabricPieceViewModel.StitchDensityPatternViewModel;
                     if (isReversed)
                     {
                         var subSegment = new KnittingRangeSegment(bottom - height, bottom, stitchDensity, placementData.Side, placementData);
                         subSegment.HeightInStitches = heightInStitches;
-                        subSegment.Color = subKnittingRange.Color;
+                        subSegment.Color = subKnittingRange.ItemColor;
                         subSegment.SubIndex = subIndex;
-                        subSegment.PlacementKind = placementData.PlacementKind;
+                        subSegment.PlacementKind = placementData.IsInside;
                         subSegment.KnittingRange = subKnittingRange;
                         segments.Add(subSegment);
                         bottom -= height;
@@ -443,9 +443,9 @@ namespace A
                     {
                         var subSegment = new KnittingRangeSegment(top, top + height, stitchDensity, placementData.Side, placementData);
                         subSegment.HeightInStitches = heightInStitches;
-                        subSegment.Color = subKnittingRange.Color;
+                        subSegment.Color = subKnittingRange.ItemColor;
                         subSegment.SubIndex = subIndex;
-                        subSegment.PlacementKind = placementData.PlacementKind;
+                        subSegment.PlacementKind = placementData.IsInside;
                         subSegment.KnittingRange = subKnittingRange;
                         segments.Add(subSegment);
                         top += height;
@@ -453,7 +453,7 @@ namespace A
                     knittedStitches += heightInStitches;
                     // Stops partway through a cycle once the total is reached, so no extra segment
                     // is added.
-                    if (knittedStitches >= placementData.KnittingHeight.HeightInStitches)
+                    if (knittedStitches >= placementData.Height.HeightInStitches)
                         break;
                 }
             }
