@@ -800,5 +800,20 @@ namespace Lanvemex.Components.ViewModelFactory
         /// The single shape's reference line, kept as set.
         /// </summary>
         public ITableItemShapeLineViewModel ReferenceLine { get; set; }
+
+        /// <summary>
+        /// The vision values of the shape, kept as set; a new shape has no margins set.
+        /// </summary>
+        public int RowsToSkip { get; set; }
+
+        public double TotalYMax { get; set; }
+
+        public double CurrentGradingYPosition { get; set; }
+
+        public double GradingSize { get; set; }
+
+        public int SettingsCourseSize { get; set; }
+
+        public ShapeMargins Margins { get; } = new ShapeMargins();
     }
 }

@@ -550,5 +550,12 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary>The number of the range's target row, kept as set.</summary>
         public int TargetRowNumber { get; set; }
+
+        /// <summary>The colour keys a margin of the range counts its courses for, kept as set.</summary>
+        public Key16 Left { get; set; }
+
+        public Key16 Right { get; set; }
+
+        public Key16 Center { get; set; }
     }
 }

@@ -24,15 +24,15 @@ namespace A
         /// </summary>
         internal void CreateVisionResult(ISingleShapeViewModel vmShape, int rowsToSkip, List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> stepsForward, List<Tuple<ITableItemRefGradingPoint, Position<double>, SteppingHeight>> stepsBackward)
         {
-            var newElement = Factory.CreateShapeElement(vmShape.ToShapeElementViewModel());
+            var newElement = vmShape.SingleShape.CreateAdditionalShapeElement(ShapeElementType.None);
 
-            vmShape.Parent.Pattern.TableRefPattern.GetOrCreateTableItemRefPattern().Name = newElement.Name;
+            vmShape.SingleShapeMetaDataViewModel.Name = newElement.Name;
             VisionSettingsHelper.ApplyRowSettings(newElement, rowsToSkip);
             VisionSettingsHelper.ApplyCourseSettings(newElement, rowsToSkip);
-            ApplySteppings(vmShape, stepsForward, newElement, LineLocation.Forward);
-            ApplySteppings(vmShape, stepsBackward, newElement, LineLocation.Back);
-            VisionSettingsHelper.ApplyMirror(newElement, ShapeMirrorType.None);
-            newElement.Border.Behaviour = BorderBehaviour.Short;
+            CreateSteppingLines(vmShape, stepsForward, newElement, LineLocation.Front);
+            CreateSteppingLines(vmShape, stepsBackward, newElement, LineLocation.Back);
+            VisionSettingsHelper.ApplyMirror(newElement, ShapeMirrorType.NotMirrored);
+            newElement.BorderBehaviour = BorderBehaviour.Short;
         }
 
         /// <summary>
@@ -41,16 +41,16 @@ namespace A
         /// </summary>
         internal void FilterView(ISingleShapeViewModel vmShape, Key16 filter, Position<double> peakF = new Position<double>())
         {
-            var filterElement = Factory.CreateFilterShapeElement(vmShape.ToShapeElementViewModel());
-            filterElement.Type = ShapeElementType.Filter;
-            vmShape.Parent.Pattern.TableRefPattern.GetOrCreateTableItemRefPattern().Name = filterElement.Name;
-            var tableRefShapeMark = vmShape.ToShapeElementViewModel().Data.TableOfRef<ITableRefShapeMark>(TableKind.ShapeMark);
-            var tableItemRefShapeMark = tableRefShapeMark.GetOrCreateTableItemRefShapeMark();
-            tableItemRefShapeMark.Name = tableRefShapeMark.Name;
+            var filterElement = vmShape.SingleShape.CreateAdditionalShapeElement(ShapeElementType.Filter);
+            filterElement.ShapeElementType = ShapeElementType.Filter;
+            vmShape.SingleShapeMetaDataViewModel.Name = filterElement.Name;
+            var tableRefShapeMark = vmShape.TableShapeMarkViewModel.DataTable;
+            var tableItemRefShapeMark = vmShape.TableShapeMarkViewModel.CreateItem();
+            tableItemRefShapeMark.Name = tableRefShapeMark.Kind.ToString();
             tableItemRefShapeMark.HasFocusCross = true;
-            tableItemRefShapeMark.MarkId = filter;
-            tableItemRefShapeMark.Type = ShapeMarkKind.Needles;
-            tableItemRefShapeMark.Position = new Position<double>(peakF.X, peakF.Y);
+            tableItemRefShapeMark.Id = filter;
+            tableItemRefShapeMark.ShapeMarkKind = ShapeMarkKind.Needles;
+            tableItemRefShapeMark.AbsolutePositionInCm = new Position<double>(peakF.X, peakF.Y);
             var success = tableRefShapeMark.Add(tableItemRefShapeMark);
         }
 
@@ -60,13 +60,13 @@ namespace A
         /// </summary>
         private Tuple<int, double> GetNeedleFromPosition(IList<GradingSection> positions, double tbx, IShapeElementViewModel vmShape, out double currentGradingYPosition)
         {
-            var courseSize = vmShape.SettingsCourseSize;
-            var rowsToSkip = vmShape.RowsToSkip;
+            var courseSize = vmShape.SingleShapeViewModel.SettingsCourseSize;
+            var rowsToSkip = vmShape.SingleShapeViewModel.RowsToSkip;
             var skippedRows = aud.RowsToSkip;
             var vision_totalYMax = aud.TotalYMax;
             currentGradingYPosition = aud.CurrentGradingYPosition;
-            var durchstiegk = vmShape.SingleShape.GradingSize;
-            var gradingYPosition = vmShape.SingleShape.CurrentGradingYPosition;
+            var durchstiegk = vmShape.SingleShapeViewModel.GradingSize;
+            var gradingYPosition = vmShape.SingleShapeViewModel.CurrentGradingYPosition;
             // The lookups below use positions.First() and positions.Last(), so an empty list
             // cannot be handled.
             if (!positions.Any())
@@ -147,7 +147,7 @@ namespace A
             if (tbx > positions.Last().EndXPosition)
             {
                 Tuple<int, double> tomove = GetNearestPointFromAbsolutePointInGradingSize(
-                tbx - positions.Last().EndXPosition, vmShape.SingleShape.GradingSize);
+                tbx - positions.Last().EndXPosition, vmShape.SingleShapeViewModel.GradingSize);
                 needle += tomove.Item1;
                 hq = hq + tomove.Item2;
                 currentGradingYPosition = aud.CurrentGradingYPosition;
@@ -171,8 +171,8 @@ namespace A
             IPatternElementData patternPart = DependencyInjectionFactory.GetInstance<IPatternElementData>();
             IShapeToForm converter = DependencyInjectionFactory.GetInstance<IShapeToForm>();
             IPatternData patternData = DependencyInjectionFactory.GetInstance<IPatternData>();
-            converter.UsdSubShapes = true;
-            converter.SequenceShapeToForm(vmShape.ToShapeElementViewModel(), patternPart, patternData, true, FormCreationWorkingMode.CreateForm).CreateSubShapes();
+            converter.IsRasteringWithSubKeys = true;
+            converter.CreateForm(vmShape.SingleShape, FormCreationWorkingMode.ForYarnCalculation, patternPart);
             #region 1. Preparition: Get needed LineKeys and JacquardKeys
 
             Dictionary<Key16, double> courseCountForLineKey = new Dictionary<Key16, double>();
@@ -204,16 +204,16 @@ namespace A
             var needleSelection = vmShape.Margins.RightMargin.NeedleSelection;
             // The needle count of the first row is only taken when the right margin has a needle
             // selection. rowtoskip stays 0 otherwise, so no rows are skipped below.
-            if (!needleSelection.IsEmpty)
+            if (needleSelection != Key16.Empty)
             {
                 rowtoskip = vmShape.RowsToSkip;
-                var needleActions = ((ISimpleRowData)patternPart.NeedleData.Rows.First()).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront);
-                var colors = ((ISimpleRowData)patternPart.NeedleData.Rows.First()).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-                for (int getneedle = 0; getneedle < colors.Count; getneedle++)
+                var needleActions = ((ISimpleRowData)patternPart.StateData.Rows.First()).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                var colors = ((ISimpleRowData)patternPart.StateData.Rows.First()).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                for (int getneedle = 0; getneedle < colors.Length; getneedle++)
                 {
-                    if ((byte)needleActions[getneedle] != (byte)NeedleAction.X)
+                    if ((byte)needleActions.GetAt(getneedle) != (byte)NeedleActionId.Not)
                     {
-                        if (!colors[getneedle].IsColorKey(ColorKeyDefinitions.INeedle))
+                        if (!(colors.GetAt(getneedle) == ColorKeyDefinitions.INeedle))
                         {
                             selectedneedles += 1;
                         }
@@ -222,22 +222,22 @@ namespace A
             }
 
             int someV = 0;
-            foreach (IRowData rowData in patternPart.NeedleData.Rows)
+            foreach (IRowData rowData in patternPart.StateData.Rows)
             {
                 Key16 rowGradingPositionKey = Key16.None;
-                INeedleDataColorIndexFront colorCodes = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
+                INeedleDataColorIndexFront colorCodes = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
                 INeedleDataNeedleActionFront needleActions =
-                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront);
+                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
                 INeedleDataShapeLineKeyLeft leftLineKeys =
-                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeftFront);
+                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
                 INeedleDataShapeLineKeyRight rightLineKeys =
-                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRightFront);
+                    ((ISimpleRowData)rowData).GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
                 INeedleDataJacquardKey jacquardKeys = ((ISimpleRowData)rowData).GetOrDefault<INeedleDataJacquardKey>(NeedleDataKind.JacquardKey);
-                for (int needleIndex = 0; needleIndex < colorCodes.Count; needleIndex += 1)
+                for (int needleIndex = 0; needleIndex < colorCodes.Length; needleIndex += 1)
                 {
-                    if ((byte)needleActions[needleIndex] != (byte)NeedleAction.X)
+                    if ((byte)needleActions.GetAt(needleIndex) != (byte)NeedleActionId.Not)
                     {
-                        if (!colorCodes[needleIndex].IsColorKey(ColorKeyDefinitions.INeedle))
+                        if (!(colorCodes.GetAt(needleIndex) == ColorKeyDefinitions.INeedle))
                         {
                             // atu counts every working needle, skipped rows included.
                             // GetTotalCourses reads this count back.
@@ -245,7 +245,7 @@ namespace A
                             // Needles in rows below the skip limit are only counted in someV. They
                             // are added to the margin usage in step 3 and are left out of the
                             // per-line totals.
-                            if (rowData.StartPositionY < rowtoskip)
+                            if (rowData.RowNumber < rowtoskip)
                             {
                                 someV += 1;
                                 continue;
@@ -257,32 +257,32 @@ namespace A
                             // margin line.
                             if (rowGradingPositionKey.Key == Key16.None.Key)
                             {
-                                if (leftLineKeys[needleIndex].Key != Key16.None.Key
-                                    || rightLineKeys[needleIndex].Key != Key16.None.Key
+                                if (leftLineKeys.GetAt(needleIndex).Key != Key16.None.Key
+                                    || rightLineKeys.GetAt(needleIndex).Key != Key16.None.Key
                                 )
                                 {
-                                    var shapeLineKey = leftLineKeys[needleIndex].Key != Key16.None.Key ? leftLineKeys[needleIndex] : rightLineKeys[needleIndex];
-                                    var z = vmShape.ShapeLines.Items.FirstOrDefault(t => t.Key.Key == shapeLineKey.Key);
+                                    var shapeLineKey = leftLineKeys.GetAt(needleIndex).Key != Key16.None.Key ? leftLineKeys.GetAt(needleIndex) : rightLineKeys.GetAt(needleIndex);
+                                    var z = vmShape.TableShapeLineViewModel.Items.FirstOrDefault(t => t.Key.Key == shapeLineKey.Key);
                                     if (z != null)
                                     {
                                         if (!courseCountForLineKey.ContainsKey(z.Key))
                                         {
                                             rowGradingPositionKey = z.Key;
                                             courseCountForLineKey.Add(z.Key,
-                                                GetNeedlesPerShapeLine(z.Line));
+                                                GetNeedlesPerShapeLine(z));
                                         }
                                     }
                                 }
                             }
                             // Needles with no colour key are counted for the left margin in step 3
                             // rather than for any yarn line.
-                            if (colorCodes[needleIndex].Key == Key16.None.Key)
+                            if (colorCodes.GetAt(needleIndex).Key == Key16.None.Key)
                             {
                                 summarizedPosition += 1;
                             }
-                            else if (jacquardKeys[needleIndex].Key != Key16.None.Key)
+                            else if (jacquardKeys.GetAt(needleIndex).Key != Key16.None.Key)
                             {
-                                var jacquardKey = new Key16(jacquardKeys[needleIndex].Key);
+                                var jacquardKey = new Key16(jacquardKeys.GetAt(needleIndex).Key);
                                 if (!countByNeedleSelection.ContainsKey(jacquardKey))
                                 {
                                     countByNeedleSelection.Add(jacquardKey, 0);
@@ -291,11 +291,11 @@ namespace A
                             }
                             else
                             {
-                                if (!needlesForLineKey.ContainsKey(colorCodes[needleIndex]))
+                                if (!needlesForLineKey.ContainsKey(colorCodes.GetAt(needleIndex)))
                                 {
-                                    needlesForLineKey.Add(colorCodes[needleIndex], 0);
+                                    needlesForLineKey.Add(colorCodes.GetAt(needleIndex), 0);
                                 }
-                                needlesForLineKey[colorCodes[needleIndex]]++;
+                                needlesForLineKey[colorCodes.GetAt(needleIndex)]++;
                             }
                         }
                     }
@@ -304,7 +304,7 @@ namespace A
                 // Flushes this row's counts, weighted by the row's line, into the usage totals.
                 // The counters are then reset to zero, so each row's needles are weighted by that
                 // row's line only.
-                if (rowData.StartPositionY >= rowtoskip)
+                if (rowData.RowNumber >= rowtoskip)
                 {
                     if (rowGradingPositionKey.Key == Key16.None.Key)
                     {
@@ -410,14 +410,14 @@ namespace A
         /// </summary>
         private void Initial(ISingleShapeViewModel vmShape, Dictionary<Key16, double> lineUsageInKnittingRows, Dictionary<Key16, double> courseCountForLineKey, IPatternElementData needleData, int vm_RowsToSkip)
         {
-            var itemMargins = vmShape.ToShapeElementViewModel().Data.TableOfRef<ITableRefRangeAttribute>(TableKind.DataShapeMargin);
+            var itemMargins = vmShape.ShapeDataViewModel.ShapeData.Tables.TableOfRef<ITableRefRangeAttribute>(TableKind.RangeAttribute);
             foreach (var item in itemMargins)
             {
-                if (item.Kind == RangeAttributeKind.Margin)
+                if (item.TargetRowKind == TargetRowKind.Specific)
                 {
-                    if (item.ValueMarginShapeLine.Key != Key16.None.Key && item.ValueMarginShapeLineItem.Key != Key16.None.Key)
+                    if (item.ColorKey.Key != Key16.None.Key && item.KnittingRangeTypeKey.Key != Key16.None.Key)
                     {
-                        var knittingRange = vmShape.Parent.Pattern.KnittingRanges.Items.FirstOrDefault(x => x.Key.Key == item.ValueMarginShapeLineItem.Key);
+                        var knittingRange = vmShape.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items.FirstOrDefault(x => x.Key.Key == item.KnittingRangeTypeKey.Key);
                         if (knittingRange == null)
                         {
                             // A margin that points to a missing knitting range stops the
@@ -434,47 +434,47 @@ namespace A
                             continue;
                         }
 
-                        foreach (var range in item.Ranges)
+                        foreach (var range in item.SpecificRows)
                         {
                             for (int rowIndex = range.From + vm_RowsToSkip; rowIndex <= range.To + vm_RowsToSkip; rowIndex += 1)
                             {
                                 // Range rows are 1-based, so the shift by the skipped rows and the
                                 // -1 map them onto the needle data index.
-                                var rowData = (ISimpleRowData)needleData.NeedleData[rowIndex - 1];
+                                var rowData = (ISimpleRowData)needleData.StateData.Rows.ElementAt(rowIndex - 1);
                                 var lineKeyUsed = Key16.None;
-                                var colorCodes = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexFront);
-                                var needleActions = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionFront);
-                                var leftLineKeys = rowData.GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeftFront);
-                                var rightLineKeys = rowData.GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRightFront);
-                                int needleCount = colorCodes.Count;
+                                var colorCodes = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront);
+                                var needleActions = rowData.GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
+                                var leftLineKeys = rowData.GetOrDefault<INeedleDataShapeLineKeyLeft>(NeedleDataKind.ShapeLineKeyLeft);
+                                var rightLineKeys = rowData.GetOrDefault<INeedleDataShapeLineKeyRight>(NeedleDataKind.ShapeLineKeyRight);
+                                int needleCount = colorCodes.Length;
                                 int marginNeedles = 0;
                                 for (int needleIndex = 0; needleIndex < needleCount; needleIndex += 1)
                                 {
-                                    if ((byte)needleActions[needleIndex] != (byte)NeedleAction.X)
+                                    if ((byte)needleActions.GetAt(needleIndex) != (byte)NeedleActionId.Not)
                                     {
-                                        if (!colorCodes[needleIndex].IsColorKey(ColorKeyDefinitions.INeedle))
+                                        if (!(colorCodes.GetAt(needleIndex) == ColorKeyDefinitions.INeedle))
                                         {
-                                            if (colorCodes[needleIndex].Key == item.ValueMarginShapeLine.Key)
+                                            if (colorCodes.GetAt(needleIndex).Key == item.ColorKey.Key)
                                             {
                                                 marginNeedles += 1;
                                             }
 
                                             if (lineKeyUsed.Key == Key16.None.Key)
                                             {
-                                                if (leftLineKeys[needleIndex].Key == Key16.None.Key
-                                                    && rightLineKeys[needleIndex].Key == Key16.None.Key)
+                                                if (leftLineKeys.GetAt(needleIndex).Key == Key16.None.Key
+                                                    && rightLineKeys.GetAt(needleIndex).Key == Key16.None.Key)
                                                 {
                                                     continue;
                                                 }
 
-                                                var shapeLineKey = leftLineKeys[needleIndex].Key != Key16.None.Key ? leftLineKeys[needleIndex] : rightLineKeys[needleIndex];
-                                                var lineViewModel = vmShape.ShapeLines.Items.FirstOrDefault(t => t.Key.Key == shapeLineKey.Key);
+                                                var shapeLineKey = leftLineKeys.GetAt(needleIndex).Key != Key16.None.Key ? leftLineKeys.GetAt(needleIndex) : rightLineKeys.GetAt(needleIndex);
+                                                var lineViewModel = vmShape.TableShapeLineViewModel.Items.FirstOrDefault(t => t.Key.Key == shapeLineKey.Key);
                                                 if (lineViewModel != null)
                                                 {
                                                     if (!courseCountForLineKey.ContainsKey(lineViewModel.Key))
                                                     {
                                                         lineKeyUsed = lineViewModel.Key;
-                                                        courseCountForLineKey.Add(lineKeyUsed, GetNeedlesPerShapeLine(lineViewModel.Line));
+                                                        courseCountForLineKey.Add(lineKeyUsed, GetNeedlesPerShapeLine(lineViewModel));
                                                     }
                                                 }
                                             }

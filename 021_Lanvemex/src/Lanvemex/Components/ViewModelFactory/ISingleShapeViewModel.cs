@@ -168,5 +168,13 @@ namespace Lanvemex.Components.ViewModelFactory {
 
     /// <summary> The single shape's reference line, whose grading point a copy of the shape takes over (kept as set). </summary>
     ITableItemShapeLineViewModel ReferenceLine { get; set; }
+
+    /// <summary> The vision values of the shape (the vision service's, kept as set): its rows to skip, its total Y and current grading Y position, its grading size, its course size and its margins. </summary>
+    int RowsToSkip { get; set; }
+    double TotalYMax { get; set; }
+    double CurrentGradingYPosition { get; set; }
+    double GradingSize { get; set; }
+    int SettingsCourseSize { get; set; }
+    ShapeMargins Margins { get; }
   }
 }

@@ -153,5 +153,10 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary>The number of the range's target row, handed to its range attribute entry (kept as set).</summary>
 		int TargetRowNumber { get; set; }
+
+		/// <summary>The colour keys a margin of the range counts its courses for, on the left, the right and the centre (kept as set).</summary>
+		Data.Key16 Left { get; set; }
+		Data.Key16 Right { get; set; }
+		Data.Key16 Center { get; set; }
 	}
 }

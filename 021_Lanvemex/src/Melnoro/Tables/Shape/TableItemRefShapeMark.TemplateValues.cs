@@ -90,5 +90,8 @@ namespace Melnoro.Tables.Shape
             IsAbsolutePositionXFixedAllSizes = isXFixedAllSizes;
             IsAbsolutePositionYFixedAllSizes = isYFixedAllSizes;
         }
+
+        // Whether the mark shows a focus cross, kept as set.
+        public bool HasFocusCross { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		public bool Enabled { get; set; }
 
 		public bool IsAdditionalPriority { get; set; }
+
+		// How the element's border is laid, kept as set.
+		public global::Lanvemex.Components.Data.PatternData.Shape.BorderBehaviour BorderBehaviour { get; set; }
 	}
 }

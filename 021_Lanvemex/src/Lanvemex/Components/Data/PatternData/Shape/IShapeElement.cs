@@ -326,4 +326,7 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool Enabled { get; set; }
 
     bool IsAdditionalPriority { get; set; }
+
+    /// <summary>How the element's border is laid (the vision service's result element); kept as set.</summary>
+    BorderBehaviour BorderBehaviour { get; set; }
 }

@@ -474,6 +474,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MmMarkWithTriangle,
 		// A mark at the centre (the template 22's).
 		MarkCentre = 30,
+		// A mark of needles with a focus cross (the vision service's filter view; added at the end).
+		Needles = 31,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -1097,7 +1099,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The puzzle element of a new piece's shape parts and its line (the fabric piece
 		// business's; added at the end).
 		Puzzle = 40,
-		PuzzleLine = 41
+		PuzzleLine = 41,
+		// A filter element over the shape (the vision service's filter view; added at the end).
+		Filter = 42
 	}
 
 	/// <summary>

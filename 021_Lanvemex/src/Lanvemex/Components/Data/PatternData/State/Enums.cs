@@ -325,6 +325,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The colour a cell without a colour key is drawn in (the state's thumbnail), the next key.
         /// </summary>
         None = 22015,
+        /// <summary>
+        /// The colour key of a needle that is left out of a line's usage (the vision service's; added at the end, the next key).
+        /// </summary>
+        INeedle = 22271,
     }
 
     /// <summary>

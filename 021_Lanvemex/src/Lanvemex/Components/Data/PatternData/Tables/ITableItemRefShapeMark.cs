@@ -223,5 +223,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>Sets the mark's position, and whether it stays fixed in X and in Y in all sizes.</summary>
         void SetValue(Position<double> position, bool isXFixedAllSizes = false, bool isYFixedAllSizes = false);
+
+        /// <summary>Whether the mark shows a focus cross (the vision service's filter mark); kept as set.</summary>
+        bool HasFocusCross { get; set; }
     }
 }
