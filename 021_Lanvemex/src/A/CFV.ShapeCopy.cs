@@ -40,14 +40,12 @@ namespace A
         }
 
         /// <summary>
-        /// The position the line, drawn from the given one, ends at (its offset across, its length
-        /// along); the line's position is set to it.
+        /// The position the line, drawn from the given one, ends at: its offset across, its length
+        /// along.
         /// </summary>
         private Position<double> MovePosition(Position<double> position, IShapeElement element, ITableItemRefShapeLine line)
         {
-            Position<double> end = new Position<double>(position.X + line.Offset, position.Y + line.Length);
-            line.AbsolutePositionInCm = end;
-            return end;
+            return new Position<double>(position.X + line.Offset, position.Y + line.Length);
         }
 
         /// <summary>
