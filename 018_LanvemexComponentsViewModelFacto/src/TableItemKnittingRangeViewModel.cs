@@ -571,5 +571,17 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> Kept as set. </summary>
         public Lanvemex.Components.Data.Key16 StitchPositionToFormulaOrI { get; set; }
+        /// <summary>The user's key of the range, kept as set.</summary>
+        public Key16 UserKey { get; set; }
+
+        /// <summary>The number of the range's target row, kept as set.</summary>
+        public int TargetRowNumber { get; set; }
+
+        /// <summary>The colour keys a margin of the range counts its courses for, kept as set.</summary>
+        public Key16 Left { get; set; }
+
+        public Key16 Right { get; set; }
+
+        public Key16 Center { get; set; }
     }
 }

@@ -1890,5 +1890,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary> Kept as set. </summary>
 		public Lanvemex.Components.Data.Key16 MirroringXI { get; set; }
+		/// <summary> How often the line was met up and down by the catch fixer's placement, kept as set. </summary>
+		public int ApparitionUpDownCounter { get; set; }
 	}
 }

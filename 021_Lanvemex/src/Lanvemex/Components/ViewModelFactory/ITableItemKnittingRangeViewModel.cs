@@ -174,5 +174,15 @@ namespace Lanvemex.Components.ViewModelFactory
 
 		/// <summary> Kept as set. </summary>
 		Data.Key16 StitchPositionToFormulaOrI { get; set; }
+		/// <summary>The user's key of the range, by which its range attribute entries are grouped (kept as set).</summary>
+		Data.Key16 UserKey { get; set; }
+
+		/// <summary>The number of the range's target row, handed to its range attribute entry (kept as set).</summary>
+		int TargetRowNumber { get; set; }
+
+		/// <summary>The colour keys a margin of the range counts its courses for, on the left, the right and the centre (kept as set).</summary>
+		Data.Key16 Left { get; set; }
+		Data.Key16 Right { get; set; }
+		Data.Key16 Center { get; set; }
 	}
 }

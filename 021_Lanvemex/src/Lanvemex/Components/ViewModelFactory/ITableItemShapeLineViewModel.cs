@@ -302,5 +302,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> Kept as set. </summary>
         Key16 MirroringXI { get; set; }
+        /// <summary> How often the line was met up and down by the catch fixer's placement (kept as set). </summary>
+        int ApparitionUpDownCounter { get; set; }
     }
 }

@@ -73,5 +73,9 @@ namespace Lanvemex.Vision.PatternData.Shape
         public global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
 
         public System.Guid RefMirrorPieceShapeGroupKey { get; set; }
+        /// <summary>
+        /// The kind of the shape's marks, kept as set.
+        /// </summary>
+        public ShapeMarkKind ShapeMarkKind { get; set; }
     }
 }

@@ -58,5 +58,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		{
 			get { return singleShape.TableShapeLine; }
 		}
+		// How the element's border is laid, kept as set.
+		public global::Lanvemex.Components.Data.PatternData.Shape.BorderBehaviour BorderBehaviour { get; set; }
 	}
 }

@@ -343,4 +343,6 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// The line table the element's lines are created in (its single shape's), as a template
     /// (setter 27) reads it.
     Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine LineReference { get; }
+    /// <summary>How the element's border is laid (the vision service's result element); kept as set.</summary>
+    BorderBehaviour BorderBehaviour { get; set; }
 }

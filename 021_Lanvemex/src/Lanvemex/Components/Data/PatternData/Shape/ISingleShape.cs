@@ -482,5 +482,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
 
 		/// The mirror piece's group a basic-data template (setter 113) gives a shape; keeps what is set.
+		/// <summary>The kind of the shape's marks (a copied shape takes its source's); kept as set.</summary>
+		ShapeMarkKind ShapeMarkKind { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -493,6 +493,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Notch = 43,
 		// An icon mark (the template 112's).
 		Icon = 44,
+		// A mark of needles with a focus cross (the vision service's filter view; added at the end).
+		Needles = 31,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -1148,7 +1150,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Slider = 44,
 		KnittingRangePath = 45,
 		KnittingRangePlacement = 46,
-		KnittingRangeOffsetLine = 47
+		KnittingRangeOffsetLine = 47,
+		// A filter element over the shape (the vision service's filter view; added at the end).
+		Filter = 48
 	}
 
 	/// <summary>

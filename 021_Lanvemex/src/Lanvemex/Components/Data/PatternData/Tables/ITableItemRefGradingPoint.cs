@@ -359,4 +359,9 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     /// point; each keeps what is set.
     global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
+	/// The key of the shape mark an internal grading point was made for (the catch fixer's); kept as set.
+	Key16 ShapeMarkKey { get; set; }
+
+	/// The id of the shape that defines the point (none: no single shape owns it); kept as set.
+	Guid DefinitionShape { get; set; }
 }

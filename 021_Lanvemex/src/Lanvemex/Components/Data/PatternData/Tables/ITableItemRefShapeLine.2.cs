@@ -1681,5 +1681,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         System.Guid Guid { get; set; }
 
 
+        /// Whether the line is an auxiliary line (the measurement lines' arrows); kept as set.
+        bool IsAuxiliary { get; set; }
     } // ITableItemRefShapeLine
 } // ns
