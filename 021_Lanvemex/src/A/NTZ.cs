@@ -14,5 +14,14 @@ namespace A
 		{
 			line.ShapeLineMirroredKey = key;
 		}
+
+		/// <summary>
+		/// On a mark (the grading templates 52 and 77) it is mark.GradingIncrementId = key, as the pooled
+		/// template 75 sets a mark's grading increment (62417).
+		/// </summary>
+		public static void J(ITableItemRefShapeMark mark, Key16 key)
+		{
+			mark.GradingIncrementId = key;
+		}
 	}
 }

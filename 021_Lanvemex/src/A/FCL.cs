@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Templates;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: FCL.J(formula, text) is item.Expression = text, as the pooled template
+	/// 75 (a copy of the same steps in readable names) sets a formula's expression (151776) first.
+	/// </summary>
+	internal static class FCL
+	{
+		public static void J(ITableItemRefMeasurementOrFormulaBase item, string text)
+		{
+			item.Expression = text;
+		}
+	}
+}

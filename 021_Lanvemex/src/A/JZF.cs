@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Templates;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: JZF.J(dimensioning, key) is item.ConstructionInfo = key, as the pooled
+	/// template 75 (a copy of the same steps in readable names) gives a dimensioning its construction info
+	/// (74527).
+	/// </summary>
+	internal static class JZF
+	{
+		public static void J(ITableItemRefDimensioning item, Key16 key)
+		{
+			item.ConstructionInfo = key;
+		}
+	}
+}

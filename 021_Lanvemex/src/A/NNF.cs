@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Templates;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: NNF.J(data, value) is data.MakeHorizontal = value, the second of the
+	/// two numbers the pooled template 75 (a copy of the same steps in readable names) gives a concrete
+	/// entry.
+	/// </summary>
+	internal static class NNF
+	{
+		public static void J(IConcreteDimensioningData data, double value)
+		{
+			data.MakeHorizontal = value;
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Grading;
+using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
+using Lanvemex.Components.Data.Templates;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: QRE.J(dimensioning, id) is item.FormulaId = the id's text, as the
+	/// pooled template 75 (a copy of the same steps in readable names) gives a dimensioning the shared id
+	/// (143297) as its FormulaId, a text here.
+	/// </summary>
+	internal static class QRE
+	{
+		public static void J(ITableItemRefDimensioning item, Guid id)
+		{
+			item.FormulaId = id.ToString();
+		}
+	}
+}
