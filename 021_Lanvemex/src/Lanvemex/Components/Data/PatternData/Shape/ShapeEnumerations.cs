@@ -448,7 +448,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// left, at the top centre (the template 22's)
 		LeftTopCenter = 90,
 		// In the middle of the mark's text (the single shape business's new marks; added at the end).
-		MiddleOfText = 100
+		MiddleOfText = 120
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
