@@ -454,7 +454,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// On the line (the template 51's).
 		OnLine = 102,
 		// Leave double (the template 139's).
-		LeaveDouble = 110
+		LeaveDouble = 110,
+		// In the middle of the mark's text (the single shape business's new marks; added at the end).
+		MiddleOfText = 120
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -717,6 +719,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		OppositeEdge = 60,
 		// Both sides (the template 51's).
 		Both = 20,
+		// On no side (the single shape business's new marks; added at the end).
+		None = 100,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>
@@ -825,6 +829,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Medial = 246,
 		// The opposite edge (the template 139's).
 		OppositeEdge = 110,
+		// The line's run across and along the knitting, which the single shape business's density correction moves positions by (another build's; added at the end).
+		Horizontal = 247,
+		Vertical = 248,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>
