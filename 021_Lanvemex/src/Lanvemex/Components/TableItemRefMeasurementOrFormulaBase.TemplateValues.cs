@@ -42,5 +42,9 @@ namespace Lanvemex.Components
         public System.Guid GroupKey { get; set; }
 
         public string PrintInfo { get; set; }
+
+        public System.Guid SizeKey { get; set; }
+
+        public string DataTypeDescription { get; set; }
     }
 }

@@ -39,5 +39,9 @@ namespace Lanvemex.Vision.Data
         public int EntityId { get; set; }
 
         public string LayerName { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId StartRow { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId EndRow { get; set; }
     }
 }

@@ -149,5 +149,17 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
 
         public string CextraId { get; set; }
+
+        public int MainLineIndex { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FixedText { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId TextRow { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> Position { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> FontSize { get; set; }
     }
 }

@@ -287,5 +287,9 @@ namespace Game.Data.PatternData.Tables
         public string Words { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+        public System.Guid SizeKey { get; set; }
     }
 }

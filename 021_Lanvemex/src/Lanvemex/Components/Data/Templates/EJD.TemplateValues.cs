@@ -87,5 +87,9 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
         public bool IsHorizontalDimensionRight { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+        public System.Guid SizeKey { get; set; }
     }
 }

@@ -103,5 +103,15 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
+
+        public System.Guid SizeKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 StartPointKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FabricKey { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkingRow { get; set; }
+
+        public string Comment { get; set; }
     }
 }

@@ -23,15 +23,15 @@ namespace Lanvemex.Components.Data.Templates
             // Every size-specific entry below is tied to this same size GUID, and the size lookup
             // before the shapes parses it again. Changing it here alone would leave rows and
             // shapes pointing at a size that is not the default.
-            shapeData.Tables.DefaultSizeKey = SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            shapeData.Grading.SelectedShapeSizeId = SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195");
 
             // Measurements are added first because the dimensioning rows below refer to them by
             // key. This measurement's key (138233) is used again as a MeasurementKey further down.
-            ITableRefMeasurement measureTable = shapeData.Tables.MeasurementTable;
+            ITableRefMeasurement measureTable = shapeData.Grading.TableMeasurement;
             ITableItemRefMeasurement measurementItem = measureTable.New();
             // Integers from the constant pool become booleans through a non-zero test, so any
             // value other than 0 enables the row.
-            measurementItem.Enabled = ConstantPool.Int32(188148) != 0;
+            measurementItem.IsUsed = ConstantPool.Int32(188148) != 0;
             measurementItem.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             measurementItem.Key = Key16.Parse(StringPool.Get(138233));
             measurementItem.DataTypeDescription = StringPool.Get(138242);
@@ -39,20 +39,20 @@ namespace Lanvemex.Components.Data.Templates
             // is added to the table. Without that, the table would get a row with no value for
             // this size.
             ISizeSpecificMeasurementOrFormulaData measurementOrFormulaDataWeite = measurementItem.New();
-            measurementOrFormulaDataWeite.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
-            measurementOrFormulaDataWeite.NumericValue = ConstantPool.Double(188152);
+            measurementOrFormulaDataWeite.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            measurementOrFormulaDataWeite.LengthInCm = ConstantPool.Double(188152);
             measurementItem.SetMeasurementOrFormulaData(measurementOrFormulaDataWeite);
             measureTable.Add(measurementItem);
 
             // Formulas follow the measurements. The dimensioning rows use three of their keys
             // (143483, 142984, 151754) as FormulaKey, so these rows have to exist before those
             // references are resolved.
-            ITableRefFormula formulaTable = shapeData.Tables.FormulaTable;
+            ITableRefFormula formulaTable = shapeData.Grading.TableFormula;
             ITableItemRefFormula formulaItemTiefe = formulaTable.New();
             formulaItemTiefe.Description = StringPool.Get(151776);
             // Each reference pairs a flag with a 16-bit key. The int from the pool is cast to
             // ushort, so only its low 16 bits make up the key.
-            formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
+            formulaItemTiefe.UsedMeasurementOrFormula = new[]
                                     {
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188168) != 0, new Key16((ushort)ConstantPool.Int32(188172))),
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188180) != 0, new Key16((ushort)ConstantPool.Int32(188184))),
@@ -62,8 +62,8 @@ namespace Lanvemex.Components.Data.Templates
             formulaItemTiefe.Key = Key16.Parse(StringPool.Get(143483));
             formulaItemTiefe.DataTypeDescription = StringPool.Get(143494);
             ISizeSpecificMeasurementOrFormulaData measurementOrFormulaDataTiefe = formulaItemTiefe.New();
-            measurementOrFormulaDataTiefe.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
-            measurementOrFormulaDataTiefe.NumericValue = ConstantPool.Double(188200);
+            measurementOrFormulaDataTiefe.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            measurementOrFormulaDataTiefe.LengthInCm = ConstantPool.Double(188200);
             formulaItemTiefe.SetMeasurementOrFormulaData(measurementOrFormulaDataTiefe);
             formulaTable.Add(formulaItemTiefe);
 
@@ -71,7 +71,7 @@ namespace Lanvemex.Components.Data.Templates
             // before setting fields, or it would overwrite a row that is already in the table.
             formulaItemTiefe = formulaTable.New();
             formulaItemTiefe.Description = StringPool.Get(151841);
-            formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
+            formulaItemTiefe.UsedMeasurementOrFormula = new[]
                                     {
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188216) != 0, new Key16((ushort)ConstantPool.Int32(188220))),
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188228) != 0, new Key16((ushort)ConstantPool.Int32(188232))),
@@ -84,8 +84,8 @@ namespace Lanvemex.Components.Data.Templates
             formulaItemTiefe.Key = Key16.Parse(StringPool.Get(142984));
             formulaItemTiefe.DataTypeDescription = StringPool.Get(144430);
             ISizeSpecificMeasurementOrFormulaData l_measurementOrFormulaDataWeite = formulaItemTiefe.New();
-            l_measurementOrFormulaDataWeite.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
-            l_measurementOrFormulaDataWeite.NumericValue = ConstantPool.Double(188284);
+            l_measurementOrFormulaDataWeite.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_measurementOrFormulaDataWeite.LengthInCm = ConstantPool.Double(188284);
             formulaItemTiefe.SetMeasurementOrFormulaData(l_measurementOrFormulaDataWeite);
             formulaTable.Add(formulaItemTiefe);
 
@@ -93,7 +93,7 @@ namespace Lanvemex.Components.Data.Templates
             formulaItemTiefe.Description = StringPool.Get(152015);
             // This formula refers to just one measurement or formula, while the others refer to
             // three or six.
-            formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
+            formulaItemTiefe.UsedMeasurementOrFormula = new[]
                                     {
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188300) != 0, new Key16((ushort)ConstantPool.Int32(188304)))
                                     };
@@ -101,14 +101,14 @@ namespace Lanvemex.Components.Data.Templates
             formulaItemTiefe.Key = Key16.Parse(StringPool.Get(142940));
             formulaItemTiefe.DataTypeDescription = StringPool.Get(144649);
             ISizeSpecificMeasurementOrFormulaData l_measurementOrFormulaDataKHBreite = formulaItemTiefe.New();
-            l_measurementOrFormulaDataKHBreite.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
-            l_measurementOrFormulaDataKHBreite.NumericValue = ConstantPool.Double(188308);
+            l_measurementOrFormulaDataKHBreite.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_measurementOrFormulaDataKHBreite.LengthInCm = ConstantPool.Double(188308);
             formulaItemTiefe.SetMeasurementOrFormulaData(l_measurementOrFormulaDataKHBreite);
             formulaTable.Add(formulaItemTiefe);
 
             formulaItemTiefe = formulaTable.New();
             formulaItemTiefe.Description = StringPool.Get(152050);
-            formulaItemTiefe.UsedMeasurementOrFormulaReferences = new[]
+            formulaItemTiefe.UsedMeasurementOrFormula = new[]
                                     {
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188324) != 0, new Key16((ushort)ConstantPool.Int32(188328))),
                                         new UsedMeasurementOrFormulaReference(ConstantPool.Int32(188336) != 0, new Key16((ushort)ConstantPool.Int32(188340))),
@@ -118,17 +118,17 @@ namespace Lanvemex.Components.Data.Templates
             formulaItemTiefe.Key = Key16.Parse(StringPool.Get(151754));
             formulaItemTiefe.DataTypeDescription = StringPool.Get(152141);
             ISizeSpecificMeasurementOrFormulaData l_measurementOrFormulaDataKnickbogen = formulaItemTiefe.New();
-            l_measurementOrFormulaDataKnickbogen.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
-            l_measurementOrFormulaDataKnickbogen.NumericValue = ConstantPool.Double(188356);
+            l_measurementOrFormulaDataKnickbogen.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_measurementOrFormulaDataKnickbogen.LengthInCm = ConstantPool.Double(188356);
             formulaItemTiefe.SetMeasurementOrFormulaData(l_measurementOrFormulaDataKnickbogen);
             formulaTable.Add(formulaItemTiefe);
 
             // Dimensioning rows connect a shape (ShapeKey), a measurement or formula, and pairs of
             // grading points. The first pair is between 144774 and 144783, and the grading-point
             // section adds both of those points as well.
-            ITableRefDimensioning dimensioningTable = shapeData.Tables.DimensioningTable;
+            ITableRefDimensioning dimensioningTable = shapeData.Grading.TableDimensioning;
             ITableItemRefDimensioning DimensioningItemSpalte = dimensioningTable.New();
-            DimensioningItemSpalte.Enabled = ConstantPool.Int32(188364) != 0;
+            DimensioningItemSpalte.IsUsed = ConstantPool.Int32(188364) != 0;
             DimensioningItemSpalte.ShapeKey = Key16.Parse(StringPool.Get(74527));
             DimensioningItemSpalte.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144763));
@@ -136,7 +136,7 @@ namespace Lanvemex.Components.Data.Templates
             // MeasurementKey. Each row below sets only one of the two.
             DimensioningItemSpalte.FormulaKey = Key16.Parse(StringPool.Get(140811));
             ISizeSpecificDimensioningData sizeSpecificDimensioningData = DimensioningItemSpalte.NewSizeSpecificData();
-            sizeSpecificDimensioningData.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            sizeSpecificDimensioningData.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(sizeSpecificDimensioningData);
             // A concrete dimensioning compares two grading points by name ID. The two Description
             // values are numbers read from the pool, not text.
@@ -155,7 +155,7 @@ namespace Lanvemex.Components.Data.Templates
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144792));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(138233));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData);
             IConcreteDimensioningData l_ConcreteDimensioning1 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning1.FirstReferenceNameId = Key16.Parse(StringPool.Get(151462));
@@ -179,7 +179,7 @@ namespace Lanvemex.Components.Data.Templates
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144828));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(139804));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData2 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData2.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData2.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData2);
             IConcreteDimensioningData l_ConcreteDimensioning3 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning3.FirstReferenceNameId = Key16.Parse(StringPool.Get(144801));
@@ -196,13 +196,13 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningTable.Add(DimensioningItemSpalte);
 
             DimensioningItemSpalte = dimensioningTable.New();
-            DimensioningItemSpalte.Enabled = ConstantPool.Int32(188448) != 0;
+            DimensioningItemSpalte.IsUsed = ConstantPool.Int32(188448) != 0;
             DimensioningItemSpalte.ShapeKey = Key16.Parse(StringPool.Get(74527));
             DimensioningItemSpalte.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144810));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(139898));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData3 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData3.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData3.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData3);
             IConcreteDimensioningData l_ConcreteDimensioning5 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning5.FirstReferenceNameId = Key16.Parse(StringPool.Get(143651));
@@ -226,7 +226,7 @@ namespace Lanvemex.Components.Data.Templates
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144897));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(139710));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData4 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData4.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData4.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData4);
             IConcreteDimensioningData l_ConcreteDimensioning7 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning7.FirstReferenceNameId = Key16.Parse(StringPool.Get(144906));
@@ -237,17 +237,17 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningTable.Add(DimensioningItemSpalte);
 
             DimensioningItemSpalte = dimensioningTable.New();
-            DimensioningItemSpalte.Enabled = ConstantPool.Int32(188500) != 0;
+            DimensioningItemSpalte.IsUsed = ConstantPool.Int32(188500) != 0;
             DimensioningItemSpalte.ShapeKey = Key16.Parse(StringPool.Get(144837));
             DimensioningItemSpalte.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144917));
             DimensioningItemSpalte.FormulaKey = Key16.Parse(StringPool.Get(143483));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData5 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData5.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData5.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             // Only this row sets a tolerance and a number of decimal places. The pool int is cast
             // to short for DecimalPlaces.
             l_sizeSpecificDimensioningData5.Tolerance = ConstantPool.Double(188504);
-            l_sizeSpecificDimensioningData5.DecimalPlaces = (short)ConstantPool.Int32(188512);
+            l_sizeSpecificDimensioningData5.NumberOfDecimalPlaces = (short)ConstantPool.Int32(188512);
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData5);
             IConcreteDimensioningData l_ConcreteDimensioning8 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning8.FirstReferenceNameId = Key16.Parse(StringPool.Get(144928));
@@ -275,7 +275,7 @@ namespace Lanvemex.Components.Data.Templates
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144961));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(138685));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData6 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData6.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData6.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData6);
             IConcreteDimensioningData l_ConcreteDimensioning11 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning11.FirstReferenceNameId = Key16.Parse(StringPool.Get(144928));
@@ -304,13 +304,13 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningTable.Add(DimensioningItemSpalte);
 
             DimensioningItemSpalte = dimensioningTable.New();
-            DimensioningItemSpalte.Enabled = ConstantPool.Int32(188628) != 0;
+            DimensioningItemSpalte.IsUsed = ConstantPool.Int32(188628) != 0;
             DimensioningItemSpalte.ShapeKey = Key16.Parse(StringPool.Get(144837));
             DimensioningItemSpalte.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144842));
             DimensioningItemSpalte.FormulaKey = Key16.Parse(StringPool.Get(142984));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData7 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData7.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData7.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData7);
             IConcreteDimensioningData l_ConcreteDimensioning15 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning15.FirstReferenceNameId = Key16.Parse(StringPool.Get(144853));
@@ -321,13 +321,13 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningTable.Add(DimensioningItemSpalte);
 
             DimensioningItemSpalte = dimensioningTable.New();
-            DimensioningItemSpalte.Enabled = ConstantPool.Int32(188648) != 0;
+            DimensioningItemSpalte.IsUsed = ConstantPool.Int32(188648) != 0;
             DimensioningItemSpalte.ShapeKey = Key16.Parse(StringPool.Get(144837));
             DimensioningItemSpalte.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(152248));
             DimensioningItemSpalte.FormulaKey = Key16.Parse(StringPool.Get(151754));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData8 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData8.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData8.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData8);
             IConcreteDimensioningData l_ConcreteDimensioning16 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning16.FirstReferenceNameId = Key16.Parse(StringPool.Get(144864));
@@ -345,7 +345,7 @@ namespace Lanvemex.Components.Data.Templates
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(144970));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(139898));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData9 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData9.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData9.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData9);
             IConcreteDimensioningData l_ConcreteDimensioning17 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning17.FirstReferenceNameId = Key16.Parse(StringPool.Get(144979));
@@ -362,13 +362,13 @@ namespace Lanvemex.Components.Data.Templates
             dimensioningTable.Add(DimensioningItemSpalte);
 
             DimensioningItemSpalte = dimensioningTable.New();
-            DimensioningItemSpalte.Enabled = ConstantPool.Int32(188700) != 0;
+            DimensioningItemSpalte.IsUsed = ConstantPool.Int32(188700) != 0;
             DimensioningItemSpalte.ShapeKey = Key16.Parse(StringPool.Get(66413));
             DimensioningItemSpalte.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             DimensioningItemSpalte.Key = Key16.Parse(StringPool.Get(145012));
             DimensioningItemSpalte.MeasurementKey = Key16.Parse(StringPool.Get(139804));
             ISizeSpecificDimensioningData l_sizeSpecificDimensioningData10 = DimensioningItemSpalte.NewSizeSpecificData();
-            l_sizeSpecificDimensioningData10.SizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
+            l_sizeSpecificDimensioningData10.ShapeSizeId = new Guid("4B12C687-CF3B-49f8-B11E-CC9030976195");
             DimensioningItemSpalte.SetSizeSpecificData(l_sizeSpecificDimensioningData10);
             IConcreteDimensioningData l_ConcreteDimensioning19 = DimensioningItemSpalte.NewConcreteDimensioning();
             l_ConcreteDimensioning19.FirstReferenceNameId = Key16.Parse(StringPool.Get(144979));
@@ -391,7 +391,7 @@ namespace Lanvemex.Components.Data.Templates
             // Most grading points come in pairs that depend on each other: 143744 depends on
             // 143597 and 143597 depends on 143744, and the same holds for 143651 and 143588.
             // Removing one side of a pair leaves the other with a dangling dependency.
-            ITableRefGradingPoint gradingPointTable = shapeData.Tables.GradingPointTable;
+            ITableRefGradingPoint gradingPointTable = shapeData.Grading.TableGradingPoint;
             ITableItemRefGradingPoint gradingPointItem = gradingPointTable.New();
             gradingPointItem.ShapeKey = Key16.Parse(StringPool.Get(74527));
             // The pool value is cast straight to the dependency-kind enum, and the next line does
@@ -480,7 +480,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPointItem = gradingPointTable.New();
             gradingPointItem.ShapeKey = Key16.Parse(StringPool.Get(144837));
             gradingPointItem.SizeKey = SizeKey.Parse(StringPool.Get(143297));
-            gradingPointItem.Enabled = ConstantPool.Int32(188800) != 0;
+            gradingPointItem.IsUsed = ConstantPool.Int32(188800) != 0;
             dependencyReference1 = gradingPointItem.New((GradingPointDependendyKind)ConstantPool.Int32(188804));
             dependencyReference1.ReferenceKey = Key16.Parse(StringPool.Get(144928));
             gradingPointItem.Add(dependencyReference1);
@@ -617,7 +617,7 @@ namespace Lanvemex.Components.Data.Templates
             gradingPointItem = gradingPointTable.New();
             gradingPointItem.ShapeKey = Key16.Parse(StringPool.Get(66413));
             gradingPointItem.SizeKey = SizeKey.Parse(StringPool.Get(143297));
-            gradingPointItem.Enabled = ConstantPool.Int32(188908) != 0;
+            gradingPointItem.IsUsed = ConstantPool.Int32(188908) != 0;
             dependencyReference1 = gradingPointItem.New((GradingPointDependendyKind)ConstantPool.Int32(188912));
             dependencyReference1.ReferenceKey = Key16.Parse(StringPool.Get(144979));
             gradingPointItem.Add(dependencyReference1);
@@ -691,7 +691,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // Fabric piece keys reuse the shape keys 144837 and 66413. Shape 74527 gets no fabric
             // piece here.
-            ITableRefFabricPiece fabricPieceTable = shapeData.Tables.FabricPieceTable;
+            ITableRefFabricPiece fabricPieceTable = shapeData.Grading.TableFabricPiece;
             ITableItemRefFabricPiece fabricPiece = fabricPieceTable.New();
             fabricPiece.ShapeKind = (SingleShapeKind)ConstantPool.Int32(188968);
             fabricPiece.SizeKey = SizeKey.Parse(StringPool.Get(143297));
@@ -701,10 +701,10 @@ namespace Lanvemex.Components.Data.Templates
             // NewProtectionRows is called twice on the same piece. The first result sets only
             // StartRow and the second sets only EndRow.
             IProtectionRowsRef protectionRows = fabricPiece.NewProtectionRows();
-            protectionRows.Enabled = ConstantPool.Int32(188976) != 0;
+            protectionRows.IsEnabled = ConstantPool.Int32(188976) != 0;
             protectionRows.StartRow = UnionKeyOrId.Parse(StringPool.Get(145096));
             protectionRows = fabricPiece.NewProtectionRows();
-            protectionRows.Enabled = ConstantPool.Int32(188980) != 0;
+            protectionRows.IsEnabled = ConstantPool.Int32(188980) != 0;
             protectionRows.EndRow = UnionKeyOrId.Parse(StringPool.Get(145169));
             fabricPiece.LinkingRow = UnionKeyOrId.Parse(StringPool.Get(145242));
             fabricPiece.Key = Key16.Parse(StringPool.Get(144837));
@@ -716,14 +716,14 @@ namespace Lanvemex.Components.Data.Templates
             fabricPiece.SizeKey = SizeKey.Parse(StringPool.Get(143297));
             fabricPiece.StartPointKey = Key16.Parse(StringPool.Get(144979));
             // Only the second fabric piece sets a piece count. The pool int is cast to ushort.
-            fabricPiece.PieceCount = (ushort)ConstantPool.Int32(188988);
+            fabricPiece.CountOfPiecesToKnit = (ushort)ConstantPool.Int32(188988);
             fabricPiece.FabricKey = Key16.Parse(StringPool.Get(143775));
             fabricPiece.LinkingRowPosition = (LinkingRowPositionKind)ConstantPool.Int32(188992);
             protectionRows = fabricPiece.NewProtectionRows();
-            protectionRows.Enabled = ConstantPool.Int32(188996) != 0;
+            protectionRows.IsEnabled = ConstantPool.Int32(188996) != 0;
             protectionRows.StartRow = UnionKeyOrId.Parse(StringPool.Get(143784));
             protectionRows = fabricPiece.NewProtectionRows();
-            protectionRows.Enabled = ConstantPool.Int32(189000) != 0;
+            protectionRows.IsEnabled = ConstantPool.Int32(189000) != 0;
             protectionRows.EndRow = UnionKeyOrId.Parse(StringPool.Get(143857));
             fabricPiece.LinkingRow = UnionKeyOrId.Parse(StringPool.Get(143930));
             fabricPiece.Key = Key16.Parse(StringPool.Get(66413));
@@ -733,21 +733,21 @@ namespace Lanvemex.Components.Data.Templates
             // The size is looked up by the same GUID used above. A new size is created only when
             // the pattern does not already have one, so running this again reuses the size instead
             // of adding a second one.
-            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.SizeKey == SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195"));
+            IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(size => size.Id == SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195"));
             if (shapeSize == null)
             {
                 // A newly created size has its base-size flag and key set right after creation.
                 // The flag comes from a non-zero test on a pool value.
                 shapeSize = shapeData.NewSize(StringPool.Get(74325));
-                shapeSize.IsBaseSize = ConstantPool.Int32(189004) != 0;
-                shapeSize.SizeKey = SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195");
+                shapeSize.IsBase = ConstantPool.Int32(189004) != 0;
+                shapeSize.Id = SizeKey.Parse("4B12C687-CF3B-49f8-B11E-CC9030976195");
             }
 
             // Each of the three shapes is handled the same way. If no shape with the given key
             // exists, a new one is built with all of its dependencies and lines. Otherwise the
             // existing shape gets updated dependency references, extra dependencies and its lines
             // added again.
-            if (!shapeSize.SingleShapes.Any(s => s.Key.Key == ConstantPool.Int32(446976)))
+            if (!shapeSize.SingleShapes.Any(s => s.MetaData.Key.Key == ConstantPool.Int32(446976)))
             {
                 ISingleShape shape = shapeData.NewShape(shapeSize);
                 // The shape element has to exist before GetShapeElement is called two lines below.
@@ -767,7 +767,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189044)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189048)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189052)));
-                ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = shape.TableShapeLine;
 
                 // The shape lines refer to grading points of shape 74527 through ReferenceKey.
                 // Points defined only for other shapes should not be used here.
@@ -784,7 +784,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(189088);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189096);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189100);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144774));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144774)));
                 // The seam width, corner type and offset are integers from the pool.
                 shapeLine.Seam.Width = ConstantPool.Int32(189104);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189108);
@@ -806,7 +806,7 @@ namespace Lanvemex.Components.Data.Templates
                 // LinkedRow takes a UnionKeyOrId parsed from a string. The lines keyed 144110 and
                 // 144121 share one linked row, and 144132 and 144143 share another.
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144819));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144819)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144110));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
                 shapeLineTable.Add(shapeLine);
@@ -820,7 +820,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189180);
                 shapeLine.SecondTension = ConstantPool.Double(189188);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189196);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143651));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143651)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144088));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
                 shapeLineTable.Add(shapeLine);
@@ -836,14 +836,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189236);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189240);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143744));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143744)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144132));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189244);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189248);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189248);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189252);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189256);
                 shapeLine.CornerIndex = (ushort)ConstantPool.Int32(189260);
@@ -853,7 +853,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(189280);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189288);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189292);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144783));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144783)));
                 shapeLine.Seam.Width = ConstantPool.Int32(189296);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189300);
                 shapeLine.Seam.Offset = ConstantPool.Int32(189304);
@@ -863,7 +863,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189308);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189312);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189312);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189316);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189320);
                 shapeLine.FirstDirection = ConstantPool.Int32(189324);
@@ -873,14 +873,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189348);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189352);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144801));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144801)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144121));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189356);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189360);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189360);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189364);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189368);
                 shapeLine.FirstDirection = ConstantPool.Int32(189372);
@@ -888,14 +888,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189380);
                 shapeLine.SecondTension = ConstantPool.Double(189388);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189396);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143588));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143588)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144099));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189400);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189404);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189404);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189408);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189412);
                 shapeLine.FirstDirection = ConstantPool.Int32(189416);
@@ -905,7 +905,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189440);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189444);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143597));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143597)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144143));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
@@ -915,7 +915,7 @@ namespace Lanvemex.Components.Data.Templates
                 // In the update path the shape is looked up again by key, and GetShapeElement is
                 // called on the result directly. A shape with that key must therefore be present
                 // in this size.
-                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(446980));
+                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.MetaData.Key.Key == ConstantPool.Int32(446980));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 // This picks the first existing dependency whose key leaves a given remainder
                 // against a pool divisor. The chosen key becomes the target of each
@@ -932,7 +932,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189484)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189488)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189492)));
-                ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = shape.TableShapeLine;
 
                 // The lines added in the update path use the same keys, references and styles as
                 // the lines in the create path. Either path therefore leaves the same set of line
@@ -948,7 +948,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(189528);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189536);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189540);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144774));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144774)));
                 shapeLine.Seam.Width = ConstantPool.Int32(189544);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189548);
                 shapeLine.Seam.Offset = ConstantPool.Int32(189552);
@@ -967,7 +967,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189592);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189596);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144819));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144819)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144110));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
                 shapeLineTable.Add(shapeLine);
@@ -981,7 +981,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189620);
                 shapeLine.SecondTension = ConstantPool.Double(189628);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189636);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143651));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143651)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144088));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
                 shapeLineTable.Add(shapeLine);
@@ -997,14 +997,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189676);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189680);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143744));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143744)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144132));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189684);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189688);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189688);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189692);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189696);
                 shapeLine.CornerIndex = (ushort)ConstantPool.Int32(189700);
@@ -1014,7 +1014,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(189720);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189728);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189732);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144783));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144783)));
                 shapeLine.Seam.Width = ConstantPool.Int32(189736);
                 shapeLine.Seam.CornerType = ConstantPool.Int32(189740);
                 shapeLine.Seam.Offset = ConstantPool.Int32(189744);
@@ -1024,7 +1024,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189748);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189752);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189752);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189756);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189760);
                 shapeLine.FirstDirection = ConstantPool.Int32(189764);
@@ -1034,14 +1034,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189788);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189792);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145569));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144801));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144801)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144121));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189796);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189800);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189800);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189804);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189808);
                 shapeLine.FirstDirection = ConstantPool.Int32(189812);
@@ -1049,14 +1049,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189820);
                 shapeLine.SecondTension = ConstantPool.Double(189828);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189836);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143588));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143588)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144099));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189840);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189844);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189844);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(189848);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(189852);
                 shapeLine.FirstDirection = ConstantPool.Int32(189856);
@@ -1066,13 +1066,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189880);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(189884);
                 shapeLine.LinkedRow = UnionKeyOrId.Parse(StringPool.Get(145485));
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(143597));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(143597)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144143));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
             }
 
-            if (!shapeSize.SingleShapes.Any(s => s.Key.Key == ConstantPool.Int32(446992)))
+            if (!shapeSize.SingleShapes.Any(s => s.MetaData.Key.Key == ConstantPool.Int32(446992)))
             {
                 ISingleShape shape = shapeData.NewShape(shapeSize);
                 shape.EnsureShapeElement();
@@ -1095,7 +1095,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189940)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189944)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(189948)));
-                ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = shape.TableShapeLine;
 
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189952);
@@ -1106,13 +1106,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(189972);
                 shapeLine.SecondTension = ConstantPool.Double(189980);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(189988);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144928));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144928)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141905));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(189992);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(189996);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(189996);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190000);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190004);
                 shapeLine.FirstDirection = ConstantPool.Int32(190008);
@@ -1120,7 +1120,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190016);
                 shapeLine.SecondTension = ConstantPool.Double(190024);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190032);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144939));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144939)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141935));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(141946));
                 shapeLineTable.Add(shapeLine);
@@ -1134,7 +1134,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190056);
                 shapeLine.SecondTension = ConstantPool.Double(190064);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190072);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144950));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144950)));
                 // Auxiliary lines are flagged from a pool value, and only the lines keyed 141965
                 // and 141976 set the flag.
                 shapeLine.IsAuxiliary = ConstantPool.Int32(190076) != 0;
@@ -1143,7 +1143,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190080);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190084);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190084);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190088);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190092);
                 shapeLine.FirstDirection = ConstantPool.Int32(190096);
@@ -1151,7 +1151,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190104);
                 shapeLine.SecondTension = ConstantPool.Double(190112);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190120);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144906));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144906)));
                 shapeLine.IsAuxiliary = ConstantPool.Int32(190124) != 0;
                 shapeLine.Key = Key16.Parse(StringPool.Get(141976));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(141946));
@@ -1166,14 +1166,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190148);
                 shapeLine.SecondTension = ConstantPool.Double(190156);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190164);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144853));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144853)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144173));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(135659));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190168);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190172);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190172);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190176);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190180);
                 shapeLine.FirstDirection = ConstantPool.Int32(190184);
@@ -1181,7 +1181,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190192);
                 shapeLine.SecondTension = ConstantPool.Double(190200);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190208);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144875));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144875)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144203));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(135719));
                 shapeLineTable.Add(shapeLine);
@@ -1196,7 +1196,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(190240);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190248);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190252);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144864));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144864)));
                 // A control point key is set only on the four curve lines that refer to 144864,
                 // 144886, 152226 and 145063.
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190256));
@@ -1206,7 +1206,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190260);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190264);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190264);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190268);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190272);
                 shapeLine.FirstDirection = ConstantPool.Int32(190276);
@@ -1215,7 +1215,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(190292);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190300);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190304);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144886));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144886)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190308));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145664));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
@@ -1231,7 +1231,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(190340);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190348);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190352);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152226));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(152226)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190356));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152270));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
@@ -1239,7 +1239,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190360);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190364);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190364);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190368);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190372);
                 shapeLine.FirstDirection = ConstantPool.Int32(190376);
@@ -1248,7 +1248,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(190392);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190400);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190404);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145063));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145063)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(190408));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145675));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
@@ -1264,14 +1264,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(190440);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190448);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190452);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152237));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(152237)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152281));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190456);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190460);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190460);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190464);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190468);
                 shapeLine.FirstDirection = ConstantPool.Int32(190472);
@@ -1280,20 +1280,20 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(190488);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190496);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(190500);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152259));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(152259)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152292));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 // Marks are added after the lines because MainLineIndex refers to a line by
                 // position in this shape.
-                ITableRefShapeMark shapeMarkTable = shape.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable = shape.TableShapeMark;
                 ITableItemRefShapeMark shapeMark = shapeMarkTable.New();
-                shapeMark.RelativeLinePosition = (ShapeSide)ConstantPool.Int32(190504);
+                shapeMark.SideName = (ShapeSide)ConstantPool.Int32(190504);
                 shapeMark.MainLineIndex = ConstantPool.Int32(190508);
                 // The first mark refers to grading point 145052, which depends on 144928.
                 shapeMark.ReferenceKey = Key16.Parse(StringPool.Get(145052));
-                shapeMark.VisibleType = (MarkContentKind)ConstantPool.Int32(190512);
+                shapeMark.MarkContentKind = (MarkContentKind)ConstantPool.Int32(190512);
                 shapeMark.FixedText = TextKey.Parse(StringPool.Get(141987));
                 // Every shape uses key 66254 for its first mark. The key only needs to be unique
                 // within a shape's mark table.
@@ -1301,7 +1301,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(190516);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(190516);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(190520);
                 // The four text marks share TextRow 145686 and ReferenceKey 62417. They differ in
                 // position, font size and key.
@@ -1316,7 +1316,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(190552);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(190552);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(190556);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(190560);
@@ -1327,7 +1327,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(190588);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(190588);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(190592);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(190596);
@@ -1338,7 +1338,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(190624);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(190624);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(190628);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(190632);
@@ -1350,7 +1350,7 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(446996));
+                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.MetaData.Key.Key == ConstantPool.Int32(446996));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 // As in the first shape, the target dependency is the first one whose key leaves a
                 // given remainder against a pool divisor.
@@ -1369,7 +1369,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(190720)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(190724)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(190728)));
-                ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = shape.TableShapeLine;
 
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190732);
@@ -1380,13 +1380,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190752);
                 shapeLine.SecondTension = ConstantPool.Double(190760);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190768);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144928));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144928)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141905));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190772);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190776);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190776);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190780);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190784);
                 shapeLine.FirstDirection = ConstantPool.Int32(190788);
@@ -1394,7 +1394,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190796);
                 shapeLine.SecondTension = ConstantPool.Double(190804);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190812);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144939));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144939)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141935));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(141946));
                 shapeLineTable.Add(shapeLine);
@@ -1408,14 +1408,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190836);
                 shapeLine.SecondTension = ConstantPool.Double(190844);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190852);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144950));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144950)));
                 shapeLine.IsAuxiliary = ConstantPool.Int32(190856) != 0;
                 shapeLine.Key = Key16.Parse(StringPool.Get(141965));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190860);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190864);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190864);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190868);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190872);
                 shapeLine.FirstDirection = ConstantPool.Int32(190876);
@@ -1423,7 +1423,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190884);
                 shapeLine.SecondTension = ConstantPool.Double(190892);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190900);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144906));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144906)));
                 shapeLine.IsAuxiliary = ConstantPool.Int32(190904) != 0;
                 shapeLine.Key = Key16.Parse(StringPool.Get(141976));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(141946));
@@ -1438,14 +1438,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190928);
                 shapeLine.SecondTension = ConstantPool.Double(190936);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190944);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144853));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144853)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144173));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(135659));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(190948);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(190952);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(190952);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(190956);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(190960);
                 shapeLine.FirstDirection = ConstantPool.Int32(190964);
@@ -1453,7 +1453,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(190972);
                 shapeLine.SecondTension = ConstantPool.Double(190980);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(190988);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144875));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144875)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144203));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(135719));
                 shapeLineTable.Add(shapeLine);
@@ -1468,7 +1468,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191020);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191028);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191032);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144864));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144864)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191036));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145653));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
@@ -1476,7 +1476,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191040);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191044);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191044);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191048);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191052);
                 shapeLine.FirstDirection = ConstantPool.Int32(191056);
@@ -1485,7 +1485,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191072);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191080);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191084);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144886));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144886)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191088));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145664));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
@@ -1501,7 +1501,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191120);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191128);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191132);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152226));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(152226)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191136));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152270));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136345));
@@ -1509,7 +1509,7 @@ namespace Lanvemex.Components.Data.Templates
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191140);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191144);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191144);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191148);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191152);
                 shapeLine.FirstDirection = ConstantPool.Int32(191156);
@@ -1518,7 +1518,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191172);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191180);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191184);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145063));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145063)));
                 shapeLine.ControlPointKey = new Key16((ushort)ConstantPool.Int32(191188));
                 shapeLine.Key = Key16.Parse(StringPool.Get(145675));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
@@ -1534,14 +1534,14 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191220);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191228);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191232);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152237));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(152237)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152281));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
                 shapeLine.ShapeCurveTypeForMainLine = (ShapeCurveType)ConstantPool.Int32(191236);
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191240);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191240);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191244);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191248);
                 shapeLine.FirstDirection = ConstantPool.Int32(191252);
@@ -1550,24 +1550,24 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191268);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191276);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191280);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(152259));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(152259)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(152292));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(136375));
                 shapeLineTable.Add(shapeLine);
 
                 // The update path adds the same five marks with the same keys as the create path.
-                ITableRefShapeMark shapeMarkTable = shape.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable = shape.TableShapeMark;
                 ITableItemRefShapeMark shapeMark = shapeMarkTable.New();
-                shapeMark.RelativeLinePosition = (ShapeSide)ConstantPool.Int32(191284);
+                shapeMark.SideName = (ShapeSide)ConstantPool.Int32(191284);
                 shapeMark.MainLineIndex = ConstantPool.Int32(191288);
                 shapeMark.ReferenceKey = Key16.Parse(StringPool.Get(145052));
-                shapeMark.VisibleType = (MarkContentKind)ConstantPool.Int32(191292);
+                shapeMark.MarkContentKind = (MarkContentKind)ConstantPool.Int32(191292);
                 shapeMark.FixedText = TextKey.Parse(StringPool.Get(141987));
                 shapeMark.Key = Key16.Parse(StringPool.Get(66254));
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(191296);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(191296);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(191300);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(191304);
@@ -1578,7 +1578,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(191332);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(191332);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(191336);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(191340);
@@ -1589,7 +1589,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(191368);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(191368);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(191372);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(191376);
@@ -1600,7 +1600,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
 
                 shapeMark = shapeMarkTable.New();
-                shapeMark.MarkKind = (ShapeMarkKind)ConstantPool.Int32(191404);
+                shapeMark.MarkType = (ShapeMarkKind)ConstantPool.Int32(191404);
                 shapeMark.MarkLinePosition = (ShapeMarkLinePos)ConstantPool.Int32(191408);
                 shapeMark.TextRow = UnionKeyOrId.Parse(StringPool.Get(145686));
                 shapeMark.MainLineIndex = ConstantPool.Int32(191412);
@@ -1611,7 +1611,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeMarkTable.Add(shapeMark);
             }
 
-            if (!shapeSize.SingleShapes.Any(s => s.Key.Key == ConstantPool.Int32(447008)))
+            if (!shapeSize.SingleShapes.Any(s => s.MetaData.Key.Key == ConstantPool.Int32(447008)))
             {
                 ISingleShape shape = shapeData.NewShape(shapeSize);
                 shape.EnsureShapeElement();
@@ -1628,7 +1628,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(191468)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(191472)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(191476)));
-                ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = shape.TableShapeLine;
 
                 // The lines of this shape set no CurveType, so they keep whatever default the
                 // table item gives.
@@ -1640,12 +1640,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191496);
                 shapeLine.SecondTension = ConstantPool.Double(191504);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191512);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144979));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144979)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141905));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191516);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191516);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191520);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191524);
                 shapeLine.FirstDirection = ConstantPool.Int32(191528);
@@ -1653,7 +1653,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191536);
                 shapeLine.SecondTension = ConstantPool.Double(191544);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191552);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145021));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145021)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141935));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(141946));
                 shapeLineTable.Add(shapeLine);
@@ -1666,13 +1666,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191572);
                 shapeLine.SecondTension = ConstantPool.Double(191580);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191588);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144990));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144990)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141965));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(142387));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191592);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191592);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191596);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191600);
                 shapeLine.FirstDirection = ConstantPool.Int32(191604);
@@ -1680,7 +1680,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191612);
                 shapeLine.SecondTension = ConstantPool.Double(191620);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191628);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145032));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145032)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141976));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144154));
                 shapeLineTable.Add(shapeLine);
@@ -1694,13 +1694,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191656);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191664);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191668);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145001));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145001)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144173));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144184));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191672);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191672);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191676);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191680);
                 shapeLine.FirstDirection = ConstantPool.Int32(191684);
@@ -1709,26 +1709,26 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191700);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191708);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191712);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145085));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145085)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144203));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144214));
                 shapeLineTable.Add(shapeLine);
 
-                ITableRefShapeMark shapeMarkTable = shape.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable = shape.TableShapeMark;
                 ITableItemRefShapeMark shapeMark = shapeMarkTable.New();
-                shapeMark.RelativeLinePosition = (ShapeSide)ConstantPool.Int32(191716);
+                shapeMark.SideName = (ShapeSide)ConstantPool.Int32(191716);
                 shapeMark.MainLineIndex = ConstantPool.Int32(191720);
                 // The single mark on this shape refers to grading point 145074, which is paired
                 // with 144979.
                 shapeMark.ReferenceKey = Key16.Parse(StringPool.Get(145074));
-                shapeMark.VisibleType = (MarkContentKind)ConstantPool.Int32(191724);
+                shapeMark.MarkContentKind = (MarkContentKind)ConstantPool.Int32(191724);
                 shapeMark.FixedText = TextKey.Parse(StringPool.Get(141987));
                 shapeMark.Key = Key16.Parse(StringPool.Get(66254));
                 shapeMarkTable.Add(shapeMark);
             }
             else
             {
-                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.Key.Key == ConstantPool.Int32(447012));
+                ISingleShape shape = shapeSize.SingleShapes.FirstOrDefault(s => s.MetaData.Key.Key == ConstantPool.Int32(447012));
                 IShapeElement shapeElement = shape.GetShapeElement();
                 // This picks the first dependency whose key leaves a given remainder against a
                 // pool divisor, then redirects three references to it.
@@ -1739,7 +1739,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(191752)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(191756)));
                 shapeElement.CreateNewDependency(new Key16((ushort)ConstantPool.Int32(191760)));
-                ITableRefShapeLine shapeLineTable = shape.ShapeLineTable;
+                ITableRefShapeLine shapeLineTable = shape.TableShapeLine;
 
                 ITableItemRefShapeLine shapeLine = shapeLineTable.New();
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191764);
@@ -1749,12 +1749,12 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191780);
                 shapeLine.SecondTension = ConstantPool.Double(191788);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191796);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144979));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144979)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141905));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191800);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191800);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191804);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191808);
                 shapeLine.FirstDirection = ConstantPool.Int32(191812);
@@ -1762,7 +1762,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191820);
                 shapeLine.SecondTension = ConstantPool.Double(191828);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191836);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145021));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145021)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141935));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(141946));
                 shapeLineTable.Add(shapeLine);
@@ -1775,13 +1775,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191856);
                 shapeLine.SecondTension = ConstantPool.Double(191864);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191872);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(144990));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(144990)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141965));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(142387));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191876);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191876);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191880);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191884);
                 shapeLine.FirstDirection = ConstantPool.Int32(191888);
@@ -1789,7 +1789,7 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.FirstTension = ConstantPool.Double(191896);
                 shapeLine.SecondTension = ConstantPool.Double(191904);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191912);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145032));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145032)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(141976));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144154));
                 shapeLineTable.Add(shapeLine);
@@ -1803,13 +1803,13 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191940);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191948);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191952);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145001));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145001)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144173));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144184));
                 shapeLineTable.Add(shapeLine);
 
                 shapeLine = shapeLineTable.New();
-                shapeLine.Location = (LineLocation)ConstantPool.Int32(191956);
+                shapeLine.LineLocationForMainLine = (LineLocation)ConstantPool.Int32(191956);
                 shapeLine.FirstPointIndex = ConstantPool.Int32(191960);
                 shapeLine.SecondPointIndex = ConstantPool.Int32(191964);
                 shapeLine.FirstDirection = ConstantPool.Int32(191968);
@@ -1818,17 +1818,17 @@ namespace Lanvemex.Components.Data.Templates
                 shapeLine.SecondTension = ConstantPool.Double(191984);
                 shapeLine.DrawOrderLayer = (ushort)ConstantPool.Int32(191992);
                 shapeLine.ShapeMainLineType = (ShapeMainLineType)ConstantPool.Int32(191996);
-                shapeLine.ReferenceKey = Key16.Parse(StringPool.Get(145085));
+                shapeLine.SetS("ReferenceKey", Key16.Parse(StringPool.Get(145085)));
                 shapeLine.Key = Key16.Parse(StringPool.Get(144203));
                 shapeLine.LineStyle = LineStyleKey.Parse(StringPool.Get(144214));
                 shapeLineTable.Add(shapeLine);
 
-                ITableRefShapeMark shapeMarkTable = shape.ShapeMarkTable;
+                ITableRefShapeMark shapeMarkTable = shape.TableShapeMark;
                 ITableItemRefShapeMark shapeMark = shapeMarkTable.New();
-                shapeMark.RelativeLinePosition = (ShapeSide)ConstantPool.Int32(192000);
+                shapeMark.SideName = (ShapeSide)ConstantPool.Int32(192000);
                 shapeMark.MainLineIndex = ConstantPool.Int32(192004);
                 shapeMark.ReferenceKey = Key16.Parse(StringPool.Get(145074));
-                shapeMark.VisibleType = (MarkContentKind)ConstantPool.Int32(192008);
+                shapeMark.MarkContentKind = (MarkContentKind)ConstantPool.Int32(192008);
                 shapeMark.FixedText = TextKey.Parse(StringPool.Get(141987));
                 shapeMark.Key = Key16.Parse(StringPool.Get(66254));
                 shapeMarkTable.Add(shapeMark);

@@ -642,5 +642,31 @@ namespace A
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 LineStyle { get; set; }
+
+        public int FirstPointIndex { get; set; }
+
+        public int SecondPointIndex { get; set; }
+
+        public ushort CornerIndex { get; set; }
+
+        public int FirstDirection { get; set; }
+
+        public int SecondDirection { get; set; }
+
+        public double FirstTension { get; set; }
+
+        public double SecondTension { get; set; }
+
+        public ushort DrawOrderLayer { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkedRow { get; set; }
+
+        public bool IsAuxiliary { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ControlPointKey { get; set; }
+
+        public Lanvemex.Components.Data.Templates.LineSeam Seam { get; } = new Lanvemex.Components.Data.Templates.LineSeam();
     }
 }

@@ -86,4 +86,12 @@ public interface IProtectionRowsRef : IDataContractRef
     int EntityId { get; set; }
 
     string LayerName { get; set; }
+
+    /// <summary>
+    /// The start and end rows a template (setter 73) gives the protection rows; each keeps what is
+    /// set.
+    /// </summary>
+    global::Lanvemex.Components.Data.PatternData.UnionKeyOrId StartRow { get; set; }
+
+    global::Lanvemex.Components.Data.PatternData.UnionKeyOrId EndRow { get; set; }
 }

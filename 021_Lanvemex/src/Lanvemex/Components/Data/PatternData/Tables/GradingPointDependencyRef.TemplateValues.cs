@@ -39,5 +39,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingPointNameId { get; set; }
     }
 }

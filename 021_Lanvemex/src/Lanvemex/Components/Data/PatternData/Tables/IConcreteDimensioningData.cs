@@ -466,5 +466,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
 
         global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
+
+        /// <summary>
+        /// The reference names and descriptions a template (setter 73) gives a concrete entry; each keeps
+        /// what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 FirstReferenceNameId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SecondReferenceNameId { get; set; }
+
+        double FirstReferenceDescription { get; set; }
+
+        double SecondReferenceDescription { get; set; }
     }
 }

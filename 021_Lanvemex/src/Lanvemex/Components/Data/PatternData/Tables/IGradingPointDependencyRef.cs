@@ -140,5 +140,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
 
         global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        /// <summary>
+        /// The grading point name a template (setter 73) gives a dependency; keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 GradingPointNameId { get; set; }
     }
 }

@@ -217,5 +217,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The entity kind a template (setter 51) gives a size entry; keeps what is set.
         /// </summary>
         System.Guid EntityKindId { get; set; }
+
+        /// <summary>
+        /// The tolerance a template (setter 73) gives a size entry; keeps what is set.
+        /// </summary>
+        double Tolerance { get; set; }
     }
 }

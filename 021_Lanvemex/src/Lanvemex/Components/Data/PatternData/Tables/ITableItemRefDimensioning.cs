@@ -642,5 +642,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// style's receipt; keeps what is set.
         /// </summary>
         global::Lanvemex.Components.Data.Key16 CanBeFittedAfterStyleReceipt { get; set; }
+
+        /// <summary>
+        /// The shape and size a template (setter 73) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+        System.Guid SizeKey { get; set; }
     }
 }

@@ -416,5 +416,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
         global::Lanvemex.Components.Data.Key16 ShapeMirrorId { get; set; }
+
+        /// <summary>
+        /// The size, start point, fabric, linking row and comment a template (setter 73) gives a fabric
+        /// piece; each keeps what is set.
+        /// </summary>
+        System.Guid SizeKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 StartPointKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 FabricKey { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkingRow { get; set; }
+
+        string Comment { get; set; }
     }
 }

@@ -351,4 +351,11 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
     bool IsHorizontalDimensionRight { get; set; }
+
+    /// <summary>
+    /// The shape and size a template (setter 73) gives a grading point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+    System.Guid SizeKey { get; set; }
 }

@@ -241,5 +241,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		System.Guid GroupKey { get; set; }
 
 		string PrintInfo { get; set; }
+
+		/// <summary>
+		/// The size and data type description a template (setter 73) gives a measurement or formula;
+		/// each keeps what is set.
+		/// </summary>
+		System.Guid SizeKey { get; set; }
+
+		string DataTypeDescription { get; set; }
 	}
 }

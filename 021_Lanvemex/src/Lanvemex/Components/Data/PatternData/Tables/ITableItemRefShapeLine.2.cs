@@ -1650,5 +1650,35 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.PatternData.Shape.ShapeCurveVertexDefinitionStyle CurveVertexDefinitionStyle { get; set; }
 
         global::Lanvemex.Components.Data.Key16 CextraId { get; set; }
+
+        /// <summary>
+        /// The style, point indices, corner, directions, tensions, draw layer, linked row, auxiliary flag,
+        /// control point and seam a template (setter 73) gives a line; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 LineStyle { get; set; }
+
+        int FirstPointIndex { get; set; }
+
+        int SecondPointIndex { get; set; }
+
+        ushort CornerIndex { get; set; }
+
+        int FirstDirection { get; set; }
+
+        int SecondDirection { get; set; }
+
+        double FirstTension { get; set; }
+
+        double SecondTension { get; set; }
+
+        ushort DrawOrderLayer { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkedRow { get; set; }
+
+        bool IsAuxiliary { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ControlPointKey { get; set; }
+
+        Lanvemex.Components.Data.Templates.LineSeam Seam { get; }
     } // ITableItemRefShapeLine
 } // ns

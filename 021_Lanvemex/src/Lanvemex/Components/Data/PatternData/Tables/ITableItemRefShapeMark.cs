@@ -297,5 +297,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
 
         string CextraId { get; set; }
+
+        /// <summary>
+        /// The main line, reference, fixed text, text row, position and font size a template (setter 73)
+        /// gives a mark; each keeps what is set.
+        /// </summary>
+        int MainLineIndex { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 FixedText { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId TextRow { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> Position { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> FontSize { get; set; }
     }
 }

@@ -94,5 +94,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public global::Lanvemex.Components.Data.Templates.DimensioningTableChangeLimits EnlargementOptions { get; set; }
 
         public System.Guid EntityKindId { get; set; }
+
+        public double Tolerance { get; set; }
     }
 }

@@ -244,5 +244,13 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionAlign AlignType { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.Shape.ShapeDimensionCoordinate CoordinateType { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FirstReferenceNameId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SecondReferenceNameId { get; set; }
+
+        public double FirstReferenceDescription { get; set; }
+
+        public double SecondReferenceDescription { get; set; }
     }
 }
