@@ -2,10 +2,10 @@ using System.Runtime.InteropServices;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
 using System.Windows;
-using Lanvemex.Vision.Core.Macros.BuildInMacros;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -865,17 +865,17 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                shapeMetaData = new CustomMetaData(false, new List<Key16>());
+                shapeMetaData = CustomMetaData.CreateNew(false, new List<Key16>());
             }
             if(shapeMetaData != null)
             {
-                var customMetaData = shapeMetaData.CustomValue as List<Key16>;
+                var customMetaData = shapeMetaData.Value as List<Key16>;
                 // AddRange appends key 901 without checking for duplicates. Running this method
                 // again on the same shape data adds 901 once more.
                 customMetaData.AddRange(new[] {new Key16(901)});
                 // A fresh CustomMetaData wraps the extended list before it is written back under
                 // the same tag.
-                shapeData.WriteMetaData(Guid.Empty, "428989GCS100000Data42", new CustomMetaData(false, customMetaData));
+                shapeData.WriteMetaData(Guid.Empty, "428989GCS100000Data42", CustomMetaData.CreateNew(false, customMetaData));
             }
 
             // IShapeSize - Shape Sizes
@@ -892,7 +892,7 @@ namespace Lanvemex.Components.Data.Templates
             // ISingleShapeCollection - Pieces
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73904))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 singleShape.SetShapeElementKey(new Key16(110));
                 singleShape.SetNotches((short)10, (short)0);
                 singleShape.SetInputType(ShapeInputType.PointedWithMismatches);
@@ -1065,7 +1065,7 @@ namespace Lanvemex.Components.Data.Templates
             // closed outline.
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73905))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 singleShape.SetShapeElementKey(new Key16(120));
                 singleShape.SetNotches((short)10, (short)0);
                 singleShape.SetInputType(ShapeInputType.PointedWithMismatches);
@@ -1297,7 +1297,7 @@ namespace Lanvemex.Components.Data.Templates
             // stays closed.
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73906))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 singleShape.SetShapeElementKey(new Key16(140));
                 singleShape.SetNotches((short)10, (short)0);
                 singleShape.SetInputType(ShapeInputType.PointedWithMismatches);
@@ -1512,7 +1512,7 @@ namespace Lanvemex.Components.Data.Templates
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73904))
             {
 
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 var markContent = singleShape.GetContent();
                 shapeMark = markContent.CreateTableItem();
                 // Marks sit on points 6 to 9, the collinear points of the new 73904 outline.
@@ -1646,7 +1646,7 @@ namespace Lanvemex.Components.Data.Templates
             //Protectionrow 1 (down)
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73904))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 // Protection rows: row 1 uses the Ease type, and row 2 is sewn with a staple or
                 // non-sewn depending on the piece and branch. Each row is created, filled and only
                 // then added to its content.
@@ -1705,7 +1705,7 @@ namespace Lanvemex.Components.Data.Templates
             //Protectionrow 2 (up)
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73905))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 var protectRow1Content = singleShape.GetContentProtectionRow1();
                 ITableItemProtectionRow1 protectionRow1 = protectRow1Content.CreateTableItem();
                 protectionRow1.SetType1(NotchesPropertiesType1.Ease);
@@ -1760,7 +1760,7 @@ namespace Lanvemex.Components.Data.Templates
 
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73906))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 var protectRow1Content = singleShape.GetContentProtectionRow1();
                 ITableItemProtectionRow1 protectionRow1 = protectRow1Content.CreateTableItem();
                 protectionRow1.SetType1(NotchesPropertiesType1.Ease);
@@ -1813,7 +1813,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableItemRefShapeMark itemRefShapeMark;
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73904))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 // Text labels: one free text mark with a number at (80, 380), followed by four
                 // point marks that all sit on the same point with equal size and alignment.
                 var markContent = singleShape.GetMarkTextContent();
@@ -1958,7 +1958,7 @@ namespace Lanvemex.Components.Data.Templates
 
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73905))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 var markContent = singleShape.GetMarkTextContent();
                 itemRefShapeMark = markContent.CreateTableItem();
                 itemRefShapeMark.SetMarkContentKind(MarkContentKind.Text);
@@ -2100,7 +2100,7 @@ namespace Lanvemex.Components.Data.Templates
 
             if (!shapeSize.GetSingleShapes().Any(x => x.GetSingleShapeKey() == 73906))
             {
-                ISingleShape singleShape = shapeSize.CreateAndAddSingleShape();
+                ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
                 var markContent = singleShape.GetMarkTextContent();
                 itemRefShapeMark = markContent.CreateTableItem();
                 itemRefShapeMark.SetMarkContentKind(MarkContentKind.Text);

@@ -452,7 +452,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// At the line's centre (the template 137's).
 		Center = 101,
 		// On the line (the template 51's).
-		OnLine = 102
+		OnLine = 102,
+		// Outside on the left (the template 76's).
+		OutsideLeft = 103
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -489,6 +491,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Notch = 43,
 		// An icon mark (the template 112's).
 		Icon = 44,
+		// A protection and a text mark (the template 76's).
+		Mark_ProtectionStandard = 45,
+		Mark_Text = 46,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -674,7 +679,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The template 59's.
 		Bezier = 239,
 		// A cut line (the template 51's).
-		CutLine = 110
+		CutLine = 110,
+		// A rectilinear curve (the template 76's).
+		Rectilinear = 111
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -923,6 +930,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A full outline and a centred shape (the basic-data template 113's).
 		FullOutline = 254,
 		Center = 255,
+		// Points given with mismatches (the template 76's).
+		PointedWithMismatches = 110,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1511,6 +1520,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Striped126 = 126,
 		// The lower and the upper line (the template 51's).
 		Lower = 170,
-		Upper = 171
+		Upper = 171,
+		// A full line (the template 76's).
+		Full = 172
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -941,7 +941,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         DependentGradingPointInShapeHeight = 434,
         // Horizontal and vertical formula dependencies (the basic-data template 113's).
         HorzFormula = 435,
-        VertFormula = 436
+        VertFormula = 436,
+        // The template 76's point dependencies.
+        PointOnShape = 437,
+        AdjustedParallelPositionToBefore = 438,
+        AdditionOrSubtraction = 439,
+        RelativePosition = 440
     }
     #endregion
 
@@ -1028,7 +1033,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HorizontalMirrored = 2001,
         // Not negative, and at knee height (the basic-data template 113's).
         NonNegative = 2002,
-        KneeHeight = 2003
+        KneeHeight = 2003,
+        // Orthogonal and parallel (the template 76's).
+        Orthogonal = 2004,
+        Parallel = 2005
     }
     #endregion
 

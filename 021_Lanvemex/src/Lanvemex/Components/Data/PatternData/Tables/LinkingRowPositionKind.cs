@@ -55,5 +55,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Relative = 31,
         // The left row (the template 112's).
         LeftRow = 32,
+        // The shape line (the template 76's).
+        ShapeLine = 33,
     }
 }

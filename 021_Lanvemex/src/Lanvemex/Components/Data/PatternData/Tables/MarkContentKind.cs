@@ -36,6 +36,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A text mark (the template 137's).
         Text = 32,
         // A simple mark (the basic-data template 113's).
-        Simple = 33
+        Simple = 33,
+        // A curve control and a point (the template 76's).
+        CurveControl = 34,
+        Point = 35
     }
 }

@@ -53,6 +53,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // The shape's outer fabric line (the template 112's).
         ShapeOuterFabricLine = 46,
         // An outline (the basic-data template 113's).
-        Outline = 47
+        Outline = 47,
+        // A part (the template 76's).
+        Part = 48
     }
 }
