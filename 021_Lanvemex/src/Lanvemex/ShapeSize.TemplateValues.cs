@@ -45,5 +45,9 @@ namespace Lanvemex
         public bool NaturalSize { get; set; }
 
         public System.Guid GroupKey { get; set; }
+
+        public bool IsUsedForDesignerGradingCalculation { get; set; }
+
+        public System.Guid TypeDescriptionId { get; set; }
     }
 }

@@ -161,5 +161,9 @@ namespace Melnoro.Tables.Shape
         public global::Lanvemex.Components.Data.Position<double> Position { get; set; }
 
         public global::Lanvemex.Components.Data.Position<int> FontSize { get; set; }
+
+        public int ReferenceLineNumber { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NodeId { get; set; }
     }
 }

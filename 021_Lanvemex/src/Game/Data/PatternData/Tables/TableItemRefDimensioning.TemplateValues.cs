@@ -291,5 +291,13 @@ namespace Game.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
 
         public System.Guid SizeKey { get; set; }
+
+        public System.Guid TypeDescriptionId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? ReferenceToFormulaId { get; set; }
+
+        public bool DependsOnVariantOnly { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? ReferenceToVariantNumber { get; set; }
     }
 }

@@ -72,6 +72,11 @@ namespace Lanvemex.Components.Data.PatternData
     public bool IsEnabled { get; set; }
 
     /// <summary>
+    /// Whether the meta data is a development path (a template's, setter 3.1); keeps what is set.
+    /// </summary>
+    public bool IsDevelopmentPath { get; set; }
+
+    /// <summary>
     /// A new meta data (a template's form, setter 113), enabled and holding the value where given.
     /// </summary>
     public static CustomMetaData CreateNew() => new CustomMetaData();

@@ -91,5 +91,11 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
 
         public System.Guid SizeKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceToFormulaId { get; set; }
+
+        public System.Guid TypeDescriptionId { get; set; }
+
+        public bool WorkOnlyWithVariant { get; set; }
     }
 }

@@ -113,5 +113,17 @@ namespace A
         public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkingRow { get; set; }
 
         public string Comment { get; set; }
+
+        public System.Guid InformationTypeDescriptionId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeStretch { get; set; }
+
+        public string Name { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 HeightUnitValue1 { get; set; }
+
+        public ushort PieceRowIndex { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId PieceRowXPositionUnitValue { get; set; }
     }
 }

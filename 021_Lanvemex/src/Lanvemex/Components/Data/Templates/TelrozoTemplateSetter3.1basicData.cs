@@ -28,10 +28,10 @@ namespace Lanvemex.Components.Data.Templates
       // This language id is also parsed into a Guid for every measurement, formula and
       // dimensioning value below. Changing it here without changing those would leave the values
       // in a different language from the table.
-      shapeData.Tables.SetLanguage(A.NPY.J(A.HUJ.J(135272)));
+      shapeData.SetLanguage(A.NPY.J(A.HUJ.J(135272)));
 
       // Measurement
-      ITableRefMeasurement measurementTable = shapeData.Tables.Measurements();
+      ITableRefMeasurement measurementTable = shapeData.Grading.TableMeasurement;
       ITableItemRefMeasurement measurementItem;
       ISizeSpecificMeasurementOrFormulaData measurementValue;
 
@@ -39,249 +39,249 @@ namespace Lanvemex.Components.Data.Templates
       // Dimensionings below use the same numbers in ReferenceToFormulaId, so renumbering a row
       // here breaks those links.
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155380) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(135432));
+      measurementItem.Calculated = A.CUJ.J(155380) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(135432));
       measurementItem.Description = A.HUJ.J(137611);
       // Value() returns the language-specific value. It is changed and then written back through
       // Value(measurementValue). If the write-back is left out, the LanguageId and RawText set
       // here are not kept.
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155384);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155384);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155392) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(136129));
+      measurementItem.Calculated = A.CUJ.J(155392) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(136129));
       measurementItem.Description = A.HUJ.J(137696);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155396);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155396);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155404) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(137781));
+      measurementItem.Calculated = A.CUJ.J(155404) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(137781));
       measurementItem.Description = A.HUJ.J(137790);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155408);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155408);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155416) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(137875));
+      measurementItem.Calculated = A.CUJ.J(155416) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(137875));
       measurementItem.Description = A.HUJ.J(137884);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155420);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155420);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155428) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(136403));
+      measurementItem.Calculated = A.CUJ.J(155428) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(136403));
       measurementItem.Description = A.HUJ.J(137969);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155432);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155432);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155440) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(138054));
+      measurementItem.Calculated = A.CUJ.J(155440) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(138054));
       measurementItem.Description = A.HUJ.J(138063);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155444);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155444);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155452) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(137458));
+      measurementItem.Calculated = A.CUJ.J(155452) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(137458));
       measurementItem.Description = A.HUJ.J(138148);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155456);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155456);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155464) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(138233));
+      measurementItem.Calculated = A.CUJ.J(155464) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(138233));
       measurementItem.Description = A.HUJ.J(138242);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155468);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155468);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155476) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(138327));
+      measurementItem.Calculated = A.CUJ.J(155476) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(138327));
       measurementItem.Description = A.HUJ.J(138336);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155480);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155480);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155488) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(135777));
+      measurementItem.Calculated = A.CUJ.J(155488) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(135777));
       measurementItem.Description = A.HUJ.J(138421);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155492);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155492);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155500) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(138506));
+      measurementItem.Calculated = A.CUJ.J(155500) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(138506));
       measurementItem.Description = A.HUJ.J(138515);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155504);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155504);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155512) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(135531));
+      measurementItem.Calculated = A.CUJ.J(155512) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(135531));
       measurementItem.Description = A.HUJ.J(138600);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155516);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155516);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155524) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(138685));
+      measurementItem.Calculated = A.CUJ.J(155524) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(138685));
       measurementItem.Description = A.HUJ.J(138694);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155528);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155528);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155536) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(138779));
+      measurementItem.Calculated = A.CUJ.J(155536) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(138779));
       measurementItem.Description = A.HUJ.J(138788);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155540);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155540);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.IsCalculated = A.CUJ.J(155548) != 0;
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(148348));
+      measurementItem.Calculated = A.CUJ.J(155548) != 0;
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(148348));
       measurementItem.Description = A.HUJ.J(148357);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155552);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155552);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       // From this row on IsCalculated is never set, so these rows keep whatever default Append()
       // gives them.
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(148442));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(148442));
       measurementItem.Description = A.HUJ.J(148451);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155560);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155560);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(135876));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(135876));
       measurementItem.Description = A.HUJ.J(139155);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155568);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155568);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(139616));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(139616));
       measurementItem.Description = A.HUJ.J(139625);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155576);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155576);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(139710));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(139710));
       measurementItem.Description = A.HUJ.J(139719);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155584);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155584);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(139804));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(139804));
       measurementItem.Description = A.HUJ.J(139813);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155592);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155592);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(139898));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(139898));
       measurementItem.Description = A.HUJ.J(139907);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155600);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155600);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
       measurementItem = measurementTable.Append();
-      measurementItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      measurementItem.Number = A.MXI.J(A.HUJ.J(135630));
+      measurementItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      measurementItem.Key = A.MXI.J(A.HUJ.J(135630));
       measurementItem.Description = A.HUJ.J(139992);
       measurementValue = measurementItem.Value();
-      measurementValue.LanguageId = new Guid(A.HUJ.J(135272));
-      measurementValue.RawText = A.CUJ.acqt(155608);
+      measurementValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      measurementValue.LengthInCm = A.CUJ.acqt(155608);
       measurementItem.Value(measurementValue);
       measurementTable.Append(measurementItem);
 
 
       // Formula
 
-      ITableRefFormula formulaTable = shapeData.Tables.Formulas();
+      ITableRefFormula formulaTable = shapeData.Grading.TableFormula;
       ITableItemRefFormula formulaItem;
       ISizeSpecificMeasurementOrFormulaData formulaValue;
 
@@ -296,12 +296,12 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155648) != 0, new Key16((ushort)A.CUJ.J(155652))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(135905));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(135905));
       formulaItem.Description = A.HUJ.J(140128);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155656);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155656);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
@@ -314,12 +314,12 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155684) != 0, new Key16((ushort)A.CUJ.J(155688))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(136230));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(136230));
       formulaItem.Description = A.HUJ.J(137238);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155692);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155692);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
@@ -330,12 +330,12 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155708) != 0, new Key16((ushort)A.CUJ.J(155712))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(148565));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(148565));
       formulaItem.Description = A.HUJ.J(148576);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155716);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155716);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
@@ -346,12 +346,12 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155732) != 0, new Key16((ushort)A.CUJ.J(155736))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(140690));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(140690));
       formulaItem.Description = A.HUJ.J(140701);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155740);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155740);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
@@ -362,12 +362,12 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155756) != 0, new Key16((ushort)A.CUJ.J(155760))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(140811));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(140811));
       formulaItem.Description = A.HUJ.J(140822);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155764);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155764);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
@@ -383,12 +383,12 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155828) != 0, new Key16((ushort)A.CUJ.J(155832))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(136637));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(136637));
       formulaItem.Description = A.HUJ.J(148053);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155836);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155836);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
@@ -399,19 +399,19 @@ namespace Lanvemex.Components.Data.Templates
           new UsedMeasurementOrFormulaReference(A.CUJ.J(155852) != 0, new Key16((ushort)A.CUJ.J(155856))),
         }
       );
-      formulaItem.Kind = A.NPY.J(A.HUJ.J(106879));
-      formulaItem.Number = A.MXI.J(A.HUJ.J(141074));
+      formulaItem.MeasurementType = A.NPY.J(A.HUJ.J(106879));
+      formulaItem.Key = A.MXI.J(A.HUJ.J(141074));
       formulaItem.Description = A.HUJ.J(141085);
       formulaValue = formulaItem.Value();
-      formulaValue.LanguageId = new Guid(A.HUJ.J(135272));
-      formulaValue.RawText = A.CUJ.acqt(155860);
+      formulaValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
+      formulaValue.LengthInCm = A.CUJ.acqt(155860);
       formulaItem.Value(formulaValue);
       formulaTable.Append(formulaItem);
 
 
       // Dimensioning
 
-      ITableRefDimensioning dimensioningTable = shapeData.Tables.Dimensioning();
+      ITableRefDimensioning dimensioningTable = shapeData.Grading.TableDimensioning;
       ITableItemRefDimensioning dimensioningItem;
       ISizeSpecificDimensioningData dimensioningValue;
       IConcreteDimensioningData concreteDimensioning;
@@ -419,20 +419,20 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(74532));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(148803));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(148803));
       // This references the number given to a measurement row above, through the same string index
       // as that row's Number.
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(138685)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       // SubElement() returns a new placement, and SubElement(concreteDimensioning) stores it.
       // Every placement needs both calls. The X and Y values are grading point numbers defined in
       // the grading point table.
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(148812));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148821));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155868);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(148812));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148821));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155868);
       concreteDimensioning.Mirror = A.CUJ.acqt(155876);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -440,23 +440,23 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(136733));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(148830));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(148830));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(148348)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(136749));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148839));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155884);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(136749));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148839));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155884);
       concreteDimensioning.Mirror = A.CUJ.acqt(155892);
       dimensioningItem.SubElement(concreteDimensioning);
       // This is a second placement on the same row. A dimensioning may carry several placements,
       // and each one needs its own SubElement() and SubElement(...) pair.
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(136749));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148848));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155900);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(136749));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148848));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155900);
       concreteDimensioning.Mirror = A.CUJ.acqt(155908);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -464,15 +464,15 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(136733));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(148857));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(148857));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(148442)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(141492));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148866));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155916);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(141492));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148866));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155916);
       concreteDimensioning.Mirror = A.CUJ.acqt(155924);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -483,29 +483,29 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.DependsOnVariantOnly = A.CUJ.J(155932) != 0;
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(74532));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(148875));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(148875));
       // This number is not one of the measurement or formula numbers defined above, so it has to
       // exist elsewhere in the shape data.
       dimensioningItem.ReferenceToVariantNumber = new Key16?(A.MXI.J(A.HUJ.J(143483)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(148812));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148886));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155936);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(148812));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148886));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155936);
       concreteDimensioning.Mirror = A.CUJ.acqt(155944);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(148895));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148904));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155952);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(148895));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148904));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155952);
       concreteDimensioning.Mirror = A.CUJ.acqt(155960);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(148821));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148913));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155968);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(148821));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148913));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155968);
       concreteDimensioning.Mirror = A.CUJ.acqt(155976);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -514,28 +514,28 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.DependsOnVariantOnly = A.CUJ.J(155984) != 0;
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(136733));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(136738));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(136738));
       // This variant reference reuses the number of a formula row defined above.
       dimensioningItem.ReferenceToVariantNumber = new Key16?(A.MXI.J(A.HUJ.J(136637)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(136749));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(141483));
-      concreteDimensioning.Rotation = A.CUJ.acqt(155988);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(136749));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(141483));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(155988);
       concreteDimensioning.Mirror = A.CUJ.acqt(155996);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(141512));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(141492));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156004);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(141512));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(141492));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156004);
       concreteDimensioning.Mirror = A.CUJ.acqt(156012);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(148839));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148866));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156020);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(148839));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148866));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156020);
       concreteDimensioning.Mirror = A.CUJ.acqt(156028);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -545,15 +545,15 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(135345));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(141429));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(141429));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(138779)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135549));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(135567));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156036);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135549));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(135567));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156036);
       concreteDimensioning.Mirror = A.CUJ.acqt(156044);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -561,15 +561,15 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(74527));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(141438));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(141438));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(138779)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135594));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(135612));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156052);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135594));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(135612));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156052);
       concreteDimensioning.Mirror = A.CUJ.acqt(156060);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -579,33 +579,33 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(135345));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(141447));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(141447));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(137781)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135540));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(137418));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156068);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135540));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(137418));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156068);
       concreteDimensioning.Mirror = A.CUJ.acqt(156076);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135540));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(148138));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156084);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135540));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(148138));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156084);
       concreteDimensioning.Mirror = A.CUJ.acqt(156092);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135540));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(141456));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156100);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135540));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(141456));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156100);
       concreteDimensioning.Mirror = A.CUJ.acqt(156108);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135540));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(147786));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156116);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135540));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(147786));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156116);
       concreteDimensioning.Mirror = A.CUJ.acqt(156124);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -613,27 +613,27 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem = dimensioningTable.Append();
       dimensioningItem.Code = A.MXI.J(A.HUJ.J(74527));
       dimensioningItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      dimensioningItem.Number = A.MXI.J(A.HUJ.J(141465));
+      dimensioningItem.Key = A.MXI.J(A.HUJ.J(141465));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(137781)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.LanguageId = new Guid(A.HUJ.J(135272));
+      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135585));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(137111));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156132);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135585));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(137111));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156132);
       concreteDimensioning.Mirror = A.CUJ.acqt(156140);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135585));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(137467));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156148);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135585));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(137467));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156148);
       concreteDimensioning.Mirror = A.CUJ.acqt(156156);
       dimensioningItem.SubElement(concreteDimensioning);
       concreteDimensioning = dimensioningItem.SubElement();
-      concreteDimensioning.Xposition = A.MXI.J(A.HUJ.J(135585));
-      concreteDimensioning.Yposition = A.MXI.J(A.HUJ.J(147804));
-      concreteDimensioning.Rotation = A.CUJ.acqt(156164);
+      concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135585));
+      concreteDimensioning.PositionY = A.MXI.J(A.HUJ.J(147804));
+      concreteDimensioning.RotationAngle = A.CUJ.acqt(156164);
       concreteDimensioning.Mirror = A.CUJ.acqt(156172);
       dimensioningItem.SubElement(concreteDimensioning);
       dimensioningTable.Append(dimensioningItem);
@@ -641,7 +641,7 @@ namespace Lanvemex.Components.Data.Templates
 
       // Grading Point
 
-      ITableRefGradingPoint gradingPointTable = shapeData.Tables.GradingPoints();
+      ITableRefGradingPoint gradingPointTable = shapeData.Grading.TableGradingPoint;
       ITableItemRefGradingPoint gradingPointItem;
       IGradingPointDependencyRef gradingPointDependencyItem;
 
@@ -654,7 +654,7 @@ namespace Lanvemex.Components.Data.Templates
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156184));
       gradingPointDependencyItem.ReferenceToNodeId = A.MXI.J(A.HUJ.J(135540));
       gradingPointItem.Append(gradingPointDependencyItem);
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(141608));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(141608));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
@@ -664,7 +664,7 @@ namespace Lanvemex.Components.Data.Templates
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156192));
       gradingPointDependencyItem.ReferenceToNodeId = A.MXI.J(A.HUJ.J(135585));
       gradingPointItem.Append(gradingPointDependencyItem);
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(141619));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(141619));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
@@ -674,7 +674,7 @@ namespace Lanvemex.Components.Data.Templates
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156200));
       gradingPointDependencyItem.ReferenceToNodeId = A.MXI.J(A.HUJ.J(136749));
       gradingPointItem.Append(gradingPointDependencyItem);
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(141630));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(141630));
       gradingPointTable.Append(gradingPointItem);
 
       // This point carries two dependencies: a variant node with an orientation, and a plain node.
@@ -682,7 +682,7 @@ namespace Lanvemex.Components.Data.Templates
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(135345));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156204));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156208);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156208);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135549));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
@@ -691,7 +691,7 @@ namespace Lanvemex.Components.Data.Templates
       gradingPointItem.Append(gradingPointDependencyItem);
       // This Number is the value the first grading point referenced as its node, and the first
       // dimensioning placements use it as an X position.
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135540));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135540));
       gradingPointTable.Append(gradingPointItem);
 
       // Many of the following points come in pairs that name each other as their variant node. The
@@ -699,163 +699,163 @@ namespace Lanvemex.Components.Data.Templates
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(135345));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156216));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156220);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156220);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135540));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135549));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135549));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(74527));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156224));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156228);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156228);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135594));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156232));
       gradingPointDependencyItem.ReferenceToNodeId = A.MXI.J(A.HUJ.J(141619));
       gradingPointItem.Append(gradingPointDependencyItem);
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135585));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135585));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(74527));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156236));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156240);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156240);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135585));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135594));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135594));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156244));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156248);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156248);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(141483));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156252));
       gradingPointDependencyItem.ReferenceToNodeId = A.MXI.J(A.HUJ.J(141630));
       gradingPointItem.Append(gradingPointDependencyItem);
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(136749));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(136749));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156256));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156260);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156260);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(136749));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(141483));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(141483));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156264));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156268);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156268);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(141492));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(141512));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(141512));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156272));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156276);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156276);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(141512));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(141492));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(141492));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156280));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156284);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156284);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(148866));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(148839));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(148839));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156288));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156292);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156292);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(148839));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(148866));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(148866));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156296));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156300);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156300);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(148848));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(148922));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(148922));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(136733));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156304));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156308);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156308);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(148922));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(148848));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(148848));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(135345));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156312));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156316);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156316);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135567));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135558));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135558));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(135345));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156320));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156324);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156324);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135558));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135567));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135567));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(74527));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156328));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156332);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156332);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135612));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135603));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135603));
       gradingPointTable.Append(gradingPointItem);
 
       gradingPointItem = gradingPointTable.Append();
       gradingPointItem.ReferenceToFormulaId = A.MXI.J(A.HUJ.J(74527));
       gradingPointDependencyItem = gradingPointItem.Append((GradingPointDependendyKind)A.CUJ.J(156336));
-      gradingPointDependencyItem.NodeVariantOrientation = (GradingPointDependencyOrientation)A.CUJ.J(156340);
+      gradingPointDependencyItem.Orientation = (GradingPointDependencyOrientation)A.CUJ.J(156340);
       gradingPointDependencyItem.ReferenceToVariantNodeId = A.MXI.J(A.HUJ.J(135603));
       gradingPointItem.Append(gradingPointDependencyItem);
       gradingPointItem.TypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
-      gradingPointItem.Number = A.MXI.J(A.HUJ.J(135612));
+      gradingPointItem.Key = A.MXI.J(A.HUJ.J(135612));
       gradingPointTable.Append(gradingPointItem);
 
 
       // Fabric Piece
 
-      ITableRefFabricPiece fabricPieceTable = shapeData.Tables.FabricPieces();
+      ITableRefFabricPiece fabricPieceTable = shapeData.Grading.TableFabricPiece;
       ITableItemRefFabricPiece fabricPieceItem;
 
       // Each fabric piece's Number is reused as a Code on dimensionings, as ReferenceToFormulaId
@@ -863,33 +863,33 @@ namespace Lanvemex.Components.Data.Templates
       // all of those.
       fabricPieceItem = fabricPieceTable.Append();
       // Kind is cast from a stored integer to SingleShapeKind.
-      fabricPieceItem.Kind = (SingleShapeKind)A.CUJ.J(156344);
+      fabricPieceItem.ShapeKind = (SingleShapeKind)A.CUJ.J(156344);
       fabricPieceItem.InformationTypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
       fabricPieceItem.ShapeStretch = A.MXI.J(A.HUJ.J(135441));
-      fabricPieceItem.Number = A.MXI.J(A.HUJ.J(135345));
+      fabricPieceItem.Key = A.MXI.J(A.HUJ.J(135345));
       fabricPieceItem.Name = A.HUJ.J(141650);
       fabricPieceTable.Append(fabricPieceItem);
 
       fabricPieceItem = fabricPieceTable.Append();
-      fabricPieceItem.Kind = (SingleShapeKind)A.CUJ.J(156348);
+      fabricPieceItem.ShapeKind = (SingleShapeKind)A.CUJ.J(156348);
       fabricPieceItem.InformationTypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
       fabricPieceItem.ShapeStretch = A.MXI.J(A.HUJ.J(135486));
-      fabricPieceItem.Number = A.MXI.J(A.HUJ.J(74527));
+      fabricPieceItem.Key = A.MXI.J(A.HUJ.J(74527));
       fabricPieceItem.Name = A.HUJ.J(141735);
       fabricPieceTable.Append(fabricPieceItem);
 
       // Only this third piece sets height, node height and piece-row placement. The first two keep
       // the defaults from Append().
       fabricPieceItem = fabricPieceTable.Append();
-      fabricPieceItem.Kind = (SingleShapeKind)A.CUJ.J(156352);
+      fabricPieceItem.ShapeKind = (SingleShapeKind)A.CUJ.J(156352);
       fabricPieceItem.InformationTypeDescriptionId = A.NPY.J(A.HUJ.J(106879));
       fabricPieceItem.ShapeStretch = A.MXI.J(A.HUJ.J(136749));
       fabricPieceItem.HeightUnitValue1 = A.MXI.J(A.HUJ.J(143775));
-      fabricPieceItem.NodeHeight = (LinkingRowPositionKind)A.CUJ.J(156356);
+      fabricPieceItem.LinkingRowPosition = (LinkingRowPositionKind)A.CUJ.J(156356);
       // This is a narrowing cast to ushort, so a stored value above 65535 would wrap around.
       fabricPieceItem.PieceRowIndex = (ushort)A.CUJ.J(156360);
       fabricPieceItem.PieceRowXPositionUnitValue = A.RNI.J(A.HUJ.J(145242));
-      fabricPieceItem.Number = A.MXI.J(A.HUJ.J(136733));
+      fabricPieceItem.Key = A.MXI.J(A.HUJ.J(136733));
       fabricPieceItem.Name = A.HUJ.J(148931);
       fabricPieceTable.Append(fabricPieceItem);
 
@@ -902,13 +902,13 @@ namespace Lanvemex.Components.Data.Templates
         customPath = new CustomMetaData()
           {
             IsDevelopmentPath = A.CUJ.J(156364) != 0,
-            PathDataCollection = new List<Key16>()
+            Value = new List<Key16>()
           };
       }
 
       // The path is used as a List<Key16> so AddRange can extend it in place. For a path created
       // just above, this is the list set in the initializer.
-      var path = customPath.PathDataCollection as List<Key16>;
+      var path = customPath.Value as List<Key16>;
       // These 32 keys are appended in order, and the order is the path. Calling the method again
       // adds all 32 keys a second time.
       path.AddRange(new[]
@@ -953,13 +953,13 @@ namespace Lanvemex.Components.Data.Templates
       shapeData.MetaData.SetMetaData(A.HUJ.J(99419), new CustomMetaData()
         {
           IsDevelopmentPath = A.CUJ.J(156628) != 0,
-          PathDataCollection = path
+          Value = path
         });
 
 
       // Shapes
 
-      IShapeSize baseSize = shapeData.ShapeSizes().FirstOrDefault(a => a.TypeDescriptionId == A.NPY.J(A.HUJ.J(135272)));
+      IShapeSize baseSize = shapeData.ShapeSizes.FirstOrDefault(a => a.TypeDescriptionId == A.NPY.J(A.HUJ.J(135272)));
       if (baseSize == null)
       {
         baseSize = shapeData.MakeSize<IShapeSize>(A.HUJ.J(74325));
@@ -970,7 +970,7 @@ namespace Lanvemex.Components.Data.Templates
       // A shape is identified by its StyleId key. When no shape with this key exists, the full
       // shape is built. Otherwise the existing shape is extended with partial sections, sub-areas,
       // lines and a mark, so the two branches add different data.
-      if (!baseSize.Shapes().Any(a => a.StyleId.Key == A.CUJ.J(446424)))
+      if (!baseSize.Shapes().Any(a => a.MetaData.Key.Key == A.CUJ.J(446424)))
       {
         // AppendShape attaches the new shape to baseSize, so baseSize.Shapes() returns it on the
         // next call.
@@ -1010,14 +1010,14 @@ namespace Lanvemex.Components.Data.Templates
         // NodeId is the Number of a grading point from the table above, so each line is anchored
         // to a grading point.
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135540));
-        shape1ALine1.Number = A.MXI.J(A.HUJ.J(141905));
-        shape1ALine1.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1ALine1.Key = A.MXI.J(A.HUJ.J(141905));
+        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1ALines.Append(shape1ALine1);
         // This is the second line. Only the alternating lines set MainLinePosition; the others
         // keep its default.
         shape1ALine1 = shape1ALines.Append();
         shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156708);
-        shape1ALine1.MainLinePosition = (LineLocation)(byte)A.CUJ.J(156712);
+        shape1ALine1.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(156712);
         shape1ALine1.CurrentPosition = A.CUJ.J(156716);
         shape1ALine1.CurrentNumber = A.CUJ.J(156720);
         shape1ALine1.CurrentLength = A.CUJ.J(156724);
@@ -1026,8 +1026,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.PointTwoId = A.CUJ.acqt(156740);
         shape1ALine1.Step = (ushort)A.CUJ.J(156748);
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135549));
-        shape1ALine1.Number = A.MXI.J(A.HUJ.J(141935));
-        shape1ALine1.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1ALine1.Key = A.MXI.J(A.HUJ.J(141935));
+        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1ALines.Append(shape1ALine1);
         shape1ALine1 = shape1ALines.Append();
         shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156752);
@@ -1041,12 +1041,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135558));
         // IsReversed is set only on the third and fourth lines.
         shape1ALine1.IsReversed = A.CUJ.J(156792) != 0;
-        shape1ALine1.Number = A.MXI.J(A.HUJ.J(141965));
-        shape1ALine1.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1ALine1.Key = A.MXI.J(A.HUJ.J(141965));
+        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1ALines.Append(shape1ALine1);
         shape1ALine1 = shape1ALines.Append();
         shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156796);
-        shape1ALine1.MainLinePosition = (LineLocation)(byte)A.CUJ.J(156800);
+        shape1ALine1.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(156800);
         shape1ALine1.CurrentPosition = A.CUJ.J(156804);
         shape1ALine1.CurrentNumber = A.CUJ.J(156808);
         shape1ALine1.CurrentLength = A.CUJ.J(156812);
@@ -1056,8 +1056,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.Step = (ushort)A.CUJ.J(156836);
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135567));
         shape1ALine1.IsReversed = A.CUJ.J(156840) != 0;
-        shape1ALine1.Number = A.MXI.J(A.HUJ.J(141976));
-        shape1ALine1.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1ALine1.Key = A.MXI.J(A.HUJ.J(141976));
+        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1ALines.Append(shape1ALine1);
 
         // There is one mark per shape. Its NodeId is the grading point numbered in the first
@@ -1065,25 +1065,25 @@ namespace Lanvemex.Components.Data.Templates
         ITableRefShapeMark shape1AMarks = shape1A.Marks();
         ITableItemRefShapeMark shape1AMark1;
         shape1AMark1 = shape1AMarks.Append();
-        shape1AMark1.Position = (ShapeSide)(byte)A.CUJ.J(156844);
+        shape1AMark1.SideName = (ShapeSide)(byte)A.CUJ.J(156844);
         shape1AMark1.ReferenceLineNumber = A.CUJ.J(156848);
         shape1AMark1.NodeId = A.MXI.J(A.HUJ.J(141608));
-        shape1AMark1.Content = (MarkContentKind)(byte)A.CUJ.J(156852);
-        shape1AMark1.Text = A.SXR.J(A.HUJ.J(141987));
-        shape1AMark1.Number = A.MXI.J(A.HUJ.J(66254));
+        shape1AMark1.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(156852);
+        shape1AMark1.MarkText = A.SXR.J(A.HUJ.J(141987));
+        shape1AMark1.Key = A.MXI.J(A.HUJ.J(66254));
         shape1AMarks.Append(shape1AMark1);
       }
       else
       {
         // This lookup uses a different stored constant from the Any() check above. If no shape
         // matches, FirstOrDefault returns null.
-        ISingleShape shape1A = baseSize.Shapes().FirstOrDefault(a => a.StyleId.Key == A.CUJ.J(446428));
+        ISingleShape shape1A = baseSize.Shapes().FirstOrDefault(a => a.MetaData.Key.Key == A.CUJ.J(446428));
         // In this branch the secondary section is extended, not the primary one.
         IShapeElement shape1ASection = shape1A.SecondarySection();
 
         // This picks the first partial section id whose key leaves a given remainder, using the
         // stored divisor and remainder. If none matches, mid1ID is the default Key16.
-        Key16 mid1ID = shape1ASection.PartialSectionSafeIds.FirstOrDefault(a => a.Key % A.CUJ.J(446432) == A.CUJ.J(446436));
+        Key16 mid1ID = shape1ASection.GetShapeElementInternalData().FirstOrDefault(a => a.Key % A.CUJ.J(446432) == A.CUJ.J(446436));
 
         // Both new partial sections are attached relative to mid1ID, and each has its own flag.
         shape1ASection.AppendPartialSection(new Key16((ushort)A.CUJ.J(156856)), mid1ID, A.CUJ.J(156860) != 0);
@@ -1106,12 +1106,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.PointTwoId = A.CUJ.acqt(156908);
         shape1ALine2.Step = (ushort)A.CUJ.J(156916);
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135540));
-        shape1ALine2.Number = A.MXI.J(A.HUJ.J(141905));
-        shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1ALine2.Key = A.MXI.J(A.HUJ.J(141905));
+        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
         shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156920);
-        shape1ALine2.MainLinePosition = (LineLocation)(byte)A.CUJ.J(156924);
+        shape1ALine2.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(156924);
         shape1ALine2.CurrentPosition = A.CUJ.J(156928);
         shape1ALine2.CurrentNumber = A.CUJ.J(156932);
         shape1ALine2.CurrentLength = A.CUJ.J(156936);
@@ -1120,8 +1120,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.PointTwoId = A.CUJ.acqt(156952);
         shape1ALine2.Step = (ushort)A.CUJ.J(156960);
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135549));
-        shape1ALine2.Number = A.MXI.J(A.HUJ.J(141935));
-        shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1ALine2.Key = A.MXI.J(A.HUJ.J(141935));
+        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
         shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156964);
@@ -1134,12 +1134,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Step = (ushort)A.CUJ.J(157000);
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135558));
         shape1ALine2.IsReversed = A.CUJ.J(157004) != 0;
-        shape1ALine2.Number = A.MXI.J(A.HUJ.J(141965));
-        shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1ALine2.Key = A.MXI.J(A.HUJ.J(141965));
+        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
         shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157008);
-        shape1ALine2.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157012);
+        shape1ALine2.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157012);
         shape1ALine2.CurrentPosition = A.CUJ.J(157016);
         shape1ALine2.CurrentNumber = A.CUJ.J(157020);
         shape1ALine2.CurrentLength = A.CUJ.J(157024);
@@ -1149,26 +1149,26 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Step = (ushort)A.CUJ.J(157048);
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135567));
         shape1ALine2.IsReversed = A.CUJ.J(157052) != 0;
-        shape1ALine2.Number = A.MXI.J(A.HUJ.J(141976));
-        shape1ALine2.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1ALine2.Key = A.MXI.J(A.HUJ.J(141976));
+        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1ALines.Append(shape1ALine2);
 
         ITableRefShapeMark shape1AMarks = shape1A.Marks();
         ITableItemRefShapeMark shape1AMark2;
         shape1AMark2 = shape1AMarks.Append();
-        shape1AMark2.Position = (ShapeSide)(byte)A.CUJ.J(157056);
+        shape1AMark2.SideName = (ShapeSide)(byte)A.CUJ.J(157056);
         shape1AMark2.ReferenceLineNumber = A.CUJ.J(157060);
         shape1AMark2.NodeId = A.MXI.J(A.HUJ.J(141608));
-        shape1AMark2.Content = (MarkContentKind)(byte)A.CUJ.J(157064);
-        shape1AMark2.Text = A.SXR.J(A.HUJ.J(141987));
-        shape1AMark2.Number = A.MXI.J(A.HUJ.J(66254));
+        shape1AMark2.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(157064);
+        shape1AMark2.MarkText = A.SXR.J(A.HUJ.J(141987));
+        shape1AMark2.Key = A.MXI.J(A.HUJ.J(66254));
         shape1AMarks.Append(shape1AMark2);
 
       }
 
       // This is the second shape, keyed by its own StyleId. The same create-or-extend split
       // applies, now for the second fabric piece and its grading points.
-      if (!baseSize.Shapes().Any(a => a.StyleId.Key == A.CUJ.J(446440)))
+      if (!baseSize.Shapes().Any(a => a.MetaData.Key.Key == A.CUJ.J(446440)))
       {
         ISingleShape shape1B = shapeData.AppendShape(baseSize);
         IShapeElement shape1BSection = shape1B.Section();
@@ -1196,12 +1196,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Step = (ushort)A.CUJ.J(157136);
         // Lines here are anchored to the second piece's grading points.
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135585));
-        shape1BLine21.Number = A.MXI.J(A.HUJ.J(141905));
-        shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1BLine21.Key = A.MXI.J(A.HUJ.J(141905));
+        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
         shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157140);
-        shape1BLine21.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157144);
+        shape1BLine21.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157144);
         shape1BLine21.CurrentPosition = A.CUJ.J(157148);
         shape1BLine21.CurrentNumber = A.CUJ.J(157152);
         shape1BLine21.CurrentLength = A.CUJ.J(157156);
@@ -1210,8 +1210,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.PointTwoId = A.CUJ.acqt(157172);
         shape1BLine21.Step = (ushort)A.CUJ.J(157180);
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135594));
-        shape1BLine21.Number = A.MXI.J(A.HUJ.J(141935));
-        shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1BLine21.Key = A.MXI.J(A.HUJ.J(141935));
+        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
         shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157184);
@@ -1224,12 +1224,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Step = (ushort)A.CUJ.J(157220);
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135603));
         shape1BLine21.IsReversed = A.CUJ.J(157224) != 0;
-        shape1BLine21.Number = A.MXI.J(A.HUJ.J(141965));
-        shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1BLine21.Key = A.MXI.J(A.HUJ.J(141965));
+        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
         shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157228);
-        shape1BLine21.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157232);
+        shape1BLine21.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157232);
         shape1BLine21.CurrentPosition = A.CUJ.J(157236);
         shape1BLine21.CurrentNumber = A.CUJ.J(157240);
         shape1BLine21.CurrentLength = A.CUJ.J(157244);
@@ -1239,32 +1239,32 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Step = (ushort)A.CUJ.J(157268);
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135612));
         shape1BLine21.IsReversed = A.CUJ.J(157272) != 0;
-        shape1BLine21.Number = A.MXI.J(A.HUJ.J(141976));
-        shape1BLine21.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1BLine21.Key = A.MXI.J(A.HUJ.J(141976));
+        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1BLines.Append(shape1BLine21);
 
         ITableRefShapeMark shape1BMarks = shape1B.Marks();
         ITableItemRefShapeMark shape1BMark21;
         shape1BMark21 = shape1BMarks.Append();
-        shape1BMark21.Position = (ShapeSide)(byte)A.CUJ.J(157276);
+        shape1BMark21.SideName = (ShapeSide)(byte)A.CUJ.J(157276);
         shape1BMark21.ReferenceLineNumber = A.CUJ.J(157280);
         // The mark uses the node of the second grading point block.
         shape1BMark21.NodeId = A.MXI.J(A.HUJ.J(141619));
-        shape1BMark21.Content = (MarkContentKind)(byte)A.CUJ.J(157284);
-        shape1BMark21.Text = A.SXR.J(A.HUJ.J(141987));
-        shape1BMark21.Number = A.MXI.J(A.HUJ.J(66254));
+        shape1BMark21.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(157284);
+        shape1BMark21.MarkText = A.SXR.J(A.HUJ.J(141987));
+        shape1BMark21.Key = A.MXI.J(A.HUJ.J(66254));
         shape1BMarks.Append(shape1BMark21);
       }
       else
       {
         // This has the same lookup pattern as the first shape. It returns null if no shape has
         // this StyleId.
-        ISingleShape shape1B = baseSize.Shapes().FirstOrDefault(a => a.StyleId.Key == A.CUJ.J(446444));
+        ISingleShape shape1B = baseSize.Shapes().FirstOrDefault(a => a.MetaData.Key.Key == A.CUJ.J(446444));
         IShapeElement shape1BSection = shape1B.SecondarySection();
 
         // The remainder test picks the anchor for the partial sections added next. If nothing
         // matches, the default Key16 is used.
-        Key16 mid1ID = shape1BSection.PartialSectionSafeIds.FirstOrDefault(a => a.Key % A.CUJ.J(446448) == A.CUJ.J(446452));
+        Key16 mid1ID = shape1BSection.GetShapeElementInternalData().FirstOrDefault(a => a.Key % A.CUJ.J(446448) == A.CUJ.J(446452));
 
         shape1BSection.AppendPartialSection(new Key16((ushort)A.CUJ.J(157288)), mid1ID, A.CUJ.J(157292) != 0);
         shape1BSection.AppendPartialSection(new Key16((ushort)A.CUJ.J(157296)), mid1ID, A.CUJ.J(157300) != 0);
@@ -1283,12 +1283,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.PointTwoId = A.CUJ.acqt(157340);
         shape1BLine22.Step = (ushort)A.CUJ.J(157348);
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135585));
-        shape1BLine22.Number = A.MXI.J(A.HUJ.J(141905));
-        shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1BLine22.Key = A.MXI.J(A.HUJ.J(141905));
+        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
         shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157352);
-        shape1BLine22.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157356);
+        shape1BLine22.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157356);
         shape1BLine22.CurrentPosition = A.CUJ.J(157360);
         shape1BLine22.CurrentNumber = A.CUJ.J(157364);
         shape1BLine22.CurrentLength = A.CUJ.J(157368);
@@ -1297,8 +1297,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.PointTwoId = A.CUJ.acqt(157384);
         shape1BLine22.Step = (ushort)A.CUJ.J(157392);
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135594));
-        shape1BLine22.Number = A.MXI.J(A.HUJ.J(141935));
-        shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1BLine22.Key = A.MXI.J(A.HUJ.J(141935));
+        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
         shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157396);
@@ -1311,12 +1311,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Step = (ushort)A.CUJ.J(157432);
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135603));
         shape1BLine22.IsReversed = A.CUJ.J(157436) != 0;
-        shape1BLine22.Number = A.MXI.J(A.HUJ.J(141965));
-        shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1BLine22.Key = A.MXI.J(A.HUJ.J(141965));
+        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
         shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157440);
-        shape1BLine22.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157444);
+        shape1BLine22.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157444);
         shape1BLine22.CurrentPosition = A.CUJ.J(157448);
         shape1BLine22.CurrentNumber = A.CUJ.J(157452);
         shape1BLine22.CurrentLength = A.CUJ.J(157456);
@@ -1326,25 +1326,25 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Step = (ushort)A.CUJ.J(157480);
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135612));
         shape1BLine22.IsReversed = A.CUJ.J(157484) != 0;
-        shape1BLine22.Number = A.MXI.J(A.HUJ.J(141976));
-        shape1BLine22.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1BLine22.Key = A.MXI.J(A.HUJ.J(141976));
+        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1BLines.Append(shape1BLine22);
 
         ITableRefShapeMark shape1BMarks = shape1B.Marks();
         ITableItemRefShapeMark shape1BMark22;
         shape1BMark22 = shape1BMarks.Append();
-        shape1BMark22.Position = (ShapeSide)(byte)A.CUJ.J(157488);
+        shape1BMark22.SideName = (ShapeSide)(byte)A.CUJ.J(157488);
         shape1BMark22.ReferenceLineNumber = A.CUJ.J(157492);
         shape1BMark22.NodeId = A.MXI.J(A.HUJ.J(141619));
-        shape1BMark22.Content = (MarkContentKind)(byte)A.CUJ.J(157496);
-        shape1BMark22.Text = A.SXR.J(A.HUJ.J(141987));
-        shape1BMark22.Number = A.MXI.J(A.HUJ.J(66254));
+        shape1BMark22.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(157496);
+        shape1BMark22.MarkText = A.SXR.J(A.HUJ.J(141987));
+        shape1BMark22.Key = A.MXI.J(A.HUJ.J(66254));
         shape1BMarks.Append(shape1BMark22);
       }
 
       // This is the third shape, built on the third fabric piece. It has eight sub-areas and eight
       // lines in the new-shape branch.
-      if (!baseSize.Shapes().Any(a => a.StyleId.Key == A.CUJ.J(446456)))
+      if (!baseSize.Shapes().Any(a => a.MetaData.Key.Key == A.CUJ.J(446456)))
       {
         ISingleShape shape1C = shapeData.AppendShape(baseSize);
         IShapeElement shape1CSection = shape1C.Section();
@@ -1378,12 +1378,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.PointTwoId = A.CUJ.acqt(157580);
         shape1CLine26.Step = (ushort)A.CUJ.J(157588);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(136749));
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(141905));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(141905));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157592);
-        shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157596);
+        shape1CLine26.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157596);
         shape1CLine26.CurrentPosition = A.CUJ.J(157600);
         shape1CLine26.CurrentNumber = A.CUJ.J(157604);
         shape1CLine26.LengthType = (ushort)A.CUJ.J(157608);
@@ -1393,8 +1393,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.PointTwoId = A.CUJ.acqt(157628);
         shape1CLine26.Step = (ushort)A.CUJ.J(157636);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(141483));
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(141935));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(141935));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157640);
@@ -1408,12 +1408,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Step = (ushort)A.CUJ.J(157680);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(141512));
         shape1CLine26.IsReversed = A.CUJ.J(157684) != 0;
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(141965));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(141965));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157688);
-        shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157692);
+        shape1CLine26.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157692);
         shape1CLine26.CurrentPosition = A.CUJ.J(157696);
         shape1CLine26.CurrentNumber = A.CUJ.J(157700);
         shape1CLine26.CurrentLength = A.CUJ.J(157704);
@@ -1423,8 +1423,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Step = (ushort)A.CUJ.J(157728);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(141492));
         shape1CLine26.IsReversed = A.CUJ.J(157732) != 0;
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(141976));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(141976));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157736);
@@ -1438,12 +1438,12 @@ namespace Lanvemex.Components.Data.Templates
         // From this line on the lines use other Numbers and Directions than the four shared by the
         // other shapes.
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148839));
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(144173));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(135659));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(144173));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(135659)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157776);
-        shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157780);
+        shape1CLine26.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157780);
         shape1CLine26.CurrentPosition = A.CUJ.J(157784);
         shape1CLine26.CurrentNumber = A.CUJ.J(157788);
         shape1CLine26.LengthType = (ushort)A.CUJ.J(157792);
@@ -1453,8 +1453,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.PointTwoId = A.CUJ.acqt(157812);
         shape1CLine26.Step = (ushort)A.CUJ.J(157820);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148866));
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(144203));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(135719));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(144203));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(135719)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157824);
@@ -1467,14 +1467,14 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.PointTwoId = A.CUJ.acqt(157856);
         shape1CLine26.Step = (ushort)A.CUJ.J(157864);
         // RadiusType is set only on the last two lines of this shape.
-        shape1CLine26.RadiusType = (ShapeMainLineType)(byte)A.CUJ.J(157868);
+        shape1CLine26.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(157868);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148922));
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(145653));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(136345));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(145653));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(136345)));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157872);
-        shape1CLine26.MainLinePosition = (LineLocation)(byte)A.CUJ.J(157876);
+        shape1CLine26.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(157876);
         shape1CLine26.CurrentPosition = A.CUJ.J(157880);
         shape1CLine26.CurrentNumber = A.CUJ.J(157884);
         shape1CLine26.LengthType = (ushort)A.CUJ.J(157888);
@@ -1483,33 +1483,33 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.PointOneId = A.CUJ.acqt(157900);
         shape1CLine26.PointTwoId = A.CUJ.acqt(157908);
         shape1CLine26.Step = (ushort)A.CUJ.J(157916);
-        shape1CLine26.RadiusType = (ShapeMainLineType)(byte)A.CUJ.J(157920);
+        shape1CLine26.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(157920);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148848));
-        shape1CLine26.Number = A.MXI.J(A.HUJ.J(145664));
-        shape1CLine26.Direction = A.PCI.J(A.HUJ.J(136375));
+        shape1CLine26.Key = A.MXI.J(A.HUJ.J(145664));
+        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(136375)));
         shape1CLines.Append(shape1CLine26);
 
         ITableRefShapeMark shape1CMark = shape1C.Marks();
         ITableItemRefShapeMark shape1CMark23;
         shape1CMark23 = shape1CMark.Append();
-        shape1CMark23.Position = (ShapeSide)(byte)A.CUJ.J(157924);
+        shape1CMark23.SideName = (ShapeSide)(byte)A.CUJ.J(157924);
         shape1CMark23.ReferenceLineNumber = A.CUJ.J(157928);
         // The mark uses the node of the third grading point block.
         shape1CMark23.NodeId = A.MXI.J(A.HUJ.J(141630));
-        shape1CMark23.Content = (MarkContentKind)(byte)A.CUJ.J(157932);
-        shape1CMark23.Text = A.SXR.J(A.HUJ.J(141987));
-        shape1CMark23.Number = A.MXI.J(A.HUJ.J(66254));
+        shape1CMark23.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(157932);
+        shape1CMark23.MarkText = A.SXR.J(A.HUJ.J(141987));
+        shape1CMark23.Key = A.MXI.J(A.HUJ.J(66254));
         shape1CMark.Append(shape1CMark23);
       }
       else
       {
         // This has the same lookup pattern as the other shapes. It returns null if no shape has
         // this StyleId.
-        ISingleShape shape1C = baseSize.Shapes().FirstOrDefault(a => a.StyleId.Key == A.CUJ.J(446460));
+        ISingleShape shape1C = baseSize.Shapes().FirstOrDefault(a => a.MetaData.Key.Key == A.CUJ.J(446460));
         IShapeElement shape1CSection = shape1C.SecondarySection();
 
         // Four partial sections are anchored on this id below, more than for the other shapes.
-        Key16 mid1ID = shape1CSection.PartialSectionSafeIds.FirstOrDefault(a => a.Key % A.CUJ.J(446464) == A.CUJ.J(446468));
+        Key16 mid1ID = shape1CSection.GetShapeElementInternalData().FirstOrDefault(a => a.Key % A.CUJ.J(446464) == A.CUJ.J(446468));
 
         shape1CSection.AppendPartialSection(new Key16((ushort)A.CUJ.J(157936)), mid1ID, A.CUJ.J(157940) != 0);
         shape1CSection.AppendPartialSection(new Key16((ushort)A.CUJ.J(157944)), mid1ID, A.CUJ.J(157948) != 0);
@@ -1534,12 +1534,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.PointTwoId = A.CUJ.acqt(158016);
         shape1CLine27.Step = (ushort)A.CUJ.J(158024);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(136749));
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(141905));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(141905));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158028);
-        shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158032);
+        shape1CLine27.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(158032);
         shape1CLine27.CurrentPosition = A.CUJ.J(158036);
         shape1CLine27.CurrentNumber = A.CUJ.J(158040);
         shape1CLine27.LengthType = (ushort)A.CUJ.J(158044);
@@ -1549,8 +1549,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.PointTwoId = A.CUJ.acqt(158064);
         shape1CLine27.Step = (ushort)A.CUJ.J(158072);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(141483));
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(141935));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(141935));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158076);
@@ -1564,12 +1564,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Step = (ushort)A.CUJ.J(158116);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(141512));
         shape1CLine27.IsReversed = A.CUJ.J(158120) != 0;
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(141965));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141916));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(141965));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158124);
-        shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158128);
+        shape1CLine27.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(158128);
         shape1CLine27.CurrentPosition = A.CUJ.J(158132);
         shape1CLine27.CurrentNumber = A.CUJ.J(158136);
         shape1CLine27.CurrentLength = A.CUJ.J(158140);
@@ -1579,8 +1579,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Step = (ushort)A.CUJ.J(158164);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(141492));
         shape1CLine27.IsReversed = A.CUJ.J(158168) != 0;
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(141976));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(141946));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(141976));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158172);
@@ -1592,12 +1592,12 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.PointTwoId = A.CUJ.acqt(158200);
         shape1CLine27.Step = (ushort)A.CUJ.J(158208);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148839));
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(144173));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(135659));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(144173));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(135659)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158212);
-        shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158216);
+        shape1CLine27.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(158216);
         shape1CLine27.CurrentPosition = A.CUJ.J(158220);
         shape1CLine27.CurrentNumber = A.CUJ.J(158224);
         shape1CLine27.LengthType = (ushort)A.CUJ.J(158228);
@@ -1607,8 +1607,8 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.PointTwoId = A.CUJ.acqt(158248);
         shape1CLine27.Step = (ushort)A.CUJ.J(158256);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148866));
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(144203));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(135719));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(144203));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(135719)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158260);
@@ -1620,14 +1620,14 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.PointOneId = A.CUJ.acqt(158284);
         shape1CLine27.PointTwoId = A.CUJ.acqt(158292);
         shape1CLine27.Step = (ushort)A.CUJ.J(158300);
-        shape1CLine27.RadiusType = (ShapeMainLineType)(byte)A.CUJ.J(158304);
+        shape1CLine27.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(158304);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148922));
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(145653));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(136345));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(145653));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(136345)));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158308);
-        shape1CLine27.MainLinePosition = (LineLocation)(byte)A.CUJ.J(158312);
+        shape1CLine27.LineLocationForMainLine = (LineLocation)(byte)A.CUJ.J(158312);
         shape1CLine27.CurrentPosition = A.CUJ.J(158316);
         shape1CLine27.CurrentNumber = A.CUJ.J(158320);
         shape1CLine27.LengthType = (ushort)A.CUJ.J(158324);
@@ -1636,21 +1636,21 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.PointOneId = A.CUJ.acqt(158336);
         shape1CLine27.PointTwoId = A.CUJ.acqt(158344);
         shape1CLine27.Step = (ushort)A.CUJ.J(158352);
-        shape1CLine27.RadiusType = (ShapeMainLineType)(byte)A.CUJ.J(158356);
+        shape1CLine27.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(158356);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148848));
-        shape1CLine27.Number = A.MXI.J(A.HUJ.J(145664));
-        shape1CLine27.Direction = A.PCI.J(A.HUJ.J(136375));
+        shape1CLine27.Key = A.MXI.J(A.HUJ.J(145664));
+        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(136375)));
         shape1CLines.Append(shape1CLine27);
 
         ITableRefShapeMark shape1CMark = shape1C.Marks();
         ITableItemRefShapeMark shape1CMark24;
         shape1CMark24 = shape1CMark.Append();
-        shape1CMark24.Position = (ShapeSide)(byte)A.CUJ.J(158360);
+        shape1CMark24.SideName = (ShapeSide)(byte)A.CUJ.J(158360);
         shape1CMark24.ReferenceLineNumber = A.CUJ.J(158364);
         shape1CMark24.NodeId = A.MXI.J(A.HUJ.J(141630));
-        shape1CMark24.Content = (MarkContentKind)(byte)A.CUJ.J(158368);
-        shape1CMark24.Text = A.SXR.J(A.HUJ.J(141987));
-        shape1CMark24.Number = A.MXI.J(A.HUJ.J(66254));
+        shape1CMark24.MarkContentKind = (MarkContentKind)(byte)A.CUJ.J(158368);
+        shape1CMark24.MarkText = A.SXR.J(A.HUJ.J(141987));
+        shape1CMark24.Key = A.MXI.J(A.HUJ.J(66254));
         shape1CMark.Append(shape1CMark24);
       }
     }

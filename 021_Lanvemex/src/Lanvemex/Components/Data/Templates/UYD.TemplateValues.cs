@@ -668,5 +668,23 @@ namespace A
         public global::Lanvemex.Components.Data.Key16 ControlPointKey { get; set; }
 
         public Lanvemex.Components.Data.Templates.LineSeam Seam { get; } = new Lanvemex.Components.Data.Templates.LineSeam();
+
+        public int CurrentPosition { get; set; }
+
+        public int CurrentNumber { get; set; }
+
+        public int CurrentLength { get; set; }
+
+        public int AddMarkPosition { get; set; }
+
+        public double PointOneId { get; set; }
+
+        public double PointTwoId { get; set; }
+
+        public ushort Step { get; set; }
+
+        public bool IsReversed { get; set; }
+
+        public ushort LengthType { get; set; }
     }
 }

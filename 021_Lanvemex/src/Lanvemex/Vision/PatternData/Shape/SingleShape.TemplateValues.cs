@@ -73,5 +73,7 @@ namespace Lanvemex.Vision.PatternData.Shape
         public global::Lanvemex.Components.Data.Key16 ConstructionInfoId { get; set; }
 
         public System.Guid RefMirrorPieceShapeGroupKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CommonWidth { get; set; }
     }
 }

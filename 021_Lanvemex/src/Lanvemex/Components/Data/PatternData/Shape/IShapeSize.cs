@@ -269,5 +269,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool NaturalSize { get; set; }
 
 		System.Guid GroupKey { get; set; }
+
+		/// <summary>
+		/// Whether a size is used for the designer's grading calculation and its type description (a
+		/// basic-data template's, setter 3.1); each keeps what is set.
+		/// </summary>
+		bool IsUsedForDesignerGradingCalculation { get; set; }
+
+		System.Guid TypeDescriptionId { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -483,5 +483,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The mirror piece's group a basic-data template (setter 113) gives a shape; keeps what is set.
 		/// </summary>
 		System.Guid RefMirrorPieceShapeGroupKey { get; set; }
+
+		/// <summary>
+		/// The common width a basic-data template (setter 3.1) gives a shape; keeps what is set.
+		/// </summary>
+		global::Lanvemex.Components.Data.Key16 CommonWidth { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -41,5 +41,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 GradingPointNameId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceToNodeId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceToVariantNodeId { get; set; }
     }
 }

@@ -478,5 +478,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double FirstReferenceDescription { get; set; }
 
         double SecondReferenceDescription { get; set; }
+
+        /// <summary>
+        /// The mirror a basic-data template (setter 3.1) gives a concrete entry; keeps what is set.
+        /// </summary>
+        double Mirror { get; set; }
     }
 }

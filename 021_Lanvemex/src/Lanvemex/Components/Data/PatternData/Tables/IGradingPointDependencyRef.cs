@@ -145,5 +145,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The grading point name a template (setter 73) gives a dependency; keeps what is set.
         /// </summary>
         global::Lanvemex.Components.Data.Key16 GradingPointNameId { get; set; }
+
+        /// <summary>
+        /// The node and variant node references a basic-data template (setter 3.1) gives a dependency;
+        /// each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ReferenceToNodeId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceToVariantNodeId { get; set; }
     }
 }

@@ -649,5 +649,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
 
         System.Guid SizeKey { get; set; }
+
+        /// <summary>
+        /// The type description, formula and variant references and the variant flag a basic-data
+        /// template (setter 3.1) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        System.Guid TypeDescriptionId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16? ReferenceToFormulaId { get; set; }
+
+        bool DependsOnVariantOnly { get; set; }
+
+        global::Lanvemex.Components.Data.Key16? ReferenceToVariantNumber { get; set; }
     }
 }

@@ -430,5 +430,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkingRow { get; set; }
 
         string Comment { get; set; }
+
+        /// <summary>
+        /// The type description, stretch, name, height, row index and row position a basic-data template
+        /// (setter 3.1) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        System.Guid InformationTypeDescriptionId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ShapeStretch { get; set; }
+
+        string Name { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 HeightUnitValue1 { get; set; }
+
+        ushort PieceRowIndex { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId PieceRowXPositionUnitValue { get; set; }
     }
 }

@@ -358,4 +358,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
 
     System.Guid SizeKey { get; set; }
+
+    /// <summary>
+    /// The formula reference, type description and variant flag a basic-data template (setter 3.1)
+    /// gives a grading point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 ReferenceToFormulaId { get; set; }
+
+    System.Guid TypeDescriptionId { get; set; }
+
+    bool WorkOnlyWithVariant { get; set; }
 }

@@ -1680,5 +1680,27 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 ControlPointKey { get; set; }
 
         Lanvemex.Components.Data.Templates.LineSeam Seam { get; }
+
+        /// <summary>
+        /// The current position, number and length, mark position, point ids, step, reversal and length
+        /// type a basic-data template (setter 3.1) gives a line; each keeps what is set.
+        /// </summary>
+        int CurrentPosition { get; set; }
+
+        int CurrentNumber { get; set; }
+
+        int CurrentLength { get; set; }
+
+        int AddMarkPosition { get; set; }
+
+        double PointOneId { get; set; }
+
+        double PointTwoId { get; set; }
+
+        ushort Step { get; set; }
+
+        bool IsReversed { get; set; }
+
+        ushort LengthType { get; set; }
     } // ITableItemRefShapeLine
 } // ns

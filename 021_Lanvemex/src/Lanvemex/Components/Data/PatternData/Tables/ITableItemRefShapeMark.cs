@@ -313,5 +313,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Position<double> Position { get; set; }
 
         global::Lanvemex.Components.Data.Position<int> FontSize { get; set; }
+
+        /// <summary>
+        /// The reference line and node a basic-data template (setter 3.1) gives a mark; each keeps what
+        /// is set.
+        /// </summary>
+        int ReferenceLineNumber { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 NodeId { get; set; }
     }
 }

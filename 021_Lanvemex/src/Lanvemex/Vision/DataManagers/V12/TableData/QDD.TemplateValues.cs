@@ -252,5 +252,7 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double FirstReferenceDescription { get; set; }
 
         public double SecondReferenceDescription { get; set; }
+
+        public double Mirror { get; set; }
     }
 }
