@@ -1130,5 +1130,11 @@ namespace A {
             f2 = 31,
             v = 32,
         }
+
+        public int SeamWidth { get; set; }
+
+        public int SeamCornerType { get; set; }
+
+        public int SeamOffset { get; set; }
     }
 }

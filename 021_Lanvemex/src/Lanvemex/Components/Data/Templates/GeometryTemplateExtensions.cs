@@ -136,12 +136,22 @@ namespace Lanvemex.Components.Data.Templates
 
         private readonly List<IShapeElement> elements = new List<IShapeElement>();
 
+        private ushort id;
+
         internal ShapeGeometry(ISingleShape shape)
         {
             this.shape = shape;
         }
 
-        public Key16 Id { get; set; }
+        /// <summary>
+        /// The id, kept as its number (a key field would tie the type's loading to the key's
+        /// presentation types).
+        /// </summary>
+        public Key16 Id
+        {
+            get { return new Key16(id); }
+            set { id = value; }
+        }
 
         public SingleShapeKind SingleShapeKind { get; set; }
 

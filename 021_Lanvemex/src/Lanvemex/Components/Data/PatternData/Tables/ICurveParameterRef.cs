@@ -63,5 +63,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         SteppingHeight SteppingHeightOption { get; set; }
         event EventHandler<EventArgs<CurveParameterRefProperties>> Changed;
+
+        /// <summary>
+        /// The seam's width, corner type and offset the pooled template 77 gives a line's curve
+        /// parameter (the template 73's Seam); each keeps what is set.
+        /// </summary>
+        int SeamWidth { get; set; }
+
+        int SeamCornerType { get; set; }
+
+        int SeamOffset { get; set; }
     }
 }
