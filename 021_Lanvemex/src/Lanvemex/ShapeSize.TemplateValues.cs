@@ -49,5 +49,7 @@ namespace Lanvemex
         public bool IsUsedForDesignerGradingCalculation { get; set; }
 
         public System.Guid TypeDescriptionId { get; set; }
+
+        public System.Guid ProductKey { get; set; }
     }
 }

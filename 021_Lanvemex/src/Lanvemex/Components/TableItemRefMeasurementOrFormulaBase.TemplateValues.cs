@@ -46,5 +46,11 @@ namespace Lanvemex.Components
         public System.Guid SizeKey { get; set; }
 
         public string DataTypeDescription { get; set; }
+
+        public string Unit { get; set; }
+
+        public string MarkKey { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
     }
 }

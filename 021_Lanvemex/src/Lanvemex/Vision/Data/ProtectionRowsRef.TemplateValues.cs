@@ -43,5 +43,9 @@ namespace Lanvemex.Vision.Data
         public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId StartRow { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId EndRow { get; set; }
+
+        public string GradingPoint { get; set; }
+
+        public string SecondGradingPoint { get; set; }
     }
 }

@@ -165,5 +165,25 @@ namespace Melnoro.Tables.Shape
         public int ReferenceLineNumber { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 NodeId { get; set; }
+
+        public object NewLineValue { get; set; }
+
+        public int Column { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        public object Range { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public int UniqueName { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> UsedShapeRange { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> MarkPoints { get; set; }
+
+        public System.DateTime Date { get; set; }
     }
 }

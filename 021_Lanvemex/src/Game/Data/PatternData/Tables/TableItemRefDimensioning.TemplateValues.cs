@@ -299,5 +299,13 @@ namespace Game.Data.PatternData.Tables
         public bool DependsOnVariantOnly { get; set; }
 
         public global::Lanvemex.Components.Data.Key16? ReferenceToVariantNumber { get; set; }
+
+        public string ShapePiece { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public string Group { get; set; }
+
+        public int ShapeLine { get; set; }
     }
 }

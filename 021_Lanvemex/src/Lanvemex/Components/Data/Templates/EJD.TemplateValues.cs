@@ -97,5 +97,11 @@ namespace A
         public System.Guid TypeDescriptionId { get; set; }
 
         public bool WorkOnlyWithVariant { get; set; }
+
+        public string CadSegment { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public string GradingPoint { get; set; }
     }
 }

@@ -125,5 +125,17 @@ namespace A
         public ushort PieceRowIndex { get; set; }
 
         public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId PieceRowXPositionUnitValue { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public string ShapePiece { get; set; }
+
+        public string Type { get; set; }
+
+        public string LinkingGradingPoint { get; set; }
+
+        public string UsedShapeRange { get; set; }
+
+        public string Material { get; set; }
     }
 }

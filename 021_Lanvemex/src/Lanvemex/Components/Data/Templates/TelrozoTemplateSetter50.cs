@@ -2,11 +2,8 @@ using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Lining;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.PatternMeasurement;
-using Lanvemex.Components.Translation;
 
 namespace Lanvemex.Components.Data.Templates
 {
@@ -55,7 +52,7 @@ namespace Lanvemex.Components.Data.Templates
 			// The size-specific data is tied to the product key and to the enumeration key of the
 			// measurement entry created above. Every formula below repeats this call with the same
 			// two arguments.
-			newFormula.SizeSpecificMeasurementData = SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.EnumerationKey);
+			newFormula.AddSizeSpecificMeasurementOrFormulaData(SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.Key));
 			// Each formula block assigns item.Formula again. The later assignment replaces the
 			// earlier one, so after the last block item.Formula refers to the formula described by
 			// FontWitoutSlitUp.
@@ -73,7 +70,7 @@ namespace Lanvemex.Components.Data.Templates
 			                        new UsedMeasurementOrFormulaReference(true, MeaPartPanel.CBM));
 			newFormula.Unit = ResourcesTelrozoMeasurements.Millimeters;
 			newFormula.MarkKey = ResourcesTelrozoMeasurements.NLength;
-			newFormula.SizeSpecificMeasurementData = SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.EnumerationKey);
+			newFormula.AddSizeSpecificMeasurementOrFormulaData(SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.Key));
 			item.Formula = newFormula;
 			formulas.Item_Add(newFormula);
 
@@ -88,7 +85,7 @@ namespace Lanvemex.Components.Data.Templates
 									new UsedMeasurementOrFormulaReference(true, MeaPartPanel.KTF));
 			newFormula.Unit = ResourcesTelrozoMeasurements.Millimeters;
 			newFormula.MarkKey = ResourcesTelrozoMeasurements.BackWide;
-			newFormula.SizeSpecificMeasurementData = SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.EnumerationKey);
+			newFormula.AddSizeSpecificMeasurementOrFormulaData(SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.Key));
 			item.Formula = newFormula;
 			formulas.Item_Add(newFormula);
 
@@ -103,7 +100,7 @@ namespace Lanvemex.Components.Data.Templates
 			                        new UsedMeasurementOrFormulaReference(true, MeaPartPanel.KTF));
 			newFormula.Unit = ResourcesTelrozoMeasurements.Millimeters;
 			newFormula.MarkKey = ResourcesTelrozoMeasurements.BackBroad;
-			newFormula.SizeSpecificMeasurementData = SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.EnumerationKey);
+			newFormula.AddSizeSpecificMeasurementOrFormulaData(SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.Key));
 			item.Formula = newFormula;
 			formulas.Item_Add(newFormula);
 
@@ -119,7 +116,7 @@ namespace Lanvemex.Components.Data.Templates
 			                        new UsedMeasurementOrFormulaReference(true, MeaPartPanel.CCR));
 			newFormula.Unit = ResourcesTelrozoMeasurements.Millimeters;
 			newFormula.MarkKey = ResourcesTelrozoMeasurements.BackWitoutSlitUp;
-			newFormula.SizeSpecificMeasurementData = SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.EnumerationKey);
+			newFormula.AddSizeSpecificMeasurementOrFormulaData(SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.Key));
 			item.Formula = newFormula;
 			formulas.Item_Add(newFormula);
 
@@ -135,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates
 			                        new UsedMeasurementOrFormulaReference(true, MeaPartPanel.CCR));
 			newFormula.Unit = ResourcesTelrozoMeasurements.Millimeters;
 			newFormula.MarkKey =ResourcesTelrozoMeasurements.FontWitoutSlitUp;
-			newFormula.SizeSpecificMeasurementData = SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.EnumerationKey);
+			newFormula.AddSizeSpecificMeasurementOrFormulaData(SpecificDataTelrozo.CreateSizeSpecificMeasurementOrFormulaData(Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey), item.Key));
 			item.Formula = newFormula;
 			formulas.Item_Add(newFormula);
 
@@ -146,7 +143,7 @@ namespace Lanvemex.Components.Data.Templates
 			// the product key, then one or more concrete dimensionings, and finally the item is
 			// passed back to Item_Add.
 			ITableItemRefDimensioning dimItem = dimTable.Item_Add();
-			dimItem.Used = true;
+			dimItem.IsUsed = true;
 			dimItem.ShapePiece = ResourcesTelrozoMeasurements.LengthGarnment;
 			dimItem.UsedInDataExchange = true;
 			dimItem.Group = ResourcesTelrozoMeasurements.FullLength;
@@ -166,7 +163,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			//Dimensionierung
 			dimItem = dimTable.Item_Add();
-			dimItem.Used = true;
+			dimItem.IsUsed = true;
 			dimItem.UsedInDataExchange = true;
 			dimItem.Group = ResourcesTelrozoMeasurements.FullLength;
 			// This entry sets no ShapePiece and is tied to a shape line, VerticalMiddle, instead.
@@ -212,7 +209,7 @@ namespace Lanvemex.Components.Data.Templates
 
 			//Dimensionierung
 			dimItem = dimTable.Item_Add();
-			dimItem.Used = true;
+			dimItem.IsUsed = true;
 			dimItem.ShapePiece = ResourcesTelrozoMeasurements.LengthGarnment;
 			dimItem.UsedInDataExchange = true;
 			dimItem.Group = ResourcesTelrozoMeasurements.LLower;
@@ -252,7 +249,7 @@ namespace Lanvemex.Components.Data.Templates
 			// paired the same way.
 			ITableItemRefGradingPoint singlePoint = gradingPoint.Item_Add();
 
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.TopMiddle;
 			// The dependency is created by Add with its kind, then configured, and then passed to
 			// Add again. Every dependency block follows this order.
@@ -267,7 +264,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.VerticalDownFrontOut;
 			dependencyRef =   singlePoint.Add(GradingPointDependendyKind.HorizontalStaticGroup);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -278,7 +275,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.VerticalDownMiddle;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.HorizontalStaticGroup);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -289,7 +286,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.VerticalDownFrontIn;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.HorizontalStaticGroup);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -300,7 +297,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.TopLeft;
 			// StaticFree dependencies set no Orientation, only the key they depend on.
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.StaticFree);
@@ -313,7 +310,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.TopLeft;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.StaticFree);
 			dependencyRef.DependendOnGradingPointKey = new Key16(74527);
@@ -323,7 +320,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Used = true;
+			singlePoint.IsUsed = true;
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.TopLeft;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.StaticFree);
 			dependencyRef.DependendOnGradingPointKey = new Key16(74527);
@@ -335,7 +332,7 @@ namespace Lanvemex.Components.Data.Templates
 			singlePoint = gradingPoint.Item_Add();
 			// From here on the points set Width instead of Used, and only the last one sets
 			// UsedInDataExchange.
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.LinksVertikalMiddle;
 			// This is the only ToMasterSamePatternPart dependency. It sets CurrentPatternPart
 			// instead of a grading point key.
@@ -346,7 +343,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.LowerHalf;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.ShapeBenchmark);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -355,7 +352,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.UppperHalf;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.ShapeBenchmark);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -364,7 +361,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.PanelSleeveLower;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.ShapeBenchmark);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -373,7 +370,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.PanelSleeveUpper;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.ShapeBenchmark);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -382,7 +379,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.LeftHalf;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.ShapeBenchmark);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -392,7 +389,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			singlePoint.CadSegment = ResourcesTelrozoMeasurements.RightHalf;
 			dependencyRef = singlePoint.Add(GradingPointDependendyKind.ShapeBenchmark);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
@@ -401,7 +398,7 @@ namespace Lanvemex.Components.Data.Templates
 			gradingPoint.Item_Add(singlePoint);
 
 			singlePoint = gradingPoint.Item_Add();
-			singlePoint.Width = true;
+			singlePoint.SetS("Width", true);
 			// This is the only segment set from a literal string instead of a resource, and the
 			// only grading point added without a dependency.
 			singlePoint.CadSegment = "Hälfte rechts";
@@ -421,12 +418,12 @@ namespace Lanvemex.Components.Data.Templates
 
 			// ProtectionRowsRef is called twice. The first result receives GradingPoint and the
 			// second SecondGradingPoint, each marked as used.
-			IProtectionRowsRef protectionRef = refFabricPiece.ProtectionRowsRef();
-			protectionRef.Used = true;
+			IProtectionRowsRef protectionRef = refFabricPiece.ProtectionRowsRef;
+			protectionRef.IsUsed = true;
 			protectionRef.GradingPoint = ResourcesTelrozoMeasurements.LInnerSleeve;
 
-			protectionRef = refFabricPiece.ProtectionRowsRef();
-			protectionRef.Used = true;
+			protectionRef = refFabricPiece.ProtectionRowsRef;
+			protectionRef.IsUsed = true;
 			protectionRef.SecondGradingPoint = ResourcesTelrozoMeasurements.LLower;
 
 			// The linking grading point uses the same resource as the first protection row,
@@ -437,23 +434,23 @@ namespace Lanvemex.Components.Data.Templates
 			fabricPieceTable.Item_Add(refFabricPiece);
 
 			//Grundform
-			IShapeSize shapeSize = shapeData.Shape.FirstOrDefault(s => s.ProductKey == Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey));
+			IShapeSize shapeSize = shapeData.ShapeSizes.FirstOrDefault(s => s.ProductKey == Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey));
 			// When no size carries the product key, a new size is created, marked as default and
 			// given the key. Later runs then find it here and do not add another one.
 			if (shapeSize == null)
 			{
 				shapeSize = shapeData.AddShapeSize(ResourcesTelrozoMeasurements.Single);
-				shapeSize.SetAsDefault = true;
+				shapeSize.IsBase = true;
 				shapeSize.ProductKey = Guid.Parse(ResourcesTelrozoMeasurements.ProductCodeKey);
 			}
 
 			// The lookup by unique name keeps a second run of this setter from creating a
 			// duplicate auxiliary shape. If a shape with this name already exists, the else branch
 			// adds its mirrors, lines and marks to that shape instead.
-			if(!shapeSize.SingleShape().Any(s => s.UniqueName.Key == ResourcesTelrozoAuxGeoType.CreateVerticalLineIntersectionLink))
+			if(!shapeSize.SingleShape().Any(s => s.MetaData.Key.Key == ResourcesTelrozoAuxGeoType.CreateVerticalLineIntersectionLink))
 			{
-				ISingleShape singleShape = shapeSize.CreateSingleShape();
-				IShapeElement shapeElement = singleShape.Graph;
+				ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
+				IShapeElement shapeElement = singleShape.Outline;
 				// The new auxiliary shape links back to its own unique name. The Any check above
 				// searches for exactly this name on later runs.
 				singleShape.LinkingProductId = ResourcesTelrozoMeasurements.NameProtection;
@@ -461,10 +458,10 @@ namespace Lanvemex.Components.Data.Templates
 				singleShape.ShapeInputType = ShapeInputType.MeasurementInput;
 				singleShape.LineColor = ResourcesTelrozoAuxGeoType.Blue;
 
-				IShapeElement graph = singleShape.Graph;
+				IShapeElement graph = singleShape.Outline;
 				// Mirroring is along Y, and the four keys below are the intersections used for
 				// that mirror.
-				graph.MirrorType = ShapeMirrorType.MirrorY;
+				graph.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
 
 				graph.AddKeyIntersectionMirror(new Key16(143515));
 				graph.AddKeyIntersectionMirror(new Key16(143735));
@@ -483,7 +480,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.GradingKey = new Key16(145096);
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(3, 3);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoMeasurements.BackOuter;
@@ -499,7 +496,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.GradingKey = new Key16(145169);
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(6, 9);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoMeasurements.CCW;
@@ -511,7 +508,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.Substract;
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(3, 3);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetSubstract;
@@ -530,7 +527,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.NewLineValue = ResourcesTelrozoAuxGeoType.Add;
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(6, 9);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -544,12 +541,12 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// The Any check above used the same predicate, so this FirstOrDefault finds a
 				// shape here and singleShape is not null.
-				ISingleShape singleShape = shapeSize.SingleShape().FirstOrDefault(s => s.UniqueName.Key == ResourcesTelrozoAuxGeoType.CreateVerticalLineIntersectionLink);
+				ISingleShape singleShape = shapeSize.SingleShape().FirstOrDefault(s => s.MetaData.Key.Key == ResourcesTelrozoAuxGeoType.CreateVerticalLineIntersectionLink);
 
-				IShapeElement shapeElement = singleShape.Graph;
+				IShapeElement shapeElement = singleShape.Outline;
 				// The product with key 143473 is looked up once and reused for both MirrorY calls
 				// below.
-				Key16 product = shapeElement.Products.FirstOrDefault(s => s.Key == 143473);
+				Key16 product = shapeElement.GetShapeElementInternalData().FirstOrDefault(s => s.Key == 143473);
 				// Only the first MirrorY call passes true as its third argument.
 				shapeElement.MirrorY(new Key16(143515), product, true);
 				shapeElement.MirrorY(new Key16(143735), product);
@@ -569,7 +566,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.GradingKey = new Key16(144088);
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(3, 3);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoMeasurements.TransferSubstract;
@@ -583,7 +580,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.GradingKey = new Key16(144099);
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(6, 9);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoMeasurements.CCW;
@@ -599,7 +596,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.GradingKey = new Key16(144110);
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(6, 9);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -614,7 +611,7 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.GradingKey = new Key16(144121);
 				oneLine.ShapePoint = new Position<int>(0, 0);
 				oneLine.XShapePoint = new Position<int>(6, 9);
-				oneLine.ShapeLineType = ShapeMainLineType.Aux;
+				oneLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				oneLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				oneLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				oneLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -623,9 +620,9 @@ namespace Lanvemex.Components.Data.Templates
 				oneLine.IntersectionKey = new Position<int>(143597, 143474);
 			}
 
-			if (!shapeSize.SingleShape().Any(s => s.UniqueName.Key == ResourcesTelrozoAuxGeoType.CreateIntersectionSidePoint))
+			if (!shapeSize.SingleShape().Any(s => s.MetaData.Key.Key == ResourcesTelrozoAuxGeoType.CreateIntersectionSidePoint))
 			{
-				ISingleShape singleShape = shapeSize.CreateSingleShape();
+				ISingleShape singleShape = shapeData.CreateSingleShape(shapeSize);
 				singleShape.LinkingProductId = ResourcesTelrozoMeasurements.NameProtection;
 				singleShape.LinkingUniqueNameId = ResourcesTelrozoAuxGeoType.CreateIntersectionSidePoint;
 				// This shape sets TextSize to 5, which the vertical-line shape does not set.
@@ -633,8 +630,8 @@ namespace Lanvemex.Components.Data.Templates
 				singleShape.ShapeInputType = ShapeInputType.MeasurementInput;
 				singleShape.LineColor = ResourcesTelrozoAuxGeoType.Blue;
 
-				IShapeElement graph = singleShape.Graph;
-				graph.MirrorType = ShapeMirrorType.MirrorY;
+				IShapeElement graph = singleShape.Outline;
+				graph.MirrorType = ShapeMirrorType.MirrorOnVerticalAxis;
 				// Five intersection keys are mirrored. In the else branch the first four are
 				// passed to MirrorY, and only 143084 and 143870 are added as intersection mirrors.
 				graph.AddKeyIntersectionMirror(new Key16(143028));
@@ -652,7 +649,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141905);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(3, 3);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoMeasurements.BackOuter;
@@ -671,7 +668,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141965);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetSubstract;
@@ -685,7 +682,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141935);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoMeasurements.CCW;
@@ -700,7 +697,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141976);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -714,7 +711,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(144173);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoMeasurements.CCW;
@@ -729,7 +726,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(144203);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -745,7 +742,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(145664);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -760,7 +757,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(145675);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -773,8 +770,8 @@ namespace Lanvemex.Components.Data.Templates
 				ITableRefShapeMark markRef = singleShape.AddShapeMarkRef();
 				ITableItemRefShapeMark oneMark = markRef.AddItem();
 
-				oneMark.AuxMarkPosition = ShapeSide.Right;
-				oneMark.Text = ResourcesTelrozoAuxGeoType.Telescoping;
+				oneMark.SideName = ShapeSide.Right;
+				oneMark.SetS("Text", ResourcesTelrozoAuxGeoType.Telescoping);
 				oneMark.NewLineValue = ResourcesTelrozoMeasurements.BackOuter;
 				oneMark.Column = ResourcesTelrozoAuxGeoType.True;
 				oneMark.GradingKey = new Key16(146070);
@@ -787,11 +784,11 @@ namespace Lanvemex.Components.Data.Templates
 
 				oneMark = markRef.AddItem();
 				oneMark.MarkType = ShapeMarkKind.Point;
-				oneMark.AuxMarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder1;
+				oneMark.MarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder1;
 				// Both point marks take their ElementKey from range value 145686 and share
 				// GradingKey 62417.
 				oneMark.ElementKey = lineRef.RangeValue(145686);
-				oneMark.Text = ResourcesTelrozoAuxGeoType.Telescoping;
+				oneMark.SetS("Text", ResourcesTelrozoAuxGeoType.Telescoping);
 				oneMark.NewLineValue = ResourcesTelrozoAuxGeoType.Shoulder;
 				oneMark.Column = ResourcesTelrozoAuxGeoType.True;
 				oneMark.UsedShapeRange = new Position<double>( 0, 1);
@@ -807,9 +804,9 @@ namespace Lanvemex.Components.Data.Templates
 				markRef.AddItem(oneMark);
 				oneMark = markRef.AddItem();
 				oneMark.MarkType = ShapeMarkKind.Point;
-				oneMark.AuxMarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder2;
+				oneMark.MarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder2;
 				oneMark.ElementKey = lineRef.RangeValue(145686);
-				oneMark.Text = ResourcesTelrozoAuxGeoType.Telescoping;
+				oneMark.SetS("Text", ResourcesTelrozoAuxGeoType.Telescoping);
 				oneMark.NewLineValue = ResourcesTelrozoAuxGeoType.Shoulder;
 				oneMark.Column = ResourcesTelrozoAuxGeoType.True;
 				oneMark.UsedShapeRange = new Position<double>(0, 1);
@@ -823,9 +820,9 @@ namespace Lanvemex.Components.Data.Templates
 			{
 				// The Any check above used the same predicate, so this FirstOrDefault finds a
 				// shape here and singleShape is not null.
-				ISingleShape singleShape = shapeSize.SingleShape().FirstOrDefault(s => s.UniqueName.Key == ResourcesTelrozoAuxGeoType.CreateIntersectionSidePoint);
-				IShapeElement shapeElement = singleShape.Graph;
-				Key16 product = shapeElement.Products.FirstOrDefault(s => s.Key == 143473);
+				ISingleShape singleShape = shapeSize.SingleShape().FirstOrDefault(s => s.MetaData.Key.Key == ResourcesTelrozoAuxGeoType.CreateIntersectionSidePoint);
+				IShapeElement shapeElement = singleShape.Outline;
+				Key16 product = shapeElement.GetShapeElementInternalData().FirstOrDefault(s => s.Key == 143473);
 				// All four MirrorY calls here pass true, unlike the vertical-line shape, where
 				// only the first call does.
 				shapeElement.MirrorY(new Key16(143028), product, true);
@@ -845,7 +842,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141905);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(3, 3);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoMeasurements.BackOuter;
@@ -860,7 +857,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141965);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetSubstract;
@@ -874,7 +871,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141935);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoMeasurements.CCW;
@@ -889,7 +886,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(141976);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -903,7 +900,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(144173);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoMeasurements.CCW;
@@ -918,7 +915,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(144203);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -932,7 +929,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(145664);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -947,7 +944,7 @@ namespace Lanvemex.Components.Data.Templates
 				refLine.GradingKey = new Key16(145675);
 				refLine.ShapePoint = new Position<int>(0, 0);
 				refLine.XShapePoint = new Position<int>(6, 9);
-				refLine.ShapeLineType = ShapeMainLineType.Aux;
+				refLine.ShapeMainLineType = ShapeMainLineType.Aux;
 				refLine.LineColor = ResourcesTelrozoAuxGeoType.White;
 				refLine.UniqueName = ResourcesTelrozoAuxGeoType.SchulterInsert;
 				refLine.Master = ResourcesTelrozoAuxGeoType.PrintingOffsetAdd;
@@ -960,8 +957,8 @@ namespace Lanvemex.Components.Data.Templates
 				ITableRefShapeMark markRef = singleShape.AddShapeMarkRef();
 				ITableItemRefShapeMark oneMark = markRef.AddItem();
 
-				oneMark.AuxMarkPosition = ShapeSide.Right;
-				oneMark.Text = ResourcesTelrozoAuxGeoType.Telescoping;
+				oneMark.SideName = ShapeSide.Right;
+				oneMark.SetS("Text", ResourcesTelrozoAuxGeoType.Telescoping);
 				oneMark.NewLineValue = ResourcesTelrozoMeasurements.BackOuter;
 				oneMark.Column = ResourcesTelrozoAuxGeoType.True;
 				oneMark.GradingKey = new Key16(146070);
@@ -973,9 +970,9 @@ namespace Lanvemex.Components.Data.Templates
 
 				oneMark = markRef.AddItem();
 				oneMark.MarkType = ShapeMarkKind.Point;
-				oneMark.AuxMarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder1;
+				oneMark.MarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder1;
 				oneMark.ElementKey = lineRef.RangeValue(145686);
-				oneMark.Text = ResourcesTelrozoAuxGeoType.Telescoping;
+				oneMark.SetS("Text", ResourcesTelrozoAuxGeoType.Telescoping);
 				oneMark.NewLineValue = ResourcesTelrozoAuxGeoType.Shoulder;
 				oneMark.Column = ResourcesTelrozoAuxGeoType.True;
 				oneMark.UsedShapeRange = new Position<double>(0, 1);
@@ -988,9 +985,9 @@ namespace Lanvemex.Components.Data.Templates
 
 				oneMark = markRef.AddItem();
 				oneMark.MarkType = ShapeMarkKind.Point;
-				oneMark.AuxMarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder2;
+				oneMark.MarkLinePosition = ShapeMarkLinePos.CalculationPointShoulder2;
 				oneMark.ElementKey = lineRef.RangeValue(145686);
-				oneMark.Text = ResourcesTelrozoAuxGeoType.Telescoping;
+				oneMark.SetS("Text", ResourcesTelrozoAuxGeoType.Telescoping);
 				oneMark.NewLineValue = ResourcesTelrozoAuxGeoType.Shoulder;
 				oneMark.Column = ResourcesTelrozoAuxGeoType.True;
 				oneMark.UsedShapeRange = new Position<double>(0, 1);

@@ -686,5 +686,31 @@ namespace A
         public bool IsReversed { get; set; }
 
         public ushort LengthType { get; set; }
+
+        public int NewLineValue { get; set; }
+
+        public object Grading { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> ShapePoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> XShapePoint { get; set; }
+
+        public int LineColor { get; set; }
+
+        public int UniqueName { get; set; }
+
+        public object Master { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ConstructionKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> IntersectionKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 AdditionalText { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        public bool LineDistance { get; set; }
     }
 }

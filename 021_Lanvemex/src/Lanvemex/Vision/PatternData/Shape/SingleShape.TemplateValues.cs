@@ -75,5 +75,13 @@ namespace Lanvemex.Vision.PatternData.Shape
         public System.Guid RefMirrorPieceShapeGroupKey { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 CommonWidth { get; set; }
+
+        public string LinkingProductId { get; set; }
+
+        public int LinkingUniqueNameId { get; set; }
+
+        public int LineColor { get; set; }
+
+        public int TextSize { get; set; }
     }
 }

@@ -94,4 +94,11 @@ public interface IProtectionRowsRef : IDataContractRef
     global::Lanvemex.Components.Data.PatternData.UnionKeyOrId StartRow { get; set; }
 
     global::Lanvemex.Components.Data.PatternData.UnionKeyOrId EndRow { get; set; }
+
+    /// <summary>
+    /// The grading points a template (setter 50) gives the protection rows; each keeps what is set.
+    /// </summary>
+    string GradingPoint { get; set; }
+
+    string SecondGradingPoint { get; set; }
 }

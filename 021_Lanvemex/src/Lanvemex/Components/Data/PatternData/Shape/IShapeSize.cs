@@ -277,5 +277,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool IsUsedForDesignerGradingCalculation { get; set; }
 
 		System.Guid TypeDescriptionId { get; set; }
+
+		/// <summary>
+		/// The product a template (setter 50) gives a size; keeps what is set.
+		/// </summary>
+		System.Guid ProductKey { get; set; }
 	} //interface IShapeSize
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -488,5 +488,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The common width a basic-data template (setter 3.1) gives a shape; keeps what is set.
 		/// </summary>
 		global::Lanvemex.Components.Data.Key16 CommonWidth { get; set; }
+
+		/// <summary>
+		/// The linking product and name, line colour and text size a template (setter 50) gives a shape;
+		/// each keeps what is set.
+		/// </summary>
+		string LinkingProductId { get; set; }
+
+		int LinkingUniqueNameId { get; set; }
+
+		int LineColor { get; set; }
+
+		int TextSize { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -454,7 +454,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// On the line (the template 51's).
 		OnLine = 102,
 		// Outside on the left (the template 76's).
-		OutsideLeft = 103
+		OutsideLeft = 103,
+		// The shoulder's calculation points (the template 50's).
+		CalculationPointShoulder1 = 104,
+		CalculationPointShoulder2 = 105
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -494,6 +497,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A protection and a text mark (the template 76's).
 		Mark_ProtectionStandard = 45,
 		Mark_Text = 46,
+		// A point mark (the template 50's).
+		Point = 47,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -681,7 +686,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A cut line (the template 51's).
 		CutLine = 110,
 		// A rectilinear curve (the template 76's).
-		Rectilinear = 111
+		Rectilinear = 111,
+		// A master line and a switch (the template 50's).
+		MasterLine = 112,
+		Switch = 113
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -932,6 +940,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Center = 255,
 		// Points given with mismatches (the template 76's).
 		PointedWithMismatches = 110,
+		// Input by measurement (the template 50's).
+		MeasurementInput = 111,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1522,6 +1532,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Lower = 170,
 		Upper = 171,
 		// A full line (the template 76's).
-		Full = 172
+		Full = 172,
+		// An auxiliary line (the template 50's).
+		Aux = 173
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -946,7 +946,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         PointOnShape = 437,
         AdjustedParallelPositionToBefore = 438,
         AdditionOrSubtraction = 439,
-        RelativePosition = 440
+        RelativePosition = 440,
+        // The template 50's dependencies.
+        HorizontalStaticGroup = 441,
+        StaticFree = 442,
+        ToMasterSamePatternPart = 443,
+        ShapeBenchmark = 444
     }
     #endregion
 
@@ -1036,7 +1041,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         KneeHeight = 2003,
         // Orthogonal and parallel (the template 76's).
         Orthogonal = 2004,
-        Parallel = 2005
+        Parallel = 2005,
+        // The middle (the template 50's).
+        Middle = 2006
     }
     #endregion
 

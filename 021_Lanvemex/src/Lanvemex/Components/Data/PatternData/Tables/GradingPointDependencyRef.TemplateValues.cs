@@ -45,5 +45,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.Key16 ReferenceToNodeId { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 ReferenceToVariantNodeId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DependendOnGradingPointKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CurrentPatternPart { get; set; }
     }
 }

@@ -483,5 +483,19 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The mirror a basic-data template (setter 3.1) gives a concrete entry; keeps what is set.
         /// </summary>
         double Mirror { get; set; }
+
+        /// <summary>
+        /// The CAD measurement and segment and the texts a template (setter 50) gives a concrete entry;
+        /// each keeps what is set.
+        /// </summary>
+        string CadMeasurementOrFormula { get; set; }
+
+        string CadSegment { get; set; }
+
+        string AlternateText { get; set; }
+
+        string AlternateShapePiece { get; set; }
+
+        string AdditionalText { get; set; }
     }
 }

@@ -153,5 +153,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 ReferenceToNodeId { get; set; }
 
         global::Lanvemex.Components.Data.Key16 ReferenceToVariantNodeId { get; set; }
+
+        /// <summary>
+        /// The grading point and pattern part a template (setter 50) gives a dependency; each keeps what
+        /// is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 DependendOnGradingPointKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 CurrentPatternPart { get; set; }
     }
 }

@@ -661,5 +661,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool DependsOnVariantOnly { get; set; }
 
         global::Lanvemex.Components.Data.Key16? ReferenceToVariantNumber { get; set; }
+
+        /// <summary>
+        /// The shape piece, data exchange flag, group and shape line a template (setter 50) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        string ShapePiece { get; set; }
+
+        bool UsedInDataExchange { get; set; }
+
+        string Group { get; set; }
+
+        int ShapeLine { get; set; }
     }
 }

@@ -446,5 +446,21 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ushort PieceRowIndex { get; set; }
 
         global::Lanvemex.Components.Data.PatternData.UnionKeyOrId PieceRowXPositionUnitValue { get; set; }
+
+        /// <summary>
+        /// The data exchange flag, shape piece, type, linking grading point, shape range and material a
+        /// template (setter 50) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        bool UsedInDataExchange { get; set; }
+
+        string ShapePiece { get; set; }
+
+        string Type { get; set; }
+
+        string LinkingGradingPoint { get; set; }
+
+        string UsedShapeRange { get; set; }
+
+        string Material { get; set; }
     }
 }

@@ -368,4 +368,14 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
     System.Guid TypeDescriptionId { get; set; }
 
     bool WorkOnlyWithVariant { get; set; }
+
+    /// <summary>
+    /// The CAD segment, data exchange flag and grading point a template (setter 50) gives a grading
+    /// point; each keeps what is set.
+    /// </summary>
+    string CadSegment { get; set; }
+
+    bool UsedInDataExchange { get; set; }
+
+    string GradingPoint { get; set; }
 }

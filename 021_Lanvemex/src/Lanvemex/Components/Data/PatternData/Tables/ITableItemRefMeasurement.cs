@@ -67,4 +67,9 @@ public interface ITableItemRefMeasurement : ITableItemRefMeasurementOrFormulaBas
 	/// The template 134's values; kept as set.
 	/// </summary>
 	bool RestrictSizeValue { get; set; }
+
+	/// <summary>
+	/// The formula a template (setter 50) gives a measurement; keeps what is set.
+	/// </summary>
+	ITableItemRefFormula Formula { get; set; }
 }

@@ -249,5 +249,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 		System.Guid SizeKey { get; set; }
 
 		string DataTypeDescription { get; set; }
+
+		/// <summary>
+		/// The unit, mark key and data exchange flag a template (setter 50) gives a measurement or
+		/// formula; each keeps what is set.
+		/// </summary>
+		string Unit { get; set; }
+
+		string MarkKey { get; set; }
+
+		bool UsedInDataExchange { get; set; }
 	}
 }

@@ -1702,5 +1702,36 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool IsReversed { get; set; }
 
         ushort LengthType { get; set; }
+
+        /// <summary>
+        /// The new line value, grading and its key, shape points, line colour, name, master, construction
+        /// and intersection keys, additional text, element and line distance a template (setter 50) gives
+        /// a line; each keeps what is set.
+        /// </summary>
+        int NewLineValue { get; set; }
+
+        object Grading { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> ShapePoint { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> XShapePoint { get; set; }
+
+        int LineColor { get; set; }
+
+        int UniqueName { get; set; }
+
+        object Master { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ConstructionKey { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> IntersectionKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 AdditionalText { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        bool LineDistance { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -321,5 +321,29 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         int ReferenceLineNumber { get; set; }
 
         global::Lanvemex.Components.Data.Key16 NodeId { get; set; }
+
+        /// <summary>
+        /// The new line value, column, grading key, range, data exchange flag, name, element, shape
+        /// range, mark points and date a template (setter 50) gives a mark; each keeps what is set.
+        /// </summary>
+        object NewLineValue { get; set; }
+
+        int Column { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        object Range { get; set; }
+
+        bool UsedInDataExchange { get; set; }
+
+        int UniqueName { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> UsedShapeRange { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> MarkPoints { get; set; }
+
+        System.DateTime Date { get; set; }
     }
 }

@@ -57,5 +57,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         LeftRow = 32,
         // The shape line (the template 76's).
         ShapeLine = 33,
+        // Enabled (the template 50's).
+        Enabled = 34,
     }
 }

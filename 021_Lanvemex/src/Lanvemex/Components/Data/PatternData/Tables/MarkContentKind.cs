@@ -39,6 +39,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Simple = 33,
         // A curve control and a point (the template 76's).
         CurveControl = 34,
-        Point = 35
+        Point = 35,
+        // The shoulder's telescoping widening (the template 50's).
+        TelescopingShoulderErweitern = 36
     }
 }

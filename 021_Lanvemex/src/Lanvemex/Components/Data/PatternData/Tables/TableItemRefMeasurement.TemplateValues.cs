@@ -15,5 +15,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public int NoteType { get; set; }
 
         public bool RestrictSizeValue { get; set; }
+
+        public ITableItemRefFormula Formula { get; set; }
     }
 }

@@ -254,5 +254,15 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public double SecondReferenceDescription { get; set; }
 
         public double Mirror { get; set; }
+
+        public string CadMeasurementOrFormula { get; set; }
+
+        public string CadSegment { get; set; }
+
+        public string AlternateText { get; set; }
+
+        public string AlternateShapePiece { get; set; }
+
+        public string AdditionalText { get; set; }
     }
 }
