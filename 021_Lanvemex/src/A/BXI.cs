@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BXI.J(dimensioning) is item.CreateSizeSpecificDimensioningData(): the
-	/// size entry the templates fill and then add (OXI.J).
+	/// Call proxy of the obfuscator: BXI.J(dimensioning) is item.CreateSizeSpecificDimensioningData():
+	/// the template 73, the readable copy of the pooled template 77, makes the size entry
+	/// (NewSizeSpecificData) at the same step.
 	/// </summary>
 	internal static class BXI
 	{

@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CNI.J(item) is item.CreateSizeSpecificMeasurementOrFormulaData(): the
-	/// size entry the templates fill and then add (HNI.J).
+	/// Call proxy of the obfuscator: CNI.J(item) is item.CreateSizeSpecificMeasurementOrFormulaData():
+	/// the template 73, the readable copy of the pooled template 77, makes the size entry from the item
+	/// (New()) at the same step.
 	/// </summary>
 	internal static class CNI
 	{

@@ -1145,5 +1145,10 @@ namespace A {
         public bool IsFixed { get; set; }
 
         public double StepWidth { get; set; }
+        public int SeamWidth { get; set; }
+
+        public int SeamCornerType { get; set; }
+
+        public int SeamOffset { get; set; }
     }
 }

@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DVT.J(shapeData, name) is shapeData.CreateShapeSize(name), as the
-	/// pooled template 75 (a copy of the same steps in readable names) makes its size under a name (74325).
+	/// Call proxy of the obfuscator: DVT.J(shapeData, name) is shapeData.CreateShapeSize(name): the
+	/// template 73, the readable copy of the pooled template 77, makes the size under the same name
+	/// (74325) where none is found.
 	/// </summary>
 	internal static class DVT
 	{

@@ -1,23 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FCL.J(formula, text) is item.Expression = text, as the pooled template
-	/// 75 (a copy of the same steps in readable names) sets a formula's expression (151776) first.
+	/// Call proxy of the obfuscator: FCL.J(formula, text) sets item.Description: the template 73, the
+	/// readable copy of the pooled template 77, gives the same texts (151776, 152015, ...) to each
+	/// formula's Description.
 	/// </summary>
 	internal static class FCL
 	{
 		public static void J(ITableItemRefMeasurementOrFormulaBase item, string text)
 		{
-			item.Expression = text;
+			item.Description = text;
 		}
 	}
 }

@@ -1,23 +1,17 @@
-using System;
-using System.Collections.Generic;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GTZ.J(mark, position) is mark.SvgRect = position, the two floating
-	/// point values the pooled template 75 (a copy of the same steps in readable names) gives a mark.
+	/// Call proxy of the obfuscator: GTZ.J(mark, position) sets mark.Position: the template 73, the
+	/// readable copy of the pooled template 77, sets the mark's position at the same step.
 	/// </summary>
 	internal static class GTZ
 	{
 		public static void J(ITableItemRefShapeMark mark, Position<double> position)
 		{
-			mark.SvgRect = position;
+			mark.Position = position;
 		}
 	}
 }

@@ -1,17 +1,10 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HLE.J(table) is table.CreateItem(): the grading templates 52 and 77
-	/// make a new fabric piece, fill it and then add it (AUV.J).
+	/// Call proxy of the obfuscator: HLE.J(table) is table.CreateItem(): the template 73, the readable
+	/// copy of the pooled template 77, takes a new fabric piece from its table at the same step.
 	/// </summary>
 	internal static class HLE
 	{

@@ -1,24 +1,18 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
+using Lanvemex.Components.Data.PatternData;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HME.J(rows, row) is rows.ShapeID1 = the row's text: the pooled
-	/// template 75 (a copy of the same steps in readable names) gives the lower seam allowance its start
-	/// row (145096) as ShapeID1, a text here.
+	/// Call proxy of the obfuscator: HME.J(rows, row) sets rows.StartRow: the template 73, the readable
+	/// copy of the pooled template 77, gives the same row (145096) to StartRow.
 	/// </summary>
 	internal static class HME
 	{
 		public static void J(IProtectionRowsRef rows, UnionKeyOrId row)
 		{
-			rows.ShapeID1 = row.ToString();
+			rows.StartRow = row;
 		}
 	}
 }

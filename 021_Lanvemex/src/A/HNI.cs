@@ -1,18 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HNI.J(item, data) is
-	/// item.AddSizeSpecificMeasurementOrFormulaData(data), as the pooled template 75 (a copy of the same
-	/// steps in readable names) adds the filled size entry.
+	/// Call proxy of the obfuscator: HNI.J(item, entry) is
+	/// item.AddSizeSpecificMeasurementOrFormulaData(entry): the template 73, the readable copy of the
+	/// pooled template 77, attaches the entry (SetMeasurementOrFormulaData) at the same step.
 	/// </summary>
 	internal static class HNI
 	{

@@ -1,24 +1,19 @@
-using System;
-using System.Collections.Generic;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IKE.J(dependency, key) is dependency.DependencyId = key: the pooled
-	/// template 75 (a copy of the same steps in readable names) names the point a dependency follows
-	/// (143588, 143651) as its DependencyId.
+	/// Call proxy of the obfuscator: IKE.J(dependency, key) sets dependency.KindPositionGradingPoint:
+	/// the template 73, the readable copy of the pooled template 77, names the dependency's grading
+	/// point with the same key (GradingPointNameId); the tree keeps a dependency's grading point in
+	/// KindPositionGradingPoint, a key that may be missing, as the call gives it.
 	/// </summary>
 	internal static class IKE
 	{
 		public static void J(IGradingPointDependencyRef dependency, Key16? key)
 		{
-			dependency.DependencyId = key.GetValueOrDefault();
+			dependency.KindPositionGradingPoint = key;
 		}
 	}
 }

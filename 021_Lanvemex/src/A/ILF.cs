@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ILF.J(data, value) is data.LengthInCm = value, as the pooled template
-	/// 75 (a copy of the same steps in readable names) sets a size entry's value.
+	/// Call proxy of the obfuscator: ILF.J(entry, value) sets data.LengthInCm: the template 73, the
+	/// readable copy of the pooled template 77, gives the entry its value (NumericValue) at the same
+	/// step.
 	/// </summary>
 	internal static class ILF
 	{

@@ -1,17 +1,12 @@
-using System;
-using System.Collections.Generic;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KJHH.J(shape) is shape.MetaData.Key, the key by which the pooled
-	/// template 75 (a copy of the same steps in readable names) (its GetShapeId) finds a shape.
+	/// Call proxy of the obfuscator: KJHH.J(shape) is shape.MetaData.Key: the template 73, the readable
+	/// copy of the pooled template 77, compares each shape's key (Key, the tree's metadata key) with
+	/// the same pooled number.
 	/// </summary>
 	internal static class KJHH
 	{

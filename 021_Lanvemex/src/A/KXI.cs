@@ -1,23 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KXI.J(size, flag) is size.IsBase = flag: the templates 73 and 112
-	/// (readable copies of the same steps) make the size they create the base size.
+	/// Call proxy of the obfuscator: KXI.J(size, flag) sets size.IsBase: the template 73, the readable
+	/// copy of the pooled template 77, marks the new size as the base size (IsBaseSize) at the same
+	/// step.
 	/// </summary>
 	internal static class KXI
 	{
-		public static void J(IShapeSize size, bool value)
+		public static void J(IShapeSize size, bool isBase)
 		{
-			size.IsBase = value;
+			size.IsBase = isBase;
 		}
 	}
 }

@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LTZ.J(mark, side) is mark.SideName = side, as the pooled template 75
-	/// (a copy of the same steps in readable names) sets a text mark's side.
+	/// Call proxy of the obfuscator: LTZ.J(mark, side) sets mark.SideName: the template 73, the
+	/// readable copy of the pooled template 77, sets the mark's side (RelativeLinePosition) at the same
+	/// step.
 	/// </summary>
 	internal static class LTZ
 	{

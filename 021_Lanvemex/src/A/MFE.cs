@@ -1,18 +1,12 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MFE.J(fabricPiece) is item.ProtectionRowsRef: the pooled template 75
-	/// (a copy of the same steps in readable names) takes a fabric piece's seam allowance (its protection
-	/// rows, one for both ends) twice, as the pooled templates do.
+	/// Call proxy of the obfuscator: MFE.J(fabricPiece) is item.ProtectionRowsRef: the template 73, the
+	/// readable copy of the pooled template 77, takes the protection rows (NewProtectionRows, the
+	/// piece's own) at the same step.
 	/// </summary>
 	internal static class MFE
 	{

@@ -1,23 +1,16 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MOF.J(mark, value) is mark.MarkColor = value, as the pooled template
-	/// 75 (a copy of the same steps in readable names) sets a mark's colour.
+	/// Call proxy of the obfuscator: MOF.J(mark, index) sets mark.MainLineIndex: the template 73, the
+	/// readable copy of the pooled template 77, sets the mark's main line index at the same step.
 	/// </summary>
 	internal static class MOF
 	{
-		public static void J(ITableItemRefShapeMark mark, int color)
+		public static void J(ITableItemRefShapeMark mark, int index)
 		{
-			mark.MarkColor = color;
+			mark.MainLineIndex = index;
 		}
 	}
 }

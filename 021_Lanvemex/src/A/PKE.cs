@@ -1,24 +1,18 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
+using Lanvemex.Components.Data.PatternData;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PKE.J(rows, row) is rows.ShapeID2 = the row's text: the pooled
-	/// template 75 (a copy of the same steps in readable names) gives the upper seam allowance its end row
-	/// (145169) as ShapeID2, a text here.
+	/// Call proxy of the obfuscator: PKE.J(rows, row) sets rows.EndRow: the template 73, the readable
+	/// copy of the pooled template 77, gives the same row (145169) to EndRow.
 	/// </summary>
 	internal static class PKE
 	{
 		public static void J(IProtectionRowsRef rows, UnionKeyOrId row)
 		{
-			rows.ShapeID2 = row.ToString();
+			rows.EndRow = row;
 		}
 	}
 }

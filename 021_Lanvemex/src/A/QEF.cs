@@ -1,23 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QEF.J(item, text) is item.Identifier = text, as the pooled template 75
-	/// (a copy of the same steps in readable names) sets a measurement's and formula's identifier.
+	/// Call proxy of the obfuscator: QEF.J(item, text) sets item.DataTypeDescription: the template 73,
+	/// the readable copy of the pooled template 77, gives the same texts (138242, 144430, ...) to
+	/// DataTypeDescription.
 	/// </summary>
 	internal static class QEF
 	{
 		public static void J(ITableItemRefMeasurementOrFormulaBase item, string text)
 		{
-			item.Identifier = text;
+			item.DataTypeDescription = text;
 		}
 	}
 }

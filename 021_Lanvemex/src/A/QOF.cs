@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QOF.J(mark, position) is mark.MarkLinePosition = position, as the
-	/// pooled template 75 (a copy of the same steps in readable names) places a mark on its line.
+	/// Call proxy of the obfuscator: QOF.J(mark, position) sets mark.MarkLinePosition: the template 73,
+	/// the readable copy of the pooled template 77, sets the mark's line position at the same step.
 	/// </summary>
 	internal static class QOF
 	{

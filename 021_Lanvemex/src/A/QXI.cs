@@ -1,24 +1,18 @@
-using System;
-using System.Collections.Generic;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QXI.J(line, PCI.J(text)) is line.ItemColor = color: the templates 52
-	/// and 77 give each line last a colour read from a text (PCI.J, DataColor.Parse), the line item's
-	/// colour.
+	/// Call proxy of the obfuscator: QXI.J(line, color) sets line.MainLineColor: the pooled templates
+	/// give it the colour PCI.J reads (DataColor.Parse, as ODD decides it); the line's member of that
+	/// type is its main line colour. The template 73 reads the same texts as a line style key.
 	/// </summary>
 	internal static class QXI
 	{
 		public static void J(ITableItemRefShapeLine line, DataColor color)
 		{
-			line.ItemColor = color;
+			line.MainLineColor = color;
 		}
 	}
 }

@@ -1,17 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TNI.J(metaData, key, value) is metaData.SetCustomMetaData(key, value),
-	/// as the template 112 stores its custom metadata.
+	/// Call proxy of the obfuscator: TNI.J(metaData, key, entry) is metaData.SetCustomMetaData(key,
+	/// entry): the template 77 stores the updated entry back under its key.
 	/// </summary>
 	internal static class TNI
 	{

@@ -1,17 +1,11 @@
-using System;
 using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UOX.J(size) is size.SingleShapes, among which the pooled template 75
-	/// (a copy of the same steps in readable names) looks for a shape by its key.
+	/// Call proxy of the obfuscator: UOX.J(size) is size.SingleShapes: the template 73, the readable
+	/// copy of the pooled template 77, searches the size's single shapes at the same step.
 	/// </summary>
 	internal static class UOX
 	{

@@ -1,24 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VBF.J(QVZ.J(line), value) is the second of the three reference numbers
-	/// that the pooled template 75 (a copy of the same steps in readable names) keeps in a line's property
-	/// bag (Reference.FormsetId); here on the line's curve parameter.
+	/// Call proxy of the obfuscator: VBF.J(curveParameter, cornerType) sets the seam's corner type: the
+	/// template 73, the readable copy of the pooled template 77, gives the same step's second number to
+	/// the line's Seam.CornerType.
 	/// </summary>
 	internal static class VBF
 	{
-		public static void J(ICurveParameterRef parameter, int value)
+		public static void J(ICurveParameterRef parameter, int cornerType)
 		{
-			parameter.SetS("Reference.FormsetId", value);
+			parameter.SeamCornerType = cornerType;
 		}
 	}
 }

@@ -1,23 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VFF.J(measurement, flag) is item.IsBodyMeasurement = flag, the flag
-	/// the pooled template 75 (a copy of the same steps in readable names) sets first on its measurement.
+	/// Call proxy of the obfuscator: VFF.J(measurement, flag) sets item.IsUsed: the template 73, the
+	/// readable copy of the pooled template 77, enables the measurement (Enabled, the tree's IsUsed) at
+	/// the same step.
 	/// </summary>
 	internal static class VFF
 	{
-		public static void J(ITableItemRefMeasurementOrFormulaBase item, bool value)
+		public static void J(ITableItemRefMeasurement item, bool used)
 		{
-			item.IsBodyMeasurement = value;
+			item.IsUsed = used;
 		}
 	}
 }

@@ -1,17 +1,12 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
 using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VGE.J(shape) is shape.Outline, which the pooled template 75 (a copy of
-	/// the same steps in readable names) and the template 112 read first on a new shape.
+	/// Call proxy of the obfuscator: VGE.J(shape) is the shape's base element, made where it has none
+	/// (the single shape's Outline): the template 73, the readable copy of the pooled template 77,
+	/// ensures the new shape's element (EnsureShapeElement) at the same step, and the pooled template
+	/// 52 takes the element it hands back.
 	/// </summary>
 	internal static class VGE
 	{

@@ -1,17 +1,10 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
-using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WMZ.J(metaData, value) is metaData.Value = value, as the template 112
-	/// gives custom metadata its key list.
+	/// Call proxy of the obfuscator: WMZ.J(metaData, value) sets metaData.Value: the template 77 gives
+	/// a new entry its key list (MTT.J()), which PMZ reads back.
 	/// </summary>
 	internal static class WMZ
 	{

@@ -1,18 +1,11 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YSE.J(fabricPiece, position) is item.LinkingRowPosition = position, as
-	/// the pooled template 75 (a copy of the same steps in readable names) sets a fabric piece's linking
-	/// row position.
+	/// Call proxy of the obfuscator: YSE.J(fabricPiece, position) sets item.LinkingRowPosition: the
+	/// template 73, the readable copy of the pooled template 77, sets the fabric piece's
+	/// LinkingRowPosition at the same step.
 	/// </summary>
 	internal static class YSE
 	{

@@ -1,24 +1,17 @@
-using System;
-using System.Collections.Generic;
-using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YXE.J(fabricPiece, text) is item.TranslationCommentContourId = text,
-	/// as the pooled template 75 (a copy of the same steps in readable names) sets a fabric piece's comment
-	/// last.
+	/// Call proxy of the obfuscator: YXE.J(fabricPiece, text) sets item.Comment: the template 73, the
+	/// readable copy of the pooled template 77, gives the fabric piece's last text to its Comment at
+	/// the same step.
 	/// </summary>
 	internal static class YXE
 	{
 		public static void J(ITableItemRefFabricPiece item, string text)
 		{
-			item.TranslationCommentContourId = text;
+			item.Comment = text;
 		}
 	}
 }

@@ -1,24 +1,19 @@
-using System;
-using System.Collections.Generic;
 using Lanvemex.Components.Data;
-using Lanvemex.Components.Data.PatternData;
-using Lanvemex.Components.Data.PatternData.Grading;
-using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
-using Lanvemex.Components.Data.Templates;
 
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZPF.J(dependency, key) is dependency.SizeSpecificPointId = key, the
-	/// second point key the pooled template 75 (a copy of the same steps in readable names) gives a
-	/// dependency.
+	/// Call proxy of the obfuscator: ZPF.J(dependency, key) sets dependency.ReferencePointID: the
+	/// template 77 sets a second dependency's key through ZPF instead of IKE (its comment), a reference
+	/// point of the kind that dependency has; the tree holds it in ReferencePointID, a key that may be
+	/// missing, as the call gives it.
 	/// </summary>
 	internal static class ZPF
 	{
 		public static void J(IGradingPointDependencyRef dependency, Key16? key)
 		{
-			dependency.SizeSpecificPointId = key.GetValueOrDefault();
+			dependency.ReferencePointID = key;
 		}
 	}
 }

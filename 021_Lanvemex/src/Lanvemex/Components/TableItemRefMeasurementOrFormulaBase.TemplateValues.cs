@@ -41,5 +41,15 @@ namespace Lanvemex.Components
         public System.Guid GroupKey { get; set; }
 
         public string PrintInfo { get; set; }
+
+        public System.Guid SizeKey { get; set; }
+
+        public string DataTypeDescription { get; set; }
+
+        public string Unit { get; set; }
+
+        public string MarkKey { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
     }
 }

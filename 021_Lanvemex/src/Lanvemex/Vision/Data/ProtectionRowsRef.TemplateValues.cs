@@ -39,5 +39,13 @@ namespace Lanvemex.Vision.Data
         public int EntityId { get; set; }
 
         public string LayerName { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId StartRow { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId EndRow { get; set; }
+
+        public string GradingPoint { get; set; }
+
+        public string SecondGradingPoint { get; set; }
     }
 }

@@ -195,5 +195,41 @@ namespace Melnoro.Tables.Shape
 
         // Whether the mark shows a focus cross, kept as set.
         public bool HasFocusCross { get; set; }
+
+        public int MainLineIndex { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FixedText { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId TextRow { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> Position { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> FontSize { get; set; }
+
+        public int ReferenceLineNumber { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 NodeId { get; set; }
+
+        public object NewLineValue { get; set; }
+
+        public int Column { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        public object Range { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public int UniqueName { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> UsedShapeRange { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> MarkPoints { get; set; }
+
+        public System.DateTime Date { get; set; }
     }
 }

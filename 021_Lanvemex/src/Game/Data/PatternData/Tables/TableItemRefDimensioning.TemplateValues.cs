@@ -289,5 +289,24 @@ namespace Game.Data.PatternData.Tables
 
         public string Words { get; set; }
 
+        public global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+        public System.Guid SizeKey { get; set; }
+
+        public System.Guid TypeDescriptionId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? ReferenceToFormulaId { get; set; }
+
+        public bool DependsOnVariantOnly { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16? ReferenceToVariantNumber { get; set; }
+
+        public string ShapePiece { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public string Group { get; set; }
+
+        public int ShapeLine { get; set; }
     }
 }

@@ -91,5 +91,20 @@ namespace A
 
         public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
+        public global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+        public System.Guid SizeKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceToFormulaId { get; set; }
+
+        public System.Guid TypeDescriptionId { get; set; }
+
+        public bool WorkOnlyWithVariant { get; set; }
+
+        public string CadSegment { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public string GradingPoint { get; set; }
     }
 }

@@ -103,5 +103,38 @@ namespace A
 
         public global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
 
+        public System.Guid SizeKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 StartPointKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 FabricKey { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkingRow { get; set; }
+
+        public string Comment { get; set; }
+
+        public System.Guid InformationTypeDescriptionId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ShapeStretch { get; set; }
+
+        public string Name { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 HeightUnitValue1 { get; set; }
+
+        public ushort PieceRowIndex { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId PieceRowXPositionUnitValue { get; set; }
+
+        public bool UsedInDataExchange { get; set; }
+
+        public string ShapePiece { get; set; }
+
+        public string Type { get; set; }
+
+        public string LinkingGradingPoint { get; set; }
+
+        public string UsedShapeRange { get; set; }
+
+        public string Material { get; set; }
     }
 }

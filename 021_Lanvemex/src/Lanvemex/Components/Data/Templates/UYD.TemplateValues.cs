@@ -656,5 +656,72 @@ namespace A
 
         public System.Guid Guid { get; set; }
 
+        public global::Lanvemex.Components.Data.Key16 LineStyle { get; set; }
+
+        public int FirstPointIndex { get; set; }
+
+        public int SecondPointIndex { get; set; }
+
+        public ushort CornerIndex { get; set; }
+
+        public int FirstDirection { get; set; }
+
+        public int SecondDirection { get; set; }
+
+        public double FirstTension { get; set; }
+
+        public double SecondTension { get; set; }
+
+        public ushort DrawOrderLayer { get; set; }
+
+        public global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkedRow { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ControlPointKey { get; set; }
+
+        public Lanvemex.Components.Data.Templates.LineSeam Seam { get; } = new Lanvemex.Components.Data.Templates.LineSeam();
+
+        public int CurrentPosition { get; set; }
+
+        public int CurrentNumber { get; set; }
+
+        public int CurrentLength { get; set; }
+
+        public int AddMarkPosition { get; set; }
+
+        public double PointOneId { get; set; }
+
+        public double PointTwoId { get; set; }
+
+        public ushort Step { get; set; }
+
+        public bool IsReversed { get; set; }
+
+        public ushort LengthType { get; set; }
+
+        public int NewLineValue { get; set; }
+
+        public object Grading { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> ShapePoint { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> XShapePoint { get; set; }
+
+        public int LineColor { get; set; }
+
+        public int UniqueName { get; set; }
+
+        public object Master { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<double> ConstructionKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Position<int> IntersectionKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 AdditionalText { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        public bool LineDistance { get; set; }
     }
 }

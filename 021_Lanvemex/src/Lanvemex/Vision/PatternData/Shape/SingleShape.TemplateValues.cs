@@ -77,5 +77,15 @@ namespace Lanvemex.Vision.PatternData.Shape
         /// The kind of the shape's marks, kept as set.
         /// </summary>
         public ShapeMarkKind ShapeMarkKind { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CommonWidth { get; set; }
+
+        public string LinkingProductId { get; set; }
+
+        public int LinkingUniqueNameId { get; set; }
+
+        public int LineColor { get; set; }
+
+        public int TextSize { get; set; }
     }
 }

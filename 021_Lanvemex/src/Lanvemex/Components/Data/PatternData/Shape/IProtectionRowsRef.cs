@@ -86,4 +86,19 @@ public interface IProtectionRowsRef : IDataContractRef
     int EntityId { get; set; }
 
     string LayerName { get; set; }
+
+    /// <summary>
+    /// The start and end rows a template (setter 73) gives the protection rows; each keeps what is
+    /// set.
+    /// </summary>
+    global::Lanvemex.Components.Data.PatternData.UnionKeyOrId StartRow { get; set; }
+
+    global::Lanvemex.Components.Data.PatternData.UnionKeyOrId EndRow { get; set; }
+
+    /// <summary>
+    /// The grading points a template (setter 50) gives the protection rows; each keeps what is set.
+    /// </summary>
+    string GradingPoint { get; set; }
+
+    string SecondGradingPoint { get; set; }
 }

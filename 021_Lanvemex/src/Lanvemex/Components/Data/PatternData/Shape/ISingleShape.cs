@@ -484,5 +484,23 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// The mirror piece's group a basic-data template (setter 113) gives a shape; keeps what is set.
 		/// <summary>The kind of the shape's marks (a copied shape takes its source's); kept as set.</summary>
 		ShapeMarkKind ShapeMarkKind { get; set; }
+		/// </summary>
+
+		/// <summary>
+		/// The common width a basic-data template (setter 3.1) gives a shape; keeps what is set.
+		/// </summary>
+		global::Lanvemex.Components.Data.Key16 CommonWidth { get; set; }
+
+		/// <summary>
+		/// The linking product and name, line colour and text size a template (setter 50) gives a shape;
+		/// each keeps what is set.
+		/// </summary>
+		string LinkingProductId { get; set; }
+
+		int LinkingUniqueNameId { get; set; }
+
+		int LineColor { get; set; }
+
+		int TextSize { get; set; }
 	} //interface ISingleShape
 } //namespace Lanvemex.Components.Data.PatternData.Shape

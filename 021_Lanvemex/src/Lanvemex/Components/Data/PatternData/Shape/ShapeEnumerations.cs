@@ -456,7 +456,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// Leave double (the template 139's).
 		LeaveDouble = 110,
 		// In the middle of the mark's text (the single shape business's new marks; added at the end).
-		MiddleOfText = 120
+		MiddleOfText = 120,
+		// Outside on the left (the template 76's).
+		OutsideLeft = 103,
+		// The shoulder's calculation points (the template 50's).
+		CalculationPointShoulder1 = 104,
+		CalculationPointShoulder2 = 105
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -497,6 +502,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Icon = 44,
 		// A mark of needles with a focus cross (the vision service's filter view; added at the end).
 		Needles = 31,
+		// A protection and a text mark (the template 76's).
+		Mark_ProtectionStandard = 45,
+		Mark_Text = 46,
+		// A point mark (the template 50's).
+		Point = 47,
 	} //enum ShapeMarkKind
 
 	#region local input values
@@ -689,7 +699,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AccordingToQuadrants = 122,
 		ElasticConnection = 123,
 		// A cut line (the template 51's).
-		CutLine = 110
+		CutLine = 110,
+		// A rectilinear curve (the template 76's).
+		Rectilinear = 111,
+		// A master line and a switch (the template 50's).
+		MasterLine = 112,
+		Switch = 113
 	} //enum ShapeCurveType
 
 	/// <summary>Specifies sides of a shape element or a shape line.</summary>
@@ -952,6 +967,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A full outline and a centred shape (the basic-data template 113's).
 		FullOutline = 254,
 		Center = 255,
+		// Points given with mismatches (the template 76's).
+		PointedWithMismatches = 110,
+		// Input by measurement (the template 50's).
+		MeasurementInput = 111,
 	} //enum ShapeInputType
 
 	/// <summary>Defines the physical unit in which the geometry of a single shape is calculated.</summary>
@@ -1553,6 +1572,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Striped126 = 126,
 		// The lower and the upper line (the template 51's).
 		Lower = 170,
-		Upper = 171
+		Upper = 171,
+		// A full line (the template 76's).
+		Full = 172,
+		// An auxiliary line (the template 50's).
+		Aux = 173
 	} //enum ShapeMainLineType
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -952,7 +952,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         DependentGradingPointInShapeHeight = 434,
         // Horizontal and vertical formula dependencies (the basic-data template 113's).
         HorzFormula = 435,
-        VertFormula = 436
+        VertFormula = 436,
+        // The template 76's point dependencies.
+        PointOnShape = 437,
+        AdjustedParallelPositionToBefore = 438,
+        AdditionOrSubtraction = 439,
+        RelativePosition = 440,
+        // The template 50's dependencies.
+        HorizontalStaticGroup = 441,
+        StaticFree = 442,
+        ToMasterSamePatternPart = 443,
+        ShapeBenchmark = 444
     }
     #endregion
 
@@ -1041,7 +1051,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         HorizontalMirrored = 2001,
         // Not negative, and at knee height (the basic-data template 113's).
         NonNegative = 2002,
-        KneeHeight = 2003
+        KneeHeight = 2003,
+        // Orthogonal and parallel (the template 76's).
+        Orthogonal = 2004,
+        Parallel = 2005,
+        // The middle (the template 50's).
+        Middle = 2006
     }
     #endregion
 

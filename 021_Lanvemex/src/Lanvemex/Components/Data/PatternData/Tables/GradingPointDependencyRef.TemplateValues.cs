@@ -38,5 +38,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public global::Lanvemex.Components.Data.PatternData.Tables.GradingPointDependencyOrientation RefLinePosition { get; set; }
 
         public global::Lanvemex.Components.Data.Key16 ReferenceId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 GradingPointNameId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceToNodeId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 ReferenceToVariantNodeId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 DependendOnGradingPointKey { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 CurrentPatternPart { get; set; }
     }
 }

@@ -469,5 +469,35 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Key16 SecondPointReferenceId { get; set; }
 
 
+        /// <summary>
+        /// The reference names and descriptions a template (setter 73) gives a concrete entry; each keeps
+        /// what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 FirstReferenceNameId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 SecondReferenceNameId { get; set; }
+
+        double FirstReferenceDescription { get; set; }
+
+        double SecondReferenceDescription { get; set; }
+
+        /// <summary>
+        /// The mirror a basic-data template (setter 3.1) gives a concrete entry; keeps what is set.
+        /// </summary>
+        double Mirror { get; set; }
+
+        /// <summary>
+        /// The CAD measurement and segment and the texts a template (setter 50) gives a concrete entry;
+        /// each keeps what is set.
+        /// </summary>
+        string CadMeasurementOrFormula { get; set; }
+
+        string CadSegment { get; set; }
+
+        string AlternateText { get; set; }
+
+        string AlternateShapePiece { get; set; }
+
+        string AdditionalText { get; set; }
     }
 }

@@ -72,5 +72,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double BaseHeight { get; set; }
         bool IsFixed { get; set; }
         double StepWidth { get; set; }
+        /// <summary>
+        /// The seam's width, corner type and offset the pooled template 77 gives a line's curve
+        /// parameter (the template 73's Seam); each keeps what is set.
+        /// </summary>
+        int SeamWidth { get; set; }
+
+        int SeamCornerType { get; set; }
+
+        int SeamOffset { get; set; }
     }
 }

@@ -641,5 +641,37 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// The key a basic-data template (setter 113) gives a dimensioning that can be fitted after the
         /// style's receipt; keeps what is set.
+        /// </summary>
+
+        /// <summary>
+        /// The shape and size a template (setter 73) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+        System.Guid SizeKey { get; set; }
+
+        /// <summary>
+        /// The type description, formula and variant references and the variant flag a basic-data
+        /// template (setter 3.1) gives a dimensioning; each keeps what is set.
+        /// </summary>
+        System.Guid TypeDescriptionId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16? ReferenceToFormulaId { get; set; }
+
+        bool DependsOnVariantOnly { get; set; }
+
+        global::Lanvemex.Components.Data.Key16? ReferenceToVariantNumber { get; set; }
+
+        /// <summary>
+        /// The shape piece, data exchange flag, group and shape line a template (setter 50) gives a
+        /// dimensioning; each keeps what is set.
+        /// </summary>
+        string ShapePiece { get; set; }
+
+        bool UsedInDataExchange { get; set; }
+
+        string Group { get; set; }
+
+        int ShapeLine { get; set; }
     }
 }

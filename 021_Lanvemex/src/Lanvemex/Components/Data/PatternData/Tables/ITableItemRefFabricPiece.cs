@@ -408,5 +408,51 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The shape reference and mirror a basic-data template (setter 113) gives a fabric piece; each
         /// keeps what is set.
         global::Lanvemex.Components.Data.Key16 ShapeReferenceId { get; set; }
+
+        /// <summary>
+        /// The size, start point, fabric, linking row and comment a template (setter 73) gives a fabric
+        /// piece; each keeps what is set.
+        /// </summary>
+        System.Guid SizeKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 StartPointKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 FabricKey { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkingRow { get; set; }
+
+        string Comment { get; set; }
+
+        /// <summary>
+        /// The type description, stretch, name, height, row index and row position a basic-data template
+        /// (setter 3.1) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        System.Guid InformationTypeDescriptionId { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ShapeStretch { get; set; }
+
+        string Name { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 HeightUnitValue1 { get; set; }
+
+        ushort PieceRowIndex { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId PieceRowXPositionUnitValue { get; set; }
+
+        /// <summary>
+        /// The data exchange flag, shape piece, type, linking grading point, shape range and material a
+        /// template (setter 50) gives a fabric piece; each keeps what is set.
+        /// </summary>
+        bool UsedInDataExchange { get; set; }
+
+        string ShapePiece { get; set; }
+
+        string Type { get; set; }
+
+        string LinkingGradingPoint { get; set; }
+
+        string UsedShapeRange { get; set; }
+
+        string Material { get; set; }
     }
 }

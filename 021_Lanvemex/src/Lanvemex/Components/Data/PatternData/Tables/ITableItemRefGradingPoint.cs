@@ -364,4 +364,31 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	/// The id of the shape that defines the point (none: no single shape owns it); kept as set.
 	Guid DefinitionShape { get; set; }
+
+    /// <summary>
+    /// The shape and size a template (setter 73) gives a grading point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 ShapeKey { get; set; }
+
+    System.Guid SizeKey { get; set; }
+
+    /// <summary>
+    /// The formula reference, type description and variant flag a basic-data template (setter 3.1)
+    /// gives a grading point; each keeps what is set.
+    /// </summary>
+    global::Lanvemex.Components.Data.Key16 ReferenceToFormulaId { get; set; }
+
+    System.Guid TypeDescriptionId { get; set; }
+
+    bool WorkOnlyWithVariant { get; set; }
+
+    /// <summary>
+    /// The CAD segment, data exchange flag and grading point a template (setter 50) gives a grading
+    /// point; each keeps what is set.
+    /// </summary>
+    string CadSegment { get; set; }
+
+    bool UsedInDataExchange { get; set; }
+
+    string GradingPoint { get; set; }
 }

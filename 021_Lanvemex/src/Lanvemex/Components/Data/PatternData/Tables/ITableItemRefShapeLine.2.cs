@@ -1711,5 +1711,80 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// Whether the line is an auxiliary line (the measurement lines' arrows); kept as set.
         bool IsAuxiliary { get; set; }
+        /// The style, point indices, corner, directions, tensions, draw layer, linked row, auxiliary flag,
+        /// control point and seam a template (setter 73) gives a line; each keeps what is set.
+        global::Lanvemex.Components.Data.Key16 LineStyle { get; set; }
+
+        int FirstPointIndex { get; set; }
+
+        int SecondPointIndex { get; set; }
+
+        ushort CornerIndex { get; set; }
+
+        int FirstDirection { get; set; }
+
+        int SecondDirection { get; set; }
+
+        double FirstTension { get; set; }
+
+        double SecondTension { get; set; }
+
+        ushort DrawOrderLayer { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId LinkedRow { get; set; }
+
+
+        global::Lanvemex.Components.Data.Key16 ControlPointKey { get; set; }
+
+        Lanvemex.Components.Data.Templates.LineSeam Seam { get; }
+
+        /// The current position, number and length, mark position, point ids, step, reversal and length
+        /// type a basic-data template (setter 3.1) gives a line; each keeps what is set.
+        int CurrentPosition { get; set; }
+
+        int CurrentNumber { get; set; }
+
+        int CurrentLength { get; set; }
+
+        int AddMarkPosition { get; set; }
+
+        double PointOneId { get; set; }
+
+        double PointTwoId { get; set; }
+
+        ushort Step { get; set; }
+
+        bool IsReversed { get; set; }
+
+        ushort LengthType { get; set; }
+
+        /// The new line value, grading and its key, shape points, line colour, name, master, construction
+        /// and intersection keys, additional text, element and line distance a template (setter 50) gives
+        /// a line; each keeps what is set.
+        int NewLineValue { get; set; }
+
+        object Grading { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> ShapePoint { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> XShapePoint { get; set; }
+
+        int LineColor { get; set; }
+
+        int UniqueName { get; set; }
+
+        object Master { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> ConstructionKey { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> IntersectionKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 AdditionalText { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        bool LineDistance { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -356,5 +356,53 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>Whether the mark shows a focus cross (the vision service's filter mark); kept as set.</summary>
         bool HasFocusCross { get; set; }
+
+        /// <summary>
+        /// The main line, reference, fixed text, text row, position and font size a template (setter 73)
+        /// gives a mark; each keeps what is set.
+        /// </summary>
+        int MainLineIndex { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ReferenceKey { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 FixedText { get; set; }
+
+        global::Lanvemex.Components.Data.PatternData.UnionKeyOrId TextRow { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> Position { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> FontSize { get; set; }
+
+        /// <summary>
+        /// The reference line and node a basic-data template (setter 3.1) gives a mark; each keeps what
+        /// is set.
+        /// </summary>
+        int ReferenceLineNumber { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 NodeId { get; set; }
+
+        /// <summary>
+        /// The new line value, column, grading key, range, data exchange flag, name, element, shape
+        /// range, mark points and date a template (setter 50) gives a mark; each keeps what is set.
+        /// </summary>
+        object NewLineValue { get; set; }
+
+        int Column { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 GradingKey { get; set; }
+
+        object Range { get; set; }
+
+        bool UsedInDataExchange { get; set; }
+
+        int UniqueName { get; set; }
+
+        global::Lanvemex.Components.Data.Key16 ElementKey { get; set; }
+
+        global::Lanvemex.Components.Data.Position<double> UsedShapeRange { get; set; }
+
+        global::Lanvemex.Components.Data.Position<int> MarkPoints { get; set; }
+
+        System.DateTime Date { get; set; }
     }
 }

@@ -55,5 +55,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Relative = 31,
         // The left row (the template 112's).
         LeftRow = 32,
+        // The shape line (the template 76's).
+        ShapeLine = 33,
+        // Enabled (the template 50's).
+        Enabled = 34,
     }
 }

@@ -39,6 +39,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Simple = 33,
         // A font and a dynamic length field (the template 139's).
         Font = 41,
-        DynamicLengthField = 42
+        DynamicLengthField = 42,
+        // A curve control and a point (the template 76's).
+        CurveControl = 34,
+        Point = 35,
+        // The shoulder's telescoping widening (the template 50's).
+        TelescopingShoulderErweitern = 36
     }
 }

@@ -251,5 +251,24 @@ namespace Lanvemex.Vision.DataManagers.V12.TableData
         public global::Lanvemex.Components.Data.Key16 SecondPointReferenceId { get; set; }
 
 
+        public global::Lanvemex.Components.Data.Key16 FirstReferenceNameId { get; set; }
+
+        public global::Lanvemex.Components.Data.Key16 SecondReferenceNameId { get; set; }
+
+        public double FirstReferenceDescription { get; set; }
+
+        public double SecondReferenceDescription { get; set; }
+
+        public double Mirror { get; set; }
+
+        public string CadMeasurementOrFormula { get; set; }
+
+        public string CadSegment { get; set; }
+
+        public string AlternateText { get; set; }
+
+        public string AlternateShapePiece { get; set; }
+
+        public string AdditionalText { get; set; }
     }
 }
