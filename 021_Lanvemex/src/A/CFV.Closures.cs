@@ -32,7 +32,7 @@ namespace A
         /// the left half, else of the right half; the start geometry (IsStartGeometry) is cleared
         /// and set again below the highest end of the start lines.
         /// </summary>
-        private sealed class bu
+        private sealed partial class bu
         {
             public static readonly bu etq = new bu();
 

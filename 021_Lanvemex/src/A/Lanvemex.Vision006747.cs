@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace A
 {
-    internal sealed partial class CFV : ISingleShapeBusiness
+    internal sealed partial class CFV
     {
         /// <summary>
         /// Walks the knitting areas from the shape's top position in order of position, turning
@@ -42,7 +42,7 @@ namespace A
             // unitLength. For example, 2.5 length at 20 rows per unit of 10 gives 5 rows.
             double rowsPerUnit = YKE.J(RKE.J(OBT.J(aud)));
             double unitLength = VDT.J(DDT.J(XBJ.J(AWX.J(aud))));
-            state.actPos = FTS.J(areas, CUJ.J(81200)).get_WH();
+            state.actPos = FTS.J(areas, CUJ.J(81200)).WH;
             double position = ZCZ.J(state.actPos, shapeTop);
             // The starting row depends on whether the first area begins below or above the shape
             // top, because the row counter is handled differently in each case.
@@ -138,7 +138,7 @@ namespace A
                             // If a newly entered area ends higher than the current one, the
                             // current area's range is closed at this boundary first, so ranges do
                             // not overlap across the density change.
-                            if (Enumerable.Max(newAreas, (Func<BNV, int>)CFV.bu.evz ?? (CFV.bu.evz = new Func<BNV, int>(CFV.bu.etq.HH))) > currentArea.get_J())
+                            if (Enumerable.Max(newAreas, (Func<BNV, int>)CFV.bu.evz ?? (CFV.bu.evz = new Func<BNV, int>(CFV.bu.etq.HH))) > currentArea.J)
                             {
                                 position = this.J(currentArea, shapeTop, position, state.actPos, ranges, ref row, apply);
                             }
@@ -244,13 +244,13 @@ namespace A
                     // position with its flag set, before the rows are computed.
                     if (WDS.J(rasterScope.rasterDateViewModel))
                     {
-                        OVS.J(rasterScope.rasterDateViewModel, areaScope.knittingRangeArea.get_WH());
+                        OVS.J(rasterScope.rasterDateViewModel, areaScope.knittingRangeArea.WH);
                         GQF.J(rasterScope.rasterDateViewModel, CUJ.J(81240) != 0);
                     }
                     CTS.J(rasterScope.rasterDateViewModel, this.J(startRows, areaScope.knittingRangeArea, ranges));
                     // The end found on the row grid during the walk wins. Otherwise the area's own
                     // end value is used.
-                    rasterScope.linearEndPos = (OTS.J(endPositions, GIF.J(knittingRangePlacementDataViewModel)) ? GEE.J(endPositions, GIF.J(knittingRangePlacementDataViewModel)) : areaScope.knittingRangeArea.get_J());
+                    rasterScope.linearEndPos = (OTS.J(endPositions, GIF.J(knittingRangePlacementDataViewModel)) ? GEE.J(endPositions, GIF.J(knittingRangePlacementDataViewModel)) : areaScope.knittingRangeArea.J);
                     List<double> positions = UTS.J();
                     List<Lanvemex.Components.Data.Key16> densityKeys = MTT.J();
                     List<int> rowCounts = CSY.J();
@@ -343,7 +343,7 @@ namespace A
                                         OVS.J(rasterScope.rasterDateViewModel, DHF.WH(range));
                                     }
                                     KFY.J(rowCounts, CHS.J(range));
-                                    KTS.J(positions, range.get_J());
+                                    KTS.J(positions, range.J);
                                     STT.J(densityKeys, NRE.J(PRS.J(range)));
                                     started = ((byte)CUJ.J(81296) != 0);
                                     lastPos = JHF.WH(range);
@@ -571,7 +571,7 @@ namespace A
             TRV tRV2 = Enumerable.FirstOrDefault<TRV>(ranges, new Func<TRV, bool>(areaScope.WH));
             if (tRV2 != null)
             {
-                double offset2 = areaScope.knittingRangeArea.get_WH() - DHF.WH(tRV2);
+                double offset2 = areaScope.knittingRangeArea.WH - DHF.WH(tRV2);
                 return DRS.J(tRV2) + (int)FHZ.J(YKE.J(HHS.J(tRV2)) * offset2 / unitLength, (System.MidpointRounding)CUJ.J(81340));
             }
             return CUJ.J(81344);

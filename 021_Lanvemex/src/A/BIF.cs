@@ -1,0 +1,17 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: BIF.J(raster) is raster.YSteppingsInStitches: the placement pass
+	/// of Lanvemex.Vision006747.cs resets a placement whose raster holds no steps (the row counts that
+	/// the raster fill writes).
+	/// </summary>
+	internal static class BIF
+	{
+		public static int[] J(IKnittingRangePlacementRasterDataViewModel raster)
+		{
+			return raster.YSteppingsInStitches;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: FTS.J(areas, index) is areas[index]: the knitting range pass of
+	/// Lanvemex.Vision006747.cs takes its first position from the start of the first area of its list
+	/// (sorted by start).
+	/// </summary>
+	internal static class FTS
+	{
+		public static CFV.BNV J(List<CFV.BNV> areas, int index)
+		{
+			return areas[index];
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Lanvemex.Components.ViewModelFactory;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: HQF.J(raster) is raster.YPositionInCm, the raster's start, from
+	/// which Lanvemex.Vision006747.cs measures its segments and the rows to the start.
+	/// </summary>
+	internal static class HQF
+	{
+		public static double J(IKnittingRangePlacementRasterDataViewModel raster)
+		{
+			return raster.YPositionInCm;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: JTS.J(list, areas) is list.AddRange(areas): the knitting range
+	/// pass of Lanvemex.Vision006747.cs adds the areas entered at a boundary to its active areas.
+	/// </summary>
+	internal static class JTS
+	{
+		public static void J(List<CFV.BNV> list, IEnumerable<CFV.BNV> areas)
+		{
+			list.AddRange(areas);
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: KTS.J(lengths, length) is lengths.Add(length), a step length of
+	/// the raster fill of Lanvemex.Vision006747.cs.
+	/// </summary>
+	internal static class KTS
+	{
+		public static void J(List<double> lengths, double length)
+		{
+			lengths.Add(length);
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: NTS.J(areas) is areas.GetEnumerator(): the knitting range pass of
+	/// Lanvemex.Vision006747.cs walks its areas with the list's own enumerator (YTS, XTS).
+	/// </summary>
+	internal static class NTS
+	{
+		public static List<CFV.BNV>.Enumerator J(List<CFV.BNV> areas)
+		{
+			return areas.GetEnumerator();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: PHS.J(enumerator) is enumerator.Current, the segment of AHS's
+	/// enumerator (Lanvemex.Vision006747.cs).
+	/// </summary>
+	internal static class PHS
+	{
+		public static TRV J(IEnumerator<TRV> enumerator)
+		{
+			return enumerator.Current;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: RTS.J(areas, area) is areas.Remove(area): the knitting range pass
+	/// of Lanvemex.Vision006747.cs drops a processed area from its active and its remaining areas.
+	/// </summary>
+	internal static class RTS
+	{
+		public static bool J(List<CFV.BNV> areas, CFV.BNV area)
+		{
+			return areas.Remove(area);
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: YTS.J(ref enumerator) is enumerator.MoveNext(), over the areas'
+	/// enumerator of NTS (Lanvemex.Vision006747.cs).
+	/// </summary>
+	internal static class YTS
+	{
+		public static bool J(ref List<CFV.BNV>.Enumerator enumerator)
+		{
+			return enumerator.MoveNext();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: ZTS.J(areas) is areas.Count: the knitting range pass of
+	/// Lanvemex.Vision006747.cs runs until as many areas are processed as the list held.
+	/// </summary>
+	internal static class ZTS
+	{
+		public static int J(List<CFV.BNV> areas)
+		{
+			return areas.Count;
+		}
+	}
+}
