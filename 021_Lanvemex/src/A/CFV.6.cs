@@ -1,4 +1,5 @@
 using Lanvemex.Components.Business;
+using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.ViewModelFactory;
 using System;
 using System.Collections.Generic;
@@ -35,7 +36,7 @@ namespace A
             // decides the order of the returned list.
             foreach (var component in SBT.J(this.aud))
             {
-                var lines = AHX.J(component).OrderBy(p => p.WH());
+                var lines = AHX.J(component).OrderBy(p => p.SortIndex);
 
                 foreach (var line in lines)
                 {
@@ -99,7 +100,7 @@ namespace A
             // rangeEnd starts at c and is moved to the end of each added section, so each section
             // starts where the previous one ended.
             double rangeEnd = c;
-            var points = SRS.J(a).OrderBy(p => p.Value.WH).ToArray();
+            var points = SRS.J(a).OrderBy(p => p.Value.Start).ToArray();
 
             foreach (var point in points)
             {
@@ -353,8 +354,8 @@ namespace A
 
             if (!rev)
             {
-                bool? direction1 = SYE.J(this.aub).J(this.aud, b);
-                bool? direction2 = SYE.J(this.aub).J(this.aud, c);
+                bool? direction1 = ((GradingPointBusiness)SYE.J(this.aub)).IsOnLeftSideOfAxis(this.aud, b);
+                bool? direction2 = ((GradingPointBusiness)SYE.J(this.aub)).IsOnLeftSideOfAxis(this.aud, c);
 
                 if (NHX.J(b) && NHX.J(c))
                 {
@@ -435,7 +436,7 @@ namespace A
 
                     if ((int)d == CUJ.J(81548) || mainPoint != null)
                     {
-                        if (this.J(descFirstTIGPVM, descLastTIGPVM, CUJ.J(81552) != 0, a, descFirst, descLast, application))
+                        if (LastHandleGradingPointMove(descFirstTIGPVM, descLastTIGPVM, CUJ.J(81552) != 0, a, descFirst, descLast, application))
                         {
                             if (!DIE.J(descFirst)) { firstConverted = CUJ.J(81556) != 0; }
                             if (!DIE.J(descLast)) { lastConverted = CUJ.J(81560) != 0; }
@@ -486,7 +487,7 @@ namespace A
                         }
                         else
                         {
-                            if (this.J(descLastTIGPVM, g2, CUJ.J(81592) != 0, fix, descLast, application, descFirstTIGPVM))
+                            if (LastHandleGradingPointMove(descLastTIGPVM, g2, CUJ.J(81592) != 0, fix, descLast, application, descFirstTIGPVM))
                             {
                                 lastConverted = CUJ.J(81596) != 0;
                                 fix = CUJ.acqt(81600);
@@ -508,7 +509,7 @@ namespace A
                         }
                         else
                         {
-                            if (this.J(descFirstTIGPVM, g1, CUJ.J(81620) != 0, fix, descFirst, application, descLastTIGPVM))
+                            if (LastHandleGradingPointMove(descFirstTIGPVM, g1, CUJ.J(81620) != 0, fix, descFirst, application, descLastTIGPVM))
                             {
                                 firstConverted = CUJ.J(81624) != 0;
                                 fix = CUJ.acqt(81628);
@@ -545,7 +546,7 @@ namespace A
                 // Which end gets converted depends on which parent is still unchecked. When both
                 // or neither are checked, the pair is converted together, provided the mode allows
                 // it or a matching point exists.
-                if (viewModel1 != null && viewModel2 != null && !KWX.J(viewModel1) && !KWX.J(viewModel2))
+                if (viewModel1 != null && viewModel2 != null && KWX.J(viewModel1) == LineLocation.LeftHalf && KWX.J(viewModel2) == LineLocation.LeftHalf)
                 {
                     if (!DIE.J(descFirst) && DIE.J(descLast))
                     {
@@ -564,7 +565,7 @@ namespace A
                         this.J(descFirst, descLast, fix, ref firstConverted, ref lastConverted, application, descFirstTIGPVM, descLastTIGPVM);
                     }
                 }
-                else if (viewModel1 != null && viewModel2 != null && KWX.J(viewModel1) == (CUJ.J(81724) != 0) && KWX.J(viewModel2) == (CUJ.J(81728) != 0))
+                else if (viewModel1 != null && viewModel2 != null && (int)KWX.J(viewModel1) == CUJ.J(81724) && (int)KWX.J(viewModel2) == CUJ.J(81728))
                 {
                     if (!DIE.J(descLast) && DIE.J(descFirst))
                     {
@@ -613,20 +614,20 @@ namespace A
             {
                 if (shape1 != null)
                 {
-                    this.HH(shape1);
+                    ProcessMark(shape1);
                 }
                 else if (viewModel1 != null)
                 {
-                    this.CH(viewModel1);
+                    ProcessLine(viewModel1);
                 }
 
                 if (shape2 != null)
                 {
-                    this.HH(shape2);
+                    ProcessMark(shape2);
                 }
                 else if (viewModel2 != null)
                 {
-                    this.CH(viewModel2);
+                    ProcessLine(viewModel2);
                 }
             }
 

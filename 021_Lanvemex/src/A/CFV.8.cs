@@ -436,7 +436,7 @@ namespace A
                 // point.
                 if (resetPositions && HNS.J(DDT.J(XBJ.J(AWX.J(aud)))))
                 {
-                    this.J(aud, CUJ.J(82564) != 0);
+                    ConvertStepSublines(aud, CUJ.J(82564) != 0);
                     if (MPS.J(DDT.J(XBJ.J(AWX.J(aud)))) == 0)
                     {
                         repeat = CUJ.J(82568) != 0;
@@ -775,7 +775,7 @@ namespace A
                             // throw if it were neither.
                             if (OQE.J(refPosition))
                             {
-                                acvr((ITableItemShapeLineViewModel)refPosition);
+                                ProcessLine((ITableItemShapeLineViewModel)refPosition);
                             }
                             else
                             {

@@ -51,6 +51,12 @@ namespace A
 		/// <summary>The segment's second stitch density (PRS, LRS), passed on to the segments cut from it.</summary>
 		public ITableItemStitchDensityViewModel SecondDensity { get; set; }
 
+		/// <summary>
+		/// Whether the segment counts (NJS): CFV.6.cs sets it on each segment it cuts, the single
+		/// shape business's area group reads it of its first area (FirstAreaIsValid).
+		/// </summary>
+		public bool IsValid { get; set; }
+
 		/// <summary>The segment's length, from its start to its end (CFV.6.cs: start + J is the end).</summary>
 		public double J
 		{
