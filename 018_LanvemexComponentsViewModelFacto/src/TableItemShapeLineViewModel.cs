@@ -352,6 +352,16 @@ namespace Lanvemex.Components.ViewModelFactory
 		public bool IsVisible { get; set; } = true;
 
 		/// <summary>
+		/// The line's bend type; kept as set.
+		/// </summary>
+		public Lanvemex.Components.Data.PatternData.Translation.BendType BendType { get; set; }
+
+		/// <summary>
+		/// Whether a dart line's worker line is drawn; kept as set, a new line draws it.
+		/// </summary>
+		public bool DrawLocationWorkerLine { get; set; } = true;
+
+		/// <summary>
 		/// Whether the line is hidden (not <see cref="IsVisible"/>).
 		/// </summary>
 		public bool IsHidden => !this.IsVisible;

@@ -32,5 +32,24 @@ namespace Lanvemex
         {
             return Math.Round(a / precision).Equals(Math.Round(b / precision));
         }
+
+        /// <summary>
+        /// A coordinate of a point on a line's offset curve (the size line correction's begin
+        /// offset): the coordinate moved by the line's segment offset and, where the size transfer
+        /// follows the pattern deviation, by the element's thickness.
+        /// </summary>
+        public static double GetOffsetCurvePointPosition(double position, double segmentOffset, double thickness, bool sizeTransferByDeviation)
+        {
+            return position + segmentOffset + (sizeTransferByDeviation ? thickness : 0.0);
+        }
+
+        /// <summary>
+        /// A coordinate of a point on a line's offset curve (the size line correction's end offset):
+        /// the coordinate as it is, where the size transfer runs on pattern generation, else none (0).
+        /// </summary>
+        public static double GetOffsetCurvePointPosition(double position, bool sizeTransferOnPatternGeneration)
+        {
+            return sizeTransferOnPatternGeneration ? position : 0.0;
+        }
     }
 }

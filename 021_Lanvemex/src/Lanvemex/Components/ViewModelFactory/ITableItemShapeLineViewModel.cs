@@ -286,5 +286,11 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary> The type of the line (the DXF export's; kept as set). </summary>
         ShapeLineType ShapeLineType { get; set; }
+
+        /// <summary> The line's bend type (the size line correction's shift of all points reads it; kept as set). </summary>
+        Lanvemex.Components.Data.PatternData.Translation.BendType BendType { get; set; }
+
+        /// <summary> Whether a dart line's worker line is drawn (the size line correction hides it above the base size; kept as set). </summary>
+        bool DrawLocationWorkerLine { get; set; }
     }
 }

@@ -29,7 +29,7 @@ namespace A
                 // The MinMid and MinMax bend types are forced to a curve before the location
                 // changes.
                 if (shapeLineViewModel.BendType == Lanvemex.Components.Data.PatternData.Translation.BendType.MinMid || shapeLineViewModel.BendType == Lanvemex.Components.Data.PatternData.Translation.BendType.MinMax)
-                    shapeLineViewModel.ShapeCurveType = ShapeCurveType.Curve;
+                    shapeLineViewModel.ShapeCurveTypeForMainLine = ShapeCurveType.Curve;
                 Position<double> location = Add(NCF.J(shapeLineViewModel.DataItem), num);
                 // Both false flags are passed to SetLocation for every shifted line and mark.
                 MLE.J(shapeLineViewModel.DataItem, location, false, false);

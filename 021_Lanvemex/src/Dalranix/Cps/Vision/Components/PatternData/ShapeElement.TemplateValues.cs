@@ -9,5 +9,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		public bool Enabled { get; set; }
 
 		public bool IsAdditionalPriority { get; set; }
+
+		public double Thickness { get; set; }
 	}
 }

@@ -326,4 +326,10 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     bool Enabled { get; set; }
 
     bool IsAdditionalPriority { get; set; }
+
+    /// <summary>
+    /// The element's thickness, by which the size line correction offsets a point on an offset
+    /// curve; kept as set.
+    /// </summary>
+    double Thickness { get; set; }
 }
