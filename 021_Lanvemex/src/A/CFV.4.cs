@@ -15,16 +15,16 @@ namespace A
     {
         private void UpdateShapeStartLine(ITableItemShapeLineViewModel mainShapeline)
         {
-            var shape = mainShapeline.Shape.Shape;
-            var startRef = aua.GetShapeStartLine(info, shape, mainShapeline.LineKey, false);
+            var shape = mainShapeline.ShapeElementViewModel.ShapeElement;
+            var startRef = aua.GetTerminalKey(TableRefShapeLine, shape.Key, mainShapeline.Key, true);
             // Nothing is updated when the shape has no start line or that line is not valid.
-            if (startRef.Key == Key16.NULL.Key || !info.GetLine(startRef).IsValid())
+            if (startRef.Key == Key16.Empty.Key || !TableRefShapeLine.ContainsKey(startRef))
             {
                 return;
             }
-            var lineRef = mainShapeline.GetLeftMost().Any()
-                ? info.GetLine(aua.GetShapeFirstLine(info, shape, mainShapeline.LineKey, false))
-                : mainShapeline.LineInfoRef;
+            var lineRef = mainShapeline.SubTableItemShapeLineCollection.Any()
+                ? TableRefShapeLine[aua.GetTerminalKey(TableRefShapeLine, shape.Key, mainShapeline.Key, true)]
+                : mainShapeline.DataItem;
             if (lineRef == null)
             {
                 throw new Exception();
@@ -35,15 +35,14 @@ namespace A
             {
                 return;
             }
-            if (!mainShapeline.GetLeftMost().Any())
+            if (!mainShapeline.SubTableItemShapeLineCollection.Any())
             {
-                var secondKey = aua.GetShapeEndLine(shape, info, mainShapeline.LineKey, false,
-                    mainShapeline.LineKey);
-                lineRef = info.GetLine(secondKey);
+                var secondKey = aua.GetTerminalKey(TableRefShapeLine, shape.Key, mainShapeline.Key, false);
+                lineRef = TableRefShapeLine[secondKey];
             }
             // Last throws if the main line key is not in the shape's key list.
-            var startLine = shape.LineKeys.Last(l => l.Key == mainShapeline.LineKey.Key);
-            var startStitchLine = aua.GetShapeStartStitchLine(shape, info, lineRef.Key, false, startLine);
+            var startLine = shape.ShapeLineKeys.Last(l => l.Key == mainShapeline.Key.Key);
+            var startStitchLine = aua.GetNextLine(TableRefShapeLine, shape, lineRef.Key);
             lineRef.IsNice = false;
         }
 
@@ -54,8 +53,8 @@ namespace A
             {
                 // Areas come out in reverse order, with Right passed as the first constructor
                 // argument and Left as the second.
-                allArea.Insert(0, new TRV(width.Right, width.Left, width.Density, width.IsStart,
-                    width.IsEnd));
+                allArea.Insert(0, new TRV(width.End, width.Start, width.Density, width.Number,
+                    width.Placement));
             }
 
             return allArea;
@@ -65,40 +64,40 @@ namespace A
             ITableItemShapeLineViewModel item, int standardWidth, ITableItemShapeLineViewModel leftMost,
             double zoomScaleX, double zoomScaleY, bool forceSpecialLineFunc)
         {
-            Key16 refShapeMarkKey = info.GetShapeMarkKey(item.LineKey);
-            ITableItemRefShapeLine refOtherShapeMark = info.Create();
+            Key16 refShapeMarkKey = TableRefShapeLine.GetFreeSubKey(item.Key);
+            ITableItemRefShapeLine refOtherShapeMark = TableRefShapeLine.CreateItem();
             refOtherShapeMark.BelongSeg = refShapeMarkKey;
             refOtherShapeMark.MinStitchNum = standardWidth;
             refOtherShapeMark.MaxStitchNum = standardWidth;
             refOtherShapeMark.StartStitch = 0;
             refOtherShapeMark.EndStitch = 0;
-            refOtherShapeMark.Width = leftMost.Width;
+            refOtherShapeMark.LineSizeXInCm = leftMost.LineSizeXInCm;
             refOtherShapeMark.IsMustOutside = false;
-            refOtherShapeMark.NextMark = Key16.NULL;
+            refOtherShapeMark.NextMark = Key16.Empty;
 
             // With the 500 threshold, the STANDARD type is forced only when the side and the width
             // disagree: a negative LeftSide with a narrow width, or a non-negative LeftSide with a
             // wide width.
-            bool isUncorrectSelect = leftMost.LeftSide < 0;
+            bool isUncorrectSelect = leftMost.AbsolutePositionXInCm < 0;
             if (isUncorrectSelect && standardWidth < 500 || (!isUncorrectSelect && standardWidth > 500))
             {
-                refOtherShapeMark.LineMainType = ShapeMainLineType.STANDARD;
-                refOtherShapeMark.Special.MultiStepSpikeType = ShapeMultiStepSpikeType.NONE;
+                refOtherShapeMark.ShapeMainLineType = ShapeMainLineType.Normal;
+                refOtherShapeMark.MultiStepNarrowing.SpikeType = ShapeMultiStepSpikeType.WithoutSpike;
             }
 
             bool convert = true;
-            if (refMainShapeLine.IsBeginStitchFunction() || forceSpecialLineFunc)
+            if (refMainShapeLine.IsStartForMainLine || forceSpecialLineFunc)
             {
                 convert = false;
             }
-            else if (refMainShapeLine.HasParent)
+            else if (refMainShapeLine.IsSubLine)
             {
-                var parentRefOtherShapeMark = refMainShapeLine.Parent;
+                var parentRefOtherShapeMark = TableRefShapeLine.GetMainLine(refMainShapeLine.DataItem);
                 if (parentRefOtherShapeMark == null)
                 {
                     throw new Exception();
                 }
-                if (parentRefOtherShapeMark.IsBeginStitchFunction())
+                if (parentRefOtherShapeMark.IsStartForMainLine)
                 {
                     convert = true;
                 }
@@ -109,33 +108,33 @@ namespace A
                 refOtherShapeMark.Flag = true;
             }
 
-            bool insertMarkResult = info.InsertShapeMark(refOtherShapeMark);
+            bool insertMarkResult = TableRefShapeLine.Add(refOtherShapeMark);
 
-            var shape = item.Shape.Shape;
+            var shape = item.ShapeElementViewModel.ShapeElement;
             // For a line beyond the sow edge mark, a second mark filled from the line's own data
             // is inserted. Its status line is chained after the first mark instead of after the
             // item.
-            if (item.IsBeyondSowEdgeMarkLine())
+            if (item.IsSeam)
             {
-                shape.InsertShapeStatusLine(refShapeMarkKey, item.LineKey, false);
+                shape.AddShapeLines(new List<Key16> { refShapeMarkKey }, item.Key, false);
 
-                ITableItemRefShapeLine refShapeLine = info.Create();
-                Key16 refAddShapeLine = info.GetShapeMarkKey(item.LineKey);
+                ITableItemRefShapeLine refShapeLine = TableRefShapeLine.CreateItem();
+                Key16 refAddShapeLine = TableRefShapeLine.GetFreeSubKey(item.Key);
                 refShapeLine.BelongSeg = refAddShapeLine;
-                FillShapeLineData(item.LineInfoRef, refShapeLine);
-                bool addLineResult = info.InsertShapeMark(refShapeLine);
-                shape.InsertShapeStatusLine(refAddShapeLine, refShapeMarkKey, forceSpecialLineFunc);
+                item.DataItem.CopyCoordinatesTo(refShapeLine); item.DataItem.CopyAttributesTo(refShapeLine);
+                bool addLineResult = TableRefShapeLine.Add(refShapeLine);
+                shape.AddShapeLines(new List<Key16> { refAddShapeLine }, refShapeMarkKey, false);
             }
             else
             {
-                shape.InsertShapeStatusLine(refShapeMarkKey, item.LineKey, forceSpecialLineFunc);
+                shape.AddShapeLines(new List<Key16> { refShapeMarkKey }, item.Key, false);
             }
 
             double refY = lineY;
             lineY = ArrangeShapeMark(lineY, standardWidth, zoomScaleX, zoomScaleY);
             // The mark height is the vertical space ArrangeShapeMark used, taken as the change in
             // lineY.
-            refOtherShapeMark.Height = lineY - refY;
+            refOtherShapeMark.LineSizeYInCm = lineY - refY;
 
             // The caller's reference moves to this item, so the next call is judged against it as
             // the previous main line.
@@ -144,47 +143,47 @@ namespace A
 
         private void RotateShapeLineKeys(IShapeElementViewModel shapeElement)
         {
-            var notInHatchAreaShapeLines = shapeElement.ShapeLines.Where(i => !i.IsBeyondSowEdgeMarkLine());
+            var notInHatchAreaShapeLines = shapeElement.TableItemShapeLineCollection.Where(i => !i.IsSeam);
             // The appended 0 keeps Min from throwing when every line is beyond the sow edge mark.
             // It also caps lineHeight at 0.
-            double lineHeight = notInHatchAreaShapeLines.Select(i => i.ShapeLine.Height).Concat(new double[] {0}).Min();
-            var beyondSowEdgeMarkShapeLines = shapeElement.ShapeLines.Where(l => l.IsBeyondSowEdgeMarkLine());
+            double lineHeight = notInHatchAreaShapeLines.Select(i => i.LineSizeYInCm).Concat(new double[] {0}).Min();
+            var beyondSowEdgeMarkShapeLines = shapeElement.TableItemShapeLineCollection.Where(l => l.IsSeam);
             // Last throws when no key meets the height limit.
-            Key16 startLine = shapeElement.Shape.LineKeys.Last(l => info.GetLine(l).Height <= lineHeight);
+            Key16 startLine = shapeElement.ShapeElement.ShapeLineKeys.Last(l => TableRefShapeLine[l].LineSizeYInCm <= lineHeight);
             foreach (var line in beyondSowEdgeMarkShapeLines)
             {
-                if (line.LineKey.Key == startLine.Key)
+                if (line.Key.Key == startLine.Key)
                 {
                     return;
                 }
             }
             Key16 newRef;
-            ITableItemShapeLineViewModel leftMost = shapeElement.ShapeLines.First(l => l.ShapeLine.Height <= lineHeight);
+            ITableItemShapeLineViewModel leftMost = shapeElement.TableItemShapeLineCollection.First(l => l.LineSizeYInCm <= lineHeight);
             int index = 0;
             // Rotates the key order by taking the first key out and inserting it again until
             // leftMost's key is last. The loop is bounded by the key count, so at most one full
             // cycle is made.
-            for (; index < shapeElement.Shape.LineKeys.Length; index++)
+            for (; index < shapeElement.ShapeElement.ShapeLineKeys.Length; index++)
             {
-                newRef = shapeElement.Shape.LineKeys[0];
-                if (shapeElement.Shape.LineKeys[shapeElement.Shape.LineKeys.Length - 1].Key == leftMost.LineKey.Key)
+                newRef = shapeElement.ShapeElement.ShapeLineKeys[0];
+                if (shapeElement.ShapeElement.ShapeLineKeys[shapeElement.ShapeElement.ShapeLineKeys.Length - 1].Key == leftMost.Key.Key)
                 {
                     break;
                 }
-                shapeElement.Shape.RemoveLineKey(newRef);
-                shapeElement.Shape.InsertLineKey(newRef);
+                RemoveLineKey(shapeElement.ShapeElement, newRef);
+                InsertLineKey(shapeElement.ShapeElement, newRef);
             }
             // Then leading keys whose lines are beyond the sow edge are moved the same way, so the
             // order starts on a line within the edge.
-            for (index = 0; index < shapeElement.Shape.LineKeys.Length; index++)
+            for (index = 0; index < shapeElement.ShapeElement.ShapeLineKeys.Length; index++)
             {
-                Key16 key = shapeElement.Shape.LineKeys[0];
-                if (!info.GetLine(key).IsBeyondSowEdge())
+                Key16 key = shapeElement.ShapeElement.ShapeLineKeys[0];
+                if (!TableRefShapeLine[key].IsSeam)
                 {
                     break;
                 }
-                shapeElement.Shape.RemoveLineKey(key);
-                shapeElement.Shape.InsertLineKey(key);
+                RemoveLineKey(shapeElement.ShapeElement, key);
+                InsertLineKey(shapeElement.ShapeElement, key);
             }
             return;
         }
@@ -194,102 +193,101 @@ namespace A
         /// </summary>
         public void GetCorrectPosition(ITableItemShapeMarkViewModel shapeMarkViewModel, List<TRV> allArea=null)
         {
-            aud = shapeMarkViewModel.ParentViewModel();
-            var mainShapeLine = shapeMarkViewModel.ParentRef;
-            var shapeElement = mainShapeLine.Shape;
+            aud = shapeMarkViewModel.SingleShapeViewModel;
+            var mainShapeLine = shapeMarkViewModel.TableItemShapeLineViewModel;
+            var shapeElement = mainShapeLine.ShapeElementViewModel;
             if (allArea == null)
             {
-                allArea = GetAllAreas(null);
+                allArea = acvl(null);
             }
-            double unitLength = aud.SizeScaleTable.GetStitchRows().Unit.SparseX;
+            double unitLength = VHS.J(aud);
 
-            double positionX = shapeMarkViewModel.AutoInsertMark != AutoCreateMarkType.NONE
-                ? CommonAlgorithm.Sum(mainShapeLine.Position.X, -mainShapeLine.MorePart,
-                    shapeElement.WaveLeftSideOffset, mainShapeLine.Width)
-                : mainShapeLine.Position.X;
-            var refPosY = shapeMarkViewModel.AutoInsertMark != AutoCreateMarkType.NONE
-                ? mainShapeLine.Position.Y - mainShapeLine.Height
-                : mainShapeLine.Position.Y;
+            double positionX = shapeMarkViewModel.PositionAtShapeLine == ShapeMarkLinePos.AtStartPosition
+                ? mainShapeLine.AbsolutePositionXInCm - mainShapeLine.LineSizeXInCm
+                : mainShapeLine.AbsolutePositionXInCm;
+            var refPosY = shapeMarkViewModel.PositionAtShapeLine == ShapeMarkLinePos.AtStartPosition
+                ? mainShapeLine.AbsolutePositionYInCm - mainShapeLine.LineSizeYInCm
+                : mainShapeLine.AbsolutePositionYInCm;
 
             // Stitch column of the mark origin, rounded to the nearest stitch with ties going to
             // the even value (2.5 becomes 2). For example, density X 4, positionX 27 and
             // unitLength 10 give 10.8, which becomes 11.
-            int stitchExtend = (int)Math.Round(ConvertStitchDensity(refPosY, allArea).X * positionX / unitLength,
+            int stitchExtend = (int)Math.Round(ConvertStitchDensity(refPosY, allArea).Needles * positionX / unitLength,
                 MidpointRounding.ToEven);
-            double topX = stitchExtend + shapeMarkViewModel.Offset.X;
-            double topY = shapeMarkViewModel.Offset.Y;
+            double topX = stitchExtend + shapeMarkViewModel.OffsetXInStitchesAtShapeLine;
+            double topY = shapeMarkViewModel.OffsetYInStitchesAtShapeLine;
             double refCurPosY = refPosY;
             double actualPosY = refPosY;
             double actualPosX = positionX;
-            var stitchDensity = aud.SingleShape.OrgStitchDensity;
-            if (shapeMarkViewModel.Offset.Y >= 0)
+            var stitchDensity = RKE.J(OBT.J(aud));
+            if (shapeMarkViewModel.OffsetYInStitchesAtShapeLine >= 0)
             {
-                double refWidth = shapeElement.ShapeLines.Max(s => s.Width);   // 该花样中行最大值
-                allArea = GetWaveAreas(refPosY, refWidth, allArea, stitchDensity);
-                foreach (var area in allArea.Where(a => a.Left <= refPosY))
+                double refWidth = shapeElement.TableItemShapeLineCollection.Max(s => s.LineSizeXInCm);   // 该花样中行最大值
+                allArea = this.J(refPosY, refWidth, allArea, stitchDensity);
+                foreach (var area in allArea.Where(a => a.Start <= refPosY))
                 {
                     // topY is counted in stitch rows, while areas are bounded in canvas units.
-                    // Each area turns rows into distance as unitLength * rows / Density.Y.
-                    if (unitLength * topY / area.Density.Y + refCurPosY <= area.Right)  // 移动的那行还未超出该疏密的右边，则算出偏移了多少，不用继续操作了
+                    // Each area turns rows into distance as unitLength * rows / Density.Rows.
+                    if (unitLength * topY / area.Density.Rows + refCurPosY <= area.End)  // 移动的那行还未超出该疏密的右边，则算出偏移了多少，不用继续操作了
                     {
-                        actualPosY = refCurPosY + unitLength * topY / area.Density.Y;
-                        actualPosX = unitLength * topX / area.Density.X;
+                        actualPosY = refCurPosY + unitLength * topY / area.Density.Rows;
+                        actualPosX = unitLength * topX / area.Density.Needles;
                         break;
                     }
                     // 超出，则该行应该改变高度，修正高度，将topY加到相应的高度上，继续处理下一行
-                    var unResidueStitchs = area.Right - refCurPosY;
-                    refCurPosY = area.Right;
-                    topY -= (int)Math.Round(area.Density.Y * unResidueStitchs / unitLength);
+                    var unResidueStitchs = area.End - refCurPosY;
+                    refCurPosY = area.End;
+                    topY -= (int)Math.Round(area.Density.Rows * unResidueStitchs / unitLength);
                 }
                 // Rows still left after the last area are laid out with the last area's density.
                 // The offset then reaches past the pattern's final row.
                 if (topY > 0)  // 超过图案最后一行，处理超出的一行
                 {
                     var lastArea = allArea.Last();
-                    actualPosY = refCurPosY + unitLength * topY / lastArea.Density.Y;
-                    actualPosX = unitLength * topX / lastArea.Density.X;
+                    actualPosY = refCurPosY + unitLength * topY / lastArea.Density.Rows;
+                    actualPosX = unitLength * topX / lastArea.Density.Needles;
                 }
             }
             else
             {
-                double refWidth = shapeElement.ShapeLines.Min(s => s.Width);   // 该花样中行最小值
-                allArea = GetWaveAreas(refWidth, refPosY, allArea, stitchDensity);
+                double refWidth = shapeElement.TableItemShapeLineCollection.Min(s => s.LineSizeXInCm);   // 该花样中行最小值
+                allArea = this.J(refWidth, refPosY, allArea, stitchDensity);
                 // Moving upward walks the areas from the far end back toward the start, mirroring
                 // the downward branch. Rows are added back to topY as each area is crossed.
-                foreach (var area in allArea.Where(a => a.Right >= refPosY).Reverse())  // 从右边方向去遍历areas
+                foreach (var area in allArea.Where(a => a.End >= refPosY).Reverse())  // 从右边方向去遍历areas
                 {
-                    if (refCurPosY + unitLength * topY / area.Density.Y >= area.Left)
+                    if (refCurPosY + unitLength * topY / area.Density.Rows >= area.Start)
                     {
-                        actualPosY = refCurPosY + unitLength * topY / area.Density.Y;
-                        actualPosX = unitLength * topX / area.Density.X;
+                        actualPosY = refCurPosY + unitLength * topY / area.Density.Rows;
+                        actualPosX = unitLength * topX / area.Density.Needles;
                         break;
                     }
-                    var unResidueStitchs = refCurPosY - area.Left;
-                    refCurPosY = area.Left;
-                    topY += (int)Math.Round(area.Density.Y * unResidueStitchs / unitLength);
+                    var unResidueStitchs = refCurPosY - area.Start;
+                    refCurPosY = area.Start;
+                    topY += (int)Math.Round(area.Density.Rows * unResidueStitchs / unitLength);
                 }
                 // Rows still left before the first area use the first area's density.
                 if (topY < 0)  // 超过图案的第一行，处理超出的一行
                 {
                     var firstArea = allArea.First();
-                    actualPosY = refCurPosY + unitLength * topY / firstArea.Density.Y;
-                    actualPosX = unitLength * topX / firstArea.Density.X;
+                    actualPosY = refCurPosY + unitLength * topY / firstArea.Density.Rows;
+                    actualPosX = unitLength * topX / firstArea.Density.Needles;
                 }
             }
 
-            shapeMarkViewModel.ShapeMark.TopLeft = new Position<double>(actualPosX, actualPosY);
+            YLE.J(shapeMarkViewModel).AbsolutePositionInCm = new Position<double>(actualPosX, actualPosY);
             // Location is stored relative to the parent line origin, and TopLeft is absolute. The
             // stitch numbers below are derived from Location.
-            shapeMarkViewModel.ShapeMark.Location = new Position<double>(actualPosX - positionX, actualPosY - refPosY);
+            YLE.J(shapeMarkViewModel).OffsetInUnitAtShapeLine = new Position<double>(actualPosX - positionX, actualPosY - refPosY);
             double densityX, densityY;
-            var tuple = ConvertStitchNum(allArea, shapeMarkViewModel.ShapeMark.Location.Y, out densityX, out densityY);
-            var stitchX = ConvertStitchNum(shapeMarkViewModel.ShapeMark.Location.X, densityX);
-            shapeMarkViewModel.ShapeMark.Stitch = new Position<int>(stitchX.Item1, tuple.Item1);
+            var tuple = ConvertStitchNum(allArea, YLE.J(shapeMarkViewModel).OffsetInUnitAtShapeLine.Y, out densityX, out densityY);
+            var stitchX = ConvertStitchNum(YLE.J(shapeMarkViewModel).OffsetInUnitAtShapeLine.X, densityX);
+            YLE.J(shapeMarkViewModel).OffsetInStitchesAtShapeLine = new Position<int>(stitchX.Item1, tuple.Item1);
 
             // A density of 0 means none was set, so the settings default is applied.
-            if (shapeMarkViewModel.ShapeMark.StitchDensity == 0)
+            if (YLE.J(shapeMarkViewModel).StitchDensity == 0)
             {
-                shapeMarkViewModel.ShapeMark.StitchDensity = aub.Settings.DefaultStitchDensity;
+                YLE.J(shapeMarkViewModel).StitchDensity = NRE.J(RKE.J(OBT.J(aud))).Key;
             }
         }
 
@@ -300,42 +298,42 @@ namespace A
         {
             double zoomScaleX, zoomScaleY;
             // Without an original density, the scale falls back to one unit per meter.
-            if (aud.SingleShape.OrgStitchDensity != null)
+            if (RKE.J(OBT.J(aud)) != null)
             {
-                double unitLength = aud.SizeScaleTable.GetStitchRows().Unit.SparseX;
-                zoomScaleX = unitLength / aud.SingleShape.OrgStitchDensity.X;
-                zoomScaleY = unitLength / aud.SingleShape.OrgStitchDensity.Y;
+                double unitLength = VHS.J(aud);
+                zoomScaleX = unitLength / RKE.J(OBT.J(aud)).Needles;
+                zoomScaleY = unitLength / RKE.J(OBT.J(aud)).Rows;
             }
             else
             {
                 zoomScaleX = 1 / StandardLength.OneMeter;
                 zoomScaleY = 1 / StandardLength.OneMeter;
             }
-            foreach (var shapeMark in aud.ShapeMarkCollection)
+            foreach (var shapeMark in FWX.J(aud))
             {
                 // The canvas TopLeft is snapped first, then the stored mark data is recomputed.
                 // Marks on lines beyond the sow edge mark are not repositioned here.
-                var position = shapeMark.TopLeft;
+                var position = shapeMark.AbsolutePositionInCm;
                 double x = position.X;
                 double y = position.Y;
-                var stitchDensity = GetStitchDensity(x, false, LineLocation.Horizontal, zoomScaleX, false);
+                var stitchDensity = FindAlignedPosition(x, false, LineLocation.Horizontal, zoomScaleX, false);
                 if (stitchDensity.Item1)
                 {
                     x = stitchDensity.Item2;
                 }
-                stitchDensity = GetStitchDensity(y, false, LineLocation.Vertical, zoomScaleY, false);
+                stitchDensity = FindAlignedPosition(y, false, LineLocation.Vertical, zoomScaleY, false);
                 if (stitchDensity.Item1)
                 {
                     y = stitchDensity.Item2;
                 }
-                shapeMark.TopLeft = new Point(x, y);
-                ArrangeShapeMarksDensity(shapeMark.ShapeMark, aud, areas);
+                shapeMark.AbsolutePositionInCm = new Point(x, y);
+                ArrangeShapeMarksDensity(YLE.J(shapeMark), aud, areas);
             }
-            foreach (var shapeElement in aud.ShapeVisualCollection)
+            foreach (var shapeElement in SBT.J(aud))
             {
-                foreach (var item in shapeElement.ShapeLines.Where(i => !i.IsBeyondSowEdgeMarkLine()))  // 不在绣花区域内的图案
+                foreach (var item in shapeElement.TableItemShapeLineCollection.Where(i => !i.IsSeam))  // 不在绣花区域内的图案
                 {
-                    foreach (var shapeMark in item.OtherShapeMarks)
+                    foreach (var shapeMark in item.TableItemShapeMarkCollection)
                     {
                         GetCorrectPosition(shapeMark, areas);
                     }
@@ -355,22 +353,22 @@ namespace A
             }
             if (areas == null)
             {
-                areas = GetAllAreas(null);
+                areas = acvl(null);
             }
             // Each coordinate is pulled back by unitLength / density / 500, a five-hundredth of
             // one stitch pitch, from the snapped stitch boundary.
-            var position = shapeMark.LeftTop;
+            var position = shapeMark.AbsolutePositionInCm;
             double densityX, densityY;
             var tuple = ConvertStitchNum(areas, position.Y, out densityX, out densityY);
-            var stitchX = ConvertStitchNum(shapeMark.LeftTop.X, densityX);
-            double unitLength = aud.SizeScaleTable.GetStitchRows().Unit.SparseX;
+            var stitchX = ConvertStitchNum(shapeMark.AbsolutePositionInCm.X, densityX);
+            double unitLength = VHS.J(aud);
             int actualStitchX;
             double actualScaleX;
             // A mark that snaps to zero whole stitches still gets a nonzero stitch: -1 when X is
             // positive and 1 otherwise, with a position one five-hundredth of a pitch off zero.
             if (stitchX.Item1 == 0)
             {
-                if (shapeMark.LeftTop.X > 0)
+                if (shapeMark.AbsolutePositionInCm.X > 0)
                 {
                     actualScaleX = unitLength / densityX / 500;
                     actualStitchX = -1;
@@ -383,7 +381,7 @@ namespace A
             }
             else
             {
-                if (shapeMark.LeftTop.X > 0)
+                if (shapeMark.AbsolutePositionInCm.X > 0)
                 {
                     actualScaleX = stitchX.Item2 - unitLength / densityX / 500;
                     actualStitchX = stitchX.Item1;
@@ -396,12 +394,12 @@ namespace A
             }
             double actualPosY = tuple.Item2 - unitLength / densityY / 500;
             int actualStitchY = tuple.Item1;
-            shapeMark.TopLeft = new Position<double>(actualScaleX, actualPosY);
-            shapeMark.Stitch = new Position<int>(actualStitchX, actualStitchY);
-            shapeMark.Location = new Position<double>(actualScaleX, actualPosY);
+            shapeMark.AbsolutePositionInCm = new Position<double>(actualScaleX, actualPosY);
+            shapeMark.OffsetInStitchesAtShapeLine = new Position<int>(actualStitchX, actualStitchY);
+            shapeMark.OffsetInUnitAtShapeLine = new Position<double>(actualScaleX, actualPosY);
             // LeftTopStitch is counted from the repeat frame, so the frame height is taken off the
             // row.
-            shapeMark.LeftTopStitch = new Position<int>(actualStitchX, actualStitchY - singleShapeViewModel.RepeatFrameHeight);
+            shapeMark.AbsolutePositionInStitches = new Position<int>(actualStitchX, actualStitchY - singleShapeViewModel.OffsetStitchesForStartInGradingView);
         }
 
         /// <summary>
@@ -413,53 +411,53 @@ namespace A
         private Tuple<int, double> ConvertStitchNum(IList<TRV> areas, double position, out double actualScaleX, out double actualScaleY)
         {
             Lanvemex.Components.ViewModelFactory.ITableItemStitchDensityViewModel startTableItemStitchDensityViewModel =
-                aud.SingleShape.OrgStitchDensity;
-            double actualX = startTableItemStitchDensityViewModel.X;
+                RKE.J(OBT.J(aud));
+            double actualX = startTableItemStitchDensityViewModel.Needles;
             actualScaleX = actualX;
-            double actualY = startTableItemStitchDensityViewModel.Y;
+            double actualY = startTableItemStitchDensityViewModel.Rows;
             actualScaleY = actualY;
             if (!areas.Any())
-                throw ErrorCenter.Fatal();
+                throw new InvalidOperationException();
             int stitchNum = 0;
             double distY = 0;
 
             // Positions above the first area give a negative count measured from that area's Left,
             // using the base density. The returned distance is then relative, not absolute.
-            if (position < areas.First().Left)
+            if (position < areas.First().Start)
             {
-                var stitch = ConvertStitchNum(position - areas.First().Left, actualY);
+                var stitch = ConvertStitchNum(position - areas.First().Start, actualY);
                 return Tuple.Create(stitch.Item1, stitch.Item2);
             }
 
             foreach (var density in areas)
             {
-                if (position > density.Right)
+                if (position > density.End)
                 {
                     // An area that is fully passed adds its precomputed Stitch count. distY snaps
                     // to that area's Right edge.
-                    stitchNum += density.Stitch;
-                    distY = density.Right;
+                    stitchNum += density.RowCount;
+                    distY = density.End;
                 }
-                else if (position < density.Left)
+                else if (position < density.Start)
                 {
                     continue;
                 }
-                else if (position >= density.Left && position <= density.Right)
+                else if (position >= density.Start && position <= density.End)
                 {
-                    actualScaleY = density.Density.Y;
-                    actualScaleX = density.Density.X;
-                    var stitch = ConvertStitchNum(position - density.Left, actualScaleY);
+                    actualScaleY = density.Density.Rows;
+                    actualScaleX = density.Density.Needles;
+                    var stitch = ConvertStitchNum(position - density.Start, actualScaleY);
                     stitchNum += stitch.Item1;
                     distY += stitch.Item2;
                     return Tuple.Create(stitchNum, distY);
                 }
             }
 
-            if (position > areas.Last().Right)
+            if (position > areas.Last().End)
             {
                 // Past the last area, the remainder is counted with the base density and the
                 // densities reset to the base.
-                var stitch = ConvertStitchNum(position - areas.Last().Right, actualY);
+                var stitch = ConvertStitchNum(position - areas.Last().End, actualY);
                 stitchNum += stitch.Item1;
                 distY += stitch.Item2;
                 actualScaleY = actualY;
@@ -477,7 +475,7 @@ namespace A
         private Tuple<int, double> ConvertStitchNum(double cellRowPos, double perStitchDis)
         {
             int stitchNum;
-            double unitLength = aud.SizeScaleTable.GetStitchRows().Unit.SparseX;
+            double unitLength = VHS.J(aud);
             if (cellRowPos > 0)
             {
                 stitchNum = Convert.ToInt32(Math.Floor(cellRowPos * perStitchDis / unitLength));
@@ -499,13 +497,13 @@ namespace A
         {
             foreach (var width in colWidths)
             {
-                if (width.Left <= refPos && refPos <= width.Right)
+                if (width.Start <= refPos && refPos <= width.End)
                 {
                     return width.Density;
                 }
             }
 
-            return aud.SingleShape.OrgStitchDensity;
+            return RKE.J(OBT.J(aud));
         }
 
         /// <summary>
@@ -515,16 +513,16 @@ namespace A
         {
             bool reduce = true;
 
-            var startDataRef = aud.SingleShape.StartRefInfo;
-            if (startDataRef.StartRefs != null)
+            var startDataRef = aud.SingleShape.StartDataRef;
+            if (startDataRef.StartRowRangeMarkKeys != null)
             {
-                if (startDataRef.StartRefs.Any())
+                if (startDataRef.StartRowRangeMarkKeys.Any())
                 {
-                    var refItemInfos = startDataRef.StartRefs.ToList();
+                    var refItemInfos = startDataRef.StartRowRangeMarkKeys.ToList();
                     if (refItemInfos.Any())
                     {
-                        Key16 val = refItemInfos.GetOrNext(0);
-                        if (val.Key == Key16.FromKey(1).Key)
+                        Key16 val = refItemInfos[0];
+                        if (val.Key == new Key16(1).Key)
                         {
                             reduce = true;
                         }
@@ -549,74 +547,74 @@ namespace A
         /// <param name="extremeLeft">在防溢出线的左侧，否则就在右边</param>
         private int GetWidth(bool extremeLeft)
         {
-            var outlineElement = aud.OutlineElement;
+            var outlineElement = IBT.J(aud).ShapeElement;
             Key16 refKey;
             if (extremeLeft)
             {
                 // When a beyond-sow-edge line exists, the first sow edge key is used only if the
                 // line after it is at least 3 wide. Otherwise, the last hatch key is used only if
                 // its next line is at most 3 wide.
-                if (outlineElement.LineKeys.Any(IsLeftBeyondSowEdgeKey))
+                if (outlineElement.ShapeLineKeys.Any(IsLeftBeyondSowEdgeKey))
                 {
-                    refKey = outlineElement.LineKeys.FirstOrDefault(IsLeftSowEdgeKey);
-                    if (refKey.Key != Key16.NULL.Key)
+                    refKey = outlineElement.ShapeLineKeys.FirstOrDefault(IsLeftSowEdgeKey);
+                    if (refKey.Key != Key16.Empty.Key)
                     {
-                        if (info.GetLine(refKey.Offset(refKey.Index, 1)).CalculateWidth() < 3)
+                        if (TableRefShapeLine[aua.GetNextLine(TableRefShapeLine, outlineElement, refKey)].LineSizeXInStitches < 3)
                         {
-                            refKey = Key16.NULL;
+                            refKey = Key16.Empty;
                         }
                     }
                 }
                 else
                 {
-                    refKey = outlineElement.LineKeys.LastOrDefault(IsLeftHatchKey);
-                    if (refKey.Key != Key16.NULL.Key)
+                    refKey = outlineElement.ShapeLineKeys.LastOrDefault(IsLeftHatchKey);
+                    if (refKey.Key != Key16.Empty.Key)
                     {
-                        if (info.GetLine(refKey.Offset(refKey.Index, 1)).CalculateWidth() > 3)
+                        if (TableRefShapeLine[aua.GetNextLine(TableRefShapeLine, outlineElement, refKey)].LineSizeXInStitches > 3)
                         {
-                            refKey = Key16.NULL;
+                            refKey = Key16.Empty;
                         }
                     }
                 }
             }
             else
             {
-                if (outlineElement.LineKeys.Any(IsRightBeyondSowEdgeKey))
+                if (outlineElement.ShapeLineKeys.Any(IsRightBeyondSowEdgeKey))
                 {
-                    refKey = outlineElement.LineKeys.FirstOrDefault(IsRightSowEdgeKey);
-                    if (refKey.Key != Key16.NULL.Key)
+                    refKey = outlineElement.ShapeLineKeys.FirstOrDefault(IsRightSowEdgeKey);
+                    if (refKey.Key != Key16.Empty.Key)
                     {
-                        if (info.GetLine(refKey.Offset(refKey.Index, 1)).CalculateWidth() < 3)
+                        if (TableRefShapeLine[aua.GetNextLine(TableRefShapeLine, outlineElement, refKey)].LineSizeXInStitches < 3)
                         {
-                            refKey = Key16.NULL;
+                            refKey = Key16.Empty;
                         }
                     }
                 }
                 else
                 {
-                    refKey = outlineElement.LineKeys.LastOrDefault(IsRightHatchKey);
-                    if (refKey.Key != Key16.NULL.Key)
+                    refKey = outlineElement.ShapeLineKeys.LastOrDefault(IsRightHatchKey);
+                    if (refKey.Key != Key16.Empty.Key)
                     {
-                        if (info.GetLine(refKey.Offset(refKey.Index, 1)).CalculateWidth() > 3)
+                        if (TableRefShapeLine[aua.GetNextLine(TableRefShapeLine, outlineElement, refKey)].LineSizeXInStitches > 3)
                         {
-                            refKey = Key16.NULL;
+                            refKey = Key16.Empty;
                         }
                     }
                 }
             }
 
             // 0 means there is no reference line on that side.
-            if (refKey.Key == Key16.NULL.Key)
+            if (refKey.Key == Key16.Empty.Key)
             {
                 return 0;
             }
 
-            var line = info.GetLine(refKey);
-            var nextLine = info.GetLine(line.Key.Offset(line.Key.Index, 1));
-            int distance = line.StitchRef;
+            var line = TableRefShapeLine[refKey];
+            var nextLine = TableRefShapeLine[aua.GetNextLine(TableRefShapeLine, outlineElement, line.Key)];
+            int distance = line.LineSizeXInStitches;
             // When the line after the reference line is narrower than 4, the stitch distance is
             // doubled.
-            if (nextLine.CalculateWidth() < 4)
+            if (nextLine.LineSizeXInStitches < 4)
             {
                 distance *= 2;
             }

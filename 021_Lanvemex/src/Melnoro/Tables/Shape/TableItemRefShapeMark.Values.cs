@@ -19,6 +19,8 @@ namespace Melnoro.Tables.Shape
 
         public bool Hidden { get; set; }
 
+        public int StitchDensity { get; set; }
+
         public bool Locked { get; set; }
 
         public Position<double> PositionInUnit { get; set; }

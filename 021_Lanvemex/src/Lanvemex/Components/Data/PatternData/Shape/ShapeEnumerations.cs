@@ -791,6 +791,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The template 59's.
 		Lateral = 245,
 		Medial = 246,
+		// The line's run across and along the knitting, which the single shape business's density correction moves positions by (another build's; added at the end).
+		Horizontal = 247,
+		Vertical = 248,
 	} //enum LineLocation
 
 	/// <summary>Defines if a line is dependend of the left/right border of a shape or the origin of a element.</summary>

@@ -205,5 +205,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>The side of its line the mark refers to (a mark copied to the mirrored line takes the other side).</summary>
         ShapeSide RefSide { get; set; }
+
+        /// <summary>The key of the mark's stitch density, 0 for none (the single shape business gives such a mark the shape's); kept as set.</summary>
+        int StitchDensity { get; set; }
     }
 }
