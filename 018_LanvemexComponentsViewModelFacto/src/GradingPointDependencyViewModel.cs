@@ -226,6 +226,8 @@ namespace Lanvemex.Components.ViewModelFactory
 
         public TableItemGradingPointViewModel ParentViewModel { get; }
 
+        public bool IsIgnored { get; set; }
+
         #endregion
 
         #region ICleanup

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Lanvemex.Components.Business;
+using Lanvemex.Components.Business.Extensions;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.ViewModelFactory;
@@ -25,7 +26,7 @@ namespace A
 		{
 			var result = false;
 			// 依存するGPを利用
-			var dependency = gp.DependentPositions.Where( d => _IsVertical( d.Orientation ) ).ToList();
+			var dependency = gp.GradingPointDependenciesCollection.Where( d => _IsVertical( d.Orientation ) ).ToList();
 			if ( !dependency.Any() )
 			{
 				// Returns false when there are no dependencies, so the caller sees no change.
@@ -39,9 +40,9 @@ namespace A
 					continue;
 				}
 				// PartnerのGP
-				var partner = d.Partner;
+				var partner = d.KindMirrorGradingPointMirroredViewModel;
 				// FullのGP
-				var full = d.Full;
+				var full = d.KindMirrorGradingPointAxisViewModel;
 				// A dependency with no partner or no full point cannot be resolved, so it is
 				// skipped.
 				if ( partner == null || full == null )
@@ -57,15 +58,15 @@ namespace A
 				var full_is_relational = false;
 
 				// 各ポイントに対応したシェイプの点
-				var partner_obj = aub.ShapeInfoDictionary.GetShapeInfo( partner, aud );
-				var self = aub.ShapeInfoDictionary.GetShapeInfo( gp, aud );
+				var partner_obj = partner.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
+				var self = gp.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
 
-				if ( isHorizontal && partner_obj.HorizontalAdapted || !isHorizontal && partner_obj.VerticalAdapted )
+				if ( isHorizontal && partner_obj.IsAbsolutePositionXMovedInternal || !isHorizontal && partner_obj.IsAbsolutePositionYMovedInternal )
 				{
 					partner_is_relational = true;
 				}
-				var full_obj = aub.ShapeInfoDictionary.GetShapeInfo( full, aud );
-				if ( isHorizontal && full_obj.HorizontalAdapted || !isHorizontal && full_obj.VerticalAdapted )
+				var full_obj = full.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
+				if ( isHorizontal && full_obj.IsAbsolutePositionXMovedInternal || !isHorizontal && full_obj.IsAbsolutePositionYMovedInternal )
 				{
 					full_is_relational = true;
 				}
@@ -76,11 +77,11 @@ namespace A
 					// it when both are adapted and the partner is a base point but the full point
 					// is not. Any other adapted combination falls through to a direct partner
 					// move.
-					if ( !partner_is_relational && full_is_relational || partner_is_relational && full_is_relational && !full.IsBase() && partner.IsBase() )
+					if ( !partner_is_relational && full_is_relational || partner_is_relational && full_is_relational && !full.IsOrigin && partner.IsOrigin )
 					{
 						// The grid width is the scale for every decimal conversion below. The same
 						// value must be used when reading and when writing positions.
-						var target = aud.BaseTemplateViewModel.GridWidth;
+						var target = 1;
 						ITableItemRefPositionInfoBaseViewModel small;
 						ITableItemRefPositionInfoBaseViewModel large;
 						if ( isHorizontal )
@@ -88,7 +89,7 @@ namespace A
 							// Sorts the pulled shape and the partner shape by their current
 							// horizontal value. The midpoint update receives them as small and
 							// large.
-							if ( self.Position.Current.CalculateRevertHDecimalValue( target ) < partner_obj.Position.Current.CalculateRevertHDecimalValue( target ) )
+							if ( self.DataItem.TargetPositionInCm.X < partner_obj.DataItem.TargetPositionInCm.X )
 							{
 								small = self;
 								large = partner_obj;
@@ -101,7 +102,7 @@ namespace A
 						}
 						else
 						{
-							if ( self.Position.Current.CalculateRevertVDecimalValue( target ) < partner_obj.Position.Current.CalculateRevertVDecimalValue( target ) )
+							if ( self.DataItem.TargetPositionInCm.Y < partner_obj.DataItem.TargetPositionInCm.Y )
 							{
 								small = self;
 								large = partner_obj;
@@ -119,7 +120,7 @@ namespace A
 						// The full point is passed on only when the dependency's orientation
 						// matches the direction being processed. Otherwise the position is updated
 						// with no full point.
-						var motion = d.Orientation == GradingPointDependencyOrientation.Horizontal && isHorizontal || d.Orientation == default( GradingPointDependencyOrientation ) && !isHorizontal;
+						var motion = d.Orientation == GradingPointDependencyOrientation.OnHorizontalAxis && isHorizontal || d.Orientation == GradingPointDependencyOrientation.OnVerticalAxis && !isHorizontal;
 						var LineSelf = self as ITableItemShapeLineViewModel;
 						var MarkSelf = self as ITableItemShapeMarkViewModel;
 						var LinePartner = partner_obj as ITableItemShapeLineViewModel;
@@ -127,9 +128,9 @@ namespace A
 						// These four blocks cover every mark/line pairing of self and partner.
 						// Because IsPoint is tested both ways, exactly one block runs for each
 						// dependency.
-						if ( self.IsPoint() )
+						if ( self.IsShapeMark )
 						{
-							if ( partner_obj.IsPoint() )
+							if ( partner_obj.IsShapeMark )
 							{
 								if ( motion )
 								{
@@ -141,9 +142,9 @@ namespace A
 								}
 							}
 						}
-						if ( !self.IsPoint() )
+						if ( !self.IsShapeMark )
 						{
-							if ( !partner_obj.IsPoint() )
+							if ( !partner_obj.IsShapeMark )
 							{
 								if ( motion )
 								{
@@ -155,9 +156,9 @@ namespace A
 								}
 							}
 						}
-						if ( !self.IsPoint() )
+						if ( !self.IsShapeMark )
 						{
-							if ( partner_obj.IsPoint() )
+							if ( partner_obj.IsShapeMark )
 							{
 								if ( motion )
 								{
@@ -169,9 +170,9 @@ namespace A
 								}
 							}
 						}
-						if ( self.IsPoint() )
+						if ( self.IsShapeMark )
 						{
-							if ( !partner_obj.IsPoint() )
+							if ( !partner_obj.IsShapeMark )
 							{
 								if ( motion )
 								{
@@ -200,7 +201,7 @@ namespace A
 		private bool _UpdateOrientationDependency( ITableItemGradingPointViewModel gp, GradingPointDependencyOrientation ort, bool isHorizontal, List<ITableItemGradingPointViewModel> updated )
 		{
 			var result = false;
-			var dependency = gp.DependentPositions.Where( d => _IsVertical( d.Orientation ) ).ToList();
+			var dependency = gp.GradingPointDependenciesCollection.Where( d => _IsVertical( d.Orientation ) ).ToList();
 			if ( !dependency.Any() )
 			{
 				return result;
@@ -209,48 +210,48 @@ namespace A
 			{
 				// Only dependencies with horizontal orientation or the requested orientation are
 				// used here. All others are skipped.
-				if ( d.Orientation != GradingPointDependencyOrientation.Horizontal && d.Orientation != ort )
+				if ( d.Orientation != GradingPointDependencyOrientation.OnHorizontalAxis && d.Orientation != ort )
 				{
 					continue;
 				}
-				var origin = d.Origin;
+				var origin = d.KindPositionGradingPointViewModel;
 				// Skips a missing origin, a marker origin, or an origin already handled in this
 				// direction.
-				if ( origin == null || origin.IsMarker() || auc.Contains( Tuple.Create( origin, isHorizontal ) ) )
+				if ( origin == null || aub.GradingPointBusiness.IsShapeMark( origin ) || auc.Contains( Tuple.Create( origin, isHorizontal ) ) )
 				{
 					continue;
 				}
 				// 各ポイントに対応したシェイプの点を計算(キャストが成功しないとnull)
-				var gpShape = aub.ShapeInfoDictionary.GetShapeInfo( gp, aud );
-				var originShape = aub.ShapeInfoDictionary.GetShapeInfo( origin, aud );
+				var gpShape = gp.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
+				var originShape = origin.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
 				var LineSelf = gpShape as ITableItemShapeLineViewModel;
 				var MarkSelf = gpShape as ITableItemShapeMarkViewModel;
 				var LineOrigin = originShape as ITableItemShapeLineViewModel;
 				var MarkOrigin = originShape as ITableItemShapeMarkViewModel;
-				if ( gpShape.IsPoint() )
+				if ( gpShape.IsShapeMark )
 				{
-					if ( originShape.IsPoint() )
+					if ( originShape.IsShapeMark )
 					{
 						result = _UpdateGradingPointPosition( null, null, MarkSelf, MarkOrigin, isHorizontal, updated, null );
 					}
 				}
-				if ( !gpShape.IsPoint() )
+				if ( !gpShape.IsShapeMark )
 				{
-					if ( !originShape.IsPoint() )
+					if ( !originShape.IsShapeMark )
 					{
 						result = _UpdateGradingPointPosition( LineSelf, LineOrigin, null, null, isHorizontal, updated, null );
 					}
 				}
-				if ( !gpShape.IsPoint() )
+				if ( !gpShape.IsShapeMark )
 				{
-					if ( originShape.IsPoint() )
+					if ( originShape.IsShapeMark )
 					{
 						result = _UpdateGradingPointPosition( LineSelf, null, null, MarkOrigin, isHorizontal, updated, null );
 					}
 				}
-				if ( gpShape.IsPoint() )
+				if ( gpShape.IsShapeMark )
 				{
-					if ( !originShape.IsPoint() )
+					if ( !originShape.IsShapeMark )
 					{
 						result = _UpdateGradingPointPosition( null, LineOrigin, MarkSelf, null, isHorizontal, updated, null );
 					}
@@ -275,24 +276,24 @@ namespace A
 			var result = false;
 			// A partner already adapted horizontally is never moved again. It is reported as
 			// unchanged.
-			if ( partner.HorizontalAdapted )
+			if ( partner.IsAbsolutePositionXMovedInternal )
 			{
 				return result;
 			}
 			// Captures the shape point before the move. The change result compares against this
 			// snapshot on both axes.
-			partnerPosition = new Position<double>( partner.ShapePoint.X, partner.ShapePoint.Y );
+			partnerPosition = new Position<double>( partner.DataItem.TargetPositionInCm.X, partner.DataItem.TargetPositionInCm.Y );
 			// When the origin is a mark or the partner has no offset, the value is written by the
 			// revert route. Otherwise the normal translate route is used.
-			if ( origin.HIsMark() || ( partner.Offset.X.IsNearlyEqualForWidth( 0.0, Constants.COMPARE_VALUE ) && partner.Offset.Y.IsNearlyEqualForWidth( 0.0, Constants.COMPARE_VALUE ) ) )
+			if ( origin.IsShapeMark || ( partner.DataItem.TargetPositionInCm.X.IsNearlySame( partner.DataItem.InitialTarget.X ) && partner.DataItem.TargetPositionInCm.Y.IsNearlySame( partner.DataItem.InitialTarget.Y ) ) )
 			{
-				partner.Position.SetHDecimalValueAndRevertTranslateToShape( calcValue, target, true, false );
+				partner.DataItem.SetTargetWithoutMovedFlagX( calcValue );
 			}
 			else
 			{
-				partner.Position.SetHDecimalValueAndTranslateToShape( calcValue, target );
+				partner.DataItem.SetAndMoveTargetX( calcValue );
 			}
-			if ( !partner.ShapePoint.Y.IsNearlyEqualForWidth( partnerPosition.Y, Constants.COMPARE_VALUE ) || !partner.ShapePoint.X.IsNearlyEqualForWidth( partnerPosition.X, Constants.COMPARE_VALUE ) )
+			if ( !partner.DataItem.TargetPositionInCm.Y.IsNearlySame( partnerPosition.Y ) || !partner.DataItem.TargetPositionInCm.X.IsNearlySame( partnerPosition.X ) )
 			{
 				result = true;
 			}
@@ -300,15 +301,15 @@ namespace A
 			// centre are adapted. Without one, an adapted origin is enough.
 			if ( self != null )
 			{
-				if ( origin.HorizontalAdapted && self.HorizontalAdapted )
+				if ( origin.IsAbsolutePositionXMovedInternal && self.IsAbsolutePositionXMovedInternal )
 				{
-					partner.HorizontalAdapted = true;
+					partner.IsAbsolutePositionXMovedInternal = true;
 					result = true;
 				}
 			}
-			else if ( origin.HorizontalAdapted )
+			else if ( origin.IsAbsolutePositionXMovedInternal )
 			{
-				partner.HorizontalAdapted = true;
+				partner.IsAbsolutePositionXMovedInternal = true;
 				result = true;
 			}
 			return result;
@@ -329,22 +330,22 @@ namespace A
 			Position<double> partnerPosition = default;
 			var result = false;
 			// A partner already adapted vertically is never moved again.
-			if ( partner.VerticalAdapted )
+			if ( partner.IsAbsolutePositionYMovedInternal )
 			{
 				return result;
 			}
-			partnerPosition = new Position<double>( partner.ShapePoint.X, partner.ShapePoint.Y );
+			partnerPosition = new Position<double>( partner.DataItem.TargetPositionInCm.X, partner.DataItem.TargetPositionInCm.Y );
 			// When the origin is a mark or the partner has no offset, the value is written by the
 			// revert route.
-			if ( origin.IsMark() || ( partner.Offset.X.IsNearlyEqualForWidth( 0.0, Constants.COMPARE_VALUE ) && partner.Offset.Y.IsNearlyEqualForWidth( 0.0, Constants.COMPARE_VALUE ) ) )
+			if ( origin.IsShapeMark || ( partner.DataItem.TargetPositionInCm.X.IsNearlySame( partner.DataItem.InitialTarget.X ) && partner.DataItem.TargetPositionInCm.Y.IsNearlySame( partner.DataItem.InitialTarget.Y ) ) )
 			{
-				partner.Position.SetVDecimalValueAndRevertTranslateToShape( calcValue, target, true, false );
+				partner.DataItem.SetTargetWithoutMovedFlagY( calcValue );
 			}
 			else
 			{
-				partner.Position.SetVDecimalValueAndTranslateToShape( calcValue, target );
+				partner.DataItem.SetAndMoveTargetY( calcValue );
 			}
-			if ( !partner.ShapePoint.Y.IsNearlyEqualForWidth( partnerPosition.Y, Constants.COMPARE_VALUE ) || !partner.ShapePoint.X.IsNearlyEqualForWidth( partnerPosition.X, Constants.COMPARE_VALUE ) )
+			if ( !partner.DataItem.TargetPositionInCm.Y.IsNearlySame( partnerPosition.Y ) || !partner.DataItem.TargetPositionInCm.X.IsNearlySame( partnerPosition.X ) )
 			{
 				result = true;
 			}
@@ -352,15 +353,15 @@ namespace A
 			// partner is marked.
 			if ( self != null )
 			{
-				if ( origin.VerticalAdapted && self.VerticalAdapted )
+				if ( origin.IsAbsolutePositionYMovedInternal && self.IsAbsolutePositionYMovedInternal )
 				{
-					partner.VerticalAdapted = true;
+					partner.IsAbsolutePositionYMovedInternal = true;
 					result = true;
 				}
 			}
-			else if ( origin.VerticalAdapted )
+			else if ( origin.IsAbsolutePositionYMovedInternal )
 			{
-				partner.VerticalAdapted = true;
+				partner.IsAbsolutePositionYMovedInternal = true;
 				result = true;
 			}
 			return result;
@@ -378,39 +379,39 @@ namespace A
 			{
 				return false;
 			}
-			var target = aud.BaseTemplateViewModel.GridWidth;
+			var target = 1;
 			// 現在値
-			var value = origin.Position.Current.CalculateRevertHDecimalValue( target );
+			var value = origin.DataItem.TargetPositionInCm.X;
 			// またがり依存の場合
 			if ( self != null )
 			{
-				var s = self.Position.Current.CalculateRevertHDecimalValue( target );
+				var s = self.DataItem.TargetPositionInCm.X;
 				// Mirrors the origin across the centre point: 2s - value. For example, with s = 10
 				// and an origin at 7, the partner target is 13.
 				value = s - value + s;
 			}
 			// When the partner is already at the target value, nothing moves. Only the adapted
 			// flag may still be passed on from the origin.
-			if ( partner.Position.Current.CalculateRevertHDecimalValue( target ).IsNearlyEqualForWidth( value, Constants.COMPARE_VALUE ) )
+			if ( partner.DataItem.TargetPositionInCm.X.IsNearlySame( value ) )
 			{
-				if ( partner.HorizontalAdapted != origin.HorizontalAdapted && ( self == null || self.HorizontalAdapted ) )
+				if ( partner.IsAbsolutePositionXMovedInternal != origin.IsAbsolutePositionXMovedInternal && ( self == null || self.IsAbsolutePositionXMovedInternal ) )
 				{
-					if ( origin.HorizontalAdapted )
+					if ( origin.IsAbsolutePositionXMovedInternal )
 					{
 						// First() throws if no grading point owns the shape. Each shape passed
 						// here must belong to a grading point on the base template.
-						var originGradingPoint = aud.BaseTemplateViewModel.GradingPoints.First( gp => gp.ShapeInfos.Contains( origin ) );
-						var partnerGradingPoint = aud.BaseTemplateViewModel.GradingPoints.First( gp => gp.ShapeInfos.Contains( partner ) );
-						if ( originGradingPoint.IsMarker() && partnerGradingPoint.IsMarker() )
+						var originGradingPoint = origin.TableItemGradingPointViewModel;
+						var partnerGradingPoint = partner.TableItemGradingPointViewModel;
+						if ( aub.GradingPointBusiness.IsShapeMark( originGradingPoint ) && aub.GradingPointBusiness.IsShapeMark( partnerGradingPoint ) )
 						{
 							// Two markers sharing the same key object are treated as one. The flag
 							// is not copied between them.
-							if ( ReferenceEquals( originGradingPoint.Key16, partnerGradingPoint.Key16 ) )
+							if ( originGradingPoint.Key.Equals( partnerGradingPoint.Key ) )
 							{
 								return false;
 							}
 						}
-						partner.HorizontalAdapted = true;
+						partner.IsAbsolutePositionXMovedInternal = true;
 						return true;
 					}
 				}
@@ -433,36 +434,36 @@ namespace A
 			{
 				return false;
 			}
-			var target = aud.BaseTemplateViewModel.GridWidth;
+			var target = 1;
 			// 現在値
-			var value = origin.Position.Current.CalculateRevertVDecimalValue( target );
+			var value = origin.DataItem.TargetPositionInCm.Y;
 			// またがり依存の場合
 			if ( self != null )
 			{
-				var s = self.Position.Current.CalculateRevertVDecimalValue( target );
+				var s = self.DataItem.TargetPositionInCm.Y;
 				// Mirrors vertically across the centre point, the same as the horizontal case. For
 				// example, with s = 10 and an origin at 12, the target is 8.
 				value = s - value + s;
 			}
 			// When the partner is already at the target, only the vertical adapted flag may be
 			// passed on.
-			if ( partner.Position.Current.CalculateRevertVDecimalValue( target ).IsNearlyEqualForWidth( value, Constants.COMPARE_VALUE ) )
+			if ( partner.DataItem.TargetPositionInCm.Y.IsNearlySame( value ) )
 			{
-				if ( partner.VerticalAdapted != origin.VerticalAdapted && ( self == null || self.VerticalAdapted ) )
+				if ( partner.IsAbsolutePositionYMovedInternal != origin.IsAbsolutePositionYMovedInternal && ( self == null || self.IsAbsolutePositionYMovedInternal ) )
 				{
-					if ( origin.VerticalAdapted )
+					if ( origin.IsAbsolutePositionYMovedInternal )
 					{
 						// First() throws if no grading point owns the shape.
-						var originGradingPoint = aud.BaseTemplateViewModel.GradingPoints.First( gp => gp.ShapeInfos.Contains( origin ) );
-						var partnerGradingPoint = aud.BaseTemplateViewModel.GradingPoints.First( gp => gp.ShapeInfos.Contains( partner ) );
-						if ( originGradingPoint.IsMarker() && partnerGradingPoint.IsMarker() )
+						var originGradingPoint = origin.TableItemGradingPointViewModel;
+						var partnerGradingPoint = partner.TableItemGradingPointViewModel;
+						if ( aub.GradingPointBusiness.IsShapeMark( originGradingPoint ) && aub.GradingPointBusiness.IsShapeMark( partnerGradingPoint ) )
 						{
-							if ( ReferenceEquals( originGradingPoint.Key16, partnerGradingPoint.Key16 ) )
+							if ( originGradingPoint.Key.Equals( partnerGradingPoint.Key ) )
 							{
 								return false;
 							}
 						}
-						partner.VerticalAdapted = true;
+						partner.IsAbsolutePositionYMovedInternal = true;
 						return true;
 					}
 				}
@@ -482,14 +483,14 @@ namespace A
 			{
 				return;
 			}
-			var vm = aub.ShapeInfoDictionary.GetShapeInfo( gp, aud );
+			var vm = gp.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
 			if ( isHorizontal )
 			{
-				vm.HorizontalAdapted = true;
+				vm.IsAbsolutePositionXMovedInternal = true;
 			}
 			else
 			{
-				vm.VerticalAdapted = true;
+				vm.IsAbsolutePositionYMovedInternal = true;
 			}
 		}
 
@@ -498,7 +499,7 @@ namespace A
 		/// </summary>
 		private void _InitializeDependency( ITableItemGradingPointViewModel gp, bool isHorizontal )
 		{
-			var dependency = gp.DependentPositions.Where( d => _IsHorizontal( d.Orientation ) ).ToList();
+			var dependency = gp.GradingPointDependenciesCollection.Where( d => _IsHorizontal( d.Orientation ) ).ToList();
 			if ( !dependency.Any() )
 			{
 				return;
@@ -512,42 +513,42 @@ namespace A
 				}
 				// Together with the next test, this skips horizontal dependencies in a vertical
 				// pass and default-orientation dependencies in a horizontal pass.
-				if ( isHorizontal || d.Orientation != GradingPointDependencyOrientation.Horizontal )
+				if ( isHorizontal || d.Orientation != GradingPointDependencyOrientation.OnHorizontalAxis )
 				{
-					if ( !isHorizontal || d.Orientation != default( GradingPointDependencyOrientation ) )
+					if ( !isHorizontal || d.Orientation != GradingPointDependencyOrientation.OnVerticalAxis )
 					{
-						var targetGP = d.Full;
-						var partnerGP = d.Partner;
+						var targetGP = d.KindMirrorGradingPointAxisViewModel;
+						var partnerGP = d.KindMirrorGradingPointMirroredViewModel;
 						var count = 0;
-						var originVM = aub.ShapeInfoDictionary.GetShapeInfo( gp, aud );
-						var partnerVM = aub.ShapeInfoDictionary.GetShapeInfo( partnerGP, aud );
-						var fullVM = aub.ShapeInfoDictionary.GetShapeInfo( targetGP, aud );
+						var originVM = gp.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
+						var partnerVM = partnerGP.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
+						var fullVM = targetGP.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
 						if ( isHorizontal )
 						{
-							if ( originVM.HorizontalAdapted )
+							if ( originVM.IsAbsolutePositionXMovedInternal )
 							{
 								count += 1;
 							}
-							if ( partnerVM.HorizontalAdapted )
+							if ( partnerVM.IsAbsolutePositionXMovedInternal )
 							{
 								count += 1;
 							}
-							if ( fullVM.HorizontalAdapted )
+							if ( fullVM.IsAbsolutePositionXMovedInternal )
 							{
 								count += 1;
 							}
 						}
 						else
 						{
-							if ( originVM.VerticalAdapted )
+							if ( originVM.IsAbsolutePositionYMovedInternal )
 							{
 								count += 1;
 							}
-							if ( partnerVM.VerticalAdapted )
+							if ( partnerVM.IsAbsolutePositionYMovedInternal )
 							{
 								count += 1;
 							}
-							if ( fullVM.VerticalAdapted )
+							if ( fullVM.IsAbsolutePositionYMovedInternal )
 							{
 								count += 1;
 							}
@@ -575,9 +576,9 @@ namespace A
 		/// <returns>見つかった依存先のGP、なければnull</returns>
 		private ITableItemGradingPointViewModel _FindFullGradingPoint( ITableItemGradingPointViewModel origin, ITableItemGradingPointViewModel partner, bool isHorizontal )
 		{
-			if ( origin.HasDependencies() )
+			if ( origin.GradingPointDependenciesCollection.Any() )
 			{
-				var dependent = origin.DependentPositions.Where( d => _IsHorizontal( d.Orientation ) ).ToList();
+				var dependent = origin.GradingPointDependenciesCollection.Where( d => _IsHorizontal( d.Orientation ) ).ToList();
 				foreach ( var d in dependent )
 				{
 					if ( d.IsIgnored )
@@ -586,16 +587,16 @@ namespace A
 					}
 					// Uses the same orientation filter as the initialisation, so it finds the same
 					// dependency that set up the pairing.
-					if ( !isHorizontal || d.Orientation != default( GradingPointDependencyOrientation ) )
+					if ( !isHorizontal || d.Orientation != GradingPointDependencyOrientation.OnVerticalAxis )
 					{
-						if ( isHorizontal || d.Orientation != GradingPointDependencyOrientation.Horizontal )
+						if ( isHorizontal || d.Orientation != GradingPointDependencyOrientation.OnHorizontalAxis )
 						{
-							var item = d.Partner;
+							var item = d.KindMirrorGradingPointMirroredViewModel;
 							// The first non-ignored dependency whose partner matches decides the
 							// result. Later matches are not examined.
 							if ( item != null && item == partner )
 							{
-								return d.Full;
+								return d.KindMirrorGradingPointAxisViewModel;
 							}
 						}
 					}
@@ -616,59 +617,59 @@ namespace A
 			{
 				return false;
 			}
-			var fullShape = aub.ShapeInfoDictionary.GetShapeInfo( targetGP, aud );
+			var fullShape = targetGP.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel );
 			if ( isHorizontal )
 			{
-				if ( !fullShape.HorizontalAdapted )
+				if ( !fullShape.IsAbsolutePositionXMovedInternal )
 				{
-					var originHCalcValue = originShape.Position.Current.CalculateRevertHDecimalValue( target );
-					var partnerHCalcValue = partnerShape.Position.Current.CalculateRevertHDecimalValue( target );
-					var current = fullShape.Position.Current.CalculateRevertHDecimalValue( target );
+					var originHCalcValue = originShape.DataItem.TargetPositionInCm.X;
+					var partnerHCalcValue = partnerShape.DataItem.TargetPositionInCm.X;
+					var current = fullShape.DataItem.TargetPositionInCm.X;
 					// Puts the full point at the midpoint of the two shapes. For example, with
 					// small at 4 and large at 10, it goes to 4 + (10 - 4) / 2 = 7. The result
 					// counts as a change only if the revert value really moved.
-					fullShape.Position.SetHDecimalValueAndRevertTranslateToShape( originHCalcValue + ( partnerHCalcValue - originHCalcValue ) / 2.0, target, false, false );
-					var number = fullShape.Position.Current.CalculateRevertHDecimalValue( target );
-					result = current.IsNearlyEqualForWidth( number, Constants.COMPARE_VALUE ) == false;
+					fullShape.DataItem.SetTargetWithoutMovedFlagX( originHCalcValue + ( partnerHCalcValue - originHCalcValue ) / 2.0 );
+					var number = fullShape.DataItem.TargetPositionInCm.X;
+					result = current.IsNearlySame( number ) == false;
 				}
 				else
 				{
 					// The full point is already fixed, so nothing moves here. The two end shapes
 					// are only marked as adapted, which stops them being moved again in this
 					// direction.
-					if ( !originShape.HorizontalAdapted )
+					if ( !originShape.IsAbsolutePositionXMovedInternal )
 					{
-						originShape.HorizontalAdapted = true;
+						originShape.IsAbsolutePositionXMovedInternal = true;
 						result = true;
 					}
-					if ( !partnerShape.HorizontalAdapted )
+					if ( !partnerShape.IsAbsolutePositionXMovedInternal )
 					{
-						partnerShape.HorizontalAdapted = true;
+						partnerShape.IsAbsolutePositionXMovedInternal = true;
 						result = true;
 					}
 				}
 			}
-			else if ( !fullShape.VerticalAdapted )
+			else if ( !fullShape.IsAbsolutePositionYMovedInternal )
 			{
-				var originVCalcValue = originShape.Position.Current.CalculateRevertVDecimalValue( target );
-				var partnerVCalcValue = partnerShape.Position.Current.CalculateRevertVDecimalValue( target );
-				var current = fullShape.Position.Current.CalculateRevertVDecimalValue( target );
+				var originVCalcValue = originShape.DataItem.TargetPositionInCm.Y;
+				var partnerVCalcValue = partnerShape.DataItem.TargetPositionInCm.Y;
+				var current = fullShape.DataItem.TargetPositionInCm.Y;
 				// Uses the same vertical midpoint rule. For example, with 2 and 8 the full point
 				// goes to 5.
-				fullShape.Position.SetVDecimalValueAndRevertTranslateToShape( originVCalcValue + ( partnerVCalcValue - originVCalcValue ) / 2.0, target, false, false );
-				var number2 = fullShape.Position.Current.CalculateRevertVDecimalValue( target );
-				result = current.IsNearlyEqualForWidth( number2, Constants.COMPARE_VALUE ) == false;
+				fullShape.DataItem.SetTargetWithoutMovedFlagY( originVCalcValue + ( partnerVCalcValue - originVCalcValue ) / 2.0 );
+				var number2 = fullShape.DataItem.TargetPositionInCm.Y;
+				result = current.IsNearlySame( number2 ) == false;
 			}
 			else
 			{
-				if ( !originShape.VerticalAdapted )
+				if ( !originShape.IsAbsolutePositionYMovedInternal )
 				{
-					originShape.VerticalAdapted = true;
+					originShape.IsAbsolutePositionYMovedInternal = true;
 					result = true;
 				}
-				if ( !partnerShape.VerticalAdapted )
+				if ( !partnerShape.IsAbsolutePositionYMovedInternal )
 				{
-					partnerShape.VerticalAdapted = true;
+					partnerShape.IsAbsolutePositionYMovedInternal = true;
 					result = true;
 				}
 			}
@@ -682,7 +683,7 @@ namespace A
 		/// <returns>適用済みか</returns>
 		private bool _CanUpdateHorizontalShape( ITableItemGradingPointViewModel key )
 		{
-			return key.GetMeasurementDependentPositions( aud.MeasurementViewModel ).HorizontalAdapted;
+			return key.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel ).IsAbsolutePositionXMovedInternal;
 		}
 
 		/// <summary>
@@ -692,7 +693,7 @@ namespace A
 		/// <returns>有効か</returns>
 		private bool _CanUpdateVerticalMeasurement( ITableItemGradingPointViewModel key )
 		{
-			return key.GetMeasurementDependentPositions( aud.MeasurementViewModel ).VerticalAdapted;
+			return key.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel ).IsAbsolutePositionYMovedInternal;
 		}
 
 		/// <summary>
@@ -790,7 +791,7 @@ namespace A
 		/// <returns>有効か</returns>
 		private bool _CanUpdateHorizontalMeasurement( ITableItemGradingPointViewModel key )
 		{
-			return key.GetMeasurementDependentPositions( aud.MeasurementViewModel ).HorizontalAdapted;
+			return key.GetRefPositionInfoBaseVm( aud.ShapeSizeItemViewModel ).IsAbsolutePositionXMovedInternal;
 		}
 	}
 }

@@ -37,6 +37,12 @@ namespace Lanvemex.Components.ViewModelFactory
         GradingPointDependencyOrientation Orientation { get; set; }
 
         /// <summary>
+        /// Whether the single shape business's dependency update passes skip the dependency (kept as
+        /// set; false until set).
+        /// </summary>
+        bool IsIgnored { get; set; }
+
+        /// <summary>
         /// This interface names its event Changed, not ItemChanged.
         /// </summary>
         event EventHandler<EventArgs<GradingPointDependencyRefProperties>> Changed;
