@@ -161,6 +161,8 @@ namespace Lanvemex.Components.ViewModelFactory
             }
         }
 
+        public bool UseExactLimits { get; set; }
+
         /// <summary>
         /// Gets or sets the MaximumDeviationWidth.
         /// </summary>

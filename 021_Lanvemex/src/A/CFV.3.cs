@@ -2,6 +2,7 @@ namespace A
 {
     using Lanvemex.Components.Business;
     using Lanvemex.Components.Data;
+    using Lanvemex.Components.Data.PatternData.Grading;
     using Lanvemex.Components.Data.PatternData.Shape;
     using Lanvemex.Components.Data.PatternData.Tables;
     using Lanvemex.Components.ViewModelFactory;
@@ -21,14 +22,14 @@ namespace A
             // This is the whole number of rows this segment spans, and num2 is the length of one
             // step at that row count. If the rounding gives 0, num2 divides by zero and becomes
             // infinity, and then only the identity check above can return true.
-            int num = (int)Math.Round((a.Length * a.StitchDensity.DensityY) / c, MidpointRounding.AwayFromZero);
-            double num2 = (c * a.StitchDensity.DensityY) / num;
+            int num = (int)Math.Round((a.J * a.Density.Rows) / c, MidpointRounding.AwayFromZero);
+            double num2 = (c * a.Density.Rows) / num;
             double num3 = d + num2;
             // Rounds the gap between the last segment's end and the projected position to whole
             // rows at the last segment's vertical density. Any gap under half a row counts as
             // reaching the end. For example, with c = 10, DensityY = 20 and a gap of 0.2, 20 * 0.2
             // / 10 = 0.4 rounds to 0.
-            if ((int)Math.Round((b.Last().StitchDensity.DensityY * Math.Abs(b.Last().End - num3)) / c, MidpointRounding.AwayFromZero) == 0)
+            if ((int)Math.Round((b.Last().Density.Rows * Math.Abs(b.Last().End - num3)) / c, MidpointRounding.AwayFromZero) == 0)
             {
                 return true;
             }
@@ -40,7 +41,7 @@ namespace A
             // Angles below 180 move the position along the horizontal axis, and angles of 180 or
             // more move it along the vertical axis.
             LineLocation location = (a < 180.0) ? LineLocation.Horizontal : LineLocation.Vertical;
-            double num = aud.Pattern.Properties.GradingProperties.UnitLength;
+            double num = aud.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.StitchDensityTo;
             a = Geometry.Move(a, (((double)b) / c) * num, false, location);
             // The moved position is converted to stitches, rounded, and then divided by d as an
             // integer divided by a double, so the result can lie between grid steps. For example,
@@ -52,24 +53,24 @@ namespace A
         private void UpdateLength(ITableItemShapeLineViewModel a)
         {
             IEnumerator<ITableItemShapeLineViewModel> enumerator;
-            if (!a.SubLines.Any<ITableItemShapeLineViewModel>())
+            if (!a.SubTableItemShapeLineCollection.Any<ITableItemShapeLineViewModel>())
             {
                 // A line without sub-lines is measured by its own diagonal. Otherwise its length
                 // is the sum of its sub-line diagonals, not the straight span.
-                a.Length = this.GetLength(a.Width, a.Height);
+                a.EffectiveCurveLengthInCm = this.GetLength(a.LineSizeXInCm, a.LineSizeYInCm);
             }
             else
             {
-                a.Length = 0.0;
-                enumerator = a.SubLines.GetEnumerator();
+                a.EffectiveCurveLengthInCm = 0.0;
+                enumerator = a.SubTableItemShapeLineCollection.GetEnumerator();
                 try
                 {
                     while (enumerator.MoveNext())
                     {
                         ITableItemShapeLineViewModel shape = enumerator.Current;
-                        double height = shape.Height;
-                        double width = shape.Width;
-                        a.Length = a.Length + this.GetLength(width, height);
+                        double height = shape.LineSizeYInCm;
+                        double width = shape.LineSizeXInCm;
+                        a.EffectiveCurveLengthInCm = a.EffectiveCurveLengthInCm + this.GetLength(width, height);
                     }
                 }
                 finally
@@ -88,8 +89,8 @@ namespace A
             out double c,
             Key16 d)
         {
-            ITableItemRefShapeLine refLine = aud.Shape.Table.GetItem(d);
-            ITableItemShapeLineViewModel previous = aud.GetLine(refLine);
+            ITableItemRefShapeLine refLine = aud.TableShapeLineViewModel.DataTable[d];
+            ITableItemShapeLineViewModel previous = aud.GetShapeLineItemViewModel(refLine);
             bool inserted = false;
             c = b;
             if (a == null)
@@ -97,10 +98,10 @@ namespace A
                 return false;
             }
             List<ITableItemShapeLineViewModel> collection = new List<ITableItemShapeLineViewModel>();
-            if (a.SubLines.Any<ITableItemShapeLineViewModel>())
+            if (a.SubTableItemShapeLineCollection.Any<ITableItemShapeLineViewModel>())
             {
-                collection.AddRange(from ol in a.SubLines
-                                    orderby ol.Index
+                collection.AddRange(from ol in a.SubTableItemShapeLineCollection
+                                    orderby ol.SubIndex
                                     select ol);
             }
             else
@@ -116,50 +117,50 @@ namespace A
                     || (item.StitchDensityKey.Key == Key16.Empty.Key)
                     || (previous.StitchDensityKey.Key == Key16.Empty.Key))
                 {
-                    c = Geometry.Move(c, item.Height * item.Repeat, a.Element.IsReversed, a.Location);
+                    c = Geometry.Move(c, item.LineSizeYInCm * item.SteppingFactor, a.ShapeElementViewModel.IsInverted, a.LineLocationForMainLine);
                     previous = item;
                     continue;
                 }
-                if ((item.StitchDensity == null) || (previous.StitchDensity == null))
+                if ((item.StitchDensityViewModel == null) || (previous.StitchDensityViewModel == null))
                 {
                     throw new ArgumentNullException();
                 }
-                double itemDensity = item.StitchDensity.DensityX;
+                double itemDensity = item.StitchDensityViewModel.Needles;
                 // Two densities with different keys but the same horizontal value need no
                 // correction. This is an exact floating-point comparison.
-                if (itemDensity.Equals(previous.StitchDensity.DensityX))
+                if (itemDensity.Equals(previous.StitchDensityViewModel.Needles))
                 {
-                    c = Geometry.Move(c, item.Height * item.Repeat, a.Element.IsReversed, a.Location);
+                    c = Geometry.Move(c, item.LineSizeYInCm * item.SteppingFactor, a.ShapeElementViewModel.IsInverted, a.LineLocationForMainLine);
                     previous = item;
                 }
                 else
                 {
-                    double previousDensity = previous.StitchDensity.DensityX;
-                    double currentDensity = item.StitchDensity.DensityX;
+                    double previousDensity = previous.StitchDensityViewModel.Needles;
+                    double currentDensity = item.StitchDensityViewModel.Needles;
                     int difference = this.GetStitchDifference(c, previousDensity, currentDensity);
                     if (difference != 0)
                     {
                         this.InsertAdjustment(ref c, ref previous, item, difference, a, previousDensity, currentDensity, true);
                         inserted = true;
                     }
-                    c = Geometry.Move(c, item.Height * item.Repeat, a.Element.IsReversed, a.Location);
+                    c = Geometry.Move(c, item.LineSizeYInCm * item.SteppingFactor, a.ShapeElementViewModel.IsInverted, a.LineLocationForMainLine);
                     previous = item;
                 }
             }
             // After the sub-lines, a correction toward the current density is added only when a
             // visible next line exists and the line is not closed. In that case the last line
             // serves as both the previous and the current item.
-            Key16 nextKey = this.aua.GetNextLineKey(a.Owner.Shape.Table, a.Element.Model, a.Key, false);
-            if (nextKey.Key != Key16.Empty.Key && !a.IsClosed && Table.GetItem(nextKey).IsVisible)
+            Key16 nextKey = this.aua.GetNextLine(a.SingleShapeViewModel.TableShapeLineViewModel.DataTable, a.ShapeElementViewModel.ShapeElement, a.Key, false);
+            if (nextKey.Key != Key16.Empty.Key && !a.DataItem.IsEndPoint && aud.GetShapeLineItemViewModel(Table[nextKey]).IsVisible)
             {
-                if (previous.StitchDensityKey.Key != aud.DensitySettings.CurrentKey.Key)
+                if (previous.StitchDensityKey.Key != aud.SingleShape.StitchDensityKey.Key)
                 {
-                    if (previous.StitchDensity == null)
+                    if (previous.StitchDensityViewModel == null)
                     {
                         throw new ArgumentNullException();
                     }
-                    double previousDensity = previous.StitchDensity.DensityX;
-                    double currentDensity = aud.DensitySettings.Current.DensityX;
+                    double previousDensity = previous.StitchDensityViewModel.Needles;
+                    double currentDensity = aud.SingleShape.StitchDensityViewModel.Needles;
                     int difference = this.GetStitchDifference(c, previousDensity, currentDensity);
                     if (difference != 0)
                     {
@@ -173,7 +174,7 @@ namespace A
 
         private int GetStitchDifference(double qqq, double www, double eee)
         {
-            double num = aud.Pattern.Properties.GradingProperties.UnitLength;
+            double num = aud.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel.StitchDensityTo;
             // Both counts round the same length at each density and drop the sign, so the result
             // is the change in stitch count. For example, with a unit length of 10, a length of
             // 25, a previous density of 4 and a current density of 6: 2.5 * 4 = 10 and 2.5 * 6 =
@@ -211,61 +212,61 @@ namespace A
             ref int i,
             ref int j)
         {
-            IShapeElement element = c.Element.Model;
-            double x = Geometry.Move(a, g, element.IsMirrored, c.Location);
+            IShapeElement element = c.ShapeElementViewModel.ShapeElement;
+            double x = Geometry.Move(a, g, element.IsInverted, c.LineLocationForMainLine);
             double y = Geometry.Add(b, h);
-            Point start = c.StartPoint;
-            double offsetX = Geometry.Offset(x, start.X, c.Location);
-            start = c.StartPoint;
+            Point start = GetLineStartPoint(c);
+            double offsetX = Geometry.Offset(x, start.X, c.LineLocationForMainLine);
+            start = GetLineStartPoint(c);
             double offsetY = Geometry.Difference(y, start.Y);
-            int stitchesX = (int)Math.Round((offsetX / d) * e.DensityX, MidpointRounding.AwayFromZero);
-            int stitchesY = (int)Math.Round((offsetY / d) * e.DensityY, MidpointRounding.AwayFromZero);
+            int stitchesX = (int)Math.Round((offsetX / d) * e.Needles, MidpointRounding.AwayFromZero);
+            int stitchesY = (int)Math.Round((offsetY / d) * e.Rows, MidpointRounding.AwayFromZero);
             // Horizontal lines are created only for a nonzero horizontal stitch count. Vertical
             // lines are also created for a vertical-only offset. The StitchesY of a horizontal
             // line is then forced to 0.
-            if ((stitchesX != 0) || ((stitchesY != 0) && (c.Location == LineLocation.Vertical)))
+            if ((stitchesX != 0) || ((stitchesY != 0) && (c.LineLocationForMainLine == LineLocation.Vertical)))
             {
-                Key16 key = Table.CreateKey(c.Key);
+                Key16 key = Table.GetNextSublineKey(c.Key);
                 ITableItemRefShapeLine refLine = Table.CreateItem();
                 refLine.Key = key;
-                refLine.StitchesX = stitchesX;
+                refLine.LineSizeXInStitches = stitchesX;
                 refLine.DesignStitchesX = stitchesX;
 
-                if (c.Location == LineLocation.Horizontal)
+                if (c.LineLocationForMainLine == LineLocation.Horizontal)
                 {
-                    refLine.StitchesY = 0;
+                    refLine.LineSizeYInStitches = 0;
                     refLine.DesignStitchesY = 0;
                 }
                 else
                 {
-                    refLine.StitchesY = stitchesY;
+                    refLine.LineSizeYInStitches = stitchesY;
                     refLine.DesignStitchesY = stitchesY;
                 }
 
-                refLine.GroupNumber = 0;
-                refLine.SortIndex = 0;
-                refLine.Location = c.Location;
+                refLine.GroupIndex = 0;
+                refLine.SortOrder = 0;
+                refLine.LineLocationForMainLine = c.LineLocationForMainLine;
                 refLine.IsLocked = false;
-                refLine.LinkKey = Key16.Empty;
+                refLine.LinkedLineID = Key16.Empty;
                 refLine.StitchDensityKey = e.Key;
                 // Width and height are recomputed from the rounded stitch counts, so the running
                 // totals g and h advance by whole stitches and not by the raw offset. If a density
                 // value is 0, these divisions produce infinity or NaN.
-                refLine.Width = refLine.StitchesX * d / e.DensityX;
-                refLine.Height = refLine.StitchesY * d / e.DensityY;
+                refLine.LineSizeXInCm = refLine.LineSizeXInStitches * d / e.Needles;
+                refLine.LineSizeYInCm = refLine.LineSizeYInStitches * d / e.Rows;
 
-                this.aua.InsertLine(element, Table, refLine, f);
+                refLine.SortOrder = (uint)f;
                 Table.Add(refLine);
-                ITableItemShapeLineViewModel last = c.SubLines.OrderBy<ITableItemShapeLineViewModel, int>(l => l.Index).Last<ITableItemShapeLineViewModel>();
+                ITableItemShapeLineViewModel last = c.SubTableItemShapeLineCollection.OrderBy<ITableItemShapeLineViewModel, int>(l => l.SubIndex).Last<ITableItemShapeLineViewModel>();
 
-                element.InsertLineAfter(key, last.Key, false);
+                element.AddShapeLines(new[] { key }, last.Key, false);
 
                 // The running stitch and length totals are passed by reference, so the next
                 // correction line is measured from the end of this one.
-                i += refLine.StitchesX;
-                j += refLine.StitchesY;
-                g += refLine.Width;
-                h += refLine.Height;
+                i += refLine.LineSizeXInStitches;
+                j += refLine.LineSizeYInStitches;
+                g += refLine.LineSizeXInCm;
+                h += refLine.LineSizeYInCm;
                 c.ErrorState = ShapeLineErrorState.Corrected;
             }
         }
@@ -273,7 +274,7 @@ namespace A
         private void SwapValues(bool a, ITableItemShapeLineViewModel b)
         {
             IEnumerator<ITableItemShapeLineViewModel> enumerator;
-            enumerator = b.SubLines.GetEnumerator();
+            enumerator = b.SubTableItemShapeLineCollection.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
@@ -281,18 +282,18 @@ namespace A
                     ITableItemShapeLineViewModel line = enumerator.Current;
                     if (a)
                     {
-                        line.SavedCurveType = line.CurveType;
-                        line.SavedAngle = (int)line.Angle;
+                        line.DataItem.SavedCurveType = line.ShapeCurveTypeForMainLine;
+                        line.DataItem.SavedAngle = (int)line.DataItem.Angle;
                         // Weight is stored as an integer in tenths, so any precision finer than
                         // 0.1 is truncated when saved. For example, 2.37 is saved as 23 and
                         // restored as 2.3. Angle is also truncated to a whole number.
-                        line.SavedWeight = (int)(line.Weight * 10.0);
+                        line.DataItem.SavedWeight = (int)(line.DataItem.Weight * 10.0);
                     }
                     else
                     {
-                        line.CurveType = line.SavedCurveType;
-                        line.Angle = line.SavedAngle;
-                        line.Weight = line.SavedWeight / 10.0;
+                        line.ShapeCurveTypeForMainLine = line.DataItem.SavedCurveType;
+                        line.DataItem.Angle = line.DataItem.SavedAngle;
+                        line.DataItem.Weight = line.DataItem.SavedWeight / 10.0;
                     }
                 }
             }
@@ -317,36 +318,36 @@ namespace A
             ShapeCurveType type = a;
             switch (type)
             {
-                case ShapeCurveType.CurveOut:
+                case ShapeCurveType.QuadrantConvex:
                     // CurveOut and CurveIn keep their type unless the flag chosen by d is false.
                     // In that case the curve flips when exactly one of f and g is set.
                     if ((d && !b) || (!d && !c))
                     {
-                        type = (f ^ g) ? ShapeCurveType.CurveIn : ShapeCurveType.CurveOut;
+                        type = (f ^ g) ? ShapeCurveType.QuadrantConcave : ShapeCurveType.QuadrantConvex;
                     }
                     break;
 
-                case ShapeCurveType.CurveIn:
+                case ShapeCurveType.QuadrantConcave:
                     if ((d && !c) || (!d && !b))
                     {
-                        type = (f ^ g) ? ShapeCurveType.CurveOut : ShapeCurveType.CurveIn;
+                        type = (f ^ g) ? ShapeCurveType.QuadrantConvex : ShapeCurveType.QuadrantConcave;
                     }
                     break;
 
                 case ShapeCurveType.SCurve:
                     if ((d && b) || (!d && c))
                     {
-                        type = ShapeCurveType.CurveOut;
+                        type = ShapeCurveType.QuadrantConvex;
                     }
                     else if ((d && c) || (!d && b))
                     {
-                        type = ShapeCurveType.CurveIn;
+                        type = ShapeCurveType.QuadrantConcave;
                     }
                     else
                     {
                         // If neither flag settles an S-curve, its angle decides the type: 180 or
                         // less gives CurveOut, and above 180 gives CurveIn.
-                        type = (e <= 180.0) ? ShapeCurveType.CurveOut : ShapeCurveType.CurveIn;
+                        type = (e <= 180.0) ? ShapeCurveType.QuadrantConvex : ShapeCurveType.QuadrantConcave;
                     }
                     break;
             }
@@ -356,36 +357,36 @@ namespace A
         private void UpdateOrientation(IShapeElementViewModel a)
         {
             List<Position<double>> points = new List<Position<double>>();
-            IEnumerable<ITableItemShapeLineViewModel> outerLines = from l in a.Lines
-                                                                   where !l.IsInner
-                                                                   orderby l.Index
+            IEnumerable<ITableItemShapeLineViewModel> outerLines = from l in a.TableItemShapeLineCollection
+                                                                   where l.LineLocationForMainLine != LineLocation.RightHalf
+                                                                   orderby l.SortIndex
                                                                    select l;
             if (outerLines.Any<ITableItemShapeLineViewModel>())
             {
                 foreach (ITableItemShapeLineViewModel line in outerLines)
                 {
-                    points.Add(line.Position.ToPosition());
+                    points.Add(line.DataItem.AbsolutePositionInCm);
                 }
                 // The first point is added again to close the ring, because IsClockwise sums only
                 // consecutive pairs. Outer and inner outlines are judged separately, and an
                 // outline with no lines keeps its previous flag.
-                points.Add(outerLines.First<ITableItemShapeLineViewModel>().Position.ToPosition());
-                a.Model.IsClockwise = IsClockwise(points);
+                points.Add(outerLines.First<ITableItemShapeLineViewModel>().DataItem.AbsolutePositionInCm);
+                a.IsClockwiseTurningForLeftLines = IsClockwise(points);
             }
 
-            IEnumerable<ITableItemShapeLineViewModel> innerLines = from l in a.Lines
-                                                                   where l.IsInner
-                                                                   orderby l.Index
+            IEnumerable<ITableItemShapeLineViewModel> innerLines = from l in a.TableItemShapeLineCollection
+                                                                   where l.LineLocationForMainLine == LineLocation.RightHalf
+                                                                   orderby l.SortIndex
                                                                    select l;
             points.Clear();
             if (innerLines.Any<ITableItemShapeLineViewModel>())
             {
                 foreach (ITableItemShapeLineViewModel line in innerLines)
                 {
-                    points.Add(line.Position.ToPosition());
+                    points.Add(line.DataItem.AbsolutePositionInCm);
                 }
-                points.Add(innerLines.First<ITableItemShapeLineViewModel>().Position.ToPosition());
-                a.Model.IsInnerClockwise = IsClockwise(points);
+                points.Add(innerLines.First<ITableItemShapeLineViewModel>().DataItem.AbsolutePositionInCm);
+                a.IsClockwiseTurningForRightLines = IsClockwise(points);
             }
         }
 
@@ -399,7 +400,7 @@ namespace A
             double num4;
             switch (gur)
             {
-                case ShapeCurveType.CurveOut: {
+                case ShapeCurveType.QuadrantConvex: {
                     // The bulge is bounded by how far length lies from 180, folded into the range
                     // 0 to 180 and capped at 179. It grows linearly with alp, and primax sets its
                     // sign. For example, with length 90 and alp 90: 90 / 180 * 90 = 45 along the
@@ -413,7 +414,7 @@ namespace A
                     break;
                 }
 
-                case ShapeCurveType.CurveIn: {
+                case ShapeCurveType.QuadrantConcave: {
                     double num5 = Math.Min(180.0 - Math.Abs(180.0 - length), 179.0);
                     double num6 = (alp / 180.0) * (1.0 * num5);
                     if (!primax) {
@@ -453,7 +454,7 @@ namespace A
                     TRV segment = enumerator.Current;
                     double start = segment.Start;
                     double end = segment.End;
-                    ITableItemStitchDensityViewModel density = segment.StitchDensity;
+                    ITableItemStitchDensityViewModel density = segment.Density;
                     // Each segment is clipped to the range [a, b]. A segment that starts at or
                     // before a and ends at or after b covers the whole range, so the scan stops
                     // there. Only fully inside pieces and pieces clipped at the end keep their
@@ -462,15 +463,15 @@ namespace A
                     {
                         if (end <= b)
                         {
-                            TRV item = new TRV(start, end, density, segment.Source, segment.Index);
-                            item.Offset = segment.Offset;
+                            TRV item = new TRV(start, end, density, segment.Number, segment.Placement);
+                            item.FirstRow = segment.FirstRow;
                             list.Add(item);
                             continue;
                         }
                     }
                     if (((start <= a) && (end >= a)) && (end <= b))
                     {
-                        list.Add(new TRV(a, end, density, segment.Source, segment.Index));
+                        list.Add(new TRV(a, end, density, segment.Number, segment.Placement));
                         continue;
                     }
                     if (((start >= a) && (start <= b)) && (end >= b))
@@ -479,15 +480,15 @@ namespace A
                         // zero-length segment is added.
                         if (Math.Abs(start - b) > 0.0001)
                         {
-                            TRV trv2 = new TRV(start, b, density, segment.Source, segment.Index);
-                            trv2.Offset = segment.Offset;
+                            TRV trv2 = new TRV(start, b, density, segment.Number, segment.Placement);
+                            trv2.FirstRow = segment.FirstRow;
                             list.Add(trv2);
                         }
                         continue;
                     }
                     if ((start <= a) && (end >= b))
                     {
-                        list.Add(new TRV(a, b, density, segment.Source, segment.Index));
+                        list.Add(new TRV(a, b, density, segment.Number, segment.Placement));
                         break;
                     }
                 }
@@ -523,19 +524,19 @@ namespace A
             double d,
             bool e = true)
         {
-            foreach (ITableItemShapeLineViewModel editor in aud.Shape.Lines)
+            foreach (ITableItemShapeLineViewModel editor in aud.TableShapeLineViewModel.Items)
             {
                 if (editor.IsHidden)
                 {
                     continue;
                 }
-                Point point = editor.EndPoint;
+                Point point = editor.AbsolutePositionInCm;
                 // Points whose X and Y both fall inside the window from -30 to 323 are skipped, so
                 // only points outside that area are used as alignment candidates. Lines are
                 // searched before marks, and the first match wins.
                 if (Geometry.IsWithin(point.X, -30.0, 323.0))
                 {
-                    point = editor.EndPoint;
+                    point = editor.AbsolutePositionInCm;
                     if (Geometry.IsWithin(point.Y, -30.0, 323.0))
                     {
                         continue;
@@ -543,32 +544,32 @@ namespace A
                 }
                 if (b)
                 {
-                    point = editor.TargetPoint;
+                    point = editor.TargetPositionInCm;
                     // When e is false, a line on another axis can still match. Marks never check
                     // location.
-                    if (!Geometry.IsWithin(point.X, a, 0.001) || (c != editor.Location && e))
+                    if (!Geometry.IsWithin(point.X, a, 0.001) || (c != editor.LineLocationForMainLine && e))
                     {
                         continue;
                     }
-                    point = editor.EndPoint;
+                    point = editor.AbsolutePositionInCm;
                     return new Tuple<bool, double>(true, point.X);
                 }
-                point = editor.TargetPoint;
+                point = editor.TargetPositionInCm;
                 if (Geometry.IsWithin(point.Y, a, 0.001))
                 {
-                    if (c == editor.Location || !e)
+                    if (c == editor.LineLocationForMainLine || !e)
                     {
-                        point = editor.EndPoint;
+                        point = editor.AbsolutePositionInCm;
                         return new Tuple<bool, double>(true, point.Y);
                     }
                 }
             }
-            foreach (ITableItemShapeMarkViewModel editor2 in aud.Marks)
+            foreach (ITableItemShapeMarkViewModel editor2 in aud.TableShapeMarkViewModel.Items)
             {
-                Point point = editor2.EndPoint;
+                Point point = editor2.AbsolutePositionInCm;
                 if (Geometry.IsWithin(point.X, -30.0, 323.0))
                 {
-                    point = editor2.EndPoint;
+                    point = editor2.AbsolutePositionInCm;
                     if (Geometry.IsWithin(point.Y, -30.0, 323.0))
                     {
                         continue;
@@ -576,18 +577,18 @@ namespace A
                 }
                 if (b)
                 {
-                    point = editor2.TargetPoint;
+                    point = editor2.TargetPositionInCm;
                     if (!Geometry.IsWithin(point.X, a, 0.001))
                     {
                         continue;
                     }
-                    point = editor2.EndPoint;
+                    point = editor2.AbsolutePositionInCm;
                     return new Tuple<bool, double>(true, point.X);
                 }
-                point = editor2.TargetPoint;
+                point = editor2.TargetPositionInCm;
                 if (Geometry.IsWithin(point.Y, a, 0.001))
                 {
-                    point = editor2.EndPoint;
+                    point = editor2.AbsolutePositionInCm;
                     return new Tuple<bool, double>(true, point.Y);
                 }
             }
@@ -603,19 +604,19 @@ namespace A
             double unit;
             int stitchesX;
             int stitchesY;
-            Point point = a.EndPoint;
+            Point point = a.AbsolutePositionInCm;
             double x = point.X;
-            point = a.StartPoint;
+            point = GetLineStartPoint(a);
             num = x - point.X;
-            point = a.EndPoint;
+            point = a.AbsolutePositionInCm;
             double y = point.Y;
-            point = a.StartPoint;
+            point = GetLineStartPoint(a);
             num2 = y - point.Y;
-            properties = aud.Pattern.Properties.GradingProperties;
-            if (properties.Method == FormulaMethod.Length)
+            properties = aud.ShapeDataViewModel.GradingDataViewModel.GradingPropertiesDataViewModel;
+            if (properties.DeviationMeasuringUnitMonitoring == DeviationMeasuringUnitMonitoring.Linear)
             {
-                double maxX = properties.MaxX;
-                double maxY = properties.MaxY;
+                double maxX = properties.MaximumDeviationWidth;
+                double maxY = properties.MaximumDeviationLength;
                 // Without exact limits, the length-based limits are relaxed by half again. For
                 // example, a MaxX of 20 becomes 30. The stitch-based check below always uses the
                 // exact limits.
@@ -626,40 +627,40 @@ namespace A
                 }
                 if ((Math.Abs(num) > maxX) || (Math.Abs(num2) > maxY))
                 {
-                    a.HasError = true;
+                    a.IsMonitoringDistanceExceed = true;
                 }
             }
             // A line with no density of its own uses its last sub-line's density, then the default
             // density.
-            density = a.StitchDensity;
+            density = a.StitchDensityViewModel;
             if (density == null)
             {
-                ITableItemShapeLineViewModel lastLine = (from s in a.SubLines
-                                                         orderby s.Index
+                ITableItemShapeLineViewModel lastLine = (from s in a.SubTableItemShapeLineCollection
+                                                         orderby s.SubIndex
                                                          select s).LastOrDefault<ITableItemShapeLineViewModel>();
 
                 if (lastLine != null)
                 {
-                    density = lastLine.StitchDensity;
+                    density = lastLine.StitchDensityViewModel;
                 }
                 if (density == null)
                 {
-                    density = aud.DensitySettings.Default;
+                    density = aud.SingleShape.StitchDensityViewModel;
                 }
             }
-            unit = properties.UnitLength;
-            stitchesX = (int)Math.Round((num / unit) * density.DensityX, MidpointRounding.AwayFromZero);
-            stitchesY = (int)Math.Round((num2 / unit) * density.DensityY, MidpointRounding.AwayFromZero);
+            unit = properties.StitchDensityTo;
+            stitchesX = (int)Math.Round((num / unit) * density.Needles, MidpointRounding.AwayFromZero);
+            stitchesY = (int)Math.Round((num2 / unit) * density.Rows, MidpointRounding.AwayFromZero);
             // If both counts are zero, the previous StitchOffset is kept.
             if ((stitchesX != 0) || (stitchesY != 0))
             {
-                a.StitchOffset = new Position<int>(stitchesX, stitchesY);
+                a.DeviationPositionInStitches = new Position<int>(stitchesX, stitchesY);
             }
-            if (properties.Method == FormulaMethod.Stitches)
+            if (properties.DeviationMeasuringUnitMonitoring == DeviationMeasuringUnitMonitoring.Stitches)
             {
-                if ((Math.Abs(stitchesX) > properties.MaxX) || (Math.Abs(stitchesY) > properties.MaxY))
+                if ((Math.Abs(stitchesX) > properties.MaximumDeviationWidth) || (Math.Abs(stitchesY) > properties.MaximumDeviationLength))
                 {
-                    a.HasError = true;
+                    a.IsMonitoringDistanceExceed = true;
                 }
             }
         }
@@ -668,23 +669,23 @@ namespace A
             ITableItemRefShapeLine a,
             ITableItemRefShapeLine b)
         {
-            b.StitchesX = a.StitchesX;
+            b.LineSizeXInStitches = a.LineSizeXInStitches;
             b.DesignStitchesX = a.DesignStitchesX;
-            b.GroupNumber = a.GroupNumber;
-            b.SortIndex = a.SortIndex;
-            b.Location = a.Location;
+            b.GroupIndex = a.GroupIndex;
+            b.SortOrder = a.SortOrder;
+            b.LineLocationForMainLine = a.LineLocationForMainLine;
             b.IsMirrored = a.IsMirrored;
             b.DesignStitchesY = a.DesignStitchesY;
             b.StartStyle = a.StartStyle;
             b.EndStyle = a.EndStyle;
-            b.StitchesY = a.StitchesY;
-            b.Width = a.Width;
-            b.Height = a.Height;
+            b.LineSizeYInStitches = a.LineSizeYInStitches;
+            b.LineSizeXInCm = a.LineSizeXInCm;
+            b.LineSizeYInCm = a.LineSizeYInCm;
             b.CurveHeight = a.CurveHeight;
             b.CurveAngle = a.CurveAngle;
             b.CurveRatio = a.CurveRatio;
             b.CurveOffset = a.CurveOffset;
-            b.CurveType = a.CurveType;
+            b.ShapeCurveTypeForMainLine = a.ShapeCurveTypeForMainLine;
             b.StitchDensityKey = a.StitchDensityKey;
             b.Comment = a.Comment;
         }

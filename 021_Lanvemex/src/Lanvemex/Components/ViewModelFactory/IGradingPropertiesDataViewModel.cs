@@ -18,6 +18,10 @@ namespace Lanvemex.Components.ViewModelFactory
         bool IsHandKnittingMethod { get; set; }
         double MaximumDeviationLength { get; set; }
         double MaximumDeviationWidth { get; set; }
+        /// <summary>
+        /// Whether a line's deviation in cm is held to the maximum deviations exactly, not to half again as much (kept as set).
+        /// </summary>
+        bool UseExactLimits { get; set; }
         SteppingLogic SteppingLogic { get; set; }
         double StitchDensityTo { get; set; }
         ShapeInputUnit UserInputUnit { get; set; }
