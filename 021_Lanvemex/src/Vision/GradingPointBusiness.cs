@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Lanvemex;
 using Lanvemex.Components.Business;
+using Lanvemex.Components.Business.Extensions;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -20,7 +21,7 @@ namespace A
             PatternBusiness presenter)
             : base()
         {            
-            m_Presenter = presenter;
+            aub = m_Presenter = presenter;
         }
 
         #endregion
@@ -36,12 +37,12 @@ namespace A
             Key16 gradingPointKey = default(Key16),
             Key16 mirroredGradingPointKey = default(Key16))
         {
-            m_SingleShape = destShapeLine.GetSingleShape();
+            m_SingleShape = destShapeLine.SingleShapeViewModel;
 
-            IShapeDataViewModel shapeData = m_SingleShape.GetSingleShapeData();
+            IShapeDataViewModel shapeData = m_SingleShape.ShapeDataViewModel;
             // Offsets arrive in left-side terms, so right or unmirrored shapes flip the X offset
             // before any size factor or child placement uses it.
-            if (shapeData.ShapeMirrorType != ShapeMirrorType.Left)
+            if (destShapeLine.LineLocationForMainLine != LineLocation.LeftHalf)
             {
                 offsetLinearX = -offsetLinearX;
             }
@@ -57,7 +58,7 @@ namespace A
             double factorTextSizeToMmX = factorTextSizeToMm.Item1;
             double factorTextSizeToMmY = factorTextSizeToMm.Item2;
             
-            ITableItemGradingPointViewModel lastGradingPointViewModel = destShapeLine.GetGradingPointViewModel();
+            ITableItemGradingPointViewModel lastGradingPointViewModel = destShapeLine.TableItemGradingPointViewModel;
             ITableItemGradingPointViewModel firstGradingPointViewModel = null;
             ITableItemGradingPointViewModel mirroredGradingPointViewModel = null;
             ITableItemGradingPointViewModel insertedGradingPoint = null;
@@ -65,11 +66,11 @@ namespace A
             // This finds the grading point the destination line already depends on, if any. Its
             // view model becomes the first point of the dependency chain that is rewired when a
             // mirrored point is inserted.
-            Key16 keyDependentGradingPoint = this.m_ShapeLines.SelectFirstGradingPointSource(destShapeLine.GetSingleShape().GetTableOfRef(destShapeLine.GetShapeLine().Kind), shapeData.ShapeSideKind, destShapeLine.GetShapeLine().RefId, destShapeLine.LastTableItem.IsTabular);
+            Key16 keyDependentGradingPoint = this.m_ShapeLines.GetPreviousLine(destShapeLine.SingleShapeViewModel.TableShapeLineViewModel.DataTable, destShapeLine.ShapeElementViewModel.ShapeElement, destShapeLine.Key, destShapeLine.IsMainLine);
             if (keyDependentGradingPoint != Key16.Empty)
             {
-                ITableItemRefShapeLine dependent = destShapeLine.GetSingleShape().GetTableOfRef(destShapeLine.GetShapeLine().Kind).FirstOrDefaultRef(keyDependentGradingPoint);
-                firstGradingPointViewModel = destShapeLine.GetSingleShape().FindTableItemShapeLine(dependent).GetGradingPointViewModel();
+                ITableItemRefShapeLine dependent = destShapeLine.SingleShapeViewModel.TableShapeLineViewModel.DataTable.FirstOrDefaultRef(keyDependentGradingPoint);
+                firstGradingPointViewModel = destShapeLine.SingleShapeViewModel.GetShapeLineItemViewModel(dependent).TableItemGradingPointViewModel;
             }
 
             //Grading point key is used for all child shape lines.
@@ -78,13 +79,13 @@ namespace A
             // before any child is modified, so a failed call leaves the shapes untouched.
             if (!isGradingPointKeyEmpty)
             {
-                if (shapeData.ShapeGradingPoints.ContainsKey(gradingPointKey))
+                if (shapeData.GradingDataViewModel.TableGradingPointViewModel.DataTable.ContainsKey(gradingPointKey))
                     throw new ArgumentOutOfRangeException();
             }
 
             // One key is chosen up front because every child shape line must depend on the same
             // grading point.
-            gradingPointKey = isGradingPointKeyEmpty ? this.GetUniqueGradingPointKey(shapeData.ShapeGradingPoints) : gradingPointKey;
+            gradingPointKey = isGradingPointKeyEmpty ? this.GetUniqueGradingPointKey(shapeData.GradingDataViewModel.TableGradingPointViewModel.DataTable) : gradingPointKey;
 
             bool isInsertRootMirroredPoint = false;
 
@@ -93,12 +94,12 @@ namespace A
             Key16 addedMirroredGradingPointKey = Key16.Empty;
 
             //Insert a point for every child shape.
-            foreach (ISingleShapeViewModel childShape in destShapeLine.GetSingleShape().GetChildShapes())
+            foreach (ISingleShapeViewModel childShape in destShapeLine.SingleShapeViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                bool isMirrored = childShape.GetObject().IsMirrored;
+                bool isMirrored = (childShape.BaseShapeElementViewModel.MirrorType != ShapeMirrorType.NotMirrored);
 
-                ITableRefShapeLine childShapeLineTable = childShape.GetTableOfRef(destShapeLine.GetShapeLine().Kind);
-                ITableItemRefShapeLine childShapeLine = childShapeLineTable.FirstOrDefaultRef(destShapeLine.GetShapeLine().RefId);
+                ITableRefShapeLine childShapeLineTable = childShape.TableShapeLineViewModel.DataTable;
+                ITableItemRefShapeLine childShapeLine = childShapeLineTable.FirstOrDefaultRef(destShapeLine.Key);
                 // Child shapes without this line reference are skipped, so they get no split and
                 // no dependency.
                 if (childShapeLine == null)
@@ -107,15 +108,15 @@ namespace A
                     continue;
                 }
 
-                ITableItemShapeLineViewModel childShapeLineViewModel = childShape.FindTableItemShapeLine(childShapeLine);
-                IShapeElement childShapeElement = childShape.Shape.InfShapeElements.First(i => i.ShapeElementRefId == destShapeLine.GetShapeLine().RefId);
+                ITableItemShapeLineViewModel childShapeLineViewModel = childShape.GetShapeLineItemViewModel(childShapeLine);
+                IShapeElement childShapeElement = childShapeLineViewModel.ShapeElementViewModel.ShapeElement;
 
                 // Switching the element to Right before splitting makes the split and its mirrored
                 // partner follow the mirrored settings, not the left-shaped ones.
-                if (insertMirrored && childShapeElement.GetMirrorType() == ShapeMirrorType.Left)
+                if (insertMirrored && childShapeElement.MirrorType == ShapeMirrorType.NotMirrored)
                 {
                     //Left-shaped child's grading point settings are mirrored within associated shape elements;
-                    childShapeElement.SetMirrorType(ShapeMirrorType.Right);
+                    childShapeElement.MirrorType = ShapeMirrorType.LinesAndElementMirrored;
                 }
 
                 // Item1 is the line the split acts on and Item2 is a flag passed on to both
@@ -123,50 +124,50 @@ namespace A
                 // the newly created line segment.
                 Tuple<ITableItemShapeLineViewModel, bool> splitResult = this.SplitShapeLine(childShapeLineViewModel, insertMirrored, false);
 
-                addedGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(
-                    childShapeElement, childShapeLineTable, splitResult.Item1.GetShapeLine().RefId, splitResult.Item2, childShapeLine.Location, destShapeLine.IsFirstShapeLine);
+                addedGradingPointKey = this.m_ShapeLines.InsertMainLine(
+                    childShapeElement, childShapeLineTable, splitResult.Item1.Key, splitResult.Item2, childShapeLine.LineLocationForMainLine, false);
 
                 ITableItemRefShapeLine splitChildShapeLine = childShapeLineTable.FirstOrDefaultRef(addedGradingPointKey);
-                ITableItemShapeLineViewModel splitChildShapeLineViewModel = childShape.FindTableItemShapeLine(splitChildShapeLine);
+                ITableItemShapeLineViewModel splitChildShapeLineViewModel = childShape.GetShapeLineItemViewModel(splitChildShapeLine);
 
                 //Insert a point only once
                 if (!isInsertRootMirroredPoint)
                 {
-                    mirroredGradingPointViewModel = this.CreateGradingPoint(childShape.GetFabricPiece(), gradingPointKey, shapeTypeControlId);
+                    mirroredGradingPointViewModel = this.CreateGradingPoint(childShape.FabricPieceViewModel, gradingPointKey, shapeTypeControlId);
                     isInsertRootMirroredPoint = true;
                 }
 
-                splitChildShapeLine.SetDependentPoint(mirroredGradingPointViewModel.GetGradingPoint());
+                splitChildShapeLine.GradingPointKey = mirroredGradingPointViewModel.Key;
 
                 if (insertMirrored)
                 {
                     ITableItemShapeLineViewModel mirroredChildShapeLineViewModel = CreateMirroredClone(splitResult.Item1);
                     // The mirrored split goes on the opposite side of the original line, so Left
                     // becomes Right and any other location becomes Left.
-                    LineLocation locationMirrored = childShapeLine.Location == LineLocation.Left ? LineLocation.Right : LineLocation.Left;
-                    addedMirroredGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(
-                        childShapeElement, childShapeLineTable, mirroredChildShapeLineViewModel.GetShapeLine().RefId, splitResult.Item2, locationMirrored, destShapeLine.IsFirstShapeLine);
+                    LineLocation locationMirrored = childShapeLine.LineLocationForMainLine == LineLocation.LeftHalf ? LineLocation.RightHalf : LineLocation.LeftHalf;
+                    addedMirroredGradingPointKey = this.m_ShapeLines.InsertMainLine(
+                        childShapeElement, childShapeLineTable, mirroredChildShapeLineViewModel.Key, splitResult.Item2, locationMirrored, false);
 
                     ITableItemRefShapeLine dependendGradingPointShapeLineMirrored = childShapeLineTable.FirstOrDefaultRef(addedMirroredGradingPointKey);
-                    ITableItemShapeLineViewModel dependendGradingPointShapeLineMirroredViewModel = childShape.FindTableItemShapeLine(dependendGradingPointShapeLineMirrored);
+                    ITableItemShapeLineViewModel dependendGradingPointShapeLineMirroredViewModel = childShape.GetShapeLineItemViewModel(dependendGradingPointShapeLineMirrored);
                     // The mirrored grading point and its dependency rewiring are also created
                     // once, on the first child, and reused by the rest, so the dependency
                     // adjustments below run a single time per call.
                     if (insertedGradingPoint == null)
                     {
                         //Insert a mirrored point only once - use provided MirroredGradingPointKey or assign predefined mirrored key.
-                        if (mirroredGradingPointKey == Key16.Empty || shapeData.ShapeGradingPoints.ContainsKey(mirroredGradingPointKey))
+                        if (mirroredGradingPointKey == Key16.Empty || shapeData.GradingDataViewModel.TableGradingPointViewModel.DataTable.ContainsKey(mirroredGradingPointKey))
                         {
                             //Specific grading point must be inserted; assign predefined mirrored key or assign predefined key +/-1 depending on GradingPoint key type(even/odd).
-                            mirroredGradingPointKey = isGradingPointKeyEmpty ? this.GetUniqueGradingPointKey(shapeData.ShapeGradingPoints) :  (gradingPointKey.Key % 2 == 0 ? (Key16)(gradingPointKey.Key - 1) : (Key16)(gradingPointKey.Key + 1));
+                            mirroredGradingPointKey = isGradingPointKeyEmpty ? this.GetUniqueGradingPointKey(shapeData.GradingDataViewModel.TableGradingPointViewModel.DataTable) :  (gradingPointKey.Key % 2 == 0 ? (Key16)(gradingPointKey.Key - 1) : (Key16)(gradingPointKey.Key + 1));
                         }
-                        insertedGradingPoint = this.CreateGradingPoint(childShape.GetFabricPiece(), mirroredGradingPointKey, shapeTypeControlId);
+                        insertedGradingPoint = this.CreateGradingPoint(childShape.FabricPieceViewModel, mirroredGradingPointKey, shapeTypeControlId);
 
                         // If either end of the original line depends on a contour point, the new
                         // pair is inserted into the chain that starts at the shape's first line.
                         if (IsContour(lastGradingPointViewModel) || IsContour(firstGradingPointViewModel))
                         {
-                            ITableItemGradingPointViewModel tableItemGradingPointViewModel = m_SingleShape.GetFirstShapeLine().GetGradingPointViewModel();
+                            ITableItemGradingPointViewModel tableItemGradingPointViewModel = m_SingleShape.GetShapeLineItemViewModel(this.m_ShapeLines.GetFirstLine(m_SingleShape.BaseShapeElementViewModel.ShapeElement, m_SingleShape.TableShapeLineViewModel.DataTable, LineLocation.LeftHalf)).TableItemGradingPointViewModel;
                             //adjust dependent grading points
                             this.DependentGradingPoints(tableItemGradingPointViewModel, mirroredGradingPointViewModel, insertedGradingPoint, true);
                         }
@@ -175,17 +176,17 @@ namespace A
                         // orientation, so chains on both sides of the new pair stay connected.
                         foreach (Tuple<ITableItemGradingPointViewModel, GradingPointDependencyOrientation> lastGradingPoint in this.FindLastGradingPoints(firstGradingPointViewModel, lastGradingPointViewModel))
                         {
-                            ITableItemGradingPointViewModel tableItemGradingPointViewModel = m_SingleShape.GetFirstShapeLine().GetGradingPointViewModel();
+                            ITableItemGradingPointViewModel tableItemGradingPointViewModel = m_SingleShape.GetShapeLineItemViewModel(this.m_ShapeLines.GetFirstLine(m_SingleShape.BaseShapeElementViewModel.ShapeElement, m_SingleShape.TableShapeLineViewModel.DataTable, LineLocation.LeftHalf)).TableItemGradingPointViewModel;
                             //adjust dependent grading points
                             this.DependentGradingPoints(tableItemGradingPointViewModel, mirroredGradingPointViewModel, insertedGradingPoint, true, lastGradingPoint.Item2, lastGradingPoint.Item1);
                         }
                     }
 
-                    dependendGradingPointShapeLineMirrored.SetDependentPoint(insertedGradingPoint.GetGradingPoint());
+                    dependendGradingPointShapeLineMirrored.GradingPointKey = insertedGradingPoint.Key;
 
                     // Clearing the bar group detaches the new segment from the group of the line
                     // it was split from. Otherwise lookups by bar group could match it.
-                    dependendGradingPointShapeLineMirrored.SetBarGroupRef(Key16.Empty);
+                    dependendGradingPointShapeLineMirrored.LinkedLineID = Key16.Empty;
 
                     this.SetShapeLineLocation(mirroredChildShapeLineViewModel, dependendGradingPointShapeLineMirroredViewModel, Location.Mixed);
                 }
@@ -198,20 +199,20 @@ namespace A
                 if (this.IsContour(splitChildShapeLineViewModel))
                 {
                     ITableItemRefShapeLine splitChildShapeLineMirrored = childShapeLineTable.FirstOrDefaultRef(addedMirroredGradingPointKey);
-                    ITableItemShapeLineViewModel dependendGradingPointShapeLineMirroredViewModel = childShape.FindTableItemShapeLine(splitChildShapeLineMirrored);
+                    ITableItemShapeLineViewModel dependendGradingPointShapeLineMirroredViewModel = childShape.GetShapeLineItemViewModel(splitChildShapeLineMirrored);
                     this.SetShapeLineLocation(splitChildShapeLineViewModel, dependendGradingPointShapeLineMirroredViewModel, Location.Left);
                 }
 
                 // A positive Y size marks the original line as the first line of its component.
                 // Otherwise the split segment is marked as not first.
-                if (childShapeLineViewModel.ShapeSizeY > 0)
+                if (childShapeLineViewModel.LineSizeYInCm > 0)
                 {
-                    if (childShapeLineViewModel.LastTableItem.ComponentRef != null)
-                        childShapeLineViewModel.LastTableItem.ComponentRef.SetFirstShapeLineRule(true);
+                    if (childShapeLineViewModel.DataItem != null)
+                        childShapeLineViewModel.IsStartForMainLine = true;
                 }
-                else if (splitChildShapeLineViewModel.LastTableItem.ComponentRef != null)
+                else if (splitChildShapeLineViewModel.DataItem != null)
                 {
-                    splitChildShapeLineViewModel.LastTableItem.ComponentRef.SetFirstShapeLineRule(false);
+                    splitChildShapeLineViewModel.IsStartForMainLine = false;
                 }
 
                 if (this.IsContour(childShapeLineViewModel))
@@ -222,8 +223,8 @@ namespace A
 
                 if (keyDependentGradingPoint != Key16.Empty)
                 {
-                    ITableItemRefShapeLine dependendGradingPointShapeLine = childShape.GetTableOfRef(destShapeLine.GetShapeLine().Kind).FirstOrDefaultRef(keyDependentGradingPoint);
-                    ITableItemShapeLineViewModel dependendGradingPointShapeLineViewModel = childShape.FindTableItemShapeLine(dependendGradingPointShapeLine);
+                    ITableItemRefShapeLine dependendGradingPointShapeLine = childShape.TableShapeLineViewModel.DataTable.FirstOrDefaultRef(keyDependentGradingPoint);
+                    ITableItemShapeLineViewModel dependendGradingPointShapeLineViewModel = childShape.GetShapeLineItemViewModel(dependendGradingPointShapeLine);
                     if (this.IsContour(dependendGradingPointShapeLineViewModel))
                     {
                         ITableItemShapeLineViewModel point2Clone = CreateMirroredClone(dependendGradingPointShapeLineViewModel);
@@ -232,7 +233,7 @@ namespace A
                 }
 
                 splitChildShapeLine = childShapeLineTable.FirstOrDefaultRef(addedGradingPointKey);
-                splitChildShapeLine.SetBarGroupRef(Key16.Empty);
+                splitChildShapeLine.LinkedLineID = Key16.Empty;
 
                 double x;
                 double y;
@@ -242,20 +243,20 @@ namespace A
                 // example a size of 4 with a factor of 2.5 gives 10.
                 if (isMirrored)
                 {
-                    x = splitChildShapeLine.Location == LineLocation.Left ? -offsetLinearX : offsetLinearX;
+                    x = splitChildShapeLine.LineLocationForMainLine == LineLocation.LeftHalf ? -offsetLinearX : offsetLinearX;
                     y = offsetLinearY;
                 }
                 else
                 {
-                    x = destShapeLine.ShapeSizeX * factorTextSizeToMmX;
-                    y = destShapeLine.ShapeSizeY * factorTextSizeToMmY;
+                    x = destShapeLine.LineSizeXInCm * factorTextSizeToMmX;
+                    y = destShapeLine.LineSizeYInCm * factorTextSizeToMmY;
                 }
 
                 //Apply offset & update position.
-                Key16 referenceGradingPointKey = this.m_ShapeLines.SelectFirstGradingPointSource(childShapeLineTable, childShapeElement, splitChildShapeLine.RefId, true);
+                Key16 referenceGradingPointKey = this.m_ShapeLines.GetPreviousLine(childShapeLineTable, childShapeElement, splitChildShapeLine.Key, true);
                 if (referenceGradingPointKey == addedMirroredGradingPointKey)
                 {
-                    referenceGradingPointKey = this.m_ShapeLines.SelectFirstGradingPointSource(childShapeLineTable, childShapeElement, referenceGradingPointKey, true);
+                    referenceGradingPointKey = this.m_ShapeLines.GetPreviousLine(childShapeLineTable, childShapeElement, referenceGradingPointKey, true);
                 }
 
                 double referenceX = 0;
@@ -263,7 +264,7 @@ namespace A
 
                 if (referenceGradingPointKey != Key16.Empty)
                 {
-                    Position<double> referenceGradingPointPosition = childShapeLineTable.FirstOrDefaultRef(referenceGradingPointKey).GetPosition();
+                    Position<double> referenceGradingPointPosition = childShapeLineTable.FirstOrDefaultRef(referenceGradingPointKey).TargetPositionInCm;
                     referenceX = referenceGradingPointPosition.X;
                     referenceY = referenceGradingPointPosition.Y;
                 }
@@ -271,12 +272,12 @@ namespace A
                 {
                     // With no reference point, the element's remembered orientation supplies a
                     // source line. When that is also absent, the reference stays at the origin.
-                    if (childShapeElement.OrientationMemoScopeKind != ScopeKind.None)
+                    if (childShapeElement.OrientationType != OrientationType.None)
                     {
-                        ITableItemRefShapeLine curGradingPointSrcShapeLine = this.m_ShapeLines.GetGradingPointSourceShapeLine(childShapeElement, childShapeLineTable, splitChildShapeLine.Location, true);
+                        ITableItemRefShapeLine curGradingPointSrcShapeLine = this.m_ShapeLines.GetFirstLine(childShapeElement, childShapeLineTable, splitChildShapeLine.LineLocationForMainLine, true);
                         if (curGradingPointSrcShapeLine != null)
                         {
-                            Position<double> referenceGradingPointPosition = curGradingPointSrcShapeLine.GetPosition();
+                            Position<double> referenceGradingPointPosition = curGradingPointSrcShapeLine.TargetPositionInCm;
                             referenceX = referenceGradingPointPosition.X;
                             referenceY = referenceGradingPointPosition.Y;
                         }
@@ -286,12 +287,12 @@ namespace A
                 // Positions are stored as fractions relative to the reference, and X also depends
                 // on the arrangement principle and side, so both fractions must be computed before
                 // the setters run.
-                double fracX = this.GetFracX(referenceX, x, childShapeElement.ArrangementPrincipleType, splitChildShapeLine.Location);
+                double fracX = this.GetFracX(referenceX, x, childShapeElement.IsInverted, splitChildShapeLine.LineLocationForMainLine);
                 double fracY = this.GetFracY(referenceY, y);
                 //Set transformed shape line position.
-                splitChildShapeLine.SetPositionX(fracX, true, false);
-                splitChildShapeLine.SetPositionY(fracY, true, false);
-                splitChildShapeLine.SetEndPosition(new Position<double>(fracX, fracX));
+                splitChildShapeLine.SetAndMoveTargetX(fracX, true, false);
+                splitChildShapeLine.SetAndMoveTargetY(fracY, true, false);
+                splitChildShapeLine.AbsolutePositionInCm = new Position<double>(fracX, fracY);
             }
 
             if (IsContour(lastGradingPointViewModel))
@@ -299,25 +300,25 @@ namespace A
                 // The new point is made dependent on the last point's parent only when the first
                 // point shares that parent or no first point exists, and only if the dependency
                 // table accepts it.
-                if (firstGradingPointViewModel != null && firstGradingPointViewModel.Parent == lastGradingPointViewModel.Parent || firstGradingPointViewModel == null)
+                if (firstGradingPointViewModel != null && GetContourParent(firstGradingPointViewModel) == GetContourParent(lastGradingPointViewModel) || firstGradingPointViewModel == null)
                 {
                     IList<ITableItemGradingPointViewModel> dependentGradingPoint = new List<ITableItemGradingPointViewModel>();
                     dependentGradingPoint.Add(mirroredGradingPointViewModel);
-                    if (m_Presenter.GradingPointDependencies.CanAddDependency(lastGradingPointViewModel.Parent, dependentGradingPoint))
+                    if (dependentGradingPoint.All(g => m_Presenter.GradingPointBusiness.GetPossibleGradingPointsToSetGradingPointPositionDependency(GetContourParent(lastGradingPointViewModel), true).Contains(g)))
                     {
-                        m_Presenter.GradingPointDependencies.AddDependency(lastGradingPointViewModel.Parent, dependentGradingPoint);
+                        m_Presenter.GradingPointBusiness.JoinGradingPoints(GetContourParent(lastGradingPointViewModel), dependentGradingPoint[0], true);
                     }
                 }
             }           
 
             // Positions and location flags are refreshed only after every child is split and
             // linked, because they read dependencies that earlier iterations set up.
-            foreach (ISingleShapeViewModel singleShape in m_SingleShape.GetChildShapes())
+            foreach (ISingleShapeViewModel singleShape in m_SingleShape.FabricPieceViewModel.GetSingleShapeViewModels())
             {        
-                ITableItemRefShapeLine childShapeLine = singleShape.GetTableOfRef(destShapeLine.GetShapeLine().Kind).FirstOrDefaultRef(addedGradingPointKey);
-                ITableItemShapeLineViewModel childShapeLineViewModel = singleShape.FindTableItemShapeLine(childShapeLine);
+                ITableItemRefShapeLine childShapeLine = singleShape.TableShapeLineViewModel.DataTable.FirstOrDefaultRef(addedGradingPointKey);
+                ITableItemShapeLineViewModel childShapeLineViewModel = singleShape.GetShapeLineItemViewModel(childShapeLine);
                 this.UpdateGradingPointPosition(childShapeLineViewModel);
-                this.UpdateShapeLineLocationFlags(singleShape, false, false, false);
+                ((ISingleShapeBusiness)(object)this).UpdateShapeLine(singleShape, false, false, false, null);
             }
 
             // The caller receives the main point. Despite the variable name, this is the one
@@ -331,35 +332,35 @@ namespace A
         /// </summary>
         public ITableItemGradingPointViewModel CreateGradingPointForShapeLine(ITableItemFabricPieceViewModel fabricPiece, ITableItemShapeLineViewModel childShapeLineViewModel, Key16 gradingPointKey, LineLocation childShapeLineViewModelLocation,  Dictionary<Guid, Point> locations, bool isInFront = false)
         {
-            IShapeDataViewModel parentShapeData = childShapeLineViewModel.GetSingleShape().GetSingleShapeData();
+            IShapeDataViewModel parentShapeData = childShapeLineViewModel.SingleShapeViewModel.ShapeDataViewModel;
             // One new key serves all children, and the point itself is created lazily, only once
             // some child actually yields a split.
-            Key16 refGradingPointKey = this.GetUniqueGradingPointKey(parentShapeData.ShapeGradingPoints);
+            Key16 refGradingPointKey = this.GetUniqueGradingPointKey(parentShapeData.GradingDataViewModel.TableGradingPointViewModel.DataTable);
 
             ITableItemGradingPointViewModel insertedGradingPoint = null;
             bool isInsert = true;
 
-            foreach (ISingleShapeViewModel childShape in childShapeLineViewModel.GetGradingPointViewModel().GetFabricPiece().GetChildShapes())
+            foreach (ISingleShapeViewModel childShape in childShapeLineViewModel.TableItemGradingPointViewModel.FabricPieceViewModel.GetSingleShapeViewModels())
             {
-                ISingleShapeViewModel currentSingleShape = fabricPiece.FindSingleShape(childShape.GetObject());
-                ITableShapeLineViewModel currentShapeLines = currentSingleShape.GetShapeLines();
-                IShapeElement childShapeElement = currentSingleShape.Shape.ShapeElement;
-                ITableRefShapeLine currentTableShapeLineRef = currentShapeLines.GetTable();
+                ISingleShapeViewModel currentSingleShape = childShape;
+                ITableShapeLineViewModel currentShapeLines = currentSingleShape.TableShapeLineViewModel;
+                IShapeElement childShapeElement = currentSingleShape.BaseShapeElementViewModel.ShapeElement;
+                ITableRefShapeLine currentTableShapeLineRef = currentShapeLines.DataTable;
                 // The matching line in each child is found by bar group. With no match, Key16.Empty
                 // is passed and the split helper decides what that means.
-                ITableItemRefShapeLine matchingRef = currentTableShapeLineRef.FirstOrDefault(i => i.BarGroupRef == childShapeLineViewModel.LastTableItem.BarGroupRef);
-                Key16 insertedGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(childShapeElement, currentTableShapeLineRef, matchingRef != null ? matchingRef.RefId : Key16.Empty, false, childShapeLineViewModelLocation, isInFront);
+                ITableItemRefShapeLine matchingRef = currentTableShapeLineRef.FirstOrDefault(i => i.LinkedLineID == childShapeLineViewModel.DataItem.LinkedLineID);
+                Key16 insertedGradingPointKey = this.m_ShapeLines.InsertMainLine(childShapeElement, currentTableShapeLineRef, matchingRef != null ? matchingRef.Key : Key16.Empty, false, childShapeLineViewModelLocation, false);
 
                 if (insertedGradingPointKey != Key16.Empty)
                 {
                     ITableItemRefShapeLine insertedGradingPointRef = currentTableShapeLineRef.FirstOrDefaultRef(insertedGradingPointKey);
                     // Placement is copied from the child's line that carries gradingPointKey.
                     // Children without it get a split but no dependency or position.
-                    ITableItemShapeLineViewModel sourceShapeLine = childShape.GetShapeLines().GetViewModels().FirstOrDefault(i => i.GetShapeLine().RefId == gradingPointKey);
+                    ITableItemShapeLineViewModel sourceShapeLine = childShape.TableShapeLineViewModel.Items.FirstOrDefault(i => i.GradingPointKey == gradingPointKey);
 
                     if (sourceShapeLine != null)
                     {
-                        ITableItemShapeLineViewModel insertedShapeLine = currentSingleShape.FindTableItemShapeLine(insertedGradingPointRef);
+                        ITableItemShapeLineViewModel insertedShapeLine = currentSingleShape.GetShapeLineItemViewModel(insertedGradingPointRef);
 
                         if (isInsert)
                         {
@@ -367,56 +368,56 @@ namespace A
                             isInsert = false;
                         }
 
-                        insertedGradingPointRef.SetDependentPoint(insertedGradingPoint.GetGradingPoint());
+                        insertedGradingPointRef.GradingPointKey = insertedGradingPoint.Key;
                         this.SetShapeLineLocation(sourceShapeLine, insertedShapeLine, Location.Right);
-                        insertedGradingPointRef.SetBarGroupRef(Key16.Empty);
+                        insertedGradingPointRef.LinkedLineID = Key16.Empty;
 
                         // The dictionary must contain an entry for every child shape id that
                         // reaches this point, or the indexer throws.
-                        Point location = locations[childShape.GetObject().Id];
+                        Point location = locations[childShape.ShapeSizeItemViewModel.Id];
                         double locationX = location.X;
                         double locationY = location.Y;
 
                         // When the requested side differs from the line's own side, the point is
                         // offset from the source line's end by its size times 2 mm. Otherwise it
                         // sits on the source position plus the given location.
-                        if (childShapeLineViewModel.Location != childShapeLineViewModelLocation)
+                        if (childShapeLineViewModel.LineLocationForMainLine != childShapeLineViewModelLocation)
                         {
-                            Position<double> endPosition = sourceShapeLine.LastTableItem.GetPosition();
-                            double fracX = this.GetFracX(endPosition.X, sourceShapeLine.ShapeSizeX * GradingPointOffsetX, false, childShapeLineViewModel.Location);
-                            double fracY = this.GetFracY(sourceShapeLine.Position.Y, sourceShapeLine.ShapeSizeY * GradingPointOffsetY);
-                            insertedGradingPointRef.SetPositionX(fracX + locationX, false, false);
-                            insertedGradingPointRef.SetPositionY(fracY + locationY, false, false);
+                            Position<double> endPosition = sourceShapeLine.DataItem.TargetPositionInCm;
+                            double fracX = this.GetFracX(endPosition.X, sourceShapeLine.LineSizeXInCm * GradingPointOffsetX, false, childShapeLineViewModel.LineLocationForMainLine);
+                            double fracY = this.GetFracY(sourceShapeLine.TargetPositionInCm.Y, sourceShapeLine.LineSizeYInCm * GradingPointOffsetY);
+                            insertedGradingPointRef.SetAndMoveTargetX(fracX + locationX, false, false);
+                            insertedGradingPointRef.SetAndMoveTargetY(fracY + locationY, false, false);
                         }
                         else
                         {
-                            insertedGradingPointRef.SetPositionX(sourceShapeLine.Position.X + locationX, false, false);
-                            insertedGradingPointRef.SetPositionY(sourceShapeLine.Position.Y + locationY, false, false);
+                            insertedGradingPointRef.SetAndMoveTargetX(sourceShapeLine.TargetPositionInCm.X + locationX, false, false);
+                            insertedGradingPointRef.SetAndMoveTargetY(sourceShapeLine.TargetPositionInCm.Y + locationY, false, false);
                         }
 
-                        insertedGradingPointRef.SetShapeMarkRefs(childShapeLineViewModel.GetShapeMarkRefs());
-                        this.TransferShapeMarks(sourceShapeLine, insertedShapeLine);
+                        insertedGradingPointRef.ShapeMarkKeys = childShapeLineViewModel.DataItem.ShapeMarkKeys;
+                        this.CopyMarkers(sourceShapeLine, insertedShapeLine);
 
                         // Marks moved to a line on the opposite side are mirrored: X offsets are
                         // negated and left and right line positions are swapped, while other
                         // positions stay as they are.
-                        if (childShapeLineViewModel.Location != childShapeLineViewModelLocation)
+                        if (childShapeLineViewModel.LineLocationForMainLine != childShapeLineViewModelLocation)
                         {
-                            Key16[] shapeMarkKeys = insertedGradingPointRef.GetShapeMarkRefs();
+                            Key16[] shapeMarkKeys = insertedGradingPointRef.ShapeMarkKeys;
                             for (int index = 0; index < shapeMarkKeys.Length; index++)
                             {
                                 Key16 shapeMarkKey = shapeMarkKeys[index];
-                                ITableItemShapeMarkViewModel shapeMark = currentSingleShape.GetTableOfShapeMarks().GetViewModels().FirstOrDefault(i => i.GetShapeMark().RefId == shapeMarkKey);
+                                ITableItemShapeMarkViewModel shapeMark = currentSingleShape.TableShapeMarkViewModel.Items.FirstOrDefault(i => i.Key == shapeMarkKey);
                                 if (shapeMark != null)
                                 {
-                                    shapeMark.SetOffset(new Point(shapeMark.OffsetX * -1, shapeMark.OffsetY));
-                                    if (shapeMark.ShapeMarkLinePos == ShapeMarkLinePos.Left)
+                                    shapeMark.OffsetInUnitAtShapeLine = new Point(shapeMark.OffsetXInUnitAtShapeLine * -1, shapeMark.OffsetYInUnitAtShapeLine);
+                                    if (shapeMark.PositionAtShapeLine == ShapeMarkLinePos.Left)
                                     {
-                                        shapeMark.ShapeMarkLinePos = ShapeMarkLinePos.Right;
+                                        shapeMark.PositionAtShapeLine = ShapeMarkLinePos.Right;
                                     }
-                                    else if (shapeMark.ShapeMarkLinePos == ShapeMarkLinePos.Right)
+                                    else if (shapeMark.PositionAtShapeLine == ShapeMarkLinePos.Right)
                                     {
-                                        shapeMark.ShapeMarkLinePos = ShapeMarkLinePos.Left;
+                                        shapeMark.PositionAtShapeLine = ShapeMarkLinePos.Left;
                                     }
                                 }
                             }
@@ -430,40 +431,40 @@ namespace A
 
         public ITableItemGradingPointViewModel CreateGradingPointForShapeLine(ITableItemFabricPieceViewModel fabricPiece, ITableItemGradingPointViewModel lastGradingPointViewModel, LineLocation shapeLineLocation, bool isInFront = false)
         {
-            IShapeDataViewModel parentShapeData = fabricPiece.GetSingleShapeData();
+            IShapeDataViewModel parentShapeData = fabricPiece.ShapeDataViewModel;
 
-            Key16 refGradingPointKey = this.GetUniqueGradingPointKey(parentShapeData.ShapeGradingPoints);
+            Key16 refGradingPointKey = this.GetUniqueGradingPointKey(parentShapeData.GradingDataViewModel.TableGradingPointViewModel.DataTable);
 
             ITableItemGradingPointViewModel insertedGradingPoint = null;
             bool isInsert = true;
 
             //Insert a point for every child shape.
-            foreach (ISingleShapeViewModel childShape in fabricPiece.GetChildShapes())
+            foreach (ISingleShapeViewModel childShape in fabricPiece.GetSingleShapeViewModels())
             {                
-                ITableShapeLineViewModel childShapeLineTable = childShape.GetShapeLines();
-                IShapeElement childShapeElement = childShape.Shape.ShapeElement;
+                ITableShapeLineViewModel childShapeLineTable = childShape.TableShapeLineViewModel;
+                IShapeElement childShapeElement = childShape.BaseShapeElementViewModel.ShapeElement;
                 // A child is only updated when its table holds a line with the last grading
                 // point's reference. Without one, the split still runs but nothing is linked.
-                ITableItemRefShapeLine shapeLineGradingPoint = childShapeLineTable.GetTable().FirstOrDefault(i => i.RefId == lastGradingPointViewModel.GetGradingPoint().RefId);
-                Key16 refKey = shapeLineGradingPoint != null ? shapeLineGradingPoint.RefId : Key16.Empty;
-                Key16 insertedGradingPointKey = this.m_ShapeLines.SplitLineTowardsGradingPoint(childShapeElement, childShapeLineTable.GetTable(), refKey, false, shapeLineLocation, isInFront);
+                ITableItemRefShapeLine shapeLineGradingPoint = childShapeLineTable.DataTable.FirstOrDefault(i => i.GradingPointKey == lastGradingPointViewModel.Key);
+                Key16 refKey = shapeLineGradingPoint != null ? shapeLineGradingPoint.Key : Key16.Empty;
+                Key16 insertedGradingPointKey = this.m_ShapeLines.InsertMainLine(childShapeElement, childShapeLineTable.DataTable, refKey, false, shapeLineLocation, false);
 
                 if (insertedGradingPointKey != Key16.Empty && shapeLineGradingPoint != null)
                 {
-                    ITableItemRefShapeLine insertedGradingPointRef = childShapeLineTable.GetTable().FirstOrDefaultRef(insertedGradingPointKey);
+                    ITableItemRefShapeLine insertedGradingPointRef = childShapeLineTable.DataTable.FirstOrDefaultRef(insertedGradingPointKey);
 
                     if (isInsert)
                     {
                         insertedGradingPoint = this.CreateGradingPoint(fabricPiece, refGradingPointKey, Guid.Empty);
                         isInsert = false;
                     }
-                    insertedGradingPointRef.SetDependentPoint(insertedGradingPoint.GetGradingPoint());
-                    Position<double> referenceEndPosition = shapeLineGradingPoint.GetEndPosition();
-                    insertedGradingPointRef.SetPositionX(referenceEndPosition.X, false, false);
-                    Position<double> referenceGradingPointPosition = shapeLineGradingPoint.GetPosition();
+                    insertedGradingPointRef.GradingPointKey = insertedGradingPoint.Key;
+                    Position<double> referenceEndPosition = shapeLineGradingPoint.AbsolutePositionInCm;
+                    insertedGradingPointRef.SetAndMoveTargetX(referenceEndPosition.X, false, false);
+                    Position<double> referenceGradingPointPosition = shapeLineGradingPoint.TargetPositionInCm;
                     // The new point takes the reference line's end X and sits at the reference Y
                     // minus GradingPointOffset, for example Y 10 becomes 12.
-                    insertedGradingPointRef.SetPositionY(referenceGradingPointPosition.Y - GradingPointOffset, false, false);
+                    insertedGradingPointRef.SetAndMoveTargetY(referenceGradingPointPosition.Y - GradingPointOffset, false, false);
                 }
             }
 
@@ -474,93 +475,93 @@ namespace A
         {
             m_SingleShape = singleShape;
 
-            int markPositionSharedRef = m_Presenter.ShapeMarks.GetSharedRef(singleShape.GetFabricPiece());
+            int markPositionSharedRef = this.GetSharedRef(singleShape.FabricPieceViewModel);
 
-            ITableItemGradingPointViewModel insertedGradingPoint = this.CreateGradingPoint(singleShape.GetFabricPiece());
+            ITableItemGradingPointViewModel insertedGradingPoint = this.CreateGradingPoint(singleShape.FabricPieceViewModel);
             ITableItemGradingPointViewModel mirroredGradingPointViewModel = null;
 
             if (insertMirrored)
             {
-                mirroredGradingPointViewModel = this.CreateGradingPoint(singleShape.GetFabricPiece());
+                mirroredGradingPointViewModel = this.CreateGradingPoint(singleShape.FabricPieceViewModel);
 
-                this.DependentGradingPoints(m_SingleShape.GetFabricPiece().GetFirstGradingPointViewModel(), insertedGradingPoint, mirroredGradingPointViewModel, true);
+                this.DependentGradingPoints(m_SingleShape.FabricPieceViewModel.OriginGradingPointViewModel, insertedGradingPoint, mirroredGradingPointViewModel, true);
             }
 
-            foreach (ISingleShapeViewModel childShape in singleShape.GetChildShapes())
+            foreach (ISingleShapeViewModel childShape in singleShape.FabricPieceViewModel.GetSingleShapeViewModels())
             {
                 // A NaN grading point position means there is no placement yet, so the factor is 0
                 // and the scaled offsets collapse to zero.
-                double factorTextSizeToMmX = Double.IsNaN(insertedGradingPoint.GetGradingPoint().GetPositionX()) ? 0 : this.GetFactorTextSizeToMm(m_SingleShape, childShape).Item1;
-                double factorTextSizeToMmY = Double.IsNaN(insertedGradingPoint.GetGradingPoint().GetPositionY()) ? 0 : this.GetFactorTextSizeToMm(m_SingleShape, childShape).Item2;
+                double factorTextSizeToMmX = (insertedGradingPoint.GetRefPositionInfoBaseVm(m_SingleShape.ShapeSizeItemViewModel) == null) ? 0 : this.GetFactorTextSizeToMm(m_SingleShape, childShape).Item1;
+                double factorTextSizeToMmY = (insertedGradingPoint.GetRefPositionInfoBaseVm(m_SingleShape.ShapeSizeItemViewModel) == null) ? 0 : this.GetFactorTextSizeToMm(m_SingleShape, childShape).Item2;
 
-                ITableItemRefShapeMark newShapeMarkRef = childShape.GetTableOfShapeMarks().NewTableRef();
-                newShapeMarkRef.SetDependentPoint(insertedGradingPoint.GetGradingPoint());
+                ITableItemRefShapeMark newShapeMarkRef = childShape.TableShapeMarkViewModel.CreateItem();
+                newShapeMarkRef.GradingPointKey = insertedGradingPoint.Key;
                 newShapeMarkRef.MarkContentKind = markContentKind;
 
                 // Mirrored children use the offset as given. Others scale it by the
                 // text-size-to-millimetre factors.
-                if(childShape.GetObject().IsMirrored)
+                if((childShape.BaseShapeElementViewModel.MirrorType != ShapeMirrorType.NotMirrored))
                 {
-                    newShapeMarkRef.MoveTableItem(new Position<double>(offsetLinearX, offsetLinearY), true, false);
+                    newShapeMarkRef.SetAndMoveTargetPoint(new Position<double>(offsetLinearX, offsetLinearY), true, false);
                 }
                 else
                 {
-                    newShapeMarkRef.MoveTableItem(new Position<double>(offsetLinearX * factorTextSizeToMmX, offsetLinearY * factorTextSizeToMmY), true, false);
+                    newShapeMarkRef.SetAndMoveTargetPoint(new Position<double>(offsetLinearX * factorTextSizeToMmX, offsetLinearY * factorTextSizeToMmY), true, false);
                 }
 
                 // An unplaced grading point fixes the mark at the shape's centre in place of
                 // deriving its position.
-                if (Double.IsNaN(insertedGradingPoint.GetGradingPoint().GetPositionX()))
+                if ((insertedGradingPoint.GetRefPositionInfoBaseVm(m_SingleShape.ShapeSizeItemViewModel) == null))
                 {
                     //Set fixed position for new Table item ref = center of shape.
-                    newShapeMarkRef.FixPosition(true);                    
+                    newShapeMarkRef.SetAndMoveTargetPoint(newShapeMarkRef.TargetPositionInCm, true);                    
                 }
                 else
                 {
                     this.SetShapeMarkPosition(newShapeMarkRef, childShape, null);
                 }
 
-                newShapeMarkRef.ParentShape = ShapeSide.None;
-                newShapeMarkRef.ShapeMarkLinePos = ShapeMarkLinePos.MiddleOfText;
+                newShapeMarkRef.RefSide = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.None;
+                newShapeMarkRef.PositionAtShapeLine = ShapeMarkLinePos.MiddleOfText;
                 newShapeMarkRef.ShapeMarkGroupRef = 0;
                 newShapeMarkRef.MarkPositionSharedRef = markPositionSharedRef;
 
-                ITableItemShapeMarkViewModel createdShapeMark = childShape.GetTableOfShapeMarks().AddRefAndCreateViewModel(newShapeMarkRef);
+                ITableItemShapeMarkViewModel createdShapeMark = childShape.TableShapeMarkViewModel.AddItem(newShapeMarkRef);
 
                 // The mirrored mark negates the X offset and shares the same position group, so
                 // both marks move together.
                 if (insertMirrored)
                 {
-                    ITableItemRefShapeMark mirroredShapeMark = childShape.GetTableOfShapeMarks().NewTableRef();
+                    ITableItemRefShapeMark mirroredShapeMark = childShape.TableShapeMarkViewModel.CreateItem();
                     if (mirroredGradingPointViewModel != null)
                     {
-                        mirroredShapeMark.SetDependentPoint(mirroredGradingPointViewModel.GetGradingPoint());
+                        mirroredShapeMark.GradingPointKey = mirroredGradingPointViewModel.Key;
                     }
 
-                    if (childShape.GetObject().IsMirrored)
+                    if ((childShape.BaseShapeElementViewModel.MirrorType != ShapeMirrorType.NotMirrored))
                     {
-                        mirroredShapeMark.MoveTableItem(new Position<double>(-offsetLinearX, offsetLinearY), true, false);
+                        mirroredShapeMark.SetAndMoveTargetPoint(new Position<double>(-offsetLinearX, offsetLinearY), true, false);
                     }
                     else
                     {
-                        mirroredShapeMark.MoveTableItem(new Position<double>(-offsetLinearX * factorTextSizeToMmX, offsetLinearY * factorTextSizeToMmY), true, false);
+                        mirroredShapeMark.SetAndMoveTargetPoint(new Position<double>(-offsetLinearX * factorTextSizeToMmX, offsetLinearY * factorTextSizeToMmY), true, false);
                     }
 
                     this.SetShapeMarkPosition(mirroredShapeMark, childShape, null);
 
-                    mirroredShapeMark.ParentShape = ShapeSide.None;
-                    mirroredShapeMark.ShapeMarkLinePos = ShapeMarkLinePos.MiddleOfText;
+                    mirroredShapeMark.RefSide = Lanvemex.Components.Data.PatternData.Shape.ShapeSide.None;
+                    mirroredShapeMark.PositionAtShapeLine = ShapeMarkLinePos.MiddleOfText;
                     mirroredShapeMark.MarkPositionSharedRef = markPositionSharedRef;
-                    ITableItemShapeMarkViewModel mirroredCreatedShapeMark = childShape.GetTableOfShapeMarks().AddRefAndCreateViewModel(mirroredShapeMark);
+                    ITableItemShapeMarkViewModel mirroredCreatedShapeMark = childShape.TableShapeMarkViewModel.AddItem(mirroredShapeMark);
                 }
             }
 
             // Dependencies are recomputed only when the point has a real position, because NaN
             // coordinates would propagate into them.
-            if (!Double.IsNaN(insertedGradingPoint.GetGradingPoint().GetPositionX()))
+            if (!(insertedGradingPoint.GetRefPositionInfoBaseVm(m_SingleShape.ShapeSizeItemViewModel) == null))
             {
-                foreach (ISingleShapeViewModel childShape in m_SingleShape.GetChildShapes())
-                    m_Presenter.GradingPoints.AdjustAllGradingPointDependencies(childShape);
+                foreach (ISingleShapeViewModel childShape in m_SingleShape.FabricPieceViewModel.GetSingleShapeViewModels())
+                    ((ISingleShapeBusiness)(object)this).UpdateShapeLine(childShape, false, true, false, null);
             }
 
             return insertedGradingPoint;

@@ -446,7 +446,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// cut (the template 37's)
 		Cut = 80,
 		// left, at the top centre (the template 22's)
-		LeftTopCenter = 90
+		LeftTopCenter = 90,
+		// In the middle of the mark's text (the single shape business's new marks; added at the end).
+		MiddleOfText = 100
 	} //enum ShapeMarkLinePos
 
 	/// <summary>Specifies relative position of synchro point marks.</summary>
@@ -685,6 +687,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 37's.
 		Internal,
+
+		// On no side (the single shape business's new marks; added at the end).
+		None = 100,
 	} //enum ShapeSide
 
 	/// <summary>Specifies the anchor point on the sides of a shape.</summary>

@@ -90,6 +90,34 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeCurveType ShapeCurveTypeForMainLine { get; set; }
 
         /// <summary>
+        /// The single shape business's line values of another build (CFV.3.cs): the stitches the
+        /// line was designed with, across and along; whether it is locked; its start and end style;
+        /// its curve's height, ratio and offset; the curve type, angle and weight (in tenths) that
+        /// its sub lines save and restore. Each keeps what is set.
+        /// </summary>
+        int DesignStitchesX { get; set; }
+
+        int DesignStitchesY { get; set; }
+
+        bool IsLocked { get; set; }
+
+        int StartStyle { get; set; }
+
+        int EndStyle { get; set; }
+
+        double CurveHeight { get; set; }
+
+        double CurveRatio { get; set; }
+
+        double CurveOffset { get; set; }
+
+        ShapeCurveType SavedCurveType { get; set; }
+
+        int SavedAngle { get; set; }
+
+        int SavedWeight { get; set; }
+
+        /// <summary>
         /// Sub-line stepping definition.
         /// </summary>
         ushort SteppingFactor { get; set; }
@@ -1497,33 +1525,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double RelativeStepLength { get; set; }
 
         double RelativeStepLengthAbs { get; set; }
-
-        /// <summary>
-        /// The single shape business's line values of another build (CFV.3.cs): the stitches the
-        /// line was designed with, across and along; whether it is locked; its start and end style;
-        /// its curve's height, ratio and offset; the curve type, angle and weight (in tenths) that
-        /// its sub lines save and restore. Each keeps what is set.
-        /// </summary>
-        int DesignStitchesX { get; set; }
-
-        int DesignStitchesY { get; set; }
-
-        bool IsLocked { get; set; }
-
-        int StartStyle { get; set; }
-
-        int EndStyle { get; set; }
-
-        double CurveHeight { get; set; }
-
-        double CurveRatio { get; set; }
-
-        double CurveOffset { get; set; }
-
-        ShapeCurveType SavedCurveType { get; set; }
-
-        int SavedAngle { get; set; }
-
-        int SavedWeight { get; set; }
     } // ITableItemRefShapeLine
 } // ns

@@ -62,6 +62,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeMarkLinePos PositionAtShapeLine { get; set; }
 
         /// <summary>
+        /// The mark's group, and the position group it shares with the marks that move with it (a
+        /// point's mark and its mirrored mark); each keeps what is set.
+        /// </summary>
+        int ShapeMarkGroupRef { get; set; }
+
+        int MarkPositionSharedRef { get; set; }
+
+        /// <summary>
         /// Tells whether the knitting element or the pattern element below carries the content.
         /// </summary>
         MarkContentKind MarkContentKind { get; set; }

@@ -79,6 +79,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
+        /// Gets the line of the key, or null where the table holds none under it.
+        /// </summary>
+        public static ITableItemRefShapeLine FirstOrDefaultRef(this ITableRefShapeLine table, Key16 key)
+        {
+            return table.ContainsKey(key) ? table[key] : null;
+        }
+
+        /// <summary>
         /// Gets the key of a new sub line of a line: its main number, the sub number after the
         /// highest one the table holds under that main number.
         /// </summary>
