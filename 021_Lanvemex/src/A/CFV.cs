@@ -14,7 +14,7 @@ namespace A
     /// <summary>
     /// Single shape function.
     /// </summary>
-    internal sealed partial class CFV
+    internal sealed partial class CFV : ISingleShapeBusiness
     {
         /// <summary>
         /// Mirrors the shape element's lines across a centre line, horizontally or, when isVertical
