@@ -43,7 +43,13 @@ namespace Lanvemex.Components.Business
 
         public IShapeMarkBusiness ShapeMarkBusiness { get; }
 
-        public ISingleShapeBusiness SingleShapeBusiness { get; }
+        /// <summary>
+        /// Gets the single shape business (A's CFV), made on first use: its fields are keyed by
+        /// Key16, so making it with the hub would stop the hub where Key16 doesn't load.
+        /// </summary>
+        public ISingleShapeBusiness SingleShapeBusiness => singleShapeBusiness ?? (singleShapeBusiness = new A.CFV(this));
+
+        private ISingleShapeBusiness singleShapeBusiness;
 
         public ISteppingInfoBusiness SteppingInfoBusiness { get; }
 

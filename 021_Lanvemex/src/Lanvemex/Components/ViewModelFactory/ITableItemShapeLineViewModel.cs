@@ -304,5 +304,10 @@ namespace Lanvemex.Components.ViewModelFactory
         Key16 MirroringXI { get; set; }
         /// <summary> How often the line was met up and down by the catch fixer's placement (kept as set). </summary>
         int ApparitionUpDownCounter { get; set; }
+        /// <summary> The line's bend type (the size line correction's shift of all points reads it; kept as set). </summary>
+        Lanvemex.Components.Data.PatternData.Translation.BendType BendType { get; set; }
+
+        /// <summary> Whether a dart line's worker line is drawn (the size line correction hides it above the base size; kept as set). </summary>
+        bool DrawLocationWorkerLine { get; set; }
     }
 }

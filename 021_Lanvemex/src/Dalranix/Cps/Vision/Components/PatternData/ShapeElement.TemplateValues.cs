@@ -60,5 +60,6 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		}
 		// How the element's border is laid, kept as set.
 		public global::Lanvemex.Components.Data.PatternData.Shape.BorderBehaviour BorderBehaviour { get; set; }
+		public double Thickness { get; set; }
 	}
 }

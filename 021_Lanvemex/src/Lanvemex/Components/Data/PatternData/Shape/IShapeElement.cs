@@ -345,4 +345,7 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     Lanvemex.Components.Data.PatternData.Tables.ITableRefShapeLine LineReference { get; }
     /// <summary>How the element's border is laid (the vision service's result element); kept as set.</summary>
     BorderBehaviour BorderBehaviour { get; set; }
+    /// The element's thickness, by which the size line correction offsets a point on an offset
+    /// curve; kept as set.
+    double Thickness { get; set; }
 }

@@ -404,5 +404,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         global::Lanvemex.Components.Data.Position<int> MarkPoints { get; set; }
 
         System.DateTime Date { get; set; }
+        /// <summary>The key of the mark's stitch density, 0 for none (the single shape business gives such a mark the shape's); kept as set.</summary>
+        int StitchDensity { get; set; }
     }
 }
