@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
@@ -14,7 +15,7 @@ namespace A
 	/// right of the start and whose Y lies DeltaY below it; its Width is moved by whole stitches
 	/// (AdjustRightLine), EVV.5 matches a line by its main key (<c>WH</c>), WDV by its own key.
 	/// </summary>
-	internal sealed class FVV
+	internal sealed class FVV : IRasterizeShapeLine
 	{
 		public FVV(OVV state, IRasterizeShapeElement element, ITableItemRefShapeLine lineItem, Key16 mainKey)
 		{
@@ -59,5 +60,20 @@ namespace A
 
 		/// <summary>Whether the line lies on the shape's right half (its item's LineLocationForMainLine).</summary>
 		public bool IsRightHalf => LineItem.LineLocationForMainLine == LineLocation.RightHalf;
+
+		// The line as the form converter (MDV) hands it on: an IRasterizeShapeLine, as the rasterized
+		// shape line of the other converter (RasterizeShapeLine) is one.
+		IShapeElement IRasterizeShapeLine.ShapeElement => Element.ShapeElement;
+
+		public Position<int> StartPosition => StartPoint;
+
+		public Position<int> EndPosition => EndPoint;
+
+		public ITableItemRefShapeLine ShapeLine => LineItem;
+
+		/// <summary>The line's steppings in the raster, as they are added.</summary>
+		public List<Position<int>> RasterSteppings { get; } = new List<Position<int>>();
+
+		IEnumerable<Position<int>> IRasterizeShapeLine.RasterSteppings => RasterSteppings;
 	}
 }

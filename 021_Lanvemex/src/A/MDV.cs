@@ -836,6 +836,75 @@ namespace A
 
         public IEnumerable<IRasterizeShapeMark> MarksWithoutLines => CEZ.J(context).Marks;
 
+        /// <summary>
+        /// The conversion that every CreateForm form but the element's hands on to (declared
+        /// nowhere; written from its calls and the element's form below): the same one-shot context
+        /// with the target, floating pattern and technique set, the whole shape's rasterizer, moved
+        /// as the element's form moves it, its raster sized by the box, then the rasterizer's own
+        /// steps in the order their names give (marks placed, elements and marks written, drawn,
+        /// range attributes marked, the target given the start and trimmed), the references and the
+        /// thumbnail updated.
+        /// </summary>
+        private bool J(ISingleShape sourceSingleShape, FormCreationWorkingMode workingMode, IPatternElementData targetRaster, IKnittingElementsDataPresenter floatingPattern, bool is1x1Technic)
+        {
+            if (context != null)
+            {
+                throw WVY.J(HUJ.J(71088));
+            }
+
+            OVV newContext = new OVV();
+            QJE.J(newContext, sourceSingleShape);
+            KJE.J(newContext, workingMode);
+            newContext.CurrentTargetPatternElement = targetRaster;
+            newContext.CurrentKePePresenter = floatingPattern;
+            newContext.Is1x1Technic = is1x1Technic;
+            context = newContext;
+
+            RasterizeSingleShape converter = new RasterizeSingleShape(context);
+            ShapeBoundingBox rect = GetBoundingBox();
+            var vector = default(Position<int>);
+            if (rect.left < CUJ.J(66204) || rect.bottom < CUJ.J(66208))
+            {
+                MCX.J(ref vector, CUJ.J(66212) - rect.left, CUJ.J(66216) - rect.bottom);
+                if (AJE.J(converter))
+                {
+                    converter.Move((Lanvemex.Components.Data.PatternData.Shape.ShapeSide)CUJ.J(66220), vector);
+                }
+
+                if (PJE.J(converter))
+                {
+                    converter.Move((Lanvemex.Components.Data.PatternData.Shape.ShapeSide)CUJ.J(66224), vector);
+                }
+
+                converter.MoveMarks(vector);
+                rect.left += vector.X;
+                rect.right += vector.X;
+                rect.bottom += vector.Y;
+                rect.top += vector.Y;
+            }
+
+            converter.AH();
+            context.TargetWidth = FGZ.J(rect);
+            context.TargetHeight = EGZ.J(rect);
+            converter.PlaceMarks();
+            converter.Write();
+            converter.Render();
+            converter.UpdateRangeAttributes();
+            if (targetRaster != null)
+            {
+                converter.Commit(pickupAfterPressOff);
+                CH();
+            }
+
+            UpdateShapeLineReferences();
+            if (!TDE.J(this))
+            {
+                UpdateThumbnailFromLines();
+            }
+
+            return CUJ.J(66248) != 0;
+        }
+
         public IEnumerable<IRasterizeShapeElement> AllElements
         {
             get

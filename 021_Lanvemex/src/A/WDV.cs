@@ -102,6 +102,18 @@ namespace A
 		}
 
 		/// <summary>
+		/// Sets the picking up element after the press-off (the converter's PickupAfterPressOff,
+		/// which Commit is given) on the target's state data; no id leaves it as it is.
+		/// </summary>
+		private void WH(Guid? id)
+		{
+			if (id.HasValue)
+			{
+				VWE.J(LHT.J(TFZ.J(owner))).PickingUpElementKeyOrId = new UnionKeyOrId(id.Value);
+			}
+		}
+
+		/// <summary>
 		/// Finds the run of rows after the first whose needle key matches the first row's key, then
 		/// copies three kinds of needle data from each following row onto the row before it.
 		/// </summary>
@@ -211,6 +223,18 @@ namespace A
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Lays the elements' lines out again from their moved origins (the form converter calls it
+		/// after moving the shape, "so the conversion sees the final coordinates").
+		/// </summary>
+		internal void AH()
+		{
+			foreach (EVV element in elements)
+			{
+				element.UpdateLines();
+			}
 		}
 
 		internal void Refresh()

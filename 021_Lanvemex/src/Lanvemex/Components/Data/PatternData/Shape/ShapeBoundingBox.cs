@@ -27,6 +27,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
         public int MaxY => top;
 
+        /// <summary>The box's width: from its left to its right edge.</summary>
+        public int Width => right - left;
+
+        /// <summary>The box's height: from its bottom to its top edge.</summary>
+        public int Height => top - bottom;
+
         public void Add(Position<int> point)
         {
             if (point.X < left) left = point.X;

@@ -1,0 +1,13 @@
+namespace A
+{
+	/// <summary>
+	/// Call proxy of the obfuscator: RKZ.J(rasterizer) is the single shape rasterizer's StartRow, which WDV.PlaceMarks and the range attribute piece (Evlatix/VisionNext/EVV.cs) add to a row.
+	/// </summary>
+	internal static class RKZ
+	{
+		public static int J(RasterizeSingleShape rasterizer)
+		{
+			return rasterizer.StartRow;
+		}
+	}
+}
