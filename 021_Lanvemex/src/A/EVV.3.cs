@@ -647,11 +647,11 @@ namespace A
             UDV rasterizer = new UDV(this.ams);
             // Current bounds are loaded into the rasterizer before the optional steps, which can
             // change them. The adjusted values are read back afterwards.
-            rasterizer.set_J(this.amm);
-            rasterizer.set_WH(this.amj);
-            rasterizer.set_HH(this.amk);
-            rasterizer.set_J(this.aml);
-            rasterizer.set_J(this.amn);
+            rasterizer.Boundary = this.amm;
+            rasterizer.Lowest = this.amj;
+            rasterizer.Highest = this.amk;
+            rasterizer.Origin = this.aml;
+            rasterizer.Direction = this.amn;
             if (!ENZ.J(this.amt))
             {
                 FIZ.J(rasterizer, (RDV)CUJ.J(60496));
@@ -662,17 +662,17 @@ namespace A
             }
             if (this.get_HH())
             {
-                this.amu.J(rasterizer);
+                rasterizer.Add(this.amu);
             }
             if (this.get_CH())
             {
-                this.amv.J(rasterizer);
+                rasterizer.Add(this.amv);
             }
-            this.amm = rasterizer.get_J();
-            this.amj = rasterizer.get_WH();
-            this.amk = rasterizer.get_HH();
-            this.aml = rasterizer.get_J();
-            this.amn = rasterizer.get_J();
+            this.amm = rasterizer.Boundary;
+            this.amj = rasterizer.Lowest;
+            this.amk = rasterizer.Highest;
+            this.aml = rasterizer.Origin;
+            this.amn = rasterizer.Direction;
             // A bounding corner below the lower limit means the shape cannot be placed, so nothing
             // is rasterized and no grid is produced.
             if (this.amj.X < CUJ.J(60504) || this.amj.Y < CUJ.J(60508) || this.amk.X < CUJ.J(60512) || this.amk.Y < CUJ.J(60516))
@@ -714,8 +714,8 @@ namespace A
             this.amx = TAR.J(GLZ.J(this.ams) - CUJ.J(60556), this.amx);
             // Bounds are read again after rasterization because the grid step may have changed
             // them.
-            this.amj = rasterizer.get_WH();
-            this.amk = rasterizer.get_HH();
+            this.amj = rasterizer.Lowest;
+            this.amk = rasterizer.Highest;
             return CUJ.J(60560) != 0;
         }
     }

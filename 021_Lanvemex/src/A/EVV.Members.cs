@@ -109,5 +109,70 @@ namespace A
 		{
 			return FindLine(key);
 		}
+
+		// The single shape rasterizer's (WDV's) calls of each element, declared by no piece: the
+		// pieces' steps, which nothing else calls, in the order their names and comments give (this
+		// tree's own order).
+
+		/// <summary>The element's kind that WDV keeps (not mirrored, or the one mirror it takes): its mirror type.</summary>
+		internal ShapeMirrorType Kind => MirrorType;
+
+		/// <summary>Prepares the element before the marks are placed (WDV.Refresh): its sides arranged, its cut edge offset applied.</summary>
+		internal void TH()
+		{
+			ArrangeSides();
+			ApplyCutEdgeOffset();
+		}
+
+		/// <summary>
+		/// Writes the element into the raster (WDV.Write): its outline, where its bounds allow it,
+		/// then the fill, the steppings, the raster rows, the narrowings, the shadow sides, the range
+		/// attributes and the knitting elements.
+		/// </summary>
+		internal void NH()
+		{
+			if (!actb())
+			{
+				return;
+			}
+			Fill();
+			HH(HasLeftSide);
+			CH(true);
+			Rasterize();
+			RasterizeIntensions();
+			WH();
+			HH();
+			JH();
+			YH();
+			ResolveKnittingElements();
+			ApplyShadowIeForNoForPartialSetup();
+			ApplyFadeOutRegionOnBoundaries();
+		}
+
+		/// <summary>Resets what a writing gathered (WDV.Reset): the edge counter, the stretch tables and the rows left out.</summary>
+		internal void XH()
+		{
+			amq.Clear();
+			amr.Clear();
+			amo.Clear();
+		}
+
+		/// <summary>Draws the element (WDV.Render, inside the trace's indent): its raster traced.</summary>
+		internal void ZH()
+		{
+			TraceRaster();
+		}
+
+		/// <summary>Adds the range attribute keys of the element's lines to the used keys (WDV.UpdateRangeAttributes).</summary>
+		internal void WH(HashSet<ushort> usedKeys)
+		{
+			foreach (FVV line in Lines)
+			{
+				if (line.LineItem.RangeAttributeKey.HasValue)
+				{
+					usedKeys.Add(line.LineItem.RangeAttributeKey.Value.Key);
+				}
+			}
+		}
 	}
 }

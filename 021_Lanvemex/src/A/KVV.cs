@@ -49,6 +49,9 @@ namespace A
 		/// <summary>Rear stitch lengths.</summary>
 		public Key16[] JH(int row) { return Row<Key16>("StitchLengthRear", row); }
 
+		/// <summary>Row range keys (the range attribute piece's YH reads each range key of a row).</summary>
+		public FKey16[] actn(int row) { return Row<FKey16>("RowRange", row); }
+
 		/// <summary>Symbols.</summary>
 		public SymbolId[] acto(int row) { return Row<SymbolId>("Symbol", row); }
 
