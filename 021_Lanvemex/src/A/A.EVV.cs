@@ -28,8 +28,8 @@ namespace A
                 return Dimension<int>.Empty;
             }
 
-            var anchorRef = amt.AnchorRef;
-            if (anchorRef.BeginLineKind == ShapeElementLineKind.None || anchorRef.EndLineKind == ShapeElementLineKind.None)
+            var anchorRef = amt.ElementAnchorRef;
+            if (anchorRef.DockingTypeBase == ShapeDocking.Undefined || anchorRef.DockingTypeElement == ShapeDocking.Undefined)
             {
                 return Dimension<int>.Empty;
             }
@@ -44,24 +44,24 @@ namespace A
 
             Nullable<Position<int>> vecPtEnd;
 
-            if (anchorRef.Begin.IsKey)
+            if (anchorRef.LineKeyBase.IsKey)
             {
                 // The second argument picks a match on the line's start point rather than its end
                 // point.
-                var ptFixPoint = shapeElementOpposite.FindLine(anchorRef.Begin.Key.Value, anchorRef.BeginLineKind == ShapeElementLineKind.Start);
+                var ptFixPoint = shapeElementOpposite.FindLine(anchorRef.LineKeyBase.Key.ConvertToKey16(), anchorRef.DockingTypeBase == ShapeDocking.StartOfLine);
                 if (ptFixPoint != null)
                 {
-                    if (anchorRef.BeginLineKind == ShapeElementLineKind.Start)
+                    if (anchorRef.DockingTypeBase == ShapeDocking.StartOfLine)
                     {
                         vecPtBegin = ptFixPoint.StartPoint;
                     }
-                    else if (anchorRef.BeginLineKind == ShapeElementLineKind.End)
+                    else if (anchorRef.DockingTypeBase == ShapeDocking.EndOfLine)
                     {
                         // For an end anchor, walk the keys that follow the anchor key one by one.
                         // The last line found gives the end point, because the anchor may be split
                         // across consecutive line keys. The walk stops at the first key with no
                         // line.
-                        var vb = anchorRef.Begin.Key.Value;
+                        var vb = anchorRef.LineKeyBase.Key.ConvertToKey16();
                         FVV ptLast = null;
                         while (true)
                         {
@@ -90,13 +90,13 @@ namespace A
             }
             else
             {
-                if (anchorRef.Begin.Id.Equals(AnchorIds.AutomaticEndLineLeft))
+                if (anchorRef.LineKeyBase.Id.Equals(AnchorIds.AutomaticEndLineLeft))
                 {
                     if (amu == null)
                     {
                         // The error is logged and vecPtBegin stays without a value, so the method
                         // ends up returning Dimension<int>.Empty.
-                        ams.Owner.LogError(new SMJ(Raster));
+                        ams.EvidenceMessages.Add(new SMJ(Raster));
                     }
                     else
                     {
@@ -105,11 +105,11 @@ namespace A
                         // its own start or end point is used directly.
                         if (lineItem1.LinkKey.Key == 0)
                         {
-                            if (anchorRef.BeginLineKind == ShapeElementLineKind.Start)
+                            if (anchorRef.DockingTypeBase == ShapeDocking.StartOfLine)
                             {
                                 vecPtBegin = lineItem1.StartPoint;
                             }
-                            else if (anchorRef.BeginLineKind == ShapeElementLineKind.End)
+                            else if (anchorRef.DockingTypeBase == ShapeDocking.EndOfLine)
                             {
                                 vecPtBegin = lineItem1.EndPoint;
                             }
@@ -144,22 +144,22 @@ namespace A
                         }
                     }
                 }
-                else if (anchorRef.Begin.Id.Equals(AnchorIds.AutomaticEndLineRight))
+                else if (anchorRef.LineKeyBase.Id.Equals(AnchorIds.AutomaticEndLineRight))
                 {
                     if (amv == null)
                     {
-                        ams.Owner.LogError(new SMJ(Raster));
+                        ams.EvidenceMessages.Add(new SMJ(Raster));
                     }
                     else
                     {
                         var lineItem1 = amv.StartItem();
                         if (lineItem1.LinkKey.Key == 0)
                         {
-                            if (anchorRef.BeginLineKind == ShapeElementLineKind.Start)
+                            if (anchorRef.DockingTypeBase == ShapeDocking.StartOfLine)
                             {
                                 vecPtBegin = lineItem1.StartPoint;
                             }
-                            else if (anchorRef.BeginLineKind == ShapeElementLineKind.End)
+                            else if (anchorRef.DockingTypeBase == ShapeDocking.EndOfLine)
                             {
                                 vecPtBegin = lineItem1.EndPoint;
                             }
@@ -195,27 +195,27 @@ namespace A
                 {
                     // An anchor id that is neither a key nor one of the two automatic end lines
                     // cannot be resolved. It is logged and the begin point stays unset.
-                    ams.Owner.LogError(new SMJ(Raster));
+                    ams.EvidenceMessages.Add(new SMJ(Raster));
                 }
             }
 
             vecPtEnd = null;
 
             // Für das Endteil
-            if (anchorRef.End.IsKey)
+            if (anchorRef.LineKeyElement.IsKey)
             {
                 // Unlike the begin anchor, the end anchor is looked up on this element's own left
                 // and right lines.
-                var ptFixPoint = FindLine(anchorRef.End.Key.Value, anchorRef.EndLineKind == ShapeElementLineKind.Start);
+                var ptFixPoint = FindLine(anchorRef.LineKeyElement.Key.ConvertToKey16(), anchorRef.DockingTypeElement == ShapeDocking.StartOfLine);
                 if (ptFixPoint != null)
                 {
-                    if (anchorRef.EndLineKind == ShapeElementLineKind.Start)
+                    if (anchorRef.DockingTypeElement == ShapeDocking.StartOfLine)
                     {
                         vecPtEnd = ptFixPoint.StartPoint;
                     }
-                    else if (anchorRef.EndLineKind == ShapeElementLineKind.End)
+                    else if (anchorRef.DockingTypeElement == ShapeDocking.EndOfLine)
                     {
-                        var keyOfEnd = anchorRef.End.Key.Value;
+                        var keyOfEnd = anchorRef.LineKeyElement.Key.ConvertToKey16();
                         FVV ptLast2 = null;
                         while (true)
                         {
@@ -242,22 +242,22 @@ namespace A
             }
             else
             {
-                if (anchorRef.End.Id.Equals(AnchorIds.AutomaticEndLineLeft))
+                if (anchorRef.LineKeyElement.Id.Equals(AnchorIds.AutomaticEndLineLeft))
                 {
                     if (amu == null)
                     {
-                        ams.Owner.LogError(new SMJ(Raster));
+                        ams.EvidenceMessages.Add(new SMJ(Raster));
                     }
                     else
                     {
                         var lineItem1 = amu.StartItem();
                         if (lineItem1.LinkKey.Key == 0)
                         {
-                            if (anchorRef.EndLineKind == ShapeElementLineKind.Start)
+                            if (anchorRef.DockingTypeElement == ShapeDocking.StartOfLine)
                             {
                                 vecPtEnd = lineItem1.StartPoint;
                             }
-                            else if (anchorRef.EndLineKind == ShapeElementLineKind.End)
+                            else if (anchorRef.DockingTypeElement == ShapeDocking.EndOfLine)
                             {
                                 vecPtEnd = lineItem1.EndPoint;
                             }
@@ -289,22 +289,22 @@ namespace A
                         }
                     }
                 }
-                else if (anchorRef.End.Id.Equals(AnchorIds.AutomaticEndLineRight))
+                else if (anchorRef.LineKeyElement.Id.Equals(AnchorIds.AutomaticEndLineRight))
                 {
                     if (amv == null)
                     {
-                        ams.Owner.LogError(new SMJ(Raster));
+                        ams.EvidenceMessages.Add(new SMJ(Raster));
                     }
                     else
                     {
                         var lineItem1 = amv.StartItem();
                         if (lineItem1.LinkKey.Key == 0)
                         {
-                            if (anchorRef.EndLineKind == ShapeElementLineKind.Start)
+                            if (anchorRef.DockingTypeElement == ShapeDocking.StartOfLine)
                             {
                                 vecPtEnd = lineItem1.StartPoint;
                             }
-                            else if (anchorRef.EndLineKind == ShapeElementLineKind.End)
+                            else if (anchorRef.DockingTypeElement == ShapeDocking.EndOfLine)
                             {
                                 vecPtEnd = lineItem1.EndPoint;
                             }
@@ -338,7 +338,7 @@ namespace A
                 }
                 else
                 {
-                    ams.Owner.LogError(new SMJ(Raster));
+                    ams.EvidenceMessages.Add(new SMJ(Raster));
                 }
             }
 
@@ -369,10 +369,10 @@ namespace A
                 // A raster offset of (0,0) means none was stored, so the millimetre offset is
                 // converted instead. On a symmetric shape the X part is doubled, because the
                 // raster covers both halves. For example, ToRasterX returning 7 gives yJ = 14.
-                if (anchorRef.Offset.X == 0 && anchorRef.Offset.Y == 0)
+                if (anchorRef.PositionElementAbsolutStitches.X == 0 && anchorRef.PositionElementAbsolutStitches.Y == 0)
                 {
-                    yy = ams.SingleShape.ToRasterY(anchorRef.OffsetMm.Y);
-                    yJ = ams.SingleShape.ToRasterX(anchorRef.OffsetMm.X);
+                    yy = ams.SingleShape.YValueToStitches(anchorRef.PositionElement.Y);
+                    yJ = ams.SingleShape.XValueToStitches(anchorRef.PositionElement.X);
                     if (ams.IsSymmetric)
                     {
                         yJ = yJ * 2;
@@ -380,11 +380,11 @@ namespace A
                 }
                 else
                 {
-                    yJ = anchorRef.Offset.X;
+                    yJ = anchorRef.PositionElementAbsolutStitches.X;
                     // A stored raster offset is relative to the single shape. It is rebased onto
                     // the parent's Y origin by removing the single shape's OffsetY and adding the
                     // parent's.
-                    yy = anchorRef.Offset.Y - ams.SingleShape.OffsetY + ams.Parent.OffsetY;
+                    yy = anchorRef.PositionElementAbsolutStitches.Y - ams.SingleShape.OffsetStitchesForStartInGradingView + ams.Parent.OffsetY;
                 }
 
                 if (HasLeftLines)
@@ -484,18 +484,18 @@ namespace A
             // they are.
             if (dimension != Dimension<int>.Empty)
             {
-                Shift(dimension);
+                Move(new Position<int>(dimension.Width, dimension.Height));
             }
         }
 
         IEnumerable<IRasterizeShapeLine> IRasterizeShapeElement.RasterizeShapeLines
         {
-            get { return LineItems; }
+            get { return Lines; }
         }
 
         internal IEnumerable<FVV> ShapeLines
         {
-            get { return LineItems; }
+            get { return Lines; }
         }
 
         /// <summary>
@@ -588,7 +588,7 @@ namespace A
 
         public bool ContainsPoint(Key16 keyOfPoint)
         {
-            return amt.PointKeys.Contains(keyOfPoint);
+            return amt.ShapePoints.Any(point => point.Key == keyOfPoint.Key);
         }
 
         public void UpdateLines()
@@ -606,7 +606,7 @@ namespace A
 
         public void CheckNonEditableLines(HashSet<ushort> knownLineKeys)
         {
-            var shapeLineNonEditable = amt.DefaultLineValues;
+            var shapeLineNonEditable = amt.DefaultShapeLineValues;
             var keyLeft = shapeLineNonEditable.Left;
             if (keyLeft.Key != 0)
             {
@@ -646,14 +646,14 @@ namespace A
 
             Trace.WriteLine(
                 "----------------------------------------------------------------------------------------" + "Id: " +
-                amt.ShapeElementType + " | KeyUp: " + amt.KeyUp + " | " +
+                amt.ShapeElementType + " | KeyUp: " + amt.Key + " | " +
                 "----------------------------------------------------------------------------------------",
                 value1.ToString());
         }
 
         private void AdjustRightLine(bool flag)
         {
-            if (this.ams.SingleShape.SideLineOffset != 0)
+            if (this.ams.SingleShape.DistanceLeftRight != 0)
             {
                 if (this.amv != null)
                 {
@@ -715,22 +715,22 @@ namespace A
                     {
                         // The new table row is added first, because the line item is built on top
                         // of it.
-                        var pointPtLast = ams.SingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLineLeft).AddItem();
+                        var pointPtLast = ams.SingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine).AddItem();
                         var point = new Position<int>(lineItemL.StartPoint.X, lineItemLast.EndPoint.Y);
                         var lineItemAddLast = new FVV(ams, this, pointPtLast, Key16.Empty);
                         lineItemAddLast.StartPoint = lineItemLast.EndPoint;
-                        pointPtLast.PointKey = Key16.Empty;
+                        pointPtLast.GradingPointKey = Key16.Empty;
                         // Deltas are stored with their sign flipped on mirrored elements, so the
                         // line is drawn in the mirrored direction.
-                        if (!amt.IsMirrored)
+                        if (amt.MirrorType == ShapeMirrorType.NotMirrored)
                         {
-                            pointPtLast.DeltaX = point.X - lineItemAddLast.StartPoint.X;
-                            pointPtLast.DeltaY = lineItemAddLast.StartPoint.Y - point.Y;
+                            pointPtLast.LineSizeXInStitches = point.X - lineItemAddLast.StartPoint.X;
+                            pointPtLast.LineSizeYInStitches = lineItemAddLast.StartPoint.Y - point.Y;
                         }
                         else
                         {
-                            pointPtLast.DeltaX = lineItemAddLast.StartPoint.X - point.X;
-                            pointPtLast.DeltaY = point.Y - lineItemAddLast.StartPoint.Y;
+                            pointPtLast.LineSizeXInStitches = lineItemAddLast.StartPoint.X - point.X;
+                            pointPtLast.LineSizeYInStitches = point.Y - lineItemAddLast.StartPoint.Y;
                         }
 
                         this.amu.Add(lineItemAddLast);
@@ -744,22 +744,22 @@ namespace A
 
                     if (lineItemR.StartPoint.X != lineItemLast.EndPoint.X)
                     {
-                        var pointPtLast = ams.SingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLineRight).AddItem();
+                        var pointPtLast = ams.SingleShape.Tables.TableOfRef<ITableRefShapeLine>(TableKind.ShapeLine).AddItem();
                         var point = new Position<int>(lineItemR.StartPoint.X, lineItemLast.EndPoint.Y);
                         var lineItemAddLast = new FVV(ams, this, pointPtLast, Key16.Empty);
                         lineItemAddLast.StartPoint = lineItemLast.EndPoint;
 
-                        pointPtLast.PointKey = Key16.Empty;
+                        pointPtLast.GradingPointKey = Key16.Empty;
 
-                        if (!amt.IsMirrored)
+                        if (amt.MirrorType == ShapeMirrorType.NotMirrored)
                         {
-                            pointPtLast.DeltaX = point.X - lineItemAddLast.StartPoint.X;
-                            pointPtLast.DeltaY = lineItemAddLast.StartPoint.Y - point.Y;
+                            pointPtLast.LineSizeXInStitches = point.X - lineItemAddLast.StartPoint.X;
+                            pointPtLast.LineSizeYInStitches = lineItemAddLast.StartPoint.Y - point.Y;
                         }
                         else
                         {
-                            pointPtLast.DeltaX = lineItemAddLast.StartPoint.X - point.X;
-                            pointPtLast.DeltaY = point.Y - lineItemAddLast.StartPoint.Y;
+                            pointPtLast.LineSizeXInStitches = lineItemAddLast.StartPoint.X - point.X;
+                            pointPtLast.LineSizeYInStitches = point.Y - lineItemAddLast.StartPoint.Y;
                         }
 
                         amv.Add(lineItemAddLast);
@@ -786,26 +786,26 @@ namespace A
                     FillBase();
                     // Base elements get the normal fill options. Gore, neck, hole and dart
                     // elements get the inner variant.
-                    ApplyFillOptions(fillOptionRef);
+                    WH(fillOptionRef);
                     break;
                 case ShapeElementType.Gore:
                     FillGore();
-                    ApplyInnerFillOptions(fillOptionRef);
+                    HH(fillOptionRef);
 
                     break;
                 case ShapeElementType.Neck:
                     FillNeck();
-                    ApplyInnerFillOptions(fillOptionRef);
+                    HH(fillOptionRef);
 
                     break;
                 case ShapeElementType.Hole:
                     FillHole();
-                    ApplyInnerFillOptions(fillOptionRef);
+                    HH(fillOptionRef);
 
                     break;
                 case ShapeElementType.Dart:
                     FillDart();
-                    ApplyInnerFillOptions(fillOptionRef);
+                    HH(fillOptionRef);
 
                     break;
                 case ShapeElementType.Inside:
@@ -814,11 +814,11 @@ namespace A
                     // requested.
                     if (fillOptionRef.SymbolChangeFlag == SymbolChangeFlagType.None)
                     {
-                        ApplyFillOptions(fillOptionRef);
+                        WH(fillOptionRef);
                     }
                     else
                     {
-                        ApplyInnerFillOptions(fillOptionRef);
+                        HH(fillOptionRef);
                     }
 
                     break;
@@ -861,8 +861,8 @@ namespace A
 
                         if (isInside)
                         {
-                            needActionLeft[posX] = NeedleActionId.KnitFront;
-                            needActionRight[posX] = NeedleActionId.KnitBack;
+                            needActionLeft[posX] = NeedleActionId.FrontStitch;
+                            needActionRight[posX] = NeedleActionId.RearStitch;
                         }
                         else
                         {
@@ -895,8 +895,8 @@ namespace A
                     {
                         if (isInside)
                         {
-                            needActionLeft[posX] = NeedleActionId.KnitFront;
-                            needActionRight[posX] = NeedleActionId.KnitBack;
+                            needActionLeft[posX] = NeedleActionId.FrontStitch;
+                            needActionRight[posX] = NeedleActionId.RearStitch;
                         }
                         else
                         {
@@ -956,8 +956,8 @@ namespace A
                         // keep it.
                         if (isInside && snappedCenterLinePos >= intAdd[positionX])
                         {
-                            needActionLeft[positionX] = NeedleActionId.KnitFront;
-                            needActionRight[positionX] = NeedleActionId.KnitBack;
+                            needActionLeft[positionX] = NeedleActionId.FrontStitch;
+                            needActionRight[positionX] = NeedleActionId.RearStitch;
                             needSymbols[positionX] = SymbolId.CenterLine;
                             keyPtAdd[positionX] = ColorKeyDefinitions.CenterLine.ToKey16();
                             keyPtOffset[positionX] = ColorKeyDefinitions.CenterLineOffset.ToKey16();
@@ -989,8 +989,8 @@ namespace A
                     }
                     else if (isInside && snappedCenterLinePos >= intAdd[positionX])
                     {
-                        needActionLeft[positionX] = NeedleActionId.KnitFront;
-                        needActionRight[positionX] = NeedleActionId.KnitBack;
+                        needActionLeft[positionX] = NeedleActionId.FrontStitch;
+                        needActionRight[positionX] = NeedleActionId.RearStitch;
                         needSymbols[positionX] = SymbolId.CenterLine;
                         keyPtAdd[positionX] = ColorKeyDefinitions.CenterLine.ToKey16();
                         keyPtOffset[positionX] = ColorKeyDefinitions.CenterLineOffset.ToKey16();

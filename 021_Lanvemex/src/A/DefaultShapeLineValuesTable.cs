@@ -1157,5 +1157,11 @@ namespace A
         /// The context the values are kept for, kept as set.
         /// </summary>
         public ushort ContextKey { get; set; }
+
+        /// <summary>The key of the element's left line that is not to be edited; kept as set.</summary>
+        public Key16 Left { get; set; }
+
+        /// <summary>The knitting element of a line that names none of its own; kept as set.</summary>
+        public UnionKeyOrId KnittingElement { get; set; }
     }
 }

@@ -174,5 +174,41 @@ namespace A
 				}
 			}
 		}
+
+		// A.EVV's fills of the inner element kinds, declared by no piece: each fills its cells as
+		// the base fill does, between its left and right edges (this tree's plain reading; the
+		// fill options A.EVV applies after each tell them apart).
+		private void FillNeck()
+		{
+			FillBase();
+		}
+
+		private void FillHole()
+		{
+			FillBase();
+		}
+
+		private void FillDart()
+		{
+			FillBase();
+		}
+
+		private void FillInside()
+		{
+			FillBase();
+		}
+
+		/// <summary>The columns of a row holding a gore's centre position (A.EVV's gore fill counts them).</summary>
+		private IEnumerable<int> GetCenterPositions(int row)
+		{
+			int[] positions = ams.RasterData.CenterPositions(row);
+			for (int column = 0; column < positions.Length; column++)
+			{
+				if (positions[column] > 0)
+				{
+					yield return column;
+				}
+			}
+		}
 	}
 }

@@ -39,6 +39,15 @@ namespace A
 
 		public Position<int> StartPoint { get; set; }
 
+		/// <summary>The line's length in stitches or rows, whichever is longer (A.EVV compares it with its line distance limit).</summary>
+		public int Distance => System.Math.Max(System.Math.Abs(Width), System.Math.Abs(Height));
+
+		/// <summary>Where an added line of the element lies (A.EVV's cut edge offset looks for the bottom and side ones); none until set.</summary>
+		public ShapeElementAddLinePosition AddLinePosition { get; set; }
+
+		/// <summary>The key of the line this one is linked to, whose following lines give its end (A.EVV's anchors); empty until set.</summary>
+		public Key16 LinkKey { get; set; }
+
 		/// <summary>The line's width in stitches (its item's LineSizeXInStitches).</summary>
 		public int Width
 		{

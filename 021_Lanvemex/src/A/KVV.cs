@@ -68,7 +68,7 @@ namespace A
 		public ushort[] acts(int row) { return Row<ushort>("OffsetFirst", row); }
 
 		/// <summary>Shape flags.</summary>
-		public ShapeFlags[] actt(int row) { return Row<ShapeFlags>("ShapeFlags", row); }
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] actt(int row) { return Row<Lanvemex.Components.Data.PatternData.ShapeFlags>("ShapeFlags", row); }
 
 		/// <summary>Rear needle actions.</summary>
 		public NeedleActionId[] actv(int row) { return Row<NeedleActionId>("ActionRear", row); }
@@ -120,6 +120,35 @@ namespace A
 		public Key16[] GetRearColorKeys(int row) { return AH(row); }
 
 		public int[] GetColorLevels(int row) { return actx(row); }
+
+		// A.EVV's names (its fills' central line data): the four line key rows, left, right, top and
+		// bottom in the order KVV declares them; the needle actions left (front) and right (rear);
+		// the centre and offset positions of a gore's centre line, rows of their own.
+		public Key16[] LeftLineKeys(int row) { return J(row); }
+
+		public Key16[] RightLineKeys(int row) { return WH(row); }
+
+		public Key16[] TopLineKeys(int row) { return HH(row); }
+
+		public Key16[] BottomLineKeys(int row) { return CH(row); }
+
+		public NeedleActionId[] LeftNeedleActions(int row) { return actp(row); }
+
+		public NeedleActionId[] RightNeedleActions(int row) { return actv(row); }
+
+		public SymbolId[] Symbols(int row) { return acto(row); }
+
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] ShapeFlags(int row) { return actt(row); }
+
+		public Key16[] TemplateKeys(int row) { return VH(row); }
+
+		public Key16[] AddColorKeys(int row) { return PH(row); }
+
+		public Key16[] OffsetColorKeys(int row) { return AH(row); }
+
+		public int[] CenterPositions(int row) { return Row<int>("CenterPosition", row); }
+
+		public int[] OffsetPositions(int row) { return Row<int>("OffsetPosition", row); }
 
 		private T[] Row<T>(string kind, int row)
 		{

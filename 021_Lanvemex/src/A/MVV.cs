@@ -40,6 +40,24 @@ namespace A
 			return Find(new Key16(key));
 		}
 
+		/// <summary>
+		/// The line at a point key: the line ending there, or, asked for the start, the line after
+		/// it, which starts there (A.EVV's anchors pick a line's start or end point by it).
+		/// </summary>
+		public FVV Find(Key16 key, bool isStart)
+		{
+			int index = lines.FindIndex(l => l.Key.Key == key.Key);
+			if (index < 0)
+			{
+				return null;
+			}
+			if (!isStart)
+			{
+				return lines[index];
+			}
+			return index + 1 < lines.Count ? lines[index + 1] : null;
+		}
+
 		public FVV StartItem()
 		{
 			return lines.FirstOrDefault();

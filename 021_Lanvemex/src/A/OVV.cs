@@ -53,6 +53,12 @@ namespace A
         // The readable rasterizer piece's name of the raster (ShapeElementRasterizer's ams.Needles).
         public KVV Needles => Raster;
 
+        /// <summary>A.EVV's name of the raster (its fills' central line data).</summary>
+        public KVV RasterData => Raster;
+
+        /// <summary>Whether the raster covers both halves of a symmetric shape (A.EVV doubles an anchor's X then); kept as set.</summary>
+        public bool IsSymmetric { get; set; }
+
         // The catalog of the knitting elements and needle actions the rasterizer's fills and widenings take.
         public ElementCatalog ElementCatalog { get; set; }
 

@@ -210,6 +210,9 @@ namespace A
 
 		internal int StartRow => startRow;
 
+		/// <summary>The rasterizer's Y origin, its start row (A.EVV rebases an anchor's stored offset onto it).</summary>
+		internal int OffsetY => startRow;
+
 		internal FVV FindLine(Key16 key)
 		{
 			foreach (EVV element in elements)

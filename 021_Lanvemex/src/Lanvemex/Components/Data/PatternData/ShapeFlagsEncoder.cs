@@ -84,6 +84,9 @@ namespace Lanvemex.Components.Data.PatternData
         /// dropped.
         /// </summary>
         private const ushort SpecialShapeFlagsUsageMask = 0x1FFF;
+        /// Bit 15, the top special bit the narrowing fields leave free: a gore's centre line cell
+        /// (A's shape rasterizer marks it).
+        private const ushort CenterLineMarkMask = 0x8000;
 
         #endregion
 
@@ -260,6 +263,18 @@ namespace Lanvemex.Components.Data.PatternData
                 return (ShapeFlags) ((ushort) flags & ~KnitThroughNeckLeftMask | KnitThroughNeckLeftMask);
 
             return (ShapeFlags) ((ushort) flags & ~KnitThroughNeckLeftMask);
+        }
+
+        /// <summary>
+        /// Gives the flags with the <paramref name="set"/> centre line mark bit (a gore's centre line
+        /// cell, as A's shape rasterizer fills it).
+        /// </summary>
+        public static ShapeFlags SetCenterLineMark(this ShapeFlags flags, bool set)
+        {
+            if (set)
+                return (ShapeFlags) ((ushort) flags & ~CenterLineMarkMask | CenterLineMarkMask);
+
+            return (ShapeFlags) ((ushort) flags & ~CenterLineMarkMask);
         }
 
         /// <summary>

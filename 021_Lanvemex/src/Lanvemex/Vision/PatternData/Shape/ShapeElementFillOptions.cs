@@ -373,6 +373,9 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 		}
 	}
 
+	/// <summary>How an inside element changes the symbols it fills; kept as set.</summary>
+	public SymbolChangeFlagType SymbolChangeFlag { get; set; }
+
 	public BorderBehaviour BorderBehaviour
 	{
 		get

@@ -1040,6 +1040,9 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		public IShapeElementFillOptionsRef FillOptionsRef => fillOptions;
 
+		/// <summary>The distance of a gore's centre line cells; kept as set.</summary>
+		public int CenterLineDistance { get; set; }
+
 		/// <summary>
 		/// Returns the lowest key number from 1 that no other element uses; the current element is
 		/// left out of the check. If every number below 65535 is taken, the loop ends and returns

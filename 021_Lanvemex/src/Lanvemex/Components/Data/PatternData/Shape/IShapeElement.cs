@@ -227,6 +227,12 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     int RibWidth { get; set; }
 
     /// <summary>
+    /// The distance of a gore's centre line cells (A's shape rasterizer fills a gore's cells up to
+    /// it, 0 counting as 1); kept as set, 0 until set.
+    /// </summary>
+    int CenterLineDistance { get; set; }
+
+    /// <summary>
     /// These are the fill and border options, never null.
     /// </summary>
     [NotNull]

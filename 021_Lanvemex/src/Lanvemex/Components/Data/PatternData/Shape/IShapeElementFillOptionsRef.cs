@@ -93,5 +93,10 @@ public interface IShapeElementFillOptionsRef : IDataContractRef
     /// This is the border height at the bottom.
     /// </summary>
     short BorderHeightBottom { get; set; }
+    /// <summary>
+    /// How an inside element changes the symbols it fills (A's shape rasterizer gives it the inner
+    /// fill unless none); kept as set, none until set.
+    /// </summary>
+    SymbolChangeFlagType SymbolChangeFlag { get; set; }
     event EventHandler<EventArgs<ShapeElementFillOptionsRefProperties>> Changed;
 }

@@ -1120,6 +1120,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>The raster of the neck and hole elements (added at the end).</summary>
 		RectPoints,
+
+		/// <summary>An element rasterized as an area between its edges (A's shape rasterizer: base, hole and inside elements).</summary>
+		Area,
+
+		/// <summary>An element rasterized as its outline only (A's shape rasterizer: every other element).</summary>
+		Line,
 	} //enum ShapeElementRaster
 
 	/// <summary>Specifies the logic for the calculation of width and height steppings.</summary>
@@ -1485,4 +1491,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A class 3 line (the template 22's).
 		Class3 = 160
 	} //enum ShapeMainLineType
+
+	/// <summary>
+	/// How an inside shape element changes the symbols it fills (its fill options'
+	/// SymbolChangeFlag, which A's shape rasterizer reads). Declared nowhere in the tree; only its
+	/// None is called.
+	/// </summary>
+	public enum SymbolChangeFlagType : byte {
+		None,
+	}
 } //namespace Lanvemex.Components.Data.PatternData.Shape

@@ -325,6 +325,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The colour a cell without a colour key is drawn in (the state's thumbnail), the next key.
         /// </summary>
         None = 22015,
+        /// <summary>The centre line of a gore (A's shape rasterizer, A.EVV's gore fill): the next free key.</summary>
+        CenterLine = 22271,
+        /// <summary>The centre line's offset colour beside it (the gore fill's second colour): the key after.</summary>
+        CenterLineOffset = 22527,
     }
 
     /// <summary>

@@ -49,5 +49,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// are tagged with the ushort maximum; kept as set).
         /// </summary>
         ushort ContextKey { get; set; }
+
+        /// <summary>
+        /// The key of the element's left line that is not to be edited (A's shape rasterizer checks
+        /// it against the known line keys); kept as set, empty until set.
+        /// </summary>
+        Key16 Left { get; set; }
+
+        /// <summary>
+        /// The knitting element of a line that names none of its own (A's shape rasterizer resolves
+        /// the knitting elements of a shape's cells by it); kept as set, empty until set.
+        /// </summary>
+        UnionKeyOrId KnittingElement { get; set; }
     }
 }

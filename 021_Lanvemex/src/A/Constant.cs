@@ -1,0 +1,23 @@
+namespace A
+{
+	/// <summary>
+	/// The shape rasterizer's limits and corrections of an element's cut edge offset (A.EVV). Declared
+	/// nowhere in the tree; written from its calls; the values are this tree's own plain ones: the
+	/// half centre line at the right half's usual origin, corrections of one stitch, limits that a
+	/// line's distance or width in stitches rarely reaches.
+	/// </summary>
+	internal static class Constant
+	{
+		public const int HalfCenterLine = 10000;
+
+		public const int LineDistanceLimit = 1;
+
+		public const int LineCorrection = 1;
+
+		public const int SideWidthLimit = 1;
+
+		public const int SidePositionLimit = HalfCenterLine;
+
+		public const int SideCorrection = 1;
+	}
+}
