@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData.Shape;
 
 namespace A
 {
@@ -24,6 +26,91 @@ namespace A
 		public IEnumerable<FVV> J => Items;
 
 		public int Count => lines.Count;
+
+		public MVV()
+		{
+		}
+
+		/// <summary>The side of an element (ShapeGroup's <c>new ShapeSideLines(this)</c>).</summary>
+		public MVV(IRasterizeShapeElement element)
+		{
+			Element = element;
+		}
+
+		public IRasterizeShapeElement Element { get; }
+
+		/// <summary>ShapeGroup's name of the lines.</summary>
+		public IEnumerable<FVV> Lines => Items;
+
+		/// <summary>The side's direction, as DetectDirection finds it; none until then.</summary>
+		public VDV Direction { get; set; }
+
+		/// <summary>The side's lines in the order of their keys (ShapeGroup sorts each side after building it).</summary>
+		public void Sort()
+		{
+			List<FVV> sorted = lines.OrderBy(l => l.Key.Key).ToList();
+			lines.Clear();
+			lines.AddRange(sorted);
+		}
+
+		/// <summary>The lines laid out again from the side's origin (ShapeGroup's name of Update).</summary>
+		public void UpdateBounds()
+		{
+			Update();
+		}
+
+		/// <summary>
+		/// Finds the side's direction from its first line's start to its last line's end: increasing
+		/// where the side ends farther from the origin than it starts, decreasing where nearer, none
+		/// where both lie on one column.
+		/// </summary>
+		public void DetectDirection()
+		{
+			if (lines.Count == 0)
+			{
+				Direction = VDV.None;
+				return;
+			}
+			int startX = lines[0].StartPoint.X;
+			int endX = lines[lines.Count - 1].EndPoint.X;
+			Direction = endX == startX ? VDV.None : (System.Math.Abs(endX - Origin.X) > System.Math.Abs(startX - Origin.X) ? VDV.Increasing : VDV.Decreasing);
+		}
+
+		public FVV GetLastLine()
+		{
+			return lines.LastOrDefault();
+		}
+
+		/// <summary>The box of the side's line points.</summary>
+		public ShapeBoundingBox GetBoundingBox()
+		{
+			ShapeBoundingBox box = new ShapeBoundingBox();
+			foreach (FVV line in lines)
+			{
+				box.Add(line.StartPoint);
+				box.Add(line.EndPoint);
+			}
+			return box;
+		}
+
+		/// <summary>The side moved by an offset: its origin, then its lines laid out from it.</summary>
+		public void Move(Position<int> offset)
+		{
+			Origin = new Position<int>(Origin.X + offset.X, Origin.Y + offset.Y);
+			Update();
+		}
+
+		/// <summary>The side stretched by a size: its last line made longer by it, the lines laid out again.</summary>
+		public void Stretch(Dimension<int> delta)
+		{
+			FVV last = lines.LastOrDefault();
+			if (last != null)
+			{
+				last.Width += delta.Width;
+				last.Height += delta.Height;
+				Update();
+			}
+		}
 
 		public void Add(FVV line)
 		{

@@ -53,6 +53,20 @@ namespace A
         // The readable rasterizer piece's name of the raster (ShapeElementRasterizer's ams.Needles).
         public KVV Needles => Raster;
 
+        /// <summary>The readable pieces' name of the evidence messages (both forms are called).</summary>
+        public List<EvidenceMessage> Messages => EvidenceMessages;
+
+        /// <summary>How the shape is rasterized (ShapeGroup: default, preview, outline); default until set.</summary>
+        public RasterizeMode Mode { get; set; }
+
+        // What the shape's lines hold, as ShapeGroup finds them; kept as set.
+        public bool HasBinding { get; set; }
+        public bool HasPocket { get; set; }
+        public bool HasCutLines { get; set; }
+        public bool HasButtonholes { get; set; }
+        public bool HasOverlays { get; set; }
+        public bool HasIntarsia { get; set; }
+
         /// <summary>A.EVV's name of the raster (its fills' central line data).</summary>
         public KVV RasterData => Raster;
 
