@@ -210,5 +210,38 @@ namespace A
 				}
 			}
 		}
+
+		// ShapeGroup's steps of building the sides, declared by no piece.
+
+		/// <summary>The right side aligned with the left one: both start on one row.</summary>
+		private void AlignSides()
+		{
+			if (HasLeftSide && HasRightSide && amv.Origin.Y != amu.Origin.Y)
+			{
+				amv.Origin = new Position<int>(amv.Origin.X, amu.Origin.Y);
+				amv.Update();
+			}
+		}
+
+		/// <summary>A left side line that rises (an edge, not a flat line).</summary>
+		private static bool IsLeftEdgeLine(FVV line)
+		{
+			return line.IsLeftHalf && line.Height != 0;
+		}
+
+		/// <summary>A right side line that rises (an edge, not a flat line).</summary>
+		private static bool IsRightEdgeLine(FVV line)
+		{
+			return line.IsRightHalf && line.Height != 0;
+		}
+
+		/// <summary>The element's cell grid built (by its outline rasterizer, actb) where asked, or where none is yet.</summary>
+		private void UpdateGrid(bool rebuild)
+		{
+			if (rebuild || amy == null)
+			{
+				actb();
+			}
+		}
 	}
 }

@@ -39,6 +39,31 @@ namespace A
 
 		public Position<int> StartPoint { get; set; }
 
+		/// <summary>The keys of the lines the item references, as ResolveReferences takes them.</summary>
+		public List<Key16> References { get; } = new List<Key16>();
+
+		/// <summary>Takes the keys of the lines the item references (ShapeGroup, where it has any).</summary>
+		public void ResolveReferences()
+		{
+			References.Clear();
+			References.AddRange(LineItem.References);
+		}
+
+		private readonly List<LineAttachment> attachments = new List<LineAttachment>();
+
+		/// <summary>The attachments placed at the line (ShapeGroup places them after its grid).</summary>
+		public IEnumerable<LineAttachment> Attachments => attachments;
+
+		public bool HasAttachments => attachments.Count > 0;
+
+		public void AddAttachment(LineAttachment attachment)
+		{
+			attachments.Add(attachment);
+		}
+
+		/// <summary>The line's horizontal offset from its start to its end (ShapeGroup moves an edge by its sign): its width.</summary>
+		public int Offset => Width;
+
 		/// <summary>The line's length in stitches or rows, whichever is longer (A.EVV compares it with its line distance limit).</summary>
 		public int Distance => System.Math.Max(System.Math.Abs(Width), System.Math.Abs(Height));
 

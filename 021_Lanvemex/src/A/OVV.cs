@@ -56,6 +56,15 @@ namespace A
         /// <summary>The readable pieces' name of the evidence messages (both forms are called).</summary>
         public List<EvidenceMessage> Messages => EvidenceMessages;
 
+        /// <summary>Whether the shape elements' cells get their knitting elements (ShapeGroup's ResolveKnittingElements); kept as set.</summary>
+        public bool ResolveKnittingElements { get; set; }
+
+        /// <summary>Whether a resolved element's key is written back to the line it came from (ShapeGroup); kept as set.</summary>
+        public bool StoreResolvedKnittingElements { get; set; }
+
+        /// <summary>The rasterizer's settings (ShapeGroup's default knitting element).</summary>
+        public RasterizeSettings Settings { get; } = new RasterizeSettings();
+
         /// <summary>How the shape is rasterized (ShapeGroup: default, preview, outline); default until set.</summary>
         public RasterizeMode Mode { get; set; }
 

@@ -22,7 +22,7 @@ namespace A
 			if (amt.ShapeElementType == ShapeElementType.Contour)
 				return;
 
-			KnittingElementLayer layer = ams.KnittingElementLayer;
+			KVV layer = ams.Raster;
 			int firstColumn = amj.X;
 			// The last column is clamped to the grid width so the right edge can't index past the
 			// row array.
@@ -45,24 +45,24 @@ namespace A
 					}
 
 					ITableItemRefShapeLine lineItem = line.LineItem;
-					ITableItemRefShapeLine mainLineItem = ams.ShapeData.LineTable.GetMainLine(lineItem);
+					ITableItemRefShapeLine mainLineItem = ams.Parent.LineTable.GetMainLine(lineItem);
 					if (mainLineItem == null)
 					{
 						// The id sent in the message combines the line key and its main line key,
 						// so the report names the missing main line.
-						Key16 id = Key16.Combine(lineItem.Key, lineItem.MainLine, 0);
+						Key16 id = CTZ.J(lineItem.Key, PTZ.J(lineItem.Key), 0);
 						ams.Messages.Add(new ShapeLineNotFoundMessage(id.Key, Key));
 						continue;
 					}
 
-					IDefaultShapeLineValues defaults = ShapeElement.DefaultLineValues;
+					IDefaultShapeLineValues defaults = ShapeElement.DefaultShapeLineValues;
 					// Only knitted lines are filled. A line with no type of its own is filled only
 					// when its main line is knitted.
-					if (lineItem.MainLineType != ShapeMainLineType.Knitted)
+					if (lineItem.ShapeMainLineType != ShapeMainLineType.Knitted)
 					{
-						if (lineItem.MainLineType != ShapeMainLineType.Undefined)
+						if (lineItem.ShapeMainLineType != ShapeMainLineType.Undefined)
 							continue;
-						if (mainLineItem.MainLineType != ShapeMainLineType.Knitted)
+						if (mainLineItem.ShapeMainLineType != ShapeMainLineType.Knitted)
 							continue;
 					}
 
@@ -81,21 +81,21 @@ namespace A
 					// The row array is fetched lazily, once per row, and only when some cell in
 					// the row resolves.
 					if (rowElements == null)
-						rowElements = layer.GetRow(row);
+						rowElements = layer.actr(row);
 
 					UnionKeyOrId? sourceElement = source == null ? null : source.KnittingElement;
 					UnionKeyOrId element = sourceElement.HasValue ? sourceElement.Value : defaults.KnittingElement;
 					if (element.IsEmpty)
 						continue;
 
-					if (ams.KnittingElements.Contains(element))
+					if (ams.ElementCatalog.ContainsRegionizedElement(element))
 					{
-						KnittingElementDefinition definition = ams.KnittingElements.Get(element);
+						RegionizedElementEntry definition = ams.ElementCatalog.GetRegionizedElement(element);
 						if (definition != null)
 						{
 							// Only regionized elements can be placed. Anything else, or one with
 							// no data for this region pair, marks the cell Invalid.
-							if (definition.Data.ElementKind != KnittingElementKind.Regionized)
+							if (definition.ElementData.GeneratorType != GeneratorType.Regionized)
 							{
 								// A null source reports key 0.
 								ams.Messages.Add(new InvalidKnittingElementMessage((ushort)(source == null ? 0 : source.Key.Key), element));
@@ -103,8 +103,8 @@ namespace A
 							}
 							else
 							{
-								FVV mainLine = ams.ShapeData.GetLine(lineItem.Key);
-								IRegionizedKnittingElementData data = definition.GetRegionizedData(element, ams.Region, mainLine.Region);
+								FVV mainLine = FindLine(lineItem.Key);
+								IRegionizedKnittingElementData data = definition.GetRegionizedData(element, ams.Is1x1Technic, mainLine.IsRightHalf);
 								if (data == null)
 								{
 									ams.Messages.Add(new InvalidKnittingElementMessage((ushort)(source == null ? 0 : source.Key.Key), element));
@@ -112,15 +112,15 @@ namespace A
 								}
 								else
 								{
-									rowElements[column] = data.KnittingElement.Key;
-									amr.Add(data.KnittingElement.Key);
+									rowElements[column] = definition.ElementData.Key;
+									amr.Add(definition.ElementData.Key);
 								}
 							}
 						}
 					}
 					else
 					{
-						ams.Messages.Add(new UnknownKnittingElementMessage((ushort)(source == null ? 0 : source.Key.Key)));
+						ams.Messages.Add(new UnknownKnittingElementMessage(0, (ushort)(source == null ? 0 : source.Key.Key), 0, element.ToString()));
 					}
 
 					// When an id was resolved, the key in the cell is written back to where the
@@ -197,7 +197,7 @@ namespace A
 		public void Build(ITableRefShapeLine lineTable)
 		{
 			// Keys with no table entry give null items, which the loop below skips.
-			ITableItemRefShapeLine[] lineItems = amt.LineKeys.Select(key => lineTable[key]).ToArray();
+			ITableItemRefShapeLine[] lineItems = amt.ShapeLineKeys.Select(key => lineTable[key]).ToArray();
 			ITableItemRefShapeLine mainLineItem = null;
 			Key16 mainKey = Key16.Empty;
 			List<Tuple<Key16, LineAttachment[]>> attachments = new List<Tuple<Key16, LineAttachment[]>>();
@@ -209,7 +209,7 @@ namespace A
 
 				// A main line index of zero marks a main line. Lines after it carry its key until
 				// the next one, so lineItems must keep table order.
-				if (lineItem.MainLineIndex == 0)
+				if (lineItem.SubIndex == 0)
 				{
 					mainKey = lineItem.Key;
 					mainLineItem = lineItem;
@@ -235,17 +235,17 @@ namespace A
 							continue;
 						if (!ams.Settings.UseDefaultKnittingElement)
 							continue;
-						if (!ams.KnittingElements.Contains(defaultElement))
+						if (!ams.ElementCatalog.ContainsRegionizedElement(defaultElement))
 							continue;
-						ams.ShapeData.AddRows(lineItem.RowCount);
+						ams.TargetHeight += lineItem.LineSizeYInStitches;
 					}
 				}
 				// Secondary lines inherit the fill behaviour of their main line, so they add rows
 				// even when their own flag is off.
-				if (lineItem.MainLineIndex != 0 && mainLineItem != null)
+				if (lineItem.SubIndex != 0 && mainLineItem != null)
 				{
 					if (mainLineItem.FillWithDefaultElement)
-						ams.ShapeData.AddRows(lineItem.RowCount);
+						ams.TargetHeight += lineItem.LineSizeYInStitches;
 				}
 
 				if (lineItem.IsAttachmentLine)
@@ -257,7 +257,7 @@ namespace A
 				{
 					// Lines with no stitches and no rows are kept only in outline mode. Otherwise
 					// only their attachments survive.
-					if (lineItem.StitchCount == 0 && lineItem.RowCount == 0 && ams.Mode != RasterizeMode.Outline)
+					if (lineItem.LineSizeXInStitches == 0 && lineItem.LineSizeYInStitches == 0 && ams.Mode != RasterizeMode.Outline)
 					{
 						if (!line.HasAttachments)
 							continue;
@@ -265,13 +265,13 @@ namespace A
 						continue;
 					}
 
-					if (lineItem.Side == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left)
+					if (lineItem.LineLocationForMainLine == LineLocation.LeftHalf)
 					{
 						if (amu == null)
 							amu = new MVV(this);
 						amu.Add(line);
 					}
-					else if (lineItem.Side == Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right)
+					else if (lineItem.LineLocationForMainLine == LineLocation.RightHalf)
 					{
 						if (amv == null)
 						{
@@ -357,7 +357,7 @@ namespace A
 
 				foreach (FVV line in lines)
 				{
-					switch (line.LineItem.MainLineType)
+					switch (line.LineItem.ShapeMainLineType)
 					{
 						case ShapeMainLineType.Binding:
 							ams.HasBinding = true;
@@ -399,9 +399,9 @@ namespace A
 					{
 						FVV target = null;
 						if (amu != null)
-							target = amu.Lines.FirstOrDefault(line => line.MainKey.Equals(attachmentMainKey));
+							target = amu.Lines.FirstOrDefault(line => line.WH.Equals(attachmentMainKey));
 						if (target == null && amv != null)
-							target = amv.Lines.FirstOrDefault(line => line.MainKey.Equals(attachmentMainKey));
+							target = amv.Lines.FirstOrDefault(line => line.WH.Equals(attachmentMainKey));
 						if (target != null)
 						{
 							target.AddAttachment(attachment);
@@ -412,9 +412,9 @@ namespace A
 					{
 						FVV target = null;
 						if (amu != null)
-							target = amu.Lines.LastOrDefault(line => line.MainKey.Equals(attachmentMainKey));
+							target = amu.Lines.LastOrDefault(line => line.WH.Equals(attachmentMainKey));
 						if (target == null && amv != null)
-							target = amv.Lines.LastOrDefault(line => line.MainKey.Equals(attachmentMainKey));
+							target = amv.Lines.LastOrDefault(line => line.WH.Equals(attachmentMainKey));
 						if (target != null)
 						{
 							target.AddAttachment(attachment);
@@ -433,7 +433,7 @@ namespace A
 			{
 				if (HasRightSide)
 				{
-					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
+					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.SingleShape.Width, 0));
 					return;
 				}
 			}
@@ -446,15 +446,15 @@ namespace A
 					// Otherwise a positive origin moves both sides by the width.
 					if (origin.X == 0)
 					{
-						Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
+						Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.SingleShape.Width, 0));
 						return;
 					}
 				}
 				Position<int> position = Origin;
 				if (position.X > 0)
 				{
-					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left, new Position<int>(ams.ShapeData.Width, 0));
-					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.ShapeData.Width, 0));
+					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Left, new Position<int>(ams.SingleShape.Width, 0));
+					Move(Lanvemex.Components.Data.PatternData.Shape.ShapeSide.Right, new Position<int>(ams.SingleShape.Width, 0));
 				}
 			}
 		}
@@ -464,11 +464,11 @@ namespace A
 			get
 			{
 				ShapeBoundingBox box = GetBoundingBox();
-				Position<int> start = amu.Lines.First().Start;
+				Position<int> start = amu.Lines.First().StartPoint;
 				// The width doubles the left half, measured from the first left line's start to
 				// the box's far edge.
 				int width = (box.MaxX - start.X) * 2;
-				return new Dimension<int>(width, box.MaxY - amu.Lines.First().Start.Y);
+				return new Dimension<int>(width, box.MaxY - amu.Lines.First().StartPoint.Y);
 			}
 		}
 

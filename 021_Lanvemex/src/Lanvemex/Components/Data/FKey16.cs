@@ -34,6 +34,15 @@ namespace Lanvemex.Components.Data
             get { return _empty; }
         }
 
+        /// <summary>
+        /// A key that names no valid element: the highest value (the shape rasterizer marks a cell
+        /// whose knitting element can't be placed with it).
+        /// </summary>
+        public static FKey16 Invalid
+        {
+            get { return (FKey16)ushort.MaxValue; }
+        }
+
         public Key16 ConvertToKey16()
         {
             return new Key16(Key);

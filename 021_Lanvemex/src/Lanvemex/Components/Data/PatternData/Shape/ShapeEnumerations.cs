@@ -1097,7 +1097,11 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The puzzle element of a new piece's shape parts and its line (the fabric piece
 		// business's; added at the end).
 		Puzzle = 40,
-		PuzzleLine = 41
+		PuzzleLine = 41,
+		// A contour element, which gets no knitting elements, and a symmetric one, whose right side
+		// lies beside its left (the shape rasterizer's ShapeGroup; added at the end).
+		Contour = 42,
+		Symmetric = 43
 	}
 
 	/// <summary>
@@ -1489,7 +1493,18 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		HorzSeamAllowance = 251,
 		NotchLines = 252,
 		// A class 3 line (the template 22's).
-		Class3 = 160
+		Class3 = 160,
+		// The line kinds the shape rasterizer's ShapeGroup tells apart: knitted lines, whose cells
+		// get knitting elements, and the bindings, pockets, cut lines, slits, seams, binding cuts
+		// and buttonholes it flags on the state (added at the end).
+		Knitted = 200,
+		Binding = 201,
+		Pocket = 202,
+		CutLine = 203,
+		Slit = 204,
+		Seam = 205,
+		BindingCut = 206,
+		Buttonhole = 207
 	} //enum ShapeMainLineType
 
 	/// <summary>

@@ -213,6 +213,17 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         ShapeMainLineType ShapeMainLineType { get; set; }
 
+        // The line's members the shape rasterizer's ShapeGroup reads (another build's; each kept as
+        // set, none or false until set): the line's own knitting element, whether its rows are
+        // filled with the default element, whether it only carries attachments, whether it is an
+        // intarsia line, and the keys of its overlays and of the lines it references.
+        UnionKeyOrId? KnittingElement { get; set; }
+        bool FillWithDefaultElement { get; set; }
+        bool IsAttachmentLine { get; set; }
+        bool IsIntarsia { get; set; }
+        System.Collections.Generic.IEnumerable<Key16> Overlays { get; set; }
+        System.Collections.Generic.IEnumerable<Key16> References { get; set; }
+
         /// <summary>
         /// The line's segment data that the template manager reads and sets after a template load.
         /// </summary>

@@ -450,6 +450,19 @@ namespace A
             }
         }
 
+        // The members the shape rasterizer's ShapeGroup reads; kept as set.
+        public UnionKeyOrId? KnittingElement { get; set; }
+
+        public bool FillWithDefaultElement { get; set; }
+
+        public bool IsAttachmentLine { get; set; }
+
+        public bool IsIntarsia { get; set; }
+
+        public System.Collections.Generic.IEnumerable<Key16> Overlays { get; set; } = new Key16[0];
+
+        public System.Collections.Generic.IEnumerable<Key16> References { get; set; } = new Key16[0];
+
         public ShapeMainLineType ShapeMainLineType
         {
             get
