@@ -146,6 +146,17 @@ namespace A
 
 		public Key16[] OffsetColorKeys(int row) { return AH(row); }
 
+		// ShapeElementRasterizer's names of the same rows (both forms are called).
+		public Key16[] GetLeftKeys(int row) { return J(row); }
+
+		public Key16[] GetRightKeys(int row) { return WH(row); }
+
+		public Key16[] GetTopKeys(int row) { return HH(row); }
+
+		public Key16[] GetBottomKeys(int row) { return CH(row); }
+
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] GetFlags(int row) { return actt(row); }
+
 		public int[] CenterPositions(int row) { return Row<int>("CenterPosition", row); }
 
 		public int[] OffsetPositions(int row) { return Row<int>("OffsetPosition", row); }

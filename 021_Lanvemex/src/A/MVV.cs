@@ -76,6 +76,22 @@ namespace A
 			Direction = endX == startX ? VDV.None : (System.Math.Abs(endX - Origin.X) > System.Math.Abs(startX - Origin.X) ? VDV.Increasing : VDV.Decreasing);
 		}
 
+		/// <summary>The side's line points in order: each line's start, then the last line's end.</summary>
+		public IEnumerable<Position<int>> GetPoints()
+		{
+			foreach (FVV line in lines)
+			{
+				yield return line.StartPoint;
+			}
+			if (lines.Count > 0)
+			{
+				yield return lines[lines.Count - 1].EndPoint;
+			}
+		}
+
+		/// <summary>Where the side starts (ShapeElementRasterizer's name of the origin).</summary>
+		public Position<int> StartPosition => Origin;
+
 		public FVV GetLastLine()
 		{
 			return lines.LastOrDefault();

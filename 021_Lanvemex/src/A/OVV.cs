@@ -62,6 +62,9 @@ namespace A
         /// <summary>Whether a resolved element's key is written back to the line it came from (ShapeGroup); kept as set.</summary>
         public bool StoreResolvedKnittingElements { get; set; }
 
+        /// <summary>Whether the raster is knitted on every other needle (ShapeElementRasterizer writes only even columns then); kept as set.</summary>
+        public bool IsHalfGauge { get; set; }
+
         /// <summary>The rasterizer's settings (ShapeGroup's default knitting element).</summary>
         public RasterizeSettings Settings { get; } = new RasterizeSettings();
 

@@ -53,8 +53,8 @@ namespace A
 				{
 					if (!isCrasherShapeElement)
 					{
-						frontActions[column] = NeedleActionId.Knit;
-						rearActions[column] = NeedleActionId.Knit;
+						frontActions[column] = NeedleActionId.FrontStitch;
+						rearActions[column] = NeedleActionId.RearStitch;
 						symbols[column] = SymbolId.ShapeFill;
 						actionLevels[column] = fillItemWidth;
 						colorLevels[column] = fillItemWidth;
@@ -63,7 +63,7 @@ namespace A
 					this.amy[rowIndex, column].isInside = true;
 				}
 
-				for (var columnIndex = 0; columnIndex < this.ams.Columns; columnIndex++)
+				for (var columnIndex = 0; columnIndex < this.ams.Width; columnIndex++)
 				{
 					var mcell = this.amy[rowIndex, columnIndex];
 					if (!mcell.IsEmpty)
@@ -138,7 +138,7 @@ namespace A
 						var colorLevels = pattern.GetColorLevels(j);
 						for (var index = 0; index < rowStyleBack.Length; index++)
 						{
-							if (rowStyleBack[index] != NeedleActionId.Knit)
+							if (rowStyleBack[index] != NeedleActionId.FrontStitch)
 							{
 								continue;
 							}
@@ -148,8 +148,8 @@ namespace A
 							symbol[index] = SymbolId.Empty;
 							actionLevels[index] = fillItemWidth;
 							colorLevels[index] = fillItemWidth;
-							frontColorKeys[index] = Key16.Transparent;
-							rearColorKeys[index] = Key16.Transparent;
+							frontColorKeys[index] = Key16.Empty;
+							rearColorKeys[index] = Key16.Empty;
 						}
 					}
 				}
@@ -179,15 +179,15 @@ namespace A
 
 				void FillCell(int column)
 				{
-					frontActions[column] = NeedleActionId.Knit;
-					rearActions[column] = NeedleActionId.Knit;
+					frontActions[column] = NeedleActionId.FrontStitch;
+					rearActions[column] = NeedleActionId.RearStitch;
 					symbols[column] = SymbolId.ShapeFill;
 					actionLevels[column] = z;
 					colorLevels[column] = z;
 					this.amy[rowIndex, column].isInside = true;
 				}
 
-				for (var columnIndex = 0; columnIndex < this.ams.Columns; columnIndex++)
+				for (var columnIndex = 0; columnIndex < this.ams.Width; columnIndex++)
 				{
 					var mcell = this.amy[rowIndex, columnIndex];
 					if (!mcell.IsEmpty)
@@ -251,7 +251,7 @@ namespace A
 				var alreadyFirstColumnWithHorizontalKey = false;
 				// Uses the first rasterizer marked as main. First throws when none is marked, so a
 				// crasher needs a main element to exist.
-				var mainOffsetX = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsMainElement).Origin.X;
+				var mainOffsetX = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsReference).Origin.X;
 				// The edge counts as external when this shape's first point lies left of the main
 				// element's origin; the choice holds for the whole shape, not per row.
 				var edgeIsExternal = this.IsOdd
@@ -260,18 +260,18 @@ namespace A
 
 				void FillCell(int column)
 				{
-					frontActions[column] = NeedleActionId.Knit;
-					rearActions[column] = NeedleActionId.Knit;
+					frontActions[column] = NeedleActionId.FrontStitch;
+					rearActions[column] = NeedleActionId.RearStitch;
 					symbols[column] = SymbolId.ShapeFill;
-					frontColorKeys[column] = ColorKeyDefinitions.Transparent.ToKey16();
-					rearColorKeys[column] = ColorKeyDefinitions.Transparent.ToKey16();
+					frontColorKeys[column] = ColorKeyDefinitions.Empty.ToKey16();
+					rearColorKeys[column] = ColorKeyDefinitions.Empty.ToKey16();
 					flags[column] = edgeIsExternal ? flags[column].WithExternalEdge(true) : flags[column].WithInternalEdge(true);
 					actionLevels[column] = fillItemWidth;
 					colorLevels[column] = fillItemWidth;
 					this.amy[rowIndex, column].isInside = true;
 				}
 
-				for (var columnIndex = 0; columnIndex < this.ams.Columns; columnIndex++)
+				for (var columnIndex = 0; columnIndex < this.ams.Width; columnIndex++)
 				{
 					var mcell = this.amy[rowIndex, columnIndex];
 					if (!mcell.IsEmpty)
@@ -421,7 +421,7 @@ namespace A
 							}
 
 							symbols[column] = SymbolId.FillArea;
-							actionKeys[column] = Key16.Transparent;
+							actionKeys[column] = Key16.Empty;
 							actionLevels[column] = fillItemWidth;
 						}
 
@@ -437,7 +437,7 @@ namespace A
 				}
 
 				var xcolumnStart = this.amj.X;
-				while (xcolumnStart <= this.amk.X && xcolumnStart < this.ams.Columns)
+				while (xcolumnStart <= this.amk.X && xcolumnStart < this.ams.Width)
 				{
 					var mcell = this.amy[rowIndex, xcolumnStart];
 					if (!mcell.IsEmpty && staffelLaenge > 0)
@@ -549,7 +549,7 @@ namespace A
 					}
 
 					// Existing symbols are kept only in editing mode, even when the option is on.
-					var checkSymbol = fill.KeepExistingSymbols && this.ams.Mode == RasterizerMode.Editing;
+					var checkSymbol = fill.KeepExistingSymbols && this.ams.Mode == RasterizeMode.Editing;
 					this.RasterNodes(al, continuationOffsetX, continuationOffsetY, checkSymbol);
 					if (this.ams.UpdateReferences)
 					{
@@ -654,7 +654,7 @@ namespace A
 								frontActions[columnIndex] = NeedleActionId.Element;
 								rearActions[columnIndex] = NeedleActionId.Element;
 								actionLevels[columnIndex] = fillItemWidth;
-								actionKeys[columnIndex] = Key16.Transparent;
+								actionKeys[columnIndex] = Key16.Empty;
 								elementKeys[columnIndex] = element.Definition.Key;
 								elementColumns[columnIndex] = templateColumn;
 								elementRows[columnIndex] = templateRow;
