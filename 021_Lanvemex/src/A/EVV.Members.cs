@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Lanvemex.Components.Data;
+using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
 
 namespace A
 {
@@ -242,6 +244,35 @@ namespace A
 			{
 				actb();
 			}
+		}
+
+		// RasterizeShape's reads of the element, declared by no piece.
+
+		/// <summary>The element's stepping direction (its one: the line mirror direction).</summary>
+		private ShapeSteppingDirection SteppingDirection => amt.LineMirrorDirection;
+
+		/// <summary>The element's default line values.</summary>
+		private static IDefaultShapeLineValues DefaultShapeLineValues(IShapeElement element)
+		{
+			return element.DefaultShapeLineValues;
+		}
+
+		/// <summary>The default fade-out's knitting element (its filling element).</summary>
+		private static UnionKeyOrId DefaultKeAssignment(IDefaultShapeLineValues values)
+		{
+			return values.FadeOutFillingUnionKeyOrId;
+		}
+
+		/// <summary>The default fade-out's width.</summary>
+		private static ushort DefaultWidth(IDefaultShapeLineValues values)
+		{
+			return values.FadeOutWidth;
+		}
+
+		/// <summary>Sets the default fade-out's knitting element (RasterizeShape stores a resolved one there).</summary>
+		private static void SetDefaultKeAssignment(IDefaultShapeLineValues values, UnionKeyOrId element)
+		{
+			values.FadeOutFillingUnionKeyOrId = element;
 		}
 	}
 }

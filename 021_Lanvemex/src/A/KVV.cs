@@ -157,6 +157,32 @@ namespace A
 
 		public Lanvemex.Components.Data.PatternData.ShapeFlags[] GetFlags(int row) { return actt(row); }
 
+		// RasterizeShape's names of the same rows (its state's Knitting; both forms are called): the
+		// left and right needle actions the front and rear ones, as A.EVV's are.
+		public NeedleActionId[] GetNeedleActionsLeft(int row) { return actp(row); }
+
+		public NeedleActionId[] GetNeedleActionsRight(int row) { return actv(row); }
+
+		public Key16[] GetSources(int row) { return VH(row); }
+
+		public int[] GetPriorities(int row) { return actq(row); }
+
+		public int[] GetColorPriorities(int row) { return actx(row); }
+
+		public Key16[] GetColorsFront(int row) { return PH(row); }
+
+		public Key16[] GetColorsRear(int row) { return AH(row); }
+
+		public FKey16[] GetFadeOutKeys(int row) { return acue(row); }
+
+		public FKey16[] GetKnittingElementKeys(int row) { return actr(row); }
+
+		public ushort[] GetPatternColumns(int row) { return acts(row); }
+
+		public ushort[] GetPatternRows(int row) { return actw(row); }
+
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] GetShapeFlags(int row) { return actt(row); }
+
 		public int[] CenterPositions(int row) { return Row<int>("CenterPosition", row); }
 
 		public int[] OffsetPositions(int row) { return Row<int>("OffsetPosition", row); }

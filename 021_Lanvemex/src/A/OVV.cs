@@ -65,6 +65,24 @@ namespace A
         /// <summary>Whether the raster is knitted on every other needle (ShapeElementRasterizer writes only even columns then); kept as set.</summary>
         public bool IsHalfGauge { get; set; }
 
+        private RasterizeOutput output;
+
+        /// <summary>What RasterizeShape puts out: messages and the info center's cells.</summary>
+        public RasterizeOutput Output => output ?? (output = new RasterizeOutput(this));
+
+        /// <summary>RasterizeShape's names of the raster and its size (both forms are called).</summary>
+        public KVV Knitting => Raster;
+
+        public int ColumnCount => Width;
+
+        public int RowCount => Height;
+
+        // RasterizeShape's switches: the wobble control, the fade-out on the needle beds' boundaries,
+        // and whether the output is collected; kept as set.
+        public bool WobbleControlEnabled { get; set; }
+        public bool BoundaryFadeOutEnabled { get; set; }
+        public bool IsCollectingOutput { get; set; }
+
         /// <summary>The rasterizer's settings (ShapeGroup's default knitting element).</summary>
         public RasterizeSettings Settings { get; } = new RasterizeSettings();
 

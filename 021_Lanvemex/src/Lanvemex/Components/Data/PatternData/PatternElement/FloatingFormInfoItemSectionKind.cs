@@ -44,4 +44,8 @@ public enum FloatingFormInfoItemSectionKind
     /// Mark.
     /// </summary>
     Mark = 7,
+
+    /// <summary>A knitting element and a shape line the shape rasterizer's RasterizeShape records a needle under (added at the end).</summary>
+    KnittingElement = 8,
+    ShapeLine = 9,
 }

@@ -1101,7 +1101,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A contour element, which gets no knitting elements, and a symmetric one, whose right side
 		// lies beside its left (the shape rasterizer's ShapeGroup; added at the end).
 		Contour = 42,
-		Symmetric = 43
+		Symmetric = 43,
+		// A mirror print, marker, label and area element, which the shape rasterizer's
+		// RasterizeShape passes over or fills (added at the end).
+		MirrorPrint = 44,
+		Marker = 45,
+		Label = 46,
+		Area = 47
 	}
 
 	/// <summary>

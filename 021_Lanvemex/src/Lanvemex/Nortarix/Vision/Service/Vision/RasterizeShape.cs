@@ -35,7 +35,7 @@ namespace A
                 var jobMatrixElementQueue = new List<JAV>();
                 // Each row restarts the toggle so edge parity never carries over from the previous
                 // row.
-                bool flag = SteppingDirection == ShapeSteppingDirection.LeftToRight;
+                bool flag = SteppingDirection == ShapeSteppingDirection.ToRight;
                 for (ushort column = (ushort)left; column <= right; ++column) {
                     ushort keyA = amy[y, column].leftKey;
                     ushort keyB = amy[y, column].rightKey;
@@ -45,12 +45,12 @@ namespace A
                         // forward), starting from the stepping direction.
                         flag = !flag;
                         if (flag) {
-                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Left, column, DirectionType.Backward);
+                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Left, column, DirectionType.Left);
                             if (IsFadeoutActive(flowLineA)) {
                                 jobMatrixElementQueue.Add(flowLineA);
                             }
                         } else {
-                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Right, column, DirectionType.Forward);
+                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Right, column, DirectionType.Right);
                             if (IsFadeoutActive(flowLine)) {
                                 jobMatrixElementQueue.Add(flowLine);
                             }
@@ -60,12 +60,12 @@ namespace A
                     if (keyB != 0) {
                         flag = !flag;
                         if (flag) {
-                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Left, column, DirectionType.Backward);
+                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Left, column, DirectionType.Left);
                             if (IsFadeoutActive(flowLineC)) {
                                 jobMatrixElementQueue.Add(flowLineC);
                             }
                         } else {
-                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Right, column, DirectionType.Forward);
+                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Right, column, DirectionType.Right);
                             if (IsFadeoutActive(flowLineD)) {
                                 jobMatrixElementQueue.Add(flowLineD);
                             }
@@ -241,7 +241,7 @@ namespace A
                                 if (flag != null && flag.FillingUnionKeyOrId.HasValue) {
                                     if (ams.IsCollectingOutput) {
                                         UnionKeyOrId unionKeyOrId = flag.FillingUnionKeyOrId.GetValueOrDefault();
-                                        if (unionKeyOrId.IsKey()) {
+                                        if (unionKeyOrId.IsKey) {
                                             flag.FillingUnionKeyOrId = new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key);
                                         }
                                     }
@@ -325,7 +325,7 @@ namespace A
             ushort type = (ushort)item.RowIndex;
             FKey16 source2 = knittingData.KnittingElement.Key;
             int patternWidth = knittingData.Pattern.Width;
-            int colorIndexUseDefault = amt.Priority;
+            int colorIndexUseDefault = amt.ZIndex;
             // A zero priority, or one below the base, falls back to the base priority, and never
             // below 1.
             if (colorIndexUseDefault == 0 || colorIndexUseDefault < amt.BasePriority) {
@@ -402,7 +402,7 @@ namespace A
             var priorities = rasterizationKnatting.GetPriorities(row);
             var symbolIds1 = rasterizationKnatting.GetSymbols(row);
             var mSrcValue1 = rasterizationKnatting.GetSources(row);
-            int colorIndexUseDefault = amt.Priority;
+            int colorIndexUseDefault = amt.ZIndex;
             if (colorIndexUseDefault == 0 || colorIndexUseDefault < amt.BasePriority) {
                 colorIndexUseDefault = Math.Max(1, amt.BasePriority);
             }
@@ -432,8 +432,8 @@ namespace A
                         // With wobble control, columns where the running distance is a multiple of
                         // 10 are forced to plain knit.
                         if (ams.WobbleControlEnabled && needleMarkDistance % 10 == 0) {
-                            needleActionsLeft[column] = NeedleActionId.Knit;
-                            needleActionsRight[column] = NeedleActionId.Knit;
+                            needleActionsLeft[column] = NeedleActionId.FrontStitch;
+                            needleActionsRight[column] = NeedleActionId.RearStitch;
                         }
 
                         symbolIds1[column] = SymbolId.NotSet;
@@ -652,7 +652,7 @@ namespace A
                             // OR.
                             keys[index] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment.Key | Limit16)) : keyAssignment;
                             ams.Output.FadeOutAssigned(row, index, shapeLine!.Key, FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
-                            shapeFlagsTable[index] = shapeFlags.AssignForFadeOut(ShapeSteppingDirection.LeftToRight);
+                            shapeFlagsTable[index] = shapeFlags.AssignForFadeOut(ShapeSteppingDirection.ToRight);
                         }
                     }
 
@@ -713,7 +713,7 @@ namespace A
                     if (index2 < keys.Length) {
                         keys[index2] = ams.WobbleControlEnabled ? new FKey16((ushort)(keyAssignment2.Key | Limit16)) : keyAssignment2;
                         ams.Output.FadeOutAssigned(row, index2, shapeLine2!.Key, FloatingFormInfoItemSectionKind.ShapeLine, Key16.Empty);
-                        shapeFlagsTable![index2] = flags2.AssignForFadeOut(ShapeSteppingDirection.RightToLeft);
+                        shapeFlagsTable![index2] = flags2.AssignForFadeOut(ShapeSteppingDirection.ToLeft);
                     }
                 }
             }

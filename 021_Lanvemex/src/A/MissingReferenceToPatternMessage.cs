@@ -1,0 +1,20 @@
+using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Infrastructure;
+using Lanvemex.Vision.Exceptions;
+
+namespace A
+{
+	/// <summary>
+	/// A message of the shape rasterizer's RasterizeShape about a line's fade-out. Declared nowhere in
+	/// the tree; written from its calls; the text is this tree's own.
+	/// </summary>
+	internal sealed class MissingReferenceToPatternMessage : EvidenceMessage
+	{
+		public MissingReferenceToPatternMessage(ushort lineKey, UnionKeyOrId element)
+			: base("ShapeRasterizer", EVIDENCE_MESSAGE_CODE.NOT_OK)
+		{
+			Params = new object[] { lineKey, element };
+			UserMessage = string.Format("Line {0}, the fade-out's knitting element {1} is missing or too long.", lineKey, element);
+		}
+	}
+}
