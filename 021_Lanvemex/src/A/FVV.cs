@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
@@ -14,7 +15,7 @@ namespace A
 	/// right of the start and whose Y lies DeltaY below it; its Width is moved by whole stitches
 	/// (AdjustRightLine), EVV.5 matches a line by its main key (<c>WH</c>), WDV by its own key.
 	/// </summary>
-	internal sealed class FVV
+	internal sealed class FVV : IRasterizeShapeLine
 	{
 		public FVV(OVV state, IRasterizeShapeElement element, ITableItemRefShapeLine lineItem, Key16 mainKey)
 		{
@@ -38,6 +39,40 @@ namespace A
 
 		public Position<int> StartPoint { get; set; }
 
+		/// <summary>The keys of the lines the item references, as ResolveReferences takes them.</summary>
+		public List<Key16> References { get; } = new List<Key16>();
+
+		/// <summary>Takes the keys of the lines the item references (ShapeGroup, where it has any).</summary>
+		public void ResolveReferences()
+		{
+			References.Clear();
+			References.AddRange(LineItem.References);
+		}
+
+		private readonly List<LineAttachment> attachments = new List<LineAttachment>();
+
+		/// <summary>The attachments placed at the line (ShapeGroup places them after its grid).</summary>
+		public IEnumerable<LineAttachment> Attachments => attachments;
+
+		public bool HasAttachments => attachments.Count > 0;
+
+		public void AddAttachment(LineAttachment attachment)
+		{
+			attachments.Add(attachment);
+		}
+
+		/// <summary>The line's horizontal offset from its start to its end (ShapeGroup moves an edge by its sign): its width.</summary>
+		public int Offset => Width;
+
+		/// <summary>The line's length in stitches or rows, whichever is longer (A.EVV compares it with its line distance limit).</summary>
+		public int Distance => System.Math.Max(System.Math.Abs(Width), System.Math.Abs(Height));
+
+		/// <summary>Where an added line of the element lies (A.EVV's cut edge offset looks for the bottom and side ones); none until set.</summary>
+		public ShapeElementAddLinePosition AddLinePosition { get; set; }
+
+		/// <summary>The key of the line this one is linked to, whose following lines give its end (A.EVV's anchors); empty until set.</summary>
+		public Key16 LinkKey { get; set; }
+
 		/// <summary>The line's width in stitches (its item's LineSizeXInStitches).</summary>
 		public int Width
 		{
@@ -59,5 +94,20 @@ namespace A
 
 		/// <summary>Whether the line lies on the shape's right half (its item's LineLocationForMainLine).</summary>
 		public bool IsRightHalf => LineItem.LineLocationForMainLine == LineLocation.RightHalf;
+
+		// The line as the form converter (MDV) hands it on: an IRasterizeShapeLine, as the rasterized
+		// shape line of the other converter (RasterizeShapeLine) is one.
+		IShapeElement IRasterizeShapeLine.ShapeElement => Element.ShapeElement;
+
+		public Position<int> StartPosition => StartPoint;
+
+		public Position<int> EndPosition => EndPoint;
+
+		public ITableItemRefShapeLine ShapeLine => LineItem;
+
+		/// <summary>The line's steppings in the raster, as they are added.</summary>
+		public List<Position<int>> RasterSteppings { get; } = new List<Position<int>>();
+
+		IEnumerable<Position<int>> IRasterizeShapeLine.RasterSteppings => RasterSteppings;
 	}
 }

@@ -49,6 +49,9 @@ namespace A
 		/// <summary>Rear stitch lengths.</summary>
 		public Key16[] JH(int row) { return Row<Key16>("StitchLengthRear", row); }
 
+		/// <summary>Row range keys (the range attribute piece's YH reads each range key of a row).</summary>
+		public FKey16[] actn(int row) { return Row<FKey16>("RowRange", row); }
+
 		/// <summary>Symbols.</summary>
 		public SymbolId[] acto(int row) { return Row<SymbolId>("Symbol", row); }
 
@@ -65,7 +68,7 @@ namespace A
 		public ushort[] acts(int row) { return Row<ushort>("OffsetFirst", row); }
 
 		/// <summary>Shape flags.</summary>
-		public ShapeFlags[] actt(int row) { return Row<ShapeFlags>("ShapeFlags", row); }
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] actt(int row) { return Row<Lanvemex.Components.Data.PatternData.ShapeFlags>("ShapeFlags", row); }
 
 		/// <summary>Rear needle actions.</summary>
 		public NeedleActionId[] actv(int row) { return Row<NeedleActionId>("ActionRear", row); }
@@ -117,6 +120,72 @@ namespace A
 		public Key16[] GetRearColorKeys(int row) { return AH(row); }
 
 		public int[] GetColorLevels(int row) { return actx(row); }
+
+		// A.EVV's names (its fills' central line data): the four line key rows, left, right, top and
+		// bottom in the order KVV declares them; the needle actions left (front) and right (rear);
+		// the centre and offset positions of a gore's centre line, rows of their own.
+		public Key16[] LeftLineKeys(int row) { return J(row); }
+
+		public Key16[] RightLineKeys(int row) { return WH(row); }
+
+		public Key16[] TopLineKeys(int row) { return HH(row); }
+
+		public Key16[] BottomLineKeys(int row) { return CH(row); }
+
+		public NeedleActionId[] LeftNeedleActions(int row) { return actp(row); }
+
+		public NeedleActionId[] RightNeedleActions(int row) { return actv(row); }
+
+		public SymbolId[] Symbols(int row) { return acto(row); }
+
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] ShapeFlags(int row) { return actt(row); }
+
+		public Key16[] TemplateKeys(int row) { return VH(row); }
+
+		public Key16[] AddColorKeys(int row) { return PH(row); }
+
+		public Key16[] OffsetColorKeys(int row) { return AH(row); }
+
+		// ShapeElementRasterizer's names of the same rows (both forms are called).
+		public Key16[] GetLeftKeys(int row) { return J(row); }
+
+		public Key16[] GetRightKeys(int row) { return WH(row); }
+
+		public Key16[] GetTopKeys(int row) { return HH(row); }
+
+		public Key16[] GetBottomKeys(int row) { return CH(row); }
+
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] GetFlags(int row) { return actt(row); }
+
+		// RasterizeShape's names of the same rows (its state's Knitting; both forms are called): the
+		// left and right needle actions the front and rear ones, as A.EVV's are.
+		public NeedleActionId[] GetNeedleActionsLeft(int row) { return actp(row); }
+
+		public NeedleActionId[] GetNeedleActionsRight(int row) { return actv(row); }
+
+		public Key16[] GetSources(int row) { return VH(row); }
+
+		public int[] GetPriorities(int row) { return actq(row); }
+
+		public int[] GetColorPriorities(int row) { return actx(row); }
+
+		public Key16[] GetColorsFront(int row) { return PH(row); }
+
+		public Key16[] GetColorsRear(int row) { return AH(row); }
+
+		public FKey16[] GetFadeOutKeys(int row) { return acue(row); }
+
+		public FKey16[] GetKnittingElementKeys(int row) { return actr(row); }
+
+		public ushort[] GetPatternColumns(int row) { return acts(row); }
+
+		public ushort[] GetPatternRows(int row) { return actw(row); }
+
+		public Lanvemex.Components.Data.PatternData.ShapeFlags[] GetShapeFlags(int row) { return actt(row); }
+
+		public int[] CenterPositions(int row) { return Row<int>("CenterPosition", row); }
+
+		public int[] OffsetPositions(int row) { return Row<int>("OffsetPosition", row); }
 
 		private T[] Row<T>(string kind, int row)
 		{

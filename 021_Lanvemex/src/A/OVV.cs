@@ -53,6 +53,56 @@ namespace A
         // The readable rasterizer piece's name of the raster (ShapeElementRasterizer's ams.Needles).
         public KVV Needles => Raster;
 
+        /// <summary>The readable pieces' name of the evidence messages (both forms are called).</summary>
+        public List<EvidenceMessage> Messages => EvidenceMessages;
+
+        /// <summary>Whether the shape elements' cells get their knitting elements (ShapeGroup's ResolveKnittingElements); kept as set.</summary>
+        public bool ResolveKnittingElements { get; set; }
+
+        /// <summary>Whether a resolved element's key is written back to the line it came from (ShapeGroup); kept as set.</summary>
+        public bool StoreResolvedKnittingElements { get; set; }
+
+        /// <summary>Whether the raster is knitted on every other needle (ShapeElementRasterizer writes only even columns then); kept as set.</summary>
+        public bool IsHalfGauge { get; set; }
+
+        private RasterizeOutput output;
+
+        /// <summary>What RasterizeShape puts out: messages and the info center's cells.</summary>
+        public RasterizeOutput Output => output ?? (output = new RasterizeOutput(this));
+
+        /// <summary>RasterizeShape's names of the raster and its size (both forms are called).</summary>
+        public KVV Knitting => Raster;
+
+        public int ColumnCount => Width;
+
+        public int RowCount => Height;
+
+        // RasterizeShape's switches: the wobble control, the fade-out on the needle beds' boundaries,
+        // and whether the output is collected; kept as set.
+        public bool WobbleControlEnabled { get; set; }
+        public bool BoundaryFadeOutEnabled { get; set; }
+        public bool IsCollectingOutput { get; set; }
+
+        /// <summary>The rasterizer's settings (ShapeGroup's default knitting element).</summary>
+        public RasterizeSettings Settings { get; } = new RasterizeSettings();
+
+        /// <summary>How the shape is rasterized (ShapeGroup: default, preview, outline); default until set.</summary>
+        public RasterizeMode Mode { get; set; }
+
+        // What the shape's lines hold, as ShapeGroup finds them; kept as set.
+        public bool HasBinding { get; set; }
+        public bool HasPocket { get; set; }
+        public bool HasCutLines { get; set; }
+        public bool HasButtonholes { get; set; }
+        public bool HasOverlays { get; set; }
+        public bool HasIntarsia { get; set; }
+
+        /// <summary>A.EVV's name of the raster (its fills' central line data).</summary>
+        public KVV RasterData => Raster;
+
+        /// <summary>Whether the raster covers both halves of a symmetric shape (A.EVV doubles an anchor's X then); kept as set.</summary>
+        public bool IsSymmetric { get; set; }
+
         // The catalog of the knitting elements and needle actions the rasterizer's fills and widenings take.
         public ElementCatalog ElementCatalog { get; set; }
 

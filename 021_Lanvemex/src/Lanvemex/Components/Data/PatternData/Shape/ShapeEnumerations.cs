@@ -1178,7 +1178,17 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		KnittingRangePlacement = 46,
 		KnittingRangeOffsetLine = 47,
 		// A filter element over the shape (the vision service's filter view; added at the end).
-		Filter = 48
+		Filter = 48,
+		// A contour element, which gets no knitting elements, and a symmetric one, whose right side
+		// lies beside its left (the shape rasterizer's ShapeGroup; added at the end).
+		Contour = 49,
+		Symmetric = 50,
+		// A mirror print, marker, label and area element, which the shape rasterizer's
+		// RasterizeShape passes over or fills (added at the end).
+		MirrorPrint = 51,
+		Marker = 52,
+		Label = 53,
+		Area = 54
 	}
 
 	/// <summary>
@@ -1201,6 +1211,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>The raster of the neck and hole elements (added at the end).</summary>
 		RectPoints,
+
+		/// <summary>An element rasterized as an area between its edges (A's shape rasterizer: base, hole and inside elements).</summary>
+		Area,
+
+		/// <summary>An element rasterized as its outline only (A's shape rasterizer: every other element).</summary>
+		Line,
 	} //enum ShapeElementRaster
 
 	/// <summary>Specifies the logic for the calculation of width and height steppings.</summary>
@@ -1576,6 +1592,26 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A full line (the template 76's).
 		Full = 172,
 		// An auxiliary line (the template 50's).
-		Aux = 173
+		Aux = 173,
+		// The line kinds the shape rasterizer's ShapeGroup tells apart: knitted lines, whose cells
+		// get knitting elements, and the bindings, pockets, cut lines, slits, seams, binding cuts
+		// and buttonholes it flags on the state (added at the end).
+		Knitted = 200,
+		Binding = 201,
+		Pocket = 202,
+		CutLine = 203,
+		Slit = 204,
+		Seam = 205,
+		BindingCut = 206,
+		Buttonhole = 207
 	} //enum ShapeMainLineType
+
+	/// <summary>
+	/// How an inside shape element changes the symbols it fills (its fill options'
+	/// SymbolChangeFlag, which A's shape rasterizer reads). Declared nowhere in the tree; only its
+	/// None is called.
+	/// </summary>
+	public enum SymbolChangeFlagType : byte {
+		None,
+	}
 } //namespace Lanvemex.Components.Data.PatternData.Shape
