@@ -22,12 +22,12 @@ namespace A
         {
             // End-point elements produce no narrowing, and once any intension error exists the
             // trace is skipped entirely, so earlier errors are not compounded.
-            if (amt.ShapeElementType == ShapeElementType.EndPointShapeElement || !ams.HasNoIntensionErrors)
+            if (amt.ShapeElementType == ShapeElementType.PointElement || ams.EvidenceMessages.Count != 0)
             {
                 return;
             }
 
-            var patternIntensionBuilder = ams.IntensionBuilderCollections;
+            var patternIntensionBuilder = ams.Raster;
             for (int i = amw + 1; i <= amx; i++)
             {
                 var rightLines = ColumnHasMultipleTopNeighbours(i).ToList();
@@ -135,7 +135,7 @@ namespace A
                                 correspondingLeftColumnShapeWidth = rightColumn - correspondingLeftColumn;
                             }
 
-                            if (WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams))
+                            if (ams.Is1x1Technic)
                             {
                                 // In turnback mode the offset becomes 2n - 1, e.g. 3 becomes 5. It
                                 // is ushort, but n is at least 1 here, so the subtraction cannot
@@ -173,7 +173,7 @@ namespace A
                                 // the feature is dropped.
                                 if (correspondingLeftColumn > 0 && traceStartx <= correspondingLeftColumn + correspondingLeftColumnShapeWidth - 1)
                                 {
-                                    this.ams.IntensionErrors.Add(new WovenNarrowedFeatureSplitOverlapOutsideShapeArea(traceStartx, prevRow + 1));
+                                    this.ams.EvidenceMessages.Add(new WovenNarrowedFeatureSplitOverlapOutsideShapeArea(traceStartx, prevRow + 1));
                                     isValidSplit = false;
                                 }
                             }
@@ -259,7 +259,7 @@ namespace A
                                 // narrowingAmount, e.g. 15 - 11 = 4.
                                 correspondingLeftColumnShapeWidth2 = narrowingAmount - leftColumn;
                             }
-                            if (WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams))
+                            if (ams.Is1x1Technic)
                             {
                                 // Unlike the right edge, turnback here only doubles the offset (3
                                 // becomes 6), with no subtraction.
@@ -292,7 +292,7 @@ namespace A
                                 // shape area, so an error is recorded and the feature is dropped.
                                 if (narrowingAmount > 0 && traceStartx2 >= narrowingAmount - correspondingLeftColumnShapeWidth2 + 1)
                                 {
-                                    this.ams.IntensionErrors.Add(new WovenNarrowedFeatureSplitOverlapOutsideShapeArea(traceStartx2, prevRow + 1));
+                                    this.ams.EvidenceMessages.Add(new WovenNarrowedFeatureSplitOverlapOutsideShapeArea(traceStartx2, prevRow + 1));
                                     isValidSplit2 = false;
                                 }
                             }
@@ -305,15 +305,15 @@ namespace A
                     }
                     // Results go into the previous row's key and flag arrays, not the current
                     // row's.
-                    FKey16[] actColumns = patternIntensionBuilder.GetRowShapeKeys(prevRow);
-                    ShapeFlags[] actFlags = patternIntensionBuilder.GetRowShapeFlags(prevRow);
+                    FKey16[] actColumns = patternIntensionBuilder.acty(prevRow);
+                    ShapeFlags[] actFlags = patternIntensionBuilder.actt(prevRow);
 
                     // Only traced rows whose steppingDirection is Unspecified and whose stepping
                     // is set are written.
                     foreach (TracedEdgeCellRow tracedCellRowStart3 in tracedCellRowStarts.Where((TracedEdgeCellRow x) =>
-                        x.steppingDirection == ShapeSteppingDirection.Unspecified && x.stepping != ShapeSteppingDirection.Unspecified))
+                        x.steppingDirection == ShapeSteppingDirection.Automatic && x.stepping != ShapeSteppingDirection.Automatic))
                     {
-                        if (WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams))
+                        if (ams.Is1x1Technic)
                         {
                             // In turnback mode the feature key is written with its top bit set, so
                             // turnback features stay distinct from plain ones in the key array.
@@ -331,7 +331,7 @@ namespace A
 
                         // i - 1 is prevRow, so the floating-form width is recorded on the same row
                         // as the keys and flags.
-                        ams.FloatingFormIntensions.AddFloatingFormIntensionItem(i - 1, tracedCellRowStart3.tableColumn, tracedCellRowStart3.width, FloatingFormInfoItemSectionKind.ActualWidth, RecordKindEnum.NarrowedFeature);
+                        ams.floatFormInfo.SetFormSymbol(i - 1, tracedCellRowStart3.tableColumn, FloatingFormInfoItemSectionKind.Narrowing, Key16.Empty, (ushort)tracedCellRowStart3.width);
                     }
                 }
             }
@@ -349,45 +349,45 @@ namespace A
             if (lastShape == null)
             {
                 lastShapeLine = null;
-                ams.IntensionErrors.Add(new MissingPatternShapeElementError(searchedKey, TableDirection));
+                ams.EvidenceMessages.Add(new ZMJ(searchedKey, TableDirection));
                 return false;
             }
 
             lastShapeLine = lastShape.ShapeLine;
-            ITableItemRefShapeLine lastShapePatternGraphItem = ams.PatternGraph.ShapeLines.FindPatternGraphItemForShapeElement(lastShapeLine);
+            ITableItemRefShapeLine lastShapePatternGraphItem = ams.CurrentRasterizeSingleShape.LineTable.GetMainLine(lastShapeLine);
             if (lastShapePatternGraphItem == null)
             {
                 // When the pattern graph has no matching item, the error key is built from the
                 // shape line key, its shared sequence number and 11.
-                var errKey = Key16.Create(lastShapeLine.Key, lastShapeLine.SharedSequenceNr, (ushort)11);
-                ams.IntensionErrors.Add(new MissingPatternShapeElementError(errKey.Key, TableDirection));
+                var errKey = lastShapeLine.Key.CreateShapeLineKey(lastShapeLine.MainIndex, (ushort)11);
+                ams.EvidenceMessages.Add(new ZMJ(errKey.Key, TableDirection));
                 return false;
             }
 
-            var patternDefaults = DefaultsHandling.GetDefaultLines();
+            var patternDefaults = amt.DefaultShapeLineValues;
             // Narrowing and horizontal multi-step lines are accepted directly. Line and curve
             // lines are accepted only when their pattern graph item is a narrowing element.
-            if (lastShapeLine.ShapeElementType != ShapeElementType.NarrowingShapeElement
-                && lastShapeLine.ShapeElementType != ShapeElementType.HorizontalMultiStepShapeElement)
+            if (lastShapeLine.ShapeMainLineType != ShapeMainLineType.Narrowing
+                && lastShapeLine.ShapeMainLineType != ShapeMainLineType.MultiStepNarrowing)
             {
-                if (lastShapeLine.ShapeElementType != ShapeElementType.LineShapeElement
-                    && lastShapeLine.ShapeElementType != ShapeElementType.CurveShapeElement)
+                if (lastShapeLine.ShapeMainLineType != ShapeMainLineType.Undefined
+                    && lastShapeLine.ShapeMainLineType != ShapeMainLineType.WithoutFunction)
                 {
                     return false;
                 }
-                if (lastShapePatternGraphItem.ShapeElementType != ShapeElementType.NarrowingShapeElement)
+                if (lastShapePatternGraphItem.ShapeMainLineType != ShapeMainLineType.Narrowing)
                 {
                     return false;
                 }
             }
 
-            lastOverlapNarrowing = lastShapeLine.ShapeElementType == ShapeElementType.HorizontalMultiStepShapeElement;
+            lastOverlapNarrowing = lastShapeLine.ShapeMainLineType == ShapeMainLineType.MultiStepNarrowing;
             UnionKeyOrId? nullableUnion;
             if (lastOverlapNarrowing)
             {
                 IMultiStepNarrowingRef multiStepNarrowingRef = null;
                 UnionKeyOrId narrowingShapeRef;
-                nullableUnion = lastShapeLine.MultiStepNarrowing.NarrowingShapeRef;
+                nullableUnion = lastShapeLine.MultiStepNarrowing.FillingUnionKeyOrId;
                 // Reference precedence is the shape line, then the pattern graph item, then the
                 // pattern defaults. For multi-step, a reference whose key is 0 counts as unset.
                 if (nullableUnion.HasValue
@@ -399,7 +399,7 @@ namespace A
                 }
                 else
                 {
-                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowing.NarrowingShapeRef;
+                    nullableUnion = lastShapePatternGraphItem.MultiStepNarrowing.FillingUnionKeyOrId;
                     if (nullableUnion.HasValue
                         && !nullableUnion.GetValueOrDefault().IsEmpty
                         && nullableUnion.GetValueOrDefault().Key.Key != 0)
@@ -407,55 +407,55 @@ namespace A
                         narrowingShapeRef = nullableUnion.GetValueOrDefault();
                         multiStepNarrowingRef = lastShapePatternGraphItem.MultiStepNarrowing;
                     }
-                    else if (patternDefaults.MultiStepNarrowingShapeRef.IsEmpty)
+                    else if (patternDefaults.MultiStepNarrowingFillingUnionKeyOrId.IsEmpty)
                     {
                         return false;
                     }
                     else
                     {
-                        narrowingShapeRef = patternDefaults.MultiStepNarrowingShapeRef;
+                        narrowingShapeRef = patternDefaults.MultiStepNarrowingFillingUnionKeyOrId;
                     }
                 }
 
                 // The multi-step reference must resolve to a set step shape tagged MultiStep.
-                StepShapeTableItemDataBase narrowingShape = ams.PatternElementAccess.FindStepShape(narrowingShapeRef);
+                RegionizedElementEntry narrowingShape = ams.ElementCatalog.GetRegionizedElement(narrowingShapeRef);
                 if (narrowingShape == null)
                 {
-                    ams.IntensionErrors.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    ams.EvidenceMessages.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
-                if (narrowingShape.IsBare || narrowingShape.Tag != StepShapeTableItemTags.MultiStep)
+                if (narrowingShape.ElementData == null || narrowingShape.ElementData.GeneratorType != GeneratorType.MultiStep)
                 {
-                    ams.IntensionErrors.Add(new ReferencedMultiStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    ams.EvidenceMessages.Add(new ReferencedMultiStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
                 FVV stage = GetTableEdgeStage(lastShapeLine.Key);
                 if (stage == null)
                 {
-                    ams.IntensionErrors.Add(new MissingPatternShapeElementError(lastShapeLine.Key.Key, TableDirection));
+                    ams.EvidenceMessages.Add(new ZMJ(lastShapeLine.Key.Key, TableDirection));
                     return false;
                 }
-                IRegionizedKnittingElementData regionizedKnittingElementData = narrowingShape.GetKnittingElementData(narrowingShapeRef, WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams), stage.MachineKind);
+                IRegionizedKnittingElementData regionizedKnittingElementData = narrowingShape.GetRegionizedData(narrowingShapeRef, ams.Is1x1Technic, stage.IsRightHalf);
                 if (regionizedKnittingElementData == null)
                 {
-                    ams.IntensionErrors.Add(new WrongMultiStepKnittingElementDataError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    ams.EvidenceMessages.Add(new WrongMultiStepKnittingElementDataError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
-                lastShapeKey = KnittingElementDataFunctions.GetFeatureKey(regionizedKnittingElementData.KnittingElement);
+                lastShapeKey = regionizedKnittingElementData.MetaData.Key;
                 // Write-back happens only for id references. The resolved feature key is stored as
                 // a key reference on whichever object supplied the reference, or on the defaults
                 // when neither did.
-                if (ams.WriteStepShapeBackValues)
+                if (ams.IsLocalizeKnittingElementKeys)
                 {
                     if (narrowingShapeRef.IsId)
                     {
                         if (multiStepNarrowingRef != null)
                         {
-                            MultiStepNarrowingRefFunctions.SetMultiStepChangingNarrowingOffsetRef(multiStepNarrowingRef, new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey)));
+                            multiStepNarrowingRef.FillingUnionKeyOrId = new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey));
                         }
                         else
                         {
-                            DefaultShapeLineValuesFunctions.SetMultiStepNarrowingShapeRef(patternDefaults, new UnionKeyOrId(lastShapeKey));
+                            patternDefaults.MultiStepNarrowingFillingUnionKeyOrId = new UnionKeyOrId(lastShapeKey);
                         }
                     }
                 }
@@ -466,7 +466,7 @@ namespace A
                 UnionKeyOrId narrowingShapeRef;
                 // Here any set reference counts; a zero key is not rejected as it is for
                 // multi-step.
-                nullableUnion = lastShapeLine.Narrowing.NarrowingStepRef;
+                nullableUnion = lastShapeLine.Narrowing.FillingUnionKeyOrId;
                 if (nullableUnion.HasValue && !nullableUnion.GetValueOrDefault().IsEmpty)
                 {
                     narrowingShapeRef = nullableUnion.GetValueOrDefault();
@@ -474,81 +474,81 @@ namespace A
                 }
                 else
                 {
-                    nullableUnion = lastShapePatternGraphItem.Narrowing.NarrowingStepRef;
+                    nullableUnion = lastShapePatternGraphItem.Narrowing.FillingUnionKeyOrId;
                     if (nullableUnion.HasValue && !nullableUnion.GetValueOrDefault().IsEmpty)
                     {
                         narrowingShapeRef = nullableUnion.GetValueOrDefault();
                         narrowingStepRef = lastShapePatternGraphItem.Narrowing;
                     }
-                    else if (patternDefaults.NarrowingStepShapeRef.IsEmpty)
+                    else if (patternDefaults.NarrowingFillingUnionKeyOrId.IsEmpty)
                     {
                         return false;
                     }
                     else
                     {
-                        narrowingShapeRef = patternDefaults.NarrowingStepShapeRef;
+                        narrowingShapeRef = patternDefaults.NarrowingFillingUnionKeyOrId;
                     }
                 }
 
-                StepShapeTableItemDataBase narrowingStepShape = ams.PatternElementAccess.FindStepShape(narrowingShapeRef);
+                RegionizedElementEntry narrowingStepShape = ams.ElementCatalog.GetRegionizedElement(narrowingShapeRef);
                 if (narrowingStepShape == null)
                 {
-                    ams.IntensionErrors.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    ams.EvidenceMessages.Add(new ReferencedStepShapeRefError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
                 // A plain narrowing needs an Overlap or Step tag.
-                if (narrowingStepShape.IsBare ||
-                    (narrowingStepShape.Tag != StepShapeTableItemTags.Overlap
-                    && narrowingStepShape.Tag != StepShapeTableItemTags.Step))
+                if (narrowingStepShape.ElementData == null ||
+                    (narrowingStepShape.ElementData.GeneratorType != GeneratorType.Overlap
+                    && narrowingStepShape.ElementData.GeneratorType != GeneratorType.Step))
                 {
-                    ams.IntensionErrors.Add(new ReferencedStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    ams.EvidenceMessages.Add(new ReferencedStepShapeTagError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
                 FVV stage2 = GetTableEdgeStage(lastShapeLine.Key);
                 if (stage2 == null)
                 {
-                    ams.IntensionErrors.Add(new MissingPatternShapeElementError(lastShapeLine.Key.Key, TableDirection));
+                    ams.EvidenceMessages.Add(new ZMJ(lastShapeLine.Key.Key, TableDirection));
                     return false;
                 }
-                IRegionizedKnittingElementData regionizedKnittingElementData2 = narrowingStepShape.GetKnittingElementData(narrowingShapeRef, WovenIntensionOptionsHelper.GetNarrowTrimEdgeOnTurnback(ams), stage2.MachineKind);
+                IRegionizedKnittingElementData regionizedKnittingElementData2 = narrowingStepShape.GetRegionizedData(narrowingShapeRef, ams.Is1x1Technic, stage2.IsRightHalf);
                 if (regionizedKnittingElementData2 == null)
                 {
-                    ams.IntensionErrors.Add(new WrongKnittingElementDataError(lastShapeLine.Key.Key, narrowingShapeRef));
+                    ams.EvidenceMessages.Add(new WrongKnittingElementDataError(lastShapeLine.Key.Key, narrowingShapeRef));
                     return false;
                 }
-                lastShapeKey = KnittingElementDataFunctions.GetFeatureKey(regionizedKnittingElementData2.KnittingElement);
-                if (ams.WriteStepShapeBackValues)
+                lastShapeKey = regionizedKnittingElementData2.MetaData.Key;
+                if (ams.IsLocalizeKnittingElementKeys)
                 {
                     if (narrowingShapeRef.IsId)
                     {
                         if (narrowingStepRef != null)
                         {
-                            NarrowingStepRefFunctions.SetNarrowingChangingWidthRef(narrowingStepRef, new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey)));
+                            narrowingStepRef.FillingUnionKeyOrId = new UnionKeyOrId?(new UnionKeyOrId(lastShapeKey));
                         }
                         else
                         {
-                            DefaultShapeLineValuesFunctions.SetNarrowingStepShapeRef(patternDefaults, new UnionKeyOrId(lastShapeKey));
+                            patternDefaults.NarrowingFillingUnionKeyOrId = new UnionKeyOrId(lastShapeKey);
                         }
                     }
                 }
             }
 
             // Narrowing look uses the same precedence: shape line, graph item, then defaults.
-            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.Narrowing.NarrowingLook;
+            ShapeNarrowingLook? nullableNarrowingLook = lastShapeLine.Narrowing.ShapeNarrowingLook;
             if (nullableNarrowingLook.HasValue)
             {
                 lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
             }
             else
             {
-                nullableNarrowingLook = lastShapePatternGraphItem.Narrowing.NarrowingLook;
+                nullableNarrowingLook = lastShapePatternGraphItem.Narrowing.ShapeNarrowingLook;
                 if (nullableNarrowingLook.HasValue)
                 {
                     lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, nullableNarrowingLook.GetValueOrDefault());
                 }
                 else
                 {
-                    lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingLook);
+                    lastShapeFlags = ShapeFlagsEncoder.SetNarrowingLook(lastShapeFlags, patternDefaults.NarrowingShapeNarrowingLook);
                 }
             }
             // Overlap width is always set to Two here. This value feeds the width used by the
@@ -561,25 +561,31 @@ namespace A
             }
             // Offset precedence is the shape line, then the graph item, then the defaults. A
             // resulting 0 makes the caller skip the edge.
-            ushort? nullableBaseStepsPerRepeat = lastShapeLine.Narrowing.BaseStepsPerRepeat;
+            ushort? nullableBaseStepsPerRepeat = lastShapeLine.Narrowing.Width;
             if (nullableBaseStepsPerRepeat.HasValue)
             {
                 lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();
             }
             else
             {
-                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.Narrowing.BaseStepsPerRepeat;
+                nullableBaseStepsPerRepeat = lastShapePatternGraphItem.Narrowing.Width;
                 if (nullableBaseStepsPerRepeat.HasValue)
                 {
                     lastOverlapNarrowingOffset = nullableBaseStepsPerRepeat.GetValueOrDefault();
                 }
                 else
                 {
-                    lastOverlapNarrowingOffset = patternDefaults.BaseStepsPerRepeat;
+                    lastOverlapNarrowingOffset = patternDefaults.NarrowingWidth;
                 }
             }
             return true;
         }
+
+        /// <summary>
+        /// Whether a narrowed feature's trace start is trimmed to the split of the table (the
+        /// narrowing trace's switch, which nothing here sets); kept as set, off until set.
+        /// </summary>
+        private bool IsSplitTableTrimValid { get; set; }
     }
 
 }

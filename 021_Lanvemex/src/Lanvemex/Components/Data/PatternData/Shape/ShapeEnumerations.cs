@@ -1312,6 +1312,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Widen towards the right side.</summary>
 		ToRight,
+
+		/// <summary>Towards the inside of the shape (a narrowed feature of the shape rasterizer's
+		/// narrowing trace; added at the end).</summary>
+		Inward,
 	} //enum ShapeSteppingDirection
 
 	/// <summary>Specifies the needle depth of a widening.</summary>
