@@ -110,6 +110,9 @@ namespace A
 
         public bool IsLocalizeKnittingElementKeys { get; set; }
 
+        /// <summary>Whether a fill's id reference is replaced by the key it resolves to (ShapeElementRasterizer); kept as set.</summary>
+        public bool UpdateReferences { get; set; }
+
         public void MergeEvidenceMessages()
         {
             // Keeps one message per hash code, so two messages with equal GetHashCode collapse

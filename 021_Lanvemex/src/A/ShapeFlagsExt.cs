@@ -14,5 +14,16 @@ namespace A
 		{
 			return flags.GetNarrowingOverlapWidth() != 0 || flags.GetNarrowingSteppingDirection() != 0 || flags.GetNarrowingLook() != 0;
 		}
+
+		// A crasher element's marks (ShapeElementRasterizer), on the encoder's single bits, none of
+		// which is free: its left key and right key are the docking left and right bits, its fill on
+		// an edge outside or inside the base element the separation and shape separation bits.
+		public static ShapeFlags WithCrasherStart(this ShapeFlags flags, bool set) { return flags.SetDockingLeft(set); }
+
+		public static ShapeFlags WithCrasherEnd(this ShapeFlags flags, bool set) { return flags.SetDockingRight(set); }
+
+		public static ShapeFlags WithExternalEdge(this ShapeFlags flags, bool set) { return flags.SetSeparation(set); }
+
+		public static ShapeFlags WithInternalEdge(this ShapeFlags flags, bool set) { return flags.SetShapeSeparation(set); }
 	}
 }

@@ -22,7 +22,7 @@ namespace A
 		private void RasterizeRaw()
 		{
 			var pattern = this.ams.Needles;
-			var isCrasherShapeElement = this.amt.IsCrasher;
+			var isCrasherShapeElement = this.amt.ShapeElementType == ShapeElementType.Crasher;
 			var firstColumnWithRawData = this.amx;
 			var fillItemWidth = this.amt.ZIndex;
 			// A priority of zero means level 1 for normal raw shapes. Crasher raw shapes keep
@@ -123,11 +123,11 @@ namespace A
 			// symbol and transparent colour keys.
 			if (firstColumnWithRawData < this.amx)
 			{
-				var statContainer = this.ams.Pattern.ElementStates;
+				var statContainer = this.ams.Needles;
 				var rowStyleBack = pattern.GetFrontNeedleActions(firstColumnWithRawData);
 				for (var j = firstColumnWithRawData + 1; j <= this.amx; j++)
 				{
-					if (statContainer[j].States.GetValue(RowStateKind.ShapeElement) != null)
+					if (statContainer.acty(j).Any(k => k.Key != 0))
 					{
 						var sp = pattern.GetFrontNeedleActions(j);
 						var sr = pattern.GetRearNeedleActions(j);
@@ -251,10 +251,10 @@ namespace A
 				var alreadyFirstColumnWithHorizontalKey = false;
 				// Uses the first rasterizer marked as main. First throws when none is marked, so a
 				// crasher needs a main element to exist.
-				var mainOffsetX = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsReference).Origin.X;
+				var mainOffsetX = ((IEnumerable<EVV>)this.ams.CurrentRasterizeSingleShape.GetElements()).First(r => r.IsReference).Origin.X;
 				// The edge counts as external when this shape's first point lies left of the main
 				// element's origin; the choice holds for the whole shape, not per row.
-				var edgeIsExternal = this.IsOdd
+				var edgeIsExternal = this.HasLeftSide
 					? this.amu.GetPoints().First().X < mainOffsetX
 					: this.amv.GetPoints().First().X < mainOffsetX;
 
@@ -331,19 +331,19 @@ namespace A
 				fillItemWidth = 1;
 			}
 
-			var fill = this.amt.ShapeElementFillOptions;
+			var fill = this.amt.FillOptionsRef;
 			UnionKeyOrId key;
-			switch (fill.Fill)
+			switch (fill.FillKind)
 			{
 				case FillKind.WHOLETRANSPARENT:
 					{
 						isInsideEdge = true;
-						if (fill.SingleTransparentKey.Key != 0)
+						if (fill.FillColorKey.Key != 0)
 						{
-							colorKey = fill.SingleTransparentKey;
+							colorKey = fill.FillColorKey;
 						}
 
-						key = fill.KeyFrom;
+						key = fill.FillElement;
 						if (key.IsEmpty)
 						{
 							break;
@@ -352,12 +352,12 @@ namespace A
 						// A transparent id maps straight to a front and rear needle action pair.
 						// Any other id is treated as a knitting element and is repeated as nodes
 						// after the fill.
-						if (this.ams.Keys.IsIdTransparent(fill.KeyFrom))
+						if (this.ams.ElementCatalog.ContainsNeedleAction(fill.FillElement))
 						{
-							key = fill.KeyFrom;
-							var pair = this.ams.Keys.GetNeedleActionIdValuePairFromTid(key.Id);
-							frontAction = pair.Key;
-							rearAction = pair.Value;
+							key = fill.FillElement;
+							var pair = this.ams.ElementCatalog.GetNeedleAction(key.ToString());
+							frontAction = pair.FrontAction;
+							rearAction = pair.RearAction;
 						}
 						else
 						{
@@ -369,7 +369,7 @@ namespace A
 
 				case FillKind.IDENTIFIER:
 					{
-						key = fill.NodesTransparentKey;
+						key = fill.FillElement;
 						if (!key.IsEmpty)
 						{
 							isInsideNodes = true;
@@ -387,7 +387,7 @@ namespace A
 				var bottomKeys = pattern.GetBottomKeys(rowIndex);
 				// A row with no colour indices ignores its keys and only fills, or skips, cells
 				// based on the carried isInWork state.
-				var staffelLaenge = Enumerable.Count(this.GetColorIndizes(rowIndex));
+				var staffelLaenge = Enumerable.Count(pattern.GetFrontColorKeys(rowIndex));
 				var frontActions = pattern.GetFrontNeedleActions(rowIndex);
 				var rearActions = pattern.GetRearNeedleActions(rowIndex);
 				var actionKeys = pattern.GetActionKeys(rowIndex);
@@ -480,18 +480,18 @@ namespace A
 
 			if (isInsideNodes)
 			{
-				if (fill.Fill == FillKind.WHOLETRANSPARENT)
+				if (fill.FillKind == FillKind.WHOLETRANSPARENT)
 				{
-					var aa = this.ams.Keys.GetKnittingFunctionDataFromBackgroundId(fill.KeyFrom);
+					var aa = this.ams.ElementCatalog.GetRegionizedElement(fill.FillElement);
 					if (aa != null)
 					{
-						if (aa.IsValid)
+						if (aa.ElementData != null)
 						{
 							// The references update only when the data is valid, because aj comes
 							// from that branch. When UpdateReferences is set, an id reference is
 							// replaced by the resolved definition key so later loads find it by
 							// key.
-							var aj = aa?.Data(fill.KeyFrom, this.ams.IsHalfGauge, false);
+							var aj = aa?.GetRegionizedData(fill.FillElement, false, false);
 							if (aj != null)
 							{
 								this.RasterNodes(aj, this.amj.X, this.amj.Y);
@@ -499,10 +499,10 @@ namespace A
 
 							if (this.ams.UpdateReferences)
 							{
-								key = fill.KeyFrom;
+								key = fill.FillElement;
 								if (key.IsId)
 								{
-									fill.KeyFrom = new UnionKeyOrId(aj.Definition.Key);
+									fill.FillElement = new UnionKeyOrId(aj.MetaData.Key);
 								}
 							}
 						}
@@ -510,7 +510,7 @@ namespace A
 				}
 				else
 				{
-					var al = this.ams.Keys.GetDjControlElementDataFromBackgroundId(fill.NodesTransparentKey);
+					var al = this.ams.ElementCatalog.GetRegionizedElement(fill.FillElement)?.ElementData.Element;
 					if (al == null)
 					{
 						// Returning here also skips the pattern fill below when the control
@@ -520,32 +520,32 @@ namespace A
 
 					int continuationOffsetX;
 					int continuationOffsetY;
-					if (fill.NodeAlignment == NodeAlignment.MainElement)
+					if (fill.FillReferenceStartPosition == ShapeElementReferencePosition.Base)
 					{
 						// The node repeat is anchored to the first rasterizer marked as node
 						// origin; First throws when none is marked. For odd shapes the last point
 						// is the anchor, otherwise the start position, plus the configured offset.
-						var mainElement = ((IEnumerable<EVV>)this.ams.ShapeElements.GetRasterizers()).First(r => r.IsNodeOrigin);
-						if (mainElement.IsOdd)
+						var mainElement = ((IEnumerable<EVV>)this.ams.CurrentRasterizeSingleShape.GetElements()).First(r => r.IsReference);
+						if (mainElement.HasLeftSide)
 						{
-							continuationOffsetX = mainElement.amu.GetPoints().Last().X + fill.NodeOffsetX;
-							continuationOffsetY = mainElement.amu.GetPoints().Last().Y + fill.NodeOffsetY;
+							continuationOffsetX = mainElement.amu.GetPoints().Last().X + fill.FillDistanceStitchesX;
+							continuationOffsetY = mainElement.amu.GetPoints().Last().Y + fill.FillDistanceStitchesY;
 						}
 						else
 						{
-							continuationOffsetX = mainElement.amv.StartPosition.X + fill.NodeOffsetX;
-							continuationOffsetY = mainElement.amv.StartPosition.Y + fill.NodeOffsetY;
+							continuationOffsetX = mainElement.amv.StartPosition.X + fill.FillDistanceStitchesX;
+							continuationOffsetY = mainElement.amv.StartPosition.Y + fill.FillDistanceStitchesY;
 						}
 					}
-					else if (this.IsOdd)
+					else if (this.HasLeftSide)
 					{
-						continuationOffsetX = this.amu.StartPosition.X + fill.NodeOffsetX;
-						continuationOffsetY = this.amu.StartPosition.Y + fill.NodeOffsetY;
+						continuationOffsetX = this.amu.StartPosition.X + fill.FillDistanceStitchesX;
+						continuationOffsetY = this.amu.StartPosition.Y + fill.FillDistanceStitchesY;
 					}
 					else
 					{
-						continuationOffsetX = this.amv.StartPosition.X + fill.NodeOffsetX;
-						continuationOffsetY = this.amv.StartPosition.Y + fill.NodeOffsetY;
+						continuationOffsetX = this.amv.StartPosition.X + fill.FillDistanceStitchesX;
+						continuationOffsetY = this.amv.StartPosition.Y + fill.FillDistanceStitchesY;
 					}
 
 					// Existing symbols are kept only in editing mode, even when the option is on.
@@ -553,11 +553,11 @@ namespace A
 					this.RasterNodes(al, continuationOffsetX, continuationOffsetY, checkSymbol);
 					if (this.ams.UpdateReferences)
 					{
-						key = fill.KeyFrom;
+						key = fill.FillElement;
 						if (key.IsId)
 						{
-							var backgroundKey = al.Definition.Background.Key;
-							fill.KeyFrom = new UnionKeyOrId(backgroundKey.ToFKey16());
+							var backgroundKey = al.MetaData.Key;
+							fill.FillElement = new UnionKeyOrId(backgroundKey);
 						}
 					}
 				}
@@ -565,7 +565,7 @@ namespace A
 
 			// The pattern fill runs last, so it is written over the area after the fill and the
 			// nodes.
-			if (fill.PatternKey.Key != 0 || !fill.PatternId.IsEmpty)
+			if (!fill.FillPatternElement.IsEmpty)
 			{
 				if (fill.PatternMode == FillPatternMode.Repeat)
 				{
@@ -584,15 +584,16 @@ namespace A
 		/// <param name="element">The knitting element data containing the template rows.</param>
 		/// <param name="startX">The column the repeat is aligned to.</param>
 		/// <param name="startY">The row the repeat is aligned to.</param>
-		private void RasterNodes(IRegionizedKnittingElementData element, int startX, int startY)
+		/// <param name="checkSymbol">Whether cells that already hold a symbol keep it.</param>
+		private void RasterNodes(IRegionizedKnittingElementData element, int startX, int startY, bool checkSymbol = false)
 		{
 			SymbolId[] templateSymbols = default;
 			Key16[] templateFrontColors = default;
 			Key16[] templateRearColors = default;
 			var pattern = this.ams.Needles;
-			var canvasRows = element.Template.Rows.ToArray();
+			var canvasRows = element.StateData.Rows.ToArray();
 			var rowCount = canvasRows.Length;
-			var columnCount = element.Template.Columns;
+			var columnCount = element.StateData.NrOfNeedles;
 			var fillItemWidth = this.amt.ZIndex;
 			if (fillItemWidth == 0)
 			{
@@ -650,12 +651,16 @@ namespace A
 							// level then blocks lower-priority elements.
 							if (actionLevels[columnIndex] <= fillItemWidth)
 							{
-								symbols[columnIndex] = templateSymbols[templateColumn];
+								if (!checkSymbol || symbols[columnIndex] == SymbolId.Empty)
+								{
+									symbols[columnIndex] = templateSymbols[templateColumn];
+								}
+
 								frontActions[columnIndex] = NeedleActionId.Element;
 								rearActions[columnIndex] = NeedleActionId.Element;
 								actionLevels[columnIndex] = fillItemWidth;
 								actionKeys[columnIndex] = Key16.Empty;
-								elementKeys[columnIndex] = element.Definition.Key;
+								elementKeys[columnIndex] = element.MetaData.Key;
 								elementColumns[columnIndex] = templateColumn;
 								elementRows[columnIndex] = templateRow;
 							}
@@ -688,6 +693,81 @@ namespace A
 				if (templateRow == rowCount)
 				{
 					templateRow = 0;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Writes the fill's pattern element over the inside of the shape element, repeated.
+		/// </summary>
+		private void RasterizePatternRepeat(IShapeElementFillOptionsRef fill)
+		{
+			this.RasterizePattern(fill, true);
+		}
+
+		/// <summary>
+		/// Writes the fill's pattern element once into the inside of the shape element.
+		/// </summary>
+		private void RasterizePatternSingle(IShapeElementFillOptionsRef fill)
+		{
+			this.RasterizePattern(fill, false);
+		}
+
+		/// <summary>
+		/// Writes the symbols and colours of the fill's pattern element (the catalog's) into the inside
+		/// cells, its first row and column at the shape's top left bound moved by the fill distances;
+		/// repeated, or once, where the levels let this element write.
+		/// </summary>
+		private void RasterizePattern(IShapeElementFillOptionsRef fill, bool repeat)
+		{
+			var entry = this.ams.ElementCatalog.GetPatternElement(fill.FillPatternElement);
+			if (entry == null)
+			{
+				return;
+			}
+
+			var rows = entry.PatternElement.StateData.Rows.ToArray();
+			var columnCount = entry.PatternElement.StateData.NrOfNeedles;
+			var pattern = this.ams.Needles;
+			var level = this.amt.ZIndex == 0 ? 1 : this.amt.ZIndex;
+			for (var rowIndex = this.amw; rowIndex <= this.amx; rowIndex++)
+			{
+				var patternRow = rowIndex - this.amw - fill.FillDistanceStitchesY;
+				if (rows.Length == 0 || (!repeat && (patternRow < 0 || patternRow >= rows.Length)))
+				{
+					continue;
+				}
+
+				var row = (ISimpleRowData)rows[((patternRow % rows.Length) + rows.Length) % rows.Length];
+				row.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetInternalBuffer(out SymbolId[] patternSymbols);
+				row.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).TryGetInternalBuffer(out Key16[] patternFrontColors);
+				row.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).TryGetInternalBuffer(out Key16[] patternRearColors);
+				var symbols = pattern.GetSymbols(rowIndex);
+				var actionLevels = pattern.GetNeedleActionLevels(rowIndex);
+				var frontColorKeys = pattern.GetFrontColorKeys(rowIndex);
+				var rearColorKeys = pattern.GetRearColorKeys(rowIndex);
+				var colorLevels = pattern.GetColorLevels(rowIndex);
+				for (var columnIndex = Math.Max(this.amj.X, 0); columnIndex <= this.amk.X && columnIndex < this.ams.Width; columnIndex++)
+				{
+					var patternColumn = columnIndex - this.amj.X - fill.FillDistanceStitchesX;
+					if (!this.amy[rowIndex, columnIndex].isInside || columnCount == 0 || (!repeat && (patternColumn < 0 || patternColumn >= columnCount)))
+					{
+						continue;
+					}
+
+					patternColumn = ((patternColumn % columnCount) + columnCount) % columnCount;
+					if (patternSymbols != null && actionLevels[columnIndex] <= level)
+					{
+						symbols[columnIndex] = patternSymbols[patternColumn];
+						actionLevels[columnIndex] = level;
+					}
+
+					if (patternFrontColors != null && patternRearColors != null && colorLevels[columnIndex] <= level)
+					{
+						frontColorKeys[columnIndex] = patternFrontColors[patternColumn];
+						rearColorKeys[columnIndex] = patternRearColors[patternColumn];
+						colorLevels[columnIndex] = level;
+					}
 				}
 			}
 		}

@@ -376,6 +376,12 @@ internal sealed class ShapeElementFillOptions : IShapeElementFillOptionsRef, IDa
 	/// <summary>How an inside element changes the symbols it fills; kept as set.</summary>
 	public SymbolChangeFlagType SymbolChangeFlag { get; set; }
 
+	/// <summary>Whether the fill's pattern element is repeated over the element or placed once (A's shape rasterizer); kept as set, repeat until set.</summary>
+	public FillPatternMode PatternMode { get; set; }
+
+	/// <summary>Whether the fill's nodes keep the symbols already in the cells they fill (A's shape rasterizer, in editing); kept as set.</summary>
+	public bool KeepExistingSymbols { get; set; }
+
 	public BorderBehaviour BorderBehaviour
 	{
 		get

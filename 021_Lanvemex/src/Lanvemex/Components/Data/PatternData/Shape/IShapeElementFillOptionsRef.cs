@@ -98,5 +98,15 @@ public interface IShapeElementFillOptionsRef : IDataContractRef
     /// fill unless none); kept as set, none until set.
     /// </summary>
     SymbolChangeFlagType SymbolChangeFlag { get; set; }
+    /// <summary>
+    /// Whether the fill's pattern element is repeated over the element or placed once (A's shape
+    /// rasterizer); kept as set, repeat until set.
+    /// </summary>
+    FillPatternMode PatternMode { get; set; }
+    /// <summary>
+    /// Whether the fill's nodes keep the symbols already in the cells they fill (A's shape
+    /// rasterizer, in editing); kept as set.
+    /// </summary>
+    bool KeepExistingSymbols { get; set; }
     event EventHandler<EventArgs<ShapeElementFillOptionsRefProperties>> Changed;
 }

@@ -1188,7 +1188,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MirrorPrint = 51,
 		Marker = 52,
 		Label = 53,
-		Area = 54
+		Area = 54,
+		// A crasher element, whose inside the shape rasterizer only marks and whose left and right
+		// keys it flags (ShapeElementRasterizer; added at the end).
+		Crasher = 55
 	}
 
 	/// <summary>

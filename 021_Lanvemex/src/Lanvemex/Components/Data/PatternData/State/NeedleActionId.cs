@@ -206,7 +206,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     SingleStitch = 0x95,
     UpsideStitch = 0x96,
     FrontNeedleAll = 0x97,
-    RearNeedleAll = 0x98
+    RearNeedleAll = 0x98,
+    // A knitting element's cell, whose actions the element's own rows give (the shape rasterizer's
+    // node fill), at the next free value.
+    Element = 0x99
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
