@@ -19,5 +19,8 @@ namespace A
 		public const int SidePositionLimit = HalfCenterLine;
 
 		public const int SideCorrection = 1;
+
+		// The longest needle assignment a fade-out takes (RasterizeShape), in needles.
+		public const int SupportedNeedleAssignmentLength = 64;
 	}
 }

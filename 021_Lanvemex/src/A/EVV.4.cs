@@ -493,6 +493,14 @@ namespace A {
                 get { return KnittingElementData; }
                 set { KnittingElementData = value; }
             }
+            public NeedleActionEntry KnittingElement
+            {
+                get { return NeedleAction; }
+                set { NeedleAction = value; }
+            }
+            // Whether the line's fade-out writes its element's colours too (its fade-out's
+            // UseKnittingElementColor).
+            public bool IsSetup => line.LineItem.FadeOut.UseKnittingElementColor;
         }
         [System.Diagnostics.DebuggerDisplay("GoreArea: Row={rowData.RowIndex}, RowRange={startIndexOfLine}-{endIndexOfLine}")]
         private struct RAV

@@ -1,4 +1,5 @@
 using Lanvemex.Components.Data.PatternData;
+using Lanvemex.Components.Data.PatternData.Shape;
 
 namespace A
 {
@@ -25,5 +26,15 @@ namespace A
 		public static ShapeFlags WithExternalEdge(this ShapeFlags flags, bool set) { return flags.SetSeparation(set); }
 
 		public static ShapeFlags WithInternalEdge(this ShapeFlags flags, bool set) { return flags.SetShapeSeparation(set); }
+
+		// RasterizeShape's marks: a needle marked for shortening carries a narrowing overlap (two
+		// where the shortening alternates), so that IsShortenFlags finds it; a fade-out needle its
+		// direction as the widening stepping direction.
+		public static ShapeFlags AssignForShortening(this ShapeFlags flags, bool alternating)
+		{
+			return flags.SetNarrowingOverlapWidth(alternating ? ShapeOverlapWidthNarrowing.Two : ShapeOverlapWidthNarrowing.One);
+		}
+
+		public static ShapeFlags AssignForFadeOut(this ShapeFlags flags, ShapeSteppingDirection direction) { return flags.SetWideningSteppingDirection(direction); }
 	}
 }

@@ -61,5 +61,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 		// How the element's border is laid, kept as set.
 		public global::Lanvemex.Components.Data.PatternData.Shape.BorderBehaviour BorderBehaviour { get; set; }
 		public double Thickness { get; set; }
+		// Whether the element is knitted crossed (the shape rasterizer), kept as set.
+		public bool IsCrossTest { get; set; }
 	}
 }

@@ -354,4 +354,7 @@ public interface IShapeElement : IDataContractRef, ILanvemexCloneable<IShapeElem
     /// The element's thickness, by which the size line correction offsets a point on an offset
     /// curve; kept as set.
     double Thickness { get; set; }
+    /// Whether the element is knitted crossed, so that the shape rasterizer's shadow pass does not stop
+    /// at a half action (RasterizeShape); kept as set, false until set.
+    bool IsCrossTest { get; set; }
 }

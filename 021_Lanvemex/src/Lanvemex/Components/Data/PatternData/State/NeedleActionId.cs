@@ -209,7 +209,11 @@ namespace Lanvemex.Components.Data.PatternData.State
     RearNeedleAll = 0x98,
     // A knitting element's cell, whose actions the element's own rows give (the shape rasterizer's
     // node fill), at the next free value.
-    Element = 0x99
+    Element = 0x99,
+    // The heel action the shape rasterizer's fade-out lines and shortened needles write, and the
+    // half action its shadow pass stops at (RasterizeShape), at the next free values.
+    Heel = 0x9A,
+    Half = 0x9B
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>

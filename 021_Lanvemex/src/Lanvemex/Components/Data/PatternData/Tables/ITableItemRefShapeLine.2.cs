@@ -251,6 +251,9 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         bool IsIntarsia { get; set; }
         System.Collections.Generic.IEnumerable<Key16> Overlays { get; set; }
         System.Collections.Generic.IEnumerable<Key16> References { get; set; }
+        // Whether the line is overcast, so that the shape rasterizer's shadow pass leaves its row
+        // unshortened (RasterizeShape); kept as set, false until set.
+        bool OverCast { get; set; }
 
         /// <summary>
         /// The line's segment data that the template manager reads and sets after a template load.

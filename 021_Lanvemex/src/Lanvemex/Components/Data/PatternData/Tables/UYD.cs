@@ -463,6 +463,8 @@ namespace A
 
         public System.Collections.Generic.IEnumerable<Key16> References { get; set; } = new Key16[0];
 
+        public bool OverCast { get; set; }
+
         public ShapeMainLineType ShapeMainLineType
         {
             get

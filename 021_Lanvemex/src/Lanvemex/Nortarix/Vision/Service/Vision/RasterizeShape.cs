@@ -45,12 +45,12 @@ namespace A
                         // forward), starting from the stepping direction.
                         flag = !flag;
                         if (flag) {
-                            var flowLineA = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Left, column, DirectionType.Left);
+                            var flowLineA = new JAV(FindLine(amy[y, column].leftKey), JDV.Left, column, DirectionType.Left);
                             if (IsFadeoutActive(flowLineA)) {
                                 jobMatrixElementQueue.Add(flowLineA);
                             }
                         } else {
-                            var flowLine = new JAV(GetLineReference(amy[y, column].leftKey), JDV.Right, column, DirectionType.Right);
+                            var flowLine = new JAV(FindLine(amy[y, column].leftKey), JDV.Right, column, DirectionType.Right);
                             if (IsFadeoutActive(flowLine)) {
                                 jobMatrixElementQueue.Add(flowLine);
                             }
@@ -60,12 +60,12 @@ namespace A
                     if (keyB != 0) {
                         flag = !flag;
                         if (flag) {
-                            var flowLineC = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Left, column, DirectionType.Left);
+                            var flowLineC = new JAV(FindLine(amy[y, column].rightKey), JDV.Left, column, DirectionType.Left);
                             if (IsFadeoutActive(flowLineC)) {
                                 jobMatrixElementQueue.Add(flowLineC);
                             }
                         } else {
-                            var flowLineD = new JAV(GetLineReference(amy[y, column].rightKey), JDV.Right, column, DirectionType.Right);
+                            var flowLineD = new JAV(FindLine(amy[y, column].rightKey), JDV.Right, column, DirectionType.Right);
                             if (IsFadeoutActive(flowLineD)) {
                                 jobMatrixElementQueue.Add(flowLineD);
                             }
@@ -103,13 +103,13 @@ namespace A
                                 boundaryRight.FadeOutWidth = (ushort)(boundaryRight.FadeOutWidth - ((ushort)(distance / 2)));
 
                                 // Prevent from out of matrix
-                                if (boundaryLeft.Column > GetEndColumn(boundaryRight)) {
+                                if (boundaryLeft.Column > boundaryRight.TargetColumn) {
                                     // Second trim step, applied when the already shortened region
                                     // would still reach past the partner's end column.
                                     boundaryLeft.FadeOutWidth = (ushort)(boundaryLeft.FadeOutWidth - ((ushort)(boundaryLeft.Column - boundaryRight.Column)));
                                 }
 
-                                if (boundaryRight.Column < GetEndColumn(boundaryLeft)) {
+                                if (boundaryRight.Column < boundaryLeft.TargetColumn) {
                                     boundaryRight.FadeOutWidth = (ushort)(boundaryRight.FadeOutWidth - ((ushort)(boundaryLeft.Column - boundaryRight.Column)));
                                 }
                             }
@@ -166,13 +166,12 @@ namespace A
         {
             UnionKeyOrId? keAssignment = null;
             ushort? regionizationWidth = null;
-            ITableItemRefShapeLine lineValuesInShapeTable = flowLine.LineReference.GetLineInTables();
+            ITableItemRefShapeLine lineValuesInShapeTable = flowLine.LineReference.LineItem;
             IFadeOutRef? flag = null;
-            if (lineValuesInShapeTable.IsValid()) {
-                var tableLine = ams.ShapeTable.Lines
-                                    .FindTableItem(lineValuesInShapeTable);
+            if (!lineValuesInShapeTable.IsBare) {
+                var tableLine = amt.LineReference[lineValuesInShapeTable.Key];
                 if (tableLine == null) {
-                    Key16 lineKey = Key16Ext.Compose(lineValuesInShapeTable.Key, lineValuesInShapeTable.GetTableType(), (ushort)ShapeMarkingListingIds.ShapeLine);
+                    Key16 lineKey = lineValuesInShapeTable.Key;
                     ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
                 } else {
                     keAssignment = tableLine.FadeOut.FillingUnionKeyOrId;
@@ -213,10 +212,10 @@ namespace A
                 }
 
                 if (!fadeOutKeAssignment.IsEmpty) {
-                    if (ams.KnittingElementManager.ManufacturingElementIsCached(fadeOutKeAssignment)) {
-                        var m = ams.KnittingElementManager.FindByKey(fadeOutKeAssignment);
+                    if (ams.ElementCatalog.ContainsRegionizedElement(fadeOutKeAssignment)) {
+                        var m = ams.ElementCatalog.GetRegionizedElement(fadeOutKeAssignment);
                         if (m != null) {
-                            var iRegionizedKnittingElementData = m.RegionizeKnittingData(fadeOutKeAssignment, ams.WobbleControlEnabled, flowLine.Key);
+                            var iRegionizedKnittingElementData = m.GetRegionizedData(fadeOutKeAssignment, false, flowLine.Horizontal == JDV.Right);
                             if (iRegionizedKnittingElementData == null) {
                                 // Each failing assignment is reported only once per rasterization,
                                 // tracked through failedKnittingElements.
@@ -224,12 +223,12 @@ namespace A
                                     ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
-                            } else if (iRegionizedKnittingElementData.ElementType != KnittingElementType.Needle) {
+                            } else if (iRegionizedKnittingElementData.KnittingElementType != KnittingElementTypes.Needle) {
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
                                     ams.Output.Add(new InvalidPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
                                 }
-                            } else if (iRegionizedKnittingElementData.Pattern.GetPatternLength() > Constant.SupportedNeedleAssignmentLength) {
+                            } else if (iRegionizedKnittingElementData.StateData.NrOfNeedles > Constant.SupportedNeedleAssignmentLength) {
                                 if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
                                     ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
                                     ami.failedKnittingElements.Add(fadeOutKeAssignment);
@@ -242,19 +241,19 @@ namespace A
                                     if (ams.IsCollectingOutput) {
                                         UnionKeyOrId unionKeyOrId = flag.FillingUnionKeyOrId.GetValueOrDefault();
                                         if (unionKeyOrId.IsKey) {
-                                            flag.FillingUnionKeyOrId = new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key);
+                                            flag.FillingUnionKeyOrId = new UnionKeyOrId(iRegionizedKnittingElementData.MetaData.Key);
                                         }
                                     }
                                 } else {
                                     // With no explicit assignment, the resolved key is stored as
                                     // the default for the shape.
-                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), new UnionKeyOrId(iRegionizedKnittingElementData.KnittingElement.Key));
+                                    SetDefaultKeAssignment(DefaultShapeLineValues(amt), new UnionKeyOrId(iRegionizedKnittingElementData.MetaData.Key));
                                 }
                             }
                         }
-                    } else if (ams.KnittingElementManager.Contains(fadeOutKeAssignment)) {
+                    } else if (ams.ElementCatalog.ContainsNeedleAction(fadeOutKeAssignment)) {
                         flowLine.KnittingElement =
-                            ams.KnittingElementManager.FindByPatternPosition(fadeOutKeAssignment.Key);
+                            ams.ElementCatalog.GetNeedleAction(fadeOutKeAssignment.ToString());
                         if (flowLine.KnittingElement == null) {
                             if (!ami.failedKnittingElements.Contains(fadeOutKeAssignment)) {
                                 ams.Output.Add(new MissingReferenceToPatternMessage(lineValuesInShapeTable.Key.Key, fadeOutKeAssignment));
@@ -311,9 +310,9 @@ namespace A
             int[]? colorPriorities = null;
             Key16[]? colorIndicesFront = null;
             Key16[]? colorIndicesRear = null;
-            var item = knittingData.Pattern.Rows.First();
+            var item = knittingData.StateData.Rows.First();
             SymbolId[]? symbolIds = null;
-            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.NeedleSymbolId).TryGetInternalBuffer(out symbolIds);
+            bool isWithSymbols = ((ISimpleRowData)item).GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).TryGetInternalBuffer(out symbolIds);
             if (flowLine.IsSetup) {
                 colorsFront = knittingTables.GetColorsFront(row);
                 colorsRear = knittingTables.GetColorsRear(row);
@@ -323,19 +322,19 @@ namespace A
             }
 
             ushort type = (ushort)item.RowIndex;
-            FKey16 source2 = knittingData.KnittingElement.Key;
-            int patternWidth = knittingData.Pattern.Width;
+            FKey16 source2 = knittingData.MetaData.Key;
+            int patternWidth = knittingData.StateData.NrOfNeedles;
             int colorIndexUseDefault = amt.ZIndex;
             // A zero priority, or one below the base, falls back to the base priority, and never
             // below 1.
-            if (colorIndexUseDefault == 0 || colorIndexUseDefault < amt.BasePriority) {
-                colorIndexUseDefault = Math.Max(1, amt.BasePriority);
+            if (colorIndexUseDefault == 0 || colorIndexUseDefault < BasePriority) {
+                colorIndexUseDefault = Math.Max(1, BasePriority);
             }
 
             // Left boundaries fade backward, so the span runs from the end column up to the line's
             // column. Right boundaries run the other way.
-            ushort leftColum = flowLine.Horizontal == JDV.Left ? GetEndColumn(flowLine) : flowLine.Column;
-            ushort rightColum = flowLine.Horizontal == JDV.Left ? flowLine.Column : GetEndColumn(flowLine);
+            ushort leftColum = flowLine.Horizontal == JDV.Left ? flowLine.TargetColumn : flowLine.Column;
+            ushort rightColum = flowLine.Horizontal == JDV.Left ? flowLine.Column : flowLine.TargetColumn;
 
             // Start shortening in a way that alternatingly rows are not considered.
             if (ams.WobbleControlEnabled) {
@@ -370,8 +369,8 @@ namespace A
                     elementKeys[leftColumn] = source2;
                     patternColumns[leftColumn] = colorPosition;
                     patternRows[leftColumn] = type;
-                    source[leftColumn] = flowLine.LineReference.Source;
-                    ams.Output.NeedleAssigned(row, leftColumn, flowLine.LineReference.Source,
+                    source[leftColumn] = flowLine.LineReference.Key;
+                    ams.Output.NeedleAssigned(row, leftColumn, flowLine.LineReference.Key,
                         FloatingFormInfoItemSectionKind.KnittingElement, Key16.Empty);
                 }
 
@@ -403,12 +402,12 @@ namespace A
             var symbolIds1 = rasterizationKnatting.GetSymbols(row);
             var mSrcValue1 = rasterizationKnatting.GetSources(row);
             int colorIndexUseDefault = amt.ZIndex;
-            if (colorIndexUseDefault == 0 || colorIndexUseDefault < amt.BasePriority) {
-                colorIndexUseDefault = Math.Max(1, amt.BasePriority);
+            if (colorIndexUseDefault == 0 || colorIndexUseDefault < BasePriority) {
+                colorIndexUseDefault = Math.Max(1, BasePriority);
             }
 
-            ushort left = data.Horizontal == JDV.Left ? GetEndColumn(data) : data.Column;
-            ushort right = data.Horizontal == JDV.Left ? data.Column : GetEndColumn(data);
+            ushort left = data.Horizontal == JDV.Left ? data.TargetColumn : data.Column;
+            ushort right = data.Horizontal == JDV.Left ? data.Column : data.TargetColumn;
             if (ams.WobbleControlEnabled) {
                 if (data.Horizontal == JDV.Left) {
                     ushort offsetInPixel = (ushort)((right - left + 1) * LimitedMinDistanceOfShapeFlags);
@@ -427,8 +426,8 @@ namespace A
                 // Writing also stops at the table's column count.
                 for (ushort column = left; column <= right && column < ams.ColumnCount; ++column) {
                     if (priorities[column] <= colorIndexUseDefault) {
-                        needleActionsLeft[column] = figure.NeedleActionId;
-                        needleActionsRight[column] = figure.NeedleActionIdRight;
+                        needleActionsLeft[column] = figure.FrontAction;
+                        needleActionsRight[column] = figure.RearAction;
                         // With wobble control, columns where the running distance is a multiple of
                         // 10 are forced to plain knit.
                         if (ams.WobbleControlEnabled && needleMarkDistance % 10 == 0) {
@@ -438,7 +437,7 @@ namespace A
 
                         symbolIds1[column] = SymbolId.NotSet;
                         priorities[column] = colorIndexUseDefault;
-                        mSrcValue1[column] = data.LineReference.Source;
+                        mSrcValue1[column] = data.LineReference.Key;
                         ams.Output.NeedleAssigned(row, column, mSrcValue1[column], FloatingFormInfoItemSectionKind.KnittingElement, Key16.Empty);
                     }
 
@@ -485,13 +484,11 @@ namespace A
                             continue;
                         }
 
-                        ShapeLineReference? fKey = GetLineReference(amy[row, column2].rightKey);
-                        ShapeLineReference? knittingAssignmentKey = GetLineReference(amy[row, column2 + 1].leftKey);
-                        if (fKey != null && fKey.Key.GetOrCreateTableItemKey().TableType ==
-                            TableType.ShapeLineDefinitionsTableType && fKey.Key.GetOrCreateTableItemKey().EntryKey.Key == 0
+                        FVV fKey = FindLine(amy[row, column2].rightKey);
+                        FVV knittingAssignmentKey = FindLine(amy[row, column2 + 1].leftKey);
+                        if (fKey != null && fKey.Key.Key == 0
                             && knittingAssignmentKey != null) {
-                            if (knittingAssignmentKey.Key.GetOrCreateTableItemKey().TableType ==
-                                TableType.ShapeLineDefinitionsTableType && knittingAssignmentKey.Key.GetOrCreateTableItemKey().EntryKey.Key == 0) {
+                            if (knittingAssignmentKey.Key.Key == 0) {
                                 // When both lines are entry 0 of the line definitions table, the
                                 // row is left without a shortening mark.
                                 break;
@@ -499,16 +496,16 @@ namespace A
                         }
 
                         if (fKey != null) {
-                            ITableItemRefShapeLine tableLineValues = ams.ShapeTable.Lines.FindTableItem(fKey.GetLineInTables());
+                            ITableItemRefShapeLine tableLineValues = amt.LineReference[fKey.Key];
                             if (tableLineValues == null) {
-                                Key16 lineKey = Key16Ext.Compose(fKey.GetLineInTables().Key, fKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.LeftShapeLine);
+                                Key16 lineKey = fKey.Key;
                                 ams.Output.Add(new InvalidReferenceToLineMessage(lineKey.Key, SteppingDirection));
                                 // Any break marks that the first meeting point decides the row;
                                 // later columns are not checked.
                                 break;
                             }
 
-                            if (tableLineValues.FillingUnionKeyOrId.HasValue) {
+                            if (tableLineValues.KnittingElement.HasValue) {
                                 break;
                             }
 
@@ -518,14 +515,14 @@ namespace A
                         }
 
                         if (knittingAssignmentKey != null) {
-                            ITableItemRefShapeLine tableLineValues2 = ams.ShapeTable.Lines.FindTableItem(knittingAssignmentKey.GetLineInTables());
+                            ITableItemRefShapeLine tableLineValues2 = amt.LineReference[knittingAssignmentKey.Key];
                             if (tableLineValues2 == null) {
-                                Key16 lineKey2 = Key16Ext.Compose(knittingAssignmentKey.GetLineInTables().Key, knittingAssignmentKey.GetLineInTables().GetTableType(), (ushort)ShapeMarkingListingIds.RightShapeLine);
+                                Key16 lineKey2 = knittingAssignmentKey.Key;
                                 ams.Output.Add(new InvalidReferenceToLineMessage(lineKey2.Key, SteppingDirection));
                                 break;
                             }
 
-                            if (tableLineValues2.FillingUnionKeyOrId.HasValue) {
+                            if (tableLineValues2.KnittingElement.HasValue) {
                                 break;
                             }
 
@@ -717,6 +714,50 @@ namespace A
                     }
                 }
             }
+        }
+
+        // RasterizeShape's settings, this tree's own plain values: the margin in preview and the
+        // step of the wobble count (every tenth column knitted plain), the offset at which an edge
+        // looks for its neighbour line, the mark a key gets under wobble control, and the part of a
+        // fade-out span that wobble control keeps.
+        private const int ExactWobbleNeedle = 7;
+
+        private const int WobbleNeedleOffset = 1;
+
+        private const ushort Limit16 = 0x8000;
+
+        private const double LimitedMinDistanceOfShapeFlags = 0.5;
+
+        /// <summary>
+        /// Whether the shape is rasterized for a preview.
+        /// </summary>
+        private bool IsPreview => ams.Mode == RasterizeMode.Preview;
+
+        /// <summary>
+        /// The priority of the single shape's base element (its z index), 0 where it has none.
+        /// </summary>
+        private int BasePriority => ams.CurrentRasterizeSingleShape?.GetElements().FirstOrDefault(e => e.IsReference)?.amt.ZIndex ?? 0;
+
+        /// <summary>
+        /// The fade-out of the line with the key: its knitting element key (the line's, else the
+        /// element's default) and its width (likewise) as offset; false where no line has the key or
+        /// no knitting element key is set. The flags and the bottom fence flag are left as given.
+        /// </summary>
+        private bool TryGetFadeOutMetrics(ushort key, ref FKey16 keyAssignment, ref ShapeFlags shapeFlags, ref ushort offset, ref bool fromBottomFence, out ITableItemRefShapeLine? shapeLine)
+        {
+            shapeLine = FindLine(key)?.LineItem;
+            if (shapeLine == null) {
+                return false;
+            }
+
+            UnionKeyOrId assignment = shapeLine.FadeOut.FillingUnionKeyOrId ?? ami.defaultFadeOutKeAssignment;
+            if (assignment.IsEmpty || !assignment.IsKey) {
+                return false;
+            }
+
+            keyAssignment = assignment.Key;
+            offset = shapeLine.FadeOut.Width ?? ami.defaultFadeOutWidth;
+            return true;
         }
     }
 }
