@@ -113,6 +113,15 @@ namespace A
         /// <summary>Whether a fill's id reference is replaced by the key it resolves to (ShapeElementRasterizer); kept as set.</summary>
         public bool UpdateReferences { get; set; }
 
+        /// <summary>Whether the machine closes with a finishing (the action shape piece then gives a section its module key); kept as set.</summary>
+        public bool UseClosingFinishing { get; set; }
+
+        // The positions the action shape piece gives the needles of its body rows (by needle); kept as set.
+        public Dictionary<int, int> PositionsX { get; } = new Dictionary<int, int>();
+        public Dictionary<int, int> PositionsY { get; } = new Dictionary<int, int>();
+        public void SetPositionX(int position, int needle) { PositionsX[needle] = position; }
+        public void SetPositionY(int position, int needle) { PositionsY[needle] = position; }
+
         public void MergeEvidenceMessages()
         {
             // Keeps one message per hash code, so two messages with equal GetHashCode collapse

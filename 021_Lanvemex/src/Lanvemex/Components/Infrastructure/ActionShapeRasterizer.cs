@@ -9,59 +9,59 @@ using Lanvemex.Components.Data.PatternData.State;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.Data.PatternData.KnittingElement;
 
-namespace Lanvemex.Components.Infrastructure
+namespace A
 {
     /// <summary>
     /// Rasterization for action shape.
     /// </summary>
-    internal sealed partial class ActionShapeRasterizer : IRasterizeShapeElement
+    internal sealed partial class EVV : IRasterizeShapeElement
     {
         /// <summary>
         /// Rasterizes one action-shape section onto the given rows: body rows get raised needles,
         /// lower border rows get cleared or alternating needles, and upper border rows are added
-        /// above the section and marked. Problems are reported through owner.Messages rather than
+        /// above the section and marked. Problems are reported through ams.Messages rather than
         /// thrown.
         /// </summary>
-        private void Unfold(Key16 shapeKey, List<ElementSource> sources, IPatternElementStateData targetModule)
+        private void Unfold(Key16 shapeKey, List<RAV> sources, IPatternElementStateData targetModule)
         {
-            var kesKey = shapeKey.Develop(AbsoluteKeys.KesFull);
-            var sectionData = owner.PatternProvider.ShapeLines.SelectSectionData(kesKey);
+            var kesKey = shapeKey;
+            var sectionData = amt.LineReference[kesKey];
             if (sectionData == null)
             {
-                owner.Messages.Add(new CategoryIsNotFoundShape(kesKey));
+                ams.Messages.Add(new CategoryIsNotFoundShape(kesKey));
                 return;
             }
             // Only a changeable section may bring its own gore data. Otherwise, or when it brings
-            // none, the rasterizer's shared goreDataRef is used, so gore is never null below.
-            IGoreDataRef gore = sectionData.IsChangeableSection() ? sectionData.GoreData() : goreDataRef;
+            // none, the rasterizer's shared amp is used, so gore is never null below.
+            IGoreDataRef gore = sectionData.IsGoreKnitting ? sectionData.GoreDataForMainLine : amp;
             if (gore == null)
             {
-                gore = goreDataRef;
+                gore = amp;
             }
             // The counter restarts for every section. It counts how many rows have taken part in
             // the alternating pattern, which is capped at the section width.
-            sectionCounters[sectionData.Key()] = 0;
+            amq[sectionData.Key] = 0;
             var sectionModuleKey = FKey16.Empty;
             // Module extraction is skipped entirely for build-through gores, so sectionModuleKey
             // stays empty and no module key is stamped later.
-            if (!gore.IsBuildThrough())
+            if (!gore.IsBuildThrough)
             {
-                UnionKeyOrId? knittingElementKey = sectionData.KnittingElementId();
-                if (knittingElementKey.IsNonEmpty())
+                UnionKeyOrId? knittingElementKey = sectionData.KnittingElement;
+                if (knittingElementKey.HasValue && !knittingElementKey.Value.IsEmpty)
                 {
-                    var knittedElement = owner.KnittingModel.Retrieve(knittingElementKey.SelectKey());
+                    var knittedElement = ams.ElementCatalog.GetRegionizedElement(knittingElementKey.Value)?.ElementData.Element;
                     if (knittedElement != null)
                     {
                         // Only fabric elements can be cut into a module. Any other type is
                         // reported, and the section is still rasterized without a module key.
-                        if (knittedElement.KnittingElementType.AsKnittingElementType() !=
-                            KnittingElementType.Fabric)
+                        if (knittedElement.KnittingElementType !=
+                            KnittingElementTypes.Fabric)
                         {
-                            owner.Messages.Add(
+                            ams.Messages.Add(
                                 new ModuleIsNotSimpleFabricException
-                                    (sectionData.Key(),
-                                        knittedElement.KnittingElementType.Gender(),
-                                        knittingElementKey.SelectKey().Gender()
+                                    (sectionData.Key,
+                                        knittedElement.KnittingElementType,
+                                        knittingElementKey.Value
                                     )
                             );
                         }
@@ -69,36 +69,36 @@ namespace Lanvemex.Components.Infrastructure
                         {
                             var fabric = (IRegionizedKnittingElementData) knittedElement;
 
-                            var id = knittingElementKey.SelectKey();
-                            var gender = ((KeyOrId) id).Gender();
+                            var id = knittingElementKey.Value;
+                            var gender = id.IsId;
                             // The region is extracted reversed only when the section's shape key
                             // reversal equals 2. Other values extract it as is.
-                            var revert = sectionData.ShapeKeyReversed() == 2;
+                            var revert = sectionData.OffsetReversed;
 
-                            var module = fabric.ExtractByRegion(id.SelectId(), owner.Context, revert);
+                            var module = ams.ElementCatalog.GetRegionizedElement(id)?.GetRegionizedData(id, false, revert);
 
                             if (module == null)
                             {
-                                owner.Messages.Add(new EvidenceMessage(shapeKey.Key, gender.Gender()));
+                                ams.Messages.Add(new CategoryIsNotFoundShape(shapeKey));
                             }
                             else
                             {
                                 // The module key pairs the extracted element's type with 1. A
                                 // non-empty key here is what enables the module stamping further
                                 // down.
-                                sectionModuleKey = new FKey16((byte) module.KnittingElementType, 1);
+                                sectionModuleKey = new FKey16((ushort)(((byte) module.KnittingElementType << 8) | 1));
 
                                 // isPresented is computed but not read in the rest of this method.
-                                bool isPresented = modulesOnKnittingElement.Contains(sectionModuleKey);
+                                bool isPresented = amr.Contains(sectionModuleKey);
 
-                                if (owner.KnittingMachine.UseClosingFinishing())
+                                if (ams.UseClosingFinishing)
                                 {
                                     // The section's element id is replaced by the module key only
                                     // when closing finishing is used and the current id is not a
                                     // pure key. Pure keys are left untouched.
-                                    if (!((KeyOrId) sectionData.KnittingElementId().SelectKey()).IsPureKey())
+                                    if (!sectionData.KnittingElement.GetValueOrDefault().IsKey)
                                     {
-                                        sectionData.SetKnittingElementId(sectionModuleKey.Key.AsUnionKey());
+                                        sectionData.KnittingElement = new UnionKeyOrId(sectionModuleKey);
                                     }
                                 }
                             }
@@ -110,33 +110,33 @@ namespace Lanvemex.Components.Infrastructure
             // This is the total number of border rows, lower and upper. It is decremented once per
             // lower border row here and once per upper border row below. The row where it reaches
             // zero gets its source stored in metadata, which later sections read to stop widening.
-            var remainingHeight = gore.LowerBorderHeight() +
-                                  gore.UpperBorderHeight();
+            var remainingHeight = gore.NumberOfRowsInGore +
+                                  gore.NumberOfRowsAdditional;
             // actionPosition counts rows of this section and is compared to the lower border
             // boundary. It advances by the same step for every source.
             var actionPosition = OfsettDefines.KesHorzRowIndex;
             foreach (var source in sources)
             {
                 var frontAction = source.rowData
-                    .GetOrDefault(NeedleDataKind.NeedleActionFront)
+                    .GetOrDefault(NeedleDataKind.NeedleActionsFront)
                     .AsINeedleActionFrontRw();
                 var rearAction = source.rowData
-                    .GetOrDefault(NeedleDataKind.NeedleActionRear)
+                    .GetOrDefault(NeedleDataKind.NeedleActionsRear)
                     .AsINeedleActionRearRw();
 
                 var frontColor =
-                    source.rowData.GetOrDefault(NeedleDataKind.ColorIndexFront).AsNeedleColorIndexFront();
-                var rearColor = source.rowData.GetOrDefault(NeedleDataKind.ColorIndexRear).AsNeedleColorIndexRear();
+                    source.rowData.GetOrDefault(NeedleDataKind.ColorIndexesFront).AsNeedleColorIndexFront();
+                var rearColor = source.rowData.GetOrDefault(NeedleDataKind.ColorIndexesRear).AsNeedleColorIndexRear();
 
                 var flags = source.rowData.GetOrDefault(NeedleDataKind.ShapeFlags).AsNeedleShapeFlags();
 
                 var checkerboard = OfsettDefines.KesHorzRowIndex;
                 // Rows before the last LowerBorderHeight rows are body rows. For example, with 10
                 // sources and a lower border of 2, the last 2 rows take the border branch instead.
-                if (actionPosition < sources.Count - gore.LowerBorderHeight())
+                if (actionPosition < sources.Count - gore.NumberOfRowsInGore)
                 {
-                    for (var needleIndex = source.MinIndex;
-                        needleIndex <= source.MaxIndex;
+                    for (var needleIndex = source.First;
+                        needleIndex <= source.Last;
                         needleIndex += OfsettDefines.KesHorzRowIndex
                         )
                     {
@@ -145,37 +145,37 @@ namespace Lanvemex.Components.Infrastructure
                         frontAction.Set(needleIndex, NeedleActionId.NeedleUp);
                         rearAction.Set(needleIndex, NeedleActionId.NeedleUp);
                         
-                        frontColor.Set(needleIndex, ColorKeyDefinitions.SystemPurlBackRelated);
-                        rearColor.Set(needleIndex, ColorKeyDefinitions.SystemPurlBackRelated);
+                        frontColor.Set(needleIndex, ColorKeyDefinitions.SystemPurlBackRelated.ToKey16());
+                        rearColor.Set(needleIndex, ColorKeyDefinitions.SystemPurlBackRelated.ToKey16());
 
                         flags.Set(needleIndex, flags.Get(needleIndex) | NeedleShapeFlags.IsPartOfShape);
                         // Both X and Y are set from the row's Y position. If the row has no
                         // position, PositionYOrMinusOne yields -1.
-                        owner.KnittingModel.SetPositionX(source.rowData.PositionYOrMinusOne(), needleIndex);
-                        owner.KnittingModel.SetPositionY(source.rowData.PositionYOrMinusOne(), needleIndex);
+                        ams.SetPositionX(source.rowData.PositionYOrMinusOne(), needleIndex);
+                        ams.SetPositionY(source.rowData.PositionYOrMinusOne(), needleIndex);
                     }
                 }
                 else
                 {
                     // Only the first Width border rows of a section take part in alternating.
                     // After that every border needle is simply emptied.
-                    var attachOnSave = sectionCounters[sectionData.Key()] < sectionData.Width;
-                    for (var needleIndex = source.MinIndex;
-                        needleIndex <= source.MaxIndex;
+                    var attachOnSave = amq[sectionData.Key] < sectionData.Width;
+                    for (var needleIndex = source.First;
+                        needleIndex <= source.Last;
                         needleIndex += OfsettDefines.KesHorzRowIndex
                         )
                     {
-                        if (gore.SaveFormModule() && attachOnSave)
+                        if (gore.SaveFormModule && attachOnSave)
                         {
                             if (checkerboard == OfsettDefines.KesHorzRowIndex)
                             {
                                 // The first alternating row of a section starts its pattern one
                                 // step after the first needle, and later rows start on the first
                                 // needle. This offsets consecutive rows.
-                                checkerboard = sectionCounters[sectionData.Key()] == 0
+                                checkerboard = amq[sectionData.Key] == 0
                                                     ? needleIndex + OfsettDefines.KesHorzRowIndex
                                                     : needleIndex;
-                                sectionCounters[sectionData.Key()]++;
+                                amq[sectionData.Key]++;
                             }
 
                             // A needle that matches the checkerboard position stays raised and
@@ -200,10 +200,10 @@ namespace Lanvemex.Components.Infrastructure
                                     {
                                         frontAction
                                             .Set(needleIndex,
-                                                NeedleActionId.Empty);
+                                                NeedleActionId.None);
                                         rearAction
                                             .Set(needleIndex,
-                                                NeedleActionId.Empty);
+                                                NeedleActionId.None);
 
                                         break;
                                     }
@@ -213,18 +213,18 @@ namespace Lanvemex.Components.Infrastructure
                         {
                             frontAction
                                 .Set(needleIndex,
-                                    NeedleActionId.Empty);
+                                    NeedleActionId.None);
                             rearAction
                                 .Set(needleIndex,
-                                    NeedleActionId.Empty);
+                                    NeedleActionId.None);
                         }
                     }
 
                     // When this row uses up the last of the border height, it carries its
-                    // ElementSource as metadata for the upper border scan of later sections.
+                    // RAV as metadata for the upper border scan of later sections.
                     if (--remainingHeight == 0)
                     {
-                        source.rowData.MetaData.Set(ActionShape.action, new CustomMetaData() { Data = source });
+                        source.rowData.MetaData.SetCustomMetaData(ActionShape.action, new CustomMetaData() { Value = source });
                     }
                 }
 
@@ -237,37 +237,37 @@ namespace Lanvemex.Components.Infrastructure
                 }
                 if (frontAction != null)
                 {
-                    source.rowData.SetOrAdd(NeedleDataKind.NeedleActionFront, frontAction);
+                    source.rowData.SetOrAdd(NeedleDataKind.NeedleActionsFront, frontAction);
                 }
                 if (rearAction != null)
                 {
-                    source.rowData.SetOrAdd(NeedleDataKind.NeedleActionRear, rearAction);
+                    source.rowData.SetOrAdd(NeedleDataKind.NeedleActionsRear, rearAction);
                 }
                 if (frontColor != null)
                 {
-                    source.rowData.SetOrAdd(NeedleDataKind.ColorIndexFront, frontColor);
+                    source.rowData.SetOrAdd(NeedleDataKind.ColorIndexesFront, frontColor);
                 }
                 if (rearColor != null)
                 {
-                    source.rowData.SetOrAdd(NeedleDataKind.ColorIndexRear, rearColor);
+                    source.rowData.SetOrAdd(NeedleDataKind.ColorIndexesRear, rearColor);
                 }
 
                 actionPosition += OfsettDefines.KesHorzRowIndex;
             }
             // Метка секции для формирования модуля (при отстуствии работ в отлину закрепления панели) 
-            if (gore.UpperBorderHeight() == 0 && sectionModuleKey != FKey16.Empty)
+            if (gore.NumberOfRowsAdditional == 0 && sectionModuleKey != FKey16.Empty)
             {
                 var lastSrc = sources.Last();
                 var moduleKeySource =
                     lastSrc.rowData.GetOrDefault(NeedleDataKind.FormModuleKey).AsINeedleModuleKeyRw();
-                for (var needleIndex = lastSrc.FirstNeedle; needleIndex <= lastSrc.LastNeedle; needleIndex += OfsettDefines.KesHorzRowIndex)
+                for (var needleIndex = lastSrc.FirstOfLine; needleIndex <= lastSrc.LastOfLine; needleIndex += OfsettDefines.KesHorzRowIndex)
                 {
                     moduleKeySource.Set(needleIndex, sectionModuleKey);
                 }
 
                 lastSrc.rowData.SetOrAdd(NeedleDataKind.FormModuleKey, moduleKeySource);
             }
-            var upperBorderHeight = gore.UpperBorderHeight();
+            var upperBorderHeight = gore.NumberOfRowsAdditional;
             var indexationOffset = OfsettDefines.KesHorzRowIndex;
             // Upper border rows are placed directly above the top source row. Rows past the
             // module's end are inserted one at a time, with references shifted, before they are
@@ -281,42 +281,42 @@ namespace Lanvemex.Components.Infrastructure
                 while (start < offset + upperBorderHeight)
                 {
                     // rows and actions
-                    if (start >= targetModule.Count)
+                    if (start >= targetModule.NrOfRows)
                     {
-                        IRowData[] newRows = targetModule.Insert(
-                            targetModule.Count - OfsettDefines.KesHorzRowIndex,
+                        IRowData[] newRows = targetModule.InsertRows(
+                            targetModule.NrOfRows - OfsettDefines.KesHorzRowIndex,
                             OfsettDefines.KesHorzRowIndex,
-                            mayIntersectWithReferences: OfsettDefines.YesTrue,
-                            createReferences: OfsettDefines.YesTrue,
-                            shiftExistingReferences: OfsettDefines.YesTrue);
-                        IRowData row = targetModule[start];
+                            insertAbove: OfsettDefines.YesTrue,
+                            copyNeedleData: OfsettDefines.YesTrue,
+                            copyControlData: OfsettDefines.YesTrue);
+                        IRowData row = targetModule.Rows.ElementAt(start);
 
                         var frontAction =
-                            row.GetOrDefault(NeedleDataKind.NeedleActionFront).AsINeedleActionFrontRw();
-                        var rearAction = row.GetOrDefault(NeedleDataKind.NeedleActionRear).AsINeedleActionRearRw();
+                            row.GetOrDefault(NeedleDataKind.NeedleActionsFront).AsINeedleActionFrontRw();
+                        var rearAction = row.GetOrDefault(NeedleDataKind.NeedleActionsRear).AsINeedleActionRearRw();
                         // A freshly inserted row gets the system empty action at the offset
                         // position on both beds before it is marked as an action-shape row.
                         frontAction.Assign(offset, frontAction[offset], (NeedleActionId)OfsettDefines.SystemNeedleEmptyAction);
                         rearAction.Assign(offset, rearAction[offset], (NeedleActionId)OfsettDefines.SystemNeedleEmptyAction);
-                        row.SetOrAdd(NeedleDataKind.NeedleActionFront, frontAction);
-                        row.SetOrAdd(NeedleDataKind.NeedleActionRear, rearAction);
+                        row.SetOrAdd(NeedleDataKind.NeedleActionsFront, frontAction);
+                        row.SetOrAdd(NeedleDataKind.NeedleActionsRear, rearAction);
 
-                        row.MetaData.Set(ActionShape.action, new CustomMetaData());
+                        row.MetaData.SetCustomMetaData(ActionShape.action, new CustomMetaData());
                     }
                     else
                     {
-                        targetModule[start].MetaData.Set(ActionShape.action, new CustomMetaData());
+                        targetModule.Rows.ElementAt(start).MetaData.SetCustomMetaData(ActionShape.action, new CustomMetaData());
                     }
 
-                    IRowData currentRow = targetModule[start];
-                    var frontActionTop = currentRow.GetOrDefault(NeedleDataKind.NeedleActionFront).AsINeedleActionFrontRw();
+                    IRowData currentRow = targetModule.Rows.ElementAt(start);
+                    var frontActionTop = currentRow.GetOrDefault(NeedleDataKind.NeedleActionsFront).AsINeedleActionFrontRw();
                     // Each border row is compared with the row directly below it. This relies on
                     // start being at least one step above the module's first row.
-                    IRowData prevRow = targetModule[start - OfsettDefines.KesHorzRowIndex];
-                    var prevFrontActionTop = prevRow.GetOrDefault(NeedleDataKind.NeedleActionFront).AsINeedleActionFrontRw();
+                    IRowData prevRow = targetModule.Rows.ElementAt(start - OfsettDefines.KesHorzRowIndex);
+                    var prevFrontActionTop = prevRow.GetOrDefault(NeedleDataKind.NeedleActionsFront).AsINeedleActionFrontRw();
                     var prevModuleKeyTop = prevRow.GetOrDefault(NeedleDataKind.FormModuleKey).AsINeedleModuleKeyRw();
 
-                    ElementSource currentSrc = top;
+                    RAV currentSrc = top;
 
                     int startIndx;
                     var isLower = false;
@@ -335,16 +335,16 @@ namespace Lanvemex.Components.Infrastructure
                         {
                             // Widening stops at any needle already covered by a source recorded on
                             // the row below, so neighbouring sections do not overlap.
-                            CustomMetaData cms = prevRow.MetaData.GetOrDefault(ActionShape.action);
+                            CustomMetaData cms = prevRow.MetaData.GetCustomMetaData(ActionShape.action);
                             if (cms != null)
                             {
-                                ElementSource es = (ElementSource)cms.Data;
-                                if (es.IsPresent(currentSrc.startIndex - OfsettDefines.DistPurlsKnittingIndex))
+                                RAV es = (RAV)cms.Value;
+                                if (es.J(currentSrc.startIndex - OfsettDefines.DistPurlsKnittingIndex))
                                 {
                                     break;
                                 }
                             }
-                            // Note that currentSrc is the same ElementSource as top, so the
+                            // Note that currentSrc is the same RAV as top, so the
                             // widened range carries over to the following border rows.
                             currentSrc.startIndex -= OfsettDefines.KesHorzRowIndex;
                         }
@@ -352,13 +352,13 @@ namespace Lanvemex.Components.Infrastructure
                         var index = currentSrc.endIndex;
                         while (frontActionTop[index] == OfsettDefines.NeedleAtWork &&
                                prevFrontActionTop[index] != OfsettDefines.MoveToRear &&
-                               index < targetModule.Width)
+                               index < targetModule.NrOfNeedles)
                         {
-                            CustomMetaData cms = prevRow.MetaData.GetOrDefault(ActionShape.action);
+                            CustomMetaData cms = prevRow.MetaData.GetCustomMetaData(ActionShape.action);
                             if (cms != null)
                             {
-                                ElementSource es = (ElementSource)cms.Data;
-                                if (es.IsPresent(index))
+                                RAV es = (RAV)cms.Value;
+                                if (es.J(index))
                                 {
                                     break;
                                 }
@@ -375,14 +375,14 @@ namespace Lanvemex.Components.Infrastructure
 
                         while (frontActionTop[startIndx] == OfsettDefines.NeedleAtWork &&
                                prevFrontActionTop[startIndx] != OfsettDefines.MoveToRear &&
-                               startIndx < targetModule.Width
+                               startIndx < targetModule.NrOfNeedles
                         )
                         {
-                            CustomMetaData cms = prevRow.MetaData.GetOrDefault(ActionShape.action);
+                            CustomMetaData cms = prevRow.MetaData.GetCustomMetaData(ActionShape.action);
                             if (cms != null)
                             {
-                                ElementSource es = (ElementSource)cms.Data;
-                                if (es.IsPresent(startIndx))
+                                RAV es = (RAV)cms.Value;
+                                if (es.J(startIndx))
                                 {
                                     break;
                                 }
@@ -395,11 +395,11 @@ namespace Lanvemex.Components.Infrastructure
                                prevFrontActionTop[currentSrc.endIndex - OfsettDefines.KesStitchByStitchIndex] != OfsettDefines.MoveToFront && currentSrc.endIndex > OfsettDefines.PointRowIndex)
                         {
                             CustomMetaData cms =
-                                prevRow.MetaData.GetOrDefault(ActionShape.action);
+                                prevRow.MetaData.GetCustomMetaData(ActionShape.action);
                             if (cms != null)
                             {
-                                ElementSource es = (ElementSource)cms.Data;
-                                if (es.IsPresent(currentSrc.endIndex - OfsettDefines.DistPurlsKnittingIndex))
+                                RAV es = (RAV)cms.Value;
+                                if (es.J(currentSrc.endIndex - OfsettDefines.DistPurlsKnittingIndex))
                                 {
                                     break;
                                 }
@@ -408,20 +408,20 @@ namespace Lanvemex.Components.Infrastructure
                         }
                     }
 
-                    var frontActionBottom = currentRow.GetOrDefault(NeedleDataKind.NeedleActionFront).AsINeedleActionFrontRw();
-                    var rearActionBottom = currentRow.GetOrDefault(NeedleDataKind.NeedleActionRear).AsINeedleActionRearRw();
+                    var frontActionBottom = currentRow.GetOrDefault(NeedleDataKind.NeedleActionsFront).AsINeedleActionFrontRw();
+                    var rearActionBottom = currentRow.GetOrDefault(NeedleDataKind.NeedleActionsRear).AsINeedleActionRearRw();
                     var moduleKeyBottom = currentRow.GetOrDefault(NeedleDataKind.FormModuleKey).AsINeedleModuleKeyRw();
                     // The module key is stamped only on the last upper border row, and only on
                     // needles inside the widened source.
                     var lastLine = start == offset + upperBorderHeight - OfsettDefines.KesHorzRowIndex;
                     var checkerboardIndex = OfsettDefines.KesHorzRowIndex;
-                    var attachOnSave = sectionCounters[sectionData.Key()] < width;
+                    var attachOnSave = amq[sectionData.Key] < width;
 
-                    for (var needle = currentSrc.MinIndex; needle <= currentSrc.MaxIndex; needle += OfsettDefines.KesHorzRowIndex)
+                    for (var needle = currentSrc.First; needle <= currentSrc.Last; needle += OfsettDefines.KesHorzRowIndex)
                     {
                         if (sectionModuleKey != FKey16.Empty && lastLine)
                         {
-                            if (currentSrc.IsPresent(needle))
+                            if (currentSrc.J(needle))
                             {
                                 moduleKeyBottom.Set(needle, sectionModuleKey);
                             }
@@ -437,20 +437,20 @@ namespace Lanvemex.Components.Infrastructure
                             prevModuleKeyTop.Set(needle, FKey16.Empty);
                         }
 
-                        if (gore.SaveFormModule() && attachOnSave)
+                        if (gore.SaveFormModule && attachOnSave)
                         {
                             // The alternating pattern applies only to needles on the section's
-                            // side of top. Below MaxIndex counts when the scan ran lower, and from
-                            // MinIndex up counts otherwise.
-                            if (isLower && needle < top.MaxIndex || !isLower && needle >= top.MinIndex)
+                            // side of top. Below Last counts when the scan ran lower, and from
+                            // First up counts otherwise.
+                            if (isLower && needle < top.Last || !isLower && needle >= top.First)
                             {
                                 if (checkerboardIndex == OfsettDefines.KesHorzRowIndex)
                                 {
-                                    checkerboardIndex = sectionCounters[sectionData.Key()] == 0
+                                    checkerboardIndex = amq[sectionData.Key] == 0
                                         ? needle + OfsettDefines.KesHorzRowIndex
                                         : needle;
-                                    var key = sectionCounters[sectionData.Key()];
-                                    sectionCounters[sectionData.Key()] = ++key;
+                                    var key = amq[sectionData.Key];
+                                    amq[sectionData.Key] = ++key;
                                 }
 
                                 if (needle == checkerboardIndex)
@@ -493,17 +493,17 @@ namespace Lanvemex.Components.Infrastructure
 
                     if (--remainingHeight == 0)
                     {
-                        currentRow.MetaData.Set(ActionShape.action,
-                            new CustomMetaData() { Data = top });
+                        currentRow.MetaData.SetCustomMetaData(ActionShape.action,
+                            new CustomMetaData() { Value = top });
                     }
 
                     if (frontActionBottom != null)
                     {
-                        currentRow.SetOrAdd(NeedleDataKind.NeedleActionFront,frontActionBottom);
+                        currentRow.SetOrAdd(NeedleDataKind.NeedleActionsFront,frontActionBottom);
                     }
                     if (rearActionBottom != null)
                     {
-                        currentRow.SetOrAdd(NeedleDataKind.NeedleActionRear,rearActionBottom);
+                        currentRow.SetOrAdd(NeedleDataKind.NeedleActionsRear,rearActionBottom);
                     }
                     if (moduleKeyBottom != null)
                     {
@@ -519,6 +519,35 @@ namespace Lanvemex.Components.Infrastructure
                     start += OfsettDefines.KesHorzRowIndex;
                 }
             }
+        }
+
+        // The action shape piece's names declared nowhere in the tree, written from its calls with
+        // this tree's own plain values: a step of one row or needle, the first needle, the actions
+        // a free, working or transferring needle holds and the system's empty and free actions,
+        // the key of a row's action shape metadata, and a needle's part-of-shape flag (the gore bit).
+        private static class OfsettDefines
+        {
+            public const int KesHorzRowIndex = 1;
+            public const int KesStitchByStitchIndex = 1;
+            public const int PointRowIndex = 0;
+            public const int DistPurlsKnittingIndex = 1;
+            public const NeedleActionId NeedleFree = NeedleActionId.None;
+            public const NeedleActionId NeedleAtWork = NeedleActionId.FrontStitch;
+            public const NeedleActionId MoveToFront = NeedleActionId.RearTransfer;
+            public const NeedleActionId MoveToRear = NeedleActionId.FrontTransfer;
+            public const byte SystemNeedleEmptyAction = (byte)NeedleActionId.EmptyOrNANot;
+            public const byte SystemNeedleFreeAction = (byte)NeedleActionId.None;
+            public const bool YesTrue = true;
+        }
+
+        private enum ActionShape
+        {
+            action
+        }
+
+        private static class NeedleShapeFlags
+        {
+            public static readonly ShapeFlags IsPartOfShape = ShapeFlags.None.SetGore(true);
         }
     }
 }

@@ -113,7 +113,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Block = 0x5,
         Ranges = 0x6,
         Symbol = 0x7,
-        Pass = 0x9
+        Pass = 0x9,
+        // A plain fabric, the only element a gore section's module is cut from (the shape
+        // rasterizer's Unfold; added at the end, on a value no member holds).
+        Fabric = 0xA
     }
 
     /// <summary>

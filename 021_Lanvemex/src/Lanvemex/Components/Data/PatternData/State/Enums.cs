@@ -333,6 +333,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         CenterLine = 22527,
         /// <summary>The centre line's offset colour beside it (the gore fill's second colour): the key after.</summary>
         CenterLineOffset = 22783,
+        /// <summary>The system purl colour of an action shape's raised needles (the shape rasterizer's Unfold): the key after.</summary>
+        SystemPurlBackRelated = 23039,
     }
 
     /// <summary>

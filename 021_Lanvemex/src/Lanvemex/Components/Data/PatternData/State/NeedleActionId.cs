@@ -213,7 +213,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     // The heel action the shape rasterizer's fade-out lines and shortened needles write, and the
     // half action its shadow pass stops at (RasterizeShape), at the next free values.
     Heel = 0x9A,
-    Half = 0x9B
+    Half = 0x9B,
+    // A needle raised on its bed, which the shape rasterizer's action shape rows get (EVV's Unfold),
+    // at the next free value.
+    NeedleUp = 0x9C
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>

@@ -21,6 +21,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         short NumberOfRowsInGore { get; set; }
 
         short NumberOfRowsAdditional { get; set; }
+
+        // Whether the gore is knitted through (no module is cut from its section) and whether its
+        // border rows keep the form module pattern (the shape rasterizer's Unfold); kept as set.
+        bool IsBuildThrough { get; set; }
+
+        bool SaveFormModule { get; set; }
         event EventHandler<EventArgs<GoreDataRefProperties>> Changed;
     }
 }

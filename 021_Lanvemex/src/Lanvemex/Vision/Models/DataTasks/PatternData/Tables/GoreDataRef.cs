@@ -281,6 +281,11 @@ namespace Lanvemex.Vision.Models.DataTasks.PatternData.Tables
 			}
 		}
 
+		// The shape rasterizer's (Unfold) gore switches, kept as set.
+		public bool IsBuildThrough { get; set; }
+
+		public bool SaveFormModule { get; set; }
+
 		public short NumberOfRowsAdditional
 		{
 			get
