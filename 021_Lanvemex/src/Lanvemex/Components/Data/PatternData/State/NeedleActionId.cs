@@ -206,7 +206,17 @@ namespace Lanvemex.Components.Data.PatternData.State
     SingleStitch = 0x95,
     UpsideStitch = 0x96,
     FrontNeedleAll = 0x97,
-    RearNeedleAll = 0x98
+    RearNeedleAll = 0x98,
+    // A knitting element's cell, whose actions the element's own rows give (the shape rasterizer's
+    // node fill), at the next free value.
+    Element = 0x99,
+    // The heel action the shape rasterizer's fade-out lines and shortened needles write, and the
+    // half action its shadow pass stops at (RasterizeShape), at the next free values.
+    Heel = 0x9A,
+    Half = 0x9B,
+    // A needle raised on its bed, which the shape rasterizer's action shape rows get (EVV's Unfold),
+    // at the next free value.
+    NeedleUp = 0x9C
   }
 
   /// <summary> Pixel -> Needle allocation defined in the 1000 data exchange format </summary>
