@@ -402,11 +402,11 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                     ITableItemGradingPointViewModel insertPoint = currentFabricPieceViewModel.GetGradingPoints().First(g => g.Key == insertLineLeft.GradingPointKey);
                     if (owner.GradingPointBusiness.CanBeInsertAnotherGradingPointBefore(insertPoint, true))
                     {
-                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, insertY, pointLeft.LineSizeXInCm, true, variation, gradingPointKey, default(Key16));
+                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, pointLeft.LineSizeXInCm, insertY, true, variation, gradingPointKey, default(Key16));
                     }
                     else if (owner.GradingPointBusiness.CanBeInsertAnotherGradingPointBefore(insertPoint, false))
                     {
-                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, insertY, pointLeft.LineSizeXInCm, false, variation, gradingPointKey, default(Key16));
+                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, pointLeft.LineSizeXInCm, insertY, false, variation, gradingPointKey, default(Key16));
                     }
                 }
                 else
@@ -414,7 +414,7 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                     ITableItemGradingPointViewModel insertPoint = currentFabricPieceViewModel.GetGradingPoints().First(g => g.Key == insertLineLeft.GradingPointKey);
                     if (owner.GradingPointBusiness.CanBeInsertAnotherGradingPointBefore(insertPoint, false))
                     {
-                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, insertY, pointLeft.LineSizeXInCm, false, variation, gradingPointKey, default(Key16));
+                        currentAddingPoint = owner.SingleShapeBusiness.CreateGradingPointForShapeLine(insertLineLeft, pointLeft.LineSizeXInCm, insertY, false, variation, gradingPointKey, default(Key16));
                     }
                 }
                 // Lines are copied for every size of the current data; sizes without a shape for
