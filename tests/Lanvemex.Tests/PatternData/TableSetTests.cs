@@ -1,3 +1,4 @@
+using System;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -22,6 +23,22 @@ namespace Lanvemex.Tests.PatternData
 
             Assert.False(DependencyInjectionFactory.GetInstance<ITableData>().Load(node));
             Assert.False(DependencyInjectionFactory.GetInstance<ITableData>().Load(new XElement("Tables")));
+        }
+
+        // A grading shape's tables are made by the set: the template manager and the template setters read its formula
+        // table, the grading view models build over the knitting range, racking correction and second stitch length
+        // tables. The set creates each; under Mono each stops in its constructor at its Key16 keys (PresentationCore),
+        // where a kind the set doesn't create comes back null.
+        [Fact]
+        public void TheSetCreatesTheGradingShapesFormulaKnittingRangeRackingCorrectionAndSecondStitchLengthTables()
+        {
+            ITableData tables = DependencyInjectionFactory.GetInstance<ITableData>();
+            foreach (TableKind kind in new[] { TableKind.Formula, TableKind.KnittingRangeType, TableKind.RackingCorrection, TableKind.StitchLengthSecond })
+            {
+                Assert.Throws<TypeLoadException>(() => tables.TableOfRef<ITableRefBase>(kind));
+            }
+
+            Assert.Null(tables.TableOfRef<ITableRefBase>(TableKind.Color));
         }
     }
 }

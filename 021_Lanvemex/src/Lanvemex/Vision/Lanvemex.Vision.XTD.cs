@@ -298,6 +298,10 @@ namespace Lanvemex.Vision
                 case TableKind.Yarn:                      tref = new global::Lanvemex.Data.PatternData.Tables.TableRefYarn(this.Presenter); break;
                 case TableKind.StitchDensity:             tref = new global::Lanvemex.Data.PatternData.Tables.TableRefStitchDensity(this.Presenter); break;
                 case TableKind.Ypi:                       tref = new global::Lanvemex.Data.PatternData.Tables.TableRefYpi(this.Presenter); break;
+                case TableKind.Formula:                   tref = new global::FormulaBrowser.DataClasses.RefFormulaTable(this.Presenter); break;
+                case TableKind.KnittingRangeType:         tref = new global::FormulaBrowser.DataClasses.RefKnittingRangeTable(this.Presenter); break;
+                case TableKind.RackingCorrection:         tref = new TableRefRackingCorrection(this.Presenter); break;
+                case TableKind.StitchLengthSecond:        tref = new global::A.StitchLengthSecondTable(this.Presenter); break;
 
                 default:
                     return null;
