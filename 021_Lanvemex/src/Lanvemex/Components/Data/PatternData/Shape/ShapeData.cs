@@ -700,8 +700,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         {
             return kind switch
             {
-                TableKind.MachineConfig or TableKind.KnittingRangeType
-              or TableKind.TranslationMemory or TableKind.Yarn or TableKind.StitchLength or TableKind.PreSetting or TableKind.ShapeMark or TableKind.StitchDensity or TableKind.YarnTension or TableKind.ShapeLine => true,
+                TableKind.MachineConfig or TableKind.Color or TableKind.PlatingColor or TableKind.YarnToColorAssignment
+              or TableKind.TranslationMemory or TableKind.Yarn or TableKind.StitchLength or TableKind.PreSetting or TableKind.ShapeMark or TableKind.YarnTension or TableKind.ShapeLine => true,
                 _ => false,
             };
         }
