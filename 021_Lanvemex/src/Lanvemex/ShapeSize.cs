@@ -794,9 +794,8 @@ namespace Lanvemex
             // create copy with a new key for the single shape and add it to the target shape size!
             foreach (var ss in this.singeShapes)
             {
-                // The clone is given to AddSingleShape. If the copy keeps a nonzero key that is
-                // already registered, it is not added.
-                targetSize.AddSingleShape(ss.LanvemexClone());
+                // Copy() leaves the key empty, so AddSingleShape gives the copy a new one.
+                targetSize.AddSingleShape(ss.Copy());
             }
         }
 

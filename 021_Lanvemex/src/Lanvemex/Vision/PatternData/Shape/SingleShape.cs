@@ -219,6 +219,17 @@ namespace Lanvemex.Vision.PatternData.Shape
 
             return clone;
         }
+
+        /// <summary>
+        /// Copies this shape with a new key: the clone's key is left empty, so the size it is added
+        /// to gives it the next free one.
+        /// </summary>
+        public ISingleShape Copy()
+        {
+            var copy = LanvemexClone();
+            copy.MetaData.Key = Key16.Empty;
+            return copy;
+        }
         #endregion
 
         #region - Properties (ISingleShape)-
