@@ -393,15 +393,11 @@ namespace A
 		}
 
 		/// <summary>
-		/// Empties the metadata: every stored value and the modification history (ShapeData's reset
-		/// before it sets the values of a new shape).
+		/// Empties the modification history (ShapeData's reset before it sets the creation and
+		/// modification values of a new shape); the name and the other values stay.
 		/// </summary>
 		public void ResetMetaData()
 		{
-			foreach (ShapeMetaDataValuesProperties key in Enum.GetValues(typeof(ShapeMetaDataValuesProperties)))
-			{
-				RemoveMetaData(key);
-			}
 			ClearModificationHistory();
 		}
 
