@@ -161,9 +161,37 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary>
         /// The wished and the real density that the scripting console's automation sets.
         /// </summary>
-        public double Wish { get; set; }
+        public double Wish
+        {
+            get
+            {
+                return DataItem.Wish;
+            }
+            set
+            {
+                if (!Wish.Equals(value))
+                {
+                    TransactionManagerHelper.UseTransaction(TransactionId.SwitchPropertyInLabelDesignViewModel,
+                      () => DataItem.Wish = value);
+                }
+            }
+        }
 
-        public double RealValue { get; set; }
+        public double RealValue
+        {
+            get
+            {
+                return DataItem.RealValue;
+            }
+            set
+            {
+                if (!RealValue.Equals(value))
+                {
+                    TransactionManagerHelper.UseTransaction(TransactionId.SwitchPropertyInLabelDesignViewModel,
+                      () => DataItem.RealValue = value);
+                }
+            }
+        }
 
         public double? RowsAfterKnitForChecking
         {
@@ -278,6 +306,14 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 case TableItemRefStitchDensityProperties.Description:
                     OnPropertyChanged(() => Description);
+                    break;
+
+                case TableItemRefStitchDensityProperties.Wish:
+                    OnPropertyChanged(() => Wish);
+                    break;
+
+                case TableItemRefStitchDensityProperties.RealValue:
+                    OnPropertyChanged(() => RealValue);
                     break;
             }
 

@@ -34,7 +34,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
         /// <summary>
         /// The wished density and the real one of the scripting console's automation
-        /// (SetStitchDensity); kept as they are set.
+        /// (SetStitchDensity), set on the data item.
         /// </summary>
         double Wish { get; set; }
 

@@ -50,6 +50,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The note the vectorized piece's density is marked with when it is taken over or made; kept as set.
         /// </summary>
         string Comment { get; set; }
+        /// <summary>
+        /// The wished density and the real one that the scripting console's automation sets
+        /// (SetStitchDensity).
+        /// </summary>
+        double Wish { get; set; }
+        double RealValue { get; set; }
         event EventHandler<EventArgs<TableItemRefStitchDensityProperties>> TableItemChanged;
     } // Interface ITableItemRefStitchDensity
 } // nsp

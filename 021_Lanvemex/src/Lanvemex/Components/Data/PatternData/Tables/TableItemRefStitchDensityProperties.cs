@@ -7,6 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// for checking.
     /// </summary>
     Key, IsUsed, IsUsedForSave,
-    Rows, Needles, RowsAfterKnitForChecking, NeedlesAfterKnitForChecking, ItemColor, Description
+    Rows, Needles, RowsAfterKnitForChecking, NeedlesAfterKnitForChecking, ItemColor, Description,
+    Wish, RealValue
   }
 }

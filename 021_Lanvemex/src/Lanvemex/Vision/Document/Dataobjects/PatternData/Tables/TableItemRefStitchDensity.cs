@@ -24,6 +24,8 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 		private double needles = 30;
 		private double? rowsAfterKnitForChecking;
 		private double? needlesAfterKnitForChecking;
+		private double wish;
+		private double realValue;
 
 		private readonly WeakEvent tableItemChanged = new WeakEvent(nameof(TableItemChanged));
 
@@ -64,6 +66,12 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 					break;
 				case TableItemRefStitchDensityProperties.NeedlesAfterKnitForChecking:
 					NeedlesAfterKnitForChecking = processType == ProcessType.Undo ? ((IDataTaskRef<double?>)dataTaskRef).OldValue : ((IDataTaskRef<double?>)dataTaskRef).NewValue;
+					break;
+				case TableItemRefStitchDensityProperties.Wish:
+					Wish = processType == ProcessType.Undo ? ((IDataTaskRef<double>)dataTaskRef).OldValue : ((IDataTaskRef<double>)dataTaskRef).NewValue;
+					break;
+				case TableItemRefStitchDensityProperties.RealValue:
+					RealValue = processType == ProcessType.Undo ? ((IDataTaskRef<double>)dataTaskRef).OldValue : ((IDataTaskRef<double>)dataTaskRef).NewValue;
 					break;
 				default:
 					// Any property id of this enum without a case throws
@@ -442,6 +450,34 @@ namespace Lanvemex.Vision.Document.Dataobjects.PatternData.Tables
 				KC(TableItemRefStitchDensityProperties.RowsAfterKnitForChecking);
 			}
 		}
+		public double Wish
+		{
+			get { return wish; }
+			set
+			{
+				if (wish.Equals(value))
+					return;
+				ZA(wish, value, TableItemRefStitchDensityProperties.Wish);
+				wish = value;
+				_table?.SetModified();
+				KC(TableItemRefStitchDensityProperties.Wish);
+			}
+		}
+
+		public double RealValue
+		{
+			get { return realValue; }
+			set
+			{
+				if (realValue.Equals(value))
+					return;
+				ZA(realValue, value, TableItemRefStitchDensityProperties.RealValue);
+				realValue = value;
+				_table?.SetModified();
+				KC(TableItemRefStitchDensityProperties.RealValue);
+			}
+		}
+
 		public double? AddOn { get; set; }
 		public string Comment { get; set; }
 
