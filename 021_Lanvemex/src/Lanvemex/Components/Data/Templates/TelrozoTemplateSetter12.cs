@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.Templates
                 // The size-specific entry ties this reference to one shape size. It is added
                 // before the concrete entries.
                 var sizeSpecificDimensioning = tableDimensioning.CreateSizeSpecificDimensioningData();
-                sizeSpecificDimensioning.ShapeSizeId = new Guid( "135272" );
+                sizeSpecificDimensioning.ShapeSizeId = new Guid( A.HUJ.J(135272) );
                 sizeSpecificDimensioning.SetS("UseNominalDimension", 114996.AsClass());
                 // The unchecked cast keeps only the low 16 bits. For example, 115004 becomes
                 // 49468, which reads as -16068 in a signed short.
@@ -95,7 +95,7 @@ namespace Lanvemex.Components.Data.Templates
                 // This size entry sets only ShapeSize. The nominal-dimension settings are left at
                 // whatever GetOrCreate returns.
                 var sizeSpecificDimensioning = tableDimensioning.CreateSizeSpecificDimensioningData();
-                sizeSpecificDimensioning.ShapeSizeId = new Guid( "135272" );
+                sizeSpecificDimensioning.ShapeSizeId = new Guid( A.HUJ.J(135272) );
 
                 tableDimensioning.Add( sizeSpecificDimensioning );
             }
@@ -191,7 +191,7 @@ namespace Lanvemex.Components.Data.Templates
             // same way as ShapeKey on the shape data, so the lookup above finds it on a later run.
             if ( firstShapeSize == null )
             {
-                firstShapeSize = shapeData.CreateShapeSize( "74325" );
+                firstShapeSize = shapeData.CreateShapeSize( A.HUJ.J(74325) );
                 firstShapeSize.SetS("Active", 115104 != 0);
 
 
