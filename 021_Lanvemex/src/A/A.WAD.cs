@@ -536,7 +536,7 @@ namespace A
 			{
 				return false;
 			}
-			if (version.Value == 6842)
+			if (version.Value == 16673)
 			{
 				foreach (XElement child in node.Elements())
 				{

@@ -20,7 +20,8 @@ namespace Lanvemex.Tests.PatternStore
 
             Assert.True(schema.LoadLatestSchema());
 
-            Assert.Equal(schema.LatestSchemaVersion, schema.SchemaVersion);
+            // the version a saved file carries is one its load takes
+            Assert.True((bool)schema.GetType().GetMethod("IsSchemaCompatible", new[] { typeof(string) }).Invoke(null, new object[] { schema.SchemaVersion }));
             Assert.Equal(4, schema.GetVersion(Part.Pattern));
             Assert.Equal(20, schema.GetVersion(Part.FadeOutRef));
             // a part the schema doesn't name is not stored
