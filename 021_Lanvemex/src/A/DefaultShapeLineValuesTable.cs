@@ -669,7 +669,7 @@ namespace A
             // Если версия формата файла устарела
             if ((PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues) == PatternDataSchema.None) return null;
             // The version is written before any values, so Load can choose how to parse the node.
-            targetNode.SetElementValue(TAG.SchemaVersion.ToString(), (PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues));
+            targetNode.SetElementValue(TAG.SchemaVersion.ToString(), schema.GetVersion(UOV.DefaultShapeLineValues));
             // Действительный формат файла
             switch ((PatternDataSchema)schema.GetVersion(UOV.DefaultShapeLineValues))
             {
