@@ -304,7 +304,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
             // A schema kind with no case here reads nothing and still returns true.
             switch ((StorageSchemaKind)schemaArt.Value)
             {
-                case StorageSchemaKind.ExchangeBinary:
+                case StorageSchemaKind.Clipboard:
                     foreach (XAttribute attribut in node.Attributes())
                     {
                         string attributeName = attribut.Name.ToString();
@@ -502,7 +502,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading
                     }
 
                     break;
-                case StorageSchemaKind.Clipboard:
+                case StorageSchemaKind.ExchangeBinary:
                     foreach (XAttribute attribut in node.Attributes())
                     {
                         StorageKind storageEigeschaft;
