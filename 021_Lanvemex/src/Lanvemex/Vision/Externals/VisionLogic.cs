@@ -915,6 +915,7 @@ namespace Lanvemex.Vision.Externals
                         kind == TableKind.LGS2 ||
                         kind == TableKind.RUEGE_YCIS ||
                         kind == TableKind.YCIS_BASISPOSI ||
+                        kind == TableKind.StitchDensity ||
                         kind == TableKind.TakeDownAuxiliary)
                     {
                         var temporaryTable = temporaryTables.TableOfRef<ITableRefBase>(kind);
