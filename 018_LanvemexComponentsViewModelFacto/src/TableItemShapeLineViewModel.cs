@@ -1889,9 +1889,6 @@ namespace Lanvemex.Components.ViewModelFactory
 			}
 		}
 
-		/// <summary> How the line's dimension is given, kept as set (the DXF export reads it). </summary>
-		public Lanvemex.Components.ViewModels.ShapeViewModels.DimensionType DimensionType { get; set; }
-
 		/// <summary> The type of the line, kept as set. </summary>
 		public ShapeLineType ShapeLineType { get; set; }
 

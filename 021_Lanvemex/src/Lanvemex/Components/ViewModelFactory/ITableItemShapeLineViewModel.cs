@@ -291,9 +291,6 @@ namespace Lanvemex.Components.ViewModelFactory
         /// <summary> Whether the line is hidden: the other form of <see cref="IsVisible"/>. </summary>
         bool IsHidden { get; }
 
-        /// <summary> How the line's dimension is given (the DXF export's; kept as set). </summary>
-        Lanvemex.Components.ViewModels.ShapeViewModels.DimensionType DimensionType { get; set; }
-
         /// <summary> The type of the line (the DXF export's; kept as set). </summary>
         ShapeLineType ShapeLineType { get; set; }
 

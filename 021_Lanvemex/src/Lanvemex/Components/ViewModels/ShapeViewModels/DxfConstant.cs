@@ -14,17 +14,6 @@ namespace Lanvemex.Components.ViewModels.ShapeViewModels
     }
 
     /// <summary>
-    /// How a shape line's dimension is given (declared nowhere; written from the DXF export, which
-    /// writes the lines of a dimension type above <see cref="None"/>, and counts a piece sided only
-    /// where its dimensioned lines are all <see cref="Logical"/>).
-    /// </summary>
-    public enum DimensionType
-    {
-        None,
-        Logical
-    }
-
-    /// <summary>
     /// The kind of data a fabric piece holds (declared nowhere; written from the DXF export, which
     /// counts only a plain piece as sided).
     /// </summary>

@@ -1,6 +1,7 @@
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Shape;
+using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Utilities;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.Components.ViewModels.ShapeViewModels;
@@ -261,7 +262,7 @@ namespace Lanvemex.Vision.Business.Exports
 
         /// <summary>
         /// A piece counts as sided only when it is plain, has a single shape element, its outer and
-        /// inner dimensioned lines pair up one to one and all use logical dimensions, and no mark
+        /// inner dimensioned lines pair up one to one and all are outline lines (no free points), and no mark
         /// line sits beyond the first layout index. Any failed check returns false straight away.
         /// </summary>
         private bool HasSide(ISingleShapeViewModel singleShapeViewModel)
@@ -285,8 +286,8 @@ namespace Lanvemex.Vision.Business.Exports
             }
             for(int item = 0; item < outLines.Count; item++)
             {
-                if(outLines[item].DimensionType != DimensionType.Logical ||
-                    innerLines[item].DimensionType != DimensionType.Logical)
+                if(outLines[item].ShapePointKind != TableOfShapePointsKind.ShapeLine ||
+                    innerLines[item].ShapePointKind != TableOfShapePointsKind.ShapeLine)
                 {
                     return false;
                 }
@@ -361,7 +362,7 @@ namespace Lanvemex.Vision.Business.Exports
             {
                 tempPosition = shapeElement.SingleShapeViewModel.FabricPieceViewModel.Position;
             }
-            var orderLines = shapeElement.TableItemShapeLineCollection.Where(t => t.DimensionType > DimensionType.None).OrderBy(t =>t.SortIndex);
+            var orderLines = shapeElement.TableItemShapeLineCollection.Where(t => t.ShapePointKind == TableOfShapePointsKind.ShapeLine).OrderBy(t =>t.SortIndex);
             foreach (var shapeLine in orderLines)
             {
                 if (shapeLine.SubTableItemShapeLineCollection.Count > 0 && shapeLine.ShapeLineType != ShapeLineType.Cline)
@@ -416,7 +417,7 @@ namespace Lanvemex.Vision.Business.Exports
                 var m = outLines.Count;
                 var n = innerLines.Count;
                 var p = internalLines.Count;
-                foreach (var shapeLine in shapeElement.TableItemShapeLineCollection.Where(t => t.DimensionType > DimensionType.None).OrderBy(t => t.SortIndex))
+                foreach (var shapeLine in shapeElement.TableItemShapeLineCollection.Where(t => t.ShapePointKind == TableOfShapePointsKind.ShapeLine).OrderBy(t => t.SortIndex))
                 {
                     if (shapeLine.SubTableItemShapeLineCollection.Count > 0 && shapeLine.ShapeLineType != ShapeLineType.Cline)
                     {
