@@ -1274,7 +1274,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             using (var ms = new MemoryStream())
             using (var zip = new ZipFile())
             {
-                zip.Encryption = EncryptionAlgorithm.WinZipAes256;
                 zip.CompressionLevel = CompressionLevel.BestSpeed;
 
                 // The file named by ExcludedFileName in the working folder is never packed into
