@@ -1,9 +1,12 @@
 namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
 {
+    using System.Collections.Generic;
     using System.Windows;
+    using Data;
     using DrawingVisualHosts;
     using DrawingVisuals;
     using Lanvemex.Extensions;
+    using ViewModelFactory;
 
     /// <summary>
     /// Moves a grading point. An optional mirrored partner moves symmetrically with it.
@@ -18,10 +21,23 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
         public GradingPointBase MirroredPoint { get; set; }
 
         /// <summary>
-        /// Nothing is committed at the end of the drag.
+        /// The point's whole move since its stored position, with Y back in business orientation,
+        /// is committed in one transaction; the business moves its dependent and mirrored points
+        /// with it.
         /// </summary>
         public override void MoveCompleted()
         {
+            var delta = this.DrawingVisual.UiPointInCm.InvertY().Subtract(this.DrawingVisual.TelrozoGradingPoint.PositionInCm);
+            var singleShapePartViewModel = this.DrawingVisual.SingleShapePartViewModel;
+            using (new TransactionUnit(TransactionId.SingleShape_MoveGradingPoint, true))
+            {
+                singleShapePartViewModel.Shaping.SingleShapeBusiness.MoveGradingPoints(
+                    singleShapePartViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel,
+                    new List<ITableItemGradingPointViewModel> { this.DrawingVisual.TelrozoGradingPoint.TableItemGradingPointViewModel },
+                    delta.X,
+                    delta.Y,
+                    moveInsideGroup: this.DrawingVisual.IsIgnoreGroupFixingForMoveAction);
+            }
         }
 
         public override void MoveTo(Point delta)
