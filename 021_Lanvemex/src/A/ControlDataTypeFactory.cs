@@ -136,6 +136,8 @@ namespace A
                     return new ControlDataCheckAreaYcOffset();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.Cycles:
                     return new KeyBagData();
+                case Lanvemex.Components.Data.PatternData.State.ControlDataKind.RowRangeMarks:
+                    return new Lanvemex.Vision.Data.Types.Control.ControlDataRowRangeMarks();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.HoldDownFront:
                     return new HoldDownFrontData();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.HoldDownRear:

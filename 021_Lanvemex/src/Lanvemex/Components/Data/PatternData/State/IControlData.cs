@@ -560,6 +560,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     #region StitchLengthSecondFront
 
+    [Guid("A7D3A129-07D1-443F-AA37-B84890B19677")]
     public interface IControlDataStitchLengthSecondFrontRw : IControlDataStitchLengthFrontRw
     {
     }
@@ -578,6 +579,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     #region StitchLengthSecondRear
 
+    [Guid("6E9E4CDD-0484-4054-9084-E6DC88F48FC0")]
     public interface IControlDataStitchLengthSecondRearRw : IControlDataStitchLengthRearRw
     {
     }
