@@ -27,6 +27,8 @@ namespace Lanvemex.Components.Business
             FabricPieceBusiness = new FabricPieceBusiness(this);
             ShapeSizeBusiness = new A.ShapeSizeBusiness(this);
             RearrangeBusiness = new RearrangeBusiness(this);
+            ElementDefaults = new ShapeElementDefaults();
+            ShapeImporter = new ShapeImporter(this);
         }
 
         #region IShaping Members
