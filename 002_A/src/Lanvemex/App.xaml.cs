@@ -380,7 +380,7 @@ namespace Lanvemex
 						this.Shutdown();
 					}
 				}
-				else if (data.GetStartupOpen())
+				else if (!UserInformation.GetHideFileViewDialog(data))
 				{
 					ApplicationModel.CloseSplashScreen();
 

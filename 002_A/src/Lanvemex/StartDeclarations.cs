@@ -1,7 +1,8 @@
 // Classes of the larger program that the main start calls and this tree doesn't hold: the
 // PxdnUas set-up (a boss PC commanding helper PCs), the helper plug-in, the weight units and the
 // machine-style file dialog with its messaging. They are plain declarations with the members the
-// start calls: they do nothing, and this PC is outside a PxdnUas set-up (no configuration).
+// start calls: they do nothing but read the user's choice to hide the file view, and this PC
+// is outside a PxdnUas set-up (no configuration).
 namespace Lanvemex
 {
 	using Lanvemex.Components.Data;
@@ -61,6 +62,15 @@ namespace Lanvemex
 	/// <summary>The settings of the file view the user works with.</summary>
 	internal static class UserInformation
 	{
+		/// <summary>
+		///     The user's choice to hide the file view at the start: the setting
+		///     General.HideFileViewDialog of the user's settings file. A user who never chose sees it.
+		/// </summary>
+		internal static bool GetHideFileViewDialog(IInterProcessData data)
+		{
+			return Lanvemex.Config.AppSettings.Current.TryGetValue("General.HideFileViewDialog", typeof(bool)) as bool? ?? false;
+		}
+
 		internal static object GetFileViewSettings(IInterProcessData data)
 		{
 			return null;
