@@ -30,9 +30,9 @@ namespace Lanvemex.Components.UI.UserControls
         {
             if (!isResourceDictionaryLoaded)
             {
-                // Loaded from the component assembly by pack URI; Application.Current must exist
+                // Loaded from the library by pack URI; Application.Current must exist
                 // at this point.
-                var resourceDictionary = new SharedResourceDictionary("pack://application:,,,/Lanvemex.Components.UI.ComponentControls;Component/YarnConsumptionControl/YarnConsumptionResourceDictionary.xaml");
+                var resourceDictionary = new SharedResourceDictionary("pack://application:,,,/Lanvemex;Component/YarnConsumptionControl/YarnConsumptionResourceDictionary.xaml");
                 Application.Current.Resources.MergedDictionaries.Add(resourceDictionary);
                 isResourceDictionaryLoaded = true;
             }

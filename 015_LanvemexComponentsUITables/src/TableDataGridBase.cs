@@ -32,7 +32,7 @@ namespace Lanvemex.Components.UI.Tables
             // grid is created, or this line throws.
             if (!isResourceDictionaryLoaded)
             {
-                SharedResourceDictionary tableResources = new SharedResourceDictionary(@"pack://application:,,,/Lanvemex.Components.UI.Tables;Component/Resources/TablesResourceDictionary.xaml");
+                SharedResourceDictionary tableResources = new SharedResourceDictionary(@"pack://application:,,,/Lanvemex;Component/Resources/TablesResourceDictionary.xaml");
                 Application.Current.Resources.MergedDictionaries.Add(tableResources);
                 isResourceDictionaryLoaded = true;
             }

@@ -18,7 +18,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             if (!isResourceDictionaryLoaded)
             {
                 var dictionary = new SharedResourceDictionary(
-                    @"pack://application:,,,/Lanvemex.Components.UI.ComponentControls;Component/ColorSelection/Resources.xaml");
+                    @"pack://application:,,,/Lanvemex;Component/ColorSelection/Resources.xaml");
                 Application.Current.Resources.MergedDictionaries.Add(dictionary);
                 isResourceDictionaryLoaded = true;
             }
