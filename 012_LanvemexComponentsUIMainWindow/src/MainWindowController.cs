@@ -180,6 +180,7 @@ namespace Lanvemex.Components.UI.MainWindow
             // The new view becomes the main window, so that closing the placeholder afterwards
             // does not end the application.
             Application.Current.MainWindow = this.View;
+            this.ApplicationMainWindowChanged();
         }
 
         /// <summary>

@@ -86,12 +86,12 @@ namespace Lanvemex.Components.UI.Services
         public void ApplicationMainWindowChanged()
         {
             IMainWindowController mainWindowController = DependencyInjectionFactory.GetInstance<IMainWindowController>();
-            // Looked up by name through reflection. A missing method throws, and a result of
-            // another type leaves the service null.
-            this.viewManagerService = mainWindowController.GetType().GetMethod("GetViewManager").Invoke(mainWindowController, null) as IViewManagerService;
+            // Looked up by name through reflection: the controller's properties of the current main
+            // window. A missing property throws, and a result of another type leaves the service null.
+            this.viewManagerService = mainWindowController.GetType().GetProperty("ViewManager").GetValue(mainWindowController, null) as IViewManagerService;
 
             this.toolWindowManagerService =
-                mainWindowController.GetType().GetMethod("GetToolWindowManagerService").Invoke(mainWindowController, null) as IToolWindowManagerService;
+                mainWindowController.GetType().GetProperty("ToolWindowManager").GetValue(mainWindowController, null) as IToolWindowManagerService;
         }
 
         /// <summary>
