@@ -4,6 +4,8 @@ using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
 
 namespace ActiproSoftware.Windows.Controls.Docking
 {
@@ -16,10 +18,15 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		Document
 	}
 
-	/// <summary>The base of the tool and document windows.</summary>
+	/// <summary>The base of the tool and document windows: shown in its dock site while it is open.</summary>
 	public abstract class DockingWindow : System.Windows.Controls.ContentControl
 	{
 		public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(DockingWindow));
+
+		protected DockingWindow()
+		{
+			Visibility = Visibility.Collapsed;
+		}
 
 		public DockSite DockSite { get; internal set; }
 
@@ -43,6 +50,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 			if (!IsOpen)
 			{
 				IsOpen = true;
+				Visibility = Visibility.Visible;
 				DockSite?.RaiseWindowOpened(this);
 			}
 		}
@@ -51,6 +59,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 		{
 			IsOpen = false;
 			IsSelected = false;
+			Visibility = Visibility.Collapsed;
 			DockSite?.RaiseWindowEvent(this, isClosed: true);
 		}
 
@@ -125,8 +134,21 @@ namespace ActiproSoftware.Windows.Controls.Docking
 	/// <summary>The site where tool and document windows dock.</summary>
 	public class DockSite : System.Windows.Controls.Control
 	{
+		/// <summary>
+		/// The plainest template that shows the site's windows: the tool windows in a column on the right, the
+		/// documents in the rest, one over the other.
+		/// </summary>
+		private static readonly ControlTemplate SiteTemplate = (ControlTemplate)XamlReader.Parse(
+			"<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation'><DockPanel>" +
+			"<ScrollViewer DockPanel.Dock='Right' VerticalScrollBarVisibility='Auto'>" +
+			"<ItemsControl ItemsSource='{Binding ToolWindows, RelativeSource={RelativeSource TemplatedParent}}' /></ScrollViewer>" +
+			"<ItemsControl ItemsSource='{Binding DocumentWindows, RelativeSource={RelativeSource TemplatedParent}}'>" +
+			"<ItemsControl.ItemsPanel><ItemsPanelTemplate><Grid /></ItemsPanelTemplate></ItemsControl.ItemsPanel></ItemsControl>" +
+			"</DockPanel></ControlTemplate>");
+
 		public DockSite()
 		{
+			Template = SiteTemplate;
 			DocumentWindows.CollectionChanged += OnWindowsChanged;
 			ToolWindows.CollectionChanged += OnWindowsChanged;
 		}
