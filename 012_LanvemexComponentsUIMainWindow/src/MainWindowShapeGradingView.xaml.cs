@@ -12,6 +12,9 @@ namespace Lanvemex.Components.UI.MainWindow
     {
         public MainWindowShapeGradingView()
         {
+            // The window's tool windows take the shared control styles and templates (the grids, the
+            // number controls), merged as the dialogs merge them.
+            Theme.GenericLoader.Load();
             InitializeComponent();
 
             // The view model docks its tool and document windows in this window's dock site.
