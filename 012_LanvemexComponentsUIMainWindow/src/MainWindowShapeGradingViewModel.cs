@@ -385,7 +385,7 @@ namespace Lanvemex.Components.UI.MainWindow
             get
             {
                 return showDescriptionCommand
-                       ?? (showDescriptionCommand = new ActionRibbonCommand(OnShowDescriptionCommandExecute));
+                       ?? (showDescriptionCommand = new ActionRibbonCommand(OnShowDescriptionCommandExecute) { LabelTranslationKey = "MainWindow_ShowDescription" });
             }
         }
 
@@ -396,8 +396,9 @@ namespace Lanvemex.Components.UI.MainWindow
                 if (showGradingViewCommand == null)
                 {
                     // The grading view command is created once. Its icons are rendered from vector
-                    // graphics at 32 and 16 pixels.
+                    // graphics at 32 and 16 pixels; its label is the grading view's title.
                     showGradingViewCommand = new ActionRibbonCommand(OnShowGradingViewCommandExecute, OnShowGradingViewCommandCanExecute) {
+                        LabelTranslationKey = "ShapeMeasureView",
                         ImageSourceLarge = ImageLibrary.LoadVectorGraphic("FormularShapeView32").CreateBitmap(32, 32),
                         ImageSourceSmall = ImageLibrary.LoadVectorGraphic("FormularShapeView16").CreateBitmap(16, 16)
                     };
@@ -411,7 +412,7 @@ namespace Lanvemex.Components.UI.MainWindow
             get
             {
                 return showInformationCommand
-                       ?? (showInformationCommand = new ActionRibbonCommand(OnShowInformationCommandExecute));
+                       ?? (showInformationCommand = new ActionRibbonCommand(OnShowInformationCommandExecute) { LabelTranslationKey = "MainWindow_ShowInformation" });
             }
         }
 

@@ -467,6 +467,7 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
+                    retval.Label = TranslationCommandIds.Commands_ShowAllToolwindows;
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_Description;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipLongTranslationCommandId;
                     retval.ToolTip = TranslationCommandIds.Vision_ShowAllToolWindows_ToolTipTranslationCommandId;

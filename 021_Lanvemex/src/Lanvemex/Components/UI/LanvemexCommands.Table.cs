@@ -305,6 +305,7 @@ namespace Lanvemex.Components.UI
                     // AdditionalSymbol uses CheckerboardMeasuring, while the command text uses
                     // CheckerboardMeasurement. These are two separate ids.
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasuring;
+                    result2.Label = TranslationCommandIds.Commands_ShowShapeMeasureTable;
                     result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
                     result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchesInRectangleMeasurement), typeof(LanvemexCommands));
@@ -330,6 +331,7 @@ namespace Lanvemex.Components.UI
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasurement_TypeOfStitch;
+                    result2.Label = TranslationCommandIds.Commands_ShowShapeMeasureKnittingKind;
                     result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
                     result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchTypesMeasurement), typeof(LanvemexCommands));
@@ -356,6 +358,7 @@ namespace Lanvemex.Components.UI
                     result2.Symbol = TranslationCommandIds.Visio_Wissen;
                     result2.ShortHelpMessageId = TranslationCommandIds.Visio_WissenErklaerung;
                     result2.AdditionalSymbol = TranslationCommandIds.CheckerboardMeasurement_StitchDensity;
+                    result2.Label = TranslationCommandIds.Commands_ShowShapeMeasureStitchDensity;
                     result2.IconPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark.png";
                     result2.IconHotTrackPath = "pack://application:,,,/Lanvemex;component/Assets/QuestionMark-Hot.png";
                     ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand command = GetRegisteredCommand(new CommandIdentity(FormMain.CommandName.TableStitchDensityMeasurement), typeof(LanvemexCommands));
