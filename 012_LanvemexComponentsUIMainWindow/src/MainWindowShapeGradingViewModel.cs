@@ -14,6 +14,10 @@ using Lanvemex.Components.UI.UserControls;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 using ActiproSoftware.Windows.Controls.Docking;
 using System;
+using System.IO;
+using System.Windows;
+using Lanvemex.Translation;
+using Microsoft.WindowsAPICodePack.Dialogs;
 
 
 namespace Lanvemex.Components.UI.MainWindow
@@ -45,6 +49,10 @@ namespace Lanvemex.Components.UI.MainWindow
         private ActionRibbonCommand showShapeMeasureKnittingKindCommand;
         private ActionRibbonCommand showShapeStitchDensityCommand;
         private ActionRibbonCommand showYarnConsumptionCommand;
+        private ActionRibbonCommand newGradingShapeCommand;
+        private ActionRibbonCommand openCommand;
+        private ActionRibbonCommand saveCommand;
+        private ActionRibbonCommand saveAsCommand;
         private ToolWindowDebuggingTreeView toolWindowDebuggingTreeView;
 
         #endregion Fields
@@ -427,6 +435,118 @@ namespace Lanvemex.Components.UI.MainWindow
             shapeExportDialog.Init(ShapeDataViewModel.ShapeData);
             // The export dialog is shown modally, owned by the application main window.
             shapeExportDialog.DoModal(System.Windows.Application.Current.MainWindow);
+        }
+
+        /// <summary>
+        /// Starts the program on a new grading shape, as the start page does.
+        /// </summary>
+        public ActionRibbonCommand NewGradingShapeCommand
+        {
+            get
+            {
+                if (newGradingShapeCommand == null)
+                {
+                    newGradingShapeCommand = new ActionRibbonCommand(() => ProcessStarter.StartLanvemexApp("-" + StartOptions.newgradingshape));
+                    LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.NewGradingShape, newGradingShapeCommand);
+                }
+                return newGradingShapeCommand;
+            }
+        }
+
+        /// <summary>
+        /// Opens the file the user picks, as the start page does: the program starts on it and its
+        /// controller opens it.
+        /// </summary>
+        public ActionRibbonCommand OpenCommand
+        {
+            get
+            {
+                if (openCommand == null)
+                {
+                    openCommand = new ActionRibbonCommand(() => DependencyInjectionFactory.GetInstance<IFileOpenDialog>().DoFileOpen(Application.Current.MainWindow));
+                    LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.Open, openCommand);
+                }
+                return openCommand;
+            }
+        }
+
+        public ActionRibbonCommand SaveCommand
+        {
+            get
+            {
+                if (saveCommand == null)
+                {
+                    saveCommand = new ActionRibbonCommand(OnSaveCommandExecute);
+                    LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.Save, saveCommand);
+                }
+                return saveCommand;
+            }
+        }
+
+        public ActionRibbonCommand SaveAsCommand
+        {
+            get
+            {
+                if (saveAsCommand == null)
+                {
+                    saveAsCommand = new ActionRibbonCommand(OnSaveAsCommandExecute);
+                    LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.SaveAs, saveAsCommand);
+                }
+                return saveAsCommand;
+            }
+        }
+
+        /// <summary>
+        /// Saves the shape to its file. A shape that no file holds yet (a new one, or one imported
+        /// as "noname") is saved under a name the user picks.
+        /// </summary>
+        private void OnSaveCommandExecute()
+        {
+            var shapeData = ShapeDataViewModel.ShapeData;
+            if (!Path.IsPathRooted(shapeData.MetaData.FilePath ?? string.Empty))
+            {
+                OnSaveAsCommandExecute();
+            }
+            else
+            {
+                SaveShapeFile(shapeData.MetaData.FilePath);
+            }
+        }
+
+        /// <summary>
+        /// Saves the shape to a .telrozo file the user picks, which then holds it.
+        /// </summary>
+        private void OnSaveAsCommandExecute()
+        {
+            var dialog = new CommonSaveFileDialog();
+            dialog.Filters.Add(new CommonFileDialogFilter(TranslationManager.Translation["Dialogs_FileOpenDialog_FileDialogFilterShapes"].ToString(), ".telrozo"));
+            dialog.DefaultExtension = ".telrozo";
+            dialog.DefaultDirectory = DependencyInjectionFactory.GetInstance<IInterProcessData>().GetLastDirectory();
+            if (dialog.ShowDialog(Application.Current.MainWindow) == CommonFileDialogResult.Cancel)
+            {
+                return;
+            }
+
+            DependencyInjectionFactory.GetInstance<IInterProcessData>().SetLastDirectory(Path.GetDirectoryName(dialog.FileName));
+            if (SaveShapeFile(dialog.FileName))
+            {
+                ShapeDataViewModel.ShapeData.MetaData.FilePath = dialog.FileName;
+            }
+        }
+
+        /// <summary>
+        /// Writes the shape as the shape service writes a shape file; a failed write is told to the user.
+        /// </summary>
+        private bool SaveShapeFile(string fileName)
+        {
+            if (ShapeDataViewModel.ShapeData.SaveFile(fileName))
+            {
+                return true;
+            }
+
+            LanvemexMessageBox.Show(TranslationManager.Translation["ComponentControls_MsgBox_ErrorSaveShapeFile"].ToString(),
+                                    TranslationManager.Translation["Error"].ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
+            return false;
         }
 
         public ActionRibbonCommand ShowMeasurementTableCommand

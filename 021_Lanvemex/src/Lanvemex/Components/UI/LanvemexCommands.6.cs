@@ -273,6 +273,7 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
+                    retval.Label = TranslationCommandIds.Commands_Save;
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_SaveDescription;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_SaveToolTipLongTranslationCommandId;
                     retval.ToolTip = TranslationCommandIds.Commands_SaveToolTipTranslationCommandId;
@@ -314,6 +315,7 @@ namespace Lanvemex.Components.UI
                 {
                     CommandTranslationReference retval = new CommandTranslationReference();
 
+                    retval.Label = TranslationCommandIds.Commands_SaveAs;
                     retval.DescriptionTranslationCommandId = TranslationCommandIds.Commands_SaveAsDescription;
                     retval.ToolTipLongTranslationCommandId = TranslationCommandIds.Commands_SaveAsToolTipLongTranslationCommandId;
                     retval.ToolTip = TranslationCommandIds.Commands_SaveAsToolTipTranslationCommandId;
