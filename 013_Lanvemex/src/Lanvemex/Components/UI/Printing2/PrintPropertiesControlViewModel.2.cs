@@ -1639,7 +1639,7 @@ namespace Lanvemex.Components.UI.Printing2
         }
 
         /// <summary>
-        /// Gives "&lt;paper&gt;*&lt;orientation&gt;.phxdl", for example "A4*0.phxdl" when the paper
+        /// Gives "&lt;paper&gt;_&lt;orientation&gt;.phxdl", for example "A4_0.phxdl" when the paper
         /// text is A4 and the orientation is portrait. It throws when no queue exists.
         /// </summary>
         public string CurrentCustomerLayoutFileName
@@ -1668,7 +1668,7 @@ namespace Lanvemex.Components.UI.Printing2
 
         /// <summary>
         /// The pending-import file is the layout name with a second .phxdl, for example
-        /// "A4*0.phxdl.phxdl". Its presence marks an unsaved import.
+        /// "A4_0.phxdl.phxdl". Its presence marks an unsaved import.
         /// </summary>
         private string CurrentCustomerLayoutImportFileName
         {
@@ -1829,12 +1829,11 @@ namespace Lanvemex.Components.UI.Printing2
             string text = instance.PaperId;
             char[] separator = new char[]
             {
-                '*',
-                'x'
+                '_',
+                '.'
             };
-            // The document name is split on '*' and 'x', which matches
-            // "<paper>*<orientation>.phxdl". Array[1] is then the orientation digit followed by
-            // ".ph". A paper name containing 'x' would shift the fields.
+            // The document name is split on '_' and '.', which matches
+            // "<paper>_<orientation>.phxdl". Array[1] is then the orientation digit.
             string[] array = text.Split(separator);
             string sourcePaperName = array[0];
             int sourcePaperOrientation = int.Parse(array[1]);
@@ -2000,7 +1999,7 @@ namespace Lanvemex.Components.UI.Printing2
         private string GetLayoutFileName(PageMediaSize d, int e)
         {
             string text = this.GetPaperName(d);
-            return string.Format("{0}*{1}{2}", text, e, ".phxdl");
+            return string.Format("{0}_{1}{2}", text, e, ".phxdl");
         }
 
         /// <summary>
