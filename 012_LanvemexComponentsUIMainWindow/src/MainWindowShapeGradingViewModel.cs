@@ -428,6 +428,32 @@ namespace Lanvemex.Components.UI.MainWindow
             shapeExportDialog.DoModal(System.Windows.Application.Current.MainWindow);
         }
 
+        private ActionRibbonCommand printGradingShapeCommand;
+
+        /// <summary>
+        /// Prints the current grading shape: the print preview dialog, whose print settings take the
+        /// shape of the global status.
+        /// </summary>
+        public ActionRibbonCommand PrintGradingShapeCommand
+        {
+            get
+            {
+                if (printGradingShapeCommand == null)
+                {
+                    printGradingShapeCommand = new ActionRibbonCommand(OnPrintGradingShapeCommandExecute);
+                    LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.PrintGradingShape, printGradingShapeCommand);
+                }
+                return printGradingShapeCommand;
+            }
+        }
+
+        private void OnPrintGradingShapeCommandExecute()
+        {
+            var printPreviewDialog = DependencyInjectionFactory.GetInstance<IPrintPreviewDialog>();
+            printPreviewDialog.DoModal(System.Windows.Application.Current.MainWindow);
+            printPreviewDialog.Cleanup();
+        }
+
         public ActionRibbonCommand ShowMeasurementTableCommand
         {
             get

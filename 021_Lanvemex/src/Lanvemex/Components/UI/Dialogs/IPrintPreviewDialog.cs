@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using Lanvemex.Components.Business;
 using Lanvemex.Components.Infrastructure;
 
@@ -8,6 +9,7 @@ namespace Lanvemex.Components.UI.Dialogs
     /// <summary>
     /// Dialog that shows the print preview.
     /// </summary>
+    [Guid("5ED0C95F-3029-4DC5-9920-5B3DD0E4D7BC")]
     public interface IPrintPreviewDialog : IDialog, IMVVMAvailable, ICleanup
 	{
 	}
