@@ -30,7 +30,7 @@ internal sealed class PrintSettingsView : UserControl, IComponentConnector
 		if (!_contentLoaded)
 		{
 			_contentLoaded = true;
-			Uri resourceLocator = ANP.J("/Lanvemex.Components.UI.Printing2;component/views/printsettings.xaml", UriKind.Relative);
+			Uri resourceLocator = ANP.J("/Lanvemex;component/views/printsettings.xaml", UriKind.Relative);
 			PNP.J(this, resourceLocator);
 		}
 	}

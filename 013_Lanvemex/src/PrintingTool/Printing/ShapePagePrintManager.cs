@@ -17,7 +17,6 @@ namespace PrintingTool.Printing
 	internal sealed class ShapePagePrintManager : LayoutPageBase
 	{
 		private const double BodySpacing = 10d;
-		private readonly PrintPanel body;
 		private readonly IShapeSizeItemViewModel shapeSize;
 		private readonly IShapeSizeLayout layout;
 		private readonly bool isPrintMeasurement;
@@ -40,7 +39,7 @@ namespace PrintingTool.Printing
 			var body = new PrintPanel(layout.PrintItems, _printContext, PrintMode.Body);
 			body.Size = new Size(pageSize.Width, pageSize.Height - layout.HeaderHeight - layout.FooterHeight - BodySpacing);
 			body.Name = "Body";
-			this.body = body;
+			_body = body;
 			var footer = new PrintPanel(layout.PrintItemsFooter, _printContext, PrintMode.Footer);
 			footer.Size = new Size(pageSize.Width, layout.FooterHeight);
 			footer.Name = "Footer";
@@ -75,11 +74,6 @@ namespace PrintingTool.Printing
 			get { return this.isTrueScaling; }
 		}
 
-		public PrintPanel PanelBody
-		{
-			get { return this.body; }
-		}
-
 		/// <summary>
 		/// Draws the header, body and footer items with the shape as their data.
 		/// </summary>
@@ -87,10 +81,10 @@ namespace PrintingTool.Printing
 		{
 			_pageNumber = 1;
 			_header.DataSource = ShapeDataViewModel;
-			this.body.DataSource = ShapeDataViewModel;
+			_body.DataSource = ShapeDataViewModel;
 			_footer.DataSource = ShapeDataViewModel;
 			_header.Refresh();
-			this.body.Refresh();
+			_body.Refresh();
 			_footer.Refresh();
 		}
 	}

@@ -42,7 +42,7 @@ namespace Lanvemex.Components.UI
                 return;
             }
             _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Lanvemex.Components.UI.Printing2;component/customerlayoutpageview.xaml", System.UriKind.Relative);
+            System.Uri resourceLocater = new System.Uri("/Lanvemex;component/customerlayoutpageview.xaml", System.UriKind.Relative);
             System.Windows.Application.LoadComponent(this, resourceLocater);
         }
 

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.UI
     internal abstract class LayoutPageBase : PrintItemsContainer
     {
         /// <summary>
-        /// Assigned by the pages that have a body (the customer layout page); null otherwise.
+        /// Assigned by the pages that have a body (the customer layout and shape pages); null otherwise.
         /// </summary>
         protected PrintPanel _body;
 
@@ -28,6 +28,14 @@ namespace Lanvemex.Components.UI
         private bool _canEdit;
 
         public Size PageSize { get; set; }
+
+        /// <summary>
+        /// The body panel, which the customer layout page view shows between the header and footer.
+        /// </summary>
+        public PrintPanel PanelBody
+        {
+            get { return _body; }
+        }
 
         /// <summary>
         /// Whether the page prints the knit specifications, the measurement table and the stitch
