@@ -23,6 +23,8 @@ namespace Lanvemex.Components.UI
             _items = items;
             _printContext = printContext;
             _part = part;
+            // The templates of the items it shows.
+            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new System.Uri("/Lanvemex;component/Printing/PrintResources.xaml", System.UriKind.Relative) });
         }
 
         /// <summary>
@@ -60,7 +62,10 @@ namespace Lanvemex.Components.UI
                 }
                 var element = new ContentPresenter { Content = item, DataContext = DataSource, IsHitTestVisible = IsEditable };
                 var transform = new TransformGroup();
-                transform.Children.Add(new ScaleTransform(item.Scaling, item.Scaling));
+                // An item keeps a scaling of 0 until it is scaled, and one of 1 isn't saved, so it
+                // loads back as 0: both show the item at its own size.
+                double scaling = item.Scaling.Equals(0d) ? 1d : item.Scaling;
+                transform.Children.Add(new ScaleTransform(scaling, scaling));
                 transform.Children.Add(new RotateTransform(item.Rotation));
                 element.RenderTransform = transform;
                 SetLeft(element, item.Position.X);
