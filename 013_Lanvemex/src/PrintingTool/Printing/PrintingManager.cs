@@ -703,6 +703,7 @@ namespace PrintingTool.Printing
 			printManager.IsPrintMeasurement_WithMeasurementTable = this.IsPrintMeasurementWithMeasurementTable && !this.IsPrintEditMode;
 			printManager.IsPrintMeasurement_WithStitchDensity = this.IsPrintMeasurementWithStitchDensityTable && !this.IsPrintEditMode;
 			printManager.IsPrintTables = this.IsAnyPrintTableSelected;
+			printManager.FabricPieces = this.PrintingFabricPieces;
 			printManager.PagerInfo = this.GetPageInfo(page);
 			// This is a static setting, shared across shape page managers, so it is set on every
 			// page build.

@@ -1,6 +1,10 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
 using Lanvemex.Components.Data.PatternData.PrintData;
 using Lanvemex.Components.UI;
+using Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel;
 using Lanvemex.Components.UI.UserControls;
 using Lanvemex.Components.ViewModelFactory;
 
@@ -9,10 +13,10 @@ namespace PrintingTool.Printing
 	/// <summary>
 	/// The shape page of a print job (PrintingManager.CreateShapePage): the print layout of one
 	/// shape size for the paper, its header, body and footer items drawn for the shape, as the
-	/// customer layout page draws its layout's items. Declared nowhere; written from
-	/// PrintingManager's calls, which make it with the printable size, the shape, the shape size,
-	/// the measurement and true scaling choices and the size's layout, set its print flags and
-	/// page text and hand it to ShapePageView.
+	/// customer layout page draws its layout's items, and the chosen fabric pieces of the size drawn
+	/// in the body. Declared nowhere; written from PrintingManager's calls, which make it with the
+	/// printable size, the shape, the shape size, the measurement and true scaling choices and the
+	/// size's layout, set its print flags, pieces and page text and hand it to ShapePageView.
 	/// </summary>
 	internal sealed class ShapePagePrintManager : LayoutPageBase
 	{
@@ -54,6 +58,11 @@ namespace PrintingTool.Printing
 
 		public bool IsPrintTables { get; set; }
 
+		/// <summary>
+		/// The fabric pieces chosen in the print settings (PrintingManager.PrintingFabricPieces).
+		/// </summary>
+		public IEnumerable<ITableItemFabricPieceViewModel> FabricPieces { get; set; }
+
 		public IShapeSizeItemViewModel ShapeSize
 		{
 			get { return this.shapeSize; }
@@ -75,7 +84,8 @@ namespace PrintingTool.Printing
 		}
 
 		/// <summary>
-		/// Draws the header, body and footer items with the shape as their data.
+		/// Draws the header, body and footer items with the shape as their data and, where the
+		/// measurement view is printed, the chosen pieces.
 		/// </summary>
 		public void Build()
 		{
@@ -86,6 +96,33 @@ namespace PrintingTool.Printing
 			_header.Refresh();
 			_body.Refresh();
 			_footer.Refresh();
+			if (this.isPrintMeasurement)
+			{
+				DrawFabricPieces();
+			}
+		}
+
+		/// <summary>
+		/// Draws the chosen pieces in the shape size side by side in the body, each fitted to its share
+		/// of the body's width, or at its size on the sheet where the print is true to scale. A
+		/// piece's drawing takes its place from a single shape item, a new one of the body's items
+		/// (the tree ties no stored item to a piece).
+		/// </summary>
+		private void DrawFabricPieces()
+		{
+			List<ITableItemFabricPieceViewModel> pieces = FabricPieces.ToList();
+			Size share = new Size(_body.Width / pieces.Count, _body.Height);
+			for (int i = 0; i < pieces.Count; i++)
+			{
+				var piece = new PrintItemFabricPieceViewModel(pieces[i], PrintMode.Body);
+				piece.IsPrintMeasurementKnitSpecifications = IsPrintMeasurementKnitSpecifications;
+				piece.SingleShapeItemViewModel = pieces[i].GetSingleShapeViewModel(this.shapeSize);
+				piece.SingleShapeItemViewModel.PrintItem = (IPrintItemSingleShape)this.layout.PrintItems.CreateNewSingleShape();
+				piece.Update();
+				piece.CH(this.isTrueScaling ? piece.ActualSize : share);
+				Canvas.SetLeft(piece.AssociatedCanvas, i * share.Width);
+				_body.Children.Add(piece.AssociatedCanvas);
+			}
 		}
 	}
 }
