@@ -10,7 +10,8 @@ namespace Lanvemex.Components.UI
     internal abstract class LayoutPageBase : PrintItemsContainer
     {
         /// <summary>
-        /// Assigned by the pages that have a body (the customer layout and shape pages); null otherwise.
+        /// Assigned by the pages that have a body (the customer layout and shape pages); null
+        /// otherwise.
         /// </summary>
         protected PrintPanel _body;
 
