@@ -53,6 +53,7 @@ namespace Lanvemex.Components.UI.MainWindow
         private ActionRibbonCommand openCommand;
         private ActionRibbonCommand saveCommand;
         private ActionRibbonCommand saveAsCommand;
+        private ActionRibbonCommand printGradingShapeCommand;
         private ToolWindowDebuggingTreeView toolWindowDebuggingTreeView;
 
         #endregion Fields
@@ -547,6 +548,30 @@ namespace Lanvemex.Components.UI.MainWindow
             LanvemexMessageBox.Show(TranslationManager.Translation["ComponentControls_MsgBox_ErrorSaveShapeFile"].ToString(),
                                     TranslationManager.Translation["Error"].ToString(), MessageBoxButton.OK, MessageBoxImage.Error);
             return false;
+        }
+
+        /// <summary>
+        /// Prints the current grading shape: the print preview dialog, whose print settings take the
+        /// shape of the global status.
+        /// </summary>
+        public ActionRibbonCommand PrintGradingShapeCommand
+        {
+            get
+            {
+                if (printGradingShapeCommand == null)
+                {
+                    printGradingShapeCommand = new ActionRibbonCommand(OnPrintGradingShapeCommandExecute);
+                    LanvemexCommands.InitActionRibbonCommandFromLanvemexCommand(LanvemexCommands.PrintGradingShape, printGradingShapeCommand);
+                }
+                return printGradingShapeCommand;
+            }
+        }
+
+        private void OnPrintGradingShapeCommandExecute()
+        {
+            var printPreviewDialog = DependencyInjectionFactory.GetInstance<IPrintPreviewDialog>();
+            printPreviewDialog.DoModal(System.Windows.Application.Current.MainWindow);
+            printPreviewDialog.Cleanup();
         }
 
         public ActionRibbonCommand ShowMeasurementTableCommand
