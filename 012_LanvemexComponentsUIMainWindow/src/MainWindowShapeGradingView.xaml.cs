@@ -21,6 +21,9 @@ namespace Lanvemex.Components.UI.MainWindow
             this.ViewModel.BaseDockSite = this.dockSite;
             this.dockSite.WindowActivated += this.ViewModel.DockSite_WindowActivated;
             this.dockSite.WindowClosed += this.ViewModel.DockSite_WindowClosed;
+            // The routed save as (the no-coins answer runs it before the shutdown) saves as the menu does.
+            this.CommandBindings.Add(new System.Windows.Input.CommandBinding(LanvemexCommands.SaveAs.Command,
+                (sender, e) => ((MainWindowShapeGradingViewModel)this.ViewModel).SaveAsCommand.Execute(null)));
             // The tool windows hear of their own opening and closing (the yarn consumption window
             // calculates again each time it opens).
             this.dockSite.WindowOpened += (sender, e) => (e.Window as ToolWindowBase)?.OnOpened(e);
