@@ -10,8 +10,8 @@ namespace A
     {
         public static ControlDataBase Create(Lanvemex.Components.Data.PatternData.State.ControlDataKind kind)
         {
-            // Each kind needs a case here. Kinds with no case, including RegionInfo, throw, so a
-            // new kind must be added here before it can be loaded.
+            // A kind with no case here is the class the binding data bind to its read-write
+            // interface; kinds with neither, including RegionInfo, throw.
             switch (kind)
             {
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.AlignmentPosition:
@@ -155,9 +155,17 @@ namespace A
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.RowNumberVisual:
                     return new Lanvemex.Vision.Data.Types.Control.ControlDataRowNumberVisual();
                 default:
-                    // Reached for any kind without a case, including RegionInfo and out-of-range
-                    // enum values.
-                    throw new ArgumentException("Unknown ControlDataKind");
+                    // Any other kind: the class bound to the kind's IControlData<Kind>Rw (MA's is
+                    // IControlDataMaRw), resolved at run time as Vision's GetControlDataFor does.
+                    // A kind with no such interface or binding (RegionInfo's interface has no
+                    // Guid) and out-of-range enum values throw.
+                    Type rw = typeof(Lanvemex.Components.Data.PatternData.State.IControlDataBaseRw).Assembly.GetType("Lanvemex.Components.Data.PatternData.State.IControlData" + kind + "Rw", false, true);
+                    ControlDataBase bound = rw == null ? null : Lanvemex.DependencyInjectionFactory.GetInstance(rw) as ControlDataBase;
+                    if (bound == null)
+                    {
+                        throw new ArgumentException("Unknown ControlDataKind");
+                    }
+                    return bound;
             }
         }
     }
