@@ -47,7 +47,7 @@ namespace Lanvemex.Tests.PatternData
         }
 
         // The factory gives a fresh control data of the kind asked for, for Load to fill in; a kind
-        // it has no case for is refused.
+        // with neither a case nor a binding is refused.
         [Fact]
         public void TheFactoryCreatesTheKindAskedFor()
         {
@@ -58,6 +58,22 @@ namespace Lanvemex.Tests.PatternData
             Assert.Equal(ControlDataKind.CheckAreaYcOffset, create(ControlDataKind.CheckAreaYcOffset).Kind);
             var error = Assert.Throws<System.Reflection.TargetInvocationException>(() => create(ControlDataKind.RegionInfo));
             Assert.IsType<ArgumentException>(error.InnerException);
+        }
+
+        // A state's default take-down main, a kind the factory has no case for, loads back as the
+        // class bound to its read-write interface.
+        [Fact]
+        public void AStatesDefaultTakeDownMainIsLoadedBack()
+        {
+            var takeDown = DependencyInjectionFactory.GetInstance<IControlDataTakeDownMainRw>();
+            takeDown.Value = 40;
+            var saved = DependencyInjectionFactory.GetInstance<IDefaultControlDataOfState>();
+            saved.Set(takeDown);
+            XElement node = saved.Save(Schema(), new XElement("d"));
+
+            var loaded = DependencyInjectionFactory.GetInstance<IDefaultControlDataOfState>();
+            Assert.True(loaded.Load(node));
+            Assert.Equal(40, loaded.Get<IControlDataTakeDownMainRw>(ControlDataKind.TakeDownMain).Value);
         }
     }
 }
