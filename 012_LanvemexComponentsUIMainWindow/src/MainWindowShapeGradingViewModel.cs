@@ -980,11 +980,11 @@ namespace Lanvemex.Components.UI.MainWindow
                 if (graphicalView != null)
                 {
                     ViewType = ViewManager.CurrentActiveView.ViewType;
-                    // A GradingViewViewModel is created only once. Later activations keep the
-                    // existing instance until a grading document closes.
+                    // The grading view's own view model is taken once. Later activations keep it
+                    // until a grading document closes.
                     if (GradingViewViewModel == null)
                     {
-                        GradingViewViewModel = new GradingViewViewModel();
+                        GradingViewViewModel = graphicalView.View.DataContext as GradingViewViewModel;
                     }
                 }
             }
