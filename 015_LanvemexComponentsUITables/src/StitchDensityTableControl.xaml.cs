@@ -12,6 +12,8 @@ namespace Lanvemex.Components.UI.Tables
 			DataContext = new StitchDensityTableViewModel();
 
 			InitializeComponent();
+			// The view model reads the selection and the column names of the grid it is handed.
+			ViewModel.StitchDensityTable = DataGrid;
 		}
 
 		public StitchDensityTableViewModel ViewModel
