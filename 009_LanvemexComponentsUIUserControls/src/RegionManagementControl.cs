@@ -4,8 +4,7 @@ namespace Lanvemex.Components.UI.UserControls
 
     /// <summary>
     /// Content of the region management dialog (RegionManagementViewModel) and of the regions tool
-    /// window. The first commit holds no class for it; written here in its plainest form: a user
-    /// control that its hosts show as it is and clean up with them.
+    /// window. A user control that its hosts show as it is and clean up with them.
     /// </summary>
     public sealed class RegionManagementControl : UserControlBase, IRegionManagementControl
     {

@@ -3,8 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace Lanvemex.Components.UI.UserControls
 {
     /// <summary>
-    /// Holds the shape data that the shape properties view shows. The tree declares it nowhere:
-    /// written from ShapeProperties, the one caller, which reads and sets only ShapeData.
+    /// Holds the shape data that the shape properties view shows.
     /// </summary>
     public class ShapePropertiesViewModel : BindingBase
     {

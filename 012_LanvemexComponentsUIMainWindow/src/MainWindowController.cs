@@ -51,11 +51,8 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public MainWindowController()
         {
-            // These assemblies are loaded eagerly so that their resources can be resolved by name
-            // before any window uses them. The image library, the theme and the common resources
-            // are built into the library, Lanvemex.
-            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex"));
-            Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex"));
+            // The library that holds the image library, the theme and the common resources is
+            // loaded eagerly so that its resources can be resolved by name before any window uses them.
             Assembly.Load(AssemblyExtensions.FormatFullQualifiedName("Lanvemex"));
         }
 

@@ -9,8 +9,7 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// The colour parameter table that its rows (<see cref="ColorParameterItemViewModel" />) look
     /// into: the table data, the machine data, the default row the others inherit from and the
-    /// machine's yarn carrier types. The tree declares it nowhere and nothing creates it: written
-    /// from its one caller, the row view model, with only the members that it uses.
+    /// machine's yarn carrier types. Nothing creates it.
     /// </summary>
     public class ColorParameterViewModel : BindingBase
     {

@@ -6,8 +6,6 @@ namespace Lanvemex.Components.UI.Tables
     /// One entry of a colour parameter combo box: the enum value it stands for (or null for the
     /// empty "inherit" entry), its icon, translation key or plain text, an optional colour, and an
     /// optional number typed in beside the choice (offset, row count, position) within its range.
-    /// The tree declares it nowhere: written from its callers (the colour parameter row view
-    /// model's lists and selections) with only the members they use.
     /// </summary>
     public class ComboBoxHelperItemViewModel : BindingBase
     {

@@ -10,11 +10,9 @@ using System.Linq;
 namespace Lanvemex.Components.UI.Tables
 {
     /// <summary>
-    /// The knitting range table of a shape: one grid over the grading data's knitting range
-    /// items, with copy and paste of the selected rows. The tree declares it nowhere: written from
-    /// its callers (the control and its controller) with only the members they use; the
-    /// controller hands it the view's grid. The rows are
-    /// the table's own item view models, the columns their plain values.
+    /// The knitting range table of a shape: one grid over the grading data's knitting range items,
+    /// with copy and paste of the selected rows. The controller hands it the view's grid. The rows
+    /// are the table's own item view models, the columns their plain values.
     /// </summary>
     public class TableKnittingRangeControlViewModel : ViewModelBase
     {

@@ -17,11 +17,9 @@ namespace Lanvemex.Components.UI.Tables
     /// <summary>
     /// The measurement table of a shape: the measurement grid (measurements with the dimensionings
     /// that depend on them) above the formula grid (formulas with theirs), with copy, paste and
-    /// the saving of the splitter position. The tree declares it nowhere: written from its callers
-    /// (the control, its controller, the row wrappers and the paste converter) with only the
-    /// members they use; the controller hands it the view's two grids. The rows are the tree's
-    /// wrappers over the grading data's measurement, formula and dimensioning tables, and new rows
-    /// go through the measurement business.
+    /// the saving of the splitter position. The controller hands it the view's two grids. The rows
+    /// are the tree's wrappers over the grading data's measurement, formula and dimensioning
+    /// tables, and new rows go through the measurement business.
     /// </summary>
     public class TableMeasurementControlViewModel : ViewModelBase
     {

@@ -1,8 +1,7 @@
 namespace System
 {
     /// <summary>
-    /// Comparisons of read numbers, declared nowhere in the first commit and written from their
-    /// calls (the shape file import's density reading).
+    /// Comparisons of read numbers.
     /// </summary>
     public static class DoubleExtensions
     {

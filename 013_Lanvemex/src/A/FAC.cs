@@ -2,8 +2,7 @@ namespace A
 {
     /// <summary>
     /// The print setup that a PrintSetupControl is attached to (its DataContext): Attach hands it
-    /// the control's settings control through ZA, which it keeps. Declared nowhere; written from
-    /// that call.
+    /// the control's settings control through ZA, which it keeps.
     /// </summary>
     internal class FAC
     {

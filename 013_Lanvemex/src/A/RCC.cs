@@ -7,7 +7,7 @@ namespace A
     /// A row of a yarn table page (PrintingYarnTableEngine.YarnTablePage.Rows): the yarn entry it
     /// shows, or none in the summary row, the yarn's texts that the engine measures for the column
     /// widths, and the percentage and weight texts that the page sets from the shape's yarn
-    /// consumption (GXA, UXA). Declared nowhere; written from the engine's calls.
+    /// consumption (GXA, UXA).
     /// </summary>
     internal sealed class RCC
     {

@@ -4,8 +4,7 @@ namespace A
 {
     /// <summary>
     /// The owner of the row panel GHC: the items control whose items host the panel is, which the
-    /// panel registers with (QXC) and whose column layout it takes (WXC). Declared nowhere; written
-    /// from the panel's calls.
+    /// panel registers with (QXC) and whose column layout it takes (WXC).
     /// </summary>
     internal class UHC : ItemsControl
     {

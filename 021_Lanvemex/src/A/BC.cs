@@ -4,9 +4,9 @@ namespace A
 {
 	/// <summary>
 	/// The names and versions the region and colour order items (RegionData, ColorOrderData) save and
-	/// report under, declared nowhere: written from their calls. The schema entry is the pattern's
-	/// (Schema.3.1.xml's Pattern, version 4: the "Pat40" layout their Save writes and Load reads); the
-	/// report tags and the message are their own names.
+	/// report under. The schema entry is the pattern's (Schema.3.1.xml's Pattern, version 4: the
+	/// "Pat40" layout their Save writes and Load reads); the report tags and the message are their own
+	/// names.
 	/// </summary>
 	internal static class BC
 	{

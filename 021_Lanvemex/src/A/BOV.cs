@@ -1,9 +1,9 @@
 namespace A
 {
 	/// <summary>
-	/// Declared nowhere: the state data's SaveSelection (YGD.3.cs) makes one and calls Execute()
-	/// after writing the selection, with no argument, using no result, with no comment beside
-	/// it. No call shows anything it acts on, so Execute changes nothing here.
+	/// The state data's SaveSelection (YGD.3.cs) makes one and calls Execute() after writing the
+	/// selection, with no argument, using no result, with no comment beside it. No call shows
+	/// anything it acts on, so Execute changes nothing here.
 	/// </summary>
 	internal sealed class BOV
 	{

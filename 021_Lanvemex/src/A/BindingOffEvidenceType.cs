@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The message number kind of A's binding-off evidence messages (A.cs), declared nowhere in
-	/// the tree; they pass its ErrorEvidence, as the pattern messages pass VisionEvidenceType's.
+	/// The message number kind of A's binding-off evidence messages (A.cs); they pass its
+	/// ErrorEvidence, as the pattern messages pass VisionEvidenceType's.
 	/// </summary>
 	internal enum BindingOffEvidenceType
 	{

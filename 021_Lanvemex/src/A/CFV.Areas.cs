@@ -6,9 +6,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// The knitting range area of the single shape business (BNV, declared nowhere) and the compiler
-	/// closures and lambdas of the knitting range pass (Lanvemex.Vision006747.cs), written from
-	/// their calls and the comments beside them.
+	/// The knitting range area of the single shape business (BNV) and the compiler closures and
+	/// lambdas of the knitting range pass (Lanvemex.Vision006747.cs).
 	/// </summary>
 	internal sealed partial class CFV
 	{

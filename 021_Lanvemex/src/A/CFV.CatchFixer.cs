@@ -6,7 +6,7 @@ namespace A
 {
     /// <summary>
     /// Members of the catch fixer's placement (Vision/Simulation/BigPictureView/CatchFixerViewModel.cs)
-    /// that its piece calls and no piece declares.
+    /// that its piece calls.
     /// </summary>
     internal sealed partial class CFV
     {

@@ -6,9 +6,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Members that the dependency update piece (CFV.12.cs) calls and no piece declares, written
-	/// from its calls: the orientation filters, the move of a partner's line or mark by the pulled
-	/// one, and the dialog's update options per grading point.
+	/// Members that the dependency update piece (CFV.12.cs) calls: the orientation filters, the
+	/// move of a partner's line or mark by the pulled one, and the dialog's update options per
+	/// grading point.
 	/// </summary>
 	internal sealed partial class CFV
 	{

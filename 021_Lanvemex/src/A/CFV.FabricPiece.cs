@@ -7,7 +7,7 @@ namespace A
 {
     /// <summary>
     /// The members of the single shape business that the fabric piece business calls on a piece's
-    /// shapes (its new shapes, its rotation, its elements and its position), written from those calls.
+    /// shapes (its new shapes, its rotation, its elements and its position).
     /// </summary>
     internal sealed partial class CFV
     {

@@ -11,10 +11,10 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members that the grading point creation piece (Vision/GradingPointBusiness.cs) calls and no
-    /// piece declares, written from its calls: the new point and its key, the split line and its
-    /// mirror, the sides of a split pair, the new pair's mirror dependencies, the contour points,
-    /// the positions relative to a reference and a new mark's place.
+    /// Members that the grading point creation piece (Vision/GradingPointBusiness.cs) calls: the
+    /// new point and its key, the split line and its mirror, the sides of a split pair, the new
+    /// pair's mirror dependencies, the contour points, the positions relative to a reference and a
+    /// new mark's place.
     /// </summary>
     internal sealed partial class CFV
     {

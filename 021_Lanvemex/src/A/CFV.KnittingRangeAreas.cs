@@ -6,8 +6,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that CFV.6.cs calls and no piece declares: the area of a
-    /// knitting range placement and the two filters of its conversion passes.
+    /// Members of the single shape business that CFV.6.cs calls: the area of a knitting range
+    /// placement and the two filters of its conversion passes.
     /// </summary>
     internal sealed partial class CFV
     {

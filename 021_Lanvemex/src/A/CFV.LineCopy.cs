@@ -10,7 +10,7 @@ namespace A
 {
     /// <summary>
     /// Members of the single shape business that its mirror and copy pieces (CFV.9.cs, CFV.10.cs)
-    /// call and no piece declares, written from those calls.
+    /// call.
     /// </summary>
     internal sealed partial class CFV
     {

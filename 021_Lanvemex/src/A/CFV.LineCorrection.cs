@@ -8,9 +8,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members that the density correction and line helpers piece (CFV.3.cs) calls and no piece
-    /// declares, written from its calls: the shape line table it adds correction lines to, a line's
-    /// start, the correction at a density change and the position arithmetic along a line.
+    /// Members that the density correction and line helpers piece (CFV.3.cs) calls: the shape line
+    /// table it adds correction lines to, a line's start, the correction at a density change and
+    /// the position arithmetic along a line.
     /// </summary>
     internal sealed partial class CFV
     {

@@ -5,8 +5,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// The member of ISingleShapeBusiness that no piece of the single shape business holds,
-    /// written from its callers (the grouping check of the grading point grouping business).
+    /// The member of ISingleShapeBusiness that no piece of the single shape business holds.
     /// </summary>
     internal sealed partial class CFV
     {

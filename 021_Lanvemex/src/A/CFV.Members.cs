@@ -10,8 +10,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that its pieces call and no piece declares, written
-    /// from their calls and from the readable code that reads the same values.
+    /// Members of the single shape business that its pieces call.
     /// </summary>
     internal sealed partial class CFV
     {

@@ -7,8 +7,7 @@ using System.Linq;
 namespace A
 {
     /// <summary>
-    /// Overloads of the single shape business that CFV.7.cs (and CFV.6.cs) call and no piece
-    /// declares, written from their calls and the readable pieces' Process... corrections; they
+    /// Overloads of the single shape business that CFV.7.cs (and CFV.6.cs) call; they
     /// hand on to members of pieces still out, so this piece comes in with CFV.7.cs.
     /// </summary>
     internal sealed partial class CFV

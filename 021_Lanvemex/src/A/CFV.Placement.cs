@@ -7,10 +7,10 @@ namespace A
 {
     /// <summary>
     /// Members of the single shape business that its line placement of another build (CFV.4.cs)
-    /// calls and no piece declares: the line keys of an element turned round, the placement of an
-    /// inserted line, and the kinds of an outline key. The tree's sow edge is its seam (a seam line
-    /// lies beyond it, a line with a fabric edge type is on it, as CFV.4.cs's mark pass reads it);
-    /// the tree holds no hatched area.
+    /// calls: the line keys of an element turned round, the placement of an inserted line, and the
+    /// kinds of an outline key. The tree's sow edge is its seam (a seam line lies beyond it, a line
+    /// with a fabric edge type is on it, as CFV.4.cs's mark pass reads it); the tree holds no
+    /// hatched area.
     /// </summary>
     internal sealed partial class CFV
     {

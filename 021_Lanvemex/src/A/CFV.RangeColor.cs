@@ -7,7 +7,7 @@ namespace A
 {
     /// <summary>
     /// Members of the single shape business's range colours (Panel/Vision/ViewModel/Models/Business/CreateTableRefColor.cs)
-    /// that they call and no piece declares, written from their calls and names.
+    /// that they call.
     /// </summary>
     internal sealed partial class CFV
     {

@@ -10,7 +10,7 @@ namespace A
 {
     /// <summary>
     /// Members of the single shape business's copy and line pieces (Vision/ViewModel/SingleShapeBusiness.cs)
-    /// that they call and no piece declares, written from their calls and names.
+    /// that they call.
     /// </summary>
     internal sealed partial class CFV
     {

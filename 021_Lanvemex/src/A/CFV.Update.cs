@@ -7,7 +7,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that its update (CFV.8.cs) calls and no piece declares.
+    /// Members of the single shape business that its update (CFV.8.cs) calls.
     /// </summary>
     internal sealed partial class CFV
     {

@@ -9,8 +9,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business's vision piece (Lanvemex/VisionService.cs) that it calls
-    /// and no piece declares, written from their calls and names.
+    /// Members of the single shape business's vision piece (Lanvemex/VisionService.cs) that it
+    /// calls.
     /// </summary>
     internal sealed partial class CFV
     {

@@ -5,9 +5,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A line whose widening the element catalog doesn't hold as a widening of the expected kind: the
-	/// line's key and the widening. Declared nowhere in the tree; written from its calls (EVV.3); the text is
-	/// this tree's own.
+	/// A line whose widening the element catalog doesn't hold as a widening of the expected kind: the line's
+	/// key and the widening. The text is this tree's own.
 	/// </summary>
 	internal sealed class CMJ : EvidenceMessage
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A message of the shape rasterizer's action shape piece (EVV's Unfold): no section has the
-	/// shape key. Declared nowhere in the tree; written from its call; the text is this tree's own.
+	/// shape key. The text is this tree's own.
 	/// </summary>
 	internal sealed class CategoryIsNotFoundShape : EvidenceMessage
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A colour key definition as the colour key it is (A.EVV's gore fill writes the centre line's
-	/// colours by it). Declared nowhere in the tree; written from its calls.
+	/// colours by it).
 	/// </summary>
 	internal static class ColorKeyDefinitionsExtensions
 	{

@@ -4,7 +4,7 @@ namespace A
 {
     /// <summary>
     /// The printable table's cell contents as XML text: raw bytes as Base64, an empty cell (null)
-    /// as empty text. The tree declares it nowhere; written from the table's Save and Load.
+    /// as empty text.
     /// </summary>
     internal static class ContentEncoding
     {

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A row that no narrowing step of the shape reaches (EVV.2's fallback reports each remaining row, its
-	/// number, XEZ). Declared nowhere in the tree; written from its calls; the text is this tree's own.
+	/// number, XEZ). The text is this tree's own.
 	/// </summary>
 	internal sealed class DMJ : EvidenceMessage
 	{

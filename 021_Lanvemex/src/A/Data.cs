@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// The data of a created form: OVV.floatFormInfo casts CurrentForm to it and reads its
-	/// floating form information. Declared nowhere in the tree.
+	/// floating form information.
 	/// </summary>
 	internal sealed class Data : Form
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A shape element of a kind the single shape's rasterizer (WDV.AddElement) doesn't take, which it
-	/// drops. Declared nowhere in the tree; written from its call; the text is this tree's own.
+	/// drops. The text is this tree's own.
 	/// </summary>
 	internal sealed class EQJ : EvidenceMessage
 	{

@@ -5,10 +5,9 @@ using Lanvemex.Components.Data.PatternData;
 namespace A
 {
     /// <summary>
-    /// The reports and exceptions of the curve parameters' load and save (CurveParameterRef),
-    /// declared nowhere in the first commit and written from their calls: a value that doesn't
-    /// parse is an error of the file report, an attribute or element it doesn't know a warning of
-    /// the given type, and a schema version it can't save an exception.
+    /// The reports and exceptions of the curve parameters' load and save (CurveParameterRef): a
+    /// value that doesn't parse is an error of the file report, an attribute or element it
+    /// doesn't know a warning of the given type, and a schema version it can't save an exception.
     /// </summary>
     internal static class ExceptionCreator
     {

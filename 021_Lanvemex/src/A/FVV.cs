@@ -8,12 +8,12 @@ namespace A
 {
 	/// <summary>
 	/// A line of the shape rasterizer (<see cref="EVV"/>): one shape line item of an element's left
-	/// or right side with its start point and its size in stitches and rows. Declared nowhere in the
-	/// tree; written from its calls: A.EVV's CloseLines makes one as <c>new FVV(ams, this, item,
-	/// Key16.Empty)</c> (the readable piece <c>ShapeGroup</c> as <c>new ShapeLine(ams, this,
-	/// lineItem, mainKey)</c>), sets its StartPoint and reads its EndPoint, whose X lies DeltaX
-	/// right of the start and whose Y lies DeltaY below it; its Width is moved by whole stitches
-	/// (AdjustRightLine), EVV.5 matches a line by its main key (<c>WH</c>), WDV by its own key.
+	/// or right side with its start point and its size in stitches and rows. A.EVV's CloseLines
+	/// makes one as <c>new FVV(ams, this, item, Key16.Empty)</c> (the readable piece
+	/// <c>ShapeGroup</c> as <c>new ShapeLine(ams, this, lineItem, mainKey)</c>), sets its StartPoint
+	/// and reads its EndPoint, whose X lies DeltaX right of the start and whose Y lies DeltaY below
+	/// it; its Width is moved by whole stitches (AdjustRightLine), EVV.5 matches a line by its main
+	/// key (<c>WH</c>), WDV by its own key.
 	/// </summary>
 	internal sealed class FVV : IRasterizeShapeLine
 	{

@@ -2,8 +2,8 @@ namespace A
 {
 	/// <summary>
 	/// The form that the form creation state (OVV) builds from a pattern shape, carried as
-	/// CurrentForm. Declared nowhere in the tree; its data (<see cref="Data"/>) holds the floating
-	/// form information that OVV.floatFormInfo reads.
+	/// CurrentForm. Its data (<see cref="Data"/>) holds the floating form information that
+	/// OVV.floatFormInfo reads.
 	/// </summary>
 	internal class Form
 	{

@@ -2,8 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// The constants the catch fixer's margin (CFV's SetMargeAutoStitch and SetCatchFixerPosition)
-	/// reads by name, declared nowhere; each holds the number its name gives (number2Or1 the 2 its
-	/// comment names).
+	/// reads by name; each holds the number its name gives (number2Or1 the 2 its comment names).
 	/// </summary>
 	internal static class GTE
 	{

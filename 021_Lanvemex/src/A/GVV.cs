@@ -3,9 +3,7 @@ namespace A
 	/// <summary>
 	/// A cell of the shape rasterizer's grid (<c>EVV.amy</c>, indexed by row and column): whether
 	/// it lies inside the element and the keys of the shape lines bounding it on the left, right,
-	/// top and bottom (0 where none). Declared nowhere in the tree; written from its reads in the
-	/// EVV pieces (<c>cell.isInside</c>, <c>amy[row, column].leftKey != 0</c>, <c>ushort itemKey =
-	/// amy[..].topKey</c>).
+	/// top and bottom (0 where none).
 	/// </summary>
 	internal struct GVV
 	{

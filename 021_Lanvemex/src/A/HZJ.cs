@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The message number of the knitting-in and -out and tile messages, declared nowhere in the tree: they only cast a hidden
-	/// constant to it, so it has no members.
+	/// The message number of the knitting-in and -out and tile messages: they only cast a hidden constant to it, so it has no
+	/// members.
 	/// </summary>
 	internal enum HZJ
 	{

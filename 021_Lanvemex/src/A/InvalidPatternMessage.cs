@@ -5,8 +5,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A message of the shape rasterizer's RasterizeShape about a line's fade-out. Declared nowhere in
-	/// the tree; written from its calls; the text is this tree's own.
+	/// A message of the shape rasterizer's RasterizeShape about a line's fade-out. The text is this
+	/// tree's own.
 	/// </summary>
 	internal sealed class InvalidPatternMessage : EvidenceMessage
 	{

@@ -1,10 +1,10 @@
 namespace A
 {
 	/// <summary>
-	/// The side of a shape element the rasterizer works on (<c>EVV.amm</c>, the side of an edge
-	/// item <c>EVV.JAV</c>, compared as a byte with hidden constants). Declared nowhere in the tree;
-	/// the obfuscated callers cast the values from the constant pool, the readable piece
-	/// (RasterizeShape, whose Boundary it is) names Left and Right.
+	/// The side of a shape element the rasterizer works on (<c>EVV.amm</c>, the side of an edge item
+	/// <c>EVV.JAV</c>, compared as a byte with hidden constants). The obfuscated callers cast the
+	/// values from the constant pool, the readable piece (RasterizeShape, whose Boundary it is)
+	/// names Left and Right.
 	/// </summary>
 	internal enum JDV : byte
 	{

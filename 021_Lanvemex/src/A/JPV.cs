@@ -6,14 +6,14 @@ using Vision.TestCreation;
 namespace A
 {
 	/// <summary>
-	/// Hit navigator of the search and replace worker (CPV), declared nowhere: Vision's test creation
-	/// InteractionManager under another name, which it hands on to over an image state of CPV's state,
-	/// hit matrix, element size and search direction: acsx() is its ResetSelections (the first hit
-	/// from the start row), HH() its SelectNeighbours2 (the next hit in the search direction, wrapping
-	/// round once), CH() its SelectNeighbours (the current hit's marks cleared), WH() its
-	/// AdditionalProceeding (the current hit marked again where it still is one), J its
-	/// AllowSelectHighlighting. The search context is CPV's constraints (a knitting element or pattern
-	/// element searches areas); the current hit, its selection type and size are kept in CPV's status.
+	/// Hit navigator of the search and replace worker (CPV): Vision's test creation InteractionManager
+	/// under another name, which it hands on to over an image state of CPV's state, hit matrix,
+	/// element size and search direction: acsx() is its ResetSelections (the first hit from the start
+	/// row), HH() its SelectNeighbours2 (the next hit in the search direction, wrapping round once),
+	/// CH() its SelectNeighbours (the current hit's marks cleared), WH() its AdditionalProceeding (the
+	/// current hit marked again where it still is one), J its AllowSelectHighlighting. The search
+	/// context is CPV's constraints (a knitting element or pattern element searches areas); the
+	/// current hit, its selection type and size are kept in CPV's status.
 	/// </summary>
 	internal sealed class JPV
 	{

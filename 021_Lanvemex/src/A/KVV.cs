@@ -8,12 +8,12 @@ namespace A
 {
 	/// <summary>
 	/// The raster the shape rasterizer writes a form into (the form creation state's, <c>PEZ.J(ams)</c>):
-	/// per row and column its front and rear needle action, symbol, element key and the element's
-	/// two offsets, keys, colours, stitch lengths, shape keys and flags, fade-out keys and the layer
-	/// (z index) that wrote the needle data and the colour (EVV.5's OAV writes a cell only over a
-	/// layer no higher). Declared nowhere in the tree; written from its calls: each member takes a
-	/// row and gives that row's array, one a column of the state's width, made when first asked for.
-	/// <c>J</c>, <c>WH</c>, <c>HH</c> and <c>CH</c> are the four further key arrays WDV.RoundKeys rounds.
+	/// per row and column its front and rear needle action, symbol, element key and the element's two
+	/// offsets, keys, colours, stitch lengths, shape keys and flags, fade-out keys and the layer (z
+	/// index) that wrote the needle data and the colour (EVV.5's OAV writes a cell only over a layer no
+	/// higher). Each member takes a row and gives that row's array, one a column of the state's width,
+	/// made when first asked for. <c>J</c>, <c>WH</c>, <c>HH</c> and <c>CH</c> are the four further key
+	/// arrays WDV.RoundKeys rounds.
 	/// </summary>
 	internal sealed class KVV
 	{

@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The current state of a processing unit in the workflow list (<see cref="IUnitViewModel.CurrentState"/>), declared
-	/// nowhere in the tree: nothing implements the unit view model or reads a state, so it has no members.
+	/// The current state of a processing unit in the workflow list (<see cref="IUnitViewModel.CurrentState"/>): nothing
+	/// implements the unit view model or reads a state, so it has no members.
 	/// </summary>
 	public enum LAJ
 	{

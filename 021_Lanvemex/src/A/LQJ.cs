@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// A shape mark the single shape's rasterizer (WDV.PlaceMarks) doesn't place, as its offset from
-	/// the anchor line is zero: two keys and the offset's column and row. Declared nowhere in the
-	/// tree; written from its call; the text is this tree's own.
+	/// the anchor line is zero: two keys and the offset's column and row. The text is this tree's
+	/// own.
 	/// </summary>
 	internal sealed class LQJ : EvidenceMessage
 	{

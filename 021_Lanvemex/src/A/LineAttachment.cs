@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// Something attached to a line of a shape element (ShapeGroup passes an attachment line's
 	/// attachments on to the first or last line of the same main line, by its definition's anchor,
-	/// and sets that line as its line). Declared nowhere in the tree; written from its calls.
+	/// and sets that line as its line).
 	/// </summary>
 	internal sealed class LineAttachment
 	{

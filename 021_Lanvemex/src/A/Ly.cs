@@ -1,9 +1,9 @@
 namespace A
 {
 	/// <summary>
-	/// The undo ids of the state data's records, declared nowhere: the id that the record of a row
-	/// fill's appended row (YGD.5 filRowData) carries after its operation tag, where the state's
-	/// AddRow names its record "Edited" (the text is this tree's own).
+	/// The undo ids of the state data's records: the id that the record of a row fill's appended
+	/// row (YGD.5 filRowData) carries after its operation tag, where the state's AddRow names its
+	/// record "Edited" (the text is this tree's own).
 	/// </summary>
 	internal static class Ly
 	{

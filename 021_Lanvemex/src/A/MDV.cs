@@ -837,13 +837,12 @@ namespace A
         public IEnumerable<IRasterizeShapeMark> MarksWithoutLines => CEZ.J(context).Marks;
 
         /// <summary>
-        /// The conversion that every CreateForm form but the element's hands on to (declared
-        /// nowhere; written from its calls and the element's form below): the same one-shot context
-        /// with the target, floating pattern and technique set, the whole shape's rasterizer, moved
-        /// as the element's form moves it, its raster sized by the box, then the rasterizer's own
-        /// steps in the order their names give (marks placed, elements and marks written, drawn,
-        /// range attributes marked, the target given the start and trimmed), the references and the
-        /// thumbnail updated.
+        /// The conversion that every CreateForm form but the element's hands on to: the same
+        /// one-shot context with the target, floating pattern and technique set, the whole shape's
+        /// rasterizer, moved as the element's form moves it, its raster sized by the box, then the
+        /// rasterizer's own steps in the order their names give (marks placed, elements and marks
+        /// written, drawn, range attributes marked, the target given the start and trimmed), the
+        /// references and the thumbnail updated.
         /// </summary>
         private bool J(ISingleShape sourceSingleShape, FormCreationWorkingMode workingMode, IPatternElementData targetRaster, IKnittingElementsDataPresenter floatingPattern, bool is1x1Technic)
         {

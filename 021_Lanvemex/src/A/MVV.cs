@@ -8,12 +8,12 @@ namespace A
 {
 	/// <summary>
 	/// The lines of one side of a rasterized shape element (<c>EVV.amu</c> the left, <c>EVV.amv</c>
-	/// the right), in their order from the side's origin. Declared nowhere in the tree; written from
-	/// its calls in the EVV pieces: <c>Items</c> (and <c>J</c>, the other build's name, which EVV.5
-	/// walks) the lines, <c>Add</c> a line appended (A.EVV's CloseLines closing line), <c>Find</c>
-	/// the line of a key (A.EVV's FindLine, the left side asked first), <c>StartItem</c> the side's
-	/// first line, <c>Origin</c> where the side starts, <c>Update</c> the lines laid end to end again
-	/// from the origin (A.EVV's UpdateLines).
+	/// the right), in their order from the side's origin. As the EVV pieces call it:
+	/// <c>Items</c> (and <c>J</c>, the other build's name, which EVV.5 walks) the lines, <c>Add</c> a
+	/// line appended (A.EVV's CloseLines closing line), <c>Find</c> the line of a key (A.EVV's
+	/// FindLine, the left side asked first), <c>StartItem</c> the side's first line, <c>Origin</c>
+	/// where the side starts, <c>Update</c> the lines laid end to end again from the origin (A.EVV's
+	/// UpdateLines).
 	/// </summary>
 	internal sealed class MVV
 	{

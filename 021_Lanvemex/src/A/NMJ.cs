@@ -4,8 +4,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A row of the state that the rasterized shape doesn't reach (EVV.cs reports each row it gathered,
-	/// its number, XEZ). Declared nowhere in the tree; written from its calls; the text is this tree's own.
+	/// A row of the state that the rasterized shape doesn't reach (EVV.cs reports each row it gathered, its
+	/// number, XEZ). The text is this tree's own.
 	/// </summary>
 	internal sealed class NMJ : EvidenceMessage
 	{

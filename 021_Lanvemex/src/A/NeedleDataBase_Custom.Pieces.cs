@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.State;
 
 namespace A
 {
-	// The visual symbol row's piece whose other piece the first commit doesn't hold: the
+	// The visual symbol row's piece: the
 	// constructor its ZA factory calls and its own members (the other rows' constructors stand in
 	// NeedleDataConstructors.cs).
 

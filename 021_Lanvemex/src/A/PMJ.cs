@@ -6,8 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A range attribute whose knitting element gives no data: the attribute's key and the element's id.
-	/// Declared nowhere in the tree; written from its calls (the range attribute piece of EVV); the text is
-	/// this tree's own.
+	/// The text is this tree's own.
 	/// </summary>
 	internal sealed class PMJ : EvidenceMessage
 	{

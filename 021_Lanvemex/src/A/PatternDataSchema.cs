@@ -2,10 +2,9 @@ namespace A
 {
     /// <summary>
     /// The versions of the pattern data format that the default shape line values
-    /// (DefaultShapeLineValuesTable) write and read, named by their dates and releases; declared
-    /// nowhere in the first commit. Their numbers are this tree's own, in the order of the names
-    /// (None for a schema that doesn't store the part); the schema's DefaultShapeLineValues entry
-    /// holds the one that is written.
+    /// (DefaultShapeLineValuesTable) write and read, named by their dates and releases. Their
+    /// numbers are this tree's own, in the order of the names (None for a schema that doesn't
+    /// store the part); the schema's DefaultShapeLineValues entry holds the one that is written.
     /// </summary>
     internal enum PatternDataSchema
     {

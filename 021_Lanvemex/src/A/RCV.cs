@@ -7,13 +7,12 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Replace handler of the search and replace worker (CPV), declared nowhere: CPV hands it the
-	/// replacement pattern element, then the mask of the needles to replace with the hit position
-	/// (none for a replace of all hits), then lets it apply them. Applying writes the replacement's
-	/// needle data onto every masked needle of the searched state, the replacement repeated from the
-	/// hit position (else from the first masked needle), and the replace control data constraints
-	/// onto every masked row, a row uid constraint removing the row's own uid as the replacement
-	/// does.
+	/// Replace handler of the search and replace worker (CPV): CPV hands it the replacement pattern
+	/// element, then the mask of the needles to replace with the hit position (none for a replace of
+	/// all hits), then lets it apply them. Applying writes the replacement's needle data onto every
+	/// masked needle of the searched state, the replacement repeated from the hit position (else
+	/// from the first masked needle), and the replace control data constraints onto every masked
+	/// row, a row uid constraint removing the row's own uid as the replacement does.
 	/// </summary>
 	internal sealed class RCV
 	{

@@ -493,7 +493,7 @@ namespace Lanvemex.Components.Business
         /// The traced image's mask, one cell wider and taller than the image (the image's pixel
         /// (x-1, y-1) in cell (x, y), so the first row and column stay free): every pixel of another
         /// colour than the background one is the region value; with no background colour the whole
-        /// image is. Written from its call above.
+        /// image is.
         /// </summary>
         private byte[] J(int width, int height, WriteableBitmap bitmap, System.Windows.Media.Color? backgroundColor, ref byte regionValue)
         {

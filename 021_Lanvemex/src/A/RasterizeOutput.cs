@@ -7,8 +7,7 @@ namespace A
 	/// <summary>
 	/// What the shape rasterizer's RasterizeShape puts out (its state's Output): its messages, which go
 	/// to the state's evidence messages, and the cells it assigns a needle or a fade-out to, or clears,
-	/// which go to the floating form's info center as the cells' actions. Declared nowhere in the
-	/// tree; written from its calls.
+	/// which go to the floating form's info center as the cells' actions.
 	/// </summary>
 	internal sealed class RasterizeOutput
 	{

@@ -4,9 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// The shape rasterizer's settings (its state's Settings, read by ShapeGroup): the default
-	/// knitting element that fills the rows of a line asking for it, and whether it is used. Declared
-	/// nowhere in the tree; written from its calls; empty and not used until set, the empty value a
-	/// new user has.
+	/// knitting element that fills the rows of a line asking for it, and whether it is used. Empty
+	/// and not used until set, the empty value a new user has.
 	/// </summary>
 	internal sealed class RasterizeSettings
 	{

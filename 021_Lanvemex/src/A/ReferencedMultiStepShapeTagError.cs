@@ -5,10 +5,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A multi-step narrowing line whose step shape is unset or is no multi-step
-	/// one: the line's key and the step shape's reference.
-	/// Declared nowhere in the tree; written from its calls (the narrowing trace of EVV,
-	/// ColumnContainsType); the text is this tree's own.
+	/// A multi-step narrowing line whose step shape is unset or is no multi-step one:
+	/// the line's key and the step shape's reference. The text is this tree's own.
 	/// </summary>
 	internal sealed class ReferencedMultiStepShapeTagError : EvidenceMessage
 	{

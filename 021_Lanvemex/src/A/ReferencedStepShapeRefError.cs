@@ -5,10 +5,8 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A narrowing line whose step shape the element catalog doesn't hold: the
-	/// line's key and the step shape's reference.
-	/// Declared nowhere in the tree; written from its calls (the narrowing trace of EVV,
-	/// ColumnContainsType); the text is this tree's own.
+	/// A narrowing line whose step shape the element catalog doesn't hold: the line's
+	/// key and the step shape's reference. The text is this tree's own.
 	/// </summary>
 	internal sealed class ReferencedStepShapeRefError : EvidenceMessage
 	{

@@ -7,9 +7,8 @@ namespace A
 	/// <summary>
 	/// The knitting element host's caches of region copies (A's <c>QHD</c> calls
 	/// <c>RemoveControlDataDependentCacheData</c> on each when its element, the element's control
-	/// data or state change): declared nowhere in the tree, written from those calls. Every cached
-	/// copy was made from the element's control data, so all are dropped and made again on the next
-	/// request.
+	/// data or state change). Every cached copy was made from the element's control data, so all
+	/// are dropped and made again on the next request.
 	/// </summary>
 	internal static class RegionizedKnittingElementCache
 	{

@@ -1,8 +1,8 @@
 namespace A
 {
     /// <summary>
-    /// Run-time limits of the plating colour item (TableItemPlatingColor), declared nowhere: the
-    /// number of plating yarn carrier slots, the four (A to D) its selection controls show.
+    /// Run-time limits of the plating colour item (TableItemPlatingColor): the number of plating
+    /// yarn carrier slots, the four (A to D) its selection controls show.
     /// </summary>
     internal static class RuntimeParametersData
     {

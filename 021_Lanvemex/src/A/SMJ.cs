@@ -7,8 +7,7 @@ namespace A
 	/// <summary>
 	/// An anchor of a shape element that the rasterizer can't resolve (A.EVV's cut edge offset: an
 	/// automatic end line of a side the element hasn't, or an id it doesn't know), with the way the
-	/// element is rasterized. Declared nowhere in the tree; written from its calls; the text is this
-	/// tree's own.
+	/// element is rasterized. The text is this tree's own.
 	/// </summary>
 	internal sealed class SMJ : EvidenceMessage
 	{

@@ -2,8 +2,8 @@ namespace A
 {
 	/// <summary>
 	/// The default end line of a shape element's right side (A.EVV's AdjustRightLine: its offset from
-	/// the side's origin and its width). Declared nowhere in the tree; written from its calls; the
-	/// values are this tree's own (the five stitches the adjustment moves by).
+	/// the side's origin and its width). The values are this tree's own (the five stitches the
+	/// adjustment moves by).
 	/// </summary>
 	internal static class ShapeElementDefault
 	{

@@ -2,8 +2,8 @@ namespace A
 {
 	/// <summary>
 	/// The standard lengths that the single shape business's mark and line placement (CFV.4.cs, another
-	/// build's) measures with, declared nowhere: in the tree's unit of length, the cm: one unit, a
-	/// quarter of it, and one metre (its scale without a stitch density is one unit per metre).
+	/// build's) measures with: in the tree's unit of length, the cm: one unit, a quarter of it, and one
+	/// metre (its scale without a stitch density is one unit per metre).
 	/// </summary>
 	internal static class StandardLength
 	{

@@ -44,7 +44,7 @@ namespace A
         }
         /// <summary>
         /// The file, in a working folder, that SaveTemporary writes the calculated state to and
-        /// LoadTemporary reads back (a name of this tree's own; no file of the tree names it).
+        /// LoadTemporary reads back (a name of this tree's own).
         /// </summary>
         private const string CalculatedDataFilename = "CalculatedState.xml";
         /// <summary>
@@ -215,7 +215,7 @@ namespace A
         }
     }
 
-    /// <summary>The modes the state data's PatternMode takes (declared nowhere; named by its one caller).</summary>
+    /// <summary>The modes the state data's PatternMode takes (named by its one caller).</summary>
     internal enum PatternMode
     {
         Hand,

@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// A base of the automatic transfer rule (IAutomaticTransferTechnicalRule), beside RCJ and XCJ:
-	/// declared nowhere in the tree, and no caller uses a member of it, so it has none.
+	/// A base of the automatic transfer rule (IAutomaticTransferTechnicalRule), beside RCJ and XCJ,
+	/// and no caller uses a member of it, so it has none.
 	/// </summary>
 	public interface TCJ
 	{

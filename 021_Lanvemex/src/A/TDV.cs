@@ -12,10 +12,9 @@ namespace A
 	/// <c>new TDV(owner, item)</c> for each shape mark item of the shape, placed and moved through its
 	/// position (<c>JHE</c>/<c>DHE</c>), its item read through <c>QKZ</c>, written after the elements
 	/// through <c>J()</c>, and handed to the form converter as an <see cref="IRasterizeShapeMark"/>
-	/// (<c>MarksWithoutLines</c>: a mark of the shape, on no line). Declared nowhere in the tree;
-	/// written from its calls. Its writing is the needle action case of the floating form's mark
-	/// (<see cref="RasterizeShapeMark"/>): the mark's needle action over its count of needles, to the
-	/// left of its position where it is aligned left.
+	/// (<c>MarksWithoutLines</c>: a mark of the shape, on no line). Its writing is the needle action
+	/// case of the floating form's mark (<see cref="RasterizeShapeMark"/>): the mark's needle action
+	/// over its count of needles, to the left of its position where it is aligned left.
 	/// </summary>
 	internal sealed class TDV : IRasterizeShapeMark
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A line whose widening gives no data for the form and the line: the line's key and the widening.
-	/// Declared nowhere in the tree; written from its calls (EVV.3); the text is this tree's own.
+	/// The text is this tree's own.
 	/// </summary>
 	internal sealed class TMJ : EvidenceMessage
 	{

@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The message number of the repeat, start, part-element and yarn carrier messages, declared nowhere in the tree: they only cast a hidden
-	/// constant to it, so it has no members.
+	/// The message number of the repeat, start, part-element and yarn carrier messages: they only cast a hidden constant to it, so it has no
+	/// members.
 	/// </summary>
 	internal enum TNJ
 	{

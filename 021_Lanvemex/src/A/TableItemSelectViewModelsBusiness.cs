@@ -6,10 +6,9 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
     /// <summary>
-    /// The choice of a shape line near a position (declared nowhere; written from the range colours of
-    /// the single shape business, which looks for the line of the shape's current row): the line of
-    /// the table whose target position in stitches lies nearest, or, for a mark, the nearest line that
-    /// carries shape marks; none in an empty table.
+    /// The choice of a shape line near a position: the line of the table whose target position in
+    /// stitches lies nearest, or, for a mark, the nearest line that carries shape marks; none in an
+    /// empty table.
     /// </summary>
     internal static class TableItemSelectViewModelsBusiness
     {

@@ -5,7 +5,6 @@ namespace A
 	/// <summary>
 	/// A new item added to the shape line table (A.EVV's closing line: "the new table row is added
 	/// first, because the line item is built on top of it"): the table's CreateItem, then its Add.
-	/// Declared nowhere in the tree; written from its calls.
 	/// </summary>
 	internal static class TableRefShapeLineExtensions
 	{

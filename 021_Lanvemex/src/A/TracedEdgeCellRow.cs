@@ -9,8 +9,7 @@ namespace A
 	/// edge of a row: the cell it is written to (its table column), the feature key, width and shape
 	/// flags resolved for it, and where its trace starts. Its stepping is the way from the trace's start
 	/// to the cell (none where they meet); its stepping direction is the one its shape flags carry. The
-	/// trace writes only features with a stepping and no direction of their own. Declared nowhere in the
-	/// tree; written from its calls.
+	/// trace writes only features with a stepping and no direction of their own.
 	/// </summary>
 	internal sealed class TracedEdgeCellRow
 	{

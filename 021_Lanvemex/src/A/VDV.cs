@@ -2,8 +2,8 @@ namespace A
 {
 	/// <summary>
 	/// The mirroring of a rasterized shape element (<c>EVV.amn</c>, which A.EVV compares with
-	/// <c>VDV.Mirrored</c> to take the right side's lines). Declared nowhere in the tree; an
-	/// element starts unmirrored (<c>None</c>, the field's default).
+	/// <c>VDV.Mirrored</c> to take the right side's lines). An element starts unmirrored
+	/// (<c>None</c>, the field's default).
 	/// </summary>
 	internal enum VDV
 	{

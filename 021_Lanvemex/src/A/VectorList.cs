@@ -5,7 +5,7 @@ namespace A
 {
     /// <summary>
     /// The control data of a row by their kind (the simple row's own entries, read before the
-    /// state's defaults): written from its calls, a map from the kind to the entry.
+    /// state's defaults): a map from the kind to the entry.
     /// </summary>
     internal sealed class VectorList<T> : Dictionary<ControlDataKind, T>
     {

@@ -3,9 +3,9 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
     /// <summary>
-    /// The settings the vision service gives the element it builds (declared nowhere; written from its
-    /// calls): the rows skipped at the start as the element's start row offset, the same count of
-    /// courses as its start row factor, and its mirror type.
+    /// The settings the vision service gives the element it builds: the rows skipped at the start as
+    /// the element's start row offset, the same count of courses as its start row factor, and its
+    /// mirror type.
     /// </summary>
     internal static class VisionSettingsHelper
     {

@@ -5,10 +5,9 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A multi-step narrowing line whose step shape gives no knitting element
-	/// data for the form and the line: the line's key and the step shape's reference.
-	/// Declared nowhere in the tree; written from its calls (the narrowing trace of EVV,
-	/// ColumnContainsType); the text is this tree's own.
+	/// A multi-step narrowing line whose step shape gives no knitting element data for
+	/// the form and the line: the line's key and the step shape's reference. The text is
+	/// this tree's own.
 	/// </summary>
 	internal sealed class WrongMultiStepKnittingElementDataError : EvidenceMessage
 	{

@@ -6,8 +6,8 @@ namespace A
 	/// <summary>
 	/// A line the shape rasterizer (EVV) can't find among the element's lines or in the line table: the
 	/// line's key and the element's direction (EVV's TableDirection, as the narrowing trace names it;
-	/// the obfuscated pieces pass the getter get_WH() of that return type). Declared nowhere in the
-	/// tree; written from its calls (EVV.cs, EVV.3); the text is this tree's own.
+	/// the obfuscated pieces pass the getter get_WH() of that return type). The text is this tree's
+	/// own.
 	/// </summary>
 	internal sealed class ZMJ : EvidenceMessage
 	{

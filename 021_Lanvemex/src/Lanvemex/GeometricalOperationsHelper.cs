@@ -5,7 +5,7 @@ namespace Lanvemex
     /// <summary>
     /// Comparison of lengths that the single shape business's grouping move makes
     /// (BasicShapeGraduationModuleLogic.cs): a mouse distance against a grade difference, and
-    /// against zero. Declared nowhere in the tree: written from those calls.
+    /// against zero.
     /// </summary>
     public static class GeometricalOperationsHelper
     {

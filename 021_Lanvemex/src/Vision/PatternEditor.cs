@@ -7,8 +7,8 @@ namespace Vision
 {
     /// <summary>
     /// The pattern editor whose selection the search and replace attribute state loads as drawing
-    /// attributes (declared nowhere; written from that state's calls): the state data it edits,
-    /// its selection, and whether a replacement marks the selection in the rows. Kept as set.
+    /// attributes: the state data it edits, its selection, and whether a replacement marks the
+    /// selection in the rows. Kept as set.
     /// </summary>
     internal sealed class PatternEditor
     {

@@ -5,9 +5,8 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace Vision
 {
     /// <summary>
-    /// The drawing attribute a selected needle datum loads as (declared nowhere; written from the
-    /// search and replace attribute state's call, which loads symbols, colours, needle actions,
-    /// knitting elements and stitch lengths): those kinds' attributes, else the attribute of the
+    /// The drawing attribute a selected needle datum loads as (which loads symbols, colours, needle
+    /// actions, knitting elements and stitch lengths): those kinds' attributes, else the attribute of the
     /// same name (as the pattern kinds of <see cref="Extensions.NEEDLEATTRIBUTEMAPPING"/> are), else none.
     /// </summary>
     internal static class SelectionBounds

@@ -8,9 +8,7 @@ namespace PrintingTool.Printing
 	/// <summary>
 	/// Splits the printable knitting ranges of a print job (PrintingManager's
 	/// PrintableTableKnittingRangeItems) into table pages, as the stitch density engine splits its
-	/// entries: a page closes when its rows reach the printable height. Declared nowhere; written
-	/// from PrintingManager's calls, with the row height (20) and the header allowance (40) that
-	/// PrintingManager counts when it fits a knitting range table below another page.
+	/// entries: a page closes when its rows reach the printable height.
 	/// </summary>
 	internal sealed class KnittingRangeTablePrintManager
 	{

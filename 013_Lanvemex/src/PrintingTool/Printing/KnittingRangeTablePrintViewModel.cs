@@ -5,8 +5,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace PrintingTool.Printing
 {
 	/// <summary>
-	/// The view model of a printed knitting range table page (KnittingRangeTableView): the page's knitting ranges. Declared nowhere; written from PrintingManager, which makes it with the page and
-	/// sets it as the data context of the table's view.
+	/// The view model of a printed knitting range table page (KnittingRangeTableView): the page's knitting ranges. PrintingManager makes it with the page and sets it as the data context of the
+	/// table's view.
 	/// </summary>
 	internal sealed class KnittingRangeTablePrintViewModel
 	{

@@ -8,10 +8,7 @@ namespace PrintingTool.Printing
 	/// <summary>
 	/// Splits the printable measurements of a print job (PrintingManager.PrintableMeasurements) into
 	/// table pages, as the stitch density engine splits its entries: a page closes when its rows
-	/// reach the printable height. Declared nowhere; written from PrintingManager's calls, with the
-	/// row height (20) and the header allowance (40) that PrintingManager counts when it fits a
-	/// knitting range table below a page, and half the printable width (less the table spacing) as
-	/// a page's table width, so that a measurement and a stitch density table can share a page.
+	/// reach the printable height.
 	/// </summary>
 	internal sealed class MeasurementTablePrintManager
 	{

@@ -5,8 +5,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace PrintingTool.Printing
 {
 	/// <summary>
-	/// The view model of a printed measurement table page (MeasurementTableView): the page's rows, and whether the correction column prints (the measurement tables' shared choice). Declared nowhere; written from PrintingManager, which makes it with the page and
-	/// sets it as the data context of the table's view.
+	/// The view model of a printed measurement table page (MeasurementTableView): the page's rows, and whether the correction column prints (the measurement tables' shared choice). PrintingManager makes it with the page and sets it as the data context of the
+	/// table's view.
 	/// </summary>
 	internal sealed class MeasurementTablePrintViewModel
 	{

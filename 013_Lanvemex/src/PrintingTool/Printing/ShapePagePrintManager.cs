@@ -14,9 +14,9 @@ namespace PrintingTool.Printing
 	/// The shape page of a print job (PrintingManager.CreateShapePage): the print layout of one
 	/// shape size for the paper, its header, body and footer items drawn for the shape, as the
 	/// customer layout page draws its layout's items, and the chosen fabric pieces of the size drawn
-	/// in the body. Declared nowhere; written from PrintingManager's calls, which make it with the
-	/// printable size, the shape, the shape size, the measurement and true scaling choices and the
-	/// size's layout, set its print flags, pieces and page text and hand it to ShapePageView.
+	/// in the body. PrintingManager's calls make it with the printable size, the shape, the shape
+	/// size, the measurement and true scaling choices and the size's layout, set its print flags,
+	/// pieces and page text and hand it to ShapePageView.
 	/// </summary>
 	internal sealed class ShapePagePrintManager : LayoutPageBase
 	{

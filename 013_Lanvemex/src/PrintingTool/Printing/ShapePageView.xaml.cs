@@ -2,7 +2,7 @@ namespace PrintingTool.Printing
 {
 	/// <summary>
 	/// The view of a shape page (ShapePagePrintManager): its header, body and footer panels.
-	/// Declared nowhere; PrintingManager places it on the fixed page and hands it the page.
+	/// PrintingManager places it on the fixed page and hands it the page.
 	/// </summary>
 	internal partial class ShapePageView : PrintPageViewBase
 	{

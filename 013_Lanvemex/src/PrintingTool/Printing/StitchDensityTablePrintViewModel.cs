@@ -5,8 +5,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace PrintingTool.Printing
 {
 	/// <summary>
-	/// The view model of a printed stitch density table page (StitchDensityTableView): the page's stitch densities, of the shape it is printed for. Declared nowhere; written from PrintingManager, which makes it with the page and
-	/// sets it as the data context of the table's view.
+	/// The view model of a printed stitch density table page (StitchDensityTableView): the page's stitch densities, of the shape it is printed for. PrintingManager makes it with the page and sets it as the data context of the
+	/// table's view.
 	/// </summary>
 	internal sealed class StitchDensityTablePrintViewModel
 	{

@@ -5,8 +5,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace PrintingTool.Printing
 {
 	/// <summary>
-	/// The view model of a printed yarn table page (YarnTableView): the page's yarn rows with their percentage and weight. Declared nowhere; written from PrintingManager, which makes it with the page and
-	/// sets it as the data context of the table's view.
+	/// The view model of a printed yarn table page (YarnTableView): the page's yarn rows with their percentage and weight. PrintingManager makes it with the page and sets it as the data context of the
+	/// table's view.
 	/// </summary>
 	internal sealed class YarnTablePrintViewModel
 	{

@@ -2,8 +2,8 @@ namespace A.Properties
 {
     /// <summary>
     /// The shape part names that the single shape business names its elements with
-    /// (BasicShapeGraduationModuleLogic.cs, GetShapeElementName). Declared nowhere in the tree:
-    /// written with the text each name gives.
+    /// (BasicShapeGraduationModuleLogic.cs, GetShapeElementName). Each
+    /// holds the text its name gives.
     /// </summary>
     internal static class Resources
     {

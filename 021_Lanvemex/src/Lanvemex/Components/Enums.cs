@@ -16,7 +16,7 @@ namespace Lanvemex.Components
         }
 
         /// <summary>
-        /// The pattern's layer types (the template 29's), declared nowhere: the one it names.
+        /// The pattern's layer types (the template 29's): the one it names.
         /// </summary>
         public static class Pattern
         {

@@ -1,8 +1,8 @@
 namespace Lanvemex.Vision
 {
     /// <summary>
-    /// The text the cycle item puts between a colour value that doesn't parse and the colour type
-    /// (declared nowhere; written with the text its name gives).
+    /// The text the cycle item puts between a colour value that doesn't parse and the colour
+    /// type.
     /// </summary>
     internal static class ContentResources
     {

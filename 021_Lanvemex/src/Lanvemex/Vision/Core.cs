@@ -4,8 +4,8 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Vision
 {
     /// <summary>
-    /// The errors the cycle item throws (declared nowhere): an operation its state forbids, and a
-    /// row that holds no value; each names the item's table kind.
+    /// The errors the cycle item throws: an operation its state forbids, and a row that holds no
+    /// value; each names the item's table kind.
     /// </summary>
     internal static class Core
     {

@@ -7,7 +7,7 @@ namespace Lanvemex.Vision
 {
 	/// <summary>
 	/// The storage names and versions of the cycle item's Save and Load, and its container of
-	/// dynamic nodes (declared nowhere; written from the calls in EVD.Data.cs).
+	/// dynamic nodes (as EVD.Data.cs calls them).
 	/// </summary>
 	internal sealed partial class TableItemRefCycle
 	{

@@ -4,10 +4,10 @@ using System.Collections.Generic;
 namespace Lanvemex.Vision
 {
     /// <summary>
-    /// The application's global status as the DXF import reads it (declared nowhere; written from
-    /// its call): the variations and their order that a shape template is loaded with, the two
-    /// last arguments of <c>ITemplateManager.LoadTelrozoTemplate</c>. An import chooses none, so
-    /// both are empty, as the SHP import passes them.
+    /// The application's global status as the DXF import reads it: the variations and their order
+    /// that a shape template is loaded with, the two last arguments of
+    /// <c>ITemplateManager.LoadTelrozoTemplate</c>. An import chooses none, so both are empty, as
+    /// the SHP import passes them.
     /// </summary>
     internal static class Instance
     {

@@ -4,7 +4,7 @@ namespace Lanvemex
 {
     /// <summary>
     /// The product's general exception: the Vision setup import throws it for a carrier key of an
-    /// unknown side letter. The tree declares it nowhere; written from its thrower.
+    /// unknown side letter.
     /// </summary>
     public class LanvemexException : Exception
     {

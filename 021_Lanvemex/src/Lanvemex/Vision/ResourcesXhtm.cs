@@ -3,7 +3,7 @@ namespace Lanvemex.Vision
     /// <summary>
     /// The names of the table set's stored form (<see cref="TableData"/>): the root element and
     /// file name of its temporary file, and the start of the table names it reports as unknown.
-    /// Declared nowhere in the tree: plain values, this tree's own.
+    /// Plain values, this tree's own.
     /// </summary>
     internal static class ResourcesXhtm
     {

@@ -1,9 +1,9 @@
 namespace Lanvemex.Vision
 {
 	/// <summary>
-	/// The state versions that the state data's Save and Load compare with the schema's State version
-	/// (declared nowhere): the row stream is written and read at version 1, the version the tree's
-	/// storage schema (Schema.3.1.xml) gives State.
+	/// The state versions that the state data's Save and Load compare with the schema's State
+	/// version: the row stream is written and read at version 1, the version the tree's storage
+	/// schema (Schema.3.1.xml) gives State.
 	/// </summary>
 	internal static class StateStorageSchema
 	{
@@ -11,8 +11,8 @@ namespace Lanvemex.Vision
 	}
 
 	/// <summary>
-	/// The pattern element state's versions (declared nowhere): 0, a schema without a state version,
-	/// writes nothing; the row data is written at the stream version of the state data.
+	/// The pattern element state's versions: 0, a schema without a state version, writes nothing;
+	/// the row data is written at the stream version of the state data.
 	/// </summary>
 	internal static class PeElementStorageSchema
 	{

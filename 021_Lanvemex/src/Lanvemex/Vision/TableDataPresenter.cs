@@ -8,10 +8,10 @@ namespace Lanvemex.Vision
 
     /// <summary>
     /// The grading tables that the table set (<see cref="TableData"/>) creates for its presenter,
-    /// and the old measurement table it still reads. Declared nowhere in the tree: each grading
-    /// table is a table of the tree's grading table base (<see cref="TableRefCollection{TItem}"/>)
-    /// whose entries are the base's plain items (key and used flag), the measurement table one of
-    /// the tree's plain table base (<see cref="TypedTable{TItem, TItemRw}"/>).
+    /// and the old measurement table it still reads. Each grading table is a table of the tree's
+    /// grading table base (<see cref="TableRefCollection{TItem}"/>) whose entries are the base's
+    /// plain items (key and used flag), the measurement table one of the tree's plain table base
+    /// (<see cref="TypedTable{TItem, TItemRw}"/>).
     /// </summary>
     internal static class TableDataPresenter
     {

@@ -261,8 +261,8 @@ namespace Lanvemex.Vision
         }
 
         /// <summary>
-        /// The decoration of a version 1 item, read from its base element (declared nowhere; kept
-        /// as loaded, written by no later version).
+        /// The decoration of a version 1 item, read from its base element (kept as loaded,
+        /// written by no later version).
         /// </summary>
         public Key16 DecorationKey { get; set; }
 

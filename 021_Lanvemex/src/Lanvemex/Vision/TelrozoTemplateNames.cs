@@ -3,9 +3,8 @@ using System;
 namespace Lanvemex.Common
 {
     /// <summary>
-    /// String helpers. The tree declares the class nowhere; written from the Telrozo template
-    /// names, which it searches beside plain ordinal <c>string.Contains</c> calls: its search
-    /// ignores case.
+    /// String helpers: the search of the Telrozo template names, beside plain ordinal
+    /// <c>string.Contains</c> calls, ignores case.
     /// </summary>
     internal static class Zstring
     {

@@ -4,9 +4,9 @@ namespace Vision.Tables
     using Lanvemex.Components.Data.PatternData.Tables;
 
     /// <summary>
-    /// The keys the colour table files its flat colour presets under (InitializeFlatColors).
-    /// Declared nowhere in the tree: the default entry's key is the empty colour key, the others
-    /// are the colour key definitions' own values.
+    /// The keys the colour table files its flat colour presets under (InitializeFlatColors). The
+    /// default entry's key is the empty colour key, the others are the colour key definitions'
+    /// own values.
     /// </summary>
     internal static class ColorKeys
     {

@@ -3,8 +3,8 @@ namespace Vision.Tables
     using Lanvemex.Components.Data;
 
     /// <summary>
-    /// The colours of the colour table's flat colour presets 2 to 26 (InitializeFlatColors; preset
-    /// 1 is white, given there). Declared nowhere in the tree: plain distinct colours, this tree's own.
+    /// The colours of the colour table's flat colour presets 2 to 26 (InitializeFlatColors; preset 1 is
+    /// white, given there). Plain distinct colours, this tree's own.
     /// </summary>
     internal static class FlatColorPresets
     {

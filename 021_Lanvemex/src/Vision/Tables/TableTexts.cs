@@ -1,8 +1,8 @@
 namespace Vision.Tables
 {
     /// <summary>
-    /// The default description of a new order item (the order table's CreateDefaultItem). Declared
-    /// nowhere in the tree: this tree's own wording.
+    /// The default description of a new order item (the order table's CreateDefaultItem). This
+    /// tree's own wording.
     /// </summary>
     internal static class TableTexts
     {

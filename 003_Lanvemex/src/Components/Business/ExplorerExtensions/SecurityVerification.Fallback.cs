@@ -6,9 +6,9 @@ using System.Reflection;
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
 	/// <summary>
-	/// The check where the hosting API is not there (before BRASAREL 4, or on Mono), written from
-	/// HostSecurityManagerEx: the public key token of this assembly must be the expected one; the
-	/// signature itself can't be verified there.
+	/// The check where the hosting API is not there (before BRASAREL 4, or on Mono): the public
+	/// key token of this assembly must be the expected one; the signature itself can't be
+	/// verified there.
 	/// </summary>
 	internal sealed partial class SecurityVerification
 	{

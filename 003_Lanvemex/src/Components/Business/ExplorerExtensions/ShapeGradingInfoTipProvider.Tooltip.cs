@@ -9,9 +9,9 @@ using static Lanvemex.Components.Data.PatternData.FileMetaBlock;
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
 	/// <summary>
-	/// The info tip of a .telrozo file, written from the shape info tip (.ssf): description, the single
-	/// shapes of each size and the last editor. A .telrozo file is the head of <see cref="FileHeader"/>,
-	/// the shape meta block and the zip, as ShapeData.SaveFile writes it.
+	/// The info tip of a .telrozo file: description, the single shapes of each size and the last editor.
+	/// A .telrozo file is the head of <see cref="FileHeader"/>, the shape meta block and the zip, as
+	/// ShapeData.SaveFile writes it.
 	/// </summary>
 	public partial class ShapeGradingInfoTipProvider
 	{

@@ -6,8 +6,8 @@ using System.IO;
 namespace Lanvemex.Components.Business.ExplorerExtensions
 {
 	/// <summary>
-	/// The thumbnail of a .telrozo file, written from the shape thumbnail provider (.ssf): the
-	/// thumbnail of the meta block behind the file's head.
+	/// The thumbnail of a .telrozo file: the thumbnail of the meta block behind the file's
+	/// head.
 	/// </summary>
 	public partial class ShapeGradingThumbnailProvider
 	{

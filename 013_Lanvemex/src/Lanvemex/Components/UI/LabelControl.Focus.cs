@@ -5,8 +5,8 @@ using System.Windows.Controls;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The members that LabelControl.cs calls and declares nowhere: the report of a focused page
-    /// label, and the overlap test that decides which other labels keep their handles shown.
+    /// The members that LabelControl.cs calls: the report of a focused page label, and the
+    /// overlap test that decides which other labels keep their handles shown.
     /// </summary>
     internal sealed partial class LabelControl
     {

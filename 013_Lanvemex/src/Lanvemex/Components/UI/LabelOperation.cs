@@ -4,7 +4,6 @@ namespace Lanvemex.Components.UI
     /// The manipulation a print label (LabelControl) is under while the mouse drags one of its
     /// handles, and the change it reports through its Changed event: none, rotating, sizing, moving
     /// the top left corner, or moving only its x (to the right or, TL_XLess, to the left) or its y.
-    /// Declared nowhere; written from LabelControl's uses.
     /// </summary>
     internal enum Operation
     {

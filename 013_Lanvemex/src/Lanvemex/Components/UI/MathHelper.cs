@@ -5,7 +5,7 @@ namespace Lanvemex.Components.UI
     /// <summary>
     /// The range check of the print layout heights (PrintController's header and footer: "The
     /// value is kept within the allowed range, using the minimum header height in centimetres as
-    /// the lower bound"). Declared nowhere; written from those calls.
+    /// the lower bound").
     /// </summary>
     internal static class MathHelper
     {

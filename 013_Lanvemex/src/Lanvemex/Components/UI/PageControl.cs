@@ -2,7 +2,7 @@ namespace Lanvemex.Components.UI
 {
     /// <summary>
     /// The data context of a page label (a LabelControl without an id), whose context menu shows
-    /// the field the pages are sorted by. Declared nowhere; written from that one call.
+    /// the field the pages are sorted by.
     /// </summary>
     internal sealed class PageControl
     {

@@ -4,8 +4,7 @@ namespace Lanvemex.Components.UI
 {
     /// <summary>
     /// One printed table column: its header text, the name of the row member its cells bind to,
-    /// and the alignment of the cell text. Declared nowhere in the tree; written from
-    /// PORangePagePrintItem.Build, which fills a column layout with them.
+    /// and the alignment of the cell text.Build, which fills a column layout with them.
     /// </summary>
     internal sealed class PrintColumnDescriptor
     {

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI
     /// <summary>
     /// The column layout of a printed table, named in the table page view's XAML
     /// (LeftColumnLayout, RightColumnLayout): two blocks of columns, ColumnA and ColumnB, that a
-    /// print item fills in order (PORangePagePrintItem.Build). Declared nowhere in the tree.
+    /// print item fills in order (PORangePagePrintItem.Build).
     /// </summary>
     internal sealed class PrintColumnLayout : Control
     {

@@ -11,8 +11,7 @@ namespace Lanvemex.Components.UI
     /// The view model of one area (header, marker or footer) of a shape size's print layout
     /// (PrintController): the area's print items, the ratio and part they are drawn in, the area's
     /// size in the designer, its shape and size, its controller, its resource name and the fabric
-    /// piece codes offered in the marker area. Declared nowhere; written from PrintController's
-    /// calls.
+    /// piece codes offered in the marker area.
     /// </summary>
     internal sealed class PrintControlViewModel : BindingBase
     {

@@ -8,8 +8,7 @@ namespace Lanvemex.Components.UI
     /// <summary>
     /// The base of the print layout controllers (PrintController, the layout of one shape size):
     /// the shape and size it prints, the drawing size, the ratio the layout areas are drawn at, the
-    /// view models of the header, marker and footer areas, and the restore command. Declared
-    /// nowhere; written from PrintController's calls.
+    /// view models of the header, marker and footer areas, and the restore command.
     /// </summary>
     internal abstract class PrintControllerBase : BindingBase
     {

@@ -2,7 +2,7 @@ namespace Lanvemex.Components.UI
 {
     /// <summary>
     /// The print's shared scaling state: whether shapes print true to scale (PrintController sets
-    /// it with its own flag). Declared nowhere; kept as set.
+    /// it with its own flag). Kept as set.
     /// </summary>
     internal static class PrintScaling
     {

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI
     /// One line of a printed table (a sales order line on the PO range page): the yarn and weight
     /// values its columns bind by name, and its place in the list of lines, through which the
     /// indexer reaches the line <c>offset</c> rows below it (<c>[0]</c> is the line itself).
-    /// Declared nowhere in the tree; written from PORangePagePrintItem, which names its members.
+    /// PORangePagePrintItem names its members.
     /// </summary>
     internal sealed class TableItem
     {

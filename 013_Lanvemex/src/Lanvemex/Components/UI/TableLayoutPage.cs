@@ -6,8 +6,7 @@ namespace Lanvemex.Components.UI
     /// A page of printed tables between a header and a footer, shown by TableLayoutPageView: the
     /// header and footer heights that the view's splitters drag (never below zero, as on the
     /// customer layout page), and the page's tables, the first laid out in the view's left column
-    /// layout, a second, where the page has one, in the right. Declared nowhere in the tree;
-    /// written from the view's calls.
+    /// layout, a second, where the page has one, in the right.
     /// </summary>
     internal sealed class TableLayoutPage : LayoutPageBase
     {

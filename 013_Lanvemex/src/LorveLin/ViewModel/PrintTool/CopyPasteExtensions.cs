@@ -7,9 +7,8 @@ namespace LorveLin.ViewModel.PrintTool
     /// <summary>
     /// State of the print tool's copy and paste shared by its line elements (PrintActiveElement):
     /// whether the tool is active (only then can a line be dragged or edited), the shape last under
-    /// the mouse (the source of a copy), and the opening of an element's context menu. Declared
-    /// nowhere; written from the line element's calls. The menu is anchored as the data grid's
-    /// OpenContextMenu does it.
+    /// the mouse (the source of a copy), and the opening of an element's context menu. The menu is
+    /// anchored as the data grid's OpenContextMenu does it.
     /// </summary>
     internal static class CopyPasteExtensions
     {

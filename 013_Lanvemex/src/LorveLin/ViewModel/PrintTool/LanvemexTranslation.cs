@@ -7,7 +7,7 @@ namespace LorveLin.ViewModel.PrintTool
     /// The translations by text id that the print tool's line element reads for its menu
     /// (<c>LanvemexTranslation.Singleton["PrintPreview.ArrowEditControl..."]</c>): the tree's one
     /// translation dictionary, TranslationManager.Translation, which fills a missing id from the
-    /// common texts. Declared nowhere under this name.
+    /// common texts.
     /// </summary>
     internal static class LanvemexTranslation
     {

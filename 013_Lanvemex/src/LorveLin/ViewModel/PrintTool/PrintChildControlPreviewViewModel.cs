@@ -6,8 +6,7 @@ namespace LorveLin.ViewModel.PrintTool
     /// <summary>
     /// The view model of a print tool edit panel (its DataContext): a line copied "to the available
     /// item layouts" is added to the lines of the chosen printable item type; the source is the
-    /// shape last under the mouse, which the line element sets to itself for the call. Declared
-    /// nowhere; written from the line element's call.
+    /// shape last under the mouse, which the line element sets to itself for the call.
     /// </summary>
     internal class PrintChildControlPreviewViewModel
     {

@@ -5,8 +5,7 @@ namespace LorveLin.ViewModel.PrintTool
     /// <summary>
     /// The print tool's edit panel of one item kind, which the line elements it holds find among
     /// their ancestors: the kind of item chosen by its radio buttons (PanelType) and, as its
-    /// DataContext, the preview view model that takes copied lines. Declared nowhere; written
-    /// from the line element's calls.
+    /// DataContext, the preview view model that takes copied lines.
     /// </summary>
     internal class PrintEditChildPanel : Canvas
     {

@@ -2,8 +2,8 @@ namespace LorveLin.ViewModel.PrintTool
 {
     /// <summary>
     /// The printable item types whose layouts a print tool line can be copied to
-    /// (PrintChildControlPreviewViewModel.AddArrowsToPrintableType). Declared nowhere; the members
-    /// are those the line element names.
+    /// (PrintChildControlPreviewViewModel.AddArrowsToPrintableType). The members are those the
+    /// line element names.
     /// </summary>
     internal enum PrintableItemTypes
     {

@@ -3,8 +3,7 @@ using System;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// Value corrections of the shape logic, declared nowhere in the first commit and written from
-    /// their calls (the shape file import's element rotation and translation).
+    /// Value corrections of the shape logic.
     /// </summary>
     internal static class CustomLogicUtil
     {

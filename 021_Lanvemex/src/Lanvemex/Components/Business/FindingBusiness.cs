@@ -5,8 +5,8 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// The pattern business's findings on the grading points (the fabric piece business's element
-    /// removal calls it), written from that call: the grading points freed from a piece's
-    /// elements, kept by piece as given.
+    /// removal calls it): the grading points freed from a piece's elements, kept by piece as
+    /// given.
     /// </summary>
     internal sealed class FindingBusiness
     {

@@ -3,9 +3,8 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// The defaults of shape elements by type (IShaping.ElementDefaults). Declared nowhere in the
-    /// first commit; the shape file import reads the tension ratio of each additional element from
-    /// it.
+    /// The defaults of shape elements by type (IShaping.ElementDefaults). The shape file import
+    /// reads the tension ratio of each additional element from it.
     /// </summary>
     public interface IShapeElementDefaults
     {

@@ -4,9 +4,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// The importer of shapes into a fabric piece (IShaping.ShapeImporter). Declared nowhere in
-    /// the first commit; the shape file import hands it the shape data it built and the view model
-    /// of the new fabric piece.
+    /// The importer of shapes into a fabric piece (IShaping.ShapeImporter). The shape file import
+    /// hands it the shape data it built and the view model of the new fabric piece.
     /// </summary>
     public interface IShapeImporter
     {

@@ -3,10 +3,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// The yarn manager of the shaping hub (IShaping.YarnManager), declared nowhere and written from
-    /// its one caller, the print job's yarn table (PrintingManager.PrintableTableYarnItems): "Yarn
-    /// assignments are refreshed before reading, so the table reflects the current model." Its one
-    /// implementer is YarnManager.
+    /// The yarn manager of the shaping hub (IShaping.YarnManager), the print job's yarn table
+    /// (PrintingManager.PrintableTableYarnItems): "Yarn assignments are refreshed before reading, so
+    /// the table reflects the current model." Its one implementer is YarnManager.
     /// </summary>
     public interface IYarnManager
     {

@@ -4,8 +4,7 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// The defaults of new shape elements that the shaping hub hands out (IShaping.ElementDefaults).
-    /// The first commit holds no class for it; written from its two callers in its plainest form:
-    /// an additional element of any type takes the shape's tension as it is (a ratio of one), and a
+    /// An additional element of any type takes the shape's tension as it is (a ratio of one), and a
     /// new base element is not rotated.
     /// </summary>
     internal sealed class ShapeElementDefaults : IShapeElementDefaults

@@ -10,10 +10,9 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// The pattern business's placing of the shape elements of the fabric pieces (the fabric piece
-    /// business's element copy, move, removal and new pieces call it), written from those calls:
-    /// an element's number in its type is its <see cref="IShapeElement.ZIndex"/>, its place its
-    /// anchor's element position, and its positions are recalculated by the single shape business's
-    /// shape update.
+    /// business's element copy, move, removal and new pieces call it): an element's number in its
+    /// type is its <see cref="IShapeElement.ZIndex"/>, its place its anchor's element position, and
+    /// its positions are recalculated by the single shape business's shape update.
     /// </summary>
     internal sealed class ShapeElementPositioner
     {

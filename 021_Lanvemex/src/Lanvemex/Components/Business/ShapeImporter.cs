@@ -5,9 +5,9 @@ namespace Lanvemex.Components.Business
 {
     /// <summary>
     /// The importer of shapes into a fabric piece that the shaping hub hands out
-    /// (IShaping.ShapeImporter), as the .shp import calls it. The first commit holds no class for
-    /// it; the import's work stands in the hub's fabric piece business
-    /// (<see cref="IFabricPieceBusiness.CreateShpImportFabricPiece"/>), to which it hands on.
+    /// (IShaping.ShapeImporter), as the .shp import calls it. The import's work stands in the
+    /// hub's fabric piece business (<see
+    /// cref="IFabricPieceBusiness.CreateShpImportFabricPiece"/>), to which it hands on.
     /// </summary>
     internal sealed class ShapeImporter : IShapeImporter
     {

@@ -5,11 +5,10 @@ using Lanvemex.Components.ViewModelFactory;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// The yarn manager of the shaping hub (<see cref="IShaping.YarnManager"/>), declared nowhere and
-    /// written from its one caller, the print job's yarn table (PrintingManager.PrintableTableYarnItems),
-    /// which refreshes the yarn to colour assignments "before reading, so the table reflects the
-    /// current model" and then prints the yarn of each assignment marked PrintOn, looked up in the
-    /// model's yarn table.
+    /// The yarn manager of the shaping hub (<see cref="IShaping.YarnManager"/>), the print job's yarn
+    /// table (PrintingManager.PrintableTableYarnItems), which refreshes the yarn to colour assignments
+    /// "before reading, so the table reflects the current model" and then prints the yarn of each
+    /// assignment marked PrintOn, looked up in the model's yarn table.
     /// </summary>
     internal sealed class YarnManager : IYarnManager
     {

@@ -3,8 +3,7 @@ using System.IO;
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// Creates and deletes the working folders of the shape and the pattern element. The tree declares
-    /// it nowhere: written from its callers (ShapeData; PatternElement names it FileSystem).
+    /// Creates and deletes the working folders of the shape and the pattern element.
     /// </summary>
     public static class FileSystemHelper
     {

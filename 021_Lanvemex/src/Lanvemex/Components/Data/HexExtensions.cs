@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data
 {
     /// <summary>
     /// Bytes written as hex text and read back, two characters a byte (the grading definition's
-    /// pictures). Declared nowhere in the tree: written from the callers.
+    /// pictures).
     /// </summary>
     internal static class HexExtensions
     {

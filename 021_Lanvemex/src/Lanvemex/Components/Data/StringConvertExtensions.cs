@@ -5,10 +5,10 @@ namespace Lanvemex.Components.Data
 {
     /// <summary>
     /// Reads a stored attribute text into the value it holds, as the table items of another build
-    /// load their attributes (<c>attribute.Value.TryConvert(...)</c>). Declared nowhere in the tree:
-    /// each form hands on to the parse of its type (<see cref="UnionKeyOrId.TryParse"/>,
-    /// <see cref="Key16.TryParse"/>, <see cref="Position{T}.TryParse"/>, the invariant number and
-    /// boolean parses); the <c>ref</c> forms keep the value where the text doesn't parse.
+    /// load their attributes (<c>attribute.Value.TryConvert(...)</c>). Each form hands on to the
+    /// parse of its type (<see cref="UnionKeyOrId.TryParse"/>, <see cref="Key16.TryParse"/>, <see
+    /// cref="Position{T}.TryParse"/>, the invariant number and boolean parses); the <c>ref</c> forms
+    /// keep the value where the text doesn't parse.
     /// </summary>
     public static class StringConvertExtensions
     {

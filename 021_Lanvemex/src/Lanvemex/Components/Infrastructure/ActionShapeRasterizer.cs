@@ -521,10 +521,9 @@ namespace A
             }
         }
 
-        // The action shape piece's names declared nowhere in the tree, written from its calls with
-        // this tree's own plain values: a step of one row or needle, the first needle, the actions
-        // a free, working or transferring needle holds and the system's empty and free actions,
-        // the key of a row's action shape metadata, and a needle's part-of-shape flag (the gore bit).
+        // The action shape piece's names: a step of one row or needle, the first needle, the actions
+        // a free, working or transferring needle holds and the system's empty and free actions, the
+        // key of a row's action shape metadata, and a needle's part-of-shape flag (the gore bit).
         private static class OfsettDefines
         {
             public const int KesHorzRowIndex = 1;

@@ -5,8 +5,7 @@ using System.Windows.Media.Imaging;
 namespace Lanvemex.Components.Infrastructure
 {
     /// <summary>
-    /// Picture helpers of the shape file's meta block (ShapeData's thumbnail): declared nowhere in
-    /// the tree, written with the two members ShapeData calls.
+    /// Picture helpers of the shape file's meta block (ShapeData's thumbnail).
     /// </summary>
     public static class ImageTools
     {

@@ -3,8 +3,8 @@ namespace Lanvemex.Components.Translations
     using Lanvemex.Translation;
 
     /// <summary>
-    /// The translation a template (setter 75) gives its ids and keys (declared nowhere): the text
-    /// the translation table holds for the key.
+    /// The translation a template (setter 75) gives its ids and keys: the text the translation
+    /// table holds for the key.
     /// </summary>
     internal static class Translator
     {

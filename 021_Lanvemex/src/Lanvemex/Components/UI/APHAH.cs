@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The command names of the output window's delete command of <c>LanvemexCommands.14.cs</c> (an obfuscated class declared nowhere), each
-    /// valued with its own name.
+    /// The command names of the output window's delete command of <c>LanvemexCommands.14.cs</c> (an obfuscated class), each valued with its
+    /// own name.
     /// </summary>
     internal static class APHAH
     {

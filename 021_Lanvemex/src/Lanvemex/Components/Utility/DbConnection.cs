@@ -3,8 +3,7 @@ using System.Data.SqlServerCe;
 namespace Lanvemex.Components.Utility
 {
     /// <summary>
-    /// Opens and closes the connections to the program's SQL Server Compact databases. The tree
-    /// declares it nowhere: written from its caller, the machine database.
+    /// Opens and closes the connections to the program's SQL Server Compact databases.
     /// </summary>
     public static class DbConnection
     {

@@ -4,8 +4,7 @@ namespace Lanvemex.Components.Utility
 {
     /// <summary>
     /// Runs the transactions of a database connection: one open transaction per connection, which the
-    /// commands on that connection join. The tree declares it nowhere: written from its caller, the
-    /// machine database.
+    /// commands on that connection join.
     /// </summary>
     public static class DbExec
     {

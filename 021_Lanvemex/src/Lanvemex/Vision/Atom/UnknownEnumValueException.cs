@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Infrastructure.Extends
 {
 	/// <summary>
 	/// Thrown for an enum value a switch doesn't know: the yarn consumption's undo step of another
-	/// property, or a storage version it can't write (written from its calls).
+	/// property, or a storage version it can't write.
 	/// </summary>
 	public class UnknownEnumValueException : Exception
 	{

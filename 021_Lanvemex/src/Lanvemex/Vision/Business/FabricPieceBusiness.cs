@@ -437,8 +437,7 @@ namespace Lanvemex.Components.Business
             }
         }
 
-        // The members below are the ones the members above call and no piece holds, written from
-        // their calls.
+        // The members below are the ones the members above call and no piece holds.
 
         /// <summary>
         /// How a line of an element runs: along the sizes where its grading point is grouped, else

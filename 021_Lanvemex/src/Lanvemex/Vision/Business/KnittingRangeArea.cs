@@ -1,9 +1,9 @@
 namespace Lanvemex.Vision.Business
 {
     /// <summary>
-    /// One area of a knitting range, declared nowhere and written from its one user, the single
-    /// shape business's knitting range group (CFV.KnittingRangeGroup), which pairs each area with
-    /// its range and reads its start, end, validity and index: each keeps the value set.
+    /// One area of a knitting range, as the single shape business's
+    /// knitting range group (CFV.KnittingRangeGroup), which pairs each area with its range and
+    /// reads its start, end, validity and index: each keeps the value set.
     /// </summary>
     internal sealed class KnittingRangeArea
     {

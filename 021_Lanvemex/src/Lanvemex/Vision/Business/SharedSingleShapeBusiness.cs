@@ -5,8 +5,8 @@ using System.Windows;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// Helpers the single shape business's pieces share (declared nowhere; written from the copy of a
-    /// grading point, Vision/ViewModel/SingleShapeBusiness.cs).
+    /// Helpers the single shape business's pieces share (the copy of a grading point,
+    /// Vision/ViewModel/SingleShapeBusiness.cs).
     /// </summary>
     internal static class SharedSingleShapeBusiness
     {

@@ -8,10 +8,9 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace Lanvemex.Vision.Mirroring
 {
     /// <summary>
-    /// The needles a knitting element placed in a state covers, and their bounds (declared nowhere;
-    /// written from the pattern element mirroring's call, resolved through the binding): from a
-    /// needle of the element, the needles that carry the same knitting element key (its lower word)
-    /// and touch it side by side or above and below.
+    /// The needles a knitting element placed in a state covers, and their bounds (resolved through
+    /// the binding): from a needle of the element, the needles that carry the same knitting element
+    /// key (its lower word) and touch it side by side or above and below.
     /// </summary>
     [Guid("23302E17-6B55-49B7-B806-4D8417544842")]
     public sealed class RegionBounds

@@ -6,8 +6,7 @@ namespace Lanvemex.Vision.PrintItem
 {
     /// <summary>
     /// The print items' load report: the errors and warnings of one item, with the attribute they
-    /// concern, handed on to the file report. The tree declares it nowhere; written from its
-    /// callers.
+    /// concern, handed on to the file report.
     /// </summary>
     internal sealed class ErrorAndWarningLog
     {
@@ -46,7 +45,7 @@ namespace Lanvemex.Vision.PrintItem
 
     /// <summary>
     /// The versions a print item node is written in (the print items' entry of the storage
-    /// schema). The tree declares it nowhere.
+    /// schema).
     /// </summary>
     internal enum RelevantVersion
     {

@@ -2,8 +2,7 @@ namespace Lanvemex.Vision.Properties
 {
     /// <summary>
     /// The labels of the two inch units that older single shape files stored as their input unit
-    /// (the single shape's load reads them to convert such a file from inches). Declared nowhere in
-    /// the tree: written with the text each name gives.
+    /// (the single shape's load reads them to convert such a file from inches).
     /// </summary>
     internal static class Labels
     {

@@ -1,8 +1,7 @@
 namespace Lanvemex.Vision.Properties
 {
     /// <summary>
-    /// Message texts of the Vision shape data that its classes read. Declared nowhere in the tree:
-    /// written with the text each name gives.
+    /// Message texts of the Vision shape data that its classes read.
     /// </summary>
     internal static class Resources
     {

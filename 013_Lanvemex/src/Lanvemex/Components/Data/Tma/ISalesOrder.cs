@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.Tma
     /// <summary>
     /// A sales order, as the PO range page prints it (PORangePagePrintItem, its only user): the
     /// order's number, its line items (one printed row each) and whether its lines carry weight
-    /// percentages. Declared nowhere in the tree; written from that page's calls.
+    /// percentages.
     /// </summary>
     internal interface ISalesOrder
     {

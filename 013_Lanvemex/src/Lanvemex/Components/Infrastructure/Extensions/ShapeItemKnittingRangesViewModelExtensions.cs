@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Infrastructure.Extensions
 {
     /// <summary>
     /// The name a knitting range card gives its shape (KnittingRangesCardViewModel.Caption).
-    /// Declared nowhere; written from that one call: the shape's name.
+    /// The shape's name.
     /// </summary>
     internal static class ShapeItemKnittingRangesViewModelExtensions
     {

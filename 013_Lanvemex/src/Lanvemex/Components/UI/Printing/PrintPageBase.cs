@@ -2,7 +2,7 @@ namespace Lanvemex.Components.UI.Printing
 {
 	/// <summary>
 	/// The base of the measurement print layout's pages (MeasurementPrintLayout.MeasurementPrintPage).
-	/// Declared nowhere; the page uses none of its members, so it holds none.
+	/// The page uses none of its members, so it holds none.
 	/// </summary>
 	public abstract class PrintPageBase
 	{

@@ -7,8 +7,8 @@ namespace Lanvemex.Components.UI.Printing2
     /// <summary>
     /// A tour based shape as its printed facet card shows it (FacetsForTourBasedShapesCardViewModel):
     /// its name and input unit, its facets (the printable measurements), the widths of the card's
-    /// five columns and whether the dimension corrections print. Declared nowhere, and nothing in
-    /// the tree implements it; written from the card's calls.
+    /// five columns and whether the dimension corrections print., and nothing in the tree implements
+    /// it.
     /// </summary>
     internal interface ITourBasedShapeConstructionViewModel
     {

@@ -7,8 +7,7 @@ namespace Lanvemex.Components.UI.Printing2
 {
     /// <summary>
     /// A row of the printed knitting range card (KnittingRangesCardViewModel's table): one knitting
-    /// range and the values its columns show, under the names the card binds to. Declared nowhere;
-    /// written from the card's binding paths, each read from the knitting range's view model.
+    /// range and the values its columns show, under the names the card binds to.
     /// </summary>
     internal sealed class KnittingRangeTableItem
     {

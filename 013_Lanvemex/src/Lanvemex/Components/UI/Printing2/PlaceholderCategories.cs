@@ -6,9 +6,8 @@ namespace Lanvemex.Components.UI.Printing2
 
     /// <summary>
     /// The print placeholders grouped by kind, and the category and placeholder last picked in the
-    /// print settings. Declared nowhere; written from the print settings' calls. The placeholders
-    /// come from <see cref="PrintPlaceholders.All"/>, whose names are read through the hidden
-    /// string pool.
+    /// print settings. The placeholders come from <see cref="PrintPlaceholders.All"/>, whose names
+    /// are read through the hidden string pool.
     /// </summary>
     internal static class PlaceholderCategories
     {

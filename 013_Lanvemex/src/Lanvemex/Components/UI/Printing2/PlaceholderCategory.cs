@@ -6,7 +6,7 @@ namespace Lanvemex.Components.UI.Printing2
 
     /// <summary>
     /// The print placeholders of one kind, a row of the print settings' placeholder list; picking
-    /// it picks its first placeholder. Declared nowhere; written from the print settings' calls.
+    /// it picks its first placeholder.
     /// </summary>
     internal sealed class PlaceholderCategory
     {

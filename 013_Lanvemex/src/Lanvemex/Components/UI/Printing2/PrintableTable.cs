@@ -11,8 +11,8 @@ namespace Lanvemex.Components.UI.Printing2
     /// <summary>
     /// The table of a printed card (the knitting range, stitch density and facet cards): a read-only
     /// grid over the card's items whose columns are the <see cref="PrintableTableRow"/>s the card's
-    /// view model adds to <see cref="TableRows"/>. Declared nowhere; written from the card views,
-    /// which hand it to their view model's Create, and the view models, which add a column per row.
+    /// view model adds to <see cref="TableRows"/>. Card views hand it to their view model's Create,
+    /// and the view models, which add a column per row.
     /// </summary>
     internal sealed class PrintableTable : DataGrid
     {

@@ -5,8 +5,8 @@ namespace Lanvemex.Components.UI.Printing2
     /// <summary>
     /// One column of a printed card table (<see cref="PrintableTable"/>): its header (a text or an
     /// image brush, with an optional unit text beside it), its width, the alignment of its cells and
-    /// the binding path of the value each row shows. Declared nowhere; written from the card view
-    /// models' Create methods, which add one per column, left to right.
+    /// the binding path of the value each row shows. Card view models' Create methods add one per
+    /// column, left to right.
     /// </summary>
     internal sealed class PrintableTableRow
     {

@@ -7,10 +7,9 @@ namespace Lanvemex.Components.UI.Printing2
 {
     /// <summary>
     /// The knitting ranges of one shape as its printed card shows them (KnittingRangesCardViewModel):
-    /// the shape's name, its rows, the additional columns chosen for the print and the column
-    /// widths. Declared nowhere; written from the card's calls. A column is as wide as its widest
-    /// cell or header text (MeasurementFormatter, "used to size the columns made of
-    /// PrintableTableRows"), plus a margin; an image column as its header image.
+    /// the shape's name, its rows, the additional columns chosen for the print and the column widths.
+    /// A column is as wide as its widest cell or header text (MeasurementFormatter, "used to size the
+    /// columns made of PrintableTableRows"), plus a margin; an image column as its header image.
     /// </summary>
     internal sealed class ShapeItemKnittingRangesViewModel
     {

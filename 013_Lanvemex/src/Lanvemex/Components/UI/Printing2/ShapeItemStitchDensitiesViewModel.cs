@@ -6,8 +6,7 @@ namespace Lanvemex.Components.UI.Printing2
 {
     /// <summary>
     /// The stitch densities of one shape as its printed card shows them
-    /// (ShapeItemStitchDensityCardViewModel): the shape's name and its stitch densities. Declared
-    /// nowhere; written from the card's calls.
+    /// (ShapeItemStitchDensityCardViewModel): the shape's name and its stitch densities.
     /// </summary>
     internal sealed class ShapeItemStitchDensitiesViewModel
     {

@@ -3,8 +3,8 @@ using Lanvemex.Components.Data.PatternData;
 namespace Lanvemex.Components.Data.IO
 {
     /// <summary>
-    /// Creates the data that a shape stores as text (declared nowhere; written from the DXF
-    /// import's call, which records the file a shape was imported from).
+    /// Creates the data that a shape stores as text (which records the file a shape was
+    /// imported from).
     /// </summary>
     public static class IoManager
     {

@@ -5,8 +5,8 @@ namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
     /// Links a data object to the object that holds it (ShapeData's adding of a pattern or knitting
-    /// element): declared nowhere in the tree, written from those calls. The holder becomes the
-    /// element's presenter, which the element tells of its changes.
+    /// element). The holder becomes the element's presenter, which the element tells of its
+    /// changes.
     /// </summary>
     internal static class DataObjectInterlinker
     {

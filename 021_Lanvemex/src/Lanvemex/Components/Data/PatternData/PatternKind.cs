@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// The kind of pattern a table belongs to (declared nowhere): the global function call item
-    /// compares its table's kind with P2301, the one kind named.
+    /// The kind of pattern a table belongs to: the global function call item compares its
+    /// table's kind with P2301, the one kind named.
     /// </summary>
     public enum PatternKind
     {

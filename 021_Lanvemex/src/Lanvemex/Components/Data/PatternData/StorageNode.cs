@@ -4,8 +4,7 @@ namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
     /// The stored nodes whose layout (node type) the storage schema gives, looked up by name as its
-    /// other parts are (declared nowhere; written from the parameter table items' base, whose
-    /// layout 3 the schema 3.1 names).
+    /// other parts are (the parameter table items' base, whose layout 3 the schema 3.1 names).
     /// </summary>
     public enum StorageNode
     {

@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// The storage versions of the global function call item (declared nowhere): Uninitialized
-    /// writes nothing, as the tree's schema version 0; Migration1_0_0_0 is its first version.
+    /// The storage versions of the global function call item: Uninitialized writes nothing, as
+    /// the tree's schema version 0; Migration1_0_0_0 is its first version.
     /// </summary>
     internal enum StoreVersion
     {

@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
     /// Texts of the help messages that the loaders put in their file reports, by number. The tree
-    /// declares it nowhere and holds no help message texts: the report gets the message's number.
+    /// holds no help message texts: the report gets the message's number.
     /// </summary>
     internal static class StringHelpers
     {

@@ -153,8 +153,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The ids of the template 32's size models (declared nowhere; the tree gives them no numbers:
-    /// 1 to 6 in their order of use).
+    /// The ids of the template 32's size models (the tree gives them no numbers: 1 to 6 in their
+    /// order of use).
     /// </summary>
     internal static class ModelTypes
     {
@@ -170,8 +170,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The ids of the template 32's garment aspects (declared nowhere; the tree gives them no
-    /// numbers: 1 to 9 in their order of use).
+    /// The ids of the template 32's garment aspects (the tree gives them no numbers: 1 to 9
+    /// in their order of use).
     /// </summary>
     internal static class GarmentAspectIds
     {
@@ -187,8 +187,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The rounding the template 32 calculates its artwork with (declared nowhere: the number its
-    /// name carries).
+    /// The rounding the template 32 calculates its artwork with (the number its name carries).
     /// </summary>
     internal static class TimeConstants
     {
@@ -196,9 +195,9 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The values of the template 32 (declared nowhere): those cast to an enum are its member of
-    /// the same meaning, those named by a number that number; a shape's calculation type is the
-    /// user value that finds it again (artworks, perspectives); the others distinct.
+    /// The values of the template 32: those cast to an enum are its member of the same meaning,
+    /// those named by a number that number; a shape's calculation type is the user value that
+    /// finds it again (artworks, perspectives); the others distinct.
     /// </summary>
     internal static class UserDefinedValues
     {

@@ -59,7 +59,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A shape line's extension values (the template 5's; declared nowhere): each keeps what is set.
+    /// A shape line's extension values (the template 5's): each keeps what is set.
     /// </summary>
     internal sealed class ShapeItemExt
     {
@@ -67,10 +67,10 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The values of the template 5 (declared nowhere): this tree's own. The shape version is the
-    /// template's own Guid (it is parsed as one); a value cast to an enum is its member of the same
-    /// meaning; a name that carries a number is that number; the reference point keys are distinct
-    /// keys in their order; the axis flags use both axes; the texts are their own names.
+    /// The values of the template 5: this tree's own. The shape version is the template's own Guid
+    /// (it is parsed as one); a value cast to an enum is its member of the same meaning; a name
+    /// that carries a number is that number; the reference point keys are distinct keys in their
+    /// order; the axis flags use both axes; the texts are their own names.
     /// </summary>
     internal static class StaticData
     {

@@ -78,8 +78,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A measured value of the template 84 (declared nowhere): its two components, as given; one
-    /// given in millimetres has the second 0.
+    /// A measured value of the template 84: its two components, as given; one given in
+    /// millimetres has the second 0.
     /// </summary>
     public sealed class Measurement
     {
@@ -97,7 +97,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The measurement table kinds the template 84 gives (declared nowhere).
+    /// The measurement table kinds the template 84 gives.
     /// </summary>
     public enum MeasurementsTableKind
     {
@@ -105,7 +105,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The measurement base kinds the template 84 gives (declared nowhere).
+    /// The measurement base kinds the template 84 gives.
     /// </summary>
     public enum MeasurementBaseKind
     {
@@ -113,8 +113,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The kinds of a single shape the template 84 finds and makes (declared nowhere): none, the
-    /// one it reads where no kind was set, and its coordinates shape.
+    /// The kinds of a single shape the template 84 finds and makes: none, the one it reads where
+    /// no kind was set, and its coordinates shape.
     /// </summary>
     public enum ShapeInventoryKind
     {
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The print types of a shape line the template 84 gives (declared nowhere).
+    /// The print types of a shape line the template 84 gives.
     /// </summary>
     public enum LinePrintType
     {
@@ -132,8 +132,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The mark layout the template 84 offsets its mark identifier for (declared nowhere: the
-    /// first kind).
+    /// The mark layout the template 84 offsets its mark identifier for (the first kind).
     /// </summary>
     internal static class MarkLayoutConstants
     {

@@ -129,8 +129,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A line's link label (the template 51's; declared nowhere): its text, text id and element and
-    /// segment kinds, each kept as set.
+    /// A line's link label (the template 51's): its text, text id and element and segment kinds,
+    /// each kept as set.
     /// </summary>
     public sealed class LinkLabel
     {
@@ -144,8 +144,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The entity kinds the template 51 binds its sizes and entries to (declared nowhere; the tree
-    /// gives no value: its name).
+    /// The entity kinds the template 51 binds its sizes and entries to (the tree gives no value:
+    /// its name).
     /// </summary>
     internal static class EntityKindIdsV50
     {
@@ -153,7 +153,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The meta data keys of the template 51 (declared nowhere): each key is its own name.
+    /// The meta data keys of the template 51: each key is its own name.
     /// </summary>
     internal static class KnownMetaDatasV60
     {

@@ -34,9 +34,9 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The steps the basic-data template 91 shares (declared nowhere): the dimension lines and
-    /// grading points of its extra data, whose contents the tree shows nowhere, so they add
-    /// nothing; a text by its number is read from the string pool.
+    /// The steps the basic-data template 91 shares: the dimension lines and grading points of
+    /// its extra data, whose contents the tree shows nowhere, so they add nothing; a text by
+    /// its number is read from the string pool.
     /// </summary>
     internal static class Extra
     {
@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The keys under which the basic-data template 91 keeps its meta data and finds its shapes and
-    /// page; declared nowhere: each key is its own name.
+    /// page: each key is its own name.
     /// </summary>
     internal static class Identifiers
     {
@@ -74,8 +74,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The line set of a line's scales (the basic-data template 91's; declared nowhere, its one
-    /// member).
+    /// The line set of a line's scales (the basic-data template 91's, its one member).
     /// </summary>
     public enum ShapeLineSet
     {
@@ -83,8 +82,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A shape's offset (the basic-data template 91's; declared nowhere): its coordinates, kept as
-    /// given.
+    /// A shape's offset (the basic-data template 91's): its coordinates, kept as given.
     /// </summary>
     public sealed class Vector2D
     {

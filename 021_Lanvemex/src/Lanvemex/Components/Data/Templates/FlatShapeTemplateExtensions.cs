@@ -36,8 +36,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A shape line's extrusion direction angles that the template 57 sets (declared nowhere): each
-    /// keeps what is set.
+    /// A shape line's extrusion direction angles that the template 57 sets: each keeps what is set.
     /// </summary>
     public sealed class ShapeLineExtrusionDirectionPoints
     {

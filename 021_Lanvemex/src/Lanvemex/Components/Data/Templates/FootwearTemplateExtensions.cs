@@ -127,7 +127,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A stepping of a shape line (the template 35's; declared nowhere): the members it calls.
+    /// A stepping of a shape line (the template 35's): the members it calls.
     /// </summary>
     internal interface ILineStepping
     {
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The areas a footwear shape is (the template 35's; declared nowhere).
+    /// The areas a footwear shape is (the template 35's).
     /// </summary>
     public enum ShapeType
     {
@@ -154,8 +154,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The keys of the footwear shapes (the template 35's; declared nowhere, the tree gives them no
-    /// numbers: 1 and 2 in their order).
+    /// The keys of the footwear shapes (the template 35's, the tree gives them no numbers: 1 and 2
+    /// in their order).
     /// </summary>
     internal static class ShapeKeys
     {

@@ -109,8 +109,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A single shape's geometry (the basic-data template 113's; declared nowhere): its id and kind,
-    /// its elements and its line table.
+    /// A single shape's geometry (the basic-data template 113's): its id and kind, its elements and
+    /// its line table.
     /// </summary>
     internal interface IShapeGeometry
     {
@@ -168,8 +168,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The lines the basic-data template 113 makes from its segment texts (declared nowhere): a
-    /// line a segment, created and added to the table, the text as its end point.
+    /// The lines the basic-data template 113 makes from its segment texts: a line a segment,
+    /// created and added to the table, the text as its end point.
     /// </summary>
     internal static class ITableRefShapeLineExtensions
     {
@@ -193,9 +193,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A key named by a text (the basic-data template 113's; declared nowhere): the text and its
-    /// variant kept; the tree gives a name no id, so its id is 0. A global key's text is read from
-    /// the string pool.
+    /// A key named by a text (the basic-data template 113's): the text and its variant kept; the
+    /// tree gives a name no id, so its id is 0. A global key's text is read from the string pool.
     /// </summary>
     internal sealed class NameKey
     {
@@ -223,8 +222,8 @@ namespace Lanvemex.Components.Data.Templates
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// A line's bulge defaults (the basic-data template 113's; declared nowhere): whether they are
-    /// made for adding, kept as given.
+    /// A line's bulge defaults (the basic-data template 113's): whether they are made for adding,
+    /// kept as given.
     /// </summary>
     public sealed class ShapeBulgeDefaults
     {
@@ -234,8 +233,8 @@ namespace Lanvemex.Components.Data.PatternData
     }
 
     /// <summary>
-    /// A line's bulge change parameters (the basic-data template 113's; declared nowhere): the
-    /// default ones, holding nothing.
+    /// A line's bulge change parameters (the basic-data template 113's): the default ones,
+    /// holding nothing.
     /// </summary>
     public sealed class ShapeBulgeParams
     {
@@ -246,7 +245,7 @@ namespace Lanvemex.Components.Data.PatternData
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
     /// <summary>
-    /// A dimensioning's alignment (the basic-data template 113's; declared nowhere, its member).
+    /// A dimensioning's alignment (the basic-data template 113's, its member).
     /// </summary>
     public enum ShapeDimensionAlign
     {
@@ -254,7 +253,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     }
 
     /// <summary>
-    /// A dimensioning's coordinate (the basic-data template 113's; declared nowhere, its members).
+    /// A dimensioning's coordinate (the basic-data template 113's, its members).
     /// </summary>
     public enum ShapeDimensionCoordinate
     {
@@ -264,8 +263,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     }
 
     /// <summary>
-    /// How a curve's vertex is defined (the basic-data template 113's; declared nowhere, its
-    /// member).
+    /// How a curve's vertex is defined (the basic-data template 113's, its member).
     /// </summary>
     public enum ShapeCurveVertexDefinitionStyle
     {

@@ -48,8 +48,7 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The reads of the template 98's texts from the hidden string pool (its
-    /// <c>GemStrFunc.fnGemStr</c>, given a pool offset; declared nowhere): they hand on to
-    /// <c>A.HUJ</c>.
+    /// <c>GemStrFunc.fnGemStr</c>, given a pool offset): they hand on to <c>A.HUJ</c>.
     /// </summary>
     internal static class GemStrFunc
     {

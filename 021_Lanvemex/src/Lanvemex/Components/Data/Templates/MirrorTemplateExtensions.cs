@@ -30,8 +30,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A shape line's colour buffer values that the template 54 sets (declared nowhere): each keeps
-    /// what is set.
+    /// A shape line's colour buffer values that the template 54 sets: each keeps what is set.
     /// </summary>
     public sealed class ShapeLineColorBuffer
     {

@@ -24,8 +24,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The sub types of a size entry's value that the template 83 gives (declared nowhere): a small
-    /// and a large integer, in their order.
+    /// The sub types of a size entry's value that the template 83 gives: a small and a large
+    /// integer, in their order.
     /// </summary>
     internal enum UnitSize16 : byte
     {

@@ -43,9 +43,9 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The entries the template 50 makes before it adds them to their item (declared nowhere): made
-    /// detached, as the items make them (<c>Create...</c>, attached by the item's <c>Add...</c>), for
-    /// the size given; the key the measurement's entry is made for is kept beside it.
+    /// The entries the template 50 makes before it adds them to their item: made detached, as the
+    /// items make them (<c>Create...</c>, attached by the item's <c>Add...</c>), for the size given;
+    /// the key the measurement's entry is made for is kept beside it.
     /// </summary>
     internal static class SpecificDataTelrozo
     {
@@ -63,8 +63,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The measurement panel keys of the template 50 (declared nowhere; the tree gives them no
-    /// numbers: 1 to 12 in their order of use).
+    /// The measurement panel keys of the template 50 (the tree gives them no numbers: 1 to 12
+    /// in their order of use).
     /// </summary>
     internal static class MeaPartPanel
     {
@@ -83,8 +83,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The measurement texts of the template 50 (a resource class declared nowhere; the tree holds
-    /// no texts for it: each entry is its own name).
+    /// The measurement texts of the template 50 (a resource class; the tree holds no texts for it:
+    /// each entry is its own name).
     /// </summary>
     internal static class ResourcesTelrozoMeasurements
     {
@@ -132,8 +132,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The auxiliary geometry values of the template 50 (a resource class declared nowhere, compared
-    /// with keys; the tree gives them no numbers: 1 to 21 in their order of use).
+    /// The auxiliary geometry values of the template 50 (a resource class, compared with keys; the
+    /// tree gives them no numbers: 1 to 21 in their order of use).
     /// </summary>
     internal static class ResourcesTelrozoAuxGeoType
     {

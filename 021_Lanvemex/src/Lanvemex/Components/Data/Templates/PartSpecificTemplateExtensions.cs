@@ -214,8 +214,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A line's label information (the template 137's; declared nowhere): its key, position and
-    /// distance, kept as set.
+    /// A line's label information (the template 137's): its key, position and distance, kept as
+    /// set.
     /// </summary>
     internal sealed class LabelInfo
     {
@@ -233,8 +233,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The shape-specific tables and main points the template 137 reads (declared nowhere): the
-    /// grading's tables, a main point the key its text names.
+    /// The shape-specific tables and main points the template 137 reads: the grading's tables,
+    /// a main point the key its text names.
     /// </summary>
     internal static class PatternDataInfo
     {
@@ -252,8 +252,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The shape information the template 137 reads (declared nowhere): a shape's marks for grading
-    /// are its mark table, a size's generic size the restriction it keeps.
+    /// The shape information the template 137 reads: a shape's marks for grading are its mark
+    /// table, a size's generic size the restriction it keeps.
     /// </summary>
     internal static class TelrozoShapeInfo
     {
@@ -265,8 +265,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A name given as a text or an id (the template 137's; declared nowhere): the text, kept as
-    /// given.
+    /// A name given as a text or an id (the template 137's): the text, kept as given.
     /// </summary>
     internal readonly struct UnionStringOrId
     {
@@ -286,8 +285,8 @@ namespace Lanvemex.Components.Data.Templates
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// The restrictions the template 137 gives its shape and items (declared nowhere): a text taken
-    /// as the key it names, and the shape's label restriction kept in the property bag.
+    /// The restrictions the template 137 gives its shape and items: a text taken as the key it
+    /// names, and the shape's label restriction kept in the property bag.
     /// </summary>
     internal static class PatternDataExtensions
     {

@@ -227,8 +227,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The protection rows of a piece (the template 76's; declared nowhere): the rows created and
-    /// added, kept beside the piece.
+    /// The protection rows of a piece (the template 76's): the rows created and added, kept
+    /// beside the piece.
     /// </summary>
     internal sealed class ProtectionRowContent<T> where T : class
     {
@@ -251,7 +251,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A piece's protection row (the template 76's; declared nowhere): the values set on it.
+    /// A piece's protection row (the template 76's): the values set on it.
     /// </summary>
     internal interface IProtectionRowValues
     {
@@ -315,8 +315,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The kinds the template 76 gives its rows, marks, points and lines (declared nowhere): the
-    /// members it names.
+    /// The kinds the template 76 gives its rows, marks, points and lines: the members it names.
     /// </summary>
     internal enum NotchesPropertiesType1
     {
@@ -371,8 +370,8 @@ namespace Lanvemex.Components.Data.Templates
 namespace Lanvemex.Components.Data.Common
 {
     /// <summary>
-    /// The status of a service's answer (the template 76's; declared nowhere): the two it tests
-    /// and, for an answer that holds its object, done.
+    /// The status of a service's answer (the template 76's): the two it tests and, for an
+    /// answer that holds its object, done.
     /// </summary>
     internal enum ServiceResultStatus
     {

@@ -59,7 +59,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A size key written as text (the template 73's; declared nowhere): the size id it names.
+    /// A size key written as text (the template 73's): the size id it names.
     /// </summary>
     internal static class SizeKey
     {
@@ -67,8 +67,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A line style key and a text key written as text (the template 73's; declared nowhere): the
-    /// key the text names.
+    /// A line style key and a text key written as text (the template 73's): the key the text
+    /// names.
     /// </summary>
     internal static class LineStyleKey
     {
@@ -81,8 +81,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A line's seam (the template 73's; declared nowhere): its width, corner type and offset, each
-    /// kept as set.
+    /// A line's seam (the template 73's): its width, corner type and offset, each kept as set.
     /// </summary>
     public sealed class LineSeam
     {

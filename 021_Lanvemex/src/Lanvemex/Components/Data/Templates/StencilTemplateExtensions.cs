@@ -48,9 +48,9 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The reads of the template 39's values from the hidden constant and string pools (its
-    /// <c>Extensions.GetInt32</c>/<c>GetString</c>/<c>GetDecimal</c>, each given a pool offset;
-    /// declared nowhere): they hand on to <c>A.CUJ</c> and <c>A.HUJ</c>, a decimal being the
-    /// pool's 8-byte number (its offsets step by 8).
+    /// <c>Extensions.GetInt32</c>/<c>GetString</c>/<c>GetDecimal</c>, each given a pool
+    /// offset): they hand on to <c>A.CUJ</c> and <c>A.HUJ</c>, a decimal being the pool's
+    /// 8-byte number (its offsets step by 8).
     /// </summary>
     internal static class Extensions
     {
@@ -62,8 +62,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A shape line's main line values that the template 39 sets (declared nowhere): each keeps
-    /// what is set.
+    /// A shape line's main line values that the template 39 sets: each keeps what is set.
     /// </summary>
     public sealed class ShapeLineMainLine
     {

@@ -65,8 +65,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The units the template 27 gives its limits and names in (declared nowhere): a millimetre
-    /// and an inch counted in tenths of a millimetre, as their names say.
+    /// The units the template 27 gives its limits and names in: a millimetre and an inch
+    /// counted in tenths of a millimetre, as their names say.
     /// </summary>
     internal static class ShapeUnit
     {
@@ -75,8 +75,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// How a size entry's table change limits enlarge it (the template 27's; declared nowhere, its
-    /// one member).
+    /// How a size entry's table change limits enlarge it (the template 27's, its one member).
     /// </summary>
     public enum DimensioningTableChangeLimits
     {
@@ -84,16 +83,14 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// A shape's primary or supplementary line (the template 27's; declared nowhere, given only as
-    /// numbers).
+    /// A shape's primary or supplementary line (the template 27's, given only as numbers).
     /// </summary>
     public enum ShapePrimaryOrSupplementaryLineType
     {
     }
 
     /// <summary>
-    /// The graphical object of a mark's content (the template 27's; declared nowhere, its two
-    /// members).
+    /// The graphical object of a mark's content (the template 27's, its two members).
     /// </summary>
     public enum KeyOfMarkContent
     {
@@ -102,8 +99,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// How a single shape hands on its changes (the template 27's; declared nowhere): its two flags
-    /// and input type, kept as given.
+    /// How a single shape hands on its changes (the template 27's): its two flags and input type,
+    /// kept as given.
     /// </summary>
     public sealed class SingleShapeTransmissionChanges
     {
@@ -122,8 +119,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The converter the template 27 reads a mark's optional number with (declared nowhere): the
-    /// text as a short.
+    /// The converter the template 27 reads a mark's optional number with: the text as a short.
     /// </summary>
     internal sealed class Converter
     {

@@ -63,7 +63,7 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The table logic a shape data must reference before the templates 120 to 125 write their
-    /// rows; declared nowhere, no member is called.
+    /// rows, no member is called.
     /// </summary>
     internal interface ITableLogic
     {
@@ -72,8 +72,8 @@ namespace Lanvemex.Components.Data.Templates
     /// <summary>
     /// The tables through which the templates 120 to 125 reach their rows (the skirts and tubing
     /// measurements, the bodices formulas, the shape's dimensionings), on a shape data that refers
-    /// to them; declared nowhere, and no shape data of the tree implements it, so those templates
-    /// stop at their cast.
+    /// to them, and no shape data of the tree implements it, so those templates stop at their
+    /// cast.
     /// </summary>
     internal interface ITelrozoTableReferencer
     {

@@ -1,9 +1,8 @@
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The keys of the vision's translations that a template (setter 30) hands to
-    /// <see cref="Localizer"/>; declared nowhere: each key is its own name, as a resource key
-    /// class holds them.
+    /// The keys of the vision's translations that a template (setter 30) hands to <see
+    /// cref="Localizer"/>: each key is its own name, as a resource key class holds them.
     /// </summary>
     internal static class TranslationsLANVEMEXVision
     {

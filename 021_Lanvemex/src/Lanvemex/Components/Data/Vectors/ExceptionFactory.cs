@@ -3,8 +3,8 @@ namespace Lanvemex.Components.Data.Vectors
     using System;
 
     /// <summary>
-    /// Builds the exception the view mode extensions throw for a parameter they don't know. The tree
-    /// declares it nowhere: written from its callers (<c>throw ExceptionFactory.Create("param", param)</c>).
+    /// Builds the exception the view mode extensions throw for a parameter they don't know. Its callers
+    /// throw what it builds (<c>throw ExceptionFactory.Create("param", param)</c>).
     /// </summary>
     internal static class ExceptionFactory
     {

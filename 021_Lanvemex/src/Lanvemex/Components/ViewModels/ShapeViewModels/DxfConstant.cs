@@ -14,8 +14,7 @@ namespace Lanvemex.Components.ViewModels.ShapeViewModels
     }
 
     /// <summary>
-    /// The kind of data a fabric piece holds (declared nowhere; written from the DXF export, which
-    /// counts only a plain piece as sided).
+    /// The kind of data a fabric piece holds.
     /// </summary>
     public enum TableItemFabricPieceDataType
     {

@@ -3,9 +3,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace Lanvemex.Components.ViewModels.ShapeViewModels
 {
     /// <summary>
-    /// The layout of the single shapes as the DXF export lays them out (declared nowhere; written
-    /// from the export's call). The preview of a single shape with its marked lines is the single
-    /// shape itself: the tree lays its lines and marks out on the shape's own view model.
+    /// The layout of the single shapes as the DXF export lays them out. The preview of a single
+    /// shape with its marked lines is the single shape itself: the tree lays its lines and marks
+    /// out on the shape's own view model.
     /// </summary>
     public sealed class SingleShapeLayoutService
     {

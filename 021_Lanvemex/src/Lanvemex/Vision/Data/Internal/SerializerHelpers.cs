@@ -27,8 +27,8 @@ namespace Lanvemex.Vision.Data.Internal
     }
 
     /// <summary>
-    /// The equality test of the line position info's stored length (declared nowhere): the same
-    /// value, as the other stored values are compared.
+    /// The equality test of the line position info's stored length: the same value, as the
+    /// other stored values are compared.
     /// </summary>
     internal static class Comparison
     {
@@ -39,8 +39,8 @@ namespace Lanvemex.Vision.Data.Internal
     }
 
     /// <summary>
-    /// The XML helpers that the placement info and the line position info save and load with
-    /// (declared nowhere); written from their calls.
+    /// The XML helpers that the placement info and the line position info save and load
+    /// with.
     /// </summary>
     internal static class SerializerXmlExtensions
     {

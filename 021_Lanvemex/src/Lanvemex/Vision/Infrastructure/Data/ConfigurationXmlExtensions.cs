@@ -7,10 +7,9 @@ using Lanvemex.Components.Data.PatternData;
 namespace Lanvemex.Vision.Infrastructure.Data
 {
     /// <summary>
-    /// The XML helpers the configuration adapter reads its stored values with. The tree declares
-    /// them nowhere; written from the adapter's calls: each reads an attribute's value as the
-    /// type it is stored as (numbers in the invariant culture, as XML writes them) and reports a
-    /// node's problems through the file report.
+    /// The XML helpers the configuration adapter reads its stored values with. Each reads an
+    /// attribute's value as the type it is stored as (numbers in the invariant culture, as XML
+    /// writes them) and reports a node's problems through the file report.
     /// </summary>
     internal static class ConfigurationXmlExtensions
     {

@@ -3,8 +3,7 @@ using System;
 namespace Lanvemex.Vision.JobHandling.DataModel
 {
     /// <summary>
-    /// The errors the carriage speed item throws (declared nowhere): each names what failed and,
-    /// where given, why.
+    /// The errors the carriage speed item throws: each names what failed and, where given, why.
     /// </summary>
     internal static class Error
     {

@@ -1,8 +1,7 @@
 namespace Lanvemex.Vision.JobHandling.DataModel
 {
     /// <summary>
-    /// The carriage speed item's message texts (declared nowhere; written with the text each name
-    /// gives).
+    /// The carriage speed item's message texts.
     /// </summary>
     internal static class ExceptionMessages
     {

@@ -9,8 +9,8 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 namespace Lanvemex.Components.Core
 {
     // The storage helpers the customer layout and its image item call, in the namespace they
-    // import; the tree declares none of them. Written from their callers: each reads or writes
-    // what the call's name and the comment beside it say, and reports through the file report.
+    // import; the tree declares none of them. Each reads or writes what the call's name and
+    // the comment beside it say, and reports through the file report.
 
     /// <summary>
     /// The report of the load in progress: errors and warnings handed on to the file report.
@@ -115,7 +115,6 @@ namespace Lanvemex.Vision.Model.PrintData
     /// <summary>
     /// The versions of the print layout data, named by their dates: 0 where the schema stores none
     /// (the customer layout's and the image item's entries of the storage schema hold the others).
-    /// The tree declares it nowhere.
     /// </summary>
     internal enum StorageVersion
     {

@@ -1,10 +1,9 @@
 namespace Lanvemex.Vision.PatternData.Shape
 {
     /// <summary>
-    /// Units the single shape converts its densities and anchor positions with. Declared nowhere in
-    /// the tree: INCH is the centimetres of an inch (the .shp import divides by 2.54 for inches), and
-    /// the standard stitch density is 10, the one the grading properties start with and leave out
-    /// of their file.
+    /// Units the single shape converts its densities and anchor positions with. INCH is the
+    /// centimetres of an inch (the .shp import divides by 2.54 for inches), and the standard stitch
+    /// density is 10, the one the grading properties start with and leave out of their file.
     /// </summary>
     internal static class Unit
     {

@@ -1,6 +1,5 @@
-// The database helpers the knitting element store's connection (KedbConnection) calls, declared nowhere in
-// the tree: written from their calls. SQLite connections are Microsoft.Data.Sqlite's, SQL Server Compact
-// connections the SqlServerCe ones.
+// The database helpers the knitting element store's connection (KedbConnection) calls. SQLite connections
+// are Microsoft.Data.Sqlite's, SQL Server Compact connections the SqlServerCe ones.
 using System;
 using System.Data.Common;
 using System.Data.SqlServerCe;

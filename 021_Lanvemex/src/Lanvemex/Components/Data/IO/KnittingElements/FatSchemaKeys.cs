@@ -1,6 +1,6 @@
 // The keys under which the store's classes read their versions, semantics, columns and parameters from the
-// storage schema (FatStorageSchema, its resource FatStorageVersion1.0.xml), declared nowhere in the tree:
-// written with the members callers use.
+// storage schema (FatStorageSchema, its resource FatStorageVersion1.0.xml): written with the members
+// callers use.
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {
     /// <summary>

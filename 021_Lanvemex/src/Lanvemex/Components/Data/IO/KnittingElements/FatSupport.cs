@@ -1,4 +1,4 @@
-// Helpers the knitting element store's classes call and the tree declares nowhere: written from their calls.
+// Helpers the knitting element store's classes call.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

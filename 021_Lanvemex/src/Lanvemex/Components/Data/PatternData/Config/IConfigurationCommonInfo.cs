@@ -2,8 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 {
     /// <summary>
     /// The settings a configuration shares with all its yarn carriers (IConfigurationData.CommonInfo):
-    /// the shawl setting that a Ygnf configuration's carriers take as their right precision. The tree
-    /// declares it nowhere; written with the member ConfigurationDependency reads.
+    /// the shawl setting that a Ygnf configuration's carriers take as their right precision.
     /// </summary>
     public interface IConfigurationCommonInfo
     {

@@ -3,9 +3,7 @@ using Lanvemex.Components.Infrastructure;
 namespace Lanvemex.Components.Data.PatternData.Grading
 {
     /// <summary>
-    /// Event-aggregator message raised when a grading data value changes. The tree declares it
-    /// nowhere: written from GradingData, which publishes it, as ShapeDataChangedMessage is for the
-    /// shape data.
+    /// Event-aggregator message raised when a grading data value changes.
     /// </summary>
     public sealed class GradingDataChangedMessage : IEventAggregatorMessage
     {

@@ -2,8 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 {
     /// <summary>
     /// The rules a knitting element's data is saved by, which the table set asks before it writes
-    /// the element's tables (<see cref="IKnittingElementData.DataContractOrThrow"/>). Declared
-    /// nowhere in the tree: written with the one query its caller makes.
+    /// the element's tables (<see cref="IKnittingElementData.DataContractOrThrow"/>).
     /// </summary>
     public interface IKnittingElementDataContract
     {

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 {
     /// <summary>
     /// The format of a knitting element as the knitting element store records it: its regions with their knitting
-    /// codes, its width and its row heights. Written from the store's calls (FatKnittingElement).
+    /// codes, its width and its row heights.
     /// </summary>
     public interface IKnittingElementFormat
     {

@@ -5,9 +5,8 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
 {
     /// <summary>
     /// The package of a knitting element loaded from a .vpy package file (the knitting element
-    /// metadata's name, validity and save ask for it): declared nowhere in the tree, written from
-    /// those calls. An element is in a package when its file path runs through a .vpy file; the
-    /// package's name is that file's name.
+    /// metadata's name, validity and save ask for it). An element is in a package when its file
+    /// path runs through a .vpy file; the package's name is that file's name.
     /// </summary>
     internal static class KnittingElementHelper
     {

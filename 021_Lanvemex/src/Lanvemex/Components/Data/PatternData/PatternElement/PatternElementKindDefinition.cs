@@ -4,8 +4,8 @@ namespace Lanvemex.Components.Data.PatternData.PatternElement
 {
     /// <summary>
     /// The kind definition an older single shape file names in its attribute (the single shape's
-    /// <c>KindDefinition</c>, read from the attribute's text and written nowhere): declared nowhere
-    /// in the tree, written as the text it is read from.
+    /// <c>KindDefinition</c>, read from the attribute's text and written nowhere), written as the
+    /// text it is read from.
     /// </summary>
     public struct PatternElementKindDefinition
     {

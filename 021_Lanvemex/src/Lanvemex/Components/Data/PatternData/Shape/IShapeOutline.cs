@@ -5,8 +5,8 @@ namespace Lanvemex.Components.Data.PatternData.Shape;
 
 /// <summary>
 /// The outline of a shape element that the stepping info places the single shape's free marks on
-/// (<c>SteppingInfoBusiness.GetFreeShapeMarkPositionsAndNames</c>). Declared nowhere in the tree
-/// and implemented by nothing: an element holds no outline.
+/// (<c>SteppingInfoBusiness.GetFreeShapeMarkPositionsAndNames</c>). Implemented by nothing:
+/// an element holds no outline.
 /// </summary>
 public interface IShapeOutline
 {

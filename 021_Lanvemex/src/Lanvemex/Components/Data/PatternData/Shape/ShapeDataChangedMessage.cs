@@ -4,8 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 {
     /// <summary>
     /// Event-aggregator message raised when a shape's sizes, pattern elements, knitting elements or
-    /// metadata change. The tree declares it nowhere: written from ShapeData, which publishes it, and
-    /// the shape list, which handles it, as PatternDataChangedMessage is for a pattern.
+    /// metadata change.
     /// </summary>
     public sealed class ShapeDataChangedMessage : IEventAggregatorMessage
     {

@@ -3,8 +3,7 @@ using System.IO;
 
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
-    // The exceptions ShapeData throws. The tree declares them nowhere: written from their throwers,
-    // with the message they are given.
+    // The exceptions ShapeData throws.
 
     /// <summary>
     /// A recorded change names a change kind that the replay doesn't know.

@@ -3,9 +3,7 @@ using Lanvemex.Components.Infrastructure;
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
     /// <summary>
-    /// Event-aggregator message raised when a shape element changes a value. The tree declares it
-    /// nowhere: written from ShapeElement, which publishes it, as ShapeDataChangedMessage is for the
-    /// shape data.
+    /// Event-aggregator message raised when a shape element changes a value.
     /// </summary>
     public sealed class ShapeElementChangedMessage : IEventAggregatorMessage
     {

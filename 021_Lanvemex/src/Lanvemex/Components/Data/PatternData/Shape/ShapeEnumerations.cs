@@ -1615,8 +1615,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 	/// <summary>
 	/// How an inside shape element changes the symbols it fills (its fill options'
-	/// SymbolChangeFlag, which A's shape rasterizer reads). Declared nowhere in the tree; only its
-	/// None is called.
+	/// SymbolChangeFlag, which A's shape rasterizer reads). Only its None is called.
 	/// </summary>
 	public enum SymbolChangeFlagType : byte {
 		None,

@@ -3,8 +3,8 @@ using System;
 namespace Lanvemex.Components.Data.PatternData.Shape
 {
     /// <summary>
-    /// The values a new or imported shape's metadata takes at once (ShapeData's
-    /// <c>SetValues</c> calls): declared nowhere in the tree, written with the members they set.
+    /// The values a new or imported shape's metadata takes at once (ShapeData's <c>SetValues</c>
+    /// calls).
     /// </summary>
     public sealed class ShapeMetaDataValues
     {

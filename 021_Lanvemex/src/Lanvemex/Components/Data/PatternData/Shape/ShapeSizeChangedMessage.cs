@@ -4,8 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 {
     /// <summary>
     /// Event-aggregator message raised when a shape size changes a value or gains or loses a single
-    /// shape. The tree declares it nowhere: written from ShapeSize, which publishes it, and the shape
-    /// list, which handles it, as ShapeDataChangedMessage is for the shape data.
+    /// shape.
     /// </summary>
     public sealed class ShapeSizeChangedMessage : IEventAggregatorMessage
     {

@@ -4,8 +4,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 {
     /// <summary>
     /// Event-aggregator message raised when a single shape changes a value or its shape elements.
-    /// The tree declares it nowhere: written from SingleShape, which publishes it, and the shape
-    /// list, which handles it, as ShapeDataChangedMessage is for the shape data.
     /// </summary>
     public sealed class SingleShapeChangedMessage : IEventAggregatorMessage
     {

@@ -12,9 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// Per-stitch control holding a Key16 for reclaiming on the rear, with the ReclaimingRear
-    /// kind. The first commit holds it only in A's DrawAssociatedDatasets2.cs, out for hidden text
-    /// and of another control data dialect; written here as its sibling, the front reclaiming
-    /// kind, is.
+    /// kind, built as its sibling, the front reclaiming kind, is.
     /// </summary>
     internal sealed class ControlDataReclaimingRear : ControlDataBase,
         IControlDataReclaimingRear, IControlDataReclaimingRearRw

@@ -4,7 +4,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// A value container of the state's default needle data (DefaultNeedleData holds one a kind):
-    /// written from its calls there; the needle data rows (<c>NeedleData&lt;T&gt;</c>) are it.
+    /// the needle data rows (<c>NeedleData&lt;T&gt;</c>) are it.
     /// </summary>
     internal interface IFancyTreeNeedleData : INeedleDataBase
     {

@@ -2,8 +2,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
     /// The consecutive shift of a shape line (ITableItemRefShapeLine.ConsecutiveShift): the flat
-    /// courses knitted before and after the shift and the shift amount at its start and end.
-    /// Declared nowhere in the first commit; the shape file import sets these four values.
+    /// courses knitted before and after the shift and the shift amount at its start and end. The
+    /// shape file import sets these four values.
     /// </summary>
     public interface IConsecutiveShift
     {

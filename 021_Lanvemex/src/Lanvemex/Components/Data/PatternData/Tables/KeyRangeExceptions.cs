@@ -2,8 +2,7 @@ using System;
 
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
-    // The exceptions the table key extensions throw for a main or sub number out of their range. The
-    // tree declares them nowhere: written from their throwers, with the message they are given.
+    // The exceptions the table key extensions throw for a main or sub number out of their range.
 
     /// <summary>
     /// A key's main number is out of its table's range.

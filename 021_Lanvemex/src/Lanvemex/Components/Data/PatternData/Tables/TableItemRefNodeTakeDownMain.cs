@@ -730,7 +730,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 		/// <summary>
 		/// The storage schema versions the node is written in (the schema's
-		/// TableItemRefNodeTakeDownMain entry). Declared nowhere: v2 is the one its Save writes.
+		/// TableItemRefNodeTakeDownMain entry). V2 is the one its Save writes.
 		/// </summary>
 		private static class Schema
 		{

@@ -10,11 +10,11 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// Base of the table items that stand at a position of a shape (the shape line A.UYD through its
-    /// line base A.QYD, and the shape marks): declared nowhere, written from ITableItemRefPositionInfoBase
-    /// and its subclasses' calls (KC(YAD) overrides, base.Process, the copy). Each setter follows the
-    /// table item base FJD: record the step if a transaction is open, assign, tell the table, notify.
-    /// The rasterizer's working values (InitialTarget .. SetVerticalByRasterization) are not stored.
+    /// Base of the table items that stand at a position of a shape (the shape line A.UYD through its line
+    /// base A.QYD, and the shape marks), with the members that ITableItemRefPositionInfoBase
+    /// and its subclasses call (KC(YAD) overrides, base.Process, the copy). Each setter follows the table item base FJD:
+    /// record the step if a transaction is open, assign, tell the table, notify. The rasterizer's working
+    /// values (InitialTarget .. SetVerticalByRasterization) are not stored.
     /// </summary>
     internal abstract class TableItemRefPositionInfoBase : FJD, ITableItemRefPositionInfoBase
     {

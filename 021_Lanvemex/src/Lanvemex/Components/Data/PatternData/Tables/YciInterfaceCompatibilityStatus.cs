@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
     /// How far a Yci table item holds the values of the yarn control (YC) interface: YXD.IsYC is
-    /// true where it holds them all. Declared nowhere in the tree; written from that caller.
+    /// true where it holds them all.
     /// </summary>
     public enum YciInterfaceCompatibilityStatus
     {

@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData;
 namespace Lanvemex.Components.Infrastructure.Versioning
 {
 	/// <summary>
-	/// The version checks the multi-step widening item calls on saving (written from its calls).
+	/// The version checks the multi-step widening item calls on saving.
 	/// </summary>
 	internal static class VersioningExtensions
 	{

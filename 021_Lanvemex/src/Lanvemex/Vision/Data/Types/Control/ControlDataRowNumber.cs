@@ -12,11 +12,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 	using A;
 
 	/// <summary>
-	/// The row number control data of a row or column (its 1-based number and its selection
-	/// flag), which the state data creates for each row and column. The first commit holds it only
-	/// in A's DrawAssociatedDatasets2.cs, out for hidden text and of another control data
-	/// dialect; written here on the tree's control data base as ControlDataRowUid is, with that
-	/// copy's fields and its attribute name "v" for the number.
+	/// The row number control data of a row or column (its 1-based number and its selection flag),
+	/// which the state data creates for each row and column, on the tree's control data base as
+	/// ControlDataRowUid is, with the attribute name "v" for the number.
 	/// </summary>
 	[DebuggerDisplay("ControlDataRowNumber (Number = {Number})")]
 	internal sealed class ControlDataRowNumber : ControlDataBase, IControlDataRowNumber, IControlDataRowNumberRw

@@ -13,10 +13,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 	/// <summary>
 	/// The visual row number control data of a row (the number shown and whether the row is a
-	/// design row), which the state data creates for the rows it numbers. The first commit holds
-	/// it only in A's DrawAssociatedDatasets2.cs, out for hidden text and of another control data
-	/// dialect; written here on the tree's control data base as ControlDataRowUid is, with that
-	/// copy's fields and its attribute names "v" (the number) and "is" (written only when set).
+	/// design row), which the state data creates for the rows it numbers, on the
+	/// tree's control data base as ControlDataRowUid is, with the attribute names "v" (the number) and
+	/// "is" (written only when set).
 	/// </summary>
 	[DebuggerDisplay("ControlDataRowNumberVisual (Number = {Number})")]
 	internal sealed class ControlDataRowNumberVisual : ControlDataBase, IControlDataRowNumberVisual, IControlDataRowNumberVisualRw

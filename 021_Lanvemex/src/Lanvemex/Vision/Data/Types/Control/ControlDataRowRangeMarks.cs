@@ -13,10 +13,9 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 	/// <summary>
 	/// The row range marks of a row: a sorted, duplicate-free set of row range mark keys, held as
-	/// the id of a set in a table shared by every instance. The first commit holds it only in A's
-	/// DrawAssociatedDatasets2.cs, out for hidden text and of another control data dialect; written
-	/// here on the tree's control data base as its sibling key set, ControlDataSintralPrint, is,
-	/// with that copy's fields and its attribute names ("v" and an even counter; "key" or "v" read).
+	/// the id of a set in a table shared by every instance, on the tree's
+	/// control data base as its sibling key set, ControlDataSintralPrint, is, with the attribute names ("v" and an even
+	/// counter; "key" or "v" read).
 	/// </summary>
 	internal sealed class ControlDataRowRangeMarks : ControlDataBase, IControlDataRowRangeMarks, IControlDataRowRangeMarksRw
 	{

@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.IO.Capabilities
 {
     /// <summary>
     /// The schema entries that the narrowing and stepping preset parts ask the storage schema for
-    /// (GetVersionFor), declared nowhere; the schema finds an entry by its name.
+    /// (GetVersionFor); the schema finds an entry by its name.
     /// </summary>
     public enum StorageSchemaElement
     {

@@ -16,11 +16,11 @@ namespace Lanvemex.Components.Data.PatternData.FileStorage
 namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
 {
     /// <summary>
-    /// The storage of the yarn carrier item (<see cref="YcTableItem"/>), which the tree holds
-    /// nowhere, written from its Save and Load: each value an attribute under the name of its
-    /// member, written in the invariant culture (keys as their number, enums by name), the regions
-    /// it is used in a child element of region ids, the version an attribute <c>v</c>. Its version
-    /// is the storage schema's entry <see cref="Members.YarnCarrierType"/> (12, the one it writes).
+    /// The storage of the yarn carrier item (<see cref="YcTableItem"/>): each value an attribute
+    /// under the name of its member, written in the invariant culture (keys as their number, enums
+    /// by name), the regions it is used in a child element of region ids, the version an attribute
+    /// <c>v</c>. Its version is the storage schema's entry <see cref="Members.YarnCarrierType"/>
+    /// (12, the one it writes).
     /// </summary>
     internal static class XmlNames
     {

@@ -6,10 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
 {
   /// <summary>
   /// The base of the jacquard table item (<see cref="TableItemJacquard"/>, the jacquard's read and
-  /// writable item): the tree's table item base (<see cref="ItemDataBase"/>). Declared nowhere
-  /// in the tree: written with the members the item calls, its change mark as the tree's table
-  /// items set theirs (A's TableItemMultiSystemColor) and its generic part saved and loaded by the
-  /// item base.
+  /// writable item): the tree's table item base (<see cref="ItemDataBase"/>).
   /// </summary>
   internal abstract class TableItemJacquardRw : ItemDataBase
   {

@@ -38,7 +38,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
 
     /// <summary>
     /// An item of a connector collection, whose colour change the table base clears before storing it.
-    /// The tree declares it nowhere and no item implements it.
+    /// and no item implements it.
     /// </summary>
     internal interface IConnectorCollectionItemData
     {
