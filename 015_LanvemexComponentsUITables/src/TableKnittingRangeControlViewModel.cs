@@ -1,20 +1,23 @@
+using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.ViewModelFactory;
+using Lanvemex.ExtensionMethods;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
 
 namespace Lanvemex.Components.UI.Tables
 {
     /// <summary>
     /// The knitting range table of a shape: one grid over the grading data's knitting range
-    /// items, with copy and paste of the selected rows. The tree declares it nowhere: written from
-    /// its callers (the control and its controller) with only the members they use; the
-    /// controller hands it the view's grid. The rows are
-    /// the table's own item view models, the columns their plain values.
+    /// items, with copy and paste of the selected rows; the controller hands it the view's grid.
+    /// The rows wrap the table's item view models, and their edits and pastes go through the
+    /// knitting range business.
     /// </summary>
     public class TableKnittingRangeControlViewModel : ViewModelBase
     {
@@ -24,6 +27,10 @@ namespace Lanvemex.Components.UI.Tables
         public TableKnittingRangeControlViewModel(IShapeDataViewModel shapeDataViewModel)
         {
             this.TableKnittingRangeViewModel = shapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel;
+            this.TableKnittingRangeViewModel.Items.AddCollectionChanged(this.OnTableKnittingRangeItemCollectionChanged);
+            // Replays the items already in the table as one Add event, so every existing row gets
+            // a wrapper before the grid binds.
+            this.OnTableKnittingRangeItemCollectionChanged(null, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)this.TableKnittingRangeViewModel.Items));
 
             this.CopyItemCommand = new ActionCommand(this.OnCopyItemCommandExecute, obj => this.DataGrid != null && this.DataGrid.SelectedItems.Count > 0);
             this.PasteItemCommand = new ActionCommand(this.OnPasteItemCommandExecute, obj => this.copiedItems.Count > 0 && this.DataGrid != null && this.DataGrid.SelectedItems.Count > 0);
@@ -43,10 +50,16 @@ namespace Lanvemex.Components.UI.Tables
                 if (value != null)
                 {
                     value.ColumnsSource = CreateColumns();
-                    value.ItemsSource = this.TableKnittingRangeViewModel.Items;
+                    value.ItemsSource = new ReadOnlyObservableCollection<TableItemKnittingRangeWrapperViewModel>(this.KnittingRangeItems);
                 }
             }
         }
+
+        /// <summary>
+        /// The grid's rows: one wrapper for each knitting range item, whose edits go through the
+        /// knitting range business.
+        /// </summary>
+        public ObservableCollection<TableItemKnittingRangeWrapperViewModel> KnittingRangeItems { get; } = new ObservableCollection<TableItemKnittingRangeWrapperViewModel>();
 
         public ActionCommand PasteItemCommand { get; }
 
@@ -55,6 +68,8 @@ namespace Lanvemex.Components.UI.Tables
         public override void Cleanup()
         {
             this.copiedItems.Clear();
+            this.TableKnittingRangeViewModel.Items.RemoveCollectionChanged(this.OnTableKnittingRangeItemCollectionChanged);
+            this.KnittingRangeItems.ForEach(itm => itm.Cleanup());
             base.Cleanup();
         }
 
@@ -63,42 +78,42 @@ namespace Lanvemex.Components.UI.Tables
         /// </summary>
         private static ObservableCollection<NewColumnPropertyWrapper> CreateColumns()
         {
-            ITableItemKnittingRangeViewModel dummyItem = null;
+            TableItemKnittingRangeWrapperViewModel dummyItem = null;
             return new ObservableCollection<NewColumnPropertyWrapper>
             {
                 new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
-                    Binding = Property.NameOf(() => dummyItem.MainIndex),
+                    Binding = Property.NameOf(() => dummyItem.ItemViewModel.MainIndex),
                     CellProperties = { CanUserEdit = false },
                     ColumnProperties = { LocalizedName = "#", IsAvailableInHeaderContextMenu = false }
                 },
                 new TextColumnPropertyWrapper(DataGridCellTemplate.TextCellTemplate)
                 {
-                    Binding = Property.NameOf(() => dummyItem.Description),
-                    ColumnProperties = { TranslationKey = "Description" }
+                    Binding = Property.NameOf(() => dummyItem.ItemViewModel.Description),
+                    ColumnProperties = { TranslationKey = "DescriptionHeaderTables", TranslationToolTipKey = "DescriptionTooltipTables" }
                 },
                 new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.HeightInStitches),
                     DecimalPlaces = 0,
-                    ColumnProperties = { LocalizedName = "Height" }
+                    ColumnProperties = { TranslationKey = "HeightStitchHeaderTables", TranslationToolTipKey = "HeightStitchTooltipTables" }
                 },
                 new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.LinearHeightInCm),
                     DecimalPlaces = 2,
-                    ColumnProperties = { LocalizedName = "cm" }
+                    ColumnProperties = { TranslationKey = "HeightcmHeaderTables", TranslationToolTipKey = "HeightcmTooltipTables" }
                 },
                 new NumberColumnPropertyWrapper(DataGridCellTemplate.NumberCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.Factor),
                     DecimalPlaces = 0,
-                    ColumnProperties = { LocalizedName = "Factor" }
+                    ColumnProperties = { TranslationKey = "FactorHeaderTables" }
                 },
                 new CheckBoxColumnPropertyWrapper(DataGridCellTemplate.CheckBoxCellTemplate)
                 {
                     Binding = Property.NameOf(() => dummyItem.IsRoundedOnTours),
-                    ColumnProperties = { LocalizedName = "Tours" }
+                    ColumnProperties = { TranslationKey = "SingleShapeViewModel_Touren" }
                 }
             };
         }
@@ -106,22 +121,57 @@ namespace Lanvemex.Components.UI.Tables
         private void OnCopyItemCommandExecute()
         {
             this.copiedItems.Clear();
-            this.copiedItems.AddRange(this.DataGrid.SelectedItems.OfType<ITableItemKnittingRangeViewModel>().Select(itm => itm.DataItem.LanvemexClone()));
+            this.copiedItems.AddRange(this.DataGrid.SelectedItems.OfType<TableItemKnittingRangeWrapperViewModel>().Select(itm => itm.ItemViewModel.DataItem.LanvemexClone()));
         }
 
         /// <summary>
         /// The copied rows' values go onto the selected rows in turn (starting again at the first
-        /// copied row when there are more selected rows); the selected rows keep their keys.
+        /// copied row when there are more selected rows); the selected rows keep their keys. The
+        /// business then recalculates each row as after a change of its length and its rounding.
         /// </summary>
         private void OnPasteItemCommandExecute()
         {
-            var targets = this.DataGrid.SelectedItems.OfType<ITableItemKnittingRangeViewModel>().ToList();
+            var targets = this.DataGrid.SelectedItems.OfType<TableItemKnittingRangeWrapperViewModel>().Select(itm => itm.ItemViewModel).ToList();
+            var business = DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness;
             using (new TransactionUnit(TransactionId.Table_Paste))
             {
                 for (var i = 0; i < targets.Count; i++)
                 {
                     this.copiedItems[i % this.copiedItems.Count].CopyTo(targets[i].DataItem, false);
+                    business.UpdateKnittingRange(targets[i], TableItemRefKnittingRangeProperties.LinearHeightInCm);
+                    business.UpdateKnittingRange(targets[i], TableItemRefKnittingRangeProperties.IsRoundedOnTours);
                 }
+            }
+        }
+
+        private void OnTableKnittingRangeItemCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            switch (e.Action)
+            {
+                case NotifyCollectionChangedAction.Add:
+                    foreach (var item in e.NewItems.OfType<ITableItemKnittingRangeViewModel>())
+                    {
+                        this.KnittingRangeItems.Add(new TableItemKnittingRangeWrapperViewModel(item));
+                    }
+                    break;
+                case NotifyCollectionChangedAction.Remove:
+                    foreach (var item in e.OldItems.OfType<ITableItemKnittingRangeViewModel>())
+                    {
+                        var itemToRemove = this.KnittingRangeItems.FirstOrDefault(itm => itm.ItemViewModel.Equals(item));
+                        if (itemToRemove != null)
+                        {
+                            itemToRemove.Cleanup();
+                            this.KnittingRangeItems.Remove(itemToRemove);
+                        }
+                    }
+                    break;
+                case NotifyCollectionChangedAction.Reset:
+                    foreach (var item in this.KnittingRangeItems.ToList())
+                    {
+                        item.Cleanup();
+                        this.KnittingRangeItems.Remove(item);
+                    }
+                    break;
             }
         }
     }
