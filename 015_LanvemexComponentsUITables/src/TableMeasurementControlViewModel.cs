@@ -10,23 +10,24 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Data;
 
 namespace Lanvemex.Components.UI.Tables
 {
     /// <summary>
     /// The measurement table of a shape: the measurement grid (measurements with the dimensionings
-    /// that depend on them) above the formula grid (formulas with theirs), with copy, paste and
-    /// the saving of the splitter position. The tree declares it nowhere: written from its callers
-    /// (the control, its controller, the row wrappers and the paste converter) with only the
-    /// members they use; the controller hands it the view's two grids. The rows are the tree's
-    /// wrappers over the grading data's measurement, formula and dimensioning tables, and new rows
-    /// go through the measurement business.
+    /// that depend on them) above the formula grid (formulas with theirs), with copy, paste, delete
+    /// and the saving and restoring of the splitter position; the controller hands it the view's
+    /// two grids. The rows are the tree's wrappers over the grading data's measurement, formula and
+    /// dimensioning tables, and new and deleted rows go through the measurement business.
     /// </summary>
     public class TableMeasurementControlViewModel : ViewModelBase
     {
         private readonly List<MeasurementBaseWrapperViewModel> copiedItems = new List<MeasurementBaseWrapperViewModel>();
         private TableDataGridBase formulaTable;
+        private bool isLoaded;
         private TableDataGridBase measureTable;
 
         public TableMeasurementControlViewModel(IShapeDataViewModel shapeDataViewModel)
@@ -41,6 +42,7 @@ namespace Lanvemex.Components.UI.Tables
             gradingData.TableMeasurementViewModel.Items.AddCollectionChanged(this.OnSourceItemsChanged);
             gradingData.TableFormulaViewModel.Items.AddCollectionChanged(this.OnSourceItemsChanged);
             gradingData.TableDimensioningViewModel.Items.AddCollectionChanged(this.OnSourceItemsChanged);
+            this.ShapeDataViewModel.Items.AddCollectionChanged(this.OnSizesChanged);
             this.UpdateItems();
         }
 
@@ -69,7 +71,25 @@ namespace Lanvemex.Components.UI.Tables
             }
         }
 
-        public bool IsLoaded { get; set; }
+        /// <summary>
+        /// Set when the view is loaded; the splitter then returns to the measurement grid's saved
+        /// share of both grids' height, if one was saved.
+        /// </summary>
+        public bool IsLoaded
+        {
+            get { return this.isLoaded; }
+            set
+            {
+                this.isLoaded = value;
+                var position = DependencyInjectionFactory.GetInstance<IInterProcessData>().GetTableMasurementGridSplitterRelationPosition();
+                if (position > 0)
+                {
+                    var rows = ((Grid)this.MeasureTable.Parent).RowDefinitions;
+                    rows[0].Height = new GridLength(position, GridUnitType.Star);
+                    rows[2].Height = new GridLength(100 - position, GridUnitType.Star);
+                }
+            }
+        }
 
         /// <summary>
         /// Measurements, each followed by the dimensionings that depend on it.
@@ -101,6 +121,7 @@ namespace Lanvemex.Components.UI.Tables
             gradingData.TableMeasurementViewModel.Items.RemoveCollectionChanged(this.OnSourceItemsChanged);
             gradingData.TableFormulaViewModel.Items.RemoveCollectionChanged(this.OnSourceItemsChanged);
             gradingData.TableDimensioningViewModel.Items.RemoveCollectionChanged(this.OnSourceItemsChanged);
+            this.ShapeDataViewModel.Items.RemoveCollectionChanged(this.OnSizesChanged);
             this.ClearItems();
             this.copiedItems.Clear();
             base.Cleanup();
@@ -164,6 +185,7 @@ namespace Lanvemex.Components.UI.Tables
                 grid.ColumnsSource = this.CreateColumns(isFormulaTable);
                 grid.ItemsSource = CreateVisibleItemsView(isFormulaTable ? this.FormulaItems : this.MeasurementItems);
                 grid.PasteConverter = new MeasurementPasteConverter(this);
+                grid.DeleteItemsFunction = this.DeleteItems;
             }
         }
 
@@ -224,6 +246,31 @@ namespace Lanvemex.Components.UI.Tables
             return columns;
         }
 
+        /// <summary>
+        /// The grid's delete: the measurements and formulas of the deleted rows are removed through
+        /// the measurement business, and the rows follow the tables.
+        /// </summary>
+        private bool DeleteItems(IList items)
+        {
+            var business = DependencyInjectionFactory.GetInstance<IShaping>().MeasurementBusiness;
+            using (new TransactionUnit(TransactionId.Table_Measurement_ItemRemoved))
+            {
+                foreach (var item in items.OfType<MeasurementBaseWrapperViewModel>().ToList())
+                {
+                    if (item.MeasurementBaseType == MeasurementBaseType.Measurement)
+                    {
+                        business.RemoveMeasurement(item.TableItemMeasurementViewModel);
+                    }
+                    else if (item.MeasurementBaseType == MeasurementBaseType.Formula)
+                    {
+                        business.RemoveFormula(item.TableItemFormulaViewModel);
+                    }
+                }
+            }
+
+            return true;
+        }
+
         private void OnCopyItemCommandExecute(IList items)
         {
             this.copiedItems.Clear();
@@ -263,6 +310,15 @@ namespace Lanvemex.Components.UI.Tables
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A size added or removed gets or loses its length column in both grids.
+        /// </summary>
+        private void OnSizesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            this.MeasureTable.ColumnsSource = this.CreateColumns(false);
+            this.FormulaTable.ColumnsSource = this.CreateColumns(true);
         }
 
         private void OnSourceItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
