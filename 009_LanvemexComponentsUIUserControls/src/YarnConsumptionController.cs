@@ -55,6 +55,8 @@ namespace Lanvemex.Components.UI.UserControls
             this.viewModel = new YarnConsumptionControlViewModel();
             this.view      = new YarnConsumptionControl();
             this.view.DataContext = this.viewModel;
+            // The view model orders the size columns of the grid it is handed.
+            this.viewModel.UiTable = this.view.DataGrid;
         }
 
         public void StartYarnCalculation()
