@@ -56,7 +56,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefFormula formulaItem;
 
             formulaItem = formulasTable.CreateItem();
-            formulaItem.Description = "総ヒダ少数";
+            formulaItem.Identifier = "総ヒダ少数";
             // The references are Key16 keys 8, 9 and 1, each flagged true. The set of keys is
             // independent of the formula text, so if the formula changes to read other values,
             // this list has to be updated by hand.
@@ -74,11 +74,11 @@ namespace Lanvemex.Components.Data.Templates {
             formulaSizeSpecific.ShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
             // The trailing "+0*0.5" term always adds zero, so the result equals the fix(...) term
             // alone. For example, if that term gives 1, the formula gives 1 + 0*0.5 = 1.
-            formulaSizeSpecific.SetS("Formula", "fix(金型(①⑨) + 金型(②⑩))+0*0.5");
+            formulaItem.FormulaExpression = "fix(金型(①⑨) + 金型(②⑩))+0*0.5";
             formulasTable.Add(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
-            formulaItem.Description = "総ヒダ";
+            formulaItem.Identifier = "総ヒダ";
             // Only keys 16 and 9 are referenced, while the formula at line 60 names only ⑯. Keep
             // the reference list in step with whatever the formula reads.
             formulaItem.UsedMeasurementOrFormula = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[] {
@@ -92,11 +92,11 @@ namespace Lanvemex.Components.Data.Templates {
             formulaSizeSpecific.ShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
             // The text inside the braces is passed through as written. The second alternative
             // multiplies by 0, so it always yields zero whatever ⑯ holds.
-            formulaSizeSpecific.SetS("Formula", "金型(⑯){;金型(⑯) * 0}");
+            formulaItem.FormulaExpression = "金型(⑯){;金型(⑯) * 0}";
             formulasTable.Add(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
-            formulaItem.Description = "総ヒダall";
+            formulaItem.Identifier = "総ヒダall";
             // This formula references key 16 alone, which matches the ⑯ used in its formula text.
             formulaItem.UsedMeasurementOrFormula = new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference[] {
                 new Lanvemex.Components.Data.PatternData.Tables.UsedMeasurementOrFormulaReference(true, new Key16((ushort)16)),
@@ -108,7 +108,7 @@ namespace Lanvemex.Components.Data.Templates {
             formulaSizeSpecific.ShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
             // The second alternative doubles ⑯. For example, ⑯ = 3 gives 3 * 2 = 6, while the
             // first alternative gives 3.
-            formulaSizeSpecific.SetS("Formula", "金型(⑯){;金型(⑯) * 2}");
+            formulaItem.FormulaExpression = "金型(⑯){;金型(⑯) * 2}";
             formulasTable.Add(formulaItem);
 
             var dimensionsTable = shapeData.Grading.TableDimensioning;
@@ -379,7 +379,7 @@ namespace Lanvemex.Components.Data.Templates {
             ITableItemRefFabricPiece fabricpiecesItem;
 
             fabricpiecesItem = fabricpiecesTable.CreateItem();
-            fabricpiecesItem.SetS("Kind", SingleShapeKind.Line);
+            fabricpiecesItem.ShapeKind = SingleShapeKind.Line;
             fabricpiecesItem.SetS("GroupName1", "飾り");
             fabricpiecesItem.SetS("GroupName2", "総ヒダlocal");
             fabricpiecesItem.SetS("LineDirectionKind", LinkingRowPositionKind.Value);
@@ -664,8 +664,8 @@ namespace Lanvemex.Components.Data.Templates {
                 var tableItemRefShapeMark = tableRefShapeMark.CreateItem();
                 tableItemRefShapeMark.KnittingElementAlignment = ShapeSide.Front;
                 tableItemRefShapeMark.SetS("MarkID", 101);
-                tableItemRefShapeMark.SetS("Visible", true);
-                tableItemRefShapeMark.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark.Hidden = false;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("85bd6a13-ffa4-4081-b4c9-cec48a01af14"));
                 tableRefShapeMark.Add(tableItemRefShapeMark);
                 tableItemRefShapeMark = tableRefShapeMark.CreateItem();
@@ -676,8 +676,8 @@ namespace Lanvemex.Components.Data.Templates {
                 // the first mark.
                 tableItemRefShapeMark.SetS("ImageID", new Position<double>(83475.0, 85922.0));
                 tableItemRefShapeMark.SetS("MarkID", 101);
-                tableItemRefShapeMark.SetS("Visible", true);
-                tableItemRefShapeMark.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark.Hidden = false;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("732cbc77-f72d-4e42-a570-111974850912"));
                 // ZOrderInFigure pairs here are (4,1), (7,3), (6,2), (12,0) and (13,1), one for
                 // each mark, in the order the marks are added.
@@ -688,8 +688,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark.SetS("ImageID", new Position<double>(83544.0, 85690.0));
                 tableItemRefShapeMark.SetS("MarkID", 101);
-                tableItemRefShapeMark.SetS("Visible", true);
-                tableItemRefShapeMark.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark.Hidden = false;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("95d00f52-856b-489d-8e86-62b0cc6a53d3"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(7, 3));
                 tableRefShapeMark.Add(tableItemRefShapeMark);
@@ -698,8 +698,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark.SetS("ImageID", new Position<double>(75562.0, 85832.0));
                 tableItemRefShapeMark.SetS("MarkID", 101);
-                tableItemRefShapeMark.SetS("Visible", true);
-                tableItemRefShapeMark.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark.Hidden = false;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("c5df7100-d924-472d-8507-13ab1cb41d54"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(6, 2));
                 tableRefShapeMark.Add(tableItemRefShapeMark);
@@ -708,8 +708,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark.SetS("ImageID", new Position<double>(75631.0, 85680.0));
                 tableItemRefShapeMark.SetS("MarkID", 101);
-                tableItemRefShapeMark.SetS("Visible", true);
-                tableItemRefShapeMark.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark.Hidden = false;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("4c3541c2-cb10-4059-a113-1b0948b0421c"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(12, 0));
                 tableRefShapeMark.Add(tableItemRefShapeMark);
@@ -718,8 +718,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark.SetS("ImageID", new Position<double>(79158.0, 85834.0));
                 tableItemRefShapeMark.SetS("MarkID", 101);
-                tableItemRefShapeMark.SetS("Visible", true);
-                tableItemRefShapeMark.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark.Hidden = false;
+                tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("79c62894-3bfc-41a6-840d-09043151a63a"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(13, 1));
                 tableRefShapeMark.Add(tableItemRefShapeMark);
@@ -775,8 +775,8 @@ namespace Lanvemex.Components.Data.Templates {
                 var tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
                 tableItemRefShapeMark2.KnittingElementAlignment = ShapeSide.Front;
                 tableItemRefShapeMark2.SetS("MarkID", 101);
-                tableItemRefShapeMark2.SetS("Visible", true);
-                tableItemRefShapeMark2.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark2.Hidden = false;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("85bd6a13-ffa4-4081-b4c9-cec48a01af14"));
                 tableRefShapeMark2.Add(tableItemRefShapeMark2);
                 tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
@@ -784,8 +784,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark2.SetS("ImageID", new Position<double>(83475.0, 85922.0));
                 tableItemRefShapeMark2.SetS("MarkID", 101);
-                tableItemRefShapeMark2.SetS("Visible", true);
-                tableItemRefShapeMark2.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark2.Hidden = false;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("65efc4b3-df2c-4043-a397-f146f956359b"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(4, 1));
                 tableRefShapeMark2.Add(tableItemRefShapeMark2);
@@ -794,8 +794,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark2.SetS("ImageID", new Position<double>(83544.0, 85690.0));
                 tableItemRefShapeMark2.SetS("MarkID", 101);
-                tableItemRefShapeMark2.SetS("Visible", true);
-                tableItemRefShapeMark2.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark2.Hidden = false;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("f97bd14d-86c2-493a-b987-9c74ab588780"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(7, 3));
                 tableRefShapeMark2.Add(tableItemRefShapeMark2);
@@ -804,8 +804,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark2.SetS("ImageID", new Position<double>(75562.0, 85832.0));
                 tableItemRefShapeMark2.SetS("MarkID", 101);
-                tableItemRefShapeMark2.SetS("Visible", true);
-                tableItemRefShapeMark2.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark2.Hidden = false;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("40084943-3310-41f1-ac73-76436d500005"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(6, 2));
                 tableRefShapeMark2.Add(tableItemRefShapeMark2);
@@ -814,8 +814,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark2.SetS("ImageID", new Position<double>(75631.0, 85680.0));
                 tableItemRefShapeMark2.SetS("MarkID", 101);
-                tableItemRefShapeMark2.SetS("Visible", true);
-                tableItemRefShapeMark2.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark2.Hidden = false;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("35ccb929-42e8-44ec-b582-fee1ac3ce756"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(12, 0));
                 tableRefShapeMark2.Add(tableItemRefShapeMark2);
@@ -824,8 +824,8 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
                 tableItemRefShapeMark2.SetS("ImageID", new Position<double>(79158.0, 85834.0));
                 tableItemRefShapeMark2.SetS("MarkID", 101);
-                tableItemRefShapeMark2.SetS("Visible", true);
-                tableItemRefShapeMark2.SetS("ContentKind", MarkContentKind.Invariable);
+                tableItemRefShapeMark2.Hidden = false;
+                tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("19ca1056-349f-46bf-ae29-67e20d67215c"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(13, 1));
                 tableRefShapeMark2.Add(tableItemRefShapeMark2);
