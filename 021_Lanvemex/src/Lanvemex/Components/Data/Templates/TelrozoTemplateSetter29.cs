@@ -224,11 +224,11 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "GradingPeriodId", ( UInt16 )1 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
                         tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59509 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59509 );
                         tableItemRefShapeLine.SetS( "AttributesTypeId", 5 );
                         tableItemRefShapeLine.SetS( "AttributesIsUse", false );
                         tableItemRefShapeLine.SetS( "AttributesWeight", 0 );
@@ -246,7 +246,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         // This line has no grading point or curve type. It hangs under identity
                         // part 59508 and is left visible and unlocked.
@@ -269,11 +269,11 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "GradingPeriodId", ( UInt16 )1 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
                         tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59510 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59510 );
                         tableItemRefShapeLine.SetS( "AttributesTypeId", 5 );
                         tableItemRefShapeLine.SetS( "AttributesIsUse", false );
                         tableItemRefShapeLine.SetS( "AttributesWeight", 0 );
@@ -290,7 +290,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "ParentId", new Key16( 59508 ) );
                         tableItemRefShapeLine.SetS( "IsLocked", false );
@@ -308,10 +308,10 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59511 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59511 );
                         tableItemRefShapeLine.Key = new Key16( 59517 );
                         tableItemRefShapeLine.SetS( "LinkKey", new Key32( 59517 ) );
                         tableRefShapeLine.Add( tableItemRefShapeLine );
@@ -324,10 +324,10 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59512 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59512 );
                         tableItemRefShapeLine.Key = new Key16( 59518 );
                         tableItemRefShapeLine.SetS( "LinkKey", new Key32( 59518 ) );
                         tableRefShapeLine.Add( tableItemRefShapeLine );
@@ -363,11 +363,11 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "GradingPeriodId", ( UInt16 )1 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
                         tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59509 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59509 );
                         tableItemRefShapeLine.SetS( "AttributesTypeId", 5 );
                         tableItemRefShapeLine.SetS( "AttributesIsUse", false );
                         tableItemRefShapeLine.SetS( "AttributesWeight", 0 );
@@ -383,7 +383,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "ParentId", new Key16( 59508 ) );
                         tableItemRefShapeLine.SetS( "IsLocked", false );
@@ -401,11 +401,11 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "GradingPeriodId", ( UInt16 )1 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
                         tableItemRefShapeLine.ShapeMainLineType = ShapeMainLineType.BaseLine;
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59510 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59510 );
                         tableItemRefShapeLine.SetS( "AttributesTypeId", 5 );
                         tableItemRefShapeLine.SetS( "AttributesIsUse", false );
                         tableItemRefShapeLine.SetS( "AttributesWeight", 0 );
@@ -422,7 +422,7 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "ParentId", new Key16( 59508 ) );
                         tableItemRefShapeLine.SetS( "IsLocked", false );
@@ -438,10 +438,10 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59511 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59511 );
                         tableItemRefShapeLine.Key = new Key16( 59517 );
                         tableItemRefShapeLine.SetS( "LinkKey", new Key32( 59517 ) );
                         tableRefShapeLine.Add( tableItemRefShapeLine );
@@ -454,10 +454,10 @@ namespace Lanvemex.Components.Data.Templates
                         tableItemRefShapeLine.SetS( "RadiusParameter", 0 );
                         tableItemRefShapeLine.SetS( "LayerId", 0 );
                         tableItemRefShapeLine.SetS( "LengthParameter", 0 );
-                        tableItemRefShapeLine.SetS( "Angle", 0f );
+                        tableItemRefShapeLine.Angle = 0f;
                         tableItemRefShapeLine.SetS( "LengthParameterDirectory", 0f );
                         tableItemRefShapeLine.SetS( "PatternDataLibraryOriginSizeId", ( UInt16 )0 );
-                        tableItemRefShapeLine.SetS( "GradingPointId", new Key16( 59512 ) );
+                        tableItemRefShapeLine.GradingPointKey = new Key16( 59512 );
                         tableItemRefShapeLine.Key = new Key16( 59518 );
                         tableItemRefShapeLine.SetS( "LinkKey", new Key32( 59518 ) );
                         tableRefShapeLine.Add( tableItemRefShapeLine );
