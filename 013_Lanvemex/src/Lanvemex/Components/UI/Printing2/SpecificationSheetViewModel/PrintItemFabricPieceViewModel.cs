@@ -736,7 +736,7 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
         /// Places a table relative to the outline at scale factor size. A stored center of exactly
         /// (0,0) means the table has no saved position, so it gets a default spot: Start at the
         /// lower left, Summary at the upper right, Marks at the origin and KnittingRanges at the
-        /// lower right. While printing, those defaults come from ActualSize (millimetres converted
+        /// lower right. While printing, those defaults come from ActualSize (centimetres converted
         /// to pixels) and ignore size.
         /// </summary>
         private Point GetLocation(Point center, double size, InteractionPoint interactionPoint)
@@ -857,11 +857,11 @@ namespace Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel
         }
 
         /// <summary>
-        /// Converts millimetres to WPF's 96-per-inch units. Example: 25.4 mm gives 96.
+        /// Converts centimetres to WPF's 96-per-inch units. Example: 2.54 cm gives 96.
         /// </summary>
         private double ScaleToSheet(double x)
         {
-            return x * 96.0d / 25.4d;
+            return x * 96.0d / 2.54d;
         }
 
         /// <summary>
