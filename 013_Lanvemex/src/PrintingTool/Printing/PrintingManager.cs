@@ -704,6 +704,8 @@ namespace PrintingTool.Printing
 			printManager.IsPrintMeasurement_WithStitchDensity = this.IsPrintMeasurementWithStitchDensityTable && !this.IsPrintEditMode;
 			printManager.IsPrintTables = this.IsAnyPrintTableSelected;
 			printManager.FabricPieces = this.PrintingFabricPieces;
+			printManager.MeasurementTable = this.measurementsPrintManager;
+			printManager.StitchDensityTable = this.stitchDensityPrintManager;
 			printManager.PagerInfo = this.GetPageInfo(page);
 			// This is a static setting, shared across shape page managers, so it is set on every
 			// page build.

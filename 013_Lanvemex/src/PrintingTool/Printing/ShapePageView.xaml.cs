@@ -1,8 +1,9 @@
 namespace PrintingTool.Printing
 {
 	/// <summary>
-	/// The view of a shape page (ShapePagePrintManager): its header, body and footer panels.
-	/// Declared nowhere; PrintingManager places it on the fixed page and hands it the page.
+	/// The view of a shape page (ShapePagePrintManager): its header and footer panels, its body
+	/// (the print page) and the tables beside it.
+	/// PrintingManager places it on the fixed page and hands it the page.
 	/// </summary>
 	internal partial class ShapePageView : PrintPageViewBase
 	{
@@ -13,8 +14,8 @@ namespace PrintingTool.Printing
 
 		internal void Show(ShapePagePrintManager page)
 		{
-			DataContext = page;
 			page.Build();
+			DataContext = page;
 		}
 	}
 }

@@ -10,8 +10,7 @@ namespace Lanvemex.Components.UI
     internal abstract class LayoutPageBase : PrintItemsContainer
     {
         /// <summary>
-        /// Assigned by the pages that have a body (the customer layout and shape pages); null
-        /// otherwise.
+        /// Assigned by the page whose body is a panel (the customer layout page); null otherwise.
         /// </summary>
         protected PrintPanel _body;
 

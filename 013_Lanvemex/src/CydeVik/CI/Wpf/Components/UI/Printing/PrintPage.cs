@@ -23,6 +23,7 @@ using Bitmap = System.Drawing.Bitmap;
 using Graphics = System.Drawing.Graphics;
 using Ribbon = ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using Lanvemex.Components.UI;
+using Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel;
 using PrintPlaceholder = A.PrintPlaceholder;
 using PrintPlaceholders = A.PrintPlaceholders;
 using PrintPlaceholderType = A.TAC;
@@ -683,6 +684,35 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                     AddArrowToCanvas(arrow);
                 }
             }
+        }
+
+        /// <summary>
+        /// Places each fabric piece of the page's shape size as a single shape, the pieces side by
+        /// side in their unscaled geometry with the page's margin of 10 between them, then lays them
+        /// out within the available width. Their print items are new ones of the page's items, not
+        /// added to them.
+        /// </summary>
+        public void LoadFabricPieces(double availablePageWidth)
+        {
+            var left = 0.0;
+            foreach (var fabricPiece in FabricPieces)
+            {
+                var itemRW = items.CreateNewSingleShape(PrintMode == PrintMode.SizeTable);
+                itemRW.Position = new Lanvemex.Components.Data.Position<double>(left, 0.0);
+                var piece = new PrintItemFabricPieceViewModel(fabricPiece, PrintMode);
+                piece.IsPrintMeasurementKnitSpecifications = IsPrintMeasurementKnitSpecifications;
+                piece.SingleShapeItemViewModel = fabricPiece.GetSingleShapeViewModel(ShapeSizeViewModel);
+                piece.SingleShapeItemViewModel.PrintItem = (IPrintItemSingleShape)itemRW;
+                piece.Update();
+                var interaction = new ItemInteraction(ItemKind.SingleShape, itemRW.Id, PrintMode)
+                {
+                    Item = piece.AssociatedCanvas
+                };
+                canvas.Children.Add(interaction);
+                singleShapeNotches.Add(new SingleShapeNotch(interaction, piece) { Position = piece.SingleShapeLocation });
+                left = left + piece.GeometrySize.Width + 5 * 2.0;
+            }
+            ArrangeColumnWidthsVisually(availablePageWidth);
         }
 
         /// <summary>

@@ -1,13 +1,15 @@
 using System.Windows;
 using Lanvemex.Components.Data.PatternData.PrintData;
+using Lanvemex.Components.UI.Printing2.SpecificationSheetViewModel;
 using Lanvemex.Components.ViewModelFactory;
 
 namespace CydeVik.CI.Wpf.Components.UI.Printing
 {
     /// <summary>
-    /// A single shape as a print page lays it out: the element that shows it, its fabric piece, its
-    /// layout position and its current and natural size. Its parts (ShapePart) are the texts and
-    /// drawings of the shape's print item.
+    /// A single shape as a print page lays it out: the element that shows it, its fabric piece and
+    /// the piece's drawing, its layout position, its current size (at first the piece's unscaled
+    /// geometry) and its natural size (the piece true to scale). Its parts (ShapePart) are the
+    /// texts and drawings of the shape's print item.
     /// </summary>
     internal sealed class SingleShapeNotch
     {
@@ -21,17 +23,20 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
             Caption
         }
 
-        public SingleShapeNotch(ItemInteraction interaction, ITableItemFabricPieceViewModel singleShape, Size naturalSize)
+        public SingleShapeNotch(ItemInteraction interaction, PrintItemFabricPieceViewModel piece)
         {
             Interaction = interaction;
-            SingleShape = singleShape;
-            NaturalSize = naturalSize;
-            Size = naturalSize;
+            Piece = piece;
+            SingleShape = piece.FabricPieceItem;
+            NaturalSize = piece.ActualSize;
+            Size = piece.GeometrySize;
         }
 
         public ItemInteraction Interaction { get; }
 
         public ITableItemFabricPieceViewModel SingleShape { get; }
+
+        public PrintItemFabricPieceViewModel Piece { get; }
 
         /// <summary>
         /// The position on the page that the layout works with (kept as set).
@@ -43,13 +48,16 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
         public Size NaturalSize { get; }
 
         /// <summary>
-        /// Gives the shape and its element the size.
+        /// Gives the shape and its element the size: the piece is drawn fitted to it, with the
+        /// outline's stroke for that width.
         /// </summary>
         public void SetSize(Size size)
         {
             Size = size;
             Interaction.Width = size.Width;
             Interaction.Height = size.Height;
+            Piece.CH(size);
+            Piece.ScaleToFactor(size.Width);
         }
 
         public void Resize(Size size)
