@@ -97,7 +97,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SetLocationId(this ITableItemRefShapeLine line, int id) => line.SetS("LocationId", id);
 
-        internal static void AddItem(this IShapeElement element, ITableItemRefShapeLine line) => element.SetShapeElementInternalDataAdd(line.Key);
+        internal static void AddItem(this IShapeElement element, ITableItemRefShapeLine line) => element.ShapeLineKeys = element.ShapeLineKeys.Concat(new[] { line.Key }).ToArray();
 
         internal static void AddItem(this IShapeElement element, IEnumerable<ITableItemRefShapeLine> lines)
         {

@@ -94,6 +94,8 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SetContent(this ITableItemRefShapeMark item, object value) => item.SetS("Content", value);
 
+        internal static void SetContent(this ITableItemRefShapeMark item, MarkContentKind kind) => item.MarkContentKind = kind;
+
         internal static void SetFontSize(this ITableItemRefShapeMark item, object value) => item.SetS("FontSize", value);
 
         internal static void SetKindSpecificFlags(this ITableItemRefShapeMark item, object value) => item.SetS("KindSpecificFlags", value);
@@ -130,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates
         internal static ISizeSpecificDimensioningData SelectOrAddSizeSpecificValueOrDimensioning(this ITableItemRefDimensioning item) =>
             item.SizeSpecificDimensioningDataCollection.FirstOrDefault() ?? item.CreateSizeSpecificDimensioningData();
 
-        internal static void SetSizeSpecificKey(this ISizeSpecificDimensioningData data, Guid key) => data.KeyOfSizeSpecificElement = key;
+        internal static void SetSizeSpecificKey(this ISizeSpecificDimensioningData data, Guid key) => data.ShapeSizeId = key;
 
         internal static void SetDirectValue(this ISizeSpecificDimensioningData data, double value) => data.Value = value;
 

@@ -424,7 +424,7 @@ namespace Lanvemex.Components.Data.Templates
       // as that row's Number.
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(138685)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       // SubElement() returns a new placement, and SubElement(concreteDimensioning) stores it.
       // Every placement needs both calls. The X and Y values are grading point numbers defined in
@@ -443,7 +443,7 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.Key = A.MXI.J(A.HUJ.J(148830));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(148348)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(136749));
@@ -467,7 +467,7 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.Key = A.MXI.J(A.HUJ.J(148857));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(148442)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(141492));
@@ -488,7 +488,7 @@ namespace Lanvemex.Components.Data.Templates
       // exist elsewhere in the shape data.
       dimensioningItem.ReferenceToVariantNumber = new Key16?(A.MXI.J(A.HUJ.J(143483)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(148812));
@@ -518,7 +518,7 @@ namespace Lanvemex.Components.Data.Templates
       // This variant reference reuses the number of a formula row defined above.
       dimensioningItem.ReferenceToVariantNumber = new Key16?(A.MXI.J(A.HUJ.J(136637)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(136749));
@@ -548,7 +548,7 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.Key = A.MXI.J(A.HUJ.J(141429));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(138779)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135549));
@@ -564,7 +564,7 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.Key = A.MXI.J(A.HUJ.J(141438));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(138779)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135594));
@@ -582,7 +582,7 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.Key = A.MXI.J(A.HUJ.J(141447));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(137781)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135540));
@@ -616,7 +616,7 @@ namespace Lanvemex.Components.Data.Templates
       dimensioningItem.Key = A.MXI.J(A.HUJ.J(141465));
       dimensioningItem.ReferenceToFormulaId = new Key16?(A.MXI.J(A.HUJ.J(137781)));
       dimensioningValue = dimensioningItem.Value();
-      dimensioningValue.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+      dimensioningValue.ShapeSizeId = new Guid(A.HUJ.J(135272));
       dimensioningItem.Value(dimensioningValue);
       concreteDimensioning = dimensioningItem.SubElement();
       concreteDimensioning.PositionX = A.MXI.J(A.HUJ.J(135585));
@@ -994,7 +994,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ASecondarySections.AppendSubAreaSetId(new Key16((ushort)A.CUJ.J(156664)));
 
         // Lines are added one by one through the Append()/set/Append(line) pattern, reusing one
-        // variable. The line Numbers and Directions repeat across shapes, so the same numbering
+        // variable. The line Numbers and colours repeat across shapes, so the same numbering
         // applies within each shape.
         ITableRefShapeLine shape1ALines = shape1A.Lines();
         ITableItemRefShapeLine shape1ALine1;
@@ -1011,7 +1011,7 @@ namespace Lanvemex.Components.Data.Templates
         // to a grading point.
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135540));
         shape1ALine1.Key = A.MXI.J(A.HUJ.J(141905));
-        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1ALine1.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine1);
         // This is the second line. Only the alternating lines set MainLinePosition; the others
         // keep its default.
@@ -1027,7 +1027,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.Step = (ushort)A.CUJ.J(156748);
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135549));
         shape1ALine1.Key = A.MXI.J(A.HUJ.J(141935));
-        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1ALine1.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1ALines.Append(shape1ALine1);
         shape1ALine1 = shape1ALines.Append();
         shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156752);
@@ -1042,7 +1042,7 @@ namespace Lanvemex.Components.Data.Templates
         // IsReversed is set only on the third and fourth lines.
         shape1ALine1.IsReversed = A.CUJ.J(156792) != 0;
         shape1ALine1.Key = A.MXI.J(A.HUJ.J(141965));
-        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1ALine1.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine1);
         shape1ALine1 = shape1ALines.Append();
         shape1ALine1.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156796);
@@ -1057,7 +1057,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine1.NodeId = A.MXI.J(A.HUJ.J(135567));
         shape1ALine1.IsReversed = A.CUJ.J(156840) != 0;
         shape1ALine1.Key = A.MXI.J(A.HUJ.J(141976));
-        shape1ALine1.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1ALine1.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1ALines.Append(shape1ALine1);
 
         // There is one mark per shape. Its NodeId is the grading point numbered in the first
@@ -1107,7 +1107,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Step = (ushort)A.CUJ.J(156916);
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135540));
         shape1ALine2.Key = A.MXI.J(A.HUJ.J(141905));
-        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1ALine2.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
         shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156920);
@@ -1121,7 +1121,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.Step = (ushort)A.CUJ.J(156960);
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135549));
         shape1ALine2.Key = A.MXI.J(A.HUJ.J(141935));
-        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1ALine2.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
         shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(156964);
@@ -1135,7 +1135,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135558));
         shape1ALine2.IsReversed = A.CUJ.J(157004) != 0;
         shape1ALine2.Key = A.MXI.J(A.HUJ.J(141965));
-        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1ALine2.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1ALines.Append(shape1ALine2);
         shape1ALine2 = shape1ALines.Append();
         shape1ALine2.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157008);
@@ -1150,7 +1150,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1ALine2.NodeId = A.MXI.J(A.HUJ.J(135567));
         shape1ALine2.IsReversed = A.CUJ.J(157052) != 0;
         shape1ALine2.Key = A.MXI.J(A.HUJ.J(141976));
-        shape1ALine2.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1ALine2.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1ALines.Append(shape1ALine2);
 
         ITableRefShapeMark shape1AMarks = shape1A.Marks();
@@ -1197,7 +1197,7 @@ namespace Lanvemex.Components.Data.Templates
         // Lines here are anchored to the second piece's grading points.
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135585));
         shape1BLine21.Key = A.MXI.J(A.HUJ.J(141905));
-        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1BLine21.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
         shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157140);
@@ -1211,7 +1211,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.Step = (ushort)A.CUJ.J(157180);
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135594));
         shape1BLine21.Key = A.MXI.J(A.HUJ.J(141935));
-        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1BLine21.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
         shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157184);
@@ -1225,7 +1225,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135603));
         shape1BLine21.IsReversed = A.CUJ.J(157224) != 0;
         shape1BLine21.Key = A.MXI.J(A.HUJ.J(141965));
-        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1BLine21.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine21);
         shape1BLine21 = shape1BLines.Append();
         shape1BLine21.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157228);
@@ -1240,7 +1240,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine21.NodeId = A.MXI.J(A.HUJ.J(135612));
         shape1BLine21.IsReversed = A.CUJ.J(157272) != 0;
         shape1BLine21.Key = A.MXI.J(A.HUJ.J(141976));
-        shape1BLine21.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1BLine21.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1BLines.Append(shape1BLine21);
 
         ITableRefShapeMark shape1BMarks = shape1B.Marks();
@@ -1284,7 +1284,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Step = (ushort)A.CUJ.J(157348);
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135585));
         shape1BLine22.Key = A.MXI.J(A.HUJ.J(141905));
-        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1BLine22.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
         shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157352);
@@ -1298,7 +1298,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.Step = (ushort)A.CUJ.J(157392);
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135594));
         shape1BLine22.Key = A.MXI.J(A.HUJ.J(141935));
-        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1BLine22.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
         shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157396);
@@ -1312,7 +1312,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135603));
         shape1BLine22.IsReversed = A.CUJ.J(157436) != 0;
         shape1BLine22.Key = A.MXI.J(A.HUJ.J(141965));
-        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1BLine22.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1BLines.Append(shape1BLine22);
         shape1BLine22 = shape1BLines.Append();
         shape1BLine22.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157440);
@@ -1327,7 +1327,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1BLine22.NodeId = A.MXI.J(A.HUJ.J(135612));
         shape1BLine22.IsReversed = A.CUJ.J(157484) != 0;
         shape1BLine22.Key = A.MXI.J(A.HUJ.J(141976));
-        shape1BLine22.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1BLine22.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1BLines.Append(shape1BLine22);
 
         ITableRefShapeMark shape1BMarks = shape1B.Marks();
@@ -1379,7 +1379,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Step = (ushort)A.CUJ.J(157588);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(136749));
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(141905));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157592);
@@ -1394,7 +1394,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Step = (ushort)A.CUJ.J(157636);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(141483));
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(141935));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157640);
@@ -1409,7 +1409,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(141512));
         shape1CLine26.IsReversed = A.CUJ.J(157684) != 0;
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(141965));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157688);
@@ -1424,7 +1424,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(141492));
         shape1CLine26.IsReversed = A.CUJ.J(157732) != 0;
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(141976));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157736);
@@ -1435,11 +1435,11 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.PointOneId = A.CUJ.acqt(157756);
         shape1CLine26.PointTwoId = A.CUJ.acqt(157764);
         shape1CLine26.Step = (ushort)A.CUJ.J(157772);
-        // From this line on the lines use other Numbers and Directions than the four shared by the
+        // From this line on the lines use other Numbers and colours than the four shared by the
         // other shapes.
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148839));
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(144173));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(135659)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(135659));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157776);
@@ -1454,7 +1454,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.Step = (ushort)A.CUJ.J(157820);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148866));
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(144203));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(135719)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(135719));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157824);
@@ -1470,7 +1470,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(157868);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148922));
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(145653));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(136345)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(136345));
         shape1CLines.Append(shape1CLine26);
         shape1CLine26 = shape1CLines.Append();
         shape1CLine26.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(157872);
@@ -1486,7 +1486,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine26.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(157920);
         shape1CLine26.NodeId = A.MXI.J(A.HUJ.J(148848));
         shape1CLine26.Key = A.MXI.J(A.HUJ.J(145664));
-        shape1CLine26.SetS("Direction", A.PCI.J(A.HUJ.J(136375)));
+        shape1CLine26.ItemColor = A.PCI.J(A.HUJ.J(136375));
         shape1CLines.Append(shape1CLine26);
 
         ITableRefShapeMark shape1CMark = shape1C.Marks();
@@ -1535,7 +1535,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Step = (ushort)A.CUJ.J(158024);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(136749));
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(141905));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158028);
@@ -1550,7 +1550,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Step = (ushort)A.CUJ.J(158072);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(141483));
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(141935));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158076);
@@ -1565,7 +1565,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(141512));
         shape1CLine27.IsReversed = A.CUJ.J(158120) != 0;
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(141965));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141916)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(141916));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158124);
@@ -1580,7 +1580,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(141492));
         shape1CLine27.IsReversed = A.CUJ.J(158168) != 0;
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(141976));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(141946)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(141946));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158172);
@@ -1593,7 +1593,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Step = (ushort)A.CUJ.J(158208);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148839));
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(144173));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(135659)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(135659));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158212);
@@ -1608,7 +1608,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.Step = (ushort)A.CUJ.J(158256);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148866));
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(144203));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(135719)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(135719));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158260);
@@ -1623,7 +1623,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(158304);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148922));
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(145653));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(136345)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(136345));
         shape1CLines.Append(shape1CLine27);
         shape1CLine27 = shape1CLines.Append();
         shape1CLine27.ShapeCurveTypeForMainLine = (ShapeCurveType)(byte)A.CUJ.J(158308);
@@ -1639,7 +1639,7 @@ namespace Lanvemex.Components.Data.Templates
         shape1CLine27.ShapeMainLineType = (ShapeMainLineType)(byte)A.CUJ.J(158356);
         shape1CLine27.NodeId = A.MXI.J(A.HUJ.J(148848));
         shape1CLine27.Key = A.MXI.J(A.HUJ.J(145664));
-        shape1CLine27.SetS("Direction", A.PCI.J(A.HUJ.J(136375)));
+        shape1CLine27.ItemColor = A.PCI.J(A.HUJ.J(136375));
         shape1CLines.Append(shape1CLine27);
 
         ITableRefShapeMark shape1CMark = shape1C.Marks();

@@ -85,12 +85,12 @@ namespace Lanvemex.Components.Data.Templates
 				{
 					var currentElementRef_SizeSpecificDimensioningData = currentElementRef.CreateSizeSpecificDimensioningData();
 					currentElementRef_SizeSpecificDimensioningData.ShapeSizeId = new Guid("00000000-0000-0000-0000-000000020c10");
-					// Only the second and fourth headers set CmDistance and Scaling. The other
+					// Only the second and fourth headers set the cm and stitch corrections. The other
 					// headers leave both at their defaults.
-					currentElementRef_SizeSpecificDimensioningData.SetS("CmDistance", (0x21F0));
+					currentElementRef_SizeSpecificDimensioningData.CorrectionInCm = (0x21F0);
 					// 0x21F8 is 8696, which fits the Int16 range (up to 32767), so the cast does
 					// not wrap.
-					currentElementRef_SizeSpecificDimensioningData.SetS("Scaling", (short)(0x21F8)); //Int16
+					currentElementRef_SizeSpecificDimensioningData.CorrectionInStitches = (short)(0x21F8); //Int16
 					currentElementRef.AddSizeSpecificDimensioningData(currentElementRef_SizeSpecificDimensioningData);
 				}
 				{
@@ -153,8 +153,8 @@ namespace Lanvemex.Components.Data.Templates
 					currentElementRef_SizeSpecificDimensioningData.ShapeSizeId = new Guid("00000000-0000-0000-0000-000000020c10");
 					// 0x2A94 is 10900, still inside the Int16 range. Any value above 0x7FFF would
 					// wrap to a negative number under this cast.
-					currentElementRef_SizeSpecificDimensioningData.SetS("CmDistance", (0x2A8C));
-					currentElementRef_SizeSpecificDimensioningData.SetS("Scaling", (short)(0x2A94)); //Int16
+					currentElementRef_SizeSpecificDimensioningData.CorrectionInCm = (0x2A8C);
+					currentElementRef_SizeSpecificDimensioningData.CorrectionInStitches = (short)(0x2A94); //Int16
 					currentElementRef.AddSizeSpecificDimensioningData(currentElementRef_SizeSpecificDimensioningData);
 				}
 				{
