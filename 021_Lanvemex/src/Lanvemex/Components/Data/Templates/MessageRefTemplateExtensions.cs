@@ -164,7 +164,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SetSpecificValue(this ISizeSpecificMeasurementOrFormulaData data, double value) => data.LengthInCm = value;
 
-        internal static void SetSizeTypeId(this ISizeSpecificDimensioningData data, Guid sizeType) => data.KeyOfSizeSpecificElement = sizeType;
+        internal static void SetSizeTypeId(this ISizeSpecificDimensioningData data, Guid sizeType) => data.ShapeSizeId = sizeType;
 
         internal static void SetMeasurementId(this ITableItemRefMeasurementOrFormulaBase item, string id) => item.MeasurementId = id;
 

@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.Templates
         }
 
         internal static ISizeSpecificDimensioningData CreateSizeSpecificDimensioningData(Guid size) =>
-            new Lanvemex.Vision.DataManagers.V12.TableData.GDD(null) { KeyOfSizeSpecificElement = size };
+            new Lanvemex.Vision.DataManagers.V12.TableData.GDD(null) { ShapeSizeId = size };
 
         internal static IConcreteDimensioningData CreateConcreteDimensioningData() => new Lanvemex.Vision.DataManagers.V12.TableData.QDD(null);
     }

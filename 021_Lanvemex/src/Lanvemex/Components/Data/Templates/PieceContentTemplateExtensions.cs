@@ -166,7 +166,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static void SetSizeRange(this ISizeSpecificMeasurementOrFormulaData data, Guid range) => data.ShapeSizeId = range;
 
-        internal static void SetSizeRange(this ISizeSpecificDimensioningData data, Guid range) => data.KeyOfSizeSpecificElement = range;
+        internal static void SetSizeRange(this ISizeSpecificDimensioningData data, Guid range) => data.ShapeSizeId = range;
 
         internal static void SetSizeRange(this IShapeSize size, Guid range) => size.SetS("SizeRange", range);
 

@@ -788,7 +788,7 @@ namespace Lanvemex.Components.Data.Templates
             // The specific data object must be bound to the base size group before it is set back
             // on the row. Otherwise the base size would not own the entry.
             ISizeSpecificDimensioningData refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             // The specific and concrete data are created through the row and then assigned back
             // with setters. Both calls are needed for each row.
             refDimItem1.SetSpecificDimensioningData(refDim);
@@ -810,7 +810,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1100);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1081);
@@ -827,7 +827,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1101);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1085.
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1102);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1087. 1087 is the header key of the
@@ -862,7 +862,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1103);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1089, the number used as the header key of the "s_1/2"
@@ -880,7 +880,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1104);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From point 1079 to point 1091, the number used as the header key of the
@@ -899,7 +899,7 @@ namespace Lanvemex.Components.Data.Templates
             // Rows 1105 and 1108 use 1072 instead of 1070 for the fitting key.
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1072);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             // From 1087 to 1099. 1099 is also the id of the first dimensioning row and the header
@@ -917,7 +917,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1107);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1070);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1079);
@@ -935,7 +935,7 @@ namespace Lanvemex.Components.Data.Templates
             refDimItem1.SetId(1108);
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1072);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1087);
@@ -952,7 +952,7 @@ namespace Lanvemex.Components.Data.Templates
             // Row 1111 alone uses fitting key 1074.
             refDimItem1.CanBeFittedAfterStyleReceipt = new Key16(1074);
             refDim = refDimItem1.AddNewSpecificDimensioningData();
-            refDim.KeyOfSizeSpecificElement = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
+            refDim.ShapeSizeId = new Guid("c51d1e00-136e-458c-9017-9325c28fae66");
             refDimItem1.SetSpecificDimensioningData(refDim);
             refConcreteDimensioning = refDimItem1.AddNewRefConcreteDimensioning();
             refConcreteDimensioning.FirstPointReferenceId = new Key16(1089);

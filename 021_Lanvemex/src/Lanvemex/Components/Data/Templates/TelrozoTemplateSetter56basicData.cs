@@ -1255,7 +1255,7 @@ namespace Lanvemex.Components.Data.Templates
             // DownLimit is nullable. Every dimensioning in this template sets it.
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16((ushort) 58));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             // The size-specific entry only carries the size GUID. No value is set on it here.
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
@@ -1274,7 +1274,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.Description = @"Neck Point L R - Q_2-Q_3";
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16((ushort) 58));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
             concreteDimensioning.Tolerance = new Key16(unchecked((ushort) 135585));
@@ -1289,7 +1289,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.Description = @"Neck Point L R - Q_2-Q_0";
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16(unchecked((ushort) 141905)));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
             concreteDimensioning.Tolerance = new Key16(unchecked((ushort) 135549));
@@ -1304,7 +1304,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.Description = @"Neck Point L R - Q_3-Q_1";
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16(unchecked((ushort) 141965)));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
             concreteDimensioning.Tolerance = new Key16(unchecked((ushort) 135558));
@@ -1319,7 +1319,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.Description = @"Neck Point L R - Q_3-Q_0";
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16(unchecked((ushort) 141976)));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
             concreteDimensioning.Tolerance = new Key16(unchecked((ushort) 135567));
@@ -1334,7 +1334,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.Description = @"Neck Point L R - Value_57-Q_59+Value_63";
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16(unchecked((ushort) 151236)));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
             concreteDimensioning.Tolerance = new Key16(unchecked((ushort) 149325));
@@ -1354,7 +1354,7 @@ namespace Lanvemex.Components.Data.Templates
             dimensioning.Description = @"Neck Point L R - Value_57-Q_59+Value_63";
             dimensioning.DownLimit = new System.Nullable<Key16>(new Key16(unchecked((ushort) 140291)));
             dimensioningSize = dimensioning.NewSizeSpecificValue();
-            dimensioningSize.KeyOfSizeSpecificElement = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
+            dimensioningSize.ShapeSizeId = new System.Guid("fbfa0206-0c53-4318-b996-6e59e4a266b6");
             dimensioning.SetSizeSpecificValue(dimensioningSize);
             concreteDimensioning = dimensioning.NewConcreteDimensioning();
             concreteDimensioning.Tolerance = new Key16(unchecked((ushort) 149325));

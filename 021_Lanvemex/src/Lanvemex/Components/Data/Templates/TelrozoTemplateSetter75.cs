@@ -148,7 +148,7 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(144763));
             dimension.MeasuringMin = A.MXI.J(A.HUJ.J(140811));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimensionSizeData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             // The dimension positions are given by grading point symbols, not numbers. For
@@ -169,7 +169,7 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(144792));
             dimension.MeasuringMax = A.MXI.J(A.HUJ.J(138233));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimensionSizeData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(151462));
@@ -192,7 +192,7 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(145997));
             dimension.MeasuringMax = A.MXI.J(A.HUJ.J(139710));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimensionSizeData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146006));
@@ -208,7 +208,7 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(146017));
             dimension.MeasuringMin = A.MXI.J(A.HUJ.J(143483));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimensionSizeData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             concreteData = dimension.CreateConcreteData();
             concreteData.PositionX = A.MXI.J(A.HUJ.J(146028));
@@ -237,7 +237,7 @@ namespace Lanvemex.Components.Data.Templates
             dimension.Symbol = A.MXI.J(A.HUJ.J(146061));
             dimension.MeasuringMax = A.MXI.J(A.HUJ.J(138685));
             dimensionSizeData = dimension.CreateSizeSpecificData();
-            dimensionSizeData.KeyOfSizeSpecificElement = new Guid(A.HUJ.J(135272));
+            dimensionSizeData.ShapeSizeId = new Guid(A.HUJ.J(135272));
             dimension.AddSizeSpecificDimensioningData(dimensionSizeData);
             // Five placements share the same X symbol and step through five Y symbols. Each Y is a
             // grading point added later in this method, so those grading points must keep these
