@@ -401,7 +401,7 @@ namespace Lanvemex.Components.Data.Templates {
             var firstOrDefault = Enumerable.FirstOrDefault(shapeData.ShapeSizes, v => v.Id == new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235"));
             if (firstOrDefault == null) {
                 firstOrDefault = shapeData.AddSize("標準サイズ");
-                firstOrDefault.SetS("IsActive", true);
+                shapeData.Grading.SelectedShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
                 // Set the LinkId after AddSize so that the lookup at line 317 finds this size on
                 // the next run.
                 firstOrDefault.Id = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
