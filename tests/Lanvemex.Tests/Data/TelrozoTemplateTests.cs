@@ -43,5 +43,21 @@ namespace Lanvemex.Tests.Data
 
             Assert.False(LoadTableTemplate(Guid.NewGuid().ToString()));
         }
+
+        [Fact]
+        public void TheDialogsDefaultShapeTypeReachesTheSetterThatGivesTheShapeItsSelectedSizeAndFabricPiece()
+        {
+            // The dialog selects the first shape type for a new user; the manager takes, of the setters that carry its
+            // id, the first by type name.
+            var shapeTypes = XDocument.Load(typeof(ITemplateManager).Assembly.GetManifestResourceStream(
+                "Lanvemex.Components.UI.UserControls.ShapeGradingProperties.NewGradingShapeTemplate.xml"));
+            var defaultId = new Guid(shapeTypes.Root.Elements().Elements().First().Attribute("Id").Value.Replace("gid:{", string.Empty).Replace("}", string.Empty));
+            var manager = DependencyInjectionFactory.GetInstance<ITemplateManager>();
+            var setterNames = (System.Collections.Generic.Dictionary<string, string>)manager.GetType()
+                .GetProperty("TelrozoTemplateSetterTypeNames", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
+            // Setter 109 adds the size, makes it the selected one, and adds its single shape and the fabric piece.
+            Assert.Equal("TelrozoTemplateSetter109", setterNames[defaultId.ToString().ToUpperInvariant()]);
+        }
     }
 }
