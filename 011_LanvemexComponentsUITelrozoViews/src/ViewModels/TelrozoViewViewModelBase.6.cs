@@ -376,7 +376,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
 
          switch (item)
          {
-            case GradingDataProperties.GradingTableCollection:
+            case GradingDataProperties.SelectedShapeSizeId:
                this.UpdateKindAfterTransaction |= UpdateKindAfterTransaction.ShapeSizes;
                break;
          }

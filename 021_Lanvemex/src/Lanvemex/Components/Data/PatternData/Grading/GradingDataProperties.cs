@@ -6,9 +6,6 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     /// <summary>
     ///   Selected shape size id.
     /// </summary>
-    SelectedShapeSizeId,
-
-    // Names the grading view uses beside the members above.
-    GradingTableCollection
+    SelectedShapeSizeId
   }
 }
