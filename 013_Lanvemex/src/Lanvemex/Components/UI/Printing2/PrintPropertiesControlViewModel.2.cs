@@ -111,7 +111,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (this.saveCommand == null)
                 {
-                    return this.saveCommand = new ActionCommand(new Action(this.SaveLayout), new Predicate<object>(this.CanSave), false);
+                    return this.saveCommand = new ActionCommand(new Action(this.SaveLayout), new Predicate<object>(this.CanSave), true);
                 }
                 return this.saveCommand;
             }
@@ -147,7 +147,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (this.printCommand == null)
                 {
-                    this.printCommand = new ActionCommand(new Action(this.Print), new Predicate<object>(this.CanPrint), false);
+                    this.printCommand = new ActionCommand(new Action(this.Print), new Predicate<object>(this.CanPrint), true);
                 }
                 return this.printCommand;
             }
@@ -175,7 +175,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (this.sendToMailCommand == null)
                 {
-                    this.sendToMailCommand = new ActionCommand(new Action(this.SendToMail), new Predicate<object>(this.CanPrint), false);
+                    this.sendToMailCommand = new ActionCommand(new Action(this.SendToMail), new Predicate<object>(this.CanPrint), true);
                 }
                 return this.sendToMailCommand;
             }
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 if (this.saveToXpsCommand == null)
                 {
-                    this.saveToXpsCommand = new ActionCommand(new Action(this.SaveToXps), new Predicate<object>(this.CanPrint), false);
+                    this.saveToXpsCommand = new ActionCommand(new Action(this.SaveToXps), new Predicate<object>(this.CanPrint), true);
                 }
                 return this.saveToXpsCommand;
             }

@@ -41,9 +41,10 @@ public class PrintPropertiesController : IPrintProperties, ICleanup, IDisposable
 			break;
 		}
 		_viewModel = new PrintPropertiesControlViewModel(mode, parent);
-		VBC.J(_view, _viewModel);
-		// BA runs only after the view model has been handed to the view.
+		// The view model is initialised before it is handed to the view, so the view's bindings and
+		// commands read its print job, layout and preview.
 		_viewModel.Initialize();
+		VBC.J(_view, _viewModel);
 	}
 
 	public void Unload()
