@@ -1202,8 +1202,8 @@ namespace Lanvemex.Components.UI.Printing2
         /// <summary>
         /// Flags are checked in a fixed priority order, so Paused wins over Error and so on. The
         /// text comes from the resource key "Backstage_HostIntegration_PrinterStatus" plus the flag
-        /// name. A combination of flags not listed above gives a composite name, and a missing
-        /// resource makes ToString throw.
+        /// name. A combination of flags not listed above is named by its lowest flag, the first of
+        /// its composite name, as the listed flags are checked from the lowest up.
         /// </summary>
         public string PrinterStatus
         {
@@ -1276,7 +1276,7 @@ namespace Lanvemex.Components.UI.Printing2
 
         private string GetPrinterStatusKey(PrintQueueStatus d)
         {
-            return "Backstage_HostIntegration_PrinterStatus" + d;
+            return "Backstage_HostIntegration_PrinterStatus" + d.ToString().Split(',')[0];
         }
 
         /// <summary>
