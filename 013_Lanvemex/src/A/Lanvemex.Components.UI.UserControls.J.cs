@@ -1,18 +1,13 @@
 using System;
-using System.CodeDom.Compiler;
-using System.ComponentModel;
-using System.Diagnostics;
-using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
+using Lanvemex.Components.UI.UserControls;
 
 namespace A;
 
-internal sealed class PrintSettingsView : UserControl, IComponentConnector
+internal sealed partial class PrintSettingsView : UserControl, IComponentConnector
 {
-	private bool _contentLoaded;
-
 	public PrintSettingsView()
 	{
 		GDA.J(this);
@@ -23,30 +18,18 @@ internal sealed class PrintSettingsView : UserControl, IComponentConnector
 		MEC.J(e, QVC.J(e));
 	}
 
-	[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-	[DebuggerNonUserCode]
-	public void InitializeComponent()
+	private void OnFabricPiecesDropDownClosed(object sender, EventArgs e)
 	{
-		if (!_contentLoaded)
-		{
-			_contentLoaded = true;
-			Uri resourceLocator = ANP.J("/Lanvemex;component/views/printsettings.xaml", UriKind.Relative);
-			PNP.J(this, resourceLocator);
-		}
+		((IPrintPropertiesControlViewModel)DataContext).ComboBoxFabricPiecesDropDownClosed(sender, e);
 	}
 
-	[DebuggerNonUserCode]
-	[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-	[EditorBrowsable(EditorBrowsableState.Never)]
-	void IComponentConnector.Connect(int connectionId, object target)
+	private void OnGraphicsDropDownClosed(object sender, EventArgs e)
 	{
-		if (connectionId == 1)
-		{
-			MGP.J((Grid)target, new KeyEventHandler(OnPreviewKeyDown));
-		}
-		else
-		{
-			_contentLoaded = true;
-		}
+		((IPrintPropertiesControlViewModel)DataContext).ComboBoxGraphicsDropDownClosed(sender, e);
+	}
+
+	private void OnTablesDropDownClosed(object sender, EventArgs e)
+	{
+		((IPrintPropertiesControlViewModel)DataContext).ComboBoxTablesDropDownClosed(sender, e);
 	}
 }

@@ -6,8 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: PNP.J(component, locator) is
 	/// Application.LoadComponent(component, locator), the load of the control's own XAML that the
-	/// generated InitializeComponent of PrintSettingsView and PrintSetupControl makes with the Uri
-	/// it has just built.
+	/// generated InitializeComponent of PrintSetupControl makes with the Uri it has just built.
 	/// </summary>
 	internal static class PNP
 	{

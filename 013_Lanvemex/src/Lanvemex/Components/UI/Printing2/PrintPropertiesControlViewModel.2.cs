@@ -353,6 +353,11 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 return this.selectedFabricPieceItem;
             }
+            // The choice is applied when the list closes (ComboBoxFabricPiecesDropDownClosed).
+            set
+            {
+                this.selectedFabricPieceItem = value;
+            }
         }
 
         /// <summary>
@@ -513,16 +518,22 @@ namespace Lanvemex.Components.UI.Printing2
 
         /// <summary>
         /// Opens the piece picker when Userdefined is picked, as the graphics drop-down opens its
-        /// settings for its Userdefined row; a confirmed choice refreshes the preview.
+        /// settings for its Userdefined row. The choice is then stored in the layout as
+        /// LoadFabricPieces reads it (a piece by its name, else the kind's name) and loaded into
+        /// the print job, and the preview refreshes.
         /// </summary>
         public void ComboBoxFabricPiecesDropDownClosed(object sender, EventArgs e)
         {
-            if (this.selectedFabricPieceItem != null && this.selectedFabricPieceItem.Kind == FabricPieceItem.ItemKind.Userdefined)
+            if (this.selectedFabricPieceItem != null)
             {
-                if (this.SelectFabricPieces())
+                if (this.selectedFabricPieceItem.Kind == FabricPieceItem.ItemKind.Userdefined)
                 {
-                    this.RefreshPreview();
+                    this.SelectFabricPieces();
                 }
+                this.defaultLayout.LastSelectedFabricPiece = (this.selectedFabricPieceItem.Kind == FabricPieceItem.ItemKind.FabricPiece) ? this.selectedFabricPieceItem.Name : this.selectedFabricPieceItem.Kind.ToString();
+                this.LoadFabricPieces();
+                this.RaiseCanPrintingTrueScalingChanged();
+                this.RefreshPreview();
             }
         }
 
@@ -540,11 +551,17 @@ namespace Lanvemex.Components.UI.Printing2
             {
                 return this.selectedGraphicItem;
             }
+            // The choice is applied when the list closes (ComboBoxGraphicsDropDownClosed).
+            set
+            {
+                this.selectedGraphicItem = value;
+            }
         }
 
         /// <summary>
         /// Opens the graphic settings only when Userdefined is picked while the stored choice is
-        /// still Measurements. A repeat Userdefined pick does not reopen the dialog.
+        /// still Measurements. A repeat Userdefined pick does not reopen the dialog. The choice is
+        /// then stored in the layout and its flags loaded into the print job.
         /// </summary>
         public void ComboBoxGraphicsDropDownClosed(object sender, EventArgs e)
         {
@@ -555,6 +572,9 @@ namespace Lanvemex.Components.UI.Printing2
                     this.RefreshPreview();
                 }
             }
+            this.defaultLayout.LastSelectedGraphic = this.selectedGraphicItem.Kind.ToString();
+            this.LoadGraphicItems();
+            this.RefreshPreview();
         }
 
         /// <summary>
@@ -722,8 +742,8 @@ namespace Lanvemex.Components.UI.Printing2
         }
 
         /// <summary>
-        /// Only None, Measurement and StitchDensity are offered. A stored kind that is not in the
-        /// list selects None but still applies that kind's flags.
+        /// None, Measurement, StitchDensity and Userdefined are offered. A stored kind that is not in
+        /// the list selects None but still applies that kind's flags.
         /// </summary>
         private void LoadTableKindItems()
         {
@@ -731,6 +751,7 @@ namespace Lanvemex.Components.UI.Printing2
             this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.None, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
             this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.Measurement, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
             this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.StitchDensity, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
+            this.tableKindItems.Add(new TableKindItem(TableKindItem.TableKind.Userdefined, (Lanvemex.Components.Data.PatternData.Tables.ITable)null));
             this.printSettings.IsPrintTableMeasurement_WithSublines = false;
             this.printSettings.IsPrintTableMeasurement_WithCorrection = false;
             TableKindItem.TableKind kind;
@@ -909,7 +930,7 @@ namespace Lanvemex.Components.UI.Printing2
                 return this.printers.FirstOrDefault(new Func<PopupConfigRowContainerItem, bool>(this.IsSelectedPrinter));
             }
             // A null value throws. Choosing a new printer replaces printerSettings, which drops
-            // Copies and the page range set on the old one.
+            // the page range set on the old one.
             set
             {
                 if (this.printerSettings.PrinterName != ((PopupConfigPartTextBlock)value.Parts[1]).Text)
@@ -1654,13 +1675,13 @@ namespace Lanvemex.Components.UI.Printing2
         {
             get
             {
-                return this.printerSettings.Copies;
+                return (short)this.printSettings.PrintTicket.CopyCount.GetValueOrDefault(1);
             }
             set
             {
-                if (this.printerSettings.Copies != value)
+                if (this.printSettings.PrintTicket.CopyCount != value)
                 {
-                    this.printerSettings.Copies = value;
+                    this.printSettings.PrintTicket.CopyCount = value;
                     base.OnPropertyChanged("Copies");
                 }
             }
