@@ -494,6 +494,19 @@ namespace Lanvemex.Components.UI.MainWindow.Views
 
         public IYarnConsumptionController YarnConsumptionController { get; }
 
+        /// <summary>
+        /// The delay host holds the controller's view, so the window's content is the controller
+        /// given to the constructor; its view is made first (Init) where the window was never shown.
+        /// </summary>
+        public override IYarnConsumptionController InnerContent
+        {
+            get
+            {
+                ((ToolWindowContentDelayHostControl)Content).ShowContent();
+                return YarnConsumptionController;
+            }
+        }
+
         public override void OnOpened(DockingWindowEventArgs dockingWindowEventArgs)
         {
             // The base handling runs first so the window counts as open before the calculation is
