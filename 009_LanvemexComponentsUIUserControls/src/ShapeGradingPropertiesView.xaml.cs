@@ -1,3 +1,5 @@
+using Lanvemex.Components.Data.PatternData.Grading;
+
 namespace Lanvemex.Components.UI.UserControls
 {
     public partial class ShapeGradingPropertiesView
@@ -8,6 +10,9 @@ namespace Lanvemex.Components.UI.UserControls
         public ShapeGradingPropertiesView()
         {
             InitializeComponent();
+            // The monitoring radio buttons show the view model's monitoring; a checked one sets it.
+            WatchStitchRadioBttn.Checked += (sender, e) => ViewModel.DeviationMeasuringUnitMonitoring = DeviationMeasuringUnitMonitoring.Stitches;
+            WatchCmInchRadioBttn.Checked += (sender, e) => ViewModel.DeviationMeasuringUnitMonitoring = DeviationMeasuringUnitMonitoring.Linear;
         }
 
         /// <summary>
