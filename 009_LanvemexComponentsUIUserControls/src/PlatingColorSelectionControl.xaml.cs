@@ -9,8 +9,9 @@ namespace Lanvemex.Components.UI.UserControls
 
     public PlatingColorSelectionControl()
     {
-      // Only loads the XAML; behaviour comes from ColorBaseControl and the markup.
+      // Loads the XAML, whose view model the markup makes; the view model is handed the slot grid.
       this.InitializeComponent();
+      ((PlatingColorSelectionViewModel)this.DataContext).DataGridControl = this.DataGrid;
     }
 
     #endregion
