@@ -3,6 +3,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Markup;
@@ -41,6 +42,15 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives
 		public string Label { get; set; }
 
 		public ControlContext Context { get; set; }
+
+		/// <summary>A control given no label of its own shows the label of the command it runs.</summary>
+		protected static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+		{
+			if (((ControlBase)d).Label == null && e.NewValue is ActiproSoftware.Windows.Controls.Ribbon.Input.IRibbonCommandUIProvider)
+			{
+				BindingOperations.SetBinding(d, ContentProperty, new Binding(nameof(ActiproSoftware.Windows.Controls.Ribbon.Input.IRibbonCommandUIProvider.Label)) { Source = e.NewValue });
+			}
+		}
 	}
 }
 
@@ -63,7 +73,7 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 
 		public event EventHandler<ExecuteRoutedEventArgs> Execute;
 
-		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(nameof(Command), typeof(ICommand), typeof(Button));
+		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(nameof(Command), typeof(ICommand), typeof(Button), new PropertyMetadata(OnCommandChanged));
 
 		/// <summary>The command the button runs (bound from a view model in XAML).</summary>
 		public ICommand Command
@@ -87,9 +97,20 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 		}
 	}
 
-	/// <summary>A ribbon button that opens a popup.</summary>
+	/// <summary>A ribbon button that opens a popup: a click shows its popup content below it, with the button's data context.</summary>
 	public class PopupButton : ControlBase
 	{
+		private Popup popup;
+
+		public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(nameof(Command), typeof(ICommand), typeof(PopupButton), new PropertyMetadata(OnCommandChanged));
+
+		/// <summary>The command whose label the button shows (bound from a view model in XAML).</summary>
+		public ICommand Command
+		{
+			get { return (ICommand)GetValue(CommandProperty); }
+			set { SetValue(CommandProperty, value); }
+		}
+
 		public object PopupContent { get; set; }
 
 		public bool StaysOpenOnClick { get; set; }
@@ -97,6 +118,20 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 		public bool IsPopupOpen { get; set; }
 
 		public ImageSource ImageSourceSmall { get; set; }
+
+		protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+		{
+			base.OnMouseLeftButtonUp(e);
+			if (popup == null)
+			{
+				popup = new Popup { Child = PopupContent as UIElement, PlacementTarget = this, StaysOpen = false };
+				popup.SetBinding(DataContextProperty, new Binding(nameof(DataContext)) { Source = this });
+				// A click on a control in the popup closes it.
+				popup.AddHandler(MouseLeftButtonUpEvent, new MouseButtonEventHandler((sender, args) => popup.IsOpen = false), true);
+			}
+
+			popup.IsOpen = true;
+		}
 	}
 
 	/// <summary>A ribbon button with a popup beside it.</summary>

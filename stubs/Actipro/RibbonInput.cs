@@ -324,9 +324,10 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Input
 		public string Description { get; }
 	}
 
-	/// <summary>A command that gives a ribbon control its label, images and screen tip (the suite reads none of them through this interface).</summary>
+	/// <summary>A command that gives a ribbon control its label, images and screen tip (a ribbon button shows its label).</summary>
 	public interface IRibbonCommandUIProvider
 	{
+		string Label { get; }
 	}
 
 	/// <summary>The parameter a checkable ribbon control passes to its command, to ask for or set the check state.</summary>
