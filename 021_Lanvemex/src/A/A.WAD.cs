@@ -459,7 +459,7 @@ namespace A
 				targetNode.Add(CreateMetaDataElement(ShapeMetaDataValuesProperties.FabricType));
 				if (!string.IsNullOrEmpty(Description))
 				{
-					targetNode.Add(CreateMetaDataElement(BPD.m5));
+					targetNode.Add(CreateMetaDataElement(ShapeMetaDataValuesProperties.Description));
 				}
 				if (HasMetaData(ShapeMetaDataValuesProperties.DocumentWindowsLayout))
 				{

@@ -232,8 +232,10 @@ namespace Lanvemex
                         // single shapes
                         foreach (var singleShape in this.singeShapes)
                             targetNode.Add(singleShape.Save(schema, new XElement(XmlKey.t1.ToString())));
-                        // size table
-                        targetNode.Add(this.tables.Save(schema, new XElement(XmlKey.t2.ToString())));
+                        // size table: it holds only the background images, and is written when it has an image,
+                        // as a table set without a table doesn't load
+                        if (this.tables.TablesRef.Any(table => table.Count > 0))
+                            targetNode.Add(this.tables.Save(schema, new XElement(XmlKey.t2.ToString())));
 
                         targetNode.Add(this.yarnConsumption.Save(schema, new XElement(XmlKey.t0.ToString())));
 

@@ -782,8 +782,9 @@ namespace Lanvemex.Vision
                                             // indexer throws KeyNotFoundException.
                                             return isOldConverted || ((TableDataPresenter.Grading_Global_base)gradingTables[tableKind]).Load(n, overwriteExisting);
 
-                                        case TableKind.StitchLength:
-                                            // This legacy StitchLength element is converted into
+                                        case TableKind.StitchLength when n.Name.LocalName != DataNode.d1.ToString():
+                                            // A StitchLength element that is not written as a ref
+                                            // table (d1) is a legacy one: it is converted into
                                             // the StitchLength_FIL grading table. Setting the flag
                                             // makes the StitchLength_FIL, StitchLength_GRA and
                                             // StitchFrequency elements that follow return true
@@ -829,8 +830,8 @@ namespace Lanvemex.Vision
 
                                 // A legacy StitchLength element needs the three grading tables it
                                 // can feed, so they exist before the loaders index gradingTables
-                                // directly.
-                                if (tableKind == TableKind.StitchLength)
+                                // directly; one written as a ref table (d1) is a grading kind.
+                                if (tableKind == TableKind.StitchLength && n.Name.LocalName != DataNode.d1.ToString())
                                 {
                                     this.createTable(tableKind);
                                     this.createTableRef(TableKind.StitchLength_FIL);
@@ -961,6 +962,22 @@ namespace Lanvemex.Vision
                 case TableKind.SintralPrint:
                 case TableKind.Reclaiming:
                 case TableKind.GlobalSintralFunctionCall:
+                case TableKind.Dimensioning:
+                case TableKind.Measurement:
+                case TableKind.ControlDimensioning:
+                case TableKind.StitchLength:
+                case TableKind.RowSintralFunctionCall:
+                case TableKind.ShapeLine:
+                case TableKind.ShapeMark:
+                case TableKind.FabricPiece:
+                case TableKind.YarnMeasureWheel:
+                case TableKind.Yarn:
+                case TableKind.StitchDensity:
+                case TableKind.Ypi:
+                case TableKind.Formula:
+                case TableKind.KnittingRangeType:
+                case TableKind.RackingCorrection:
+                case TableKind.StitchLengthSecond:
                     return true;
 
                 default:
