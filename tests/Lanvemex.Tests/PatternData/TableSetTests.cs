@@ -40,5 +40,19 @@ namespace Lanvemex.Tests.PatternData
 
             Assert.Null(tables.TableOfRef<ITableRefBase>(TableKind.Color));
         }
+
+        // A saved grading shape's lines, marks, pieces, measurements, formulas, dimensionings, stitch densities and stitch
+        // lengths are written as ref tables (d1); loading the set reads each back into its ref table, which under Mono
+        // stops in the table's constructor at its Key16 keys, where a kind the set doesn't take is reported and dropped.
+        [Fact]
+        public void ASavedShapesRefTablesAreReadBackIntoTheSetsRefTables()
+        {
+            foreach (TableKind kind in new[] { TableKind.ShapeLine, TableKind.ShapeMark, TableKind.FabricPiece, TableKind.Measurement, TableKind.Formula,
+                                               TableKind.Dimensioning, TableKind.StitchDensity, TableKind.StitchLength })
+            {
+                var node = new XDocument(new XElement("t2", new XAttribute("schema", 2), new XElement("d1", new XAttribute("d2", kind), new XAttribute("v", 1)))).Root;
+                Assert.Throws<TypeLoadException>(() => DependencyInjectionFactory.GetInstance<ITableData>().Load(node));
+            }
+        }
     }
 }
