@@ -22,8 +22,6 @@ namespace Lanvemex
 
         public bool IsothicId { get; set; }
 
-        public bool IsShapeActive { get; set; }
-
         public bool IsNew { get; set; }
 
         public bool Deleted { get; set; }

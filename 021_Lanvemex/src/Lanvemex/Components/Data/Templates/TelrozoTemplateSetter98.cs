@@ -714,8 +714,9 @@ namespace Lanvemex.Components.Data.Templates {
 				// after creation. Without the id assignment, the next call would not find this
 				// size and would add another one.
 				myShape = shapeData.AddShapeSize(GemStrFunc.fnGemStr(44833));
-				// The new size is marked active before the parts are added to it below.
-				myShape.IsShapeActive = true;
+				// The new size is made the grading's selected size before the parts are added to it
+				// below.
+				shapeData.Grading.SelectedShapeSizeId = new Guid(GemStrFunc.fnGemStr(101156));
 				myShape.Id = new Guid(GemStrFunc.fnGemStr(101156));
 			}
 

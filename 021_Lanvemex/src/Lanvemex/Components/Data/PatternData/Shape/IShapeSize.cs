@@ -219,11 +219,6 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		bool IsothicId { get; set; }
 
 		/// <summary>
-		/// The template 98's values; kept as set.
-		/// </summary>
-		bool IsShapeActive { get; set; }
-
-		/// <summary>
 		/// The template 59's values; kept as set.
 		/// </summary>
 		bool IsNew { get; set; }
