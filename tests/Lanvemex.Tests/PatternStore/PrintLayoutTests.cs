@@ -48,6 +48,17 @@ namespace Lanvemex.Tests.PatternStore
         }
 
         [Fact]
+        public void AnItemRemovedFromTheLayoutMarksItChanged()
+        {
+            // The customer layout page reports the layout's item edits, which its save asks for.
+            ICustomerLayout layout = NewLayout();
+            IPrintItemBase text = (IPrintItemBase)layout.PrintItemsHeader.CreateNewText(true);
+            Assert.False(layout.IsModified);
+            layout.PrintItemsHeader.Remove(text);
+            Assert.True(layout.IsModified);
+        }
+
+        [Fact]
         public void ADamagedLayoutIsRefused()
         {
             FileReport.Init();

@@ -23,6 +23,7 @@ namespace Lanvemex.Components.UI
         {
             PageSize = pageSize;
             _layout = layout;
+            _customerLayout = layout;
             PrintPanel.IsEditable = true;
 
             var size = new Size(pageSize.Width, HeaderHeight);

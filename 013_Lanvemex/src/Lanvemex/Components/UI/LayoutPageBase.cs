@@ -1,4 +1,5 @@
 using System.Windows;
+using Lanvemex.Components.Data.PatternData.PrintData;
 
 namespace Lanvemex.Components.UI
 {
@@ -24,7 +25,12 @@ namespace Lanvemex.Components.UI
         /// </summary>
         protected int _pageNumber;
 
-        private bool _isModified;
+        /// <summary>
+        /// The customer layout the page shows (set by the customer layout page); null otherwise. Its
+        /// item collections mark it modified whenever an item is set or removed.
+        /// </summary>
+        protected ICustomerLayout _customerLayout;
+
         private bool _canEdit;
 
         public Size PageSize { get; set; }
@@ -61,16 +67,19 @@ namespace Lanvemex.Components.UI
         }
 
         /// <summary>
-        /// Whether the page's layout was changed since it was last reset.
+        /// Whether the items of the page's customer layout were changed since the layout was loaded
+        /// or saved.
         /// </summary>
         public virtual bool IsModified
         {
-            get { return _isModified; }
+            get { return _customerLayout != null && _customerLayout.IsModified; }
         }
 
+        /// <summary>
+        /// The customer layout clears its own flag when it is saved.
+        /// </summary>
         internal virtual void ResetModified()
         {
-            _isModified = false;
         }
     }
 }
