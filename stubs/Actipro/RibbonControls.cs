@@ -43,10 +43,12 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives
 
 		public ControlContext Context { get; set; }
 
-		/// <summary>A control given no label of its own shows the label of the command it runs.</summary>
+		/// <summary>A control given no label or content of its own shows the label of the command it runs.</summary>
 		protected static void OnCommandChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
-			if (((ControlBase)d).Label == null && e.NewValue is ActiproSoftware.Windows.Controls.Ribbon.Input.IRibbonCommandUIProvider)
+			var content = d.ReadLocalValue(ContentProperty);
+			if (((ControlBase)d).Label == null && (content == DependencyProperty.UnsetValue || (content as BindingExpression)?.ParentBinding.Source is ActiproSoftware.Windows.Controls.Ribbon.Input.IRibbonCommandUIProvider)
+				&& e.NewValue is ActiproSoftware.Windows.Controls.Ribbon.Input.IRibbonCommandUIProvider)
 			{
 				BindingOperations.SetBinding(d, ContentProperty, new Binding(nameof(ActiproSoftware.Windows.Controls.Ribbon.Input.IRibbonCommandUIProvider.Label)) { Source = e.NewValue });
 			}
