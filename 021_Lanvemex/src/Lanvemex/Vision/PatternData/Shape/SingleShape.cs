@@ -802,8 +802,10 @@ namespace Lanvemex.Vision.PatternData.Shape
             // save start
             targetNode.Add(startDataRef.Save(schema, new XElement(StorageKey.n1.ToString())));
 
-            // save shape
-            targetNode.Add(tables.Save(schema, new XElement(StorageKey.n2.ToString())));
+            // save shape: its lines, marks and range attributes, written when a table holds an item,
+            // as a table set without a table doesn't load
+            if (tables.TablesRef.Any(table => table.Count > 0))
+                targetNode.Add(tables.Save(schema, new XElement(StorageKey.n2.ToString())));
 
             targetNode.Add(metaData.Save(schema, new XElement(StorageKey.n3.ToString())));
 

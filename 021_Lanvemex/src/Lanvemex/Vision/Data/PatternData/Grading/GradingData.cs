@@ -100,7 +100,11 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 						// returns null, and any other mode throws.
 						targetNode.SetAttributeValue(nameof(GradingData.SelectedShapeSizeId), SelectedShapeSizeId);
 
-						targetNode.Add(Tables.Save(schema, new XElement(XName.Get(GradingDataMember.Tables.ToString()))));
+						// The tables are written when one holds an item, as a table set without a table doesn't load.
+						if (Tables.Tables.Length != 0 || Array.Exists(Tables.TablesRef, table => table.Count > 0))
+						{
+							targetNode.Add(Tables.Save(schema, new XElement(XName.Get(GradingDataMember.Tables.ToString()))));
+						}
 						targetNode.Add(GradingProperties.Save(schema, new XElement(XName.Get(GradingDataMember.GradingProperties.ToString()))));
 						targetNode.Add(GradingDefinition.Save(schema, new XElement(XName.Get(GradingDataMember.GradingDefinition.ToString()))));
 						targetNode.Add(GradingConfiguration.Save(schema, new XElement(XName.Get(GradingDataMember.GradingConfiguration.ToString()))));
