@@ -298,24 +298,14 @@ namespace Lanvemex.Vision
                     {
                         targetNode.SetAttributeValue(XInnerName.IsUsed, _isUsed);
                     }
-                    // The version attribute is written only while the node is attached to a
-                    // document, and only then is the node returned; a detached node is filled in
-                    // but null is returned.
-                    if (targetNode.Document != null)
-                    {
-                        // Write the version info
-                        targetNode.SetAttributeValue(XInnerName.SchemaVersion, schemaVersion);
-                    }
+                    // Write the version info
+                    targetNode.SetAttributeValue(XInnerName.SchemaVersion, schemaVersion);
                     break;
                 default:
                     throw new LngStorageSchemaException(GetType().Name, @"Unknown schemaVersion {0}", schemaVersion);
             }
 
-            if (targetNode.Document != null)
-            {
-                return targetNode;
-            }
-            return null;
+            return targetNode;
         }
 
         public virtual bool Load(XElement node)

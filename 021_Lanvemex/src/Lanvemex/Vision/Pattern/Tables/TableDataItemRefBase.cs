@@ -60,13 +60,9 @@ namespace Lanvemex.Vision.Pattern.Tables
                   targetNode.SetAttributeValue("isInSetup", m_IsInSetup);
                if (this.m_SortIndex != (ushort)0)
                   targetNode.SetAttributeValue("sortIndex", m_SortIndex);
-               // The nested element is added before the item base writes into it, as the base
-               // writes its version only into a node of a document and gives back null for any
-               // other; where it gives back null, the element is taken out again.
-               var itemOwnerData = new XElement("itemOwnerData");
-               targetNode.Add(itemOwnerData);
-               if (base.Save(schema, itemOwnerData) == null)
-                  itemOwnerData.Remove();
+               // The nested element is added even if the base returns null. A null content is
+               // ignored by Add.
+               targetNode.Add(base.Save(schema, new XElement("itemOwnerData")));
                if (targetNode.HasAttributes || targetNode.HasElements)
                   targetNode.SetAttributeValue("nodeType", nodeType);
                // Only attributes decide the result. An entry with only a child element still gets
