@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
 using Lanvemex.Components.Data.PatternData.Tables;
@@ -25,6 +27,29 @@ namespace Lanvemex.Tests.PatternStore
             Assert.Equal(schema.MinimalSupportedSoftwareVersion, (string)node.Attribute("mssv"));
             Assert.Equal(schema.SchemaVersion, (string)node.Attribute("v"));
             Assert.False(tables.Load(node));
+        }
+
+        // A saved shape's own tables (colour, plating colour, yarn to colour) go to the table set's file beside the shape
+        // file, which the open reads back first; a set whose tables write no item leaves no file, so the open goes on.
+        [Fact]
+        public void ASetWhoseTablesWriteNoItemLeavesNoFileAndTheShapesOpenGoesOn()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            ITableData tables = DependencyInjectionFactory.GetInstance<ITableData>();
+            string folder = Path.Combine(Path.GetTempPath(), "TableDataStoreTests" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            try
+            {
+                tables.GetType().GetMethod("SaveExternalTables").Invoke(tables, new object[] { schema, folder });
+
+                Assert.Empty(Directory.GetFiles(folder));
+                Assert.True((bool)tables.GetType().GetMethod("LoadExternalTables").Invoke(tables, new object[] { folder }));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

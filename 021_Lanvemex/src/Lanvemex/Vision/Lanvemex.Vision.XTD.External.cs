@@ -1,6 +1,7 @@
 namespace Lanvemex.Vision
 {
     using System.IO;
+    using System.Xml.Linq;
     using Lanvemex.Components.Data.PatternData;
     using Lanvemex.Components.Data.PatternData.Tables;
 
@@ -17,10 +18,16 @@ namespace Lanvemex.Vision
             get { return this.Tables; }
         }
 
-        /// <summary>Writes the external tables to the temporary file in the working directory.</summary>
+        /// <summary>
+        /// Writes the external tables to the temporary file in the working directory when one of
+        /// them writes an item, as a table set without a table doesn't load.
+        /// </summary>
         public void SaveExternalTables(IStorageSchema schema, string workingDirectory)
         {
-            this.SaveTemporary(schema, workingDirectory);
+            if (this.Save(schema, new XElement(ResourcesXhtm.table_w)).HasElements)
+            {
+                this.SaveTemporary(schema, workingDirectory);
+            }
         }
 
         /// <summary>
