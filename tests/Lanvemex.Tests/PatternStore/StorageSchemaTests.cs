@@ -28,6 +28,21 @@ namespace Lanvemex.Tests.PatternStore
             Assert.Equal(0, schema.GetVersion(Part.NotInTheSchema));
         }
 
+        // A shape line is saved in the layout of the item type the schema gives (A's UYD.Save) and loaded only in the
+        // merge line layout; a schema that gives none saves no shape line.
+        [Fact]
+        public void TheSchemaGivesTheShapeLineTheLayoutItsLoadTakes()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            var assembly = typeof(IStorageSchema).Assembly;
+            var getEnum = assembly.GetType("A.GYDStorageExtensions").GetMethod("GetEnum").MakeGenericMethod(assembly.GetType("A.GYD"));
+
+            object itemType = getEnum.Invoke(null, new object[] { schema, System.Enum.Parse(assembly.GetType("A.UOV"), "ItemType") });
+
+            Assert.Equal("TableItemMergeLine", itemType.ToString());
+        }
+
         [Fact]
         public void ASchemaThatIsNotShippedCannotBeLoaded()
         {
