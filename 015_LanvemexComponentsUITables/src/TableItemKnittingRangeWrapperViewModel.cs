@@ -31,11 +31,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 if (Factor != value)
                 {
-                    using (new TransactionUnit(TransactionId.StartModelChange, true))
-                    {
-                        ItemViewModel.Factor = value;
-                        DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.UpdateKnittingRange(ItemViewModel, TableItemRefKnittingRangeProperties.Factor);
-                    }
+                    Update(() => ItemViewModel.Factor = value, TableItemRefKnittingRangeProperties.Factor);
                 }
             }
         }
@@ -47,11 +43,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 if (!HeightInStitches.Equals(value))
                 {
-                    using (new TransactionUnit(TransactionId.StartModelChange, true))
-                    {
-                        ItemViewModel.HeightInStitches = value;
-                        DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.UpdateKnittingRange(ItemViewModel, TableItemRefKnittingRangeProperties.HeightInStitches);
-                    }
+                    Update(() => ItemViewModel.HeightInStitches = value, TableItemRefKnittingRangeProperties.HeightInStitches);
                 }
             }
         }
@@ -63,11 +55,7 @@ namespace Lanvemex.Components.UI.Tables
             {
                 if (IsRoundedOnTours != value)
                 {
-                    using (new TransactionUnit(TransactionId.StartModelChange, true))
-                    {
-                        ItemViewModel.IsRoundedOnTours = value;
-                        DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.UpdateKnittingRange(ItemViewModel, TableItemRefKnittingRangeProperties.IsRoundedOnTours);
-                    }
+                    Update(() => ItemViewModel.IsRoundedOnTours = value, TableItemRefKnittingRangeProperties.IsRoundedOnTours);
                 }
             }
         }
@@ -79,12 +67,20 @@ namespace Lanvemex.Components.UI.Tables
             {
                 if (LinearHeightInCm != value)
                 {
-                    using (new TransactionUnit(TransactionId.StartModelChange, true))
-                    {
-                        ItemViewModel.LinearHeightInCm = value;
-                        DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.UpdateKnittingRange(ItemViewModel, TableItemRefKnittingRangeProperties.LinearHeightInCm);
-                    }
+                    Update(() => ItemViewModel.LinearHeightInCm = value, TableItemRefKnittingRangeProperties.LinearHeightInCm);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Runs the change and the knitting range business's recalculation of the changed property in one transaction.
+        /// </summary>
+        private void Update(Action change, TableItemRefKnittingRangeProperties property)
+        {
+            using (new TransactionUnit(TransactionId.StartModelChange, true))
+            {
+                change();
+                DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.UpdateKnittingRange(ItemViewModel, property);
             }
         }
 
