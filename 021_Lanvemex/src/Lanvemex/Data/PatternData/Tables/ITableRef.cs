@@ -432,19 +432,6 @@ namespace Lanvemex.Data.PatternData.Tables
 			return new TableItemRefShapeMark(null);
 		}
 
-		/// <summary>The lowest key no mark holds (as the parameter tables' GetNextFreeKey).</summary>
-		public Key16 GetNextFreeKey()
-		{
-			for (ushort num = 0; num < ushort.MaxValue; num++)
-			{
-				if (!items.ContainsKey(new Key16(num)))
-				{
-					return new Key16(num);
-				}
-			}
-			return default(Key16);
-		}
-
 		public override TableKind Kind
 		{
 			get

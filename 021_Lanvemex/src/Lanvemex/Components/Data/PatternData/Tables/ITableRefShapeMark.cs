@@ -5,6 +5,5 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// </summary>
     public interface ITableRefShapeMark : ITableRefBase<ITableItemRefShapeMark>
     {
-        Key16 GetNextFreeKey();
     }
 }
