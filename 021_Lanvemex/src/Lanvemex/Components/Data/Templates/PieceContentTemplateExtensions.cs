@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static T CreateAndAddReference<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
 
-        internal static bool AddItemReference<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+        internal static bool AddItemReference<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.AddItem(item);
 
         internal static ITableRefMeasurement GetBasicAndAdditionalMeasurements(this IShapeData shapeData) => shapeData.Grading.TableMeasurement;
 

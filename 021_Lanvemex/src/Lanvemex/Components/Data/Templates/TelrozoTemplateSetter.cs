@@ -36,7 +36,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static ITableItemRefDimensioning CreateItem(ITableRefDimensioning table) => table.CreateItem();
 
-        internal static void AddItem(ITableRefDimensioning table, ITableItemRefDimensioning item) => table.Add(item);
+        internal static void AddItem(ITableRefDimensioning table, ITableItemRefDimensioning item) => table.AddItem(item);
 
         internal static void SetActive(ITableItemRefDimensioning item, bool active) => item.IsUsed = active;
 

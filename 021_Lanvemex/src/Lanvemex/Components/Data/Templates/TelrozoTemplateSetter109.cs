@@ -48,7 +48,7 @@ namespace Lanvemex.Components.Data.Templates {
             // The measurement starts at zero. Any value comes later from the size data, not from
             // here.
             measurementsSizeSpecific.LengthInCm = 0d;
-            measurementsTable.Add(measurementsItem);
+            measurementsTable.AddItem(measurementsItem);
 
             var formulasTable = shapeData.Grading.TableFormula;
             // A single variable is reused for all three formulas. Each one must be fully set and
@@ -75,7 +75,7 @@ namespace Lanvemex.Components.Data.Templates {
             // The trailing "+0*0.5" term always adds zero, so the result equals the fix(...) term
             // alone. For example, if that term gives 1, the formula gives 1 + 0*0.5 = 1.
             formulaItem.FormulaExpression = "fix(金型(①⑨) + 金型(②⑩))+0*0.5";
-            formulasTable.Add(formulaItem);
+            formulasTable.AddItem(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
             formulaItem.Identifier = "総ヒダ";
@@ -93,7 +93,7 @@ namespace Lanvemex.Components.Data.Templates {
             // The text inside the braces is passed through as written. The second alternative
             // multiplies by 0, so it always yields zero whatever ⑯ holds.
             formulaItem.FormulaExpression = "金型(⑯){;金型(⑯) * 0}";
-            formulasTable.Add(formulaItem);
+            formulasTable.AddItem(formulaItem);
 
             formulaItem = formulasTable.CreateItem();
             formulaItem.Identifier = "総ヒダall";
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.Data.Templates {
             // The second alternative doubles ⑯. For example, ⑯ = 3 gives 3 * 2 = 6, while the
             // first alternative gives 3.
             formulaItem.FormulaExpression = "金型(⑯){;金型(⑯) * 2}";
-            formulasTable.Add(formulaItem);
+            formulasTable.AddItem(formulaItem);
 
             var dimensionsTable = shapeData.Grading.TableDimensioning;
             // A single dimension variable is reused for all ten dimension lines. Each block must
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates {
             // and terminator. Only the key pair differs, here 25→18 and then 26→25.
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)18), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)26), new Key16((ushort)25), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.SetS("LinkRef1", shapeData.AlternativePatternID("AP_SIDE"));
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.Templates {
             // of SFFV5 for the same key pairs.
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)25), new Key16((ushort)18), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)26), new Key16((ushort)25), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.SetS("LinkRef1", shapeData.AlternativePatternID("AP_SIDE"));
@@ -159,7 +159,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionItem.SetS("DisplayOriginSwap", false);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)18), new Key16((ushort)5), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)8), new Key16((ushort)17), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.SetS("LinkRef1", shapeData.AlternativePatternID("AP_SIDE"));
@@ -170,7 +170,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionSizeSpecific.ShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)18), new Key16((ushort)5), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)8), new Key16((ushort)17), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.SetS("LinkRef1", shapeData.AlternativePatternID("AP_SIDE"));
@@ -187,7 +187,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionItem.SetS("DisplayOriginSwap", false);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)18), new Key16((ushort)1), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)2), new Key16((ushort)18), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.SetS("LinkRef1", shapeData.AlternativePatternID("AP_SIDE"));
@@ -200,7 +200,7 @@ namespace Lanvemex.Components.Data.Templates {
             // though the background key 13 is the same.
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)17), new Key16((ushort)1), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)2), new Key16((ushort)19), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.SetS("LinkRef1", shapeData.AlternativePatternID("AP_SIDE"));
@@ -211,7 +211,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionSizeSpecific.ShapeSizeId = new System.Guid("82032a1c-ab9b-49ce-ade3-73a4b1ea1235");
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)18), new Key16((ushort)5), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV4, new Key16((ushort)5), new Key16((ushort)19), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             // The last four dimension lines are created hidden. Here Visible is set before
@@ -225,7 +225,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionItem.SetS("LinkRef2", new Key16((ushort)17));
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)6), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)26), new Key16((ushort)1), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.IsHidden = true;
@@ -238,7 +238,7 @@ namespace Lanvemex.Components.Data.Templates {
             // This is the same as the previous hidden line except for the second key pair, 25→17
             // instead of 26→1.
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)17), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.IsHidden = true;
@@ -249,7 +249,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionItem.SetS("LinkRef2", new Key16((ushort)18));
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)6), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)18), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             dimensionItem = dimensionsTable.CreateItem();
             dimensionItem.IsHidden = true;
@@ -260,7 +260,7 @@ namespace Lanvemex.Components.Data.Templates {
             dimensionItem.SetS("LinkRef2", new Key16((ushort)19));
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)6), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
             dimensionItem.SetConcreteData(DimensionCalculationMethod.SFFV5, new Key16((ushort)25), new Key16((ushort)19), DimensionTextRotation.Horizontal, DimensionTerminatorType.LineMove);
-            dimensionsTable.Add(dimensionItem);
+            dimensionsTable.AddItem(dimensionItem);
 
             var gradingpointsTable = shapeData.Grading.TableGradingPoint;
             // A single variable is reused for all eleven grading points. Each must be passed to
@@ -277,7 +277,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingpointItem.AddGradingPointDependency(gradingpointDependency);
             gradingpointItem.IsHidden = false;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
@@ -288,7 +288,7 @@ namespace Lanvemex.Components.Data.Templates {
             gradingpointItem.AddGradingPointDependency(gradingpointDependency2);
             gradingpointItem.IsHidden = false;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
@@ -301,7 +301,7 @@ namespace Lanvemex.Components.Data.Templates {
             // This is the only grading point given a named mark through SetMark. The others get
             // only MarkRulePrefix.
             gradingpointItem.SetMark("ダーツ後", "all_gp: [ダーツ後=前面+(終点メモリ-前面)*総ヒダ]");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
@@ -313,14 +313,14 @@ namespace Lanvemex.Components.Data.Templates {
             gradingpointDependency2.SetS("IndependentNum", new System.Nullable<Key16>(new Key16((ushort)24)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)17)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
@@ -329,49 +329,49 @@ namespace Lanvemex.Components.Data.Templates {
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)18)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)19)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)13)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)18)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)17)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)22)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             gradingpointItem = gradingpointsTable.CreateItem();
             gradingpointItem.Description = "all_dim: 飾り{金型()}";
             gradingpointDependency = gradingpointItem.AddGradingPointDependency(GradingPointDependendyKind.RelativeX, GradingPointDependencyOrientation.ParentGradingPointOrigin, new System.Nullable<Key16>(new Key16((ushort)9)));
             gradingpointItem.IsHidden = true;
             gradingpointItem.SetS("MarkRulePrefix", "all_gp: 飾り");
-            gradingpointsTable.Add(gradingpointItem);
+            gradingpointsTable.AddItem(gradingpointItem);
 
             var fabricpiecesTable = shapeData.Grading.TableFabricPiece;
             // One fabric piece is added. Its group and property strings reference "総ヒダ", the name
@@ -393,7 +393,7 @@ namespace Lanvemex.Components.Data.Templates {
             protectionRows2.IndependentGroupName = "all_step: 総ヒダ";
             fabricpiecesItem.SetS("ShapeColorKind", "all_step: 総ヒダ_1");
             fabricpiecesItem.SetS("GenericProperties2", "all_step: 総ヒダ_3");
-            fabricpiecesTable.Add(fabricpiecesItem);
+            fabricpiecesTable.AddItem(fabricpiecesItem);
 
             // The size is found by LinkId equal to the class Guid. Only when none exists is a
             // "標準サイズ" size created, made active and given that LinkId, so repeat runs reuse one
@@ -446,7 +446,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // GenericProperties2 holds the "total_hida" text on most of them.
                 tableItemRefShapeLine.SetS("GenericProperties", null);
                 tableItemRefShapeLine.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine.Add(tableItemRefShapeLine);
+                tableRefShapeLine.AddItem(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.CreateItem();
                 tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Z;
                 // The second line of the new shape is centred and hidden, with mark types 107 and
@@ -466,7 +466,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine.SetS("GenericProperties", null);
                 tableItemRefShapeLine.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine.Add(tableItemRefShapeLine);
+                tableRefShapeLine.AddItem(tableItemRefShapeLine);
             } else {
                 // The else branch requires shapes keyed 46003 and 45995 to exist in this size.
                 // FirstOrDefault yields null when one is missing, and the member access on the
@@ -498,7 +498,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
                 tableItemRefShapeLine2.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 // The lines that follow alternate Left and Right curve lines of type C. Their mark
                 // type pairs (80/81, 81/80, 84/80, 84/83) link each line's ends to its neighbours.
@@ -519,7 +519,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
                 tableItemRefShapeLine2.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.C;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.RightHalf;
@@ -536,7 +536,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
                 tableItemRefShapeLine2.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.C;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.LeftHalf;
@@ -553,7 +553,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
                 tableItemRefShapeLine2.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.C;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.RightHalf;
@@ -570,7 +570,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
                 tableItemRefShapeLine2.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.C;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.LeftHalf;
@@ -589,7 +589,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue2", 0);
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Z;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.Center;
@@ -608,7 +608,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue2", 0);
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.Z;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.RightHalf;
@@ -625,7 +625,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue2", 0);
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.C;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.Center;
@@ -641,7 +641,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue2", 0);
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 tableItemRefShapeLine2 = tableRefShapeLine2.CreateItem();
                 tableItemRefShapeLine2.ShapeCurveTypeForMainLine = ShapeCurveType.C;
                 tableItemRefShapeLine2.LineLocationForMainLine = LineLocation.RightHalf;
@@ -657,7 +657,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue2", 0);
                 tableItemRefShapeLine2.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine2.SetS("GenericProperties", null);
-                tableRefShapeLine2.Add(tableItemRefShapeLine2);
+                tableRefShapeLine2.AddItem(tableItemRefShapeLine2);
                 var tableRefShapeMark = singleShape2.TableShapeMark;
                 // The first mark has only its side, ID, visibility, content kind and extension
                 // data set. It has no position, line style or z order.
@@ -667,7 +667,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.Hidden = false;
                 tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("85bd6a13-ffa4-4081-b4c9-cec48a01af14"));
-                tableRefShapeMark.Add(tableItemRefShapeMark);
+                tableRefShapeMark.AddItem(tableItemRefShapeMark);
                 tableItemRefShapeMark = tableRefShapeMark.CreateItem();
                 tableItemRefShapeMark.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -682,7 +682,7 @@ namespace Lanvemex.Components.Data.Templates {
                 // ZOrderInFigure pairs here are (4,1), (7,3), (6,2), (12,0) and (13,1), one for
                 // each mark, in the order the marks are added.
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(4, 1));
-                tableRefShapeMark.Add(tableItemRefShapeMark);
+                tableRefShapeMark.AddItem(tableItemRefShapeMark);
                 tableItemRefShapeMark = tableRefShapeMark.CreateItem();
                 tableItemRefShapeMark.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -692,7 +692,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("95d00f52-856b-489d-8e86-62b0cc6a53d3"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(7, 3));
-                tableRefShapeMark.Add(tableItemRefShapeMark);
+                tableRefShapeMark.AddItem(tableItemRefShapeMark);
                 tableItemRefShapeMark = tableRefShapeMark.CreateItem();
                 tableItemRefShapeMark.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -702,7 +702,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("c5df7100-d924-472d-8507-13ab1cb41d54"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(6, 2));
-                tableRefShapeMark.Add(tableItemRefShapeMark);
+                tableRefShapeMark.AddItem(tableItemRefShapeMark);
                 tableItemRefShapeMark = tableRefShapeMark.CreateItem();
                 tableItemRefShapeMark.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -712,7 +712,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("4c3541c2-cb10-4059-a113-1b0948b0421c"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(12, 0));
-                tableRefShapeMark.Add(tableItemRefShapeMark);
+                tableRefShapeMark.AddItem(tableItemRefShapeMark);
                 tableItemRefShapeMark = tableRefShapeMark.CreateItem();
                 tableItemRefShapeMark.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -722,7 +722,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("79c62894-3bfc-41a6-840d-09043151a63a"));
                 tableItemRefShapeMark.SetS("ZOrderInFigure", new Position<int>(13, 1));
-                tableRefShapeMark.Add(tableItemRefShapeMark);
+                tableRefShapeMark.AddItem(tableItemRefShapeMark);
                 // Shape 45995 gets the same tags and the two Z lines 105/106 and 107/108 as the
                 // shape added in the first branch, followed by the marks.
                 var singleShape3 = firstOrDefault.SingleShapes.FirstOrDefault(v => v.ShapeKey == 45995);
@@ -750,7 +750,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine3.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine3.SetS("GenericProperties", null);
                 tableItemRefShapeLine3.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine3.Add(tableItemRefShapeLine3);
+                tableRefShapeLine3.AddItem(tableItemRefShapeLine3);
                 tableItemRefShapeLine3 = tableRefShapeLine3.CreateItem();
                 tableItemRefShapeLine3.ShapeCurveTypeForMainLine = ShapeCurveType.Z;
                 tableItemRefShapeLine3.LineLocationForMainLine = LineLocation.Center;
@@ -768,7 +768,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine3.SetS("LineGroupingLineStyle.ColorValue3", 0);
                 tableItemRefShapeLine3.SetS("GenericProperties", null);
                 tableItemRefShapeLine3.SetS("GenericProperties2", "total_hida: 【飾り】");
-                tableRefShapeLine3.Add(tableItemRefShapeLine3);
+                tableRefShapeLine3.AddItem(tableItemRefShapeLine3);
                 var tableRefShapeMark2 = singleShape3.TableShapeMark;
                 // The first mark reuses the extension data Guid of the first mark on shape 46003.
                 // The other four get their own values.
@@ -778,7 +778,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.Hidden = false;
                 tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("85bd6a13-ffa4-4081-b4c9-cec48a01af14"));
-                tableRefShapeMark2.Add(tableItemRefShapeMark2);
+                tableRefShapeMark2.AddItem(tableItemRefShapeMark2);
                 tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
                 tableItemRefShapeMark2.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -788,7 +788,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("65efc4b3-df2c-4043-a397-f146f956359b"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(4, 1));
-                tableRefShapeMark2.Add(tableItemRefShapeMark2);
+                tableRefShapeMark2.AddItem(tableItemRefShapeMark2);
                 tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
                 tableItemRefShapeMark2.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -798,7 +798,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("f97bd14d-86c2-493a-b987-9c74ab588780"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(7, 3));
-                tableRefShapeMark2.Add(tableItemRefShapeMark2);
+                tableRefShapeMark2.AddItem(tableItemRefShapeMark2);
                 tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
                 tableItemRefShapeMark2.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -808,7 +808,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("40084943-3310-41f1-ac73-76436d500005"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(6, 2));
-                tableRefShapeMark2.Add(tableItemRefShapeMark2);
+                tableRefShapeMark2.AddItem(tableItemRefShapeMark2);
                 tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
                 tableItemRefShapeMark2.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -818,7 +818,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("35ccb929-42e8-44ec-b582-fee1ac3ce756"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(12, 0));
-                tableRefShapeMark2.Add(tableItemRefShapeMark2);
+                tableRefShapeMark2.AddItem(tableItemRefShapeMark2);
                 tableItemRefShapeMark2 = tableRefShapeMark2.CreateItem();
                 tableItemRefShapeMark2.SetS("LineStyleValue", 1);
                 tableItemRefShapeMark2.PositionAtShapeLine = PatternData.Shape.ShapeMarkLinePos.LeftMove;
@@ -828,7 +828,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeMark2.MarkContentKind = MarkContentKind.Invariable;
                 tableItemRefShapeMark2.SetS("ShapeMarkValueData.ExtensionData", Guid.Parse("19ca1056-349f-46bf-ae29-67e20d67215c"));
                 tableItemRefShapeMark2.SetS("ZOrderInFigure", new Position<int>(13, 1));
-                tableRefShapeMark2.Add(tableItemRefShapeMark2);
+                tableRefShapeMark2.AddItem(tableItemRefShapeMark2);
             }
         }
     }

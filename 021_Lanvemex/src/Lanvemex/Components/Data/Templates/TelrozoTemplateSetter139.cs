@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpM32Data.LengthInCm = 188.0;
             mnpM32.AddSizeSpecificMeasurementOrFormulaData(mnpM32Data);
 
-            refMeasurement.Add(mnpM32);
+            refMeasurement.AddItem(mnpM32);
 
             ITableRefFormula refFormula = shapeData.Grading.TableFormula;
 
@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF32.FormulaExpression = ("(N32*2)/4");
             mnpF32.AddSizeSpecificMeasurementOrFormulaData(mnpF32Data);
 
-            refFormula.Add(mnpF32);
+            refFormula.AddItem(mnpF32);
 
             ITableItemRefFormula mnpF33 = refFormula.CreateItem();
             mnpF33.Description = ("BrustRuckenMittelteil");
@@ -79,7 +79,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF33.FormulaExpression = ("N32-N87-N89+N32");
             mnpF33.AddSizeSpecificMeasurementOrFormulaData(mnpF33Data);
 
-            refFormula.Add(mnpF33);
+            refFormula.AddItem(mnpF33);
 
             ITableItemRefFormula mnpF34 = refFormula.CreateItem();
             mnpF34.Description = ("BrustseiteBreiternAbn");
@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF34.FormulaExpression = ("N32-N90");
             mnpF34.AddSizeSpecificMeasurementOrFormulaData(mnpF34Data);
 
-            refFormula.Add(mnpF34);
+            refFormula.AddItem(mnpF34);
 
             ITableItemRefFormula mnpF35 = refFormula.CreateItem();
             mnpF35.Description = ("BrustRuckenMittelSeiteHinten");
@@ -107,7 +107,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF35.FormulaExpression = ("N33-N50");
             mnpF35.AddSizeSpecificMeasurementOrFormulaData(mnpF35Data);
 
-            refFormula.Add(mnpF35);
+            refFormula.AddItem(mnpF35);
 
             ITableItemRefFormula mnpF36 = refFormula.CreateItem();
             mnpF36.Description = ("Var1");
@@ -120,7 +120,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF36.FormulaExpression = ("N34/2");
             mnpF36.AddSizeSpecificMeasurementOrFormulaData(mnpF36Data);
 
-            refFormula.Add(mnpF36);
+            refFormula.AddItem(mnpF36);
 
             ITableItemRefFormula mnpF37 = refFormula.CreateItem();
             mnpF37.Description = ("Var2");
@@ -132,7 +132,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF37.FormulaExpression = ("N33-N50-N50");
             mnpF37.AddSizeSpecificMeasurementOrFormulaData(mnpF37Data);
 
-            refFormula.Add(mnpF37);
+            refFormula.AddItem(mnpF37);
 
             ITableItemRefFormula mnpF38 = refFormula.CreateItem();
             mnpF38.Description = ("Var3");
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.Templates
             mnpF38.FormulaExpression = ("N35+N36");
             mnpF38.AddSizeSpecificMeasurementOrFormulaData(mnpF38Data);
 
-            refFormula.Add(mnpF38);
+            refFormula.AddItem(mnpF38);
 
             ITableItemRefFormula mnpF39 = refFormula.CreateItem();
             mnpF39.Description = ("SeitenteilHinten");
@@ -159,33 +159,33 @@ namespace Lanvemex.Components.Data.Templates
             mnpF39.FormulaExpression = ("N52+40");
             mnpF39.AddSizeSpecificMeasurementOrFormulaData(mnpF39Data);
 
-            refFormula.Add(mnpF39);
+            refFormula.AddItem(mnpF39);
 
             // These references are appended in exactly this order, with Global between GLocal20
             // and GLocal21. GLocal22 is appended only after all dimensions, so it comes after
             // GLocal21.
-            refMeasurement.Add(shapeData.GLocal1);
-            refMeasurement.Add(shapeData.GLocal2);
-            refMeasurement.Add(shapeData.GLocal3);
-            refMeasurement.Add(shapeData.GLocal4);
-            refMeasurement.Add(shapeData.GLocal5);
-            refMeasurement.Add(shapeData.GLocal6);
-            refMeasurement.Add(shapeData.GLocal7);
-            refMeasurement.Add(shapeData.GLocal8);
-            refMeasurement.Add(shapeData.GLocal9);
-            refMeasurement.Add(shapeData.GLocal10);
-            refMeasurement.Add(shapeData.GLocal11);
-            refMeasurement.Add(shapeData.GLocal12);
-            refMeasurement.Add(shapeData.GLocal13);
-            refMeasurement.Add(shapeData.GLocal14);
-            refMeasurement.Add(shapeData.GLocal15);
-            refMeasurement.Add(shapeData.GLocal16);
-            refMeasurement.Add(shapeData.GLocal17);
-            refMeasurement.Add(shapeData.GLocal18);
-            refMeasurement.Add(shapeData.GLocal19);
-            refMeasurement.Add(shapeData.GLocal20);
-            refMeasurement.Add(shapeData.Global);
-            refMeasurement.Add(shapeData.GLocal21);
+            refMeasurement.AddItem(shapeData.GLocal1);
+            refMeasurement.AddItem(shapeData.GLocal2);
+            refMeasurement.AddItem(shapeData.GLocal3);
+            refMeasurement.AddItem(shapeData.GLocal4);
+            refMeasurement.AddItem(shapeData.GLocal5);
+            refMeasurement.AddItem(shapeData.GLocal6);
+            refMeasurement.AddItem(shapeData.GLocal7);
+            refMeasurement.AddItem(shapeData.GLocal8);
+            refMeasurement.AddItem(shapeData.GLocal9);
+            refMeasurement.AddItem(shapeData.GLocal10);
+            refMeasurement.AddItem(shapeData.GLocal11);
+            refMeasurement.AddItem(shapeData.GLocal12);
+            refMeasurement.AddItem(shapeData.GLocal13);
+            refMeasurement.AddItem(shapeData.GLocal14);
+            refMeasurement.AddItem(shapeData.GLocal15);
+            refMeasurement.AddItem(shapeData.GLocal16);
+            refMeasurement.AddItem(shapeData.GLocal17);
+            refMeasurement.AddItem(shapeData.GLocal18);
+            refMeasurement.AddItem(shapeData.GLocal19);
+            refMeasurement.AddItem(shapeData.GLocal20);
+            refMeasurement.AddItem(shapeData.Global);
+            refMeasurement.AddItem(shapeData.GLocal21);
 
             ITableRefDimensioning dimensions = shapeData.Grading.TableDimensioning;
 
@@ -235,7 +235,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim100.SetData(dim100Data, dim100cData);
 
-            dimensions.Add(dim100);
+            dimensions.AddItem(dim100);
 
             ITableItemRefDimensioning dim101 = dimensions.CreateItem();
 
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim101.SetData(dim101Data, dim101cData);
 
-            dimensions.Add(dim101);
+            dimensions.AddItem(dim101);
 
             ITableItemRefDimensioning dim102 = dimensions.CreateItem();
 
@@ -314,7 +314,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim102.SetData(dim102Data, dim102cData);
 
-            dimensions.Add(dim102);
+            dimensions.AddItem(dim102);
 
             ITableItemRefDimensioning dim103 = dimensions.CreateItem();
 
@@ -352,7 +352,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim103.SetData(dim103Data, dim103cData);
 
-            dimensions.Add(dim103);
+            dimensions.AddItem(dim103);
 
             ITableItemRefDimensioning dim104 = dimensions.CreateItem();
 
@@ -390,7 +390,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim104.SetData(dim104Data, dim104cData);
 
-            dimensions.Add(dim104);
+            dimensions.AddItem(dim104);
 
             ITableItemRefDimensioning dim105 = dimensions.CreateItem();
 
@@ -430,7 +430,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim105.SetData(dim105Data, dim105cData);
 
-            dimensions.Add(dim105);
+            dimensions.AddItem(dim105);
 
             ITableItemRefDimensioning dim106 = dimensions.CreateItem();
 
@@ -468,7 +468,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim106.SetData(dim106Data, dim106cData);
 
-            dimensions.Add(dim106);
+            dimensions.AddItem(dim106);
 
             ITableItemRefDimensioning dim107 = dimensions.CreateItem();
 
@@ -511,7 +511,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim107.SetData(dim107Data, dim107cData);
 
-            dimensions.Add(dim107);
+            dimensions.AddItem(dim107);
 
             ITableItemRefDimensioning dim108 = dimensions.CreateItem();
 
@@ -551,7 +551,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim108.SetData(dim108Data, dim108cData);
 
-            dimensions.Add(dim108);
+            dimensions.AddItem(dim108);
 
             ITableItemRefDimensioning dim109 = dimensions.CreateItem();
 
@@ -589,7 +589,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim109.SetData(dim109Data, dim109cData);
 
-            dimensions.Add(dim109);
+            dimensions.AddItem(dim109);
 
             ITableItemRefDimensioning dim110 = dimensions.CreateItem();
 
@@ -627,7 +627,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim110.SetData(dim110Data, dim110cData);
 
-            dimensions.Add(dim110);
+            dimensions.AddItem(dim110);
 
             ITableItemRefDimensioning dim111 = dimensions.CreateItem();
 
@@ -662,7 +662,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim111.SetData(dim111Data, dim111cData);
 
-            dimensions.Add(dim111);
+            dimensions.AddItem(dim111);
 
             ITableItemRefDimensioning dim112 = dimensions.CreateItem();
 
@@ -694,7 +694,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim112.SetData(dim112Data, dim112cData);
 
-            dimensions.Add(dim112);
+            dimensions.AddItem(dim112);
 
             ITableItemRefDimensioning dim113 = dimensions.CreateItem();
 
@@ -735,7 +735,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim113.SetData(dim113Data, dim113cData);
 
-            dimensions.Add(dim113);
+            dimensions.AddItem(dim113);
 
             ITableItemRefDimensioning dim114 = dimensions.CreateItem();
 
@@ -767,7 +767,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim114.SetData(dim114Data, dim114cData);
 
-            dimensions.Add(dim114);
+            dimensions.AddItem(dim114);
 
             ITableItemRefDimensioning dim115 = dimensions.CreateItem();
 
@@ -808,7 +808,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim115.SetData(dim115Data, dim115cData);
 
-            dimensions.Add(dim115);
+            dimensions.AddItem(dim115);
 
             ITableItemRefDimensioning dim116 = dimensions.CreateItem();
 
@@ -846,7 +846,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim116.SetData(dim116Data, dim116cData);
 
-            dimensions.Add(dim116);
+            dimensions.AddItem(dim116);
 
             ITableItemRefDimensioning dim117 = dimensions.CreateItem();
 
@@ -886,7 +886,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim117.SetData(dim117Data, dim117cData);
 
-            dimensions.Add(dim117);
+            dimensions.AddItem(dim117);
 
             ITableItemRefDimensioning dim118 = dimensions.CreateItem();
 
@@ -924,7 +924,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim118.SetData(dim118Data, dim118cData);
 
-            dimensions.Add(dim118);
+            dimensions.AddItem(dim118);
 
             ITableItemRefDimensioning dim119 = dimensions.CreateItem();
 
@@ -962,7 +962,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim119.SetData(dim119Data, dim119cData);
 
-            dimensions.Add(dim119);
+            dimensions.AddItem(dim119);
 
             ITableItemRefDimensioning dim120 = dimensions.CreateItem();
 
@@ -1000,7 +1000,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim120.SetData(dim120Data, dim120cData);
 
-            dimensions.Add(dim120);
+            dimensions.AddItem(dim120);
 
             ITableItemRefDimensioning dim121 = dimensions.CreateItem();
 
@@ -1038,7 +1038,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim121.SetData(dim121Data, dim121cData);
 
-            dimensions.Add(dim121);
+            dimensions.AddItem(dim121);
 
             ITableItemRefDimensioning dim122 = dimensions.CreateItem();
 
@@ -1083,7 +1083,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim122.SetData(dim122Data, dim122cData);
 
-            dimensions.Add(dim122);
+            dimensions.AddItem(dim122);
 
             ITableItemRefDimensioning dim123 = dimensions.CreateItem();
 
@@ -1123,7 +1123,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim123.SetData(dim123Data, dim123cData);
 
-            dimensions.Add(dim123);
+            dimensions.AddItem(dim123);
 
             ITableItemRefDimensioning dim124 = dimensions.CreateItem();
 
@@ -1161,7 +1161,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim124.SetData(dim124Data, dim124cData);
 
-            dimensions.Add(dim124);
+            dimensions.AddItem(dim124);
 
             ITableItemRefDimensioning dim125 = dimensions.CreateItem();
 
@@ -1197,7 +1197,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim125.SetData(dim125Data, dim125cData);
 
-            dimensions.Add(dim125);
+            dimensions.AddItem(dim125);
 
             ITableItemRefDimensioning dim126 = dimensions.CreateItem();
 
@@ -1233,7 +1233,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim126.SetData(dim126Data, dim126cData);
 
-            dimensions.Add(dim126);
+            dimensions.AddItem(dim126);
 
             ITableItemRefDimensioning dim127 = dimensions.CreateItem();
 
@@ -1271,7 +1271,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim127.SetData(dim127Data, dim127cData);
 
-            dimensions.Add(dim127);
+            dimensions.AddItem(dim127);
 
             ITableItemRefDimensioning dim128 = dimensions.CreateItem();
 
@@ -1309,7 +1309,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim128.SetData(dim128Data, dim128cData);
 
-            dimensions.Add(dim128);
+            dimensions.AddItem(dim128);
 
             ITableItemRefDimensioning dim129 = dimensions.CreateItem();
 
@@ -1347,7 +1347,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim129.SetData(dim129Data, dim129cData);
 
-            dimensions.Add(dim129);
+            dimensions.AddItem(dim129);
 
             ITableItemRefDimensioning dim130 = dimensions.CreateItem();
 
@@ -1369,7 +1369,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim130Data.FormulaGuid = ("l97").GetHashCode();
 
-            dimensions.Add(dim130);
+            dimensions.AddItem(dim130);
 
             ITableItemRefDimensioning dim131 = dimensions.CreateItem();
 
@@ -1410,7 +1410,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim131.SetData(dim131Data, dim131cData);
 
-            dimensions.Add(dim131);
+            dimensions.AddItem(dim131);
 
             ITableItemRefDimensioning dim132 = dimensions.CreateItem();
 
@@ -1448,7 +1448,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim132.SetData(dim132Data, dim132cData);
 
-            dimensions.Add(dim132);
+            dimensions.AddItem(dim132);
 
             ITableItemRefDimensioning dim133 = dimensions.CreateItem();
 
@@ -1486,7 +1486,7 @@ namespace Lanvemex.Components.Data.Templates
 
             dim133.SetData(dim133Data, dim133cData);
 
-            dimensions.Add(dim133);
+            dimensions.AddItem(dim133);
 
             ITableItemRefDimensioning dim134 = dimensions.CreateItem();
 
@@ -1522,11 +1522,11 @@ namespace Lanvemex.Components.Data.Templates
 
             dim134.SetData(dim134Data, dim134cData);
 
-            dimensions.Add(dim134);
+            dimensions.AddItem(dim134);
 
             // GLocal22 joins the measurement table here, after every dimension, and not together
             // with GLocal1 to GLocal21 above.
-            refMeasurement.Add(shapeData.GLocal22);
+            refMeasurement.AddItem(shapeData.GLocal22);
 
             ITableRefGradingPoint refGradingPoints = shapeData.Grading.TableGradingPoint;
 
@@ -1549,7 +1549,7 @@ namespace Lanvemex.Components.Data.Templates
             grd2.RelevantRefInRule = 143297;
 
             grd2.DependencyPointId = 166164;
-            refGradingPoints.Add(grd2);
+            refGradingPoints.AddItem(grd2);
 
 
 
@@ -1566,7 +1566,7 @@ namespace Lanvemex.Components.Data.Templates
             grd3.RelevantRefInRule = 143297;
 
             grd3.DependencyPointId = 165523;
-            refGradingPoints.Add(grd3);
+            refGradingPoints.AddItem(grd3);
 
 
 
@@ -1583,7 +1583,7 @@ namespace Lanvemex.Components.Data.Templates
             grd4.RelevantRefInRule = 143297;
 
             grd4.DependencyPointId = 165505;
-            refGradingPoints.Add(grd4);
+            refGradingPoints.AddItem(grd4);
 
 
 
@@ -1600,7 +1600,7 @@ namespace Lanvemex.Components.Data.Templates
             grd5.RelevantRefInRule = 143297;
 
             grd5.DependencyPointId = 165514;
-            refGradingPoints.Add(grd5);
+            refGradingPoints.AddItem(grd5);
 
 
 
@@ -1617,7 +1617,7 @@ namespace Lanvemex.Components.Data.Templates
             grd6.RelevantRefInRule = 143297;
 
             grd6.DependencyPointId = 165928;
-            refGradingPoints.Add(grd6);
+            refGradingPoints.AddItem(grd6);
 
 
 
@@ -1634,7 +1634,7 @@ namespace Lanvemex.Components.Data.Templates
             grd7.RelevantRefInRule = 143297;
 
             grd7.DependencyPointId = 166316;
-            refGradingPoints.Add(grd7);
+            refGradingPoints.AddItem(grd7);
 
 
 
@@ -1654,7 +1654,7 @@ namespace Lanvemex.Components.Data.Templates
             grd8.RelevantRefInRule = 143297;
 
             grd8.DependencyPointId = 164318;
-            refGradingPoints.Add(grd8);
+            refGradingPoints.AddItem(grd8);
 
 
 
@@ -1676,7 +1676,7 @@ namespace Lanvemex.Components.Data.Templates
             grd9.AddDependency(grd9_2);
 
             grd9.DependencyPointId = 164327;
-            refGradingPoints.Add(grd9);
+            refGradingPoints.AddItem(grd9);
 
 
 
@@ -1701,7 +1701,7 @@ namespace Lanvemex.Components.Data.Templates
             grd10.AddDependency(grd10_2);
 
             grd10.DependencyPointId = 141619;
-            refGradingPoints.Add(grd10);
+            refGradingPoints.AddItem(grd10);
 
 
 
@@ -1721,7 +1721,7 @@ namespace Lanvemex.Components.Data.Templates
             grd11.RelevantRefInRule = 143297;
 
             grd11.DependencyPointId = 164336;
-            refGradingPoints.Add(grd11);
+            refGradingPoints.AddItem(grd11);
 
 
 
@@ -1743,7 +1743,7 @@ namespace Lanvemex.Components.Data.Templates
             grd12.AddDependency(grd12_2);
 
             grd12.DependencyPointId = 164356;
-            refGradingPoints.Add(grd12);
+            refGradingPoints.AddItem(grd12);
 
 
 
@@ -1764,7 +1764,7 @@ namespace Lanvemex.Components.Data.Templates
             grd13.AddDependency(grd13_2);
 
             grd13.DependencyPointId = 135594;
-            refGradingPoints.Add(grd13);
+            refGradingPoints.AddItem(grd13);
 
 
 
@@ -1781,7 +1781,7 @@ namespace Lanvemex.Components.Data.Templates
             grd14.RelevantRefInRule = 143297;
 
             grd14.DependencyPointId = 165937;
-            refGradingPoints.Add(grd14);
+            refGradingPoints.AddItem(grd14);
 
 
 
@@ -1798,7 +1798,7 @@ namespace Lanvemex.Components.Data.Templates
             grd15.RelevantRefInRule = 143297;
 
             grd15.DependencyPointId = 166307;
-            refGradingPoints.Add(grd15);
+            refGradingPoints.AddItem(grd15);
 
 
 
@@ -1817,7 +1817,7 @@ namespace Lanvemex.Components.Data.Templates
             grd16.AddDependency(grd16_1);
 
             grd16.DependencyPointId = 147408;
-            refGradingPoints.Add(grd16);
+            refGradingPoints.AddItem(grd16);
 
 
 
@@ -1839,7 +1839,7 @@ namespace Lanvemex.Components.Data.Templates
             grd17.AddDependency(grd17_2);
 
             grd17.DependencyPointId = 143044;
-            refGradingPoints.Add(grd17);
+            refGradingPoints.AddItem(grd17);
 
 
 
@@ -1856,7 +1856,7 @@ namespace Lanvemex.Components.Data.Templates
             grd18.RelevantRefInRule = 143297;
 
             grd18.DependencyPointId = 143066;
-            refGradingPoints.Add(grd18);
+            refGradingPoints.AddItem(grd18);
 
 
 
@@ -1873,7 +1873,7 @@ namespace Lanvemex.Components.Data.Templates
             grd19.RelevantRefInRule = 143297;
 
             grd19.DependencyPointId = 143055;
-            refGradingPoints.Add(grd19);
+            refGradingPoints.AddItem(grd19);
 
 
 
@@ -1890,7 +1890,7 @@ namespace Lanvemex.Components.Data.Templates
             grd20.RelevantRefInRule = 143297;
 
             grd20.DependencyPointId = 143077;
-            refGradingPoints.Add(grd20);
+            refGradingPoints.AddItem(grd20);
 
 
 
@@ -1907,7 +1907,7 @@ namespace Lanvemex.Components.Data.Templates
             grd21.RelevantRefInRule = 143297;
 
             grd21.DependencyPointId = 143088;
-            refGradingPoints.Add(grd21);
+            refGradingPoints.AddItem(grd21);
 
 
 
@@ -1924,7 +1924,7 @@ namespace Lanvemex.Components.Data.Templates
             grd22.RelevantRefInRule = 143297;
 
             grd22.DependencyPointId = 143099;
-            refGradingPoints.Add(grd22);
+            refGradingPoints.AddItem(grd22);
 
 
 
@@ -1941,7 +1941,7 @@ namespace Lanvemex.Components.Data.Templates
             grd23.RelevantRefInRule = 143297;
 
             grd23.DependencyPointId = 147419;
-            refGradingPoints.Add(grd23);
+            refGradingPoints.AddItem(grd23);
 
 
 
@@ -1960,7 +1960,7 @@ namespace Lanvemex.Components.Data.Templates
             grd24.AddDependency(grd24_1);
 
             grd24.DependencyPointId = 147430;
-            refGradingPoints.Add(grd24);
+            refGradingPoints.AddItem(grd24);
 
 
 
@@ -1982,7 +1982,7 @@ namespace Lanvemex.Components.Data.Templates
             grd25.AddDependency(grd25_2);
 
             grd25.DependencyPointId = 143154;
-            refGradingPoints.Add(grd25);
+            refGradingPoints.AddItem(grd25);
 
 
 
@@ -1999,7 +1999,7 @@ namespace Lanvemex.Components.Data.Templates
             grd26.RelevantRefInRule = 143297;
 
             grd26.DependencyPointId = 143176;
-            refGradingPoints.Add(grd26);
+            refGradingPoints.AddItem(grd26);
 
 
 
@@ -2016,7 +2016,7 @@ namespace Lanvemex.Components.Data.Templates
             grd27.RelevantRefInRule = 143297;
 
             grd27.DependencyPointId = 143165;
-            refGradingPoints.Add(grd27);
+            refGradingPoints.AddItem(grd27);
 
 
 
@@ -2033,7 +2033,7 @@ namespace Lanvemex.Components.Data.Templates
             grd28.RelevantRefInRule = 143297;
 
             grd28.DependencyPointId = 143187;
-            refGradingPoints.Add(grd28);
+            refGradingPoints.AddItem(grd28);
 
 
 
@@ -2050,7 +2050,7 @@ namespace Lanvemex.Components.Data.Templates
             grd29.RelevantRefInRule = 143297;
 
             grd29.DependencyPointId = 143198;
-            refGradingPoints.Add(grd29);
+            refGradingPoints.AddItem(grd29);
 
 
 
@@ -2067,7 +2067,7 @@ namespace Lanvemex.Components.Data.Templates
             grd30.RelevantRefInRule = 143297;
 
             grd30.DependencyPointId = 143209;
-            refGradingPoints.Add(grd30);
+            refGradingPoints.AddItem(grd30);
 
 
 
@@ -2086,7 +2086,7 @@ namespace Lanvemex.Components.Data.Templates
             grd32.RelevantRefInRule = 143297;
 
             grd32.DependencyPointId = 143286;
-            refGradingPoints.Add(grd32);
+            refGradingPoints.AddItem(grd32);
 
 
 

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // AddNewItem only hands back a row object to fill in. The row reaches the table only
             // through AddItem at the end of this block, so every property is set before that call.
-            ITableItemRefMeasurement measurementTableLine_0 = measurementTableReference_0.CreateItem(measurementTableReference_0.GetNextFreeMainKey());                           // Neue Zeile in dieser Messtabelle anlegen.
+            ITableItemRefMeasurement measurementTableLine_0 = measurementTableReference_0.CreateItem();                           // Neue Zeile in dieser Messtabelle anlegen.
             // Because the tag is user-defined, the measurement name comes from VariableName and
             // Identifier below rather than from the table reference in the pattern drawing.
             measurementTableLine_0.IsUserDefinedTag = true;                                                                       // Namen des zu erstellenden Maßes wurde nicht aus der Tabellenreferenzierung in der Musterzeichnung übernommen, daher: Anlegen des notwendigen Schlüsselwerts.
@@ -50,7 +50,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement_0.ShapeSizeId = new Guid("579F1864-94DA-48b6-AFE9-549F3F5B8431");                                // Referenz auf die Basisgröße im Datenmodel erstellen und Guid der Basisgröße setzen.
             // The start value is zero. The real measurement is entered later for the base size.
             sizeSpecificMeasurement_0.LengthInCm = 0;                                                                                  // Wert der Anlage setzen.
-            measurementTableReference_0.Add(measurementTableLine_0);                                                          // Fertige Zeile in Messtabelle S_R_MESS aufnehmen.
+            measurementTableReference_0.AddItem(measurementTableLine_0);                                                          // Fertige Zeile in Messtabelle S_R_MESS aufnehmen.
             #endregion Neue MESS-Zeile in Messtabelle S_R_MESS definieren
 
             // Formula rows go into the formula table, which is separate from the measurement table
@@ -60,7 +60,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // As with the measurement row, nothing is added to the table until AddItem at the end
             // of this block.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz0.CreateItem(formulaTableReferenz0.GetNextFreeMainKey());                                        // Neue Zeile in dieser Medingsliste anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz0.CreateItem();                                        // Neue Zeile in dieser Medingsliste anlegen.
             formulaTableLine_0.Description = "TELROZO_Laenge_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
             // ################################## Referenzen anlegen                                                                 // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!
             formulaTableLine_0.UsedMeasurementOrFormula = new[]                                                            // Referenzen auf verwendete Messungen/Berechnungen in der Formel (wie im NCalc-Ausdruck definiert) setzen.
@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.Templates
             // is evaluated.
             sizeSpecificMeasurement_1.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The finished row is appended here, after all its properties have been set.
-            formulaTableReferenz0.Add(formulaTableLine_0);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz0.AddItem(formulaTableLine_0);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_RE_AUS definieren
             #endregion TELROZO_Berechnung_Laenge 
 
@@ -104,7 +104,7 @@ namespace Lanvemex.Components.Data.Templates
 
             // This is a second formula row in the same table. Its variable name differs from the
             // length row so the two entries do not collide.
-            ITableItemRefFormula formulaTableLine_1 = formulaTableReferenz1.CreateItem(formulaTableReferenz1.GetNextFreeMainKey());                                        // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_1 = formulaTableReferenz1.CreateItem();                                        // Neue Zeile in dieser Berechnungstabelle anlegen.
             formulaTableLine_1.Description = "TELROZO_Breite_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
             // ################################## Referenzen anlegen                                                                 // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!         
@@ -135,7 +135,7 @@ namespace Lanvemex.Components.Data.Templates
             sizeSpecificMeasurement_2.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The width row is appended last, so it ends up after the length row in the formula
             // table.
-            formulaTableReferenz1.Add(formulaTableLine_1);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz1.AddItem(formulaTableLine_1);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_R_AUS definieren
             #endregion TELROZO_Berechnung_Breite
         }

@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefFormula formulaTableReferenz = shapeData.Grading.TableFormula;                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // The row is filled in completely before AddItem adds it to the table.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem(formulaTableReferenz.GetNextFreeMainKey());                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem();                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
             // The variable name differs from TELROZO_Breite_ZD, so this row sits beside the width row
             // instead of overwriting it.
             formulaTableLine_0.Description = "TELROZO_Breit2_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.Data.Templates
             // The start value is zero until the calculation produces a result.
             sizeSpecificMeasurement_0.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The row becomes part of the table only with this call.
-            formulaTableReferenz.Add(formulaTableLine_0);                                                                    // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz.AddItem(formulaTableLine_0);                                                                    // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_RE_AUS definieren
             #endregion Vorgehen für bestimmtes Musterteil
         }

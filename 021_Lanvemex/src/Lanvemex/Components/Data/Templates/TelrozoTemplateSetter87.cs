@@ -33,7 +33,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefMeasurement measurementTableReference_0 = shapeData.Grading.TableMeasurement;                  // Referenz auf die Messtabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // The row is not part of the table until AddItem at the end of this block.
-            ITableItemRefMeasurement measurementTableLine_0 = measurementTableReference_0.CreateItem(measurementTableReference_0.GetNextFreeMainKey());                           // Neue Zeile in dieser Messtabelle anlegen.
+            ITableItemRefMeasurement measurementTableLine_0 = measurementTableReference_0.CreateItem();                           // Neue Zeile in dieser Messtabelle anlegen.
             // Because the tag is user-defined, the measurement name is taken from VariableName and
             // Identifier.
             measurementTableLine_0.IsUserDefinedTag = true;                                                                       // Namen des zu erstellenden Maßes wurde nicht aus der Tabellenreferenzierung in der Musterzeichnung übernommen, daher: Anlegen des notwendigen Schlüsselwerts.
@@ -47,7 +47,7 @@ namespace Lanvemex.Components.Data.Templates
             // The start value is zero.
             sizeSpecificMeasurement_0.LengthInCm = 0;                                                                                  // Wert der Anlage setzen.
             // The measurement row is added only after it has been completely filled in.
-            measurementTableReference_0.Add(measurementTableLine_0);                                                          // Fertige Zeile in Messtabelle S_R_MESS aufnehmen.
+            measurementTableReference_0.AddItem(measurementTableLine_0);                                                          // Fertige Zeile in Messtabelle S_R_MESS aufnehmen.
             #endregion Neue MESS-Zeile in Messtabelle S_R_MESS definieren
 
             // Formula rows go into the separate formula table.
@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Data.Templates
             #region Neue AUS-Zeile in Berechnungstabelle S_RE_AUS definieren
 
             // The row is filled in before AddItem adds it.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz0.CreateItem(formulaTableReferenz0.GetNextFreeMainKey());                                        // Neue Zeile in dieser Medingsliste anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz0.CreateItem();                                        // Neue Zeile in dieser Medingsliste anlegen.
             formulaTableLine_0.Description = "TELROZO_Laenge_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
             // ################################## Referenzen anlegen                                                                 // Zwischenüberschrift, ohne direkte Auswirkung auf die Datenstruktur!
@@ -81,7 +81,7 @@ namespace Lanvemex.Components.Data.Templates
             // The start value is zero.
             sizeSpecificMeasurement_1.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The length row is appended before the width row.
-            formulaTableReferenz0.Add(formulaTableLine_0);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz0.AddItem(formulaTableLine_0);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_RE_AUS definieren
             #endregion TELROZO_Berechnung_Länge 
 
@@ -93,7 +93,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefFormula formulaTableReferenz1 = shapeData.Grading.TableFormula;                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // This second formula row has its own variable name, TELROZO_Breite_ZD.
-            ITableItemRefFormula formulaTableLine_1 = formulaTableReferenz1.CreateItem(formulaTableReferenz1.GetNextFreeMainKey());                                        // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_1 = formulaTableReferenz1.CreateItem();                                        // Neue Zeile in dieser Berechnungstabelle anlegen.
             // The length and width rows must keep different variable names.
             formulaTableLine_1.Description = "TELROZO_Breite_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
@@ -129,7 +129,7 @@ namespace Lanvemex.Components.Data.Templates
             // The start value is zero.
             sizeSpecificMeasurement_2.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The width row is appended last.
-            formulaTableReferenz1.Add(formulaTableLine_1);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz1.AddItem(formulaTableLine_1);                                                                   // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_R_AUS definieren
             #endregion TELROZO_Berechnung_Breite
         }

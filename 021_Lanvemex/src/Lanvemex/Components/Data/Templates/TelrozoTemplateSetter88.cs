@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.Templates
             ITableRefFormula formulaTableReferenz = shapeData.Grading.TableFormula;                                // Referenz auf die Berchnungstabelle ermitteln (ggf. erstellen falls dieses im Schnitteil noch nicht vorhanden).
 
             // The row is filled in completely before AddItem.
-            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem(formulaTableReferenz.GetNextFreeMainKey());                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
+            ITableItemRefFormula formulaTableLine_0 = formulaTableReferenz.CreateItem();                                         // Neue Zeile in dieser Berechnungstabelle anlegen.
             // This variable name is distinct from TELROZO_Breite_ZD and from TELROZO_Breit2_ZD.
             formulaTableLine_0.Description = "TELROZO_Breit4_ZD";                                                                   // Namen des zu erstellenden Maßes setzen.
 
@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data.Templates
             // The start value is zero.
             sizeSpecificMeasurement_0.LengthInCm = 0;                                                                                 // Den Wert der Berchnung auf 0 setzen.
             // The row enters the table only with this call.
-            formulaTableReferenz.Add(formulaTableLine_0);                                                                    // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
+            formulaTableReferenz.AddItem(formulaTableLine_0);                                                                    // Fertige Zeile in Berechnungstabelle S_RE_AUS aufnehmen.
             #endregion Neue AUS-Zeile in Berechnungstabelle S_RE_AUS definieren
             #endregion Vorgehen für bestimmtes Musterteil
         }

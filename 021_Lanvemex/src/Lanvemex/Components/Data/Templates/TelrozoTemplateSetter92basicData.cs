@@ -45,7 +45,7 @@ namespace Lanvemex.Components.Data.Templates {
             item.AddSizeSpecificMeasurementOrFormulaData(size);
             // The item is passed back to AddItem after it has been filled, so the table receives
             // the finished entry with its key, template key and size.
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 39 BACK INITIAL
             item = basicData.CreateItem();
@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeA = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeA.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeA);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 41 BACK LANDED
             item = basicData.CreateItem();
@@ -68,7 +68,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeB = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeB.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeB);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 43 BACK HEIGHT
             item = basicData.CreateItem();
@@ -79,7 +79,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeC = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeC.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeC);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 45 PADLENGTH BACK
             item = basicData.CreateItem();
@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeD = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeD.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeD);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 47 PADLENGTH BACK INITIAL
             item = basicData.CreateItem();
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeE = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeE.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeE);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 49 PADLENGTH BACK LANDED
             item = basicData.CreateItem();
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeF = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeF.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeF);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 51 PADWIDTH_US
             item = basicData.CreateItem();
@@ -123,7 +123,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeG = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeG.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeG);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 53 PADLENGTH_US_PROJECTION
             item = basicData.CreateItem();
@@ -134,7 +134,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeH = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeH.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeH);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // US 55 PADANGLE_US
             item = basicData.CreateItem();
@@ -145,7 +145,7 @@ namespace Lanvemex.Components.Data.Templates {
             var sizeI = item.AddSize(new System.Guid("5993663e-902f-48b9-8e57-77dffb48ac06"));
             sizeI.ListItemIndex = 11;
             item.AddSizeSpecificMeasurementOrFormulaData(sizeI);
-            basicData.Add(item);
+            basicData.AddItem(item);
 
             // Get the custom meta data of the shape with the specified name. 
             // Create a new custom meta data item if it doesn't already exist for this shape.

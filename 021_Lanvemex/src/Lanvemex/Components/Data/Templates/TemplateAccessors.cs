@@ -58,7 +58,7 @@ namespace Lanvemex.Components.Data.Templates
 
         internal static ITableRefDimensioning GetDimensioningTable(IGradingData parms) => parms.TableDimensioning;
 
-        internal static void AddItem<T>(ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+        internal static void AddItem<T>(ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.AddItem(item);
     }
 
     internal static class MeasurementTableAccessor

@@ -12,7 +12,27 @@ namespace Lanvemex.Components.Data.Templates
     {
         internal static T NewItem<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
 
-        internal static bool AddItem<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase => table.Add(item);
+        /// <summary>
+        /// Adds the item; an item whose key the table holds already takes the table's free key, each
+        /// kind's own (as the table view model's new row takes it), as a template adds its items again.
+        /// </summary>
+        internal static bool AddItem<T>(this ITableRefBase<T> table, T item) where T : ITableItemRefBase
+        {
+            if (table.ContainsKey(item.Key))
+            {
+                switch (table)
+                {
+                    case ITableRefMeasurement measurements: item.Key = measurements.GetNextFreeMainKey(); break;
+                    case ITableRefFormula formulas: item.Key = formulas.GetNextFreeMainKey(); break;
+                    case ITableRefDimensioning dimensionings: item.Key = dimensionings.GetNextFreeMainKey(); break;
+                    case ITableRefGradingPoint gradingPoints: item.Key = gradingPoints.GetNextFreeMainKey(); break;
+                    case ITableRefFabricPiece fabricPieces: item.Key = fabricPieces.GetNextFreeMainKey(); break;
+                    case ITableRefShapeLine lines: item.Key = lines.GetFreeMainKey(); break;
+                    case ITableRefShapeMark marks: item.Key = marks.GetNextFreeKey(); break;
+                }
+            }
+            return table.Add(item);
+        }
 
         internal static T CreateTableItem<T>(this ITableRefBase<T> table) where T : ITableItemRefBase => table.CreateItem();
 
