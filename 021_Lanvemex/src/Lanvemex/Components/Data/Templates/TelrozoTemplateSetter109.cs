@@ -447,6 +447,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.SetS("GenericProperties", null);
                 tableItemRefShapeLine.SetS("GenericProperties2", "total_hida: 【飾り】");
                 tableRefShapeLine.AddItem(tableItemRefShapeLine);
+                shapeElement2.AddItem(tableItemRefShapeLine);
                 tableItemRefShapeLine = tableRefShapeLine.CreateItem();
                 tableItemRefShapeLine.ShapeCurveTypeForMainLine = ShapeCurveType.Z;
                 // The second line of the new shape is centred and hidden, with mark types 107 and
@@ -467,6 +468,7 @@ namespace Lanvemex.Components.Data.Templates {
                 tableItemRefShapeLine.SetS("GenericProperties", null);
                 tableItemRefShapeLine.SetS("GenericProperties2", "total_hida: 【飾り】");
                 tableRefShapeLine.AddItem(tableItemRefShapeLine);
+                shapeElement2.AddItem(tableItemRefShapeLine);
             } else {
                 // The else branch requires shapes keyed 46003 and 45995 to exist in this size.
                 // FirstOrDefault yields null when one is missing, and the member access on the
