@@ -74,11 +74,15 @@ namespace Lanvemex.Components.Business
         public IShapeImporter ShapeImporter { get; }
 
         /// <summary>
-        /// A new grading shape built from its template gets the marks of its grading points placed on
-        /// every single shape of every size.
+        /// A new grading shape built from its template gets every single shape of every size shaped
+        /// (its lines rasterized), as an import's pieces are, and the marks of its grading points placed.
         /// </summary>
         public void InitNewGradingShape(IShapeDataViewModel shapeDataViewModel)
         {
+            foreach (var singleShape in shapeDataViewModel.ShapeData.GetSingleShapesOfAllGroups())
+            {
+                SingleShapeBusiness.UpdateShapeLine(shapeDataViewModel.GetSingleShapeViewModel(singleShape), true, true, true, null);
+            }
             UpdateGradingPointMarksOfAllShapes(shapeDataViewModel);
         }
 
