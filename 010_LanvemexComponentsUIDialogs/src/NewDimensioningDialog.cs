@@ -17,6 +17,10 @@ namespace Lanvemex.Components.UI.Dialogs
         public NewDimensioningDialog()
         {
             this.InitializeComponent();
+            // The radio buttons show the view model's action; a checked one sets it.
+            NewMeasurementRadioButton.Checked += (sender, e) => viewModel.Action = NewDimensioningAction.NewMeasurement;
+            NewFormulaRadioButton.Checked += (sender, e) => viewModel.Action = NewDimensioningAction.NewFormula;
+            ExistingMeasurementRadioButton.Checked += (sender, e) => viewModel.Action = NewDimensioningAction.UseExistingMeasurement;
         }
 
         public void Init(ITableItemGradingPointViewModel startGradingPoint, ITableItemGradingPointViewModel endGradingPoint, bool isHorizontal, bool canDeleteExistingDimensioning)
