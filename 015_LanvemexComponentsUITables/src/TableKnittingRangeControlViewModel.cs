@@ -2,6 +2,8 @@ using Lanvemex.Components.Business;
 using Lanvemex.Components.Data;
 using Lanvemex.Components.Data.PatternData.Tables;
 using Lanvemex.Components.Infrastructure;
+using Lanvemex.Components.UI.ITelrozoViews;
+using Lanvemex.Components.UI.Services;
 using Lanvemex.Components.UI.BasicControls.Controls.DataGrid;
 using Lanvemex.Components.ViewModelFactory;
 using Lanvemex.ExtensionMethods;
@@ -10,36 +12,43 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Windows.Controls;
 
 namespace Lanvemex.Components.UI.Tables
 {
     /// <summary>
     /// The knitting range table of a shape: one grid over the grading data's knitting range
     /// items, with copy and paste of the selected rows; the controller hands it the view's grid.
-    /// The rows wrap the table's item view models, and their edits and pastes go through the
-    /// knitting range business.
+    /// The rows wrap the table's item view models, and their edits, pastes, additions and deletions
+    /// go through the knitting range business; the selected row is the active grading view's
+    /// selected knitting range.
     /// </summary>
     public class TableKnittingRangeControlViewModel : ViewModelBase
     {
         private readonly List<ITableItemRefBase> copiedItems = new List<ITableItemRefBase>();
+        private readonly IShapeDataViewModel shapeDataViewModel;
         private TableDataGridBase dataGrid;
 
         public TableKnittingRangeControlViewModel(IShapeDataViewModel shapeDataViewModel)
         {
+            this.shapeDataViewModel = shapeDataViewModel;
             this.TableKnittingRangeViewModel = shapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel;
             this.TableKnittingRangeViewModel.Items.AddCollectionChanged(this.OnTableKnittingRangeItemCollectionChanged);
             // Replays the items already in the table as one Add event, so every existing row gets
             // a wrapper before the grid binds.
             this.OnTableKnittingRangeItemCollectionChanged(null, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)this.TableKnittingRangeViewModel.Items));
 
+            this.AddItemCommand = new ActionRibbonCommand(this.OnAddItemCommandExecute) { LabelTranslationKey = "AddMainRowTableControlContextMenu" };
             this.CopyItemCommand = new ActionCommand(this.OnCopyItemCommandExecute, obj => this.DataGrid != null && this.DataGrid.SelectedItems.Count > 0);
             this.PasteItemCommand = new ActionCommand(this.OnPasteItemCommandExecute, obj => this.copiedItems.Count > 0 && this.DataGrid != null && this.DataGrid.SelectedItems.Count > 0);
         }
 
+        public ActionRibbonCommand AddItemCommand { get; }
+
         public ActionCommand CopyItemCommand { get; }
 
         /// <summary>
-        /// The view's grid; taking it sets its columns and rows.
+        /// The view's grid; taking it sets its columns, rows, delete and selection.
         /// </summary>
         public TableDataGridBase DataGrid
         {
@@ -50,7 +59,9 @@ namespace Lanvemex.Components.UI.Tables
                 if (value != null)
                 {
                     value.ColumnsSource = CreateColumns();
-                    value.ItemsSource = new ReadOnlyObservableCollection<TableItemKnittingRangeWrapperViewModel>(this.KnittingRangeItems);
+                    value.ItemsSource = this.KnittingRangeItems;
+                    value.DeleteItemsFunction = this.DeleteItems;
+                    value.SelectedCellsChanged += this.OnDataGridSelectedCellsChanged;
                 }
             }
         }
@@ -116,6 +127,44 @@ namespace Lanvemex.Components.UI.Tables
                     ColumnProperties = { TranslationKey = "SingleShapeViewModel_Touren" }
                 }
             };
+        }
+
+        private void OnAddItemCommandExecute()
+        {
+            using (new TransactionUnit(TransactionId.Table_KnittingRangeType_ItemAdd))
+            {
+                DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.AddKnittingRangeItem(this.shapeDataViewModel);
+            }
+        }
+
+        /// <summary>
+        /// The grid's delete: the deleted rows' knitting ranges are removed through the business,
+        /// and the rows follow the table.
+        /// </summary>
+        private bool DeleteItems(IList items)
+        {
+            using (new TransactionUnit(TransactionId.Table_KnittingRangeType_ItemRemoved))
+            {
+                foreach (var item in items.OfType<TableItemKnittingRangeWrapperViewModel>().ToList())
+                {
+                    DependencyInjectionFactory.GetInstance<IShaping>().KnittingRangeBusiness.RemoveKnittingRangeItem(item.ItemViewModel);
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// The row of the selected cells becomes the active grading view's selected knitting range,
+        /// the one its new knitting range tool places.
+        /// </summary>
+        private void OnDataGridSelectedCellsChanged(object sender, SelectedCellsChangedEventArgs e)
+        {
+            if (this.DataGrid.SelectedCells.FirstOrDefault().Item is TableItemKnittingRangeWrapperViewModel row
+                && DependencyInjectionFactory.GetInstance<IApplicationService>().ViewManagerService.CurrentActiveView is IGradingView gradingView)
+            {
+                gradingView.SelectedKnittingRangeKey = row.ItemViewModel.Key;
+            }
         }
 
         private void OnCopyItemCommandExecute()
