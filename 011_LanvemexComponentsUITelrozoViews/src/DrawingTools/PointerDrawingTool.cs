@@ -3,6 +3,7 @@ using System.Windows.Input;
 using Lanvemex.Components.UI.TelrozoViews.Common.Actions;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts;
 using Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals;
+using Lanvemex.Components.UI.TelrozoViews.Common.Helpers;
 using Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.DimensionEditor;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts;
@@ -12,8 +13,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 {
     /// <summary>
     /// The grading view's default tool (TelrozoDrawingToolKind.None): the arrow that highlights every
-    /// part under the mouse, drags the movable part pressed on with its move action and opens the
-    /// editor of a grading dimension.
+    /// part under the mouse, drags the movable part pressed on with its move action, builds the
+    /// right-click menu of the part and opens the editor of a grading dimension.
     /// </summary>
     internal class PointerDrawingTool : DrawingToolBase
     {
@@ -98,6 +99,35 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
         {
             base.Reset();
             this.moveAction = null;
+        }
+
+        /// <summary>
+        /// The menu of the part right-clicked: marks, grading dimensions, knitting ranges, optional
+        /// elements and point groups have their own; any other part lists its commands in order.
+        /// </summary>
+        internal override void CreateContextMenu(ActiproSoftware.Windows.Controls.Ribbon.Controls.ContextMenu contextMenu, DrawingVisualBase drawingVisualBase)
+        {
+            switch (drawingVisualBase)
+            {
+                case ShapeMarkBase shapeMark:
+                    ContextMenuHelper.CreateShapeMarkPointedContextMenu(contextMenu, shapeMark);
+                    break;
+                case GradingDimension gradingDimension:
+                    ContextMenuHelper.CreateDimensionedContextMenu(contextMenu, gradingDimension);
+                    break;
+                case KnittingRangePlacement knittingRangePlacement:
+                    ContextMenuHelper.CreateKnittingRangeContextMenu(contextMenu, knittingRangePlacement);
+                    break;
+                case AdditionalShapeElementBase additionalShapeElementBase:
+                    ContextMenuHelper.CreateOptionalShapeElementedContextMenu(contextMenu, additionalShapeElementBase);
+                    break;
+                case GradingPointsGroup gradingPointsGroup:
+                    ContextMenuHelper.CreateGradingPointsGroupContextMenu(contextMenu, gradingPointsGroup);
+                    break;
+                case DrawingVisualViewModeled drawingVisualViewModeled:
+                    ContextMenuHelper.CreateContextMenuOfActionRibbonCommands(contextMenu, drawingVisualViewModeled.SingleShapePartViewModel.ActionRibbonCommands);
+                    break;
+            }
         }
 
         /// <summary>

@@ -457,8 +457,9 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             });
 
             AddActionRibbonCommandToContextMenu(menu, null); // Adds separator
-            // The fabric piece properties command comes last, after its own separator.
+            // The fabric piece properties and combine commands come last, after their own separator.
             AddActionRibbonCommandToContextMenu(menu, singleShapeViewModel.TelrozoFabricPieceViewModel.ShowFabricPiecePropertiesDialogCommand);
+            AddActionRibbonCommandToContextMenu(menu, singleShapeViewModel.TelrozoFabricPieceViewModel.CombineFabricPieceCommand);
             #endregion
         }
         #endregion
