@@ -202,6 +202,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
         private void EndAction(ITelrozoGradingPoint clickedGradingPoint, Point uiPosition)
         {
             // The combination runs in one transaction, so it forms one undoable step.
+            DependencyInjectionFactory.GetInstance<ITransactionManager>().IsUndoRedoDisabled = false;
             using (new TransactionUnit(TransactionId.TMG_FabricPiece_CombineFabricPieces))
             {
                 TelrozoViewViewModelBase.Shaping.FabricPieceBusiness.CombineFabricPieces(

@@ -99,6 +99,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
     private void EndAction(ITelrozoGradingPoint clickedGradingPoint)
     {
+      DependencyInjectionFactory.GetInstance<ITransactionManager>().IsUndoRedoDisabled = false;
       using (new TransactionUnit(TransactionId.GradingPoint_JoinGradingPoints, true))
       {
         DependencyInjectionFactory.GetInstance<IShaping>().GradingPointBusiness.JoinGradingPoints(StartGradingPoint.TableItemGradingPointViewModel, clickedGradingPoint.TableItemGradingPointViewModel, isHorizontal, true);

@@ -119,6 +119,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
     private void EndAction(ITelrozoGradingPoint clickedGradingPoint)
     {
+      DependencyInjectionFactory.GetInstance<ITransactionManager>().IsUndoRedoDisabled = false;
       using (new TransactionUnit(TransactionId.GradingPoint_MirrorGradingPointOnGradingPointAxis, true))
       {
         // The flag passed here is the negation of IsHorizontal, which matches the swapped cursor

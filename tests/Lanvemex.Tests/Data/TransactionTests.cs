@@ -103,6 +103,20 @@ namespace Lanvemex.Tests.Data
             Assert.Equal(1, client.Value);
         }
 
+        // Join, mirror on an axis and combine turn undo off between their clicks: no transaction
+        // starts then, so they turn it on again before their business call's unit.
+        [Fact]
+        public void ATransactionStartsOnlyWhileUndoIsOn()
+        {
+            var manager = NewManager();
+            manager.IsUndoRedoDisabled = true;
+            var started = manager.StartTransaction(TransactionId.GradingPoint_JoinGradingPoints);
+            manager.IsUndoRedoDisabled = false;
+            Assert.False(started);
+            using (new TransactionUnit(TransactionId.GradingPoint_JoinGradingPoints))
+                Assert.True(manager.IsTransactionOpened);
+        }
+
         // The merged transaction marks the manager for the scope's length only.
         [Fact]
         public void AMergedTransactionMergesForItsScopeOnly()
