@@ -46,5 +46,13 @@ namespace Lanvemex.Components.UI.Dialogs
             // model.
             InitViewModel();
         }
+
+        /// <summary>
+        /// A double click on a template confirms it, as OK does.
+        /// </summary>
+        private void OnTemplateDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            goreTemplateViewModel.OnTemplateDoubleClick();
+        }
     }
 }
