@@ -132,6 +132,8 @@ namespace Vision.Tables
 					// with it, the file's entry is added again under the same key.
 					if (replaceEntries || !ContainsKey(item.Key))
 					{
+						// A row read from a file or template is the table's own: user-defined, so it is written again.
+						((ITableItem)item).SetCustom(true);
 						InitializeItem(item);
 					}
 				}

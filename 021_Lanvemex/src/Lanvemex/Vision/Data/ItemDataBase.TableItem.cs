@@ -48,7 +48,7 @@ namespace Lanvemex.Vision.Data
         }
 
         /// <summary>
-        /// Returns whether the item was defined by the user (<see cref="SetCustom"/>).
+        /// Returns whether the item was defined by the user: set into its table or read into it (<see cref="SetCustom"/>).
         /// </summary>
         public bool IsUserDefined()
         {

@@ -290,6 +290,9 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
             // The change type must be decided before anything is stored, because afterwards the
             // key is always present.
             var tableChangeType = ContainsKey(value.Key) ? TableChangeType.ItemModified : TableChangeType.ItemAdded;
+            // A row set here is one the user adds or changes: it is user-defined, so a shape or
+            // knitting element writes it (the stored row too, on the change-set path below).
+            ((ITableItem)value).SetCustom(true);
 
             var transaction = TransactionManager.Instance.Current;
             if (transaction != null && transaction.IsOpened)
@@ -406,6 +409,7 @@ namespace Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal
                 // UpdateName and AcceptChanges act on the stored instance, which is separate from
                 // value except on the change-set path.
                 _items[value.Key].AcceptChanges();
+                _items[value.Key].SetCustom(true);
             }
 
             ((ITableItem)value).AcceptChanges();
