@@ -107,9 +107,10 @@ namespace Vision.Tables
 				FileReport.AddError(node.Name.LocalName, node.Name.LocalName, ErrorType.Error, true);
 				return false;
 			}
+			// The rows are read in the one version the table base writes them in (2, TableBaseKto.Save).
 			// An unknown version is reported as an error, but true is still returned and no items
 			// are read, so the caller sees success with an empty load.
-			if (version.Value != 0)
+			if (version.Value != 2)
 			{
 				FileReport.AddError(node.Name.LocalName, App.vision_FED_FED_EDS_TableXmlDataFileOpenOrSaveFailed60746, ErrorType.Error, true);
 				return true;
