@@ -30,7 +30,8 @@ namespace Lanvemex.Tests.PatternStore
         }
 
         // A saved shape's own tables (colour, plating colour, yarn to colour) go to the table set's file beside the shape
-        // file, which the open reads back first; a set whose tables write no item leaves no file, so the open goes on.
+        // file, which the open reads back first; a set whose tables write no item leaves no file, not even the one an
+        // earlier open left in the working folder (its deleted rows would come back), so the open goes on.
         [Fact]
         public void ASetWhoseTablesWriteNoItemLeavesNoFileAndTheShapesOpenGoesOn()
         {
@@ -39,6 +40,7 @@ namespace Lanvemex.Tests.PatternStore
             ITableData tables = DependencyInjectionFactory.GetInstance<ITableData>();
             string folder = Path.Combine(Path.GetTempPath(), "TableDataStoreTests" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + "table_w.xhtm", "<table_w schema=\"2\"><d0 d2=\"Color\" v=\"2\" /></table_w>");
             try
             {
                 tables.GetType().GetMethod("SaveExternalTables").Invoke(tables, new object[] { schema, folder });

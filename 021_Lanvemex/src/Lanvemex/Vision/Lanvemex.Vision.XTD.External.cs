@@ -20,13 +20,18 @@ namespace Lanvemex.Vision
 
         /// <summary>
         /// Writes the external tables to the temporary file in the working directory when one of
-        /// them writes an item, as a table set without a table doesn't load.
+        /// them writes an item, as a table set without a table doesn't load; else removes the file
+        /// an earlier open or save left there, so the rows deleted since don't come back.
         /// </summary>
         public void SaveExternalTables(IStorageSchema schema, string workingDirectory)
         {
             if (this.Save(schema, new XElement(ResourcesXhtm.table_w)).HasElements)
             {
                 this.SaveTemporary(schema, workingDirectory);
+            }
+            else
+            {
+                File.Delete(workingDirectory + this.SP);
             }
         }
 
