@@ -214,12 +214,11 @@ namespace A
                         targetNode.SetEnumAttributeValue(NodeName.t3, isOrigin);
                     }
 
-                    // Each dependency is inserted at the front of the node, so the saved order is
-                    // the reverse of the list order. Loading appends in document order, so a save
-                    // and load round trip reverses the dependency list.
+                    // The dependencies are written in list order, which loading appends them in,
+                    // so the shaping applies them in the same order after a save and an open.
                     foreach (NJD dependency in dependencies)
                     {
-                        targetNode.AddFirst(dependency.Save(schema, new XElement(NodeName.n0.ToString())));
+                        targetNode.Add(dependency.Save(schema, new XElement(NodeName.n0.ToString())));
                     }
 
                     break;
