@@ -958,12 +958,12 @@ namespace Lanvemex.Vision
 				targetNode.SetAttribute(XmlNames.k5, this.subType);
 				targetNode.Add(this.stateData.Save(schema, new XElement(XmlNames.n0.ToString())));
 				targetNode.Add(this.metaData.Save(schema, new XElement(XmlNames.n1.ToString())));
-				// The tables node is omitted when no table holds an item, as a table set without a
-				// table doesn't load. Load then keeps the tables created in the constructor.
-				if (this.Tables.Tables.Length != 0 || this.Tables.TablesRef.Any(table => table.Count > 0))
+				// The tables node is omitted when it holds no table, as a table set without a table
+				// doesn't load. Load then keeps the tables created in the constructor.
+				if (this.Tables.Tables.Length != 0 || this.Tables.TablesRef.Length != 0)
 				{
 					XElement xelement = this.tables.Save(schema, new XElement(XmlNames.n3.ToString()));
-					if (xelement != null)
+					if (xelement.HasElements)
 					{
 						targetNode.Add(xelement);
 					}

@@ -735,10 +735,11 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
 
             targetNode.Add(_metaData.Save(schema, new XElement(PEKey.n0.ToString())));
             targetNode.Add(_stateData.Save(schema, new XElement(PEKey.n2.ToString())));
-            // The tables are written when one holds an item, as a table set without a table doesn't load.
-            if (_tableData.Tables.Length != 0 || _tableData.TablesRef.Any(table => table.Count > 0))
+            // The tables are added when they hold a table, as a table set without a table doesn't load.
+            var tables = _tableData.Save(schema, new XElement(PEKey.n3.ToString()));
+            if (tables.HasElements)
             {
-                targetNode.Add(_tableData.Save(schema, new XElement(PEKey.n3.ToString())));
+                targetNode.Add(tables);
             }
 
             // The floating form node is written only if a center exists.

@@ -100,10 +100,11 @@ namespace Lanvemex.Vision.Data.PatternData.Grading
 						// returns null, and any other mode throws.
 						targetNode.SetAttributeValue(nameof(GradingData.SelectedShapeSizeId), SelectedShapeSizeId);
 
-						// The tables are written when one holds an item, as a table set without a table doesn't load.
-						if (Tables.Tables.Length != 0 || Array.Exists(Tables.TablesRef, table => table.Count > 0))
+						// The tables are added when they hold a table, as a table set without a table doesn't load.
+						var tables = Tables.Save(schema, new XElement(XName.Get(GradingDataMember.Tables.ToString())));
+						if (tables.HasElements)
 						{
-							targetNode.Add(Tables.Save(schema, new XElement(XName.Get(GradingDataMember.Tables.ToString()))));
+							targetNode.Add(tables);
 						}
 						targetNode.Add(GradingProperties.Save(schema, new XElement(XName.Get(GradingDataMember.GradingProperties.ToString()))));
 						targetNode.Add(GradingDefinition.Save(schema, new XElement(XName.Get(GradingDataMember.GradingDefinition.ToString()))));
