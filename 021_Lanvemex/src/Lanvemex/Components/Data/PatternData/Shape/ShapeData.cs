@@ -1192,7 +1192,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 if (_tableData.ExternalTables.Length != 0) { _tableData.SaveExternalTables(schema, workingDirectory); }
                 SaveGradientFile(workingDirectory);
                 // The pattern elements are saved in parallel, so each one writes to its own file
-                // in the folder.
+                // in the folder. The element files an earlier open or save left there are deleted
+                // first, so elements removed since are not zipped again and loaded back.
+                foreach (var file in Directory.GetFiles(workingDirectory, "*.data")) { File.Delete(file); }
                 _ = Parallel.ForEach(_patternElements, parameters => parameters.Value.SaveTemporary(schema, workingDirectory));
             }
         }
