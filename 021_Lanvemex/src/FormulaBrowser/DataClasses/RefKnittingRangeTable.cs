@@ -58,8 +58,9 @@ namespace FormulaBrowser.DataClasses
 		}
 
 		/// <summary>
-		/// Main keys 0 to 1023 are probed with sub key 0. The first main key without a sub key 0
-		/// entry counts as free, even if it has other sub keys.
+		/// Main keys 0 to 1023 are probed with sub key 0, in the knitting range key layout that its
+		/// rows read (main * 100 + sub). The first main key without a sub key 0 entry counts as
+		/// free, even if it has other sub keys.
 		/// </summary>
 		public Key16 GetNextFreeMainKey()
 		{
@@ -67,7 +68,7 @@ namespace FormulaBrowser.DataClasses
 
 			for (ushort i = 0; i < 1024; i += 1)
 			{
-				if (this.ContainsKey(result = result.CreateKey16FromMainAndSubKey(i, 0)))
+				if (this.ContainsKey(result = result.CreateKnittingRangeKey(i, 0)))
 				{
 					continue;
 				}

@@ -55,7 +55,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Gets the key with the given main and sub number (the knitting range table's keys).
+        /// Gets the key with the given main and sub number.
         /// </summary>
         public static Key16 CreateKey16FromMainAndSubKey(this Key16 key, ushort mainNumber, ushort subNumber)
         {
