@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Globalization;
 using System.Xml.Linq;
 using Lanvemex.Vision.Data;
@@ -9,8 +8,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// The table item base that the yarn to colour assignment item (YarnToColorAssignmentTable)
     /// derives from, written on the tree's table item base <see cref="ItemDataBase"/>: its table
     /// version (the storage schema's entry of its table kind; t0 is version 1), the mark of an
-    /// unsaved change, the version it writes as a child attribute and reads back, and the colour
-    /// entries of its "b" child elements, kept as read.
+    /// unsaved change and the version it writes as a child attribute and reads back.
     /// </summary>
     internal abstract class Table : ItemDataBase
     {
@@ -20,9 +18,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             None = 0,
             t0 = 1,
         }
-
-        /// <summary>The colour entries read from the item's child elements.</summary>
-        protected HashSet<XElement> colors = new HashSet<XElement>();
 
         /// <summary>The schema entry the item's version is looked up under: its table kind.</summary>
         protected TableKind TableVersion => this.Kind;
@@ -38,13 +33,6 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         {
             int? version = (int?)node.Attribute(AttributeIO.ChildVersionName);
             return version.HasValue ? (Version)version.Value : (Version?)null;
-        }
-
-        public override ITableItemBaseRw LanvemexClone()
-        {
-            var clone = (Table)base.LanvemexClone();
-            clone.colors = new HashSet<XElement>(this.colors);
-            return clone;
         }
     }
 

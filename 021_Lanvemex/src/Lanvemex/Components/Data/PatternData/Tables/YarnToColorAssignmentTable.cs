@@ -112,6 +112,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                 // Written after the table's own attributes so that the child version sits on the
                 // same node.
                 targetNode.Add(AttributeIO.SerializeChildVersion(this, schema, Vx.v.ToString()));
+                // The item base (key, description, flags) goes into a "b" child, which Load hands back.
+                targetNode.Add(base.Save(schema, new XElement(Vx.b.ToString())));
                 return targetNode;
             }
             return null;
@@ -176,10 +178,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
                                 switch (child)
                                 {
                                     case Vx.b:
-                                        // A colour child that the colour list refuses aborts the
-                                        // whole load with false, unlike the other problems, which
-                                        // only warn.
-                                        if (!colors.Add(childNode))
+                                        // An item base part that the base refuses aborts the whole
+                                        // load with false, unlike the other problems, which only
+                                        // warn.
+                                        if (!base.Load(childNode))
                                             return false;
                                         break;
                                     default:
