@@ -346,12 +346,19 @@ namespace Lanvemex.Components.UI.UserControls
 
                 // The table key matches the ItemKey "1" given to the pattern stitch length in
                 // CreateTelrozoControlTypePattern. Body, sleeve and collar use keys 2, 3, 5 and 4 in
-                // the same way.
+                // the same way. The row is added where no stitch density template gave the shape one.
                 ITableItemRefStitchDensity maxStitchDensityItem =
-                    this.ShapeData.Grading.TableStitchDensity[new Key16(1)];
+                    this.ShapeData.Grading.TableStitchDensity[new Key16(1)] ??
+                    this.ShapeData.Grading.TableStitchDensity.CreateItem(new Key16(1));
 
                 maxStitchDensityItem.Needles = controlTypePattern.TelrozoStitchLength.StitchDensityWidth;
                 maxStitchDensityItem.Rows = controlTypePattern.TelrozoStitchLength.StitchDensityHeight;
+
+                // The template's fabric pieces are knitted in the pattern stitch density.
+                foreach (ITableItemRefFabricPiece fabricPiece in this.ShapeData.Grading.TableFabricPiece)
+                {
+                    fabricPiece.StitchDensityPatternKey = maxStitchDensityItem.Key;
+                }
             }
 
             if (controlTypeStartBody != null)
