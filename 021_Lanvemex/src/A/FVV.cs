@@ -105,9 +105,19 @@ namespace A
 
 		public ITableItemRefShapeLine ShapeLine => LineItem;
 
-		/// <summary>The line's steppings in the raster, as they are added.</summary>
-		public List<Position<int>> RasterSteppings { get; } = new List<Position<int>>();
-
-		IEnumerable<Position<int>> IRasterizeShapeLine.RasterSteppings => RasterSteppings;
+		/// <summary>
+		/// The line's steppings in the raster, from its width and height as the rasterizing leaves
+		/// them: the rasterized shape line's rule (RasterizeAndTransfer, collecting only), given them
+		/// as its size.
+		/// </summary>
+		public IEnumerable<Position<int>> RasterSteppings
+		{
+			get
+			{
+				var line = new RasterizeShapeLine(new OperationData(new OperationView(false, null), TransferMode.None, false, null), null, LineItem, Key) { WidthInPixels = Width, HeightInPixels = Height };
+				line.RasterizeAndTransfer(new ConverterShapeLine(ConverterMode.Simple, ConverterDirection.Forward, StartPoint));
+				return line.RasterSteppings;
+			}
+		}
 	}
 }
