@@ -95,11 +95,13 @@ namespace Lanvemex.Components.Business
         }
 
         /// <summary>
-        /// After loading, the shape points (cm) are converted to stitch points: the single shape
-        /// business places the grading point marks of every single shape of every size again.
+        /// After loading, the shape points (cm) are converted to stitch points: every single shape
+        /// of every size is shaped (its lines follow in stitches and are rasterized), and the single
+        /// shape business places its grading point marks again.
         /// </summary>
         public void FileConversion(IShapeDataViewModel shapeDataViewModel)
         {
+            UpdateFabricPiecesSizeShapeKnittingForStitchDensity(shapeDataViewModel);
             UpdateGradingPointMarksOfAllShapes(shapeDataViewModel);
         }
 
