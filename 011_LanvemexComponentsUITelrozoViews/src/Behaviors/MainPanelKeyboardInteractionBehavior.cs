@@ -23,8 +23,9 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 
 			AssociatedObject.PreviewKeyDown += AssociatedObjectOnPreviewKeyDown;
 			AssociatedObject.PreviewKeyUp += AssociatedObjectOnPreviewKeyUp;
-			// Focus is taken on attach so the preview key events reach this panel.
-			AssociatedObject.Focus();
+			// Focus is taken once the panel is loaded (attached, it can't take it yet) so the
+			// preview key events reach this panel.
+			AssociatedObject.Loaded += AssociatedObjectOnLoaded;
 		}
 
 		public override void DetachEvents()
@@ -33,6 +34,12 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 
 			AssociatedObject.PreviewKeyDown -= AssociatedObjectOnPreviewKeyDown;
 			AssociatedObject.PreviewKeyUp -= AssociatedObjectOnPreviewKeyUp;
+			AssociatedObject.Loaded -= AssociatedObjectOnLoaded;
+		}
+
+		private void AssociatedObjectOnLoaded(object sender, RoutedEventArgs routedEventArgs)
+		{
+			AssociatedObject.Focus();
 		}
 
 		private void AssociatedObjectOnPreviewKeyDown(object sender, KeyEventArgs keyEventArgs)

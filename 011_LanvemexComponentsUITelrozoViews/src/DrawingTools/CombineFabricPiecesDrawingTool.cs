@@ -106,17 +106,14 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
             if (EndGradingPoint2 == null)
             {
-                // Used when neither Canvas ancestor exists; the position from the second Canvas up
-                // is passed on to the combine call.
+                // Used when no Canvas ancestor exists; the position on the first Canvas up, the grading
+                // view's items canvas that places each piece at its grading view position, is passed
+                // on to the combine call.
                 var uiPointerPositionRelativeToScreen = new Point(100, 100);
                 var ancestor = ActiproSoftware.Windows.Media.VisualTreeHelperExtended.GetAncestor(telrozoSingleShapeVisualHost, typeof(Canvas));
-                if (ancestor != null)
+                if (ancestor is IInputElement)
                 {
-                    var ancestor1 = ActiproSoftware.Windows.Media.VisualTreeHelperExtended.GetAncestor(ancestor, typeof(Canvas));
-                    if (ancestor1 is IInputElement)
-                    {
-                        uiPointerPositionRelativeToScreen = mouseButtonEventArgs.GetPosition(ancestor1 as IInputElement);
-                    }
+                    uiPointerPositionRelativeToScreen = mouseButtonEventArgs.GetPosition(ancestor as IInputElement);
                 }
 
                 EndAction(clickedGradingPoint, uiPointerPositionRelativeToScreen);

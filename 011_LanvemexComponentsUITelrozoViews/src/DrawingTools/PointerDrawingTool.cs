@@ -24,6 +24,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
         private Point lastMousePosition;
 
+        private Point pressMousePosition;
+
         #endregion
 
         #region Constructors
@@ -46,11 +48,12 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
         }
 
         /// <summary>
-        /// A press on a movable part starts its move action in this panel; a press anywhere else
-        /// starts nothing.
+        /// A press selects the part under the mouse alone (none clears the parts' selection), and on
+        /// a movable part starts its move action in this panel.
         /// </summary>
         internal override void OnMouseLeftButtonDown(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseButtonEventArgs mouseButtonEventArgs)
         {
+            this.SelectPart((telrozoSingleShapeVisualHost.DrawingVisualUnderMouse as DrawingVisualViewModeled)?.SingleShapePartViewModel);
             this.moveAction = CreateMoveAction(telrozoSingleShapeVisualHost, telrozoSingleShapeVisualHost.DrawingVisualUnderMouse);
             if (this.moveAction == null)
             {
@@ -60,6 +63,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
             this.IsActive = true;
             this.CurrentActionedTelrozoSingleShapeVisualHost = telrozoSingleShapeVisualHost;
             this.lastMousePosition = mouseButtonEventArgs.GetPosition(telrozoSingleShapeVisualHost);
+            this.pressMousePosition = this.lastMousePosition;
         }
 
         /// <summary>
@@ -82,7 +86,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
         /// <summary>
         /// Releasing the button in the panel of the running move completes it, which commits the
-        /// move, and ends the action.
+        /// move, and ends the action; released where it was pressed, the click only selected.
         /// </summary>
         internal override void OnMouseLeftButtonUp(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseButtonEventArgs e)
         {
@@ -91,7 +95,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
                 return;
             }
 
-            this.moveAction.MoveCompleted();
+            if (e.GetPosition(telrozoSingleShapeVisualHost) != this.pressMousePosition)
+            {
+                this.moveAction.MoveCompleted();
+            }
+
             this.Reset();
         }
 
@@ -126,6 +134,45 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
                     break;
                 case DrawingVisualViewModeled drawingVisualViewModeled:
                     ContextMenuHelper.CreateContextMenuOfActionRibbonCommands(contextMenu, drawingVisualViewModeled.SingleShapePartViewModel.ActionRibbonCommands);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Clears the parts' selection, then puts the part's view model into the selection service's
+        /// list for its kind, which the single shapes mirror into their visual hosts.
+        /// </summary>
+        private void SelectPart(SingleShapePartViewModel singleShapePartViewModel)
+        {
+            this.TelrozoViewViewModelBase.ClearSingleShapePartSelection();
+            switch (singleShapePartViewModel)
+            {
+                case MainShapeLineViewModel mainShapeLine:
+                    this.TelrozoSelectionService.SelectedShapeLineViewModels.SelectedItems = new[] { mainShapeLine.TableItemShapeLineViewModel };
+                    break;
+                case MainShapeLinePointViewModel mainShapeLinePoint:
+                    this.TelrozoSelectionService.SelectedShapeLinePointViewModels.SelectedItems = new[] { mainShapeLinePoint.TableItemShapeLineViewModel };
+                    break;
+                case FreeShapeMarkViewModel freeShapeMark:
+                    this.TelrozoSelectionService.SelectedFreeShapeMarkViewModels.SelectedItems = new[] { freeShapeMark.TableItemShapeMarkViewModel };
+                    break;
+                case LineDependentShapeMarkViewModel lineDependentShapeMark:
+                    this.TelrozoSelectionService.SelectedLineDependentShapeMarkViewModels.SelectedItems = new[] { lineDependentShapeMark.TableItemShapeMarkViewModel };
+                    break;
+                case GradingDimensionViewModel gradingDimension:
+                    this.TelrozoSelectionService.SelectedConcreteDimensioningViewModels.SelectedItems = new[] { gradingDimension.ConcreteDimensioningViewModel };
+                    break;
+                case ControlDimensionViewModel controlDimension:
+                    this.TelrozoSelectionService.SelectedControlDimensioningViewModels.SelectedItems = new[] { controlDimension.TableItemControlDimensioningViewModel };
+                    break;
+                case GradingPointsGroupViewModel gradingPointsGroup:
+                    this.TelrozoSelectionService.SelectedGradingPointsGroupsViewModels.SelectedItems = new[] { gradingPointsGroup.TableItemGradingPointGroupingViewModel };
+                    break;
+                case KnittingRangePlacementViewModel knittingRangePlacement:
+                    this.TelrozoSelectionService.SelectedKnittingRangePlacementDataViewModels.SelectedItems = new[] { knittingRangePlacement.KnittingRangePlacementDataViewModel };
+                    break;
+                case OptionalShapeElementViewModel optionalShapeElement:
+                    this.TelrozoSelectionService.SelectedShapeElementViewModels.SelectedItems = new[] { optionalShapeElement.ShapeElementViewModel };
                     break;
             }
         }

@@ -1,15 +1,18 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Lanvemex.Components.Infrastructure.Selectable;
 using Lanvemex.Components.UI.CommonResources.AdornerElements;
+using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
 {
     /// <summary>
     /// Rubber band selection for the mixed items of a <see cref="Canvas"/>: while active, a left
-    /// press on the free canvas starts a rectangle that follows the mouse, and every child whose
-    /// <see cref="ISelectable"/> data context the rectangle touches is selected, the others not.
+    /// press on the free canvas starts a rectangle that follows the mouse, and the children whose
+    /// <see cref="ISelectable"/> data context the rectangle touches become the canvas view model's
+    /// mixed item selection.
     /// The outline keeps one screen unit at every zoom.
     /// </summary>
     public class MixedItemSelectionAdorner : RubberBandAdorner
@@ -59,6 +62,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
 
         protected override void SelectItems(Rect band)
         {
+            var touchedItems = new List<ISelectable>();
             foreach (UIElement child in canvas.Children)
             {
                 if (!(child is FrameworkElement element) || !(element.DataContext is ISelectable selectable) || !element.IsVisible)
@@ -66,8 +70,12 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
                     continue;
                 }
                 Rect bounds = element.TransformToAncestor(canvas).TransformBounds(new Rect(element.RenderSize));
-                selectable.IsSelected = bounds.IntersectsWith(band);
+                if (bounds.IntersectsWith(band))
+                {
+                    touchedItems.Add(selectable);
+                }
             }
+            (canvas.DataContext as TelrozoViewViewModelBase)?.MixedItemSelectionService.SelectItems(touchedItems);
         }
     }
 }

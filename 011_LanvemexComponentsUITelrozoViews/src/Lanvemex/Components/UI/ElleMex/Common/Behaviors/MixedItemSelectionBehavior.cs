@@ -1,11 +1,14 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
+using Lanvemex.Components.Infrastructure.Selectable;
 using Lanvemex.Components.UI.ElleMex.Common.Extensions;
 using Lanvemex.Components.UI.TelrozoViews.Common.Extensions;
+using Lanvemex.Components.UI.TelrozoViews.Common.ViewModels;
 using Lanvemex.Components.UI.WindowBase.BaseClasses.BehaviorBase;
 
 namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
@@ -62,8 +65,14 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
             // The adorner gets the zoom value current at this moment. Later changes reach it
             // through PropertyChangedCallback.
             mixedItemAdorner = new MixedItemSelectionAdorner(AssociatedObject, Zoom);
-            // The canvas needs an AdornerLayer above it. GetAdornerLayer returns null otherwise,
-            // and Add would throw.
+            // The canvas of an items panel is attached before it stands in the view, so the
+            // AdornerLayer above it is looked up on its first load.
+            AssociatedObject.Loaded += AssociatedObjectOnLoaded;
+        }
+
+        private void AssociatedObjectOnLoaded(object sender, RoutedEventArgs routedEventArgs)
+        {
+            AssociatedObject.Loaded -= AssociatedObjectOnLoaded;
             currentAdornerLayer = AdornerLayer.GetAdornerLayer(AssociatedObject);
 
             currentAdornerLayer.Add(mixedItemAdorner);
@@ -85,16 +94,31 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
         public override void DetachEvents()
         {
             base.DetachEvents();
-            // Removes the adorner added in Initialize, using the layer captured there. This
-            // assumes Initialize has run.
+            // Removes the adorner added on the first load, using the layer captured there. This
+            // assumes the canvas has loaded.
             currentAdornerLayer.Remove(this.mixedItemAdorner);
         }
 
         #endregion
 
         #region Private Methods
+        /// <summary>
+        /// A click selects the item under the mouse alone in the view model's mixed item selection;
+        /// a click on the free canvas clears it and the selection of the single shapes' parts.
+        /// </summary>
         private void AssociatedObjectOnMouseLeftButtonDown(object sender, MouseButtonEventArgs mouseButtonEventArgs )
         {
+            if (!(AssociatedObject.DataContext is TelrozoViewViewModelBase viewModel)) {
+                return;
+            }
+
+            if (AssociatedObject.Children.OfType<FrameworkElement>().FirstOrDefault(item => item.IsMouseOver)?.DataContext is ISelectable itemUnderMouse) {
+                viewModel.MixedItemSelectionService.SelectItem(itemUnderMouse);
+                return;
+            }
+
+            viewModel.MixedItemSelectionService.ClearSelection();
+            viewModel.ClearSingleShapePartSelection();
         }
 
         #endregion
