@@ -73,18 +73,26 @@ namespace A
 		/// <summary>The key of the line this one is linked to, whose following lines give its end (A.EVV's anchors); empty until set.</summary>
 		public Key16 LinkKey { get; set; }
 
-		/// <summary>The line's width in stitches (its item's LineSizeXInStitches).</summary>
+		private int? width;
+
+		private int? height;
+
+		/// <summary>
+		/// The line's width in stitches: its item's LineSizeXInStitches until the rasterizing moves
+		/// it (AdjustRightLine, Stretch), then its own, as the rasterized shape line keeps its
+		/// WidthInPixels, so the item keeps its size for the next rasterizing.
+		/// </summary>
 		public int Width
 		{
-			get { return LineItem.LineSizeXInStitches; }
-			set { LineItem.LineSizeXInStitches = value; }
+			get { return width ?? LineItem.LineSizeXInStitches; }
+			set { width = value; }
 		}
 
-		/// <summary>The line's height in rows (its item's LineSizeYInStitches).</summary>
+		/// <summary>The line's height in rows: its item's LineSizeYInStitches until the rasterizing moves it, then its own.</summary>
 		public int Height
 		{
-			get { return LineItem.LineSizeYInStitches; }
-			set { LineItem.LineSizeYInStitches = value; }
+			get { return height ?? LineItem.LineSizeYInStitches; }
+			set { height = value; }
 		}
 
 		public Position<int> EndPoint => new Position<int>(StartPoint.X + Width, StartPoint.Y - Height);
