@@ -103,6 +103,18 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
             this.Reset();
         }
 
+        /// <summary>
+        /// A right press on a part not in the selection selects it alone, as a click does, so the
+        /// entries of its menu, which act on the selection, act on it.
+        /// </summary>
+        internal override void OnMouseRightButtonDown(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseButtonEventArgs e)
+        {
+            if (telrozoSingleShapeVisualHost.DrawingVisualUnderMouse is DrawingVisualViewModeled drawingVisualViewModeled && !drawingVisualViewModeled.DrawingVisualState.IsSelected)
+            {
+                this.SelectPart(drawingVisualViewModeled.SingleShapePartViewModel);
+            }
+        }
+
         internal override void Reset()
         {
             base.Reset();
