@@ -304,6 +304,10 @@ namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
           {
             var vm = item.DataContext as ResizeRotateViewModelBase;
             vm?.MoveCompleted(new Point(Canvas.GetLeft(item), Canvas.GetTop(item)));
+            // The item's place comes from its view model again (the container's binding), so an
+            // undo or a rearrangement moves it.
+            item.ClearValue(Canvas.LeftProperty);
+            item.ClearValue(Canvas.TopProperty);
           }
         }
       }
