@@ -348,7 +348,8 @@ namespace Lanvemex.Components.UI.UserControls
                 // CreateTelrozoControlTypePattern. Body, sleeve and collar use keys 2, 3, 5 and 4 in
                 // the same way. The row is added where no stitch density template gave the shape one.
                 ITableItemRefStitchDensity maxStitchDensityItem =
-                    this.ShapeData.Grading.TableStitchDensity[new Key16(1)] ??
+                    this.ShapeData.Grading.TableStitchDensity.ContainsKey(new Key16(1)) ?
+                    this.ShapeData.Grading.TableStitchDensity[new Key16(1)] :
                     this.ShapeData.Grading.TableStitchDensity.CreateItem(new Key16(1));
 
                 maxStitchDensityItem.Needles = controlTypePattern.TelrozoStitchLength.StitchDensityWidth;
