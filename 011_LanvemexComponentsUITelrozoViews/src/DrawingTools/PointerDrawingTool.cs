@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Input;
 using Lanvemex.Components.UI.TelrozoViews.Common.Actions;
@@ -24,7 +25,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
         private Point lastMousePosition;
 
-        private Point pressMousePosition;
+        private Func<MoveActionBase> createMoveAction;
 
         #endregion
 
@@ -49,13 +50,14 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
         /// <summary>
         /// A press selects the part under the mouse alone (none clears the parts' selection), and on
-        /// a movable part starts its move action in this panel.
+        /// a movable part arms its move in this panel; the move action, which changes the host's
+        /// visuals as it is made, is made at the first move.
         /// </summary>
         internal override void OnMouseLeftButtonDown(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseButtonEventArgs mouseButtonEventArgs)
         {
             this.SelectPart((telrozoSingleShapeVisualHost.DrawingVisualUnderMouse as DrawingVisualViewModeled)?.SingleShapePartViewModel);
-            this.moveAction = CreateMoveAction(telrozoSingleShapeVisualHost, telrozoSingleShapeVisualHost.DrawingVisualUnderMouse);
-            if (this.moveAction == null)
+            this.createMoveAction = CreateMoveAction(telrozoSingleShapeVisualHost, telrozoSingleShapeVisualHost.DrawingVisualUnderMouse);
+            if (this.createMoveAction == null)
             {
                 return;
             }
@@ -63,12 +65,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
             this.IsActive = true;
             this.CurrentActionedTelrozoSingleShapeVisualHost = telrozoSingleShapeVisualHost;
             this.lastMousePosition = mouseButtonEventArgs.GetPosition(telrozoSingleShapeVisualHost);
-            this.pressMousePosition = this.lastMousePosition;
         }
 
         /// <summary>
-        /// While a move runs, the part follows the mouse by the step since the last move; otherwise
-        /// the part under the mouse is highlighted.
+        /// While a move is armed, the part follows the mouse by the step since the last move, its
+        /// move action made at the first step; otherwise the part under the mouse is highlighted.
         /// </summary>
         internal override void OnMouseMove(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseEventArgs e)
         {
@@ -79,14 +80,20 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
             }
 
             var currentMousePosition = e.GetPosition(telrozoSingleShapeVisualHost);
+            e.Handled = true;
+            if (currentMousePosition == this.lastMousePosition)
+            {
+                return;
+            }
+
+            this.moveAction ??= this.createMoveAction();
             this.moveAction.MoveTo(currentMousePosition.Subtract(this.lastMousePosition));
             this.lastMousePosition = currentMousePosition;
-            e.Handled = true;
         }
 
         /// <summary>
-        /// Releasing the button in the panel of the running move completes it, which commits the
-        /// move, and ends the action; released where it was pressed, the click only selected.
+        /// Releasing the button in the panel of the armed move completes a move action made by a
+        /// drag, which commits the move, and ends the action; a click that made none only selected.
         /// </summary>
         internal override void OnMouseLeftButtonUp(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseButtonEventArgs e)
         {
@@ -95,11 +102,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
                 return;
             }
 
-            if (e.GetPosition(telrozoSingleShapeVisualHost) != this.pressMousePosition)
-            {
-                this.moveAction.MoveCompleted();
-            }
-
+            this.moveAction?.MoveCompleted();
             this.Reset();
         }
 
@@ -190,25 +193,25 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
         }
 
         /// <summary>
-        /// The move action of each movable part; parts without one (lines, contours, the origin
-        /// mark) give null.
+        /// The maker of the move action of each movable part; parts without one (lines, contours, the
+        /// origin mark) give null.
         /// </summary>
-        private static MoveActionBase CreateMoveAction(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, DrawingVisualBase drawingVisualBase)
+        private static Func<MoveActionBase> CreateMoveAction(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, DrawingVisualBase drawingVisualBase)
         {
             switch (drawingVisualBase)
             {
                 case MainShapeLinePoint mainShapeLinePoint:
-                    return new MoveShapeLinePointAction(telrozoSingleShapeVisualHost, mainShapeLinePoint);
+                    return () => new MoveShapeLinePointAction(telrozoSingleShapeVisualHost, mainShapeLinePoint);
                 case FreeShapeMark freeShapeMark:
-                    return new MoveFreeShapeMarkAction(telrozoSingleShapeVisualHost, freeShapeMark);
+                    return () => new MoveFreeShapeMarkAction(telrozoSingleShapeVisualHost, freeShapeMark);
                 case DimensionBase dimensionBase:
-                    return new MoveDimensionAction(telrozoSingleShapeVisualHost, dimensionBase);
+                    return () => new MoveDimensionAction(telrozoSingleShapeVisualHost, dimensionBase);
                 case AdditionalActiveShapeElement additionalActiveShapeElement:
-                    return new MoveShapeElementAction(telrozoSingleShapeVisualHost, additionalActiveShapeElement);
+                    return () => new MoveShapeElementAction(telrozoSingleShapeVisualHost, additionalActiveShapeElement);
                 case GradingPointsGroup gradingPointsGroup:
-                    return new MoveGradingPointsGroupsAction(telrozoSingleShapeVisualHost, gradingPointsGroup);
+                    return () => new MoveGradingPointsGroupsAction(telrozoSingleShapeVisualHost, gradingPointsGroup);
                 case GradingPointsGroupGrasper gradingPointsGroupGrasper:
-                    return new MoveGradingPointsGroupGrasperAction(telrozoSingleShapeVisualHost, gradingPointsGroupGrasper);
+                    return () => new MoveGradingPointsGroupGrasperAction(telrozoSingleShapeVisualHost, gradingPointsGroupGrasper);
                 default:
                     return null;
             }
