@@ -214,9 +214,9 @@ namespace A
 					mainKey = lineItem.Key;
 					mainLineItem = lineItem;
 				}
-				// Zero-length lines are dropped unless they are attachment lines, which only pass
-				// on their attachments.
-				if (lineItem.Length == 0 && !lineItem.IsAttachmentLine)
+				// Lines with no size (no width and no height in cm) are dropped unless they are
+				// attachment lines, which only pass on their attachments.
+				if (lineItem.LineSizeXInCm == 0d && lineItem.LineSizeYInCm == 0d && !lineItem.IsAttachmentLine)
 					continue;
 
 				FVV line = new FVV(ams, this, lineItem, mainKey);
