@@ -11,9 +11,9 @@ namespace A
 	/// or right side with its start point and its size in stitches and rows. A.EVV's CloseLines
 	/// makes one as <c>new FVV(ams, this, item, Key16.Empty)</c> (the readable piece
 	/// <c>ShapeGroup</c> as <c>new ShapeLine(ams, this, lineItem, mainKey)</c>), sets its StartPoint
-	/// and reads its EndPoint, whose X lies DeltaX right of the start and whose Y lies DeltaY below
-	/// it; its Width is moved by whole stitches (AdjustRightLine), EVV.5 matches a line by its main
-	/// key (<c>WH</c>), WDV by its own key.
+	/// and reads its EndPoint, Width right of the start and Height above it (rows grow upward), as
+	/// RasterizeShapeLine's EndPosition and steppings go; its Width is moved by whole stitches
+	/// (AdjustRightLine), EVV.5 matches a line by its main key (<c>WH</c>), WDV by its own key.
 	/// </summary>
 	internal sealed class FVV : IRasterizeShapeLine
 	{
@@ -95,7 +95,7 @@ namespace A
 			set { height = value; }
 		}
 
-		public Position<int> EndPoint => new Position<int>(StartPoint.X + Width, StartPoint.Y - Height);
+		public Position<int> EndPoint => new Position<int>(StartPoint.X + Width, StartPoint.Y + Height);
 
 		/// <summary>Whether the line lies on the shape's left half (its item's LineLocationForMainLine).</summary>
 		public bool IsLeftHalf => LineItem.LineLocationForMainLine == LineLocation.LeftHalf;
