@@ -7,6 +7,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
     using DrawingVisuals;
     using Lanvemex.Extensions;
     using ViewModelFactory;
+    using ViewModels;
 
     /// <summary>
     /// Moves a grading point. An optional mirrored partner moves symmetrically with it.
@@ -23,7 +24,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
         /// <summary>
         /// The point's whole move since its stored position, with Y back in business orientation,
         /// is committed in one transaction; the business moves its dependent and mirrored points
-        /// with it.
+        /// with it, and the transaction's close rebuilds the single shape's lines.
         /// </summary>
         public override void MoveCompleted()
         {
@@ -31,6 +32,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
             var singleShapePartViewModel = this.DrawingVisual.SingleShapePartViewModel;
             using (new TransactionUnit(TransactionId.SingleShape_MoveGradingPoint, true))
             {
+                singleShapePartViewModel.TelrozoSingleShapeViewModel.UpdateKindAfterTransaction |= UpdateKindAfterTransaction.ShapeLines;
                 singleShapePartViewModel.Shaping.SingleShapeBusiness.MoveGradingPoints(
                     singleShapePartViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel,
                     new List<ITableItemGradingPointViewModel> { this.DrawingVisual.TelrozoGradingPoint.TableItemGradingPointViewModel },
