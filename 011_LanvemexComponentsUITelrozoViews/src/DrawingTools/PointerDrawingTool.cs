@@ -49,12 +49,14 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
         }
 
         /// <summary>
-        /// A press selects the part under the mouse alone (none clears the parts' selection), and on
-        /// a movable part arms its move in this panel; the move action, which changes the host's
-        /// visuals as it is made, is made at the first move.
+        /// A press starts from a clean tool (a move left armed by a release outside the view is
+        /// dropped uncommitted), selects the part under the mouse alone (none clears the parts'
+        /// selection), and on a movable part arms its move in this panel; the move action, which
+        /// changes the host's visuals as it is made, is made at the first move.
         /// </summary>
         internal override void OnMouseLeftButtonDown(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, MouseButtonEventArgs mouseButtonEventArgs)
         {
+            this.Reset();
             this.SelectPart((telrozoSingleShapeVisualHost.DrawingVisualUnderMouse as DrawingVisualViewModeled)?.SingleShapePartViewModel);
             this.createMoveAction = CreateMoveAction(telrozoSingleShapeVisualHost, telrozoSingleShapeVisualHost.DrawingVisualUnderMouse);
             if (this.createMoveAction == null)
