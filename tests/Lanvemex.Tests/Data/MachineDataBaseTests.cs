@@ -204,7 +204,7 @@ namespace Lanvemex.Tests.Data
             Assert.True(loaded.Load(saved));
             Assert.Equal(IntarsiaYarnCarrierDriveType.Mechanic, loaded.IntarsiaYarnCarrierDriveType);
 
-            // choosing the drive it has is a step too (the first, which the manager never undoes)
+            // choosing the drive it has is a step too (the first: the manager undoes nothing while it holds one)
             using (new TransactionUnit(TransactionId.Table_ItemChanged))
                 autarkic.IntarsiaYarnCarrierDriveType = IntarsiaYarnCarrierDriveType.AutarcDrive;
             using (new TransactionUnit(TransactionId.Table_ItemChanged))

@@ -49,11 +49,12 @@ namespace Lanvemex.Tests.Data
 
             manager.Undo();
             Assert.Equal(1, client.Value);
-            Assert.False(manager.CanUndo); // the oldest step is never undone
             Assert.True(manager.CanRedo);
             manager.Redo();
             Assert.Equal(2, client.Value);
             Assert.False(manager.CanRedo);
+            manager.Undo(); manager.Undo(); // both steps, the first one after the reset too
+            Assert.Equal(0, client.Value);
         }
 
         // A unit or block opened inside a running transaction joins it: only the outermost closes it,

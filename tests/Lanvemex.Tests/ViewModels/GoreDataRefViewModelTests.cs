@@ -40,7 +40,7 @@ namespace Lanvemex.Tests.ViewModels
         {
             var manager = NewManager();
             var owner = new Owner();
-            // the first step, which the manager never undoes
+            // a first step: the manager undoes nothing while it holds one
             var viewModel = new GoreDataRefViewModel(NewGoreData(owner)) { IsBindOff = true };
             // The view model raises PropertyChanged on a pool task.
             var shown = new BlockingCollection<string>();

@@ -208,10 +208,10 @@ namespace Lanvemex.Components.Data
                 {
                     return false;
                 }
-                // Undo needs at least two history entries, and is refused while the current entry
-                // is the second one (Undo steps back before it reverts), so the oldest recorded
-                // transaction is never undone.
-                return m_currentTransaction != m_taskHistory[1] && IsUndoRedoState == false;
+                // Undo needs at least two history entries, and is refused once the current entry
+                // is the first one, which Undo has then reverted, so with two or more entries every
+                // step back to the first can be undone.
+                return m_currentTransaction != m_taskHistory.First() && IsUndoRedoState == false;
             }
         }
 
