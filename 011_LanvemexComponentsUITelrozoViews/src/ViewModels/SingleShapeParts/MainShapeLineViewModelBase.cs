@@ -224,6 +224,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
                         TelrozoSingleShapeViewModel.UpdateKindAfterTransaction |= UpdateKindAfterTransaction.GradingPointsGroups;
                     }
                     break;
+                // The line and its point are drawn from these positions, so a change of them (an
+                // undo's too) rebuilds the lines when the transaction closes.
+                case TableItemShapeLineViewModelProperties.TargetPositionInCm:
+                case TableItemShapeLineViewModelProperties.AbsolutePositionInCm:
                 case TableItemShapeLineViewModelProperties.ExtendInCm:
                     TelrozoSingleShapeViewModel.UpdateKindAfterTransaction |= UpdateKindAfterTransaction.ShapeLines;
                     break;
