@@ -24,9 +24,9 @@ namespace Lanvemex
         private void Application_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
             e.Exception.Data.Add("SysInfo", SysInfo.SysInfoHtml);
-            // The whole event args object is concatenated, so the entry text comes from its
-            // ToString.
-            new EventLog("Dalranix CardLoader") { Source = "Dalranix CardLoader (2.3.16.0)" }.WriteEntry("Exception thrown: " + e, EventLogEntryType.Error);
+            // The exception and the added SysInfo are concatenated, so the entry text holds the
+            // message, stack trace and system info.
+            new EventLog("Dalranix CardLoader") { Source = "Dalranix CardLoader (2.3.16.0)" }.WriteEntry("Exception thrown: " + e.Exception + Environment.NewLine + e.Exception.Data["SysInfo"], EventLogEntryType.Error);
             // Rethrowing leaves the exception unhandled, so logging never keeps the application
             // running.
             throw e.Exception;
