@@ -195,6 +195,7 @@ namespace TELROZO
                     encoder.Frames.Add(BitmapFrame.Create(renderTargetBitmap));
                     MemoryStream memoryStream = new MemoryStream();
                     encoder.Save(memoryStream);
+                    memoryStream.Position = 0;
                     // A non-fatal capture goes to a fixed temp file that SendMail attaches and
                     // Cleanup deletes; a fatal one is handed to the error report as a bitmap
                     // instead.
