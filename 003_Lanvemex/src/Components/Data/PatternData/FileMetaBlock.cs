@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Data.PatternData
 
             var enc = Encoder.Quality;
             var encpars = new EncoderParameters(1);
-            var encp = new EncoderParameter(enc, 90);
+            var encp = new EncoderParameter(enc, 90L);
             encpars.Param[0] = encp;
 
             // Exact, case-sensitive MIME match against the installed GDI+ encoders.
