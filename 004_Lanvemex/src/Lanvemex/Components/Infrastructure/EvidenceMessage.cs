@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Infrastructure
             protected set => _developmentMessage = value;
         }
 
-        public string ToString(string mask) => string.IsNullOrEmpty(mask) ? ToString() : string.Format(mask, Params);
+        public string ToString(string mask) => string.IsNullOrEmpty(mask) ? ToString() : string.Format(mask, Params ?? new object[0]);
 
         public int MessageId { get; private set; }
 
