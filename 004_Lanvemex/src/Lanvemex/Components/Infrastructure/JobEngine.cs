@@ -59,12 +59,23 @@ namespace Lanvemex.Components.Infrastructure
                     while (_taskUnitQueue.TryDequeue(out unit))
                     {
                         //---- DO SOME WORK ----
-                        object ret = Application.Current.Dispatcher.Invoke(unit.Target, unit.Arguments);
+                        try
+                        {
+                            object ret = Application.Current.Dispatcher.Invoke(unit.Target, unit.Arguments);
+                        }
+                        catch (Exception ex) when (!(ex is ThreadAbortException))
+                        {
+                            global::System.Diagnostics.Trace.WriteLine(ex);
+                        }
                         //---- OOOO DONE  ----
                     }
 
                     //queue empty - Set the event to block thread on next WaitOne()
                     bRes = _mre.Reset();
+                    if (!_taskUnitQueue.IsEmpty)
+                    {
+                        _mre.Set(); // a job arrived before the reset
+                    }
                 }
             }
             catch (ThreadAbortException)
