@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Threading;
+using GalaSoft.MvvmLight.Threading;
 
 namespace Lanvemex.Components.Infrastructure
 {
@@ -23,23 +24,25 @@ namespace Lanvemex.Components.Infrastructure
         [ThreadSafe]
         public static void SyncToUiThread<T>(Func<T> func)
         {
-            if (Dispatcher.CurrentDispatcher == null || Dispatcher.CurrentDispatcher.CheckAccess())
+            Dispatcher uiDispatcher = DispatcherHelper.UIDispatcher;
+            if (uiDispatcher == null || uiDispatcher.CheckAccess())
             {
                 T result = func();
                 return;
             }
-            DispatcherOperation dispatcherOperation = Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() => func()));
+            DispatcherOperation dispatcherOperation = uiDispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() => func()));
         }
 
         [ThreadSafe]
         public static void SyncToUiThread(Action action)
         {
-            if (Dispatcher.CurrentDispatcher == null || Dispatcher.CurrentDispatcher.CheckAccess())
+            Dispatcher uiDispatcher = DispatcherHelper.UIDispatcher;
+            if (uiDispatcher == null || uiDispatcher.CheckAccess())
             {
                 action();
                 return;
             }
-            DispatcherOperation dispatcherOperation = Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Send, action);
+            DispatcherOperation dispatcherOperation = uiDispatcher.BeginInvoke(DispatcherPriority.Send, action);
         }
         #endregion Public Methods and Operators
     }
