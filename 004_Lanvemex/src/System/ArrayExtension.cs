@@ -91,7 +91,7 @@ namespace System
                                 // MethodInfo.Invoke wraps exceptions thrown by Parse in a
                                 // TargetInvocationException. The second catch filter below unwraps
                                 // it.
-                                var item = (T)parser.Invoke(null, new object[] { s, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture });
+                                var item = (T)parser.Invoke(null, new object[] { s, System.Globalization.NumberStyles.Number | System.Globalization.NumberStyles.AllowExponent, System.Globalization.CultureInfo.InvariantCulture });
                                 values.Add(item);
                             }
                         }
@@ -105,7 +105,7 @@ namespace System
                     {
 
                     }
-                    catch (TargetInvocationException exception) when (exception.InnerException is FormatException)
+                    catch (TargetInvocationException exception) when (exception.InnerException is FormatException || exception.InnerException is OverflowException)
                     {
 
                     }
@@ -118,6 +118,7 @@ namespace System
                     try
                     {
                         var parser = type.GetMethod("Parse", new[] { typeof(string) });
+                        if (parser == null) { array = null; return false; }
                         var values = new List<T>();
                         foreach (var s in input.Split(separator))
                         {
@@ -135,7 +136,7 @@ namespace System
                     {
 
                     }
-                    catch (TargetInvocationException exception) when (exception.InnerException is FormatException)
+                    catch (TargetInvocationException exception) when (exception.InnerException is FormatException || exception.InnerException is OverflowException)
                     {
 
                     }
