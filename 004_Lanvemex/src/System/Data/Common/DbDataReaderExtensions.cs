@@ -43,9 +43,15 @@ namespace System.Data.Common
                 int idx = 0;
                 foreach (DataRow row in schemaTable.Rows) // use schema information to associate the right column name to the collected values
                 {
-                    // Dictionary.Add throws ArgumentException when two columns share a name, as
-                    // with an unaliased join of two identically named columns.
-                    returnValue.Add(row[columnNameIdx].ToString(), l[idx]);
+                    // When two columns share a name, as with an unaliased join of two identically
+                    // named columns, later ones get a numeric suffix so that no column is lost.
+                    string name = row[columnNameIdx].ToString();
+                    string key = name;
+                    for (int n = 1; returnValue.ContainsKey(key); n++)
+                    {
+                        key = name + "_" + n;
+                    }
+                    returnValue.Add(key, l[idx]);
                     idx++;;
                 }
                 return returnValue;
