@@ -70,7 +70,7 @@ namespace System
             double num1;
             try
             {
-                num1 = Convert.ToDouble(value1);
+                num1 = value1 is BigInteger ? (double)(BigInteger)value1 : Convert.ToDouble(value1);
             }
             catch (OverflowException)
             {
@@ -80,7 +80,7 @@ namespace System
             double num2;
             try
             {
-                num2 = Convert.ToDouble(value2);
+                num2 = value2 is BigInteger ? (double)(BigInteger)value2 : Convert.ToDouble(value2);
             }
             catch (OverflowException)
             {
