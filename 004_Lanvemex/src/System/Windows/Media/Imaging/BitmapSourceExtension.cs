@@ -27,9 +27,9 @@ namespace System.Windows.Media.Imaging
             // right=4, bottom=5 gives a 106x58 bitmap.
             Bitmap bitmap = new Bitmap(bitmapSource.PixelWidth + left + right, bitmapSource.PixelHeight + top + bottom);
             BitmapData data = bitmap.LockBits(new Rectangle(Point.Empty, bitmap.Size), ImageLockMode.WriteOnly, bitmap.PixelFormat);
-            // The offset assumes 3 bytes per pixel, while the bitmap is 32bpp. CopyPixels writes
+            // The offset uses 4 bytes per pixel, matching the 32bpp bitmap. CopyPixels writes
             // rows using the destination stride, starting top rows down.
-            bitmapSource.CopyPixels(Int32Rect.Empty, data.Scan0 + (top * data.Stride) + (left * 3), (data.Height - top) * data.Stride - (left * 3), data.Stride);
+            bitmapSource.CopyPixels(Int32Rect.Empty, data.Scan0 + (top * data.Stride) + (left * 4), (data.Height - top) * data.Stride - (left * 4), data.Stride);
             bitmap.UnlockBits(data);
             return bitmap;
         }
