@@ -59,6 +59,7 @@ namespace Lanvemex.Components.Data.NativeInterface
         private IStateDataBase m_state;
 
         private unsafe NativeProxy* m_proxy;
+        private bool m_disposed;
 
         private unsafe void ReleaseNativeResources()
         {
@@ -93,10 +94,11 @@ namespace Lanvemex.Components.Data.NativeInterface
                         continue;
                     }
                     num.Value.m_h.Free();
+                    num.Value.m_Count = 0;
                 }
             }
             // Instance pins are always freed, even when other instances stay alive; entries are
-            // not removed, so a second call would free the same handles again.
+            // not removed, so Dispose lets this run only once per instance.
             using (Dictionary<int, GCLookData>.Enumerator enumerator = this.m_GCHandles.GetEnumerator())
             {
                 while (enumerator.MoveNext())
@@ -235,8 +237,9 @@ namespace Lanvemex.Components.Data.NativeInterface
         {
             // Native resources are released only on explicit Dispose; no finalizer calls this with
             // false, so an undisposed instance keeps its pins and the shared count.
-            if (disposing)
+            if (disposing && !this.m_disposed)
             {
+                this.m_disposed = true;
                 this.ReleaseNativeResources();
             }
         }
