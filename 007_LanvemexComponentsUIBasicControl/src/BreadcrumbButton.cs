@@ -157,6 +157,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
                 popup.Opened += PopupOpened;
                 popup.Unloaded -= OnPopupUnloaded;
                 popup.Unloaded += OnPopupUnloaded;
+                popup.Loaded -= OnPopupLoaded;
+                popup.Loaded += OnPopupLoaded;
             }
 
             if (dropDownButton != null)
@@ -199,6 +201,18 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
             {
                 currentPopup.Opened -= PopupOpened;
                 currentPopup.Unloaded -= OnPopupUnloaded;
+            }
+        }
+
+        private void OnPopupLoaded(object sender, RoutedEventArgs e)
+        {
+            var currentPopup = sender as Popup;
+            if (currentPopup != null)
+            {
+                currentPopup.Opened -= PopupOpened;
+                currentPopup.Opened += PopupOpened;
+                currentPopup.Unloaded -= OnPopupUnloaded;
+                currentPopup.Unloaded += OnPopupUnloaded;
             }
         }
 
@@ -247,7 +261,10 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
             if (e.Key == Key.Escape)
             {
                 // Closing on Escape depends on the template supplying PART_Popup.
-                popup.IsOpen = false;
+                if (popup != null)
+                {
+                    popup.IsOpen = false;
+                }
             }
 
             // Every key press that reaches this control is marked handled, not only Escape, so
@@ -290,6 +307,11 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
         {
             // The list is rebuilt from Items every time the popup opens, so entries added or
             // removed since the last opening show up without any extra change tracking.
+            if (dropDownListView == null)
+            {
+                return;
+            }
+
             dropDownListView.Items.Clear();
 
             foreach (object item in Items)
