@@ -934,6 +934,11 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 
                     break;
                 case NotifyCollectionChangedAction.Reset:
+                    foreach (var column in this.columnHash.Values.ToList())
+                    {
+                        this.RemoveColumn(column);
+                    }
+
                     InitialColumns(this, this.ColumnsSource);
                     break;
             }
@@ -1102,7 +1107,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 
         private bool CopySelectedCellsToClipboardIfPossible()
         {
-            var rowIndices = this.SelectedCells.Select(cell => this.GetRowByItem(cell.Item)).Where(row => row != null).GroupBy(row => row.GetIndex()).Select(group => group.Key).ToList();
+            var rowIndices = this.SelectedCells.Select(cell => this.Items.IndexOf(cell.Item)).GroupBy(index => index).Select(group => group.Key).ToList();
             var columnIndices = this.SelectedCells.Select(cell => cell.Column).GroupBy(column => column.DisplayIndex).Select(group => group.Key).ToList();
             // Copy only accepts a full rectangle: the number of distinct row indices times the
             // number of distinct display indices must equal the selected cell count. For example,
@@ -1956,6 +1961,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 
                 this.Focus();
                 e.Handled = true;
+                return;
             }
 
             base.OnExecutedDelete(e);
