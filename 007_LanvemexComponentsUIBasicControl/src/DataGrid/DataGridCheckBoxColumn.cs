@@ -232,7 +232,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
       if((IsMouseLeftButtonDown(editingEventArgs) && IsMouseOver(checkAbleIcon, editingEventArgs)) ||
         IsSpaceKeyDown(editingEventArgs))
       {
-        checkAbleIcon.IsChecked = oldValue;
+        checkAbleIcon.IsChecked = !oldValue;
       }
 
       // The returned value is kept by the grid and handed back if the edit is cancelled.
