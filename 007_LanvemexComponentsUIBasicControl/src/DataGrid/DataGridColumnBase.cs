@@ -2,6 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using Lanvemex.Components.UI.CommonResources.Converter;
 
 namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 {
@@ -190,9 +191,9 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 
       if(isReadOnlyBind != null)
       {
-        // Only the path is copied; source, converter and mode are not. IsEnabled therefore gets
-        // the raw value at that path, true when the row is read-only, with nothing to invert it.
-        Binding newIsEnabledBinding = new Binding(isReadOnlyBind.Path.Path);
+        // IsEnabled follows the read-only flag bound just above, inverted, so it is false when
+        // the row is read-only.
+        Binding newIsEnabledBinding = new Binding { RelativeSource = RelativeSource.Self, Path = new PropertyPath(DataGridAttachedProperties.IsDataGridCellReadOnlyProperty), Converter = new BooleanInvertConverter() };
         ApplyBinding(control, UIElement.IsEnabledProperty, newIsEnabledBinding);
       }
     }
