@@ -163,6 +163,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 						((NumberColumnPropertyWrapper)this).Validation;
 					((NumberColumnPropertyWrapper)newColumnPropertyWrapper).ValidationBindingPath =
 						((NumberColumnPropertyWrapper)this).ValidationBindingPath;
+					((NumberColumnPropertyWrapper)newColumnPropertyWrapper).ValidationErrorTextBindingPath =
+						((NumberColumnPropertyWrapper)this).ValidationErrorTextBindingPath;
 					break;
 				case DataGridCellTemplate.CheckBoxCellTemplate:
 					newColumnPropertyWrapper = new CheckBoxColumnPropertyWrapper(ColumnIdentification);
@@ -192,6 +194,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 						((ComboBoxColumnPropertyWrapper)this).ShowComboBoxAsPopupConfig;
 					((ComboBoxColumnPropertyWrapper)newColumnPropertyWrapper).ComboBoxItemTemplateSelectorRef =
 						((ComboBoxColumnPropertyWrapper)this).ComboBoxItemTemplateSelectorRef;
+					((ComboBoxColumnPropertyWrapper)newColumnPropertyWrapper).ComboBoxItemContainerStyleSelectorRef =
+						((ComboBoxColumnPropertyWrapper)this).ComboBoxItemContainerStyleSelectorRef;
 					break;
 				// HeadLineComboBoxColumnPropertyWrapper derives from
 				// ComboBoxColumnPropertyWrapper, so the combo box casts are valid for both
@@ -218,6 +222,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
 						((ComboBoxColumnPropertyWrapper)this).ShowComboBoxAsPopupConfig;
 					((ComboBoxColumnPropertyWrapper)newColumnPropertyWrapper).ComboBoxItemTemplateSelectorRef =
 						((ComboBoxColumnPropertyWrapper)this).ComboBoxItemTemplateSelectorRef;
+					((ComboBoxColumnPropertyWrapper)newColumnPropertyWrapper).ComboBoxItemContainerStyleSelectorRef =
+						((ComboBoxColumnPropertyWrapper)this).ComboBoxItemContainerStyleSelectorRef;
 
 					((HeadLineComboBoxColumnPropertyWrapper)newColumnPropertyWrapper).HeadLineComboBoxTemplate =
 						((HeadLineComboBoxColumnPropertyWrapper)this).HeadLineComboBoxTemplate;
