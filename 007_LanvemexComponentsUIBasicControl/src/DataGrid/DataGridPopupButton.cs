@@ -448,16 +448,25 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
             // the capture went elsewhere - close the popup unless it moved into the popup content
             if (Mouse.Captured != popupButton)
             {
-                // Loss raised on the button itself, such as its own release of capture, is ignored
-                // here.
+                // Loss raised on the button itself does not close the popup; while it is open and
+                // nothing holds the capture, the button takes it back.
                 if (e.OriginalSource == popupButton)
                 {
+                    if (popupButton.IsDropDownOpen && Mouse.Captured == null)
+                    {
+                        Mouse.Capture(popupButton, CaptureMode.SubTree);
+                    }
+
                     return;
                 }
 
                 if (!Object.Equals(border, popupButton.popupContent))
                 {
                     popupButton.Close();
+                }
+                else if (popupButton.IsDropDownOpen && Mouse.Captured == null)
+                {
+                    Mouse.Capture(popupButton, CaptureMode.SubTree);
                 }
             }
         }
