@@ -59,9 +59,10 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
             // The flag marks the cell itself, so code that walks from an element can tell it
             // belongs to a DefaultCell.
             this.SetValue(DefaultCell.IsDefaultCellChildProperty, true);
-            // Registration happens on construction, and removal only in OnUnloaded.
+            // Registration happens on construction and again on each load, and removal in OnUnloaded.
             AllCells.Add(this);
             this.Unloaded += this.OnUnloaded;
+            this.Loaded += this.OnLoaded;
         }
 
         /// <summary>
@@ -422,10 +423,24 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         /// <param name="routedEventArgs">Event args</param>
         private void OnUnloaded(object sender, RoutedEventArgs routedEventArgs)
         {
-            // The handler also unsubscribes itself, so a cell that is loaded again is not put back
-            // into AllCells.
+            // The handler also unsubscribes itself. OnLoaded puts a cell that is loaded again back
+            // into AllCells and subscribes it again.
             AllCells.Remove(this);
             this.Unloaded -= this.OnUnloaded;
+        }
+
+        /// <summary>
+        /// Load this element
+        /// </summary>
+        /// <param name="sender">The object attached</param>
+        /// <param name="routedEventArgs">Event args</param>
+        private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
+        {
+            if (!AllCells.Contains(this))
+            {
+                AllCells.Add(this);
+                this.Unloaded += this.OnUnloaded;
+            }
         }
 
         /// <summary>
@@ -440,15 +455,15 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
                 // does.
                 if ((Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift)) || previous)
                 {
-                    // The candidates span all grids in AllCells. Cells without a Style are
+                    // The candidates are the cells of the same grid and row. Cells without a Style are
                     // skipped, and the nearest lower DisplayIndex wins. At the first column
                     // nothing happens.
-                    var nextCell = AllCells.Where(cell => cell.Column != null && cell.Column.DisplayIndex < currentCell.Column.DisplayIndex && cell.Style != null).OrderBy(cell => cell.Column.DisplayIndex).LastOrDefault();
+                    var nextCell = AllCells.Where(cell => Equals(cell.DataGridOwner, currentCell.DataGridOwner) && Equals(cell.DataContext, currentCell.DataContext) && cell.Column != null && cell.Column.DisplayIndex < currentCell.Column.DisplayIndex && cell.Style != null).OrderBy(cell => cell.Column.DisplayIndex).LastOrDefault();
                     nextCell?.SetSelected();
                 }
                 else
                 {
-                    var nextCell = AllCells.Where(cell => cell.Column != null && cell.Column.DisplayIndex > currentCell.Column.DisplayIndex && cell.Style != null).OrderBy(cell => cell.Column.DisplayIndex).FirstOrDefault();
+                    var nextCell = AllCells.Where(cell => Equals(cell.DataGridOwner, currentCell.DataGridOwner) && Equals(cell.DataContext, currentCell.DataContext) && cell.Column != null && cell.Column.DisplayIndex > currentCell.Column.DisplayIndex && cell.Style != null).OrderBy(cell => cell.Column.DisplayIndex).FirstOrDefault();
                     nextCell?.SetSelected();
                 }
             }
