@@ -13,7 +13,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
         /// <summary>
         /// Identifies the <see cref="DefaultValueText"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty DefaultValueTextProperty = DependencyProperty.Register("DefaultValueText", typeof(string), typeof(DefaultTextBlock), new PropertyMetadata(string.Empty));
+        public static readonly DependencyProperty DefaultValueTextProperty = DependencyProperty.Register("DefaultValueText", typeof(string), typeof(DefaultTextBlock), new PropertyMetadata(string.Empty, new PropertyChangedCallback(TextChanged)));
 
         /// <summary>
         /// Identifies the <see cref="IsDefaultValue"/> dependency property.
@@ -99,8 +99,9 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.DataGrid
             var widget = (DefaultTextBlock)d;
             if (widget != null)
             {
-                var s = (string)e.NewValue;
-                // Null and empty both count as no value, so the default text is shown.
+                var s = widget.ValueText;
+                // Null and empty both count as no value, so the default text is shown. A change of
+                // the default text runs this too, so a value that starts empty also shows it.
                 widget.IsDefaultValue = string.IsNullOrEmpty(s);
                 // Must run after IsDefaultValue is updated, since ForwardBinding chooses the
                 // source binding from it.
