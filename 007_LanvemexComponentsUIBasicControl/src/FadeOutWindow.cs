@@ -74,9 +74,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
 
         private void SetStartUpPosition()
         {
-            // Mouse position is relative to the main window, not the screen, yet used as screen
-            // Left/Top.
-            var position = Mouse.GetPosition(Application.Current.MainWindow);
+            // Mouse position converted to screen coordinates and used as Left/Top.
+            var position = PointToScreen(Mouse.GetPosition(this));
             Left = position.X;
             Top = position.Y;
         }
@@ -122,9 +121,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
         /// </summary>
         private double CalculateOpacity(List<int> maxRangeX, List<int> maxRangeY, List<int> controlRangeX, List<int> controlRangeY)
         {
-            // This position is relative to the main window while the ranges are in screen
-            // coordinates, so both agree only when the main window sits at the screen origin.
-            var position = Mouse.GetPosition(Application.Current.MainWindow);
+            // This position is converted to screen coordinates, matching the ranges.
+            var position = PointToScreen(Mouse.GetPosition(this));
 
             if (controlRangeX.Contains((int)position.X) && controlRangeY.Contains((int)position.Y))
             {
