@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Lanvemex.Components.Infrastructure;
@@ -83,7 +84,7 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
         /// <see cref="ContextMenuGroupIconButton"/> property.
         /// </summary>
         public static readonly DependencyProperty ContextMenuGroupIconButtonProperty =
-            DependencyProperty.Register("ContextMenuGroupIconButton", typeof(ContextMenu), typeof(ContextMenu), new PropertyMetadata(null));
+            DependencyProperty.Register("ContextMenuGroupIconButton", typeof(ContextMenu), typeof(NavigationBar), new PropertyMetadata(null));
 
         /// <summary>
         /// A dependency property for the 
@@ -374,7 +375,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
                 }
 
                 //check if the distribution between both changed
-                if ((numberOfStandardElements != ButtonInfos.Count) || (numberOfIconElements != icons.Count))
+                if ((numberOfStandardElements != ButtonInfos.Count) || (numberOfIconElements != icons.Count)
+                    || !ButtonInfos.Concat(icons).Cast<object>().SequenceEqual(ItemsSource.Cast<object>()))
                 {
                     ButtonInfos.Clear();
                     icons.Clear();
@@ -460,11 +462,15 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
         private void OnListViewSizeChanged(object sender, SizeChangedEventArgs e)
         {
             // A height change can move items between the button list and the icon list, and
-            // UpdateButtons already updates the icons, so the width check is skipped.
+            // UpdateButtons updates the icons when the split changes, so the width check is
+            // needed only when the width changed as well.
             if (e.HeightChanged)
             {                
                 UpdateButtons();
-                return;
+                if (!e.WidthChanged)
+                {
+                    return;
+                }
             }
 
             if (e.WidthChanged)
