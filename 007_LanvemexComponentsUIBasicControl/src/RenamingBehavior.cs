@@ -28,14 +28,13 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
 
         public static bool GetIsEnabled(DependencyObject obj)
         {
-            // Both accessors read and write UIElement.IsEnabledProperty, not the attached
-            // IsEnabledProperty registered above.
-            return obj != null && (bool) obj.GetValue(UIElement.IsEnabledProperty);
+            // Both accessors read and write the attached IsEnabledProperty registered above.
+            return obj != null && (bool) obj.GetValue(IsEnabledProperty);
         }
 
         public static void SetIsEnabled(DependencyObject obj, bool value)
         {
-            if (obj != null) obj.SetValue(UIElement.IsEnabledProperty, value);
+            if (obj != null) obj.SetValue(IsEnabledProperty, value);
         }
 
         private static void OnIsEnabledChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -49,9 +48,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
 
         private static void UiElementKeyDown(object sender, KeyEventArgs e)
         {
-            // Keys only act when the sender is itself a RenamingTextBlock, so the behaviour does
-            // nothing on other elements.
-            var textBlock = sender as RenamingTextBlock;
+            // Keys act on the rename box found inside the element the behaviour is attached to.
+            var textBlock = sender as UIElement;
             if (textBlock != null)
             {
                 if (e.Key == Key.F2)
