@@ -119,9 +119,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
 			if (textBlock != null && textBlock.isCanceled)
 			{
 				textBlock.isCanceled = false;
-				// Calls ToString on the old value, so a cancel while the previous value was null
-				// throws.
-				textBlock.EditableText = dependencyPropertyChangedEventArgs.OldValue.ToString();
+				// Restores the old value as is, including a null one.
+				textBlock.EditableText = (string) dependencyPropertyChangedEventArgs.OldValue;
 			}
 		}
 
