@@ -37,8 +37,8 @@ namespace Lanvemex.Components.UI.BasicControls.Controls.SingleShape
 
 		public string IsSelected
 		{
-			get { return (string)GetValue(IsSelectedProperty); }
-			set { SetValue(IsSelectedProperty, value); }
+			get { return ((bool)GetValue(IsSelectedProperty)).ToString(); }
+			set { SetValue(IsSelectedProperty, bool.Parse(value)); }
 		}
 
 		public string Title
