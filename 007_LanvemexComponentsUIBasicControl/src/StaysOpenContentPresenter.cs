@@ -56,13 +56,13 @@ namespace Lanvemex.Components.UI.BasicControls.Controls
 			// OriginalSource must be a UIElement, or this cast throws.
 			var clickedElementParent = VisualHelperClass.FindVisualParent<Border>( ( UIElement ) e.OriginalSource, -1 );
 
-			if ( Equals( clickedElementParent, buttonApply ) )
+			if ( clickedElementParent != null && Equals( clickedElementParent, buttonApply ) )
 			{
 				// Commands run with a null parameter and without a CanExecute check. A null
 				// command does nothing.
 				ApplyCommand?.Execute( null );
 			}
-			else if ( Equals( clickedElementParent, buttonClose ) )
+			else if ( clickedElementParent != null && Equals( clickedElementParent, buttonClose ) )
 			{
 				CloseCommand?.Execute( null );
 			}
