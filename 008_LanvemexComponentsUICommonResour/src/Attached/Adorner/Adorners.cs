@@ -84,14 +84,27 @@ namespace Lanvemex.Components.UI.CommonResources.Attached.Adorner
       UpdateAdroner( (UIElement) d, GetIsVisible( (UIElement) d ), GetTemplate( (UIElement) d ), e.NewValue );
     }
 
+    private static void OnAdornedLoaded( object sender, RoutedEventArgs e )
+    {
+      FrameworkElement element = (FrameworkElement) sender;
+      element.Loaded -= OnAdornedLoaded;
+      UpdateAdroner( element, GetIsVisible( element ), GetTemplate( element ), GetTemplateParameter( element ) );
+    }
+
     private static void UpdateAdroner( UIElement adorned, bool isVisible, ControlTemplate controlTemplate, object parameter )
     {
       // There is no adorner layer before the element is in a visual tree with one; the change is
-      // then dropped and not applied later unless one of these properties changes again.
+      // then applied again once the element is loaded.
       AdornerLayer layer = AdornerLayer.GetAdornerLayer( adorned );
 
       if( layer == null )
       {
+        FrameworkElement element = adorned as FrameworkElement;
+        if( element != null && !element.IsLoaded )
+        {
+          element.Loaded -= OnAdornedLoaded;
+          element.Loaded += OnAdornedLoaded;
+        }
         return;
       }
 
