@@ -45,7 +45,7 @@ namespace Lanvemex.Components.UI.CommonResources.Attached
 
     /// <summary>
     /// Maps each registered viewer to its group. Being static, it holds a reference to every
-    /// grouped viewer until its group is cleared.
+    /// grouped viewer until its group is cleared or the viewer is unloaded.
     /// </summary>
     private static readonly Dictionary<ScrollViewer, string> ScrollViewers = new Dictionary<ScrollViewer, string>();
 
@@ -94,6 +94,9 @@ namespace Lanvemex.Components.UI.CommonResources.Attached
 
       if( scrollViewer != null )
       {
+        scrollViewer.Loaded -= ScrollViewerLoaded;
+        scrollViewer.Unloaded -= ScrollViewerUnloaded;
+
         // Unhook from the old group first, so that moving a viewer between groups never leaves two
         // handlers or a duplicate dictionary key.
         if( !string.IsNullOrEmpty( (string) e.OldValue ) && ScrollViewers.ContainsKey( scrollViewer ) )
@@ -129,7 +132,27 @@ namespace Lanvemex.Components.UI.CommonResources.Attached
           ScrollViewers.Add( scrollViewer, (string) e.NewValue );
 
           scrollViewer.ScrollChanged += ScrollViewerScrollChanged;
+          scrollViewer.Loaded += ScrollViewerLoaded;
+          scrollViewer.Unloaded += ScrollViewerUnloaded;
         }
+      }
+    }
+
+    private static void ScrollViewerUnloaded( object sender, RoutedEventArgs e )
+    {
+      var scrollViewer = (ScrollViewer) sender;
+      scrollViewer.ScrollChanged -= ScrollViewerScrollChanged;
+      ScrollViewers.Remove( scrollViewer );
+    }
+
+    private static void ScrollViewerLoaded( object sender, RoutedEventArgs e )
+    {
+      var scrollViewer = (ScrollViewer) sender;
+      var group = GetScrollGroup( scrollViewer );
+      if( !string.IsNullOrEmpty( group ) && !ScrollViewers.ContainsKey( scrollViewer ) )
+      {
+        ScrollViewers.Add( scrollViewer, group );
+        scrollViewer.ScrollChanged += ScrollViewerScrollChanged;
       }
     }
 
