@@ -118,7 +118,25 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
                 comboBox.PreviewMouseLeftButtonDown -= OnDirectOpenMouseLeftButtonDown;
                 comboBox.SelectionChanged -= OnSelectionChanged;
                 comboBox.Unloaded -= OnUnloaded;
+                comboBox.Loaded -= OnLoaded;
+                comboBox.Loaded += OnLoaded;
             }
+        }
+
+        private static void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            if (sender is ComboBox comboBox)
+            {
+                comboBox.Loaded -= OnLoaded;
+                if (IsPropertySet(comboBox, DirectCloseProperty)) OnDirectCloseChanged(comboBox, default(DependencyPropertyChangedEventArgs));
+                if (IsPropertySet(comboBox, DirectOpenProperty)) OnDirectOpenChanged(comboBox, default(DependencyPropertyChangedEventArgs));
+                if (IsPropertySet(comboBox, IgnoreSelectionChangedProperty)) OnIgnoreSelectionChangedChanged(comboBox, default(DependencyPropertyChangedEventArgs));
+            }
+        }
+
+        private static bool IsPropertySet(DependencyObject d, DependencyProperty property)
+        {
+            return DependencyPropertyHelper.GetValueSource(d, property).BaseValueSource != BaseValueSource.Default;
         }
     }
 }
