@@ -9,11 +9,18 @@ namespace Lanvemex.Components.UI.CommonResources.Behavior
     {
         protected override void OnAttached()
         {
-            // The subscription is never removed, so the static event keeps this behavior and its
-            // TextBlock reachable.
+            // The subscription is removed on detach so the static event does not keep this behavior
+            // and its TextBlock reachable.
             TranslationManager.LanguageChanged += OnLanguageChanged;
 
             base.OnAttached();
+        }
+
+        protected override void OnDetaching()
+        {
+            TranslationManager.LanguageChanged -= OnLanguageChanged;
+
+            base.OnDetaching();
         }
 
         private void OnLanguageChanged(object sender, EventArgs e)
