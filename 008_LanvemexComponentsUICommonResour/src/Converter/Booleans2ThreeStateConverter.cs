@@ -63,9 +63,9 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
 
                 if (type == typeof(int))
                 {
-                    // The int slot gets back the stored count so that the count source is left
+                    // The int slot gets Binding.DoNothing so that the count source is left
                     // unchanged.
-                    convertedValues.Add(ConvertedValuesCount);
+                    convertedValues.Add(Binding.DoNothing);
                 }
                 else
                 {
