@@ -22,7 +22,11 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             // values[0] must be a double and values[1] must be a Thickness. UnsetValue during
-            // binding setup throws an InvalidCastException here.
+            // binding setup yields DependencyProperty.UnsetValue so the binding uses its fallback.
+            if (!(values[0] is double) || !(values[1] is Thickness))
+            {
+                return DependencyProperty.UnsetValue;
+            }
             double textBoxWidth = (double)values[0];
             Thickness paddingSize = (Thickness)values[1];
 
