@@ -100,10 +100,10 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
                     else
                     {
                         decimal decimalValue;
-                        // Fallback for text with decimals: dots become commas before parsing, then
-                        // the value is cut toward zero, so "12.7" can give 12 when the thread
-                        // culture uses a comma separator; values outside 0..255 still fail.
-                        if (decimal.TryParse(value.ToString().Replace('.', ','), out decimalValue))
+                        // Fallback for text with decimals: dots become the thread culture's decimal
+                        // separator before parsing, then the value is cut toward zero, so "12.7"
+                        // gives 12; values outside 0..255 still fail.
+                        if (decimal.TryParse(value.ToString().Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out decimalValue))
                         {
                             if (byte.TryParse(((int)decimalValue).ToString(), out byteValue))
                             {
@@ -127,7 +127,7 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
                     {
                         decimal decimalValue;
                         // Same fallback as for byte; the truncated value must lie in -128..127.
-                        if (decimal.TryParse(value.ToString().Replace('.', ','), out decimalValue))
+                        if (decimal.TryParse(value.ToString().Replace(".", System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out decimalValue))
                         {
                             if (sbyte.TryParse(((int)decimalValue).ToString(), out sbyteValue))
                             {
