@@ -25,8 +25,8 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
                 var firstElement = values[0];
                 var secondElement = values[1];
 
-                // A null first value throws here; a null second value simply gives false.
-                equal = firstElement.Equals(secondElement);
+                // A null first value gives false; a null second value simply gives false.
+                equal = firstElement != null && firstElement.Equals(secondElement);
             }
 
             return equal;
