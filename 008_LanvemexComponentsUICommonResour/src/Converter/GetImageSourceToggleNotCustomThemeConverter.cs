@@ -30,14 +30,13 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
             // Default edge length used when the name carries no two-digit size.
             var iconSize = 16;
 
-            // Names shorter than six characters make Substring throw; the size suffix is read from
-            // just before "_White" when present.
-            if (iconName.Substring(iconName.Length - 6, 6) == "_White")
+            // The size suffix is read from just before "_White" when present.
+            if (iconName.EndsWith("_White", StringComparison.Ordinal))
             {
                 int entry;
                 // For "Save_24_White" the two characters before "_White" are "24", giving a 24 by
                 // 24 bitmap.
-                if (int.TryParse(iconName.Substring(iconName.Length - 8, 2), out entry))
+                if (iconName.Length >= 8 && int.TryParse(iconName.Substring(iconName.Length - 8, 2), out entry))
                 {
                     iconSize = entry;
                 }
@@ -47,7 +46,7 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
                 int entry;
                 // For "Save_16" the last two characters give the size; non-numeric endings keep
                 // 16.
-                if (int.TryParse(iconName.Substring(iconName.Length - 2, 2), out entry))
+                if (iconName.Length >= 2 && int.TryParse(iconName.Substring(iconName.Length - 2, 2), out entry))
                 {
                     iconSize = entry;
                 }
@@ -58,7 +57,7 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
             if (!isChecked)
             {
                 // There does not exist a ImageLibrary.LoadVectorGraphic with a Name + theme support with the standrad _(Number)
-                if (iconName.Substring(iconName.Length - 6, 6) == "_White")
+                if (iconName.EndsWith("_White", StringComparison.Ordinal))
                 {
                     iconName = iconName.Remove((iconName.Length - 6), 6);
                 }
@@ -68,7 +67,9 @@ namespace Lanvemex.Components.UI.CommonResources.Converter
                 }
             }
 
-            return Lanvemex.ImageLibrary.LoadVectorGraphic(iconName, false).CreateBitmap(iconSize, iconSize);
+            var graphic = Lanvemex.ImageLibrary.LoadVectorGraphic(iconName, false);
+            if (graphic == null) return null;
+            return graphic.CreateBitmap(iconSize, iconSize);
 
         }
 
