@@ -211,6 +211,11 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
                     if (frameworkElement == null || frameworkElement.Name != childName ||
                         (templatedParent != null && frameworkElement.TemplatedParent != templatedParent))
                     {
+                        foundChild = FindChild<T>(child, childName, templatedParent);
+                        if (foundChild != null)
+                        {
+                            break;
+                        }
                         continue;
                     }
 
@@ -237,8 +242,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
             {
                 DependencyObject child = VisualTreeHelper.GetChild(parent, i);
                 // A matching T child is not searched beneath. A non-T child is searched beneath
-                // first, and can then still be returned itself if its DataContext matches, though
-                // the cast then yields null.
+                // only, and is never returned itself.
                 if (child is not T)
                 {
                     var foundChild = FindChild<T>(child, dataContext);
@@ -248,7 +252,7 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
                     }
                 }
 
-                if (child is FrameworkElement element && element.DataContext != null && element.DataContext.Equals(dataContext))
+                if (child is T && child is FrameworkElement element && element.DataContext != null && element.DataContext.Equals(dataContext))
                 {
                     return child as T;
                 }
@@ -274,6 +278,12 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
                         if (child is FrameworkElement frameworkElement && frameworkElement.Name == childName)
                         {
                             return (T)child;
+                        }
+
+                        var foundNamedChild = FindVisualChild<T>(child, childName);
+                        if (foundNamedChild != null)
+                        {
+                            return foundNamedChild;
                         }
                     }
                     else
@@ -450,9 +460,10 @@ namespace Lanvemex.Components.UI.CommonResources.Helpers
         public static DataGridCell? TryToFindGridCell(DataGridRow row, DataGridColumn column)
         {
             DataGridCell? resultCell = null;
-            // DisplayIndex is used as the generator index here, unlike the overload above, which
-            // uses the position in the Columns collection.
-            int columnIndex = column.DisplayIndex;
+            // The generator index is the column's position in the Columns collection, as in the
+            // overload above.
+            DataGrid? grid = ItemsControl.ItemsControlFromItemContainer(row) as DataGrid;
+            int columnIndex = grid != null ? grid.Columns.IndexOf(column) : -1;
             if (columnIndex > -1)
             {
                 DataGridCellsPresenter? presenter = VisualHelperClass.FindVisualChild<DataGridCellsPresenter>(row);
