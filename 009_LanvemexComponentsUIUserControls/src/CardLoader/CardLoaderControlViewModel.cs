@@ -243,13 +243,16 @@ namespace Lanvemex.Components.UI.UserControls.CardLoader
         #region Command PasteCode
         private bool PasteCodeCommandCanExecute(object o)
         {
-            // CheckCodeFormat also assigns VerificationResult, so each evaluation recolours the
-            // groups from the clipboard text.
+            // CheckCodeFormat also assigns VerificationResult, so the previous result is put back
+            // afterwards and the groups keep the markers of the current code.
             if (System.Windows.Clipboard.ContainsData(DataFormats.Text))
             {
                 string textToPaste = System.Windows.Clipboard.GetText();
 
-                return this.CheckCodeFormat(textToPaste);
+                bool[] previousResult = this.VerificationResult;
+                bool canPaste = this.CheckCodeFormat(textToPaste);
+                this.VerificationResult = previousResult;
+                return canPaste;
             }
             return false;
         }
