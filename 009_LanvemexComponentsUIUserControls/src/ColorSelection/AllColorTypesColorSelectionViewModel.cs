@@ -511,15 +511,20 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         }
 
         /// <summary>
-        /// This clears every item, then dereferences SelectedColorItem, so it requires a selection
-        /// to have been made since the last reset.
+        /// This clears every item, then unmarks SelectedColorItem when there is one, and clears
+        /// the selected color.
         /// </summary>
         public void ResetSelection()
         {
             SelectColorElementItem(Key16.Empty);
-            SelectedColorItem.IsSelected = false;
+            if (SelectedColorItem != null)
+            {
+                SelectedColorItem.IsSelected = false;
+            }
             SelectedColorItem = null;
+            selectedColor = null;
 
+            OnPropertyChanged(() => SelectedColor);
             OnPropertyChanged(() => SelectedKey);
         }
 
