@@ -307,9 +307,9 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
     protected bool IsItemInList(IEnumerable<ColorElementItem> list, Key16 key)
     {
-      // Matches the element's own key, any of its sub-items or its main item; MainItem is
-      // dereferenced without a null check here.
-      return list.Any(item => item.Key.Key == key.Key || item.SubItems.Any(itm => itm.Key.Key == key.Key) || item.MainItem.Key.Key == key.Key);
+      // Matches the element's own key, any of its sub-items or its main item; a missing MainItem
+      // simply does not match.
+      return list.Any(item => item.Key.Key == key.Key || item.SubItems.Any(itm => itm.Key.Key == key.Key) || (item.MainItem != null && item.MainItem.Key.Key == key.Key));
     }
 
     protected void OnApplyToSource(object sender, EventArgs<Key16> eventArgs)
@@ -437,11 +437,11 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
       var newKey = eventArgs.Argument;
       var oldKey = sender.Key;
-      // A key change is applied only when neither the old nor the new key exists in the table;
-      // otherwise nothing is written.
+      // A key change is applied only when the old key exists in the table and the new key does
+      // not; otherwise nothing is written.
       if (newKey.Key != oldKey.Key) {
         bool oldKeyExists = ColorTable.Any(itm => itm.Key.Key.Equals(oldKey.Key));
-        if (ColorTable.Any(itm => itm.Key.Key.Equals(newKey.Key)) == false && !oldKeyExists) {
+        if (ColorTable.Any(itm => itm.Key.Key.Equals(newKey.Key)) == false && oldKeyExists) {
           // Sub-items are re-keyed in place; main items are written as a fresh copy under the new
           // key.
           if (sender.IsSubItem) {
