@@ -281,6 +281,10 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         private void OnCreateNewPlaitingColorCommandExecute()
         {
 
+            if (this.PlatingColorTable == null)
+            {
+                return;
+            }
             var platingColor = this.PlatingColorTable.CreateItem();
             var color = this.ColorTable.CreateItem();
             // The free key is found before the transaction starts; both rows must get this same
