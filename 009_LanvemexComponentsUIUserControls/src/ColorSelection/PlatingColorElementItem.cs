@@ -34,7 +34,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             get
             {
                 // Null when no indicator key is set for this slot, so no overlay text is shown.
-                return IsYpiSet ? YpiItemView.IndicatorText : null;
+                return IsYpiSet ? YpiItemView?.IndicatorText : null;
             }
         }
 
@@ -43,7 +43,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             get
             {
                 var text = base.ToolTip;
-                if (IsYpiSet)
+                if (IsYpiSet && YpiItemView != null)
                 {
                     text += TranslationManager.Translation["ColorSelectionControl_YPITitle"] + " ";
                     text += YpiItemView.IndicatorText;
