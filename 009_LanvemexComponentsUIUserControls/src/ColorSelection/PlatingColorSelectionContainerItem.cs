@@ -383,7 +383,9 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             MainColorItem.OnPlaitingItemChanged();
             for (int i = 0; i < 4; i++)
             {
+                this[i].SelectedColorChanged -= OnSelectedColorChanged;
                 this[i].SelectedKey = mainItem.GetYcColor(i);
+                this[i].SelectedColorChanged += OnSelectedColorChanged;
             }
             OnAllPropertiesChanged();
         }
