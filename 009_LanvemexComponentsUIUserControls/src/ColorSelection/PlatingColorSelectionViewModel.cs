@@ -339,6 +339,11 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         /// </summary>
         private void OnCreateNewPlaitingColorCommandExecute()
         {
+            if (this.PlatingColorTable == null)
+            {
+                return;
+            }
+
             var newPlatingTableItem = this.PlatingColorTable.CreateItem();
             var newColorTableItem = this.ColorTable.CreateItem();
             // The new colour gets the next free plating colour key from the colour table, and the
@@ -419,7 +424,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
 
             foreach (var color in unusedColors)
             {
-                this.PlatingColorTable.Remove(color.Key);
+                this.PlatingColorTable?.Remove(color.Key);
                 this.ColorTable.Remove(color.Key);
             }
 
