@@ -474,7 +474,7 @@ namespace Lanvemex.Components.UI.UserControls
     {
       get
       {
-        return this.TableItemShapeLineViewModel.CurveParameterForMainLineViewModel.RibType == RibType.StandardBehavior;
+        return this.TableItemShapeLineViewModel.CurveParameterForMainLineViewModel.RibType == RibType.AllStep1;
       }
 
       set
