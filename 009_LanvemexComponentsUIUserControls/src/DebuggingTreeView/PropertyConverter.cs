@@ -37,8 +37,13 @@ namespace Lanvemex.Components.UI.UserControls.DebuggingTreeView
         {
             List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
 
-            // Throws if the bound value is null, since GetType is called on it.
-            foreach (PropertyInfo propertyInfo in item.GetType().GetProperties().Where(itm => itm.CanRead))
+            // A null bound value yields an empty list, since GetType cannot be called on it.
+            if (item == null)
+            {
+                return properties;
+            }
+
+            foreach (PropertyInfo propertyInfo in item.GetType().GetProperties().Where(itm => itm.CanRead && itm.GetIndexParameters().Length == 0))
             {
                 MethodInfo getMethod = propertyInfo.GetGetMethod();
                 // CanRead can be true while the public getter is null (e.g. a non-public getter),
