@@ -74,7 +74,7 @@ namespace Lanvemex.Components.UI.UserControls {
         /// IsDoublingEnableProperty
         /// </summary>
         public static readonly DependencyProperty IsDoublingEnableProperty =
-            DependencyProperty.Register(nameof(IsDoublingEnable), typeof(bool), typeof(DoublingControl), new PropertyMetadata(null));
+            DependencyProperty.Register(nameof(IsDoublingEnable), typeof(bool), typeof(DoublingControl), new PropertyMetadata(false));
 
         #endregion IsDoublingEnable
 
@@ -112,7 +112,7 @@ namespace Lanvemex.Components.UI.UserControls {
         /// IsDoublingTelrozoModeProperty
         /// </summary>
         public static readonly DependencyProperty IsDoublingTelrozoModeProperty =
-            DependencyProperty.Register(nameof(IsDoublingTelrozoMode), typeof(bool), typeof(DoublingControl), new PropertyMetadata(null));
+            DependencyProperty.Register(nameof(IsDoublingTelrozoMode), typeof(bool), typeof(DoublingControl), new PropertyMetadata(false));
 
         #endregion IsDoublingTelrozoMode
 
@@ -130,7 +130,7 @@ namespace Lanvemex.Components.UI.UserControls {
         /// IsDoublingKeSelectorVisibleProperty
         /// </summary>
         public static readonly DependencyProperty IsDoublingKeSelectorVisibleProperty =
-            DependencyProperty.Register(nameof(IsDoublingKeSelectorVisible), typeof(bool), typeof(DoublingControl), new PropertyMetadata(null));
+            DependencyProperty.Register(nameof(IsDoublingKeSelectorVisible), typeof(bool), typeof(DoublingControl), new PropertyMetadata(false));
 
         #endregion IsDoublingKeSelectorVisible
 
@@ -168,7 +168,7 @@ namespace Lanvemex.Components.UI.UserControls {
         /// CanDoublingExceedValuesProperty
         /// </summary>
         public static readonly DependencyProperty CanDoublingExceedValuesProperty =
-            DependencyProperty.Register(nameof(CanDoublingExceedValues), typeof(bool), typeof(DoublingControl), new PropertyMetadata(null));
+            DependencyProperty.Register(nameof(CanDoublingExceedValues), typeof(bool), typeof(DoublingControl), new PropertyMetadata(false));
 
         #endregion CanDoublingExceedValues
 
