@@ -319,8 +319,7 @@ namespace Lanvemex.Components.UI.UserControls
 
         // Once the totals no longer differ by exactly one, a stale align flag is cleared so it
         // cannot stay set while the option is disabled.
-        if (Math.Abs(this.SummarizeNumberOfRowValues()) != 1)
-          this.IsAlignNumberOfRows = false;
+        this.IsAlignNumberOfRows = Math.Abs(this.SummarizeNumberOfRowValues()) == 1 && (this.GoreDataLeft?.IsAlignNumberOfRows == true || this.GoreDataRight?.IsAlignNumberOfRows == true);
 
         this.OnAutoPropertyChanged();
         // The enabled state and the side holding the flag both derive from the row sums, so they
@@ -352,8 +351,7 @@ namespace Lanvemex.Components.UI.UserControls
         else if (this.goreTemplate != null)
           this.goreTemplate.NumberOfRowsAdditionalRight = value;
 
-        if (Math.Abs(this.SummarizeNumberOfRowValues()) != 1)
-          this.IsAlignNumberOfRows = false;
+        this.IsAlignNumberOfRows = Math.Abs(this.SummarizeNumberOfRowValues()) == 1 && (this.GoreDataLeft?.IsAlignNumberOfRows == true || this.GoreDataRight?.IsAlignNumberOfRows == true);
 
         this.OnAutoPropertyChanged();
         this.OnPropertyChanged(() => this.IsEnabledAlignNumberOfRows);
@@ -383,8 +381,7 @@ namespace Lanvemex.Components.UI.UserControls
         else if (this.goreTemplate != null)
           goreTemplate.NumberOfRowsInGoreLeft = value;
 
-        if (Math.Abs(this.SummarizeNumberOfRowValues()) != 1)
-          this.IsAlignNumberOfRows = false;
+        this.IsAlignNumberOfRows = Math.Abs(this.SummarizeNumberOfRowValues()) == 1 && (this.GoreDataLeft?.IsAlignNumberOfRows == true || this.GoreDataRight?.IsAlignNumberOfRows == true);
 
         this.OnAutoPropertyChanged();
         this.OnPropertyChanged(() => this.IsEnabledAlignNumberOfRows);
@@ -414,8 +411,7 @@ namespace Lanvemex.Components.UI.UserControls
         else if (this.goreTemplate != null)
           this.goreTemplate.NumberOfRowsInGoreRight = value;
 
-        if (Math.Abs(this.SummarizeNumberOfRowValues()) != 1)
-          this.IsAlignNumberOfRows = false;
+        this.IsAlignNumberOfRows = Math.Abs(this.SummarizeNumberOfRowValues()) == 1 && (this.GoreDataLeft?.IsAlignNumberOfRows == true || this.GoreDataRight?.IsAlignNumberOfRows == true);
 
         this.OnAutoPropertyChanged();
         this.OnPropertyChanged(() => this.IsEnabledAlignNumberOfRows);
