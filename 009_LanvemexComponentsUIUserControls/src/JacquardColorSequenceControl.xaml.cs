@@ -40,7 +40,7 @@ namespace Lanvemex.Components.UI.UserControls
       // the pointer is outside any sequence item, so the drop is refused.
       var container = (e.OriginalSource as FrameworkElement).FindVisualParent<JacquardColorSequenceContainerItem>(-1);
 
-      if (container == null)
+      if (container == null || this.dragItem == null)
       {
         e.Effects = DragDropEffects.None;
         ResetDragDropProperties();
@@ -51,8 +51,7 @@ namespace Lanvemex.Components.UI.UserControls
         ResetDragDropProperties();
 
         var itm = container.ViewModel;
-        // Assumes a drag began here; dragItem is null for drags that start elsewhere and this line
-        // then throws.
+        // Reached only when a drag began here, so dragItem is set.
         var iIndex = this.dragItem.JacquardColorSequenceItemViewModel.Position;
         var jIndex = itm.JacquardColorSequenceItemViewModel.Position;
         // The highlight side depends on whether the target lies after or before the dragged item.
@@ -148,13 +147,12 @@ namespace Lanvemex.Components.UI.UserControls
             // Dragging starts only while the pointer lies within the indicator's width and height.
             if (dndIndicator.ActualWidth - relativePosition.X > 0 && dndIndicator.ActualHeight - relativePosition.Y > 0)
             {
-              this.dragContainerItem = container;
-
               // get the dragged item
               this.dragItem = container.ViewModel as JacquardColorSequenceContainerItemViewModel;
 
               if (this.dragItem != null && this.dragItem.CanDrag)
               {
+                this.dragContainerItem = container;
                 base.OnMouseMove(e);
                 return;
               }
