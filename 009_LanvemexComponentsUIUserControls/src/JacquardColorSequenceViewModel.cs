@@ -199,6 +199,11 @@ namespace Lanvemex.Components.UI.UserControls
             // notified after cleanup.
             this.TableStitchLengthViewModel.Items.RemoveCollectionChanged(this.OnStitchLengthItemsChanged);
 
+            if (this.currentItem != null)
+            {
+                this.currentItem.PropertyChanged -= OnCurrentItemChanged;
+            }
+
             this.ColorSelection.SelectedColorChanged -= OnColorSelectionChanged;
             this.ColorSelection.Cleanup();
 
