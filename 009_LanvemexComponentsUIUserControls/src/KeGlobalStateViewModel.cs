@@ -436,6 +436,10 @@ namespace Lanvemex.Components.UI.UserControls
 		/// </summary>
 		private void UpdateKnittingElement()
 		{
+			shapeNarrowingLooksInKe = null;
+			shapeNarrowingOverlapWidthsInKe = null;
+			shapeWideningOverlapWidthsInKe = null;
+
 			// KnittingElement is not null
 			if (GsKnittingElementHost != null)
 			{
@@ -471,8 +475,7 @@ namespace Lanvemex.Components.UI.UserControls
 			}
 			else
 			{
-				// With no host, the selected view model is cleared, but the option lists are not
-				// reset.
+				// With no host, the selected view model is cleared.
 				KnittingElementItemViewModel = null;
 			}
 
@@ -1784,8 +1787,8 @@ namespace Lanvemex.Components.UI.UserControls
 				ribbonParameter.Handled = true;
 			}
 
-			// Always enabled, whatever element is selected.
-			return true;
+			// Enabled only when shape needle data is present in the drawing state.
+			return GsDrawingAttributeShapeNeedleData != null;
 		}
 
 		/// <summary>
