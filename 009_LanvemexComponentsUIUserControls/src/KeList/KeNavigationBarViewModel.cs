@@ -1608,9 +1608,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
       {
         var selected = this.SelectedThumbnail;
         // This flag makes OnGlobalStatusDrawingAttributesChanged ignore the attribute changes made
-        // below. It is reset to false only on the path that adds a new attribute. If that path is
-        // skipped by one of the early returns or by the IsChecked/IsValid test, the flag stays
-        // true, and later global-status changes are ignored until a selection completes.
+        // below. It is reset to false on every path that leaves this block.
         this.isGsModifiedFromThis = true;
 
         // Prevent double call, because this viewmodel did change it
@@ -1618,6 +1616,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         {
           if (drawingAttributeKnittingElement.KnittingElementHost.Id == selected.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
           {
+            this.isGsModifiedFromThis = false;
             return;
           }
         }
@@ -1625,6 +1624,7 @@ namespace Lanvemex.Components.UI.UserControls.KeList
         {
           if (needle is IDrawingAttributeJacquard jacquard && jacquard.KnittingElementHost.Id == selected.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
           {
+            this.isGsModifiedFromThis = false;
             return;
           }
         }
@@ -1755,6 +1755,8 @@ namespace Lanvemex.Components.UI.UserControls.KeList
 
           return;
         }
+
+        this.isGsModifiedFromThis = false;
       }
       else
       {
