@@ -59,6 +59,8 @@ namespace Lanvemex.Components.UI.UserControls
             // Clearing dragAndDrop makes the mouse-down and mouse-move handlers skip drag setup,
             // because both check it for null.
             dragAndDrop = null;
+            IInterProcessData interProcessData = DependencyInjectionFactory.GetInstance<IInterProcessData>();
+            interProcessData[IPKeyVersionIndependent.KnittingElementDropped] = (Action<Enum>)Delegate.Remove(interProcessData[IPKeyVersionIndependent.KnittingElementDropped], new Action<Enum>(this.InterProcessDataChanged));
             base.Cleanup();
         }
 
@@ -228,7 +230,7 @@ namespace Lanvemex.Components.UI.UserControls
             System.Action action = () =>
                 {
                     // The update flag is switched off for the whole batch and back on at the end,
-                    // but the early returns inside skip resetting it.
+                    // including on the early returns inside.
                     interProcessData.SetKnittingElementUpdateFlag(false);
 
                     KeNavigationBarViewModel view = this.DataContext as KeNavigationBarViewModel;
@@ -249,11 +251,12 @@ namespace Lanvemex.Components.UI.UserControls
                         foreach (string guidInString in kesGuidInString)
                         {
                             Guid kesGuid = Guid.Parse(guidInString);
+                            host = null;
 
 
                             // Looks for a loaded thumbnail with the same id so that its in-memory
-                            // data can replace the stored copy. host is never reset between GUIDs,
-                            // so a match for an earlier GUID can carry over to later ones.
+                            // data can replace the stored copy. host is reset for each GUID, so a
+                            // match for an earlier GUID does not carry over to later ones.
                             foreach (KeThumbnailViewModelItem item in view.ThumbnailsOfSelectedGroupView.SourceCollection.OfType<KeThumbnailViewModelItem>())
                             {
                                 if (kesGuid == item.KnittingElementItemViewModel.KnittingElement.MetaData.Id)
@@ -270,6 +273,7 @@ namespace Lanvemex.Components.UI.UserControls
                                 if (element == null)
                                 {
                                     Trace.TraceError("Cannot identify the original fat item in the table. fat.Copy cannot be called, since item doesn't exist");
+                                    interProcessData.SetKnittingElementUpdateFlag(true);
                                     return;
                                 }
 
@@ -295,6 +299,7 @@ namespace Lanvemex.Components.UI.UserControls
                                     }
                                     else if (dialogResult == btnLabelCancel)
                                     {
+                                        interProcessData.SetKnittingElementUpdateFlag(true);
                                         return;
                                     }
                                 }
@@ -476,9 +481,8 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 List<string> dndData = new List<string>();
                 ListBoxItem listBoxItem = VisualHelperClass.FindVisualParent<ListBoxItem>(clickedFrameworkElement, -1);
-                // The payload comes from ElementPanel's selection even when the move happens over
-                // SmallElementPanel.
-                KeThumbnailViewModelItem selectedItem = ElementPanel.SelectedItem as KeThumbnailViewModelItem;
+                // The payload comes from the selection of the panel the move happens over.
+                KeThumbnailViewModelItem selectedItem = (SmallElementPanel.IsAncestorOf(clickedFrameworkElement) ? SmallElementPanel.SelectedItem : ElementPanel.SelectedItem) as KeThumbnailViewModelItem;
                 if (selectedItem != null && listBoxItem != null)
                 {
                     if (isFavorites)
