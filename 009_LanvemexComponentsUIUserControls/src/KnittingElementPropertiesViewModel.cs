@@ -326,6 +326,7 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 knittingElement = value;
                 keMetaData = knittingElement.MetaData;
+                bitmapSource = null;
 
                 // An empty property name tells WPF bindings that every property changed, because
                 // all values depend on the new element.
@@ -489,6 +490,8 @@ namespace Lanvemex.Components.UI.UserControls
                 {
                     knittingElement.MetaData.FabricType = value;
                     OnAutoPropertyChanged();
+                    OnPropertyChanged( () => IsAttribKwNoMoveOverLayersEnabled );
+                    OnPropertyChanged( () => IsAttribKwTransferLayerSeparationEnabled );
                 }
             }
         }
