@@ -22,13 +22,18 @@ namespace Lanvemex.Components.UI.UserControls
         private M1ModuleImportButtonView view;
 
         /// <summary>
+        /// Handlers subscribed to M1ModuleImported, attached again to each new view model.
+        /// </summary>
+        private EventHandler<IFatSubstitute> m1ModuleImported;
+
+        /// <summary>
         /// Initializes this instance with the specified folder.
         /// </summary>
         /// <param name="fatFolder">The folder.</param>
         public void Init(IFatFolder fatFolder)
         {
-            // Each Init call replaces the view model, so event handlers subscribed earlier stay on
-            // the old instance.
+            // Each Init call replaces the view model; event handlers subscribed earlier are
+            // attached to the new instance.
             Init();
             FatFolder = fatFolder;
         }
@@ -59,6 +64,7 @@ namespace Lanvemex.Components.UI.UserControls
         private void Init()
         {
             viewModel = new M1ModuleImportButtonViewModel();
+            viewModel.M1ModuleImported += m1ModuleImported;
             View.DataContext = viewModel;
         }
 
@@ -139,15 +145,17 @@ namespace Lanvemex.Components.UI.UserControls
                 if (viewModel == null)
                 {
                     // Subscribing before initialization creates a view model to hold the handler;
-                    // a later Init call replaces it and drops the handler.
+                    // a later Init call replaces it and attaches the handler again.
                     Init();
                 }
 
+                m1ModuleImported += value;
                 viewModel.M1ModuleImported += value;
             }
 
             remove
             {
+                m1ModuleImported -= value;
                 if (viewModel != null)
                 {
                     viewModel.M1ModuleImported -= value;
