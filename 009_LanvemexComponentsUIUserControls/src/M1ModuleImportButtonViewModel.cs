@@ -176,6 +176,7 @@ namespace Lanvemex.Components.UI.UserControls
       // The clipboard is read again here rather than reused from CanExecute, so the content may
       // have changed in between.
       var fatEntryToAdd = DependencyInjectionFactory.GetInstance<IImportKeFromClipboard>().ImportKnittingElementDefinitionFromClipboard();
+      if (fatEntryToAdd == null) return;
       IFatSubstitute fatEntryAdded = null;
       if (this.CanAddSubstitute(fatEntryToAdd))
       {
