@@ -198,10 +198,12 @@ namespace Lanvemex.Components.UI.UserControls
                     this.OnPropertyChanged(() => this.Distance);
                     break;
                 case MultiStepNarrowingItemRefProperties.ShapeNarrowingLook:
-                    this.OnPropertyChanged(() => this.ShapeNarrowingLookViewModel);
+                    this.OnPropertyChanged(() => this.NarrowingLook);
+                    this.OnPropertyChanged(() => this.SelectedNarrowingLookItem);
                     break;
                 case MultiStepNarrowingItemRefProperties.ShapeOverlapWidthNarrowing:
-                    this.OnPropertyChanged(() => this.ShapeOverlapWidthNarrowingViewModel);
+                    this.OnPropertyChanged(() => this.NarrowingOverlapWidth);
+                    this.OnPropertyChanged(() => this.SelectedNarrowingOverlapWidthItem);
                     break;
                 // DisplayIndex is derived from Index, so both are refreshed: Index 0 shows as 1.
                 case MultiStepNarrowingItemRefProperties.Index:
