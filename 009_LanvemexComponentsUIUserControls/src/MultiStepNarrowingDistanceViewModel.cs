@@ -171,7 +171,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
 
                 document.Save(memoryStream);
-                var data = memoryStream.GetBuffer();
+                var data = memoryStream.ToArray();
 
                 // The clipboard is cleared first so it holds only this table format afterwards,
                 // and other paste targets do not find stale data.
