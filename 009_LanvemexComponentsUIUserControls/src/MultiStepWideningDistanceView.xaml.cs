@@ -55,9 +55,11 @@ namespace Lanvemex.Components.UI.UserControls
             {
                 case HotkeyActions.Undo:
                     DependencyInjectionFactory.GetInstance<ITransactionManager>().Undo();
+                    handled = true;
                     break;
                 case HotkeyActions.Redo:
                     DependencyInjectionFactory.GetInstance<ITransactionManager>().Redo();
+                    handled = true;
                     break;
 
                 case HotkeyActions.Copy:
