@@ -291,10 +291,9 @@ namespace Lanvemex.Components.UI.UserControls
                     items.Add(item.Item.DataItem.Save(patternSchema, new XElement("MultiStepWideningDistanceItem")));
                 }
                 doc.Save(ms);
-                // GetBuffer returns the stream's whole internal array, which can be longer than
-                // the written XML. The clipboard stores that array under the TABLESECTION format
-                // name.
-                byte[] text = ms.GetBuffer();
+                // ToArray returns only the written XML bytes. The clipboard stores that array
+                // under the TABLESECTION format name.
+                byte[] text = ms.ToArray();
                 // The clipboard is cleared first, so only this custom format is on it afterwards.
                 Clipboard.Clear();
                 Clipboard.SetData(TABLESECTION, text);
@@ -350,6 +349,8 @@ namespace Lanvemex.Components.UI.UserControls
         {
             // This requires a selected row; the step index of that row selects which rows are
             // deleted.
+            if (SelectedMultiStepWidening == null)
+                return;
             var stepIndex = SelectedMultiStepWidening.Item.Index;
             foreach (var item in MultiStepWideningItems.Where(c => c.Item.Index == stepIndex).ToArray())
             {
@@ -386,6 +387,8 @@ namespace Lanvemex.Components.UI.UserControls
         {
             // This requires a selected row. Without clipboard data, the new empty item gets the
             // selected row's step index, so it sorts into that step.
+            if (SelectedMultiStepWidening == null)
+                return;
             var index = this.MultiStepWideningItems.IndexOf(SelectedMultiStepWidening) + 1;
             var borderEdge = this.SelectedMultiStepWidening;
             var itemsFromClipboard = GetItemsFromClipboard();
