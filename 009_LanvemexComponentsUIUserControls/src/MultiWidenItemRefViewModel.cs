@@ -157,7 +157,8 @@ namespace Lanvemex.Components.UI.UserControls
                     this.OnPropertyChanged(() => this.Distance);
                     break;
                 case MultiStepWideningItemRefProperties.ShapeOverlapWidthWidening:
-                    this.OnPropertyChanged(() => this.ShapeOverlapWidthWideningViewModel);
+                    this.OnPropertyChanged(() => this.WideningOverlapWidth);
+                    this.OnPropertyChanged(() => this.SelectedWideningOverlapWidthItem);
                     break;
                 // DisplayIndex is derived from Index, so both are refreshed: Index 0 shows as 1.
                 case MultiStepWideningItemRefProperties.Index:
