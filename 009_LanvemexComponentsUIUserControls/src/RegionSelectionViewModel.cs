@@ -123,6 +123,9 @@ namespace Lanvemex.Components.UI.UserControls
                     region.IsSelected = true;
                     region.IsSelected = true;
                 }
+
+                this.OnPropertyChanged(() => this.Items);
+                this.OnPropertyChanged(() => this.IsAllSelected);
             }
         }
 
