@@ -114,6 +114,7 @@ namespace Lanvemex.Components.UI.UserControls
                 }
             }
             this.isInIntit = false;
+            this.SelectedRowRangeMarksKeys = this.RowRangeMarks.Select(itm => itm.SelectedRowRangeMark).ToArray();
         }
 
         private void CreateRowRangeItems()
@@ -172,6 +173,7 @@ namespace Lanvemex.Components.UI.UserControls
                     }
                 }
             }
+            this.SelectedRowRangeMarksKeys = this.RowRangeMarks.Select(itm => itm.SelectedRowRangeMark).ToArray();
             this.somethingChangedWeakEvent.FireEvent(this, EventArgs.Empty);
         }
     }
