@@ -218,10 +218,10 @@ namespace Lanvemex.Components.UI.UserControls
                                     // result is clamped with Min. Example: 3.94 in * 2.54 = 10.01
                                     // cm, clamped to 10.0.
                                     var maximumDeviationLength = Math.Round(this.GradingPropertiesDataViewModel.MaximumDeviationLength * 2.54, 2);
-                                    maximumDeviationLength = Math.Min(this.MaximumValueDeviation, maximumDeviationLength);
+                                    maximumDeviationLength = Math.Max(this.MinimumValueDeviation, Math.Min(this.MaximumValueDeviation, maximumDeviationLength));
                                     this.GradingPropertiesDataViewModel.MaximumDeviationLength = maximumDeviationLength;
                                     var maximumDeviationWidth = Math.Round(this.GradingPropertiesDataViewModel.MaximumDeviationWidth * 2.54, 2);
-                                    maximumDeviationWidth = Math.Min(this.MaximumValueDeviation, maximumDeviationWidth);
+                                    maximumDeviationWidth = Math.Max(this.MinimumValueDeviation, Math.Min(this.MaximumValueDeviation, maximumDeviationWidth));
                                     this.GradingPropertiesDataViewModel.MaximumDeviationWidth = maximumDeviationWidth;
                                 }
                                 else
