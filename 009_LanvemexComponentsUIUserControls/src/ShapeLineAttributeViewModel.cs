@@ -745,11 +745,15 @@ namespace Lanvemex.Components.UI.UserControls
 		#region Public Methods
 
 		/// <summary>
-		/// Setting the selection to null unhooks the line handlers. The global selection
-		/// subscriptions stay attached.
+		/// Setting the selection to null unhooks the line handlers. The global selection and
+		/// stitch length table subscriptions are detached as well.
 		/// </summary>
 		public override void Cleanup()
 		{
+			globalStatus.TelrozoSelectionService.SelectedShapeLineViewModels.SelectedItemsChanged -= SelectedShapeLineChanged;
+			globalStatus.TelrozoSelectionService.SelectedShapeSubLineViewModels.SelectedItemsChanged -= SelectedShapeLineChanged;
+			((INotifyCollectionChanged)TableStitchLengthViewModel.Items).CollectionChanged -= OnStitchLengthItemsChanged;
+
 			tableShapeMarkController?.Cleanup();
 
 			SelectedTableItemShapeLineViewModel = null;
