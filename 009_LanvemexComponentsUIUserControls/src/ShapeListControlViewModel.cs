@@ -88,9 +88,9 @@ namespace Lanvemex.Components.UI.UserControls
                     return;
                 }
                 shapeData = value;
-                // The value must not be null, because Grading is read from it at once. Update runs
+                // A null value counts as having no grading. Update runs
                 // before IsTelrozo is announced and before the first group is selected.
-                IsTelrozo = shapeData.Grading != null;
+                IsTelrozo = shapeData?.Grading != null;
                 Update();
 
 
