@@ -916,10 +916,10 @@ namespace Lanvemex.Components.UI.UserControls
 			this.clampConfig = clampConfiguration;
 			this.combTypeId = combType;
 			// The clamp is switched on whenever the machine has clamp positions, and the comb
-			// whenever any clamp configuration exists. These defaults overwrite the user's
-			// settings.
+			// whenever a comb is enabled for this machine and fabric. These defaults overwrite
+			// the user's settings.
 			UseClamp = IsClampPossible;
-			UseComb = IsCombVisible;
+			UseComb = IsCombEnabled;
 
 			OnAllPropertiesChanged();
 		}
@@ -1188,7 +1188,7 @@ namespace Lanvemex.Components.UI.UserControls
 					break;
 
 				case StartDataRefProperties.ColorKey:
-					if (!StartDataRef.ColorKey.Equals(YarnCalculationColor))
+					if (YarnCalculationColorSelector != null && !StartDataRef.ColorKey.Equals(YarnCalculationColor))
 					{
 						YarnCalculationColor = StartDataRef.ColorKey;
 					}
