@@ -527,6 +527,11 @@ namespace Lanvemex.Components.UI.UserControls
 		{
 			// Built the same way as in the execute handler, so CanExecute is checked against the
 			// same file name.
+			if (parameter == null)
+			{
+				return false;
+			}
+
 			LoadRecentEventArgs args = new LoadRecentEventArgs(parameter.ToString(CultureInfo.InvariantCulture));
 			return this.OpenDocumentCommand.CanExecute(args);
 		}
