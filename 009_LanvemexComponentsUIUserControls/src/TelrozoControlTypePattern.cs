@@ -33,8 +33,7 @@ namespace Lanvemex.Components.UI.UserControls
             
             this.KnittingElementComboBoxControllerFilling.KeyOrId = IoConstants.DefaultNeedleActionId; 
 
-            // The handler is a static event subscription and is never removed here, so instances
-            // stay reachable from TranslationManager.
+            // The handler is a static event subscription and is removed again in Cleanup.
             TranslationManager.LanguageChanged += this.TranslationManager_LanguageChanged;
         }
 
@@ -103,6 +102,7 @@ namespace Lanvemex.Components.UI.UserControls
         public override void Cleanup()
         {
             this.KnittingElementComboBoxControllerFilling.Cleanup();
+            TranslationManager.LanguageChanged -= this.TranslationManager_LanguageChanged;
         }
 
         private void TranslationManager_LanguageChanged(object sender, EventArgs e)
