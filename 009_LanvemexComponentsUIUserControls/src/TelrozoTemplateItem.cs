@@ -16,8 +16,7 @@ namespace Lanvemex.Components.UI.UserControls
     {
         public TelrozoTemplateItem()
         {
-            // Static event subscription that is never removed, so every item stays referenced by
-            // TranslationManager.
+            // Static event subscription; removed again in Cleanup.
             TranslationManager.LanguageChanged += this.OnLanguageChanged;
         }
 
@@ -40,7 +39,7 @@ namespace Lanvemex.Components.UI.UserControls
 
         public virtual void Cleanup()
         {
-
+            TranslationManager.LanguageChanged -= this.OnLanguageChanged;
         }
 
         public override string ToString()
