@@ -64,8 +64,8 @@ namespace Lanvemex.Components.UI.UserControls
             // Sets currentUrl at once, so later handlers that read it have a value from the start.
             Navigate(HelpUriBuilder.ToDefault());
 
-            // Static event subscription; it is never removed here, so the control stays reachable
-            // from TranslationManager for the life of the process.
+            // Static event subscription; it is removed in Dispose, so a language change no longer
+            // navigates the disposed browser.
             TranslationManager.LanguageChanged += OnLanguageChanged;
             browserHost.Content = browser;
         }
@@ -272,6 +272,7 @@ namespace Lanvemex.Components.UI.UserControls
             if (disposing)
             {
                 // Dispose all managed resources.
+                TranslationManager.LanguageChanged -= OnLanguageChanged;
                 browser.Dispose();
                 disposed = true;
             }
