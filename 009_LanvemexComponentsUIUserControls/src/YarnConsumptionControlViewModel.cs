@@ -74,6 +74,8 @@ namespace Lanvemex.Components.UI.UserControls
 
     public override void Cleanup()
     {
+      ShapeDataViewModel.Items.RemoveCollectionChanged(OnSizesCollectionChanged);
+      ShapeDataViewModel.Items.ForEach(size => size.ItemChanged -= OnSizeItemChanged);
       Items?.ForEach(itm => itm.Cleanup());
 
       Items = null;
@@ -249,7 +251,7 @@ namespace Lanvemex.Components.UI.UserControls
       foreach (Key16 yarnKey in yarnNumbersList)
       {
         // If the yarn key is not found in the yarn table, yarn is null and the row is still added.
-        ITableItemYarnViewModel yarn = TableYarnViewModel.Items.FirstOrDefault(itm => itm.Key.Key == yarnKey.Key);
+        ITableItemYarnViewModel yarn = TableYarnViewModel?.Items.FirstOrDefault(itm => itm.Key.Key == yarnKey.Key);
         Items.Add(new YarnConsumptionItemViewModel(this, yarn, ShapeDataViewModel));
       }
       // The row built without a yarn always comes last and follows all the yarn rows.
