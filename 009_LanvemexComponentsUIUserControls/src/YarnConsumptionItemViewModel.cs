@@ -91,8 +91,8 @@ namespace Lanvemex.Components.UI.UserControls
             if (yarnConsumptionValueItem != null)
             {
                 int    sizeStitchCount = yarnConsumptionValueItem.ShapeSizeViewModel.ShapeSize.YarnConsumption.StitchCount;
-                // A stitch count of 0 gives an infinite or NaN weight per stitch.
-                double newWeight       = yarnConsumptionValueItem.ShapeSizeViewModel.ShapeSize.YarnConsumption.Weight / sizeStitchCount;
+                // A stitch count of 0 gives a weight per stitch of 0.
+                double newWeight       = sizeStitchCount == 0 ? 0 : yarnConsumptionValueItem.ShapeSizeViewModel.ShapeSize.YarnConsumption.Weight / sizeStitchCount;
 
                 foreach (YarnConsumptionValueItemViewModel valueItem in YarnConsumptionValueItems)
                 {
