@@ -66,9 +66,9 @@ namespace Lanvemex.Components.UI.UserControls
         /// </summary>
         private void OpenRecentDocumentExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            // AbsolutePath is the URI path, so characters such as spaces may still be
-            // percent-escaped.
-            ProcessStarter.StartLanvemexApp(((ActiproSoftware.Windows.DocumentManagement.DocumentReference)e.Parameter).Location.AbsolutePath);
+            // LocalPath is the file path with URI escapes such as those for spaces
+            // already removed.
+            ProcessStarter.StartLanvemexApp(((ActiproSoftware.Windows.DocumentManagement.DocumentReference)e.Parameter).Location.LocalPath);
             // Shutdown runs straight after the process starts; it does not wait for the new
             // application to finish opening.
             Application.Current.Shutdown();
