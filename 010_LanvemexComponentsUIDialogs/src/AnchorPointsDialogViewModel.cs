@@ -477,9 +477,10 @@ namespace Lanvemex.Components.UI.Dialogs
 
             this.OnPropertyChanged(() => this.ShapeElements);
 
-            // When no element is selected, the list index is reset to 0 so the view can pick the
-            // first entry. The element itself is set through SelectedShapeElement, not here.
-            if (this.SelectedShapeElement == null && this.ShapeElements.All(se => se.Object != this.SelectedShapeElement))
+            // When no element is selected, or the selected one is not in the list, the list index
+            // is reset to 0 so the view can pick the first entry. The element itself is set
+            // through SelectedShapeElement, not here.
+            if (this.SelectedShapeElement == null || this.ShapeElements.All(se => se.Object != this.SelectedShapeElement))
             {
                 this.SelectedShapeElementIndex = 0;
             }
