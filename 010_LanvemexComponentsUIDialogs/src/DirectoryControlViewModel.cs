@@ -217,10 +217,10 @@ namespace Lanvemex.Components.UI.Dialogs
       foreach (DataRow server in SqlDataSourceEnumerator.Instance.GetDataSources().Rows)
       {
         // Column 0 is the server and column 1 the instance. Server "PC1" with instance
-        // "SQLEXPRESS" gives "PC1\SQLEXPRESS", and an empty instance gives "PC1". Add throws if
-        // the same name appears twice.
+        // "SQLEXPRESS" gives "PC1\SQLEXPRESS", and an empty instance gives "PC1". A name that
+        // appears twice is listed once.
         string servername = string.IsNullOrEmpty(server[1].ToString()) ? server[0].ToString() : server[0] + @"\" + server[1];
-        list.Add(servername, servername);
+        list[servername] = servername;
       }
 
       return list;
