@@ -400,12 +400,13 @@ namespace Lanvemex.Components.UI.Dialogs
           var value = GradingPropertiesDataViewModel.StitchDensityTo;
 
           // In cm mode a stored 0 is shown as 10. Inch mode shows a rounded value instead, so 0
-          // stays 0 and 10 becomes 3.94.
+          // is treated as 10 and shown as 3.94.
           return value.Equals(0.0) ? 10.0 : value;
         }
 
         // Stitch density is stored per cm; per-inch display divides by 2.54, so 10 becomes 3.94.
-        return Math.Round(GradingPropertiesDataViewModel.StitchDensityTo / 2.54, 2);
+        var stored = GradingPropertiesDataViewModel.StitchDensityTo;
+        return Math.Round((stored.Equals(0.0) ? 10.0 : stored) / 2.54, 2);
       }
 
       set
