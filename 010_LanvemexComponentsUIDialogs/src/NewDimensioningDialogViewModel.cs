@@ -128,7 +128,7 @@ namespace Lanvemex.Components.UI.Dialogs
         /// separator. For example, 12.34 shows as "12.3", and 4.857 in shows as "4.86". Values
         /// below 1 have no leading zero, so 0.5 shows as ".5".
         /// </summary>
-        public string DistanceBetweenPointsString => DistanceBetweenPoints.ToString(IsInputInCm ? "#.0" : "#.00", CultureInfo.InvariantCulture).Replace(',', '.');
+        public string DistanceBetweenPointsString => (IsInputInCm ? DistanceBetweenPoints : DistanceBetweenPoints / 2.54).ToString(IsInputInCm ? "#.0" : "#.00", CultureInfo.InvariantCulture).Replace(',', '.');
 
         public ITableItemGradingPointViewModel EndGradingPoint
         {
