@@ -346,9 +346,9 @@ namespace Lanvemex.Components.UI.Dialogs
       {
          if (!ValidateMachineData())
          {
-            // A missing machine returns true. OnOk does not fail for it; the message box has
+            // A missing machine returns false and keeps the dialog open; the message box has
             // already informed the user.
-            return true;
+            return false;
          }
 
          return CreatePattern();
@@ -542,7 +542,7 @@ namespace Lanvemex.Components.UI.Dialogs
          configuration.SetCombAndClampData(combAndClampData);
 
          DependencyInjectionFactory.GetInstance<IYarnCarrierDependencies>()
-            .UpdateYcTableMachineDependentData(patternData.Tables, patternData.MachineData, PatternData.MetaData.FabricType, false);
+            .UpdateYcTableMachineDependentData(patternData.Tables, patternData.MachineData, SelectedFabricType, false);
 
          DependencyInjectionFactory.GetInstance<ITemplateManager>().ChangeGauge(patternData.Tables, patternData.MachineData.Attrib.Gauges.GaugeId);
          // Undo stays off for the rest of the build and is switched on again in CreatePattern once
