@@ -369,14 +369,15 @@ namespace Lanvemex.Components.UI.Dialogs
             }
 
             // Rows are appended at the end of the design. rowId1 is the first new row and rowId2
-            // the latest, so after the loop they bound the region. With a height of 1, rowId2
-            // stays empty.
+            // the latest, so after the loop they bound the region. With a height of 1, both are
+            // the same row.
             for (var rowNr = 0; rowNr < RegionHeight; rowNr++)
             {
                 var row = patternData.DesignStateData.AddRow();
                 if (rowNr == 0)
                 {
                     rowId1 = row.RowId;
+                    rowId2 = row.RowId;
                 }
                 else
                 {
@@ -455,9 +456,8 @@ namespace Lanvemex.Components.UI.Dialogs
                     while (zeroBasedRowFromDesignRowIndex <=
                         patternData.DesignStateData.GetRowByUid(rowId2).RowIndex)
                     {
-                        // Horizontal insertion starts at xColumnOffset only, not at the centring
-                        // column.
-                        copy1.XYTo = new Position<int>(xColumnOffset, zeroBasedRowFromDesignRowIndex);
+                        // Horizontal insertion starts at xColumnOffset plus the centring column.
+                        copy1.XYTo = new Position<int>(xColumnOffset + column, zeroBasedRowFromDesignRowIndex);
                         ike.InsertTo(
                             copy1,
                             (int)Math.Ceiling(RegionWidth / (double)regionizedKE.StateData.NrOfNeedles),
