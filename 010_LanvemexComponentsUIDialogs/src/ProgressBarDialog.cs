@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.ExceptionServices;
 
 namespace Lanvemex.Components.UI.Dialogs
 {
@@ -64,6 +65,10 @@ namespace Lanvemex.Components.UI.Dialogs
             this.backgroundWorker.DoWork -= this.DoWork;
             this.backgroundWorker.RunWorkerCompleted -= this.OnWorkerCompleted;
             base.Close();
+            if (e.Error != null)
+            {
+                ExceptionDispatchInfo.Capture(e.Error).Throw();
+            }
         }
     }
 }
