@@ -143,7 +143,7 @@ namespace Lanvemex.Components.UI.Dialogs
                   replaceStart.InsertStart();
                }
             }
-            else if (regionCombAndClampData.UsePickupAfterPressOff)
+            else if (this.startConfigControl.DirectValues.UseComb && regionCombAndClampData.UsePickupAfterPressOff)
             {
                replaceStart.StateData = patternData.DesignStateData;
                replaceStart.StartKeyOrId = this.startConfigControl.DirectValues.PickupAfterPressOffKnittingElement;
