@@ -64,7 +64,11 @@ namespace Lanvemex.Components.UI.Dialogs.Shape.ImportShape
 
       // A separate item over the first size, used only to pick which single shapes to export; its
       // checks are matched by id against every checked size.
-      this.SingleShapeSelectionShapeSize = new ShapeSizeItemViewModel(this, this.targetShapeData.ShapeSizes.FirstOrDefault()); // Only used for single shape selection mode
+      var firstShapeSize = this.targetShapeData.ShapeSizes.FirstOrDefault();
+      if (firstShapeSize != null)
+      {
+        this.SingleShapeSelectionShapeSize = new ShapeSizeItemViewModel(this, firstShapeSize); // Only used for single shape selection mode
+      }
     }
     #endregion Constructors
 
@@ -143,7 +147,7 @@ namespace Lanvemex.Components.UI.Dialogs.Shape.ImportShape
       // OK is enabled only when at least one size is fully checked and at least one single shape
       // is checked in the selection item; a partly checked size (null) does not count.
       var hasSelectedShapes = this.ShapeSizeCollection.Any(itm => itm.IsChecked.HasValue && itm.IsChecked.Value);
-      var hasSelectedSingleShapes = this.SingleShapeSelectionShapeSize.SingleShapeCollection.Any(itm => itm.IsChecked.HasValue && itm.IsChecked.Value);
+      var hasSelectedSingleShapes = this.SingleShapeSelectionShapeSize != null && this.SingleShapeSelectionShapeSize.SingleShapeCollection.Any(itm => itm.IsChecked.HasValue && itm.IsChecked.Value);
 
       return hasSelectedSingleShapes && hasSelectedShapes;
     }
