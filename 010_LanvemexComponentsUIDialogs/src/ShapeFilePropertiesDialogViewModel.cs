@@ -239,8 +239,11 @@ namespace Lanvemex.Components.UI.Dialogs
         /// </summary>
         protected override bool OnOk()
         {
-            shapeData.MetaData.Thumbnail = (BitmapSource)Thumbnail;
-            shapeData.MetaData.Description = Description;
+            if (shapeData.MetaData != null)
+            {
+                shapeData.MetaData.Thumbnail = (BitmapSource)Thumbnail;
+                shapeData.MetaData.Description = Description;
+            }
             return true;
         }
     }
