@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows;
@@ -90,15 +91,26 @@ namespace Lanvemex.Components.UI.Dialogs
                 // Update-Dialog schliessen
                 FireDialogClose( true );
 
-                new Process
+                try
                 {
-                    StartInfo =
+                    new Process
                     {
-                        FileName = update.DownloadsFolder + updateInformation.ServerFilename,
-                        UseShellExecute = true,
-                        Verb =  "runas"
-                     }
-                }.Start();
+                        StartInfo =
+                        {
+                            FileName = update.DownloadsFolder + updateInformation.ServerFilename,
+                            UseShellExecute = true,
+                            Verb =  "runas"
+                         }
+                    }.Start();
+                }
+                catch( Win32Exception ex )
+                {
+                    // 1223 = ERROR_CANCELLED: Benutzer hat die Rechteanforderung abgelehnt.
+                    if( ex.NativeErrorCode != 1223 )
+                    {
+                        throw;
+                    }
+                }
             }
             else
             {
