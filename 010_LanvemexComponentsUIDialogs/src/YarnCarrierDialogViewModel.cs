@@ -355,6 +355,7 @@ namespace Lanvemex.Components.UI.Dialogs
 
                     var dataSnapshot = DependencyInjectionFactory.GetInstance<IDataSnapshot>();
                     dataSnapshot.SetInitial(this.activeRegion);
+                    var region = this.activeRegion;
                     // Created before the await so InitializeControls finds it and waits for the
                     // update to finish.
                     this.initializeDone = new ManualResetEvent(false);
@@ -367,10 +368,10 @@ namespace Lanvemex.Components.UI.Dialogs
                     {
                         var expandedStateUpdater = DependencyInjectionFactory.GetInstance<IExpandedStateUpdater>();
 
-                        if (this.activeRegion.ExpandedState != null &&
-                            expandedStateUpdater.IsExpandedStateInUpdatedQueue(this.activeRegion.ExpandedState))
+                        if (region.ExpandedState != null &&
+                            expandedStateUpdater.IsExpandedStateInUpdatedQueue(region.ExpandedState))
                         {
-                            expandedStateUpdater.RemoveExpandedStateFromUpdateQueue(this.activeRegion.ExpandedState);
+                            expandedStateUpdater.RemoveExpandedStateFromUpdateQueue(region.ExpandedState);
                         }
 
                         this.IsCheckStateDataDone = true;
@@ -641,7 +642,7 @@ namespace Lanvemex.Components.UI.Dialogs
                 // With UseComb both tabs are disabled; otherwise exactly one of the knitting-area
                 // and tandem tabs is enabled, depending on whether tandem is both available and
                 // enabled.
-                bool useComb = this.configuration.UseComb;
+                bool useComb = this.configuration != null && this.configuration.UseComb;
                 bool isSenAvailable = this.mcData.Attrib.Tandem.IsAvailable;
                 bool isSenEnabled = this.mcData.Attrib.Tandem.IsEnabled;
 
