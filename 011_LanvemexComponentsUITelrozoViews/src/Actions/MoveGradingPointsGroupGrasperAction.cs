@@ -76,8 +76,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
             this.DrawingVisual.MoveAbsoluteTo(this.newAbsolutePosition);
             // The rectangle must be recomputed before it is redrawn, or it would show the previous
             // step.
-            this.CalcualateCorrespondingGroupingBoundingRectSizeAndPosition();
-            this.CorrespondingGradingPointsGroupRectVisual.InitiateDrawing();
+            if (this.CorrespondingGradingPointsGroupRectVisual != null)
+            {
+                this.CalcualateCorrespondingGroupingBoundingRectSizeAndPosition();
+                this.CorrespondingGradingPointsGroupRectVisual.InitiateDrawing();
+            }
         }
 
         /// <summary>
