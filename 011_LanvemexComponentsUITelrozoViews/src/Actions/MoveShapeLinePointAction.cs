@@ -76,7 +76,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Actions
             var mainShapeLinePoints = telrozoSingleShapeVisualHost.VisualCollection.OfType<MainShapeLinePoint>().Where(item => ((MainShapeLinePointViewModel)item.SingleShapePartViewModel).ShapeElement.Equals(shapeLinePointViewModelToMove.ShapeElement)).ToList();
             // The previous point is the one whose next line is this point's line on the same half,
             // so left and right copies are not mixed.
-            var firstPoint = mainShapeLinePoints.FirstOrDefault(c => c.MainShapeLinePointViewModel.NextMainShapeLineViewModel.Equals(shapeLinePointViewModelToMove.MainShapeLineViewModel) &&
+            var firstPoint = mainShapeLinePoints.FirstOrDefault(c => c.MainShapeLinePointViewModel.NextMainShapeLineViewModel != null && c.MainShapeLinePointViewModel.NextMainShapeLineViewModel.Equals(shapeLinePointViewModelToMove.MainShapeLineViewModel) &&
                                                                      c.MainShapeLinePointViewModel.IsLocationLeftHalf.Equals(shapeLinePointToMove.MainShapeLinePointViewModel.IsLocationLeftHalf));
             if (firstPoint == null)
             {
