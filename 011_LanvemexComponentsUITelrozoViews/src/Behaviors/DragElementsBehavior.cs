@@ -56,7 +56,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 		{
 			base.OnAttached();
 
-			AttachEvents();
+			if (IsActive)
+			{
+				AttachEvents();
+			}
 		}
 
 		protected override void OnDetaching()
@@ -112,6 +115,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 
 			mouseMoved = false;
 			draggingItem = null;
+			canDragElements = true;
 			// Preview events run before the children see the press, so the start point is taken
 			// even when a shape handles the click.
 			startMousePosition = e.GetPosition(AssociatedObject);
@@ -119,7 +123,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 
 		private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
-			// Release only acts after a drag was armed; a press alone does not arm it here.
+			// Release only acts after a press armed the drag.
 			if (!canDragElements)
 			{
 				return;
@@ -208,6 +212,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 				return;
 			}
 
+			DetachEvents();
 			AssociatedObject.Loaded += AssociatedObjectLoaded;
 
 			AssociatedObject.PreviewMouseLeftButtonDown += OnMouseLeftButtonDown;
@@ -224,6 +229,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 				return;
 			}
 
+			AssociatedObject.Loaded -= AssociatedObjectLoaded;
 			AssociatedObject.PreviewMouseLeftButtonDown -= OnMouseLeftButtonDown;
 			AssociatedObject.MouseMove -= OnMouseMove;
 			AssociatedObject.PreviewMouseLeftButtonUp -= OnMouseLeftButtonUp;
