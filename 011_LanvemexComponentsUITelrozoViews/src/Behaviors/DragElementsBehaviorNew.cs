@@ -75,6 +75,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 		public override void DetachEvents()
 		{
 			this.canDragElements = false;
+			if (this.AssociatedObject == null)
+			{
+				return;
+			}
+
 			this.AssociatedObject.PreviewMouseLeftButtonDown -= this.OnMouseButtonDown;
 			this.AssociatedObject.MouseMove -= this.OnMouseMove;
 			this.AssociatedObject.PreviewMouseLeftButtonUp -= this.OnMouseButtonUp;
@@ -122,7 +127,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 
 			// HitTest returns null when nothing is under the point.
 			var hit = VisualTreeHelper.HitTest(this.AssociatedObject, this.startMousePosition);
-			if (hit.VisualHit is DrawingVisual)
+			if (hit == null || hit.VisualHit is DrawingVisual)
 			{
 				return;
 			}
