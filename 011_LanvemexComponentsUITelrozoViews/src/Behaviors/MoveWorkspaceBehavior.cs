@@ -53,7 +53,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
         
         public override void DetachEvents()
         {
-            base.AttachEvents();
+            base.DetachEvents();
 
             this.AssociatedObject.PreviewMouseLeftButtonDown -= AssociatedObjectOnPreviewMouseLeftButtonDown;
             this.AssociatedObject.PreviewMouseMove -= AssociatedObjectOnPreviewMouseMove;
