@@ -49,7 +49,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 		private static void InitialOffsetPropertyChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
 		{
 			var scrollViewerPositionBehavior = dependencyObject as ScrollViewerPositionBehavior;
-			if (!(dependencyObject is ScrollViewerPositionBehavior d))
+			if (!(dependencyObject is ScrollViewerPositionBehavior d) || d.AssociatedObject == null)
 			{
 				return;
 			}
