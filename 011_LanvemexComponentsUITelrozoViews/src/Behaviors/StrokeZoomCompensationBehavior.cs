@@ -12,11 +12,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
     public class StrokeZoomCompensationBehavior :Behavior<Shape>
     {
         /// <summary>
-        /// The registered name "Zoom" differs from the BRASAREL wrapper ZoomValue, so bindings must use
-        /// "Zoom"; the default 0.0 is never divided by, because the callback only runs on a change.
+        /// The registered name "ZoomValue" matches the BRASAREL wrapper ZoomValue, so bindings use
+        /// "ZoomValue"; the default 0.0 is never divided by, because the callback only runs on a change.
         /// </summary>
         public static readonly DependencyProperty ZoomValueProperty = DependencyProperty.Register(
-                                                                                  "Zoom", 
+                                                                                  "ZoomValue", 
                                                                                   typeof(double), 
                                                                                   typeof(StrokeZoomCompensationBehavior),
                                                                                   new FrameworkPropertyMetadata(0.0d, PropertyChangedCallback));
