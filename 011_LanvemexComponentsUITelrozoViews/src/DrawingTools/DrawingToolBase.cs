@@ -57,7 +57,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
 		internal virtual void HandleKeyboardEventInCurrentActionedSingleShapePanel(TelrozoSingleShapeVisualHost telrozoSingleShapeVisualHost, object sender, KeyEventArgs keyEventArgs)
 		{
-			if (!IsCurrentActionedSingleShapePanel(telrozoSingleShapeVisualHost))
+			if (IsActive && !IsCurrentActionedSingleShapePanel(telrozoSingleShapeVisualHost))
 			{
 				return;
 			}
