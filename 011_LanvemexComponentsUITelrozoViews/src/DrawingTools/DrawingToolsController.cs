@@ -571,9 +571,9 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingTools
 
                     break;
                 default:
-                    // This indexes directly. The previous tool always exists, because the property
-                    // getter or SetDrawingTool created it when it became active.
-                    this.ResetDrawingTool(this.drawingTools[previousDrawingToolKind]);
+                    // The previous tool may not exist yet, as for the initial None kind, so it is
+                    // fetched through SetDrawingTool, which creates it when missing.
+                    this.ResetDrawingTool(this.SetDrawingTool(previousDrawingToolKind));
                     break;
             }
         }
