@@ -285,7 +285,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts
             DependencyProperty.Register("OriginPointSymmetryAxisViewModel",
                 typeof(OriginPointSymmetryAxisViewModel),
                 typeof(TelrozoSingleShapeVisualHost), new FrameworkPropertyMetadata(null,
-                    ViewModelsOfVisualsPropertyChangedCallback<OriginShapeMark>));
+                    ViewModelsOfVisualsPropertyChangedCallback<OriginPointSymmetryAxis>));
 
         public static readonly DependencyProperty VerticalReferencePointViewModelProperty =
             DependencyProperty.Register("VerticalReferencePointViewModel",
@@ -1417,6 +1417,14 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisualHosts
                     telrozoSingleShapeVisualHost.CreateOriginMarkPoint(telrozoSingleShapeVisualHost.OriginShapeMarkViewModel));
 
                 telrozoSingleShapeVisualHost.ShowOriginShapeMark();
+            }
+
+            if (type == typeof(OriginPointSymmetryAxis))
+            {
+                telrozoSingleShapeVisualHost.RenderedVisualCollection.Add(
+                    telrozoSingleShapeVisualHost.CreateOriginPointSymmetryAxis(telrozoSingleShapeVisualHost.OriginPointSymmetryAxisViewModel));
+
+                telrozoSingleShapeVisualHost.ShowOriginPointSymmetryAxis();
             }
 
             if (type == typeof(BackgroundImage))
