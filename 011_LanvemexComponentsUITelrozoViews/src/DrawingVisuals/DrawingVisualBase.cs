@@ -89,7 +89,9 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
                 if (this.drawingVisualState.Equals(value))
                     return;
 
+                this.drawingVisualState.StateChanged -= DrawingVisualState_OnStateChanged;
                 this.drawingVisualState = value;
+                this.drawingVisualState.StateChanged += DrawingVisualState_OnStateChanged;
                 InitiateDrawing();
             }
         }
