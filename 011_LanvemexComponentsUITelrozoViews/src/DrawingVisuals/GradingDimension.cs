@@ -131,7 +131,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
                         : (DimensionValueInCm / 2.54).Round(2).ToString(CultureInfo.InvariantCulture);
             }
 
-            if (HasDimensionCorrectionValue)
+            if (HasDimensionCorrectionValue && IsGradingDimensionCorrectionValueVisible)
             {
                 // Non-negative corrections get an explicit plus sign; negative ones already carry
                 // their minus.
