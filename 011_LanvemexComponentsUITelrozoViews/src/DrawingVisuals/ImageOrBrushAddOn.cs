@@ -52,9 +52,9 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.DrawingVisuals
                 if (knittingElementViewModel != null)
                 {
                     this.Image = ImageLibrary.LoadVectorGraphic("KnittingElement16", true).CreateBitmap(16, 16);
-                    // This rectangle starts at the point itself with a side of 2 times the zoom
-                    // factor. The anchor alignment is not applied here.
-                    this.ImageRect = new Rect(uiPoint, new Size(2 * zoomRescalingFactor, 2 * zoomRescalingFactor));
+                    // This rectangle takes the stitch footprint and is shifted by the anchor
+                    // alignment offset.
+                    this.ImageRect = new Rect(uiPoint.Addition(this.CalculateAnchorAlignmentOffset()), this.BitmapSizeInCm);
                 }
                 else
                 {
