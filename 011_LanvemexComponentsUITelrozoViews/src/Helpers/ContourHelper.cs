@@ -22,9 +22,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers {
                 yield break;
 
             int lastLeftIndexOfStartUp = leftLines.IndexOf(lastLeftIndex.Last());
-            // If the right half has no start line, First() throws once enumeration reaches this
-            // point.
-            int firstRightIndexOfStartUp = rightLines.IndexOf(firstRightIndex.First());
+            // If the right half has no start line, no right-half lines are yielded.
+            int firstRightIndexOfStartUp = firstRightIndex.Any() ? rightLines.IndexOf(firstRightIndex.First()) : rightLines.Count;
 
             for (int i = 0; i <= lastLeftIndexOfStartUp; i++)
                 yield return leftLines[i];
