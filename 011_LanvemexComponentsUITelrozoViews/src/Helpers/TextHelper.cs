@@ -94,8 +94,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
         internal static Point CalculateTextPosition(FormattedText formattedText, Point dimensionStartPoint, Point dimensionEndPoint, double currentDimensionOffset, bool isDimensionHorizontal)
         {
             // The offset shifts both ends equally, so the half deltas below match the raw points;
-            // this result is added to the raw start point, not the offset one, so the label
-            // ignores the dimension offset.
+            // this result is added to the offset start point, so the label follows the
+            // dimension offset.
             Point m_ptOffset = DimensionGeometryHelper.CalculateOffsetPoint(currentDimensionOffset, isDimensionHorizontal);
             Point startPointInner = dimensionStartPoint.Addition(m_ptOffset);
             Point endPointInner = dimensionEndPoint.Addition(m_ptOffset);
@@ -105,11 +105,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Helpers
             if (isDimensionHorizontal)
             {
                 // calculating y requires hacks, because measurment points are inconsistant to real points sometimes
-                return dimensionStartPoint.AdditionX((deltaXHalf - textHalf));
+                return startPointInner.AdditionX((deltaXHalf - textHalf));
             }
             // Vertical labels run from bottom to top, so Y decreases. With start Y 200, end Y 100
             // and a text width of 40, deltaYHalf is 50 and the label starts at Y 170.
-            return dimensionStartPoint.SubtractY((deltaYHalf - textHalf));
+            return startPointInner.SubtractY((deltaYHalf - textHalf));
         }
 
         internal static Point CalculateTextPosition(
