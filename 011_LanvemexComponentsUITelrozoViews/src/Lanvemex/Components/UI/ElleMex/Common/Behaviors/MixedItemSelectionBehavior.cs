@@ -76,6 +76,9 @@ namespace Lanvemex.Components.UI.ElleMex.Common.Behaviors
             currentAdornerLayer = AdornerLayer.GetAdornerLayer(AssociatedObject);
 
             currentAdornerLayer.Add(mixedItemAdorner);
+            if (!IsActive && !DesignerProperties.GetIsInDesignMode(this)) {
+                mixedItemAdorner.DeactivateAdorner();
+            }
         }
         /// <summary>
         /// <see cref="BehaviorBase{T}.AttachEvents">BehaviorBase{T}.AttachEvents</see>
