@@ -256,7 +256,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
       // The hovered item moves to the end of MixedItems, so it comes last. A reference image only
       // moves to the last reference image's index. For example, in [A, R1, B, R2, C], hovering R1
       // gives [A, B, R2, R1, C].
-      if (mainPanel.DataContext is TelrozoViewViewModelBase viewModel)
+      if (mainPanel?.DataContext is TelrozoViewViewModelBase viewModel)
       {
         if (DataContext is OptimizedViewModelBase vm)
         {
@@ -319,7 +319,7 @@ namespace Lanvemex.Components.UI.ElleMex.Common.FrameworkElements
 
     private void OnMouseMove(object sender, MouseEventArgs mouseEventArgs)
     {
-      if (!(mainPanel.DataContext is TelrozoViewViewModelBase viewModel))
+      if (!(mainPanel?.DataContext is TelrozoViewViewModelBase viewModel))
       {
         return;
       }
