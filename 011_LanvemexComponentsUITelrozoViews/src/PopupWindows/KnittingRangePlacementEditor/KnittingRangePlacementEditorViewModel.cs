@@ -20,8 +20,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangeP
 		public KnittingRangePlacementEditorViewModel(KnittingRangePlacementViewModel knittingRangeViewModel)
 		{
 			KnittingRangeViewModel = knittingRangeViewModel;
-			// This subscription and the ItemChanged one below are removed only in Close(), not
-			// when the controller closes the window by key or selection.
+			// This subscription and the ItemChanged one below are removed in Cleanup, which the
+			// controller runs on every close.
 			KnittingRangeViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items.AddCollectionChanged(OnKnittingRangeTypeChanged);
 			var itemKeyToSelect = knittingRangeViewModel.KnittingRangePlacementDataViewModel.KnittingRangeTableItemKey;
 			// Stays null when the stored key matches no table item; SelectedKnittingRangeKey would
@@ -211,13 +211,18 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.KnittingRangeP
 		}
 
 		/// <summary>
-		/// Unhooks both subscriptions before closing so the closed editor no longer reacts to table
-		/// or placement changes.
+		/// Unhooks both subscriptions so the closed editor no longer reacts to table or placement
+		/// changes.
 		/// </summary>
-		private void Close()
+		public override void Cleanup()
 		{
+			base.Cleanup();
 			KnittingRangeViewModel.TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeDataViewModel.GradingDataViewModel.TableKnittingRangeViewModel.Items.RemoveCollectionChanged(OnKnittingRangeTypeChanged);
 			KnittingRangeViewModel.KnittingRangePlacementDataViewModel.ItemChanged -= KnittingRangePlacementDataViewModelOnItemChanged;
+		}
+
+		private void Close()
+		{
 			KnittingRangePlacementEditorController.Close();
 		}
 
