@@ -48,13 +48,13 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsC
         /// </summary>
         private bool OnMirrorShapeElementVertical_CanExecute(object obj)
         {
-            // Unlike the Execute handlers, this reads Shaping without a null check.
-            return this.TelrozoViewViewViewModelBase.Shaping.FabricPieceBusiness.CanMirrorShapeElement(ShapeElementDataViewModel, false);
+            // Like the Execute handlers, this treats an absent Shaping as nothing to mirror.
+            return this.TelrozoViewViewViewModelBase.Shaping?.FabricPieceBusiness.CanMirrorShapeElement(ShapeElementDataViewModel, false) ?? false;
         }
 
         private bool OnMirrorShapeElementHorizontal_CanExecute(object obj)
         {
-            return this.TelrozoViewViewViewModelBase.Shaping.FabricPieceBusiness.CanMirrorShapeElement(ShapeElementDataViewModel, true);
+            return this.TelrozoViewViewViewModelBase.Shaping?.FabricPieceBusiness.CanMirrorShapeElement(ShapeElementDataViewModel, true) ?? false;
         }
 
         public ActionRibbonCommand ShapeElementPropertiesCommand { get; set; }
@@ -106,7 +106,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.PopupWindows.ShapeElementsC
             // The removal runs inside a transaction so it is recorded as one undoable step.
             using (new TransactionUnit(TransactionId.SingleShape_RemoveShapeElement))
             {
-                this.TelrozoViewViewViewModelBase.Shaping.FabricPieceBusiness.RemoveShapeElement(this.ShapeElementDataViewModel);
+                this.TelrozoViewViewViewModelBase.Shaping?.FabricPieceBusiness.RemoveShapeElement(this.ShapeElementDataViewModel);
             }
         }
 
