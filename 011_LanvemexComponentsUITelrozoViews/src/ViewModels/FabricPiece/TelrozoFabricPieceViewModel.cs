@@ -129,6 +129,10 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.FabricPiece {
                 if (telrozoSingleShapeViewModels == value)
                     return;
 
+                telrozoSingleShapeViewModels?.ForEach (item => {
+                                                           item.SingleShapeViewModel.SingleShapeMetaDataViewModel.DataChanged -= SingleShapeMetaDataViewModelOnDataChanged;
+                                                       });
+
                 telrozoSingleShapeViewModels = value;
                 OnAutoPropertyChanged ();
 
