@@ -115,10 +115,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
                 ResetScalingSize();
                 return;
             }
-            // Width and Height are in device-independent units; for example a 200-unit-wide image
-            // with ScaleX 1.5 gets an ImageWidth of 300.
-            ImageWidth = ReferenceImage.Width * TableItemBackgroundImageViewModel.ScaleX;
-            ImageHeight = ReferenceImage.Height * TableItemBackgroundImageViewModel.ScaleY;
+            // Bitmaps are scaled from their pixel size, like the unscaled case, and other images from
+            // Width and Height; for example a 200-pixel-wide bitmap with ScaleX 1.5 gets an ImageWidth of 300.
+            var bitmap = ReferenceImage as System.Windows.Media.Imaging.BitmapSource;
+            ImageWidth = (bitmap != null ? bitmap.PixelWidth : ReferenceImage.Width) * TableItemBackgroundImageViewModel.ScaleX;
+            ImageHeight = (bitmap != null ? bitmap.PixelHeight : ReferenceImage.Height) * TableItemBackgroundImageViewModel.ScaleY;
         }
 
         private void TableItemBackgroundImageViewModelOnItemChanged(object sender,
