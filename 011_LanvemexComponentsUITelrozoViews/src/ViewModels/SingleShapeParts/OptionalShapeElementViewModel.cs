@@ -34,8 +34,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         {
             ShapeLinePointViewModels = shapeLinePointViewModels;
             ShapeElement = shapeElement;
-			// This is null when the element has no view model in the collection; Dispose and
-			// RefreshMovingFixedDirectionType then use it without a null check.
+			// This is null when the element has no view model in the collection; Dispose then
+			// uses it without a null check.
 			ShapeElementViewModel = TelrozoSingleShapeViewModel.SingleShapeViewModel.ShapeElementViewModelCollection.FirstOrDefault(itm => itm.ShapeElement == shapeElement);
 
             AttachEvents();
@@ -130,7 +130,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SingleShapeParts
         /// </summary>
         private void RefreshMovingFixedDirectionType()
         {
-            if (ShapeElementViewModel.IsLocked == true)
+            if (ShapeElementViewModel?.IsLocked == true)
             {
                 MovingFixedDirectionType = FixedDirectionType.Both;
                 return;
