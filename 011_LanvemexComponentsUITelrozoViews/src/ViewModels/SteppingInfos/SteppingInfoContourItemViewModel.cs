@@ -163,8 +163,8 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
             tableItemShapeLineViewModel.TableItemShapeMarkCollection.RemoveCollectionChanged(TableItemShapeMarkCollection_OnCollectionChanged);
 
-            // Unhooks only the markers now in the collection; markers added later were not hooked
-            // either, since the collection handler only rebuilds.
+            // Unhooks the markers now in the collection; removed markers were already unhooked
+            // by the collection handler.
             foreach (var tableItemShapeMarkViewModel in tableItemShapeLineViewModel.TableItemShapeMarkCollection)
             {
                 tableItemShapeMarkViewModel.ItemChanged -= TableItemShapeMarkViewModelOnItemChanged;
@@ -206,8 +206,21 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels.SteppingInfos
 
         private void TableItemShapeMarkCollection_OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            foreach (var oldMark in MarksIn(tableItemShapeLineViewModel.TableItemShapeMarkCollection, e.OldItems))
+            {
+                oldMark.ItemChanged -= TableItemShapeMarkViewModelOnItemChanged;
+            }
+
+            foreach (var newMark in MarksIn(tableItemShapeLineViewModel.TableItemShapeMarkCollection, e.NewItems))
+            {
+                newMark.ItemChanged += TableItemShapeMarkViewModelOnItemChanged;
+            }
+
             RebuildSteppingDescription();
         }
+
+        private static IEnumerable<T> MarksIn<T>(IEnumerable<T> collection, System.Collections.IList items) =>
+            items?.OfType<T>() ?? Enumerable.Empty<T>();
 
         private void RebuildSteppingDescription()
         {
