@@ -545,7 +545,7 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
             GradingDimensionViewModels = null;
             KnittingRangePlacementViewModels.ForEach(c => c.Cleanup());
             KnittingRangePlacementViewModels = null;
-            OriginShapeMarkViewModel.Cleanup();
+            OriginShapeMarkViewModel?.Cleanup();
             FreeShapeMarkViewModels.ForEach(c => c.Cleanup());
             FreeShapeMarkViewModels = null;
             LineDependentShapeMarkViewModels.ForEach(c => c.Cleanup());
