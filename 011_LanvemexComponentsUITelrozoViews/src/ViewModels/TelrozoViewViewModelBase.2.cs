@@ -31,6 +31,12 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.ViewModels
         /// </summary>
         protected void InitShapeElementsVisualizationThings(ISingleShapeViewModel singleShapeDataViewModel)
         {
+            if (!ReferenceEquals(this.CurrentActiveSingleShapeDataViewModel, singleShapeDataViewModel))
+            {
+                this.CurrentActiveSingleShapeDataViewModel?.ShapeElementViewModelCollection.RemoveCollectionChanged(this.OnShapeElementCollectionChanged);
+                this.ShapeElementDataWrapperViewModels.Clear();
+            }
+
             this.CurrentActiveSingleShapeDataViewModel = singleShapeDataViewModel;
             // Unsubscribing first keeps the handler attached only once when the same shape is
             // selected again, so each change is not processed twice.
