@@ -13,6 +13,7 @@ namespace Lanvemex.Components.UI.MainWindow
         /// </summary>
         public CustomMenuControl()
         {
+            InitializeComponent();
         }
     }
 }
