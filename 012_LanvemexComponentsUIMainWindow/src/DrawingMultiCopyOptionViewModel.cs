@@ -143,10 +143,10 @@ namespace Lanvemex.Components.UI.MainWindow
             }
             set
             {
-                if (DrawingToolMultiCopy.Startpoint.X > 0 && DrawingToolMultiCopy.Startpoint.Y > 0)
+                if (value.X > 0 && value.Y > 0)
                 {
                     DrawingToolMultiCopy.Startpoint = new Position<int>(
-                        DrawingToolMultiCopy.Startpoint.X + 1, DrawingToolMultiCopy.Startpoint.Y + 1);
+                        value.X - 1, value.Y - 1);
                     OnAutoPropertyChanged(nameof(Startpoint));
                 }
             }
