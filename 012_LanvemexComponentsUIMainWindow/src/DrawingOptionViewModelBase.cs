@@ -117,6 +117,11 @@ namespace Lanvemex.Components.UI.MainWindow
             {
                 if (value != null && value != this.drawingTool)
                 {
+                    if (this.drawingTool != null)
+                    {
+                        this.drawingTool.Changed -= this.OnDrawingToolPropertiesChanged;
+                    }
+
                     this.drawingTool = value;
                     
                     // Stored options are applied to the new tool first, so the thickness mode and
