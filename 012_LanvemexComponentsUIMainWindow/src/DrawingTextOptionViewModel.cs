@@ -65,7 +65,7 @@ namespace Lanvemex.Components.UI.MainWindow
             {
                 // The notification is raised only on an actual change, so loading the same value
                 // again does not refresh bindings.
-                if (DrawingToolText.IsDoublingWidth != value)
+                if (DrawingToolText is not null && DrawingToolText.IsDoublingWidth != value)
                 {
                     DrawingToolText.IsDoublingWidth = value;
                     OnAutoPropertyChanged(nameof(DoublingWidth));
@@ -177,7 +177,7 @@ namespace Lanvemex.Components.UI.MainWindow
             get { return DrawingToolText is not null && DrawingToolText.IsKeepAspectRatio; }
             set
             {
-                if (DrawingToolText.IsKeepAspectRatio != value)
+                if (DrawingToolText is not null && DrawingToolText.IsKeepAspectRatio != value)
                 {
                     DrawingToolText.IsKeepAspectRatio = value;
                     OnAutoPropertyChanged(nameof(IsAspectRatioKeeped));
@@ -249,7 +249,7 @@ namespace Lanvemex.Components.UI.MainWindow
         {
             get
             {
-                if (DrawingToolText.FontTypeFace is not null)
+                if (DrawingToolText is not null && DrawingToolText.FontTypeFace is not null)
                 {
                     return DrawingToolText.FontTypeFace.Style;
                 }
@@ -273,7 +273,7 @@ namespace Lanvemex.Components.UI.MainWindow
 
         public override FontWeight SelectedFontWeight
         {
-            get { return DrawingToolText.FontTypeFace.Weight; }
+            get { return DrawingToolText?.FontTypeFace?.Weight ?? FontWeights.Normal; }
             set
             {
                 // The face is rebuilt with the current family and style so that changing the
