@@ -1522,6 +1522,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 || !(globalStatus.DrawingAttributes[DrawingAttributeKind.DeleteControl] is IDrawingAttributeDelete))
             {
                 var drawingAttributeDelete = DependencyInjectionFactory.GetInstance<IDrawingAttributeDelete>();
+                globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.DeleteControl);
                 globalStatus.DrawingAttributes.Add(DrawingAttributeKind.DeleteControl, drawingAttributeDelete);
                 return;
             }
@@ -1563,6 +1564,7 @@ namespace Lanvemex.Components.UI.MainWindow
                 || !(globalStatus.DrawingAttributes[DrawingAttributeKind.DeleteControl] is IDrawingAttributeDefault))
             {
                 var drawingAttributeDefault = DependencyInjectionFactory.GetInstance<IDrawingAttributeDefault>();
+                globalStatus.DrawingAttributes.Remove(DrawingAttributeKind.DeleteControl);
                 globalStatus.DrawingAttributes.Add(DrawingAttributeKind.DeleteControl, drawingAttributeDefault);
                 return;
             }
