@@ -901,8 +901,8 @@ namespace Lanvemex.Components.UI.MainWindow
                     shapeGradingPropertiesController = DependencyInjectionFactory.GetInstance<IShapeGradingPropertiesController>();
                     shapeGradingPropertiesController.Init(ViewModel.Factory.GetShapeDataViewModel(DependencyInjectionFactory.GetInstance<IGlobalStatus>().TopLevelDataPresenter as Data.PatternData.Shape.IShapeData));
                 }
-                // The result is null if the controller is not a UserControlBase.
-                return shapeGradingPropertiesController as UserControlBase;
+                // The result is null if the controller's view is not a UserControlBase.
+                return shapeGradingPropertiesController?.View as UserControlBase;
             }
         }
 
