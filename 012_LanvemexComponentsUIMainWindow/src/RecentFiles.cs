@@ -35,9 +35,9 @@ namespace Lanvemex.Components.UI.MainWindow
          IDocumentReference document = recentDocuments.NotifyDocumentOpened (location);
          document.Tag = "File";
          // Takes the text from the last dot of the path, so "a.telrozo64" gives ".telrozo64". A path with
-         // no dot gives an index of -1 and Substring throws. The match is case-sensitive, so
+         // no dot gives an empty string and matches no case. The match is case-sensitive, so
          // ".SPF" gets no icon.
-         switch (location.AbsolutePath.Substring (location.AbsolutePath.LastIndexOf('.')))
+         switch (location.AbsolutePath.LastIndexOf('.') < 0 ? String.Empty : location.AbsolutePath.Substring (location.AbsolutePath.LastIndexOf('.')))
          {
             case ".spf":
                document.ImageSourceLarge = ImageLibrary.LoadBitmap ("Resources/Images/PatternRed32.png");
