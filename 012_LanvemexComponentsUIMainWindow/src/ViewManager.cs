@@ -467,10 +467,9 @@ namespace Lanvemex.Components.UI.MainWindow
                 var dockSiteDocumentWindow = this.BaseDockSite.DocumentWindows.FirstOrDefault(
                   documentWindow =>
                   {
-                      // The as-cast is not checked for null, so any docked window that is not
-                      // DocumentWindowBase makes this lookup throw.
+                      // A docked window that is not DocumentWindowBase is skipped.
                       var docWin = documentWindow as DocumentWindowBase;
-                      var patternElementData = docWin.View.Data as IPatternElementStateData;
+                      var patternElementData = docWin?.View.Data as IPatternElementStateData;
                       return patternElementData != null && patternElementData.Presenter.MetaData.Id == (data as IPatternElementStateData).Presenter.MetaData.Id && docWin.View.ViewType == viewType;
                   });
                 if (dockSiteDocumentWindow != null)
@@ -479,10 +478,10 @@ namespace Lanvemex.Components.UI.MainWindow
                 }
             }
 
-            // The fallback matches by reference and view type, and it also assumes every docked
-            // window is a DocumentWindowBase.
+            // The fallback matches by reference and view type, and it skips docked windows that
+            // are not DocumentWindowBase.
             return this.BaseDockSite.DocumentWindows.FirstOrDefault(
-                    documentWindow => (documentWindow as DocumentWindowBase).View.Data == data && (documentWindow as DocumentWindowBase).View.ViewType == viewType) as DocumentWindowBase;
+                    documentWindow => documentWindow is DocumentWindowBase docWin && docWin.View.Data == data && docWin.View.ViewType == viewType) as DocumentWindowBase;
         }
 
         internal DocumentWindow GetDocumentWindow(ViewType viewType)
