@@ -71,7 +71,7 @@ namespace A
 						}
 						if (count > 4) {
 							for (int argument = 4; argument < count; argument++) {
-								iLGenerator.Emit(OpCodes.Ldarg_S, argument);
+								iLGenerator.Emit(OpCodes.Ldarg_S, (byte)argument);
 							}
 						}
 						iLGenerator.Emit(field.IsFamilyOrAssembly ? OpCodes.Callvirt : OpCodes.Call, target);
@@ -135,7 +135,7 @@ namespace A
 					}
 					if (count > 4) {
 						for (int argument = 4; argument < count; argument++) {
-							iLGenerator.Emit(OpCodes.Ldarg_S, argument);
+							iLGenerator.Emit(OpCodes.Ldarg_S, (byte)argument);
 						}
 					}
 					iLGenerator.Emit(OpCodes.Newobj, constructorInfo);
@@ -244,7 +244,7 @@ namespace A
 					}
 					if (count > 4) {
 						for (int argument = 4; argument < count; argument++) {
-							iLGenerator.Emit(OpCodes.Ldarg_S, argument);
+							iLGenerator.Emit(OpCodes.Ldarg_S, (byte)argument);
 						}
 					}
 					iLGenerator.Emit(OpCodes.Call, constructorInfo);
