@@ -194,6 +194,10 @@ namespace A
             // Required width is the sum of all eight column widths as they stand after this page's
             // widening.
             FIC.J(page, page.FirstColumnWidth + page.SecondColumnWidth + page.ThirdColumnWidth + page.FourthColumnWidth + page.FifthColumnWidth + page.SixthColumnWidth + page.SeventhColumnWidth + page.EighthColumnWidth);
+            foreach (PrintingYarnTableEngine.YarnTablePage earlierPage in this.pages)
+            {
+                earlierPage.RequiredWidth = page.RequiredWidth;
+            }
             // The page number is derived from how many pages exist before this one is appended, so
             // it must be set before the add below.
             EIC.J(page, AIC.J(this.pages) + SJC.J(860));
