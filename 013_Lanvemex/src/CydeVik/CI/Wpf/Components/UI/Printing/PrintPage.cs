@@ -340,7 +340,7 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                 if (bitmap.Width > MAX_IMAGE_WIDTH || bitmap.Height > MAX_IMAGE_HEIGHT)
                 {
                     int x; int y; int w; int h;
-                    if (bitmap.Height > bitmap.Width)
+                    if (bitmap.Height * MAX_IMAGE_WIDTH > bitmap.Width * MAX_IMAGE_HEIGHT)
                     {
                         w = (bitmap.Width * MAX_IMAGE_HEIGHT) / bitmap.Height;
                         h = MAX_IMAGE_HEIGHT;
@@ -981,9 +981,9 @@ namespace CydeVik.CI.Wpf.Components.UI.Printing
                     {
                         // && binds tighter than ||. Redo runs when nothing has been applied yet
                         // and the first command belongs to this page. It also runs when a later
-                        // command exists and the current command belongs to this page.
+                        // command exists and that next command belongs to this page.
                         if (pages.CurrentIndex == -1 && (pages.Count > 0 && pages[0].Page == this)
-                            || pages.CurrentIndex < pages.Count - 1 && pages.CurItem != null && pages.CurItem.Page == this)
+                            || pages.CurrentIndex < pages.Count - 1 && pages[pages.CurrentIndex + 1] != null && pages[pages.CurrentIndex + 1].Page == this)
                         {
                             Redo();
                         }
