@@ -22,9 +22,9 @@ namespace Lanvemex.Components.UI
             set
             {
                 _shapeDataViewModel = value;
-                // Raises "View" rather than this property's name, so bindings listening on
-                // ShapeDataViewModel get no change notice.
-                OnPropertyChanged("View");
+                // Raises this property's name, so bindings listening on
+                // ShapeDataViewModel get a change notice.
+                OnPropertyChanged(nameof(ShapeDataViewModel));
             }
         }
 
