@@ -377,9 +377,10 @@ namespace Lanvemex.Components.UI.Printing2
                     return this.lastError;
                 }
 
+                int code = this.lastError;
                 this.Cleanup(ref message);
 
-                return this.lastError;
+                return code;
             }
 
             /// <summary>
