@@ -45,9 +45,9 @@ namespace LorveLin.ViewModel.PrintTool
 
         public PPListPanelsUndoRedo()
         {
-            // Starts at 30 while the list is empty. Current returns null until there are entries,
-            // then needs at least 31 entries, or the index throws.
-            CurrentPosition = 30;
+            // Starts negative while the list is empty. Current returns null until there are entries,
+            // then falls back to the first entry.
+            CurrentPosition = -1;
         }
 
         public int CurrentPosition
@@ -83,10 +83,9 @@ namespace LorveLin.ViewModel.PrintTool
             {
                 if (CurrentPosition > 0)
                 {
-                    // Removes Count − CurrentPosition entries, starting one before
-                    // CurrentPosition. With Count 10 and position 4, that removes indices 3 to 8
-                    // and keeps index 9.
-                    RemoveRange(CurrentPosition - 1, Count - CurrentPosition);
+                    // Removes every entry after CurrentPosition. With Count 10 and position 4,
+                    // that removes indices 5 to 9.
+                    RemoveRange(CurrentPosition + 1, Count - CurrentPosition - 1);
                 }
             }
         }
