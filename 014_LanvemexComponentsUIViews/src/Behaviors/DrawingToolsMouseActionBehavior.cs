@@ -131,6 +131,7 @@ namespace Lanvemex.Components.UI.Views.Behaviors
             }
 
             movePredefinedPointAction = null;
+            AssociatedObject.ReleaseMouseCapture();
         }
 
         private void AssociatedObjectOnMouseMove(object sender, MouseEventArgs mouseEventArgs)
@@ -158,6 +159,7 @@ namespace Lanvemex.Components.UI.Views.Behaviors
             if (predefinedStepSelected != null && movePredefinedPointAction == null)
             {
                 movePredefinedPointAction = new MovePredefinedPointAction(predefinedStepSelected);
+                AssociatedObject.CaptureMouse();
             }
         }
 
