@@ -30,11 +30,12 @@ namespace Lanvemex.Components.UI.Views
 
 		public void Close()
 		{
-            // Does nothing until Show or Init has created the view. The view itself stays and
-            // keeps its visibility.
+            // Does nothing until Show or Init has created the view. The view itself stays but
+            // is collapsed.
             if (shapeLineDetailsView == null)
                 return;
 
+            shapeLineDetailsView.Visibility = Visibility.Collapsed;
             shapeLineDetailsViewModel?.Cleanup();       
         }
 
@@ -47,7 +48,8 @@ namespace Lanvemex.Components.UI.Views
 
 		public void Init()
 		{
-            // Reuses the command from an earlier Show. Before any Show it passes null.
+            // Reuses the command from an earlier Show. Before any Show it creates one.
+            closeCommand = closeCommand ?? new ActionCommand(CloseCommand_Exectuted, null, true);
             shapeLineDetailsViewModel = new ShapeLineDetailsViewModel(closeCommand);
 
             shapeLineDetailsView = new ShapeLineDetailsView { DataContext = shapeLineDetailsViewModel };
