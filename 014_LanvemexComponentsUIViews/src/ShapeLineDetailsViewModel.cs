@@ -979,6 +979,10 @@ namespace Lanvemex.Components.UI.Views
       // The sub-lines are cleaned up here as well, because the ShapeSubLines setter only cleans up
       // lists that get replaced.
       ShapeSubLines.ForEach(e => e.Cleanup());
+      var transactionManager = DependencyInjectionFactory.GetInstance<ITransactionManager>();
+      transactionManager.TransactionStarted -= OnTransactionStarted;
+      transactionManager.TransactionClosed -= OnTransactionClosed;
+      MainTableItemShapeLineViewModel = null;
       base.Cleanup();
     }
   }
