@@ -144,6 +144,7 @@ namespace Lanvemex.Components.UI.Tables
 			base.Cleanup();
 
 			this.JacquardKeHelper.SelectedKnittingElementChanged -= this.OnKnittingElementChanged;
+			this.jacquardItemViewModel.PropertyChanged -= this.OnJacquardItemPropertyChanged;
 		}
 
 		#endregion
