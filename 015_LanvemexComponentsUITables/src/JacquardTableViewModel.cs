@@ -507,7 +507,10 @@ namespace Lanvemex.Components.UI.Tables
             // are. jacquardViewModel is non-null only after Init ran with both DataSource and
             // StateData set.
             this.DataSource = null;
-            this.jacquardViewModel.Items.RemoveCollectionChanged(this.OnJacquardCollectionChanged);
+            if (this.jacquardViewModel != null)
+            {
+                this.jacquardViewModel.Items.RemoveCollectionChanged(this.OnJacquardCollectionChanged);
+            }
             base.Cleanup();
         }
 
@@ -830,6 +833,11 @@ namespace Lanvemex.Components.UI.Tables
                 this.SecondColorSequenceController = DependencyInjectionFactory.GetInstance<Lanvemex.Components.UI.UserControls.IJacquardColorSequenceController>();
                 this.SecondColorSequenceController.Init(this.StateData.FindTableData(), null, UserControls.JacquardColorSequenceControlMode.SecondColorSequence);
 
+                if (this.jacquardViewModel != null)
+                {
+                    this.jacquardViewModel.Items.RemoveCollectionChanged(this.OnJacquardCollectionChanged);
+                }
+
                 this.jacquardViewModel = ViewModel.Factory.GetJacquardViewModel(this.DataSource, this.StateData);
 
                 // The collection and TableStitchLengthViewModel are created only on the first
@@ -884,9 +892,9 @@ namespace Lanvemex.Components.UI.Tables
                         this.items.LiveFilteringProperties.Add(Infrastructure.Property.NameOf<bool>(() => DummyItem.IsVisible));
                         this.items.IsLiveFiltering = true;
                     }
-
-                    this.UpdateShowAblePropertiesOfItems(this.InternalItems);
                 }
+
+                this.UpdateShowAblePropertiesOfItems(this.InternalItems);
 
                 // The previous selection points at a wrapper that is no longer in InternalItems.
                 // Clearing it also resets both colour-sequence controllers.
