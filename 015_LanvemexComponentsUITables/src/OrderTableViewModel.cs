@@ -445,6 +445,7 @@ namespace Lanvemex.Components.UI.Tables
             IPatternData patternData = this.DesignStateDate.FindPatternData();
             this.patternDataViewModel = ViewModel.Factory.GetPatternDataViewModel(patternData);
             this.patternDataViewModel.DesignRegionViewModelCollection.AddCollectionChanged(this.OnDesignRegionItemsCollectionChanged);
+            this.designRegions.Clear();
             // The existing regions are replayed as one Add so designRegions starts with them; the
             // handler then mirrors only later changes.
             this.OnDesignRegionItemsCollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, this.patternDataViewModel.DesignRegionViewModelCollection));
@@ -811,6 +812,7 @@ namespace Lanvemex.Components.UI.Tables
                     var source_main_index = sourceItem.MainIndex;
                     var source_sub_index = sourceItem.SubIndex;
                     var target_sub_index = targetItem.SubIndex;
+                    var target_main_index = targetItem.MainIndex;
 
                     // Only a swap between two rows that both have a sub index is handled; if
                     // either row lacks one, the drop does nothing.
@@ -822,11 +824,10 @@ namespace Lanvemex.Components.UI.Tables
                         Data.Key16 source = default(Data.Key16);
                         Data.Key16 target = default(Data.Key16);
 
-                        // Both new keys keep the source's main index and trade sub indices, so the
-                        // two rows swap places inside the source order. Source main 2, sub 1
-                        // dropped on a target with sub 3 gives the source key 2/3 and the target
-                        // key 2/1; the target's own main index is not used.
-                        source = source.CreateOrderKey(source_main_index, target_sub_index.Value);
+                        // The two rows trade main and sub indices, so they swap places. Source
+                        // main 2, sub 1 dropped on a target with main 2, sub 3 gives the source
+                        // key 2/3 and the target key 2/1.
+                        source = source.CreateOrderKey(target_main_index, target_sub_index.Value);
                         target = target.CreateOrderKey(source_main_index, source_sub_index.Value);
 
                         sourceSets.Key = source;
