@@ -458,7 +458,7 @@ namespace Lanvemex.Components.UI.Tables
 						itemRoot.Add(xItem);
 					}
 					xmlDoc.Save(memoryStream);
-					var data = memoryStream.GetBuffer();
+					var data = memoryStream.ToArray();
 
 					// Failures while writing to the clipboard are swallowed, so a copy can
 					// silently leave the clipboard empty.
