@@ -673,8 +673,14 @@ namespace Lanvemex.Components.UI.Tables
 			else
 			{
 				// A non-folder element is looked up through its parent. If that parent is not a
-				// folder, parent is null and GetKnittingElements will dereference it.
+				// folder, there are no valid items.
 				parent = DependencyInjectionFactory.GetInstance<IKnittingElementAllocationTable>().GetFatElement(firstElement.ParentId) as IFatFolder;
+			}
+
+			if (parent == null)
+			{
+				items = Enumerable.Empty<IFatElementBase>();
+				return false;
 			}
 
 			var knittingElements = GetKnittingElements(parent, onlyNeedleActions);
