@@ -117,6 +117,7 @@ namespace Lanvemex.Components.UI.Tables
                             // deleted row at once.
                             using (new TransactionUnit(TransactionId.EditView, true))
                             {
+                                toDelete = new ArrayList(toDelete);
                                 int selectedCount = toDelete.Count;
                                 for (int i = 0; i < selectedCount; i++)
                                 {
