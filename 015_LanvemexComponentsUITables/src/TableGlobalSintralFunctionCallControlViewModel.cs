@@ -536,9 +536,13 @@ namespace Lanvemex.Components.UI.Tables
                 // takes the name from the file.
                 saveFileDialog.DefaultFileName = item.Name;
                 if(saveFileDialog.ShowDialog() == CommonFileDialogResult.Cancel) return;
-                // ".sin" is added to the chosen name, so a name the user already typed with the
-                // extension ends in ".sin.sin".
-                var file = new System.IO.StreamWriter(saveFileDialog.FileName + ".sin");
+                // ".sin" is added to the chosen name unless it already ends with the extension.
+                var fileName = saveFileDialog.FileName;
+                if (!fileName.EndsWith(".sin", StringComparison.OrdinalIgnoreCase))
+                {
+                    fileName += ".sin";
+                }
+                var file = new System.IO.StreamWriter(fileName);
                 // The editor text is written, not the stored code, so unsaved edits made in edit
                 // mode are written to the file as well.
                 file.Write(SelectedSintral);
