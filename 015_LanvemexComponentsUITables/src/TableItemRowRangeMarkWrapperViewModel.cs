@@ -172,7 +172,7 @@ namespace Lanvemex.Components.UI.Tables
         #region Event Handling
 
         /// <summary>
-        /// Only Description changes from the item are passed on to the binding.
+        /// Description and colour changes from the item are passed on to the binding.
         /// </summary>
         private void OnItemChanged(object sender, EventArgs<TableItemRefRowRangeMarkProperties> e)
         {
@@ -182,6 +182,9 @@ namespace Lanvemex.Components.UI.Tables
             {
                 case TableItemRefRowRangeMarkProperties.Description:
                     OnPropertyChanged(() => Description);
+                    break;
+                case TableItemRefRowRangeMarkProperties.ItemColor:
+                    OnPropertyChanged(() => ItemColor);
                     break;
             }
         }
