@@ -326,6 +326,11 @@ namespace Lanvemex.Components.UI.Tables
 
 				result.Add(itemV);
 
+				if (this.TableStitchLengthViewModel == null)
+				{
+					return result;
+				}
+
 				// Reale Maschenlängen.
 				result.AddRange(this.TableStitchLengthViewModel.Items.Where(itm => itm.ItemType == TableItemStitchLengthType.Direct).OrderBy(itm => itm.Key));
 
