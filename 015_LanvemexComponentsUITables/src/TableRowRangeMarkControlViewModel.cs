@@ -89,7 +89,8 @@ namespace Lanvemex.Components.UI.Tables {
                     dataGridControl = value;
                     // The grid asks this view model through PreviewDeleteItems before rows are
                     // deleted. The handler is only set again when a different grid is assigned.
-                    dataGridControl.PreviewDeleteItems = PreviewDeleteItems;
+                    if (dataGridControl != null)
+                        dataGridControl.PreviewDeleteItems = PreviewDeleteItems;
                 }
             }
         }
