@@ -483,8 +483,14 @@ namespace Lanvemex.Components.UI.Tables
                     return;
                 }
 
-                // ".sin" is appended to the chosen name, e.g. "Ramp" is written as "Ramp.sin".
-                var writer = new System.IO.StreamWriter($"{saveFileDialog.FileName}.sin");
+                // ".sin" is appended unless the chosen name already ends in it, e.g. "Ramp" is written as "Ramp.sin".
+                string fileName = saveFileDialog.FileName;
+                if (!string.Equals(System.IO.Path.GetExtension(fileName), ".sin", StringComparison.OrdinalIgnoreCase))
+                {
+                    fileName = $"{fileName}.sin";
+                }
+
+                var writer = new System.IO.StreamWriter(fileName);
                 writer.Write(SelectedSintral);
                 writer.Close();
             }
