@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData
                 // EncoderParameters() allocates one slot, which Param[0] fills with the quality
                 // setting.
                 EncoderParameters ep = new EncoderParameters();
-                EncoderParameter ep1 = new EncoderParameter(enc, 90);
+                EncoderParameter ep1 = new EncoderParameter(enc, 90L);
                 ep.Param[0] = ep1;
                 // Returns null if no JPEG encoder is registered. Image.Save is then called with a
                 // null codec.
