@@ -890,9 +890,9 @@ namespace Lanvemex.Vision.GradingSpecificationData
                 int x;
                 int y;
 
-                // Portrait images are fitted to the height. For 400 x 800, width = 400*200/800 =
-                // 100 and x = (300-100)/2 = 100, with y = 0.
-                if (bitmap.Height > bitmap.Width)
+                // Images taller than the 3:2 canvas are fitted to the height. For 400 x 800, width =
+                // 400*200/800 = 100 and x = (300-100)/2 = 100, with y = 0.
+                if (bitmap.Height * PicWidth > bitmap.Width * PicHeight)
                 {
                     width = bitmap.Width * PicHeight / bitmap.Height;
                     height = PicHeight;
