@@ -463,8 +463,9 @@ namespace TELROZO
                 if (this.lastError > 1) {
                     return this.lastError;
                 }
+                int code = this.lastError;
                 this.Cleanup(ref message);
-                return this.lastError;
+                return code;
             }
 
             private bool AddRecipient(string name, RecipientClass recipientClass)
