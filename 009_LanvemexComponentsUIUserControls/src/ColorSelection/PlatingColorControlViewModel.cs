@@ -352,7 +352,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             transMan.StartTask();
             foreach (var item in colorsToDelete)
             {
-                this.PlatingColorTable.Remove(item.Key);
+                this.PlatingColorTable?.Remove(item.Key);
                 this.ColorTable.Remove(item.Key);
             }
             transMan.CloseTransaction();
