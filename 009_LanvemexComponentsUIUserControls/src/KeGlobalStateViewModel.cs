@@ -1756,8 +1756,9 @@ namespace Lanvemex.Components.UI.UserControls
 				}
 			}
 
-			// Always enabled; the beehive handling above only rewrites the stored flags.
-			return true;
+			// Enabled only when shape needle data is present in the drawing state; the beehive
+			// handling above only rewrites the stored flags.
+			return GsDrawingAttributeShapeNeedleData != null;
 		}
 
 		/// <summary>
