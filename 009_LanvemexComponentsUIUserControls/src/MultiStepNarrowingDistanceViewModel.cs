@@ -227,6 +227,11 @@ namespace Lanvemex.Components.UI.UserControls
         {
             // This requires a selected row. All rows with the same step index as the selected row
             // are removed.
+            if (this.SelectedMultiStepNarrowing == null)
+            {
+                return;
+            }
+
             var stepIndex = this.SelectedMultiStepNarrowing.Item.Index;
 
             // remove items
@@ -261,6 +266,11 @@ namespace Lanvemex.Components.UI.UserControls
 
         private void InsertMultiStepNarrowingAfterCommand_Execute()
         {
+            if (this.SelectedMultiStepNarrowing == null)
+            {
+                return;
+            }
+
             var index = this.MultiStepNarrowingItems.IndexOf(this.SelectedMultiStepNarrowing) + 1;
             var stepItem = this.SelectedMultiStepNarrowing;
 
