@@ -48,13 +48,15 @@ namespace Lanvemex.Components.UI.UserControls
             var result = false;
             switch (hotKey)
             {
-                // Undo and Redo run regardless of focus or selection and leave the event
-                // unhandled.
+                // Undo and Redo run regardless of focus or selection and mark the event
+                // handled.
                 case HotkeyActions.Undo:
                     DependencyInjectionFactory.GetInstance<ITransactionManager>().Undo();
+                    result = true;
                     break;
                 case HotkeyActions.Redo:
                     DependencyInjectionFactory.GetInstance<ITransactionManager>().Redo();
+                    result = true;
                     break;
                 case HotkeyActions.Copy:
 
