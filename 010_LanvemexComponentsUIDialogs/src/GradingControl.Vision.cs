@@ -192,11 +192,11 @@ namespace Lanvemex.Components.UI.Dialogs
           // Going from inches to cm multiplies by 2.54 and caps the result at 10, so 3.94 becomes
           // 10.01, which is capped to 10.
           length = Math.Round(GradingPropertiesDataViewModel.MaximumDeviationLength * 2.54, 2);
-          length = Math.Min(MaximumValueDeviation, length);
+          length = Math.Max(MinimumValueDeviation, Math.Min(MaximumValueDeviation, length));
           GradingPropertiesDataViewModel.MaximumDeviationLength = length;
 
           width = Math.Round(GradingPropertiesDataViewModel.MaximumDeviationWidth * 2.54, 2);
-          width = Math.Min(MaximumValueDeviation, width);
+          width = Math.Max(MinimumValueDeviation, Math.Min(MaximumValueDeviation, width));
           GradingPropertiesDataViewModel.MaximumDeviationWidth = width;
         }
         else
