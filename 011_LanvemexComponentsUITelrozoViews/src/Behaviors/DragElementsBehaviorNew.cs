@@ -67,6 +67,11 @@ namespace Lanvemex.Components.UI.TelrozoViews.Common.Behaviors
 		public override void AttachEvents()
 		{
 			this.canDragElements = false;
+			if (!this.IsActive)
+			{
+				return;
+			}
+
 			this.AssociatedObject.PreviewMouseLeftButtonDown += this.OnMouseButtonDown;
 			this.AssociatedObject.MouseMove += this.OnMouseMove;
 			this.AssociatedObject.PreviewMouseLeftButtonUp += this.OnMouseButtonUp;
