@@ -42,7 +42,7 @@ namespace Lanvemex.Components.UI.Views.Behaviors
 
         public override void DetachEvents()
         {
-            base.AttachEvents();
+            base.DetachEvents();
             AssociatedObject.PreviewMouseLeftButtonDown -= AssociatedObjectOnPreviewMouseLeftButtonDown;
             AssociatedObject.PreviewMouseRightButtonDown -= AssociatedObjectOnPreviewMouseRightButtonDown;
             AssociatedObject.PreviewMouseRightButtonUp -= AssociatedObjectOnPreviewMouseRightButtonUp;
