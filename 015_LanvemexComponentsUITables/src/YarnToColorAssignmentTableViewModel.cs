@@ -67,6 +67,7 @@ namespace Lanvemex.Components.UI.Tables
 
                     // The value is dereferenced straight away, so it must not be null.
                     var tablePresenterViewModel = ViewModelFactory.ViewModel.Factory.GetTablePresenterViewModel(value.Presenter);
+                    this.yarnToColorAssignmentViewModel?.Items.RemoveCollectionChanged(this.OnYarnToColorAssignmentCollectionChanged);
                     this.yarnToColorAssignmentViewModel = ViewModelFactory.ViewModel.Factory.GetYarnToColorAssignmentViewModel(value, value.Presenter.Tables);
                     this.yarnToColorAssignmentViewModel.AddInfo(tablePresenterViewModel.TableYarnViewModel);
                     this.yarnToColorAssignmentViewModel.Items.AddCollectionChanged(this.OnYarnToColorAssignmentCollectionChanged);
