@@ -192,11 +192,11 @@ namespace Lanvemex.Components.UI.Dialogs
           // Going from inches to cm multiplies by 2.54 and caps the result at 10, so 3.94 becomes
           // 10.01, which is capped to 10.
           length = Math.Round(GradingPropertiesDataViewModel.MaximumDeviationLength * 2.54, 2);
-          length = Math.Min(MaximumValueDeviation, length);
+          length = Math.Max(MinimumValueDeviation, Math.Min(MaximumValueDeviation, length));
           GradingPropertiesDataViewModel.MaximumDeviationLength = length;
 
           width = Math.Round(GradingPropertiesDataViewModel.MaximumDeviationWidth * 2.54, 2);
-          width = Math.Min(MaximumValueDeviation, width);
+          width = Math.Max(MinimumValueDeviation, Math.Min(MaximumValueDeviation, width));
           GradingPropertiesDataViewModel.MaximumDeviationWidth = width;
         }
         else
@@ -400,12 +400,13 @@ namespace Lanvemex.Components.UI.Dialogs
           var value = GradingPropertiesDataViewModel.StitchDensityTo;
 
           // In cm mode a stored 0 is shown as 10. Inch mode shows a rounded value instead, so 0
-          // stays 0 and 10 becomes 3.94.
+          // is treated as 10 and shown as 3.94.
           return value.Equals(0.0) ? 10.0 : value;
         }
 
         // Stitch density is stored per cm; per-inch display divides by 2.54, so 10 becomes 3.94.
-        return Math.Round(GradingPropertiesDataViewModel.StitchDensityTo / 2.54, 2);
+        var stored = GradingPropertiesDataViewModel.StitchDensityTo;
+        return Math.Round((stored.Equals(0.0) ? 10.0 : stored) / 2.54, 2);
       }
 
       set

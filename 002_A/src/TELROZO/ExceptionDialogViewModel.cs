@@ -195,6 +195,7 @@ namespace TELROZO
                     encoder.Frames.Add(BitmapFrame.Create(renderTargetBitmap));
                     MemoryStream memoryStream = new MemoryStream();
                     encoder.Save(memoryStream);
+                    memoryStream.Position = 0;
                     // A non-fatal capture goes to a fixed temp file that SendMail attaches and
                     // Cleanup deletes; a fatal one is handed to the error report as a bitmap
                     // instead.
@@ -462,8 +463,9 @@ namespace TELROZO
                 if (this.lastError > 1) {
                     return this.lastError;
                 }
+                int code = this.lastError;
                 this.Cleanup(ref message);
-                return this.lastError;
+                return code;
             }
 
             private bool AddRecipient(string name, RecipientClass recipientClass)

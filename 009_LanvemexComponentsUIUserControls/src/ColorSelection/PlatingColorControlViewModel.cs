@@ -281,6 +281,10 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
         private void OnCreateNewPlaitingColorCommandExecute()
         {
 
+            if (this.PlatingColorTable == null)
+            {
+                return;
+            }
             var platingColor = this.PlatingColorTable.CreateItem();
             var color = this.ColorTable.CreateItem();
             // The free key is found before the transaction starts; both rows must get this same
@@ -348,7 +352,7 @@ namespace Lanvemex.Components.UI.UserControls.ColorSelection
             transMan.StartTask();
             foreach (var item in colorsToDelete)
             {
-                this.PlatingColorTable.Remove(item.Key);
+                this.PlatingColorTable?.Remove(item.Key);
                 this.ColorTable.Remove(item.Key);
             }
             transMan.CloseTransaction();
