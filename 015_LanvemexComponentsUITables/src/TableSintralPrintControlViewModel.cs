@@ -99,6 +99,13 @@ namespace Lanvemex.Components.UI.Tables
                 // be null, because it is dereferenced at once.
                 if (!Equals(DataGridControl, value))
                 {
+                    var selectedItemDescriptor = System.ComponentModel.DependencyPropertyDescriptor.FromProperty(System.Windows.Controls.DataGrid.SelectedItemProperty, typeof(System.Windows.Controls.DataGrid));
+                    if (dataGridControl != null)
+                    {
+                        dataGridControl.SelectedCellsChanged -= OnSelectedCellsChanged;
+                        selectedItemDescriptor.RemoveValueChanged(dataGridControl, OnSelectedItemChanged);
+                    }
+
                     dataGridControl = value;
 
                     dataGridControl.PreviewDeleteItems = PreviewDeleteItems;
@@ -109,7 +116,7 @@ namespace Lanvemex.Components.UI.Tables
                     value.SelectedCellsChanged += OnSelectedCellsChanged;
                     // Changes to cell selection and to SelectedItem both lead to
                     // OnSelectionChanged, so either kind of selection updates the edited row.
-                    System.ComponentModel.DependencyPropertyDescriptor.FromProperty(System.Windows.Controls.DataGrid.SelectedItemProperty, typeof(System.Windows.Controls.DataGrid)).AddValueChanged(value, OnSelectedItemChanged);
+                    selectedItemDescriptor.AddValueChanged(value, OnSelectedItemChanged);
                 }
             }
         }
