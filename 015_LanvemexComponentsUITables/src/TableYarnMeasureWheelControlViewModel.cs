@@ -207,7 +207,7 @@ namespace Lanvemex.Components.UI.Tables
                     TranslationToolTipKey = "DescriptionTooltipTables"
                 }
             });
-            leftColumns.Add(ColumnsSource.Last());
+            leftColumns.Add(ColumnsSource.Last().LanvemexClone());
             #endregion General
 
             ColumnsSourcsLeft = leftColumns;
