@@ -161,12 +161,15 @@ namespace Lanvemex.Components.UI.Tables
             set
             {
                 // The grid receives the delete hook only when the reference changes. Assigning
-                // null gets past this check and then dereferences the field.
+                // null only clears the reference.
                 if (!Equals(this.DataGridControl, value))
                 {
                     this.dataGridControl = value;
                     // Items deleted from the grid go through PreviewDeleteItems first.
-                    this.dataGridControl.PreviewDeleteItems = this.PreviewDeleteItems;
+                    if (this.dataGridControl != null)
+                    {
+                        this.dataGridControl.PreviewDeleteItems = this.PreviewDeleteItems;
+                    }
                 }
             }
         }
