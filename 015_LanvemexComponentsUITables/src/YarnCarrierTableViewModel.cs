@@ -76,6 +76,8 @@ namespace Lanvemex.Components.UI.Tables
                     InternalItems.Clear();
                 }
 
+                this.InternalItems.CollectionChanged -= this.OnItemsCollectionChanged;
+
                 // Entries with key 0 are skipped. A key of 0 marks a row that has not been stored
                 // yet, as OnItemsCollectionChanged shows.
                 value.Where(
@@ -106,7 +108,7 @@ namespace Lanvemex.Components.UI.Tables
                 }
 
                 this.UpdateShowAblePropertiesOfItems(InternalItems);
-                // On the first assignment the handler is attached after the fill. That way the
+                // The handler is attached after the fill. That way the
                 // loaded rows never go through OnItemsCollectionChanged and its new-key logic.
                 this.InternalItems.CollectionChanged += this.OnItemsCollectionChanged;
 
@@ -628,6 +630,8 @@ namespace Lanvemex.Components.UI.Tables
                             item.Item = this.DataSource.Get(itemRw.Key);
 
                             item.Apply += this.ItemApplyToSourceHandler;
+                            item.ApplyGlobalStatus += this.ApplyGlobalStatusHandler;
+                            item.GetTableDelegate = this.GetTable;
                             item.ChangeSubItemsVisibility += this.ChangeSubItemsVisibility;
                         }
                     }
