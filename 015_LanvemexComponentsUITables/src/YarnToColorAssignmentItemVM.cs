@@ -52,7 +52,7 @@ namespace Lanvemex.Components.UI.Tables
         /// <summary>
         /// Yields null when no color carries this row's key.
         /// </summary>
-        public IColorItemViewModel ColorItemViewModel => this.ColorViewModel.Items.FirstOrDefault(itm => itm.Key.Key == this.YarnToColorAssignmentItemViewModel.Key.Key);
+        public IColorItemViewModel ColorItemViewModel => this.ColorViewModel?.Items.FirstOrDefault(itm => itm.Key.Key == this.YarnToColorAssignmentItemViewModel.Key.Key);
 
         public IColorViewModel ColorViewModel { get; set; }
 
