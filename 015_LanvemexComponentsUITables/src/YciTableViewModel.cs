@@ -81,12 +81,12 @@ namespace Lanvemex.Components.UI.Tables
 
                 IEnumerable<YciItemVM> subItemsInTable = null;
 
-                // In YC mode only main index 0 rows are visible, so every sub item in the table
-                // counts as taken. In the other mode only the siblings of the selected row count.
+                // In YC mode only main index 0 rows are visible, so every sub item under main
+                // index 0 counts as taken. In the other mode only the siblings of the selected row count.
                 // With no selected row, or no grid, nothing is removed and every name is offered.
                 if (this.IsYC)
                 {
-                    subItemsInTable = this.InternalItems.Where(item => !item.IsMainItem);
+                    subItemsInTable = this.InternalItems.Where(item => !item.IsMainItem && item.MainIndex == 0);
                 }
                 else
                 {
@@ -533,6 +533,12 @@ namespace Lanvemex.Components.UI.Tables
             // Unsubscribe first, so no events reach the model while the data source is being
             // cleared.
             EventAggregator.Unsubscribe(this);
+            if (this.MachineViewModel != null)
+            {
+                this.MachineViewModel.PropertyChanged -= this.OnMachineViewModelChanged;
+                this.MachineViewModel = null;
+            }
+
             this.DataSource = null;
             base.Cleanup();
         }
@@ -770,9 +776,9 @@ namespace Lanvemex.Components.UI.Tables
                 foreach (var item in e.NewItems.OfType<YciItemVM>())
                 {
                     // Key 0 marks a row added from the grid with no backing entity. It gets a
-                    // fresh key, a new entity in the data source and the apply and visibility
-                    // handlers. Index mode takes a new main key; otherwise the next free direct
-                    // key is used.
+                    // fresh key, a new entity in the data source and the apply, global status
+                    // and visibility handlers. Index mode takes a new main key; otherwise the next
+                    // free direct key is used.
                     if (item.Key == 0)
                     {
                         Key16 freeKey;
@@ -794,6 +800,7 @@ namespace Lanvemex.Components.UI.Tables
                         // to the local instance.
                         item.Item = this.DataSource.Get(newItem.Key);
                         item.Apply += this.ItemApplyToSourceHandler;
+                        item.ApplyGlobalStatus += this.ApplyGlobalStatusHandler;
                         item.ChangeSubItemsVisibility += this.ChangeSubItemsVisibility;
                     }
                 }
