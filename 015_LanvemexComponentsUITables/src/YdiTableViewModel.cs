@@ -751,6 +751,7 @@ namespace Lanvemex.Components.UI.Tables
 
                             // Event verknüpfen
                             newItemVM.Apply += ItemApplyToSourceHandler;
+                            newItemVM.ApplyGlobalStatus += ApplyGlobalStatusHandler;
                             newItemVM.ChangeSubItemsVisibility += ChangeSubItemsVisibility;
 
                             UpdateRunningNumbers();
