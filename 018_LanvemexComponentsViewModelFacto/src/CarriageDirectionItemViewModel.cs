@@ -15,7 +15,7 @@ namespace Lanvemex.Components.ViewModelFactory
         public CarriageDirectionItemViewModel(IControlDataCarriageDirectionRw controlData)
             : base(controlData)
         {
-            // Display text and indicator are computed once here from the instruction present at
+            // Display text and indicator are first computed here from the instruction present at
             // construction.
             this.SetDisplayName();
             this.SetIndicator();
@@ -40,8 +40,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 if (this.ControlData.CarriageDirectionInstruction != value)
                 {
                     this.ControlData.CarriageDirectionInstruction = value;
-                    // Only the instruction property is announced; DisplayText and the indicator
-                    // are not recomputed here and keep the texts from construction.
+                    // DisplayText and the indicator are recomputed for the new instruction before
+                    // the instruction property is announced.
+                    this.SetDisplayName();
+                    this.SetIndicator();
                     this.OnAutoPropertyChanged();
                 }
             }
