@@ -14,8 +14,8 @@ namespace Lanvemex.Components.ViewModelFactory
     {
         private readonly ColorViewModel colorViewModel;
         /// <summary>
-        /// Only key 0 is ever used, so the brush is built once and reused; it is not rebuilt when
-        /// the color or sub-items change.
+        /// Only key 0 is ever used, so the brush is built once and reused; it is rebuilt after
+        /// the color changes or the data item is reloaded.
         /// </summary>
         private readonly Dictionary<int, Brush> brushCache = new Dictionary<int, Brush>();
 
@@ -44,6 +44,7 @@ namespace Lanvemex.Components.ViewModelFactory
                 if (ItemColor.Color != value)
                 {
                     ItemColor = new DataColor(value);
+                    brushCache.Clear();
                     OnAutoPropertyChanged();
                 }
             }
@@ -127,6 +128,7 @@ namespace Lanvemex.Components.ViewModelFactory
             // The data item is fetched again by key, and then every binding is refreshed, because
             // any field may have changed.
             Item = Table.Get(Key);
+            brushCache.Clear();
             OnAllPropertiesChanged();
         }
 
