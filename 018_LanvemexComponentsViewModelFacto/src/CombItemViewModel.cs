@@ -37,9 +37,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 if (this.ControlData.TopPosition != value)
                 {
                     this.ControlData.TopPosition = value;
-                    // Only the indicator is refreshed here; DisplayTextWithValue keeps the old
-                    // number until the instruction changes.
+                    // The indicator and the valued text both depend on the position, so both are refreshed.
                     this.SetIndicator();
+                    this.SetDisplayTextWithValue();
 
                     this.OnAutoPropertyChanged();
                 }
@@ -72,8 +72,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 if (this.ControlData.CombInstruction != value)
                 {
                     this.ControlData.CombInstruction = value;
-                    // The name and indicator are not rebuilt here, so they keep the instruction
-                    // set at construction.
+                    // The name, indicator and valued text all depend on the instruction, so all are rebuilt.
+                    this.SetDisplayName();
+                    this.SetIndicator();
                     this.SetDisplayTextWithValue();
                     
                     this.OnAutoPropertyChanged();
