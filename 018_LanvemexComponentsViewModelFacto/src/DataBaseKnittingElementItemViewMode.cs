@@ -103,9 +103,8 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                // For a needle action KnittingElement is null, so this line, like IsValid, throws
-                // when it is read.
-                return this.KnittingElement.MetaData.FilePath;
+                // For a needle action KnittingElement is null, so this returns null.
+                return this.KnittingElement?.MetaData.FilePath;
             }
         }
 
@@ -192,7 +191,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                return this.KnittingElement.MetaData.IsValid;
+                return this.KnittingElement?.MetaData.IsValid ?? true;
             }
         }
 
