@@ -330,14 +330,14 @@ namespace Lanvemex.Components.ViewModelFactory
                     return Guid.Empty;
                 }
 
-                // This assumes the host has an element with metadata; if it does not, this throws
-                // NullReferenceException.
-                return knittingElementHost.KnittingElement.MetaData.ActiveRegionId;
+                // The host may have no element with metadata; in that case an empty id is
+                // returned.
+                return knittingElementHost.KnittingElement?.MetaData?.ActiveRegionId ?? Guid.Empty;
             }
 
             set
             {
-                if (this.KnittingElementHost != null && this.ActiveRegionId != value)
+                if (this.KnittingElementHost?.KnittingElement?.MetaData != null && this.ActiveRegionId != value)
                 {
                     this.KnittingElementHost.KnittingElement.MetaData.ActiveRegionId = value;
 
@@ -368,12 +368,12 @@ namespace Lanvemex.Components.ViewModelFactory
                 }
 
                 // This reads from the host's element for the same reason as ActiveRegionId.
-                return knittingElementHost.KnittingElement.MetaData.ActiveShapeFlags;
+                return knittingElementHost.KnittingElement?.MetaData?.ActiveShapeFlags ?? ShapeFlags.None;
             }
 
             set
             {
-                if (this.KnittingElementHost != null && this.ActiveShapeFlags != value)
+                if (this.KnittingElementHost?.KnittingElement?.MetaData != null && this.ActiveShapeFlags != value)
                 {
                     this.KnittingElementHost.KnittingElement.MetaData.ActiveShapeFlags = value;
                     this.OnAutoPropertyChanged();
