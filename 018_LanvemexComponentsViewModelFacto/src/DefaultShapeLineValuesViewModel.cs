@@ -312,8 +312,7 @@ namespace Lanvemex.Components.ViewModelFactory
         }
 
         /// <summary>
-        /// Maps each model property to its bound property name. RibType has no case here, so its
-        /// bindings are not refreshed from model changes, but ItemChanged still fires for it.
+        /// Maps each model property to its bound property name.
         /// </summary>
         private void OnDefaultShapeLineValuesChanged(object sender, EventArgs<DefaultShapeLineValuesProperties> e)
         {
@@ -360,6 +359,9 @@ namespace Lanvemex.Components.ViewModelFactory
                     break;
                 case DefaultShapeLineValuesProperties.MultiStepWideningFillingUnionKeyOrId:
                     OnPropertyChanged(() => MultiStepWideningFillingUnionKeyOrId);
+                    break;
+                case DefaultShapeLineValuesProperties.RibType:
+                    OnPropertyChanged(() => RibType);
                     break;
             }
 
