@@ -56,8 +56,8 @@ namespace Lanvemex.Components.ViewModelFactory
                 var shapeNarrowingItems = factory.GetShapeNarrowingLookViewModel().Items.ToList();
 
                 // Filters the factory's look items against the possible looks and is recomputed on
-                // each access. A null possible list makes this throw.
-                return shapeNarrowingItems.Where(itm => this.PossibleShapeNarrowingLook.Contains(itm.Value)).ToList();
+                // each access. A null possible list yields no items.
+                return shapeNarrowingItems.Where(itm => this.PossibleShapeNarrowingLook?.Contains(itm.Value) == true).ToList();
             }
         }
 
@@ -72,7 +72,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 // Items with a null value are skipped before the lookup, because the possible list
                 // holds non-nullable values.
-                return shapeNarrowingItems.Where(itm => itm.Value != null && this.PossibleShapeOverlapWidthNarrowing.Contains(itm.Value.Value)).ToList();
+                return shapeNarrowingItems.Where(itm => itm.Value != null && this.PossibleShapeOverlapWidthNarrowing?.Contains(itm.Value.Value) == true).ToList();
             }
         }
         #endregion
