@@ -93,6 +93,11 @@ namespace Lanvemex.Components.ViewModelFactory
       // Attaching the same presenter again does nothing, so its handler is never subscribed twice.
       if (this.KnittingElementsDataPresenter != knittingElementsDataPresenter)
       {
+        if (this.KnittingElementsDataPresenter != null)
+        {
+          this.KnittingElementsDataPresenter.KnittingElementsCollectionChanged -= this.OnKnittingElementsDataPresenterCollectionChanged;
+        }
+
         this.KnittingElementsDataPresenter = knittingElementsDataPresenter;
         this.KnittingElementsDataPresenter.KnittingElementsCollectionChanged += this.OnKnittingElementsDataPresenterCollectionChanged;
         this.LoadLocalKnittingElements();
@@ -282,6 +287,7 @@ namespace Lanvemex.Components.ViewModelFactory
     private void LoadLocalKnittingElements()
     {
       var elements = this.KnittingElementsDataPresenter.KnittingElementHosts.ToList();
+      this.Elements.OfType<LocalKnittingElementItemViewModel>().ToList().ForEach(itm => { this.RemoveElement(itm); itm.Cleanup(); });
       // Undefined is skipped here because it has no elements of its own type; it is filled from
       // the typed folders afterwards.
       foreach (var folderAndType in IoConstants.LocalSubFolderIds.Where(itm => itm.Key != KnittingElementTypes.Undefined))
@@ -304,6 +310,7 @@ namespace Lanvemex.Components.ViewModelFactory
       // After the typed folders are filled, their elements are also added to the Undefined folder
       // so it shows every local element.
       var undefinedFolder = (KnittingElementFolderViewModel)this.Folders.First(folder => folder.Id == IoConstants.LocalSubFolderIds.First(itm => itm.Key == KnittingElementTypes.Undefined).Value);
+      undefinedFolder.ClearElements();
 
       foreach (var localKnittingElement in this.Folders.OfType<LocalKnittingElementFolderViewModel>()
         .Where(itm => itm.KnittingElementTypes.HasValue && itm.KnittingElementTypes.Value != KnittingElementTypes.Undefined))
