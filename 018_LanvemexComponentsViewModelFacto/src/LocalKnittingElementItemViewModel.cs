@@ -311,15 +311,16 @@ namespace Lanvemex.Components.ViewModelFactory
             else
             {
                 // Re-enters this handler on the UI thread so PropertyChanged is raised where
-                // bindings live; the re-entered call will itself notify the owner again.
+                // bindings live; the re-entered call notifies the owner.
                 dispatcher.BeginInvoke(new Action(() =>
                 {
                     this.OnMetaDataOnChanged(sender, e);
                 }));
+
+                return;
             }
 
-            // Runs on every call, including the off-thread call that only queued the dispatch, so
-            // the owner may see the same event twice, once from each thread.
+            // Runs only on the UI thread, so the owner sees each event once.
             this.knittingElementViewModel.MetaDataChanged(this, e);
         }
 
