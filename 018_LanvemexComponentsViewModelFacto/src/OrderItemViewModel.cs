@@ -122,9 +122,9 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                // Sub items take their name from the linked design region. This throws if no
-                // region with the item's region key was found.
-                if (this.IsSubItem)
+                // Sub items take their name from the linked design region. If no region with the
+                // item's region key was found, the item's own name is used.
+                if (this.IsSubItem && this.DesignRegionViewModel != null)
                 {
                     return this.DesignRegionViewModel.Name;
                 }
@@ -148,7 +148,7 @@ namespace Lanvemex.Components.ViewModelFactory
                         // The other rows' name checks hold this row's name.
                         this.orderViewModel.OnOrderDescriptionChanged();
                     }
-                    else
+                    else if (this.DesignRegionViewModel != null)
                     {
                         this.DesignRegionViewModel.Name = value;
                     }
@@ -212,6 +212,8 @@ namespace Lanvemex.Components.ViewModelFactory
                     this.ItemRw.RegionKey = value;
 
                     this.ApplyItemToData();
+                    this.UpdateDesignRegionItemViewModel();
+                    this.OnPropertyChanged(() => this.Name);
 
                     this.OnAutoPropertyChanged(Property.NameOf(() => this.RegionKey));
                 }
