@@ -92,9 +92,9 @@ namespace Lanvemex.Components.ViewModelFactory
                 DataTable.GenerateKey(ref key);
             else
             {
-                // When a reference key is given and not yet present, key stays a default Key16 and
-                // the reference key is not copied into it.
+                // When a reference key is given and not yet present, it is used as the key.
                 if (DataTable.ContainsKey(referenceKey)) return null;
+                key = referenceKey;
             }
 
             var tableItem = (ITableItemOrderRw)DataTable.CreateItemFromBase();
