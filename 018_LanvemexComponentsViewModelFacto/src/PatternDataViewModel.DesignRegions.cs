@@ -103,19 +103,21 @@ namespace Lanvemex.Components.ViewModelFactory
                     {
                         var rowNeedles = state.GetRowByIndex(i).GetOrDefault<INeedleDataNeedleActionFront>(NeedleDataKind.NeedleActionsFront);
 
-                        // If a row has no active needle, IndexOf and LastIndexOf return whatever
-                        // the needle collection reports for "not found", and that value flows into
-                        // the min and max below.
+                        // If a row has no active needle, IndexOf and LastIndexOf return -1 for
+                        // "not found", and such a row is left out of the min and max below.
                         var minWidth = rowNeedles.IndexOf(needle => needle != NeedleActionId.TuckLoopBackOnly);     // Find index of first needle not inactive.
                         var maxWidth = rowNeedles.LastIndexOf(needle => needle != NeedleActionId.TuckLoopBackOnly); // Find index of last needle not inactive.
 
-                        startIdx = Math.Min(startIdx, minWidth);
-                        endIdx = Math.Max(endIdx, maxWidth);
+                        if (minWidth >= 0)
+                        {
+                            startIdx = Math.Min(startIdx, minWidth);
+                            endIdx = Math.Max(endIdx, maxWidth);
+                        }
                     }
 
                     // Width is the union span over all rows, not the widest single row. Example:
                     // rows active on 3..10 and 5..14 give 14 - 3 + 1 = 12 needles.
-                    return endIdx - startIdx + 1;
+                    return startIdx > endIdx ? 0 : endIdx - startIdx + 1;
                 }
 
                 // -1 means the start or end row id no longer resolves in the source state, so
