@@ -30,11 +30,12 @@ namespace Lanvemex.Components.ViewModelFactory
             get { return ControlData.Value; }
             set
             {
-                // Only the value text is refreshed on change; indicator text and colour stay as
-                // set in the constructor.
+                // Value text, indicator text and indicator colour are all refreshed on change.
                 if (ControlData.Value != value)
                 {
                     ControlData.Value = value;
+                    SetDisplayName();
+                    SetIndicator();
                     SetDisplayTextWithValue();
                     OnAutoPropertyChanged();
                 }
