@@ -191,7 +191,7 @@ namespace Lanvemex.Components.ViewModelFactory
             {
                 // Compared by reference with the grading selection; OnGradingDataChanged raises
                 // the change notice when the selection moves.
-                return this.ShapeDataViewModel.GradingDataViewModel.SelectedShapeSizeViewModel == this;
+                return this.ShapeDataViewModel.GradingDataViewModel?.SelectedShapeSizeViewModel == this;
             }
         }
 
