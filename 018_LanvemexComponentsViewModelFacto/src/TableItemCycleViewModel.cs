@@ -279,10 +279,10 @@ namespace Lanvemex.Components.ViewModelFactory
                 case TableItemRefCycleProperties.IsFavorite: OnPropertyChanged(() => IsFavorite); break;
                 case TableItemRefCycleProperties.IsOverwritable: OnPropertyChanged(() => IsOverwritable); break;
                 // IndicatorText depends on RSIndex and CounterName, so it is refreshed with them;
-                // an ItemType change does not refresh it here.
+                // an ItemType change refreshes it as well.
                 case TableItemRefCycleProperties.RSIndex: OnPropertyChanged(() => RSIndex); OnPropertyChanged(() => IndicatorText); break;
                 case TableItemRefCycleProperties.CounterName: OnPropertyChanged(() => CounterName); OnPropertyChanged(() => IndicatorText); break;
-                case TableItemRefCycleProperties.ItemType: OnPropertyChanged(() => ItemType); break;
+                case TableItemRefCycleProperties.ItemType: OnPropertyChanged(() => ItemType); OnPropertyChanged(() => IndicatorText); break;
                 case TableItemRefCycleProperties.MinValue: OnPropertyChanged(() => MinValue); break;
                 case TableItemRefCycleProperties.MaxValue: OnPropertyChanged(() => MaxValue); break;
                 // The selected behaviour item is derived from CycleBehavior and must be refreshed
