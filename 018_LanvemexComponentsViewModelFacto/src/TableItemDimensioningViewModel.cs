@@ -52,7 +52,7 @@ namespace Lanvemex.Components.ViewModelFactory {
 		/// Depends on FabricPieceViewModel, which is null when the fabric piece key matches no
 		/// table item.
 		/// </summary>
-		public string Description => this.IsHorizontal ? $"↔   {this.FabricPieceViewModel.Description}" : $" ↕   {this.FabricPieceViewModel.Description}";
+		public string Description => this.IsHorizontal ? $"↔   {this.FabricPieceViewModel?.Description}" : $" ↕   {this.FabricPieceViewModel?.Description}";
 
 		public Key16 FabricPieceKey
 		{
