@@ -44,9 +44,8 @@ namespace Lanvemex.Components.ViewModelFactory {
           ushort? newValue = null;
           if (value != null) {
             // Rounds to hundredths, for example 12.345 is stored as 1234 (Math.Round rounds halves
-            // to even). The cast does not check the range: negative values and values above 655.35
-            // do not fit in a ushort.
-            newValue = (ushort)Math.Round(value.Value * 100);
+            // to even). Values outside the ushort range are limited to 0 and 655.35 before the cast.
+            newValue = (ushort)Math.Max(0d, Math.Min(ushort.MaxValue, Math.Round(value.Value * 100)));
           }
 
           // Goes into a transaction so the change can be undone; equal values are skipped above so
