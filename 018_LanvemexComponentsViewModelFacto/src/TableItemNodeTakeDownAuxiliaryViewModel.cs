@@ -115,6 +115,7 @@ namespace Lanvemex.Components.ViewModelFactory
                     break;
                 case TableItemRefNodeTakeDownAuxiliaryProperties.TakeDownAuxiliaryOpenInstruction:
                     this.OnPropertyChanged(() => this.TakeDownAuxiliaryOpenInstruction);
+                    this.OnPropertyChanged(() => this.TakeDownAuxiliaryOpenInstructionViewModel);
                     break;
                 case TableItemRefNodeTakeDownAuxiliaryProperties.RotationSpeed:
                     this.OnPropertyChanged(() => this.RotationSpeed);
