@@ -496,6 +496,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
 				case TableItemRefShapeMarkProperties.PositionAtShapeLine:
 					OnPropertyChanged(() => PositionAtShapeLine);
+					OnPropertyChanged(() => SelectedShapeMarkLinePosItemViewModel);
 					break;
 
 				// One data change covers both the combined point and its separate X and Y
