@@ -202,6 +202,7 @@ namespace Lanvemex.Components.ViewModelFactory
 				case TableItemRefSintralPrintProperties.ItemColor:
 					{
 						this.OnPropertyChanged(() => this.ItemColor);
+						this.OnPropertyChanged(() => this.Color);
 						break;
 					}
 
