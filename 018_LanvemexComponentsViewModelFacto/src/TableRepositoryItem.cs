@@ -249,7 +249,7 @@ namespace Lanvemex.Components.ViewModelFactory
             set
             {
                 // The new key is set on the writeable copy before ApplyItemToData, which reads the
-                // old key from that copy.
+                // old key from the cached item.
                 ItemRw.Key = value;
                 
                 ApplyItemToData(value);
@@ -384,12 +384,12 @@ namespace Lanvemex.Components.ViewModelFactory
             // item is swapped.
             WeakTransactionUnit transactionUnit = new WeakTransactionUnit(TransactionId.TableRepositoryItemChanged);
 
-            Key16 key = itemToBeApplied.Key;
+            Key16 key = Item.Key;
 
             if (newKey != null)
             {
                 // key changed
-                if (newKey.Value.Equals(key.Key))
+                if (!newKey.Value.Equals(key.Key))
                 {
                     bool existsNew = Table.ContainsKey(newKey.Value);
                     // The move only happens when the new key is free and the old one still exists;
