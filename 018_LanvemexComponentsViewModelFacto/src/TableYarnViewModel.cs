@@ -237,6 +237,7 @@ namespace Lanvemex.Components.ViewModelFactory
 
                 case TableItemRefYarnProperties.ItemColor:
                     OnPropertyChanged(() => ItemColor);
+                    OnPropertyChanged(() => Color);
                     break;
 
                 case TableItemRefYarnProperties.Description:
