@@ -152,10 +152,8 @@ namespace Lanvemex.Components.ViewModelFactory
                                     // leaves the preview empty.
                                     if (ParentViewModel.ParentViewModel.TablePresenterViewModel is IPatternDataViewModel patternDataViewModel)
                                     {
-                                        // First() throws when the region collection is empty,
-                                        // because this branch only checks that the presenter has
-                                        // the right type.
-                                        return patternDataViewModel.DesignRegionViewModelCollection.First().Name ?? string.Empty;
+                                        // An empty region collection leaves the preview empty.
+                                        return patternDataViewModel.DesignRegionViewModelCollection.FirstOrDefault()?.Name ?? string.Empty;
                                     }
                                 }
 
