@@ -27,7 +27,7 @@ namespace Lanvemex.Components.ViewModelFactory
         /// The yarn is looked up by key value in the yarn table. The result is null when no yarn
         /// has that key, and also when YarnViewModel is unset.
         /// </summary>
-        public ITableItemYarnViewModel SelectedYarnItem => YarnViewModel.Items.FirstOrDefault(itm => itm.Key.Key == YarnKey.Key);
+        public ITableItemYarnViewModel SelectedYarnItem => YarnViewModel?.Items.FirstOrDefault(itm => itm.Key.Key == YarnKey.Key);
 
 
         /// <summary>
