@@ -12,7 +12,7 @@ namespace Lanvemex
         {
             // Subscribed through the preview event so the cache empties before LanguageChanged
             // listeners ask for texts.
-            TranslationManager.PreviewLanguageChanged += (o, e) => { base.Clear(); };
+            TranslationManager.PreviewLanguageChanged += (o, e) => { lock (this) { base.Clear(); } };
         }
 
         #endregion
@@ -40,8 +40,11 @@ namespace Lanvemex
             }
             set
             {
-                // set without lock, because constructor of a resource does not block another resource
-                base[key] = value;
+                // set under the same lock as the getter
+                lock (this)
+                {
+                    base[key] = value;
+                }
             }
         }
         #endregion
@@ -65,14 +68,17 @@ namespace Lanvemex
 
 		public new bool TryGetValue(string key, out ResourceString value)
 		{
+			lock (this)
+			{
 			// if the key is not known an default instance produce an correct entry in dictionary
 			if (!ContainsKey(key))
 			{
-				// Unlike the indexer this path takes no lock, and because a missing key is added
+				// Like the indexer this path takes the lock, and because a missing key is added
 				// first, the method always returns true.
 				Add(key, new ResourceString(TranslationManager.GetCommonText(key), key));
 			}
 			return base.TryGetValue(key, out value);
+			}
 		}
 		#endregion
 	}
