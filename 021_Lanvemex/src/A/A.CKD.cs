@@ -43,7 +43,7 @@ internal sealed class ColumnData : IColumnData, IDataContract, ILanvemexCloneabl
 	{
 		get
 		{
-			return UDB.J((IControlDataRowNumber)(object)EDB.J(controlData, (ControlDataKind)CUJ.J(407944)));
+			return UDB.J(Get<IControlDataRowNumber>((ControlDataKind)CUJ.J(407944)));
 		}
 		set
 		{
