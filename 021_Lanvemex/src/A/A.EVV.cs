@@ -66,7 +66,7 @@ namespace A
                         while (true)
                         {
                             vb.Key += 1;
-                            var checkItem = FindLine(vb, false);
+                            var checkItem = shapeElementOpposite.FindLine(vb, false);
                             if (checkItem == null)
                             {
                                 break;
@@ -360,7 +360,7 @@ namespace A
                 var x = xd - vecPtEnd.Value.X;
                 if (vecPtEnd.Value.X > Constant.HalfCenterLine)
                 {
-                    x -= Constant.HalfCenterLine;
+                    x += Constant.HalfCenterLine;
                 }
 
                 // A positive y means the begin anchor lies above the end anchor.
@@ -971,7 +971,7 @@ namespace A
                             this.amy[posY, positionX].isInside = true;
                         }
 
-                        if (item.rightKey != 0)
+                        if (item.rightKey != 0 && centCnt > 1)
                         {
                             isInside = !isInside;
                             linesOfRight[positionX] = new Key16(item.rightKey);
