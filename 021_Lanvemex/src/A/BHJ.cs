@@ -836,6 +836,7 @@ namespace A
 							FileReport.AddError(node.Name.LocalName, DataKey.m1, ErrorType.Schema, false);
 						}
 						break;
+					case DataKey.WidthReducedCombHook:
 					case DataKey.n3:
 						if (int.TryParse(item.Value, out int result33))
 						{
