@@ -827,6 +827,24 @@ namespace A
 							QSL.J(PKT.J(patternData), MSL.J(this));
 						}
 					}
+					shortValue = VLL.J(this);
+					if (HZF.J(ref shortValue))
+					{
+						shortValue = ALL.J(this);
+						if (HZF.J(ref shortValue))
+						{
+							IConfigurationData configuration = PKT.J(patternData);
+							shortValue = VLL.J(this);
+							BIL.J(configuration, BNF.J(ref shortValue));
+							IConfigurationData changedNeedlesConfiguration = PKT.J(patternData);
+							shortValue = ALL.J(this);
+							OIL.J(changedNeedlesConfiguration, BNF.J(ref shortValue));
+							if (!YHY.J(PLL.J(this)))
+							{
+								WQL.J(PKT.J(patternData), PLL.J(this));
+							}
+						}
+					}
 					shortValue = ISL.J(this);
 					if (HZF.J(ref shortValue))
 					{
