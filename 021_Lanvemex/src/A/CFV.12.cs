@@ -232,28 +232,28 @@ namespace A
 				{
 					if ( originShape.IsShapeMark )
 					{
-						result = _UpdateGradingPointPosition( null, null, MarkSelf, MarkOrigin, isHorizontal, updated, null );
+						result |= _UpdateGradingPointPosition( null, null, MarkSelf, MarkOrigin, isHorizontal, updated, null );
 					}
 				}
 				if ( !gpShape.IsShapeMark )
 				{
 					if ( !originShape.IsShapeMark )
 					{
-						result = _UpdateGradingPointPosition( LineSelf, LineOrigin, null, null, isHorizontal, updated, null );
+						result |= _UpdateGradingPointPosition( LineSelf, LineOrigin, null, null, isHorizontal, updated, null );
 					}
 				}
 				if ( !gpShape.IsShapeMark )
 				{
 					if ( originShape.IsShapeMark )
 					{
-						result = _UpdateGradingPointPosition( LineSelf, null, null, MarkOrigin, isHorizontal, updated, null );
+						result |= _UpdateGradingPointPosition( LineSelf, null, null, MarkOrigin, isHorizontal, updated, null );
 					}
 				}
 				if ( gpShape.IsShapeMark )
 				{
 					if ( !originShape.IsShapeMark )
 					{
-						result = _UpdateGradingPointPosition( null, LineOrigin, MarkSelf, null, isHorizontal, updated, null );
+						result |= _UpdateGradingPointPosition( null, LineOrigin, MarkSelf, null, isHorizontal, updated, null );
 					}
 				}
 			}
