@@ -90,12 +90,12 @@ namespace A
 				{
 					IControlDataBase controlData = BFN.J(controlConstraint);
 					ControlDataKind controlDataKind = OFN.J(controlConstraint);
-					// A row-UID control constraint is handled on its own and ends the loop, so
-					// control constraints listed after it are not applied to that row.
+					// A row-UID control constraint is handled on its own, and the loop goes on
+					// with the control constraints listed after it.
 					if (controlData is IControlDataRowUidRw)
 					{
 						UFN.J(row, controlDataKind);
-						break;
+						continue;
 					}
 					MMT.J(row, controlDataKind, (IControlDataBaseRw)controlData);
 				}
@@ -1270,10 +1270,10 @@ namespace A
 			// Selection-matrix rows are one bit wider than the pattern; the extra last bit marks a
 			// row hit by control data, so the pattern width used for scanning includes that bit.
 			int patternWidth = UET.J(JEN.WH(this)) + 1;
-			// Rows scan from the working-range start up to, but not including, the last start row
+			// Rows scan from the working-range start up to and including the last start row
 			// that would fit the element; with an inclusive end row of 10 and a 3-row element, y
-			// runs 0..6 when the range starts at 0.
-			for (int y = JMN.J(LEN.WH(this)); y < DMN.J(LEN.WH(this)) - QZT.J(LHT.J(patternElement)); y++)
+			// runs 0..8 when the range starts at 0.
+			for (int y = JMN.J(LEN.WH(this)); y <= DMN.J(LEN.WH(this)) - QZT.J(LHT.J(patternElement)) + 1; y++)
 			{
 				RowDataSnapshot candidate = new RowDataSnapshot(NMN.J(constraint), XMN.J(LEN.WH(this)), false);
 				for (int elementRow = 0; elementRow < QZT.J(LHT.J(patternElement)); elementRow++)
