@@ -87,9 +87,10 @@ namespace A
             // MemberwiseClone shares reference fields, so the dictionary is copied below; without
             // that, edits to the clone would alter this instance's mappings.
             ColorOrderData region = (ColorOrderData)this.MemberwiseClone();
-            // The new dictionary has no change handler attached, so edits to a clone's mappings
-            // through ColorMappings do not set the changed flag.
+            // The new dictionary gets the clone's change handler, as the constructor's dictionary
+            // gets this instance's.
             region.colorMappings = new ObservableDictionary<Key16, Key16>(this.colorMappings);
+            region.colorMappings.Changed += region.OnColorMappingsChanged;
             return region;
         }
 
