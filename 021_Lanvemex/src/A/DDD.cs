@@ -765,7 +765,7 @@ namespace A
                                 break;
                             }
 
-                            case "SpecificRow":
+                            case "ControlData":
                                 if (!this.LoadControlDataElements(node, element))
                                 {
                                     return false;
