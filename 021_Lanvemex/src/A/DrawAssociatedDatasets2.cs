@@ -481,9 +481,8 @@ namespace A
         {
             if (this.IsEmpty)
                 return 0;
-            // The low bit carries the design-row flag. Example: number 5 as a design row gives (5
-            // << 1) | 1 = 11. Equality ignores the flag, so equal items may hash differently.
-            return (this.number << 1) | (this.isDesignRow ? 1 : 0);
+            // Equality ignores the design-row flag, so the hash ignores it too.
+            return this.number;
         }
     }
     internal sealed class ControlDataRowRangeMarks : ControlDataBase, IControlDataRowRangeMarks, IControlDataRowRangeMarksRw, IDataContract
@@ -683,26 +682,30 @@ namespace A
 
         public bool Remove(Key16 key)
         {
-            // Unlike Add, this runs without the lock, does not sort, and does not call SetDirty.
-            var newKeys = new List<Key16>(sharedRowRangeMarks[this.keySetId]);
-            if (newKeys.Contains(key))
+            // Unlike Add, this does not sort.
+            lock (sharedRowRangeMarks)
             {
-                newKeys.Remove(key);
-                // Removing from a sorted list keeps it sorted, so a match against an existing
-                // shared set is still found.
-                var r = sharedRowRangeMarks.FirstOrDefault(p => newKeys.SequenceEqual(p.Value, Key16.Comparer));
-                if (r.Key != 0)
+                var newKeys = new List<Key16>(sharedRowRangeMarks[this.keySetId]);
+                if (newKeys.Contains(key))
                 {
-                    keySetId = r.Key;
+                    newKeys.Remove(key);
+                    // Removing from a sorted list keeps it sorted, so a match against an existing
+                    // shared set is still found.
+                    var r = sharedRowRangeMarks.FirstOrDefault(p => newKeys.SequenceEqual(p.Value, Key16.Comparer));
+                    if (r.Key != 0)
+                    {
+                        keySetId = r.Key;
+                    }
+                    else
+                    {
+                        sharedRowRangeMarks.Add(sharedRowRangeMarks.Count + 1, newKeys.ToArray());
+                        keySetId = sharedRowRangeMarks.Count;
+                    }
+                    this.SetDirty();
+                    return true;
                 }
-                else
-                {
-                    sharedRowRangeMarks.Add(sharedRowRangeMarks.Count + 1, newKeys.ToArray());
-                    keySetId = sharedRowRangeMarks.Count;
-                }
-                return true;
+                return false;
             }
-            return false;
         }
         #endregion //  Thread-safe updations
         public override bool Equals(object obj)
