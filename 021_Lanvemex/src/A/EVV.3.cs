@@ -592,9 +592,9 @@ namespace A
                         // Clamping to the form's row and column counts keeps the indexes valid
                         // near the form border. Neighbouring rectangles overlap, so edge cells may
                         // be written more than once.
-                        if (lastRow > GLZ.J(this.ams))
+                        if (lastRow >= GLZ.J(this.ams))
                         {
-                            lastRow = GLZ.J(this.ams);
+                            lastRow = GLZ.J(this.ams) - 1;
                         }
                         if (firstRow < CUJ.J(60452))
                         {
@@ -602,9 +602,9 @@ namespace A
                         }
                         int firstColumn = column - leftWidth;
                         int lastColumn = column + rightWidth;
-                        if (lastColumn > BEZ.J(this.ams))
+                        if (lastColumn >= BEZ.J(this.ams))
                         {
-                            lastColumn = BEZ.J(this.ams);
+                            lastColumn = BEZ.J(this.ams) - 1;
                         }
                         if (firstColumn < CUJ.J(60460))
                         {
