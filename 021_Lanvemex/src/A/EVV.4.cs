@@ -400,7 +400,7 @@ namespace A {
                     // Assigning data with the same key does nothing and leaves the row cursor
                     // where it is. A new element resets the cursor to its first qualifying row. A
                     // null value is stored and the cursor is left unchanged.
-                    if (knittingElementData != null && QMT.J(EFT.J(knittingElementData)).Key == QMT.J(EFT.J(value)).Key)
+                    if (knittingElementData != null && value != null && QMT.J(EFT.J(knittingElementData)).Key == QMT.J(EFT.J(value)).Key)
                     {
                         return;
                     }
