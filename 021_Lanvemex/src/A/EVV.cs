@@ -421,9 +421,8 @@ namespace A
                 int modelColorsNum =
                     rowIndex +
                     CUJ.J(59004);
-                // i keeps the position inside the list being walked. It advances on every path
-                // except a failed lookup or a rejected line, and is passed to KQT to pick the
-                // paired entry in both lists.
+                // i keeps the position inside the list being walked. It advances on every path,
+                // and is passed to KQT to pick the paired entry in both lists.
                 int i =
                     CUJ.J(59008);
 
@@ -468,18 +467,26 @@ namespace A
                             ref bottomSide,
                             out itemRefShapeLine))
                     {
+                        i +=
+                            CUJ.J(59044);
                         continue;
                     }
                     if (FTZ.J(itemRefShapeLine))
                     {
+                        i +=
+                            CUJ.J(59044);
                         continue;
                     }
                     if (r == 0)
                     {
+                        i +=
+                            CUJ.J(59044);
                         continue;
                     }
                     if (!bottomSide)
                     {
+                        i +=
+                            CUJ.J(59044);
                         continue;
                     }
 
@@ -563,18 +570,26 @@ namespace A
                             ref bottomSide,
                             out itemRefShapeLine))
                     {
+                        i +=
+                            CUJ.J(59084);
                         continue;
                     }
                     if (FTZ.J(itemRefShapeLine))
                     {
+                        i +=
+                            CUJ.J(59084);
                         continue;
                     }
                     if (r == 0)
                     {
+                        i +=
+                            CUJ.J(59084);
                         continue;
                     }
                     if (!bottomSide)
                     {
+                        i +=
+                            CUJ.J(59084);
                         continue;
                     }
 
