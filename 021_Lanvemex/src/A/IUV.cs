@@ -46,6 +46,7 @@ namespace A
          #region Create Read Only Trident KnitVectorSet
          // With false, the shared set is left as it is.
          if (cr)
+         lock(beh)
          {
             if (beh.Count == 0)
             {
@@ -92,7 +93,7 @@ namespace A
       public void Save(string file)
       {
          J();
-         Stream fs = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
+         Stream fs = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.Write);
          foreach (KeyValuePair<SymbolId,KUV> kvp in beh)
          {
             // Low byte first, then high byte, so the constructors can rebuild the same SymbolId.
@@ -120,6 +121,7 @@ namespace A
             {
                // Symbols missing from the set are created here with a width chosen by their id.
                // The ids in the last group, and any unlisted id, keep KUV's own default width.
+               if (!beh.ContainsKey(ix))
                switch (ix)
                {
                   case SymbolId.FFlatStep:
