@@ -128,9 +128,9 @@ namespace A
         /// </returns>
         public bool Equals(IJacquardColorSequence other)
         {
-            // The direct cast throws if another type implements the interface; a null argument
+            // Another type that implements the interface gives false; a null argument
             // gives false.
-            return this.Equals((JacquardColorSequenceData)other);
+            return this.Equals(other as JacquardColorSequenceData);
         }
 
         /// <summary>
@@ -156,8 +156,8 @@ namespace A
         /// </returns>
         public bool Equals(IJacquardColorSequenceRw other)
         {
-            // The direct cast throws for any implementation other than this class.
-            return this.Equals((JacquardColorSequenceData)other);
+            // Any implementation other than this class gives false.
+            return this.Equals(other as JacquardColorSequenceData);
         }
     }
 }
