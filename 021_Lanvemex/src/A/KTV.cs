@@ -168,7 +168,7 @@ namespace A
 					{
 						yield return possibleEndPoint;
 					}
-					if (!dimensionedPoints.Contains(possibleEndPoint))
+					else if (dimensionedPoints.Contains(possibleEndPoint))
 					{
 						yield return possibleEndPoint;
 					}
