@@ -193,7 +193,10 @@ namespace A
 
                 }
 
-                RecordTransaction<object>(FRQ.J(metaData, key) ? ERQ.J(metaData, key) : (object)null, (object)value, key);
+                if (recordTransaction)
+                {
+                    RecordTransaction<object>(FRQ.J(metaData, key) ? ERQ.J(metaData, key) : (object)null, (object)value, key);
+                }
                 IRQ.J(metaData, key, (object)value);
                 OnMetaDataChanged(key);
             }
