@@ -189,9 +189,8 @@ namespace A
             if (num == 1)
             {
                 targetNode.SetAttributeValue("paper_id", this.paperId);
-                // Heights equal to 10.0 are left out of the file to keep it short. Because the
-                // field defaults to 0.0, a height of 10.0 is only restored on load if the reader
-                // falls back to 10.0 elsewhere.
+                // Heights equal to 10.0 are left out of the file to keep it short; Load reads an
+                // absent height as 10.0.
                 if (!this.headerHeight.Equals(10.0))
                 {
                     targetNode.SetAttributeValue("header_height", this.headerHeight);
@@ -249,6 +248,15 @@ namespace A
                 switch (attributeAsInt.GetValueOrDefault())
                 {
                     case 1:
+                        // A height attribute that is absent was saved as 10.0.
+                        if (node.Attribute("header_height") == null)
+                        {
+                            this.headerHeight = 10.0;
+                        }
+                        if (node.Attribute("footer_height") == null)
+                        {
+                            this.footerHeight = 10.0;
+                        }
                         // Unknown attributes produce a warning and are skipped. Heights are parsed
                         // with the invariant culture, so "12.5" is read the same on every locale.
                         foreach (XAttribute attribute in node.Attributes())
