@@ -912,7 +912,27 @@ namespace A
 					RTK.WH(this, (processType != 0) ? EXK.J((IDataTaskRef<ushort?>)dataTaskRef) : ZXK.J((IDataTaskRef<ushort?>)dataTaskRef));
 					return;
 				case TableItemRefRackingCorrectionProperties.ItemType:
-					TTK.WH(this, (processType != 0) ? SXK.J((IDataTaskRef<TableItemRackingCorrectionType>)dataTaskRef) : FXK.J((IDataTaskRef<TableItemRackingCorrectionType>)dataTaskRef));
+					if (processType != 0)
+					{
+						TTK.WH(this, SXK.J((IDataTaskRef<TableItemRackingCorrectionType>)dataTaskRef));
+					}
+					else
+					{
+						// Restoring the earlier type bypasses the setter, which only allows a change
+						// away from zero.
+						TableItemRackingCorrectionType oldType = FXK.J((IDataTaskRef<TableItemRackingCorrectionType>)dataTaskRef);
+						if (itemType != oldType)
+						{
+							this.ZA(itemType, oldType, TableItemRefRackingCorrectionProperties.ItemType);
+							itemType = oldType;
+							TableRefCollectionBase cap = this.cap;
+							if (cap != null)
+							{
+								QYK.J(cap);
+							}
+							OnTableItemChanged(TableItemRefRackingCorrectionProperties.ItemType);
+						}
+					}
 					return;
 				}
 			}
