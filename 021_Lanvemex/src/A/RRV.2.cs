@@ -322,7 +322,7 @@ namespace Lanvemex.Components.Business
                         {
                             bool startMirrored = HEE.J(SYE.J(arx), start);
                             ITableItemGradingPointViewModel centre = sourceToImage.ContainsKey(WEE.J(sourcePiece)) ? sourceToImage[WEE.J(sourcePiece)] : null;
-                            if (centre != null && !startMirrored && NHX.J(SEE.J(concreteClosure.cdvm)))
+                            if (centre != null && !startMirrored && NHX.J(SEE.J(concreteClosure.cdvm)) && canSplit)
                             {
                                 // Skipped only when both the centre and the start already pass the
                                 // check, so an existing split dimensioning is not duplicated.
