@@ -228,11 +228,10 @@ namespace A
 			{
 				return 0;
 			}
-			// Packs the three fields into one int: the value in the upper bits, the relation in
-			// bits 8..15 and the maximum in bits 0..7. For example, value 1, relation 2 and max 3
-			// give 0x010203, which is 66051. A negative value sign-extends, so every bit from 16
-			// upward is set.
-			return rackingValue << 16 | (byte)rackingRelation << 8 | (byte)rackingMax;
+			// Places the value in the upper bits; the relation and the maximum are not part of
+			// equality, so they are left out. For example, value 1 gives 0x010000, which is 65536.
+			// A negative value sign-extends, so every bit from 16 upward is set.
+			return rackingValue << 16;
 		}
 	}
 }
