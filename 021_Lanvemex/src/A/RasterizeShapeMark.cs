@@ -490,10 +490,19 @@ namespace A
 						symbols = rowData.GetOrDefault<INeedleDataSymbolId>(NeedleDataKind.SymbolId).CopyToArray();
 						colorsFront = rowData.GetOrDefault<INeedleDataColorIndexFront>(NeedleDataKind.ColorIndexesFront).CopyToArray();
 						colorsRear = rowData.GetOrDefault<INeedleDataColorIndexRear>(NeedleDataKind.ColorIndexesRear).CopyToArray();
-						// Columns beyond the grid width are not checked here, so the mark position
-						// and width must keep startX..startX+width inside the row.
+						// Columns outside the row are skipped but still consume element columns,
+						// as rows outside the grid do.
 						for (int x = startX; x < startX + width; x++)
 						{
+							if (x < 0 || x >= symbolPriorities.Length)
+							{
+								column++;
+								if (column >= regionizedData.StateData.NrOfNeedles)
+								{
+									column = 0;
+								}
+								continue;
+							}
 							if (symbolPriorities[x] <= priority)
 							{
 								symbolRow[x] = symbols[column];
@@ -587,6 +596,10 @@ namespace A
 			int[] priorities = raster.GetSymbolPriorityRow(position.Y);
 			for (int x = startX; x < startX + count; x++)
 			{
+				if (x < 0 || x >= priorities.Length)
+				{
+					continue;
+				}
 				if (priorities[x] <= priority)
 				{
 					// A needle action replaces the cell's symbol and clears any element key and
