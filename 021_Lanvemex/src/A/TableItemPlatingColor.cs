@@ -217,9 +217,8 @@ namespace A
                                 AddError(node.Name.ToString(), currColor.Name.ToString(), ErrorType.Error, true);
                             }
 
-                            // When this attribute is missing, currJacq stays null and the loop
-                            // stops after storing this entry. A colour with no plating key
-                            // therefore ends the read.
+                            // When this attribute is missing, currJacq stays null and the
+                            // plating key stays Empty for this entry.
                             if ((currJacq = node.Attribute(XmlNames.ypiKeys.ToString() + currYc) ??
                                 node.Attribute(XmlNames.t1.ToString() + currYc)) != null)
                             {
@@ -234,7 +233,7 @@ namespace A
 
                         currYc += GroupIterator;
                     }
-                        while (currColor != null && currJacq != null);
+                        while (currColor != null);
 
 
                     foreach (XElement e in node.Elements())
