@@ -104,15 +104,17 @@ namespace A
         }
 
         /// <summary>
-        /// The new array keeps its length but not the old widths: every width becomes zero. Each
-        /// row loses its first cell, not its last. Throws when there are no columns.
+        /// The new array is one shorter and keeps the remaining widths. Each
+        /// row loses its last cell. Throws when there are no columns.
         /// </summary>
         public void RemoveColumn()
         {
-            columnWidthPositions = new double[columnWidthPositions.Length - 1];
+            double[] newWidths = new double[columnWidthPositions.Length - 1];
+            Array.Copy(columnWidthPositions, newWidths, newWidths.Length);
+            columnWidthPositions = newWidths;
             foreach (List<byte[]> row in cellContents)
             {
-                row.RemoveAt(0);
+                row.RemoveAt(row.Count - 1);
             }
         }
 
@@ -132,12 +134,14 @@ namespace A
         }
 
         /// <summary>
-        /// As with columns, all heights are reset to zero and the first row of cells is removed.
+        /// As with columns, the remaining heights are kept and the last row of cells is removed.
         /// </summary>
         public void RemoveRow()
         {
-            rowHeightPositions = new double[rowHeightPositions.Length - 1];
-            cellContents.RemoveAt(0);
+            double[] newHeights = new double[rowHeightPositions.Length - 1];
+            Array.Copy(rowHeightPositions, newHeights, newHeights.Length);
+            rowHeightPositions = newHeights;
+            cellContents.RemoveAt(cellContents.Count - 1);
         }
 
         /// <summary>
