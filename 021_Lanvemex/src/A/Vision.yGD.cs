@@ -106,11 +106,16 @@ namespace A
 			else if (direction == StateDirection.Right || direction == StateDirection.RightParallel)
 			{
 				var column = (int)boundingRectangle.Left;
-				// Right is exclusive, so this visits exactly the columns that have a span in
-				// rowStartStop.
+				// Right is exclusive, so this visits every column of the rectangle; columns
+				// without a span in rowStartStop are skipped.
 				while (column < (int)boundingRectangle.Right)
 				{
-					var rowStartStopToUse = rowStartStop[column];
+					Lanvemex.Components.Data.Span<int> rowStartStopToUse;
+					if (!rowStartStop.TryGetValue(column, out rowStartStopToUse))
+					{
+						column++;
+						continue;
+					}
 
 					var rangeStartIndex = rowStartStopToUse.Start;
 					var rangeLen = rowStartStopToUse.Count;
@@ -203,10 +208,10 @@ namespace A
 						partTaskItemDataObject.Parameters.Add(deleteCols);
 						partTaskItemDataObject.Parameters.Add(true);
 
-						// This needs at least one index. The snapshot runs from the first to the
-						// last entry inclusive, gaps included; indexes 2 and 5 give a length of 4.
-						var fromIndex = indexes.ElementAt(0);
-						var len = indexes.ElementAt(indexes.Count - 1) - indexes.ElementAt(0) + 1;
+						// This needs at least one index. The snapshot runs from the lowest to the
+						// highest index inclusive, gaps included; indexes 2 and 5 give a length of 4.
+						var fromIndex = indexes.Min();
+						var len = indexes.Max() - fromIndex + 1;
 
 						// The columns are captured before they are removed so that undo can
 						// restore their contents.
@@ -387,6 +392,14 @@ namespace A
 						{
 							if (rowsIndexes.Contains(prevRowIndex))
 							{
+								// Is this the first row of a region and both to be deleted?
+								if (startRow == prevRowIndex)
+								{
+									removedRegions.Add(r);
+									this.lstRegionData.Remove(r);
+									this.stateDataChangedMessage.Kind |= StateDataChangedMessage.ChangeKind.RegionChanged;
+									break;
+								}
 								prevRowIndex = prevRowIndex - 1;
 								continue;
 							}
