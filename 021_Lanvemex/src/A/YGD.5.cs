@@ -55,8 +55,8 @@ namespace A
             foreach (var dataKind in targetRow.UsedNeedleData.Union(refRow.UsedNeedleData))
             {
                 // Most kinds are filled at insertPos. Only StitchLengthFw, Shape, ThreadColorFw,
-                // NeedleActionFw and NeedleAllocationFw use the racked pos. A new kind must be
-                // placed in the right group.
+                // NeedleActionFw, NeedleAllocationFw, NeedleSpacingUp, NeedleSpacingUpKeep and
+                // NeedleActionFixed use the racked pos. A new kind must be placed in the right group.
                 switch (dataKind)
                 {
                     case NeedleDataKind.PressFoot1:
@@ -372,6 +372,51 @@ namespace A
                             else
                             {
                                 refRow.Set(dataKind, expandFlags);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleSpacingUp:
+                    case NeedleDataKind.NeedleSpacingUpKeep:
+                        {
+                            // 取得元に無い場合は下の処理で書き込む
+                            if (!targetRow.UsedNeedleData.Contains(dataKind))
+                            {
+                                break;
+                            }
+                            var spacing = refRow.GetOrDefault<NeedleData<Key16>>(dataKind).GetWritable();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<Key16>>(dataKind),
+                                spacing,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, spacing);
+                            }
+                            else
+                            {
+                                refRow.Set(dataKind, spacing);
+                            }
+                            break;
+                        }
+                    case NeedleDataKind.NeedleActionFixed:
+                        {
+                            // 取得元に無い場合は下の処理で書き込む
+                            if (!targetRow.UsedNeedleData.Contains(dataKind))
+                            {
+                                break;
+                            }
+                            var fixedActions = refRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind).GetWritable();
+                            filNeedleData(
+                                targetRow.GetOrDefault<NeedleData<NeedleActionId>>(dataKind),
+                                fixedActions,
+                                rowId, pos, count);
+                            if (isKumikomi)
+                            {
+                                refRow.SetNeedleData(dataKind, fixedActions);
+                            }
+                            else
+                            {
+                                refRow.Set(dataKind, fixedActions);
                             }
                             break;
                         }
