@@ -712,6 +712,7 @@ namespace Game.Data.PatternData.Tables
                 else
                 {
                     node.Name.LocalName.AddError("Version not handled", ErrorType.VersionNotHandled, true);
+                    return false;
                 }
             }
             else
