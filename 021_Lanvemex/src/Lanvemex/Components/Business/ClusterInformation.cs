@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Business
 
             foreach (var color in colorList)
             {
-                int difference = 9999;
+                int difference = int.MaxValue;
                 int index = 0;
 
                 for (var i = 0; i < patternColorDetail.Count; i++)
@@ -109,8 +109,7 @@ namespace Lanvemex.Components.Business
                     var mappingColor = patternColorDetail[i].MappedPatternColor;
                     // Squared distance over all four channels, alpha included. For (10,20,30,255)
                     // against (12,20,26,255) it is 4+0+16+0 = 20. The largest possible value is
-                    // 4*255*255 = 260100. If no candidate beats 9999, index stays 0 and the first
-                    // remaining pattern colour is used.
+                    // 4*255*255 = 260100.
                     int colorDifference = (color.R - mappingColor.R) * (color.R - mappingColor.R) + (color.G - mappingColor.G) * (color.G - mappingColor.G) + (color.B - mappingColor.B) * (color.B - mappingColor.B) + (color.A - mappingColor.A) * (color.A - mappingColor.A);
                     if (colorDifference == 0)
                     {
@@ -138,7 +137,7 @@ namespace Lanvemex.Components.Business
             // itself at distance 0, so it keeps its own pattern colour.
             foreach (Color key in colors)
             {
-                int difference = 9999;
+                int difference = int.MaxValue;
                 int index = 0;
 
 
