@@ -88,10 +88,10 @@ namespace Lanvemex.Components.Business
             var filteredImage = new WriteableBitmap(bitmap.PixelWidth, bitmap.PixelHeight,
                                     bitmap.DpiX, bitmap.DpiY, PixelFormats.Bgra32, null);
 
-            // The rectangle is built from Width and Height, which are in device-independent units
-            // and equal the pixel size only at 96 DPI. GetImagePixelByteArray may replace the
+            // The rectangle is built from PixelWidth and PixelHeight, so it matches the pixel
+            // buffer at any DPI. GetImagePixelByteArray may replace the
             // bitmap with a 96 DPI copy, but only when both DpiX and DpiY differ from 96.
-            filteredImage.WritePixels(new Int32Rect(0, 0, (int)bitmap.Width, (int)bitmap.Height), reducedImagePixels, stride, 0);
+            filteredImage.WritePixels(new Int32Rect(0, 0, bitmap.PixelWidth, bitmap.PixelHeight), reducedImagePixels, stride, 0);
             filteredImage.Freeze();
 
             return filteredImage;
@@ -157,7 +157,7 @@ namespace Lanvemex.Components.Business
             var filteredImage = new WriteableBitmap(segmentedImage.PixelWidth, segmentedImage.PixelHeight,
                                     segmentedImage.DpiX, segmentedImage.DpiY, PixelFormats.Bgra32, null);
 
-            filteredImage.WritePixels(new Int32Rect(0, 0, (int)segmentedImage.Width, (int)segmentedImage.Height), reducedImagePixels, stride, 0);
+            filteredImage.WritePixels(new Int32Rect(0, 0, segmentedImage.PixelWidth, segmentedImage.PixelHeight), reducedImagePixels, stride, 0);
             filteredImage.Freeze();
 
             return filteredImage;
