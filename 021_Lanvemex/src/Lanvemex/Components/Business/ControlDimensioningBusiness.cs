@@ -289,7 +289,7 @@ namespace Lanvemex.Components.Business
 					double factor = GeometryFactors.ScaleFactorCdToCalc * fabricPieceRoundness / GeometryFactors.RelevantCalculationUnit;
 					deltaDistance = (deltaDistance / factor).ToInt();
 					if (alternativeDistance != 0)
-						alternativeDistance = (deltaDistance / (double)alternativeDistance).ToInt();
+						alternativeDistance = (alternativeDistance / factor).ToInt();
 				}
 			}
 
