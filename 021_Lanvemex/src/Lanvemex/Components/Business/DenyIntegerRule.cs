@@ -39,8 +39,8 @@ namespace Lanvemex.Components.Business
 			}
 
 			// Convert.ToDecimal throws on text that is not a number instead of failing. Only
-			// values equal to zero pass, such as "0" or "0.00".
-			if (Convert.ToDecimal(text.Trim()) != 0)
+			// values with a non-zero fractional part pass, such as "1.5" or "0.25".
+			if (Convert.ToDecimal(text.Trim()) % 1 == 0)
 			{
 				return ErrorState.ValueInvalid;
 			}
