@@ -56,9 +56,8 @@ namespace Lanvemex.Components.Business
 		/// <returns>Validation result</returns>
 		public bool ValidateInput(string text)
 		{
-			// Typing is accepted only for numeric text, which is the opposite of what Validate
-			// lets pass.
-			return ValidationHelper.IsNumericValue(text);
+			// Typing is not restricted; Validate decides whether the final text passes.
+			return true;
 		}
 	}
 }
