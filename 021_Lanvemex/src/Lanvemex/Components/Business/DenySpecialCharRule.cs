@@ -49,8 +49,8 @@ namespace Lanvemex.Components.Business
 		/// <returns>Validation result</returns>
 		public bool ValidateInput(string text)
 		{
-			// Unlike Validate, this returns true when an umlaut is present.
-			return new Regex("[öüäÖÜÄ]").IsMatch(text);
+			// Like Validate, this returns false when an umlaut is present.
+			return !new Regex("[öüäÖÜÄ]").IsMatch(text);
 		}
 	}
 }
