@@ -437,8 +437,8 @@ namespace Lanvemex.Components.Business.Deployment
                     }
                     catch (DbException)
                     {
-                        // After a rollback the database file remains without the tables. The
-                        // failure is reported through the result value.
+                        // After a rollback the database file is removed below, so a later call
+                        // creates it again. The failure is reported through the result value.
                         CNT.J(transaction);
                         PNY.J(HUJ.J(63421));
                         PNY.J(HUJ.J(62884));
@@ -449,6 +449,9 @@ namespace Lanvemex.Components.Business.Deployment
                     HNT.J(transaction);
                     WNT.J(connection);
                     BXT.J(connection);
+
+                    if (a == false)
+                        File.Delete(b);
                 }
                 else
                 {
