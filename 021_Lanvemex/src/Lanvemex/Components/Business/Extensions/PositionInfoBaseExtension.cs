@@ -233,7 +233,7 @@ namespace Lanvemex.Components.Business.Extensions
                 return positionRight.TargetPositionInCm.X - refPosition.TargetPositionInCm.X;
             }
             // With zero rotation the result is a signed difference. With any other angle the
-            // helper returns its magnitude.
+            // helper returns the signed difference along the rotated axis.
             return GetRotatedPointsHorizDistanceHelper(refPosition.TargetPositionInCm, positionRight.TargetPositionInCm, rotationAngle);
         }
 
@@ -255,8 +255,8 @@ namespace Lanvemex.Components.Business.Extensions
             Position<double> posTempFirstPoint = RotateShapePointAroundOrigin(firstPoint, -rotationAngle);
             Position<double> posTempSecondPoint = RotateShapePointAroundOrigin(secondPoint, -rotationAngle);
             // Both points are turned back by the angle, so the X difference is measured along the
-            // rotated horizontal axis. Math.Abs drops the sign.
-            return Math.Abs(posTempSecondPoint.X - posTempFirstPoint.X);
+            // rotated horizontal axis. The sign is kept, as in the zero-angle path.
+            return posTempSecondPoint.X - posTempFirstPoint.X;
         }
 
         private static double GetRotatedPointsVertDistanceHelper(Position<double> firstPoint, Position<double> secondPoint, int rotationAngle)
@@ -267,7 +267,7 @@ namespace Lanvemex.Components.Business.Extensions
             }
             Position<double> posTempFirstPoint = RotateShapePointAroundOrigin(firstPoint, -rotationAngle);
             Position<double> posTempSecondPoint = RotateShapePointAroundOrigin(secondPoint, -rotationAngle);
-            return Math.Abs(posTempSecondPoint.Y - posTempFirstPoint.Y);
+            return posTempSecondPoint.Y - posTempFirstPoint.Y;
         }
 
         public static void SetHorizontalTargetPosAgainstVerticalAxis(this ITableItemRefPositionInfoBase refPosition, double distance, int rotationAngle, bool fix = false, bool setFixMoved = false)
