@@ -506,11 +506,9 @@ namespace Lanvemex.Components.Business
                                 parameter.EndGradingPointViewModel = newEnd;
                                 CreateDimensioningWithSizes(parameter, sizeSpecificMeasurements);
                             }
-                            // This return leaves the whole method, not only the loop, so any
-                            // remaining concrete dimensions of this dimensioning and all further
-                            // dimensionings of this grading point are not processed after a
+                            // Processing continues with the next concrete dimension after a
                             // crossing dimension between two non-paired points.
-                            return;
+                            continue;
                         }
                     }
                     // The concrete dimension is removed in every branch that reaches here;
