@@ -144,8 +144,8 @@ namespace Lanvemex.Components.Business
                 // Rows are added in order and each one is finished before it is appended, so the
                 // buffer is built top to bottom with a stride of width * 4.
                 pixelList.AddRange(colorTable);
-                // Divides by zero when the image has a single row.
-                progressAction(y * 100 / (pixelColor.Length - 1), 4);
+                // Reports full progress at once when the image has a single row.
+                progressAction(pixelColor.Length > 1 ? y * 100 / (pixelColor.Length - 1) : 100, 4);
             }
             return BitmapSource.Create(width, height, 96, 96, PixelFormats.Bgra32, null, pixelList.ToArray(), width * 4);
         }
