@@ -124,6 +124,10 @@ namespace Lanvemex.Components.Business
                                     return false;
                                 }
                             }
+                            else
+                            {
+                                return false;
+                            }
                         }
                         else if (this.ShapeParts[count] is GroupedLineObjects)
                         {
@@ -135,6 +139,10 @@ namespace Lanvemex.Components.Business
                                 {
                                     return false;
                                 }
+                            }
+                            else
+                            {
+                                return false;
                             }
                         }
                         else
