@@ -471,7 +471,7 @@ namespace Lanvemex.Components.Business
                         // overlaps this range's extent, edges included. Only overlapping ranges
                         // are candidates for a swap.
                         if ((top >= startOfKnittingRange && bottom <= endOfKnittingRange)
-                            || (top <= startOfKnittingRange && bottom >= top && bottom <= endOfKnittingRange)
+                            || (top <= startOfKnittingRange && bottom >= startOfKnittingRange && bottom <= endOfKnittingRange)
                             || (top >= startOfKnittingRange && top <= endOfKnittingRange && bottom >= endOfKnittingRange)
                             || (top <= startOfKnittingRange && bottom >= endOfKnittingRange))
                         {
@@ -773,10 +773,13 @@ namespace Lanvemex.Components.Business
         {
             _referenceFabricPiece = shapeElement.SingleShapeViewModel.FabricPieceViewModel;
 
-            // Unlike the other rearrange helpers, this does not check the fabric piece for null
+            // Like the other rearrange helpers, this checks the fabric piece for null
             // before using it.
-            int newZIndex = GetNewBackZIndexForShapeElement(_referenceFabricPiece, shapeElement.ShapeElementType);
-            ChangeZIndex(shapeElement, newZIndex);
+            if (_referenceFabricPiece != null)
+            {
+                int newZIndex = GetNewBackZIndexForShapeElement(_referenceFabricPiece, shapeElement.ShapeElementType);
+                ChangeZIndex(shapeElement, newZIndex);
+            }
         }
 
         private void RearrangeShapeMarkInBack(ViewModelFactory.ITableItemShapeMarkViewModel mark)
@@ -811,10 +814,11 @@ namespace Lanvemex.Components.Business
 
                 int pointPositionToInside = GetHighestOrLowestPointPositionToInside(ZIndexFunctionSearchMode.SearchForLowest, ZIndexFunctionElementMode.ShapeElement, fabricpiece, ShapeElementType.Inside);
 
-                // A lowest key equal to DoubleShapeElementValueRange is treated as the case where
-                // nothing to step back from was found, and the value resets to
+                // A lowest key equal to DoubleShapeElementValueRange, or the start value
+                // EyeletHolesWindowValueRange returned when no Inside element exists, is treated
+                // as the case where nothing to step back from was found, and the value resets to
                 // PointsKnittgMarkValueRange.
-                if (pointPositionToInside == DoubleShapeElementValueRange)
+                if (pointPositionToInside == DoubleShapeElementValueRange || pointPositionToInside == EyeletHolesWindowValueRange)
                 {
                     //Element haven't orientation points, move over base layer.
                     result = PointsKnittgMarkValueRange;
@@ -845,7 +849,7 @@ namespace Lanvemex.Components.Business
 
                 int pointPositionToInside = GetHighestOrLowestPointPositionToInside(ZIndexFunctionSearchMode.SearchForLowest, ZIndexFunctionElementMode.ShapeElement, fabricpiece, ShapeElementType.Inside);
 
-                if (pointPositionToInside == DoubleShapeElementValueRange)
+                if (pointPositionToInside == DoubleShapeElementValueRange || pointPositionToInside == EyeletHolesWindowValueRange)
                 {
                     //Element haven't orientation points, move over base layer.
                     result = PointsKnittgMarkValueRange;
