@@ -145,6 +145,8 @@ namespace Lanvemex.Components.Business {
                     returnDatas = patternData.StateData.InsertRows(0, addRight, false, false, false);
                     // Rows added below shift everything up, so the paste anchor moves with them.
                     anchorPosition.Y += addRight;
+                    regionTop += addRight;
+                    regionBottom += addRight;
                 }
                 changed = true;
             }
