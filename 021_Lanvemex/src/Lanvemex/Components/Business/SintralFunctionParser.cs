@@ -30,7 +30,7 @@ namespace Lanvemex.Components.Business
             if (result != null && result.Success)
             {
                 var l2 = result.Value;
-                var homes = l2.Split(':');
+                var homes = l2.Substring(l2.IndexOf(':') + 1).Split('/');
 
                 for (int i = 0; i < 2; i++)
                 {
@@ -40,14 +40,14 @@ namespace Lanvemex.Components.Business
                     foreach (Match match in matches1)
                     {
                         var m = match.Value;
-                        var splitTrackAndYarns = m.Split('/');
+                        var splitTrackAndYarns = m.Split('=');
                         
                         if (splitTrackAndYarns.Count() == 2)
                         {
-                            var yarns = splitTrackAndYarns[0].Trim(' ');
-                            var nr_type = yarns.Split('=');
+                            var yarns = splitTrackAndYarns[1].Trim(' ');
+                            var nr_type = yarns.TrimEnd(')').Split('(');
                             byte? track;
-                            if (!Byte.TryParse(splitTrackAndYarns[1], out byte t))
+                            if (!Byte.TryParse(splitTrackAndYarns[0], out byte t))
                             {                                
                                 track = (byte?) null;                                
                             } else
