@@ -69,7 +69,7 @@ namespace Lanvemex.Components.Business
                     }
                     else
                     {
-                        currentLinelocation = LineLocation.UpperLine;
+                        currentLinelocation = currentLinelocation == LineLocation.UpperLine ? lines.First().LineLocationForMainLine : LineLocation.UpperLine;
                     }
 
                     continue;
