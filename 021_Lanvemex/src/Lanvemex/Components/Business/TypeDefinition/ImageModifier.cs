@@ -129,9 +129,9 @@ namespace Lanvemex.Components.Business.TypeDefinition
                     var newItem = new DisplayItem();
                     if (isLineChanged)
                     {
-                        // A change on row 1 adds no item, so row 1 is neither counted nor split
-                        // off from row 0's item.
-                        if (lineIndex > 1)
+                        // A changed row starts a new item, so it is split off from the previous
+                        // item.
+                        if (lineIndex > 0)
                         {
                             newItem = new DisplayItem();
                             newItem.Text = distinctInLine.ToString();
