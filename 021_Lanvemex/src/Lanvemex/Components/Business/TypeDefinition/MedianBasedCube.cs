@@ -106,9 +106,9 @@ namespace Lanvemex.Components.Business.TypeDefinition
 
         private Color GetMeanValue()
         {
-            byte r = 0;
-            byte g = 0;
-            byte b = 0;
+            int r = 0;
+            int g = 0;
+            int b = 0;
 
             var newList = new List<Color>(this._colorInfos.Count);
             foreach (var colorInfo in _colorInfos)
@@ -119,7 +119,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
                 newList.Add(colorInfo.Key);
             }
 
-            byte count = (byte) (this._colorInfos.Count > 50 ? 50 : this._colorInfos.Count);
+            int count = this._colorInfos.Count;
             r /= count;
             g /= count;
             b /= count;
@@ -129,7 +129,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
 
             // The result is always one of the set's own colours, the one nearest the averaged
             // colour.
-            return Color.FromArgb(alphaSum, r, g, b).GetNearestColor(newList);
+            return Color.FromArgb(alphaSum, (byte) r, (byte) g, (byte) b).GetNearestColor(newList);
         }
     }
 }
