@@ -73,37 +73,45 @@ namespace Lanvemex.Components.Business.TypeDefinition
             }
         }
 
+        private HashSet<T> Snapshot()
+        {
+            lock(syncRoot)
+            {
+                return new HashSet<T>(hashSet, hashSet.Comparer);
+            }
+        }
+
         /// <summary>
-        /// These queries, like Contains and Count, read the set without taking syncRoot.
+        /// These queries work on a copy of the set taken under syncRoot.
         /// </summary>
         public bool IsProperSubsetOf(IEnumerable<T> other)
         {
-            return hashSet.IsProperSubsetOf(other);
+            return Snapshot().IsProperSubsetOf(other);
         }
 
         public bool IsProperSupersetOf(IEnumerable<T> other)
         {
-            return hashSet.IsProperSupersetOf(other);
+            return Snapshot().IsProperSupersetOf(other);
         }
 
         public bool IsSubsetOf(IEnumerable<T> other)
         {
-            return hashSet.IsSubsetOf(other);
+            return Snapshot().IsSubsetOf(other);
         }
 
         public bool IsSupersetOf(IEnumerable<T> other)
         {
-            return hashSet.IsSupersetOf(other);
+            return Snapshot().IsSupersetOf(other);
         }
 
         public bool Overlaps(IEnumerable<T> other)
         {
-            return hashSet.Overlaps(other);
+            return Snapshot().Overlaps(other);
         }
 
         public bool SetEquals(IEnumerable<T> other)
         {
-            return hashSet.SetEquals(other);
+            return Snapshot().SetEquals(other);
         }
 
         public void SymmetricExceptWith(IEnumerable<T> other)
@@ -137,7 +145,10 @@ namespace Lanvemex.Components.Business.TypeDefinition
 
         public bool Contains(T item)
         {
-            return hashSet.Contains(item);
+            lock(syncRoot)
+            {
+                return hashSet.Contains(item);
+            }
         }
 
         /// <summary>
@@ -158,7 +169,7 @@ namespace Lanvemex.Components.Business.TypeDefinition
             }
         }
 
-        public Int32 Count { get { return hashSet.Count; } }
+        public Int32 Count { get { lock(syncRoot) { return hashSet.Count; } } }
 
         public bool IsReadOnly { get { return ((ICollection<T>)hashSet).IsReadOnly; } }
 
