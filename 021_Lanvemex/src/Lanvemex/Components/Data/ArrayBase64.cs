@@ -42,7 +42,7 @@ namespace Lanvemex.Components.Data
                         case "Int32":
                         case "UInt32":
                             for (int i = 0; i < data.Length; i += 1)
-                                stream.Write(BitConverter.GetBytes((int)(object)data[i]), 0, 4);
+                                stream.Write(BitConverter.GetBytes(unchecked((int)Convert.ToInt64(data[i]))), 0, 4);
                             break;
                         case "Key16":
                         case "KnittingElementKey":
@@ -108,7 +108,7 @@ namespace Lanvemex.Components.Data
                         case "Int32":
                         case "UInt32":
                             for (int i = 0; i < data.Length; i += 1)
-                                stream.Write(BitConverter.GetBytes((int)(object)data.GetValue(i)), 0, 4);
+                                stream.Write(BitConverter.GetBytes(unchecked((int)Convert.ToInt64(data.GetValue(i)))), 0, 4);
                             break;
                         case "Key16":
                         case "KnittingElementKey":
@@ -168,7 +168,7 @@ namespace Lanvemex.Components.Data
                             read = gunzip.Read(converted, 0, converted.Length);
                             if (read != 0) memory.Write(converted, 0, read);
                         }
-                        while (read == converted.Length);
+                        while (read != 0);
                         converted = memory.ToArray();
                     }
                 }
@@ -219,7 +219,7 @@ namespace Lanvemex.Components.Data
                         T[] items32 = new T[converted.Length / 4];
                         if (!orgType.IsEnum)
                             for (int i = 0; i < items32.Length; i += 1)
-                                items32[i] = (T)(object)BitConverter.ToInt32(converted, i * 4);
+                                items32[i] = type.Name == "UInt32" ? (T)(object)BitConverter.ToUInt32(converted, i * 4) : (T)(object)BitConverter.ToInt32(converted, i * 4);
                         else
                             for (int i = 0; i < items32.Length; i += 1)
                                 items32[i] = (T)Enum.ToObject(orgType, BitConverter.ToInt32(converted, i * 4));
