@@ -205,9 +205,9 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
-        /// The hash covers all 16 bits, so two keys this comparer finds equal can hash differently.
+        /// The hash covers only the low 12 bits, so two keys this comparer finds equal hash the same.
         /// </summary>
         public int GetHashCode(FKey16 bx)
-        { return bx.GetHashCode(); }
+        { return bx.Key & 0xfff; }
     }
 }
