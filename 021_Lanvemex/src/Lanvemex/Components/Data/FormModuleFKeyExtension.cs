@@ -8,7 +8,7 @@ namespace Lanvemex.Components.Data
     public static class FormModuleFKeyExtension
     {
         /// <summary>
-        /// Lookups run without a lock, while additions lock on this dictionary.
+        /// Lookups, additions and removals lock on this dictionary.
         /// </summary>
         private static readonly Dictionary<ushort, FormModuleKind> mFormModules = new Dictionary<ushort,FormModuleKind>();
 
@@ -18,8 +18,11 @@ namespace Lanvemex.Components.Data
             // Only the core-style bits are used for the lookup, so keys that differ in the other
             // bits share the same kind.
             Key16 aRef = (Key16)(key.Key & mFormModuleFKeyConstants.CoreStyleMask);
-            if (mFormModules.TryGetValue(aRef.Key, out aFormModKind))
-            { return aFormModKind; }
+            lock (mFormModules)
+            {
+                if (mFormModules.TryGetValue(aRef.Key, out aFormModKind))
+                { return aFormModKind; }
+            }
             // A key that has not been registered yields Undefined.
             return FormModuleKind.Undefined;
         }
@@ -37,8 +40,11 @@ namespace Lanvemex.Components.Data
         internal static void DeleteFromFormModuleKind(this FKey16 keyref)
         {
             // Removing a key that is absent does nothing.
-            if (mFormModules.ContainsKey(keyref.Key))
-            { bool strTrue = mFormModules.Remove(keyref.Key); }
+            lock (mFormModules)
+            {
+                if (mFormModules.ContainsKey(keyref.Key))
+                { bool strTrue = mFormModules.Remove(keyref.Key); }
+            }
         }
     }
 }
