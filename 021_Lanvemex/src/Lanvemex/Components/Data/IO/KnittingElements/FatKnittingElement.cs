@@ -789,6 +789,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             DbConnection connection = this.IsReadOnly ? FAT.DbConnectionDalranixDb : FAT.DbConnection;
             IKnittingElementData kec = null;
 
+            lock (FAT.DbConnectionDalranixDb)
             using (DbCommand command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT KEData FROM KnittingElements WHERE ID = @id";
