@@ -194,9 +194,9 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 // A stream that was set directly already has a cached image. Only a stream loaded
                 // from the database has to be decoded here.
-                if (_thumbnailStream == null)
+                if (_cachedImageSource == null)
                 {
-                    if (LoadThumbnail())
+                    if (_thumbnailStream != null || LoadThumbnail())
                     {
                         var decoder = new PngBitmapDecoder(new MemoryStream(_thumbnailStream), BitmapCreateOptions.None, BitmapCacheOption.None);
 
