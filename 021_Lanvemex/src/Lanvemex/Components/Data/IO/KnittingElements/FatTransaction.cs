@@ -75,6 +75,11 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         {
             if (_currentTransaction != null)
             {
+                if (_currentTransaction.IsClosed)
+                {
+                    return;
+                }
+
                 _currentTransaction.Close();
                 if (_currentTransaction.HasTransactionElements)
                 {
@@ -121,7 +126,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
             {
                 if (_transactions.Count > 0)
                 {
-                    return _currentTransaction != _transactions.First();
+                    return _currentTransaction != _transactions.First() && (_currentTransaction == null || _currentTransaction.IsClosed);
                 }
 
                 return (false);
