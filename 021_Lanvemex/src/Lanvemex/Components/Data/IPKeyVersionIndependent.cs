@@ -65,15 +65,13 @@ namespace Lanvemex.Components.Data
         WindowPositionMainWindowShapeGrading = 50022,
         WindowStateMainWindowShapeGrading = 50023,
         /// <summary>
-        /// LastLayoutSettingsMainWindowShapeGrading and UserDefinedSettings1MainWindowShapeGrading
-        /// share 50024, so they are equal enum values and address the same stored entry.
+        /// LastLayoutSettingsMainWindowShapeGrading uses 50024 and addresses its own stored entry.
         /// </summary>
         LastLayoutSettingsMainWindowShapeGrading = 50024,
         /// <summary>
-        /// Because this member duplicates 50024, Enum.GetName and ToString on that value may return
-        /// either name, and a switch cannot use both as separate labels.
+        /// This member uses 50239, placed above the other members, so it has its own stored entry.
         /// </summary>
-        UserDefinedSettings1MainWindowShapeGrading = 50024,
+        UserDefinedSettings1MainWindowShapeGrading = 50239,
         UserDefinedSettings2MainWindowShapeGrading = 50025,
         DefaultWindowPositionMainWindowShapeGrading = 50026,
         User1WindowPositionMainWindowShapeGrading = 50027,
@@ -214,7 +212,7 @@ namespace Lanvemex.Components.Data
         GetCurrentToolTipConfiguratioType = 50151,
 
         /// <summary>
-        /// Values jump from 50151 to 50196 and later skip more ranges; new members go above 50233.
+        /// Values jump from 50151 to 50196 and later skip more ranges; new members go above 50239.
         /// </summary>
         FabricPiecePropertiesDialogPosition = 50196,
 
