@@ -626,9 +626,9 @@ namespace Lanvemex.Components.Data.PatternData
       {
         lock (Items)
         {
-          // The lock only covers building the query; enumeration runs later, outside the lock,
-          // against the live list, so a concurrent Add during enumeration makes List throw.
-          return Items.OfType<ErrorItem>().Select(a => a);
+          // The result is copied inside the lock, so callers enumerate a snapshot that a
+          // concurrent Add cannot change.
+          return Items.OfType<ErrorItem>().Select(a => a).ToList();
         }
       }
     }
@@ -639,7 +639,7 @@ namespace Lanvemex.Components.Data.PatternData
       {
         lock (Items)
         {
-          return Items.OfType<WarningItem>().Select(a => a);
+          return Items.OfType<WarningItem>().Select(a => a).ToList();
         }
       }
     }
@@ -650,7 +650,7 @@ namespace Lanvemex.Components.Data.PatternData
       {
         lock (Items)
         {
-          return Items.OfType<InformationItem>().Select(a => a);
+          return Items.OfType<InformationItem>().Select(a => a).ToList();
         }
       }
     }
