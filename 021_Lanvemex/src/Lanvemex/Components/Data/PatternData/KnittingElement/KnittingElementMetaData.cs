@@ -667,7 +667,7 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement {
                         var layoutElement = new System.Xml.Linq.XElement(XmlHeaders.DocWindowsLayout.ToString());
                         // Load splits this value on ';', so the separator must stay the same on
                         // both sides.
-                        layoutElement.Value = DocumentWindowsLayout[0] + ";" + DocumentWindowsLayout[1] + ";" + DocumentWindowsLayout[2];
+                        layoutElement.Value = string.Join(";", DocumentWindowsLayout);
                         targetNode.Add(layoutElement);
                     }
                     // The remaining optional headers are only written when present. Load then
