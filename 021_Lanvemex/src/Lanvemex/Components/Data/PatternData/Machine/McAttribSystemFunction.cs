@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
                 List<SysFunction> combColumn = new List<SysFunction>();
 
                 // columns: SysFunc0..2
-                for (int i = 0; i <= 2; i += 2)
+                for (int i = 0; i <= 2; i++)
                 {
                     // The column must hold a non-null int, or the cast throws.
                     SysFunction sysFunc = (SysFunction)row.GetInt("SysFunc" + i);
