@@ -905,9 +905,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private void SaveSingleToPng(Stream stream)
         {
             var allSingles = new List<BitmapSource>();
-            // At least one shape size must exist, because First() throws on an empty list. Only
+            // With no shape size, no previews are collected. Only
             // the single shapes of the first size are drawn.
-            foreach (var shape in _shapeSizes.First().SingleShapes)
+            foreach (var shape in _shapeSizes.Take(1).SelectMany(size => size.SingleShapes))
             {
                 if (shape.MetaData.ThumbnailImage != null)
                 {
@@ -1086,39 +1086,42 @@ namespace Lanvemex.Components.Data.PatternData.Shape
                 }
             }
 
-            // Grading must be set before this runs, because KnittingRanges, FabricPieces,
-            // Configuration and MeasurementParameter are read without a null check.
-            foreach (var knittingRange in Grading.KnittingRanges)
+            // KnittingRanges, FabricPieces, Configuration and MeasurementParameter are read only
+            // when Grading is set.
+            if (_gradingData != null)
             {
-                if (knittingRange.IsHostReference)
+                foreach (var knittingRange in Grading.KnittingRanges)
                 {
-                    AddSubstitute(knittingRange.Key, FatElementType.KnittingRange);
+                    if (knittingRange.IsHostReference)
+                    {
+                        AddSubstitute(knittingRange.Key, FatElementType.KnittingRange);
+                    }
                 }
+
+                foreach (var fabricPiece in Grading.FabricPieces)
+                {
+                    AddSubstitute(fabricPiece.Image, FatElementType.Image);
+                    AddSubstitute(fabricPiece.Offsets.ShapeLine, FatElementType.FabricPieceShapeLine);
+                    AddSubstitute(fabricPiece.Offsets.StartOffsetShapeMark, FatElementType.FabricPieceStartOffsetShapeMark);
+                    AddSubstitute(fabricPiece.Offsets.EndOffsetShapeMark, FatElementType.FabricPieceEndOffsetShapeMark);
+                    AddSubstitute(fabricPiece.Outline.S0ShapeLine, FatElementType.Outline);
+                    AddSubstitute(fabricPiece.Outline.S1ShapeLine, FatElementType.Outline);
+                }
+
+                var configuration = _gradingData.Configuration;
+                AddSubstitute(configuration.ShapeLineReference, FatElementType.ShapeLine);
+                AddReferenceSet(configuration.Length);
+                AddReferenceSet(configuration.Width);
+                AddReferenceSet(configuration.Height);
+
+                var defaultShapeLineValues = _gradingData.MeasurementParameter.DefaultShapeLineValues;
+                AddSubstitute(defaultShapeLineValues.ShapeLineReference, FatElementType.ShapeLine);
+                AddSubstitute(defaultShapeLineValues.ShapeMarkReference, FatElementType.ShapeMark);
+                AddSubstitute(defaultShapeLineValues.StartOffsetShapeMarkReference, FatElementType.StartOffsetShapeMark);
+                AddSubstitute(defaultShapeLineValues.EndOffsetShapeMarkReference, FatElementType.EndOffsetShapeMark);
+                AddSubstitute(defaultShapeLineValues.TolerancePlusShapeLineReference, FatElementType.ToleranceShapeLine);
+                AddSubstitute(defaultShapeLineValues.ToleranceMinusShapeLineReference, FatElementType.ToleranceShapeLine);
             }
-
-            foreach (var fabricPiece in Grading.FabricPieces)
-            {
-                AddSubstitute(fabricPiece.Image, FatElementType.Image);
-                AddSubstitute(fabricPiece.Offsets.ShapeLine, FatElementType.FabricPieceShapeLine);
-                AddSubstitute(fabricPiece.Offsets.StartOffsetShapeMark, FatElementType.FabricPieceStartOffsetShapeMark);
-                AddSubstitute(fabricPiece.Offsets.EndOffsetShapeMark, FatElementType.FabricPieceEndOffsetShapeMark);
-                AddSubstitute(fabricPiece.Outline.S0ShapeLine, FatElementType.Outline);
-                AddSubstitute(fabricPiece.Outline.S1ShapeLine, FatElementType.Outline);
-            }
-
-            var configuration = _gradingData.Configuration;
-            AddSubstitute(configuration.ShapeLineReference, FatElementType.ShapeLine);
-            AddReferenceSet(configuration.Length);
-            AddReferenceSet(configuration.Width);
-            AddReferenceSet(configuration.Height);
-
-            var defaultShapeLineValues = _gradingData.MeasurementParameter.DefaultShapeLineValues;
-            AddSubstitute(defaultShapeLineValues.ShapeLineReference, FatElementType.ShapeLine);
-            AddSubstitute(defaultShapeLineValues.ShapeMarkReference, FatElementType.ShapeMark);
-            AddSubstitute(defaultShapeLineValues.StartOffsetShapeMarkReference, FatElementType.StartOffsetShapeMark);
-            AddSubstitute(defaultShapeLineValues.EndOffsetShapeMarkReference, FatElementType.EndOffsetShapeMark);
-            AddSubstitute(defaultShapeLineValues.TolerancePlusShapeLineReference, FatElementType.ToleranceShapeLine);
-            AddSubstitute(defaultShapeLineValues.ToleranceMinusShapeLineReference, FatElementType.ToleranceShapeLine);
 
             var root = new XElement(GradientRootName);
             root.SetAttributeValue(GradientVersionAttribute, "1.0");
