@@ -156,10 +156,11 @@ namespace Lanvemex.Components.Data.PatternData.State
                                               out NestedElementNames eNext))
                                 switch (eNext)
                                 {
-                                    // c0 falls through to value here, so the value parse also runs
-                                    // on the version attribute as well as on value.
+                                    // c0 carries the version and is skipped here; only value is
+                                    // parsed into the value.
                                     case NestedElementNames
                                         .c0:
+                                        break;
                                         case NestedElementNames
                                             .value:
                                         if (!SByteParser.TryParse(attr.Value, ref this.fValue))
