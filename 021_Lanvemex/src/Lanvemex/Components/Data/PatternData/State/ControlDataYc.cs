@@ -347,12 +347,12 @@ namespace Lanvemex.Components.Data.PatternData.State
           targetNode.SetAttributeValue(ControlDataYcDef.YdOptimizeLeftDeziNic, YdOptimizeLeftDeziNic);
         if (YdOptimizeRightDeziNic != 0)
           targetNode.SetAttributeValue(ControlDataYcDef.YdOptimizeRightDeziNic, YdOptimizeRightDeziNic);
-        // Unlike the other flags, the truncation flags are written only when they are false, and
-        // nothing is written when they are true. Any change here has to keep this in step with how
+        // Like the other flags, the truncation flags are written only when they are true, and
+        // nothing is written when they are false. Any change here has to keep this in step with how
         // Load and the constructor defaults treat a missing attribute.
-        if (!YdOptimizeLeftTruncation)
+        if (YdOptimizeLeftTruncation)
           targetNode.SetAttributeValue(ControlDataYcDef.YdOptimizeLeftTruncation, YdOptimizeLeftTruncation);
-        if (!YdOptimizeRightTruncation)
+        if (YdOptimizeRightTruncation)
           targetNode.SetAttributeValue(ControlDataYcDef.YdOptimizeRightTruncation, YdOptimizeRightTruncation);
         if (UsedColorKey.Key != 0)
           targetNode.SetAttributeValue(ControlDataYcDef.UsedColorKey, UsedColorKey);
