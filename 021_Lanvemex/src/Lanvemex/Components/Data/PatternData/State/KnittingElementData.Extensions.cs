@@ -643,7 +643,10 @@ namespace Lanvemex.Components.Data.PatternData.State {
             num = index;
           }
           else
+          {
             flag2 = false;
+            rangeMark2 = NeedleRangeMark.Empty;
+          }
           flag1 = true;
         }
       }
