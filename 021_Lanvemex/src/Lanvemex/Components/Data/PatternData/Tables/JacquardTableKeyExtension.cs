@@ -23,10 +23,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ///
         public static Key16 CreateJacquardKey(this Key16 key, ushort mainNumber, ushort subNumber = 0)
         {
-            // The range check allows main numbers up to and including 10000.
-            if (mainNumber > maxMainKey)
+            // The range check only allows main numbers whose key still fits into a ushort.
+            if (mainNumber > ushort.MaxValue / maxMainKey)
             {
-                throw new MainKeyRangeException(string.Format(WarningMessages.JacquardKeyMainRange, maxMainKey));
+                throw new MainKeyRangeException(string.Format(WarningMessages.JacquardKeyMainRange, ushort.MaxValue / maxMainKey));
             }
 
             if (subNumber > maxSubKey)
