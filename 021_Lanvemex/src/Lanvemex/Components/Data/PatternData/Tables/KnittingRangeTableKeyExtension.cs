@@ -9,15 +9,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>
         /// Encodes the key as main * 100 + sub, with sub from 0 to 99. For example, main 12 with
-        /// sub 7 gives 1207. A main number above 655 overflows when cast to 16 bits.
+        /// sub 7 gives 1207. A key that would not fit in 16 bits is rejected.
         /// </summary>
         public static Key16 CreateKnittingRangeKey(this Key16 key, ushort mainNumber, ushort subNumber = 0)
         {
-            if (mainNumber > MIN_KEY_VALUE_MN)
+            if ((mainNumber * 100) + subNumber > MIN_KEY_VALUE_MN)
             {
                 throw new ArgumentOutOfRangeException(String.Format(
                     "Thowing Exception from CreateKnittingRangeKey: mainNumber = {0}, must be less than {1}",
-                    MIN_KEY_VALUE_MN));
+                    mainNumber, MIN_KEY_VALUE_MN));
             }
 
             if (subNumber > MAX_SUB_MAXIMUM)
