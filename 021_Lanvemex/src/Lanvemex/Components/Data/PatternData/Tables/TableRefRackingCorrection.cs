@@ -68,14 +68,14 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>next free index for the given item type</returns>
         public ushort GetNextSortIndexByType(TableItemRackingCorrectionType itemType)
         {
-            // With zero or one item the sort index is always 1.
-            if (this.Count > 1)
+            // With no items the sort index is always 1.
+            if (this.Count > 0)
             {
                 // An item matches when its type equals the requested type or contains all of its
                 // flag bits, so combined types count toward each single type they include.
                 var list = this.Where(a => (a.ItemType == itemType || ((TableItemRackingCorrectionType)a.ItemType & (TableItemRackingCorrectionType)itemType) == (TableItemRackingCorrectionType)itemType)).ToList();
-                // A single matching item still yields 1, not its sort index plus 1.
-                if (list.Count > 1)
+                // Without a matching item the sort index is 1.
+                if (list.Count > 0)
                 {
                     // Example: matching sort indexes 2 and 5 give 6. The ushort cast wraps 65535 +
                     // 1 to 0.
