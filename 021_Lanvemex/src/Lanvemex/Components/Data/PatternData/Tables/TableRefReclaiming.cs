@@ -62,15 +62,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>next free index for the given item type</returns>
         public ushort GetNextSortIndexByType(TableItemReclaimingType itemType)
         {
-            // With zero or one item the sort index is always 1.
-            if (this.Count > 1)
+            // With no items the sort index is always 1.
+            if (this.Count > 0)
             {
                 // Matches items of the same type or whose type includes every flag bit of the
                 // requested type.
                 var list = this.Where(a => a.ItemType == itemType || ((TableItemReclaimingType)a.ItemType & (TableItemReclaimingType)itemType) == (TableItemReclaimingType)itemType).ToList();
-                // One matching item still gives 1, so the next index is only derived from two or
+                // With no matching item the index is 1, so the next index is only derived from one or
                 // more matches.
-                if (list.Count > 1)
+                if (list.Count > 0)
                 {
                     // Example: matching sort indexes 3 and 4 give 5; 65535 wraps to 0 after the
                     // ushort cast.
