@@ -236,8 +236,11 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       {
         base.CopyTo(item);
         // The name is assigned to the field directly rather than through the Name setter, so this
-        // line does not call HRU.J. The other values are copied through the helper pairs.
+        // line does not call HRU.J. The engaging width and height offset are assigned the same way,
+        // and the other values are copied through the helper pairs.
         yxd.name = name;
+        yxd.engagingWidth = engagingWidth;
+        yxd.heightOffset = heightOffset;
         AMU.J(yxd, VMU.J(this));
         CMU.J(yxd, PMU.J(this));
         WMU.J(yxd, HMU.J(this));
