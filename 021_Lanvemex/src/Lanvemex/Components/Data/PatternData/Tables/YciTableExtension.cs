@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
 
         /// <summary>
-        /// Sub numbers start at 1, not 0. Tries sub numbers 1 to 20 under mainKey's main number and
+        /// Sub numbers start at 1, not 0. Tries sub numbers 1 to 3 under mainKey's main number and
         /// returns Key16.Empty when all of them are taken or the table is null.
         /// </summary>
         public static Key16 GetNextFreeSubKey(this ITableYci yciTable, Key16 mainKey)
@@ -31,7 +31,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             var tableMainNumber = mainKey.GetTableMainNumber();
             if (yciTable != null)
             {
-                for (ushort subNumber = 1; subNumber <= STITCH_LINKING_YCI_SUB_NUMBERS_MAX; subNumber++)
+                for (ushort subNumber = 1; subNumber < STITCH_LINKING_YCI_SUB_NUMBERS_USED; subNumber++)
                 {
                     key = key.CreateYciKey(tableMainNumber, subNumber);
                     if (!yciTable.ContainsKey(key))
