@@ -31,7 +31,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <returns> The number of sub keys. </returns>
     public static ushort GetNumberOfSubKeys(this ITableYdi tableYdi)
     {
-      return MaximumSubKeysCount;
+      // Rail 0 is the main key, so rails 1 to 19 are the sub keys.
+      return MaximumSubKeysCount - 1;
     }
 
 
@@ -57,12 +58,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
       if (ydiTable != null)
       {
-        // The bound is inclusive, so 21 sub keys (0 to 20) are tried, one more than the stated
+        // The bound is exclusive, so 20 sub keys (0 to 19) are tried, matching the stated
         // count.
-        for (ushort i = 0; i <= MaximumSubKeysCount; i++)
+        for (ushort i = 0; i < MaximumSubKeysCount; i++)
         {
           // The main key's index is kept and only the rail number changes, so for index 2 the keys
-          // tried are 40 to 60.
+          // tried are 40 to 59.
           key = key.CreateYdiKey(ydiColumnIndex, i);
           bool result = ydiTable.ContainsKey(key);
           if (!result)
