@@ -34,13 +34,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidYdIndex.FormatWith((ushort)YarnCarrierIndexMaximum));
       }
 
-      if (railNumber > RailNumberMaximum)
+      if (railNumber >= RailNumberMaximum)
       {
-        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidRailNumber.FormatWith((ushort)RailNumberMaximum));
+        throw new System.ArgumentException(Lanvemex.Components.Data.PatternData.Properties.Resources.TableExtension_InvalidRailNumber.FormatWith((ushort)(RailNumberMaximum - 1)));
       }
 
       // The key is ydIndex * 20 + railNumber, so index 3 with rail 5 gives 65, and the largest key
-      // is 420. A rail number of 20 carries into the next index: (0, 20) and (1, 0) both give 20.
+      // is 419. Rail numbers are kept below 20 so that no key carries into the next index.
       key.Key = (ushort)((ydIndex * 20) + railNumber);
 
       return key;
@@ -66,8 +66,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
       // Dividing by 20 matches the stride used when building the key, so rail numbers 0 to 19
       // round-trip exactly.
       ydIndex           = (ushort)(key.Key / YarnCarrierIndexMaximum);
-      // The remainder is always below 20, so the rail check below cannot throw, and a key built
-      // with rail 20 decodes as the next index with rail 0.
+      // The remainder is always below 20, so the rail check below cannot throw.
       railNumber = (ushort)(key.Key % RailNumberMaximum);
 
       // Keys up to 439 decode to an index of at most 21 and throw here, while keys 420 to 439
