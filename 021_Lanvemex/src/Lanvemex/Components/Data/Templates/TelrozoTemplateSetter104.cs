@@ -283,8 +283,8 @@ namespace Lanvemex.Components.Data.Templates
             //= Bewehrung (Dicke/Element S_2)
             concreteData = tableItem.CreateConcreteData();
             concreteData.HeightFormula = "14 mm";
-            // The depth is the bare column count, with no factor and no unit.
-            concreteData.DepthFormula = "Columns";
+            // The depth is the column count times 200, with no unit.
+            concreteData.DepthFormula = "Columns * 200";
             concreteData.HeightDecimal = 2;
             concreteData.DepthDecimal = 775;
             concreteData.ScaleKey95349 = 10;
