@@ -540,6 +540,7 @@ namespace Lanvemex.Components.Data.Templates
             fabricPiece.SetDivisionSizeMeasurementDataRecGuid(new Guid("73cebc11-32c0-4c00-b4fe-52e4841f5614"));
             // Turns the piece 90 degrees relative to its base orientation.
             fabricPiece.SetOrientationRelativeDegree(90);
+            dj.Add(fabricPiece);
             // Looks up the default size by the same GUID as the title GUID above. If more than one
             // size has that GUID, the first one wins.
             IShapeSize orig = shapeData.GetShapeSizes().FirstOrDefault(s => s.GetSizeGuid() == new Guid("eb3b32ad-4bb6-43e7-a901-d5b3b205b5e6"));
@@ -800,6 +801,8 @@ namespace Lanvemex.Components.Data.Templates
                 lines.SetNameB("Palette");
                 lines.SetNameA("Dependency X 0 opt");
                 lines.SetKeyInShape(443);
+                shLR.AddTableItemRefShapeLine(lines);
+                lines = shLR.CreateTableItemRefShapeLine();
                 IShapeElement shEl1 = sh.GetShapeElement();
                 // This second shape element is mirrored (type 1). The first one is not (type 0).
                 // It takes 11 union keys, from 448208 to 448248, in steps of 4.
