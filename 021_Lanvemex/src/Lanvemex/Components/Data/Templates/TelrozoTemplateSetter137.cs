@@ -598,7 +598,7 @@ namespace Lanvemex.Components.Data.Templates
       // A part with this extension index decides the path. If it is missing, a new part with
       // outline plots and six lines is built. Otherwise the existing part only receives the extra
       // plots and lines.
-      if (!shapeSize1.GetSingleShapes().Any(p => p.GetExtensionIndex().Key == 448448))
+      if (!shapeSize1.GetSingleShapes().Any(p => p.GetExtensionIndex().Key == 448388))
       {
         // AddNewParentShape attaches the new part to the size found or created above.
         ISingleShape singleShape1 = shapeData.AddNewParentShape(shapeSize1);
