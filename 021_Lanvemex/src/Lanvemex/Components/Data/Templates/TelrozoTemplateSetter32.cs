@@ -582,9 +582,8 @@ public sealed class TelrozoTemplateSetter32 : ITelrozoTemplateSetter
             // The jack is looked up by its key modulo ShapeKeys.JackRange matching BRend. If none
             // matches, the default Key16 is passed on to both removals below.
             var key16 = numbers.FirstOrDefault(_ => _.Key % ShapeKeys.JackRange == ShapeKeys.BRend);
-            // Unlike the artwork branch, which removes from Front and Back, this branch removes
-            // from the BRend aspect key and from Back.
-            singleShapeElement2.RemoveShapeJack((Key16)ShapeKeys.BRend, key16);
+            // As in the artwork branch, the jack is removed from Front and Back.
+            singleShapeElement2.RemoveShapeJack((Key16)UserDefinedValues.Front, key16);
             singleShapeElement2.RemoveShapeJack((Key16)UserDefinedValues.Back, key16);
 
             // An existing perspective gains A119 and A120, while a new one gets BL, BRend, A103
