@@ -243,15 +243,14 @@ namespace Lanvemex.Components.Data.Templates {
 				{
 					ITableItemRefShapeLine line = tableRefShapeLine.CreateItem();
 					line.ShapeCurveTypeForMainLine = ShapeCurveType.None;
-					// Unlike the new-shape branch, the angles are swapped to 179 and 174 against
-					// 173 and 181, and X2 is 0.0 instead of 135.0, so an existing shape 100 gets a
-					// different first line.
-					line.AngleZ2 = 179;
-					line.AngleZ1 = 174;
+					// Same angles and endpoint as the first line of the new-shape branch, so an
+					// existing shape 100 gets the same first line as a freshly built one.
+					line.AngleZ2 = 173;
+					line.AngleZ1 = 181;
 					line.LineWidthZ2 = 5;
 					line.LineWidthZ1 = 5;
 					line.Y2 = 259.6;
-					line.X2 = 0.0;
+					line.X2 = 135.0;
 					line.ColorIndex = 0;
 					line.GradingPointKey = new Key16(100);
 					line.GetTokenList().LineThicknessRelatedToCircumference = 1;
