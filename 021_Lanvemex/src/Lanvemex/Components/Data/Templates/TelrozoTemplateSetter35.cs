@@ -410,9 +410,9 @@ namespace Lanvemex.Components.Data.Templates
                 // The variable is named footArea, but it holds the back shape's area.
                 IShapeElement footArea = shape.GetArea();
 
-                // Uses the same ends-in-2 rule as the foot branch. Back outline keys in the 500s,
-                // such as 502, give 502 modulo 1000, not 2.
-                Key16 outlineLinePoint = footArea.GetLine().GetLinePoints().FirstOrDefault(x => x.Key % 1000 == 2);
+                // Mirrors the foot branch's rule shifted by 500: picks the first back outline point
+                // whose key is 502 within its thousand, for example 502 or 1502.
+                Key16 outlineLinePoint = footArea.GetLine().GetLinePoints().FirstOrDefault(x => x.Key % 1000 == 502);
 
                 // Uses the back key range 1505, 1506, 1510 and 1511. These are the foot keys 1005,
                 // 1006, 1010 and 1011 plus 500, matching the 501 to 504 range of the new back
