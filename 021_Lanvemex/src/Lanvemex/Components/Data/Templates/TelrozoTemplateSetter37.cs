@@ -317,7 +317,7 @@ namespace Lanvemex.Components.Data.Templates
 				// Convert.ToByte('P') is 80, and that number is cast to ShapeMirrorType.
 				el2.MirrorType = (ShapeMirrorType)Convert.ToByte('P');
 				// A new piece gets line refs 1 to 4. When the piece already exists, the branch
-				// below adds only 1 and 2.
+				// below adds only 3 and 4.
 				el2.AddLineRef(new Key16(ushort.Parse("1")));
 				el2.AddLineRef(new Key16(ushort.Parse("2")));
 				el2.AddLineRef(new Key16(ushort.Parse("3")));
@@ -337,7 +337,7 @@ namespace Lanvemex.Components.Data.Templates
 				l.Layer = Convert.ToByte("0");
 				l.Gradation = Key16.Parse("0");
 				// waist 1 and 2 on the first two lines match the ids used by SetCurveVisibility
-				// and AddLineRef in the branch for an existing piece.
+				// in the branch for an existing piece.
 				l.waist = new Key16(ushort.Parse("1"));
 				l.Id = Key16.Parse("0");
 				l.Style = Convert.ToInt32("0").ToString();
@@ -428,12 +428,12 @@ namespace Lanvemex.Components.Data.Templates
 				// Picks the first line id whose key leaves remainder 1 when divided by 99; 1, 100
 				// and 199 all qualify. If none does, FirstOrDefault yields the default Key16.
 				Key16 waistId = el.GetShapeElementInternalData().FirstOrDefault(a => a.Key % 99 == 1);
-				// Curves 1 and 2 are made visible against the found line before refs 1 and 2 are
+				// Curves 1 and 2 are made visible against the found line before refs 3 and 4 are
 				// added.
 				el.SetCurveVisibility(new Key16(ushort.Parse("1")), waistId, Convert.ToBoolean(1));
 				el.SetCurveVisibility(new Key16(ushort.Parse("2")), waistId, Convert.ToBoolean(1));
-				el.AddLineRef(new Key16(ushort.Parse("1")));
-				el.AddLineRef(new Key16(ushort.Parse("2")));
+				el.AddLineRef(new Key16(ushort.Parse("3")));
+				el.AddLineRef(new Key16(ushort.Parse("4")));
 				
 				ITableRefShapeLine line = shape.TableShapeLine;
 				ITableItemRefShapeLine l = line.Add();
