@@ -330,6 +330,9 @@ namespace Lanvemex.Components.Data.Templates
 				shelem.UpdateSegmentDescriptorValue(new Key16(2), sk, false);
 				shelem.UpdateSegmentDescriptorValue(new Key16(3), sk, false);
 
+				if (testShape.TableShapeLine.ContainsKey(new Key16(21)))
+					return;
+
 				// Only index points 4 to 6 are added here. Points 1 to 3 are expected to exist
 				// already on the shape found by the lookup.
 				shelem.AddIndexPoint(new Key16(4));
