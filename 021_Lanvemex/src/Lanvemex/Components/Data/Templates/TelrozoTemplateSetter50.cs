@@ -255,9 +255,9 @@ namespace Lanvemex.Components.Data.Templates
 			// Add again. Every dependency block follows this order.
 			IGradingPointDependencyRef dependencyRef = singlePoint.Add(GradingPointDependendyKind.HorizontalStaticGroup);
 			dependencyRef.Orientation = GradingPointDependencyOrientation.Middle;
-			// The dependency points to a grading point by its numeric key, 143615. The fourth
-			// point below uses the same key.
-			dependencyRef.DependendOnGradingPointKey = new Key16(143615);
+			// The dependency points to a grading point by its numeric key, 143515. The other
+			// three points below each use their own key.
+			dependencyRef.DependendOnGradingPointKey = new Key16(143515);
 			singlePoint.Add(dependencyRef);
 			singlePoint.UsedInDataExchange = true;
 			singlePoint.GradingPoint = ResourcesTelrozoMeasurements.VerticalDownFrontOut;
@@ -550,9 +550,9 @@ namespace Lanvemex.Components.Data.Templates
 				// Only the first MirrorY call passes true as its third argument.
 				shapeElement.MirrorY(new Key16(143515), product, true);
 				shapeElement.MirrorY(new Key16(143735), product);
-				// The mirror keys added here, 143612 and 143615, differ from the four used when
-				// the shape is created.
-				shapeElement.AddKeyIntersectionMirror(new Key16(143612));
+				// The mirror keys added here, 143642 and 143615, are the last two of the four used
+				// when the shape is created.
+				shapeElement.AddKeyIntersectionMirror(new Key16(143642));
 				shapeElement.AddKeyIntersectionMirror(new Key16(143615));
 
 				// The else branch adds a new line table to the existing shape. Its four lines use
