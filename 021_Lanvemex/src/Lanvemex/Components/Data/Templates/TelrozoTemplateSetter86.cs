@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Data.Templates
             // Without this flag the row stays in the table but is inactive.
             formulaTableLine_0.IsUsed = true;                                                                                    // Formelzeile als Aktiv markieren.
             // The identifier is set independently of VariableName.
-            formulaTableLine_0.Identifier = "TELROZO_Breite_ZD";                                                                     // Bezeichnung der Berchnung setzen.
+            formulaTableLine_0.Identifier = "TELROZO_Breit2_ZD";                                                                     // Bezeichnung der Berchnung setzen.
             // One value is created per size, here only for the base size.
             ISizeSpecificMeasurementOrFormulaData sizeSpecificMeasurement_0 = formulaTableLine_0.CreateSizeSpecificMeasurementOrFormulaData(); formulaTableLine_0.AddSizeSpecificMeasurementOrFormulaData(sizeSpecificMeasurement_0); // Anlegen der Berechnung.
             // This is the same base-size Guid as in the other templates of the group.
