@@ -258,9 +258,9 @@ namespace Lanvemex.Components.Data.Templates
             }
             else
             {
-                // This branch looks up the shape with key 96 and extends it. It adds no new size
+                // This branch looks up the shape with key 94 and extends it. It adds no new size
                 // or shape.
-                ISingleShape singleShape2 = shapeSize.GetShapes().FirstOrDefault((ISingleShape x) => x.GetKey().Key == 96);
+                ISingleShape singleShape2 = shapeSize.GetShapes().FirstOrDefault((ISingleShape x) => x.GetKey().Key == 94);
                 IShapeElement shapeElement = singleShape2.BaseShapeElement;
                 // This picks the first char-change key whose value divides by 3. When none does,
                 // FirstOrDefault yields default(Key16), which is then passed on as it is.
