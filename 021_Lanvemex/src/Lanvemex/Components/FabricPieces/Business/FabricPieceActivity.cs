@@ -239,6 +239,7 @@ namespace Lanvemex.Components.Business
 
             if (newTableItemFabricPieceViewModel == null)
             {
+                arx.IgnoreMode = Ignore.None;
                 return null;
             }
 
