@@ -818,14 +818,14 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
                     // polyline, scaled by 10000. For example, 0.03 gives 300.
                     float xx = xCoeffs[vertexY], yy = yCoeffs[vertexX];
 
-                    // The horizontal distance uses the source column x against the row of the
+                    // The horizontal distance uses the target column against the row of the
                     // target cell.
-                    float dx = Math.Abs(x - xx);
+                    float dx = Math.Abs(vertexX - xx);
                     float dy = Math.Abs(vertexY - yy);
                     
                     float minCoeff = dx < dy ? dx : dy;
                     
-                    ushort vertWeight = (ushort)(minCoeff * 10000);
+                    ushort vertWeight = (ushort)Math.Min(minCoeff * 10000, ushort.MaxValue - 1);
                     
                     WeightMatrixHelper xy = weightMatrix[vertexY][vertexX];
 
@@ -836,8 +836,8 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 
                     ushort vertWeight1 = xy.weights[j];
                     
-                    // The sum wraps around in ushort arithmetic when it passes 65535.
-                    ushort weightSum = (ushort) (weight + vertWeight);
+                    // The sum is held below ushort.MaxValue, which marks an unreached state.
+                    ushort weightSum = (ushort) Math.Min(weight + vertWeight, ushort.MaxValue - 1);
                     
                     if ( vertWeight1 > weightSum )
                     {
