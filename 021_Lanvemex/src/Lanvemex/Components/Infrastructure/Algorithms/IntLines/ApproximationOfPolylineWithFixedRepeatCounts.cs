@@ -468,7 +468,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines {
           }
           var x1   = yMap[trueY];
           var x2   = xMap[trueX];
-          var dx   = Math.Abs(x - x1);
+          var dx   = Math.Abs(trueX - x1);
           var dy   = Math.Abs(trueY - x2);
           var diff3 = dx < dy ? dx : dy;
           // The step cost is the smaller of the horizontal and vertical distances to the polyline,
