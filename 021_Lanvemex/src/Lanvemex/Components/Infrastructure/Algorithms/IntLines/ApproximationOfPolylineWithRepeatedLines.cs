@@ -412,7 +412,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 						double num9 = polyline[m].X;
 						double num10 = polyline[m].Y;
 						flag2 = (byte)A.CUJ.J(16820) != 0;
-						if (A.FCR.J(num8) > A.CUJ.acqt(16824))
+						if (A.FCR.J(num7) > A.CUJ.acqt(16824))
 						{
 							column[l] = (float)num10 + ((float)l - (float)num9) * (float)num8 / (float)num7;
 						}
@@ -650,7 +650,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 					// The deviation is the smaller of the horizontal and vertical distances from
 					// the landing point to the polyline, taken as an absolute value and scaled
 					// into the unsigned cost range.
-					float num10 = A.KLY.J((float)column - num8);
+					float num10 = A.KLY.J((float)num7 - num8);
 					float num11 = A.KLY.J((float)num6 - num9);
 					float num12 = ((!(num10 < num11)) ? num11 : num10);
 					if (num12 < A.CUJ.acqs(17156))
