@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 			this.m_denormalizedLines = lines;
 			// Zero-length lines keep -1 here, so the result loop leaves them untouched; any other
 			// entry indexes m_denormalizedLinesWithoutZero.
-			this.m_linesIndexToResultIndex = new int[lines.Length];
+			this.m_linesIndexToResultIndex = new int[lines == null ? 0 : lines.Length];
 			for (int i = 0; i < m_linesIndexToResultIndex.Count; i++)
 			{
 				m_linesIndexToResultIndex[i] = -1;
