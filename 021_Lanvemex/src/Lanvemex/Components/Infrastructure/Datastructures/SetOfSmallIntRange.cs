@@ -100,15 +100,16 @@ namespace Lanvemex.Components.Infrastructure.Datastructures
         {
             // Out-of-range items are dropped from the comparison mask. They cannot be in this set,
             // so they never block the subset test. They do still make the sequence differ from
-            // this set only if in-range bits differ.
+            // this set.
             ulong localMask = 0;
+            bool hasOutOfRange = false;
             foreach (var item in other)
             {
-                if (item < smallestValue) continue;
-                if (item > largestValue) continue;
+                if (item < smallestValue) { hasOutOfRange = true; continue; }
+                if (item > largestValue) { hasOutOfRange = true; continue; }
                 localMask |= (ulong)1 << ((item - smallestValue) & 63);
             }
-            return ((this.mask & localMask) == this.mask) && (this.mask != localMask);
+            return ((this.mask & localMask) == this.mask) && (this.mask != localMask || hasOutOfRange);
         }
 
         public bool IsProperSupersetOf(SetOfSmallIntRange other)
@@ -227,6 +228,9 @@ namespace Lanvemex.Components.Infrastructure.Datastructures
         public void UnionWith(SetOfSmallIntRange other)
         {
             if (other.smallestValue != smallestValue) throw new InvalidOperationException("Set only supports values in its range");
+            int width = largestValue - smallestValue + 1;
+            ulong rangeMask = width == 64 ? ulong.MaxValue : ((ulong)1 << width) - 1;
+            if ((other.mask & ~rangeMask) != 0) throw new InvalidOperationException("Set only supports values in its range");
             this.mask |= other.mask;
         }
 
