@@ -277,9 +277,8 @@ namespace Lanvemex.Components.Native
 			first.Y = Math.Max(0, Math.Min(first.Y, current.Y));
 			last.X = Math.Max(last.X, current.X);
 			last.Y = Math.Max(last.Y, current.Y);
-			// Unlike SetShape, this does not check the dim grid state. Only the bounds guard
-			// protects the index.
-			if (position.X >= 0 && position.X < patternWidth && position.Y >= 0 && position.Y < patternHeight)
+			// Like SetShape, this checks the dim grid state as well as the bounds before indexing.
+			if (Ext_PatternData.GetPatternDimGridState(patternData) != 0 && position.X >= 0 && position.X < patternWidth && position.Y >= 0 && position.Y < patternHeight)
 			{
 				ShapeManager.ShapeGridElement shapeGridElement = elements[position.Y][position.X];
 				shapeGridElement.borderType |= shapePosition;
@@ -315,7 +314,7 @@ namespace Lanvemex.Components.Native
 			upperBoundIndex = 0;
 			int startIndex = Ext_PatternData.GetShapeFormIndex(patternData);
 			int firstX = first.X;
-			int lastX = last.X;
+			int lastX = Math.Min(last.X, patternWidth - 1);
 			int firstColumn = Math.Max(0, firstX);
 			int firstY = first.Y;
 			// Merging border lines moves output 2 columns left, but only when there are more than
@@ -336,6 +335,12 @@ namespace Lanvemex.Components.Native
 				int column = firstColumn;
 				while (x <= lastX)
 				{
+					if (x < 0)
+					{
+						x += 2;
+						column += 4;
+						continue;
+					}
 					ShapeManager.ShapeGridElement shapeGridElement = elements[y][x];
 					if ((shapeGridElement.borderType & ShapeBorderPosition.BottomBorder) != 0 && shapeGridElement.bottomLineKey.Key != 0)
 					{
