@@ -53,17 +53,17 @@ namespace Lanvemex.Components.Technic {
 
 
 		/// <summary>
-		/// Hashing uses the list reference while Equals compares contents, so two equal instances
-		/// can hash differently in hash-based collections.
+		/// Hashing uses the first unit's source row and start position, the same values Equals compares.
 		/// </summary>
 		public override int GetHashCode() {
 
 
-			if (this.PatternSpanUnitList == null) {
+			if (this.PatternSpanUnitList == null || this.PatternSpanUnitList.Count == 0) {
 				return 0;
 			}
 
-			return this.PatternSpanUnitList.GetHashCode();
+			var firstUnit = this.PatternSpanUnitList.First();
+			return unchecked((firstUnit.SrcRowIndex.GetHashCode() * 397) ^ firstUnit.Span.Start.GetHashCode());
 		}
 	}
 
