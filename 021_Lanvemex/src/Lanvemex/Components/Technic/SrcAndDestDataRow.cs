@@ -87,7 +87,18 @@ namespace Lanvemex.Components.Technic
         {
             if (!CopySpansTo(moveSpans, destData, moveKnitOutInfoOnlyIfLast))
                 return false;
-            return RemoveSpans(moveSpans, moveKnitOutInfoOnlyIfLast);
+            var infosBefore = this.MetaDataKnitOutInfo;
+            bool removedOk = RemoveSpans(moveSpans, moveKnitOutInfoOnlyIfLast);
+            if (infosBefore != null)
+            {
+                // Info that left this row with the last moved span of its color, but was not
+                // copied while a sibling moved span still used that color, goes to the destination.
+                var handedOver = infosBefore.Where(p => (this.MetaDataKnitOutInfo == null || !this.MetaDataKnitOutInfo.Contains(p)) &&
+                                                        (destData.MetaDataKnitOutInfo == null || !destData.MetaDataKnitOutInfo.Contains(p))).ToArray();
+                if (handedOver.Length > 0)
+                    destData.MetaDataKnitOutInfo = (destData.MetaDataKnitOutInfo ?? new KnitInAndOutInfo[0]).Concat(handedOver).ToArray();
+            }
+            return removedOk;
         }
 
         public bool MoveSpanTo(BindedPatternSpan moveSpan, SrcAndDestDataRow destData, bool moveKnitOutInfoOnlyIfLast)
