@@ -458,7 +458,7 @@ namespace Lanvemex.Components.UI
                 ApplicationSettings
                         .UIDispatcher
                         .BeginInvoke(DispatcherPriority.Background, (Action)(() => {
-                            PropertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
+                            PropertyChangedHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
                         }));
             }
         }
@@ -482,7 +482,7 @@ namespace Lanvemex.Components.UI
                 ApplicationSettings
                         .UIDispatcher
                         .BeginInvoke(DispatcherPriority.SystemIdle, (Action)(() => {
-                            PropertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
+                            PropertyChangedHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
                         }));
             }
         }
