@@ -107,9 +107,9 @@ namespace Lanvemex.Components.UI.Helpers
                 {
                     // For a segment such as "Items][3" the name is "Items" and the index text is
                     // "3".
-                    int indexerIndex = item.IndexOf("][", System.StringComparison.Ordinal) + 1;
-                    var listName = item.Substring(0, (indexerIndex - 1));
-                    var indexerChars = item.Substring(indexerIndex, ((item.Length - (indexerIndex + 1))));
+                    int indexerIndex = item.IndexOf("][", System.StringComparison.Ordinal) + 2;
+                    var listName = item.Substring(0, (indexerIndex - 2));
+                    var indexerChars = item.Substring(indexerIndex);
                     int index;
                     // A failed parse leaves the index at 0.
                     bool intResult = int.TryParse(indexerChars, out index);
@@ -146,6 +146,11 @@ namespace Lanvemex.Components.UI.Helpers
                     if (result != null)
                     {
                         var propertyElement = result.GetValue(hostElement, null);
+                        if (propertyElement == null)
+                        {
+                            result = null;
+                            break;
+                        }
                         // Only object arrays are handled; arrays of value types are skipped
                         // without moving the host.
                         if (propertyElement.GetType().IsArray)
