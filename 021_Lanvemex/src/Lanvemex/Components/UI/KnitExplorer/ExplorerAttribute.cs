@@ -84,6 +84,10 @@ namespace Lanvemex.Components.UI.KnitExplorer
                 {
                     if ((this.Value as IComparable).CompareTo(other.Value as IComparable) != 0)
                         _isNull = true;
+                }
+                else
+                {
+                    _isNull = true;
                 }           
             }
             else
@@ -156,6 +160,10 @@ namespace Lanvemex.Components.UI.KnitExplorer
                     {
                         if ((this.Value as IComparable).CompareTo(other.Value as IComparable) != 0)
                             base.IsNull = true;
+                    }
+                    else
+                    {
+                        base.IsNull = true;
                     }
                 }
                 else
