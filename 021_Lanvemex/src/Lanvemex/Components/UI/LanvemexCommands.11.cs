@@ -133,8 +133,8 @@ namespace Lanvemex.Components.UI
                     J[0x72] = new CommandTranslationReference()
                     {
                         ImageId = Lanvemex.Translation.TranslationCommandIds.DeselectAll,
-                        ShortHand = Lanvemex.Translation.TranslationCommandIds.DeselectAllGroupHint,
-                        ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.DeselectAllShortHand,
+                        ShortHand = Lanvemex.Translation.TranslationCommandIds.DeselectAllShortHand,
+                        ShortGroupHint = Lanvemex.Translation.TranslationCommandIds.DeselectAllGroupHint,
                         ToDo = "DeselectAllPoints",
                         Tooltips = new List<ActiproSoftware.Windows.Controls.Ribbon.Input.RibbonCommand> 
                         {
