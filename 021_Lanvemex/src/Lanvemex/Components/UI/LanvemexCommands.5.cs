@@ -195,7 +195,7 @@ namespace Lanvemex.Components.UI
                     ("HasModelEditableSelection && !HasModelRectangularSelection", true, "Normal", KnittingState.Editable, TranslationCommandIds.ProtectSelectionIsolated,
                      () => TranslationProvider.Instance.GetCommand(
                          TranslationCommandIds.ProtectSelectionIsolatedDescription)),
-                    ("!HasModelEditableSelection && HasModelRectangularSelection", true, "Normal", DrawingState.Editable, TranslationCommandIds.ProtectSelectionRectangular,
+                    ("HasModelRectangularSelection", true, "Normal", DrawingState.Editable, TranslationCommandIds.ProtectSelectionRectangular,
                      () => TranslationProvider
                         .Instance.GetCommand(TranslationCommandIds.ProtectSelectionRectangularDescription)),
                     ("!HasModelEditableSelection && !HasModelRectangularSelection", false, "Hidden", null as State, TranslationCommandIds.ProtectSelectionNothing,
