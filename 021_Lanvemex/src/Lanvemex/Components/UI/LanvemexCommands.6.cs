@@ -163,10 +163,10 @@ namespace Lanvemex.Components.UI
                     retval.DefaultValueImageRessourceName = "Redo_DefaultValueImage.jpg";
 
                     RibbonCommand newCommand = new RibbonCommand("Redo", typeof(LanvemexCommands));
-                    // Bound to the Y key alone, because the modifier keys are None. Save, by
-                    // contrast, pairs S with Control.
+                    // Bound to Ctrl+Y, pairing Y with Control in the same way that Save pairs S
+                    // with Control.
                     newCommand.GestureKey = GestureKeys.Y;
-                    newCommand.GestureModifierKeys = ActiproSoftware.Windows.Input.GestureModifierKeys.None;
+                    newCommand.GestureModifierKeys = ActiproSoftware.Windows.Input.GestureModifierKeys.Control;
                     newCommand.ImageSourcePath = "Lanvemex.Components.UI.Ressources.Redo.png";
                     newCommand.ImageType = RibbonCommandImageType.EmbeddedImage;
                     newCommand.IsShadowed = true;
@@ -281,8 +281,8 @@ namespace Lanvemex.Components.UI
                     retval.DefaultValueImageRessourceName = "Save_DefaultValueImage.jpg";
 
                     RibbonCommand newCommand = new RibbonCommand("Save", typeof(LanvemexCommands));
-                    // Together with the Control modifier below, this makes Ctrl+S. It is the only
-                    // command in this region with a modifier key.
+                    // Together with the Control modifier below, this makes Ctrl+S. Redo is the only
+                    // other command in this region with a modifier key.
                     newCommand.GestureKey = GestureKeys.S;
                     newCommand.GestureModifierKeys = ActiproSoftware.Windows.Input.GestureModifierKeys.Control;
                     newCommand.ImageSourcePath = "Lanvemex.Components.UI.Ressources.Save.png";
