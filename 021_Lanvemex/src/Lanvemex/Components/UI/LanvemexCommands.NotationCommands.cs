@@ -520,8 +520,8 @@ namespace Lanvemex.Components.UI
 		}
 
 		/// <summary>
-		/// Cached under 25748. IsHidden and IsCollapsed compare different keys, "500_Text_434" and
-		/// "500_Text_424", so the command can be visible while collapsed or the reverse.
+		/// Cached under 25748. IsHidden and IsCollapsed both compare the key "500_Text_434", so the
+		/// command is visible and expanded together or hidden and collapsed together.
 		/// </summary>
 		public static CommandTranslationReference NA_InsertNotStitchWithTransferToOtherSide
 		{
@@ -546,7 +546,7 @@ namespace Lanvemex.Components.UI
 							new RibbonCommand("INS_NOT_STITCH_WITH_TRANSFER_TO_OTHER_SIDE", typeof(LanvemexCommands))
 							{
 								IsHidden    = !("500_Text_434"/*Unknot stitch with transfer to other side*/ == Property.INSERT_NOT_STITCH_WITH_TRANSFER_TO_OTHER_SIDE.StringValue),
-								IsCollapsed = !("500_Text_424"/*Unknot stitch*/ == Property.INSERT_NOT_STITCH_WITH_TRANSFER_TO_OTHER_SIDE.StringValue),
+								IsCollapsed = !("500_Text_434"/*Unknot stitch with transfer to other side*/ == Property.INSERT_NOT_STITCH_WITH_TRANSFER_TO_OTHER_SIDE.StringValue),
 								CommandParameter = new InstructionCommandParameter("500_Text_424"/*"Unknot stitch"*/, "500_Text_434"/*"Unknot stitch with transfer to other side"*/, 
 									new NeedleActionIds
 									{
