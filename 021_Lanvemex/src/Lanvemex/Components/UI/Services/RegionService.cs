@@ -344,7 +344,7 @@ namespace Lanvemex.Components.UI.Services {
             singleShape.SetInPlace(false);
 
             // The resize check is skipped for regions whose technic state forces radial knitting.
-            if (!designRegionData.TechnicState.ForceRadialKnitting()) {
+            if (designRegionData.TechnicState == null || !designRegionData.TechnicState.ForceRadialKnitting()) {
                var doResize = DependencyInjectionFactory.GetInstance<ISintralFunctions>().CheckFormForResize(designRegionData);
             }
 
