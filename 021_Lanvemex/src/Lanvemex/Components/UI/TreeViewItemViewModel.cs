@@ -4,6 +4,7 @@ namespace Lanvemex.Components.UI
     using System.ComponentModel;
     using System.Linq.Expressions;
     using System.Threading;
+    using System.Windows;
     using System.Windows.Threading;
 
     /// <summary>
@@ -227,6 +228,18 @@ namespace Lanvemex.Components.UI
         }
 
         /// <summary>
+        /// Gets the dispatcher of the UI thread.
+        /// </summary>
+        private static Dispatcher UiDispatcher
+        {
+            get
+            {
+                var app = Application.Current;
+                return app != null ? app.Dispatcher : Dispatcher.CurrentDispatcher;
+            }
+        }
+
+        /// <summary>
         /// Invoked when PropertyChanged changed.
         /// </summary>
         /// <param name="propName">Name of property that has changed.</param>
@@ -238,15 +251,14 @@ namespace Lanvemex.Components.UI
             var dp = this.propertyChanged;
             if (dp != null)
             {
-                // CurrentDispatcher is the dispatcher of the calling thread, so this check always
-                // passes and the handler runs on the caller's thread.
-                if (Dispatcher.CurrentDispatcher.CheckAccess())
+                // Handlers run on the UI thread; calls from other threads are marshalled to it.
+                if (UiDispatcher.CheckAccess())
                 {
                     dp(this, new PropertyChangedEventArgs(propName));
                 }
                 else
                 {
-                    Dispatcher.CurrentDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(() => dp(this, new PropertyChangedEventArgs(propName))));
+                    UiDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(() => dp(this, new PropertyChangedEventArgs(propName))));
                 }
             }
         }
@@ -262,14 +274,14 @@ namespace Lanvemex.Components.UI
         {
             if (this.propertyChanged != null)
             {
-                if (Dispatcher.CurrentDispatcher.CheckAccess())
+                if (UiDispatcher.CheckAccess())
                 {
                     // The lambda body must be a plain member access, otherwise the cast throws.
                     this.OnPropertyChanged(((MemberExpression)propertyExtension.Body).Member.Name);
                 }
                 else
                 {
-                    Dispatcher.CurrentDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(() => this.OnPropertyChanged(((MemberExpression)propertyExtension.Body).Member.Name)));
+                    UiDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(() => this.OnPropertyChanged(((MemberExpression)propertyExtension.Body).Member.Name)));
                 }
             }
         }
