@@ -466,9 +466,9 @@ namespace Lanvemex.Data.PatternData.Tables
 		public Key16 GetNextFreeMainKey()
 		{
 			Key16 key = default(Key16);
-			for (ushort num = 9999; num <= 59999; num = (ushort)(num + 10000))
+			for (int num = 9999; num <= 59999; num += 10000)
 			{
-				key = new Key16(num);
+				key = new Key16((ushort)num);
 				bool flag = ContainsKey(key);
 				if (!flag)
 				{
