@@ -525,9 +525,8 @@ namespace Lanvemex.IO.PatternData.Tables
             {
                 pos.GradingPointKey = _gradingPointKey;
                 pos.AbsolutePositionInCm = _absolutePositionInCm;
-                // The source's AbsolutePositionInCm is passed here, not the internal position
-                // field.
-                pos.AbsolutePositionInternalInCm = _absolutePositionInCm;
+                // The source's internal position field is passed here.
+                pos.AbsolutePositionInternalInCm = _absolutePositionInternalInCm;
                 pos.LastAbsolutePositionInCm = _lastAbsolutePositionInCm;
                 pos.TargetPositionInCm = _targetPositionInCm;
                 pos.IsAbsolutePositionXFixedAllSizes = _isAbsolutePositionXFixedAllSizes;
