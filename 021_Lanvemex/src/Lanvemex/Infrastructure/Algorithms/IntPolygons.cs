@@ -284,8 +284,8 @@ namespace Lanvemex.Infrastructure.Algorithms
 
             public int CompareSlopes(TaggedIntLineSegment2d<int> a, TaggedIntLineSegment2d<int> b)
             {
-                long c = checked(a.Dy * b.Dx);
-                long d = checked(b.Dy * a.Dx);
+                long c = checked((long)a.Dy * (long)b.Dx);
+                long d = checked((long)b.Dy * (long)a.Dx);
 
                 if (c < d)
                 {
