@@ -22,7 +22,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             internal List<Edge> _outEdges;
             /// <summary>
             /// Index into the vertex array while live; after removal it holds -(next free index) -
-            /// 1, or -1 at the end of the free list.
+            /// 1, or int.MinValue at the end of the free list.
             /// </summary>
             internal int _next;
             
@@ -149,7 +149,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             {
                 newVertex = _vertices[_deadVertex];
                 var index = _deadVertex;
-                if (newVertex._next == -1)
+                if (newVertex._next == int.MinValue)
                 {
                     _deadVertex = -1;
                 }
@@ -194,7 +194,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             {
                 newEdge = _edges[_deadEdge];
                 var index = _deadEdge;
-                if (newEdge._next == -1)
+                if (newEdge._next == int.MinValue)
                 {
                     _deadEdge = -1;
                 }
@@ -247,7 +247,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             var next = vertex._next;
             if (_deadVertex == -1)
             {
-                vertex._next = -1;
+                vertex._next = int.MinValue;
             }
             else
             {
@@ -276,7 +276,7 @@ namespace Lanvemex.Infrastructure.Datastructures
             
             if (_deadEdge == -1)
             {
-                edge._next = -1;
+                edge._next = int.MinValue;
             }
             else
             {
