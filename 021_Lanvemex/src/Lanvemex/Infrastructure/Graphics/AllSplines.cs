@@ -47,10 +47,10 @@ namespace Lanvemex.Infrastructure.Graphics
 					break;
 
 				case SplineType.CatMul:
-					(box.Ft) = ((1.0f) / (2.0f)) * new Vector4(-1.0f, 2.0f, -1.0f, 0.0f);
-					(box.Fu) = ((1.0f) / (2.0f)) * new Vector4(3.0f, -5.0f, 0.0f, 2.0f);
-					(box.Fv) = ((1.0f) / (2.0f)) * new Vector4(-3.0f, 4.0f, 1.0f, 0.0f);
-					(box.Fw) = ((1.0f) / (2.0f)) * new Vector4(1.0f, -1.0f, 0.0f, 0.0f);
+					(box.Ft) = ((1.0f) / (2.0f)) * new Vector4(-1.0f, 3.0f, -3.0f, 1.0f);
+					(box.Fu) = ((1.0f) / (2.0f)) * new Vector4(2.0f, -5.0f, 4.0f, -1.0f);
+					(box.Fv) = ((1.0f) / (2.0f)) * new Vector4(-1.0f, 0.0f, 1.0f, 0.0f);
+					(box.Fw) = ((1.0f) / (2.0f)) * new Vector4(0.0f, 2.0f, 0.0f, 0.0f);
 					box.NStep = 1;
 					break;
 
