@@ -241,9 +241,9 @@ public struct FloatVector2d : IComparable<FloatVector2d>, IEquatable<FloatVector
         intrep -= 1 << 23;
         intrep = intrep >> 1;
         intrep += 1 << 29;
-        intrep += 1 << 22;
+        intrep -= 1 << 22;
 
-        // Example: (3, 4) gives 25, which comes out as about 5.5 against the exact 5, so callers
+        // Example: (3, 4) gives 25, which comes out as about 3.6 against the exact 5, so callers
         // must allow for error.
         return *((float*)(&intrep));
     }
@@ -263,7 +263,7 @@ public struct FloatVector2d : IComparable<FloatVector2d>, IEquatable<FloatVector
         int intrep = *((int*)(&sqrt_err));
         // Bit-level first guess at 1/sqrt of the squared length, which Newton-Raphson then
         // refines; a zero vector gives a large finite value, not infinity.
-        intrep = (3 << 21) - (intrep >> 1);
+        intrep = (0x5ED << 20) - (intrep >> 1);
         float b = *((float*)(&intrep));
 
         // Apply a single Newton-Raphson iteration.
