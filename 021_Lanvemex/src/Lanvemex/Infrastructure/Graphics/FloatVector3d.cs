@@ -149,10 +149,10 @@ public struct FloatVector3d
         // Same bit trick as FloatVector2d.EstimatedLength: shifting the int halves the exponent.
         int intrep = *((int*)(&sqrterr));
         intrep -= 1 << 23;
-        // Example: (0, 3, 4) gives 25, which comes out as about 5.5 against the exact 5.
+        // Example: (0, 3, 4) gives 25, which comes out as about 3.6 against the exact 5.
         intrep = intrep >> 1;
         intrep += 1 << 29;
-        intrep += 1 << 22;
+        intrep -= 1 << 22;
 
         return *((float*)(&intrep));
     }
@@ -173,7 +173,7 @@ public struct FloatVector3d
         int intrep = *((int*)(&sqrt_err));
         // Bit-level first guess at 1/sqrt, identical to the 2D version; only the squared length
         // differs.
-        intrep = (3 << 21) - (intrep >> 1);
+        intrep = (0x5ED << 20) - (intrep >> 1);
         float b = *((float*)(&intrep));
 
         // Apply a single Newton-Raphson iteration.
