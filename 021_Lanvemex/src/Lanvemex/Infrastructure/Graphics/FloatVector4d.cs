@@ -93,7 +93,7 @@ namespace Lanvemex.Infrastructure.Graphics
 			int i = *((int*)&dot);
 			i -= 0x3F76CEDA;
 			i = i >> 1; // Divide the whole shebang by 2.
-			i += unchecked((int)0xc0000000); // Add the signed 2 bit exponent.
+			i += 0x1FC00000 + (0x3F76CEDA >> 1) - 0x400000; // Add back half the bias and the subtracted constant.
 			i += 0x400000; // Round off
 			return *((float*)&i);
 		}
