@@ -315,6 +315,7 @@ namespace Lanvemex.Components.UI.Tables
                             DataSource.Set(itemRw);
                             item.Item = DataSource.Get(itemRw.Key);
                             item.Apply += ItemApplyToSourceHandler;
+                            item.ApplyGlobalStatus += ApplyGlobalStatusHandler;
                             item.ChangeSubItemsVisibility += ChangeSubItemsVisibility;
                         }
                     }
