@@ -49,9 +49,8 @@ namespace Lanvemex.Components.ViewModelFactory
                 // only values present in the possible list.
                 var shapeOverlapItems = factory.GetShapeOverlapWidthWideningViewModel().Items.ToList();
 
-                // Throws if the possible list is still null, because nothing assigns it in the
-                // shown code.
-                return shapeOverlapItems.Where(itm => this.PossibleShapeOverlapWidthWidening.Contains(itm.Value)).ToList();
+                // A null possible list yields no items.
+                return shapeOverlapItems.Where(itm => this.PossibleShapeOverlapWidthWidening?.Contains(itm.Value) == true).ToList();
             }
         }
 
