@@ -84,8 +84,9 @@ namespace Lanvemex.Components.ViewModelFactory
             get
             {
                 // FilePath, IsChecked and IsValid read the target's metadata, so they report the
-                // target's file and state, not anything about the link record.
-                return this.KnittingElement.MetaData.FilePath;
+                // target's file and state, not anything about the link record. A needle action has
+                // no element data, so its path is null.
+                return this.KnittingElement?.MetaData.FilePath;
             }
         }
 
@@ -169,7 +170,7 @@ namespace Lanvemex.Components.ViewModelFactory
         {
             get
             {
-                return this.KnittingElement.MetaData.IsValid;
+                return this.KnittingElement?.MetaData.IsValid ?? true;
             }
         }
 
