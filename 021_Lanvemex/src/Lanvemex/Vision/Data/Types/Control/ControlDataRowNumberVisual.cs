@@ -209,11 +209,11 @@ namespace Lanvemex.Vision.Data.Types.Control
 		}
 
 		/// <summary>
-		/// The number and the design row flag; an empty item hashes to 0.
+		/// The number, as equality ignores the design row flag; an empty item hashes to 0.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return IsEmpty ? 0 : (number << 1) | (isDesignRow ? 1 : 0);
+			return IsEmpty ? 0 : number;
 		}
 	}
 }
