@@ -219,25 +219,28 @@ namespace Lanvemex.Vision.Data.Types.Control
 
 		public bool Remove(Key16 key)
 		{
-			List<Key16> newKeys = sharedRowRangeMarks[this.keySetId].ToList();
-			if (newKeys.Contains(key))
+			lock (sharedRowRangeMarks)
 			{
-				newKeys.Remove(key);
-				KeyValuePair<int, Key16[]> existing = sharedRowRangeMarks.FirstOrDefault(pair => newKeys.SequenceEqual(pair.Value, Key16.Comparer));
-				if (existing.Key != 0)
+				List<Key16> newKeys = sharedRowRangeMarks[this.keySetId].ToList();
+				if (newKeys.Contains(key))
 				{
-					this.keySetId = existing.Key;
-				}
-				else
-				{
-					sharedRowRangeMarks.Add(sharedRowRangeMarks.Count + 1, newKeys.ToArray());
-					this.keySetId = sharedRowRangeMarks.Count;
+					newKeys.Remove(key);
+					KeyValuePair<int, Key16[]> existing = sharedRowRangeMarks.FirstOrDefault(pair => newKeys.SequenceEqual(pair.Value, Key16.Comparer));
+					if (existing.Key != 0)
+					{
+						this.keySetId = existing.Key;
+					}
+					else
+					{
+						sharedRowRangeMarks.Add(sharedRowRangeMarks.Count + 1, newKeys.ToArray());
+						this.keySetId = sharedRowRangeMarks.Count;
+					}
+
+					return true;
 				}
 
-				return true;
+				return false;
 			}
-
-			return false;
 		}
 
 		public override bool Equals(object obj)
