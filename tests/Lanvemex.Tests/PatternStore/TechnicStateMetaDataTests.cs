@@ -8,6 +8,7 @@ namespace Lanvemex.Tests.PatternStore
 {
     // The technic state's meta data (A's BHJ, internal): a stored version 14 node read back,
     // element names in any case, a value that doesn't parse reported and left at its default,
+    // the reduced comb hook width read under the element name its Save writes,
     // another version reported. (A node without version stops at the hidden text of its missing-attribute message.)
     public class TechnicStateMetaDataTests
     {
@@ -30,6 +31,17 @@ namespace Lanvemex.Tests.PatternStore
             Assert.True(metaData.IsGridVisible);
             Assert.Equal(20.0, metaData.StitchDensityRows);
             Assert.False(FileReport.CreateErrorReport(out _));
+        }
+
+        [Fact]
+        public void TheReducedCombHookWidthIsReadUnderTheNameItIsSavedWith()
+        {
+            FileReport.Init();
+            var metaData = Create();
+
+            Assert.True(metaData.Load(XElement.Parse("<TechnicState v='14'><WidthReducedCombHook>5</WidthReducedCombHook></TechnicState>")));
+
+            Assert.Equal(5, metaData.WidthReducedCombHook);
         }
 
         [Fact]
