@@ -34,6 +34,18 @@ namespace Lanvemex.Tests.PatternStore
             Assert.Empty(FileReport.Errors);
         }
 
+        // Save leaves out a height of 10.0.
+        [Fact]
+        public void AnAbsentHeightIsLoadedAs10()
+        {
+            FileReport.Init();
+            IShapeSizeLayout layout = NewLayout();
+            Assert.True(layout.Load(new XElement("Layout", new XAttribute("file_format_major_version", 1),
+                new XAttribute("paper_id", "A3"), new XAttribute("footer_height", "8"))));
+            Assert.Equal(10, layout.HeaderHeight);
+            Assert.Equal(8, layout.FooterHeight);
+        }
+
         [Fact]
         public void ABadHeightAndAnUnknownVersionAreReported()
         {
