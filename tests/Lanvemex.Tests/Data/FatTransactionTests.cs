@@ -50,5 +50,24 @@ namespace Lanvemex.Tests.Data
 
             Assert.Equal(new[] { "undo b", "undo a", "redo a", "redo b" }, client.Calls);
         }
+
+        // Closing after an undo keeps the undone task to redo; a transaction still open can't be undone.
+        [Fact]
+        public void ClosingAfterAnUndoKeepsTheRedoAndAnOpenTransactionIsNotUndone()
+        {
+            var transaction = new FatTransaction();
+            var client = new RecordingClient { Transaction = transaction };
+            transaction.Init(client);
+            Record(transaction, "a");
+            Record(transaction, "b");
+
+            transaction.Undo();
+            transaction.CloseTransaction();
+            transaction.Redo();
+            Assert.Equal(new[] { "undo b", "redo b" }, client.Calls);
+
+            Assert.True(transaction.StartTransaction("c"));
+            Assert.False(client.CanUndo);
+        }
     }
 }
