@@ -240,6 +240,25 @@ namespace Lanvemex.Tests.Data
             Assert.False(possible(new[] { SysFunction.KC }));
         }
 
+        // A function in the middle column of a combination belongs to it as well.
+        [Fact]
+        public void TheMiddleColumnOfASystemFunctionCombinationIsRead()
+        {
+            CreateDatabase(
+                "create table McAttribSysFuncCombination (_id integer, MachineGeometry_Id integer)",
+                "insert into McAttribSysFuncCombination values (5, 3)",
+                "create table McAttribSysFuncComb (_id integer, SysFunc0 integer, SysFunc1 integer, SysFunc2 integer)",
+                "insert into McAttribSysFuncComb values (5, " + (int)SysFunction.Tuck + ", " + (int)SysFunction.Stitch + ", 0)");
+
+            var db = new MachineDataBase();
+            db.Open();
+            var functions = (IMcAttribSystemFunction)Activator.CreateInstance(
+                typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.Machine.McAttribSystemFunction", true), db, 3);
+            db.Close();
+
+            Assert.True(functions.CheckSysFktKomb(Array.AsReadOnly(new[] { SysFunction.Tuck, SysFunction.Stitch })));
+        }
+
         private static T ReadMachineAttribute<T>(string name, MachineDataBase db, int modelId)
         {
             return (T)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("Lanvemex.Components.Data.PatternData.Machine." + name, true), db, modelId);
