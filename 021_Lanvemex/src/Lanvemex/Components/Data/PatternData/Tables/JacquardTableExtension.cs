@@ -50,7 +50,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 // Main numbers are probed with sub number 0. The first unused one is returned,
                 // otherwise KeyZero.
-                for (ushort mainNumber = 0; mainNumber <= maxMainKey; mainNumber++)
+                for (ushort mainNumber = 0; mainNumber <= ushort.MaxValue / maxMainKey; mainNumber++)
                 {
                     newJacquardKey = newJacquardKey.CreateJacquardKey(mainNumber, 0);
                     if (tableJacquard.ContainsKey(newJacquardKey))
