@@ -58,7 +58,7 @@ namespace FormulaBrowser.DataClasses
 		}
 
 		/// <summary>
-		/// Main keys 0 to 1023 are probed with sub key 0, in the knitting range key layout that its
+		/// Main keys 0 to 655 are probed with sub key 0, in the knitting range key layout that its
 		/// rows read (main * 100 + sub). The first main key without a sub key 0 entry counts as
 		/// free, even if it has other sub keys.
 		/// </summary>
@@ -66,7 +66,7 @@ namespace FormulaBrowser.DataClasses
 		{
 			Key16 result = Key16.Empty;
 
-			for (ushort i = 0; i < 1024; i += 1)
+			for (ushort i = 0; i <= 655; i += 1)
 			{
 				if (this.ContainsKey(result = result.CreateKnittingRangeKey(i, 0)))
 				{
