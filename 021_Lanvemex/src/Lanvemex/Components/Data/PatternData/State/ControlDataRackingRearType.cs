@@ -155,6 +155,7 @@ namespace Lanvemex.Components.Data.PatternData.State
                                     // a name not in the enum is skipped without a warning.
                                     case NestedElementNames
                                         .c0:
+                                        break;
                                     case NestedElementNames
                                         .value:
                                         if (!Enum.TryParse(attr.Value,
