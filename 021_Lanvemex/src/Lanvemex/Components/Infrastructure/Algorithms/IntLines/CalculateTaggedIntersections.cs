@@ -474,10 +474,9 @@ namespace Lanvemex.Components.Infrastructure.Algorithms.IntLines
 
             public int CompareSlopes(TaggedIntLineSegment2d<int> a, TaggedIntLineSegment2d<int> b)
             {
-                // checked makes an overflowing product throw OverflowException instead of silently
-                // giving a wrong order.
-                long c = checked(DeltaY(a) * DeltaX(b));
-                long d = checked(DeltaY(b) * DeltaX(a));
+                // The products are taken in long, so two int differences cannot overflow them.
+                long c = checked((long)DeltaY(a) * DeltaX(b));
+                long d = checked((long)DeltaY(b) * DeltaX(a));
                 if (c < d)
                 {
                     return -1;
