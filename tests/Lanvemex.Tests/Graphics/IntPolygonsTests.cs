@@ -14,6 +14,12 @@ namespace Lanvemex.Tests.Graphics
                 list.Add(new IntPolygons.PolygonSegment(corners[i], corners[(i + 1) % 4], ref id, tag, 0, 0));
         }
 
+        private static void AddPolygon(IntPolygons.PolygonSegmentList list, ref int id, int tag, params IntVector2d[] corners)
+        {
+            for (int i = 0; i < corners.Length; i++)
+                list.Add(new IntPolygons.PolygonSegment(corners[i], corners[(i + 1) % corners.Length], ref id, tag, 0, 0));
+        }
+
         [Fact]
         public void TheOverlapOfTwoSquaresIsTheEdgesOfEachInsideTheOther()
         {
@@ -31,6 +37,28 @@ namespace Lanvemex.Tests.Graphics
                 "(2, 2)-(4, 2) 2,3",
                 "(2, 4)-(4, 4) 2,3",
                 "(4, 2)-(4, 4) 2,3",
+            }, found);
+        }
+
+        // Long diagonal edges: the slopes of two edges leaving one corner are compared by cross
+        // products too large for an int.
+        [Fact]
+        public void TheOverlapOfTwoLargeDiamondsIsTheEdgesOfEachInsideTheOther()
+        {
+            var segments = new IntPolygons.PolygonSegmentList();
+            int id = 0;
+            AddPolygon(segments, ref id, 2, new IntVector2d(-100000, 0), new IntVector2d(0, -100000), new IntVector2d(100000, 0), new IntVector2d(0, 100000));
+            AddPolygon(segments, ref id, 3, new IntVector2d(0, 0), new IntVector2d(100000, -100000), new IntVector2d(200000, 0), new IntVector2d(100000, 100000));
+
+            new IntPolygons().CalculateOverlapps(segments, out var overlaps);
+
+            var found = overlaps.Select(o => o.Start + "-" + o.End + " " + o.Polygon1 + "," + o.Polygon2).OrderBy(s => s).ToArray();
+            Assert.Equal(new[]
+            {
+                "(0, 0)-(50000, 50000) 2,3",
+                "(0, 0)-(50000, -50000) 2,3",
+                "(50000, 50000)-(100000, 0) 2,3",
+                "(50000, -50000)-(100000, 0) 2,3",
             }, found);
         }
 
