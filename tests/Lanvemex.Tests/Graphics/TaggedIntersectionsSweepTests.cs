@@ -29,6 +29,24 @@ namespace Lanvemex.Tests.Graphics
             Assert.Equal("(2000, 2000)", intersections[0].Pos.ToString());
         }
 
+        // The slopes of long segments meeting at a point are compared by cross products too large
+        // for an int.
+        [Fact]
+        public void LongSegmentsAreSweptLikeShortOnes()
+        {
+            var segments = new List<TaggedIntLineSegment2d<int>>
+            {
+                Segment(0, 0, 100000, 100000, 1),
+                Segment(0, 100000, 100000, 0, 2),
+                Segment(0, 0, 100000, 50000, 2),
+            };
+
+            long count = CalculateTaggedIntersections.CalculateAllIntersections(segments, out var intersections, null);
+
+            Assert.Equal(1, count);
+            Assert.Equal("(50000, 50000)", intersections[0].Pos.ToString());
+        }
+
         [Fact]
         public void EveryCrossingOfThreeTagsIsReported()
         {
