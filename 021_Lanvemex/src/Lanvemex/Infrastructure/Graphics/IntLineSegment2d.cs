@@ -116,7 +116,7 @@ namespace Lanvemex.Infrastructure.Graphics
       // capa they give the crossing as exact fractions. Example: (0,0)-(2,2) and (0,2)-(2,0) give
       // capa -8, captheta 0, capalpha 4, so x = -8/-8 = 1 and y = 1. checked makes overflow throw
       // OverflowException.
-      long capa = checked((long)(dpq.X * s1.dpq.Y) - (long)(dpq.Y * s1.dpq.X));
+      long capa = checked((long)dpq.X * (long)s1.dpq.Y - (long)dpq.Y * (long)s1.dpq.X);
       long captheta = checked(-((long)X1 * (long)Y2) + (long)X2 * (long)Y1);
       long capalpha = checked(-((long)s1.X1 * (long)s1.Y2) + (long)s1.X2 * (long)s1.Y1);
 
