@@ -58,10 +58,9 @@ public class Spline3d
 			{
 				NormalizeBeziersVectors(tangentLength);
 			}
-			// Segments are written only at indices 0, 3, 6 and so on, and the loop stops before
-			// NumPoints-3, so other slots stay null; CurvePoint on them throws.
+			// One segment is written for each pair of adjacent points, so every slot is filled.
 			BeziersSplines = new Bezeirs3d[NumPoints - 1];
-			for (int k = 0; k < NumPoints - 3; k += 3)
+			for (int k = 0; k < NumPoints - 1; k++)
 			{
 				if (flatZ)
 				{
@@ -98,14 +97,14 @@ public class Spline3d
 			BeziersSplines = new Bezeirs3d[NumPoints-1];
 			if (tangentLength > 0)
 				NormalizeBeziersVectors(tangentLength);
-			// This constructor ends each segment at p[i+2], while the stroke constructor uses
-			// P[k+1].
-			for (int i = 0; i < NumPoints - 3; i += 3)
+			// As in the stroke constructor, one segment is written for each pair of adjacent
+			// points.
+			for (int i = 0; i < NumPoints - 1; i++)
 			{
 			BeziersSplines[i] = new Bezeirs3d(p[i], 
 				    p[i] + D[i], 
 				    p[i + 1] - D[i + 1],
-				    p[i + 2]);
+				    p[i + 1]);
 			}
 		}
 		
@@ -143,13 +142,13 @@ public class Spline3d
 				// The weights stay positive and small, about 0.125 down to roughly 0.118, so the
 				// recurrence does not divide by zero.
 				w[i] = 0.25f / (2 + w[i - 1]);
-				v[i] = -(P[i + 1] - P[i - 1] - v[i - 1]) * w[i];
+				v[i] = (P[i + 1] - P[i - 1] - v[i - 1]) * w[i];
 			}
 			
 			// Assign the ending vector D[NumPoints-1] its value.
 			D[NumPoints - 1] = EndTangent;
 			// Calculate D for the inner values in a backwards loop
-			for (i = NumPoints - 2; i > 0; i--) D[i] = v[i] + D[i + 1] * w[i];
+			for (i = NumPoints - 2; i > 0; i--) D[i] = v[i] - D[i + 1] * w[i];
 		}
 		
 		// This version makes the first and last tangents of a unit length.
