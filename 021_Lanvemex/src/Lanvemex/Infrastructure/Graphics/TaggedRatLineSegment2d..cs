@@ -25,8 +25,9 @@ namespace Lanvemex.Infrastructure.Graphics
 
 		public Bezeirs3d()
 		{
-			// length is left at 0 here, so Length() returns 0 without computing it.
+			// length starts at -1 here, so Length() computes it on first use.
 			P = new FloatVector3d[4];
+			length = -1f;
 		}
 
 		public Bezeirs3d(FloatVector3d p1, FloatVector3d p2, FloatVector3d p3, FloatVector3d p4)
@@ -58,7 +59,7 @@ namespace Lanvemex.Infrastructure.Graphics
 		public float Length()
 		{
 			if(length<0)
-				ComputeLength();
+				ComputeLength1();
 			return length;
 		}
 
