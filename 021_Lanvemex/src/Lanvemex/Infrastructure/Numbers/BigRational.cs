@@ -349,7 +349,7 @@ namespace Lanvemex.Infrastructure.Numbers
         public double ToDouble(IFormatProvider provider)
         {
             if (m_denominator == 0)
-                return (double)m_numerator;
+                return m_numerator.Sign > 0 ? double.PositiveInfinity : (m_numerator.Sign < 0 ? double.NegativeInfinity : (double)m_numerator);
             return (double)m_numerator / (double)m_denominator;
         }
 
@@ -444,6 +444,8 @@ namespace Lanvemex.Infrastructure.Numbers
         /// </summary>
         private void Normalize()
         {
+            if (m_numerator.IsZero && m_denominator.IsZero)
+                return;
             if (m_numerator == m_denominator)
                 m_numerator = m_denominator = 1;
             if(-m_numerator == m_denominator)
