@@ -133,8 +133,8 @@ namespace A
                     NeedleActionId[] needleActionsRight = null;
                     SymbolId[] needleSymbol = null;
                     Key16[] needleSource = null;
-                    // Only every third column is inspected for shortening flags.
-                    for (int index = 0; index < tableShapeFlags.Length; index += 3) {
+                    // Every column is inspected for shortening flags.
+                    for (int index = 0; index < tableShapeFlags.Length; ++index) {
                         if (ShapeFlagsExt.IsShortenFlags(tableShapeFlags[index])) {
                             // The row tables are fetched lazily, only once the first shortened
                             // needle is found in the row.
@@ -420,9 +420,9 @@ namespace A
 
             // Apply the job matrix element from left to right
             if (left <= right) {
-                // Starts at int.MinValue and grows by ExactWobbleNeedle per column, so the
+                // Starts at 0 and grows by ExactWobbleNeedle per column, so the
                 // every-tenth check below depends on that step value.
-                int needleMarkDistance = int.MinValue;
+                int needleMarkDistance = 0;
                 // Writing also stops at the table's column count.
                 for (ushort column = left; column <= right && column < ams.ColumnCount; ++column) {
                     if (priorities[column] <= colorIndexUseDefault) {
@@ -682,9 +682,9 @@ namespace A
                     var flags2 = ShapeFlags.None;
                     bool flag3 = false;
                     if (!TryGetFadeOutMetrics(key2, ref keyAssignment2, ref flags2, ref num5, ref flag3, out shapeLine2)) {
-                        // The fallback bottom key is read on the side that matches the fence
-                        // choice.
-                        ushort bottomkey = amy[floorToUse, flag2 ? column + WobbleNeedleOffset : column - WobbleNeedleOffset].bottomKey;
+                        // The fallback bottom key is read from the same cell that was checked
+                        // above.
+                        ushort bottomkey = amy[floorToUse, column + WobbleNeedleOffset].bottomKey;
                         key2 = bottomkey;
                         if (key2 == 0) {
                             continue;
