@@ -619,7 +619,7 @@ namespace Lanvemex
         {
             var printLayout = new A.PrintItemsPresenter(this);
             // With addToData false the layout is built for this size but is neither stored nor
-            // announced; CopyTo uses this form.
+            // announced.
             if (addToData)
             {
                 this.printLayouts.Add(printLayout);
@@ -780,11 +780,11 @@ namespace Lanvemex
                 backgroundImage.Add(memberKey.LanvemexClone());
             }
 
-            // Copied layouts are made with addToData false, so the target's layout list does not
-            // get them from this call. Existing target layouts are not removed.
+            // Copied layouts are added to the target's layout list. Existing target layouts are
+            // not removed.
             foreach (var shapeSizeLayout in this.printLayouts)
             {
-                var oTableKey = targetSize.CreatePrintLayout(false);
+                var oTableKey = targetSize.CreatePrintLayout(true);
                 shapeSizeLayout.CopyTo(oTableKey);
             }
             // ToList takes a snapshot because removal changes the target's list.
