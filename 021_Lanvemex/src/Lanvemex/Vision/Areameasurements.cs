@@ -86,10 +86,10 @@ namespace Lanvemex.Vision
                     //Check if this point is already within an existing rectangle
                     CartesianRectangle rowRectangle = new CartesianRectangle(rangeMark.Span.Start, rowIdx, rangeMark.Span.Count, Constants.One);
                     CartesianRectangle testRectangle = rowRectangle;
-                    // The copy is widened by one column on each side before the containment test.
-                    testRectangle.Inflate(Constants.One, Constants.Zero, Constants.One, Constants.Zero);
+                    // The copy is moved to the previous row, same columns, for the containment test.
+                    testRectangle.Y -= Constants.One;
 
-                    // Only existing rectangles that fully contain the widened copy are extended.
+                    // Only existing rectangles that fully contain the copy are extended.
                     // Otherwise the row starts a new rectangle.
                     var testRects = areas[keyForNeedleRangeMark].Where(r => r.Contains(testRectangle)).ToArray();
                     if (testRects.Any())
