@@ -41,8 +41,8 @@ namespace Lanvemex.Vision.Atom
                         // step added the yarn, so the new key is removed instead.
                         if (processType == ProcessType.Undo)
                         {
-                            // Key16.Empty marks the missing side of a pair: Add records an empty
-                            // old pair, Remove records an empty new pair.
+                            // Key16.Empty marks the missing side of a pair: Add of a new yarn
+                            // records an empty old pair, Remove records an empty new pair.
                             if (oldPair.Key.Key != Key16.Empty.Key)
                             {
                                 // Undo and redo go through the indexer and Remove, so they raise
@@ -311,9 +311,10 @@ namespace Lanvemex.Vision.Atom
 
         public void Add(Key16 yarnKey, Double percentValue)
         {
-            // The old side is always a default pair, so undo removes the key even if Add overwrote
-            // an existing share; that earlier share is not restored.
-            CreateDataTask(default(KeyValuePair<Key16, Double>), new KeyValuePair<Key16, Double>(yarnKey, percentValue),
+            // The old side is the existing pair for this key, or a default pair when the yarn is
+            // new, so undo restores an overwritten share or removes a new key.
+            CreateDataTask(yarnNumberAndInKnitDictionary.FirstOrDefault(a =>
+                    a.Key.Key == yarnKey.Key), new KeyValuePair<Key16, Double>(yarnKey, percentValue),
                 YarnConsumptionProperties.YarnNumbersAndValues);
             yarnNumberAndInKnitDictionary[yarnKey] = percentValue;
             modifyEnqueue?.SetModified();
