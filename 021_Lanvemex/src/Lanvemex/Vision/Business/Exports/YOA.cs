@@ -160,10 +160,10 @@ namespace Lanvemex.Vision.Business.Exports
             {
                 this.AppendSideLine(result, offset.X, outLMaxY + offset.Y, offset.X, outLMinY + offset.Y, DxfConstant.SPECIAL_LINE);
             }
-            // The result is negative or zero because the minimum X is subtracted by the maximum,
+            // The result is positive or zero because the minimum X is subtracted from the maximum,
             // so the guide line below reaches past the outline's Y range by 4% of the piece width
             // at each end; a width of 50 gives 2 units.
-            var proportion = (outLMinX - outLMaxX) * 0.04;
+            var proportion = (outLMaxX - outLMinX) * 0.04;
             this.AppendSideLine(result, offset.X, outLMaxY + proportion + offset.Y, offset.X, outLMinY - proportion + offset.Y, 1);
             this.AppendSideLine(result, offset.X, outLMaxY + proportion + offset.Y, offset.X, outLMinY - proportion + offset.Y, 1);
 
