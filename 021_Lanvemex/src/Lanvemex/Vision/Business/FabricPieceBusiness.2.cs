@@ -307,9 +307,8 @@ namespace Lanvemex.Components.Business
                                     newShapeMark.ShapeMarkKind = ShapeMarkKind.AdditionalPoint;
                                     sinShapeVM.SingleShape.TableShapeMark.Add(newShapeMark);
                                     sourceShapeMark.CopyTo(newShapeMark, true);
-                                    // Unlike the outline copy above, this adds the source mark's
-                                    // key rather than the new mark's key.
-                                    newLine.AddShapeMarkKey(sourceShapeMark.Key);
+                                    // As in the outline copy above, this adds the new mark's key.
+                                    newLine.AddShapeMarkKey(newShapeMark.Key);
                                 }
                             }
 
