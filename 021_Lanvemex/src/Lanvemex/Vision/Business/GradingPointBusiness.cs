@@ -219,7 +219,7 @@ namespace Lanvemex.Components.Business
             // processed.
             for (int i = 0; processed.Count < result.Count; i = i + 1)
             {
-                if (i + 4 > result.Count)
+                if (i >= result.Count)
                 {
                     // sometimes working state is bad and a loop shows up. this is blocked here.
                     break;
@@ -263,7 +263,7 @@ namespace Lanvemex.Components.Business
 
             for (int i = 0; processed.Count < result.Count; i = i + 1)
             {
-                if (i + 3 > result.Count)
+                if (i >= result.Count)
                 {
                     // sometimes working state is bad and a loop shows up. this is blocked here.
                     break;
