@@ -197,9 +197,10 @@ namespace Lanvemex.Vision.Business
 				value = isMetric ? value : value * Constants.CM_PER_INCH;
 				string valueWithUnit = numberText + unitText;
 				string storedValue = string.Format(CultureInfo.InvariantCulture, Constants.UNIT_VALUE_FORMAT, value);
-				// Replace changes every equal occurrence, and the loop searches again until no
+				// Only this occurrence is replaced, and the loop searches again until no
 				// unit text remains.
-				result = result.Replace(valueWithUnit, storedValue);
+				int numberStart = index - numberText.Length;
+				result = result.Substring(0, numberStart) + storedValue + result.Substring(numberStart + valueWithUnit.Length);
 
 				index = result.IndexOf(unit, StringComparison.Ordinal);
 			}
