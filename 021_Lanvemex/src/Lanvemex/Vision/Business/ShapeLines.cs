@@ -496,7 +496,7 @@ namespace Lanvemex.Vision.Business
           {
             var partner = shapeLineTable[partnerKey];
 
-            this.SetCoordinates(shapeLineTable, partner, (ILineObject)segments.ElementAt(1), false, false,
+            this.SetCoordinates(shapeLineTable, partner, (ILineObject)segments.ElementAt(0), false, false,
               baseCoordinates);
           }
 
