@@ -252,7 +252,7 @@ namespace Lanvemex.Vision
 					// over 327.67 overflows short.
 					short backerStitchLength = (short)(result2 * 100.0);
 					SAL.J(LAL.J(stitchLengthSecondTableItem), backerStitchLength);
-					// The table edit is registered but the created item is never added to it.
+					kendouShitaNosouKyoTableEdit.AddItem(stitchLengthSecondTableItem);
 					_tableEdits[TableKind.KendouShitaNosouKyo] = kendouShitaNosouKyoTableEdit;
 					continue;
 				}
