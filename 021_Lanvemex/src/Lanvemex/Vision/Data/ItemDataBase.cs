@@ -111,8 +111,8 @@ namespace Lanvemex.Vision.Data
         public virtual Enum[] GetChages(ITableItemBase newValue)
         {
             List<Enum> res = new List<Enum>();
-            // Throws InvalidCastException if newValue is not an ItemDataBase; IsAutomatic and
-            // IsReadOnly are not compared.
+            // Throws InvalidCastException if newValue is not an ItemDataBase; IsReadOnly is not
+            // compared.
             ItemDataBase nValue = (ItemDataBase)newValue;
             if (_key.Key != nValue.Key.Key)
                 res.Add(TableItemBaseProperties.Key);
@@ -128,6 +128,8 @@ namespace Lanvemex.Vision.Data
                 res.Add(TableItemBaseProperties.IsOverwritable);
             if (_isSintral != nValue._isSintral)
                 res.Add(TableItemBaseProperties.IsSintral);
+            if (_isAutomatic != nValue._isAutomatic)
+                res.Add(TableItemBaseProperties.IsAutomatic);
             return res.ToArray();
         }
 
