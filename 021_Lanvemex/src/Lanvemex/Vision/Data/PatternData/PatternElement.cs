@@ -337,7 +337,17 @@ internal sealed class PatternElement : IPatternElementData, IDataContract, ILanv
         _ = schema.LoadLatestSchema();
 
         var node = new XElement("clone");
+        var wasModified = _isModified;
+        var wasChanged = IsChanged;
         var copy1 = Save(schema, node);
+
+        // The save above clears this item's flags, so the state from before the clone is put back.
+        if (wasModified && !_isModified)
+        {
+            SetModified();
+        }
+
+        IsChanged = wasChanged;
 
         var copy = new PatternElement();
         _ = copy.Load(node);
