@@ -336,27 +336,30 @@ namespace Lanvemex.Vision.Data.Types.Control
 		/// <returns>Returns <c>true</c> if the key could be removed successfully; <c>false</c> otherwise.</returns>
 		public bool Remove(Key16 key)
 		{
-			// Runs without the lock that Add takes, so handles may collide if it runs beside Add
+			// Takes the same lock as Add, so handles cannot collide when it runs beside Add
 			// on another thread.
-			List<Key16> newKeys = keys[cup].ToList();
-			if (newKeys.Contains(key))
+			lock (keys)
 			{
-				newKeys.Remove(key);
-				// Removing from a sorted list keeps it sorted, so no sort is needed before the
-				// lookup.
-				KeyValuePair<int, Key16[]> existing = keys.FirstOrDefault(pair => newKeys.SequenceEqual(pair.Value, Key16.Comparer));
-				if (existing.Key != 0)
+				List<Key16> newKeys = keys[cup].ToList();
+				if (newKeys.Contains(key))
 				{
-					cup = existing.Key;
+					newKeys.Remove(key);
+					// Removing from a sorted list keeps it sorted, so no sort is needed before the
+					// lookup.
+					KeyValuePair<int, Key16[]> existing = keys.FirstOrDefault(pair => newKeys.SequenceEqual(pair.Value, Key16.Comparer));
+					if (existing.Key != 0)
+					{
+						cup = existing.Key;
+					}
+					else
+					{
+						keys.Add(keys.Count + 1, newKeys.ToArray());
+						cup = keys.Count;
+					}
+					return true;
 				}
-				else
-				{
-					keys.Add(keys.Count + 1, newKeys.ToArray());
-					cup = keys.Count;
-				}
-				return true;
+				return false;
 			}
-			return false;
 		}
 		#endregion VisionDataContract
 
