@@ -95,7 +95,7 @@ internal sealed partial class GDD : ISizeSpecificDimensioningData, IDataContract
 						}
 						break;
 					case NodeAttributes.t1:
-						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.CurrentInfo, ref correctionInCm))
+						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.InvariantInfo, ref correctionInCm))
 						{
 							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, isFatal: false);
 						}
