@@ -24,7 +24,7 @@ internal sealed partial class QDD : IConcreteDimensioningData, IDataContractRef,
 
 	private Data owner;
 
-	private double factor;
+	private double factor = 1.0;
 
 	private Key16 startGradingPointKey;
 
@@ -299,9 +299,9 @@ internal sealed partial class QDD : IConcreteDimensioningData, IDataContractRef,
 					case NodeAttributes.v:
 						break;
 					case NodeAttributes.t0:
-						// The number is read with the current culture, and on failure the field
+						// The number is read with the invariant culture, and on failure the field
 						// keeps its old value.
-						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.CurrentInfo, ref factor))
+						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.InvariantInfo, ref factor))
 						{
 							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, isFatal: false);
 						}
@@ -319,7 +319,7 @@ internal sealed partial class QDD : IConcreteDimensioningData, IDataContractRef,
 						}
 						break;
 					case NodeAttributes.t3:
-						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.CurrentInfo, ref offset))
+						if (!attribute.Value.TryParseNumber(NumberStyles.Any, NumberFormatInfo.InvariantInfo, ref offset))
 						{
 							FileReport.AddError(node.Name.LocalName, attribute.Name.LocalName, ErrorType.InvalidDouble, isFatal: false);
 						}
