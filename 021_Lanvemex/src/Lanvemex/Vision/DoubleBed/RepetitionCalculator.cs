@@ -437,8 +437,8 @@ namespace Lanvemex.Vision.DoubleBed
 
             this.repetitionUnits.ForEach(unit => unit.ResetPosition());
 
-            // At factor 2 the units stay in place; only larger factors shift them.
-            if (replicationFactor > 2 || replicationFactor == 0)
+            // From factor 2 on the units are shifted by (factor - 1) unit sizes.
+            if (replicationFactor >= 2)
             {
                 foreach (var group in this.rowGroups)
                 {
@@ -597,14 +597,14 @@ namespace Lanvemex.Vision.DoubleBed
 
                     if (minItem != null)
                     {
-                        minItem.IsWidthReference = true;
                         units.ForEach((r) => r.IsWidthReference = false);
+                        minItem.IsWidthReference = true;
                     }
 
                     if (maxItem != null)
                     {
-                        maxItem.IsWidthReference = true;
                         units.ForEach((r) => r.IsWidthReference = false);
+                        maxItem.IsWidthReference = true;
                     }
                 }
 
@@ -623,14 +623,14 @@ namespace Lanvemex.Vision.DoubleBed
 
                     if (minItem != null)
                     {
-                        minItem.IsHeightReference = true;
                         units.ForEach((r) => r.IsHeightReference = false);
+                        minItem.IsHeightReference = true;
                     }
 
                     if (maxItem != null)
                     {
-                        maxItem.IsHeightReference = true;
                         units.ForEach((r) => r.IsHeightReference = false);
+                        maxItem.IsHeightReference = true;
                     }
                 }
 
