@@ -200,10 +200,9 @@ namespace Lanvemex.Vision.Implementation.Unprepared.TranslationMemory.Converter
                             }
                         }
 
-                        // The last two points are dropped here; the last one is added back only if
-                        // it differs from the first, so a closed outline does not repeat its start
-                        // point.
-                        for (var i = 0; i < dpLine.Count - 2; i += 1)
+                        // The last point is dropped here; it is added back only if it differs from
+                        // the first, so a closed outline does not repeat its start point.
+                        for (var i = 0; i < dpLine.Count - 1; i += 1)
                         {
                             singleOutLineTmp.Add(dpLine[i]);
                         }
