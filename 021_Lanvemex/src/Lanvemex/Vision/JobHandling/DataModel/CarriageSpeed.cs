@@ -367,7 +367,9 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 				switch (property.GetValueOrDefault())
 				{
 					case TableItemRefCarriageSpeedProperties.ItemType:
-						this.ItemType = processType == ProcessType.Undo ? ((IDataTaskRef<TableItemCarriageSpeedType>)dataTaskRef).OldValue : ((IDataTaskRef<TableItemCarriageSpeedType>)dataTaskRef).NewValue;
+						this.itemType = processType == ProcessType.Undo ? ((IDataTaskRef<TableItemCarriageSpeedType>)dataTaskRef).OldValue : ((IDataTaskRef<TableItemCarriageSpeedType>)dataTaskRef).NewValue;
+						this.SetModified();
+						this.OnTableItemChanged(TableItemRefCarriageSpeedProperties.IsDirectValue);
 						return;
 					case TableItemRefCarriageSpeedProperties.MsecIndex:
 						this.MsecIndex = processType == ProcessType.Undo ? ((IDataTaskRef<ushort?>)dataTaskRef).OldValue : ((IDataTaskRef<ushort?>)dataTaskRef).NewValue;
@@ -661,10 +663,10 @@ namespace Lanvemex.Vision.JobHandling.DataModel
 
 		bool IsDirectValueRegion(Key16 designRegionKey)
 		{
-			// Legacy keys 0 to 81 are direct values. Key 82 and above is read as an index through
+			// Legacy keys 0 to 7 are direct values. Key 8 and above is read as an index through
 			// GetMsecIndex instead.
 			if (designRegionKey.Key >= 0)
-				return designRegionKey.Key < 82;
+				return designRegionKey.Key < 8;
 			return false;
 		}
 
