@@ -533,7 +533,12 @@ namespace Lanvemex.Vision
 			StorageSchema schema = new StorageSchema();
 			schema.LoadLatestSchema();
 			XElement root = new XElement("KnittingElementRoot");
+			bool wasModified = this.presenter == null && this.isModified;
 			this.Save(schema, root);
+			if (wasModified)
+			{
+				this.SetModified();
+			}
 			// isLoading is set before Load so that rebuilding the clone does not mark it modified.
 			KnittingElementData clone = new KnittingElementData { isLoading = true };
 			clone.Load(root);
@@ -802,9 +807,9 @@ namespace Lanvemex.Vision
 			XDocument xdocument = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), Array.Empty<object>());
 			xdocument.WriteHeader();
 			xdocument.Add(this.Save(schema, new XElement("KnittingElementRoot")));
-			// TemporaryFileName starts with "temp\", so the file lands in a temp subfolder of the
-			// working directory. The zip below collects only top-level .xml files.
-			xdocument.Save(workingDirectory + this.TemporaryFileName);
+			// Only the file name part of TemporaryFileName is used, so the file lands directly in
+			// the working directory. The zip below collects only top-level .xml files.
+			xdocument.Save(workingDirectory + Path.GetFileName(this.TemporaryFileName));
 		}
 
 		public bool LoadTemporaryFile(string fileName)
@@ -1150,7 +1155,13 @@ namespace Lanvemex.Vision
 		{
 			StorageSchema schema = new StorageSchema();
 			schema.LoadLatestSchema();
-			return Convert.ToBase64String(this.SaveToByteArray(schema));
+			bool wasModified = this.presenter == null && this.isModified;
+			string result = Convert.ToBase64String(this.SaveToByteArray(schema));
+			if (wasModified)
+			{
+				this.SetModified();
+			}
+			return result;
 		}
 
 		/// <summary>
