@@ -33,10 +33,11 @@ namespace Lanvemex.Vision.Business
 			if (!reuseExistingSubLines)
 			{
 				// Without reuse, a row with more than four sub-lines is cleared first. The list is
-				// not emptied afterwards, so its count still drives the add or remove step below.
+				// emptied afterwards, so new sub-lines are created for all parts below.
 				if (mainLineSubLines.Count > 4)
 				{
 					this.ClearLinesFromRow(singleShape, shapeElement, shapeLineTable, mainLineSubLines);
+					mainLineSubLines.Clear();
 				}
 			}
 
