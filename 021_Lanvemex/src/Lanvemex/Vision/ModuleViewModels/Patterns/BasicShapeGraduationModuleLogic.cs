@@ -199,10 +199,10 @@ namespace A
                 line2.Segment = new TaggedIntLineSegment2d<int>(vertex2, vertex1, 0, 0f, 0f);
             }
 
-            // The first lower entry is the shared main line and is left out, so the upper chain
-            // and the reversed lower chain form one loop.
+            // The first entry of each list is the shared main line without a segment and is left
+            // out, so the upper chain and the reversed lower chain form one loop.
             var lineSegments = new List<LineWithViewModel>(upperShapeLines.Count + lowerShapeLines.Count - 1);
-            for (int i = 0; i < upperShapeLines.Count; i++)
+            for (int i = 1; i < upperShapeLines.Count; i++)
             {
                 lineSegments.Add(upperShapeLines[i]);
             }
