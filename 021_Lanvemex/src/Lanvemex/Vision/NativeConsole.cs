@@ -67,16 +67,16 @@ namespace Lanvemex.Vision
                 System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
             var InternalSetMethodInfo = consoleType.GetMethod("InternalSetStandardFile", 
                 System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-            if (s_stdOutField.GetValue(null) != default(object))
+            if (s_stdOutField != null && s_stdOutField.GetValue(null) != default(object))
             {
                 s_stdOutField.SetValue(null, null);
             }
-            if (s_stdInField.GetValue(null) != default(object))
+            if (s_stdInField != null && s_stdInField.GetValue(null) != default(object))
             {
                 s_stdInField.SetValue(null, null);
             }
             object[] parameters = { (int)0x31, false, System.IO.FileAccess.Write };
-            var retVal = InternalSetMethodInfo.Invoke(null, parameters);
+            var retVal = InternalSetMethodInfo != null ? InternalSetMethodInfo.Invoke(null, parameters) : null;
         }
 
         /// <summary>
