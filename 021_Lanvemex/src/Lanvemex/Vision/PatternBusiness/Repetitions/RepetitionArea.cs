@@ -171,11 +171,11 @@ namespace Lanvemex.Vision.PatternBusiness.Repetitions
                 return false;
             }
             // The end position is moved on by one offset for each repetition beyond the first. For
-            // example, with an offset of (20, 0) and 3 repetitions, X grows by 40. The move adds
-            // to the current value, and only ResetOffset or the four-rectangle Init restores the
-            // source position.
-            mEndPos.X += ( repetitionHeight - 1) * RepetitionOffset.Width;
-            mEndPos.Y += ( repetitionHeight - 1) * RepetitionOffset.Height;
+            // example, with an offset of (20, 0) and 3 repetitions, X grows by 40. The move starts
+            // from the source end position on each call.
+            mEndPos = new Position<int>(
+                SourceEndRectangle.Location.X + ( repetitionHeight - 1) * RepetitionOffset.Width,
+                SourceEndRectangle.Location.Y + ( repetitionHeight - 1) * RepetitionOffset.Height);
             // The list is rebuilt on each call, so only the last requested count is kept.
             mCalculatedRectanglesPos.Clear();
             // The count starts at 1, so the first calculated position is one offset past repeat 1,
