@@ -17,7 +17,7 @@ namespace Lanvemex.Vision.PrintItem
     {
         private Position<double> position;
 
-        private double scaling;
+        private double scaling = 1.0;
 
         private double rotation;
 
