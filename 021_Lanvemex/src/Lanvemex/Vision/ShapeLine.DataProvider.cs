@@ -52,10 +52,15 @@ namespace Lanvemex.Vision
                 case Names.ShapeLine:
                 case Names.TableItemRefShapeLine:
                     {
-                        // A MarkShapeRef child marks a line saved in an older format. That whole
+                        // With a compatibility setting of 2.6 to 2.9, a MarkShapeRef child marks a
+                        // line saved in an older format. That whole
                         // branch ends at the break below, so the current-format loading further
                         // down never runs for such a node, and the method returns true.
-                        if (node.Elements().Any(x => x.Name.LocalName == Names.MarkShapeRefPlain))
+                        if (node.Elements().Any(x => x.Name.LocalName == Names.MarkShapeRefPlain) &&
+                            (VersionCompatibility.Vision2_6.Condition(GeneralSettings.Instance.VersionCompatibility) ||
+                             VersionCompatibility.Vision2_7.Condition(GeneralSettings.Instance.VersionCompatibility) ||
+                             VersionCompatibility.Vision2_8.Condition(GeneralSettings.Instance.VersionCompatibility) ||
+                             VersionCompatibility.Vision2_9.Condition(GeneralSettings.Instance.VersionCompatibility)))
                         {
                             // In the older format the spike-line attributes are skipped here, and
                             // only the remaining ones go through LoadAttribute. Its return value
