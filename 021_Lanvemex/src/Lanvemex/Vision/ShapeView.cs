@@ -187,7 +187,7 @@ namespace Lanvemex.Vision
 
         internal bool IsInside(Position<int> pt)
         {
-            var inside = true;
+            var inside = false;
 
             var i = 0;
             var j = _lineViews.Count - 1;
@@ -394,8 +394,8 @@ namespace Lanvemex.Vision
                     }
 
                     // Resumes past the inserted copies so they are never expanded again; later
-                    // runs are looked for by positive width.
-                    searchIndex = _lineViews.FindIndex(insertIndex, lineView => lineView.ShapeWidth > 0 && (!onlySubLines || lineView.IsSubLine));
+                    // runs are looked for by negative width.
+                    searchIndex = _lineViews.FindIndex(insertIndex, lineView => lineView.ShapeWidth < 0 && (!onlySubLines || lineView.IsSubLine));
                     if (searchIndex >= 0)
                     {
                         currentWidth = _lineViews.ElementAt(searchIndex).ShapeWidth;
@@ -454,7 +454,7 @@ namespace Lanvemex.Vision
                             var remark = (RemarkView)shapeMark;
                             stepLine.RemoveRemark(remark);
                             remark.LineView = _lineViews[searchIndex + shapeHeight - 1];
-                            _lineViews[searchIndex + shapeHeight - 2].AddRemark(remark);
+                            _lineViews[searchIndex + shapeHeight - 1].AddRemark(remark);
                         }
                     }
                 }
