@@ -721,7 +721,7 @@ namespace Lanvemex.Vision.Ui.Logic.Shape
                     }
                     if (isBehind)
                     {
-                        if ((currentPointRight == currentLastPointRight) && (currentLastPointRight.Key.Key == changedLastRight.Key.Key))
+                        if ((currentPointRight == currentLastPointRight) && changedLastRight != null && (currentLastPointRight.Key.Key == changedLastRight.Key.Key))
                         {
                             foreach (var dependency in currentPointRight.GradingPointDependenciesCollection.Where(d => d.Kind == GradingPointDependendyKind.Distance).ToList())
                             {
