@@ -648,6 +648,7 @@ namespace Lanvemex.Vision.Vectors
                                ((ulong)(byte)needleAllocationAuxFront << 16) | (byte)needleAllocationAuxRear;
 
             BitmapBuffer[] entry;
+            lock (occupancyData)
             if (!occupancyData.TryGetValue(symbolIdUint, out entry))
             {
                 entry = new BitmapBuffer[Parallel.GetWordSize(Parallel.WordSizeShift) + 1];
@@ -788,7 +789,10 @@ namespace Lanvemex.Vision.Vectors
                         entry[wordSize].Buffer = CreateData(brush, wordSize, GetTargetSize(wordSize, relation));
                     });
 
-                    shapeCache.Add(symbolId, entry);
+                    // The key has no room for the aux module when a main module is present, so
+                    // such entries are rendered again on every call.
+                    if (formModule == null || formModuleL1 == null)
+                        shapeCache.Add(symbolId, entry);
                 }
             }
 
@@ -1205,11 +1209,8 @@ namespace Lanvemex.Vision.Vectors
                 else
                     control = Media.Geometry.Parse(AuxKneteraturRightGeometry + AuxKneteraturLeftGeometry);
 
-                // For aux marks the control is scaled before combining, and the combined result is
-                // scaled again.
-                if (ShowBigShapeSymbols)
-                    control = TransformGeometry(control, CreateBigShapeTransform());
-
+                // The big-symbol transform is applied once, after combining, so the cut-out is
+                // scaled together with the shape.
                 var combined = new Media.CombinedGeometry(Media.GeometryCombineMode.Exclude, control, Media.Geometry.Parse(directionGeometry));
                 control = ShowBigShapeSymbols ? TransformGeometry(combined, CreateBigShapeTransform()) : combined;
                 control.Freeze();
@@ -2060,7 +2061,7 @@ namespace Lanvemex.Vision.Vectors
                     if (colorPalettes[ViewModeProperty.Background].ContainsKey(keyBackColorFront))
                     {
                         backColorFront = colorPalettes[ViewModeProperty.Background][keyBackColorFront];
-                        if (backColorFront == undefinedColor)
+                        if (backColorFront != undefinedColor)
                             isDefinedBackColorFront = true;
 
                         if (ShowStructureShades)
@@ -2070,7 +2071,7 @@ namespace Lanvemex.Vision.Vectors
                     if (colorPalettes[ViewModeProperty.Background].ContainsKey(keyBackColorRear))
                     {
                         backColorRear = colorPalettes[ViewModeProperty.Background][keyBackColorRear];
-                        if (backColorRear == undefinedColor)
+                        if (backColorRear != undefinedColor)
                             isDefinedBackColorRear = true;
 
                         if (ShowStructureShades)
