@@ -77,7 +77,7 @@ namespace A
 
                // The offset is computed after SetValue, because it works from the position that
                // was just set.
-               SetOffsetForMarkValue(newMark, singleShape, null);
+               SetOffsetForMarkValue(newMark, tableShape, null);
 
                newMark.DefaultValueType = mark.DataItem.DefaultValueType;
 
