@@ -49,6 +49,7 @@ namespace Lanvemex.Vision
                             // The entry is extracted into memory so the stream stays readable
                             // after the archive is disposed at the end of the using block.
                             entry.Extract(ms);
+                            ms.Position = 0;
                             otsStream = ms;
                             break;
                         }
