@@ -44,9 +44,9 @@ namespace Lanvemex.Vision
             // For a carrier key "|C|12|S|H|" the number is "12", so the slot base is (12 - 1) * 7
             // = 77, and side 'H' gives 79.
             if (visionKey.StartsWith("|C|"))  visionKey = visionKey.Substring(3);
-            string number = visionKey.Substring(0, visionKey.Length - 6);
+            string number = visionKey.Substring(0, visionKey.Length - 5);
             char side = visionKey[visionKey.Length - 2];
-            // A number that is not an integer throws a FormatException, and a key shorter than six
+            // A number that is not an integer throws a FormatException, and a key shorter than five
             // characters throws from Substring.
             int indexBase = (int.Parse(number) - 1) * 7;
 
