@@ -357,9 +357,8 @@ namespace A
                 {
                     courseCountForLineKey.Add(vmShape.Margins.MarginLeftFirstCourseShapeLineKey, GetNeedlesPerShapeLine(vmShape.Margins.MarginLeftFirstCourseShapeLine));
                 }
-                // This uses someV, the skipped-row needle count, and not summarizedPosition.
-                // summarizedPosition only decides whether the left margin is added at all.
-                var courseCountLeft = someV * courseCountForLineKey[vmShape.Margins.MarginLeftFirstCourseShapeLineKey];
+                // This uses summarizedPosition, the count of needles with no colour key.
+                var courseCountLeft = summarizedPosition * courseCountForLineKey[vmShape.Margins.MarginLeftFirstCourseShapeLineKey];
                 AddCountDictionaryElement(lineUsageInKnittingRows, vmShape.Margins.MarginLeftLineKey, courseCountLeft);
             }
 
