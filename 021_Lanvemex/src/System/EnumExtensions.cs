@@ -24,14 +24,15 @@ namespace System
 
             // Looks up the DescriptionAttribute on the enum field named by the value. Values that
             // do not match a single named field find no attribute.
-            DescriptionAttribute attribute =
-                FWY.J(SWY.J(type, ZUJ.J(value)),
+            var field = SWY.J(type, ZUJ.J(value));
+            DescriptionAttribute attribute = field == null ? null :
+                FWY.J(field,
                       FOJ.J(typeof(DescriptionAttribute).TypeHandle), ConstantTable.ReadInt32(144) != 0).FirstOrDefault() as DescriptionAttribute;
 
-            // Without a description, the enum's type name is returned, not the value's name.
+            // Without a description, the value's name is returned.
             if (attribute == null)
             {
-                return ZUJ.J(type);
+                return ZUJ.J(value);
             }
 
             return NWY.J(EWY.J(), ZWY.J(attribute)).ToString();
