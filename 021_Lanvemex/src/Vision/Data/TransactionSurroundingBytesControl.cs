@@ -215,18 +215,21 @@ namespace Vision.Data
             // "12,UseValue" sets both. Unlike the byte constructor, this path never forces
             // UseValue. A null text throws.
             var parts = text.Split(',');
-            // On failure, value has already been overwritten with 0 before false is returned.
-            if (!byte.TryParse(parts[0], out this.value))
+            // On failure, nothing is changed before false is returned.
+            if (!byte.TryParse(parts[0], out var parsedValue))
             {
                 return false;
             }
+            var parsedInstruction = this.transferSurroundingInstruction;
             if (parts.Length > 1)
             {
-                if (!Enum.TryParse(parts[1], out this.transferSurroundingInstruction))
+                if (!Enum.TryParse(parts[1], out parsedInstruction))
                 {
                     return false;
                 }
             }
+            this.value = parsedValue;
+            this.transferSurroundingInstruction = parsedInstruction;
             return true;
         }
 
