@@ -365,6 +365,7 @@ namespace Vision
       height = 0;
       counter = 0;
       width = 0;
+      bool anyFound = false;
 
       for (int rowState = 0; rowState < twoDArray.Length; rowState++)
       {
@@ -379,14 +380,14 @@ namespace Vision
             bool? outer1 = AssertIfGreatorOrLessThanRowDifferentMarker(twoDArray, rowState, ref needleInfo);
             if (twoDArray[rowState].Get(needleInfo))
             {
-              if (height != 0)
+              if (!anyFound)
               {
-                height = Math.Min(rowState, height);
+                height = rowState;
+                width = needleInfo;
+                anyFound = true;
               }
-              if (width != 0)
-              {
-                width = Math.Min(needleInfo, width);
-              }
+              height = Math.Min(rowState, height);
+              width = Math.Min(needleInfo, width);
 
               // counter is the last row holding a marker, as in GetHeightAndWidthTwodim.
               counter = Math.Max(rowState, counter);
