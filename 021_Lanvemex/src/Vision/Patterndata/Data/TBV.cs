@@ -193,14 +193,13 @@ namespace Vision.Patterndata.Data
 						break;
 
 					// Adds are logged with an empty old key and removes with an empty new key.
-					// This branch only acts when one side is empty, so undo and redo of an add or
-					// remove become the opposite Set or Remove call.
+					// Undo and redo of an add or remove become the opposite Set or Remove call.
 					case GradingConfigurationProperties.ShapeTypeControlValues:
 						var oldValue = ((IDataTaskRef<KeyValuePair<Guid, Guid>>)dataTaskRef).OldValue;
 						var newValue = ((IDataTaskRef<KeyValuePair<Guid, Guid>>)dataTaskRef).NewValue;
-						// A logged replace of an existing value has two non-empty keys and does
-						// nothing here.
-						if (oldValue.Key == Guid.Empty || newValue.Key == Guid.Empty)
+						// A logged replace of an existing value has two non-empty keys and sets
+						// the old or new value.
+						if (oldValue.Key != Guid.Empty || newValue.Key != Guid.Empty)
 						{
 							if (ProcessType.Undo == processType)
 							{
