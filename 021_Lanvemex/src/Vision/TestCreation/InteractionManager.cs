@@ -65,10 +65,11 @@ namespace Vision.TestCreation
                         {
                             var selectionSize = _imageState.GetSelectedElementsSize(false);
                             // Rows are wrapped through NormalizeRowIndex, so an area near the end
-                            // still tests rows from the other end.
+                            // still tests rows from the other end. Area rows run upwards from the
+                            // hit for a bottom-ward search, as UpdatePrimarySelectionType marks them.
                             for (var rowIndex0 = 0; rowIndex0 < selectionSize.Height; rowIndex0++)
                             {
-                                var rowIndex = currentPosition.Y + rowIndex0;
+                                var rowIndex = _imageState.SearchDirection == SearchDirection.Down ? currentPosition.Y - rowIndex0 : currentPosition.Y + rowIndex0;
                                 JsUtilities.NormalizeRowIndex(array, ref rowIndex);
                                 if (array[rowIndex][currentPosition.X])
                                 {
@@ -111,11 +112,11 @@ namespace Vision.TestCreation
         internal SelectionType GetValidSelectionTypeByContext()
         {
             // The multi-selection check runs first, so with multi-selection allowed the context is
-            // ignored and single-cell mode is always returned.
+            // ignored and area mode is always returned.
             var isNeedleDataAreaAvailable = _imageState.ContextInformation.NeedleData.Any(e => (ContextObjectClassification)e.Classification == ContextObjectClassification.Nda);
             if (_imageState.IsMultiSelectionAllowed)
             {
-                return SelectionType.NeedleData;
+                return SelectionType.NeedleDataArea;
             }
             if (_imageState.ContextInformation.ControlData.Any() && isNeedleDataAreaAvailable)
             {
@@ -360,9 +361,9 @@ namespace Vision.TestCreation
                         // array become primary; otherwise the whole rectangle is marked.
                         if (_imageState.MultiSelectionKind == 0)
                         {
-                            // This index always counts rows downwards, even when rowNumber counts
-                            // upwards for a bottom-ward search.
-                            if (bitArray[selectedPosition.Y + rowIndex][selectedPosition.X + columnIndex])
+                            // This index follows rowNumber, so it counts upwards for a bottom-ward
+                            // search as well.
+                            if (bitArray[rowNumber][selectedPosition.X + columnIndex])
                             {
                                 value = needleDataSelection.GetAt(selectedPosition.X + columnIndex);
                                 needleDataSelection.SetAt(selectedPosition.X + columnIndex, value | SelectionKind.Primary);
@@ -475,9 +476,8 @@ namespace Vision.TestCreation
                 case SearchDirection.Up:
                     return index < bitArray.Length;
                 case SearchDirection.Down:
-                    // Row zero itself ends a bottom-ward search, so it is only reached through
-                    // NormalizeRowIndex.
-                    return index > 0;
+                    // Row zero is the last row examined by a bottom-ward search.
+                    return index >= 0;
                 default:
                     return false;
             }
