@@ -102,8 +102,8 @@ namespace VisionApp.UserLibraries
 
 		public static byte[] Decompress(byte[] data)
 		{
-			// Output is gathered in 4096-byte blocks, and the loop condition compares against the
-			// same size.
+			// Output is gathered in 4096-byte blocks, and the loop runs until a read returns no
+			// data.
 			byte[] array = new byte[4096];
 			MemoryStream memoryStream = new MemoryStream(data);
 			try
@@ -123,7 +123,7 @@ namespace VisionApp.UserLibraries
 								memoryStream2.Write(array, 0, num);
 							}
 						}
-						while (num == 4096);
+						while (num > 0);
 						return memoryStream2.ToArray();
 					}
 					finally
