@@ -525,6 +525,9 @@ namespace Lanvemex.Components.Data.PatternData.State
                                 break;
                         }
                     }
+
+                    this.mFileVersion = fileVersion;
+                    return true;
                 }
                 else
                 {
