@@ -17,6 +17,8 @@ namespace Cps.Scripting
 
         static ScriptState<Object> context = null;
 
+        static readonly System.Threading.SemaphoreSlim contextLock = new System.Threading.SemaphoreSlim(1, 1);
+
         static Lanvemex.Components.Data.IInterProcessData ipc;
 
         static void Main(string[] args)
@@ -129,6 +131,7 @@ namespace Cps.Scripting
             if (!IsLineValid(line))
                 return;
 
+            await contextLock.WaitAsync();
             try
             {
                 // The first submission sets the references, imports and host globals. Later ones
@@ -147,6 +150,10 @@ namespace Cps.Scripting
                 {
                     context = await context.ContinueWithAsync(line, ScriptOptions.Default);
                 }
+
+                // A null return value prints as an empty line.
+                if (context != null && !ignoreReturnValue)
+                    Console.WriteLine(context.ReturnValue);
             }
             catch (Exception ex)
             {
@@ -154,10 +161,10 @@ namespace Cps.Scripting
                 Console.WriteLine(ex.Message);
                 return;
             }
-
-            // A null return value prints as an empty line.
-            if (context != null && !ignoreReturnValue)
-                Console.WriteLine(context.ReturnValue);
+            finally
+            {
+                contextLock.Release();
+            }
         }
 
         static private Boolean IsLineValid(String line)
@@ -203,14 +210,18 @@ namespace Cps.Scripting
                     argLine = String.Empty;
                 }
 
-                // ReadLine returns null when input ends; the loop then keeps prompting instead of
-                // exiting.
+                // ReadLine returns null when input ends; the client then exits once the lines
+                // already given have run.
                 if (read == null)
-                    continue;
+                {
+                    contextLock.WaitAsync().Wait();
+                    contextLock.Release();
+                    return;
+                }
 
-                // Splitting on single spaces means a path containing spaces is cut at the first
-                // space, and only items[1] is used as the path.
-                String[] items = read.Split(" ".ToCharArray());
+                // Splitting at the first space only keeps the rest of the line, spaces included,
+                // in items[1], which is used as the path.
+                String[] items = read.Split(" ".ToCharArray(), 2);
                 if (items.Length >= 1)
                 {
                     String command = items[0];
