@@ -48,6 +48,19 @@ namespace Lanvemex.Tests.Graphics
         }
 
         [Fact]
+        public void AStrokeSplineIn3dHasASegmentFromEachPointToTheNext()
+        {
+            var points = new[] { new FloatVector3d(0, 0, 0), new FloatVector3d(1, 2, 0), new FloatVector3d(3, 1, 0), new FloatVector3d(4, 4, 0) };
+            var spline = new Spline3d(new LinkedList<FloatVector3d[]>(new[] { points }), new FloatVector3d(1, 0, 0), new FloatVector3d(0, 1, 0), false, 0f);
+
+            for (int i = 0; i < points.Length - 1; i++)
+            {
+                Assert.Equal(points[i], spline.CurvePoint((float)i));
+                Assert.Equal(points[i + 1], spline.BeziersSplines[i].CurvePoint(1f));
+            }
+        }
+
+        [Fact]
         public void AKochanekBartelsSplineRunsThroughEachOfItsPoints()
         {
             var input = new[] { V(0, 0), V(2, 1), V(4, 0), V(6, 2) };
