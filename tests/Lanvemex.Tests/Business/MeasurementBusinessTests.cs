@@ -33,6 +33,20 @@ namespace Lanvemex.Tests.Business
             Assert.Contains("Invalid number", refused.InnerException.Message);
         }
 
+        // Each length typed in a formula is stored on its own: a later length ending in the digits
+        // and unit of an earlier one (2in, then 12in) keeps its own value.
+        [Fact]
+        public void ALengthEndingInTheDigitsOfAnEarlierLengthKeepsItsOwnValue()
+        {
+            var type = DependencyInjectionFactory.GetInstance<IShaping>().MeasurementBusiness.GetType();
+            var normalize = type.GetMethod("NormalizeUnitValues", BindingFlags.NonPublic | BindingFlags.Static);
+            var format = type.GetMethod("FormatUnitValues", BindingFlags.NonPublic | BindingFlags.Static);
+
+            var stored = (string)normalize.Invoke(null, new object[] { "2in + 12in" });
+
+            Assert.Equal("5.08cm +30.48cm", format.Invoke(null, new object[] { stored, true }));
+        }
+
         // A formula refers to a measurement by the id form the business writes ([M12]). UpdateExpessions
         // registers each reference's default 0 under the bare table key ("12"), and NCalc looks up its
         // parameters before it asks the handler: the written name must not be that key, so that the
