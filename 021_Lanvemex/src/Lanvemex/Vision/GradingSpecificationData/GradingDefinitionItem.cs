@@ -748,7 +748,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     return null;
                 }
 
-                using var byteStream = new MemoryStream(image1);
+                var byteStream = new MemoryStream(image1);
                 return (Bitmap)Image.FromStream(byteStream);
             }
 
@@ -819,7 +819,7 @@ namespace Lanvemex.Vision.GradingSpecificationData
                     return null;
                 }
 
-                using var byteStream = new MemoryStream(image2);
+                var byteStream = new MemoryStream(image2);
                 return (Bitmap)Image.FromStream(byteStream);
             }
 
