@@ -205,26 +205,30 @@ namespace A
 
         public bool Remove(Key16 key)
         {
-            var tmp_keys = ky[cug].ToList();
-            if (tmp_keys.Contains(key))
+            // Takes the same lock as Add, as both read and grow the shared table.
+            lock (ky)
             {
-                tmp_keys.Remove(key);
-
-                // The shortened list may be empty and then matches entry 0. Key 0 is a real hit
-                // here, so success is tested by a non-null Value rather than by the key.
-                var pos = ky.FirstOrDefault(x => tmp_keys.SequenceEqual(x.Value, Key16.Comparer));
-
-                if (pos.Value != null) cug = pos.Key;
-                else
+                var tmp_keys = ky[cug].ToList();
+                if (tmp_keys.Contains(key))
                 {
-                    ky.Add(ky.Count + 1, tmp_keys.ToArray());
-                    cug = ky.Count;
+                    tmp_keys.Remove(key);
+
+                    // The shortened list may be empty and then matches entry 0. Key 0 is a real
+                    // hit here, so success is tested by a non-null Value rather than by the key.
+                    var pos = ky.FirstOrDefault(x => tmp_keys.SequenceEqual(x.Value, Key16.Comparer));
+
+                    if (pos.Value != null) cug = pos.Key;
+                    else
+                    {
+                        ky.Add(ky.Count + 1, tmp_keys.ToArray());
+                        cug = ky.Count;
+                    }
+
+                    return true;
                 }
 
-                return true;
+                return false;
             }
-
-            return false;
         }
 
         public override bool Equals(object obj)
