@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Xml.Linq;
 using Lanvemex.Components.Data.PatternData;
@@ -44,6 +45,24 @@ namespace Lanvemex.Tests.PatternData
             node.SetAttributeValue("v", 1);
             Assert.False(NewEntry().Load(node));
             FileReport.Init();
+        }
+
+        // The stored number has a decimal point whatever the culture that reads it.
+        [Fact]
+        public void ASizesCorrectionLoadsAlikeUnderACultureWithADecimalComma()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var entry = NewEntry();
+                Assert.True(entry.Load(new XElement("n0", new XAttribute("v", 2), new XAttribute("t1", 1.5))));
+                Assert.Equal(1.5, entry.CorrectionInCm);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         // An entry with nothing but default values writes no element at all.
