@@ -47,7 +47,8 @@ namespace Lanvemex.Vision
 
 		/// <summary>
 		/// Replays an undo or redo record: Redo applies the new data and any other process type
-		/// applies the old data. Setters are used, so each replay is recorded and raised again.
+		/// applies the old data. Setters are used, so each replay is recorded and raised again; the
+		/// item type, whose setter refuses a return to Undefined, is written to its field.
 		/// </summary>
 		public override void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 		{
@@ -58,7 +59,9 @@ namespace Lanvemex.Vision
 				switch (propertysetted.Value)
 				{
 					case TableItemRefCycleProperties.ItemType:
-						ItemType = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemCycleType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemCycleType>) dataTaskRef).OldValue;
+						itemType = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemCycleType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemCycleType>) dataTaskRef).OldValue;
+						cap?.SetModified();
+						RaiseTableItemChanged(TableItemRefCycleProperties.ItemType);
 						break;
 					case TableItemRefCycleProperties.RSIndex:
 						RSIndex = processType == ProcessType.Redo ? ((IDataTaskRef<ushort?>) dataTaskRef).NewValue : ((IDataTaskRef<ushort?>) dataTaskRef).OldValue;
