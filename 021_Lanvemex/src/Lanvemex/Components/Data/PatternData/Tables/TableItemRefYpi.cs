@@ -593,10 +593,12 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             {
                 case TableItemRefYpiProperties.ItemType:
                     // Direct applies the new value and any other process type restores the old
-                    // one.
-                    this.ItemType = processType == ProcessType.Redo ?
+                    // one. The field is written, as the setter refuses a return to Undefined.
+                    this.itemType = processType == ProcessType.Redo ?
                         ((IDataTaskRef<TableItemYpiType>)dataTaskRef).NewValue :
                         ((IDataTaskRef<TableItemYpiType>)dataTaskRef).OldValue;
+                    this.SetModified();
+                    this.OnItemChange(TableItemRefYpiProperties.ItemType);
 
                     break;
                 case TableItemRefYpiProperties.YpiIndex:
