@@ -699,9 +699,11 @@ namespace Dalranix.Vision.Data
 				switch (processProperties.Value)
 				{
 					case TableItemRefTakeDownAuxiliaryProperties.ItemType:
-						// Do applies the new value and undo restores the previous value through
-						// the setter, so the setter's type rule still applies.
-						this.ItemType = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).OldValue;
+						// Do applies the new value and undo restores the previous value in the
+						// field, as the setter refuses a return to "no reference".
+						this.itemType = processType == ProcessType.Redo ? ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).NewValue : ((IDataTaskRef<TableItemTakeDownAuxiliaryType>)dataTaskRef).OldValue;
+						this.SetModified();
+						this.OnItemChanged(TableItemRefTakeDownAuxiliaryProperties.ItemType);
 						break;
 
 					case TableItemRefTakeDownAuxiliaryProperties.WPFIndex:
