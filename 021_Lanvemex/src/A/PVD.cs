@@ -442,11 +442,13 @@ namespace A
                 {
                     case TableItemRefStitchLengthSecondProperties.ItemType:
                         {
-                            // Going through the setter means undoing a change away from Value
-                            // throws, because the setter rejects a switch back to Value.
-                            ItemType = processType == ProcessType.Redo
+                            // The field is written, as the setter rejects a switch back to
+                            // Value, which undoing a change away from Value needs.
+                            itemType = processType == ProcessType.Redo
                                 ? ((IDataTaskRef<TableItemStitchLengthSecondType>)dataTaskRef).NewValue
                                 : ((IDataTaskRef<TableItemStitchLengthSecondType>)dataTaskRef).OldValue;
+                            this.SetModified();
+                            RaiseTableItemChanged(TableItemRefStitchLengthSecondProperties.ItemType);
                             break;
                         }
                     case TableItemRefStitchLengthSecondProperties.NpsIndex:
