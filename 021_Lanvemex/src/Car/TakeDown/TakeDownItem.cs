@@ -199,7 +199,8 @@ internal sealed class TakeDownItem : global::A.SVD, Lanvemex.Components.Data.Pat
                 }
 
                 // The old and new values are recorded before the field changes, so undo can
-                // restore them. Process plays the same change back through this setter.
+                // restore them. Process plays the change back on the field, as a reset to none
+                // throws here.
                 this.ZA(this.__part_type, value, Lanvemex.Components.Data.PatternData.Tables.TableItemRefTakeDownMainProperties.ItemType);
 
                 this.__part_type = value;
@@ -703,7 +704,9 @@ internal sealed class TakeDownItem : global::A.SVD, Lanvemex.Components.Data.Pat
                 case TableItemRefTakeDownMainProperties.ItemType:
                 {
                     var task = (Lanvemex.Components.Data.IDataTaskRef<TableItemTakeDownMainType>) dataTaskRef;
-                    this.ItemType = (processType == ProcessType.Redo ? task.NewValue : task.OldValue);
+                    this.__part_type = (processType == ProcessType.Redo ? task.NewValue : task.OldValue);
+                    this.cap?.SetModified();
+                    this.OnPropertyChanged(TableItemRefTakeDownMainProperties.ItemType);
                     return;
                 }
 
