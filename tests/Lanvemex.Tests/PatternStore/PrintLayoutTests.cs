@@ -48,6 +48,22 @@ namespace Lanvemex.Tests.PatternStore
         }
 
         [Fact]
+        public void ATextItemAtScaleOneIsLoadedBackAtScaleOne()
+        {
+            IStorageSchema schema = DependencyInjectionFactory.GetInstance<IStorageSchema>();
+            Assert.True(schema.LoadLatestSchema());
+            ICustomerLayout layout = NewLayout();
+            IPrintItemTextRw text = layout.PrintItems.CreateNewText(true);
+            text.Content = new byte[] { 1 };
+            text.Scaling = 1;
+
+            XElement node = ((IDataContract)text).Save(schema, new XElement("Text"));
+            var loaded = (IPrintItemTextRw)layout.PrintItems.CreateNewText();
+            Assert.True(((IDataContract)loaded).Load(node));
+            Assert.Equal(1, loaded.Scaling);
+        }
+
+        [Fact]
         public void AnItemRemovedFromTheLayoutMarksItChanged()
         {
             // The customer layout page reports the layout's item edits, which its save asks for.
