@@ -92,6 +92,26 @@ namespace Lanvemex.Tests.CpsScripting
             }
         }
 
+        // Piped input: when the input ends, the console stops instead of prompting for ever.
+        [Fact]
+        public void TheConsoleStopsWhenItsInputEnds()
+        {
+            TextReader oldIn = Console.In;
+            TextWriter oldOut = Console.Out;
+            Console.SetIn(new StringReader("var piped = 1;" + Environment.NewLine));
+            Console.SetOut(TextWriter.Null);
+            try
+            {
+                Task run = Task.Run(() => typeof(global::Cps.Scripting.Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }));
+                Assert.True(run.Wait(TimeSpan.FromSeconds(60)));
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
+            }
+        }
+
         // CpsScripting.exe [script]: a script file given at the start runs before the first prompt; a script file
         // that isn't there is reported.
         [Fact]
