@@ -6,7 +6,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business's range colours (Panel/Vision/ViewModel/Models/Business/CreateTableRefColor.cs)
+    /// Members of the single shape business's range colours (CreateTableRefColor.cs)
     /// that they call.
     /// </summary>
     internal sealed partial class CFV
