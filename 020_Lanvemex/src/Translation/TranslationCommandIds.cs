@@ -2540,7 +2540,7 @@ namespace Lanvemex.Translation
         DatabaseExplorer = 2464,
         DeleteNeedle = 2465,
         DeleteRow = 2466,
-        // Commands of LanvemexCommands.5 (the new/open/options/paste commands).
+        // Commands of LanvemexCommands.NewAndOpenCommands.cs (the new/open/options/paste commands).
         NewColorArrangementEditable = 2467,
         NewColorArrangementEditableDescription = 2468,
         NewDrawingElementEditable = 2469,
@@ -2579,7 +2579,7 @@ namespace Lanvemex.Translation
         ProtectSelectionNothing = 2502,
         ProtectSelectionNothingDescription = 2503,
         NewKnittingElementEditableDescription = 2504,
-        // Commands of LanvemexCommands.13 (the context menu and template editor commands).
+        // Commands of LanvemexCommands.ContextMenuAndTemplateEditCommands.cs (the context menu and template editor commands).
         NeedleOccupancy = 2505,
         NeedleOccupancies = 2506,
         ShowYarnCarrierMovementsCaption = 2507,
@@ -2605,7 +2605,7 @@ namespace Lanvemex.Translation
         TemplateEditRibbonAddSubrow = 2527,
         TemplateEditRibbonDeleteRow = 2528,
         ShowYarnTrackCaption = 2529,
-        // Commands of LanvemexCommands.3 (the drawing tools, insert range, exit and expand commands).
+        // Commands of LanvemexCommands.DrawAndInsertRangeCommands.cs (the drawing tools, insert range, exit and expand commands).
         DrawText = 2530,
         DrawTextMenuRibbon = 2531,
         DrawMultiCopy = 2532,

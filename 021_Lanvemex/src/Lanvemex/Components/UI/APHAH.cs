@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The command names of the output window's delete command of <c>LanvemexCommands.14.cs</c> (an obfuscated class), each valued with its
+    /// The command names of the output window's delete command of <c>LanvemexCommands.AppAndShapeDrawingCommands.cs</c> (an obfuscated class), each valued with its
     /// own name.
     /// </summary>
     internal static class APHAH

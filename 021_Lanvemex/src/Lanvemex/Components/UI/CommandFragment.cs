@@ -5,7 +5,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// A condition text that a command's state is bound to (<c>LanvemexCommands.16.cs</c>: the condition under which a command is
+    /// A condition text that a command's state is bound to (<c>LanvemexCommands.ShapeToolAndCastOffCommands.cs</c>: the condition under which a command is
     /// enabled, or the text of the state under which it is checked), and whether it is negated.
     /// </summary>
     public sealed class CommandFragment

@@ -1,6 +1,6 @@
 namespace Lanvemex.Components.UI
 {
-    /// <summary>The texts of the needle action insert commands (<c>LanvemexCommands.18.cs</c>), read from the commands' translations by their text keys.</summary>
+    /// <summary>The texts of the needle action insert commands (<c>LanvemexCommands.StitchInsertCommands.cs</c>), read from the commands' translations by their text keys.</summary>
     public static class CommandText
     {
         /// <summary>The commands' text under the key; where it holds none, the key itself when <paramref name="keyWhereMissing"/> is set, else null.</summary>

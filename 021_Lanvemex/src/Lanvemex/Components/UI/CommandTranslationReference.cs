@@ -68,12 +68,12 @@ namespace Lanvemex.Components.UI
 
         public TranslationCommandIds Summary { get; set; }
 
-        /// <summary>The command's description and condition as texts (<c>LanvemexCommands.16.cs</c>: the texts its checked and enabled fragments repeat).</summary>
+        /// <summary>The command's description and condition as texts (<c>LanvemexCommands.ShapeToolAndCastOffCommands.cs</c>: the texts its checked and enabled fragments repeat).</summary>
         public string DescriptionText { get; set; }
 
         public string Explanation { get; set; }
 
-        /// <summary>The id of the command's default translation (<c>LanvemexCommands.16.cs</c>).</summary>
+        /// <summary>The id of the command's default translation (<c>LanvemexCommands.ShapeToolAndCastOffCommands.cs</c>).</summary>
         public TranslationCommandIds DefaultTranslationIdentifier { get; set; }
 
         /// <summary>A notation instruction's command group, its ribbon title's and title's text keys, its screen tip's title and content keys
@@ -91,7 +91,7 @@ namespace Lanvemex.Components.UI
         public List<RibbonPage> RibbonPages { get; } = new List<RibbonPage>();
 
         /// <summary>The resource manager the command's texts are read from, the keys of its text and detail text, and its small and
-        /// large icons' ids (<c>LanvemexCommands.4.cs</c>).</summary>
+        /// large icons' ids (<c>LanvemexCommands.WorkflowImportAndLayoutCommands.cs</c>).</summary>
         public System.Resources.ResourceManager ResourceManager { get; set; }
 
         public string TextKey { get; set; }
@@ -210,7 +210,7 @@ namespace Lanvemex.Components.UI
             Command = command;
         }
 
-        /// <summary>The id of the pane the command is shown in, and the text keys of its label and key tip (the needle action insert commands of <c>LanvemexCommands.17.cs</c>).</summary>
+        /// <summary>The id of the pane the command is shown in, and the text keys of its label and key tip (the needle action insert commands of <c>LanvemexCommands.DeliverAndFloatInsertCommands.cs</c>).</summary>
         public TranslationCommandIds PaneTranslationCommandId { get; set; }
 
         public string LabelKey { get; set; }
@@ -218,7 +218,7 @@ namespace Lanvemex.Components.UI
         public string KeyTipKey { get; set; }
 
         /// <summary>
-        /// The name, tooltip caption and tooltip ids of <c>LanvemexCommands.14.cs</c>' commands, kept beside the label and
+        /// The name, tooltip caption and tooltip ids of <c>LanvemexCommands.AppAndShapeDrawingCommands.cs</c>' commands, kept beside the label and
         /// tooltip ids: their names hold no resource set prefix, which the translation of a label id reads.
         /// </summary>
         public TranslationCommandIds NameTranslationId { get; set; }

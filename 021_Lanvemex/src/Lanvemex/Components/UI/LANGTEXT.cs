@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// A word that a context menu command's text is formatted with (LanvemexCommands.13); each is its own name.
+    /// A word that a context menu command's text is formatted with (LanvemexCommands.ContextMenuAndTemplateEditCommands.cs); each is its own name.
     /// Stands for true where it holds a word.
     /// </summary>
     public class LANGTEXT

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.UI
         /// <summary>Commands built through GetReferencedCommand, by the key each getter gives.</summary>
         private static readonly Dictionary<int, CommandTranslationReference> referencedCommands = new Dictionary<int, CommandTranslationReference>();
 
-        /// <summary>The context menu and template editor commands (LanvemexCommands.13), by the key each getter gives.</summary>
+        /// <summary>The context menu and template editor commands (LanvemexCommands.ContextMenuAndTemplateEditCommands.cs), by the key each getter gives.</summary>
         private static readonly Dictionary<int, CommandTranslationReference> _commands = new Dictionary<int, CommandTranslationReference>();
 
         /// <summary>

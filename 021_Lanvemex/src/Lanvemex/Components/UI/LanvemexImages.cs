@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The image keys of the commands of <c>LanvemexCommands.14.cs</c> (their small and large icons), each valued
+    /// The image keys of the commands of <c>LanvemexCommands.AppAndShapeDrawingCommands.cs</c> (their small and large icons), each valued
     /// with its own name.
     /// </summary>
     public static class LanvemexImages

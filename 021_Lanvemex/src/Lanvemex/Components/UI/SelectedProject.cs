@@ -5,7 +5,7 @@ using Lanvemex.Translation;
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The project the workflow, import and layout commands of <c>LanvemexCommands.4.cs</c> look at. The tree holds no project
+    /// The project the workflow, import and layout commands of <c>LanvemexCommands.WorkflowImportAndLayoutCommands.cs</c> look at. The tree holds no project
     /// with workflows: it starts as a new user's, with no workflow available and nothing selected.
     /// </summary>
     public static class SelectedProject
@@ -61,7 +61,7 @@ namespace Lanvemex.Components.UI
     }
 
     /// <summary>
-    /// The names of the commands of <c>LanvemexCommands.4.cs</c>; each value is the member's own name.
+    /// The names of the commands of <c>LanvemexCommands.WorkflowImportAndLayoutCommands.cs</c>; each value is the member's own name.
     /// </summary>
     public static class LanvemexUIMultilingualService
     {
@@ -84,7 +84,7 @@ namespace Lanvemex.Components.UI
     }
 
     /// <summary>
-    /// Texts by key and key tips of the commands of <c>LanvemexCommands.4.cs</c>.
+    /// Texts by key and key tips of the commands of <c>LanvemexCommands.WorkflowImportAndLayoutCommands.cs</c>.
     /// </summary>
     public static class CommandTextExtensions
     {

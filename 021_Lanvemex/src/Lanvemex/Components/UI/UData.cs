@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.UI
 {
     /// <summary>
-    /// The cache keys (in <c>LanvemexCommands</c>' J) of the commands of <c>LanvemexCommands.14.cs</c>, 14001 on,
+    /// The cache keys (in <c>LanvemexCommands</c>' J) of the commands of <c>LanvemexCommands.AppAndShapeDrawingCommands.cs</c>, 14001 on,
     /// which meet none of the other pieces' keys.
     /// </summary>
     public static class UData

@@ -129,7 +129,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     CastOffDontCare = 0x33,
     SK2 = 0x34,
     /// <summary>
-    /// The insert actions of another build that the needle action insert commands (LanvemexCommands.17.cs) name, at
+    /// The insert actions of another build that the needle action insert commands (LanvemexCommands.DeliverAndFloatInsertCommands.cs) name, at
     /// free values below the size; nothing of this tree reads them.
     /// </summary>
     NER_Insert = 0x35,
