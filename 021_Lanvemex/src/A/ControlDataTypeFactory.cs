@@ -43,17 +43,17 @@ namespace A
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CheckAreaInfo:
                     return new VUD();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CheckAreaMarkSpeech:
-                    return new DUD();
+                    return new ControlDataKwNarrowingSequence();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CheckAreaPrint:
-                    return new JUD();
+                    return new ControlDataKwStructureTransferSequence();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.Clip:
-                    return new RUD();
+                    return new ControlDataLockRearrangeRow();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.Comment:
                     return new WUD();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.Corrugate:
-                    return new TUD();
+                    return new ControlDataMachineSlow();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CorrugatePosition:
-                    return new NUD();
+                    return new ControlDataMachineStop();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CPoint:
                     return new EUD();
                 case Lanvemex.Components.Data.PatternData.State.ControlDataKind.CustomBarcode:

@@ -6,11 +6,11 @@ using Xunit;
 
 namespace Lanvemex.Tests.PatternStore
 {
-    // The lock-rearrange-row control data (A's RUD) writes its version and value through A's
+    // The lock-rearrange-row control data (A's ControlDataLockRearrangeRow) writes its version and value through A's
     // XmlAttributeExtensions.SetAttribute and reads its version back with GetIntAttribute.
     public class StoredAttributeTests
     {
-        private static readonly Type LockRearrangeRow = typeof(FileReport).Assembly.GetType("A.RUD", true);
+        private static readonly Type LockRearrangeRow = typeof(FileReport).Assembly.GetType("A.ControlDataLockRearrangeRow", true);
 
         private static IStorageSchema LatestSchema()
         {

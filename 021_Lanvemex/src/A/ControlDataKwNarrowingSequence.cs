@@ -8,25 +8,25 @@ namespace A
     using System.Xml.Linq;
 
     /// <summary>
-    /// Holds one structure-transfer-sequence setting. The constructor taking a value passes true to
-    /// the base, and the base state decides whether the setting counts as empty.
+    /// Holds one narrowing-sequence setting. The constructor taking a value passes true to the
+    /// base, and the base state decides whether the setting counts as empty.
     /// </summary>
-    internal sealed class JUD : ControlDataBase, IControlDataKwStructureTransferSequence, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwStructureTransferSequenceRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataKwNarrowingSequence : ControlDataBase, IControlDataKwNarrowingSequence, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwNarrowingSequenceRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
-        private IControlDataEnums.KwStructureTransferSequence structureTransferSequence;
+        private IControlDataEnums.KwNarrowingSequence narrowingSequence;
 
-        public JUD() { }
+        public ControlDataKwNarrowingSequence() { }
 
-        public JUD(IControlDataEnums.KwStructureTransferSequence instructionState) : base(true)
+        public ControlDataKwNarrowingSequence(IControlDataEnums.KwNarrowingSequence instructionState) : base(true)
         {
-            this.structureTransferSequence = instructionState;
+            this.narrowingSequence = instructionState;
         }
 
         /// <summary>
         /// Two instances are equal only when both the stored value and the empty flag match, so an
         /// empty instance never equals a set one that holds the same enum value.
         /// </summary>
-        public static bool operator ==(JUD a, JUD b)
+        public static bool operator ==(ControlDataKwNarrowingSequence a, ControlDataKwNarrowingSequence b)
         {
             if (ReferenceEquals(a, b))
             {
@@ -36,36 +36,36 @@ namespace A
             {
                 return false;
             }
-            if (a.structureTransferSequence == b.structureTransferSequence)
+            if (a.narrowingSequence == b.narrowingSequence)
             {
                 return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
             }
             return false;
         }
 
-        public static bool operator !=(JUD a, JUD b) { return (a == b) == false; }
+        public static bool operator !=(ControlDataKwNarrowingSequence a, ControlDataKwNarrowingSequence b) { return (a == b) == false; }
 
         /// <summary>
         /// When WA is set, the caller gets a clone rather than this instance, so writes through the
         /// result do not reach the shared original.
         /// </summary>
-        public IControlDataKwStructureTransferSequenceRw GetWriteable()
+        public IControlDataKwNarrowingSequenceRw GetWriteable()
         {
             if (this.IsWriteable)
             {
-                return (IControlDataKwStructureTransferSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataKwNarrowingSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
 
-        public override ControlDataKind Kind { get { return ControlDataKind.KwStructureTransferSequence; } }
+        public override ControlDataKind Kind { get { return ControlDataKind.KwNarrowingSequence; } }
 
-        public IControlDataEnums.KwStructureTransferSequence KwStructureTransferSequenceInstruction
+        public IControlDataEnums.KwNarrowingSequence KwNarrowingSequenceInstruction
         {
-            get { return this.structureTransferSequence; }
+            get { return this.narrowingSequence; }
             set
             {
-                this.structureTransferSequence = value;
+                this.narrowingSequence = value;
                 // Assigning any value, even the default one, marks the setting as no longer empty.
                 base.IsEmpty = false;
             }
@@ -85,7 +85,7 @@ namespace A
                     if (!(this as IControlDataBase).IsEmpty)
                     {
                         base.SaveTemplateAttributes(num, targetNode);
-                        targetNode.SetAttributeValue("Pus_KwStructureTransferSequence", this.structureTransferSequence);
+                        targetNode.SetAttributeValue("Pus_KwNarrowingSequence", this.narrowingSequence);
                     }
                 }
                 else
@@ -130,11 +130,11 @@ namespace A
                                         break;
                                     }
 
-                                case "Pus_KwStructureTransferSequence":
+                                case "Pus_KwNarrowingSequence":
                                     {
                                         // When parsing fails, TryParse leaves the field at its
                                         // default value, and the error is logged as an overwrite.
-                                        if (Enum.TryParse<IControlDataEnums.KwStructureTransferSequence>(attribute.Value, out this.structureTransferSequence))
+                                        if (Enum.TryParse<IControlDataEnums.KwNarrowingSequence>(attribute.Value, out this.narrowingSequence))
                                         {
                                             break;
                                         }
@@ -164,14 +164,14 @@ namespace A
 
         public override bool Parse(string text)
         {
-            return Enum.TryParse<IControlDataEnums.KwStructureTransferSequence>(text, out this.structureTransferSequence);
+            return Enum.TryParse<IControlDataEnums.KwNarrowingSequence>(text, out this.narrowingSequence);
         }
 
         public override bool Equals(object obj)
         {
-            // A boxed int is compared with the enum's byte value, so for example Equals(3) is true
-            // when the enum value converts to 3.
-            JUD a = obj as JUD;
+            // A boxed int is compared with the enum's byte value, so for example Equals(2) is true
+            // when the enum value converts to 2.
+            ControlDataKwNarrowingSequence a = obj as ControlDataKwNarrowingSequence;
             if (a == null)
             {
                 int? nullable = obj as int?;
@@ -188,7 +188,7 @@ namespace A
         {
             // The enum is narrowed to a byte before the comparison, so only values 0 to 255 can
             // ever match.
-            return text == (byte) this.structureTransferSequence;
+            return text == (byte) this.narrowingSequence;
         }
 
         public override int GetHashCode()
@@ -199,7 +199,7 @@ namespace A
             {
                 return 0;
             }
-            return (byte) this.structureTransferSequence;
+            return (byte) this.narrowingSequence;
         }
     }
 }

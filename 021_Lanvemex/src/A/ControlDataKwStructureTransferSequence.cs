@@ -8,25 +8,25 @@ namespace A
     using System.Xml.Linq;
 
     /// <summary>
-    /// Holds one narrowing-sequence setting. The constructor taking a value passes true to the
-    /// base, and the base state decides whether the setting counts as empty.
+    /// Holds one structure-transfer-sequence setting. The constructor taking a value passes true to
+    /// the base, and the base state decides whether the setting counts as empty.
     /// </summary>
-    internal sealed class DUD : ControlDataBase, IControlDataKwNarrowingSequence, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwNarrowingSequenceRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataKwStructureTransferSequence : ControlDataBase, IControlDataKwStructureTransferSequence, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataKwStructureTransferSequenceRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
-        private IControlDataEnums.KwNarrowingSequence narrowingSequence;
+        private IControlDataEnums.KwStructureTransferSequence structureTransferSequence;
 
-        public DUD() { }
+        public ControlDataKwStructureTransferSequence() { }
 
-        public DUD(IControlDataEnums.KwNarrowingSequence instructionState) : base(true)
+        public ControlDataKwStructureTransferSequence(IControlDataEnums.KwStructureTransferSequence instructionState) : base(true)
         {
-            this.narrowingSequence = instructionState;
+            this.structureTransferSequence = instructionState;
         }
 
         /// <summary>
         /// Two instances are equal only when both the stored value and the empty flag match, so an
         /// empty instance never equals a set one that holds the same enum value.
         /// </summary>
-        public static bool operator ==(DUD a, DUD b)
+        public static bool operator ==(ControlDataKwStructureTransferSequence a, ControlDataKwStructureTransferSequence b)
         {
             if (ReferenceEquals(a, b))
             {
@@ -36,36 +36,36 @@ namespace A
             {
                 return false;
             }
-            if (a.narrowingSequence == b.narrowingSequence)
+            if (a.structureTransferSequence == b.structureTransferSequence)
             {
                 return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
             }
             return false;
         }
 
-        public static bool operator !=(DUD a, DUD b) { return (a == b) == false; }
+        public static bool operator !=(ControlDataKwStructureTransferSequence a, ControlDataKwStructureTransferSequence b) { return (a == b) == false; }
 
         /// <summary>
         /// When WA is set, the caller gets a clone rather than this instance, so writes through the
         /// result do not reach the shared original.
         /// </summary>
-        public IControlDataKwNarrowingSequenceRw GetWriteable()
+        public IControlDataKwStructureTransferSequenceRw GetWriteable()
         {
             if (this.IsWriteable)
             {
-                return (IControlDataKwNarrowingSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataKwStructureTransferSequenceRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
 
-        public override ControlDataKind Kind { get { return ControlDataKind.KwNarrowingSequence; } }
+        public override ControlDataKind Kind { get { return ControlDataKind.KwStructureTransferSequence; } }
 
-        public IControlDataEnums.KwNarrowingSequence KwNarrowingSequenceInstruction
+        public IControlDataEnums.KwStructureTransferSequence KwStructureTransferSequenceInstruction
         {
-            get { return this.narrowingSequence; }
+            get { return this.structureTransferSequence; }
             set
             {
-                this.narrowingSequence = value;
+                this.structureTransferSequence = value;
                 // Assigning any value, even the default one, marks the setting as no longer empty.
                 base.IsEmpty = false;
             }
@@ -85,7 +85,7 @@ namespace A
                     if (!(this as IControlDataBase).IsEmpty)
                     {
                         base.SaveTemplateAttributes(num, targetNode);
-                        targetNode.SetAttributeValue("Pus_KwNarrowingSequence", this.narrowingSequence);
+                        targetNode.SetAttributeValue("Pus_KwStructureTransferSequence", this.structureTransferSequence);
                     }
                 }
                 else
@@ -130,11 +130,11 @@ namespace A
                                         break;
                                     }
 
-                                case "Pus_KwNarrowingSequence":
+                                case "Pus_KwStructureTransferSequence":
                                     {
                                         // When parsing fails, TryParse leaves the field at its
                                         // default value, and the error is logged as an overwrite.
-                                        if (Enum.TryParse<IControlDataEnums.KwNarrowingSequence>(attribute.Value, out this.narrowingSequence))
+                                        if (Enum.TryParse<IControlDataEnums.KwStructureTransferSequence>(attribute.Value, out this.structureTransferSequence))
                                         {
                                             break;
                                         }
@@ -164,14 +164,14 @@ namespace A
 
         public override bool Parse(string text)
         {
-            return Enum.TryParse<IControlDataEnums.KwNarrowingSequence>(text, out this.narrowingSequence);
+            return Enum.TryParse<IControlDataEnums.KwStructureTransferSequence>(text, out this.structureTransferSequence);
         }
 
         public override bool Equals(object obj)
         {
-            // A boxed int is compared with the enum's byte value, so for example Equals(2) is true
-            // when the enum value converts to 2.
-            DUD a = obj as DUD;
+            // A boxed int is compared with the enum's byte value, so for example Equals(3) is true
+            // when the enum value converts to 3.
+            ControlDataKwStructureTransferSequence a = obj as ControlDataKwStructureTransferSequence;
             if (a == null)
             {
                 int? nullable = obj as int?;
@@ -188,7 +188,7 @@ namespace A
         {
             // The enum is narrowed to a byte before the comparison, so only values 0 to 255 can
             // ever match.
-            return text == (byte) this.narrowingSequence;
+            return text == (byte) this.structureTransferSequence;
         }
 
         public override int GetHashCode()
@@ -199,7 +199,7 @@ namespace A
             {
                 return 0;
             }
-            return (byte) this.narrowingSequence;
+            return (byte) this.structureTransferSequence;
         }
     }
 }

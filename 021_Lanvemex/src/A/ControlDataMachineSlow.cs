@@ -8,18 +8,19 @@ namespace A
     using System.Xml.Linq;
 
     /// <summary>
-    /// Holds the lock on rearranging rows. It writes its attributes through the YUD enum names
-    /// instead of fixed strings.
+    /// Holds the slow-running flag. It has no value constructor, so an instance starts empty and
+    /// receives its value through IsSlow, Parse or Load.
     /// </summary>
-    internal sealed class RUD : ControlDataBase, IControlDataLockRearrangeRow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataLockRearrangeRowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataMachineSlow : ControlDataBase, IControlDataMachineSlow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineSlowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
-        private bool isLockRearrangeRow;
+        private bool isSlow;
 
-        public RUD() { }
+        public ControlDataMachineSlow() { }
 
-        public RUD(Boolean IsLockRearrangeRow) : base(true) { this.isLockRearrangeRow = IsLockRearrangeRow; }
-
-        public static bool operator ==(RUD a, RUD b)
+        /// <summary>
+        /// Two instances are equal only when both the flag and the empty state match.
+        /// </summary>
+        public static bool operator ==(ControlDataMachineSlow a, ControlDataMachineSlow b)
         {
             if (ReferenceEquals(a, b))
             {
@@ -29,38 +30,36 @@ namespace A
             {
                 return false;
             }
-            if (a.isLockRearrangeRow == b.isLockRearrangeRow)
+            if (a.isSlow == b.isSlow)
             {
                 return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
             }
             return false;
         }
 
-        public static bool operator !=(RUD a, RUD b) { return (a == b) == false; }
+        public static bool operator !=(ControlDataMachineSlow a, ControlDataMachineSlow b) { return (a == b) == false; }
 
-        public IControlDataLockRearrangeRowRw GetWriteable()
+        /// <summary>
+        /// When WA is set, the caller gets a clone rather than this instance, so writes through the
+        /// result do not reach the shared original.
+        /// </summary>
+        public IControlDataMachineSlowRw GetWriteable()
         {
             if (this.IsWriteable)
             {
-                return (IControlDataLockRearrangeRowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataMachineSlowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
 
-        public override ControlDataKind Kind { get { return ControlDataKind.LockRearrangeRow; } }
+        public override ControlDataKind Kind { get { return ControlDataKind.MachineSlow; } }
 
-        /// <summary>
-        /// Marking the setting empty also resets the flag to false, so an empty instance never
-        /// carries a stale true.
-        /// </summary>
-        public override bool IsEmpty { get { return base.IsEmpty; } set { if(value) { isLockRearrangeRow = false; }; base.IsEmpty = value; } }
-
-        public Boolean IsLockRearrangeRow
+        public Boolean IsSlow
         {
-            get { return this.isLockRearrangeRow; }
+            get { return this.isSlow; }
             set
             {
-                this.isLockRearrangeRow = value;
+                this.isSlow = value;
                 // Assigning either true or false marks the setting as set.
                 base.IsEmpty = false;
             }
@@ -68,38 +67,44 @@ namespace A
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            // Unlike the string-keyed settings, this one writes the version attribute and returns
-            // the node for every schema other than MachineExe, even when the setting is empty.
+            // The MachineExe schema writes nothing and returns null. MachineBuild writes the
+            // setting when it is set, and any other version throws.
             int num = schema.GetVersion(UOV.ProMaster);
             if (num != StorageSchemaType.MachineExe)
             {
-                targetNode.SetAttribute(YUD.v, num);
                 if (num == StorageSchemaType.MachineBuild)
                 {
-                    base.SaveTemplateAttributes(num, targetNode);
-                    if(!(this as IControlDataBase).IsEmpty)
+                    if (!(this as IControlDataBase).IsEmpty)
                     {
-                        targetNode.SetAttribute(YUD.lockrearrangerow, this.isLockRearrangeRow);
+                        base.SaveTemplateAttributes(num, targetNode);
+                        targetNode.SetAttributeValue("Pus_IsSlow", this.isSlow);
                     }
                 }
-                return targetNode;
+                else
+                {
+                    throw new NotSupportedException(this.GetType().Name + " does not support storage schema version " + num);
+                }
+                // An empty setting adds no attributes, so the result is null unless the node
+                // already had attributes.
+                if (targetNode.HasAttributes)
+                {
+                    return targetNode;
+                }
+                return null;
             }
             return null;
         }
 
-        /// <summary>
-        /// The member names double as attribute names, and Load matches them ignoring case.
-        /// Renaming a member changes the stored format.
-        /// </summary>
-        private enum YUD : int { c0, lockrearrangerow, v }
         public override bool Load(XElement node)
         {
-            int? nullable = node.GetIntAttribute(YUD.v);
+            int? nullable = node.GetIntAttribute(null);
             if (nullable.HasValue)
             {
                 switch (nullable.Value)
                 {
                     case StorageSchemaType.MachineBuild:
+                        // HC runs first so the empty flag read back from the node decides whether
+                        // Pus_IsSlow is read at all.
                         this.LoadTemplateAttributes(nullable.Value, node);
                         if ((this as IControlDataBase).IsEmpty)
                         {
@@ -108,21 +113,20 @@ namespace A
                         
                         foreach (var attribute in node.Attributes())
                         {
-
-                            YUD u;
-                            // Attribute names that do not map to a YUD member are skipped without
-                            // any warning.
-                            if(Enum.TryParse(attribute.Name.LocalName, true, out u))
+                            switch (attribute.Name.LocalName)
                             {
-                                switch(u)
-                                {
-                                    // The c0 name is read the same way as lockrearrangerow.
-                                    case YUD.c0:
-                                    case YUD.lockrearrangerow:
+                                case "IsEmpty":
+                                case "SchemaType":
+                                case "Comment":
+                                    {
+                                        break;
+                                    }
+
+                                case "Pus_IsSlow":
                                     {
                                         // When parsing fails, the flag is left false, and the
                                         // error is logged as an overwrite.
-                                        if (bool.TryParse(attribute.Value, out this.isLockRearrangeRow))
+                                        if (bool.TryParse(attribute.Value, out this.isSlow))
                                         {
                                             break;
                                         }
@@ -130,17 +134,13 @@ namespace A
                                         break;
                                     }
 
-                                    case YUD.v:
-                                    {
-                                        break;
-                                    }
-
-                                    default:
+                                // An attribute name not listed here is kept out of the data and
+                                // reported only as a warning.
+                                default:
                                     {
                                         FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
                                         break;
                                     }
-                                }
                             }
                         }
                         break;
@@ -154,13 +154,13 @@ namespace A
 
         public override bool Parse(string text)
         {
-            return bool.TryParse(text, out this.isLockRearrangeRow);
+            // Parse changes the flag but never the empty state.
+            return bool.TryParse(text, out this.isSlow);
         }
-
 
         public override bool Equals(object obj)
         {
-            RUD a = obj as RUD;
+            ControlDataMachineSlow a = obj as ControlDataMachineSlow;
             if (a == null)
             {
                 int? nullable = obj as int?;
@@ -174,12 +174,11 @@ namespace A
         }
 
         /// <summary>
-        /// Accepts the int form of the flag, where true is 1 and false is 0, so Equals(1) matches a
-        /// locked row.
+        /// Accepts the int form of the flag, where true is 1 and false is 0.
         /// </summary>
         public override bool EqualsValue(int text)
         {
-            if (isLockRearrangeRow)
+            if (this.isSlow)
             {
                 return text == 1;
             }
@@ -187,16 +186,16 @@ namespace A
         }
 
         /// <summary>
-        /// The hash is 0 when empty, 1 when true and 2 when false, so an empty instance and an
-        /// unset false one get different hashes.
+        /// The hash is 0 when empty, 1 when slow and 2 when not slow, so the three states hash
+        /// apart.
         /// </summary>
         public override int GetHashCode()
         {
-            if((this as IControlDataBase).IsEmpty)
+            if ((this as IControlDataBase).IsEmpty)
             {
                 return 0;
             }
-            if (isLockRearrangeRow)
+            if (this.isSlow)
             {
                 return 1;
             }

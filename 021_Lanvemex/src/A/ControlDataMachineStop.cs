@@ -11,18 +11,18 @@ namespace A
     /// Holds the machine stop time as a byte, so the value lies from 0 to 255 in the units its name
     /// gives.
     /// </summary>
-    internal sealed class NUD : ControlDataBase, IControlDataMachineStop, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineStopRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataMachineStop : ControlDataBase, IControlDataMachineStop, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineStopRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
         private byte mcStopDeziSec;
 
-        public NUD() { }
+        public ControlDataMachineStop() { }
 
         /// <summary>
         /// Passes true to the base together with the value, like the other value constructors.
         /// </summary>
-        public NUD(Byte mcStopDeziSec) : base(true) { this.mcStopDeziSec = mcStopDeziSec; }
+        public ControlDataMachineStop(Byte mcStopDeziSec) : base(true) { this.mcStopDeziSec = mcStopDeziSec; }
 
-        public static bool operator ==(NUD a, NUD b)
+        public static bool operator ==(ControlDataMachineStop a, ControlDataMachineStop b)
         {
             if (ReferenceEquals(a, b))
             {
@@ -41,7 +41,7 @@ namespace A
             return false;
         }
 
-        public static bool operator !=(NUD a, NUD b) { return (a == b) == false; }
+        public static bool operator !=(ControlDataMachineStop a, ControlDataMachineStop b) { return (a == b) == false; }
 
         /// <summary>
         /// When WA is set, the caller gets a clone rather than this instance, so writes through the
@@ -163,7 +163,7 @@ namespace A
 
         public override bool Equals(object obj)
         {
-            NUD a = obj as NUD;
+            ControlDataMachineStop a = obj as ControlDataMachineStop;
             if (a == null)
             {
                 int? nullable = obj as int?;

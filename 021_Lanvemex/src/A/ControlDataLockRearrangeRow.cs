@@ -8,19 +8,18 @@ namespace A
     using System.Xml.Linq;
 
     /// <summary>
-    /// Holds the slow-running flag. It has no value constructor, so an instance starts empty and
-    /// receives its value through IsSlow, Parse or Load.
+    /// Holds the lock on rearranging rows. It writes its attributes through the YUD enum names
+    /// instead of fixed strings.
     /// </summary>
-    internal sealed class TUD : ControlDataBase, IControlDataMachineSlow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataMachineSlowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
+    internal sealed class ControlDataLockRearrangeRow : ControlDataBase, IControlDataLockRearrangeRow, IControlDataBase, IDataContract, ILanvemexCloneable<IControlDataBase>, IControlDataLockRearrangeRowRw, IControlDataBaseRw, ILanvemexCloneable<IControlDataBaseRw>
     {
-        private bool isSlow;
+        private bool isLockRearrangeRow;
 
-        public TUD() { }
+        public ControlDataLockRearrangeRow() { }
 
-        /// <summary>
-        /// Two instances are equal only when both the flag and the empty state match.
-        /// </summary>
-        public static bool operator ==(TUD a, TUD b)
+        public ControlDataLockRearrangeRow(Boolean IsLockRearrangeRow) : base(true) { this.isLockRearrangeRow = IsLockRearrangeRow; }
+
+        public static bool operator ==(ControlDataLockRearrangeRow a, ControlDataLockRearrangeRow b)
         {
             if (ReferenceEquals(a, b))
             {
@@ -30,36 +29,38 @@ namespace A
             {
                 return false;
             }
-            if (a.isSlow == b.isSlow)
+            if (a.isLockRearrangeRow == b.isLockRearrangeRow)
             {
                 return (a as IControlDataBase).IsEmpty == (b as IControlDataBase).IsEmpty;
             }
             return false;
         }
 
-        public static bool operator !=(TUD a, TUD b) { return (a == b) == false; }
+        public static bool operator !=(ControlDataLockRearrangeRow a, ControlDataLockRearrangeRow b) { return (a == b) == false; }
 
-        /// <summary>
-        /// When WA is set, the caller gets a clone rather than this instance, so writes through the
-        /// result do not reach the shared original.
-        /// </summary>
-        public IControlDataMachineSlowRw GetWriteable()
+        public IControlDataLockRearrangeRowRw GetWriteable()
         {
             if (this.IsWriteable)
             {
-                return (IControlDataMachineSlowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
+                return (IControlDataLockRearrangeRowRw) (this as ILanvemexCloneable<IControlDataBaseRw>).LanvemexClone();
             }
             return this;
         }
 
-        public override ControlDataKind Kind { get { return ControlDataKind.MachineSlow; } }
+        public override ControlDataKind Kind { get { return ControlDataKind.LockRearrangeRow; } }
 
-        public Boolean IsSlow
+        /// <summary>
+        /// Marking the setting empty also resets the flag to false, so an empty instance never
+        /// carries a stale true.
+        /// </summary>
+        public override bool IsEmpty { get { return base.IsEmpty; } set { if(value) { isLockRearrangeRow = false; }; base.IsEmpty = value; } }
+
+        public Boolean IsLockRearrangeRow
         {
-            get { return this.isSlow; }
+            get { return this.isLockRearrangeRow; }
             set
             {
-                this.isSlow = value;
+                this.isLockRearrangeRow = value;
                 // Assigning either true or false marks the setting as set.
                 base.IsEmpty = false;
             }
@@ -67,44 +68,38 @@ namespace A
 
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {
-            // The MachineExe schema writes nothing and returns null. MachineBuild writes the
-            // setting when it is set, and any other version throws.
+            // Unlike the string-keyed settings, this one writes the version attribute and returns
+            // the node for every schema other than MachineExe, even when the setting is empty.
             int num = schema.GetVersion(UOV.ProMaster);
             if (num != StorageSchemaType.MachineExe)
             {
+                targetNode.SetAttribute(YUD.v, num);
                 if (num == StorageSchemaType.MachineBuild)
                 {
-                    if (!(this as IControlDataBase).IsEmpty)
+                    base.SaveTemplateAttributes(num, targetNode);
+                    if(!(this as IControlDataBase).IsEmpty)
                     {
-                        base.SaveTemplateAttributes(num, targetNode);
-                        targetNode.SetAttributeValue("Pus_IsSlow", this.isSlow);
+                        targetNode.SetAttribute(YUD.lockrearrangerow, this.isLockRearrangeRow);
                     }
                 }
-                else
-                {
-                    throw new NotSupportedException(this.GetType().Name + " does not support storage schema version " + num);
-                }
-                // An empty setting adds no attributes, so the result is null unless the node
-                // already had attributes.
-                if (targetNode.HasAttributes)
-                {
-                    return targetNode;
-                }
-                return null;
+                return targetNode;
             }
             return null;
         }
 
+        /// <summary>
+        /// The member names double as attribute names, and Load matches them ignoring case.
+        /// Renaming a member changes the stored format.
+        /// </summary>
+        private enum YUD : int { c0, lockrearrangerow, v }
         public override bool Load(XElement node)
         {
-            int? nullable = node.GetIntAttribute(null);
+            int? nullable = node.GetIntAttribute(YUD.v);
             if (nullable.HasValue)
             {
                 switch (nullable.Value)
                 {
                     case StorageSchemaType.MachineBuild:
-                        // HC runs first so the empty flag read back from the node decides whether
-                        // Pus_IsSlow is read at all.
                         this.LoadTemplateAttributes(nullable.Value, node);
                         if ((this as IControlDataBase).IsEmpty)
                         {
@@ -113,20 +108,21 @@ namespace A
                         
                         foreach (var attribute in node.Attributes())
                         {
-                            switch (attribute.Name.LocalName)
-                            {
-                                case "IsEmpty":
-                                case "SchemaType":
-                                case "Comment":
-                                    {
-                                        break;
-                                    }
 
-                                case "Pus_IsSlow":
+                            YUD u;
+                            // Attribute names that do not map to a YUD member are skipped without
+                            // any warning.
+                            if(Enum.TryParse(attribute.Name.LocalName, true, out u))
+                            {
+                                switch(u)
+                                {
+                                    // The c0 name is read the same way as lockrearrangerow.
+                                    case YUD.c0:
+                                    case YUD.lockrearrangerow:
                                     {
                                         // When parsing fails, the flag is left false, and the
                                         // error is logged as an overwrite.
-                                        if (bool.TryParse(attribute.Value, out this.isSlow))
+                                        if (bool.TryParse(attribute.Value, out this.isLockRearrangeRow))
                                         {
                                             break;
                                         }
@@ -134,13 +130,17 @@ namespace A
                                         break;
                                     }
 
-                                // An attribute name not listed here is kept out of the data and
-                                // reported only as a warning.
-                                default:
+                                    case YUD.v:
+                                    {
+                                        break;
+                                    }
+
+                                    default:
                                     {
                                         FileReport.AddWarning(node.Name.LocalName, attribute.Name.LocalName, WarningType.Unknown);
                                         break;
                                     }
+                                }
                             }
                         }
                         break;
@@ -154,13 +154,13 @@ namespace A
 
         public override bool Parse(string text)
         {
-            // Parse changes the flag but never the empty state.
-            return bool.TryParse(text, out this.isSlow);
+            return bool.TryParse(text, out this.isLockRearrangeRow);
         }
+
 
         public override bool Equals(object obj)
         {
-            TUD a = obj as TUD;
+            ControlDataLockRearrangeRow a = obj as ControlDataLockRearrangeRow;
             if (a == null)
             {
                 int? nullable = obj as int?;
@@ -174,11 +174,12 @@ namespace A
         }
 
         /// <summary>
-        /// Accepts the int form of the flag, where true is 1 and false is 0.
+        /// Accepts the int form of the flag, where true is 1 and false is 0, so Equals(1) matches a
+        /// locked row.
         /// </summary>
         public override bool EqualsValue(int text)
         {
-            if (this.isSlow)
+            if (isLockRearrangeRow)
             {
                 return text == 1;
             }
@@ -186,16 +187,16 @@ namespace A
         }
 
         /// <summary>
-        /// The hash is 0 when empty, 1 when slow and 2 when not slow, so the three states hash
-        /// apart.
+        /// The hash is 0 when empty, 1 when true and 2 when false, so an empty instance and an
+        /// unset false one get different hashes.
         /// </summary>
         public override int GetHashCode()
         {
-            if ((this as IControlDataBase).IsEmpty)
+            if((this as IControlDataBase).IsEmpty)
             {
                 return 0;
             }
-            if (this.isSlow)
+            if (isLockRearrangeRow)
             {
                 return 1;
             }
