@@ -7,11 +7,11 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ASG.J(mark) is mark.SubIndex: a row range mark is a sub item when this
-	/// is above 0 (A/BJD.cs, IsSubItem), as the shape line is with its sub index.
+	/// is above 0 (A/TableItemRefRowRangeMark.cs, IsSubItem), as the shape line is with its sub index.
 	/// </summary>
 	internal static class ASG
 	{
-		public static ushort J(BJD mark)
+		public static ushort J(TableItemRefRowRangeMark mark)
 		{
 			return mark.SubIndex;
 		}

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BXQ.J(dataTaskRef) is dataTaskRef.OldValue, the value that undo puts
-	/// back: the fabric piece item's Process (A/ODD.cs) takes it when the process type is 0 (Undo), its
+	/// back: the fabric piece item's Process (A/TableItemRefFabricPiece.cs) takes it when the process type is 0 (Undo), its
 	/// partner WNQ.J the new value on redo, as JNQ/YNQ do for a key.
 	/// </summary>
 	internal static class BXQ

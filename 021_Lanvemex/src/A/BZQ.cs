@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BZQ.WH(source, target) is source.CopyTo(target): the fabric piece
-	/// item's UC (A/ODD.cs) copies its start data into the target's own instance, as BPG.J does its
+	/// item's UC (A/TableItemRefFabricPiece.cs) copies its start data into the target's own instance, as BPG.J does its
 	/// protection rows.
 	/// </summary>
 	internal static class BZQ

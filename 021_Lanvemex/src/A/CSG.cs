@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CSG.J(key) is key.IsDirectRowRangeMarkValue(): the row range mark
-	/// (A/BJD.cs) is a fixed value, and a start element value, where its key is a direct value
+	/// (A/TableItemRefRowRangeMark.cs) is a fixed value, and a start element value, where its key is a direct value
 	/// (RowRangeMarkTableKeyExtension: raw keys of 300 and above).
 	/// </summary>
 	internal static class CSG

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EAG.J(item, value) and EAG.WH(item, value) are
-	/// item.StitchDensityPatternKey = value: the fabric piece item (A/ODD.cs) copies its
+	/// item.StitchDensityPatternKey = value: the fabric piece item (A/TableItemRefFabricPiece.cs) copies its
 	/// StitchDensityPatternKey into the target through them in UC and puts the recorded value back through
 	/// them in Process, as its comments say ("copies every stored field into the target through its
 	/// setters").

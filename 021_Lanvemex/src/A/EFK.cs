@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EFK.J() is DataColor.Empty, the colour an item starts with: the shape
-	/// line, row range mark and ODD items replace it with one derived from their key while it is still that
+	/// line, row range mark and TableItemRefFabricPiece items replace it with one derived from their key while it is still that
 	/// value.
 	/// </summary>
 	internal static class EFK

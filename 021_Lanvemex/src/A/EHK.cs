@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EHK.J(protectionRows, element) is protectionRows.Load(element): the
-	/// fabric piece item's Load (A/ODD.cs) hands the child element its Save wrote with XHK.J to its
+	/// fabric piece item's Load (A/TableItemRefFabricPiece.cs) hands the child element its Save wrote with XHK.J to its
 	/// protection rows and stops when that load fails.
 	/// </summary>
 	internal static class EHK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FAG.J(item, value) and FAG.WH(item, value) are item.YarnPatternKey =
-	/// value: the fabric piece item (A/ODD.cs) copies its YarnPatternKey into the target through them in UC
+	/// value: the fabric piece item (A/TableItemRefFabricPiece.cs) copies its YarnPatternKey into the target through them in UC
 	/// and puts the recorded value back through them in Process, as its comments say ("copies every stored
 	/// field into the target through its setters").
 	/// </summary>

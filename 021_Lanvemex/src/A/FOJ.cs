@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FOJ.J(typeof(X).TypeHandle) is typeof(X). The readable copies
-	/// of the same code show it: the property-changed hooks of AJD, TableItemRefTakeDownAuxiliary
-	/// and SintralPrintTableItemRef write Enum.Parse(typeof(X), ...) where QAD, JDD and UYD write
+	/// of the same code show it: the property-changed hooks of TableItemRefKnittingRange, TableItemRefTakeDownAuxiliary
+	/// and SintralPrintTableItemRef write Enum.Parse(typeof(X), ...) where QAD, TableItemRefYarnMeasureWheel and UYD write
 	/// CCI.J(FOJ.J(typeof(X).TypeHandle), ...).
 	/// </summary>
 	internal static class FOJ

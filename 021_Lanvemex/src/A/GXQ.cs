@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GXQ.J(dataTaskRef) is dataTaskRef.NewValue, the value that redo puts
-	/// back, beside KXQ.J's old value for undo (the table items' Process, JDD and ODD).
+	/// back, beside KXQ.J's old value for undo (the table items' Process, TableItemRefYarnMeasureWheel and TableItemRefFabricPiece).
 	/// </summary>
 	internal static class GXQ
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IAG.J(item, value) and IAG.WH(item, value) are item.ItemColor = value:
-	/// the fabric piece item (A/ODD.cs) copies its ItemColor into the target through them in UC and puts
+	/// the fabric piece item (A/TableItemRefFabricPiece.cs) copies its ItemColor into the target through them in UC and puts
 	/// the recorded value back through them in Process, as its comments say ("copies every stored field
 	/// into the target through its setters").
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IBK.J(property) is new EventArgs&lt;TableItemRefYarnMeasureWheelProperties&gt;(property),
-	/// the arguments of the yarn measuring wheel item's change event (JDD.KC).
+	/// the arguments of the yarn measuring wheel item's change event (TableItemRefYarnMeasureWheel.KC).
 	/// </summary>
 	internal static class IBK
 	{

@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JCT.J(ref id) is id.IsEmpty: the saves of the fabric piece item
-	/// (A/ODD.cs) and the XMD data write an id only where JCT.J is false, as the range attribute item
-	/// (A/DDD.cs) writes its fill element only where !fillElement.IsEmpty.
+	/// (A/TableItemRefFabricPiece.cs) and the XMD data write an id only where JCT.J is false, as the range attribute item
+	/// (A/TableItemRefRangeAttribute.cs) writes its fill element only where !fillElement.IsEmpty.
 	/// </summary>
 	internal static class JCT
 	{

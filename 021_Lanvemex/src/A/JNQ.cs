@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JNQ.J(dataTaskRef) is dataTaskRef.OldValue, the value that undo puts
-	/// back: the data items' Process take it on undo (JDD: "processType == Undo ? JNQ.J : YNQ.J"), its partner
+	/// back: the data items' Process take it on undo (TableItemRefYarnMeasureWheel: "processType == Undo ? JNQ.J : YNQ.J"), its partner
 	/// YNQ.J the new value on redo.
 	/// </summary>
 	internal static class JNQ

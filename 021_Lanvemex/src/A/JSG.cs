@@ -7,11 +7,11 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JSG.J(mark) is mark.IsSubItem: a row range mark is an item of a group
-	/// when it is a sub item of its main mark (A/BJD.cs, IsGroupItemValue).
+	/// when it is a sub item of its main mark (A/TableItemRefRowRangeMark.cs, IsGroupItemValue).
 	/// </summary>
 	internal static class JSG
 	{
-		public static bool J(BJD mark)
+		public static bool J(TableItemRefRowRangeMark mark)
 		{
 			return mark.IsSubItem;
 		}

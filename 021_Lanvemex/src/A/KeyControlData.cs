@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// The knitting element that a range attribute of an old file names by its key: the range attribute
-	/// item's legacy load (A/DDD.cs) creates it with that key as the control data of kind KnittingElement.
+	/// item's legacy load (A/TableItemRefRangeAttribute.cs) creates it with that key as the control data of kind KnittingElement.
 	/// It keeps the key as set and otherwise what a control data of no known value keeps.
 	/// </summary>
 	internal sealed class KnittingElementKeyControlData : KindOnlyControlData

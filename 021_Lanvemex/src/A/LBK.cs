@@ -4,17 +4,17 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LBK.J(item, value) and LBK.WH(item, value) are item.YarnCarrierKey = value on the
-	/// yarn measuring wheel item (JDD): its copy writes the target through it, its Process and Load put
+	/// yarn measuring wheel item (TableItemRefYarnMeasureWheel): its copy writes the target through it, its Process and Load put
 	/// a value back through its own setter.
 	/// </summary>
 	internal static class LBK
 	{
-		public static void J(JDD item, Key16 value)
+		public static void J(TableItemRefYarnMeasureWheel item, Key16 value)
 		{
 			item.YarnCarrierKey = value;
 		}
 
-		public static void WH(JDD item, Key16 value)
+		public static void WH(TableItemRefYarnMeasureWheel item, Key16 value)
 		{
 			item.YarnCarrierKey = value;
 		}

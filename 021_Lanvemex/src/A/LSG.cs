@@ -7,11 +7,11 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LSG.J(mark) is mark.MainIndex: the row range mark's legacy load
-	/// (A/BJD.cs) maps the index of the key it just read onto a mark type.
+	/// (A/TableItemRefRowRangeMark.cs) maps the index of the key it just read onto a mark type.
 	/// </summary>
 	internal static class LSG
 	{
-		public static ushort J(BJD mark)
+		public static ushort J(TableItemRefRowRangeMark mark)
 		{
 			return mark.MainIndex;
 		}

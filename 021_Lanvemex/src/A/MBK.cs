@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MBK.J(ref property) is property.HasValue: JDD.Process replays a task
+	/// Call proxy of the obfuscator: MBK.J(ref property) is property.HasValue: TableItemRefYarnMeasureWheel.Process replays a task
 	/// only for its own properties.
 	/// </summary>
 	internal static class MBK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MDK.J(dataTaskRef) is dataTaskRef.NewValue, the value that redo puts
-	/// back, beside QDK.J's old value for undo (the table items' Process, JDD and ODD).
+	/// back, beside QDK.J's old value for undo (the table items' Process, TableItemRefYarnMeasureWheel and TableItemRefFabricPiece).
 	/// </summary>
 	internal static class MDK
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MZQ.J(item, tag, type, isFatal) is FileReport.AddError(item, tag,
-	/// type, isFatal) with an enum tag: YXD and ODD report an attribute that fails to parse by its
+	/// type, isFatal) with an enum tag: YXD and TableItemRefFabricPiece report an attribute that fails to parse by its
 	/// key, as TCY reports one by its name.
 	/// </summary>
 	internal static class MZQ

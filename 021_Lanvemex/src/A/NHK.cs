@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NHK.J(startData, schema, node) is startData.Save(schema, node): the
-	/// fabric piece item's Save (A/ODD.cs) adds the node it returns as a child, which its Load reads back
+	/// fabric piece item's Save (A/TableItemRefFabricPiece.cs) adds the node it returns as a child, which its Load reads back
 	/// with FHK.J.
 	/// </summary>
 	internal static class NHK

@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PSG.J(key) is key.GetRowRangeMarkMainNumber(), the row range mark's
-	/// MainIndex (A/BJD.cs), beside its SubIndex split out of the same key with WDK.J.
+	/// MainIndex (A/TableItemRefRowRangeMark.cs), beside its SubIndex split out of the same key with WDK.J.
 	/// </summary>
 	internal static class PSG
 	{

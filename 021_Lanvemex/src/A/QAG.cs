@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QAG.J(property) is new
-	/// EventArgs<TableItemRefFabricPieceProperties>(property): the fabric piece item (A/ODD.cs) raises its
+	/// EventArgs<TableItemRefFabricPieceProperties>(property): the fabric piece item (A/TableItemRefFabricPiece.cs) raises its
 	/// TableItemChanged event, an EventHandler<EventArgs<TableItemRefFabricPieceProperties>>, with it.
 	/// </summary>
 	internal static class QAG

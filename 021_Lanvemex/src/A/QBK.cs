@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QBK.J(ref property) is property.GetValueOrDefault(), the property
-	/// that JDD.Process replays once MBK.J found it.
+	/// that TableItemRefYarnMeasureWheel.Process replays once MBK.J found it.
 	/// </summary>
 	internal static class QBK
 	{

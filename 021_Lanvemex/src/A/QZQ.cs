@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QZQ.J(item, tag, type) is FileReport.AddWarning(item, tag, type) with
-	/// the tag as an enum: the fabric piece item's Load (A/ODD.cs) reports a name it doesn't know with it,
+	/// the tag as an enum: the fabric piece item's Load (A/TableItemRefFabricPiece.cs) reports a name it doesn't know with it,
 	/// as EZQ.J does with a tag given by its name.
 	/// </summary>
 	internal static class QZQ

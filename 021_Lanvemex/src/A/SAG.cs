@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SAG.J(item, value) and SAG.WH(item, value) are item.FillElementId =
-	/// value: the fabric piece item (A/ODD.cs) copies its FillElementId into the target through them in UC
+	/// value: the fabric piece item (A/TableItemRefFabricPiece.cs) copies its FillElementId into the target through them in UC
 	/// and puts the recorded value back through them in Process, as its comments say ("copies every stored
 	/// field into the target through its setters").
 	/// </summary>

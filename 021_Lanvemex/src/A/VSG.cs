@@ -7,11 +7,11 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VSG.J(mark) is !mark.IsSubItem: a fixed row range mark heads its group
-	/// when it is not a sub item (A/BJD.cs, IsGroupHeadValue).
+	/// when it is not a sub item (A/TableItemRefRowRangeMark.cs, IsGroupHeadValue).
 	/// </summary>
 	internal static class VSG
 	{
-		public static bool J(BJD mark)
+		public static bool J(TableItemRefRowRangeMark mark)
 		{
 			return !mark.IsSubItem;
 		}

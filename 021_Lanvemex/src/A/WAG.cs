@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WAG.J(item, value) and WAG.WH(item, value) are
-	/// item.VerticalReferenceGradingPointKey = value: the fabric piece item (A/ODD.cs) copies its
+	/// item.VerticalReferenceGradingPointKey = value: the fabric piece item (A/TableItemRefFabricPiece.cs) copies its
 	/// VerticalReferenceGradingPointKey into the target through them in UC and puts the recorded value back
 	/// through them in Process, as its comments say ("copies every stored field into the target through its
 	/// setters").

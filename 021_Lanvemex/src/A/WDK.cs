@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WDK.J(key, out main, out sub) is
-	/// key.GetRowRangeMarkMainAndSubNumber(out main, out sub): the row range mark's SubIndex (A/BJD.cs)
+	/// key.GetRowRangeMarkMainAndSubNumber(out main, out sub): the row range mark's SubIndex (A/TableItemRefRowRangeMark.cs)
 	/// splits its key into the main and sub numbers and keeps the sub number.
 	/// </summary>
 	internal static class WDK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WNQ.J(dataTaskRef) is dataTaskRef.NewValue, the value that redo puts
-	/// back: the fabric piece item's Process (A/ODD.cs) takes it when the process type is not 0 (Undo), its
+	/// back: the fabric piece item's Process (A/TableItemRefFabricPiece.cs) takes it when the process type is not 0 (Undo), its
 	/// partner BXQ.J the old value, as YNQ/JNQ do for a key.
 	/// </summary>
 	internal static class WNQ

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XHK.J(protectionRows, schema, node) is protectionRows.Save(schema,
-	/// node): the fabric piece item's Save (A/ODD.cs) adds the node it returns as a child, which its Load
+	/// node): the fabric piece item's Save (A/TableItemRefFabricPiece.cs) adds the node it returns as a child, which its Load
 	/// reads back with EHK.J.
 	/// </summary>
 	internal static class XHK

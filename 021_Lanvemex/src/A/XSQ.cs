@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XSQ.J(dataTaskRef) is dataTaskRef.OldValue, the value that undo puts
-	/// back: the data items' Process take it on undo (JDD: "processType == Undo ? XSQ.J : NSQ.J"), its partner
+	/// back: the data items' Process take it on undo (TableItemRefYarnMeasureWheel: "processType == Undo ? XSQ.J : NSQ.J"), its partner
 	/// NSQ.J the new value on redo.
 	/// </summary>
 	internal static class XSQ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YAG.J(item, value) and YAG.WH(item, value) are
-	/// item.IsShapeWithSeparation = value: the fabric piece item (A/ODD.cs) copies its
+	/// item.IsShapeWithSeparation = value: the fabric piece item (A/TableItemRefFabricPiece.cs) copies its
 	/// IsShapeWithSeparation into the target through them in UC and puts the recorded value back through
 	/// them in Process, as its comments say ("copies every stored field into the target through its
 	/// setters").

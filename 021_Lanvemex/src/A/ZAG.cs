@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZAG.J(item, value) and ZAG.WH(item, value) are
-	/// item.StitchDensityStartKey = value: the fabric piece item (A/ODD.cs) copies its
+	/// item.StitchDensityStartKey = value: the fabric piece item (A/TableItemRefFabricPiece.cs) copies its
 	/// StitchDensityStartKey into the target through them in UC and puts the recorded value back through
 	/// them in Process, as its comments say ("copies every stored field into the target through its
 	/// setters").

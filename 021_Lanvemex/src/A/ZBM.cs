@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: ZBM.WH(protectionRows, id) is
 	/// protectionRows.WithoutCombKnittingElementOrNeedleAction = id: the second of the two fill ids of an
-	/// old file that the fabric piece item's load (A/ODD.cs) hands to its protection rows, beside EBM.WH's
+	/// old file that the fabric piece item's load (A/TableItemRefFabricPiece.cs) hands to its protection rows, beside EBM.WH's
 	/// first one.
 	/// </summary>
 	internal static class ZBM

@@ -34,7 +34,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefFormula CreateItem()
 		{
-			return new CJD(null);
+			return new TableItemRefFormula(null);
 		}
 
 		#endregion

@@ -34,7 +34,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefGradingPoint CreateItem()
 		{
-			return new EJD(null);
+			return new TableItemRefGradingPoint(null);
 		}
 
 		#endregion

@@ -39,7 +39,7 @@ namespace FormulaBrowser.DataClasses
 		/// <returns>Returns the new item in the table.</returns>
 		public override ITableItemRefKnittingRange CreateItem()
 		{
-			return new AJD(null);
+			return new TableItemRefKnittingRange(null);
 		}
 
 		#endregion

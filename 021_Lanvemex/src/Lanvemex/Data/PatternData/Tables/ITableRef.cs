@@ -449,7 +449,7 @@ namespace Lanvemex.Data.PatternData.Tables
 
 		public override ITableItemRefFabricPiece CreateItem()
 		{
-			return new ODD(null);
+			return new TableItemRefFabricPiece(null);
 		}
 
 		public override TableKind Kind
@@ -488,7 +488,7 @@ namespace Lanvemex.Data.PatternData.Tables
 
 		public override ITableItemRefYarnMeasureWheel CreateItem()
 		{
-			return new JDD(null);
+			return new TableItemRefYarnMeasureWheel(null);
 		}
 
 		public override TableKind Kind

@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRangeAttribute CreateItem()
         {
-            return new DDD(null);
+            return new TableItemRefRangeAttribute(null);
         }
 
         /// <summary>

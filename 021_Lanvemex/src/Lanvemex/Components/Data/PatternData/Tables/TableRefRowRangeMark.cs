@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRowRangeMark CreateItem()
         {
-            return new BJD(null);
+            return new TableItemRefRowRangeMark(null);
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace A
     /// A table entry whose value is a formula. It holds the formula text, its user-formatted form
     /// and the measurements or formulas it uses.
     /// </summary>
-    internal sealed class CJD : Lanvemex.Components.TableItemRefMeasurementOrFormulaBase, ITableItemRefFormula, ITableItemRefMeasurementOrFormulaBase, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
+    internal sealed class TableItemRefFormula : Lanvemex.Components.TableItemRefMeasurementOrFormulaBase, ITableItemRefFormula, ITableItemRefMeasurementOrFormulaBase, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
         private string formulaExpression = string.Empty;
         private string userFormatFormulaExpression = string.Empty;
@@ -117,13 +117,13 @@ namespace A
         /// The argument is the owning TableRefCollectionBase. It may be null, as QC shows, in which case the setters
         /// skip the owner notification.
         /// </summary>
-        public CJD(TableRefCollectionBase a)
+        public TableItemRefFormula(TableRefCollectionBase a)
             : base(a)
         {
             this.tableItemChanged = new WeakEvent();
         }
 
-        public void UC(CJD a, bool b = false)
+        public void UC(TableItemRefFormula a, bool b = false)
         {
             base.UC(a, b);
             a.formulaExpression = this.formulaExpression;
@@ -138,11 +138,11 @@ namespace A
         }
 
         /// <summary>
-        /// The item must be a CJD, or the cast throws an InvalidCastException.
+        /// The item must be a TableItemRefFormula, or the cast throws an InvalidCastException.
         /// </summary>
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
-            this.UC((CJD) item, withKey);
+            this.UC((TableItemRefFormula) item, withKey);
         }
 
         protected override void KC(TableItemRefMeasurementOrFormulaBaseProperties a)
@@ -169,7 +169,7 @@ namespace A
         /// </summary>
         public override ITableItemRefBase QC()
         {
-            CJD a = new CJD(null);
+            TableItemRefFormula a = new TableItemRefFormula(null);
             this.UC(a, false);
             return a;
         }

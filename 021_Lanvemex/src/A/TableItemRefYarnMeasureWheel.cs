@@ -16,14 +16,14 @@ namespace A
     /// description; each change is passed to ZA, announced through TableItemChanged and can be
     /// replayed by Process.
     /// </summary>
-    internal sealed class JDD : FJD, ITableItemRefYarnMeasureWheel, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
+    internal sealed class TableItemRefYarnMeasureWheel : FJD, ITableItemRefYarnMeasureWheel, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
         private Key16 yarnCarrierKey;
         private short correction;
         private readonly WeakEvent tableItemChanged = new WeakEvent(HUJ.J(195149));
         private string description = string.Empty;
 
-        public JDD(TableRefCollectionBase owner) : base(owner)
+        public TableItemRefYarnMeasureWheel(TableRefCollectionBase owner) : base(owner)
         {
         }
 
@@ -32,7 +32,7 @@ namespace A
         /// </summary>
         public override ITableItemRefBase QC()
         {
-            JDD clone = new JDD(null);
+            TableItemRefYarnMeasureWheel clone = new TableItemRefYarnMeasureWheel(null);
             UC(clone, CUJ.J(355320) != 0);
             return clone;
         }
@@ -137,14 +137,14 @@ namespace A
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
-            UC((JDD)(object)item, withKey);
+            UC((TableItemRefYarnMeasureWheel)(object)item, withKey);
         }
 
         /// <summary>
         /// Copies the base fields first, then this entry's own fields; withKey is passed on to the
         /// base copy.
         /// </summary>
-        public void UC(JDD target, bool withKey = false)
+        public void UC(TableItemRefYarnMeasureWheel target, bool withKey = false)
         {
             base.CopyBaseTo(target, withKey);
             LBK.J(target, yarnCarrierKey);

@@ -15,7 +15,7 @@ namespace A
     using System.Xml.Serialization;
     using Lanvemex.Vision;
 
-    internal sealed class DDD : FJD, ITableItemRefRangeAttribute, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
+    internal sealed class TableItemRefRangeAttribute : FJD, ITableItemRefRangeAttribute, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable
     {
         private readonly WeakEvent tableItemChanged = new WeakEvent();
         private TargetRowKind targetRowKind;
@@ -32,13 +32,13 @@ namespace A
         private ushort firstSpecificRow = 1;
         private ushort lastSpecificRow = (ushort) 0xffff;
 
-        public DDD(TableRefCollectionBase a) : base(a)
+        public TableItemRefRangeAttribute(TableRefCollectionBase a) : base(a)
         {
         }
 
         public override ITableItemRefBase QC()
         {
-            DDD item = new DDD(null);
+            TableItemRefRangeAttribute item = new TableItemRefRangeAttribute(null);
             this.UC(item);
             return item;
         }
@@ -279,10 +279,10 @@ namespace A
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
-            this.UC((DDD) item, withKey);
+            this.UC((TableItemRefRangeAttribute) item, withKey);
         }
 
-        public void UC(DDD a, bool b = false)
+        public void UC(TableItemRefRangeAttribute a, bool b = false)
         {
             base.CopyBaseTo(a, b);
             a.ItemColor = this.itemColor;

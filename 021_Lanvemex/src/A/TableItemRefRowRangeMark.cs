@@ -13,9 +13,9 @@ namespace A
     /// Row-range mark of a table; exposes type, colour, description and whether it may stay empty,
     /// and records each change for undo and redo.
     /// </summary>
-    internal sealed class BJD : FJD, ITableItemRefRowRangeMark
+    internal sealed class TableItemRefRowRangeMark : FJD, ITableItemRefRowRangeMark
     {
-		public BJD(TableRefCollectionBase mainTable)
+		public TableItemRefRowRangeMark(TableRefCollectionBase mainTable)
 			: base(mainTable)
 		{
 		}
@@ -23,7 +23,7 @@ namespace A
 		public override ITableItemRefBase QC()
 		{
 			// Clone has no main table; it copies the key as well as the values.
-			BJD clone = new BJD(null);
+			TableItemRefRowRangeMark clone = new TableItemRefRowRangeMark(null);
 			UC(clone, true);
 			return clone;
 		}
@@ -184,14 +184,14 @@ namespace A
 
 		public override void CopyTo(ITableItemRefBase item, bool withKey)
 		{
-			UC((BJD)item, withKey);
+			UC((TableItemRefRowRangeMark)item, withKey);
 		}
 
 		/// <summary>
 		/// Assigns through the public setters, so copying into a live item records undo steps and
 		/// raises change events for each value that differs.
 		/// </summary>
-		public void UC(BJD tableItemDef, bool withKey = false)
+		public void UC(TableItemRefRowRangeMark tableItemDef, bool withKey = false)
 		{
 			base.CopyBaseTo(tableItemDef, withKey);
 			tableItemDef.ItemType = itemType;

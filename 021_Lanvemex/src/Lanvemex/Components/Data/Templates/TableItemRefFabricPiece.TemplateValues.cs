@@ -6,7 +6,7 @@ namespace A
     /// <summary>
     /// The values that the template 83 gives and the fabric piece item holds nowhere else: each keeps what is set.
     /// </summary>
-    internal sealed partial class ODD
+    internal sealed partial class TableItemRefFabricPiece
     {
         public SingleShapeKind SingleShapeKind { get; set; }
 

@@ -6,7 +6,7 @@ namespace A
     /// <summary>
     /// The values that the template 83 gives and the grading point item holds nowhere else: each keeps what is set.
     /// </summary>
-    internal sealed partial class EJD
+    internal sealed partial class TableItemRefGradingPoint
     {
         public int FormatKey { get; set; }
 

@@ -18,7 +18,7 @@ namespace A
     /// change: it calls ZA with the old and new values, stores the new value, calls cap?.asf(),
     /// then raises TableItemChanged for that property.
     /// </summary>
-    internal sealed class AJD : FJD, ITableItemRefKnittingRange
+    internal sealed class TableItemRefKnittingRange : FJD, ITableItemRefKnittingRange
     {
         private const int NotSaved = 0;
         private const int SchemaVersion1 = 1;
@@ -34,7 +34,7 @@ namespace A
         }
         #endregion Events
 
-        public AJD(TableRefCollectionBase owner) : base(owner) { }
+        public TableItemRefKnittingRange(TableRefCollectionBase owner) : base(owner) { }
 
         public override TableKind Kind { get => TableKind.KnittingRangeType; }
 
@@ -1016,7 +1016,7 @@ namespace A
         public override ITableItemRefBase QC()
         {
             // The clone is created without an owner and receives a copy including the key.
-            var clone = new AJD(null);
+            var clone = new TableItemRefKnittingRange(null);
             UC(clone, true);
             return clone;
         }
@@ -1028,8 +1028,8 @@ namespace A
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
-            // item must be an AJD; any other type throws InvalidCastException.
-            UC((AJD)item, withKey);
+            // item must be an TableItemRefKnittingRange; any other type throws InvalidCastException.
+            UC((TableItemRefKnittingRange)item, withKey);
         }
 
         /// <summary>
@@ -1037,7 +1037,7 @@ namespace A
         /// every value that differs. Each control-data entry is cloned, so source and target never
         /// share entries.
         /// </summary>
-        public void UC(AJD target, bool withKey = false)
+        public void UC(TableItemRefKnittingRange target, bool withKey = false)
         {
             base.CopyBaseTo(target, withKey);
             target.ItemColor = _itemColor;

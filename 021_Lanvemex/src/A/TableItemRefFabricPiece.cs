@@ -18,7 +18,7 @@ namespace A
 	/// A fabric-piece entry of a pattern table. Every public setter records an undo step, marks the
 	/// owner modified and raises TableItemChanged, but only when the value really differs.
 	/// </summary>
-	internal sealed partial class ODD : FJD, ITableItemRefFabricPiece
+	internal sealed partial class TableItemRefFabricPiece : FJD, ITableItemRefFabricPiece
 	{
 		/// <summary>
 		/// The member order is part of the file format. Load switches on numeric offsets of these
@@ -123,7 +123,7 @@ namespace A
 
 		private int rotationAngle;
 
-		public ODD(TableRefCollectionBase owner) : base(owner)
+		public TableItemRefFabricPiece(TableRefCollectionBase owner) : base(owner)
 		{
 			startDataRef = new Lanvemex.Cms.Cofa.StartData((IModifyEnqueue)this);
 			protectionRowsRef = new FPD(this);
@@ -975,7 +975,7 @@ namespace A
 		/// </summary>
 		public override ITableItemRefBase QC()
 		{
-			ODD item = new ODD(null);
+			TableItemRefFabricPiece item = new TableItemRefFabricPiece(null);
 			UC(item, CUJ.J(358236) != 0);
 			return item;
 		}
@@ -1492,7 +1492,7 @@ namespace A
 
 		public override void CopyTo(ITableItemRefBase item, bool withKey)
 		{
-			UC((ODD)item, withKey);
+			UC((TableItemRefFabricPiece)item, withKey);
 		}
 
 		/// <summary>
@@ -1500,7 +1500,7 @@ namespace A
 		/// records undo steps and raises change events, which is unlike a raw field copy. The two
 		/// reference objects are copied into the target's own instances instead of being shared.
 		/// </summary>
-		public void UC(ODD a, bool b = false)
+		public void UC(TableItemRefFabricPiece a, bool b = false)
 		{
 			base.CopyBaseTo(a, b);
 			IAG.J(a, itemColor);
@@ -1549,7 +1549,7 @@ namespace A
 		{
 			if (itemColor == EFK.J())
 			{
-				ODD oDD = this;
+				TableItemRefFabricPiece oDD = this;
 				Key16 key = MQM.J(this);
 				oDD.itemColor = OFK.J(ref key);
 			}

@@ -16,7 +16,7 @@ namespace A
     /// <summary>
     /// Представление элемента таблицы "Точки градации"
     /// </summary>
-    internal sealed partial class EJD : FJD, ITableItemRefGradingPoint
+    internal sealed partial class TableItemRefGradingPoint : FJD, ITableItemRefGradingPoint
     {
         /// <summary>
         /// Версия схемы, при которой элемент не сохраняется
@@ -72,7 +72,7 @@ namespace A
         /// Конструктор
         /// </summary>
         /// <param name="table">Таблица, в которую входит элемент</param>
-        public EJD(TableRefCollectionBase table)
+        public TableItemRefGradingPoint(TableRefCollectionBase table)
             : base(table)
         {
         }
@@ -528,7 +528,7 @@ namespace A
                     default:
                         // The version is written into the corruption message so the report shows
                         // which value was found.
-                        node.Document.ReportError($"{typeof(EJD).Name} == {version}", ErrorType.CorruptData);
+                        node.Document.ReportError($"{typeof(TableItemRefGradingPoint).Name} == {version}", ErrorType.CorruptData);
                         break;
                 }
 
@@ -547,7 +547,7 @@ namespace A
         {
             // The copy has no owning table, so the setters called while copying skip the table
             // notification.
-            EJD copy = new EJD(null);
+            TableItemRefGradingPoint copy = new TableItemRefGradingPoint(null);
             UC(copy);
             return copy;
         }
@@ -871,7 +871,7 @@ namespace A
         /// <inheritdoc />
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
-            UC((EJD)item, withKey);
+            UC((TableItemRefGradingPoint)item, withKey);
         }
 
         /// <summary>
@@ -879,7 +879,7 @@ namespace A
         /// </summary>
         /// <param name="item">Элемент</param>
         /// <param name="withKey">true - если нужно скопировать и ключ</param>
-        public void UC(EJD item, bool withKey = false)
+        public void UC(TableItemRefGradingPoint item, bool withKey = false)
         {
             base.CopyBaseTo(item, withKey);
             // Values go through the public setters, so on the target every real change records an
