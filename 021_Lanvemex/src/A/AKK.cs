@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AKK.J(ref property) is property.GetValueOrDefault(), the property the
-	/// auxiliary take-down node's Process (UVD) switches on once VKK.J has found it set.
+	/// auxiliary take-down node's Process (TableItemRefNodeTakeDownAuxiliary) switches on once VKK.J has found it set.
 	/// </summary>
 	internal static class AKK
 	{

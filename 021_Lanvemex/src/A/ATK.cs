@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ATK.J(node, target) is node.CopyTo(target): UC of the racking
-	/// correction item (QAD) copies each region node to a new node of the target, as the auxiliary
+	/// correction item (TableItemRefRackingCorrection) copies each region node to a new node of the target, as the auxiliary
 	/// take-down item's UC calls subNode.Value.CopyTo(newDesignRegionData).
 	/// </summary>
 	internal static class ATK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BMK.J(task) is task.NewValue, the open instruction the auxiliary
-	/// take-down node's Process (UVD) applies on redo (OMK.J, the old value, on undo).
+	/// take-down node's Process (TableItemRefNodeTakeDownAuxiliary) applies on redo (OMK.J, the old value, on undo).
 	/// </summary>
 	internal static class BMK
 	{

@@ -5,7 +5,7 @@ using Lanvemex.Knit.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BXK.J(nodes) is nodes.Values: the racking correction item's Save (QAD)
+	/// Call proxy of the obfuscator: BXK.J(nodes) is nodes.Values: the racking correction item's Save (TableItemRefRackingCorrection)
 	/// writes each region node, as the auxiliary take-down item walks subNodes.Values.
 	/// </summary>
 	internal static class BXK

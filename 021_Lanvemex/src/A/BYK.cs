@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BYK.J(node) is node.RegionKey: AddNode of the racking correction item
-	/// (QAD) looks the new node's region up with it.
+	/// (TableItemRefRackingCorrection) looks the new node's region up with it.
 	/// </summary>
 	internal static class BYK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DNK.J(item, flag) is item.IsUsed = flag: the legacy loads of the row
-	/// range mark (A/TableItemRefRowRangeMark.cs), the TableItemRefFabricPiece item ("showAndUseShape") and the parameter item QAD set the one flag
+	/// range mark (A/TableItemRefRowRangeMark.cs), the TableItemRefFabricPiece item ("showAndUseShape") and the parameter item TableItemRefRackingCorrection set the one flag
 	/// their base, the table item base FJD, holds for it.
 	/// </summary>
 	internal static class DNK

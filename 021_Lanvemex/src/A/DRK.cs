@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DRK.J(ref value) is value.HasValue for a sbyte?: the racking correction item (QAD) tests a node's correction or overracking with it before
+	/// Call proxy of the obfuscator: DRK.J(ref value) is value.HasValue for a sbyte?: the racking correction item (TableItemRefRackingCorrection) tests a node's correction or overracking with it before
 	/// reading it (ARK), as the auxiliary take-down item tests its node values against null.
 	/// </summary>
 	internal static class DRK

@@ -5,7 +5,7 @@ using Lanvemex.Knit.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DTK.J(ref entry) is entry.Key: UC of the racking correction item (QAD)
+	/// Call proxy of the obfuscator: DTK.J(ref entry) is entry.Key: UC of the racking correction item (TableItemRefRackingCorrection)
 	/// removes and creates the region nodes by their keys, as the auxiliary take-down item's UC does.
 	/// </summary>
 	internal static class DTK

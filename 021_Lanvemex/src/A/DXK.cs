@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DXK.J(property) is new EventArgs<TableItemRefRackingCorrectionProperties>(property):
-	/// the racking correction item (QAD) raises its TableItemChanged with it, as the auxiliary take-down
+	/// the racking correction item (TableItemRefRackingCorrection) raises its TableItemChanged with it, as the auxiliary take-down
 	/// item raises new EventArgs<TableItemRefTakeDownAuxiliaryProperties>(argument).
 	/// </summary>
 	internal static class DXK

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EXK.J(task) is task.NewValue: the racking correction item's Process
-	/// (QAD) takes the VCI index's new value on redo, as the auxiliary take-down item's Process does.
+	/// (TableItemRefRackingCorrection) takes the VCI index's new value on redo, as the auxiliary take-down item's Process does.
 	/// </summary>
 	internal static class EXK
 	{

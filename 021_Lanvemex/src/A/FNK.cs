@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FNK.J(task) is task.NewValue, which the auxiliary take-down node's
-	/// Process (UVD) applies on redo (ENK.J, the old value, on undo).
+	/// Process (TableItemRefNodeTakeDownAuxiliary) applies on redo (ENK.J, the old value, on undo).
 	/// </summary>
 	internal static class FNK
 	{

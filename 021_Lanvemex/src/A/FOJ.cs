@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: FOJ.J(typeof(X).TypeHandle) is typeof(X). The readable copies
 	/// of the same code show it: the property-changed hooks of TableItemRefKnittingRange, TableItemRefTakeDownAuxiliary
-	/// and SintralPrintTableItemRef write Enum.Parse(typeof(X), ...) where QAD, TableItemRefYarnMeasureWheel and UYD write
+	/// and SintralPrintTableItemRef write Enum.Parse(typeof(X), ...) where TableItemRefRackingCorrection, TableItemRefYarnMeasureWheel and UYD write
 	/// CCI.J(FOJ.J(typeof(X).TypeHandle), ...).
 	/// </summary>
 	internal static class FOJ

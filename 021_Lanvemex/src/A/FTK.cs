@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FTK.J(node) is node.OverrackingAdditionalBedRear: the racking correction item's IsEqual
-	/// (QAD) compares the two main nodes value by value, in the order the node declares them.
+	/// (TableItemRefRackingCorrection) compares the two main nodes value by value, in the order the node declares them.
 	/// </summary>
 	internal static class FTK
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FXK.J(task) is task.OldValue: the racking correction item's Process
-	/// (QAD) takes the item type's old value on undo, as the auxiliary take-down item's Process does.
+	/// (TableItemRefRackingCorrection) takes the item type's old value on undo, as the auxiliary take-down item's Process does.
 	/// </summary>
 	internal static class FXK
 	{

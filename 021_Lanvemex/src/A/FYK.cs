@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FYK.J(ref enumerator) is enumerator.MoveNext() over the racking
-	/// correction item's region nodes (QAD).
+	/// correction item's region nodes (TableItemRefRackingCorrection).
 	/// </summary>
 	internal static class FYK
 	{

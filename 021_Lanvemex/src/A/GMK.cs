@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GMK.J(property) is new EventArgs&lt;TableItemRefNodeTakeDownAuxiliaryProperties&gt;(property),
-	/// the arguments the auxiliary take-down node (UVD) raises NodeChanged with (declared as
+	/// the arguments the auxiliary take-down node (TableItemRefNodeTakeDownAuxiliary) raises NodeChanged with (declared as
 	/// EventHandler&lt;EventArgs&lt;TableItemRefNodeTakeDownAuxiliaryProperties&gt;&gt;).
 	/// </summary>
 	internal static class GMK

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GXK.J(node, schema, element) is node.Save(schema, element): the racking
-	/// correction item's Save (QAD) adds its main node as n0 and each region node as n1, as the auxiliary
+	/// correction item's Save (TableItemRefRackingCorrection) adds its main node as n0 and each region node as n1, as the auxiliary
 	/// take-down item adds mainNode.Save(schema, new XElement(...)).
 	/// </summary>
 	internal static class GXK

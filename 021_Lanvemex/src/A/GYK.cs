@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GYK.J(nodes, key, node) is nodes.Add(key, node): AddNode of the racking
-	/// correction item (QAD), as the auxiliary take-down item's AddNode adds to its sub nodes.
+	/// correction item (TableItemRefRackingCorrection), as the auxiliary take-down item's AddNode adds to its sub nodes.
 	/// </summary>
 	internal static class GYK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HKK.J(node, value) is node.RotationSpeed = value: the auxiliary take-down
-	/// node's Process (UVD) replays an undo step of its rotation speed through the setter, in the case of that property.
+	/// node's Process (TableItemRefNodeTakeDownAuxiliary) replays an undo step of its rotation speed through the setter, in the case of that property.
 	/// </summary>
 	internal static class HKK
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HNK.J(nodes, key, node) is nodes[key] = node: the racking correction
-	/// item's load (QAD) stores a loaded region node, as the auxiliary take-down item's Load sets
+	/// item's load (TableItemRefRackingCorrection) stores a loaded region node, as the auxiliary take-down item's Load sets
 	/// this.subNodes[subNode.RegionKey] = subNode.
 	/// </summary>
 	internal static class HNK

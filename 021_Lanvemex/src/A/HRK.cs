@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HRK.J(nodes, key, out node) is nodes.TryGetValue(key, out node): the
-	/// racking correction item (QAD) looks a region's node up with it, as the auxiliary take-down item
+	/// racking correction item (TableItemRefRackingCorrection) looks a region's node up with it, as the auxiliary take-down item
 	/// looks up its sub nodes with TryGetValue.
 	/// </summary>
 	internal static class HRK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IQQ.J(item, tag, type, text[, isFatal]) is FileReport.AddError(item,
-	/// tag, type, text, isFatal): the row range mark and QAD report an attribute value that doesn't parse
+	/// tag, type, text, isFatal): the row range mark and TableItemRefRackingCorrection report an attribute value that doesn't parse
 	/// with the value and the exception's message, as TCY.J reports one without a text.
 	/// </summary>
 	internal static class IQQ

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IXK.J(ref value) is value.HasValue for a TableItemRefRackingCorrectionProperties?: the racking correction item's Process (QAD) asks whether the task's property is one of
+	/// Call proxy of the obfuscator: IXK.J(ref value) is value.HasValue for a TableItemRefRackingCorrectionProperties?: the racking correction item's Process (TableItemRefRackingCorrection) asks whether the task's property is one of
 	/// its own, as the auxiliary take-down item's Process tests it against null.
 	/// </summary>
 	internal static class IXK

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IYK.J(nodes) is nodes.GetEnumerator(): the racking correction item
-	/// (QAD) walks its region nodes with it (FYK MoveNext, LYK Current).
+	/// (TableItemRefRackingCorrection) walks its region nodes with it (FYK MoveNext, LYK Current).
 	/// </summary>
 	internal static class IYK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JNK.J(item, color) is item.ItemColor = color: the racking correction
-	/// item's LoadLegacy (QAD) sets the colour of an old row, as the parameter item PVD's legacy load
+	/// item's LoadLegacy (TableItemRefRackingCorrection) sets the colour of an old row, as the parameter item TableItemRefStitchLengthSecond's legacy load
 	/// sets ItemColor = DataColor.Parse(...).
 	/// </summary>
 	internal static class JNK

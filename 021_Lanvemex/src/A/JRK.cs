@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JRK.J(node) is node.CorrectionAdditionalBedRear: the racking correction item (QAD)
+	/// Call proxy of the obfuscator: JRK.J(node) is node.CorrectionAdditionalBedRear: the racking correction item (TableItemRefRackingCorrection)
 	/// reads it in GetCorrectionAdditionalBedRear, from the region node, else from the main node.
 	/// </summary>
 	internal static class JRK

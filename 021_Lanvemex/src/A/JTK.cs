@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JTK.J(list, action) is list.ForEach(action): UC of the racking
-	/// correction item (QAD) removes the target's region nodes from a copy of its entries, as the
+	/// correction item (TableItemRefRackingCorrection) removes the target's region nodes from a copy of its entries, as the
 	/// auxiliary take-down item's UC writes other.subNodes.ToList().ForEach(...).
 	/// </summary>
 	internal static class JTK

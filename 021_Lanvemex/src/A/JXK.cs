@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JXK.J(changeType, node) is new EventArgs<TableItemRefNodesChangeType,
-	/// ITableItemRefNodeRackingCorrection>(changeType, node): the racking correction item (QAD) raises its
+	/// ITableItemRefNodeRackingCorrection>(changeType, node): the racking correction item (TableItemRefRackingCorrection) raises its
 	/// NodesCollectionChanged with it, as the auxiliary take-down item does for its nodes.
 	/// </summary>
 	internal static class JXK

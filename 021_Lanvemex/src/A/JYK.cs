@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JYK.J(node, value) is node.DirectionAdditionalBedFront = value: the racking correction item
-	/// (QAD) gives its main node the default directionAdditionalBedFront in its constructor and sets it from the
+	/// (TableItemRefRackingCorrection) gives its main node the default directionAdditionalBedFront in its constructor and sets it from the
 	/// legacy attribute of that name in LoadLegacy, in the order the node declares its values.
 	/// </summary>
 	internal static class JYK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KCT.J(designState) is designState.Regions, in which the auxiliary take-down
-	/// node (UVD) finds the region of its key (FirstOrDefault).
+	/// node (TableItemRefNodeTakeDownAuxiliary) finds the region of its key (FirstOrDefault).
 	/// </summary>
 	internal static class KCT
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KMK.J(ref instruction) is instruction.GetValueOrDefault(). The auxiliary
-	/// take-down node (UVD) compares it, and MMK.J (HasValue), for the current and the new open instruction: "a
+	/// take-down node (TableItemRefNodeTakeDownAuxiliary) compares it, and MMK.J (HasValue), for the current and the new open instruction: "a
 	/// change counts only when the has-value flag or the value differs".
 	/// </summary>
 	internal static class KMK

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LXK.J(ref value) is value.Value for a TableItemRefRackingCorrectionProperties: the racking correction item's Process (QAD) switches on it.
+	/// Call proxy of the obfuscator: LXK.J(ref value) is value.Value for a TableItemRefRackingCorrectionProperties: the racking correction item's Process (TableItemRefRackingCorrection) switches on it.
 	/// </summary>
 	internal static class LXK
 	{

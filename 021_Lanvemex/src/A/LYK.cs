@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LYK.J(ref enumerator) is enumerator.Current over the racking
-	/// correction item's region nodes (QAD).
+	/// correction item's region nodes (TableItemRefRackingCorrection).
 	/// </summary>
 	internal static class LYK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MMK.J(ref instruction) is instruction.HasValue: the auxiliary take-down
-	/// node (UVD) writes its open instruction only where it is set ("optional values are written only when set").
+	/// node (TableItemRefNodeTakeDownAuxiliary) writes its open instruction only where it is set ("optional values are written only when set").
 	/// </summary>
 	internal static class MMK
 	{

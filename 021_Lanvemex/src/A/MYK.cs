@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MYK.J(text) is new InvalidOperationException(text): the racking
-	/// correction item's ItemType setter (QAD) throws it, as the auxiliary take-down item throws
+	/// correction item's ItemType setter (TableItemRefRackingCorrection) throws it, as the auxiliary take-down item throws
 	/// new InvalidOperationException(this.ToString()).
 	/// </summary>
 	internal static class MYK

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MZL.J(node, target) is node.CopyTo(target): UC of the racking
-	/// correction item (QAD) copies its main node to the target's, as the auxiliary take-down item's UC
+	/// correction item (TableItemRefRackingCorrection) copies its main node to the target's, as the auxiliary take-down item's UC
 	/// calls this.MainNode.CopyTo(other.MainNode).
 	/// </summary>
 	internal static class MZL

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NXK.J(ref value) is value.HasValue for a TableItemRefNodesChangeType?: the racking correction item's Process (QAD) asks whether the task is a node collection
+	/// Call proxy of the obfuscator: NXK.J(ref value) is value.HasValue for a TableItemRefNodesChangeType?: the racking correction item's Process (TableItemRefRackingCorrection) asks whether the task is a node collection
 	/// change.
 	/// </summary>
 	internal static class NXK

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NYK.J(node, value) is node.CorrectionAdditionalBedFront = value: the racking correction item
-	/// (QAD) gives its main node the default correctionAdditionalBedFront in its constructor and sets it from the
+	/// (TableItemRefRackingCorrection) gives its main node the default correctionAdditionalBedFront in its constructor and sets it from the
 	/// legacy attribute of that name in LoadLegacy, in the order the node declares its values.
 	/// </summary>
 	internal static class NYK

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OMK.J(task) is task.OldValue, the open instruction the auxiliary
-	/// take-down node's Process (UVD) applies on undo (BMK.J, the new value, otherwise).
+	/// take-down node's Process (TableItemRefNodeTakeDownAuxiliary) applies on undo (BMK.J, the new value, otherwise).
 	/// </summary>
 	internal static class OMK
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OXK.J(values) is values.GetEnumerator() over the racking correction
-	/// item's region nodes (QAD Save; KXK MoveNext, UXK Current).
+	/// item's region nodes (TableItemRefRackingCorrection Save; KXK MoveNext, UXK Current).
 	/// </summary>
 	internal static class OXK
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OYK.J(nodes, key) is nodes.ContainsKey(key): AddNode of the racking
-	/// correction item (QAD) refuses a region that holds a node already.
+	/// correction item (TableItemRefRackingCorrection) refuses a region that holds a node already.
 	/// </summary>
 	internal static class OYK
 	{

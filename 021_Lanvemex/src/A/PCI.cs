@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: PCI.J(text) is DataColor.Parse(text), the colour that ACI.J wrote
 	/// (ToHex); it throws on a malformed text, which the comment's Load catches and reports ("an
-	/// unparsable one is reported"), as QAD reports "Type can't be parsed" for a DataColor.
+	/// unparsable one is reported"), as TableItemRefRackingCorrection reports "Type can't be parsed" for a DataColor.
 	/// </summary>
 	internal static class PCI
 	{

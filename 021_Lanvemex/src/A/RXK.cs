@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RXK.J(task) is task.OldValue: the racking correction item's Process
-	/// (QAD) takes the node's old value of a removed node, as the auxiliary take-down item's Process does.
+	/// (TableItemRefRackingCorrection) takes the node's old value of a removed node, as the auxiliary take-down item's Process does.
 	/// </summary>
 	internal static class RXK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: STK.J(node) is node.OverrackingNeedleBedRear: the racking correction item's IsEqual
-	/// (QAD) compares the two main nodes value by value, in the order the node declares them.
+	/// (TableItemRefRackingCorrection) compares the two main nodes value by value, in the order the node declares them.
 	/// </summary>
 	internal static class STK
 	{

@@ -7,7 +7,7 @@ namespace A
     using Lanvemex.Vision;
 
     /// <summary>
-    /// The parameter table items' base under the name its items call it by (QAD, PVD,
+    /// The parameter table items' base under the name its items call it by (TableItemRefRackingCorrection, TableItemRefStitchLengthSecond,
     /// TableItemRefStitchLength and TableItemRefTakeDownAuxiliary derive from it): the readable
     /// TableDataItemRefBase, whose values it announces through <see cref="KC"/> under their
     /// <see cref="DAD"/> name, with the members of this build that the readable base doesn't hold.

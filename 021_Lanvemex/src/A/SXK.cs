@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SXK.J(task) is task.NewValue: the racking correction item's Process
-	/// (QAD) takes the item type's new value on redo, as the auxiliary take-down item's Process does.
+	/// (TableItemRefRackingCorrection) takes the item type's new value on redo, as the auxiliary take-down item's Process does.
 	/// </summary>
 	internal static class SXK
 	{

@@ -5,7 +5,7 @@ using Lanvemex.Knit.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SYK.J(ref entry) is entry.Value: the racking correction item (QAD)
+	/// Call proxy of the obfuscator: SYK.J(ref entry) is entry.Value: the racking correction item (TableItemRefRackingCorrection)
 	/// takes the region node of each entry (MC, UC).
 	/// </summary>
 	internal static class SYK

@@ -21,7 +21,7 @@ namespace A
 
 		public override Lanvemex.Components.Data.PatternData.Tables.ITableItemRefStitchLengthSecond CreateItem()
 		{
-			return new PVD(null);
+			return new TableItemRefStitchLengthSecond(null);
 		}
 
 		public override Lanvemex.Components.Data.PatternData.Tables.TableKind Kind

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TVL.J(node, value) is node.Pressure = value: the auxiliary take-down
-	/// node's CopyTo (UVD) gives its pressure to the target with it, and the dampening data import sets a
+	/// node's CopyTo (TableItemRefNodeTakeDownAuxiliary) gives its pressure to the target with it, and the dampening data import sets a
 	/// node's value read from the file.
 	/// </summary>
 	internal static class TVL

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TXK.J(task) is task.NewValue: the racking correction item's Process
-	/// (QAD) takes the node's new value of an added node, as the auxiliary take-down item's Process does.
+	/// (TableItemRefRackingCorrection) takes the node's new value of an added node, as the auxiliary take-down item's Process does.
 	/// </summary>
 	internal static class TXK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UMK.J(node, value) is node.TakeDownAuxiliaryOpenInstruction = value: the auxiliary take-down
-	/// node's Process (UVD) replays an undo step of its open instruction through the setter, in the case of that property.
+	/// node's Process (TableItemRefNodeTakeDownAuxiliary) replays an undo step of its open instruction through the setter, in the case of that property.
 	/// </summary>
 	internal static class UMK
 	{

@@ -7,7 +7,7 @@ namespace A
 	/// Call proxy of the obfuscator: UPY.J(source, message) is new LngUnexpectedException(source,
 	/// message), thrown by the caller: the readable table item base (Vision/FJD.cs) throws
 	/// new LngUnexpectedException("CUSTOM", "The operation is not supported.") in the same form as
-	/// QAD's UPY.J("TableItemRacking::AddNode", "Table item already availbale!").
+	/// TableItemRefRackingCorrection's UPY.J("TableItemRacking::AddNode", "Table item already availbale!").
 	/// </summary>
 	internal static class UPY
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UXK.J(ref enumerator) is enumerator.Current over the racking
-	/// correction item's region nodes (QAD Save).
+	/// correction item's region nodes (TableItemRefRackingCorrection Save).
 	/// </summary>
 	internal static class UXK
 	{

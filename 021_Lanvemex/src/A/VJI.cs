@@ -3,7 +3,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VJI.J(ref value) is value.GetValueOrDefault(): the auxiliary take-down node
-	/// (UVD) widens its byte? values with it to int?, after GOS.J (HasValue), to compare them.
+	/// (TableItemRefNodeTakeDownAuxiliary) widens its byte? values with it to int?, after GOS.J (HasValue), to compare them.
 	/// </summary>
 	internal static class VJI
 	{

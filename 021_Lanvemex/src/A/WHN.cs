@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WHN.J(ref value) is value.HasValue for a ushort?: the racking correction item (QAD) writes its VCI index only where set, as the
+	/// Call proxy of the obfuscator: WHN.J(ref value) is value.HasValue for a ushort?: the racking correction item (TableItemRefRackingCorrection) writes its VCI index only where set, as the
 	/// auxiliary take-down item writes its index where it is not null.
 	/// </summary>
 	internal static class WHN

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WRK.J(nodes, key) is nodes.Remove(key): RemoveNode and UC of the racking
-	/// correction item (QAD), as the auxiliary take-down item removes its sub nodes.
+	/// correction item (TableItemRefRackingCorrection), as the auxiliary take-down item removes its sub nodes.
 	/// </summary>
 	internal static class WRK
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XAY.J(exception) is exception.Message: the "Detailed error" of
-	/// QAD's file report, the error lines of CopyDeployment and StrongNameValidator.
+	/// TableItemRefRackingCorrection's file report, the error lines of CopyDeployment and StrongNameValidator.
 	/// </summary>
 	internal static class XAY
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XHT.J(pattern) is pattern.DesignStateData, whose regions (KCT.J) the
-	/// auxiliary take-down node (UVD) searches for its region key.
+	/// auxiliary take-down node (TableItemRefNodeTakeDownAuxiliary) searches for its region key.
 	/// </summary>
 	internal static class XHT
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XXK.J(ref value) is value.Value for a TableItemRefNodesChangeType: the racking correction item's Process (QAD) switches on the node change kind.
+	/// Call proxy of the obfuscator: XXK.J(ref value) is value.Value for a TableItemRefNodesChangeType: the racking correction item's Process (TableItemRefRackingCorrection) switches on the node change kind.
 	/// </summary>
 	internal static class XXK
 	{

@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YVL.J(node, value) is node.Description = value: the auxiliary take-down
-	/// node's CopyTo (UVD) gives its description to the target with it, and the dampening data import sets a
-	/// node's value read from the file; the racking correction item's LoadLegacy (QAD) its main node's (both
+	/// node's CopyTo (TableItemRefNodeTakeDownAuxiliary) gives its description to the target with it, and the dampening data import sets a
+	/// node's value read from the file; the racking correction item's LoadLegacy (TableItemRefRackingCorrection) its main node's (both
 	/// nodes take the description from ITableItemRefNodeBase).
 	/// </summary>
 	internal static class YVL

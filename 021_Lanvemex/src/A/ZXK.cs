@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZXK.J(task) is task.OldValue: the racking correction item's Process
-	/// (QAD) takes the VCI index's old value on undo, as the auxiliary take-down item's Process does.
+	/// (TableItemRefRackingCorrection) takes the VCI index's old value on undo, as the auxiliary take-down item's Process does.
 	/// </summary>
 	internal static class ZXK
 	{

@@ -53,7 +53,7 @@ namespace Dalranix.Vision.Data
 		private ushort? wpfIndex;
 
 		/// <summary>Node which represents the main region.</summary>
-		private readonly UVD mainNode;
+		private readonly TableItemRefNodeTakeDownAuxiliary mainNode;
 
 		/// <summary>Event raised when the item or a property of it has been changed.</summary>
 		private readonly WeakEvent tableItemChanged = new WeakEvent();
@@ -62,7 +62,7 @@ namespace Dalranix.Vision.Data
 		private readonly WeakEvent nodesCollectionChanged = new WeakEvent();
 
 		/// <summary>dictionary with all subregions (node).</summary>
-		private readonly Dictionary<Key16, UVD> subNodes = new Dictionary<Key16, UVD>();
+		private readonly Dictionary<Key16, TableItemRefNodeTakeDownAuxiliary> subNodes = new Dictionary<Key16, TableItemRefNodeTakeDownAuxiliary>();
 		#endregion
 
 		/// <summary>Initializes a new instance of the <see cref="TableItemRefTakeDownAuxiliary"/> class.</summary>
@@ -73,7 +73,7 @@ namespace Dalranix.Vision.Data
 			//
 			// main node
 			//
-			UVD t = new UVD(this, Key16.Empty);
+			TableItemRefNodeTakeDownAuxiliary t = new TableItemRefNodeTakeDownAuxiliary(this, Key16.Empty);
 			// The empty string makes GetDescription return "" instead of null for regions without
 			// their own description.
 			t.Description = string.Empty;
@@ -131,7 +131,7 @@ namespace Dalranix.Vision.Data
 		/// <summary>Handles the nodes[add/remove].</summary>
 		/// <param name="tableItemRefNodesChangeType">The kind of change.</param>
 		/// <param name="node">The node.</param>
-		private void OnNodesChanged(TableItemRefNodesChangeType tableItemRefNodesChangeType, UVD node)
+		private void OnNodesChanged(TableItemRefNodesChangeType tableItemRefNodesChangeType, TableItemRefNodeTakeDownAuxiliary node)
 		{
 			this.nodesCollectionChanged.LockedRaise(this, new EventArgs<TableItemRefNodesChangeType, ITableItemRefNodeTakeDownAuxiliary>(tableItemRefNodesChangeType, node));
 		}
@@ -293,7 +293,7 @@ namespace Dalranix.Vision.Data
 		public ITableItemRefNodeTakeDownAuxiliary CreateNode(Key16 designRegionKey)
 		{
 			// The node is not part of this item until it is passed to AddNode.
-			return new UVD(null, designRegionKey);
+			return new TableItemRefNodeTakeDownAuxiliary(null, designRegionKey);
 		}
 
 		/// <summary>creates the node.
@@ -302,7 +302,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>returns the tableItemNode</returns>
 		public ITableItemRefNodeTakeDownAuxiliary CreateNode(IDesignRegionData designRegionData)
 		{
-			return new UVD(null, designRegionData.Key);
+			return new TableItemRefNodeTakeDownAuxiliary(null, designRegionData.Key);
 		}
 
 		/// <summary>Add the node to the collection of sub region</summary>
@@ -317,7 +317,7 @@ namespace Dalranix.Vision.Data
 				throw new ArgumentException("The DesignRegionKey  must be unique!", "node");
 			}
 
-			UVD internalNode = node as UVD;
+			TableItemRefNodeTakeDownAuxiliary internalNode = node as TableItemRefNodeTakeDownAuxiliary;
 			// A node of any other implementing type is ignored without an error.
 			if (internalNode != null)
 			{
@@ -328,7 +328,7 @@ namespace Dalranix.Vision.Data
 					//
 					// add the new item
 					//
-					this.ZA<UVD>(null, internalNode, TableItemRefNodesChangeType.Added);
+					this.ZA<TableItemRefNodeTakeDownAuxiliary>(null, internalNode, TableItemRefNodesChangeType.Added);
 
 					//
 					// add to internal list
@@ -353,7 +353,7 @@ namespace Dalranix.Vision.Data
 		/// <param name="node">The node to be removed</param>
 		public void RemoveNode(ITableItemRefNodeTakeDownAuxiliary node)
 		{
-			UVD internalNode = node as UVD;
+			TableItemRefNodeTakeDownAuxiliary internalNode = node as TableItemRefNodeTakeDownAuxiliary;
 			if (internalNode != null)
 			{
 				bool removed;
@@ -370,7 +370,7 @@ namespace Dalranix.Vision.Data
 					//
 					// remove the item
 					//
-					this.ZA<UVD>(internalNode, null, TableItemRefNodesChangeType.Removed);
+					this.ZA<TableItemRefNodeTakeDownAuxiliary>(internalNode, null, TableItemRefNodesChangeType.Removed);
 
 					// The node is detached only after the undo step has been recorded, so the step
 					// still refers to the node as it was.
@@ -393,7 +393,7 @@ namespace Dalranix.Vision.Data
 		/// <param name="region">the region to be removed from the list</param>
 		public void RemoveNode(IDesignRegionData region)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			// The lookup runs outside the lock. The result of Remove inside the lock decides
 			// whether anything else happens.
 			if (this.subNodes.TryGetValue(region.Key, out node))
@@ -412,7 +412,7 @@ namespace Dalranix.Vision.Data
 					//
 					// remove the item
 					//
-					this.ZA<UVD>(node, null, TableItemRefNodesChangeType.Removed);
+					this.ZA<TableItemRefNodeTakeDownAuxiliary>(node, null, TableItemRefNodesChangeType.Removed);
 
 					node.MC(null);
 
@@ -433,7 +433,7 @@ namespace Dalranix.Vision.Data
 		/// <param name="designRegionKey">The  DesignRegionKey of the node that should be removed.</param>
 		public void RemoveNode(Key16 designRegionKey)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			if (this.subNodes.TryGetValue(designRegionKey, out node))
 			{
 				bool removed;
@@ -450,7 +450,7 @@ namespace Dalranix.Vision.Data
 					//
 					// remove the item
 					//
-					this.ZA<UVD>(node, null, TableItemRefNodesChangeType.Removed);
+					this.ZA<TableItemRefNodeTakeDownAuxiliary>(node, null, TableItemRefNodesChangeType.Removed);
 
 					node.MC(null);
 
@@ -472,7 +472,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>The description of node if exits, otherwise the main node.</returns>
 		public string GetDescription(IDesignRegionData region)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				// A sub node with a null value falls back to the main node. The main node's
@@ -492,7 +492,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>The "TakeDownAuxiliaryOpenInstruction" if exits, otherwise the value connected with the main node.</returns>
 		public TakeDownAuxiliaryOpenInstruction? GetTakeDownAuxiliaryOpenInstruction(IDesignRegionData region)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			// A region without a sub node, or with a null value in its sub node, takes the main
 			// node's value. The same rule applies to the other getters below.
 			if (this.subNodes.TryGetValue(region.Key, out node))
@@ -512,7 +512,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>The value for RotationSpeed.</returns>
 		public byte? GetRotationSpeed(IDesignRegionData region)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.RotationSpeed;
@@ -530,7 +530,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>The value for Pressure.</returns>
 		public byte? GetPressure(IDesignRegionData region)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.Pressure;
@@ -548,7 +548,7 @@ namespace Dalranix.Vision.Data
 		/// <returns>The value for SystemNumber.</returns>
 		public byte? GetSystemNumber(IDesignRegionData region)
 		{
-			UVD node;
+			TableItemRefNodeTakeDownAuxiliary node;
 			if (this.subNodes.TryGetValue(region.Key, out node))
 			{
 				var d = node.SystemNumber;
@@ -728,30 +728,30 @@ namespace Dalranix.Vision.Data
 					case TableItemRefNodesChangeType.Added:
 						// Undoing an addition removes the added node. Undoing a removal re-adds
 						// the removed node.
-						if (((IDataTaskRef<UVD>)dataTaskRef).NewValue != null)
+						if (((IDataTaskRef<TableItemRefNodeTakeDownAuxiliary>)dataTaskRef).NewValue != null)
 						{
 							if (processType == ProcessType.Redo)
 							{
-								this.AddNode(((IDataTaskRef<UVD>)dataTaskRef).NewValue);
+								this.AddNode(((IDataTaskRef<TableItemRefNodeTakeDownAuxiliary>)dataTaskRef).NewValue);
 							}
 							else
 							{
-								this.RemoveNode(((IDataTaskRef<UVD>)dataTaskRef).NewValue);
+								this.RemoveNode(((IDataTaskRef<TableItemRefNodeTakeDownAuxiliary>)dataTaskRef).NewValue);
 							}
 						}
 
 						break;
 
 					case TableItemRefNodesChangeType.Removed:
-						if (((IDataTaskRef<UVD>)dataTaskRef).OldValue != null)
+						if (((IDataTaskRef<TableItemRefNodeTakeDownAuxiliary>)dataTaskRef).OldValue != null)
 						{
 							if (processType == ProcessType.Redo)
 							{
-								this.RemoveNode(((IDataTaskRef<UVD>)dataTaskRef).OldValue);
+								this.RemoveNode(((IDataTaskRef<TableItemRefNodeTakeDownAuxiliary>)dataTaskRef).OldValue);
 							}
 							else
 							{
-								this.AddNode(((IDataTaskRef<UVD>)dataTaskRef).OldValue);
+								this.AddNode(((IDataTaskRef<TableItemRefNodeTakeDownAuxiliary>)dataTaskRef).OldValue);
 							}
 						}
 
@@ -800,7 +800,7 @@ namespace Dalranix.Vision.Data
 						// The main node is always written first as n0. Each sub node follows as
 						// its own n1 element.
 						targetNode.Add(this.mainNode.Save(schema, new XElement(TableItemRefTakeDownAuxiliaryXmlParameters.n0.ToString())));
-						foreach (UVD node in this.subNodes.Values)
+						foreach (TableItemRefNodeTakeDownAuxiliary node in this.subNodes.Values)
 						{
 							targetNode.Add(node.Save(schema, new XElement(TableItemRefTakeDownAuxiliaryXmlParameters.n1.ToString())));
 						}
@@ -940,7 +940,7 @@ namespace Dalranix.Vision.Data
 										// CreateNode returns a node with no parent. The node is
 										// stored straight into the dictionary, so it is not
 										// attached to this item here.
-										UVD subNode = (UVD)this.CreateNode(key);
+										TableItemRefNodeTakeDownAuxiliary subNode = (TableItemRefNodeTakeDownAuxiliary)this.CreateNode(key);
 										if (!subNode.Load(xe))
 										{
 											return false;

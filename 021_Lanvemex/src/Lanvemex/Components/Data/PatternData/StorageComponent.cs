@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data.PatternData
 		TableItemRefNodeTakeDownMain,
 		TableItemRefNodeStitchLengthSecond,
 		KnittingElementMetaData,
-		// The second stitch length table item (A's PVD), written in its version 3.
+		// The second stitch length table item (A's TableItemRefStitchLengthSecond), written in its version 3.
 		TableItemRefStitchLengthSecond,
 		// The Ypi node (A's TableItemRefNodeYpi), written in its format 0x3d (61), the one its Load reads.
 		TableItemRefNodeYpi,

@@ -22,7 +22,7 @@ namespace Lanvemex.Vision.Pattern.Tables
 		/// The owner may be null. In that case edits are neither recorded nor mark anything
 		/// modified, but NodeChanged is still raised.
 		/// </summary>
-		public TableItemRefNodeStitchLengthSecond(global::A.PVD owner, Key16 regionKey)
+		public TableItemRefNodeStitchLengthSecond(global::A.TableItemRefStitchLengthSecond owner, Key16 regionKey)
 		{
 			this.m_owner = owner;
 			this.m_regionKey = regionKey;
@@ -160,7 +160,7 @@ public Key16 RegionKey
 		/// Changes where later edits are recorded and marked modified. It does not itself record
 		/// anything.
 		/// </summary>
-		internal void SetOwner(global::A.PVD owner)
+		internal void SetOwner(global::A.TableItemRefStitchLengthSecond owner)
 		{
 			m_owner = owner;
 		}
@@ -360,7 +360,7 @@ public void Process(IDataTaskRef dataTaskRef, ProcessType processType)
 			}
 		}
 
-		private global::A.PVD m_owner ;
+		private global::A.TableItemRefStitchLengthSecond m_owner ;
 
 		private string m_description;
 

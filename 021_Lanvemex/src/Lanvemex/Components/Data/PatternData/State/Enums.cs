@@ -589,7 +589,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Left = 1,
         Undefined = 3,
         Static = 4,
-        // The racking correction item's default direction of each bed (A's QAD).
+        // The racking correction item's default direction of each bed (A's TableItemRefRackingCorrection).
         Front = 5
     }
     #endregion

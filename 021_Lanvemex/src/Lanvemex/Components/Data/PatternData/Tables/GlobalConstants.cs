@@ -3,7 +3,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     /// <summary>
     /// The defaults and old key bounds that the Ypi table item (TableItemRefYpi) reads; the tree
     /// gives them no value, so they are its own: a new main node's engaging width starts at 0, as
-    /// the second stitch length item's value does, and an old key is split as that item (A's PVD)
+    /// the second stitch length item's value does, and an old key is split as that item (A's TableItemRefStitchLengthSecond)
     /// splits its own (no shift, keys up to 0xF000, the empty key's value 0 as the special start
     /// and offset), with the group size of 8 that the split's comment names.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// The value a new second stitch length item's main node (A's PVD) starts with, so that its
+    /// The value a new second stitch length item's main node (A's TableItemRefStitchLengthSecond) starts with, so that its
     /// GetValue has a fallback; the tree gives it no other, so it starts at 0.
     /// </summary>
     internal static class TableItemRefStitchLengthSecondDefaults
@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     }
 
     /// <summary>
-    /// The border part of an old second stitch length key (A's PVD reads it from the key's top
+    /// The border part of an old second stitch length key (A's TableItemRefStitchLengthSecond reads it from the key's top
     /// four bits).
     /// </summary>
     internal enum PrimaryBorderKind : ushort

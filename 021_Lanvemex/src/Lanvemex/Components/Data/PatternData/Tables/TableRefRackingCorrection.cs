@@ -24,7 +24,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <returns>An instance of a new item</returns>
         public override ITableItemRefRackingCorrection CreateItem()
         {
-            return new QAD(null);
+            return new TableItemRefRackingCorrection(null);
         }
 
         /// <summary>

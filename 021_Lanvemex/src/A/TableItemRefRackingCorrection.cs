@@ -14,7 +14,7 @@ using KAD = Lanvemex.Knit.Data.PatternData.Tables.TableItemRefNodeRackingCorrect
 
 namespace A
 {
-	internal sealed class QAD : SVD, ITableItemRefRackingCorrection, ITableItemRefParameterBase<ITableItemRefNodeRackingCorrection>, ITableItemRefParameterBase, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable, IModifyEnqueue
+	internal sealed class TableItemRefRackingCorrection : SVD, ITableItemRefRackingCorrection, ITableItemRefParameterBase<ITableItemRefNodeRackingCorrection>, ITableItemRefParameterBase, ITableItemRefBase, IDataContractRef, IDataContract, ILanvemexCloneable<ITableItemRefBase>, IComparable, IModifyEnqueue
 	{
 		private readonly WeakEvent tableItemChanged;
 
@@ -32,7 +32,7 @@ namespace A
 		/// The main node always exists, so the getters below only throw when the main node itself
 		/// has a value cleared.
 		/// </summary>
-		public QAD(TableRefCollectionBase sizing2DRackingData)
+		public TableItemRefRackingCorrection(TableRefCollectionBase sizing2DRackingData)
 			: base(sizing2DRackingData)
 		{
 			tableItemChanged = new WeakEvent();
@@ -68,7 +68,7 @@ namespace A
 		/// </summary>
 		public override ITableItemRefBase QC()
 		{
-			QAD clone = new QAD(null);
+			TableItemRefRackingCorrection clone = new TableItemRefRackingCorrection(null);
 			UC(clone, withKey: true);
 			return clone;
 		}
@@ -790,7 +790,7 @@ namespace A
 
 		public override void CopyTo(ITableItemRefBase item, bool withKey)
 		{
-			UC((QAD)item, withKey);
+			UC((TableItemRefRackingCorrection)item, withKey);
 		}
 
 		/// <summary>
@@ -802,14 +802,14 @@ namespace A
 			{
 				return false;
 			}
-			return HTK.J((QAD)item) == itemType;
+			return HTK.J((TableItemRefRackingCorrection)item) == itemType;
 		}
 
 		/// <summary>
 		/// Region nodes in the target are cleared first and then rebuilt as fresh nodes from this
 		/// item's regions, so the target never shares node instances with the source.
 		/// </summary>
-		public void UC(QAD sizing2DRackingData, bool withKey = false)
+		public void UC(TableItemRefRackingCorrection sizing2DRackingData, bool withKey = false)
 		{
 			base.UC(sizing2DRackingData, withKey);
 			TTK.J(sizing2DRackingData, itemType);
@@ -844,7 +844,7 @@ namespace A
 		/// </summary>
 		public override bool IsEqual(ITableItemRefBase other)
 		{
-			if (!(other is QAD otherItem))
+			if (!(other is TableItemRefRackingCorrection otherItem))
 			{
 				return false;
 			}

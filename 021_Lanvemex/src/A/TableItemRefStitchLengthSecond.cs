@@ -17,7 +17,7 @@ namespace A
     /// nodes keyed by design region. In the Value item type the main node's value is used directly.
     /// Otherwise NpsIndex refers to an index.
     /// </summary>
-    internal sealed class PVD : SVD, ITableItemRefStitchLengthSecond, IModifyEnqueue
+    internal sealed class TableItemRefStitchLengthSecond : SVD, ITableItemRefStitchLengthSecond, IModifyEnqueue
     {
         readonly WeakEvent tableItemChanged = new WeakEvent();
         readonly WeakEvent nodesCollectionChanged = new WeakEvent();
@@ -31,7 +31,7 @@ namespace A
         TableItemStitchLengthSecondType itemType;
         ushort? npsIndex;
 
-        public PVD(TableRefCollectionBase table)
+        public TableItemRefStitchLengthSecond(TableRefCollectionBase table)
             : base(table)
         {
             // The main node is bound to this entry from the start and carries the default value.
@@ -49,7 +49,7 @@ namespace A
         /// </summary>
         public override ITableItemRefBase QC()
         {
-            var item = new PVD(null);
+            var item = new TableItemRefStitchLengthSecond(null);
             Copy(item, false);
             return item;
         }
@@ -344,7 +344,7 @@ namespace A
 
         public override void CopyTo(ITableItemRefBase item, bool withKey)
         {
-            Copy((PVD)item, withKey);
+            Copy((TableItemRefStitchLengthSecond)item, withKey);
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace A
             if (!base.CanCopyTo(item))
                 return false;
 
-            return ((PVD)item).ItemType == itemType;
+            return ((TableItemRefStitchLengthSecond)item).ItemType == itemType;
         }
 
         /// <summary>
@@ -364,7 +364,7 @@ namespace A
         /// like user edits. The target's region nodes are replaced with fresh copies, so the two
         /// entries share no node objects.
         /// </summary>
-        public void Copy(PVD item, bool withKey = false)
+        public void Copy(TableItemRefStitchLengthSecond item, bool withKey = false)
         {
             base.UC(item, withKey);
 
@@ -389,7 +389,7 @@ namespace A
         /// </summary>
         public override bool IsEqual(ITableItemRefBase other)
         {
-            var item = other as PVD;
+            var item = other as TableItemRefStitchLengthSecond;
 
             if (item == null)
                 return false;

@@ -9,7 +9,7 @@ namespace A
     /// identified by regionKey. Each setter records an undo step, notifies the owner and then
     /// raises NodeChanged, in that order.
     /// </summary>
-    internal sealed class UVD : Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownAuxiliary
+    internal sealed class TableItemRefNodeTakeDownAuxiliary : Lanvemex.Components.Data.PatternData.Tables.ITableItemRefNodeTakeDownAuxiliary
     {
         private Lanvemex.Components.Data.Key16 regionKey;
         private Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary owner;
@@ -22,7 +22,7 @@ namespace A
         private readonly Lanvemex.Components.Infrastructure.WeakEvent nodeChanged = new Lanvemex.Components.Infrastructure.WeakEvent();
 
 
-        public UVD(Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary a, Lanvemex.Components.Data.Key16 b)
+        public TableItemRefNodeTakeDownAuxiliary(Dalranix.Vision.Data.TableItemRefTakeDownAuxiliary a, Lanvemex.Components.Data.Key16 b)
         {
             this.owner = a;
             this.regionKey = b;
