@@ -8,10 +8,10 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
     /// <summary>
-    /// One row of the measurement table's XML import (<see cref="RZD.ReadXML"/>): a measurement, a
+    /// One row of the measurement table's XML import (<see cref="TableRefMeasurement.ReadXML"/>): a measurement, a
     /// formula (a row with formula text) or a dimensioning (a row with a dimensioning type), with its
     /// size correction and concrete dimension. The tree shows the row's attribute names only
-    /// (<see cref="RZD.JZD"/>), not which field each holds; the form read here is this tree's own:
+    /// (<see cref="TableRefMeasurement.JZD"/>), not which field each holds; the form read here is this tree's own:
     /// the names that the dilatation row (<see cref="Lanvemex.Components.Infrastructure.TD.FTD"/>,
     /// the same names) reads for values of the same types, free names for the rest.
     /// </summary>
@@ -51,72 +51,72 @@ namespace A
         public bool ReadXML(XElement node)
         {
             Key16 blockId = Key16.Empty;
-            if (!TryRead(node, RZD.JZD.K, s => Key16.TryParse(s, out blockId)))
+            if (!TryRead(node, TableRefMeasurement.JZD.K, s => Key16.TryParse(s, out blockId)))
             {
                 return false;
             }
             BBlockId = blockId;
-            BDescription = (string)node.Attribute(RZD.JZD.I.ToString());
-            BFormulaText = (string)node.Attribute(RZD.JZD.F.ToString());
+            BDescription = (string)node.Attribute(TableRefMeasurement.JZD.I.ToString());
+            BFormulaText = (string)node.Attribute(TableRefMeasurement.JZD.F.ToString());
             int dimensioningType = 0;
-            if (!TryRead(node, RZD.JZD.Gt, s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out dimensioningType)))
+            if (!TryRead(node, TableRefMeasurement.JZD.Gt, s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out dimensioningType)))
             {
                 return false;
             }
             BDimensioningType = dimensioningType;
-            BIsMeasurement = node.Attribute(RZD.JZD.Gt.ToString()) == null;
+            BIsMeasurement = node.Attribute(TableRefMeasurement.JZD.Gt.ToString()) == null;
             bool flag = false;
-            if (!TryRead(node, RZD.JZD.Is, s => bool.TryParse(s, out flag)))
+            if (!TryRead(node, TableRefMeasurement.JZD.Is, s => bool.TryParse(s, out flag)))
             {
                 return false;
             }
-            BIsPrintOut = node.Attribute(RZD.JZD.Is.ToString()) != null ? flag : (bool?)null;
-            if (!TryRead(node, RZD.JZD.H, s => bool.TryParse(s, out flag)))
+            BIsPrintOut = node.Attribute(TableRefMeasurement.JZD.Is.ToString()) != null ? flag : (bool?)null;
+            if (!TryRead(node, TableRefMeasurement.JZD.H, s => bool.TryParse(s, out flag)))
             {
                 return false;
             }
-            BIsVisible = node.Attribute(RZD.JZD.H.ToString()) != null ? flag : (bool?)null;
+            BIsVisible = node.Attribute(TableRefMeasurement.JZD.H.ToString()) != null ? flag : (bool?)null;
             double value = 0.0;
-            if (!TryRead(node, RZD.JZD.D, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value)))
+            if (!TryRead(node, TableRefMeasurement.JZD.D, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value)))
             {
                 return false;
             }
-            BDefinedMeasurement = node.Attribute(RZD.JZD.D.ToString()) != null ? value : (double?)null;
+            BDefinedMeasurement = node.Attribute(TableRefMeasurement.JZD.D.ToString()) != null ? value : (double?)null;
             ushort blended = 0;
-            if (!TryRead(node, RZD.JZD.b, s => ushort.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out blended)))
+            if (!TryRead(node, TableRefMeasurement.JZD.b, s => ushort.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out blended)))
             {
                 return false;
             }
             BBlended = blended;
 
-            // RZD reads every descendant as a row, so a row has no child elements: it carries at
+            // TableRefMeasurement reads every descendant as a row, so a row has no child elements: it carries at
             // most one size correction (where its size is given) and one concrete dimension (where
             // its start point is given).
-            if (node.Attribute(RZD.JZD.C.ToString()) != null)
+            if (node.Attribute(TableRefMeasurement.JZD.C.ToString()) != null)
             {
                 Guid sizeId = Guid.Empty;
                 double sizeValue = 0.0, top = 0.0, correction = 0.0;
                 int correctionOperator = 0;
-                if (!TryRead(node, RZD.JZD.C, s => Guid.TryParse(s, out sizeId))
-                    || !TryRead(node, RZD.JZD.Ha, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out sizeValue))
-                    || !TryRead(node, RZD.JZD.Fa, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out top))
-                    || !TryRead(node, RZD.JZD.Ssc, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out correction))
-                    || !TryRead(node, RZD.JZD.Gv, s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out correctionOperator)))
+                if (!TryRead(node, TableRefMeasurement.JZD.C, s => Guid.TryParse(s, out sizeId))
+                    || !TryRead(node, TableRefMeasurement.JZD.Ha, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out sizeValue))
+                    || !TryRead(node, TableRefMeasurement.JZD.Fa, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out top))
+                    || !TryRead(node, TableRefMeasurement.JZD.Ssc, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out correction))
+                    || !TryRead(node, TableRefMeasurement.JZD.Gv, s => int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out correctionOperator)))
                 {
                     return false;
                 }
-                double? valueTop = node.Attribute(RZD.JZD.Fa.ToString()) != null ? top : (double?)null;
+                double? valueTop = node.Attribute(TableRefMeasurement.JZD.Fa.ToString()) != null ? top : (double?)null;
                 sizeCorrections.Add(new SingleShapeCorrection(new KeyValuePair<MeasurementSizeValue<double>, DimensioningCorrection>(
                     new MeasurementSizeValue<double>(sizeId, sizeValue, valueTop), new DimensioningCorrection(correction, correctionOperator))));
             }
-            if (node.Attribute(RZD.JZD.Sp.ToString()) != null)
+            if (node.Attribute(TableRefMeasurement.JZD.Sp.ToString()) != null)
             {
                 Key16 start = Key16.Empty, end = Key16.Empty;
                 double x = 0.0, y = ConcreteDimension.DefaultFactorValue;
-                if (!TryRead(node, RZD.JZD.Sp, s => Key16.TryParse(s, out start))
-                    || !TryRead(node, RZD.JZD.Ep, s => Key16.TryParse(s, out end))
-                    || !TryRead(node, RZD.JZD.Of, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out x))
-                    || !TryRead(node, RZD.JZD.Of2, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out y)))
+                if (!TryRead(node, TableRefMeasurement.JZD.Sp, s => Key16.TryParse(s, out start))
+                    || !TryRead(node, TableRefMeasurement.JZD.Ep, s => Key16.TryParse(s, out end))
+                    || !TryRead(node, TableRefMeasurement.JZD.Of, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out x))
+                    || !TryRead(node, TableRefMeasurement.JZD.Of2, s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out y)))
                 {
                     return false;
                 }
@@ -126,7 +126,7 @@ namespace A
         }
 
         // An absent attribute keeps the default; a present one has to parse.
-        private static bool TryRead(XElement element, RZD.JZD name, Func<string, bool> parse)
+        private static bool TryRead(XElement element, TableRefMeasurement.JZD name, Func<string, bool> parse)
         {
             XAttribute attribute = element.Attribute(name.ToString());
             return attribute == null || parse(attribute.Value);

@@ -277,7 +277,7 @@ namespace Lanvemex.Vision
                 case TableKind.GradingPoint:              tref = new global::FormulaBrowser.DataClasses.RefGradingPointTable(this.Presenter); break;
                 case TableKind.CarriageSpeed:             tref = new global::FormulaBrowser.DataClasses.RefCarriageSpeedTable(this.Presenter); break;
                 case TableKind.Dimensioning:              tref = new global::FormulaBrowser.DataClasses.RefDimensioningTable(this.Presenter); break;
-                case TableKind.Measurement:               tref = new global::A.RZD(this.Presenter); break;
+                case TableKind.Measurement:               tref = new global::A.TableRefMeasurement(this.Presenter); break;
                 case TableKind.ControlDimensioning:       tref = new global::FormulaBrowser.DataClasses.RefControlDimensioningTable(this.Presenter); break;
                 case TableKind.BackgroundImages:          tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefBackgroundImage(this.Presenter); break;
                 case TableKind.TakeDownAuxiliary:         tref = new Lanvemex.Vision.Data.PatternData.Tables.TableRefTakeDownAuxiliary(this.Presenter); break;

@@ -11,13 +11,13 @@ using static Lanvemex.Components.Data.PatternData.FileReport;
 namespace A
 {
     [NoApplicationDifference]
-    internal sealed class RZD : TableRefCollection<
+    internal sealed class TableRefMeasurement : TableRefCollection<
         Lanvemex.Components.Data.PatternData.Tables.ITableItemRefMeasurement>, Lanvemex.Components.Data.PatternData.Tables.ITableRefMeasurement
     {
         private const int SupportedVersion = 1;
         private const ushort MaxSubKey = 255;
 
-        public RZD(ITableDataPresenter ITableDataPresenter) : base(ITableDataPresenter)
+        public TableRefMeasurement(ITableDataPresenter ITableDataPresenter) : base(ITableDataPresenter)
         {
         }
 
