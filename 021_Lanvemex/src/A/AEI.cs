@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AEI.J(colour) is colour.Color, the media colour that IAB shades
-	/// (SMD's region colours).
+	/// (KnittingElementRegionData's region colours).
 	/// </summary>
 	internal static class AEI
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AKS.J(state) is state.Presenter, the knitting element of a
-	/// knitting element state, whose meta data (EFT) gives the region colour SMD derives.
+	/// knitting element state, whose meta data (EFT) gives the region colour KnittingElementRegionData derives.
 	/// </summary>
 	internal static class AKS
 	{

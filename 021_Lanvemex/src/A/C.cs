@@ -1,6 +1,6 @@
 /// <summary>
 /// Call proxy of the obfuscator (global namespace, as its caller names it): C.QUM(folder, name) is
-/// string.Concat. The shape metadata (WAD) builds its thumbnail file's path with it, the folder and
+/// string.Concat. The shape metadata (ShapeMetaData) builds its thumbnail file's path with it, the folder and
 /// "\\Thumbnail.jpg", as it appends the same name with + where it writes and deletes the file.
 /// </summary>
 internal static class C

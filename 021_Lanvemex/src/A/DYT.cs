@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DYT.J(state) is state.FindPatternData(), the pattern of a design
-	/// state; EMD's FindPatternData returns it and its table and machine lookups start from it.
+	/// state; ExpandedStateData's FindPatternData returns it and its table and machine lookups start from it.
 	/// </summary>
 	internal static class DYT
 	{

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: G.PUe.ZA(image, path) writes the image as the JPEG file at path.
-	/// The shape metadata (WAD) calls it where a thumbnail is set, on "Thumbnail.jpg", which its
+	/// The shape metadata (ShapeMetaData) calls it where a thumbnail is set, on "Thumbnail.jpg", which its
 	/// getter reads back with a BitmapImage.
 	/// </summary>
 	internal static class G

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KHT.J(region) is region.Id, the text of EMD's sanity check design
+	/// Call proxy of the obfuscator: KHT.J(region) is region.Id, the text of ExpandedStateData's sanity check design
 	/// (as the pattern element state gives its element's id there).
 	/// </summary>
 	internal static class KHT

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LAB.J(regionId) is KnittingElementRegions.ResolveRegion(regionId),
-	/// the source region that SMD's RegionName gives for its region id.
+	/// the source region that KnittingElementRegionData's RegionName gives for its region id.
 	/// </summary>
 	internal static class LAB
 	{

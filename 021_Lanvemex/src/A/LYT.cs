@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LYT.J(region) is region.SourceState, the design state that holds
-	/// the region; EMD casts it to the design state class and hands it to GBO and DYT.
+	/// the region; ExpandedStateData casts it to the design state class and hands it to GBO and DYT.
 	/// </summary>
 	internal static class LYT
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MAB.J(property) is new EventArgs&lt;KnittingElementRegionDataProperties&gt;(property),
-	/// the arguments SMD raises its Changed event with.
+	/// the arguments KnittingElementRegionData raises its Changed event with.
 	/// </summary>
 	internal static class MAB
 	{

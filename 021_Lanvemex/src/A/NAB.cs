@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NAB.J(attribute) hands the attribute on, failing on a missing one:
-	/// SMD's version 1 load reads the RegionName attribute through it, where "a missing attribute fails
+	/// KnittingElementRegionData's version 1 load reads the RegionName attribute through it, where "a missing attribute fails
 	/// in the helper before any report".
 	/// </summary>
 	internal static class NAB

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: O.OOM(shapeData) is the shape's folder, its WorkingDirectory.
-	/// The shape metadata (WAD) keeps its thumbnail file "Thumbnail.jpg" there, beside the shape's
+	/// The shape metadata (ShapeMetaData) keeps its thumbnail file "Thumbnail.jpg" there, beside the shape's
 	/// files, which the .telrozo save packs.
 	/// </summary>
 	internal static class O

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: PKT.J(presenter) is presenter.Configuration; its callers hand it a
 	/// pattern or a design region (both configuration presenters) and take an IConfigurationData
-	/// (EMD's FindConfigurationData, BMV's configuration lookups).
+	/// (ExpandedStateData's FindConfigurationData, BMV's configuration lookups).
 	/// </summary>
 	internal static class PKT
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QAB.J(region) is region.RegionName, the source region on which
-	/// SMD's colour getter switches.
+	/// KnittingElementRegionData's colour getter switches.
 	/// </summary>
 	internal static class QAB
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TDM.WH(metaData) is metaData.Color, the knitting element's colour
-	/// from which SMD derives a region's shade.
+	/// from which KnittingElementRegionData derives a region's shade.
 	/// </summary>
 	internal static class TDM
 	{

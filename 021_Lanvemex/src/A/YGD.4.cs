@@ -183,7 +183,7 @@ namespace A
                                     case XKD.n6:
                                         {
                                             // Design state data gets design regions (WMD); every
-                                            // other kind gets element regions (SMD). The region is
+                                            // other kind gets element regions (KnittingElementRegionData). The region is
                                             // added to lstRegionData on this thread, before its task fills
                                             // it.
                                             if (this is IDesignStateData)
@@ -198,7 +198,7 @@ namespace A
                                             else
                                             {
                                                 //NeedleChanged lesen
-                                                var elementRegion = new SMD(this);
+                                                var elementRegion = new KnittingElementRegionData(this);
                                                 lstRegionData.Add(elementRegion);
 
                                                 Func<XElement, bool> loadRegion = elementRegion.Load;
@@ -245,7 +245,7 @@ namespace A
                                 else
                                     if (this is IKnittingElementStateData)
                                     {
-                                        var elementRegion = new SMD(this);
+                                        var elementRegion = new KnittingElementRegionData(this);
                                         {
                                             elementRegion.SetStartRowId(this.rows[0].RowId);
                                             elementRegion.SetEndRowId(this.rows[this.rows.Count - 1].RowId);

@@ -727,12 +727,12 @@ namespace A
         private void RefreshRows(int rowId)
         {
             // Nothing is refreshed unless CH is set. The visual row number step is also skipped for
-            // the technic (TechnicStateData) and expanded (EMD) states and for a library element's
+            // the technic (TechnicStateData) and expanded (ExpandedStateData) states and for a library element's
             // state, whose presenter keeps no visual row numbers.
             if (CH)
             {
                 RefreshRowsFrom(rowId);
-                if (!(this is TechnicStateData)&&!(this is EMD))
+                if (!(this is TechnicStateData)&&!(this is ExpandedStateData))
                 {
                     if (this.UP.NeedsVisualRowNumbers())
                     {

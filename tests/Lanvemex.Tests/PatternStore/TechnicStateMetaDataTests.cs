@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Lanvemex.Tests.PatternStore
 {
-    // The technic state's meta data (A's BHJ, internal): a stored version 14 node read back,
+    // The technic state's meta data (A's TechnicStateDataMetaData, internal): a stored version 14 node read back,
     // element names in any case, a value that doesn't parse reported and left at its default,
     // the reduced comb hook width read under the element name its Save writes,
     // another version reported. (A node without version stops at the hidden text of its missing-attribute message.)
@@ -14,7 +14,7 @@ namespace Lanvemex.Tests.PatternStore
     {
         private static ITechnicStateDataMetaData Create()
         {
-            return (ITechnicStateDataMetaData)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("A.BHJ", true));
+            return (ITechnicStateDataMetaData)Activator.CreateInstance(typeof(FileReport).Assembly.GetType("A.TechnicStateDataMetaData", true));
         }
 
         [Fact]

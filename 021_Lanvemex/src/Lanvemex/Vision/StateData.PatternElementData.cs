@@ -174,7 +174,7 @@ using PatternElementData = Lanvemex.Components.Data.PatternData.PatternElement.I
 		/// </summary>
 		public override A.RegionDataBase CreateRegion()
 		{
-			return new A.SMD(this);
+			return new A.KnittingElementRegionData(this);
 		}
 		#endregion Differences to base class StateDataBase
 

@@ -381,7 +381,7 @@ namespace Lanvemex.Vision
         /// </summary>
         public override A.RegionDataBase CreateRegion()
         {
-            return new A.SMD(this);
+            return new A.KnittingElementRegionData(this);
         }
 
         /// <summary>

@@ -308,7 +308,7 @@ namespace Lanvemex.Vision.Data.PatternData
 
         /// <summary>
         /// Whether a value is stored under the key: the name by which A's metadata of another build
-        /// (PatternMetaData, BHJ) call HasMetaData.
+        /// (PatternMetaData, TechnicStateDataMetaData) call HasMetaData.
         /// </summary>
         protected bool ZA(Enum key) => HasMetaData(key);
 

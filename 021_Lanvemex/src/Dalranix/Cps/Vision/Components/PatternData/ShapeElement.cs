@@ -36,7 +36,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 
 		private readonly global::A.SteppingPresetRef steppingPreset;
 
-		private readonly global::A.APD elementAnchor;
+		private readonly global::A.ShapeElementAnchorRef elementAnchor;
 
 		private readonly ShapeElementFillOptions fillOptions;
 
@@ -103,7 +103,7 @@ namespace Dalranix.Cps.Vision.Components.PatternData
 			singleShape = owningSingleShape;
 			fillOptions = new ShapeElementFillOptions(this);
 			defaultShapeLineValues = new global::A.DefaultShapeLineValuesTable(this);
-			elementAnchor = new global::A.APD(this);
+			elementAnchor = new global::A.ShapeElementAnchorRef(this);
 			steppingPreset = new global::A.SteppingPresetRef(this);
 			steppingTextPositions = new global::WeaveDesigner.PatternData.Shape.SteppingTextPositionsRef(this);
 		}

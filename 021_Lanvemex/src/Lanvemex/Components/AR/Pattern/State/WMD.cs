@@ -19,7 +19,7 @@ using Lanvemex.Components.Infrastructure;
 using Vision.Tables;
 // The obfuscated names of the states and items a design region holds, joined to the tree's classes.
 using CMD = Lanvemex.Components.Data.PatternData.State.FloatingFormItem;
-using EMD = A.EMD;
+using ExpandedStateData = A.ExpandedStateData;
 using HCJ = Lanvemex.Components.Data.PatternData.State.TechnicStateData;
 using UHD = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
 using GMD = A.StateDataBase;
@@ -45,7 +45,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <summary>
         /// Der beim Laden eingelesene expandierte Zustand.
         /// </summary>
-        private EMD loadedExpandedState;
+        private ExpandedStateData loadedExpandedState;
 
         /// <summary>
         /// Der Schlüssel des Bereiches.
@@ -115,7 +115,7 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// Referenz auf den Expandierten Zustand. Null wenn noch nicht
         /// vorhanden.
         /// </summary>
-        private WeakReference<EMD> expandedState;
+        private WeakReference<ExpandedStateData> expandedState;
 
         /// <summary>
         /// Erlaubt das Registrieren an Ereignissen des
@@ -985,7 +985,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                         return true;
                     }
 
-                    loadedExpandedState = new EMD
+                    loadedExpandedState = new ExpandedStateData
                     {
                         ParentRegion = this,
                         UP = DesignState.Presenter
@@ -993,7 +993,7 @@ namespace Lanvemex.Components.AR.Pattern.State
                     // expandedState is only a weak reference, so loadedExpandedState keeps a
                     // strong reference to the state read from disk; without it the loaded state
                     // could be collected and GetExpandedState would return null.
-                    expandedState = new WeakReference<EMD>(loadedExpandedState);
+                    expandedState = new WeakReference<ExpandedStateData>(loadedExpandedState);
                     loadedExpandedState.Load(workingDirectory);
                     return true;
                 }
@@ -1447,14 +1447,14 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// <returns>Liefert eine Referenz auf die expandierten Daten.</returns>
         public IExpandedStateData CreateExpandedState(int rowCount)
         {
-            var expandedStateData = new EMD
+            var expandedStateData = new ExpandedStateData
             {
                 ParentRegion = this,
                 UP = DesignState.Presenter
             };
             // Only a weak reference is stored here, unlike on load, so the state created here
             // lives only as long as the caller or another owner keeps the returned object.
-            expandedState = new WeakReference<EMD>(expandedStateData);
+            expandedState = new WeakReference<ExpandedStateData>(expandedStateData);
             // The settings are taken from the design state, then both needle actions are reset to
             // None and the colors to the default table.
             expandedStateData.Settings.CopyFrom(
@@ -1484,7 +1484,7 @@ namespace Lanvemex.Components.AR.Pattern.State
             }
 
             // A new, detached copy is returned; the region's own expanded state is not replaced.
-            var expandedStateData = new EMD
+            var expandedStateData = new ExpandedStateData
             {
                 ParentRegion = this
             };
@@ -1513,11 +1513,11 @@ namespace Lanvemex.Components.AR.Pattern.State
         /// Liefert die Referenz auf den Expanded State.
         /// </summary>
         /// <returns>Die Ref. oder Null.</returns>
-        internal EMD GetExpandedState()
+        internal ExpandedStateData GetExpandedState()
         {
             // Returns null both when no state was ever set and when the weakly referenced state
             // has already been collected; callers must treat the two alike.
-            EMD target;
+            ExpandedStateData target;
             if (expandedState != null)
             {
                 if (expandedState.TryGetTarget(out target))

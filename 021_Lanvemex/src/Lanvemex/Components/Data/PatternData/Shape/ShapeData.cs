@@ -57,7 +57,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             _tableData = new TableData(this);
             _measurementFreeText = new MeasurementFreeText(this);
             _currentAppImages = new ImagePool(this);
-            _metaData = new WAD { Presenter = this };
+            _metaData = new ShapeMetaData { Presenter = this };
             _metaData.Changed += OnMetaDataValuesChanged;
         }
         #endregion
@@ -82,7 +82,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private static readonly String GradientFileName = String.Concat(GradientFileBaseName, XmlFileExtension);
 
         private readonly ImagePool _currentAppImages;
-        private readonly WAD _metaData;
+        private readonly ShapeMetaData _metaData;
         private readonly TableData _tableData;
         private readonly MeasurementFreeText _measurementFreeText;
         private readonly List<ShapeSize> _shapeSizes = [];

@@ -686,7 +686,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     Lower = 0x0007,
     Upper = 0x0008,
     /// <summary>
-    /// The body, start and end regions of a knitting element of another build (SMD shades its
+    /// The body, start and end regions of a knitting element of another build (KnittingElementRegionData shades its
     /// colour per region: Body, Start, End); values outside the region field.
     /// </summary>
     Body  = 0x0009,

@@ -27,7 +27,7 @@ namespace A
 
         /// <summary>
         /// The load flag, as the derived states set it around their own load (StateData,
-        /// PatternElementStateData, EMD): the same flag as isLoading, which the base load sets.
+        /// PatternElementStateData, ExpandedStateData): the same flag as isLoading, which the base load sets.
         /// </summary>
         internal bool MachineSignalForwarded
         {
@@ -438,7 +438,7 @@ namespace A
         }
 
         /// <summary>
-        /// A state whose undo ability is given at creation (the expanded state EMD is made without
+        /// A state whose undo ability is given at creation (the expanded state ExpandedStateData is made without
         /// one); otherwise as the default constructor.
         /// </summary>
         protected StateDataBase(bool undoAble)

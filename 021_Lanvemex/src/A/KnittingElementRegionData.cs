@@ -15,12 +15,12 @@ namespace A
   /// state's color.
   /// </summary>
   [DebuggerDisplay("{RegionName} ({Id})")]
-  internal sealed class SMD : RegionDataBase, IKnittingElementRegionData, IRegionDataBase, IDataContractRef, IDataContract, ILanvemexCloneable<IRegionDataBase>
+  internal sealed class KnittingElementRegionData : RegionDataBase, IKnittingElementRegionData, IRegionDataBase, IDataContractRef, IDataContract, ILanvemexCloneable<IRegionDataBase>
   {
     private Lanvemex.Components.Data.DataColor color;
     private readonly WeakEvent changed = new WeakEvent();
 
-    public SMD(StateDataBase state)
+    public KnittingElementRegionData(StateDataBase state)
       : base(state)
     {
       // The color starts with the value the helper returns, which the Color getter takes to mean
@@ -160,7 +160,7 @@ namespace A
     {
       // The clone shares the source's state and copies the protected fields and the own color as
       // they are.
-      return new SMD((StateDataBase) SAB.J(this))
+      return new KnittingElementRegionData((StateDataBase) SAB.J(this))
       {
         startRowId = this.startRowId,
         endRowId = this.endRowId,

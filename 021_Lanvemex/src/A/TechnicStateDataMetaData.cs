@@ -16,7 +16,7 @@ namespace A
 	/// stored value when its key is present, otherwise a fixed default or the shared
 	/// IInterProcessData setting.
 	/// </summary>
-	internal sealed class BHJ : Lanvemex.Vision.Data.PatternData.MetaData, ITechnicStateDataMetaData, IStateDataBaseMetaData, IMetaData, IDataContract, ILanvemexCloneable<IStateDataBaseMetaData>, IPatternElementStateDataMetaData, IModifyEnqueue
+	internal sealed class TechnicStateDataMetaData : Lanvemex.Vision.Data.PatternData.MetaData, ITechnicStateDataMetaData, IStateDataBaseMetaData, IMetaData, IDataContract, ILanvemexCloneable<IStateDataBaseMetaData>, IPatternElementStateDataMetaData, IModifyEnqueue
 	{
 		private enum DataKey
 		{
@@ -436,7 +436,7 @@ namespace A
 			}
 		}
 
-		public BHJ()
+		public TechnicStateDataMetaData()
 		{
 		}
 
@@ -892,11 +892,11 @@ namespace A
 		}
 
 		/// <summary>
-		/// The copy is a fresh BHJ populated by UC.
+		/// The copy is a fresh TechnicStateDataMetaData populated by UC.
 		/// </summary>
 		public IStateDataBaseMetaData LanvemexClone()
 		{
-			BHJ bHJ = new BHJ();
+			TechnicStateDataMetaData bHJ = new TechnicStateDataMetaData();
 			UC(bHJ);
 			return bHJ;
 		}

@@ -8,7 +8,7 @@ using Dalranix.Cps.Vision.Components.PatternData;
 
 namespace A;
 
-internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeElementAnchorRef, Lanvemex.Components.Data.PatternData.IDataContractRef, Lanvemex.Components.Data.PatternData.IDataContract
+internal sealed class ShapeElementAnchorRef : Lanvemex.Components.Data.PatternData.Shape.IShapeElementAnchorRef, Lanvemex.Components.Data.PatternData.IDataContractRef, Lanvemex.Components.Data.PatternData.IDataContract
 {
 	private readonly ShapeElement owner;
 
@@ -150,7 +150,7 @@ internal sealed class APD : Lanvemex.Components.Data.PatternData.Shape.IShapeEle
 		}
 	}
 
-	public APD(ShapeElement owner)
+	public ShapeElementAnchorRef(ShapeElement owner)
 	{
 		this.owner = owner;
 	}

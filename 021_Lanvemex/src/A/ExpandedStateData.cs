@@ -16,14 +16,14 @@ namespace A
     /// State of a knitting element. The Find methods reach the pattern, machine, table and
     /// configuration data through its owner chain.
     /// </summary>
-    internal sealed class EMD : StateDataBase, IExpandedStateData, IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>
+    internal sealed class ExpandedStateData : StateDataBase, IExpandedStateData, IStateDataBase, IDataContract, IMetaDataPresenter, IModifyEnqueue, IFilter<IRowData>
     {
         private IDesignRegionData parentRegion;
         private bool isUpdateInProgress;
         private bool isCompleteAndValid;
         private bool isError;
 
-        public EMD()
+        public ExpandedStateData()
           : base(false)
         {
         }

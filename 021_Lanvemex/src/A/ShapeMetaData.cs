@@ -14,7 +14,7 @@ using Lanvemex.Vision.Controller;
 
 namespace A
 {
-	internal sealed class WAD : MetaDataRefBase, IShapeMetaData, Lanvemex.ILanvemexCloneable<IShapeMetaData>
+	internal sealed class ShapeMetaData : MetaDataRefBase, IShapeMetaData, Lanvemex.ILanvemexCloneable<IShapeMetaData>
 	{
 		private enum BPD
 		{
@@ -64,7 +64,7 @@ namespace A
 		/// </summary>
 		public IShapeMetaData LanvemexClone()
 		{
-			WAD clone = new WAD();
+			ShapeMetaData clone = new ShapeMetaData();
 			CopyTo(clone);
 			clone.modificationHistory = new List<ShapeModificationHistoryItem>();
 			foreach (ShapeModificationHistoryItem item in modificationHistory)
@@ -74,7 +74,7 @@ namespace A
 			return clone;
 		}
 
-		static WAD()
+		static ShapeMetaData()
 		{
 			Dictionary<ShapeMetaDataValuesProperties, BPD> dictionary = new Dictionary<ShapeMetaDataValuesProperties, BPD>();
 			dictionary[ShapeMetaDataValuesProperties.Name] = BPD.m0;
@@ -93,7 +93,7 @@ namespace A
 			propertyTags = dictionary;
 		}
 
-		public WAD()
+		public ShapeMetaData()
 		{
 			modificationHistory = new List<ShapeModificationHistoryItem>();
 		}
