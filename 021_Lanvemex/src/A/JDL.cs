@@ -3,7 +3,7 @@ using System.IO;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JDL.J(reader) is reader.ReadLine(): WMV reads lines until null,
+	/// Call proxy of the obfuscator: JDL.J(reader) is reader.ReadLine(): McJacImportExport reads lines until null,
 	/// the dampening import reads its first line into a string and KUV hands the line on to parse.
 	/// </summary>
 	internal static class JDL

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZFF.J(text) is text.Trim(): WMV skips the lines that are empty
+	/// Call proxy of the obfuscator: ZFF.J(text) is text.Trim(): McJacImportExport skips the lines that are empty
 	/// "after trimming", and the dampening import trims each field before it parses the number.
 	/// </summary>
 	internal static class ZFF

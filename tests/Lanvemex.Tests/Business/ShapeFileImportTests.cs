@@ -8,7 +8,7 @@ namespace Lanvemex.Tests.Business
     public class ShapeFileImportTests
     {
         // The main window's OpenM1PlusShapeFile and 010's import dialog take the M1plus .shp importer
-        // from the factory. The importer (A.BQV) reads the GUIDs of its element id maps (and the name
+        // from the factory. The importer (A.ImportSHP) reads the GUIDs of its element id maps (and the name
         // of the file encoding) from the hidden string pool as its type is set up, so the import
         // stops there, before it reads any file: neither a shape file nor a file that isn't one
         // gets to its reader.
@@ -27,7 +27,7 @@ namespace Lanvemex.Tests.Business
 
                 Assert.IsType<NullReferenceException>(error);
                 Assert.Contains("StringTable.Get", error.StackTrace);
-                Assert.Contains("A.BQV..cctor", error.StackTrace);
+                Assert.Contains("A.ImportSHP..cctor", error.StackTrace);
             }
             finally
             {

@@ -8,7 +8,7 @@ using Lanvemex.Components.Business.TypeDefinition;
 namespace Lanvemex.Components.Business
 {
     /// <summary>
-    /// The image import's algorithms behind IImageImport (A.CBA hands every call on to it):
+    /// The image import's algorithms behind IImageImport (A.ImageImport hands every call on to it):
     /// dithering, segmentation, allocation and the colour bar are the tree's own classes; the two
     /// colour reductions map each colour of the tally to one of at most colorCount colours.
     /// </summary>

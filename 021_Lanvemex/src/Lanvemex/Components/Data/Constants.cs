@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Data
 
         /// <summary>
         /// The clipboard formats and XML names of the element definitions that a device tool puts
-        /// on the clipboard for the knitting element import (A.PBA): this tree's own plain form,
+        /// on the clipboard for the knitting element import (A.ImportKeFromClipboard): this tree's own plain form,
         /// one format and root element for an element (KOS) and one for a folder (KHS), the
         /// setting elements named by their upper-cased names (the import upper-cases the element
         /// names before it compares them).

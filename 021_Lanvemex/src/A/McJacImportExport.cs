@@ -6,13 +6,13 @@ using Lanvemex.Components.Data.PatternData.Pattern;
 
 namespace A
 {
-	internal sealed class WMV : IMcJacImportExport
+	internal sealed class McJacImportExport : IMcJacImportExport
 	{
 		private const int BufferSize = 32768;
 
 		private readonly sbyte[] buffer = new sbyte[CUJ.J(93420)];
 
-		public WMV()
+		public McJacImportExport()
 		{
 		}
 

@@ -14,7 +14,7 @@ namespace A
     /// Builds an organizer from an element definition that a device tool has placed on the
     /// clipboard in one of two formats.
     /// </summary>
-    sealed class PBA : IImportKeFromClipboard
+    sealed class ImportKeFromClipboard : IImportKeFromClipboard
     {
         /// <summary>
         /// Import knitting element definition from clipboard.

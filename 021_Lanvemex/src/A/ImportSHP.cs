@@ -20,7 +20,7 @@ namespace A
 	/// <summary>
 	/// 形状ファイルのインポートクラス
 	/// </summary>
-	internal sealed class BQV : IImportSHP
+	internal sealed class ImportSHP : IImportSHP
 	{
 		/// <summary>FH*形状の行の対応</summary>
 		private static readonly Dictionary<string, LineSettingKind> lineSettingKinds = new Dictionary<string, LineSettingKind>() { { "F"  , LineSettingKind.FadeOut }, { "BG1", LineSettingKind.Narrowing }, { "BG2", LineSettingKind.Widening }, { "BG3", LineSettingKind.BindOff } };
@@ -219,7 +219,7 @@ namespace A
 		/// <summary>
 		/// コンストラクタ
 		/// </summary>
-		public BQV()
+		public ImportSHP()
 		{
 		}
 

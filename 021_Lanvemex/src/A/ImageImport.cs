@@ -12,7 +12,7 @@ namespace A
     /// A thin pass-through to ImageHelper, so behaviour, ranges and progress reporting are all
     /// defined there.
     /// </summary>
-    sealed class CBA : IImageImport
+    sealed class ImageImport : IImageImport
     {
         /// <summary>
         /// Get Dithered Image.
