@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Needle data replace constraint of CPV: the needle data kind and its front and rear values,
+	/// Needle data replace constraint of SearchAndReplace: the needle data kind and its front and rear values,
 	/// or the knitting element put in with its offsets and whether it is put in several times;
 	/// the replace pattern element and its options are held the same way.
 	/// </summary>

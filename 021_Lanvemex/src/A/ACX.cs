@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ACX.J(localizer, knittingElement, patternElement) is
-	/// localizer.LocalizeKnittingElement(knittingElement, patternElement): CPV localizes the
+	/// localizer.LocalizeKnittingElement(knittingElement, patternElement): SearchAndReplace localizes the
 	/// knitting element into the replacement pattern element (a knitting elements presenter) before
 	/// it inserts it there.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ADE.J(point, shift) is point - shift (a Vector): MDV's TransformPoint first shifts a point to the
+	/// Call proxy of the obfuscator: ADE.J(point, shift) is point - shift (a Vector): ShapeToForm's TransformPoint first shifts a point to the
 	/// box origin ("shift, then scale, then offset, then round").
 	/// </summary>
 	internal static class ADE

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AJE.J(converter) is the single shape rasterizer's HasLeftHalf: MDV moves the left side and leaves out its border columns only where it has one (PJE the right).
+	/// Call proxy of the obfuscator: AJE.J(converter) is the single shape rasterizer's HasLeftHalf: ShapeToForm moves the left side and leaves out its border columns only where it has one (PJE the right).
 	/// </summary>
 	internal static class AJE
 	{

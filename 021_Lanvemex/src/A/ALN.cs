@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ALN.J(cache) is cache.SearchResultCountForNeedleData: CPV
+	/// Call proxy of the obfuscator: ALN.J(cache) is cache.SearchResultCountForNeedleData: SearchAndReplace
 	/// returns the cached needle result count when it holds one, else sums the needle hit matrix and
 	/// stores it through PLN.J.
 	/// </summary>

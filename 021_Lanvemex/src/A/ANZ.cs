@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ANZ.J(line) is line.StitchDensityKey: "a zero density key means the line has no own density" (MDV).
+	/// Call proxy of the obfuscator: ANZ.J(line) is line.StitchDensityKey: "a zero density key means the line has no own density" (ShapeToForm).
 	/// </summary>
 	internal static class ANZ
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AOE.J(shape) is the single shape's metadata key, which MDV compares with the shape's own (VHT.J(DHT.J(shape))).
+	/// Call proxy of the obfuscator: AOE.J(shape) is the single shape's metadata key, which ShapeToForm compares with the shape's own (VHT.J(DHT.J(shape))).
 	/// </summary>
 	internal static class AOE
 	{

@@ -4,7 +4,7 @@ namespace A {
 
     static class AXV {
         /// <summary>
-        /// Sentinel; PXV compares the shape's FadeOutWidth source against it and then stores
+        /// Sentinel; GradingPropertiesBusiness compares the shape's FadeOutWidth source against it and then stores
         /// ushort.MaxValue.
         /// </summary>
         internal const ushort ask = ushort.MaxValue;

@@ -4,7 +4,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BAE.J(start, end) is Tuple.Create(start, end): the segment MDV keeps of a line (TVE its start,
+	/// Call proxy of the obfuscator: BAE.J(start, end) is Tuple.Create(start, end): the segment ShapeToForm keeps of a line (TVE its start,
 	/// RVE its end).
 	/// </summary>
 	internal static class BAE

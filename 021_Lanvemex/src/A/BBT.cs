@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: BBT.J(ref position, x, y) sets the position to (x, y): RRV.2.cs
 	/// puts a line's target at the point position plus the shape offset, coordinate by coordinate, and
-	/// MDV.cs scales an offset's X and Y; the position comes by reference as the obfuscator passes a
+	/// ShapeToForm.cs scales an offset's X and Y; the position comes by reference as the obfuscator passes a
 	/// struct's receiver.
 	/// </summary>
 	internal static class BBT

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BIN.J(constraint, value) sets ACV.OffsetY: CPV stores the y
+	/// Call proxy of the obfuscator: BIN.J(constraint, value) sets ACV.OffsetY: SearchAndReplace stores the y
 	/// offset of a knitting element replace constraint.
 	/// </summary>
 	internal static class BIN

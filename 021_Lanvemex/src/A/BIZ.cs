@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BIZ.J(values) is values.NarrowingWidth. PXV.cs copies the grading default
+	/// Call proxy of the obfuscator: BIZ.J(values) is values.NarrowingWidth. GradingPropertiesBusiness.cs copies the grading default
 	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.NarrowingWidth names.
 	/// </summary>

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BLN.J(constraint) is VCV.Inverse: CPV hands it as the inverse
+	/// Call proxy of the obfuscator: BLN.J(constraint) is VCV.Inverse: SearchAndReplace hands it as the inverse
 	/// flag to FindRowsWithControlData.
 	/// </summary>
 	internal static class BLN

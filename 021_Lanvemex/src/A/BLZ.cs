@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BLZ.J(values) is values.WideningWidth. PXV.cs copies the grading default
+	/// Call proxy of the obfuscator: BLZ.J(values) is values.WideningWidth. GradingPropertiesBusiness.cs copies the grading default
 	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.WideningWidth names, and EVV.3.cs reads it from the element's defaults in the rasterizer.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BPE.J(enumerator) is enumerator.Current over MDV's groups of shape lines.
+	/// Call proxy of the obfuscator: BPE.J(enumerator) is enumerator.Current over ShapeToForm's groups of shape lines.
 	/// </summary>
 	internal static class BPE
 	{

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BSN.J(owner, value) sets owner.IsPatternElementMode:
-	/// CPV.UpdatePatternElementMode stores the mode.
+	/// SearchAndReplace.UpdatePatternElementMode stores the mode.
 	/// </summary>
 	internal static class BSN
 	{

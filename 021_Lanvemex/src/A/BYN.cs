@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BYN.J(list, position) is list.Add(position): CPV gathers the hit
+	/// Call proxy of the obfuscator: BYN.J(list, position) is list.Add(position): SearchAndReplace gathers the hit
 	/// positions of a pattern element or knitting element search.
 	/// </summary>
 	internal static class BYN

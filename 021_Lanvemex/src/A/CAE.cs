@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Grading;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CAE.J(grading) is the grading data's GradingProperties, whose density (HAE) MDV scales the line offsets against.
+	/// Call proxy of the obfuscator: CAE.J(grading) is the grading data's GradingProperties, whose density (HAE) ShapeToForm scales the line offsets against.
 	/// </summary>
 	internal static class CAE
 	{

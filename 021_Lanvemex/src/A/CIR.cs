@@ -3,7 +3,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CIR.J(ref point) is point.X: MDV.cs takes a width as CIR.J(ref
+	/// Call proxy of the obfuscator: CIR.J(ref point) is point.X: ShapeToForm.cs takes a width as CIR.J(ref
 	/// max) - CIR.J(ref min) beside a height from WIR, and builds new Point(CIR.J(ref min), WIR.J(ref
 	/// min)); the point comes by reference as the obfuscator passes a struct's getter receiver.
 	/// </summary>

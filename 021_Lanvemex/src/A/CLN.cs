@@ -3,12 +3,12 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CLN.J(owner, value) sets owner.SearchDirection: CPV.Init and
+	/// Call proxy of the obfuscator: CLN.J(owner, value) sets owner.SearchDirection: SearchAndReplace.Init and
 	/// UpdateSearchDirection store the direction.
 	/// </summary>
 	internal static class CLN
 	{
-		public static void J(CPV owner, SearchDirection value)
+		public static void J(SearchAndReplace owner, SearchDirection value)
 		{
 			owner.SearchDirection = value;
 		}

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CQN.J(constraint, value) sets ACV.PatternElement:
-	/// CPV.UpdateReplacePatternElement stores the replace pattern element.
+	/// SearchAndReplace.UpdateReplacePatternElement stores the replace pattern element.
 	/// </summary>
 	internal static class CQN
 	{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CSN.J(owner) is owner.ReplaceListControlData: CPV looks up, adds
+	/// Call proxy of the obfuscator: CSN.J(owner) is owner.ReplaceListControlData: SearchAndReplace looks up, adds
 	/// and removes the control data replace constraints in it.
 	/// </summary>
 	internal static class CSN

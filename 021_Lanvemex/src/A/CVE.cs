@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CVE.J(line) is the line's AbsolutePositionInCm, the end point in cm from which MDV walks its steppings in cm back to its start.
+	/// Call proxy of the obfuscator: CVE.J(line) is the line's AbsolutePositionInCm, the end point in cm from which ShapeToForm walks its steppings in cm back to its start.
 	/// </summary>
 	internal static class CVE
 	{

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Needle data search constraint of CPV: the needle data kind searched, the value or the
+	/// Needle data search constraint of SearchAndReplace: the needle data kind searched, the value or the
 	/// knitting element looked for, whether the search is inverse, and, for a knitting element,
 	/// the positions where it was found.
 	/// </summary>

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DJF.J(values) is values.NarrowingIncrease. PXV.cs copies the grading default
+	/// Call proxy of the obfuscator: DJF.J(values) is values.NarrowingIncrease. GradingPropertiesBusiness.cs copies the grading default
 	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.NarrowingIncrease names.
 	/// </summary>

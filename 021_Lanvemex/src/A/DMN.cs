@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DMN.J(owner) is owner.SearchRowIndexTo: CPV ends its row loops
+	/// Call proxy of the obfuscator: DMN.J(owner) is owner.SearchRowIndexTo: SearchAndReplace ends its row loops
 	/// of the working range there ("the working range end is inclusive, hence + 1").
 	/// </summary>
 	internal static class DMN

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DQN.J(list, constraint) is list.Remove(constraint): CPV takes a
+	/// Call proxy of the obfuscator: DQN.J(list, constraint) is list.Remove(constraint): SearchAndReplace takes a
 	/// control data replace constraint off its list in PPV.
 	/// </summary>
 	internal static class DQN

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DSN.J(constraint) is ACV.PatternElement: CPV returns it as the
+	/// Call proxy of the obfuscator: DSN.J(constraint) is ACV.PatternElement: SearchAndReplace returns it as the
 	/// replacement in pattern-element mode.
 	/// </summary>
 	internal static class DSN

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DST.J(selection, column, value) is selection.SetAt(column,
-	/// value): CPV writes back a needle's selection kinds read through JST.J (GetAt).
+	/// value): SearchAndReplace writes back a needle's selection kinds read through JST.J (GetAt).
 	/// </summary>
 	internal static class DST
 	{

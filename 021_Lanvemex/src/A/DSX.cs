@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DSX.J(bits, index, value) is bits.Set(index, value): CPV copies
+	/// Call proxy of the obfuscator: DSX.J(bits, index, value) is bits.Set(index, value): SearchAndReplace copies
 	/// VEN.J (Get) results into a replace matrix with it and clears the row-level bit with false.
 	/// </summary>
 	internal static class DSX

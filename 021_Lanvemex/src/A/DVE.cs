@@ -5,7 +5,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DVE.J() is a new List<Tuple<Point, Point>>: the segments of MDV's shape thumbnail.
+	/// Call proxy of the obfuscator: DVE.J() is a new List<Tuple<Point, Point>>: the segments of ShapeToForm's shape thumbnail.
 	/// </summary>
 	internal static class DVE
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: DWX.J(offsets) is offsets.Count: "an empty offset list still gets one default entry" (MDV).
+	/// Call proxy of the obfuscator: DWX.J(offsets) is offsets.Count: "an empty offset list still gets one default entry" (ShapeToForm).
 	/// </summary>
 	internal static class DWX
 	{

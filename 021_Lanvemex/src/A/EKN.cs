@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EKN.J(globalStatus) is globalStatus.CurrentEdgingType: CPV keeps
+	/// Call proxy of the obfuscator: EKN.J(globalStatus) is globalStatus.CurrentEdgingType: SearchAndReplace keeps
 	/// it while it inserts a knitting element with edging off and restores it with TKN.J.
 	/// </summary>
 	internal static class EKN

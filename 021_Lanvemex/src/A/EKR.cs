@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EKR.J() is Brushes.Transparent: the background MDV draws under a thumbnail from the
+	/// Call proxy of the obfuscator: EKR.J() is Brushes.Transparent: the background ShapeToForm draws under a thumbnail from the
 	/// rasterized lines (KUV gives it to the beds that carry no brush of their own).
 	/// </summary>
 	internal static class EKR

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EPE.J(offsets) is offsets.ToArray(): MDV "copies the lists into arrays on the main reference line".
+	/// Call proxy of the obfuscator: EPE.J(offsets) is offsets.ToArray(): ShapeToForm "copies the lists into arrays on the main reference line".
 	/// </summary>
 	internal static class EPE
 	{

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EQN.J(constraint, value) sets VCV.Inverse: CPV stores whether
+	/// Call proxy of the obfuscator: EQN.J(constraint, value) sets VCV.Inverse: SearchAndReplace stores whether
 	/// the control data search is inverse.
 	/// </summary>
 	internal static class EQN

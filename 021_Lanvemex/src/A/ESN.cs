@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ESN.J(owner) is owner.SelectionPosition: CPV returns it as the
+	/// Call proxy of the obfuscator: ESN.J(owner) is owner.SelectionPosition: SearchAndReplace returns it as the
 	/// current search hit.
 	/// </summary>
 	internal static class ESN

@@ -3,7 +3,7 @@ using System.Windows.Media.Imaging;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: EZX.J(frames, frame) is frames.Add(frame): MDV adds the thumbnail frame to its PNG encoder.
+	/// Call proxy of the obfuscator: EZX.J(frames, frame) is frames.Add(frame): ShapeToForm adds the thumbnail frame to its PNG encoder.
 	/// </summary>
 	internal static class EZX
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FBT.J(source) is source.GetEnumerator(). Its 3 calls (CFV.8.cs,
-	/// Lanvemex.Vision006747.cs, MDV.cs) pass a ReadOnlyObservableCollection<IShapeElementViewModel>
+	/// Lanvemex.Vision006747.cs, ShapeToForm.cs) pass a ReadOnlyObservableCollection<IShapeElementViewModel>
 	/// and take an IEnumerator<IShapeElementViewModel>; no other member of that type fits every call's
 	/// argument and result types.
 	/// </summary>

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FCX.J(actions) tells whether a row's needle actions all lie outside the shape (NeedleActionId.OutsideShape): MDV.CH removes such rows from the end of the form.
+	/// Call proxy of the obfuscator: FCX.J(actions) tells whether a row's needle actions all lie outside the shape (NeedleActionId.OutsideShape): ShapeToForm.CH removes such rows from the end of the form.
 	/// </summary>
 	internal static class FCX
 	{

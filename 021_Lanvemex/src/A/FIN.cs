@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FIN.J(constraint, value) sets ACV.Value: CPV stores the (front)
+	/// Call proxy of the obfuscator: FIN.J(constraint, value) sets ACV.Value: SearchAndReplace stores the (front)
 	/// value of a needle data replace constraint.
 	/// </summary>
 	internal static class FIN

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FLN.J(constraint) is DCV.Positions: CPV counts the knitting
+	/// Call proxy of the obfuscator: FLN.J(constraint) is DCV.Positions: SearchAndReplace counts the knitting
 	/// element hits over the positions where the element was found.
 	/// </summary>
 	internal static class FLN

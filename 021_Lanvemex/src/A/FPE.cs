@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FPE.J(positions) is positions.ToArray(): MDV "copies the lists into arrays on the main reference
+	/// Call proxy of the obfuscator: FPE.J(positions) is positions.ToArray(): ShapeToForm "copies the lists into arrays on the main reference
 	/// line".
 	/// </summary>
 	internal static class FPE

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FSN.J(handler) is handler.IsActualHitPositionFound: CPV answers
+	/// Call proxy of the obfuscator: FSN.J(handler) is handler.IsActualHitPositionFound: SearchAndReplace answers
 	/// whether its hit navigator stands on a hit after each move and before it reads the hit.
 	/// </summary>
 	internal static class FSN

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FUO.J(data, ref buffer) is data.TryGetInternalBuffer(out buffer)
-	/// (the obfuscator's ref for out): CPV's row snapshot reads a row's shape flags through it.
+	/// (the obfuscator's ref for out): SearchAndReplace's row snapshot reads a row's shape flags through it.
 	/// </summary>
 	internal static class FUO
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FVE.J(context, points, isStroked, isSmoothJoin) is context.PolyLineTo(points, isStroked,
-	/// isSmoothJoin): MDV adds the whole marker list as the polygon's polyline.
+	/// isSmoothJoin): ShapeToForm adds the whole marker list as the polygon's polyline.
 	/// </summary>
 	internal static class FVE
 	{

@@ -103,7 +103,7 @@ namespace A
 		/// <summary>Whether the line lies on the shape's right half (its item's LineLocationForMainLine).</summary>
 		public bool IsRightHalf => LineItem.LineLocationForMainLine == LineLocation.RightHalf;
 
-		// The line as the form converter (MDV) hands it on: an IRasterizeShapeLine, as the rasterized
+		// The line as the form converter (ShapeToForm) hands it on: an IRasterizeShapeLine, as the rasterized
 		// shape line of the other converter (RasterizeShapeLine) is one.
 		IShapeElement IRasterizeShapeLine.ShapeElement => Element.ShapeElement;
 

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FYN.J(ref size, width, height) sets the size to (width, height): MDV's thumbnail size from the
+	/// Call proxy of the obfuscator: FYN.J(ref size, width, height) sets the size to (width, height): ShapeToForm's thumbnail size from the
 	/// single shape's or the element's width and height.
 	/// </summary>
 	internal static class FYN

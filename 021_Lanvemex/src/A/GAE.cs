@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GAE.J(position) is the Point of a position (its X and Y): MDV turns a line's start and end
+	/// Call proxy of the obfuscator: GAE.J(position) is the Point of a position (its X and Y): ShapeToForm turns a line's start and end
 	/// (Position<double>) into the points of its thumbnail segments.
 	/// </summary>
 	internal static class GAE

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GAX.J(cycles, key) is cycles.Add(key): CPV fills a cycles search
+	/// Call proxy of the obfuscator: GAX.J(cycles, key) is cycles.Add(key): SearchAndReplace fills a cycles search
 	/// constraint with the keys of its values (QIT.J).
 	/// </summary>
 	internal static class GAX

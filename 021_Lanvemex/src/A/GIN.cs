@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GIN.J(constraint, value) sets DCV.Kind: CPV gives each needle
+	/// Call proxy of the obfuscator: GIN.J(constraint, value) sets DCV.Kind: SearchAndReplace gives each needle
 	/// data or knitting element search constraint its kind.
 	/// </summary>
 	internal static class GIN

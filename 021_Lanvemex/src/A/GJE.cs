@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GJE.J(state, start, count, considerRacking) is state.RemoveNeedles(start, count, considerRacking):
-	/// MDV's CH "trims any surplus beyond the context's expected length" (its needle count, UET, less
+	/// ShapeToForm's CH "trims any surplus beyond the context's expected length" (its needle count, UET, less
 	/// the target width).
 	/// </summary>
 	internal static class GJE

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GPE.J(enumerator) is enumerator.Current over a line's positions (MDV).
+	/// Call proxy of the obfuscator: GPE.J(enumerator) is enumerator.Current over a line's positions (ShapeToForm).
 	/// </summary>
 	internal static class GPE
 	{

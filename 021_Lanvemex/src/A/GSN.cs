@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GSN.J(owner, value) sets owner.WorkingRegion:
-	/// CPV.UpdateWorkingArea stores the region.
+	/// SearchAndReplace.UpdateWorkingArea stores the region.
 	/// </summary>
 	internal static class GSN
 	{

@@ -4,7 +4,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: GVE.J(brush, rect) is brush.Viewport = rect: the tile of MDV's checker brush, one cell in size.
+	/// Call proxy of the obfuscator: GVE.J(brush, rect) is brush.Viewport = rect: the tile of ShapeToForm's checker brush, one cell in size.
 	/// </summary>
 	internal static class GVE
 	{

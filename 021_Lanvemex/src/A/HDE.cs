@@ -3,7 +3,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HDE.J(point) is the point as it is, handed to the rounding WDE as the last of MDV's TransformPoint steps (shift, scale, offset, round).
+	/// Call proxy of the obfuscator: HDE.J(point) is the point as it is, handed to the rounding WDE as the last of ShapeToForm's TransformPoint steps (shift, scale, offset, round).
 	/// </summary>
 	internal static class HDE
 	{

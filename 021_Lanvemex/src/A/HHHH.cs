@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HHHH.J(ref options) is options.IsOptionStitchLength: CPV's row
+	/// Call proxy of the obfuscator: HHHH.J(ref options) is options.IsOptionStitchLength: SearchAndReplace's row
 	/// snapshot keeps the front and rear stitch length lists when it holds.
 	/// </summary>
 	internal static class HHHH

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HLN.J(row, selectionKind) is
-	/// row.ClearSelectedCds(selectionKind): CPV's Interrupt clears the search hits of each row's
+	/// row.ClearSelectedCds(selectionKind): SearchAndReplace's Interrupt clears the search hits of each row's
 	/// needles and then of its control data with it.
 	/// </summary>
 	internal static class HLN

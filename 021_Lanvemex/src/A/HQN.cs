@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HQN.J(constraint, value) sets ACV.PatternElementOptions:
-	/// CPV.UpdateReplacePatternElement stores the options beside the element (CQN.J).
+	/// SearchAndReplace.UpdateReplacePatternElement stores the options beside the element (CQN.J).
 	/// </summary>
 	internal static class HQN
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: HWX.J(viewModel) is the single shape view model's SingleShape, whose key (AOE) MDV matches with the shape's.
+	/// Call proxy of the obfuscator: HWX.J(viewModel) is the single shape view model's SingleShape, whose key (AOE) ShapeToForm matches with the shape's.
 	/// </summary>
 	internal static class HWX
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IAE.J(points) is the box's lower corner, the smallest X and the smallest Y, as QAE gives the
-	/// upper one (MDV's thumbnail box).
+	/// upper one (ShapeToForm's thumbnail box).
 	/// </summary>
 	internal static class IAE
 	{

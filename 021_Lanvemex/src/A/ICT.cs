@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ICT.J(state, index) is state.GetRowByIndex(index): CPV walks the
+	/// Call proxy of the obfuscator: ICT.J(state, index) is state.GetRowByIndex(index): SearchAndReplace walks the
 	/// rows of the searched state and of a pattern element's state by index with it.
 	/// </summary>
 	internal static class ICT

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IEN.J(owner) is owner.IsPatternElementMode: CPV searches and
+	/// Call proxy of the obfuscator: IEN.J(owner) is owner.IsPatternElementMode: SearchAndReplace searches and
 	/// replaces a whole pattern element where it holds.
 	/// </summary>
 	internal static class IEN

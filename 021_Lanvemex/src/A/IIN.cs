@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IIN.J(constraint, value) sets ACV.ValueRear: CPV stores the rear
+	/// Call proxy of the obfuscator: IIN.J(constraint, value) sets ACV.ValueRear: SearchAndReplace stores the rear
 	/// value beside the front one (FIN.J).
 	/// </summary>
 	internal static class IIN

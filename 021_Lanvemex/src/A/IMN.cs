@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IMN.WH(cache, value) and IMN.J(cache, value) set
-	/// cache.SearchResultNeedleData. APV.Clear resets the four cached results through WH; CPV
+	/// cache.SearchResultNeedleData. APV.Clear resets the four cached results through WH; SearchAndReplace
 	/// stores the needle hit matrix of GetNeedleHitMatrix through J and reads it back on the next
 	/// call.
 	/// </summary>

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IPE.J(shape) is shape.TableShapeLine: MDV and the grading templates read the shape's line table.
+	/// Call proxy of the obfuscator: IPE.J(shape) is shape.TableShapeLine: ShapeToForm and the grading templates read the shape's line table.
 	/// </summary>
 	internal static class IPE
 	{

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IVE.J() is new StreamGeometry(): the marker polygon of MDV's shape thumbnail, opened by LVE and
+	/// Call proxy of the obfuscator: IVE.J() is new StreamGeometry(): the marker polygon of ShapeToForm's shape thumbnail, opened by LVE and
 	/// frozen by FHY.
 	/// </summary>
 	internal static class IVE

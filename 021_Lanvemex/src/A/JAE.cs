@@ -4,7 +4,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JAE.J(context, pen, start, end) is context.DrawLine(pen, start, end): MDV draws each thumbnail
+	/// Call proxy of the obfuscator: JAE.J(context, pen, start, end) is context.DrawLine(pen, start, end): ShapeToForm draws each thumbnail
 	/// segment, and each line as a vertical then a horizontal step, with it.
 	/// </summary>
 	internal static class JAE

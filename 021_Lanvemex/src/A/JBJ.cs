@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JBJ.J(density, value) sets density.Rows. PXV.cs
+	/// Call proxy of the obfuscator: JBJ.J(density, value) sets density.Rows. GradingPropertiesBusiness.cs
 	/// SetStitchDensityTo stores the rows read through YKE (Rows), scaled by new over old density.
 	/// </summary>
 	internal static class JBJ

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JBX.J(values, value) sets values.WideningFillingUnionKeyOrId. PXV.cs sets it on each
+	/// Call proxy of the obfuscator: JBX.J(values, value) sets values.WideningFillingUnionKeyOrId. GradingPropertiesBusiness.cs sets it on each
 	/// shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and EVV.3.cs sets it on the element's defaults in the rasterizer.
 	/// </summary>

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JKN.J(constraint) is DCV.Kind: CPV picks the search constraints
+	/// Call proxy of the obfuscator: JKN.J(constraint) is DCV.Kind: SearchAndReplace picks the search constraints
 	/// of a kind by it.
 	/// </summary>
 	internal static class JKN

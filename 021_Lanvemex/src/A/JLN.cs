@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JLN.J(list) is list.Clear(): CPV empties the list of each
+	/// Call proxy of the obfuscator: JLN.J(list) is list.Clear(): SearchAndReplace empties the list of each
 	/// constraint kind, one call each, when it starts anew.
 	/// </summary>
 	internal static class JLN

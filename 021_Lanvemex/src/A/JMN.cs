@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JMN.J(owner) is owner.SearchRowIndexFrom: CPV starts its row
+	/// Call proxy of the obfuscator: JMN.J(owner) is owner.SearchRowIndexFrom: SearchAndReplace starts its row
 	/// loops of the working range there.
 	/// </summary>
 	internal static class JMN

@@ -3,7 +3,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JPHH.J(pair) is pair.Item1, the first grouping value of MDV's shape line groups (RPHH).
+	/// Call proxy of the obfuscator: JPHH.J(pair) is pair.Item1, the first grouping value of ShapeToForm's shape line groups (RPHH).
 	/// </summary>
 	internal static class JPHH
 	{

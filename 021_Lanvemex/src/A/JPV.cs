@@ -6,24 +6,24 @@ using Vision.TestCreation;
 namespace A
 {
 	/// <summary>
-	/// Hit navigator of the search and replace worker (CPV): Vision's test creation InteractionManager
-	/// under another name, which it hands on to over an image state of CPV's state, hit matrix,
+	/// Hit navigator of the search and replace worker (SearchAndReplace): Vision's test creation InteractionManager
+	/// under another name, which it hands on to over an image state of SearchAndReplace's state, hit matrix,
 	/// element size and search direction: acsx() is its ResetSelections (the first hit from the start
 	/// row), HH() its SelectNeighbours2 (the next hit in the search direction, wrapping round once),
 	/// CH() its SelectNeighbours (the current hit's marks cleared), WH() its AdditionalProceeding (the
 	/// current hit marked again where it still is one), J its AllowSelectHighlighting. The search
-	/// context is CPV's constraints (a knitting element or pattern element searches areas); the
-	/// current hit, its selection type and size are kept in CPV's status.
+	/// context is SearchAndReplace's constraints (a knitting element or pattern element searches areas); the
+	/// current hit, its selection type and size are kept in SearchAndReplace's status.
 	/// </summary>
 	internal sealed class JPV
 	{
-		private readonly CPV owner;
+		private readonly SearchAndReplace owner;
 
 		private ImageState imageState;
 
 		private InteractionManager navigator;
 
-		public JPV(CPV owner)
+		public JPV(SearchAndReplace owner)
 		{
 			this.owner = owner;
 		}
@@ -64,7 +64,7 @@ namespace A
 			KeepHit();
 		}
 
-		/// <summary>The navigator over CPV's current state, its image state set from CPV's status and constraints.</summary>
+		/// <summary>The navigator over SearchAndReplace's current state, its image state set from SearchAndReplace's status and constraints.</summary>
 		private InteractionManager Navigator
 		{
 			get
@@ -90,7 +90,7 @@ namespace A
 			}
 		}
 
-		/// <summary>Keeps the navigator's current hit, its selection type and size in CPV's status.</summary>
+		/// <summary>Keeps the navigator's current hit, its selection type and size in SearchAndReplace's status.</summary>
 		private void KeepHit()
 		{
 			if (navigator.IsActualHitPositionFound)

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: JSN.J(owner) is owner.ReplacePatternElement: CPV stores the
+	/// Call proxy of the obfuscator: JSN.J(owner) is owner.ReplacePatternElement: SearchAndReplace stores the
 	/// replace pattern element and its options on it and returns the element in pattern-element mode.
 	/// </summary>
 	internal static class JSN

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JVE.J(shapeData) is shapeData.Items, the shape's size items
-	/// (IRepository<IShapeSizeItemViewModel>). PXV.cs walks every size item with it, MDV.cs every
+	/// (IRepository<IShapeSizeItemViewModel>). GradingPropertiesBusiness.cs walks every size item with it, ShapeToForm.cs every
 	/// size's single shapes.
 	/// </summary>
 	internal static class JVE

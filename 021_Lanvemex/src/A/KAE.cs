@@ -4,7 +4,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KAE.J(markers, point) is markers.Add(point): MDV adds a flagged line's end as a marker.
+	/// Call proxy of the obfuscator: KAE.J(markers, point) is markers.Add(point): ShapeToForm adds a flagged line's end as a marker.
 	/// </summary>
 	internal static class KAE
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KET.J(data) is data.GetWriteable(): RowNeedleDataCache (and
-	/// CPV) wrap a row's stored INeedleDataKeKey into its writable form before they read or change
+	/// SearchAndReplace) wrap a row's stored INeedleDataKeKey into its writable form before they read or change
 	/// it.
 	/// </summary>
 	internal static class KET

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KFN.J(shapeFlags, column, flags) is shapeFlags.SetAt(column,
-	/// flags): CPV writes a replace constraint's shape flags into a needle.
+	/// flags): SearchAndReplace writes a replace constraint's shape flags into a needle.
 	/// </summary>
 	internal static class KFN
 	{

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KIN.J(constraint, value) sets DCV.Inverse: CPV stores whether
+	/// Call proxy of the obfuscator: KIN.J(constraint, value) sets DCV.Inverse: SearchAndReplace stores whether
 	/// the needle search is inverse.
 	/// </summary>
 	internal static class KIN

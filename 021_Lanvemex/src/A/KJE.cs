@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KJE.J(context, mode) is context.CurrentWorkingMode = mode: MDV's CreateForm fills its new context.
+	/// Call proxy of the obfuscator: KJE.J(context, mode) is context.CurrentWorkingMode = mode: ShapeToForm's CreateForm fills its new context.
 	/// </summary>
 	internal static class KJE
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KMN.J(row, kind) is row.IsDefault(kind): CPV compares a searched
+	/// Call proxy of the obfuscator: KMN.J(row, kind) is row.IsDefault(kind): SearchAndReplace compares a searched
 	/// control data with the row's one (GMN.J) by reference only where the row serves the kind from
 	/// the shared default, the one bool a row answers for a control data kind.
 	/// </summary>

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KSN.J(message) is message.StateData: CPV reacts to a
+	/// Call proxy of the obfuscator: KSN.J(message) is message.StateData: SearchAndReplace reacts to a
 	/// StateDataChangedMessage only when JEN.WH(this) == KSN.J(message), its own state.
 	/// </summary>
 	internal static class KSN

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KWX.J(line) is line.LineLocationForMainLine. CFV.8.cs hands it
-	/// to AXV.J as the half a line's offset moves on, MDV.cs orders the lines of one half up and of
+	/// to AXV.J as the half a line's offset moves on, ShapeToForm.cs orders the lines of one half up and of
 	/// the other down by it. CFV.6.cs reads it as a bool (calls of another build, not mended).
 	/// </summary>
 	internal static class KWX

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LAX.J(rowRangeMarks, key) is rowRangeMarks.Add(key): CPV fills a
+	/// Call proxy of the obfuscator: LAX.J(rowRangeMarks, key) is rowRangeMarks.Add(key): SearchAndReplace fills a
 	/// row range marks search constraint with the keys of its values (QIT.J).
 	/// </summary>
 	internal static class LAX

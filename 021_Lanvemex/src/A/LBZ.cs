@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LBZ.J(data) is data.GetWriteable(): RowNeedleDataCache (and
-	/// CPV) wrap a row's stored INeedleDataShapeFlagsL1 into its writable form before they read or
+	/// SearchAndReplace) wrap a row's stored INeedleDataShapeFlagsL1 into its writable form before they read or
 	/// change it.
 	/// </summary>
 	internal static class LBZ

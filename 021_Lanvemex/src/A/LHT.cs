@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LHT.J(patternElement) is patternElement.StateData, the state
-	/// data whose rows, row count and needle count RowNeedleDataCache, CPV and the rasterizer read
+	/// data whose rows, row count and needle count RowNeedleDataCache, SearchAndReplace and the rasterizer read
 	/// through VET, QZT, UET and ICT.
 	/// </summary>
 	internal static class LHT

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LJF.J(properties) is properties.IsInputInCm. PXV.cs
+	/// Call proxy of the obfuscator: LJF.J(properties) is properties.IsInputInCm. GradingPropertiesBusiness.cs
 	/// SetStitchDensityTo takes the new density as it is when it holds and converts it (times 254)
 	/// otherwise, the inch input.
 	/// </summary>

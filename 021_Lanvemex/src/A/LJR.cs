@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LJR.J(ref key, other) is key.Equals(other): the key match of MDV's view model search.
+	/// Call proxy of the obfuscator: LJR.J(ref key, other) is key.Equals(other): the key match of ShapeToForm's view model search.
 	/// </summary>
 	internal static class LJR
 	{

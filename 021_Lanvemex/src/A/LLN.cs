@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LLN.WH(cache, value) and LLN.J(cache, value) set
-	/// cache.SearchResultCount. APV.Clear resets the four cached results through WH; CPV stores
+	/// cache.SearchResultCount. APV.Clear resets the four cached results through WH; SearchAndReplace stores
 	/// the hit count over the rows of the working range through J and reads it back on the next
 	/// call.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LMN.J(cache) is cache.SearchResultNeedleData: CPV returns the
+	/// Call proxy of the obfuscator: LMN.J(cache) is cache.SearchResultNeedleData: SearchAndReplace returns the
 	/// cached needle hit matrix when it holds one, else builds it and stores it through IMN.J.
 	/// </summary>
 	internal static class LMN

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LPE.J() is Position<double>.Empty: the "default offset" MDV gives a reference line that adds no
+	/// Call proxy of the obfuscator: LPE.J() is Position<double>.Empty: the "default offset" ShapeToForm gives a reference line that adds no
 	/// steps.
 	/// </summary>
 	internal static class LPE

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LQN.J(list, constraint) is list.Remove(constraint): CPV takes a
+	/// Call proxy of the obfuscator: LQN.J(list, constraint) is list.Remove(constraint): SearchAndReplace takes a
 	/// control data search constraint off its list in PPV.
 	/// </summary>
 	internal static class LQN

@@ -3,7 +3,7 @@ using System.Windows.Media.Imaging;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: LZX.J(encoder, option) is encoder.Interlace = option: MDV's PNG thumbnail encoder.
+	/// Call proxy of the obfuscator: LZX.J(encoder, option) is encoder.Interlace = option: ShapeToForm's PNG thumbnail encoder.
 	/// </summary>
 	internal static class LZX
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MAE.J(ref enumerator) is enumerator.MoveNext(): CFV.8.cs and
-	/// MDV.cs loop while it holds over a List<ITableItemShapeLineViewModel>.Enumerator, which comes by
+	/// ShapeToForm.cs loop while it holds over a List<ITableItemShapeLineViewModel>.Enumerator, which comes by
 	/// reference as the obfuscator passes a struct's receiver.
 	/// </summary>
 	internal static class MAE

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MAX.J(sintralPrint, key) is sintralPrint.Add(key): CPV fills a
+	/// Call proxy of the obfuscator: MAX.J(sintralPrint, key) is sintralPrint.Add(key): SearchAndReplace fills a
 	/// Sintral print search constraint with the keys of its values (QIT.J).
 	/// </summary>
 	internal static class MAX

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MCX.J(ref position, x, y) sets the position to (x, y): MDV's move vector of a shape below the
+	/// Call proxy of the obfuscator: MCX.J(ref position, x, y) sets the position to (x, y): ShapeToForm's move vector of a shape below the
 	/// limits, as BBT sets an offset.
 	/// </summary>
 	internal static class MCX

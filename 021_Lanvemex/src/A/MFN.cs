@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MFN.J(transactionManager) is transactionManager.CloseTask(): it
-	/// ends the replacement build that CPV opened with VSN.J (StartTask).
+	/// ends the replacement build that SearchAndReplace opened with VSN.J (StartTask).
 	/// </summary>
 	internal static class MFN
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MHX.J(state) is state.NrOfDesignRows: CPV takes it as a knitting
+	/// Call proxy of the obfuscator: MHX.J(state) is state.NrOfDesignRows: SearchAndReplace takes it as a knitting
 	/// element's height in the pattern beside UET.J (NrOfNeedles) as its width; EVV reads it as the
 	/// row count an element must have.
 	/// </summary>

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MIN.J(constraint, value) sets DCV.Value: CPV stores the shape
+	/// Call proxy of the obfuscator: MIN.J(constraint, value) sets DCV.Value: SearchAndReplace stores the shape
 	/// flags looked for.
 	/// </summary>
 	internal static class MIN

@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MMN.J(bits) is bits.Clone(): CPV casts the result to BitArray
+	/// Call proxy of the obfuscator: MMN.J(bits) is bits.Clone(): SearchAndReplace casts the result to BitArray
 	/// and says each constraint row "is copied before combining so the constraint's own hit rows are
 	/// not changed".
 	/// </summary>

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MMT.J(row, kind, value) is row.Set(kind, value): CPV writes each
+	/// Call proxy of the obfuscator: MMT.J(row, kind, value) is row.Set(kind, value): SearchAndReplace writes each
 	/// replace control constraint's writable control data into the rows of the replacement element.
 	/// </summary>
 	internal static class MMT

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MMX.J(source) is source.Current. Its 8 calls (CFV.cs, EVV.cs,
-	/// MDV.cs) pass an IEnumerator<ITableItemRefShapeLine> and take an ITableItemRefShapeLine; no other
+	/// ShapeToForm.cs) pass an IEnumerator<ITableItemRefShapeLine> and take an ITableItemRefShapeLine; no other
 	/// member of that type fits every call's argument and result types.
 	/// </summary>
 	internal static class MMX

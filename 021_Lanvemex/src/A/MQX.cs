@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MQX.J(shape) is shape.ShapeData: MDV scales against its pattern's density ("without pattern data
+	/// Call proxy of the obfuscator: MQX.J(shape) is shape.ShapeData: ShapeToForm scales against its pattern's density ("without pattern data
 	/// there is no density table") and finds its view model with it (QOJ).
 	/// </summary>
 	internal static class MQX

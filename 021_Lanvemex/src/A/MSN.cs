@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MSN.J(owner) is owner.SearchConstraintsControlData: CPV looks
+	/// Call proxy of the obfuscator: MSN.J(owner) is owner.SearchConstraintsControlData: SearchAndReplace looks
 	/// up, adds and removes the control data search constraints in it.
 	/// </summary>
 	internal static class MSN

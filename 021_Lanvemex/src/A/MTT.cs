@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MTT.J() is a new List<Key16>: MDV's keys of a reference line (a list its callers fill).
+	/// Call proxy of the obfuscator: MTT.J() is a new List<Key16>: ShapeToForm's keys of a reference line (a list its callers fill).
 	/// </summary>
 	internal static class MTT
 	{

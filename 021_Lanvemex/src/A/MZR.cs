@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MZR.J(pen, value) sets pen.Thickness: BrushMapping.Recolor copies the drawing pen's Thickness (KZR) to the new pen. MDV sets its thumbnail pens' thickness through it.
+	/// Call proxy of the obfuscator: MZR.J(pen, value) sets pen.Thickness: BrushMapping.Recolor copies the drawing pen's Thickness (KZR) to the new pen. ShapeToForm sets its thumbnail pens' thickness through it.
 	/// </summary>
 	internal static class MZR
 	{

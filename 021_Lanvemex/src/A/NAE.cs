@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NAE.J(converter) is converter.AllLines: MDV draws each rasterized line in its thumbnails (XAE its
+	/// Call proxy of the obfuscator: NAE.J(converter) is converter.AllLines: ShapeToForm draws each rasterized line in its thumbnails (XAE its
 	/// enumerator).
 	/// </summary>
 	internal static class NAE

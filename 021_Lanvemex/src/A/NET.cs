@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NET.J(symbols, column, symbol) is symbols.SetAt(column, symbol):
-	/// CPV writes a replace constraint's symbol into a needle.
+	/// SearchAndReplace writes a replace constraint's symbol into a needle.
 	/// </summary>
 	internal static class NET
 	{

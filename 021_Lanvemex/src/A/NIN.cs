@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NIN.J(owner) is owner.WorkingRegion: CPV takes the first and
+	/// Call proxy of the obfuscator: NIN.J(owner) is owner.WorkingRegion: SearchAndReplace takes the first and
 	/// last row of the working region from it.
 	/// </summary>
 	internal static class NIN

@@ -4,8 +4,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NJF.J(sizeItem) is sizeItem.SingleShapeCollection. PXV.cs and
-	/// MDV.cs walk the single shapes of each size item with it; the size item's one collection of
+	/// Call proxy of the obfuscator: NJF.J(sizeItem) is sizeItem.SingleShapeCollection. GradingPropertiesBusiness.cs and
+	/// ShapeToForm.cs walk the single shapes of each size item with it; the size item's one collection of
 	/// single shapes.
 	/// </summary>
 	internal static class NJF

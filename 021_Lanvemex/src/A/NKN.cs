@@ -4,7 +4,7 @@ using Lanvemex.Components.Technic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NKN.J(insertData, state) sets insertData.KEStateData: CPV hands
+	/// Call proxy of the obfuscator: NKN.J(insertData, state) sets insertData.KEStateData: SearchAndReplace hands
 	/// the replace knitting element's state to the insert beside ZKN.J (DestStateData).
 	/// </summary>
 	internal static class NKN

@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NMN.J(constraint) is YCV.PatternElementOptions: CPV builds the
+	/// Call proxy of the obfuscator: NMN.J(constraint) is YCV.PatternElementOptions: SearchAndReplace builds the
 	/// row snapshots it compares with these options.
 	/// </summary>
 	internal static class NMN

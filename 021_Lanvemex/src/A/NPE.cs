@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NPE.J(information, value) is information.ShapeLineKeys = value: MDV sets a reference line's keys.
+	/// Call proxy of the obfuscator: NPE.J(information, value) is information.ShapeLineKeys = value: ShapeToForm sets a reference line's keys.
 	/// </summary>
 	internal static class NPE
 	{

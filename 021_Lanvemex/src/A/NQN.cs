@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NQN.J(constraint, value) sets YCV.PatternElement:
-	/// CPV.UpdateSearchPatternElement stores the pattern element looked for.
+	/// SearchAndReplace.UpdateSearchPatternElement stores the pattern element looked for.
 	/// </summary>
 	internal static class NQN
 	{

@@ -5,7 +5,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NVE.J(segments) is segments.GetEnumerator(): MDV draws each segment over it (YVE MoveNext, XVE
+	/// Call proxy of the obfuscator: NVE.J(segments) is segments.GetEnumerator(): ShapeToForm draws each segment over it (YVE MoveNext, XVE
 	/// Current, disposed after).
 	/// </summary>
 	internal static class NVE

@@ -3,7 +3,7 @@ using System.Windows.Media.Imaging;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: NZX.J(encoder, stream) is encoder.Save(stream): MDV writes its PNG thumbnail to the memory stream.
+	/// Call proxy of the obfuscator: NZX.J(encoder, stream) is encoder.Save(stream): ShapeToForm writes its PNG thumbnail to the memory stream.
 	/// </summary>
 	internal static class NZX
 	{

@@ -5,7 +5,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OAE.J(segments, segment) is segments.Add(segment): MDV gathers a line's segment.
+	/// Call proxy of the obfuscator: OAE.J(segments, segment) is segments.Add(segment): ShapeToForm gathers a line's segment.
 	/// </summary>
 	internal static class OAE
 	{

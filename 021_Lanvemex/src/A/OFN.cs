@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OFN.J(constraint) is PCV.Kind: CPV picks the replace constraint
+	/// Call proxy of the obfuscator: OFN.J(constraint) is PCV.Kind: SearchAndReplace picks the replace constraint
 	/// of a kind by it and writes that control data into the rows.
 	/// </summary>
 	internal static class OFN

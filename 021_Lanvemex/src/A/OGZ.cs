@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OGZ.J(line) is the line's EndPosition: MDV's UpdateShapeLineReferences puts the hook at a line's end (its start is ZGZ).
+	/// Call proxy of the obfuscator: OGZ.J(line) is the line's EndPosition: ShapeToForm's UpdateShapeLineReferences puts the hook at a line's end (its start is ZGZ).
 	/// </summary>
 	internal static class OGZ
 	{

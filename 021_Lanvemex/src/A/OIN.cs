@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OIN.J(constraint, value) sets ACV.OffsetX: CPV stores the x
+	/// Call proxy of the obfuscator: OIN.J(constraint, value) sets ACV.OffsetX: SearchAndReplace stores the x
 	/// offset of a knitting element replace constraint.
 	/// </summary>
 	internal static class OIN

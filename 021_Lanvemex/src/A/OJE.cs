@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OJE.J(state, row) is state.RemoveRow(row): MDV's CH "removes trailing rows from the end of the
+	/// Call proxy of the obfuscator: OJE.J(state, row) is state.RemoveRow(row): ShapeToForm's CH "removes trailing rows from the end of the
 	/// state data".
 	/// </summary>
 	internal static class OJE

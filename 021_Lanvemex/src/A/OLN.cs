@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OLN.J(constraint, value) sets VCV.IsMatchInWorkingArea: CPV
+	/// Call proxy of the obfuscator: OLN.J(constraint, value) sets VCV.IsMatchInWorkingArea: SearchAndReplace
 	/// stores whether the pattern-wide control data matches in the working area.
 	/// </summary>
 	internal static class OLN

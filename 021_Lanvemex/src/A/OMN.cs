@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OMN.J(row, kind, selectionKind) is row.SelectCd(kind,
-	/// selectionKind): CPV marks the searched control data of each hit row with
+	/// selectionKind): SearchAndReplace marks the searched control data of each hit row with
 	/// SelectionKind.SearchHit.
 	/// </summary>
 	internal static class OMN

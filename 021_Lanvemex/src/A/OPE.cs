@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OPE.J(line) is the line's RasterSteppings (IRasterizeShapeLine's), which MDV's UpdateShapeLineReferences turns into one key, position and offset each.
+	/// Call proxy of the obfuscator: OPE.J(line) is the line's RasterSteppings (IRasterizeShapeLine's), which ShapeToForm's UpdateShapeLineReferences turns into one key, position and offset each.
 	/// </summary>
 	internal static class OPE
 	{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OQN.J(list, matrix) is list.Add(matrix): CPV gathers one hit
+	/// Call proxy of the obfuscator: OQN.J(list, matrix) is list.Add(matrix): SearchAndReplace gathers one hit
 	/// matrix per single hit in GetSingleHitMatrices.
 	/// </summary>
 	internal static class OQN

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OQX.J(values) is values.WideningFillingUnionKeyOrId. PXV.cs copies the grading default
+	/// Call proxy of the obfuscator: OQX.J(values) is values.WideningFillingUnionKeyOrId. GradingPropertiesBusiness.cs copies the grading default
 	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.WideningFillingUnionKeyOrId names, and EVV.3.cs reads it from the element's defaults in the rasterizer.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PDE.J(vector, factor) is vector * factor: the scale step of MDV's TransformPoint.
+	/// Call proxy of the obfuscator: PDE.J(vector, factor) is vector * factor: the scale step of ShapeToForm's TransformPoint.
 	/// </summary>
 	internal static class PDE
 	{

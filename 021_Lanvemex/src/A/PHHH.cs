@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PHHH.J(ref options) is options.IsOptionColor: CPV's row snapshot
+	/// Call proxy of the obfuscator: PHHH.J(ref options) is options.IsOptionColor: SearchAndReplace's row snapshot
 	/// keeps the front and rear color lists when it holds.
 	/// </summary>
 	internal static class PHHH

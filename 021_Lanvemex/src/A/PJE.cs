@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PJE.J(converter) is the single shape rasterizer's HasRightHalf: MDV moves the right side and leaves out its border columns only where it has one (AJE the left).
+	/// Call proxy of the obfuscator: PJE.J(converter) is the single shape rasterizer's HasRightHalf: ShapeToForm moves the right side and leaves out its border columns only where it has one (AJE the left).
 	/// </summary>
 	internal static class PJE
 	{

@@ -13,7 +13,7 @@ namespace A
   /// </summary>
   internal sealed class PPV
   {
-    public PPV(CPV context)
+    public PPV(SearchAndReplace context)
     {
       searchContext = context;
     }
@@ -191,6 +191,6 @@ namespace A
           return CUJ.J(52256);
       }
     }
-    private readonly CPV searchContext;
+    private readonly SearchAndReplace searchContext;
   }
 }

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PUO.J(data, ref buffer) is data.TryGetInternalBuffer(out buffer)
-	/// (the obfuscator's ref for out): CPV's row snapshot reads a row's selection kinds through it.
+	/// (the obfuscator's ref for out): SearchAndReplace's row snapshot reads a row's selection kinds through it.
 	/// </summary>
 	internal static class PUO
 	{

@@ -5,7 +5,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QAE.J(points) is the box's upper corner, the largest X and the largest Y: MDV's "bounding box
+	/// Call proxy of the obfuscator: QAE.J(points) is the box's upper corner, the largest X and the largest Y: ShapeToForm's "bounding box
 	/// covers both ends of every segment" (IAE its lower corner).
 	/// </summary>
 	internal static class QAE

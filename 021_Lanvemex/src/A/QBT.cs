@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QBT.J() is a new List<Position<double>>: MDV's offsets of a reference line.
+	/// Call proxy of the obfuscator: QBT.J() is a new List<Position<double>>: ShapeToForm's offsets of a reference line.
 	/// </summary>
 	internal static class QBT
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QET.J(data) is data.GetWriteable(): RowNeedleDataCache (and
-	/// CPV) wrap a row's stored INeedleDataKeOffsetY into its writable form before they read or
+	/// SearchAndReplace) wrap a row's stored INeedleDataKeOffsetY into its writable form before they read or
 	/// change it.
 	/// </summary>
 	internal static class QET

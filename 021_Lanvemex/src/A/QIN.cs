@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QIN.J(list, constraint) is list.Add(constraint): CPV adds a
+	/// Call proxy of the obfuscator: QIN.J(list, constraint) is list.Add(constraint): SearchAndReplace adds a
 	/// needle data search constraint to its list in PPV.
 	/// </summary>
 	internal static class QIN

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QJE.J(context, shape) is context.CurrentSingleShape = shape: MDV's CreateForm fills its new context.
+	/// Call proxy of the obfuscator: QJE.J(context, shape) is context.CurrentSingleShape = shape: ShapeToForm's CreateForm fills its new context.
 	/// </summary>
 	internal static class QJE
 	{

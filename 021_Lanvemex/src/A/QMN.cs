@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QMN.J(combined, next) is combined.And(next): CPV folds the hit
+	/// Call proxy of the obfuscator: QMN.J(combined, next) is combined.And(next): SearchAndReplace folds the hit
 	/// rows of every needle search constraint into one row, a needle being a hit only where all
 	/// constraints hit.
 	/// </summary>

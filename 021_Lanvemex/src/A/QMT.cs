@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QMT.J(metaData) is metaData.Key. EVV.3.cs takes a knitting
-	/// element's key (FKey16) from its metadata (EFT) with it, CPV.cs a form module's key; the
+	/// element's key (FKey16) from its metadata (EFT) with it, SearchAndReplace.cs a form module's key; the
 	/// metadata's one FKey16.
 	/// </summary>
 	internal static class QMT

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QOJ.J(factory, shapeData) is factory.GetShapeDataViewModel(shapeData): MDV walks its size items
+	/// Call proxy of the obfuscator: QOJ.J(factory, shapeData) is factory.GetShapeDataViewModel(shapeData): ShapeToForm walks its size items
 	/// (JVE) for the single shape's view model.
 	/// </summary>
 	internal static class QOJ

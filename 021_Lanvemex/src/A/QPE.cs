@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QPE.J(density) is density.Rows: MDV scales Y by the base density over it.
+	/// Call proxy of the obfuscator: QPE.J(density) is density.Rows: ShapeToForm scales Y by the base density over it.
 	/// </summary>
 	internal static class QPE
 	{

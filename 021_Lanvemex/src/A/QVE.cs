@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QVE.J(brush, mode) is brush.TileMode = mode: MDV's checker brush "repeated with the tile mode set
+	/// Call proxy of the obfuscator: QVE.J(brush, mode) is brush.TileMode = mode: ShapeToForm's checker brush "repeated with the tile mode set
 	/// here".
 	/// </summary>
 	internal static class QVE

@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: QZT.J(state) is state.NrOfRows: CPV loops its rows up to it
+	/// Call proxy of the obfuscator: QZT.J(state) is state.NrOfRows: SearchAndReplace loops its rows up to it
 	/// and takes it as an element's height, RowNeedleDataCache sizes its per-row buffers by it.
 	/// </summary>
 	internal static class QZT

@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RAE.J(line) is line.StartPosition: the start MDV draws a rasterized line from.
+	/// Call proxy of the obfuscator: RAE.J(line) is line.StartPosition: the start ShapeToForm draws a rasterized line from.
 	/// </summary>
 	internal static class RAE
 	{

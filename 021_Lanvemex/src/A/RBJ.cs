@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RBJ.J(table) is table.Items. PXV.cs rescales each
+	/// Call proxy of the obfuscator: RBJ.J(table) is table.Items. GradingPropertiesBusiness.cs rescales each
 	/// ITableItemStitchDensityViewModel of it, Lanvemex.Vision006747.cs takes the first that
 	/// matches.
 	/// </summary>

@@ -7,7 +7,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Replace handler of the search and replace worker (CPV): CPV hands it the replacement pattern
+	/// Replace handler of the search and replace worker (SearchAndReplace): SearchAndReplace hands it the replacement pattern
 	/// element, then the mask of the needles to replace with the hit position (none for a replace of
 	/// all hits), then lets it apply them. Applying writes the replacement's needle data onto every
 	/// masked needle of the searched state, the replacement repeated from the hit position (else
@@ -16,7 +16,7 @@ namespace A
 	/// </summary>
 	internal sealed class RCV
 	{
-		private readonly CPV owner;
+		private readonly SearchAndReplace owner;
 
 		private IPatternElementData replacePatternElement;
 
@@ -24,7 +24,7 @@ namespace A
 
 		private Position<int>? replacePosition;
 
-		public RCV(CPV owner)
+		public RCV(SearchAndReplace owner)
 		{
 			this.owner = owner;
 		}

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RET.J(actions, column, action) is actions.SetAt(column, action):
-	/// CPV writes the front or rear needle action of a replacement needle (FrontStitch for the base
+	/// SearchAndReplace writes the front or rear needle action of a replacement needle (FrontStitch for the base
 	/// element).
 	/// </summary>
 	internal static class RET

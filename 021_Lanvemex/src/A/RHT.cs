@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RHT.J(state, key) is state.GetRowByUid(key): CPV turns a working
+	/// Call proxy of the obfuscator: RHT.J(state, key) is state.GetRowByUid(key): SearchAndReplace turns a working
 	/// region's start and end row ids (THT.J, QCT.J) into rows with it and takes their indexes
 	/// (YHT.J).
 	/// </summary>

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RIN.J(owner, value) sets owner.SearchRowIndexTo: CPV stores the
+	/// Call proxy of the obfuscator: RIN.J(owner, value) sets owner.SearchRowIndexTo: SearchAndReplace stores the
 	/// last row of the working range.
 	/// </summary>
 	internal static class RIN

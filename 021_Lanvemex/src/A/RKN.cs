@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RKN.J(constraint) is YCV.Positions:
-	/// CPV.GetPatternElementHitPositions returns them.
+	/// SearchAndReplace.GetPatternElementHitPositions returns them.
 	/// </summary>
 	internal static class RKN
 	{

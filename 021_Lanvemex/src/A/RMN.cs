@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RMN.J(constraint, value) sets YCV.HitCount: CPV stores the
+	/// Call proxy of the obfuscator: RMN.J(constraint, value) sets YCV.HitCount: SearchAndReplace stores the
 	/// number of positions found (TMN.J) beside the positions (YMN.J).
 	/// </summary>
 	internal static class RMN

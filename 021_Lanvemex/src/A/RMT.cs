@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RMT.J(data, column, key) is data.SetAt(column, key): CPV writes
+	/// Call proxy of the obfuscator: RMT.J(data, column, key) is data.SetAt(column, key): SearchAndReplace writes
 	/// a replace constraint's color or stitch length index (front or rear) into a needle.
 	/// </summary>
 	internal static class RMT

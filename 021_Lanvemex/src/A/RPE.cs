@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RPE.J(line) is line.RasterizeInformation: MDV fills a reference line's keys (NPE), positions
+	/// Call proxy of the obfuscator: RPE.J(line) is line.RasterizeInformation: ShapeToForm fills a reference line's keys (NPE), positions
 	/// (XPE), offsets (TPE) and hook position (YPE) on it, the arrays its readers take back (ZPE).
 	/// </summary>
 	internal static class RPE

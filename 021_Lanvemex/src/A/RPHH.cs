@@ -3,7 +3,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RPHH.J(first, second) is Tuple.Create(first, second): the key MDV groups an element's shape lines
+	/// Call proxy of the obfuscator: RPHH.J(first, second) is Tuple.Create(first, second): the key ShapeToForm groups an element's shape lines
 	/// by, "the pair of values read from each line's data" (JPHH, VPHH its two values).
 	/// </summary>
 	internal static class RPHH

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RSN.J(owner) is owner.SearchPatternElement: CPV stores the
+	/// Call proxy of the obfuscator: RSN.J(owner) is owner.SearchPatternElement: SearchAndReplace stores the
 	/// pattern element looked for on it and reads its hits, positions and count.
 	/// </summary>
 	internal static class RSN

@@ -4,7 +4,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RVE.J(segment) is segment.Item2, the end of one of MDV's thumbnail segments (BAE).
+	/// Call proxy of the obfuscator: RVE.J(segment) is segment.Item2, the end of one of ShapeToForm's thumbnail segments (BAE).
 	/// </summary>
 	internal static class RVE
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: RWX.J(offsets, offset) is offsets.Add(offset): MDV's offsets of a reference line.
+	/// Call proxy of the obfuscator: RWX.J(offsets, offset) is offsets.Add(offset): ShapeToForm's offsets of a reference line.
 	/// </summary>
 	internal static class RWX
 	{

@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 namespace A
 {
 	/// <summary>
-	/// The knitting element host's caches of region copies (A's <c>QHD</c> calls
+	/// The knitting element host's caches of region copies (A's <c>KnittingElementHost</c> calls
 	/// <c>RemoveControlDataDependentCacheData</c> on each when its element, the element's control
 	/// data or state change). Every cached copy was made from the element's control data, so all
 	/// are dropped and made again on the next request.

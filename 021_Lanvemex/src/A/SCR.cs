@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: SCR.J(a, b) is Math.Max(a, b): the target column and row are the
 	/// largest X and Y of the polyline (ApproximationOfPolylineWithRepeatedLines), a thumbnail scales
-	/// by its larger side (MDV).
+	/// by its larger side (ShapeToForm).
 	/// </summary>
 	internal static class SCR
 	{

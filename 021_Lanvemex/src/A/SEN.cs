@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SEN.WH(owner) and SEN.J(owner) are owner.ReplaceListNeedleData:
-	/// CPV and PPV look up, add and remove the needle data replace constraints in it.
+	/// SearchAndReplace and PPV look up, add and remove the needle data replace constraints in it.
 	/// </summary>
 	internal static class SEN
 	{

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SIN.J(constraint, value) sets ACV.Kind: CPV gives each needle
+	/// Call proxy of the obfuscator: SIN.J(constraint, value) sets ACV.Kind: SearchAndReplace gives each needle
 	/// data or knitting element replace constraint its kind.
 	/// </summary>
 	internal static class SIN

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SJF.J(properties, value) sets properties.StitchDensityTo.
-	/// PXV.cs SetStitchDensityTo stores the new density with it; VDT reads the same property back.
+	/// GradingPropertiesBusiness.cs SetStitchDensityTo stores the new density with it; VDT reads the same property back.
 	/// </summary>
 	internal static class SJF
 	{

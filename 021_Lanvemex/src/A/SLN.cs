@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SLN.J(constraint) is YCV.HitCount: CPV.GetPatternElementHitCount
+	/// Call proxy of the obfuscator: SLN.J(constraint) is YCV.HitCount: SearchAndReplace.GetPatternElementHitCount
 	/// returns it.
 	/// </summary>
 	internal static class SLN

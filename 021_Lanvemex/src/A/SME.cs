@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: SME.J(line) is line.CurveParameterForMainLineViewModel: CFV.8.cs
 	/// sets the main line's bind-off width on it, in stitches where it is fixed (TNS, RNS), else as a
-	/// percentage (YNS), and PXV.cs its rib type; the line's one member holding these.
+	/// percentage (YNS), and GradingPropertiesBusiness.cs its rib type; the line's one member holding these.
 	/// </summary>
 	internal static class SME
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SMN.J(constraint) is VCV.MatchingRows: CPV keeps a row only
+	/// Call proxy of the obfuscator: SMN.J(constraint) is VCV.MatchingRows: SearchAndReplace keeps a row only
 	/// where every control data constraint found it (FMN.J).
 	/// </summary>
 	internal static class SMN

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SQN.J(constraint, value) sets VCV.Kind: CPV gives each control
+	/// Call proxy of the obfuscator: SQN.J(constraint, value) sets VCV.Kind: SearchAndReplace gives each control
 	/// data search constraint its kind.
 	/// </summary>
 	internal static class SQN

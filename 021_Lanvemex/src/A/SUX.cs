@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SUX.J(row, kind) is row.GetOrDefault(kind): CPV reads a row's
+	/// Call proxy of the obfuscator: SUX.J(row, kind) is row.GetOrDefault(kind): SearchAndReplace reads a row's
 	/// needle data of one kind with it, to make it writable (YYN.J) or to take its internal buffer.
 	/// </summary>
 	internal static class SUX

@@ -3,7 +3,7 @@ using System.Windows.Media.Imaging;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SZX.J(encoder) is encoder.Frames: MDV adds its rendered thumbnail (FZX) to them (EZX).
+	/// Call proxy of the obfuscator: SZX.J(encoder) is encoder.Frames: ShapeToForm adds its rendered thumbnail (FZX) to them (EZX).
 	/// </summary>
 	internal static class SZX
 	{

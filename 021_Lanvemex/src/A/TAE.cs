@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TAE.J(enumerator) is enumerator.Current over MDV's rasterized lines.
+	/// Call proxy of the obfuscator: TAE.J(enumerator) is enumerator.Current over ShapeToForm's rasterized lines.
 	/// </summary>
 	internal static class TAE
 	{

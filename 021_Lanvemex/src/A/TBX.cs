@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TBX.J(values, value) sets values.MultiStepNarrowingFillingUnionKeyOrId. PXV.cs sets it on each
+	/// Call proxy of the obfuscator: TBX.J(values, value) sets values.MultiStepNarrowingFillingUnionKeyOrId. GradingPropertiesBusiness.cs sets it on each
 	/// shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.MultiStepNarrowingFillingUnionKeyOrId names.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TER.J(pen, brush) is pen.Brush = brush: MDV gives its thumbnail pen the line brush (ZAE).
+	/// Call proxy of the obfuscator: TER.J(pen, brush) is pen.Brush = brush: ShapeToForm gives its thumbnail pen the line brush (ZAE).
 	/// </summary>
 	internal static class TER
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TFZ.J(context) is context.CurrentTargetPatternElement: the pattern element the form is written to,
-	/// whose state data (LHT) MDV trims and the rasterizer fills.
+	/// whose state data (LHT) ShapeToForm trims and the rasterizer fills.
 	/// </summary>
 	internal static class TFZ
 	{

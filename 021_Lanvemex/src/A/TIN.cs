@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TIN.J(owner, value) sets owner.SearchRowIndexFrom: CPV stores
+	/// Call proxy of the obfuscator: TIN.J(owner, value) sets owner.SearchRowIndexFrom: SearchAndReplace stores
 	/// the first row of the working range.
 	/// </summary>
 	internal static class TIN

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TJF.J(element) is element.DefaultShapeLineValues. PXV.cs
+	/// Call proxy of the obfuscator: TJF.J(element) is element.DefaultShapeLineValues. GradingPropertiesBusiness.cs
 	/// copies the grading defaults into each shape element's values through it; the element's one
 	/// member of that type.
 	/// </summary>

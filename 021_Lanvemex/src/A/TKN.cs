@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TKN.J(globalStatus, edgingType) sets
-	/// globalStatus.CurrentEdgingType: CPV turns edging off for a knitting element insert and
+	/// globalStatus.CurrentEdgingType: SearchAndReplace turns edging off for a knitting element insert and
 	/// restores the value read by EKN.J.
 	/// </summary>
 	internal static class TKN

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TMN.J(positions) is positions.Count: CPV stores it as the
+	/// Call proxy of the obfuscator: TMN.J(positions) is positions.Count: SearchAndReplace stores it as the
 	/// pattern element's hit count (RMN.J) beside the positions (YMN.J).
 	/// </summary>
 	internal static class TMN

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TPE.J(information, value) is information.SteppingsInCm = value: MDV sets a reference line's offsets (the one Position<double>[] it holds).
+	/// Call proxy of the obfuscator: TPE.J(information, value) is information.SteppingsInCm = value: ShapeToForm sets a reference line's offsets (the one Position<double>[] it holds).
 	/// </summary>
 	internal static class TPE
 	{

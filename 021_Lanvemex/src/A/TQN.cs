@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TQN.J(constraint, value) sets DCV.KnittingElement: CPV stores
+	/// Call proxy of the obfuscator: TQN.J(constraint, value) sets DCV.KnittingElement: SearchAndReplace stores
 	/// the knitting element looked for.
 	/// </summary>
 	internal static class TQN

@@ -4,7 +4,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: TVE.J(segment) is segment.Item1, the start of one of MDV's thumbnail segments (BAE).
+	/// Call proxy of the obfuscator: TVE.J(segment) is segment.Item1, the start of one of ShapeToForm's thumbnail segments (BAE).
 	/// </summary>
 	internal static class TVE
 	{

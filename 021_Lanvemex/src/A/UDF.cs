@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UDF.J(gradingData) is gradingData.ShapeDataViewModel. PXV.cs
+	/// Call proxy of the obfuscator: UDF.J(gradingData) is gradingData.ShapeDataViewModel. GradingPropertiesBusiness.cs
 	/// gives its result to IShapeDataViewModel locals and to XBJ; the grading data's one member of
 	/// that type.
 	/// </summary>

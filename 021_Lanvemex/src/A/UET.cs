@@ -5,7 +5,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UET.J(state) is state.NrOfNeedles: CPV loops a row's columns
+	/// Call proxy of the obfuscator: UET.J(state) is state.NrOfNeedles: SearchAndReplace loops a row's columns
 	/// up to it and takes it as an element's width.
 	/// </summary>
 	internal static class UET

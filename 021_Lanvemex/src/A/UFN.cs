@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UFN.J(row, kind) is row.Remove(kind): for a row-UID control
-	/// constraint CPV takes that control data off the replacement row instead of setting it.
+	/// constraint SearchAndReplace takes that control data off the replacement row instead of setting it.
 	/// </summary>
 	internal static class UFN
 	{

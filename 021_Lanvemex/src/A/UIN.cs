@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.KnittingElement;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UIN.J(constraint, value) sets ACV.KnittingElement: CPV stores
+	/// Call proxy of the obfuscator: UIN.J(constraint, value) sets ACV.KnittingElement: SearchAndReplace stores
 	/// the knitting element of a knitting element replace constraint.
 	/// </summary>
 	internal static class UIN

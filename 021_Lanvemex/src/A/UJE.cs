@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UJE.J(context) is context.TargetWidth: MDV's CH trims the needles beyond it.
+	/// Call proxy of the obfuscator: UJE.J(context) is context.TargetWidth: ShapeToForm's CH trims the needles beyond it.
 	/// </summary>
 	internal static class UJE
 	{

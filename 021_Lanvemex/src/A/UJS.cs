@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UJS.J(line) is the line view model's IsMainLine: MDV draws a thumbnail's outline from the main lines, whose rasterize information UpdateShapeLineReferences fills.
+	/// Call proxy of the obfuscator: UJS.J(line) is the line view model's IsMainLine: ShapeToForm draws a thumbnail's outline from the main lines, whose rasterize information UpdateShapeLineReferences fills.
 	/// </summary>
 	internal static class UJS
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ULN.J(constraint, value) sets VCV.MatchingRows: CPV stores the
+	/// Call proxy of the obfuscator: ULN.J(constraint, value) sets VCV.MatchingRows: SearchAndReplace stores the
 	/// rows found holding the control data.
 	/// </summary>
 	internal static class ULN

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UMN.J(defaults, kind) is defaults.Get(kind), the default control
-	/// data of a kind (copied by YBK before a column loads into it; compared in CPV).
+	/// data of a kind (copied by YBK before a column loads into it; compared in SearchAndReplace).
 	/// </summary>
 	internal static class UMN
 	{

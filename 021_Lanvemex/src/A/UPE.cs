@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UPE.J(positions) is positions.GetEnumerator(): MDV adds one entry for each of a line's positions
+	/// Call proxy of the obfuscator: UPE.J(positions) is positions.GetEnumerator(): ShapeToForm adds one entry for each of a line's positions
 	/// (GPE Current).
 	/// </summary>
 	internal static class UPE

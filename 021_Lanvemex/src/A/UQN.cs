@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UQN.J(cache) is cache.SearchResult: CPV returns the cached
+	/// Call proxy of the obfuscator: UQN.J(cache) is cache.SearchResult: SearchAndReplace returns the cached
 	/// selection matrix when it holds one ("the combined matrix is cached"), else builds it and
 	/// stores it through MQN.J.
 	/// </summary>

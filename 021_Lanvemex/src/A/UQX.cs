@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UQX.J(values) is values.MultiStepNarrowingFillingUnionKeyOrId. PXV.cs copies the grading default
+	/// Call proxy of the obfuscator: UQX.J(values) is values.MultiStepNarrowingFillingUnionKeyOrId. GradingPropertiesBusiness.cs copies the grading default
 	/// of that name to each shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.MultiStepNarrowingFillingUnionKeyOrId names.
 	/// </summary>

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Control data search constraint of CPV: the control data kind and value searched, whether
+	/// Control data search constraint of SearchAndReplace: the control data kind and value searched, whether
 	/// the search is inverse, the rows found holding it and whether the pattern-wide value
 	/// matches in the working area.
 	/// </summary>

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VDE.J(element, bytes, isFixed) is element.SetThumbnail(bytes, isFixed): MDV "stores the result on
+	/// Call proxy of the obfuscator: VDE.J(element, bytes, isFixed) is element.SetThumbnail(bytes, isFixed): ShapeToForm "stores the result on
 	/// the given shape element".
 	/// </summary>
 	internal static class VDE

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VDT.J(properties) is properties.StitchDensityTo: PXV.cs's
+	/// Call proxy of the obfuscator: VDT.J(properties) is properties.StitchDensityTo: GradingPropertiesBusiness.cs's
 	/// SetStitchDensityTo scales a stitch density by it (XKE.J(density) * (VDT.J(properties) / num)),
 	/// and CFV.6.cs and CFV.7.cs divide it by a density's needles or rows.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Collections;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VEN.J(bits, index) is bits.Get(index): CPV reads one hit bit of
+	/// Call proxy of the obfuscator: VEN.J(bits, index) is bits.Get(index): SearchAndReplace reads one hit bit of
 	/// a row with it and hands it on to DSX.J (Set) when it copies a selection.
 	/// </summary>
 	internal static class VEN

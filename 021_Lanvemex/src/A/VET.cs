@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VET.J(state) is state.Rows, the rows that RowNeedleDataCache,
-	/// CPV and the rasterizer enumerate, filter and index.
+	/// SearchAndReplace and the rasterizer enumerate, filter and index.
 	/// </summary>
 	internal static class VET
 	{

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VFN.J(constraint) is ACV.ValueRear: CPV casts it to the rear
+	/// Call proxy of the obfuscator: VFN.J(constraint) is ACV.ValueRear: SearchAndReplace casts it to the rear
 	/// needle action it writes.
 	/// </summary>
 	internal static class VFN

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Shape;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VHT.J(metaData) is metaData.Key: MDV looks for "the single shape whose key matches the shape data".
+	/// Call proxy of the obfuscator: VHT.J(metaData) is metaData.Key: ShapeToForm looks for "the single shape whose key matches the shape data".
 	/// </summary>
 	internal static class VHT
 	{

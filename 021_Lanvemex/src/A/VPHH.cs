@@ -3,7 +3,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VPHH.J(pair) is pair.Item2, the second grouping value of MDV's shape line groups (RPHH).
+	/// Call proxy of the obfuscator: VPHH.J(pair) is pair.Item2, the second grouping value of ShapeToForm's shape line groups (RPHH).
 	/// </summary>
 	internal static class VPHH
 	{

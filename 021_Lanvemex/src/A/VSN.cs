@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VSN.J(transactionManager) is transactionManager.StartTask(): CPV
+	/// Call proxy of the obfuscator: VSN.J(transactionManager) is transactionManager.StartTask(): SearchAndReplace
 	/// says building the replacement "runs inside a transaction that is closed at the end", the end
 	/// being MFN.J (CloseTask).
 	/// </summary>

@@ -4,7 +4,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VVE.J() is a new List<Point>: the markers of MDV's shape thumbnail.
+	/// Call proxy of the obfuscator: VVE.J() is a new List<Point>: the markers of ShapeToForm's shape thumbnail.
 	/// </summary>
 	internal static class VVE
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VZR.J(children, drawing) is children.Add(drawing): KUV adds the
-	/// background and then the symbol drawing to its group, MDV the checker's two cells.
+	/// background and then the symbol drawing to its group, ShapeToForm the checker's two cells.
 	/// </summary>
 	internal static class VZR
 	{

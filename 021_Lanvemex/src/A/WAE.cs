@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WAE.J(groups) is groups.GetEnumerator(): MDV walks an element's groups of shape lines (BPE
+	/// Call proxy of the obfuscator: WAE.J(groups) is groups.GetEnumerator(): ShapeToForm walks an element's groups of shape lines (BPE
 	/// Current).
 	/// </summary>
 	internal static class WAE

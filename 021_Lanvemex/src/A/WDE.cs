@@ -4,7 +4,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WDE.J(point, digits) is the point with both coordinates rounded to the digits (Math.Round), the last step of MDV's TransformPoint.
+	/// Call proxy of the obfuscator: WDE.J(point, digits) is the point with both coordinates rounded to the digits (Math.Round), the last step of ShapeToForm's TransformPoint.
 	/// </summary>
 	internal static class WDE
 	{

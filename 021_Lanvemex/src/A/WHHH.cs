@@ -3,7 +3,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WHHH.J(ref options) is options.IsOptionShapeForm: CPV's row
+	/// Call proxy of the obfuscator: WHHH.J(ref options) is options.IsOptionShapeForm: SearchAndReplace's row
 	/// snapshot keeps the shape flag and form module key lists when it holds.
 	/// </summary>
 	internal static class WHHH

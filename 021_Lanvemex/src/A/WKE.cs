@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WKE.J(singleShape, value) sets singleShape.StitchDensityTo.
-	/// PXV.cs SetStitchDensityTo gives every single shape the density just stored on the grading
+	/// GradingPropertiesBusiness.cs SetStitchDensityTo gives every single shape the density just stored on the grading
 	/// properties (VDT), as its comment says.
 	/// </summary>
 	internal static class WKE

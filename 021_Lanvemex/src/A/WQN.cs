@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WQN.J(constraint, value) sets ACV.ReplaceMultiple: CPV stores
+	/// Call proxy of the obfuscator: WQN.J(constraint, value) sets ACV.ReplaceMultiple: SearchAndReplace stores
 	/// whether the knitting element is put in several times.
 	/// </summary>
 	internal static class WQN

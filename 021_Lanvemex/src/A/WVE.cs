@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: WVE.J(position, offset) is the position less the offset: MDV "walks the offsets from last to
+	/// Call proxy of the obfuscator: WVE.J(position, offset) is the position less the offset: ShapeToForm "walks the offsets from last to
 	/// first, starting at the end point, to rebuild the start point of the line".
 	/// </summary>
 	internal static class WVE

@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XAE.J(lines) is lines.GetEnumerator() over MDV's rasterized lines (TAE Current).
+	/// Call proxy of the obfuscator: XAE.J(lines) is lines.GetEnumerator() over ShapeToForm's rasterized lines (TAE Current).
 	/// </summary>
 	internal static class XAE
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XBZ.J(data) is data.GetWriteable(): RowNeedleDataCache (and
-	/// CPV) wrap a row's stored INeedleDataShapeLineKeyBottom into its writable form before they
+	/// SearchAndReplace) wrap a row's stored INeedleDataShapeLineKeyBottom into its writable form before they
 	/// read or change it.
 	/// </summary>
 	internal static class XBZ

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XER.J() is new Pen(): MDV draws its thumbnails' outlines with it, its brush set by TER and its
+	/// Call proxy of the obfuscator: XER.J() is new Pen(): ShapeToForm draws its thumbnails' outlines with it, its brush set by TER and its
 	/// thickness by MZR, as the readable drawings of KnitVectorCache build their pens.
 	/// </summary>
 	internal static class XER

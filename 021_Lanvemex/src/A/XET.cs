@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XET.J(formModuleKeys, column, key) is
-	/// formModuleKeys.SetAt(column, key): CPV writes the key of a replace knitting element (QMT.J)
+	/// formModuleKeys.SetAt(column, key): SearchAndReplace writes the key of a replace knitting element (QMT.J)
 	/// into a needle.
 	/// </summary>
 	internal static class XET

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XIN.J(owner, value) sets owner.SearchInSelection: CPV stores
+	/// Call proxy of the obfuscator: XIN.J(owner, value) sets owner.SearchInSelection: SearchAndReplace stores
 	/// whether the working area is restricted (region or selection).
 	/// </summary>
 	internal static class XIN

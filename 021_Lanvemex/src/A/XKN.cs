@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XKN.J(insert, insertData, count, kindMask) is
-	/// insert.InsertTo(insertData, count, kindMask): CPV inserts the replace knitting element once
+	/// insert.InsertTo(insertData, count, kindMask): SearchAndReplace inserts the replace knitting element once
 	/// its source and destination are set (ZKN.J, NKN.J).
 	/// </summary>
 	internal static class XKN

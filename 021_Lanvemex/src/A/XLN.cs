@@ -3,7 +3,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XLN.J(a, b) is Tuple.Create(a, b): CPV returns its hit counts as
+	/// Call proxy of the obfuscator: XLN.J(a, b) is Tuple.Create(a, b): SearchAndReplace returns its hit counts as
 	/// a pair (control data rows, needle hits) with it.
 	/// </summary>
 	internal static class XLN

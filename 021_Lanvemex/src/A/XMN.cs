@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XMN.J(owner) is owner.SearchInSelection: CPV takes only selected
+	/// Call proxy of the obfuscator: XMN.J(owner) is owner.SearchInSelection: SearchAndReplace takes only selected
 	/// rows as candidates and keeps the selection in its row snapshots where it holds.
 	/// </summary>
 	internal static class XMN

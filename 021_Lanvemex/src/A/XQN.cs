@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XQN.J(constraint, value) sets YCV.PatternElementOptions:
-	/// CPV.UpdateSearchPatternElement stores the options beside the element (NQN.J).
+	/// SearchAndReplace.UpdateSearchPatternElement stores the options beside the element (NQN.J).
 	/// </summary>
 	internal static class XQN
 	{

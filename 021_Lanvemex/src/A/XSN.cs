@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XSN.J(constraint) is YCV.HitCount: CPV keeps it before a replace
+	/// Call proxy of the obfuscator: XSN.J(constraint) is YCV.HitCount: SearchAndReplace keeps it before a replace
 	/// and lowers it afterwards (YSN.J).
 	/// </summary>
 	internal static class XSN

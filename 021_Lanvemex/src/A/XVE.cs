@@ -5,7 +5,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XVE.J(ref enumerator) is enumerator.Current over MDV's thumbnail segments.
+	/// Call proxy of the obfuscator: XVE.J(ref enumerator) is enumerator.Current over ShapeToForm's thumbnail segments.
 	/// </summary>
 	internal static class XVE
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XYN.J(transparency, column, value) is transparency.SetAt(column,
-	/// value): CPV marks the replacement element's needles transparent or not.
+	/// value): SearchAndReplace marks the replacement element's needles transparent or not.
 	/// </summary>
 	internal static class XYN
 	{

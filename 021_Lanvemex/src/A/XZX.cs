@@ -3,7 +3,7 @@ using System.IO;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: XZX.J(stream) is stream.ToArray(): the PNG bytes MDV stores as a thumbnail (VAE, VDE take a
+	/// Call proxy of the obfuscator: XZX.J(stream) is stream.ToArray(): the PNG bytes ShapeToForm stores as a thumbnail (VAE, VDE take a
 	/// byte[]).
 	/// </summary>
 	internal static class XZX

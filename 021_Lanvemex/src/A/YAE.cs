@@ -4,7 +4,7 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YAE.J(line) is line.EndPosition: the end MDV draws a rasterized line to.
+	/// Call proxy of the obfuscator: YAE.J(line) is line.EndPosition: the end ShapeToForm draws a rasterized line to.
 	/// </summary>
 	internal static class YAE
 	{

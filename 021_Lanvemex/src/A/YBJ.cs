@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YBJ.J(density, value) sets density.Needles. PXV.cs
+	/// Call proxy of the obfuscator: YBJ.J(density, value) sets density.Needles. GradingPropertiesBusiness.cs
 	/// SetStitchDensityTo stores the needles read through XKE (Needles), scaled by new over old
 	/// density.
 	/// </summary>

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YBX.J(values, value) sets values.NarrowingFillingUnionKeyOrId. PXV.cs sets it on each
+	/// Call proxy of the obfuscator: YBX.J(values, value) sets values.NarrowingFillingUnionKeyOrId. GradingPropertiesBusiness.cs sets it on each
 	/// shape element's values in the case of UpdateDefaultShapeLineData that
 	/// DefaultShapeLineValuesProperties.NarrowingFillingUnionKeyOrId names.
 	/// </summary>

@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.PatternElement;
 namespace A
 {
 	/// <summary>
-	/// Pattern-element search constraint of CPV: the pattern element looked for and the options
+	/// Pattern-element search constraint of SearchAndReplace: the pattern element looked for and the options
 	/// it is compared with, the positions where it was found and their count.
 	/// </summary>
 	internal sealed class YCV : JCV

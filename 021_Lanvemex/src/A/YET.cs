@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YET.J(row, kind, data) is row.Set(kind, data):
-	/// RowNeedleDataCache.UpdateKey and CPV store the writable needle data back in the row under
+	/// RowNeedleDataCache.UpdateKey and SearchAndReplace store the writable needle data back in the row under
 	/// its kind after they changed it.
 	/// </summary>
 	internal static class YET

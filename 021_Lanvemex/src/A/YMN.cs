@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YMN.J(constraint, value) sets YCV.Positions: CPV stores the
+	/// Call proxy of the obfuscator: YMN.J(constraint, value) sets YCV.Positions: SearchAndReplace stores the
 	/// positions where the pattern element was found; the comment beside it says
 	/// GetPatternElementHitPositions and the hit count read them from there.
 	/// </summary>

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YOT.J(column) is column.IsSelected: CPV keeps the columns for
+	/// Call proxy of the obfuscator: YOT.J(column) is column.IsSelected: SearchAndReplace keeps the columns for
 	/// which it holds as the marked needle columns of the selection.
 	/// </summary>
 	internal static class YOT

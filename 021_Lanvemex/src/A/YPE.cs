@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YPE.J(information, value) is information.EndPosInStitches = value: MDV sets a reference line's hook position (the one Position<int> it holds).
+	/// Call proxy of the obfuscator: YPE.J(information, value) is information.EndPosInStitches = value: ShapeToForm sets a reference line's hook position (the one Position<int> it holds).
 	/// </summary>
 	internal static class YPE
 	{

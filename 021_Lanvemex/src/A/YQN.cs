@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YQN.J(list, match) is list.Find(match): CPV looks up the needle
+	/// Call proxy of the obfuscator: YQN.J(list, match) is list.Find(match): SearchAndReplace looks up the needle
 	/// data replace constraint of a kind before it removes or reuses it.
 	/// </summary>
 	internal static class YQN

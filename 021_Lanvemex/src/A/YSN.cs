@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YSN.J(constraint, value) sets YCV.HitCount: CPV lowers the hit
+	/// Call proxy of the obfuscator: YSN.J(constraint, value) sets YCV.HitCount: SearchAndReplace lowers the hit
 	/// count by one after a replace, as the re-search may not yet see the consumed hit.
 	/// </summary>
 	internal static class YSN

@@ -5,7 +5,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YVE.J(ref enumerator) is enumerator.MoveNext() over MDV's thumbnail segments.
+	/// Call proxy of the obfuscator: YVE.J(ref enumerator) is enumerator.MoveNext() over ShapeToForm's thumbnail segments.
 	/// </summary>
 	internal static class YVE
 	{

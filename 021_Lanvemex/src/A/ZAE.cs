@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZAE.J() is Brushes.Black, the brush of a thumbnail's outline lines and of the checker
-	/// polygon's border in MDV (the plain line colour; the calls show no other).
+	/// polygon's border in ShapeToForm (the plain line colour; the calls show no other).
 	/// </summary>
 	internal static class ZAE
 	{

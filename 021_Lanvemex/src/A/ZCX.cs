@@ -3,7 +3,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZCX.J(offsets, column) is offsets.GetAt(column): CPV counts a
+	/// Call proxy of the obfuscator: ZCX.J(offsets, column) is offsets.GetAt(column): SearchAndReplace counts a
 	/// knitting element hit only where the x and y offsets of the needle are both 0, the element's
 	/// origin.
 	/// </summary>

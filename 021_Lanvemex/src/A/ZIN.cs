@@ -3,12 +3,12 @@ using Lanvemex.Components.Business;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZIN.J(owner) is owner.WorkingArea: CPV switches its row range on
+	/// Call proxy of the obfuscator: ZIN.J(owner) is owner.WorkingArea: SearchAndReplace switches its row range on
 	/// it.
 	/// </summary>
 	internal static class ZIN
 	{
-		public static WorkingArea J(CPV owner)
+		public static WorkingArea J(SearchAndReplace owner)
 		{
 			return owner.WorkingArea;
 		}

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZJF.J(business) is the pattern business's stitch density
-	/// business. PXV.cs SetStitchDensityTo calls on it, for each rescaled density, its one member
+	/// business. GradingPropertiesBusiness.cs SetStitchDensityTo calls on it, for each rescaled density, its one member
 	/// taking a density and a flag (updateSecondarys), which the interface does not hold.
 	/// </summary>
 	internal static class ZJF

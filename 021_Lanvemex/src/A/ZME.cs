@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZME.J(curveParameter, ribType) sets curveParameter.RibType.
-	/// PXV.cs sets the default rib type on each shape line's main line curve parameter (SME), as
+	/// GradingPropertiesBusiness.cs sets the default rib type on each shape line's main line curve parameter (SME), as
 	/// its comment says.
 	/// </summary>
 	internal static class ZME

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZMN.J() is a new List<Position<int>>: MDV's positions of a reference line.
+	/// Call proxy of the obfuscator: ZMN.J() is a new List<Position<int>>: ShapeToForm's positions of a reference line.
 	/// </summary>
 	internal static class ZMN
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZPE.J(information) is information.SteppingsInCm: the offsets MDV stored (TPE), read back to
+	/// Call proxy of the obfuscator: ZPE.J(information) is information.SteppingsInCm: the offsets ShapeToForm stored (TPE), read back to
 	/// rebuild a line's start and to find lines that received nothing.
 	/// </summary>
 	internal static class ZPE

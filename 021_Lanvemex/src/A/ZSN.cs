@@ -3,7 +3,7 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ZSN.J(owner) is owner.SelectionSize: CPV reads the height of the
+	/// Call proxy of the obfuscator: ZSN.J(owner) is owner.SelectionSize: SearchAndReplace reads the height of the
 	/// selection from it.
 	/// </summary>
 	internal static class ZSN

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZUT.J(data) is data.GetWriteable(): RowNeedleDataCache (and
-	/// CPV) wrap a row's stored INeedleDataColorIndexFront into its writable form before they read
+	/// SearchAndReplace) wrap a row's stored INeedleDataColorIndexFront into its writable form before they read
 	/// or change it.
 	/// </summary>
 	internal static class ZUT

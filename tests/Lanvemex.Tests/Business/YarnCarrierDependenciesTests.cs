@@ -21,7 +21,7 @@ namespace Lanvemex.Tests.Business
             IYarnCarrierDependencies dependencies = DependencyInjectionFactory.GetInstance<IYarnCarrierDependencies>();
             IMachineData machineData = DependencyInjectionFactory.GetInstance<IMachineData>();
 
-            Assert.Equal("PQV", dependencies.GetType().Name);
+            Assert.Equal("YarnCarrierDependencies", dependencies.GetType().Name);
             dependencies.UpdateYcTableMachineDependentData(null, machineData, FabricType.Kw, false);
             Assert.False(machineData.IsFixedKnittingPosSet(true));
         }

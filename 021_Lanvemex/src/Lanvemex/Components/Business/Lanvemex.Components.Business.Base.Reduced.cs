@@ -1196,7 +1196,7 @@ namespace Lanvemex.Components.Business
 		// A shape's form built to be placed in a region's array of pattern elements
 		ChangingToArrayPatternElement,
 
-		// A floating form built for the program view (MDV's CreateFloatingForm)
+		// A floating form built for the program view (ShapeToForm's CreateFloatingForm)
 		ForProgramView
 
 		#endregion

@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Business
             KnittingRangeBusiness = new Lanvemex.Vision.KnittingRangeBusiness(this);
             YarnManager = new YarnManager();
             ControlDimensioningBusiness = new ControlDimensioningBusiness(this);
-            GradingPropertiesBusiness = new A.PXV(this);
+            GradingPropertiesBusiness = new A.GradingPropertiesBusiness(this);
             SteppingInfoBusiness = new SteppingInfoBusiness();
             GradingPointGroupingBusiness = new global::ViewModelFactory.Business.GradingPointGroupingBusiness(this);
             GradingPointBusiness = new GradingPointBusiness(this);

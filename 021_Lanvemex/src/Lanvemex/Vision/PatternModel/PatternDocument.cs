@@ -31,7 +31,7 @@ using ShapeDataModel = Lanvemex.Components.Data.PatternData.Shape.ShapeData;
 using DesignStateModel = Lanvemex.Components.Data.PatternData.State.RegionsMainData;
 using PatternMetaDataModel = A.PatternMetaData;
 using ConfigurationDataModel = Lanvemex.Vision.Infrastructure.Data.ConfigurationDataAdapter;
-using KnittingElementHost = A.QHD;
+using KnittingElementHost = A.KnittingElementHost;
 using PatternElementData = Lanvemex.Vision.Data.PatternData.PatternElement;
 using KnittingElementData = Lanvemex.Vision.KnittingElementData;
 

@@ -22,7 +22,7 @@ using Lanvemex.Vision.Stores.PatternStore;
 namespace Lanvemex.Vision.Data.PatternData;
 
 using Pattern = Lanvemex.Components.Data.PatternData.Pattern.IPatternData;
-using KnittingElementHost = A.QHD;
+using KnittingElementHost = A.KnittingElementHost;
 using FloatingFormInfoCenter = Lanvemex.Vision.BusinessLayer.PatternRelation.ObjectInfoData;
 using HistoryItem = A.PatternElementModificationHistoryItem;
 

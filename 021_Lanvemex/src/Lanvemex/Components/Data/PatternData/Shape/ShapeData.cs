@@ -87,7 +87,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private readonly MeasurementFreeText _measurementFreeText;
         private readonly List<ShapeSize> _shapeSizes = [];
         private readonly Dictionary<Key16, IPatternElementData> _patternElements = [];
-        private readonly Dictionary<FKey16, QHD> _knittingElementHosts = [];
+        private readonly Dictionary<FKey16, KnittingElementHost> _knittingElementHosts = [];
         private readonly WeakEvent _patternElementsCollectionChangeEvent = new();
         private readonly WeakEvent _knittingElementsCollectionChangeEvent = new();
         private readonly WeakEvent _shapeSizesCollectionChangeEvent = new();
@@ -443,7 +443,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                 DataObjectInterlinker.SetObjectListener(element, this);
 
-                QHD host = new();
+                KnittingElementHost host = new();
                 host.KnittingElement = element;
                 _knittingElementHosts[((KnittingElementData)element).Index] = host;
             }
@@ -477,7 +477,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
             if (!_knittingElementHosts.Any(pair => pair.Key.Key == ((KnittingElementData)element).Index.Key)) { return false; }
 
             DataObjectInterlinker.SetObjectListener(element, this);
-            QHD host = new();
+            KnittingElementHost host = new();
             host.KnittingElement = element;
 
             _ = _knittingElementHosts.Remove(((KnittingElementData)element).Index);

@@ -12,7 +12,7 @@ using Lanvemex.Components.Infrastructure;
 namespace A
 {
 	[DebuggerDisplay("Id = {Id}")]
-	internal sealed class QHD : IKnittingElementHost, ICleanup, IEventAggregatorConsumer<InfoModifiedMessage<IKnittingElementData>>, IEventAggregatorConsumer<StateDataChangedMessage>
+	internal sealed class KnittingElementHost : IKnittingElementHost, ICleanup, IEventAggregatorConsumer<InfoModifiedMessage<IKnittingElementData>>, IEventAggregatorConsumer<StateDataChangedMessage>
 	{
 		private Lanvemex.Vision.KnittingElementData knittingElement;
 
@@ -70,7 +70,7 @@ namespace A
 			}
 		}
 
-		public QHD()
+		public KnittingElementHost()
 		{
 			EventAggregator.Subscribe(this);
 		}

@@ -19,7 +19,7 @@ namespace A
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
 
-    internal sealed partial class MDV : IShapeToForm
+    internal sealed partial class ShapeToForm : IShapeToForm
     {
         /// <summary>
         /// Keeps one ManualResetEvent per Key16; each handle belongs to this instance.
@@ -38,7 +38,7 @@ namespace A
 
         private Guid? pickupAfterPressOff;
 
-        public MDV()
+        public ShapeToForm()
         { }
 
         /// <summary>

@@ -14,7 +14,7 @@ using Lanvemex.Components.Technic;
 
 namespace A
 {
-	internal sealed partial class CPV : ISearchAndReplace
+	internal sealed partial class SearchAndReplace : ISearchAndReplace
 	{
 		private readonly ISearchQueryParser searchQueryParser = DependencyInjectionFactory.GetInstance<ISearchQueryParser>();
 
@@ -36,7 +36,7 @@ namespace A
 
 		private readonly JPV selectionHandler;
 
-		public CPV()
+		public SearchAndReplace()
 		{
 			replaceNeedleDataHandler = new RCV(this);
 			selectionHandler = new JPV(this);

@@ -15,13 +15,13 @@ namespace A
     using System.Collections.Generic;
     using System.Linq;
 
-    internal sealed class PQV : IYarnCarrierDependencies
+    internal sealed class YarnCarrierDependencies : IYarnCarrierDependencies
     {
         // Fields
         private static readonly Dictionary<byte, List<ITableItemYcEnums.Baseposition>> BasepositionOrders;
 
         // Methods
-        static PQV()
+        static YarnCarrierDependencies()
         {
             // Maps a track's baseposition setting value to an order of the four basepositions.
             // Only the values 0x6a, 0x6d, 0x70, 0x73 and 0x76 are keys, so any other track value
@@ -535,8 +535,8 @@ namespace A
             public ClampAndMcAttributeInfo(IMachineData machineData, IPatternData patternData)
             {
                 this.MachineData = machineData;
-                this.LeftClampCount = PQV.GetClampCount(true, machineData, patternData.KnittingSettings.IsFixedKnittingPosSet);
-                this.RightClampCount = PQV.GetClampCount(false, machineData, patternData.KnittingSettings.IsFixedKnittingPosSet);
+                this.LeftClampCount = YarnCarrierDependencies.GetClampCount(true, machineData, patternData.KnittingSettings.IsFixedKnittingPosSet);
+                this.RightClampCount = YarnCarrierDependencies.GetClampCount(false, machineData, patternData.KnittingSettings.IsFixedKnittingPosSet);
                 this.McAttribYcItem = machineData.Attrib.SupportedYc.PossibleYcTypes.FirstOrDefault(delegate (IMcAttribSupportedYcItem item) {
                     if (!machineData.YcTypes.UserDefinedYgType.IsHeadOrTailStripeOnYg())
                     {

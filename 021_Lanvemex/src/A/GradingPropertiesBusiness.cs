@@ -7,10 +7,10 @@ namespace A {
     /// Applies pattern-wide grading settings to every single shape of every size, in the order size
     /// item, single shape, shape element.
     /// </summary>
-    sealed class PXV : IGradingPropertiesBusiness {
+    sealed class GradingPropertiesBusiness : IGradingPropertiesBusiness {
         readonly FNV factory;
 
-        public PXV(FNV factory) {
+        public GradingPropertiesBusiness(FNV factory) {
             this.factory = factory;
         }
         public void UpdateUserInputUnit(IGradingPropertiesDataViewModel gradingPropertiesDataViewModel) {
