@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: FileReportException.WWW(message) is new NotSupportedException(message),
 	/// which PrintItemsPresenter.Save throws for a version it has no writer for, as the other layouts
-	/// (KBV, CustomerLayout) and CZQ do.
+	/// (DefaultLayout, CustomerLayout) and CZQ do.
 	/// </summary>
 	internal static class FileReportException
 	{

@@ -92,7 +92,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         private readonly WeakEvent _knittingElementsCollectionChangeEvent = new();
         private readonly WeakEvent _shapeSizesCollectionChangeEvent = new();
         private readonly HashSet<Key16> _singleShapeIndexes = [];
-        private readonly List<A.KBV> _printLayouts = [];
+        private readonly List<A.DefaultLayout> _printLayouts = [];
         private bool _isTelrozoImport;
         private bool _isModified;
         private GradingData _gradingData;
@@ -657,7 +657,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
         /// <returns></returns>
         public IDefaultLayout CreatePrintLayout()
         {
-            var result = new A.KBV(this);
+            var result = new A.DefaultLayout(this);
             _printLayouts.Add(result);
             return result;
         }
@@ -1636,7 +1636,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
 
                         case TagNames.s5:
                         {
-                            var printLayout = new A.KBV(this);
+                            var printLayout = new A.DefaultLayout(this);
                             if (!printLayout.Load(subNode)) { _isLoading = wasLoading; return false; }
                             _printLayouts.Add(printLayout);
                             continue;

@@ -106,7 +106,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
             {
                 foreach (Lanvemex.Vision.PrintItem.BasePrintItem item in items)
                 {
-                    UBV table = item as UBV;
+                    PrintItemTable table = item as PrintItemTable;
                     if (table != null)
                     {
                         yield return table;
@@ -161,7 +161,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemTableRw CreateNewTable(bool isCustomized = false)
         {
-            return new UBV(this, isCustomized);
+            return new PrintItemTable(this, isCustomized);
         }
 
         public Lanvemex.Components.Data.PatternData.PrintData.IPrintItemSingleShapeRw CreateNewSingleShape(bool isCustomized = false)
@@ -233,7 +233,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187047))));
                         }
-                        if (item is UBV)
+                        if (item is PrintItemTable)
                         {
                             KQR.J(targetNode, DQQ.WH(item, schema, new XElement(HUJ.J(187052))));
                         }
@@ -309,7 +309,7 @@ namespace Lanvemex.Vision.Views.Translations.DataAccess
                     }
                     else if (name == HUJ.J(187892) || name == HUJ.J(187052))
                     {
-                        UBV table = new UBV(this, CUJ.J(334896) != 0);
+                        PrintItemTable table = new PrintItemTable(this, CUJ.J(334896) != 0);
                         if (!JQQ.WH(table, child))
                         {
                             return CUJ.J(334900) != 0;

@@ -15,7 +15,7 @@ namespace A
     /// Printable table item. Column widths and row heights are kept as arrays; cell contents are
     /// raw bytes held row by row, with null for an empty cell.
     /// </summary>
-    internal sealed class UBV : Lanvemex.Vision.PrintItem.BasePrintItem, IPrintItemTable, IPrintItemTableRw
+    internal sealed class PrintItemTable : Lanvemex.Vision.PrintItem.BasePrintItem, IPrintItemTable, IPrintItemTableRw
     {
         private static readonly string ColumnWidthsAttribute = HUJ.J(187192);
         private static readonly string RowHeightsAttribute = HUJ.J(187197);
@@ -43,7 +43,7 @@ namespace A
         /// A new table starts with one row height and no columns, so columnWidthPositions is null
         /// until a column is added or loaded.
         /// </summary>
-        public UBV(PrintItemCollection owner, bool isWritable = false) : base(owner, isWritable)
+        public PrintItemTable(PrintItemCollection owner, bool isWritable = false) : base(owner, isWritable)
         {
             rowHeightPositions = new[] { InitialRowHeight };
         }
@@ -182,7 +182,7 @@ namespace A
         /// </summary>
         public IPrintItemTableRw GetWritable()
         {
-            UBV writable = (UBV)MemberwiseClone();
+            PrintItemTable writable = (PrintItemTable)MemberwiseClone();
             writable.cellContents = new List<List<byte[]>>();
             foreach (List<byte[]> row in cellContents)
             {

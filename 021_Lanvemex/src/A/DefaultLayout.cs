@@ -17,7 +17,7 @@ namespace A
     /// last selections and measurement view switches. Every change through a property setter is
     /// forwarded to the owning shape data as a modification.
     /// </summary>
-    internal sealed class KBV : IDefaultLayout, IDataContract, IPrintItemsPresenter
+    internal sealed class DefaultLayout : IDefaultLayout, IDataContract, IPrintItemsPresenter
     {
         private static readonly string UnsupportedSaveVersionMessage = HUJ.J(70800);
         private static readonly string UnsupportedLoadVersionMessage = HUJ.J(305);
@@ -46,7 +46,7 @@ namespace A
         /// stay null until Create or Load runs, so PrintItemsHeader, PrintItemsFooter and
         /// PrintItems return null before that.
         /// </summary>
-        public KBV(IShapeData shapeData)
+        public DefaultLayout(IShapeData shapeData)
         {
             lastSelectedFabricPiece = string.Empty;
             lastSelectedUserFabricPieces = string.Empty;
