@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: AIY.J(ptr, type) is Marshal.PtrToStructure(ptr, type): KUV reads
+	/// Call proxy of the obfuscator: AIY.J(ptr, type) is Marshal.PtrToStructure(ptr, type): VectorItem reads
 	/// the whole symbol data struct back from the unmanaged block.
 	/// </summary>
 	internal static class AIY

@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: BYY.J(parts) is string.Concat(parts): KUV joins the path text of
+	/// Call proxy of the obfuscator: BYY.J(parts) is string.Concat(parts): VectorItem joins the path text of
 	/// its background rectangle from fixed pieces and the formatted unit sizes.
 	/// </summary>
 	internal static class BYY

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CEI.J(x, y) is new TranslateTransform(x, y): KUV's symbol offset
+	/// Call proxy of the obfuscator: CEI.J(x, y) is new TranslateTransform(x, y): VectorItem's symbol offset
 	/// (offsetX, offsetY), handed to NER as the geometry's transform.
 	/// </summary>
 	internal static class CEI

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DZR.J(group) is group.Children: the collection that VZR adds each
-	/// drawing to ("children of a DrawingGroup draw in order", KUV).
+	/// drawing to ("children of a DrawingGroup draw in order", VectorItem).
 	/// </summary>
 	internal static class DZR
 	{

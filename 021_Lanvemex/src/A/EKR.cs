@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EKR.J() is Brushes.Transparent: the background ShapeToForm draws under a thumbnail from the
-	/// rasterized lines (KUV gives it to the beds that carry no brush of their own).
+	/// rasterized lines (VectorItem gives it to the beds that carry no brush of their own).
 	/// </summary>
 	internal static class EKR
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FHI.J(ptr, buffer, start, length) is Marshal.Copy(ptr, buffer,
-	/// start, length): KUV copies the marshalled symbol data into its managed buffer.
+	/// start, length): VectorItem copies the marshalled symbol data into its managed buffer.
 	/// </summary>
 	internal static class FHI
 	{

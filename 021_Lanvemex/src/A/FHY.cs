@@ -3,8 +3,8 @@ using System.Windows;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: FHY.J(item) is item.Freeze(). The readable copy of KUV,
-	/// Vision/Vectors/KnitVectorCache.cs, freezes its drawings and brush where KUV calls FHY.J.
+	/// Call proxy of the obfuscator: FHY.J(item) is item.Freeze(). The readable copy of VectorItem,
+	/// Vision/Vectors/KnitVectorCache.cs, freezes its drawings and brush where VectorItem calls FHY.J.
 	/// </summary>
 	internal static class FHY
 	{

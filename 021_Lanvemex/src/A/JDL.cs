@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JDL.J(reader) is reader.ReadLine(): McJacImportExport reads lines until null,
-	/// the dampening import reads its first line into a string and KUV hands the line on to parse.
+	/// the dampening import reads its first line into a string and VectorItem hands the line on to parse.
 	/// </summary>
 	internal static class JDL
 	{

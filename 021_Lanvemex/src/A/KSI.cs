@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: KSI.J() is Brushes.Silver: the default of KUV's alternating symbol backgrounds (GetAlternatingBrush), beside VLI; no call shows the colour: this tree's own plain choice.
+	/// Call proxy of the obfuscator: KSI.J() is Brushes.Silver: the default of VectorItem's alternating symbol backgrounds (GetAlternatingBrush), beside VLI; no call shows the colour: this tree's own plain choice.
 	/// </summary>
 	internal static class KSI
 	{

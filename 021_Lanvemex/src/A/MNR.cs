@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MNR.J(drawing) is new DrawingBrush(drawing): KUV's symbol brush is
+	/// Call proxy of the obfuscator: MNR.J(drawing) is new DrawingBrush(drawing): VectorItem's symbol brush is
 	/// a DrawingBrush made of its drawing group.
 	/// </summary>
 	internal static class MNR

@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: PCY.J(stream) is stream.Close(). DirectoryLocks.ReleaseAndDelete:
 	/// "the stream is closed before the folder is deleted, because an open handle would block the
-	/// delete"; KUV closes the geometry stream it has read.
+	/// delete"; VectorItem closes the geometry stream it has read.
 	/// </summary>
 	internal static class PCY
 	{

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PEI.J(geometry) is geometry.Clone(): KUV clones the parsed symbol
+	/// Call proxy of the obfuscator: PEI.J(geometry) is geometry.Clone(): VectorItem clones the parsed symbol
 	/// geometry before NER sets its offset transform.
 	/// </summary>
 	internal static class PEI

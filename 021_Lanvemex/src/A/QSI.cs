@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QSI.J(buffer, start, ptr, length) is Marshal.Copy(buffer, start,
-	/// ptr, length): KUV copies the bytes read back into the unmanaged block it reads the struct from.
+	/// ptr, length): VectorItem copies the bytes read back into the unmanaged block it reads the struct from.
 	/// </summary>
 	internal static class QSI
 	{

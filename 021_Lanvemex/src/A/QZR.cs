@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QZR.J(brush, pen, geometry) is new GeometryDrawing(brush, pen,
-	/// geometry): a brush, null and a geometry in, a GeometryDrawing out (KUV, ShapeToForm).
+	/// geometry): a brush, null and a geometry in, a GeometryDrawing out (VectorItem, ShapeToForm).
 	/// </summary>
 	internal static class QZR
 	{

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SNR.J(color) is new SolidColorBrush(color): KUV's background and
+	/// Call proxy of the obfuscator: SNR.J(color) is new SolidColorBrush(color): VectorItem's background and
 	/// solid brushes, a Color in and a SolidColorBrush out.
 	/// </summary>
 	internal static class SNR

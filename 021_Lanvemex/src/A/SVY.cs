@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: SVY.J(name, url) is name.EndsWith(url): KUV's resource filter
+	/// Call proxy of the obfuscator: SVY.J(name, url) is name.EndsWith(url): VectorItem's resource filter
 	/// matches a manifest resource name against the file name it builds (prefix, symbol number,
 	/// extension) to open that resource.
 	/// </summary>

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UUJ.J(a, b, c) is string.Concat(a, b, c): a resource name around a
-	/// number (KUV), a connection string around a file and a registry value around the program's path
+	/// number (VectorItem), a connection string around a file and a registry value around the program's path
 	/// (CopyDeployment).
 	/// </summary>
 	internal static class UUJ

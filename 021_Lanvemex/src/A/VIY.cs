@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VIY.J(size) is Marshal.AllocHGlobal(size): KUV's unmanaged block
+	/// Call proxy of the obfuscator: VIY.J(size) is Marshal.AllocHGlobal(size): VectorItem's unmanaged block
 	/// of the symbol data's marshalled size, released by PIY.
 	/// </summary>
 	internal static class VIY

@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VLI.J() is Brushes.DarkGray: the other brush of KUV's alternating symbol backgrounds (GetAlternatingBrush), beside KSI; no call shows the colour: this tree's own plain choice.
+	/// Call proxy of the obfuscator: VLI.J() is Brushes.DarkGray: the other brush of VectorItem's alternating symbol backgrounds (GetAlternatingBrush), beside KSI; no call shows the colour: this tree's own plain choice.
 	/// </summary>
 	internal static class VLI
 	{

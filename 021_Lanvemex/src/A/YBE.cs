@@ -3,7 +3,7 @@ using System.Windows.Media;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: YBE.J(r, g, b) is Color.FromRgb(r, g, b): KUV reads three bytes of
+	/// Call proxy of the obfuscator: YBE.J(r, g, b) is Color.FromRgb(r, g, b): VectorItem reads three bytes of
 	/// a colour from the constant table (colorKey, +4, +8) for its solid brushes.
 	/// </summary>
 	internal static class YBE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YNR.J(stream, buffer, offset, count) is stream.Write(buffer,
-	/// offset, count): KUV writes the symbol data "as one raw block" to the stream.
+	/// offset, count): VectorItem writes the symbol data "as one raw block" to the stream.
 	/// </summary>
 	internal static class YNR
 	{

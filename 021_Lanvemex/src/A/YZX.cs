@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YZX.J(stream, buffer, offset, count) is stream.Read(buffer,
-	/// offset, count): KUV "reads exactly one struct size of bytes" back into its buffer.
+	/// offset, count): VectorItem "reads exactly one struct size of bytes" back into its buffer.
 	/// </summary>
 	internal static class YZX
 	{

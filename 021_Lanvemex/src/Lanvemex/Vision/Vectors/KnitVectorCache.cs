@@ -63,7 +63,7 @@ namespace Lanvemex.Vision.Vectors
 
         #region Schreibgeschützte Felder
 
-        private readonly global::A.IUV irregularMatrix;
+        private readonly global::A.KnitVectorCollection irregularMatrix;
         private readonly Lanvemex.Components.Data.IO.KnittingElements.ViewMode viewMode;
         private readonly Dictionary<ViewModeProperty, Dictionary<Key16, Media.Color>> colorPalettes;
         private readonly Dictionary<ViewModeParameter, Dictionary<Key16, Media.Color>> viewModeParameterColors;
@@ -101,7 +101,7 @@ namespace Lanvemex.Vision.Vectors
 
         public KnitVectorCache()
         {
-            irregularMatrix = new global::A.IUV();
+            irregularMatrix = new global::A.KnitVectorCollection();
             viewMode = new Lanvemex.Components.Data.IO.KnittingElements.ViewMode();
             colorPalettes = new Dictionary<ViewModeProperty, Dictionary<Key16, Media.Color>>();
             viewModeParameterColors = new Dictionary<ViewModeParameter, Dictionary<Key16, Media.Color>>();

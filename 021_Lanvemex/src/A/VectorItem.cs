@@ -5,9 +5,9 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 
-	internal sealed partial class KUV : Lanvemex.Components.Data.Vectors.IVectorItem
+	internal sealed partial class VectorItem : Lanvemex.Components.Data.Vectors.IVectorItem
 	{
-		private KUV.SymbolData data;
+		private VectorItem.SymbolData data;
 
 		private static readonly Geometry presetGeometry1 = Geometry.Parse(HUJ.J(177341));
 
@@ -25,20 +25,20 @@ namespace A
 		/// Leaves the data zeroed: every flag false, the shade level 0 and both ids at their zero
 		/// value.
 		/// </summary>
-		public KUV()
+		public VectorItem()
 		{
 		}
 
 		/// <summary>
 		/// Uses a fixed background id whenever no background is given.
 		/// </summary>
-		public KUV(SymbolId symbolId)
+		public VectorItem(SymbolId symbolId)
 		{
 			this.data.ix = symbolId;
 			this.data.ixBackground = (SymbolId)CUJ.J(327332);
 		}
 
-		public KUV(SymbolId symbolId, SymbolId backgroundId)
+		public VectorItem(SymbolId symbolId, SymbolId backgroundId)
 		{
 			this.data.ix = symbolId;
 			this.data.ixBackground = backgroundId;
@@ -56,13 +56,13 @@ namespace A
 		/// </summary>
 		public void J(System.IO.Stream stream)
 		{
-			int size = System.Runtime.InteropServices.Marshal.SizeOf<KUV.SymbolData>(this.data);
+			int size = System.Runtime.InteropServices.Marshal.SizeOf<VectorItem.SymbolData>(this.data);
 			byte[] buffer = new byte[size];
 			System.IntPtr ptr = VIY.J(size);
 			// The struct is marshalled into the unmanaged block first, then copied into the
 			// buffer. The block is released before the stream write, so a failing write cannot
 			// leave it allocated.
-			System.Runtime.InteropServices.Marshal.StructureToPtr<KUV.SymbolData>(this.data, ptr, CUJ.J(324788) != 0);
+			System.Runtime.InteropServices.Marshal.StructureToPtr<VectorItem.SymbolData>(this.data, ptr, CUJ.J(324788) != 0);
 			FHI.J(ptr, buffer, CUJ.J(324792), size);
 			PIY.J(ptr);
 			YNR.J(stream, buffer, CUJ.J(324796), buffer.Length);
@@ -74,7 +74,7 @@ namespace A
 		/// </summary>
 		public void WH(System.IO.Stream stream)
 		{
-			int size = System.Runtime.InteropServices.Marshal.SizeOf<KUV.SymbolData>(this.data);
+			int size = System.Runtime.InteropServices.Marshal.SizeOf<VectorItem.SymbolData>(this.data);
 			System.IntPtr ptr = VIY.J(size);
 			byte[] buffer = new byte[size];
 			// Reads exactly one struct size of bytes, so the stream advances by one block per
@@ -82,7 +82,7 @@ namespace A
 			YZX.J(stream, buffer, CUJ.J(324800), size);
 			QSI.J(buffer, CUJ.J(324804), ptr, size);
 			// The whole struct is replaced at once. No field keeps its earlier value after a read.
-			this.data = (KUV.SymbolData)AIY.J(ptr, LWY.WH(this.data));
+			this.data = (VectorItem.SymbolData)AIY.J(ptr, LWY.WH(this.data));
 			PIY.J(ptr);
 		}
 
@@ -302,7 +302,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// The width the knit vector collection (IUV) gives the cable, comment and step symbols it
+		/// The width the knit vector collection (KnitVectorCollection) gives the cable, comment and step symbols it
 		/// creates (kept as set; not part of the stored symbol data).
 		/// </summary>
 		public int Width { get; set; }
@@ -323,7 +323,7 @@ namespace A
 		/// </summary>
 		private static System.IO.Stream OpenResource(string url)
 		{
-			KUV.ResourceNameFilter filter = new KUV.ResourceNameFilter();
+			VectorItem.ResourceNameFilter filter = new VectorItem.ResourceNameFilter();
 			filter.url = url;
 			System.Reflection.Assembly executingAssembly = WPY.J();
 			string resourceName = System.Linq.Enumerable.FirstOrDefault<string>((System.Collections.Generic.IEnumerable<string>)PVY.J(executingAssembly), new System.Func<string, bool>(filter.Matches));
@@ -339,7 +339,7 @@ namespace A
 		/// </summary>
 		private static System.IO.Stream OpenSymbolResource(ushort symbolNumber)
 		{
-			return KUV.OpenResource(UUJ.J(HUJ.J(176493), WAI.J(ref symbolNumber), HUJ.J(176423)));
+			return VectorItem.OpenResource(UUJ.J(HUJ.J(176493), WAI.J(ref symbolNumber), HUJ.J(176423)));
 		}
 
 		/// <summary>
@@ -396,7 +396,7 @@ namespace A
 		{
 			if (((int)PZI.WH(viewModeParameterCombination) == CUJ.J(325436) ? 1 : 0) == CUJ.J(325440) || bDefaultBackgroundFront)
 			{
-				Brush brush = KUV.GetSymbolBackgroundBrush((ushort)ixBackGround);
+				Brush brush = VectorItem.GetSymbolBackgroundBrush((ushort)ixBackGround);
 				if (brush != null)
 				{
 					brushBackGround = brush;
@@ -484,7 +484,7 @@ namespace A
 						}
 						if (id == CUJ.J(325472))
 						{
-							return KUV.CreateSolidBrush(325680);
+							return VectorItem.CreateSolidBrush(325680);
 						}
 						return null;
 					}
@@ -492,7 +492,7 @@ namespace A
 					{
 						if (id == CUJ.J(325480) || id == CUJ.J(325484))
 						{
-							return KUV.CreateSolidBrush(325680);
+							return VectorItem.CreateSolidBrush(325680);
 						}
 						return null;
 					}
@@ -501,7 +501,7 @@ namespace A
 					// brushes.
 					if (offset >= 0 && offset <= 48)
 					{
-						return KUV.GetAlternatingBrush(offset);
+						return VectorItem.GetAlternatingBrush(offset);
 					}
 					if ((uint)(id - CUJ.J(325492)) <= (uint)CUJ.J(325496))
 					{
@@ -510,7 +510,7 @@ namespace A
 					offset = id - CUJ.J(325500);
 					if (offset >= 0 && offset <= 48)
 					{
-						return KUV.GetAlternatingBrush(offset);
+						return VectorItem.GetAlternatingBrush(offset);
 					}
 					return null;
 				}
@@ -521,7 +521,7 @@ namespace A
 						offset = id - CUJ.J(325512);
 						if (offset >= 0 && offset <= 278)
 						{
-							return KUV.GetExtendedSymbolBrush(offset);
+							return VectorItem.GetExtendedSymbolBrush(offset);
 						}
 						if ((uint)(id - CUJ.J(325516)) <= (uint)CUJ.J(325520))
 						{
@@ -742,7 +742,7 @@ namespace A
 			case 258:
 				return EKR.J();
 			case 233:
-				return KUV.CreateSolidBrush(325668);
+				return VectorItem.CreateSolidBrush(325668);
 			case 234:
 			case 235:
 			case 246:
@@ -750,20 +750,20 @@ namespace A
 			case 260:
 				return null;
 			case 248:
-				return KUV.CreateSolidBrush(325692);
+				return VectorItem.CreateSolidBrush(325692);
 			case 249:
-				return KUV.CreateSolidBrush(325704);
+				return VectorItem.CreateSolidBrush(325704);
 			case 250:
-				return KUV.CreateSolidBrush(325716);
+				return VectorItem.CreateSolidBrush(325716);
 			case 251:
 			case 252:
-				return KUV.CreateSolidBrush(325728);
+				return VectorItem.CreateSolidBrush(325728);
 			case 274:
-				return KUV.CreateSolidBrush(325752);
+				return VectorItem.CreateSolidBrush(325752);
 			case 277:
-				return KUV.CreateSolidBrush(325764);
+				return VectorItem.CreateSolidBrush(325764);
 			case 278:
-				return KUV.CreateSolidBrush(325740);
+				return VectorItem.CreateSolidBrush(325740);
 			default:
 				return FEI.J();
 			}
@@ -780,20 +780,20 @@ namespace A
 			// fixed resource as the fallback.
 			if (ix <= CUJ.J(325796) || (ix >= CUJ.J(325800) && ix <= CUJ.J(325804)))
 			{
-				stream = KUV.OpenResource(UUJ.J(HUJ.J(176406), ixBackGround.ToString(), HUJ.J(176423)));
+				stream = VectorItem.OpenResource(UUJ.J(HUJ.J(176406), ixBackGround.ToString(), HUJ.J(176423)));
 				if (stream == null)
 				{
-					stream = KUV.OpenResource(HUJ.J(176432));
+					stream = VectorItem.OpenResource(HUJ.J(176432));
 				}
 				if (stream != null)
 				{
 					if (sizeOfImage)
 					{
-						this.imageSizeGeometry = KUV.ReadGeometry(stream);
+						this.imageSizeGeometry = VectorItem.ReadGeometry(stream);
 					}
 					else
 					{
-						this.geometry = KUV.ReadGeometry(stream);
+						this.geometry = VectorItem.ReadGeometry(stream);
 					}
 					// Each branch falls back to a fixed resource when the specific one is missing.
 					// If the fallback is also missing, the geometry keeps its earlier value.
@@ -803,45 +803,45 @@ namespace A
 			}
 			if ((ix >= CUJ.J(325808) && ix <= CUJ.J(325812)) || (ix >= CUJ.J(325816) && ix <= CUJ.J(325820)))
 			{
-				stream = KUV.OpenSymbolResource(ix);
+				stream = VectorItem.OpenSymbolResource(ix);
 				if (stream == null)
 				{
-					stream = KUV.OpenSymbolResource((ushort)CUJ.J(325824));
+					stream = VectorItem.OpenSymbolResource((ushort)CUJ.J(325824));
 				}
 			}
 			else if (ix >= CUJ.J(325828) && ix <= CUJ.J(325832))
 			{
-				stream = KUV.OpenResource(UUJ.J(HUJ.J(176516), ixBackGround.ToString(), HUJ.J(176423)));
+				stream = VectorItem.OpenResource(UUJ.J(HUJ.J(176516), ixBackGround.ToString(), HUJ.J(176423)));
 				if (stream == null)
 				{
-					stream = KUV.OpenSymbolResource((ushort)CUJ.J(325836));
+					stream = VectorItem.OpenSymbolResource((ushort)CUJ.J(325836));
 				}
 			}
 			else if (ix >= CUJ.J(325840) && ix <= CUJ.J(325844))
 			{
-				stream = KUV.OpenResource(UUJ.J(HUJ.J(176547), ixBackGround.ToString(), HUJ.J(176423)));
+				stream = VectorItem.OpenResource(UUJ.J(HUJ.J(176547), ixBackGround.ToString(), HUJ.J(176423)));
 				if (stream == null)
 				{
-					stream = KUV.OpenSymbolResource((ushort)CUJ.J(325848));
+					stream = VectorItem.OpenSymbolResource((ushort)CUJ.J(325848));
 				}
 			}
 			else if (ix >= CUJ.J(325852) && ix <= CUJ.J(325856))
 			{
-				stream = KUV.OpenResource(UUJ.J(HUJ.J(176574), ixBackGround.ToString(), HUJ.J(176423)));
+				stream = VectorItem.OpenResource(UUJ.J(HUJ.J(176574), ixBackGround.ToString(), HUJ.J(176423)));
 				if (stream == null)
 				{
-					stream = KUV.OpenSymbolResource((ushort)CUJ.J(325860));
+					stream = VectorItem.OpenSymbolResource((ushort)CUJ.J(325860));
 				}
 			}
 			else
 			{
-				stream = KUV.OpenSymbolResource((ushort)CUJ.J(325864));
+				stream = VectorItem.OpenSymbolResource((ushort)CUJ.J(325864));
 			}
 			// Geometry is only overwritten when some resource opened, so a missing resource keeps
 			// the previous shape.
 			if (stream != null)
 			{
-				this.geometry = KUV.ReadGeometry(stream);
+				this.geometry = VectorItem.ReadGeometry(stream);
 				PCY.J(stream);
 			}
 		}
@@ -1122,7 +1122,7 @@ namespace A
 				return;
 			}
 			Brush frontBrush;
-			Brush rearBrush = KUV.GetSymbolRearBrush(ix, primaryBrush, secondaryBrush, defaultBrush, out frontBrush);
+			Brush rearBrush = VectorItem.GetSymbolRearBrush(ix, primaryBrush, secondaryBrush, defaultBrush, out frontBrush);
 			// When no rear brush is mapped, both ref brushes keep the values the caller passed in.
 			if (rearBrush != null)
 			{
@@ -1149,7 +1149,7 @@ namespace A
 						offset = id - CUJ.J(326044);
 						if (offset >= 0 && offset <= 27)
 						{
-							return KUV.IsInRanges(offset, 0, 2, 6, 7, 10, 18, 27, 27) ? defaultBrush : null;
+							return VectorItem.IsInRanges(offset, 0, 2, 6, 7, 10, 18, 27, 27) ? defaultBrush : null;
 						}
 						return id == CUJ.J(326048) ? defaultBrush : null;
 					}
@@ -1175,7 +1175,7 @@ namespace A
 				if (offset >= 0 && offset <= 48)
 				{
 					// Offsets 47 and 48 always take the first brush, as do the listed pairs.
-					if (offset >= 47 || KUV.IsInRanges(offset, 3, 4, 7, 8, 11, 12, 24, 24, 29, 32, 37, 40, 43, 44))
+					if (offset >= 47 || VectorItem.IsInRanges(offset, 3, 4, 7, 8, 11, 12, 24, 24, 29, 32, 37, 40, 43, 44))
 					{
 						return RLI.J();
 					}
@@ -1193,7 +1193,7 @@ namespace A
 					case 1:
 					case 7:
 					case 8:
-						return KUV.CreateSolidBrush(326144);
+						return VectorItem.CreateSolidBrush(326144);
 					case 2:
 						return ALI.J();
 					case 3:
@@ -1202,7 +1202,7 @@ namespace A
 					case 6:
 						return null;
 					case 9:
-						return KUV.CreateSolidBrush(327176);
+						return VectorItem.CreateSolidBrush(327176);
 					}
 					offset = id - CUJ.J(326100);
 					if (offset >= 0 && offset <= 48)
@@ -1212,7 +1212,7 @@ namespace A
 						{
 							return defaultBrush;
 						}
-						if (KUV.IsInRanges(offset, 3, 4, 7, 8, 11, 12, 24, 24, 29, 32, 37, 40, 43, 44))
+						if (VectorItem.IsInRanges(offset, 3, 4, 7, 8, 11, 12, 24, 24, 29, 32, 37, 40, 43, 44))
 						{
 							return RLI.J();
 						}
@@ -1223,90 +1223,90 @@ namespace A
 				switch (id - CUJ.J(326104))
 				{
 				case 0:
-					return KUV.CreateSolidBrush(326204);
+					return VectorItem.CreateSolidBrush(326204);
 				case 1:
-					return KUV.CreateSolidBrush(326228);
+					return VectorItem.CreateSolidBrush(326228);
 				case 2:
 					return null;
 				case 3:
-					return KUV.CreateSolidBrush(326576);
+					return VectorItem.CreateSolidBrush(326576);
 				case 4:
-					return KUV.CreateSolidBrush(326156);
+					return VectorItem.CreateSolidBrush(326156);
 				}
 				switch (id - CUJ.J(326108))
 				{
 				case 0:
-					return KUV.CreateSolidBrush(326588);
+					return VectorItem.CreateSolidBrush(326588);
 				case 4:
-					return KUV.CreateSolidBrush(326168);
+					return VectorItem.CreateSolidBrush(326168);
 				case 5:
-					return KUV.CreateSolidBrush(326240);
+					return VectorItem.CreateSolidBrush(326240);
 				case 8:
-					return KUV.CreateSolidBrush(326312);
+					return VectorItem.CreateSolidBrush(326312);
 				case 10:
-					return KUV.CreateSolidBrush(326252);
+					return VectorItem.CreateSolidBrush(326252);
 				case 11:
-					return KUV.CreateSolidBrush(326264);
+					return VectorItem.CreateSolidBrush(326264);
 				case 12:
-					return KUV.CreateSolidBrush(326216);
+					return VectorItem.CreateSolidBrush(326216);
 				case 14:
-					return KUV.CreateSolidBrush(326324);
+					return VectorItem.CreateSolidBrush(326324);
 				case 15:
-					return KUV.CreateSolidBrush(326336);
+					return VectorItem.CreateSolidBrush(326336);
 				case 16:
-					return KUV.CreateSolidBrush(326348);
+					return VectorItem.CreateSolidBrush(326348);
 				case 17:
-					return KUV.CreateSolidBrush(326600);
+					return VectorItem.CreateSolidBrush(326600);
 				case 18:
-					return KUV.CreateSolidBrush(326276);
+					return VectorItem.CreateSolidBrush(326276);
 				case 19:
-					return KUV.CreateSolidBrush(326360);
+					return VectorItem.CreateSolidBrush(326360);
 				case 20:
-					return KUV.CreateSolidBrush(326372);
+					return VectorItem.CreateSolidBrush(326372);
 				case 22:
-					return KUV.CreateSolidBrush(326612);
+					return VectorItem.CreateSolidBrush(326612);
 				case 23:
-					return KUV.CreateSolidBrush(326192);
+					return VectorItem.CreateSolidBrush(326192);
 				case 26:
-					return KUV.CreateSolidBrush(326288);
+					return VectorItem.CreateSolidBrush(326288);
 				case 27:
-					return KUV.CreateSolidBrush(326624);
+					return VectorItem.CreateSolidBrush(326624);
 				case 28:
-					return KUV.CreateSolidBrush(326180);
+					return VectorItem.CreateSolidBrush(326180);
 				case 29:
-					return KUV.CreateSolidBrush(326300);
+					return VectorItem.CreateSolidBrush(326300);
 				case 36:
-					return KUV.CreateSolidBrush(326384);
+					return VectorItem.CreateSolidBrush(326384);
 				case 37:
-					return KUV.CreateSolidBrush(326432);
+					return VectorItem.CreateSolidBrush(326432);
 				case 40:
-					return KUV.CreateSolidBrush(326504);
+					return VectorItem.CreateSolidBrush(326504);
 				case 42:
-					return KUV.CreateSolidBrush(326444);
+					return VectorItem.CreateSolidBrush(326444);
 				case 43:
-					return KUV.CreateSolidBrush(326456);
+					return VectorItem.CreateSolidBrush(326456);
 				case 44:
-					return KUV.CreateSolidBrush(326420);
+					return VectorItem.CreateSolidBrush(326420);
 				case 46:
-					return KUV.CreateSolidBrush(326516);
+					return VectorItem.CreateSolidBrush(326516);
 				case 47:
-					return KUV.CreateSolidBrush(326528);
+					return VectorItem.CreateSolidBrush(326528);
 				case 48:
-					return KUV.CreateSolidBrush(326540);
+					return VectorItem.CreateSolidBrush(326540);
 				case 50:
-					return KUV.CreateSolidBrush(326468);
+					return VectorItem.CreateSolidBrush(326468);
 				case 51:
-					return KUV.CreateSolidBrush(326552);
+					return VectorItem.CreateSolidBrush(326552);
 				case 52:
-					return KUV.CreateSolidBrush(326564);
+					return VectorItem.CreateSolidBrush(326564);
 				case 55:
-					return KUV.CreateSolidBrush(326408);
+					return VectorItem.CreateSolidBrush(326408);
 				case 58:
-					return KUV.CreateSolidBrush(326480);
+					return VectorItem.CreateSolidBrush(326480);
 				case 60:
-					return KUV.CreateSolidBrush(326396);
+					return VectorItem.CreateSolidBrush(326396);
 				case 61:
-					return KUV.CreateSolidBrush(326492);
+					return VectorItem.CreateSolidBrush(326492);
 				// These offsets are listed so they return null instead of falling through to the
 				// later offset tests.
 				case 1:
@@ -1346,78 +1346,78 @@ namespace A
 				}
 				if (offset >= 170 && offset <= 179)
 				{
-					return KUV.CreateSolidBrush(327224);
+					return VectorItem.CreateSolidBrush(327224);
 				}
 				switch (offset)
 				{
 				case 100:
-					return KUV.CreateSolidBrush(326636);
+					return VectorItem.CreateSolidBrush(326636);
 				case 101:
-					return KUV.CreateSolidBrush(326648);
+					return VectorItem.CreateSolidBrush(326648);
 				case 102:
-					return KUV.CreateSolidBrush(326660);
+					return VectorItem.CreateSolidBrush(326660);
 				case 103:
-					return KUV.CreateSolidBrush(326672);
+					return VectorItem.CreateSolidBrush(326672);
 				case 104:
-					return KUV.CreateSolidBrush(326684);
+					return VectorItem.CreateSolidBrush(326684);
 				case 105:
-					return KUV.CreateSolidBrush(326696);
+					return VectorItem.CreateSolidBrush(326696);
 				case 106:
-					return KUV.CreateSolidBrush(326708);
+					return VectorItem.CreateSolidBrush(326708);
 				case 107:
-					return KUV.CreateSolidBrush(326720);
+					return VectorItem.CreateSolidBrush(326720);
 				case 108:
-					return KUV.CreateSolidBrush(326732);
+					return VectorItem.CreateSolidBrush(326732);
 				case 109:
-					return KUV.CreateSolidBrush(326744);
+					return VectorItem.CreateSolidBrush(326744);
 				case 110:
-					frontBrush = KUV.CreateSolidBrush(326768);
-					return KUV.CreateSolidBrush(326756);
+					frontBrush = VectorItem.CreateSolidBrush(326768);
+					return VectorItem.CreateSolidBrush(326756);
 				case 111:
-					return KUV.CreateSolidBrush(326780);
+					return VectorItem.CreateSolidBrush(326780);
 				case 112:
-					return KUV.CreateSolidBrush(326792);
+					return VectorItem.CreateSolidBrush(326792);
 				case 113:
-					frontBrush = KUV.CreateSolidBrush(326816);
-					return KUV.CreateSolidBrush(326804);
+					frontBrush = VectorItem.CreateSolidBrush(326816);
+					return VectorItem.CreateSolidBrush(326804);
 				case 114:
-					frontBrush = KUV.CreateSolidBrush(326840);
-					return KUV.CreateSolidBrush(326828);
+					frontBrush = VectorItem.CreateSolidBrush(326840);
+					return VectorItem.CreateSolidBrush(326828);
 				case 115:
-					frontBrush = KUV.CreateSolidBrush(326864);
-					return KUV.CreateSolidBrush(326852);
+					frontBrush = VectorItem.CreateSolidBrush(326864);
+					return VectorItem.CreateSolidBrush(326852);
 				case 116:
-					return KUV.CreateSolidBrush(326876);
+					return VectorItem.CreateSolidBrush(326876);
 				case 117:
-					return KUV.CreateSolidBrush(326888);
+					return VectorItem.CreateSolidBrush(326888);
 				case 118:
-					return KUV.CreateSolidBrush(326900);
+					return VectorItem.CreateSolidBrush(326900);
 				case 119:
-					return KUV.CreateSolidBrush(326912);
+					return VectorItem.CreateSolidBrush(326912);
 				case 131:
-					return KUV.CreateSolidBrush(326924);
+					return VectorItem.CreateSolidBrush(326924);
 				case 132:
-					return KUV.CreateSolidBrush(326936);
+					return VectorItem.CreateSolidBrush(326936);
 				case 133:
-					return KUV.CreateSolidBrush(326948);
+					return VectorItem.CreateSolidBrush(326948);
 				case 134:
-					return KUV.CreateSolidBrush(326960);
+					return VectorItem.CreateSolidBrush(326960);
 				case 135:
-					return KUV.CreateSolidBrush(326972);
+					return VectorItem.CreateSolidBrush(326972);
 				case 136:
-					return KUV.CreateSolidBrush(326984);
+					return VectorItem.CreateSolidBrush(326984);
 				case 137:
-					return KUV.CreateSolidBrush(326996);
+					return VectorItem.CreateSolidBrush(326996);
 				case 138:
-					return KUV.CreateSolidBrush(327008);
+					return VectorItem.CreateSolidBrush(327008);
 				case 139:
-					return KUV.CreateSolidBrush(327020);
+					return VectorItem.CreateSolidBrush(327020);
 				case 140:
-					return KUV.CreateSolidBrush(327032);
+					return VectorItem.CreateSolidBrush(327032);
 				case 141:
-					return KUV.CreateSolidBrush(327044);
+					return VectorItem.CreateSolidBrush(327044);
 				case 142:
-					return KUV.CreateSolidBrush(327056);
+					return VectorItem.CreateSolidBrush(327056);
 				case 200:
 				case 201:
 				case 202:
@@ -1431,18 +1431,18 @@ namespace A
 				case 246:
 					return ALI.J();
 				case 203:
-					frontBrush = KUV.CreateSolidBrush(327116);
-					return KUV.CreateSolidBrush(327104);
+					frontBrush = VectorItem.CreateSolidBrush(327116);
+					return VectorItem.CreateSolidBrush(327104);
 				case 204:
-					frontBrush = KUV.CreateSolidBrush(327140);
-					return KUV.CreateSolidBrush(327128);
+					frontBrush = VectorItem.CreateSolidBrush(327140);
+					return VectorItem.CreateSolidBrush(327128);
 				case 205:
-					frontBrush = KUV.CreateSolidBrush(327164);
-					return KUV.CreateSolidBrush(327152);
+					frontBrush = VectorItem.CreateSolidBrush(327164);
+					return VectorItem.CreateSolidBrush(327152);
 				case 206:
 					return RLI.J();
 				case 207:
-					return KUV.CreateSolidBrush(327188);
+					return VectorItem.CreateSolidBrush(327188);
 				case 208:
 				case 209:
 					return TLI.J();
@@ -1459,13 +1459,13 @@ namespace A
 					return secondaryBrush;
 				case 220:
 				case 221:
-					return KUV.CreateSolidBrush(327068);
+					return VectorItem.CreateSolidBrush(327068);
 				case 222:
 				case 228:
 				case 229:
 					return JLI.J();
 				case 230:
-					return KUV.CreateSolidBrush(327080);
+					return VectorItem.CreateSolidBrush(327080);
 				case 231:
 				case 237:
 				case 238:
@@ -1476,7 +1476,7 @@ namespace A
 				case 243:
 				case 244:
 				case 245:
-					return KUV.CreateSolidBrush(327092);
+					return VectorItem.CreateSolidBrush(327092);
 				case 233:
 				case 236:
 				case 275:
@@ -1484,9 +1484,9 @@ namespace A
 				case 234:
 				case 235:
 				case 247:
-					return KUV.CreateSolidBrush(327176);
+					return VectorItem.CreateSolidBrush(327176);
 				case 253:
-					frontBrush = KUV.CreateSolidBrush(327200);
+					frontBrush = VectorItem.CreateSolidBrush(327200);
 					return EKR.J();
 				case 254:
 				case 255:
@@ -1494,29 +1494,29 @@ namespace A
 					return ALI.J();
 				case 256:
 					frontBrush = EKR.J();
-					return KUV.CreateSolidBrush(327212);
+					return VectorItem.CreateSolidBrush(327212);
 				case 257:
 				case 258:
 					frontBrush = ALI.J();
 					return TLI.J();
 				case 263:
-					return KUV.CreateSolidBrush(327236);
+					return VectorItem.CreateSolidBrush(327236);
 				case 264:
-					return KUV.CreateSolidBrush(327248);
+					return VectorItem.CreateSolidBrush(327248);
 				case 265:
-					return KUV.CreateSolidBrush(327260);
+					return VectorItem.CreateSolidBrush(327260);
 				case 266:
-					return KUV.CreateSolidBrush(327272);
+					return VectorItem.CreateSolidBrush(327272);
 				case 268:
 				case 269:
 				case 270:
 				case 271:
 				case 272:
-					return KUV.CreateSolidBrush(327284);
+					return VectorItem.CreateSolidBrush(327284);
 				case 273:
-					return KUV.CreateSolidBrush(327296);
+					return VectorItem.CreateSolidBrush(327296);
 				case 276:
-					return KUV.CreateSolidBrush(327320);
+					return VectorItem.CreateSolidBrush(327320);
 				}
 				return null;
 			}
@@ -1524,7 +1524,7 @@ namespace A
 			{
 				if (id == CUJ.J(326120))
 				{
-					return KUV.CreateSolidBrush(327308);
+					return VectorItem.CreateSolidBrush(327308);
 				}
 				switch (id - CUJ.J(326124))
 				{
@@ -1545,22 +1545,22 @@ namespace A
 				offset = id - CUJ.J(326128);
 				// The inclusive ranges mark which ids take the default brush. Every id in the gaps
 				// returns null.
-				return KUV.IsInRanges(offset, 0, 7, 10, 15, 18, 23, 38, 45, 47, 52, 55, 60, 75, 82, 85, 89, 92, 97, 112, 119, 122, 125, 128, 133, 148, 155, 158, 161, 164, 169, 184, 191, 194, 196, 199, 204, 219, 226, 229, 231, 234, 239, 254, 261, 264, 265, 268, 273) ? defaultBrush : null;
+				return VectorItem.IsInRanges(offset, 0, 7, 10, 15, 18, 23, 38, 45, 47, 52, 55, 60, 75, 82, 85, 89, 92, 97, 112, 119, 122, 125, 128, 133, 148, 155, 158, 161, 164, 169, 184, 191, 194, 196, 199, 204, 219, 226, 229, 231, 234, 239, 254, 261, 264, 265, 268, 273) ? defaultBrush : null;
 			}
 			offset = id - CUJ.J(326132);
 			if (offset >= 0 && offset <= 280)
 			{
-				return KUV.IsInRanges(offset, 0, 7, 10, 17, 32, 48, 63, 79, 94, 101, 104, 109, 124, 139, 154, 161, 164, 168, 183, 190, 193, 197, 212, 219, 222, 225, 240, 247, 250, 253, 268, 275, 278, 280) ? defaultBrush : null;
+				return VectorItem.IsInRanges(offset, 0, 7, 10, 17, 32, 48, 63, 79, 94, 101, 104, 109, 124, 139, 154, 161, 164, 168, 183, 190, 193, 197, 212, 219, 222, 225, 240, 247, 250, 253, 268, 275, 278, 280) ? defaultBrush : null;
 			}
 			offset = id - CUJ.J(326136);
 			if (offset >= 0 && offset <= 38)
 			{
-				return KUV.IsInRanges(offset, 0, 7, 10, 12, 27, 34, 37, 38) ? defaultBrush : null;
+				return VectorItem.IsInRanges(offset, 0, 7, 10, 12, 27, 34, 37, 38) ? defaultBrush : null;
 			}
 			offset = id - CUJ.J(326140);
 			// The last block has no upper bound check. Any id beyond the listed ranges returns
 			// null.
-			return KUV.IsInRanges(offset, 0, 3, 6, 11, 14, 17, 20, 25) ? defaultBrush : null;
+			return VectorItem.IsInRanges(offset, 0, 3, 6, 11, 14, 17, 20, 25) ? defaultBrush : null;
 		}
 
 		/// <summary>

@@ -8,9 +8,9 @@ using Lanvemex.Components.Data.PatternData;
 
 namespace A
 {
-   sealed partial class IUV : IKnitVectorCollection
+   sealed partial class KnitVectorCollection : IKnitVectorCollection
    {
-      public IUV()
+      public KnitVectorCollection()
       {
          #region Creation
          lock(beh)
@@ -27,7 +27,7 @@ namespace A
                      // The key is two bytes, low byte first, matching the order Save writes. Key
                      // 0x0102 is stored as 0x02, then 0x01.
                      ushort kvkey = (ushort)((ushort)fs.ReadByte() | (ushort)fs.ReadByte() << 8);
-                     KUV kv = new KUV();
+                     VectorItem kv = new VectorItem();
                      kv.WH(fs);
                      beh.Add((SymbolId)kvkey, kv);
                   } while (fs.Position != fs.Length);
@@ -41,7 +41,7 @@ namespace A
          }
          #endregion
       }
-      public IUV(bool cr)
+      public KnitVectorCollection(bool cr)
       {
          #region Create Read Only Trident KnitVectorSet
          // With false, the shared set is left as it is.
@@ -54,7 +54,7 @@ namespace A
                do
                {
                   ushort kvkey = (ushort)((ushort)fs.ReadByte() | (ushort)fs.ReadByte() << 8);
-                  KUV kv = new KUV();
+                  VectorItem kv = new VectorItem();
                   kv.WH(fs);
                   beh.Add((SymbolId)kvkey, kv);
                } while (fs.Position != fs.Length);
@@ -68,7 +68,7 @@ namespace A
       /// This is static, so every instance shares one set. The constructors fill it only while it
       /// is empty.
       /// </summary>
-      private static readonly Dictionary<SymbolId, KUV> beh = new Dictionary<SymbolId, KUV>();
+      private static readonly Dictionary<SymbolId, VectorItem> beh = new Dictionary<SymbolId, VectorItem>();
 
       /// <summary>
       /// The stock file of the knit vector set, which the constructors read and Save writes by
@@ -94,7 +94,7 @@ namespace A
       {
          J();
          Stream fs = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.Write);
-         foreach (KeyValuePair<SymbolId,KUV> kvp in beh)
+         foreach (KeyValuePair<SymbolId,VectorItem> kvp in beh)
          {
             // Low byte first, then high byte, so the constructors can rebuild the same SymbolId.
             fs.WriteByte((byte)((ushort)kvp.Key & 0x00FF));
@@ -120,7 +120,7 @@ namespace A
             lock(beh)
             {
                // Symbols missing from the set are created here with a width chosen by their id.
-               // The ids in the last group, and any unlisted id, keep KUV's own default width.
+               // The ids in the last group, and any unlisted id, keep VectorItem's own default width.
                if (!beh.ContainsKey(ix))
                switch (ix)
                {
@@ -129,7 +129,7 @@ namespace A
                   case SymbolId.FKnitCableLeft:
                   case SymbolId.FFlatInterloopStep:
                   {
-                     beh.Add(ix, new KUV(ix) { Width = 26 });
+                     beh.Add(ix, new VectorItem(ix) { Width = 26 });
                      break;
                   }
                   case SymbolId.FInrontOrFlatCableMiddle:
@@ -137,7 +137,7 @@ namespace A
                   case SymbolId.FInrontOrFlatCommentLeft:
                   case SymbolId.FKnitCommentLeft:
                   {
-                     beh.Add(ix, new KUV(ix) { Width = 20 });
+                     beh.Add(ix, new VectorItem(ix) { Width = 20 });
                      break;
                   }
                   case SymbolId.FInrontOrFlatCableRight:
@@ -145,7 +145,7 @@ namespace A
                   case SymbolId.FInrontOrFlatCommentMiddle:
                   case SymbolId.FKnitCommentMiddle:
                   {
-                     beh.Add(ix, new KUV(ix) { Width = 10 });
+                     beh.Add(ix, new VectorItem(ix) { Width = 10 });
                      break;
                   }
                   case SymbolId.FFlatStop:
@@ -158,7 +158,7 @@ namespace A
                   case SymbolId.FKnitCommentSpacerMiddle:
                   default:
                   {
-                     beh.Add(ix, new KUV(ix));
+                     beh.Add(ix, new VectorItem(ix));
                      break;
                   }
                }
