@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The stored form of the shape line table item UYD (A/UYD.2.cs): the item type that the schema gives
+	/// The stored form of the shape line table item UYD (A/UYD.Storage.cs): the item type that the schema gives
 	/// (Unknown writes nothing, TableItemMergeLine the line), the attribute names of its values and the
 	/// element names of its parts (written in camel case), in the order its Save writes them.
 	/// </summary>

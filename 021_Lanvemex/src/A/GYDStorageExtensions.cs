@@ -10,7 +10,7 @@ using Lanvemex.Components.Data.PatternData;
 namespace A
 {
 	/// <summary>
-	/// The storage helpers that the shape line item's Save (A/UYD.2.cs) calls in the form of another
+	/// The storage helpers that the shape line item's Save (A/UYD.Storage.cs) calls in the form of another
 	/// build and that no type holds: each hands on to the framework or tree member of the same meaning.
 	/// </summary>
 	internal static class GYDStorageExtensions
