@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AEJ.J(number) is Enum.ToObject(typeof(ShapeMainLineType), number): the
-	/// shape lines business's filter HH (A/Lanvemex.Vision.cs) compares AEJ.J(VYZ.J(line)) with a
+	/// shape lines business's filter HH (A/ShapeLines.LineRecords.cs) compares AEJ.J(VYZ.J(line)) with a
 	/// ShapeMainLineType constant.
 	/// </summary>
 	internal static class AEJ

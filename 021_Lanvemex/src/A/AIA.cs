@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// The pair type of the obfuscator: the compiler-made closures of the shape lines business (A/AAV.2.cs)
+	/// The pair type of the obfuscator: the compiler-made closures of the shape lines business (A/ShapeLines.Closures.cs)
 	/// build one of a line key and a key of its lines (new AIA&lt;Key16, Key16&gt;(first, second), as an
 	/// anonymous type of two values) and read it back through LCHH.
 	/// </summary>

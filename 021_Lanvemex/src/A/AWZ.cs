@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AWZ.J(line) is line.LineSteppingRemainingXInStitches, the getter of AHZ:
-	/// the shape lines business (A/Lanvemex.Vision.cs) copies a line's thirteen coordinate values to its group
+	/// the shape lines business (A/ShapeLines.LineRecords.cs) copies a line's thirteen coordinate values to its group
 	/// master in setter/getter pairs (GWZ/GBN, ..., AHZ/AWZ, CHZ/CWZ), as the line object's
 	/// CoordinatesToShapeLine writes them.
 	/// </summary>

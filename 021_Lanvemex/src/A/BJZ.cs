@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BJZ.J(this, shape, element, table, line, coordinateType, parameter) is the
-	/// shape lines' CalculateCoordinates: the shape lines business (A/Lanvemex.Vision.cs) recalculates the next
+	/// shape lines' CalculateCoordinates: the shape lines business (A/ShapeLines.LineRecords.cs) recalculates the next
 	/// line of the same main line, as ShapeLineBusiness.CalculateCoordinates calls itself there.
 	/// </summary>
 	internal static class BJZ

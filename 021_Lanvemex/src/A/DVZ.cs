@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DVZ.J(lines) is lines.ShapeParts: the shape lines business
-	/// (A/Lanvemex.Vision.cs) creates one line for each part (foreach (var part in DVZ.J(lines)), each cast to
+	/// (A/ShapeLines.LineRecords.cs) creates one line for each part (foreach (var part in DVZ.J(lines)), each cast to
 	/// LineObject).
 	/// </summary>
 	internal static class DVZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DWZ.J(line) is line.LineSteppingYInStitches: the shape lines business
-	/// (A/Lanvemex.Vision.cs) hands it to a group master's YHZ (LineSteppingYInStitches) and multiplies it by VWZ
+	/// (A/ShapeLines.LineRecords.cs) hands it to a group master's YHZ (LineSteppingYInStitches) and multiplies it by VWZ
 	/// (the stepping factor) into OWZ (LineSizeYInStitches).
 	/// </summary>
 	internal static class DWZ

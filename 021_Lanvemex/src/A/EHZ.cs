@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EHZ.J(parameter) is parameter.StitchDensityX: the shape lines business
-	/// (A/Lanvemex.Vision.cs) turns a line's stitches across into cm by ZHZ/EHZ, as the line object's
+	/// (A/ShapeLines.LineRecords.cs) turns a line's stitches across into cm by ZHZ/EHZ, as the line object's
 	/// LinesFromStitches does (StitchX * StitchDensityTo / StitchDensityX).
 	/// </summary>
 	internal static class EHZ

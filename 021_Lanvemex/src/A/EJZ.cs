@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EJZ.J(shape) is shape.SingleShapeType: the shape lines business
-	/// (A/Lanvemex.Vision.cs) recalculates the next line of the same main line only for one kind of single
+	/// (A/ShapeLines.LineRecords.cs) recalculates the next line of the same main line only for one kind of single
 	/// shape, as ShapeLineBusiness.CalculateCoordinates does "only if not mirrored single shape"
 	/// (SingleShapeType.Single).
 	/// </summary>

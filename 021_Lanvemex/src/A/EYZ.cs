@@ -7,7 +7,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EYZ.J(this, table, element, line, onlyExisting) is the shape lines'
-	/// GetParentMainLine: the shape lines business (A/Lanvemex.Vision.cs) builds the connected line object only
+	/// GetParentMainLine: the shape lines business (A/ShapeLines.LineRecords.cs) builds the connected line object only
 	/// where it "found a real key", as ShapeLineBusiness.CalculateCoordinates does with
 	/// GetParentMainLine(shapeLineTable, shapeElement, line, true).
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: EZZ.J(lineObject) is lineObject.IsRepeatFactorFixed, written to the line's
-	/// IsSteppingFactorFixedForSubLine (A/Lanvemex.Vision.cs: ZZZ.J(line, EZZ.J(lineObject))).
+	/// IsSteppingFactorFixedForSubLine (A/ShapeLines.LineRecords.cs: ZZZ.J(line, EZZ.J(lineObject))).
 	/// </summary>
 	internal static class EZZ
 	{

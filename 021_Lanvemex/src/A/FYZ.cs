@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: FYZ.J(this, shape, element, line) is the shape lines'
 	/// GetShapeLineParameter: the first step of the shape lines business's coordinate calculation
-	/// (A/Lanvemex.Vision.cs), as of ShapeLineBusiness.CalculateCoordinates.
+	/// (A/ShapeLines.LineRecords.cs), as of ShapeLineBusiness.CalculateCoordinates.
 	/// </summary>
 	internal static class FYZ
 	{

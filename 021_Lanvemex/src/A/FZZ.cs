@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FZZ.J(lines, line) is lines.Add(line) on the list QRZ makes
-	/// (A/Lanvemex.Vision.cs: FZZ.J(matchingLines, CYZ.J(shapeLineTable, key))).
+	/// (A/ShapeLines.LineRecords.cs: FZZ.J(matchingLines, CYZ.J(shapeLineTable, key))).
 	/// </summary>
 	internal static class FZZ
 	{

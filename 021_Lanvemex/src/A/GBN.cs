@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GBN.J(line) is line.LineSizeXInCm: the shape lines business
-	/// (A/Lanvemex.Vision.cs) copies it to a group master's GWZ (LineSizeXInCm).
+	/// (A/ShapeLines.LineRecords.cs) copies it to a group master's GWZ (LineSizeXInCm).
 	/// </summary>
 	internal static class GBN
 	{

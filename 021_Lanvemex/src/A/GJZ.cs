@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GJZ.J(element) is element.ShapeLineKeys: its calls take the keys
-	/// of the element's lines (a sequence of Key16 that CFV.cs takes the first of and AAV.2.cs and
-	/// Lanvemex.Vision.cs copy to a list).
+	/// of the element's lines (a sequence of Key16 that CFV.cs takes the first of and ShapeLines.Closures.cs and
+	/// ShapeLines.LineRecords.cs copy to a list).
 	/// </summary>
 	internal static class GJZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GNZ.J(line) is line.SetDefaultValues(): the shape lines business
-	/// (A/Lanvemex.Vision.cs) "resets" a line before it writes a line part to it.
+	/// (A/ShapeLines.LineRecords.cs) "resets" a line before it writes a line part to it.
 	/// </summary>
 	internal static class GNZ
 	{

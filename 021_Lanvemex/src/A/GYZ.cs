@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GYZ.J(line, location) sets line.LineLocationForMainLine, the setter of
-	/// HYZ: the shape lines business (A/Lanvemex.Vision.cs) gives a new line the HYZ value of the line it is
+	/// HYZ: the shape lines business (A/ShapeLines.LineRecords.cs) gives a new line the HYZ value of the line it is
 	/// added after (GYZ.J(line, HYZ.J(CYZ.J(shapeLineTable, lineKey)))); the templates give their lines a
 	/// location.
 	/// </summary>

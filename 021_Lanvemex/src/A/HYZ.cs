@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HYZ.J(line) is line.LineLocationForMainLine: the shape lines business
-	/// (A/AAV.2.cs) keeps the lines of one half by it (preserveLeft) and A/ShapeToForm.cs groups an element's lines by
+	/// (A/ShapeLines.Closures.cs) keeps the lines of one half by it (preserveLeft) and A/ShapeToForm.cs groups an element's lines by
 	/// their main number and location to match reference lines at the same place.
 	/// </summary>
 	internal static class HYZ

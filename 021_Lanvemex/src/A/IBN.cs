@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: IBN.J(line) is line.LineHandKnittingXInStitches, the getter of IWZ, in the
-	/// same copy to the group master (A/Lanvemex.Vision.cs: IWZ.J(parentLine, IBN.J(line))).
+	/// same copy to the group master (A/ShapeLines.LineRecords.cs: IWZ.J(parentLine, IBN.J(line))).
 	/// </summary>
 	internal static class IBN
 	{

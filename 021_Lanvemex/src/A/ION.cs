@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ION.J(lineObject) is lineObject.StepY, written to the line's
-	/// LineSteppingYInStitches (A/Lanvemex.Vision.cs: YHZ.J(line, ION.J(lineObject))).
+	/// LineSteppingYInStitches (A/ShapeLines.LineRecords.cs: YHZ.J(line, ION.J(lineObject))).
 	/// </summary>
 	internal static class ION
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JHZ.WH(lineObject) is lineObject.StepRepeat, written to the line's
-	/// SteppingFactor (A/Lanvemex.Vision.cs: DHZ.J(line, JHZ.WH(lineObject))).
+	/// SteppingFactor (A/ShapeLines.LineRecords.cs: DHZ.J(line, JHZ.WH(lineObject))).
 	/// </summary>
 	internal static class JHZ
 	{

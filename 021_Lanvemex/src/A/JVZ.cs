@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JVZ.J(a, b) is object.ReferenceEquals(a, b): the shape lines business
-	/// (A/Lanvemex.Vision.cs) calls it as JVZ.J(lines, null) and throws the ArgumentNullException of IWY when
+	/// (A/ShapeLines.LineRecords.cs) calls it as JVZ.J(lines, null) and throws the ArgumentNullException of IWY when
 	/// it holds.
 	/// </summary>
 	internal static class JVZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JWZ.J(line) is line.LineSteppingXInStitches: the shape lines business
-	/// (A/Lanvemex.Vision.cs) hands it to a group master's RHZ (LineSteppingXInStitches) and multiplies it by VWZ
+	/// (A/ShapeLines.LineRecords.cs) hands it to a group master's RHZ (LineSteppingXInStitches) and multiplies it by VWZ
 	/// (the stepping factor) into WHZ (LineSizeXInStitches); the rasterizer (A/EVV.cs) divides it into steps.
 	/// </summary>
 	internal static class JWZ

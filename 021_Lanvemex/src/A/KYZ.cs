@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KYZ.J(line) is line.GetLineGroup(), the line's group number: the shape
-	/// lines business (A/AAV.2.cs) gathers the group numbers of the grouped lines (none where zero) into
+	/// lines business (A/ShapeLines.Closures.cs) gathers the group numbers of the grouped lines (none where zero) into
 	/// main and sub groups, as the readable GetNonGroupedLines does with GetLineGroup().
 	/// </summary>
 	internal static class KYZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LBN.J(line) is line.LineHandKnittingYInCourses, the getter of SWZ, in the
-	/// same copy to the group master (A/Lanvemex.Vision.cs: SWZ.J(parentLine, LBN.J(line))).
+	/// same copy to the group master (A/ShapeLines.LineRecords.cs: SWZ.J(parentLine, LBN.J(line))).
 	/// </summary>
 	internal static class LBN
 	{

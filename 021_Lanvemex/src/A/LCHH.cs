@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LCHH.J(pair) is the second value of the pair AIA: the shape lines
-	/// business's queries (A/AAV.2.cs) pair each line key with a key of its lines (SelectMany into AIA) and
+	/// business's queries (A/ShapeLines.Closures.cs) pair each line key with a key of its lines (SelectMany into AIA) and
 	/// keep the pairs whose second key the given lines hold.
 	/// </summary>
 	internal static class LCHH

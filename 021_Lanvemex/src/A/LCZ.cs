@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LCZ.WH(lineObject) is lineObject.IsInsertedByBindOff, written to the
-	/// line's IsInsertedByBindOffForSubLine (A/Lanvemex.Vision.cs: NZZ.J(line, LCZ.WH(lineObject))).
+	/// line's IsInsertedByBindOffForSubLine (A/ShapeLines.LineRecords.cs: NZZ.J(line, LCZ.WH(lineObject))).
 	/// </summary>
 	internal static class LCZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LWZ.WH(lineObject) is lineObject.HandKnittingY, written to the line's
-	/// LineHandKnittingYInCourses (A/Lanvemex.Vision.cs: SWZ.J(line, LWZ.WH(lineObject))).
+	/// LineHandKnittingYInCourses (A/ShapeLines.LineRecords.cs: SWZ.J(line, LWZ.WH(lineObject))).
 	/// </summary>
 	internal static class LWZ
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: LZZ.J(result, position, key) is result.Add(position, key) on IZZ's
-	/// dictionary (A/Lanvemex.Vision.cs: LZZ.J(result, PYZ.J(elementKeys, key), key)).
+	/// dictionary (A/ShapeLines.LineRecords.cs: LZZ.J(result, PYZ.J(elementKeys, key), key)).
 	/// </summary>
 	internal static class LZZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MBN.J(line) is line.LineSizeYInCm: the shape lines business
-	/// (A/Lanvemex.Vision.cs) copies it to a group master's MWZ (LineSizeYInCm).
+	/// (A/ShapeLines.LineRecords.cs) copies it to a group master's MWZ (LineSizeYInCm).
 	/// </summary>
 	internal static class MBN
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: MOX.J(lines, key) is lines.Contains(key): the shape lines business
-	/// (A/AAV.2.cs) keeps the lines whose group master (or pair) is among the given lines.
+	/// (A/ShapeLines.Closures.cs) keeps the lines whose group master (or pair) is among the given lines.
 	/// </summary>
 	internal static class MOX
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NHZ.J(parameter) is parameter.StitchDensityY: the rows of a line into cm
-	/// by ZHZ/NHZ (A/Lanvemex.Vision.cs), as the line object's LinesFromStitches does.
+	/// by ZHZ/NHZ (A/ShapeLines.LineRecords.cs), as the line object's LinesFromStitches does.
 	/// </summary>
 	internal static class NHZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ONZ.J(table) is table.CreateItem(): the shape lines business
-	/// (A/Lanvemex.Vision.cs) and the templates make a new line of the table and key it (NWN) before adding it
+	/// (A/ShapeLines.LineRecords.cs) and the templates make a new line of the table and key it (NWN) before adding it
 	/// (QYZ).
 	/// </summary>
 	internal static class ONZ

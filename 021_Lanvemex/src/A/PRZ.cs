@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: PRZ.J(lines, index) is lines[index] (A/Lanvemex.Vision.cs: PRZ.J(lines,
+	/// Call proxy of the obfuscator: PRZ.J(lines, index) is lines[index] (A/ShapeLines.LineRecords.cs: PRZ.J(lines,
 	/// VRZ.J(lines) - 1), the last line).
 	/// </summary>
 	internal static class PRZ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PYZ.J(keys, key) is keys.IndexOf(key): the shape lines business
-	/// (A/Lanvemex.Vision.cs) takes the index of a line among the element's keys (nextIndex = PYZ.J(keys,
+	/// (A/ShapeLines.LineRecords.cs) takes the index of a line among the element's keys (nextIndex = PYZ.J(keys,
 	/// lineKey) + 1).
 	/// </summary>
 	internal static class PYZ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QRZ.J() is a new List<ITableItemRefShapeLine>: the shape lines business
-	/// (A/Lanvemex.Vision.cs) collects lines into it and returns it as an IList, calling Any(), First() and
+	/// (A/ShapeLines.LineRecords.cs) collects lines into it and returns it as an IList, calling Any(), First() and
 	/// Last() on it.
 	/// </summary>
 	internal static class QRZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QWZ.WH(lineObject) is lineObject.HandKnittingX, written to the line's
-	/// LineHandKnittingXInStitches (A/Lanvemex.Vision.cs: IWZ.J(line, QWZ.WH(lineObject))).
+	/// LineHandKnittingXInStitches (A/ShapeLines.LineRecords.cs: IWZ.J(line, QWZ.WH(lineObject))).
 	/// </summary>
 	internal static class QWZ
 	{

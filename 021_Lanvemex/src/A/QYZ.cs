@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QYZ.J(table, line) is table.Add(line): the shape lines business
-	/// (A/Lanvemex.Vision.cs) adds the new line after keying and filling it (var added = QYZ.J(shapeLineTable,
+	/// (A/ShapeLines.LineRecords.cs) adds the new line after keying and filling it (var added = QYZ.J(shapeLineTable,
 	/// line)).
 	/// </summary>
 	internal static class QYZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RWZ.WH(lineObject) is lineObject.IsEndRowCompensationRow, written to the
-	/// line's IsEndRowCompensationRow (A/Lanvemex.Vision.cs: YWZ.J(line, RWZ.WH(lineObject))).
+	/// line's IsEndRowCompensationRow (A/ShapeLines.LineRecords.cs: YWZ.J(line, RWZ.WH(lineObject))).
 	/// </summary>
 	internal static class RWZ
 	{

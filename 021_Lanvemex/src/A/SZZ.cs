@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SZZ.J(result) is result.Values, the keys in the order of their positions
-	/// (A/Lanvemex.Vision.cs: SZZ.J(result).ToList()).
+	/// (A/ShapeLines.LineRecords.cs: SZZ.J(result).ToList()).
 	/// </summary>
 	internal static class SZZ
 	{

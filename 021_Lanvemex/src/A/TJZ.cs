@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TJZ.J(shape) is shape.StitchDensityX, the divisor of the stitches across
-	/// into cm (A/Lanvemex.Vision.cs: WWZ.J(line) * (NJZ.J(shape) / TJZ.J(shape))).
+	/// into cm (A/ShapeLines.LineRecords.cs: WWZ.J(line) * (NJZ.J(shape) / TJZ.J(shape))).
 	/// </summary>
 	internal static class TJZ
 	{

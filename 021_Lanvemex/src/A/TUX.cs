@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TUX.J(table, key) is table.ContainsKey(key): the shape lines business
-	/// (A/AAV.2.cs) checks "that the key exists before the lookup, so a missing key yields false".
+	/// (A/ShapeLines.Closures.cs) checks "that the key exists before the lookup, so a missing key yields false".
 	/// </summary>
 	internal static class TUX
 	{

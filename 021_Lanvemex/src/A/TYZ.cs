@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TYZ.J(line) is line.GetMainLine(), the key of the line's group master
-	/// (unset where the line stands in no group): the shape lines business (A/Lanvemex.Vision.cs) copies a
+	/// (unset where the line stands in no group): the shape lines business (A/ShapeLines.LineRecords.cs) copies a
 	/// line's values to that line where its key is set, as the readable pieces test GetMainLine().Key.
 	/// </summary>
 	internal static class TYZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TZZ.J(line) is line.SubIndex: the shape lines business
-	/// (A/Lanvemex.Vision.cs) adds it to the reference key's number (QIT.J(referenceKey.Key + TZZ.J(line))) to
+	/// (A/ShapeLines.LineRecords.cs) adds it to the reference key's number (QIT.J(referenceKey.Key + TZZ.J(line))) to
 	/// give the new line its reference offset.
 	/// </summary>
 	internal static class TZZ

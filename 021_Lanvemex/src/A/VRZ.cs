@@ -4,7 +4,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: VRZ.J(lines) is lines.Count (A/Lanvemex.Vision.cs: for (index = 0; index <
+	/// Call proxy of the obfuscator: VRZ.J(lines) is lines.Count (A/ShapeLines.LineRecords.cs: for (index = 0; index <
 	/// VRZ.J(lines); ...)).
 	/// </summary>
 	internal static class VRZ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VZZ.J(anchor) is anchor.LineKeyElement, the anchor's line of the element
-	/// (A/AAV.2.cs), beside YZZ's base line.
+	/// (A/ShapeLines.Closures.cs), beside YZZ's base line.
 	/// </summary>
 	internal static class VZZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WWZ.J(line) is line.LineSizeXInStitches: the shape lines business
-	/// (A/Lanvemex.Vision.cs) copies it to a group master's WHZ (LineSizeXInStitches) and scales it by gauges.
+	/// (A/ShapeLines.LineRecords.cs) copies it to a group master's WHZ (LineSizeXInStitches) and scales it by gauges.
 	/// </summary>
 	internal static class WWZ
 	{

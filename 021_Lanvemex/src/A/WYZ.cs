@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WYZ.J(keys, index) is keys[index]: the shape lines business
-	/// (A/Lanvemex.Vision.cs) reads the line key at an index of an element's key list (the next line, the images).
+	/// (A/ShapeLines.LineRecords.cs) reads the line key at an index of an element's key list (the next line, the images).
 	/// </summary>
 	internal static class WYZ
 	{

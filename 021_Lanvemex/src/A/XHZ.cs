@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XHZ.J(value, digits, mode) is Math.Round(value, digits, mode): the shape
-	/// lines business (A/Lanvemex.Vision.cs) rounds a line's cm with a digit count and a MidpointRounding.
+	/// lines business (A/ShapeLines.LineRecords.cs) rounds a line's cm with a digit count and a MidpointRounding.
 	/// </summary>
 	internal static class XHZ
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XPZ.J(parameter) is parameter.MaxNarrowingStep: the shape lines business
-	/// (A/Lanvemex.Vision.cs) hands it to the line function (YTZ) where it has a parameter, as the line
+	/// (A/ShapeLines.LineRecords.cs) hands it to the line function (YTZ) where it has a parameter, as the line
 	/// builder's SetLinePosition passes parameter.MaxNarrowingStep (3 without).
 	/// </summary>
 	internal static class XPZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XWZ.WH(lineObject) is lineObject.IsHandKnittingSubstitutionRow, written to
-	/// the line's IsHandKnittingSubstitutionRowForSubLine (A/Lanvemex.Vision.cs: TWZ.J(line,
+	/// the line's IsHandKnittingSubstitutionRowForSubLine (A/ShapeLines.LineRecords.cs: TWZ.J(line,
 	/// XWZ.WH(lineObject))).
 	/// </summary>
 	internal static class XWZ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XYZ.J(lineObject, line, coordinateType) is line.SetLineObject(lineObject,
-	/// coordinateType): the shape lines business (A/Lanvemex.Vision.cs) writes the calculated line object back
+	/// coordinateType): the shape lines business (A/ShapeLines.LineRecords.cs) writes the calculated line object back
 	/// to the line, as the readable ShapeLineBusiness.CalculateCoordinates does at the same step.
 	/// </summary>
 	internal static class XYZ

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XZZ.J(line, key) sets line.StitchDensityKey: the shape lines business
-	/// (A/Lanvemex.Vision.cs) gives a line the key YVZ reads from the line parameter whose stitch density it
+	/// (A/ShapeLines.LineRecords.cs) gives a line the key YVZ reads from the line parameter whose stitch density it
 	/// has just scaled the line's cm by (XZZ.J(line, YVZ.J(parameter))).
 	/// </summary>
 	internal static class XZZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YJZ.J(shape) is shape.StitchDensityY, the divisor of the rows into cm
-	/// (A/Lanvemex.Vision.cs: OBN.J(line) * (NJZ.J(shape) / YJZ.J(shape))).
+	/// (A/ShapeLines.LineRecords.cs: OBN.J(line) * (NJZ.J(shape) / YJZ.J(shape))).
 	/// </summary>
 	internal static class YJZ
 	{

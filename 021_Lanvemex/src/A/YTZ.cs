@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: YTZ.J(this, flag, element, table, line, maxNarrowingStep) is the shape
 	/// lines' SetLineFunction(isClockwiseTurning, ...): the last step of writing a line part
-	/// (A/Lanvemex.Vision.cs), with the parameter's MaxNarrowingStep (XPZ) where it has one, as the line
+	/// (A/ShapeLines.LineRecords.cs), with the parameter's MaxNarrowingStep (XPZ) where it has one, as the line
 	/// builder's SetLinePosition does.
 	/// </summary>
 	internal static class YTZ

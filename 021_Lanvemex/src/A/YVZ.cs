@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YVZ.J(parameter) is parameter.StitchDensityKey: the shape lines business
-	/// (A/Lanvemex.Vision.cs) gives it to the line (XZZ) after scaling the line's cm by the parameter's stitch
+	/// (A/ShapeLines.LineRecords.cs) gives it to the line (XZZ) after scaling the line's cm by the parameter's stitch
 	/// density.
 	/// </summary>
 	internal static class YVZ

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YXY.J(number) is Convert.ToByte(number): the shape lines business
-	/// (A/Lanvemex.Vision.cs) compares the sub number XXY gives as a byte ((byte)YXY.J(XXY.J(key))).
+	/// (A/ShapeLines.LineRecords.cs) compares the sub number XXY gives as a byte ((byte)YXY.J(XXY.J(key))).
 	/// </summary>
 	internal static class YXY
 	{

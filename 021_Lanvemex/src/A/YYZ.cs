@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: YYZ.J(this, element, table, line, mode) is the shape lines'
 	/// SetDataItemChanged(element, table, line), which takes no mode: the shape lines business
-	/// (A/Lanvemex.Vision.cs) calls it after writing a line, "again for the parent because its values were
+	/// (A/ShapeLines.LineRecords.cs) calls it after writing a line, "again for the parent because its values were
 	/// overwritten", as ShapeLineBusiness.CalculateCoordinates does after SetLineObject.
 	/// </summary>
 	internal static class YYZ

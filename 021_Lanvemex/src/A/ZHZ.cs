@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZHZ.J(parameter) is parameter.StitchDensityTo, the reference length of the
-	/// stitch density: the numerator of the cm per stitch (A/Lanvemex.Vision.cs: ZHZ.J(parameter) /
+	/// stitch density: the numerator of the cm per stitch (A/ShapeLines.LineRecords.cs: ZHZ.J(parameter) /
 	/// EHZ.J(parameter)), as in the line object's LinesFromStitches.
 	/// </summary>
 	internal static class ZHZ

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZTZ.J(element, key, neighbour, insertAfter) is element.AddShapeLines(new
-	/// List<Key16> { key }, neighbour, !insertAfter): the shape lines business (A/AAV.cs) places a new line's
+	/// List<Key16> { key }, neighbour, !insertAfter): the shape lines business (A/ShapeLines.EndureLines.cs) places a new line's
 	/// key beside a neighbour line, after it where insertAfter holds (ZTZ.J(shapeElement, newLine.IL, lineKey,
 	/// insertAfter)).
 	/// </summary>

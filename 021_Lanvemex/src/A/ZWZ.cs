@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZWZ.WH(lineObject) is lineObject.IsHandKnittingSuppressFirstY, written to
-	/// the line's IsHandKnittingSuppressFirstYForSubLine (A/Lanvemex.Vision.cs: NWZ.J(line,
+	/// the line's IsHandKnittingSuppressFirstYForSubLine (A/ShapeLines.LineRecords.cs: NWZ.J(line,
 	/// ZWZ.WH(lineObject))).
 	/// </summary>
 	internal static class ZWZ

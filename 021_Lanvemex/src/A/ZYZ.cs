@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZYZ.J(line, parameter) is line.GetLineObject(parameter): the shape lines
-	/// business (A/Lanvemex.Vision.cs) builds the line object of a line and of its connected line, as the
+	/// business (A/ShapeLines.LineRecords.cs) builds the line object of a line and of its connected line, as the
 	/// readable ShapeLineBusiness.CalculateCoordinates does (item.GetLineObject(parameter)).
 	/// </summary>
 	internal static class ZYZ
