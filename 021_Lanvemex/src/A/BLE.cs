@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BLE.J(business, image, reference) is business.MirrorTo(image,
-	/// reference): RRV.2.cs gives a copied point of a mirror dependency "a plain one-reference link"
+	/// reference): FabricPieceBusiness.ImageCopy.cs gives a copied point of a mirror dependency "a plain one-reference link"
 	/// to its reference's copy, beside OLE's two-reference link (MirrorGradingPointOnGradingPointAxis).
 	/// </summary>
 	internal static class BLE

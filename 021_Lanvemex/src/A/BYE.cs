@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: BYE.J(positionInfo) is positionInfo.AbsolutePositionInCm:
-	/// RRV.2.cs adds the shape's offset to "the point position" of a grading point in a shape size,
+	/// FabricPieceBusiness.ImageCopy.cs adds the shape's offset to "the point position" of a grading point in a shape size,
 	/// the position info's one Point of its place.
 	/// </summary>
 	internal static class BYE

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: CEE.J(business, point) is business.GetMirroredGradingPoint(point): RRV.2.cs copies the
+	/// Call proxy of the obfuscator: CEE.J(business, point) is business.GetMirroredGradingPoint(point): FabricPieceBusiness.ImageCopy.cs copies the
 	/// dependencies of a mirrored point's "counterpart returned by CEE" onto its image, the business's one
 	/// member that gives a point's counterpart.
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: CWX.J(fabricPiece, shapeSize) is
-	/// fabricPiece.GetSingleShapeViewModel(shapeSize): RRV.2.cs takes the copied piece's shape of the
+	/// fabricPiece.GetSingleShapeViewModel(shapeSize): FabricPieceBusiness.ImageCopy.cs takes the copied piece's shape of the
 	/// source shape's size.
 	/// </summary>
 	internal static class CWX

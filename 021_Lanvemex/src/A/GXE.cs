@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: GXE.J(dependency) is
-	/// dependency.KindMirrorGradingPointMirroredViewModel: RRV.2.cs takes it as the reference of a
+	/// dependency.KindMirrorGradingPointMirroredViewModel: FabricPieceBusiness.ImageCopy.cs takes it as the reference of a
 	/// mirror dependency (kind 0), linked alone through the piece's centre point where the dependency
 	/// mirrors on the vertical origin axis (OXE) and with MXE's axis point otherwise.
 	/// </summary>

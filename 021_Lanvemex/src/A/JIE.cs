@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JIE.J(position) is position.IsAbsolutePositionXFixedAllSizes:
-	/// RRV.2.cs skips a split dimensioning where the centre and the start are fixed, as it does with
+	/// FabricPieceBusiness.ImageCopy.cs skips a split dimensioning where the centre and the start are fixed, as it does with
 	/// DIE (the view model's IsAbsolutePositionXFixedAllSizes) where the centre and the end are; JIE
 	/// reads the same flag on the position's data (HFE).
 	/// </summary>

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KEE.J(gradingPoint) is gradingPoint.FabricPieceViewModel:
-	/// RRV.2.cs takes the piece of a copied point and of its image, the one fabric piece member of a
+	/// FabricPieceBusiness.ImageCopy.cs takes the piece of a copied point and of its image, the one fabric piece member of a
 	/// grading point.
 	/// </summary>
 	internal static class KEE

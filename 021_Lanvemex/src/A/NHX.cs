@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NHX.J(point) is point.HasMirroringDependency: CFV's pieces and
-	/// RRV.2.cs take a point's mirrored partner (FTE) only where it holds, and compare the partner with
+	/// FabricPieceBusiness.ImageCopy.cs take a point's mirrored partner (FTE) only where it holds, and compare the partner with
 	/// the other point.
 	/// </summary>
 	internal static class NHX

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OLE.J(business, image, reference, centre, horizontal) is
-	/// business.MirrorGradingPointOnGradingPointAxis: RRV.2.cs gives a copied point "a two-reference link
+	/// business.MirrorGradingPointOnGradingPointAxis: FabricPieceBusiness.ImageCopy.cs gives a copied point "a two-reference link
 	/// through the centre point image", the business's one member over three points and a direction.
 	/// </summary>
 	internal static class OLE

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: ONE.J(ref parameter, point) sets parameter.StartGradingPointViewModel: RRV.2.cs gives it the
+	/// Call proxy of the obfuscator: ONE.J(ref parameter, point) sets parameter.StartGradingPointViewModel: FabricPieceBusiness.ImageCopy.cs gives it the
 	/// copied dimensioning's start point (or its mirror image), before UNE gives the end point.
 	/// </summary>
 	internal static class ONE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: OXE.J(dependency) is dependency.IsMirroredOnVerticalOriginAxis:
-	/// RRV.2.cs links a mirror dependency through the piece's centre point where it holds and through
+	/// FabricPieceBusiness.ImageCopy.cs links a mirror dependency through the piece's centre point where it holds and through
 	/// the axis point (MXE) otherwise.
 	/// </summary>
 	internal static class OXE

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QEE.J(table) is table.Items: CFV.cs filters and enumerates it as
-	/// the dimensionings of the table URE gives, and RRV.2.cs asks whether any of them matches.
+	/// the dimensionings of the table URE gives, and FabricPieceBusiness.ImageCopy.cs asks whether any of them matches.
 	/// </summary>
 	internal static class QEE
 	{

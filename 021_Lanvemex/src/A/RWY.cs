@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RWY.J(fabricPiece) is fabricPiece.GetSingleShapeViewModels():
-	/// RRV.2.cs walks every shape of a piece with it, as the readable RRV.cs does.
+	/// FabricPieceBusiness.ImageCopy.cs walks every shape of a piece with it, as the readable FabricPieceBusiness.Duplication.cs does.
 	/// </summary>
 	internal static class RWY
 	{

@@ -4,9 +4,9 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SYE.J(owner) is owner.GradingPointBusiness: CFV's pieces and
-	/// RRV.2.cs take the grading point business of their owner for a point's position in a shape
+	/// FabricPieceBusiness.ImageCopy.cs take the grading point business of their owner for a point's position in a shape
 	/// (GetRefPositionInfoBaseVm), its mirrored point (FTE), its dimensionings (NZE) and its removal
-	/// (IZE), as the readable RRV.cs calls patternBusiness.GradingPointBusiness.
+	/// (IZE), as the readable FabricPieceBusiness.Duplication.cs calls patternBusiness.GradingPointBusiness.
 	/// </summary>
 	internal static class SYE
 	{

@@ -4,7 +4,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: UNE.J(ref parameter, point) sets parameter.EndGradingPointViewModel: RRV.2.cs gives it the
+	/// Call proxy of the obfuscator: UNE.J(ref parameter, point) sets parameter.EndGradingPointViewModel: FabricPieceBusiness.ImageCopy.cs gives it the
 	/// copied dimensioning's end point (or the piece's centre point), after ONE gives the start point.
 	/// </summary>
 	internal static class UNE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WEE.J(fabricPiece) is fabricPiece.OriginGradingPointViewModel:
-	/// RRV.2.cs looks the piece's centre point up among the copied points, to link a point mirrored on
+	/// FabricPieceBusiness.ImageCopy.cs looks the piece's centre point up among the copied points, to link a point mirrored on
 	/// the vertical origin axis (OXE) straight to the copy of that centre point.
 	/// </summary>
 	internal static class WEE

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WFE.J(placement) is placement.KnittingRangePlacementData:
-	/// RRV.2.cs hands it to XIE (AddKnittingRangePlacementData) to put a source line's placements on
+	/// FabricPieceBusiness.ImageCopy.cs hands it to XIE (AddKnittingRangePlacementData) to put a source line's placements on
 	/// the copied line, the view model's one member of the data type that call takes.
 	/// </summary>
 	internal static class WFE

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WIE.J(business, point) is
-	/// business.CanLocalMirrorringBeRemoved(point): RRV.2.cs links a copied point to its reference
+	/// business.CanLocalMirrorringBeRemoved(point): FabricPieceBusiness.ImageCopy.cs links a copied point to its reference
 	/// only where it is "not already linked", the business's one bool over a point that tells whether
 	/// it holds a mirroring.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XIE.J(shapeLine, placement) is
-	/// shapeLine.AddKnittingRangePlacementData(placement): RRV.2.cs copies the placements of a source
+	/// shapeLine.AddKnittingRangePlacementData(placement): FabricPieceBusiness.ImageCopy.cs copies the placements of a source
 	/// line (WFE) onto the copied line, the line's one member that adds a placement's data.
 	/// </summary>
 	internal static class XIE
