@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AXI.J(item) is the undo record's parameter list,
-	/// item.Parameters. The state data's redo (YGD.7) reads its recorded values from it by index
-	/// (PXI) where the readable undo of YGD.6 reads taskItemDataObject's data, and the column data
+	/// item.Parameters. The state data's redo (StateDataBase.RedoAndClosures) reads its recorded values from it by index
+	/// (PXI) where the readable undo of StateDataBase.ThumbnailsAndUndo reads taskItemDataObject's data, and the column data
 	/// (A.CKD) adds its recorded kind and value to it (ZRM).
 	/// </summary>
 	internal static class AXI

@@ -3,7 +3,7 @@ using Lanvemex.Components.Data;
 namespace A
 {
 	/// <summary>
-	/// The colour key a reset cell takes (the state data's ResetRow, YGD.3.cs, writes it into the
+	/// The colour key a reset cell takes (the state data's ResetRow, StateDataBase.SelectionAndStorage.cs, writes it into the
 	/// foreground and background colour indexes of the selected cells): a new cell holds no
 	/// colour of the table, the empty key.
 	/// </summary>

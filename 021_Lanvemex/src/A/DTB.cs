@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DTB.J(value) is Math.Abs(value). The state data's racking sum
-	/// (YGD.7.cs) casts it to byte, as the core piece's GetMaxRackingRear takes
+	/// (StateDataBase.RedoAndClosures.cs) casts it to byte, as the core piece's GetMaxRackingRear takes
 	/// (byte)Math.Abs(racking.Value).
 	/// </summary>
 	internal static class DTB

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FXB.J(list, index, item) is list.Insert(index, item). The
-	/// state data's redo (YGD.7.cs) places the region "into the other state's region list at the
+	/// state data's redo (StateDataBase.RedoAndClosures.cs) places the region "into the other state's region list at the
 	/// recorded index".
 	/// </summary>
 	internal static class FXB

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// The format attribute a state's default needle data gives its cells (the state data's
-	/// ResetRow, YGD.3.cs, resets the attribute cells in place unless it is the default).
+	/// ResetRow, StateDataBase.SelectionAndStorage.cs, resets the attribute cells in place unless it is the default).
 	/// </summary>
 	internal enum FormatAttributeKind
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: HEB.J(spans, row) is spans[row]. The state data's redo of a
-	/// cell shift (YGD.7.cs) reads the span "shifted on that row" after CEB.J tested the key.
+	/// cell shift (StateDataBase.RedoAndClosures.cs) reads the span "shifted on that row" after CEB.J tested the key.
 	/// </summary>
 	internal static class HEB
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// A column's track specification: the condition under which the state data's ResetRow
-	/// (YGD.3.cs) clears the column's control data in the rows that are not selected.
+	/// (StateDataBase.SelectionAndStorage.cs) clears the column's control data in the rows that are not selected.
 	/// </summary>
 	internal interface ITrackSpecColumnData : IControlDataBase
 	{

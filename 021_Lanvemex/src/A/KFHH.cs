@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: KFHH.J(pair) is pair.Item2. The state data's visual row
-	/// filter (YGD.7.cs) pairs each row with its row-number visual (the pair type VIA is Tuple) and
+	/// filter (StateDataBase.RedoAndClosures.cs) pairs each row with its row-number visual (the pair type VIA is Tuple) and
 	/// tests and compares the visual.
 	/// </summary>
 	internal static class KFHH

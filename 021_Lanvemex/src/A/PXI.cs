@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PXI.J(list, index) is list[index], one recorded value of an
-	/// undo record (AXI), which the state data's redo (YGD.7) casts to the type it recorded.
+	/// undo record (AXI), which the state data's redo (StateDataBase.RedoAndClosures) casts to the type it recorded.
 	/// </summary>
 	internal static class PXI
 	{

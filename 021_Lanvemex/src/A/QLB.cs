@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QLB.J(row) is row.LanvemexClone(). The state data's redo of
-	/// an added row (YGD.7.cs) adds the result to its rows as a RowData, a copy of the row the
+	/// an added row (StateDataBase.RedoAndClosures.cs) adds the result to its rows as a RowData, a copy of the row the
 	/// undo record holds.
 	/// </summary>
 	internal static class QLB

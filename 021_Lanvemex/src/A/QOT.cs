@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: QOT.J(racking) is racking.Value. The state data's racking
-	/// queries (YGD.7.cs) compare it with a number and take its magnitude, as the core piece's
+	/// queries (StateDataBase.RedoAndClosures.cs) compare it with a number and take its magnitude, as the core piece's
 	/// GetMaxRackingRear does with racking.Value.
 	/// </summary>
 	internal static class QOT

@@ -81,7 +81,7 @@ namespace A
         }
 
         /// <summary>
-        /// The region filters of the state's undo and redo (YGD.6, YGD.7): each matches the region
+        /// The region filters of the state's undo and redo (StateDataBase.ThumbnailsAndUndo, StateDataBase.RedoAndClosures): each matches the region
         /// whose id is the one the record names (the region, the new id it took, the old id).
         /// </summary>
         internal sealed class AGD
@@ -132,7 +132,7 @@ namespace A
 
         /// <summary>
         /// The way the pattern is worked; a row removal is recorded for undo only in Hand or
-        /// Search mode (Vision.yGD's RemoveRows). Nothing sets it yet, so it keeps Hand.
+        /// Search mode (StateDataBase.Removal's RemoveRows). Nothing sets it yet, so it keeps Hand.
         /// </summary>
         public PatternMode PatternMode { get; set; }
 

@@ -7,9 +7,9 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TEB.J(state, area, out bounds, out rowSpans, out columnSpans)
-	/// is state.GetBoundariesOfArea(...): the state data's redo of an inserted range (YGD.7.cs)
+	/// is state.GetBoundariesOfArea(...): the state data's redo of an inserted range (StateDataBase.RedoAndClosures.cs)
 	/// reads the first and last row from the box (FBE, SBE: Top, Bottom) and each row's span, as
-	/// its undo (YGD.6.cs) and RemoveRange do with that member.
+	/// its undo (StateDataBase.ThumbnailsAndUndo.cs) and RemoveRange do with that member.
 	/// </summary>
 	internal static class TEB
 	{

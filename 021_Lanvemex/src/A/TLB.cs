@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TLB.J(row, kind, selection) is row.SelectCd(kind, selection).
-	/// The state data's redo (YGD.7.cs) calls it for TransactionModification.Select.
+	/// The state data's redo (StateDataBase.RedoAndClosures.cs) calls it for TransactionModification.Select.
 	/// </summary>
 	internal static class TLB
 	{

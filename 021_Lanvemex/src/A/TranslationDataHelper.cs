@@ -6,7 +6,7 @@ using Lanvemex.Components.Data.PatternData.State;
 namespace A
 {
 	/// <summary>
-	/// The bounds of a cell selection in the form the state data's InsertRange (YGD.4.cs) reads:
+	/// The bounds of a cell selection in the form the state data's InsertRange (StateDataBase.LoadingAndInsertion.cs) reads:
 	/// its box has the rows on Left and Right and the columns on Top and Bottom (far edges one
 	/// past the last), with the spans of each row and of each column. It hands on to the state's
 	/// GetBoundariesOfArea, whose box has the columns on X and the rows on Y, and turns the box.

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UFHH.J(pair) is pair.Item1. The state data's visual row
-	/// query (YGD.7.cs) takes the row back out of the pair of a row and its row-number visual.
+	/// query (StateDataBase.RedoAndClosures.cs) takes the row back out of the pair of a row and its row-number visual.
 	/// </summary>
 	internal static class UFHH
 	{

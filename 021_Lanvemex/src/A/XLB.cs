@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XLB.J(row, kind, selection) is row.DeselectCd(kind,
-	/// selection). The state data's redo (YGD.7.cs) calls it for TransactionModification.Deselect.
+	/// selection). The state data's redo (StateDataBase.RedoAndClosures.cs) calls it for TransactionModification.Deselect.
 	/// </summary>
 	internal static class XLB
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XMS.ZH(state) is state.NrOfRows and XMS.YH(state) is
-	/// state.NrOfNeedles. The state data's InsertRange (YGD.4.cs) inserts missing rows after
+	/// state.NrOfNeedles. The state data's InsertRange (StateDataBase.LoadingAndInsertion.cs) inserts missing rows after
 	/// "ZH(this) - 1" and missing needles after "YH(this) - 1", the last row and the last needle,
 	/// and UpdateVisualRowNumbers numbers the rows up to ZH(this) - 1.
 	/// </summary>

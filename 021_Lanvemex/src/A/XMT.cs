@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XMT.J(visual) is visual.Number. The state data's visual row
-	/// filter (YGD.7.cs) compares it with the row number asked for, as the core piece's
+	/// filter (StateDataBase.RedoAndClosures.cs) compares it with the row number asked for, as the core piece's
 	/// GetRowsOfVisualRow compares ControlDataRowNo.Number.
 	/// </summary>
 	internal static class XMT

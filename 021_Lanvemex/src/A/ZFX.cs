@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZFX.J(visual) is visual.IsEmpty. The state data's visual row
-	/// filter (YGD.7.cs) compares the row number only of a row whose visual passes, as the core
+	/// filter (StateDataBase.RedoAndClosures.cs) compares the row number only of a row whose visual passes, as the core
 	/// piece's GetNrOfVisualRows skips a row whose visual IsEmpty.
 	/// </summary>
 	internal static class ZFX

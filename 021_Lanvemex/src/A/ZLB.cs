@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZLB.J(state, region, order) is state.MoveRegion(region,
-	/// order). The state data's redo of a region's changed order (YGD.7.cs, the record's order
+	/// order). The state data's redo of a region's changed order (StateDataBase.RedoAndClosures.cs, the record's order
 	/// value) puts the region at that place of the state's region list.
 	/// </summary>
 	internal static class ZLB

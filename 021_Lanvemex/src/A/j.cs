@@ -1,7 +1,7 @@
 namespace A
 {
 	/// <summary>
-	/// Call proxies of the obfuscator: the state data's load messages (YGD.4.cs) read their texts
+	/// Call proxies of the obfuscator: the state data's load messages (StateDataBase.LoadingAndInsertion.cs) read their texts
 	/// as j.kvv.N(id) and j.kvv.NA(id), which hand on to the hidden string pool HUJ (the texts are
 	/// not decoded here), and build the unknown attribute's message as j.kvv.CA(name, ':'), the
 	/// name followed by the separator.

@@ -364,7 +364,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Which border of its cell a shape line runs along (as the shape manager writes it): the
     /// four shape line key bits together (the free bits went to the row data's kinds)</summary>
     PatternShapeLineId       = ShapeLineKeyLeft | ShapeLineKeyRight | ShapeLineKeyTop | ShapeLineKeyBottom,
-    // The kinds that the state data's paste, fill and reset (its pieces YGD.2, .3, .5) and the pattern element mirroring name and that no kind here
+    // The kinds that the state data's paste, fill and reset (its pieces StateDataBase.SelectionCopy, .SelectionAndStorage, .RowFilling) and the pattern element mirroring name and that no kind here
     // means: no single bit is free, so each holds a running number under the top bit, a value no other member holds.
     SelectionKe              = unchecked((long)0x8000000000000000) | 0x1,
     SelectionStitchLengthSecondFront= unchecked((long)0x8000000000000000) | 0x2,
