@@ -4,7 +4,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A row that no narrowing step of the shape reaches (EVV.2's fallback reports each remaining row, its
+	/// A row that no narrowing step of the shape reaches (EVV.Steppings's fallback reports each remaining row, its
 	/// number, XEZ). The text is this tree's own.
 	/// </summary>
 	internal sealed class DMJ : EvidenceMessage

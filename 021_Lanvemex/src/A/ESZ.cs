@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ESZ.J(condition, message) is Trace.WriteLineIf(condition, message):
-	/// EVV.2 logs a line's key and its narrowing item count under its trace switch (FSZ).
+	/// EVV.Steppings logs a line's key and its narrowing item count under its trace switch (FSZ).
 	/// </summary>
 	internal static class ESZ
 	{

@@ -13,7 +13,7 @@ namespace A
 		public ushort topKey;
 		public ushort bottomKey;
 
-		/// <summary>Touched by no line (A.EVV's fill marks such cells apart from edge cells).</summary>
+		/// <summary>Touched by no line (EVV.CutEdgeAndFill's fill marks such cells apart from edge cells).</summary>
 		public bool IsEmpty => leftKey == 0 && rightKey == 0 && topKey == 0 && bottomKey == 0;
 	}
 }

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RPT.J() is Key16.Empty: CFV.cs keeps it as "emptyKey", CFV.8.cs
-	/// and ShapeLines.Closures.cs compare a key's Key with its Key to find an unset key, and EVV.4.cs clears a key
+	/// and ShapeLines.Closures.cs compare a key's Key with its Key to find an unset key, and EVV.PatternWriting.cs clears a key
 	/// with it.
 	/// </summary>
 	internal static class RPT

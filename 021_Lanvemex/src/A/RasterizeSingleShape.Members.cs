@@ -210,7 +210,7 @@ namespace A
 
 		internal int StartRow => startRow;
 
-		/// <summary>The rasterizer's Y origin, its start row (A.EVV rebases an anchor's stored offset onto it).</summary>
+		/// <summary>The rasterizer's Y origin, its start row (EVV.CutEdgeAndFill rebases an anchor's stored offset onto it).</summary>
 		internal int OffsetY => startRow;
 
 		internal FVV FindLine(Key16 key)
