@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AHX.J(source) is source.TableItemShapeLineCollection. Its 19 calls
-	/// (CFV.11.cs, CFV.5.cs, CFV.6.cs, ...) pass an IShapeElementViewModel and take a
+	/// (CFV.DependentGradingPoints.cs, CFV.DirectionAndLineErrors.cs, CFV.KnittingRangeConversion.cs, ...) pass an IShapeElementViewModel and take a
 	/// ReadOnlyObservableCollection<ITableItemShapeLineViewModel>; no other member of that type fits
 	/// every call's argument and result types.
 	/// </summary>

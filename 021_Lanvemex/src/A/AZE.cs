@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: AZE.J(dimensionings) is dimensionings.GetEnumerator(): CFV.cs and
-	/// CFV.8.cs walk a dimensioning's concrete dimensionings (VZE) with it.
+	/// CFV.ShapeUpdate.cs walk a dimensioning's concrete dimensionings (VZE) with it.
 	/// </summary>
 	internal static class AZE
 	{

@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: BWX.J(line) is line.SubTableItemShapeLineCollection: CFV.cs asks
 	/// whether a line has child lines (Any) before it scales the children instead of the line, and
-	/// walks them (LME); CFV.8.cs walks a line's sub lines to derive their stitch counts.
+	/// walks them (LME); CFV.ShapeUpdate.cs walks a line's sub lines to derive their stitch counts.
 	/// </summary>
 	internal static class BWX
 	{

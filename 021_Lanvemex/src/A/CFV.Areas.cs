@@ -7,14 +7,14 @@ namespace A
 {
 	/// <summary>
 	/// The knitting range area of the single shape business (BNV) and the compiler closures and
-	/// lambdas of the knitting range pass (Lanvemex.Vision006747.cs).
+	/// lambdas of the knitting range pass (CFV.KnittingRangePass.cs).
 	/// </summary>
 	internal sealed partial class CFV
 	{
 		/// <summary>
 		/// A knitting range placement's stretch of the shape's height: its start (WH) and end (J) in
-		/// cm, the placement (VTS), whether it takes part (AXz, CFV.6.cs keeps only those) and the
-		/// knitting ranges of the placement with the segment of each (SRS). CFV.6.cs lists the areas
+		/// cm, the placement (VTS), whether it takes part (AXz, CFV.KnittingRangeConversion.cs keeps only those) and the
+		/// knitting ranges of the placement with the segment of each (SRS). CFV.KnittingRangeConversion.cs lists the areas
 		/// by start, bottom to top; the knitting range pass walks their bounds.
 		/// </summary>
 		internal sealed class BNV

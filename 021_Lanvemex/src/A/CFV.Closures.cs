@@ -10,7 +10,7 @@ namespace A
     internal sealed partial class CFV
     {
         /// <summary>
-        /// The closure of CFV.7.cs's search for another shared grading point on an element's lines
+        /// The closure of CFV.GradingPointMoves.cs's search for another shared grading point on an element's lines
         /// (J(element, excludedPoint)): a line matches where its grading point
         /// (ZHX) is the candidate point.
         /// </summary>
@@ -26,7 +26,7 @@ namespace A
 
         /// <summary>
         /// The compiler's class of the pieces' lambdas that capture nothing: one instance (etq)
-        /// whose methods the pieces hand to Where and Select. CFV.5.cs's start check: the start
+        /// whose methods the pieces hand to Where and Select. CFV.DirectionAndLineErrors.cs's start check: the start
         /// lines are the main lines the user flags as the start (IsStartForMainLine), paired left
         /// and right; the start's offset in the grading view is the widest start geometry line of
         /// the left half, else of the right half; the start geometry (IsStartGeometry) is cleared
@@ -36,7 +36,7 @@ namespace A
         {
             public static readonly bu etq = new bu();
 
-            /// <summary>The start lines (CFV.5.cs's first selection).</summary>
+            /// <summary>The start lines (CFV.DirectionAndLineErrors.cs's first selection).</summary>
             internal bool QH(ITableItemShapeLineViewModel line)
             {
                 return line.IsMainLine && line.IsStartForMainLine;
@@ -96,13 +96,13 @@ namespace A
                 return line.AbsolutePositionYInCm;
             }
 
-            /// <summary>CFV.8.cs's cached filter of a point's dependencies (HH).</summary>
+            /// <summary>CFV.ShapeUpdate.cs's cached filter of a point's dependencies (HH).</summary>
             public static Func<IGradingPointDependencyViewModel, bool> ewt;
 
-            /// <summary>CFV.8.cs's cached filter of the lines whose placements are refreshed (DC).</summary>
+            /// <summary>CFV.ShapeUpdate.cs's cached filter of the lines whose placements are refreshed (DC).</summary>
             public static Func<ITableItemShapeLineViewModel, bool> ewu;
 
-            /// <summary>CFV.8.cs's cached filter of the lines of the update passes (JC).</summary>
+            /// <summary>CFV.ShapeUpdate.cs's cached filter of the lines of the update passes (JC).</summary>
             public static Func<ITableItemShapeLineViewModel, bool> ewv;
 
             /// <summary>CFV.cs's cached filter of the lines whose points a removed element frees (RH).</summary>
@@ -112,21 +112,21 @@ namespace A
             public static Func<ITableItemRefShapeLine, bool> euj;
 
             /// <summary>
-            /// A distribution dependency, the one kind CFV.8.cs applies after the dimensionings of a
-            /// point with a position dependency (MXS), as CFV.11.cs picks it.
+            /// A distribution dependency, the one kind CFV.ShapeUpdate.cs applies after the dimensionings of a
+            /// point with a position dependency (MXS), as CFV.DependentGradingPoints.cs picks it.
             /// </summary>
             internal bool HH(IGradingPointDependencyViewModel dependency)
             {
                 return dependency.Kind == GradingPointDependendyKind.Position;
             }
 
-            /// <summary>A line that carries knitting range placements (CFV.8.cs refreshes them).</summary>
+            /// <summary>A line that carries knitting range placements (CFV.ShapeUpdate.cs refreshes them).</summary>
             internal bool DC(ITableItemShapeLineViewModel line)
             {
                 return VFE.J(line).Any();
             }
 
-            /// <summary>The main lines, which the update passes of CFV.8.cs work on (their sub lines follow them).</summary>
+            /// <summary>The main lines, which the update passes of CFV.ShapeUpdate.cs work on (their sub lines follow them).</summary>
             internal bool JC(ITableItemShapeLineViewModel line)
             {
                 return line.IsMainLine;
@@ -206,7 +206,7 @@ namespace A
         }
 
         /// <summary>
-        /// The closure of CFV.5.cs's start geometry pass: a line belongs to the start where its end
+        /// The closure of CFV.DirectionAndLineErrors.cs's start geometry pass: a line belongs to the start where its end
         /// lies no higher than the start height.
         /// </summary>
         private sealed class VEV
@@ -269,7 +269,7 @@ namespace A
         }
 
         /// <summary>
-        /// The closure of CFV.8.cs's dimensioning pass of a point (FEV): the size-specific entries
+        /// The closure of CFV.ShapeUpdate.cs's dimensioning pass of a point (FEV): the size-specific entries
         /// of the size worked on.
         /// </summary>
         private sealed class FEV
@@ -296,7 +296,7 @@ namespace A
         }
 
         /// <summary>
-        /// The closure of CFV.8.cs's line geometry update (SEV): the mirrored line is the line of
+        /// The closure of CFV.ShapeUpdate.cs's line geometry update (SEV): the mirrored line is the line of
         /// the mirror key.
         /// </summary>
         private sealed class SEV
@@ -310,7 +310,7 @@ namespace A
         }
 
         /// <summary>
-        /// The closure of CFV.8.cs's position pass (LEV): the origin mark of the single shape, whose
+        /// The closure of CFV.ShapeUpdate.cs's position pass (LEV): the origin mark of the single shape, whose
         /// grading point is the point it places.
         /// </summary>
         private sealed class LEV
@@ -324,7 +324,7 @@ namespace A
         }
 
         /// <summary>
-        /// The closure of CFV.8.cs's position pass per line location (IEV): the main lines at that
+        /// The closure of CFV.ShapeUpdate.cs's position pass per line location (IEV): the main lines at that
         /// location.
         /// </summary>
         private sealed class IEV

@@ -6,7 +6,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Members that the dependency update piece (CFV.12.cs) calls: the orientation filters, the
+	/// Members that the dependency update piece (CFV.DependencyChanges.cs) calls: the orientation filters, the
 	/// move of a partner's line or mark by the pulled one, and the dialog's update options per
 	/// grading point.
 	/// </summary>
@@ -14,7 +14,7 @@ namespace A
 	{
 		/// <summary>
 		/// The update options of the grading point dialog, by grading point key (kept as set;
-		/// CFV.12.cs's checks read a key that must be present).
+		/// CFV.DependencyChanges.cs's checks read a key that must be present).
 		/// </summary>
 		private readonly Dictionary<Key16, GradingPointSetting> GradingPointSettings = new Dictionary<Key16, GradingPointSetting>();
 

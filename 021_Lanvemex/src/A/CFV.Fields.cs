@@ -32,7 +32,7 @@ namespace A
 
         /// <summary>
         /// The shape line business (IShapeLines) the pieces look lines up through: the first line of
-        /// a location (TUE), a line's mirrored line or base point (CFV.10.cs); resolved as the
+        /// a location (TUE), a line's mirrored line or base point (CFV.StepSublinesAndCopies.cs); resolved as the
         /// other businesses resolve it.
         /// </summary>
         private readonly IShapeLines aua = Lanvemex.DependencyInjectionFactory.GetInstance<IShapeLines>();

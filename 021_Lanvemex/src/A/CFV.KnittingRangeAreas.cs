@@ -6,13 +6,13 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that CFV.6.cs calls: the area of a knitting range
+    /// Members of the single shape business that CFV.KnittingRangeConversion.cs calls: the area of a knitting range
     /// placement and the two filters of its conversion passes.
     /// </summary>
     internal sealed partial class CFV
     {
         /// <summary>
-        /// The area of a knitting range placement (CFV.6.cs's area list): it starts at the height of
+        /// The area of a knitting range placement (CFV.KnittingRangeConversion.cs's area list): it starts at the height of
         /// the placement's line or mark and holds, one after the other, a segment for each sub range
         /// of the placement's knitting range (the range itself where it has none) as high as the
         /// height the placement keeps for it (FXV's knitting heights, in cm and rows), each with the
@@ -60,7 +60,7 @@ namespace A
         }
 
         /// <summary>
-        /// The lines whose grading points the conversion passes of CFV.6.cs run: the main lines,
+        /// The lines whose grading points the conversion passes of CFV.KnittingRangeConversion.cs run: the main lines,
         /// each of which ends in a grading point of its own.
         /// </summary>
         private static bool LineIsFirstOrLastInsertion(ITableItemShapeLineViewModel line)
@@ -69,7 +69,7 @@ namespace A
         }
 
         /// <summary>
-        /// The marks whose grading points the conversion passes of CFV.6.cs run: the marks that
+        /// The marks whose grading points the conversion passes of CFV.KnittingRangeConversion.cs run: the marks that
         /// stand on a grading point of their own.
         /// </summary>
         private static bool MarkIsConnectedToComponent(ITableItemShapeMarkViewModel mark)

@@ -9,7 +9,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that its mirror and copy pieces (CFV.9.cs, CFV.10.cs)
+    /// Members of the single shape business that its mirror and copy pieces (CFV.MirrorAndCopy.cs, CFV.StepSublinesAndCopies.cs)
     /// call.
     /// </summary>
     internal sealed partial class CFV

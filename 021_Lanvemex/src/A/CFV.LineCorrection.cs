@@ -8,7 +8,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members that the density correction and line helpers piece (CFV.3.cs) calls: the shape line
+    /// Members that the density correction and line helpers piece (CFV.DensityCorrection.cs) calls: the shape line
     /// table it adds correction lines to, a line's start, the correction at a density change and
     /// the position arithmetic along a line.
     /// </summary>

@@ -17,7 +17,7 @@ namespace A
         /// <summary>
         /// The net width in stitches of the start geometry on one half of the shape's base element:
         /// the widths of its main lines that carry the start geometry on that half, summed as the
-        /// stepping info sums them for the start's width (CFV.5.cs's start direction).
+        /// stepping info sums them for the start's width (CFV.DirectionAndLineErrors.cs's start direction).
         /// </summary>
         private int J(bool leftHalf)
         {
@@ -40,7 +40,7 @@ namespace A
         }
 
         /// <summary>
-        /// The area a dimensioning between two grading points covers on the single shape (CFV.11.cs
+        /// The area a dimensioning between two grading points covers on the single shape (CFV.DependentGradingPoints.cs
         /// asks whether it meets a given area): the rectangle over both points' positions in the
         /// shape's size, widened to its dimension line, which lies at the offset from the points
         /// across the measured axis (d: horizontal).
@@ -57,8 +57,8 @@ namespace A
 
         /// <summary>
         /// Whether the line is a step line, which is mirrored through its base point: a sub line
-        /// (the steps of its main line), or, where b asks, a multi-step main line too (CFV.10.cs's
-        /// GetMirroredShapeLine and its obfuscated twin in CFV.11.cs ask it with b false).
+        /// (the steps of its main line), or, where b asks, a multi-step main line too (CFV.StepSublinesAndCopies.cs's
+        /// GetMirroredShapeLine and its obfuscated twin in CFV.DependentGradingPoints.cs ask it with b false).
         /// </summary>
         internal bool IsStepLine(ITableItemShapeLineViewModel a, bool b)
         {
@@ -66,7 +66,7 @@ namespace A
         }
 
         /// <summary>
-        /// The obfuscated form of IsStepLine that CFV.11.cs calls; hands on to it.
+        /// The obfuscated form of IsStepLine that CFV.DependentGradingPoints.cs calls; hands on to it.
         /// </summary>
         private bool J(ITableItemShapeLineViewModel a, bool b)
         {
@@ -138,8 +138,8 @@ namespace A
         }
 
         /// <summary>
-        /// Which references of a line SetLineElementPositionInfoRef (CFV.10.cs) copies onto another:
-        /// all, the base point's, the end's, or the mirror's; CFV.8.cs copies them onto the mirrored
+        /// Which references of a line SetLineElementPositionInfoRef (CFV.StepSublinesAndCopies.cs) copies onto another:
+        /// all, the base point's, the end's, or the mirror's; CFV.ShapeUpdate.cs copies them onto the mirrored
         /// line (its obfuscated form HZV).
         /// </summary>
         internal enum ReferenceFlags

@@ -7,15 +7,15 @@ using System.Linq;
 namespace A
 {
     /// <summary>
-    /// Overloads of the single shape business that CFV.7.cs (and CFV.6.cs) call; they
-    /// hand on to members of pieces still out, so this piece comes in with CFV.7.cs.
+    /// Overloads of the single shape business that CFV.GradingPointMoves.cs (and CFV.KnittingRangeConversion.cs) call; they
+    /// hand on to members of pieces still out, so this piece comes in with CFV.GradingPointMoves.cs.
     /// </summary>
     internal sealed partial class CFV
     {
         /// <summary>
-        /// The group member search of the vertical distance adjustment (CFV.7.cs): a member whose
+        /// The group member search of the vertical distance adjustment (CFV.GradingPointMoves.cs): a member whose
         /// position in the shape's size is fixed vertically in all sizes, as the partner search of
-        /// a grouping (CFV.8.cs) takes it.
+        /// a grouping (CFV.ShapeUpdate.cs) takes it.
         /// </summary>
         private bool PH(ITableItemGradingPointViewModel point)
         {
@@ -23,7 +23,7 @@ namespace A
         }
 
         /// <summary>
-        /// The horizontal twin of PH, for the horizontal distance adjustment (CFV.6.cs): a member
+        /// The horizontal twin of PH, for the horizontal distance adjustment (CFV.KnittingRangeConversion.cs): a member
         /// fixed horizontally in all sizes.
         /// </summary>
         private bool CH(ITableItemGradingPointViewModel point)
@@ -132,7 +132,7 @@ namespace A
         }
 
         /// <summary>
-        /// The mirrored key of a line of the shape (CFV.8's geometry update looks the mirror
+        /// The mirrored key of a line of the shape (CFV.ShapeUpdate's geometry update looks the mirror
         /// partner up by it); the empty key where the shape holds no line of that key.
         /// </summary>
         private Key16 acvn(ISingleShapeViewModel shape, Key16 lineKey)

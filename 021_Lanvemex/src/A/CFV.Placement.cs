@@ -6,10 +6,10 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that its line placement of another build (CFV.4.cs)
+    /// Members of the single shape business that its line placement of another build (CFV.LinePlacement.cs)
     /// calls: the line keys of an element turned round, the placement of an inserted line, and the
     /// kinds of an outline key. The tree's sow edge is its seam (a seam line lies beyond it, a line
-    /// with a fabric edge type is on it, as CFV.4.cs's mark pass reads it); the tree holds no
+    /// with a fabric edge type is on it, as CFV.LinePlacement.cs's mark pass reads it); the tree holds no
     /// hatched area.
     /// </summary>
     internal sealed partial class CFV
@@ -27,7 +27,7 @@ namespace A
         }
 
         /// <summary>
-        /// Lays out a line inserted beside a main line (CFV.4.cs's ArrangeOtherShapeLines) and gives
+        /// Lays out a line inserted beside a main line (CFV.LinePlacement.cs's ArrangeOtherShapeLines) and gives
         /// the height it ends at: one row above the given one, at the rows' scale.
         /// </summary>
         private double ArrangeShapeMark(double lineY, int standardWidth, double zoomScaleX, double zoomScaleY)

@@ -7,7 +7,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that its update (CFV.8.cs) calls.
+    /// Members of the single shape business that its update (CFV.ShapeUpdate.cs) calls.
     /// </summary>
     internal sealed partial class CFV
     {
@@ -26,12 +26,12 @@ namespace A
         }
 
         /// <summary>
-        /// The segment pass of the update (CFV.8.cs, before and after the knitting range pass): the
+        /// The segment pass of the update (CFV.ShapeUpdate.cs, before and after the knitting range pass): the
         /// lines of the shape (of the modified line's element only, where one is given) are counted
         /// in stitches over the knitting range segments a: a line's height in rows is the sum, over
-        /// the segments it crosses (CFV.5.cs's fill of the gaps with the line's density, else the
+        /// the segments it crosses (CFV.DirectionAndLineErrors.cs's fill of the gaps with the line's density, else the
         /// shape's), of each part's rows, its width in needles that of the density where it starts,
-        /// each rounded as CFV.8.cs rounds a sub line's width. A line whose function the user defined
+        /// each rounded as CFV.ShapeUpdate.cs rounds a sub line's width. A line whose function the user defined
         /// keeps its stitches unless its behaviour changed (d). The other two flags (b, e: the
         /// position adjustment) select nothing that the tree shows; they are not read.
         /// </summary>

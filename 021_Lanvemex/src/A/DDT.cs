@@ -4,8 +4,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: DDT.J(gradingData) is gradingData.GradingPropertiesDataViewModel:
-	/// CFV.cs hands it to FME (the grading properties' DefaultShapeLineValues) and CFV.6.cs and
-	/// CFV.7.cs to VDT.
+	/// CFV.cs hands it to FME (the grading properties' DefaultShapeLineValues) and CFV.KnittingRangeConversion.cs and
+	/// CFV.GradingPointMoves.cs to VDT.
 	/// </summary>
 	internal static class DDT
 	{

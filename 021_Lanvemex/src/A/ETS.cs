@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ETS.J() is new List<CFV.BNV>(): the knitting range pass of
-	/// Lanvemex.Vision006747.cs starts its list of active areas empty.
+	/// CFV.KnittingRangePass.cs starts its list of active areas empty.
 	/// </summary>
 	internal static class ETS
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: FTS.J(areas, index) is areas[index]: the knitting range pass of
-	/// Lanvemex.Vision006747.cs takes its first position from the start of the first area of its list
+	/// CFV.KnittingRangePass.cs takes its first position from the start of the first area of its list
 	/// (sorted by start).
 	/// </summary>
 	internal static class FTS

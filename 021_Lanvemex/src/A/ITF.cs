@@ -5,7 +5,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: ITF.J(placement) is placement.TableItemPositionInfoBaseViewModel,
 	/// the position the placement lies at, whose height (TWX) the placement pass of
-	/// Lanvemex.Vision006747.cs resets an uncovered placement's raster to.
+	/// CFV.KnittingRangePass.cs resets an uncovered placement's raster to.
 	/// </summary>
 	internal static class ITF
 	{

@@ -5,8 +5,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: IXS.J(handled, key) is handled.Contains(key): CFV.7.cs skips a
-	/// point whose (point, direction) key (QXS) is in the set of handled points, as CFV.12.cs calls
+	/// Call proxy of the obfuscator: IXS.J(handled, key) is handled.Contains(key): CFV.GradingPointMoves.cs skips a
+	/// point whose (point, direction) key (QXS) is in the set of handled points, as CFV.DependencyChanges.cs calls
 	/// Contains on the same set.
 	/// </summary>
 	internal static class IXS

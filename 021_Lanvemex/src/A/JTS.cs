@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: JTS.J(list, areas) is list.AddRange(areas): the knitting range
-	/// pass of Lanvemex.Vision006747.cs adds the areas entered at a boundary to its active areas.
+	/// pass of CFV.KnittingRangePass.cs adds the areas entered at a boundary to its active areas.
 	/// </summary>
 	internal static class JTS
 	{

@@ -3,8 +3,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: MXS.J(point) is point.HasPositionDependency: CFV.11.cs and
-	/// CFV.8.cs then walk the point's position dependencies, whose position point (PEE) they follow.
+	/// Call proxy of the obfuscator: MXS.J(point) is point.HasPositionDependency: CFV.DependentGradingPoints.cs and
+	/// CFV.ShapeUpdate.cs then walk the point's position dependencies, whose position point (PEE) they follow.
 	/// </summary>
 	internal static class MXS
 	{

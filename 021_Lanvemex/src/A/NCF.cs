@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: NCF.J(item) is item.TargetPositionInCm: CFV.cs turns it back by
 	/// the piece's rotation (AWS) before the mirror step and sets it again through
-	/// SetAndMoveTargetPoint (MLE), and CFV.6.cs, CFV.7.cs and CFV.11.cs take its distances to the
+	/// SetAndMoveTargetPoint (MLE), and CFV.KnittingRangeConversion.cs, CFV.GradingPointMoves.cs and CFV.DependentGradingPoints.cs take its distances to the
 	/// rotated axes (XCF, IVF), as the position extensions (PositionInfoBaseExtension) work on the
 	/// item's target.
 	/// </summary>

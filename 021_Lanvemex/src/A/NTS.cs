@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NTS.J(areas) is areas.GetEnumerator(): the knitting range pass of
-	/// Lanvemex.Vision006747.cs walks its areas with the list's own enumerator (YTS, XTS).
+	/// CFV.KnittingRangePass.cs walks its areas with the list's own enumerator (YTS, XTS).
 	/// </summary>
 	internal static class NTS
 	{

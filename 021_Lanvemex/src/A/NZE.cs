@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: NZE.J(business, point) is business.GetDimensionings(point):
-	/// CFV.11.cs and FabricPieceBusiness.ImageCopy.cs walk the dimensionings of a grading point (the business's one member
+	/// CFV.DependentGradingPoints.cs and FabricPieceBusiness.ImageCopy.cs walk the dimensionings of a grading point (the business's one member
 	/// giving them).
 	/// </summary>
 	internal static class NZE

@@ -3,7 +3,7 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// Call proxy of the obfuscator: OQE.J(position) is position.IsShapeLine: CFV.6.cs and CFV.7.cs
+	/// Call proxy of the obfuscator: OQE.J(position) is position.IsShapeLine: CFV.KnittingRangeConversion.cs and CFV.GradingPointMoves.cs
 	/// cast the position to a shape line view model where it holds and to a shape mark view model
 	/// otherwise.
 	/// </summary>

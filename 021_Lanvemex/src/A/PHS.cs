@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: PHS.J(enumerator) is enumerator.Current, the segment of AHS's
-	/// enumerator (Lanvemex.Vision006747.cs).
+	/// enumerator (CFV.KnittingRangePass.cs).
 	/// </summary>
 	internal static class PHS
 	{

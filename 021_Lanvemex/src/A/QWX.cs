@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// Call proxy of the obfuscator: QWX.J(line) is line.AbsolutePositionInCm, the line's one Point
 	/// position in the shape: CFV.cs takes the axis line's position as the mirror axis of a flip, and
-	/// Lanvemex.Vision006747.cs its height (Y) as the end of a knitting range segment.
+	/// CFV.KnittingRangePass.cs its height (Y) as the end of a knitting range segment.
 	/// </summary>
 	internal static class QWX
 	{

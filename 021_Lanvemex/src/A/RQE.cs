@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RQE.J(point) is point.IsGrouped: CFV's pieces take the point's
-	/// grading point grouping (PGE) where it holds, and CFV.8.cs rebuilds the groupings' flags from the
+	/// grading point grouping (PGE) where it holds, and CFV.ShapeUpdate.cs rebuilds the groupings' flags from the
 	/// grouped points only.
 	/// </summary>
 	internal static class RQE

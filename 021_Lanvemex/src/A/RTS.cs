@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: RTS.J(areas, area) is areas.Remove(area): the knitting range pass
-	/// of Lanvemex.Vision006747.cs drops a processed area from its active and its remaining areas.
+	/// of CFV.KnittingRangePass.cs drops a processed area from its active and its remaining areas.
 	/// </summary>
 	internal static class RTS
 	{

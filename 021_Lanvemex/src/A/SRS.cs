@@ -5,8 +5,8 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: SRS.J(area) is area.Ranges: the knitting ranges of an area with
-	/// the segment of each, whose rows and lengths the raster fill of Lanvemex.Vision006747.cs sums and
-	/// which CFV.6.cs cuts at the area's bounds.
+	/// the segment of each, whose rows and lengths the raster fill of CFV.KnittingRangePass.cs sums and
+	/// which CFV.KnittingRangeConversion.cs cuts at the area's bounds.
 	/// </summary>
 	internal static class SRS
 	{

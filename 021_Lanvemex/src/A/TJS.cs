@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: TJS.J(ranges, range) is ranges.Add(range): the passes of
-	/// Lanvemex.Vision006747.cs add a closed segment to their list.
+	/// CFV.KnittingRangePass.cs add a closed segment to their list.
 	/// </summary>
 	internal static class TJS
 	{

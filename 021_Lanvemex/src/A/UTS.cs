@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: UTS.J() is new List<double>(): the raster fill of
-	/// Lanvemex.Vision006747.cs starts its list of step lengths empty.
+	/// CFV.KnittingRangePass.cs starts its list of step lengths empty.
 	/// </summary>
 	internal static class UTS
 	{

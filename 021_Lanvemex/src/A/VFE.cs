@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VFE.J(position) is position.KnittingRangePlacementCollection:
-	/// CFV.6.cs, CFV.8.cs and Lanvemex.Vision006747.cs enumerate a line's or mark's knitting range
+	/// CFV.KnittingRangeConversion.cs, CFV.ShapeUpdate.cs and CFV.KnittingRangePass.cs enumerate a line's or mark's knitting range
 	/// placements (IKnittingRangePlacementDataViewModel, through ZIE).
 	/// </summary>
 	internal static class VFE

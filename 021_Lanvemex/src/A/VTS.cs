@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VTS.J(area) is area.Placement: the knitting range pass of
-	/// Lanvemex.Vision006747.cs keys an area by its placement's id (GIF) and fills the placement's
+	/// CFV.KnittingRangePass.cs keys an area by its placement's id (GIF) and fills the placement's
 	/// raster data (WQF).
 	/// </summary>
 	internal static class VTS

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: VYS.J(startViewModel) is startViewModel.StartDataRef: the start
-	/// data CFV.5.cs writes the direction values to.
+	/// data CFV.DirectionAndLineErrors.cs writes the direction values to.
 	/// </summary>
 	internal static class VYS
 	{

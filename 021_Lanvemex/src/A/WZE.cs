@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: WZE.J(dimensioning) is dimensioning.IsHorizontal: CFV.cs compares
-	/// it with the flip direction as IYE does for the control dimensionings, CFV.8.cs and FabricPieceBusiness.ImageCopy.cs take
+	/// it with the flip direction as IYE does for the control dimensionings, CFV.ShapeUpdate.cs and FabricPieceBusiness.ImageCopy.cs take
 	/// it as the dimensioning's direction.
 	/// </summary>
 	internal static class WZE

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: XTS.J(ref enumerator) is enumerator.Current, the area of NTS's
-	/// enumerator (Lanvemex.Vision006747.cs).
+	/// enumerator (CFV.KnittingRangePass.cs).
 	/// </summary>
 	internal static class XTS
 	{

@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: YTS.J(ref enumerator) is enumerator.MoveNext(), over the areas'
-	/// enumerator of NTS (Lanvemex.Vision006747.cs).
+	/// enumerator of NTS (CFV.KnittingRangePass.cs).
 	/// </summary>
 	internal static class YTS
 	{

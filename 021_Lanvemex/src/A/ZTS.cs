@@ -4,7 +4,7 @@ namespace A
 {
 	/// <summary>
 	/// Call proxy of the obfuscator: ZTS.J(areas) is areas.Count: the knitting range pass of
-	/// Lanvemex.Vision006747.cs runs until as many areas are processed as the list held.
+	/// CFV.KnittingRangePass.cs runs until as many areas are processed as the list held.
 	/// </summary>
 	internal static class ZTS
 	{

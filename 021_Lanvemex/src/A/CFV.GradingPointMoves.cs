@@ -562,7 +562,7 @@ namespace A
         }
 
         /// <summary>
-        /// The readable name under which MoveGradingPoints (CFV.9.cs) moves the points; hands on to J below.
+        /// The readable name under which MoveGradingPoints (CFV.MirrorAndCopy.cs) moves the points; hands on to J below.
         /// </summary>
         public void MoveGradingPointsBy(ISingleShapeViewModel shape, IList<ITableItemGradingPointViewModel> points, double deltaX, double deltaY, bool moveAttachments)
         {

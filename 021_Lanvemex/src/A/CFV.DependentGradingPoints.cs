@@ -14,7 +14,7 @@ namespace A
     internal sealed partial class CFV
     {
         /// <summary>
-        /// The readable name under which MoveGradingPoints (CFV.9.cs) collects the dependent points;
+        /// The readable name under which MoveGradingPoints (CFV.MirrorAndCopy.cs) collects the dependent points;
         /// hands on to J below.
         /// </summary>
         public void AddDependentGradingPoints(ISingleShapeViewModel a, IList<ITableItemGradingPointViewModel> b, bool c, IList<ITableItemGradingPointViewModel> d, bool e = false, ITableItemGradingPointGroupingViewModel f = null)
