@@ -32,7 +32,7 @@ namespace A
         Default = 0,
         Regionized = 1,
         // The step shapes a narrowing takes (the shape rasterizer's narrowing trace: a multi-step
-        // narrowing's, and a plain narrowing's overlap or step; added at the end).
+        // narrowing's, and a plain narrowing's overlap or step).
         MultiStep = 2,
         Overlap = 3,
         Step = 4,

@@ -10,7 +10,7 @@ namespace A
 		Default,
 		Preview,
 		Outline,
-		// Editing (ShapeElementRasterizer keeps a fill's existing symbols in it; added at the end).
+		// Editing (ShapeElementRasterizer keeps a fill's existing symbols in it).
 		Editing,
 	}
 }

@@ -9,7 +9,7 @@ namespace A
 	{
 		None,
 		Mirrored,
-		// The direction of a side's lines (ShapeGroup's ShapeDirection; added at the end).
+		// The direction of a side's lines (ShapeGroup's ShapeDirection).
 		Increasing,
 		Decreasing,
 	}

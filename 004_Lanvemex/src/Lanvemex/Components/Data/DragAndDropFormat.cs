@@ -22,13 +22,13 @@ namespace Lanvemex.Components.Data
     M1PlusModule,
 
     // The knitting element bar's drag formats (a pattern link, a local element's key from the list or
-    // from the favourites), added at the end.
+    // from the favourites).
     PatternLink,
     LocalKeyOfKnittingElement,
     LocalKeyOfKnittingElementFavorites,
 
     // The text, insert and macro elements of the knitting element table that the floating form
-    // updater turns away or skips as fill elements, added at the end.
+    // updater turns away or skips as fill elements.
     Text,
     Insert,
     Macro

@@ -827,7 +827,7 @@ namespace Lanvemex.Components.Business
 		Stitch = StitchX | StitchY,
 		Step = 16,
 		HandKnitting = 32,
-		// The display modes of the endure line helpers (length and angle; width and height; added at the end).
+		// The display modes of the endure line helpers (length and angle; width and height).
 		PolarCoordinates = 64,
 		CartesianCoordinates = 128
 		#endregion

@@ -228,7 +228,7 @@ namespace Lanvemex.Components.Data
         ShapeSizeSelectionDialogSettings = 50236,
         TablePrintOptionsDialogSettings = 50237,
 
-        // The key the knitting element bar listens on for elements dropped from another process (added at the end).
+        // The key the knitting element bar listens on for elements dropped from another process.
         KnittingElementDropped = 50238,
     }
 }

@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Technic
         /// <summary> Process control. </summary>
         ProcessControl,
 
-        // The yarn carrier dialog, which expands a region through the update workflow (added at the end).
+        // The yarn carrier dialog, which expands a region through the update workflow.
         YarnCarriersDialog
     }
 }

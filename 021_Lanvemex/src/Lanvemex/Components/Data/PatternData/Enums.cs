@@ -43,18 +43,17 @@ namespace Lanvemex.Components.Data.PatternData
       Plain = 0x03,
 
       /// <summary>
-      /// Flat knitting: the fabric a shape's metadata reads while unset (added at the end).
+      /// Flat knitting: the fabric a shape's metadata reads while unset.
       /// </summary>
       Flat = 0x04,
 
       /// <summary>
-      /// Single bed fabric: the fixed knitting position the yarn carrier dependencies ask for (added at the end).
+      /// Single bed fabric: the fixed knitting position the yarn carrier dependencies ask for.
       /// </summary>
       FT_SINGLE_BED = 0x05,
 
       /// <summary>
-      /// Knitted fabric, whose standard measurements and formulas the DXF import gives a new shape
-      /// (added at the end).
+      /// Knitted fabric, whose standard measurements and formulas the DXF import gives a new shape.
       /// </summary>
       Knitted = 0x06,
    }
@@ -81,29 +80,29 @@ namespace Lanvemex.Components.Data.PatternData
       FatElement = 0x5,
 
       /// <summary>
-      /// Intarsia, whose templates the template manager looks up by their own names (added at the end).
+      /// Intarsia, whose templates the template manager looks up by their own names.
       /// </summary>
       Intarsia = 0x8,
 
       /// <summary>
-      /// No technology chosen: the single shape's technology reads so while unset (added at the end).
+      /// No technology chosen: the single shape's technology reads so while unset.
       /// </summary>
       Automatic = 0x9,
 
       /// <summary>
-      /// The Sintral and Bihler technologies a knitting element is created with (added at the end).
+      /// The Sintral and Bihler technologies a knitting element is created with.
       /// </summary>
       Sintral = 0xA,
       Bihler = 0xB,
 
       /// <summary>
-      /// The round fonture on a tubular machine, whose elements the jacquard transition design takes in their 1x1 region (added at the end).
+      /// The round fonture on a tubular machine, whose elements the jacquard transition design takes in their 1x1 region.
       /// </summary>
       RoundFontureOnTubularMachine = 0xC,
 
       /// <summary>
       /// The flat and the tubular technology of a fill element, between which the floating form
-      /// updater picks its source region (added at the end).
+      /// updater picks its source region.
       /// </summary>
       Flat = 0xD,
       Tubular = 0xE
@@ -134,7 +133,7 @@ namespace Lanvemex.Components.Data.PatternData
       Exact = 0x01,
       Overlaid = 0x02,
       Single = 0x03,
-      // The global status's initial edging type (added at the end).
+      // The global status's initial edging type.
       Top = 0x04,
       // No edging: the search and replace worker turns edging off while it inserts a knitting element.
       None = 0x05

@@ -217,7 +217,7 @@ namespace Lanvemex.Components.Data.PatternData
       /// </summary>
       CreatedByDuplicate = 1 << 2,
       /// <summary>
-      /// Saved by the user (the knitting element's save; added at the end).
+      /// Saved by the user (the knitting element's save).
       /// </summary>
       SavedManually = 1 << 3,
    }

@@ -12,9 +12,9 @@ namespace Lanvemex.Components.UI.UserControls
         Header = 3,
         Body = 4,
         Footer = 5,
-        // The print label's printer mode (LabelControl), added at the end.
+        // The print label's printer mode (LabelControl).
         IOPrinter = 6,
-        // The page editor's mode for a shape size's own layout (PrintPage), added at the end.
+        // The page editor's mode for a shape size's own layout (PrintPage).
         SizeTable = 7
     }
 }

@@ -8,7 +8,7 @@ namespace Lanvemex.Components.UI.UserControls
         Attribute = 0,
         ShapeMark = 1,
         Behavior = 2,
-        // The tab of the shape marks depending on the line (named by the shape line properties; added at the end).
+        // The tab of the shape marks depending on the line (named by the shape line properties).
         DependedShapeMarks = 3,
     }
 }

@@ -32,7 +32,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
 
             /// <summary>
             /// The value was removed, so the parent's value applies again (the configuration adapter's
-            /// removal; added at the end).
+            /// removal).
             /// </summary>
             Removed = 2
         }

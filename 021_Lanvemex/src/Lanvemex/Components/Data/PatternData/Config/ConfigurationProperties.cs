@@ -524,13 +524,13 @@ namespace Lanvemex.Components.Data.PatternData.Config {
     JacquardBlockEndKe,
     /// <summary>
     ///   The machine's gauge, which the template manager tells the regions of after it set the stitch
-    ///   width (added at the end).
+    ///   width.
     /// </summary>
     Gauge,
     /// <summary>
     ///   The settings of the configuration interface that the configuration adapter stores under no
     ///   other key: a Ygnf configuration and its shawl setting, the single to double bed adjustment,
-    ///   the clamp configuration switch and the stitch width (added at the end).
+    ///   the clamp configuration switch and the stitch width.
     /// </summary>
     IsYgnfConfiguration,
     ShawlRight,

@@ -22,7 +22,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
       SintralFunction,
       /// <summary>
       /// The comb thread of the comb thread module, and the four-thread comb thread without it, as the
-      /// new region dialog sets them on the pattern (added at the end).
+      /// new region dialog sets them on the pattern.
       /// </summary>
       Module,
       FourThread,

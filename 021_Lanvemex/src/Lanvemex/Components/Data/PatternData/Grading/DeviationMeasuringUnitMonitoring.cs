@@ -18,7 +18,7 @@ namespace Lanvemex.Components.Data.PatternData.Grading {
     Linear = 1,
 
     /// <summary>
-    ///   no monitoring (added at the end).
+    ///   no monitoring.
     /// </summary>
     Nothing = 2
   }

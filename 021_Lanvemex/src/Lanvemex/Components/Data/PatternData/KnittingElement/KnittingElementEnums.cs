@@ -64,24 +64,24 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         ModuleDefinition = 0x400000000,
         PickupAfterPressing = 0x800000000,
         Doubling = 0x1000000000,
-        // The jacquard table's linear jacquard elements (added at the end).
+        // The jacquard table's linear jacquard elements.
         JacquardLinear = 0x2000000000,
         MainPattern = 0x4000000000,
-        // The yarn carrier path elements the colour parameter table selects (added at the end).
+        // The yarn carrier path elements the colour parameter table selects.
         YarnCarrierPath = 0x8000000000,
-        // The knitting element list's shape folders: background and frame, left and right, and stitch patterns (added at the end).
+        // The knitting element list's shape folders: background and frame, left and right, and stitch patterns.
         BackgroundLeft = 0x10000000000,
         BackgroundRight = 0x20000000000,
         FrameLeft = 0x40000000000,
         FrameRight = 0x80000000000,
         StitchPattern = 0x100000000000,
-        // The flying technic and beehive nep elements, whose shape commands the knitting element state switches off (added at the end).
+        // The flying technic and beehive nep elements, whose shape commands the knitting element state switches off.
         FlyingTechnic = 0x200000000000,
         BeehiveNepProduction = 0x400000000000,
-        // The needle and regionized elements that the new region dialog offers as filling (added at the end).
+        // The needle and regionized elements that the new region dialog offers as filling.
         Needle = 0x800000000000,
         Regionized = 0x1000000000000,
-        // The element kinds the global status and its attribute dictionary name (added at the end).
+        // The element kinds the global status and its attribute dictionary name.
         DesignIntarsia = 0x2000000000000,
         DesignSquares = 0x4000000000000,
         JacquardPattern = 0x8000000000000,
@@ -93,14 +93,14 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         MfrgNoTransfer = 0x200000000000000,
         MfrgTransferLeft = 0x400000000000000,
         DwMarkerPik = 0x800000000000000,
-        // The form module flags that IsFormModule masks (added at the end).
+        // The form module flags that IsFormModule masks.
         Channel = 0x1000000000000000,
         TechnicalGrid = 0x2000000000000000,
         Border = 0x4000000000000000,
         // A knitting element of two colours, whose regions the pattern element mirroring turns
-        // to their other side (added at the end, on the one bit left).
+        // to their other side.
         DoubleColored = unchecked((long)0x8000000000000000),
-        // The element kinds the pattern document registers as form modules (added at the end, on
+        // The element kinds the pattern document registers as form modules (on
         // the bits no member holds alone: the form module bit and the bits beside it).
         Form = 0x20,
         Shape = 0x100,
@@ -108,14 +108,14 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         Structure = 0x400,
         Macro = 0x800,
         // The element kinds whose form module source regions the localizer re-keys, V shapes
-        // among them (added at the end, on values no member holds).
+        // among them (on values no member holds).
         VShape = 0x3,
         Block = 0x5,
         Ranges = 0x6,
         Symbol = 0x7,
         Pass = 0x9,
         // A plain fabric, the only element a gore section's module is cut from (the shape
-        // rasterizer's Unfold; added at the end, on a value no member holds).
+        // rasterizer's Unfold; on a value no member holds).
         Fabric = 0xA
     }
 
@@ -192,9 +192,9 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         AttributeRow,
         StitchSymbolConfigurationFileFatKE,
 
-        // The firmware modules, which the knitting element properties hide from users without the right to edit all elements (added at the end).
+        // The firmware modules, which the knitting element properties hide from users without the right to edit all elements.
         FirmwareModule,
-        // The yarn carrier path kinds the colour parameter table selects (added at the end; stored values unchanged).
+        // The yarn carrier path kinds the colour parameter table selects.
         YarnCarrierPathUse,
         YarnCarrierPathDirSense,
         YarnCarrierPathFieldStart,
@@ -203,10 +203,10 @@ namespace Lanvemex.Components.Data.PatternData.KnittingElement
         YarnCarrierPathRightSide,
         YarnCarrierPathBorderCorrectingLeft,
         YarnCarrierPathBorderCorrectingRight,
-        // The standard sub type and the new set colour element that the new knitting element dialog offers (added at the end).
+        // The standard sub type and the new set colour element that the new knitting element dialog offers.
         Standard,
         NewSetColor,
-        // The jacquard base sub types that the jacquard transition design tells apart (JacquardTransitionDesign), added at the end.
+        // The jacquard base sub types that the jacquard transition design tells apart (JacquardTransitionDesign).
         RoundBase,
         RoundBaseHalf,
         Fleecy,

@@ -23,7 +23,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         HasClientData,
         IntarsiaYarnCarrierDriveType,
         /// <summary>
-        /// The drive type was set through the property (saved only then; added at the end).
+        /// The drive type was set through the property (saved only then).
         /// </summary>
         AutoMove
     }
@@ -37,7 +37,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
         IntarsiaYarnCarrierDriveType1 = 1,
         IntarsiaYarnCarrierDriveType2 = 2,
         /// <summary>
-        /// The drives the supported yarn carrier types give (added at the end): an autarkic carrier, a
+        /// The drives the supported yarn carrier types give: an autarkic carrier, a
         /// swivelling autarkic carrier, else a mechanically driven one.
         /// </summary>
         AutarcDrive = 3,

@@ -100,22 +100,22 @@ public enum YcType : byte
     ZeroColorModule = 25,
 
     /// <summary>
-    /// No yarn carrier (a colour parameter row without one; added at the end).
+    /// No yarn carrier (a colour parameter row without one).
     /// </summary>
     None = 26,
 
     /// <summary>
-    /// A swivelling autarkic yarn carrier (the supported yarn carriers' drive; added at the end).
+    /// A swivelling autarkic yarn carrier (the supported yarn carriers' drive).
     /// </summary>
     SwivelAutarcDrive = 27,
 
     /// <summary>
-    /// A retrofitted yarn carrier (the template manager's yarn carrier defaults; added at the end).
+    /// A retrofitted yarn carrier (the template manager's yarn carrier defaults).
     /// </summary>
     Retrofit = 28,
     /// <summary>
     /// A free carrier, and the carrier types whose additional-carrier masks the machine attributes
-    /// give (the yarn carrier dependencies; added at the end).
+    /// give (the yarn carrier dependencies).
     /// </summary>
     Free = 29,
     McAttrib3 = 30,

@@ -12,6 +12,6 @@ public enum FancyStitchMode
 
     NotDistinguish,
 
-    // Recolouring by filling, which the new pattern dialog sets on a new pattern (added at the end).
+    // Recolouring by filling, which the new pattern dialog sets on a new pattern.
     ByFilling,
 }

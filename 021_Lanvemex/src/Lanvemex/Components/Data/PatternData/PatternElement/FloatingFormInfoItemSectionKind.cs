@@ -45,7 +45,7 @@ public enum FloatingFormInfoItemSectionKind
     /// </summary>
     Mark = 7,
 
-    /// <summary>A knitting element and a shape line the shape rasterizer's RasterizeShape records a needle under (added at the end).</summary>
+    /// <summary>A knitting element and a shape line the shape rasterizer's RasterizeShape records a needle under.</summary>
     KnittingElement = 8,
     ShapeLine = 9,
 }

@@ -11,6 +11,6 @@ public enum BorderBehaviour : byte
     /// </summary>
     BorderInside,
     BorderOutside,
-    // A short border (the vision service's result element; added at the end).
+    // A short border (the vision service's result element).
     Short,
 }

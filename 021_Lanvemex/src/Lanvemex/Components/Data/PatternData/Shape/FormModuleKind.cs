@@ -37,7 +37,7 @@ public enum FormModuleKind : byte
     BindOff,
 
     /// <summary>
-    /// The kinds a pattern document registers its form, shape, module, structure and macro elements under (added at the end).
+    /// The kinds a pattern document registers its form, shape, module, structure and macro elements under.
     /// </summary>
     Form,
 

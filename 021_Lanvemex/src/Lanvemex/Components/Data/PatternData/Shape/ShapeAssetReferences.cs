@@ -129,9 +129,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     {
         None,
         Reference,
-        // A construction line, which the DXF export walks without its sub lines (added at the end).
+        // A construction line, which the DXF export walks without its sub lines.
         Cline,
-        // The outline and spline lines whose sub lines the single shape business copies with their references (added at the end).
+        // The outline and spline lines whose sub lines the single shape business copies with their references.
         Contour,
         Spline
     }

@@ -238,7 +238,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Specifies the layout of the document windows.</summary>
 		DocumentWindowsLayout,
 
-		/// <summary>Whether the grading view shows the marked shapes (added at the end).</summary>
+		/// <summary>Whether the grading view shows the marked shapes.</summary>
 		GradingViewShowMarkedShapes
 	} //enum ShapeMetaDataValuesProperties
 
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// Names the grading view uses beside the members above.
 		LockWithShapeElementLeft,
 		LockWithShapeElementRight,
-		// The sum of the element's stopping lines, which follows its line keys (added at the end).
+		// The sum of the element's stopping lines, which follows its line keys.
 		StoppingLinesSum
 	} //enum ShapeElementProperties
 
@@ -435,7 +435,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		StartEnd = 20,
 		// A mark at its given position on the line (the template 111's).
 		Pos = 30,
-		// A mark on the step above its line, which moves with the step's last copy (added at the end).
+		// A mark on the step above its line, which moves with the step's last copy.
 		StepAbove = 40,
 		// On top of the line (the template 119's).
 		Top = 50,
@@ -455,7 +455,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		OnLine = 102,
 		// Leave double (the template 139's).
 		LeaveDouble = 110,
-		// In the middle of the mark's text (the single shape business's new marks; added at the end).
+		// In the middle of the mark's text (the single shape business's new marks).
 		MiddleOfText = 120,
 		// Outside on the left (the template 76's).
 		OutsideLeft = 103,
@@ -476,12 +476,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>A copy of a mark, placed on a line by another mark.</summary>
 		COPY_MARKS,
 
-		// A mark of a knitting element, the kind a new shape mark item starts with (added at the end).
+		// A mark of a knitting element, the kind a new shape mark item starts with.
 		KnittingElement,
 
 		/// <summary>A mark of a spike line (the shape line's reference marks, read by its loader).</summary>
 		SpikeLine,
-		// A mark standing for an added grading point (the fabric piece business's; added at the end).
+		// A mark standing for an added grading point (the fabric piece business's).
 		AdditionalPoint,
 		// A triangle mark (the template 119's).
 		Triangle,
@@ -500,7 +500,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Notch = 43,
 		// An icon mark (the template 112's).
 		Icon = 44,
-		// A mark of needles with a focus cross (the vision service's filter view; added at the end).
+		// A mark of needles with a focus cross (the vision service's filter view).
 		Needles = 31,
 		// A protection and a text mark (the template 76's).
 		Mark_ProtectionStandard = 45,
@@ -578,7 +578,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		AxisYDiameter = 230,
 		// Mirrored horizontally (the template 4's).
 		Horizontal = 231,
-		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's; added at the end).
+		// Elements repeated mirrored, and repeated mirrored to the right (the shape line business's).
 		RepeatMirrored = 40,
 		RepeatMirroredRight = 41,
 		// symmetrical about the horizontal axis (the template 118's)
@@ -639,12 +639,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		None,
 		LittleRCurve,
 		BigRCurve,
-		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO (added at the end).
+		// The imitated neck curve, whose sub lines the shape line attributes let edit in TELROZO.
 		ImitatedNeck,
 		Normal = 17,
-		// The 2x2 curve, with which a new shape line parameter starts (added at the end).
+		// The 2x2 curve, with which a new shape line parameter starts.
 		TwoXTwo,
-		// The curve types the curve parameters offer (another build's names, no member of the same meaning; added at the end).
+		// The curve types the curve parameters offer (another build's names, no member of the same meaning).
 		Standard = 20,
 		Magic = 21,
 		Classic = 22,
@@ -652,7 +652,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Sphere = 24,
 		Ellipse = 25,
 		TighteningCurve = 26,
-		// The curve at the begin and at the end of a connection line (the grading template's names; added at the end).
+		// The curve at the begin and at the end of a connection line (the grading template's names).
 		Begin = 30,
 		End = 31,
 		// The line that carries a knot name annotation (the table template 99's).
@@ -692,7 +692,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The template 59's.
 		Bezier = 239,
 
-		// An open and a closed hand knitting endure line (the shape line business's; added at the end).
+		// An open and a closed hand knitting endure line (the shape line business's).
 		open = 120,
 		close = 121,
 		// According to the quadrants, and an elastic connection (the template 139's).
@@ -734,7 +734,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		OppositeEdge = 60,
 		// Both sides (the template 51's).
 		Both = 20,
-		// On no side (the single shape business's new marks; added at the end).
+		// On no side (the single shape business's new marks).
 		None = 100,
 	} //enum ShapeSide
 
@@ -783,16 +783,16 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		/// <summary>Right side of an element.</summary>
 		RightElement,
-		/// <summary>Top and bottom side of the knitting plane, as the curve parameters turn them with the left and right lines (added at the end).</summary>
+		/// <summary>Top and bottom side of the knitting plane, as the curve parameters turn them with the left and right lines.</summary>
 		KnittingPlaneTop,
 		KnittingPlaneBottom,
-		// The line on the negative side of its axis (the grading template's; added at the end).
+		// The line on the negative side of its axis (the grading template's).
 		Negative = 20,
 		// The line on the middle of the element (the table template 99's).
 		MiddleLine = 30,
 		// The line on the centre of its axis (the segment template 38's).
 		Center = 31,
-		// A line of the piece's plain outline (the printed outline's; added at the end).
+		// A line of the piece's plain outline (the printed outline's).
 		Normal = 32,
 		// A line set apart from the element's outline (the template 90's).
 		Separated = 40,
@@ -806,12 +806,12 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The line on the left and the line below (the template 35's).
 		LLeft = 80,
 		LBelow = 81,
-		// No location, as a shape view with fewer than two lines reports (added at the end).
+		// No location, as a shape view with fewer than two lines reports.
 		None = 90,
 		// In front (the template 80's).
 		Front = 230,
 		// The clip lines at the start and the end of an element, and the element's own line (the
-		// fabric piece business's; added at the end).
+		// fabric piece business's).
 		ClipStart = 100,
 		ClipEnd = 101,
 		Self = 102,
@@ -833,7 +833,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 
 		// The template 83's.
 		Bottom = 242,
-		// A waste line beside the shape (the rasterized shape line's; added at the end).
+		// A waste line beside the shape (the rasterized shape line's).
 		Waste = 243,
 
 		// The template 54's.
@@ -844,7 +844,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Medial = 246,
 		// The opposite edge (the template 139's).
 		OppositeEdge = 110,
-		// The line's run across and along the knitting, which the single shape business's density correction moves positions by (another build's; added at the end).
+		// The line's run across and along the knitting, which the single shape business's density correction moves positions by (another build's).
 		Horizontal = 247,
 		Vertical = 248,
 	} //enum LineLocation
@@ -904,7 +904,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// Input in both directions (the grading template's).
 		InputBoth = 22,
 
-		/// <summary>Anchor positions given as absolute coordinates, converted from inches on load (added at the end).</summary>
+		/// <summary>Anchor positions given as absolute coordinates, converted from inches on load.</summary>
 		AbsoluteCoordinates,
 		// An annotation part drawn as a sketch or entered by hand (the table template 99's).
 		AnnotationSketch = 30,
@@ -984,7 +984,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Stitch = 2,
 		Row = 3,
 
-		/// <summary>No unit chosen yet: the grading properties' initial user input unit (added at the end).</summary>
+		/// <summary>No unit chosen yet: the grading properties' initial user input unit.</summary>
 		Undefined = 4
 	} //enum ShapeInputUnit
 
@@ -1004,8 +1004,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		MultiStep,
 
 		/// <summary>
-		/// The narrowing type that the shape line business gives every narrowing line function
-		/// (added at the end).
+		/// The narrowing type that the shape line business gives every narrowing line function.
 		/// </summary>
 		Gore
 	}
@@ -1028,9 +1027,9 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// Names the grading view uses beside the members above.
 		V,
 		Off = 3,
-		// The look the global status gives a shape element's narrowing (added at the end).
+		// The look the global status gives a shape element's narrowing.
 		Standard,
-		// The rib in every row, the default shape line values' west side look (added at the end).
+		// The rib in every row, the default shape line values' west side look.
 		RibEveryRow
 	}
 
@@ -1073,7 +1072,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// Defines property with sixth needle depth.
 		/// </summary>
 		Six,
-		// No overlap: the drawing attributes of a standard jacquard raise it to the automatic width (added at the end).
+		// No overlap: the drawing attributes of a standard jacquard raise it to the automatic width.
 		No = 7,
 	}
 
@@ -1142,7 +1141,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Filigran,
 		DirectAssignment,
 
-		// The arm scye element, whose fade out the shape line attributes lock in TELROZO (added at the end).
+		// The arm scye element, whose fade out the shape line attributes lock in TELROZO.
 		ArmScye,
 		Older = 26,
 		Younger = 27,
@@ -1150,47 +1149,46 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Silk = 29,
 		TwoWayFabric = 30,
 		Floating = 31,
-		// The seal element a single shape loads beside its base (added at the end).
+		// The seal element a single shape loads beside its base.
 		Seal = 32,
-		// A shape line created through offset or grading beside the drawn line of the same number
-		// (added at the end).
+		// A shape line created through offset or grading beside the drawn line of the same number.
 		TransformedLine = 33,
 		// The line views' element kinds: a slicing line, a camber marking, an area and a shape
-		// marker (added at the end).
+		// marker.
 		SlicingLine = 34,
 		Camber = 35,
 		AreaMarker = 36,
 		ShapeMarker = 37,
 		// The left and the right outline of a piece built from end points (the fabric piece
-		// business's DXF and image imports; added at the end).
+		// business's DXF and image imports).
 		First = 38,
 		Last = 39,
 		// The puzzle element of a new piece's shape parts and its line (the fabric piece
-		// business's; added at the end).
+		// business's).
 		Puzzle = 40,
 		PuzzleLine = 41,
 		// The knit, rib and slider elements and the knitting range path, placement and offset line
-		// elements, which the z-order business keeps in one band (added at the end).
+		// elements, which the z-order business keeps in one band.
 		Knit = 42,
 		Rib = 43,
 		Slider = 44,
 		KnittingRangePath = 45,
 		KnittingRangePlacement = 46,
 		KnittingRangeOffsetLine = 47,
-		// A filter element over the shape (the vision service's filter view; added at the end).
+		// A filter element over the shape (the vision service's filter view).
 		Filter = 48,
 		// A contour element, which gets no knitting elements, and a symmetric one, whose right side
-		// lies beside its left (the shape rasterizer's ShapeGroup; added at the end).
+		// lies beside its left (the shape rasterizer's ShapeGroup).
 		Contour = 49,
 		Symmetric = 50,
 		// A mirror print, marker, label and area element, which the shape rasterizer's
-		// RasterizeShape passes over or fills (added at the end).
+		// RasterizeShape passes over or fills.
 		MirrorPrint = 51,
 		Marker = 52,
 		Label = 53,
 		Area = 54,
 		// A crasher element, whose inside the shape rasterizer only marks and whose left and right
-		// keys it flags (ShapeElementRasterizer; added at the end).
+		// keys it flags (ShapeElementRasterizer).
 		Crasher = 55
 	}
 
@@ -1209,10 +1207,10 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// </summary>
 		OutSideForm,
 
-		/// <summary>The raster of the base, gore, dart and inside elements (added at the end).</summary>
+		/// <summary>The raster of the base, gore, dart and inside elements.</summary>
 		SewingPlan,
 
-		/// <summary>The raster of the neck and hole elements (added at the end).</summary>
+		/// <summary>The raster of the neck and hole elements.</summary>
 		RectPoints,
 
 		/// <summary>An element rasterized as an area between its edges (A's shape rasterizer: base, hole and inside elements).</summary>
@@ -1237,13 +1235,13 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Hand knitting: widenings are knitted before narrowings (named by the new line shape dialog).</summary>
 		WidenBeforeNarrow,
 
-		/// <summary>The basic stepping logic a shape's grading properties start with (added at the end).</summary>
+		/// <summary>The basic stepping logic a shape's grading properties start with.</summary>
 		Basic,
 
-		/// <summary>A single shape's stepping logic while none is chosen, left out of its file (added at the end).</summary>
+		/// <summary>A single shape's stepping logic while none is chosen, left out of its file.</summary>
 		NoGrading,
 
-		/// <summary>Element by element stepping, which a fabric piece's new shape parts start with (added at the end).</summary>
+		/// <summary>Element by element stepping, which a fabric piece's new shape parts start with.</summary>
 		Se_by_Se,
 	} //enum SteppingLogic
 
@@ -1288,7 +1286,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// The stepping of the layer B (the template 35's).
 		LayerB = 20,
 		// The stepping at the end and at the first point of a traced or imported outline, which may
-		// be both, and at its open points (the fabric piece business's; added at the end).
+		// be both, and at its open points (the fabric piece business's).
 		End = 32,
 		First = 64,
 		Open = 128
@@ -1317,7 +1315,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		ToRight,
 
 		/// <summary>Towards the inside of the shape (a narrowed feature of the shape rasterizer's
-		/// narrowing trace; added at the end).</summary>
+		/// narrowing trace).</summary>
 		Inward,
 	} //enum ShapeSteppingDirection
 
@@ -1361,7 +1359,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Rib3x3,
 		NoneInside,
 		Normal = 10,
-		/// <summary>The rib's standard behaviour, and every step of width 1, between which the curve parameters' rib width option switches (added at the end).</summary>
+		/// <summary>The rib's standard behaviour, and every step of width 1, between which the curve parameters' rib width option switches.</summary>
 		StandardBehavior,
 		AllStep1
 	} //enum RibType
@@ -1505,7 +1503,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		NarrowBase,
 		BindOffBase,
 		// The line functions the shape line attributes offer (General ... Neckline) or hold back
-		// (Thread, Sleeve, InsetOpening), added at the end.
+		// (Thread, Sleeve, InsetOpening).
 		General,
 		ShoulderOrStraightSide,
 		ArmScye,
@@ -1526,14 +1524,14 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// kept as the template drew them, and lines whose coordinates are calculated again.
 		untouchable,
 		recalcXY,
-		// The main line types the curve parameters show their options for (another build's names; added at the end).
+		// The main line types the curve parameters show their options for (another build's names).
 		Front,
 		SingleSockSole,
 		SingleSockVamp,
 		RibNeck,
 		KnitPattern,
 		GravityFree,
-		// A line that connects two main lines (the grading template's; added at the end).
+		// A line that connects two main lines (the grading template's).
 		ConnectionLine = 50,
 		// A line that lies on the main line (the table template 97's).
 		OnMainLine = 60,
@@ -1559,7 +1557,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Mnln_2 = 231,
 		// The line's course that the shape line business sets from its length and its predecessor
 		// (vertical, oblique, differing; with or without radius or curvature), a line right of the
-		// element, and a main line whose sub lines are made again (added at the end).
+		// element, and a main line whose sub lines are made again.
 		Vertical = 140,
 		VerticalWithRadius = 141,
 		Oblique = 142,
@@ -1589,7 +1587,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// A class 3 line (the template 22's).
 		Class3 = 160,
 		// The turtle neck's sub lines, which the shape link logic marks where a turtle neck is
-		// linked (added at the end).
+		// linked.
 		TurtleNeck = 253,
 		// A striped line (the template 27's).
 		Striped126 = 126,
@@ -1602,7 +1600,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Aux = 173,
 		// The line kinds the shape rasterizer's ShapeGroup tells apart: knitted lines, whose cells
 		// get knitting elements, and the bindings, pockets, cut lines, slits, seams, binding cuts
-		// and buttonholes it flags on the state (added at the end).
+		// and buttonholes it flags on the state.
 		Knitted = 200,
 		Binding = 201,
 		Pocket = 202,

@@ -302,7 +302,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		/// NumComtrolDataKinds.
 		/// </summary>
 		RegionInfo,
-		// The kinds the table to control data conversion names, which have no table item (added at the end; no state of this tree has a column for them).
+		// The kinds the table to control data conversion names, which have no table item (no state has a column for them).
 		SoftKeysDevice1,
 		SoftKeysDevice2,
 		GaugePart,
@@ -385,8 +385,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		TbWidth,
 		Weft,
 		ZoomFactor,
-		// The kinds A's ControlDataTypeFactory creates control data for, which the tree names nowhere else
-		// (added at the end; no state of this tree has a column for them).
+		// The kinds A's ControlDataTypeFactory creates control data for, which no other code names (no state has a column for them).
 		AlignmentPosition,
 		Alphabet,
 		AlphabetBarcode,
@@ -475,7 +474,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		ColorIndexFilterState,
 		// The track specification of a column, whose track condition the state's row reset reads.
 		TrackSpecColumn,
-		// The stop, jump and switch marks of a row that the jacquard transition design inserts and walks (added at the end).
+		// The stop, jump and switch marks of a row that the jacquard transition design inserts and walks.
 		Stop,
 		Jump,
 		Switch,

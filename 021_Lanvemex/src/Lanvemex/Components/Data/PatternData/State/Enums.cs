@@ -326,7 +326,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         None = 22015,
         /// <summary>
-        /// The colour key of a needle that is left out of a line's usage (the vision service's; added at the end, the next key).
+        /// The colour key of a needle that is left out of a line's usage (the vision service's; the next key).
         /// </summary>
         INeedle = 22271,
         /// <summary>The centre line of a gore (A's shape rasterizer, EVV.CutEdgeAndFill's gore fill): the next free key.</summary>

@@ -135,7 +135,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             Index,
             W0,
             Off,
-            // The main take-down types the table to control data conversion names: a tubular one keeps its table key as its value, a rim one refers to its table item (added at the end).
+            // The main take-down types the table to control data conversion names: a tubular one keeps its table key as its value, a rim one refers to its table item.
             Tubular,
             Rim
         };
@@ -148,7 +148,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             Undefined,
             SenPos,
             WPos,
-            // The border position the Y-C preset starts with, before the border by a needle offset (added at the end).
+            // The border position the Y-C preset starts with, before the border by a needle offset.
             Before
         };
 
@@ -217,7 +217,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             ClampOpenAfterRows = 8,
             ClampOpen = 9,
             ClampDoNotOpen = 10,
-            // The two actions of the Y-C preset that take a row offset (added at the end).
+            // The two actions of the Y-C preset that take a row offset.
             Down = 11,
             Pick = 12,
         };

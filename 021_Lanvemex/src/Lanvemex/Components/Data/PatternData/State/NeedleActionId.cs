@@ -695,7 +695,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// The source regions of a fill element that the floating form updater picks by technology and
     /// mirror (none, the whole element, its mirrored and its double form); values outside the
-    /// region field (added at the end).
+    /// region field.
     /// </summary>
     Undefined = 0x000C,
     Full  = 0x000D,
@@ -717,10 +717,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>Down.</summary>
     Down,
     Rows,
-    // The global status's initial insert direction (added at the end).
+    // The global status's initial insert direction.
     Forward,
     // A range removed or inserted to the left or right with the rest of each row moved along in
-    // parallel (the state data's RemoveRange/InsertRange; added at the end).
+    // parallel (the state data's RemoveRange/InsertRange).
     LeftParallel,
     RightParallel
   }

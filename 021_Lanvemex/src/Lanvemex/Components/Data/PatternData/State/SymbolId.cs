@@ -698,7 +698,7 @@ namespace Lanvemex.Components.Data.PatternData.State
         RsmRealStitchWidthStitchPenetrated = 2221,
 
         // The circular machine's rear jacquard repeat end and the fleecy round base starts that the jacquard
-        // transition design looks for (JacquardTransitionDesign), added at the end.
+        // transition design looks for (JacquardTransitionDesign).
         CircularNeedleRearJacquardRepeatEnd = 2222,
         FleecyRoundBaseStartLeft = 2223,
         FleecyRoundBaseHalfStartLeft = 2224,

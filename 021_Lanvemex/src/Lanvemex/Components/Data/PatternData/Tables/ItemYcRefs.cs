@@ -328,8 +328,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
             /// Value 10, the highest defined value.
             /// </summary>
             RRRR,  // V2 only
-            // The base positions the template manager gives the yarn carrier table's value rows
-            // (added at the end).
+            // The base positions the template manager gives the yarn carrier table's value rows.
             BCS,
             SP,
             MP,

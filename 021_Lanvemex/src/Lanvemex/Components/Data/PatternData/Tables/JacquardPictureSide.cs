@@ -12,7 +12,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Front = 0,
         Back = 1,
         FrontAndBack = 2,
-        // The front picture on the tool side (the jacquard transition design treats it as the front), added at the end.
+        // The front picture on the tool side (the jacquard transition design treats it as the front).
         FrontToolSide = 3,
     }
 }

@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // A mark showing its own text, or its shape's figure rule (the parametric templates' marks).
         StandardText = 20,
         FigureRule = 21,
-        // A grading point's one mark, as the DXF import makes each point it reads (added at the end).
+        // A grading point's one mark, as the DXF import makes each point it reads.
         One = 4,
 
         // Invariable content (the template 109's).

@@ -11,7 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Automatic = 0,
         MultiGaugeThick = 1,
         /// <summary>
-        /// Multigauge switched off on a colour parameter row (added at the end).
+        /// Multigauge switched off on a colour parameter row.
         /// </summary>
         No = 2,
     }

@@ -13,7 +13,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         StartDataInconsitent = 2,
         StitchDensitiyTransitionNotSupportedForLineFunction = 3,
         EndLineDeviation = 4,
-        // A line given correction sub lines where its stitch density changes (the single shape business's; added at the end).
+        // A line given correction sub lines where its stitch density changes (the single shape business's).
         Corrected = 5,
     }
 }

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SEMSDefault = 22,
         ControlyarnHand = 23,
         Comment = 24,
-        // Kinds that the colour selection controls name (added at the end; stored values unchanged).
+        // Kinds that the colour selection controls name.
         Default = 25,
         NotInitialized = 26,
         SystemColor = 27,
@@ -47,15 +47,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         Chameleon = 33,
         Foundation1 = 34,
         Foundation2 = 35,
-        // The sub-system colour rows of the colour parameter table (added at the end).
+        // The sub-system colour rows of the colour parameter table.
         SubSystemColor = 36,
-        // The colour kinds the colour parameter updater tells apart (added at the end).
+        // The colour kinds the colour parameter updater tells apart.
         Simulated = 37,
         SimulatedClipArt = 38,
         Transparent = 39,
         Loaded = 40,
         // A colour knitted as a pattern of other colours, whose keys the used-flag check of the
-        // grading data collects (added at the end).
+        // grading data collects.
         Patterned = 41
     }
 }

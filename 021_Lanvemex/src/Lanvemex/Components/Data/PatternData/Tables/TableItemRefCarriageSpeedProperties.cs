@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         SortIndex = 8,
         ItemType = 9,
         MsecIndex = 10,
-        // Raised by the carriage speed item when its type or index changes (added at the end).
+        // Raised by the carriage speed item when its type or index changes.
         IsDirectValue = 11,
     }
 }

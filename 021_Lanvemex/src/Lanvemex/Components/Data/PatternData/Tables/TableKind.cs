@@ -191,13 +191,13 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Table3DGrade,
     TableLegacyReport,
     Table3Ddraw,
-    // Tables a shape may create beside its own (ShapeData.CanCreateTable), added at the end.
+    // Tables a shape may create beside its own (ShapeData.CanCreateTable).
     MachineConfig,
     YarnTension,
     PreSetting,
     TranslationMemory,
     // The grading tables that the table set (TableData) creates for its presenter and reads
-    // back from a file's table elements, added at the end.
+    // back from a file's table elements.
     KnittingInstructions,
     Cam,
     CutAndSew,
@@ -266,7 +266,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Program,
     Operands,
     // The shape lines a shape's offset or grading creates beside the drawn ones (the control
-    // dimensioning reads their transformed lengths), added at the end.
+    // dimensioning reads their transformed lengths).
     TransformedLine,
     // The edit table, which a knitting element state always takes from the element itself (StateData.FindTableData).
     Edit,
@@ -276,7 +276,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Structure,
     NeedleSystem,
     // The reference tables a pattern document (PatternDocument.CanCreateTable) creates beside the
-    // tree's kinds, added at the end.
+    // other kinds.
     RefServo,
     RefBoostTable,
     RefYarnSettingsTable,
@@ -287,7 +287,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     RefCarriageSelection,
     RefSourceTest,
     // The base tables of knitting elements, pattern elements and shapes, which the delocalizer
-    // never copies as table entries (added at the end; no table of the tree is of these kinds).
+    // never copies as table entries (no table is of these kinds).
     KnittingElementsBase,
     PatternElementsBase,
     ShapesBase
