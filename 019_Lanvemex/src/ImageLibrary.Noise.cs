@@ -1,8 +1,7 @@
 namespace Lanvemex
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
 
     public static partial class ImageLibrary
     {

@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Data
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("53A788A5-3E60-4CE9-9850-76C7D5CE869D")]

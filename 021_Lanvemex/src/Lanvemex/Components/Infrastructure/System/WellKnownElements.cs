@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Infrastructure.System
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using global::System.Runtime.InteropServices;
 
     [Guid("F44F8271-D6FD-4D39-BC8E-0F714D23EAEB")]

@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Services.Interfaces
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("BBB63651-6E39-41A2-8470-B06AC24EA47E")]

@@ -1,8 +1,7 @@
 namespace Lanvemex.KnittingTechnology.Suppliers.Interfaces
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("9E1FA0F1-A66D-4A1E-880E-FB2F4A8429A2")]

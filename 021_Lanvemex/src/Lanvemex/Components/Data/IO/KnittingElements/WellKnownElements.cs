@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Data.IO.KnittingElements
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("EBE03BF5-335A-4C80-8596-443BA9D457FF")]

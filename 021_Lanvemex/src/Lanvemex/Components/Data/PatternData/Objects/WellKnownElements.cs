@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.Objects
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("AD0D314E-E298-439C-A9C6-B59CE034BDB5")]

@@ -1,8 +1,7 @@
 namespace Lanvemex.Components.Data.PatternData.Structure
 {
-    // Declares the types that the well-known table of DependencyInjectionFactory names and the tree
-    // doesn't hold: they belong to the larger program. Only what the table uses is written, so that
-    // the table builds.
+    // Stand-in declarations of the types that the well-known table of DependencyInjectionFactory names
+    // and that belong to the larger program: only what the table uses.
     using System.Runtime.InteropServices;
 
     [Guid("053E6F4B-D591-434C-92B0-AA4AD0211B4D")]
