@@ -93,7 +93,7 @@ namespace A
         }
 
         /// <summary>
-        /// The line's mirrored twin on the other half (the tree's lines keep theirs); the line
+        /// The line's mirrored twin on the other half (the lines keep theirs); the line
         /// itself where it has none.
         /// </summary>
         private ITableItemShapeLineViewModel CreateMirroredClone(ITableItemShapeLineViewModel shapeLine)

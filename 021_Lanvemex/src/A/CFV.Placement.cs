@@ -6,11 +6,10 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members of the single shape business that its line placement of another build (CFV.LinePlacement.cs)
-    /// calls: the line keys of an element turned round, the placement of an inserted line, and the
-    /// kinds of an outline key. The tree's sow edge is its seam (a seam line lies beyond it, a line
-    /// with a fabric edge type is on it, as CFV.LinePlacement.cs's mark pass reads it); the tree holds no
-    /// hatched area.
+    /// Members of the single shape business that its line placement (CFV.LinePlacement.cs) calls: the line
+    /// keys of an element turned round, the placement of an inserted line, and the kinds of an
+    /// outline key. The sow edge is the seam (a seam line lies beyond it, a line with a fabric
+    /// edge type is on it, as CFV.LinePlacement.cs's mark pass reads it); there is no hatched area.
     /// </summary>
     internal sealed partial class CFV
     {

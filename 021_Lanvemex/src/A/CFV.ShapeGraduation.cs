@@ -7,8 +7,8 @@ using Lanvemex.Infrastructure.Graphics;
 namespace A
 {
     /// <summary>
-    /// Members that the shape graduation piece (BasicShapeGraduationModuleLogic.cs) calls in the
-    /// form of another build and the tree holds nowhere: the line crossing check's line entries and
+    /// Members that the shape graduation piece (BasicShapeGraduationModuleLogic.cs) calls in this
+    /// form: the line crossing check's line entries and
     /// line extents, and a grading point's element type in the shape worked on.
     /// </summary>
     internal sealed partial class CFV

@@ -9,8 +9,8 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
     /// <summary>
-    /// Members that the size line correction piece (SizeLineCorrectionBusiness.cs) calls in the
-    /// form of another build and the tree holds nowhere: the position pass (true) works on X, the
+    /// Members that the size line correction piece (SizeLineCorrectionBusiness.cs) calls in this
+    /// form: the position pass (true) works on X, the
     /// size pass (false) on Y, as its axis dependency correction does.
     /// </summary>
     internal sealed partial class CFV

@@ -33,7 +33,7 @@ namespace A
         /// shape's), of each part's rows, its width in needles that of the density where it starts,
         /// each rounded as CFV.ShapeUpdate.cs rounds a sub line's width. A line whose function the user defined
         /// keeps its stitches unless its behaviour changed (d). The other two flags (b, e: the
-        /// position adjustment) select nothing that the tree shows; they are not read.
+        /// position adjustment) select nothing; they are not read.
         /// </summary>
         private void J(IList<TRV> a, bool b, ITableItemShapeLineViewModel c, bool d, bool e)
         {

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A line whose widening the element catalog doesn't hold as a widening of the expected kind: the line's
-	/// key and the widening. The text is this tree's own.
+	/// key and the widening.
 	/// </summary>
 	internal sealed class CMJ : EvidenceMessage
 	{

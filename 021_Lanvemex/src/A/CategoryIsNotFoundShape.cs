@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A message of the shape rasterizer's action shape piece (EVV's Unfold): no section has the
-	/// shape key. The text is this tree's own.
+	/// shape key.
 	/// </summary>
 	internal sealed class CategoryIsNotFoundShape : EvidenceMessage
 	{

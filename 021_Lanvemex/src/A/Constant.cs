@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// The shape rasterizer's limits and corrections of an element's cut edge offset (EVV.CutEdgeAndFill). The
-	/// values are this tree's own plain ones: the half centre line at the right half's usual origin,
+	/// values are plain ones: the half centre line at the right half's usual origin,
 	/// corrections of one stitch, limits that a line's distance or width in stitches rarely reaches.
 	/// </summary>
 	internal static class Constant

@@ -194,8 +194,8 @@ namespace A
             }
         }
         /// <summary>
-        /// The empty flag under the name the control data kinds of another build give it (the Yci,
-        /// Yc combine and transfer surrounding kinds of Vision/Data): set by their constructor,
+        /// The empty flag under the name the control data kinds of Vision/Data give it (the Yci,
+        /// Yc combine and transfer surrounding kinds): set by their constructor,
         /// compared by their equality, skipping their values on save and load.
         /// </summary>
         protected bool ReadOnly
@@ -212,8 +212,8 @@ namespace A
         }
 
         /// <summary>
-        /// A value was set: the control data is no longer empty, as a setter of this build's kinds
-        /// marks it.
+        /// A value was set: the control data is no longer empty, as a setter of the control data
+        /// kinds marks it.
         /// </summary>
         protected void NotifyModify()
         {
@@ -239,8 +239,7 @@ namespace A
         }
 
         /// <summary>
-        /// The stem of the key bag's key attributes, each followed by its number from 1 (this tree's
-        /// own name; no file shows the stored one).
+        /// The stem of the key bag's key attributes, each followed by its number from 1.
         /// </summary>
         public const string KeyVarStem = "Key";
 
@@ -260,7 +259,7 @@ namespace A
 
         /// <summary>
         /// The string pool id of the version attribute's name, under which those kinds report a
-        /// node without a version (<see cref="ObscuredString.Get"/>). No file holds its value.
+        /// node without a version (<see cref="ObscuredString.Get"/>).
         /// </summary>
         protected static readonly int outStringID_version;
 

@@ -7,9 +7,9 @@ namespace A
 {
 	/// <summary>
 	/// The control data of the kinds that ControlDataTypeFactory creates (XGD ... KBD). Their one caller
-	/// creates each fresh, of its kind, for Load to fill in (TableItemRefKnittingRange, TableItemRefRangeAttribute); no file shows a value of theirs, so
-	/// each keeps what ControlDataBase keeps: its empty flag, saved as the template attributes under the
-	/// schema's version of its kind (none in this tree's schema: not saved) and loaded back; two are equal when
+	/// creates each fresh, of its kind, for Load to fill in (TableItemRefKnittingRange, TableItemRefRangeAttribute); each keeps what
+	/// ControlDataBase keeps: its empty flag, saved as the template attributes under the
+	/// schema's version of its kind (none in the schema: not saved) and loaded back; two are equal when
 	/// of one kind with the same flag.
 	/// </summary>
 	internal abstract class KindOnlyControlData : ControlDataBase

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A row that no narrowing step of the shape reaches (EVV.Steppings's fallback reports each remaining row, its
-	/// number, XEZ). The text is this tree's own.
+	/// number, XEZ).
 	/// </summary>
 	internal sealed class DMJ : EvidenceMessage
 	{

@@ -6,12 +6,12 @@ using Vision;
 namespace A
 {
 	/// <summary>
-	/// Helper of the search and replace worker (SearchAndReplace): its calls are those of Vision's Extensions, the
-	/// readable copy of the same helpers from another build (an index clamped into the hit matrix by
+	/// Helper of the search and replace worker (SearchAndReplace): its calls are those of Vision's Extensions
+	/// (an index clamped into the hit matrix by
 	/// row and by column, the set bits of a row, a drawing attribute's needle data kind, the control
 	/// data of a kind and value, the control data comparison, the row's blocked control data and its
 	/// reset, the blocked hits cleared beside a hit), and each hands on to it. Only the needle search
-	/// constraint, a plain holder of this build, is built here.
+	/// constraint, a plain holder, is built here.
 	/// </summary>
 	internal static class DPV
 	{

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A shape element of a kind the single shape's rasterizer (WDV.AddElement) doesn't take, which it
-	/// drops. The text is this tree's own.
+	/// drops.
 	/// </summary>
 	internal sealed class EQJ : EvidenceMessage
 	{

@@ -68,7 +68,7 @@ namespace A
 
 		internal bool IsReference => amt.ShapeElementType == ShapeElementType.Base;
 
-		/// <summary>EVV.CutEdgeAndFill's names (another build) of ShapeGroup's HasLeftSide and HasRightSide.</summary>
+		/// <summary>EVV.CutEdgeAndFill's names of ShapeGroup's HasLeftSide and HasRightSide.</summary>
 		private bool HasLeftLines => HasLeftSide;
 
 		private bool HasRightLines => HasRightSide;
@@ -113,8 +113,7 @@ namespace A
 		}
 
 		// The single shape rasterizer's (WDV's) calls of each element, declared by no piece: the
-		// pieces' steps, which nothing else calls, in the order their names and comments give (this
-		// tree's own order).
+		// pieces' steps, which nothing else calls, in the order their names and comments give.
 
 		/// <summary>The element's kind that WDV keeps (not mirrored, or the one mirror it takes): its mirror type.</summary>
 		internal ShapeMirrorType Kind => MirrorType;
@@ -178,8 +177,8 @@ namespace A
 		}
 
 		// EVV.CutEdgeAndFill's fills of the inner element kinds, declared by no piece: each fills its cells as
-		// the base fill does, between its left and right edges (this tree's plain reading; the
-		// fill options EVV.CutEdgeAndFill applies after each tell them apart).
+		// the base fill does, between its left and right edges (the fill options EVV.CutEdgeAndFill applies
+		// after each tell them apart).
 		private void FillNeck()
 		{
 			FillBase();

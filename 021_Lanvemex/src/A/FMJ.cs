@@ -6,7 +6,7 @@ namespace A
 	/// <summary>
 	/// A range attribute whose knitting element has a row count other than the one the range
 	/// attribute piece of the shape rasterizer writes (or no row): the range key and the element's
-	/// key. The text is this tree's own.
+	/// key.
 	/// </summary>
 	internal sealed class FMJ : EvidenceMessage
 	{

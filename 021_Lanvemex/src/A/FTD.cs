@@ -10,8 +10,8 @@ namespace A
     /// <summary>
     /// One row of the measurement table's XML import (<see cref="TableRefMeasurement.ReadXML"/>): a measurement, a
     /// formula (a row with formula text) or a dimensioning (a row with a dimensioning type), with its
-    /// size correction and concrete dimension. The tree shows the row's attribute names only
-    /// (<see cref="TableRefMeasurement.JZD"/>), not which field each holds; the form read here is this tree's own:
+    /// size correction and concrete dimension. The row's attribute names are those of
+    /// <see cref="TableRefMeasurement.JZD"/>; each field is read under
     /// the names that the dilatation row (<see cref="Lanvemex.Components.Infrastructure.TD.FTD"/>,
     /// the same names) reads for values of the same types, free names for the rest.
     /// </summary>

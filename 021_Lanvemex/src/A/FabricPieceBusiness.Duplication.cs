@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Business;
 
 internal sealed partial class FabricPieceBusiness(FNV patternBusiness) : IFabricPieceBusiness
 {
-  // The pieces of the other builds name the owner arx, _application and businessManager.
+  // The owner under the names arx, _application and businessManager that the pieces call.
   private FNV arx => patternBusiness;
   private FNV _application => patternBusiness;
   private FNV businessManager => patternBusiness;

@@ -40,8 +40,8 @@ namespace Lanvemex.Components.Business
             }
         }
 
-        // The single shapes an element lies in: in this build an element belongs to the one single
-        // shape that holds it.
+        // The single shapes an element lies in: an element belongs to the one single shape that
+        // holds it.
         private static IEnumerable<ISingleShapeViewModel> GetChildSingleShapes(IShapeElementViewModel shapeElementViewModel)
         {
             return new[] { shapeElementViewModel.SingleShapeViewModel };

@@ -10,8 +10,8 @@ using Lanvemex.Components.Data.PatternData;
 namespace A
 {
 	/// <summary>
-	/// The storage helpers that the shape line item's Save (A/UYD.Storage.cs) calls in the form of another
-	/// build and that no type holds: each hands on to the framework or tree member of the same meaning.
+	/// The storage helpers that the shape line item's Save (A/UYD.Storage.cs) calls in this form: each
+	/// hands on to the framework's or the suite's member of the same meaning.
 	/// </summary>
 	internal static class GYDStorageExtensions
 	{

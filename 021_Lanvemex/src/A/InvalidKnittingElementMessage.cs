@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// A knitting element that the shape rasterizer (ShapeGroup's ResolveKnittingElements) can't place
 	/// in a shape's cells (not regionized, or without data for the cell's half): the line's key and the
-	/// element. The text is this tree's own.
+	/// element.
 	/// </summary>
 	internal sealed class InvalidKnittingElementMessage : EvidenceMessage
 	{

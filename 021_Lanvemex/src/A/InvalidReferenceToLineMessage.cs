@@ -5,8 +5,7 @@ using Lanvemex.Vision.Exceptions;
 namespace A
 {
 	/// <summary>
-	/// A message of the shape rasterizer's RasterizeShape about a line's fade-out. The text is this
-	/// tree's own.
+	/// A message of the shape rasterizer's RasterizeShape about a line's fade-out.
 	/// </summary>
 	internal sealed class InvalidReferenceToLineMessage : EvidenceMessage
 	{

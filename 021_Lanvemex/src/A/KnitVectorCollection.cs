@@ -72,7 +72,7 @@ namespace A
 
       /// <summary>
       /// The stock file of the knit vector set, which the constructors read and Save writes by
-      /// default: a file beside the program (the tree names none, so its name is the tree's own).
+      /// default: a file beside the program.
       /// </summary>
       private static string StockFile
       {

@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A fill element that the catalog holds neither as a knitting element nor as a needle action: the
-	/// shape element's direction (EVV's TableDirection). The text is this tree's own.
+	/// shape element's direction (EVV's TableDirection).
 	/// </summary>
 	internal sealed class LMJ : EvidenceMessage
 	{

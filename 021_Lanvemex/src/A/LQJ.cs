@@ -5,8 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A shape mark the single shape's rasterizer (WDV.PlaceMarks) doesn't place, as its offset from
-	/// the anchor line is zero: two keys and the offset's column and row. The text is this tree's
-	/// own.
+	/// the anchor line is zero: two keys and the offset's column and row.
 	/// </summary>
 	internal sealed class LQJ : EvidenceMessage
 	{

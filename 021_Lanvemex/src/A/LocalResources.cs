@@ -1,8 +1,7 @@
 namespace A
 {
     /// <summary>
-    /// The messages the single shape business's range colours read (their resource is absent; the
-    /// text is this tree's own).
+    /// The messages the single shape business's range colours read (their resource is absent).
     /// </summary>
     internal static class LocalResources
     {

@@ -3,7 +3,7 @@ namespace A
 	/// <summary>
 	/// The undo ids of the state data's records: the id that the record of a row fill's appended
 	/// row (StateDataBase.RowFilling filRowData) carries after its operation tag, where the state's AddRow names its
-	/// record "Edited" (the text is this tree's own).
+	/// record "Edited".
 	/// </summary>
 	internal static class Ly
 	{

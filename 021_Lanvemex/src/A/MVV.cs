@@ -9,7 +9,7 @@ namespace A
 	/// <summary>
 	/// The lines of one side of a rasterized shape element (<c>EVV.amu</c> the left, <c>EVV.amv</c>
 	/// the right), in their order from the side's origin. As the EVV pieces call it:
-	/// <c>Items</c> (and <c>J</c>, the other build's name, which EVV.ClosuresAndIterators walks) the lines, <c>Add</c> a
+	/// <c>Items</c> (and its other name <c>J</c>, which EVV.ClosuresAndIterators walks) the lines, <c>Add</c> a
 	/// line appended (EVV.CutEdgeAndFill's CloseLines closing line), <c>Find</c> the line of a key (EVV.CutEdgeAndFill's
 	/// FindLine, the left side asked first), <c>StartItem</c> the side's first line, <c>Origin</c>
 	/// where the side starts, <c>Update</c> the lines laid end to end again from the origin (EVV.CutEdgeAndFill's

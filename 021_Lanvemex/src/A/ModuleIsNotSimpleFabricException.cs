@@ -8,7 +8,7 @@ namespace A
 {
 	/// <summary>
 	/// A message of the shape rasterizer's action shape piece (EVV's Unfold): a section's knitting
-	/// element is not a fabric, so no module is cut from it. The text is this tree's own.
+	/// element is not a fabric, so no module is cut from it.
 	/// </summary>
 	internal sealed class ModuleIsNotSimpleFabricException : EvidenceMessage
 	{

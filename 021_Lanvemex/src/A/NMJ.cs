@@ -5,7 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A row of the state that the rasterized shape doesn't reach (EVV.cs reports each row it gathered, its
-	/// number, XEZ). The text is this tree's own.
+	/// number, XEZ).
 	/// </summary>
 	internal sealed class NMJ : EvidenceMessage
 	{

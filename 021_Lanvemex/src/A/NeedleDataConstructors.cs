@@ -3,8 +3,8 @@ using Lanvemex.Components.Data.PatternData.State;
 
 namespace A
 {
-	// The constructors of the partial rows whose other piece the tree doesn't hold, as their
-	// siblings write them: the values become the row's buffer, the empty value its empty value;
+	// The constructors of the partial rows, as their siblings write them: the values become the
+	// row's buffer, the empty value its empty value;
 	// the length form (the state's default needle data) fills the row with the value.
 
 	internal sealed partial class NeedleDataKeOffsetXSparseArray

@@ -20,10 +20,10 @@ namespace A
         public BooleanSwitch TraceSwitch { get; } = new BooleanSwitch("KnitCadEngangTrace", string.Empty);
 
         public RasterizeSingleShape CurrentRasterizeSingleShape { get; set; }
-        // The other build's name of the single shape's rasterizer (EVV.CutEdgeAndFill reads its elements through it).
+        // Another name of the single shape's rasterizer (EVV.CutEdgeAndFill reads its elements through it).
         public RasterizeSingleShape Parent => CurrentRasterizeSingleShape;
         public ISingleShape CurrentSingleShape { get; set; }
-        // The other build's name of the single shape (EVV.CutEdgeAndFill reads it).
+        // Another name of the single shape (EVV.CutEdgeAndFill reads it).
         public ISingleShape SingleShape => CurrentSingleShape;
         public DiAndRiCounterTable CurrentKeAndNaTable { get; set; }
         public IPatternElementData CurrentTargetPatternElement { get; set; }
@@ -43,7 +43,7 @@ namespace A
 
         public int TargetWidth { get; set; }
         public int TargetHeight { get; set; }
-        // The other build's names of the target size (EVV.CutEdgeAndFill reads them).
+        // Other names of the target size (EVV.CutEdgeAndFill reads them).
         public int Width => TargetWidth;
         public int Height => TargetHeight;
 

@@ -6,7 +6,6 @@ namespace A
 {
 	/// <summary>
 	/// A range attribute whose knitting element gives no data: the attribute's key and the element's id.
-	/// The text is this tree's own.
 	/// </summary>
 	internal sealed class PMJ : EvidenceMessage
 	{

@@ -3,7 +3,7 @@ namespace A
     /// <summary>
     /// The versions of the pattern data format that the default shape line values
     /// (DefaultShapeLineValuesTable) write and read, named by their dates and releases. Their
-    /// numbers are this tree's own, in the order of the names (None for a schema that doesn't
+    /// numbers follow the order of the names (None for a schema that doesn't
     /// store the part); the schema's DefaultShapeLineValues entry holds the one that is written.
     /// </summary>
     internal enum PatternDataSchema

@@ -2,7 +2,7 @@ namespace A
 {
 	/// <summary>
 	/// The versions of the pattern data that ControlDataSintralRowNo tells apart: with the first it
-	/// writes nothing, the second it writes and reads back. The numbers are this tree's own: a schema
+	/// writes nothing, the second it writes and reads back. The numbers: a schema
 	/// without the SintralRowNo entry gives 0, the schema shipped with the library names 15
 	/// (Schema.3.1.xml).
 	/// </summary>

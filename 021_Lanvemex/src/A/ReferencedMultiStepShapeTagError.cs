@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A multi-step narrowing line whose step shape is unset or is no multi-step one:
-	/// the line's key and the step shape's reference. The text is this tree's own.
+	/// the line's key and the step shape's reference.
 	/// </summary>
 	internal sealed class ReferencedMultiStepShapeTagError : EvidenceMessage
 	{

@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A narrowing line whose step shape the element catalog doesn't hold: the line's
-	/// key and the step shape's reference. The text is this tree's own.
+	/// key and the step shape's reference.
 	/// </summary>
 	internal sealed class ReferencedStepShapeRefError : EvidenceMessage
 	{

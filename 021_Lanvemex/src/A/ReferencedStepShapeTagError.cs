@@ -6,7 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A narrowing line whose step shape is unset or is neither an overlap nor a step:
-	/// the line's key and the step shape's reference. The text is this tree's own.
+	/// the line's key and the step shape's reference.
 	/// </summary>
 	internal sealed class ReferencedStepShapeTagError : EvidenceMessage
 	{

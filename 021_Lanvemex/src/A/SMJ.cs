@@ -7,7 +7,7 @@ namespace A
 	/// <summary>
 	/// An anchor of a shape element that the rasterizer can't resolve (EVV.CutEdgeAndFill's cut edge offset: an
 	/// automatic end line of a side the element hasn't, or an id it doesn't know), with the way the
-	/// element is rasterized. The text is this tree's own.
+	/// element is rasterized.
 	/// </summary>
 	internal sealed class SMJ : EvidenceMessage
 	{

@@ -8,9 +8,9 @@ namespace A
 
     /// <summary>
     /// The parameter table items' base under the name its items call it by (TableItemRefRackingCorrection, TableItemRefStitchLengthSecond,
-    /// TableItemRefStitchLength and TableItemRefTakeDownAuxiliary derive from it): the readable
+    /// TableItemRefStitchLength and TableItemRefTakeDownAuxiliary derive from it):
     /// TableDataItemRefBase, whose values it announces through <see cref="KC"/> under their
-    /// <see cref="DAD"/> name, with the members of this build that the readable base doesn't hold.
+    /// <see cref="DAD"/> name, with the members that that base doesn't hold.
     /// </summary>
     internal abstract class SVD : Lanvemex.Vision.Pattern.Tables.TableDataItemRefBase
     {
@@ -54,7 +54,7 @@ namespace A
             base.SetTable(table);
         }
 
-        /// <summary>The table sets itself as owner through SetTable: MC is this build's name of it.</summary>
+        /// <summary>The table sets itself as owner through SetTable: MC is another name of it.</summary>
         internal override void SetTable(TableRefCollectionBase table)
         {
             MC(table);

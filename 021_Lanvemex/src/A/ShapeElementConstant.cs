@@ -2,8 +2,8 @@ namespace A
 {
 	/// <summary>
 	/// The markers EVV.CutEdgeAndFill's base fill writes into the centre and offset positions of a cell outside the
-	/// shape: an edge cell (Outside) apart from an empty one (Empty). The values are this tree's own,
-	/// negative so that they never meet a gore's centre line distance.
+	/// shape: an edge cell (Outside) apart from an empty one (Empty). The values are negative so
+	/// that they never meet a gore's centre line distance.
 	/// </summary>
 	internal static class ShapeElementConstant
 	{

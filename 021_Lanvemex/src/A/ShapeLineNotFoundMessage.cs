@@ -5,8 +5,7 @@ namespace A
 {
 	/// <summary>
 	/// A line that the shape rasterizer (ShapeGroup's ResolveKnittingElements) finds neither among the
-	/// element's lines nor as a main line in the table: the line's key and the element's key. The text
-	/// is this tree's own.
+	/// element's lines nor as a main line in the table: the line's key and the element's key.
 	/// </summary>
 	internal sealed class ShapeLineNotFoundMessage : EvidenceMessage
 	{

@@ -1,8 +1,8 @@
 namespace A
 {
 	/// <summary>
-	/// The standard lengths that the single shape business's mark and line placement (CFV.LinePlacement.cs, another
-	/// build's) measures with: in the tree's unit of length, the cm: one unit, a quarter of it, and one
+	/// The standard lengths that the single shape business's mark and line placement (CFV.LinePlacement.cs)
+	/// measures with: in the unit of length, the cm: one unit, a quarter of it, and one
 	/// metre (its scale without a stitch density is one unit per metre).
 	/// </summary>
 	internal static class StandardLength

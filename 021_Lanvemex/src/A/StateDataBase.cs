@@ -44,7 +44,7 @@ namespace A
         }
         /// <summary>
         /// The file, in a working folder, that SaveTemporary writes the calculated state to and
-        /// LoadTemporary reads back (a name of this tree's own).
+        /// LoadTemporary reads back.
         /// </summary>
         private const string CalculatedDataFilename = "CalculatedState.xml";
         /// <summary>

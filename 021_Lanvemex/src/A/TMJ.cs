@@ -6,7 +6,6 @@ namespace A
 {
 	/// <summary>
 	/// A line whose widening gives no data for the form and the line: the line's key and the widening.
-	/// The text is this tree's own.
 	/// </summary>
 	internal sealed class TMJ : EvidenceMessage
 	{

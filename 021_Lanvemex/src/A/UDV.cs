@@ -9,7 +9,7 @@ namespace A
 	/// The outline rasterizer of the shape rasterizer (EVV.WideningAndFillOptions's actb: <c>new UDV(ams)</c>). It takes
 	/// the element's side, bounds, origin and direction and gives them back as it leaves them, takes
 	/// a step kind (FIZ) and the element's side lines, traces a message, and gives the element's cell
-	/// grid (<see cref="GVV"/>) with its first and last row. Its outline is this tree's own plain
+	/// grid (<see cref="GVV"/>) with its first and last row. Its outline is a plain
 	/// one: each line from its start to its end point, a cell a row, marked with the line's key as
 	/// the left or right edge by its half (a flat line as the top edge), the bounds widened to the
 	/// cells marked. The inside of the cells is left to the element's fill (EVV.CutEdgeAndFill's Fill).

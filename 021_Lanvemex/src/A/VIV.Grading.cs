@@ -6,9 +6,9 @@ using Lanvemex.Components.ViewModelFactory;
 namespace A
 {
 	/// <summary>
-	/// The grading check's (<see cref="VIV.CheckGradingShapeData"/>) reads of another build's view
-	/// models, over this build's: the pattern element a shape element is filled with or a shape
-	/// mark places, and a patterned colour's pattern.
+	/// The grading check's (<see cref="VIV.CheckGradingShapeData"/>) reads of the view models: the
+	/// pattern element a shape element is filled with or a shape mark places, and a patterned
+	/// colour's pattern.
 	/// </summary>
 	internal static class VIVGradingExtensions
 	{
@@ -28,7 +28,7 @@ namespace A
 		}
 
 		/// <summary>
-		/// The pattern a patterned colour is knitted as: this build's colours hold none.
+		/// The pattern a patterned colour is knitted as: the colours hold none.
 		/// </summary>
 		public static IColorPatternData GetPatternData(this IColorItemViewModel color)
 		{

@@ -6,8 +6,7 @@ namespace A
 {
 	/// <summary>
 	/// A narrowing line whose step shape gives no knitting element data for the form and
-	/// the line: the line's key and the step shape's reference. The text is this tree's
-	/// own.
+	/// the line: the line's key and the step shape's reference.
 	/// </summary>
 	internal sealed class WrongKnittingElementDataError : EvidenceMessage
 	{

@@ -3,7 +3,7 @@ using System;
 namespace A
 {
 	/// <summary>
-	/// The obfuscator's marker on the shape line table item UYD ([ZAD]); nothing in the tree reads it.
+	/// The obfuscator's marker on the shape line table item UYD ([ZAD]); nothing reads it.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Class)]
 	internal sealed class ZADAttribute : Attribute

@@ -6,8 +6,7 @@ namespace A
 	/// <summary>
 	/// A line the shape rasterizer (EVV) can't find among the element's lines or in the line table: the
 	/// line's key and the element's direction (EVV's TableDirection, as the narrowing trace names it;
-	/// the obfuscated pieces pass the getter get_WH() of that return type). The text is this tree's
-	/// own.
+	/// the obfuscated pieces pass the getter get_WH() of that return type).
 	/// </summary>
 	internal sealed class ZMJ : EvidenceMessage
 	{
