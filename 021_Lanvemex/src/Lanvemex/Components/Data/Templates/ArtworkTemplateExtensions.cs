@@ -13,8 +13,8 @@ namespace Lanvemex.Components.Data.Templates
     /// its id and its vector a dependency on the point its target names; a shape's calculation type
     /// is its user value (what <see cref="GetUserValue"/> reads back), an element's aspects and
     /// jacks its ordered key list (<see cref="TableDataTemplateExtensions.GetShapeElementInternalData"/>),
-    /// a line's curve type, location, main line type and colour its main line's; the settings the
-    /// tree holds nowhere go to the property bag.
+    /// a line's curve type, location, main line type and colour its main line's; the settings no
+    /// member holds go to the property bag.
     /// </summary>
     internal static class ArtworkTemplateExtensions
     {
@@ -153,8 +153,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The ids of the template 32's size models (the tree gives them no numbers: 1 to 6 in their
-    /// order of use).
+    /// The ids of the template 32's size models (1 to 6 in their order of use).
     /// </summary>
     internal static class ModelTypes
     {
@@ -170,8 +169,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The ids of the template 32's garment aspects (the tree gives them no numbers: 1 to 9
-    /// in their order of use).
+    /// The ids of the template 32's garment aspects (1 to 9 in their order of use).
     /// </summary>
     internal static class GarmentAspectIds
     {

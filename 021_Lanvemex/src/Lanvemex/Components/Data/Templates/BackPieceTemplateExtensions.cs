@@ -67,7 +67,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The values of the template 5: this tree's own. The shape version is the template's own Guid
+    /// The values of the template 5. The shape version is the template's own Guid
     /// (it is parsed as one); a value cast to an enum is its member of the same meaning; a name
     /// that carries a number is that number; the reference point keys are distinct keys in their
     /// order; the axis flags use both axes; the texts are their own names.

@@ -144,8 +144,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The entity kinds the template 51 binds its sizes and entries to (the tree gives no value:
-    /// its name).
+    /// The entity kinds the template 51 binds its sizes and entries to (its name).
     /// </summary>
     internal static class EntityKindIdsV50
     {

@@ -19,7 +19,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The shape ids the templates are written for. The tree gives D02 no value: it is the empty id,
+    /// The shape ids the templates are written for. D02 is the empty id,
     /// which a new shape carries until the template manager sets its id after the templates.
     /// </summary>
     internal static class ShapeIds

@@ -35,7 +35,7 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The steps the basic-data template 91 shares: the dimension lines and grading points of
-    /// its extra data, whose contents the tree shows nowhere, so they add nothing; a text by
+    /// its extra data, which add nothing; a text by
     /// its number is read from the string pool.
     /// </summary>
     internal static class Extra
@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The sides the basic-data template 91 places its lines on: the tree's left and right halves.
+    /// The sides the basic-data template 91 places its lines on: the left and right halves.
     /// </summary>
     internal static class ShapeLocation
     {
@@ -100,8 +100,7 @@ namespace Lanvemex.Components.Data.Templates
     public sealed partial class TelrozoTemplateSetter91basicData
     {
         /// <summary>
-        /// The default grading standard information the template sets first; the tree shows its
-        /// contents nowhere, so it sets nothing.
+        /// The default grading standard information the template sets first; it sets nothing.
         /// </summary>
         private static void DoSetDefaultGradingstandardInformation(IShapeData shapeData)
         {

@@ -76,8 +76,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The keys under which a template (setter 22) keeps its shape's custom meta data; declared
-    /// nowhere: each key is its own name.
+    /// The keys under which a template (setter 22) keeps its shape's custom meta data: each key is
+    /// its own name.
     /// </summary>
     internal static class StandardMetaDataIdentifier
     {

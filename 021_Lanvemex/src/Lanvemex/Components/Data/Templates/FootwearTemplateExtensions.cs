@@ -7,7 +7,7 @@ namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
     /// The forms in which the footwear template 35 builds its size, shapes and lines, handed on to the
-    /// tree's members; the values the tree holds nowhere go to the property bag, kept as set.
+    /// members of the same meaning; the values no member holds go to the property bag, kept as set.
     /// </summary>
     internal static class FootwearTemplateExtensions
     {
@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The keys of the footwear shapes (the template 35's, the tree gives them no numbers: 1 and 2
+    /// The keys of the footwear shapes (the template 35's: 1 and 2
     /// in their order).
     /// </summary>
     internal static class ShapeKeys
@@ -162,7 +162,7 @@ namespace Lanvemex.Components.Data.Templates
         public const int FOOT = 1;
         public const int BACK = 2;
 
-        // The template 32's element keys (the tree gives them no numbers: those after the above in
+        // The template 32's element keys (those after the above in
         // their order; each A key the number it carries; a jack is found by its key modulo the
         // range, beyond which every key named here lies).
         public const int BL = 3;

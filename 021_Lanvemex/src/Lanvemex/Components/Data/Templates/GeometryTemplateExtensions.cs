@@ -183,8 +183,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The direction of a grading point's dependency (the basic-data template 113's; declared
-    /// nowhere, its members).
+    /// The direction of a grading point's dependency (the basic-data template 113's members).
     /// </summary>
     internal enum DependencyType
     {
@@ -194,7 +193,7 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// A key named by a text (the basic-data template 113's): the text and its variant kept; the
-    /// tree gives a name no id, so its id is 0. A global key's text is read from the string pool.
+    /// name has no id, so its id is 0. A global key's text is read from the string pool.
     /// </summary>
     internal sealed class NameKey
     {

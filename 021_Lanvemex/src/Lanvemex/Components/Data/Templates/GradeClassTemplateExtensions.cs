@@ -11,7 +11,7 @@ namespace Lanvemex.Components.Data.Templates
     /// sizes, a shape created on a size is a single shape of that size, whose header key is the key
     /// of its first shape line (the line the template gives the key it looks for); an element's
     /// added and inserted geometry (mirror anchor) keys are its ordered key list. The shift, the
-    /// anchor and the lines' note points, which the tree holds nowhere, are kept in the property bag
+    /// anchor and the lines' note points, which no member holds, are kept in the property bag
     /// (<see cref="TemplatePropertyBag"/>).
     /// </summary>
     internal static class GradeClassTemplateExtensions

@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data.Templates
     /// <c>IsBase</c>, an element's constraints its key list (one given with another replacing it);
     /// a line's origin and associated line its curve type and location, a mark's origin, graphical
     /// element and mark type its side, mark type and line position; the message references, tags,
-    /// display values and the other values the tree holds nowhere go to the property bag (the
+    /// display values and the other values no member holds go to the property bag (the
     /// variations added to a list).
     /// </summary>
     internal static class MessageRefTemplateExtensions

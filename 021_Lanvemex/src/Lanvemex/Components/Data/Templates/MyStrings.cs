@@ -2,8 +2,8 @@ namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
     /// The text resources that templates 20 and 21 read their article data from (the table key, the
-    /// size list's Guid, flags, names and the concrete dimensions' values and codes). The tree holds
-    /// their values nowhere, so each entry is empty and a template stops at its first conversion.
+    /// size list's Guid, flags, names and the concrete dimensions' values and codes). Each entry is
+    /// empty, so a template stops at its first conversion.
     /// </summary>
     internal static class MyStrings
     {

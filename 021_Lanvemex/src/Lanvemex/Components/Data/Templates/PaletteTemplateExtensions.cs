@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Data.Templates
     /// a fabric piece's protection rows; a size's child is a single shape of it, a shape's union keys
     /// its element's ordered key list. A name (<c>SetNameA</c>) is an item's description, a line's
     /// name or a mark's name, a formula id the formula's identifier, a key in the shape an item's
-    /// key; the settings the tree holds nowhere go to the property bag under their own names.
+    /// key; the settings no member holds go to the property bag under their own names.
     /// </summary>
     internal static class PaletteTemplateExtensions
     {
@@ -281,15 +281,14 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The unit kind of a dimensioning layer's text, which the template (setter 110) gives by
-    /// number; the tree names none of its values.
+    /// number.
     /// </summary>
     public enum DimensioningUnitKind
     {
     }
 
     /// <summary>
-    /// The input kind of a shape line, which the template (setter 110) gives by number; the tree
-    /// names none of its values.
+    /// The input kind of a shape line, which the template (setter 110) gives by number.
     /// </summary>
     public enum LineInputType
     {

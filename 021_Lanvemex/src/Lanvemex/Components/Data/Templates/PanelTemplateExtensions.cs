@@ -63,8 +63,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The measurement panel keys of the template 50 (the tree gives them no numbers: 1 to 12
-    /// in their order of use).
+    /// The measurement panel keys of the template 50 (1 to 12 in their order of use).
     /// </summary>
     internal static class MeaPartPanel
     {
@@ -83,8 +82,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The measurement texts of the template 50 (a resource class; the tree holds no texts for it:
-    /// each entry is its own name).
+    /// The measurement texts of the template 50 (a resource class: each entry is its own name).
     /// </summary>
     internal static class ResourcesTelrozoMeasurements
     {
@@ -132,8 +130,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The auxiliary geometry values of the template 50 (a resource class, compared with keys; the
-    /// tree gives them no numbers: 1 to 21 in their order of use).
+    /// The auxiliary geometry values of the template 50 (a resource class, compared with keys: 1 to
+    /// 21 in their order of use).
     /// </summary>
     internal static class ResourcesTelrozoAuxGeoType
     {

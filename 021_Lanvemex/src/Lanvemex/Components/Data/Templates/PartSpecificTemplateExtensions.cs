@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data.Templates
     /// one it creates and adds; a parent shape is a single shape of the size, its shape element its
     /// outline, its part-specific lines and marks its tables, a shape's extension index its key, a
     /// size's generic size the size restriction it carries; an element's plots its key list; the
-    /// values the tree holds nowhere (categories, names, flags, the lines' control points and
+    /// values no member holds (categories, names, flags, the lines' control points and
     /// prefixes, the marks' layout) go to the property bag.
     /// </summary>
     internal static class PartSpecificTemplateExtensions

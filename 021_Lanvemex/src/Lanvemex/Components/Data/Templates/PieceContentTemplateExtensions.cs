@@ -214,7 +214,7 @@ namespace Lanvemex.Components.Data.Templates
         internal static void SetMarkLinePosition(this ITableItemRefShapeMark mark, ShapeMarkLinePos position) => mark.MarkLinePosition = position;
 
         /// <summary>
-        /// The meta data stored under the tag (the id is not part of the tree's key): undefined where
+        /// The meta data stored under the tag (the id is not part of the key): undefined where
         /// none is stored.
         /// </summary>
         internal static Common.ServiceResult ReadMetaData(this IShapeData shapeData, Guid id, string tag)

@@ -126,8 +126,8 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The keys under which a template (setter 111) keeps its shape's custom meta data; declared
-    /// nowhere: the properties' key is its own name.
+    /// The keys under which a template (setter 111) keeps its shape's custom meta data: the
+    /// properties' key is its own name.
     /// </summary>
     internal static class Globals
     {

@@ -15,7 +15,7 @@ namespace Lanvemex.Components.Data.Templates
     /// its position point; a shape position on a size is a single shape of that size; a text key
     /// given to an item is its identifier; the curve, location and main line type of a segment are
     /// its main line's. The ids, codes, ranges, values, stretches, angles, attachments and
-    /// connections the tree holds nowhere are kept in the property bag
+    /// connections no member holds are kept in the property bag
     /// (<see cref="TemplatePropertyBag"/>).
     /// </summary>
     internal static class ShapeInformationTemplateExtensions

@@ -72,7 +72,7 @@ namespace Lanvemex.Components.Data.Templates
     /// <summary>
     /// The tables through which the templates 120 to 125 reach their rows (the skirts and tubing
     /// measurements, the bodices formulas, the shape's dimensionings), on a shape data that refers
-    /// to them, and no shape data of the tree implements it, so those templates stop at their
+    /// to them, and no shape data implements it, so those templates stop at their
     /// cast.
     /// </summary>
     internal interface ITelrozoTableReferencer

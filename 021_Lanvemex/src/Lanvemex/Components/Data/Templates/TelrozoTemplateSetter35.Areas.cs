@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
     /// The input groups of the footwear template's areas, which its other piece names and no piece
-    /// holds (the tree gives them no numbers: 1 and 2 in their order).
+    /// holds (1 and 2 in their order).
     /// </summary>
     public sealed partial class TelrozoTemplateSetter35
     {

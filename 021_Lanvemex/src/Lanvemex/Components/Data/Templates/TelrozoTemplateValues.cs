@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The values of the templates that the tree holds nowhere (setter 118's size table id): this
-    /// tree's own, the template's own Guid, so the size it makes and finds is the template's.
+    /// The values of the templates that no member holds (setter 118's size table id): the
+    /// template's own Guid, so the size it makes and finds is the template's.
     /// </summary>
     public static class TelrozoTemplates
     {
@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.Templates
     }
 
     /// <summary>
-    /// The values that template 118 reads and the tree holds nowhere: this tree's own, each text
+    /// The values that template 118 reads and no member holds: each text
     /// its own name, each id the number its name carries (distinct, so the grading point pairs
     /// that name one another keep apart).
     /// </summary>

@@ -4,7 +4,7 @@ using Lanvemex.Components.Data.PatternData.Tables;
 namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
-    /// The forms in which the templates name keys and size entries, handed on to the tree's.
+    /// The forms in which the templates name keys and size entries, handed on to the members of the same meaning.
     /// </summary>
     internal static class TemplateItemExtensions
     {

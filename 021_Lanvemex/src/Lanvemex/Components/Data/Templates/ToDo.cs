@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
     /// The keys of the glass and glue measurements that the segment templates 8 to 11 refer to in
-    /// their formulas and dimensionings. The tree gives them no values: each is a key of its own,
+    /// their formulas and dimensionings: each is a key of its own,
     /// numbered in the order the names stand here.
     /// </summary>
     internal static class ToDo

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data.Templates
 {
     /// <summary>
     /// The language dictionary from which a template (setter 82) takes its labels, its global ids
-    /// and the entries of its size name and bottom edge. The tree holds none of its texts, so it
+    /// and the entries of its size name and bottom edge. It holds none of its texts, so it
     /// answers as a dictionary answers an id it doesn't hold: a translation is the id's invariant
     /// text, a global id is the id itself and its Guid form the id in the Guid's first field; the
     /// precise size's and the bottom edge's entries are the global ids 1 and 2.

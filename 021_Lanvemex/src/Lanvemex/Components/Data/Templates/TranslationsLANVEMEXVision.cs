@@ -53,9 +53,9 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// The translation of a key (a template's, setter 30: the shape's name, its rows' names,
-    /// queries, tolerances and orientations, the default size's name and style); declared
-    /// nowhere. The tree holds none of these translations, so a key is answered as a dictionary
-    /// answers a key it doesn't hold: with the key.
+    /// queries, tolerances and orientations, the default size's name and style). No translation
+    /// of these keys is held, so a key is answered as a dictionary answers a key it doesn't hold:
+    /// with the key.
     /// </summary>
     internal static class Localizer
     {

@@ -121,7 +121,7 @@ namespace Lanvemex.Components.Data.Templates
 
     /// <summary>
     /// A text given by its key (a template's, setter 81: the names, tooltips and display formats
-    /// of its rows and shapes); the tree holds no translation of these keys, so its text is the key.
+    /// of its rows and shapes); no translation of these keys is held, so its text is the key.
     /// </summary>
     internal sealed class I18NString
     {
