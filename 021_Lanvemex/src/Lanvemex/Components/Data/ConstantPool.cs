@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// The constant pool of the obfuscator (<see cref="A.CUJ"/>, the hidden constant pool) as the
-    /// readable code names it: an int and a double at a byte offset of the pool (the template 73's
+    /// The constant pool of the obfuscator (<see cref="A.CUJ"/>, the hidden constant pool) under the
+    /// name the code outside A calls: an int and a double at a byte offset of the pool (the template 73's
     /// and the single shape business's reads).
     /// </summary>
     internal static class ConstantPool

@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Data
 
         /// <summary>
         /// The clipboard formats and XML names of the element definitions that a device tool puts
-        /// on the clipboard for the knitting element import (A.ImportKeFromClipboard): this tree's own plain form,
+        /// on the clipboard for the knitting element import (A.ImportKeFromClipboard):
         /// one format and root element for an element (KOS) and one for a folder (KHS), the
         /// setting elements named by their upper-cased names (the import upper-cases the element
         /// names before it compares them).
@@ -75,7 +75,7 @@ namespace Lanvemex.Components.Data
         public const string SuperfluousCharactersHeader = "\uFEFF";
 
         /// <summary>
-        /// Formula syntax of the measurement business (this tree's own, in the form NCalc reads):
+        /// Formula syntax of the measurement business (in the form NCalc reads):
         /// a reference is written in square brackets, by name ([Chest]) or by id, where the id is
         /// the prefix and the table item key ([M12] a measurement, [F3] a formula; NCalc takes
         /// these as parameter names, which OnParameterHandling parses into prefix and key; the
@@ -119,8 +119,7 @@ namespace Lanvemex.Components.Data
 
         /// <summary>
         /// The shape keys of a template's (setter 7) point and rectangle shapes and the text key and
-        /// value of its point shape: the tree gives them no values (the keys 1 and 2 in their order,
-        /// the texts empty).
+        /// value of its point shape: the keys 1 and 2 in their order, the texts empty.
         /// </summary>
         public const ushort SK_POINT = 1;
 

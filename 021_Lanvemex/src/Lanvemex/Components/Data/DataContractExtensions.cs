@@ -28,7 +28,7 @@ namespace Lanvemex.Components.Data
 
 		/// <summary>
 		/// The data saved under a root named for its type, stamped with the given version (another
-		/// build's form of IDataContract.Save; the interface's implementers hold only Save).
+		/// form of IDataContract.Save; the interface's implementers hold only Save).
 		/// </summary>
 		public static XElement ToXml(this IDataContract data, IStorageSchema schema, string version)
 		{

@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// The factors between the units of the control dimensioning and of the shape calculation. The
-    /// tree gives them no value: both are 1, so a distance keeps its unit.
+    /// The factors between the units of the control dimensioning and of the shape calculation:
+    /// both are 1, so a distance keeps its unit.
     /// </summary>
     public static class GeometryFactors
     {

@@ -48,8 +48,7 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
-        /// Creates the key of an int (another build's form of the int conversion, which keeps the
-        /// lower 16 bits).
+        /// Creates the key of an int, as the int conversion does (it keeps the lower 16 bits).
         /// </summary>
         /// <param name="value">The key as int</param>
         public Key16(int value)
@@ -58,7 +57,7 @@ namespace Lanvemex.Components.Data
         }
 
         /// <summary>
-        /// Creates the key written as text (another build's form of <see cref="Parse"/>).
+        /// Creates the key written as text, as <see cref="Parse"/> does.
         /// </summary>
         /// <param name="source">The key as text</param>
         public Key16(string source)
@@ -92,7 +91,7 @@ namespace Lanvemex.Components.Data
 
         /// <summary>
         /// The type of a parameter dimensioning row that joins its texts, as the reference dimension
-        /// templates set it. The tree gives it no number of its own: it is key 0.
+        /// templates set it: key 0.
         /// </summary>
         public static readonly Key16 TEXT_CONC = new Key16(0);
 
@@ -102,7 +101,7 @@ namespace Lanvemex.Components.Data
         public static Key16 None { get { return Empty; } }
 
         /// <summary>
-        /// The keys a technic colour of a yarn carrier may take (this tree's own range: every key
+        /// The keys a technic colour of a yarn carrier may take (every key
         /// but the empty and the invalid one), and the highest key a yarn colour counts as assigned
         /// with (all but the invalid one).
         /// </summary>
@@ -111,7 +110,7 @@ namespace Lanvemex.Components.Data
         public static readonly Key16 UnassignedYarnKey = new Key16(ushort.MaxValue - 1);
 
         /// <summary>
-        /// The colour key as the yarn carrier item stores it; the keys of this tree carry no mock
+        /// The colour key as the yarn carrier item stores it; the keys carry no mock
         /// sub colour, so it is the key itself.
         /// </summary>
         public Key16 GetNormalizedMockSubColor()

@@ -4,8 +4,8 @@ using Lanvemex.Components.Data.PatternData;
 namespace Lanvemex.Components.Data
 {
     /// <summary>
-    /// Reads a stored attribute text into the value it holds, as the table items of another build
-    /// load their attributes (<c>attribute.Value.TryConvert(...)</c>). Each form hands on to the
+    /// Reads a stored attribute text into the value it holds, as table items load their
+    /// attributes (<c>attribute.Value.TryConvert(...)</c>). Each form hands on to the
     /// parse of its type (<see cref="UnionKeyOrId.TryParse"/>, <see cref="Key16.TryParse"/>, <see
     /// cref="Position{T}.TryParse"/>, the invariant number and boolean parses); the <c>ref</c> forms
     /// keep the value where the text doesn't parse.

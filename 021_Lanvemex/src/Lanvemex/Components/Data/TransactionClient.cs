@@ -17,7 +17,7 @@ namespace Lanvemex.Components.Data
 
         /// <summary>
         /// An attribute that the column control data passes over when it reads its node (its value
-        /// is read elsewhere); this tree writes it nowhere.
+        /// is read elsewhere); nothing writes it.
         /// </summary>
         public const string AttributeNameTransaction = "Transaction";
     }

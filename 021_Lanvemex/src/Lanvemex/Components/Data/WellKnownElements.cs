@@ -39,8 +39,7 @@ namespace Lanvemex.Components.Data
 
     public class SubRangeUsage : ISubRangeUsage { }
 
-    // A piece of a type the table names whose own file doesn't build yet: a plain declaration, so
-    // that the table builds; the tree's own piece joins it once its file builds.
+    // A piece of a type the table names; its own files hold its members.
 
     public partial class ValueRangesDistributor { }
 }

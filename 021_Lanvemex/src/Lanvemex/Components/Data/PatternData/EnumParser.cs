@@ -3,7 +3,7 @@ using System;
 namespace Lanvemex.Components.Data.PatternData
 {
 	/// <summary>
-	/// Parses the text of an XML attribute into an enum member (written for the readers of the control data).
+	/// Parses the text of an XML attribute into an enum member (used by the readers of the control data).
 	/// </summary>
 	internal static class EnumParser<T> where T : struct
 	{

@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Data.PatternData
     public sealed class EventMessageProviderAttribute : Attribute
     {
         /// <summary>
-        /// Marks an interface with the message type it provides. Nothing in the tree reads the type back.
+        /// Marks an interface with the message type it provides. Nothing reads the type back.
         /// </summary>
         public EventMessageProviderAttribute(Type messageType)
         {

@@ -3,7 +3,7 @@ using System.Globalization;
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// Parses the text of an XML attribute into a number in the invariant culture (written for the
+    /// Parses the text of an XML attribute into a number in the invariant culture (used by the
     /// state's default needle data, as <see cref="SByteParser"/>); on failure the value stays as it was.
     /// </summary>
     internal static class ParseHelper

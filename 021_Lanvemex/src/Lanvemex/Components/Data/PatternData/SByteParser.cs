@@ -3,7 +3,7 @@ using System.Globalization;
 namespace Lanvemex.Components.Data.PatternData
 {
 	/// <summary>
-	/// Parses the text of an XML attribute into a signed byte (written for the readers of the control data);
+	/// Parses the text of an XML attribute into a signed byte (used by the readers of the control data);
 	/// on failure the value stays as it was.
 	/// </summary>
 	internal static class SByteParser

@@ -94,7 +94,7 @@ namespace Lanvemex.Components.Data.PatternData
 
         /// <summary>
         /// Determines whether the needle lies in a filled shape: any of the basic shape flags is set
-        /// (written for the row data's inside-shape spans).
+        /// (used by the row data's inside-shape spans).
         /// </summary>
         public static bool IsShapeFilled(this ShapeFlags flags)
         {

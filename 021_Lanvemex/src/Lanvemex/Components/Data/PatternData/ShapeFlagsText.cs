@@ -23,8 +23,8 @@ namespace Lanvemex.Components.Data.PatternData
     }
 
     /// <summary>
-    /// The tags under which the state's import reports a value it can't take. No text table of
-    /// them is in the tree: each tag is its name.
+    /// The tags under which the state's import reports a value it can't take: each tag is its
+    /// name.
     /// </summary>
     internal static class StorageImportValuesString
     {

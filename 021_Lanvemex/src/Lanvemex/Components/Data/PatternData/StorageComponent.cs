@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData
 {
 	/// <summary>
 	/// Storage schema entries of the row data's control data, the shape, the pattern element's metadata, the widening, the comb and clamp block and the grading point dependency
-	/// (written for their Save; the shape and the metadata name it StorageElementKind). IStorageSchema looks
+	/// (their Save reads them; the shape and the metadata name it StorageElementKind). IStorageSchema looks
 	/// a version up by the member's name, so only the names count.
 	/// </summary>
 	internal enum StorageComponent

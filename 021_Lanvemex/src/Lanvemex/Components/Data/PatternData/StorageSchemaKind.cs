@@ -11,12 +11,10 @@ namespace Lanvemex.Components.Data.PatternData
         ExchangeBinary = 2,
         Clipboard = 3,
 
-        // The schema entry whose version the measurement and formula items are written in (added
-        // at the end).
+        // The schema entry whose version the measurement and formula items are written in.
         LanvemexStorageSchemaBaseVersion = 4,
 
-        // The schema's Tables entry, whose version the reclaiming table item is written in (added
-        // at the end).
+        // The schema's Tables entry, whose version the reclaiming table item is written in.
         Tables = 5,
     }
 }

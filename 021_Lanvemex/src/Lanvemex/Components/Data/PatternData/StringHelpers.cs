@@ -3,8 +3,8 @@ using System.Globalization;
 namespace Lanvemex.Components.Data.PatternData
 {
     /// <summary>
-    /// Texts of the help messages that the loaders put in their file reports, by number. The tree
-    /// holds no help message texts: the report gets the message's number.
+    /// Texts of the help messages that the loaders put in their file reports, by number: the
+    /// report gets the message's number.
     /// </summary>
     internal static class StringHelpers
     {

@@ -58,7 +58,7 @@ namespace Lanvemex.Components.Data.PatternData
 
         /// <summary>
         /// Initializes a new instance of the <see cref="UnionKeyOrId"/> to a key given as int
-        /// (another build's form of the key constructor, as a template (setter 79) calls it).
+        /// (the key constructor in the form a template (setter 79) calls it).
         /// </summary>
         public UnionKeyOrId(int newKey)
             : this((FKey16)newKey)

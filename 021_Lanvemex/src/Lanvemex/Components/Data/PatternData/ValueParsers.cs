@@ -3,7 +3,7 @@ using System.Globalization;
 namespace Lanvemex.Components.Data.PatternData
 {
 	/// <summary>
-	/// Parses the text of an XML attribute into a bool (written for the readers of the control data, as
+	/// Parses the text of an XML attribute into a bool (used by the readers of the control data, as
 	/// SByteParser); on failure the value stays as it was.
 	/// </summary>
 	internal static class SBoolean

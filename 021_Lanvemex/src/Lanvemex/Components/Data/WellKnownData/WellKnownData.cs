@@ -40,7 +40,7 @@ namespace Lanvemex.Components.Data.WellKnownData
 
     /// <summary>
     /// The well-known size types (the templates 120 to 125 give their rows' size values and size
-    /// entries the body's). The tree gives the body's id no value: it is the empty id, as a new
+    /// entries the body's). The body's id is the empty id, as a new
     /// size entry carries until a size is given.
     /// </summary>
     public static class SizeType

@@ -10,7 +10,7 @@ namespace Lanvemex.Components.Data.IO.Extensions
 {
     /// <summary>
     /// The stored-value helpers that the narrowing and stepping preset parts (A/NarrowingRef.cs,
-    /// A/SteppingPresetRef.cs) call in the form of another build: each hands on to the XML and schema
+    /// A/SteppingPresetRef.cs) call in this form: each hands on to the XML and schema
     /// members of the same meaning.
     /// </summary>
     internal static class DataContractElementExtensions

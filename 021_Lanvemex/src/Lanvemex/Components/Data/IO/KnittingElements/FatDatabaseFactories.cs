@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     {
         /// <summary>
         /// The Dalranix knitting element database on the hard disk, beside the program, opened read-only
-        /// when no other Dalranix database opens (the file name is this tree's own).
+        /// when no other Dalranix database opens.
         /// </summary>
         public static readonly string FatDbSqlPathAufHdd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dalranix.db");
     }
@@ -86,8 +86,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     }
 
     /// <summary>
-    /// String helpers. <c>s_337</c> is an entry of an obfuscated string table that the tree doesn't hold: no text
-    /// is put in its place, so it stays null (nothing in a concatenation).
+    /// String helpers. <c>s_337</c> is an entry of an obfuscated string table that gives no text
+    /// here, so it stays null (nothing in a concatenation).
     /// </summary>
     internal static class StrA
     {
@@ -100,8 +100,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
     }
 
     /// <summary>
-    /// Constants. <c>const_48</c> is an entry of an obfuscated string table that the tree doesn't hold (a hidden
-    /// string): no text is put in its place, so it stays null.
+    /// Constants. <c>const_48</c> is an entry of an obfuscated string table (a hidden string) that
+    /// gives no text here, so it stays null.
     /// </summary>
     internal static class insv
     {

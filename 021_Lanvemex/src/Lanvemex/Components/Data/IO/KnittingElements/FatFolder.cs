@@ -1207,7 +1207,7 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
         }
 
         /// <summary>
-        /// No folder of this tree is a calibration link: nothing marks one.
+        /// No folder is a calibration link: nothing marks one.
         /// </summary>
         private bool IsCalibrationLink()
         {

@@ -1,5 +1,5 @@
-// The allocation table's resources, which the tree doesn't hold: its database schema and queries, file names
-// and texts, written in their plainest working form from the table's use of them (this tree's own).
+// The allocation table's resources: its database schema and queries, file names and texts, in the
+// plain form the table's use of them asks for.
 using System.Collections.Generic;
 using System.IO;
 

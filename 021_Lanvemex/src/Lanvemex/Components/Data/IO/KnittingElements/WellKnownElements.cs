@@ -62,8 +62,8 @@ namespace Lanvemex.Components.Data.IO.KnittingElements
 
     public class KnittingSequence : IKnittingSequence { }
 
-    // Pieces of the types the table names that the tree's own files declare: plain pieces (the
-    // interface's GUID, the substitute's well-known interface), joined by the tree's pieces.
+    // Pieces of the types the table names whose members their own files declare: the interface's
+    // GUID and the substitute's well-known interface.
 
     [Guid("EC207B9D-6781-4411-8421-F6DE8771CAF7")]
     public partial interface IKnittingElementAllocationTable { }

@@ -16,7 +16,7 @@ namespace Lanvemex.Components.Data.PatternData.Config
     }
 
     /// <summary>
-    /// Written for CombAndClampData.Load, which checks its version attribute with it.
+    /// Used by CombAndClampData.Load, which checks its version attribute with it.
     /// </summary>
     internal static class FileFormatVersionExtensions
     {

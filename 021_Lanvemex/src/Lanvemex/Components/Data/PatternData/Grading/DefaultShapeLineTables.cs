@@ -14,9 +14,8 @@ namespace Lanvemex.Components.Data.PatternData.Grading
         StepLength,
     }
 
-    // The tables the default shape line values' elements are taken from. The tree names no id of
-    // them, so each stands for no element (the empty id, as the default shape line values' own
-    // defaults).
+    // The tables the default shape line values' elements are taken from. Each stands for no
+    // element (the empty id, as the default shape line values' own defaults).
 
     /// <summary>
     /// The conversion table the default shape line values' start elements are taken from.

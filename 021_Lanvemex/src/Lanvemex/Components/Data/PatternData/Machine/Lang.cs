@@ -2,8 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.Machine
 {
     /// <summary>
     /// The texts of the machine database queries and messages that the take-down attributes
-    /// (McAttribAuxTakeDown, McAttribBandTakeDown) read a machine model's row with. The tree holds
-    /// neither the texts nor the database; this is their plainest working form: the machine
+    /// (McAttribAuxTakeDown, McAttribBandTakeDown) read a machine model's row with: the machine
     /// models table (MachineDataBase.GetMachinesWhere) has a row per model, keyed by its model id,
     /// with a column for each value read, named as the value.
     /// </summary>

@@ -14,7 +14,7 @@ public sealed class PatternInfo
     public DateTime MachineTimestamp { get; set; }
 
     /// <summary>
-    /// The needle plate state the machine file gives (kept as set; nothing of this tree reads it).
+    /// The needle plate state the machine file gives (kept as set; nothing reads it).
     /// </summary>
     public int NeedlePlateState { get; set; }
 }

@@ -29,7 +29,7 @@ public interface IPrintItemBase : IDataContract
 
     /// <summary>
     /// Gets a value indicating whether the item is fixed on its page, so that the print settings
-    /// don't carry it over to another paper (another build's member; kept as set).
+    /// don't carry it over to another paper (kept as set).
     /// </summary>
     bool IsFixed { get; }
 
@@ -68,14 +68,14 @@ public interface IPrintItemBase : IDataContract
     void Scale(double xScale, double yScale);
 
     /// <summary>
-    /// Gets the width of the item on its page, as the page editor last placed it (another build's
-    /// member; kept as set, not saved).
+    /// Gets the width of the item on its page, as the page editor last placed it (kept as set, not
+    /// saved).
     /// </summary>
     double Width { get; }
 
     /// <summary>
-    /// Gets the height of the item on its page, as the page editor last placed it (another build's
-    /// member; kept as set, not saved).
+    /// Gets the height of the item on its page, as the page editor last placed it (kept as set, not
+    /// saved).
     /// </summary>
     double Height { get; }
 }

@@ -22,8 +22,8 @@ public interface IPrintItemText : IPrintItemBase
     IPrintItemTextRw GetWritable();
 
     /// <summary>
-    /// Gets the width of the text box inside the item, as the page editor last set it (another
-    /// build's member; kept as set, not saved).
+    /// Gets the width of the text box inside the item, as the page editor last set it (kept as
+    /// set, not saved).
     /// </summary>
     double TextWidth { get; }
 }

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape
     /// <summary>
     /// The asset references that a shape's gradient file collects (ShapeData.SaveGradientFile):
     /// substitutes of the allocation table that the shape's lines, marks, elements, fabric pieces,
-    /// knitting ranges, grading configuration and default line values refer to by id. The tree's
+    /// knitting ranges, grading configuration and default line values refer to by id. The
     /// lines and tables hold no asset ids, so these hold what is set and are empty otherwise.
     /// </summary>
     public interface IShapeLineReferenceSet

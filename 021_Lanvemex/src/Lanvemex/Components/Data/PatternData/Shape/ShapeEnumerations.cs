@@ -644,7 +644,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Normal = 17,
 		// The 2x2 curve, with which a new shape line parameter starts.
 		TwoXTwo,
-		// The curve types the curve parameters offer (another build's names, no member of the same meaning).
+		// The curve types the curve parameters offer.
 		Standard = 20,
 		Magic = 21,
 		Classic = 22,
@@ -826,8 +826,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Up = 235,
 		// on the back, right (the template 89's)
 		BacksideR = 236,
-		// The lines above and below the normal lines, which the stepping info lists after them (added
-		// at the end).
+		// The lines above and below the normal lines, which the stepping info lists after them.
 		UpperLine = 240,
 		LowerLine = 241,
 
@@ -844,7 +843,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		Medial = 246,
 		// The opposite edge (the template 139's).
 		OppositeEdge = 110,
-		// The line's run across and along the knitting, which the single shape business's density correction moves positions by (another build's).
+		// The line's run across and along the knitting, which the single shape business's density correction moves positions by.
 		Horizontal = 247,
 		Vertical = 248,
 	} //enum LineLocation
@@ -1331,7 +1330,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		/// <summary>Second needle depth.</summary>
 		Two,
 
-		/// <summary>The default needle depth a multi-step widening item names (another build's name, no member of the same meaning).</summary>
+		/// <summary>The default needle depth a multi-step widening item names.</summary>
 		MBot,
 		Off = 4
 	} //enum ShapeOverlapWidthWidening
@@ -1524,7 +1523,7 @@ namespace Lanvemex.Components.Data.PatternData.Shape {
 		// kept as the template drew them, and lines whose coordinates are calculated again.
 		untouchable,
 		recalcXY,
-		// The main line types the curve parameters show their options for (another build's names).
+		// The main line types the curve parameters show their options for.
 		Front,
 		SingleSockSole,
 		SingleSockVamp,

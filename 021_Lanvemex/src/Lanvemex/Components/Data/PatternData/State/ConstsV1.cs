@@ -2,8 +2,8 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// The attribute names of the control data nodes of schema version 1 that the Y-C control data
-    /// (<see cref="ControlDataYcPresetImpl"/>) write and read. The tree holds no file of this format:
-    /// each name is the member's own, but for the version, which is the template attribute that
+    /// (<see cref="ControlDataYcPresetImpl"/>) write and read. Each name is the member's own,
+    /// but for the version, which is the template attribute that
     /// <c>ControlDataBase.SaveTemplateAttributes</c> writes, so that a saved node is read back.
     /// </summary>
     internal static class ConstsV1

@@ -298,7 +298,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		SintralRowNo,
 		CheckAreaYcOffset,
 		/// <summary>
-		/// RegionInfo, with value 61, is the last of this tree's own kinds; the kinds after it raise
+		/// RegionInfo, with value 61, is the last kind a state has a column for; the kinds after it raise
 		/// NumComtrolDataKinds.
 		/// </summary>
 		RegionInfo,
@@ -307,7 +307,7 @@ namespace Lanvemex.Components.Data.PatternData.State {
 		SoftKeysDevice2,
 		GaugePart,
 		Yco,
-		// The kinds the global status's drawing attribute mappings name (another data model's kinds); no state of this tree has a column for them.
+		// The kinds the global status's drawing attribute mappings name; no state has a column for them.
 		ActionCode,
 		BackDensity,
 		BackDesign,

@@ -11,7 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     /// <summary>
-    /// Another build's setters and comparisons of control data, on the tree's members: a single
+    /// Setters and comparisons of control data, on its own members: a single
     /// value is the control data's key (or its one key), racking values its value.
     /// </summary>
     public static class ControlDataValueExtensions

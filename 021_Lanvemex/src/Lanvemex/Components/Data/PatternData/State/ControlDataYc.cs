@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The flag under which GetWriteable hands out a copy, as set by the yarn colour list that holds
-    /// the entry (its WritingAllowed, the tree's IsWriteable of control data).
+    /// the entry (its WritingAllowed, the IsWriteable of control data).
     /// </summary>
     public bool WritingAllowed { get; set; }
 
@@ -93,10 +93,10 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>The colour of the entry, as set.</summary>
     public Key16 ColorID { get; set; }
 
-    /// <summary>As set (the interface's flag; no other member of the tree reads it).</summary>
+    /// <summary>As set (the interface's flag; no other member reads it).</summary>
     public bool DP { get; set; }
 
-    /// <summary>As set (the interface's flag; no other member of the tree reads it).</summary>
+    /// <summary>As set (the interface's flag; no other member reads it).</summary>
     public bool JP { get; set; }
 
     public IControlDataEnums.YCBorderPos BorderPos

@@ -6,12 +6,12 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// The attribute names of the yarn carrier control data (<see cref="ControlDataYc"/>) in its
-    /// version 14 node. The tree holds no file of this format: each name is its member's.
+    /// version 14 node: each name is its member's.
     /// </summary>
     internal static class ControlDataYcDef
     {
-        // The empty markers of the positions (IControlData's in the other build; an interface here
-        // holds no constants): values no position takes, a needle position being 0 and up, a
+        // The empty markers of the positions (here, as an interface holds no constants): values no
+        // position takes, a needle position being 0 and up, a
         // correction or offset signed.
         public const int EmptyValueOfColorPos = ushort.MaxValue;
         public const short EmptyValueOfCorrectionDeziNic = short.MinValue;
@@ -49,7 +49,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     }
 
     /// <summary>
-    /// The version attribute of the yarn carrier control data's node, named as the tree's other
+    /// The version attribute of the yarn carrier control data's node, named as the other
     /// versioned nodes name theirs.
     /// </summary>
     internal static class SchemaKeys
@@ -78,7 +78,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// What the yarn carrier control data meets in a file it can't take: a value that doesn't parse
     /// is reported to the file report and the load goes on; a version it can't write throws, as the
-    /// readable control data's Save throws for an unknown schema.
+    /// other control data's Save throws for an unknown schema.
     /// </summary>
     internal static class FileParsingError
     {

@@ -1099,7 +1099,7 @@ namespace Lanvemex.Components.Data.PatternData.State
             Off,
             ToFront,
             ToRear,
-            // The transfer surrounding control data's states of another build: no instruction, and
+            // The transfer surrounding control data's states: no instruction, and
             // its byte value given
             Skip,
             UseValue,

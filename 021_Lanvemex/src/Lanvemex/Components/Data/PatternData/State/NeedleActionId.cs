@@ -107,8 +107,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>A miss-and-knit needle, counted for the hotspot offset of a pattern element (free id below the size).</summary>
     MissAndKnit = 0x03,
     /// <summary>
-    /// The ids and masks of another build that the needle action checks (ExtensionClassNeedleActionId)
-    /// test, at free values (0x23 on); their bit and range tests follow that build's numbering.
+    /// The ids and masks that the needle action checks (ExtensionClassNeedleActionId)
+    /// test, at free values (0x23 on).
     /// </summary>
     Transfer = 0x23,
     Knitting = 0x24,
@@ -129,8 +129,8 @@ namespace Lanvemex.Components.Data.PatternData.State
     CastOffDontCare = 0x33,
     SK2 = 0x34,
     /// <summary>
-    /// The insert actions of another build that the needle action insert commands (LanvemexCommands.DeliverAndFloatInsertCommands.cs) name, at
-    /// free values below the size; nothing of this tree reads them.
+    /// The insert actions that the needle action insert commands (LanvemexCommands.DeliverAndFloatInsertCommands.cs) name, at
+    /// free values below the size; nothing reads them.
     /// </summary>
     NER_Insert = 0x35,
     Insert_5 = 0x36,
@@ -151,7 +151,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     KickBack = 0x4C,
     Welt = 0x4D,
     DropStitch = 0x4E,
-    // the front and rear actions of the needle action insert ribbon commands of another build (piece 16)
+    // the front and rear actions of the needle action insert ribbon commands (piece 16)
     CastOffFront = 0x5E,
     CastOffBack = 0x5F,
     CastOffCastOffFront = 0x60,
@@ -427,7 +427,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     // The two kinds whose change the design state's yarn feed warnings follow.
     YarnFed                  = unchecked((long)0x8000000000000000) | 0x3B,
     IntermediateStitch       = unchecked((long)0x8000000000000000) | 0x3C,
-    // The drawing pattern kinds Vision's extensions map drawing attributes to (another build's names).
+    // The drawing pattern kinds Vision's extensions map drawing attributes to.
     KNITAREA                 = unchecked((long)0x8000000000000000) | 0x3D,
     BACKGROUNDPATTERN        = unchecked((long)0x8000000000000000) | 0x3E,
     DRAWINGSTRUCKPATTERN     = unchecked((long)0x8000000000000000) | 0x3F,
@@ -686,7 +686,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     Lower = 0x0007,
     Upper = 0x0008,
     /// <summary>
-    /// The body, start and end regions of a knitting element of another build (KnittingElementRegionData shades its
+    /// The body, start and end regions of a knitting element (KnittingElementRegionData shades its
     /// colour per region: Body, Start, End); values outside the region field.
     /// </summary>
     Body  = 0x0009,

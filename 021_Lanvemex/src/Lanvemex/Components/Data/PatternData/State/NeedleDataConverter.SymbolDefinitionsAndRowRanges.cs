@@ -15,8 +15,8 @@ public static partial class NeedleDataConverter
 	public readonly record struct SymbolDefinition(bool IsValid, SymbolId AuxiliaryId, AlternateNeedleActionDescriptionId DescriptionId = AlternateNeedleActionDescriptionId.Missing);
 
 	/// <summary>
-	/// Fills the table of symbol definitions, indexed by two 3-bit action ids. The tree gives no values for it
-	/// (no enum or class maps a pair of 3-bit action ids to a symbol), so it fills nothing: every slot stays invalid,
+	/// Fills the table of symbol definitions, indexed by two 3-bit action ids. No enum or class maps
+	/// a pair of 3-bit action ids to a symbol, so it fills nothing: every slot stays invalid,
 	/// and every pair is treated as an unknown symbol.
 	/// </summary>
 	private static void InitializeSymbolDefinitions()
@@ -57,8 +57,8 @@ public sealed class RepeatRowRange(Span<int> span, SymbolId symbol)
 }
 
 /// <summary>
-/// How the rows of a repeat row range repeat: the annular repeat of a circular machine, the only kind
-/// this tree knows, so a range is annular unless set otherwise.
+/// How the rows of a repeat row range repeat: the annular repeat of a circular machine, the only
+/// kind, so a range is annular unless set otherwise.
 /// </summary>
 public enum RepeatKind
 {

@@ -7,7 +7,7 @@ namespace Lanvemex.Components.Data.PatternData.State
     /// <summary>
     /// The pattern state data that the row data (RowData) takes its defaults from: a default and an
     /// empty value a needle data kind, and the default needle data of a kind. Over the state's own
-    /// default needle data (IStateDataBase.DefaultNeedleData), which holds the tree's kinds; the row
+    /// default needle data (IStateDataBase.DefaultNeedleData), which holds the state's kinds; the row
     /// data's own kinds, which the state's defaults don't hold, start at their type's default value
     /// and keep the value set.
     /// </summary>

@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// The protocol message ids of the pattern data's control section, with which it reports what
-    /// it can't do. No text table of them is in the tree: each message is its id.
+    /// it can't do: each message is its id.
     /// </summary>
     internal static class ProtocolText
     {

@@ -2,8 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// The visual properties of a state's region, which a copied region takes over from its
-    /// source (the state data's region copy). No file of the tree names a property of them, so
-    /// there is nothing to copy yet.
+    /// source (the state data's region copy). They have no property, so there is nothing to copy.
     /// </summary>
     internal sealed class RegionVisualProperties
     {

@@ -5,7 +5,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// The row data's needle data of the second yarn index, front (YarnIndex2FrontRO): one FKey16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex2FrontNeedleData : NeedleData<FKey16>
     {
@@ -29,7 +29,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the second yarn index, rear (YarnIndex2RearRO): one FKey16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex2RearNeedleData : NeedleData<FKey16>
     {
@@ -53,7 +53,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the third yarn index, front (YarnIndex3FrontRO): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex3FrontNeedleData : NeedleData<Key16>
     {
@@ -77,7 +77,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the third yarn index, rear (YarnIndex3RearRO), racked with the rear bed: one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex3RearNeedleData : NeedleData<Key16>
     {
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the third yarn index of both sides (YarnIndex3ROF): one Key32 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex3NeedleData : NeedleData<Key32>
     {
@@ -125,7 +125,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the third yarn index, rear, flagged form (YarnIndex3RearROF): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex3RearFNeedleData : NeedleData<Key16>
     {
@@ -149,7 +149,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the yarn carrier (YarnCarrierRO): one FKey16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnCarrierNeedleData : NeedleData<FKey16>
     {
@@ -173,7 +173,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the action's third yarn index (ActionYarnIndex3ROF): one FKey16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ActionYarnIndex3NeedleData : NeedleData<FKey16>
     {
@@ -197,7 +197,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the take-down, front (TakeDownFrontRO): one ushort a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class TakeDownFrontNeedleData : NeedleData<ushort>
     {
@@ -221,7 +221,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the take-down, rear (TakeDownRearRO): one ushort a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class TakeDownRearNeedleData : NeedleData<ushort>
     {
@@ -245,7 +245,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the sinker position (SinkerPositionRO): one ushort a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class SinkerPositionNeedleData : NeedleData<ushort>
     {
@@ -269,7 +269,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the sinker position at the sinkers (SinkerPositionOrSinkerROF): one ushort a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class SinkerPositionSinkerNeedleData : NeedleData<ushort>
     {
@@ -293,7 +293,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the control flags (ControlFlagsRO): one byte a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ControlFlagsNeedleData : NeedleData<byte>
     {
@@ -317,7 +317,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the action flags (ActionFlagsRO): one byte a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ActionFlagsNeedleData : NeedleData<byte>
     {
@@ -341,7 +341,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the action flags at the sinkers (ActionFlagsOrSinkerROF): one byte a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ActionFlagsSinkerNeedleData : NeedleData<byte>
     {
@@ -365,7 +365,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the action control flags (ActionControlFlagsRO): one byte a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ActionControlFlagsNeedleData : NeedleData<byte>
     {
@@ -389,7 +389,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the fabric control flags (FabricControlFlagsRO): one byte a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class FabricControlFlagsNeedleData : NeedleData<byte>
     {
@@ -413,7 +413,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the first yarn (colour) index, front, at the sinkers (YarnIndex1FrontOrSinkerROF): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ColorIndexFrontSinkerNeedleData : NeedleData<Key16>
     {
@@ -437,7 +437,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the first yarn (colour) index, rear, at the sinkers (YarnIndex1RearOrSinkerROF): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class ColorIndexRearSinkerNeedleData : NeedleData<Key16>
     {
@@ -461,7 +461,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the second yarn index, front, at the sinkers (YarnIndex2FrontOrSinkerROF): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex2FrontSinkerNeedleData : NeedleData<Key16>
     {
@@ -485,7 +485,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the second yarn index, rear, at the sinkers (YarnIndex2RearOrSinkerROF): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class YarnIndex2RearSinkerNeedleData : NeedleData<Key16>
     {
@@ -509,7 +509,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the auxiliary needle detail (AuxNeedleDetailRO): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class AuxNeedleDetailNeedleData : NeedleData<Key16>
     {
@@ -533,7 +533,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the auxiliary needle detail at the sinkers (AuxNeedleDetailOrSinkerROF): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class AuxNeedleDetailSinkerNeedleData : NeedleData<Key16>
     {
@@ -557,7 +557,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the needle action detail (NeedleActionDetailRO): one Key16 a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class NeedleActionDetailNeedleData : NeedleData<Key16>
     {
@@ -581,7 +581,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 
     /// <summary>
     /// The row data's needle data of the racking mark (RackingMarkRO), racked with the rear bed: one byte a needle, read from and written to the
-    /// row's node as the other kinds (written for RowData).
+    /// row's node as the other kinds (for RowData).
     /// </summary>
     internal sealed class RackingMarkNeedleData : NeedleData<byte>
     {

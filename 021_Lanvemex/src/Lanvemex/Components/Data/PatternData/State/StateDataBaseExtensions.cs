@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.State
   {
     /// <summary>
     /// Tells the state that its content changed, as the pattern resize from a shape does when it
-    /// has grown and refilled the pattern: the tree's state base marks its pending change message.
+    /// has grown and refilled the pattern: the state base marks its pending change message.
     /// </summary>
     public static void OnPatternChanged( this IStateDataBase stateData )
     {

@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.State
 {
     /// <summary>
     /// The attribute names the racking correction, racking additional right value and reclaiming front
-    /// control data write and read (written for them). The schema version is the one ControlDataBase's
+    /// control data write and read. The schema version is the one ControlDataBase's
     /// SaveTemplateAttributes writes.
     /// </summary>
     internal static class V

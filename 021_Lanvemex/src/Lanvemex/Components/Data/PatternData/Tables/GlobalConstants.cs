@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// The defaults and old key bounds that the Ypi table item (TableItemRefYpi) reads; the tree
-    /// gives them no value, so they are its own: a new main node's engaging width starts at 0, as
+    /// The defaults and old key bounds that the Ypi table item (TableItemRefYpi) reads: a new main
+    /// node's engaging width starts at 0, as
     /// the second stitch length item's value does, and an old key is split as that item (A's TableItemRefStitchLengthSecond)
     /// splits its own (no shift, keys up to 0xF000, the empty key's value 0 as the special start
     /// and offset), with the group size of 8 that the split's comment names.
@@ -21,7 +21,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         public const ushort LegacyYpiSpecialKeyOffset = 0;
         public const ushort LegacyYpiGroupSize = 8;
 
-        // The DXF import's (AAMA) record reading, this tree's own values: a record's tag and value
+        // The DXF import's (AAMA) record reading: a record's tag and value
         // are split at a colon, the space padding of a DXF line is trimmed, and the layer token
         // of the grading points reads as layer 1000.
         public const string AAMA_VALUE_DELIMITER = ":";

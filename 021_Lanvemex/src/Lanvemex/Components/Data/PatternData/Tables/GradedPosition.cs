@@ -1,8 +1,8 @@
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// A shape line's left bottom position as the stepping info reads it, plain and by grade. The
-    /// tree holds no position of its own for each grade: each grade reads the plain one.
+    /// A shape line's left bottom position as the stepping info reads it, plain and by grade: each
+    /// grade reads the plain one.
     /// </summary>
     public sealed class GradedPosition
     {

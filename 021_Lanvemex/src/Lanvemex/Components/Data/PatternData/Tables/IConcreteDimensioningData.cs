@@ -223,7 +223,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         double DimensionValue { get; set; }
 
         /// <summary>
-        /// Another build's form (setter 80) of <see cref="StartGradingPointKey"/>,
+        /// Another name (setter 80) of <see cref="StartGradingPointKey"/>,
         /// <see cref="EndGradingPointKey"/>, <see cref="TolerancePlus"/> and
         /// <see cref="ToleranceMinus"/>: the grade point the value applies to, the dimension point
         /// it is measured to, and its plus and minus tolerances.
@@ -250,7 +250,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>
         /// The two line values a template (setter 4) gives a point pair, each keeping what is set;
-        /// its <c>StartPoint</c>/<c>EndPoint</c> are another build's forms of
+        /// its <c>StartPoint</c>/<c>EndPoint</c> are other names of
         /// <see cref="StartGradingPointKey"/>/<see cref="EndGradingPointKey"/>.
         /// </summary>
         double Line1 { get; set; }
@@ -263,7 +263,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>
         /// The sample tolerances a template (setter 55) gives a value, each keeping what is set;
-        /// its ERP tolerances are another build's forms of <see cref="TolerancePlus"/> and
+        /// its ERP tolerances are other names of <see cref="TolerancePlus"/> and
         /// <see cref="ToleranceMinus"/>.
         /// </summary>
         double UpperToleranceSample { get; set; }

@@ -65,7 +65,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         string RelativeId { get; set; }
 
         /// <summary>
-        /// Another build's form (setter 80) of <see cref="Orientation"/> and of
+        /// Another name (setter 80) of <see cref="Orientation"/> and of
         /// <see cref="KindPositionGradingPoint"/>, the key of the point depended on.
         /// </summary>
         GradingPointDependencyOrientation DependencyOrientation { get; set; }

@@ -122,7 +122,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>
         /// The length a template (setter 4) gives a size entry, keeping what is set; its
-        /// <c>Decimals</c> is another build's form of <see cref="NumberOfDecimalPlaces"/>.
+        /// <c>Decimals</c> is another name of <see cref="NumberOfDecimalPlaces"/>.
         /// </summary>
         double Length { get; set; }
 

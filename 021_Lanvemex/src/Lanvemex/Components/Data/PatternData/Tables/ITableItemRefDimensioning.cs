@@ -378,7 +378,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// The text keys a template (setter 6) gives a dimensioning row: its bounds (the shape it
         /// is for), the referenced dimension's and its own key suffixes and its cell group's, each
-        /// keeping what is set; <c>KeywordKey</c> and <c>LockedValue</c> are another build's forms
+        /// keeping what is set; <c>KeywordKey</c> and <c>LockedValue</c> are other names
         /// of <see cref="Identifier"/> and <see cref="DontAllowModifications"/>, and the entries read,
         /// changed and assigned back are the <c>Create...</c> and <c>Add...</c> forms.
         /// </summary>
@@ -401,7 +401,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// Whether a template's (setter 4) row shows only its first valid dimension and its
         /// significance values, each keeping what is set; its <c>ManualPointId</c> and <c>Name</c>
-        /// are another build's forms of <see cref="BaseShapeSizeGuid"/> and <see cref="Identifier"/>.
+        /// are other names of <see cref="BaseShapeSizeGuid"/> and <see cref="Identifier"/>.
         /// </summary>
         bool ShowOnlyFirstValidDimension { get; set; }
 
@@ -416,7 +416,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// Whether a template's (setter 55) line displays its error, its measurement type, base
         /// value, default display and code, each keeping what is set; its <c>MeasurementName</c> is
-        /// another build's form of <see cref="Identifier"/>.
+        /// another name of <see cref="Identifier"/>.
         /// </summary>
         bool DisplayError { get; set; }
 

@@ -138,7 +138,7 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	/// <summary>
 	/// Whether a body feature template's (setter 80) grading point considers the measures and the
 	/// grading rule group it belongs to, each keeping what is set; its <c>DependencyPointId</c> is
-	/// another build's form of the point's <see cref="ITableItemRefBase.Key"/>, by which the
+	/// another name of the point's <see cref="ITableItemRefBase.Key"/>, by which the
 	/// dependencies name it.
 	/// </summary>
 	bool ConsiderMeasures { get; set; }
@@ -149,7 +149,7 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 
 	/// <summary>
 	/// The bounds (the shape it is for) and dimension key a template (setter 6) gives a grading
-	/// point, each keeping what is set; its <c>KeywordKey</c> is another build's form of
+	/// point, each keeping what is set; its <c>KeywordKey</c> is another name of
 	/// <see cref="Identifier"/>.
 	/// </summary>
 	string Bounds { get; set; }
@@ -159,7 +159,7 @@ public interface ITableItemRefGradingPoint : ITableItemRefBase, ILanvemexCloneab
 	string KeywordKey { get; set; }
 
 	/// <summary>
-	/// Another build's forms (setter 4) of <see cref="BaseShapeSizeGuid"/> and of the point's
+	/// Other names (setter 4) of <see cref="BaseShapeSizeGuid"/> and of the point's
 	/// <see cref="ITableItemRefBase.Key"/>, by which the shape lines name it.
 	/// </summary>
 	Guid ManualPointId { get; set; }

@@ -90,7 +90,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         ShapeCurveType ShapeCurveTypeForMainLine { get; set; }
 
         /// <summary>
-        /// The single shape business's line values of another build (CFV.DensityCorrection.cs): the stitches the
+        /// The single shape business's line values (CFV.DensityCorrection.cs): the stitches the
         /// line was designed with, across and along; whether it is locked; its start and end style;
         /// its curve's height, ratio and offset; the curve type, angle and weight (in tenths) that
         /// its sub lines save and restore. Each keeps what is set.
@@ -241,8 +241,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         ShapeMainLineType ShapeMainLineType { get; set; }
 
-        // The line's members the shape rasterizer's ShapeGroup reads (another build's; each kept as
-        // set, none or false until set): the line's own knitting element, whether its rows are
+        // The line's members the shape rasterizer's ShapeGroup reads (each kept as set, none or
+        // false until set): the line's own knitting element, whether its rows are
         // filled with the default element, whether it only carries attachments, whether it is an
         // intarsia line, and the keys of its overlays and of the lines it references.
         UnionKeyOrId? KnittingElement { get; set; }
@@ -801,7 +801,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// The keys a body feature template (setter 80) gives a double line: its main line's and
         /// distance line's table keys, its index key, the grading point whose width it takes and
         /// its measurement correction, each keeping what is set; <c>MainLinePart</c> is another
-        /// build's form of <see cref="ShapeMainLineType"/>.
+        /// name of <see cref="ShapeMainLineType"/>.
         /// </summary>
         int MainLineTableLocalKey { get; set; }
 
@@ -818,7 +818,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// The geometry a template (setter 6) gives a line or arc: its beginning, centre, lengths
         /// and start angle, and its text key, each keeping what is set; <c>Radius</c> and
-        /// <c>Name</c> are another build's forms of <see cref="Radius_UM"/> and <see cref="LineName"/>.
+        /// <c>Name</c> are other names of <see cref="Radius_UM"/> and <see cref="LineName"/>.
         /// </summary>
         int XBeginning { get; set; }
 
@@ -842,8 +842,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>
         /// The coordinates, widths, fixed length and angle and the formula a template (setter 4)
-        /// gives a line, each keeping what is set; its <c>Anchor</c> and <c>PointId</c> are another
-        /// build's forms of <see cref="ShapeMainLineType"/> and of the grading point key.
+        /// gives a line, each keeping what is set; its <c>Anchor</c> and <c>PointId</c> are other
+        /// names of <see cref="ShapeMainLineType"/> and of the grading point key.
         /// </summary>
         double X1 { get; set; }
 
@@ -866,7 +866,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// <summary>
         /// The colour, strength, type, height, code, measurement name, rotation, offset and text
         /// layout a template (setter 55) gives a line, each keeping what is set; its
-        /// <c>ShapeCurve</c> is another build's form of <see cref="ShapeCurveTypeForMainLine"/>.
+        /// <c>ShapeCurve</c> is another name of <see cref="ShapeCurveTypeForMainLine"/>.
         /// </summary>
         int Red { get; set; }
 

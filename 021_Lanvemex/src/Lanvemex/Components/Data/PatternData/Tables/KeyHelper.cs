@@ -3,9 +3,9 @@ using Lanvemex.Components.Native.Core.Data.PatternData.Tables.Internal;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// Reads and builds the keys of table items. The tree declares this helper nowhere; it is written
-    /// from its callers (the table base's key generation and main/sub numbers, and the table item
-    /// readers). A key holds its main number in the low byte and its sub number in the high byte, as
+    /// Reads and builds the keys of table items for the table base's key generation and main/sub
+    /// numbers, and the table item readers. A key holds its main number in the low byte and its sub
+    /// number in the high byte, as
     /// <see cref="ColorTableKeyExtension.CreateColorKey(Key16, ushort, ushort)"/> builds them.
     /// </summary>
     public static class KeyHelper
@@ -93,7 +93,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Gets the selected key of a mapping table. The tree holds no selection for it: the empty key.
+        /// Gets the selected key of a mapping table. None is selected: the empty key.
         /// </summary>
         internal static Key16 GetSelectedStrickerMappingMainNumber(MappingTsi table)
         {
@@ -101,7 +101,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Gets the selected key of a sock tension table. The tree holds no selection for it: the empty key.
+        /// Gets the selected key of a sock tension table. None is selected: the empty key.
         /// </summary>
         internal static Key16 GetSelectedSockTensionMainNumber(SockTable table)
         {
@@ -109,7 +109,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Gets the selected key of a boot tension table. The tree holds no selection for it: the empty key.
+        /// Gets the selected key of a boot tension table. None is selected: the empty key.
         /// </summary>
         internal static Key16 GetSelectedBootTensionMainNumber(BootTable table)
         {

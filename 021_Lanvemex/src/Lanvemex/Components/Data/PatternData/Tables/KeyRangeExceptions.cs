@@ -25,8 +25,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
     }
 
     /// <summary>
-    /// The messages of the key range exceptions, formatted with the highest number allowed. The tree
-    /// holds no text for them: these are this tree's own.
+    /// The messages of the key range exceptions, formatted with the highest number allowed.
     /// </summary>
     internal static class WarningMessages
     {

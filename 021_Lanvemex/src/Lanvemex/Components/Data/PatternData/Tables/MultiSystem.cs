@@ -11,7 +11,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         /// </summary>
         Even = 0,
         Optimized = 1,
-        // The mixed multi system colour of another build, whose swatch BrushMapping marks (at a free value).
+        // The mixed multi system colour, whose swatch BrushMapping marks (at a free value).
         Mixed = 2,
     }
 }

@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
     /// The table item base that the yarn to colour assignment item (YarnToColorAssignmentTable)
-    /// derives from, written on the tree's table item base <see cref="ItemDataBase"/>: its table
+    /// derives from, built on the table item base <see cref="ItemDataBase"/>: its table
     /// version (the storage schema's entry of its table kind; t0 is version 1), the mark of an
     /// unsaved change and the version it writes as a child attribute and reads back.
     /// </summary>

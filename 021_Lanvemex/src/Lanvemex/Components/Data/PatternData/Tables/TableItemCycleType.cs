@@ -19,8 +19,8 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         // a subsystem-common key gives Indirect, a common key Common (added at free values).
         Indirect = 4,
         Common = 5,
-        // The conventional and advancing cycles of another build, which alone take a translation memory's
-        // updates (added at free values; no cycle of this tree is of these kinds).
+        // The conventional and advancing cycles, which alone take a translation memory's
+        // updates (at free values; no cycle is of these kinds).
         ConventionalCycle = 9,
         AdvancingCycle = 10,
     }

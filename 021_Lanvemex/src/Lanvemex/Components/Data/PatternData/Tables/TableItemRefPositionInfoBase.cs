@@ -379,7 +379,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 
         /// <summary>
         /// Writes the base item, then the values that differ from their defaults as attributes named
-        /// after their properties (this tree's own layout: the layout is shown nowhere).
+        /// after their properties.
         /// </summary>
         public override XElement Save(IStorageSchema schema, XElement targetNode)
         {

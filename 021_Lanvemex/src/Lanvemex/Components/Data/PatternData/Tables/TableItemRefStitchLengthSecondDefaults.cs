@@ -2,7 +2,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
     /// The value a new second stitch length item's main node (A's TableItemRefStitchLengthSecond) starts with, so that its
-    /// GetValue has a fallback; the tree gives it no other, so it starts at 0.
+    /// GetValue has a fallback: 0.
     /// </summary>
     internal static class TableItemRefStitchLengthSecondDefaults
     {

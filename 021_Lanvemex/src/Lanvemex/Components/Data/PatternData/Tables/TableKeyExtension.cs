@@ -3,8 +3,8 @@ using System;
 namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
-    /// The main and sub number of a table key, which its callers read and set and the tree declares
-    /// nowhere: the main number in the low byte, the sub number in the high byte, as
+    /// The main and sub number of a table key, which its callers read and set: the main number in
+    /// the low byte, the sub number in the high byte, as
     /// <see cref="ColorTableKeyExtension.CreateColorKey(Key16, ushort, ushort)"/> builds a key. A main
     /// number above 255 spills into the high byte, as there: such a key has no sub number.
     /// </summary>

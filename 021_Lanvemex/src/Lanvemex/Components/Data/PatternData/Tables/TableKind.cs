@@ -106,15 +106,15 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     UnitChart,
     Other,
     // Table kinds the table base view models name for tables that keep a list of items in the
-    // global status; no table of this tree has them
+    // global status; no table has them
     UpperCorrugation,
     PeriodTable,
     PeriodTableItem,
-    // The prefeeder table the yarn carrier table view model names; no table of this tree has it
+    // The prefeeder table the yarn carrier table view model names; no table has it
     Prefeeder,
     // The macro, Sintral and outstation table kinds whose keys ItemDataBase unpacks into a main and
-    // a sub index, and the vocabulary and station kinds it counts direct values of; no table of
-    // this tree has them
+    // a sub index, and the vocabulary and station kinds it counts direct values of; no table has
+    // them
     Actions,
     MacroActions,
     SintralActions,
@@ -129,10 +129,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     Vocabulary,
     Stations,
     ExternalStations,
-    // The label table's kind, as the label table names it; no other table of this tree has it
+    // The label table's kind, as the label table names it; no other table has it
     kLabels,
     // The template tables the template manager (VisionLogic) loads by their template file names and
-    // that no table of this tree has: loop lengths, stitch length limits and additions, take-down
+    // that no table has: loop lengths, stitch length limits and additions, take-down
     // and yarn carrier base positions, the grading and segment templates, backing and rotation
     SCHLAUFENLAENGE,
     SCHLAUFENLAENGE2,
@@ -161,7 +161,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     BACKING,
     CONTROL_SPEED2,
     STITCHLENGTHSEC2,
-    // The table kinds the global status's drawing attribute mappings name (another data model's tables); no table of this tree has them
+    // The table kinds the global status's drawing attribute mappings name; no table has them
     ApiControlData,
     ApiInterpolationParameter,
     Design,
@@ -226,10 +226,10 @@ namespace Lanvemex.Components.Data.PatternData.Tables {
     StichFrequenzGeschwindigkeit,
     GradingDefinition_Stichlaenge_FIL,
     GradingDefinition_Stichlaenge_GRA,
-    // The first of the global Sintral group kinds of another build, from which the global function
-    // call item counts its group; no table of this tree has it.
+    // The first of the global Sintral group kinds, from which the global function
+    // call item counts its group; no table has it.
     GlobalSintralGroupOutputCommandsCr4,
-    // The table kinds a knitting element of another build can create (its CanCreateTable); no table of this tree has them.
+    // The table kinds a knitting element can create (its CanCreateTable); no table has them.
     FadingOut,
     ColorMatrix,
     Ypicular,

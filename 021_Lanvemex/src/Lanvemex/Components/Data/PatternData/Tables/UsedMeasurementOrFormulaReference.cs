@@ -20,7 +20,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
         }
 
         /// <summary>
-        /// Creates the reference with the item's key given as a number (another build's form).
+        /// Creates the reference with the item's key given as a number.
         /// </summary>
         public UsedMeasurementOrFormulaReference(bool isMeasurement, int tableItemKey)
             : this(isMeasurement, new Key16((ushort)tableItemKey))

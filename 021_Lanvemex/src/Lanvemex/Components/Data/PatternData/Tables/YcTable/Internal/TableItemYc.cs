@@ -9,7 +9,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables
 {
     /// <summary>
     /// The item base that the yarn carrier table's item (<see cref="YcTableItem"/>) derives from,
-    /// written on the tree's table item base <see cref="ItemDataBase"/> with the members the item
+    /// built on the table item base <see cref="ItemDataBase"/> with the members the item
     /// calls and the <see cref="ITableItemYc"/> members it doesn't hold: its change marks, the
     /// regions it is used in (saved as a child element of region ids), its load reports, the
     /// warning texts of its setters, and the carrier's ids, field and track key, kept as set.

@@ -154,7 +154,7 @@ namespace Lanvemex.Components.Data.PatternData.Tables.YcTable.Internal
     }
 
     /// <summary>
-    /// The key ranges of the yarn carrier table (this tree's own values): the carriers by track from
+    /// The key ranges of the yarn carrier table: the carriers by track from
     /// key 1 on (as many keys a track as the machine's carriers per track), the SEN base position
     /// keys in ranges of their own above them.
     /// </summary>

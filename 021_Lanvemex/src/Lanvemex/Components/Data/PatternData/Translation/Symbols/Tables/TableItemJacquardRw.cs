@@ -6,7 +6,7 @@ namespace Lanvemex.Components.Data.PatternData.Translation.Symbols.Tables
 {
   /// <summary>
   /// The base of the jacquard table item (<see cref="TableItemJacquard"/>, the jacquard's read and
-  /// writable item): the tree's table item base (<see cref="ItemDataBase"/>).
+  /// writable item): the table item base (<see cref="ItemDataBase"/>).
   /// </summary>
   internal abstract class TableItemJacquardRw : ItemDataBase
   {
